@@ -1,0 +1,58 @@
+using cytanor.chart3d.geom;
+using cytanor.jfree.chart.plot;
+using java.awt;
+
+namespace cytanor.chart3d.painter
+{
+    internal class BlockFaceFactory : SurfacePainterBase
+    {
+        internal BlockFaceFactory()
+        {
+        }
+
+        /// <summary>
+        /// Builds the six faces of a block: sides darker, top and bottom brighter, front and back
+        /// in the plain cell paint.
+        /// </summary>
+        public override Polygon3D[] BuildFaces(Bar3D bar, Chart3DRenderer renderer, PlotView view)
+        {
+            Paint paint = view.Plot().getPaint(bar.getRow(), bar.getColumn());
+            Paint brighter = PlotUtilities.getBrighter(paint);
+            Paint darker = PlotUtilities.getDarker(paint);
+            Point4D corner0 = bar.CornerAt(0);
+            Point4D corner1 = bar.CornerAt(1);
+            Point4D corner2 = bar.CornerAt(2);
+            Point4D corner3 = bar.CornerAt(3);
+            Point4D corner4 = bar.CornerAt(4);
+            Point4D corner5 = bar.CornerAt(5);
+            Point4D corner6 = bar.CornerAt(6);
+            Point4D corner7 = bar.CornerAt(7);
+            Polygon3D front = new Polygon3D(new Point4D[] { corner1, corner5, corner6, corner2 });
+            Polygon3D left = new Polygon3D(new Point4D[] { corner0, corner4, corner5, corner1 });
+            Polygon3D right = new Polygon3D(new Point4D[] { corner2, corner6, corner7, corner3 });
+            Polygon3D back = new Polygon3D(new Point4D[] { corner0, corner4, corner7, corner3 });
+            Polygon3D top = new Polygon3D(new Point4D[] { corner4, corner5, corner6, corner7 });
+            Polygon3D bottom = new Polygon3D(new Point4D[] { corner0, corner1, corner2, corner3 });
+            front.setPaint(paint);
+            left.setPaint(darker);
+            right.setPaint(darker);
+            back.setPaint(paint);
+            top.setPaint(brighter);
+            bottom.setPaint(brighter);
+            // Half extents from E, F and G give each face's centre point, offset from a corner on
+            // that face.
+            double halfWidth = (double)(bar.E() / 2d);
+            double halfHeight = (double)(bar.F() / 2d);
+            double halfDepth = (double)(bar.G() / 2d);
+            // For example, with E=10 and F=4 the front centre is corner 1 moved by 5 in x and 2 in
+            // y.
+            front.c(corner1.OffsetX(halfWidth).OffsetY(halfHeight));
+            left.c(corner1.OffsetZ(halfDepth).OffsetY(halfHeight));
+            right.c(corner2.OffsetZ(halfDepth).OffsetY(halfHeight));
+            back.c(corner0.OffsetX(halfWidth).OffsetY(halfHeight));
+            top.c(corner5.OffsetX(halfWidth).OffsetZ(halfDepth));
+            bottom.c(corner1.OffsetX(halfWidth).OffsetZ(halfDepth));
+            return new Polygon3D[] { front, left, right, back, top, bottom };
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using cytanor.report.database;
+
+namespace cytanor.report
+{
+    public partial class DatabaseReportData
+    {
+        /// <summary>
+        /// A result set whose next() waits for rows from the rendering report until it is marked
+        /// complete.
+        /// </summary>
+        internal class BlockingResultSet : ListResultSet
+        {
+            private bool complete;
+
+            internal BlockingResultSet(string[] strarr) : base(strarr)
+            {
+            }
+
+            internal virtual void MarkComplete()
+            {
+                this.complete = true;
+            }
+
+            public override bool next()
+            {
+                lock (this)
+                {
+                    // Waiting inside a loop re-checks the condition after every wake-up. It ends
+                    // only when a row is present or the set is complete.
+                    while (GetRows().size() == 0 && !this.complete)
+                    {
+                        try
+                        {
+                            java.lang.Object.instancehelper_wait(this);
+                        }
+                        catch (java.lang.InterruptedException ex)
+                        {
+                            BaseUtils.printStackTrace(ex);
+                            // An interrupt ends iteration as if no more rows were left.
+                            return false;
+                        }
+                    }
+                }
+                // Reading a row happens outside the lock. This relies on a single reader.
+                return base.next();
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.Serialization;
+using cytanor.report.formula;
+using IKVM.Attributes;
+
+namespace cytanor.report {
+
+    /// <summary>
+    /// The field kind is returned from groupedRows, which nothing here assigns, so it stays null
+    /// unless set elsewhere.
+    /// </summary>
+    [Serializable]
+    public class FormulaHost : FormulaReportData, IFormulaRuntimeContext, IFieldContext, ILocaleContext, java.io.Serializable.__Interface {
+        private IGroupedRows groupedRows;
+        
+        [HideFromJava]
+        public static implicit operator java.io.Serializable(FormulaHost value)
+        {
+            return java.io.Serializable.Cast(value);
+        }
+        
+        [HideFromJava]
+        protected FormulaHost(SerializationInfo info, StreamingContext context) : base(info, context)
+        {}
+        
+        public override IGroupedRows GetFieldKind()
+        {
+            return groupedRows;
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using cytanor.jfree.chart.labels;
+using cytanor.report.chart.axis;
+using SerializationInfo = System.Runtime.Serialization.SerializationInfo;
+using StreamingContext = System.Runtime.Serialization.StreamingContext;
+
+namespace cytanor.report.chart.plot
+{
+	[System.Serializable]
+	public partial class LinePlot : AbstractLinePlot
+	{
+		public static LineStyle DEFAULT_STYLE => exk;
+
+		/// <summary>
+		/// Only a LineStyle is ever stored here, which CreateLabelGenerator's cast relies on.
+		/// </summary>
+		public override ChartStyle getStyle()
+		{
+			return amK;
+		}
+
+		public LinePlot(LineStyle style)
+		{
+			if (style == null)
+			{
+				throw ChartUtil.z("style");
+			}
+			amK = style;
+			base.setCategoryAxis(new GroupAxis());
+			base.setDataAxis(new ContinuousNumberAxis());
+		}
+
+		public LinePlot()
+			: this(exk)
+		{
+		}
+
+		public virtual void setCategoryAxis(GroupAxis categoryAxis)
+		{
+			base.setCategoryAxis(categoryAxis);
+		}
+
+		public virtual void setDataAxis(ContinuousNumberAxis dataAxis)
+		{
+			base.setDataAxis(dataAxis);
+		}
+
+		public virtual void setStyle(LineStyle style)
+		{
+			if (style == null)
+			{
+				throw ChartUtil.z("style");
+			}
+			amK = style;
+		}
+
+		internal virtual CategoryItemLabelGenerator CreateLabelGenerator(java.util.Locale locale)
+		{
+			LineStyle style = (LineStyle)getStyle();
+			// Simple lines use the plain generator; other styles pass whether values are percent
+			// and whether cumulative values are shown.
+			if (style.isSimpleLine())
+			{
+				return ChartUtil.a(this, locale);
+			}
+			return ChartUtil.a(this, style.isPercentLine(), isShowCumulativeValues(), locale);
+		}
+
+		static LinePlot()
+		{
+			// Base statics are initialised before the default style is read.
+			AbstractLinePlot.InitializeStatics();
+			exk = LineStyle.LineInstance;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static void EnsureStaticInit()
+		{
+		}
+
+		[IKVM.Attributes.HideFromJava]
+		protected LinePlot(SerializationInfo objInfo, StreamingContext context)
+			: base(objInfo, context)
+		{
+		}
+	}
+}

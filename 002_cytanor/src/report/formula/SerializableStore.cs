@@ -1,0 +1,41 @@
+namespace cytanor.report.formula
+{
+    [global::System.Serializable]
+    public class SerializableStore : java.lang.Object, global::java.io.Serializable.__Interface, global::System.Runtime.Serialization.ISerializable
+    {
+        internal VariableNode Primary;
+
+        internal VariableNode Secondary;
+
+        public SerializableStore()
+        {
+            this.Primary = new VariableNode();
+            this.Secondary = new VariableNode();
+        }
+
+        [global::System.Security.SecurityCritical]
+        protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
+        {
+            // Serialization goes through IKVM's Java-style writeObject so the state matches what
+            // readObject restores below.
+            global::ikvm.@internal.Serialization.writeObject(this, info);
+        }
+
+        /// <summary>
+        /// The explicit interface member forwards to the virtual method so subclasses can override
+        /// the data written.
+        /// </summary>
+        void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo p0, global::System.Runtime.Serialization.StreamingContext p1)
+        {
+            this.GetObjectData(p0, p1);
+        }
+
+        /// <summary>
+        /// Deserialization constructor the .NET formatter calls; it must mirror GetObjectData.
+        /// </summary>
+        protected SerializableStore(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
+        {
+            global::ikvm.@internal.Serialization.readObject(this, info);
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace cytanor.report.formula.ast
+{
+	public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interface
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private object CreateCalculation(SourcePosition position)
+		{
+			return new RangeExpression(ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-90), CurrentDate())), ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-60), CurrentDate())), "d", true, false, position);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal virtual string ReadTextFromUrl(object obj, object obj2)
+		{
+			string text = java.lang.Object.instancehelper_toString(obj);
+			try
+			{
+				java.io.InputStream inputStream;
+				try
+				{
+					java.net.URL uRL = new java.net.URL(((IFieldContext)context).getReportFile(), text);
+					java.net.URLConnection uRLConnection = uRL.openConnection();
+					string text2 = ExtractCharset(uRLConnection.getContentType());
+					if (text2 != null && (obj2 == null || java.lang.String.instancehelper_equals("", obj2)))
+					{
+						obj2 = text2;
+					}
+					if (uRLConnection is java.net.HttpURLConnection)
+					{
+						uRLConnection.setAllowUserInteraction(false);
+					}
+					inputStream = uRLConnection.getInputStream();
+				}
+				catch (java.net.MalformedURLException)
+				{
+					inputStream = new java.io.FileInputStream(text);
+				}
+				string text3 = java.lang.Object.instancehelper_toString(obj2);
+				java.io.BufferedReader bufferedReader = java.lang.String.instancehelper_equals(text3, "") ? new java.io.BufferedReader(new java.io.InputStreamReader(inputStream)) : new java.io.BufferedReader(new java.io.InputStreamReader(inputStream, text3));
+				java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
+				string text4;
+				while (true)
+				{
+					text4 = bufferedReader.readLine();
+					if (text4 == null)
+					{
+						break;
+					}
+					if (stringBuilder.length() > 0)
+					{
+						stringBuilder.append('\n');
+					}
+					stringBuilder.append(text4);
+				}
+				bufferedReader.close();
+				return stringBuilder.toString();
+			}
+			catch (java.io.IOException ex2)
+			{
+				if (BaseUtils.isDebug())
+				{
+					BaseUtils.debug(java.lang.Throwable.instancehelper_toString(ex2));
+				}
+				string userFriendlyErrorMessage = global::cytanor.lib.util.StringFunctions.getUserFriendlyErrorMessage(ex2);
+				int num = -1;
+				throw new ReportException(userFriendlyErrorMessage, num);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal virtual object GetWeekDayName(object obj, object obj2, object obj3)
+		{
+			if (obj == null)
+			{
+				return null;
+			}
+			bool flag = true;
+			if (obj2 == null || !(obj2 is java.lang.Boolean) || java.lang.Object.instancehelper_equals(obj2, java.lang.Boolean.FALSE))
+			{
+				flag = false;
+			}
+			int num = 1;
+			if (obj3 != null && obj3 is java.lang.Number)
+			{
+				num = ((java.lang.Number)obj3).intValue();
+				if (num < 1 || num > 7)
+				{
+					num = 1;
+				}
+			}
+			if (obj is java.lang.Number)
+			{
+				int num2 = ((java.lang.Number)obj).intValue();
+				if (num2 < 1 || num2 > 7)
+				{
+					throw FormulaException.create(global::cytanor.report.i18n.ReportErrorCode.ffu, location, new object[] { "weekDayName", "Number (1 ... 7)", obj });
+				}
+				java.text.DateFormatSymbols dateFormatSymbols = new java.text.DateFormatSymbols(((ILocaleContext)context).GetFallbackLocale());
+				string[] array = (!flag) ? dateFormatSymbols.getWeekdays() : dateFormatSymbols.getShortWeekdays();
+				if (num2 + num > 8)
+				{
+					return array[num2 + num & 7];
+				}
+				return array[num2 + num - 1];
+			}
+			throw FormulaException.create(global::cytanor.report.i18n.ReportErrorCode.ffu, location, new object[] { "weekDayName", "Number", obj });
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+
+namespace cytanor.report.layout
+{
+	/// <summary>
+	/// Carries the parse state at the point of failure so callers can inspect where parsing
+	/// stopped.
+	/// </summary>
+	[global::IKVM.Attributes.SourceFile("SourceFile")]
+	[global::System.Serializable]
+	public class RtfParseException : global::java.lang.Exception
+	{
+		/// <summary>
+		/// Not serialized, so a deserialized copy returns null from GetParseState.
+		/// </summary>
+		[global::System.NonSerialized]
+		private TextLine parseState;
+
+		[global::IKVM.Attributes.LineNumberTable(30)]
+		public virtual TextLine GetParseState()
+		{
+			return this.parseState;
+		}
+
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[global::IKVM.Attributes.LineNumberTable(new byte[]
+		{
+			159, 137, 130, 105, 104
+		})]
+		public RtfParseException(TextLine ccx) : base()
+		{
+			// Stored as given and may be null.
+			this.parseState = ccx;
+		}
+
+		[global::IKVM.Attributes.HideFromJava]
+		protected RtfParseException(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		{
+		}
+	}
+}

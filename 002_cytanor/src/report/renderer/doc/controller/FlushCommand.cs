@@ -1,0 +1,26 @@
+using System;
+using System.Windows.Forms;
+using cytanor.report.renderer.doc;
+using cytanor.report.renderer.doc.controller;
+using System.Runtime.Serialization;
+namespace cytanor.report.renderer.doc.controller
+{
+	/// <summary>
+	/// Tells a table renderer to flush its current block. A fresh instance is made for each use.
+	/// </summary>
+	[Serializable]
+	public class FlushCommand : RenderCommandBase
+	{
+		public FlushCommand()
+		{
+		}
+		internal override void Execute(ITableRenderer bn)
+		{
+			bn.FlushBlock();
+		}
+		protected FlushCommand(SerializationInfo bn, StreamingContext bo)
+		  : base(bn, bo)
+		{
+		}
+	}
+}

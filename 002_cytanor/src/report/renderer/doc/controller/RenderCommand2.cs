@@ -1,0 +1,41 @@
+using System;
+using System.Windows.Forms;
+using System.Security;
+using cytanor.report.renderer.doc;
+using cytanor.report.renderer.doc.controller;
+using System.Runtime.Serialization;
+namespace cytanor.report.renderer.doc.controller
+{
+	/// <summary>
+	/// Base of commands replayed on text layout writers. Java serialization is bridged to .NET
+	/// ISerializable through IKVM.
+	/// </summary>
+	[Serializable]
+	public abstract class RenderCommand2 : Object, IRenderedPageInfo, java.io.Serializable.__Interface, ISerializable
+	{
+		internal RenderCommand2()
+		{
+		}
+		internal abstract void Visit(ITextLayoutWriter p);
+		/// <summary>
+		/// Every subclass reports the HTML layout kind.
+		/// </summary>
+		public LayoutType GetPageInfo()
+		{
+			return LayoutType.HtmlLayout;
+		}
+		[SecurityCritical]
+		protected virtual void GetObjectData(SerializationInfo bn, StreamingContext bo)
+		{
+			ikvm.@internal.Serialization.writeObject(this, bn);
+		}
+		protected RenderCommand2(SerializationInfo bn, StreamingContext bo)
+		{
+			ikvm.@internal.Serialization.readObject(this, bn);
+		}
+		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		{
+			this.GetObjectData(p0, p1);
+		}
+	}
+}

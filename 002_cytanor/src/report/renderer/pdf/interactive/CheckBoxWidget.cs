@@ -1,0 +1,107 @@
+using cytanor.font.layout;
+using cytanor.report.renderer.doc;
+using cytanor.report.renderer.pdf.interactive.painters;
+using cytanor.report.renderer.pdf.model;
+using cytanor.shared.utils;
+using java.awt.geom;
+
+namespace cytanor.report.renderer.pdf.interactive
+{
+	/// <summary>
+	/// Check box with separate normal (N) and down (D) appearance sets, each holding On and Off
+	/// streams.
+	/// </summary>
+	public class CheckBoxWidget : WidgetAnnotation
+	{
+		private static int fieldCounter;
+
+		private AppearanceStates2 appearances;
+
+		public CheckBoxWidget(PdfContext context, string[] options, FieldGroup parent, string name)
+			: base(context, options, PdfFormField.FieldType.Checkbox, name ?? (PdfFormField.FieldType.Checkbox.GetResourceName() + fieldCounter++), AnnotationFlags.FlagsFor(PdfFormField.FieldType.Checkbox), parent)
+		{
+			appearances = new AppearanceStates2();
+		}
+
+		public override void Layout(double x, double y, double width, double height, BoxStyle style, FontLayout font)
+		{
+			// The box is 16 units square and vertically centred: boxY = y - height/2 - 8; x is
+			// shifted by 10.
+			double size = 16.0;
+			double boxY = y - height / 2.0 - size / 2.0;
+			Annotation annotation = Kv().GetResources().b(x + 18.0 - 8.0, boxY, size, size, style, font);
+			string[] options = GetOptions();
+			// With no options the on-state is empty, which AppearanceStates writes as Yes.
+			string onState = ((options == null || options.Length == 0) ? "" : options[0]);
+			AppearanceStates normalStates = Kv().GetResources().a(onState, 2, "N");
+			// Normal appearances are cached across Layout calls, so a repeated layout reuses the
+			// same XObjects and adds another painter to them.
+			FormXObject onAppearance = appearances.GetNormalAppearance();
+			if (onAppearance == null)
+			{
+				onAppearance = Kv().GetResources().a("On", size, size, style, font);
+				appearances.SetNormalAppearance(onAppearance);
+			}
+			// The check mark painter draws with ZapfDingbats, so that font is registered on the On
+			// stream.
+			Kv().GetWriterState().a("ZapfDingbats", 0, 240, "", onAppearance);
+			onAppearance.a(new CheckMarkPainter());
+			FormXObject offAppearance = appearances.GetDownAppearance();
+			if (offAppearance == null)
+			{
+				offAppearance = Kv().GetResources().a("Off", size, size, style, font);
+				appearances.SetDownAppearance(offAppearance);
+			}
+			offAppearance.a(new CheckMarkPainter());
+			// Add order is irrelevant to naming: the name is chosen from each XObject's state
+			// name.
+			normalStates.AddState(onAppearance);
+			normalStates.AddState(offAppearance);
+			annotation.a(normalStates);
+			AppearanceStates downStates = Kv().GetResources().a(onState, 2, "D");
+			// Down appearances are created fresh each time, unlike the cached normal ones.
+			FormXObject downOnAppearance = Kv().GetResources().a("On", size, size, style, font);
+			Kv().GetWriterState().a("ZapfDingbats", 0, 240, "", downOnAppearance);
+			downOnAppearance.a(new CheckMarkPainter());
+			FormXObject downOffAppearance = Kv().GetResources().a("Off", size, size, style, font);
+			downOffAppearance.a(new CheckMarkPainter());
+			downStates.AddState(downOnAppearance);
+			downStates.AddState(downOffAppearance);
+			annotation.a(downStates);
+			// Bounds start 36 units right and are 64 narrower, e.g. width 200 gives 136.
+			Rectangle2D.Double bounds = new Rectangle2D.Double(x + 36.0, y, width - 64.0, height);
+			annotation.c(bounds);
+			SetAppearance(annotation);
+		}
+
+		protected internal override void WriteBody(MemoryStream ms)
+		{
+			// The base already writes /Parent and /StructParent, so both keys are written twice
+			// here.
+			base.WriteBody(ms);
+			FieldGroup parent = GetParentField();
+			if (parent != null && parent.GetFieldType() != PdfFormField.FieldType.AcroForm)
+			{
+				ms.writeASCII("/Parent ");
+				int objectNumber = parent.LO();
+				ms.writeIntAsString(objectNumber);
+				ms.writeASCII(" 0 R");
+			}
+			int index = GetIndex();
+			if (index != -1)
+			{
+				ms.writeASCII("/StructParent ");
+				ms.writeIntAsString(index);
+				ms.write(10);
+				string text = ("/TU(" + GetPartialName() + ")");
+				ms.writeASCII(text);
+				ms.write(10);
+			}
+		}
+
+		public override bool IsTerminal()
+		{
+			return true;
+		}
+	}
+}

@@ -1,0 +1,97 @@
+using cytanor.report.util;
+using cytanor.shared.utils;
+using IKVM.Attributes;
+using java.util;
+
+#nullable disable
+namespace cytanor.report.renderer.pdf.model
+{
+  /// <summary>
+  /// Page tree node: each kid is stored as its reference bytes, and the node writes /Count from the
+  /// number of kids plus a MediaBox in points from the bounds given at construction.
+  /// </summary>
+  [SourceFile("SourceFile")]
+  public class ImageObject : PdfDictionary
+  {
+    [Signature("Ljava/util/List<[B>;")]
+    private List streams;
+    private int width;
+    private int height;
+    [Modifiers(Modifiers.Private | Modifiers.Final)]
+    private PdfDocumentWriter.PageBounds bounds;
+
+    [LineNumberTable(new byte[] {159, 117, 130, 116})]
+    public virtual void ReplaceStream(int i, PageObject ai)
+    {
+      // The kid is stored as reference bytes, so the page must already have its object number; a
+      // null reference would fail later when WriteBody writes it.
+      this.streams.set(i, (object) ai.GetReference());
+    }
+
+    [LineNumberTable(new byte[] {159, 132, 130, 116, 115})]
+    public virtual void AddStream(PageObject ai)
+    {
+      // Order indices start at 1, so the first page added gets 1, not 0.
+      ai.SetOrderIndex(this.streams.size() + 1);
+      this.streams.add((object) ai.GetReference());
+    }
+
+    /// <summary>
+    /// Constructed as IndirectFoot, which makes the PdfObject constructor hand this object to the
+    /// resources' j registration.
+    /// </summary>
+    [LineNumberTable(new byte[] {159, 135, 162, 239, 52, 237, 77, 104, 109, 109})]
+    protected internal ImageObject(PdfContext ai, PdfDocumentWriter.PageBounds ar)
+      : base(ai, PdfObject.ObjectKind.IndirectFoot)
+    {
+      this.streams = (List) new ArrayList(1);
+      this.bounds = ar;
+      this.width = ar.getWidth();
+      this.height = ar.getHeight();
+    }
+
+    [LineNumberTable(75)]
+    public virtual int SourceWidth()
+    {
+      return this.bounds.getWidth();
+    }
+
+    [LineNumberTable(83)]
+    public virtual int SourceHeight()
+    {
+      return this.bounds.getHeight();
+    }
+
+    /// <summary>
+    /// This returns true when the sizes differ, even though the name says "matches".
+    /// </summary>
+    [LineNumberTable(93)]
+    internal virtual bool MatchesSize(int i1, int i2) => i1 != this.width || i2 != this.height;
+
+    [LineNumberTable(new byte[] {159, 130, 162, 108, 146, 108, 127, 2, 104, 99, 169, 115, 108, 115, 105, 115, 139})]
+    protected internal sealed override void WriteBody(MemoryStream ms)
+    {
+      ms.write(PdfSyntax.PagesCountKeyData);
+      ms.writeIntAsString(this.streams.size());
+      ms.write(PdfSyntax.KidsStartData);
+      Iterator iterator = this.streams.iterator();
+      while (iterator.hasNext())
+      {
+        byte[] ai = (byte[]) iterator.next();
+        ms.write(ai);
+      }
+      // 93 is ']', which closes the Kids array.
+      ms.write(93);
+      // When this renderer flag is set, no MediaBox is written here.
+      if (this.GetContext().GetRenderer().GetFlagTwo())
+        return;
+      ms.write(PdfSyntax.MediaBoxStartData);
+      // Width and height are kept in twips; 1440 twips converts to 72 points.
+      ms.writeFloatAsString((float) UnitConverter.TwipsToPoints(this.width));
+      // 32 is a space, which separates the two MediaBox values.
+      ms.write(32);
+      ms.writeFloatAsString((float) UnitConverter.TwipsToPoints(this.height));
+      ms.write(93);
+    }
+  }
+}

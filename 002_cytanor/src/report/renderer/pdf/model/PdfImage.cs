@@ -1,0 +1,150 @@
+using cytanor.report.util;
+using cytanor.shared.utils;
+using java.awt;
+using java.awt.geom;
+using java.awt.image;
+using System.Runtime.Serialization;
+
+namespace cytanor.report.renderer.pdf.model
+{
+	public partial class PdfImage : StreamObject
+	{
+		[System.Serializable]
+		public class ImageException : java.lang.Exception
+		{
+			public ImageException()
+			{
+			}
+
+			protected ImageException(SerializationInfo info, StreamingContext context) : base(info, context)
+			{
+			}
+		}
+
+		private int structParent;
+
+		private byte[] data;
+
+		private int width;
+
+		private int height;
+
+		private int reserved;
+
+		private GrayImage softMask;
+
+		public PdfImage(PdfContext context, Image image) : this(context, ToBufferedImage(image), true)
+		{
+		}
+
+		/// <summary>
+		/// Attaches the alpha bytes as a grayscale soft mask sized to this image; call after width
+		/// and height are set.
+		/// </summary>
+		public virtual void SetData(byte[] alpha)
+		{
+			GrayImage.TriggerInit();
+			softMask = new GrayImage(Kv());
+			softMask.setWidth(width);
+			softMask.setHeight(height);
+			softMask.SetImageData(alpha);
+		}
+
+		public static BufferedImage ToBufferedImage(Image image)
+		{
+			// Anything not already ARGB is redrawn onto a new transparent image so later pixel
+			// reads see one layout.
+			if (!(image is BufferedImage) || ((BufferedImage)image).getType() != BufferedImage.TYPE_INT_ARGB)
+			{
+				// Waits for asynchronous loading, since the width and height queries below may
+				// otherwise be unavailable.
+				ImageUtils.WaitForImage(image);
+				BufferedImage converted = (BufferedImage)ImageUtils.CreateTransparentImage(image.getWidth((ImageObserver)null), image.getHeight((ImageObserver)null));
+				Graphics graphics = converted.createGraphics();
+				graphics.drawImage(image, 0, 0, (ImageObserver)null);
+				return converted;
+			}
+			return (BufferedImage)image;
+		}
+
+		protected internal PdfImage(PdfContext context, byte[] data, int width, int height) : base(context, PdfObject.ObjectKind.dxe)
+		{
+			structParent = -1;
+			this.data = data;
+			this.width = width;
+			this.height = height;
+		}
+
+		public static BufferedImage RenderToBufferedImage(RenderedImage ri)
+		{
+			if (!(ri is BufferedImage) || ((BufferedImage)ri).getType() != BufferedImage.TYPE_INT_ARGB)
+			{
+				BufferedImage bufferedImage = (BufferedImage)ImageUtils.CreateTransparentImage(ri.getWidth(), ri.getHeight());
+				bufferedImage.createGraphics().drawRenderedImage(ri, new AffineTransform());
+				return bufferedImage;
+			}
+			return (BufferedImage)ri;
+		}
+
+		protected internal override void WriteDictionaryEntries(MemoryStream ms)
+		{
+			// Height is followed directly by /ColorSpace without a separator.
+			ms.writeASCII("/BitsPerComponent 8\n/Type /XObject\n/Subtype /Image\n/Width " + width + "\n/Height " + height + "/ColorSpace " + GetColorSpace() + "\n");
+			if (softMask != null)
+			{
+				ms.writeASCII("/SMask ");
+				softMask.ad(ms);
+				ms.write(10);
+			}
+			// -1, set in the constructor, means no structure parent and suppresses the entry.
+			if (structParent != -1)
+			{
+				ms.writeASCII("/StructParent ");
+				ms.writeIntAsString(structParent);
+				ms.write(10);
+			}
+		}
+
+		/// <summary>
+		/// Hands over the pixel bytes once and drops the reference, so a second call returns null.
+		/// </summary>
+		protected internal override byte[] GetData()
+		{
+			byte[] result = data;
+			data = null;
+			return result;
+		}
+
+		public virtual string getKey()
+		{
+			return "img" + LO();
+		}
+
+		static PdfImage()
+		{
+			StreamObject.InitializeClass();
+		}
+
+		/// <summary>
+		/// Subclasses override this to write a different colour space.
+		/// </summary>
+		protected internal virtual string GetColorSpace()
+		{
+			return "/DeviceRGB";
+		}
+
+		public virtual int getWidth()
+		{
+			return width;
+		}
+
+		public virtual bool HasSoftMask()
+		{
+			return softMask != null;
+		}
+
+		public static void RunStaticInit()
+		{
+		}
+	}
+}

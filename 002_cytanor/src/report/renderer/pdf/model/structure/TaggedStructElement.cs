@@ -1,0 +1,103 @@
+using System;
+using System.Runtime.CompilerServices;
+using cytanor.report.renderer.pdf.model.structure;
+using cytanor.shared.utils;
+using IKVM.Attributes;
+
+namespace cytanor.report.renderer.pdf.model.structure
+{
+	[SourceFile("SourceFile")]
+	public class TaggedStructElement : StructureElement
+	{
+		[LineNumberTable(new byte[]
+		{
+			159,
+			136,
+			130,
+			112,
+			104,
+			105
+		})]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public TaggedStructElement(PdfContext context, StructureElement parent, StructTreeRoot.StructureRole role, PageObject page) : base(context, parent, PdfObject.ObjectKind.dxe)
+		{
+			this.role = role;
+			this.page = page;
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			159,
+			133,
+			66,
+			108,
+			108,
+			114,
+			108,
+			114,
+			104,
+			100,
+			108,
+			173,
+			105,
+			108,
+			105,
+			109,
+			105,
+			105,
+			108,
+			105,
+			109,
+			105,
+			137,
+			106
+		})]
+		protected internal override void WriteBody(MemoryStream ms)
+		{
+			ms.writeASCII("/Type/StructElem");
+			ms.writeASCII("/S/");
+			ms.writeASCII(this.role.toString());
+			ms.writeASCII("/Pg ");
+			ms.write(this.page.LN());
+			StructureElement parentElement = this.GetParent();
+			if (parentElement != null)
+			{
+				ms.writeASCII("/P ");
+				ms.write(parentElement.LN());
+			}
+			// When a label exists, it is written both as the actual text and as the alternate
+			// text, in literal-string brackets.
+			if (this.GetLabel() != null)
+			{
+				ms.writeASCII("/ActualText ");
+				ms.write(40);
+				ms.writeASCII(this.GetLabel());
+				ms.write(41);
+				ms.write(10);
+				ms.writeASCII("/Alt ");
+				ms.write(40);
+				ms.writeASCII(this.GetLabel());
+				ms.write(41);
+				ms.write(10);
+			}
+			base.WriteBody(ms);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[LineNumberTable(new byte[]
+		{
+			159,
+			126,
+			162,
+			111
+		})]
+		public override void WriteStructure(MemoryStream ms)
+		{
+			ms.write(this.LN());
+		}
+
+		private StructTreeRoot.StructureRole role;
+
+		private PageObject page;
+	}
+}

@@ -1,0 +1,68 @@
+using System;
+
+namespace cytanor.viewer
+{
+	public class LoadReportProgress:Progress
+	{
+		private ReportViewer rv = null;
+		
+		private java.io.File jra = null;
+		
+		/// <summary>
+		/// The constant 0 passed to the base constructor identifies this as a load operation.
+		/// </summary>
+		public LoadReportProgress(ReportViewer reportviewer, java.io.File file):base(reportviewer.getComponent(), reportviewer.getViewerContext(), 0)
+		{
+			rv = reportviewer;
+			jra = file;
+		}
+		
+		public override void  cancel()
+		{
+			setStatus(3);
+		}
+		
+		public override System.String getName()
+		{
+			return "JRA load progress";
+		}
+		
+		public override void  run()
+		{
+			try
+			{
+				java.io.FileInputStream fileinputstream = new java.io.FileInputStream(jra);
+				RenderData renderdata = cytanor.viewer.archive.ArchiveVersionInfo.h(fileinputstream);
+				// The stream is closed only on success; if reading throws, it stays open.
+				fileinputstream.close();
+				// The loaded report opens as a new view before status 2 marks completion.
+				rv.addNewReportView(renderdata, true);
+				setStatus(2);
+			}
+			catch (ViewerException viewerexception)
+			{
+				// A ViewerException is shown to the user but leaves both the status and the error
+				// message unchanged.
+				rv.getViewerContext().showError(viewerexception, rv);
+			}
+			catch (System.Exception exception)
+			{
+				// Status 3 means cancel was called, so the failure is logged instead of shown.
+				if (getStatus() == 3)
+				{
+					ViewerUtils.log("JRA Load: Operation canceled by user");
+				}
+				else
+				{
+					rv.getViewerContext().showError(exception, rv);
+					setErrorMessage(java.lang.Throwable.instancehelper_getMessage(exception));
+					setStatus(4);
+				}
+			}
+			finally
+			{
+				ClearPropertyChangeListeners();
+			}
+		}
+	}
+}

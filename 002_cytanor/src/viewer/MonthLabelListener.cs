@@ -1,0 +1,36 @@
+using java.awt;
+using java.awt.@event;
+using javax.swing;
+
+namespace cytanor.viewer;
+
+internal class MonthLabelListener : MouseAdapter
+{
+	internal DateWindow owner;
+
+	internal MonthLabelListener(DateWindow dw)
+	{
+		owner = dw;
+	}
+
+	public override void mouseEntered(MouseEvent e)
+	{
+		((JComponent)DateWindow.GetMonthLabel(owner)).setFont(((Component)DateWindow.GetMonthLabel(owner)).getFont().deriveFont(1));
+		((Component)DateWindow.GetMonthLabel(owner)).repaint();
+	}
+
+	/// <summary>
+	/// Swaps the month label for the combo box and opens its list at once.
+	/// </summary>
+	public override void mouseClicked(MouseEvent e)
+	{
+		DateWindow.SetHeaderComponents(owner, (Component)DateWindow.GetMonthComboBox(owner), (Component)DateWindow.GetYearLabel(owner));
+		DateWindow.GetMonthComboBox(owner).setPopupVisible(true);
+	}
+
+	public override void mouseExited(MouseEvent e)
+	{
+		((JComponent)DateWindow.GetMonthLabel(owner)).setFont(((Component)DateWindow.GetMonthLabel(owner)).getFont().deriveFont(0));
+		((Component)DateWindow.GetMonthLabel(owner)).repaint();
+	}
+}

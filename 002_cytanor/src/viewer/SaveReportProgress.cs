@@ -1,0 +1,72 @@
+using System;
+
+namespace cytanor.viewer
+{
+	
+	public class SaveReportProgress:Progress
+	{
+		private java.io.File jra = null;
+		private ReportViewer rv = null;
+		
+		/// <summary>
+		/// The constant 2 passed to the base constructor identifies this as a save operation.
+		/// </summary>
+		public SaveReportProgress(ReportView reportview, java.io.File file):base(reportview, 2)
+		{
+			jra = file;
+			rv = reportview.getReportViewer();
+		}
+		
+		public override void  cancel()
+		{
+			// Cancel only sets status 3. run checks that status when an exception occurs, so an
+			// interrupted write is logged rather than reported as an error.
+			setStatus(3);
+		}
+		
+		public override System.String getName()
+		{
+			return "JRA load progress";
+		}
+		
+		public override void  run()
+		{
+			try
+			{
+				java.io.FileOutputStream fileoutputstream = new java.io.FileOutputStream(jra);
+				// A name ending in .jar, in any case, is written with the viewer bundled in; every
+				// other name is written as a plain archive.
+				if (java.lang.String.instancehelper_endsWith(java.lang.String.instancehelper_toLowerCase(jra.getName()), ".jar"))
+				{
+					ViewerUtils.debug("JRA save with viewer");
+					cytanor.viewer.archive.ArchiveVersionInfo.glw(fileoutputstream, getReportView().getReportData());
+				}
+				else
+				{
+					ViewerUtils.debug("JRA save without viewer");
+					cytanor.viewer.archive.ArchiveVersionInfo.a(fileoutputstream, getReportView().getReportData());
+				}
+				fileoutputstream.close();
+				setStatus(2);
+			}
+			catch (System.Exception exception)
+			{
+				if (getStatus() == 3)
+				{
+					ViewerUtils.log("JRA Save: Operation canceled by user");
+				}
+				else
+				{
+					rv.getViewerContext().showError(exception, rv);
+					setErrorMessage(java.lang.Throwable.instancehelper_getMessage(exception));
+					setStatus(4);
+				}
+			}
+			finally
+			{
+				// Listeners are cleared on success, failure and cancel alike.
+				ClearPropertyChangeListeners();
+			}
+		}
+	}
+}

@@ -1,0 +1,128 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using cytanor.viewer;
+using IKVM.Attributes;
+using IKVM.Runtime;
+using java.awt;
+using java.awt.@event;
+using java.beans;
+using java.io;
+using java.lang;
+using java.text;
+using java.util;
+using javax.swing;
+using javax.swing.border;
+using javax.swing.@event;
+
+namespace cytanor.viewer.exportdlg
+{
+	public partial class ExportDialog : JDialog, ActionListener, EventListener, WindowListener, ListSelectionListener
+	{
+		internal partial class EncryptionOptionsPanel : JPanel, ItemListener, EventListener
+		{
+			[HideFromJava]
+			protected EncryptionOptionsPanel(SerializationInfo info, StreamingContext context)
+				: base(info, context)
+			{
+			}
+
+			[LineNumberTable(new byte[]
+			{
+				157, 232, 98, 119, 106, 109, 114, 109, 114, 151,
+				109, 114, 109, 114, 151, 116, 106, 114, 151, 114,
+				148, 116, 106, 116, 115, 180
+			})]
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public virtual void itemStateChanged(ItemEvent e)
+			{
+				// Toggling the encryption checkbox enables or disables both password fields with
+				// their labels, and sets the other option (b) to the opposite state.
+				if ((object)e.getSource() == (object)ExportDialog.d(dialog))
+				{
+					// ItemEvent state 1 is SELECTED; any other value is treated as deselected.
+					if (e.getStateChange() == 1)
+					{
+						ownerPasswordLabel.setEnabled(true);
+						((JComponent)ExportDialog.f(dialog)).setEnabled(true);
+						userPasswordLabel.setEnabled(true);
+						((JComponent)ExportDialog.e(dialog)).setEnabled(true);
+						((AbstractButton)ExportDialog.b(dialog)).setEnabled(false);
+					}
+					else
+					{
+						ownerPasswordLabel.setEnabled(false);
+						((JComponent)ExportDialog.f(dialog)).setEnabled(false);
+						userPasswordLabel.setEnabled(false);
+						((JComponent)ExportDialog.e(dialog)).setEnabled(false);
+						((AbstractButton)ExportDialog.b(dialog)).setEnabled(true);
+					}
+				}
+				else if ((object)e.getSource() == (object)ExportDialog.b(dialog))
+				{
+					// While b is selected, both the encryption checkbox and gjv are disabled, so
+					// the two option groups exclude each other.
+					if (e.getStateChange() == 1)
+					{
+						((AbstractButton)ExportDialog.d(dialog)).setEnabled(false);
+						((AbstractButton)ExportDialog.gjv(dialog)).setEnabled(false);
+					}
+					else
+					{
+						((AbstractButton)ExportDialog.d(dialog)).setEnabled(true);
+						((AbstractButton)ExportDialog.gjv(dialog)).setEnabled(true);
+					}
+				}
+				else if ((object)e.getSource() == (object)ExportDialog.gjv(dialog))
+				{
+					// b is re-enabled only when the encryption checkbox is also unselected,
+					// because either one being on keeps b off.
+					if (e.getStateChange() == 1)
+					{
+						((AbstractButton)ExportDialog.b(dialog)).setEnabled(false);
+					}
+					else if (!((AbstractButton)ExportDialog.d(dialog)).isSelected())
+					{
+						((AbstractButton)ExportDialog.b(dialog)).setEnabled(true);
+					}
+				}
+			}
+		}
+
+		[Serializable]
+		[InnerClass(null, Modifiers.Private)]
+		internal class PreviewScrollPane : JScrollPane
+		{
+			[Modifiers(Modifiers.Final | Modifiers.Synthetic)]
+			internal ExportDialog dialog;
+
+			[LineNumberTable(new byte[]
+			{
+				157, 82, 162, 104, 106, 104, 106
+			})]
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public PreviewScrollPane(ExportDialog dialog, Component view)
+				: base(view)
+			{
+				// The dialog reference is kept so this inner pane stays tied to its owning dialog
+				// instance.
+				this.dialog = dialog;
+				// Removing both the outer and viewport borders leaves the preview without a frame.
+				setBorder((Border)null);
+				setViewportBorder((Border)null);
+			}
+
+			[HideFromJava]
+			protected PreviewScrollPane(SerializationInfo info, StreamingContext context)
+				: base(info, context)
+			{
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			[SpecialName]
+			public static void Initialize()
+			{
+			}
+		}
+	}
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Runtime.Serialization;
+using ikvm.@internal;
+using java.awt;
+using java.awt.@event;
+using java.lang;
+using java.util;
+using javax.print.attribute;
+using javax.print.attribute.standard;
+using javax.swing;
+using javax.swing.border;
+
+namespace cytanor.viewer.print
+{
+	/// <summary>
+	/// Writes the chosen range into the dialog's attribute set whenever a button is clicked, Enter
+	/// is pressed in the field, or the field loses focus.
+	/// </summary>
+	[Serializable]
+	internal class PageRangePanel : JPanel, ActionListener, EventListener, FocusListener
+	{
+		private readonly PrintDialogHelper helper;
+
+		private readonly string title;
+
+		private readonly PageRanges allPages;
+
+		private JRadioButton allPagesButton;
+
+		private JRadioButton pageRangeButton;
+
+		private JTextField rangeField;
+
+		private bool rangeSupported;
+
+		private void UpdateRangeFieldEnabled()
+		{
+			bool flag = (((JToggleButton)pageRangeButton).isSelected() && rangeSupported) ? true : false;
+			((JComponent)rangeField).setEnabled(flag);
+		}
+
+		private void ApplyPageRange()
+		{
+			string text = rangeField.getText();
+			// Semicolons are accepted as separators by turning them into commas before parsing. A
+			// blank field means all pages.
+			string text2 = java.lang.String.instancehelper_trim(java.lang.String.instancehelper_replace(text, ';', ','));
+			try
+			{
+				// Text that does not parse shows a warning and leaves the stored range unchanged.
+				PageRanges value = (java.lang.String.instancehelper_length(text2) <= 0) ? allPages : new PageRanges(text2);
+				helper.bVj.add(value);
+			}
+			catch (IllegalArgumentException)
+			{
+				JOptionPane.showMessageDialog(this, helper.getMsg("error.pagerange"), helper.getMsg("radiobutton.rangepages"), JOptionPane.WARNING_MESSAGE);
+			}
+		}
+
+		public PageRangePanel(PrintDialogHelper dialogHelper)
+		{
+			// Pages 1 to int.MaxValue stand for every page, and later checks compare against this
+			// value to recognise the all-pages choice.
+			allPages = new PageRanges(1, int.MaxValue);
+			helper = dialogHelper;
+			title = dialogHelper.getMsg("border.printrange");
+			GridBagLayout layout = new GridBagLayout();
+			GridBagConstraints constraints = new GridBagConstraints();
+			setLayout((LayoutManager)layout);
+			setBorder((Border)BorderFactory.createTitledBorder(title));
+			constraints.fill = GridBagConstraints.BOTH;
+			constraints.insets = PrintDialogHelper.bVd;
+			constraints.gridwidth = GridBagConstraints.REMAINDER;
+			ButtonGroup group = new ButtonGroup();
+			allPagesButton = PrintDialogHelper.c("radiobutton.rangeall", helper.getMsg("radiobutton.rangeall"), helper.eL("radiobutton.rangeall.mnemonic"), this);
+			((Component)allPagesButton).setName("Vrb_All");
+			((JToggleButton)allPagesButton).setSelected(true);
+			group.add((AbstractButton)allPagesButton);
+			PrintDialogHelper.a((Component)allPagesButton, (Container)this, layout, constraints);
+			pageRangeButton = PrintDialogHelper.c("radiobutton.rangepages", helper.getMsg("radiobutton.rangepages"), helper.eL("radiobutton.rangepages.mnemonic"), this);
+			((Component)pageRangeButton).setName("Vrb_Pages");
+			group.add((AbstractButton)pageRangeButton);
+			constraints.gridwidth = GridBagConstraints.RELATIVE;
+			PrintDialogHelper.a((Component)pageRangeButton, (Container)this, layout, constraints);
+			rangeField = new JTextField();
+			((Component)rangeField).setName("Vtf_RangeFrom");
+			rangeField.setColumns(12);
+			((JComponent)rangeField).setEnabled(false);
+			rangeField.addActionListener(this);
+			((Component)rangeField).addFocusListener(this);
+			rangeField.getAccessibleContext().setAccessibleName(helper.getMsg("radiobutton.rangepages"));
+			constraints.gridwidth = GridBagConstraints.REMAINDER;
+			constraints.weightx = 1.0;
+			PrintDialogHelper.a((Component)rangeField, (Container)this, layout, constraints);
+		}
+
+		public virtual void actionPerformed(ActionEvent e)
+		{
+			object source = e.getSource();
+			// The enabled state is updated before the source is handled so that selecting a button
+			// also enables or disables the field.
+			UpdateRangeFieldEnabled();
+			if (source == (object)allPagesButton)
+			{
+				helper.bVj.add(allPages);
+			}
+			else if (source == (object)pageRangeButton || source == (object)rangeField)
+			{
+				ApplyPageRange();
+			}
+		}
+
+		public virtual void focusLost(FocusEvent e)
+		{
+			object source = e.getSource();
+			if (source == (object)rangeField)
+			{
+				ApplyPageRange();
+			}
+		}
+
+		public virtual void focusGained(FocusEvent e)
+		{
+		}
+
+		public virtual void RefreshFromAttributes()
+		{
+			Class value = ClassLiteral<PageRanges>.Value;
+			rangeSupported = helper.bPb.isAttributeCategorySupported(value);
+			PageRanges pageRanges = (PageRanges)helper.bVj.get(value);
+			// The field is only filled for an explicit range, so choosing all pages leaves any
+			// text the user typed earlier.
+			if ((object)pageRanges != null && !pageRanges.equals((object)allPages))
+			{
+				rangeField.setText(((SetOfIntegerSyntax)pageRanges).toString());
+			}
+			((AbstractButton)allPagesButton).setEnabled(rangeSupported);
+			((AbstractButton)pageRangeButton).setEnabled(rangeSupported);
+			// This runs after rangeSupported is refreshed so that the field is disabled when the
+			// print service cannot handle ranges.
+			UpdateRangeFieldEnabled();
+		}
+
+		protected PageRangePanel(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using cytanor.persistence;
+
+namespace cytanor.cache.@internal {
+    /// <summary>
+    /// Writer factory backed by a persistence entry; one writer serves every value stored through
+    /// this factory.
+    /// </summary>
+    public class PersistenceExternalDataWriterFactory : ExternalDataWriterFactory {
+        private PersistenceExternalDataWriter writer;
+        private PersistenceEntry entry;
+
+        public PersistenceExternalDataWriterFactory(PersistenceEntry path) {
+            writer = new PersistenceExternalDataWriter(path);
+            entry = path;
+        }
+
+        internal virtual ExternalData create(PersistenceKey pk, SolrivikSerializable @is) => writer.a(pk, @is);
+
+        internal override void a() {
+            writer.onShutdown();
+            cytanor.cache.shutdown.ShutdownManager.remove(writer);
+        }
+
+        internal override void a(ExternalDataMap edm) {
+            try {
+                writer.a(edm);
+                return;
+            } catch (java.io.IOException ex) {
+                throw new java.lang.IllegalStateException(ex);
+            }
+        }
+
+        internal override ExternalData a(object obj1, object obj2) => create((PersistenceKey)obj1, (SolrivikSerializable)obj2);
+    }
+}

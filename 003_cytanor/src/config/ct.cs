@@ -1,0 +1,135 @@
+namespace cytanor.config
+{
+    using System.Text.RegularExpressions;
+    using java.lang;
+    using java.util;
+    using java.util.prefs;
+
+    /// <summary>
+    /// Stores each value in one Preferences node, splitting values longer than 8192 characters into
+    /// a head under the key itself and tails under "key$1", "key$2" and so on.
+    /// </summary>
+    internal class ct : Object, b
+    {
+        private readonly Preferences preferences;
+
+        public virtual void a(string key)
+        {
+            this.preferences.remove(key);
+            // Chunk removal stops at the first missing index, so chunks must always be numbered
+            // contiguously from 1.
+            this.removeChunks(key, 1);
+        }
+
+        private void removeChunks(string str, int i)
+        {
+            string text = new StringBuilder().append(str).append('$').append(i).toString();
+            if (this.preferences.get(text, null) != null)
+            {
+                this.preferences.remove(text);
+                this.removeChunks(str, i + 1);
+            }
+        }
+
+        private void putChunks(string str1, string str2, int i)
+        {
+            // A 20000-character tail becomes "key$1" and "key$2" of 8192 each, then "key$3" of
+            // 3616.
+            if (str2.Length > 8192)
+            {
+                this.preferences.put(new StringBuilder().append(str1).append('$').append(i).toString(), str2.Substring(0, 8192));
+                this.putChunks(str1, str2.Substring(8192), i + 1);
+            }
+            else
+            {
+                this.preferences.put(new StringBuilder().append(str1).append('$').append(i).toString(), str2);
+            }
+        }
+
+        private StringBuilder appendChunks(string str, StringBuilder sb, int i)
+        {
+            string str2 = this.preferences.get(new StringBuilder().append(str).append('$').append(i).toString(), "");
+            if (str2.Length == 0)
+            {
+                return sb;
+            }
+            sb.append(str2);
+            // Only a chunk of exactly 8192 characters can be followed by another one; a shorter
+            // chunk ends the value.
+            if (str2.Length == 0x2000)
+            {
+                return this.appendChunks(str, sb, i + 1);
+            }
+            return sb;
+        }
+
+        internal ct(Preferences p)
+        {
+            this.preferences = p;
+        }
+
+        public virtual string a(string str1, string str2)
+        {
+            string str = this.preferences.get(str1, str2);
+            if (str == null)
+            {
+                return null;
+            }
+            // Values shorter than 8192 characters never had chunks. A head of exactly 8192 is
+            // looked up further, which only joins chunks when a "$1" entry exists.
+            if (str.Length < 0x2000)
+            {
+                return str;
+            }
+            StringBuilder sb = new StringBuilder(str);
+            return this.appendChunks(str1, sb, 1).toString();
+        }
+
+        public virtual void b(string str1, string str2)
+        {
+            // Removes the old head and all its chunks first, so a shorter new value leaves no
+            // stale tail behind.
+            this.a(str1);
+            if (str2.Length <= 0x2000)
+            {
+                this.preferences.put(str1, str2);
+            }
+            else
+            {
+                this.preferences.put(str1, str2.Substring(0, 8192));
+                this.putChunks(str1, str2.Substring(8192), 1);
+            }
+        }
+
+        public virtual void a()
+        {
+            this.preferences.clear();
+        }
+
+        public virtual void b()
+        {
+            this.preferences.flush();
+        }
+
+        public virtual void c()
+        {
+            this.preferences.sync();
+        }
+
+        public virtual string[] d()
+        {
+            string[] array = this.preferences.keys();
+            ArrayList list1 = new ArrayList();
+            for (int i = 0; i < array.Length; i++)
+            {
+                string str = array[i];
+                // Leaves out chunk keys such as "name$3" so callers see each logical value once.
+                if (!Regex.IsMatch(str, "^[^$]+\\$[0-9]+\\z"))
+                {
+                    list1.add(str);
+                }
+            }
+            return (string[])list1.toArray(new string[0]);
+        }
+    }
+}

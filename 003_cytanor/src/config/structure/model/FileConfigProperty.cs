@@ -1,0 +1,40 @@
+namespace cytanor.config.structure.model
+{
+    /// <summary>
+    /// A property for picking a file path, with a base path, a default path and filters.
+    /// </summary>
+    [global::IKVM.Attributes.SourceFile("SourceFile")]
+    [global::cytanor.annotations.JsonData(new object[]
+    {
+        (byte) 64,
+        "Lcom/solrivik/annotations/JsonData;"
+    })]
+    public class FileConfigProperty : global::cytanor.config.structure.model.ConfigProperty
+    {
+        private string defaultPath;
+
+        private string basePath;
+
+        // Returned as the same array it is stored in, so callers can change the stored filter
+        // entries.
+        private string[] filter;
+
+        [global::IKVM.Attributes.LineNumberTable((ushort) 44)]
+        public virtual string getBasePath()
+        {
+            return basePath;
+        }
+
+        [global::IKVM.Attributes.LineNumberTable((ushort) 52)]
+        public virtual string getDefaultPath()
+        {
+            return defaultPath;
+        }
+
+        [global::IKVM.Attributes.LineNumberTable((ushort) 60)]
+        public virtual string[] getFilter()
+        {
+            return filter;
+        }
+    }
+}

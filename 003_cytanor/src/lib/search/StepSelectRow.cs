@@ -1,0 +1,60 @@
+using cytanor.lib.swing;
+using java.awt;
+using java.lang;
+using javax.swing;
+
+namespace cytanor.lib.search
+{
+    public class StepSelectRow : Object, ShowStep
+    {
+        private JTable table;
+        private int row;
+        private int column;
+
+        /// <summary>
+        /// The argument order is column then row. Note this when calling it.
+        /// </summary>
+        public StepSelectRow(JTable table, int column, int row)
+        {
+            this.table = table;
+            this.column = column;
+            this.row = row;
+        }
+
+        public virtual void performShowStep()
+        {
+            // Deferred to the event thread so it runs after any earlier steps queued there, for
+            // example opening a tab.
+            SwingUtilities.invokeLater((Runnable) new StepSelectRow.SelectRowTask(this));
+        }
+
+        public virtual string getPathName()
+        {
+            return (string) null;
+        }
+
+        internal sealed class SelectRowTask : Object, Runnable
+        {
+            internal StepSelectRow owner;
+
+            internal SelectRowTask(StepSelectRow stepSelectRow)
+            {
+                this.owner = stepSelectRow;
+            }
+
+            public void run()
+            {
+                if (!((Component) this.owner.table).isShowing())
+                    return;
+                // Replaces the stored row with the converted one. If the step runs a second time,
+                // the row is converted twice.
+                if (this.owner.table is JSortedTable)
+                    this.owner.row = ((JSortedTable) this.owner.table).getModelRow(this.owner.row);
+                // Selects a single row and scrolls its cell, including its spacing, into view.
+                this.owner.table.setRowSelectionInterval(this.owner.row, this.owner.row);
+                ((JComponent) this.owner.table).scrollRectToVisible(this.owner.table.getCellRect(this.owner.row,
+                    this.owner.column, true));
+            }
+        }
+    }
+}

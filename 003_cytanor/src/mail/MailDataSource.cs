@@ -1,0 +1,21 @@
+using System;
+
+namespace cytanor.mail
+{
+	[global::IKVM.Attributes.SourceFile("SourceFile")]
+	[global::IKVM.Attributes.Implements(new string[] { "javax.activation.DataSource" })]
+	public interface MailDataSource : global::javax.activation.DataSource
+	{
+		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public)]
+		global::System.String getCID();
+
+		bool isInlined();
+
+		// Marked both Obsolete for .NET and Deprecated for Java, so either compiler warns when it
+		// is used.
+		[Obsolete]
+		[global::java.lang.DeprecatedAttribute(new object[] { (byte)64, "Ljava/lang/Deprecated;" })]
+		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public)]
+		global::System.String getContentId();
+	}
+}

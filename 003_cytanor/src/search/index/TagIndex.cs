@@ -1,0 +1,487 @@
+using cytanor.cache;
+using cytanor.lib.util;
+using cytanor.logging;
+using cytanor.search.command;
+using cytanor.search.tokenizers;
+using IKVM.Attributes;
+using java.lang;
+using java.util;
+using java.util.concurrent;
+using java.util.function;
+using IComparable = System.IComparable;
+
+namespace cytanor.search.index
+{
+    [Signature("<ID:Ljava/lang/Object;>Ljava/lang/Object;")]
+    [SourceFile("SourceFile")]
+    public abstract class TagIndex : java.lang.Object
+    {
+        [Signature("(Ljava/lang/Object;Lcom/solrivik/search/command/SearchCondition;Lcom/solrivik/search/index/SearchResultHolder<TID;*>;)V")]
+        protected internal virtual void searchToken(object token, cytanor.search.command.SearchCondition condition, SearchResultHolder map)
+        {
+            string x;
+            object converted;
+            try
+            {
+                switch (condition.getOperator())
+                {
+                    case SearchCondition.SearchTermOperator.BETWEEN:
+                    case SearchCondition.SearchTermOperator.NOT_BETWEEN:
+                    {
+                        x = null;
+                        // The token must be a two-element array holding the lower and upper bound;
+                        // both are converted to the field's type before the range search.
+                        object[] range = (object[])token;
+                        converted = new object[] { convert(range[0]), convert(range[1]) };
+                        break;
+                    }
+                    case SearchCondition.SearchTermOperator.IN:
+                    {
+                        // IN is expanded into one EQUAL search per item, all writing into the same
+                        // result holder, so the holder collects the union of matches. An empty
+                        // collection adds nothing.
+                        var andCondition = new SearchCondition(condition, SearchCondition.SearchTermOperator.EQUAL);
+                        Iterator items = ((Collection)token).iterator();
+                        while (items.hasNext())
+                        {
+                            object item = items.next();
+                            object itemConverted = convert(item);
+                            search(itemConverted, andCondition, map, null);
+                        }
+
+                        return;
+                    }
+                    case SearchCondition.SearchTermOperator.EQUAL:
+                        x = String.valueOf(token);
+                        converted = convert(token);
+                        break;
+                    default:
+                        x = String.valueOf(token);
+                        switch (getDataType())
+                        {
+                            case SearchDataType.STRING_SELECT:
+                            case SearchDataType.INTEGER_SELECT:
+                            {
+                                // For select types the query text is matched against the display
+                                // text of the lookup map, not against stored keys; every matching
+                                // key is then searched as an exact EQUAL match, passing the
+                                // original text along.
+                                HashSetSearchResultHolder srh = new HashSetSearchResultHolder();
+
+                                SearchTagHolder searchTokenHolder = getSearchTokenHolder();
+                                searchTokenHolder.search(token, condition, srh, getTag(), x);
+                                srh.optimizeResults();
+                                SearchCondition searchCondition = new SearchCondition(condition, SearchCondition.SearchTermOperator.EQUAL);
+                                Iterator results = ((HashSet)srh.result).iterator();
+                                while (results.hasNext())
+                                {
+                                    search(results.next(), searchCondition, map, x);
+                                }
+                                return;
+                            }
+                            default:
+                                converted = convert(token);
+                                break;
+                        }
+                        break;
+                }
+            }
+            catch (NumberFormatException ex)
+            {
+                LogManager.getApplicationLogger().debug(ex);
+                return;
+            }
+            search(converted, condition, map, x);
+        }
+
+        protected internal const string VERSION = "version";
+
+        protected internal const string DATATYPE = "datatype";
+
+        protected internal const string ID_DATATYPE = "iddatatype";
+
+        [Modifiers(Modifiers.Private | Modifiers.Final)]
+        private SearchTag @object;
+
+        [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+        [Signature("Lcom/solrivik/cache/MemoryStoreMap<Ljava/util/Map<+Ljava/lang/Object;Ljava/lang/String;>;Lcom/solrivik/search/index/TextTokenHolder;>;")]
+        private static MemoryStoreMap obj;
+
+        [Signature("Ljava/util/concurrent/CopyOnWriteArrayList<Lcom/solrivik/search/index/SearchResultListener<TID;>;>;")]
+        private CopyOnWriteArrayList objlist;
+
+        [Signature("(TID;Ljava/lang/Comparable<*>;)V")]
+        protected internal abstract void addToken(object id, IComparable token);
+
+        [Signature("(TID;Ljava/lang/Comparable<*>;)V")]
+        protected internal abstract void removeToken(object id, IComparable token);
+
+        [Signature("(Ljava/lang/Object;Lcom/solrivik/search/command/SearchCondition;Lcom/solrivik/search/index/SearchResultHolder<TID;*>;Ljava/lang/String;)V")]
+        protected internal abstract void search(object token, cytanor.search.command.SearchCondition condition, SearchResultHolder result, string searchText);
+
+        protected internal abstract bool isNew();
+
+        [Signature("(Lcom/solrivik/search/index/SearchResultHolder<TID;*>;Lcom/solrivik/search/command/SearchCondition;)V")]
+        protected internal abstract void getAllIds(SearchResultHolder result, cytanor.search.command.SearchCondition condition);
+
+        protected internal abstract void finishIndexing();
+
+        protected internal abstract object getMinToken();
+
+        protected internal abstract object getMaxToken();
+
+        [Signature("(ZZLjava/lang/Comparable<*>;Ljava/util/function/Predicate<TID;>;)Ljava/util/Iterator<Ljava/lang/Object;>;")]
+        protected internal abstract Iterator createIterator(bool ascending, bool inclusive, IComparable startToken, Predicate idFilter);
+
+        [Signature("(Ljava/lang/Object;Lcom/solrivik/search/command/SearchCondition;Lcom/solrivik/search/index/SearchResultListener<TID;>;Z)V")]
+        protected internal abstract void handleTokenChangedListener(object token, cytanor.search.command.SearchCondition condition, SearchResultListener listener, bool add);
+
+        [Signature("(Lcom/solrivik/search/index/SearchResultListener<TID;>;Z)V")]
+        [LineNumberTable(new byte[]
+        {
+            159, 40, 129, 67, 105, 105, 140, 100, 144, 142,
+            112
+        })]
+        internal virtual void changeSearchResultListener(SearchResultListener listener, bool add)
+        {
+            // The list is created lazily under the instance lock so two threads adding the first
+            // listener cannot each create a list and lose one of them.
+            lock (this)
+            {
+                if (objlist == null)
+                {
+                    objlist = new CopyOnWriteArrayList();
+                }
+
+                if (add)
+                {
+                    objlist.add(listener);
+                }
+                else
+                {
+                    objlist.remove(listener);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the list without the lock; the copy-on-write list lets listeners be added or
+        /// removed while others are being notified, and each pass iterates a snapshot.
+        /// </summary>
+        private void fireIndexChanged()
+        {
+            if (objlist != null)
+            {
+                Iterator listeners = objlist.iterator();
+                while (listeners.hasNext())
+                {
+                    SearchResultListener listener = (SearchResultListener)listeners.next();
+                    listener.searchResultChanged();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Brings a stored or query value to the field's type: text types become strings, integer
+        /// types Integer, LONG Long. Null stays null. Non-numeric text for a number type throws
+        /// NumberFormatException, which searchToken catches.
+        /// </summary>
+        internal virtual object convert(object value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            switch (getDataType())
+            {
+                case SearchDataType.STRING:
+                case SearchDataType.STRING_SELECT:
+                case SearchDataType.TEXT:
+                    return String.valueOf(value);
+                case SearchDataType.INTEGER_SELECT:
+                case SearchDataType.INTEGER:
+                    return value is Integer ? (Integer)value : Integer.valueOf(String.valueOf(value));
+                case SearchDataType.LONG:
+                    return value is Long ? (Long)value : Long.valueOf(String.valueOf(value));
+                default:
+                    throw new IllegalStateException(new StringBuilder().append("Unknown data type: ").append((object)getDataType()).toString());
+            }
+        }
+
+        /// <summary>
+        /// Plain and select strings keep their case so exact matching stays case-sensitive; other
+        /// text types are lower-cased and cut to 100 characters.
+        /// </summary>
+        private string normalizeToken(string token)
+        {
+            switch (@object.getDataType())
+            {
+                case SearchDataType.STRING:
+                case SearchDataType.STRING_SELECT:
+                    return token;
+                default:
+                    return toLowerCaseToken(token);
+            }
+        }
+
+        private string toLowerCaseToken(string token)
+        {
+            // Example: a 150-character token keeps only its first 100 characters before
+            // lower-casing.
+            if (token.Length > 100)
+            {
+                token = token.Substring(0, 100);
+            }
+            return token.ToLower();
+        }
+
+        internal virtual SearchTagHolder getSearchTokenHolder()
+        {
+            Map mapData = @object.getMapData();
+            // The cache key is the field's value-to-text map itself, so every index whose tag
+            // shares an equal map reuses one token holder; the first check avoids taking the
+            // shared lock on the common hit path.
+            TextTokenHolder holder = (TextTokenHolder)obj.get(mapData);
+            if (holder == null)
+            {
+                lock (obj)
+                {
+                    // Checked again under the lock because another thread may have built and
+                    // stored the holder between the first lookup and acquiring the lock.
+                    holder = (TextTokenHolder)obj.get(mapData);
+                    if (holder == null)
+                    {
+                        SearchTokenizer tokenizer = TextSearchTokenizer.INSTANCE;
+                        holder = new TextTokenHolder();
+                        Iterator entries = mapData.entrySet().iterator();
+                        while (entries.hasNext())
+                        {
+                            Map.Entry entry = (Map.Entry)entries.next();
+                            IComparable key = (IComparable)entry.getKey();
+                            Iterator tokens = tokenizer.tokens(entry.getValue(), 3).iterator();
+                            while (tokens.hasNext())
+                            {
+                                string token = (string)tokens.next();
+                                if (token.Length > 0)
+                                {
+                                    // Lookup-text tokens are always lower-cased and cut to 100
+                                    // characters, so query text must go through the same rule to
+                                    // match them.
+                                    holder.addToken(key, toLowerCaseToken(token));
+                                }
+                            }
+                        }
+                        obj.put(mapData, holder);
+                    }
+                }
+            }
+            return holder;
+        }
+
+        [LineNumberTable(new byte[]
+        {
+            159, 129, 66, 105, 104
+        })]
+        protected internal TagIndex(SearchTag searchTag)
+            : base()
+        {
+            this.@object = searchTag;
+        }
+
+        static TagIndex()
+        {
+            // One cache serves all TagIndex instances; entries expire after 900 in the cache's
+            // timeout unit and are rebuilt on the next lookup.
+            obj = new MemoryStoreMap();
+            obj.setTimeout(900, true);
+        }
+
+        [Signature("(TID;Ljava/lang/Object;)V")]
+        internal virtual void addValue(object id, object value)
+        {
+            try
+            {
+                switch (@object.getDataType())
+                {
+                    case SearchDataType.STRING:
+                    case SearchDataType.STRING_SELECT:
+                    case SearchDataType.TEXT:
+                    {
+                        Iterator tokens = @object.getTokenizer().tokens(value, 3).iterator();
+                        while (tokens.hasNext())
+                        {
+                            string token = (string)tokens.next();
+                            if (!StringFunctions.isEmpty(token))
+                            {
+                                // Empty tokens skip normalization but are still indexed, so the
+                                // same empty token must also be removed in removeValue and
+                                // updateValue.
+                                token = normalizeToken(token);
+                            }
+                            addToken(id, token);
+                        }
+                        break;
+                    }
+                    default:
+                        // Non-text fields may hold several values; each item of a collection
+                        // becomes its own token.
+                        if (value is Collection)
+                        {
+                            Iterator items = ((Collection)value).iterator();
+                            while (items.hasNext())
+                            {
+                                addToken(id, (IComparable)items.next());
+                            }
+                        }
+                        else
+                        {
+                            addToken(id, (IComparable)value);
+                        }
+                        break;
+                }
+                fireIndexChanged();
+            }
+            catch (System.Exception ex)
+            {
+                string message = new StringBuilder().append("Invalid value for ").append(getTag()).append(", index type: ").append((object)@object.getDataType()).append(", id: ").append(id).append(", value: ").append(value).toString();
+                throw new IllegalArgumentException(message, ex);
+            }
+        }
+
+        [Signature("(TID;Ljava/lang/Object;)V")]
+        internal virtual void removeValue(object id, object value)
+        {
+            switch (@object.getDataType())
+            {
+                case SearchDataType.STRING:
+                case SearchDataType.STRING_SELECT:
+                case SearchDataType.TEXT:
+                {
+                    Iterator tokens = @object.getTokenizer().tokens(value, 3).iterator();
+                    while (tokens.hasNext())
+                    {
+                        string token = (string)tokens.next();
+                        if (!StringFunctions.isEmpty(token))
+                        {
+                            token = normalizeToken(token);
+                        }
+                        removeToken(id, token);
+                    }
+                    break;
+                }
+                default:
+                    if (value is Collection)
+                    {
+                        Iterator items = ((Collection)value).iterator();
+                        while (items.hasNext())
+                        {
+                            removeToken(id, (IComparable)items.next());
+                        }
+                    }
+                    else
+                    {
+                        removeToken(id, (IComparable)value);
+                    }
+                    break;
+            }
+            fireIndexChanged();
+        }
+
+        [Signature("(TID;Ljava/lang/Object;Ljava/lang/Object;)V")]
+        internal virtual void updateValue(object id, object oldValue, object newValue)
+        {
+            // Equal values change nothing, so neither tokens nor listeners are touched.
+            if (!Objects.equals(oldValue, newValue))
+            {
+                switch (@object.getDataType())
+                {
+                    case SearchDataType.STRING:
+                    case SearchDataType.STRING_SELECT:
+                    case SearchDataType.TEXT:
+                        {
+                            Set oldTokens = @object.getTokenizer().tokens(oldValue, 3);
+                            Set newTokens = @object.getTokenizer().tokens(newValue, 3);
+                            // Only the difference is applied: tokens only in the old value are
+                            // removed, tokens only in the new value added, and shared tokens keep
+                            // their entry. The sets are compared before normalization, so two raw
+                            // tokens that normalize to the same text are handled separately.
+                            Iterator oldIterator = oldTokens.iterator();
+                            while (oldIterator.hasNext())
+                            {
+                                string text = (string)oldIterator.next();
+                                if (!newTokens.contains(text))
+                                {
+                                    if (!StringFunctions.isEmpty(text))
+                                    {
+                                        text = normalizeToken(text);
+                                    }
+                                    removeToken(id, text);
+                                }
+                            }
+                            Iterator newIterator = newTokens.iterator();
+                            while (newIterator.hasNext())
+                            {
+                                string text2 = (string)newIterator.next();
+                                if (!oldTokens.contains(text2))
+                                {
+                                    if (!StringFunctions.isEmpty(text2))
+                                    {
+                                        text2 = normalizeToken(text2);
+                                    }
+                                    addToken(id, text2);
+                                }
+                            }
+                            break;
+                        }
+                    default:
+                        {
+                            // When the old value is a collection the new one is cast to a
+                            // collection too, so both must have the same shape.
+                            if (oldValue is Collection)
+                            {
+                                Collection oldItems = (Collection)oldValue;
+                                Collection newItems = (Collection)newValue;
+                                Iterator oldIterator = oldItems.iterator();
+                                while (oldIterator.hasNext())
+                                {
+                                    IComparable oldItem = (IComparable)oldIterator.next();
+                                    if (!newItems.contains(oldItem))
+                                    {
+                                        removeToken(id, oldItem);
+                                    }
+                                }
+                                Iterator newIterator = newItems.iterator();
+                                while (newIterator.hasNext())
+                                {
+                                    IComparable newItem = (IComparable)newIterator.next();
+                                    if (!oldItems.contains(newItem))
+                                    {
+                                        addToken(id, newItem);
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                // Removal comes before the add; with the reverse order an
+                                // unchanged token in an index that holds one entry per id and
+                                // token could be added and then removed.
+                                removeToken(id, (IComparable)oldValue);
+                                addToken(id, (IComparable)newValue);
+                            }
+                            break;
+                        }
+                }
+                fireIndexChanged();
+            }
+        }
+
+        protected internal virtual SearchDataType getDataType()
+        {
+            return @object.getDataType();
+        }
+        protected internal virtual string getTag()
+        {
+            return @object.getTag();
+        }
+    }
+}

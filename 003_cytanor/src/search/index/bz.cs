@@ -1,0 +1,355 @@
+using System;
+using System.Runtime.CompilerServices;
+using IKVM.Attributes;
+using IKVM.Runtime;
+using cytanor.lib.json;
+
+namespace cytanor.search.index
+{
+	/// <summary>
+	/// Inner index node: keeps one child id per key gap and loads each child through the owner when
+	/// needed.
+	/// </summary>
+	[SourceFile("SourceFile")]
+	internal class bz : bl
+	{
+		private java.lang.Integer[] childIds;
+
+		/// <summary>
+		/// The owner is held only weakly, so every child access needs the owner to still be alive.
+		/// </summary>
+		[Modifiers(Modifiers.Private | Modifiers.Final), Signature("Ljava/lang/ref/WeakReference<Lcom/solrivik/search/index/h<*>;>;")]
+		private java.lang.@ref.WeakReference ownerRef;
+
+		[LineNumberTable(new byte[]
+		{
+			159,
+			126,
+			130,
+			109,
+			120,
+			109
+		})]
+		[Throws(new string[]
+		{
+			"java.io.IOException"
+		})]
+		[Signature("(Lcom/solrivik/search/index/h<*>;Lcom/solrivik/lib/json/Bon;Ljava/io/InputStream;Ljava/lang/Class<*>;)V")]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal bz(h owner, Bon bon, java.io.InputStream input, java.lang.Class type) : base(bon, input, type)
+		{
+			// Child ids are read after the base state, so they must be written in that same order.
+			this.childIds = (java.lang.Integer[])bon.fromBinary(input, ikvm.@internal.ClassLiteral<java.lang.Integer[]>.Value);
+			this.ownerRef = new java.lang.@ref.WeakReference(owner);
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			159,
+			132,
+			66,
+			127,
+			4
+		})]
+		[Signature("(Lcom/solrivik/search/index/h<*>;Ljava/lang/Integer;Ljava/lang/Object;Ljava/lang/Integer;)V")]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal bz(h owner, [DynamicAnnotation(new object[]
+		{
+			64,
+			"Ljavax/annotation/Nonnull;"
+		})] java.lang.Integer leftId, [DynamicAnnotation(new object[]
+		{
+			64,
+			"Ljavax/annotation/Nonnull;"
+		})] object key, [DynamicAnnotation(new object[]
+		{
+			64,
+			"Ljavax/annotation/Nonnull;"
+		})] java.lang.Integer rightId) : this(owner, new object[]
+		{
+			key
+		}, new java.lang.Integer[]
+		{
+			leftId,
+			rightId
+		})
+		{
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			159,
+			130,
+			162,
+			106,
+			104,
+			109
+		})]
+		[Signature("(Lcom/solrivik/search/index/h<*>;[Ljava/lang/Object;[Ljava/lang/Integer;)V")]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal bz(h owner, [DynamicAnnotation(new object[]
+		{
+			64,
+			"Ljavax/annotation/Nonnull;"
+		})] object[] keys, [DynamicAnnotation(new object[]
+		{
+			64,
+			"Ljavax/annotation/Nonnull;"
+		})] java.lang.Integer[] ids) : base(keys)
+		{
+			// The ids array should hold exactly one more entry than the keys array. Child i covers
+			// the range before key i.
+			this.childIds = ids;
+			this.ownerRef = new java.lang.@ref.WeakReference(owner);
+		}
+
+		[LineNumberTable(104)]
+		[DynamicAnnotation(new object[]
+		{
+			64,
+			"Ljavax/annotation/Nonnull;"
+		})]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal virtual bl c(int i)
+		{
+			return this.getOwner().b(this.childIds[i]);
+		}
+
+		[LineNumberTable(94)]
+		[DynamicAnnotation(new object[]
+		{
+			64,
+			"Ljavax/annotation/Nonnull;"
+		})]
+		[Signature("()Lcom/solrivik/search/index/h<*>;")]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private h getOwner()
+		{
+			return (h)((java.lang.@ref.Reference)this.ownerRef).get();
+		}
+
+		[LineNumberTable(76)]
+		internal override bool a()
+		{
+			return true;
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			159,
+			121,
+			66,
+			105,
+			112
+		})]
+		[Throws(new string[]
+		{
+			"java.io.IOException"
+		})]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal override void a(Bon b, java.io.OutputStream os)
+		{
+			base.a(b, os);
+			b.toBinary(this.childIds, os);
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			159,
+			114,
+			66,
+			105,
+			101,
+			134,
+			105,
+			106,
+			103,
+			113,
+			104,
+			109,
+			110,
+			127,
+			1,
+			116,
+			111,
+			131,
+			181
+		})]
+		[Signature("(Ljava/lang/Object;Ljava/lang/Comparable<*>;)Z")]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal override bool a(object obj, [DynamicAnnotation(new object[]
+		{
+			64,
+			"Ljavax/annotation/Nonnull;"
+		})] System.IComparable c)
+		{
+			// A negative result from the key search is decoded as -index - 1. That gives the child
+			// whose range the key falls in. For example, -3 selects child 2.
+			int index = a(c);
+			if (index < 0)
+			{
+				index = -index - 1;
+			}
+			bl child = this.c(index);
+			if (child.a(obj, c))
+			{
+				// The child is split only when it grows beyond MAX_ENTRIES. Otherwise it is
+				// written back to the owner under the same id.
+				if (child.b() > bz.MAX_ENTRIES)
+				{
+					// The split steps must run in this order. The owner registers the split first.
+					// Then the separator key is inserted at index and the new right id goes in at
+					// index+1. After that the old child id is passed to the owner, and the left
+					// half takes its slot.
+					j split = child.c();
+					this.getOwner().a(split);
+					this.a(index, split.e);
+					this.childIds = (java.lang.Integer[])bl.a(this.childIds, index + 1, split.d);
+					this.getOwner().a(this.childIds[index]);
+					this.childIds[index] = split.c;
+					// Returning true tells the parent that this node gained an entry. The parent
+					// then checks this node's own size.
+					return true;
+				}
+				this.getOwner().a(this.childIds[index], child);
+			}
+			return false;
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			159,
+			108,
+			162,
+			105,
+			101,
+			135,
+			134,
+			105,
+			106,
+			100,
+			149
+		})]
+		[Signature("(Ljava/lang/Object;Ljava/lang/Comparable<*>;)Z")]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal override bool b(object obj, [DynamicAnnotation(new object[]
+		{
+			64,
+			"Ljavax/annotation/Nonnull;"
+		})] System.IComparable c)
+		{
+			// An exact key match moves the search to the right child (index+1). Equal keys are
+			// therefore looked for on the right side.
+			int index = a(c);
+			if (index >= 0)
+			{
+				index++;
+			}
+			else
+			{
+				index = -index - 1;
+			}
+			bl child = this.c(index);
+			if (child.b(obj, c))
+			{
+				this.getOwner().a(this.childIds[index], child);
+			}
+			// This method always returns false, so a removal never makes the parent change its
+			// layout.
+			return false;
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			159,
+			103,
+			130,
+			101,
+			120,
+			3,
+			232,
+			69
+		})]
+		[Signature("(IILjava/lang/Object;Lcom/solrivik/search/command/SearchCondition;Lcom/solrivik/search/index/SearchResultHolder<**>;Ljava/lang/String;Ljava/lang/String;)Z")]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal override bool a(int i1, int i2, object obj, cytanor.search.command.SearchCondition sc, SearchResultHolder srh, string str1, string str2)
+		{
+			// Children from i1 up to i2 (not including i2) are searched in order. The first false
+			// from a child stops the loop, which lets a result limit end the whole search.
+			while (i1 < i2)
+			{
+				if (!this.c(i1).a(obj, sc, srh, str1, str2))
+				{
+					return false;
+				}
+				i1++;
+			}
+			return true;
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			159,
+			100,
+			162,
+			109,
+			114,
+			3,
+			231,
+			69
+		})]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal override bool a(SearchResultHolder srh, string str, cytanor.search.command.SearchCondition sc)
+		{
+			for (int i = 0; i < this.childIds.Length; i++)
+			{
+				if (!this.c(i).a(srh, str, sc))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		[LineNumberTable(184)]
+		internal override int b()
+		{
+			return this.childIds.Length;
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			159,
+			94,
+			66,
+			103,
+			139,
+			127,
+			15,
+			114,
+			127,
+			12,
+			112
+		})]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal override j c()
+		{
+			j result = new j();
+			// For example, with 5 children half is 2. Ids 0–1 go left and ids 2–4 go right. Key
+			// half-1 is taken out and becomes the separator passed to the parent, so neither half
+			// keeps it.
+			int half = this.childIds.Length / 2;
+			result.a = new bz(this.getOwner(), this.a(0, half - 1), (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, 0, half));
+			object[] array = this.a(half, this.childIds.Length - 1);
+			result.b = new bz(this.getOwner(), array, (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, half, this.childIds.Length));
+			result.e = this.b(half - 1);
+			return result;
+		}
+
+		[HideFromJava]
+		static bz()
+		{
+			bl.ago();
+		}
+	}
+}

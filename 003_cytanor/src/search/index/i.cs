@@ -1,0 +1,56 @@
+using System.Runtime.CompilerServices;
+using IKVM.Attributes;
+using java.util;
+
+namespace cytanor.search.index
+{
+	/// <summary>
+	/// Result holder that keeps an id only when it passed the previous filter step, or when the
+	/// flag f is set.
+	/// </summary>
+	[Signature("<ID:Ljava/lang/Object;>Lcom/solrivik/search/index/SearchResultHolder<TID;Ljava/util/HashSet<TID;>;>;")]
+	internal class i : SearchResultHolder
+	{
+		[LineNumberTable(12)]
+		internal i()
+			: base()
+		{
+		}
+
+		[LineNumberTable(19)]
+		internal virtual HashSet a()
+		{
+			return new HashSet();
+		}
+
+		[LineNumberTable(new byte[] { 159, 136, 162, 124, 147 })]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override bool add(object id, bool equals, string tag, string token, cytanor.search.command.SearchCondition condition)
+		{
+			// Always returns true, so callers never stop iterating early because of this holder.
+			if (f || ((HashSet)agh).contains(id))
+			{
+				((HashSet)agi).add(id);
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Merging copies the other holder's agh set into this holder's agi set.
+		/// </summary>
+		[LineNumberTable(new byte[] { 159, 133, 130, 127, 3 })]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal override void a(SearchResultHolder holder)
+		{
+			((AbstractCollection)(HashSet)agi).addAll((Collection)((i)holder).agh);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Modifiers(Modifiers.Synthetic)]
+		[LineNumberTable(12)]
+		internal override object g()
+		{
+			return a();
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Runtime.CompilerServices;
+using ikvm.@internal;
+using IKVM.Attributes;
+using IKVM.Runtime;
+using cytanor.plugin;
+using cytanor.usersandgroups.api.ui.fields.values;
+
+namespace cytanor.usersandgroups.api.takeout.providers
+{
+	/// <summary>
+	/// Renders account settings field values unchanged.
+	/// </summary>
+	[SourceFile("SourceFile")]
+	[Implements(new string[]
+	{
+		"cytanor.usersandgroups.api.takeout.TakeoutDataRenderer"
+	})]
+	public class AccountSettingsTakeoutDataRenderer : global::java.lang.Object, TakeoutDataRenderer, NamedExtension
+	{
+		[LineNumberTable(9)]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public AccountSettingsTakeoutDataRenderer()
+		{
+		}
+
+		[LineNumberTable(16)]
+		public virtual string getExtensionName()
+		{
+			// Name this renderer is looked up by; must match the field type it handles.
+			return "fieldtype_accountsettings";
+		}
+
+		[LineNumberTable(24)]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual string render(FieldValue value)
+		{
+			// The stored value is returned as is, so null stays null.
+			return value.getValue();
+		}
+	}
+}

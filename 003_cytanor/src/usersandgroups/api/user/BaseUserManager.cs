@@ -1,0 +1,1558 @@
+namespace cytanor.usersandgroups.api.user
+{
+    public class BaseUserManager : UserManager, cytanor.authentication.LoginListener
+    {
+        private static readonly cytanor.thread.EventDispatcher notificationDispatcher;
+
+        internal static java.util.List reservedFieldKeys;
+
+        internal static BinaryDataKey rolesKey;
+
+        private readonly java.util.concurrent.locks.ReentrantReadWriteLock.WriteLock writeLock;
+
+        private readonly cytanor.usersandgroups.api.user.persistence.UserPersistenceWithCache cachedPersistence;
+
+        private readonly cytanor.usersandgroups.api.user.persistence.UserPersistence persistence;
+
+        private readonly cytanor.thread.EventDispatcher eventDispatcher;
+
+        private readonly cytanor.cache.MemoryStoreMap authGroupsCache;
+
+        private java.util.List registeredFields;
+
+        private cytanor.usersandgroups.api.user.search.UserSearchDataCache searchDataCache;
+
+        private cytanor.usersandgroups.api.user.search.UserSearchEngine searchEngine;
+
+        private UserAccount privilegedAccount;
+
+        private UsersAndGroupsEventLogWrapper eventLog;
+
+        private java.util.concurrent.CountDownLatch searchEngineInitLatch;
+
+        internal virtual cytanor.thread.ThreadUtils.Semaphore getSemaphore(cytanor.id.GUID guid)
+        {
+            return cytanor.thread.ThreadUtils.getSemaphore(guid);
+        }
+
+        private static bool isEntryOfAccount(cytanor.id.GUID guid, cytanor.search.SearchResultEntry entry)
+        {
+            return java.util.Objects.equals(entry.getId(), (object)guid);
+        }
+
+        private void throwIfLoginSettingsConflict(cytanor.id.GUID guid, java.util.List settings)
+        {
+            java.util.List conflicts = findConflicting(guid, settings);
+            if (conflicts.isEmpty())
+            {
+                return;
+            }
+            LoginSettings loginSettings = (LoginSettings)conflicts.get(0);
+            string text = loginSettings.getLoginSource();
+            try
+            {
+                java.util.Iterator iterator = cytanor.authentication.@base.LoginManager.getAllAuthenticationDescriptions().iterator();
+                while (iterator.hasNext())
+                {
+                    cytanor.authentication.AuthenticationDescription authenticationDescription = (cytanor.authentication.AuthenticationDescription)iterator.next();
+                    if (java.util.Objects.equals((object)authenticationDescription.getSettings().get((object)"provider"), (object)text))
+                    {
+                        text = authenticationDescription.getDisplayName();
+                        break;
+                    }
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            string msg = UsersAndGroups.bgv.getMsg("error.alreadyAssignedLoginSettings", new object[] { text, loginSettings.getDisplayName() });
+            throw new java.lang.IllegalArgumentException(msg);
+        }
+
+        private void setAccountActive(cytanor.id.GUID guid, bool active)
+        {
+            throwIfNull(guid, "accountID");
+            throwIfPrivilegedID(guid);
+            UserAccount userAccount;
+            UserAccount userAccount2;
+            try
+            {
+                writeLock.@lock();
+                userAccount = getUserAccount(guid);
+                throwIfAccountMissing(userAccount, guid);
+                if (userAccount.isActive() == active)
+                {
+                    return;
+                }
+                if (active)
+                {
+                    throwIfLoginSettingsConflict(guid, userAccount.getLoginSettings());
+                }
+                userAccount2 = cachedPersistence.setAccountActive(guid, java.lang.System.currentTimeMillis(), active);
+                searchDataCache.userUpdated(userAccount, userAccount2);
+            }
+            finally
+            {
+                writeLock.unlock();
+            }
+            if (active)
+            {
+                eventLog.log(UsersAndGroupsEventLog.bmy, guid, userAccount2.getDisplayName(), new object[0]);
+            }
+            else
+            {
+                eventLog.log(UsersAndGroupsEventLog.bmx, guid, userAccount2.getDisplayName(), new object[0]);
+                cytanor.authentication.stayloggedin.StayLoggedInHandler.deleteSessions(guid, cytanor.authentication.stayloggedin.StayLoggedInHandler.getSessions(guid, (UserManager)this), (UserManager)this);
+            }
+            eventDispatcher.dispatchEvent((java.util.function.Consumer)new ActiveStateNotifier(active, userAccount2));
+        }
+
+        private static bool isKnownPermission(cytanor.permissions.Permission permission)
+        {
+            try
+            {
+                cytanor.permissions.Permission.valueOf(permission.getKey());
+                return true;
+            }
+            catch (java.lang.IllegalArgumentException)
+            {
+                return false;
+            }
+        }
+
+        private static void logNothing(UsersAndGroupsEventLog eventType, cytanor.id.GUID guid, string displayName, object[] args)
+        {
+        }
+
+        private static void putPrivilegedValue(MutableUserData userData, UserField userField)
+        {
+            userData.put(userField, userField.getValueForPrivilegedUser());
+        }
+
+        private static void throwIfAccountMissing(UserAccount userAccount, cytanor.id.GUID guid)
+        {
+            if (userAccount == null)
+            {
+                string msg = UsersAndGroups.bgv.getMsg("error.accountDoesNotExist", new object[] { guid });
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+        }
+
+        private static void notifyPermissionsUpdated(UserAccount oldAccount, UserAccount newAccount, UserEventListener listener)
+        {
+            try
+            {
+                listener.userAccountUpdated(oldAccount, newAccount);
+            }
+            catch (java.lang.Error)
+            {
+                throw;
+            }
+            catch (System.Exception ex)
+            {
+                UsersAndGroups.bgu.error(ex);
+            }
+        }
+
+        private static void notifyDeleted(UserAccount userAccount, UserEventListener listener)
+        {
+            try
+            {
+                listener.userAccountDeleted(userAccount);
+            }
+            catch (java.lang.Error)
+            {
+                throw;
+            }
+            catch (System.Exception ex)
+            {
+                UsersAndGroups.bgu.error(ex);
+            }
+        }
+
+        private static java.util.Map loadAuthGroupsBySource(cytanor.usersandgroups.api.user.persistence.UserPersistence persistence, cytanor.id.GUID guid)
+        {
+            try
+            {
+                java.io.InputStream inputStream = persistence.loadBinaryData(guid, rolesKey.getKey());
+                try
+                {
+                    if (inputStream == null)
+                    {
+                        return new java.util.HashMap();
+                    }
+                    return (java.util.Map)new cytanor.lib.json.Json().fromJson((java.io.Reader)new cytanor.lib.io.UTF8StreamReader(inputStream), (java.lang.reflect.Type)new cytanor.lib.json.JsonParameterizedType(ikvm.@internal.ClassLiteral<java.util.Map>.Value, new java.lang.reflect.Type[]
+                    {
+                        ikvm.@internal.ClassLiteral<java.lang.String>.Value,
+                        new cytanor.lib.json.JsonParameterizedType(ikvm.@internal.ClassLiteral<java.util.Set>.Value, new java.lang.reflect.Type[] { ikvm.@internal.ClassLiteral<java.lang.String>.Value })
+                    }));
+                }
+                finally
+                {
+                    if (inputStream != null)
+                    {
+                        inputStream.close();
+                    }
+                }
+            }
+            catch (cytanor.lib.json.JsonException ex)
+            {
+                throw new cytanor.error.PersistenceException(ex);
+            }
+            catch (java.io.IOException ex)
+            {
+                throw new cytanor.error.PersistenceException(ex);
+            }
+        }
+
+        private void throwIfNull(object obj, string name)
+        {
+            if (obj == null)
+            {
+                string msg = new java.lang.StringBuilder().append(name).append(" must not be null").toString();
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+        }
+
+        private static bool matchesToken(string token, LoginSettings loginSettings)
+        {
+            string settingsToken = cytanor.usersandgroups.user.search.SearchTagLoginSettings.settingsAsToken(loginSettings.getLoginSource(), loginSettings.getLoginID());
+            return java.lang.String.instancehelper_equals(settingsToken, (object)token);
+        }
+
+        private static bool hasMatchingLoginSettings(string loginSource, string token, UserAccount userAccount)
+        {
+            return ((java.util.Collection)userAccount.getLoginSettingsFor(loginSource)).stream().anyMatch((java.util.function.Predicate)new TokenMatcher(token));
+        }
+
+        private static void notifyActiveStateChanged(bool active, UserAccount userAccount, UserEventListener listener)
+        {
+            try
+            {
+                if (active)
+                {
+                    listener.userAccountReactivated(userAccount);
+                }
+                else
+                {
+                    listener.userAccountDeactivated(userAccount);
+                }
+            }
+            catch (java.lang.Error)
+            {
+                throw;
+            }
+            catch (System.Exception ex)
+            {
+                UsersAndGroups.bgu.error(ex);
+            }
+        }
+
+        private cytanor.usersandgroups.api.user.search.UserSearchEngine getInitializedSearchEngine()
+        {
+            if (searchEngineInitLatch.getCount() > 0L)
+            {
+                if (cytanor.thread.ThreadUtils.isGuiThread())
+                {
+                    throw new cytanor.error.ServiceUnavailableException();
+                }
+                try
+                {
+                    searchEngineInitLatch.@await();
+                }
+                catch (java.lang.InterruptedException)
+                {
+                }
+            }
+            return searchEngine;
+        }
+
+        private static void throwIfPrivilegedID(cytanor.id.GUID guid)
+        {
+            if (UserManager.bjh.equals((object)guid))
+            {
+                string msg = "operation is not allowed in case of ID which is reserved for privileged background processing";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+        }
+
+        private java.util.List findConflicting(cytanor.id.GUID guid, java.util.List settings)
+        {
+            java.util.ArrayList arrayList = new java.util.ArrayList();
+            cytanor.usersandgroups.api.user.search.UserSearchEngine userSearchEngine = getInitializedSearchEngine();
+            java.util.Iterator iterator = settings.iterator();
+            while (iterator.hasNext())
+            {
+                LoginSettings loginSettings = (LoginSettings)iterator.next();
+                cytanor.search.SearchResult searchResult = userSearchEngine.findActiveUserAccount(loginSettings.getLoginSource(), loginSettings.getLoginID());
+                bool conflicting = !((java.util.Collection)searchResult.getEntries()).stream().allMatch((java.util.function.Predicate)new EntryOfAccountMatcher(guid));
+                if (conflicting)
+                {
+                    arrayList.add((object)loginSettings);
+                }
+            }
+            return arrayList;
+        }
+
+        private static void logEvent(UsersAndGroupsEventLog eventType, cytanor.id.GUID guid, string displayName, object[] args)
+        {
+            eventType.log(guid, displayName, args);
+        }
+
+        private static void notifyLoginSettingsUpdated(UserAccount oldAccount, UserAccount newAccount, UserEventListener listener)
+        {
+            try
+            {
+                listener.userAccountUpdated(oldAccount, newAccount);
+            }
+            catch (java.lang.Error)
+            {
+                throw;
+            }
+            catch (System.Exception ex)
+            {
+                UsersAndGroups.bgu.error(ex);
+            }
+        }
+
+        private static void notifyBeforeDeleted(UserAccount userAccount, UserEventListener listener)
+        {
+            listener.userAccountBeforeDeleted(userAccount);
+        }
+
+        private static void notifyDataUpdated(UserAccount oldAccount, UserAccount newAccount, UserEventListener listener)
+        {
+            try
+            {
+                listener.userAccountUpdated(oldAccount, newAccount);
+            }
+            catch (java.lang.Error)
+            {
+                throw;
+            }
+            catch (System.Exception ex)
+            {
+                UsersAndGroups.bgu.error(ex);
+            }
+        }
+
+        private static void notifyCreated(UserAccount userAccount, UserEventListener listener)
+        {
+            try
+            {
+                listener.userAccountCreated(userAccount);
+            }
+            catch (java.lang.Error)
+            {
+                throw;
+            }
+            catch (System.Exception ex)
+            {
+                UsersAndGroups.bgu.error(ex);
+            }
+        }
+
+        public override java.util.Set getAuthGroupsForUser(cytanor.id.GUID accountID)
+        {
+            throwIfNull(accountID, "accountID");
+            throwIfPrivilegedID(accountID);
+            cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
+            try
+            {
+                lock (semaphore)
+                {
+                    if (authGroupsCache.containsKey(accountID))
+                    {
+                        return (java.util.Set)authGroupsCache.get(accountID);
+                    }
+                    java.util.Set value = java.util.Collections.unmodifiableSet(loadAuthGroupNames(cachedPersistence, accountID));
+                    authGroupsCache.put(accountID, value);
+                    return value;
+                }
+            }
+            finally
+            {
+                if (semaphore != null)
+                {
+                    semaphore.close();
+                }
+            }
+        }
+
+        public override cytanor.search.index.IndexSearchEngine getSearchEngine()
+        {
+            return getInitializedSearchEngine().getSearchEngine();
+        }
+
+        public override UserAccount getUserAccount(cytanor.id.GUID accountID, bool fromSessionCache)
+        {
+            if (UserManager.bjh.equals((object)accountID))
+            {
+                return privilegedAccount;
+            }
+            throwIfNull(accountID, "accountID");
+            cytanor.usersandgroups.api.user.persistence.UserPersistence userPersistence = fromSessionCache ? (cytanor.usersandgroups.api.user.persistence.UserPersistence)cachedPersistence : persistence;
+            return userPersistence.load(accountID);
+        }
+
+        public static java.util.Set loadAuthGroupNames(cytanor.usersandgroups.api.user.persistence.UserPersistence persistence, cytanor.id.GUID accountID)
+        {
+            java.util.HashSet hashSet = new java.util.HashSet();
+            java.util.Iterator iterator = loadAuthGroupsBySource(persistence, accountID).values().iterator();
+            while (iterator.hasNext())
+            {
+                java.util.Set set = (java.util.Set)iterator.next();
+                hashSet.addAll((java.util.Collection)set);
+            }
+            return hashSet;
+        }
+
+        public override void updateUserData(cytanor.id.GUID accountID, MutableUserData userData)
+        {
+            throwIfNull(accountID, "accountID");
+            throwIfPrivilegedID(accountID);
+            if (userData == null)
+            {
+                string msg = "user data must not be null";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
+            UserAccount userAccount;
+            UserAccount userAccount2;
+            try
+            {
+                lock (semaphore)
+                {
+                    userAccount = getUserAccount(accountID);
+                    throwIfAccountMissing(userAccount, accountID);
+                    userData = userData.copyWithSpecifiedFieldsOnly(registeredFields, false);
+                    cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult userDataCheckResult = cytanor.usersandgroups.user.UserDataDifferenceChecker.check(userAccount, userData);
+                    if ((object)userDataCheckResult == (object)cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult.bht)
+                    {
+                        return;
+                    }
+                    userAccount2 = cachedPersistence.updateData(accountID, java.lang.System.currentTimeMillis(), userData);
+                    if ((object)userDataCheckResult == (object)cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult.bhu)
+                    {
+                        searchDataCache.userUpdated(userAccount, userAccount2);
+                    }
+                }
+            }
+            finally
+            {
+                if (semaphore != null)
+                {
+                    semaphore.close();
+                }
+            }
+            eventDispatcher.dispatchEvent((java.util.function.Consumer)new DataUpdatedNotifier(userAccount, userAccount2));
+            java.util.Iterator iterator = registeredFields.iterator();
+            while (iterator.hasNext())
+            {
+                UserField userField = (UserField)iterator.next();
+                if (userData.containsField(userField))
+                {
+                    object value = userAccount.getValue(userField);
+                    object value2 = userData.get(userField);
+                    if (userField.isValueChangeLoggable() && !java.util.Objects.equals(value, value2))
+                    {
+                        if (java.lang.String.instancehelper_equals(userField.getKey(), (object)UsersAndGroups.bhl.getKey()))
+                        {
+                            if (value2 != null)
+                            {
+                                eventLog.log(UsersAndGroupsEventLog.bnk, accountID, userAccount2.getDisplayName(), new object[] { value2 });
+                            }
+                            else
+                            {
+                                eventLog.log(UsersAndGroupsEventLog.bnl, accountID, userAccount2.getDisplayName(), new object[0]);
+                            }
+                        }
+                        else
+                        {
+                            eventLog.log(UsersAndGroupsEventLog.bne, accountID, userAccount2.getDisplayName(), new object[] { userField.getKey() });
+                        }
+                    }
+                }
+            }
+        }
+
+        public BaseUserManager(cytanor.usersandgroups.api.user.persistence.UserPersistence persistence, cytanor.usersandgroups.api.user.search.UserSearchEngine searchEngine)
+        {
+            writeLock = new java.util.concurrent.locks.ReentrantReadWriteLock().writeLock();
+            eventDispatcher = new cytanor.thread.EventDispatcher();
+            authGroupsCache = new cytanor.cache.MemoryStoreMap();
+            eventLog = new EventLogger();
+            searchEngineInitLatch = new java.util.concurrent.CountDownLatch(1);
+            if (persistence == null)
+            {
+                string msg = "persistence must not be null";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            if (searchEngine == null)
+            {
+                string msg2 = "search engine must not be null";
+                throw new java.lang.IllegalArgumentException(msg2);
+            }
+            cachedPersistence = new cytanor.usersandgroups.api.user.persistence.UserPersistenceWithCache(persistence);
+            this.persistence = persistence;
+            this.searchEngine = searchEngine;
+            authGroupsCache.setTimeout(900, true);
+        }
+
+        public virtual void disableLoggingEvents()
+        {
+            eventLog = new SilentEventLogger();
+        }
+
+        public virtual void init(java.util.List fields)
+        {
+            if (fields == null)
+            {
+                string msg = "list of fields must not be null";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            UsersAndGroups.throwIfRegisteredFieldsHaveNonUniqueKeys(fields, ikvm.@internal.ClassLiteral<UserField>.Value);
+            UsersAndGroups.throwIfKeysOfRegisteredFieldsCollideWithReservedKeys(reservedFieldKeys, fields, ikvm.@internal.ClassLiteral<UserField>.Value);
+            if (registeredFields != null)
+            {
+                string msg2 = "user manager is already initialized";
+                throw new java.lang.IllegalStateException(msg2);
+            }
+            registeredFields = java.util.Collections.unmodifiableList(new java.util.ArrayList((java.util.Collection)fields));
+            cachedPersistence.init(registeredFields);
+            searchDataCache = new cytanor.usersandgroups.api.user.search.UserSearchDataCache(persistence, registeredFields);
+            MutableUserData mutableUserData = new MutableUserData();
+            ((java.lang.Iterable)registeredFields).forEach((java.util.function.Consumer)new PrivilegedValueFiller(mutableUserData));
+            cytanor.plugin.help.ConfigViewConfig configViewConfig = new cytanor.plugin.help.ConfigViewConfig();
+            configViewConfig.setAdvanced(true);
+            mutableUserData.put(UsersAndGroups.bhi, "PrivilegedAccount");
+            mutableUserData.put(UsersAndGroups.bhm, new cytanor.lib.json.Json().toJson((object)configViewConfig));
+            privilegedAccount = UserAccount.createForActiveUser(UserManager.bjh, UserAccountType.bjc, 0L, 0L, mutableUserData, java.util.Collections.emptyList(), java.util.Collections.emptySet());
+            new SearchEngineInitThread(this, "User Search Engine Init").start();
+        }
+
+        public override UserAccount createUserAccount(UserAccountType accountType, MutableUserData userData)
+        {
+            if (accountType == null)
+            {
+                string msg = "account type must not be null";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            if (userData == null)
+            {
+                string msg2 = "user data must not be null";
+                throw new java.lang.IllegalArgumentException(msg2);
+            }
+            userData = userData.copyWithSpecifiedFieldsOnly(registeredFields, true);
+            cytanor.id.GUID iD = (!UserAccountType.bjc.equals((object)accountType)) ? cytanor.id.GUID.generateNew() : UserManager.bji;
+            long lastAccess = 0L;
+            UserAccount userAccount = cachedPersistence.saveNew(iD, accountType, java.lang.System.currentTimeMillis(), lastAccess, true, userData);
+            searchDataCache.userCreated(userAccount);
+            eventLog.log(UsersAndGroupsEventLog.bmv, userAccount.getID(), userAccount.getDisplayName(), new object[0]);
+            eventDispatcher.dispatchEvent((java.util.function.Consumer)new CreatedNotifier(userAccount));
+            return userAccount;
+        }
+
+        public override void updateUserData(cytanor.id.GUID accountID, UserField @field, java.util.function.Function func)
+        {
+            cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
+            try
+            {
+                lock (semaphore)
+                {
+                    UserAccount userAccount = getUserAccount(accountID, false);
+                    object value = userAccount.getValue(@field);
+                    object value2 = func.apply(value);
+                    MutableUserData mutableUserData = new MutableUserData();
+                    mutableUserData.put(@field, value2);
+                    updateUserData(accountID, mutableUserData);
+                }
+            }
+            finally
+            {
+                if (semaphore != null)
+                {
+                    semaphore.close();
+                }
+            }
+        }
+
+        public override void updateLoginSettings(cytanor.id.GUID accountID, java.util.List settingsToAdd, java.util.List settingsToRemove)
+        {
+            throwIfNull(accountID, "accountID");
+            throwIfPrivilegedID(accountID);
+            UsersAndGroups.throwIfNullOrContainsNull(settingsToAdd, "list \"settingsToAdd\"");
+            UsersAndGroups.throwIfNullOrContainsNull(settingsToRemove, "list \"settingsToRemove\"");
+            if (settingsToAdd.isEmpty() && settingsToRemove.isEmpty())
+            {
+                return;
+            }
+            UserAccount userAccount;
+            UserAccount userAccount2;
+            try
+            {
+                writeLock.@lock();
+                userAccount = getUserAccount(accountID);
+                throwIfAccountMissing(userAccount, accountID);
+                throwIfLoginSettingsConflict(accountID, settingsToAdd);
+                userAccount2 = cachedPersistence.updateLoginSettings(accountID, java.lang.System.currentTimeMillis(), settingsToAdd, settingsToRemove);
+                searchDataCache.userUpdated(userAccount, userAccount2);
+            }
+            finally
+            {
+                writeLock.unlock();
+            }
+            eventDispatcher.dispatchEvent((java.util.function.Consumer)new LoginSettingsUpdatedNotifier(userAccount, userAccount2));
+            java.util.Iterator iterator = settingsToAdd.iterator();
+            while (iterator.hasNext())
+            {
+                LoginSettings loginSettings = (LoginSettings)iterator.next();
+                eventLog.log(UsersAndGroupsEventLog.bnc, accountID, userAccount2.getDisplayName(), new object[]
+                {
+                    new java.lang.StringBuilder().append(loginSettings.getLoginSource()).append('|').append(loginSettings.getLoginID())
+                        .toString()
+                });
+            }
+            java.util.Iterator iterator2 = settingsToRemove.iterator();
+            while (iterator2.hasNext())
+            {
+                LoginSettings loginSettings2 = (LoginSettings)iterator2.next();
+                eventLog.log(UsersAndGroupsEventLog.bnd, accountID, userAccount2.getDisplayName(), new object[]
+                {
+                    new java.lang.StringBuilder().append(loginSettings2.getLoginSource()).append('|').append(loginSettings2.getLoginID())
+                        .toString()
+                });
+            }
+        }
+
+        public override void updateUserPermissions(cytanor.id.GUID accountID, java.util.Set permissionsToAdd, java.util.Set permissionsToRemove)
+        {
+            throwIfNull(accountID, "accountID");
+            throwIfPrivilegedID(accountID);
+            UsersAndGroups.throwIfNullOrContainsNull(permissionsToAdd, "set \"permissionsToAdd\"");
+            UsersAndGroups.throwIfNullOrContainsNull(permissionsToRemove, "set \"permissionsToRemove\"");
+            java.util.function.Predicate predicate = new KnownPermissionFilter();
+            permissionsToAdd = (java.util.Set)((java.util.Collection)permissionsToAdd).stream().filter(predicate).collect(java.util.stream.Collectors.toSet());
+            permissionsToRemove = (java.util.Set)((java.util.Collection)permissionsToRemove).stream().filter(predicate).collect(java.util.stream.Collectors.toSet());
+            java.util.Set set = (java.util.Set)((java.util.Collection)permissionsToAdd).stream().map((java.util.function.Function)new PermissionKeyMapper()).collect(java.util.stream.Collectors.toSet());
+            java.util.Set set2 = (java.util.Set)((java.util.Collection)permissionsToRemove).stream().map((java.util.function.Function)new PermissionKeyMapper()).collect(java.util.stream.Collectors.toSet());
+            cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
+            UserAccount userAccount;
+            UserAccount userAccount2;
+            try
+            {
+                lock (semaphore)
+                {
+                    userAccount = getUserAccount(accountID);
+                    throwIfAccountMissing(userAccount, accountID);
+                    java.util.HashSet hashSet = new java.util.HashSet((java.util.Collection)userAccount.getPermissions());
+                    ((java.util.Set)hashSet).addAll((java.util.Collection)permissionsToAdd);
+                    ((java.util.Set)hashSet).removeAll((java.util.Collection)permissionsToRemove);
+                    if (((java.util.Set)hashSet).equals((object)userAccount.getPermissions()))
+                    {
+                        return;
+                    }
+                    userAccount2 = cachedPersistence.updatePermissions(accountID, java.lang.System.currentTimeMillis(), set, set2);
+                    searchDataCache.userUpdated(userAccount, userAccount2);
+                }
+            }
+            finally
+            {
+                if (semaphore != null)
+                {
+                    semaphore.close();
+                }
+            }
+            if (set.size() > 0)
+            {
+                eventLog.log(UsersAndGroupsEventLog.bmz, accountID, userAccount.getDisplayName(), new object[] { set });
+            }
+            if (set2.size() > 0)
+            {
+                eventLog.log(UsersAndGroupsEventLog.bna, accountID, userAccount.getDisplayName(), new object[] { set2 });
+            }
+            eventDispatcher.dispatchEvent((java.util.function.Consumer)new PermissionsUpdatedNotifier(userAccount, userAccount2));
+        }
+
+        public override void deleteUserAccount(cytanor.id.GUID accountID)
+        {
+            throwIfNull(accountID, "accountID");
+            throwIfPrivilegedID(accountID);
+            UserAccount userAccount = getUserAccount(accountID);
+            if (userAccount == null)
+            {
+                return;
+            }
+            string text = (string)userAccount.getValue(UsersAndGroups.bhl);
+            if (text != null)
+            {
+                string msg = new java.lang.StringBuilder().append("Cannot delete because user is LOCKED: ").append(cytanor.lib.util.StringFunctions.encodeHTML(text))
+                    .toString();
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            eventDispatcher.dispatchEventAndWait((java.util.function.Consumer)new BeforeDeletedNotifier(userAccount));
+            cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
+            java.util.Set authGroupNames;
+            try
+            {
+                lock (semaphore)
+                {
+                    authGroupNames = loadAuthGroupNames(cachedPersistence, accountID);
+                    authGroupsCache.remove((object)accountID);
+                    cachedPersistence.delete(accountID);
+                    searchDataCache.userDeleted(userAccount, authGroupNames);
+                }
+            }
+            finally
+            {
+                if (semaphore != null)
+                {
+                    semaphore.close();
+                }
+            }
+            AuthGroupManager.getInstance().a(authGroupNames, java.util.Collections.emptySet());
+            eventLog.log(UsersAndGroupsEventLog.bmw, accountID, userAccount.getDisplayName(), new object[0]);
+            eventDispatcher.dispatchEvent((java.util.function.Consumer)new DeletedNotifier(userAccount));
+        }
+
+        public override void setUserAccountActive(cytanor.id.GUID accountID)
+        {
+            setAccountActive(accountID, true);
+        }
+
+        public override void setUserAccountInactive(cytanor.id.GUID accountID)
+        {
+            if (UserManager.bji.equals((object)accountID))
+            {
+                string msg = "Master Account can not be deactivated.";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            setAccountActive(accountID, false);
+        }
+
+        public override java.io.InputStream getBinaryData(cytanor.id.GUID accountID, BinaryDataKey key)
+        {
+            throwIfNull(accountID, "accountID");
+            throwIfPrivilegedID(accountID);
+            if (key == null)
+            {
+                string msg = "key must not be null";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
+            try
+            {
+                lock (semaphore)
+                {
+                    return cachedPersistence.loadBinaryData(accountID, key.getKey());
+                }
+            }
+            finally
+            {
+                if (semaphore != null)
+                {
+                    semaphore.close();
+                }
+            }
+        }
+
+        public override void storeBinaryData(cytanor.id.GUID accountID, BinaryDataKey key, java.io.InputStream @in, int length)
+        {
+            throwIfNull(accountID, "accountID");
+            throwIfPrivilegedID(accountID);
+            if (key == null)
+            {
+                string msg = "key must not be null";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            if (@in == null)
+            {
+                string msg2 = "input stream must not be null";
+                throw new java.lang.IllegalArgumentException(msg2);
+            }
+            UserAccount userAccount = getUserAccount(accountID);
+            throwIfAccountMissing(userAccount, accountID);
+            cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
+            try
+            {
+                lock (semaphore)
+                {
+                    if (!cachedPersistence.hasUserDataFor(accountID))
+                    {
+                        throwIfAccountMissing(null, accountID);
+                    }
+                    cachedPersistence.saveBinaryData(accountID, key.getKey(), @in, -1);
+                    if (key.shouldUpdateLastModified())
+                    {
+                        cachedPersistence.setLastModified(accountID, java.lang.System.currentTimeMillis());
+                    }
+                }
+            }
+            finally
+            {
+                if (semaphore != null)
+                {
+                    semaphore.close();
+                }
+            }
+            eventLog.log(UsersAndGroupsEventLog.bne, accountID, userAccount.getDisplayName(), new object[] { key.getKey() });
+        }
+
+        public override void deleteBinaryData(cytanor.id.GUID accountID, BinaryDataKey key)
+        {
+            throwIfNull(accountID, "accountID");
+            throwIfPrivilegedID(accountID);
+            if (key == null)
+            {
+                string msg = "key must not be null";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            UserAccount userAccount = getUserAccount(accountID);
+            if (userAccount == null)
+            {
+                return;
+            }
+            cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
+            try
+            {
+                lock (semaphore)
+                {
+                    cachedPersistence.deleteBinaryData(accountID, key.getKey());
+                    if (key.shouldUpdateLastModified())
+                    {
+                        cachedPersistence.setLastModified(accountID, java.lang.System.currentTimeMillis());
+                    }
+                }
+            }
+            finally
+            {
+                if (semaphore != null)
+                {
+                    semaphore.close();
+                }
+            }
+            eventLog.log(UsersAndGroupsEventLog.bne, accountID, userAccount.getDisplayName(), new object[] { key.getKey() });
+        }
+
+        public override java.util.List getUserAccounts(java.util.List accountIDs)
+        {
+            UsersAndGroups.throwIfNullOrContainsNull(accountIDs, "list \"accountIDs\"");
+            return cachedPersistence.load(accountIDs);
+        }
+
+        public override java.util.Iterator getIteratorOverUserAccountIDs(BinaryDataKey key)
+        {
+            string str = (key != null) ? key.getKey() : null;
+            return cachedPersistence.getUserAccountIdIterator(str);
+        }
+
+        public override void registerListener(UserEventListener listener)
+        {
+            eventDispatcher.registerListener(listener);
+        }
+
+        public override void unregisterListener(UserEventListener listener)
+        {
+            eventDispatcher.unregisterListener(listener);
+        }
+
+        public override java.util.List getAllFields()
+        {
+            return registeredFields;
+        }
+
+        public override UserField getField(string fieldKey)
+        {
+            java.util.Iterator iterator = registeredFields.iterator();
+            while (iterator.hasNext())
+            {
+                UserField userField = (UserField)iterator.next();
+                if (java.lang.String.instancehelper_equalsIgnoreCase(userField.getKey(), fieldKey))
+                {
+                    return userField;
+                }
+            }
+            return null;
+        }
+
+        public override cytanor.search.SearchResult search(string phrase, java.util.List additionalExpressions, java.util.List boostingExpressions, int maxResults, cytanor.search.command.SearchID searchID)
+        {
+            if (phrase == null)
+            {
+                string msg = "phrase must not be null";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            if (additionalExpressions == null)
+            {
+                string msg2 = "list of additional expressions must not be null";
+                throw new java.lang.IllegalArgumentException(msg2);
+            }
+            if (boostingExpressions == null)
+            {
+                string msg3 = "list of boosting expressions must not be null";
+                throw new java.lang.IllegalArgumentException(msg3);
+            }
+            if (maxResults <= 0)
+            {
+                string msg4 = "max number of search result entries must be greater than zero";
+                throw new java.lang.IllegalArgumentException(msg4);
+            }
+            return getInitializedSearchEngine().search(phrase, additionalExpressions, boostingExpressions, maxResults, searchID);
+        }
+
+        public virtual cytanor.search.SearchResult findActiveUserAccountID(string loginSource, string loginID)
+        {
+            return getInitializedSearchEngine().findActiveUserAccount(loginSource, loginID);
+        }
+
+        public override UserAccount findActiveUserAccount(string loginSource, string loginID)
+        {
+            if (java.lang.String.instancehelper_equals("master", (object)loginSource) && java.lang.String.instancehelper_equals("Master", (object)loginID))
+            {
+                return getUserAccount(UserManager.bji);
+            }
+            cytanor.search.SearchResult searchResult = getInitializedSearchEngine().findActiveUserAccount(loginSource, loginID);
+            UserAccount userAccount = null;
+            java.util.ArrayList arrayList = new java.util.ArrayList();
+            bool reindex = searchResult.isPartialResult();
+            bool duplicate = false;
+            string text = cytanor.usersandgroups.user.search.SearchTagLoginSettings.settingsAsToken(loginSource, loginID);
+            java.util.function.Predicate predicate = new LoginSettingsMatcher(loginSource, text);
+            java.util.Iterator iterator = searchResult.getEntries().iterator();
+            while (iterator.hasNext())
+            {
+                cytanor.search.SearchResultEntry searchResultEntry = (cytanor.search.SearchResultEntry)iterator.next();
+                UserAccount userAccount2 = getUserAccount((cytanor.id.GUID)searchResultEntry.getId());
+                if (userAccount2 != null && userAccount2.isActive() && predicate.test((object)userAccount2))
+                {
+                    if (userAccount == null)
+                    {
+                        userAccount = userAccount2;
+                    }
+                    else
+                    {
+                        duplicate = true;
+                    }
+                    arrayList.add((object)userAccount2.getID());
+                }
+                else
+                {
+                    reindex = true;
+                }
+            }
+            if (duplicate)
+            {
+                string text2 = "found more than one active user account with assigned login settings: loginSource=\"%s\" loginID=\"%s\" userAccountIDs=\"%s\"";
+                string str = java.lang.String.format(text2, new object[]
+                {
+                    loginSource,
+                    loginID,
+                    java.lang.Object.instancehelper_toString((object)arrayList)
+                });
+                UsersAndGroups.bgu.error(str);
+                cytanor.notification.Notification notification = new cytanor.notification.Notification("Duplicate Logins Error", str);
+                notification.setCritical(true);
+                notification.setTargetUrl("usersandgroups/");
+                notificationDispatcher.dispatchEvent((java.lang.Runnable)new NotificationSender(this, notification));
+            }
+            if (reindex)
+            {
+                java.lang.StringBuilder sb = new java.lang.StringBuilder();
+                sb.append("process of reindexing the search engine is going to be started because at least one user account has been false matched ");
+                sb.append("during search for active account with assigned login settings: ");
+                sb.append("loginSource=\"").append(loginSource).append("\" loginID=\"").append(loginID).append("\" ");
+                UsersAndGroups.bgu.error(sb.toString());
+                getSearchEngine().reIndexAsync();
+                cytanor.usersandgroups.api.groups.UserGroupManager.getInstance().getSearchEngine().reIndexAsync();
+            }
+            return userAccount;
+        }
+
+        public virtual void userLoggedIn(UserAccount userAccount, cytanor.authentication.LoginProcessor login)
+        {
+            java.util.HashSet hashSet = new java.util.HashSet();
+            if ((object)login is cytanor.authentication.LoginRoles)
+            {
+                java.util.Set roles = ((cytanor.authentication.LoginRoles)(object)login).getRoles();
+                java.util.Iterator iterator = roles.iterator();
+                while (iterator.hasNext())
+                {
+                    string text = (string)iterator.next();
+                    if (cytanor.usersandgroups.api.groups.UserGroupKey.isValidGroupName(text))
+                    {
+                        ((java.util.Set)hashSet).add((object)text);
+                    }
+                }
+            }
+            else
+            {
+                java.util.List groups = cytanor.usersandgroups.api.groups.UserGroupManager.getInstance().getGroups(UsersAndGroups.bgy);
+                java.util.Iterator iterator2 = groups.iterator();
+                while (iterator2.hasNext())
+                {
+                    cytanor.usersandgroups.api.groups.UserGroupInfo userGroupInfo = (cytanor.usersandgroups.api.groups.UserGroupInfo)iterator2.next();
+                    string name = userGroupInfo.getName();
+                    if (login.isWebUserInRole(name))
+                    {
+                        ((java.util.Set)hashSet).add((object)name);
+                    }
+                }
+            }
+            cytanor.id.GUID value = userAccount.getID();
+            setCurrentUserAccountID(value);
+            string text2 = java.lang.String.instancehelper_toLowerCase(login.getLoginSource());
+            cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(value);
+            java.util.Set set;
+            try
+            {
+                lock (semaphore)
+                {
+                    long now = java.lang.System.currentTimeMillis();
+                    long lastAccess = getUserAccount(value, false).getLastAccess();
+                    cachedPersistence.setLastAccess(value, now);
+                    searchDataCache.userAccountLastAccessUpdated(value, lastAccess, now);
+                    java.util.Map map = loadAuthGroupsBySource(cachedPersistence, value);
+                    set = (java.util.Set)map.getOrDefault((object)text2, (object)java.util.Collections.emptySet());
+                    if (((java.util.Set)hashSet).equals((object)set))
+                    {
+                        return;
+                    }
+                    map.put((object)text2, (object)hashSet);
+                    string json = new cytanor.lib.json.Json().toJson((object)map);
+                    byte[] bytes = java.lang.String.instancehelper_getBytes(json, java.nio.charset.StandardCharsets.UTF_8);
+                    authGroupsCache.remove((object)value);
+                    cachedPersistence.saveBinaryData(value, rolesKey.getKey(), new cytanor.lib.io.FastByteArrayInputStream(bytes), -1);
+                    searchDataCache.userAuthGroupNamesUpdated(value, set, hashSet);
+                }
+            }
+            finally
+            {
+                if (semaphore != null)
+                {
+                    semaphore.close();
+                }
+            }
+            AuthGroupManager.getInstance().a(set, (java.util.Set)hashSet);
+            eventLog.log(UsersAndGroupsEventLog.bne, value, userAccount.getDisplayName(), new object[] { rolesKey.getKey() });
+        }
+
+        public override cytanor.authentication.LoginProcessor getNonSessionLoginProcessor(cytanor.id.GUID accountID)
+        {
+            throwIfNull(accountID, "accountID");
+            throwIfPrivilegedID(accountID);
+            UserAccount userAccount = getUserAccount(accountID);
+            string loginID = null;
+            string loginSource = null;
+            if (userAccount != null)
+            {
+                java.util.List loginSettings = userAccount.getLoginSettings();
+                if (loginSettings.size() > 0)
+                {
+                    LoginSettings loginSettings2 = (LoginSettings)loginSettings.get(0);
+                    loginID = loginSettings2.getLoginID();
+                    loginSource = loginSettings2.getLoginSource();
+                }
+            }
+            java.util.Set authGroupsForUser = getAuthGroupsForUser(accountID);
+            return new NonSessionLoginProcessor(accountID, loginID, loginSource, authGroupsForUser);
+        }
+
+        public override java.util.Set getAuthGroupMemberIDs(string authGroupName)
+        {
+            if (authGroupName == null)
+            {
+                string msg = "group name must not be null";
+                throw new java.lang.IllegalArgumentException(msg);
+            }
+            if (java.lang.String.instancehelper_isEmpty(java.lang.String.instancehelper_trim(authGroupName)))
+            {
+                string msg2 = "group name must not be empty after trim";
+                throw new java.lang.IllegalArgumentException(msg2);
+            }
+            return getInitializedSearchEngine().findAuthGroupMembers(authGroupName);
+        }
+
+        public override java.util.List findConflictingLoginSettings(cytanor.id.GUID accountID)
+        {
+            UserAccount userAccount = getUserAccount(accountID);
+            throwIfAccountMissing(userAccount, accountID);
+            return findConflicting(accountID, userAccount.getLoginSettings());
+        }
+
+        public override void hardReset()
+        {
+            cachedPersistence.hardReset();
+            authGroupsCache.clear();
+            getSearchEngine().reIndexAsync();
+        }
+
+        public override long getAccountFileSize(cytanor.id.GUID accountId)
+        {
+            return cachedPersistence.getAccountFileSize(accountId);
+        }
+
+        static BaseUserManager()
+        {
+            notificationDispatcher = new cytanor.thread.EventDispatcher();
+            reservedFieldKeys = java.util.Collections.unmodifiableList(java.util.Arrays.asList((object[])new string[]
+            {
+                "useraccountid", "active", "loginsettings", "loginid", "authgroupname", "permissions", "useraccounttype", "lastaccess"
+            }));
+            rolesKey = new BinaryDataKey("roles", false);
+        }
+
+        public static java.util.List RESERVED_FIELD_KEYS
+        {
+            get => reservedFieldKeys;
+        }
+
+        public static BinaryDataKey ROLES_KEY
+        {
+            get => rolesKey;
+        }
+
+        internal class NotificationSender : java.lang.Runnable
+        {
+            internal cytanor.notification.Notification notification;
+
+            internal BaseUserManager manager;
+
+            internal NotificationSender(BaseUserManager manager, cytanor.notification.Notification notification)
+            {
+                this.manager = manager;
+                this.notification = notification;
+            }
+
+            public virtual void run()
+            {
+                cytanor.notification.NotificationManager.getInstance().sendNotificationToAllAdministrators(notification);
+            }
+        }
+
+        internal class NonSessionLoginProcessor : cytanor.authentication.LoginProcessor, cytanor.authentication.LoginRoles
+        {
+            private java.util.Set lowerCaseRoles;
+
+            private cytanor.id.GUID accountID;
+
+            private string loginID;
+
+            private string loginSource;
+
+            private java.util.Set roles;
+
+            internal NonSessionLoginProcessor(cytanor.id.GUID accountID, string loginID, string loginSource, java.util.Set roles)
+                : base(null)
+            {
+                this.accountID = accountID;
+                this.loginID = loginID;
+                this.loginSource = loginSource;
+                this.roles = roles;
+            }
+
+            public override cytanor.id.GUID getUserAccountID()
+            {
+                return accountID;
+            }
+
+            public override bool isWebUserInRole(string role)
+            {
+                if (lowerCaseRoles == null)
+                {
+                    java.util.HashSet hashSet = new java.util.HashSet();
+                    java.util.Iterator iterator = roles.iterator();
+                    while (iterator.hasNext())
+                    {
+                        string text = (string)iterator.next();
+                        ((java.util.Set)hashSet).add((object)java.lang.String.instancehelper_toLowerCase(text));
+                    }
+                    lowerCaseRoles = hashSet;
+                }
+                return lowerCaseRoles.contains((object)java.lang.String.instancehelper_toLowerCase(role));
+            }
+
+            public override string getLoginSource()
+            {
+                return loginSource;
+            }
+
+            public override string getLoginID()
+            {
+                return loginID;
+            }
+
+            public virtual java.util.Set getRoles()
+            {
+                return java.util.Collections.unmodifiableSet(roles);
+            }
+        }
+
+        internal class SearchEngineInitThread : java.lang.Thread
+        {
+            internal BaseUserManager manager;
+
+            internal SearchEngineInitThread(BaseUserManager manager, string name)
+                : base(name)
+            {
+                this.manager = manager;
+            }
+
+            public override void run()
+            {
+                try
+                {
+                    manager.searchEngine.init(manager.cachedPersistence, manager.searchDataCache, manager.registeredFields);
+                }
+                catch (System.Exception ex)
+                {
+                    cytanor.logging.LogManager.getApplicationLogger().fatal(ex);
+                }
+                finally
+                {
+                    manager.searchEngineInitLatch.countDown();
+                }
+                cytanor.usersandgroups.api.user.persistence.UserNodeSynchronizer synchronizer = new cytanor.usersandgroups.api.user.persistence.UserNodeSynchronizer(manager.cachedPersistence);
+                manager.eventDispatcher.registerListener(synchronizer);
+                cytanor.persistence.Persistence.getInstance().registerListener(synchronizer);
+            }
+        }
+
+        private sealed class EventLogger : UsersAndGroupsEventLogWrapper
+        {
+            internal EventLogger()
+            {
+            }
+
+            public void log(UsersAndGroupsEventLog eventType, cytanor.id.GUID guid, string displayName, object[] args)
+            {
+                BaseUserManager.logEvent(eventType, guid, displayName, args);
+            }
+        }
+
+        private sealed class SilentEventLogger : UsersAndGroupsEventLogWrapper
+        {
+            internal SilentEventLogger()
+            {
+            }
+
+            public void log(UsersAndGroupsEventLog eventType, cytanor.id.GUID guid, string displayName, object[] args)
+            {
+                BaseUserManager.logNothing(eventType, guid, displayName, args);
+            }
+        }
+
+        private sealed class PrivilegedValueFiller : java.util.function.Consumer
+        {
+            private readonly MutableUserData userData;
+
+            internal PrivilegedValueFiller(MutableUserData userData)
+            {
+                this.userData = userData;
+            }
+
+            public void accept(object m)
+            {
+                BaseUserManager.putPrivilegedValue(userData, (UserField)m);
+            }
+
+            public java.util.function.Consumer andThen(java.util.function.Consumer m)
+            {
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+            }
+        }
+
+        private sealed class CreatedNotifier : java.util.function.Consumer
+        {
+            private readonly UserAccount account;
+
+            internal CreatedNotifier(UserAccount account)
+            {
+                this.account = account;
+            }
+
+            public void accept(object m)
+            {
+                BaseUserManager.notifyCreated(account, (UserEventListener)m);
+            }
+
+            public java.util.function.Consumer andThen(java.util.function.Consumer m)
+            {
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+            }
+        }
+
+        private sealed class DataUpdatedNotifier : java.util.function.Consumer
+        {
+            private readonly UserAccount oldAccount;
+
+            private readonly UserAccount newAccount;
+
+            internal DataUpdatedNotifier(UserAccount oldAccount, UserAccount newAccount)
+            {
+                this.oldAccount = oldAccount;
+                this.newAccount = newAccount;
+            }
+
+            public void accept(object m)
+            {
+                BaseUserManager.notifyDataUpdated(oldAccount, newAccount, (UserEventListener)m);
+            }
+
+            public java.util.function.Consumer andThen(java.util.function.Consumer m)
+            {
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+            }
+        }
+
+        private sealed class LoginSettingsUpdatedNotifier : java.util.function.Consumer
+        {
+            private readonly UserAccount oldAccount;
+
+            private readonly UserAccount newAccount;
+
+            internal LoginSettingsUpdatedNotifier(UserAccount oldAccount, UserAccount newAccount)
+            {
+                this.oldAccount = oldAccount;
+                this.newAccount = newAccount;
+            }
+
+            public void accept(object m)
+            {
+                BaseUserManager.notifyLoginSettingsUpdated(oldAccount, newAccount, (UserEventListener)m);
+            }
+
+            public java.util.function.Consumer andThen(java.util.function.Consumer m)
+            {
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+            }
+        }
+
+        private sealed class KnownPermissionFilter : java.util.function.Predicate
+        {
+            internal KnownPermissionFilter()
+            {
+            }
+
+            public bool test(object m)
+            {
+                return BaseUserManager.isKnownPermission((cytanor.permissions.Permission)m);
+            }
+
+            public java.util.function.Predicate @and(java.util.function.Predicate m)
+            {
+                return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, m);
+            }
+
+            public java.util.function.Predicate negate()
+            {
+                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+            }
+
+            public java.util.function.Predicate @or(java.util.function.Predicate m)
+            {
+                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, m);
+            }
+        }
+
+        private sealed class PermissionKeyMapper : java.util.function.Function
+        {
+            internal PermissionKeyMapper()
+            {
+            }
+
+            public object apply(object m)
+            {
+                return ((cytanor.permissions.Permission)m).getKey();
+            }
+
+            public java.util.function.Function compose(java.util.function.Function m)
+            {
+                return java.util.function.Function.__n67dba47f1395bfb0dcac5b18((java.util.function.Function)this, m);
+            }
+
+            public java.util.function.Function andThen(java.util.function.Function m)
+            {
+                return java.util.function.Function.__n371e0bbe69d3da72c8a9571a((java.util.function.Function)this, m);
+            }
+        }
+
+        private sealed class PermissionsUpdatedNotifier : java.util.function.Consumer
+        {
+            private readonly UserAccount oldAccount;
+
+            private readonly UserAccount newAccount;
+
+            internal PermissionsUpdatedNotifier(UserAccount oldAccount, UserAccount newAccount)
+            {
+                this.oldAccount = oldAccount;
+                this.newAccount = newAccount;
+            }
+
+            public void accept(object m)
+            {
+                BaseUserManager.notifyPermissionsUpdated(oldAccount, newAccount, (UserEventListener)m);
+            }
+
+            public java.util.function.Consumer andThen(java.util.function.Consumer m)
+            {
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+            }
+        }
+
+        private sealed class BeforeDeletedNotifier : java.util.function.Consumer
+        {
+            private readonly UserAccount account;
+
+            internal BeforeDeletedNotifier(UserAccount account)
+            {
+                this.account = account;
+            }
+
+            public void accept(object m)
+            {
+                BaseUserManager.notifyBeforeDeleted(account, (UserEventListener)m);
+            }
+
+            public java.util.function.Consumer andThen(java.util.function.Consumer m)
+            {
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+            }
+        }
+
+        private sealed class DeletedNotifier : java.util.function.Consumer
+        {
+            private readonly UserAccount account;
+
+            internal DeletedNotifier(UserAccount account)
+            {
+                this.account = account;
+            }
+
+            public void accept(object m)
+            {
+                BaseUserManager.notifyDeleted(account, (UserEventListener)m);
+            }
+
+            public java.util.function.Consumer andThen(java.util.function.Consumer m)
+            {
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+            }
+        }
+
+        private sealed class ActiveStateNotifier : java.util.function.Consumer
+        {
+            private readonly bool active;
+
+            private readonly UserAccount account;
+
+            internal ActiveStateNotifier(bool active, UserAccount account)
+            {
+                this.active = active;
+                this.account = account;
+            }
+
+            public void accept(object m)
+            {
+                BaseUserManager.notifyActiveStateChanged(active, account, (UserEventListener)m);
+            }
+
+            public java.util.function.Consumer andThen(java.util.function.Consumer m)
+            {
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+            }
+        }
+
+        private sealed class LoginSettingsMatcher : java.util.function.Predicate
+        {
+            private readonly string loginSource;
+
+            private readonly string token;
+
+            internal LoginSettingsMatcher(string loginSource, string token)
+            {
+                this.loginSource = loginSource;
+                this.token = token;
+            }
+
+            public bool test(object m)
+            {
+                return BaseUserManager.hasMatchingLoginSettings(loginSource, token, (UserAccount)m);
+            }
+
+            public java.util.function.Predicate @and(java.util.function.Predicate m)
+            {
+                return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, m);
+            }
+
+            public java.util.function.Predicate negate()
+            {
+                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+            }
+
+            public java.util.function.Predicate @or(java.util.function.Predicate m)
+            {
+                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, m);
+            }
+        }
+
+        private sealed class EntryOfAccountMatcher : java.util.function.Predicate
+        {
+            private readonly cytanor.id.GUID accountID;
+
+            internal EntryOfAccountMatcher(cytanor.id.GUID accountID)
+            {
+                this.accountID = accountID;
+            }
+
+            public bool test(object m)
+            {
+                return BaseUserManager.isEntryOfAccount(accountID, (cytanor.search.SearchResultEntry)m);
+            }
+
+            public java.util.function.Predicate @and(java.util.function.Predicate m)
+            {
+                return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, m);
+            }
+
+            public java.util.function.Predicate negate()
+            {
+                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+            }
+
+            public java.util.function.Predicate @or(java.util.function.Predicate m)
+            {
+                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, m);
+            }
+        }
+
+        private sealed class TokenMatcher : java.util.function.Predicate
+        {
+            private readonly string token;
+
+            internal TokenMatcher(string token)
+            {
+                this.token = token;
+            }
+
+            public bool test(object m)
+            {
+                return BaseUserManager.matchesToken(token, (LoginSettings)m);
+            }
+
+            public java.util.function.Predicate @and(java.util.function.Predicate m)
+            {
+                return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, m);
+            }
+
+            public java.util.function.Predicate negate()
+            {
+                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+            }
+
+            public java.util.function.Predicate @or(java.util.function.Predicate m)
+            {
+                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, m);
+            }
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using cytanor.id;
+using cytanor.search;
+using cytanor.search.tokenizers;
+using IKVM.Attributes;
+
+namespace cytanor.usersandgroups.api.user.fields
+{
+	[Signature("Lcom/solrivik/usersandgroups/api/UserField<Ljava/lang/String;>;")]
+	[SourceFile("SourceFile")]
+	public partial class FieldLastName : UserField
+	{
+		/// <summary>
+		/// Key under which this field is stored and looked up, and the key of its search tag and
+		/// display name.
+		/// </summary>
+		public const string KEY = "lastname";
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[LineNumberTable(new byte[] { 159, 137, 98, 115 })]
+		public FieldLastName() : base(createSearchTag(), "")
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[LineNumberTable(28)]
+		private static SearchTag createSearchTag()
+		{
+			return new LastNameSearchTag(KEY, TextSearchTokenizer.INSTANCE, 1200, KEY, true);
+		}
+
+		/// <summary>
+		/// A null value becomes an empty string and never reaches the base class.
+		/// </summary>
+		[LineNumberTable(new byte[] { 159, 132, 98, 100, 135 })]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual string getValidOrDefaultValue(string value, GUID entryID)
+		{
+			if (value == null)
+			{
+				return "";
+			}
+			return (string)base.getValidOrDefaultValue(value, entryID);
+		}
+
+		[LineNumberTable(new byte[] { 159, 129, 66, 104, 103, 107 })]
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void validate(string value)
+		{
+			base.validate(value);
+			// A null last name is rejected, not treated as empty.
+			BasicFieldValidation.throwIfNull(value);
+			// A last name may have at most 50 characters, the same limit as the first name.
+			BasicFieldValidation.throwIfLengthExceedsLimit(value, 50);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[LineNumberTable((ushort)13)]
+		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public override void validate(object obj)
+		{
+			// Untyped entry point. It casts and forwards to the string overload, so a non-string
+			// value throws a cast exception.
+			validate((string)obj);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[LineNumberTable((ushort)13)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
+		public override object getValidOrDefaultValue(object obj, GUID guid)
+		{
+			// Untyped entry point. It casts to string and forwards, so the null handling above
+			// also applies here.
+			return getValidOrDefaultValue((string)obj, guid);
+		}
+
+		internal sealed partial class LastNameSearchTag : SearchTag
+		{
+			[LineNumberTable(31)]
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public override string getDisplayName()
+			{
+				return UsersAndGroups.getFieldDisplayName(FieldLastName.KEY);
+			}
+		}
+	}
+}
