@@ -1,0 +1,115 @@
+// Stand-in for java.lang.System: Java system properties (seeded from the .NET runtime), time, arraycopy and exit.
+using global::System.Collections.Concurrent;
+using global::System.Diagnostics;
+
+namespace java.lang
+{
+    public sealed partial class System
+    {
+        private static readonly ConcurrentDictionary<string, string> props = new ConcurrentDictionary<string, string>(defaults());
+        private static readonly Stopwatch clock = Stopwatch.StartNew();
+
+        private System() { }
+
+        private static ConcurrentDictionary<string, string> defaults()
+        {
+            var d = new ConcurrentDictionary<string, string>();
+            string home = global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.UserProfile);
+            d["user.home"] = string.IsNullOrEmpty(home) ? global::System.IO.Path.GetTempPath() : home;
+            d["user.dir"] = global::System.IO.Directory.GetCurrentDirectory();
+            d["user.name"] = global::System.Environment.UserName;
+            d["java.io.tmpdir"] = global::System.IO.Path.GetTempPath();
+            d["file.separator"] = global::System.IO.Path.DirectorySeparatorChar.ToString();
+            d["path.separator"] = global::System.IO.Path.PathSeparator.ToString();
+            d["line.separator"] = global::System.Environment.NewLine;
+            d["file.encoding"] = "UTF-8";
+            d["os.name"] = global::System.OperatingSystem.IsWindows() ? "Windows" : global::System.OperatingSystem.IsMacOS() ? "Mac OS X" : "Linux";
+            d["os.arch"] = global::System.Runtime.InteropServices.RuntimeInformation.OSArchitecture.ToString().ToLowerInvariant();
+            d["os.version"] = global::System.Environment.OSVersion.Version.ToString();
+            d["java.version"] = "1.8.0";
+            d["java.vendor"] = "IKVM.NET";
+            d["java.home"] = global::System.AppContext.BaseDirectory;
+            d["java.class.path"] = global::System.AppContext.BaseDirectory;
+            d["user.language"] = global::System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
+            d["user.country"] = new global::System.Globalization.RegionInfo(global::System.Globalization.CultureInfo.CurrentCulture.LCID == 127 ? "US" : global::System.Globalization.CultureInfo.CurrentCulture.Name).TwoLetterISORegionName;
+            return d;
+        }
+
+        public static string getProperty(string key)
+        {
+            if (key == null) throw new NullPointerException("key can't be null");
+            return props.TryGetValue(key, out string v) ? v : null;
+        }
+        public static string getProperty(string key, string def) => getProperty(key) ?? def;
+        public static string setProperty(string key, string value)
+        {
+            if (key == null) throw new NullPointerException("key can't be null");
+            if (value == null) throw new NullPointerException();
+            props.TryGetValue(key, out string old);
+            props[key] = value;
+            return old;
+        }
+        public static string clearProperty(string key)
+        {
+            props.TryRemove(key, out string old);
+            return old;
+        }
+        internal static global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<string, string>> propertyEntries() => props;
+
+        public static string getenv(string name) => global::System.Environment.GetEnvironmentVariable(name);
+        public static string lineSeparator() => global::System.Environment.NewLine;
+
+        public static long currentTimeMillis() => global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        public static long nanoTime() => (long)(clock.ElapsedTicks * (1_000_000_000.0 / Stopwatch.Frequency));
+        public static int identityHashCode(object o) => o == null ? 0 : global::System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o);
+        public static void gc() => global::System.GC.Collect();
+        public static void runFinalization() => global::System.GC.WaitForPendingFinalizers();
+
+        public static void exit(int status)
+        {
+            Runtime.getRuntime().runShutdownHooks();
+            global::System.Environment.Exit(status);
+        }
+
+        public static void arraycopy(object src, int srcPos, object dest, int destPos, int length)
+        {
+            if (src == null || dest == null) throw new NullPointerException();
+            if (!(src is global::System.Array s) || !(dest is global::System.Array d)) throw new ArrayStoreException("arraycopy: source type " + src.GetType().FullName + " is not an array");
+            if (srcPos < 0 || destPos < 0 || length < 0 || srcPos + length > s.Length || destPos + length > d.Length)
+                throw new ArrayIndexOutOfBoundsException("arraycopy: last source index " + (srcPos + length) + " out of bounds for length " + s.Length);
+            try
+            {
+                global::System.Array.Copy(s, srcPos, d, destPos, length);
+            }
+            catch (global::System.ArrayTypeMismatchException e) { throw new ArrayStoreException(e.Message); }
+            catch (global::System.InvalidCastException e) { throw new ArrayStoreException(e.Message); }
+        }
+    }
+
+    public partial class Runtime : Object
+    {
+        private static readonly Runtime current = new Runtime();
+        private readonly global::System.Collections.Generic.List<Thread> hooks = new global::System.Collections.Generic.List<Thread>();
+
+        private Runtime() { }
+
+        public static Runtime getRuntime() => current;
+        public int availableProcessors() => global::System.Environment.ProcessorCount;
+        public long maxMemory() => global::System.GC.GetGCMemoryInfo().TotalAvailableMemoryBytes;
+        public long totalMemory() => global::System.Math.Max(global::System.GC.GetTotalMemory(false), global::System.GC.GetGCMemoryInfo().HeapSizeBytes);
+        public long freeMemory() => global::System.Math.Max(0, totalMemory() - global::System.GC.GetTotalMemory(false));
+        public void gc() => global::System.GC.Collect();
+        public void addShutdownHook(Thread hook) { lock (hooks) hooks.Add(hook); }
+        public bool removeShutdownHook(Thread hook) { lock (hooks) return hooks.Remove(hook); }
+        public void exit(int status) => System.exit(status);
+        public void halt(int status) => global::System.Environment.Exit(status);
+
+        internal void runShutdownHooks()
+        {
+            Thread[] all;
+            lock (hooks) { all = hooks.ToArray(); hooks.Clear(); }
+            foreach (Thread t in all) t.start();
+            foreach (Thread t in all) t.join(10000);
+        }
+    }
+}
