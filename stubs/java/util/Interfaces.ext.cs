@@ -5,7 +5,7 @@ namespace java.util
     public partial interface Collection { bool add(object o); }
     public partial interface List : Collection { }
     public partial interface Set : Collection { }
-    public partial interface Map { object get(object key); object put(object key, object value); }
+    public partial interface Map { object get(object key); object put(object key, object value); void putAll(Map m); }
     public partial interface EventListener { }
     public partial class EventObject : java.lang.Object, java.io.Serializable.__Interface
     {
