@@ -70,3 +70,17 @@ namespace stubs.host
         }
     }
 }
+
+namespace stubs.host
+{
+    // A java.io.OutputStream over a .NET stream.
+    internal sealed class NetOutputStream : java.io.OutputStream
+    {
+        private readonly System.IO.Stream s;
+        public NetOutputStream(System.IO.Stream s) { this.s = s; }
+        public override void write(int b) => s.WriteByte((byte)b);
+        public override void write(byte[] b, int off, int len) => s.Write(b, off, len);
+        public override void flush() => s.Flush();
+        public override void close() => s.Dispose();
+    }
+}
