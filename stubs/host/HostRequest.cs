@@ -349,7 +349,7 @@ namespace stubs.host
             if (committed) throw new java.lang.IllegalStateException("Response already committed");
             resetBuffer();
             var baseUri = new Uri(ctx.Request.Url, req.getRequestURI());
-            setHeader("Location", new Uri(baseUri, location).ToString());
+            setHeader("Location", new Uri(baseUri, location).AbsoluteUri);
             status = 302;
             Finish();
         }
