@@ -2,7 +2,7 @@
 namespace java.util
 {
     public partial interface Enumeration { bool hasMoreElements(); object nextElement(); }
-    public partial interface Collection { bool add(object o); }
+    public partial interface Collection : java.lang.Iterable { bool add(object o); }
     public partial interface List : Collection { }
     public partial interface Set : Collection { }
     public partial interface Map { object get(object key); object put(object key, object value); void putAll(Map m); }
