@@ -28,7 +28,7 @@ namespace stubs.host
         public HostRequest(ServletHost host, HttpListenerContext ctx)
         {
             this.host = host; this.ctx = ctx; r = ctx.Request;
-            requestedSessionId = ReadCookies().Where(c => c.getName() == "JSESSIONID").Select(c => c.getValue()).FirstOrDefault();
+            requestedSessionId = ReadCookies().Where(c => c.getName() == host.context.cookieConfig.getName()).Select(c => c.getValue()).FirstOrDefault();
         }
 
         private List<Cookie> ReadCookies()
@@ -237,7 +237,14 @@ namespace stubs.host
             var r = ctx.Response;
             r.StatusCode = status;
             if (req.SessionCreated && req.getSession(false) is HostSession s)
-                r.Headers.Add("Set-Cookie", "JSESSIONID=" + s.getId() + "; Path=" + (req.getContextPath().Length == 0 ? "/" : req.getContextPath()) + "; HttpOnly");
+            {
+                var cc = (HostCookieConfig)req.getServletContext().getSessionCookieConfig();
+                var sc = new Cookie(cc.getName(), s.getId());
+                sc.setPath(cc.getPath() ?? (req.getContextPath().Length == 0 ? "/" : req.getContextPath()));
+                if (cc.getDomain() != null) sc.setDomain(cc.getDomain());
+                sc.setHttpOnly(cc.isHttpOnly()); sc.setSecure(cc.isSecure()); sc.setMaxAge(cc.getMaxAge());
+                r.Headers.Add("Set-Cookie", CookieHeader(sc));
+            }
             foreach (var c in cookies) r.Headers.Add("Set-Cookie", CookieHeader(c));
             foreach (var kv in headers)
             {

@@ -222,6 +222,14 @@ namespace stubs.host
             string real = getRealPath(path);
             return real != null && System.IO.File.Exists(real) ? new NetInputStream(System.IO.File.OpenRead(real)) : null;
         }
+        public java.net.URL getResource(string path)
+        {
+            if (path == null || !path.StartsWith("/")) throw new java.net.MalformedURLException("Path '" + path + "' does not start with '/'");
+            string real = getRealPath(path);
+            return real != null && (System.IO.File.Exists(real) || System.IO.Directory.Exists(real)) ? (java.net.URL)Activator.CreateInstance(typeof(java.net.URL), new Uri(real).AbsoluteUri) : null;
+        }
+        internal readonly HostCookieConfig cookieConfig = new();
+        public SessionCookieConfig getSessionCookieConfig() => cookieConfig;
         public string getRealPath(string path)
         {
             if (resourceBase == null || path == null) return null;
@@ -238,6 +246,20 @@ namespace stubs.host
         public string getServletContextName() => contextPath;
         public void log(string msg) => Console.Error.WriteLine(msg);
         public void log(string message, Exception t) => Console.Error.WriteLine(message + Environment.NewLine + java.lang.Throwable.stackTraceText(t));
+    }
+
+    internal sealed class HostCookieConfig : java.lang.Object, SessionCookieConfig
+    {
+        private string name = "JSESSIONID", domain, path, comment;
+        private bool httpOnly = true, secure;
+        private int maxAge = -1;
+        public void setName(string n) => name = n; public string getName() => name;
+        public void setDomain(string d) => domain = d; public string getDomain() => domain;
+        public void setPath(string p) => path = p; public string getPath() => path;
+        public void setComment(string c) => comment = c; public string getComment() => comment;
+        public void setHttpOnly(bool h) => httpOnly = h; public bool isHttpOnly() => httpOnly;
+        public void setSecure(bool s) => secure = s; public bool isSecure() => secure;
+        public void setMaxAge(int m) => maxAge = m; public int getMaxAge() => maxAge;
     }
 
     internal sealed class HostSession : java.lang.Object, HttpSession

@@ -27,6 +27,8 @@ namespace javax.servlet
         string getMimeType(string file);
         java.util.Set getResourcePaths(string path);
         java.io.InputStream getResourceAsStream(string path);
+        java.net.URL getResource(string path);
+        SessionCookieConfig getSessionCookieConfig();
         string getRealPath(string path);
         string getServerInfo();
         string getInitParameter(string name);
@@ -44,6 +46,7 @@ namespace javax.servlet
     {
         [global::System.NonSerialized] private ServletConfig config;
         public GenericServlet() { }
+        protected GenericServlet(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public virtual void destroy() { }
         public virtual string getInitParameter(string name) => getServletConfig()?.getInitParameter(name);
         public virtual java.util.Enumeration getInitParameterNames() => getServletConfig()?.getInitParameterNames();
@@ -56,6 +59,17 @@ namespace javax.servlet
         public virtual void log(string message, global::System.Exception t) => getServletContext()?.log(getServletName() + ": " + message, t);
         public abstract void service(ServletRequest req, ServletResponse res);
         public virtual string getServletName() => config?.getServletName();
+    }
+
+    public partial interface SessionCookieConfig
+    {
+        void setName(string name); string getName();
+        void setDomain(string domain); string getDomain();
+        void setPath(string path); string getPath();
+        void setComment(string comment); string getComment();
+        void setHttpOnly(bool httpOnly); bool isHttpOnly();
+        void setSecure(bool secure); bool isSecure();
+        void setMaxAge(int maxAge); int getMaxAge();
     }
 
     public partial interface Filter

@@ -41,6 +41,7 @@ namespace cytanor.jfree.chart
             return null;
         }
         public virtual void removeLegend() => removeSubtitle(getLegend());
+        public virtual void addLegend(title.LegendTitle legend) => addSubtitle(0, legend);
         public virtual java.util.List getSubtitles() => stubs.host.JavaUtil.NewList(subtitles);
         public virtual int getSubtitleCount() => subtitles.Count;
         public virtual title.Title getSubtitle(int index) => subtitles[index];

@@ -189,6 +189,9 @@ namespace javax.servlet.http
     public abstract partial class HttpServlet : GenericServlet
     {
         public HttpServlet() { }
+        protected HttpServlet(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
+        // IKVM's class-initialisation trigger, called by subclasses' static constructors.
+        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
         protected virtual void doGet(HttpServletRequest req, HttpServletResponse resp) => notAllowed(req, resp);
         protected virtual long getLastModified(HttpServletRequest req) => -1;
         protected virtual void doHead(HttpServletRequest req, HttpServletResponse resp) => doGet(req, resp);

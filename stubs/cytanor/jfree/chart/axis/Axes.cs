@@ -92,7 +92,30 @@ namespace cytanor.jfree.chart.axis
         public NumberTickUnit(double size) : this(size, null) { }
         public NumberTickUnit(double size, java.text.NumberFormat formatter) : base(size) { this.formatter = formatter; }
         public NumberTickUnit(double size, java.text.NumberFormat formatter, int minorTickCount) : base(size, minorTickCount) { this.formatter = formatter; }
+        public virtual java.text.NumberFormat getNumberFormatter() => formatter;
         public override string valueToString(double value) => formatter != null ? (string)formatter.GetType().GetMethod("format", new[] { typeof(double) }).Invoke(formatter, new object[] { value }) : java.lang.String.valueOf(value);
+    }
+
+    [Serializable]
+    public partial class DateTickUnit : TickUnit
+    {
+        private readonly DateTickUnitType unitType; private readonly int count; private readonly java.text.DateFormat formatter;
+        public DateTickUnit(DateTickUnitType unitType, int multiple) : this(unitType, multiple, null) { }
+        public DateTickUnit(DateTickUnitType unitType, int multiple, java.text.DateFormat formatter) : base(unitType.Millis() * multiple) { this.unitType = unitType; count = multiple; this.formatter = formatter; }
+        public virtual DateTickUnitType getUnitType() => unitType;
+        public virtual int getMultiple() => count;
+        public virtual java.text.DateFormat getFormatter() => formatter;
+    }
+
+    public sealed partial class DateTickUnitType : java.lang.Object, java.io.Serializable.__Interface
+    {
+        public static readonly DateTickUnitType YEAR = new("DateTickUnitType.YEAR", 365.25 * 86400000), MONTH = new("DateTickUnitType.MONTH", 30.4375 * 86400000),
+            DAY = new("DateTickUnitType.DAY", 86400000), HOUR = new("DateTickUnitType.HOUR", 3600000), MINUTE = new("DateTickUnitType.MINUTE", 60000),
+            SECOND = new("DateTickUnitType.SECOND", 1000), MILLISECOND = new("DateTickUnitType.MILLISECOND", 1);
+        private readonly string name; private readonly double millis;
+        private DateTickUnitType(string name, double millis) { this.name = name; this.millis = millis; }
+        internal double Millis() => millis;
+        public override string toString() => name;
     }
 
     public partial interface TickUnitSource
@@ -180,6 +203,10 @@ namespace cytanor.jfree.chart.axis
         public virtual Paint getTickLabelPaint(IComparable category) => tickLabelPaints.TryGetValue(category, out var p) ? p : getTickLabelPaint();
         public virtual void setTickLabelPaint(IComparable category, Paint paint) { if (paint == null) tickLabelPaints.Remove(category); else tickLabelPaints[category] = paint; fireChangeEvent(); }
         public override void configure() { }
+        private int showEachNthTickLabel = 1; private bool autoAdjustTickLabels;
+        public virtual int getShowEachNthTickLabel() => showEachNthTickLabel;
+        public virtual void setShowEachNthTickLabel(int n) { if (n < 1) throw new java.lang.IllegalArgumentException("showEachNthTickLabel must be at least 1"); showEachNthTickLabel = n; fireChangeEvent(); }
+        public virtual bool isAutoAdjustTickLabels() => autoAdjustTickLabels; public virtual void setAutoAdjustTickLabels(bool b) { autoAdjustTickLabels = b; fireChangeEvent(); }
     }
 
     [Serializable]
@@ -245,7 +272,13 @@ namespace cytanor.jfree.chart.axis
         private NumberTickUnit tickUnit = new(1.0);
         private java.text.NumberFormat numberFormatOverride;
         public NumberAxis() : this(null) { }
-        public NumberAxis(string label) : base(label, null) { }
+        public NumberAxis(string label) : base(label, createStandardTickUnits()) { }
+        public static TickUnitSource createStandardTickUnits()
+        {
+            var units = new TickUnits();
+            for (double m = 1e-10; m < 1e10; m *= 10) { units.add(new NumberTickUnit(m)); units.add(new NumberTickUnit(m * 2.5)); units.add(new NumberTickUnit(m * 5)); }
+            return units;
+        }
         public virtual bool getAutoRangeIncludesZero() => autoRangeIncludesZero; public virtual void setAutoRangeIncludesZero(bool f) { autoRangeIncludesZero = f; if (isAutoRange()) autoAdjustRange(); fireChangeEvent(); }
         public virtual bool getAutoRangeStickyZero() => autoRangeStickyZero; public virtual void setAutoRangeStickyZero(bool f) { autoRangeStickyZero = f; if (isAutoRange()) autoAdjustRange(); fireChangeEvent(); }
         public virtual NumberTickUnit getTickUnit() => tickUnit;
@@ -302,6 +335,13 @@ namespace cytanor.jfree.chart.axis
         private java.text.DateFormat dateFormatOverride;
         public DateAxis() : this(null) { }
         public DateAxis(string label) : base(label, null) { }
+        private DateTickUnit tickUnit;
+        public virtual DateTickUnit getTickUnit() => tickUnit;
+        public virtual void setTickUnit(DateTickUnit unit) { tickUnit = unit; setAutoTickUnitSelection(false, false); fireChangeEvent(); }
+        public virtual void setTickUnit(DateTickUnit unit, bool notify, bool turnOffAutoSelection) { tickUnit = unit; if (turnOffAutoSelection) setAutoTickUnitSelection(false, false); if (notify) fireChangeEvent(); }
+        private static double Millis(java.util.Date d) => (long)d.GetType().GetMethod("getTime", Type.EmptyTypes).Invoke(d, null);
+        public virtual void setMinimumDate(java.util.Date date) { double ms = Millis(date), max = getUpperBound(); setRange(new Range(ms, max > ms ? max : ms + 1.0)); }
+        public virtual void setMaximumDate(java.util.Date date) { double ms = Millis(date), min = getLowerBound(); setRange(new Range(min < ms ? min : ms - 1.0, ms)); }
         public virtual java.text.DateFormat getDateFormatOverride() => dateFormatOverride; public virtual void setDateFormatOverride(java.text.DateFormat f) { dateFormatOverride = f; fireChangeEvent(); }
         protected override void autoAdjustRange()
         {

@@ -82,6 +82,11 @@ namespace cytanor.jfree.chart.plot
         private bool notify = true;
 
         protected Plot() { }
+        protected Plot(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { listeners = new(); }
+        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+        protected virtual void drawBackground(Graphics2D g2, Rectangle2D area) { }
+        protected virtual void drawOutline(Graphics2D g2, Rectangle2D area) { }
+        protected virtual void drawNoDataMessage(Graphics2D g2, Rectangle2D area) { }
         public abstract string getPlotType();
         public abstract void draw(Graphics2D g2, Rectangle2D area, Point2D anchor, PlotState parentState, PlotRenderingInfo info);
         public virtual Plot getParent() => parent;

@@ -179,6 +179,12 @@ namespace cytanor.jfree.chart.plot
             ConfigureAxes();
         }
         public override string getPlotType() => "Category Plot";
+        private org.jfree.util.SortOrder columnRenderingOrder = org.jfree.util.SortOrder.ASCENDING, rowRenderingOrder = org.jfree.util.SortOrder.ASCENDING;
+        private readonly Dictionary<int, int> datasetToDomainAxis = new(), datasetToRangeAxis = new();
+        public virtual org.jfree.util.SortOrder getColumnRenderingOrder() => columnRenderingOrder; public virtual void setColumnRenderingOrder(org.jfree.util.SortOrder o) { columnRenderingOrder = o; fireChangeEvent(); }
+        public virtual org.jfree.util.SortOrder getRowRenderingOrder() => rowRenderingOrder; public virtual void setRowRenderingOrder(org.jfree.util.SortOrder o) { rowRenderingOrder = o; fireChangeEvent(); }
+        public virtual void mapDatasetToDomainAxis(int index, int axisIndex) { datasetToDomainAxis[index] = axisIndex; fireChangeEvent(); }
+        public virtual void mapDatasetToRangeAxis(int index, int axisIndex) { datasetToRangeAxis[index] = axisIndex; ConfigureAxes(); fireChangeEvent(); }
         public virtual CategoryAxis getDomainAxis() => getDomainAxis(0);
         public virtual CategoryAxis getDomainAxis(int index) => Get(domainAxes, index) ?? (getParent() is CategoryPlot p ? p.getDomainAxis(index) : null);
         public virtual void setDomainAxis(CategoryAxis axis) => setDomainAxis(0, axis, true);
@@ -226,6 +232,9 @@ namespace cytanor.jfree.chart.plot
             ConfigureAxes();
         }
         public override string getPlotType() => "XY Plot";
+        private readonly Dictionary<int, int> datasetToDomainAxis = new(), datasetToRangeAxis = new();
+        public virtual void mapDatasetToDomainAxis(int index, int axisIndex) { datasetToDomainAxis[index] = axisIndex; fireChangeEvent(); }
+        public virtual void mapDatasetToRangeAxis(int index, int axisIndex) { datasetToRangeAxis[index] = axisIndex; ConfigureAxes(); fireChangeEvent(); }
         public virtual ValueAxis getDomainAxis() => getDomainAxis(0);
         public virtual ValueAxis getDomainAxis(int index) => Get(domainAxes, index) ?? (getParent() is XYPlot p ? p.getDomainAxis(index) : null);
         public virtual void setDomainAxis(ValueAxis axis) => setDomainAxis(0, axis, true);

@@ -25,6 +25,13 @@ namespace cytanor.jfree.chart.renderer
         private Font baseLegendTextFont; private Paint baseLegendTextPaint; private Shape baseLegendShape;
         [NonSerialized] private List<@event.RendererChangeListener> listeners = new();
         protected AbstractRenderer() { }
+        private plot.DrawingSupplier ownSupplier;
+        private bool colorBySeries = true;
+        // The relocated library lets a renderer carry its own drawing supplier.
+        public virtual void setDrawingSupplier(plot.DrawingSupplier supplier) { ownSupplier = supplier; fireChangeEvent(); }
+        protected plot.DrawingSupplier OwnSupplier => ownSupplier;
+        public virtual bool isColorBySeries() => colorBySeries;
+        public virtual void setColorBySeries(bool b) { colorBySeries = b; fireChangeEvent(); }
         public abstract plot.DrawingSupplier getDrawingSupplier();
 
         private T Lookup<T>(Dictionary<int, T> map, int series, T @base, bool auto, Func<plot.DrawingSupplier, T> next) where T : class

@@ -78,6 +78,9 @@ namespace cytanor.jfree.chart.title
         public LegendTitle(LegendItemSource source) { sources = source == null ? new LegendItemSource[0] : new[] { source }; }
         public LegendTitle(plot.Plot plot) { sources = new LegendItemSource[] { new PlotSource(plot) }; }
         private sealed class PlotSource : java.lang.Object, LegendItemSource { private readonly plot.Plot p; public PlotSource(plot.Plot p) { this.p = p; } public LegendItemCollection getLegendItems() => p.getLegendItems(); }
+        private block.BlockFrame frame = block.BlockBorder.NONE; private double maxWidth;
+        public virtual block.BlockFrame getFrame() => frame; public virtual void setFrame(block.BlockFrame f) { frame = f ?? throw new java.lang.IllegalArgumentException("Null 'frame' argument."); notifyListeners(new @event.TitleChangeEvent(this)); }
+        public virtual double getMaxWidth() => maxWidth; public virtual void setMaxWidth(double w) { maxWidth = w; notifyListeners(new @event.TitleChangeEvent(this)); }
         public virtual LegendItemSource[] getSources() => sources;
         public virtual void setSources(LegendItemSource[] s) => sources = s ?? throw new java.lang.NullPointerException("Null 'sources' argument.");
         public virtual Paint getBackgroundPaint() => backgroundPaint; public virtual void setBackgroundPaint(Paint p) => backgroundPaint = p;

@@ -47,6 +47,7 @@ namespace cytanor.jfree.data.general
         private DatasetGroup group = new DatasetGroup();
         [NonSerialized] private List<DatasetChangeListener> listeners = new();
         protected AbstractDataset() { }
+        protected AbstractDataset(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { listeners = new(); }
         public virtual DatasetGroup getGroup() => group;
         public virtual void setGroup(DatasetGroup group) => this.group = group ?? throw new java.lang.IllegalArgumentException("Null 'group' argument.");
         public virtual void addChangeListener(DatasetChangeListener listener) => listeners.Add(listener);

@@ -197,6 +197,7 @@ namespace cytanor.jfree.data.xy
             UpdateX();
             fireDatasetChanged();
         }
+        public virtual void updateXPoints() { UpdateX(); fireDatasetChanged(); }
         private void UpdateX()
         {
             foreach (var s in data) for (int i = 0; i < s.getItemCount(); i++) xPoints.Add(s.getXValue(i));

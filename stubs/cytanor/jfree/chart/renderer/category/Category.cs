@@ -38,7 +38,7 @@ namespace cytanor.jfree.chart.renderer.category
         protected AbstractCategoryItemRenderer() { }
         public virtual plot.CategoryPlot getPlot() => plot;
         public virtual void setPlot(plot.CategoryPlot plot) => this.plot = plot ?? throw new java.lang.IllegalArgumentException("Null 'plot' argument.");
-        public override plot.DrawingSupplier getDrawingSupplier() => plot?.getDrawingSupplier();
+        public override plot.DrawingSupplier getDrawingSupplier() => OwnSupplier ?? plot?.getDrawingSupplier();
         public virtual int getPassCount() => 1;
         public virtual Range findRangeBounds(CategoryDataset dataset) => dataset == null ? null : data.general.DatasetUtilities.findRangeBounds(dataset);
         public virtual labels.CategoryItemLabelGenerator getItemLabelGenerator(int row, int column) => itemLabelGenerators.TryGetValue(row, out var g) ? g : baseItemLabelGenerator;
@@ -72,12 +72,18 @@ namespace cytanor.jfree.chart.renderer.category
         }
     }
 
+    public partial interface BarPainter { }
+
     [Serializable] public partial class BarRenderer : AbstractCategoryItemRenderer
     {
         private double itemMargin = 0.2, maximumBarWidth = 1.0, minimumBarLength, @base, upperClip, lowerClip;
         private bool drawBarOutline, shadowsVisible = true, includeBaseInRange = true;
         private org.jfree.ui.GradientPaintTransformer gradientPaintTransformer;
         public BarRenderer() { }
+        private BarPainter barPainter; private labels.ItemLabelPosition positiveFallback, negativeFallback;
+        public virtual BarPainter getBarPainter() => barPainter; public virtual void setBarPainter(BarPainter p) { barPainter = p; fireChangeEvent(); }
+        public virtual labels.ItemLabelPosition getPositiveItemLabelPositionFallback() => positiveFallback; public virtual void setPositiveItemLabelPositionFallback(labels.ItemLabelPosition p) { positiveFallback = p; fireChangeEvent(); }
+        public virtual labels.ItemLabelPosition getNegativeItemLabelPositionFallback() => negativeFallback; public virtual void setNegativeItemLabelPositionFallback(labels.ItemLabelPosition p) { negativeFallback = p; fireChangeEvent(); }
         public virtual double getItemMargin() => itemMargin; public virtual void setItemMargin(double m) { itemMargin = m; fireChangeEvent(); }
         public virtual double getMaximumBarWidth() => maximumBarWidth; public virtual void setMaximumBarWidth(double w) { maximumBarWidth = w; fireChangeEvent(); }
         public virtual double getMinimumBarLength() => minimumBarLength; public virtual void setMinimumBarLength(double l) { minimumBarLength = l; fireChangeEvent(); }
@@ -108,6 +114,8 @@ namespace cytanor.jfree.chart.renderer.category
         public StackedBarRenderer(bool renderAsPercentages) { this.renderAsPercentages = renderAsPercentages; }
         public virtual bool getRenderAsPercentages() => renderAsPercentages; public virtual void setRenderAsPercentages(bool a) { renderAsPercentages = a; fireChangeEvent(); }
         public override Range findRangeBounds(CategoryDataset dataset) => dataset == null ? null : renderAsPercentages ? new Range(0.0, 1.0) : data.general.DatasetUtilities.findStackedRangeBounds(dataset, getBase());
+        private labels.CategoryItemLabelGenerator totalsGenerator;
+        public virtual labels.CategoryItemLabelGenerator getTotalsGenerator() => totalsGenerator; public virtual void setTotalsGenerator(labels.CategoryItemLabelGenerator g) { totalsGenerator = g; fireChangeEvent(); }
     }
     [Serializable] public partial class StackedBarRenderer3D : BarRenderer3D
     {
@@ -125,6 +133,9 @@ namespace cytanor.jfree.chart.renderer.category
         private readonly System.Collections.Generic.Dictionary<int, bool> seriesLinesVisible = new(), seriesShapesVisible = new(), seriesShapesFilled = new();
         public LineAndShapeRenderer() : this(true, true) { }
         public LineAndShapeRenderer(bool lines, bool shapes) { baseLinesVisible = lines; baseShapesVisible = shapes; }
+        private bool linesIncludeNull, drawOutOfRange = true;
+        public virtual bool getLinesIcludeNull() => linesIncludeNull; public virtual void setLinesIcludeNull(bool b) { linesIncludeNull = b; fireChangeEvent(); }
+        public virtual bool getDrawOutOfRange() => drawOutOfRange; public virtual void setDrawOutOfRange(bool b) { drawOutOfRange = b; fireChangeEvent(); }
         public virtual bool getBaseLinesVisible() => baseLinesVisible; public virtual void setBaseLinesVisible(bool v) { baseLinesVisible = v; fireChangeEvent(); }
         public virtual bool getBaseShapesVisible() => baseShapesVisible; public virtual void setBaseShapesVisible(bool v) { baseShapesVisible = v; fireChangeEvent(); }
         public virtual bool getBaseShapesFilled() => baseShapesFilled; public virtual void setBaseShapesFilled(bool f) { baseShapesFilled = f; fireChangeEvent(); }
@@ -142,6 +153,8 @@ namespace cytanor.jfree.chart.renderer.category
     [Serializable] public partial class AreaRenderer : AbstractCategoryItemRenderer
     {
         public AreaRenderer() { }
+        private bool outline;
+        public virtual bool isOutline() => outline; public virtual void setOutline(bool show) { outline = show; fireChangeEvent(); }
     }
     [Serializable] public partial class GanttRenderer : BarRenderer
     {

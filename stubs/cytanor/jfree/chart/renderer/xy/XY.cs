@@ -39,7 +39,7 @@ namespace cytanor.jfree.chart.renderer.xy
         protected AbstractXYItemRenderer() { }
         public virtual plot.XYPlot getPlot() => plot;
         public virtual void setPlot(plot.XYPlot plot) => this.plot = plot;
-        public override plot.DrawingSupplier getDrawingSupplier() => plot?.getDrawingSupplier();
+        public override plot.DrawingSupplier getDrawingSupplier() => OwnSupplier ?? plot?.getDrawingSupplier();
         public virtual int getPassCount() => 1;
         public virtual Range findDomainBounds(XYDataset dataset) => dataset == null ? null : data.general.DatasetUtilities.findDomainBounds(dataset, false);
         public virtual Range findRangeBounds(XYDataset dataset) => dataset == null ? null : data.general.DatasetUtilities.findRangeBounds(dataset, false);
@@ -76,6 +76,9 @@ namespace cytanor.jfree.chart.renderer.xy
         private readonly System.Collections.Generic.Dictionary<int, bool> seriesLinesVisible = new(), seriesShapesVisible = new(), seriesShapesFilled = new();
         public XYLineAndShapeRenderer() : this(true, true) { }
         public XYLineAndShapeRenderer(bool lines, bool shapes) { baseLinesVisible = lines; baseShapesVisible = shapes; }
+        private bool linesIncludeNull, drawOutOfRange = true;
+        public virtual bool getLinesIcludeNull() => linesIncludeNull; public virtual void setLinesIcludeNull(bool b) { linesIncludeNull = b; fireChangeEvent(); }
+        public virtual bool getDrawOutOfRange() => drawOutOfRange; public virtual void setDrawOutOfRange(bool b) { drawOutOfRange = b; fireChangeEvent(); }
         public virtual bool getBaseLinesVisible() => baseLinesVisible; public virtual void setBaseLinesVisible(bool v) { baseLinesVisible = v; fireChangeEvent(); }
         public virtual bool getBaseShapesVisible() => baseShapesVisible; public virtual void setBaseShapesVisible(bool v) { baseShapesVisible = v; fireChangeEvent(); }
         public virtual bool getBaseShapesFilled() => baseShapesFilled; public virtual void setBaseShapesFilled(bool f) { baseShapesFilled = f; fireChangeEvent(); }
