@@ -1,0 +1,23 @@
+// Stand-in for the relocated chart library's own XY renderers and bar painters: settings kept as state.
+using System;
+using Range = cytanor.jfree.data.Range;
+using cytanor.jfree.data.xy;
+
+namespace cytanor.jfree.chart.renderer.xy
+{
+    [Serializable] public partial class StandardXYBarPainter : java.lang.Object, XYBarPainter, java.io.Serializable.__Interface { public StandardXYBarPainter() { } }
+    [Serializable] public partial class SimpleGradientXYBarPainter : java.lang.Object, XYBarPainter, java.io.Serializable.__Interface { public SimpleGradientXYBarPainter() { } }
+
+    [Serializable] public partial class StackedXYAreaRenderer2D : AbstractXYItemRenderer
+    {
+        private readonly urls.XYURLGenerator urlGenerator;
+        public StackedXYAreaRenderer2D() : this(null, null) { }
+        public StackedXYAreaRenderer2D(labels.XYToolTipGenerator toolTipGenerator, urls.XYURLGenerator urlGenerator) { setBaseToolTipGenerator(toolTipGenerator); this.urlGenerator = urlGenerator; }
+        public virtual urls.XYURLGenerator getURLGenerator() => urlGenerator;
+        public override Range findRangeBounds(XYDataset dataset) => dataset is TableXYDataset t ? data.general.DatasetUtilities.findStackedRangeBounds(t) : base.findRangeBounds(dataset);
+    }
+    [Serializable] public partial class BubbleItemRenderer : AbstractXYItemRenderer
+    {
+        public BubbleItemRenderer() { }
+    }
+}
