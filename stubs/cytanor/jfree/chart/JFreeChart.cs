@@ -10,6 +10,8 @@ namespace cytanor.jfree.chart
     public partial class JFreeChart : java.lang.Object, @event.PlotChangeListener, @event.TitleChangeListener, java.lang.Cloneable.__Interface, java.io.Serializable.__Interface
     {
         public static readonly Font DEFAULT_TITLE_FONT = null;
+        // The relocated build this stand-in takes the place of (the product checks name and version at start).
+        public static readonly org.jfree.@base.Library INFO = new("JFreeChart for solrivik Clear Reports", "1.0.13.3", "LGPL", "http://www.jfree.org/jfreechart/");
         private readonly plot.Plot plot;
         private title.TextTitle title;
         private List<title.Title> subtitles = new();
