@@ -15,6 +15,9 @@ namespace cytanor.jfree.chart.plot
     public partial class SolrivikPiePlot : PiePlot
     {
         private PiePainter piePainter; private bool centerLabelVisible;
+        private labels.PieSectionLabelGenerator multiColumnLegendLabelGenerator;
+        public virtual labels.PieSectionLabelGenerator getMultiColumnLegendLabelGenerator() => multiColumnLegendLabelGenerator;
+        public virtual void setMultiColumnLegendLabelGenerator(labels.PieSectionLabelGenerator g) { multiColumnLegendLabelGenerator = g; fireChangeEvent(); }
         public SolrivikPiePlot() : this(null) { }
         public SolrivikPiePlot(PieDataset dataset) : base(dataset) { }
         public virtual PiePainter getPiePainter() => piePainter; public virtual void setPiePainter(PiePainter p) { piePainter = p; fireChangeEvent(); }

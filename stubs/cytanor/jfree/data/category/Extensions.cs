@@ -10,19 +10,27 @@ namespace cytanor.jfree.data.category
     public partial class SolrivikCategoryDataset : DefaultCategoryDataset
     {
         private java.util.Comparator rowComparator;
+        private bool invertedRows, invertedColumns;
         public SolrivikCategoryDataset() { }
+        public virtual bool isInvertedRows() => invertedRows; public virtual void setInvertedRows(bool b) { invertedRows = b; fireDatasetChanged(); }
+        public virtual bool isInvertedColumns() => invertedColumns; public virtual void setInvertedColumns(bool b) { invertedColumns = b; fireDatasetChanged(); }
+        private int Col(int column) => invertedColumns ? base.getColumnCount() - 1 - column : column;
+        public override IComparable getColumnKey(int column) => base.getColumnKey(Col(column));
+        public override int getColumnIndex(IComparable key) { int raw = base.getColumnIndex(key); return raw < 0 ? raw : Col(raw); }
+        public override java.util.List getColumnKeys() => stubs.host.JavaUtil.NewList(Enumerable.Range(0, base.getColumnCount()).Select(c => (object)getColumnKey(c)));
         public virtual java.util.Comparator getRowComparator() => rowComparator;
         public virtual void setRowComparator(java.util.Comparator comparator) { rowComparator = comparator; fireDatasetChanged(); }
         private int[] Order()
         {
             var idx = Enumerable.Range(0, base.getRowCount()).ToArray();
-            if (rowComparator == null) return idx;
-            return idx.OrderBy(i => i, Comparer<int>.Create((a, b) => rowComparator.compare(base.getRowKey(a), base.getRowKey(b)))).ToArray();
+            if (rowComparator != null) idx = idx.OrderBy(i => i, Comparer<int>.Create((a, b) => rowComparator.compare(base.getRowKey(a), base.getRowKey(b)))).ToArray();
+            if (invertedRows) Array.Reverse(idx);
+            return idx;
         }
         public override IComparable getRowKey(int row) => base.getRowKey(Order()[row]);
         public override int getRowIndex(IComparable key) { int raw = base.getRowIndex(key); return raw < 0 ? raw : Array.IndexOf(Order(), raw); }
         public override java.util.List getRowKeys() => stubs.host.JavaUtil.NewList(Order().Select(i => (object)base.getRowKey(i)));
-        public override java.lang.Number getValue(int row, int column) => base.getValue(Order()[row], column);
+        public override java.lang.Number getValue(int row, int column) => base.getValue(Order()[row], Col(column));
     }
 
     // Stacked category data; with percentages each value is its share of the column total.
