@@ -1,0 +1,8 @@
+// Stand-in for java.util.NoSuchElementException: the minimum java.sql needs until the util group's lands.
+namespace java.util
+{
+    public partial class NoSuchElementException : java.lang.RuntimeException
+    {
+        public NoSuchElementException() { }
+    }
+}
