@@ -4,5 +4,6 @@ namespace java.util
     public partial class NoSuchElementException : java.lang.RuntimeException
     {
         public NoSuchElementException() { }
+        public NoSuchElementException(string message) : base(message) { }
     }
 }
