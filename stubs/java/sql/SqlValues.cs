@@ -16,10 +16,10 @@ namespace java.sql
                 case null: case global::System.DBNull _: p.Value = global::System.DBNull.Value; break;
                 case TypedNull n: p.Value = global::System.DBNull.Value; var dt = DbTypeOf(n.type); if (dt.HasValue) p.DbType = dt.Value; break;
                 case string s: p.Value = s; break;
-                case Timestamp ts: p.Value = ToDateTime(ts); p.DbType = DbType.DateTime; break;
+                case Timestamp ts: p.Value = ToDateTime(ts); p.DbType = DbType.DateTime2; break;
                 case Date d: p.Value = ToDateTime(d).Date; p.DbType = DbType.Date; break;
                 case Time t: p.Value = ToDateTime(t).TimeOfDay; p.DbType = DbType.Time; break;
-                case java.util.Date ud: p.Value = ToDateTime(ud); p.DbType = DbType.DateTime; break;
+                case java.util.Date ud: p.Value = ToDateTime(ud); p.DbType = DbType.DateTime2; break;
                 case java.math.BigDecimal b:
                     string text = java.lang.Object.instancehelper_toString(b);
                     p.Value = decimal.TryParse(text, global::System.Globalization.NumberStyles.Float, Invariant.InvariantCulture, out decimal dec) ? dec : (object)double.Parse(text, Invariant.InvariantCulture);
@@ -54,7 +54,7 @@ namespace java.sql
             Types.CHAR or Types.VARCHAR or Types.LONGVARCHAR or Types.NCHAR or Types.NVARCHAR or Types.LONGNVARCHAR or Types.CLOB or Types.NCLOB => DbType.String,
             Types.DATE => DbType.Date,
             Types.TIME => DbType.Time,
-            Types.TIMESTAMP => DbType.DateTime,
+            Types.TIMESTAMP => DbType.DateTime2,
             Types.BINARY or Types.VARBINARY or Types.LONGVARBINARY or Types.BLOB => DbType.Binary,
             _ => null
         };

@@ -178,7 +178,7 @@ namespace javax.xml.parsers
                 eh?.fatalError(spe);
                 throw spe;
             }
-            catch (global::System.IO.IOException e) when (!(e is java.io.IOException)) { throw new java.io.IOException(e.Message, e); }
+            catch (global::System.IO.IOException e) { throw new java.io.IOException(e.Message, e); }
         }
 
         private static void End(org.xml.sax.ContentHandler ch, string uri, string local, string qName, Generic.List<string> declared)
@@ -311,7 +311,7 @@ namespace javax.xml.parsers
                 else global::System.Console.Error.WriteLine("[Fatal Error] " + (input.getSystemId() ?? "") + ":" + e.LineNumber + ":" + e.LinePosition + ": " + e.Message);
                 throw spe;
             }
-            catch (global::System.IO.IOException e) when (!(e is java.io.IOException)) { throw new java.io.IOException(e.Message, e); }
+            catch (global::System.IO.IOException e) { throw new java.io.IOException(e.Message, e); }
             return (org.w3c.dom.Document)org.w3c.dom.DomNode.Wrap(doc);
         }
         public virtual org.w3c.dom.Document parse(java.io.InputStream @is)

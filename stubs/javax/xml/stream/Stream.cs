@@ -323,71 +323,118 @@ namespace javax.xml.stream
         public string getSystemId() => systemId;
     }
 
+    // Writes StAX events straight to the text output, as the JDK's writer does (<e/>, <a></a>, escaped text).
     internal sealed class StreamWriterImpl : java.lang.Object, XMLStreamWriter
     {
         private readonly global::System.IO.TextWriter output;
-        private readonly XmlWriter w;
         private readonly string encoding;
-        private bool emptyOpen;
-        private int depth;
+        private readonly Generic.Stack<string> open = new Generic.Stack<string>();
+        private readonly Generic.List<Generic.Dictionary<string, string>> scopes = new Generic.List<Generic.Dictionary<string, string>> { new Generic.Dictionary<string, string>() };
+        private bool startOpen, emptyOpen;
 
-        internal StreamWriterImpl(global::System.IO.TextWriter output, string encoding)
+        internal StreamWriterImpl(global::System.IO.TextWriter output, string encoding) { this.output = output; this.encoding = encoding; }
+
+        private void Out(string s)
         {
-            this.output = output; this.encoding = encoding;
-            w = XmlWriter.Create(output, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment, OmitXmlDeclaration = true, CloseOutput = false, CheckCharacters = false, NewLineHandling = NewLineHandling.None });
+            try { output.Write(s); }
+            catch (global::System.IO.IOException e) { throw new XMLStreamException(e.Message, e); }
+            catch (java.io.IOException e) { throw new XMLStreamException(e.getMessage(), e); }
         }
 
-        private void Do(global::System.Action a)
+        private void CloseStart()
         {
-            try
-            {
-                if (emptyOpen) { emptyOpen = false; w.WriteEndElement(); }
-                a();
-            }
-            catch (global::System.ArgumentException e) { throw new XMLStreamException(e.Message, e); }
-            catch (global::System.InvalidOperationException e) { throw new XMLStreamException(e.Message, e); }
+            if (!startOpen) return;
+            Out(emptyOpen ? "/>" : ">");
+            if (emptyOpen) scopes.RemoveAt(scopes.Count - 1);
+            startOpen = emptyOpen = false;
+        }
+
+        private static string Name(string prefix, string local) => string.IsNullOrEmpty(prefix) ? local : prefix + ":" + local;
+
+        private void Start(string name, bool empty)
+        {
+            CloseStart();
+            Out("<" + name);
+            startOpen = true; emptyOpen = empty;
+            scopes.Add(new Generic.Dictionary<string, string>());
+            if (!empty) open.Push(name);
+        }
+
+        public void writeStartElement(string localName) => Start(localName, false);
+        public void writeStartElement(string namespaceURI, string localName) => Start(Name(PrefixOrFail(namespaceURI), localName), false);
+        public void writeStartElement(string prefix, string localName, string namespaceURI) => Start(Name(prefix, localName), false);
+        public void writeEmptyElement(string localName) => Start(localName, true);
+        public void writeEmptyElement(string namespaceURI, string localName) => Start(Name(PrefixOrFail(namespaceURI), localName), true);
+        public void writeEmptyElement(string prefix, string localName, string namespaceURI) => Start(Name(prefix, localName), true);
+
+        private string PrefixOrFail(string uri) => getPrefix(uri) ?? throw new XMLStreamException("Prefix cannot be null");
+
+        public void writeEndElement()
+        {
+            CloseStart();
+            if (open.Count == 0) throw new XMLStreamException("No element was found to write: java.lang.ArrayIndexOutOfBoundsException");
+            Out("</" + open.Pop() + ">");
+            scopes.RemoveAt(scopes.Count - 1);
+        }
+
+        public void writeEndDocument()
+        {
+            CloseStart();
+            while (open.Count > 0) writeEndElement();
+        }
+
+        public void close() => flush();
+        public void flush()
+        {
+            try { output.Flush(); }
             catch (global::System.IO.IOException e) { throw new XMLStreamException(e.Message, e); }
         }
 
-        private void Attr(global::System.Action a)
+        private void Attribute(string name, string value)
         {
-            try { a(); }
-            catch (global::System.Exception e) when (e is global::System.ArgumentException or global::System.InvalidOperationException) { throw new XMLStreamException(e.Message, e); }
+            if (!startOpen) throw new XMLStreamException("Attribute not associated with any element");
+            Out(" " + name + "=\"" + transform.DomWriter.Text(value ?? "", true) + "\"");
         }
 
-        public void writeStartElement(string localName) { Do(() => w.WriteStartElement(localName)); depth++; }
-        public void writeStartElement(string namespaceURI, string localName) { Do(() => w.WriteStartElement(w.LookupPrefix(namespaceURI ?? "") ?? "", localName, namespaceURI)); depth++; }
-        public void writeStartElement(string prefix, string localName, string namespaceURI) { Do(() => w.WriteStartElement(prefix, localName, namespaceURI)); depth++; }
-        public void writeEmptyElement(string localName) { Do(() => w.WriteStartElement(localName)); emptyOpen = true; }
-        public void writeEmptyElement(string namespaceURI, string localName) { Do(() => w.WriteStartElement(w.LookupPrefix(namespaceURI ?? "") ?? "", localName, namespaceURI)); emptyOpen = true; }
-        public void writeEmptyElement(string prefix, string localName, string namespaceURI) { Do(() => w.WriteStartElement(prefix, localName, namespaceURI)); emptyOpen = true; }
-        public void writeEndElement() { Do(() => w.WriteFullEndElement()); depth--; }
-        public void writeEndDocument() => Do(() => { for (; depth > 0; depth--) w.WriteEndElement(); });
-        public void close() => Do(() => { w.Flush(); output.Flush(); });
-        public void flush() => Do(() => { w.Flush(); output.Flush(); });
-        public void writeAttribute(string localName, string value) => Attr(() => w.WriteAttributeString(localName, value));
-        public void writeAttribute(string prefix, string namespaceURI, string localName, string value) => Attr(() => w.WriteAttributeString(prefix, localName, namespaceURI, value));
-        public void writeAttribute(string namespaceURI, string localName, string value) => Attr(() => w.WriteAttributeString(localName, namespaceURI, value));
+        public void writeAttribute(string localName, string value) => Attribute(localName, value);
+        public void writeAttribute(string prefix, string namespaceURI, string localName, string value) => Attribute(Name(prefix, localName), value);
+        public void writeAttribute(string namespaceURI, string localName, string value) => Attribute(Name(PrefixOrFail(namespaceURI), localName), value);
         public void writeNamespace(string prefix, string namespaceURI)
         {
-            if (string.IsNullOrEmpty(prefix) || prefix == "xmlns") writeDefaultNamespace(namespaceURI);
-            else Attr(() => w.WriteAttributeString("xmlns", prefix, "http://www.w3.org/2000/xmlns/", namespaceURI));
+            if (string.IsNullOrEmpty(prefix) || prefix == "xmlns") { writeDefaultNamespace(namespaceURI); return; }
+            Attribute("xmlns:" + prefix, namespaceURI);
+            scopes[scopes.Count - 1][prefix] = namespaceURI;
         }
-        public void writeDefaultNamespace(string namespaceURI) => Attr(() => w.WriteAttributeString("xmlns", "", "http://www.w3.org/2000/xmlns/", namespaceURI));
-        public void writeComment(string data) => Do(() => w.WriteComment(data));
-        public void writeProcessingInstruction(string target) => Do(() => w.WriteProcessingInstruction(target, ""));
-        public void writeProcessingInstruction(string target, string data) => Do(() => w.WriteProcessingInstruction(target, data));
-        public void writeCData(string data) => Do(() => w.WriteCData(data));
-        public void writeDTD(string dtd) => Do(() => w.WriteRaw(dtd));
-        public void writeEntityRef(string name) => Do(() => w.WriteEntityRef(name));
-        public void writeStartDocument() => writeStartDocument(encoding ?? "UTF-8", "1.0");
-        public void writeStartDocument(string version) => writeStartDocument(encoding ?? "UTF-8", version);
-        public void writeStartDocument(string enc, string version) => Do(() => w.WriteRaw("<?xml version=\"" + (version ?? "1.0") + "\"" + (enc != null ? " encoding=\"" + enc + "\"" : "") + "?>"));
-        public void writeCharacters(string text) => Do(() => w.WriteString(text));
-        public void writeCharacters(char[] text, int start, int len) => Do(() => w.WriteChars(text, start, len));
-        public string getPrefix(string uri) => w.LookupPrefix(uri ?? "");
-        public void setPrefix(string prefix, string uri) { }
-        public void setDefaultNamespace(string uri) { }
-        public object getProperty(string name) => throw new java.lang.IllegalArgumentException("Property " + name + " is not supported");
+        public void writeDefaultNamespace(string namespaceURI)
+        {
+            Attribute("xmlns", namespaceURI);
+            scopes[scopes.Count - 1][""] = namespaceURI;
+        }
+        public void writeComment(string data) { CloseStart(); Out("<!--" + data + "-->"); }
+        public void writeProcessingInstruction(string target) { CloseStart(); Out("<?" + target + "?>"); }
+        public void writeProcessingInstruction(string target, string data) { CloseStart(); Out("<?" + target + " " + data + "?>"); }
+        public void writeCData(string data) { CloseStart(); Out("<![CDATA[" + data + "]]>"); }
+        public void writeDTD(string dtd) { CloseStart(); Out(dtd); }
+        public void writeEntityRef(string name) { CloseStart(); Out("&" + name + ";"); }
+        public void writeStartDocument() => Out("<?xml version=\"1.0\" ?>");
+        public void writeStartDocument(string version) => Out("<?xml version=\"" + version + "\"?>");
+        public void writeStartDocument(string enc, string version)
+        {
+            if (encoding != null && enc != null && !string.Equals(encoding, enc, global::System.StringComparison.OrdinalIgnoreCase)
+                && !(encoding.Replace("-", "").Equals(enc.Replace("-", ""), global::System.StringComparison.OrdinalIgnoreCase)))
+                throw new XMLStreamException("Underlying stream encoding '" + encoding + "' and input paramter for writeStartDocument() method '" + enc + "' do not match.");
+            Out("<?xml version=\"" + (version ?? "1.0") + "\"" + (enc != null ? " encoding=\"" + enc + "\"" : "") + "?>");
+        }
+        public void writeCharacters(string text) { CloseStart(); if (text != null) Out(transform.DomWriter.Text(text, false)); }
+        public void writeCharacters(char[] text, int start, int len) => writeCharacters(new string(text, start, len));
+        public string getPrefix(string uri)
+        {
+            for (int i = scopes.Count - 1; i >= 0; i--)
+                foreach (var kv in scopes[i]) if (kv.Value == uri) return kv.Key;
+            return null;
+        }
+        public void setPrefix(string prefix, string uri) => scopes[scopes.Count - 1][prefix ?? ""] = uri;
+        public void setDefaultNamespace(string uri) => scopes[scopes.Count - 1][""] = uri;
+        public object getProperty(string name) => throw new java.lang.IllegalArgumentException("Property '" + name + "' is not supported");
     }
 }

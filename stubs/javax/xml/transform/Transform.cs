@@ -198,27 +198,93 @@ namespace javax.xml.transform
                 text.Write("<?xml version=\"" + Get(OutputKeys.VERSION, "1.0") + "\" encoding=\"" + encodingName + "\"" + (standalone != null ? " standalone=\"" + standalone + "\"" : "") + "?>");
                 if (indent || !fromDom) text.Write("\n");
             }
-            var settings = new XmlWriterSettings
+            string docSystem = Get(OutputKeys.DOCTYPE_SYSTEM, null);
+            XmlElement root = isDocument ? ((XmlDocument)node).DocumentElement : node as XmlElement;
+            var ser = new DomWriter(text, indent, amount, method == "html");
+            if (docSystem != null && root != null)
             {
-                OmitXmlDeclaration = true,
-                ConformanceLevel = ConformanceLevel.Fragment,
-                Indent = indent,
-                IndentChars = new string(' ', amount),
-                NewLineChars = "\n",
-                NewLineHandling = NewLineHandling.None,
-                CheckCharacters = false,
-                CloseOutput = false,
-            };
-            using (var w = XmlWriter.Create(text, settings))
+                string pub = Get(OutputKeys.DOCTYPE_PUBLIC, null);
+                text.Write("<!DOCTYPE " + root.Name + (pub != null ? " PUBLIC \"" + pub + "\" \"" : " SYSTEM \"") + docSystem + "\">");
+                if (indent) text.Write("\n");
+            }
+            if (isDocument)
             {
-                string docSystem = Get(OutputKeys.DOCTYPE_SYSTEM, null);
-                if (docSystem != null)
+                bool first = true;
+                foreach (XmlNode c in node.ChildNodes)
                 {
-                    XmlElement root = isDocument ? ((XmlDocument)node).DocumentElement : node as XmlElement;
-                    if (root != null) w.WriteDocType(root.Name, Get(OutputKeys.DOCTYPE_PUBLIC, null), docSystem, null);
+                    if (c is XmlDeclaration || c is XmlDocumentType && docSystem != null || c is XmlWhitespace) continue;
+                    if (!first && indent) text.Write("\n");
+                    ser.Write(c, 0);
+                    first = false;
                 }
-                if (isDocument) { foreach (XmlNode c in node.ChildNodes) if (!(c is XmlDeclaration) && !(docSystem != null && c is XmlDocumentType)) c.WriteTo(w); }
-                else node.WriteTo(w);
+            }
+            else ser.Write(node, 0);
+        }
+    }
+
+    // Serializes a DOM the way the JDK's serializer does: <e/> for empty elements, &lt; &gt; &amp; in text, &quot; in attributes.
+    internal sealed class DomWriter
+    {
+        private readonly global::System.IO.TextWriter w;
+        private readonly bool indent, html;
+        private readonly int amount;
+
+        internal DomWriter(global::System.IO.TextWriter w, bool indent, int amount, bool html) { this.w = w; this.indent = indent; this.amount = amount; this.html = html; }
+
+        internal static string Text(string s, bool attr)
+        {
+            var sb = new global::System.Text.StringBuilder(s.Length + 8);
+            foreach (char c in s)
+            {
+                switch (c)
+                {
+                    case '&': sb.Append("&amp;"); break;
+                    case '<': sb.Append("&lt;"); break;
+                    case '>': sb.Append("&gt;"); break;
+                    case '"' when attr: sb.Append("&quot;"); break;
+                    case '\n' when attr: sb.Append("&#10;"); break;
+                    case '\r': sb.Append("&#13;"); break;
+                    case '\t' when attr: sb.Append("&#9;"); break;
+                    default: sb.Append(c); break;
+                }
+            }
+            return sb.ToString();
+        }
+
+        private void Pad(int depth) { w.Write("\n"); w.Write(new string(' ', amount * depth)); }
+
+        internal void Write(XmlNode n, int depth)
+        {
+            switch (n)
+            {
+                case XmlElement e:
+                    w.Write('<'); w.Write(e.Name);
+                    foreach (XmlAttribute a in e.Attributes) { w.Write(' '); w.Write(a.Name); w.Write("=\""); w.Write(Text(a.Value, true)); w.Write('"'); }
+                    if (!e.HasChildNodes) { w.Write(html ? "></" + e.Name + ">" : "/>"); return; }
+                    w.Write('>');
+                    bool block = indent;
+                    if (block) foreach (XmlNode c in e.ChildNodes) if ((c is XmlText || c is XmlCDataSection || c is XmlSignificantWhitespace || c is XmlEntityReference) && c.Value?.Trim().Length != 0) { block = false; break; }
+                    bool any = false;
+                    foreach (XmlNode c in e.ChildNodes)
+                    {
+                        if (block && (c is XmlWhitespace || c is XmlText && c.Value.Trim().Length == 0)) continue;
+                        if (block) Pad(depth + 1);
+                        Write(c, depth + 1);
+                        any = true;
+                    }
+                    if (block && any) Pad(depth);
+                    w.Write("</"); w.Write(e.Name); w.Write('>');
+                    return;
+                case XmlCDataSection cd: w.Write("<![CDATA["); w.Write(cd.Value.Replace("]]>", "]]]]><![CDATA[>")); w.Write("]]>"); return;
+                case XmlCharacterData t when !(t is XmlComment): w.Write(Text(t.Value, false)); return;
+                case XmlComment cm: w.Write("<!--"); w.Write(cm.Value); w.Write("-->"); return;
+                case XmlProcessingInstruction pi: w.Write("<?"); w.Write(pi.Name); if (!string.IsNullOrEmpty(pi.Value)) { w.Write(' '); w.Write(pi.Value); } w.Write("?>"); return;
+                case XmlEntityReference er: w.Write('&'); w.Write(er.Name); w.Write(';'); return;
+                case XmlDocumentType dt:
+                    w.Write("<!DOCTYPE " + dt.Name + (dt.PublicId != null ? " PUBLIC \"" + dt.PublicId + "\" \"" + dt.SystemId + "\"" : dt.SystemId != null ? " SYSTEM \"" + dt.SystemId + "\"" : "") + (string.IsNullOrEmpty(dt.InternalSubset) ? "" : " [" + dt.InternalSubset + "]") + ">");
+                    return;
+                case XmlDocumentFragment f: foreach (XmlNode c in f.ChildNodes) Write(c, depth); return;
+                case XmlDocument d: foreach (XmlNode c in d.ChildNodes) if (!(c is XmlDeclaration)) Write(c, depth); return;
             }
         }
     }
