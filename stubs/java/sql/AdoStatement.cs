@@ -35,6 +35,7 @@ namespace java.sql
         {
             Check();
             current?.close(); current = null; keys = null; updateCount = -1;
+            if (callable && conn.IsPostgres && outParams.Count > 0) (text, args) = DropOutPlaceholders(text, args);
             string native = SqlText.Native(text, conn.IsPostgres, callable);
             if (wantKeysNow && conn.IsPostgres && native.TrimStart().StartsWith("insert", global::System.StringComparison.OrdinalIgnoreCase)
                 && native.IndexOf(" returning ", global::System.StringComparison.OrdinalIgnoreCase) < 0)
@@ -76,6 +77,38 @@ namespace java.sql
             }
             catch (global::System.Exception e) { throw AdoConnection.Wrap(e); }
             finally { running = null; }
+        }
+
+        // PostgreSQL returns out parameters as the call's result row, so out-only placeholders are not sent.
+        private (string, object[]) DropOutPlaceholders(string text, object[] args)
+        {
+            var sb = new global::System.Text.StringBuilder(text);
+            var kept = new Generic.List<object>();
+            int q = 0;
+            char quote = '\0';
+            for (int i = 0; i < sb.Length; i++)
+            {
+                char c = sb[i];
+                if (quote != '\0') { if (c == quote) quote = '\0'; continue; }
+                if (c == '\'' || c == '"') { quote = c; continue; }
+                if (c != '?') continue;
+                q++;
+                bool set = args != null && q <= args.Length && !(args[q - 1] is global::System.DBNull);
+                if (!outParams.Contains(q) || set) { if (args != null && q <= args.Length) kept.Add(args[q - 1]); continue; }
+                int end = i + 1;
+                while (end < sb.Length && char.IsWhiteSpace(sb[end])) end++;
+                int start = i;
+                if (end < sb.Length && (sb[end] == ',' || sb[end] == '=')) end++;
+                else
+                {
+                    int back = i - 1;
+                    while (back >= 0 && char.IsWhiteSpace(sb[back])) back--;
+                    if (back >= 0 && sb[back] == ',') start = back;
+                }
+                sb.Remove(start, end - start);
+                i = start - 1;
+            }
+            return (sb.ToString(), kept.ToArray());
         }
 
         public ResultSet executeQuery(string text)

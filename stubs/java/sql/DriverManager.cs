@@ -9,11 +9,14 @@ namespace java.sql
 
         static DriverManager()
         {
-            drivers.Add(new AdoDriver(AdoDriver.Kind.PostgreSql));
-            drivers.Add(new AdoDriver(AdoDriver.Kind.MySql));
+            // The JDBC 4 drivers on the class path register themselves: PostgreSQL and MySQL/MariaDB, over ADO.NET.
+            drivers.Add(new org.postgresql.Driver());
+            drivers.Add(new com.mysql.cj.jdbc.Driver());
         }
 
         private DriverManager() { }
+
+        internal static Driver AdoFor(string kind) => new AdoDriver(kind == "PostgreSql" ? AdoDriver.Kind.PostgreSql : AdoDriver.Kind.MySql);
 
         public static void registerDriver(Driver driver)
         {
