@@ -58,7 +58,12 @@ namespace java.sql
                 conn = new MySqlConnector.MySqlConnection(b.ConnectionString);
             }
             try { conn.Open(); }
-            catch (global::System.Exception e) { conn.Dispose(); throw AdoConnection.Wrap(e); }
+            catch (global::System.Exception e)
+            {
+                conn.Dispose();
+                SQLException ex = AdoConnection.Wrap(e);
+                throw ex.getSQLState() != null ? ex : new SQLException(ex.getMessage(), "08001", e);
+            }
             props.TryGetValue("user", out var user);
             return new AdoConnection(this, conn, url, user);
         }
