@@ -64,8 +64,12 @@ namespace javax.xml.parsers
             catch (global::System.IO.IOException e) { throw new java.io.IOException(e.Message, e); }
         }
 
-        internal static org.xml.sax.SAXParseException ParseError(XmlException e, string systemId) =>
-            new org.xml.sax.SAXParseException(e.Message, null, systemId, e.LineNumber, e.LinePosition, e);
+        internal static org.xml.sax.SAXParseException ParseError(XmlException e, string systemId)
+        {
+            string message = e.Message.Contains("DTD is prohibited")
+                ? "DOCTYPE is disallowed when the feature \"" + DisallowDoctype + "\" set to true." : e.Message;
+            return new org.xml.sax.SAXParseException(message, null, systemId, e.LineNumber, e.LinePosition, e);
+        }
     }
 
     // The SAX parser engine: drives SAX handlers from an XmlReader. Serves as SAX1 Parser (for ParserAdapter) and SAX2 XMLReader.
@@ -308,7 +312,7 @@ namespace javax.xml.parsers
             {
                 var spe = XmlInput.ParseError(e, input.getSystemId());
                 if (errorHandler != null) errorHandler.fatalError(spe);
-                else global::System.Console.Error.WriteLine("[Fatal Error] " + (input.getSystemId() ?? "") + ":" + e.LineNumber + ":" + e.LinePosition + ": " + e.Message);
+                else global::System.Console.Error.WriteLine("[Fatal Error] " + (input.getSystemId() ?? "") + ":" + spe.getLineNumber() + ":" + spe.getColumnNumber() + ": " + spe.getMessage());
                 throw spe;
             }
             catch (global::System.IO.IOException e) { throw new java.io.IOException(e.Message, e); }

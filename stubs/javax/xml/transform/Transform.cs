@@ -196,7 +196,7 @@ namespace javax.xml.transform
                 string standalone = props.TryGetValue(OutputKeys.STANDALONE, out var s) ? s
                     : fromDom ? (node is org.w3c.dom.JDocument jd && jd.standalone ? "yes" : "no") : null;
                 text.Write("<?xml version=\"" + Get(OutputKeys.VERSION, "1.0") + "\" encoding=\"" + encodingName + "\"" + (standalone != null ? " standalone=\"" + standalone + "\"" : "") + "?>");
-                if (indent || !fromDom) text.Write("\n");
+                if (indent) text.Write("\n");
             }
             string docSystem = Get(OutputKeys.DOCTYPE_SYSTEM, null);
             XmlElement root = isDocument ? ((XmlDocument)node).DocumentElement : node as XmlElement;
