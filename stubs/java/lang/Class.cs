@@ -45,7 +45,7 @@ namespace java.lang
                 case "double": return typeof(double);
                 case "float": return typeof(float);
                 case "char": return typeof(char);
-                case "byte": return typeof(sbyte);
+                case "byte": return typeof(byte);
                 case "short": return typeof(short);
                 case "void": return typeof(void);
             }
