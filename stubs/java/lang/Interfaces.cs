@@ -31,7 +31,7 @@ namespace java.lang
     {
         java.util.Iterator iterator();
 
-        public static class __DefaultMethods
+        public static partial class __DefaultMethods
         {
             public static void forEach(Iterable self, java.util.function.Consumer action)
             {

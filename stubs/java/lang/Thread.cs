@@ -19,15 +19,15 @@ namespace java.lang
         private readonly long id = Interlocked.Increment(ref counter);
         private volatile bool started, finished;
 
-        public Thread() : this(null, null) { }
+        public Thread() : this((Runnable)null, (string)null) { }
         public Thread(Runnable target) : this(target, null) { }
-        public Thread(string name) : this(null, name) { }
+        public Thread(string name) : this((Runnable)null, name) { }
         public Thread(Runnable target, string name)
         {
             this.target = target;
             this.name = name ?? "Thread-" + id;
             Thread parent = current.Value;
-            if (parent != null) { daemon = parent.daemon; contextClassLoader = parent.contextClassLoader; }
+            if (parent != null) { daemon = parent.daemon; contextClassLoader = parent.contextClassLoader; inheritFrom(parent); }
         }
 
         private Thread(global::System.Threading.Thread existing)
@@ -35,6 +35,7 @@ namespace java.lang
             thread = existing;
             name = existing.Name ?? (existing.ManagedThreadId == 1 ? "main" : "Thread-" + id);
             started = true;
+            register();
         }
 
         public static Thread currentThread() => current.Value ??= new Thread(global::System.Threading.Thread.CurrentThread);
@@ -49,6 +50,7 @@ namespace java.lang
                 started = true;
             }
             thread = new global::System.Threading.Thread(body) { IsBackground = daemon, Name = name };
+            register();
             thread.Start();
         }
 
@@ -58,12 +60,13 @@ namespace java.lang
             try { run(); }
             catch (global::System.Exception e) when (!(e is ThreadInterruptedException))
             {
-                global::System.Console.Error.Write("Exception in thread \"" + name + "\" " + Throwable.stackTraceText(e));
+                dispatchUncaught(e);
             }
             catch (ThreadInterruptedException) { }
             finally
             {
                 lock (this) { finished = true; Monitor.PulseAll(this); }
+                unregister();
             }
         }
 
