@@ -153,17 +153,4 @@ namespace java.lang
         public override bool equals(object o) => ReferenceEquals(this, o);
         public override int hashCode() => global::System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
     }
-
-    public partial class ClassLoader : Object
-    {
-        private static readonly ClassLoader system = new ClassLoader();
-        private readonly ClassLoader parent;
-
-        protected ClassLoader() { }
-        protected ClassLoader(ClassLoader parent) { this.parent = parent; }
-
-        public static ClassLoader getSystemClassLoader() => system;
-        public ClassLoader getParent() => parent;
-        public virtual Class loadClass(string name) => Class.forName(name, false, this);
-    }
 }
