@@ -30,6 +30,8 @@ namespace java.lang
     public partial interface Iterable : global::System.Collections.IEnumerable
     {
         java.util.Iterator iterator();
+        void forEach(java.util.function.Consumer action) => __DefaultMethods.forEach(this, action);
+        java.util.Spliterator spliterator() => __DefaultMethods.spliterator(this);
 
         public static partial class __DefaultMethods
         {
@@ -54,16 +56,16 @@ namespace java.lang
     {
         public partial interface __Interface { }
 
-        private object value;
+        public object __n419d09ce27d40ccf8a2fb2a7;
 
         public static Cloneable Cast(object o)
         {
             if (o != null && !(o is __Interface) && !(o is global::System.Array)) throw new ClassCastException(o.GetType().FullName);
-            return new Cloneable { value = o };
+            return new Cloneable { __n419d09ce27d40ccf8a2fb2a7 = o };
         }
 
-        public object ToObject() => value;
-        public static implicit operator Cloneable(global::System.Array a) => new Cloneable { value = a };
+        public object ToObject() => __n419d09ce27d40ccf8a2fb2a7;
+        public static implicit operator Cloneable(global::System.Array a) => new Cloneable { __n419d09ce27d40ccf8a2fb2a7 = a };
     }
 
     // Ghost interface: strings, string builders and classes implementing __Interface are CharSequences.
@@ -77,39 +79,39 @@ namespace java.lang
             string toString();
         }
 
-        private object value;
+        public object __n419d09ce27d40ccf8a2fb2a7;
 
         public static CharSequence Cast(object o)
         {
             if (o != null && !(o is string) && !(o is __Interface)) throw new ClassCastException(o.GetType().FullName);
-            return new CharSequence { value = o };
+            return new CharSequence { __n419d09ce27d40ccf8a2fb2a7 = o };
         }
 
         public static bool IsInstance(object o) => o is string || o is __Interface;
 
-        public object ToObject() => value;
+        public object ToObject() => __n419d09ce27d40ccf8a2fb2a7;
 
-        public static implicit operator CharSequence(string s) => new CharSequence { value = s };
+        public static implicit operator CharSequence(string s) => new CharSequence { __n419d09ce27d40ccf8a2fb2a7 = s };
 
-        public int length() => value is string s ? s.Length : ((__Interface)value).length();
+        public int length() => __n419d09ce27d40ccf8a2fb2a7 is string s ? s.Length : ((__Interface)__n419d09ce27d40ccf8a2fb2a7).length();
         public char charAt(int index)
         {
-            if (value is string s)
+            if (__n419d09ce27d40ccf8a2fb2a7 is string s)
             {
                 if ((uint)index >= (uint)s.Length) throw new StringIndexOutOfBoundsException(index);
                 return s[index];
             }
-            return ((__Interface)value).charAt(index);
+            return ((__Interface)__n419d09ce27d40ccf8a2fb2a7).charAt(index);
         }
         public CharSequence subSequence(int start, int end) =>
-            value is string s ? String.instancehelper_substring(s, start, end) : ((__Interface)value).subSequence(start, end);
-        public string toString() => value is string s ? s : ((__Interface)value).toString();
-        public override string ToString() => value == null ? "null" : toString();
-        public override bool Equals(object obj) => obj is CharSequence c ? Object.Equals(value, c.value) : Object.Equals(value, obj);
-        public override int GetHashCode() => value == null ? 0 : Object.instancehelper_hashCode(value);
-        public bool isNull() => value == null;
-        public static bool operator ==(CharSequence a, CharSequence b) => ReferenceEquals(a.value, b.value);
-        public static bool operator !=(CharSequence a, CharSequence b) => !ReferenceEquals(a.value, b.value);
+            __n419d09ce27d40ccf8a2fb2a7 is string s ? String.instancehelper_substring(s, start, end) : ((__Interface)__n419d09ce27d40ccf8a2fb2a7).subSequence(start, end);
+        public string toString() => __n419d09ce27d40ccf8a2fb2a7 is string s ? s : ((__Interface)__n419d09ce27d40ccf8a2fb2a7).toString();
+        public override string ToString() => __n419d09ce27d40ccf8a2fb2a7 == null ? "null" : toString();
+        public override bool Equals(object obj) => obj is CharSequence c ? Object.Equals(__n419d09ce27d40ccf8a2fb2a7, c.__n419d09ce27d40ccf8a2fb2a7) : Object.Equals(__n419d09ce27d40ccf8a2fb2a7, obj);
+        public override int GetHashCode() => __n419d09ce27d40ccf8a2fb2a7 == null ? 0 : Object.instancehelper_hashCode(__n419d09ce27d40ccf8a2fb2a7);
+        public bool isNull() => __n419d09ce27d40ccf8a2fb2a7 == null;
+        public static bool operator ==(CharSequence a, CharSequence b) => ReferenceEquals(a.__n419d09ce27d40ccf8a2fb2a7, b.__n419d09ce27d40ccf8a2fb2a7);
+        public static bool operator !=(CharSequence a, CharSequence b) => !ReferenceEquals(a.__n419d09ce27d40ccf8a2fb2a7, b.__n419d09ce27d40ccf8a2fb2a7);
     }
 }
 
@@ -120,9 +122,9 @@ namespace java.io
     {
         public partial interface __Interface { }
 
-        private object value;
+        public object __n419d09ce27d40ccf8a2fb2a7;
 
-        public static Serializable Cast(object o) => new Serializable { value = o };
-        public object ToObject() => value;
+        public static Serializable Cast(object o) => new Serializable { __n419d09ce27d40ccf8a2fb2a7 = o };
+        public object ToObject() => __n419d09ce27d40ccf8a2fb2a7;
     }
 }
