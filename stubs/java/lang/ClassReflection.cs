@@ -87,6 +87,7 @@ namespace java.lang
         private static string argText(Class[] types) => "(" + string.Join(", ", (types ?? new Class[0]).Select(t => t.getName())) + ")";
 
         public int getModifiers() => Modifier.of(type);
+        public ClassLoader getClassLoader(ikvm.@internal.CallerID caller) => getClassLoader();
         public bool isMemberClass() => type.IsNested;
         public bool isLocalClass() => false;
         public bool isSynthetic() => false;

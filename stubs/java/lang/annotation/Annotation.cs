@@ -41,8 +41,21 @@ namespace java.lang.annotation
             {
                 if (want.IsInstanceOfType(a)) return (Annotation)a;
                 if (want == typeof(Deprecated) && a is global::System.ObsoleteAttribute) return new DeprecatedAttribute();
+                if (a is IKVM.Attributes.DynamicAnnotationAttribute d && want.IsInterface && names(d.Definition, annotationClass))
+                    return DynamicAnnotation.create(annotationClass, d.Definition);
             }
             return null;
+        }
+
+        // The definition's descriptor ("Lcom/x/Name;") names the annotation interface: by full name, or by simple name
+        // where the package differs in the converted code.
+        private static bool names(object[] definition, Class c)
+        {
+            if (definition == null || definition.Length < 2 || !(definition[1] is string desc) || !desc.StartsWith("L")) return false;
+            string n = desc.Substring(1, desc.Length - 2).Replace('/', '.');
+            if (n == c.getName()) return true;
+            int i = n.LastIndexOf('.');
+            return n.Substring(i + 1).Replace('$', '.') == c.getSimpleName();
         }
 
         internal static Annotation[] all(MemberInfo m)
@@ -52,6 +65,45 @@ namespace java.lang.annotation
                 foreach (object a in m.GetCustomAttributes(true))
                     if (a is Annotation an) r.Add(an);
             return r.ToArray();
+        }
+    }
+}
+
+namespace java.lang.annotation
+{
+    // An annotation kept only as IKVM's DynamicAnnotation definition: a proxy of the annotation interface whose methods
+    // answer the definition's values, or the method's declared default (null) when absent.
+    public class DynamicAnnotation : global::System.Reflection.DispatchProxy
+    {
+        private Class type;
+        private global::System.Collections.Generic.Dictionary<string, object> values;
+
+        internal static Annotation create(Class type, object[] definition)
+        {
+            object p = Create(type.getType(), typeof(DynamicAnnotation));
+            var d = (DynamicAnnotation)p;
+            d.type = type;
+            d.values = new global::System.Collections.Generic.Dictionary<string, object>();
+            for (int i = 2; i + 1 < definition.Length; i += 2) d.values[(string)definition[i]] = definition[i + 1];
+            return (Annotation)p;
+        }
+
+        protected override object Invoke(MethodInfo m, object[] args)
+        {
+            switch (m.Name)
+            {
+                case "annotationType": return type;
+                case "toString": case "ToString": return "@" + type.getName() + "(" + string.Join(", ", global::System.Linq.Enumerable.Select(values, kv => kv.Key + "=" + kv.Value)) + ")";
+                case "hashCode": case "GetHashCode": return type.hashCode();
+                case "equals": case "Equals": return ReferenceEquals(this, args[0]);
+            }
+            if (values.TryGetValue(m.Name, out object v))
+            {
+                if (m.ReturnType == typeof(string[]) && v is object[] arr) return global::System.Array.ConvertAll(arr, x => (string)x);
+                return v;
+            }
+            if (m.ReturnType == typeof(string)) return "";
+            return m.ReturnType.IsValueType ? global::System.Activator.CreateInstance(m.ReturnType) : null;
         }
     }
 }
