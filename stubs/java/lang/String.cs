@@ -154,6 +154,7 @@ namespace java.lang
             return sb.ToString();
         }
 
+        public static string newhelper() => "";
         public static string newhelper(char[] value) => new string(value);
         public static string newhelper(char[] value, int offset, int count) => new string(value, offset, count);
         public static string newhelper(string s) => s;

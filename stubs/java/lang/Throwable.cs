@@ -51,7 +51,9 @@ namespace java.lang
         public global::System.Exception[] getSuppressed() => suppressed.ToArray();
         public virtual StackTraceElement[] getStackTrace() => stackTrace ??= StackTraceElement.from(this);
         public virtual void setStackTrace(StackTraceElement[] st) => stackTrace = st;
-        public virtual void printStackTrace() => global::System.Console.Error.WriteLine(stackTraceText(this));
+        public virtual void printStackTrace() => System.err.print(stackTraceText(this));
+        public virtual void printStackTrace(java.io.PrintStream s) => s.print(stackTraceText(this));
+        public virtual void printStackTrace(java.io.PrintWriter s) => s.print(stackTraceText(this));
 
         // Java's printStackTrace text: the exception, its frames and its chain of causes.
         public static string stackTraceText(global::System.Exception e)
@@ -79,7 +81,9 @@ namespace java.lang
             if (m is Throwable mt) return mt.toString();
             return e.GetType().FullName + (string.IsNullOrEmpty(e.Message) ? "" : ": " + e.Message);
         }
-        public static void instancehelper_printStackTrace(global::System.Exception e) => global::System.Console.Error.WriteLine(stackTraceText(e));
+        public static void instancehelper_printStackTrace(global::System.Exception e) { if (e is Throwable t) t.printStackTrace(); else System.err.print(stackTraceText(e)); }
+        public static void instancehelper_printStackTrace(global::System.Exception e, java.io.PrintStream s) { if (e is Throwable t) t.printStackTrace(s); else s.print(stackTraceText(e)); }
+        public static void instancehelper_printStackTrace(global::System.Exception e, java.io.PrintWriter s) { if (e is Throwable t) t.printStackTrace(s); else s.print(stackTraceText(e)); }
         public static void instancehelper_addSuppressed(global::System.Exception e, global::System.Exception s)
         {
             if (e is Throwable t) t.addSuppressed(s);
