@@ -123,7 +123,9 @@ namespace java.lang
         public int getPriority() => priority;
         public ClassLoader getContextClassLoader() => contextClassLoader;
         public void setContextClassLoader(ClassLoader loader) { contextClassLoader = loader; }
-        public StackTraceElement[] getStackTrace() => new StackTraceElement[0];
+        // Only the calling thread's own stack can be read in .NET; other threads report none, as Java allows.
+        public StackTraceElement[] getStackTrace() =>
+            this == current.Value ? StackTraceElement.from(new global::System.Diagnostics.StackTrace(1, true)) : new StackTraceElement[0];
         public override string toString() => "Thread[" + name + "," + priority + ",main]";
     }
 }

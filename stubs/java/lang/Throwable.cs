@@ -10,6 +10,8 @@ namespace java.lang
         private readonly List<global::System.Exception> suppressed = new List<global::System.Exception>();
         private readonly string detailMessage;
         private StackTraceElement[] stackTrace;
+        // Java records the stack where a Throwable is made; .NET only where it is thrown (and only up to the catch).
+        private readonly global::System.Diagnostics.StackTrace constructed = new global::System.Diagnostics.StackTrace(1, false);
 
         public Throwable() : base(null) { }
         public Throwable(string message) : base(message) { detailMessage = message; }
@@ -49,7 +51,12 @@ namespace java.lang
             suppressed.Add(e);
         }
         public global::System.Exception[] getSuppressed() => suppressed.ToArray();
-        public virtual StackTraceElement[] getStackTrace() => stackTrace ??= StackTraceElement.from(this);
+        public virtual StackTraceElement[] getStackTrace() => stackTrace ??= thrownOrConstructed();
+        private StackTraceElement[] thrownOrConstructed()
+        {
+            StackTraceElement[] thrown = StackTraceElement.from(this);
+            return thrown.Length > 0 ? thrown : StackTraceElement.from(constructed, true);
+        }
         public virtual void setStackTrace(StackTraceElement[] st) => stackTrace = st;
         public virtual void printStackTrace() => System.err.print(stackTraceText(this));
         public virtual void printStackTrace(java.io.PrintStream s) => s.print(stackTraceText(this));
@@ -141,14 +148,18 @@ namespace java.lang
             this.declaringClass = declaringClass; this.methodName = methodName; this.fileName = fileName; this.lineNumber = lineNumber;
         }
 
-        internal static StackTraceElement[] from(global::System.Exception e)
+        internal static StackTraceElement[] from(global::System.Exception e) => from(new global::System.Diagnostics.StackTrace(e, true));
+        internal static StackTraceElement[] from(global::System.Diagnostics.StackTrace trace, bool skipExceptionConstructors = false)
         {
-            var frames = new global::System.Diagnostics.StackTrace(e, true).GetFrames() ?? new global::System.Diagnostics.StackFrame[0];
+            var frames = trace.GetFrames() ?? new global::System.Diagnostics.StackFrame[0];
             var list = new List<StackTraceElement>();
+            bool leading = skipExceptionConstructors;
             foreach (var f in frames)
             {
                 var m = f.GetMethod();
                 if (m == null) continue;
+                if (leading && m.IsConstructor && typeof(global::System.Exception).IsAssignableFrom(m.DeclaringType)) continue;
+                leading = false;
                 list.Add(new StackTraceElement(m.DeclaringType?.FullName?.Replace('+', '$') ?? "", m.Name, global::System.IO.Path.GetFileName(f.GetFileName()), f.GetFileLineNumber()));
             }
             return list.ToArray();

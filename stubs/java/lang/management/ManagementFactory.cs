@@ -106,7 +106,7 @@ namespace java.lang.management
         {
             this.thread = thread;
             state = thread.getState();
-            StackTraceElement[] st = thread == Thread.currentThread() ? StackTraceElement.from(new global::System.Exception()) : new StackTraceElement[0];
+            StackTraceElement[] st = thread.getStackTrace();
             stack = maxDepth >= 0 && st.Length > maxDepth ? st.Take(maxDepth).ToArray() : st;
         }
 
