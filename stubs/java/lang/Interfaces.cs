@@ -92,6 +92,7 @@ namespace java.lang
         public object ToObject() => __n419d09ce27d40ccf8a2fb2a7;
 
         public static implicit operator CharSequence(string s) => new CharSequence { __n419d09ce27d40ccf8a2fb2a7 = s };
+        public static implicit operator CharSequence(AbstractStringBuilder sb) => new CharSequence { __n419d09ce27d40ccf8a2fb2a7 = sb };
 
         public int length() => __n419d09ce27d40ccf8a2fb2a7 is string s ? s.Length : ((__Interface)__n419d09ce27d40ccf8a2fb2a7).length();
         public char charAt(int index)

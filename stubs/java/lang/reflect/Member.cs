@@ -4,7 +4,10 @@ using java.lang.annotation;
 
 namespace java.lang.reflect
 {
-    public partial interface Type { }
+    public partial interface Type
+    {
+        string getTypeName() => Object.instancehelper_toString(this);
+    }
     public partial interface AnnotatedElement
     {
         Annotation getAnnotation(Class annotationClass);
