@@ -8,6 +8,7 @@ namespace java.lang
     {
         private static readonly ConcurrentDictionary<global::System.Type, Class> cache = new ConcurrentDictionary<global::System.Type, Class>();
         private readonly global::System.Type type;
+        private static readonly ConcurrentDictionary<string, global::System.Type> byName = new ConcurrentDictionary<string, global::System.Type>();
 
         private Class(global::System.Type type) { this.type = type; }
 
@@ -61,15 +62,17 @@ namespace java.lang
                 };
                 return element?.MakeArrayType();
             }
+            if (byName.TryGetValue(name, out global::System.Type known)) return known;
             string clr = name.Replace('$', '+');
             global::System.Type found = global::System.Type.GetType(clr);
-            if (found != null) return found;
-            foreach (Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
-            {
-                found = a.GetType(clr);
-                if (found != null) return found;
-            }
-            return null;
+            if (found == null)
+                foreach (Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    found = a.GetType(clr);
+                    if (found != null) break;
+                }
+            if (found != null) byName[name] = found;
+            return found;
         }
 
         public string getName()
