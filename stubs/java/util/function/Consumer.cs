@@ -4,5 +4,12 @@ namespace java.util.function
     public partial interface Consumer
     {
         void accept(object t);
+        Consumer andThen(Consumer after) => __DefaultMethods.andThen(this, after);
+
+        public static class __DefaultMethods
+        {
+            public static Consumer andThen(Consumer self, Consumer after) =>
+                after == null ? throw new java.lang.NullPointerException() : new Fn.C(t => { self.accept(t); after.accept(t); });
+        }
     }
 }
