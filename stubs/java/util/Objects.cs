@@ -6,7 +6,7 @@ namespace java.util
     public sealed partial class Objects : java.lang.Object
     {
         Objects() { }
-        public static new bool equals(object a, object b) => JU.Eq(a, b);
+        public static bool equals(object a, object b) => JU.Eq(a, b);
         public static bool deepEquals(object a, object b)
         {
             if (ReferenceEquals(a, b)) return true;
