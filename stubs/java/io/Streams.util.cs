@@ -1,6 +1,9 @@
 // Stand-in for the java.io stream bases that java.util (Properties, zip) needs until the io group's land.
 namespace java.io
 {
+    public partial interface Closeable : java.lang.AutoCloseable { }
+    public partial interface Flushable { void flush(); }
+
     public abstract partial class InputStream : java.lang.Object
     {
         public abstract int read();
