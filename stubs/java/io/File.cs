@@ -70,6 +70,7 @@ namespace java.io
             return normalize(full);
         }
         public virtual File getCanonicalFile() => new File(getCanonicalPath());
+        public virtual java.nio.file.Path toPath() => java.nio.file.Paths.get(path);
         public virtual java.net.URL toURL() => new java.net.URL(toURI().toString());
         public virtual java.net.URI toURI()
         {
