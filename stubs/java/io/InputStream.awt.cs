@@ -11,3 +11,8 @@ namespace java.io
         public virtual string getPath() => throw new java.lang.UnsupportedOperationException();
     }
 }
+
+namespace java.io
+{
+    public partial interface Closeable : java.lang.AutoCloseable { }
+}

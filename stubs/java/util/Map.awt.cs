@@ -38,3 +38,8 @@ namespace java.util
 {
     public partial interface List { }
 }
+
+namespace java.util
+{
+    public partial class NoSuchElementException : java.lang.RuntimeException { public NoSuchElementException() { } }
+}
