@@ -290,7 +290,7 @@ namespace stubs.host
             if (writer != null) return writer;
             if (output != null) throw new java.lang.IllegalStateException("getOutputStream() has already been called for this response");
             charset ??= "ISO-8859-1";
-            return writer = new java.io.PrintWriter(new Out(this), charset);
+            return writer = new java.io.PrintWriter(new java.io.OutputStreamWriter(new Out(this), charset));
         }
         public void setCharacterEncoding(string cs) { if (!committed && writer == null) charset = cs; }
         public void setContentLength(int len) => setContentLengthLong(len);

@@ -296,6 +296,11 @@ namespace stubs.host
             public bool isCancelled() => t.IsCanceled;
             public bool isDone() => t.IsCompleted;
             public object get() { try { t.GetAwaiter().GetResult(); return null; } catch (Exception e) { throw new java.lang.RuntimeException(e.Message, e); } }
+            public object get(long timeout, java.util.concurrent.TimeUnit unit)
+            {
+                if (!t.Wait(global::System.TimeSpan.FromMilliseconds(unit.toMillis(timeout)))) throw new java.util.concurrent.TimeoutException();
+                return get();
+            }
         }
     }
 }

@@ -71,6 +71,23 @@ namespace java.awt
         public virtual void add(RenderingHints hints) { foreach (var kv in hints.hintmap) hintmap[kv.Key] = kv.Value; }
         public virtual void clear() => hintmap.Clear();
         public virtual object remove(object key) { var old = get(key); hintmap.Remove(key); return old; }
+        public virtual void putAll(java.util.Map m)
+        {
+            for (java.util.Iterator it = m.entrySet().iterator(); it.hasNext();)
+            {
+                var e = (java.util.Map.Entry)it.next();
+                put(e.getKey(), e.getValue());
+            }
+        }
+        public virtual java.util.Set keySet() => snapshot().keySet();
+        public virtual java.util.Collection values() => snapshot().values();
+        public virtual java.util.Set entrySet() => snapshot().entrySet();
+        private java.util.HashMap snapshot()
+        {
+            var m = new java.util.HashMap();
+            foreach (var kv in hintmap) m.put(kv.Key, kv.Value);
+            return m;
+        }
         internal IEnumerable<KeyValuePair<object, object>> Entries => hintmap;
         public override object clone() { var r = (RenderingHints)MemberwiseClone(); r.hintmap = new Dictionary<object, object>(hintmap); return r; }
         public override bool equals(object o) => o is RenderingHints r && r.hintmap.Count == hintmap.Count && global::System.Linq.Enumerable.All(hintmap, kv => r.hintmap.TryGetValue(kv.Key, out var v) && Equals(v, kv.Value));

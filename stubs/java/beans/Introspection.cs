@@ -72,7 +72,7 @@ namespace java.beans
         public PropertyDescriptor(string propertyName, java.lang.reflect.Method readMethod, java.lang.reflect.Method writeMethod)
         {
             if (string.IsNullOrEmpty(propertyName)) throw new IntrospectionException("bad property name");
-            setName(propertyName); read = readMethod?.awtMethod; write = writeMethod?.awtMethod;
+            setName(propertyName); read = readMethod?.getMethodInfo(); write = writeMethod?.getMethodInfo();
             type = read?.ReturnType ?? write?.GetParameters()[0].ParameterType;
         }
         internal PropertyDescriptor(string name, MethodInfo read, MethodInfo write) { setName(name); this.read = read; this.write = write; type = read?.ReturnType ?? write?.GetParameters()[0].ParameterType; }
@@ -91,9 +91,9 @@ namespace java.beans
         }
         public virtual java.lang.Class getPropertyType() => type == null ? null : java.lang.Class.forType(type);
         public virtual java.lang.reflect.Method getReadMethod() => read == null ? null : new java.lang.reflect.Method(read);
-        public virtual void setReadMethod(java.lang.reflect.Method readMethod) { read = readMethod?.awtMethod; if (read != null) type = read.ReturnType; }
+        public virtual void setReadMethod(java.lang.reflect.Method readMethod) { read = readMethod?.getMethodInfo(); if (read != null) type = read.ReturnType; }
         public virtual java.lang.reflect.Method getWriteMethod() => write == null ? null : new java.lang.reflect.Method(write);
-        public virtual void setWriteMethod(java.lang.reflect.Method writeMethod) { write = writeMethod?.awtMethod; if (write != null) type ??= write.GetParameters()[0].ParameterType; }
+        public virtual void setWriteMethod(java.lang.reflect.Method writeMethod) { write = writeMethod?.getMethodInfo(); if (write != null) type ??= write.GetParameters()[0].ParameterType; }
         public virtual bool isBound() => bound;
         public virtual void setBound(bool bound) => this.bound = bound;
         public virtual bool isConstrained() => constrained;

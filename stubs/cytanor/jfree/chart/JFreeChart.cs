@@ -88,8 +88,8 @@ namespace cytanor.jfree.chart
 
     public partial class ChartColor : Color
     {
-        // ChartColor's own palette, made through the awt group's Color(int,int,int) by name until it lands.
-        private static Color C(int r, int g, int b) => (Color)Activator.CreateInstance(typeof(Color), r, g, b);
+        public ChartColor(int r, int g, int b) : base(r, g, b) { }
+        private static Color C(int r, int g, int b) => new Color(r, g, b);
         public static Paint[] createDefaultPaintArray() => new Paint[]
         {
             C(0x55, 0x55, 0xFF), C(0xFF, 0x55, 0x55), C(0x55, 0xFF, 0x55), C(0xFF, 0xFF, 0x55), C(0xFF, 0x55, 0xFF), C(0x55, 0xFF, 0xFF),

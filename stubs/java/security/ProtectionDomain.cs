@@ -1,4 +1,4 @@
-// Stand-in piece (lang group) for java.security.ProtectionDomain and CodeSource until their owner's land: what Class.getProtectionDomain gives.
+// Stand-in for java.security.ProtectionDomain: what Class.getProtectionDomain gives.
 namespace java.security
 {
     public partial class ProtectionDomain : java.lang.Object
@@ -8,12 +8,6 @@ namespace java.security
         public CodeSource getCodeSource() => langCodeSource;
     }
 
-    public partial class CodeSource : java.lang.Object
-    {
-        private readonly java.net.URL langLocation;
-        public CodeSource(java.net.URL url, java.security.cert.Certificate[] certs) { langLocation = url; }
-        public java.net.URL getLocation() => langLocation;
-    }
 
     public abstract partial class PermissionCollection : java.lang.Object { }
 }

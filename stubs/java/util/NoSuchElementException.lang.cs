@@ -1,8 +1,0 @@
-// Stand-in piece (lang group) for java.util.NoSuchElementException until the util group's lands.
-namespace java.util
-{
-    public partial class NoSuchElementException : java.lang.RuntimeException
-    {
-        public NoSuchElementException() { }
-    }
-}
