@@ -186,7 +186,7 @@ namespace java.sql
             var list = new Generic.List<object>(args) { P(procedureNamePattern), P(columnNamePattern) };
             var raw = Query("SELECT r.routine_catalog, r.routine_schema, r.routine_name, p.parameter_name, p.parameter_mode, p.data_type, " + (Pg ? "p.udt_name" : "p.dtd_identifier")
                 + ", p.numeric_precision, p.character_maximum_length, p.numeric_scale, p.ordinal_position, r.specific_name FROM information_schema.parameters p "
-                + "JOIN information_schema.routines r ON r.specific_name = p.specific_name AND r.specific_schema = p.specific_schema WHERE "
+                + "JOIN information_schema.routines r ON r.specific_name = p.specific_name AND r.routine_schema = p.specific_schema WHERE "
                 + where + " AND r.routine_name LIKE ? AND COALESCE(p.parameter_name, '') LIKE ? ORDER BY r.routine_schema, r.routine_name, r.specific_name, p.ordinal_position", list.ToArray());
             var rows = new Generic.List<object[]>();
             foreach (var r in raw)
