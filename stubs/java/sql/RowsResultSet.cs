@@ -104,8 +104,12 @@ namespace java.sql
                 {
                     object v;
                     try { v = reader.GetValue(i); }
-                    catch (global::System.InvalidCastException) { v = reader.GetString(i); }
-                    catch (global::System.OverflowException) { v = reader.GetString(i); }
+                    catch (global::System.Exception e) when (e is global::System.InvalidCastException || e is global::System.OverflowException || e is global::System.NotSupportedException)
+                    {
+                        // Values .NET cannot hold (numeric beyond decimal, infinite timestamps...) are kept as the provider's text.
+                        try { v = reader.GetString(i); }
+                        catch (global::System.Exception) { v = global::System.Convert.ToString(reader.GetProviderSpecificValue(i), global::System.Globalization.CultureInfo.InvariantCulture); }
+                    }
                     row[i] = v is global::System.DBNull ? null : v;
                 }
                 rows.Add(row);
