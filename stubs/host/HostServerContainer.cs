@@ -125,8 +125,7 @@ namespace stubs.host
         internal static java.net.URI MakeUri(HostRequest req)
         {
             string s = req.getRequestURI() + (req.getQueryString() == null ? "" : "?" + req.getQueryString());
-            var t = typeof(java.net.URI);
-            return (java.net.URI)Activator.CreateInstance(t, s);
+            return new java.net.URI(s);
         }
 
         internal static java.util.Map ParamMap(HostRequest req)

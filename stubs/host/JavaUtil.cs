@@ -7,25 +7,20 @@ namespace stubs.host
 {
     internal static class JavaUtil
     {
-        private static object Make(string name, params object[] args)
-        {
-            var t = typeof(java.util.Map).Assembly.GetType(name) ?? throw new java.lang.UnsupportedOperationException(name + " is not available");
-            return Activator.CreateInstance(t, args);
-        }
-        public static java.util.Map NewMap() => (java.util.Map)Make("java.util.HashMap");
+        public static java.util.Map NewMap() => new java.util.HashMap();
         public static java.util.List NewList(IEnumerable<object> items = null)
         {
-            var l = (java.util.List)Make("java.util.ArrayList");
+            var l = new java.util.ArrayList();
             if (items != null) foreach (var i in items) l.add(i);
             return l;
         }
         public static java.util.Set NewSet(IEnumerable<object> items)
         {
-            var s = (java.util.Set)Make("java.util.LinkedHashSet");
+            var s = new java.util.LinkedHashSet();
             foreach (var i in items) s.add(i);
             return s;
         }
-        public static java.util.Locale NewLocale(string lang, string country) => (java.util.Locale)Make("java.util.Locale", lang ?? "", country ?? "");
+        public static java.util.Locale NewLocale(string lang, string country) => new java.util.Locale(lang ?? "", country ?? "");
         public static java.util.Enumeration Enumerate(IEnumerable<object> items) => new ListEnumeration(items.ToList());
 
         private sealed class ListEnumeration : java.lang.Object, java.util.Enumeration

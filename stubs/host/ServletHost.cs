@@ -226,7 +226,7 @@ namespace stubs.host
         {
             if (path == null || !path.StartsWith("/")) throw new java.net.MalformedURLException("Path '" + path + "' does not start with '/'");
             string real = getRealPath(path);
-            return real != null && (System.IO.File.Exists(real) || System.IO.Directory.Exists(real)) ? (java.net.URL)Activator.CreateInstance(typeof(java.net.URL), new Uri(real).AbsoluteUri) : null;
+            return real != null && (System.IO.File.Exists(real) || System.IO.Directory.Exists(real)) ? new java.net.URL(new Uri(real).AbsoluteUri) : null;
         }
         internal readonly HostCookieConfig cookieConfig = new();
         public SessionCookieConfig getSessionCookieConfig() => cookieConfig;

@@ -63,19 +63,8 @@ namespace javax.mail
         }
         public static Session getDefaultInstance(java.util.Properties props) => getDefaultInstance(props, null);
         public java.util.Properties getProperties() => props;
-        // java.util.Properties is the util group's; its members are reached by name until it lands.
-        public string getProperty(string name)
-        {
-            if (props == null) return null;
-            var m = props.GetType().GetMethod("getProperty", new[] { typeof(string) });
-            return m?.Invoke(props, new object[] { name }) as string;
-        }
-        internal object GetObject(string name)
-        {
-            if (props == null) return null;
-            var m = props.GetType().GetMethod("get", new[] { typeof(object) });
-            return m?.Invoke(props, new object[] { name });
-        }
+        public string getProperty(string name) => props?.getProperty(name);
+        internal object GetObject(string name) => props?.get(name);
         internal bool Flag(string name) => "true".Equals(getProperty(name)?.Trim(), global::System.StringComparison.OrdinalIgnoreCase);
         internal int Int(string name, int def) => int.TryParse(getProperty(name), out int v) ? v : def;
         internal PasswordAuthentication Ask() => auth?.Request();

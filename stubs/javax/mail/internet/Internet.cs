@@ -276,8 +276,7 @@ namespace javax.mail.internet
         public override void setSentDate(java.util.Date date)
         {
             if (date == null) { sent = null; return; }
-            long ms = (long)date.GetType().GetMethod("getTime", global::System.Type.EmptyTypes).Invoke(date, null);
-            sent = global::System.DateTimeOffset.FromUnixTimeMilliseconds(ms);
+            sent = global::System.DateTimeOffset.FromUnixTimeMilliseconds(date.getTime());
         }
         public override void saveChanges()
         {

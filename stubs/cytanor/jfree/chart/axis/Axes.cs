@@ -93,7 +93,7 @@ namespace cytanor.jfree.chart.axis
         public NumberTickUnit(double size, java.text.NumberFormat formatter) : base(size) { this.formatter = formatter; }
         public NumberTickUnit(double size, java.text.NumberFormat formatter, int minorTickCount) : base(size, minorTickCount) { this.formatter = formatter; }
         public virtual java.text.NumberFormat getNumberFormatter() => formatter;
-        public override string valueToString(double value) => formatter != null ? (string)formatter.GetType().GetMethod("format", new[] { typeof(double) }).Invoke(formatter, new object[] { value }) : java.lang.String.valueOf(value);
+        public override string valueToString(double value) => formatter != null ? formatter.format(value) : java.lang.String.valueOf(value);
     }
 
     [Serializable]
@@ -339,7 +339,7 @@ namespace cytanor.jfree.chart.axis
         public virtual DateTickUnit getTickUnit() => tickUnit;
         public virtual void setTickUnit(DateTickUnit unit) { tickUnit = unit; setAutoTickUnitSelection(false, false); fireChangeEvent(); }
         public virtual void setTickUnit(DateTickUnit unit, bool notify, bool turnOffAutoSelection) { tickUnit = unit; if (turnOffAutoSelection) setAutoTickUnitSelection(false, false); if (notify) fireChangeEvent(); }
-        private static double Millis(java.util.Date d) => (long)d.GetType().GetMethod("getTime", Type.EmptyTypes).Invoke(d, null);
+        private static double Millis(java.util.Date d) => d.getTime();
         public virtual void setMinimumDate(java.util.Date date) { double ms = Millis(date), max = getUpperBound(); setRange(new Range(ms, max > ms ? max : ms + 1.0)); }
         public virtual void setMaximumDate(java.util.Date date) { double ms = Millis(date), min = getLowerBound(); setRange(new Range(min < ms ? min : ms - 1.0, ms)); }
         public virtual java.text.DateFormat getDateFormatOverride() => dateFormatOverride; public virtual void setDateFormatOverride(java.text.DateFormat f) { dateFormatOverride = f; fireChangeEvent(); }

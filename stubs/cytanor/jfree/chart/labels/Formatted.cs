@@ -35,7 +35,7 @@ namespace cytanor.jfree.chart.labels
             var names = groupNameValues?.getSeries(series);
             if (names == null) return label;
             var x = dataset.getX(series, item);
-            var name = names.GetType().GetMethod("get", new[] { typeof(object) })?.Invoke(names, new object[] { x });
+            var name = names.get(x);
             return name == null ? label : label.Replace(Fmt.Key(dataset.getSeriesKey(series)), java.lang.Object.instancehelper_toString(name));
         }
     }

@@ -5,21 +5,10 @@ namespace cytanor.jfree.chart.labels
 {
     internal static class Fmt
     {
-        // java.text formats are the util/text owners'; their format(...) is reached by name until they land.
-        public static string Num(java.text.Format f, java.lang.Number n)
-        {
-            if (n == null) return "null";
-            if (f == null) return java.lang.Object.instancehelper_toString(n);
-            var m = f.GetType().GetMethod("format", new[] { typeof(double) }) ?? f.GetType().GetMethod("format", new[] { typeof(object) });
-            return (string)m.Invoke(f, new object[] { m.GetParameters()[0].ParameterType == typeof(double) ? n.doubleValue() : n });
-        }
-        public static string Date(java.text.Format f, java.lang.Number millis)
-        {
-            if (millis == null) return "null";
-            var d = (java.util.Date)Activator.CreateInstance(typeof(java.util.Date), (long)millis.doubleValue());
-            var m = f.GetType().GetMethod("format", new[] { typeof(java.util.Date) }) ?? f.GetType().GetMethod("format", new[] { typeof(object) });
-            return (string)m.Invoke(f, new object[] { d });
-        }
+        public static string Num(java.text.Format f, java.lang.Number n) =>
+            n == null ? "null" : f == null ? java.lang.Object.instancehelper_toString(n) : f is java.text.NumberFormat nf ? nf.format(n.doubleValue()) : f.format(n);
+        public static string Date(java.text.Format f, java.lang.Number millis) =>
+            millis == null ? "null" : f == null ? java.lang.Object.instancehelper_toString(millis) : f.format(new java.util.Date((long)millis.doubleValue()));
         public static string Fill(string pattern, params string[] args)
         {
             var sb = new System.Text.StringBuilder();

@@ -7,14 +7,12 @@ namespace cytanor.jfree.chart.plot
     public sealed partial class PlotUtilities : java.lang.Object
     {
         private PlotUtilities() { }
-        // Color's accessors and constructor are the awt group's; they are reached by name until it lands.
-        private static int C(Color c, string getter) => (int)typeof(Color).GetMethod(getter, Type.EmptyTypes).Invoke(c, null);
         private static Paint Shade(Paint p, double factor, bool brighter)
         {
             if (!(p is Color c)) return p;
-            int r = C(c, "getRed"), g = C(c, "getGreen"), b = C(c, "getBlue"), a = C(c, "getAlpha");
+            int r = c.getRed(), g = c.getGreen(), b = c.getBlue(), a = c.getAlpha();
             int F(int v) => brighter ? (int)Math.Min(255, Math.Round(v + (255 - v) * (1 - factor))) : (int)Math.Max(0, Math.Round(v * factor));
-            return (Color)Activator.CreateInstance(typeof(Color), F(r), F(g), F(b), a);
+            return new Color(F(r), F(g), F(b), a);
         }
         public static Paint getBrighter(Paint paint) => Shade(paint, 0.7, true);
         public static Paint getDarker(Paint paint) => Shade(paint, 0.7, false);

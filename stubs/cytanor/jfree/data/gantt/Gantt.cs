@@ -84,8 +84,8 @@ namespace cytanor.jfree.data.gantt
         private Task TaskAt(IComparable rowKey, IComparable columnKey) { var s = getSeries(rowKey); return s?.get(java.lang.Object.instancehelper_toString(columnKey)); }
         public virtual java.lang.Number getValue(IComparable rowKey, IComparable columnKey) => getStartValue(rowKey, columnKey);
         public virtual java.lang.Number getValue(int row, int column) => getStartValue(row, column);
-        private static java.lang.Number Start(Task t) => t?.getDuration() == null ? null : new java.lang.Long((long)t.getDuration().getStart().GetType().GetMethod("getTime", Type.EmptyTypes).Invoke(t.getDuration().getStart(), null));
-        private static java.lang.Number End(Task t) => t?.getDuration() == null ? null : new java.lang.Long((long)t.getDuration().getEnd().GetType().GetMethod("getTime", Type.EmptyTypes).Invoke(t.getDuration().getEnd(), null));
+        private static java.lang.Number Start(Task t) => t?.getDuration() == null ? null : new java.lang.Long(t.getDuration().getStart().getTime());
+        private static java.lang.Number End(Task t) => t?.getDuration() == null ? null : new java.lang.Long(t.getDuration().getEnd().getTime());
         public virtual java.lang.Number getStartValue(IComparable rowKey, IComparable columnKey) => Start(TaskAt(rowKey, columnKey));
         public virtual java.lang.Number getStartValue(int row, int column) => Start(TaskAt(row, column));
         public virtual java.lang.Number getEndValue(IComparable rowKey, IComparable columnKey) => End(TaskAt(rowKey, columnKey));

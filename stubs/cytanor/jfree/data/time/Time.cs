@@ -8,12 +8,12 @@ namespace cytanor.jfree.data.time
 {
     internal static class J
     {
-        public static long Millis(java.util.Date d) => (long)d.GetType().GetMethod("getTime", Type.EmptyTypes).Invoke(d, null);
-        public static java.util.Date Date(long ms) => (java.util.Date)Activator.CreateInstance(typeof(java.util.Date), ms);
+        public static long Millis(java.util.Date d) => d.getTime();
+        public static java.util.Date Date(long ms) => new java.util.Date(ms);
         public static TimeZoneInfo Zone(java.util.TimeZone tz)
         {
             if (tz == null) return TimeZoneInfo.Local;
-            var id = tz.GetType().GetMethod("getID", Type.EmptyTypes)?.Invoke(tz, null) as string;
+            var id = tz.getID();
             try { return id == null ? TimeZoneInfo.Local : TimeZoneInfo.FindSystemTimeZoneById(id); } catch { return TimeZoneInfo.Utc; }
         }
         public static DateTime Local(long ms, TimeZoneInfo z) => TimeZoneInfo.ConvertTimeFromUtc(DateTimeOffset.FromUnixTimeMilliseconds(ms).UtcDateTime, z);
