@@ -100,6 +100,15 @@ namespace cytanor.jfree.chart.axis
     public partial class DateTickUnit : TickUnit
     {
         private readonly DateTickUnitType unitType; private readonly int count; private readonly java.text.DateFormat formatter;
+        public const int YEAR = 0, MONTH = 1, DAY = 2, HOUR = 3, MINUTE = 4, SECOND = 5, MILLISECOND = 6;
+        private static DateTickUnitType Type(int unit) => unit switch
+        {
+            YEAR => DateTickUnitType.YEAR, MONTH => DateTickUnitType.MONTH, DAY => DateTickUnitType.DAY, HOUR => DateTickUnitType.HOUR,
+            MINUTE => DateTickUnitType.MINUTE, SECOND => DateTickUnitType.SECOND, MILLISECOND => DateTickUnitType.MILLISECOND,
+            _ => throw new java.lang.IllegalArgumentException("DateTickUnit.getCalendarField(): unit " + unit + " not defined."),
+        };
+        public DateTickUnit(int unit, int count) : this(Type(unit), count, null) { }
+        public DateTickUnit(int unit, int count, java.text.DateFormat formatter) : this(Type(unit), count, formatter) { }
         public DateTickUnit(DateTickUnitType unitType, int multiple) : this(unitType, multiple, null) { }
         public DateTickUnit(DateTickUnitType unitType, int multiple, java.text.DateFormat formatter) : base(unitType.Millis() * multiple) { this.unitType = unitType; count = multiple; this.formatter = formatter; }
         public virtual DateTickUnitType getUnitType() => unitType;

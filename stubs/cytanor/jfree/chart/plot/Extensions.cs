@@ -8,7 +8,7 @@ namespace cytanor.jfree.chart.plot
     public partial interface PiePainter { }
     public partial interface DoughnutPainter { }
     [Serializable] public partial class GradientPiePainter : java.lang.Object, PiePainter, java.io.Serializable.__Interface { public GradientPiePainter() { } }
-    [Serializable] public partial class GradientDoughnutPainter : java.lang.Object, DoughnutPainter, java.io.Serializable.__Interface { public GradientDoughnutPainter() { } }
+    [Serializable] public partial class GradientDoughnutPainter : StandardDoughnutPainter { public GradientDoughnutPainter() { } }
     [Serializable] public partial class StandardDoughnutPainter : java.lang.Object, DoughnutPainter, java.io.Serializable.__Interface { public StandardDoughnutPainter() { } }
 
     [Serializable]

@@ -106,6 +106,9 @@ namespace cytanor.jfree.chart.renderer.category
         public BarRenderer3D(double xOffset, double yOffset) { this.xOffset = xOffset; this.yOffset = yOffset; }
         public virtual double getXOffset() => xOffset; public virtual double getYOffset() => yOffset;
         public virtual Paint getWallPaint() => wallPaint; public virtual void setWallPaint(Paint p) { wallPaint = p; fireChangeEvent(); }
+        private Paint leftWallPaint, bottomWallPaint;
+        public virtual Paint getLeftWallPaint() => leftWallPaint ?? wallPaint; public virtual void setLeftWallPaint(Paint p) { leftWallPaint = p; fireChangeEvent(); }
+        public virtual Paint getBottomWallPaint() => bottomWallPaint ?? wallPaint; public virtual void setBottomWallPaint(Paint p) { bottomWallPaint = p; fireChangeEvent(); }
     }
     [Serializable] public partial class StackedBarRenderer : BarRenderer
     {

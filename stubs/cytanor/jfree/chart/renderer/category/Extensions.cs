@@ -30,6 +30,9 @@ namespace cytanor.jfree.chart.renderer.category
     [Serializable] public partial class StackedAreaRenderer3D : StackedAreaRenderer2D
     {
         private double xOffset = 12.0, yOffset = 8.0;
+        private java.awt.Paint leftWallPaint, bottomWallPaint;
+        public virtual java.awt.Paint getLeftWallPaint() => leftWallPaint; public virtual void setLeftWallPaint(java.awt.Paint p) { leftWallPaint = p; fireChangeEvent(); }
+        public virtual java.awt.Paint getBottomWallPaint() => bottomWallPaint; public virtual void setBottomWallPaint(java.awt.Paint p) { bottomWallPaint = p; fireChangeEvent(); }
         public StackedAreaRenderer3D() : this(false) { }
         public StackedAreaRenderer3D(bool renderAsPercentages) : base(renderAsPercentages) { }
         public virtual double getXOffset() => xOffset; public virtual void setXOffset(double o) { xOffset = o; fireChangeEvent(); }

@@ -18,6 +18,15 @@ namespace cytanor.jfree.chart.renderer.xy
     }
     [Serializable] public partial class BubbleItemRenderer : AbstractXYItemRenderer
     {
-        public BubbleItemRenderer() { }
+        public const int SCALE_ON_BOTH_AXES = 0, SCALE_ON_DOMAIN_AXIS = 1, SCALE_ON_RANGE_AXIS = 2;
+        private readonly int scaleType; private readonly double sizeCoefficient;
+        public BubbleItemRenderer() : this(SCALE_ON_BOTH_AXES, 1.0) { }
+        public BubbleItemRenderer(int scaleType, double sizeCoefficient)
+        {
+            if (scaleType < 0 || scaleType > 2) throw new java.lang.IllegalArgumentException("Invalid 'scaleType'.");
+            this.scaleType = scaleType; this.sizeCoefficient = sizeCoefficient;
+        }
+        public virtual int getScaleType() => scaleType;
+        public virtual double getSizeCoefficient() => sizeCoefficient;
     }
 }
