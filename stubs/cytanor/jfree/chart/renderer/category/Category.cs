@@ -126,6 +126,8 @@ namespace cytanor.jfree.chart.renderer.category
         public StackedBarRenderer3D() : this(false) { }
         public StackedBarRenderer3D(bool renderAsPercentages) { this.renderAsPercentages = renderAsPercentages; }
         public StackedBarRenderer3D(double xOffset, double yOffset) : base(xOffset, yOffset) { }
+        private labels.CategoryItemLabelGenerator totalsGenerator;
+        public virtual labels.CategoryItemLabelGenerator getTotalsGenerator() => totalsGenerator; public virtual void setTotalsGenerator(labels.CategoryItemLabelGenerator g) { totalsGenerator = g; fireChangeEvent(); }
         public virtual bool getRenderAsPercentages() => renderAsPercentages; public virtual void setRenderAsPercentages(bool a) { renderAsPercentages = a; fireChangeEvent(); }
         public override Range findRangeBounds(CategoryDataset dataset) => dataset == null ? null : renderAsPercentages ? new Range(0.0, 1.0) : data.general.DatasetUtilities.findStackedRangeBounds(dataset, getBase());
     }

@@ -25,6 +25,7 @@ namespace cytanor.jfree.chart.renderer.category
         public StackedAreaRenderer2D(bool renderAsPercentages) { this.renderAsPercentages = renderAsPercentages; }
         public virtual bool getRenderAsPercentages() => renderAsPercentages; public virtual void setRenderAsPercentages(bool a) { renderAsPercentages = a; fireChangeEvent(); }
         public virtual AreaPainter getAreaPainter() => areaPainter; public virtual void setAreaPainter(AreaPainter p) { areaPainter = p; fireChangeEvent(); }
+        public virtual AreaPainter getPainter() => areaPainter; public virtual void setPainter(AreaPainter p) => setAreaPainter(p);
         public override Range findRangeBounds(CategoryDataset dataset) => dataset == null ? null : renderAsPercentages ? new Range(0.0, 1.0) : data.general.DatasetUtilities.findStackedRangeBounds(dataset);
     }
     [Serializable] public partial class StackedAreaRenderer3D : StackedAreaRenderer2D

@@ -14,6 +14,9 @@ namespace cytanor.jfree.chart.renderer.xy
         public StackedXYAreaRenderer2D() : this(null, null) { }
         public StackedXYAreaRenderer2D(labels.XYToolTipGenerator toolTipGenerator, urls.XYURLGenerator urlGenerator) { setBaseToolTipGenerator(toolTipGenerator); this.urlGenerator = urlGenerator; }
         public virtual urls.XYURLGenerator getURLGenerator() => urlGenerator;
+        private bool outline; private category.AreaPainter painter;
+        public virtual bool isOutline() => outline; public virtual void setOutline(bool show) { outline = show; fireChangeEvent(); }
+        public virtual category.AreaPainter getPainter() => painter; public virtual void setPainter(category.AreaPainter p) { painter = p; fireChangeEvent(); }
         public override Range findRangeBounds(XYDataset dataset) => dataset is TableXYDataset t ? data.general.DatasetUtilities.findStackedRangeBounds(t) : base.findRangeBounds(dataset);
     }
     [Serializable] public partial class BubbleItemRenderer : AbstractXYItemRenderer
