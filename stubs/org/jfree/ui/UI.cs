@@ -113,6 +113,15 @@ namespace org.jfree.ui
         public override int hashCode() => java.lang.String.instancehelper_hashCode(name);
     }
 
+    [global::System.Serializable]
+    public sealed partial class LengthAdjustmentType : java.lang.Object, java.io.Serializable.__Interface
+    {
+        public static readonly LengthAdjustmentType NO_CHANGE = new("NO_CHANGE"), EXPAND = new("EXPAND"), CONTRACT = new("CONTRACT");
+        private readonly string name;
+        private LengthAdjustmentType(string name) { this.name = name; }
+        public override string toString() => name;
+    }
+
     public partial interface GradientPaintTransformer { }
 
     [global::System.Serializable]
@@ -137,6 +146,20 @@ namespace org.jfree.ui
         public virtual double calculateBottomInset(double height) => unitType == UnitType.RELATIVE ? bottom * height : bottom;
         public virtual double calculateLeftInset(double width) => unitType == UnitType.RELATIVE ? left * width : left;
         public virtual double calculateRightInset(double width) => unitType == UnitType.RELATIVE ? right * width : right;
+        public virtual java.awt.geom.Rectangle2D createAdjustedRectangle(java.awt.geom.Rectangle2D @base, LengthAdjustmentType widthType, LengthAdjustmentType heightType)
+        {
+            double x = @base.getX(), y = @base.getY(), w = @base.getWidth(), h = @base.getHeight();
+            if (widthType == LengthAdjustmentType.EXPAND) { double l = calculateLeftInset(w); w += l + calculateRightInset(w); x -= l; }
+            else if (widthType == LengthAdjustmentType.CONTRACT) { double l = calculateLeftInset(w); w -= l + calculateRightInset(w); x += l; }
+            if (heightType == LengthAdjustmentType.EXPAND) { double t = calculateTopInset(h); h += t + calculateBottomInset(h); y -= t; }
+            else if (heightType == LengthAdjustmentType.CONTRACT) { double t = calculateTopInset(h); h -= t + calculateBottomInset(h); y += t; }
+            return new java.awt.geom.Rectangle2D.Double(x, y, w, h);
+        }
+        public virtual void trim(java.awt.geom.Rectangle2D area)
+        {
+            double w = area.getWidth(), h = area.getHeight(), l = calculateLeftInset(w), r = calculateRightInset(w), t = calculateTopInset(h), b = calculateBottomInset(h);
+            area.setRect(area.getX() + l, area.getY() + t, w - l - r, h - t - b);
+        }
         public virtual double trimWidth(double width) => width - calculateLeftInset(width) - calculateRightInset(width);
         public virtual double extendWidth(double width) => width + calculateLeftInset(width) + calculateRightInset(width);
         public virtual double trimHeight(double height) => height - calculateTopInset(height) - calculateBottomInset(height);
