@@ -42,11 +42,40 @@ namespace cytanor.jfree.chart.plot
     public partial class DefaultDrawingSupplier : java.lang.Object, DrawingSupplier, java.lang.Cloneable.__Interface, java.io.Serializable.__Interface
     {
         public static Paint[] DEFAULT_PAINT_SEQUENCE => ChartColor.createDefaultPaintArray();
+        public static Shape[] DEFAULT_SHAPE_SEQUENCE => createStandardSeriesShapes();
+        public static Paint[] DEFAULT_OUTLINE_PAINT_SEQUENCE => new Paint[] { Color.lightGray };
+        public static Paint[] DEFAULT_FILL_PAINT_SEQUENCE => new Paint[] { Color.white };
+        public static Stroke[] DEFAULT_STROKE_SEQUENCE => new Stroke[] { new BasicStroke(1.0f, BasicStroke.CAP_SQUARE, BasicStroke.JOIN_BEVEL) };
+        public static Stroke[] DEFAULT_OUTLINE_STROKE_SEQUENCE => new Stroke[] { new BasicStroke(1.0f, BasicStroke.CAP_SQUARE, BasicStroke.JOIN_BEVEL) };
+        private static Polygon Poly(double s, params double[] pts)
+        {
+            var xs = new int[pts.Length / 2]; var ys = new int[pts.Length / 2];
+            for (int i = 0; i < xs.Length; i++) { xs[i] = (int)(pts[2 * i] * s); ys[i] = (int)(pts[2 * i + 1] * s); }
+            return new Polygon(xs, ys, xs.Length);
+        }
+        // JFreeChart's ten standard series shapes, size 6.
+        public static Shape[] createStandardSeriesShapes()
+        {
+            double size = 6.0, delta = size / 2.0;
+            return new Shape[]
+            {
+                new Rectangle2D.Double(-delta, -delta, size, size),
+                new java.awt.geom.Ellipse2D.Double(-delta, -delta, size, size),
+                Poly(delta, 0, -1, 1, 1, -1, 1),
+                Poly(delta, 0, -1, 1, 0, 0, 1, -1, 0),
+                new Rectangle2D.Double(-delta, -delta / 2, size, size / 2),
+                Poly(delta, -1, -1, 1, -1, 0, 1),
+                new java.awt.geom.Ellipse2D.Double(-delta, -delta / 2, size, size / 2),
+                Poly(delta, -1, -1, 1, 0, -1, 1),
+                new Rectangle2D.Double(-delta / 2, -delta, size / 2, size),
+                Poly(delta, -1, 0, 1, -1, 1, 1),
+            };
+        }
         private readonly Paint[] paints, outlinePaints, fillPaints;
         private readonly Stroke[] strokes, outlineStrokes;
         private readonly Shape[] shapes;
         private int paintIndex, outlinePaintIndex, fillPaintIndex, strokeIndex, outlineStrokeIndex, shapeIndex;
-        public DefaultDrawingSupplier() : this(DEFAULT_PAINT_SEQUENCE, new Paint[0], new Stroke[0], new Stroke[0], new Shape[0]) { }
+        public DefaultDrawingSupplier() : this(DEFAULT_PAINT_SEQUENCE, DEFAULT_FILL_PAINT_SEQUENCE, DEFAULT_OUTLINE_PAINT_SEQUENCE, DEFAULT_STROKE_SEQUENCE, DEFAULT_OUTLINE_STROKE_SEQUENCE, DEFAULT_SHAPE_SEQUENCE) { }
         public DefaultDrawingSupplier(Paint[] paintSequence, Paint[] outlinePaintSequence, Stroke[] strokeSequence, Stroke[] outlineStrokeSequence, Shape[] shapeSequence)
             : this(paintSequence, new Paint[0], outlinePaintSequence, strokeSequence, outlineStrokeSequence, shapeSequence) { }
         public DefaultDrawingSupplier(Paint[] paintSequence, Paint[] fillPaintSequence, Paint[] outlinePaintSequence, Stroke[] strokeSequence, Stroke[] outlineStrokeSequence, Shape[] shapeSequence)
