@@ -125,6 +125,18 @@ namespace org.jfree.ui
     public partial interface GradientPaintTransformer { }
 
     [global::System.Serializable]
+    public partial class Size2D : java.lang.Object, java.lang.Cloneable.__Interface, java.io.Serializable.__Interface
+    {
+        public double width, height;
+        public Size2D() : this(0.0, 0.0) { }
+        public Size2D(double width, double height) { this.width = width; this.height = height; }
+        public virtual double getWidth() => width; public virtual void setWidth(double w) => width = w;
+        public virtual double getHeight() => height; public virtual void setHeight(double h) => height = h;
+        public override string toString() => "Size2D[width=" + width + ", height=" + height + "]";
+        public virtual object clone() => MemberwiseClone();
+    }
+
+    [global::System.Serializable]
     public partial class RectangleInsets : java.lang.Object, java.io.Serializable.__Interface
     {
         public static readonly RectangleInsets ZERO_INSETS = new(UnitType.ABSOLUTE, 0.0, 0.0, 0.0, 0.0);
