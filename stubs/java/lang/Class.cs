@@ -16,6 +16,8 @@ namespace java.lang
         {
             if (type == null) return null;
             if (type == typeof(String)) type = typeof(string);
+            // Every Java value is an Object, strings and .NET objects included, as with IKVM's java.lang.Object = System.Object.
+            else if (type == typeof(Object)) type = typeof(object);
             return cache.GetOrAdd(type, t => new Class(t));
         }
 
@@ -124,7 +126,14 @@ namespace java.lang
         public bool isAnonymousClass() => false;
         public Class getComponentType() => type.IsArray ? forType(type.GetElementType()) : null;
         public Class getSuperclass() => type.IsInterface || type.BaseType == null ? null : forType(type.BaseType);
-        public Class[] getInterfaces() => global::System.Array.ConvertAll(type.GetInterfaces(), t => forType(t));
+        // Java lists only the directly declared interfaces; .NET lists all of them.
+        public Class[] getInterfaces()
+        {
+            var all = new global::System.Collections.Generic.List<global::System.Type>(type.GetInterfaces());
+            var inherited = new global::System.Collections.Generic.HashSet<global::System.Type>(type.BaseType?.GetInterfaces() ?? global::System.Type.EmptyTypes);
+            foreach (global::System.Type i in all) foreach (global::System.Type j in i.GetInterfaces()) inherited.Add(j);
+            return all.FindAll(i => !inherited.Contains(i)).ConvertAll(t => forType(t)).ToArray();
+        }
         public Class getEnclosingClass() => forType(type.DeclaringType);
         public Class getDeclaringClass() => forType(type.DeclaringType);
         public object cast(object o)
