@@ -6,14 +6,21 @@ namespace java.lang
 {
     public sealed partial class System
     {
-        private static readonly ConcurrentDictionary<string, string> props = new ConcurrentDictionary<string, string>(defaults());
+        // The live system properties, as Java's System.getProperties() hands them out (a synchronized Hashtable).
+        private static java.util.Properties props = fill(new java.util.Properties());
         private static readonly Stopwatch clock = Stopwatch.StartNew();
 
         private System() { }
 
-        private static ConcurrentDictionary<string, string> defaults()
+        private static java.util.Properties fill(java.util.Properties p)
         {
-            var d = new ConcurrentDictionary<string, string>();
+            foreach (var kv in defaults()) p.setProperty(kv.Key, kv.Value);
+            return p;
+        }
+
+        private static global::System.Collections.Generic.Dictionary<string, string> defaults()
+        {
+            var d = new global::System.Collections.Generic.Dictionary<string, string>();
             string home = global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.UserProfile);
             d["user.home"] = string.IsNullOrEmpty(home) ? global::System.IO.Path.GetTempPath() : home;
             d["user.dir"] = global::System.IO.Directory.GetCurrentDirectory();
@@ -38,23 +45,33 @@ namespace java.lang
         public static string getProperty(string key)
         {
             if (key == null) throw new NullPointerException("key can't be null");
-            return props.TryGetValue(key, out string v) ? v : null;
+            return props.getProperty(key);
         }
         public static string getProperty(string key, string def) => getProperty(key) ?? def;
         public static string setProperty(string key, string value)
         {
             if (key == null) throw new NullPointerException("key can't be null");
             if (value == null) throw new NullPointerException();
-            props.TryGetValue(key, out string old);
-            props[key] = value;
-            return old;
+            return (string)props.setProperty(key, value);
         }
         public static string clearProperty(string key)
         {
-            props.TryRemove(key, out string old);
-            return old;
+            if (key == null) throw new NullPointerException("key can't be null");
+            return (string)props.remove(key);
         }
-        internal static global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<string, string>> propertyEntries() => props;
+        internal static global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<string, string>> propertyEntries()
+        {
+            var r = new global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>();
+            lock (props)
+                for (java.util.Iterator it = props.entrySet().iterator(); it.hasNext();)
+                {
+                    var e = (java.util.Map.Entry)it.next();
+                    if (e.getKey() is string k && e.getValue() is string v) r.Add(new global::System.Collections.Generic.KeyValuePair<string, string>(k, v));
+                }
+            return r;
+        }
+        public static java.util.Properties getProperties() => props;
+        public static void setProperties(java.util.Properties p) { props = p ?? fill(new java.util.Properties()); }
 
         public static string getenv(string name) => global::System.Environment.GetEnvironmentVariable(name);
         public static string lineSeparator() => global::System.Environment.NewLine;

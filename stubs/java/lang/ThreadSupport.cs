@@ -71,6 +71,16 @@ namespace java.lang
             return State.RUNNABLE;
         }
 
+        // Every live thread with its stack; .NET reads only the calling thread's stack, the others report none.
+        public static java.util.Map getAllStackTraces()
+        {
+            java.util.Map m = new java.util.HashMap();
+            foreach (Thread t in liveThreads()) m.put(t, t.getStackTrace());
+            Thread me = currentThread();
+            m.put(me, me.getStackTrace());
+            return m;
+        }
+
         public partial interface UncaughtExceptionHandler
         {
             void uncaughtException(Thread t, global::System.Exception e);
