@@ -5,6 +5,9 @@ namespace java.lang
 {
     public abstract partial class Number : Object, java.io.Serializable.__Interface
     {
+        protected Number() { }
+        // IKVM gives serializable classes a deserialization constructor that subclasses chain to.
+        protected Number(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public abstract int intValue();
         public abstract long longValue();
         public abstract float floatValue();
