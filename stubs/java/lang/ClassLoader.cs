@@ -109,13 +109,16 @@ namespace java.lang
     {
         private static readonly ConcurrentDictionary<Assembly, string> extracted = new ConcurrentDictionary<Assembly, string>();
 
+        private static readonly ConcurrentDictionary<string, Assembly> owners = new ConcurrentDictionary<string, Assembly>();
+
         private static Assembly owner(string name)
         {
+            if (owners.TryGetValue(name, out Assembly known)) return known;
             foreach (Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
             {
                 if (a.IsDynamic) continue;
                 foreach (string r in a.GetManifestResourceNames())
-                    if (r == name) return a;
+                    if (r == name) return owners[name] = a;
             }
             return null;
         }
