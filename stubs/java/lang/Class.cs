@@ -65,7 +65,8 @@ namespace java.lang
                 return element?.MakeArrayType();
             }
             if (byName.TryGetValue(name, out global::System.Type known)) return known;
-            string clr = name.Replace('$', '+');
+            // IKVM names .NET types "cli.<namespace>.<name>".
+            string clr = (name.StartsWith("cli.") ? name.Substring(4) : name).Replace('$', '+');
             global::System.Type found = global::System.Type.GetType(clr);
             if (found == null)
                 foreach (Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
@@ -84,7 +85,9 @@ namespace java.lang
             if (type == typeof(global::System.Exception)) return "java.lang.Throwable";
             if (type.IsPrimitive || type == typeof(void)) return primitiveName(type);
             if (type.IsArray) return "[" + descriptor(type.GetElementType());
-            return (type.FullName ?? type.Name).Replace('+', '$');
+            string n = (type.FullName ?? type.Name).Replace('+', '$');
+            // .NET's own types carry IKVM's "cli." prefix.
+            return type.Namespace != null && (type.Namespace == "System" || type.Namespace.StartsWith("System.") || type.Namespace.StartsWith("Microsoft.")) ? "cli." + n : n;
         }
 
         private static string primitiveName(global::System.Type t) =>

@@ -21,7 +21,8 @@ namespace java.lang
 
         private static bool visible(MemberInfo m) => !m.IsDefined(typeof(IKVM.Attributes.HideFromJavaAttribute), false);
 
-        private global::System.Collections.Generic.IEnumerable<MethodInfo> publicMethods()
+        // Property accessors (get_X) are left out of listings but can be looked up by name, as IKVM shows .NET properties.
+        private global::System.Collections.Generic.IEnumerable<MethodInfo> publicMethods(bool withAccessors = false)
         {
             var seen = new global::System.Collections.Generic.HashSet<string>();
             var types = new global::System.Collections.Generic.List<global::System.Type>();
@@ -29,13 +30,13 @@ namespace java.lang
             types.AddRange(type.GetInterfaces());
             foreach (global::System.Type t in types)
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly))
-                    if (!m.IsSpecialName && visible(m) && seen.Add(m.Name + "(" + string.Join(",", m.GetParameters().Select(p => p.ParameterType.FullName)) + ")"))
+                    if ((withAccessors || !m.IsSpecialName) && visible(m) && seen.Add(m.Name + "(" + string.Join(",", m.GetParameters().Select(p => p.ParameterType.FullName)) + ")"))
                         yield return m;
         }
 
         public Method getMethod(string name, Class[] parameterTypes)
         {
-            MethodInfo m = publicMethods().FirstOrDefault(x => x.Name == name && sameParams(x, parameterTypes));
+            MethodInfo m = publicMethods(true).FirstOrDefault(x => x.Name == name && sameParams(x, parameterTypes));
             return m == null ? throw new NoSuchMethodException(getName() + "." + name + argText(parameterTypes)) : new Method(m);
         }
         public Method getMethod(string name, Class[] parameterTypes, ikvm.@internal.CallerID caller) => getMethod(name, parameterTypes);
