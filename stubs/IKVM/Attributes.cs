@@ -20,6 +20,7 @@ namespace IKVM.Attributes
     public sealed class ModifiersAttribute : Attribute
     {
         public ModifiersAttribute(Modifiers modifiers) { Modifiers = modifiers; }
+        public ModifiersAttribute(int modifiers) { Modifiers = (Modifiers)modifiers; }
         public ModifiersAttribute(Modifiers modifiers, bool isInternal) { Modifiers = modifiers; IsInternal = isInternal; }
         public Modifiers Modifiers { get; }
         public bool IsInternal { get; }

@@ -7,7 +7,6 @@ namespace ikvm.lang
         private object current;
 
         public IterableEnumerator(java.lang.Iterable iterable) { iterator = iterable.iterator(); }
-        public IterableEnumerator(java.util.Iterator iterator) { this.iterator = iterator; }
 
         public object Current => current;
 
