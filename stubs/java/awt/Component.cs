@@ -21,6 +21,7 @@ namespace java.awt
         private java.beans.PropertyChangeSupport changeSupport;
 
         protected Component() { }
+        protected Component(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
 
         public object getTreeLock() => treeLock;
         public virtual string getName() => name;

@@ -10,6 +10,7 @@ namespace java.awt
         private bool focusCycleRoot;
 
         public Container() { }
+        protected Container(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
 
         public virtual int getComponentCount() { lock (getTreeLock()) return children.Count; }
         public virtual int countComponents() => getComponentCount();

@@ -10,6 +10,7 @@ namespace java.awt
         public Window(Window owner) : this(owner, null) { }
         public Window(Window owner, GraphicsConfiguration gc) { GraphicsEnvironment.checkHeadless(); this.owner = owner; }
         internal Window(bool headlessOk) { }
+        protected Window(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public virtual Window getOwner() => owner;
         public virtual Window[] getOwnedWindows() => owned.ToArray();
         public static Window[] getWindows() => new Window[0];
@@ -48,6 +49,7 @@ namespace java.awt
         public const int NORMAL = 0, ICONIFIED = 1, MAXIMIZED_HORIZ = 2, MAXIMIZED_VERT = 4, MAXIMIZED_BOTH = 6;
         private int state; private bool resizable = true, undecorated;
         public Frame() : this("") { }
+        protected Frame(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public Frame(string title) : base((Window)null) { Title = title ?? ""; }
         public Frame(GraphicsConfiguration gc) : base((Window)null, gc) { Title = ""; }
         public Frame(string title, GraphicsConfiguration gc) : base((Window)null, gc) { Title = title ?? ""; }
@@ -83,6 +85,7 @@ namespace java.awt
         public static readonly ModalityType DEFAULT_MODALITY_TYPE = ModalityType.APPLICATION_MODAL;
         private ModalityType modality = ModalityType.MODELESS; private bool resizable = true, undecorated;
         public Dialog(Frame owner) : this(owner, "", false) { }
+        protected Dialog(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public Dialog(Frame owner, bool modal) : this(owner, "", modal) { }
         public Dialog(Frame owner, string title) : this(owner, title, false) { }
         public Dialog(Frame owner, string title, bool modal) : this((Window)owner, title, modal ? DEFAULT_MODALITY_TYPE : ModalityType.MODELESS) { }
@@ -109,12 +112,14 @@ namespace java.awt
     public partial class Panel : Container
     {
         public Panel() : this(new FlowLayout()) { }
+        protected Panel(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public Panel(LayoutManager layout) { setLayout(layout); }
     }
 
     public partial class Canvas : Component
     {
         public Canvas() { }
+        protected Canvas(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public Canvas(GraphicsConfiguration config) { }
     }
 

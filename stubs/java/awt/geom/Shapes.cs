@@ -260,6 +260,38 @@ namespace java.awt.geom
         public virtual void setArc(Point2D loc, Dimension2D size, double angSt, double angExt, int closure) => setArc(loc.getX(), loc.getY(), size.getWidth(), size.getHeight(), angSt, angExt, closure);
         public virtual void setArc(Rectangle2D rect, double angSt, double angExt, int closure) => setArc(rect.getX(), rect.getY(), rect.getWidth(), rect.getHeight(), angSt, angExt, closure);
         public virtual void setArc(Arc2D a) => setArc(a.getX(), a.getY(), a.getWidth(), a.getHeight(), a.getAngleStart(), a.getAngleExtent(), a.type);
+        public virtual void setAngleStart(Point2D p)
+        {
+            double dx = getHeight() * (p.getX() - getCenterX()), dy = getWidth() * (p.getY() - getCenterY());
+            setAngleStart(-global::System.Math.Atan2(dy, dx) * 180 / global::System.Math.PI);
+        }
+        public virtual void setAngles(double x1, double y1, double x2, double y2)
+        {
+            double x = getCenterX(), y = getCenterY(), w = getWidth(), h = getHeight();
+            double ang1 = global::System.Math.Atan2(w * (y - y1), h * (x1 - x)), ang2 = global::System.Math.Atan2(w * (y - y2), h * (x2 - x));
+            ang2 -= ang1;
+            if (ang2 <= 0.0) ang2 += global::System.Math.PI * 2.0;
+            setAngleStart(ang1 * 180 / global::System.Math.PI);
+            setAngleExtent(ang2 * 180 / global::System.Math.PI);
+        }
+        public virtual void setAngles(Point2D p1, Point2D p2) => setAngles(p1.getX(), p1.getY(), p2.getX(), p2.getY());
+        public virtual bool containsAngle(double angle)
+        {
+            double angExt = getAngleExtent();
+            bool backwards = angExt < 0.0;
+            if (backwards) angExt = -angExt;
+            if (angExt >= 360.0) return true;
+            angle = Normalize(angle) - Normalize(getAngleStart());
+            if (backwards) angle = -angle;
+            if (angle < 0.0) angle += 360.0;
+            return angle >= 0.0 && angle < angExt;
+        }
+        private static double Normalize(double angle)
+        {
+            if (angle > 180.0) { if (angle <= 180.0 + 360.0) angle -= 360.0; else { angle = global::System.Math.IEEERemainder(angle, 360.0); if (angle == -180.0) angle = 180.0; } }
+            else if (angle <= -180.0) { if (angle > -180.0 - 360.0) angle += 360.0; else { angle = global::System.Math.IEEERemainder(angle, 360.0); if (angle == -180.0) angle = 180.0; } }
+            return angle;
+        }
         public virtual void setArcByCenter(double x, double y, double radius, double angSt, double angExt, int closure) => setArc(x - radius, y - radius, radius * 2.0, radius * 2.0, angSt, angExt, closure);
         public override void setFrame(double x, double y, double w, double h) => setArc(x, y, w, h, getAngleStart(), getAngleExtent(), type);
         public virtual Point2D getStartPoint()
