@@ -23,11 +23,24 @@ namespace java.awt
             return src.Scaled(width, height, (hints & (SCALE_SMOOTH | SCALE_AREA_AVERAGING)) != 0);
         }
         public virtual void flush() { }
+        public virtual ImageCapabilities getCapabilities(GraphicsConfiguration gc) => new ImageCapabilities(false);
         public virtual void setAccelerationPriority(float priority)
         {
             if (priority < 0 || priority > 1) throw new java.lang.IllegalArgumentException("Priority must be a value between 0 and 1, inclusive");
             accelerationPriority = priority;
         }
         public virtual float getAccelerationPriority() => accelerationPriority;
+    }
+}
+
+namespace java.awt
+{
+    public partial class ImageCapabilities : java.lang.Object, java.lang.Cloneable.__Interface
+    {
+        private readonly bool accelerated;
+        public ImageCapabilities(bool accelerated) { this.accelerated = accelerated; }
+        public virtual bool isAccelerated() => accelerated;
+        public virtual bool isTrueVolatile() => false;
+        public override object clone() => MemberwiseClone();
     }
 }

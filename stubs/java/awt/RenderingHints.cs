@@ -70,6 +70,7 @@ namespace java.awt
         }
         public virtual void add(RenderingHints hints) { foreach (var kv in hints.hintmap) hintmap[kv.Key] = kv.Value; }
         public virtual void clear() => hintmap.Clear();
+        public virtual void putAll(java.util.Map m) { if (m is RenderingHints rh) add(rh); }
         public virtual object remove(object key) { var old = get(key); hintmap.Remove(key); return old; }
         internal IEnumerable<KeyValuePair<object, object>> Entries => hintmap;
         public override object clone() { var r = (RenderingHints)MemberwiseClone(); r.hintmap = new Dictionary<object, object>(hintmap); return r; }

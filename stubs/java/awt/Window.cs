@@ -64,6 +64,7 @@ namespace java.awt
         public virtual int getState() => (state & ICONIFIED) != 0 ? ICONIFIED : NORMAL;
         public virtual void setState(int state) => this.state = state;
         public virtual Image getIconImage() => null;
+        public virtual object getPeer() => null;
         public static Frame[] getFrames() => new Frame[0];
     }
 

@@ -326,6 +326,19 @@ namespace javax.imageio
         public virtual java.awt.image.BufferedImage read(int imageIndex) => read(imageIndex, null);
         public abstract java.awt.image.BufferedImage read(int imageIndex, ImageReadParam param);
         public virtual IIOImage readAll(int imageIndex, ImageReadParam param) => new IIOImage(read(imageIndex, param), null, getImageMetadata(imageIndex));
+        private readonly global::System.Collections.Generic.List<@event.IIOReadProgressListener> progressListeners = new();
+        private readonly global::System.Collections.Generic.List<@event.IIOReadUpdateListener> updateListeners = new();
+        public virtual void addIIOReadProgressListener(@event.IIOReadProgressListener l) { if (l != null) progressListeners.Add(l); }
+        public virtual void removeIIOReadProgressListener(@event.IIOReadProgressListener l) => progressListeners.Remove(l);
+        public virtual void removeAllIIOReadProgressListeners() => progressListeners.Clear();
+        public virtual void addIIOReadUpdateListener(@event.IIOReadUpdateListener l) { if (l != null) updateListeners.Add(l); }
+        public virtual void removeIIOReadUpdateListener(@event.IIOReadUpdateListener l) => updateListeners.Remove(l);
+        public virtual void removeAllIIOReadUpdateListeners() => updateListeners.Clear();
+        protected void processImageStarted(int imageIndex) { foreach (var l in progressListeners.ToArray()) l.imageStarted(this, imageIndex); }
+        protected void processImageProgress(float percentageDone) { foreach (var l in progressListeners.ToArray()) l.imageProgress(this, percentageDone); }
+        protected void processImageComplete() { foreach (var l in progressListeners.ToArray()) l.imageComplete(this); }
+        protected void processImageUpdate(java.awt.image.BufferedImage theImage, int minX, int minY, int width, int height, int periodX, int periodY, int[] bands)
+        { foreach (var l in updateListeners.ToArray()) l.imageUpdate(this, theImage, minX, minY, width, height, periodX, periodY, bands); }
         public virtual void abort() { }
         public virtual void reset() { input = null; }
         public virtual void dispose() { }

@@ -117,6 +117,8 @@ namespace java.awt.image
         public virtual void releaseWritableTile(int tileX, int tileY) { }
         public virtual bool isTileWritable(int tileX, int tileY) => tileX == 0 && tileY == 0;
         public virtual bool hasTileWriters() => true;
+        public virtual Point[] getWritableTileIndices() => new[] { new Point(0, 0) };
+        public override ImageCapabilities getCapabilities(GraphicsConfiguration gc) => new ImageCapabilities(false);
         public virtual Raster getData()
         {
             var wr = raster.createCompatibleWritableRaster(raster.getWidth(), raster.getHeight());

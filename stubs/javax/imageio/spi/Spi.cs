@@ -71,9 +71,13 @@ namespace javax.imageio.spi
             public override metadata.IIOMetadata getImageMetadata(int imageIndex) { Image(imageIndex); return new metadata.EmptyMetadata(); }
             public override java.awt.image.BufferedImage read(int imageIndex, ImageReadParam param)
             {
+                processImageStarted(imageIndex);
                 var img = Image(imageIndex);
                 var region = param?.getSourceRegion();
                 if (region != null) img = img.getSubimage(region.x, region.y, region.width, region.height);
+                processImageUpdate(img, 0, 0, img.getWidth(), img.getHeight(), 1, 1, null);
+                processImageProgress(100.0f);
+                processImageComplete();
                 return img;
             }
         }

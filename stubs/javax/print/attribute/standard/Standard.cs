@@ -31,6 +31,7 @@ namespace javax.print.attribute.standard
             NA_NUMBER_10_ENVELOPE = M(60), NA_NUMBER_11_ENVELOPE = M(61), NA_NUMBER_12_ENVELOPE = M(62), NA_NUMBER_14_ENVELOPE = M(63), NA_6X9_ENVELOPE = M(64), NA_7X9_ENVELOPE = M(65),
             NA_9X11_ENVELOPE = M(66), NA_9X12_ENVELOPE = M(67), NA_10X13_ENVELOPE = M(68), NA_10X14_ENVELOPE = M(69), NA_10X15_ENVELOPE = M(70), NA_5X7 = M(71), NA_8X10 = M(72);
         protected MediaSizeName(int value) : base(value) { }
+        protected MediaSizeName(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(0) { }
         protected override string[] getStringTable() => (string[])names.Clone();
         protected override EnumSyntax[] getEnumValueTable() => table.ToArray();
     }
@@ -43,6 +44,7 @@ namespace javax.print.attribute.standard
         public MediaSize(int x, int y, int units) : base(x, y, units) { if (x > y) throw new java.lang.IllegalArgumentException("X dimension > Y dimension"); lock (sizes) sizes.Add(this); }
         public MediaSize(float x, float y, int units, MediaSizeName media) : this(x, y, units) { mediaName = media; }
         public MediaSize(int x, int y, int units, MediaSizeName media) : this(x, y, units) { mediaName = media; }
+        protected MediaSize(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(0, 0, 1) { }
         public virtual MediaSizeName getMediaSizeName() => mediaName;
         public static MediaSize getMediaSizeForName(MediaSizeName media)
         {
