@@ -112,7 +112,6 @@ namespace java.awt.font
             this.text = Text(text, begin, text.getEndIndex());
             font = FontAt(text, begin); this.frc = frc; pos = begin;
         }
-        public LineBreakMeasurer(java.text.AttributedCharacterIterator text, java.text.BreakIterator breakIter, FontRenderContext frc) : this(text, frc) { }
         internal static string Text(java.text.AttributedCharacterIterator it, int from, int to)
         {
             var sb = new global::System.Text.StringBuilder();
@@ -122,8 +121,13 @@ namespace java.awt.font
         internal static Font FontAt(java.text.AttributedCharacterIterator it, int index)
         {
             it.setIndex(index);
-            var attrs = it.getAttributes();
-            return attrs == null ? new Font(Font.DIALOG, Font.PLAIN, 12) : Font.getFont(attrs);
+            var attrs = new java.util.HashMap();
+            foreach (var key in new[] { TextAttribute.FONT, TextAttribute.FAMILY, TextAttribute.SIZE, TextAttribute.WEIGHT, TextAttribute.POSTURE, TextAttribute.UNDERLINE, TextAttribute.STRIKETHROUGH, TextAttribute.TRACKING, TextAttribute.TRANSFORM })
+            {
+                var v = it.getAttribute(key);
+                if (v != null) attrs.put(key, v);
+            }
+            return attrs.size() == 0 ? new Font(Font.DIALOG, Font.PLAIN, 12) : Font.getFont(attrs);
         }
         public int getPosition() => pos;
         public void setPosition(int newPosition)
