@@ -125,8 +125,46 @@ namespace java.awt.color
         public virtual int getPCSType() => ColorSpace.TYPE_XYZ;
         public virtual byte[] getData()
         {
-            if (data == null) throw new java.lang.UnsupportedOperationException("built-in profile data is not available");
-            return (byte[])data.Clone();
+            var d = data ?? BuiltIn(kind);
+            if (d == null) throw new java.lang.UnsupportedOperationException("built-in profile data is not available");
+            return (byte[])d.Clone();
+        }
+        private static readonly global::System.Collections.Generic.Dictionary<int, byte[]> builtIn = new();
+        // The profile SkiaSharp writes for the colour space (taken from the ICC_PROFILE segment of a 1x1 JPEG it encodes).
+        private static byte[] BuiltIn(int kind)
+        {
+            lock (builtIn)
+            {
+                if (builtIn.TryGetValue(kind, out var cached)) return cached;
+                byte[] result = null;
+                try
+                {
+                    if (java.awt.FontSupport.Available)
+                    {
+                        var cs = kind == ColorSpace.CS_sRGB ? SkiaSharp.SKColorSpace.CreateSrgb() : kind == ColorSpace.CS_LINEAR_RGB ? SkiaSharp.SKColorSpace.CreateSrgbLinear() : null;
+                        var ct = SkiaSharp.SKColorType.Rgba8888;
+                        if (kind == ColorSpace.CS_GRAY) { cs = SkiaSharp.SKColorSpace.CreateSrgb(); ct = SkiaSharp.SKColorType.Gray8; }
+                        if (cs != null)
+                        {
+                            using var bmp = new SkiaSharp.SKBitmap(new SkiaSharp.SKImageInfo(1, 1, ct, SkiaSharp.SKAlphaType.Opaque, cs));
+                            using var enc = bmp.Encode(SkiaSharp.SKEncodedImageFormat.Jpeg, 90);
+                            var b = enc.ToArray(); var ms = new global::System.IO.MemoryStream();
+                            for (int i = 2; i + 4 < b.Length && b[i] == 0xFF;)
+                            {
+                                int marker = b[i + 1], len = (b[i + 2] << 8) | b[i + 3];
+                                if (marker == 0xDA) break;
+                                if (marker == 0xE2 && len > 16 && global::System.Text.Encoding.ASCII.GetString(b, i + 4, 11) == "ICC_PROFILE") ms.Write(b, i + 4 + 14, len - 2 - 14);
+                                i += 2 + len;
+                            }
+                            result = ms.Length > 128 ? ms.ToArray() : null;
+                            if (result != null && kind == ColorSpace.CS_GRAY && global::System.Text.Encoding.ASCII.GetString(result, 16, 4) != "GRAY") result = null;
+                        }
+                    }
+                }
+                catch (global::System.Exception) { result = null; }
+                builtIn[kind] = result;
+                return result;
+            }
         }
         public virtual int getMajorVersion() => data == null ? 2 : data[8];
         public virtual int getMinorVersion() => data == null ? 0 : data[9];
