@@ -184,3 +184,37 @@ namespace javax.print.attribute.standard
         public override bool equals(object o) => o is Copies && base.equals(o);
     }
 }
+
+namespace javax.print.attribute.standard
+{
+    public sealed partial class NumberUp : IntegerSyntax, DocAttribute, PrintRequestAttribute, PrintJobAttribute
+    {
+        public NumberUp(int value) : base(value, 1, int.MaxValue) { }
+        public java.lang.Class getCategory() => java.lang.Class.forType(typeof(NumberUp));
+        public string getName() => "number-up";
+        public override bool equals(object o) => o is NumberUp && base.equals(o);
+    }
+
+    public sealed partial class PrinterResolution : java.lang.Object, DocAttribute, PrintRequestAttribute, PrintJobAttribute
+    {
+        public const int DPI = 100, DPCM = 254;
+        private readonly int crossFeed, feed;
+        public PrinterResolution(int crossFeedResolution, int feedResolution, int units)
+        {
+            if (crossFeedResolution < 1) throw new java.lang.IllegalArgumentException("crossFeedResolution is < 1");
+            if (feedResolution < 1) throw new java.lang.IllegalArgumentException("feedResolution is < 1");
+            if (units < 1) throw new java.lang.IllegalArgumentException("units is < 1");
+            crossFeed = crossFeedResolution * units; feed = feedResolution * units;
+        }
+        private static int C(int v, int units) { if (units < 1) throw new java.lang.IllegalArgumentException("units is < 1"); return (v + units / 2) / units; }
+        public int[] getResolution(int units) => new[] { C(crossFeed, units), C(feed, units) };
+        public int getCrossFeedResolution(int units) => C(crossFeed, units);
+        public int getFeedResolution(int units) => C(feed, units);
+        public bool lessThanOrEquals(PrinterResolution other) => crossFeed <= other.crossFeed && feed <= other.feed;
+        public java.lang.Class getCategory() => java.lang.Class.forType(typeof(PrinterResolution));
+        public string getName() => "printer-resolution";
+        public override bool equals(object o) => o is PrinterResolution r && r.crossFeed == crossFeed && r.feed == feed;
+        public override int hashCode() => ((crossFeed & 0xFFFF) | ((feed & 0xFFFF) << 16));
+        public override string toString() => crossFeed + "x" + feed + " dphi";
+    }
+}
