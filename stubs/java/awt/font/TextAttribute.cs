@@ -1,11 +1,9 @@
 // Stand-in for java.awt.font.TextAttribute: the attribute keys and their standard values.
 namespace java.awt.font
 {
-    public sealed partial class TextAttribute : java.lang.Object, java.io.Serializable.__Interface
+    public sealed partial class TextAttribute : java.text.AttributedCharacterIterator.Attribute
     {
-        private readonly string name;
-        private TextAttribute(string name) { this.name = name; }
-        public override string toString() => getClass().getName() + "(" + name + ")";
+        private TextAttribute(string name) : base(name) { }
 
         public static readonly TextAttribute FAMILY = new("family"), WEIGHT = new("weight"), WIDTH = new("width"), POSTURE = new("posture"), SIZE = new("size"),
             TRANSFORM = new("transform"), SUPERSCRIPT = new("superscript"), FONT = new("font"), CHAR_REPLACEMENT = new("char_replacement"),
