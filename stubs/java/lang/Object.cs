@@ -28,6 +28,9 @@ namespace java.lang
         public override int GetHashCode() => hashCode();
         public override string ToString() => toString();
 
+        // IKVM's trigger for a class's static initialiser, called before the code touches the class; the .NET runtime does this itself.
+        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
         public static bool instancehelper_equals(object o, object other) => o is Object j ? j.equals(other) : o.Equals(other);
         public static int instancehelper_hashCode(object o) => o is Object j ? j.hashCode() : o is string s ? String.instancehelper_hashCode(s) : o.GetHashCode();
         public static string instancehelper_toString(object o) => o is Object j ? j.toString() : o is global::System.Exception e ? Throwable.instancehelper_toString(e) : o.ToString();
