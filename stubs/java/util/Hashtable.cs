@@ -247,5 +247,40 @@ namespace java.util
             @out.flush();
         }
         public virtual void save(java.io.OutputStream @out, string comments) => store(@out, comments);
+
+        // Java's properties XML document.
+        public virtual void storeToXML(java.io.OutputStream os, string comment) => storeToXML(os, comment, "UTF-8");
+        public virtual void storeToXML(java.io.OutputStream os, string comment, string encoding)
+        {
+            var sb = new SText.StringBuilder();
+            sb.Append("<?xml version=\"1.0\" encoding=\"").Append(encoding).Append("\" standalone=\"no\"?>\n");
+            sb.Append("<!DOCTYPE properties SYSTEM \"http://java.sun.com/dtd/properties.dtd\">\n<properties>\n");
+            if (comment != null) sb.Append("<comment>").Append(Sys.Security.SecurityElement.Escape(comment)).Append("</comment>\n");
+            lock (this)
+                for (Iterator it = entrySet().iterator(); it.hasNext();)
+                {
+                    var e = (Map.Entry)it.next();
+                    if (e.getKey() is string k && e.getValue() is string v)
+                        sb.Append("<entry key=\"").Append(Sys.Security.SecurityElement.Escape(k)).Append("\">").Append(Sys.Security.SecurityElement.Escape(v)).Append("</entry>\n");
+                }
+            sb.Append("</properties>\n");
+            byte[] b = java.lang.String.instancehelper_getBytes(sb.ToString(), encoding);
+            os.write(b, 0, b.Length);
+            os.flush();
+        }
+        public virtual void loadFromXML(java.io.InputStream @in)
+        {
+            var ms = new Sys.IO.MemoryStream();
+            byte[] buf = new byte[4096]; int n;
+            while ((n = @in.read(buf, 0, buf.Length)) > 0) ms.Write(buf, 0, n);
+            ms.Position = 0;
+            var doc = new Sys.Xml.XmlDocument { XmlResolver = null };
+            try { doc.Load(Sys.Xml.XmlReader.Create(ms, new Sys.Xml.XmlReaderSettings { DtdProcessing = Sys.Xml.DtdProcessing.Ignore })); }
+            catch (Sys.Xml.XmlException e) { throw new InvalidPropertiesFormatException(e); }
+            if (doc.DocumentElement == null || doc.DocumentElement.Name != "properties") throw new InvalidPropertiesFormatException("not a properties document");
+            foreach (Sys.Xml.XmlNode node in doc.DocumentElement.ChildNodes)
+                if (node is Sys.Xml.XmlElement el && el.Name == "entry") put(el.GetAttribute("key"), el.InnerText);
+            @in.close();
+        }
     }
 }

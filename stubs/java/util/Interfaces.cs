@@ -19,6 +19,9 @@ namespace java.util
         bool retainAll(Collection c);
         void clear();
         bool removeIf(Predicate filter) => __DefaultMethods.removeIf(this, filter);
+        bool equals(object o) => ReferenceEquals(this, o) || Equals(o);
+        int hashCode() => GetHashCode();
+        void forEach(Consumer action) { for (Iterator it = iterator(); it.hasNext();) action.accept(it.next()); }
         java.util.stream.Stream stream() => __DefaultMethods.stream(this);
         java.util.stream.Stream parallelStream() => __DefaultMethods.stream(this);
 
@@ -153,6 +156,8 @@ namespace java.util
         Set keySet();
         Collection values();
         Set entrySet();
+        bool equals(object o) => ReferenceEquals(this, o) || Equals(o);
+        int hashCode() => GetHashCode();
         object getOrDefault(object key, object defaultValue) => __DefaultMethods.getOrDefault(this, key, defaultValue);
         void forEach(BiConsumer action) => __DefaultMethods.forEach(this, action);
         void replaceAll(BiFunction function) => __DefaultMethods.replaceAll(this, function);

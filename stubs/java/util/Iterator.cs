@@ -31,6 +31,16 @@ namespace java.util
         Comparator thenComparingLong(ToLongFunction keyExtractor) => __DefaultMethods.thenComparingLong(this, keyExtractor);
         Comparator thenComparingDouble(ToDoubleFunction keyExtractor) => __DefaultMethods.thenComparingDouble(this, keyExtractor);
 
+        public static Comparator naturalOrder() => __Methods.naturalOrder();
+        public static Comparator reverseOrder() => __Methods.reverseOrder();
+        public static Comparator comparing(Function key, Comparator cmp) => __Methods.comparing(key, cmp);
+        public static Comparator comparing(Function key) => __Methods.comparing(key);
+        public static Comparator comparingInt(ToIntFunction key) => __Methods.comparingInt(key);
+        public static Comparator comparingLong(ToLongFunction key) => __Methods.comparingLong(key);
+        public static Comparator comparingDouble(ToDoubleFunction key) => __Methods.comparingDouble(key);
+        public static Comparator nullsFirst(Comparator c) => __Methods.nullsFirst(c);
+        public static Comparator nullsLast(Comparator c) => __Methods.nullsLast(c);
+
         public static class __DefaultMethods
         {
             public static Comparator reversed(Comparator self) => new Fn.Cmp((a, b) => self.compare(b, a));

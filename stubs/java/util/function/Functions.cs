@@ -8,6 +8,7 @@ namespace java.util.function
         object apply(object t);
         Function compose(Function before) => __DefaultMethods.compose(this, before);
         Function andThen(Function after) => __DefaultMethods.andThen(this, after);
+        static Function identity() => __Methods.identity();
 
         public static class __DefaultMethods
         {
