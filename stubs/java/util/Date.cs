@@ -8,6 +8,7 @@ namespace java.util
         long fastTime;
         public Date() : this(java.lang.System.currentTimeMillis()) { }
         public Date(long date) { fastTime = date; }
+        protected Date(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public Date(int year, int month, int date) : this(year, month, date, 0, 0, 0) { }
         public Date(int year, int month, int date, int hrs, int min) : this(year, month, date, hrs, min, 0) { }
         public Date(int year, int month, int date, int hrs, int min, int sec)

@@ -27,6 +27,7 @@ namespace java.util
         }
         Table t;
         public Hashtable() : this(11) { }
+        protected Hashtable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this() { }
         public Hashtable(int initialCapacity) { t = new Table(initialCapacity); }
         public Hashtable(int initialCapacity, float loadFactor) : this(initialCapacity) { }
         public Hashtable(Map m) : this(Sys.Math.Max(11, 2 * m.size())) { putAll(m); }
@@ -71,6 +72,7 @@ namespace java.util
     {
         protected Properties defaults;
         public Properties() { }
+        protected Properties(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public Properties(Properties defaults) { this.defaults = defaults; }
         public Properties(int initialCapacity) : base(initialCapacity) { }
 

@@ -10,6 +10,7 @@ namespace java.util
     {
         internal SList items;
         protected __ArrayBackedList() { items = new SList(); }
+        protected __ArrayBackedList(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this() { }
         protected __ArrayBackedList(int capacity)
         {
             if (capacity < 0) throw new java.lang.IllegalArgumentException("Illegal Capacity: " + capacity);
@@ -79,6 +80,7 @@ namespace java.util
     public partial class ArrayList : __ArrayBackedList
     {
         public ArrayList() { }
+        protected ArrayList(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public ArrayList(int initialCapacity) : base(initialCapacity) { }
         public ArrayList(Collection c) : base(c) { }
     }
@@ -87,6 +89,7 @@ namespace java.util
     {
         protected object[] elementData => items.ToArray();
         public Vector() { }
+        protected Vector(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public Vector(int initialCapacity) : base(initialCapacity) { }
         public Vector(int initialCapacity, int capacityIncrement) : base(initialCapacity) { }
         public Vector(Collection c) : base(c) { }
@@ -125,6 +128,7 @@ namespace java.util
     public partial class LinkedList : __ArrayBackedList, Deque
     {
         public LinkedList() { }
+        protected LinkedList(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public LinkedList(Collection c) : base(c) { }
         public virtual void addFirst(object e) => add(0, e);
         public virtual void addLast(object e) => add(e);

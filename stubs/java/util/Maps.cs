@@ -158,6 +158,7 @@ namespace java.util
         internal bool accessOrder;
 
         public HashMap() : this(16, 0.75f) { }
+        protected HashMap(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this() { }
         public HashMap(int initialCapacity) : this(initialCapacity, 0.75f) { }
         public HashMap(int initialCapacity, float loadFactor)
         {
@@ -297,6 +298,7 @@ namespace java.util
     public partial class LinkedHashMap : HashMap
     {
         public LinkedHashMap() { }
+        protected LinkedHashMap(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public LinkedHashMap(int initialCapacity) : base(initialCapacity) { }
         public LinkedHashMap(int initialCapacity, float loadFactor) : base(initialCapacity, loadFactor) { }
         public LinkedHashMap(int initialCapacity, float loadFactor, bool accessOrder) : base(initialCapacity, loadFactor) { this.accessOrder = accessOrder; }
@@ -340,6 +342,7 @@ namespace java.util
         internal int modCount;
 
         public TreeMap() : this((Comparator)null) { }
+        protected TreeMap(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this() { }
         public TreeMap(Comparator comparator) { cmp = comparator; cf = JU.Cmp(comparator); }
         public TreeMap(Map m) : this((Comparator)null) { putAll(m); }
         public TreeMap(SortedMap m) : this(m.comparator()) { putAll(m); }

@@ -233,6 +233,7 @@ namespace java.util
     public partial class EventObject : java.lang.Object, java.io.Serializable.__Interface
     {
         [Sys.NonSerialized] protected object source;
+        protected EventObject(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public EventObject(object source) { this.source = source ?? throw new java.lang.IllegalArgumentException("null source"); }
         public virtual object getSource() => source;
         public override string toString() => getClass().getName() + "[source=" + JU.Str(source) + "]";

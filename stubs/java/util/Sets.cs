@@ -8,6 +8,7 @@ namespace java.util
         internal HashMap map;
         static readonly object Present = new java.lang.Object();
         public HashSet() { map = new HashMap(); }
+        protected HashSet(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this() { }
         public HashSet(int initialCapacity) { map = new HashMap(initialCapacity); }
         public HashSet(int initialCapacity, float loadFactor) { map = new HashMap(initialCapacity, loadFactor); }
         public HashSet(Collection c) : this(Sys.Math.Max(16, c.size())) { addAll(c); }
@@ -35,6 +36,7 @@ namespace java.util
         NavigableMap m;
         static readonly object Present = new java.lang.Object();
         public TreeSet() { m = new TreeMap(); }
+        protected TreeSet(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this() { }
         public TreeSet(Comparator comparator) { m = new TreeMap(comparator); }
         public TreeSet(Collection c) : this() { addAll(c); }
         public TreeSet(SortedSet s) : this(s.comparator()) { addAll(s); }
