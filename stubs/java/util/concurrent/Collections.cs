@@ -150,6 +150,7 @@ namespace java.util.concurrent
     {
         readonly HashMap m;
         public ConcurrentHashMap() { m = new HashMap(); }
+        protected ConcurrentHashMap(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this() { }
         public ConcurrentHashMap(int initialCapacity) { m = new HashMap(initialCapacity); }
         public ConcurrentHashMap(int initialCapacity, float loadFactor) { m = new HashMap(initialCapacity, loadFactor); }
         public ConcurrentHashMap(int initialCapacity, float loadFactor, int concurrencyLevel) { m = new HashMap(initialCapacity, loadFactor); }
@@ -256,6 +257,7 @@ namespace java.util.concurrent
         volatile object[] arr = Sys.Array.Empty<object>();
         readonly object sync = new object();
         public CopyOnWriteArrayList() { }
+        protected CopyOnWriteArrayList(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public CopyOnWriteArrayList(Collection c) { arr = c.toArray(); }
         public CopyOnWriteArrayList(object[] a) { arr = (object[])a.Clone(); }
         void Range(int i, int n) { if (i < 0 || i >= n) throw new java.lang.IndexOutOfBoundsException("Index: " + i + ", Size: " + n); }

@@ -8,6 +8,7 @@ namespace java.util.concurrent.atomic
     {
         int value;
         public AtomicInteger() { }
+        protected AtomicInteger(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public AtomicInteger(int initialValue) { value = initialValue; }
         public int get() => ST.Volatile.Read(ref value);
         public void set(int v) => ST.Volatile.Write(ref value, v);
@@ -36,6 +37,7 @@ namespace java.util.concurrent.atomic
     {
         long value;
         public AtomicLong() { }
+        protected AtomicLong(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public AtomicLong(long initialValue) { value = initialValue; }
         public long get() => ST.Interlocked.Read(ref value);
         public void set(long v) => ST.Interlocked.Exchange(ref value, v);
@@ -59,6 +61,7 @@ namespace java.util.concurrent.atomic
     {
         int value;
         public AtomicBoolean() { }
+        protected AtomicBoolean(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public AtomicBoolean(bool initialValue) { value = initialValue ? 1 : 0; }
         public bool get() => ST.Volatile.Read(ref value) != 0;
         public void set(bool v) => ST.Volatile.Write(ref value, v ? 1 : 0);
@@ -73,6 +76,7 @@ namespace java.util.concurrent.atomic
     {
         object value;
         public AtomicReference() { }
+        protected AtomicReference(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public AtomicReference(object initialValue) { value = initialValue; }
         public object get() => ST.Volatile.Read(ref value);
         public void set(object v) => ST.Volatile.Write(ref value, v);

@@ -90,6 +90,7 @@ namespace java.util.concurrent.locks
         readonly bool fair;
         int holds;
         public ReentrantLock() { }
+        protected ReentrantLock(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public ReentrantLock(bool fair) { this.fair = fair; }
         public virtual void @lock() { ST.Monitor.Enter(m); holds++; }
         public virtual void lockInterruptibly()
@@ -123,8 +124,11 @@ namespace java.util.concurrent.locks
         readonly ReadLock r; readonly WriteLock w; readonly bool fair;
         public ReentrantReadWriteLock() : this(false) { }
         public ReentrantReadWriteLock(bool fair) { this.fair = fair; r = new ReadLock(this); w = new WriteLock(this); }
-        public virtual Lock readLock() => r;
-        public virtual Lock writeLock() => w;
+        protected ReentrantReadWriteLock(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this(false) { }
+        public virtual ReadLock readLock() => r;
+        public virtual WriteLock writeLock() => w;
+        Lock ReadWriteLock.readLock() => r;
+        Lock ReadWriteLock.writeLock() => w;
         public bool isFair() => fair;
         public virtual int getReadLockCount() => rw.CurrentReadCount;
         public virtual bool isWriteLocked() => rw.IsWriteLockHeld;
