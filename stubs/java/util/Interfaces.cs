@@ -170,6 +170,19 @@ namespace java.util
         object compute(object key, BiFunction remappingFunction) => __DefaultMethods.compute(this, key, remappingFunction);
         object merge(object key, object value, BiFunction remappingFunction) => __DefaultMethods.merge(this, key, value, remappingFunction);
 
+        // The mangled names IKVM gives the default helpers at some call sites.
+        public static object __n2d092e2ebdd0158d49cc18bd(Map m, object key, object value) => __DefaultMethods.putIfAbsent(m, key, value);
+        public static void __n432e52292cb106ad266d2a3b(Map m, BiFunction f) => __DefaultMethods.replaceAll(m, f);
+        public static object __n52f06f0e840f22b0ee20d492(Map m, object key, object value, BiFunction f) => __DefaultMethods.merge(m, key, value, f);
+        public static object __n77b49b5b5bc7e2d6f687d8ae(Map m, object key, Function f) => __DefaultMethods.computeIfAbsent(m, key, f);
+        public static object __n9287d443068f2edc5e8919fc(Map m, object key, object value) => __DefaultMethods.replace(m, key, value);
+        public static bool __n9287d443068f2edc5e8919fc(Map m, object key, object oldValue, object newValue) => __DefaultMethods.replace(m, key, oldValue, newValue);
+        public static object __n967e560bc4930eccf54d789d(Map m, object key, BiFunction f) => __DefaultMethods.compute(m, key, f);
+        public static object __nabc1f6a9935632db6aebd788(Map m, object key, BiFunction f) => __DefaultMethods.computeIfPresent(m, key, f);
+        public static bool __nac35fe882b61d97940b80ac3(Map m, object key, object value) => __DefaultMethods.remove(m, key, value);
+        public static void __ne59e9dd628fffef8b27c7139(Map m, BiConsumer action) => __DefaultMethods.forEach(m, action);
+        public static object __ne89a871d7fd7360e6c9d3e3d(Map m, object key, object def) => __DefaultMethods.getOrDefault(m, key, def);
+
         public partial interface Entry
         {
             object getKey();

@@ -10,6 +10,10 @@ namespace java.util
         void remove();
         void forEachRemaining(Consumer action) => __DefaultMethods.forEachRemaining(this, action);
 
+        // The mangled names IKVM gives these default helpers at some call sites.
+        public static void __n8279145ba2c93ffdad0b098d(Iterator self, Consumer action) => __DefaultMethods.forEachRemaining(self, action);
+        public static void __nac35fe882b61d97940b80ac3(Iterator self) => __DefaultMethods.remove(self);
+
         public static class __DefaultMethods
         {
             public static void remove(Iterator self) => throw new java.lang.UnsupportedOperationException("remove");
@@ -30,6 +34,22 @@ namespace java.util
         Comparator thenComparingInt(ToIntFunction keyExtractor) => __DefaultMethods.thenComparingInt(this, keyExtractor);
         Comparator thenComparingLong(ToLongFunction keyExtractor) => __DefaultMethods.thenComparingLong(this, keyExtractor);
         Comparator thenComparingDouble(ToDoubleFunction keyExtractor) => __DefaultMethods.thenComparingDouble(this, keyExtractor);
+
+        // The mangled (and short) names IKVM gives the default helpers at some call sites.
+        public static Comparator __n0fc25931f46fc65a052dbe47(Comparator self) => __DefaultMethods.reversed(self);
+        public static Comparator __n992a14a2cb15bee3f22bad92(Comparator self, Comparator other) => __DefaultMethods.thenComparing(self, other);
+        public static Comparator __n992a14a2cb15bee3f22bad92(Comparator self, Function key, Comparator keyComparator) => __DefaultMethods.thenComparing(self, key, keyComparator);
+        public static Comparator __n992a14a2cb15bee3f22bad92(Comparator self, Function key) => __DefaultMethods.thenComparing(self, key);
+        public static Comparator __nb04b953c84fde04b7646fdaf(Comparator self, ToIntFunction key) => __DefaultMethods.thenComparingInt(self, key);
+        public static Comparator __na9863834c1fecd6e3862a9ac(Comparator self, ToLongFunction key) => __DefaultMethods.thenComparingLong(self, key);
+        public static Comparator __nf585929e0bbd59de4c59f838(Comparator self, ToDoubleFunction key) => __DefaultMethods.thenComparingDouble(self, key);
+        public static Comparator __reversed(Comparator self) => __DefaultMethods.reversed(self);
+        public static Comparator __thenComparing(Comparator self, Comparator other) => __DefaultMethods.thenComparing(self, other);
+        public static Comparator __thenComparing(Comparator self, Function key, Comparator keyComparator) => __DefaultMethods.thenComparing(self, key, keyComparator);
+        public static Comparator __thenComparing(Comparator self, Function key) => __DefaultMethods.thenComparing(self, key);
+        public static Comparator __thenComparingInt(Comparator self, ToIntFunction key) => __DefaultMethods.thenComparingInt(self, key);
+        public static Comparator __thenComparingLong(Comparator self, ToLongFunction key) => __DefaultMethods.thenComparingLong(self, key);
+        public static Comparator __thenComparingDouble(Comparator self, ToDoubleFunction key) => __DefaultMethods.thenComparingDouble(self, key);
 
         public static Comparator naturalOrder() => __Methods.naturalOrder();
         public static Comparator reverseOrder() => __Methods.reverseOrder();

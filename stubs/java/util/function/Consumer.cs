@@ -5,6 +5,7 @@ namespace java.util.function
     {
         void accept(object t);
         Consumer andThen(Consumer after) => __DefaultMethods.andThen(this, after);
+        public static Consumer __n371e0bbe69d3da72c8a9571a(Consumer self, Consumer after) => __DefaultMethods.andThen(self, after);
 
         public static class __DefaultMethods
         {

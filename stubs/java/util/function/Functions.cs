@@ -9,6 +9,8 @@ namespace java.util.function
         Function compose(Function before) => __DefaultMethods.compose(this, before);
         Function andThen(Function after) => __DefaultMethods.andThen(this, after);
         static Function identity() => __Methods.identity();
+        public static Function __n371e0bbe69d3da72c8a9571a(Function self, Function after) => __DefaultMethods.andThen(self, after);
+        public static Function __n67dba47f1395bfb0dcac5b18(Function self, Function before) => __DefaultMethods.compose(self, before);
 
         public static class __DefaultMethods
         {
@@ -46,6 +48,7 @@ namespace java.util.function
     {
         void accept(object t, object u);
         BiConsumer andThen(BiConsumer after) => __DefaultMethods.andThen(this, after);
+        public static BiConsumer __n371e0bbe69d3da72c8a9571a(BiConsumer self, BiConsumer after) => __DefaultMethods.andThen(self, after);
 
         public static class __DefaultMethods
         {
@@ -59,6 +62,9 @@ namespace java.util.function
         Predicate and(Predicate other) => __DefaultMethods.and(this, other);
         Predicate negate() => __DefaultMethods.negate(this);
         Predicate or(Predicate other) => __DefaultMethods.or(this, other);
+        public static Predicate __n25bf7eae7cd432260432898c(Predicate self, Predicate other) => __DefaultMethods.and(self, other);
+        public static Predicate __n5ac97d0c1e6e613eb5ff74ff(Predicate self, Predicate other) => __DefaultMethods.or(self, other);
+        public static Predicate __nb80c15481f5b7b3aabb3d495(Predicate self) => __DefaultMethods.negate(self);
 
         public static class __DefaultMethods
         {
