@@ -21,7 +21,6 @@ namespace java.util
         bool removeIf(Predicate filter) => __DefaultMethods.removeIf(this, filter);
         bool equals(object o) => ReferenceEquals(this, o) || Equals(o);
         int hashCode() => GetHashCode();
-        void forEach(Consumer action) { for (Iterator it = iterator(); it.hasNext();) action.accept(it.next()); }
         java.util.stream.Stream stream() => __DefaultMethods.stream(this);
         java.util.stream.Stream parallelStream() => __DefaultMethods.stream(this);
 
