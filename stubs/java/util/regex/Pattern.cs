@@ -106,6 +106,7 @@ namespace java.util.regex
         {
             var sb = new SText.StringBuilder(p.Length + 16);
             bool inClass = false;
+            bool dotAll = (flags & DOTALL) != 0;
             bool unicodeClasses = (flags & UNICODE_CHARACTER_CLASS) != 0;
             int classDepth = 0;
             for (int i = 0; i < p.Length; i++)
@@ -216,7 +217,7 @@ namespace java.util.regex
                         if (i + 1 < p.Length && p[i + 1] == ']') { sb.Append("\\]"); i++; }
                         break;
                     case '.':
-                        sb.Append((flags & DOTALL) != 0 ? @"[\s\S]" : (flags & UNIX_LINES) != 0 ? @"[^\n]" : @"[^\n\r\x85\u2028\u2029]");
+                        sb.Append(dotAll ? @"[\s\S]" : (flags & UNIX_LINES) != 0 ? @"[^\n]" : @"[^\n\r\x85\u2028\u2029]");
                         break;
                     case '(':
                         {
@@ -226,6 +227,8 @@ namespace java.util.regex
                             if (i + 1 < p.Length && p[i + 1] == '?' && k > i + 2 && k < p.Length && (p[k] == ')' || p[k] == ':'))
                             {
                                 string fl = p.Substring(i + 2, k - i - 2).Replace("d", "").Replace("u", "").Replace("U", "");
+                                int minus = fl.IndexOf('-');
+                                if (fl.IndexOf('s') >= 0) dotAll = minus < 0 || fl.IndexOf('s') < minus;
                                 if (fl.Length == 0 || fl == "-") { if (p[k] == ':') sb.Append("(?:"); }
                                 else sb.Append("(?").Append(fl).Append(p[k]);
                                 i = k;
