@@ -194,6 +194,15 @@ namespace java.net
             private byte[] body;
             private java.io.ByteArrayOutputStream requestBody;
             private java.io.IOException failure;
+            internal global::System.Func<global::System.Security.Cryptography.X509Certificates.X509Certificate, global::System.Security.Cryptography.X509Certificates.X509Chain, global::System.Net.Security.SslPolicyErrors, bool> __validate;
+            private global::System.Net.Http.HttpClient client()
+            {
+                if (__validate == null) return instanceFollowRedirects ? redirect : noRedirect;
+                var v = __validate;
+                var h = new global::System.Net.Http.SocketsHttpHandler { AllowAutoRedirect = instanceFollowRedirects, UseCookies = false };
+                h.SslOptions.RemoteCertificateValidationCallback = (o, cert, chain, errors) => v(cert, chain, errors);
+                return new global::System.Net.Http.HttpClient(h);
+            }
             private readonly global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>> headers = new global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>();
 
             internal __Impl(URL u) : base(u) { }
@@ -230,7 +239,7 @@ namespace java.net
                 if (getConnectTimeout() > 0 && getReadTimeout() > 0) cts.CancelAfter(timeout);
                 try
                 {
-                    response = (instanceFollowRedirects ? redirect : noRedirect).Send(req, cts.Token);
+                    response = client().Send(req, cts.Token);
                     body = response.Content.ReadAsByteArrayAsync(cts.Token).GetAwaiter().GetResult();
                 }
                 catch (global::System.OperationCanceledException) { failure = new SocketTimeoutException("Read timed out"); throw failure; }
