@@ -302,6 +302,7 @@ namespace java.io
         public virtual void close() => fs.Dispose();
         void global::System.IDisposable.Dispose() => close();
         public FileDescriptor getFD() => new FileDescriptor(fs);
+        public java.nio.channels.FileChannel getChannel() => new java.nio.channels.FileChannel.__Stream(fs);
         private int r1() { int c = read(); if (c < 0) throw new EOFException(); return c; }
         public bool readBoolean() => r1() != 0;
         public byte readByte() => (byte)r1();

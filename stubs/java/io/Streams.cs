@@ -359,6 +359,7 @@ namespace java.io
         public override int available() { try { return (int)global::System.Math.Min(int.MaxValue, global::System.Math.Max(0, fs.Length - fs.Position)); } catch (global::System.ObjectDisposedException) { throw new IOException("Stream Closed"); } }
         public override void close() => fs.Dispose();
         internal global::System.IO.FileStream __stream => fs;
+        public virtual java.nio.channels.FileChannel getChannel() => new java.nio.channels.FileChannel.__Stream(fs);
     }
 
     public partial class FileOutputStream : OutputStream
@@ -385,6 +386,7 @@ namespace java.io
         public override void flush() { try { fs.Flush(); } catch (global::System.ObjectDisposedException) { } }
         public override void close() => fs.Dispose();
         public virtual FileDescriptor getFD() => new FileDescriptor(fs);
+        public virtual java.nio.channels.FileChannel getChannel() => new java.nio.channels.FileChannel.__Stream(fs);
     }
 
     public sealed partial class FileDescriptor : java.lang.Object
