@@ -173,9 +173,13 @@ namespace java.io
 
         private void writeTypeName(global::System.Type t)
         {
+            writeClassDescriptor(new ObjectStreamClass(java.lang.Class.forType(t).getName(), ObjectStreamClass.suidOf(t), t));
             annotateClass(java.lang.Class.forType(t));
-            dout.writeUTF(java.lang.Class.forType(t).getName());
-            dout.writeLong(ObjectStreamClass.suidOf(t));
+        }
+        protected virtual void writeClassDescriptor(ObjectStreamClass desc)
+        {
+            dout.writeUTF(desc.getName());
+            dout.writeLong(desc.getSerialVersionUID());
         }
 
         private void writePrimitive(object v)
@@ -268,11 +272,10 @@ namespace java.io
             validations.Add((obj, prio));
         }
 
+        protected virtual ObjectStreamClass readClassDescriptor() => new ObjectStreamClass(din.readUTF(), din.readLong(), null);
         private global::System.Type readType()
         {
-            string name = din.readUTF();
-            long suid = din.readLong();
-            var desc = new ObjectStreamClass(name, suid, null);
+            var desc = readClassDescriptor();
             var t = resolveClass(desc).getType();
             desc.__type = t;
             return t;

@@ -244,6 +244,16 @@ namespace java.net
         public virtual int getTimeToLive() => (int)s.GetSocketOption(SS.SocketOptionLevel.IP, SS.SocketOptionName.MulticastTimeToLive);
     }
 
+    public sealed partial class SocketPermission : java.security.Permission
+    {
+        private readonly string actions;
+        public SocketPermission(string host, string action) : base(host) { actions = action; }
+        public override bool implies(java.security.Permission p) => p is SocketPermission s && (getName() == "*" || string.Equals(getName(), s.getName(), global::System.StringComparison.OrdinalIgnoreCase));
+        public override string getActions() => actions;
+        public override bool equals(object o) => o is SocketPermission s && s.getName() == getName() && s.actions == actions;
+        public override int hashCode() => java.lang.String.instancehelper_hashCode(getName());
+    }
+
     public partial interface SocketOption { string name(); java.lang.Class type(); }
     public sealed partial class StandardSocketOptions : java.lang.Object
     {
@@ -270,6 +280,7 @@ namespace java.net
         public static URLClassLoader newInstance(URL[] urls, java.lang.ClassLoader parent) => new URLClassLoader(urls, parent);
         protected virtual void addURL(URL url) { if (url != null) lock (urls) urls.Add(url); }
         public virtual URL[] getURLs() { lock (urls) return urls.ToArray(); }
+        protected virtual java.security.PermissionCollection getPermissions(java.security.CodeSource codesource) { var p = new java.security.Permissions(); p.add(new java.security.AllPermission()); return p; }
         private global::System.Collections.Generic.IEnumerable<URL> find(string name)
         {
             name = name.TrimStart('/');

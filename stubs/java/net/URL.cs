@@ -217,6 +217,7 @@ namespace java.net
             return sb.ToString();
         }
 
+        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
         public string getProtocol() => protocol;
         public string getHost() => host;
         public int getPort() => port;

@@ -24,6 +24,9 @@ namespace java.net
         public virtual bool getDefaultUseCaches() => defaultUseCaches;
         public virtual void setAllowUserInteraction(bool v) => allowUserInteraction = v;
         public virtual void setIfModifiedSince(long v) => ifModifiedSince = v;
+        public virtual long getIfModifiedSince() => ifModifiedSince;
+        public virtual bool getAllowUserInteraction() => allowUserInteraction;
+        public virtual java.security.Permission getPermission() => url.getProtocol() == "file" ? new java.security.AllPermission() : new SocketPermission(url.getHost() + ":" + (url.getPort() == -1 ? url.getDefaultPort() : url.getPort()), "connect,resolve");
         public virtual void setConnectTimeout(int timeout) { if (timeout < 0) throw new java.lang.IllegalArgumentException("timeout can not be negative"); connectTimeout = timeout; }
         public virtual int getConnectTimeout() => connectTimeout;
         public virtual void setReadTimeout(int timeout) { if (timeout < 0) throw new java.lang.IllegalArgumentException("timeout can not be negative"); readTimeout = timeout; }

@@ -177,6 +177,13 @@ namespace java.security
         public virtual void setReadOnly() => readOnly = true;
         public virtual bool isReadOnly() => readOnly;
     }
+    public sealed partial class Permissions : PermissionCollection
+    {
+        private readonly global::System.Collections.Generic.List<Permission> perms = new global::System.Collections.Generic.List<Permission>();
+        public override void add(Permission permission) { if (isReadOnly()) throw new java.lang.SecurityException("attempt to add a Permission to a readonly Permissions object"); lock (perms) perms.Add(permission); }
+        public override bool implies(Permission permission) { lock (perms) return perms.Exists(p => p.implies(permission)); }
+        public override java.util.Enumeration elements() { lock (perms) return new java.net.URLClassLoader.__Enum(perms.ToArray()); }
+    }
     public sealed partial class AllPermission : Permission
     {
         public AllPermission() : base("<all permissions>") { }
@@ -371,8 +378,9 @@ namespace java.security.spec
 
 namespace java.security.interfaces
 {
-    public partial interface RSAKey { }
-    public partial interface DSAKey { }
+    public partial interface RSAKey { java.math.BigInteger getModulus(); }
+    public partial interface DSAKey { DSAParams getParams(); }
+    public partial interface DSAParams { java.math.BigInteger getP(); java.math.BigInteger getQ(); java.math.BigInteger getG(); }
 }
 
 namespace javax.security.auth

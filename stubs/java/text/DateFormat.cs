@@ -40,7 +40,11 @@ namespace java.text
         private protected java.util.TimeZone zone = java.util.TimeZone.getDefault();
         private protected bool lenient = true;
 
+        protected java.util.Calendar calendar;
         protected DateFormat() { }
+        protected DateFormat(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
+        public virtual java.util.Calendar getCalendar() => calendar;
+        public virtual void setCalendar(java.util.Calendar newCalendar) => calendar = newCalendar;
         public sealed override java.lang.StringBuffer format(object obj, java.lang.StringBuffer toAppendTo, FieldPosition fieldPosition)
         {
             if (obj is java.util.Date d) return format(d, toAppendTo, fieldPosition);

@@ -35,6 +35,7 @@ namespace java.text
     public abstract partial class Format : java.lang.Object, java.io.Serializable.__Interface, java.lang.Cloneable.__Interface
     {
         protected Format() { }
+        protected Format(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public string format(object obj) => format(obj, new java.lang.StringBuffer(), new FieldPosition(0)).toString();
         public abstract java.lang.StringBuffer format(object obj, java.lang.StringBuffer toAppendTo, FieldPosition pos);
         public abstract object parseObject(string source, ParsePosition pos);

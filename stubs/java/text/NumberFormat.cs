@@ -54,6 +54,7 @@ namespace java.text
         private int maxIntDigits = int.MaxValue, minIntDigits = 1, maxFracDigits = 3, minFracDigits;
 
         protected NumberFormat() { }
+        protected NumberFormat(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public static NumberFormat getInstance() => getNumberInstance(java.util.Locale.getDefault());
         public static NumberFormat getInstance(java.util.Locale l) => getNumberInstance(l);
         public static NumberFormat getNumberInstance() => getNumberInstance(java.util.Locale.getDefault());
@@ -140,6 +141,7 @@ namespace java.text
         internal bool __currency;
         private global::System.MidpointRounding rounding = global::System.MidpointRounding.ToEven;
 
+        protected DecimalFormat(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { symbols = new DecimalFormatSymbols(); }
         public DecimalFormat() : this("#,##0.###", new DecimalFormatSymbols()) { }
         public DecimalFormat(string pattern) : this(pattern, new DecimalFormatSymbols()) { }
         public DecimalFormat(string pattern, DecimalFormatSymbols symbols)
