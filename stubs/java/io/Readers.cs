@@ -6,6 +6,11 @@ namespace java.io
     {
         private static readonly global::System.Text.RegularExpressions.Regex spec =
             new global::System.Text.RegularExpressions.Regex(@"%(\d+\$)?([-#+ 0,(]*)(\d+)?(\.\d+)?([a-zA-Z%])");
+        private static object unbox(object a) => a switch
+        {
+            java.lang.Double d => d.doubleValue(), java.lang.Float x => (double)x.floatValue(), java.lang.Long l => l.longValue(),
+            java.lang.Number n => (long)n.intValue(), java.lang.Character c => c.charValue(), java.lang.Boolean b => b.booleanValue(), _ => a
+        };
         internal static string format(string f, object[] args)
         {
             int next = 0;
@@ -17,7 +22,7 @@ namespace java.io
                 if (conv == '%') return "%";
                 string flags = m.Groups[2].Value;
                 int idx = m.Groups[1].Success ? int.Parse(m.Groups[1].Value.TrimEnd('$')) - 1 : next++;
-                object a = args != null && idx < args.Length ? args[idx] : throw new java.lang.IllegalArgumentException("Format specifier '" + m.Value + "'");
+                object a = args != null && idx < args.Length ? unbox(args[idx]) : throw new java.lang.IllegalArgumentException("Format specifier '" + m.Value + "'");
                 int prec = m.Groups[4].Success ? int.Parse(m.Groups[4].Value.Substring(1)) : -1;
                 string s;
                 switch (char.ToLowerInvariant(conv))

@@ -171,7 +171,7 @@ namespace java.text
             string[] parts = splitTop(pattern);
             parseSub(parts[0], out posPrefixPattern, out posSuffixPattern, true);
             if (parts.Length > 1) parseSub(parts[1], out negPrefixPattern, out negSuffixPattern, false);
-            else { negPrefixPattern = "'-" + posPrefixPattern; negSuffixPattern = posSuffixPattern; }
+            else { negPrefixPattern = "-" + posPrefixPattern; negSuffixPattern = posSuffixPattern; }
             expandAffixes();
         }
 
@@ -299,6 +299,10 @@ namespace java.text
             double v = global::System.Math.Abs(number) * multiplier;
             if (double.IsInfinity(v)) return result.append(neg ? negPrefix : posPrefix).append(symbols.getInfinity()).append(neg ? negSuffix : posSuffix);
             string digits = v.ToString("R", CI.InvariantCulture);
+            // Java rounds the double's exact binary value: where the shortest digits would need rounding, use the exact expansion.
+            var sh = decompose(digits);
+            int keep = useExponential ? global::System.Math.Max(getMinimumIntegerDigits(), 1) + getMaximumFractionDigits() : sh.exp + getMaximumFractionDigits();
+            if (sh.digits.Length > keep) digits = exact(v);
             return formatDigits(digits, neg, result, pos);
         }
         public override java.lang.StringBuffer format(long number, java.lang.StringBuffer result, FieldPosition pos)
@@ -313,6 +317,19 @@ namespace java.text
             if (neg) s = s.Substring(1);
             if (multiplier != 1 && decimal.TryParse(s, global::System.Globalization.NumberStyles.Float, CI.InvariantCulture, out decimal d)) s = (d * multiplier).ToString(CI.InvariantCulture);
             return formatDigits(s, neg, b, pos);
+        }
+
+        private static string exact(double v)
+        {
+            long bits = global::System.BitConverter.DoubleToInt64Bits(v);
+            int e = (int)((bits >> 52) & 0x7FF);
+            long m = bits & 0xFFFFFFFFFFFFFL;
+            if (e == 0) e = 1; else m |= 1L << 52;
+            e -= 1075;
+            if (e >= 0) return (new global::System.Numerics.BigInteger(m) << e).ToString(CI.InvariantCulture);
+            string s = (new global::System.Numerics.BigInteger(m) * global::System.Numerics.BigInteger.Pow(5, -e)).ToString(CI.InvariantCulture);
+            if (s.Length <= -e) s = new string('0', -e - s.Length + 1) + s;
+            return s.Substring(0, s.Length + e) + "." + s.Substring(s.Length + e);
         }
 
         // Splits a plain or E-notation decimal string into its digits and decimal exponent (value = 0.d1d2... * 10^exp).
@@ -392,7 +409,6 @@ namespace java.text
                 if (intPart.Length > maxInt) intPart = intPart.Substring(intPart.Length - maxInt);
                 if (intPart.Length < minInt) intPart = intPart.PadLeft(minInt, '0');
                 if (fracPart.Length < minFrac) fracPart = fracPart.PadRight(minFrac, '0');
-                if (r.digits.Length == 0) neg = neg && false;
             }
             var sb = new global::System.Text.StringBuilder();
             if (isGroupingUsed() && groupingSize > 0 && expPart == null)
