@@ -629,3 +629,29 @@ namespace java.io
         public virtual java.lang.Appendable append(char c) { text(c.ToString()); return this; }
     }
 }
+
+namespace java.io
+{
+    // The deprecated StringBufferInputStream: each char's low eight bits as a byte.
+    public partial class StringBufferInputStream : InputStream
+    {
+        protected string buffer;
+        protected int pos, count;
+        public StringBufferInputStream(string s) { buffer = s; count = s.Length; }
+        public override int read() { lock (this) return pos < count ? buffer[pos++] & 0xFF : -1; }
+        public override int read(byte[] b, int off, int len)
+        {
+            lock (this)
+            {
+                if (off < 0 || len < 0 || len > b.Length - off) throw new java.lang.IndexOutOfBoundsException();
+                if (pos >= count) return -1;
+                int n = global::System.Math.Min(len, count - pos);
+                for (int i = 0; i < n; i++) b[off + i] = (byte)buffer[pos++];
+                return n;
+            }
+        }
+        public override long skip(long n) { lock (this) { long k = global::System.Math.Max(0, global::System.Math.Min(n, count - pos)); pos += (int)k; return k; } }
+        public override int available() => count - pos;
+        public override void reset() => pos = 0;
+    }
+}

@@ -127,3 +127,22 @@ namespace javax.security.auth.x500
         public override string toString() => name;
     }
 }
+
+namespace java.security.cert
+{
+    public abstract partial class CRL : java.lang.Object
+    {
+        private readonly string type;
+        protected CRL(string type) { this.type = type; }
+        public string getType() => type;
+        public abstract bool isRevoked(Certificate cert);
+    }
+    public abstract partial class X509CRL : CRL, X509Extension
+    {
+        protected X509CRL() : base("X.509") { }
+        public abstract byte[] getEncoded();
+        public abstract java.security.Principal getIssuerDN();
+        public abstract java.util.Date getThisUpdate();
+        public abstract java.util.Date getNextUpdate();
+    }
+}
