@@ -339,6 +339,7 @@ namespace java.io
         private readonly string path;
         private long markPos = -1;
         public FileInputStream(string name) : this(name == null ? null : new File(name)) { }
+        public FileInputStream(FileDescriptor fdObj) { fs = fdObj?.__fs ?? throw new java.lang.NullPointerException(); path = fs.Name; }
         public FileInputStream(File file)
         {
             if (file == null) throw new java.lang.NullPointerException();
@@ -366,6 +367,7 @@ namespace java.io
     {
         private readonly global::System.IO.FileStream fs;
         public FileOutputStream(string name) : this(name, false) { }
+        public FileOutputStream(FileDescriptor fdObj) { fs = fdObj?.__fs ?? throw new java.lang.NullPointerException(); }
         public FileOutputStream(string name, bool append) : this(name == null ? null : new File(name), append) { }
         public FileOutputStream(File file) : this(file, false) { }
         public FileOutputStream(File file, bool append)
@@ -393,6 +395,7 @@ namespace java.io
     {
         private readonly global::System.IO.FileStream fs;
         internal FileDescriptor(global::System.IO.FileStream fs) { this.fs = fs; }
+        internal global::System.IO.FileStream __fs => fs;
         public bool valid() => fs != null && fs.CanWrite | fs.CanRead;
         public void sync() => fs?.Flush(true);
     }
