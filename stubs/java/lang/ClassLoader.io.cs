@@ -6,6 +6,8 @@ namespace java.lang
         public virtual java.net.URL getResource(string name) => getParent()?.getResource(name) ?? findResource(name);
         public virtual java.util.Enumeration getResources(string name) => findResources(name);
         protected virtual java.net.URL findResource(string name) => null;
+        protected internal virtual Class loadClass(string name, bool resolve) => Class.forName(name, false, this);
+        protected virtual Class findClass(string name) => throw new ClassNotFoundException(name);
         protected virtual java.util.Enumeration findResources(string name) => new java.net.URLClassLoader.__Enum(new object[0]);
         public virtual java.io.InputStream getResourceAsStream(string name)
         {
