@@ -8,6 +8,7 @@ namespace java.lang
     {
         private static readonly ConcurrentDictionary<global::System.Type, Class> cache = new ConcurrentDictionary<global::System.Type, Class>();
         private readonly global::System.Type type;
+        private static readonly ConcurrentDictionary<string, global::System.Type> byName = new ConcurrentDictionary<string, global::System.Type>();
 
         private Class(global::System.Type type) { this.type = type; }
 
@@ -45,7 +46,7 @@ namespace java.lang
                 case "double": return typeof(double);
                 case "float": return typeof(float);
                 case "char": return typeof(char);
-                case "byte": return typeof(sbyte);
+                case "byte": return typeof(byte);
                 case "short": return typeof(short);
                 case "void": return typeof(void);
             }
@@ -61,15 +62,17 @@ namespace java.lang
                 };
                 return element?.MakeArrayType();
             }
+            if (byName.TryGetValue(name, out global::System.Type known)) return known;
             string clr = name.Replace('$', '+');
             global::System.Type found = global::System.Type.GetType(clr);
-            if (found != null) return found;
-            foreach (Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
-            {
-                found = a.GetType(clr);
-                if (found != null) return found;
-            }
-            return null;
+            if (found == null)
+                foreach (Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    found = a.GetType(clr);
+                    if (found != null) break;
+                }
+            if (found != null) byName[name] = found;
+            return found;
         }
 
         public string getName()
@@ -152,18 +155,5 @@ namespace java.lang
 
         public override bool equals(object o) => ReferenceEquals(this, o);
         public override int hashCode() => global::System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-    }
-
-    public partial class ClassLoader : Object
-    {
-        private static readonly ClassLoader system = new ClassLoader();
-        private readonly ClassLoader parent;
-
-        protected ClassLoader() { }
-        protected ClassLoader(ClassLoader parent) { this.parent = parent; }
-
-        public static ClassLoader getSystemClassLoader() => system;
-        public ClassLoader getParent() => parent;
-        public virtual Class loadClass(string name) => Class.forName(name, false, this);
     }
 }
