@@ -52,6 +52,32 @@ namespace java.net
         }
         internal global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>> __requestProps => requestProps;
 
+        public virtual java.util.Map getRequestProperties()
+        {
+            if (connected) throw new java.lang.IllegalStateException("Already connected");
+            var m = new java.util.LinkedHashMap();
+            foreach (var p in requestProps)
+            {
+                var l = (java.util.List)m.get(p.Key);
+                if (l == null) { l = new java.util.ArrayList(); m.put(p.Key, l); }
+                l.add(0, p.Value);
+            }
+            return java.util.Collections.unmodifiableMap(m);
+        }
+        public virtual java.util.Map getHeaderFields()
+        {
+            var m = new java.util.LinkedHashMap();
+            for (int i = 0; ; i++)
+            {
+                string v = getHeaderField(i);
+                if (v == null) break;
+                string k = getHeaderFieldKey(i);
+                var l = (java.util.List)m.get(k);
+                if (l == null) { l = new java.util.ArrayList(); m.put(k, l); }
+                l.add(v);
+            }
+            return java.util.Collections.unmodifiableMap(m);
+        }
         public virtual java.io.InputStream getInputStream() => throw new UnknownServiceException("protocol doesn't support input");
         public virtual java.io.OutputStream getOutputStream() => throw new UnknownServiceException("protocol doesn't support output");
         public virtual string getHeaderField(string name) => null;

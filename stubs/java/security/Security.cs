@@ -210,6 +210,12 @@ namespace java.security
             string cls = getProperty(type + "." + algorithm);
             return cls == null ? null : new Service(this, type, algorithm, cls);
         }
+        public virtual java.util.Set getServices()
+        {
+            var s = new java.util.LinkedHashSet();
+            foreach (var x in __services()) s.add(x);
+            return java.util.Collections.unmodifiableSet(s);
+        }
         internal global::System.Collections.Generic.List<Service> __services()
         {
             var r = new global::System.Collections.Generic.List<Service>();

@@ -49,6 +49,20 @@ namespace java.nio.charset
             try { java.lang.Charsets.forName(charsetName); return true; } catch (java.io.UnsupportedEncodingException) { return false; }
         }
         public static Charset defaultCharset() => forName("UTF-8");
+        public static java.util.SortedMap availableCharsets()
+        {
+            var m = new java.util.TreeMap(java.lang.String.CASE_INSENSITIVE_ORDER);
+            foreach (string n in new[] { "US-ASCII", "ISO-8859-1", "UTF-8", "UTF-16", "UTF-16BE", "UTF-16LE", "UTF-32", "UTF-32BE", "UTF-32LE", "windows-1250", "windows-1251", "windows-1252", "windows-1253", "windows-1254", "windows-1257", "ISO-8859-2", "ISO-8859-5", "ISO-8859-7", "ISO-8859-9", "ISO-8859-15", "KOI8-R", "Shift_JIS", "EUC-JP", "GBK", "GB2312", "Big5", "EUC-KR" })
+                if (isSupported(n)) m.put(n, forName(n));
+            return (java.util.SortedMap)java.util.Collections.unmodifiableSortedMap(m);
+        }
+        public java.util.Set aliases()
+        {
+            var s = new java.util.HashSet();
+            foreach (string a in aliases_) s.add(a);
+            foreach (string a in __encoding.WebName == name_.ToLowerInvariant() ? new string[0] : new[] { __encoding.WebName }) s.add(a);
+            return java.util.Collections.unmodifiableSet(s);
+        }
 
         public string name() => name_;
         public virtual string displayName() => name_;

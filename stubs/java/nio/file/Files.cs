@@ -330,7 +330,7 @@ namespace java.nio.file
         public static Path writeString(Path path, java.lang.CharSequence csq, java.nio.charset.Charset cs, params OpenOption[] options) => write(path, cs.__encoding.GetBytes(csq.toString()), options);
         public static string probeContentType(Path path) => java.net.URLConnection.guessContentTypeFromName(path.getFileName()?.toString());
 
-        private static global::System.Collections.Generic.List<Path> list(Path dir)
+        private static global::System.Collections.Generic.List<Path> children(Path dir)
         {
             var r = new global::System.Collections.Generic.List<Path>();
             var z = zip(dir);
@@ -339,13 +339,13 @@ namespace java.nio.file
             catch (global::System.Exception e) { throw map(e, dir); }
             return r;
         }
-        public static DirectoryStream newDirectoryStream(Path dir) => new DirStream(list(dir));
+        public static DirectoryStream newDirectoryStream(Path dir) => new DirStream(children(dir));
         public static DirectoryStream newDirectoryStream(Path dir, string glob)
         {
             var m = new global::System.Text.RegularExpressions.Regex("^(?:" + FileSystem.globToRegex(glob) + ")$");
-            return new DirStream(list(dir).FindAll(p => m.IsMatch(p.getFileName().toString())));
+            return new DirStream(children(dir).FindAll(p => m.IsMatch(p.getFileName().toString())));
         }
-        public static DirectoryStream newDirectoryStream(Path dir, DirectoryStream.Filter filter) => new DirStream(list(dir).FindAll(p => filter.accept(p)));
+        public static DirectoryStream newDirectoryStream(Path dir, DirectoryStream.Filter filter) => new DirStream(children(dir).FindAll(p => filter.accept(p)));
         private sealed class DirStream : java.lang.Object, DirectoryStream
         {
             private readonly global::System.Collections.Generic.List<Path> items;
@@ -364,6 +364,27 @@ namespace java.nio.file
             }
         }
 
+        public static java.util.stream.Stream walk(Path start, params FileVisitOption[] options) => walk(start, int.MaxValue, options);
+        public static java.util.stream.Stream walk(Path start, int maxDepth, params FileVisitOption[] options)
+        {
+            var all = new global::System.Collections.Generic.List<object>();
+            void rec(Path p, int depth)
+            {
+                all.Add(p);
+                if (depth < maxDepth && isDirectory(p)) foreach (var c in children(p)) rec(c, depth + 1);
+            }
+            if (!exists(start)) throw new NoSuchFileException(start.toString());
+            rec(start, 0);
+            return java.util.stream.Stream.__Methods.of(all.ToArray());
+        }
+        public static java.util.stream.Stream list(Path dir) => java.util.stream.Stream.__Methods.of(children(dir).ToArray());
+        public static java.util.List readAllLines(Path path) => readAllLines(path, java.nio.charset.StandardCharsets.UTF_8);
+        public static java.util.List readAllLines(Path path, java.nio.charset.Charset cs)
+        {
+            var l = new java.util.ArrayList();
+            using (var r = newBufferedReader(path, cs)) for (string s; (s = r.readLine()) != null;) l.add(s);
+            return l;
+        }
         public static Path walkFileTree(Path start, FileVisitor visitor) => walkFileTree(start, int.MaxValue, visitor);
         public static Path walkFileTree(Path start, int maxDepth, FileVisitor visitor)
         {
@@ -379,10 +400,10 @@ namespace java.nio.file
             var r = v.preVisitDirectory(p, a);
             if (r != FileVisitResult.CONTINUE) return r == FileVisitResult.SKIP_SUBTREE ? FileVisitResult.CONTINUE : r;
             java.io.IOException failure = null;
-            global::System.Collections.Generic.List<Path> children = null;
-            try { children = list(p); } catch (java.io.IOException e) { failure = e; }
-            if (children != null)
-                foreach (var c in children)
+            global::System.Collections.Generic.List<Path> kids = null;
+            try { kids = children(p); } catch (java.io.IOException e) { failure = e; }
+            if (kids != null)
+                foreach (var c in kids)
                 {
                     r = walk(c, depth - 1, v);
                     if (r == FileVisitResult.TERMINATE) return r;
