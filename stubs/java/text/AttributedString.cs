@@ -24,6 +24,8 @@ namespace java.text
         int getRunLimit();
         int getRunLimit(AttributedCharacterIterator.Attribute attribute);
         object getAttribute(AttributedCharacterIterator.Attribute attribute);
+        java.util.Map getAttributes();
+        java.util.Set getAllAttributeKeys();
 
         public partial class Attribute : java.lang.Object, java.io.Serializable.__Interface
         {
@@ -147,6 +149,18 @@ namespace java.text
             public int getRunLimit() { int i = pos; while (i < end && same(i, pos)) i++; return i; }
             public int getRunLimit(AttributedCharacterIterator.Attribute k) { int i = pos; while (i < end && same(i, pos, k)) i++; return i; }
             public object getAttribute(AttributedCharacterIterator.Attribute k) => pos < begin || pos >= end ? null : owner.valueAt(pos, k);
+            public java.util.Map getAttributes()
+            {
+                var m = new java.util.HashMap();
+                if (pos >= begin && pos < end) foreach (var r in owner.runs) if (r.start <= pos && pos < r.end) m.put(r.key, owner.valueAt(pos, r.key));
+                return m;
+            }
+            public java.util.Set getAllAttributeKeys()
+            {
+                var s = new java.util.HashSet();
+                foreach (var r in owner.runs) if (r.start < end && r.end > begin) s.add(r.key);
+                return s;
+            }
         }
     }
 }

@@ -105,6 +105,8 @@ namespace java.text
             return r;
         }
         public sealed override object parseObject(string source, ParsePosition pos) => parse(source, pos);
+        public virtual java.util.Currency getCurrency() => throw new java.lang.UnsupportedOperationException();
+        public virtual void setCurrency(java.util.Currency currency) => throw new java.lang.UnsupportedOperationException();
         public virtual bool isGroupingUsed() => groupingUsed;
         public virtual void setGroupingUsed(bool v) => groupingUsed = v;
         public virtual bool isParseIntegerOnly() => parseIntegerOnly;
@@ -156,6 +158,18 @@ namespace java.text
         public virtual string getNegativePrefix() => negPrefix; public virtual void setNegativePrefix(string s) { negPrefix = s; negPrefixPattern = null; }
         public virtual string getPositiveSuffix() => posSuffix; public virtual void setPositiveSuffix(string s) { posSuffix = s; posSuffixPattern = null; }
         public virtual string getNegativeSuffix() => negSuffix; public virtual void setNegativeSuffix(string s) { negSuffix = s; negSuffixPattern = null; }
+        public override java.util.Currency getCurrency()
+        {
+            try { return java.util.Currency.getInstance(symbols.getInternationalCurrencySymbol()); } catch (java.lang.IllegalArgumentException) { return null; }
+        }
+        public override void setCurrency(java.util.Currency currency)
+        {
+            if (currency == null) throw new java.lang.NullPointerException();
+            symbols.setInternationalCurrencySymbol(currency.getCurrencyCode());
+            symbols.setCurrencySymbol(currency.getSymbol(symbols.getLocale() ?? java.util.Locale.getDefault()));
+            if (__currency) { int d = currency.getDefaultFractionDigits(); if (d >= 0) { setMinimumFractionDigits(d); setMaximumFractionDigits(d); } }
+            expandAffixes();
+        }
         public virtual int getMultiplier() => multiplier; public virtual void setMultiplier(int m) => multiplier = m;
         public virtual int getGroupingSize() => groupingSize; public virtual void setGroupingSize(int s) => groupingSize = s;
         public virtual bool isDecimalSeparatorAlwaysShown() => decimalSeparatorAlwaysShown; public virtual void setDecimalSeparatorAlwaysShown(bool v) => decimalSeparatorAlwaysShown = v;

@@ -242,7 +242,8 @@ namespace java.nio.channels
         public abstract void close();
         void global::System.IDisposable.Dispose() => close();
         internal abstract SelectionKey __register(SelectableChannel ch, int ops, object att);
-        internal abstract global::System.Collections.Generic.List<SelectionKey> __selected();
+        public abstract java.util.Set selectedKeys();
+        public abstract java.util.Set keys();
 
         private sealed class Key : SelectionKey
         {
@@ -259,12 +260,19 @@ namespace java.nio.channels
 
         private sealed class __Impl : Selector
         {
-            private readonly global::System.Collections.Generic.List<Key> keys = new global::System.Collections.Generic.List<Key>();
-            private readonly global::System.Collections.Generic.List<SelectionKey> selected = new global::System.Collections.Generic.List<SelectionKey>();
+            private readonly global::System.Collections.Generic.List<Key> all = new global::System.Collections.Generic.List<Key>();
+            private readonly java.util.HashSet selected = new java.util.HashSet();
             private volatile bool open = true, woken;
             public override bool isOpen() => open;
-            internal override SelectionKey __register(SelectableChannel ch, int ops, object att) { var k = new Key(ch, this, ops, att); lock (keys) keys.Add(k); return k; }
-            internal override global::System.Collections.Generic.List<SelectionKey> __selected() => selected;
+            internal override SelectionKey __register(SelectableChannel ch, int ops, object att) { var k = new Key(ch, this, ops, att); lock (all) all.Add(k); return k; }
+            public override java.util.Set selectedKeys() { if (!open) throw new ClosedSelectorException(); return selected; }
+            public override java.util.Set keys()
+            {
+                if (!open) throw new ClosedSelectorException();
+                var s = new java.util.HashSet();
+                lock (all) foreach (var k in all) s.add(k);
+                return java.util.Collections.unmodifiableSet(s);
+            }
             public override int select() => select(0);
             public override int selectNow() => doSelect(0);
             public override int select(long timeout)
@@ -279,7 +287,7 @@ namespace java.nio.channels
             private int doSelect(int micros)
             {
                 if (!open) throw new ClosedSelectorException();
-                Key[] ks; lock (keys) { keys.RemoveAll(k => !k.isValid()); ks = keys.ToArray(); }
+                Key[] ks; lock (all) { all.RemoveAll(k => !k.isValid()); ks = all.ToArray(); }
                 var read = new global::System.Collections.Generic.List<SS.Socket>();
                 foreach (var k in ks) if ((k.interestOps() & SelectionKey.OP_READ) != 0) read.Add(k.channel().__socket);
                 if (read.Count == 0) { if (micros > 0) global::System.Threading.Thread.Sleep(micros / 1000); return 0; }
@@ -289,12 +297,12 @@ namespace java.nio.channels
                     if (read.Contains(k.channel().__socket))
                     {
                         k.ready = SelectionKey.OP_READ;
-                        if (!selected.Contains(k)) { selected.Add(k); count++; }
+                        if (selected.add(k)) count++;
                     }
                 return count;
             }
             public override Selector wakeup() { woken = true; return this; }
-            public override void close() { open = false; lock (keys) { foreach (var k in keys) k.cancel(); keys.Clear(); } selected.Clear(); }
+            public override void close() { open = false; lock (all) { foreach (var k in all) k.cancel(); all.Clear(); } selected.clear(); }
         }
     }
 
