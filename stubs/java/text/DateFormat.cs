@@ -44,7 +44,7 @@ namespace java.text
         protected DateFormat() { }
         protected DateFormat(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public virtual java.util.Calendar getCalendar() => calendar;
-        public virtual void setCalendar(java.util.Calendar newCalendar) => calendar = newCalendar;
+        public virtual void setCalendar(java.util.Calendar newCalendar) { calendar = newCalendar; if (newCalendar != null) zone = newCalendar.getTimeZone(); }
         public sealed override java.lang.StringBuffer format(object obj, java.lang.StringBuffer toAppendTo, FieldPosition fieldPosition)
         {
             if (obj is java.util.Date d) return format(d, toAppendTo, fieldPosition);
@@ -63,7 +63,7 @@ namespace java.text
             return r;
         }
         public override object parseObject(string source, ParsePosition pos) => parse(source, pos);
-        public virtual void setTimeZone(java.util.TimeZone zone) => this.zone = zone;
+        public virtual void setTimeZone(java.util.TimeZone zone) { this.zone = zone; calendar?.setTimeZone(zone); }
         public virtual java.util.TimeZone getTimeZone() => zone;
         public virtual void setLenient(bool lenient) => this.lenient = lenient;
         public virtual bool isLenient() => lenient;
@@ -158,6 +158,7 @@ namespace java.text
             this.locale = locale;
             culture = JText.culture(locale);
             symbols = new DateFormatSymbols(locale);
+            calendar = java.util.Calendar.getInstance(zone, locale);
             numberFormat = NumberFormat.getIntegerInstance(locale);
             numberFormat.setGroupingUsed(false);
             applyPattern(pattern);
