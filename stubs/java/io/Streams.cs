@@ -339,6 +339,7 @@ namespace java.io
         private readonly string path;
         private long markPos = -1;
         public FileInputStream(string name) : this(name == null ? null : new File(name)) { }
+        public FileInputStream(FileDescriptor fdObj) { fs = fdObj?.__fs ?? throw new java.lang.NullPointerException(); path = fs.Name; }
         public FileInputStream(File file)
         {
             if (file == null) throw new java.lang.NullPointerException();
@@ -359,12 +360,14 @@ namespace java.io
         public override int available() { try { return (int)global::System.Math.Min(int.MaxValue, global::System.Math.Max(0, fs.Length - fs.Position)); } catch (global::System.ObjectDisposedException) { throw new IOException("Stream Closed"); } }
         public override void close() => fs.Dispose();
         internal global::System.IO.FileStream __stream => fs;
+        public virtual java.nio.channels.FileChannel getChannel() => new java.nio.channels.FileChannel.__Stream(fs);
     }
 
     public partial class FileOutputStream : OutputStream
     {
         private readonly global::System.IO.FileStream fs;
         public FileOutputStream(string name) : this(name, false) { }
+        public FileOutputStream(FileDescriptor fdObj) { fs = fdObj?.__fs ?? throw new java.lang.NullPointerException(); }
         public FileOutputStream(string name, bool append) : this(name == null ? null : new File(name), append) { }
         public FileOutputStream(File file) : this(file, false) { }
         public FileOutputStream(File file, bool append)
@@ -385,12 +388,14 @@ namespace java.io
         public override void flush() { try { fs.Flush(); } catch (global::System.ObjectDisposedException) { } }
         public override void close() => fs.Dispose();
         public virtual FileDescriptor getFD() => new FileDescriptor(fs);
+        public virtual java.nio.channels.FileChannel getChannel() => new java.nio.channels.FileChannel.__Stream(fs);
     }
 
     public sealed partial class FileDescriptor : java.lang.Object
     {
         private readonly global::System.IO.FileStream fs;
         internal FileDescriptor(global::System.IO.FileStream fs) { this.fs = fs; }
+        internal global::System.IO.FileStream __fs => fs;
         public bool valid() => fs != null && fs.CanWrite | fs.CanRead;
         public void sync() => fs?.Flush(true);
     }
@@ -625,5 +630,31 @@ namespace java.io
         public virtual java.lang.Appendable append(java.lang.CharSequence csq) { text(csq.isNull() ? "null" : csq.toString()); return this; }
         public virtual java.lang.Appendable append(java.lang.CharSequence csq, int start, int end) { text((csq.isNull() ? "null" : csq.toString()).Substring(start, end - start)); return this; }
         public virtual java.lang.Appendable append(char c) { text(c.ToString()); return this; }
+    }
+}
+
+namespace java.io
+{
+    // The deprecated StringBufferInputStream: each char's low eight bits as a byte.
+    public partial class StringBufferInputStream : InputStream
+    {
+        protected string buffer;
+        protected int pos, count;
+        public StringBufferInputStream(string s) { buffer = s; count = s.Length; }
+        public override int read() { lock (this) return pos < count ? buffer[pos++] & 0xFF : -1; }
+        public override int read(byte[] b, int off, int len)
+        {
+            lock (this)
+            {
+                if (off < 0 || len < 0 || len > b.Length - off) throw new java.lang.IndexOutOfBoundsException();
+                if (pos >= count) return -1;
+                int n = global::System.Math.Min(len, count - pos);
+                for (int i = 0; i < n; i++) b[off + i] = (byte)buffer[pos++];
+                return n;
+            }
+        }
+        public override long skip(long n) { lock (this) { long k = global::System.Math.Max(0, global::System.Math.Min(n, count - pos)); pos += (int)k; return k; } }
+        public override int available() => count - pos;
+        public override void reset() => pos = 0;
     }
 }

@@ -24,6 +24,9 @@ namespace java.net
         public virtual bool getDefaultUseCaches() => defaultUseCaches;
         public virtual void setAllowUserInteraction(bool v) => allowUserInteraction = v;
         public virtual void setIfModifiedSince(long v) => ifModifiedSince = v;
+        public virtual long getIfModifiedSince() => ifModifiedSince;
+        public virtual bool getAllowUserInteraction() => allowUserInteraction;
+        public virtual java.security.Permission getPermission() => url.getProtocol() == "file" ? new java.security.AllPermission() : new SocketPermission(url.getHost() + ":" + (url.getPort() == -1 ? url.getDefaultPort() : url.getPort()), "connect,resolve");
         public virtual void setConnectTimeout(int timeout) { if (timeout < 0) throw new java.lang.IllegalArgumentException("timeout can not be negative"); connectTimeout = timeout; }
         public virtual int getConnectTimeout() => connectTimeout;
         public virtual void setReadTimeout(int timeout) { if (timeout < 0) throw new java.lang.IllegalArgumentException("timeout can not be negative"); readTimeout = timeout; }
@@ -49,6 +52,32 @@ namespace java.net
         }
         internal global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>> __requestProps => requestProps;
 
+        public virtual java.util.Map getRequestProperties()
+        {
+            if (connected) throw new java.lang.IllegalStateException("Already connected");
+            var m = new java.util.LinkedHashMap();
+            foreach (var p in requestProps)
+            {
+                var l = (java.util.List)m.get(p.Key);
+                if (l == null) { l = new java.util.ArrayList(); m.put(p.Key, l); }
+                l.add(0, p.Value);
+            }
+            return java.util.Collections.unmodifiableMap(m);
+        }
+        public virtual java.util.Map getHeaderFields()
+        {
+            var m = new java.util.LinkedHashMap();
+            for (int i = 0; ; i++)
+            {
+                string v = getHeaderField(i);
+                if (v == null) break;
+                string k = getHeaderFieldKey(i);
+                var l = (java.util.List)m.get(k);
+                if (l == null) { l = new java.util.ArrayList(); m.put(k, l); }
+                l.add(v);
+            }
+            return java.util.Collections.unmodifiableMap(m);
+        }
         public virtual java.io.InputStream getInputStream() => throw new UnknownServiceException("protocol doesn't support input");
         public virtual java.io.OutputStream getOutputStream() => throw new UnknownServiceException("protocol doesn't support output");
         public virtual string getHeaderField(string name) => null;
@@ -194,6 +223,15 @@ namespace java.net
             private byte[] body;
             private java.io.ByteArrayOutputStream requestBody;
             private java.io.IOException failure;
+            internal global::System.Func<global::System.Security.Cryptography.X509Certificates.X509Certificate, global::System.Security.Cryptography.X509Certificates.X509Chain, global::System.Net.Security.SslPolicyErrors, bool> __validate;
+            private global::System.Net.Http.HttpClient client()
+            {
+                if (__validate == null) return instanceFollowRedirects ? redirect : noRedirect;
+                var v = __validate;
+                var h = new global::System.Net.Http.SocketsHttpHandler { AllowAutoRedirect = instanceFollowRedirects, UseCookies = false };
+                h.SslOptions.RemoteCertificateValidationCallback = (o, cert, chain, errors) => v(cert, chain, errors);
+                return new global::System.Net.Http.HttpClient(h);
+            }
             private readonly global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>> headers = new global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>();
 
             internal __Impl(URL u) : base(u) { }
@@ -230,7 +268,7 @@ namespace java.net
                 if (getConnectTimeout() > 0 && getReadTimeout() > 0) cts.CancelAfter(timeout);
                 try
                 {
-                    response = (instanceFollowRedirects ? redirect : noRedirect).Send(req, cts.Token);
+                    response = client().Send(req, cts.Token);
                     body = response.Content.ReadAsByteArrayAsync(cts.Token).GetAwaiter().GetResult();
                 }
                 catch (global::System.OperationCanceledException) { failure = new SocketTimeoutException("Read timed out"); throw failure; }
