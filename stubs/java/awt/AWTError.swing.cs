@@ -1,0 +1,8 @@
+// Stand-in for java.awt.AWTError (minimum for the swing group).
+namespace java.awt
+{
+    public partial class AWTError : java.lang.Error
+    {
+        public AWTError(string msg) : base(msg) { }
+    }
+}
