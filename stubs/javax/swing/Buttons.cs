@@ -42,6 +42,7 @@ namespace javax.swing
         private readonly List<java.awt.@event.ItemListener> itemListeners = new List<java.awt.@event.ItemListener>();
 
         public DefaultButtonModel() { }
+        protected DefaultButtonModel(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public virtual void setActionCommand(string actionCommand) => this.actionCommand = actionCommand;
         public virtual string getActionCommand() => actionCommand;
         public virtual bool isArmed() => (stateMask & ARMED) != 0;
@@ -624,6 +625,7 @@ namespace javax.swing
         public virtual bool isPopupMenuVisible() => popupMenu != null && popupMenu.isVisible();
         public virtual void setPopupMenuVisible(bool b) { if (b != isPopupMenuVisible()) getPopupMenu().setVisible(b); }
         public virtual int getDelay() => delay;
+        public virtual void setMenuLocation(int x, int y) { getPopupMenu().setLocation(x, y); }
         public virtual void setDelay(int d) => delay = d;
         private JPopupMenu ensurePopupMenuCreated()
         {
@@ -705,7 +707,14 @@ namespace javax.swing
         public virtual void setSelectionModel(SingleSelectionModel model) => selectionModel = model;
         public virtual JMenuItem add(JMenuItem menuItem) { base.add(menuItem); return menuItem; }
         public virtual JMenuItem add(string s) => add(new JMenuItem(s));
-        public virtual JMenuItem add(Action a) { var mi = new JMenuItem(a); add(mi); return mi; }
+        public virtual JMenuItem add(Action a) { JMenuItem mi = createActionComponent(a); mi.setAction(a); add(mi); return mi; }
+        protected virtual JMenuItem createActionComponent(Action a)
+        {
+            var mi = new JMenuItem();
+            mi.setHorizontalTextPosition(SwingConstants.TRAILING);
+            mi.setVerticalTextPosition(SwingConstants.CENTER);
+            return mi;
+        }
         public virtual void insert(Action a, int index) => insert(new JMenuItem(a), index);
         public virtual void insert(java.awt.Component component, int index) => base.add(component, index);
         public virtual void addSeparator() => add(new Separator());

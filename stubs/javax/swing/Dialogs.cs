@@ -426,13 +426,14 @@ namespace javax.swing
 
         public partial class SequentialGroup : Group
         {
-            public override Group addGroup(Group group) { base.addGroup(group); return this; }
-            public new virtual SequentialGroup addGroup(bool useAsBaseline, Group group) { base.addGroup(group); return this; }
+            public new virtual SequentialGroup addGroup(Group group) { base.addGroup(group); return this; }
+            public virtual SequentialGroup addGroup(bool useAsBaseline, Group group) { base.addGroup(group); return this; }
             public new virtual SequentialGroup addComponent(java.awt.Component component) { base.addComponent(component); return this; }
             public virtual SequentialGroup addComponent(bool useAsBaseline, java.awt.Component component) { base.addComponent(component); return this; }
             public new virtual SequentialGroup addComponent(java.awt.Component component, int min, int pref, int max) { base.addComponent(component, min, pref, max); return this; }
             public new virtual SequentialGroup addGap(int size) { base.addGap(size); return this; }
             public new virtual SequentialGroup addGap(int min, int pref, int max) { base.addGap(min, pref, max); return this; }
+            public virtual SequentialGroup addComponent(bool useAsBaseline, java.awt.Component component, int min, int pref, int max) { base.addComponent(component, min, pref, max); return this; }
             public virtual SequentialGroup addPreferredGap(java.awt.Component comp1, java.awt.Component comp2, LayoutStyle.ComponentPlacement type) => addPreferredGap(type);
             public virtual SequentialGroup addPreferredGap(LayoutStyle.ComponentPlacement type) { springs.Add(new GapSpring(0, type == LayoutStyle.ComponentPlacement.UNRELATED ? 12 : 6, DEFAULT_SIZE)); return this; }
             public virtual SequentialGroup addPreferredGap(LayoutStyle.ComponentPlacement type, int pref, int max) { springs.Add(new GapSpring(0, pref >= 0 ? pref : 6, max)); return this; }

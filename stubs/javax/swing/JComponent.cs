@@ -24,6 +24,8 @@ namespace javax.swing
         private int debugGraphicsOptions;
 
         public JComponent() { }
+        // Triggers the class's static initialisation (IKVM's static-init hook); nothing else to do here.
+        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
         protected JComponent(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
 
         public virtual void setInheritsPopupMenu(bool value) { bool old = inheritsPopupMenu; inheritsPopupMenu = value; firePropertyChange("inheritsPopupMenu", old, value); }

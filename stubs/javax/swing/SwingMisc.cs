@@ -940,6 +940,7 @@ namespace javax.swing
 
         public TransferHandler(string property) { propertyName = property; }
         protected TransferHandler() : this(null) { }
+        protected TransferHandler(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this(null) { }
         public static Action getCutAction() => new TransferAction("cut");
         public static Action getCopyAction() => new TransferAction("copy");
         public static Action getPasteAction() => new TransferAction("paste");

@@ -110,6 +110,7 @@ namespace javax.swing.border
     public partial class SoftBevelBorder : BevelBorder
     {
         public SoftBevelBorder(int bevelType) : base(bevelType) { }
+        protected SoftBevelBorder(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(0) { }
         public SoftBevelBorder(int bevelType, java.awt.Color highlight, java.awt.Color shadow) : base(bevelType, highlight, shadow) { }
         public SoftBevelBorder(int bevelType, java.awt.Color highlightOuterColor, java.awt.Color highlightInnerColor, java.awt.Color shadowOuterColor, java.awt.Color shadowInnerColor)
             : base(bevelType, highlightOuterColor, highlightInnerColor, shadowOuterColor, shadowInnerColor) { }

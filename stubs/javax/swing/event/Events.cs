@@ -53,6 +53,7 @@ namespace javax.swing.@event
     public abstract partial class CaretEvent : java.util.EventObject
     {
         public CaretEvent(object source) : base(source) { }
+        protected CaretEvent(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(new java.lang.Object()) { }
         public abstract int getDot();
         public abstract int getMark();
     }

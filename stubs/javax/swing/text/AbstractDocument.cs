@@ -17,7 +17,7 @@ namespace javax.swing.text
 
         private Content data;
         private AttributeContext context;
-        private readonly Dictionary<object, object> documentProperties = new Dictionary<object, object>(javax.swing.JavaEquality.Instance);
+        private java.util.Dictionary documentProperties = new java.util.Hashtable(2);
         protected EventListenerList listenerList = new EventListenerList();
         private readonly List<DocumentListener> documentListeners = new List<DocumentListener>();
         private readonly List<UndoableEditListener> undoListeners = new List<UndoableEditListener>();
@@ -38,10 +38,12 @@ namespace javax.swing.text
         }
         protected AbstractDocument(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
 
-        public object getProperty(object key) => key != null && documentProperties.TryGetValue(key, out object v) ? v : null;
+        public virtual java.util.Dictionary getDocumentProperties() => documentProperties;
+        public virtual void setDocumentProperties(java.util.Dictionary x) => documentProperties = x;
+        public object getProperty(object key) => key == null ? null : documentProperties.get(key);
         public void putProperty(object key, object value)
         {
-            if (value != null) documentProperties[key] = value; else documentProperties.Remove(key);
+            if (value != null) documentProperties.put(key, value); else documentProperties.remove(key);
         }
 
         protected virtual void fireInsertUpdate(DocumentEvent e)

@@ -6,6 +6,7 @@ namespace javax.swing.text
     public abstract partial class EditorKit : java.lang.Object, java.lang.Cloneable.__Interface, java.io.Serializable.__Interface
     {
         public EditorKit() { }
+        protected EditorKit(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public override object clone() => MemberwiseClone();
         public virtual void install(javax.swing.JEditorPane c) { }
         public virtual void deinstall(javax.swing.JEditorPane c) { }
@@ -23,6 +24,7 @@ namespace javax.swing.text
     public abstract partial class TextAction : javax.swing.AbstractAction
     {
         public TextAction(string name) : base(name) { }
+        protected TextAction(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         protected virtual JTextComponent getTextComponent(java.awt.@event.ActionEvent e)
         {
             if (e?.getSource() is JTextComponent tc) return tc;
@@ -62,6 +64,8 @@ namespace javax.swing.text
         private static javax.swing.Action[] defaultActions;
 
         public override string getContentType() => "text/plain";
+        public DefaultEditorKit() { }
+        protected DefaultEditorKit(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public override ViewFactory getViewFactory() => null;
         public override javax.swing.Action[] getActions() => (javax.swing.Action[])(defaultActions ??= new javax.swing.Action[]
         {
@@ -251,6 +255,7 @@ namespace javax.swing.text
             createInputAttributeUpdated();
             createInputAttributes();
         }
+        protected StyledEditorKit(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { createInputAttributeUpdated(); createInputAttributes(); }
         public override MutableAttributeSet getInputAttributes() => inputAttributes;
         public virtual Element getCharacterAttributeRun() => currentRun;
         public override javax.swing.Action[] getActions() => TextAction.augmentList(base.getActions(), defaultActions ??= new javax.swing.Action[]
@@ -357,6 +362,7 @@ namespace javax.swing.text
         public abstract partial class StyledTextAction : TextAction
         {
             public StyledTextAction(string nm) : base(nm) { }
+            protected StyledTextAction(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
             protected javax.swing.JEditorPane getEditor(java.awt.@event.ActionEvent e) => getTextComponent(e) as javax.swing.JEditorPane;
             protected StyledDocument getStyledDocument(javax.swing.JEditorPane e) => e.getDocument() as StyledDocument ?? throw new java.lang.IllegalArgumentException("document must be StyledDocument");
             protected StyledEditorKit getStyledEditorKit(javax.swing.JEditorPane e) => e.getEditorKit() as StyledEditorKit ?? throw new java.lang.IllegalArgumentException("EditorKit must be StyledEditorKit");

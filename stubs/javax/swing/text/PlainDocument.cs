@@ -10,6 +10,7 @@ namespace javax.swing.text
         private AbstractElement defaultRoot;
 
         public PlainDocument() : this(new GapContent()) { }
+        protected PlainDocument(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public PlainDocument(Content c) : base(c)
         {
             putProperty(tabSizeAttribute, java.lang.Integer.valueOf(8));

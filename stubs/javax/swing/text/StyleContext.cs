@@ -80,6 +80,60 @@ namespace javax.swing.text
         public virtual AttributeSet getEmptySet() => SimpleAttributeSet.EMPTY;
         public virtual void reclaim(AttributeSet a) { }
 
+        private static Dictionary<object, string> keyToName;
+        private static Dictionary<string, object> nameToKey;
+        // The static attribute keys (StyleConstants) are written by name, so reading restores the same key objects.
+        private static void EnsureKeyMaps()
+        {
+            if (keyToName != null) return;
+            var k2n = new Dictionary<object, string>(ReferenceEqualityComparer.Instance);
+            var n2k = new Dictionary<string, object>();
+            foreach (var t in new[] { typeof(StyleConstants), typeof(StyleConstants.CharacterConstants), typeof(StyleConstants.FontConstants), typeof(StyleConstants.ColorConstants), typeof(StyleConstants.ParagraphConstants) })
+                foreach (var f in t.GetFields(global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Static))
+                    if (f.FieldType == typeof(object) && f.GetValue(null) is object key && !k2n.ContainsKey(key))
+                    {
+                        string name = t.FullName + "." + f.Name;
+                        k2n[key] = name;
+                        n2k[name] = key;
+                    }
+            nameToKey = n2k;
+            keyToName = k2n;
+        }
+        public static void registerStaticAttributeKey(object key)
+        {
+            EnsureKeyMaps();
+            string name = key.GetType().FullName + "." + java.lang.Object.instancehelper_toString(key);
+            keyToName[key] = name;
+            nameToKey[name] = key;
+        }
+        public static object getStaticAttributeKey(object key) { EnsureKeyMaps(); return keyToName.TryGetValue(key, out string n) ? n : null; }
+        public static object getStaticAttribute(object key) { EnsureKeyMaps(); return key is string n && nameToKey.TryGetValue(n, out object k) ? k : null; }
+        public static void writeAttributeSet(java.io.ObjectOutputStream @out, AttributeSet a)
+        {
+            EnsureKeyMaps();
+            int n = a.getAttributeCount();
+            @out.writeInt(n);
+            for (java.util.Enumeration keys = a.getAttributeNames(); keys.hasMoreElements();)
+            {
+                object key = keys.nextElement();
+                @out.writeObject(keyToName.TryGetValue(key, out string kn) ? kn : key);
+                object value = a.getAttribute(key);
+                @out.writeObject(value != null && keyToName.TryGetValue(value, out string vn) ? vn : value);
+            }
+        }
+        public static void readAttributeSet(java.io.ObjectInputStream @in, MutableAttributeSet a)
+        {
+            EnsureKeyMaps();
+            int n = @in.readInt();
+            for (int i = 0; i < n; i++)
+            {
+                object key = @in.readObject(), value = @in.readObject();
+                if (key is string ks && nameToKey.TryGetValue(ks, out object sk)) key = sk;
+                if (value is string vs && nameToKey.TryGetValue(vs, out object sv)) value = sv;
+                a.addAttribute(key, value);
+            }
+        }
+
         public override string toString()
         {
             var sb = new global::System.Text.StringBuilder();

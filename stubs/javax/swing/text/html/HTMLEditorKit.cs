@@ -16,6 +16,7 @@ namespace javax.swing.text.html
         private java.awt.Cursor defaultCursor, linkCursor;
 
         public HTMLEditorKit() { }
+        protected HTMLEditorKit(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public override string getContentType() => "text/html";
         public override ViewFactory getViewFactory() => new HTMLFactory();
         public override Document createDefaultDocument()
@@ -148,6 +149,7 @@ namespace javax.swing.text.html
         public abstract partial class HTMLTextAction : StyledTextAction
         {
             public HTMLTextAction(string name) : base(name) { }
+            protected HTMLTextAction(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
             protected virtual HTMLDocument getHTMLDocument(javax.swing.JEditorPane e) => e.getDocument() as HTMLDocument ?? throw new java.lang.IllegalArgumentException("document must be HTMLDocument");
             protected virtual HTMLEditorKit getHTMLEditorKit(javax.swing.JEditorPane e) => e.getEditorKit() as HTMLEditorKit ?? throw new java.lang.IllegalArgumentException("EditorKit must be HTMLEditorKit");
             protected virtual Element[] getElementsAt(HTMLDocument doc, int offset)
@@ -183,6 +185,7 @@ namespace javax.swing.text.html
             {
                 this.html = html; this.parentTag = parentTag; this.addTag = addTag; this.alternateParentTag = alternateParentTag; this.alternateAddTag = alternateAddTag;
             }
+            protected InsertHTMLTextAction(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
             protected virtual void insertHTML(javax.swing.JEditorPane editor, HTMLDocument doc, int offset, string html, int popDepth, int pushDepth, HTML.Tag addTag)
             {
                 try { getHTMLEditorKit(editor).insertHTML(doc, offset, html, popDepth, pushDepth, addTag); }
