@@ -663,12 +663,14 @@ namespace javax.swing
         private readonly int axis;
         private readonly java.awt.Container target;
 
+
         public BoxLayout(java.awt.Container target, int axis)
         {
             if (axis != X_AXIS && axis != Y_AXIS && axis != LINE_AXIS && axis != PAGE_AXIS) throw new java.awt.AWTError("Invalid axis");
             this.axis = axis;
             this.target = target;
         }
+        protected BoxLayout(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public java.awt.Container getTarget() => target;
         public int getAxis() => axis;
         private bool Horizontal => axis == X_AXIS || axis == LINE_AXIS;

@@ -70,6 +70,7 @@ namespace javax.swing.border
         public static Border createBlackLineBorder() => new LineBorder(java.awt.Color.black, 1);
         public static Border createGrayLineBorder() => new LineBorder(java.awt.Color.gray, 1);
         public LineBorder(java.awt.Color color) : this(color, 1, false) { }
+        protected LineBorder(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { thickness = 1; }
         public LineBorder(java.awt.Color color, int thickness) : this(color, thickness, false) { }
         public LineBorder(java.awt.Color color, int thickness, bool roundedCorners) { lineColor = color; this.thickness = thickness; this.roundedCorners = roundedCorners; }
         public override void paintBorder(java.awt.Component c, java.awt.Graphics g, int x, int y, int width, int height)
@@ -93,6 +94,10 @@ namespace javax.swing.border
         protected int bevelType;
         protected java.awt.Color highlightOuter, highlightInner, shadowInner, shadowOuter;
         public BevelBorder(int bevelType) { this.bevelType = bevelType; }
+        public virtual java.awt.Color getHighlightOuterColor(java.awt.Component c) => highlightOuter ?? c.getBackground().brighter().brighter();
+        public virtual java.awt.Color getHighlightInnerColor(java.awt.Component c) => highlightInner ?? c.getBackground().brighter();
+        public virtual java.awt.Color getShadowInnerColor(java.awt.Component c) => shadowInner ?? c.getBackground().darker();
+        public virtual java.awt.Color getShadowOuterColor(java.awt.Component c) => shadowOuter ?? c.getBackground().darker().darker();
         public BevelBorder(int bevelType, java.awt.Color highlight, java.awt.Color shadow) : this(bevelType, highlight.brighter(), highlight, shadow, shadow.brighter()) { }
         public BevelBorder(int bevelType, java.awt.Color highlightOuterColor, java.awt.Color highlightInnerColor, java.awt.Color shadowOuterColor, java.awt.Color shadowInnerColor) : this(bevelType)
         {
