@@ -128,7 +128,7 @@ namespace javax.swing.text
         {
             int offset = chng.getOffset(), end = offset + chng.getLength();
             AttributeSet inserted = attr != null ? attr.copyAttributes() : SimpleAttributeSet.EMPTY;
-            Rebuild(chng, offset, end, (r0, r1, attrs) => r0 >= offset && r1 <= end ? (attr != null ? inserted : attrs) : attrs, attr != null);
+            Rebuild(chng, offset, end, (r0, r1, attrs) => r0 >= offset && r1 <= end ? inserted : attrs, true);
             base.insertUpdate(chng, attr);
         }
         protected override void removeUpdate(DefaultDocumentEvent chng)
@@ -188,9 +188,18 @@ namespace javax.swing.text
             int totalEnd = removed[removed.Length - 1].getEndOffset();
             string text = getText(removed[0].getStartOffset(), totalEnd - removed[0].getStartOffset());
             int textBase = removed[0].getStartOffset();
+            // Adjacent runs with equal attributes are joined, then cut into paragraphs after each newline.
+            var merged = new List<(int p0, int p1, AttributeSet a)>();
+            foreach (var run in runs)
+            {
+                if (merged.Count > 0 && merged[merged.Count - 1].p1 == run.p0 && merged[merged.Count - 1].a.isEqual(run.a)
+                    && text[merged[merged.Count - 1].p1 - 1 - textBase] != '\n')
+                    merged[merged.Count - 1] = (merged[merged.Count - 1].p0, run.p1, merged[merged.Count - 1].a);
+                else merged.Add(run);
+            }
             var added = new List<Element>();
             BranchElement current = null;
-            foreach (var run in runs)
+            foreach (var run in merged)
             {
                 int p = run.p0;
                 while (p < run.p1)
