@@ -337,6 +337,7 @@ namespace javax.swing
             firePropertyChange(MODEL_CHANGED_PROPERTY, oldModel, newModel);
         }
         public virtual void setUI(plaf.ButtonUI ui) => base.setUI(ui);
+        public new virtual plaf.ButtonUI getUI() => ui as plaf.ButtonUI;
         public override void updateUI() { }
         public override void setEnabled(bool b)
         {

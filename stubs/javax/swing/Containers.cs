@@ -293,7 +293,7 @@ namespace javax.swing
             setUI(new javax.swing.plaf.basic.BasicSplitPaneUI());
         }
         public virtual void setUI(javax.swing.plaf.SplitPaneUI ui) => base.setUI(ui);
-        public new virtual javax.swing.plaf.SplitPaneUI getUI() => (javax.swing.plaf.SplitPaneUI)ui;
+        public new virtual javax.swing.plaf.SplitPaneUI getUI() => ui as javax.swing.plaf.SplitPaneUI;
         public override string getUIClassID() => "SplitPaneUI";
         public virtual void setDividerSize(int newSize) { int old = dividerSize; dividerSize = newSize; firePropertyChange(DIVIDER_SIZE_PROPERTY, old, newSize); }
         public virtual int getDividerSize() => dividerSize;
@@ -392,7 +392,7 @@ namespace javax.swing
             setModel(new DefaultSingleSelectionModel());
         }
         protected JTabbedPane(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
-        public virtual javax.swing.plaf.TabbedPaneUI getUI_() => (javax.swing.plaf.TabbedPaneUI)ui;
+        public new virtual javax.swing.plaf.TabbedPaneUI getUI() => ui as javax.swing.plaf.TabbedPaneUI;
         public virtual void setUI(javax.swing.plaf.TabbedPaneUI ui) => base.setUI(ui);
         public override string getUIClassID() => "TabbedPaneUI";
         protected virtual javax.swing.@event.ChangeListener createChangeListener() => new ModelListener(this);
@@ -528,7 +528,7 @@ namespace javax.swing
         public virtual java.awt.Component getComponentAt(int index) => pages[index].component;
         public virtual int getMnemonicAt(int tabIndex) { checkIndex(tabIndex); return pages[tabIndex].mnemonic; }
         public virtual int getDisplayedMnemonicIndexAt(int tabIndex) { checkIndex(tabIndex); return pages[tabIndex].mnemonicIndex; }
-        public virtual java.awt.Rectangle getBoundsAt(int index) { checkIndex(index); return getUI_()?.getTabBounds(this, index); }
+        public virtual java.awt.Rectangle getBoundsAt(int index) { checkIndex(index); return getUI()?.getTabBounds(this, index); }
         public virtual void setTitleAt(int index, string title) { string old = pages[index].title; pages[index].title = title; firePropertyChange("indexForTitle", -1, index); revalidate(); }
         public virtual void setIconAt(int index, Icon icon) { pages[index].icon = icon; revalidate(); repaint(); }
         public virtual void setDisabledIconAt(int index, Icon disabledIcon) => pages[index].disabledIcon = disabledIcon;
@@ -564,7 +564,7 @@ namespace javax.swing
             for (int i = 0; i < getTabCount(); i++) { java.awt.Component c = getComponentAt(i); if ((c != null && c.Equals(component)) || (c == null && c == component)) return i; }
             return -1;
         }
-        public virtual int indexAtLocation(int x, int y) => getUI_()?.tabForCoordinate(this, x, y) ?? -1;
+        public virtual int indexAtLocation(int x, int y) => getUI()?.tabForCoordinate(this, x, y) ?? -1;
         public override string getToolTipText(java.awt.@event.MouseEvent @event)
         {
             int index = indexAtLocation(@event.getX(), @event.getY());

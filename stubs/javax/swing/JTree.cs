@@ -52,6 +52,8 @@ namespace javax.swing
         }
 
         public override string getUIClassID() => "TreeUI";
+        public new virtual javax.swing.plaf.TreeUI getUI() => ui as javax.swing.plaf.TreeUI;
+        public virtual void setUI(javax.swing.plaf.TreeUI ui) => base.setUI(ui);
         public virtual TreeCellRenderer getCellRenderer() => cellRenderer;
         public virtual void setCellRenderer(TreeCellRenderer x) { var old = cellRenderer; cellRenderer = x; firePropertyChange(CELL_RENDERER_PROPERTY, old, x); }
         public virtual void setEditable(bool flag) { bool old = editable; editable = flag; firePropertyChange(EDITABLE_PROPERTY, old, flag); }

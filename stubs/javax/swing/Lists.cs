@@ -76,6 +76,8 @@ namespace javax.swing
         }
 
         public override string getUIClassID() => "ListUI";
+        public new virtual javax.swing.plaf.ListUI getUI() => ui as javax.swing.plaf.ListUI;
+        public virtual void setUI(javax.swing.plaf.ListUI ui) => base.setUI(ui);
         public virtual object getPrototypeCellValue() => prototypeCellValue;
         public virtual void setPrototypeCellValue(object prototypeCellValue) { var old = this.prototypeCellValue; this.prototypeCellValue = prototypeCellValue; firePropertyChange("prototypeCellValue", old, prototypeCellValue); }
         public virtual int getFixedCellWidth() => fixedCellWidth;
@@ -284,6 +286,8 @@ namespace javax.swing
             setOpaque(true);
         }
         public override string getUIClassID() => "ComboBoxUI";
+        public new virtual javax.swing.plaf.ComboBoxUI getUI() => ui as javax.swing.plaf.ComboBoxUI;
+        public virtual void setUI(javax.swing.plaf.ComboBoxUI ui) => base.setUI(ui);
         public virtual void setModel(ComboBoxModel aModel)
         {
             ComboBoxModel oldModel = dataModel;
