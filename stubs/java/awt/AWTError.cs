@@ -1,4 +1,4 @@
-// Stand-in for java.awt.AWTError (minimum for the swing group).
+// Stand-in for java.awt.AWTError.
 namespace java.awt
 {
     public partial class AWTError : java.lang.Error
