@@ -27,6 +27,8 @@ namespace java.util
     public partial interface Comparator
     {
         int compare(object a, object b);
+        // Java's Comparator redeclares equals; product classes implement it explicitly (IKVM shape).
+        bool equals(object obj) => global::java.lang.Object.instancehelper_equals(this, obj);
         Comparator reversed() => __DefaultMethods.reversed(this);
         Comparator thenComparing(Comparator other) => __DefaultMethods.thenComparing(this, other);
         Comparator thenComparing(Function keyExtractor, Comparator keyComparator) => __DefaultMethods.thenComparing(this, keyExtractor, keyComparator);

@@ -5,7 +5,6 @@ using IKVM.Attributes;
 
 using IKVM.Runtime;
 
-using java = global::java;
 using cytanor.report.renderer.rtf;
 using cytanor.lib.util;
 

@@ -50,7 +50,7 @@ namespace cytanor.report.renderer.xlsx
 			for (int i = 1; i <= count; i++)
 			{
 				writer.StartElement("");
-				if (writer.JT() && !sheetNames.isEmpty())
+				if (writer.IsAutoFilter() && !sheetNames.isEmpty())
 				{
 					string title = (string)sheetNames.get(i - 1);
 					if (title == null || global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(title)) == 0)

@@ -38,7 +38,7 @@ namespace cytanor.report.renderer.xlsx
 				{
 					// The sheet entry is flagged before the comment parts are written, and both
 					// happen before the relationships part for this sheet is written.
-					writer.GetSheetEntry(i).cI(true);
+					writer.GetSheetEntry(i).SetThirdFlag(true);
 					this.WriteComments(writer, arrayList, i);
 				}
 				new SheetRelationshipsPart(writer, i).WritePart();

@@ -103,7 +103,7 @@ namespace cytanor.report.renderer.xlsx
             writer.WriteAttribute("yWindow", "0");
             writer.WriteAttribute("windowWidth", "16095");
             writer.WriteAttribute("windowHeight", "9660");
-            if (writer.JT() && !sheetNames.isEmpty() && !((XlsxLayoutRenderer)writer.GetContext().getLayout()).HasGroupContent())
+            if (writer.IsAutoFilter() && !sheetNames.isEmpty() && !((XlsxLayoutRenderer)writer.GetContext().getLayout()).HasGroupContent())
             {
                 writer.WriteAttribute("activeTab", "1");
                 writer.WriteAttribute("firstSheet", "1");
@@ -113,13 +113,13 @@ namespace cytanor.report.renderer.xlsx
             for (int i = 1; i <= writer.GetLevel(); i++)
             {
                 writer.EmptyElement("sheet");
-                if (i == 1 && writer.JT() && !sheetNames.isEmpty() && !((XlsxLayoutRenderer)writer.GetContext().getLayout()).HasGroupContent())
+                if (i == 1 && writer.IsAutoFilter() && !sheetNames.isEmpty() && !((XlsxLayoutRenderer)writer.GetContext().getLayout()).HasGroupContent())
                 {
                     writer.WriteAttribute("state", "hidden");
                 }
                 writer.WriteAttribute("r:id", new StringBuilder().append("rId").append(i).toString());
                 writer.WriteAttribute("sheetId", String.valueOf(i));
-                if (writer.JT() && !sheetNames.isEmpty())
+                if (writer.IsAutoFilter() && !sheetNames.isEmpty())
                 {
                     string text2 = (string)sheetNames.get(i - 1);
                     if (text2 == null || text2.Trim().Length == 0)

@@ -16,7 +16,7 @@ namespace cytanor.report.renderer.xlsx
       this.sheetIndex = sheetIndex;
       // firstSheetSelected stays true unless both checks pass; only then does the layout decide
       // whether sheet 1 or sheet 2 is the selected tab.
-      if (!writer.JT() || writer.GetStrings().isEmpty())
+      if (!writer.IsAutoFilter() || writer.GetStrings().isEmpty())
         return;
       this.firstSheetSelected = ((XlsxLayoutRenderer) writer.GetContext().getLayout()).HasGroupContent();
     }

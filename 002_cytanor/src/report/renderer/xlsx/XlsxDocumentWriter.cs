@@ -319,7 +319,7 @@ namespace cytanor.report.renderer.xlsx
 			this.writer.SetAutoFilter(this.firstGroupAsSheets);
 			this.writer.SetIndentLevel(this.groupLevel);
 			this.writer.SetRowAutoFit(this.cellTruncate);
-			this.writer.a(this.cellDistribution);
+			this.writer.SetRenderMode(this.cellDistribution);
 			// The options are applied before the drawing part and the layout are set up, and
 			// base.startDocument runs only after the writer is ready.
 			this.writer.CreateDrawingPart();
@@ -399,10 +399,10 @@ namespace cytanor.report.renderer.xlsx
 			this.writer.SetRowHidden(false, this.writer.GetLevel());
 			this.writer.AddCellRow();
 			this.writer.SetRowCollapsed(false, this.writer.GetLevel());
-			// When JT holds, the first cell gets the sheet name trimmed and cut to at most 25
+			// When IsAutoFilter holds, the first cell gets the sheet name trimmed and cut to at most 25
 			// characters, plus " - 1". For example, a 30-character name becomes its first 25
 			// characters followed by " - 1", 29 characters in all.
-			if (this.writer.JT())
+			if (this.writer.IsAutoFilter())
 			{
 				string text = java.lang.String.instancehelper_trim(this.writer.GetSheetName());
 				if (java.lang.String.instancehelper_length(text) > 25)

@@ -358,7 +358,7 @@ namespace cytanor.report.renderer.xlsx
         {
             this.groupLevels.add(new global::java.lang.Integer(level));
             this.writer.SetOutlineLevel(level);
-            if (this.writer.JT() && level == 1)
+            if (this.writer.IsAutoFilter() && level == 1)
             {
                 if (BaseUtils.isDebug())
                 {
@@ -395,7 +395,7 @@ namespace cytanor.report.renderer.xlsx
 
             // A sheet-starting group that produced no bands is undone: its name, row table and
             // level are removed, so no empty sheet is written.
-            if (this.writer.JT() && this.writer.GetOutlineLevel() == 0)
+            if (this.writer.IsAutoFilter() && this.writer.GetOutlineLevel() == 0)
             {
                 int last = this.writer.GetRowStack().size() - 1;
                 if (this.writer.GetRow(last).GetBands().isEmpty())
@@ -676,7 +676,7 @@ namespace cytanor.report.renderer.xlsx
                     return;
                 }
 
-                if (this.writer.JT())
+                if (this.writer.IsAutoFilter())
                 {
                     XlsxDrawingAnchor match = this.writer.FindCellAnyLevel(left, top, width, style);
                     if (match != null && match.GetStyle() != null)
@@ -1245,7 +1245,7 @@ namespace cytanor.report.renderer.xlsx
         /// </summary>
         internal virtual bool HasGroupContent()
         {
-            if (!this.writer.JT())
+            if (!this.writer.IsAutoFilter())
             {
                 return true;
             }

@@ -35,9 +35,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			"cytanor.report.ReportException"
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void WriteStart()
+		internal override void WriteOpen()
 		{
-			base.WriteStart();
+			base.WriteOpen();
 		}
 
 		[LineNumberTable(new byte[]
@@ -50,13 +50,13 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			"cytanor.report.ReportException"
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void WriteContent()
+		internal override void WriteAttributes()
 		{
 			OdsWriter writer = this.GetWriter();
 			writer.EmptyElement("number:boolean");
 			// The boolean child is written before the content of the base class, so it comes first
 			// inside the style element.
-			base.WriteContent();
+			base.WriteAttributes();
 		}
 
 		[LineNumberTable(new byte[]

@@ -418,12 +418,12 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
         }
 
-        internal override void WriteStart()
+        internal override void WriteOpen()
         {
-            base.WriteStart();
+            base.WriteOpen();
         }
 
-        internal override void WriteContent()
+        internal override void WriteAttributes()
         {
             OdsWriter writer = this.GetWriter();
             // Order 0 writes date, separator, time; 1 writes time, separator, date; 2 writes the
@@ -456,7 +456,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                     break;
                 }
             }
-            base.WriteContent();
+            base.WriteAttributes();
         }
 
         public override int hashCode()

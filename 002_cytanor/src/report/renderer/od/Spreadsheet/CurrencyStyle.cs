@@ -14,14 +14,14 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		{
 		}
 
-		internal override void WriteStart()
+		internal override void WriteOpen()
 		{
-			base.WriteStart();
+			base.WriteOpen();
 		}
 
-		internal override void WriteContent()
+		internal override void WriteAttributes()
 		{
-			base.WriteContent();
+			base.WriteAttributes();
 		}
 	}
 }

@@ -34,9 +34,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			159, 130, 98, 104, 108, 114, 119, 105
 		})]
 		[global::IKVM.Attributes.Throws(new string[] { "cytanor.report.ReportException" })]
-		internal override void WriteProperties()
+		internal override void WriteOpen()
 		{
-			OdsWriter writer = this.IF();
+			OdsWriter writer = this.GetWriter();
 			writer.StartElement("style:font-face");
 			writer.WriteAttribute("style:name", this.name);
 			// The family is quoted only when needed, so names with spaces or special characters
@@ -51,15 +51,15 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		/// </summary>
 		[global::IKVM.Attributes.LineNumberTable(61)]
 		[global::IKVM.Attributes.Throws(new string[] { "javax.xml.stream.XMLStreamException" })]
-		internal override void WriteBody()
+		internal override void WriteAttributes()
 		{
 		}
 
 		/// <summary>
-		/// Font faces do not nest, so the depth is ignored.
+		/// A font face keeps the name it was declared with, so the number is ignored.
 		/// </summary>
 		[global::IKVM.Attributes.LineNumberTable(68)]
-		internal override void SetDepth(int i)
+		internal override void SetNumberedName(int i)
 		{
 		}
 	}

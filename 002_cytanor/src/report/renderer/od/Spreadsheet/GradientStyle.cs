@@ -31,7 +31,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 136, 98, 159, 2, 127, 15 })]
-		internal override void SetGradientIndex(int index)
+		internal override void SetNumberedName(int index)
 		{
 			// Index 3 gives the name "Gradient_3" and the display name "Gradient 3"; the
 			// underscore form is the identifier, the spaced form is what is shown.

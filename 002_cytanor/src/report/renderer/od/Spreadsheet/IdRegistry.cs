@@ -55,7 +55,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			if (existing == null)
 			{
 				this.lastId = this.lastId + 1;
-				owner.hD(this.lastId);
+				owner.SetNumberedName(this.lastId);
 				this.styles.put(owner, owner);
 				existing = owner;
 			}

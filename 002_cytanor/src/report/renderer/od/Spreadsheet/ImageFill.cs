@@ -31,16 +31,16 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			imageHref = writer.EncodeImagePng((global::java.awt.Image)image);
 		}
 
-		internal override void NameImage(int i)
+		internal override void SetNumberedName(int i)
 		{
 			this.setName(new global::java.lang.StringBuilder().append("Image_").append(i).toString());
 		}
 
-		internal override void OnBeginContent()
+		internal override void WriteOpen()
 		{
 		}
 
-		internal override void WriteContent()
+		internal override void WriteAttributes()
 		{
 			OdsWriter writer = this.GetWriter();
 			writer.StartElement("draw:fill-image");
@@ -49,6 +49,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			writer.WriteAttribute("xlink:type", "simple");
 			writer.WriteAttribute("xlink:show", "embed");
 			writer.WriteAttribute("xlink:actuate", "onLoad");
+			writer.EndElement();
 		}
 
 		/// <summary>

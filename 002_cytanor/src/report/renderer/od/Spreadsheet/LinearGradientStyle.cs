@@ -59,7 +59,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			endIntensity = (int)(cytanor.report.renderer.od.OdFormatter.AlphaToOpacity(endColor) * 100.0);
 		}
 
-		internal override void Prepare()
+		internal override void WriteOpen()
 		{
 		}
 

@@ -345,11 +345,11 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			}
 		}
 
-		internal override void WriteStart()
+		internal override void WriteOpen()
 		{
 		}
 
-		internal override void WriteContent()
+		internal override void WriteAttributes()
 		{
 			OdsWriter writer = GetWriter();
 			string name = getName();

@@ -18,7 +18,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             this.setName(new java.lang.StringBuilder().append("N").append(i).toString());
         }
 
-        internal override void WriteStart()
+        internal override void WriteOpen()
         {
             OdsWriter writer = this.GetWriter();
             // The element name is built from the base name, so a base name of "number" opens
@@ -35,7 +35,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         /// Only closes the element WriteStart opened, so subclasses that add child elements must
         /// write them before this call.
         /// </summary>
-        internal override void WriteContent()
+        internal override void WriteAttributes()
         {
             OdsWriter writer = this.GetWriter();
             writer.EndElement();

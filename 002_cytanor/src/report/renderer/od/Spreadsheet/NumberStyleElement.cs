@@ -30,9 +30,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			"cytanor.report.ReportException"
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void WriteStart()
+		internal override void WriteOpen()
 		{
-			base.WriteStart();
+			base.WriteOpen();
 		}
 
 		[LineNumberTable(new byte[]
@@ -45,9 +45,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			"cytanor.report.ReportException"
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void WriteContent()
+		internal override void WriteAttributes()
 		{
-			base.WriteContent();
+			base.WriteAttributes();
 		}
 	}
 }

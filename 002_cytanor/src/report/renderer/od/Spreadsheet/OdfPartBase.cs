@@ -199,20 +199,20 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
         }
 
-        internal override void WriteStart()
+        internal override void WriteOpen()
         {
-            base.WriteStart();
+            base.WriteOpen();
         }
 
         /// <summary>
         /// Element content comes before the base content, so whatever the base class adds follows
         /// the parsed pattern.
         /// </summary>
-        internal override void WriteContent()
+        internal override void WriteAttributes()
         {
             OdsWriter writer = GetWriter();
             WriteElements(writer, elements);
-            base.WriteContent();
+            base.WriteAttributes();
         }
 
         /// <summary>
@@ -456,16 +456,16 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
         }
 
-        internal override void WriteStart()
+        internal override void WriteOpen()
         {
-            base.WriteStart();
+            base.WriteOpen();
         }
 
-        internal override void WriteContent()
+        internal override void WriteAttributes()
         {
             OdsWriter writer = GetWriter();
             WriteElements(writer, elements);
-            base.WriteContent();
+            base.WriteAttributes();
         }
 
         public override int hashCode()
@@ -551,9 +551,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
         /// <summary>
         /// Base properties are written first, then every paragraph style gets start text alignment.
         /// </summary>
-        internal override void BeforeWrite()
+        internal override void WriteOpen()
         {
-            base.BeforeWrite();
+            base.WriteOpen();
             OdsWriter boVar = GetWriter();
             boVar.StartElement("style:paragraph-properties");
             boVar.WriteAttribute("fo:text-align", "start");

@@ -459,7 +459,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
             else
             {
-                top = CellBorders.BorderSide.baH;
+                top = CellBorders.BorderSide.None;
             }
 
             CellBorders.BorderSide bottom;
@@ -470,7 +470,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
             else
             {
-                bottom = CellBorders.BorderSide.baH;
+                bottom = CellBorders.BorderSide.None;
             }
 
             CellBorders.BorderSide left;
@@ -481,7 +481,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
             else
             {
-                left = CellBorders.BorderSide.baH;
+                left = CellBorders.BorderSide.None;
             }
 
             CellBorders.BorderSide right;
@@ -492,7 +492,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
             else
             {
-                right = CellBorders.BorderSide.baH;
+                right = CellBorders.BorderSide.None;
             }
 
             bool flag = style.Ei();
@@ -506,7 +506,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                 shadowColor = 0;
             }
 
-            return CellBorders.a(top, bottom, left, right, flag, shadowColor);
+            return CellBorders.Create(top, bottom, left, right, flag, shadowColor);
         }
 
         /// <summary>

@@ -155,7 +155,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			writer.SetShowHeaders(num2 != 0);
 			// The "celldistribution" option falls back to the configured value; a name that
 			// LayoutMode does not know makes valueOf throw.
-			writer.SetCellDistribution(LayoutMode.valueOf(props.getProperty("celldistribution", (string)cellDistributionConfig.get())));
+			writer.SetBackgroundFill(LayoutMode.valueOf(props.getProperty("celldistribution", (string)cellDistributionConfig.get())));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

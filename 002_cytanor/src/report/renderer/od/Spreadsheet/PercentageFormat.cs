@@ -15,14 +15,14 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		/// <summary>
 		/// These overrides only forward to the base methods.
 		/// </summary>
-		internal override void WriteContent()
+		internal override void WriteAttributes()
 		{
-			base.WriteContent();
+			base.WriteAttributes();
 		}
 
-		internal override void WriteStart()
+		internal override void WriteOpen()
 		{
-			base.WriteStart();
+			base.WriteOpen();
 		}
 	}
 }

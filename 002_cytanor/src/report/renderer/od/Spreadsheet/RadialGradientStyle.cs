@@ -30,7 +30,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			centerY = (float)((float)centerPoint.getY() * 100f / num2);
 		}
 
-		internal override void Prepare()
+		internal override void WriteOpen()
 		{
 		}
 

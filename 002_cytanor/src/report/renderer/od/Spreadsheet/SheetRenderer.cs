@@ -57,9 +57,6 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			// Borders, shadow and fill are drawn before the drawing surface is returned. Anything
 			// drawn afterward goes into the same group.
 			HyperlinkGroup group = CreateBorderedGroup(x, y, width, height, background, borders, link);
-			// The static state in RecordingGraphics is reset before each new graphics object. This
-			// keeps one graphic from carrying state into the next.
-			RecordingGraphics.ResetStatics();
 			return new RecordingGraphics(GetWriter(), group);
 		}
 
@@ -496,7 +493,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			if (cell != null)
 			{
 				border = cell.GetBorder();
-				style = writer.b(border);
+				style = writer.CreateTableCellStyle(border);
 				TextPropertiesStyle background = cell.GetBackground();
 				if (background != null)
 				{
@@ -505,7 +502,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			}
 			else
 			{
-				style = writer.b((NumberStyle2)null);
+				style = writer.CreateTableCellStyle((NumberStyle2)null);
 			}
 			// Explicit borders win over the node's own borders.
 			if (borders != null)
@@ -547,15 +544,15 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		private void DrawBorderLine(HyperlinkGroup group, float x1, float y1, float x2, float y2, CellBorders.BorderSide side)
 		{
 			CellBorders.BorderStyle style = side.Jz();
-			// Sides with style baA draw nothing.
-			if (style == CellBorders.BorderStyle.baA)
+			// Sides with style None draw nothing.
+			if (style == CellBorders.BorderStyle.None)
 			{
 				return;
 			}
 			OdsWriter writer = GetWriter();
 			// The line width and every coordinate pass through ScaleFromFifteen, the same as the
 			// other shapes in this group.
-			GraphicStyle lineStyle = writer.a(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen((float)side.getLineWidth()), side.Eh());
+			GraphicStyle lineStyle = writer.CreateBorderedElement(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen((float)side.getLineWidth()), side.Eh());
 			GraphicStyle cachedStyle = writer.CacheElement(lineStyle);
 			global::java.awt.geom.Line2D.Float line = new global::java.awt.geom.Line2D.Float(cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(x1), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(y1), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(x2), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(y2));
 			LineElement element = new LineElement(writer, cachedStyle, line, ((global::java.awt.geom.Line2D)line).getBounds(), null);
@@ -631,8 +628,8 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		private void DrawRectangle(HyperlinkGroup group, int x, int y, int width, int height, CellBorders.BorderSide side)
 		{
 			CellBorders.BorderStyle style = side.Jz();
-			// Sides with style baA draw nothing, and no debug output is written for them.
-			if (style == CellBorders.BorderStyle.baA)
+			// Sides with style None draw nothing, and no debug output is written for them.
+			if (style == CellBorders.BorderStyle.None)
 			{
 				return;
 			}
@@ -650,7 +647,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			}
 			OdsWriter writer = GetWriter();
 			global::java.awt.geom.Rectangle2D.Float rect = new global::java.awt.geom.Rectangle2D.Float(cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(x), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(y), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(width), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(height));
-			GraphicStyle lineStyle = writer.a(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(side.getLineWidth()), side.Eh());
+			GraphicStyle lineStyle = writer.CreateBorderedElement(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(side.getLineWidth()), side.Eh());
 			GraphicStyle cachedStyle = writer.CacheElement(lineStyle);
 			RectangleElement element = new RectangleElement(writer, cachedStyle, rect, ((global::java.awt.geom.RectangularShape)rect).getBounds(), null);
 			group.AddChild(element);
@@ -764,32 +761,32 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			int rightSize;
 			if (borders != null)
 			{
-				// A shadow adds 75 to the group's width and height when borders.Jx() is true, and
+				// A shadow adds 75 to the group's width and height when borders.HasSpecialStyle() is true, and
 				// 0 otherwise. The inner box is later taken back out of that total.
-				shadow = borders.Jx() ? 75 : 0;
-				topBorder = borders.Jt();
-				bottomBorder = borders.Ju();
-				leftBorder = borders.Jv();
-				rightBorder = borders.Jw();
+				shadow = borders.HasSpecialStyle() ? 75 : 0;
+				topBorder = borders.GetTop();
+				bottomBorder = borders.GetBottom();
+				leftBorder = borders.GetLeft();
+				rightBorder = borders.GetRight();
 				// A side with a positive size gets 15 added to leave room for the stroke. A size
 				// of 0 stays 0, so a missing side does not widen the group. For example, size 10
 				// becomes 25.
-				topSize = topBorder.getSize();
+				topSize = topBorder.getLineWidth();
 				if (topSize > 0)
 				{
 					topSize += 15;
 				}
-				bottomSize = bottomBorder.getSize();
+				bottomSize = bottomBorder.getLineWidth();
 				if (bottomSize > 0)
 				{
 					bottomSize += 15;
 				}
-				leftSize = leftBorder.getSize();
+				leftSize = leftBorder.getLineWidth();
 				if (leftSize > 0)
 				{
 					leftSize += 15;
 				}
-				rightSize = rightBorder.getSize();
+				rightSize = rightBorder.getLineWidth();
 				if (rightSize > 0)
 				{
 					rightSize += 15;
@@ -835,17 +832,17 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			{
 				return group;
 			}
-			CellBorders.BorderSide topSide = borders.Jt();
-			CellBorders.BorderSide bottomSide = borders.Ju();
-			CellBorders.BorderSide leftSide = borders.Jv();
-			CellBorders.BorderSide rightSide = borders.Jw();
+			CellBorders.BorderSide topSide = borders.GetTop();
+			CellBorders.BorderSide bottomSide = borders.GetBottom();
+			CellBorders.BorderSide leftSide = borders.GetLeft();
+			CellBorders.BorderSide rightSide = borders.GetRight();
 			// The two shadow strips run along the right and bottom edges, offset by the shadow
 			// size. They are added before the fill and borders, so those come after them in the
 			// group's child order.
 			if (shadow > 0)
 			{
-				DrawRectangle(group, originX + innerWidth, originY + shadow, shadow, innerHeight, borders.Jy());
-				DrawRectangle(group, originX + shadow, originY + innerHeight, width + bottomSize, shadow, borders.Jy());
+				FillRectangle(group, originX + innerWidth, originY + shadow, shadow, innerHeight, borders.GetSpecialStyle());
+				FillRectangle(group, originX + shadow, originY + innerHeight, width + bottomSize, shadow, borders.GetSpecialStyle());
 			}
 			// A background of -1 means no fill.
 			if (background != -1)
@@ -868,7 +865,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			else
 			{
 				// When the sides differ, each side is drawn as its own line. A side whose style is
-				// baA is skipped inside DrawBorderLine.
+				// None is skipped inside DrawBorderLine.
 				int left = originX;
 				int top = originY;
 				int right = originX + innerWidth;

@@ -33,7 +33,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		private TextPropertiesStyle textProperties;
 
 		/// <summary>
-		/// Starts with top vertical alignment, default text alignment, the CellBorders.bay borders,
+		/// Starts with top vertical alignment, default text alignment, the CellBorders.None borders,
 		/// no rotation, 16777215 as background and zero padding and indent. A null numberStyle
 		/// leaves dataStyleName null, so no data style attribute is written.
 		/// </summary>
@@ -41,7 +41,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		{
 			alignment = TextAlignment.Default;
 			verticalAlignment = VerticalAlignment.Top;
-			borders = CellBorders.bay;
+			borders = CellBorders.None;
 			rotation = TextRotation.Default;
 			backgroundColor = 16777215;
 			indent = 0;
@@ -62,7 +62,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		private void WriteBorder(OdsWriter writer, string borderAttribute, string widthAttribute, CellBorders.BorderStyle style, int color, int width)
 		{
 			string border = null;
-			if (style == CellBorders.BorderStyle.baA)
+			if (style == CellBorders.BorderStyle.None)
 			{
 				border = "none";
 			}
@@ -110,54 +110,54 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		}
 
 		/// <summary>
-		/// Sides whose style is baA are skipped entirely, so no "none" attribute is written for
+		/// Sides whose style is None are skipped entirely, so no "none" attribute is written for
 		/// them. Sides are written in the order left, right, bottom, top.
 		/// </summary>
 		private void WriteBorders(OdsWriter writer)
 		{
-			CellBorders.BorderSide left = borders.Jv();
+			CellBorders.BorderSide left = borders.GetLeft();
 			CellBorders.BorderStyle leftStyle = left.Jz();
 			string leftAttribute;
 			string leftWidthAttribute;
-			if (leftStyle != CellBorders.BorderStyle.baA)
+			if (leftStyle != CellBorders.BorderStyle.None)
 			{
 				leftAttribute = "fo:border-left";
 				leftWidthAttribute = "style:border-line-width-left";
 				WriteBorder(writer, leftAttribute, leftWidthAttribute, leftStyle, left.Eh(), left.getLineWidth());
 			}
-			CellBorders.BorderSide right = borders.Jw();
+			CellBorders.BorderSide right = borders.GetRight();
 			CellBorders.BorderStyle rightStyle = right.Jz();
 			string rightAttribute;
 			string rightWidthAttribute;
-			if (rightStyle != CellBorders.BorderStyle.baA)
+			if (rightStyle != CellBorders.BorderStyle.None)
 			{
 				rightAttribute = "fo:border-right";
 				rightWidthAttribute = "style:border-line-width-right";
 				WriteBorder(writer, rightAttribute, rightWidthAttribute, rightStyle, right.Eh(), right.getLineWidth());
 			}
-			CellBorders.BorderSide bottom = borders.Ju();
+			CellBorders.BorderSide bottom = borders.GetBottom();
 			CellBorders.BorderStyle bottomStyle = bottom.Jz();
 			string bottomAttribute;
 			string bottomWidthAttribute;
-			if (bottomStyle != CellBorders.BorderStyle.baA)
+			if (bottomStyle != CellBorders.BorderStyle.None)
 			{
 				bottomAttribute = "fo:border-bottom";
 				bottomWidthAttribute = "style:border-line-width-bottom";
 				WriteBorder(writer, bottomAttribute, bottomWidthAttribute, bottomStyle, bottom.Eh(), bottom.getLineWidth());
 			}
-			CellBorders.BorderSide top = borders.Jt();
+			CellBorders.BorderSide top = borders.GetTop();
 			CellBorders.BorderStyle topStyle = top.Jz();
-			if (topStyle != CellBorders.BorderStyle.baA)
+			if (topStyle != CellBorders.BorderStyle.None)
 			{
 				string topAttribute = "fo:border-top";
 				string topWidthAttribute = "style:border-line-width-top";
 				WriteBorder(writer, topAttribute, topWidthAttribute, topStyle, top.Eh(), top.getLineWidth());
 			}
-			if (borders.Jx())
+			if (borders.HasSpecialStyle())
 			{
 				// The shadow offset is fixed at 0.176cm on both axes; only its colour comes from
 				// the borders.
-				writer.WriteAttribute("style:shadow", new StringBuilder().append(OdFormatter.FormatHexColor(borders.Jy())).append(" ").append("0.176cm 0.176cm").toString());
+				writer.WriteAttribute("style:shadow", new StringBuilder().append(OdFormatter.FormatHexColor(borders.GetSpecialStyle())).append(" ").append("0.176cm 0.176cm").toString());
 			}
 		}
 
@@ -168,7 +168,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		/// <summary>
 		/// Index 7 gives the style name "ce7".
 		/// </summary>
-		internal override void SetIndexedName(int i)
+		internal override void SetNumberedName(int i)
 		{
 			setName(new StringBuilder().append("ce").append(i).toString());
 		}
@@ -177,9 +177,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		/// Writes the table-cell properties first, then paragraph properties, then text properties.
 		/// Each element is closed before the next one starts.
 		/// </summary>
-		internal override void WriteStyle()
+		internal override void WriteOpen()
 		{
-			base.WriteStyle();
+			base.WriteOpen();
 			OdsWriter writer = GetWriter();
 			writer.WriteAttribute("style:parent-style-name", "Default");
 			if (dataStyleName != null)
@@ -234,7 +234,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			}
 			// This is a reference comparison with the initial value, so a different object with
 			// equal content still writes its borders.
-			if (borders != CellBorders.bay)
+			if (borders != CellBorders.None)
 			{
 				WriteBorders(writer);
 			}

@@ -26,7 +26,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 135, 162, 127, 4 })]
-		internal override void SetColumnIndex(int index)
+		internal override void SetNumberedName(int index)
 		{
 			// Index 2 yields the style name "co2".
 			setName(new StringBuilder().append("co").append(index).toString());
@@ -38,9 +38,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		{
 			159, 133, 162, 103, 104, 108, 120, 105
 		})]
-		internal override void WriteColumnProperties()
+		internal override void WriteOpen()
 		{
-			base.WriteColumnProperties();
+			base.WriteOpen();
 			OdsWriter writer = GetWriter();
 			writer.StartElement("style:table-column-properties");
 			// Width is held in twips and written as centimetres, so equal twip values always

@@ -19,7 +19,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
         [LineNumberTable(new byte[] { 159, 135, 162, 127, 4 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override void SetRowName(int i)
+        internal override void SetNumberedName(int i)
         {
             this.setName(new java.lang.StringBuilder().append("ro").append(i).toString());
         }
@@ -30,9 +30,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
             "cytanor.report.ReportException"
         })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override void Prepare()
+        internal override void WriteOpen()
         {
-            base.Prepare();
+            base.WriteOpen();
             OdsWriter writer = this.GetWriter();
             writer.StartElement("style:table-row-properties");
             writer.WriteAttribute("style:row-height", OdFormatter.FormatTwipsAsCentimeters(this.rowHeight));

@@ -24,7 +24,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			159, 136, 130, 127, 4
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void AssignName(int index)
+		internal override void SetNumberedName(int index)
 		{
 			// Style names follow the pattern "ta" plus the index, for example index 3 gives "ta3".
 			// Unique indices give unique names.
@@ -41,11 +41,11 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			"cytanor.report.ReportException"
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void WriteStart()
+		internal override void WriteOpen()
 		{
 			// The base start element is written first, so the table-properties child lands inside
 			// it.
-			base.WriteStart();
+			base.WriteOpen();
 			OdsWriter writer = this.GetWriter();
 			writer.StartElement("style:table-properties");
 			writer.WriteAttribute("table:display", "true");

@@ -63,7 +63,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 126, 66, 127, 4 })]
-		internal override void SetTextIndex(int index)
+		internal override void SetNumberedName(int index)
 		{
 			// Index 5 yields the style name "T5".
 			setName(new StringBuilder().append("T").append(index).toString());
@@ -72,12 +72,12 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "javax.xml.stream.XMLStreamException", "cytanor.report.ReportException" })]
 		[LineNumberTable(new byte[] { 159, 124, 66, 103, 110 })]
-		internal override void WriteContent()
+		internal override void WriteAttributes()
 		{
-			base.WriteContent();
-			// The text properties element is written after the base content, nested inside this
-			// style's element.
+			// The text properties element is written before the base closes this style's element,
+			// so it is nested inside it.
 			textProperties.WriteElement();
+			base.WriteAttributes();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

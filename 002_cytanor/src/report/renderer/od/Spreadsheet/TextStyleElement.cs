@@ -23,9 +23,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			"javax.xml.stream.XMLStreamException",
 			"cytanor.report.ReportException"
 		})]
-		internal override void WriteStart()
+		internal override void WriteOpen()
 		{
-			base.WriteStart();
+			base.WriteOpen();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -36,13 +36,13 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			"javax.xml.stream.XMLStreamException",
 			"cytanor.report.ReportException"
 		})]
-		internal override void WriteContent()
+		internal override void WriteAttributes()
 		{
-			OdsWriter writer = this.IF();
+			OdsWriter writer = this.GetWriter();
 			// The text-content placeholder is written before the base content, so the cell text
 			// comes ahead of anything the base style adds.
 			writer.EmptyElement("number:text-content");
-			base.WriteContent();
+			base.WriteAttributes();
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
         private bool stroked;
 
-        private ai dashStyle;
+        private BorderLineStyle dashStyle;
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.LineNumberTable(new byte[]
@@ -120,7 +120,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         {
             159, 115, 98, 127, 4
         })]
-        internal override void AssignDefaultName(int i)
+        internal override void SetNumberedName(int i)
         {
             setName(new global::java.lang.StringBuilder().append("gr").append(i).toString());
         }
@@ -139,9 +139,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
             134, 113, 114, 134, 113, 114, 134, 113, 113, 113,
             113, 113, 113, 113, 113, 113, 113, 241, 73, 105
         })]
-        internal override void WriteProperties()
+        internal override void WriteOpen()
         {
-            base.WriteProperties();
+            base.WriteOpen();
             OdsWriter writer = GetWriter();
             writer.StartElement("style:graphic-properties");
             if (!stroked)
