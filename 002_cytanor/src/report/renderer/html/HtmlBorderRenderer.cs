@@ -13,7 +13,7 @@ namespace cytanor.report.renderer.html
 
 		internal virtual void RenderBorder(cytanor.report.renderer.doc.BoxStyle box, int left, int top, int boxWidth, int boxHeight, int mode, cytanor.shared.utils.MemoryStream ms)
 		{
-			int borderStyle = box.Eh();
+			int borderStyle = box.getForeColor();
 			switch (mode)
 			{
 			// Right-side shadow 75 units wide, starting 75 below the top so it looks offset;

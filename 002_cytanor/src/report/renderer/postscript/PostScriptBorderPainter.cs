@@ -19,7 +19,7 @@ namespace cytanor.report.renderer.postscript
             int left = x + shiftX;
             int shiftY = offsetY + renderer.GetOffsetY() + renderer.GetClipOffsetY() + renderer.GetTextOffsetY();
             int top = y + shiftY;
-            int borderColor = style.Eh();
+            int borderColor = style.getForeColor();
             if (separateLines)
             {
                 int[] insets = this.GetBorderInsets(style);
@@ -30,18 +30,18 @@ namespace cytanor.report.renderer.postscript
                     this.FillBackground(x + renderer.GetTextOffsetX() - insets[0], y + renderer.GetTextOffsetY() - insets[2], width + insets[1], height + insets[3], offsetX, offsetY, style, ms);
                 }
 
-                if (style.Ei())
+                if (style.HasShadow())
                 {
                     int extraWidth = 0;
                     int extraHeight = 0;
                     // A double right or bottom border widens the shadow by 45 so it clears the
                     // extra line.
-                    if (style.Eg() == 2)
+                    if (style.getRightStyle() == 2)
                     {
                         extraWidth = 45;
                     }
 
-                    if (style.Ef() == 2)
+                    if (style.getBottomStyle() == 2)
                     {
                         extraHeight = 45;
                     }
@@ -56,7 +56,7 @@ namespace cytanor.report.renderer.postscript
                 int lineWidth = style.getLineWidth();
                 int inset = 0;
                 int innerShift = 0;
-                int lineStyle = style.cd(true);
+                int lineStyle = style.GetLineStyle(true);
                 if (lineStyle == 2)
                 {
                     // A double line is drawn as two outlines. The inner one is inset by twice the
@@ -87,10 +87,10 @@ namespace cytanor.report.renderer.postscript
                 // The fill is shrunk by the double-line inset on every side, so it stays inside
                 // the inner outline.
                 this.FillBackground(x + inset + renderer.GetTextOffsetX(), y + inset + renderer.GetTextOffsetY(), width - 2 * inset, boxHeight - 2 * inset, offsetX, offsetY, style, ms);
-                if (style.Ei())
+                if (style.HasShadow())
                 {
-                    int arcWidth = style.Ej();
-                    int arcHeight = style.Ek();
+                    int arcWidth = style.GetArcWidth();
+                    int arcHeight = style.GetArcHeight();
                     if (arcWidth > 0 && arcHeight > 0)
                     {
                         // The offsets passed here keep only offsetX/offsetY and the clip offsets.
@@ -115,7 +115,7 @@ namespace cytanor.report.renderer.postscript
         {
             // Style 0, an unknown style, or a colour of -1 writes nothing at all, not even the
             // colour.
-            int lineStyle = style.cd(topSide);
+            int lineStyle = style.GetLineStyle(topSide);
             if (lineStyle == 0 || color == -1)
             {
                 return;
@@ -199,13 +199,13 @@ namespace cytanor.report.renderer.postscript
             // The shadow is drawn as two strokes 75 wide: a vertical stroke 30 to the right of the
             // box and a horizontal stroke under it. Each starts 40 in from the near corner, so the
             // top-left of the box stays unshadowed.
-            PostScriptWriter2.a(ms, x + width + shadowOffset, (float)(y + 40f), " m ");
-            PostScriptWriter2.a(ms, x + width + shadowOffset, (float)((float)(y + height + 80f) - 5f), " l\n");
+            PostScriptWriter2.WriteDoublePair(ms, x + width + shadowOffset, (float)(y + 40f), " m ");
+            PostScriptWriter2.WriteDoublePair(ms, x + width + shadowOffset, (float)((float)(y + height + 80f) - 5f), " l\n");
             // The bottom edge moves down by half of the line width beyond 15. A lineWidth of 45
             // adds (45-15)/2 = 15 before the fixed 40.
             double bottom = (float)((float)(y + height + (float)((float)(lineWidth - 15f) / 2f)) + 40f);
-            PostScriptWriter2.a(ms, x + width + shadowOffset - 5d + 40d, bottom, " m\n");
-            PostScriptWriter2.a(ms, (float)(x + 40f), bottom, " l\n");
+            PostScriptWriter2.WriteDoublePair(ms, x + width + shadowOffset - 5d + 40d, bottom, " m\n");
+            PostScriptWriter2.WriteDoublePair(ms, (float)(x + 40f), bottom, " l\n");
             ms.writeString("S\n");
         }
 
@@ -213,8 +213,8 @@ namespace cytanor.report.renderer.postscript
         {
             int left = x + offsetX + renderer.GetClipOffsetX() + renderer.GetOffsetX();
             int top = y + offsetY + renderer.GetClipOffsetY() + renderer.GetOffsetY();
-            int arcWidth = style.Ej();
-            int arcHeight = style.Ek();
+            int arcWidth = style.GetArcWidth();
+            int arcHeight = style.GetArcHeight();
             ItemList path;
             if (arcWidth > 0 && arcHeight > 0)
             {
@@ -237,7 +237,7 @@ namespace cytanor.report.renderer.postscript
                 return;
             }
 
-            int borderColor = style.Eh();
+            int borderColor = style.getForeColor();
             if (global::cytanor.lib.util.ColorUtils.getAlpha(borderColor) == 0)
             {
                 return;
@@ -255,7 +255,7 @@ namespace cytanor.report.renderer.postscript
             WriteLineWidth(ms, lineWidth);
             // Side styles follow the same codes as GetDashPattern: 0 is none, 2 is double, 3 and 4
             // are dashed.
-            int topStyle = style.Ed();
+            int topStyle = style.getTopStyle();
             if (topStyle > 0)
             {
                 // A double side is drawn as two strokes: one pushed outward by the double offset,
@@ -264,18 +264,18 @@ namespace cytanor.report.renderer.postscript
                 if (topStyle == 2)
                 {
                     WriteCommand(ms, "[ ] 0 d");
-                    PostScriptWriter2.a(ms, left - lineOffsets[0], top - lineOffsets[2], " m\n");
-                    if (style.Eg() == 2)
+                    PostScriptWriter2.WriteIntPair(ms, left - lineOffsets[0], top - lineOffsets[2], " m\n");
+                    if (style.getRightStyle() == 2)
                     {
-                        PostScriptWriter2.a(ms, left + width + insets[1] + lineOffsets[1] + halfWidth, top - lineOffsets[2], " l\n");
+                        PostScriptWriter2.WriteIntPair(ms, left + width + insets[1] + lineOffsets[1] + halfWidth, top - lineOffsets[2], " l\n");
                     }
                     else
                     {
-                        PostScriptWriter2.a(ms, left + width + insets[1] + lineOffsets[1], top - lineOffsets[2], " l\n");
+                        PostScriptWriter2.WriteIntPair(ms, left + width + insets[1] + lineOffsets[1], top - lineOffsets[2], " l\n");
                     }
 
                     ms.writeString("S\n");
-                    if (style.Ee() == 2)
+                    if (style.getLeftStyle() == 2)
                     {
                         ms.writeString(new global::java.lang.StringBuilder().append(left - halfWidth).append(" ").append(top).append(" m ").toString());
                     }
@@ -284,7 +284,7 @@ namespace cytanor.report.renderer.postscript
                         ms.writeString(new global::java.lang.StringBuilder().append(left - lineOffsets[0]).append(" ").append(top).append(" m ").toString());
                     }
 
-                    if (style.Eg() == 2)
+                    if (style.getRightStyle() == 2)
                     {
                         ms.writeString(new global::java.lang.StringBuilder().append(left + width + insets[1] + halfWidth).append(" ").append(top).append(" l").append("\n").toString());
                     }
@@ -298,20 +298,20 @@ namespace cytanor.report.renderer.postscript
                     // Non-double sides take their dash from GetDashPattern and extend by the line
                     // offsets of the neighbouring sides so the corners meet.
                     WriteCommand(ms, GetDashPattern(topStyle));
-                    PostScriptWriter2.a(ms, left - lineOffsets[0], top, " m ");
-                    PostScriptWriter2.a(ms, left + width + insets[1] + lineOffsets[1], top, " l\n");
+                    PostScriptWriter2.WriteIntPair(ms, left - lineOffsets[0], top, " m ");
+                    PostScriptWriter2.WriteIntPair(ms, left + width + insets[1] + lineOffsets[1], top, " l\n");
                 }
 
                 ms.writeString("S\n");
             }
 
-            int rightStyle = style.Eg();
+            int rightStyle = style.getRightStyle();
             if (rightStyle > 0)
             {
                 if (rightStyle == 2)
                 {
                     WriteCommand(ms, "[ ] 0 d");
-                    if (style.Ed() == 2)
+                    if (style.getTopStyle() == 2)
                     {
                         ms.writeString(new global::java.lang.StringBuilder().append(left + width + insets[1] + lineOffsets[1]).append(" ").append(top - lineOffsets[2]).append(" m ").toString());
                     }
@@ -320,7 +320,7 @@ namespace cytanor.report.renderer.postscript
                         ms.writeString(new global::java.lang.StringBuilder().append(left + width + insets[1] + lineOffsets[1]).append(" ").append(top - lineOffsets[2]).append(" m ").toString());
                     }
 
-                    if (style.Ef() == 2)
+                    if (style.getBottomStyle() == 2)
                     {
                         ms.writeString(new global::java.lang.StringBuilder().append(left + width + insets[1] + lineOffsets[1]).append(" ").append(top + height + insets[3] + lineOffsets[3] + halfWidth).append(" l").append("\n").toString());
                     }
@@ -330,7 +330,7 @@ namespace cytanor.report.renderer.postscript
                     }
 
                     ms.writeString("S\n");
-                    if (style.Ef() == 2)
+                    if (style.getBottomStyle() == 2)
                     {
                         ms.writeString(new global::java.lang.StringBuilder().append(left + width + insets[1]).append(" ").append(top + height + insets[3]).append(" m").append("\n").toString());
                     }
@@ -351,7 +351,7 @@ namespace cytanor.report.renderer.postscript
                 ms.writeString("S\n");
             }
 
-            int bottomStyle = style.Ef();
+            int bottomStyle = style.getBottomStyle();
             if (bottomStyle > 0)
             {
                 if (bottomStyle == 2)
@@ -360,7 +360,7 @@ namespace cytanor.report.renderer.postscript
                     ms.writeString(new global::java.lang.StringBuilder().append(left + width + insets[1] + lineOffsets[1]).append(" ").append(top + height + insets[3] + lineOffsets[3]).append(" m ").append("\n").toString());
                     ms.writeString(new global::java.lang.StringBuilder().append(left - lineOffsets[0]).append(" ").append(top + height + insets[3] + lineOffsets[3]).append(" l").append("\n").toString());
                     ms.writeString("S\n");
-                    if (style.Ee() == 2)
+                    if (style.getLeftStyle() == 2)
                     {
                         ms.writeString(new global::java.lang.StringBuilder().append(left - halfWidth).append(" ").append(top + height + insets[3]).append(" m ").toString());
                     }
@@ -369,7 +369,7 @@ namespace cytanor.report.renderer.postscript
                         ms.writeString(new global::java.lang.StringBuilder().append(left - lineOffsets[0]).append(" ").append(top + height + insets[3]).append(" m").append("\n").toString());
                     }
 
-                    if (style.Eg() == 2)
+                    if (style.getRightStyle() == 2)
                     {
                         ms.writeString(new global::java.lang.StringBuilder().append(left + width + insets[1] + halfWidth).append(" ").append(top + height + insets[3]).append(" l").append("\n").toString());
                     }
@@ -388,13 +388,13 @@ namespace cytanor.report.renderer.postscript
                 ms.writeString("S\n");
             }
 
-            int leftStyle = style.Ee();
+            int leftStyle = style.getLeftStyle();
             if (leftStyle > 0)
             {
                 if (leftStyle == 2)
                 {
                     WriteCommand(ms, "[ ] 0 d");
-                    if (style.Ef() == 2)
+                    if (style.getBottomStyle() == 2)
                     {
                         ms.writeString(new global::java.lang.StringBuilder().append(left - lineOffsets[0]).append(" ").append(top + height + insets[3] + lineOffsets[3] + halfWidth).append(" m").append("\n").toString());
                     }
@@ -403,7 +403,7 @@ namespace cytanor.report.renderer.postscript
                         ms.writeString(new global::java.lang.StringBuilder().append(left - lineOffsets[0]).append(" ").append(top + height + insets[3]).append(" m").append("\n").toString());
                     }
 
-                    if (style.Ed() == 2)
+                    if (style.getTopStyle() == 2)
                     {
                         ms.writeString(new global::java.lang.StringBuilder().append(left - lineOffsets[0]).append(" ").append(top - lineOffsets[2] - halfWidth).append(" l").append("\n").toString());
                     }
@@ -451,7 +451,7 @@ namespace cytanor.report.renderer.postscript
 
         protected internal virtual void PaintOutline(int x, int y, int width, int height, int offsetX, int offsetY, cytanor.report.renderer.doc.BoxStyle style, cytanor.shared.utils.MemoryStream ms)
         {
-            int borderColor = style.Eh();
+            int borderColor = style.getForeColor();
             int left = x + offsetX + renderer.GetClipOffsetX() + renderer.GetOffsetX();
             int top = y + offsetY + renderer.GetClipOffsetY() + renderer.GetOffsetY();
             int insetY = 0;
@@ -465,8 +465,8 @@ namespace cytanor.report.renderer.postscript
                 insetY = insetX;
             }
 
-            int arcWidth = style.Ej();
-            int arcHeight = style.Ek();
+            int arcWidth = style.GetArcWidth();
+            int arcHeight = style.GetArcHeight();
             ItemList path;
             if (arcWidth > 0 && arcHeight > 0)
             {
@@ -505,24 +505,24 @@ namespace cytanor.report.renderer.postscript
             // width and height. A left border also adds to insets[1], and a top border to
             // insets[3], because the origin is moved back by insets[0] and insets[2].
             int[] insets = new int[4];
-            if (style.Ee() > 0)
+            if (style.getLeftStyle() > 0)
             {
                 insets[0] += 35;
                 insets[1] += 35;
             }
 
-            if (style.Eg() > 0)
+            if (style.getRightStyle() > 0)
             {
                 insets[1] += 35;
             }
 
-            if (style.Ed() > 0)
+            if (style.getTopStyle() > 0)
             {
                 insets[2] += 35;
                 insets[3] += 35;
             }
 
-            if (style.Ef() > 0)
+            if (style.getBottomStyle() > 0)
             {
                 insets[3] += 35;
             }
@@ -539,25 +539,25 @@ namespace cytanor.report.renderer.postscript
             int singleOffset = lineWidth / 2;
             int doubleOffset = 2 * lineWidth;
             int[] offsets = new int[4];
-            offsets[0] = style.Ee();
+            offsets[0] = style.getLeftStyle();
             if (offsets[0] > 0)
             {
                 offsets[0] = offsets[0] != 2 ? singleOffset : doubleOffset;
             }
 
-            offsets[1] = style.Eg();
+            offsets[1] = style.getRightStyle();
             if (offsets[1] > 0)
             {
                 offsets[1] = offsets[1] != 2 ? singleOffset : doubleOffset;
             }
 
-            offsets[2] = style.Ed();
+            offsets[2] = style.getTopStyle();
             if (offsets[2] > 0)
             {
                 offsets[2] = offsets[2] != 2 ? singleOffset : doubleOffset;
             }
 
-            offsets[3] = style.Ef();
+            offsets[3] = style.getBottomStyle();
             if (offsets[3] > 0)
             {
                 offsets[3] = offsets[3] != 2 ? singleOffset : doubleOffset;

@@ -43,7 +43,7 @@ namespace cytanor.report.renderer.postscript
 			int red = i & 255;
 			int green = (i >> 8) & 255;
 			int blue = (i >> 16) & 255;
-			PostScriptWriter2.a(ms, red / 255.0, green / 255.0, blue / 255.0, " rg ");
+			PostScriptWriter2.WriteDoubleTriple(ms, red / 255.0, green / 255.0, blue / 255.0, " rg ");
 		}
 
 		[LineNumberTable(new byte[]

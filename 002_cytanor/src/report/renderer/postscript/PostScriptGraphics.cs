@@ -33,11 +33,11 @@ namespace cytanor.report.renderer.postscript {
             context = renderContext;
             renderer = (PostScriptRenderer)(object)renderContext.getLayout();
             fontResources = renderContext.Nu();
-            textWriter = renderContext.Nv();
+            textWriter = renderContext.GetTextWriter();
             colorWriter = renderContext.Nw();
-            imageWriter = renderContext.Nx();
+            imageWriter = renderContext.GetImageWriter();
             buffer = renderContext.Nt();
-            output = renderContext.Ns();
+            output = renderContext.GetContentStream();
             offsetX = x;
             offsetY = y;
             clipDepth = 0;
@@ -66,8 +66,8 @@ namespace cytanor.report.renderer.postscript {
             global::java.awt.geom.Point2D position = getTransform().transform((global::java.awt.geom.Point2D)origin, (global::java.awt.geom.Point2D)null);
             double[] matrix = new double[]{1f, 0f, 0f, 1f, 0f, 0f};
             getTransform().getMatrix(matrix);
-            matrix[4] = position.getX() * 15d + context.GE() + offsetX;
-            matrix[5] = position.getY() * 15d + context.GF() + offsetY;
+            matrix[4] = position.getX() * 15d + context.GetOriginX() + offsetX;
+            matrix[5] = position.getY() * 15d + context.GetOriginY() + offsetY;
             PostScriptWriter2.WriteConcatMatrix(buffer, matrix);
             return imageWriter.DrawImageWithMask(image, x * 15, y * 15, width * 15, height * 15, background);
         }
@@ -114,7 +114,7 @@ namespace cytanor.report.renderer.postscript {
             // The path is built from the transformed shape, while a stroke outline is built from
             // the untransformed shape and then transformed again inside fill.
             global::java.awt.Shape transformed = getTransform().createTransformedShape(s);
-            ItemList path = PathSegment.FromShapeScaled(transformed, context.GE() + offsetX, context.GF() + offsetY, false);
+            ItemList path = PathSegment.FromShapeScaled(transformed, context.GetOriginX() + offsetX, context.GetOriginY() + offsetY, false);
             global::java.awt.Stroke stroke = getStroke();
             if (stroke != null) {
                 global::java.awt.Shape stroked = stroke.createStrokedShape(s);
@@ -167,8 +167,8 @@ namespace cytanor.report.renderer.postscript {
             // converted to output units, and drawing starts at the origin of that matrix.
             double[] matrix = new double[]{1f, 0f, 0f, 1f, 0f, 0f};
             combined.getMatrix(matrix);
-            matrix[4] = matrix[4] * 15d + context.GE() + offsetX;
-            matrix[5] = matrix[5] * 15d + context.GF() + offsetY;
+            matrix[4] = matrix[4] * 15d + context.GetOriginX() + offsetX;
+            matrix[5] = matrix[5] * 15d + context.GetOriginY() + offsetY;
             PostScriptWriter2.WriteConcatMatrix(buffer, matrix);
             return imageWriter.DrawImageWithMask(img, 0, 0, img.getWidth(obs) * 15, img.getHeight(obs) * 15, null);
         }
@@ -191,8 +191,8 @@ namespace cytanor.report.renderer.postscript {
             global::java.awt.geom.Point2D position = getTransform().transform((global::java.awt.geom.Point2D)origin, (global::java.awt.geom.Point2D)null);
             double[] matrix = new double[]{1f, 0f, 0f, 1f, 0f, 0f};
             getTransform().getMatrix(matrix);
-            matrix[4] = position.getX() * 15d + context.GE() + offsetX;
-            matrix[5] = position.getY() * 15d + context.GF() + offsetY;
+            matrix[4] = position.getX() * 15d + context.GetOriginX() + offsetX;
+            matrix[5] = position.getY() * 15d + context.GetOriginY() + offsetY;
             PostScriptWriter2.WriteConcatMatrix(buffer, matrix);
             // Text is written at (0, 0) because the matrix above already moves the origin to the
             // string position.
@@ -203,7 +203,7 @@ namespace cytanor.report.renderer.postscript {
         }
         public override void fill(global::java.awt.Shape s) {
             global::java.awt.Shape transformed = getTransform().createTransformedShape(s);
-            ItemList path = PathSegment.FromShapeScaled(transformed, context.GE() + offsetX, context.GF() + offsetY, true);
+            ItemList path = PathSegment.FromShapeScaled(transformed, context.GetOriginX() + offsetX, context.GetOriginY() + offsetY, true);
             // The winding rule comes from the untransformed shape, since transforming does not
             // change it.
             global::java.awt.geom.PathIterator iterator = s.getPathIterator((global::java.awt.geom.AffineTransform)null);
@@ -222,10 +222,10 @@ namespace cytanor.report.renderer.postscript {
                     float[] endColor = gradient.getColor2().getRGBColorComponents((float[])null);
                     global::java.awt.geom.Point2D start = getTransform().transform(gradient.getPoint1(), (global::java.awt.geom.Point2D)null);
                     global::java.awt.geom.Point2D end = getTransform().transform(gradient.getPoint2(), (global::java.awt.geom.Point2D)null);
-                    double startX = start.getX() * 15d + context.GE() + offsetX;
-                    double startY = start.getY() * 15d + context.GF() + offsetY;
-                    double endX = end.getX() * 15d + context.GE() + offsetX;
-                    double endY = end.getY() * 15d + context.GF() + offsetY;
+                    double startX = start.getX() * 15d + context.GetOriginX() + offsetX;
+                    double startY = start.getY() * 15d + context.GetOriginY() + offsetY;
+                    double endX = end.getX() * 15d + context.GetOriginX() + offsetX;
+                    double endY = end.getY() * 15d + context.GetOriginY() + offsetY;
                     // Cyclic gradients are not supported: the transform and pending buffer content
                     // are discarded before the unsupported-operation call.
                     if (cyclic) {
@@ -273,7 +273,7 @@ namespace cytanor.report.renderer.postscript {
             // Uses the combined device clip rather than the shape passed in, so the written clip
             // already includes the device bounds.
             global::java.awt.Shape deviceClip = GetCombinedDeviceClip();
-            ItemList path = PathSegment.FromShapeScaled(deviceClip, context.GE() + offsetX, context.GF() + offsetY, true);
+            ItemList path = PathSegment.FromShapeScaled(deviceClip, context.GetOriginX() + offsetX, context.GetOriginY() + offsetY, true);
             PostScriptWriter2.WriteClipPath(buffer, path, 1);
         }
         public override void setColor(global::java.awt.Color c) {
@@ -384,7 +384,7 @@ namespace cytanor.report.renderer.postscript {
             // write the same content twice.
             buffer.writeTo(output);
             buffer.reset();
-            context.aC(output);
+            context.SelectStream(output);
         }
         public override void scale(double sx, double sy) {
             base.scale(sx, sy);

@@ -470,8 +470,8 @@ namespace cytanor.report.renderer.postscript
 			{
 				// The page position adds the context origin and the renderer offsets, including
 				// the clip and text offsets. Width and height go through unchanged.
-				int left = x + (this.context.GE() + this.renderer.GetOffsetX() + this.renderer.GetClipOffsetX());
-				int top = y + (this.context.GF() + this.renderer.GetOffsetY() + this.renderer.GetClipOffsetY() + this.renderer.GetTextOffsetY());
+				int left = x + (this.context.GetOriginX() + this.renderer.GetOffsetX() + this.renderer.GetClipOffsetX());
+				int top = y + (this.context.GetOriginY() + this.renderer.GetOffsetY() + this.renderer.GetClipOffsetY() + this.renderer.GetTextOffsetY());
 				this.bounds[0] = left;
 				this.bounds[1] = top;
 				this.bounds[2] = width;
@@ -490,8 +490,8 @@ namespace cytanor.report.renderer.postscript
 		{
 			if (image is BufferedImage)
 			{
-				int left = x + (this.context.GE() + this.renderer.GetOffsetX() + this.renderer.GetClipOffsetX());
-				int top = y + (this.context.GF() + this.renderer.GetOffsetY() + this.renderer.GetClipOffsetY() + this.renderer.GetTextOffsetY());
+				int left = x + (this.context.GetOriginX() + this.renderer.GetOffsetX() + this.renderer.GetClipOffsetX());
+				int top = y + (this.context.GetOriginY() + this.renderer.GetOffsetY() + this.renderer.GetClipOffsetY() + this.renderer.GetTextOffsetY());
 				this.bounds[0] = left;
 				this.bounds[1] = top;
 				this.bounds[2] = width;
@@ -921,8 +921,8 @@ namespace cytanor.report.renderer.postscript
 
 		private bool DrawNonBufferedImage(global::java.awt.Image image, int x, int y, int width, int height)
 		{
-			int left = x + (this.context.GE() + this.renderer.GetOffsetX() + this.renderer.GetClipOffsetX());
-			int top = y + (this.context.GF() + this.renderer.GetOffsetY() + this.renderer.GetClipOffsetY() + this.renderer.GetTextOffsetY());
+			int left = x + (this.context.GetOriginX() + this.renderer.GetOffsetX() + this.renderer.GetClipOffsetX());
+			int top = y + (this.context.GetOriginY() + this.renderer.GetOffsetY() + this.renderer.GetClipOffsetY() + this.renderer.GetTextOffsetY());
 			this.bounds[0] = left;
 			this.bounds[1] = top;
 			this.bounds[2] = width;

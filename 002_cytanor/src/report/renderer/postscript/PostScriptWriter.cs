@@ -156,10 +156,10 @@ namespace cytanor.report.renderer.postscript
 
 		internal virtual void WriteListItem(BulletChunk bullet, int x, int y, int alignment)
 		{
-			MemoryStream memoryStream = context.Ny();
+			MemoryStream memoryStream = context.GetSelectedStream();
 			if (memoryStream == null)
 			{
-				memoryStream = context.Ns();
+				memoryStream = context.GetContentStream();
 			}
 
 			// List styles 5 to 9 are written as text, using the formatted value plus "."; every
@@ -298,8 +298,8 @@ namespace cytanor.report.renderer.postscript
 		private void FillSquare(int x, int y, int width, int height)
 		{
 			int ccColor = cytanor.lib.util.ColorUtils.toCcColor(CCConstants.BULLET_COLOR);
-			int left = x + (context.GE() + renderer.GetOffsetX() + renderer.GetClipOffsetX() + renderer.GetTextOffsetX());
-			int top = y + (context.GF() + renderer.GetOffsetY() + renderer.GetClipOffsetY() + renderer.GetTextOffsetY());
+			int left = x + (context.GetOriginX() + renderer.GetOffsetX() + renderer.GetClipOffsetX() + renderer.GetTextOffsetX());
+			int top = y + (context.GetOriginY() + renderer.GetOffsetY() + renderer.GetClipOffsetY() + renderer.GetTextOffsetY());
 			// The square is shrunk by 15 on each side, which is the same amount as the 15-unit
 			// line width used for outlined shapes.
 			int innerWidth = width + -15;
@@ -1046,7 +1046,7 @@ namespace cytanor.report.renderer.postscript
 			{
 			case 1:
 			case 4:
-				PostScriptWriter2.a(ms, (double)x, (double)y, " m ");
+				PostScriptWriter2.WriteDoublePair(ms, (double)x, (double)y, " m ");
 				break;
 			case 2:
 				// Centre and right alignment expect the string width on the operand stack. 'dup'
@@ -1064,7 +1064,7 @@ namespace cytanor.report.renderer.postscript
 					.toString()) ?? "");
 				break;
 			default:
-				PostScriptWriter2.a(ms, (double)x, (double)y, " m ");
+				PostScriptWriter2.WriteDoublePair(ms, (double)x, (double)y, " m ");
 				break;
 			}
 			colorBuffer.writeTo(ms);
@@ -1099,8 +1099,8 @@ namespace cytanor.report.renderer.postscript
 		{
 			int alignmentValue = (sbyte)alignment;
 			int rotationValue = rotation;
-			int left = x + (context.GE() + renderer.GetOffsetX() + renderer.GetClipOffsetX() + renderer.GetTextOffsetX());
-			int top = y + (context.GF() + renderer.GetOffsetY() + renderer.GetClipOffsetY() + renderer.GetTextOffsetY());
+			int left = x + (context.GetOriginX() + renderer.GetOffsetX() + renderer.GetClipOffsetX() + renderer.GetTextOffsetX());
+			int top = y + (context.GetOriginY() + renderer.GetOffsetY() + renderer.GetClipOffsetY() + renderer.GetTextOffsetY());
 			WriteString(text, (float)left, (float)top, (byte)alignmentValue, textMode, (short)rotationValue, fontName, style, ms, false);
 		}
 
@@ -1179,8 +1179,8 @@ namespace cytanor.report.renderer.postscript
 
 		private void drawArc(int x, int y, int width, int height, int angle1, int angle2)
 		{
-			x += context.GE() + renderer.GetOffsetX() + renderer.GetClipOffsetX() + renderer.GetTextOffsetX();
-			y += context.GF() + renderer.GetOffsetY() + renderer.GetClipOffsetY() + renderer.GetTextOffsetY();
+			x += context.GetOriginX() + renderer.GetOffsetX() + renderer.GetClipOffsetX() + renderer.GetTextOffsetX();
+			y += context.GetOriginY() + renderer.GetOffsetY() + renderer.GetClipOffsetY() + renderer.GetTextOffsetY();
 			double radiusY = height / 2.0;
 			double radiusX = width / 2.0;
 			double centerX = x + radiusX;
@@ -1243,8 +1243,8 @@ namespace cytanor.report.renderer.postscript
 
 		private void fillArc(int x, int y, int width, int height, int angle1, int angle2)
 		{
-			x += context.GE() + renderer.GetOffsetX() + renderer.GetClipOffsetX() + renderer.GetTextOffsetX();
-			y += context.GF() + renderer.GetOffsetY() + renderer.GetClipOffsetY() + renderer.GetTextOffsetY();
+			x += context.GetOriginX() + renderer.GetOffsetX() + renderer.GetClipOffsetX() + renderer.GetTextOffsetX();
+			y += context.GetOriginY() + renderer.GetOffsetY() + renderer.GetClipOffsetY() + renderer.GetTextOffsetY();
 			double radiusY = height / 2.0;
 			double radiusX = width / 2.0;
 			double centerX = x + radiusX;
@@ -1281,8 +1281,8 @@ namespace cytanor.report.renderer.postscript
 			// here, unlike in WriteStringAt.
 			if (!absolute)
 			{
-				x += context.GE() + renderer.GetOffsetX() + renderer.GetClipOffsetX();
-				y += context.GF() + renderer.GetOffsetY() + renderer.GetClipOffsetY();
+				x += context.GetOriginX() + renderer.GetOffsetX() + renderer.GetClipOffsetX();
+				y += context.GetOriginY() + renderer.GetOffsetY() + renderer.GetClipOffsetY();
 			}
 
 			Font font = fontResources.getFont();

@@ -117,7 +117,7 @@ namespace cytanor.report.renderer.rtf
                 memoryStream.write(ColorTableWriter.ColorPatternToken);
                 memoryStream.writeIntAsString(this.colorTable.RegisterColor(backColor));
             }
-            int foreColor = style.Eh();
+            int foreColor = style.getForeColor();
             int rtfColor = ColorTableWriter.ToRtfColor(foreColor);
             // No usable foreground colour means no border lines, unless the caller forces them;
             // the background colour above is still written.
@@ -130,10 +130,10 @@ namespace cytanor.report.renderer.rtf
             // Stays 0, so the shadow branches below are never reached from this method.
             int shadow = 0;
             int[] lineStyles = new int[4];
-            lineStyles[0] = style.Ed();
-            lineStyles[1] = style.Eg();
-            lineStyles[2] = style.Ef();
-            lineStyles[3] = style.Ee();
+            lineStyles[0] = style.getTopStyle();
+            lineStyles[1] = style.getRightStyle();
+            lineStyles[2] = style.getBottomStyle();
+            lineStyles[3] = style.getLeftStyle();
             int angle = rotation;
             // Picks which style side goes out first: 90 starts from style side 3, 270 from side 1,
             // anything else (including 180) from side 0. Example: at 90 the output top, right,
@@ -306,10 +306,10 @@ namespace cytanor.report.renderer.rtf
             int lineWidth = 0;
             if (!object.ReferenceEquals(style, null))
             {
-                foreColor = style.Eh();
+                foreColor = style.getForeColor();
                 backColor = style.getBackColor();
                 // A shadow needs both the style's shadow flag and a foreground colour.
-                shadow = ((!style.Ei() || foreColor == -1) ? 0 : 1);
+                shadow = ((!style.HasShadow() || foreColor == -1) ? 0 : 1);
                 lineWidth = style.getLineWidth();
             }
             int firstFlag = 1;
@@ -317,10 +317,10 @@ namespace cytanor.report.renderer.rtf
             int[] lineStyles = new int[4];
             if (!object.ReferenceEquals(style, null))
             {
-                lineStyles[0] = style.Ed();
-                lineStyles[1] = style.Eg();
-                lineStyles[2] = style.Ef();
-                lineStyles[3] = style.Ee();
+                lineStyles[0] = style.getTopStyle();
+                lineStyles[1] = style.getRightStyle();
+                lineStyles[2] = style.getBottomStyle();
+                lineStyles[3] = style.getLeftStyle();
             }
             int hasBottom = lineStyles[2] == 0 ? 0 : 1;
             // A border is drawn only with a foreground colour and at least one side whose style is

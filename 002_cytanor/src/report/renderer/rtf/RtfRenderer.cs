@@ -302,8 +302,8 @@ namespace cytanor.report.renderer.rtf
             // DrawBorder offsets into the table offsets.
             SetEnabled(false);
             int backColor = style.getBackColor();
-            int lineColor = style.Eh();
-            int lineStyle = style.cd(true);
+            int lineColor = style.getForeColor();
+            int lineStyle = style.GetLineStyle(true);
             int hasBorder = (lineColor != -1 && lineStyle != 0) ? 1 : 0;
             if (backColor != -1 || hasBorder != 0)
             {
@@ -311,7 +311,7 @@ namespace cytanor.report.renderer.rtf
                 document.AddToPageBuffer(2, backgroundStream);
                 // A drawn border grows the box by 30 on every side, for example 1000 wide becomes
                 // 1060 starting 30 further left, so the line lies outside the text.
-                if (style.cd(true) > 0 && style.Eh() != -1)
+                if (style.GetLineStyle(true) > 0 && style.getForeColor() != -1)
                 {
                     x += -30;
                     y += -30;
@@ -385,11 +385,11 @@ namespace cytanor.report.renderer.rtf
             if (!IsEnabled() && width - x > bulletWidth)
             {
                 width = bulletWidth - x;
-                if (style.cd(true) == 2)
+                if (style.GetLineStyle(true) == 2)
                 {
                     width += -60;
                 }
-                if (style.Ei())
+                if (style.HasShadow())
                 {
                     width += -80;
                 }
@@ -480,8 +480,8 @@ namespace cytanor.report.renderer.rtf
             int pageIndex = onTop == 0 ? 0 : 1;
             int shapeType = 1;
 
-            int columns = style.Ej();
-            int rows = style.Ek();
+            int columns = style.GetArcWidth();
+            int rows = style.GetArcHeight();
 
             int backColor = style.getBackColor();
 
@@ -495,7 +495,7 @@ namespace cytanor.report.renderer.rtf
             if (!inCrossTab)
             {
                 lineWidth = style.getLineWidth();
-                if (style.cd(true) == 2)
+                if (style.GetLineStyle(true) == 2)
                 {
                     left += lineWidth * 2 - lineWidth / 2;
                     top += lineWidth * 2 - lineWidth / 2;
@@ -600,8 +600,8 @@ namespace cytanor.report.renderer.rtf
                 return;
 
             int lineWidth = style.getLineWidth();
-            int lineColor = style.Eh();
-            int lineStyle = style.cd(vertical != 0);
+            int lineColor = style.getForeColor();
+            int lineStyle = style.GetLineStyle(vertical != 0);
 
             // No line style or no line color means nothing is drawn.
             if (lineStyle == 0 || lineColor == -1)
@@ -623,7 +623,7 @@ namespace cytanor.report.renderer.rtf
             int top = y + offsetY + document.GetTopMargin() + GetHeightLimit() + GetMarginTop() + GetTableOffsetY();
 
             // A double line outside a cross-tab is moved one more line width in.
-            if (!inCrossTab && style.cd(true) == 2)
+            if (!inCrossTab && style.GetLineStyle(true) == 2)
             {
                 if (vertical != 0)
                     top += lineWidth;
@@ -1137,7 +1137,7 @@ namespace cytanor.report.renderer.rtf
             int top = y + document.GetTopMargin() + GetHeightLimit() + GetMarginTop() + GetTableOffsetY();
 
             int margin = 0;
-            if (style.cd(true) > 0 && style.Eh() != -1)
+            if (style.GetLineStyle(true) > 0 && style.getForeColor() != -1)
             {
                 margin = 30;
             }
@@ -1444,7 +1444,7 @@ namespace cytanor.report.renderer.rtf
                         cellTop += -20;
                     }
 
-                    if (style.Ei())
+                    if (style.HasShadow())
                     {
                         innerHeight += 60;
                     }

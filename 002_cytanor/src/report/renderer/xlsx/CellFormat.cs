@@ -179,10 +179,10 @@ namespace cytanor.report.renderer.xlsx
         int lineWidth2 = box.getLineWidth();
         int lineWidth3 = box.getLineWidth();
         int lineWidth4 = box.getLineWidth();
-        int lineColor1 = box.Eh();
-        int lineColor2 = box.Eh();
-        int lineColor3 = box.Eh();
-        int lineColor4 = box.Eh();
+        int lineColor1 = box.getForeColor();
+        int lineColor2 = box.getForeColor();
+        int lineColor3 = box.getForeColor();
+        int lineColor4 = box.getForeColor();
         int backColor = box.getBackColor();
         this.borders = new Adornment(topStyle, leftStyle, bottomStyle, rightStyle, lineWidth1, lineWidth2, lineWidth3, lineWidth4, lineColor1, lineColor2, lineColor3, lineColor4, backColor);
       }

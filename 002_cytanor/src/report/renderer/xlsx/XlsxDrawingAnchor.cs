@@ -288,12 +288,12 @@ namespace cytanor.report.renderer.xlsx {
             this.width = boxWidth;
             this.height = boxHeight;
             if ((object)style != null) {
-                this.lineColor = style.Eh();
+                this.lineColor = style.getForeColor();
                 this.backColor = style.getBackColor();
                 this.alpha = cytanor.lib.util.ColorUtils.getAlpha(this.backColor);
                 this.backColor &= 16777215;
-                this.hasShadow = style.Ei() && this.lineColor != -1;
-                this.borderStyles[0] = style.Ed();
+                this.hasShadow = style.HasShadow() && this.lineColor != -1;
+                this.borderStyles[0] = style.getTopStyle();
             }
             this.isTextBox = false;
             this.isImage = false;
@@ -730,7 +730,7 @@ namespace cytanor.report.renderer.xlsx {
             if ((object)this.style == null || (object)other == null) {
                 return (object)this.style == null && (object)other == null;
             }
-            return this.style.getBackColor() == other.getBackColor() && this.style.cd(false) == other.cd(false);
+            return this.style.getBackColor() == other.getBackColor() && this.style.GetLineStyle(false) == other.GetLineStyle(false);
         }
 
         internal class ShapeTypeSwitchMap : global::java.lang.Object

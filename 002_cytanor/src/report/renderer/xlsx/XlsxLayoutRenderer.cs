@@ -419,8 +419,8 @@ namespace cytanor.report.renderer.xlsx
             int borderWidth = 0;
             if (style != null)
             {
-                int lineStyle = style.cd(true);
-                int lineColor = style.Eh();
+                int lineStyle = style.GetLineStyle(true);
+                int lineColor = style.getForeColor();
                 if (lineStyle != 0 && lineColor != -1)
                 {
                     borderWidth = style.getLineWidth();
@@ -698,8 +698,8 @@ namespace cytanor.report.renderer.xlsx
 
             XlsxDrawingAnchor anchor = new XlsxDrawingAnchor(left, top, width, height, style, hyperlink, toolTip);
             anchor.SetAdjustable(adjustable);
-            int cornerWidth = style.Ej();
-            int cornerHeight = style.Ek();
+            int cornerWidth = style.GetArcWidth();
+            int cornerHeight = style.GetArcHeight();
             if (cornerWidth == 0 && cornerHeight == 0)
             {
                 anchor.SetShapeKind(ShapeType.RectShape);
@@ -763,8 +763,8 @@ namespace cytanor.report.renderer.xlsx
                 style.gG(10);
             }
 
-            int lineColor = style.Eh();
-            int lineStyle = style.cd(horizontal);
+            int lineColor = style.getForeColor();
+            int lineStyle = style.GetLineStyle(horizontal);
             if (lineStyle == 0 || lineColor == -1)
             {
                 return;

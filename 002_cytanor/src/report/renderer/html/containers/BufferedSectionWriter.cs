@@ -119,7 +119,7 @@ namespace cytanor.report.renderer.html.containers {
         /// <param name="areaHeight">the y height of the section</param>
         /// <param name="border">border the border size or -1</param>
         /// <param name="renderNow">if <code>true</code> render now</param>
-        public virtual void WriteBlock(int x, int y, int width, int areaHeight, int border, bool renderNow) {
+        public virtual void AppendSection(int x, int y, int width, int areaHeight, int border, bool renderNow) {
             // A section starting above the current bottom overlaps this area and is added inside
             // it, with coordinates relative to the area's left and top.
             if (y < this.height) {

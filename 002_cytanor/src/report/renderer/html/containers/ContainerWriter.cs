@@ -127,7 +127,7 @@ namespace cytanor.report.renderer.html.containers
 			{
 				inner = inner.Nest(x, y, cx, cy, margin, extendWidth, 0, currentY);
 			}
-			inner.d(x, y, cx, cy, margin, extendWidth);
+			inner.AppendSection(x, y, cx, cy, margin, extendWidth);
 			// Later sections start at this bottom edge. Depth records the top when the width is
 			// extended and the bottom otherwise.
 			int bottom = y + cy;

@@ -194,7 +194,7 @@ namespace cytanor.report.renderer.html.containers {
         /// <summary>
         /// Sets a copy of the container as inner container of all columns.
         /// </summary>
-        public virtual void ApplyTo(IHtmlNestedContainer om) {
+        public virtual void SetInnerContainer(IHtmlNestedContainer om) {
             for (int i = 0; i < columns.Length; i++) {
                 // Each column gets its own copy from GetParent, so columns do not share one
                 // container.

@@ -82,11 +82,11 @@ namespace cytanor.report.renderer.html.containers {
             }
             if (renderNow) {
                 // Immediate sections get their own buffered area with no border; the border is
-                // only applied by WriteBlock.
+                // only applied by AppendSection.
                 HtmlRenderContext.CellSpec area = new HtmlRenderContext.CellSpec(x, y, width, height, -1, null, this.output, this.writer.GU());
                 BufferedSectionWriter area1 = new BufferedSectionWriter(area, this.writer, this.areaPosition, true, this.output, new MemoryStream(), true);
                 this.writer.GT().Hk().SetInnerContainer(area1);
-                area1.WriteBlock(x, y, width, height, border, renderNow);
+                area1.AppendSection(x, y, width, height, border, renderNow);
                 return;
             }
             if (this.writer.GT().Hm() == null && this.writer.GZ()) {

@@ -209,7 +209,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                 this.sheet.AddRegion(x, y, width, height);
             }
 
-            int color = style.Eh();
+            int color = style.getForeColor();
             int lineWidth = style.getLineWidth();
             // A line width of 0 is drawn as 1, so a border that is switched on is never invisible.
             if (lineWidth == 0)
@@ -220,36 +220,36 @@ namespace cytanor.report.renderer.od.Spreadsheet
             // The last argument tells the sheet which side a rule sits on: 1 for top or left, 2
             // for bottom or right. Bottom and right rules are placed at y+height and x+width, on
             // the far edge.
-            if (style.Ed() != 0)
+            if (style.getTopStyle() != 0)
             {
-                CellBorders.BorderStyle topStyle = CellBorders.hN(style.Ed());
+                CellBorders.BorderStyle topStyle = CellBorders.hN(style.getTopStyle());
                 this.sheet.AddRuleRange(x, y, width, topStyle, color, lineWidth, 1);
             }
 
-            if (style.Ef() != 0)
+            if (style.getBottomStyle() != 0)
             {
-                CellBorders.BorderStyle bottomStyle = CellBorders.hN(style.Ef());
+                CellBorders.BorderStyle bottomStyle = CellBorders.hN(style.getBottomStyle());
                 this.sheet.AddRuleRange(x, y + height, width, bottomStyle, color, lineWidth, 2);
             }
 
-            if (style.Ee() != 0)
+            if (style.getLeftStyle() != 0)
             {
-                CellBorders.BorderStyle leftStyle = CellBorders.hN(style.Ee());
+                CellBorders.BorderStyle leftStyle = CellBorders.hN(style.getLeftStyle());
                 this.sheet.AddRuleBand(x, y, height, leftStyle, color, lineWidth, 1);
             }
 
-            if (style.Eg() != 0)
+            if (style.getRightStyle() != 0)
             {
-                CellBorders.BorderStyle rightStyle = CellBorders.hN(style.Eg());
+                CellBorders.BorderStyle rightStyle = CellBorders.hN(style.getRightStyle());
                 this.sheet.AddRuleBand(x + width, y, height, rightStyle, color, lineWidth, 2);
             }
 
             // The shadow color is blended against the current container's back color, so it
             // depends on the last DrawBorder call.
-            bool flag = style.Ei();
+            bool flag = style.HasShadow();
             if (flag)
             {
-                int shadowColor = cytanor.report.renderer.od.OdFormatter.BlendArgbColors(this.containerBackColor, 2130706432 + style.Eh());
+                int shadowColor = cytanor.report.renderer.od.OdFormatter.BlendArgbColors(this.containerBackColor, 2130706432 + style.getForeColor());
                 this.sheet.SplitCells(x, y, width, height, shadowColor);
             }
 
@@ -444,7 +444,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         private CellBorders CreateBorders(BoxStyle style)
         {
             int backColor = style.getBackColor();
-            int color = style.Eh();
+            int color = style.getForeColor();
             int lineWidth = style.getLineWidth();
             if (lineWidth == 0)
             {
@@ -452,9 +452,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
 
             CellBorders.BorderSide top;
-            if (style.Ed() != 0)
+            if (style.getTopStyle() != 0)
             {
-                CellBorders.BorderStyle topStyle = CellBorders.hN(style.Ed());
+                CellBorders.BorderStyle topStyle = CellBorders.hN(style.getTopStyle());
                 top = new CellBorders.BorderSide(topStyle, color, lineWidth);
             }
             else
@@ -463,9 +463,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
 
             CellBorders.BorderSide bottom;
-            if (style.Ef() != 0)
+            if (style.getBottomStyle() != 0)
             {
-                CellBorders.BorderStyle bottomStyle = CellBorders.hN(style.Ef());
+                CellBorders.BorderStyle bottomStyle = CellBorders.hN(style.getBottomStyle());
                 bottom = new CellBorders.BorderSide(bottomStyle, color, lineWidth);
             }
             else
@@ -474,9 +474,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
 
             CellBorders.BorderSide left;
-            if (style.Ee() != 0)
+            if (style.getLeftStyle() != 0)
             {
-                CellBorders.BorderStyle leftStyle = CellBorders.hN(style.Ee());
+                CellBorders.BorderStyle leftStyle = CellBorders.hN(style.getLeftStyle());
                 left = new CellBorders.BorderSide(leftStyle, color, lineWidth);
             }
             else
@@ -485,9 +485,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
 
             CellBorders.BorderSide right;
-            if (style.Eg() != 0)
+            if (style.getRightStyle() != 0)
             {
-                CellBorders.BorderStyle rightStyle = CellBorders.hN(style.Eg());
+                CellBorders.BorderStyle rightStyle = CellBorders.hN(style.getRightStyle());
                 right = new CellBorders.BorderSide(rightStyle, color, lineWidth);
             }
             else
@@ -495,11 +495,11 @@ namespace cytanor.report.renderer.od.Spreadsheet
                 right = CellBorders.BorderSide.None;
             }
 
-            bool flag = style.Ei();
+            bool flag = style.HasShadow();
             int shadowColor;
             if (flag)
             {
-                shadowColor = cytanor.report.renderer.od.OdFormatter.BlendArgbColors(backColor, 2130706432 + style.Eh());
+                shadowColor = cytanor.report.renderer.od.OdFormatter.BlendArgbColors(backColor, 2130706432 + style.getForeColor());
             }
             else
             {
@@ -1119,8 +1119,8 @@ namespace cytanor.report.renderer.od.Spreadsheet
         {
             OdsDocumentRenderer.RenderState newState = RenderState.DrawLine;
             CheckTransition(newState);
-            CellBorders.BorderStyle lineStyle = CellBorders.hN(style.Ed());
-            int color = style.Eh();
+            CellBorders.BorderStyle lineStyle = CellBorders.hN(style.getTopStyle());
+            int color = style.getForeColor();
             int lineWidth = style.getLineWidth();
             if (lineWidth == 0)
             {
