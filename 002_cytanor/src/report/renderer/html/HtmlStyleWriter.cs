@@ -239,8 +239,8 @@ namespace cytanor.report.renderer.html
 			int bottomStyle = style.getBottomStyle();
 			int backColor = style.getBackColor();
 			WriteBorderStyles(leftStyle, rightStyle, topStyle, bottomStyle, backColor, ms);
-			int borderColor = style.GetBorderColor();
-			WriteColorProperty(style.GetBorderColor(), "border-color", ms);
+			int borderColor = style.getForeColor();
+			WriteColorProperty(style.getForeColor(), "border-color", ms);
 			bool sameStyles = leftStyle == topStyle && topStyle == rightStyle && rightStyle == bottomStyle;
 			// A box whose four sides all have style 0 gets no border width at all.
 			if (!sameStyles || leftStyle != 0)

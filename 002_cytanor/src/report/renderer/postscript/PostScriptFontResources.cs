@@ -1,9 +1,6 @@
 using java.lang;
 using java.awt;
 using cytanor.report.layout;
-using cytanor.report.layout.table;
-using cytanor.report.image;
-using cytanor.report.layout.validator;
 using cytanor.font;
 using cytanor.report;
 using cytanor.shared.utils;

@@ -396,7 +396,7 @@ namespace cytanor.report.renderer.postscript
 					shiftX = lineWidth / 2;
 				}
 			}
-			int lineColor = style.GetLineColor();
+			int lineColor = style.getForeColor();
 			// The end point is inclusive, so one is subtracted from both width and height.
 			ItemList line = PathSegment.CreateLine(x + shiftX + this.context.GetOriginX() + this.GetOffsetX() + this.GetClipOffsetX() + this.GetTextOffsetX(), y + shiftY + this.context.GetOriginY() + this.GetOffsetY() + this.GetClipOffsetY() + this.GetTextOffsetY(), x + width - 1 + shiftX + this.context.GetOriginX() + this.GetOffsetX() + this.GetClipOffsetX() + this.GetTextOffsetX(), y + height - 1 + shiftY + this.context.GetOriginY() + this.GetOffsetY() + this.GetClipOffsetY() + this.GetTextOffsetY());
 			PostScriptBorderPainter.WriteLineStroke(this.contentStream, line, lineColor, style, horizontal != 0);
@@ -461,9 +461,6 @@ namespace cytanor.report.renderer.postscript
 			// graphicsList is still cleared, so it holds at most the one surface returned.
 			if (!this.IsClipActive())
 			{
-				// Reset is static, so it affects every PostScriptGraphics instance and not just
-				// the one created next.
-				PostScriptGraphics.Reset();
 				graphics = new PostScriptGraphics(x + this.GetOffsetX() + this.GetClipOffsetX() + this.GetTextOffsetX(), y + this.GetOffsetY() + this.GetClipOffsetY() + this.GetTextOffsetY(), width, height, this.context);
 				if (graphics != null)
 				{

@@ -425,7 +425,7 @@ namespace cytanor.report.renderer.rtf
                         width += 8;
                     }
                 }
-                ((RtfRenderer)this.writer.PageHandler()).GetPage().a(memoryStream, left, top, width, height, firstFlag != 0, secondFlag != 0);
+                ((RtfRenderer)this.writer.PageHandler()).GetPage().WriteShapePosition(memoryStream, left, top, width, height, firstFlag != 0, secondFlag != 0);
                 // The bottom-related token is written only when a bottom line actually exists with
                 // a colour.
                 if (hasBottom != 0 && foreColor != -1)
@@ -443,7 +443,7 @@ namespace cytanor.report.renderer.rtf
                 // Nothing visible to draw: the frame is still placed at the unadjusted position so
                 // layout continues, with the rotation written after rather than before placement.
                 RtfWriter2.a(memoryStream, this.writer.FileBuilder());
-                ((RtfRenderer)this.writer.PageHandler()).GetPage().a(memoryStream, origLeft, origTop, origWidth, height, (allowFirst & firstFlag) != 0, secondFlag != 0);
+                ((RtfRenderer)this.writer.PageHandler()).GetPage().WriteShapePosition(memoryStream, origLeft, origTop, origWidth, height, (allowFirst & firstFlag) != 0, secondFlag != 0);
                 RtfWriter2.q(memoryStream, rotation);
                 return true;
             }

@@ -102,7 +102,7 @@ namespace cytanor.report.renderer.rtf{
 				var data = encoder.ToBytes();
 				// Position x and y are multiplied by 15, turning points into twips (20 per point
 				// would differ; 15 matches pixels at 96 dpi), then offset by the page margins.
-				gr.FileBuilder().a(data, global::IKVM.Runtime.ByteCodeHelper.f2i(x) * 15 + gr.GetLeftMargin(), global::IKVM.Runtime.ByteCodeHelper.f2i(y) * 15 + gr.GetTopMargin(), width, height, option1, flag != 0, option2, option3, option4, option5, option6);
+				gr.FileBuilder().WriteImage(data, global::IKVM.Runtime.ByteCodeHelper.f2i(x) * 15 + gr.GetLeftMargin(), global::IKVM.Runtime.ByteCodeHelper.f2i(y) * 15 + gr.GetTopMargin(), width, height, option1, flag != 0, option2, option3, option4, option5, option6);
 				// Dropping the encoder makes the next drawing start a fresh picture with the
 				// current encoder size.
 				ResetEncoder();

@@ -89,7 +89,6 @@ namespace cytanor.report.renderer.rtf
                 // 123 is the RTF group opening brace; EndTable writes the matching 125 closing
                 // brace.
                 this.tableStream.write(123);
-                RtfTableRowWriter.InitializeRowWriter();
                 this.rowWriter = new RtfTableRowWriter(this.tableStream);
             }
             this.cellQueue = new CellQueue(writer, this);
@@ -148,7 +147,6 @@ namespace cytanor.report.renderer.rtf
                     cellRight -= rightWidth;
                 }
             }
-            MergedCell.InitializeMergedCell();
             // The cell's right boundary is made absolute by adding the table's left offset.
             var cell = new MergedCell(row, column, columnSpan, rowSpan, cellRight + this.tableLeft, adornment, false);
             // Cells spanning more rows are queued so the rows below can emit matching continuation

@@ -106,7 +106,7 @@ namespace cytanor.report.renderer.rtf
 				if (num != 0)
 				{
 					aa.write(RtfWriter2.btx);
-					((RtfRenderer)writer.PageHandler()).GetPage().a(aa, iarr[0], iarr[1], iarr[2], iarr[3], true, false);
+					((RtfRenderer)writer.PageHandler()).GetPage().WriteShapePosition(aa, iarr[0], iarr[1], iarr[2], iarr[3], true, false);
 					// Heights are in twips; dividing by 15 gives pixels, and an exact line height
 					// is emitted only below 48 pixels.
 					if (iarr[3] / 15 < 48)
@@ -351,7 +351,7 @@ namespace cytanor.report.renderer.rtf
 					ms.write(RtfWriter2.btw);
 					ms.write(10);
 					ms.write(RtfWriter2.btx);
-					((RtfRenderer)writer.PageHandler()).GetPage().a(ms, iarr[0], iarr[1], iarr[2], iarr[3], false, true);
+					((RtfRenderer)writer.PageHandler()).GetPage().WriteShapePosition(ms, iarr[0], iarr[1], iarr[2], iarr[3], false, true);
 					ms.write(10);
 				}
 				int width = i.getWidth((ImageObserver)ImageUtils.HostPanel);

@@ -890,7 +890,7 @@ namespace cytanor.report.renderer.rtf
                             if (listWriter != null)
                             {
                                 listWriter.WriteListDefinition(listStream);
-                                listWriter.WriteListOverride(GetRenderState().Oa());
+                                listWriter.WriteListOverride(GetRenderState().GetListOverrideTable());
                             }
                             int listStart = (rotation == 0 ? textBounds[0] - (document.GetLeftMargin() + GetImageCount() + GetMarginLeft() + GetTableOffsetX()) : 0);
                             listWriter = GetRenderState().a(++listCount, listStart, document.StreamWriter());
@@ -911,7 +911,7 @@ namespace cytanor.report.renderer.rtf
                         // fresh.
                         if (GetCurrentIndex() == 0)
                         {
-                            listWriter.WriteListOverride(GetRenderState().Oa());
+                            listWriter.WriteListOverride(GetRenderState().GetListOverrideTable());
                             listWriter.WriteListDefinition(GetRenderState().NY());
                             listWriter.SetSkipHeader(true);
                             listWriter = null;
@@ -1176,18 +1176,15 @@ namespace cytanor.report.renderer.rtf
             {
                 if (crossTabFirstCell)
                 {
-                    RtfGraphics.ResetState();
                     return new RtfGraphics(x + cellX - document.GetLeftMargin(), y + cellY - document.GetTopMargin(), width, height, document);
                 }
                 else
                 {
-                    RtfGraphics.ResetState();
                     return new RtfGraphics(cellX - document.GetLeftMargin(), cellY - document.GetTopMargin(), width, height, document);
                 }
             }
             else
             {
-                RtfGraphics.ResetState();
                 return new RtfGraphics(x + GetImageCount() + GetMarginLeft() + GetTableOffsetX(), y + GetHeightLimit() + GetMarginTop() + GetTableOffsetY(), width, height, document);
             }
         }

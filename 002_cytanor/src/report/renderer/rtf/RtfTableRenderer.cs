@@ -298,7 +298,7 @@ namespace cytanor.report.renderer.rtf
 								if (this.listWriter != null)
 								{
 									this.listWriter.WriteListDefinition(this.listTableStream);
-									this.listWriter.WriteListOverride(this.GetRenderState().Oa());
+									this.listWriter.WriteListOverride(this.GetRenderState().GetListOverrideTable());
 								}
 								this.listWriter = this.GetRenderState().a(++this.listCount, 0, this.documentWriter.StreamWriter());
 							}
@@ -318,7 +318,7 @@ namespace cytanor.report.renderer.rtf
 							// drops the writer, so the next list gets a new id.
 							if (this.GetCurrentIndex() == 0)
 							{
-								this.listWriter.WriteListOverride(this.GetRenderState().Oa());
+								this.listWriter.WriteListOverride(this.GetRenderState().GetListOverrideTable());
 								this.listWriter.WriteListDefinition(this.GetRenderState().NY());
 								this.listWriter.SetSkipHeader(true);
 								this.listWriter = null;

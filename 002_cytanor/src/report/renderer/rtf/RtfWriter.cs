@@ -399,7 +399,7 @@ namespace cytanor.report.renderer.rtf
 				}
 			}
 			memoryStream.write(123);
-			memoryStream.write(RtfWriter2.ParagraphDefaultToken);
+			memoryStream.write(RtfTokens.ParagraphDefaultToken);
 			if (frame != 0)
 			{
 				// A framed picture is widened by three line widths, and an unframed one by two.
