@@ -251,14 +251,14 @@ namespace cytanor.report.renderer.xlsx
 			}
 		}
 
-		/// <summary>One xf per cell format: its number format (held as the indent for typed values), font, fill, border and alignment.</summary>
+		/// <summary>One xf per cell format: its number format (CellFormat keeps the id as its indent), font, fill, border and alignment.</summary>
 		internal virtual void WriteCellFormats()
 		{
 			string[] horizontal = new string[] { null, "left", "center", "right", "justify" };
 			for (int i = 0; i < cellFormats.size(); i++)
 			{
 				CellFormat format = (CellFormat)cellFormats.get(i);
-				int numFmtId = (format.getValueType() == 6) ? format.GetIndent() : 0;
+				int numFmtId = format.GetIndent();
 				writer.StartElement("xf");
 				writer.WriteAttribute("numFmtId", String.valueOf(numFmtId));
 				writer.WriteAttribute("fontId", String.valueOf(format.GetTextWidth()));
