@@ -7,7 +7,7 @@ namespace org.slf4j.impl
     /// Adapts the SLF4J Logger interface to a cytanor.logging.Logger. Trace goes out at debug
     /// level, markers are ignored, and every overload funnels into one of the five to* helpers.
     /// </summary>
-    public class CRLogger : java.lang.Object, Logger
+    public class CRLogger : java.lang.Object, global::org.slf4j.Logger
     {
         private readonly cytanor.logging.Logger logger;
         /// <summary>

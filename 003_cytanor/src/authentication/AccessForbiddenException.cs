@@ -11,7 +11,7 @@ namespace cytanor.authentication {
         }
 
         public virtual int getErrorCode() {
-            return BaseErrorCode.ACCESS_FORBIDDEN.getErrorCodeNumber();
+            return BaseErrorCode.forbidden.getErrorCodeNumber();
         }
 
         protected AccessForbiddenException( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context )

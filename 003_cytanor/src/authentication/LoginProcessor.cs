@@ -17,8 +17,15 @@ using java.util;
 namespace cytanor.authentication {
 
     public abstract class LoginProcessor : java.lang.Object {
+		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
+		[global::IKVM.Attributes.HideFromJava]
+		[global::System.Runtime.CompilerServices.SpecialName]
+		public static void adz()
+		{
+		}
 
-        private static readonly ConfigValue allowUserLogin = new ConfigValue( ConfigKey.FUNC_USER_LOGIN_KEY );
+
+        private static readonly ConfigValue allowUserLogin = new ConfigValue( ConfigKey.AUTHENTICATION_ALLOW_NEW_USER );
 
         private static LoginProcessor guiLoginProcessor;
 
@@ -97,8 +104,8 @@ namespace cytanor.authentication {
                             } else {
                                 user = um.getUserAccount( (GUID)((SearchResultEntry)results.get(0)).getId() );
                                 if (user != null && !user.isActive()) {
-                                    SecurityEventLog.userInactive.log( loginID );
-                                    String msg = LoginApiAccessor.MSG.getMsg( "user.deactivated", loginSettings.getDisplayName() );
+                                    SecurityEventLog.DeactivatedUser.log( loginID );
+                                    String msg = LoginApiAccessor.I18N.getMsg( "user.deactivated", loginSettings.getDisplayName() );
                                     throw new ClientMessageException( msg );
                                 }
                                 um.getSearchEngine().reIndexAsync();
@@ -107,7 +114,7 @@ namespace cytanor.authentication {
                             return user;
                         }
                         LOGGER.debug( $"The new authenticated user was not created: {loginID}" );
-                        SecurityEventLog.deniedUserCreationMax.log( loginID );
+                        SecurityEventLog.CreationBlocked.log( loginID );
                     } else if (isAddSignUpMode) {
                         LoginSettings loginSettings = createLoginSettings( loginID );
                         loginApi.createUserAccount( getUserAccountType(), loginSettings );

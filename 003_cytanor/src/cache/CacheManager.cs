@@ -177,7 +177,7 @@ namespace cytanor.cache
 			public override Notification createNotification()
 			{
 				// The free space shown is the figure captured when this generator was registered.
-				return new Notification(NotificationManager.cua.getMsg("msg.diskspace.title", new object[0]), NotificationManager.cua.getMsg("msg.diskspace", new object[1]
+				return new Notification(NotificationManager.I18N.getMsg("msg.diskspace.title", new object[0]), NotificationManager.I18N.getMsg("msg.diskspace", new object[1]
 				{
 					Long.valueOf(freeSpaceMB)
 				}));

@@ -12,7 +12,7 @@ namespace cytanor.cache
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.sql.SQLException" })]
 		[LineNumberTable(new byte[] {159, 137, 162, 109})]
-		public DatabaseStoreMap(ConnectionFactory connectionFactory) : this(connectionFactory, CacheStrategy.SIZE)
+		public DatabaseStoreMap(ConnectionFactory connectionFactory) : this(connectionFactory, CacheStrategy.Normal)
 		{
 			GC.KeepAlive(this);
 		}

@@ -27,13 +27,13 @@ namespace cytanor.cache
 		}
 
 		/// <summary>
-		/// Uses the default directory and CacheStrategy.bdh.
+		/// Uses the default directory and CacheStrategy.Normal.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.lang.IllegalStateException" })]
 		[LineNumberTable(new byte[] { 159, 136, 98, 109 })]
 		public HardDiskStoreMap()
-			: this(null, CacheStrategy.bdh)
+			: this(null, CacheStrategy.Normal)
 		{
 		}
 
@@ -49,13 +49,13 @@ namespace cytanor.cache
 		}
 
 		/// <summary>
-		/// Given directory with CacheStrategy.bdh.
+		/// Given directory with CacheStrategy.Normal.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.lang.IllegalStateException" })]
 		[LineNumberTable(new byte[] { 159, 132, 162, 109 })]
 		public HardDiskStoreMap([DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nullable;" })] File directory)
-			: this(directory, CacheStrategy.bdh)
+			: this(directory, CacheStrategy.Normal)
 		{
 		}
 	}

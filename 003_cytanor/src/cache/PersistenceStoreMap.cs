@@ -10,7 +10,7 @@ namespace cytanor.cache {
             GC.KeepAlive(this);
         }
 
-        private PersistenceStoreMap(ExternalDataWriterFactory writerFactory) : base(writerFactory, CacheStrategy.bdh) {
+        private PersistenceStoreMap(ExternalDataWriterFactory writerFactory) : base(writerFactory, CacheStrategy.Normal) {
             GC.KeepAlive(this);
         }
 

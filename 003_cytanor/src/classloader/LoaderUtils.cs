@@ -64,7 +64,7 @@ namespace cytanor.classloader
             {
                 // In debug mode cached bundles expire after 5000 ms, so edited translation files
                 // are picked up without a restart; otherwise the default time to live applies.
-                return DebugUtils.RUN_IN_DEBUG ? 5000 : base.getTimeToLive( baseName, locale );
+                return DebugUtils.DEBUG ? 5000 : base.getTimeToLive( baseName, locale );
             }
         }
 
@@ -136,9 +136,9 @@ namespace cytanor.classloader
                     try
                     {
                         java.sql.Driver driver = (java.sql.Driver)driverIterator.next();
-                        // Each driver is registered wrapped in a DriverShim, and the shim, not the
+                        // Each driver is registered wrapped in a SQLDriver, and the wrapper, not the
                         // driver itself, is what DriverManager holds.
-                        java.sql.DriverManager.registerDriver( new DriverShim( driver ) );
+                        java.sql.DriverManager.registerDriver( new SQLDriver( driver ) );
                     }
                     catch( System.Exception )
                     {
@@ -388,7 +388,7 @@ namespace cytanor.classloader
         public static string getLibDirectories()
         {
             Configuration configuration = ConfigurationManager.getInstance().getCurrent();
-            string libDirs = configuration.get( ConfigKey.LIBRARIES.getKey() );
+            string libDirs = configuration.get( ConfigKey.LIB_DIRECTORY.getKey() );
 
             ResourceFile baseDir = BaseLocator.getBaseDirectory();
             // The default lib folder is "<base>/lib", and only when the base directory is a real

@@ -6,6 +6,19 @@ namespace cytanor.classloader
 		, global::cytanor.classloader.UpdateableClassLoader
 		, global::cytanor.classloader.jnlp.BaseUpdateableClassLoader
 	{
+		/// <summary>
+		/// Throws SecurityException when a security manager forbids creating class loaders, before
+		/// any loader is built.
+		/// </summary>
+		public static void checkAccess()
+		{
+			global::java.lang.SecurityManager securityManager = global::java.lang.System.getSecurityManager();
+			if (securityManager != null)
+			{
+				securityManager.checkCreateClassLoader();
+			}
+		}
+
 		[global::IKVM.Attributes.SignatureAttribute("Ljava/util/ArrayList<Lcom/solrivik/classloader/UpdateableClassLoader$ClassLoaderLi" +
 			"stener;>;")]
 		private global::java.util.ArrayList classLoaderListeners;

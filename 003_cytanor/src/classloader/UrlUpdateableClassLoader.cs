@@ -7,6 +7,19 @@ namespace cytanor.classloader
 	public class UrlUpdateableClassLoader : URLClassLoader, BaseUpdateableClassLoader
 	{
 		/// <summary>
+		/// Throws SecurityException when a security manager forbids creating class loaders, before
+		/// any loader is built.
+		/// </summary>
+		public static void testAccess()
+		{
+			global::java.lang.SecurityManager securityManager = global::java.lang.System.getSecurityManager();
+			if (securityManager != null)
+			{
+				securityManager.checkCreateClassLoader();
+			}
+		}
+
+		/// <summary>
 		/// Starts with no URLs; they are added later through addUrl.
 		/// </summary>
 		public UrlUpdateableClassLoader(ClassLoader parent)

@@ -1,10 +1,8 @@
 using System;
 using IKVM.Attributes;
 
-namespace com
+namespace cytanor
 {
-    namespace solrivik
-    {
         namespace lib
         {
             namespace list
@@ -498,4 +496,3 @@ namespace com
 			}
 		}
 	}
-}

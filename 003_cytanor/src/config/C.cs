@@ -7,6 +7,14 @@ namespace cytanor.config
 {
 	public class ConfigValue : global::cytanor.logging.StaticInit
 	{
+		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
+		[global::IKVM.Attributes.HideFromJava]
+		[global::System.Runtime.CompilerServices.SpecialName]
+		public static void ans()
+		{
+			global::cytanor.logging.StaticInit.bxm();
+		}
+
 		private global::cytanor.config.ConfigKey configKey;
 		
 		private bool useRecoveryConfig;
@@ -256,7 +264,7 @@ namespace cytanor.config
 				string value = applicationDescription.getApplicationName();
 				int major = applicationDescription.getVersion().getMajor();
 				global::cytanor.config.Configuration current = base.getCurrent();
-				string strValue = current.get(global::cytanor.config.ConfigKey.aph.getKey(), "");
+				string strValue = current.get(global::cytanor.config.ConfigKey.LICENSEKEY.getKey(), "");
 				global::java.util.Iterator iterator = new global::cytanor.config.ConfigKeyParser().validate(strValue).iterator();
 				while (iterator.hasNext())
 				{
@@ -297,7 +305,7 @@ namespace cytanor.config
 				// "T".
 				if (!strValue.Contains(text))
 				{
-					current.put(global::cytanor.config.ConfigKey.aph.getKey(), global::java.lang.String.instancehelper_isEmpty(strValue) ? text : new global::java.lang.StringBuilder().append(text).append(',').append(strValue).toString());
+					current.put(global::cytanor.config.ConfigKey.LICENSEKEY.getKey(), global::java.lang.String.instancehelper_isEmpty(strValue) ? text : new global::java.lang.StringBuilder().append(text).append(',').append(strValue).toString());
 					return ;
 				}
 			}
@@ -365,7 +373,7 @@ namespace cytanor.config
 					global::cytanor.config.Configuration current = this.manager.currentConfig;
 					if (current != null)
 					{
-						new global::cytanor.config.ConfigKeyParser().a(current.get(global::cytanor.config.ConfigKey.aph.getKey()));
+						new global::cytanor.config.ConfigKeyParser().a(current.get(global::cytanor.config.ConfigKey.LICENSEKEY.getKey()));
 					}
 				}
 				catch (global::System.Exception)

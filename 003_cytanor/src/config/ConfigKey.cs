@@ -520,7 +520,7 @@ namespace cytanor.config
             var configurationManager = (global::cytanor.config.ConfigurationManagerImplBase)global::cytanor.config.ConfigurationManager.getInstance();
             if (configurationManager.currentConfig != null)
             {
-                configurationManager.a(configurationManager.getCurrent(), global::java.util.Arrays.asList(new string[] {key}), false);
+                configurationManager.fireConfigurationModificationEvent(configurationManager.getCurrent(), global::java.util.Arrays.asList(new string[] {key}), false);
             }
         }
         

@@ -91,5 +91,39 @@ namespace cytanor.config
 
             public const string NAME_TEMP = "<temp copy>";
         }
+            [HideFromJava]
+        public static class __DefaultMethods
+        {
+            // The stored text of the key, or the key's default when it is not stored.
+            public static string get(Configuration self, ConfigKey key)
+            {
+                return self.get(key.getKey(), key.getDefault());
+            }
+            // The stored text converted to the key's type; null when neither a value nor a default exists.
+            public static object getValue(Configuration self, ConfigKey key)
+            {
+                string text = self.get(key);
+                return text == null ? null : key.convert(text);
+            }
+            public static void put(Configuration self, ConfigKey key, string value)
+            {
+                self.put(key.getKey(), value);
+            }
+            // Text, numbers and booleans are stored as their text, anything else as JSON, the form
+            // ConfigKey.convert reads back.
+            public static void putValue(Configuration self, ConfigKey key, object value)
+            {
+                string text;
+                if (value == null || value is string || value is java.lang.Number || value is java.lang.Boolean)
+                {
+                    text = value == null ? null : java.lang.String.valueOf(value);
+                }
+                else
+                {
+                    text = new cytanor.lib.json.Json().toJson(value);
+                }
+                self.put(key.getKey(), text);
+            }
+        }
     }
 }

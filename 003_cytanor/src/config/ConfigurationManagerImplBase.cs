@@ -41,7 +41,7 @@ namespace cytanor.config
 				// A single changed key is logged quoted, as in "host"; two or more keys log the
 				// list as is.
 				args[0] = ((list.size() == 1) ? new StringBuilder().append('"').append((string)list.get(0)).append('"').toString() : (object)list);
-				SystemEventLog.bwd.log(args);
+				SystemEventLog.ConfigurationChanged.log(args);
 				// Only the current, non-temporary configuration is flushed, on the common pool
 				// after a short sleep, so the caller returns without waiting on the backing store.
 				ForkJoinPool.commonPool().execute(new DelayedFlush(configuration));
@@ -67,8 +67,8 @@ namespace cytanor.config
 		private static void logConfigurationCreated(int i, string name)
 		{
 			object[] args = new object[1];
-			args[0] = ConfigurationUtils.a(i, name);
-			SystemEventLog.bwe.log(args);
+			args[0] = ConfigurationUtils.toDisplayString(i, name);
+			SystemEventLog.ConfigurationCreated.log(args);
 		}
 
 		private void migrate(Configuration config)
@@ -611,7 +611,7 @@ namespace cytanor.config
 						if (rootForScope.nodeExists(name))
 						{
 							rootForScope.node(name).removeNode();
-							SystemEventLog.bwf.log(new object[] { ConfigurationUtils.a(scope, name) });
+							SystemEventLog.ConfigurationDeleted.log(new object[] { ConfigurationUtils.toDisplayString(scope, name) });
 						}
 						migratedConfigs.remove(obj);
 					}

@@ -62,7 +62,7 @@ namespace cytanor.config
 
         protected internal virtual void fireModificationEvent(List changedProps)
         {
-            ((ConfigurationManagerImplBase) ConfigurationManager.getInstance()).a(this, changedProps, true);
+            ((ConfigurationManagerImplBase) ConfigurationManager.getInstance()).fireConfigurationModificationEvent(this, changedProps, true);
         }
 
         public virtual string get(string key)
@@ -202,7 +202,7 @@ namespace cytanor.config
 
         public override string toString()
         {
-            return ConfigurationUtils.a(this.getScope(), this.getName());
+            return ConfigurationUtils.toDisplayString(this.getScope(), this.getName());
         }
 
         [global::System.Obsolete]
@@ -307,10 +307,10 @@ namespace cytanor.config
             descriptionKey = "config.description";
         }
 
-        public virtual string get(ConfigKey f) => Configuration.anu(this, f);
-        public virtual object getValue(ConfigKey f) => Configuration.anv(this, f);
-        public virtual void put(ConfigKey f, string g) => Configuration.ant(this, f, g);
-        public virtual void putValue(ConfigKey f, object g) => Configuration.anw(this, f, g);
+        public virtual string get(ConfigKey f) => Configuration.__DefaultMethods.get(this, f);
+        public virtual object getValue(ConfigKey f) => Configuration.__DefaultMethods.getValue(this, f);
+        public virtual void put(ConfigKey f, string g) => Configuration.__DefaultMethods.put(this, f, g);
+        public virtual void putValue(ConfigKey f, object g) => Configuration.__DefaultMethods.putValue(this, f, g);
 
         int global::System.IComparable.CompareTo(object f) => this.compareTo(f);
     }

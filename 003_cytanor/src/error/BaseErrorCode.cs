@@ -169,9 +169,9 @@ namespace cytanor.error
         [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
         public string getMsg(object[] paramArray)
         {
-            // The message text is built by ErrorCode.cbf from this constant and the given
+            // The message text is built by ErrorCode.__DefaultMethods.getMsg from this constant and the given
             // parameters.
-            return ErrorCode.cbf(this, paramArray);
+            return ErrorCode.__DefaultMethods.getMsg(this, paramArray);
         }
 
         [LineNumberTable((ushort)46)]

@@ -52,24 +52,24 @@ namespace cytanor.error
 			// give 403 and also hide their trace.
 			ErrorCodeHelper.noStackCodes = new int[]
 			{
-				BaseErrorCode.cbl.getErrorCodeNumber()
+				BaseErrorCode.forbidden.getErrorCodeNumber()
 			};
 			ErrorCodeHelper.unauthorizedCodes = new int[]
 			{
-				BaseErrorCode.cbi.getErrorCodeNumber(),
-				BaseErrorCode.cbh.getErrorCodeNumber()
+				BaseErrorCode.UserLoginRequired.getErrorCodeNumber(),
+				BaseErrorCode.UserNotLoggedIn.getErrorCodeNumber()
 			};
 			ErrorCodeHelper.forbiddenCodes = new int[]
 			{
-				BaseErrorCode.cbl.getErrorCodeNumber()
+				BaseErrorCode.forbidden.getErrorCodeNumber()
 			};
 			ErrorCodeHelper.notFoundCodes = new int[]
 			{
-				BaseErrorCode.cbk.getErrorCodeNumber()
+				BaseErrorCode.AccessDeniedOrFileNotExists.getErrorCodeNumber()
 			};
 			ErrorCodeHelper.serviceUnavailableCodes = new int[]
 			{
-				BaseErrorCode.cbm.getErrorCodeNumber()
+				BaseErrorCode.ServiceUnavailable.getErrorCodeNumber()
 			};
 		}
 

@@ -69,7 +69,7 @@ namespace cytanor.error
 		[LineNumberTable(48)]
 		public virtual int getErrorCode()
 		{
-			return BaseErrorCode.cbm.getErrorCodeNumber();
+			return BaseErrorCode.ServiceUnavailable.getErrorCodeNumber();
 		}
 
 		[HideFromJava]

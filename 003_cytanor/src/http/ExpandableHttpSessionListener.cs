@@ -97,7 +97,7 @@ namespace cytanor.http
 				// Binds the session's account to the current thread so the end-of-session log
 				// entry and listeners can resolve the user.
 				LoginManager.initUserAccount(session);
-				SecurityEventLog.SessionEnd.log(new object[0]);
+				SecurityEventLog.SessionDestroyed.log(new object[0]);
 				var iterator = this.listeners.iterator();
 				while (iterator.hasNext())
 				{

@@ -27,7 +27,7 @@ namespace cytanor.http
 		{
 			// The list is fetched only once the plugin manager reports Started; until then each
 			// event retries the lookup, and events arriving earlier reach no plugin listener.
-			if (listeners == null && ServerPluginManager.getInstance().getState() == ServerPluginManager.ServerPluginManagerState.Started)
+			if (listeners == null && ServerPluginManager.getInstance().getState() == ServerPluginManager.ServerPluginManagerState.INIT)
 			{
 				listeners = ServerPluginManager.getInstance().get(ikvm.@internal.ClassLiteral<ServletRequestListener>.Value);
 			}

@@ -9,7 +9,7 @@ namespace cytanor.http
     public class PluginDispatcherServlet : HttpServlet, FilterChain
     {
         private static readonly cytanor.thread.SessionLocal currentResponse;
-        private static cytanor.http.fa servletRegistry;
+        private static cytanor.http.PluginServletMapping servletRegistry;
         private static cytanor.plugin.DynamicExtensionListener extensionListener;
         private static string serverVersion;
         private static string serverUid;
@@ -71,7 +71,7 @@ namespace cytanor.http
             {
                 response.setHeader("X-User", userId.toString());
             }
-            PluginServlet pluginServlet = servletRegistry.a(path);
+            PluginServlet pluginServlet = servletRegistry.findServlet(path);
             if (pluginServlet != null)
             {
                 string pathSpec = pluginServlet.getPathSpec();
@@ -80,11 +80,11 @@ namespace cytanor.http
                 // not-found page.
                 if ("/" == pathSpec)
                 {
-                    pluginServlet = servletRegistry.a(pluginServlet, path, request);
+                    pluginServlet = servletRegistry.resolveServlet(pluginServlet, path, request);
                 }
                 // When the registry flags this servlet, its path spec is treated as "/" so the
                 // whole path becomes its path info.
-                if (servletRegistry.a(pluginServlet))
+                if (servletRegistry.isDefaultServlet(pluginServlet))
                 {
                     pathSpec = "/";
                 }
@@ -100,7 +100,7 @@ namespace cytanor.http
                     return;
                 }
             }
-            cytanor.http.error.ServletErrorHandler.sendErrorPage(request, response, new ServletNotFoundException((cytanor.error.ErrorCode)cytanor.error.BaseErrorCode.cbk, null, new object[] { path }));
+            cytanor.http.error.ServletErrorHandler.sendErrorPage(request, response, new ServletNotFoundException((cytanor.error.ErrorCode)cytanor.error.BaseErrorCode.AccessDeniedOrFileNotExists, null, new object[] { path }));
         }
 
         private static void sendFavicon(HttpServletRequest request, HttpServletResponse response, bool icns)
@@ -125,7 +125,7 @@ namespace cytanor.http
             cytanor.shared.servlet.ServletUtils.setServletContext(config.getServletContext());
             // The previous registry is passed in so a re-initialised servlet builds on the
             // existing one.
-            servletRegistry = new cytanor.http.fa(config, servletRegistry);
+            servletRegistry = new cytanor.http.PluginServletMapping(config, servletRegistry);
             // The extension listener is static and registered only once, even if init runs again.
             if (extensionListener == null)
             {
@@ -143,7 +143,7 @@ namespace cytanor.http
         /// </summary>
         public override void destroy()
         {
-            servletRegistry.a();
+            servletRegistry.destroyAll();
             filterLoader.destroy();
             cytanor.logging.LogManager.stopSpooler();
             cytanor.cache.CacheManager.stopMemoryObserver();
@@ -181,7 +181,7 @@ namespace cytanor.http
                 {
                     if (cytanor.error.ErrorCodeHelper.isUnauthorizedCode(ex))
                     {
-                        cytanor.authentication.LoginProcessor.ady.debug(ex);
+                        cytanor.authentication.LoginProcessor.LOGGER.debug(ex);
                     }
                     else
                     {
@@ -267,10 +267,10 @@ namespace cytanor.http
         static PluginDispatcherServlet()
         {
             currentResponse = new cytanor.thread.SessionLocal();
-            crossDomainContent = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.aqc);
-            robotsContent = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.aqd);
-            httpHeaders = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.axe);
-            httpsHeaders = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.axf);
+            crossDomainContent = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.CROSSDOMAIN_XML);
+            robotsContent = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.ROBOTS_TXT);
+            httpHeaders = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.HTTP_HEADER_FIELDS);
+            httpsHeaders = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.HTTPS_HEADER_FIELDS);
         }
 
         protected PluginDispatcherServlet(SerializationInfo info, StreamingContext context)
@@ -295,7 +295,7 @@ namespace cytanor.http
             {
                 try
                 {
-                    servletRegistry = new cytanor.http.fa(config, servletRegistry);
+                    servletRegistry = new cytanor.http.PluginServletMapping(config, servletRegistry);
                 }
                 catch (ServletException ex)
                 {

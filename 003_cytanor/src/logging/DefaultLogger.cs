@@ -89,8 +89,8 @@ namespace cytanor.logging{
         private static void initConfigValues() {
             // Assigning these fields makes them visible to updateLogLevel. Until both are
             // assigned, updateLogLevel returns without changing anything.
-            global::cytanor.logging.DefaultLogger.logEnabled = new global::cytanor.logging.DefaultLogger.LogEnabledConfigValue(global::cytanor.config.ConfigKey.ard);
-            global::cytanor.logging.DefaultLogger.logLevels = new global::cytanor.logging.DefaultLogger.LogLevelsConfigValue(global::cytanor.config.ConfigKey.arg);
+            global::cytanor.logging.DefaultLogger.logEnabled = new global::cytanor.logging.DefaultLogger.LogEnabledConfigValue(global::cytanor.config.ConfigKey.LOG_ENGINE);
+            global::cytanor.logging.DefaultLogger.logLevels = new global::cytanor.logging.DefaultLogger.LogLevelsConfigValue(global::cytanor.config.ConfigKey.LOG_LEVELS);
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(15)]

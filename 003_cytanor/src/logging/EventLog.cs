@@ -376,13 +376,13 @@ namespace cytanor.logging
             [HideFromJava]
             public int compareTo(object obj0)
             {
-                return ShutdownFinalizer.bcu(this, obj0);
+                return ShutdownFinalizer.__DefaultMethods.compareTo(this, obj0);
             }
 
             [HideFromJava]
             public int compareTo(ShutdownFinalizer shutdownFinalizer0)
             {
-                return ShutdownFinalizer.bcu(this, shutdownFinalizer0);
+                return ShutdownFinalizer.__DefaultMethods.compareTo(this, shutdownFinalizer0);
             }
 
             int System.IComparable.CompareTo(object obj)
@@ -418,25 +418,25 @@ namespace cytanor.logging
             [HideFromJava]
             public int compareTo(object obj0)
             {
-                return MaintenanceModeListener.bzd(this, obj0);
+                return MaintenanceModeListener.__DefaultMethods.compareTo(this, obj0);
             }
 
             [HideFromJava]
             public int compareTo(MaintenanceModeListener maintenanceModeListener0)
             {
-                return MaintenanceModeListener.bzd(this, maintenanceModeListener0);
+                return MaintenanceModeListener.__DefaultMethods.compareTo(this, maintenanceModeListener0);
             }
 
             [HideFromJava]
             public void prepare()
             {
-                MaintenanceModeListener.bzf(this);
+                MaintenanceModeListener.__DefaultMethods.prepare(this);
             }
 
             [HideFromJava]
             public void finish()
             {
-                MaintenanceModeListener.bzh(this);
+                MaintenanceModeListener.__DefaultMethods.finish(this);
             }
 
             int System.IComparable.CompareTo(object obj)

@@ -263,9 +263,9 @@ namespace cytanor.logging
             // classes are initialised.
             StaticInit.bxm();
             ConfigValue.ans();
-            maxLogSize = new ConfigValue(ConfigKey.arj);
+            maxLogSize = new ConfigValue(ConfigKey.LOG_MAXSIZE);
             ConfigValue.ans();
-            maxArchiveCount = new ConfigValue(ConfigKey.ark);
+            maxArchiveCount = new ConfigValue(ConfigKey.LOG_MAXNUMBER);
         }
 
         [SpecialName]

@@ -86,11 +86,11 @@ namespace cytanor.logging
                 string text0 = stringWriter0.toString();
                 int num0 = JString.instancehelper_indexOf(text0, "\n");
                 // The first line goes out at the event's own level; the rest of the trace,
-                // starting at its newline, goes out at LogLevel.bvj.
+                // starting at its newline, goes out at LogLevel.TRACE.
                 if (num0 >= 0)
                 {
                     FormattedLogStream.print(ps, le.getModule(), le.getLevel(), JString.instancehelper_substring(text0, 0, num0), le.getLogID());
-                    FormattedLogStream.print(ps, le.getModule(), LogLevel.bvj, JString.instancehelper_substring(text0, num0), le.getLogID());
+                    FormattedLogStream.print(ps, le.getModule(), LogLevel.TRACE, JString.instancehelper_substring(text0, num0), le.getLogID());
                     return;
                 }
             }
@@ -103,7 +103,7 @@ namespace cytanor.logging
         private static void registerDateFormatConfig()
         {
             FormattedLogStream.DateFormatConfigValue.bvw();
-            new FormattedLogStream.DateFormatConfigValue(ConfigKey.ari);
+            new FormattedLogStream.DateFormatConfigValue(ConfigKey.LOG_DATEFORMAT);
         }
 
         [LineNumberTable(new byte[] {159, 131, 98, 104, 100, 104, 105, 145, 191, 2})]
@@ -184,7 +184,7 @@ namespace cytanor.logging
                 // throws IllegalArgumentException from SimpleDateFormat.
                 if (String.instancehelper_isEmpty(String.instancehelper_trim(strValue)))
                 {
-                    strValue = ConfigKey.ari.getDefault();
+                    strValue = ConfigKey.LOG_DATEFORMAT.getDefault();
                 }
                 // Converting the value also installs it as the live formatter.
                 return FormattedLogStream.setDateFormat((DateFormat)new SimpleDateFormat(strValue));

@@ -168,7 +168,7 @@ namespace cytanor.logging
             // over them.
             handlers = ConcurrentHashMap.newKeySet();
             LogLevelsConfigValue.bvc();
-            logLevels = new LogLevelsConfigValue(ConfigKey.arg);
+            logLevels = new LogLevelsConfigValue(ConfigKey.LOG_LEVELS);
         }
 
         internal static ikvm.@internal.CallerID getCallerID()

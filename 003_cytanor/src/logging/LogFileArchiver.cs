@@ -168,15 +168,15 @@ namespace cytanor.logging
       // Base archiver setup runs before any config value is created.
       FileArchiver.buw();
       LogFileArchiver.JdbcLogConfigValue.EnsureInitialized();
-      LogFileArchiver.jdbcLogEnabled = (ConfigValue) new LogFileArchiver.JdbcLogConfigValue(ConfigKey.arc);
+      LogFileArchiver.jdbcLogEnabled = (ConfigValue) new LogFileArchiver.JdbcLogConfigValue(ConfigKey.LOG_DRIVER);
       LogFileArchiver.LoggerStreamConfigValue.EnsureInitialized();
-      LogFileArchiver.loggerStreamEnabled = (ConfigValue) new LogFileArchiver.LoggerStreamConfigValue(ConfigKey.ard);
+      LogFileArchiver.loggerStreamEnabled = (ConfigValue) new LogFileArchiver.LoggerStreamConfigValue(ConfigKey.LOG_ENGINE);
       LogFileArchiver.LogFileConfigValue.EnsureInitialized();
-      LogFileArchiver.logFile = (ConfigValue) new LogFileArchiver.LogFileConfigValue(ConfigKey.arh);
+      LogFileArchiver.logFile = (ConfigValue) new LogFileArchiver.LogFileConfigValue(ConfigKey.LOG_FILE);
       ConfigValue.ans();
-      LogFileArchiver.intConfigA = new ConfigValue(ConfigKey.arj);
+      LogFileArchiver.intConfigA = new ConfigValue(ConfigKey.LOG_MAXSIZE);
       ConfigValue.ans();
-      LogFileArchiver.intConfigB = new ConfigValue(ConfigKey.ark);
+      LogFileArchiver.intConfigB = new ConfigValue(ConfigKey.LOG_MAXNUMBER);
     }
 
     [SourceFile("LogFileArchiver.java")]

@@ -32,9 +32,9 @@ namespace cytanor.logging
       if (integer == null)
       {
         Integer obj = (Integer) base.get((object) "Config");
-        // Loggers in CoreLoggers.bwx inherit the "Config" level unchanged; other loggers get at
+        // Loggers in CoreLoggers.CORE_LOGGERS inherit the "Config" level unchanged; other loggers get at
         // most level 1, or 0 when "Config" is set below 1.
-        switch (CoreLoggers.bwx.contains(key))
+        switch (CoreLoggers.CORE_LOGGERS.contains(key))
         {
           case false:
             // Example: "Config" = 0 gives 0; "Config" = 3 or unset gives 1.

@@ -163,7 +163,7 @@ namespace cytanor.logging
             {
                 // Waits up to about 100 × 10 ms for the buffer to drain, then interrupts. The
                 // spooler treats an interrupt as a final stop.
-                for (int i = 0; i < 100 && !LogBuffer.b(); i++)
+                for (int i = 0; i < 100 && !LogBuffer.isEmpty(); i++)
                 {
                     if (!th.isAlive())
                     {
@@ -230,7 +230,7 @@ namespace cytanor.logging
             }
             else
             {
-                LogBuffer.a(logging);
+                LogBuffer.add(logging);
             }
         }
 
@@ -496,11 +496,11 @@ namespace cytanor.logging
                 LogID.setID("logger");
                 // Keeps draining the buffer after a stop request, and exits only once the field is
                 // cleared and the buffer is empty.
-                while (spoolerThread != null || !LogBuffer.b())
+                while (spoolerThread != null || !LogBuffer.isEmpty())
                 {
                     try
                     {
-                        LogManager.a(LogBuffer.a(), appenderArray);
+                        LogManager.a(LogBuffer.take(), appenderArray);
                     }
                     catch (java.lang.InterruptedException)
                     {

@@ -69,7 +69,7 @@ namespace cytanor.logging{
             // The message key is "eventlog." plus the constant name, so LoginFailed looks up
             // "eventlog.LoginFailed" in the default locale. Renaming a constant therefore needs a
             // matching message key.
-            string s = global::cytanor.logging.SystemEventLog.bwg.getMsg(java.util.Locale.getDefault(), "eventlog." + this.name(), @params);
+            string s = global::cytanor.logging.SystemEventLog.MSG.getMsg(java.util.Locale.getDefault(), "eventlog." + this.name(), @params);
             // The caller's params only fill the message text. The remote address is always passed
             // as the single extra argument, and it may be null.
             global::cytanor.logging.SecurityEventLog.eventLog.log(this, s, ((string)null), new object[] {

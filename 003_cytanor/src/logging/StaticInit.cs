@@ -11,6 +11,13 @@ namespace cytanor.logging{
     /// </summary>
     [global::IKVM.Attributes.SourceFileAttribute("SourceFile")]
     public class StaticInit : global::java.lang.Object {
+		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
+		[global::IKVM.Attributes.HideFromJava]
+		[global::System.Runtime.CompilerServices.SpecialName]
+		public static void bxm()
+		{
+		}
+
         
         [global::IKVM.Attributes.LineNumberTableAttribute(9)]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

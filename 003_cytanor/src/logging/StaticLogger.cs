@@ -94,7 +94,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void status(object message) {
-            this.log(cytanor.logging.LogLevel.bvd, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.STATUS, ((object)(message)));
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -102,7 +102,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void debug(object message) {
-            this.log(cytanor.logging.LogLevel.bvi, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.DEBUG, ((object)(message)));
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -110,7 +110,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void error(object message) {
-            this.log(cytanor.logging.LogLevel.bvf, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.ERROR, ((object)(message)));
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -118,7 +118,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void fatal(object message) {
-            this.log(cytanor.logging.LogLevel.bve, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.FATAL, ((object)(message)));
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -126,7 +126,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void info(object message) {
-            this.log(cytanor.logging.LogLevel.bvh, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.INFO, ((object)(message)));
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -134,7 +134,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void warn(object message) {
-            this.log(cytanor.logging.LogLevel.bvg, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.WARN, ((object)(message)));
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {

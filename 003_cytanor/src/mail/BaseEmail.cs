@@ -18,16 +18,16 @@ namespace cytanor.mail
 	{
 		static BaseEmail()
 		{
-			smtpHostConfig = new ConfigValue(ConfigKey.awb);
-			smtpPortConfig = new ConfigValue(ConfigKey.awc);
-			pop3HostConfig = new ConfigValue(ConfigKey.awd);
-			pop3PortConfig = new ConfigValue(ConfigKey.awe);
-			authenticationConfig = new BaseEmail.AuthenticationMethodConfigValue(ConfigKey.awi);
-			userConfig = new ConfigValue(ConfigKey.awf);
-			encryptionConfig = new BaseEmail.EncryptionConfigValue(ConfigKey.awj);
-			passwordConfig = new BaseEmail.DecryptingConfigValue(ConfigKey.awg);
-			senderConfig = new BaseEmail.AddressConfigValue(ConfigKey.awh);
-			localHostConfig = new BaseEmail.UrlHostConfigValue(ConfigKey.aqb);
+			smtpHostConfig = new ConfigValue(ConfigKey.MAIL_SMTPHOST);
+			smtpPortConfig = new ConfigValue(ConfigKey.MAIL_SMTPPORT);
+			pop3HostConfig = new ConfigValue(ConfigKey.MAIL_POP3HOST);
+			pop3PortConfig = new ConfigValue(ConfigKey.MAIL_POP3PORT);
+			authenticationConfig = new BaseEmail.AuthenticationMethodConfigValue(ConfigKey.MAIL_AUTHENTICATION);
+			userConfig = new ConfigValue(ConfigKey.MAIL_USER);
+			encryptionConfig = new BaseEmail.EncryptionConfigValue(ConfigKey.MAIL_ENCRYPTION);
+			passwordConfig = new BaseEmail.DecryptingConfigValue(ConfigKey.MAIL_PASSWORD);
+			senderConfig = new BaseEmail.AddressConfigValue(ConfigKey.MAIL_SENDER);
+			localHostConfig = new BaseEmail.UrlHostConfigValue(ConfigKey.SERVER_URL);
 			mailLogger = LogManager.getLogger("Mail");
 			// Routes JavaMail's own logging under com.sun.mail and javax.mail to the "Mail"
 			// logger.
@@ -347,8 +347,8 @@ namespace cytanor.mail
 				p.setProperty("mail.pop3.host", pop3Host);
 			if (pop3Port != null)
 				p.setProperty("mail.pop3.port", pop3Port);
-			// mail.smtp.auth is turned on only for cat or cav.
-			if (authMode == MailAuthenticationMethod.cat || authMode == MailAuthenticationMethod.cav)
+			// mail.smtp.auth is turned on only for SMTP or POP3_AND_SMTP.
+			if (authMode == MailAuthenticationMethod.SMTP || authMode == MailAuthenticationMethod.POP3_AND_SMTP)
 				p.setProperty("mail.smtp.auth", "true");
 			try
 			{
@@ -362,11 +362,11 @@ namespace cytanor.mail
 				if (mailLogger.isError())
 					mailLogger.error(generalSecurityException);
 			}
-			if (encryption == MailEncryption.cay)
+			if (encryption == MailEncryption.STARTTLS)
 			{
 				p.put("mail.smtp.starttls.enable", "true");
 			}
-			else if (encryption == MailEncryption.caz)
+			else if (encryption == MailEncryption.SSL)
 			{
 				p.put("mail.smtp.ssl.enable", "true");
 			}
@@ -377,11 +377,11 @@ namespace cytanor.mail
 				p.remove("mail.smtp.starttls.enable");
 			}
 			Session session = Session.getInstance(p, null);
-			if (authMode == MailAuthenticationMethod.cau || authMode == MailAuthenticationMethod.cav)
+			if (authMode == MailAuthenticationMethod.POP3 || authMode == MailAuthenticationMethod.POP3_AND_SMTP)
 			{
 				try
 				{
-					// The POP-before-SMTP login runs only for cau or cav with a non-blank POP3
+					// The POP-before-SMTP login runs only for POP3 or POP3_AND_SMTP with a non-blank POP3
 					// host. Any failure is only logged at debug level, and the SMTP attempt still
 					// follows.
 					if (pop3Host != null && pop3Host.Trim().Length > 0)
@@ -401,9 +401,9 @@ namespace cytanor.mail
 			Transport transport = session.getTransport("smtp");
 			try
 			{
-				// Only cas connects without credentials. Every other mode passes user and
+				// Only NONE connects without credentials. Every other mode passes user and
 				// password, even when mail.smtp.auth was not set.
-				if (authMode == MailAuthenticationMethod.cas)
+				if (authMode == MailAuthenticationMethod.NONE)
 					transport.connect();
 				else
 					transport.connect(user, password);

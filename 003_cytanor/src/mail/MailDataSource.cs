@@ -17,5 +17,16 @@ namespace cytanor.mail
 		[global::java.lang.DeprecatedAttribute(new object[] { (byte)64, "Ljava/lang/Deprecated;" })]
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public)]
 		global::System.String getContentId();
+			[global::IKVM.Attributes.HideFromJava]
+		public static class __DefaultMethods
+		{
+			// The content id under its newer name.
+			public static global::System.String getCID(MailDataSource self)
+			{
+#pragma warning disable 618
+				return self.getContentId();
+#pragma warning restore 618
+			}
+		}
 	}
 }

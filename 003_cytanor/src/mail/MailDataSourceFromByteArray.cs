@@ -48,7 +48,7 @@ namespace cytanor.mail
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual string getCID()
 		{
-			return MailDataSource.getDefaultCID(this);
+			return MailDataSource.__DefaultMethods.getCID(this);
 		}
 
 		java.io.InputStream javax.activation.DataSource.getInputStream()

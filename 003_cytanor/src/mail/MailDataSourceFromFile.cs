@@ -44,7 +44,7 @@ namespace cytanor.mail
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual string getCID()
 		{
-			return MailDataSource.getDefaultCID(this);
+			return MailDataSource.__DefaultMethods.getCID(this);
 		}
 
 		// These explicit DataSource members forward to the public members inherited from

@@ -18,7 +18,7 @@ namespace cytanor.mail
 		private string password;
 		private string pop3Host;
 		private int pop3Port;
-		private MailEncryption encryption = MailEncryption.cax;
+		private MailEncryption encryption = MailEncryption.NONE;
 		private string emailRecipient;
 		private string subject;
 		private string message;
@@ -44,16 +44,16 @@ namespace cytanor.mail
 			}
 			catch (SecurityException securityException)
 			{
-				if (BaseEmail.bzs.isError())
+				if (BaseEmail.mailLogger.isError())
 				{
-					BaseEmail.bzs.error(securityException);
+					BaseEmail.mailLogger.error(securityException);
 				}
 			}
 			try
 			{
 				if (string.IsNullOrEmpty(this.smtpHost))
 				{
-					return new MailServerProbeResult(MailServerProbeResult.Status.bzz, "SMTP host not set");
+					return new MailServerProbeResult(MailServerProbeResult.Status.UNKNOWN_HOST_SMTP, "SMTP host not set");
 				}
 				InternetAddress internetAddress;
 				// Only null falls back to the first recipient. An empty sender string goes to the
@@ -67,7 +67,7 @@ namespace cytanor.mail
 					InternetAddress[] to = this.getTo();
 					if (to == null || to.Length == 0)
 					{
-						return new MailServerProbeResult(MailServerProbeResult.Status.cac, "Sender is empty.");
+						return new MailServerProbeResult(MailServerProbeResult.Status.INVALID_SENDER, "Sender is empty.");
 					}
 					internetAddress = to[0];
 				}
@@ -83,37 +83,37 @@ namespace cytanor.mail
 			{
 				// NoSuchProviderException derives from MessagingException, so this handler must
 				// stay ahead of the general one.
-				if (BaseEmail.bzs.isDebug())
+				if (BaseEmail.mailLogger.isDebug())
 				{
-					BaseEmail.bzs.debug(new StringBuilder().append("Mail probe failure: ").append((object)ex).toString());
+					BaseEmail.mailLogger.debug(new StringBuilder().append("Mail probe failure: ").append((object)ex).toString());
 				}
-				return new MailServerProbeResult(MailServerProbeResult.Status.cad, StringFunctions.getUserFriendlyErrorMessage(ex));
+				return new MailServerProbeResult(MailServerProbeResult.Status.INTERNAL_FAILURE, StringFunctions.getUserFriendlyErrorMessage(ex));
 			}
 			catch (MessagingException ex2)
 			{
-				if (BaseEmail.bzs.isDebug())
+				if (BaseEmail.mailLogger.isDebug())
 				{
-					BaseEmail.bzs.debug(new StringBuilder().append("Mail probe failure: ").append((object)ex2).toString());
+					BaseEmail.mailLogger.debug(new StringBuilder().append("Mail probe failure: ").append((object)ex2).toString());
 				}
 				try
 				{
 					// Resolving the host tells a server that answered badly apart from a name that
 					// does not resolve. The latter gets the same status as a missing host.
 					SolrivikAddress.getByName(this.smtpHost);
-					return new MailServerProbeResult(MailServerProbeResult.Status.cab, StringFunctions.getUserFriendlyErrorMessage(ex2));
+					return new MailServerProbeResult(MailServerProbeResult.Status.LOGIN_FAILURE_SMTP, StringFunctions.getUserFriendlyErrorMessage(ex2));
 				}
 				catch (UnknownHostException unknownHostException)
 				{
-					return new MailServerProbeResult(MailServerProbeResult.Status.bzz, StringFunctions.getUserFriendlyErrorMessage(unknownHostException));
+					return new MailServerProbeResult(MailServerProbeResult.Status.UNKNOWN_HOST_SMTP, StringFunctions.getUserFriendlyErrorMessage(unknownHostException));
 				}
 			}
 			catch (System.Exception ex3)
 			{
-				if (BaseEmail.bzs.isDebug())
+				if (BaseEmail.mailLogger.isDebug())
 				{
-					BaseEmail.bzs.debug(new StringBuilder().append("Mail probe failure: ").append((object)ex3).toString());
+					BaseEmail.mailLogger.debug(new StringBuilder().append("Mail probe failure: ").append((object)ex3).toString());
 				}
-				return new MailServerProbeResult(MailServerProbeResult.Status.cad, StringFunctions.getUserFriendlyErrorMessage(ex3));
+				return new MailServerProbeResult(MailServerProbeResult.Status.INTERNAL_FAILURE, StringFunctions.getUserFriendlyErrorMessage(ex3));
 			}
 			finally
 			{
@@ -125,13 +125,13 @@ namespace cytanor.mail
 				}
 				catch (SecurityException securityException2)
 				{
-					if (BaseEmail.bzs.isError())
+					if (BaseEmail.mailLogger.isError())
 					{
-						BaseEmail.bzs.error(securityException2);
+						BaseEmail.mailLogger.error(securityException2);
 					}
 				}
 			}
-			return new MailServerProbeResult(MailServerProbeResult.Status.bzx);
+			return new MailServerProbeResult(MailServerProbeResult.Status.OK);
 		}
 
 		public virtual MailServerProbe setAuthenticationMethod(MailAuthenticationMethod authenticationMethod)
@@ -219,7 +219,7 @@ namespace cytanor.mail
 			// The STARTTLS retry happens only under the default encryption. Success returns after
 			// connecting, without sending a message. If the retry fails, the original
 			// authentication failure is rethrown.
-			if (this.encryption == MailEncryption.cax)
+			if (this.encryption == MailEncryption.NONE)
 			{
 				try
 				{
@@ -229,7 +229,7 @@ namespace cytanor.mail
 					Session instance = Session.getInstance(props, null);
 					transport = instance.getTransport("smtp");
 					transport.connect(this.smtpHost, this.smtpPort, this.user, this.password);
-					return new MailServerProbeResult(MailServerProbeResult.Status.cae);
+					return new MailServerProbeResult(MailServerProbeResult.Status.STARTTLS_REQUIRED);
 				}
 				catch (MessagingException)
 				{

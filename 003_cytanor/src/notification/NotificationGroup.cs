@@ -32,5 +32,13 @@ namespace cytanor.notification
         /// </returns>
         [Modifiers(Modifiers.Public)]
         bool canBeConfiguredByUser();
+            [HideFromJava]
+        public static class __DefaultMethods
+        {
+            public static bool canBeConfiguredByUser(NotificationGroup self)
+            {
+                return true;
+            }
+        }
     }
 }

@@ -184,9 +184,9 @@ namespace cytanor.notification
 			UserGroupManager instance = UserGroupManager.getInstance();
 			UserGroupInfo group = instance.getGroup(UsersAndGroups.bhg);
 			// The method returns without sending anything when the permission check is switched
-			// off or the group from UsersAndGroups.bhg holds Permission.buc. In both cases every
+			// off or the group from UsersAndGroups.bhg holds Permission.CONFIGURATION. In both cases every
 			// user would count as a recipient.
-			bool everyoneIsAdministrator = !((Boolean)SystemPermissionChecker.bue.get()).booleanValue() || group.getPermissions().contains(Permission.buc);
+			bool everyoneIsAdministrator = !((Boolean)SystemPermissionChecker.systemPermissionEnabled.get()).booleanValue() || group.getPermissions().contains(Permission.CONFIGURATION);
 			if (everyoneIsAdministrator)
 			{
 				return;
@@ -440,7 +440,7 @@ namespace cytanor.notification
 			{
 				// Groups match if they hold the administrator permission or have the group type
 				// named by UsersAndGroups.bgx.
-				orSearchExpression.add(new SearchCondition("permissions", SearchCondition.SearchTermOperator.ahz, Permission.buc.getKey()));
+				orSearchExpression.add(new SearchCondition("permissions", SearchCondition.SearchTermOperator.ahz, Permission.CONFIGURATION.getKey()));
 				orSearchExpression.add(new SearchCondition("grouptype", SearchCondition.SearchTermOperator.ahy, 
 					UsersAndGroups.bgx.getName()));
 			}
@@ -448,7 +448,7 @@ namespace cytanor.notification
 			{
 				// Users match if they hold the administrator permission directly or have the
 				// account type UserAccountType.bjc.
-				orSearchExpression.add(new SearchCondition("permissions", SearchCondition.SearchTermOperator.ahz, Permission.buc.getKey()));
+				orSearchExpression.add(new SearchCondition("permissions", SearchCondition.SearchTermOperator.ahz, Permission.CONFIGURATION.getKey()));
 				orSearchExpression.add(new SearchCondition("useraccounttype", SearchCondition.SearchTermOperator.ahy, 
 					UserAccountType.bjc.name()));
 			}
@@ -489,7 +489,7 @@ namespace cytanor.notification
 					GUID gUID = (GUID)iterator.next();
 					// Each user is handled at most once per generator until its cache is cleared.
 					// Users evaluated earlier are skipped.
-					if (!this.generatorCache.isEvaluated(ng, gUID, NotificationGeneratorCache.DispatcherType.cum))
+					if (!this.generatorCache.isEvaluated(ng, gUID, NotificationGeneratorCache.DispatcherType.external))
 					{
 						hashSet.add(gUID);
 						// The notification is created and dispatched inside the target user's
@@ -542,7 +542,7 @@ namespace cytanor.notification
 			}
 			if (!hashSet.isEmpty())
 			{
-				this.generatorCache.setGeneratorEvaluated(ng.getId(), hashSet, NotificationGeneratorCache.DispatcherType.cum);
+				this.generatorCache.setGeneratorEvaluated(ng.getId(), hashSet, NotificationGeneratorCache.DispatcherType.external);
 			}
 		}
 

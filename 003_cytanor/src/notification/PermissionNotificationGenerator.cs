@@ -86,7 +86,7 @@ namespace cytanor.notification
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 133, 162, 119})]
-        public PermissionNotificationGenerator() : this(new Permission[1] {Permission.buc}) { }
+        public PermissionNotificationGenerator() : this(new Permission[1] {Permission.CONFIGURATION}) { }
 
         /// <summary>Gets the grouping key for <code>this</code>.
         /// </summary>
@@ -136,7 +136,7 @@ namespace cytanor.notification
             List l = Arrays.asList((object[]) this.permissions);
             // num is 1, meaning notify everyone prefiltered, when the flag is false or when no
             // permission of that group is in the list.
-            int num = !(!((Boolean) SystemPermissionChecker.bue.@get()).booleanValue() ||
+            int num = !(!((Boolean) SystemPermissionChecker.systemPermissionEnabled.@get()).booleanValue() ||
                         ((Collection) group.getPermissions()).stream()
                         .anyMatch((Predicate) new PermissionNotificationGenerator.ContainsPermissionPredicate(l))
                         ? 0

@@ -55,7 +55,7 @@ namespace cytanor.notification
         [LineNumberTable(37)]
         public virtual string getDisplayName()
         {
-            return NotificationManager.cua.getMsg("notificationgroup.system");
+            return NotificationManager.I18N.getMsg("notificationgroup.system");
         }
 
         /// <summary>Gets the URL of the icon to show it to the user.
@@ -89,7 +89,7 @@ namespace cytanor.notification
         public virtual bool canBeConfiguredByUser()
         {
             // Defers to the interface's default rule.
-            return NotificationGroup.ctu((NotificationGroup) this);
+            return NotificationGroup.__DefaultMethods.canBeConfiguredByUser((NotificationGroup) this);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace cytanor.permissions
 		/// With no arguments the code used is cbi, formatted with an empty string as its single
 		/// argument.
 		/// </summary>
-		public AccessDeniedException() : this(BaseErrorCode.cbi, new object[]
+		public AccessDeniedException() : this(BaseErrorCode.UserLoginRequired, new object[]
 		{
 			""
 		})
@@ -27,7 +27,7 @@ namespace cytanor.permissions
 
 		public AccessDeniedException(ErrorCode code, params object[] @params) : base(code.getMsg(@params))
 		{
-			this.errorCode = BaseErrorCode.cbh;
+			this.errorCode = BaseErrorCode.UserNotLoggedIn;
 			// The code passed in replaces the cbh default set just before, and getErrorCode()
 			// reports it.
 			this.errorCode = code;
@@ -66,10 +66,10 @@ namespace cytanor.permissions
 
 		public AccessDeniedException(string message) : base(message)
 		{
-			this.errorCode = BaseErrorCode.cbh;
+			this.errorCode = BaseErrorCode.UserNotLoggedIn;
 		}
 
-		public AccessDeniedException(URL url) : this(BaseErrorCode.cbh, new object[]
+		public AccessDeniedException(URL url) : this(BaseErrorCode.UserNotLoggedIn, new object[]
 		{
 			url
 		})
@@ -78,9 +78,9 @@ namespace cytanor.permissions
 
 		public AccessDeniedException(Permission requiredPermission) : base(AccessDeniedException.createMessage(requiredPermission))
 		{
-			this.errorCode = BaseErrorCode.cbh;
+			this.errorCode = BaseErrorCode.UserNotLoggedIn;
 			// A denied permission always reports code cbl.
-			this.errorCode = BaseErrorCode.cbl;
+			this.errorCode = BaseErrorCode.forbidden;
 		}
 
 		public virtual void setUrl(URL url)

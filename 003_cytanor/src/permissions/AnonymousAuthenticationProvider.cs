@@ -84,7 +84,7 @@ namespace cytanor.permissions
         {
             // The label is translated for the current thread's locale, and the settings argument
             // is ignored.
-            return CoreSecurityStructureProvider.alk.translate(ClientLocale.getThreadLocale(),
+            return CoreSecurityStructureProvider.INSTANCE.translate(ClientLocale.getThreadLocale(),
                 "guest.account");
         }
 
@@ -103,10 +103,10 @@ namespace cytanor.permissions
 
         [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
         public virtual void transformGuiProperties(Map properties) =>
-            AuthenticationProvider.acy(this, properties);
+            AuthenticationProvider.__DefaultMethods.transformGuiProperties(this, properties);
 
         [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
         public virtual bool isMultipleDescriptionSupported() =>
-            AuthenticationProvider.acz(this);
+            AuthenticationProvider.__DefaultMethods.isMultipleDescriptionSupported(this);
     }
 }

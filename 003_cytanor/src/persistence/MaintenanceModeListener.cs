@@ -30,5 +30,27 @@ namespace cytanor.persistence
         // argument fails the cast.
         [Modifiers(Modifiers.Public|Modifiers.Bridge|Modifiers.Synthetic)][global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         new int compareTo(object obj);
+            [HideFromJava]
+        public static class __DefaultMethods
+        {
+            // Listeners are told in ascending order().
+            public static int compareTo(MaintenanceModeListener self, object o)
+            {
+                return java.lang.Integer.compare(self.order(), ((MaintenanceModeListener)o).order());
+            }
+            public static int order(MaintenanceModeListener self)
+            {
+                return 0;
+            }
+            public static void prepare(MaintenanceModeListener self)
+            {
+            }
+            public static void shutdown(MaintenanceModeListener self)
+            {
+            }
+            public static void finish(MaintenanceModeListener self)
+            {
+            }
+        }
     }
 }

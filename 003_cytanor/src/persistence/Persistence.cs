@@ -45,7 +45,7 @@ namespace cytanor.persistence
 		ServerLock tryLock(string str);
 
 		[Modifiers(Modifiers.Public)]
-		ServerLock tryLock(solrivik.id.GUID uid);
+		ServerLock tryLock(cytanor.id.GUID uid);
 
 		[Modifiers(Modifiers.Public)]
 		ServerLock tryLock(Class key);
@@ -318,6 +318,70 @@ namespace cytanor.persistence
 				{
 					writeLog(message);
 				}
+			}
+		}
+
+		/// <summary>
+		/// The store of this server, created on first use.
+		/// </summary>
+		public static Persistence getInstance()
+		{
+			return Singleton.getInstance();
+		}
+
+		/// <summary>
+		/// The store of the recovery configuration while one is set, else the normal store.
+		/// </summary>
+		public static Persistence getRecoveryEnabledInstance()
+		{
+			return Singleton.getRecoveryInstance();
+		}
+
+		/// <summary>
+		/// Drops both stores, so the next use creates them again.
+		/// </summary>
+		public static void reset()
+		{
+			lock (ClassLiteral<Persistence.Singleton>.Value)
+			{
+				Singleton.setInstance(null);
+				Singleton.setRecoveryInstance(null);
+			}
+		}
+
+		/// <summary>
+		/// True when the normal store is the folder store, decided as Singleton.create decides it,
+		/// without creating the store.
+		/// </summary>
+		public static bool isFilePersistence()
+		{
+			return ConfigurationManager.getRecoveryConfiguration() != null || StringFunctions.isEmpty(PersistenceURI.getPersistenceURI());
+		}
+
+		/// <summary>
+		/// The root of the user (true) or system (false) preferences: Java's own preferences with
+		/// the folder store, else preferences kept in the store.
+		/// </summary>
+		public static Preferences getPreferences(bool isUser)
+		{
+			if (isFilePersistence())
+			{
+				return new WrappedPeferences(isUser ? Preferences.userRoot() : Preferences.systemRoot());
+			}
+			return new WrappedPeferences(new PersistencePreferences(getInstance(), isUser));
+		}
+
+		[HideFromJava]
+		public static class __DefaultMethods
+		{
+			public static ServerLock tryLock(Persistence self, cytanor.id.GUID uid)
+			{
+				return self.tryLock(uid.toString());
+			}
+
+			public static ServerLock tryLock(Persistence self, Class key)
+			{
+				return self.tryLock(key.getName());
 			}
 		}
 

@@ -83,5 +83,48 @@ namespace cytanor.plugin
     /// </summary>
     /// <returns>URL or null</returns>
     java.net.URL getHelpPrintReport() /*@javax.annotation.Nullable*/;
+      [IKVM.Attributes.HideFromJava]
+    public static class __DefaultMethods
+    {
+      /// <summary>
+      /// The licence whose "grantedVersion" attribute is highest; a licence without one ranks
+      /// lowest, and of equal ones the first wins. Null for an empty list.
+      /// </summary>
+      public static cytanor.config.LicenseInfo getActiveLicenseInfo(ApplicationDescription self, java.util.List licenses)
+      {
+        cytanor.config.LicenseInfo active = null;
+        cytanor.shared.utils.Version activeVersion = null;
+        java.util.Iterator iterator = licenses.iterator();
+        while (iterator.hasNext())
+        {
+          cytanor.config.LicenseInfo info = (cytanor.config.LicenseInfo)iterator.next();
+          string granted = (string)info.getAttributes().get("grantedVersion");
+          cytanor.shared.utils.Version version = granted == null ? null : new cytanor.shared.utils.Version(granted);
+          if (active == null || (version != null && (activeVersion == null || version.isHigherThan(activeVersion))))
+          {
+            active = info;
+            activeVersion = version;
+          }
+        }
+        return active;
+      }
+      public static String getTrialLicenseBrowserURL(ApplicationDescription self)
+      {
+        return null;
+      }
+      public static bool supportsMultipleConfigurations(ApplicationDescription self)
+      {
+        return false;
+      }
+      // 0 leaves the number of jobs to the configured default.
+      public static int getDefaultNumberOfJobs(ApplicationDescription self)
+      {
+        return 0;
+      }
+      public static java.net.URL getHelpPrintReport(ApplicationDescription self)
+      {
+        return null;
+      }
+    }
   }
 }

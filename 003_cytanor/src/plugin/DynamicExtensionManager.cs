@@ -32,7 +32,7 @@ namespace cytanor.plugin
 			[Nonnull] Class interfaceClass
 		)
 		{
-			List result = ServerPluginManager.getInstance().getPluginExtensions(interfaceClass);
+			List result = ServerPluginManager.getInstance().get(interfaceClass);
 			List registered = (List) extensions.get(interfaceClass);
 			if (registered != null)
 			{
@@ -161,10 +161,10 @@ namespace cytanor.plugin
 			[Nonnull] Class interfaceClass
 		)
 		{
-			// Listeners hear nothing unless the plugin manager is STARTED. Changes made before
+			// Listeners hear nothing unless the plugin manager is INIT. Changes made before
 			// that are not queued, so notifyAllListeners has to run once startup is done to bring
 			// listeners up to date.
-			if (ServerPluginManager.getInstance().getState() == ServerPluginManager.ServerPluginManagerState.STARTED)
+			if (ServerPluginManager.getInstance().getState() == ServerPluginManager.ServerPluginManagerState.INIT)
 			{
 				List list = (List) listeners.get(interfaceClass);
 				if (list != null && !list.isEmpty())
@@ -240,7 +240,7 @@ namespace cytanor.plugin
 			bool useDefault
 		)
 		{
-			return ServerPluginManager.selectSingleInstanceByName(get(interfaceClass), interfaceClass, instanceKey, useDefault);
+			return ServerPluginManager.getInstanceByName(get(interfaceClass), interfaceClass, instanceKey, useDefault);
 		}
 
 		[System.Runtime.CompilerServices.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;" +

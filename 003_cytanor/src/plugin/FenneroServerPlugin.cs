@@ -128,7 +128,7 @@ namespace cytanor.plugin
             }
             // Logged after the listener call, so a listener that throws prevents this security log
             // entry.
-            global::cytanor.logging.SecurityEventLog.bwo.log(new object[0]);
+            global::cytanor.logging.SecurityEventLog.UserLogin.log(new object[0]);
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace cytanor.plugin
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.notification.NotificationGroup>.Value, new global::cytanor.notification.SystemNotificationGroup());
             // Core servlets depend on a manager-wide flag; without it no session proxy, JSON error
             // handler, license callback or WebSocket servlet is registered.
-            if (global::cytanor.plugin.ServerPluginManager.cqr)
+            if (global::cytanor.plugin.ServerPluginManager.IS_SERVLET_API)
             {
                 registerCoreServlets(spm);
             }
@@ -185,7 +185,7 @@ namespace cytanor.plugin
             // Added on every activation, so the migrator must tolerate being registered more than
             // once if activation repeats.
             instance.addConfigurationMigrator(new global::cytanor.config.migrator.AuthenticationConfigurationMigrator());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.UserField>.Value, global::cytanor.authentication.stayloggedin.FieldStayLoggedIn.acq);
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.UserField>.Value, global::cytanor.authentication.stayloggedin.FieldStayLoggedIn.INSTANCE);
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataProvider>.Value, new global::cytanor.authentication.stayloggedin.StayLoggedInTakeoutDataProvider());
             // The default application description is only added when this plugin is the core
             // plugin; another core plugin must supply its own.
@@ -245,7 +245,7 @@ namespace cytanor.plugin
         {
             // Delegates to the interface's default implementation because this plugin adds no help
             // of its own.
-            global::cytanor.plugin.ServerPlugin.csx(this, helpProviderContainer);
+            global::cytanor.plugin.ServerPlugin.__DefaultMethods.registerHelp(this, helpProviderContainer);
         }
 
         [global::IKVM.Attributes.HideFromJava(global::IKVM.Attributes.HideFromJavaFlags.Reflection | global::IKVM.Attributes.HideFromJavaFlags.StackWalk | global::IKVM.Attributes.HideFromJavaFlags.StackTrace)]
@@ -253,7 +253,7 @@ namespace cytanor.plugin
         {
             // Uses the interface default; this plugin keeps no state of its own to remove on
             // uninstall.
-            global::cytanor.plugin.ServerPlugin.csy(this, complete);
+            global::cytanor.plugin.ServerPlugin.__DefaultMethods.uninstall(this, complete);
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]

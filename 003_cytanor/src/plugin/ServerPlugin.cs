@@ -27,5 +27,17 @@ namespace cytanor.plugin
     /// isFullUninstall tells a full uninstall apart from removing only this plugin.
     /// </summary>
     void uninstall(bool isFullUninstall);
+      [IKVM.Attributes.HideFromJava]
+    public static class __DefaultMethods
+    {
+      // A plugin without help of its own registers nothing.
+      public static void registerHelp(ServerPlugin self, HelpProviderContainer container)
+      {
+      }
+      // A plugin without state of its own has nothing to remove.
+      public static void uninstall(ServerPlugin self, bool isFullUninstall)
+      {
+      }
+    }
   }
 }

@@ -266,7 +266,7 @@ namespace cytanor.plugin
 			global::java.lang.Class @class = this.getClassLoader().loadClass(property);
 			object obj = @class.newInstance(global::cytanor.plugin.ServerPluginDescription.GetCallerId());
 			global::cytanor.plugin.PluginInfo pluginInfo = (global::cytanor.plugin.PluginInfo)(object)global::java.lang.Object.instancehelper_getClass(obj).getAnnotation(global::ikvm.@internal.ClassLiteral<global::cytanor.plugin.PluginInfo>.Value);
-			if (global::cytanor.lib.util.DebugUtils.cpi && pluginInfo != null && !global::java.util.Objects.equals(this.getVersionString(), pluginInfo.version()))
+			if (global::cytanor.lib.util.DebugUtils.DEBUG && pluginInfo != null && !global::java.util.Objects.equals(this.getVersionString(), pluginInfo.version()))
 			{
 				string text = "Plugin declaration '" + pluginInfo.id() + "' version (" + this.getVersionString() + ") is different to its implemented version (" + pluginInfo.version() + ")";
 				throw new global::java.lang.IllegalStateException(text);

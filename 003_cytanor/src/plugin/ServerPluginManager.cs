@@ -131,7 +131,7 @@ namespace cytanor.plugin
         {
             if (DEBUG)
             {
-                java.util.List list = DynamicExtensionManager.getInstance().getRegisterExtensions(interfaceClass);
+                java.util.List list = DynamicExtensionManager.getInstance().getRegistered(interfaceClass);
                 if (list != null)
                     throw new java.lang.IllegalStateException(interfaceClass + " has also dynamic extensions. Use the DynamicExtensionManager.\n" + list);
             }
@@ -524,7 +524,7 @@ namespace cytanor.plugin
             cytanor.config.ConfigurationManager.getInstance();
             this.printSystemInformation(configLogger);
             configLogger.info("Starting initialization of plugins with core version " + pluginDescription.getVersionString());
-            cytanor.logging.SystemEventLog.INIT_PLUGINS.log(new object[0]);
+            cytanor.logging.SystemEventLog.ServerStarted.log(new object[0]);
             this.pluginDesc = new java.util.HashMap();
             java.util.Iterator iterator1 = pluginDirs.iterator();
             while (iterator1.hasNext())
@@ -581,7 +581,7 @@ namespace cytanor.plugin
             // getSingleInstance and related lookups throw in any other state except RESET.
             this.state = ServerPluginManagerState.INIT;
             this.fireServerPluginManagerListeners(null, false);
-            DynamicExtensionManager.getInstance().init();
+            DynamicExtensionManager.getInstance().notifyAllListeners();
             // Working copy of ID to description. initPlugins removes each entry as it starts that
             // plugin, so a plugin named in several pre-init lists still runs init only once.
             java.util.HashMap hashMap = new java.util.HashMap();
@@ -1029,7 +1029,7 @@ namespace cytanor.plugin
         /// </summary>
         private void restartPlugins()
         {
-            cytanor.logging.SystemEventLog.RESTART_PLUGINS.log(new object[0]);
+            cytanor.logging.SystemEventLog.ServerRestarted.log(new object[0]);
             this.state = ServerPluginManagerState.INIT;
             if (this.pluginOrder != null)
             {
@@ -1334,7 +1334,7 @@ namespace cytanor.plugin
                     }
                 }
             }
-            cytanor.logging.SystemEventLog.RESET_PLUGINS.log(new object[0]);
+            cytanor.logging.SystemEventLog.ServerStopped.log(new object[0]);
         }
 
         /// <summary>
@@ -1486,9 +1486,9 @@ namespace cytanor.plugin
                 return -1000000;
             }
 
-            public int compareTo(object o) => cytanor.cache.shutdown.ShutdownFinalizer.compareToDefault(this, o);
+            public int compareTo(object o) => cytanor.cache.shutdown.ShutdownFinalizer.__DefaultMethods.compareTo(this, o);
 
-            public int compareTo(cytanor.cache.shutdown.ShutdownFinalizer o) => cytanor.cache.shutdown.ShutdownFinalizer.compareToDefault(this, o);
+            public int compareTo(cytanor.cache.shutdown.ShutdownFinalizer o) => cytanor.cache.shutdown.ShutdownFinalizer.__DefaultMethods.compareTo(this, o);
 
             int System.IComparable.CompareTo(object o) => compareTo(o);
         }

@@ -92,31 +92,31 @@ namespace cytanor.plugin
         public virtual global::cytanor.config.LicenseInfo getActiveLicenseInfo(global::java.util.List licenseInfos)
         {
             // Uses the interface default to pick the active license from the list.
-            return global::cytanor.plugin.ApplicationDescription.crd(this, licenseInfos);
+            return global::cytanor.plugin.ApplicationDescription.__DefaultMethods.getActiveLicenseInfo(this, licenseInfos);
         }
 
         [global::IKVM.Attributes.HideFromJava(global::IKVM.Attributes.HideFromJavaFlags.Reflection | global::IKVM.Attributes.HideFromJavaFlags.StackWalk | global::IKVM.Attributes.HideFromJavaFlags.StackTrace)]
         public virtual string getTrialLicenseBrowserURL()
         {
-            return global::cytanor.plugin.ApplicationDescription.crf(this);
+            return global::cytanor.plugin.ApplicationDescription.__DefaultMethods.getTrialLicenseBrowserURL(this);
         }
 
         [global::IKVM.Attributes.HideFromJava(global::IKVM.Attributes.HideFromJavaFlags.Reflection | global::IKVM.Attributes.HideFromJavaFlags.StackWalk | global::IKVM.Attributes.HideFromJavaFlags.StackTrace)]
         public virtual bool supportsMultipleConfigurations()
         {
-            return global::cytanor.plugin.ApplicationDescription.crg(this);
+            return global::cytanor.plugin.ApplicationDescription.__DefaultMethods.supportsMultipleConfigurations(this);
         }
 
         [global::IKVM.Attributes.HideFromJava(global::IKVM.Attributes.HideFromJavaFlags.Reflection | global::IKVM.Attributes.HideFromJavaFlags.StackWalk | global::IKVM.Attributes.HideFromJavaFlags.StackTrace)]
         public virtual int getDefaultNumberOfJobs()
         {
-            return global::cytanor.plugin.ApplicationDescription.cre(this);
+            return global::cytanor.plugin.ApplicationDescription.__DefaultMethods.getDefaultNumberOfJobs(this);
         }
 
         [global::IKVM.Attributes.HideFromJava(global::IKVM.Attributes.HideFromJavaFlags.Reflection | global::IKVM.Attributes.HideFromJavaFlags.StackWalk | global::IKVM.Attributes.HideFromJavaFlags.StackTrace)]
         public virtual global::java.net.URL getHelpPrintReport()
         {
-            return global::cytanor.plugin.ApplicationDescription.crh(this);
+            return global::cytanor.plugin.ApplicationDescription.__DefaultMethods.getHelpPrintReport(this);
         }
 
         [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Private)]

@@ -38,7 +38,7 @@ namespace cytanor.process
 				LogManager.getLogger("processbridge");
 				ServerPluginDescription obj2 = ServerPluginDescription.create(obj, LoaderUtils.getUpdateableClassLoader());
 				ConfigurationManager instance = ConfigurationManager.getInstance();
-				Map map = (Map)ConfigKey.ava.getCurrent();
+				Map map = (Map)ConfigKey.PLUGINS_ACTIVATED.getCurrent();
 				string[] array = String.instancehelper_split(args[1], ",");
 				int num = array.Length;
 				for (int i = 0; i < num; i++)

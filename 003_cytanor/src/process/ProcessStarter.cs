@@ -10,7 +10,7 @@ namespace cytanor.process
 	[global::IKVM.Attributes.SourceFile("ProcessStarter.java")]
 	public class ProcessStarter : object
 	{
-		internal static bool debug = global::cytanor.lib.util.DebugUtils.cpi;
+		internal static bool debug = global::cytanor.lib.util.DebugUtils.DEBUG;
 
 		public const string RESTART_EXITCODE = "restart.exitcode";
 

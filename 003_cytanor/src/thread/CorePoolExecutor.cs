@@ -28,7 +28,7 @@ namespace cytanor.thread
         {
             // A session is fetched or created for each task at submit time, on the submitting
             // thread, not when the task starts.
-            ThreadPool.bsi.startSubThread(command, sessionFactory.getOrCreateSession());
+            ThreadPool.DEFAULT.startSubThread(command, sessionFactory.getOrCreateSession());
         }
     }
 }

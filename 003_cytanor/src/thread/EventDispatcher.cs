@@ -223,8 +223,8 @@ namespace cytanor.thread
                 }
                 catch (System.Exception ex)
                 {
-                    JobManager.bpk.error(new java.lang.StringBuilder().append("Exception in Event: ").append(java.lang.Throwable.instancehelper_getMessage(ex)).toString());
-                    JobManager.bpk.error(ex);
+                    JobManager.LOGGER.error(new java.lang.StringBuilder().append("Exception in Event: ").append(java.lang.Throwable.instancehelper_getMessage(ex)).toString());
+                    JobManager.LOGGER.error(ex);
                 }
                 return (object) null;
             }
@@ -312,11 +312,11 @@ namespace cytanor.thread
             }
 
             // Shutdown order and comparison are handed to ShutdownFinalizer.
-            public virtual int compareTo(object other) => ShutdownFinalizer.bcu(this, other);
+            public virtual int compareTo(object other) => ShutdownFinalizer.__DefaultMethods.compareTo(this, other);
 
-            public virtual int order() => ShutdownFinalizer.bcv(this);
+            public virtual int order() => ShutdownFinalizer.__DefaultMethods.order(this);
 
-            public virtual int compareTo(ShutdownFinalizer other) => ShutdownFinalizer.bcu(this, other);
+            public virtual int compareTo(ShutdownFinalizer other) => ShutdownFinalizer.__DefaultMethods.compareTo(this, other);
 
             internal static ikvm.@internal.CallerID getCallerId()
             {

@@ -98,9 +98,9 @@ namespace cytanor.thread
 			{
 				this.mainQueue.add(work);
 				// Start a thread only when idle threads cannot cover the queued main jobs, and
-				// running main jobs plus idle threads stay under the JobManager.bpm limit.
+				// running main jobs plus idle threads stay under the JobManager.THREAD_POOL_MAX_SIZE limit.
 				// Example: limit 4, 3 running, 1 idle means no new thread.
-				if (idleCount.get() < mainQueue.size() && runningMainCount.get() + idleCount.get() < ((java.lang.Integer)JobManager.bpm.get()).intValue())
+				if (idleCount.get() < mainQueue.size() && runningMainCount.get() + idleCount.get() < ((java.lang.Integer)JobManager.THREAD_POOL_MAX_SIZE.get()).intValue())
 				{
 					this.startWorkerThread();
 				}
@@ -165,7 +165,7 @@ namespace cytanor.thread
 			try
 			{
 				this.subQueue.add(work);
-				// Sub-jobs are not capped by JobManager.bpm, so a main job waiting on its sub-jobs
+				// Sub-jobs are not capped by JobManager.THREAD_POOL_MAX_SIZE, so a main job waiting on its sub-jobs
 				// cannot deadlock for lack of threads.
 				if (this.idleCount.get() < this.subQueue.size())
 				{
@@ -189,7 +189,7 @@ namespace cytanor.thread
 			string name = null;
 			try
 			{
-				SessionLocator.a(rs);
+				SessionLocator.put(rs);
 				rs.setThreadLocal();
 				name = applyTaskName(r);
 				r.run();
@@ -197,7 +197,7 @@ namespace cytanor.thread
 			finally
 			{
 				rs.resetThreadLocal();
-				SessionLocator.a();
+				SessionLocator.remove();
 				restoreThreadName(name);
 			}
 		}
@@ -208,7 +208,7 @@ namespace cytanor.thread
 			object result;
 			try
 			{
-				SessionLocator.a(rs);
+				SessionLocator.put(rs);
 				rs.setThreadLocal();
 				name = applyTaskName(c);
 				result = c.call();
@@ -216,7 +216,7 @@ namespace cytanor.thread
 			finally
 			{
 				rs.resetThreadLocal();
-				SessionLocator.a();
+				SessionLocator.remove();
 				restoreThreadName(name);
 			}
 			return result;
@@ -619,7 +619,7 @@ namespace cytanor.thread
 							{
 								if (this.pool.mainQueue.size() > 0)
 								{
-									JobManagerEventLog.bqq.log(null, new object[0]);
+									JobManagerEventLog.MemoryExceeded.log(null, new object[0]);
 									// Main jobs are waiting only because of memory, so wake after
 									// 5 seconds to check memory again even if no one pulses the
 									// lock.

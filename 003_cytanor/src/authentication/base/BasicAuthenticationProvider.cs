@@ -31,13 +31,13 @@ namespace cytanor.authentication.@base
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual void transformGuiProperties(Map a)
 		{
-			AuthenticationProvider.acy(this, a);
+			AuthenticationProvider.__DefaultMethods.transformGuiProperties(this, a);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual bool isMultipleDescriptionSupported()
 		{
-			return AuthenticationProvider.acz(this);
+			return AuthenticationProvider.__DefaultMethods.isMultipleDescriptionSupported(this);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]

@@ -161,7 +161,7 @@ namespace cytanor.authentication.@base
 			// Providers are left unchanged until the list config exists and the plugin manager has
 			// reached the required state; until then the description lists and provider list stay
 			// null, and every caller of ensureInitialized retries the reload.
-			if (LoginManager.authenticationProviderList == null || ServerPluginManager.getInstance().getState() != ServerPluginManager.ServerPluginManagerState.crv)
+			if (LoginManager.authenticationProviderList == null || ServerPluginManager.getInstance().getState() != ServerPluginManager.ServerPluginManagerState.INIT)
 			{
 				return;
 			}
@@ -403,7 +403,7 @@ namespace cytanor.authentication.@base
 				{
 					// A Basic login that no description accepted is written to the security event
 					// log with the first element parsed from the header.
-					SecurityEventLog.bwr.log(new object[]
+					SecurityEventLog.LoginFailed.log(new object[]
 					{
 						BasicLoginProcessor.a(authorization)[0]
 					});
@@ -479,7 +479,7 @@ namespace cytanor.authentication.@base
 				return true;
 			}
 			Browser browser = Browser.parseBrowser(request.getHeader("User-Agent"));
-			if (browser == Browser.azj || browser == Browser.azk || browser == Browser.azl || browser == Browser.azm || browser == Browser.azn)
+			if (browser == Browser.Java || browser == Browser.HdMobile || browser == Browser.HdApplication || browser == Browser.PDFCNetViewer || browser == Browser.Designer)
 			{
 				return true;
 			}
@@ -487,7 +487,7 @@ namespace cytanor.authentication.@base
 			{
 				return false;
 			}
-			if (header.EndsWith("*/*", StringComparison.Ordinal) && browser == Browser.azf)
+			if (header.EndsWith("*/*", StringComparison.Ordinal) && browser == Browser.IE)
 			{
 				return false;
 			}
@@ -576,7 +576,7 @@ namespace cytanor.authentication.@base
 			{
 				StayLoggedInHandler.handleCookie(null, request, response, false);
 			}
-			SecurityEventLog.bwp.log(new object[0]);
+			SecurityEventLog.UserLogout.log(new object[0]);
 			HttpSession httpSession;
 			if (request != null)
 			{
@@ -623,7 +623,7 @@ namespace cytanor.authentication.@base
 						}
 						if (loginProcessor is ServletLoginProcessor)
 						{
-							((ServletLoginProcessor)loginProcessor).a(req);
+							((ServletLoginProcessor)loginProcessor).setRequest(req);
 						}
 						valid = LoginManager.checkLogin(loginProcessor, req, httpRes);
 					}
@@ -711,7 +711,7 @@ namespace cytanor.authentication.@base
 			}
 			catch (Exception ex4)
 			{
-				LoginProcessor.ady.error(ex4);
+				LoginProcessor.LOGGER.error(ex4);
 			}
 			return true;
 		}
@@ -770,7 +770,7 @@ namespace cytanor.authentication.@base
 					{
 						if (!ServletErrorHandler.isClientAbort(ex))
 						{
-							LoginProcessor.ady.debug(ex);
+							LoginProcessor.LOGGER.debug(ex);
 						}
 					}
 					return false;
@@ -855,7 +855,7 @@ namespace cytanor.authentication.@base
 					{
 						return currentSettings;
 					}
-					throw new ClientMessageException(LoginApiAccessor.adp.getMsg("login.already.use", new object[]
+					throw new ClientMessageException(LoginApiAccessor.I18N.getMsg("login.already.use", new object[]
 					{
 						currentSettings.getDisplayName()
 					}));
@@ -879,11 +879,11 @@ namespace cytanor.authentication.@base
 			// Provider changes reload through the listener; a change to aty reloads synchronously,
 			// while aua reloads on the common pool.
 			DynamicExtensionManager.getInstance().registerListener(ikvm.@internal.ClassLiteral<AuthenticationProvider>.Value, new LoginManager.ProviderListener());
-			new LoginManager.ProviderListChangeWatcher(ConfigKey.aua);
-			LoginManager.userCanRegister = new RecoveryConfigValue(ConfigKey.atz);
-			LoginManager.authenticationProviderList = new LoginManager.ProviderListConfigValue(ConfigKey.aty);
+			new LoginManager.ProviderListChangeWatcher(ConfigKey.MASTER_PASSWORD);
+			LoginManager.userCanRegister = new RecoveryConfigValue(ConfigKey.AUTHENTICATION_ALLOW_NEW_USER);
+			LoginManager.authenticationProviderList = new LoginManager.ProviderListConfigValue(ConfigKey.AUTHENTICATION_SETTINGS);
 			LoginManager.userCanRegisterStatus = UserCanRegisterStatus.No;
-			LoginApiAccessor.a(new LoginManager.SignUpLoginApiAccessor());
+			LoginApiAccessor.setInstance(new LoginManager.SignUpLoginApiAccessor());
 		}
 
 		internal sealed class ProviderListConfigValue : RecoveryConfigValue

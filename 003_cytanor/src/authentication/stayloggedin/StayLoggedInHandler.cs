@@ -396,9 +396,9 @@ namespace cytanor.authentication.stayloggedin
 				if (session.getLastUse() < outdated)
 				{
 					iterator.remove();
-					if (LoginProcessor.ady.isDebug())
+					if (LoginProcessor.LOGGER.isDebug())
 					{
-						LoginProcessor.ady.debug(new StringBuilder().append("Login token removed because outdated: user: ").append(userAccount.getDisplayName()).append("; os: ").append(session.getOS())
+						LoginProcessor.LOGGER.debug(new StringBuilder().append("Login token removed because outdated: user: ").append(userAccount.getDisplayName()).append("; os: ").append(session.getOS())
 							.append("; browser: ")
 							.append(session.getBrowser())
 							.append("; date: ")
@@ -453,7 +453,7 @@ namespace cytanor.authentication.stayloggedin
 						break;
 					}
 					valid = true;
-					LoginProcessor.ady.debug("Login token validated");
+					LoginProcessor.LOGGER.debug("Login token validated");
 					break;
 				}
 			}
@@ -536,7 +536,7 @@ namespace cytanor.authentication.stayloggedin
 			UserAccountScope scope = UserAccountScope.create(accountID);
 			try
 			{
-				SecurityEventLog.bwt.log();
+				SecurityEventLog.InvalidSessionCookie.log();
 			}
 			finally
 			{
@@ -565,7 +565,7 @@ namespace cytanor.authentication.stayloggedin
 				cookieValues[0] = null;
 				return;
 			}
-			userManager.updateUserData(accountID, (UserField)FieldStayLoggedIn.acq, new SessionListUpdater(loginProvider, addNewSession, cookieValues, userAccount, accountID, request));
+			userManager.updateUserData(accountID, (UserField)FieldStayLoggedIn.INSTANCE, new SessionListUpdater(loginProvider, addNewSession, cookieValues, userAccount, accountID, request));
 			// A non-empty account ID here means the cookie was accepted; with no provider this is
 			// a cookie-only sign-in, so the request gets the account's non-session login
 			// processor.
@@ -685,7 +685,7 @@ namespace cytanor.authentication.stayloggedin
 		{
 			// The stored list is updated first; ending local HTTP sessions and telling other nodes
 			// through the persistence event follows.
-			userManager.updateUserData(accountID, (UserField)FieldStayLoggedIn.acq, new SessionListRemover(toDelete));
+			userManager.updateUserData(accountID, (UserField)FieldStayLoggedIn.INSTANCE, new SessionListRemover(toDelete));
 			try
 			{
 				invalidateHttpSessions(toDelete);
@@ -718,7 +718,7 @@ namespace cytanor.authentication.stayloggedin
 			{
 				return Collections.emptyList();
 			}
-			string text = (string)userAccount.getValue(FieldStayLoggedIn.acq);
+			string text = (string)userAccount.getValue(FieldStayLoggedIn.INSTANCE);
 			if (text == null)
 			{
 				return Collections.emptyList();
@@ -799,12 +799,12 @@ namespace cytanor.authentication.stayloggedin
 			if (StringFunctions.isEmpty(cookieValue))
 			{
 				cookie.setMaxAge(0);
-				LoginProcessor.ady.debug("Delete login cookie");
+				LoginProcessor.LOGGER.debug("Delete login cookie");
 			}
 			else
 			{
 				cookie.setMaxAge(MAX_LOGIN_TIME_SECONDS);
-				LoginProcessor.ady.debug("Send new login cookie");
+				LoginProcessor.LOGGER.debug("Send new login cookie");
 			}
 			response.addCookie(cookie);
 			// True when the cookie stays valid for an account after updateSessions.

@@ -60,7 +60,7 @@ namespace cytanor.authentication.stayloggedin
       }
       // Returns null rather than an empty list when the user has no sessions, so no empty section
       // appears in the export.
-      return !((List) arrayList).isEmpty() ? Collections.singletonList((object) new TakeoutData(LoginApiAccessor.adp.getMsg("takeout.sessions", new object[0]), (string) null, (List) arrayList, 42)) : (List) null;
+      return !((List) arrayList).isEmpty() ? Collections.singletonList((object) new TakeoutData(LoginApiAccessor.I18N.getMsg("takeout.sessions", new object[0]), (string) null, (List) arrayList, 42)) : (List) null;
     }
 
     /// <summary>

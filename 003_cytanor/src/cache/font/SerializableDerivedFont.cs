@@ -15,6 +15,13 @@ namespace cytanor.cache.font
 	[SourceFile("SerializableDerivedFont.java")]
 	public class SerializableDerivedFont : Font
 	{
+		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
+		[global::IKVM.Attributes.HideFromJava]
+		[global::System.Runtime.CompilerServices.SpecialName]
+		public static void bgm()
+		{
+		}
+
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
 		private readonly SerializableDerivedFontData derivedFontData;
 

@@ -79,11 +79,11 @@ namespace cytanor.cache.@internal {
         /// </summary>
         protected internal override void finalize() {
             map.clear();
-            MemoryObserver.ben.incThreadCount();
+            MemoryObserver.threshold.incThreadCount();
             try {
                 writerFactory.a();
             } finally {
-                MemoryObserver.ben.decThreadCount();
+                MemoryObserver.threshold.decThreadCount();
             }
         }
 

@@ -131,7 +131,7 @@ namespace cytanor.cache.@internal
             catch (System.Exception x)
             {
                 System.Exception ex2 = ByteCodeHelper.MapException<System.Exception>(x, ByteCodeHelper.MapFlags.None);
-                MemoryObserver.bef.fatal(ex2);
+                MemoryObserver.logger.fatal(ex2);
                 // A failure to resolve the local host fails class initialization, so the factory
                 // class cannot be used afterwards.
                 throw new NoClassDefFoundError(Throwable.instancehelper_toString(ex2));

@@ -125,7 +125,7 @@ namespace cytanor.cache.@internal
             {
                 return null;
             }
-            return externalDataMapEntry.internal_getData();
+            return externalDataMapEntry.a();
         }
 
         public virtual long getMemorySize()
@@ -152,7 +152,7 @@ namespace cytanor.cache.@internal
             while (iterator.hasNext())
             {
                 Map.Entry entry = (Map.Entry)iterator.next();
-                num += ((ExternalDataMapEntry)entry.getValue()).swapSize();
+                num += ((ExternalDataMapEntry)entry.getValue()).d();
             }
             return num;
         }
@@ -164,7 +164,7 @@ namespace cytanor.cache.@internal
             {
                 return 0L;
             }
-            return externalDataMapEntry.swapSize();
+            return externalDataMapEntry.d();
         }
 
         public virtual bool isEmpty()
@@ -229,7 +229,7 @@ namespace cytanor.cache.@internal
             ExternalDataMapEntry externalDataMapEntry = (ExternalDataMapEntry)map.remove(key);
             if (externalDataMapEntry != null)
             {
-                externalDataMapEntry.internal_clear(true);
+                externalDataMapEntry.a(true);
             }
             return null;
         }
@@ -320,8 +320,8 @@ namespace cytanor.cache.@internal
             lock (externalDataMapEntry)
             {
                 key = externalDataMapEntry.getKey();
-                data = externalDataMapEntry.internal_getData();
-                expiredByOldTimeout = externalDataMapEntry.isExpireByOldTimeout();
+                data = externalDataMapEntry.a();
+                expiredByOldTimeout = externalDataMapEntry.e();
                 remove(key);
             }
             // Entries reported as expired by an old timeout are removed without notifying the
@@ -362,13 +362,13 @@ namespace cytanor.cache.@internal
             {
                 Map.Entry entry2 = (Map.Entry)iterator2.next();
                 iterator2.remove();
-                ((ExternalDataMapEntry)entry2.getValue()).internal_clear(needRemoveFromExternalData);
+                ((ExternalDataMapEntry)entry2.getValue()).a(needRemoveFromExternalData);
             }
             map.clear();
         }
 
         /// <summary>
-        /// Returns 0 for a missing or expired key. Otherwise it returns whatever swapOut reports.
+        /// Returns 0 for a missing or expired key. Otherwise it returns whatever c() reports.
         /// </summary>
         public virtual long swap(object key)
         {
@@ -382,12 +382,12 @@ namespace cytanor.cache.@internal
                 removeInternal(externalDataMapEntry);
                 return 0L;
             }
-            return externalDataMapEntry.swapOut();
+            return externalDataMapEntry.c();
         }
 
         internal virtual ExternalData internal_getExternalData(object key, object value)
         {
-            return factory.newInstance(key, value);
+            return factory.a(key, value);
         }
 
         public virtual object putIfAbsent(object key, object value)
@@ -505,7 +505,7 @@ namespace cytanor.cache.@internal
                 if (o is ExternalDataMapEntry)
                 {
                     ExternalDataMapEntry externalDataMapEntry = (ExternalDataMapEntry)o;
-                    externalDataMapEntry.internal_clear(true);
+                    externalDataMapEntry.a(true);
                     return owner.map.remove(externalDataMapEntry.getKey()) != null;
                 }
                 return false;

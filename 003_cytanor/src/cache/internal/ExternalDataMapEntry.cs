@@ -83,7 +83,7 @@ namespace cytanor.cache.@internal {
 				Monitor.Enter(edme);
 				try {
 					if (externalData == null && entryValue != null) {
-						externalData = dataMap.a(entryKey, entryValue);
+						externalData = dataMap.internal_getExternalData(entryKey, entryValue);
 					}
 				}
 				finally {
@@ -129,7 +129,7 @@ namespace cytanor.cache.@internal {
 					// entryValue is checked again because setValue or a(bool) may have cleared
 					// state between the unlocked read and the lock.
 					if (ed == null && entryValue != null) {
-						externalData = ed = dataMap.a(entryKey, entryValue);
+						externalData = ed = dataMap.internal_getExternalData(entryKey, entryValue);
 					}
 				}
 				finally {
@@ -148,8 +148,8 @@ namespace cytanor.cache.@internal {
 		[LineNumberTable(255)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual bool f() {
-			// Only entries that never expire qualify, and only when the map's own a() agrees.
-			if (expireTime == long.MaxValue && dataMap.a()) {
+			// Only entries that never expire qualify, and only when the map's own needMemory() agrees.
+			if (expireTime == long.MaxValue && dataMap.needMemory()) {
 				return true;
 			}
 			return false;

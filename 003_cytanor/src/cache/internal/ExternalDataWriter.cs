@@ -28,20 +28,20 @@ namespace cytanor.cache.@internal
 		public virtual int order()
 		{
 			// Shutdown ordering value; comparison among finalizers goes through
-			// ShutdownFinalizer.bcu.
+			// ShutdownFinalizer.__DefaultMethods.compareTo.
 			return 1000001;
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual int compareTo(object i)
 		{
-			return ShutdownFinalizer.bcu((ShutdownFinalizer)this, i);
+			return ShutdownFinalizer.__DefaultMethods.compareTo((ShutdownFinalizer)this, i);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual int compareTo(ShutdownFinalizer i)
 		{
-			return ShutdownFinalizer.bcu((ShutdownFinalizer)this, i);
+			return ShutdownFinalizer.__DefaultMethods.compareTo((ShutdownFinalizer)this, i);
 		}
 
 		// The .NET IComparable path forwards to the same comparison as the Java one, so both sort

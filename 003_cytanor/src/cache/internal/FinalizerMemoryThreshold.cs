@@ -125,7 +125,7 @@ namespace cytanor.cache.@internal
                 }
                 if (num > 0)
                 {
-                    MemoryObserver.bef.warn("There was a low memory, try a full gc");
+                    MemoryObserver.logger.warn("There was a low memory, try a full gc");
                     java.lang.System.gc();
                     num = exceedingLowMemoryThreshold();
                 }
@@ -285,7 +285,7 @@ namespace cytanor.cache.@internal
                 FinalizerMemoryThreshold.getSentinels(owner).removeFirst();
                 // Every finalization reports to MemoryObserver, so it is informed after each
                 // collection that reaches the sentinels.
-                MemoryObserver.a(MemoryObserver.a());
+                MemoryObserver.fireMemoryEvents(MemoryObserver.freeMemory());
             }
         }
 

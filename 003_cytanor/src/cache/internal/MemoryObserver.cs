@@ -274,7 +274,7 @@ namespace cytanor.cache.@internal
                     ExternalDataMapEntry externalDataMapEntry = (ExternalDataMapEntry)iterator.next();
                     ExternalDataMap map = externalDataMapEntry.h();
                     num2 += externalDataMapEntry.getMemorySize();
-                    map.a(externalDataMapEntry);
+                    map.removeInternal(externalDataMapEntry);
                 }
             }
 
@@ -283,7 +283,7 @@ namespace cytanor.cache.@internal
 
         /// <summary>
         /// Walks the circular queue headed by edme1 until num drops below zero. An expired entry is
-        /// removed and released. For an entry where h().a() is true, the entry is removed and
+        /// removed and released. For an entry where h().needMemory() is true, the entry is removed and
         /// released only when delete is set, and otherwise skipped. Any other entry is removed and
         /// then handled outside the monitor. With edme2 null, previous.c() is subtracted from num;
         /// otherwise b() is called on the entry and it is linked into edme2. Returns -1 once the
@@ -296,13 +296,13 @@ namespace cytanor.cache.@internal
             ExternalDataMapEntry released = null;
             while (true)
             {
-                // Release happens at the top of the next pass, outside the monitor, so map.a is
+                // Release happens at the top of the next pass, outside the monitor, so map.removeInternal is
                 // never called while the instance lock is held.
                 if (released != null)
                 {
                     ExternalDataMap map = released.h();
                     long memorySize = released.getMemorySize();
-                    map.a(released);
+                    map.removeInternal(released);
                     num -= memorySize;
                     released = null;
                 }
@@ -345,7 +345,7 @@ namespace cytanor.cache.@internal
                         continue;
                     }
 
-                    if (previous.h().a())
+                    if (previous.h().needMemory())
                     {
                         current = previous.j();
                         if (delete)
@@ -418,15 +418,15 @@ namespace cytanor.cache.@internal
         private static void assignQueue(ExternalDataMapEntry edme)
         {
             CacheStrategy strategy = edme.g();
-            if (strategy == CacheStrategy.bdg)
+            if (strategy == CacheStrategy.FrequentlyChanged)
             {
                 edme.b(firstStrategyHead);
             }
-            else if (strategy == CacheStrategy.bdh)
+            else if (strategy == CacheStrategy.Normal)
             {
                 edme.b(secondStrategyHead);
             }
-            else if (strategy == CacheStrategy.bdi)
+            else if (strategy == CacheStrategy.RarelyUsed)
             {
                 edme.b(thirdStrategyHead);
             }
@@ -535,7 +535,7 @@ namespace cytanor.cache.@internal
                 entryCount++;
                 // Writers are woken when the entry needs work, or when it expires before the time
                 // they are sleeping until.
-                if (!entry.h().a() || entry.timeout() < nextTimeout)
+                if (!entry.h().needMemory() || entry.timeout() < nextTimeout)
                 {
                     java.lang.Object.instancehelper_notifyAll(instance);
                 }
@@ -612,9 +612,9 @@ namespace cytanor.cache.@internal
             /// </summary>
             public virtual int order() => MemoryObserver.SHUTDOWN_ORDER;
 
-            public virtual int compareTo(object n) => ShutdownFinalizer.bcu(this, n);
+            public virtual int compareTo(object n) => ShutdownFinalizer.__DefaultMethods.compareTo(this, n);
 
-            public virtual int compareTo(ShutdownFinalizer n) => ShutdownFinalizer.bcu(this, n);
+            public virtual int compareTo(ShutdownFinalizer n) => ShutdownFinalizer.__DefaultMethods.compareTo(this, n);
 
             int System.IComparable.CompareTo(object n)
             {

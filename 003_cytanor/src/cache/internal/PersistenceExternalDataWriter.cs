@@ -90,10 +90,10 @@ namespace cytanor.cache.@internal
 					{
 						throw;
 					}
-					MemoryObserver.bef.error(ex);
+					MemoryObserver.logger.error(ex);
 					ex.printStackTrace(java.lang.System.err);
 				}
-				dataMap.a(false);
+				dataMap.clear(false);
 				dataMap = null;
 			}
 			a();

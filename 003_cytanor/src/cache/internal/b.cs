@@ -48,7 +48,7 @@ namespace cytanor.cache.@internal
 			}
 			catch (SQLException ex)
 			{
-				MemoryObserver.bef.debug(ex);
+				MemoryObserver.logger.debug(ex);
 				DatabaseMetaData metaData = connection.getMetaData();
 				string productName = metaData.getDatabaseProductName().ToLower();
 				ResultSet typeInfo = metaData.getTypeInfo();
@@ -58,9 +58,9 @@ namespace cytanor.cache.@internal
 				{
 					string typeName = typeInfo.getString("TYPE_NAME");
 					int dataType = typeInfo.getInt("DATA_TYPE");
-					if (MemoryObserver.bef.isDebug())
+					if (MemoryObserver.logger.isDebug())
 					{
-						MemoryObserver.bef.debug(new StringBuilder().append(dataType).append(" ").append(typeName).toString());
+						MemoryObserver.logger.debug(new StringBuilder().append(dataType).append(" ").append(typeName).toString());
 					}
 					// -4 is java.sql.Types.LONGVARBINARY. Of all such types the driver reports,
 					// the one with the largest precision is used so the biggest entries fit.
@@ -103,9 +103,9 @@ namespace cytanor.cache.@internal
 				}
 				string createSql = new StringBuilder().append("CREATE TABLE ").append(this.tableName).append(" (ID ").append(idType).append(", CACHE_ID INTEGER NOT NULL, HOST_ID INTEGER NOT NULL, DATA ").append(binaryType).append(" NOT NULL)")
 					.toString();
-				if (MemoryObserver.bef.isDebug())
+				if (MemoryObserver.logger.isDebug())
 				{
-					MemoryObserver.bef.debug(createSql);
+					MemoryObserver.logger.debug(createSql);
 				}
 				statement.execute(createSql);
 				// The index only speeds up the per-host deletes, so a failure is logged and the
@@ -117,8 +117,8 @@ namespace cytanor.cache.@internal
 				}
 				catch (java.lang.Exception indexException)
 				{
-					MemoryObserver.bef.error("Index was not created. This can be slow down the database cache.");
-					MemoryObserver.bef.error(indexException);
+					MemoryObserver.logger.error("Index was not created. This can be slow down the database cache.");
+					MemoryObserver.logger.error(indexException);
 				}
 			}
 			statement.close();
@@ -322,7 +322,7 @@ namespace cytanor.cache.@internal
 				}
 				catch (SQLException ex)
 				{
-					MemoryObserver.bef.error(ex);
+					MemoryObserver.logger.error(ex);
 				}
 			}
 		}

@@ -162,7 +162,7 @@ namespace cytanor.cache.@internal
 			}
 			catch (System.Exception)
 			{
-				MemoryObserver.bef.error(new StringBuilder().append("Failed to save harddisk cache value of key: ").append(obj1).toString());
+				MemoryObserver.logger.error(new StringBuilder().append("Failed to save harddisk cache value of key: ").append(obj1).toString());
 				throw;
 			}
 			finally
@@ -206,7 +206,7 @@ namespace cytanor.cache.@internal
 			}
 			catch (IOException ex)
 			{
-				MemoryObserver.bef.fatal(ex);
+				MemoryObserver.logger.fatal(ex);
 				// Any I/O failure during setup is fatal and is rethrown unchecked, so no
 				// half-built writer is returned.
 				throw new IllegalStateException(ex);

@@ -26,6 +26,16 @@ namespace cytanor.cache.@internal
         {
         }
 
+        // Opens the file for writing, appending when append is set; writes are guarded by a
+        // per-stream lock (see write and a()).
+        [Throws(new string[] { "java.io.IOException" })]
+        internal g(File f, bool append)
+            : base(new java.io.FileOutputStream(f, append))
+        {
+            file = f;
+            fileLock = new ReentrantLock();
+        }
+
         [Throws(new string[] { "java.io.IOException" })]
         [LineNumberTable(53)]
         [MethodImpl(MethodImplOptions.NoInlining)]

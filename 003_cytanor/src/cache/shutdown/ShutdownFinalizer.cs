@@ -18,5 +18,20 @@ namespace cytanor.cache.shutdown
 		int order();
 
 		void onShutdown();
+			[global::IKVM.Attributes.HideFromJava]
+		public static class __DefaultMethods
+		{
+			/// <summary>
+			/// Finalizers run in ascending order(); a lower order runs earlier.
+			/// </summary>
+			public static int compareTo(global::cytanor.cache.shutdown.ShutdownFinalizer self, object o)
+			{
+				return global::java.lang.Integer.compare(self.order(), ((global::cytanor.cache.shutdown.ShutdownFinalizer)o).order());
+			}
+			public static int order(global::cytanor.cache.shutdown.ShutdownFinalizer self)
+			{
+				return 0;
+			}
+		}
 	}
 }

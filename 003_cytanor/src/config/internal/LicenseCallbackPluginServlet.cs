@@ -39,9 +39,9 @@ namespace cytanor.config.@internal
 				if (host != null && !tokenValues.containsKey("error"))
 				{
 					Configuration configuration = ConfigurationManager.getInstance().getCurrent();
-					global::java.util.Map tokens = (global::java.util.Map)configuration.getValue(ConfigKey.apk);
+					global::java.util.Map tokens = (global::java.util.Map)configuration.getValue(ConfigKey.LICENSETOKEN);
 					tokens.put(host, token);
-					configuration.putValue(ConfigKey.apk, tokens);
+					configuration.putValue(ConfigKey.LICENSETOKEN, tokens);
 				}
 			}
 		}

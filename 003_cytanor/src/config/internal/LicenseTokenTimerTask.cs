@@ -17,7 +17,7 @@ namespace cytanor.config.@internal
 		public override void runImpl()
 		{
 			global::cytanor.plugin.ServerPluginManager instance = global::cytanor.plugin.ServerPluginManager.getInstance();
-			if ((global::cytanor.plugin.ServerPluginManager.ServerPluginManagerState)instance.getState() != global::cytanor.plugin.ServerPluginManager.ServerPluginManagerState.crv)
+			if ((global::cytanor.plugin.ServerPluginManager.ServerPluginManagerState)instance.getState() != global::cytanor.plugin.ServerPluginManager.ServerPluginManagerState.INIT)
 			{
 				return;
 			}

@@ -29,15 +29,15 @@ namespace cytanor.config.migrator
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void migrateAuthenticationType(Configuration c) {
-			bool flag = !StringFunctions.isEmpty(c.get(ConfigKey.AUTHENTICATION_TYPE.getKey()));
+			bool flag = !StringFunctions.isEmpty(c.get(ConfigKey.AUTHENTICATION_SETTINGS.getKey()));
 			// Runs only when no authentication type is stored, so repeating the migration never
 			// overwrites the result.
 			if (!flag)
 			{
-				string text = c.get(ConfigKey.AUTHENTICATION.getKey());
-				string text2 = c.get(ConfigKey.AUTHENTICATION_URL.getKey());
+				string text = c.get(ConfigKey.PERMISSION_LOGINTYPE.getKey());
+				string text2 = c.get(ConfigKey.PERMISSION_LOGINURL.getKey());
 				string dbAuth = c.get("DB_Auth");
-				Boolean guest = (Boolean)c.getValue(ConfigKey.AUTHENTICATION_GUEST);
+				Boolean guest = (Boolean)c.getValue(ConfigKey.PERMISSION_GUEST_ACTIVATED);
 				bool flag3 = text == null;
 				if (flag3)
 				{
@@ -107,7 +107,7 @@ namespace cytanor.config.migrator
 					}
 					if (isExternal)
 					{
-						string text4 = c.get(ConfigKey.AUTHENTICATION_URL_TRUST_ALL.getKey());
+						string text4 = c.get(ConfigKey.PERMISSION_LOGINURL_TRUSTALL.getKey());
 						bool flag14 = text4 != null;
 						if (flag14)
 						{
@@ -169,7 +169,7 @@ namespace cytanor.config.migrator
 					hashMap4.put("provider", "guest");
 					arrayList.add(hashMap4);
 				}
-				c.put(ConfigKey.AUTHENTICATION_TYPE.getKey(), new Json().toJson(arrayList));
+				c.put(ConfigKey.AUTHENTICATION_SETTINGS.getKey(), new Json().toJson(arrayList));
 			}
 		}
 		
@@ -182,7 +182,7 @@ namespace cytanor.config.migrator
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void migrateAuthenticationTrustAll(Configuration c) {
 			// Runs only when trust-all is unset, so an existing value is kept.
-			bool flag = !StringFunctions.isEmpty(c.get(ConfigKey.AUTHENTICATION_TRUST_ALL.getKey()));
+			bool flag = !StringFunctions.isEmpty(c.get(ConfigKey.PERMISSION_LOGINURL_TRUSTALL.getKey()));
 			if (!flag)
 			{
 				string text = c.get("clientstartoption");
@@ -194,7 +194,7 @@ namespace cytanor.config.migrator
 						// Trust-all is true when bit 2048 is clear. For example, option 2048 gives
 						// false and 0 gives true.
 						bool value = (Integer.parseInt(text) & 2048) == 0;
-						c.put(ConfigKey.AUTHENTICATION_TRUST_ALL.getKey(), Boolean.toString(value));
+						c.put(ConfigKey.PERMISSION_LOGINURL_TRUSTALL.getKey(), Boolean.toString(value));
 					}
 					catch (java.lang.Exception ex)
 					{

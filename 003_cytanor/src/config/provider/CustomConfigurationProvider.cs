@@ -99,8 +99,8 @@ namespace cytanor.config.provider
                         }
                         // As for the server-wide list, the three core providers take positions 0,
                         // 1 and 2 ahead of the plugin providers.
-                        list.add(0, CoreSystemStructureProvider.alb);
-                        list.add(1, CoreSecurityStructureProvider.alk);
+                        list.add(0, CoreSystemStructureProvider.INSTANCE);
+                        list.add(1, CoreSecurityStructureProvider.INSTANCE);
                         list.add(2, new CoreComponentsStructureProvider());
                         // The map is written only under the lock, but the unlocked read above can
                         // run while another thread is writing it.

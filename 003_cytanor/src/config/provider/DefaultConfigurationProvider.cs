@@ -64,8 +64,8 @@ namespace cytanor.config.provider
                         }
                         // The three core providers are inserted at the front in this order, ahead
                         // of every plugin provider, so the core structure always comes first.
-                        list.add(0, CoreSystemStructureProvider.alb);
-                        list.add(1, CoreSecurityStructureProvider.alk);
+                        list.add(0, CoreSystemStructureProvider.INSTANCE);
+                        list.add(1, CoreSecurityStructureProvider.INSTANCE);
                         list.add(2, new CoreComponentsStructureProvider());
                         // The finished list is published only after it is complete, so the
                         // unlocked read never sees a half-built list.

@@ -538,16 +538,16 @@ namespace cytanor.config.recovery
 				// The port option is stored one lower than given, so "-port 9000" writes 8999 into
 				// the temporary configuration. A non-numeric value makes parseInt throw a
 				// NumberFormatException here.
-				properties.setProperty(ConfigKey.PORT.getKey(), java.lang.Integer.toString(java.lang.Integer.parseInt(this.port) - 1));
+				properties.setProperty(ConfigKey.LISTENER_PORT.getKey(), java.lang.Integer.toString(java.lang.Integer.parseInt(this.port) - 1));
 			}
-			properties.setProperty(ConfigKey.LOGGING_LEVELS.getKey(), "{'Reporting':4,'Config':4}");
+			properties.setProperty(ConfigKey.LOG_LEVELS.getKey(), "{'Reporting':4,'Config':4}");
 			if (logFile)
 			{
 				try
 				{
 					java.io.File file = java.io.File.createTempFile("recovery-configuration-", ".log");
 					java.lang.System.@out.println("Logging to: " + file);
-					properties.setProperty(ConfigKey.LOGGING_TARGET.getKey(), file.toString());
+					properties.setProperty(ConfigKey.LOG_FILE.getKey(), file.toString());
 				}
 				catch (java.io.IOException ex)
 				{

@@ -238,7 +238,7 @@ namespace cytanor.config.structure
 					// The caught exception is mapped into its Java-side form before the friendly
 					// error message is built from it.
 					global::System.Exception ex = ByteCodeHelper.MapException<global::System.Exception>(t, ByteCodeHelper.MapFlags.None);
-					((List)arrayList).add(new ConfigValidationMsg(ConfigValidationMsg.Type.ERROR, StringFunctions.getUserFriendlyErrorMessage(ex), actionKey));
+					((List)arrayList).add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, StringFunctions.getUserFriendlyErrorMessage(ex), actionKey));
 				}
 			}
 			else

@@ -30,7 +30,7 @@ namespace cytanor.http.servlet
         })]
         public FilterLoader(global::javax.servlet.FilterChain servlet) : base()
         {
-            this.filterNames = new cytanor.http.servlet.FilterLoader.FilterNamesValue(this, cytanor.config.ConfigKey.aqx);
+            this.filterNames = new cytanor.http.servlet.FilterLoader.FilterNamesValue(this, cytanor.config.ConfigKey.SERVLET_FILTER);
             this.servletChain = servlet;
         }
 

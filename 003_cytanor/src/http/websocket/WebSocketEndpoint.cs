@@ -110,7 +110,7 @@ namespace cytanor.http.websocket
 			WebSocketEventHandler instance = WebSocketEventHandler.getInstance();
 			string pollingIDFromSession = getPollingIDFromSession(session);
 			WebsocketConnection connection = instance.getConnection(pollingIDFromSession);
-			if (WebSocketServlet.ayp.isInfo())
+			if (WebSocketServlet.LOGGER.isInfo())
 			{
 				java.net.URI requestURI = connection.getSession().getRequestURI();
 				javax.servlet.http.HttpSession activeHttpSession = connection.getActiveHttpSession();
@@ -124,7 +124,7 @@ namespace cytanor.http.websocket
 					.append(activeHttpSession.getAttribute("user-agent"))
 					.append("\"")
 					.toString();
-				WebSocketServlet.ayp.info(s);
+				WebSocketServlet.LOGGER.info(s);
 			}
 			instance.connectionClosed(pollingIDFromSession);
 		}
@@ -147,7 +147,7 @@ namespace cytanor.http.websocket
 			session.addMessageHandler(new WebSocketEndpoint.TextMessageHandler(this, session, instance));
 			session.addMessageHandler(new WebSocketEndpoint.StreamMessageHandler(this, session, instance));
 			javax.servlet.http.HttpSession httpSession = (javax.servlet.http.HttpSession)session.getUserProperties().get(ClassLiteral<javax.servlet.http.HttpSession>.Value.getName());
-			java.util.HashMap hashMap = WebSocketServlet.a(httpSession);
+			java.util.HashMap hashMap = WebSocketServlet.getEventCache(httpSession);
 			if (hashMap != null)
 			{
 				java.util.ArrayList arrayList = (java.util.ArrayList)hashMap.get(pollingIDFromSession);
@@ -172,7 +172,7 @@ namespace cytanor.http.websocket
 						}
 						catch (global::java.io.IOException ex)
 						{
-							WebSocketServlet.ayp.error(ex);
+							WebSocketServlet.LOGGER.error(ex);
 							if (websocketConnection != null)
 							{
 								websocketConnection.sendEvent("error", cytanor.lib.util.StringFunctions.getUserFriendlyErrorMessage(ex));
@@ -184,7 +184,7 @@ namespace cytanor.http.websocket
 					arrayList.clear();
 				}
 			}
-			if (WebSocketServlet.ayp.isInfo())
+			if (WebSocketServlet.LOGGER.isInfo())
 			{
 				java.net.URI requestURI = websocketConnection.getSession().getRequestURI();
 				javax.servlet.http.HttpSession activeHttpSession = websocketConnection.getActiveHttpSession();
@@ -196,7 +196,7 @@ namespace cytanor.http.websocket
 					.append(activeHttpSession.getAttribute("user-agent"))
 					.append("\"")
 					.toString();
-				WebSocketServlet.ayp.info(s);
+				WebSocketServlet.LOGGER.info(s);
 			}
 		}
 
@@ -274,14 +274,14 @@ namespace cytanor.http.websocket
 						}
 						catch (Exception ex)
 						{
-							WebSocketServlet.ayp.error(ex);
+							WebSocketServlet.LOGGER.error(ex);
 							connection.sendEvent("error", cytanor.lib.util.StringFunctions.getUserFriendlyErrorMessage(ex));
 						}
 					}
 				}
 				catch (Exception ex)
 				{
-					WebSocketServlet.ayp.error(ex);
+					WebSocketServlet.LOGGER.error(ex);
 					throw;
 				}
 				finally
@@ -374,14 +374,14 @@ namespace cytanor.http.websocket
 						}
 						catch (Exception ex)
 						{
-							WebSocketServlet.ayp.error(ex);
+							WebSocketServlet.LOGGER.error(ex);
 							connection.sendEvent("error", cytanor.lib.util.StringFunctions.getUserFriendlyErrorMessage(ex));
 						}
 					}
 				}
 				catch (Exception ex)
 				{
-					WebSocketServlet.ayp.error(ex);
+					WebSocketServlet.LOGGER.error(ex);
 					throw;
 				}
 				finally

@@ -69,11 +69,11 @@ namespace cytanor.http.websocket
 			}
 			catch (global::java.lang.NoSuchFieldException ex)
 			{
-				WebSocketServlet.ayp.error(ex);
+				WebSocketServlet.LOGGER.error(ex);
 			}
 			catch (global::java.lang.SecurityException ex)
 			{
-				WebSocketServlet.ayp.error(ex);
+				WebSocketServlet.LOGGER.error(ex);
 			}
 			return (global::java.lang.reflect.Field[])arrayList.toArray(new global::java.lang.reflect.Field[arrayList.size()]);
 		}

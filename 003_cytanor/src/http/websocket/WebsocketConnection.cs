@@ -64,7 +64,7 @@ namespace cytanor.http.websocket
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void sendEvent(string eventName, object data)
 		{
-			if (WebSocketServlet.ayp.isInfo())
+			if (WebSocketServlet.LOGGER.isInfo())
 			{
 				URI requestURI = getSession().getRequestURI();
 				HttpSession activeHttpSession = getActiveHttpSession();
@@ -79,7 +79,7 @@ namespace cytanor.http.websocket
 					.append(activeHttpSession.getAttribute("user-agent"))
 					.append("\"")
 					.toString();
-				WebSocketServlet.ayp.info(text);
+				WebSocketServlet.LOGGER.info(text);
 			}
 			WebSocketEventData webSocketEventData = new WebSocketEventData(eventName, data);
 			FastByteArrayOutputStream fastByteArrayOutputStream = new FastByteArrayOutputStream();
@@ -117,7 +117,7 @@ namespace cytanor.http.websocket
 			}
 			catch (IOException ex3)
 			{
-				WebSocketServlet.ayp.error(ex3);
+				WebSocketServlet.LOGGER.error(ex3);
 				sendEvent("error", StringFunctions.getUserFriendlyErrorMessage(ex3));
 				return;
 			}
@@ -127,7 +127,7 @@ namespace cytanor.http.websocket
 				return;
 			}
 			HttpSession sessionOfSocket = (HttpSession)session.getUserProperties().get(ClassLiteral<HttpSession>.Value.getName());
-			HashMap hashMap = WebSocketServlet.a(sessionOfSocket);
+			HashMap hashMap = WebSocketServlet.getEventCache(sessionOfSocket);
 			string pollingIDFromSession = WebSocketEndpoint.getPollingIDFromSession(session);
 			if (pollingIDFromSession != null && hashMap != null)
 			{

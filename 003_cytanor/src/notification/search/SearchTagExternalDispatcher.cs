@@ -21,7 +21,7 @@ namespace cytanor.notification.search
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 138, 98, 127, 4})]
         public SearchTagExternalDispatcher()
-            : base(SearchTagExternalDispatcher.KEY, SearchDataType.aje,
+            : base(SearchTagExternalDispatcher.KEY, SearchDataType.String,
                 (SearchTokenizer) new ExternalDispatcherTokenizer(), 200, SearchTagExternalDispatcher.KEY, false)
         {
         }

@@ -122,6 +122,20 @@ namespace cytanor.permissions.legacy
                 .collect(Collectors.toSet());
         }
 
+        // True when the holder has at least one of the permissions.
+        private bool hasAnyPermission(List permissions, PermissionHolder holder)
+        {
+            Iterator iterator = permissions.iterator();
+            while (iterator.hasNext())
+            {
+                if (hasPermission(holder, (Permission)iterator.next()))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         private sealed class HolderFilter : Predicate
         {
             private readonly SystemPermissions owner;

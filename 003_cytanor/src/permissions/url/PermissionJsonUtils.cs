@@ -203,9 +203,9 @@ namespace cytanor.permissions.url
                             // Old rights name accounts by login in the "system" scope. Only active
                             // accounts are matched.
                             UserAccount userAccount = userManager.findActiveUserAccount("system", text2);
-                            // A missing account is created only when FilePermissions._blockCwd is
+                            // A missing account is created only when FilePermissions.deleteOldPermissionFiles is
                             // set; otherwise that user's rights are dropped.
-                            if (userAccount == null && FilePermissions._blockCwd)
+                            if (userAccount == null && FilePermissions.deleteOldPermissionFiles)
                             {
                                 userAccount = userManager.createUserAccount(UserAccountType.user, new MutableUserData(), new LoginSettings("system", text2, null));
                             }

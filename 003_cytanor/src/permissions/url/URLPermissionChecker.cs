@@ -37,11 +37,11 @@ namespace cytanor.permissions.url{
 	    static URLPermissionChecker()
 	    {
 	        pluginCheckers = global::cytanor.plugin.ServerPluginManager.getInstance().get(global::ikvm.@internal.ClassLiteral<global::cytanor.permissions.url.PluginPermissionChecker>.Value);
-	        checkEnabled = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.aul);
-	        allowFileLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.aun);
-	        allowJndiLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.auo);
-	        allowLocalHostLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.auq);
-	        allowedLocations = new global::cytanor.permissions.url.URLPermissionChecker.StringArrayConfigValue(global::cytanor.config.ConfigKey.aum);
+	        checkEnabled = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.REPOSITORY_ENABLED);
+	        allowFileLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.FILELOCATION_ENABLED);
+	        allowJndiLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.JNDILOCATION_ENABLED);
+	        allowLocalHostLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.LOCALHOST_ENABLED);
+	        allowedLocations = new global::cytanor.permissions.url.URLPermissionChecker.StringArrayConfigValue(global::cytanor.config.ConfigKey.REPOSITORY);
 	    }
 	
 	    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -221,7 +221,7 @@ namespace cytanor.permissions.url{
 	            global::cytanor.logging.LogManager.getApplicationLogger().debug("Report location invalid!");
 	        }
 	        // Every path that falls through the allow rules ends here, so denial is the default.
-	        throw new global::cytanor.permissions.AccessDeniedException(global::cytanor.error.BaseErrorCode.cbj, new object[]
+	        throw new global::cytanor.permissions.AccessDeniedException(global::cytanor.error.BaseErrorCode.IllegalPath, new object[]
 	        {
 	            url
 	        });

@@ -21,8 +21,8 @@ namespace cytanor.persistence.file {
                 var state = MaintenanceMode.getState();
                 // During maintenance mode, events go to an in-memory stream that is never cached
                 // in fileOut, so each write is discarded and no file is created or opened.
-                if(state == MaintenanceMode.maintenanceModeEnablingIncludingDatabases
-                    || state == MaintenanceMode.maintenanceModeEnablingForJustOneApplication) {
+                if(state == MaintenanceMode.SHUTDOWN
+                    || state == MaintenanceMode.IN_PROGRESS) {
                     return new UTF8StreamWriter(new FastByteArrayOutputStream());
                 }
 

@@ -42,7 +42,7 @@ namespace cytanor.persistence.file
 		{
 			// The path is resolved against "/" before the entry is built, so relative and absolute
 			// paths address the same tree.
-			return new b(root, PersistenceHelper.resolve("/", path));
+			return new FilePersistenceEntry(root, PersistenceHelper.resolve("/", path));
 		}
 
 		[LineNumberTable(50)]
@@ -60,7 +60,7 @@ namespace cytanor.persistence.file
 		public virtual EventLogPersistence getEventLogPersistence(string name)
 		{
 			// Each log is one file, "<root>/eventlog/<name>.csv".
-			return new a(new File(getPersistenceFolder().resolve("eventlog").toFile(), new StringBuilder().append(name).append(".csv").toString()));
+			return new FileEventLogPersistence(new File(getPersistenceFolder().resolve("eventlog").toFile(), new StringBuilder().append(name).append(".csv").toString()));
 		}
 
 		[Signature("<T:Ljava/lang/Object;>(Lcom/solrivik/persistence/PersistenceListener<TT;>;)V")]
@@ -115,12 +115,12 @@ namespace cytanor.persistence.file
 		public virtual ServerLock tryLock(cytanor.id.GUID uid)
 		{
 			// The GUID and class overloads go through the shared helper on the interface.
-			return Persistence.bxz(this, uid);
+			return Persistence.__DefaultMethods.tryLock(this, uid);
 		}
 
 		public virtual ServerLock tryLock(Class key)
 		{
-			return Persistence.bxz(this, key);
+			return Persistence.__DefaultMethods.tryLock(this, key);
 		}
 	}
 }

@@ -207,7 +207,7 @@ namespace cytanor.persistence.@file
 			if (flag)
 			{
 				Configuration currentConfiguration = this.getCurrentConfiguration();
-				string text = (currentConfiguration == null) ? null : currentConfiguration.@get(ConfigKey.avr.getKey(), null);
+				string text = (currentConfiguration == null) ? null : currentConfiguration.@get(ConfigKey.APP_DATA_PATH.getKey(), null);
 				bool flag2 = text != null && !String.instancehelper_isEmpty(String.instancehelper_trim(text));
 				if (flag2)
 				{
@@ -492,13 +492,13 @@ namespace cytanor.persistence.@file
 			[HideFromJava]
 			public virtual int compareTo(object obj)
 			{
-				return ShutdownFinalizer.bcu(this, obj);
+				return ShutdownFinalizer.__DefaultMethods.compareTo(this, obj);
 			}
 
 			[HideFromJava]
 			public virtual int compareTo(ShutdownFinalizer finalizer)
 			{
-				return ShutdownFinalizer.bcu(this, finalizer);
+				return ShutdownFinalizer.__DefaultMethods.compareTo(this, finalizer);
 			}
 
 			int System.IComparable.CompareTo(object obj)

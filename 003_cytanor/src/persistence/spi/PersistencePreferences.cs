@@ -63,14 +63,14 @@ namespace cytanor.persistence.spi
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private kg getNode()
+		private PersistenceJsonMap getNode()
 		{
 			// The cache may have evicted the node on timeout, so it is rebuilt from the entry
 			// whenever it is missing.
-			kg kg = (kg)nodeCache.get(absolutePath());
+			PersistenceJsonMap kg = (PersistenceJsonMap)nodeCache.get(absolutePath());
 			if (kg == null)
 			{
-				kg = new kg(getEntry());
+				kg = new PersistenceJsonMap(getEntry());
 				nodeCache.put(absolutePath(), kg);
 			}
 			return kg;
@@ -84,19 +84,19 @@ namespace cytanor.persistence.spi
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void putSpi(string key, string value)
 		{
-			getNode().a(key, value);
+			getNode().put(key, value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override string getSpi(string key)
 		{
-			return getNode().a(key);
+			return getNode().get(key);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void removeSpi(string key)
 		{
-			getNode().b(key);
+			getNode().remove(key);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -127,7 +127,7 @@ namespace cytanor.persistence.spi
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override string[] keysSpi()
 		{
-			java.util.Set set = getNode().a();
+			java.util.Set set = getNode().keys();
 			return (string[])set.toArray(new string[set.size()]);
 		}
 
@@ -156,12 +156,12 @@ namespace cytanor.persistence.spi
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void syncSpi()
 		{
-			kg kg = (kg)nodeCache.get(absolutePath());
+			PersistenceJsonMap kg = (PersistenceJsonMap)nodeCache.get(absolutePath());
 			if (kg != null)
 			{
 				// Writes the node back and then drops it, so the next read reloads it from the
 				// store.
-				kg.b();
+				kg.save();
 			}
 			nodeCache.remove((object)absolutePath());
 		}
@@ -170,7 +170,7 @@ namespace cytanor.persistence.spi
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void flushSpi()
 		{
-			getNode().b();
+			getNode().save();
 		}
 
 		[Signature("Ljava/lang/Object;Lcom/solrivik/cache/CacheTimeoutListener<Ljava/lang/String;Lcom/solrivik/persistence/spi/b;>;")]
@@ -184,7 +184,7 @@ namespace cytanor.persistence.spi
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void timeout(object key, object value)
 			{
-				((kg)value).b();
+				((PersistenceJsonMap)value).save();
 			}
 		}
 
@@ -202,23 +202,23 @@ namespace cytanor.persistence.spi
 				while (iterator.hasNext())
 				{
 					java.util.Map.Entry mapEntry = (java.util.Map.Entry)iterator.next();
-					((kg)mapEntry.getValue()).b();
+					((PersistenceJsonMap)mapEntry.getValue()).save();
 				}
 			}
 
 			public int compareTo(object other)
 			{
-				return cytanor.cache.shutdown.ShutdownFinalizer.bcu(this, other);
+				return cytanor.cache.shutdown.ShutdownFinalizer.__DefaultMethods.compareTo(this, other);
 			}
 
 			public int order()
 			{
-				return cytanor.cache.shutdown.ShutdownFinalizer.bcv(this);
+				return cytanor.cache.shutdown.ShutdownFinalizer.__DefaultMethods.order(this);
 			}
 
 			public int compareTo(cytanor.cache.shutdown.ShutdownFinalizer other)
 			{
-				return cytanor.cache.shutdown.ShutdownFinalizer.bcu(this, other);
+				return cytanor.cache.shutdown.ShutdownFinalizer.__DefaultMethods.compareTo(this, other);
 			}
 
 			int System.IComparable.CompareTo(object other)

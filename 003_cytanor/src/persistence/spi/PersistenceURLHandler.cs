@@ -17,7 +17,7 @@ namespace cytanor.persistence.spi
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override java.net.URLConnection openConnection(java.net.URL url)
 		{
-			return new a(url);
+			return new PersistenceUrlConnection(url);
 		}
 	}
 }

@@ -300,7 +300,7 @@ namespace cytanor.persistence.spi
 		{
 			// The name check runs only when the debug flag is set, and it runs before the lock is
 			// taken. A failing check therefore never holds the monitor.
-			if (global::cytanor.lib.util.DebugUtils.cpi)
+			if (global::cytanor.lib.util.DebugUtils.DEBUG)
 			{
 				global::cytanor.persistence.spi.PersistenceHelper.checkName(pathName);
 			}

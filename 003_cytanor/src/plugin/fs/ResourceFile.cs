@@ -52,6 +52,43 @@ namespace cytanor.plugin.fs
 
 		bool exists();
 
+		/// <summary>
+		/// Joins a parent path and a child name with '/' and normalizes the result: backslashes
+		/// become '/', empty and "." segments are dropped, ".." removes the segment before it and
+		/// never climbs above the parent's root. A leading or trailing '/' is kept.
+		/// </summary>
+		public static string createNormalizeChildPath(string parent, string child)
+		{
+			string path = (parent.Length == 0 || parent.EndsWith("/", global::System.StringComparison.Ordinal)) ? parent + child : parent + "/" + child;
+			path = path.Replace('\\', '/');
+			global::System.Collections.Generic.List<string> segments = new global::System.Collections.Generic.List<string>();
+			foreach (string segment in path.Split('/'))
+			{
+				if (segment.Length == 0 || segment == ".")
+				{
+					continue;
+				}
+				if (segment == "..")
+				{
+					if (segments.Count > 0)
+					{
+						segments.RemoveAt(segments.Count - 1);
+					}
+					continue;
+				}
+				segments.Add(segment);
+			}
+			string result = string.Join("/", segments);
+			if (path.StartsWith("/", global::System.StringComparison.Ordinal))
+			{
+				result = "/" + result;
+			}
+			if (path.EndsWith("/", global::System.StringComparison.Ordinal) && result.Length > 0 && !result.EndsWith("/", global::System.StringComparison.Ordinal))
+			{
+				result += "/";
+			}
+			return result;
+		}
 		[global::IKVM.Attributes.HideFromJava]
 		public static class __Methods
 		{

@@ -5,18 +5,18 @@ namespace cytanor.plugin.fs
     using java.util.zip;
     using cytanor.lib.io;
 
-    public class UrlArchiveFile : ra, ArchiveFile, Closeable, java.lang.AutoCloseable
+    public class UrlArchiveFile : ZipStreamArchiveFile, ArchiveFile, Closeable, java.lang.AutoCloseable
     {
         private readonly URL url;
 
         public UrlArchiveFile(URL url)
         {
             this.url = url;
-            // Runs base setup after url is assigned, since b() reads this field.
-            base.a();
+            // Runs base setup after url is assigned, since openStream() reads this field.
+            base.open();
         }
 
-        internal override ZipInputStream b()
+        internal override ZipInputStream openStream()
         {
             // The URL stream is wrapped in a 32 KB buffer (0x8000) before the zip reader sees it.
             FastBufferedInputStream stream = new FastBufferedInputStream(this.url.openStream(), 0x8000);

@@ -4,23 +4,23 @@ namespace cytanor.plugin.fs
     using java.util.zip;
     using cytanor.lib.io;
 
-    internal class qz : ra, ArchiveFile, Closeable, java.lang.AutoCloseable
+    internal class ZipArchiveFile : ZipStreamArchiveFile, ArchiveFile, Closeable, java.lang.AutoCloseable
     {
         private ZipFile zipFile;
         private ZipEntry entry;
 
-        internal qz(ZipFile zipFile, ZipEntry entry)
+        internal ZipArchiveFile(ZipFile zipFile, ZipEntry entry)
         {
             this.zipFile = zipFile;
             this.entry = entry;
-            base.a();
+            base.open();
         }
 
         /// <summary>
         /// Opens the nested zip entry as a stream, so an archive stored inside another archive can
         /// be read without extracting it to disk.
         /// </summary>
-        internal override ZipInputStream b()
+        internal override ZipInputStream openStream()
         {
             InputStream inputStream = this.zipFile.getInputStream(this.entry);
             // ZipFile.getInputStream returns null when the entry is not in the file, so that case

@@ -99,18 +99,18 @@ namespace cytanor.plugin.help
 })]
         private bool isKeyVisible(string str, global::cytanor.plugin.help.HelpProvider.ConfigMode hpcm)
         {
-            // Advanced-only keys need a mode whose ordinal is at least that of ctn; basic keys
-            // need one at least ctm. A key found in neither set is never visible.
+            // Advanced-only keys need a mode whose ordinal is at least that of Advanced; basic keys
+            // need one at least Normal. A key found in neither set is never visible.
             if (ConfigHelpProvider.advancedOnlyHelpKeys.contains(str))
             {
-                if (hpcm.ordinal() >= cytanor.plugin.help.HelpProvider.ConfigMode.ctn.ordinal())
+                if (hpcm.ordinal() >= cytanor.plugin.help.HelpProvider.ConfigMode.Advanced.ordinal())
                 {
                     return true;
                 }
             }
             if (ConfigHelpProvider.basicHelpKeys.contains(str))
             {
-                if (hpcm.ordinal() >= cytanor.plugin.help.HelpProvider.ConfigMode.ctm.ordinal())
+                if (hpcm.ordinal() >= cytanor.plugin.help.HelpProvider.ConfigMode.Normal.ordinal())
                 {
                     return true;
                 }

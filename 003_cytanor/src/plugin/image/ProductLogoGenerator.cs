@@ -278,8 +278,8 @@ namespace cytanor.plugin.image {
 
 		[LineNumberTable(new byte[] {159, 133, 130, 117, 149, 107, 107, 107, 103, 103})]
 		static ProductLogoGenerator() {
-			logoURLConfig = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.apn);
-			logoWithTextConfig = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.apo);
+			logoURLConfig = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.IMPRINT_LOGO_URL);
+			logoWithTextConfig = new cytanor.config.ConfigValue(cytanor.config.ConfigKey.IMPRINT_LOGO_WITH_TEXT);
 			titleLogoCache = new java.util.HashMap();
 			vendorLogoCache = new java.util.HashMap();
 			iconLogoCache = new java.util.HashMap();

@@ -108,10 +108,10 @@ namespace cytanor.thread.job
             JobInfo jobInfo = new JobInfo();
             jobInfo.name = job.job().name();
             jobInfo.state = job.manageableJobState();
-            // A job in state bro that still has sub-jobs is reported as brp instead.
-            if (jobInfo.state == ManageableJobState.bro && !job.getSubJobs().isEmpty())
+            // A job in state STARTED that still has sub-jobs is reported as WAITING instead.
+            if (jobInfo.state == ManageableJobState.STARTED && !job.getSubJobs().isEmpty())
             {
-                jobInfo.state = ManageableJobState.brp;
+                jobInfo.state = ManageableJobState.WAITING;
             }
 
             GUID val = job.userAccountID();
@@ -127,8 +127,8 @@ namespace cytanor.thread.job
             }
 
             jobInfo.progress = job.job().progress();
-            // Jobs in state bru report 100 whatever progress the job itself returned.
-            if (jobInfo.state == ManageableJobState.bru)
+            // Jobs in state FINISHED report 100 whatever progress the job itself returned.
+            if (jobInfo.state == ManageableJobState.FINISHED)
             {
                 jobInfo.progress = 100;
             }
@@ -310,7 +310,7 @@ namespace cytanor.thread.job
         })]
         public virtual void setProgress(int progress)
         {
-            // The only mutator. Unlike from(), it does not apply the bru-forces-100 rule.
+            // The only mutator. Unlike from(), it does not apply the FINISHED-forces-100 rule.
             this.progress = progress;
         }
 

@@ -151,7 +151,7 @@ namespace cytanor.config.structure.core
                 {
                     values.put( "error", translate( css, "plugin.error.dependency" ) );
                 }
-                else if ( loadError == ServerPluginManager.PluginLoadFailCause.INCOMPATIBEL )
+                else if ( loadError == ServerPluginManager.PluginLoadFailCause.VERSION )
                 {
                     values.put( "error", translate( css, "plugin.error.version" ) );
                 }
@@ -390,11 +390,11 @@ namespace cytanor.config.structure.core
             }
 
             // When saving, al is null, so resolution still runs but no message is produced; during
-            // validation the collected notes become one INFO message.
+            // validation the collected notes become one Warning message.
             if ( al != null && failMessage.length() > 0 )
             {
                 failMessage.append( "\n\n" ).append( translate( css, "plugin.enable.needing" ) );
-                al.add( new ConfigValidationMsg( ConfigValidationMsg.Type.INFO, failMessage.ToString(), ConfigKey.PLUGINS_ACTIVATED ) );
+                al.add( new ConfigValidationMsg( ConfigValidationMsg.Type.Warning, failMessage.ToString(), ConfigKey.PLUGINS_ACTIVATED ) );
             }
 
             return selectionMap;
@@ -460,21 +460,21 @@ namespace cytanor.config.structure.core
 
                     // The POP3 host and port are shown only for authentication methods "2" and
                     // "3", the two options that include POP3.
-                    ConfigCondition authCon = b.createCondition().or( b.createCondition().property( ConfigKey.MAIL_AUTH_METHOD ).equals().value( "2" ), b.createCondition().property( ConfigKey.MAIL_AUTH_METHOD ).equals().value( "3" ) );
-                    actions.add( b.visibleActionFor( authCon, ConfigKey.MAIL_POP3_HOST ) );
-                    actions.add( b.visibleActionFor( authCon, ConfigKey.MAIL_POP3_PORT ) );
+                    ConfigCondition authCon = b.createCondition().or( b.createCondition().property( ConfigKey.MAIL_AUTHENTICATION ).equals().value( "2" ), b.createCondition().property( ConfigKey.MAIL_AUTHENTICATION ).equals().value( "3" ) );
+                    actions.add( b.visibleActionFor( authCon, ConfigKey.MAIL_POP3HOST ) );
+                    actions.add( b.visibleActionFor( authCon, ConfigKey.MAIL_POP3PORT ) );
 
                     // The account name and password are shown for every authentication method
                     // except "0", which means none.
-                    ConfigCondition fromCon = b.createCondition().not( b.createCondition().property( ConfigKey.MAIL_AUTH_METHOD ).equals().value( "0" ) );
-                    actions.add( b.visibleActionFor( fromCon, ConfigKey.MAIL_FROM ) );
+                    ConfigCondition fromCon = b.createCondition().not( b.createCondition().property( ConfigKey.MAIL_AUTHENTICATION ).equals().value( "0" ) );
+                    actions.add( b.visibleActionFor( fromCon, ConfigKey.MAIL_USER ) );
                     actions.add( b.visibleActionFor( fromCon, ConfigKey.MAIL_PASSWORD ) );
 
                     // These two rules switch the port between 25 and 465 when the encryption
                     // changes, but only while the port still has the other one's standard value,
                     // so a custom port is left alone.
-                    actions.add( b.setValueActionFor( b.createCondition().and( b.createCondition().property( ConfigKey.MAIL_ENCRYPTION).equals().value( MailEncryption.SSL.name()), b.createCondition().property(ConfigKey.MAIL_PORT).equals().value("25")), ConfigKey.MAIL_PORT, "465"));
-                    actions.add( b.setValueActionFor( b.createCondition().and( b.createCondition().or(b.createCondition().property( ConfigKey.MAIL_ENCRYPTION).equals().value( MailEncryption.NONE.name()), b.createCondition().property( ConfigKey.MAIL_ENCRYPTION).equals().value( MailEncryption.STARTTLS.name() )),b.createCondition().property(ConfigKey.MAIL_PORT).equals().value("465")), ConfigKey.MAIL_PORT, "25" ) );
+                    actions.add( b.setValueActionFor( b.createCondition().and( b.createCondition().property( ConfigKey.MAIL_ENCRYPTION).equals().value( MailEncryption.SSL.name()), b.createCondition().property(ConfigKey.MAIL_SMTPPORT).equals().value("25")), ConfigKey.MAIL_SMTPPORT, "465"));
+                    actions.add( b.setValueActionFor( b.createCondition().and( b.createCondition().or(b.createCondition().property( ConfigKey.MAIL_ENCRYPTION).equals().value( MailEncryption.NONE.name()), b.createCondition().property( ConfigKey.MAIL_ENCRYPTION).equals().value( MailEncryption.STARTTLS.name() )),b.createCondition().property(ConfigKey.MAIL_SMTPPORT).equals().value("465")), ConfigKey.MAIL_SMTPPORT, "25" ) );
                     return;
             }
         }
@@ -490,9 +490,9 @@ namespace cytanor.config.structure.core
                         break;
                     }
                 case GROUP_EMAIL_SETTINGS:
-                    addTo( configProperties, ConfigKey.MAIL_HOST, settings );
-                    addTo( configProperties, ConfigKey.MAIL_PORT, settings, "25" );
-                    addTo( configProperties, ConfigKey.MAIL_RECIPIENT, settings );
+                    addTo( configProperties, ConfigKey.MAIL_SMTPHOST, settings );
+                    addTo( configProperties, ConfigKey.MAIL_SMTPPORT, settings, "25" );
+                    addTo( configProperties, ConfigKey.MAIL_SENDER, settings );
                     break;
                 case GROUP_EMAIL_SECURITY:
                     // Create localized key for select list
@@ -508,11 +508,11 @@ namespace cytanor.config.structure.core
                     keyAuthentication.add( new LocalizedKey("1","SMTP"));
                     keyAuthentication.add( new LocalizedKey("2","POP3"));
                     keyAuthentication.add( new LocalizedKey("3","POP3 & SMTP"));
-                    addSelectTo( configProperties, ConfigKey.MAIL_AUTH_METHOD, settings, keyAuthentication);
+                    addSelectTo( configProperties, ConfigKey.MAIL_AUTHENTICATION, settings, keyAuthentication);
 
-                    addTo( configProperties, ConfigKey.MAIL_POP3_HOST, settings );
-                    addTo( configProperties, ConfigKey.MAIL_POP3_PORT, settings);
-                    addTo( configProperties, ConfigKey.MAIL_FROM, settings );
+                    addTo( configProperties, ConfigKey.MAIL_POP3HOST, settings );
+                    addTo( configProperties, ConfigKey.MAIL_POP3PORT, settings);
+                    addTo( configProperties, ConfigKey.MAIL_USER, settings );
                     // The stored password is encrypted, so it is decrypted for display; save
                     // encrypts it again.
                     addTo( configProperties, ConfigKey.MAIL_PASSWORD.getKey(), "Password", Encryption.decrypt( settings.getValue( ConfigKey.MAIL_PASSWORD ) ), settings );
@@ -561,7 +561,7 @@ namespace cytanor.config.structure.core
             if ( categoryKey == null || CATEGORY_EMAIL.Equals( categoryKey ) )
             {
                 ConfigValidator validator = new ConfigValidator( messages, settings );
-                validator.validateEmails( ConfigKey.MAIL_RECIPIENT );
+                validator.validateEmails( ConfigKey.MAIL_SENDER );
             }
         }
 
@@ -574,10 +574,10 @@ namespace cytanor.config.structure.core
                     String to = settings.getChangedValue( "sendTestEmailTo" );
                     if ( to == null || java.lang.String.instancehelper_length( to ) == 0 )
                     {
-                        to = settings.getValue( ConfigKey.MAIL_RECIPIENT );
+                        to = settings.getValue( ConfigKey.MAIL_SENDER );
                     }
                     new ConfigValidator( messages, settings ).validateEmail( to, "sendTestEmailTo" );
-                    new ConfigValidator( messages, settings ).validateEmails( ConfigKey.MAIL_RECIPIENT );
+                    new ConfigValidator( messages, settings ).validateEmails( ConfigKey.MAIL_SENDER );
 
                     // No connection is attempted while any validation message exists, including
                     // ones that were already in the list when this method was called.
@@ -590,19 +590,19 @@ namespace cytanor.config.structure.core
 
                     ApplicationDescription ad = (ApplicationDescription)ServerPluginManager.getInstance().getSingleInstance( ikvm.@internal.ClassLiteral<ApplicationDescription>.Value );
                     MailServerProbe mc = new MailServerProbe( translate( settings, "action.testemail.subject", ad.getApplicationName() ), translate( settings, "action.testemail.message", ad.getApplicationName() ) );
-                    String port = settings.getValue( ConfigKey.MAIL_PORT );
+                    String port = settings.getValue( ConfigKey.MAIL_SMTPPORT );
                     if ( port == null || java.lang.String.instancehelper_isEmpty( port ) )
                     {
                         port = "25";
                     }
-                    // The configured recipient is used as the sender. Integer.parseInt throws on a
+                    // Integer.parseInt throws on a
                     // non-numeric port or authentication id.
-                    mc.setSmtpHost( settings.getValue( ConfigKey.MAIL_HOST ) ).setSmtpPort( java.lang.Integer.parseInt( port ) ).setSender( settings.getValue( ConfigKey.MAIL_RECIPIENT ) ).setAuthenticationMethod( MailAuthenticationMethod.fromID( java.lang.Integer.parseInt( settings.getValue( ConfigKey.MAIL_AUTH_METHOD ) ) ) ).setEncryption( MailEncryption.valueOf( settings.getValue( ConfigKey.MAIL_ENCRYPTION ) ) );
+                    mc.setSmtpHost( settings.getValue( ConfigKey.MAIL_SMTPHOST ) ).setSmtpPort( java.lang.Integer.parseInt( port ) ).setSender( settings.getValue( ConfigKey.MAIL_SENDER ) ).setAuthenticationMethod( MailAuthenticationMethod.fromID( java.lang.Integer.parseInt( settings.getValue( ConfigKey.MAIL_AUTHENTICATION ) ) ) ).setEncryption( MailEncryption.valueOf( settings.getValue( ConfigKey.MAIL_ENCRYPTION ) ) );
                     // Credentials and POP3 settings are passed only when the visibility conditions
                     // make those fields apply to the current authentication method.
-                    if ( settings.isValidatable( ConfigKey.MAIL_FROM, cond ) )
+                    if ( settings.isValidatable( ConfigKey.MAIL_USER, cond ) )
                     {
-                        mc.setUser( settings.getValue( ConfigKey.MAIL_FROM ) );
+                        mc.setUser( settings.getValue( ConfigKey.MAIL_USER ) );
                         String originalValue = settings.getOriginalValue( ConfigKey.MAIL_PASSWORD );
                         String val = settings.getValue( ConfigKey.MAIL_PASSWORD );
                         // workaround: new encrypted password can have fixed length as before it will always return modified value
@@ -613,10 +613,10 @@ namespace cytanor.config.structure.core
                         }
                         mc.setPassword( val );
                     }
-                    if ( settings.isValidatable( ConfigKey.MAIL_POP3_HOST, cond ) )
+                    if ( settings.isValidatable( ConfigKey.MAIL_POP3HOST, cond ) )
                     {
-                        mc.setPop3Host( settings.getValue( ConfigKey.MAIL_POP3_HOST ) );
-                        mc.setPop3Port( java.lang.Integer.parseInt( settings.getValue( ConfigKey.MAIL_POP3_PORT ) ) );
+                        mc.setPop3Host( settings.getValue( ConfigKey.MAIL_POP3HOST ) );
+                        mc.setPop3Port( java.lang.Integer.parseInt( settings.getValue( ConfigKey.MAIL_POP3PORT ) ) );
                     }
                     mc.setEmailRecipient( to );
                     MailServerProbeResult result = mc.probe();
@@ -624,32 +624,32 @@ namespace cytanor.config.structure.core
                     MailServerProbeResult.Status status = result.getStatus();
                     if ( status == MailServerProbeResult.Status.OK )
                     {
-                        messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.SUCCESS, translate( settings, "mail.validateMailOK" ), (String)null ) );
+                        messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.Valid, translate( settings, "mail.validateMailOK" ), (String)null ) );
                     }
                     else if ( status == MailServerProbeResult.Status.INVALID_SENDER )
                     {
-                        messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.ERROR, translate( settings, "mail.validateMailInvalidSender" ), (String)null ) );
+                        messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.Invalid, translate( settings, "mail.validateMailInvalidSender" ), (String)null ) );
                     }
                     else if ( status == MailServerProbeResult.Status.STARTTLS_REQUIRED )
                     {
-                        messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.ERROR, translate( settings, "mail.startTlsRequired" ), (String)null ) );
+                        messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.Invalid, translate( settings, "mail.startTlsRequired" ), (String)null ) );
                     }
-                    else if ( status == MailServerProbeResult.Status.NO_ENCRYPTION_USED || status == MailServerProbeResult.Status.NO_SECURE_CONNECTION )
+                    else if ( status == MailServerProbeResult.Status.LOGIN_FAILURE_SMTP || status == MailServerProbeResult.Status.LOGIN_FAILURE_POP3 )
                     {
                         // For these failures, a different hint text is shown when the account name
                         // contains "@".
-                        if ( settings.getValue( ConfigKey.MAIL_FROM ).Contains( "@" ) )
+                        if ( settings.getValue( ConfigKey.MAIL_USER ).Contains( "@" ) )
                         {
-                            messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.ERROR, translate( settings, "mail.validateMailFailureTryNoAt", result.getMessage() ), (String)null ) );
+                            messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.Invalid, translate( settings, "mail.validateMailFailureTryNoAt", result.getMessage() ), (String)null ) );
                         }
                         else
                         {
-                            messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.ERROR, translate( settings, "mail.validateMailFailure", result.getMessage() ), (String)null ) );
+                            messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.Invalid, translate( settings, "mail.validateMailFailure", result.getMessage() ), (String)null ) );
                         }
                     }
                     else
                     {
-                        messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.ERROR, translate( settings, "mail.validateMailFailure", result.getMessage() ), (String)null ) );
+                        messages.add( new ConfigValidationMsg( ConfigValidationMsg.Type.Invalid, translate( settings, "mail.validateMailFailure", result.getMessage() ), (String)null ) );
                     }
                     break;
             }
@@ -664,12 +664,12 @@ namespace cytanor.config.structure.core
                     // The resolved map is saved rather than the raw tree, so the stored value
                     // always includes the forced and dependency-added plugins.
                     settings.save( ConfigKey.PLUGINS_ACTIVATED, new Json().toJson( map ) );
-                    return ConfigStructure.SaveState.DONE;
+                    return ConfigStructure.SaveState.SAVE;
                 case "mail.password":
                     settings.save( key, Encryption.encrypt( value ) );
-                    return ConfigStructure.SaveState.DONE;
+                    return ConfigStructure.SaveState.SAVE;
                 default:
-                    return ConfigStructure.SaveState.UNKNOWN;
+                    return ConfigStructure.SaveState.NONE;
             }
         }
     }

@@ -37,7 +37,7 @@ namespace cytanor.config.structure.model
 		// throws here, before any field is set.
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 124, 66, 113 })]
-		public ConfigValidationMsg([global::IKVM.Attributes.DynamicAnnotationAttribute(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })] global::cytanor.config.structure.model.ConfigValidationMsg.Type type, [global::IKVM.Attributes.DynamicAnnotationAttribute(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })] string msg, [global::IKVM.Attributes.DynamicAnnotationAttribute(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })] global::cytanor.config.structure.model.ConfigKey key) : this(type, msg, key.getKey())
+		public ConfigValidationMsg([global::IKVM.Attributes.DynamicAnnotationAttribute(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })] global::cytanor.config.structure.model.ConfigValidationMsg.Type type, [global::IKVM.Attributes.DynamicAnnotationAttribute(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })] string msg, [global::IKVM.Attributes.DynamicAnnotationAttribute(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })] global::cytanor.config.ConfigKey key) : this(type, msg, key.getKey())
 		{
 		}
 

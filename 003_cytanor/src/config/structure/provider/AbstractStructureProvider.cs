@@ -335,7 +335,7 @@ namespace cytanor.config.structure.provider
         public virtual ConfigStructure.SaveState save(String key, String value, ConfigStructureSettings settings)
         {
             // By default a provider reports this fixed save state for every key.
-            return ConfigStructure.SaveState.akx;
+            return ConfigStructure.SaveState.NONE;
         }
 
         [LineNumberTable(123)]
@@ -701,7 +701,7 @@ namespace cytanor.config.structure.provider
         static AbstractStructureProvider()
         {
             // The designer flag is created once per process when the class is first used.
-            designerMode = new DesignerConfigValue(ConfigKey.apj);
+            designerMode = new DesignerConfigValue(ConfigKey.APPLICATION);
         }
 
         internal static global::ikvm.@internal.CallerID

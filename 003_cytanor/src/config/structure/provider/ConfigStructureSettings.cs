@@ -10,7 +10,7 @@ namespace cytanor.config.structure.provider
 
 		private global::java.util.Properties values;
 
-		private global::cytanor.config.structure.provider.LicenseInfo license;
+		private global::cytanor.config.LicenseInfo license;
 
 		public ConfigStructureSettings(global::cytanor.config.Configuration configuration, global::java.util.Locale locale, global::java.util.Properties values)
 		{
@@ -77,7 +77,7 @@ namespace cytanor.config.structure.provider
 			return null;
 		}
 
-		public virtual global::cytanor.config.structure.provider.LicenseInfo getLicense()
+		public virtual global::cytanor.config.LicenseInfo getLicense()
 		{
 			return this.license;
 		}
@@ -87,7 +87,7 @@ namespace cytanor.config.structure.provider
 			global::java.util.Properties values = this.getValues();
 			if (values != null)
 			{
-				global::System.String property = values.getProperty(global::cytanor.config.ConfigKey.aph.getKey());
+				global::System.String property = values.getProperty(global::cytanor.config.ConfigKey.LICENSEKEY.getKey());
 				if (property != null)
 				{
 					// A pending key is passed through convertToLicenseList first. The stored key
@@ -95,7 +95,7 @@ namespace cytanor.config.structure.provider
 					return global::cytanor.config.structure.core.license.LicenseConfigProperty.convertToLicenseList(property);
 				}
 			}
-			return this.getOriginalValue(global::cytanor.config.ConfigKey.aph);
+			return this.getOriginalValue(global::cytanor.config.ConfigKey.LICENSEKEY);
 		}
 
 		public virtual global::System.String getOriginalValue(global::cytanor.config.ConfigKey configKey)
@@ -129,7 +129,7 @@ namespace cytanor.config.structure.provider
 		{
 			// The values passed to the constructor must not be null here, although the readers
 			// above allow null.
-			this.values.setProperty(global::cytanor.config.ConfigKey.aph.getKey(), licenseKey);
+			this.values.setProperty(global::cytanor.config.ConfigKey.LICENSEKEY.getKey(), licenseKey);
 			// This must run after the property is written, because generateLicenseInfo reads the
 			// key back from the pending values.
 			this.license = this.generateLicenseInfo();
@@ -202,13 +202,13 @@ namespace cytanor.config.structure.provider
 		{
 			global::System.Object[] value = condition.getParams();
 			global::cytanor.config.structure.model.ConfigCondition.Operation op = condition.getOp();
-			if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.amz)
+			if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.Equals)
 			{
 				// value[1] is compared as an object, so it only matches when it is a string equal
 				// to the effective value.
 				return global::java.lang.String.instancehelper_equals(this.getValue((global::System.String)value[0]), value[1]);
 			}
-			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.anf)
+			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.And)
 			{
 				int num = 1;
 				global::System.Object[] array = value;
@@ -222,7 +222,7 @@ namespace cytanor.config.structure.provider
 				}
 				return num != 0;
 			}
-			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.ane)
+			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.Or)
 			{
 				int num3 = 0;
 				global::System.Object[] array2 = value;
@@ -236,11 +236,11 @@ namespace cytanor.config.structure.provider
 				}
 				return num3 != 0;
 			}
-			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.ang)
+			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.Not)
 			{
 				return !this.evalCondition((global::cytanor.config.structure.model.ConfigCondition)value[0]);
 			}
-			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.anb)
+			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.GT)
 			{
 				global::System.String text = this.getValue((global::System.String)value[0]);
 				if (global::java.lang.String.instancehelper_length(text) == 0)
@@ -261,7 +261,7 @@ namespace cytanor.config.structure.provider
 					return false;
 				}
 			}
-			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.anc)
+			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.LT)
 			{
 				global::System.String text3 = this.getValue((global::System.String)value[0]);
 				if (global::java.lang.String.instancehelper_length(text3) == 0)
@@ -282,11 +282,11 @@ namespace cytanor.config.structure.provider
 					return false;
 				}
 			}
-			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.anh)
+			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.True)
 			{
 				return true;
 			}
-			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.ani)
+			else if (op == global::cytanor.config.structure.model.ConfigCondition.Operation.False)
 			{
 				return false;
 			}
@@ -302,13 +302,13 @@ namespace cytanor.config.structure.provider
 		/// message can be shown. An empty result gives a placeholder with null fields and no
 		/// attributes.
 		/// </summary>
-		protected internal virtual global::cytanor.config.structure.provider.LicenseInfo generateLicenseInfo()
+		protected internal virtual global::cytanor.config.LicenseInfo generateLicenseInfo()
 		{
-			global::java.util.List list = new global::cytanor.config.structure.provider.ConfigKeyParser().validate(this.getLicenseKey());
+			global::java.util.List list = new global::cytanor.config.ConfigKeyParser().validate(this.getLicenseKey());
 			global::java.util.Iterator iterator = list.iterator();
 			while (iterator.hasNext())
 			{
-				global::cytanor.config.structure.provider.LicenseInfo licenseInfo = (global::cytanor.config.structure.provider.LicenseInfo)iterator.next();
+				global::cytanor.config.LicenseInfo licenseInfo = (global::cytanor.config.LicenseInfo)iterator.next();
 				if (licenseInfo.isValid())
 				{
 					return licenseInfo;
@@ -316,13 +316,13 @@ namespace cytanor.config.structure.provider
 			}
 			if (list.size() > 0)
 			{
-				return (global::cytanor.config.structure.provider.LicenseInfo)list.get(0);
+				return (global::cytanor.config.LicenseInfo)list.get(0);
 			}
-			return new global::cytanor.config.structure.provider.LicenseInfo(null, null, "No license key in the current configuration.", new global::java.util.HashMap());
+			return new global::cytanor.config.LicenseInfo(null, null, "No license key in the current configuration.", new global::java.util.HashMap());
 		}
 
 		/// <summary>
-		/// Only actions with this key and Action.ank count. If there are several, the last one
+		/// Only actions with this key and Action.Enable count. If there are several, the last one
 		/// decides. No matching action, or a null list, means enabled.
 		/// </summary>
 		public virtual bool isEnabled(global::System.String key, global::java.util.List conditions)
@@ -337,7 +337,7 @@ namespace cytanor.config.structure.provider
 					global::cytanor.config.structure.model.ConfigConditionAction configConditionAction = (global::cytanor.config.structure.model.ConfigConditionAction)obj;
 					if (global::java.lang.String.instancehelper_equals(key, configConditionAction.getKey()))
 					{
-						if (configConditionAction.getAction() != global::cytanor.config.structure.model.ConfigConditionAction.Action.ank)
+						if (configConditionAction.getAction() != global::cytanor.config.structure.model.ConfigConditionAction.Action.Enable)
 						{
 							continue;
 						}
@@ -349,7 +349,7 @@ namespace cytanor.config.structure.provider
 		}
 
 		/// <summary>
-		/// Same rule as isEnabled, for Action.anl. The last matching action decides, and the
+		/// Same rule as isEnabled, for Action.Visible. The last matching action decides, and the
 		/// default is visible.
 		/// </summary>
 		public virtual bool isVisible(global::System.String key, global::java.util.List conditions)
@@ -364,7 +364,7 @@ namespace cytanor.config.structure.provider
 					global::cytanor.config.structure.model.ConfigConditionAction configConditionAction = (global::cytanor.config.structure.model.ConfigConditionAction)obj;
 					if (global::java.lang.String.instancehelper_equals(key, configConditionAction.getKey()))
 					{
-						if (configConditionAction.getAction() != global::cytanor.config.structure.model.ConfigConditionAction.Action.anl)
+						if (configConditionAction.getAction() != global::cytanor.config.structure.model.ConfigConditionAction.Action.Visible)
 						{
 							continue;
 						}

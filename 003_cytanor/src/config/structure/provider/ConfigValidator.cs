@@ -86,7 +86,7 @@ namespace cytanor.config.structure.provider
 			bool result;
 			if (text != null)
 			{
-				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, text, key));
+				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, text, key));
 				result = false;
 			}
 			else
@@ -175,12 +175,12 @@ namespace cytanor.config.structure.provider
 				{
 					return true;
 				}
-				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, "Not supported protocol: " + protocol, key));
+				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, "Not supported protocol: " + protocol, key));
 			}
 			catch (MalformedURLException ex)
 			{
 				MalformedURLException i = ByteCodeHelper.MapException<MalformedURLException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
-				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, StringFunctions.getUserFriendlyErrorMessage(i), key));
+				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, StringFunctions.getUserFriendlyErrorMessage(i), key));
 			}
 			return false;
 		}
@@ -232,7 +232,7 @@ namespace cytanor.config.structure.provider
 				if (bigDecimal.compareTo(new BigDecimal(min)) < 0)
 				{
 					string @string = String.valueOf(min);
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.range.min", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.range.min", new object[]
 					{
 						@string
 					}), key));
@@ -240,7 +240,7 @@ namespace cytanor.config.structure.provider
 				else if (bigDecimal.compareTo(new BigDecimal(max)) > 0)
 				{
 					string string2 = String.valueOf(max);
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.range.max", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.range.max", new object[]
 					{
 						string2
 					}), key));
@@ -249,7 +249,7 @@ namespace cytanor.config.structure.provider
 			catch (NumberFormatException ex)
 			{
 				NumberFormatException j = ByteCodeHelper.MapException<NumberFormatException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
-				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, StringFunctions.getUserFriendlyErrorMessage(j), key));
+				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, StringFunctions.getUserFriendlyErrorMessage(j), key));
 			}
 		}
 
@@ -291,7 +291,7 @@ namespace cytanor.config.structure.provider
 				bool flag = email == null || String.instancehelper_length(email) == 0;
 				if (flag)
 				{
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.empty", new object[0]), configKey));
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.empty", new object[0]), configKey));
 					return;
 				}
 				// The InternetAddress constructor parses the address and throws on bad syntax; the
@@ -310,7 +310,7 @@ namespace cytanor.config.structure.provider
 				Exception e2 = e;
 				// The parser message is followed by the offending address so the user can tell
 				// which entry of a list failed.
-				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, e2.getMessage() + " in " + email, configKey));
+				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, e2.getMessage() + " in " + email, configKey));
 			}
 		}
 
@@ -349,7 +349,7 @@ namespace cytanor.config.structure.provider
 				bool flag2 = !file.isDirectory();
 				if (flag2)
 				{
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "config.error.directorynotfound", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "config.error.directorynotfound", new object[]
 					{
 						directory
 					}), key));
@@ -386,7 +386,7 @@ namespace cytanor.config.structure.provider
 				bool flag2 = !file.isFile();
 				if (flag2)
 				{
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "config.error.filenotfound", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "config.error.filenotfound", new object[]
 					{
 						filename
 					}), key));
@@ -441,7 +441,7 @@ namespace cytanor.config.structure.provider
 						// to an untranslated Warning instead of a Restart entry.
 						Integer.valueOf(java.lang.System.getProperty("restart.exitcode"));
 						type = ConfigValidationMsg.Type.Restart;
-						message = CoreSystemStructureProvider.translations.translate(this.settings, "restart.needed", new object[0]);
+						message = CoreSystemStructureProvider.INSTANCE.translate(this.settings, "restart.needed", new object[0]);
 					}
 					catch (System.Exception ex)
 					{
@@ -487,7 +487,7 @@ namespace cytanor.config.structure.provider
 			bool result;
 			if (flag)
 			{
-				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.empty", new object[0]), key));
+				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.empty", new object[0]), key));
 				result = false;
 			}
 			else
@@ -555,7 +555,7 @@ namespace cytanor.config.structure.provider
 				bool flag2 = file.isDirectory();
 				if (flag2)
 				{
-					result = CoreSystemStructureProvider.translations.translate(locale, "config.error.shouldNotBeADirectory", new object[0]);
+					result = CoreSystemStructureProvider.INSTANCE.translate(locale, "config.error.shouldNotBeADirectory", new object[0]);
 				}
 				else
 				{
@@ -567,7 +567,7 @@ namespace cytanor.config.structure.provider
 						bool flag4 = !Files.isWritable(Paths.get(file.toURI()));
 						if (flag4)
 						{
-							result = CoreSystemStructureProvider.translations.translate(locale, "config.error.fileNotWriteable", new object[0]);
+							result = CoreSystemStructureProvider.INSTANCE.translate(locale, "config.error.fileNotWriteable", new object[0]);
 							return result;
 						}
 					}
@@ -580,7 +580,7 @@ namespace cytanor.config.structure.provider
 							bool flag5 = file2.exists() && file2.isFile();
 							if (flag5)
 							{
-								result = CoreSystemStructureProvider.translations.translate(locale, "config.error.notAValidPath", new object[]
+								result = CoreSystemStructureProvider.INSTANCE.translate(locale, "config.error.notAValidPath", new object[]
 								{
 									file2.getAbsolutePath()
 								});
@@ -720,7 +720,7 @@ namespace cytanor.config.structure.provider
 						bool flag6 = assignable != null && !assignable.isAssignableFrom(@class);
 						if (flag6)
 						{
-							this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.class.assignable", new object[]
+							this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.class.assignable", new object[]
 							{
 								text,
 								assignable
@@ -753,7 +753,7 @@ namespace cytanor.config.structure.provider
 				bool flag9 = num > 0;
 				if (flag9)
 				{
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, (num != 1) ? "error.validator.class.notfound.plural" : "error.validator.class.notfound", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, (num != 1) ? "error.validator.class.notfound.plural" : "error.validator.class.notfound", new object[]
 					{
 						stringBuilder
 					}), key));
@@ -826,7 +826,7 @@ namespace cytanor.config.structure.provider
 					}
 					else
 					{
-						this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, "Not supported protocol: " + protocol, key));
+						this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, "Not supported protocol: " + protocol, key));
 						return;
 					}
 				}
@@ -870,7 +870,7 @@ namespace cytanor.config.structure.provider
 				bool flag7 = !file.isFile();
 				if (flag7)
 				{
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "config.error.filenotfound", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "config.error.filenotfound", new object[]
 					{
 						file.getAbsolutePath()
 					}), key));
@@ -901,7 +901,7 @@ namespace cytanor.config.structure.provider
 			catch (System.Exception ex)
 			{
 				System.Exception e = ByteCodeHelper.MapException<System.Exception>(ex, ByteCodeHelper.MapFlags.None);
-				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, StringFunctions.getUserFriendlyErrorMessage(e), key));
+				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, StringFunctions.getUserFriendlyErrorMessage(e), key));
 				return;
 			}
 		}
@@ -942,7 +942,7 @@ namespace cytanor.config.structure.provider
 					// The unit is appended after a space, e.g. min 1.5 with unit "MB" shows "1.5
 					// MB".
 					string string2 = (unit != null) ? (this.numberFormat.format(min) + " " + unit) : this.numberFormat.format(min);
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.range.min", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.range.min", new object[]
 					{
 						string2
 					}), key));
@@ -952,7 +952,7 @@ namespace cytanor.config.structure.provider
 				if (flag2)
 				{
 					string string3 = (unit != null) ? (this.numberFormat.format(max) + " " + unit) : this.numberFormat.format(max);
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.range.max", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.range.max", new object[]
 					{
 						string3
 					}), key));
@@ -961,7 +961,7 @@ namespace cytanor.config.structure.provider
 			catch (NumberFormatException ex)
 			{
 				NumberFormatException t = ByteCodeHelper.MapException<NumberFormatException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
-				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, StringFunctions.getUserFriendlyErrorMessage(t), key));
+				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, StringFunctions.getUserFriendlyErrorMessage(t), key));
 			}
 		}
 
@@ -1004,7 +1004,7 @@ namespace cytanor.config.structure.provider
 					// Whole-number bounds are shown without grouping or locale formatting, unlike
 					// the double variant.
 					string text = (unit != null) ? (min + " " + unit) : java.lang.String.valueOf(min);
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.range.min", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.range.min", new object[]
 					{
 						text
 					}), key));
@@ -1014,7 +1014,7 @@ namespace cytanor.config.structure.provider
 				if (flag2)
 				{
 					string string2 = (unit != null) ? (max + " " + unit) : java.lang.String.valueOf(max);
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.range.max", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.range.max", new object[]
 					{
 						string2
 					}), key));
@@ -1023,7 +1023,7 @@ namespace cytanor.config.structure.provider
 			catch (NumberFormatException ex)
 			{
 				NumberFormatException t = ByteCodeHelper.MapException<NumberFormatException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
-				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, StringFunctions.getUserFriendlyErrorMessage(t), key));
+				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, StringFunctions.getUserFriendlyErrorMessage(t), key));
 			}
 		}
 
@@ -1070,7 +1070,7 @@ namespace cytanor.config.structure.provider
 				bool flag2 = String.instancehelper_length(value) < minLength;
 				if (flag2)
 				{
-					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.stringlength.min", new object[]
+					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.stringlength.min", new object[]
 					{
 						Integer.valueOf(minLength)
 					}), key));
@@ -1080,7 +1080,7 @@ namespace cytanor.config.structure.provider
 					bool flag3 = String.instancehelper_length(value) > maxLength;
 					if (flag3)
 					{
-						this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, CoreSystemStructureProvider.translations.translate(this.settings, "error.validator.stringlength.max", new object[]
+						this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.stringlength.max", new object[]
 						{
 							Integer.valueOf(maxLength)
 						}), key));
@@ -1138,7 +1138,7 @@ namespace cytanor.config.structure.provider
 			bool flag = text != null;
 			if (flag)
 			{
-				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Error, text, key));
+				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, text, key));
 			}
 		}
 

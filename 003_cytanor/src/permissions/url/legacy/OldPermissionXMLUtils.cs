@@ -378,7 +378,7 @@ namespace cytanor.permissions.url.legacy
                 // The entry is recorded on its end tag using the values captured by startElement,
                 // so an entry element must close before the next one opens or the earlier values
                 // are overwritten.
-                cachedobj.addPermission(perPattern, perType, perName, perPermission);
+                cachedobj.addEntry(perPattern, perType, perName, perPermission);
 			}
 		}
 		

@@ -40,8 +40,8 @@ namespace cytanor.thread.job.manager
         static JobManager()
         {
             logger = LogManager.getLogger("JobManager");
-            pauseInterval = new PauseIntervalConfigValue(ConfigKey.JOB_PAUSE_INTERVAL);
-            threadPoolMaxSize = new ThreadPoolMaxSizeConfigValue(ConfigKey.THREAD_POOL_MAX_SIZE);
+            pauseInterval = new PauseIntervalConfigValue(ConfigKey.JOB_TIME_UNTIL_NEXT_JOB_PAUSED);
+            threadPoolMaxSize = new ThreadPoolMaxSizeConfigValue(ConfigKey.JOB_CONCURRENT_TASKS);
         }
 
         internal JobManager()
@@ -49,7 +49,7 @@ namespace cytanor.thread.job.manager
             runningJobs = new java.util.ArrayList(5);
             pausedJobs = new java.util.ArrayList();
             waitingQueue = new TakeOnePerUserQueue(java.util.Collections.unmodifiableList(runningJobs));
-            threadPool = ThreadPool.INSTANCE;
+            threadPool = ThreadPool.DEFAULT;
             lastPauseTime = 0L;
             memoryObserver = createMemoryObserver(new MemoryListener(this));
         }
@@ -160,15 +160,15 @@ namespace cytanor.thread.job.manager
             }
             // Two separate memory checks: this one against the memory free right now, the next
             // against the maximum minus what running jobs are estimated to need. Example: max
-            // 4000, MIN_FREE 500, running estimates 3000 leaves 500, so a job estimated at 600
+            // 4000, MEM_LOW_THRESHOLD 500, running estimates 3000 leaves 500, so a job estimated at 600
             // waits even if 2000 is currently free.
-            if (freeMemory - MemoryObsFinalizer.MIN_FREE_MEMORY < job.estimatedMemory())
+            if (freeMemory - MemoryObsFinalizer.MEM_LOW_THRESHOLD < job.estimatedMemory())
             {
                 logger.debug(java.lang.String.format("Cannot START: job requires %d MB", new object[] { java.lang.Integer.valueOf(job.estimatedMemory()) }));
                 return false;
             }
             long estimatedOfRunning = runningJobs.stream().mapToInt(new JobEstimatedMemory()).sum();
-            if (memoryObserver.maxMemory() - MemoryObsFinalizer.MIN_FREE_MEMORY - estimatedOfRunning < job.estimatedMemory())
+            if (memoryObserver.maxMemory() - MemoryObsFinalizer.MEM_LOW_THRESHOLD - estimatedOfRunning < job.estimatedMemory())
             {
                 logger.debug(java.lang.String.format("Cannot START: job requires %d MB, which we do not have considering estimations of running jobs", new object[] { java.lang.Integer.valueOf(job.estimatedMemory()) }));
                 return false;
@@ -192,7 +192,7 @@ namespace cytanor.thread.job.manager
             job.setTerminatedBy(terminatedBy);
             ThreadPool.Work work = null;
             ManageableJobState state = job.manageableJobState();
-            if (state == ManageableJobState.WAITING || state == ManageableJobState.SUSPENDED || state == ManageableJobState.RUNNING
+            if (state == ManageableJobState.WAITING || state == ManageableJobState.READY || state == ManageableJobState.STARTED
                 || state == ManageableJobState.PAUSED || state == ManageableJobState.PAUSING)
             {
                 // While a Pauser thread is still running, no terminate thread is started; the
@@ -200,7 +200,7 @@ namespace cytanor.thread.job.manager
                 // termination runs only once.
                 if (job.manageableJobState() != ManageableJobState.PAUSING || job.stateOfPause() != ManageableJob.ThreadState.RUNNING)
                 {
-                    work = ThreadPool.INSTANCE.startSubThread(new TerminateTask(this, job), job.job().getSession());
+                    work = ThreadPool.DEFAULT.startSubThread(new TerminateTask(this, job), job.job().getSession());
                 }
                 job.onTerminating(work);
             }
@@ -259,7 +259,7 @@ namespace cytanor.thread.job.manager
             logger.info("Pause the job " + job.job().name());
             // The pause runs on its own sub-thread so the lock taken by this synchronized method
             // is not held while the job pauses itself.
-            ThreadPool.Work work = ThreadPool.INSTANCE.startSubThread(new Pauser(this, job), job.job().getSession());
+            ThreadPool.Work work = ThreadPool.DEFAULT.startSubThread(new Pauser(this, job), job.job().getSession());
             runningJobs.remove(job);
             // Paused jobs are inserted at the front, and nextJobToExecute takes index 0, so the
             // most recently paused job resumes first and paused jobs always go before waiting
@@ -780,7 +780,7 @@ namespace cytanor.thread.job.manager
                 if (size.intValue() < 1)
                 {
                     ServerPluginManager pluginManager = ServerPluginManager.getInstance();
-                    if (pluginManager.getState() == ServerPluginManager.ServerPluginManagerState.STARTED)
+                    if (pluginManager.getState() == ServerPluginManager.ServerPluginManagerState.INIT)
                     {
                         size = java.lang.Integer.valueOf(((ApplicationDescription)pluginManager.getSingleInstance(ikvm.@internal.ClassLiteral<ApplicationDescription>.Value)).getDefaultNumberOfJobs());
                         if (size.intValue() < 1)
@@ -849,7 +849,7 @@ namespace cytanor.thread.job.manager
                     // as paused.
                     lock (manager)
                     {
-                        pausableJob.pauseFinishedWith(ManageableJob.ThreadState.FINISHED);
+                        pausableJob.pauseFinishedWith(ManageableJob.ThreadState.RETURNED);
                         if (!pausableJob.@is(ManageableJobState.TERMINATING))
                         {
                             // If call() is still running, JobCall reports PAUSED when it returns,
@@ -877,11 +877,11 @@ namespace cytanor.thread.job.manager
                             {
                                 manager.onJobFailed(pausableJob, new java.lang.IllegalStateException("Pause cannot end with ALREADY_FINISHED when call() ended with TERMINATED_BY_PAUSING.", ex));
                             }
-                            if (pausableJob.stateOfCall() == ManageableJob.ThreadState.EXCEPTION)
+                            if (pausableJob.stateOfCall() == ManageableJob.ThreadState.THREW)
                             {
                                 manager.onJobFailed(pausableJob, new java.lang.IllegalStateException("Pause cannot end with ALREADY_FINISHED when call() threw an exception.", ex));
                             }
-                            if (pausableJob.stateOfCall() == ManageableJob.ThreadState.FINISHED)
+                            if (pausableJob.stateOfCall() == ManageableJob.ThreadState.RETURNED)
                             {
                                 logger.debug("Job threw AlreadyFinished " + pausableJob.job().name());
                                 manager.onJobFinished(pausableJob, pausableJob.getResultOfCallWhilePausing());
@@ -893,7 +893,7 @@ namespace cytanor.thread.job.manager
                 {
                     lock (manager)
                     {
-                        pausableJob.pauseFinishedWith(ManageableJob.ThreadState.EXCEPTION);
+                        pausableJob.pauseFinishedWith(ManageableJob.ThreadState.THREW);
                         if (!pausableJob.@is(ManageableJobState.TERMINATED) && !pausableJob.@is(ManageableJobState.TERMINATING))
                         {
                             manager.onJobFailed(pausableJob, ex);
@@ -942,7 +942,7 @@ namespace cytanor.thread.job.manager
                     if (throwable is java.util.concurrent.CancellationException)
                     {
                         ManageableJobState state = job.manageableJobState();
-                        if (state == ManageableJobState.WAITING || state == ManageableJobState.SUSPENDED || state == ManageableJobState.RUNNING
+                        if (state == ManageableJobState.WAITING || state == ManageableJobState.READY || state == ManageableJobState.STARTED
                             || state == ManageableJobState.STARTING || state == ManageableJobState.PAUSED || state == ManageableJobState.PAUSING)
                         {
                             manager.terminate(job, TerminatedBy.byClient());
@@ -1069,11 +1069,11 @@ namespace cytanor.thread.job.manager
                     object result = manageableJob.job().call();
                     lock (manager)
                     {
-                        manageableJob.callFinishedWith(ManageableJob.ThreadState.FINISHED);
+                        manageableJob.callFinishedWith(ManageableJob.ThreadState.RETURNED);
                         // If the job is RUNNING it just finished. If PAUSING, the pause state
                         // decides: the pause already done means PAUSED, the pause still running
                         // means the result is kept for the Pauser.
-                        if (manageableJob.@is(ManageableJobState.RUNNING))
+                        if (manageableJob.@is(ManageableJobState.STARTED))
                         {
                             manager.onJobFinished(manageableJob, result);
                         }
@@ -1085,7 +1085,7 @@ namespace cytanor.thread.job.manager
                                 logger.debug("Job Already Finished " + manageableJob.job().name());
                                 manager.onJobFinished(manageableJob, result);
                             }
-                            else if (pauseState == ManageableJob.ThreadState.FINISHED)
+                            else if (pauseState == ManageableJob.ThreadState.RETURNED)
                             {
                                 manager.onJobPaused(manageableJob);
                             }
@@ -1114,7 +1114,7 @@ namespace cytanor.thread.job.manager
                         manageableJob.callFinishedWith(ManageableJob.ThreadState.TERMINATED_BY_PAUSING);
                         // TERMINATED_BY_PAUSING while still RUNNING means the job stopped itself
                         // without any pause being requested, which is treated as a failure.
-                        if (manageableJob.@is(ManageableJobState.RUNNING))
+                        if (manageableJob.@is(ManageableJobState.STARTED))
                         {
                             manager.onJobFailed(manageableJob, new java.lang.IllegalStateException("Call() cannot end with TERMINATED_BY_PAUSING if no pausing was triggered", ex));
                         }
@@ -1125,7 +1125,7 @@ namespace cytanor.thread.job.manager
                             {
                                 manager.onJobFailed(manageableJob, new java.lang.IllegalStateException("Call() cannot end with TERMINATED_BY_PAUSING if pause ended with ALREADY_FINISHED"));
                             }
-                            else if (pauseState == ManageableJob.ThreadState.FINISHED)
+                            else if (pauseState == ManageableJob.ThreadState.RETURNED)
                             {
                                 manager.onJobPaused(manageableJob);
                             }
@@ -1140,10 +1140,10 @@ namespace cytanor.thread.job.manager
                 {
                     lock (manager)
                     {
-                        manageableJob.callFinishedWith(ManageableJob.ThreadState.EXCEPTION);
+                        manageableJob.callFinishedWith(ManageableJob.ThreadState.THREW);
                         // STARTING is included because a prepare() error is thrown after the
                         // TERMINATING check and before onStart.
-                        if (manageableJob.@is(ManageableJobState.RUNNING) || manageableJob.@is(ManageableJobState.STARTING))
+                        if (manageableJob.@is(ManageableJobState.STARTED) || manageableJob.@is(ManageableJobState.STARTING))
                         {
                             manager.onJobFailed(manageableJob, ex);
                         }
@@ -1154,7 +1154,7 @@ namespace cytanor.thread.job.manager
                             {
                                 manager.onJobFailed(manageableJob, ex);
                             }
-                            else if (pauseState == ManageableJob.ThreadState.FINISHED)
+                            else if (pauseState == ManageableJob.ThreadState.RETURNED)
                             {
                                 manager.onJobPaused(manageableJob);
                             }

@@ -145,7 +145,7 @@ namespace cytanor.thread.job.manager
 			// The message key is "eventlog." plus the constant name, e.g. "eventlog.JobQueued",
 			// formatted with params in the default locale, so renaming a constant needs a matching
 			// resource entry.
-			string msg = SystemEventLog.bwg.getMsg(Locale.getDefault(), "eventlog." + this.name(), @params);
+			string msg = SystemEventLog.MSG.getMsg(Locale.getDefault(), "eventlog." + this.name(), @params);
 			// UUID and job name go in a fixed order as extra entry data; both are null when no job
 			// was given.
 			JobManagerEventLog.eventLog.log(this, userAccount, msg, null, new object[]

@@ -65,8 +65,8 @@ namespace cytanor.thread.job.manager
         static JobObserver()
         {
             JobObserver.checkInterval = 60000;
-            JobObserver.jobTimeout = new ConfigValue(ConfigKey.aqr);
-            JobObserver.hardKillTimeout = new ConfigValue(ConfigKey.aqs);
+            JobObserver.jobTimeout = new ConfigValue(ConfigKey.JOB_TIMEOUT);
+            JobObserver.hardKillTimeout = new ConfigValue(ConfigKey.JOB_TIMEOUT_HARDKILL);
         }
 
         internal class ObserverRunnable : java.lang.Object, java.lang.Runnable
@@ -100,7 +100,7 @@ namespace cytanor.thread.job.manager
                     if (timeout < 1)
                         continue;
                     long killTimeout = ((java.lang.Integer)hardKillTimeout.get()).intValue();
-                    java.util.List jobs = owner.jobManager.a();
+                    java.util.List jobs = owner.jobManager.copyOfRunningJobs();
                     java.util.Iterator iterator = jobs.iterator();
                     while (iterator.hasNext())
                     {
@@ -108,7 +108,7 @@ namespace cytanor.thread.job.manager
                         JobObserver.TerminationInfo info = (JobObserver.TerminationInfo)owner.terminatedJobs.get(manageableJob.uuid());
                         if (info == null)
                         {
-                            if (manageableJob.@is(ManageableJobState.brs))
+                            if (manageableJob.@is(ManageableJobState.TERMINATING))
                             {
                                 owner.terminatedJobs.put(manageableJob.uuid(), new JobObserver.TerminationInfo());
                             }
@@ -123,8 +123,8 @@ namespace cytanor.thread.job.manager
                                     // No TerminationInfo is recorded here. It is added on a later
                                     // round, once the job shows the terminating state, so the
                                     // hard-kill clock starts from that observation.
-                                    owner.jobManager.a(manageableJob.uuid(), TerminatedBy.byTimeout());
-                                    JobManager.bpk.error(java.lang.String.format("The Job \"%s\" will be terminated because it did not make any progress since %tc.", new object[2]
+                                    owner.jobManager.terminateJob(manageableJob.uuid(), TerminatedBy.byTimeout());
+                                    JobManager.LOGGER.error(java.lang.String.format("The Job \"%s\" will be terminated because it did not make any progress since %tc.", new object[2]
                                     {
                                         manageableJob.job().name(),
                                         java.lang.Long.valueOf(JobStore.@get(manageableJob.job()).getLastProgressTimestamp())
@@ -133,7 +133,7 @@ namespace cytanor.thread.job.manager
                             }
                             continue;
                         }
-                        if (manageableJob.@is(ManageableJobState.brs))
+                        if (manageableJob.@is(ManageableJobState.TERMINATING))
                         {
                             // A hard-kill timeout of zero or less disables hard kills; terminating
                             // jobs are then left to finish on their own.
@@ -146,7 +146,7 @@ namespace cytanor.thread.job.manager
                             // separate check is needed.
                             if (info.since == KILLED)
                                 continue;
-                            JobManager.bpk.error(java.lang.String.format("The Job \"%s\" will be hard-killed because it did not respond to termation since %tc.", new object[2]
+                            JobManager.LOGGER.error(java.lang.String.format("The Job \"%s\" will be hard-killed because it did not respond to termation since %tc.", new object[2]
                             {
                                 manageableJob.job().name(),
                                 java.lang.Long.valueOf(info.since)
@@ -157,7 +157,7 @@ namespace cytanor.thread.job.manager
                         }
                         // The job has a termination record but is no longer terminating, so it is
                         // only logged.
-                        JobManager.bpk.warn(java.lang.String.format("[Observer] Job %s is %s", new object[2]
+                        JobManager.LOGGER.warn(java.lang.String.format("[Observer] Job %s is %s", new object[2]
                         {
                             manageableJob.job().name(),
                             manageableJob.manageableJobState()

@@ -6,6 +6,13 @@ namespace cytanor.thread.job.manager
 {
     public class ManageableJob : Object
     {
+		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
+		[global::IKVM.Attributes.HideFromJava]
+		[global::System.Runtime.CompilerServices.SpecialName]
+		public static void bpd()
+		{
+		}
+
         private const int RUNNING_TO_IDLE_FACTOR = 10;
 
         private static readonly EventDispatcher eventDispatcher;
@@ -126,8 +133,8 @@ namespace cytanor.thread.job.manager
                 }
                 catch (Exception ex)
                 {
-                    JobManager.bpk.error("JobDoneListener threw exception:");
-                    JobManager.bpk.error(ex);
+                    JobManager.LOGGER.error("JobDoneListener threw exception:");
+                    JobManager.LOGGER.error(ex);
                 }
             }
         }
@@ -145,11 +152,11 @@ namespace cytanor.thread.job.manager
         {
             try
             {
-                if (JobManager.bpk.isDebug())
+                if (JobManager.LOGGER.isDebug())
                 {
                     // The position is shown one-based: queue index 0 appears as 1, and -1 (not
                     // waiting) appears as 0.
-                    JobManager.bpk.debug(java.lang.String.format("State for %s is %s (%d)", new object[] { wrappedJob.name(), newState.toString(), java.lang.Integer.valueOf(position + 1) }));
+                    JobManager.LOGGER.debug(java.lang.String.format("State for %s is %s (%d)", new object[] { wrappedJob.name(), newState.toString(), java.lang.Integer.valueOf(position + 1) }));
                 }
                 // Listeners get the same one-based position: index 0 arrives as 1, and -1 arrives
                 // as 0.
@@ -157,8 +164,8 @@ namespace cytanor.thread.job.manager
             }
             catch (Exception ex)
             {
-                JobManager.bpk.error("Job StatusChangeListener threw exception:");
-                JobManager.bpk.error(ex);
+                JobManager.LOGGER.error("Job StatusChangeListener threw exception:");
+                JobManager.LOGGER.error(ex);
             }
         }
 
@@ -267,7 +274,7 @@ namespace cytanor.thread.job.manager
             // from it and triggers a status event.
             waitingPosition = -1;
             subJobs = new java.util.ArrayList();
-            state = ManageableJobState.brl;
+            state = ManageableJobState.READY;
             wrappedJob = job;
             // Validates the default weight. An out-of-range value aborts construction before the
             // future is created or the job is registered in JobStore.
@@ -322,7 +329,7 @@ namespace cytanor.thread.job.manager
 
         public virtual void onStart()
         {
-            setState(ManageableJobState.bro);
+            setState(ManageableJobState.STARTED);
             markStarted();
             // RUNNING marks the main call as still in progress until callFinishedWith records how
             // it ended.
@@ -331,7 +338,7 @@ namespace cytanor.thread.job.manager
             sendStatusChange(-1);
             // Logs the time spent waiting, in ms: submitted at 1000 and started at 4500 gives
             // 3500.
-            JobManagerEventLog.bqm.log(this, new object[] { java.lang.Long.valueOf(java.lang.System.currentTimeMillis() - submitTime) });
+            JobManagerEventLog.JobStart.log(this, new object[] { java.lang.Long.valueOf(java.lang.System.currentTimeMillis() - submitTime) });
         }
 
         public virtual void onStarting(ThreadPool.Work threadPoolWork)
@@ -340,25 +347,25 @@ namespace cytanor.thread.job.manager
             // Progress is reset to 0 before the state change is announced, so listeners never see
             // old progress with the new state.
             JobStore.get(wrappedJob).getJobProgressUpdater().updateProgress(0);
-            setState(ManageableJobState.brn);
+            setState(ManageableJobState.STARTING);
             sendStatusChange(-1);
-            JobManagerEventLog.bql.log(this, new object[0]);
+            JobManagerEventLog.JobQueued.log(this, new object[0]);
         }
 
         public virtual void onFailed(Exception exception)
         {
             // The fail notifier is queued before the status and job-done events. If the dispatcher
             // keeps submission order, the future fails before listeners hear the job is done.
-            setState(ManageableJobState.brv);
+            setState(ManageableJobState.FAILED);
             eventDispatcher.dispatchEvent(new FailNotifier(this, exception));
             sendStatusChange(-1);
             dispatchJobDone(exception);
-            JobManagerEventLog.bqn.log(this, new object[] { cytanor.lib.util.StringFunctions.getUserFriendlyErrorMessage(exception) });
+            JobManagerEventLog.JobFailed.log(this, new object[] { cytanor.lib.util.StringFunctions.getUserFriendlyErrorMessage(exception) });
         }
 
         public virtual void onPaused()
         {
-            setState(ManageableJobState.brr);
+            setState(ManageableJobState.PAUSED);
             // Both thread states are cleared because a paused job has neither its main call nor
             // its pause thread running.
             callState = null;
@@ -366,13 +373,13 @@ namespace cytanor.thread.job.manager
             // Re-sends the last known waiting position instead of -1, since a paused job goes back
             // to its place in the queue.
             sendStatusChange(waitingPosition);
-            JobManagerEventLog.bqo.log(this, new object[0]);
+            JobManagerEventLog.JobPaused.log(this, new object[0]);
         }
 
         public virtual void onPausing(ThreadPool.Work pauseWork)
         {
             this.pauseWork = pauseWork;
-            setState(ManageableJobState.brq);
+            setState(ManageableJobState.PAUSING);
             // RUNNING stays until pauseFinishedWith records how the pause thread ended.
             pauseState = ManageableJob.ThreadState.RUNNING;
             sendStatusChange(-1);
@@ -387,18 +394,18 @@ namespace cytanor.thread.job.manager
         {
             // As in onFailed, the future is completed through the queued notifier before the
             // job-done event.
-            setState(ManageableJobState.bru);
+            setState(ManageableJobState.FINISHED);
             eventDispatcher.dispatchEvent(new FinishNotifier(this, result));
             sendStatusChange(-1);
             dispatchJobDone();
             // Logs the run time, in ms, from markStarted: started at 2000 and finished at 9000
             // gives 7000.
-            JobManagerEventLog.bqp.log(this, new object[] { java.lang.Long.valueOf(java.lang.System.currentTimeMillis() - startTimeMillis) });
+            JobManagerEventLog.JobFinished.log(this, new object[] { java.lang.Long.valueOf(java.lang.System.currentTimeMillis() - startTimeMillis) });
         }
 
         public virtual void onTerminate()
         {
-            setState(ManageableJobState.brt);
+            setState(ManageableJobState.TERMINATED);
             // The future's delegate is cancelled without interrupting, through the dispatcher.
             eventDispatcher.dispatchEvent(new TerminateNotifier(this));
             sendStatusChange(-1);
@@ -408,7 +415,7 @@ namespace cytanor.thread.job.manager
         public virtual void onTerminating(ThreadPool.Work terminateWork)
         {
             this.terminateWork = terminateWork;
-            setState(ManageableJobState.brs);
+            setState(ManageableJobState.TERMINATING);
             sendStatusChange(-1);
         }
 
@@ -504,15 +511,15 @@ namespace cytanor.thread.job.manager
             // not stop the next cancel attempt. Works never assigned stay null and are skipped.
             if (mainWork != null && !mainWork.cancel())
             {
-                JobManager.bpk.warn(new java.lang.StringBuilder().append("[Hard Kill] Cannot stop Main-Thread of ").append(this.job().name()).toString());
+                JobManager.LOGGER.warn(new java.lang.StringBuilder().append("[Hard Kill] Cannot stop Main-Thread of ").append(this.job().name()).toString());
             }
             if (pauseWork != null && !pauseWork.cancel())
             {
-                JobManager.bpk.warn(new java.lang.StringBuilder().append("[Hard Kill] Cannot stop Pause-Thread of ").append(this.job().name()).toString());
+                JobManager.LOGGER.warn(new java.lang.StringBuilder().append("[Hard Kill] Cannot stop Pause-Thread of ").append(this.job().name()).toString());
             }
             if (terminateWork != null && !terminateWork.cancel())
             {
-                JobManager.bpk.warn(new java.lang.StringBuilder().append("[Hard Kill] Cannot stop Terminate-Thread of ").append(this.job().name()).toString());
+                JobManager.LOGGER.warn(new java.lang.StringBuilder().append("[Hard Kill] Cannot stop Terminate-Thread of ").append(this.job().name()).toString());
             }
         }
 

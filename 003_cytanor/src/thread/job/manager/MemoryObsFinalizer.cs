@@ -61,7 +61,7 @@ namespace cytanor.thread.job.manager
             // Cache memory is subtracted from VM usage because the listener can release it when
             // memory runs low.
             long used = vmUsed - cacheMemory;
-            JobManager.bpk.debug(java.lang.String.format("Observer: used=%d (%d %%), really used(VM)=%d, could be freed = %d", new object[4]
+            JobManager.LOGGER.debug(java.lang.String.format("Observer: used=%d (%d %%), really used(VM)=%d, could be freed = %d", new object[4]
             {
                 java.lang.Long.valueOf(used / 1024 / 1024),
                 java.lang.Long.valueOf((used * 100) / maxMemory),

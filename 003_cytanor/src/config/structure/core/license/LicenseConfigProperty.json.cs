@@ -109,7 +109,7 @@ namespace cytanor.config.structure.core.license
 			53
 		})]
 		public LicenseConfigProperty(int sortid, ConfigStructureSettings settings, ConfigRowAction[] licenseActions)
-			: base(sortid, ConfigKey.LICENSE_KEY.getKey(), "ItemList" + ConfigKey.LICENSE_KEY.getKey(), LicenseConfigProperty.getLicenseList(settings), CoreSystemStructureProvider.INSTANCE.translate(settings, "license.actions", new object[0]), licenseActions)
+			: base(sortid, ConfigKey.LICENSEKEY.getKey(), "ItemList" + ConfigKey.LICENSEKEY.getKey(), LicenseConfigProperty.getLicenseList(settings), CoreSystemStructureProvider.INSTANCE.translate(settings, "license.actions", new object[0]), licenseActions)
 		{
 		}
 
@@ -157,7 +157,7 @@ namespace cytanor.config.structure.core.license
 			hashMap.put("license.add.group", arrayList2);
 			// This is the single multiline field shown in the add-licence dialog. Its name matches
 			// the currentlicensekey field of LicenseEntry.
-			ConfigProperty v = new ConfigProperty(0, "currentlicensekey", MULTILINE_TEXT, CoreSystemStructureProvider.INSTANCE.translate(settings, ConfigKey.LICENSE_KEY.getKey(), new object[0]), null, null, null);
+			ConfigProperty v = new ConfigProperty(0, "currentlicensekey", MULTILINE_TEXT, CoreSystemStructureProvider.INSTANCE.translate(settings, ConfigKey.LICENSEKEY.getKey(), new object[0]), null, null, null);
 			arrayList2.add(v);
 			ConfigRowAction[] result;
 			// A valid current licence offers add and import. Otherwise the trial-key action is
