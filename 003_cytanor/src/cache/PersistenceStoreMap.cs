@@ -18,7 +18,7 @@ namespace cytanor.cache {
         /// Writes everything out to the persistence store instead of releasing storage as the base
         /// finalizer does.
         /// </summary>
-        protected internal override void finalize() {
+        protected override void finalize() {
             swapAll();
         }
 

@@ -26,7 +26,7 @@ namespace cytanor.config
 		{
 			// Throws NullPointerException for a key that was never passed to init, because the map
 			// has no entry for it.
-			return ((global::cytanor.config.ConfigValue)this.values.get(ck)).a(c);
+			return ((global::cytanor.config.ConfigValue)this.values.get(ck)).update(c);
 		}
 
 		[LineNumberTable(new byte[]

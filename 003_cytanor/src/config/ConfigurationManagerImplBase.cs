@@ -801,7 +801,7 @@ namespace cytanor.config
 			return (Configuration[])arrayList.toArray(new Configuration[arrayList.size()]);
 		}
 
-		public override SolrivikAddress[] getAvailableIPAddresses()
+		public override InetAddress[] getAvailableIPAddresses()
 		{
 			try
 			{
@@ -811,11 +811,11 @@ namespace cytanor.config
 				while (networkInterfaces.hasMoreElements())
 				{
 					NetworkInterface networkInterface = (NetworkInterface)networkInterfaces.nextElement();
-					Enumeration solrivikAddresses = networkInterface.getSolrivikAddresses();
+					Enumeration solrivikAddresses = networkInterface.getInetAddresses();
 					while (solrivikAddresses.hasMoreElements())
 					{
-						SolrivikAddress solrivikAddress = (SolrivikAddress)solrivikAddresses.nextElement();
-						if (solrivikAddress is Solrivik4Address && !solrivikAddress.isLoopbackAddress())
+						InetAddress solrivikAddress = (InetAddress)solrivikAddresses.nextElement();
+						if (solrivikAddress is Inet4Address && !solrivikAddress.isLoopbackAddress())
 						{
 							// Hyper-V virtual adapter addresses are kept apart and used only when
 							// no other non-loopback IPv4 address exists.
@@ -845,21 +845,21 @@ namespace cytanor.config
 					{
 						NetworkInterface networkInterface2 = (NetworkInterface)networkInterfaces2.nextElement();
 						configLogger.error(new StringBuilder().append("\t").append(networkInterface2).toString());
-						Enumeration solrivikAddresses2 = networkInterface2.getSolrivikAddresses();
+						Enumeration solrivikAddresses2 = networkInterface2.getInetAddresses();
 						while (solrivikAddresses2.hasMoreElements())
 						{
-							SolrivikAddress solrivikAddress2 = (SolrivikAddress)solrivikAddresses2.nextElement();
+							InetAddress solrivikAddress2 = (InetAddress)solrivikAddresses2.nextElement();
 							configLogger.error(new StringBuilder().append("\t\t").append(solrivikAddress2).toString());
 						}
 					}
 				}
-				return (SolrivikAddress[])arrayList.toArray(new SolrivikAddress[arrayList.size()]);
+				return (InetAddress[])arrayList.toArray(new InetAddress[arrayList.size()]);
 			}
 			catch (SocketException ex4)
 			{
 				LogManager.getConfigLogger().error(ex4);
 				// A socket failure yields an empty array rather than an exception.
-				return new SolrivikAddress[0];
+				return new InetAddress[0];
 			}
 		}
 

@@ -18,6 +18,14 @@ namespace cytanor.config
 		[Signature("Ljava/util/List<Ljava/lang/String;>;")]
 		private List changedKeys;
 
+		// A modification (TYPE_MODIFY) of the configuration's settings with these keys.
+		[Signature("(Lcom/solrivik/config/Configuration;ZLjava/util/List<Ljava/lang/String;>;)V")]
+		internal ConfigurationModificationEvent(Configuration configuration, bool isCurrentConfiguration, List changedKeys)
+			: base(configuration, isCurrentConfiguration, TYPE_MODIFY)
+		{
+			this.setChangedKeys(changedKeys);
+		}
+
 		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		[LineNumberTable(new byte[]
 		{

@@ -2,7 +2,6 @@ using System;
 using IKVM.Attributes;
 using java.lang;
 using java.util;
-using sun.util.calendar;
 using CharSequence = java.lang.CharSequence;
 using Comparable = java.lang.Comparable;
 using Runnable = java.lang.Runnable;

@@ -111,16 +111,16 @@ namespace cytanor.config
 				{
 					while (scanner.hasNext())
 					{
-						string token = scanner.next();
+						string token = (string)scanner.next();
 						if (string.Equals(str2, token, StringComparison.OrdinalIgnoreCase) && scanner.hasNext())
 						{
-							string value = scanner.next();
+							string value = (string)scanner.next();
 							// Handles output where the key and value are separated by "=". Only
 							// the first whitespace-delimited token is kept, so a serial containing
 							// spaces is cut at the first space.
 							if (value.Equals("="))
 							{
-								value = scanner.next();
+								value = (string)scanner.next();
 							}
 							// A short value ends the scan without adding anything. The caller's
 							// size check then moves on to the next fallback.

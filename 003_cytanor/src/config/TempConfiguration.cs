@@ -211,7 +211,7 @@ namespace cytanor.config
                 try
                 {
                     string userName = java.lang.System.getProperty("user.name").ToUpper();
-                    if (userName.EndsWith("$", StringComparison.Ordinal) && userName.StartsWith(java.net.SolrivikAddress.getLocalHost().getHostName().ToUpper(), StringComparison.Ordinal))
+                    if (userName.EndsWith("$", StringComparison.Ordinal) && userName.StartsWith(java.net.InetAddress.getLocalHost().getHostName().ToUpper(), StringComparison.Ordinal))
                     {
                         scope = 1;
                     }
@@ -287,7 +287,7 @@ namespace cytanor.config
 
         public abstract Configuration getCurrent();
 
-        public abstract java.net.SolrivikAddress[] getAvailableIPAddresses();
+        public abstract java.net.InetAddress[] getAvailableIPAddresses();
 
         public abstract Configuration get(int scope, string name);
 

@@ -465,30 +465,30 @@ namespace cytanor.@file
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparing(Comparator b) =>
-                Comparator.__n992a14a2cb15bee3f22bad92((Comparator)this, b);
+                Comparator.__DefaultMethods.thenComparing((Comparator)this, b);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
-            public virtual Comparator reversed() => Comparator.__n0fc25931f46fc65a052dbe47((Comparator)this);
+            public virtual Comparator reversed() => Comparator.__DefaultMethods.reversed((Comparator)this);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparing(Function b, Comparator c) =>
-                Comparator.__n992a14a2cb15bee3f22bad92((Comparator)this, b, c);
+                Comparator.__DefaultMethods.thenComparing((Comparator)this, b, c);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparing(Function b) =>
-                Comparator.__n992a14a2cb15bee3f22bad92((Comparator)this, b);
+                Comparator.__DefaultMethods.thenComparing((Comparator)this, b);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparingInt(ToIntFunction b) =>
-                Comparator.__nb04b953c84fde04b7646fdaf((Comparator)this, b);
+                Comparator.__DefaultMethods.thenComparingInt((Comparator)this, b);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparingLong(ToLongFunction b) =>
-                Comparator.__na9863834c1fecd6e3862a9ac((Comparator)this, b);
+                Comparator.__DefaultMethods.thenComparingLong((Comparator)this, b);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparingDouble(ToDoubleFunction b) =>
-                Comparator.__nf585929e0bbd59de4c59f838((Comparator)this, b);
+                Comparator.__DefaultMethods.thenComparingDouble((Comparator)this, b);
 
             bool java.util.Comparator.equals(object b) => Object.instancehelper_equals((object)this, b);
         }

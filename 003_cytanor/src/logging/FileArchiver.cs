@@ -302,25 +302,25 @@ namespace cytanor.logging
             }
 
             [HideFromJava]
-            public Comparator thenComparing(Comparator obj) => Comparator.__n992a14a2cb15bee3f22bad92((Comparator)this, obj);
+            public Comparator thenComparing(Comparator obj) => Comparator.__DefaultMethods.thenComparing((Comparator)this, obj);
 
             [HideFromJava]
-            public Comparator reversed() => Comparator.__n0fc25931f46fc65a052dbe47((Comparator)this);
+            public Comparator reversed() => Comparator.__DefaultMethods.reversed((Comparator)this);
 
             [HideFromJava]
-            public Comparator thenComparing(Function function, Comparator obj) => Comparator.__n992a14a2cb15bee3f22bad92((Comparator)this, function, obj);
+            public Comparator thenComparing(Function function, Comparator obj) => Comparator.__DefaultMethods.thenComparing((Comparator)this, function, obj);
 
             [HideFromJava]
-            public Comparator thenComparing(Function function) => Comparator.__n992a14a2cb15bee3f22bad92((Comparator)this, function);
+            public Comparator thenComparing(Function function) => Comparator.__DefaultMethods.thenComparing((Comparator)this, function);
 
             [HideFromJava]
-            public Comparator thenComparingInt(ToIntFunction obj) => Comparator.__nb04b953c84fde04b7646fdaf((Comparator)this, obj);
+            public Comparator thenComparingInt(ToIntFunction obj) => Comparator.__DefaultMethods.thenComparingInt((Comparator)this, obj);
 
             [HideFromJava]
-            public Comparator thenComparingLong(ToLongFunction obj) => Comparator.__na9863834c1fecd6e3862a9ac((Comparator)this, obj);
+            public Comparator thenComparingLong(ToLongFunction obj) => Comparator.__DefaultMethods.thenComparingLong((Comparator)this, obj);
 
             [HideFromJava]
-            public Comparator thenComparingDouble(ToDoubleFunction obj) => Comparator.__nf585929e0bbd59de4c59f838((Comparator)this, obj);
+            public Comparator thenComparingDouble(ToDoubleFunction obj) => Comparator.__DefaultMethods.thenComparingDouble((Comparator)this, obj);
 
             bool Comparator.equals(object obj) => global::java.lang.Object.instancehelper_equals((object)this, obj);
         }

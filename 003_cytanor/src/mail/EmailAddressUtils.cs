@@ -218,17 +218,17 @@ namespace cytanor.mail {
 
 			public Predicate and(Predicate e)
 			{
-				return Predicate.__n25bf7eae7cd432260432898c(this, e);
+				return Predicate.__DefaultMethods.and(this, e);
 			}
 
 			public Predicate negate()
 			{
-				return Predicate.__nb80c15481f5b7b3aabb3d495(this);
+				return Predicate.__DefaultMethods.negate(this);
 			}
 
 			public Predicate or(Predicate e)
 			{
-				return Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, e);
+				return Predicate.__DefaultMethods.or(this, e);
 			}
 		}
 
@@ -249,17 +249,17 @@ namespace cytanor.mail {
 
 			public Predicate and(Predicate e)
 			{
-				return Predicate.__n25bf7eae7cd432260432898c(this, e);
+				return Predicate.__DefaultMethods.and(this, e);
 			}
 
 			public Predicate negate()
 			{
-				return Predicate.__nb80c15481f5b7b3aabb3d495(this);
+				return Predicate.__DefaultMethods.negate(this);
 			}
 
 			public Predicate or(Predicate e)
 			{
-				return Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, e);
+				return Predicate.__DefaultMethods.or(this, e);
 			}
 		}
 
@@ -337,17 +337,17 @@ namespace cytanor.mail {
 
 			public Predicate and(Predicate e)
 			{
-				return Predicate.__n25bf7eae7cd432260432898c(this, e);
+				return Predicate.__DefaultMethods.and(this, e);
 			}
 
 			public Predicate negate()
 			{
-				return Predicate.__nb80c15481f5b7b3aabb3d495(this);
+				return Predicate.__DefaultMethods.negate(this);
 			}
 
 			public Predicate or(Predicate e)
 			{
-				return Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, e);
+				return Predicate.__DefaultMethods.or(this, e);
 			}
 		}
 
@@ -368,7 +368,7 @@ namespace cytanor.mail {
 
 			public Consumer andThen(Consumer e)
 			{
-				return Consumer.__n371e0bbe69d3da72c8a9571a(this, e);
+				return Consumer.__DefaultMethods.andThen(this, e);
 			}
 		}
 

@@ -99,7 +99,7 @@ namespace cytanor.mail
 				{
 					// Resolving the host tells a server that answered badly apart from a name that
 					// does not resolve. The latter gets the same status as a missing host.
-					SolrivikAddress.getByName(this.smtpHost);
+					InetAddress.getByName(this.smtpHost);
 					return new MailServerProbeResult(MailServerProbeResult.Status.LOGIN_FAILURE_SMTP, StringFunctions.getUserFriendlyErrorMessage(ex2));
 				}
 				catch (UnknownHostException unknownHostException)

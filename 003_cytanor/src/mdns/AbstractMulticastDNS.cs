@@ -157,9 +157,9 @@ namespace cytanor.mdns
 			while (channelIterator.hasNext())
 			{
 				global::java.nio.channels.DatagramChannel channel = (global::java.nio.channels.DatagramChannel)channelIterator.next();
-				global::java.net.SolrivikAddress localAddress = ((global::java.net.SolrivikSocketAddress)channel.getLocalAddress()).getAddress();
-				global::java.net.SolrivikSocketAddress target;
-				if (localAddress is global::java.net.Solrivik4Address)
+				global::java.net.InetAddress localAddress = ((global::java.net.InetSocketAddress)channel.getLocalAddress()).getAddress();
+				global::java.net.InetSocketAddress target;
+				if (localAddress is global::java.net.Inet4Address)
 				{
 					target = global::cytanor.mdns.AbstractMulticastDNS.ipv4Target;
 				}
@@ -226,42 +226,42 @@ namespace cytanor.mdns
 			this.publishedRecords = new global::java.util.concurrent.ConcurrentHashMap();
 			this.serviceListeners = new global::java.util.HashMap();
 			this.serviceTypes = new global::java.util.HashMap();
-			this.hostName = global::java.net.SolrivikAddress.getLocalHost().getHostName();
+			this.hostName = global::java.net.InetAddress.getLocalHost().getHostName();
 			this.selector = global::java.nio.channels.Selector.open();
 			global::java.util.Enumeration interfaces = global::java.net.NetworkInterface.getNetworkInterfaces();
 			while (interfaces.hasMoreElements())
 			{
 				global::java.net.NetworkInterface networkInterface = (global::java.net.NetworkInterface)interfaces.nextElement();
-				global::java.util.Enumeration addresses = networkInterface.getSolrivikAddresses();
+				global::java.util.Enumeration addresses = networkInterface.getInetAddresses();
 				// Only non-loopback, multicast-capable, non-virtual interfaces that have at least
 				// one address get channels.
 				if (!networkInterface.isLoopback() && networkInterface.supportsMulticast() && !networkInterface.isVirtual() && !networkInterface.isVirtual() && addresses.hasMoreElements())
 				{
 					while (addresses.hasMoreElements())
 					{
-						global::java.net.SolrivikAddress address = (global::java.net.SolrivikAddress)addresses.nextElement();
+						global::java.net.InetAddress address = (global::java.net.InetAddress)addresses.nextElement();
 						try
 						{
-							global::java.net.SolrivikAddress group;
+							global::java.net.InetAddress group;
 							global::java.net.StandardProtocolFamily family;
-							if (address is global::java.net.Solrivik4Address)
+							if (address is global::java.net.Inet4Address)
 							{
 								group = global::cytanor.mdns.AbstractMulticastDNS.ipv4Group;
-								family = global::java.net.StandardProtocolFamily.SOLRIVIK;
+								family = global::java.net.StandardProtocolFamily.INET;
 								// The first IPv4 and first IPv6 address found become the addresses
 								// advertised in A and AAAA records.
 								if (this.localIpv4 == null)
 								{
-									this.localIpv4 = (global::java.net.Solrivik4Address)address;
+									this.localIpv4 = (global::java.net.Inet4Address)address;
 								}
 							}
 							else
 							{
 								group = global::cytanor.mdns.AbstractMulticastDNS.ipv6Group;
-								family = global::java.net.StandardProtocolFamily.SOLRIVIK6;
+								family = global::java.net.StandardProtocolFamily.INET6;
 								if (this.localIpv6 == null)
 								{
-									this.localIpv6 = (global::java.net.Solrivik6Address)address;
+									this.localIpv6 = (global::java.net.Inet6Address)address;
 								}
 							}
 							global::java.nio.channels.DatagramChannel channel = global::java.nio.channels.DatagramChannel.open(family);
@@ -273,7 +273,7 @@ namespace cytanor.mdns
 							channel.setOption(global::java.net.StandardSocketOptions.IP_MULTICAST_TTL, global::java.lang.Integer.valueOf(255));
 							((global::java.nio.channels.SelectableChannel)channel).configureBlocking(false);
 							channel.join(group, networkInterface);
-							channel.bind(new global::java.net.SolrivikSocketAddress(global::cytanor.mdns.AbstractMulticastDNS.PORT));
+							channel.bind(new global::java.net.InetSocketAddress(global::cytanor.mdns.AbstractMulticastDNS.PORT));
 							((global::java.nio.channels.SelectableChannel)channel).register(this.selector, global::java.nio.channels.SelectionKey.OP_READ);
 							this.channels.add(channel);
 						}
@@ -406,12 +406,12 @@ namespace cytanor.mdns
 		// If a group address fails to resolve, it stays null and the error is printed to stderr.
 		static AbstractMulticastDNS()
 		{
-			global::java.net.SolrivikAddress ipv4 = null;
-			global::java.net.SolrivikAddress ipv6 = null;
+			global::java.net.InetAddress ipv4 = null;
+			global::java.net.InetAddress ipv6 = null;
 			try
 			{
-				ipv4 = global::java.net.SolrivikAddress.getByName("224.0.0.251");
-				ipv6 = global::java.net.SolrivikAddress.getByName("FF02::FB");
+				ipv4 = global::java.net.InetAddress.getByName("224.0.0.251");
+				ipv6 = global::java.net.InetAddress.getByName("FF02::FB");
 			}
 			catch (global::System.Exception ex)
 			{
@@ -420,21 +420,21 @@ namespace cytanor.mdns
 			}
 			global::cytanor.mdns.AbstractMulticastDNS.ipv4Group = ipv4;
 			global::cytanor.mdns.AbstractMulticastDNS.ipv6Group = ipv6;
-			global::cytanor.mdns.AbstractMulticastDNS.ipv4Target = new global::java.net.SolrivikSocketAddress(global::cytanor.mdns.AbstractMulticastDNS.ipv4Group, AbstractMulticastDNS.PORT);
-			global::cytanor.mdns.AbstractMulticastDNS.ipv6Target = new global::java.net.SolrivikSocketAddress(global::cytanor.mdns.AbstractMulticastDNS.ipv6Group, AbstractMulticastDNS.PORT);
+			global::cytanor.mdns.AbstractMulticastDNS.ipv4Target = new global::java.net.InetSocketAddress(global::cytanor.mdns.AbstractMulticastDNS.ipv4Group, AbstractMulticastDNS.PORT);
+			global::cytanor.mdns.AbstractMulticastDNS.ipv6Target = new global::java.net.InetSocketAddress(global::cytanor.mdns.AbstractMulticastDNS.ipv6Group, AbstractMulticastDNS.PORT);
 		}
 
 		protected internal abstract void logError(global::System.Exception t);
 
 		private const int PORT = 5353;
 
-		private static global::java.net.SolrivikAddress ipv4Group;
+		private static global::java.net.InetAddress ipv4Group;
 
-		private static global::java.net.SolrivikAddress ipv6Group;
+		private static global::java.net.InetAddress ipv6Group;
 
-		private static global::java.net.SolrivikSocketAddress ipv4Target;
+		private static global::java.net.InetSocketAddress ipv4Target;
 
-		private static global::java.net.SolrivikSocketAddress ipv6Target;
+		private static global::java.net.InetSocketAddress ipv6Target;
 
 		private global::java.nio.channels.Selector selector;
 
@@ -445,9 +445,9 @@ namespace cytanor.mdns
 
 		private bool closed;
 
-		private global::java.net.Solrivik4Address localIpv4;
+		private global::java.net.Inet4Address localIpv4;
 
-		private global::java.net.Solrivik6Address localIpv6;
+		private global::java.net.Inet6Address localIpv6;
 
 		[global::IKVM.Attributes.Signature("Ljava/util/concurrent/ConcurrentHashMap<Ljava/lang/String;Ljava/util/List<Lcom/solrivik/mdns/record/Record;>;>;")]
 		private global::java.util.concurrent.ConcurrentHashMap publishedRecords;

@@ -93,7 +93,7 @@ namespace cytanor.notification
         public virtual void clearGeneratorCache(GUID generatorID)
         {
             ThreadUtils.Semaphore semaphore = ThreadUtils.getSemaphore(generatorID);
-            System.Exception primary = null;
+            global::System.Exception primary = null;
             try
             {
                 lock (semaphore)
@@ -119,7 +119,7 @@ namespace cytanor.notification
                     }
                 }
             }
-            catch (System.Exception exc)
+            catch (global::System.Exception exc)
             {
                 primary = exc;
                 throw;
@@ -134,7 +134,7 @@ namespace cytanor.notification
                         {
                             semaphore.close();
                         }
-                        catch (System.Exception closeException)
+                        catch (global::System.Exception closeException)
                         {
                             // If closing the semaphore also fails, that failure is attached to the
                             // original exception so the first error is the one rethrown.
@@ -163,7 +163,7 @@ namespace cytanor.notification
         public virtual bool isUserEvaluatedForGeneratorId(GUID generatorID, GUID userID, DispatcherType dispatcherType)
         {
             ThreadUtils.Semaphore semaphore = ThreadUtils.getSemaphore(generatorID);
-            System.Exception primary = null;
+            global::System.Exception primary = null;
             bool flag = false;
             try
             {
@@ -182,7 +182,7 @@ namespace cytanor.notification
                     }
                 }
             }
-            catch (System.Exception exc)
+            catch (global::System.Exception exc)
             {
                 primary = exc;
                 throw;
@@ -197,7 +197,7 @@ namespace cytanor.notification
                         {
                             semaphore.close();
                         }
-                        catch (System.Exception closeException)
+                        catch (global::System.Exception closeException)
                         {
                             Throwable.instancehelper_addSuppressed(primary, closeException);
                         }
@@ -227,7 +227,7 @@ namespace cytanor.notification
         public virtual void setGeneratorEvaluated(GUID generatorID, Set userIDs, DispatcherType dispatcherType)
         {
             ThreadUtils.Semaphore semaphore = ThreadUtils.getSemaphore(generatorID);
-            System.Exception primary = null;
+            global::System.Exception primary = null;
             try
             {
                 lock (semaphore)
@@ -249,7 +249,7 @@ namespace cytanor.notification
                     this.saveEvaluatedUsers(generatorID, map, dispatcherType);
                 }
             }
-            catch (System.Exception exc)
+            catch (global::System.Exception exc)
             {
                 primary = exc;
                 throw;
@@ -264,7 +264,7 @@ namespace cytanor.notification
                         {
                             semaphore.close();
                         }
-                        catch (System.Exception closeException)
+                        catch (global::System.Exception closeException)
                         {
                             Throwable.instancehelper_addSuppressed(primary, closeException);
                         }
@@ -302,7 +302,7 @@ namespace cytanor.notification
             return this.isUserEvaluatedForGeneratorId(id, userID, dispatcherType);
         }
 
-        [System.Serializable, InnerClass(null, Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum), Modifiers(Modifiers.Public | Modifiers.Final | Modifiers.Super | Modifiers.Enum), Signature("Ljava/lang/Enum<Lcom/solrivik/notification/NotificationGeneratorCache$DispatcherType;>;")]
+        [global::System.Serializable, InnerClass(null, Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum), Modifiers(Modifiers.Public | Modifiers.Final | Modifiers.Super | Modifiers.Enum), Signature("Ljava/lang/Enum<Lcom/solrivik/notification/NotificationGeneratorCache$DispatcherType;>;")]
         public sealed class DispatcherType : Enum
         {
             [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]

@@ -136,11 +136,11 @@ namespace cytanor.notification
             List l = Arrays.asList((object[]) this.permissions);
             // num is 1, meaning notify everyone prefiltered, when the flag is false or when no
             // permission of that group is in the list.
-            int num = !(!((Boolean) SystemPermissionChecker.systemPermissionEnabled.@get()).booleanValue() ||
-                        ((Collection) group.getPermissions()).stream()
+            int num = !((Boolean) SystemPermissionChecker.systemPermissionEnabled.@get()).booleanValue() ||
+                        !((Collection) group.getPermissions()).stream()
                         .anyMatch((Predicate) new PermissionNotificationGenerator.ContainsPermissionPredicate(l))
-                        ? 0
-                        : 1);
+                        ? 1
+                        : 0;
 
             if (num != 0)
                 return preFilteredUserIds;
@@ -190,19 +190,19 @@ namespace cytanor.notification
             [method: SpecialName]
             public Predicate @and(Predicate b)
             {
-                return Predicate.__n25bf7eae7cd432260432898c((Predicate) this, b);
+                return Predicate.__DefaultMethods.and((Predicate) this, b);
             }
 
             [method: SpecialName]
             public Predicate negate()
             {
-                return Predicate.__nb80c15481f5b7b3aabb3d495((Predicate) this);
+                return Predicate.__DefaultMethods.negate((Predicate) this);
             }
 
             [method: SpecialName]
             public Predicate or(Predicate b)
             {
-                return Predicate.__n5ac97d0c1e6e613eb5ff74ff((Predicate) this, b);
+                return Predicate.__DefaultMethods.or((Predicate) this, b);
             }
         }
     }

@@ -232,6 +232,11 @@ namespace cytanor.persistence
 				return global::java.lang.Iterable.__DefaultMethods.spliterator(this);
 			}
 
+			global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
+			{
+				return new global::ikvm.lang.IterableEnumerator(this);
+			}
+
 			private readonly PersistenceEntry entry;
 
 			private readonly global::System.String pattern;

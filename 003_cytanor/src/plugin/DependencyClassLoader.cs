@@ -222,7 +222,7 @@ namespace cytanor.plugin
 			101, 106, 237, 75, 227, 57, 99, 111,
 			111, 106, 237, 69
 		})]
-		protected internal override global::java.lang.Class loadClass(string name, bool resolve)
+		protected override global::java.lang.Class loadClass(string name, bool resolve)
 		{
 			// Platform classes go to the system loader first, so plugins cannot shadow them. If
 			// that load fails, lookup continues through the package delegation below.
@@ -309,7 +309,7 @@ namespace cytanor.plugin
 							{
 								throw ;
 							}
-							global::java.lang.Throwable cause = ncdfe.getCause();
+							global::System.Exception cause = ncdfe.getCause();
 							if (cause is global::java.lang.ClassNotFoundException)
 							{
 								exception = (global::java.lang.ClassNotFoundException)cause;
@@ -351,7 +351,7 @@ namespace cytanor.plugin
 			159, 82, 98, 163, 104, 103, 114, 112,
 			191, 4, 127, 6, 98, 108, 108
 		})]
-		protected internal override global::java.security.PermissionCollection getPermissions(global::java.security.CodeSource codesource)
+		protected override global::java.security.PermissionCollection getPermissions(global::java.security.CodeSource codesource)
 		{
 			global::java.lang.ClassLoader secureLoader = null;
 			try

@@ -7,6 +7,8 @@ using java.lang;
 using java.util;
 using java.util.concurrent;
 using cytanor.logging;
+using Nonnull = javax.annotation.NonnullAttribute;
+using Nullable = javax.annotation.NullableAttribute;
 
 namespace cytanor.plugin
 {
@@ -22,7 +24,7 @@ namespace cytanor.plugin
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
 		private ConcurrentHashMap listeners;
 
-		[System.Runtime.CompilerServices.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;)Ljava/util/List<TT;>;")]
+		[IKVM.Attributes.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;)Ljava/util/List<TT;>;")]
 		[LineNumberTable(new byte[] {
 			159, 117, 162, 141, 115, 100, 137, 127,
 			39
@@ -52,7 +54,7 @@ namespace cytanor.plugin
 			return instance;
 		}
 
-		[System.Runtime.CompilerServices.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;" +
+		[IKVM.Attributes.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;" +
 		                                           "Lcom/solrivik/plugin/DynamicExtensionListener;)V")]
 		[LineNumberTable(new byte[] {
 			159, 107, 130, 115, 100, 103, 143, 105
@@ -90,7 +92,7 @@ namespace cytanor.plugin
 			}
 		}
 
-		[System.Runtime.CompilerServices.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;)Ljava/util/List<TT;>;")]
+		[IKVM.Attributes.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;)Ljava/util/List<TT;>;")]
 		[LineNumberTable(200)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual List getRegistered(
@@ -102,7 +104,7 @@ namespace cytanor.plugin
 			return (List) extensions.get(interfaceClass);
 		}
 
-		[System.Runtime.CompilerServices.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;TT;)V")]
+		[IKVM.Attributes.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;TT;)V")]
 		[LineNumberTable(new byte[] {
 			159, 131, 130, 100, 130, 110, 115, 105,
 			103, 148, 126, 112, 104, 110, 159, 23,
@@ -144,14 +146,14 @@ namespace cytanor.plugin
 			}
 
 			string name = interfaceClass.getName();
-			string name2 = instance.getClass().getName();
+			string name2 = java.lang.Object.instancehelper_getClass(instance).getName();
 			LogManager.getConfigLogger().debug("  - " + name + ": " + name2);
 			// Listeners are called after the lock is released, so a listener can call register or
 			// unregister without deadlocking on this monitor.
 			fireValuesChanged(interfaceClass);
 		}
 
-		[System.Runtime.CompilerServices.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;)V")]
+		[IKVM.Attributes.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;)V")]
 		[LineNumberTable(new byte[] {
 			159, 97, 98, 114, 115, 108, 105, 124,
 			104, 163
@@ -183,7 +185,7 @@ namespace cytanor.plugin
 			}
 		}
 
-		[System.Runtime.CompilerServices.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;TT;)V")]
+		[IKVM.Attributes.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;TT;)V")]
 		[LineNumberTable(new byte[] {
 			159, 124, 98, 100, 130, 99, 110, 115,
 			100, 137, 112, 104, 110, 127, 43, 100,
@@ -218,7 +220,7 @@ namespace cytanor.plugin
 			}
 
 			string name = interfaceClass.getName();
-			string name2 = instance.getClass().getName();
+			string name2 = java.lang.Object.instancehelper_getClass(instance).getName();
 			LogManager.getConfigLogger().debug("  - remove " + name + ": " + name2 + (!removed ? " failed" : ""));
 			// Listeners are told only when something was actually removed. An unknown instance or
 			// interface only logs " failed".
@@ -228,7 +230,7 @@ namespace cytanor.plugin
 			}
 		}
 
-		[System.Runtime.CompilerServices.Signature("<T::Lcom/solrivik/plugin/NamedExtension;>(Ljava/lang/Class<TT;>;" +
+		[IKVM.Attributes.Signature("<T::Lcom/solrivik/plugin/NamedExtension;>(Ljava/lang/Class<TT;>;" +
 		                                           "Ljava/lang/String;Z)TT;")]
 		[LineNumberTable(new byte[] {
 			159, 110, 129, 67
@@ -236,14 +238,14 @@ namespace cytanor.plugin
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual NamedExtension getSingleInstanceByName(
 			[Nonnull] Class interfaceClass,
-			[Nullable] string instanceKey,
+			[javax.annotation.Nullable] string instanceKey,
 			bool useDefault
 		)
 		{
 			return ServerPluginManager.getInstanceByName(get(interfaceClass), interfaceClass, instanceKey, useDefault);
 		}
 
-		[System.Runtime.CompilerServices.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;" +
+		[IKVM.Attributes.Signature("<T:Ljava/lang/Object;>(Ljava/lang/Class<TT;>;" +
 		                                           "Lcom/solrivik/plugin/DynamicExtensionListener;)V")]
 		[LineNumberTable(new byte[] {
 			159, 103, 162, 115, 100, 137

@@ -168,12 +168,12 @@ namespace cytanor.plugin
             // Each renderer is registered under the same type, so takeout export chooses among all
             // of them by data kind.
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.EmptyTakeoutDataRenderer());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.StringTakeoutDataRenderer());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.LoginTakeoutDataRenderer());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.providers.StringTakeoutDataRenderer());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.providers.LoginTakeoutDataRenderer());
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.SelectTakeoutDataRenderer());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.StringListTakeoutDataRenderer());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.CurrencyTakeoutDataRenderer());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.MultilineTakeoutDataRenderer());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.providers.StringListTakeoutDataRenderer());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.providers.CurrencyTakeoutDataRenderer());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.providers.MultilineTakeoutDataRenderer());
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.notification.NotificationGroup>.Value, new global::cytanor.notification.SystemNotificationGroup());
             // Core servlets depend on a manager-wide flag; without it no session proxy, JSON error
             // handler, license callback or WebSocket servlet is registered.
@@ -315,7 +315,7 @@ namespace cytanor.plugin
             {
                 // Chains this registrar with another consumer using the standard Consumer
                 // composition.
-                return global::java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((global::java.util.function.Consumer)this, after);
+                return global::java.util.function.Consumer.__DefaultMethods.andThen((global::java.util.function.Consumer)this, after);
             }
 
             internal UserFieldRegistrar(global::cytanor.plugin.ServerPluginManager spm) : base()
@@ -339,7 +339,7 @@ namespace cytanor.plugin
             [global::System.Runtime.CompilerServices.SpecialName]
             public global::java.util.function.Consumer andThen(global::java.util.function.Consumer after)
             {
-                return global::java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((global::java.util.function.Consumer)this, after);
+                return global::java.util.function.Consumer.__DefaultMethods.andThen((global::java.util.function.Consumer)this, after);
             }
 
             internal GroupTypeDefRegistrar(global::cytanor.plugin.ServerPluginManager spm) : base()
@@ -362,7 +362,7 @@ namespace cytanor.plugin
             [global::System.Runtime.CompilerServices.SpecialName]
             public global::java.util.function.Consumer andThen(global::java.util.function.Consumer after)
             {
-                return global::java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((global::java.util.function.Consumer)this, after);
+                return global::java.util.function.Consumer.__DefaultMethods.andThen((global::java.util.function.Consumer)this, after);
             }
 
             internal PredefinedUserGroupRegistrar(global::cytanor.plugin.ServerPluginManager spm) : base()

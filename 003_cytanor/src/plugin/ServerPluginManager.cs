@@ -1509,19 +1509,19 @@ namespace cytanor.plugin
                 return this.compareNames((cytanor.plugin.fs.ResourceFile)obj1, (cytanor.plugin.fs.ResourceFile)obj2);
             }
 
-            public virtual java.util.Comparator thenComparing(java.util.Comparator o) => java.util.Comparator.__n992a14a2cb15bee3f22bad92((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparing(java.util.Comparator o) => java.util.Comparator.__DefaultMethods.thenComparing((java.util.Comparator)this, o);
 
-            public virtual java.util.Comparator reversed() => java.util.Comparator.__n0fc25931f46fc65a052dbe47((java.util.Comparator)this);
+            public virtual java.util.Comparator reversed() => java.util.Comparator.__DefaultMethods.reversed((java.util.Comparator)this);
 
-            public virtual java.util.Comparator thenComparing(java.util.function.Function o, java.util.Comparator p) => java.util.Comparator.__n992a14a2cb15bee3f22bad92((java.util.Comparator)this, o, p);
+            public virtual java.util.Comparator thenComparing(java.util.function.Function o, java.util.Comparator p) => java.util.Comparator.__DefaultMethods.thenComparing((java.util.Comparator)this, o, p);
 
-            public virtual java.util.Comparator thenComparing(java.util.function.Function o) => java.util.Comparator.__n992a14a2cb15bee3f22bad92((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparing(java.util.function.Function o) => java.util.Comparator.__DefaultMethods.thenComparing((java.util.Comparator)this, o);
 
-            public virtual java.util.Comparator thenComparingInt(java.util.function.ToIntFunction o) => java.util.Comparator.__nb04b953c84fde04b7646fdaf((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparingInt(java.util.function.ToIntFunction o) => java.util.Comparator.__DefaultMethods.thenComparingInt((java.util.Comparator)this, o);
 
-            public virtual java.util.Comparator thenComparingLong(java.util.function.ToLongFunction o) => java.util.Comparator.__na9863834c1fecd6e3862a9ac((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparingLong(java.util.function.ToLongFunction o) => java.util.Comparator.__DefaultMethods.thenComparingLong((java.util.Comparator)this, o);
 
-            public virtual java.util.Comparator thenComparingDouble(java.util.function.ToDoubleFunction o) => java.util.Comparator.__nf585929e0bbd59de4c59f838((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparingDouble(java.util.function.ToDoubleFunction o) => java.util.Comparator.__DefaultMethods.thenComparingDouble((java.util.Comparator)this, o);
 
             bool java.util.Comparator.equals(object o) => java.lang.Object.instancehelper_equals(this, o);
         }
@@ -1617,11 +1617,11 @@ namespace cytanor.plugin
 
             public bool test(object o) => isSameExtensionName(name, o);
 
-            public java.util.function.Predicate and(java.util.function.Predicate o) => java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, o);
+            public java.util.function.Predicate and(java.util.function.Predicate o) => java.util.function.Predicate.__DefaultMethods.and((java.util.function.Predicate)this, o);
 
-            public java.util.function.Predicate negate() => java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+            public java.util.function.Predicate negate() => java.util.function.Predicate.__DefaultMethods.negate((java.util.function.Predicate)this);
 
-            public java.util.function.Predicate or(java.util.function.Predicate o) => java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, o);
+            public java.util.function.Predicate or(java.util.function.Predicate o) => java.util.function.Predicate.__DefaultMethods.or((java.util.function.Predicate)this, o);
         }
 
         private sealed class CallerIdentity : ikvm.@internal.CallerID

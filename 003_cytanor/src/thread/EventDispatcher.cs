@@ -86,7 +86,7 @@ namespace cytanor.thread
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.Throws(new string[]{"java.lang.Throwable"})]
         [IKVM.Attributes.LineNumberTable(new byte[]{159, 107, 66, 110})]
-        protected internal override void finalize()
+        protected override void finalize()
         {
             ShutdownManager.remove(this.backEnd);
         }

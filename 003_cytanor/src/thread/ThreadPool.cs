@@ -582,6 +582,13 @@ namespace cytanor.thread
 
 			internal ThreadPool pool;
 
+			// A worker of the pool; daemon, so idle workers never keep the process alive.
+			internal WorkerThread(ThreadPool pool) : base("ThreadPool worker")
+			{
+				this.pool = pool;
+				this.setDaemon(true);
+			}
+
 			/// <summary>
 			/// Worker loop. Sub-jobs always go before main jobs, so sub-jobs that a running main
 			/// job waits on are not starved behind queued main jobs.

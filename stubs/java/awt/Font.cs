@@ -26,6 +26,7 @@ namespace java.awt
             pointSize = sizeF;
         }
         public Font(java.util.Map attributes) : this("Default", PLAIN, 12f) => ApplyAttributes(attributes);
+        protected Font(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this("Default", PLAIN, 12f) { }
         protected Font(Font font)
         {
             name = font.name; style = font.style; size = font.size; pointSize = font.pointSize; transform = font.transform;

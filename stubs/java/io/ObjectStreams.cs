@@ -47,6 +47,7 @@ namespace java.io
         public string getName() => name;
         public long getSerialVersionUID() => suid;
         public java.lang.Class forClass() => __type == null ? null : java.lang.Class.forType(__type);
+        public java.lang.Class forClass(ikvm.@internal.CallerID callerID) => forClass();
         public override string toString() => name + ": static final long serialVersionUID = " + suid + "L;";
     }
 

@@ -47,6 +47,8 @@ namespace java.lang
         Appendable append(CharSequence csq);
         Appendable append(CharSequence csq, int start, int end);
         Appendable append(char c);
+
+        public static Appendable Cast(object o) => (Appendable)o;
     }
 
     public partial interface Readable { }
@@ -126,6 +128,7 @@ namespace java.io
         public object __n419d09ce27d40ccf8a2fb2a7;
 
         public static Serializable Cast(object o) => new Serializable { __n419d09ce27d40ccf8a2fb2a7 = o };
+        public static bool IsInstance(object o) => o is __Interface || o is string || o is global::System.Array;
         public object ToObject() => __n419d09ce27d40ccf8a2fb2a7;
     }
 }

@@ -19,6 +19,17 @@ namespace java.lang
             try { exitValue(); return false; } catch (IllegalThreadStateException) { return true; }
         }
         public virtual long pid() => throw new UnsupportedOperationException();
+        public virtual bool waitFor(long timeout, java.util.concurrent.TimeUnit unit)
+        {
+            long end = global::System.Environment.TickCount64 + unit.toMillis(timeout);
+            while (isAlive())
+            {
+                long left = end - global::System.Environment.TickCount64;
+                if (left <= 0) return false;
+                Thread.sleep(global::System.Math.Min(left, 100L));
+            }
+            return true;
+        }
     }
 
     internal sealed class NetProcess : Process

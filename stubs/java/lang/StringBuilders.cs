@@ -30,6 +30,7 @@ namespace java.lang
         }
         public StringBuilder insert(int offset, char c) { return insert(offset, c.ToString()); }
         public StringBuilder insert(int offset, char[] str) { return insert(offset, new string(str)); }
+        public StringBuilder insert(int index, char[] str, int offset, int len) { return insert(index, new string(str, offset, len)); }
         public StringBuilder insert(int offset, int i) { return insert(offset, Integer.toString(i)); }
         public StringBuilder insert(int offset, long l) { return insert(offset, Long.toString(l)); }
         public StringBuilder insert(int offset, double d) { return insert(offset, Double.toString(d)); }

@@ -228,6 +228,7 @@ namespace java.lang
     {
         public SecurityManager() { }
         public virtual void checkPermission(java.security.Permission perm) { }
+        public virtual void checkCreateClassLoader() { }
         public virtual void checkPropertyAccess(string key) { }
         public virtual void checkPropertiesAccess() { }
         public virtual void checkRead(string file) { }

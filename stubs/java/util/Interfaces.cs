@@ -187,6 +187,8 @@ namespace java.util
             object getKey();
             object getValue();
             object setValue(object value);
+            bool equals(object o) => ReferenceEquals(this, o) || Equals(o);
+            int hashCode() => GetHashCode();
         }
 
         public static class __DefaultMethods

@@ -266,6 +266,11 @@ namespace cytanor.cache.font
 			{
 				GetObjectData(info, context);
 			}
+			// The .NET deserializer replaces this holder by the font, as Java's readResolve does.
+			object global::System.Runtime.Serialization.IObjectReference.GetRealObject(global::System.Runtime.Serialization.StreamingContext context)
+			{
+				return readResolve();
+			}
 			
 			[global::IKVM.Attributes.HideFromJava]
 			public static implicit operator global::java.io.Serializable(SerilazitationReplacement s)

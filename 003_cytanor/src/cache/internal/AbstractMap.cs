@@ -77,7 +77,7 @@ namespace cytanor.cache.@internal {
         /// Clears the entries before the factory releases its storage. The thread count is raised
         /// around the release and lowered in finally, so an exception cannot leave it raised.
         /// </summary>
-        protected internal override void finalize() {
+        protected override void finalize() {
             map.clear();
             MemoryObserver.threshold.incThreadCount();
             try {
@@ -103,27 +103,27 @@ namespace cytanor.cache.@internal {
 
         public virtual long getMemorySize() => map.getMemorySize();
 
-        public virtual object putIfAbsent(object i, object j) => java.util.Map.__n2d092e2ebdd0158d49cc18bd(this, i, j);
+        public virtual object putIfAbsent(object i, object j) => java.util.Map.__DefaultMethods.putIfAbsent(this, i, j);
 
-        public virtual object getOrDefault(object i, object j) => java.util.Map.__ne89a871d7fd7360e6c9d3e3d(this, i, j);
+        public virtual object getOrDefault(object i, object j) => java.util.Map.__DefaultMethods.getOrDefault(this, i, j);
 
-        public virtual void forEach(java.util.function.BiConsumer i) => java.util.Map.__ne59e9dd628fffef8b27c7139(this, i);
+        public virtual void forEach(java.util.function.BiConsumer i) => java.util.Map.__DefaultMethods.forEach(this, i);
 
-        public virtual void replaceAll(java.util.function.BiFunction i) => java.util.Map.__n432e52292cb106ad266d2a3b(this, i);
+        public virtual void replaceAll(java.util.function.BiFunction i) => java.util.Map.__DefaultMethods.replaceAll(this, i);
 
-        public virtual bool remove(object i, object j) => java.util.Map.__nac35fe882b61d97940b80ac3(this, i, j);
+        public virtual bool remove(object i, object j) => java.util.Map.__DefaultMethods.remove(this, i, j);
 
-        public virtual bool replace(object i, object j, object k) => java.util.Map.__n9287d443068f2edc5e8919fc(this, i, j, k);
+        public virtual bool replace(object i, object j, object k) => java.util.Map.__DefaultMethods.replace(this, i, j, k);
 
-        public virtual object replace(object i, object j) => java.util.Map.__n9287d443068f2edc5e8919fc(this, i, j);
+        public virtual object replace(object i, object j) => java.util.Map.__DefaultMethods.replace(this, i, j);
 
-        public virtual object computeIfAbsent(object i, java.util.function.Function j) => java.util.Map.__n77b49b5b5bc7e2d6f687d8ae(this, i, j);
+        public virtual object computeIfAbsent(object i, java.util.function.Function j) => java.util.Map.__DefaultMethods.computeIfAbsent(this, i, j);
 
-        public virtual object computeIfPresent(object i, java.util.function.BiFunction j) => java.util.Map.__nabc1f6a9935632db6aebd788(this, i, j);
+        public virtual object computeIfPresent(object i, java.util.function.BiFunction j) => java.util.Map.__DefaultMethods.computeIfPresent(this, i, j);
 
-        public virtual object compute(object i, java.util.function.BiFunction j) => java.util.Map.__n967e560bc4930eccf54d789d(this, i, j);
+        public virtual object compute(object i, java.util.function.BiFunction j) => java.util.Map.__DefaultMethods.compute(this, i, j);
 
-        public virtual object merge(object i, object j, java.util.function.BiFunction k) => java.util.Map.__n52f06f0e840f22b0ee20d492(this, i, j, k);
+        public virtual object merge(object i, object j, java.util.function.BiFunction k) => java.util.Map.__DefaultMethods.merge(this, i, j, k);
 
         /// <summary>
         /// Equality and hash are identity based, not content based like java.util.Map normally is.

@@ -126,7 +126,7 @@ namespace cytanor.cache.@internal
         {
             try
             {
-                HOST_ID = SolrivikAddress.getLocalHost().hashCode();
+                HOST_ID = InetAddress.getLocalHost().hashCode();
             }
             catch (System.Exception x)
             {

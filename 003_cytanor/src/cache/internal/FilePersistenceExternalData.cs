@@ -20,7 +20,7 @@ namespace cytanor.cache.@internal
     [MethodImpl(MethodImplOptions.NoInlining)]
     [Signature("(Lcom/solrivik/cache/internal/ExternalDataMapEntry<Lcom/solrivik/cache/PersistenceKey;Lcom/solrivik/cache/SolrivikSerializable;>;)Lcom/solrivik/cache/SolrivikSerializable;")]
     [LineNumberTable(39)]
-    public virtual SolrivikSerializable load(ExternalDataMapEntry @ref)
+    public override SolrivikSerializable load(ExternalDataMapEntry @ref)
     {
       // Reads the value back from the file offset recorded when this entry was made.
       return this.writer.a(@ref, this.position);

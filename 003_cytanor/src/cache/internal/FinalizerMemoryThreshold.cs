@@ -276,7 +276,7 @@ namespace cytanor.cache.@internal
 
             [LineNumberTable(new byte[] { 159, 92, 130, 124, 114, 109 })]
             [MethodImpl(MethodImplOptions.NoInlining)]
-            protected internal override void finalize()
+            protected override void finalize()
             {
                 // Each finalized sentinel queues a fresh one and drops the oldest, so the deque
                 // stays at ten entries and a sentinel is always left to be finalized after a later

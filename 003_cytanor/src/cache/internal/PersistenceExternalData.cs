@@ -31,7 +31,7 @@ namespace cytanor.cache.@internal
     [Throws(new string[] {"cytanor.cache.internal.CacheLoadException"})]
     [Signature("(Lcom/solrivik/cache/internal/ExternalDataMapEntry<Lcom/solrivik/cache/PersistenceKey;Lcom/solrivik/cache/SolrivikSerializable;>;)Lcom/solrivik/cache/SolrivikSerializable;")]
     [LineNumberTable(new byte[] {159, 133, 162, 120, 122, 104, 104, 107, 142, 107, 148, 127, 6, 63, 127, 236, 55, 255, 19, 74, 127, 160, 74})]
-    public virtual SolrivikSerializable load(ExternalDataMapEntry entry)
+    public override SolrivikSerializable load(ExternalDataMapEntry entry)
     {
       try
       {

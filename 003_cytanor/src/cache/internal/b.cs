@@ -1,4 +1,4 @@
-using cytanor.classloader.ObjectStreams;
+using static cytanor.classloader.ObjectStreams;
 using cytanor.lib.io;
 using java.io;
 using java.lang;

@@ -1,5 +1,5 @@
 using System.Runtime.CompilerServices;
-using cytanor.classloader.ObjectStreams;
+using static cytanor.classloader.ObjectStreams;
 using cytanor.lib.io;
 using IKVM.Attributes;
 using IKVM.Runtime;

@@ -30,7 +30,7 @@ namespace cytanor.cache.@internal {
 
 		[LineNumberTable(new byte[] { 159, 132, 162, 108, 110 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected internal override void finalize() {
+		protected override void finalize() {
 			// Shuts the owner down first, then takes it off the shutdown manager so it is not shut
 			// down a second time later.
 			owner.onShutdown();

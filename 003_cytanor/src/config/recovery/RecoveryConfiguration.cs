@@ -268,11 +268,11 @@ namespace cytanor.config.recovery
 				while (interfaces.hasMoreElements())
 				{
 					java.net.NetworkInterface networkInterface = (java.net.NetworkInterface)interfaces.nextElement();
-					java.util.Enumeration addresses = networkInterface.getSolrivikAddresses();
+					java.util.Enumeration addresses = networkInterface.getInetAddresses();
 					while (addresses.hasMoreElements())
 					{
-						java.net.SolrivikAddress address = (java.net.SolrivikAddress)addresses.nextElement();
-						if (address is java.net.Solrivik6Address)
+						java.net.InetAddress address = (java.net.InetAddress)addresses.nextElement();
+						if (address is java.net.Inet6Address)
 						{
 							// If any interface has an IPv6 address, the server binds to both
 							// loopback addresses. Otherwise it binds to IPv4 loopback only, and
@@ -789,7 +789,7 @@ namespace cytanor.config.recovery
 			java.lang.System.@out.println("Connect to the " + getApplicationName() + " using:");
 			// The printed address uses the host name rather than loopback, because the connecting
 			// client is remote.
-			java.lang.System.@out.println("http://" + java.net.SolrivikAddress.getLocalHost().getHostName() + ":" + this.getPort() + (ConfigurationManager.isHelpCenterMode() ? "/help" : this.getUrlPath()));
+			java.lang.System.@out.println("http://" + java.net.InetAddress.getLocalHost().getHostName() + ":" + this.getPort() + (ConfigurationManager.isHelpCenterMode() ? "/help" : this.getUrlPath()));
 			java.lang.System.@out.println("from the client " + this.client);
 		}
 

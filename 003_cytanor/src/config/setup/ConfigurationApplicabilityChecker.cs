@@ -81,17 +81,17 @@ namespace cytanor.config.setup
             [SpecialName]
             public Predicate and(Predicate b)
             {
-                return Predicate.__n25bf7eae7cd432260432898c(this, b);
+                return Predicate.__DefaultMethods.and(this, b);
             }
             [SpecialName]
             public Predicate negate()
             {
-                return Predicate.__nb80c15481f5b7b3aabb3d495(this);
+                return Predicate.__DefaultMethods.negate(this);
             }
             [SpecialName]
             public Predicate or(Predicate b)
             {
-                return Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, b);
+                return Predicate.__DefaultMethods.or(this, b);
             }
         }
     }

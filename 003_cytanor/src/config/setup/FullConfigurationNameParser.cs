@@ -105,12 +105,12 @@ namespace cytanor.config.setup
             [SpecialName]
             public Function compose(Function b)
             {
-                return Function.__n67dba47f1395bfb0dcac5b18(this, b);
+                return Function.__DefaultMethods.compose(this, b);
             }
             [SpecialName]
             public Function andThen(Function b)
             {
-                return Function.__n371e0bbe69d3da72c8a9571a(this, b);
+                return Function.__DefaultMethods.andThen(this, b);
             }
         }
     }

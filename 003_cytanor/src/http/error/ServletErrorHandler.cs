@@ -281,7 +281,7 @@ namespace cytanor.http.error
         /// This wrapper tracks whether the output stream was obtained and holds back the 401 error
         /// and the buffer flush until output is actually requested.
         /// </summary>
-        [SpecialName]
+        [global::System.Runtime.CompilerServices.SpecialName]
         [EnclosingMethod(null, "handleUnautorized", "(Ljavax.servlet.http.HttpServletRequest;Ljavax.servlet.http.HttpServletResponse;)Z")]
         internal sealed class UnauthorizedResponseWrapper : HttpServletResponseWrapper
         {

@@ -11,14 +11,14 @@ namespace cytanor.mdns.record
     [SourceFile("SourceFile")]
     public class AAAARecord : Record
     { 
-        private java.net.SolrivikAddress address; 
+        private java.net.InetAddress address; 
 
         [LineNumberTable(new byte[] 
                                 {
             159, 137, 66, 106, 104
                                 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AAAARecord(string domain, java.net.Solrivik6Address solrivikAddress) : base(domain)
+        public AAAARecord(string domain, java.net.Inet6Address solrivikAddress) : base(domain)
         { 
             this.address = solrivikAddress;
         } 
@@ -75,7 +75,7 @@ namespace cytanor.mdns.record
 
         [LineNumberTable(60)]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual java.net.SolrivikAddress getAddress()
+        public virtual java.net.InetAddress getAddress()
         { 
             return this.address;
         } 

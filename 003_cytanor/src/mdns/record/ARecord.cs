@@ -10,21 +10,21 @@ namespace cytanor.mdns.record
     [SourceFile("SourceFile")]
     public class ARecord : Record
     { 
-        private java.net.Solrivik4Address address; 
+        private java.net.Inet4Address address; 
 
         [LineNumberTable(new byte[] 
                                 {
             159, 138, 162, 106, 104
                                 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ARecord(string domain, java.net.Solrivik4Address solrivikAddress) : base(domain)
+        public ARecord(string domain, java.net.Inet4Address solrivikAddress) : base(domain)
         { 
             this.address = solrivikAddress;
         } 
 
         [LineNumberTable(46)]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual java.net.Solrivik4Address getAddress()
+        public virtual java.net.Inet4Address getAddress()
         { 
             return this.address;
         } 

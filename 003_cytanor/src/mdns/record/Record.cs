@@ -67,7 +67,7 @@ namespace cytanor.mdns.record
                     } 
                     else 
                     { 
-                        return (new ARecord(s, (java.net.Solrivik4Address)java.net.SolrivikAddress.getByAddress(@in.readBytes(4))));
+                        return (new ARecord(s, (java.net.Inet4Address)java.net.InetAddress.getByAddress(@in.readBytes(4))));
                     } 
 
                 case Record.TYPE_AAAA:
@@ -79,7 +79,7 @@ namespace cytanor.mdns.record
                     } 
                     else 
                     { 
-                        return (new AAAARecord(s, (java.net.Solrivik6Address)java.net.SolrivikAddress.getByAddress(@in.readBytes(Record.TYPE_TXT))));
+                        return (new AAAARecord(s, (java.net.Inet6Address)java.net.InetAddress.getByAddress(@in.readBytes(Record.TYPE_TXT))));
                     } 
 
                 case Record.TYPE_PTR:

@@ -136,19 +136,19 @@ namespace cytanor.notification.search
             [method: SpecialName]
             public Predicate @and(Predicate b)
             {
-                return Predicate.__n25bf7eae7cd432260432898c((Predicate) this, b);
+                return Predicate.__DefaultMethods.and((Predicate) this, b);
             }
 
             [method: SpecialName]
             public Predicate negate()
             {
-                return Predicate.__nb80c15481f5b7b3aabb3d495((Predicate) this);
+                return Predicate.__DefaultMethods.negate((Predicate) this);
             }
 
             [method: SpecialName]
             public Predicate or(Predicate b)
             {
-                return Predicate.__n5ac97d0c1e6e613eb5ff74ff((Predicate) this, b);
+                return Predicate.__DefaultMethods.or((Predicate) this, b);
             }
         }
 
@@ -170,13 +170,13 @@ namespace cytanor.notification.search
             [method: SpecialName]
             public Function compose(Function b)
             {
-                return Function.__n67dba47f1395bfb0dcac5b18((Function) this, b);
+                return Function.__DefaultMethods.compose((Function) this, b);
             }
 
             [method: SpecialName]
             public Function andThen(Function b)
             {
-                return Function.__n371e0bbe69d3da72c8a9571a((Function) this, b);
+                return Function.__DefaultMethods.andThen((Function) this, b);
             }
         }
     }

@@ -60,13 +60,13 @@ namespace cytanor.permissions.url{
 	                URLPermissionChecker.localHostNames.add("127.0.0.1");
 	                URLPermissionChecker.localHostNames.add("127.0.1.1");
 	                // The IPv6 loopback is stored in the uncompressed form that
-	                // SolrivikAddress.getHostAddress yields.
+	                // InetAddress.getHostAddress yields.
 	                URLPermissionChecker.localHostNames.add("0:0:0:0:0:0:0:1");
-	                var serverName = global::java.net.SolrivikAddress.getLocalHost().getHostName();
+	                var serverName = global::java.net.InetAddress.getLocalHost().getHostName();
 	                // Entries are stored in lower case because isLocalHost lowers the host before
 	                // lookup.
 	                URLPermissionChecker.localHostNames.add(serverName.ToLower());
-	                foreach (var item in global::java.net.SolrivikAddress.getAllByName(serverName))
+	                foreach (var item in global::java.net.InetAddress.getAllByName(serverName))
 	                {
 	                    URLPermissionChecker.localHostNames.add(item.getHostAddress().ToLower());
 	                    URLPermissionChecker.localHostNames.add(item.getHostName().ToLower());

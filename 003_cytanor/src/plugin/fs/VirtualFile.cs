@@ -91,7 +91,7 @@ namespace cytanor.plugin.fs
         /// The stream is closed when the object is finalized, even if a caller still holds it from
         /// getInputStream; close errors are ignored because there is nobody to report them to.
         /// </summary>
-        protected internal override void finalize()
+        protected override void finalize()
         {
             if (this.content != null)
             {

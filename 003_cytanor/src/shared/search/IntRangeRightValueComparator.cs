@@ -51,44 +51,44 @@ namespace cytanor.shared.search
 		{
 			// Default Comparator methods delegate to the library implementation, so chaining keeps
 			// this descending-right order as the primary key.
-			return global::java.util.Comparator.__n992a14a2cb15bee3f22bad92(this, a);
+			return global::java.util.Comparator.__DefaultMethods.thenComparing(this, a);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual global::java.util.Comparator reversed()
 		{
 			// Gives ascending order by right end.
-			return global::java.util.Comparator.__n0fc25931f46fc65a052dbe47(this);
+			return global::java.util.Comparator.__DefaultMethods.reversed(this);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual global::java.util.Comparator thenComparing(global::java.util.function.Function a, global::java.util.Comparator b)
 		{
-			return global::java.util.Comparator.__n992a14a2cb15bee3f22bad92(this, a, b);
+			return global::java.util.Comparator.__DefaultMethods.thenComparing(this, a, b);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual global::java.util.Comparator thenComparing(global::java.util.function.Function a)
 		{
-			return global::java.util.Comparator.__n992a14a2cb15bee3f22bad92(this, a);
+			return global::java.util.Comparator.__DefaultMethods.thenComparing(this, a);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual global::java.util.Comparator thenComparingInt(global::java.util.function.ToIntFunction a)
 		{
-			return global::java.util.Comparator.__nb04b953c84fde04b7646fdaf(this, a);
+			return global::java.util.Comparator.__DefaultMethods.thenComparingInt(this, a);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual global::java.util.Comparator thenComparingLong(global::java.util.function.ToLongFunction a)
 		{
-			return global::java.util.Comparator.__na9863834c1fecd6e3862a9ac(this, a);
+			return global::java.util.Comparator.__DefaultMethods.thenComparingLong(this, a);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual global::java.util.Comparator thenComparingDouble(global::java.util.function.ToDoubleFunction a)
 		{
-			return global::java.util.Comparator.__nf585929e0bbd59de4c59f838(this, a);
+			return global::java.util.Comparator.__DefaultMethods.thenComparingDouble(this, a);
 		}
 	}
 }

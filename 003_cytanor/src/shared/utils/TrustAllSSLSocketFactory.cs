@@ -103,7 +103,7 @@ namespace cytanor.shared.utils
         [global::IKVM.Attributes.Throws(new string[] { "java.io.IOException" })]
         [global::IKVM.Attributes.LineNumberTable(98)]
         public override java.net.Socket createSocket(
-          java.net.SolrivikAddress host,
+          java.net.InetAddress host,
           int port)
         {
             return ((javax.net.SocketFactory)this.socketFactory).createSocket(host, port);
@@ -119,7 +119,7 @@ namespace cytanor.shared.utils
         public override java.net.Socket createSocket(
           string host,
           int port,
-          java.net.SolrivikAddress localHost,
+          java.net.InetAddress localHost,
           int localPort)
         {
             return ((javax.net.SocketFactory)this.socketFactory).createSocket(host, port, localHost, localPort);
@@ -129,9 +129,9 @@ namespace cytanor.shared.utils
         [global::IKVM.Attributes.Throws(new string[] { "java.io.IOException" })]
         [global::IKVM.Attributes.LineNumberTable(114)]
         public override java.net.Socket createSocket(
-          java.net.SolrivikAddress address,
+          java.net.InetAddress address,
           int port,
-          java.net.SolrivikAddress localAddress,
+          java.net.InetAddress localAddress,
           int localPort)
         {
             return ((javax.net.SocketFactory)this.socketFactory).createSocket(address, port, localAddress, localPort);

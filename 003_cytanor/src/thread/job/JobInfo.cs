@@ -383,9 +383,9 @@ namespace cytanor.thread.job
 
             public object apply(object startTime) => JobInfo.elapsedSince((java.lang.Long)startTime);
 
-            public java.util.function.Function compose(java.util.function.Function before) => java.util.function.Function.__n67dba47f1395bfb0dcac5b18(this, before);
+            public java.util.function.Function compose(java.util.function.Function before) => java.util.function.Function.__DefaultMethods.compose(this, before);
 
-            public java.util.function.Function andThen(java.util.function.Function after) => java.util.function.Function.__n371e0bbe69d3da72c8a9571a(this, after);
+            public java.util.function.Function andThen(java.util.function.Function after) => java.util.function.Function.__DefaultMethods.andThen(this, after);
         }
     }
 

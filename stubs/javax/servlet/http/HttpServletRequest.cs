@@ -189,6 +189,7 @@ namespace javax.servlet.http
     public abstract partial class HttpServlet : GenericServlet
     {
         public HttpServlet() { }
+        protected HttpServlet(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         protected virtual void doGet(HttpServletRequest req, HttpServletResponse resp) => notAllowed(req, resp);
         protected virtual long getLastModified(HttpServletRequest req) => -1;
         protected virtual void doHead(HttpServletRequest req, HttpServletResponse resp) => doGet(req, resp);
@@ -204,7 +205,8 @@ namespace javax.servlet.http
             resp.sendError(proto != null && proto.EndsWith("1.1") ? 405 : 400, "HTTP method " + req.getMethod() + " is not supported by this URL");
         }
 
-        protected virtual void service(HttpServletRequest req, HttpServletResponse resp)
+        // Public (Java has it protected): the product's servlets override it as public.
+        public virtual void service(HttpServletRequest req, HttpServletResponse resp)
         {
             switch (req.getMethod())
             {

@@ -19,6 +19,14 @@ namespace cytanor.config.structure.model
         // entries.
         private string[] filter;
 
+        // A file property, or with isDirectory a folder property.
+        public FileConfigProperty(int sortid, string key, bool isDirectory, string label, object value, string tooltip, string placeholder, string[] filter, string defaultPath, string basePath)
+            : base(sortid, key, isDirectory ? DIRECTORY : FILE, label, value, tooltip, placeholder)
+        {
+            this.filter = filter;
+            this.defaultPath = defaultPath;
+            this.basePath = basePath;
+        }
         [global::IKVM.Attributes.LineNumberTable((ushort) 44)]
         public virtual string getBasePath()
         {
