@@ -40,32 +40,6 @@ namespace javax.servlet
         string getServletContextName();
         void log(string msg);
         void log(string message, global::System.Exception throwable);
-
-        // The resource at the path (below the context's resource folder) as a URL, or null when
-        // there is none.
-        java.net.URL getResource(string path)
-        {
-            string real = getRealPath(path);
-            if (real == null || !(global::System.IO.File.Exists(real) || global::System.IO.Directory.Exists(real))) return null;
-            return new java.io.File(real).toURI().toURL();
-        }
-
-        // The settings of the session cookie (name JSESSIONID unless changed).
-        SessionCookieConfig getSessionCookieConfig() => SessionCookieConfig.__Default.Instance;
-    }
-
-    public partial interface SessionCookieConfig
-    {
-        string getName();
-        void setName(string name);
-
-        internal sealed class __Default : java.lang.Object, SessionCookieConfig
-        {
-            internal static readonly __Default Instance = new __Default();
-            private volatile string name = "JSESSIONID";
-            public string getName() => name;
-            public void setName(string name) => this.name = name;
-        }
     }
 
     public abstract partial class GenericServlet : java.lang.Object, Servlet, ServletConfig, java.io.Serializable.__Interface
