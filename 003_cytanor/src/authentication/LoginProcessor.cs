@@ -93,7 +93,7 @@ namespace cytanor.authentication {
                         if (isCreateUserAccountSupported()) {
                             String settings = SearchTagLoginSettings.settingsAsToken( getLoginSource(), loginID );
 
-                            SearchCommand userSearch = new SearchCommand( "loginsettings", SearchCondition.SearchTermOperator.EQUALS, settings );
+                            SearchCommand userSearch = new SearchCommand( "loginsettings", SearchCondition.SearchTermOperator.Equals, settings );
                             SearchResult searchResult = um.getSearchEngine().search( userSearch );
                             List results = searchResult.getEntries();
                             LoginSettings loginSettings = createLoginSettings( loginID );
@@ -158,7 +158,7 @@ namespace cytanor.authentication {
         }
 
         public virtual UserAccountType getUserAccountType() {
-            return UserAccountType.USER;
+            return UserAccountType.Standard;
         }
 
         /// <summary> Check whether new users are automatically created, if they don't exist in the system. </summary>

@@ -10,6 +10,13 @@ namespace cytanor.classloader
 	{
 		public class CacheObjectInputStream : ObjectInputStream
 		{
+			/// <summary>Runs this class's static initialisation (the trigger callers use).</summary>
+			[global::IKVM.Attributes.HideFromJava]
+			[global::System.Runtime.CompilerServices.SpecialName]
+			public static void aey()
+			{
+			}
+
 			private Class lastClass;
 
 			protected override Class resolveClass(ObjectStreamClass desc)

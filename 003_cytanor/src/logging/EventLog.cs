@@ -67,8 +67,8 @@ namespace cytanor.logging
             try
             {
                 userAccount = UserManager.getInstance().getCurrentUserAccount();
-                // An account whose ID equals UserManager.bjh is recorded as no account.
-                if (userAccount != null && userAccount.getID() == UserManager.bjh)
+                // An account whose ID equals the master account id is recorded as no account.
+                if (userAccount != null && userAccount.getID() == UserManager.MASTER_ACCOUNT_ID)
                 {
                     userAccount = null;
                 }

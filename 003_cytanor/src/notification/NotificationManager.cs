@@ -182,9 +182,9 @@ namespace cytanor.notification
 		})] Notification notification)
 		{
 			UserGroupManager instance = UserGroupManager.getInstance();
-			UserGroupInfo group = instance.getGroup(UsersAndGroups.bhg);
+			UserGroupInfo group = instance.getGroup(UsersAndGroups.GROUP_ALLUSERS);
 			// The method returns without sending anything when the permission check is switched
-			// off or the group from UsersAndGroups.bhg holds Permission.CONFIGURATION. In both cases every
+			// off or the all-users group holds Permission.CONFIGURATION. In both cases every
 			// user would count as a recipient.
 			bool everyoneIsAdministrator = !((Boolean)SystemPermissionChecker.systemPermissionEnabled.get()).booleanValue() || group.getPermissions().contains(Permission.CONFIGURATION);
 			if (everyoneIsAdministrator)
@@ -312,7 +312,7 @@ namespace cytanor.notification
 			{
 				return;
 			}
-			string text = (string)userAccount.getValue(UsersAndGroups.bhn);
+			string text = (string)userAccount.getValue(UsersAndGroups.FIELD_NOTIFICATIONSETTINGS);
 			// These are the defaults when the user has no saved settings or the saved JSON cannot
 			// be parsed. Per-channel fallbacks below then decide.
 			NotificationSettings notificationSettings = new NotificationSettings((Map)null, true);
@@ -439,18 +439,18 @@ namespace cytanor.notification
 			if (forGroups)
 			{
 				// Groups match if they hold the administrator permission or have the group type
-				// named by UsersAndGroups.bgx.
-				orSearchExpression.add(new SearchCondition("permissions", SearchCondition.SearchTermOperator.ahz, Permission.CONFIGURATION.getKey()));
-				orSearchExpression.add(new SearchCondition("grouptype", SearchCondition.SearchTermOperator.ahy, 
-					UsersAndGroups.bgx.getName()));
+				// named by UsersAndGroups.GROUPTYPE_ADMIN.
+				orSearchExpression.add(new SearchCondition("permissions", SearchCondition.SearchTermOperator.KeyEquals, Permission.CONFIGURATION.getKey()));
+				orSearchExpression.add(new SearchCondition("grouptype", SearchCondition.SearchTermOperator.Equals, 
+					UsersAndGroups.GROUPTYPE_ADMIN.getName()));
 			}
 			else
 			{
 				// Users match if they hold the administrator permission directly or have the
-				// account type UserAccountType.bjc.
-				orSearchExpression.add(new SearchCondition("permissions", SearchCondition.SearchTermOperator.ahz, Permission.CONFIGURATION.getKey()));
-				orSearchExpression.add(new SearchCondition("useraccounttype", SearchCondition.SearchTermOperator.ahy, 
-					UserAccountType.bjc.name()));
+				// account type UserAccountType.Administrator.
+				orSearchExpression.add(new SearchCondition("permissions", SearchCondition.SearchTermOperator.KeyEquals, Permission.CONFIGURATION.getKey()));
+				orSearchExpression.add(new SearchCondition("useraccounttype", SearchCondition.SearchTermOperator.Equals, 
+					UserAccountType.Administrator.name()));
 			}
 			return new SearchCommand(orSearchExpression);
 		}

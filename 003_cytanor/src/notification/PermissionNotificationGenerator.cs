@@ -58,11 +58,11 @@ namespace cytanor.notification
                 {
                     Permission permission = array[index];
                     orSearchExpression.@add((object) new SearchCondition("permissions",
-                        SearchCondition.SearchTermOperator.ahz, (object) permission.getKey()));
+                        SearchCondition.SearchTermOperator.KeyEquals, (object) permission.getKey()));
                 }
 
                 orSearchExpression.@add((object) new SearchCondition("grouptype",
-                    SearchCondition.SearchTermOperator.ahy, (object) UsersAndGroups.bgx.getName()));
+                    SearchCondition.SearchTermOperator.Equals, (object) UsersAndGroups.GROUPTYPE_ADMIN.getName()));
             }
             else
             {
@@ -71,11 +71,11 @@ namespace cytanor.notification
                 {
                     Permission permission = array[index];
                     orSearchExpression.@add((object) new SearchCondition("permissions",
-                        SearchCondition.SearchTermOperator.ahz, (object) permission.getKey()));
+                        SearchCondition.SearchTermOperator.KeyEquals, (object) permission.getKey()));
                 }
 
                 orSearchExpression.@add((object) new SearchCondition("useraccounttype",
-                    SearchCondition.SearchTermOperator.ahy, (object) UserAccountType.bjc.name()));
+                    SearchCondition.SearchTermOperator.Equals, (object) UserAccountType.Administrator.name()));
             }
 
             return new SearchCommand((SearchExpression) orSearchExpression);
@@ -132,7 +132,7 @@ namespace cytanor.notification
             // fetched by that key holds none of these permissions. Otherwise it collects members
             // of active matching groups plus matching users.
             UserGroupManager instance1 = UserGroupManager.getInstance();
-            UserGroupInfo group = instance1.getGroup(UsersAndGroups.bhg);
+            UserGroupInfo group = instance1.getGroup(UsersAndGroups.GROUP_ALLUSERS);
             List l = Arrays.asList((object[]) this.permissions);
             // num is 1, meaning notify everyone prefiltered, when the flag is false or when no
             // permission of that group is in the list.

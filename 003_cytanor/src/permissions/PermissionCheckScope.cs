@@ -42,7 +42,7 @@ namespace cytanor.permissions
 		[LineNumberTable(80)]
 		public virtual cytanor.usersandgroups.api.groups.UserGroupInfo getAllUsersGroup()
 		{
-			return groupManager.getGroup(global::cytanor.usersandgroups.UsersAndGroups.bha);
+			return groupManager.getGroup(global::cytanor.usersandgroups.UsersAndGroups.GROUPID_ALLUSERS);
 		}
 
 		[LineNumberTable(67)]

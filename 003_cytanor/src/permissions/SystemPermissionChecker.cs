@@ -143,7 +143,7 @@ namespace cytanor.permissions
 				}
 				// Membership in an active group of administrator type grants everything,
 				// regardless of that group's grants.
-				if (containsAnyGranted(group.getPermissions(), permissions) || UsersAndGroups.ADMINISTRATOR_GROUP_TYPE.equals(group.getType()))
+				if (containsAnyGranted(group.getPermissions(), permissions) || UsersAndGroups.GROUPTYPE_ADMIN.equals(group.getType()))
 				{
 					return true;
 				}

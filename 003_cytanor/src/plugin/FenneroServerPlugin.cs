@@ -237,7 +237,7 @@ namespace cytanor.plugin
             // named resource bundle.
             global::cytanor.permissions.Permission.createCategory(CATEGORY_ADMINISTRATION, 6000, "cytanor.permissions.i18n.Translations", global::ikvm.@internal.ClassLiteral<global::cytanor.permissions.PermissionCategory>.Value);
             // Makes data: URLs resolvable by the library's URL handling from class load onward.
-            global::cytanor.lib.io.URLProtocolManager.register("data", new global::cytanor.lib.io.data.Handler());
+            global::cytanor.lib.io.URLProtocolManager.register("data", new global::cytanor.protocol.data.Handler());
         }
 
         [global::IKVM.Attributes.HideFromJava(global::IKVM.Attributes.HideFromJavaFlags.Reflection | global::IKVM.Attributes.HideFromJavaFlags.StackWalk | global::IKVM.Attributes.HideFromJavaFlags.StackTrace)]

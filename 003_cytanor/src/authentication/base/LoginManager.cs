@@ -615,9 +615,9 @@ namespace cytanor.authentication.@base
 					if (webUserInfo is LoginProcessor)
 					{
 						loginProcessor = (LoginProcessor)webUserInfo;
-						// Accounts of type bjd return early from every URI not containing
+						// Guest accounts return early from every URI not containing
 						// "/public", skipping the login check.
-						if (loginProcessor.getUserAccountType() == UserAccountType.bjd && !req.getRequestURI().Contains("/public"))
+						if (loginProcessor.getUserAccountType() == UserAccountType.Guest && !req.getRequestURI().Contains("/public"))
 						{
 							return true;
 						}

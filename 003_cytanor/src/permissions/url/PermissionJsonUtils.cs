@@ -207,7 +207,7 @@ namespace cytanor.permissions.url
                             // set; otherwise that user's rights are dropped.
                             if (userAccount == null && FilePermissions.deleteOldPermissionFiles)
                             {
-                                userAccount = userManager.createUserAccount(UserAccountType.user, new MutableUserData(), new LoginSettings("system", text2, null));
+                                userAccount = userManager.createUserAccount(UserAccountType.Standard, new MutableUserData(), new LoginSettings("system", text2, null));
                             }
                             if (userAccount != null)
                             {
@@ -243,7 +243,7 @@ namespace cytanor.permissions.url
                             case "":
                                 if (text3.Equals("*", StringComparison.OrdinalIgnoreCase))
                                 {
-                                    groupPermissionConsumer.accept(UsersAndGroups.ALL_USERS_GROUP_KEY);
+                                    groupPermissionConsumer.accept(UsersAndGroups.GROUP_ALLUSERS);
                                 }
                                 else
                                 {

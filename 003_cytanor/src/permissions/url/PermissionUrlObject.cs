@@ -203,7 +203,7 @@ namespace cytanor.permissions.url
 				return 0;
 			}
 			// Administrators always get all three rights without looking at the entries.
-			if (currentUserAccount.getAccountType() == UserAccountType.ADMINISTRATOR)
+			if (currentUserAccount.getAccountType() == UserAccountType.Administrator)
 			{
 				return 7;
 			}
@@ -213,7 +213,7 @@ namespace cytanor.permissions.url
 			// the user's memberships below.
 			if (roleIds != null)
 			{
-				num |= this.getRolePermission(global::cytanor.usersandgroups.UsersAndGroups.ALL_USERS_GROUP_ID);
+				num |= this.getRolePermission(global::cytanor.usersandgroups.UsersAndGroups.GROUPID_ALLUSERS);
 			}
 			// Stops early when everyone already has all rights, skipping the group lookup.
 			if (num == 7)

@@ -467,6 +467,11 @@ namespace cytanor.persistence.file
 				return new SearchIterator(entry, pattern, prefixLength);
 			}
 
+			global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
+			{
+				return new global::ikvm.lang.IterableEnumerator(this);
+			}
+
 			public void forEach(Consumer p)
 			{
 				Iterable.__DefaultMethods.forEach(this, p);

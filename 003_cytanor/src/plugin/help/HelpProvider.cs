@@ -92,7 +92,7 @@ namespace cytanor.plugin.help
 					return ConfigMode.noConfig;
 				}
 				// A user with no stored component configuration is treated as Normal.
-				string config = (string)currentUserAccount.getValue(UsersAndGroups.KEY_COMPONENT_CONFIG);
+				string config = (string)currentUserAccount.getValue(UsersAndGroups.USERFIELD_CONFIG_VIEWCONFIG);
 				if (config == null)
 				{
 					return ConfigMode.normal;

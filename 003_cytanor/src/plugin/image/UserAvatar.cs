@@ -236,9 +236,9 @@ namespace cytanor.plugin.image
 				}
 
 				var userAccount = userManager.getUserAccount(userId);
-				// Missing accounts and accounts of type bjd get the placeholder, never a generated
+				// Missing accounts and guest accounts get the placeholder, never a generated
 				// tile.
-				if (userAccount == null || userAccount.getAccountType() == UserAccountType.bjd)
+				if (userAccount == null || userAccount.getAccountType() == UserAccountType.Guest)
 				{
 					return IOFunctions.getFileBuffer(((java.lang.Class) typeof(UserAvatar)).getResource("noimage.png"));
 				}
