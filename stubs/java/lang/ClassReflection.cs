@@ -184,6 +184,8 @@ namespace java.lang
         {
             global::System.Type t = Class.findType(name);
             if (t == null && name == "java.lang.Object") t = typeof(object);
+            // Signatures of the converted code still name its classes under the package they had before the rename.
+            if (t == null && name.StartsWith("com.solrivik.")) t = Class.findType("cytanor." + name.Substring(13));
             return t;
         }
 

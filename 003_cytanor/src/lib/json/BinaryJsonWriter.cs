@@ -183,10 +183,10 @@ namespace cytanor.lib.json
 		{
 			"java.io.IOException"
 		})]
-		private void writeObject(object obj, pu d)
+		private void writeObject(object obj, JsonTypeInfo d)
 		{
 			this.output.write(41);
-			global::java.lang.reflect.Field[] array = d.d();
+			global::java.lang.reflect.Field[] array = d.GetFields();
 			for (int i = 0; i < array.Length; i++)
 			{
 				try
@@ -342,8 +342,8 @@ namespace cytanor.lib.json
 				this.output.write(33);
 				return;
 			}
-			pu descriptor = pu.a(global::java.lang.Object.instancehelper_getClass(obj));
-			int num = descriptor.e();
+			JsonTypeInfo descriptor = JsonTypeInfo.Get(global::java.lang.Object.instancehelper_getClass(obj));
+			int num = descriptor.GetJsonType();
 			switch (num)
 			{
 			case 2:

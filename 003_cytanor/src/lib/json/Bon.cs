@@ -40,8 +40,8 @@ namespace cytanor.lib.json
     {
       try
       {
-        BonWriter writer = new BonWriter(@out);
-        writer.write(data);
+        BinaryJsonWriter writer = new BinaryJsonWriter(@out);
+        writer.writeValue(data);
       }
       catch (java.lang.Exception e)
       {

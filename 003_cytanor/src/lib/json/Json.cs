@@ -442,7 +442,7 @@ namespace cytanor.lib.json
 		{
 			// The resolver is stored in the shared per-type info, so it applies to every Json
 			// instance and to every later parse of clazz.
-			JsonTypeInfo.get((Type)clazz).setSubTypeResolver(resolver);
+			JsonTypeInfo.Get((Type)clazz).SetSubTypeResolver(resolver);
 		}
 
 		[LineNumberTable(59)]

@@ -101,9 +101,9 @@ namespace cytanor.lib.json
 			public virtual object run()
 			{
 				string name = owner.rawClass.getName();
-				// When DebugUtils.cpi is set, every type outside the java. and javax. packages
+				// When DebugUtils.DEBUG is set, every type outside the java. and javax. packages
 				// must carry the JsonData annotation before its fields can be read.
-				if (DebugUtils.cpi && !name.StartsWith("java.", System.StringComparison.Ordinal) && !name.StartsWith("javax.", System.StringComparison.Ordinal) && owner.rawClass.getAnnotation(ClassLiteral<cytanor.annotations.JsonData>.Value) == null)
+				if (DebugUtils.DEBUG && !name.StartsWith("java.", System.StringComparison.Ordinal) && !name.StartsWith("javax.", System.StringComparison.Ordinal) && owner.rawClass.getAnnotation(ClassLiteral<cytanor.annotations.JsonData>.Value) == null)
 				{
 					throw new JsonException(owner.rawClass + " has no JsonData annotation");
 				}
@@ -160,10 +160,10 @@ namespace cytanor.lib.json
 						array = array4;
 					}
 				}
-				// The duplicate-name check runs only when DebugUtils.cpi is set, and it spans the
+				// The duplicate-name check runs only when DebugUtils.DEBUG is set, and it spans the
 				// merged list, so a subclass field with the same name as a superclass field fails
 				// here.
-				if (DebugUtils.cpi && array.Length > 0)
+				if (DebugUtils.DEBUG && array.Length > 0)
 				{
 					HashSet hashSet = new HashSet();
 					Field[] array5 = array;

@@ -21,8 +21,8 @@ namespace cytanor.lib.json
 			{
                 // The type code selects the output form; any code not listed falls through to
                 // writing the object's fields.
-                pu jsonType = pu.a((Type)Object.instancehelper_getClass(obj));
-                switch (jsonType.e())
+                JsonTypeInfo jsonType = JsonTypeInfo.Get((Type)Object.instancehelper_getClass(obj));
+                switch (jsonType.GetJsonType())
                 {
                     case 1:
                     case 9:
@@ -71,12 +71,12 @@ namespace cytanor.lib.json
         /// <summary>
         /// Serialize all fields of an object
         /// </summary>
-		private void writeFields(object obj, pu jsonType)
+		private void writeFields(object obj, JsonTypeInfo jsonType)
 		{
 			// num is 1 only before the first field; every later field is preceded by a comma.
 			int num = 1;
 			this.writer.append('{');
-			Field[] array = jsonType.d();
+			Field[] array = jsonType.GetFields();
             foreach (Field field in array)
             {
                 try

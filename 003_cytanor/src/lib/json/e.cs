@@ -12,7 +12,7 @@ namespace cytanor.lib.json
 	/// reused by readQuoted, readUnquoted and readRaw, so each result must be turned into a string
 	/// before the next read call.
 	/// </summary>
-	internal class e : pq
+	internal class JsonParser : pq
 	{
 		private readonly Reader reader;
 		/// <summary>
@@ -23,7 +23,7 @@ namespace cytanor.lib.json
 		private int pushback;
 		private readonly StringBuilder buffer;
 
-		internal e(Reader r, Map m, JsonTypeResolver jtr) : base(m, jtr)
+		internal JsonParser(Reader r, Map m, JsonTypeResolver jtr) : base(m, jtr)
 		{
 			this.buffer = new StringBuilder();
 			this.reader = r;
@@ -34,7 +34,7 @@ namespace cytanor.lib.json
 		/// array, 123 an object; anything else is pushed back and read as an unquoted token such as
 		/// a number, boolean or null.
 		/// </summary>
-		internal virtual object a(Type t)
+		internal virtual object parse(Type t)
 		{
 			int ch = this.skipWhitespace();
 			switch (ch)
@@ -178,8 +178,8 @@ namespace cytanor.lib.json
 		/// </summary>
 		private object convert(string str, Type t, bool quoted)
 		{
-			pu info = pu.a(t);
-			switch (info.e())
+			JsonTypeInfo info = JsonTypeInfo.Get(t);
+			switch (info.GetJsonType())
 			{
 			case 8:
 				// Dates are taken only as epoch milliseconds; "1700000000000" becomes that instant
@@ -202,7 +202,7 @@ namespace cytanor.lib.json
 			case 15:
 				return this.a((object)Double.valueOf(str));
 			default:
-				return info.a(str, quoted);
+				return info.ConvertValue(str, quoted);
 			}
 		}
 
@@ -236,12 +236,12 @@ namespace cytanor.lib.json
 		/// </summary>
 		internal virtual object b(Type type)
 		{
-			pu info = pu.a(type);
+			JsonTypeInfo info = JsonTypeInfo.Get(type);
 			object obj;
 			int kind;
 			Type keyType;
 			Type valueType;
-			if (info.g())
+			if (info.HasSubTypeResolver())
 			{
 				obj = new pq.pt(this, info);
 				kind = 2;
@@ -253,13 +253,13 @@ namespace cytanor.lib.json
 				// A target of Object is read as a Map.
 				if ((object)type == (object)ClassLiteral<object>.Value)
 				{
-					info = pu.a(ClassLiteral<Map>.Value);
+					info = JsonTypeInfo.Get(ClassLiteral<Map>.Value);
 				}
-				obj = info.c();
+				obj = info.NewInstance();
 				if (obj is Map)
 				{
 					kind = 1;
-					Type[] array = info.f();
+					Type[] array = info.GetTypeArguments();
 					if (array != null)
 					{
 						keyType = array[0];
@@ -307,7 +307,7 @@ namespace cytanor.lib.json
 				this.unread(next);
 				// Keys go through the same value reader as values, so unquoted and single-quoted
 				// keys are accepted, and a map key is converted to the map's key type.
-				object propNameText = this.a(keyType);
+				object propNameText = this.parse(keyType);
 				if (this.skipWhitespace() != 58)
 				{
 					string message3 = "Expected a character ':' after a key name.";
@@ -322,13 +322,13 @@ namespace cytanor.lib.json
 						// The resolver can change the value type per key, and its result carries
 						// over as the starting type for the next key.
 						valueType = this.ckr.getMapValueType(propNameText, valueType);
-						object value = this.a(valueType);
+						object value = this.parse(valueType);
 						((Map)obj).put(propNameText, value);
 						break;
 					}
 					case 2:
 					{
-						Field field = info.a(java.lang.String.valueOf(propNameText));
+						Field field = info.GetField(java.lang.String.valueOf(propNameText));
 						if (field == null)
 						{
 							((pq.pt)obj).b.put(java.lang.String.valueOf(propNameText), this.readRaw());
@@ -336,14 +336,14 @@ namespace cytanor.lib.json
 						else
 						{
 							Type genericType = field.getGenericType();
-							object value = this.a(genericType);
+							object value = this.parse(genericType);
 							((pq.pt)obj).cks.put(java.lang.String.valueOf(propNameText), value);
 						}
 						break;
 					}
 					default:
 					{
-						Field field = info.a(java.lang.String.valueOf(propNameText));
+						Field field = info.GetField(java.lang.String.valueOf(propNameText));
 						if (field == null)
 						{
 							// For beans, unknown properties are left to the base-class handler
@@ -353,7 +353,7 @@ namespace cytanor.lib.json
 						else
 						{
 							Type genericType = this.ckr.getGenericType(obj, field);
-							object value = this.a(genericType);
+							object value = this.parse(genericType);
 							try
 							{
 								field.set(obj, value);
@@ -403,9 +403,9 @@ namespace cytanor.lib.json
 		/// </summary>
 		private object readArray(Type type)
 		{
-			pu info = pu.a(type);
-			Class rawClass = info.a();
-			Type[] typeArgs = info.f();
+			JsonTypeInfo info = JsonTypeInfo.Get(type);
+			Class rawClass = info.GetRawClass();
+			Type[] typeArgs = info.GetTypeArguments();
 			Collection values;
 			Class componentClass;
 			Type elementType;
@@ -425,7 +425,7 @@ namespace cytanor.lib.json
 			{
 				componentClass = null;
 				elementType = ((typeArgs == null) ? ClassLiteral<object>.Value : typeArgs[0]);
-				values = (Collection)pu.a(type).c();
+				values = (Collection)JsonTypeInfo.Get(type).NewInstance();
 			}
 			bool expectElement = true;
 			while (true)
@@ -462,7 +462,7 @@ namespace cytanor.lib.json
 				this.unread(next);
 				// The resolver may change the element type per element, based on the collection
 				// built so far.
-				object element = this.a(this.ckr.getCollectionValueType(values, elementType));
+				object element = this.parse(this.ckr.getCollectionValueType(values, elementType));
 				values.add(element);
 				expectElement = false;
 			}
@@ -569,7 +569,7 @@ namespace cytanor.lib.json
 		/// Reads a JSON array whose length must equal the number of types given, with one value per
 		/// type; "[1,2]" for three types fails at the closing bracket.
 		/// </summary>
-		internal virtual object[] a(Type[] tarr)
+		internal virtual object[] parse(Type[] tarr)
 		{
 			object[] array = new object[tarr.Length];
 			int first = this.skipWhitespace();
@@ -579,7 +579,7 @@ namespace cytanor.lib.json
 				// unread.
 				for (int i = 0; i < tarr.Length; i++)
 				{
-					array[i] = this.a(tarr[i]);
+					array[i] = this.parse(tarr[i]);
 					int separator = this.skipWhitespace();
 					if (separator == -1)
 					{

@@ -158,7 +158,18 @@ namespace java.lang.reflect
         public string getName() => info.Name;
         public int getModifiers() => Modifier.of(info);
         public Class getType() => Class.forType(info.FieldType);
-        public Type getGenericType() => Class.forType(info.FieldType);
+        // The generic type from the field's IKVM Signature attribute (List<String> ...); a plain Class when it has none.
+        public Type getGenericType()
+        {
+            string sig = info.GetCustomAttribute<IKVM.Attributes.SignatureAttribute>(false)?.Signature;
+            if (sig != null && (sig.StartsWith("L") || sig.StartsWith("[")))
+            {
+                int i = 0;
+                Type t = GenericSignature.parse(sig, ref i, sig.StartsWith("L") ? info.FieldType : null);
+                if ((t is ParameterizedType p && global::System.Array.IndexOf(p.getActualTypeArguments(), null) < 0) || t is GenericArrayType) return t;
+            }
+            return Class.forType(info.FieldType);
+        }
         public bool isEnumConstant() => info.IsStatic && info.FieldType == info.DeclaringType && typeof(Enum).IsAssignableFrom(info.FieldType);
         public bool isSynthetic() => false;
 

@@ -1,6 +1,6 @@
 namespace cytanor.usersandgroups.api.ui.fields
 {
-	using JsonData = cytanor.annotations.JsonData;
+	using JsonData = cytanor.annotations.JsonDataAttribute;
 
 	/// <summary>
 	/// Serialized for the permission screens; fields without getters are still written to JSON.

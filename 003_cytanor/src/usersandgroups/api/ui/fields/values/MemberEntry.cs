@@ -1,6 +1,6 @@
 namespace cytanor.usersandgroups.api.ui.fields.values
 {
-	using JsonData = cytanor.annotations.JsonData;
+	using JsonData = cytanor.annotations.JsonDataAttribute;
 	using GUID = cytanor.id.GUID;
 	using MembershipType = cytanor.usersandgroups.api.groups.MembershipType;
 	using UserGroupInfo = cytanor.usersandgroups.api.groups.UserGroupInfo;

@@ -1,6 +1,6 @@
 namespace cytanor.usersandgroups.api.ui.fields.values
 {
-	using JsonData = cytanor.annotations.JsonData;
+	using JsonData = cytanor.annotations.JsonDataAttribute;
 	using GUID = cytanor.id.GUID;
 
 	/// <summary>

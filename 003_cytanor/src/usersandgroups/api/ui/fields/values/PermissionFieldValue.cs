@@ -1,7 +1,7 @@
 namespace cytanor.usersandgroups.api.ui.fields.values
 {
 	using PermissionDescription = cytanor.usersandgroups.api.ui.fields.PermissionDescription;
-	using JsonData = cytanor.annotations.JsonData;
+	using JsonData = cytanor.annotations.JsonDataAttribute;
 	using Json = cytanor.lib.json.Json;
 	using List = java.util.List;
 
