@@ -113,7 +113,28 @@ namespace org.jfree.ui
         public override int hashCode() => java.lang.String.instancehelper_hashCode(name);
     }
 
+    [global::System.Serializable]
+    public sealed partial class LengthAdjustmentType : java.lang.Object, java.io.Serializable.__Interface
+    {
+        public static readonly LengthAdjustmentType NO_CHANGE = new("NO_CHANGE"), EXPAND = new("EXPAND"), CONTRACT = new("CONTRACT");
+        private readonly string name;
+        private LengthAdjustmentType(string name) { this.name = name; }
+        public override string toString() => name;
+    }
+
     public partial interface GradientPaintTransformer { }
+
+    [global::System.Serializable]
+    public partial class Size2D : java.lang.Object, java.lang.Cloneable.__Interface, java.io.Serializable.__Interface
+    {
+        public double width, height;
+        public Size2D() : this(0.0, 0.0) { }
+        public Size2D(double width, double height) { this.width = width; this.height = height; }
+        public virtual double getWidth() => width; public virtual void setWidth(double w) => width = w;
+        public virtual double getHeight() => height; public virtual void setHeight(double h) => height = h;
+        public override string toString() => "Size2D[width=" + width + ", height=" + height + "]";
+        public virtual object clone() => MemberwiseClone();
+    }
 
     [global::System.Serializable]
     public partial class RectangleInsets : java.lang.Object, java.io.Serializable.__Interface
@@ -137,6 +158,20 @@ namespace org.jfree.ui
         public virtual double calculateBottomInset(double height) => unitType == UnitType.RELATIVE ? bottom * height : bottom;
         public virtual double calculateLeftInset(double width) => unitType == UnitType.RELATIVE ? left * width : left;
         public virtual double calculateRightInset(double width) => unitType == UnitType.RELATIVE ? right * width : right;
+        public virtual java.awt.geom.Rectangle2D createAdjustedRectangle(java.awt.geom.Rectangle2D @base, LengthAdjustmentType widthType, LengthAdjustmentType heightType)
+        {
+            double x = @base.getX(), y = @base.getY(), w = @base.getWidth(), h = @base.getHeight();
+            if (widthType == LengthAdjustmentType.EXPAND) { double l = calculateLeftInset(w); w += l + calculateRightInset(w); x -= l; }
+            else if (widthType == LengthAdjustmentType.CONTRACT) { double l = calculateLeftInset(w); w -= l + calculateRightInset(w); x += l; }
+            if (heightType == LengthAdjustmentType.EXPAND) { double t = calculateTopInset(h); h += t + calculateBottomInset(h); y -= t; }
+            else if (heightType == LengthAdjustmentType.CONTRACT) { double t = calculateTopInset(h); h -= t + calculateBottomInset(h); y += t; }
+            return new java.awt.geom.Rectangle2D.Double(x, y, w, h);
+        }
+        public virtual void trim(java.awt.geom.Rectangle2D area)
+        {
+            double w = area.getWidth(), h = area.getHeight(), l = calculateLeftInset(w), r = calculateRightInset(w), t = calculateTopInset(h), b = calculateBottomInset(h);
+            area.setRect(area.getX() + l, area.getY() + t, w - l - r, h - t - b);
+        }
         public virtual double trimWidth(double width) => width - calculateLeftInset(width) - calculateRightInset(width);
         public virtual double extendWidth(double width) => width + calculateLeftInset(width) + calculateRightInset(width);
         public virtual double trimHeight(double height) => height - calculateTopInset(height) - calculateBottomInset(height);
