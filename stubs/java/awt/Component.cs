@@ -27,6 +27,11 @@ namespace java.awt
         public virtual string getName() => name;
         public virtual void setName(string name) { string old = this.name; this.name = name; firePropertyChange("name", old, name); }
         public virtual Container getParent() => parent;
+        public virtual Container getFocusCycleRootAncestor()
+        {
+            for (Container p = parent; p != null; p = p.getParent()) if (p.isFocusCycleRoot()) return p;
+            return null;
+        }
         public virtual Toolkit getToolkit() => Toolkit.getDefaultToolkit();
 
         public virtual int getX() => x;

@@ -106,6 +106,7 @@ namespace java.awt
         public FlowLayout() : this(CENTER, 5, 5) { }
         public FlowLayout(int align) : this(align, 5, 5) { }
         public FlowLayout(int align, int hgap, int vgap) { this.hgap = hgap; this.vgap = vgap; setAlignment(align); }
+        protected FlowLayout(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this() { }
         public virtual int getAlignment() => align;
         public virtual void setAlignment(int align) => this.align = align;
         public virtual int getHgap() => hgap;
@@ -176,6 +177,7 @@ namespace java.awt
         private int hgap, vgap, rows, cols;
         public GridLayout() : this(1, 0, 0, 0) { }
         public GridLayout(int rows, int cols) : this(rows, cols, 0, 0) { }
+        protected GridLayout(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this() { }
         public GridLayout(int rows, int cols, int hgap, int vgap)
         {
             if (rows == 0 && cols == 0) throw new java.lang.IllegalArgumentException("rows and cols cannot both be zero");

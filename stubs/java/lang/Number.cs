@@ -26,6 +26,7 @@ namespace java.lang
         private readonly int value;
 
         public Integer(int value) { this.value = value; }
+        public Integer(string s) : this(parseInt(s)) { }
         public static Integer valueOf(int i)
         {
             if (i < -128 || i > 127) return new Integer(i);

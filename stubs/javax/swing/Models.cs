@@ -370,6 +370,7 @@ namespace javax.swing
         private bool isAdjusting;
 
         public DefaultBoundedRangeModel() { }
+        protected DefaultBoundedRangeModel(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public DefaultBoundedRangeModel(int value, int extent, int min, int max)
         {
             if (max >= min && value >= min && value + extent >= value && value + extent <= max)

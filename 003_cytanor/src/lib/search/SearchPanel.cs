@@ -180,7 +180,7 @@ namespace cytanor.lib.search
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void init()
         {
-            SearchPopup.ccc();
+            global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(SearchPopup).TypeHandle);
             // The popup is built before listeners are attached, because a search may already call
             // hidePopup or showPopup on it.
             popup = new SearchPopup(this, textField);

@@ -44,7 +44,7 @@ namespace cytanor.lib.search
 			return insets;
 		}
 
-		protected internal override void paintComponent(java.awt.Graphics g)
+		protected override void paintComponent(java.awt.Graphics g)
 		{
 			base.paintComponent(g);
 			int x = getWidth() - getInsets().right;

@@ -36,7 +36,7 @@ namespace cytanor.lib.search
             JRootPane rootPane = SwingUtilities.getRootPane((Component) this.component);
             if (rootPane != null)
             {
-                Component component = ((JComponent) rootPane).getGlassPane();
+                Component component = rootPane.getGlassPane();
                 if (component != null)
                     ((Component) component).setVisible(false);
             }
@@ -67,7 +67,7 @@ namespace cytanor.lib.search
                 JRootPane jrootPane = SwingUtilities.getRootPane((Component) this.owner.component);
                 if (jrootPane != null)
                 {
-                    Component glassPane = ((JComponent) jrootPane).getGlassPane();
+                    Component glassPane = jrootPane.getGlassPane();
                     HighlighPane highlighPane;
                     // Reuses an existing HighlighPane so that repeated steps add their areas to
                     // one pane instead of replacing it.
@@ -78,7 +78,7 @@ namespace cytanor.lib.search
                     else
                     {
                         highlighPane = new HighlighPane();
-                        ((JComponent) jrootPane).setGlassPane((Component) highlighPane);
+                        jrootPane.setGlassPane((Component) highlighPane);
                     }
 
                     try

@@ -73,8 +73,8 @@ namespace cytanor.lib.swing
             int bottom = ((side & 2) != 0) ? 1 : 0;
             int left = ((side & 4) != 0) ? 1 : 0;
             int right = ((side & 8) != 0) ? 1 : 0;
-            Color dark = SolrivikLookAndFeel.cgm.darker();
-            Color bright = SolrivikLookAndFeel.cgm.brighter();
+            Color dark = SolrivikLookAndFeel.ILNF_GRADIENTCOLOR.darker();
+            Color bright = SolrivikLookAndFeel.ILNF_GRADIENTCOLOR.brighter();
 
             MatteBorder inner, outer;
             // Only a lone top or lone left flag puts the bright line inside. Every other mask,

@@ -123,11 +123,11 @@ namespace cytanor.lib.swing
             }
 
             [LineNumberTable(new byte[] { 159, 134, 130, 104, 108, 123, 108, 127, 5, 108, 125 })]
-            public override void paintComponent(Graphics g)
+            protected override void paintComponent(Graphics g)
             {
                 base.paintComponent(g);
                 // Fills a 4 pixel band centred vertically, e.g. a height of 20 gives y 8 to 12.
-                g.setColor(SolrivikLookAndFeel.cgo);
+                g.setColor(SolrivikLookAndFeel.ILNF_BUTTON_DISABLED_COLOR);
                 // Width minus 7 leaves room on the right, after the 5 pixel left start, for the
                 // outline.
                 g.fillRect(5, this.getHeight() / 2 - 2, this.getWidth() - 7, 4);

@@ -8,7 +8,7 @@ namespace cytanor.lib.swing
 
     /// <summary>
     /// Header panel with a bold title, a wrapped description and an icon, drawn over a
-    /// white-to-LaF.cct gradient.
+    /// white-to-LaF.CLR_GRADIENT gradient.
     /// </summary>
     [Serializable]
     public class SolrivikTitlePanel : javax.swing.JPanel
@@ -29,6 +29,7 @@ namespace cytanor.lib.swing
         private int minHeight;
 
         public SolrivikTitlePanel() : this(-1) { }
+        protected SolrivikTitlePanel(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
 
         public SolrivikTitlePanel(string title, string description, javax.swing.Icon icon) : this(-1) { this.setTitle(title); this.setDescription(description); this.setIcon(icon); }
 
@@ -80,7 +81,7 @@ namespace cytanor.lib.swing
         void initComponents()
         {
             LimitedBorderGradientPosition borderGradientPosition = new LimitedBorderGradientPosition(1, 2, 170);
-            ColorGradientPanel gradientPanel = new ColorGradientPanel(Color.white, LaF.cct, (GradientPosition)borderGradientPosition);
+            ColorGradientPanel gradientPanel = new ColorGradientPanel(Color.white, LaF.CLR_GRADIENT, (GradientPosition)borderGradientPosition);
             this.gradientPanel = gradientPanel;
             this.titleLabel = new javax.swing.JLabel();
             this.descriptionLabel = new javax.swing.JLabel();

@@ -22,16 +22,16 @@ namespace cytanor.lib.util {
         /// <returns>The canonical host name.</returns>
         public static string getCanonicalHostName( string host ){
             // getAllByName returns at least one address or throws, so index 0 below is valid.
-            SolrivikAddress[] solrivikAddressArray;
+            InetAddress[] solrivikAddressArray;
             try{
-                solrivikAddressArray = SolrivikAddress.getAllByName( host );
+                solrivikAddressArray = InetAddress.getAllByName( host );
             }
             catch ( UnknownHostException ) {
                 return host;
             }
             // The first address with a PTR record wins. Addresses without one are skipped, and
             // other naming errors are logged at debug level.
-            foreach ( SolrivikAddress ia in solrivikAddressArray )
+            foreach ( InetAddress ia in solrivikAddressArray )
             {
                 try{
                     return NetworkFunctions.reverseLookup( ia );
@@ -65,14 +65,14 @@ namespace cytanor.lib.util {
         /// <summary>
         /// Creates one DNS query to look up the reverse hostname for a given IP-Address.
         /// </summary>
-        /// <param name="ia">The SolrivikAddress to look up.</param>
+        /// <param name="ia">The InetAddress to look up.</param>
         /// <returns>The hostname as String</returns>
         /// <exception cref="NamingException">If an unexpected error occured during the query.</exception>
-        private static string reverseLookup( SolrivikAddress ia ){
+        private static string reverseLookup( InetAddress ia ){
             byte[] address = ia.getAddress();
             var reversed = new StringBuilder();
             string name;
-            if ( ia is Solrivik4Address ){
+            if ( ia is Inet4Address ){
                 for ( int i = address.Length - 1; i >= 0; i-- ){
                     // This casts a signed byte to int, so octets of 128 or more come out negative.
                     reversed.append( (int)address[i] ).append( '.' );

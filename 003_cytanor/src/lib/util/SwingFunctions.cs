@@ -432,8 +432,8 @@ namespace cytanor.lib.util
 			int bottomSize = (side == 1) ? 1 : 0;
 			int leftSize = (side == 2) ? 1 : 0;
 			int rightSize = (side == 3) ? 1 : 0;
-			Color color = SolrivikLookAndFeel.cgm.darker();
-			Color color2 = SolrivikLookAndFeel.cgm.brighter();
+			Color color = SolrivikLookAndFeel.ILNF_GRADIENTCOLOR.darker();
+			Color color2 = SolrivikLookAndFeel.ILNF_GRADIENTCOLOR.brighter();
 			javax.swing.border.CompoundBorder compoundBorder;
 			if (side == 0 || side == 2)
 			{

@@ -60,11 +60,11 @@ namespace cytanor.lib.util
             global::java.net.DatagramSocket socket = new global::java.net.DatagramSocket();
             socket.setSoTimeout(150);
             global::java.net.DatagramPacket[] packets = new global::java.net.DatagramPacket[] {
-                new global::java.net.DatagramPacket(request, request.Length, global::java.net.SolrivikAddress.getByName("3.pool.ntp.org"), 123),
-                new global::java.net.DatagramPacket(request, request.Length, global::java.net.SolrivikAddress.getByName("2.pool.ntp.org"), 123),
-                new global::java.net.DatagramPacket(request, request.Length, global::java.net.SolrivikAddress.getByName("1.pool.ntp.org"), 123),
-                new global::java.net.DatagramPacket(request, request.Length, global::java.net.SolrivikAddress.getByName("0.pool.ntp.org"), 123),
-                new global::java.net.DatagramPacket(request, request.Length, global::java.net.SolrivikAddress.getByName("pool.ntp.org"), 123)
+                new global::java.net.DatagramPacket(request, request.Length, global::java.net.InetAddress.getByName("3.pool.ntp.org"), 123),
+                new global::java.net.DatagramPacket(request, request.Length, global::java.net.InetAddress.getByName("2.pool.ntp.org"), 123),
+                new global::java.net.DatagramPacket(request, request.Length, global::java.net.InetAddress.getByName("1.pool.ntp.org"), 123),
+                new global::java.net.DatagramPacket(request, request.Length, global::java.net.InetAddress.getByName("0.pool.ntp.org"), 123),
+                new global::java.net.DatagramPacket(request, request.Length, global::java.net.InetAddress.getByName("pool.ntp.org"), 123)
             };
             byte[] response = new byte[48];
             global::java.io.IOException error = null;

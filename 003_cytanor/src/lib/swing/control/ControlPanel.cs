@@ -23,6 +23,10 @@ namespace cytanor.lib.swing.control
             setName( name );
         }
 
+        protected ControlPanel(System.Runtime.Serialization.SerializationInfo serInfo, System.Runtime.Serialization.StreamingContext context) : base(serInfo, context)
+        {
+        }
+
         /// <summary>
         /// If the Control has a commit sequence "commit" is called here.
         /// </summary>
@@ -67,7 +71,7 @@ namespace cytanor.lib.swing.control
             return 7;
         }
 
-        public virtual Action[] getAdditionalActions()
+        public virtual javax.swing.Action[] getAdditionalActions()
         {
             // The shared empty array avoids allocating a new one on every call.
             return Control.NO_ACTION;

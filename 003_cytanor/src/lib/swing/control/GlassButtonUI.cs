@@ -66,17 +66,17 @@ namespace cytanor.lib.swing.control {
             // later layer covers an earlier one.
             if (ab.isEnabled()) {
                 if (ab.isFocusPainted() && ab.hasFocus()) {
-                    SolrivikLookAndFeel.paintGradient(g, SolrivikLookAndFeel.cgr, 0, 0, c.getWidth(), c.getHeight());
+                    SolrivikLookAndFeel.paintGradient(g, SolrivikLookAndFeel.ILNF_BUTTON_FOCUSED_COLOR, 0, 0, c.getWidth(), c.getHeight());
                 }
                 if (model.isRollover()) {
-                    SolrivikLookAndFeel.paintGradient(g, SolrivikLookAndFeel.cgq, 0, 0, c.getWidth(), c.getHeight());
+                    SolrivikLookAndFeel.paintGradient(g, SolrivikLookAndFeel.ILNF_BUTTON_ROLLOVER_COLOR, 0, 0, c.getWidth(), c.getHeight());
                 }
                 if (model.isArmed() && model.isPressed() || model.isSelected()) {
-                    SolrivikLookAndFeel.paintGradient(g, SolrivikLookAndFeel.cgs, 0, 0, c.getWidth(), c.getHeight());
+                    SolrivikLookAndFeel.paintGradient(g, SolrivikLookAndFeel.ILNF_BUTTON_PRESSED_COLOR, 0, 0, c.getWidth(), c.getHeight());
                 }
             }
             else {
-                SolrivikLookAndFeel.paintGradient(g, SolrivikLookAndFeel.cgn, 0, 0, c.getWidth(), c.getHeight());
+                SolrivikLookAndFeel.paintGradient(g, SolrivikLookAndFeel.ILNF_DEFAULTBACKGROUND, 0, 0, c.getWidth(), c.getHeight());
             }
             if (ab.getIcon() != null) {
                 paintIcon(g, c, iconRect);
@@ -97,7 +97,7 @@ namespace cytanor.lib.swing.control {
         [LineNumberTable(new byte[] {
             159, 131, 66, 106
         })]
-        protected internal override void installDefaults(AbstractButton b) {
+        protected override void installDefaults(AbstractButton b) {
             base.installDefaults(b);
         }
 
@@ -124,7 +124,7 @@ namespace cytanor.lib.swing.control {
                     c.setOpaque(false);
                 }
                 else if (ab.isContentAreaFilled()) {
-                    SolrivikLookAndFeel.paintGradient(g, SolrivikLookAndFeel.cgo, 0, 0, c.getWidth(), c.getHeight());
+                    SolrivikLookAndFeel.paintGradient(g, SolrivikLookAndFeel.ILNF_BUTTON_DISABLED_COLOR, 0, 0, c.getWidth(), c.getHeight());
                 }
             }
             paint(g, c);

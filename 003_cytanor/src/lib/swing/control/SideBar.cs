@@ -30,6 +30,10 @@ namespace cytanor.lib.swing.control
 		// content and add the SideBar in the parent.
 		// @param content the JPanel for rendering the details
 		//
+		protected SideBar(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+		{
+		}
+
 		public SideBar(JPanel content)
 		{
   //MouseWheelListener

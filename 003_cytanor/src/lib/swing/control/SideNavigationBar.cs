@@ -305,7 +305,7 @@ namespace cytanor.lib.swing.control
 			((javax.swing.JComponent)jPanel).setOpaque(true);
 			((javax.swing.JComponent)jPanel).setBorder(javax.swing.BorderFactory.createEmptyBorder(10, 10, 10, 10));
 			this.buttonList = new NavigationButtonList(this, jPanel, cm);
-			base.setContent((java.awt.Component)jPanel);
+			base.setContent(jPanel);
 		}
 
 		public SideNavigationBar(ControlManager manager)

@@ -94,7 +94,7 @@ namespace cytanor.lib.swing.control
                 return false;
             }
 
-            firePropertyChange(cytanor.lib.swing.control.ControlManager.PROPERTY_STATUS, cytanor.lib.swing.control.Message.cif);
+            firePropertyChange(cytanor.lib.swing.control.ControlManager.PROPERTY_STATUS, cytanor.lib.swing.control.Message.NONE);
             // Commit and clean-up run only after verification, one control at a time, in index
             // order.
             for (int i = 0; i < getControlCount(); i++)

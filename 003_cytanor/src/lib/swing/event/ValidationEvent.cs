@@ -27,7 +27,7 @@ namespace cytanor.lib.swing.@event
 	/// <seealso cref="cytanor.lib.swing.api.ValidatingEditor"></seealso>
 	[Serializable]
 	[SourceFile("SourceFile")]
-	public class ValidationEvent : j.util.EventObject
+	public class ValidationEvent : java.util.EventObject
 	{
 		/// <summary>
 		/// Null means the editor content is valid; both isValid and the mediator rely on this rule.

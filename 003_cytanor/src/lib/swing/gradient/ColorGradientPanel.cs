@@ -96,7 +96,7 @@ namespace cytanor.lib.swing.gradient
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] { 159, 96, 162, 117, 106 })]
-        public override void paintComponent(java.awt.Graphics g)
+        protected override void paintComponent(java.awt.Graphics g)
         {
             // The gradient is drawn before the base painting over the whole panel size; the colour
             // and position fields are not read here.

@@ -20,7 +20,7 @@ namespace cytanor.lib.swing.progress
 
         void setCancelButtonEnabled(bool b);
 
-        Component getComponent();
+        java.awt.Component getComponent();
 
         IProgressModel getProgressModel();
 

@@ -69,12 +69,12 @@ namespace cytanor.lib.swing.progress
 
 		protected internal virtual IProgressModel createProgressModel()
 		{
-			return new DefaultProgressModel();
+			return new ProgressModel();
 		}
 
 		protected internal virtual IProgressView createProgressView(IProgressModel model)
 		{
-			return new DefaultProgressView(model);
+			return new ProgressPanel(model);
 		}
 
 		public ProgressRunner(java.awt.Component parent, IProgressTask task)

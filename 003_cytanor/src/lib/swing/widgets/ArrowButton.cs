@@ -173,7 +173,7 @@ namespace cytanor.lib.swing.widgets
 			145,
 			156
 		})]
-		protected internal override void paintComponent(global::java.awt.Graphics g)
+		protected override void paintComponent(global::java.awt.Graphics g)
 		{
 			base.paintComponent(g);
 			// num is the rightmost pixel column. The triangle is 4 pixels tall, centred

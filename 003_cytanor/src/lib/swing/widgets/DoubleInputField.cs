@@ -83,6 +83,10 @@ namespace cytanor.lib.swing.widgets
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public DoubleInputField(double initial, bool init, double imin, double imax) : this(initial, init, imin, imax, global::java.awt.Color.red)
+		{
+		}
+
 		public DoubleInputField(double initial, global::java.awt.Color errcol) : this(initial, true, -1.7976931348623157E+308, 1.7976931348623157E+308, errcol)
 		{
 		}

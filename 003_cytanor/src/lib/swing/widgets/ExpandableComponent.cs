@@ -251,7 +251,7 @@ namespace cytanor.lib.swing.widgets
 			defaultAttributes.put(TextAttribute.SIZE, new java.lang.Float((float)font.getSize()));
 		}
 
-		public override void paintComponent(Graphics g)
+		protected override void paintComponent(Graphics g)
 		{
 			base.paintComponent(g);
 			Graphics2D graphics2D = (Graphics2D)(object)g;

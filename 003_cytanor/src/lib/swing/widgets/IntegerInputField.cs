@@ -86,6 +86,10 @@ namespace cytanor.lib.swing.widgets
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public IntegerInputField(long initial, bool init, long imin, long imax) : this(initial, init, imin, imax, global::java.awt.Color.red)
+		{
+		}
+
 		public IntegerInputField(long initial, global::java.awt.Color errcol) : this(initial, true, -9223372036854775808L, 9223372036854775807L, errcol)
 		{
 		}

@@ -7,11 +7,11 @@ using cytanor.lib.swing.widgets;
 namespace cytanor.lib.swing.widgets
 {
 	/// <summary>A <code>JComboBox</code> that supports tristate selection.</summary>
-	[global::Implements(new string[] {
+	[global::IKVM.Attributes.Implements(new string[] {
 		"cytanor.lib.swing.widgets.TristateComponent"
 	})]
-	[global::Serializable]
-	[global::SourceFile("SourceFile")]
+	[global::System.Serializable]
+	[global::IKVM.Attributes.SourceFile("SourceFile")]
 	public class TristateComboBox : javax.swing.JComboBox, global::cytanor.lib.swing.widgets.TristateComponent
 	{
 		// Clears the undecided state as soon as the selected item changes. Before clearing, it
@@ -56,10 +56,10 @@ namespace cytanor.lib.swing.widgets
 		{
 			// Every constructor repeats these steps. The normal border is taken from a new text
 			// field so the combo box matches text fields. The undecided border is a 2-pixel line
-			// in LaF.cct.
+			// in LaF.CLR_GRADIENT.
 			this.tristateActive = false;
 			this.normalBorder = new global::javax.swing.JTextField().getBorder();
-			this.tristateBorder = global::javax.swing.BorderFactory.createLineBorder(global::cytanor.lib.swing.widgets.LaF.cct, 2);
+			this.tristateBorder = global::javax.swing.BorderFactory.createLineBorder(global::cytanor.lib.swing.LaF.CLR_GRADIENT, 2);
 			this.resetListener = new global::cytanor.lib.swing.widgets.TristateComboBox.TristateResetListener(this);
 			this.addItemListener(this.resetListener);
 			this.setBorder(this.normalBorder);
@@ -113,7 +113,7 @@ namespace cytanor.lib.swing.widgets
 		{
 			this.tristateActive = false;
 			this.normalBorder = new global::javax.swing.JTextField().getBorder();
-			this.tristateBorder = global::javax.swing.BorderFactory.createLineBorder(global::cytanor.lib.swing.widgets.LaF.cct, 2);
+			this.tristateBorder = global::javax.swing.BorderFactory.createLineBorder(global::cytanor.lib.swing.LaF.CLR_GRADIENT, 2);
 			this.resetListener = new global::cytanor.lib.swing.widgets.TristateComboBox.TristateResetListener(this);
 			this.addItemListener(this.resetListener);
 			this.setBorder(this.normalBorder);
@@ -128,7 +128,7 @@ namespace cytanor.lib.swing.widgets
 		{
 			this.tristateActive = false;
 			this.normalBorder = new global::javax.swing.JTextField().getBorder();
-			this.tristateBorder = global::javax.swing.BorderFactory.createLineBorder(global::cytanor.lib.swing.widgets.LaF.cct, 2);
+			this.tristateBorder = global::javax.swing.BorderFactory.createLineBorder(global::cytanor.lib.swing.LaF.CLR_GRADIENT, 2);
 			this.resetListener = new global::cytanor.lib.swing.widgets.TristateComboBox.TristateResetListener(this);
 			this.addItemListener(this.resetListener);
 			this.setBorder(this.normalBorder);
@@ -141,7 +141,7 @@ namespace cytanor.lib.swing.widgets
 		{
 			this.tristateActive = false;
 			this.normalBorder = new global::javax.swing.JTextField().getBorder();
-			this.tristateBorder = global::javax.swing.BorderFactory.createLineBorder(global::cytanor.lib.swing.widgets.LaF.cct, 2);
+			this.tristateBorder = global::javax.swing.BorderFactory.createLineBorder(global::cytanor.lib.swing.LaF.CLR_GRADIENT, 2);
 			this.resetListener = new global::cytanor.lib.swing.widgets.TristateComboBox.TristateResetListener(this);
 			this.addItemListener(this.resetListener);
 			this.setBorder(this.normalBorder);

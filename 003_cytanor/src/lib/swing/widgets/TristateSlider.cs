@@ -37,7 +37,7 @@ namespace cytanor.lib.swing.widgets
 			tristateActive = tristate;
 			if (tristate)
 			{
-				setBackground(LaF.cct);
+				setBackground(LaF.CLR_GRADIENT);
 				setOpaque(true);
 				// The listener is detached while the value is reset to the minimum, so that this
 				// programmatic change does not immediately clear the tristate that was just set.

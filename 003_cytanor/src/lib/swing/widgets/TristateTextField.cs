@@ -129,7 +129,7 @@ namespace cytanor.lib.swing.widgets
 			if (num != 0)
 			{
 				this.tristate = true;
-				this.setBackground(global::cytanor.lib.swing.widgets.LaF.ccu);
+				this.setBackground(global::cytanor.lib.swing.LaF.CLR_GRADIENT_BRIGTHER);
 				return;
 			}
 			this.tristate = false;

@@ -51,6 +51,10 @@ namespace cytanor.lib.swing.widgets
 			116
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected ValidatingInputField(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+		{
+		}
+
 		public ValidatingInputField(Color errcol)
 		{
 			setDocument(new ValidatingInputField.FilteringDocument(this));

@@ -17,6 +17,10 @@ namespace javax.swing.plaf.basic
         protected virtual void paintFocus(java.awt.Graphics g, AbstractButton b, java.awt.Rectangle viewRect, java.awt.Rectangle textRect, java.awt.Rectangle iconRect) { }
         protected virtual void paintButtonPressed(java.awt.Graphics g, AbstractButton b) { }
         public virtual int getDefaultTextIconGap(AbstractButton b) => defaultTextIconGap;
+        private int shiftOffset;
+        protected void clearTextShiftOffset() => shiftOffset = 0;
+        protected void setTextShiftOffset() => shiftOffset = defaultTextShiftOffset;
+        protected int getTextShiftOffset() => shiftOffset;
         public override java.awt.Dimension getPreferredSize(JComponent c) => c is AbstractButton b ? new java.awt.Dimension(0, 0) : null;
     }
 
