@@ -1,21 +1,22 @@
-using ikvm.@internal;
+using System;
 
 namespace cytanor.annotations
 {
 	/// <summary>
-	/// Marks a class whose fields the JSON and binary object notation may read and write
-	/// (checked by JsonTypeInfo in debug mode). The annotation interface, read back through
-	/// Class.getAnnotation.
+	/// Marks a class whose fields the JSON mapper may read and write (checked in debug mode by
+	/// JsonTypeInfo through Class.getAnnotation).
 	/// </summary>
-	public interface JsonData : java.lang.annotation.Annotation
+	public interface JsonData : global::java.lang.annotation.Annotation
 	{
 	}
 
 	/// <summary>
-	/// The attribute form of <see cref="JsonData"/> that classes carry.
+	/// The attribute form of JsonData; it is itself the annotation instance getAnnotation returns.
+	/// Takes either nothing or IKVM's raw annotation array (tag 64, then the annotation's type
+	/// descriptor); JsonData has no elements.
 	/// </summary>
-	[System.AttributeUsage(System.AttributeTargets.Class | System.AttributeTargets.Interface | System.AttributeTargets.Struct, Inherited = false)]
-	public sealed class JsonDataAttribute : System.Attribute, JsonData
+	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Struct | AttributeTargets.Enum, Inherited = false)]
+	public sealed class JsonDataAttribute : Attribute, JsonData
 	{
 		public JsonDataAttribute()
 		{
@@ -25,9 +26,9 @@ namespace cytanor.annotations
 		{
 		}
 
-		public java.lang.Class annotationType()
+		public global::java.lang.Class annotationType()
 		{
-			return ClassLiteral<JsonData>.Value;
+			return global::ikvm.@internal.ClassLiteral<JsonData>.Value;
 		}
 	}
 }
