@@ -7,10 +7,8 @@ using java.lang;
 using org.w3c.dom;
 using DomElement = org.w3c.dom.Element;
 
-namespace com
+namespace cytanor
 {
-	namespace solrivik
-	{
 		namespace report
 		{
 			/// <summary>
@@ -968,4 +966,3 @@ namespace com
 			}
 		}
 	}
-}

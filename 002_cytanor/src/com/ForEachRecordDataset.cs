@@ -2,7 +2,7 @@ using System;
 using IKVM.Runtime;
 using IKVM.Attributes;
 using system = System;
- namespace com{ namespace solrivik{ namespace report{ namespace chart{ namespace dataset{ 
+ namespace cytanor{ namespace report{ namespace chart{ namespace dataset{ 
 /// <summary>
 /// Dataset for pie and bar charts with one entry per record. It adds an optional label field to the
 /// inherited summary fields.
@@ -214,4 +214,4 @@ public class ForEachRecordDataset : ForAllRecordsDataset, PieDataset, StandardDa
 		protected RecordLabelProvider(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => ikvm.@internal.Serialization.readObject(this, info);
 	}
 }
-}}}}} // namespace cytanor.report.chart.dataset
+}}}} // namespace cytanor.report.chart.dataset

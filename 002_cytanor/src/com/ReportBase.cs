@@ -1,5 +1,4 @@
-namespace com {
-    namespace solrivik {
+namespace cytanor {
         namespace report {
 
             /// <summary>
@@ -1094,4 +1093,3 @@ namespace com {
 
         }
     }
-}

@@ -2,7 +2,7 @@ using System;
 using IKVM.Runtime;
 using IKVM.Attributes;
 using system = System;
- namespace com{ namespace solrivik{ namespace report{ namespace chart{ namespace dataset{ 
+ namespace cytanor{ namespace report{ namespace chart{ namespace dataset{ 
 /// <summary>
 /// Dataset for stock charts with one entry per record. It changes only the name and the label
 /// provider of the all-records stock dataset.
@@ -107,4 +107,4 @@ public class StockForEachRecordDataset : StockForAllRecordsDataset
 		}
 	}
 }
-}}}}} // namespace cytanor.report.chart.dataset
+}}}} // namespace cytanor.report.chart.dataset

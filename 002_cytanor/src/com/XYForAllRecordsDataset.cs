@@ -2,7 +2,7 @@ using System;
 using IKVM.Runtime;
 using IKVM.Attributes;
 using system = System;
- namespace com{ namespace solrivik{ namespace report{ namespace chart{ namespace dataset{ 
+ namespace cytanor{ namespace report{ namespace chart{ namespace dataset{ 
 /// <summary>
 /// Dataset for scatter and bubble charts over all records. It holds three summary-field slots: 0 is
 /// X, 1 is Y and 2 is size.
@@ -267,4 +267,4 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 		protected GrandTotalLabelProvider(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => ikvm.@internal.Serialization.readObject(this, info);
 	}
 }
-}}}}} // namespace cytanor.report.chart.dataset
+}}}} // namespace cytanor.report.chart.dataset

@@ -2,7 +2,7 @@ using System;
 using IKVM.Runtime;
 using IKVM.Attributes;
 using system = System;
- namespace com{ namespace solrivik{ namespace report{ namespace chart{ namespace dataset{ 
+ namespace cytanor{ namespace report{ namespace chart{ namespace dataset{ 
 /// <summary>
 /// Dataset for scatter charts with one point per record. It reuses the X, Y and size slots of the
 /// all-records dataset and only changes the name and the labels.
@@ -133,4 +133,4 @@ public class XYForEachRecordDataset : XYForAllRecordsDataset
 		protected XYLabelProvider(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => ikvm.@internal.Serialization.readObject(this, info);
 	}
 }
-}}}}} // namespace cytanor.report.chart.dataset
+}}}} // namespace cytanor.report.chart.dataset

@@ -576,7 +576,7 @@ namespace cytanor.report
 		public override NodeParser parseElement(XMLTag group, string tag, Attributes atts, Map parserMap)
 		{
 			XMLTag tagType = XMLTag.getValueOf(tag);
-			if (tagType == XMLTag.ess)
+			if (tagType == XMLTag.PropertyFormula)
 			{
 				return base.parseElement(group, tag, atts, parserMap);
 			}
@@ -710,10 +710,10 @@ namespace cytanor.report
 				AttributeCaseMap[FontAttribute.Strikeout.ordinal()] = 5;
 				AttributeCaseMap[FontAttribute.Underline.ordinal()] = 6;
 				TagCaseMap = new int[XMLTag.values().Length];
-				TagCaseMap[XMLTag.etx.ordinal()] = 1;
-				TagCaseMap[XMLTag.eud.ordinal()] = 2;
-				TagCaseMap[XMLTag.eue.ordinal()] = 3;
-				TagCaseMap[XMLTag.euk.ordinal()] = 4;
+				TagCaseMap[XMLTag.CommonProperties.ordinal()] = 1;
+				TagCaseMap[XMLTag.BorderProperties.ordinal()] = 2;
+				TagCaseMap[XMLTag.HyperlinkProperties.ordinal()] = 3;
+				TagCaseMap[XMLTag.FontProperties.ordinal()] = 4;
 			}
 		}
 

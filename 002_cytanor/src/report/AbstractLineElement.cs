@@ -365,7 +365,7 @@ namespace cytanor.report
 					}
 					case 4:
 					{
-						if (XMLTag.getValueOf(tag).Equals(XMLTag.ess))
+						if (XMLTag.getValueOf(tag).Equals(XMLTag.PropertyFormula))
 						{
 							return base.parseElement(group, tag, atts, parserMap);
 						}
@@ -584,28 +584,28 @@ namespace cytanor.report
 				XmlTagOrdinals = new int[XMLTag.values().Length];
 				try
 				{
-					XmlTagOrdinals[XMLTag.etx.ordinal()] = 1;
+					XmlTagOrdinals[XMLTag.CommonProperties.ordinal()] = 1;
 				}
 				catch (Exception)
 				{
 				}
 				try
 				{
-					XmlTagOrdinals[XMLTag.eud.ordinal()] = 2;
+					XmlTagOrdinals[XMLTag.BorderProperties.ordinal()] = 2;
 				}
 				catch (Exception)
 				{
 				}
 				try
 				{
-					XmlTagOrdinals[XMLTag.eue.ordinal()] = 3;
+					XmlTagOrdinals[XMLTag.HyperlinkProperties.ordinal()] = 3;
 				}
 				catch (Exception)
 				{
 				}
 				try
 				{
-					XmlTagOrdinals[XMLTag.euh.ordinal()] = 4;
+					XmlTagOrdinals[XMLTag.LineProperties.ordinal()] = 4;
 				}
 				catch (Exception)
 				{

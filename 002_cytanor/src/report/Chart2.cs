@@ -477,7 +477,7 @@ namespace cytanor.report
                 javax.xml.transform.dom.DOMSource source = new javax.xml.transform.dom.DOMSource(n);
                 transformer.transform((javax.xml.transform.Source)source, (javax.xml.transform.Result)result);
                 xml = writer.toString();
-                tagName = XMLTag.erq.name();
+                tagName = XMLTag.Element.name();
                 // When the node is the tag that the handler expects, its serialized start tag,
                 // including any attributes, is replaced by the plain wrapped tag; the text after
                 // the first '>' is kept.
@@ -490,7 +490,7 @@ namespace cytanor.report
                     }
                 }
                 ReportXmlHandler handler = new ReportXmlHandler();
-                handler.Parse(this, XMLTag.erq, java.lang.String.instancehelper_getBytes(xml));
+                handler.Parse(this, XMLTag.Element, java.lang.String.instancehelper_getBytes(xml));
             }
             catch (javax.xml.transform.TransformerException)
             {

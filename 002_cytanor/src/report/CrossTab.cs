@@ -953,7 +953,7 @@ namespace cytanor.report
 		public override void parseEndElement(XMLTag group, string tag, Map parserMap)
 		{
 			XMLTag valueOf = XMLTag.getValueOf(tag);
-			if (valueOf == XMLTag.erq)
+			if (valueOf == XMLTag.Element)
 			{
 				ApplyGrandTotalFormulas();
 			}
@@ -1325,17 +1325,17 @@ namespace cytanor.report
 				ElementTypeMap[CrossTabElementType.CrosstabColumn.ordinal()] = 2;
 				ElementTypeMap[CrossTabElementType.CrosstabCell.ordinal()] = 3;
 				ParserTagMap = new int[XMLTag.values().Length];
-				ParserTagMap[XMLTag.etx.ordinal()] = 1;
-				ParserTagMap[XMLTag.eud.ordinal()] = 2;
-				ParserTagMap[XMLTag.eue.ordinal()] = 3;
-				ParserTagMap[XMLTag.euf.ordinal()] = 4;
+				ParserTagMap[XMLTag.CommonProperties.ordinal()] = 1;
+				ParserTagMap[XMLTag.BorderProperties.ordinal()] = 2;
+				ParserTagMap[XMLTag.HyperlinkProperties.ordinal()] = 3;
+				ParserTagMap[XMLTag.TextProperties.ordinal()] = 4;
 				ParserTagMap[XMLTag.euq.ordinal()] = 5;
-				ParserTagMap[XMLTag.ere.ordinal()] = 6;
+				ParserTagMap[XMLTag.CrosstabSection.ordinal()] = 6;
 				ParserTagMap[XMLTag.etm.ordinal()] = 7;
-				ParserTagMap[XMLTag.err.ordinal()] = 8;
-				ParserTagMap[XMLTag.ess.ordinal()] = 9;
-				ParserTagMap[XMLTag.ery.ordinal()] = 10;
-				ParserTagMap[XMLTag.erq.ordinal()] = 11;
+				ParserTagMap[XMLTag.Field.ordinal()] = 8;
+				ParserTagMap[XMLTag.PropertyFormula.ordinal()] = 9;
+				ParserTagMap[XMLTag.GridLineStyle.ordinal()] = 10;
+				ParserTagMap[XMLTag.Element.ordinal()] = 11;
 			}
 
 			public static void InitializeMaps()

@@ -417,35 +417,35 @@ namespace cytanor.report
 				TagKindMap = new int[cytanor.report.parser.XMLTag.values().Length];
 				try
 				{
-					TagKindMap[cytanor.report.parser.XMLTag.etx.ordinal()] = 1;
+					TagKindMap[cytanor.report.parser.XMLTag.CommonProperties.ordinal()] = 1;
 				}
 				catch (NoSuchFieldError)
 				{
 				}
 				try
 				{
-					TagKindMap[cytanor.report.parser.XMLTag.eud.ordinal()] = 2;
+					TagKindMap[cytanor.report.parser.XMLTag.BorderProperties.ordinal()] = 2;
 				}
 				catch (NoSuchFieldError)
 				{
 				}
 				try
 				{
-					TagKindMap[cytanor.report.parser.XMLTag.eue.ordinal()] = 3;
+					TagKindMap[cytanor.report.parser.XMLTag.HyperlinkProperties.ordinal()] = 3;
 				}
 				catch (NoSuchFieldError)
 				{
 				}
 				try
 				{
-					TagKindMap[cytanor.report.parser.XMLTag.eut.ordinal()] = 4;
+					TagKindMap[cytanor.report.parser.XMLTag.CrossTabCellProperties.ordinal()] = 4;
 				}
 				catch (NoSuchFieldError)
 				{
 				}
 				try
 				{
-					TagKindMap[cytanor.report.parser.XMLTag.erq.ordinal()] = 5;
+					TagKindMap[cytanor.report.parser.XMLTag.Element.ordinal()] = 5;
 				}
 				catch (NoSuchFieldError)
 				{

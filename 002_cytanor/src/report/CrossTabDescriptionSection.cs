@@ -704,7 +704,7 @@ namespace cytanor.report {
                 {
                     // NoSuchFieldError is ignored, so a constant that is missing just leaves its
                     // slot at 0.
-                    EnumMaps.XmlTagOrdinals[global::cytanor.report.parser.XMLTag.erq.ordinal()] = 1;
+                    EnumMaps.XmlTagOrdinals[global::cytanor.report.parser.XMLTag.Element.ordinal()] = 1;
                 }
                 catch (global::java.lang.NoSuchFieldError)
                 {

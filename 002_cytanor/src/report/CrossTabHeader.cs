@@ -105,7 +105,7 @@ namespace cytanor.report
 				xmlTagSwitchMap = new int[XMLTag.values().Length];
 				try
 				{
-					xmlTagSwitchMap[XMLTag.etx.ordinal()] = 1;
+					xmlTagSwitchMap[XMLTag.CommonProperties.ordinal()] = 1;
 				}
 				catch (System.Exception obj6)
 				{
@@ -116,7 +116,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					xmlTagSwitchMap[XMLTag.eue.ordinal()] = 2;
+					xmlTagSwitchMap[XMLTag.HyperlinkProperties.ordinal()] = 2;
 				}
 				catch (System.Exception obj7)
 				{
@@ -127,7 +127,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					xmlTagSwitchMap[XMLTag.eud.ordinal()] = 3;
+					xmlTagSwitchMap[XMLTag.BorderProperties.ordinal()] = 3;
 				}
 				catch (System.Exception obj8)
 				{
@@ -160,7 +160,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					xmlTagSwitchMap[XMLTag.erq.ordinal()] = 6;
+					xmlTagSwitchMap[XMLTag.Element.ordinal()] = 6;
 				}
 				catch (System.Exception obj11)
 				{
@@ -1068,7 +1068,7 @@ namespace cytanor.report
 		public virtual void parseEndElement(XMLTag group, string tag, Map parserMap)
 		{
 			XMLTag valueOf = XMLTag.getValueOf(tag);
-			if (valueOf == XMLTag.erq && this.fieldElement != null && this.fieldElement.BoundField != null)
+			if (valueOf == XMLTag.Element && this.fieldElement != null && this.fieldElement.BoundField != null)
 			{
 				this.fieldElement.setField((Field)this.group.getGroupNameField());
 			}

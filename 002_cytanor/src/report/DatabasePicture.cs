@@ -238,7 +238,7 @@ namespace cytanor.report
 		{
 			if (group != null)
 			{
-				if (group == XMLTag.etx || group == XMLTag.eud || group == XMLTag.eue)
+				if (group == XMLTag.CommonProperties || group == XMLTag.BorderProperties || group == XMLTag.HyperlinkProperties)
 				{
 					return base.parseElement(group, tag, atts, parserMap);
 				}
@@ -251,7 +251,7 @@ namespace cytanor.report
 					{
 						SetPropertyByName(tag, value);
 					}
-					else if (XMLTag.ess.name().Equals(tag))
+					else if (XMLTag.PropertyFormula.name().Equals(tag))
 					{
 						FormulaField formulaField = (FormulaField)base.parseElement(group, tag, atts, null);
 						if (formulaField != null)

@@ -392,11 +392,11 @@ namespace cytanor.report
 				// These tag numbers are the cases in parseElement. Slot 1 creates a formula, slot
 				// 2 a paragraph, and slots 3 to 5 pick the common, border or hyperlink value
 				// parser. Slots 6 and 7 have no case there.
-				XmlTagMap[XMLTag.ess.ordinal()] = 1;
-				XmlTagMap[XMLTag.erq.ordinal()] = 2;
-				XmlTagMap[XMLTag.etx.ordinal()] = 3;
-				XmlTagMap[XMLTag.eud.ordinal()] = 4;
-				XmlTagMap[XMLTag.eue.ordinal()] = 5;
+				XmlTagMap[XMLTag.PropertyFormula.ordinal()] = 1;
+				XmlTagMap[XMLTag.Element.ordinal()] = 2;
+				XmlTagMap[XMLTag.CommonProperties.ordinal()] = 3;
+				XmlTagMap[XMLTag.BorderProperties.ordinal()] = 4;
+				XmlTagMap[XMLTag.HyperlinkProperties.ordinal()] = 5;
 				XmlTagMap[XMLTag.eul.ordinal()] = 6;
 				XmlTagMap[XMLTag.eub.ordinal()] = 7;
 				ParagraphTypeMap = new int[ElementType.values().Length];

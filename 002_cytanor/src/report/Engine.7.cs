@@ -62,7 +62,7 @@ namespace cytanor.report
 				{
 					return null;
 				}
-				if (xmlTag == XMLTag.err)
+				if (xmlTag == XMLTag.Field)
 				{
 					string typeName = atts.getValue("type");
 					Engine.FieldType fieldType = Engine.FieldType.FindByName(typeName);

@@ -143,7 +143,7 @@ namespace cytanor.report
 				global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals = new int[global::cytanor.report.parser.XMLTag.values().Length];
 				try
 				{
-					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.esx.ordinal()] = 1;
+					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.Report.ordinal()] = 1;
 				}
 				catch (global::System.Exception ex)
 				{
@@ -158,7 +158,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.eri.ordinal()] = 2;
+					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.Datasource.ordinal()] = 2;
 				}
 				catch (global::System.Exception ex)
 				{
@@ -169,7 +169,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.erj.ordinal()] = 3;
+					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.DataSourceConfiguration.ordinal()] = 3;
 				}
 				catch (global::System.Exception ex)
 				{
@@ -191,7 +191,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.eto.ordinal()] = 5;
+					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.TableSource.ordinal()] = 5;
 				}
 				catch (global::System.Exception ex)
 				{
@@ -202,7 +202,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.esg.ordinal()] = 6;
+					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.Join.ordinal()] = 6;
 				}
 				catch (global::System.Exception ex)
 				{
@@ -213,7 +213,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.esa.ordinal()] = 7;
+					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.Database.ordinal()] = 7;
 				}
 				catch (global::System.Exception ex)
 				{
@@ -224,7 +224,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.esy.ordinal()] = 8;
+					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.ReportProperties.ordinal()] = 8;
 				}
 				catch (global::System.Exception ex)
 				{
@@ -235,7 +235,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.eqo.ordinal()] = 9;
+					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.AreaPair.ordinal()] = 9;
 				}
 				catch (global::System.Exception ex)
 				{
@@ -257,7 +257,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.err.ordinal()] = 11;
+					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.Field.ordinal()] = 11;
 				}
 				catch (global::System.Exception ex)
 				{

@@ -590,14 +590,14 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
             case 9:
                 return base.parseElement(group, tag, atts, parserMap);
             case 10:
-                if (tag.Equals(cytanor.report.parser.XMLTag.ess.name()))
+                if (tag.Equals(cytanor.report.parser.XMLTag.PropertyFormula.name()))
                 {
                     return base.parseElement(group, tag, atts, parserMap);
                 }
                 TextPropertiesCodec.ParseTextProperty(this, tag, atts);
                 return null;
             case 11:
-                if (tag.Equals(cytanor.report.parser.XMLTag.ess.name()))
+                if (tag.Equals(cytanor.report.parser.XMLTag.PropertyFormula.name()))
                 {
                     return base.parseElement(group, tag, atts, parserMap);
                 }
@@ -796,20 +796,20 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
         static SwitchMaps()
         {
             XmlTagMap = new int[cytanor.report.parser.XMLTag.values().Length];
-            try { XmlTagMap[cytanor.report.parser.XMLTag.etx.ordinal()] = 1; } catch (java.lang.NoSuchFieldError) { }
-            try { XmlTagMap[cytanor.report.parser.XMLTag.eud.ordinal()] = 2; } catch (java.lang.NoSuchFieldError) { }
-            try { XmlTagMap[cytanor.report.parser.XMLTag.eue.ordinal()] = 3; } catch (java.lang.NoSuchFieldError) { }
-            try { XmlTagMap[cytanor.report.parser.XMLTag.euk.ordinal()] = 4; } catch (java.lang.NoSuchFieldError) { }
+            try { XmlTagMap[cytanor.report.parser.XMLTag.CommonProperties.ordinal()] = 1; } catch (java.lang.NoSuchFieldError) { }
+            try { XmlTagMap[cytanor.report.parser.XMLTag.BorderProperties.ordinal()] = 2; } catch (java.lang.NoSuchFieldError) { }
+            try { XmlTagMap[cytanor.report.parser.XMLTag.HyperlinkProperties.ordinal()] = 3; } catch (java.lang.NoSuchFieldError) { }
+            try { XmlTagMap[cytanor.report.parser.XMLTag.FontProperties.ordinal()] = 4; } catch (java.lang.NoSuchFieldError) { }
             try { XmlTagMap[cytanor.report.parser.XMLTag.eul.ordinal()] = 5; } catch (java.lang.NoSuchFieldError) { }
             try { XmlTagMap[cytanor.report.parser.XMLTag.eum.ordinal()] = 6; } catch (java.lang.NoSuchFieldError) { }
             try { XmlTagMap[cytanor.report.parser.XMLTag.eun.ordinal()] = 7; } catch (java.lang.NoSuchFieldError) { }
             try { XmlTagMap[cytanor.report.parser.XMLTag.euo.ordinal()] = 8; } catch (java.lang.NoSuchFieldError) { }
             try { XmlTagMap[cytanor.report.parser.XMLTag.euc.ordinal()] = 9; } catch (java.lang.NoSuchFieldError) { }
-            try { XmlTagMap[cytanor.report.parser.XMLTag.euf.ordinal()] = 10; } catch (java.lang.NoSuchFieldError) { }
+            try { XmlTagMap[cytanor.report.parser.XMLTag.TextProperties.ordinal()] = 10; } catch (java.lang.NoSuchFieldError) { }
             try { XmlTagMap[cytanor.report.parser.XMLTag.eup.ordinal()] = 11; } catch (java.lang.NoSuchFieldError) { }
-            try { XmlTagMap[cytanor.report.parser.XMLTag.err.ordinal()] = 12; } catch (java.lang.NoSuchFieldError) { }
+            try { XmlTagMap[cytanor.report.parser.XMLTag.Field.ordinal()] = 12; } catch (java.lang.NoSuchFieldError) { }
             try { XmlTagMap[cytanor.report.parser.XMLTag.esw.ordinal()] = 13; } catch (java.lang.NoSuchFieldError) { }
-            try { XmlTagMap[cytanor.report.parser.XMLTag.ess.ordinal()] = 14; } catch (java.lang.NoSuchFieldError) { }
+            try { XmlTagMap[cytanor.report.parser.XMLTag.PropertyFormula.ordinal()] = 14; } catch (java.lang.NoSuchFieldError) { }
             ElementKindMap = new int[Element.ElementOption.values().Length];
             try { ElementKindMap[Element.ElementOption.TextInterpretationInstance.ordinal()] = 1; } catch (java.lang.NoSuchFieldError) { }
             try { ElementKindMap[Element.ElementOption.BaseUrlInstance.ordinal()] = 2; } catch (java.lang.NoSuchFieldError) { }

@@ -469,7 +469,7 @@ namespace cytanor.report
 					return getGroup();
 				}
 			}
-			else if (newParser == XMLTag.FORMULA)
+			else if (newParser == XMLTag.PropertyFormula)
 			{
 				string propertyType = atts.getValue("propertyType");
 				try

@@ -745,21 +745,21 @@ namespace cytanor.report
                 OrdinalMap = new int[XMLTag.values().Length];
                 try
                 {
-                    OrdinalMap[XMLTag.etx.ordinal()] = 1;
+                    OrdinalMap[XMLTag.CommonProperties.ordinal()] = 1;
                 }
                 catch (NoSuchFieldError)
                 {
                 }
                 try
                 {
-                    OrdinalMap[XMLTag.eud.ordinal()] = 2;
+                    OrdinalMap[XMLTag.BorderProperties.ordinal()] = 2;
                 }
                 catch (NoSuchFieldError)
                 {
                 }
                 try
                 {
-                    OrdinalMap[XMLTag.eue.ordinal()] = 3;
+                    OrdinalMap[XMLTag.HyperlinkProperties.ordinal()] = 3;
                 }
                 catch (NoSuchFieldError)
                 {

@@ -100,7 +100,7 @@ namespace cytanor.report
                     Renderer.GetEncoders().put(key, decode);
                 }
             }
-            else if (XMLTag.ess.name().Equals(str))
+            else if (XMLTag.PropertyFormula.name().Equals(str))
             {
                 FormulaField forf = (FormulaField)base.parseElement(xmlt, str, attributes, null);
                 if (forf != null)
@@ -287,7 +287,7 @@ namespace cytanor.report
         {
             // Shared element groups go to the base parser; only the picture group is handled here,
             // and any other group is ignored.
-            if (group == XMLTag.etx || group == XMLTag.eud || group == XMLTag.eue)
+            if (group == XMLTag.CommonProperties || group == XMLTag.BorderProperties || group == XMLTag.HyperlinkProperties)
             {
                 return base.parseElement(group, tag, atts, parserMap);
             }
@@ -323,7 +323,7 @@ namespace cytanor.report
 
         public override void parseEndElement(XMLTag group, string tag, java.util.Map parserMap)
         {
-            if (XMLTag.erq.name().Equals(tag))
+            if (XMLTag.Element.name().Equals(tag))
             {
                 // At the element's end, an id with no registered decoder gets an error placeholder
                 // so rendering and saving find an entry.

@@ -1807,7 +1807,7 @@ namespace cytanor.report
 				string attributeValue = atts.getValue("value");
 				if (attribute == PromptFieldAttribute.DefaultValue)
 				{
-					if (group == XMLTag.erk)
+					if (group == XMLTag.DefaultPromptValues)
 					{
 						string value2 = atts.getValue("value");
 						string value3 = atts.getValue("description");

@@ -72,7 +72,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
         {
             // The reader is placed in the handler's shared data under KEY_RF_READER before
             // parsing. That makes it reachable by that key during the parse.
-            handler.Parse(e, XMLTag.esx, rFReader.getContent());
+            handler.Parse(e, XMLTag.Report, rFReader.getContent());
         }
         finally
         {
@@ -494,7 +494,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
                 engine.SetFieldsAutoUpdate(true);
                 try
                 {
-                    handler.Parse(engine, XMLTag.esx, rFReader.getContent());
+                    handler.Parse(engine, XMLTag.Report, rFReader.getContent());
                 }
                 finally
                 {

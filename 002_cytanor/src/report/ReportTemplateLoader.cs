@@ -182,7 +182,7 @@ public class ReportTemplateLoader : Object
                         // The parser looks the reader up under this key to resolve further entries
                         // of the package.
                         save.GetSharedData().put("KEY_RF_READER", reader);
-                        save.Parse(this.renderer.getEngine(), XMLTag.esx, reader.getContent());
+                        save.Parse(this.renderer.getEngine(), XMLTag.Report, reader.getContent());
                         return;
                     }
                     if (IOFunctions.startsWith(dataInputStream, IOFunctions.PREFIX_ERROR))

@@ -618,21 +618,21 @@ namespace cytanor.report
 					// The case numbers 1 to 4 set here are the ones that parseElement switches on.
 					// The euw tag, case 4, is the same one WriteAttributes uses for the options
 					// block.
-					SignatureForm.EnumSwitchMaps.XmlTagOrdinalMap[cytanor.report.parser.XMLTag.etx.ordinal()] = 1;
+					SignatureForm.EnumSwitchMaps.XmlTagOrdinalMap[cytanor.report.parser.XMLTag.CommonProperties.ordinal()] = 1;
 				}
 				catch (java.lang.NoSuchFieldError)
 				{
 				}
 				try
 				{
-					SignatureForm.EnumSwitchMaps.XmlTagOrdinalMap[cytanor.report.parser.XMLTag.eud.ordinal()] = 2;
+					SignatureForm.EnumSwitchMaps.XmlTagOrdinalMap[cytanor.report.parser.XMLTag.BorderProperties.ordinal()] = 2;
 				}
 				catch (java.lang.NoSuchFieldError)
 				{
 				}
 				try
 				{
-					SignatureForm.EnumSwitchMaps.XmlTagOrdinalMap[cytanor.report.parser.XMLTag.eue.ordinal()] = 3;
+					SignatureForm.EnumSwitchMaps.XmlTagOrdinalMap[cytanor.report.parser.XMLTag.HyperlinkProperties.ordinal()] = 3;
 				}
 				catch (java.lang.NoSuchFieldError)
 				{

@@ -243,7 +243,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
               ReportXmlHandler handler = ReportXmlHandler.Create();
               handler.GetSharedData().put("KEY_RF_READER", rfReader);
               handler.GetSharedData().put("KEY_COPY_SUB_ID", new Integer(i1));
-              handler.Parse(engine, XMLTag.esx, content);
+              handler.Parse(engine, XMLTag.Report, content);
             }
             else
             {
@@ -257,7 +257,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
               engine.setMetaProperties(rfReader.readMetaProperties(i1));
               byte[] content = rfReader.getContent(i1);
               var handler = new ReportXmlHandler(new HashMap(m));
-              handler.Parse(engine, XMLTag.esx, content);
+              handler.Parse(engine, XMLTag.Report, content);
             }
           }
           catch (ReportException ex)
@@ -561,7 +561,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
           case 5:
             // Inside this group the ess tag is a nested element for the base class; every other
             // tag is a text property applied directly.
-            if (tag.Equals(XMLTag.ess.name()))
+            if (tag.Equals(XMLTag.PropertyFormula.name()))
             {
               obj = base.parseElement(group, tag, atts, parserMap);
               break;
@@ -572,7 +572,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
             obj = this.ParseSubreportProperty(group, tag, atts, parserMap);
             break;
           case 7:
-            if (XMLTag.etk.name().Equals(tag))
+            if (XMLTag.SubreportLink.name().Equals(tag))
             {
               // Each etk tag creates a link appended in document order and returned as the parser
               // for its own child nodes.
@@ -648,13 +648,13 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
         Subreport.SwitchMaps.PropertyKindOrdinals[Subreport.PropertyKind.PropertyFormula.ordinal()] = 3;
         Subreport.SwitchMaps.PropertyKindOrdinals[Subreport.PropertyKind.SuppressIfBlank.ordinal()] = 4;
         Subreport.SwitchMaps.XmlTagOrdinals = new int[XMLTag.values().Length];
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.etx.ordinal()] = 1;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.eud.ordinal()] = 2;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.eue.ordinal()] = 3;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.euk.ordinal()] = 4;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.euf.ordinal()] = 5;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.eui.ordinal()] = 6;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.euj.ordinal()] = 7;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.CommonProperties.ordinal()] = 1;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.BorderProperties.ordinal()] = 2;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.HyperlinkProperties.ordinal()] = 3;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.FontProperties.ordinal()] = 4;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.TextProperties.ordinal()] = 5;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.SubreportProperties.ordinal()] = 6;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.SubreportLinks.ordinal()] = 7;
       }
     }
 

@@ -317,7 +317,7 @@ namespace cytanor.report
                         obj2 = base.parseElement(group, tag, atts, parserMap);
                         return obj2;
                     case 4:
-                        if (tag.Equals(XMLTag.ess.name()))
+                        if (tag.Equals(XMLTag.PropertyFormula.name()))
                         {
                             return base.parseElement(group, tag, atts, parserMap);
                         }
@@ -328,7 +328,7 @@ namespace cytanor.report
             // This path is taken when there is no group or when the group is unmapped (map value
             // 0). Only the erq tag is passed on; every other tag is ignored.
             XMLTag valueOf = XMLTag.getValueOf(tag);
-            if (valueOf == XMLTag.erq)
+            if (valueOf == XMLTag.Element)
             {
                 return base.parseElement(group, tag, atts, parserMap);
             }
@@ -393,28 +393,28 @@ namespace cytanor.report
                 ordinalMap = new int[XMLTag.values().Length];
                 try
                 {
-                    ordinalMap[XMLTag.etx.ordinal()] = 1;
+                    ordinalMap[XMLTag.CommonProperties.ordinal()] = 1;
                 }
                 catch (java.lang.NoSuchFieldError)
                 {
                 }
                 try
                 {
-                    ordinalMap[XMLTag.eud.ordinal()] = 2;
+                    ordinalMap[XMLTag.BorderProperties.ordinal()] = 2;
                 }
                 catch (java.lang.NoSuchFieldError)
                 {
                 }
                 try
                 {
-                    ordinalMap[XMLTag.eue.ordinal()] = 3;
+                    ordinalMap[XMLTag.HyperlinkProperties.ordinal()] = 3;
                 }
                 catch (java.lang.NoSuchFieldError)
                 {
                 }
                 try
                 {
-                    ordinalMap[XMLTag.euf.ordinal()] = 4;
+                    ordinalMap[XMLTag.TextProperties.ordinal()] = 4;
                 }
                 catch (java.lang.NoSuchFieldError)
                 {
