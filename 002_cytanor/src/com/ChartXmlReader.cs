@@ -597,7 +597,7 @@ namespace cytanor
 				public static void WriteFieldId(PrintWriter pw, int i, Field f)
 				{
 					StringBuilder stringBuilder = new StringBuilder();
-					XmlHelper.a(stringBuilder, i, f, "id");
+					XmlHelper.AppendProperty(stringBuilder, i, f, "id");
 					if (stringBuilder.length() > 0)
 					{
 						pw.print(stringBuilder);

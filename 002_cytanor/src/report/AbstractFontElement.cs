@@ -611,29 +611,29 @@ namespace cytanor.report
 			// when everything is default.
 			if (!defaultValues.MatchesString(1012, fontName))
 			{
-				XmlHelper.a(content, depth, FontAttribute.FontName.name(), fontName);
+				XmlHelper.AppendProperty(content, depth, FontAttribute.FontName.name(), fontName);
 			}
 			if (!defaultValues.MatchesInt(1011, fontSizeTwips))
 			{
-				XmlHelper.a(content, depth, FontAttribute.FontSize.name(), XmlHelper.aU(fontSizeTwips));
+				XmlHelper.AppendProperty(content, depth, FontAttribute.FontSize.name(), XmlHelper.IntToString(fontSizeTwips));
 			}
 			if (!defaultValues.MatchesInt(1014, fontColor))
 			{
-				XmlHelper.a(content, depth, FontAttribute.FontColor.name(), XmlHelper.aU(fontColor));
+				XmlHelper.AppendProperty(content, depth, FontAttribute.FontColor.name(), XmlHelper.IntToString(fontColor));
 			}
 			// The full four-bit style is written, but reading it back through SetAttribute
 			// restores only bold and italic.
 			if (!defaultValues.MatchesInt(1013, getFontStyle()))
 			{
-				XmlHelper.a(content, depth, FontAttribute.FontStyle.name(), XmlHelper.aU(getFontStyle()));
+				XmlHelper.AppendProperty(content, depth, FontAttribute.FontStyle.name(), XmlHelper.IntToString(getFontStyle()));
 			}
 			if (!defaultValues.MatchesBool(1015, strikeout))
 			{
-				XmlHelper.a(content, depth, FontAttribute.Strikeout.name(), XmlHelper.j(strikeout));
+				XmlHelper.AppendProperty(content, depth, FontAttribute.Strikeout.name(), XmlHelper.j(strikeout));
 			}
 			if (!defaultValues.MatchesBool(1016, underline))
 			{
-				XmlHelper.a(content, depth, FontAttribute.Underline.name(), XmlHelper.j(underline));
+				XmlHelper.AppendProperty(content, depth, FontAttribute.Underline.name(), XmlHelper.j(underline));
 			}
 			if (fontNameFormula != null)
 			{

@@ -140,12 +140,12 @@ namespace cytanor.report
 			{
 			}
 			string indent = BaseUtils.getIndent(i);
-			sb.append(indent).append("<").append(LineAttribute.EndSection.name()).append(XmlHelper.p("area", areaCode));
+			sb.append(indent).append("<").append(LineAttribute.EndSection.name()).append(XmlHelper.FormatAttribute("area", areaCode));
 			if (groupIndex != -1)
 			{
-				sb.append(XmlHelper.p("groupIndex", XmlHelper.aU(groupIndex)));
+				sb.append(XmlHelper.FormatAttribute("groupIndex", XmlHelper.IntToString(groupIndex)));
 			}
-			sb.append(XmlHelper.p("sectionIndex", XmlHelper.aU(sectionIndex))).append("/").append(">\n");
+			sb.append(XmlHelper.FormatAttribute("sectionIndex", XmlHelper.IntToString(sectionIndex))).append("/").append(">\n");
 		}
 
 		private string GetAreaCode(int i)
@@ -432,23 +432,23 @@ namespace cytanor.report
 			StringBuilder stringBuilder = new StringBuilder();
 			if (!Line.DefaultAttributes.az(1099, getLineStyle()))
 			{
-				XmlHelper.a(stringBuilder, i, LineAttribute.Style.name(), XmlHelper.aU(getLineStyle()));
+				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.Style.name(), XmlHelper.IntToString(getLineStyle()));
 			}
 			if (!Line.DefaultAttributes.az(1102, getLineWidth()))
 			{
-				XmlHelper.a(stringBuilder, i, LineAttribute.LineWidth.name(), XmlHelper.aU(getLineWidth()));
+				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.LineWidth.name(), XmlHelper.IntToString(getLineWidth()));
 			}
 			if (!Line.DefaultAttributes.az(1100, getForeColor()))
 			{
-				XmlHelper.a(stringBuilder, i, LineAttribute.Color.name(), XmlHelper.aU(getForeColor()));
+				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.Color.name(), XmlHelper.IntToString(getForeColor()));
 			}
 			if (!Line.DefaultAttributes.A(1101, isExtendToBottomOfSectionWhenPrinting()))
 			{
-				XmlHelper.a(stringBuilder, i, LineAttribute.ExpandToBottomOfPageWhenPrinting.name(), XmlHelper.j(isExtendToBottomOfSectionWhenPrinting()));
+				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.ExpandToBottomOfPageWhenPrinting.name(), XmlHelper.j(isExtendToBottomOfSectionWhenPrinting()));
 			}
 			if (!Line.DefaultAttributes.A(1001, isSuppress()))
 			{
-				XmlHelper.a(stringBuilder, i, LineAttribute.Suppress.name(), XmlHelper.j(isSuppress()));
+				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.Suppress.name(), XmlHelper.j(isSuppress()));
 			}
 			if (getEndSection() != null)
 			{

@@ -293,7 +293,7 @@ namespace cytanor.report
 			pw.print(new java.lang.StringBuilder().append(indent)
 					.append("<")
 					.append("Area")
-					.append(XmlHelper.p("type", getTypeAsString()))
+					.append(XmlHelper.FormatAttribute("type", getTypeAsString()))
 					.append(">\n")
 					.toString());
 			WriteProperties(pw, i + 1);

@@ -846,7 +846,7 @@ namespace cytanor.report
         {
             string indent = BaseUtils.getIndent(depth);
             depth++;
-            pw.print(indent + "<" + "Element" + XmlHelper.p("type", getTypeAsString()) + XmlHelper.p("subtype", "extended") + BuildPositionProperties() + ">\n");
+            pw.print(indent + "<" + "Element" + XmlHelper.FormatAttribute("type", getTypeAsString()) + XmlHelper.FormatAttribute("subtype", "extended") + BuildPositionProperties() + ">\n");
             saveProperties(pw, depth);
             WriteCommonProperties(pw, depth, DefaultProperties);
             WriteBorderProperties(pw, depth, DefaultProperties);

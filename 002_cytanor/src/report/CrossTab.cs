@@ -378,7 +378,7 @@ namespace cytanor.report
 			java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
 			if (!defaultValues.MatchesBool(448, options.getShowGrid()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.ShowGrid.name(), XmlHelper.j(options.getShowGrid()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.ShowGrid.name(), XmlHelper.j(options.getShowGrid()));
 			}
 			CrossTabHeader grandTotal = rows.getGrandTotal();
 			// Values equal to the defaults in defaultValues are not written, so the template only
@@ -387,7 +387,7 @@ namespace cytanor.report
 			// back.
 			if (!defaultValues.MatchesBool(449, grandTotal.getSuppressTotal()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.SuppressColumnGrandTotals.name(), XmlHelper.j(grandTotal.getSuppressTotal()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressColumnGrandTotals.name(), XmlHelper.j(grandTotal.getSuppressTotal()));
 			}
 			if (grandTotal.getSuppressTotalFormula() != null)
 			{
@@ -398,7 +398,7 @@ namespace cytanor.report
 			CrossTabHeader grandTotal2 = columns.getGrandTotal();
 			if (!defaultValues.MatchesBool(450, grandTotal2.getSuppressTotal()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.SuppressRowGrandTotals.name(), XmlHelper.j(grandTotal2.getSuppressTotal()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressRowGrandTotals.name(), XmlHelper.j(grandTotal2.getSuppressTotal()));
 			}
 			if (grandTotal2.getSuppressTotalFormula() != null)
 			{
@@ -406,15 +406,15 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(453, options.getRepeatRowLabels()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.RepeatRowLabels.name(), XmlHelper.j(options.getRepeatRowLabels()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.RepeatRowLabels.name(), XmlHelper.j(options.getRepeatRowLabels()));
 			}
 			if (!defaultValues.MatchesBool(462, options.getRepeatColumnLabels()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.RepeatColumnLabels.name(), XmlHelper.j(options.getRepeatColumnLabels()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.RepeatColumnLabels.name(), XmlHelper.j(options.getRepeatColumnLabels()));
 			}
 			if (!defaultValues.MatchesBool(454, columns.getSuppressEmptyLines()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.SuppressEmptyColumns.name(), XmlHelper.j(columns.getSuppressEmptyLines()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressEmptyColumns.name(), XmlHelper.j(columns.getSuppressEmptyLines()));
 			}
 			if (columns.getSuppressEmptyLinesFormula() != null)
 			{
@@ -422,7 +422,7 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(455, rows.getSuppressEmptyLines()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.SuppressEmptyRows.name(), XmlHelper.j(rows.getSuppressEmptyLines()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressEmptyRows.name(), XmlHelper.j(rows.getSuppressEmptyLines()));
 			}
 			if (rows.getSuppressEmptyLinesFormula() != null)
 			{
@@ -430,7 +430,7 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(466, columns.getTotalOnStart()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.ColumnTotalOnLeft.name(), XmlHelper.j(columns.getTotalOnStart()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.ColumnTotalOnLeft.name(), XmlHelper.j(columns.getTotalOnStart()));
 			}
 			if (columns.getTotalOnStartFormula() != null)
 			{
@@ -440,7 +440,7 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(465, rows.getTotalOnStart()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.RowTotalOnTop.name(), XmlHelper.j(rows.getTotalOnStart()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.RowTotalOnTop.name(), XmlHelper.j(rows.getTotalOnStart()));
 			}
 			if (rows.getTotalOnStartFormula() != null)
 			{
@@ -448,27 +448,27 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(2001, rows.getIndentLabel()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.IndentRowLabel.name(), XmlHelper.j(rows.getIndentLabel()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.IndentRowLabel.name(), XmlHelper.j(rows.getIndentLabel()));
 			}
 			if (!defaultValues.MatchesInt(1002, rows.getIndentLabelSize()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.IndentRowLabelSize.name(), XmlHelper.aU(rows.getIndentLabelSize()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.IndentRowLabelSize.name(), XmlHelper.IntToString(rows.getIndentLabelSize()));
 			}
 			if (!defaultValues.MatchesBool(2002, columns.getIndentLabel()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.IndentColumnLabel.name(), XmlHelper.j(columns.getIndentLabel()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.IndentColumnLabel.name(), XmlHelper.j(columns.getIndentLabel()));
 			}
 			if (!defaultValues.MatchesInt(2003, columns.getIndentLabelSize()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.IndentColumnLabelSize.name(), XmlHelper.aU(columns.getIndentLabelSize()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.IndentColumnLabelSize.name(), XmlHelper.IntToString(columns.getIndentLabelSize()));
 			}
 			if (!defaultValues.MatchesBool(474, options.getWrapEnabled()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.AllowWrapHorizontalSplit.name(), XmlHelper.j(options.getWrapEnabled()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.AllowWrapHorizontalSplit.name(), XmlHelper.j(options.getWrapEnabled()));
 			}
 			if (!defaultValues.MatchesBool(473, options.getSummaryHorizontal()))
 			{
-				XmlHelper.a(stringBuilder, depth, CrossTabProperty.SummaryHorizontal.name(), XmlHelper.j(options.getSummaryHorizontal()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SummaryHorizontal.name(), XmlHelper.j(options.getSummaryHorizontal()));
 			}
 			// Grid line styles are written only when the list has entries; an empty list means
 			// defaults.
@@ -670,7 +670,7 @@ namespace cytanor.report
 		{
 			string str = BaseUtils.getIndent(depth);
 			depth++;
-			writer.print(str + "<" + "Element" + XmlHelper.p("type", getTypeAsString()) + BuildPositionProperties() + ">\n");
+			writer.print(str + "<" + "Element" + XmlHelper.FormatAttribute("type", getTypeAsString()) + BuildPositionProperties() + ">\n");
 			WriteCrossTabProperties(writer, depth);
 			WriteCommonProperties(writer, depth, Element.DefaultProperties);
 			WriteBorderProperties(writer, depth, Element.DefaultProperties);

@@ -264,12 +264,12 @@ namespace cytanor.report
 			string indent = BaseUtils.getIndent(i);
 			i++;
 			StringBuilder startTag = new StringBuilder().append(indent).append("<").append("Element")
-				.append(XmlHelper.p("type", "CrosstabCell"))
-				.append(XmlHelper.p("count", XmlHelper.aU(fieldElements.size())))
-				.append(XmlHelper.p("x_position", XmlHelper.aU(getX())))
-				.append(XmlHelper.p("y_position", XmlHelper.aU(getY())))
-				.append(XmlHelper.p("width", XmlHelper.aU(getWidth())))
-				.append(XmlHelper.p("height", XmlHelper.aU(getHeight())))
+				.append(XmlHelper.FormatAttribute("type", "CrosstabCell"))
+				.append(XmlHelper.FormatAttribute("count", XmlHelper.IntToString(fieldElements.size())))
+				.append(XmlHelper.FormatAttribute("x_position", XmlHelper.IntToString(getX())))
+				.append(XmlHelper.FormatAttribute("y_position", XmlHelper.IntToString(getY())))
+				.append(XmlHelper.FormatAttribute("width", XmlHelper.IntToString(getWidth())))
+				.append(XmlHelper.FormatAttribute("height", XmlHelper.IntToString(getHeight())))
 				.append(">\n");
 			pw.print(startTag.toString());
 			// Every cell writes the shared margins, but on load only the first cell's values are
@@ -289,9 +289,9 @@ namespace cytanor.report
 			string indent = BaseUtils.getIndent(i);
 			i++;
 			StringBuilder properties = new StringBuilder();
-			XmlHelper.a(properties, i, CellProperty.MarginX.name(), XmlHelper.aU(crossTab.getOptions().getCellMarginsX()));
-			XmlHelper.a(properties, i, CellProperty.MarginY.name(), XmlHelper.aU(crossTab.getOptions().getCellMarginsY()));
-			// The properties block is left out when XmlHelper.a writes nothing for either margin.
+			XmlHelper.AppendProperty(properties, i, CellProperty.MarginX.name(), XmlHelper.IntToString(crossTab.getOptions().getCellMarginsX()));
+			XmlHelper.AppendProperty(properties, i, CellProperty.MarginY.name(), XmlHelper.IntToString(crossTab.getOptions().getCellMarginsY()));
+			// The properties block is left out when XmlHelper.AppendProperty writes nothing for either margin.
 			if (properties.length() > 0)
 			{
 				pw.print(new StringBuilder().append(indent).append("<").append("CrossTabCellProperties").append(">\n")

@@ -373,7 +373,7 @@ namespace cytanor.report {
             var indent = BaseUtils.getIndent(i);
             // Writes the opening tag with the section's width and height. The children are written
             // one indent level deeper.
-            pw.print(new global::java.lang.StringBuilder().append(indent).append("<").append("CrosstabSection").append(XmlHelper.p("width", XmlHelper.aU(this.getWidth()))).append(XmlHelper.p("height", XmlHelper.aU(this.Height))).append(">\n").toString());
+            pw.print(new global::java.lang.StringBuilder().append(indent).append("<").append("CrosstabSection").append(XmlHelper.FormatAttribute("width", XmlHelper.IntToString(this.getWidth()))).append(XmlHelper.FormatAttribute("height", XmlHelper.IntToString(this.Height))).append(">\n").toString());
             for (var index = 0; index < this.GetElementList().size(); ++index)
             {
                 var element = (Element) this.GetElementList().get(index);

@@ -97,14 +97,14 @@ namespace cytanor.report
                     // The id is the line's position in the list, not a counter of written
                     // elements, so skipped default lines leave gaps (for example ids 2 and 7) and
                     // the reader can map each element back to its constant.
-                    buffer.append(idName + "=" + '"' + XmlHelper.FormatInt(index) + '"' + ' ');
+                    buffer.append(idName + "=" + '"' + XmlHelper.IntToString(index) + '"' + ' ');
                     string styleName = java.lang.String.instancehelper_toLowerCase(AbstractLineElement.LineAttribute.Style.name());
-                    buffer.append(styleName + "=" + '"' + XmlHelper.FormatInt(lineStyle) + '"' + ' ');
+                    buffer.append(styleName + "=" + '"' + XmlHelper.IntToString(lineStyle) + '"' + ' ');
                     string widthName = java.lang.String.instancehelper_toLowerCase(AbstractLineElement.LineAttribute.LineWidth.name());
-                    buffer.append(widthName + "=" + '"' + XmlHelper.FormatInt(lineWidth) + '"' + ' ');
+                    buffer.append(widthName + "=" + '"' + XmlHelper.IntToString(lineWidth) + '"' + ' ');
                     string colorName = java.lang.String.instancehelper_toLowerCase(AbstractLineElement.LineAttribute.Color.name());
                     // No trailing space after the last attribute, since "/>" follows directly.
-                    buffer.append(colorName + "=" + '"' + XmlHelper.FormatInt(lineColor) + '"');
+                    buffer.append(colorName + "=" + '"' + XmlHelper.IntToString(lineColor) + '"');
                     buffer.append("/>\n");
                 }
 

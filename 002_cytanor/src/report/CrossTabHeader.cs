@@ -568,7 +568,7 @@ namespace cytanor.report
 		{
 			string indent = BaseUtils.getIndent(i);
 			i++;
-			pw.print(indent + "<" + "Element" + XmlHelper.p("type", this.getTypeAsString()) + XmlHelper.p("x_position", XmlHelper.aU(this.getX())) + XmlHelper.p("y_position", XmlHelper.aU(this.getY())) + XmlHelper.p("width", XmlHelper.aU(this.getWidth())) + XmlHelper.p("height", XmlHelper.aU(this.getHeight())) + ">\n");
+			pw.print(indent + "<" + "Element" + XmlHelper.FormatAttribute("type", this.getTypeAsString()) + XmlHelper.FormatAttribute("x_position", XmlHelper.IntToString(this.getX())) + XmlHelper.FormatAttribute("y_position", XmlHelper.IntToString(this.getY())) + XmlHelper.FormatAttribute("width", XmlHelper.IntToString(this.getWidth())) + XmlHelper.FormatAttribute("height", XmlHelper.IntToString(this.getHeight())) + ">\n");
 			this.WriteHeaderProperties(pw, i);
 			this.WriteBorderProperties(pw, i, Element.DefaultProperties);
 			if (this.text != null)
@@ -654,7 +654,7 @@ namespace cytanor.report
 			StringBuilder stringBuilder = new StringBuilder();
 			if (!defaults.MatchesInt(1073, this.getBackColor()))
 			{
-				XmlHelper.a(stringBuilder, i, Element.BorderProperty.BackgroundColorInstance.name(), XmlHelper.aU(this.getBackColor()));
+				XmlHelper.AppendProperty(stringBuilder, i, Element.BorderProperty.BackgroundColorInstance.name(), XmlHelper.IntToString(this.getBackColor()));
 			}
 			if (this.backColorFormula != null)
 			{
@@ -825,12 +825,12 @@ namespace cytanor.report
 			string indent = BaseUtils.getIndent(i);
 			i++;
 			StringBuilder stringBuilder = new StringBuilder();
-			XmlHelper.a(stringBuilder, i, CrossTab.CrossTabProperty.SuppressGroupLabel.name(), XmlHelper.j(this.suppressGroupLabel));
+			XmlHelper.AppendProperty(stringBuilder, i, CrossTab.CrossTabProperty.SuppressGroupLabel.name(), XmlHelper.j(this.suppressGroupLabel));
 			if (this.suppressGroupLabelFormula != null)
 			{
 				this.suppressGroupLabelFormula.WriteXml(stringBuilder, i, "suppressGroupLabel");
 			}
-			XmlHelper.a(stringBuilder, i, CrossTab.CrossTabProperty.SuppressSubTotal.name(), XmlHelper.j(this.suppressTotal));
+			XmlHelper.AppendProperty(stringBuilder, i, CrossTab.CrossTabProperty.SuppressSubTotal.name(), XmlHelper.j(this.suppressTotal));
 			if (this.suppressTotalFormula != null)
 			{
 				this.suppressTotalFormula.WriteXml(stringBuilder, i, "suppressGroupTotal");

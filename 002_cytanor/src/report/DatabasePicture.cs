@@ -40,7 +40,7 @@ namespace cytanor.report
 		{
 			string value = BaseUtils.getIndent(indent);
 			indent++;
-			@out.print(new StringBuilder().append(value).append("<").append("Element").append(XmlHelper.p("type", getTypeAsString())).append(BuildPositionProperties()).append(">\n")
+			@out.print(new StringBuilder().append(value).append("<").append("Element").append(XmlHelper.FormatAttribute("type", getTypeAsString())).append(BuildPositionProperties()).append(">\n")
 				.toString());
 			if (BoundField != null)
 			{
@@ -55,7 +55,7 @@ namespace cytanor.report
 			if (BoundField != null)
 			{
 				StringBuilder sb = new StringBuilder();
-				XmlHelper.a(sb, indent, BoundField, "field");
+				XmlHelper.AppendProperty(sb, indent, BoundField, "field");
 				@out.print((object)sb);
 			}
 			@out.print(new StringBuilder().append(value).append("<").append("/").append("Element").append(">\n").toString());

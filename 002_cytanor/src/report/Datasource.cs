@@ -490,7 +490,7 @@ namespace cytanor.report {
                     string name = getDataSourceConfigurationName();
                     if (java.lang.String.instancehelper_length(name) > 0) {
                         sb.append(BaseUtils.getIndent(indent));
-                        sb.append("<").append("DataSourceConfiguration").append(XmlHelper.p("name", name)).append(">\n").append("\n");
+                        sb.append("<").append("DataSourceConfiguration").append(XmlHelper.FormatAttribute("name", name)).append(">\n").append("\n");
                         sb.append(BaseUtils.getIndent(indent));
                         sb.append("<").append("/").append("DataSourceConfiguration").append(">\n").append("\n");
                     }

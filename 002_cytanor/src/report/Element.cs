@@ -916,7 +916,7 @@ namespace cytanor.report
 			// token 1003. Subclasses can override this method to change how alignment is written.
 			if (!defaults.MatchesInt(1003, HorAlign))
 			{
-				XmlHelper.a(sb, i, PropertyName.HorizontalAlignInstance.name(), XmlHelper.aU(HorAlign));
+				XmlHelper.AppendProperty(sb, i, PropertyName.HorizontalAlignInstance.name(), XmlHelper.IntToString(HorAlign));
 			}
 		}
 
@@ -1404,8 +1404,8 @@ namespace cytanor.report
 
 		internal virtual string BuildPositionProperties()
 		{
-			return new StringBuilder().append(XmlHelper.p("x_position", XmlHelper.aU(XPosition))).append(XmlHelper.p("y_position", XmlHelper.aU(YPosition))).append(XmlHelper.p("width", XmlHelper.aU(width)))
-				.append(XmlHelper.p("height", XmlHelper.aU(Height)))
+			return new StringBuilder().append(XmlHelper.FormatAttribute("x_position", XmlHelper.IntToString(XPosition))).append(XmlHelper.FormatAttribute("y_position", XmlHelper.IntToString(YPosition))).append(XmlHelper.FormatAttribute("width", XmlHelper.IntToString(width)))
+				.append(XmlHelper.FormatAttribute("height", XmlHelper.IntToString(Height)))
 				.toString();
 		}
 
@@ -2074,36 +2074,36 @@ namespace cytanor.report
 			StringBuilder sb = new StringBuilder();
 			if (!defaults.MatchesBool(1001, Suppress))
 			{
-				XmlHelper.a(sb, i, PropertyName.SuppressInstance.name(), XmlHelper.j(Suppress));
+				XmlHelper.AppendProperty(sb, i, PropertyName.SuppressInstance.name(), XmlHelper.j(Suppress));
 			}
 			WriteHorAlign(sb, i, defaults);
 			if (!defaults.MatchesBool(1006, KeepTogether))
 			{
-				XmlHelper.a(sb, i, PropertyName.KeepTogetherInstance.name(), XmlHelper.j(KeepTogether));
+				XmlHelper.AppendProperty(sb, i, PropertyName.KeepTogetherInstance.name(), XmlHelper.j(KeepTogether));
 			}
 			if (!defaults.MatchesBool(1007, CloseBorderOnPageBreak))
 			{
-				XmlHelper.a(sb, i, PropertyName.CloseBorderOnPageBreakInstance.name(), XmlHelper.j(CloseBorderOnPageBreak));
+				XmlHelper.AppendProperty(sb, i, PropertyName.CloseBorderOnPageBreakInstance.name(), XmlHelper.j(CloseBorderOnPageBreak));
 			}
 			if (!defaults.MatchesBool(1004, CanGrow))
 			{
-				XmlHelper.a(sb, i, PropertyName.CanGrowInstance.name(), XmlHelper.j(CanGrow));
+				XmlHelper.AppendProperty(sb, i, PropertyName.CanGrowInstance.name(), XmlHelper.j(CanGrow));
 			}
 			// CanGrowCount is written only while CanGrow is true, so the count of a non-growing
 			// element is lost on a save and reload.
 			if (CanGrow && !defaults.MatchesInt(1005, CanGrowCount))
 			{
-				XmlHelper.a(sb, i, PropertyName.CanGrowCountInstance.name(), XmlHelper.aU(CanGrowCount));
+				XmlHelper.AppendProperty(sb, i, PropertyName.CanGrowCountInstance.name(), XmlHelper.IntToString(CanGrowCount));
 			}
 			// A tooltip is written whenever it is not empty, because there is no default entry for
 			// it.
 			if (ToolTipsText != null && ToolTipsText.Length > 0)
 			{
-				XmlHelper.a(sb, i, PropertyName.QuickInfoTextInstance.name(), ToolTipsText);
+				XmlHelper.AppendProperty(sb, i, PropertyName.QuickInfoTextInstance.name(), ToolTipsText);
 			}
 			if (!defaults.MatchesBool(1002, SuppressIfDuplicated))
 			{
-				XmlHelper.a(sb, i, PropertyName.SuppressIfDuplicatedInstance.name(), XmlHelper.j(SuppressIfDuplicated));
+				XmlHelper.AppendProperty(sb, i, PropertyName.SuppressIfDuplicatedInstance.name(), XmlHelper.j(SuppressIfDuplicated));
 			}
 			if (SuppressFormula != null)
 			{
@@ -2151,35 +2151,35 @@ namespace cytanor.report
 			StringBuilder sb = new StringBuilder();
 			if (!defaults.MatchesInt(1069, LeftLineStyle))
 			{
-				XmlHelper.a(sb, i, BorderProperty.LeftBorderInstance.name(), XmlHelper.aU(LeftLineStyle));
+				XmlHelper.AppendProperty(sb, i, BorderProperty.LeftBorderInstance.name(), XmlHelper.IntToString(LeftLineStyle));
 			}
 			if (!defaults.MatchesInt(1070, RightLineStyle))
 			{
-				XmlHelper.a(sb, i, BorderProperty.RightBorderInstance.name(), XmlHelper.aU(RightLineStyle));
+				XmlHelper.AppendProperty(sb, i, BorderProperty.RightBorderInstance.name(), XmlHelper.IntToString(RightLineStyle));
 			}
 			if (!defaults.MatchesInt(1072, BottomLineStyle))
 			{
-				XmlHelper.a(sb, i, BorderProperty.BottomBorderInstance.name(), XmlHelper.aU(BottomLineStyle));
+				XmlHelper.AppendProperty(sb, i, BorderProperty.BottomBorderInstance.name(), XmlHelper.IntToString(BottomLineStyle));
 			}
 			if (!defaults.MatchesInt(1071, TopLineStyle))
 			{
-				XmlHelper.a(sb, i, BorderProperty.TopBorderInstance.name(), XmlHelper.aU(TopLineStyle));
+				XmlHelper.AppendProperty(sb, i, BorderProperty.TopBorderInstance.name(), XmlHelper.IntToString(TopLineStyle));
 			}
 			if (!defaults.MatchesBool(1075, TightHorizontal))
 			{
-				XmlHelper.a(sb, i, BorderProperty.TightHorizontalInstance.name(), XmlHelper.j(TightHorizontal));
+				XmlHelper.AppendProperty(sb, i, BorderProperty.TightHorizontalInstance.name(), XmlHelper.j(TightHorizontal));
 			}
 			if (!defaults.MatchesBool(1076, DropShadow))
 			{
-				XmlHelper.a(sb, i, BorderProperty.DropShadowInstance.name(), XmlHelper.j(DropShadow));
+				XmlHelper.AppendProperty(sb, i, BorderProperty.DropShadowInstance.name(), XmlHelper.j(DropShadow));
 			}
 			if (!defaults.MatchesInt(1074, ForeColor))
 			{
-				XmlHelper.a(sb, i, BorderProperty.BorderColorInstance.name(), XmlHelper.aU(ForeColor));
+				XmlHelper.AppendProperty(sb, i, BorderProperty.BorderColorInstance.name(), XmlHelper.IntToString(ForeColor));
 			}
 			if (!defaults.MatchesInt(1073, getBackColor()))
 			{
-				XmlHelper.a(sb, i, BorderProperty.BackgroundColorInstance.name(), XmlHelper.aU(getBackColor()));
+				XmlHelper.AppendProperty(sb, i, BorderProperty.BackgroundColorInstance.name(), XmlHelper.IntToString(getBackColor()));
 			}
 			if (LeftLineStyleFormula != null)
 			{
@@ -2232,7 +2232,7 @@ namespace cytanor.report
 			// The URL is written only when it is not empty, because its default in the map is "".
 			if (!HyperlinkDefaults.MatchesString(1098, HyperlinkUrl))
 			{
-				XmlHelper.a(sb, i, HyperlinkProperty.UrlInstance.name(), HyperlinkUrl);
+				XmlHelper.AppendProperty(sb, i, HyperlinkProperty.UrlInstance.name(), HyperlinkUrl);
 			}
 			if (HyperlinkUrlFormula != null)
 			{

@@ -706,12 +706,12 @@ namespace cytanor.report
 			StringBuilder attributes = new StringBuilder();
 			if (name != null)
 			{
-				XmlHelper.a(attributes, i, FieldAttributeKind.Name.name(), name);
+				XmlHelper.AppendProperty(attributes, i, FieldAttributeKind.Name.name(), name);
 			}
 			// A compact referenced field is not written as an id reference.
 			if (referencedField != null && !referencedField.IsCompact)
 			{
-				XmlHelper.a(attributes, i, referencedField, "id");
+				XmlHelper.AppendProperty(attributes, i, referencedField, "id");
 			}
 			// Prompt fields keep their stored valueType; other fields refresh it from
 			// getValueType, and if that throws, -1 is written and the error goes to the definition
@@ -745,9 +745,9 @@ namespace cytanor.report
 				typeName = "GroupSelection";
 			}
 			pw.print(new StringBuilder().append(indent).append("<").append("Field")
-				.append(XmlHelper.p("type", typeName))
-				.append(!(Definition != null && indexOf() < 0) ? "" : XmlHelper.p("id", XmlHelper.aU(indexOf())))
-				.append(XmlHelper.p("valueType", XmlHelper.aU(valueType)))
+				.append(XmlHelper.FormatAttribute("type", typeName))
+				.append(!(Definition != null && indexOf() < 0) ? "" : XmlHelper.FormatAttribute("id", XmlHelper.IntToString(indexOf())))
+				.append(XmlHelper.FormatAttribute("valueType", XmlHelper.IntToString(valueType)))
 				.append(">\n")
 				.toString());
 			if (attributes.length() > 0)

@@ -734,7 +734,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
     {
         string indent = BaseUtils.getIndent(i);
         i = i + 1;
-        pw.print(indent + "<" + "Element" + XmlHelper.p("type", getTypeAsString()) + BuildPositionProperties() + ">\n");
+        pw.print(indent + "<" + "Element" + XmlHelper.FormatAttribute("type", getTypeAsString()) + BuildPositionProperties() + ">\n");
         // Cross-tab fields are always written in compact form. This must be set before the checks
         // below decide between the "field" reference and inline XML.
         if (BoundField != null && InCrossTab)
@@ -756,7 +756,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
         if (BoundField != null && !BoundField.IsCompact)
         {
             java.lang.StringBuilder fieldXml = new java.lang.StringBuilder();
-            XmlHelper.a(fieldXml, i, BoundField, "field");
+            XmlHelper.AppendProperty(fieldXml, i, BoundField, "field");
             pw.print(fieldXml);
         }
         if (BoundField != null && BoundField.IsCompact)

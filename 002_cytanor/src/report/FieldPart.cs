@@ -75,13 +75,13 @@ namespace cytanor.report
       ++i;
       // The element is written as an "Element" tag with its type. The children are indented one
       // level deeper, and the bound field is written only if one is set.
-      pw.print(new StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.p("type", getTypeAsString())).append(">\n").toString());
+      pw.print(new StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.FormatAttribute("type", getTypeAsString())).append(">\n").toString());
       base.WriteXml(pw, i);
       this.d(pw, i);
       if (BoundField != null)
       {
         var tagContent = new StringBuilder();
-        XmlHelper.a(tagContent, i, BoundField, "field");
+        XmlHelper.AppendProperty(tagContent, i, BoundField, "field");
         pw.print(tagContent);
       }
 

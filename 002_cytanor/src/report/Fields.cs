@@ -1508,20 +1508,20 @@ namespace cytanor.report
 			string indent = BaseUtils.getIndent(i);
 			i++;
 			java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
-			pw.print(indent + "<" + "Field" + XmlHelper.p("type", "UserFunction") + XmlHelper.p("valueType", XmlHelper.aU(uf.getValueType())) + ">\n");
+			pw.print(indent + "<" + "Field" + XmlHelper.FormatAttribute("type", "UserFunction") + XmlHelper.FormatAttribute("valueType", XmlHelper.IntToString(uf.getValueType())) + ">\n");
 			bool condition = uf.getName() != null;
 			bool flag = condition;
 			if (flag)
 			{
-				XmlHelper.a(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.NameTag.name(), uf.getName());
+				XmlHelper.AppendProperty(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.NameTag.name(), uf.getName());
 			}
 			condition = (uf.getDescription() != null);
 			flag = condition;
 			if (flag)
 			{
-				XmlHelper.a(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.DescriptionTag.name(), uf.getDescription());
+				XmlHelper.AppendProperty(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.DescriptionTag.name(), uf.getDescription());
 			}
-			XmlHelper.a(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.BasicSyntaxTag.name(), XmlHelper.aU(uf.getSyntax()));
+			XmlHelper.AppendProperty(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.BasicSyntaxTag.name(), XmlHelper.IntToString(uf.getSyntax()));
 			stringBuilder.append(BaseUtils.getIndent(i));
 			stringBuilder.append(XmlHelper.D(uf.getFormula()));
 			stringBuilder.append('\n');

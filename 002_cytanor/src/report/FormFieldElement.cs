@@ -72,13 +72,13 @@ namespace cytanor.report
 				// written.
 				if (kind.ordinal() == formFieldType)
 				{
-					XmlHelper.a(stringBuilder, iIndent, FormFieldAttribute.FormFieldType.name(), kind.name());
+					XmlHelper.AppendProperty(stringBuilder, iIndent, FormFieldAttribute.FormFieldType.name(), kind.name());
 				}
 			}
 			// An empty name is not written, so after re-reading it is null rather than empty.
 			if (name != null && name.Length > 0)
 			{
-				XmlHelper.a(stringBuilder, iIndent, FormFieldAttribute.Name.name(), name);
+				XmlHelper.AppendProperty(stringBuilder, iIndent, FormFieldAttribute.Name.name(), name);
 			}
 			if (itemLabels != null)
 			{
@@ -90,7 +90,7 @@ namespace cytanor.report
 					// and later labels move to lower indices.
 					if (labels != null)
 					{
-						XmlHelper.a(stringBuilder, iIndent, FormFieldAttribute.ItemLabel.name(), labels);
+						XmlHelper.AppendProperty(stringBuilder, iIndent, FormFieldAttribute.ItemLabel.name(), labels);
 					}
 				}
 			}
@@ -144,7 +144,7 @@ namespace cytanor.report
 		{
 			string indent = BaseUtils.getIndent(iIndent);
 			iIndent++;
-			pw.print(new StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.p("type", Element.ElementType.FormFieldElementInstance.name())).append(BuildPositionProperties()).append(">\n").toString());
+			pw.print(new StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.FormatAttribute("type", Element.ElementType.FormFieldElementInstance.name())).append(BuildPositionProperties()).append(">\n").toString());
 			WriteCommonProperties(pw, iIndent, Element.DefaultProperties);
 			WriteBorderProperties(pw, iIndent, Element.DefaultProperties);
 			WriteXml(pw, iIndent);

@@ -535,12 +535,12 @@ namespace cytanor.report
 				pw.print(indent);
 				pw.print("<");
 				pw.print("AreaPair");
-				global::cytanor.report.XmlHelper.a(pw, "type", this.getAreaPairName());
+				global::cytanor.report.XmlHelper.AppendAttribute(pw, "type", this.getAreaPairName());
 				if (this.getAreaPairType() == 30)
 				{
 					// Only group area pairs carry an id, which is the group's position from
 					// indexOf.
-					global::cytanor.report.XmlHelper.a(pw, "id", global::cytanor.report.XmlHelper.aU(this.indexOf()));
+					global::cytanor.report.XmlHelper.AppendAttribute(pw, "id", global::cytanor.report.XmlHelper.IntToString(this.indexOf()));
 				}
 				pw.print(">\n");
 				try
@@ -945,45 +945,45 @@ namespace cytanor.report
 			// the XML minimal.
 			if (!this.defaultValues.MatchesInt(205, this.sortType))
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.SortType.name(), global::cytanor.report.XmlHelper.aU(this.sortType));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.SortType.name(), global::cytanor.report.XmlHelper.IntToString(this.sortType));
 			}
 			if (!this.defaultValues.MatchesBool(264, this.repeatGroupHeader))
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.RepeatGroupHeader.name(), global::cytanor.report.XmlHelper.j(this.repeatGroupHeader));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.RepeatGroupHeader.name(), global::cytanor.report.XmlHelper.j(this.repeatGroupHeader));
 			}
 			if (!this.defaultValues.MatchesBool(5264, this.repeatGroupHeaderWithinFooter))
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.RepeatGroupHeaderInFooter.name(), global::cytanor.report.XmlHelper.j(this.repeatGroupHeaderWithinFooter));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.RepeatGroupHeaderInFooter.name(), global::cytanor.report.XmlHelper.j(this.repeatGroupHeaderWithinFooter));
 			}
 			if (!this.defaultValues.MatchesInt(265, this.keepGroupTogether))
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.KeepGroupTogether.name(), global::cytanor.report.XmlHelper.aU(this.keepGroupTogether));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.KeepGroupTogether.name(), global::cytanor.report.XmlHelper.IntToString(this.keepGroupTogether));
 			}
 			if (!this.defaultValues.MatchesInt(267, this.sectionWillBePrinted))
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.PrintSection.name(), global::cytanor.report.XmlHelper.aU(this.sectionWillBePrinted));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.PrintSection.name(), global::cytanor.report.XmlHelper.IntToString(this.sectionWillBePrinted));
 			}
 			if (!this.defaultValues.MatchesInt(268, this.customizeGroupNameField))
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.CustomizeGroupName.name(), global::cytanor.report.XmlHelper.aU(this.customizeGroupNameField));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.CustomizeGroupName.name(), global::cytanor.report.XmlHelper.IntToString(this.customizeGroupNameField));
 			}
 			if (this.field != null)
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, this.field, "id");
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, this.field, "id");
 			}
 			// The parent is written only while hierarchical grouping is on, so a stale parent is
 			// not saved.
 			if (this.hierarchicalGrouping && this.parentField != null)
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, this.parentField, "parent group");
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, this.parentField, "parent group");
 			}
 			if (!this.defaultValues.MatchesBool(260, this.hierarchicalGrouping))
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.HierarchicalGrouping.name(), global::cytanor.report.XmlHelper.j(this.hierarchicalGrouping));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.HierarchicalGrouping.name(), global::cytanor.report.XmlHelper.j(this.hierarchicalGrouping));
 			}
 			if (!this.defaultValues.MatchesInt(261, this.indentation))
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.Indentation.name(), global::cytanor.report.XmlHelper.aU(this.indentation));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.Indentation.name(), global::cytanor.report.XmlHelper.IntToString(this.indentation));
 			}
 			// Order details are written only when they match the active sort type: specified for
 			// 3, by summary for 4.
@@ -998,7 +998,7 @@ namespace cytanor.report
 			// The group name field reference is written only in the wrapped form.
 			if (num != 0 && this.groupNameField != null)
 			{
-				global::cytanor.report.XmlHelper.a(stringBuilder, i, this.groupNameField, "group name");
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, this.groupNameField, "group name");
 			}
 			if (this.groupNameFormula != null)
 			{

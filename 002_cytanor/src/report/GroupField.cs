@@ -54,7 +54,7 @@ namespace cytanor.report
 				{
 					// Group indexes are written 0-based, so a group whose indexOf is 3 is written
 					// as group number 2.
-					XmlHelper.AddToFormattedString(data, ide, "group_number", XmlHelper.ToXmlValue(getGroup()
+					XmlHelper.AppendProperty(data, ide, "group_number", XmlHelper.IntToString(getGroup()
 						.indexOf() - 1));
 				}
 				// A group with neither header nor footer has its area pair written inline here;
@@ -288,11 +288,11 @@ namespace cytanor.report
 		protected internal override void WriteContent(PrintWriter pw, int ide)
 		{
 			StringBuilder data = new StringBuilder();
-			XmlHelper.AddToFormattedString(data, ide, "GroupNumberType", 
-				XmlHelper.ToXmlValue(this.FieldId));
+			XmlHelper.AppendProperty(data, ide, "GroupNumberType", 
+				XmlHelper.IntToString(this.FieldId));
 			if (getGroup() != null)
 			{
-				XmlHelper.AddToFormattedString(data, ide, "GroupNumber", XmlHelper.ToXmlValue(getGroup()
+				XmlHelper.AppendProperty(data, ide, "GroupNumber", XmlHelper.IntToString(getGroup()
 					.indexOf() - 1));
 				// group is a reference?
 				if (getGroup().Header == null && (getGroup().Footer == null))
@@ -301,7 +301,7 @@ namespace cytanor.report
 				}
 				else
 				{
-					XmlHelper.AddToFormattedString(data, ide, getGroup().getField(), "id");
+					XmlHelper.AppendProperty(data, ide, getGroup().getField(), "id");
 				}
 			}
 			if (data.length() > 0)

@@ -339,7 +339,7 @@ namespace cytanor.report
         {
             string s = BaseUtils.getIndent(i);
             i++;
-            pw.print(new StringBuilder().append(s).append("<").append("Element").append(XmlHelper.p("type", getTypeAsString())).append(XmlHelper.p("count", Elements != null ? XmlHelper.aU(Elements.Length) : XmlHelper.aU(0))).append(">\n").toString());
+            pw.print(new StringBuilder().append(s).append("<").append("Element").append(XmlHelper.FormatAttribute("type", getTypeAsString())).append(XmlHelper.FormatAttribute("count", Elements != null ? XmlHelper.IntToString(Elements.Length) : XmlHelper.IntToString(0))).append(">\n").toString());
             WriteCommonProperties(pw, i, DefaultProperties);
             WriteStringProperties(pw, i);
             if (Label != null)

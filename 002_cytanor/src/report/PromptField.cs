@@ -1595,11 +1595,11 @@ namespace cytanor.report
 		{
 			string indent = BaseUtils.getIndent(i);
 			StringBuilder stringBuilder = new StringBuilder();
-			XmlHelper.a(stringBuilder, i, PromptFieldAttribute.AllowMultipleValues.name(), XmlHelper.j(allowMultipleValues));
-			XmlHelper.a(stringBuilder, i, PromptFieldAttribute.DiscreteOrRange.name(), XmlHelper.aU(discreteOrRangeType));
-			XmlHelper.a(stringBuilder, i, PromptFieldAttribute.AllowEditing.name(), XmlHelper.j(editable));
-			XmlHelper.a(stringBuilder, i, PromptFieldAttribute.DescriptionOnly.name(), XmlHelper.j(descOnly));
-			XmlHelper.a(stringBuilder, i, PromptFieldAttribute.EditMask.name(), editMask);
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.AllowMultipleValues.name(), XmlHelper.j(allowMultipleValues));
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.DiscreteOrRange.name(), XmlHelper.IntToString(discreteOrRangeType));
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.AllowEditing.name(), XmlHelper.j(editable));
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.DescriptionOnly.name(), XmlHelper.j(descOnly));
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.EditMask.name(), editMask);
 			if (range)
 			{
 				string text = "";
@@ -1616,7 +1616,7 @@ namespace cytanor.report
 				}
 				if (String.instancehelper_length(text) != 0)
 				{
-					XmlHelper.a(stringBuilder, i, PromptFieldAttribute.MinRange.name(), text);
+					XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.MinRange.name(), text);
 				}
 				string text2 = "";
 				if ((num == 6 || num == 7 || num == 11) && maxRangeValue != null)
@@ -1629,19 +1629,19 @@ namespace cytanor.report
 				}
 				if (String.instancehelper_length(text2) != 0)
 				{
-					XmlHelper.a(stringBuilder, i, PromptFieldAttribute.MaxRange.name(), text2);
+					XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.MaxRange.name(), text2);
 				}
 			}
-			XmlHelper.a(stringBuilder, i, PromptFieldAttribute.PromptText.name(), promptText);
-			XmlHelper.a(stringBuilder, i, PromptFieldAttribute.UseRange.name(), XmlHelper.j(range));
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.PromptText.name(), promptText);
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.UseRange.name(), XmlHelper.j(range));
 			if (linkId != null)
 			{
-				XmlHelper.a(stringBuilder, i, PromptFieldAttribute.Id.name(), XmlHelper.aU(linkId.intValue()));
+				XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.Id.name(), XmlHelper.IntToString(linkId.intValue()));
 			}
-			XmlHelper.a(stringBuilder, i, PromptFieldAttribute.SprocParameterName.name(), storedProcParameterName);
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.SprocParameterName.name(), storedProcParameterName);
 			if (tableSource != null)
 			{
-				XmlHelper.a(stringBuilder, i, PromptFieldAttribute.TablesourceName.name(), tableSource.getAlias());
+				XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.TablesourceName.name(), tableSource.getAlias());
 			}
 			if (defaultValueProvider != null)
 			{
@@ -1649,66 +1649,66 @@ namespace cytanor.report
 				if (defaultValueProvider is QueryValueProvider)
 				{
 					QueryValueProvider queryValueProvider = (QueryValueProvider)defaultValueProvider;
-					XmlHelper.a(stringBuilder, "type", "sql");
+					XmlHelper.AppendAttribute(stringBuilder, "type", "sql");
 					stringBuilder.append(">\n");
 					stringBuilder.append(indent);
 					string query = queryValueProvider.getQuery();
-					XmlHelper.a(stringBuilder, i, PromptFieldAttribute.Query.name(), String.instancehelper_replaceAll(query, "\r\n", "\n"));
+					XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.Query.name(), String.instancehelper_replaceAll(query, "\r\n", "\n"));
 					string fieldRefName = queryValueProvider.getFieldRefName();
 					if (fieldRefName != null)
 					{
 						stringBuilder.append(indent);
-						XmlHelper.a(stringBuilder, i, PromptFieldAttribute.ReferenceName.name(), fieldRefName);
+						XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.ReferenceName.name(), fieldRefName);
 					}
 					Datasource datasource = queryValueProvider.getDatasource();
 					string dataSourceConfigurationName = datasource.getDataSourceConfigurationName();
 					if (dataSourceConfigurationName != null)
 					{
 						stringBuilder.append(indent);
-						XmlHelper.a(stringBuilder, i, PromptFieldAttribute.DataSourceName.name(), dataSourceConfigurationName);
+						XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.DataSourceName.name(), dataSourceConfigurationName);
 					}
 					PromptField parent = queryValueProvider.getParent();
 					if (parent != null)
 					{
 						string text3 = "cascading parent";
-						XmlHelper.a(stringBuilder, i, parent, text3);
+						XmlHelper.AppendProperty(stringBuilder, i, parent, text3);
 					}
 				}
 				else if (defaultValueProvider is CascadingValueProvider)
 				{
-					XmlHelper.a(stringBuilder, "type", "cascading");
+					XmlHelper.AppendAttribute(stringBuilder, "type", "cascading");
 					stringBuilder.append(">\n");
 					CascadingValueProvider cascadingValueProvider = (CascadingValueProvider)defaultValueProvider;
 					stringBuilder.append(indent);
-					XmlHelper.a(stringBuilder, i, PromptFieldAttribute.SortType.name(), XmlHelper.aU(cascadingValueProvider.getSortType()));
+					XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.SortType.name(), XmlHelper.IntToString(cascadingValueProvider.getSortType()));
 					stringBuilder.append(indent);
 					string text3 = "dynamic value field";
-					XmlHelper.a(stringBuilder, i, cascadingValueProvider.getValues(), text3);
+					XmlHelper.AppendProperty(stringBuilder, i, cascadingValueProvider.getValues(), text3);
 					if (cascadingValueProvider.getDescriptions() != null)
 					{
 						stringBuilder.append(indent);
 						text3 = "dynamic description field";
-						XmlHelper.a(stringBuilder, i, cascadingValueProvider.getDescriptions(), text3);
+						XmlHelper.AppendProperty(stringBuilder, i, cascadingValueProvider.getDescriptions(), text3);
 					}
 					stringBuilder.append(indent);
 					text3 = "cascading parent";
-					XmlHelper.a(stringBuilder, i, cascadingValueProvider.getParent(), text3);
+					XmlHelper.AppendProperty(stringBuilder, i, cascadingValueProvider.getParent(), text3);
 				}
 				else if (defaultValueProvider is FieldValueProvider)
 				{
-					XmlHelper.a(stringBuilder, "type", "field");
+					XmlHelper.AppendAttribute(stringBuilder, "type", "field");
 					stringBuilder.append(">\n");
 					FieldValueProvider fieldValueProvider = (FieldValueProvider)defaultValueProvider;
 					stringBuilder.append(indent);
-					XmlHelper.a(stringBuilder, i, PromptFieldAttribute.SortType.name(), XmlHelper.aU(fieldValueProvider.getSortType()));
+					XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.SortType.name(), XmlHelper.IntToString(fieldValueProvider.getSortType()));
 					stringBuilder.append(indent);
 					string text3 = "dynamic value field";
-					XmlHelper.a(stringBuilder, i, fieldValueProvider.getValues(), text3);
+					XmlHelper.AppendProperty(stringBuilder, i, fieldValueProvider.getValues(), text3);
 					if (fieldValueProvider.getDescriptions() != null)
 					{
 						stringBuilder.append(indent);
 						text3 = "dynamic description field";
-						XmlHelper.a(stringBuilder, i, fieldValueProvider.getDescriptions(), text3);
+						XmlHelper.AppendProperty(stringBuilder, i, fieldValueProvider.getDescriptions(), text3);
 					}
 				}
 				else
@@ -1740,7 +1740,7 @@ namespace cytanor.report
 							.toString());
 						if (promptValueDescriptions != null && promptValueDescriptions.Length > j && promptValueDescriptions[j] != null && !String.instancehelper_equals(promptValueDescriptions[j], ""))
 						{
-							stringBuilder.append(XmlHelper.p("description", promptValueDescriptions[j]));
+							stringBuilder.append(XmlHelper.FormatAttribute("description", promptValueDescriptions[j]));
 						}
 						DefaultValue defaultValue = getDefaultValue(j);
 						if (defaultValue is FormulaDefaultValue)
@@ -1754,7 +1754,7 @@ namespace cytanor.report
 								.toString());
 							// The syntax is written as 1002 when the formula uses basic syntax and
 							// 1001 otherwise.
-							XmlHelper.a(stringBuilder, 0, FormulaField.FormulaFieldProperty.BasicSyntax.name(), XmlHelper.aU((!((FormulaDefaultValue)defaultValue).isBasicSyntax()) ? 1001 : 1002));
+							XmlHelper.AppendProperty(stringBuilder, 0, FormulaField.FormulaFieldProperty.BasicSyntax.name(), XmlHelper.IntToString((!((FormulaDefaultValue)defaultValue).isBasicSyntax()) ? 1001 : 1002));
 							stringBuilder.append(new StringBuilder().append(indent).append(indent).append("<")
 								.append("/")
 								.append("DefaultValue")
@@ -1763,7 +1763,7 @@ namespace cytanor.report
 						}
 						else
 						{
-							stringBuilder.append(XmlHelper.p("value", PromptUtils.parsePrompt(defaultValue.getValue(), getPromptType())));
+							stringBuilder.append(XmlHelper.FormatAttribute("value", PromptUtils.parsePrompt(defaultValue.getValue(), getPromptType())));
 							stringBuilder.append("/>\n");
 						}
 					}

@@ -596,35 +596,35 @@ namespace cytanor.report
 			// TypedValueMap returns for them.
 			if (!defaultValues.MatchesBool(1092, suppressOnDrillDown))
 			{
-				XmlHelper.a(sb, i, Area.AreaTag.DrillDownTag.name(), XmlHelper.j(suppressOnDrillDown));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.DrillDownTag.name(), XmlHelper.j(suppressOnDrillDown));
 			}
 			if (!defaultValues.MatchesBool(1001, Suppress))
 			{
-				XmlHelper.a(sb, i, Area.AreaTag.SuppressTag.name(), XmlHelper.j(Suppress));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.SuppressTag.name(), XmlHelper.j(Suppress));
 			}
 			if (!defaultValues.MatchesBool(1091, atBottomOfPage))
 			{
-				XmlHelper.a(sb, i, Area.AreaTag.PrintAtBottomOfPageTag.name(), XmlHelper.j(atBottomOfPage));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.PrintAtBottomOfPageTag.name(), XmlHelper.j(atBottomOfPage));
 			}
 			if (!defaultValues.MatchesBool(1088, newPageBefore))
 			{
-				XmlHelper.a(sb, i, Area.AreaTag.NewPageBeforeTag.name(), XmlHelper.j(newPageBefore));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.NewPageBeforeTag.name(), XmlHelper.j(newPageBefore));
 			}
 			if (!defaultValues.MatchesBool(1089, newPageAfter))
 			{
-				XmlHelper.a(sb, i, Area.AreaTag.NewPageAfterTag.name(), XmlHelper.j(newPageAfter));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.NewPageAfterTag.name(), XmlHelper.j(newPageAfter));
 			}
 			if (!defaultValues.MatchesBool(1090, resetPageNumber))
 			{
-				XmlHelper.a(sb, i, Area.AreaTag.ResetPageNumberAfterTag.name(), XmlHelper.j(resetPageNumber));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.ResetPageNumberAfterTag.name(), XmlHelper.j(resetPageNumber));
 			}
 			if (!defaultValues.MatchesBool(1006, KeepTogether))
 			{
-				XmlHelper.a(sb, i, Area.AreaTag.KeepTogetherTag.name(), XmlHelper.j(KeepTogether));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.KeepTogetherTag.name(), XmlHelper.j(KeepTogether));
 			}
 			if (!defaultValues.MatchesInt(1073, getBackColor()))
 			{
-				XmlHelper.a(sb, i, Area.AreaTag.BackgroundColorTag.name(), XmlHelper.aU(getBackColor()));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.BackgroundColorTag.name(), XmlHelper.IntToString(getBackColor()));
 			}
 			// Formulas are written whenever set, independent of whether the plain flag matches its
 			// default.

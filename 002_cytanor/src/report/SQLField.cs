@@ -504,8 +504,8 @@ namespace cytanor.report
 			java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
 			// The expression is written as the element's text content, and parseText reads it back
 			// from there.
-			stringBuilder.append(indentString + XmlHelper.encodeXML(this.SqlExpression) + "\n");
-			XmlHelper.appendTagString(stringBuilder, indent, SQLField.SqlFieldElement.Datasource.name(), this.datasource.getDataSourceConfigurationName());
+			stringBuilder.append(indentString + XmlHelper.EscapeText(this.SqlExpression) + "\n");
+			XmlHelper.AppendProperty(stringBuilder, indent, SQLField.SqlFieldElement.Datasource.name(), this.datasource.getDataSourceConfigurationName());
 			if (stringBuilder.length() > 0)
 			{
 				pw.print(stringBuilder);

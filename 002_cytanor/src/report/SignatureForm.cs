@@ -176,16 +176,16 @@ namespace cytanor.report
 			java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
 			// Each option is written under the enum's name() and read back through valueOf(tag) in
 			// ApplyAttribute. Renaming a key therefore breaks layouts that were saved earlier.
-			XmlHelper.a(stringBuilder, i, SignatureAttributeKey.DivideFieldValue.name(), XmlHelper.j(getDivideField()));
-			XmlHelper.a(stringBuilder, i, SignatureAttributeKey.ShowSubjectNameValue.name(), XmlHelper.j(getShowSubjectName()));
-			XmlHelper.a(stringBuilder, i, SignatureAttributeKey.WriteCertificateLabelsValue.name(), XmlHelper.j(getWriteCertificateLabels()));
-			XmlHelper.a(stringBuilder, i, SignatureAttributeKey.WriteCertificateSubjectNameValue.name(), XmlHelper.j(getWriteCertificateSubjectName()));
-			XmlHelper.a(stringBuilder, i, SignatureAttributeKey.WriteDistinguishedNameValue.name(), XmlHelper.j(getWriteCertificateDistinguishedName()));
-			XmlHelper.a(stringBuilder, i, SignatureAttributeKey.WriteCertificateLocationValue.name(), XmlHelper.j(getWriteCertificateLocation()));
-			XmlHelper.a(stringBuilder, i, SignatureAttributeKey.WriteCertificateReasonValue.name(), XmlHelper.j(getWriteCertificateReason()));
-			XmlHelper.a(stringBuilder, i, SignatureAttributeKey.WriteCertificateDateValue.name(), XmlHelper.j(getWriteCertificateDate()));
-			XmlHelper.a(stringBuilder, i, SignatureAttributeKey.TextPositionValue.name(), XmlHelper.aU(getTextPosition()));
-			// All nine options are always appended, so the block is written whenever XmlHelper.a
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.DivideFieldValue.name(), XmlHelper.j(getDivideField()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.ShowSubjectNameValue.name(), XmlHelper.j(getShowSubjectName()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateLabelsValue.name(), XmlHelper.j(getWriteCertificateLabels()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateSubjectNameValue.name(), XmlHelper.j(getWriteCertificateSubjectName()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteDistinguishedNameValue.name(), XmlHelper.j(getWriteCertificateDistinguishedName()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateLocationValue.name(), XmlHelper.j(getWriteCertificateLocation()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateReasonValue.name(), XmlHelper.j(getWriteCertificateReason()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateDateValue.name(), XmlHelper.j(getWriteCertificateDate()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.TextPositionValue.name(), XmlHelper.IntToString(getTextPosition()));
+			// All nine options are always appended, so the block is written whenever XmlHelper.AppendProperty
 			// appends text for them.
 			if (stringBuilder.length() > 0)
 			{
@@ -274,7 +274,7 @@ namespace cytanor.report
 			// Elements are written in this order: common, border, hyperlink, then signature
 			// options. parseElement handles groups 1 to 3 in the base class and the options group
 			// itself.
-			pw.print(indent + "<" + "Element" + XmlHelper.p("type", Element.ElementType.SignatureFormInstance.name()) + BuildPositionProperties() + ">\n");
+			pw.print(indent + "<" + "Element" + XmlHelper.FormatAttribute("type", Element.ElementType.SignatureFormInstance.name()) + BuildPositionProperties() + ">\n");
 			WriteCommonProperties(pw, i, Element.DefaultProperties);
 			WriteBorderProperties(pw, i, Element.DefaultProperties);
 			WriteHyperlinkProperties(pw, i);

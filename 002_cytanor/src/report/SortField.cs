@@ -217,7 +217,7 @@ namespace cytanor.report
 			java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
 			// Operation is always written, while the direction formula is only written when one is
 			// set.
-			XmlHelper.a(stringBuilder, i, "Operation", XmlHelper.aU(this.SortOrder));
+			XmlHelper.AppendProperty(stringBuilder, i, "Operation", XmlHelper.IntToString(this.SortOrder));
 			if (this.sortDirectionFormula != null)
 			{
 				this.sortDirectionFormula.WriteXml(stringBuilder, i, "SortDirectionFormula");

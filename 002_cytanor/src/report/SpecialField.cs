@@ -327,7 +327,7 @@ namespace cytanor.report
 			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder();
 			// This writes the type code as the "Operation" attribute. Output is printed only when
 			// the helper produced text.
-			global::cytanor.report.XmlHelper.a(stringBuilder, indent, "Operation", global::cytanor.report.XmlHelper.aU(SpecialType));
+			global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, indent, "Operation", global::cytanor.report.XmlHelper.IntToString(SpecialType));
 			if (stringBuilder.length() > 0)
 			{
 				writer.print(stringBuilder);

@@ -142,19 +142,19 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
         int num = global::java.lang.System.identityHashCode(this.getEngine());
         buffer1.append(new StringBuilder().append(indent).append("<").toString());
         buffer1.append(PropertyKind.Id.name());
-        XmlHelper.a(buffer1, "value", String.valueOf(this.SubreportId));
-        XmlHelper.a(buffer1, "copy", String.valueOf(num));
+        XmlHelper.AppendAttribute(buffer1, "value", String.valueOf(this.SubreportId));
+        XmlHelper.AppendAttribute(buffer1, "copy", String.valueOf(num));
         buffer1.append("/>\n");
       }
       else
       {
-        XmlHelper.a(buffer1, i, PropertyKind.Id.name(), XmlHelper.aU(this.SubreportId));
+        XmlHelper.AppendProperty(buffer1, i, PropertyKind.Id.name(), XmlHelper.IntToString(this.SubreportId));
       }
       // OnDemand is written only when it differs from the stored default for token 1083, keeping
       // the XML minimal.
       if (!Subreport.defaultValues.MatchesBool(1083, this.OnDemand))
       {
-        XmlHelper.a(buffer1, i, PropertyKind.OnDemand.name(), XmlHelper.j(this.OnDemand));
+        XmlHelper.AppendProperty(buffer1, i, PropertyKind.OnDemand.name(), XmlHelper.j(this.OnDemand));
       }
       if (this.OnDemandLinkLabelFormula != null)
         this.OnDemandLinkLabelFormula.WriteXml(buffer1, i, "on demand link label");
@@ -162,7 +162,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
         this.OnDemandTabLabelFormula.WriteXml(buffer1, i, "on demand tab label");
       if (this.suppressIfBlank)
       {
-        XmlHelper.a(buffer1, i, PropertyKind.SuppressIfBlank.name(), XmlHelper.j(this.suppressIfBlank));
+        XmlHelper.AppendProperty(buffer1, i, PropertyKind.SuppressIfBlank.name(), XmlHelper.j(this.suppressIfBlank));
       }
       // The Id entry is always appended, so in practice this early return does not skip the
       // SubreportProperties block.
@@ -305,7 +305,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
       ++i;
       // The child order written here (common, border, subreport properties, links, remaining XML,
       // text properties, label) is the layout the reader sees when it parses the element back.
-      pw.print(new StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.p("type", this.getTypeAsString())).append(this.BuildPositionProperties()).append(">\n").toString());
+      pw.print(new StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.FormatAttribute("type", this.getTypeAsString())).append(this.BuildPositionProperties()).append(">\n").toString());
       this.WriteCommonProperties(pw, i, Subreport.defaultValues);
       this.WriteBorderProperties(pw, i, Subreport.defaultValues);
       this.WriteAttributes(pw, i);

@@ -355,7 +355,7 @@ namespace cytanor.report
 			pw.print(new StringBuilder().append(indent).append("<").append("SubreportLink").append(">\n").toString());
 			if (MainField != null)
 			{
-				XmlHelper.a(stringBuilder, i, MainField, "id");
+				XmlHelper.AppendProperty(stringBuilder, i, MainField, "id");
 			}
 			// Id defaults to 0 when the prompt has no linkId or cannot be resolved. The exception
 			// is logged so that saving still completes.
@@ -376,13 +376,13 @@ namespace cytanor.report
 				}
 				BaseUtils.printStackTrace(ex);
 			}
-			XmlHelper.a(stringBuilder, i, SubreportLinkTag.Id.name(), XmlHelper.aU(num));
+			XmlHelper.AppendProperty(stringBuilder, i, SubreportLinkTag.Id.name(), XmlHelper.IntToString(num));
 			// Only a resolved SubField is written, so a link whose field is still pending is saved
 			// without its sub field.
 			if (SubField != null)
 			{
-				XmlHelper.a(stringBuilder, i, SubreportLinkTag.SubreportField.name(), SubField.getRefName());
-				XmlHelper.a(stringBuilder, i, SubreportLinkTag.SubreportFieldType.name(), XmlHelper.aU(SubField.type));
+				XmlHelper.AppendProperty(stringBuilder, i, SubreportLinkTag.SubreportField.name(), SubField.getRefName());
+				XmlHelper.AppendProperty(stringBuilder, i, SubreportLinkTag.SubreportFieldType.name(), XmlHelper.IntToString(SubField.type));
 			}
 			if ((stringBuilder).length() > 0)
 			{

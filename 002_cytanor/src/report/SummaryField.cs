@@ -1240,37 +1240,37 @@ namespace cytanor.report
     {
       StringBuilder stringBuilder = new StringBuilder(1024);
 
-      XmlHelper.a(stringBuilder, i, SummaryField.SummaryAttribute.OperationInstance.name(), XmlHelper.aU(SummaryOperationCode));
-      XmlHelper.a(stringBuilder, i, SummaryField.SummaryAttribute.SummaryNthInstance.name(), XmlHelper.aU(SummaryNthValue));
-      XmlHelper.a(stringBuilder, i, SummaryField.SummaryAttribute.SummaryTypeInstance.name(), XmlHelper.aU(PackedModes));
+      XmlHelper.AppendProperty(stringBuilder, i, SummaryField.SummaryAttribute.OperationInstance.name(), XmlHelper.IntToString(SummaryOperationCode));
+      XmlHelper.AppendProperty(stringBuilder, i, SummaryField.SummaryAttribute.SummaryNthInstance.name(), XmlHelper.IntToString(SummaryNthValue));
+      XmlHelper.AppendProperty(stringBuilder, i, SummaryField.SummaryAttribute.SummaryTypeInstance.name(), XmlHelper.IntToString(PackedModes));
 
       if (ResetField != null)
       {
-        XmlHelper.a(stringBuilder, i, ResetField, "reset_field");
+        XmlHelper.AppendProperty(stringBuilder, i, ResetField, "reset_field");
       }
 
       if ((ChangeField != null))
       {
-        XmlHelper.a(stringBuilder, i, ChangeField, "change_field");
+        XmlHelper.AppendProperty(stringBuilder, i, ChangeField, "change_field");
       }
 
       if ((getGroup() != null))
       {
-        XmlHelper.a(stringBuilder, i, SummaryField.SummaryAttribute.GroupNumberInstance.name(), XmlHelper.aU(getGroup().indexOf()));
+        XmlHelper.AppendProperty(stringBuilder, i, SummaryField.SummaryAttribute.GroupNumberInstance.name(), XmlHelper.IntToString(getGroup().indexOf()));
       }
 
       if ((ResetGroup != null))
       {
-        XmlHelper.a(stringBuilder, i, SummaryField.SummaryAttribute.ResetGroupNumberInstance.name(), XmlHelper.aU(ResetGroup.indexOf()));
+        XmlHelper.AppendProperty(stringBuilder, i, SummaryField.SummaryAttribute.ResetGroupNumberInstance.name(), XmlHelper.IntToString(ResetGroup.indexOf()));
       }
 
       if ((SecondField != null))
       {
-        XmlHelper.a(stringBuilder, i, SecondField, "2ndField");
+        XmlHelper.AppendProperty(stringBuilder, i, SecondField, "2ndField");
       }
 
-      XmlHelper.a(stringBuilder, i, Field.FieldAttributeKind.GroupNumberType.name(), XmlHelper.aU(FieldId));
-      XmlHelper.a(stringBuilder, i, SummaryField.SummaryAttribute.ShowAsPercentValueInstance.name(), XmlHelper.j(showPercentValue));
+      XmlHelper.AppendProperty(stringBuilder, i, Field.FieldAttributeKind.GroupNumberType.name(), XmlHelper.IntToString(FieldId));
+      XmlHelper.AppendProperty(stringBuilder, i, SummaryField.SummaryAttribute.ShowAsPercentValueInstance.name(), XmlHelper.j(showPercentValue));
      
       if (stringBuilder.length() > 0)
       {

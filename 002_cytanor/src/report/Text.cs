@@ -97,7 +97,7 @@ namespace cytanor.report
             i++;
             // The count attribute is written as 0 when the array is null, so the output is the
             // same for null and for empty.
-            pw.print(new java.lang.StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.p("type", "Text")).append(XmlHelper.p("count", this.paragraphs != null ? XmlHelper.aU(this.paragraphs.Length) : XmlHelper.aU(0))).append(BuildPositionProperties()).append(">\n").toString());
+            pw.print(new java.lang.StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.FormatAttribute("type", "Text")).append(XmlHelper.FormatAttribute("count", this.paragraphs != null ? XmlHelper.IntToString(this.paragraphs.Length) : XmlHelper.IntToString(0))).append(BuildPositionProperties()).append(">\n").toString());
             WriteCommonProperties(pw, i, Element.DefaultProperties);
             WriteBorderProperties(pw, i, Element.DefaultProperties);
             WriteHyperlinkProperties(pw, i);

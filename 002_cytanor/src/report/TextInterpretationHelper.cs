@@ -39,7 +39,7 @@ namespace cytanor.report
 			// which is 0. A default mode therefore leaves no element in the saved definition.
 			if (!interpretationMap.MatchesInt(1061, textInterpretation))
 			{
-				XmlHelper.a(stringBuilder, num, Element.ElementOption.TextInterpretationInstance.name(), XmlHelper.aU(textInterpretation));
+				XmlHelper.AppendProperty(stringBuilder, num, Element.ElementOption.TextInterpretationInstance.name(), XmlHelper.IntToString(textInterpretation));
 			}
 			FormulaField textInterpretationFormula = textInterpretationProperties.getTextInterpretationFormula();
 			if (textInterpretationFormula != null)
@@ -51,7 +51,7 @@ namespace cytanor.report
 			string baseUrl = textInterpretationProperties.getBaseUrl();
 			if (baseUrl != null)
 			{
-				XmlHelper.a(stringBuilder, num, Element.ElementOption.BaseUrlInstance.name(), baseUrl);
+				XmlHelper.AppendProperty(stringBuilder, num, Element.ElementOption.BaseUrlInstance.name(), baseUrl);
 			}
 			FormulaField baseUrlFormula = textInterpretationProperties.getBaseUrlFormula();
 			if (baseUrlFormula != null)

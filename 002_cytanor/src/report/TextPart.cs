@@ -78,7 +78,7 @@ namespace cytanor.report
 			string indent = BaseUtils.getIndent(i);
 			i++;
 			pw.print(new StringBuilder().append(indent).append("<").append("Element")
-				.append(XmlHelper.p("type", getTypeAsString()))
+				.append(XmlHelper.FormatAttribute("type", getTypeAsString()))
 				.append(">\n")
 				.toString());
 			WriteXml(pw, i);

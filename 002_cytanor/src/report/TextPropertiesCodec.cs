@@ -47,12 +47,12 @@ namespace cytanor.report
                         str = "unknown";
                         break;
                 }
-                XmlHelper.a(stringBuilder, i, TextProperty.GlyphOrientation.name(), str);
+                XmlHelper.AppendProperty(stringBuilder, i, TextProperty.GlyphOrientation.name(), str);
             }
             // A rotation of 0 is the default and is not written.
             if (tp.getTextRotation() != 0)
             {
-                XmlHelper.a(stringBuilder, i, TextProperty.TextRotation.name(), java.lang.Integer.toString(tp.getTextRotation()));
+                XmlHelper.AppendProperty(stringBuilder, i, TextProperty.TextRotation.name(), java.lang.Integer.toString(tp.getTextRotation()));
             }
             if (tp.getGlyphOrientationFormula() != null)
             {
