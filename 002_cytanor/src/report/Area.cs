@@ -281,7 +281,7 @@ namespace cytanor.report
 				int i = 0;
 				while (i < Sections.Length)
 				{
-					Sections[i].eY();
+					Sections[i].ResetResolvedCache();
 					i++;
 				}
 			}
@@ -366,12 +366,12 @@ namespace cytanor.report
 			int i = 0;
 			while (i < Sections.Length)
 			{
-				if (Sections[i].gh() != null)
+				if (Sections[i].GetElementList() != null)
 				{
 					int j = 0;
-					while (j < Sections[i].gh().size())
+					while (j < Sections[i].GetElementList().size())
 					{
-						Element element = (Element)Sections[i].gh().get(j);
+						Element element = (Element)Sections[i].GetElementList().get(j);
 						if (element is AbstractLineElement)
 						{
 							AbstractLineElement abstractLineElement = (AbstractLineElement)element;
@@ -414,14 +414,14 @@ namespace cytanor.report
 			while (i < Sections.Length)
 			{
 				Section section = Sections[i];
-				if (section.gh() != null)
+				if (section.GetElementList() != null)
 				{
 					int j = 0;
 					// j is decremented after a removal so the element that shifted into slot j is
 					// not skipped.
-					while (j < section.gh().size())
+					while (j < section.GetElementList().size())
 					{
-						Element element = (Element)section.gh().get(j);
+						Element element = (Element)section.GetElementList().get(j);
 						if (element is AbstractLineElement)
 						{
 							AbstractLineElement abstractLineElement = (AbstractLineElement)element;
@@ -536,7 +536,7 @@ namespace cytanor.report
 				j++;
 			}
 			Sections = newSections;
-			section.eY();
+			section.ResetResolvedCache();
 			int k = 0;
 			// Lines in every group header and footer that end in the removed section are deleted,
 			// not just lines in this area.
@@ -667,7 +667,7 @@ namespace cytanor.report
 					AbstractLineElement abstractLineElement2 = (AbstractLineElement)array[num2];
 					abstractLineElement2.setY2(abstractLineElement2.getY2() + section.getHeight());
 				}
-				section.B(array[num2]);
+				section.AttachElement(array[num2]);
 				num2++;
 			}
 			Element[] array2 = section.getElements();
@@ -828,7 +828,7 @@ namespace cytanor.report
 						XMLTag valueOf = XMLTag.getValueOf(tag);
 						if (valueOf != null)
 						{
-							cytanor.report.util.ReportLoaderHelper.a(section, valueOf, atts);
+							cytanor.report.util.ReportLoaderHelper.ApplySectionSize(section, valueOf, atts);
 							section.cY(num3);
 						}
 					}
@@ -845,7 +845,7 @@ namespace cytanor.report
 
 		public override void parseEndElement(XMLTag group, string tag, Map parserMap)
 		{
-			if (XMLTag.getValueOf(tag) == XMLTag.eqn)
+			if (XMLTag.getValueOf(tag) == XMLTag.Area)
 			{
 				// When the closing tag matches, the counter for this subreport is dropped so that
 				// the next area's sections start again at index 0.

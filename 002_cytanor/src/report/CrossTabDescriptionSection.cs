@@ -490,7 +490,7 @@ namespace cytanor.report {
                             }
                             catch (ReportException ex)
                             {
-                                ((ReportBase) this.Renderer).b(ex);
+                                ((ReportBase) this.Renderer).AddError(ex);
                                 try
                                 {
                                     bean.setBeanClassName(global::cytanor.report.beans.ErrorJavaBean.className);

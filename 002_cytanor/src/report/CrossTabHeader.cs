@@ -1143,7 +1143,7 @@ namespace cytanor.report
 							{
 								"Crosstab column/row field not readed."
 							});
-							((ReportBase)this.crossTab.Renderer).b(value);
+							((ReportBase)this.crossTab.Renderer).AddError(value);
 						}
 						this.group.setField(field2);
 					}

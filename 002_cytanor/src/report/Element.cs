@@ -1394,12 +1394,12 @@ namespace cytanor.report
 		{
 			// Throws if ParentSection is null, which happens for elements built with the
 			// two-argument constructor.
-			return ParentSection.gh().indexOf(this);
+			return ParentSection.GetElementList().indexOf(this);
 		}
 
 		public virtual void setIndex(int zPos)
 		{
-			ParentSection.d(this, zPos);
+			ParentSection.MoveElementTo(this, zPos);
 		}
 
 		internal virtual string BuildPositionProperties()

@@ -383,13 +383,13 @@ namespace cytanor.report
 				int elementIndex = 0;
 				while (true)
 				{
-					if (elementIndex >= section.gh().size())
+					if (elementIndex >= section.GetElementList().size())
 					{
 						break;
 					}
-					if (section.gh().get(elementIndex) is Subreport && ((Subreport) section.gh().get(elementIndex)).SubreportId == this.ReportModel.subreportId)
+					if (section.GetElementList().get(elementIndex) is Subreport && ((Subreport) section.GetElementList().get(elementIndex)).SubreportId == this.ReportModel.subreportId)
 					{
-						return (Subreport) section.gh().get(elementIndex);
+						return (Subreport) section.GetElementList().get(elementIndex);
 					}
 					elementIndex++;
 				}

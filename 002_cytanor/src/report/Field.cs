@@ -730,7 +730,7 @@ namespace cytanor.report
 						throw;
 					}
 					valueType = -1;
-					((ReportBase)Definition).b(ex);
+					((ReportBase)Definition).AddError(ex);
 				}
 			}
 			string typeName = getTypeAsString();

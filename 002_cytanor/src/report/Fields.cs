@@ -464,23 +464,23 @@ namespace cytanor.report
 				{
 					// Headers may lack a tU array, while footers are checked only for existence,
 					// so a footer's tU is assumed non-null.
-					if (this.renderer.GetGroups()[k].Header.tU != null)
+					if (this.renderer.GetGroups()[k].Header.Sections != null)
 					{
-						for (int m = 0; m < this.renderer.GetGroups()[k].Header.tU.Length; m++)
+						for (int m = 0; m < this.renderer.GetGroups()[k].Header.Sections.Length; m++)
 						{
-							if (this.renderer.GetGroups()[k].Header.tU[m].oD() == endSectionId)
+							if (this.renderer.GetGroups()[k].Header.Sections[m].oD() == endSectionId)
 							{
-								lineElement.setEndSection(this.renderer.GetGroups()[k].Header.tU[m]);
+								lineElement.setEndSection(this.renderer.GetGroups()[k].Header.Sections[m]);
 							}
 						}
 					}
 					if (this.renderer.GetGroups()[k].Footer != null)
 					{
-						for (int n = 0; n < this.renderer.GetGroups()[k].Footer.tU.Length; n++)
+						for (int n = 0; n < this.renderer.GetGroups()[k].Footer.Sections.Length; n++)
 						{
-							if (this.renderer.GetGroups()[k].Footer.tU[n].oD() == endSectionId)
+							if (this.renderer.GetGroups()[k].Footer.Sections[n].oD() == endSectionId)
 							{
-								lineElement.setEndSection(this.renderer.GetGroups()[k].Footer.tU[n]);
+								lineElement.setEndSection(this.renderer.GetGroups()[k].Footer.Sections[n]);
 							}
 						}
 					}

@@ -2117,7 +2117,7 @@ namespace cytanor.report
 		[global::IKVM.Attributes.Throws(new string[] { "cytanor.report.parser.FatalParserException" })]
 		public virtual void parseEndElement(global::cytanor.report.parser.XMLTag group, string tag, global::java.util.Map parserMap)
 		{
-			if (global::cytanor.report.parser.XMLTag.getValueOf(tag) == global::cytanor.report.parser.XMLTag.eqn)
+			if (global::cytanor.report.parser.XMLTag.getValueOf(tag) == global::cytanor.report.parser.XMLTag.Area)
 			{
 				// A group area pair (type 30) must have a field when its element closes; other
 				// area pair types may lack one.

@@ -133,7 +133,7 @@ namespace cytanor.report
 		{
 			// Checks that a type-30 group has a field once its eqn element closes. A group that
 			// was not found is not reported.
-			if (XMLTag.getValueOf(tag) == XMLTag.eqn && type == 30)
+			if (XMLTag.getValueOf(tag) == XMLTag.Area && type == 30)
 			{
 				Group group2 = findGroup();
 				if (group2 != null && group2.getField() == null)
@@ -202,7 +202,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					OrdinalMap[XMLTag.eqn.ordinal()] = 2;
+					OrdinalMap[XMLTag.Area.ordinal()] = 2;
 				}
 				catch (NoSuchFieldError)
 				{

@@ -94,7 +94,7 @@ namespace cytanor.report
                     // images keep separate encoder entries.
                     if (Renderer.GetEncoders().containsKey(key))
                     {
-                        this.ImageId = Section.NextImageId(Renderer);
+                        this.ImageId = SectionElementBuilder.NextEmbeddingIndex(Renderer);
                         key = "embedding " + this.ImageId;
                     }
                     Renderer.GetEncoders().put(key, decode);
@@ -273,7 +273,7 @@ namespace cytanor.report
                     // -1 asks for a newly allocated id instead of a fixed one.
                     if (this.ImageId == -1)
                     {
-                        this.ImageId = Section.NextImageId(Renderer);
+                        this.ImageId = SectionElementBuilder.NextEmbeddingIndex(Renderer);
                         return;
                     }
                     return;
@@ -310,7 +310,7 @@ namespace cytanor.report
                     IPictureData decoder = DecoderFactory.getDecoder(data, 0, data.Length);
                     // Inline images always get a new id, so they never overwrite an image already
                     // registered under the id in the source.
-                    this.ImageId = Section.NextImageId(Renderer);
+                    this.ImageId = SectionElementBuilder.NextEmbeddingIndex(Renderer);
                     string key = "embedding " + this.ImageId;
                     Renderer.GetEncoders().put(key, decoder);
                 }

@@ -2093,7 +2093,7 @@ namespace cytanor.report
 				if (obj is Element)
 				{
 					Element element = (Element)obj;
-					section.B(element);
+					section.AttachElement(element);
 				}
 			}
 			while (codes[0] != endCode);
@@ -3329,7 +3329,7 @@ namespace cytanor.report
 				{
 					if (group.getAreaPairType() == 30)
 					{
-						((ReportBase)renderer).b((java.lang.Exception)ReportExceptionFactory.createReportException(cytanor.report.i18n.ReportErrorCode.fsl, new object[]
+						((ReportBase)renderer).AddError((java.lang.Exception)ReportExceptionFactory.createReportException(cytanor.report.i18n.ReportErrorCode.fsl, new object[]
 						{
 							"Group without grupping field."
 						}));

@@ -190,7 +190,7 @@ namespace cytanor.report
                 bool flag2 = this.embeddedName.EndsWith("-1", StringComparison.Ordinal);
                 if (flag2)
                 {
-                    this.embeddedName = "embedding " + Section.Q(ReportContext.GetReport(this.Context));
+                    this.embeddedName = "embedding " + SectionElementBuilder.NextEmbeddingIndex(ReportContext.GetReport(this.Context));
                 }
             }
             else

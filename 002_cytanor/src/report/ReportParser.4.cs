@@ -408,10 +408,10 @@ namespace cytanor.report
 						}
 						break;
 					case 500:
-						((Area)reportComponent).y(num, text2);
+						((Area)reportComponent).ApplyStringProperty(num, text2);
 						break;
 					case 501:
-						((Section)reportComponent).y(num, text2);
+						((Section)reportComponent).ApplyStringProperty(num, text2);
 						break;
 					case 502:
 						((Element)reportComponent).ApplyElementProperty(num, text2);

@@ -308,7 +308,7 @@ namespace cytanor.report
 		})]
 		private void AddToSection()
 		{
-			this.currentSection.B(this.currentElement);
+			this.currentSection.AttachElement(this.currentElement);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

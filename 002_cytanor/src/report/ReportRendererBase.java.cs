@@ -256,7 +256,7 @@ namespace cytanor.report
 				// Multi-column regions mirror within one column width, and other regions within
 				// the printable width, meaning paper width minus both margins.
 				int paperWidth = (isMultiColumn != 0) ? columnWidth : (reportProperties.getPaperWidth() - reportProperties.getMarginLeft() - reportProperties.getMarginRight());
-				java.util.List elements = section.gh();
+				java.util.List elements = section.GetElementList();
 				int j = 0;
 				int elementCount = elements.size();
 				while (j < elementCount)

@@ -16,7 +16,7 @@ namespace cytanor.report.parser
 	public sealed class XMLTag : Enum
 	{
 		public static readonly XMLTag eqm = new XMLTag("eqm", 0, false);
-		public static readonly XMLTag eqn = new XMLTag("eqn", 1, false);
+		public static readonly XMLTag Area = new XMLTag("Area", 1, false);
 		public static readonly XMLTag AreaPair = new XMLTag("AreaPair", 2, false);
 		public static readonly XMLTag eqp = new XMLTag("eqp", 3, false);
 		public static readonly XMLTag CrosstabSection = new XMLTag("CrosstabSection", 4, false);
@@ -34,7 +34,7 @@ namespace cytanor.report.parser
 		public static readonly XMLTag esw = new XMLTag("esw", 16, false);
 		public static readonly XMLTag Report = new XMLTag("Report", 17, false);
 		public static readonly XMLTag ReportProperties = new XMLTag("ReportProperties", 18, false);
-		public static readonly XMLTag esz = new XMLTag("esz", 19, false);
+		public static readonly XMLTag Section = new XMLTag("Section", 19, false);
 		public static readonly XMLTag SubreportLink = new XMLTag("SubreportLink", 20, false);
 		public static readonly XMLTag etm = new XMLTag("etm", 21, false);
 		public static readonly XMLTag TableSource = new XMLTag("TableSource", 22, false);
@@ -64,18 +64,17 @@ namespace cytanor.report.parser
 		public static readonly XMLTag CrossTabCellProperties = new XMLTag("CrossTabCellProperties", 46, true);
 		public static readonly XMLTag euw = new XMLTag("euw", 47, true);
 		public static readonly XMLTag eux = new XMLTag("eux", 48, true);
-		public static readonly XMLTag Section = new XMLTag("Section", 49, false);
-		public static readonly XMLTag GROUP = new XMLTag("GROUP", 50, false);
+		public static readonly XMLTag GROUP = new XMLTag("GROUP", 49, false);
 
 		private static readonly XMLTag[] allValues = new XMLTag[]
 		{
-			eqm, eqn, AreaPair, eqp, CrosstabSection, Datasource, DataSourceConfiguration, DefaultPromptValues,
+			eqm, Area, AreaPair, eqp, CrosstabSection, Datasource, DataSourceConfiguration, DefaultPromptValues,
 			erm, Element, Field, GridLineStyle, Database, Join, esr, PropertyFormula,
-			esw, Report, ReportProperties, esz, SubreportLink, etm, TableSource, etq,
+			esw, Report, ReportProperties, Section, SubreportLink, etm, TableSource, etq,
 			etr, ets, etv, CommonProperties, eub, euc, BorderProperties, HyperlinkProperties,
 			TextProperties, eug, LineProperties, SubreportProperties, SubreportLinks, FontProperties, eul, eum,
 			eun, euo, eup, euq, eur, eus, CrossTabCellProperties, euw,
-			eux, Section, GROUP,
+			eux, GROUP,
 		};
 
 		private static readonly HashMap byName = new HashMap();

@@ -599,7 +599,7 @@ namespace cytanor.report.util
             }
 
             /// <summary>
-            /// The array is sized to every XMLTag, so all tags except esz map to 0. If esz is
+            /// The array is sized to every XMLTag, so all tags except Section map to 0. If Section is
             /// absent at run time, the error is swallowed and every entry stays 0, which means no
             /// section size is ever applied.
             /// </summary>
@@ -608,7 +608,7 @@ namespace cytanor.report.util
                 XmlTagOrdinals = new int[XMLTag.values().Length];
                 try
                 {
-                    XmlTagOrdinals[XMLTag.esz.ordinal()] = 1;
+                    XmlTagOrdinals[XMLTag.Section.ordinal()] = 1;
                 }
                 catch (System.Exception exception)
                 {
