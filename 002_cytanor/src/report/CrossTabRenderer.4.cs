@@ -315,14 +315,14 @@ namespace cytanor.report
             // the last check.
             if (columnCount != LastRowIndex)
             {
-                bool changed = GetDataSource().GetRowSource().ki(columnCount - 1) == 1;
+                bool changed = GetDataSource().GetRowSource().GetCellFlag(columnCount - 1) == 1;
                 // When several levels were passed at once, every level above the last one seen is
                 // checked for a change, going from the innermost level outward.
                 if (!changed && columnCount > LastRowIndex + 1)
                 {
                     for (int i = columnCount - 1; i > LastRowIndex; i--)
                     {
-                        if (GetDataSource().GetRowSource().ki(i) == 1)
+                        if (GetDataSource().GetRowSource().GetCellFlag(i) == 1)
                         {
                             changed = true;
                             break;

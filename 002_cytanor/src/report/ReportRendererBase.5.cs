@@ -435,7 +435,7 @@ namespace cytanor.report
 			int index = this.dataCursor.eu() - 1;
 			while (index >= 0)
 			{
-				int value = (int)(sbyte)this.dataCursor.ev().ki(index);
+				int value = (int)(sbyte)this.dataCursor.ev().GetCellFlag(index);
 				if (value != 0 && value <= level)
 				{
 					break;

@@ -140,7 +140,7 @@ namespace cytanor.report.permissions
             {
                 BaseUtils.paranoid("Checking global permissions...");
             }
-            if (SystemPermissionChecker.checkAccess(ReportingServerPlugin.ExecuteAllReportsPermission))
+            if (SystemPermissionChecker.checkAccess(ReportingServerPlugin.PERMISSION_EXECUTE_ALL_REPORTS))
             {
                 var fileName2 = java.lang.String.instancehelper_toLowerCase(fileName);
                 // The global execute-all right only covers .rpt and .dataview files, matched

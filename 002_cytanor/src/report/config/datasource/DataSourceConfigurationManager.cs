@@ -413,7 +413,7 @@ namespace cytanor.report.config.datasource
                 {
                     try
                     {
-                        global::cytanor.report.config.datasource.DataSourceConfiguration dataSourceConfiguration = new global::cytanor.report.config.datasource.DataSourceConfigurationXMLFileStore().a(inputStream, 7, guid);
+                        global::cytanor.report.config.datasource.DataSourceConfiguration dataSourceConfiguration = new global::cytanor.report.config.datasource.DataSourceConfigurationXMLFileStore().ReadDataSourceConfiguration(inputStream, 7, guid);
                         string configurationName = dataSourceConfiguration.getConfigurationName();
                         global::java.util.ArrayList arrayList = (global::java.util.ArrayList)hashMap.get(configurationName);
                         if (arrayList == null)

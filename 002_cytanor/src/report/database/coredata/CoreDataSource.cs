@@ -166,14 +166,14 @@ namespace cytanor.report.database.coredata
 		private CoreData.OrderedProperties LoadProperties(string str)
 		{
 			InputStream input = this.OpenEntry(str);
-			System.Exception failure = null;
+			global::System.Exception failure = null;
 			try
 			{
 				CoreData.OrderedProperties properties = new CoreData.OrderedProperties();
 				properties.load(input);
 				return properties;
 			}
-			catch (System.Exception exception)
+			catch (global::System.Exception exception)
 			{
 				failure = exception;
 				throw;
@@ -188,7 +188,7 @@ namespace cytanor.report.database.coredata
 		/// Closes without hiding the primary error: if a failure is already in flight, a close
 		/// error is attached to it as suppressed instead of replacing it.
 		/// </summary>
-		private static void CloseStream(InputStream input, System.Exception failure)
+		private static void CloseStream(InputStream input, global::System.Exception failure)
 		{
 			if (input == null)
 			{
@@ -203,7 +203,7 @@ namespace cytanor.report.database.coredata
 			{
 				input.close();
 			}
-			catch (System.Exception closeError)
+			catch (global::System.Exception closeError)
 			{
 				Throwable.instancehelper_addSuppressed(failure, closeError);
 			}
@@ -271,7 +271,7 @@ namespace cytanor.report.database.coredata
 			{
 				string key = CoreData.getCoreFileKey(renderer);
 				InputStream dataStream = this.OpenEntry(key);
-				System.Exception dataFailure = null;
+				global::System.Exception dataFailure = null;
 				try
 				{
 					CoreDataSource.CoreDataTable table = this.ReadTable(dataStream);
@@ -279,7 +279,7 @@ namespace cytanor.report.database.coredata
 					List fields = ReportRowProcessor.FindFields(CoreDataSource.CoreDataTable.GetColumnNames(table), renderer);
 					((TableJoiner)collector).addJoinedData(fetchTables.getTableSources(), data, fields, true, true, true, null);
 				}
-				catch (System.Exception exception)
+				catch (global::System.Exception exception)
 				{
 					dataFailure = exception;
 					throw;
@@ -292,7 +292,7 @@ namespace cytanor.report.database.coredata
 				// Read only after the data entry has been loaded and closed; a missing properties
 				// entry fails the fetch.
 				InputStream propertiesStream = this.OpenEntry(key + ".properties");
-				System.Exception propertiesFailure = null;
+				global::System.Exception propertiesFailure = null;
 				try
 				{
 					Properties properties = new Properties();
@@ -301,7 +301,7 @@ namespace cytanor.report.database.coredata
 					// turned off; a missing key counts as not sorted.
 					renderer.GetDataSource().SetSortEnabled(!"true".Equals(properties.getProperty("sortExecutedOnDB", "false")));
 				}
-				catch (System.Exception exception)
+				catch (global::System.Exception exception)
 				{
 					propertiesFailure = exception;
 					throw;

@@ -198,7 +198,7 @@ namespace cytanor.report.database.xml
 				{
 					return this.converter.convert(this.value);
 				}
-				catch (System.Exception ex)
+				catch (global::System.Exception ex)
 				{
 					var exception = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, (ByteCodeHelper.MapFlags)0);
 					if (!object.ReferenceEquals(exception, null))
@@ -420,7 +420,7 @@ namespace cytanor.report.database.xml
 					num++;
 				}
 			}
-			catch (System.Exception ex)
+			catch (global::System.Exception ex)
 			{
 				var exception = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, (ByteCodeHelper.MapFlags)0);
 				if (!object.ReferenceEquals(exception, null))
