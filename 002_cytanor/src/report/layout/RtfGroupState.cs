@@ -626,7 +626,7 @@ namespace cytanor.report.layout
 				}
 				case 15:
 				{
-					parser.CurrentNumeration.LevelIndex++;
+					parser.CurrentNumeration.CurrentLevel++;
 					break;
 				}
 				case 16:
@@ -761,19 +761,19 @@ namespace cytanor.report.layout
 					if (count > 0 && count < 10)
 					{
 						int[] levelText = new int[count];
-						parser.CurrentNumeration.LevelTexts[parser.CurrentNumeration.LevelIndex] = levelText;
+						parser.CurrentNumeration.Prefixes[parser.CurrentNumeration.CurrentLevel] = levelText;
 						for (int i = 0; i < count; i++)
 						{
 							levelText[i] = parser.TextBuffer.charAt(1 + i);
 						}
-						if (parser.CurrentNumeration.LevelTypes[parser.CurrentNumeration.LevelIndex] == -1 && count > 0)
+						if (parser.CurrentNumeration.NumberingTypes[parser.CurrentNumeration.CurrentLevel] == -1 && count > 0)
 						{
 							// A level whose type is still -1 and whose first level-text code is
 							// 111 gets type 2.
 							int firstChar = 0xFFFF & levelText[0];
 							if (firstChar == 111)
 							{
-								parser.CurrentNumeration.LevelTypes[parser.CurrentNumeration.LevelIndex] = 2;
+								parser.CurrentNumeration.NumberingTypes[parser.CurrentNumeration.CurrentLevel] = 2;
 							}
 						}
 					}
@@ -800,7 +800,7 @@ namespace cytanor.report.layout
 					if (length > 0)
 					{
 						int[] levelNumbers = new int[length];
-						parser.CurrentNumeration.LevelNumbers[parser.CurrentNumeration.LevelIndex] = levelNumbers;
+						parser.CurrentNumeration.Suffixes[parser.CurrentNumeration.CurrentLevel] = levelNumbers;
 						for (int i = 0; i < length; i++)
 						{
 							int c = parser.TextBuffer.charAt(i);

@@ -70,7 +70,7 @@ namespace cytanor.report.plugins {
             {
                 serverPluginManager.register(typeof(PluginServlet), new ReportPluginServlet());
             }
-            serverPluginManager.register(typeof(PluginServlet), new ReportJsonRpcHandler());
+            serverPluginManager.register(typeof(PluginServlet), new JsonRpcServlet());
         }
 
 
@@ -157,7 +157,7 @@ namespace cytanor.report.plugins {
                 }
                 RenderDataUtils.registerViewerScriptExtensions(serverPluginManager);
             }
-            serverPluginManager.register(typeof(ServletErrorHandlerProvider), new ReportServletErrorHandler());
+            serverPluginManager.register(typeof(ServletErrorHandlerProvider), new ServletErrorPageHandler());
         }
 
 

@@ -168,7 +168,7 @@ namespace cytanor.report.plugins
         })]
         public virtual string getTrialLicenseBrowserURL()
         {
-            SolrivikAddress[] array = ConfigurationManager.getInstance().getAvailableIPAddresses();
+            InetAddress[] array = ConfigurationManager.getInstance().getAvailableIPAddresses();
             // With no available addresses an empty ip parameter is sent rather than failing.
             string text = ((array.Length != 0) ? array[0].getHostAddress() : "");
             // The requested trial type is fixed to Plus here, independent of the selection used by

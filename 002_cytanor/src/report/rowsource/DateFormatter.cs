@@ -1,5 +1,4 @@
 using System;
-using java = global::java;
 
 namespace cytanor.report.rowsource
 {

@@ -84,7 +84,7 @@ namespace cytanor.report.rowsource
 				bool flag2 = this.groupData == null;
 				if (flag2)
 				{
-					global::cytanor.lib.util.BaseUtils.warning("Renderer may not have been initialized");
+					global::cytanor.report.BaseUtils.warning("Renderer may not have been initialized");
 					result = false;
 				}
 				else

@@ -28,7 +28,7 @@ namespace cytanor.report.rowsource
 			// ReadData may replace rowSource with one-row sources while filtering, so this
 			// assignment must come after it; the final source holds all kept rows.
 			this.rowSource = new ArrayRowSource(this.ReadData(rs, s), v);
-			global::cytanor.lib.util.BaseUtils.debugMemory("TableRowSource afterFetchingData");
+			global::cytanor.report.BaseUtils.debugMemory("TableRowSource afterFetchingData");
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]
@@ -97,9 +97,9 @@ namespace cytanor.report.rowsource
 				}
 				catch (global::java.sql.SQLException closeError)
 				{
-					global::cytanor.lib.util.BaseUtils.printStackTrace(closeError);
+					global::cytanor.report.BaseUtils.printStackTrace(closeError);
 				}
-				global::cytanor.lib.util.BaseUtils.info(new global::java.lang.StringBuilder().append("Data fetched. Records:").append(fetched).append(" Discarded:").append(discarded).toString());
+				global::cytanor.report.BaseUtils.info(new global::java.lang.StringBuilder().append("Data fetched. Records:").append(fetched).append(" Discarded:").append(discarded).toString());
 				// Fetched includes discarded rows; with 10 read and 3 filtered, this reports 10
 				// and 3 while 7 rows are returned.
 				global::cytanor.report.statistic.Accumulator.countRecords(fetched, discarded);
@@ -114,7 +114,7 @@ namespace cytanor.report.rowsource
 				{
 					throw;
 				}
-				global::cytanor.lib.util.BaseUtils.error(ReportExceptionFactory.createReportExceptionWithCauseOutOfMemoryError(new global::java.lang.StringBuilder().append("ReadResultSetData. Fetched records: ").append(fetched).append(" discarded:").append(discarded).toString(), outOfMemory));
+				global::cytanor.report.BaseUtils.error(ReportExceptionFactory.createReportExceptionWithCauseOutOfMemoryError(new global::java.lang.StringBuilder().append("ReadResultSetData. Fetched records: ").append(fetched).append(" discarded:").append(discarded).toString(), outOfMemory));
 				// The original error is rethrown after logging, so callers still see an
 				// out-of-memory condition.
 				throw outOfMemory;
@@ -132,7 +132,7 @@ namespace cytanor.report.rowsource
 				}
 				catch (global::java.sql.SQLException closeError)
 				{
-					global::cytanor.lib.util.BaseUtils.printStackTrace(closeError);
+					global::cytanor.report.BaseUtils.printStackTrace(closeError);
 				}
 			}
 		}
@@ -215,7 +215,7 @@ namespace cytanor.report.rowsource
 			if (flag)
 			{
 				// A null view makes this return false without touching the row source.
-				global::cytanor.lib.util.BaseUtils.warning("Renderer may not have been initialized");
+				global::cytanor.report.BaseUtils.warning("Renderer may not have been initialized");
 				result = false;
 			}
 			else

@@ -616,7 +616,7 @@ namespace cytanor.report.servlets
 										// normalizes incoming IPv6 addresses, so the two forms
 										// compare equal.
 										global::cytanor.report.servlets.ReportPluginServlet.GetAllowedAddresses().add(global::cytanor.lib.util.IOFunctions.normalizeIPv6("::1"));
-										global::java.net.SolrivikAddress localHost = global::java.net.SolrivikAddress.getLocalHost();
+										global::java.net.InetAddress localHost = global::java.net.InetAddress.getLocalHost();
 										// Names and addresses are lowercased before storing.
 										global::cytanor.report.servlets.ReportPluginServlet.GetAllowedAddresses().add(global::java.lang.String.instancehelper_toLowerCase(localHost.getHostName()));
 										global::cytanor.report.servlets.ReportPluginServlet.GetAllowedAddresses().add(global::java.lang.String.instancehelper_toLowerCase(localHost.getHostAddress()));
@@ -624,10 +624,10 @@ namespace cytanor.report.servlets
 										while (networkInterfaces.hasMoreElements())
 										{
 											global::java.net.NetworkInterface networkInterface = (global::java.net.NetworkInterface)networkInterfaces.nextElement();
-											global::java.util.Enumeration solrivikAddresses = networkInterface.getSolrivikAddresses();
+											global::java.util.Enumeration solrivikAddresses = networkInterface.getInetAddresses();
 											while (solrivikAddresses.hasMoreElements())
 											{
-												global::java.net.SolrivikAddress solrivikAddress = (global::java.net.SolrivikAddress)solrivikAddresses.nextElement();
+												global::java.net.InetAddress solrivikAddress = (global::java.net.InetAddress)solrivikAddresses.nextElement();
 												global::cytanor.report.servlets.ReportPluginServlet.GetAllowedAddresses().add(global::java.lang.String.instancehelper_toLowerCase(solrivikAddress.getHostAddress()));
 											}
 										}

@@ -79,7 +79,7 @@ namespace cytanor.report.config.datasource
 			}
 			else
 			{
-				global::cytanor.lib.util.BaseUtils.error(new global::java.lang.StringBuilder().append("illegal scope name for getdatasource POST request: ").append(str).toString());
+				global::cytanor.report.BaseUtils.error(new global::java.lang.StringBuilder().append("illegal scope name for getdatasource POST request: ").append(str).toString());
 			}
 			return result;
 		}
@@ -118,7 +118,7 @@ namespace cytanor.report.config.datasource
 			}
 			catch (global::javax.xml.parsers.ParserConfigurationException e)
 			{
-				global::cytanor.lib.util.BaseUtils.printStackTrace(e);
+				global::cytanor.report.BaseUtils.printStackTrace(e);
 			}
 			// If builder creation failed above, the builder is still null and this line throws.
 			global::org.w3c.dom.Document document = documentBuilder.newDocument();
@@ -149,11 +149,11 @@ namespace cytanor.report.config.datasource
 			}
 			catch (global::javax.xml.transform.TransformerConfigurationException e2)
 			{
-				global::cytanor.lib.util.BaseUtils.printStackTrace(e2);
+				global::cytanor.report.BaseUtils.printStackTrace(e2);
 			}
 			catch (global::javax.xml.transform.TransformerException e3)
 			{
-				global::cytanor.lib.util.BaseUtils.printStackTrace(e3);
+				global::cytanor.report.BaseUtils.printStackTrace(e3);
 			}
 		}
 
@@ -173,7 +173,7 @@ namespace cytanor.report.config.datasource
 			string[] array = global::java.lang.String.instancehelper_split(str, "/");
 			if (array.Length != 2)
 			{
-				global::cytanor.lib.util.BaseUtils.error(new global::java.lang.StringBuilder().append("illegal parameter for getdatasource POST request: ").append(str).toString());
+				global::cytanor.report.BaseUtils.error(new global::java.lang.StringBuilder().append("illegal parameter for getdatasource POST request: ").append(str).toString());
 			}
 			else
 			{
@@ -203,7 +203,7 @@ namespace cytanor.report.config.datasource
 						throw;
 					}
 					global::java.lang.Exception ex3 = ex2;
-					global::cytanor.lib.util.BaseUtils.printStackTrace(ex3);
+					global::cytanor.report.BaseUtils.printStackTrace(ex3);
 				}
 			}
 		}
@@ -262,15 +262,15 @@ namespace cytanor.report.config.datasource
 			}
 			catch (global::org.xml.sax.SAXException e)
 			{
-				global::cytanor.lib.util.BaseUtils.printStackTrace(e);
+				global::cytanor.report.BaseUtils.printStackTrace(e);
 			}
 			catch (global::java.io.IOException e2)
 			{
-				global::cytanor.lib.util.BaseUtils.printStackTrace(e2);
+				global::cytanor.report.BaseUtils.printStackTrace(e2);
 			}
 			catch (global::javax.xml.parsers.ParserConfigurationException e3)
 			{
-				global::cytanor.lib.util.BaseUtils.printStackTrace(e3);
+				global::cytanor.report.BaseUtils.printStackTrace(e3);
 			}
 			return null;
 		}

@@ -133,6 +133,13 @@ namespace cytanor.report.database.xml
 			return reader.LookupAttribute("name");
 		}
 
+		/// <summary>
+		/// Runs the static initialiser (the type map) before the first schema is read.
+		/// </summary>
+		internal static void InitStatics()
+		{
+		}
+
 		static SchemaLoader()
 		{
 			TypeMap = new HashMap();
