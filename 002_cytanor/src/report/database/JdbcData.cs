@@ -68,11 +68,11 @@ namespace cytanor.report.database
 		[global::IKVM.Attributes.LineNumberTable(new byte[] {
 			159, 132, 98, 127, 3, 98
 		})]
-		public override global::cytanor.report.TableData getTableSourceData(cytanor.report.TableSource ts)
+		public override global::cytanor.report.database.TableData getTableSourceData(cytanor.report.TableSource ts)
 		{
 			try
 			{
-				global::cytanor.report.TableData result = new global::cytanor.report.TableData(ts.getResultSet());
+				global::cytanor.report.database.TableData result = new global::cytanor.report.database.TableData(ts.getResultSet());
 				return result;
 			}
 			catch (global::java.sql.SQLException ex)

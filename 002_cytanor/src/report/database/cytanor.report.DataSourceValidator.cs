@@ -28,7 +28,7 @@ namespace cytanor.report.database
                             sqlWarning = connectionWarning;
                         }
                     }
-                    global::cytanor.report.DataFactory dataFactory = datasource.getDataFactory();
+                    global::cytanor.report.database.DataFactory dataFactory = datasource.getDataFactory();
                     dataFactory.getTableSourceInfos(datasource, null);
                     if (connection != null)
                     {

@@ -80,22 +80,22 @@ namespace cytanor.report.database
             return st.executeQuery(sql);
         }
 
-        public static bool useJdbcDriver(global::cytanor.report.DataFactory factory)
+        public static bool useJdbcDriver(global::cytanor.report.database.DataFactory factory)
         {
-            return factory is global::cytanor.report.database.Database && ((global::cytanor.report.database.Database)factory).useJdbcDriver();
+            return factory is global::cytanor.report.Database && ((global::cytanor.report.Database)factory).useJdbcDriver();
         }
 
         [global::IKVM.Attributes.ThrowsAttribute(new string[]{"cytanor.report.ReportException"})]
-        public static void getReportData(global::cytanor.report.DataFactory factory, global::cytanor.report.Engine engine, string dataSourceConfigurationName)
+        public static void getReportData(global::cytanor.report.database.DataFactory factory, global::cytanor.report.Engine engine, string dataSourceConfigurationName)
         {
-            if (factory is global::cytanor.report.database.Database)
+            if (factory is global::cytanor.report.Database)
             {
                 try
                 {
                     global::java.lang.reflect.Method method = global::java.lang.Object.instancehelper_getClass(factory).getMethod("getReportData", new global::java.lang.Class[]{global::ikvm.@internal.ClassLiteral<global::cytanor.report.Engine>.Value, global::ikvm.@internal.ClassLiteral<global::java.lang.String>.Value});
-                    if (method.getDeclaringClass() != global::ikvm.@internal.ClassLiteral<global::cytanor.report.database.Database>.Value)
+                    if (method.getDeclaringClass() != global::ikvm.@internal.ClassLiteral<global::cytanor.report.Database>.Value)
                     {
-                        ((global::cytanor.report.database.Database)factory).getReportData(engine, dataSourceConfigurationName);
+                        ((global::cytanor.report.Database)factory).getReportData(engine, dataSourceConfigurationName);
                         return;
                     }
                 }

@@ -7,7 +7,7 @@ using java.awt.image;
 using IKVM.Attributes;
 using IKVM.Runtime;
 using cytanor.report;
-using cytanor.report.bean;
+using cytanor.report.beans;
 
 namespace cytanor.report.encode {
     /// <summary>

@@ -190,8 +190,8 @@ namespace cytanor.report.rowsource {
                         // The list is cleared afterwards.
                         for (int n = 0; n < nodes.size(); n++) {
                             object node = nodes.get(n);
-                            if (node is GroupRowHandle) {
-                                GroupRowHandle handle = (GroupRowHandle)node;
+                            if (node is cytanor.report.GroupNode2) {
+                                cytanor.report.GroupNode2 handle = (cytanor.report.GroupNode2)node;
                                 handle.SetStartRow(first);
                                 handle.RefreshGroupName(false);
                             } else if (node is cytanor.report.chart.jfree.GroupSortKey) {
