@@ -178,7 +178,7 @@ namespace cytanor.report.plugins {
 
         public virtual void uninstall(bool z)
         {
-            ServerPlugin.__n5f715ad55c89d0ccf28daa12(this, z);
+            ServerPlugin.__DefaultMethods.uninstall(this, z);
         }
 
 

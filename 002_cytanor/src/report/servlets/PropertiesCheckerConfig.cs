@@ -52,7 +52,7 @@ namespace cytanor.report.servlets
 				return propertiesChecker;
 			}
 
-			protected override object convert(string str)
+			protected internal override object convert(string str)
 			{
 				return CreateChecker(str);
 			}

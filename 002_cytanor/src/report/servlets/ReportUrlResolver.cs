@@ -192,7 +192,7 @@ namespace cytanor.report.servlets
 					URL url2 = null;
 					if (ReportUrlResolver.servletApiAvailable)
 					{
-						ServletContext servletContext = ServletUtils.getServletContext();
+						ServletContext servletContext = cytanor.report.util.ServletUtils.getServletContext();
 						if (servletContext != null)
 						{
 							url2 = servletContext.getResource(text);

@@ -52,7 +52,7 @@ namespace cytanor.report.util
 			if (response != null)
 			{
 				bool themeLoaded = ServerPluginManager.getInstance().isPluginLoaded("theme");
-				if (ServletUtils.checkLastModified(request, response, java.lang.Math.max(RenderDataUtils.lastModified, themeLoaded ? ThemeResourceRegistrar.getLastModified() : 0L)))
+				if (cytanor.shared.servlet.ServletUtils.checkLastModified(request, response, java.lang.Math.max(RenderDataUtils.lastModified, themeLoaded ? ThemeResourceRegistrar.getLastModified() : 0L)))
 				{
 					return null;
 				}

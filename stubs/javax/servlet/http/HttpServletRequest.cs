@@ -207,7 +207,7 @@ namespace javax.servlet.http
             resp.sendError(proto != null && proto.EndsWith("1.1") ? 405 : 400, "HTTP method " + req.getMethod() + " is not supported by this URL");
         }
 
-        protected virtual void service(HttpServletRequest req, HttpServletResponse resp)
+        public virtual void service(HttpServletRequest req, HttpServletResponse resp)
         {
             switch (req.getMethod())
             {
