@@ -175,7 +175,7 @@ namespace cytanor.report.util
             }
             else
             {
-                instance = (DateFormat)new d(timeBase, amPmOrder, hourType, minuteType, secondType, hourMinuteSeperator, minuteSecondSeperator, amString, pmString, getZeroDigit(locale, numeralLanguage));
+                instance = (DateFormat)new ReportTimeFormat(timeBase, amPmOrder, hourType, minuteType, secondType, hourMinuteSeperator, minuteSecondSeperator, amString, pmString, getZeroDigit(locale, numeralLanguage));
             }
             setZeroDigit(instance.getNumberFormat(), locale, numeralLanguage);
             if (timezone != null)
