@@ -1,358 +1,598 @@
+using System.Runtime.CompilerServices;
 using IKVM.Attributes;
 using ikvm.@internal;
 using java.lang;
 
 namespace cytanor.report.i18n
 {
-	/// <summary>
-	/// The error codes of the report engine. The message of a code is the text of its name in the
-	/// report message bundle (Msg), filled with the parameters. Every constant carries its own number,
-	/// registered with ErrorCodeHelper so that ErrorCode.valueOf(number) finds it; the numbers run in
-	/// declaration order from 3000, above the numbers of BaseErrorCode.
-	/// </summary>
-	[Implements(new string[] { "cytanor.error.ErrorCode" })]
-	[Signature("Ljava/lang/Enum<Lcytanor/report/i18n/ReportErrorCode;>;Lcytanor/error/ErrorCode;")]
-	[System.Serializable]
-	public sealed class ReportErrorCode : Enum, global::cytanor.error.ErrorCode
-	{
-		public static readonly ReportErrorCode fec = new ReportErrorCode("fec", 0, 3000);
-		public static readonly ReportErrorCode fej = new ReportErrorCode("fej", 1, 3001);
-		public static readonly ReportErrorCode fel = new ReportErrorCode("fel", 2, 3002);
-		public static readonly ReportErrorCode fen = new ReportErrorCode("fen", 3, 3003);
-		public static readonly ReportErrorCode feo = new ReportErrorCode("feo", 4, 3004);
-		public static readonly ReportErrorCode fep = new ReportErrorCode("fep", 5, 3005);
-		public static readonly ReportErrorCode fes = new ReportErrorCode("fes", 6, 3006);
-		public static readonly ReportErrorCode feu = new ReportErrorCode("feu", 7, 3007);
-		public static readonly ReportErrorCode few = new ReportErrorCode("few", 8, 3008);
-		public static readonly ReportErrorCode fex = new ReportErrorCode("fex", 9, 3009);
-		public static readonly ReportErrorCode fey = new ReportErrorCode("fey", 10, 3010);
-		public static readonly ReportErrorCode ffa = new ReportErrorCode("ffa", 11, 3011);
-		public static readonly ReportErrorCode ffb = new ReportErrorCode("ffb", 12, 3012);
-		public static readonly ReportErrorCode ffc = new ReportErrorCode("ffc", 13, 3013);
-		public static readonly ReportErrorCode ffe = new ReportErrorCode("ffe", 14, 3014);
-		public static readonly ReportErrorCode fff = new ReportErrorCode("fff", 15, 3015);
-		public static readonly ReportErrorCode ffg = new ReportErrorCode("ffg", 16, 3016);
-		public static readonly ReportErrorCode ffh = new ReportErrorCode("ffh", 17, 3017);
-		public static readonly ReportErrorCode ffi = new ReportErrorCode("ffi", 18, 3018);
-		public static readonly ReportErrorCode ffj = new ReportErrorCode("ffj", 19, 3019);
-		public static readonly ReportErrorCode ffk = new ReportErrorCode("ffk", 20, 3020);
-		public static readonly ReportErrorCode ffl = new ReportErrorCode("ffl", 21, 3021);
-		public static readonly ReportErrorCode ffm = new ReportErrorCode("ffm", 22, 3022);
-		public static readonly ReportErrorCode ffn = new ReportErrorCode("ffn", 23, 3023);
-		public static readonly ReportErrorCode ffo = new ReportErrorCode("ffo", 24, 3024);
-		public static readonly ReportErrorCode ffp = new ReportErrorCode("ffp", 25, 3025);
-		public static readonly ReportErrorCode ffq = new ReportErrorCode("ffq", 26, 3026);
-		public static readonly ReportErrorCode ffr = new ReportErrorCode("ffr", 27, 3027);
-		public static readonly ReportErrorCode ffs = new ReportErrorCode("ffs", 28, 3028);
-		public static readonly ReportErrorCode ffu = new ReportErrorCode("ffu", 29, 3029);
-		public static readonly ReportErrorCode ffv = new ReportErrorCode("ffv", 30, 3030);
-		public static readonly ReportErrorCode ffw = new ReportErrorCode("ffw", 31, 3031);
-		public static readonly ReportErrorCode ffx = new ReportErrorCode("ffx", 32, 3032);
-		public static readonly ReportErrorCode ffy = new ReportErrorCode("ffy", 33, 3033);
-		public static readonly ReportErrorCode fga = new ReportErrorCode("fga", 34, 3034);
-		public static readonly ReportErrorCode fgb = new ReportErrorCode("fgb", 35, 3035);
-		public static readonly ReportErrorCode fgc = new ReportErrorCode("fgc", 36, 3036);
-		public static readonly ReportErrorCode fgd = new ReportErrorCode("fgd", 37, 3037);
-		public static readonly ReportErrorCode fge = new ReportErrorCode("fge", 38, 3038);
-		public static readonly ReportErrorCode fgf = new ReportErrorCode("fgf", 39, 3039);
-		public static readonly ReportErrorCode fgh = new ReportErrorCode("fgh", 40, 3040);
-		public static readonly ReportErrorCode fgk = new ReportErrorCode("fgk", 41, 3041);
-		public static readonly ReportErrorCode fgl = new ReportErrorCode("fgl", 42, 3042);
-		public static readonly ReportErrorCode fgm = new ReportErrorCode("fgm", 43, 3043);
-		public static readonly ReportErrorCode fgs = new ReportErrorCode("fgs", 44, 3044);
-		public static readonly ReportErrorCode fgt = new ReportErrorCode("fgt", 45, 3045);
-		public static readonly ReportErrorCode fgv = new ReportErrorCode("fgv", 46, 3046);
-		public static readonly ReportErrorCode fgw = new ReportErrorCode("fgw", 47, 3047);
-		public static readonly ReportErrorCode fgx = new ReportErrorCode("fgx", 48, 3048);
-		public static readonly ReportErrorCode fgy = new ReportErrorCode("fgy", 49, 3049);
-		public static readonly ReportErrorCode fha = new ReportErrorCode("fha", 50, 3050);
-		public static readonly ReportErrorCode fhc = new ReportErrorCode("fhc", 51, 3051);
-		public static readonly ReportErrorCode fhe = new ReportErrorCode("fhe", 52, 3052);
-		public static readonly ReportErrorCode fhf = new ReportErrorCode("fhf", 53, 3053);
-		public static readonly ReportErrorCode fhg = new ReportErrorCode("fhg", 54, 3054);
-		public static readonly ReportErrorCode fhh = new ReportErrorCode("fhh", 55, 3055);
-		public static readonly ReportErrorCode fhi = new ReportErrorCode("fhi", 56, 3056);
-		public static readonly ReportErrorCode fhj = new ReportErrorCode("fhj", 57, 3057);
-		public static readonly ReportErrorCode fhk = new ReportErrorCode("fhk", 58, 3058);
-		public static readonly ReportErrorCode fhl = new ReportErrorCode("fhl", 59, 3059);
-		public static readonly ReportErrorCode fhm = new ReportErrorCode("fhm", 60, 3060);
-		public static readonly ReportErrorCode fhn = new ReportErrorCode("fhn", 61, 3061);
-		public static readonly ReportErrorCode fho = new ReportErrorCode("fho", 62, 3062);
-		public static readonly ReportErrorCode fhq = new ReportErrorCode("fhq", 63, 3063);
-		public static readonly ReportErrorCode fhr = new ReportErrorCode("fhr", 64, 3064);
-		public static readonly ReportErrorCode fhs = new ReportErrorCode("fhs", 65, 3065);
-		public static readonly ReportErrorCode fhu = new ReportErrorCode("fhu", 66, 3066);
-		public static readonly ReportErrorCode fhv = new ReportErrorCode("fhv", 67, 3067);
-		public static readonly ReportErrorCode fhw = new ReportErrorCode("fhw", 68, 3068);
-		public static readonly ReportErrorCode fhx = new ReportErrorCode("fhx", 69, 3069);
-		public static readonly ReportErrorCode fhy = new ReportErrorCode("fhy", 70, 3070);
-		public static readonly ReportErrorCode fhz = new ReportErrorCode("fhz", 71, 3071);
-		public static readonly ReportErrorCode fia = new ReportErrorCode("fia", 72, 3072);
-		public static readonly ReportErrorCode fib = new ReportErrorCode("fib", 73, 3073);
-		public static readonly ReportErrorCode fic = new ReportErrorCode("fic", 74, 3074);
-		public static readonly ReportErrorCode fie = new ReportErrorCode("fie", 75, 3075);
-		public static readonly ReportErrorCode fif = new ReportErrorCode("fif", 76, 3076);
-		public static readonly ReportErrorCode fig = new ReportErrorCode("fig", 77, 3077);
-		public static readonly ReportErrorCode fih = new ReportErrorCode("fih", 78, 3078);
-		public static readonly ReportErrorCode fii = new ReportErrorCode("fii", 79, 3079);
-		public static readonly ReportErrorCode fij = new ReportErrorCode("fij", 80, 3080);
-		public static readonly ReportErrorCode fik = new ReportErrorCode("fik", 81, 3081);
-		public static readonly ReportErrorCode fil = new ReportErrorCode("fil", 82, 3082);
-		public static readonly ReportErrorCode fim = new ReportErrorCode("fim", 83, 3083);
-		public static readonly ReportErrorCode fip = new ReportErrorCode("fip", 84, 3084);
-		public static readonly ReportErrorCode fiq = new ReportErrorCode("fiq", 85, 3085);
-		public static readonly ReportErrorCode fir = new ReportErrorCode("fir", 86, 3086);
-		public static readonly ReportErrorCode fis = new ReportErrorCode("fis", 87, 3087);
-		public static readonly ReportErrorCode fit = new ReportErrorCode("fit", 88, 3088);
-		public static readonly ReportErrorCode fiu = new ReportErrorCode("fiu", 89, 3089);
-		public static readonly ReportErrorCode fiv = new ReportErrorCode("fiv", 90, 3090);
-		public static readonly ReportErrorCode fix = new ReportErrorCode("fix", 91, 3091);
-		public static readonly ReportErrorCode fja = new ReportErrorCode("fja", 92, 3092);
-		public static readonly ReportErrorCode fjb = new ReportErrorCode("fjb", 93, 3093);
-		public static readonly ReportErrorCode fjc = new ReportErrorCode("fjc", 94, 3094);
-		public static readonly ReportErrorCode fjd = new ReportErrorCode("fjd", 95, 3095);
-		public static readonly ReportErrorCode fjg = new ReportErrorCode("fjg", 96, 3096);
-		public static readonly ReportErrorCode fjh = new ReportErrorCode("fjh", 97, 3097);
-		public static readonly ReportErrorCode fji = new ReportErrorCode("fji", 98, 3098);
-		public static readonly ReportErrorCode fjj = new ReportErrorCode("fjj", 99, 3099);
-		public static readonly ReportErrorCode fjk = new ReportErrorCode("fjk", 100, 3100);
-		public static readonly ReportErrorCode fjl = new ReportErrorCode("fjl", 101, 3101);
-		public static readonly ReportErrorCode fjm = new ReportErrorCode("fjm", 102, 3102);
-		public static readonly ReportErrorCode fjn = new ReportErrorCode("fjn", 103, 3103);
-		public static readonly ReportErrorCode fjq = new ReportErrorCode("fjq", 104, 3104);
-		public static readonly ReportErrorCode fkc = new ReportErrorCode("fkc", 105, 3105);
-		public static readonly ReportErrorCode fkf = new ReportErrorCode("fkf", 106, 3106);
-		public static readonly ReportErrorCode fkg = new ReportErrorCode("fkg", 107, 3107);
-		public static readonly ReportErrorCode fkh = new ReportErrorCode("fkh", 108, 3108);
-		public static readonly ReportErrorCode fki = new ReportErrorCode("fki", 109, 3109);
-		public static readonly ReportErrorCode fkj = new ReportErrorCode("fkj", 110, 3110);
-		public static readonly ReportErrorCode fkk = new ReportErrorCode("fkk", 111, 3111);
-		public static readonly ReportErrorCode fko = new ReportErrorCode("fko", 112, 3112);
-		public static readonly ReportErrorCode fkp = new ReportErrorCode("fkp", 113, 3113);
-		public static readonly ReportErrorCode fkq = new ReportErrorCode("fkq", 114, 3114);
-		public static readonly ReportErrorCode fkt = new ReportErrorCode("fkt", 115, 3115);
-		public static readonly ReportErrorCode fkw = new ReportErrorCode("fkw", 116, 3116);
-		public static readonly ReportErrorCode fkx = new ReportErrorCode("fkx", 117, 3117);
-		public static readonly ReportErrorCode fky = new ReportErrorCode("fky", 118, 3118);
-		public static readonly ReportErrorCode fkz = new ReportErrorCode("fkz", 119, 3119);
-		public static readonly ReportErrorCode fle = new ReportErrorCode("fle", 120, 3120);
-		public static readonly ReportErrorCode flf = new ReportErrorCode("flf", 121, 3121);
-		public static readonly ReportErrorCode flg = new ReportErrorCode("flg", 122, 3122);
-		public static readonly ReportErrorCode flh = new ReportErrorCode("flh", 123, 3123);
-		public static readonly ReportErrorCode fli = new ReportErrorCode("fli", 124, 3124);
-		public static readonly ReportErrorCode flj = new ReportErrorCode("flj", 125, 3125);
-		public static readonly ReportErrorCode flk = new ReportErrorCode("flk", 126, 3126);
-		public static readonly ReportErrorCode fll = new ReportErrorCode("fll", 127, 3127);
-		public static readonly ReportErrorCode fln = new ReportErrorCode("fln", 128, 3128);
-		public static readonly ReportErrorCode flo = new ReportErrorCode("flo", 129, 3129);
-		public static readonly ReportErrorCode flp = new ReportErrorCode("flp", 130, 3130);
-		public static readonly ReportErrorCode flq = new ReportErrorCode("flq", 131, 3131);
-		public static readonly ReportErrorCode flr = new ReportErrorCode("flr", 132, 3132);
-		public static readonly ReportErrorCode fls = new ReportErrorCode("fls", 133, 3133);
-		public static readonly ReportErrorCode flt = new ReportErrorCode("flt", 134, 3134);
-		public static readonly ReportErrorCode flu = new ReportErrorCode("flu", 135, 3135);
-		public static readonly ReportErrorCode flv = new ReportErrorCode("flv", 136, 3136);
-		public static readonly ReportErrorCode flw = new ReportErrorCode("flw", 137, 3137);
-		public static readonly ReportErrorCode flx = new ReportErrorCode("flx", 138, 3138);
-		public static readonly ReportErrorCode fly = new ReportErrorCode("fly", 139, 3139);
-		public static readonly ReportErrorCode flz = new ReportErrorCode("flz", 140, 3140);
-		public static readonly ReportErrorCode fmc = new ReportErrorCode("fmc", 141, 3141);
-		public static readonly ReportErrorCode fmd = new ReportErrorCode("fmd", 142, 3142);
-		public static readonly ReportErrorCode fme = new ReportErrorCode("fme", 143, 3143);
-		public static readonly ReportErrorCode fmf = new ReportErrorCode("fmf", 144, 3144);
-		public static readonly ReportErrorCode fmg = new ReportErrorCode("fmg", 145, 3145);
-		public static readonly ReportErrorCode fmh = new ReportErrorCode("fmh", 146, 3146);
-		public static readonly ReportErrorCode fmi = new ReportErrorCode("fmi", 147, 3147);
-		public static readonly ReportErrorCode fmj = new ReportErrorCode("fmj", 148, 3148);
-		public static readonly ReportErrorCode fmk = new ReportErrorCode("fmk", 149, 3149);
-		public static readonly ReportErrorCode fml = new ReportErrorCode("fml", 150, 3150);
-		public static readonly ReportErrorCode fmm = new ReportErrorCode("fmm", 151, 3151);
-		public static readonly ReportErrorCode fmn = new ReportErrorCode("fmn", 152, 3152);
-		public static readonly ReportErrorCode fms = new ReportErrorCode("fms", 153, 3153);
-		public static readonly ReportErrorCode fna = new ReportErrorCode("fna", 154, 3154);
-		public static readonly ReportErrorCode fnc = new ReportErrorCode("fnc", 155, 3155);
-		public static readonly ReportErrorCode fnd = new ReportErrorCode("fnd", 156, 3156);
-		public static readonly ReportErrorCode fnk = new ReportErrorCode("fnk", 157, 3157);
-		public static readonly ReportErrorCode fnl = new ReportErrorCode("fnl", 158, 3158);
-		public static readonly ReportErrorCode fnn = new ReportErrorCode("fnn", 159, 3159);
-		public static readonly ReportErrorCode fnp = new ReportErrorCode("fnp", 160, 3160);
-		public static readonly ReportErrorCode fnq = new ReportErrorCode("fnq", 161, 3161);
-		public static readonly ReportErrorCode fnr = new ReportErrorCode("fnr", 162, 3162);
-		public static readonly ReportErrorCode fns = new ReportErrorCode("fns", 163, 3163);
-		public static readonly ReportErrorCode fnw = new ReportErrorCode("fnw", 164, 3164);
-		public static readonly ReportErrorCode fny = new ReportErrorCode("fny", 165, 3165);
-		public static readonly ReportErrorCode fnz = new ReportErrorCode("fnz", 166, 3166);
-		public static readonly ReportErrorCode fod = new ReportErrorCode("fod", 167, 3167);
-		public static readonly ReportErrorCode fon = new ReportErrorCode("fon", 168, 3168);
-		public static readonly ReportErrorCode foo = new ReportErrorCode("foo", 169, 3169);
-		public static readonly ReportErrorCode foq = new ReportErrorCode("foq", 170, 3170);
-		public static readonly ReportErrorCode fov = new ReportErrorCode("fov", 171, 3171);
-		public static readonly ReportErrorCode foy = new ReportErrorCode("foy", 172, 3172);
-		public static readonly ReportErrorCode fpa = new ReportErrorCode("fpa", 173, 3173);
-		public static readonly ReportErrorCode fpb = new ReportErrorCode("fpb", 174, 3174);
-		public static readonly ReportErrorCode fpc = new ReportErrorCode("fpc", 175, 3175);
-		public static readonly ReportErrorCode fpf = new ReportErrorCode("fpf", 176, 3176);
-		public static readonly ReportErrorCode fpg = new ReportErrorCode("fpg", 177, 3177);
-		public static readonly ReportErrorCode fph = new ReportErrorCode("fph", 178, 3178);
-		public static readonly ReportErrorCode fpi = new ReportErrorCode("fpi", 179, 3179);
-		public static readonly ReportErrorCode fpj = new ReportErrorCode("fpj", 180, 3180);
-		public static readonly ReportErrorCode fpl = new ReportErrorCode("fpl", 181, 3181);
-		public static readonly ReportErrorCode fpm = new ReportErrorCode("fpm", 182, 3182);
-		public static readonly ReportErrorCode fpo = new ReportErrorCode("fpo", 183, 3183);
-		public static readonly ReportErrorCode fqa = new ReportErrorCode("fqa", 184, 3184);
-		public static readonly ReportErrorCode fqg = new ReportErrorCode("fqg", 185, 3185);
-		public static readonly ReportErrorCode fqi = new ReportErrorCode("fqi", 186, 3186);
-		public static readonly ReportErrorCode fql = new ReportErrorCode("fql", 187, 3187);
-		public static readonly ReportErrorCode fqm = new ReportErrorCode("fqm", 188, 3188);
-		public static readonly ReportErrorCode fqn = new ReportErrorCode("fqn", 189, 3189);
-		public static readonly ReportErrorCode fqo = new ReportErrorCode("fqo", 190, 3190);
-		public static readonly ReportErrorCode fqp = new ReportErrorCode("fqp", 191, 3191);
-		public static readonly ReportErrorCode fqq = new ReportErrorCode("fqq", 192, 3192);
-		public static readonly ReportErrorCode fqr = new ReportErrorCode("fqr", 193, 3193);
-		public static readonly ReportErrorCode fqs = new ReportErrorCode("fqs", 194, 3194);
-		public static readonly ReportErrorCode fqv = new ReportErrorCode("fqv", 195, 3195);
-		public static readonly ReportErrorCode fqw = new ReportErrorCode("fqw", 196, 3196);
-		public static readonly ReportErrorCode fqx = new ReportErrorCode("fqx", 197, 3197);
-		public static readonly ReportErrorCode fqy = new ReportErrorCode("fqy", 198, 3198);
-		public static readonly ReportErrorCode fqz = new ReportErrorCode("fqz", 199, 3199);
-		public static readonly ReportErrorCode frb = new ReportErrorCode("frb", 200, 3200);
-		public static readonly ReportErrorCode fre = new ReportErrorCode("fre", 201, 3201);
-		public static readonly ReportErrorCode frf = new ReportErrorCode("frf", 202, 3202);
-		public static readonly ReportErrorCode frk = new ReportErrorCode("frk", 203, 3203);
-		public static readonly ReportErrorCode fro = new ReportErrorCode("fro", 204, 3204);
-		public static readonly ReportErrorCode frq = new ReportErrorCode("frq", 205, 3205);
-		public static readonly ReportErrorCode frw = new ReportErrorCode("frw", 206, 3206);
-		public static readonly ReportErrorCode fse = new ReportErrorCode("fse", 207, 3207);
-		public static readonly ReportErrorCode fsf = new ReportErrorCode("fsf", 208, 3208);
-		public static readonly ReportErrorCode fsg = new ReportErrorCode("fsg", 209, 3209);
-		public static readonly ReportErrorCode fsi = new ReportErrorCode("fsi", 210, 3210);
-		public static readonly ReportErrorCode fsl = new ReportErrorCode("fsl", 211, 3211);
-		public static readonly ReportErrorCode fsm = new ReportErrorCode("fsm", 212, 3212);
-		public static readonly ReportErrorCode fsy = new ReportErrorCode("fsy", 213, 3213);
-		public static readonly ReportErrorCode fsz = new ReportErrorCode("fsz", 214, 3214);
-		public static readonly ReportErrorCode fta = new ReportErrorCode("fta", 215, 3215);
-		public static readonly ReportErrorCode ftb = new ReportErrorCode("ftb", 216, 3216);
-		public static readonly ReportErrorCode ftc = new ReportErrorCode("ftc", 217, 3217);
-		public static readonly ReportErrorCode ftf = new ReportErrorCode("ftf", 218, 3218);
-		public static readonly ReportErrorCode fuc = new ReportErrorCode("fuc", 219, 3219);
-		public static readonly ReportErrorCode CANNOT_CALCULATE_EXISTING_RESULTSET = new ReportErrorCode("CANNOT_CALCULATE_EXISTING_RESULTSET", 220, 3220);
-		public static readonly ReportErrorCode CANNOT_CREATE_NEW_DATASOURCE_COMPONENT = new ReportErrorCode("CANNOT_CREATE_NEW_DATASOURCE_COMPONENT", 221, 3221);
-		public static readonly ReportErrorCode ChartNotAllowedInSection = new ReportErrorCode("ChartNotAllowedInSection", 222, 3222);
-		public static readonly ReportErrorCode CrossTabNotAllowedInSection = new ReportErrorCode("CrossTabNotAllowedInSection", 223, 3223);
-		public static readonly ReportErrorCode CrosstabCellLimitExceeded = new ReportErrorCode("CrosstabCellLimitExceeded", 224, 3224);
-		public static readonly ReportErrorCode CrosstabRenderFailed = new ReportErrorCode("CrosstabRenderFailed", 225, 3225);
-		public static readonly ReportErrorCode CurrencyMultiplication = new ReportErrorCode("CurrencyMultiplication", 226, 3226);
-		public static readonly ReportErrorCode DATASOURCE_DELETE_NOT_EMPTY = new ReportErrorCode("DATASOURCE_DELETE_NOT_EMPTY", 227, 3227);
-		public static readonly ReportErrorCode DATASOURCE_USE_BY_FIELD = new ReportErrorCode("DATASOURCE_USE_BY_FIELD", 228, 3228);
-		public static readonly ReportErrorCode DivisionByZero = new ReportErrorCode("DivisionByZero", 229, 3229);
-		public static readonly ReportErrorCode EngineDisposed = new ReportErrorCode("EngineDisposed", 230, 3230);
-		public static readonly ReportErrorCode EnumerationArrayQuery = new ReportErrorCode("EnumerationArrayQuery", 231, 3231);
-		public static readonly ReportErrorCode ExportFormatNotAllowed = new ReportErrorCode("ExportFormatNotAllowed", 232, 3232);
-		public static readonly ReportErrorCode ExpressionExpected = new ReportErrorCode("ExpressionExpected", 233, 3233);
-		public static readonly ReportErrorCode GrandTotalNotMovable = new ReportErrorCode("GrandTotalNotMovable", 234, 3234);
-		public static readonly ReportErrorCode INVALID_DATASOURCE_CONFIGURATION_NAME = new ReportErrorCode("INVALID_DATASOURCE_CONFIGURATION_NAME", 235, 3235);
-		public static readonly ReportErrorCode InvalidFunctionArgument = new ReportErrorCode("InvalidFunctionArgument", 236, 3236);
-		public static readonly ReportErrorCode InvalidOperandType = new ReportErrorCode("InvalidOperandType", 237, 3237);
-		public static readonly ReportErrorCode InvalidOptionValue = new ReportErrorCode("InvalidOptionValue", 238, 3238);
-		public static readonly ReportErrorCode InvalidRangeBoundary = new ReportErrorCode("InvalidRangeBoundary", 239, 3239);
-		public static readonly ReportErrorCode InvalidSubtraction = new ReportErrorCode("InvalidSubtraction", 240, 3240);
-		public static readonly ReportErrorCode JOIN_NOT_VALID = new ReportErrorCode("JOIN_NOT_VALID", 241, 3241);
-		public static readonly ReportErrorCode KeywordExpected = new ReportErrorCode("KeywordExpected", 242, 3242);
-		public static readonly ReportErrorCode MissingOperand = new ReportErrorCode("MissingOperand", 243, 3243);
-		public static readonly ReportErrorCode MissingUnaryOperand = new ReportErrorCode("MissingUnaryOperand", 244, 3244);
-		public static readonly ReportErrorCode NoDatasource = new ReportErrorCode("NoDatasource", 245, 3245);
-		public static readonly ReportErrorCode NoReportLoaded = new ReportErrorCode("NoReportLoaded", 246, 3246);
-		public static readonly ReportErrorCode NullComparisonOperand = new ReportErrorCode("NullComparisonOperand", 247, 3247);
-		public static readonly ReportErrorCode PictureFileNotReadable = new ReportErrorCode("PictureFileNotReadable", 248, 3248);
-		public static readonly ReportErrorCode RESULTSET_SQL_ERROR_NOCOLNAME = new ReportErrorCode("RESULTSET_SQL_ERROR_NOCOLNAME", 249, 3249);
-		public static readonly ReportErrorCode ReportLoadFailed = new ReportErrorCode("ReportLoadFailed", 250, 3250);
-		public static readonly ReportErrorCode RuntimeValueNotAllowed = new ReportErrorCode("RuntimeValueNotAllowed", 251, 3251);
-		public static readonly ReportErrorCode SQLSOURCE_NO_ALIAS = new ReportErrorCode("SQLSOURCE_NO_ALIAS", 252, 3252);
-		public static readonly ReportErrorCode TokenExpected = new ReportErrorCode("TokenExpected", 253, 3253);
-		public static readonly ReportErrorCode TypeMismatch = new ReportErrorCode("TypeMismatch", 254, 3254);
-		public static readonly ReportErrorCode TypeMismatchGeneric = new ReportErrorCode("TypeMismatchGeneric", 255, 3255);
-		public static readonly ReportErrorCode UNRESOVLED_GROUP_REFERENCE = new ReportErrorCode("UNRESOVLED_GROUP_REFERENCE", 256, 3256);
-		public static readonly ReportErrorCode UnexpectedToken = new ReportErrorCode("UnexpectedToken", 257, 3257);
-		public static readonly ReportErrorCode UnexpectedTokenAfterEnd = new ReportErrorCode("UnexpectedTokenAfterEnd", 258, 3258);
-		public static readonly ReportErrorCode UnknownFunction = new ReportErrorCode("UnknownFunction", 259, 3259);
-		public static readonly ReportErrorCode UnknownReportFormat = new ReportErrorCode("UnknownReportFormat", 260, 3260);
-		public static readonly ReportErrorCode UnsupportedFieldType = new ReportErrorCode("UnsupportedFieldType", 261, 3261);
-		public static readonly ReportErrorCode UnsupportedMimeType = new ReportErrorCode("UnsupportedMimeType", 262, 3262);
-		public static readonly ReportErrorCode VAL_IF_COND_BOOLEAN = new ReportErrorCode("VAL_IF_COND_BOOLEAN", 263, 3263);
-		public static readonly ReportErrorCode VAL_IF_NO_CONDITION = new ReportErrorCode("VAL_IF_NO_CONDITION", 264, 3264);
-		public static readonly ReportErrorCode VAL_IF_NO_COND_TRUE = new ReportErrorCode("VAL_IF_NO_COND_TRUE", 265, 3265);
-		public static readonly ReportErrorCode VAL_IF_TRUE_FALSE_NEQ = new ReportErrorCode("VAL_IF_TRUE_FALSE_NEQ", 266, 3266);
-		public static readonly ReportErrorCode WaitNotAllowed = new ReportErrorCode("WaitNotAllowed", 267, 3267);
-		public static readonly ReportErrorCode emptySQLStatement = new ReportErrorCode("emptySQLStatement", 268, 3268);
+    /// <summary>
+    /// The report engine's error codes (a Java enum of <c>cytanor.error.ErrorCode</c>): each constant carries
+    /// its own error number; its message is the text of its name in the bundle
+    /// <c>cytanor.report.i18n.i18n.Translations</c>, or the name itself while that bundle is absent.
+    /// Constants are in name order; their numbers run from 2000 on, clear of the core's codes.
+    /// </summary>
+    [Implements(new string[1] { "cytanor.error.ErrorCode" })]
+    [Modifiers(Modifiers.Public | Modifiers.Final | Modifiers.Super | Modifiers.Enum)]
+    [System.Serializable]
+    public sealed class ReportErrorCode : Enum, cytanor.error.ErrorCode
+    {
+        private readonly int code;
 
-		private static readonly ReportErrorCode[] allValues = new ReportErrorCode[]
-		{
-			fec, fej, fel, fen, feo, fep, fes, feu, few, fex,
-			fey, ffa, ffb, ffc, ffe, fff, ffg, ffh, ffi, ffj,
-			ffk, ffl, ffm, ffn, ffo, ffp, ffq, ffr, ffs, ffu,
-			ffv, ffw, ffx, ffy, fga, fgb, fgc, fgd, fge, fgf,
-			fgh, fgk, fgl, fgm, fgs, fgt, fgv, fgw, fgx, fgy,
-			fha, fhc, fhe, fhf, fhg, fhh, fhi, fhj, fhk, fhl,
-			fhm, fhn, fho, fhq, fhr, fhs, fhu, fhv, fhw, fhx,
-			fhy, fhz, fia, fib, fic, fie, fif, fig, fih, fii,
-			fij, fik, fil, fim, fip, fiq, fir, fis, fit, fiu,
-			fiv, fix, fja, fjb, fjc, fjd, fjg, fjh, fji, fjj,
-			fjk, fjl, fjm, fjn, fjq, fkc, fkf, fkg, fkh, fki,
-			fkj, fkk, fko, fkp, fkq, fkt, fkw, fkx, fky, fkz,
-			fle, flf, flg, flh, fli, flj, flk, fll, fln, flo,
-			flp, flq, flr, fls, flt, flu, flv, flw, flx, fly,
-			flz, fmc, fmd, fme, fmf, fmg, fmh, fmi, fmj, fmk,
-			fml, fmm, fmn, fms, fna, fnc, fnd, fnk, fnl, fnn,
-			fnp, fnq, fnr, fns, fnw, fny, fnz, fod, fon, foo,
-			foq, fov, foy, fpa, fpb, fpc, fpf, fpg, fph, fpi,
-			fpj, fpl, fpm, fpo, fqa, fqg, fqi, fql, fqm, fqn,
-			fqo, fqp, fqq, fqr, fqs, fqv, fqw, fqx, fqy, fqz,
-			frb, fre, frf, frk, fro, frq, frw, fse, fsf, fsg,
-			fsi, fsl, fsm, fsy, fsz, fta, ftb, ftc, ftf, fuc,
-			CANNOT_CALCULATE_EXISTING_RESULTSET, CANNOT_CREATE_NEW_DATASOURCE_COMPONENT, ChartNotAllowedInSection, CrossTabNotAllowedInSection, CrosstabCellLimitExceeded, CrosstabRenderFailed, CurrencyMultiplication, DATASOURCE_DELETE_NOT_EMPTY, DATASOURCE_USE_BY_FIELD, DivisionByZero,
-			EngineDisposed, EnumerationArrayQuery, ExportFormatNotAllowed, ExpressionExpected, GrandTotalNotMovable, INVALID_DATASOURCE_CONFIGURATION_NAME, InvalidFunctionArgument, InvalidOperandType, InvalidOptionValue, InvalidRangeBoundary,
-			InvalidSubtraction, JOIN_NOT_VALID, KeywordExpected, MissingOperand, MissingUnaryOperand, NoDatasource, NoReportLoaded, NullComparisonOperand, PictureFileNotReadable, RESULTSET_SQL_ERROR_NOCOLNAME,
-			ReportLoadFailed, RuntimeValueNotAllowed, SQLSOURCE_NO_ALIAS, TokenExpected, TypeMismatch, TypeMismatchGeneric, UNRESOVLED_GROUP_REFERENCE, UnexpectedToken, UnexpectedTokenAfterEnd, UnknownFunction,
-			UnknownReportFormat, UnsupportedFieldType, UnsupportedMimeType, VAL_IF_COND_BOOLEAN, VAL_IF_NO_CONDITION, VAL_IF_NO_COND_TRUE, VAL_IF_TRUE_FALSE_NEQ, WaitNotAllowed, emptySQLStatement,
-		};
+        private static readonly ReportErrorCode[] allValues;
+        public static readonly ReportErrorCode CANNOT_CALCULATE_EXISTING_RESULTSET;
+        public static readonly ReportErrorCode CANNOT_CREATE_NEW_DATASOURCE_COMPONENT;
+        public static readonly ReportErrorCode ChartNotAllowedInSection;
+        public static readonly ReportErrorCode CrossTabNotAllowedInSection;
+        public static readonly ReportErrorCode CrosstabCellLimitExceeded;
+        public static readonly ReportErrorCode CrosstabRenderFailed;
+        public static readonly ReportErrorCode CurrencyMultiplication;
+        public static readonly ReportErrorCode DATASOURCE_DELETE_NOT_EMPTY;
+        public static readonly ReportErrorCode DATASOURCE_USE_BY_FIELD;
+        public static readonly ReportErrorCode DivisionByZero;
+        public static readonly ReportErrorCode EngineDisposed;
+        public static readonly ReportErrorCode EnumerationArrayQuery;
+        public static readonly ReportErrorCode ExportFormatNotAllowed;
+        public static readonly ReportErrorCode ExpressionExpected;
+        public static readonly ReportErrorCode GrandTotalNotMovable;
+        public static readonly ReportErrorCode INVALID_DATASOURCE_CONFIGURATION_NAME;
+        public static readonly ReportErrorCode InvalidFunctionArgument;
+        public static readonly ReportErrorCode InvalidOperandType;
+        public static readonly ReportErrorCode InvalidOptionValue;
+        public static readonly ReportErrorCode InvalidRangeBoundary;
+        public static readonly ReportErrorCode InvalidSubtraction;
+        public static readonly ReportErrorCode JOIN_NOT_VALID;
+        public static readonly ReportErrorCode KeywordExpected;
+        public static readonly ReportErrorCode MissingOperand;
+        public static readonly ReportErrorCode MissingUnaryOperand;
+        public static readonly ReportErrorCode NoDatasource;
+        public static readonly ReportErrorCode NoReportLoaded;
+        public static readonly ReportErrorCode NullComparisonOperand;
+        public static readonly ReportErrorCode PictureFileNotReadable;
+        public static readonly ReportErrorCode RESULTSET_SQL_ERROR_NOCOLNAME;
+        public static readonly ReportErrorCode ReportLoadFailed;
+        public static readonly ReportErrorCode RuntimeValueNotAllowed;
+        public static readonly ReportErrorCode SQLSOURCE_NO_ALIAS;
+        public static readonly ReportErrorCode TokenExpected;
+        public static readonly ReportErrorCode TypeMismatch;
+        public static readonly ReportErrorCode TypeMismatchGeneric;
+        public static readonly ReportErrorCode UNRESOVLED_GROUP_REFERENCE;
+        public static readonly ReportErrorCode UnexpectedToken;
+        public static readonly ReportErrorCode UnexpectedTokenAfterEnd;
+        public static readonly ReportErrorCode UnknownFunction;
+        public static readonly ReportErrorCode UnknownReportFormat;
+        public static readonly ReportErrorCode UnsupportedFieldType;
+        public static readonly ReportErrorCode UnsupportedMimeType;
+        public static readonly ReportErrorCode VAL_IF_COND_BOOLEAN;
+        public static readonly ReportErrorCode VAL_IF_NO_CONDITION;
+        public static readonly ReportErrorCode VAL_IF_NO_COND_TRUE;
+        public static readonly ReportErrorCode VAL_IF_TRUE_FALSE_NEQ;
+        public static readonly ReportErrorCode WaitNotAllowed;
+        public static readonly ReportErrorCode emptySQLStatement;
+        public static readonly ReportErrorCode fec;
+        public static readonly ReportErrorCode fej;
+        public static readonly ReportErrorCode fel;
+        public static readonly ReportErrorCode fen;
+        public static readonly ReportErrorCode feo;
+        public static readonly ReportErrorCode fep;
+        public static readonly ReportErrorCode fes;
+        public static readonly ReportErrorCode feu;
+        public static readonly ReportErrorCode few;
+        public static readonly ReportErrorCode fex;
+        public static readonly ReportErrorCode fey;
+        public static readonly ReportErrorCode ffa;
+        public static readonly ReportErrorCode ffb;
+        public static readonly ReportErrorCode ffc;
+        public static readonly ReportErrorCode ffe;
+        public static readonly ReportErrorCode fff;
+        public static readonly ReportErrorCode ffg;
+        public static readonly ReportErrorCode ffh;
+        public static readonly ReportErrorCode ffi;
+        public static readonly ReportErrorCode ffj;
+        public static readonly ReportErrorCode ffk;
+        public static readonly ReportErrorCode ffl;
+        public static readonly ReportErrorCode ffm;
+        public static readonly ReportErrorCode ffn;
+        public static readonly ReportErrorCode ffo;
+        public static readonly ReportErrorCode ffp;
+        public static readonly ReportErrorCode ffq;
+        public static readonly ReportErrorCode ffr;
+        public static readonly ReportErrorCode ffs;
+        public static readonly ReportErrorCode ffu;
+        public static readonly ReportErrorCode ffv;
+        public static readonly ReportErrorCode ffw;
+        public static readonly ReportErrorCode ffx;
+        public static readonly ReportErrorCode ffy;
+        public static readonly ReportErrorCode fga;
+        public static readonly ReportErrorCode fgb;
+        public static readonly ReportErrorCode fgc;
+        public static readonly ReportErrorCode fgd;
+        public static readonly ReportErrorCode fge;
+        public static readonly ReportErrorCode fgf;
+        public static readonly ReportErrorCode fgh;
+        public static readonly ReportErrorCode fgk;
+        public static readonly ReportErrorCode fgl;
+        public static readonly ReportErrorCode fgm;
+        public static readonly ReportErrorCode fgs;
+        public static readonly ReportErrorCode fgt;
+        public static readonly ReportErrorCode fgv;
+        public static readonly ReportErrorCode fgw;
+        public static readonly ReportErrorCode fgx;
+        public static readonly ReportErrorCode fgy;
+        public static readonly ReportErrorCode fha;
+        public static readonly ReportErrorCode fhc;
+        public static readonly ReportErrorCode fhe;
+        public static readonly ReportErrorCode fhf;
+        public static readonly ReportErrorCode fhg;
+        public static readonly ReportErrorCode fhh;
+        public static readonly ReportErrorCode fhi;
+        public static readonly ReportErrorCode fhj;
+        public static readonly ReportErrorCode fhk;
+        public static readonly ReportErrorCode fhl;
+        public static readonly ReportErrorCode fhm;
+        public static readonly ReportErrorCode fhn;
+        public static readonly ReportErrorCode fho;
+        public static readonly ReportErrorCode fhq;
+        public static readonly ReportErrorCode fhr;
+        public static readonly ReportErrorCode fhs;
+        public static readonly ReportErrorCode fhu;
+        public static readonly ReportErrorCode fhv;
+        public static readonly ReportErrorCode fhw;
+        public static readonly ReportErrorCode fhx;
+        public static readonly ReportErrorCode fhy;
+        public static readonly ReportErrorCode fhz;
+        public static readonly ReportErrorCode fia;
+        public static readonly ReportErrorCode fib;
+        public static readonly ReportErrorCode fic;
+        public static readonly ReportErrorCode fie;
+        public static readonly ReportErrorCode fif;
+        public static readonly ReportErrorCode fig;
+        public static readonly ReportErrorCode fih;
+        public static readonly ReportErrorCode fii;
+        public static readonly ReportErrorCode fij;
+        public static readonly ReportErrorCode fik;
+        public static readonly ReportErrorCode fil;
+        public static readonly ReportErrorCode fim;
+        public static readonly ReportErrorCode fip;
+        public static readonly ReportErrorCode fiq;
+        public static readonly ReportErrorCode fir;
+        public static readonly ReportErrorCode fis;
+        public static readonly ReportErrorCode fit;
+        public static readonly ReportErrorCode fiu;
+        public static readonly ReportErrorCode fiv;
+        public static readonly ReportErrorCode fix;
+        public static readonly ReportErrorCode fja;
+        public static readonly ReportErrorCode fjb;
+        public static readonly ReportErrorCode fjc;
+        public static readonly ReportErrorCode fjd;
+        public static readonly ReportErrorCode fjg;
+        public static readonly ReportErrorCode fjh;
+        public static readonly ReportErrorCode fji;
+        public static readonly ReportErrorCode fjj;
+        public static readonly ReportErrorCode fjk;
+        public static readonly ReportErrorCode fjl;
+        public static readonly ReportErrorCode fjm;
+        public static readonly ReportErrorCode fjn;
+        public static readonly ReportErrorCode fjq;
+        public static readonly ReportErrorCode fkc;
+        public static readonly ReportErrorCode fkf;
+        public static readonly ReportErrorCode fkg;
+        public static readonly ReportErrorCode fkh;
+        public static readonly ReportErrorCode fki;
+        public static readonly ReportErrorCode fkj;
+        public static readonly ReportErrorCode fkk;
+        public static readonly ReportErrorCode fko;
+        public static readonly ReportErrorCode fkp;
+        public static readonly ReportErrorCode fkq;
+        public static readonly ReportErrorCode fkt;
+        public static readonly ReportErrorCode fkw;
+        public static readonly ReportErrorCode fkx;
+        public static readonly ReportErrorCode fky;
+        public static readonly ReportErrorCode fkz;
+        public static readonly ReportErrorCode fle;
+        public static readonly ReportErrorCode flf;
+        public static readonly ReportErrorCode flg;
+        public static readonly ReportErrorCode flh;
+        public static readonly ReportErrorCode fli;
+        public static readonly ReportErrorCode flj;
+        public static readonly ReportErrorCode flk;
+        public static readonly ReportErrorCode fll;
+        public static readonly ReportErrorCode fln;
+        public static readonly ReportErrorCode flo;
+        public static readonly ReportErrorCode flp;
+        public static readonly ReportErrorCode flq;
+        public static readonly ReportErrorCode flr;
+        public static readonly ReportErrorCode fls;
+        public static readonly ReportErrorCode flt;
+        public static readonly ReportErrorCode flu;
+        public static readonly ReportErrorCode flv;
+        public static readonly ReportErrorCode flw;
+        public static readonly ReportErrorCode flx;
+        public static readonly ReportErrorCode fly;
+        public static readonly ReportErrorCode flz;
+        public static readonly ReportErrorCode fmc;
+        public static readonly ReportErrorCode fmd;
+        public static readonly ReportErrorCode fme;
+        public static readonly ReportErrorCode fmf;
+        public static readonly ReportErrorCode fmg;
+        public static readonly ReportErrorCode fmh;
+        public static readonly ReportErrorCode fmi;
+        public static readonly ReportErrorCode fmj;
+        public static readonly ReportErrorCode fmk;
+        public static readonly ReportErrorCode fml;
+        public static readonly ReportErrorCode fmm;
+        public static readonly ReportErrorCode fmn;
+        public static readonly ReportErrorCode fms;
+        public static readonly ReportErrorCode fna;
+        public static readonly ReportErrorCode fnc;
+        public static readonly ReportErrorCode fnd;
+        public static readonly ReportErrorCode fnk;
+        public static readonly ReportErrorCode fnl;
+        public static readonly ReportErrorCode fnn;
+        public static readonly ReportErrorCode fnp;
+        public static readonly ReportErrorCode fnq;
+        public static readonly ReportErrorCode fnr;
+        public static readonly ReportErrorCode fns;
+        public static readonly ReportErrorCode fnw;
+        public static readonly ReportErrorCode fny;
+        public static readonly ReportErrorCode fnz;
+        public static readonly ReportErrorCode fod;
+        public static readonly ReportErrorCode fon;
+        public static readonly ReportErrorCode foo;
+        public static readonly ReportErrorCode foq;
+        public static readonly ReportErrorCode fov;
+        public static readonly ReportErrorCode foy;
+        public static readonly ReportErrorCode fpa;
+        public static readonly ReportErrorCode fpb;
+        public static readonly ReportErrorCode fpc;
+        public static readonly ReportErrorCode fpf;
+        public static readonly ReportErrorCode fpg;
+        public static readonly ReportErrorCode fph;
+        public static readonly ReportErrorCode fpi;
+        public static readonly ReportErrorCode fpj;
+        public static readonly ReportErrorCode fpl;
+        public static readonly ReportErrorCode fpm;
+        public static readonly ReportErrorCode fpo;
+        public static readonly ReportErrorCode fqa;
+        public static readonly ReportErrorCode fqg;
+        public static readonly ReportErrorCode fqi;
+        public static readonly ReportErrorCode fql;
+        public static readonly ReportErrorCode fqm;
+        public static readonly ReportErrorCode fqn;
+        public static readonly ReportErrorCode fqo;
+        public static readonly ReportErrorCode fqp;
+        public static readonly ReportErrorCode fqq;
+        public static readonly ReportErrorCode fqr;
+        public static readonly ReportErrorCode fqs;
+        public static readonly ReportErrorCode fqv;
+        public static readonly ReportErrorCode fqw;
+        public static readonly ReportErrorCode fqx;
+        public static readonly ReportErrorCode fqy;
+        public static readonly ReportErrorCode fqz;
+        public static readonly ReportErrorCode frb;
+        public static readonly ReportErrorCode fre;
+        public static readonly ReportErrorCode frf;
+        public static readonly ReportErrorCode frk;
+        public static readonly ReportErrorCode fro;
+        public static readonly ReportErrorCode frq;
+        public static readonly ReportErrorCode frw;
+        public static readonly ReportErrorCode fse;
+        public static readonly ReportErrorCode fsf;
+        public static readonly ReportErrorCode fsg;
+        public static readonly ReportErrorCode fsi;
+        public static readonly ReportErrorCode fsl;
+        public static readonly ReportErrorCode fsm;
+        public static readonly ReportErrorCode fsy;
+        public static readonly ReportErrorCode fsz;
+        public static readonly ReportErrorCode fta;
+        public static readonly ReportErrorCode ftb;
+        public static readonly ReportErrorCode ftc;
+        public static readonly ReportErrorCode ftf;
+        public static readonly ReportErrorCode fuc;
 
-		private readonly int code;
+        private ReportErrorCode(string name, int ordinal, int code)
+            : base(name, ordinal)
+        {
+            this.code = code;
+        }
 
-		static ReportErrorCode()
-		{
-			// Registration runs after every constant exists, so the helper sees no null constant.
-			global::cytanor.error.ErrorCodeHelper.register(ClassLiteral<ReportErrorCode>.Value);
-		}
+        static ReportErrorCode()
+        {
+            CANNOT_CALCULATE_EXISTING_RESULTSET = new ReportErrorCode("CANNOT_CALCULATE_EXISTING_RESULTSET", 0, 2000);
+            CANNOT_CREATE_NEW_DATASOURCE_COMPONENT = new ReportErrorCode("CANNOT_CREATE_NEW_DATASOURCE_COMPONENT", 1, 2001);
+            ChartNotAllowedInSection = new ReportErrorCode("ChartNotAllowedInSection", 2, 2002);
+            CrossTabNotAllowedInSection = new ReportErrorCode("CrossTabNotAllowedInSection", 3, 2003);
+            CrosstabCellLimitExceeded = new ReportErrorCode("CrosstabCellLimitExceeded", 4, 2004);
+            CrosstabRenderFailed = new ReportErrorCode("CrosstabRenderFailed", 5, 2005);
+            CurrencyMultiplication = new ReportErrorCode("CurrencyMultiplication", 6, 2006);
+            DATASOURCE_DELETE_NOT_EMPTY = new ReportErrorCode("DATASOURCE_DELETE_NOT_EMPTY", 7, 2007);
+            DATASOURCE_USE_BY_FIELD = new ReportErrorCode("DATASOURCE_USE_BY_FIELD", 8, 2008);
+            DivisionByZero = new ReportErrorCode("DivisionByZero", 9, 2009);
+            EngineDisposed = new ReportErrorCode("EngineDisposed", 10, 2010);
+            EnumerationArrayQuery = new ReportErrorCode("EnumerationArrayQuery", 11, 2011);
+            ExportFormatNotAllowed = new ReportErrorCode("ExportFormatNotAllowed", 12, 2012);
+            ExpressionExpected = new ReportErrorCode("ExpressionExpected", 13, 2013);
+            GrandTotalNotMovable = new ReportErrorCode("GrandTotalNotMovable", 14, 2014);
+            INVALID_DATASOURCE_CONFIGURATION_NAME = new ReportErrorCode("INVALID_DATASOURCE_CONFIGURATION_NAME", 15, 2015);
+            InvalidFunctionArgument = new ReportErrorCode("InvalidFunctionArgument", 16, 2016);
+            InvalidOperandType = new ReportErrorCode("InvalidOperandType", 17, 2017);
+            InvalidOptionValue = new ReportErrorCode("InvalidOptionValue", 18, 2018);
+            InvalidRangeBoundary = new ReportErrorCode("InvalidRangeBoundary", 19, 2019);
+            InvalidSubtraction = new ReportErrorCode("InvalidSubtraction", 20, 2020);
+            JOIN_NOT_VALID = new ReportErrorCode("JOIN_NOT_VALID", 21, 2021);
+            KeywordExpected = new ReportErrorCode("KeywordExpected", 22, 2022);
+            MissingOperand = new ReportErrorCode("MissingOperand", 23, 2023);
+            MissingUnaryOperand = new ReportErrorCode("MissingUnaryOperand", 24, 2024);
+            NoDatasource = new ReportErrorCode("NoDatasource", 25, 2025);
+            NoReportLoaded = new ReportErrorCode("NoReportLoaded", 26, 2026);
+            NullComparisonOperand = new ReportErrorCode("NullComparisonOperand", 27, 2027);
+            PictureFileNotReadable = new ReportErrorCode("PictureFileNotReadable", 28, 2028);
+            RESULTSET_SQL_ERROR_NOCOLNAME = new ReportErrorCode("RESULTSET_SQL_ERROR_NOCOLNAME", 29, 2029);
+            ReportLoadFailed = new ReportErrorCode("ReportLoadFailed", 30, 2030);
+            RuntimeValueNotAllowed = new ReportErrorCode("RuntimeValueNotAllowed", 31, 2031);
+            SQLSOURCE_NO_ALIAS = new ReportErrorCode("SQLSOURCE_NO_ALIAS", 32, 2032);
+            TokenExpected = new ReportErrorCode("TokenExpected", 33, 2033);
+            TypeMismatch = new ReportErrorCode("TypeMismatch", 34, 2034);
+            TypeMismatchGeneric = new ReportErrorCode("TypeMismatchGeneric", 35, 2035);
+            UNRESOVLED_GROUP_REFERENCE = new ReportErrorCode("UNRESOVLED_GROUP_REFERENCE", 36, 2036);
+            UnexpectedToken = new ReportErrorCode("UnexpectedToken", 37, 2037);
+            UnexpectedTokenAfterEnd = new ReportErrorCode("UnexpectedTokenAfterEnd", 38, 2038);
+            UnknownFunction = new ReportErrorCode("UnknownFunction", 39, 2039);
+            UnknownReportFormat = new ReportErrorCode("UnknownReportFormat", 40, 2040);
+            UnsupportedFieldType = new ReportErrorCode("UnsupportedFieldType", 41, 2041);
+            UnsupportedMimeType = new ReportErrorCode("UnsupportedMimeType", 42, 2042);
+            VAL_IF_COND_BOOLEAN = new ReportErrorCode("VAL_IF_COND_BOOLEAN", 43, 2043);
+            VAL_IF_NO_CONDITION = new ReportErrorCode("VAL_IF_NO_CONDITION", 44, 2044);
+            VAL_IF_NO_COND_TRUE = new ReportErrorCode("VAL_IF_NO_COND_TRUE", 45, 2045);
+            VAL_IF_TRUE_FALSE_NEQ = new ReportErrorCode("VAL_IF_TRUE_FALSE_NEQ", 46, 2046);
+            WaitNotAllowed = new ReportErrorCode("WaitNotAllowed", 47, 2047);
+            emptySQLStatement = new ReportErrorCode("emptySQLStatement", 48, 2048);
+            fec = new ReportErrorCode("fec", 49, 2049);
+            fej = new ReportErrorCode("fej", 50, 2050);
+            fel = new ReportErrorCode("fel", 51, 2051);
+            fen = new ReportErrorCode("fen", 52, 2052);
+            feo = new ReportErrorCode("feo", 53, 2053);
+            fep = new ReportErrorCode("fep", 54, 2054);
+            fes = new ReportErrorCode("fes", 55, 2055);
+            feu = new ReportErrorCode("feu", 56, 2056);
+            few = new ReportErrorCode("few", 57, 2057);
+            fex = new ReportErrorCode("fex", 58, 2058);
+            fey = new ReportErrorCode("fey", 59, 2059);
+            ffa = new ReportErrorCode("ffa", 60, 2060);
+            ffb = new ReportErrorCode("ffb", 61, 2061);
+            ffc = new ReportErrorCode("ffc", 62, 2062);
+            ffe = new ReportErrorCode("ffe", 63, 2063);
+            fff = new ReportErrorCode("fff", 64, 2064);
+            ffg = new ReportErrorCode("ffg", 65, 2065);
+            ffh = new ReportErrorCode("ffh", 66, 2066);
+            ffi = new ReportErrorCode("ffi", 67, 2067);
+            ffj = new ReportErrorCode("ffj", 68, 2068);
+            ffk = new ReportErrorCode("ffk", 69, 2069);
+            ffl = new ReportErrorCode("ffl", 70, 2070);
+            ffm = new ReportErrorCode("ffm", 71, 2071);
+            ffn = new ReportErrorCode("ffn", 72, 2072);
+            ffo = new ReportErrorCode("ffo", 73, 2073);
+            ffp = new ReportErrorCode("ffp", 74, 2074);
+            ffq = new ReportErrorCode("ffq", 75, 2075);
+            ffr = new ReportErrorCode("ffr", 76, 2076);
+            ffs = new ReportErrorCode("ffs", 77, 2077);
+            ffu = new ReportErrorCode("ffu", 78, 2078);
+            ffv = new ReportErrorCode("ffv", 79, 2079);
+            ffw = new ReportErrorCode("ffw", 80, 2080);
+            ffx = new ReportErrorCode("ffx", 81, 2081);
+            ffy = new ReportErrorCode("ffy", 82, 2082);
+            fga = new ReportErrorCode("fga", 83, 2083);
+            fgb = new ReportErrorCode("fgb", 84, 2084);
+            fgc = new ReportErrorCode("fgc", 85, 2085);
+            fgd = new ReportErrorCode("fgd", 86, 2086);
+            fge = new ReportErrorCode("fge", 87, 2087);
+            fgf = new ReportErrorCode("fgf", 88, 2088);
+            fgh = new ReportErrorCode("fgh", 89, 2089);
+            fgk = new ReportErrorCode("fgk", 90, 2090);
+            fgl = new ReportErrorCode("fgl", 91, 2091);
+            fgm = new ReportErrorCode("fgm", 92, 2092);
+            fgs = new ReportErrorCode("fgs", 93, 2093);
+            fgt = new ReportErrorCode("fgt", 94, 2094);
+            fgv = new ReportErrorCode("fgv", 95, 2095);
+            fgw = new ReportErrorCode("fgw", 96, 2096);
+            fgx = new ReportErrorCode("fgx", 97, 2097);
+            fgy = new ReportErrorCode("fgy", 98, 2098);
+            fha = new ReportErrorCode("fha", 99, 2099);
+            fhc = new ReportErrorCode("fhc", 100, 2100);
+            fhe = new ReportErrorCode("fhe", 101, 2101);
+            fhf = new ReportErrorCode("fhf", 102, 2102);
+            fhg = new ReportErrorCode("fhg", 103, 2103);
+            fhh = new ReportErrorCode("fhh", 104, 2104);
+            fhi = new ReportErrorCode("fhi", 105, 2105);
+            fhj = new ReportErrorCode("fhj", 106, 2106);
+            fhk = new ReportErrorCode("fhk", 107, 2107);
+            fhl = new ReportErrorCode("fhl", 108, 2108);
+            fhm = new ReportErrorCode("fhm", 109, 2109);
+            fhn = new ReportErrorCode("fhn", 110, 2110);
+            fho = new ReportErrorCode("fho", 111, 2111);
+            fhq = new ReportErrorCode("fhq", 112, 2112);
+            fhr = new ReportErrorCode("fhr", 113, 2113);
+            fhs = new ReportErrorCode("fhs", 114, 2114);
+            fhu = new ReportErrorCode("fhu", 115, 2115);
+            fhv = new ReportErrorCode("fhv", 116, 2116);
+            fhw = new ReportErrorCode("fhw", 117, 2117);
+            fhx = new ReportErrorCode("fhx", 118, 2118);
+            fhy = new ReportErrorCode("fhy", 119, 2119);
+            fhz = new ReportErrorCode("fhz", 120, 2120);
+            fia = new ReportErrorCode("fia", 121, 2121);
+            fib = new ReportErrorCode("fib", 122, 2122);
+            fic = new ReportErrorCode("fic", 123, 2123);
+            fie = new ReportErrorCode("fie", 124, 2124);
+            fif = new ReportErrorCode("fif", 125, 2125);
+            fig = new ReportErrorCode("fig", 126, 2126);
+            fih = new ReportErrorCode("fih", 127, 2127);
+            fii = new ReportErrorCode("fii", 128, 2128);
+            fij = new ReportErrorCode("fij", 129, 2129);
+            fik = new ReportErrorCode("fik", 130, 2130);
+            fil = new ReportErrorCode("fil", 131, 2131);
+            fim = new ReportErrorCode("fim", 132, 2132);
+            fip = new ReportErrorCode("fip", 133, 2133);
+            fiq = new ReportErrorCode("fiq", 134, 2134);
+            fir = new ReportErrorCode("fir", 135, 2135);
+            fis = new ReportErrorCode("fis", 136, 2136);
+            fit = new ReportErrorCode("fit", 137, 2137);
+            fiu = new ReportErrorCode("fiu", 138, 2138);
+            fiv = new ReportErrorCode("fiv", 139, 2139);
+            fix = new ReportErrorCode("fix", 140, 2140);
+            fja = new ReportErrorCode("fja", 141, 2141);
+            fjb = new ReportErrorCode("fjb", 142, 2142);
+            fjc = new ReportErrorCode("fjc", 143, 2143);
+            fjd = new ReportErrorCode("fjd", 144, 2144);
+            fjg = new ReportErrorCode("fjg", 145, 2145);
+            fjh = new ReportErrorCode("fjh", 146, 2146);
+            fji = new ReportErrorCode("fji", 147, 2147);
+            fjj = new ReportErrorCode("fjj", 148, 2148);
+            fjk = new ReportErrorCode("fjk", 149, 2149);
+            fjl = new ReportErrorCode("fjl", 150, 2150);
+            fjm = new ReportErrorCode("fjm", 151, 2151);
+            fjn = new ReportErrorCode("fjn", 152, 2152);
+            fjq = new ReportErrorCode("fjq", 153, 2153);
+            fkc = new ReportErrorCode("fkc", 154, 2154);
+            fkf = new ReportErrorCode("fkf", 155, 2155);
+            fkg = new ReportErrorCode("fkg", 156, 2156);
+            fkh = new ReportErrorCode("fkh", 157, 2157);
+            fki = new ReportErrorCode("fki", 158, 2158);
+            fkj = new ReportErrorCode("fkj", 159, 2159);
+            fkk = new ReportErrorCode("fkk", 160, 2160);
+            fko = new ReportErrorCode("fko", 161, 2161);
+            fkp = new ReportErrorCode("fkp", 162, 2162);
+            fkq = new ReportErrorCode("fkq", 163, 2163);
+            fkt = new ReportErrorCode("fkt", 164, 2164);
+            fkw = new ReportErrorCode("fkw", 165, 2165);
+            fkx = new ReportErrorCode("fkx", 166, 2166);
+            fky = new ReportErrorCode("fky", 167, 2167);
+            fkz = new ReportErrorCode("fkz", 168, 2168);
+            fle = new ReportErrorCode("fle", 169, 2169);
+            flf = new ReportErrorCode("flf", 170, 2170);
+            flg = new ReportErrorCode("flg", 171, 2171);
+            flh = new ReportErrorCode("flh", 172, 2172);
+            fli = new ReportErrorCode("fli", 173, 2173);
+            flj = new ReportErrorCode("flj", 174, 2174);
+            flk = new ReportErrorCode("flk", 175, 2175);
+            fll = new ReportErrorCode("fll", 176, 2176);
+            fln = new ReportErrorCode("fln", 177, 2177);
+            flo = new ReportErrorCode("flo", 178, 2178);
+            flp = new ReportErrorCode("flp", 179, 2179);
+            flq = new ReportErrorCode("flq", 180, 2180);
+            flr = new ReportErrorCode("flr", 181, 2181);
+            fls = new ReportErrorCode("fls", 182, 2182);
+            flt = new ReportErrorCode("flt", 183, 2183);
+            flu = new ReportErrorCode("flu", 184, 2184);
+            flv = new ReportErrorCode("flv", 185, 2185);
+            flw = new ReportErrorCode("flw", 186, 2186);
+            flx = new ReportErrorCode("flx", 187, 2187);
+            fly = new ReportErrorCode("fly", 188, 2188);
+            flz = new ReportErrorCode("flz", 189, 2189);
+            fmc = new ReportErrorCode("fmc", 190, 2190);
+            fmd = new ReportErrorCode("fmd", 191, 2191);
+            fme = new ReportErrorCode("fme", 192, 2192);
+            fmf = new ReportErrorCode("fmf", 193, 2193);
+            fmg = new ReportErrorCode("fmg", 194, 2194);
+            fmh = new ReportErrorCode("fmh", 195, 2195);
+            fmi = new ReportErrorCode("fmi", 196, 2196);
+            fmj = new ReportErrorCode("fmj", 197, 2197);
+            fmk = new ReportErrorCode("fmk", 198, 2198);
+            fml = new ReportErrorCode("fml", 199, 2199);
+            fmm = new ReportErrorCode("fmm", 200, 2200);
+            fmn = new ReportErrorCode("fmn", 201, 2201);
+            fms = new ReportErrorCode("fms", 202, 2202);
+            fna = new ReportErrorCode("fna", 203, 2203);
+            fnc = new ReportErrorCode("fnc", 204, 2204);
+            fnd = new ReportErrorCode("fnd", 205, 2205);
+            fnk = new ReportErrorCode("fnk", 206, 2206);
+            fnl = new ReportErrorCode("fnl", 207, 2207);
+            fnn = new ReportErrorCode("fnn", 208, 2208);
+            fnp = new ReportErrorCode("fnp", 209, 2209);
+            fnq = new ReportErrorCode("fnq", 210, 2210);
+            fnr = new ReportErrorCode("fnr", 211, 2211);
+            fns = new ReportErrorCode("fns", 212, 2212);
+            fnw = new ReportErrorCode("fnw", 213, 2213);
+            fny = new ReportErrorCode("fny", 214, 2214);
+            fnz = new ReportErrorCode("fnz", 215, 2215);
+            fod = new ReportErrorCode("fod", 216, 2216);
+            fon = new ReportErrorCode("fon", 217, 2217);
+            foo = new ReportErrorCode("foo", 218, 2218);
+            foq = new ReportErrorCode("foq", 219, 2219);
+            fov = new ReportErrorCode("fov", 220, 2220);
+            foy = new ReportErrorCode("foy", 221, 2221);
+            fpa = new ReportErrorCode("fpa", 222, 2222);
+            fpb = new ReportErrorCode("fpb", 223, 2223);
+            fpc = new ReportErrorCode("fpc", 224, 2224);
+            fpf = new ReportErrorCode("fpf", 225, 2225);
+            fpg = new ReportErrorCode("fpg", 226, 2226);
+            fph = new ReportErrorCode("fph", 227, 2227);
+            fpi = new ReportErrorCode("fpi", 228, 2228);
+            fpj = new ReportErrorCode("fpj", 229, 2229);
+            fpl = new ReportErrorCode("fpl", 230, 2230);
+            fpm = new ReportErrorCode("fpm", 231, 2231);
+            fpo = new ReportErrorCode("fpo", 232, 2232);
+            fqa = new ReportErrorCode("fqa", 233, 2233);
+            fqg = new ReportErrorCode("fqg", 234, 2234);
+            fqi = new ReportErrorCode("fqi", 235, 2235);
+            fql = new ReportErrorCode("fql", 236, 2236);
+            fqm = new ReportErrorCode("fqm", 237, 2237);
+            fqn = new ReportErrorCode("fqn", 238, 2238);
+            fqo = new ReportErrorCode("fqo", 239, 2239);
+            fqp = new ReportErrorCode("fqp", 240, 2240);
+            fqq = new ReportErrorCode("fqq", 241, 2241);
+            fqr = new ReportErrorCode("fqr", 242, 2242);
+            fqs = new ReportErrorCode("fqs", 243, 2243);
+            fqv = new ReportErrorCode("fqv", 244, 2244);
+            fqw = new ReportErrorCode("fqw", 245, 2245);
+            fqx = new ReportErrorCode("fqx", 246, 2246);
+            fqy = new ReportErrorCode("fqy", 247, 2247);
+            fqz = new ReportErrorCode("fqz", 248, 2248);
+            frb = new ReportErrorCode("frb", 249, 2249);
+            fre = new ReportErrorCode("fre", 250, 2250);
+            frf = new ReportErrorCode("frf", 251, 2251);
+            frk = new ReportErrorCode("frk", 252, 2252);
+            fro = new ReportErrorCode("fro", 253, 2253);
+            frq = new ReportErrorCode("frq", 254, 2254);
+            frw = new ReportErrorCode("frw", 255, 2255);
+            fse = new ReportErrorCode("fse", 256, 2256);
+            fsf = new ReportErrorCode("fsf", 257, 2257);
+            fsg = new ReportErrorCode("fsg", 258, 2258);
+            fsi = new ReportErrorCode("fsi", 259, 2259);
+            fsl = new ReportErrorCode("fsl", 260, 2260);
+            fsm = new ReportErrorCode("fsm", 261, 2261);
+            fsy = new ReportErrorCode("fsy", 262, 2262);
+            fsz = new ReportErrorCode("fsz", 263, 2263);
+            fta = new ReportErrorCode("fta", 264, 2264);
+            ftb = new ReportErrorCode("ftb", 265, 2265);
+            ftc = new ReportErrorCode("ftc", 266, 2266);
+            ftf = new ReportErrorCode("ftf", 267, 2267);
+            fuc = new ReportErrorCode("fuc", 268, 2268);
+            allValues = new ReportErrorCode[] { CANNOT_CALCULATE_EXISTING_RESULTSET, CANNOT_CREATE_NEW_DATASOURCE_COMPONENT, ChartNotAllowedInSection, CrossTabNotAllowedInSection, CrosstabCellLimitExceeded, CrosstabRenderFailed, CurrencyMultiplication, DATASOURCE_DELETE_NOT_EMPTY, DATASOURCE_USE_BY_FIELD, DivisionByZero, EngineDisposed, EnumerationArrayQuery, ExportFormatNotAllowed, ExpressionExpected, GrandTotalNotMovable, INVALID_DATASOURCE_CONFIGURATION_NAME, InvalidFunctionArgument, InvalidOperandType, InvalidOptionValue, InvalidRangeBoundary, InvalidSubtraction, JOIN_NOT_VALID, KeywordExpected, MissingOperand, MissingUnaryOperand, NoDatasource, NoReportLoaded, NullComparisonOperand, PictureFileNotReadable, RESULTSET_SQL_ERROR_NOCOLNAME, ReportLoadFailed, RuntimeValueNotAllowed, SQLSOURCE_NO_ALIAS, TokenExpected, TypeMismatch, TypeMismatchGeneric, UNRESOVLED_GROUP_REFERENCE, UnexpectedToken, UnexpectedTokenAfterEnd, UnknownFunction, UnknownReportFormat, UnsupportedFieldType, UnsupportedMimeType, VAL_IF_COND_BOOLEAN, VAL_IF_NO_CONDITION, VAL_IF_NO_COND_TRUE, VAL_IF_TRUE_FALSE_NEQ, WaitNotAllowed, emptySQLStatement, fec, fej, fel, fen, feo, fep, fes, feu, few, fex, fey, ffa, ffb, ffc, ffe, fff, ffg, ffh, ffi, ffj, ffk, ffl, ffm, ffn, ffo, ffp, ffq, ffr, ffs, ffu, ffv, ffw, ffx, ffy, fga, fgb, fgc, fgd, fge, fgf, fgh, fgk, fgl, fgm, fgs, fgt, fgv, fgw, fgx, fgy, fha, fhc, fhe, fhf, fhg, fhh, fhi, fhj, fhk, fhl, fhm, fhn, fho, fhq, fhr, fhs, fhu, fhv, fhw, fhx, fhy, fhz, fia, fib, fic, fie, fif, fig, fih, fii, fij, fik, fil, fim, fip, fiq, fir, fis, fit, fiu, fiv, fix, fja, fjb, fjc, fjd, fjg, fjh, fji, fjj, fjk, fjl, fjm, fjn, fjq, fkc, fkf, fkg, fkh, fki, fkj, fkk, fko, fkp, fkq, fkt, fkw, fkx, fky, fkz, fle, flf, flg, flh, fli, flj, flk, fll, fln, flo, flp, flq, flr, fls, flt, flu, flv, flw, flx, fly, flz, fmc, fmd, fme, fmf, fmg, fmh, fmi, fmj, fmk, fml, fmm, fmn, fms, fna, fnc, fnd, fnk, fnl, fnn, fnp, fnq, fnr, fns, fnw, fny, fnz, fod, fon, foo, foq, fov, foy, fpa, fpb, fpc, fpf, fpg, fph, fpi, fpj, fpl, fpm, fpo, fqa, fqg, fqi, fql, fqm, fqn, fqo, fqp, fqq, fqr, fqs, fqv, fqw, fqx, fqy, fqz, frb, fre, frf, frk, fro, frq, frw, fse, fsf, fsg, fsi, fsl, fsm, fsy, fsz, fta, ftb, ftc, ftf, fuc };
+            cytanor.error.ErrorCodeHelper.register(ClassLiteral<ReportErrorCode>.Value);
+        }
 
-		private ReportErrorCode(string name, int ordinal, int code) : base(name, ordinal)
-		{
-			this.code = code;
-		}
+        public static ReportErrorCode[] values()
+        {
+            return (ReportErrorCode[])allValues.Clone();
+        }
 
-		public static ReportErrorCode[] values()
-		{
-			return (ReportErrorCode[])allValues.Clone();
-		}
+        public static ReportErrorCode valueOf(string name)
+        {
+            return (ReportErrorCode)(object)Enum.valueOf(ClassLiteral<ReportErrorCode>.Value, name);
+        }
 
-		public static ReportErrorCode valueOf(string name)
-		{
-			return (ReportErrorCode)Enum.valueOf(ClassLiteral<ReportErrorCode>.Value, name);
-		}
+        string cytanor.error.ErrorCode.name()
+        {
+            return name();
+        }
 
-		string global::cytanor.error.ErrorCode.name()
-		{
-			return name();
-		}
+        public string getMsg(params object[] paramArray)
+        {
+            return cytanor.error.ErrorCode.__DefaultMethods.getMsg(this, paramArray);
+        }
 
-		/// <summary>The message for this code from the report message bundle, filled with the parameters.</summary>
-		public string getMsg(params object[] @params)
-		{
-			return Msg.getMsg(name(), @params);
-		}
-
-		public int getErrorCodeNumber()
-		{
-			return code;
-		}
-	}
+        public int getErrorCodeNumber()
+        {
+            return code;
+        }
+    }
 }
