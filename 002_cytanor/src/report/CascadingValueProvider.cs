@@ -134,7 +134,7 @@ namespace cytanor.report
 					else
 					{
 						sb.append(" IN ");
-						string text = ConstantNode.ToSql(value, null, d);
+						string text = ConstantNode.toSqlValue(value, null, d);
 						// An array is appended as ToSql returns it, with no parentheses added
 						// here; a single value is wrapped, giving for example "col IN (5) ".
 						if (value is object[])

@@ -531,7 +531,7 @@ namespace cytanor.report
 			}
 			// The inclusion flags and interval type do not change this output. The text is always
 			// "from AND to".
-			return new StringBuilder().append(cytanor.report.formula.ast.ConstantNode.a(this.from, formula, syntax)).append(" AND ").append(cytanor.report.formula.ast.ConstantNode.a(obj, formula, syntax)).toString();
+			return new StringBuilder().append(cytanor.report.formula.ast.ConstantNode.toSqlValue(this.from, formula, syntax)).append(" AND ").append(cytanor.report.formula.ast.ConstantNode.toSqlValue(obj, formula, syntax)).toString();
 		}
 
 		[Throws(new string[] { "cytanor.report.ReportException" })]

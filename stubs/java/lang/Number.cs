@@ -26,6 +26,7 @@ namespace java.lang
         private readonly int value;
 
         public Integer(int value) { this.value = value; }
+        public Integer(string s) : this(parseInt(s)) { }
         public static Integer valueOf(int i)
         {
             if (i < -128 || i > 127) return new Integer(i);
@@ -82,6 +83,7 @@ namespace java.lang
         private readonly long value;
 
         public Long(long value) { this.value = value; }
+        public Long(string s) : this(parseLong(s)) { }
         public static Long valueOf(long l) => new Long(l);
         public static Long valueOf(string s) => new Long(parseLong(s));
         public static long parseLong(string s) => parse(s, 10, long.MinValue, long.MaxValue);

@@ -54,6 +54,9 @@ namespace java.text
         private int maxIntDigits = int.MaxValue, minIntDigits = 1, maxFracDigits = 3, minFracDigits;
 
         protected NumberFormat() { }
+        private java.util.Currency currency;
+        public virtual java.util.Currency getCurrency() => currency;
+        public virtual void setCurrency(java.util.Currency c) { if (c == null) throw new java.lang.NullPointerException(); currency = c; }
         public static NumberFormat getInstance() => getNumberInstance(java.util.Locale.getDefault());
         public static NumberFormat getInstance(java.util.Locale l) => getNumberInstance(l);
         public static NumberFormat getNumberInstance() => getNumberInstance(java.util.Locale.getDefault());
@@ -133,6 +136,7 @@ namespace java.text
     public partial class DecimalFormat : NumberFormat
     {
         private DecimalFormatSymbols symbols;
+        public override void setCurrency(java.util.Currency c) { base.setCurrency(c); symbols?.setCurrencySymbol(c.getSymbol()); }
         private string posPrefix = "", posSuffix = "", negPrefix = "-", negSuffix = "";
         private string posPrefixPattern = "", posSuffixPattern = "", negPrefixPattern, negSuffixPattern;
         private int multiplier = 1, groupingSize = 3, minExponentDigits;

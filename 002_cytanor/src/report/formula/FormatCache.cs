@@ -575,7 +575,7 @@ namespace cytanor.report.formula
 
 			[Modifiers(Modifiers.Protected | Modifiers.Synthetic)]
 			[LineNumberTable(409)]
-			protected internal override object initialValue()
+			protected override object initialValue()
 			{
 				return CreateMap();
 			}

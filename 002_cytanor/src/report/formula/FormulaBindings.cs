@@ -111,7 +111,7 @@ namespace cytanor.report.formula
 
 			[LineNumberTable(114)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public override object Put(VariableNode variable)
+			public override object AddVariable(VariableNode variable)
 			{
 				// Put only touches the overlay; the parent scope is never written.
 				return this.overrides.put(variable.getName(), variable);

@@ -816,7 +816,7 @@ namespace cytanor.report.formula
 			this.GetObjectData(info, context);
 		}
 
-		bool java.util.Comparator.equals(object obj)
+		public virtual bool equals(object obj)
 		{
 			return java.lang.Object.instancehelper_equals(this, obj);
 		}

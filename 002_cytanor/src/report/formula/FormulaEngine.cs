@@ -43,7 +43,7 @@ namespace cytanor.report.formula
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			private FormulaEngineState(FormulaEngine t, FormulaField ff, int i, int i2, int i3, bool b, int i4)
+			internal FormulaEngineState(FormulaEngine t, FormulaField ff, int i, int i2, int i3, bool b, int i4)
 			{
 				bool flag = b;
 				this.engine = t;
@@ -293,7 +293,7 @@ namespace cytanor.report.formula
 					int valueType = 16384;
 					if (this.formulaData is FormulaUserFunction)
 					{
-						valueType = ((FormulaUserFunction)this.formulaData).xr();
+						valueType = ((FormulaUserFunction)this.formulaData).GetBufferSize();
 					}
 					this.getLocalVariables().AddVariable(new VariableNode(valueType, text, false, 0));
 				}
@@ -540,7 +540,7 @@ namespace cytanor.report.formula
 			{
 				throw;
 			}
-			catch (ScriptException)
+			catch (FormulaStopSignal)
 			{
 				throw;
 			}
@@ -725,7 +725,7 @@ namespace cytanor.report.formula
 			bool flag = b;
 			// Captures the current state before any reset, so restoring it brings back the
 			// caller's call count and limit.
-			FormulaEngineState result = new FormulaEngineState(this, this.formulaField, this.maxCalls, this.maxDepth, this.callCount, this.isBasicSyntax(), this.getNullBehavior(), null);
+			FormulaEngineState result = new FormulaEngineState(this, this.formulaField, this.maxCalls, this.maxDepth, this.callCount, this.isBasicSyntax(), this.getNullBehavior());
 			// Gives the nested evaluation a fresh budget of 100000 calls.
 			if (flag)
 			{

@@ -70,7 +70,7 @@ public class FormulaEngine2 :
 		if (RenderSession.exists())
 		{
 			RenderSession current = RenderSession.getCurrent();
-			obj1 = current.getDataProvider((object) this.renderer);
+			obj1 = current.getDataProvider(this.renderer);
 		}
 		else
 			obj1 = this.renderer.GetDataSource();
@@ -127,7 +127,7 @@ public class FormulaEngine2 :
 		{
 			try
 			{
-				return e.getEvaluateTime((Engine) null);
+				return e.getEvaluateTime((IFormulaRuntimeContext) null);
 			}
 			catch (ReportException)
 			{
@@ -147,7 +147,7 @@ public class FormulaEngine2 :
 				{
 					try
 					{
-						return t.GetItems()[index].getEvaluateTime((Engine) null);
+						return t.GetItems()[index].getEvaluateTime((IFormulaRuntimeContext) null);
 					}
 					catch (ReportException)
 					{
@@ -263,8 +263,8 @@ public class FormulaEngine2 :
 	{
 		// Primary feeds the global scope and Secondary the local scope; RemoveVariables uses the
 		// same pairing.
-		this.variableScopes.GetGlobalVariables().AddVariable(t.Primary);
-		this.variableScopes.GetLocalScope().AddVariable(t.Secondary);
+		this.variableScopes.GetGlobalVariables().SaveValues(t.Primary);
+		this.variableScopes.GetLocalScope().SaveValues(t.Secondary);
 	}
 
 	public virtual void RemoveVariables(SerializableStore t)

@@ -3,14 +3,14 @@ namespace cytanor.report.formula
     [global::System.Serializable]
     public class SerializableStore : java.lang.Object, global::java.io.Serializable.__Interface, global::System.Runtime.Serialization.ISerializable
     {
-        internal VariableNode Primary;
+        internal VariableState Primary;
 
-        internal VariableNode Secondary;
+        internal VariableState Secondary;
 
         public SerializableStore()
         {
-            this.Primary = new VariableNode();
-            this.Secondary = new VariableNode();
+            this.Primary = new VariableState();
+            this.Secondary = new VariableState();
         }
 
         [global::System.Security.SecurityCritical]

@@ -27,7 +27,7 @@ namespace cytanor.report.formula
 		/// </summary>
 		[LineNumberTable(new byte[] { 159, 134, 162, 127, 5, 109, 110, 114, 144, 157, 105, 140, 137, 102, 106 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void SaveValues(VariableNode node)
+		internal virtual void SaveValues(VariableState node)
 		{
 			Iterator iterator = values().iterator();
 			while (iterator.hasNext())
@@ -50,7 +50,7 @@ namespace cytanor.report.formula
 				// into the same head again overwrites in place.
 				if (node.GetNext() == null)
 				{
-					node.SetNext(new VariableNode());
+					node.SetNext(new VariableState());
 				}
 				node = node.GetNext();
 			}
@@ -64,7 +64,7 @@ namespace cytanor.report.formula
 		/// </summary>
 		[LineNumberTable(new byte[] { 159, 128, 162, 105, 115, 110, 110, 105, 99 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void ApplyValues(VariableNode node)
+		internal virtual void ApplyValues(VariableState node)
 		{
 			// Stops at the first node whose name is null, so the chain must end with a node that
 			// has no name; with a head from SaveValues the trailing node still carries its
@@ -121,7 +121,7 @@ namespace cytanor.report.formula
 	[Implements(new string[] { "java.io.Serializable" })]
 	[System.Serializable]
 	[SourceFile("SourceFile")]
-	internal class VariableNode : Object, Serializable.__Interface, ISerializable
+	internal class VariableState : Object, Serializable.__Interface, ISerializable
 	{
 		private string name;
 
@@ -129,16 +129,16 @@ namespace cytanor.report.formula
 
 		private object value;
 
-		private VariableNode next;
+		private VariableState next;
 
 		[LineNumberTable((ushort)5)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal VariableNode()
+		internal VariableState()
 		{
 		}
 
 		[LineNumberTable(new byte[] { 159, 127, 98, 104 })]
-		internal virtual void SetNext(VariableNode next)
+		internal virtual void SetNext(VariableState next)
 		{
 			this.next = next;
 		}
@@ -180,7 +180,7 @@ namespace cytanor.report.formula
 		}
 
 		[LineNumberTable((ushort)68)]
-		internal virtual VariableNode GetNext()
+		internal virtual VariableState GetNext()
 		{
 			return next;
 		}
@@ -193,7 +193,7 @@ namespace cytanor.report.formula
 		}
 
 		[HideFromJava]
-		protected VariableNode(SerializationInfo info, StreamingContext context)
+		protected VariableState(SerializationInfo info, StreamingContext context)
 		{
 			Serialization.readObject(this, info);
 		}

@@ -6,6 +6,9 @@ namespace cytanor.report.i18n
 	public class FormulaLang : global::java.util.ResourceBundle
 	{
 
+		/// <summary>Empty: calling it runs the static constructor first.</summary>
+		public static void InitializeStatics() { }
+
 		static FormulaLang()
 		{
 			words = new global::java.util.HashMap();

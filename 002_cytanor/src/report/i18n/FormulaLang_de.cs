@@ -214,7 +214,7 @@ namespace cytanor.report.i18n
     
     static FormulaLang_de()
     {
-      FormulaLang.DoNothing();
+      FormulaLang.InitializeStatics();
       FormulaLang_de.words = new java.util.HashMap();
       FormulaLang_de.words.put("minus", "minus");
       FormulaLang_de.words.put("and", "und");

@@ -17,7 +17,7 @@ namespace cytanor.report.i18n
 
         static FormulaLang_en_IN()
         {
-            FormulaLang.DoNothing();
+            FormulaLang.InitializeStatics();
             words.put("minus", "()");
             words.put("and", " and ");
             words.put("gap", " ");

@@ -183,7 +183,7 @@ namespace cytanor.report.i18n
 		/// added in toWords.
 		/// </summary>
 		[IKVM.Attributes.LineNumberTableAttribute(new byte[]{159, 106, 103, 139, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118})]static FormulaLang_fr(){
-			FormulaLang.DoNothing();
+			FormulaLang.InitializeStatics();
 			words = new java.util.HashMap();
 			words.put(@"minus", @"négatif");
 			words.put(@"and", @"et");

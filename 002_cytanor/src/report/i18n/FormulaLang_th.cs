@@ -189,7 +189,7 @@ namespace cytanor.report.i18n
 
 		static FormulaLang_th()
 		{
-			DoNothing();
+			FormulaLang.InitializeStatics();
 			words = new HashMap();
 			words.put((object)"minus", (object)"ลบ");
 			words.put((object)"and", (object)"และ");

@@ -186,7 +186,7 @@ namespace cytanor.report.i18n
         {
             // The words table is filled once in the static constructor, before any toWords call
             // reads from it.
-            FormulaLang.DoNothing();
+            FormulaLang.InitializeStatics();
             words.put("komma", "virgül");
             words.put("minus", "eksi");
             words.put("and", " ve");

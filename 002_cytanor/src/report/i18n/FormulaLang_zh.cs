@@ -220,7 +220,7 @@ namespace cytanor.report.i18n
 		// Lookup keys are digit strings and powers of ten. The "bind" entry is not read by toWords
 		// in this class.
 		[IKVM.Attributes.LineNumberTableAttribute(new byte[]{159, 101, 167, 139, 214, 150, 118, 150, 118, 118, 118, 118, 118, 118, 118, 118, 118, 118, 246, 71, 118, 150, 118, 150, 246, 74})]static FormulaLang_zh(){
-			FormulaLang.DoNothing();
+			FormulaLang.InitializeStatics();
 			words = new java.util.HashMap();
 			words.put(@"minus", @"負");
 			words.put(@"and", @" 点");

@@ -229,7 +229,7 @@ namespace cytanor.report.i18n
     
     static FormulaLang_zh_TW()
     {
-      FormulaLang.DoNothing();
+      FormulaLang.InitializeStatics();
       FormulaLang_zh_TW.words = new java.util.HashMap();
       FormulaLang_zh_TW.words.put("minus", "負");
       FormulaLang_zh_TW.words.put("and", " 點");

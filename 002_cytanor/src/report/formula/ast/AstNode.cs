@@ -13,12 +13,12 @@ namespace cytanor.report.formula.ast {
     [SourceFile("SourceFile")]
     [Implements(new String[]{"cytanor.report.formula.ast.e","java.io.Serializable"})]
     public abstract class AstNode : java.lang.Object, IAstNode, Evaluable, java.io.Serializable.__Interface, ISerializable {
-        private SourcePosition position;
+        private SourceSpan position;
         [IKVM.Attributes.LineNumberTable((ushort)37)]
-        public virtual SourcePosition getPosition() => position;
+        public virtual SourceSpan getPosition() => position;
 
         [IKVM.Attributes.LineNumberTable(new byte[]{159, 131, 98, 104})]
-        public virtual void setPosition(SourcePosition position) => this.position = position;
+        public virtual void setPosition(SourceSpan position) => this.position = position;
         
         [IKVM.Attributes.HideFromJava()]
         public abstract int getValueType(cytanor.report.formula.IFormulaRuntimeContext p0);
@@ -101,7 +101,7 @@ namespace cytanor.report.formula.ast {
 
         // The position may be null; it is stored unchanged and nothing here checks it.
         [IKVM.Attributes.LineNumberTable(new byte[]{159, 135, 66, 105, 104})]
-        public AstNode(SourcePosition position) {
+        public AstNode(SourceSpan position) {
             this.position = position;
         }
     }

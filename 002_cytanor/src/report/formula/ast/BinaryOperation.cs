@@ -50,7 +50,7 @@ namespace cytanor.report.formula.ast
     /// 220. This makes "-x" and "+x" parse through the same constructor. Any other code keeps its
     /// value even when e1 is null.
     /// </summary>
-    public BinaryOperation(int op, Evaluable e1, Evaluable e2, SourcePosition l)
+    public BinaryOperation(int op, Evaluable e1, Evaluable e2, SourceSpan l)
       : base(l)
     {
       // Marks both operand types as not yet computed, so the first getValueType or Evaluate call
@@ -489,7 +489,7 @@ namespace cytanor.report.formula.ast
           if (formulaRange.getFrom() != null)
           {
             int op = formulaRange.isLowLimitIncluded() ? 144 : 143;
-            string sql = new ConstantNode(formulaRange.getFrom(), formulaRange.getValueType(formula), (SourcePosition) null).toSql(formula, syntax, placeHolder, false);
+            string sql = new ConstantNode(formulaRange.getFrom(), formulaRange.getValueType(formula), (SourceSpan) null).toSql(formula, syntax, placeHolder, false);
             stringBuilder.append(str);
             stringBuilder.append(OperatorSymbols.get(op));
             stringBuilder.append(sql);
@@ -499,7 +499,7 @@ namespace cytanor.report.formula.ast
             if (formulaRange.getFrom() != null)
               stringBuilder.append(" AND ");
             int op = formulaRange.isHighLimitIncluded() ? 146 : 145;
-            string sql = new ConstantNode(formulaRange.getTo(), formulaRange.getValueType(formula), (SourcePosition) null).toSql(formula, syntax, placeHolder, false);
+            string sql = new ConstantNode(formulaRange.getTo(), formulaRange.getValueType(formula), (SourceSpan) null).toSql(formula, syntax, placeHolder, false);
             stringBuilder.append(str);
             stringBuilder.append(OperatorSymbols.get(op));
             stringBuilder.append(sql);
@@ -732,7 +732,7 @@ namespace cytanor.report.formula.ast
           return this.value;
         }
         case 132:
-          return formulaToEvaluate.GetAstRoot().like(left, right);
+          return formulaToEvaluate.GetAstRoot().LikeMatch(left, right);
         case 141:
         case 142:
         {
@@ -1037,7 +1037,7 @@ namespace cytanor.report.formula.ast
         // Operator 230 converts a number through FormulaNumber.FromDouble. A non-Number right side
         // throws InvalidCastException.
         case 230:
-          this.value = right == null ? null : FormulaNumber.FromDouble((Number) right, true);
+          this.value = right == null ? null : FormulaNumber.FromDouble(((Number) right).doubleValue(), true);
           return this.value;
         case 220:
           this.value = right;
@@ -2305,7 +2305,7 @@ namespace cytanor.report.formula.ast
             return this;
           case 135:
             // IN against an empty array constant is always false.
-            if (this.rightOperand is ConstantNode && ((ConstantNode) this.rightOperand).valueType >= 256 && ((object[]) ((ConstantNode) this.rightOperand).value).Length == 0)
+            if (this.rightOperand is ConstantNode && ((ConstantNode) this.rightOperand).type >= 256 && ((object[]) ((ConstantNode) this.rightOperand).value).Length == 0)
               return new ConstantNode((object) Boolean.FALSE, this.getValueType(formulaToEvaluate), this.getPosition());
             return this;
           case 141:

@@ -62,7 +62,7 @@ namespace cytanor.report.formula.ast
 		private int defaultValueType;
 
 		public ConditionalNode(ConditionalNode.ConditionalKind kind)
-			: base((SourcePosition)null)
+			: base((SourceSpan)null)
 		{
 			this.conditionType = int.MinValue;
 			this.typesResolved = false;
@@ -331,14 +331,14 @@ namespace cytanor.report.formula.ast
 						// reporting, or a zero position if it has none.
 						if (caseValue is FormulaRange)
 						{
-							SourcePosition position;
+							SourceSpan position;
 							if (this.caseValues[j] != null && this.caseValues[j] is IAstNode)
 							{
 								position = ((IAstNode)this.caseValues[j]).getPosition();
 							}
 							else
 							{
-								position = new SourcePosition(0, 0, 0, 0);
+								position = new SourceSpan(0, 0, 0, 0);
 							}
 							if (new BinaryOperation(135, this.condition, this.caseValues[j], position).Evaluate(formula) == (object)Boolean.TRUE)
 							{

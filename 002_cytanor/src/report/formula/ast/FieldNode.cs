@@ -152,7 +152,7 @@ namespace cytanor.report.formula.ast {
         /// Constructor for a field reference that may be addressed by position. Passing nth = -1
         /// means plain lookup by name in ResolveField.
         /// </summary>
-        public FieldNode(object reference, string name, string group, int nth, SourcePosition position, Evaluable nthEvaluable, int ordinal) : base(position) {
+        public FieldNode(object reference, string name, string group, int nth, SourceSpan position, Evaluable nthEvaluable, int ordinal) : base(position) {
             nullAsEmpty = false;
             this.inValueType = new java.lang.ThreadLocal();
             this.reference = reference;
@@ -356,7 +356,7 @@ namespace cytanor.report.formula.ast {
         /// Constructor for a plain by-name or pre-resolved reference. The value -1 for nth and
         /// ordinal marks "not positional".
         /// </summary>
-        public FieldNode(object reference, SourcePosition position) : base(position) {
+        public FieldNode(object reference, SourceSpan position) : base(position) {
             nullAsEmpty = false;
             this.inValueType = new java.lang.ThreadLocal();
             this.reference = reference;
@@ -453,7 +453,7 @@ namespace cytanor.report.formula.ast {
                         return field.getPlaceholderName();
                     }
                     try {
-                        return ConstantNode.a(((PromptField)field).getPromptValue(), formula, syntax);
+                        return ConstantNode.toSqlValue(((PromptField)field).getPromptValue(), formula, syntax);
                     } catch (FormulaException ex) {
                         ex.setPosition(this.getPosition());
                         throw;

@@ -21,13 +21,13 @@ namespace cytanor.report.formula.ast
 
 		private Evaluable index;
 
-		private SourcePosition position;
+		private SourceSpan position;
 
 		private int resultType;
 
 		private bool typeChecked;
 
-		public override SourcePosition getPosition()
+		public override SourceSpan getPosition()
 		{
 			return position;
 		}
@@ -42,7 +42,7 @@ namespace cytanor.report.formula.ast
 			return mode;
 		}
 
-		public FormulaAssignment(IAstNode2 target, Evaluable source, SourcePosition position)
+		public FormulaAssignment(IAstNode2 target, Evaluable source, SourceSpan position)
 			: base(position)
 		{
 			resultType = int.MinValue;
@@ -58,7 +58,7 @@ namespace cytanor.report.formula.ast
 			return source;
 		}
 
-		public FormulaAssignment(IAstNode2 target, Evaluable source, Evaluable index, SourcePosition position)
+		public FormulaAssignment(IAstNode2 target, Evaluable source, Evaluable index, SourceSpan position)
 			: this(target, source, position)
 		{
 			mode = AssignmentMode.Subscript;
@@ -264,7 +264,7 @@ namespace cytanor.report.formula.ast
 			return -1;
 		}
 
-		public FormulaAssignment(IAstNode2 target, Evaluable source, bool preserve, SourcePosition position)
+		public FormulaAssignment(IAstNode2 target, Evaluable source, bool preserve, SourceSpan position)
 			: this(target, source, position)
 		{
 			mode = AssignmentMode.Redim;
@@ -501,7 +501,7 @@ namespace cytanor.report.formula.ast
 			}
 		}
 
-		public override void setPosition(SourcePosition position)
+		public override void setPosition(SourceSpan position)
 		{
 			this.position = position;
 		}

@@ -14,7 +14,7 @@ namespace cytanor.report.formula.ast
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 101, 162, 103, 107, 107, 141, 109, 159, 13, 240, 57, 234, 73, 127, 28 })]
-		internal static global::cytanor.report.ReportException BuildTypeMismatchError(int argumentIndex, int[] expectedTypes, int actualType, global::cytanor.report.formula.ast.SourcePosition position, global::cytanor.report.formula.Evaluable node, global::cytanor.report.formula.FormulaComparer.TypeMismatchKind kind)
+		internal static global::cytanor.report.ReportException BuildTypeMismatchError(int argumentIndex, int[] expectedTypes, int actualType, cytanor.report.formula.SourceSpan position, global::cytanor.report.formula.Evaluable node, global::cytanor.report.formula.FormulaComparer.TypeMismatchKind kind)
 		{
 			global::java.lang.StringBuilder typeList = new global::java.lang.StringBuilder();
 			// The joined list reads like "A, B or C". Commas go between middle items and the
@@ -38,7 +38,7 @@ namespace cytanor.report.formula.ast
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 158, 194, 98, 108, 143 })]
-		internal static global::cytanor.report.formula.ast.SourcePosition ResolvePosition(global::cytanor.report.formula.Evaluable node, global::cytanor.report.formula.ast.SourcePosition fallback)
+		internal static cytanor.report.formula.SourceSpan ResolvePosition(global::cytanor.report.formula.Evaluable node, cytanor.report.formula.SourceSpan fallback)
 		{
 			if (node != null && node is global::cytanor.report.formula.ast.IAstNode)
 			{
@@ -56,7 +56,7 @@ namespace cytanor.report.formula.ast
 106, 109, 106, 105, 138, 100, 123, 132, byte.MaxValue, 86, 75, 100, byte.MaxValue, 44, 52, 132, 106, 191, 81, 229, 69, 100, byte.MaxValue, 44, 58, 
 132, 191, 69, 100, byte.MaxValue, 44, 60, 176, 102, 136, 127, 30, 99, 170, 123, 167, 159, 1, 105, 110, 101, 165, 114, 137, 138, 137, 141, 106, 
 137, 106, 137, 115, 159, 5 })]
-		public static object EvaluateWithDebug(global::cytanor.report.formula.Evaluable node, global::cytanor.report.formula.ast.SourcePosition position, int valueType, global::cytanor.report.formula.IFormulaRuntimeContext context)
+		public static object EvaluateWithDebug(global::cytanor.report.formula.Evaluable node, cytanor.report.formula.SourceSpan position, int valueType, global::cytanor.report.formula.IFormulaRuntimeContext context)
 		{
 			// This flag records whether this call switched debug mode on, so that only that call
 			// turns it off again in the finally block.
@@ -67,7 +67,7 @@ namespace cytanor.report.formula.ast
 				{
 					if (node is global::cytanor.report.formula.ast.IAstNode)
 					{
-						global::cytanor.report.formula.ast.SourcePosition nodePosition = ((global::cytanor.report.formula.ast.IAstNode)(object)node).getPosition();
+						cytanor.report.formula.SourceSpan nodePosition = ((global::cytanor.report.formula.ast.IAstNode)(object)node).getPosition();
 						if (nodePosition != null)
 						{
 							position = nodePosition;
@@ -155,7 +155,7 @@ namespace cytanor.report.formula.ast
 				{
 					if (node is global::cytanor.report.formula.ast.IAstNode)
 					{
-						global::cytanor.report.formula.ast.SourcePosition nodePosition = ((global::cytanor.report.formula.ast.IAstNode)(object)node).getPosition();
+						cytanor.report.formula.SourceSpan nodePosition = ((global::cytanor.report.formula.ast.IAstNode)(object)node).getPosition();
 						if (nodePosition != null)
 						{
 							position = nodePosition;
@@ -204,7 +204,7 @@ namespace cytanor.report.formula.ast
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(76)]
-		internal static global::cytanor.report.ReportException CreateFormulaException(global::cytanor.report.formula.ast.SourcePosition position)
+		internal static global::cytanor.report.ReportException CreateFormulaException(cytanor.report.formula.SourceSpan position)
 		{
 			return new global::cytanor.report.formula.FormulaException(CreateDefaultException(), position);
 		}
@@ -292,7 +292,7 @@ namespace cytanor.report.formula.ast
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.Throws(new string[] { "cytanor.report.formula.FormulaException" })]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 158, 207, 161, 67, 191, 73, 138, 135, 231, 73, 100, 104, 116, 63, 5, 198 })]
-		internal static object GetDefaultValue(int valueType, global::cytanor.report.formula.ast.SourcePosition position, bool suppressDebugMessage, global::cytanor.report.formula.IFormulaRuntimeContext context)
+		internal static object GetDefaultValue(int valueType, cytanor.report.formula.SourceSpan position, bool suppressDebugMessage, global::cytanor.report.formula.IFormulaRuntimeContext context)
 		{
 			switch (valueType)
 			{
@@ -359,7 +359,7 @@ namespace cytanor.report.formula.ast
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 110, 66, 108, 142, 100, 135, 106 })]
-		internal static string GetLineSuffix(global::cytanor.report.formula.ast.SourcePosition position, global::cytanor.report.formula.Evaluable node)
+		internal static string GetLineSuffix(cytanor.report.formula.SourceSpan position, global::cytanor.report.formula.Evaluable node)
 		{
 			if (position == null && node is global::cytanor.report.formula.ast.IAstNode)
 			{
@@ -1152,7 +1152,7 @@ namespace cytanor.report.formula.ast
 			// including 2, and no error is raised.
 			if (context.getNullBehavior() != 0 && value == null)
 			{
-				return GetDefaultValue(valueType, (global::cytanor.report.formula.ast.SourcePosition)null, true, context);
+				return GetDefaultValue(valueType, (cytanor.report.formula.SourceSpan)null, true, context);
 			}
 			else
 			{

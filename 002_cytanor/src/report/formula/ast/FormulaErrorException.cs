@@ -17,7 +17,7 @@ namespace cytanor.report.formula.ast
         [LineNumberTable(new byte[] {
             159, 133, 66, 104, 136, 137, 105, 104
         })]
-        public static FormulaErrorException Create(cytanor.report.i18n.ReportErrorCode reportErrorCode, SourcePosition position, params object[] args)
+        public static FormulaErrorException Create(cytanor.report.i18n.ReportErrorCode reportErrorCode, SourceSpan position, params object[] args)
         {
             string name = reportErrorCode.name();
             int errorCodeNumber = reportErrorCode.getErrorCodeNumber();

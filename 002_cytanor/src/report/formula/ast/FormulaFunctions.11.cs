@@ -6,9 +6,9 @@ namespace cytanor.report.formula.ast
 	public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interface
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object CreateCalculation(SourcePosition position)
+		private object CreateCalculation(SourceSpan position)
 		{
-			return new RangeExpression(ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-90), CurrentDate())), ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-60), CurrentDate())), "d", true, false, position);
+			return new RangeExpression(ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-90), GetCurrentDate())), ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-60), GetCurrentDate())), "d", true, false, position);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

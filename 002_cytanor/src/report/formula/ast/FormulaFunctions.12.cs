@@ -689,14 +689,14 @@ namespace cytanor.report.formula.ast
         }
 
         /// <summary>
-        /// Builds a range node whose bound is the value of wO() shifted by -90 units of interval
+        /// Builds a range node whose bound is the value of GetCurrentDate() shifted by -90 units of interval
         /// "w", converted with ToSqlDate. The two false flags and the "d" argument are passed to
         /// RangeExpression as they are. The first argument is null, so only the bound built here is
         /// set.
         /// </summary>
-        private object CreateCallNode(SourcePosition position)
+        private object CreateCallNode(SourceSpan position)
         {
-            return new RangeExpression(null, ToSqlDate(DateAdd("w", Integer.valueOf(-90), wO())), "d", false, false, position);
+            return new RangeExpression(null, ToSqlDate(DateAdd("w", Integer.valueOf(-90), GetCurrentDate())), "d", false, false, position);
         }
 
         /// <summary>

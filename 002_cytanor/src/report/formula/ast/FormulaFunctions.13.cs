@@ -116,7 +116,7 @@ namespace cytanor.report.formula.ast
 			}
 		}
 
-		private object CreateComparisonNode(SourcePosition position)
+		private object CreateComparisonNode(SourceSpan position)
 		{
 			// Covers today up to 31 days ahead. The flags mark the lower bound as included and the
 			// upper bound as excluded, so each range starts where the one before ends.
@@ -198,7 +198,7 @@ namespace cytanor.report.formula.ast
 			typesResolved = true;
 		}
 
-		private object CreateDivisionNode(SourcePosition position)
+		private object CreateDivisionNode(SourceSpan position)
 		{
 			// Covers the window from 31 to 61 days ahead and joins the previous range with no gap.
 			return new RangeExpression(ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(31), GetCurrentDate())), ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(61), GetCurrentDate())), "d", true, false, position);
@@ -257,7 +257,7 @@ namespace cytanor.report.formula.ast
 			return summaryField;
 		}
 
-		private object CreateProductNode(SourcePosition position)
+		private object CreateProductNode(SourceSpan position)
 		{
 			// Covers the window from 61 to 91 days ahead.
 			return new RangeExpression(ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(61), GetCurrentDate())), ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(91), GetCurrentDate())), "d", true, false, position);
@@ -329,7 +329,7 @@ namespace cytanor.report.formula.ast
 				new java.lang.StringBuilder().append(obj1).append(" ").append(obj2).append(" ").append(obj3).toString());
 		}
 
-		private object CreateRangeNode(SourcePosition position)
+		private object CreateRangeNode(SourceSpan position)
 		{
 			// Covers the window from 91 to 366 days ahead, about one year.
 			return new RangeExpression(ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(91), GetCurrentDate())), ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(366), GetCurrentDate())), "d", true, false, position);

@@ -499,12 +499,12 @@ namespace cytanor.report.formula.ast
             {
                 if (arguments.Length == 0)
                 {
-                    java.sql.Date value2 = wO();
+                    java.sql.Date value2 = GetCurrentDate();
                     try
                     {
                         // Today's date is inlined as a literal. A formatting failure is rethrown
                         // with this node's position so the error points at the call.
-                        return ConstantNode.a(value2, context, syntax);
+                        return ConstantNode.toSqlValue(value2, context, syntax);
                     }
                     catch (FormulaException e)
                     {

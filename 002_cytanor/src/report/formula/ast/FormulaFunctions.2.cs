@@ -15,7 +15,7 @@ namespace cytanor.report.formula.ast
             // widened to a Timestamp.
             if (obj2 == null)
             {
-                java.util.Date utilDate = this.ToDateTime(obj1);
+                java.util.Date utilDate = ToDateTime(obj1, this.context);
                 if (utilDate == null)
                 {
                     return null;
@@ -50,7 +50,7 @@ namespace cytanor.report.formula.ast
             }
             catch (java.text.ParseException)
             {
-                java.util.Date utilDate1 = this.ToDateTime(obj1);
+                java.util.Date utilDate1 = ToDateTime(obj1, this.context);
                 if (utilDate1 == null)
                 {
                     return null;
@@ -62,7 +62,7 @@ namespace cytanor.report.formula.ast
         private java.sql.Time ToTime(object obj1, object obj2, object obj3)
         {
             // z returns null when no time can be built, and that null is passed on unchanged.
-            java.lang.Long @long = this.z(obj1, obj2, obj3);
+            java.lang.Long @long = this.ConvertTimeZone(obj1, obj2, obj3);
             if (@long == null)
             {
                 return null;
@@ -70,12 +70,12 @@ namespace cytanor.report.formula.ast
             return new java.sql.Time(@long.longValue());
         }
 
-        protected internal virtual object CreateDateRange(SourcePosition position)
+        protected internal virtual object CreateDateRange(SourceSpan position)
         {
-            // Both ends are offsets of wy() in quarters: 2 and 4 quarters ahead, a span of six
+            // Both ends are offsets of GetCurrentDate() in quarters: 2 and 4 quarters ahead, a span of six
             // months.
-            java.sql.Date date = this.ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(2), wy()));
-            java.sql.Date date1 = this.ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(4), wy()));
+            java.sql.Date date = this.ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(2), GetCurrentDate()));
+            java.sql.Date date1 = this.ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(4), GetCurrentDate()));
             return new RangeExpression(date, date1, "d", true, false, position);
         }
 
@@ -276,14 +276,14 @@ namespace cytanor.report.formula.ast
         }
 
         /// <summary>
-        /// The argument picks the mode: null calls wz(), zero seeds with 1 only on the first use, a
+        /// The argument picks the mode: null calls NextRandom(), zero seeds with 1 only on the first use, a
         /// negative value reseeds with itself, and a positive value draws the next number.
         /// </summary>
         private object Rnd(object obj)
         {
             if (obj == null)
             {
-                return wz();
+                return NextRandom();
             }
 
             if (!(obj is java.lang.Number))
@@ -313,11 +313,11 @@ namespace cytanor.report.formula.ast
             {
                 if (num > 0L)
                 {
-                    // A positive value with no generator yet falls back to wz() rather than
+                    // A positive value with no generator yet falls back to NextRandom() rather than
                     // creating one.
                     if (random == null)
                     {
-                        return wz();
+                        return NextRandom();
                     }
 
                     lastRandom = (double)random.nextDouble();

@@ -337,7 +337,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
         if (name == null){
             return null;
         }
-        cytanor.report.formula.VariableMap variables = this.context.GetSettings().wh();
+        cytanor.report.formula.VariableMap variables = this.context.GetSettings().GetSharedVariables();
         VariableNode variable = (VariableNode) variables.@get((object) name);
         object value = variable == null ? null : variable.Evaluate(this.context);
         if (value == null || !expectedType.isInstance(value)){
@@ -351,7 +351,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
     /// reflects any conversion done by the node.
     /// </summary>
     private object SetVariable(string name, object value, int type){
-        cytanor.report.formula.VariableMap variables = this.context.GetSettings().wh();
+        cytanor.report.formula.VariableMap variables = this.context.GetSettings().GetSharedVariables();
         VariableNode variable = (VariableNode) variables.@get((object) name);
         if (variable == null){
             variable = new VariableNode(type, name, false, 3);

@@ -204,7 +204,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
 			int num2 = (!Object.instancehelper_equals(number, Integer.valueOf(1))) ? 1 : 0;
 			FormulaNumber divided = (num2 == 0) ? formulaNumber.CloneNumber() : formulaNumber.Divide(number);
 			FormulaNumber rounded = divided.Round(0, num);
-			return (num2 == 0) ? rounded : rounded.Min(number);
+			return (num2 == 0) ? rounded : rounded.Multiply(number);
 		}
 		else
 		{
@@ -566,13 +566,13 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
 		return str;
 	}
 
-	private object WeekStart(SourcePosition position)
+	private object WeekStart(SourceSpan position)
 	{
 		Calendar instance = FormatCache.GetCalendar(((ILocaleContext)context).GetLocale());
-		instance.setTime((Date)wO());
+		instance.setTime((Date)GetCurrentDate());
 		int num = instance.get(Calendar.DAY_OF_WEEK);
-		java.sql.Timestamp timestamp = DateAdd("d", Integer.valueOf(-num + 1), wO());
-		return new RangeExpression(timestamp, this.NextDay((Date)wO()), "d", true, false, position);
+		java.sql.Timestamp timestamp = DateAdd("d", Integer.valueOf(-num + 1), GetCurrentDate());
+		return new RangeExpression(timestamp, this.NextDay((Date)GetCurrentDate()), "d", true, false, position);
 	}
 
 	private object WeekStartDefault(object obj1, object obj2, object obj3, object obj4)

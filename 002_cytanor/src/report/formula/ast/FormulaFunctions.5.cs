@@ -262,9 +262,9 @@ namespace cytanor.report.formula.ast
 		/// <summary>
 		/// Builds a day range from the first of the current month to the day after today.
 		/// </summary>
-		private object MonthStart(SourcePosition position)
+		private object MonthStart(SourceSpan position)
 		{
-			return new RangeExpression(MakeDate(context.GetAstRoot().GetYear(GetCurrentDateTime()), context.GetAstRoot().GetMonth(GetCurrentDateTime()), Integer.valueOf(1)), NextDay((java.util.Date)ToSqlDate(GetCurrentDateTime())), "d", true, false, position);
+			return new RangeExpression(MakeDate(context.GetAstRoot().GetYear(GetCurrentTimestamp()), context.GetAstRoot().GetMonth(GetCurrentTimestamp()), Integer.valueOf(1)), NextDay((java.util.Date)ToSqlDate(GetCurrentTimestamp())), "d", true, false, position);
 		}
 
 		/// <summary>
@@ -496,9 +496,9 @@ namespace cytanor.report.formula.ast
 		/// <summary>
 		/// The same as MonthStart but starting at January 1 of the current year.
 		/// </summary>
-		private object YearStart(SourcePosition position)
+		private object YearStart(SourceSpan position)
 		{
-			return new RangeExpression(MakeDate(context.GetAstRoot().GetYear(GetCurrentDateTime()), Integer.valueOf(1), Integer.valueOf(1)), NextDay((java.util.Date)ToSqlDate(GetCurrentDateTime())), "d", true, false, position);
+			return new RangeExpression(MakeDate(context.GetAstRoot().GetYear(GetCurrentTimestamp()), Integer.valueOf(1), Integer.valueOf(1)), NextDay((java.util.Date)ToSqlDate(GetCurrentTimestamp())), "d", true, false, position);
 		}
 
 		private Number Truncate(object value, object digits)

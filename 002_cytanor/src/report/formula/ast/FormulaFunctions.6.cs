@@ -791,7 +791,7 @@ namespace cytanor.report.formula.ast
 			}
 		}
 		
-		public override global::cytanor.report.formula.ast.SourcePosition getPosition()
+		public override cytanor.report.formula.SourceSpan getPosition()
 		{
 			return location;
 		}
@@ -818,7 +818,7 @@ namespace cytanor.report.formula.ast
 							if (validity.getErrorData() is global::cytanor.report.ReportException)
 							{
                                 global::cytanor.report.ReportException reportException = (global::cytanor.report.ReportException)validity.getErrorData();
-								global::cytanor.report.formula.ast.SourcePosition position = this.location;
+								cytanor.report.formula.SourceSpan position = this.location;
 								
 								throw new global::cytanor.report.formula.FormulaException(reportException, position);
 							}
@@ -950,26 +950,26 @@ namespace cytanor.report.formula.ast
 		}
 		
 		[global::IKVM.Attributes.Throws("cytanor.report.formula.FormulaException")]
-		private object ComputeWeekToDate(global::cytanor.report.formula.ast.SourcePosition position)
+		private object ComputeWeekToDate(cytanor.report.formula.SourceSpan position)
 		{
 			java.util.Calendar calendar = global::cytanor.report.formula.FormatCache.GetCalendar(((global::cytanor.report.formula.ILocaleContext) this.context).GetLocale());
-			calendar.setTime((java.util.Date) this.wO());
+			calendar.setTime((java.util.Date) GetCurrentDate());
 			int dayOfWeek = calendar.@get(java.util.Calendar.DAY_OF_WEEK);
-			java.sql.Timestamp weekStart = this.DateAdd((object) "d", (object) java.lang.Integer.valueOf(- dayOfWeek + 1), (object) this.wO());
-			java.sql.Timestamp fourWeeksBefore = this.DateAdd((object) "ww", (object) java.lang.Integer.valueOf(- 4), (object) weekStart);
-			java.sql.Timestamp rangeStart = this.DateAdd((object) "d", (object) java.lang.Integer.valueOf(1), (object) fourWeeksBefore);
+			java.sql.Timestamp weekStart = DateAdd((object) "d", (object) java.lang.Integer.valueOf(- dayOfWeek + 1), (object) GetCurrentDate());
+			java.sql.Timestamp fourWeeksBefore = DateAdd((object) "ww", (object) java.lang.Integer.valueOf(- 4), (object) weekStart);
+			java.sql.Timestamp rangeStart = DateAdd((object) "d", (object) java.lang.Integer.valueOf(1), (object) fourWeeksBefore);
 			return new global::cytanor.report.formula.ast.RangeExpression((object) rangeStart, (object) this.NextDay((java.util.Date) weekStart), "d", true, false, position);
 		}
 		
 		[global::IKVM.Attributes.Throws("cytanor.report.formula.FormulaException")]
-		private object ComputeMonthToDate(global::cytanor.report.formula.ast.SourcePosition position)
+		private object ComputeMonthToDate(cytanor.report.formula.SourceSpan position)
 		{
-			java.sql.Timestamp previousMonth = this.DateAdd((object) "m", (object) java.lang.Integer.valueOf(- 1), (object) this.wO());
+			java.sql.Timestamp previousMonth = DateAdd((object) "m", (object) java.lang.Integer.valueOf(- 1), (object) GetCurrentDate());
 			java.util.Calendar calendar = global::cytanor.report.formula.FormatCache.GetCalendar(((global::cytanor.report.formula.ILocaleContext) this.context).GetLocale());
 			calendar.setTime((java.util.Date) previousMonth);
 			int dayOfMonth = calendar.@get(java.util.Calendar.DAY_OF_MONTH);
-			java.sql.Timestamp monthStart = this.DateAdd((object) "d", (object) java.lang.Integer.valueOf(- dayOfMonth + 1), (object) previousMonth);
-			java.sql.Timestamp monthEnd = this.DateAdd((object) "m", (object) java.lang.Integer.valueOf(1), (object) monthStart);
+			java.sql.Timestamp monthStart = DateAdd((object) "d", (object) java.lang.Integer.valueOf(- dayOfMonth + 1), (object) previousMonth);
+			java.sql.Timestamp monthEnd = DateAdd((object) "m", (object) java.lang.Integer.valueOf(1), (object) monthStart);
 			return new global::cytanor.report.formula.ast.RangeExpression((object) monthStart, (object) monthEnd, "d", true, false, position);
 		}
 		

@@ -122,12 +122,12 @@ namespace cytanor.report.formula.ast
 		/// The range starts on the first day of the current month one year back. It ends on the day
 		/// after the same day in that month.
 		/// </summary>
-		private object BuildDateRange(SourcePosition position)
+		private object BuildDateRange(SourceSpan position)
 		{
-			java.lang.Integer year = context.GetAstRoot().GetYear(DateAdd("yyyy", java.lang.Integer.valueOf(-1), wO()));
-			java.lang.Integer month = context.GetAstRoot().GetMonth(wO());
+			java.lang.Integer year = context.GetAstRoot().GetYear(DateAdd("yyyy", java.lang.Integer.valueOf(-1), GetCurrentDate()));
+			java.lang.Integer month = context.GetAstRoot().GetMonth(GetCurrentDate());
 			java.sql.Date startDate = MakeDate(year, month, java.lang.Integer.valueOf(1));
-			java.util.Date endDate = NextDay((java.util.Date)MakeDate(year, month, context.GetAstRoot().GetDay(wO())));
+			java.util.Date endDate = NextDay((java.util.Date)MakeDate(year, month, context.GetAstRoot().GetDay(GetCurrentDate())));
 			return new RangeExpression(startDate, endDate, "d", true, false, position);
 		}
 
@@ -169,7 +169,7 @@ namespace cytanor.report.formula.ast
 			try
 			{
 				cytanor.report.i18n.FormulaLang formulaLang =
-					(cytanor.report.i18n.FormulaLang)(object)java.util.ResourceBundle.getBundle("cytanor.report.i18n.FormulaLang", locale, ehc());
+					(cytanor.report.i18n.FormulaLang)(object)java.util.ResourceBundle.getBundle("cytanor.report.i18n.FormulaLang", locale, ikvm.@internal.ClassLiteral<FormulaFunctions>.Value.getClassLoader());
 				string words = formulaLang.toWords((java.lang.Number)obj1, (java.lang.Number)obj2);
 				return words;
 			}
@@ -207,11 +207,11 @@ namespace cytanor.report.formula.ast
 		/// The range runs from January 1 of the previous year to the day after the current month
 		/// and day in that year.
 		/// </summary>
-		private object BuildRange(SourcePosition position)
+		private object BuildRange(SourceSpan position)
 		{
-			java.lang.Integer year = context.GetAstRoot().GetYear(DateAdd("yyyy", java.lang.Integer.valueOf(-1), wO()));
+			java.lang.Integer year = context.GetAstRoot().GetYear(DateAdd("yyyy", java.lang.Integer.valueOf(-1), GetCurrentDate()));
 			java.sql.Date startDate = MakeDate(year, java.lang.Integer.valueOf(1), java.lang.Integer.valueOf(1));
-			java.util.Date endDate = NextDay((java.util.Date)MakeDate(year, context.GetAstRoot().GetMonth(wO()), context.GetAstRoot().GetDay(wO())));
+			java.util.Date endDate = NextDay((java.util.Date)MakeDate(year, context.GetAstRoot().GetMonth(GetCurrentDate()), context.GetAstRoot().GetDay(GetCurrentDate())));
 			return new RangeExpression(startDate, endDate, "d", true, false, position);
 		}
 
@@ -308,9 +308,9 @@ namespace cytanor.report.formula.ast
 		/// <summary>
 		/// The range starts on the current date and has no end.
 		/// </summary>
-		private object BuildCurrentRange(SourcePosition position)
+		private object BuildCurrentRange(SourceSpan position)
 		{
-			return new RangeExpression(ToSqlDate(wO()), null, "d", true, false, position);
+			return new RangeExpression(ToSqlDate(GetCurrentDate()), null, "d", true, false, position);
 		}
 
 		/// <summary>
@@ -466,9 +466,9 @@ namespace cytanor.report.formula.ast
 		/// <summary>
 		/// The range starts one day after the current date and has no end.
 		/// </summary>
-		private object BuildPreviousRange(SourcePosition position)
+		private object BuildPreviousRange(SourceSpan position)
 		{
-			return new RangeExpression(ToSqlDate(DateAdd("d", java.lang.Integer.valueOf(1), wO())), null, "d", true, false, position);
+			return new RangeExpression(ToSqlDate(DateAdd("d", java.lang.Integer.valueOf(1), GetCurrentDate())), null, "d", true, false, position);
 		}
 
 		private object Right(object obj1, object obj2)

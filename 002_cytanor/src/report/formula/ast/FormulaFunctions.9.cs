@@ -6,9 +6,9 @@ namespace cytanor.report.formula.ast
 	public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interface
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object CreateDurationNode(SourcePosition ba)
+		private object CreateDurationNode(SourceSpan ba)
 		{
-			return new RangeExpression(this.ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-60), wO())), this.ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-30), wO())), "d", true, false, ba);
+			return new RangeExpression(this.ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-60), GetCurrentDate())), this.ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-30), GetCurrentDate())), "d", true, false, ba);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

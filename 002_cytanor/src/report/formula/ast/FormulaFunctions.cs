@@ -11,7 +11,7 @@ namespace cytanor.report.formula.ast
 			return this.functionCode;
 		}
 
-		public FormulaFunctions(int code, Evaluable[] args, SourcePosition position) : base(position)
+		public FormulaFunctions(int code, Evaluable[] args, SourceSpan position) : base(position)
 		{
 			this.typesResolved = false;
 			this.cachedDate = null;
@@ -40,7 +40,7 @@ namespace cytanor.report.formula.ast
 		[NonSerialized]
 		private cytanor.report.formula.IFormulaRuntimeContext context;
 
-		private SourcePosition location;
+		private SourceSpan location;
 
 		private int functionCode;
 
@@ -175,7 +175,7 @@ namespace cytanor.report.formula.ast
 			return new java.sql.Timestamp(calendar.getTimeInMillis());
 		}
 
-		internal static object Mid(object text, object start, object count, SourcePosition position)
+		internal static object Mid(object text, object start, object count, SourceSpan position)
 		{
 			if (text == null)
 			{
@@ -464,12 +464,12 @@ namespace cytanor.report.formula.ast
 		/// <summary>
 		/// Fixed function code 1183, with the given index kept in cachedIndex.
 		/// </summary>
-		public FormulaFunctions(Evaluable[] args, SourcePosition position, int index) : this(1183, args, position)
+		public FormulaFunctions(Evaluable[] args, SourceSpan position, int index) : this(1183, args, position)
 		{
 			this.cachedIndex = index;
 		}
 
-		protected internal virtual object CreateQuarterRange(SourcePosition position)
+		protected internal virtual object CreateQuarterRange(SourceSpan position)
 		{
 			// The range runs from three quarters ahead to four quarters ahead of the current date,
 			// including the start and excluding the end, by day.
@@ -539,7 +539,7 @@ namespace cytanor.report.formula.ast
 			return new java.sql.Timestamp(l.longValue());
 		}
 
-		protected internal virtual object CreateQuarterStartRange(SourcePosition position)
+		protected internal virtual object CreateQuarterStartRange(SourceSpan position)
 		{
 			// The range runs from the current date to two quarters ahead, including the start and
 			// excluding the end.

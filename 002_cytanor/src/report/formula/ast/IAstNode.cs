@@ -15,9 +15,9 @@ namespace cytanor.report.formula.ast
 		// Shared marker object for an empty value.
 		public static readonly object EmptyMarker;
 
-		new SourcePosition getPosition();
+		new SourceSpan getPosition();
 
-		void setPosition(SourcePosition position);
+		void setPosition(SourceSpan position);
 
 		// Children are returned as an array.
 		IAstNode[] GetChildren();

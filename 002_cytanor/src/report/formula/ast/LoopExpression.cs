@@ -22,11 +22,11 @@ namespace cytanor.report.formula.ast
 		private IAstNode2 counter;
 		private bool exitRequested;
 		private int loopForm;
-		private SourcePosition position;
+		private SourceSpan position;
 
 		/// <param name="kind">DO, WHILE or FOR</param>
 		/// <param name="pos">position of the element</param>
-		public LoopExpression(LoopKind kind, SourcePosition pos) : base(pos)
+		public LoopExpression(LoopKind kind, SourceSpan pos) : base(pos)
 		{
 			loopForm = -1;
 			this.kind = kind;
@@ -60,7 +60,7 @@ namespace cytanor.report.formula.ast
 		{
 			if (value is java.lang.Number)
 			{
-				return FormulaNumber.b((java.lang.Number) value, false);
+				return FormulaNumber.ToFormulaNumber((java.lang.Number) value, false);
 			}
 
 			return FormulaNumber.FromDouble(defaultValue, false);
@@ -69,7 +69,7 @@ namespace cytanor.report.formula.ast
 		/// <summary>
 		/// Get the Position
 		/// </summary>
-		public override SourcePosition getPosition()
+		public override SourceSpan getPosition()
 		{
 			return position;
 		}
@@ -540,7 +540,7 @@ namespace cytanor.report.formula.ast
 		/// <summary>
 		/// Sets the Position
 		/// </summary>
-		public override void setPosition(SourcePosition position)
+		public override void setPosition(SourceSpan position)
 		{
 			this.position = position;
 		}

@@ -23,7 +23,7 @@ namespace cytanor.report.formula.ast
 	{
 		private Evaluable inner;
 
-		private SourcePosition position;
+		private SourceSpan position;
 
 		private IFormulaData formulaData;
 
@@ -47,7 +47,7 @@ namespace cytanor.report.formula.ast
 
 		[LineNumberTable(new byte[] { 159, 136, 130, 105, 104, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public PositionedFormula(Evaluable evaluable, SourcePosition position)
+		public PositionedFormula(Evaluable evaluable, SourceSpan position)
 		{
 			inner = evaluable;
 			this.position = position;
@@ -191,7 +191,7 @@ namespace cytanor.report.formula.ast
 		}
 
 		[LineNumberTable(179)]
-		public override SourcePosition getPosition()
+		public override SourceSpan getPosition()
 		{
 			return position;
 		}

@@ -10,14 +10,14 @@ namespace cytanor.report.formula.ast
 	[Serializable]
 	public class RangeExpression : FormulaRange, IAstNode, Evaluable
 	{
-		private SourcePosition _pos;
+		private SourceSpan _pos;
 
-		public virtual SourcePosition getPosition()
+		public virtual SourceSpan getPosition()
 		{
 			return _pos;
 		}
 
-		public virtual void setPosition(SourcePosition position)
+		public virtual void setPosition(SourceSpan position)
 		{
 			_pos = position;
 		}
@@ -58,6 +58,18 @@ namespace cytanor.report.formula.ast
 				fe.setPosition(getPosition());
 				throw;
 			}
+		}
+
+		public RangeExpression(object from, object to, bool includeFrom, bool includeTo, SourceSpan position)
+			: base(from, to, includeFrom, includeTo)
+		{
+			_pos = position;
+		}
+
+		public RangeExpression(object from, object to, string intervalType, bool includeFrom, bool includeTo, SourceSpan position)
+			: base(from, to, intervalType, includeFrom, includeTo)
+		{
+			_pos = position;
 		}
 
 		protected RangeExpression(SerializationInfo a, StreamingContext l)

@@ -32,7 +32,7 @@ namespace cytanor.report.formula.ast
 			138, 104
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ReturnStatement(SourcePosition position, bool exitFunction) : base(position)
+		public ReturnStatement(SourceSpan position, bool exitFunction) : base(position)
 		{
 			int num = exitFunction ? 1 : 0;
 			this.isExitFunction = (num != 0);
@@ -66,7 +66,7 @@ namespace cytanor.report.formula.ast
 			// reported as an error rather than ignored.
 			if (formula.GetCompiledAst() != null)
 			{
-				formula.GetCompiledAst().SetHalted(true);
+				formula.GetCompiledAst().SetExitRequested(true);
 			}
 			else
 			{

@@ -49,7 +49,7 @@ namespace cytanor.report.formula.ast
 			115
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ScopedExpression(SourcePosition position, string name) : base(position)
+		public ScopedExpression(SourceSpan position, string name) : base(position)
 		{
 			this.valueType = int.MinValue;
 			this.optimized = false;
@@ -129,7 +129,7 @@ namespace cytanor.report.formula.ast
 					// Resets the cache before throwing so the next call does not return a stale
 					// type.
 					this.valueType = int.MinValue;
-					throw FormulaException.create(ReportErrorCode.fhk, new SourcePosition(0, 0, 1, 0), new object[0]);
+					throw FormulaException.create(ReportErrorCode.fhk, new SourceSpan(0, 0, 1, 0), new object[0]);
 				}
 			}
 			return this.valueType;
@@ -450,8 +450,8 @@ namespace cytanor.report.formula.ast
 					{
 					// Everything went to SQL, so the in-memory filter becomes constant TRUE.
 					case 0:
-						ConstantNode.ehi();
-						this.operand = new ConstantNode(java.lang.Boolean.TRUE, 8, new SourcePosition(0, 0, 0, 0));
+						ConstantNode.InitializeStatics();
+						this.operand = new ConstantNode(java.lang.Boolean.TRUE, 8, new SourceSpan(0, 0, 0, 0));
 						break;
 					case 1:
 						this.operand = (Evaluable)notTranslated.get(0);
@@ -463,7 +463,7 @@ namespace cytanor.report.formula.ast
 						for (int num = notTranslated.size() - 2; num >= 0; num += -1)
 						{
 							BinaryOperation.InitializeStatics();
-							right = new BinaryOperation(112, (Evaluable)notTranslated.get(num), right, new SourcePosition(0, 0, 0, 0));
+							right = new BinaryOperation(112, (Evaluable)notTranslated.get(num), right, new SourceSpan(0, 0, 0, 0));
 						}
 						this.operand = right;
 						break;

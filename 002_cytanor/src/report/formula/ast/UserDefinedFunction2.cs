@@ -315,7 +315,7 @@ namespace cytanor.report.formula.ast
                 }
                 if (ClassLiteral<cytanor.report.formula.number.FormulaNumber>.Value.isAssignableFrom(type))
                 {
-                    return cytanor.report.formula.number.FormulaNumber.b(number, true);
+                    return cytanor.report.formula.number.FormulaNumber.ToFormulaNumber(number, true);
                 }
             }
             // Date and time conversions go through epoch milliseconds, so converting a Timestamp
@@ -508,7 +508,7 @@ namespace cytanor.report.formula.ast
                         {
                             // A constant with value type 2400 is passed as null. Any other
                             // Evaluable that is not a FormulaRange leaves the slot null as well.
-                            if (value is ConstantNode && ((ConstantNode)value).valueType == 2400)
+                            if (value is ConstantNode && ((ConstantNode)value).type == 2400)
                             {
                                 values[i] = null;
                             }

@@ -41,7 +41,7 @@ namespace cytanor.report.formula.ast
 			159, 131, 98, 106,
 			104, 115
 		})]
-		public UserFunctionCall(FormulaUserFunction function, Evaluable[] arguments, SourcePosition position) : base(position)
+		public UserFunctionCall(FormulaUserFunction function, Evaluable[] arguments, SourceSpan position) : base(position)
 		{
 			this.function = function;
 			this.arguments = arguments == null ? new Evaluable[0] : arguments;
@@ -191,18 +191,18 @@ namespace cytanor.report.formula.ast
 				}
 			}
 			// For syntax 1002 the function's own name is a local that holds the return value. It
-			// is created if missing, otherwise overwritten with function.xr().
+			// is created if missing, otherwise overwritten with function.GetBufferSize().
 			if (function.getSyntax() == 1002)
 			{
 				// procedural code, store return value in local variables
 				VariableNode localVar = (VariableNode) localVars.get(function.getName());
 				if (localVar == null)
 				{
-					localVars.AddVariable(new VariableNode(function.xr(), function.getName(), false, 0));
+					localVars.AddVariable(new VariableNode(function.GetBufferSize(), function.getName(), false, 0));
 				}
 				else
 				{
-					localVar.SetNodeValue(function.xr(), formula);
+					localVar.SetNodeValue(function.GetBufferSize(), formula);
 				}
 			}
 
@@ -471,7 +471,7 @@ namespace cytanor.report.formula.ast
 			}
 			if (allargsareconstants)
 			{
-				ConstantNode.ehi();
+				ConstantNode.InitializeStatics();
 				return new ConstantNode(Evaluate(formula), function.getValueType(), getPosition());
 			}
 			if (allargsareconstantsFalse)

@@ -117,7 +117,7 @@ namespace cytanor.report.formula.ast
 			// default.
 			if (FormulaEngine2.isRange(valueType))
 			{
-				value = new RangeExpression(value, value, true, true, new SourcePosition(0, 0, 0, 0));
+				value = new RangeExpression(value, value, true, true, new SourceSpan(0, 0, 0, 0));
 			}
 			if (!isArray)
 			{
@@ -187,7 +187,7 @@ namespace cytanor.report.formula.ast
 			104, 104, 104, 105, 110, 105, 255, 45, 74, 99,
 			191, 17
 		})]
-		public VariableNode(int type, string variableName, bool arrayVariable, int variableScope) : base((SourcePosition)null)
+		public VariableNode(int type, string variableName, bool arrayVariable, int variableScope) : base((SourceSpan)null)
 		{
 			isReferenced = false;
 			formulaFields = new ArrayList();
@@ -353,7 +353,7 @@ namespace cytanor.report.formula.ast
 				int num = -150;
 				throw new ReportException(text, num);
 			}
-			ConstantNode.EnsureInitialized();
+			ConstantNode.InitializeStatics();
 			// An early-evaluated variable is rendered as a constant holding its current value and
 			// type.
 			return new ConstantNode(value, valueType, getPosition()).toSql(formula, syntax, flag, flag2);

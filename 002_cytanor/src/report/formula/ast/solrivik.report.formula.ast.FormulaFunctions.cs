@@ -8,11 +8,11 @@ namespace cytanor.report.formula.ast
 {
 	public partial class FormulaFunctions
 	{
-		private object RecentWeeksRange(SourcePosition ba)
+		private object RecentWeeksRange(SourceSpan ba)
 		{
-			// Spans from six weeks before wO() up to, but not including, the day after it. This
-			// keeps wO()'s own day inside the range.
-			return new RangeExpression(ToSqlDate(DateAdd("w", Integer.valueOf(-6), wO())), NextDay((Date)ToSqlDate(wO())), "d", true, false, ba);
+			// Spans from six weeks before GetCurrentDate() up to, but not including, the day after it. This
+			// keeps GetCurrentDate()'s own day inside the range.
+			return new RangeExpression(ToSqlDate(DateAdd("w", Integer.valueOf(-6), GetCurrentDate())), NextDay((Date)ToSqlDate(GetCurrentDate())), "d", true, false, ba);
 		}
 
 		private object Remainder(object obj1, object obj2)
@@ -123,9 +123,9 @@ namespace cytanor.report.formula.ast
 			return null;
 		}
 
-		private object PreviousWeekRange(SourcePosition ba)
+		private object PreviousWeekRange(SourceSpan ba)
 		{
-			java.sql.Timestamp val = DateAdd("ww", Integer.valueOf(-1), wO());
+			java.sql.Timestamp val = DateAdd("ww", Integer.valueOf(-1), GetCurrentDate());
 			Calendar val2 = FormatCache.GetCalendar(((ILocaleContext)context).GetLocale());
 			val2.setTime(val);
 			// Field 7 is Calendar.DAY_OF_WEEK (1..7). Stepping back num-1 days lands on the first

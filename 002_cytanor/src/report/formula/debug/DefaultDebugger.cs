@@ -81,7 +81,7 @@ public class DefaultDebugger : java.lang.Object, IFormulaDebugger
 
         public virtual int getRecordNumber()
         {
-            return ((IFieldContext)runner).GetFieldKind().eu();
+            return ((IFieldContext)runner).GetFieldKind().GetColumnCount();
         }
 
         public virtual object inspectCurrentTerm()
@@ -343,14 +343,11 @@ public class DefaultDebugger : java.lang.Object, IFormulaDebugger
                     handleException(e, assignment.getPosition(), recentValueType, formula, ex);
                     return null;
                 }
-                switch (assignment.GetMode()) {
-                    case FormulaAssignment.AssignmentMode.Value:
+                FormulaAssignment.AssignmentMode mode = assignment.GetMode();
+                if (mode == FormulaAssignment.AssignmentMode.Value) {
                         referenceFor2.AssignValue(evaluated, formula);
-                        break;
-                    case FormulaAssignment.AssignmentMode.Subscript:
-                    case FormulaAssignment.AssignmentMode.Redim:
+                } else if (mode == FormulaAssignment.AssignmentMode.Subscript || mode == FormulaAssignment.AssignmentMode.Redim) {
                         referenceFor2.setValue(target.GetNodeValue(formula));
-                        break;
                 }
                 return evaluated;
             }

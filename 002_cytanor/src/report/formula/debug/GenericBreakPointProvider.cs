@@ -9,7 +9,7 @@ namespace cytanor.report.formula.debug
 	
 	using IFormulaData = cytanor.report.formula.IFormulaData;
 	
-	using Evaluable = cytanor.report.formula.ast.Evaluable;
+	using Evaluable = cytanor.report.formula.Evaluable;
 	
 	using Json = cytanor.lib.json.Json;
 	

@@ -1,5 +1,5 @@
 using System;
-using cytanor.report.expr.functions;
+
 using cytanor.report.formula.ast;
 using IKVM.Attributes;
 using ikvm.@internal;

@@ -91,7 +91,7 @@ namespace cytanor.report.formula.debug {
                         // formulas whose engine is this finder's engine are kept. Comparison is by
                         // reference, so another engine instance over the same report does not
                         // match.
-                        if ((object)FormulaBuilder.getEngineForField(formula) == (object)engine)
+                        if ((object)cytanor.report.util.EngineUtils.getEngineForField(formula) == (object)engine)
                         {
                             ((global::java.util.Set)result).add(formula);
                         }
@@ -108,7 +108,7 @@ namespace cytanor.report.formula.debug {
                     while (fields.hasNext())
                     {
                         FormulaField formula = (FormulaField)fields.next();
-                        if ((object)FormulaBuilder.getEngineForField(formula) == (object)engine)
+                        if ((object)cytanor.report.util.EngineUtils.getEngineForField(formula) == (object)engine)
                         {
                             ((global::java.util.Set)result).add(formula);
                         }

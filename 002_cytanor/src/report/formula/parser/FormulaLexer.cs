@@ -280,6 +280,10 @@ namespace cytanor.report.formula.parser
             return list;
         }
 
+        public FormulaLexer(bool lenient) : base(lenient)
+        {
+        }
+
         static FormulaLexer()
         {
             // The initial capacity only sizes the table and does not limit how many names it

@@ -292,6 +292,10 @@ namespace cytanor.report.formula.parser {
         /// and FALSE all share the boolean type 260, so the parser cannot tell them apart by type
         /// alone.
         /// </summary>
+        public FormulaLexer2(bool lenient) : base(lenient)
+        {
+        }
+
         static FormulaLexer2() {
             tokenNames = new java.util.Hashtable(337);
             keywordRoot = new TrieNode();

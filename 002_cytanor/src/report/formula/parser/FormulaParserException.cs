@@ -19,6 +19,18 @@ namespace cytanor.report.formula.parser
         private ArrayList innerExceptions;
         private string errorMessage;
 
+        public FormulaParserException(string message, int errorCode, Token token, bool insertMarker) : base(message, errorCode)
+        {
+            this.errorMessage = message;
+            this.token = token;
+            this.insertMarker = insertMarker;
+        }
+
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
+        {
+            return new global::ikvm.lang.IterableEnumerator(this);
+        }
+
         public virtual Token getToken()
         {
             return token;

@@ -20,7 +20,7 @@ namespace cytanor.report.formula.parser
 			141, 168, 105
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public IdentifierResolver(ParserEnvironment environment, FormulaNodeBuilder functionFactory, cytanor.report.formula.parser.profiles.ProfileChecker profile)
+		public IdentifierResolver(FormulaEngine environment, FormulaNodeBuilder functionFactory, cytanor.report.formula.parser.profiles.ProfileChecker profile)
 		{
 			this.environment = environment;
 			this.profile = ((profile == null) ? cytanor.report.formula.parser.profiles.ProfileRegistry.DefaultProfileInstance : profile);
@@ -57,7 +57,7 @@ namespace cytanor.report.formula.parser
 		}
 
 		[LineNumberTable(78)]
-		public virtual ParserEnvironment GetEnvironment()
+		public virtual FormulaEngine GetEnvironment()
 		{
 			return this.environment;
 		}
@@ -191,7 +191,7 @@ namespace cytanor.report.formula.parser
 			{
 				num2 += 256;
 			}
-			VariableScope variableScope;
+			VariableMap variableScope;
 			switch (scope)
 			{
 			case 600:
@@ -274,7 +274,7 @@ namespace cytanor.report.formula.parser
 				{
 					throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(Throwable.instancehelper_getMessage(ex), false, token, ex.getErrorCode()));
 				}
-				variableScope.a(variable);
+				variableScope.AddVariable(variable);
 			}
 			FormulaField formulaField = this.environment.GetFormulaField();
 			if (formulaField != null && !variable.GetFormulaFields().contains(formulaField))
@@ -354,7 +354,7 @@ namespace cytanor.report.formula.parser
 			159, 65, 130, 110, 123, 105, 131
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private cytanor.report.formula.ast.VariableNode FindVariable(string name, VariableScope variableScope, int valueType)
+		private cytanor.report.formula.ast.VariableNode FindVariable(string name, VariableMap variableScope, int valueType)
 		{
 			cytanor.report.formula.ast.VariableNode variable = (cytanor.report.formula.ast.VariableNode)variableScope.get(name);
 			if (variable != null && variable.GetFormulaFields().size() == 0 && variable.getValueType(null) != valueType)
@@ -365,7 +365,7 @@ namespace cytanor.report.formula.parser
 			return variable;
 		}
 
-		private ParserEnvironment environment;
+		private FormulaEngine environment;
 
 		private FormulaNodeBuilder functionFactory;
 

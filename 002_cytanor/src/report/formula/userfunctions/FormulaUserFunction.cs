@@ -232,7 +232,7 @@ namespace cytanor.report.formula.userfunctions
             try
             {
                 settingReferences = true;
-                ReferenceTracker tracker = registry.GetReferenceTracker();
+                IFormulaCompileContext tracker = registry.GetReferenceTracker();
                 IFormulaExpression expression = tracker.CreateFormula(this, null, null);
                 if (expression is FormulaEngine)
                 {
@@ -291,7 +291,7 @@ namespace cytanor.report.formula.userfunctions
                 // and Prepare rebuild them.
                 resetReferences();
                 optimized = false;
-                ReferenceTracker tracker = registry.GetReferenceTracker();
+                IFormulaCompileContext tracker = registry.GetReferenceTracker();
                 if (tracker == null)
                 {
                     throw new IllegalStateException("Cannot verify a user defined function wihtout a formula executor.");

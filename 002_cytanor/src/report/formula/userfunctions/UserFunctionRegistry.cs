@@ -53,7 +53,7 @@ namespace cytanor.report.formula.userfunctions
 			98,
 			104
 		})]
-		public virtual void SetReferenceTracker(ReferenceTracker referenceTracker)
+		public virtual void SetReferenceTracker(IFormulaCompileContext referenceTracker)
 		{
 			this.referenceTracker = referenceTracker;
 		}
@@ -134,7 +134,7 @@ namespace cytanor.report.formula.userfunctions
 		}
 
 		[LineNumberTable(89)]
-		public virtual ReferenceTracker GetReferenceTracker()
+		public virtual IFormulaCompileContext GetReferenceTracker()
 		{
 			return this.referenceTracker;
 		}
@@ -167,7 +167,7 @@ namespace cytanor.report.formula.userfunctions
 		public virtual void TrackReference(string functionName, string referenceName, ReferencedObject ro)
 		{
 			// Requires a tracker to have been set; with none, this call throws on the null field.
-			this.referenceTracker.AddReference(functionName, referenceName, ro);
+			this.referenceTracker.RegisterReference(functionName, referenceName, ro);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
@@ -216,7 +216,7 @@ namespace cytanor.report.formula.userfunctions
 		// Not serialized, so after deserialization the tracker is null until SetReferenceTracker
 		// is called again; TrackReference fails until then.
 		[NonSerialized]
-		private ReferenceTracker referenceTracker;
+		private IFormulaCompileContext referenceTracker;
 
 		[Signature("Ljava/util/List<Lcom/solrivik/report/formula/userfunctions/FormulaUserFunction;>;")]
 		private global::java.util.List functions;

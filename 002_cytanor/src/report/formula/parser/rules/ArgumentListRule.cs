@@ -115,7 +115,6 @@ namespace cytanor.report.formula.parser.rules
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ArgumentListRule()
-			: base((string)null)
 		{
 		}
 

@@ -49,7 +49,7 @@ namespace cytanor.report.formula.parser.rules
 				// "[]" builds an empty array positioned at the closing bracket.
 				if (((Token)list.get(num)).getType() == 93)
 				{
-					cytanor.report.formula.ast.ConstantNode.ehi();
+					cytanor.report.formula.ast.ConstantNode.InitializeStatics();
 					evaluable = new cytanor.report.formula.ast.ConstantNode(new Evaluable[0], ((Token)list.get(num)).getPosition());
 					i2 = new EvaluableSlot(2, (cytanor.report.formula.ast.ConstantNode)evaluable);
 				}
@@ -86,13 +86,13 @@ namespace cytanor.report.formula.parser.rules
 							token2 = (Token)list.get(num);
 						}
 						while (token2.getType() != 93);
-						cytanor.report.formula.ast.ConstantNode.ehi();
+						cytanor.report.formula.ast.ConstantNode.InitializeStatics();
 						evaluable = new cytanor.report.formula.ast.ConstantNode((Evaluable[])arrayList.toArray((object[])new Evaluable[arrayList.size()]), token.getPosition());
 					}
 					else
 					{
 						Evaluable[] array = new Evaluable[] { i2.GetEvaluable() };
-						cytanor.report.formula.ast.ConstantNode.ehi();
+						cytanor.report.formula.ast.ConstantNode.InitializeStatics();
 						evaluable = new cytanor.report.formula.ast.ConstantNode(array, token.getPosition());
 					}
 				}

@@ -54,7 +54,6 @@ namespace cytanor.report.formula.parser.rules
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public BracketIndexRule()
-			: base((string)null)
 		{
 		}
 

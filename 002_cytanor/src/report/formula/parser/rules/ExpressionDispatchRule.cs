@@ -57,7 +57,7 @@ namespace cytanor.report.formula.parser.rules
 						case 350:
 							// Accepted only when the environment's vA() is non-null; otherwise it
 							// is an error naming the token after 423.
-							if (rhVar.GetEnvironment().vA() != null)
+							if (rhVar.GetEnvironment().GetFormulaText() != null)
 							{
 								return new EvaluableSlot(2, new ReturnStatement(((Token)rhVar.GetTokens().get(num)).getPosition(), true));
 							}
@@ -67,7 +67,7 @@ namespace cytanor.report.formula.parser.rules
 						default:
 							// The expected-token text adds "/ function" only when vA() is
 							// non-null, matching the case above.
-							throw FormulaParserException.create(ReportErrorCode.fif, true, (Token)rhVar.GetTokens().get(num + 1), "for / do" + ((rhVar.GetEnvironment().vA() == null) ? "" : " / function"));
+							throw FormulaParserException.create(ReportErrorCode.fif, true, (Token)rhVar.GetTokens().get(num + 1), "for / do" + ((rhVar.GetEnvironment().GetFormulaText() == null) ? "" : " / function"));
 					}
 				case 600:
 				case 601:

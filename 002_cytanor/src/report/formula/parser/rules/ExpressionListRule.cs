@@ -113,7 +113,6 @@ namespace cytanor.report.formula.parser.rules
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ExpressionListRule()
-			: base((string)null)
 		{
 		}
 

@@ -95,7 +95,7 @@ namespace cytanor.report.formula.parser.rules
                 }
                 global::cytanor.report.formula.parser.Token bk = ((global::cytanor.report.formula.parser.Token)(@as.@get(i)));
                 global::cytanor.report.formula.ast.LoopExpression bl = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.ForLoop, bk.getPosition());
-                ar.GetProfile().b(bl);
+                ar.GetProfile().VisitOperator(bl);
                 bl.SetCounter(aw);
                 bl.SetStart(ay.GetEvaluable());
                 bl.SetEnd(bb.GetEvaluable());
@@ -103,7 +103,7 @@ namespace cytanor.report.formula.parser.rules
                     bl.SetBody(bg.GetEvaluable());
                 }
                 else {
-                    global::cytanor.report.formula.ast.ConstantNode.ehi();
+                    global::cytanor.report.formula.ast.ConstantNode.InitializeStatics();
                     // An empty body gets constant 2400 at the for keyword's position.
                     bl.SetBody(new global::cytanor.report.formula.ast.ConstantNode(2400, bk.getPosition()));
                 }
@@ -112,7 +112,7 @@ namespace cytanor.report.formula.parser.rules
                     bl.SetStep(be.GetEvaluable());
                 }
                 else {
-                    global::cytanor.report.formula.ast.ConstantNode.ehi();
+                    global::cytanor.report.formula.ast.ConstantNode.InitializeStatics();
                     // Without 421 the step defaults to the integer 1 tagged with kind 6.
                     bl.SetStep(new global::cytanor.report.formula.ast.ConstantNode(((object)(new global::java.lang.Integer(1))), 6, bk.getPosition()));
                 }

@@ -67,7 +67,7 @@ namespace cytanor.report.formula.parser.rules
 				{
 					throw FormulaParserException.create(ReportErrorCode.fia, false, assignToken, new object[]
 					{
-						resolver.GetListener().GetTokenText(708)
+						resolver.GetListener().GetTokenName(708)
 					});
 				}
 				// The start value is parsed with the sum rule, which stops before the range
@@ -122,7 +122,7 @@ namespace cytanor.report.formula.parser.rules
 				Token firstToken = (Token)tokens.get(i);
 				LoopExpression loop = new LoopExpression(LoopExpression.LoopKind.ForLoop, firstToken.getPosition());
 				// The loop is registered with the profile before its parts are attached.
-				resolver.GetProfile().AddLoop(loop);
+				resolver.GetProfile().VisitOperator(loop);
 				loop.SetCounter(counter);
 				loop.SetStart(startValue.GetEvaluable());
 				loop.SetEnd(endValue.GetEvaluable());

@@ -1,6 +1,6 @@
 using System;
 using cytanor.report.formula.ast;
-using cytanor.report.formula.parser.e;
+using FunctionReference = cytanor.report.formula.parser.FormulaNodeBuilder.FunctionReference;
 using cytanor.report.i18n;
 using java.util;
 
@@ -38,7 +38,7 @@ namespace cytanor.report.formula.parser.rules
 		                FunctionReference functionRef = null;
 		                // A name equal to the environment's vA value, ignoring case, is never
 		                // looked up as a function, so it falls through to identifier resolution.
-		                if (!string.Equals(token2.GetText(), ar.GetEnvironment().vA(), StringComparison.OrdinalIgnoreCase))
+		                if (!string.Equals(token2.GetText(), ar.GetEnvironment().GetFormulaText(), StringComparison.OrdinalIgnoreCase))
 		                {
 		                    functionRef = ar.GetFunctionFactory().ResolveReference(token2.GetText());
 		                }

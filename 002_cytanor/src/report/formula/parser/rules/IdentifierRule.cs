@@ -30,7 +30,7 @@ namespace cytanor.report.formula.parser.rules
 				FieldNode field = new FieldNode(token.GetText(), token.getPosition());
 				// The field is registered with the profile before suffixes are parsed, so indexed
 				// uses are recorded too.
-				resolver.GetProfile().a(field);
+				resolver.GetProfile().VisitFieldReference(field);
 				EvaluableSlot slot = new EvaluableSlot(1, field);
 				int pos = index + 1;
 				// Suffixes are taken greedily, each wrapping the previous node, and the slot count
@@ -59,7 +59,6 @@ namespace cytanor.report.formula.parser.rules
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IdentifierRule()
-			: base((string)null)
 		{
 		}
 

@@ -224,7 +224,6 @@ namespace cytanor.report.formula.parser.rules
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IfRule()
-			: base((string)null)
 		{
 		}
 

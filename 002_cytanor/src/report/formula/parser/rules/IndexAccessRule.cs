@@ -44,7 +44,7 @@ namespace cytanor.report.formula.parser.rules
                         // The expected-token message names the bracket through the listener's text
                         // for token 91.
                         throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, ax, new object[] {
-                                        ar.GetListener().eX(91)})));
+                                        ar.GetListener().GetTokenName(91)})));
                     }
                     at = (at + 1);
                     global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, ar);
@@ -57,7 +57,7 @@ namespace cytanor.report.formula.parser.rules
                     global::cytanor.report.formula.parser.Token ba = ((global::cytanor.report.formula.parser.Token)(@as.@get(az)));
                     if ((ba.getType() != 93)) {
                         throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, ba, new object[] {
-                                        ar.GetListener().eX(93)})));
+                                        ar.GetListener().GetTokenName(93)})));
                     }
                     // az now points past the closing bracket 93, so az - 1 is that bracket and
                     // ends the span.

@@ -31,7 +31,7 @@ namespace cytanor.report.formula.parser.rules
 			if (token.getType() == 300)
 			{
 				FieldNode field = new FieldNode(token.GetText(), token.getPosition());
-				resolver.GetProfile().RegisterField(field);
+				resolver.GetProfile().VisitFieldReference(field);
 				EvaluableSlot slot = new EvaluableSlot(1, field);
 				int position = index + 1;
 				EvaluableSlot next;

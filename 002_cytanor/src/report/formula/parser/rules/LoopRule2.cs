@@ -50,7 +50,7 @@ namespace cytanor.report.formula.parser.rules
                 // The node is registered with the profile before its parts are set, unlike the
                 // while-first branch, which registers it last.
                 global::cytanor.report.formula.ast.LoopExpression ba = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.DoLoop, au.getPosition());
-                ar.GetProfile().b(ba);
+                ar.GetProfile().VisitOperator(ba);
                 // Form 2 marks the body-then-condition order; the while-first branch uses form 0.
                 ba.SetLoopForm(2);
                 ba.SetCondition(ay.GetEvaluable());
@@ -91,7 +91,7 @@ namespace cytanor.report.formula.parser.rules
                 bb.Update((be - i), bf);
                 global::cytanor.report.formula.SourceSpan.InitializeStatics();
                 bf.setPosition(new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(@as.@get(i))), ((global::cytanor.report.formula.parser.Token)(@as.@get((be - 1))))));
-                ar.GetProfile().b(bf);
+                ar.GetProfile().VisitOperator(bf);
                 return bb;
             }
             return null;

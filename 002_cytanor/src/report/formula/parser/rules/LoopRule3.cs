@@ -50,7 +50,7 @@ namespace cytanor.report.formula.parser.rules
 			if (type == 422)
 			{
 				LoopExpression loop = new LoopExpression(LoopExpression.LoopKind.DoLoop, token.getPosition());
-				resolver.GetProfile().AddLoop(loop);
+				resolver.GetProfile().VisitOperator(loop);
 				// A While or Until token right after Do chooses the pre-test forms; loop form 0 is
 				// While and 1 is Until.
 				int conditionKind = ((Token)tokens.get(pos)).getType();
@@ -165,7 +165,7 @@ namespace cytanor.report.formula.parser.rules
 			{
 				// While ... Wend is built as a Do loop of form 0.
 				LoopExpression whileLoop = new LoopExpression(LoopExpression.LoopKind.DoLoop, token.getPosition());
-				resolver.GetProfile().AddLoop(whileLoop);
+				resolver.GetProfile().VisitOperator(whileLoop);
 				EvaluableSlot whileCondition = ParserRules.AssignmentRule.Parse(pos, resolver);
 				if (whileCondition == null)
 				{

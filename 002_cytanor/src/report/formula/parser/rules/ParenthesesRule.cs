@@ -86,7 +86,6 @@ namespace cytanor.report.formula.parser.rules
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ParenthesesRule()
-			: base((string)null)
 		{
 		}
 

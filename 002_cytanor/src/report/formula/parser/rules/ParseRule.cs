@@ -69,7 +69,7 @@ namespace cytanor.report.formula.parser.rules
 			try
 			{
 				text = t.GetText();
-				ConstantNode.ehi();
+				ConstantNode.InitializeStatics();
 				result = new EvaluableSlot(1, new ConstantNode(FormulaNumber.ParseNumber(text), 0, t.getPosition()));
 				return result;
 			}

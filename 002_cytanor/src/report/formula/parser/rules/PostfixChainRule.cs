@@ -33,7 +33,7 @@ namespace cytanor.report.formula.parser.rules
 			{
 				// The token alone consumes one token; each loop adds what the index rule consumed.
 				int num2 = 1;
-				ConstantNode.ehi();
+				ConstantNode.InitializeStatics();
 				EvaluableSlot i = new EvaluableSlot(num2, new ConstantNode(token.GetText(), 11, token.getPosition()));
 				int num3 = num + 1;
 				EvaluableSlot j;

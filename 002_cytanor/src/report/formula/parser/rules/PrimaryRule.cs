@@ -49,7 +49,7 @@ namespace cytanor.report.formula.parser.rules
 					{
 						new ConstantNode(token.GetText(), 11, token.getPosition())
 					}, token);
-					resolver.GetProfile().RegisterFunction(function);
+					resolver.GetProfile().Validate(function);
 					return new EvaluableSlot(1, function);
 				}
 				catch (ReportException ex)

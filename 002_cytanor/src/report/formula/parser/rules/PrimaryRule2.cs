@@ -38,7 +38,7 @@ namespace cytanor.report.formula.parser.rules
 			// Each handled token consumes exactly one token, so the slot index is 1.
 			if (type == 260)
 			{
-				ConstantNode.ehi();
+				ConstantNode.InitializeStatics();
 				return new EvaluableSlot(1, new ConstantNode(Boolean.valueOf(token.GetText()), 8, token.getPosition()));
 			}
 			if (type == 261)
@@ -55,12 +55,12 @@ namespace cytanor.report.formula.parser.rules
 					// The token text goes in as a single constant argument to the function built
 					// from TokenFunction.
 					FormulaNodeBuilder.FunctionReference expression = TokenFunction;
-					ConstantNode.ehi();
+					ConstantNode.InitializeStatics();
 					Evaluable[] availables = new Evaluable[1] { new ConstantNode(token.GetText(), 11, token.getPosition()) };
 					evaluable = fieldsResolver.CreateFunctionNode(expression, availables, token);
 					// Registered with the profile only after the node is built, so a failed build
 					// never registers anything.
-					rhVar.GetProfile().x(evaluable);
+					rhVar.GetProfile().Validate(evaluable);
 					return new EvaluableSlot(1, evaluable);
 				}
 				catch (ReportException ex)

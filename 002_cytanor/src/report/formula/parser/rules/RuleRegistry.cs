@@ -170,7 +170,6 @@ namespace cytanor.report.formula.parser.rules
 			LiteralRule = new ArrayLiteralRule();
 			IndexRule = new BracketIndexRule();
 			ListRule = new OptionRule();
-			FunctionCallRule.InitializeStatics();
 			// Built from NotRule, so NotRule must be assigned before this line, or it would
 			// receive null.
 			ChoiceRule = new FunctionCallRule(NotRule, false);
@@ -183,15 +182,11 @@ namespace cytanor.report.formula.parser.rules
 			// Each wrapper must be built after the rule it wraps; reordering these lines would
 			// pass null inner rules.
 			PowerRule = new BinaryOperatorRule(UnitRule, new int[] { 94 });
-			UnaryOperatorRule.InitializeStatics();
 			// Unary rules stack with the first one innermost. 45 appears twice, at two precedence
 			// levels.
 			MultiplyRule = new UnaryOperatorRule(PowerRule, 45);
-			UnaryOperatorRule.InitializeStatics();
 			ModuloRule = new UnaryOperatorRule(MultiplyRule, 36);
-			UnaryOperatorRule.InitializeStatics();
 			DivideRule = new UnaryOperatorRule(ModuloRule, 45);
-			UnaryOperatorRule.InitializeStatics();
 			AddRule = new UnaryOperatorRule(DivideRule, 43);
 			BinaryOperatorRule.InitBinaryOperatorHook();
 			// Binary rules list several operator types that share one precedence level. Example:
@@ -225,7 +220,6 @@ namespace cytanor.report.formula.parser.rules
 				});
 			BinaryOperatorRule.InitBinaryOperatorHook();
 			ComparisonRule = new BinaryOperatorRule(RelationRule, new int[] { 714 });
-			UnaryOperatorRule.InitializeStatics();
 			ShiftRule = new UnaryOperatorRule(ComparisonRule, 702);
 			BinaryOperatorRule.InitBinaryOperatorHook();
 			BitRule = new BinaryOperatorRule(ShiftRule, new int[] { 703 });

@@ -119,7 +119,7 @@ namespace cytanor.report.formula.parser.rules
 					{
 						throw FormulaParserException.create(ReportErrorCode.fia, false, (Token)tokens.get(current), new object[]
 						{
-							resolver.GetListener().GetTokenText(58)
+							resolver.GetListener().GetTokenName(58)
 						});
 					}
 					current++;
@@ -141,7 +141,7 @@ namespace cytanor.report.formula.parser.rules
 					{
 						throw FormulaParserException.create(ReportErrorCode.fia, false, (Token)tokens.get(current), new object[]
 						{
-							resolver.GetListener().GetTokenText(58)
+							resolver.GetListener().GetTokenName(58)
 						});
 					}
 					current++;

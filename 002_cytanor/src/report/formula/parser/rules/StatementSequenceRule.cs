@@ -31,7 +31,7 @@ namespace cytanor.report.formula.parser.rules
             // A formula with nothing but separators yields a single constant 2500 that consumed
             // zero tokens.
             if ((((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() == 1000)) {
-                global::cytanor.report.formula.ast.ConstantNode.ehi();
+                global::cytanor.report.formula.ast.ConstantNode.InitializeStatics();
                 return new global::cytanor.report.formula.parser.EvaluableSlot(0, new global::cytanor.report.formula.ast.ConstantNode(2500, ((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getPosition()));
             }
             global::cytanor.report.formula.ast.VariableDeclarations au = null;
