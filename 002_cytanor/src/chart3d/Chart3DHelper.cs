@@ -36,55 +36,55 @@ public class Chart3DHelper : global::java.lang.Object
 		}
 		if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.BarInstance))
 		{
-			result = ChartStyle.gur;
+			result = ChartStyle.Block;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.ConeInstance))
 		{
-			result = ChartStyle.gut;
+			result = ChartStyle.Wedge;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.AreaConnectedGroupsInstance))
 		{
-			result = ChartStyle.gvb;
+			result = ChartStyle.ColumnRibbon;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.AreaConnectedSeriesInstance))
 		{
-			result = ChartStyle.gva;
+			result = ChartStyle.RowRibbon;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.CutCornerInstance))
 		{
-			result = ChartStyle.guw;
+			result = ChartStyle.Box2;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.CylinderInstance))
 		{
-			result = ChartStyle.guu;
+			result = ChartStyle.Cylinder;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.FloatingCubesInstance))
 		{
-			result = ChartStyle.gvc;
+			result = ChartStyle.ShadedBlock;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.OctagonInstance))
 		{
-			result = ChartStyle.guv;
+			result = ChartStyle.Cylinder2;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.PyramidInstance))
 		{
-			result = ChartStyle.gus;
+			result = ChartStyle.Bar;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.SurfaceHoneycombInstance))
 		{
-			result = ChartStyle.guz;
+			result = ChartStyle.PartialSurface;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.SurfaceSolidInstance))
 		{
-			result = ChartStyle.guy;
+			result = ChartStyle.ConditionalSurface;
 		}
 		else if (cs.equals(global::cytanor.report.chart.plot.Chart3DStyle.SurfaceInstance))
 		{
-			result = ChartStyle.gux;
+			result = ChartStyle.Surface;
 		}
 		else
 		{
-			result = ChartStyle.gvd;
+			result = ChartStyle.DefaultStyle;
 		}
 		return result;
 	}
@@ -103,8 +103,8 @@ public class Chart3DHelper : global::java.lang.Object
 		else
 		{
 			int count = 10;
-			axis.Axis3D firstAxis = pd.getAxis(axis.Axis3D.gtz);
-			axis.Axis3D secondAxis = pd.getAxis(axis.Axis3D.gua);
+			axis.Axis3D firstAxis = pd.getAxis(axis.Axis3D.SummaryLeftAxisType);
+			axis.Axis3D secondAxis = pd.getAxis(axis.Axis3D.SummaryRightAxisType);
 			if (firstAxis != null && firstAxis.isVisible())
 			{
 				count = CountTicks(d, firstAxis);
@@ -246,79 +246,79 @@ public class Chart3DHelper : global::java.lang.Object
 		double bottom = 0.0;
 		double right = 0.0;
 		global::cytanor.jfree.data.Range range = view.Plot().getRange();
-		axis.TickLabelAxis valueAxis = (axis.TickLabelAxis)plot3D.getAxis(axis.Axis3D.gtz);
+		axis.TickLabelAxis valueAxis = (axis.TickLabelAxis)plot3D.getAxis(axis.Axis3D.SummaryLeftAxisType);
 		if (valueAxis != null)
 		{
-			if (valueAxis.r())
+			if (valueAxis.IsLabelsVisible())
 			{
 				string value = valueAxis.GetTickFormat(10).format(range.getUpperBound());
-				double labelWidth = graphics2D.getFontMetrics(valueAxis.p()).stringWidth(value);
+				double labelWidth = graphics2D.getFontMetrics(valueAxis.GetLabelFont()).stringWidth(value);
 				left = labelWidth + 10.0;
 			}
-			if (valueAxis.n())
+			if (valueAxis.IsTitleVisible())
 			{
-				if (valueAxis.g() != null && global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(valueAxis.g())) > 0)
+				if (valueAxis.GetTitle() != null && global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(valueAxis.GetTitle())) > 0)
 				{
-					double titleHeight = graphics2D.getFontMetrics(valueAxis.o()).getHeight();
+					double titleHeight = graphics2D.getFontMetrics(valueAxis.GetTitleFont()).getHeight();
 					double titleSpace = 3.0 + titleHeight;
 					top = titleSpace;
 				}
 			}
 		}
-		axis.TickLabelAxis secondValueAxis = (axis.TickLabelAxis)plot3D.getAxis(axis.Axis3D.gua);
+		axis.TickLabelAxis secondValueAxis = (axis.TickLabelAxis)plot3D.getAxis(axis.Axis3D.SummaryRightAxisType);
 		if (secondValueAxis != null)
 		{
-			if (secondValueAxis.r())
+			if (secondValueAxis.IsLabelsVisible())
 			{
 				string value2 = secondValueAxis.GetTickFormat(10).format(range.getUpperBound());
-				double labelWidth = graphics2D.getFontMetrics(secondValueAxis.p()).stringWidth(value2);
+				double labelWidth = graphics2D.getFontMetrics(secondValueAxis.GetLabelFont()).stringWidth(value2);
 				right = labelWidth + 10.0;
 			}
-			if (secondValueAxis.n())
+			if (secondValueAxis.IsTitleVisible())
 			{
-				if (secondValueAxis.g() != null && global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(secondValueAxis.g())) > 0)
+				if (secondValueAxis.GetTitle() != null && global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(secondValueAxis.GetTitle())) > 0)
 				{
-					double titleSpace = 3.0 + graphics2D.getFontMetrics(secondValueAxis.o()).getHeight();
+					double titleSpace = 3.0 + graphics2D.getFontMetrics(secondValueAxis.GetTitleFont()).getHeight();
 					double maxTitleSpace = global::System.Math.Max(top, titleSpace);
 					top = maxTitleSpace;
 				}
 			}
 		}
-		axis.TextAxis textAxis = (axis.TextAxis)plot3D.getAxis(axis.Axis3D.gtx);
+		axis.TextAxis textAxis = (axis.TextAxis)plot3D.getAxis(axis.Axis3D.RowAxisType);
 		if (textAxis != null)
 		{
-			if (textAxis.r() || textAxis.n())
+			if (textAxis.IsLabelsVisible() || textAxis.IsTitleVisible())
 			{
-				if (textAxis.r())
+				if (textAxis.IsLabelsVisible())
 				{
 					// Category tick labels only need half a line below the plot.
-					double labelHeight = graphics2D.getFontMetrics(textAxis.p()).getHeight() / 2;
+					double labelHeight = graphics2D.getFontMetrics(textAxis.GetLabelFont()).getHeight() / 2;
 					bottom = labelHeight;
 				}
-				if (textAxis.n())
+				if (textAxis.IsTitleVisible())
 				{
-					if (textAxis.g() != null && global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(textAxis.g())) > 0)
+					if (textAxis.GetTitle() != null && global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(textAxis.GetTitle())) > 0)
 					{
-						double titleHeight = graphics2D.getFontMetrics(textAxis.o()).getHeight();
+						double titleHeight = graphics2D.getFontMetrics(textAxis.GetTitleFont()).getHeight();
 						double maxHeight = global::System.Math.Max(bottom, titleHeight);
 						bottom = maxHeight;
 					}
 				}
 			}
 		}
-		axis.TextAxis secondTextAxis = (axis.TextAxis)plot3D.getAxis(axis.Axis3D.gty);
-		if (secondTextAxis != null && (secondTextAxis.r() || secondTextAxis.n()))
+		axis.TextAxis secondTextAxis = (axis.TextAxis)plot3D.getAxis(axis.Axis3D.ColumnAxisType);
+		if (secondTextAxis != null && (secondTextAxis.IsLabelsVisible() || secondTextAxis.IsTitleVisible()))
 		{
-			if (secondTextAxis.r())
+			if (secondTextAxis.IsLabelsVisible())
 			{
-				double maxHeight = global::System.Math.Max(bottom, graphics2D.getFontMetrics(secondTextAxis.p()).getHeight() / 2);
+				double maxHeight = global::System.Math.Max(bottom, graphics2D.getFontMetrics(secondTextAxis.GetLabelFont()).getHeight() / 2);
 				bottom = maxHeight;
 			}
-			if (secondTextAxis.n())
+			if (secondTextAxis.IsTitleVisible())
 			{
-				if (secondTextAxis.g() != null && global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(secondTextAxis.g())) > 0)
+				if (secondTextAxis.GetTitle() != null && global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(secondTextAxis.GetTitle())) > 0)
 				{
-					double titleHeight = graphics2D.getFontMetrics(secondTextAxis.o()).getHeight();
+					double titleHeight = graphics2D.getFontMetrics(secondTextAxis.GetTitleFont()).getHeight();
 					double maxHeight = global::System.Math.Max(bottom, titleHeight);
 					bottom = maxHeight;
 				}
@@ -335,22 +335,22 @@ public class Chart3DHelper : global::java.lang.Object
 	{
 		geom.Point4D start = null;
 		geom.Point4D end = null;
-		if (dh.i())
+		if (dh.IsColumnAxis())
 		{
 			start = CubeCorners[3];
 			end = CubeCorners[2];
 		}
-		else if (dh.h())
+		else if (dh.IsRowAxis())
 		{
 			start = CubeCorners[0];
 			end = CubeCorners[3];
 		}
-		else if (dh.j())
+		else if (dh.IsSummaryLeftAxis())
 		{
 			start = CubeCorners[0];
 			end = CubeCorners[4];
 		}
-		else if (dh.k())
+		else if (dh.IsSummaryRightAxis())
 		{
 			start = CubeCorners[2];
 			end = CubeCorners[6];
@@ -359,7 +359,7 @@ public class Chart3DHelper : global::java.lang.Object
 		geom.Point4D startPoint = d.TransformPoint(start);
 		geom.Point4D endPoint = d.TransformPoint(end);
 		double length = global::System.Math.Abs(endPoint.Y() - startPoint.Y());
-		int height = d.GetGraphics().getFontMetrics(dh.p()).getHeight();
+		int height = d.GetGraphics().getFontMetrics(dh.GetLabelFont()).getHeight();
 		return global::IKVM.Runtime.ByteCodeHelper.d2i(global::System.Math.Ceiling(length / (double)height)) + 1;
 	}
 
@@ -411,32 +411,32 @@ public class Chart3DHelper : global::java.lang.Object
 		double endOffset = 2.0 / (double)count + startOffset;
 		geom.Point4D start = null;
 		geom.Point4D end = null;
-		if (dh.i())
+		if (dh.IsColumnAxis())
 		{
 			geom.Point4D corner = CubeCorners[3];
 			start = geom.Point4D.FromCoords(corner.X(), corner.Y(), corner.Z() - startOffset);
 			end = geom.Point4D.FromCoords(corner.X(), corner.Y(), corner.Z() - endOffset);
 		}
-		else if (dh.h())
+		else if (dh.IsRowAxis())
 		{
 			geom.Point4D corner = CubeCorners[0];
 			start = geom.Point4D.FromCoords(corner.X() + startOffset, corner.Y(), corner.Z());
 			end = geom.Point4D.FromCoords(corner.X() + endOffset, corner.Y(), corner.Z());
 		}
-		else if (dh.j())
+		else if (dh.IsSummaryLeftAxis())
 		{
 			geom.Point4D corner = CubeCorners[0];
 			start = geom.Point4D.FromCoords(corner.X(), corner.Y() + startOffset, corner.Z());
 			end = geom.Point4D.FromCoords(corner.X(), corner.Y() + endOffset, corner.Z());
 		}
-		else if (dh.k())
+		else if (dh.IsSummaryRightAxis())
 		{
 			geom.Point4D corner = CubeCorners[2];
 			start = geom.Point4D.FromCoords(corner.X(), corner.Y() + startOffset, corner.Z());
 			end = geom.Point4D.FromCoords(corner.X(), corner.Y() + endOffset, corner.Z());
 		}
 		// Only the vertical axes can be inverted; the Y coordinate is mirrored through the centre.
-		if (dh.c().isInverted() && (dh.j() || dh.k()))
+		if (dh.GetPlot().isInverted() && (dh.IsSummaryLeftAxis() || dh.IsSummaryRightAxis()))
 		{
 			start = start.CenterY();
 			end = end.CenterY();
@@ -452,13 +452,13 @@ public class Chart3DHelper : global::java.lang.Object
 	/// </summary>
 	public static global::java.awt.geom.Line2D GetGridLine(geom.Chart3DRenderer d, axis.TickLabelAxis tickAxis, double lowerBound, double upperBound, double value, double step)
 	{
-		bool inverted = tickAxis.c().isInverted();
+		bool inverted = tickAxis.GetPlot().isInverted();
 		double span = upperBound - lowerBound;
 		double startOffset = 2.0 / span * (value - lowerBound);
 		double endOffset = startOffset + step;
 		geom.Point4D start;
 		geom.Point4D end;
-		if (tickAxis.j())
+		if (tickAxis.IsSummaryLeftAxis())
 		{
 			geom.Point4D corner = CubeCorners[0];
 			start = geom.Point4D.FromCoords(corner.X(), corner.Y() + startOffset, corner.Z());

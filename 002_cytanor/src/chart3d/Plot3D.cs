@@ -74,10 +74,10 @@ namespace cytanor.chart3d {
             this.colorByRows = true;
             this.summaryValuesVisible = false;
             this.summaryValuesLabelsVisible = false;
-            this.summaryValuesFont = axis.Axis3D.gtw;
+            this.summaryValuesFont = axis.Axis3D.DefaultSmallFont;
             this.summaryValuesPaint = Color.BLACK;
             this.summaryValuesFormatter = new DecimalFormat("#");
-            this.chartStyle = ChartStyle.gvd;
+            this.chartStyle = ChartStyle.DefaultStyle;
             this.autoSummaryAxisFormatting = true;
             this.inverted = false;
             // This must run after the paints table is created. setDrawingSupplier clears that
@@ -430,7 +430,7 @@ namespace cytanor.chart3d {
             Iterator iterator = this.getAxes();
             while (iterator.hasNext()) {
                 axis.Axis3D axis3D = (axis.Axis3D) iterator.next();
-                axis3D.c(this.renderer, view);
+                axis3D.Render(this.renderer, view);
             }
         }
 

@@ -22,12 +22,12 @@ public class TickLabelAxis : Axis3D
 		: base(str, i)
 	{
 		// The constructor only accepts the two value axis types; the check is by reference.
-		if ((object)i != Axis3D.gtz && (object)i != Axis3D.gua)
+		if ((object)i != Axis3D.SummaryLeftAxisType && (object)i != Axis3D.SummaryRightAxisType)
 		{
 			throw new global::java.lang.IllegalArgumentException("'type' is not legal argument!");
 		}
-		// Labels anchor on the left for the k() side, otherwise on the right.
-		a(k() ? "TICK_LABELS_ANCHOR_LEFT" : "TICK_LABELS_ANCHOR_RIGHT");
+		// Labels anchor on the left for the IsSummaryRightAxis() side, otherwise on the right.
+		a(IsSummaryRightAxis() ? "TICK_LABELS_ANCHOR_LEFT" : "TICK_LABELS_ANCHOR_RIGHT");
 	}
 
 	public virtual void SetNumberFormat(global::java.text.NumberFormat nf)
@@ -41,7 +41,7 @@ public class TickLabelAxis : Axis3D
 	/// </summary>
 	public virtual global::java.text.NumberFormat GetTickFormat(int divisions)
 	{
-		Plot3D plot3D = c();
+		Plot3D plot3D = GetPlot();
 		if (!plot3D.isAutoSummaryAxisFormatting() && numberFormat != null)
 		{
 			return numberFormat;
@@ -56,11 +56,11 @@ public class TickLabelAxis : Axis3D
 		return line.getP1();
 	}
 
-	public override void DrawTickLabels(cytanor.chart3d.geom.Chart3DRenderer d, PlotView view)
+	public override void DrawLabels(cytanor.chart3d.geom.Chart3DRenderer d, PlotView view)
 	{
-		Plot3D plot3D = c();
-		d.setFont(p());
-		d.setPaint(q());
+		Plot3D plot3D = GetPlot();
+		d.setFont(GetLabelFont());
+		d.setPaint(GetLabelPaint());
 		double lowerBound = plot3D.getRange().getLowerBound();
 		double upperBound = plot3D.getRange().getUpperBound();
 		global::java.lang.Double stepWidth = plot3D.getStepWidth();
@@ -77,12 +77,12 @@ public class TickLabelAxis : Axis3D
 			while (value <= upperBound)
 			{
 				global::java.awt.geom.Line2D line2D = global::cytanor.chart3d.Chart3DHelper.GetGridLine(d, this, lowerBound, upperBound, value, step);
-				a(line2D);
+				OffsetLine(line2D);
 				global::java.awt.geom.Point2D point2D = GetLineStart(line2D);
 				string message = GetTickFormat(divisions).format(value);
 				// Anchor names are compared by reference; this works only when the same string
 				// instance was stored.
-				org.jfree.ui.TextAnchor textAnchor = ((s() != "TICK_LABELS_ANCHOR_LEFT") ? org.jfree.ui.TextAnchor.HALF_ASCENT_RIGHT : org.jfree.ui.TextAnchor.HALF_ASCENT_LEFT);
+				org.jfree.ui.TextAnchor textAnchor = ((GetAnchor() != "TICK_LABELS_ANCHOR_LEFT") ? org.jfree.ui.TextAnchor.HALF_ASCENT_RIGHT : org.jfree.ui.TextAnchor.HALF_ASCENT_LEFT);
 				global::org.jfree.text.TextUtilities.drawAlignedString(message, d.GetGraphics(), (float)point2D.getX(), (float)point2D.getY(), textAnchor);
 				value += step;
 			}
@@ -93,30 +93,30 @@ public class TickLabelAxis : Axis3D
 			for (int i = 0; i <= divisions; i++)
 			{
 				global::java.awt.geom.Line2D line2D = global::cytanor.chart3d.Chart3DHelper.GetTickLine(d, this, i, divisions);
-				a(line2D);
+				OffsetLine(line2D);
 				global::java.awt.geom.Point2D point2D = GetLineStart(line2D);
 				double value = lowerBound + (double)i * (upperBound - lowerBound) / (double)divisions;
 				string message = GetTickFormat(divisions).format(value);
-				org.jfree.ui.TextAnchor textAnchor = ((s() != "TICK_LABELS_ANCHOR_LEFT") ? org.jfree.ui.TextAnchor.HALF_ASCENT_RIGHT : org.jfree.ui.TextAnchor.HALF_ASCENT_LEFT);
+				org.jfree.ui.TextAnchor textAnchor = ((GetAnchor() != "TICK_LABELS_ANCHOR_LEFT") ? org.jfree.ui.TextAnchor.HALF_ASCENT_RIGHT : org.jfree.ui.TextAnchor.HALF_ASCENT_LEFT);
 				global::org.jfree.text.TextUtilities.drawAlignedString(message, d.GetGraphics(), (float)point2D.getX(), (float)point2D.getY(), textAnchor);
 			}
 		}
 	}
 
-	public override void DrawAxisTitle(cytanor.chart3d.geom.Chart3DRenderer d, PlotView view)
+	public override void DrawTitle(cytanor.chart3d.geom.Chart3DRenderer d, PlotView view)
 	{
-		string message = g();
-		d.setFont(o());
-		d.setPaint(m());
+		string message = GetTitle();
+		d.setFont(GetTitleFont());
+		d.setPaint(GetTitlePaint());
 		global::java.awt.geom.Rectangle2D rectangle2D = view.Bounds();
 		// The title hangs from the top of the outer bounds, 3 pixels in from the side its labels
 		// are on.
-		org.jfree.ui.TextAnchor textAnchor = (k() ? org.jfree.ui.TextAnchor.TOP_RIGHT : org.jfree.ui.TextAnchor.TOP_LEFT);
+		org.jfree.ui.TextAnchor textAnchor = (IsSummaryRightAxis() ? org.jfree.ui.TextAnchor.TOP_RIGHT : org.jfree.ui.TextAnchor.TOP_LEFT);
 		global::java.awt.geom.Point2D.Double location = new global::java.awt.geom.Point2D.Double();
 		double margin = 3.0;
 		double y = rectangle2D.getMinY() + margin;
 		double x;
-		if (k())
+		if (IsSummaryRightAxis())
 		{
 			x = rectangle2D.getMaxX() - margin;
 		}

@@ -50,8 +50,8 @@ namespace cytanor.chart3d.geom
 			// Slots 0–3 take I() and slots 4–7 take H() of the same four bars, so index k + 4
 			// belongs to the same bar as index k.
 			this.corners = new Point4D[8];
-			this.corners[0] = first.I();
-			this.corners[1] = second.I();
+			this.corners[0] = first.GetBottomCenter();
+			this.corners[1] = second.GetBottomCenter();
 			this.corners[2] = third.I();
 			this.corners[3] = fourth.I();
 			this.corners[4] = first.H();

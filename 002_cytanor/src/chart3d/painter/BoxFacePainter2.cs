@@ -16,17 +16,17 @@ internal class BoxFacePainter2 : SurfacePainterBase
 		java.awt.Paint lessBrighter = cytanor.jfree.chart.plot.PlotUtilities.getLessBrighter(paint);
 		java.awt.Paint lessDarker = cytanor.jfree.chart.plot.PlotUtilities.getLessDarker(paint);
 		java.awt.Paint brighter = cytanor.jfree.chart.plot.PlotUtilities.getBrighter(paint);
-		geom.Point4D d = bar.CornerAt(0);
-		geom.Point4D d2 = bar.CornerAt(1);
-		geom.Point4D d3 = bar.CornerAt(2);
-		geom.Point4D d4 = bar.CornerAt(3);
-		geom.Point4D d5 = bar.CornerAt(4);
-		geom.Point4D d6 = bar.CornerAt(5);
-		geom.Point4D d7 = bar.CornerAt(6);
-		geom.Point4D d8 = bar.CornerAt(7);
+		geom.Point4D d = bar.GetCorner(0);
+		geom.Point4D d2 = bar.GetCorner(1);
+		geom.Point4D d3 = bar.GetCorner(2);
+		geom.Point4D d4 = bar.GetCorner(3);
+		geom.Point4D d5 = bar.GetCorner(4);
+		geom.Point4D d6 = bar.GetCorner(5);
+		geom.Point4D d7 = bar.GetCorner(6);
+		geom.Point4D d8 = bar.GetCorner(7);
 		// bevel = w/(√2+1), about 0.414·w; for w = 10, bevel ≈ 4.14 and rest ≈ 5.86.
-		double bevel = bar.Width() / (java.lang.Math.sqrt(2.0) + 1.0);
-		double rest = bar.Width() - bevel;
+		double bevel = bar.GetWidth() / (java.lang.Math.sqrt(2.0) + 1.0);
+		double rest = bar.GetWidth() - bevel;
 		// Cut points sit bevel back from corner 3 along Z and X at the bottom, and the same from
 		// corner 7 at the top; faces e3, e4, e7 share them so the cut closes.
 		geom.Point4D cutBackZ = d4.OffsetZ(-bevel);
@@ -47,18 +47,18 @@ internal class BoxFacePainter2 : SurfacePainterBase
 		e5.setPaint(brighter);
 		e6.setPaint(lessDarker);
 		e7.setPaint(paint);
-		double halfWidth = bar.Width() / 2.0;
+		double halfWidth = bar.GetWidth() / 2.0;
 		double halfHeight = bar.Height() / 2.0;
-		double halfDepth = bar.Depth() / 2.0;
+		double halfDepth = bar.GetDepth() / 2.0;
 		// Centres are set explicitly because depth sorting uses them; they sit mid-face rather
 		// than at a vertex average, which would skew for the five-point faces.
-		e.SetCenter(d2.OffsetX(halfWidth).OffsetY(halfHeight));
-		e2.SetCenter(d2.OffsetZ(halfDepth).OffsetY(halfHeight));
-		e3.SetCenter(d3.OffsetZ(rest / 2.0).OffsetY(halfHeight));
-		e4.SetCenter(d.OffsetX(rest / 2.0).OffsetY(halfHeight));
-		e5.SetCenter(d6.OffsetX(bevel).OffsetZ(bevel));
-		e6.SetCenter(d2.OffsetX(bevel).OffsetZ(bevel));
-		e7.SetCenter(d4.OffsetX(-bevel / 2.0).OffsetZ(-bevel / 2.0).OffsetY(halfHeight));
+		e.SetPosition(d2.OffsetX(halfWidth).OffsetY(halfHeight));
+		e2.SetPosition(d2.OffsetZ(halfDepth).OffsetY(halfHeight));
+		e3.SetPosition(d3.OffsetZ(rest / 2.0).OffsetY(halfHeight));
+		e4.SetPosition(d.OffsetX(rest / 2.0).OffsetY(halfHeight));
+		e5.SetPosition(d6.OffsetX(bevel).OffsetZ(bevel));
+		e6.SetPosition(d2.OffsetX(bevel).OffsetZ(bevel));
+		e7.SetPosition(d4.OffsetX(-bevel / 2.0).OffsetZ(-bevel / 2.0).OffsetY(halfHeight));
 		return new geom.Polygon3D[7] { e, e2, e3, e4, e5, e6, e7 };
 	}
 }

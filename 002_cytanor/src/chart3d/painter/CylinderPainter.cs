@@ -14,11 +14,11 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 	/// </summary>
 	protected internal virtual global::java.awt.Shape CreateArcOutline(geom.Bar3D bar, geom.Chart3DRenderer renderer)
 	{
-		geom.Point4D d = bar.CornerAt(1);
+		geom.Point4D d = bar.GetCorner(1);
 		double value = d.Y();
-		double num = d.X() + (double)(bar.Width() / 2f);
-		double value2 = d.Z() + (double)(bar.Depth() / 2f);
-		double num2 = bar.Width() / 2f;
+		double num = d.X() + (double)(bar.GetWidth() / 2f);
+		double value2 = d.Z() + (double)(bar.GetDepth() / 2f);
+		double num2 = bar.GetWidth() / 2f;
 		global::System.Collections.Generic.List<geom.Point4D> list = new global::System.Collections.Generic.List<geom.Point4D>();
 		// 181 steps of one degree, each giving a point on both halves of the circle, so 362
 		// samples cover the whole circumference.
@@ -30,7 +30,7 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 			list.Add(geom.Point4D.FromCoords(num + num3, value, value2 + num4));
 		}
 		geom.Point4D d2 = renderer.TransformPoint(bar.BottomCenter());
-		geom.Point4D d3 = renderer.TransformPoint(bar.TopCenter());
+		geom.Point4D d3 = renderer.TransformPoint(bar.GetTopCenter());
 		double num5 = global::java.lang.Math.abs(d2.Y() - d3.Y());
 		double num6 = global::java.lang.Math.abs(d2.X() - d3.X());
 		// When the projected axis is nearly horizontal (under 6 px tall, at least 6 px wide) the X
@@ -100,9 +100,9 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 	protected internal virtual global::java.awt.Shape CreateEllipseShape(geom.Bar3D bar, geom.Chart3DRenderer renderer, bool bottom)
 	{
 		int num = (bottom ? 1 : 0);
-		geom.Point4D d = ((num != 0) ? bar.CornerAt(1) : bar.CornerAt(5));
+		geom.Point4D d = ((num != 0) ? bar.GetCorner(1) : bar.GetCorner(5));
 		double value = d.Y();
-		global::java.awt.geom.Ellipse2D.Double shape = new global::java.awt.geom.Ellipse2D.Double(d.X(), d.Z(), bar.Width(), bar.Depth());
+		global::java.awt.geom.Ellipse2D.Double shape = new global::java.awt.geom.Ellipse2D.Double(d.X(), d.Z(), bar.GetWidth(), bar.GetDepth());
 		global::java.awt.geom.PathIterator pathIterator = ((global::java.awt.geom.Ellipse2D)shape).getPathIterator((global::java.awt.geom.AffineTransform)null);
 		global::java.awt.geom.GeneralPath generalPath = new global::java.awt.geom.GeneralPath(pathIterator.getWindingRule());
 		float[] array = new float[6];
@@ -213,11 +213,11 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 	protected internal virtual geom.Polygon3D CreateArcPolygon(geom.Bar3D bar, bool bottom)
 	{
 		int num = (bottom ? 1 : 0);
-		geom.Point4D d = ((num != 0) ? bar.CornerAt(1) : bar.CornerAt(5));
+		geom.Point4D d = ((num != 0) ? bar.GetCorner(1) : bar.GetCorner(5));
 		double value = d.Y();
-		double num2 = d.X() + (double)(bar.Width() / 2f);
-		double value2 = d.Z() + (double)(bar.Depth() / 2f);
-		double num3 = bar.Width() / 2f;
+		double num2 = d.X() + (double)(bar.GetWidth() / 2f);
+		double value2 = d.Z() + (double)(bar.GetDepth() / 2f);
+		double num3 = bar.GetWidth() / 2f;
 		global::java.util.ArrayList list = new global::java.util.ArrayList();
 		global::java.util.ArrayList list2 = new global::java.util.ArrayList();
 		for (int i = 0; i <= 180; i++)

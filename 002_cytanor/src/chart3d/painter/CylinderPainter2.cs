@@ -38,11 +38,11 @@ namespace cytanor.chart3d.painter
 			geom.Polygon3D firstCap = new geom.Polygon3D(firstOutline);
 			// The cap's reference point is vertex 2 moved forward by half of G, the same
 			// half-depth that CreateOctagon adds to reach the centre Z.
-			firstCap.c(firstOutline[2].OffsetZ((double)bar.G() / 2.0));
+			firstCap.SetPosition(firstOutline[2].OffsetZ((double)bar.GetHeight() / 2.0));
 			firstCap.setPaint(lessDarker);
 			geom.Point4D[] secondOutline = this.CreateOctagon(bar, false);
 			geom.Polygon3D secondCap = new geom.Polygon3D(secondOutline);
-			secondCap.c(secondOutline[2].OffsetZ((double)bar.G() / 2.0));
+			secondCap.SetPosition(secondOutline[2].OffsetZ((double)bar.GetHeight() / 2.0));
 			secondCap.setPaint(brighter);
 			geom.Polygon3D[] sides = new geom.Polygon3D[firstOutline.Length];
 			int index = 0;
@@ -79,8 +79,8 @@ namespace cytanor.chart3d.painter
 				double centerZ = (double)(firstOutline[index].Z() + firstOutline[next].Z()) / 2.0;
 				// Every side uses the same Y, at the first corner plus half of F, so sides differ
 				// only by their X and Z midpoints.
-				double centerY = (double)bar.d(1).Y() + (double)bar.F() / 2.0;
-				sides[index].c(geom.Point4D.FromCoords(centerX, centerY, centerZ));
+				double centerY = (double)bar.GetCorner(1).Y() + (double)bar.GetDepth() / 2.0;
+				sides[index].SetPosition(geom.Point4D.FromCoords(centerX, centerY, centerZ));
 				index++;
 			}
 			// The eight sides come first and the two caps are the last two entries; callers that
@@ -106,11 +106,11 @@ namespace cytanor.chart3d.painter
 			geom.Point4D[] points = new geom.Point4D[8];
 			geom.Point4D corner = (first ? bar.d(1) : bar.d(5));
 			double y = corner.Y();
-			double centerX = (double)corner.X() + (double)bar.E() / 2.0;
-			double centerZ = (double)corner.Z() + (double)bar.G() / 2.0;
+			double centerX = (double)corner.X() + (double)bar.GetWidth() / 2.0;
+			double centerZ = (double)corner.Z() + (double)bar.GetHeight() / 2.0;
 			// The radius comes from E for both X and Z, so the section is a regular octagon
 			// whatever G is.
-			double radius = (double)bar.E() / 2.0;
+			double radius = (double)bar.GetWidth() / 2.0;
 			int step = 0;
 			while (step <= 4)
 			{

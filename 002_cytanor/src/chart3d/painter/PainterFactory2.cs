@@ -159,7 +159,7 @@ namespace cytanor.chart3d.painter
 						double num7 = (double)(Math.min(num2, num3) * 0.8);
 						if (value > 0)
 						{
-							double num8 = (double)(f.CornerAt(5).Y() - num7);
+							double num8 = (double)(f.GetCorner(5).Y() - num7);
 							if (num8 < -num / 2)
 							{
 								num7 -= -num / 2 - num8;
@@ -170,7 +170,7 @@ namespace cytanor.chart3d.painter
 						}
 						else
 						{
-							double num9 = (double)(f.CornerAt(1).Y() - num7);
+							double num9 = (double)(f.GetCorner(1).Y() - num7);
 							if (num9 < -num / 2)
 							{
 								num7 -= -num / 2 - num9;
@@ -237,17 +237,17 @@ namespace cytanor.chart3d.painter
 						Bar3D f2 = styleGap.CreateBar(i + 1, j, d4, num2, num3, d3);
 						// The ribbon is placed halfway through each bar's depth, giving a thin
 						// strip down the middle of the row.
-						double num6 = (double)(f.Depth() / 2);
+						double num6 = (double)(f.GetDepth() / 2);
 						double num7 = (double)(f2.Depth() / 2);
 						Point4D[] array2 = new Point4D[8];
-						array2[0] = f.CornerAt(1).OffsetZ(num6);
-						array2[1] = f2.CornerAt(1).OffsetZ(num7);
-						array2[2] = f2.CornerAt(2).OffsetZ(num7);
-						array2[3] = f.CornerAt(2).OffsetZ(num6);
-						array2[4] = f.CornerAt(5).OffsetZ(num6);
-						array2[5] = f2.CornerAt(5).OffsetZ(num7);
-						array2[6] = f2.CornerAt(6).OffsetZ(num7);
-						array2[7] = f.CornerAt(6).OffsetZ(num6);
+						array2[0] = f.GetCorner(1).OffsetZ(num6);
+						array2[1] = f2.GetCorner(1).OffsetZ(num7);
+						array2[2] = f2.GetCorner(2).OffsetZ(num7);
+						array2[3] = f.GetCorner(2).OffsetZ(num6);
+						array2[4] = f.GetCorner(5).OffsetZ(num6);
+						array2[5] = f2.GetCorner(5).OffsetZ(num7);
+						array2[6] = f2.GetCorner(6).OffsetZ(num7);
+						array2[7] = f.GetCorner(6).OffsetZ(num6);
 						SurfacePatch patch = new SurfacePatch(array2, i, j);
 						patch.AssignShapeCode(rowCount, columnCount);
 						// A patch is kept unless both of its ends sit at or below the floor.
@@ -282,14 +282,14 @@ namespace cytanor.chart3d.painter
 							double num10 = (double)(f3.Width() / 2);
 							double num11 = (double)(f4.Width() / 2);
 							Point4D[] array4 = new Point4D[8];
-							array4[0] = f3.CornerAt(0).OffsetX(num10);
-							array4[1] = f3.CornerAt(1).OffsetX(num10);
-							array4[2] = f4.CornerAt(1).OffsetX(num11);
-							array4[3] = f4.CornerAt(0).OffsetX(num11);
-							array4[4] = f3.CornerAt(4).OffsetX(num10);
-							array4[5] = f3.CornerAt(5).OffsetX(num10);
-							array4[6] = f4.CornerAt(5).OffsetX(num11);
-							array4[7] = f4.CornerAt(4).OffsetX(num11);
+							array4[0] = f3.GetCorner(0).OffsetX(num10);
+							array4[1] = f3.GetCorner(1).OffsetX(num10);
+							array4[2] = f4.GetCorner(1).OffsetX(num11);
+							array4[3] = f4.GetCorner(0).OffsetX(num11);
+							array4[4] = f3.GetCorner(4).OffsetX(num10);
+							array4[5] = f3.GetCorner(5).OffsetX(num10);
+							array4[6] = f4.GetCorner(5).OffsetX(num11);
+							array4[7] = f4.GetCorner(4).OffsetX(num11);
 							SurfacePatch patch2 = new SurfacePatch(array4, k, l);
 							patch2.AssignShapeCode(rowCount, columnCount);
 							if (Math.max(array3[0], array3[1]) > lowerBound)
@@ -390,8 +390,8 @@ namespace cytanor.chart3d.painter
 			public int compare(object o1, object o2)
 			{
 				int v1 = (!this.plot.isInverted()) ? 1 : 5;
-				Point4D p1 = this.projector.TransformPoint(((Bar3D)o1).CornerAt(v1));
-				Point4D p2 = this.projector.TransformPoint(((Bar3D)o2).CornerAt(v1));
+				Point4D p1 = this.projector.TransformPoint(((Bar3D)o1).GetCorner(v1));
+				Point4D p2 = this.projector.TransformPoint(((Bar3D)o2).GetCorner(v1));
 				// The arguments are reversed so that a larger projected Z sorts first, which makes
 				// the farthest bar paint first.
 				return Double.compare(p2.Z(), p1.Z());
@@ -449,8 +449,8 @@ namespace cytanor.chart3d.painter
 
 			public int compare(object o1, object o2)
 			{
-				Point4D p1 = this.projector.TransformPoint(((SurfacePatch)o1).CornerAt(1));
-				Point4D p2 = this.projector.TransformPoint(((SurfacePatch)o2).CornerAt(1));
+				Point4D p1 = this.projector.TransformPoint(((SurfacePatch)o1).GetCorner(1));
+				Point4D p2 = this.projector.TransformPoint(((SurfacePatch)o2).GetCorner(1));
 				return Double.compare(p2.Z(), p1.Z());
 			}
 

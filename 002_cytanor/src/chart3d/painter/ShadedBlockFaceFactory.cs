@@ -19,14 +19,14 @@ namespace cytanor.chart3d.painter
             Paint paint = view.Plot().getPaint(bar.getRow(), bar.getColumn());
             Paint brighter = PlotUtilities.getBrighter(paint);
             Paint darker = PlotUtilities.getDarker(paint);
-            Point4D corner0 = bar.CornerAt(0);
-            Point4D corner1 = bar.CornerAt(1);
-            Point4D corner2 = bar.CornerAt(2);
-            Point4D corner3 = bar.CornerAt(3);
-            Point4D corner4 = bar.CornerAt(4);
-            Point4D corner5 = bar.CornerAt(5);
-            Point4D corner6 = bar.CornerAt(6);
-            Point4D corner7 = bar.CornerAt(7);
+            Point4D corner0 = bar.GetCorner(0);
+            Point4D corner1 = bar.GetCorner(1);
+            Point4D corner2 = bar.GetCorner(2);
+            Point4D corner3 = bar.GetCorner(3);
+            Point4D corner4 = bar.GetCorner(4);
+            Point4D corner5 = bar.GetCorner(5);
+            Point4D corner6 = bar.GetCorner(6);
+            Point4D corner7 = bar.GetCorner(7);
             Polygon3D front = new Polygon3D(new Point4D[] { corner1, corner5, corner6, corner2 });
             Polygon3D left = new Polygon3D(new Point4D[] { corner0, corner4, corner5, corner1 });
             Polygon3D right = new Polygon3D(new Point4D[] { corner2, corner6, corner7, corner3 });
@@ -41,15 +41,15 @@ namespace cytanor.chart3d.painter
             bottom.setPaint(brighter);
             // Half extents place each face centre; for example G=6 puts the top centre 3 in z from
             // corner 5.
-            double halfWidth = (double)(bar.E() / 2d);
-            double halfHeight = (double)(bar.F() / 2d);
-            double halfDepth = (double)(bar.G() / 2d);
-            front.c(corner1.OffsetX(halfWidth).OffsetY(halfHeight));
-            left.c(corner1.OffsetZ(halfDepth).OffsetY(halfHeight));
-            right.c(corner2.OffsetZ(halfDepth).OffsetY(halfHeight));
-            back.c(corner0.OffsetX(halfWidth).OffsetY(halfHeight));
-            top.c(corner5.OffsetX(halfWidth).OffsetZ(halfDepth));
-            bottom.c(corner1.OffsetX(halfWidth).OffsetZ(halfDepth));
+            double halfWidth = (double)(bar.GetWidth() / 2d);
+            double halfHeight = (double)(bar.GetDepth() / 2d);
+            double halfDepth = (double)(bar.GetHeight() / 2d);
+            front.SetPosition(corner1.OffsetX(halfWidth).OffsetY(halfHeight));
+            left.SetPosition(corner1.OffsetZ(halfDepth).OffsetY(halfHeight));
+            right.SetPosition(corner2.OffsetZ(halfDepth).OffsetY(halfHeight));
+            back.SetPosition(corner0.OffsetX(halfWidth).OffsetY(halfHeight));
+            top.SetPosition(corner5.OffsetX(halfWidth).OffsetZ(halfDepth));
+            bottom.SetPosition(corner1.OffsetX(halfWidth).OffsetZ(halfDepth));
             return new Polygon3D[] { front, left, right, back, top, bottom };
         }
     }

@@ -33,7 +33,7 @@ public class ShapePainter
 		// Width is measured with the summary font before that font is set on the renderer, so the
 		// centring uses the right metrics whatever font was active.
 		int num3 = ((java.awt.Graphics)renderer.GetGraphics()).getFontMetrics(plot3D.getSummaryValuesFont()).stringWidth(text);
-		geom.Point4D d = renderer.TransformPoint(bar.TopCenter());
+		geom.Point4D d = renderer.TransformPoint(bar.GetTopCenter());
 		int x = IKVM.Runtime.ByteCodeHelper.d2i(d.X()) - num3 / 2;
 		// The 3 pixel lift keeps the baseline just clear of the bar's top face.
 		int y = IKVM.Runtime.ByteCodeHelper.d2i(d.Y()) - 3;
@@ -99,8 +99,8 @@ public class ShapePainter
 
 		public int compare(object arg0, object arg1)
 		{
-			double value = Projection.TransformPoint(((geom.Polygon3D)arg0).Center()).Z();
-			double value2 = Projection.TransformPoint(((geom.Polygon3D)arg1).Center()).Z();
+			double value = Projection.TransformPoint(((geom.Polygon3D)arg0).GetPosition()).Z();
+			double value2 = Projection.TransformPoint(((geom.Polygon3D)arg1).GetPosition()).Z();
 			// Arguments are swapped to give descending order; Double.compare keeps NaN consistent
 			// instead of breaking the sort contract.
 			return java.lang.Double.compare(value2, value);

@@ -18,10 +18,10 @@ namespace cytanor.chart3d.painter
         /// </summary>
         protected internal virtual Shape BuildWedgeOutline(Bar3D bar, Chart3DRenderer renderer, bool positive)
         {
-            Point4D apex = renderer.TransformPoint(positive ? bar.H() : bar.I());
+            Point4D apex = renderer.TransformPoint(positive ? bar.GetTopCenter() : bar.GetBottomCenter());
             double apexX = apex.X();
             double apexY = apex.Y();
-            java.util.List points = CreateArcPolygon(bar, positive).B();
+            java.util.List points = CreateArcPolygon(bar, positive).GetItems();
             // If the arc list is empty these zeros stay, and the triangle collapses toward the
             // origin.
             double leftX = 0d;
