@@ -57,6 +57,7 @@ namespace java.text
         private java.util.Currency currency;
         public virtual java.util.Currency getCurrency() => currency;
         public virtual void setCurrency(java.util.Currency c) { if (c == null) throw new java.lang.NullPointerException(); currency = c; }
+        protected NumberFormat(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public static NumberFormat getInstance() => getNumberInstance(java.util.Locale.getDefault());
         public static NumberFormat getInstance(java.util.Locale l) => getNumberInstance(l);
         public static NumberFormat getNumberInstance() => getNumberInstance(java.util.Locale.getDefault());
@@ -107,6 +108,8 @@ namespace java.text
             return r;
         }
         public sealed override object parseObject(string source, ParsePosition pos) => parse(source, pos);
+        public virtual java.util.Currency getCurrency() => throw new java.lang.UnsupportedOperationException();
+        public virtual void setCurrency(java.util.Currency currency) => throw new java.lang.UnsupportedOperationException();
         public virtual bool isGroupingUsed() => groupingUsed;
         public virtual void setGroupingUsed(bool v) => groupingUsed = v;
         public virtual bool isParseIntegerOnly() => parseIntegerOnly;
@@ -144,6 +147,7 @@ namespace java.text
         internal bool __currency;
         private global::System.MidpointRounding rounding = global::System.MidpointRounding.ToEven;
 
+        protected DecimalFormat(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { symbols = new DecimalFormatSymbols(); }
         public DecimalFormat() : this("#,##0.###", new DecimalFormatSymbols()) { }
         public DecimalFormat(string pattern) : this(pattern, new DecimalFormatSymbols()) { }
         public DecimalFormat(string pattern, DecimalFormatSymbols symbols)
@@ -158,6 +162,18 @@ namespace java.text
         public virtual string getNegativePrefix() => negPrefix; public virtual void setNegativePrefix(string s) { negPrefix = s; negPrefixPattern = null; }
         public virtual string getPositiveSuffix() => posSuffix; public virtual void setPositiveSuffix(string s) { posSuffix = s; posSuffixPattern = null; }
         public virtual string getNegativeSuffix() => negSuffix; public virtual void setNegativeSuffix(string s) { negSuffix = s; negSuffixPattern = null; }
+        public override java.util.Currency getCurrency()
+        {
+            try { return java.util.Currency.getInstance(symbols.getInternationalCurrencySymbol()); } catch (java.lang.IllegalArgumentException) { return null; }
+        }
+        public override void setCurrency(java.util.Currency currency)
+        {
+            if (currency == null) throw new java.lang.NullPointerException();
+            symbols.setInternationalCurrencySymbol(currency.getCurrencyCode());
+            symbols.setCurrencySymbol(currency.getSymbol(symbols.getLocale() ?? java.util.Locale.getDefault()));
+            if (__currency) { int d = currency.getDefaultFractionDigits(); if (d >= 0) { setMinimumFractionDigits(d); setMaximumFractionDigits(d); } }
+            expandAffixes();
+        }
         public virtual int getMultiplier() => multiplier; public virtual void setMultiplier(int m) => multiplier = m;
         public virtual int getGroupingSize() => groupingSize; public virtual void setGroupingSize(int s) => groupingSize = s;
         public virtual bool isDecimalSeparatorAlwaysShown() => decimalSeparatorAlwaysShown; public virtual void setDecimalSeparatorAlwaysShown(bool v) => decimalSeparatorAlwaysShown = v;
@@ -173,7 +189,7 @@ namespace java.text
             string[] parts = splitTop(pattern);
             parseSub(parts[0], out posPrefixPattern, out posSuffixPattern, true);
             if (parts.Length > 1) parseSub(parts[1], out negPrefixPattern, out negSuffixPattern, false);
-            else { negPrefixPattern = "'-" + posPrefixPattern; negSuffixPattern = posSuffixPattern; }
+            else { negPrefixPattern = "-" + posPrefixPattern; negSuffixPattern = posSuffixPattern; }
             expandAffixes();
         }
 
@@ -301,6 +317,10 @@ namespace java.text
             double v = global::System.Math.Abs(number) * multiplier;
             if (double.IsInfinity(v)) return result.append(neg ? negPrefix : posPrefix).append(symbols.getInfinity()).append(neg ? negSuffix : posSuffix);
             string digits = v.ToString("R", CI.InvariantCulture);
+            // Java rounds the double's exact binary value: where the shortest digits would need rounding, use the exact expansion.
+            var sh = decompose(digits);
+            int keep = useExponential ? global::System.Math.Max(getMinimumIntegerDigits(), 1) + getMaximumFractionDigits() : sh.exp + getMaximumFractionDigits();
+            if (sh.digits.Length > keep) digits = exact(v);
             return formatDigits(digits, neg, result, pos);
         }
         public override java.lang.StringBuffer format(long number, java.lang.StringBuffer result, FieldPosition pos)
@@ -315,6 +335,19 @@ namespace java.text
             if (neg) s = s.Substring(1);
             if (multiplier != 1 && decimal.TryParse(s, global::System.Globalization.NumberStyles.Float, CI.InvariantCulture, out decimal d)) s = (d * multiplier).ToString(CI.InvariantCulture);
             return formatDigits(s, neg, b, pos);
+        }
+
+        private static string exact(double v)
+        {
+            long bits = global::System.BitConverter.DoubleToInt64Bits(v);
+            int e = (int)((bits >> 52) & 0x7FF);
+            long m = bits & 0xFFFFFFFFFFFFFL;
+            if (e == 0) e = 1; else m |= 1L << 52;
+            e -= 1075;
+            if (e >= 0) return (new global::System.Numerics.BigInteger(m) << e).ToString(CI.InvariantCulture);
+            string s = (new global::System.Numerics.BigInteger(m) * global::System.Numerics.BigInteger.Pow(5, -e)).ToString(CI.InvariantCulture);
+            if (s.Length <= -e) s = new string('0', -e - s.Length + 1) + s;
+            return s.Substring(0, s.Length + e) + "." + s.Substring(s.Length + e);
         }
 
         // Splits a plain or E-notation decimal string into its digits and decimal exponent (value = 0.d1d2... * 10^exp).
@@ -394,7 +427,6 @@ namespace java.text
                 if (intPart.Length > maxInt) intPart = intPart.Substring(intPart.Length - maxInt);
                 if (intPart.Length < minInt) intPart = intPart.PadLeft(minInt, '0');
                 if (fracPart.Length < minFrac) fracPart = fracPart.PadRight(minFrac, '0');
-                if (r.digits.Length == 0) neg = neg && false;
             }
             var sb = new global::System.Text.StringBuilder();
             if (isGroupingUsed() && groupingSize > 0 && expPart == null)
