@@ -54,9 +54,6 @@ namespace java.text
         private int maxIntDigits = int.MaxValue, minIntDigits = 1, maxFracDigits = 3, minFracDigits;
 
         protected NumberFormat() { }
-        private java.util.Currency currency;
-        public virtual java.util.Currency getCurrency() => currency;
-        public virtual void setCurrency(java.util.Currency c) { if (c == null) throw new java.lang.NullPointerException(); currency = c; }
         protected NumberFormat(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public static NumberFormat getInstance() => getNumberInstance(java.util.Locale.getDefault());
         public static NumberFormat getInstance(java.util.Locale l) => getNumberInstance(l);
@@ -139,7 +136,6 @@ namespace java.text
     public partial class DecimalFormat : NumberFormat
     {
         private DecimalFormatSymbols symbols;
-        public override void setCurrency(java.util.Currency c) { base.setCurrency(c); symbols?.setCurrencySymbol(c.getSymbol()); }
         private string posPrefix = "", posSuffix = "", negPrefix = "-", negSuffix = "";
         private string posPrefixPattern = "", posSuffixPattern = "", negPrefixPattern, negSuffixPattern;
         private int multiplier = 1, groupingSize = 3, minExponentDigits;
