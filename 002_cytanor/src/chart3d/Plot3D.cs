@@ -8,6 +8,7 @@ using java.awt.geom;
 using java.text;
 using java.lang;
 using java.util;
+using Range = cytanor.jfree.data.Range;
 using org.jfree.ui;
 using Double = java.lang.Double;
 using List = java.util.List;
@@ -89,8 +90,8 @@ namespace cytanor.chart3d {
         public virtual void setAxis(axis.Axis3D axis) {
             // The axis is told its owning plot before it is stored. It is keyed by the value
             // axis.l() returns, so adding a second axis with the same key replaces the first.
-            axis.a(this);
-            ((Map) this.axes).put((object) axis.l(), (object) axis);
+            axis.SetPlot(this);
+            ((Map) this.axes).put((object) axis.GetAxisType(), (object) axis);
         }
 
 

@@ -14,7 +14,6 @@ public class TickLabelAxis : Axis3D
 
 	static TickLabelAxis()
 	{
-		Axis3D.gub();
 		StandardTickUnits = global::cytanor.jfree.chart.axis.NumberAxis.createStandardTickUnits();
 	}
 
@@ -27,7 +26,7 @@ public class TickLabelAxis : Axis3D
 			throw new global::java.lang.IllegalArgumentException("'type' is not legal argument!");
 		}
 		// Labels anchor on the left for the IsSummaryRightAxis() side, otherwise on the right.
-		a(IsSummaryRightAxis() ? "TICK_LABELS_ANCHOR_LEFT" : "TICK_LABELS_ANCHOR_RIGHT");
+		SetAnchor(IsSummaryRightAxis() ? "TICK_LABELS_ANCHOR_LEFT" : "TICK_LABELS_ANCHOR_RIGHT");
 	}
 
 	public virtual void SetNumberFormat(global::java.text.NumberFormat nf)

@@ -217,7 +217,7 @@ namespace cytanor.chart3d.geom
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual java.awt.Shape CreatePath(Polygon3D polygon)
 		{
-			java.util.List list = polygon.B();
+			java.util.List list = polygon.GetItems();
 			// Capacity is the vertex count plus one for the closing segment; it is only an initial
 			// size hint.
 			java.awt.geom.GeneralPath generalPath = new java.awt.geom.GeneralPath(java.awt.geom.Path2D.WIND_NON_ZERO, list.size() + 1);

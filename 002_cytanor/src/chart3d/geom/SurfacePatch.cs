@@ -52,12 +52,12 @@ namespace cytanor.chart3d.geom
 			this.corners = new Point4D[8];
 			this.corners[0] = first.GetBottomCenter();
 			this.corners[1] = second.GetBottomCenter();
-			this.corners[2] = third.I();
-			this.corners[3] = fourth.I();
-			this.corners[4] = first.H();
-			this.corners[5] = second.H();
-			this.corners[6] = third.H();
-			this.corners[7] = fourth.H();
+			this.corners[2] = third.GetBottomCenter();
+			this.corners[3] = fourth.GetBottomCenter();
+			this.corners[4] = first.GetTopCenter();
+			this.corners[5] = second.GetTopCenter();
+			this.corners[6] = third.GetTopCenter();
+			this.corners[7] = fourth.GetTopCenter();
 			// The patch takes its grid position from the first bar.
 			this.row = first.getRow();
 			this.column = first.getColumn();

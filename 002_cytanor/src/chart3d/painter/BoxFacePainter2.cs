@@ -48,7 +48,7 @@ internal class BoxFacePainter2 : SurfacePainterBase
 		e6.setPaint(lessDarker);
 		e7.setPaint(paint);
 		double halfWidth = bar.GetWidth() / 2.0;
-		double halfHeight = bar.Height() / 2.0;
+		double halfHeight = bar.GetHeight() / 2.0;
 		double halfDepth = bar.GetDepth() / 2.0;
 		// Centres are set explicitly because depth sorting uses them; they sit mid-face rather
 		// than at a vertex average, which would skew for the five-point faces.

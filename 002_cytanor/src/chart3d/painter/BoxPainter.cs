@@ -34,14 +34,14 @@ namespace cytanor.chart3d.painter
 			int rowCount = plot3D.getDataset().getRowCount();
 			int columnCount = plot3D.getDataset().getColumnCount();
 			java.awt.Paint paint = plot3D.getPaint(patch.getRow(), patch.getColumn());
-			geom.Point4D corner0 = patch.GetCorner(0);
-			geom.Point4D corner1 = patch.GetCorner(1);
-			geom.Point4D corner2 = patch.GetCorner(2);
-			geom.Point4D corner3 = patch.GetCorner(3);
-			geom.Point4D corner4 = patch.GetCorner(4);
-			geom.Point4D corner5 = patch.GetCorner(5);
-			geom.Point4D corner6 = patch.GetCorner(6);
-			geom.Point4D corner7 = patch.GetCorner(7);
+			geom.Point4D corner0 = patch.CornerAt(0);
+			geom.Point4D corner1 = patch.CornerAt(1);
+			geom.Point4D corner2 = patch.CornerAt(2);
+			geom.Point4D corner3 = patch.CornerAt(3);
+			geom.Point4D corner4 = patch.CornerAt(4);
+			geom.Point4D corner5 = patch.CornerAt(5);
+			geom.Point4D corner6 = patch.CornerAt(6);
+			geom.Point4D corner7 = patch.CornerAt(7);
 			// Corners 4 to 7 form the top face. Each side quad pairs two bottom corners (0 to 3)
 			// with the two top corners directly above them.
 			geom.Polygon3D sideA = new geom.Polygon3D(new geom.Point4D[4] { corner1, corner5, corner6, corner2 });

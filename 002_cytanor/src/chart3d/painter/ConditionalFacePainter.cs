@@ -20,14 +20,14 @@ namespace cytanor.chart3d.painter
             // The left wall takes the paint of the previous column so it matches the neighbouring
             // cell; this reads column - 1 even for the first column.
             Paint previousPaint = plot3D.getPaint(patch.getRow(), patch.getColumn() - 1);
-            Point4D corner0 = patch.GetCorner(0);
-            Point4D corner1 = patch.GetCorner(1);
-            Point4D corner2 = patch.GetCorner(2);
-            Point4D corner3 = patch.GetCorner(3);
-            Point4D corner4 = patch.GetCorner(4);
-            Point4D corner5 = patch.GetCorner(5);
-            Point4D corner6 = patch.GetCorner(6);
-            Point4D corner7 = patch.GetCorner(7);
+            Point4D corner0 = patch.CornerAt(0);
+            Point4D corner1 = patch.CornerAt(1);
+            Point4D corner2 = patch.CornerAt(2);
+            Point4D corner3 = patch.CornerAt(3);
+            Point4D corner4 = patch.CornerAt(4);
+            Point4D corner5 = patch.CornerAt(5);
+            Point4D corner6 = patch.CornerAt(6);
+            Point4D corner7 = patch.CornerAt(7);
             Polygon3D front = new Polygon3D(new Point4D[] { corner1, corner5, corner6, corner2 });
             Polygon3D left = new Polygon3D(new Point4D[] { corner0, corner4, corner5, corner1 });
             Polygon3D right = new Polygon3D(new Point4D[] { corner2, corner6, corner7, corner3 });

@@ -29,7 +29,7 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 			list.Add(geom.Point4D.FromCoords(num + num3, value, value2 - num4));
 			list.Add(geom.Point4D.FromCoords(num + num3, value, value2 + num4));
 		}
-		geom.Point4D d2 = renderer.TransformPoint(bar.BottomCenter());
+		geom.Point4D d2 = renderer.TransformPoint(bar.GetBottomCenter());
 		geom.Point4D d3 = renderer.TransformPoint(bar.GetTopCenter());
 		double num5 = global::java.lang.Math.abs(d2.Y() - d3.Y());
 		double num6 = global::java.lang.Math.abs(d2.X() - d3.X());
@@ -43,7 +43,7 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 		for (int j = 0; j < list.Count; j++)
 		{
 			geom.Point4D d4 = list[j];
-			geom.Point4D d5 = d4.OffsetY(bar.Height());
+			geom.Point4D d5 = d4.OffsetY(bar.GetHeight());
 			geom.Point4D d6 = renderer.TransformPoint(d4);
 			geom.Point4D d7 = renderer.TransformPoint(d5);
 			double num10 = d6.X();

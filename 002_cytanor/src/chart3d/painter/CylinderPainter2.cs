@@ -104,7 +104,7 @@ namespace cytanor.chart3d.painter
 			// and the mirror of step k in Z fills slot 8-k. For example, step 1 fills slot 1 at
 			// -45 degrees in Z and slot 7 at +45 degrees.
 			geom.Point4D[] points = new geom.Point4D[8];
-			geom.Point4D corner = (first ? bar.d(1) : bar.d(5));
+			geom.Point4D corner = (first ? bar.GetCorner(1) : bar.GetCorner(5));
 			double y = corner.Y();
 			double centerX = (double)corner.X() + (double)bar.GetWidth() / 2.0;
 			double centerZ = (double)corner.Z() + (double)bar.GetHeight() / 2.0;

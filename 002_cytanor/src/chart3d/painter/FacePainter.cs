@@ -14,14 +14,14 @@ internal class FacePainter : object, IPolygonPainter, IFacePainter
 	{
 		Plot3D plot = view.Plot();
 		java.awt.Paint paint = plot.getPaint(patch.getRow(), patch.getColumn());
-		geom.Point4D d = patch.GetCorner(0);
-		geom.Point4D d2 = patch.GetCorner(1);
-		geom.Point4D d3 = patch.GetCorner(2);
-		geom.Point4D d4 = patch.GetCorner(3);
-		geom.Point4D d5 = patch.GetCorner(4);
-		geom.Point4D d6 = patch.GetCorner(5);
-		geom.Point4D d7 = patch.GetCorner(6);
-		geom.Point4D d8 = patch.GetCorner(7);
+		geom.Point4D d = patch.CornerAt(0);
+		geom.Point4D d2 = patch.CornerAt(1);
+		geom.Point4D d3 = patch.CornerAt(2);
+		geom.Point4D d4 = patch.CornerAt(3);
+		geom.Point4D d5 = patch.CornerAt(4);
+		geom.Point4D d6 = patch.CornerAt(5);
+		geom.Point4D d7 = patch.CornerAt(6);
+		geom.Point4D d8 = patch.CornerAt(7);
 		geom.Polygon3D e = new geom.Polygon3D(new geom.Point4D[4] { d2, d6, d7, d3 });
 		geom.Polygon3D e2 = new geom.Polygon3D(new geom.Point4D[4] { d, d5, d6, d2 });
 		geom.Polygon3D e3 = new geom.Polygon3D(new geom.Point4D[4] { d3, d7, d8, d4 });

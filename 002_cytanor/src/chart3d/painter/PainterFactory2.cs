@@ -184,7 +184,7 @@ namespace cytanor.chart3d.painter
 					// colours match the flipped bar.
 					if (pd.isInverted())
 					{
-						f = f.Invert();
+						f = f.CopyShifted();
 						value = -value;
 					}
 					f.setValue(value);
@@ -238,7 +238,7 @@ namespace cytanor.chart3d.painter
 						// The ribbon is placed halfway through each bar's depth, giving a thin
 						// strip down the middle of the row.
 						double num6 = (double)(f.GetDepth() / 2);
-						double num7 = (double)(f2.Depth() / 2);
+						double num7 = (double)(f2.GetDepth() / 2);
 						Point4D[] array2 = new Point4D[8];
 						array2[0] = f.GetCorner(1).OffsetZ(num6);
 						array2[1] = f2.GetCorner(1).OffsetZ(num7);
@@ -279,8 +279,8 @@ namespace cytanor.chart3d.painter
 							Bar3D f4 = styleGap.CreateBar(k, l + 1, d8, num2, num3, d7);
 							// The ribbon is placed halfway through each bar's width, so it runs
 							// down the middle of the column.
-							double num10 = (double)(f3.Width() / 2);
-							double num11 = (double)(f4.Width() / 2);
+							double num10 = (double)(f3.GetWidth() / 2);
+							double num11 = (double)(f4.GetWidth() / 2);
 							Point4D[] array4 = new Point4D[8];
 							array4[0] = f3.GetCorner(0).OffsetX(num10);
 							array4[1] = f3.GetCorner(1).OffsetX(num10);
@@ -449,8 +449,8 @@ namespace cytanor.chart3d.painter
 
 			public int compare(object o1, object o2)
 			{
-				Point4D p1 = this.projector.TransformPoint(((SurfacePatch)o1).GetCorner(1));
-				Point4D p2 = this.projector.TransformPoint(((SurfacePatch)o2).GetCorner(1));
+				Point4D p1 = this.projector.TransformPoint(((SurfacePatch)o1).CornerAt(1));
+				Point4D p2 = this.projector.TransformPoint(((SurfacePatch)o2).CornerAt(1));
 				return Double.compare(p2.Z(), p1.Z());
 			}
 

@@ -17,10 +17,10 @@ namespace cytanor.chart3d.painter
         {
             Plot3D plot3D = view.Plot();
             Paint paint = plot3D.getPaint(patch.getRow(), patch.getColumn());
-            Point4D corner4 = patch.GetCorner(4);
-            Point4D corner5 = patch.GetCorner(5);
-            Point4D corner6 = patch.GetCorner(6);
-            Point4D corner7 = patch.GetCorner(7);
+            Point4D corner4 = patch.CornerAt(4);
+            Point4D corner5 = patch.CornerAt(5);
+            Point4D corner6 = patch.CornerAt(6);
+            Point4D corner7 = patch.CornerAt(7);
             Polygon3D first = new Polygon3D(new Point4D[] { corner4, corner5, corner6 });
             Polygon3D second = new Polygon3D(new Point4D[] { corner4, corner6, corner7 });
             first.setPaint(paint);

@@ -816,7 +816,7 @@ namespace cytanor.report.formula
 			this.GetObjectData(info, context);
 		}
 
-		public virtual bool equals(object obj)
+		bool java.util.Comparator.equals(object obj)
 		{
 			return java.lang.Object.instancehelper_equals(this, obj);
 		}
