@@ -379,7 +379,7 @@ namespace cytanor.report
 			}
 			catch (ViewerException ex)
 			{
-				return cytanor.report.renderer.java.ExportDataWriter.getErrorData(ex, this.properties);
+				return cytanor.report.renderer.paged.ExportDataWriter.getErrorData(ex, this.properties);
 			}
 		}
 

@@ -2,7 +2,7 @@ using System;
 using cytanor.error;
 using cytanor.lib.util;
 using cytanor.report.i18n;
-using cytanor.report.renderer.java;
+using cytanor.report.renderer.paged;
 using cytanor.report.svg;
 using cytanor.report.util;
 using cytanor.viewer;

@@ -73,7 +73,7 @@ namespace cytanor.report.util
 			switch (cytanor.report.util.RuntimeUtilities.GetErrorKind(th, props))
 			{
 			case 0:
-				return cytanor.report.renderer.java.ExportDataWriter.getErrorData(th, props);
+				return cytanor.report.renderer.paged.ExportDataWriter.getErrorData(th, props);
 			case 1:
 				return RuntimeUtilities.GetJsonErrorData(th, props);
 			case 2:

@@ -12,7 +12,7 @@ using BaseUtils = cytanor.report.BaseUtils;
 using CharSequence = java.lang.CharSequence;
 using Object = java.lang.Object;
 
-namespace cytanor.report.renderer.java
+namespace cytanor.report.renderer.paged
 {
     public class DrawingRecorder : Object
     {

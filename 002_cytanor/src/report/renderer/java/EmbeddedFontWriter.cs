@@ -9,7 +9,7 @@ using cytanor.report.output;
 using cytanor.report.renderer.doc;
 using cytanor.shared.utils;
 
-namespace cytanor.report.renderer.java
+namespace cytanor.report.renderer.paged
 {
     /// <summary>
     /// Collects font runs and line styles for the viewer export and embeds each font subset as a
@@ -233,7 +233,7 @@ namespace cytanor.report.renderer.java
 			159, 128, 66, 233, 50, 140, 108, 108, 108, 236,
 			74, 109, 109
         })]
-        public EmbeddedFontWriter(cytanor.report.renderer.java.FontTextRenderer renderer)
+        public EmbeddedFontWriter(cytanor.report.renderer.paged.FontTextRenderer renderer)
 		{
 			this.fontsBySubset = new global::java.util.HashMap();
 			this.lineStyles = new global::java.util.ArrayList();

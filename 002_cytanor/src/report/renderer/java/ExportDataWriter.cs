@@ -10,7 +10,7 @@ using java.util;
 using java.util.zip;
 using CharSequence = java.lang.CharSequence;
 
-namespace cytanor.report.renderer.java
+namespace cytanor.report.renderer.paged
 {
 	public class ExportDataWriter : global::java.lang.Object
 	{

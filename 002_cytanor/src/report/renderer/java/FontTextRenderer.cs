@@ -4,7 +4,7 @@ using java.awt;
 using System;
 using System.Collections;
 
-namespace cytanor.report.renderer.java
+namespace cytanor.report.renderer.paged
 {
     /// <summary>
     /// Font metrics for the Java renderer. Embedded fonts come from the layout cache; other fonts

@@ -13,7 +13,7 @@ using java.util;
 using javax.imageio;
 using javax.print.attribute;
 
-namespace cytanor.report.renderer.java
+namespace cytanor.report.renderer.paged
 {
 	/// <summary>
 	/// Renders each finished page into a bitmap in the configured image format and stores the

@@ -16,7 +16,7 @@ using java.lang;
 using java.util;
 using javax.imageio;
 
-namespace cytanor.report.renderer.java
+namespace cytanor.report.renderer.paged
 {
 	[SourceFile("SourceFile")]
 	[Implements(new string[] { "cytanor.report.renderer.doc.r" })]

@@ -7,7 +7,7 @@ using cytanor.shared.utils;
 using java.awt;
 using CharSequence = java.lang.CharSequence;
 
-namespace cytanor.report.renderer.java
+namespace cytanor.report.renderer.paged
 {
 	public class PagedDocumentRenderer : PageRendererBase
 	{

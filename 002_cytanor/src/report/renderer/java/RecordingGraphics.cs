@@ -1,4 +1,4 @@
-namespace cytanor.report.renderer.java
+namespace cytanor.report.renderer.paged
 {
     using global::cytanor.graphics;
     using global::cytanor.graphics.encode;

@@ -2,7 +2,7 @@ using cytanor.shared.utils;
 using java.awt;
 using java.lang;
 
-namespace cytanor.report.renderer.java
+namespace cytanor.report.renderer.paged
 {
 	/// <summary>
 	/// Holds three drawing recorders that share one font writer and origin, and writes them to a

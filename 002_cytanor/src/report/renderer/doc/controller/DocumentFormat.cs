@@ -71,7 +71,7 @@ namespace cytanor.report.renderer.doc.controller
                 }
                 else if (global::java.lang.String.instancehelper_equals("java", this.format))
                 {
-                    return new cytanor.report.renderer.java.PagedDocumentRenderer();
+                    return new cytanor.report.renderer.paged.PagedDocumentRenderer();
                 }
                 else if (global::java.lang.String.instancehelper_equals("ods", this.format))
                 {
@@ -111,8 +111,8 @@ namespace cytanor.report.renderer.doc.controller
                 {
                     // Makes sure the image renderer type is set up before its first instance is
                     // built.
-                    cytanor.report.renderer.java.ImagePageRenderer.InitializeType();
-                    return new cytanor.report.renderer.java.ImagePageRenderer(this.format);
+                    cytanor.report.renderer.paged.ImagePageRenderer.InitializeType();
+                    return new cytanor.report.renderer.paged.ImagePageRenderer(this.format);
                 }
                 else
                 {
