@@ -196,7 +196,7 @@ namespace cytanor.report
 			111
 		})]
 		[IKVM.Attributes.Throws(new string[] { "cytanor.report.ReportException" })]
-		public virtual void PrintElement(Element element)
+		public virtual void RenderElement(Element element)
         {
             // Passes 0 to RenderClippedElement; the renderer's own clipping applies.
             this.renderer.RenderClippedElement(element, 0);

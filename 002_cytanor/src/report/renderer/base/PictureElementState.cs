@@ -1,14 +1,11 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using System.Drawing.Design;
 using System.IO.Compression;
 using System.Net.Security;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
 using System.Timers;
-using System.Windows.Forms;
-using System.Windows.Forms.Design;
 using System.Xml.Serialization;
 using global::cytanor.report.encode;
 

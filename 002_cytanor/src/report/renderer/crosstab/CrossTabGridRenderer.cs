@@ -240,7 +240,7 @@ namespace cytanor.report.renderer.crosstab
 			int totalWidth = global::cytanor.report.renderer.crosstab.ArrayUtil.SumRange(columnWidths, 0, columnWidths.Length);
 			int totalHeight = global::cytanor.report.renderer.crosstab.ArrayUtil.SumRange(rowHeights, 0, rowHeights.Length);
 			// The total size covers every column and row. With empty arrays both sums are zero.
-			int result = this.controller.a(this.originX, this.originY, totalWidth, totalHeight, this.crossTab);
+			int result = this.controller.RenderCrossTab(this.originX, this.originY, totalWidth, totalHeight, this.crossTab);
 			// When LayoutCell is the entry point, backgrounds is never null here, because it is
 			// created just before this method is called.
 			if (this.backgrounds != null)

@@ -778,7 +778,7 @@ namespace cytanor.report.renderer.crosstab
                         {
                             CrossTabDescriptionLayout descriptionLayout = (CrossTabDescriptionLayout)cell;
                             CrossTabDescriptionSection descriptionSection = descriptionLayout.getDescriptionSection();
-                            this.controller.a(descriptionSection, 0, 0, descriptionLayout.GetRowLevels(), descriptionLayout.GetColumnLevels(), descriptionLayout.getHeight(), adornment);
+                            this.controller.WriteCrossTab(descriptionSection, 0, 0, descriptionLayout.GetRowLevels(), descriptionLayout.GetColumnLevels(), descriptionLayout.getHeight(), adornment);
                         }
                         else if (cell is CrossTabSpannedCell)
                         {
@@ -806,7 +806,7 @@ namespace cytanor.report.renderer.crosstab
 
                             java.awt.Rectangle bounds = spannedCell.GetBounds();
                             Element element = spannedCell.PlaceInInsets(bounds.x, bounds.y, width, height);
-                            this.controller.a(element, column, row, spannedCell.GetColumnSpan(), spannedCell.GetRowSpan(), adornment, spannedCell.getInsets());
+                            this.controller.WriteElement(element, column, row, spannedCell.GetColumnSpan(), spannedCell.GetRowSpan(), adornment, spannedCell.getInsets());
                             // Bounds are restored after placing into the computed area, so the
                             // cell's own geometry is unchanged for later passes.
                             spannedCell.SetBounds(bounds);
@@ -814,7 +814,7 @@ namespace cytanor.report.renderer.crosstab
                         else if (cell is CrossTabCell3)
                         {
                             CrossTabCell3 simpleCell = (CrossTabCell3)cell;
-                            this.controller.a(simpleCell.getElement(), column, row, 1, 1, adornment, simpleCell.getInsets());
+                            this.controller.WriteElement(simpleCell.getElement(), column, row, 1, 1, adornment, simpleCell.getInsets());
                         }
                     }
 

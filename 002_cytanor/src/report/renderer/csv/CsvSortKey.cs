@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using IKVM.Attributes;
 using IKVM.Runtime;
-using java = global::java;
 
 namespace cytanor.report.renderer.csv
 {

@@ -308,21 +308,21 @@ namespace cytanor.report.renderer.paged
             // without a line but with a shadow grow by 15 for the shadow.
             if (threeD)
             {
-                if (border.Ee() != 0)
+                if (border.getLeftStyle() != 0)
                 {
                     x += -35;
                     width += 35;
                 }
 
-                if (border.Ed() != 0)
+                if (border.getTopStyle() != 0)
                 {
                     y += -35;
                     height += 35;
                 }
 
-                int right = border.Eg();
-                int bottom = border.Ef();
-                bool shadow = border.Ei();
+                int right = border.getRightStyle();
+                int bottom = border.getBottomStyle();
+                bool shadow = border.HasShadow();
                 if (right != 0)
                 {
                     width += 35;
@@ -352,22 +352,22 @@ namespace cytanor.report.renderer.paged
                 int x2 = x + width;
                 int y2 = y + height;
                 int lineWidth = border.getLineWidth();
-                if (border.Ee() == 2)
+                if (border.getLeftStyle() == 2)
                 {
                     x += 2 * lineWidth;
                 }
 
-                if (border.Eg() == 2)
+                if (border.getRightStyle() == 2)
                 {
                     x2 -= 2 * lineWidth;
                 }
 
-                if (border.Ed() == 2)
+                if (border.getTopStyle() == 2)
                 {
                     y += 2 * lineWidth;
                 }
 
-                if (border.Ef() == 2)
+                if (border.getBottomStyle() == 2)
                 {
                     y2 -= 2 * lineWidth;
                 }
@@ -378,14 +378,14 @@ namespace cytanor.report.renderer.paged
                 y += lineWidth / 2;
             }
 
-            bool noLines = (border.Ee() | border.Eg() | border.Ed() | border.Ef()) == 0;
+            bool noLines = (border.getLeftStyle() | border.getRightStyle() | border.getTopStyle() | border.getBottomStyle()) == 0;
             // A box with no edges, shadow or extra styling and no line-colour override is drawn as
             // a plain fill (35) without touching the foreground colour or the stroke. With no back
             // colour there is nothing to draw.
-            bool fillOnly = !overrideLineColor && noLines && !border.Ei() && border.Ej() == 0 && border.Ek() == 0;
+            bool fillOnly = !overrideLineColor && noLines && !border.HasShadow() && border.GetArcWidth() == 0 && border.GetArcHeight() == 0;
             if (!fillOnly)
             {
-                this.setColor(border.Eh());
+                this.setColor(border.getForeColor());
             }
 
             if (fillOnly && border.getBackColor() == -1)
@@ -537,7 +537,7 @@ namespace cytanor.report.renderer.paged
             this.buffer.writeUTF8Int(y1 + this.offset.y);
             this.buffer.writeUTF8Int(x2 + this.offset.x);
             this.buffer.writeUTF8Int(y2 + this.offset.y);
-            this.buffer.writeUTF8Int(style.Ee());
+            this.buffer.writeUTF8Int(style.getLeftStyle());
             this.buffer.writeUTF8Int(lineWidth);
             this.buffer.insertUTF8Int(count, this.buffer.size() - count);
         }

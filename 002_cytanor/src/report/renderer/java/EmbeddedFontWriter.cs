@@ -333,21 +333,21 @@ namespace cytanor.report.renderer.paged
                 int num2 = lineStyle.getLineWidth();
                 // A style with all four values and the width at zero gets width 20 written
                 // instead.
-                if (lineStyle.Ee() == 0 && lineStyle.Eg() == 0 && lineStyle.Ed() == 0 && lineStyle.Ef() == 0 && num2 == 0)
+                if (lineStyle.getLeftStyle() == 0 && lineStyle.getRightStyle() == 0 && lineStyle.getTopStyle() == 0 && lineStyle.getBottomStyle() == 0 && num2 == 0)
                 {
                     num2 = 20;
                 }
                 ms.writeUTF8Int(15);
                 int num3 = ms.size();
-                ms.writeUTF8Int(lineStyle.Ee());
-                ms.writeUTF8Int(lineStyle.Eg());
-                ms.writeUTF8Int(lineStyle.Ed());
-                ms.writeUTF8Int(lineStyle.Ef());
+                ms.writeUTF8Int(lineStyle.getLeftStyle());
+                ms.writeUTF8Int(lineStyle.getRightStyle());
+                ms.writeUTF8Int(lineStyle.getTopStyle());
+                ms.writeUTF8Int(lineStyle.getBottomStyle());
                 ms.writeUTF8Int(num2);
-                ms.writeUTF8Int(lineStyle.Ej());
-                ms.writeUTF8Int(lineStyle.Ek());
+                ms.writeUTF8Int(lineStyle.GetArcWidth());
+                ms.writeUTF8Int(lineStyle.GetArcHeight());
                 // Only one flag is written: 4 when set, otherwise 0.
-                ms.writeUTF8Int(lineStyle.Ei() ? 4 : 0);
+                ms.writeUTF8Int(lineStyle.HasShadow() ? 4 : 0);
                 ms.insertUTF8Int(num3, ms.size() - num3);
             }
             ms.insertUTF8Int(num, ms.size() - num);

@@ -43,7 +43,7 @@ namespace cytanor.report.renderer.pdf
 			PdfContentWriter writer = CurrentLayer();
 			int shiftX;
 			int shiftY;
-			switch (style.En())
+			switch (style.GetShadowPosition())
 			{
 			case 2:
 				shiftX = -75;
@@ -69,7 +69,7 @@ namespace cytanor.report.renderer.pdf
 			Area shadow = new Area(new RoundRectangle2D.Double(ConvertX(x + shiftX + lineWidth / 2), ConvertY(y + shiftY + lineWidth / 2 + height), TwipsToPoints(width), TwipsToPoints(height), TwipsToPoints(radiusX), TwipsToPoints(radiusY)));
 			shadow.subtract(box);
 			writer.WriteComment("shadow [[");
-			SetColor(ColorUtils.getShadowColor(style.Eh()));
+			SetColor(ColorUtils.getShadowColor(style.getForeColor()));
 			writer.AppendShape(shadow);
 			writer.FillPath(false);
 			writer.WriteComment("]] shadow");
@@ -228,11 +228,11 @@ namespace cytanor.report.renderer.pdf
 		{
 			PdfContentWriter writer = CurrentLayer();
 			writer.WriteComment("PDFCanvas.drawBox() " + x + "/" + y + " " + width + "/" + height + " url:" + (url ?? "null") + " tp:" + (tooltip ?? "null") + "  outer: " + (outer ? "true" : "false") + " [[");
-			int top = style.Ed();
-			int right = style.Eg();
-			int bottom = style.Ef();
-			int left = style.Ee();
-			bool hasBorder = style.Eh() != -1 && (left != 0 || right != 0 || bottom != 0 || top != 0);
+			int top = style.getTopStyle();
+			int right = style.getRightStyle();
+			int bottom = style.getBottomStyle();
+			int left = style.getLeftStyle();
+			bool hasBorder = style.getForeColor() != -1 && (left != 0 || right != 0 || bottom != 0 || top != 0);
 			int lineWidth = Math.max(style.getLineWidth(), 10);
 			if (outer)
 			{
@@ -242,11 +242,11 @@ namespace cytanor.report.renderer.pdf
 					y -= outset;
 					height += outset;
 				}
-				if (right != 0 || style.Ei())
+				if (right != 0 || style.HasShadow())
 				{
 					width += outset;
 				}
-				if (bottom != 0 || style.Ei())
+				if (bottom != 0 || style.HasShadow())
 				{
 					height += outset;
 				}
@@ -256,8 +256,8 @@ namespace cytanor.report.renderer.pdf
 					width += outset;
 				}
 			}
-			int radiusX = style.Ej();
-			int radiusY = style.Ek();
+			int radiusX = style.GetArcWidth();
+			int radiusY = style.GetArcHeight();
 			int halfLine = lineWidth / 2 * (outer ? 0 : -1);
 			if (hasBorder)
 			{
@@ -308,7 +308,7 @@ namespace cytanor.report.renderer.pdf
 				outerHeight = 0;
 			}
 			writer.SaveGraphicsState();
-			if (style.En() != 0)
+			if (style.GetShadowPosition() != 0)
 			{
 				DrawShadow(outer ? outerX : x, outer ? outerY : y, outer ? outerWidth : width, outer ? outerHeight : height, style, radiusX, radiusY);
 			}
@@ -320,7 +320,7 @@ namespace cytanor.report.renderer.pdf
 			{
 				writer.WriteComment("border [[");
 				SetStrokeWidth(style);
-				SetColor(style.Eh());
+				SetColor(style.getForeColor());
 				writer.SetLineCap(PdfContentWriter.LineCap.ButtCapInstance);
 				if (top == right && right == bottom && bottom == left && left == top)
 				{
@@ -427,8 +427,8 @@ namespace cytanor.report.renderer.pdf
 		{
 			currentLayer.SaveGraphicsState();
 			SetStrokeWidth(style);
-			SetColor(style.Eh());
-			int lineStyle = style.cd(true);
+			SetColor(style.getForeColor());
+			int lineStyle = style.GetLineStyle(true);
 			if (HasBorderSide(lineStyle, style))
 			{
 				int lineWidth = Math.max(style.getLineWidth(), 10);

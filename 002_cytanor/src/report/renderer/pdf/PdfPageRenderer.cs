@@ -98,7 +98,7 @@ namespace cytanor.report.renderer.pdf
 		/// </summary>
 		public virtual void EnsureSignatureField()
 		{
-			if (this.context.GetRenderer().IsFlagFourSet() && this.signature == null && this.documentWriter.GetMetaData().EF() != null)
+			if (this.context.GetRenderer().IsFlagFourSet() && this.signature == null && this.documentWriter.GetMetaData().GetCertificate() != null)
 			{
 				CreateSignatureField(0.0, 0.0, 0.0, 0.0, null);
 				if (this.context.GetRenderer().GetFlagOne())
@@ -206,8 +206,8 @@ namespace cytanor.report.renderer.pdf
 
 		private void CreateSignatureField(double d1, double d2, double d3, double d4, BoxStyle d)
 		{
-			CertificateInfo certificateInfo = this.documentWriter.GetMetaData().EF();
-			this.signature = new PdfSignatureObject(this.context, GetCurrentPage(), certificateInfo.getSignatureProcessor(null), this.documentWriter.GetMetaData().EE());
+			CertificateInfo certificateInfo = this.documentWriter.GetMetaData().GetCertificate();
+			this.signature = new PdfSignatureObject(this.context, GetCurrentPage(), certificateInfo.getSignatureProcessor(null), this.documentWriter.GetMetaData().GetSaveDate());
 			FieldGroup acroForm = this.documentWriter.GetAcroForm();
 			WidgetAppearance appearance = new WidgetAppearance(this.context, d1, d2, d3, d4, null, null, 0);
 			this.signatureField = new SignatureField(this.context, this.signature, appearance, acroForm, GetCurrentPage());

@@ -303,8 +303,8 @@ namespace cytanor.report.renderer.txt
 			{
 				return;
 			}
-			int colorValue = style.Eh();
-			int lineValue = style.cd(true);
+			int colorValue = style.getForeColor();
+			int lineValue = style.GetLineStyle(true);
 			// Nothing is drawn when the line value is 0 or the colour value is -1.
 			if (lineValue == 0 || colorValue == -1)
 			{
@@ -320,8 +320,8 @@ namespace cytanor.report.renderer.txt
 			{
 				return;
 			}
-			int colorValue = style.Eh();
-			int lineValue = style.cd(true);
+			int colorValue = style.getForeColor();
+			int lineValue = style.GetLineStyle(true);
 			if (lineValue != 0 && colorValue != -1)
 			{
 				int left = x;

@@ -477,7 +477,7 @@ namespace cytanor.report.renderer.doc.controller
 				if (line.getType() == 37)
 				{
 					BoxStyle style = this.controller.GetBorderInfo(line);
-					if (ColorUtils.getAlpha(style.Eh()) == 0)
+					if (ColorUtils.getAlpha(style.getForeColor()) == 0)
 					{
 						continue;
 					}
@@ -899,7 +899,7 @@ namespace cytanor.report.renderer.doc.controller
 						{
 							state.SetController(null);
 							BoxStyle style = this.controller.a((BorderProperties)line, true, true);
-							startBox.GetStyle().gE(style.Ef());
+							startBox.GetStyle().gE(style.getBottomStyle());
 						}
 					}
 					return;
@@ -913,7 +913,7 @@ namespace cytanor.report.renderer.doc.controller
 			int top = (this.currentSection != null) ? this.currentSection.getY() : 0;
 			int left = (this.currentSection != null) ? (this.currentSection.getX() - this.controller.GetRowIndex()) : 0;
 			BoxStyle style = this.controller.GetBorderInfo(line);
-			if (ColorUtils.getAlpha(style.Eh()) == 0)
+			if (ColorUtils.getAlpha(style.getForeColor()) == 0)
 			{
 				return;
 			}

@@ -410,7 +410,7 @@ namespace cytanor.report.renderer.doc.controller
         string imageKey = PictureImageHelper.GetImageKey(element);
         this.visitor.DrawImageData(clipped, buffer, imageKey, bounds, imageBounds, style, url, toolTip);
       }
-      else if (style.getBackColor() != -1 && style.Eh() != -1)
+      else if (style.getBackColor() != -1 && style.getForeColor() != -1)
       {
         this.visitor.DrawImageData(clipped, (byte[]) null, (string) null, bounds, imageBounds, style, url, toolTip);
       }

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using cytanor.report.renderer.doc;
 using cytanor.report;
 using cytanor.report.renderer.doc.controller;
@@ -32,7 +31,7 @@ namespace cytanor.report.renderer.doc.controller
 		/// Wraps a bordered text or field element in a box command and hands it to the controller
 		/// together with the element's render state.
 		/// </summary>
-		public virtual void a(Element e, int i1, int i2, int i3, int i4, Adornment bn, java.awt.Insets i5)
+		public virtual void WriteElement(Element e, int i1, int i2, int i3, int i4, Adornment bn, java.awt.Insets i5)
 		{
 			BoxStyle style = controller.GetBorderInfo((BorderProperties)e);
 			int textRotation = TextPropertiesCodec.ResolveTextRotation((TextProperties)e);
@@ -52,7 +51,7 @@ namespace cytanor.report.renderer.doc.controller
 		/// Lays out a cross-table description cell. The cell end goes before the content when row
 		/// totals exist and after it otherwise, so exactly one end is written either way.
 		/// </summary>
-		public virtual void a(CrossTabDescriptionSection ctds, int i1, int i2, int i3, int i4, int i5, Adornment bn)
+		public virtual void WriteCrossTab(CrossTabDescriptionSection ctds, int i1, int i2, int i3, int i4, int i5, Adornment bn)
 		{
 			BoxCommand box = new BoxCommand(i1, i2, i3, i4, bn, null, null, 0, 0, null, null);
 			controller.d(box);

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using java.lang;
 using cytanor.report.renderer.doc.controller;
 namespace cytanor.report.renderer.doc.controller

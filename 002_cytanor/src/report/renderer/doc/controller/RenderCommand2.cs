@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using System.Security;
 using cytanor.report.renderer.doc;
 using cytanor.report.renderer.doc.controller;

@@ -46,7 +46,7 @@ namespace cytanor.report.renderer.doc.controller
             159, 133, 66, 123 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Throws(new string[] { "cytanor.report.ReportException" })]
-        internal override void Accept(ITextLayoutWriter writer)
+        internal override void Visit(ITextLayoutWriter writer)
         {
             // Hands over all three values in one call, so the writer sees the run exactly as it
             // was constructed.

@@ -20,7 +20,7 @@ public class BackgroundPainter : Object, IInteractivePainter
 		{
 			renderer.GetCurrentStream().FillRect(0, 0, bounds.width, bounds.height, style.getBackColor());
 		}
-		if (style.Eh() != -1)
+		if (style.getForeColor() != -1)
 		{
 			renderer.GetCurrentStream().DrawBox(0, 0, bounds.width, bounds.height, style, null, null, false);
 		}

@@ -15,8 +15,8 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			}
 			// A frame is drawn only when a line colour is set. The black default is never actually
 			// used, because the same check guards the draw.
-			int lineColor = c.Eh() == -1 ? 0 : c.Eh();
-			if (c.Eh() != -1)
+			int lineColor = c.getForeColor() == -1 ? 0 : c.getForeColor();
+			if (c.getForeColor() != -1)
 			{
 				global::cytanor.report.renderer.doc.BoxStyle c2 = new global::cytanor.report.renderer.doc.BoxStyle(1, 1, 1, 1, c.getLineWidth(), lineColor, -1, 0, 0, 0, 0);
 				k.GetCurrentStream().a(0, 0, r.width, r.height, c2, (string)null, (string)null, false);

@@ -23,7 +23,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			{
 				k.GetCurrentStream().j(0, 0, r.width, r.height, backColor);
 			}
-			if (c.Eh() != -1)
+			if (c.getForeColor() != -1)
 			{
 				k.GetCurrentStream().a(0, 0, r.width, r.height, c, (string)null, (string)null, false);
 			}

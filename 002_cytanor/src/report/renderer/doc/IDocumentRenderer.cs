@@ -1,0 +1,7 @@
+namespace cytanor.report.renderer.doc
+{
+	/// <summary>Marks the surfaces of the page formats (pdf, ps, java).</summary>
+	public interface IDocumentRenderer
+	{
+	}
+}
