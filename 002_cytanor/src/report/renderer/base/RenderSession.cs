@@ -69,7 +69,7 @@ namespace cytanor.report.renderer.@base
 			currentDataProvider = (((object)dataProvider == (object)renderer.GetDataSource()) ? null : dataProvider);
 		}
 
-		public override void copyThreadLocal()
+		protected internal override void copyThreadLocal()
 		{
 			base.copyThreadLocal();
 		}

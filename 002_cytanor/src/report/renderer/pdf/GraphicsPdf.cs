@@ -36,7 +36,7 @@ namespace cytanor.report.renderer.pdf
 			this.page = page;
 			this.content = content;
 			this.canvas = canvas;
-			this.context = page.Kv();
+			this.context = page.GetContext();
 			this.active = true;
 			this.startLength = content.GetStream().getLength();
 			// Maps drawing units to page units: 0.75 scales each unit by three quarters, and the
@@ -133,12 +133,12 @@ namespace cytanor.report.renderer.pdf
 			}
 			else
 			{
-				pdfImage = (PdfImage)this.page.Kv().GetNamedObjects().@get(persistenceKey);
+				pdfImage = (PdfImage)this.page.GetContext().GetNamedObjects().@get(persistenceKey);
 				if (pdfImage == null)
 				{
 					ImageEncoder encoder = new ImageEncoder("JPG");
 					pdfImage = encoder.CreateImageModel(this.context, image, rawData, image.getWidth(null), image.getHeight(null), -1);
-					this.page.Kv().GetNamedObjects().put(persistenceKey, pdfImage);
+					this.page.GetContext().GetNamedObjects().put(persistenceKey, pdfImage);
 				}
 			}
 
@@ -253,7 +253,7 @@ namespace cytanor.report.renderer.pdf
 				// SetFont, so the resource and the size operator must agree.
 				int fontSize = UnitConverter.ScaleBy20(font.getSize2D());
 				PdfFontResource fontResource =
-					this.context.GetWriterState().a(font.getName(), font.getStyle(), fontSize, str, this.page);
+					this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), fontSize, str, this.page);
 				// With the primary flag set, render mode 2 (fill then stroke) with a thin line
 				// width is used, which thickens the glyphs. This takes effect only when
 				// fontResource reports that flag.

@@ -205,13 +205,13 @@ namespace cytanor.report.renderer.pdf
 			this.marginLeft = marginLeft;
 			this.marginTop = marginTop;
 			this.pageHeight = pageHeight;
-			context = page.Kv();
+			context = page.GetContext();
 			layers = new PdfContentWriter[layerCount];
 			layerElements = new LinkedList[layerCount];
 			for (int index = 0; index < layerCount; index++)
 			{
 				PdfContentWriter.EnsureInitialized();
-				layers[index] = new PdfContentWriter(page.Kv(), PdfObject.ObjectKind.dxc);
+				layers[index] = new PdfContentWriter(page.GetContext(), PdfObject.ObjectKind.Direct);
 				layerElements[index] = new LinkedList();
 			}
 			currentLayer = layers[0];

@@ -100,9 +100,9 @@ namespace cytanor.report.renderer.pdf
 	{
 	  this.linearizedHeader.SetFileLength(fileLength);
 	  this.linearizedHeader.SetPageCount(this.pages.size());
-	  this.linearizedHeader.SetHintOffset(this.offsetTable.GetOffsetById(this.hintStream.LO()));
+	  this.linearizedHeader.SetHintOffset(this.offsetTable.GetOffsetById(this.hintStream.GetObjectNumber()));
 	  this.linearizedHeader.SetHintLength(hintLength);
-	  this.linearizedHeader.SetFirstPageObject(((PageInfo)this.pages.get(0)).GetPage().LO());
+	  this.linearizedHeader.SetFirstPageObject(((PageInfo)this.pages.get(0)).GetPage().GetObjectNumber());
 	  this.linearizedHeader.SetMainXrefOffset(this.mainXref.GetEntriesOffset());
 	  this.linearizedHeader.SetFirstPageEnd(firstPageEnd);
 	  PagePartWriter.WriteComment(this.headerPart, "====== Part 2 ======");
@@ -126,7 +126,7 @@ namespace cytanor.report.renderer.pdf
 	  AddIfNotNull(this.headerObjects, this.writer.GetAcroForm());
 	  if (this.context.GetEncryption() != null)
 	  {
-		this.encryption = this.context.GetResources().b(this.context.GetEncryption());
+		this.encryption = this.context.GetResources().CreateEncryptedObject(this.context.GetEncryption());
 		this.headerObjects.add(this.encryption);
 	  }
 	  // An object seen a second time, whether on another page or already among the header, hint or
@@ -147,7 +147,7 @@ namespace cytanor.report.renderer.pdf
 		page.CollectObjects();
 		if (page.IsFirstPage())
 		{
-		  PdfObject.a(page.GetObjects(), this.writer.GetObjectWriter().Lv());
+		  PdfObject.AddReference(page.GetObjects(), this.writer.GetObjectWriter().GetPageLabels());
 		}
 		written.add(page.GetPage());
 		for (Iterator objectIterator = page.GetObjects().iterator(); objectIterator.hasNext();)
@@ -172,9 +172,9 @@ namespace cytanor.report.renderer.pdf
 		page.SplitSharedObjects(shared);
 	  }
 	  // 9 - additional content
-	  this.documentInfo = this.context.GetResources().a(this.writer.GetMetaData());
+	  this.documentInfo = this.context.GetResources().CreateContentAnnotation(this.writer.GetMetaData());
 	  this.otherObjects.add(this.documentInfo);
-	  for (Iterator resourceIterator = this.context.GetResources().LR().iterator(); resourceIterator.hasNext();)
+	  for (Iterator resourceIterator = this.context.GetResources().GetPrimaryItems().iterator(); resourceIterator.hasNext();)
 	  {
 		PdfObject resource = (PdfObject)resourceIterator.next();
 		// Resources that no page or header object uses go into Part 9 so they still get written.
@@ -183,7 +183,7 @@ namespace cytanor.report.renderer.pdf
 		  this.otherObjects.add(resource);
 		}
 	  }
-	  for (Iterator resourceIterator = this.context.GetResources().LS().iterator(); resourceIterator.hasNext();)
+	  for (Iterator resourceIterator = this.context.GetResources().GetSecondaryItems().iterator(); resourceIterator.hasNext();)
 	  {
 		PdfObject resource = (PdfObject)resourceIterator.next();
 		if (!written.contains(resource))
@@ -433,7 +433,7 @@ namespace cytanor.report.renderer.pdf
 		// The chunk number is given before serialising, as the 1-based index of the chunk
 		// currently being filled, together with its starting file offset.
 		d.SetSignaturePage(this.output.getPageCount() + 1, this.flushedLength);
-		d.am(this.buffer);
+		d.WriteIndirect(this.buffer);
 		int j2 = this.getOffset() - j;
 		this.offsetTable.AddEntry(d, j, j2, this.output.getPageCount() + 1, this.flushedLength);
 		return j2;
@@ -547,7 +547,7 @@ namespace cytanor.report.renderer.pdf
 		  return 0;
 		}
 		int j = this.buffer.size();
-		d.am(this.buffer);
+		d.WriteIndirect(this.buffer);
 		return this.buffer.size() - j;
 	  }
 

@@ -108,8 +108,8 @@ namespace cytanor.report.renderer.pdf
             120, 109, 109, 105, 209, 146 })]
         public virtual void start()
         {
-            catalog = context.GetResources().LP();
-            pageSetup = context.GetResources().a(pageBounds);
+            catalog = context.GetResources().CreatePdfName();
+            pageSetup = context.GetResources().CreateReference(pageBounds);
             catalog.SetPages(pageSetup);
             catalog.SetPageMode(pageMode);
             if (context.GetRenderer().GetFlagOne())
@@ -147,7 +147,7 @@ namespace cytanor.report.renderer.pdf
             99, 105 })]
         public virtual void WriteContent(cytanor.shared.utils.MemoryStream ms, int pageIndex, int pageCount)
         {
-            global::java.util.List list = context.GetResources().LR();
+            global::java.util.List list = context.GetResources().GetPrimaryItems();
 
             global::java.util.Iterator iterator = list.iterator();
             while (iterator.hasNext())
@@ -156,8 +156,8 @@ namespace cytanor.report.renderer.pdf
 
                 int num = ms.size();
                 cdm.SetSignaturePage(pageIndex, pageCount);
-                cdm.am(ms);
-                objectTable.AddEntry(ms.size() - num, cdm.LO());
+                cdm.WriteIndirect(ms);
+                objectTable.AddEntry(ms.size() - num, cdm.GetObjectNumber());
             }
 
             list.clear();
@@ -174,7 +174,7 @@ namespace cytanor.report.renderer.pdf
             204, 120, 179, 100, 110, 126, 244, 69, 141, 159, 15 })]
         public virtual void WriteObjects(cytanor.shared.utils.MemoryStream ms)
         {
-            global::java.util.Iterator iterator = context.GetResources().LS().iterator();
+            global::java.util.Iterator iterator = context.GetResources().GetSecondaryItems().iterator();
 
             while (true)
             {
@@ -182,19 +182,19 @@ namespace cytanor.report.renderer.pdf
                 {
                     global::cytanor.report.renderer.pdf.model.PdfObject cdm = (cytanor.report.renderer.pdf.model.PdfObject)iterator.next();
                     int num = ms.size();
-                    cdm.am(ms);
-                    objectTable.AddEntry(ms.size() - num, cdm.LO());
+                    cdm.WriteIndirect(ms);
+                    objectTable.AddEntry(ms.size() - num, cdm.GetObjectNumber());
                     continue;
                 }
 
                 objectTable.WriteOffsetTable();
-                global::cytanor.report.renderer.pdf.model.DocumentInfo info = context.GetResources().a(metaData);
-                objectTable.AdvanceOffset(info.am(ms));
+                global::cytanor.report.renderer.pdf.model.DocumentInfo info = context.GetResources().CreateContentAnnotation(metaData);
+                objectTable.AdvanceOffset(info.WriteIndirect(ms));
                 cytanor.report.renderer.pdf.model.EncryptedObject obj2 = null;
                 if (context.GetEncryption() != null)
                 {
-                    obj2 = context.GetResources().b(context.GetEncryption());
-                    objectTable.AdvanceOffset(obj2.am(ms));
+                    obj2 = context.GetResources().CreateEncryptedObject(context.GetEncryption());
+                    objectTable.AdvanceOffset(obj2.WriteIndirect(ms));
                 }
 
                 objectTable.WriteSection(ms);

@@ -472,7 +472,7 @@ namespace cytanor.report.renderer.pdf
 		{
 			this.transform = new AffineTransform();
 			this.page = pdfDoc;
-			this.pdfContext = pdfDoc.Kv();
+			this.pdfContext = pdfDoc.GetContext();
 			this.contentWriter = pdfPage;
 			// This starts dirty so the first Apply always writes the context's transform and clip.
 			this.transformDirty = true;

@@ -72,7 +72,7 @@ namespace cytanor.report.renderer.pdf
 		{
 			this.offsets.add(new PagePoint(0, 0));
 			ImageObject pageSetup = this.documentWriter.GetPageSetup();
-			this.currentPage = this.context.GetResources().a(pageSetup);
+			this.currentPage = this.context.GetResources().CreateIndirectObject(pageSetup);
 			pageSetup.AddStream(this.currentPage);
 			this.baseCanvas = CreateCanvas();
 			this.canvas = this.baseCanvas;
@@ -231,7 +231,7 @@ namespace cytanor.report.renderer.pdf
 			PdfContentWriter writer = this.GetContentWriter();
 			FontMetrics font = d.GetMetrics();
 			string text = d.getText();
-			PdfFontResource fontResource = this.context.GetWriterState().a(font.getName(), font.getStyle(), font.az(), text, this.currentPage);
+			PdfFontResource fontResource = this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), font.az(), text, this.currentPage);
 			writer.WriteComment(new java.lang.StringBuilder().append("text ebold=").append(fontResource.GetPrimaryFlag()).append(" eita=").append(fontResource.GetSecondaryFlag()).append(" [[").toString());
 			// Hindi text in an embedded font is filled as glyph outlines from Java 2D instead of
 			// being shown as PDF text.
@@ -567,7 +567,7 @@ namespace cytanor.report.renderer.pdf
 			PdfContentWriter writer = this.GetContentWriter();
 			string text = d.getText();
 			int length = text.Length;
-			PdfFontResource fontResource = this.context.GetWriterState().a(font.getName(), font.getStyle(), font.az(), d.getText(), this.currentPage);
+			PdfFontResource fontResource = this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), font.az(), d.getText(), this.currentPage);
 			FontMetrics innerFont = (!(font is FontModeWrapper)) ? null : ((FontModeWrapper)font).GetInnerFont();
 			AffineTransform affineTransform = new AffineTransform();
 			for (int i3 = 0; i3 < length; i3++)
@@ -855,7 +855,7 @@ namespace cytanor.report.renderer.pdf
 			double y = (double)this.canvas.ConvertY(i2);
 			double num = (double)PdfCanvas.TwipsToPoints(i3);
 			double num2 = (double)PdfCanvas.TwipsToPoints(i4);
-			PdfFormField field = this.context.GetResources().a(x, y, num, num2, d, i5, strarr, n, GetCurrentPage(), this.documentWriter.GetAcroForm(), str);
+			PdfFormField field = this.context.GetResources().CreateField(x, y, num, num2, d, i5, strarr, n, GetCurrentPage(), this.documentWriter.GetAcroForm(), str);
 			if (field.IsTerminal())
 			{
 				DrawCellText(i1, i2, i3, i4, d, null, null, false);

@@ -93,7 +93,7 @@ namespace cytanor.report.renderer.txt
 			/// size of 3. For example, 10 becomes 150 and 2 becomes 45. The value is rounded to the
 			/// nearest integer.
 			/// </summary>
-			protected override object convert(string strValue)
+			protected internal override object convert(string strValue)
 			{
 				double num = ((global::java.lang.Number)base.convert(strValue)).doubleValue();
 				int num2 = (int)global::java.lang.Math.round(num * 15.0);

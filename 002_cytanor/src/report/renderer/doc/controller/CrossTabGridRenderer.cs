@@ -270,7 +270,7 @@ namespace cytanor.report.renderer.doc.controller
             string url = GeneralPropertyFormulas.GetHyperlinkUrl(ct);
             string toolTip = GeneralPropertyFormulas.GetToolTipText(ct);
             ElementDrawCommand command = new ElementDrawCommand(x, y, width, height, controller.GetBorderInfo(ct), graphics, url, toolTip);
-            controller.d(command);
+            controller.AddCommand(command);
             return bottom - y;
         }
 

@@ -122,7 +122,7 @@ namespace cytanor.report.renderer.doc.controller
 			}
 		}
 
-		internal override int ProcessElements(ElementRenderer renderer, int available, BoxCommand box)
+		internal override int ProcessElements(@base.ElementRenderer renderer, int available, BoxCommand box)
 		{
 			Element element = renderer.GetElement();
 			int height;
@@ -486,7 +486,7 @@ namespace cytanor.report.renderer.doc.controller
 				}
 				else if (line.getType() == 38)
 				{
-					BoxStyle style = this.controller.a((BorderProperties)line, firstSection, false);
+					BoxStyle style = this.controller.CreateBoxStyle((BorderProperties)line, firstSection, false);
 					string hyperlink = GeneralPropertyFormulas.GetHyperlinkUrl(line);
 					string toolTip = GeneralPropertyFormulas.GetToolTipText(line);
 					StartBox startBox = new StartBox(left, top, width, height, style, hyperlink, toolTip, true);
@@ -599,7 +599,7 @@ namespace cytanor.report.renderer.doc.controller
 			this.rotatedTextRenderer = parent.rotatedTextRenderer;
 		}
 
-		internal override void SetElements(ElementList value)
+		internal override void ApplyElements(ElementList value)
 		{
 			this.elements = value;
 		}
@@ -772,7 +772,7 @@ namespace cytanor.report.renderer.doc.controller
 				// section's top.
 				height = y2 - top;
 				bool firstSection = y1 == top;
-				style = this.controller.a((BorderProperties)line, firstSection, true);
+				style = this.controller.CreateBoxStyle((BorderProperties)line, firstSection, true);
 			}
 			string hyperlink = GeneralPropertyFormulas.GetHyperlinkUrl(line);
 			string toolTip = GeneralPropertyFormulas.GetToolTipText(line);
@@ -780,7 +780,7 @@ namespace cytanor.report.renderer.doc.controller
 			this.elements.add(index, value);
 		}
 
-		internal override void DrawMultiSectionLine(LineElementState state, int x1, int y1, int x2, int y2, AbstractLineElement line)
+		internal override void DrawLineState(LineElementState state, int x1, int y1, int x2, int y2, AbstractLineElement line)
 		{
 			if (!this.capabilities.IsBoldSupported())
 			{
@@ -809,7 +809,7 @@ namespace cytanor.report.renderer.doc.controller
 							{
 								// The current section has no end marker yet, so drawing is handed
 								// back to the controller.
-								this.controller.b(state, x1, y1, x2, y2, line);
+								this.controller.a(state, x1, y1, x2, y2, line);
 								return;
 							}
 							object item = this.elements.get(end);
@@ -872,7 +872,7 @@ namespace cytanor.report.renderer.doc.controller
 								// A box segment that reaches y2 inside this section is the last
 								// one and gets the closing border. Nothing further is searched.
 								bool lastPart = y2 <= bottom;
-								BoxStyle style = this.controller.a((BorderProperties)line, y1 >= top, lastPart);
+								BoxStyle style = this.controller.CreateBoxStyle((BorderProperties)line, y1 >= top, lastPart);
 								string hyperlink = GeneralPropertyFormulas.GetHyperlinkUrl(line);
 								string toolTip = GeneralPropertyFormulas.GetToolTipText(line);
 								StartBox value = new StartBox(x1, offset, x2 - x1, partHeight, style, hyperlink, toolTip, true);
@@ -898,14 +898,14 @@ namespace cytanor.report.renderer.doc.controller
 						if (startBox != null)
 						{
 							state.SetController(null);
-							BoxStyle style = this.controller.a((BorderProperties)line, true, true);
+							BoxStyle style = this.controller.CreateBoxStyle((BorderProperties)line, true, true);
 							startBox.GetStyle().gE(style.getBottomStyle());
 						}
 					}
 					return;
 				}
 			}
-			this.controller.b(state, x1, y1, x2, y2, line);
+			this.controller.a(state, x1, y1, x2, y2, line);
 		}
 
 		internal override void DrawLine(int x1, int y1, int x2, int y2, Line line, bool b)
@@ -1006,7 +1006,7 @@ namespace cytanor.report.renderer.doc.controller
 			return this.ProcessElements(formatter, available, box);
 		}
 
-		internal override void AddLayoutElement(LayoutElement layoutElement, int i1, int i2, int i3)
+		internal override void DrawLayoutElement(LayoutElement layoutElement, int i1, int i2, int i3)
 		{
 			if (this.upsideDown && layoutElement is TextRun)
 			{
@@ -1041,7 +1041,7 @@ namespace cytanor.report.renderer.doc.controller
 			this.elements.add(EndTextboxCommand.Instance);
 		}
 
-		internal override void ConfigureDrawCommand(ElementDrawCommand command, Element element, int height)
+		internal override void DrawElement(ElementDrawCommand command, Element element, int height)
 		{
 			string hyperlink = GeneralPropertyFormulas.GetHyperlinkUrl(element);
 			string toolTip = GeneralPropertyFormulas.GetToolTipText(element);

@@ -114,7 +114,7 @@ namespace cytanor.report.renderer.doc.controller
       int offset = printWidth - printHeight;
       ElementList current = this.items;
       this.items = new ElementList();
-      this.visitor.a(this.items);
+      this.visitor.ApplyElements(this.items);
       int page = 0;
       int startIndex = 0;
       ElementList pageItems = null;
@@ -195,7 +195,7 @@ namespace cytanor.report.renderer.doc.controller
         this.pageStore.remove(key);
       }
       this.items = current;
-      this.visitor.a(this.items);
+      this.visitor.ApplyElements(this.items);
       this.SetSuppressOutput(false);
     }
 
@@ -495,7 +495,7 @@ namespace cytanor.report.renderer.doc.controller
         // Each render starts with a fresh map in the session-local storage.
         sessionMaps.set((object) new java.util.HashMap());
         this.items = new ElementList();
-        this.visitor.a(this.items);
+        this.visitor.ApplyElements(this.items);
         java.util.Properties userProperties = this.getEngine().getUserProperties();
         if (userProperties != null)
         {
@@ -523,7 +523,7 @@ namespace cytanor.report.renderer.doc.controller
         this.distribution = parent.distribution;
         this.capabilities = parent.capabilities;
         this.visitor = this.format.CreateVisitor(this, this.session, parent.visitor);
-        this.visitor.a(this.items);
+        this.visitor.ApplyElements(this.items);
       }
       // The switch values map capability element kinds through SectionTypeMap. Kinds not listed
       // there map to 0 and need no preparation.
@@ -601,7 +601,7 @@ namespace cytanor.report.renderer.doc.controller
       else
       {
         this.items = ((DocumentController) this.GetParentRenderer()).items;
-        this.visitor.a(this.items);
+        this.visitor.ApplyElements(this.items);
       }
     }
 
@@ -623,7 +623,7 @@ namespace cytanor.report.renderer.doc.controller
         else
           return;
         this.items = new ElementList();
-        this.visitor.a(this.items);
+        this.visitor.ApplyElements(this.items);
       }
       else
         this.AddPage(ReportRendererBase.EmptyBuffer, this.GetColumnIndex());
@@ -778,9 +778,9 @@ namespace cytanor.report.renderer.doc.controller
       this.visitor.DrawLineElement(i1, i2, i3, i4, ale, b);
     }
 
-    protected internal override void a(@base.LineElementState grAdapter, int i1, int i2, int i3, int i4, AbstractLineElement ale)
+    protected internal virtual void a(@base.LineElementState grAdapter, int i1, int i2, int i3, int i4, AbstractLineElement ale)
     {
-      this.visitor.a(grAdapter, i1, i2, i3, i4, ale);
+      this.visitor.DrawLineState(grAdapter, i1, i2, i3, i4, ale);
     }
 
     /// <summary>
@@ -1056,7 +1056,7 @@ namespace cytanor.report.renderer.doc.controller
       if (!this.AllowsPageBreak())
         return;
       base.PaintBean(jb);
-      this.visitor.a(this.graphicsCommand, (Element) jb, jb.getHeight());
+      this.visitor.DrawElement(this.graphicsCommand, (Element) jb, jb.getHeight());
       this.graphicsCommand = (ElementDrawCommand) null;
     }
 

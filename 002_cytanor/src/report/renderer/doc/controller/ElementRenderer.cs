@@ -40,11 +40,11 @@ namespace cytanor.report.renderer.doc.controller
 			cytanor.report.renderer.@base.ElementRenderer state = getElementState(e);
 			if (e is FieldElement)
 			{
-				controller.a((FieldFormatter)state, e.getHeight(), box);
+				controller.RenderFieldElement((FieldFormatter)state, e.getHeight(), box);
 			}
 			else
 			{
-				controller.a(state, e.getHeight(), box);
+				controller.RenderElement(state, e.getHeight(), box);
 			}
 		}
 		/// <summary>
@@ -54,10 +54,10 @@ namespace cytanor.report.renderer.doc.controller
 		public virtual void WriteCrossTab(CrossTabDescriptionSection ctds, int i1, int i2, int i3, int i4, int i5, Adornment bn)
 		{
 			BoxCommand box = new BoxCommand(i1, i2, i3, i4, bn, null, null, 0, 0, null, null);
-			controller.d(box);
+			controller.AddCommand(box);
 			if (metrics.HasRowTotals())
 			{
-				controller.d(EndCellCommand.Instance);
+				controller.AddCommand(EndCellCommand.Instance);
 			}
 			int count = ctds.getReportElementsCount();
 			for (int index = 0; index < count; index++)
@@ -134,7 +134,7 @@ namespace cytanor.report.renderer.doc.controller
 			}
 			if (!metrics.HasRowTotals())
 			{
-				controller.d(EndCellCommand.Instance);
+				controller.AddCommand(EndCellCommand.Instance);
 			}
 		}
 		/// <summary>
@@ -143,19 +143,19 @@ namespace cytanor.report.renderer.doc.controller
 		/// </summary>
 		public virtual void LayoutGrid(int i1, int i2, int[] iarr1, int[] iarr2, BoxStyle bn, string str1, string str2)
 		{
-			controller.d(new TableStart(i1, i2, iarr1, iarr2, bn, str1, str2));
+			controller.AddCommand(new TableStart(i1, i2, iarr1, iarr2, bn, str1, str2));
 		}
 		public virtual void PrepareCell()
 		{
-			controller.d(EndTable.SharedInstance);
+			controller.AddCommand(EndTable.SharedInstance);
 		}
 		public virtual void FinishCell()
 		{
-			controller.d(new FlushCommand());
+			controller.AddCommand(new FlushCommand());
 		}
 		public virtual void ResetCell()
 		{
-			controller.d(EndRow.instance);
+			controller.AddCommand(EndRow.instance);
 		}
 		public virtual int CountSections(CrossTab ct)
 		{

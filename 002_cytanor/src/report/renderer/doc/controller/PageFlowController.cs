@@ -326,7 +326,7 @@ namespace cytanor.report.renderer.doc.controller
 			163, 115, 127, 20, 122, 106
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void a([DynamicAnnotation(new object[]
+		internal override void DrawElement([DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
@@ -637,7 +637,7 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			159, 106, 162, 104
 		})]
-		internal override void a([DynamicAnnotation(new object[]
+		internal override void ApplyElements([DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
@@ -883,7 +883,7 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			"cytanor.report.ReportException"
 		})]
-		internal override void a([DynamicAnnotation(new object[]
+		internal override void DrawLineState([DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
@@ -899,7 +899,7 @@ namespace cytanor.report.renderer.doc.controller
 		/// Lines are not drawn in this format.
 		/// </summary>
 		[LineNumberTable(356)]
-		internal override void a(int i1, int i2, int i3, int i4, [DynamicAnnotation(new object[]
+		internal override void DrawLine(int i1, int i2, int i3, int i4, [DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"

@@ -16,6 +16,15 @@ namespace cytanor.report.renderer.doc.layout
 
 		private int y2;
 
+		public FixedShape(LayoutShape parent, int left, int top, int x2, int y2, bool movable, bool stretchable)
+			: base(parent, movable, stretchable)
+		{
+			this.left = left;
+			this.top = top;
+			this.x2 = x2;
+			this.y2 = y2;
+		}
+
 		[LineNumberTable(47)]
 		public override int Left()
 		{

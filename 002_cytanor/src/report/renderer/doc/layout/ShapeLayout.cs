@@ -15,7 +15,7 @@ namespace cytanor.report.renderer.doc.layout
         internal virtual global::cytanor.report.renderer.doc.layout.EdgeGroup RemoveOverlapping(global::cytanor.report.renderer.doc.layout.EdgeGroup movable, global::cytanor.report.renderer.doc.layout.EdgeGroup target)
         {
             // Callers pass only movable groups; any other is a caller error.
-            if (!movable.Gf())
+            if (!movable.IsMovable())
             {
                 throw new global::java.lang.IllegalArgumentException("ShapePosition must be movable!");
             }
@@ -27,7 +27,7 @@ namespace cytanor.report.renderer.doc.layout
             while (iterator.hasNext())
             {
                 global::cytanor.report.renderer.doc.layout.LayoutShape shape = (global::cytanor.report.renderer.doc.layout.LayoutShape) iterator.next();
-                if (shape.b(movable, target))
+                if (shape.ReplaceYEdge(movable, target))
                 {
                     iterator.remove();
                 }
@@ -43,26 +43,26 @@ namespace cytanor.report.renderer.doc.layout
         {
             // The shape is registered at its first and last positions, plus any cell positions, so
             // each grid line knows which shapes touch it.
-            int first = shape.FK();
+            int first = shape.GetAbsoluteTop();
             global::cytanor.report.renderer.doc.layout.EdgeGroup group = this.GetCoordinate(first);
-            group.d(shape);
-            shape.i(group);
-            int last = shape.FM();
+            group.Add(shape);
+            shape.SetTopEdge(group);
+            int last = shape.GetAbsoluteBottom();
             // When first equals last, the shape is added once and both ends refer to the same
             // group.
             if (first != last)
             {
                 group = this.GetCoordinate(last);
-                group.d(shape);
+                group.Add(shape);
             }
-            shape.j(group);
+            shape.SetBottomEdge(group);
             int[] positions = shape.GetCellPositions();
             if (positions != null)
             {
                 for (int index = 0; index < positions.Length; index++)
                 {
                     global::cytanor.report.renderer.doc.layout.EdgeGroup cell = this.GetCoordinate(positions[index]);
-                    cell.d(shape);
+                    cell.Add(shape);
                 }
             }
         }
@@ -70,22 +70,22 @@ namespace cytanor.report.renderer.doc.layout
         internal override global::cytanor.report.renderer.doc.layout.EdgeGroup Combine(global::cytanor.report.renderer.doc.layout.EdgeGroup first, global::cytanor.report.renderer.doc.layout.EdgeGroup second)
         {
             // Two fixed groups cannot be merged; null tells TryMerge to leave the map unchanged.
-            if (!first.Gf() && !second.Gf())
+            if (!first.IsMovable() && !second.IsMovable())
             {
                 return null;
             }
             // A single fixed group keeps its position and absorbs the movable one's shapes.
-            if (!first.Gf())
+            if (!first.IsMovable())
             {
                 return this.RemoveOverlapping(second, first);
             }
-            if (!second.Gf())
+            if (!second.IsMovable())
             {
                 return this.RemoveOverlapping(first, second);
             }
             // Both movable: p picks a shared position, and a negative result means no merge is
             // possible.
-            int position = first.p(second);
+            int position = first.GetMidpoint(second);
             if (position < 0)
             {
                 return null;
@@ -98,12 +98,12 @@ namespace cytanor.report.renderer.doc.layout
 
         internal override bool CanJoin(global::cytanor.report.renderer.doc.layout.EdgeGroup first, global::cytanor.report.renderer.doc.layout.EdgeGroup second)
         {
-            return first.r(second);
+            return first.AnyShapeHasYEdge(second);
         }
 
         internal override int GetLength(global::cytanor.report.renderer.doc.layout.EdgeGroup group)
         {
-            return group.Ge();
+            return group.GetMinHeight();
         }
 
     }

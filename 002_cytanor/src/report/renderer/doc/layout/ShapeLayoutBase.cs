@@ -45,7 +45,7 @@ namespace cytanor.report.renderer.doc.layout
                 return;
             }
             this.PlaceShape(current);
-            global::java.util.List children = current.tL();
+            global::java.util.List children = current.GetChildren();
             if (children != null)
             {
                 global::java.util.Iterator iterator = children.iterator();
@@ -71,7 +71,7 @@ namespace cytanor.report.renderer.doc.layout
             }
             // higherEntry gives the next strictly greater position, so the group itself is never
             // returned.
-            global::java.util.Map.Entry entry = this.coordinates.higherEntry((object) global::java.lang.Integer.valueOf(group.Gg()));
+            global::java.util.Map.Entry entry = this.coordinates.higherEntry((object) global::java.lang.Integer.valueOf(group.GetPosition()));
             if (entry != null)
             {
                 return (global::cytanor.report.renderer.doc.layout.EdgeGroup) entry.getValue();
@@ -92,7 +92,7 @@ namespace cytanor.report.renderer.doc.layout
             {
                 global::cytanor.report.renderer.doc.layout.EdgeGroup next = (global::cytanor.report.renderer.doc.layout.EdgeGroup) list.get(index + 1);
                 global::cytanor.report.renderer.doc.layout.EdgeGroup current = (global::cytanor.report.renderer.doc.layout.EdgeGroup) list.get(index);
-                gaps[index] = next.Gg() - current.Gg();
+                gaps[index] = next.GetPosition() - current.GetPosition();
             }
             return gaps;
         }
@@ -132,7 +132,7 @@ namespace cytanor.report.renderer.doc.layout
 
         public virtual void Dump(global::java.io.PrintStream output)
         {
-            this.shape.a(output, 0);
+            this.shape.Dump(output, 0);
         }
 
         public virtual global::cytanor.report.renderer.doc.layout.EdgeGroup GetCoordinate(int position)
@@ -170,7 +170,7 @@ namespace cytanor.report.renderer.doc.layout
             {
                 return false;
             }
-            double distance = (double) global::java.lang.Math.abs(next.Gg() - group.Gg());
+            double distance = (double) global::java.lang.Math.abs(next.GetPosition() - group.GetPosition());
             int length = global::java.lang.Math.min(this.GetLength(group), this.GetLength(next));
             // The 500 added keeps short or zero length groups from making the ratio huge. For
             // distance 30 and lengths 100 and 400: 30 / 600 = 0.05, not below 0.05, so no merge
@@ -193,13 +193,13 @@ namespace cytanor.report.renderer.doc.layout
                 // combined group at the same position as a source replaces it and is not dropped.
                 if (group.isEmpty())
                 {
-                    this.coordinates.remove((object) global::java.lang.Integer.valueOf(group.Gg()));
+                    this.coordinates.remove((object) global::java.lang.Integer.valueOf(group.GetPosition()));
                 }
                 if (next.isEmpty())
                 {
-                    this.coordinates.remove((object) global::java.lang.Integer.valueOf(next.Gg()));
+                    this.coordinates.remove((object) global::java.lang.Integer.valueOf(next.GetPosition()));
                 }
-                this.coordinates.put((object) global::java.lang.Integer.valueOf(combined.Gg()), (object) combined);
+                this.coordinates.put((object) global::java.lang.Integer.valueOf(combined.GetPosition()), (object) combined);
                 return true;
             }
             return false;
@@ -209,7 +209,7 @@ namespace cytanor.report.renderer.doc.layout
         {
             if (group.isEmpty())
             {
-                this.coordinates.remove((object) global::java.lang.Integer.valueOf(group.Gg()));
+                this.coordinates.remove((object) global::java.lang.Integer.valueOf(group.GetPosition()));
                 return true;
             }
             return false;

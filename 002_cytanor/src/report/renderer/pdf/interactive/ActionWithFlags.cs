@@ -5,7 +5,7 @@ namespace cytanor.report.renderer.pdf.interactive
 		private int flags;
 
 		public ActionWithFlags(global::cytanor.report.renderer.pdf.model.PdfContext l, int i)
-			: base(l, global::cytanor.report.renderer.pdf.model.PdfObject.ObjectKind.dxc)
+			: base(l, global::cytanor.report.renderer.pdf.model.PdfObject.ObjectKind.Direct)
 		{
 			flags = i;
 		}

@@ -18,7 +18,7 @@ namespace cytanor.report.renderer.pdf.interactive
 		private string onState;
 
 		public AppearanceStates(PdfContext context, string onState, string appearanceKey)
-			: base(context, PdfObject.ObjectKind.dxc)
+			: base(context, PdfObject.ObjectKind.Direct)
 		{
 			this.onState = onState;
 			this.appearanceKey = appearanceKey;
@@ -60,7 +60,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			if (states.size() == 1)
 			{
 				ms.write(32);
-				ms.writeIntAsString(((FormXObject)states.get(0)).LO());
+				ms.writeIntAsString(((FormXObject)states.get(0)).GetObjectNumber());
 				ms.writeASCII(" 0 R");
 			}
 			else
@@ -81,7 +81,7 @@ namespace cytanor.report.renderer.pdf.interactive
 						ms.writeASCII("Off");
 					}
 					ms.write(32);
-					ms.writeIntAsString(state.LO());
+					ms.writeIntAsString(state.GetObjectNumber());
 					ms.writeASCII(" 0 R");
 				}
 				ms.writeASCII(">>");

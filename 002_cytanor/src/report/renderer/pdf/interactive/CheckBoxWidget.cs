@@ -29,42 +29,42 @@ namespace cytanor.report.renderer.pdf.interactive
 			// shifted by 10.
 			double size = 16.0;
 			double boxY = y - height / 2.0 - size / 2.0;
-			Annotation annotation = Kv().GetResources().b(x + 18.0 - 8.0, boxY, size, size, style, font);
+			Annotation annotation = GetContext().GetResources().b(x + 18.0 - 8.0, boxY, size, size, style, font);
 			string[] options = GetOptions();
 			// With no options the on-state is empty, which AppearanceStates writes as Yes.
 			string onState = ((options == null || options.Length == 0) ? "" : options[0]);
-			AppearanceStates normalStates = Kv().GetResources().a(onState, 2, "N");
+			AppearanceStates normalStates = GetContext().GetResources().CreateNamedField(onState, 2, "N");
 			// Normal appearances are cached across Layout calls, so a repeated layout reuses the
 			// same XObjects and adds another painter to them.
 			FormXObject onAppearance = appearances.GetNormalAppearance();
 			if (onAppearance == null)
 			{
-				onAppearance = Kv().GetResources().a("On", size, size, style, font);
+				onAppearance = GetContext().GetResources().CreateTextObject("On", size, size, style, font);
 				appearances.SetNormalAppearance(onAppearance);
 			}
 			// The check mark painter draws with ZapfDingbats, so that font is registered on the On
 			// stream.
-			Kv().GetWriterState().a("ZapfDingbats", 0, 240, "", onAppearance);
-			onAppearance.a(new CheckMarkPainter());
+			GetContext().GetWriterState().GetFontResource("ZapfDingbats", 0, 240, "", onAppearance);
+			onAppearance.SetPainter(new CheckMarkPainter());
 			FormXObject offAppearance = appearances.GetDownAppearance();
 			if (offAppearance == null)
 			{
-				offAppearance = Kv().GetResources().a("Off", size, size, style, font);
+				offAppearance = GetContext().GetResources().CreateTextObject("Off", size, size, style, font);
 				appearances.SetDownAppearance(offAppearance);
 			}
-			offAppearance.a(new CheckMarkPainter());
+			offAppearance.SetPainter(new CheckMarkPainter());
 			// Add order is irrelevant to naming: the name is chosen from each XObject's state
 			// name.
 			normalStates.AddState(onAppearance);
 			normalStates.AddState(offAppearance);
 			annotation.a(normalStates);
-			AppearanceStates downStates = Kv().GetResources().a(onState, 2, "D");
+			AppearanceStates downStates = GetContext().GetResources().CreateNamedField(onState, 2, "D");
 			// Down appearances are created fresh each time, unlike the cached normal ones.
-			FormXObject downOnAppearance = Kv().GetResources().a("On", size, size, style, font);
-			Kv().GetWriterState().a("ZapfDingbats", 0, 240, "", downOnAppearance);
-			downOnAppearance.a(new CheckMarkPainter());
-			FormXObject downOffAppearance = Kv().GetResources().a("Off", size, size, style, font);
-			downOffAppearance.a(new CheckMarkPainter());
+			FormXObject downOnAppearance = GetContext().GetResources().CreateTextObject("On", size, size, style, font);
+			GetContext().GetWriterState().GetFontResource("ZapfDingbats", 0, 240, "", downOnAppearance);
+			downOnAppearance.SetPainter(new CheckMarkPainter());
+			FormXObject downOffAppearance = GetContext().GetResources().CreateTextObject("Off", size, size, style, font);
+			downOffAppearance.SetPainter(new CheckMarkPainter());
 			downStates.AddState(downOnAppearance);
 			downStates.AddState(downOffAppearance);
 			annotation.a(downStates);
@@ -83,7 +83,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			if (parent != null && parent.GetFieldType() != PdfFormField.FieldType.AcroForm)
 			{
 				ms.writeASCII("/Parent ");
-				int objectNumber = parent.LO();
+				int objectNumber = parent.GetObjectNumber();
 				ms.writeIntAsString(objectNumber);
 				ms.writeASCII(" 0 R");
 			}

@@ -43,7 +43,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			fontLayout = layoutFont;
 			double num = width;
 			double num2 = height;
-			global::cytanor.report.renderer.pdf.model.Annotation annotation = Kv().GetResources().b(x, y - num2, num, num2, c, layoutFont);
+			global::cytanor.report.renderer.pdf.model.Annotation annotation = GetContext().GetResources().b(x, y - num2, num, num2, c, layoutFont);
 			SetAppearance(annotation);
 		}
 
@@ -81,8 +81,8 @@ namespace cytanor.report.renderer.pdf.interactive
 			// Requires Layout to have run first, since fontLayout is set only there.
 			string fontName = fontLayout.an().getName();
 			string resourceName = fontName + "_NOT_EMB_";
-			global::cytanor.report.renderer.pdf.model.PdfFontResource fontResource = Kv().GetWriterState().a(resourceName, 0, 240, "", (global::cytanor.report.renderer.pdf.model.PageObject)null);
-			byte[] fontReference = fontResource.LN();
+			global::cytanor.report.renderer.pdf.model.PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(resourceName, 0, 240, "", (global::cytanor.report.renderer.pdf.model.PageObject)null);
+			byte[] fontReference = fontResource.GetReference();
 			// Spaces are stripped because a PDF name cannot hold a raw space. /DA uses size 0,
 			// which lets the viewer auto-size the text.
 			string fontKey = fontName.Replace(" ", "");

@@ -51,10 +51,10 @@ public class ChoiceField2 : WidgetAnnotation
 		double num = width;
 		double num2 = height;
 		// The annotation rectangle starts at y - height, so y here is the top edge of the field.
-		Annotation obj = Kv().GetResources().b(x, y - num2, num, num2, style, layout);
-		AppearanceStates states = Kv().GetResources().a(null, 1, "N");
-		FormXObject appearance = Kv().GetResources().a("", num, num2, style, layout);
-		appearance.a(new BorderPainter());
+		Annotation obj = GetContext().GetResources().b(x, y - num2, num, num2, style, layout);
+		AppearanceStates states = GetContext().GetResources().CreateNamedField(null, 1, "N");
+		FormXObject appearance = GetContext().GetResources().CreateTextObject("", num, num2, style, layout);
+		appearance.SetPainter(new BorderPainter());
 		states.AddState(appearance);
 		obj.a(states);
 		SetAppearance(obj);
@@ -96,8 +96,8 @@ public class ChoiceField2 : WidgetAnnotation
 		// Needs fontLayout, which only Layout sets; if it hasn't run, this throws a
 		// NullPointerException.
 		string text = fontLayout.an().getName();
-		PdfFontResource fontResource = Kv().GetWriterState().a(text, 0, 240, "", (PageObject)null);
-		byte[] fontReference = fontResource.LN();
+		PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(text, 0, 240, "", (PageObject)null);
+		byte[] fontReference = fontResource.GetReference();
 		// Spaces are removed so the font name is a single PDF name token.
 		string text2 = text.Replace(" ", "");
 		// A font size of 0 in /DA tells the viewer to choose the text size itself.

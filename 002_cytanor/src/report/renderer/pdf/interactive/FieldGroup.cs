@@ -35,7 +35,7 @@ namespace cytanor.report.renderer.pdf.interactive
 				PdfFormField g = (PdfFormField)kids.get(i);
 				// Each kid is written as an indirect reference using its object number and
 				// generation 0.
-				ms.writeIntAsString(g.LO());
+				ms.writeIntAsString(g.GetObjectNumber());
 				ms.writeASCII(" 0 R ");
 			}
 			ms.write(93);

@@ -68,7 +68,7 @@ namespace cytanor.report.renderer.pdf.interactive {
 		  string name,
 		  int flags,
 		  FieldGroup parent)
-		  : base(settings, PdfObject.ObjectKind.dxe)
+		  : base(settings, PdfObject.ObjectKind.Indirect)
 		{
 			this.options = options;
 			this.fieldType = fieldType;

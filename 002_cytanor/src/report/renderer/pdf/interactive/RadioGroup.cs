@@ -40,25 +40,25 @@ namespace cytanor.report.renderer.pdf.interactive
 				{
 					double rowTop = y - row * rowHeight;
 					double boxY = rowTop - rowHeight / 2.0 - boxHeight / 2.0;
-					global::cytanor.report.renderer.pdf.model.Annotation annotation = Kv().GetResources().b(x + 12.0, boxY, boxWidth, boxHeight, c, layoutFont);
+					global::cytanor.report.renderer.pdf.model.Annotation annotation = GetContext().GetResources().b(x + 12.0, boxY, boxWidth, boxHeight, c, layoutFont);
 					string text = GetOptions()[row];
-					AppearanceStates states = Kv().GetResources().a(text, 2, "N");
+					AppearanceStates states = GetContext().GetResources().CreateNamedField(text, 2, "N");
 					// The on and off appearances are created once and shared by every row, but a
 					// new painter is still added to them for each row.
 					global::cytanor.report.renderer.pdf.model.FormXObject onAppearance = appearanceStates.GetNormalAppearance();
 					if (onAppearance == null)
 					{
-						onAppearance = Kv().GetResources().a("On", boxWidth, boxHeight, c, layoutFont);
+						onAppearance = GetContext().GetResources().CreateTextObject("On", boxWidth, boxHeight, c, layoutFont);
 						appearanceStates.SetNormalAppearance(onAppearance);
 					}
-					onAppearance.a((global::cytanor.report.renderer.pdf.interactive.painters.IInteractivePainter)new global::cytanor.report.renderer.pdf.interactive.painters.CheckPainter());
+					onAppearance.SetPainter((global::cytanor.report.renderer.pdf.interactive.painters.IInteractivePainter)new global::cytanor.report.renderer.pdf.interactive.painters.CheckPainter());
 					global::cytanor.report.renderer.pdf.model.FormXObject offAppearance = appearanceStates.GetDownAppearance();
 					if (offAppearance == null)
 					{
-						offAppearance = Kv().GetResources().a("Off", boxWidth, boxHeight, c, layoutFont);
+						offAppearance = GetContext().GetResources().CreateTextObject("Off", boxWidth, boxHeight, c, layoutFont);
 						appearanceStates.SetDownAppearance(offAppearance);
 					}
-					offAppearance.a((global::cytanor.report.renderer.pdf.interactive.painters.IInteractivePainter)new global::cytanor.report.renderer.pdf.interactive.painters.CheckPainter());
+					offAppearance.SetPainter((global::cytanor.report.renderer.pdf.interactive.painters.IInteractivePainter)new global::cytanor.report.renderer.pdf.interactive.painters.CheckPainter());
 					states.AddState(onAppearance);
 					states.AddState(offAppearance);
 					annotation.a(states);

@@ -106,7 +106,7 @@ public class SignatureField : WidgetAnnotation
 		SetAppearance(appearance);
 		this.signature = signature;
 		this.page = page;
-		StructureWriter structureWriter = Kv().GetStructureRoot();
+		StructureWriter structureWriter = GetContext().GetStructureRoot();
 		if (structureWriter != null)
 		{
 			structureWriter.WriteAnnotationLink(this);
@@ -125,14 +125,14 @@ public class SignatureField : WidgetAnnotation
 	/// </summary>
 	public override void Layout(double x, double y, double width, double height, BoxStyle style, FontLayout layout)
 	{
-		Annotation obj = Kv().GetResources().b(x, y, width, height, style, layout);
-		AppearanceStates states = Kv().GetResources().a(null, 1, "N");
-		stateZeroAppearance = new FormXObject(Kv(), "n0", width, height, style, layout);
-		stateTwoAppearance = new FormXObject(Kv(), "n2", width, height, style, layout);
-		stateZeroAppearance.a(new EmptyStatePainter(this));
-		stateTwoAppearance.a(new SignaturePainter(this));
-		FormXObject offState = Kv().GetResources().a("Off", width, height, style, layout);
-		offState.a(new StateSwapPainter(this));
+		Annotation obj = GetContext().GetResources().b(x, y, width, height, style, layout);
+		AppearanceStates states = GetContext().GetResources().CreateNamedField(null, 1, "N");
+		stateZeroAppearance = new FormXObject(GetContext(), "n0", width, height, style, layout);
+		stateTwoAppearance = new FormXObject(GetContext(), "n2", width, height, style, layout);
+		stateZeroAppearance.SetPainter(new EmptyStatePainter(this));
+		stateTwoAppearance.SetPainter(new SignaturePainter(this));
+		FormXObject offState = GetContext().GetResources().CreateTextObject("Off", width, height, style, layout);
+		offState.SetPainter(new StateSwapPainter(this));
 		offState.AddChild(stateZeroAppearance);
 		offState.AddChild(stateTwoAppearance);
 		states.AddState(offState);

@@ -32,11 +32,11 @@ namespace cytanor.report.renderer.pdf.interactive
 		{
 			this.font = font;
 			// The widget rectangle is anchored at y - height, so y is taken as the top edge.
-			Annotation annotation = Kv().GetResources().b(x, y - height, width, height, style, font);
+			Annotation annotation = GetContext().GetResources().b(x, y - height, width, height, style, font);
 			// A text field has a single normal appearance, so no on-state name is needed.
-			AppearanceStates states = Kv().GetResources().a((string)null, 1, "N");
-			FormXObject appearance = Kv().GetResources().a("", width, height, style, font);
-			appearance.a(new BackgroundPainter());
+			AppearanceStates states = GetContext().GetResources().CreateNamedField((string)null, 1, "N");
+			FormXObject appearance = GetContext().GetResources().CreateTextObject("", width, height, style, font);
+			appearance.SetPainter(new BackgroundPainter());
 			states.AddState(appearance);
 			annotation.a(states);
 			SetAppearance(annotation);
@@ -67,8 +67,8 @@ namespace cytanor.report.renderer.pdf.interactive
 			// Layout must run before this, since font is set only there.
 			string fontName = font.an().getName();
 			string resourceName = fontName + "_NOT_EMB_";
-			PdfFontResource fontResource = Kv().GetWriterState().a(resourceName, 0, 240, "", (PageObject)null);
-			byte[] fontReference = fontResource.LN();
+			PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(resourceName, 0, 240, "", (PageObject)null);
+			byte[] fontReference = fontResource.GetReference();
 			// The font key in /DA must match the /DR font entry; both drop spaces from the font
 			// name.
 			string fontKey = fontName.Replace(" ", "");

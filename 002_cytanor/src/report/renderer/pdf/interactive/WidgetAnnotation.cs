@@ -23,7 +23,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			if (parent != null && parent.GetFieldType() != PdfFormField.FieldType.AcroForm)
 			{
 				ms.writeASCII("/Parent ");
-				int objectNumber = parent.LO();
+				int objectNumber = parent.GetObjectNumber();
 				ms.writeIntAsString(objectNumber);
 				ms.writeASCII(" 0 R");
 			}

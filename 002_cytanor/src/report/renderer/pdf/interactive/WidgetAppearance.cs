@@ -16,7 +16,7 @@ namespace cytanor.report.renderer.pdf.interactive
 		private bool hasColors;
 
 		public WidgetAppearance(PdfContext context, double x, double y, double width, double height, BoxStyle style, FontLayout font, int flags)
-			: base(context, PdfObject.ObjectKind.dxc, x, y, width, height)
+			: base(context, PdfObject.ObjectKind.Direct, x, y, width, height)
 		{
 			// Default colours: white background, black border.
 			backgroundGray = 1f;

@@ -15,7 +15,7 @@ namespace cytanor.report.renderer.pdf.model
 		private global::cytanor.report.renderer.pdf.model.FunctionBase function;
 
 		public AxialShading(global::cytanor.report.renderer.pdf.model.PdfContext n, double x1, double y1, double x2, double y2, global::cytanor.report.renderer.pdf.model.FunctionBase t)
-			: base(n, global::cytanor.report.renderer.pdf.model.PdfObject.ObjectKind.Shading)
+			: base(n, global::cytanor.report.renderer.pdf.model.PdfObject.ObjectKind.Direct)
 		{
 			domainStart = 0.0;
 			domainEnd = 1.0;

@@ -71,7 +71,7 @@ namespace cytanor.report.renderer.pdf.model
 			ms.write(PdfSyntax.XrefHeaderData);
 			// The declared entry count is one more than the value from LQ, which accounts for the
 			// free entry written next.
-			ms.writeIntAsString(this.context.GetResources().LQ().@get() + 1);
+			ms.writeIntAsString(this.context.GetResources().GetIdCounter().@get() + 1);
 			ms.write(PdfSyntax.XrefFreeEntryData);
 			this.offsetTable.writeTo(ms);
 			// The buffer is released after one write, so a second call fails.

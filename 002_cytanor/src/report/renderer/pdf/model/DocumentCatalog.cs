@@ -68,7 +68,7 @@ namespace cytanor.report.renderer.pdf.model
 		}
 
 		protected internal DocumentCatalog(PdfContext context)
-			: base(context, PdfObject.ObjectKind.Catalog)
+			: base(context, PdfObject.ObjectKind.Indirect)
 		{
 		}
 
@@ -81,12 +81,12 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			// /Pages is always written, so SetPages must be called before the catalog is written.
 			ms.write(PdfSyntax.CatalogPagesKeyData);
-			ms.write(pages.GetReferenceBytes());
+			ms.write(pages.GetReference());
 			if (pageLabels != null)
 			{
 				// The page labels object is written under the outline key.
 				ms.write(PdfSyntax.OutlinesKeyData);
-				ms.write(pageLabels.GetReferenceBytes());
+				ms.write(pageLabels.GetReference());
 			}
 			if (outputIntents != null)
 			{
@@ -134,7 +134,7 @@ namespace cytanor.report.renderer.pdf.model
 				if (encryptor != null)
 				{
 					byte[] bytes = BaseUtils.getBytes(language);
-					PdfPrimitiveWriter.WriteEncryptedString(bytes, ms, GetObjectId(), GetContext());
+					PdfPrimitiveWriter.WriteEncryptedString(bytes, ms, GetObjectNumber(), GetContext());
 				}
 				else
 				{

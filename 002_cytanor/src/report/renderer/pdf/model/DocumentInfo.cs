@@ -15,7 +15,7 @@ namespace cytanor.report.renderer.pdf.model
 		private IDocumentProperties properties;
 
 		protected internal DocumentInfo(PdfContext context, IDocumentProperties properties)
-			: base(context, PdfObject.ObjectKind.Info)
+			: base(context, PdfObject.ObjectKind.Indirect)
 		{
 			this.properties = properties;
 		}
@@ -30,29 +30,29 @@ namespace cytanor.report.renderer.pdf.model
 			if (author != null && String.instancehelper_length(author) > 0)
 			{
 				ms.write(PdfSyntax.AuthorKeyData);
-				PdfPrimitiveWriter.WriteEncryptedString(FontMapper.getBytes(author), ms, GetObjectId(), GetContext());
+				PdfPrimitiveWriter.WriteEncryptedString(FontMapper.getBytes(author), ms, GetObjectNumber(), GetContext());
 			}
 			string creator = properties.getCreator();
 			if (creator != null && String.instancehelper_length(creator) > 0)
 			{
 				// The creator property is written under the producer key.
 				ms.write(PdfSyntax.ProducerKeyData);
-				PdfPrimitiveWriter.WriteEncryptedString(FontMapper.getBytes(creator), ms, GetObjectId(), GetContext());
+				PdfPrimitiveWriter.WriteEncryptedString(FontMapper.getBytes(creator), ms, GetObjectNumber(), GetContext());
 			}
 			if (properties.GetCreationDate() != null)
 			{
 				// The creation date is also written as the modification date, so both always
 				// match.
 				ms.write(PdfSyntax.CreationDateKeyData);
-				PdfPrimitiveWriter.WriteDate(properties.GetCreationDate(), ms, GetObjectId(), GetContext());
+				PdfPrimitiveWriter.WriteDate(properties.GetCreationDate(), ms, GetObjectNumber(), GetContext());
 				ms.write(PdfSyntax.ModDateKeyData);
-				PdfPrimitiveWriter.WriteDate(properties.GetCreationDate(), ms, GetObjectId(), GetContext());
+				PdfPrimitiveWriter.WriteDate(properties.GetCreationDate(), ms, GetObjectNumber(), GetContext());
 			}
 			string title = properties.getTitle();
 			if (title != null && String.instancehelper_length(title) > 0)
 			{
 				ms.write(PdfSyntax.TitleInfoKeyData);
-				PdfPrimitiveWriter.WriteEncryptedString(FontMapper.getBytes(title), ms, GetObjectId(), GetContext());
+				PdfPrimitiveWriter.WriteEncryptedString(FontMapper.getBytes(title), ms, GetObjectNumber(), GetContext());
 			}
 			string subject = properties.getSubject();
 			if (subject != null && String.instancehelper_length(subject) != 0)
@@ -60,12 +60,12 @@ namespace cytanor.report.renderer.pdf.model
 				// The properties' keywords are read twice, once for the check and once for the
 				// value.
 				ms.write(PdfSyntax.SubjectKeyData);
-				PdfPrimitiveWriter.WriteEncryptedString(FontMapper.getBytes(subject), ms, GetObjectId(), GetContext());
+				PdfPrimitiveWriter.WriteEncryptedString(FontMapper.getBytes(subject), ms, GetObjectNumber(), GetContext());
 			}
 			if (properties.GetKeywords() != null && String.instancehelper_length(properties.GetKeywords()) > 0)
 			{
 				ms.write(PdfSyntax.KeywordsKeyData);
-				PdfPrimitiveWriter.WriteEncryptedString(FontMapper.getBytes(properties.GetKeywords()), ms, GetObjectId(), GetContext());
+				PdfPrimitiveWriter.WriteEncryptedString(FontMapper.getBytes(properties.GetKeywords()), ms, GetObjectNumber(), GetContext());
 			}
 		}
 	}

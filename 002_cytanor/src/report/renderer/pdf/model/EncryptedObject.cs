@@ -7,7 +7,7 @@ namespace cytanor.report.renderer.pdf.model
 	{
 		private cytanor.report.renderer.pdf.sec.IPdfEncryptor encryptor;
 
-		protected internal EncryptedObject(PdfContext context, cytanor.report.renderer.pdf.sec.IPdfEncryptor encryptor) : base(context, PdfObject.ObjectKind.dxc)
+		protected internal EncryptedObject(PdfContext context, cytanor.report.renderer.pdf.sec.IPdfEncryptor encryptor) : base(context, PdfObject.ObjectKind.Direct)
 		{
 			this.encryptor = encryptor;
 		}

@@ -43,7 +43,7 @@ namespace cytanor.report.renderer.pdf.model
       if (this.resources == null)
       {
         this.resources = new ResourceMap(this.GetContext(), PdfObject.ObjectKind.Direct);
-        this.resources.SetEntry("Font", this.GetContext().GetResources().cw(true));
+        this.resources.SetEntry("Font", this.GetContext().GetResources().CreateOptionalObject(true));
       }
       return this.resources;
     }

@@ -21,7 +21,7 @@ namespace cytanor.report.renderer.pdf.model
 		[LineNumberTable(new byte[] { 159, 137, 130, 111, 104, 105, 106 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal FunctionBase(PdfContext context, int i, float f1, float f2)
-			: base(context, PdfObject.ObjectKind.dxe)
+			: base(context, PdfObject.ObjectKind.Indirect)
 		{
 			functionType = i;
 			domainMin = f1;

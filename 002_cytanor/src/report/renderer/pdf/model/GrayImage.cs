@@ -19,7 +19,7 @@ namespace cytanor.report.renderer.pdf.model
 		{
 		}
 
-		public GrayImage(PdfContext context) : base(context, PdfObject.ObjectKind.Default)
+		public GrayImage(PdfContext context) : base(context, PdfObject.ObjectKind.Direct)
 		{
 		}
 

@@ -15,7 +15,7 @@ namespace cytanor.report.renderer.pdf.model
 		}
 
 		public IccColorSpace(PdfContext context, ICC_Profile iccp)
-			: base(context, PdfObject.ObjectKind.Stream)
+			: base(context, PdfObject.ObjectKind.Indirect)
 		{
 			profile = iccp;
 		}

@@ -23,7 +23,7 @@ namespace cytanor.report.renderer.pdf.model
 		[LineNumberTable(new byte[] { 159, 136, 130, 122, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public LinkAnnotation(PdfContext context, string str, double d1, double d2, double d3, double d4)
-			: base(context, PdfObject.ObjectKind.dxe, d1, d2, d3, d4)
+			: base(context, PdfObject.ObjectKind.Indirect, d1, d2, d3, d4)
 		{
 			url = str;
 		}

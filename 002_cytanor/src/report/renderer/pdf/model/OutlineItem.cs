@@ -45,18 +45,18 @@ namespace cytanor.report.renderer.pdf.model
 					// the font mapper's byte conversion.
 					titleBytes = FontMapper.getBytes(title);
 				}
-				cytanor.report.renderer.pdf.writers.PdfPrimitiveWriter.WriteEncryptedString(titleBytes, ms, LO(), Kv());
+				cytanor.report.renderer.pdf.writers.PdfPrimitiveWriter.WriteEncryptedString(titleBytes, ms, GetObjectNumber(), GetContext());
 				ms.write(PdfSyntax.ParentKeyData);
-				ms.write(parent.LN());
+				ms.write(parent.GetReference());
 				if (previous != null)
 				{
 					ms.write(PdfSyntax.PrevKeyData);
-					ms.write(previous.LN());
+					ms.write(previous.GetReference());
 				}
 				if (next != null)
 				{
 					ms.write(PdfSyntax.NextKeyData);
-					ms.write(next.LN());
+					ms.write(next.GetReference());
 				}
 				ms.write(PdfSyntax.DestStartData);
 				page.Serialize(ms);
@@ -70,23 +70,23 @@ namespace cytanor.report.renderer.pdf.model
 			{
 				OutlineItem first = (OutlineItem)children.@get(0);
 				OutlineItem last = (OutlineItem)children.@get(children.size() - 1);
-				if (first == null || first.LN() == null)
+				if (first == null || first.GetReference() == null)
 				{
 					BaseUtils.info("PDF Export first elem = " + first + " obj ID=null");
 				}
 				else
 				{
 					ms.write(PdfSyntax.FirstKeyData);
-					ms.write(first.LN());
+					ms.write(first.GetReference());
 				}
-				if (last == null || last.LN() == null)
+				if (last == null || last.GetReference() == null)
 				{
 					BaseUtils.info("PDF Export last elem = " + last + " obj ID=null");
 				}
 				else
 				{
 					ms.write(PdfSyntax.LastKeyData);
-					ms.write(last.LN());
+					ms.write(last.GetReference());
 				}
 			}
 		}
@@ -121,7 +121,7 @@ namespace cytanor.report.renderer.pdf.model
 			}
 		}
 
-		internal OutlineItem(PdfContext context, int level, PageObject page, int top, string title) : base(context, PdfObject.ObjectKind.dxd)
+		internal OutlineItem(PdfContext context, int level, PageObject page, int top, string title) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
 			this.level = (byte)level;
 			this.title = title;
@@ -194,7 +194,7 @@ namespace cytanor.report.renderer.pdf.model
 		public override void CollectReferences(java.util.Set references)
 		{
 			base.CollectReferences(references);
-			PdfObject.a(references, children);
+			PdfObject.AddReferences(references, children);
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace cytanor.report.renderer.pdf.model
 			{
 				return;
 			}
-			OutlineItem item = new OutlineItem(this.Kv(), level, page, position, title);
+			OutlineItem item = new OutlineItem(this.GetContext(), level, page, position, title);
 			if (level == 1)
 			{
 				item.SetParent(this);
@@ -76,7 +76,7 @@ namespace cytanor.report.renderer.pdf.model
 				item = (OutlineItem)(object)item.GetParent();
 				num = (int)(sbyte)item.GetLevel();
 			}
-			return item.LN();
+			return item.GetReference();
 		}
 
 		public virtual bool isEmpty()
@@ -93,7 +93,7 @@ namespace cytanor.report.renderer.pdf.model
 			ms.write(PdfSyntax.OutlinesCountKeyData);
 			ms.writeIntAsString(this.GetNodeCount());
 			ms.write(PdfSyntax.FirstKeyData);
-			ms.write(((OutlineItem)this.nodes.get(0)).LN());
+			ms.write(((OutlineItem)this.nodes.get(0)).GetReference());
 			ms.write(PdfSyntax.LastKeyData);
 			byte[] array = this.GetBytesForLevel(1);
 			ms.write(array);
@@ -102,14 +102,14 @@ namespace cytanor.report.renderer.pdf.model
 		public override void CollectReferences(global::java.util.Set s)
 		{
 			base.CollectReferences(s);
-			PdfObject.a(s, this.nodes);
+			PdfObject.AddReferences(s, this.nodes);
 		}
 
 		private readonly byte reserved;
 
 		private readonly global::java.util.ArrayList nodes;
 
-		public OutlineRoot(PdfContext context, DocumentCatalog catalog) : base(context, PdfObject.ObjectKind.dxd)
+		public OutlineRoot(PdfContext context, DocumentCatalog catalog) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
 			this.nodes = new global::java.util.ArrayList();
 			catalog.SetPageLabels(this);

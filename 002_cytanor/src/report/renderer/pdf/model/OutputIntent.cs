@@ -7,9 +7,9 @@ namespace cytanor.report.renderer.pdf.model {
         public static void InitializeClass() {
         }
 
-        public OutputIntent(PdfContext context) : base(context, PdfObject.ObjectKind.dxe) {
+        public OutputIntent(PdfContext context) : base(context, PdfObject.ObjectKind.Indirect) {
             IccColorSpace.InitStatics();
-            this.iccProfile = new IccColorSpace(Kv(), global::java.awt.color.ICC_Profile.getInstance(1000));
+            this.iccProfile = new IccColorSpace(GetContext(), global::java.awt.color.ICC_Profile.getInstance(1000));
         }
 
         protected internal override void WriteBody(MemoryStream ms) {

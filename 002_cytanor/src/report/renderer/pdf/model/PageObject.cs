@@ -9,7 +9,7 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			if (this.graphicsStates == null)
 			{
-				this.GetResources().SetEntry("ExtGState", this.graphicsStates = new ExtGStateDictionary(this.Kv()));
+				this.GetResources().SetEntry("ExtGState", this.graphicsStates = new ExtGStateDictionary(this.GetContext()));
 			}
 			this.usesTransparency = true;
 			return this.graphicsStates;
@@ -25,7 +25,7 @@ namespace cytanor.report.renderer.pdf.model
 			if (this.xObjects == null)
 			{
 				ResourceMap resources = this.GetResources();
-				ResourceMap map = this.Kv().GetResources().cw(true);
+				ResourceMap map = this.GetContext().GetResources().cw(true);
 				this.xObjects = map;
 				resources.SetEntry("XObject", map);
 			}
@@ -37,7 +37,7 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			if (this.patterns == null)
 			{
-				this.GetResources().SetEntry("Pattern", this.patterns = new ResourceMap(this.Kv(), PdfObject.ObjectKind.dxc));
+				this.GetResources().SetEntry("Pattern", this.patterns = new ResourceMap(this.GetContext(), PdfObject.ObjectKind.Direct));
 			}
 			string text = new global::java.lang.StringBuilder().append("p").toString();
 			int num = this.patternCounter;
@@ -73,7 +73,7 @@ namespace cytanor.report.renderer.pdf.model
 			this.content = writer;
 		}
 
-		protected internal PageObject(PdfContext context, ImageObject source) : base(context, PdfObject.ObjectKind.dxe)
+		protected internal PageObject(PdfContext context, ImageObject source) : base(context, PdfObject.ObjectKind.Indirect)
 		{
 			this.annotations = new global::java.util.LinkedList();
 			this.patternCounter = 1;
@@ -101,19 +101,19 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			if (this.resources == null)
 			{
-				this.resources = this.Kv().GetResources().cw(true);
-				this.resources.SetEntry("Font", this.Kv().GetResources().cw(true));
+				this.resources = this.GetContext().GetResources().cw(true);
+				this.resources.SetEntry("Font", this.GetContext().GetResources().cw(true));
 			}
 		}
 
 		protected internal sealed override void WriteBody(MemoryStream ms)
 		{
 			ms.write(PdfSyntax.PageParentKeyData);
-			ms.write(this.source.LN());
+			ms.write(this.source.GetReference());
 			if (this.content != null)
 			{
 				ms.write(PdfSyntax.ContentsKeyData);
-				ms.write(this.content.LN());
+				ms.write(this.content.GetReference());
 			}
 			ms.write(PdfSyntax.ResourcesKeyData);
 			if (this.resources != null)
@@ -135,13 +135,13 @@ namespace cytanor.report.renderer.pdf.model
 				}
 				ms.writeASCII("]\n");
 			}
-			if (!this.Kv().GetRenderer().GetFlagOne() && this.usesTransparency)
+			if (!this.GetContext().GetRenderer().GetFlagOne() && this.usesTransparency)
 			{
 				ms.writeASCII("/Group << /Type /Group ");
 				ms.writeASCII(" /S /Transparency ");
 				ms.writeASCII(" /CS /DeviceRGB  >>\n");
 			}
-			if (this.Kv().GetRenderer().GetFlagTwo() || this.source.MatchesSize(this.width, this.height))
+			if (this.GetContext().GetRenderer().GetFlagTwo() || this.source.MatchesSize(this.width, this.height))
 			{
 				ms.write(PdfSyntax.MediaBoxStartData);
 				ms.writeIntAsString((int)global::cytanor.report.util.UnitConverter.TwipsToPoints(this.width));
@@ -175,7 +175,7 @@ namespace cytanor.report.renderer.pdf.model
 			if (this.xObjects == null)
 			{
 				ResourceMap resources = this.GetResources();
-				ResourceMap map = this.Kv().GetResources().cw(true);
+				ResourceMap map = this.GetContext().GetResources().cw(true);
 				this.xObjects = map;
 				resources.SetEntry("XObject", map);
 			}
@@ -185,12 +185,12 @@ namespace cytanor.report.renderer.pdf.model
 		public override void CollectReferences(global::java.util.Set s)
 		{
 			base.CollectReferences(s);
-			PdfObject.a(s, this.content);
-			PdfObject.a(s, this.resources);
-			PdfObject.a(s, this.xObjects);
-			PdfObject.a(s, this.patterns);
-			PdfObject.a(s, this.graphicsStates);
-			PdfObject.a(s, this.annotations);
+			PdfObject.AddReference(s, this.content);
+			PdfObject.AddReference(s, this.resources);
+			PdfObject.AddReference(s, this.xObjects);
+			PdfObject.AddReference(s, this.patterns);
+			PdfObject.AddReference(s, this.graphicsStates);
+			PdfObject.AddReferences(s, this.annotations);
 		}
 
 		private ImageObject source;

@@ -15,7 +15,7 @@ namespace cytanor.report.renderer.pdf.model
 		private PdfObjectFactory objectFactory;
 
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
-		private WriterState writerState;
+		private cytanor.report.renderer.pdf.PdfFontManager writerState;
 
 		private cytanor.report.renderer.pdf.sec.IPdfEncryptor encryption;
 
@@ -35,7 +35,7 @@ namespace cytanor.report.renderer.pdf.model
 			objectFactory = new PdfObjectFactory(this);
 			namedObjects = new global::java.util.HashMap();
 			options = fontOptions;
-			writerState = new WriterState(this);
+			writerState = new cytanor.report.renderer.pdf.PdfFontManager(this);
 		}
 
 		[LineNumberTable(87)]
@@ -76,7 +76,7 @@ namespace cytanor.report.renderer.pdf.model
 		}
 
 		[LineNumberTable(54)]
-		public virtual WriterState GetWriterState()
+		public virtual cytanor.report.renderer.pdf.PdfFontManager GetWriterState()
 		{
 			return writerState;
 		}

@@ -162,7 +162,7 @@ public abstract class PdfFontResource : ResourceMap
 		105
 	})]
 	protected internal PdfFontResource(PdfContext context, long byteLength, int style, string baseName)
-		: base(context, PdfObject.ObjectKind.dxd)
+		: base(context, PdfObject.ObjectKind.IndirectFoot)
 	{
 		// The set must exist before AddAlias runs, so that the base name becomes the first alias.
 		aliases = new HashSet();

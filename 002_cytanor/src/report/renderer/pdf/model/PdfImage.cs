@@ -44,7 +44,7 @@ namespace cytanor.report.renderer.pdf.model
 		public virtual void SetData(byte[] alpha)
 		{
 			GrayImage.TriggerInit();
-			softMask = new GrayImage(Kv());
+			softMask = new GrayImage(GetContext());
 			softMask.setWidth(width);
 			softMask.setHeight(height);
 			softMask.SetImageData(alpha);
@@ -67,7 +67,7 @@ namespace cytanor.report.renderer.pdf.model
 			return (BufferedImage)image;
 		}
 
-		protected internal PdfImage(PdfContext context, byte[] data, int width, int height) : base(context, PdfObject.ObjectKind.dxe)
+		protected internal PdfImage(PdfContext context, byte[] data, int width, int height) : base(context, PdfObject.ObjectKind.Indirect)
 		{
 			structParent = -1;
 			this.data = data;
@@ -117,7 +117,7 @@ namespace cytanor.report.renderer.pdf.model
 
 		public virtual string getKey()
 		{
-			return "img" + LO();
+			return "img" + GetObjectNumber();
 		}
 
 		static PdfImage()

@@ -89,10 +89,10 @@ namespace cytanor.report.renderer.pdf.model
         case 1:
           break;
         case 2:
-          ai.GetResources().i(this);
+          ai.GetResources().AddPrimaryItem(this);
           break;
         case 3:
-          ai.GetResources().j(this);
+          ai.GetResources().AddSecondaryItem(this);
           break;
       }
     }

@@ -290,7 +290,7 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			// Must run before the constructor is used.
 			PdfContentWriter.EnsureInitialized();
-			return new PdfContentWriter(this.context, enabled ? PdfObject.ObjectKind.ContentStream : PdfObject.ObjectKind.Default);
+			return new PdfContentWriter(this.context, enabled ? PdfObject.ObjectKind.Indirect : PdfObject.ObjectKind.Direct);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -393,7 +393,7 @@ namespace cytanor.report.renderer.pdf.model
 		})]
 		public virtual ResourceMap CreateOptionalObject(bool enabled)
 		{
-			return new ResourceMap(this.context, enabled ? PdfObject.ObjectKind.ResourceDictionary : PdfObject.ObjectKind.Default);
+			return new ResourceMap(this.context, enabled ? PdfObject.ObjectKind.Indirect : PdfObject.ObjectKind.Direct);
 		}
 
 		[LineNumberTable(207)]

@@ -55,7 +55,7 @@ namespace cytanor.report.renderer.pdf.model
 		}
 
 		public PdfSignatureObject(global::cytanor.report.renderer.pdf.model.PdfContext context, global::cytanor.report.renderer.pdf.model.PageObject page, global::cytanor.report.certificate.CertificateSigner signer, global::java.util.Date date)
-			: base(context, global::cytanor.report.renderer.pdf.model.PdfObject.ObjectKind.Signature)
+			: base(context, global::cytanor.report.renderer.pdf.model.PdfObject.ObjectKind.Indirect)
 		{
 			signaturePage = -1;
 			this.page = page;

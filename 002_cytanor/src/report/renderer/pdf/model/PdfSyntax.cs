@@ -878,7 +878,7 @@ public class PdfSyntax : java.lang.Object
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Modifiers(Modifiers.Protected | Modifiers.Synthetic)]
 		[LineNumberTable((ushort)85)]
-		protected internal override object initialValue()
+		protected override object initialValue()
 		{
 			// ThreadLocal calls this once per thread on first get, so each thread receives its own
 			// formatter.

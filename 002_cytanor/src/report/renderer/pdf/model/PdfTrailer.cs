@@ -36,21 +36,21 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			ms.write(PdfSyntax.TrailerStartData);
 			ms.write(PdfSyntax.SizeKeyData);
-			ms.writeIntAsString((this.context.GetResources().LQ().@get() + 1));
+			ms.writeIntAsString((this.context.GetResources().GetIdCounter().@get() + 1));
 			ms.write(32);
 			// Info, Encrypt and ID are optional and written only when present; Root is always
 			// written.
 			if ((this.info != null))
 			{
 				ms.write(PdfSyntax.InfoKeyData);
-				ms.write(this.info.LN());
+				ms.write(this.info.GetReference());
 			}
 			ms.write(PdfSyntax.RootKeyData);
-			ms.write(this.catalog.LN());
+			ms.write(this.catalog.GetReference());
 			if ((this.encryption != null))
 			{
 				ms.write(PdfSyntax.EncryptKeyData);
-				ms.write(this.encryption.LN());
+				ms.write(this.encryption.GetReference());
 			}
 			if ((this.documentId != null))
 			{

@@ -38,7 +38,7 @@ public class RadialShading : PdfDictionary
 		107, 107, 107, 105
 	})]
 	public RadialShading(PdfContext context, double x0, double y0, double r0, double x1, double y1, double r1, FunctionBase function)
-		: base(context, PdfObject.ObjectKind.dxc)
+		: base(context, PdfObject.ObjectKind.Direct)
 	{
 		// The domain is fixed at 0..1, and the function has to accept inputs over that range.
 		domainStart = 0.0;

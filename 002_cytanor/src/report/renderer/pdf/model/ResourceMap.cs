@@ -57,7 +57,7 @@ public class ResourceMap : PdfDictionary
 			// writers are serialized inline.
 			if (entry.getValue() is PdfObject)
 			{
-				PdfObject.a(references, (PdfObject)entry.getValue());
+				PdfObject.AddReference(references, (PdfObject)entry.getValue());
 			}
 		}
 	}

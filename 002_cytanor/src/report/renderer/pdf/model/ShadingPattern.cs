@@ -11,7 +11,7 @@ namespace cytanor.report.renderer.pdf.model
 
 		private PdfObject shading;
 
-		public ShadingPattern(PdfContext context, java.awt.geom.AffineTransform transform, PdfObject shading) : base(context, PdfObject.ObjectKind.dxe)
+		public ShadingPattern(PdfContext context, java.awt.geom.AffineTransform transform, PdfObject shading) : base(context, PdfObject.ObjectKind.Indirect)
 		{
 			this.shading = shading;
 			// Copies the transform so later changes to the caller's object do not alter the

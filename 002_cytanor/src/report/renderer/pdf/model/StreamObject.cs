@@ -29,7 +29,7 @@ namespace cytanor.report.renderer.pdf.model
 		[LineNumberTable(79)]
 		protected internal virtual bool IsCompressed()
 		{
-			return ((PdfObject)this).Kv().GetRenderer().IsFlagSixSet();
+			return ((PdfObject)this).GetContext().GetRenderer().IsFlagSixSet();
 		}
 
 		[LineNumberTable(88)]
@@ -59,7 +59,7 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			// A stream needs the object's own context (Kv) for flags and encryption, so it is
 			// checked before anything is written.
-			if (!AssertionsDisabled && ((PdfObject)this).Kv() == null)
+			if (!AssertionsDisabled && ((PdfObject)this).GetContext() == null)
 			{
 				throw new global::java.lang.AssertionError((object)"Stream muss immer indirekt sein!");
 			}
@@ -71,10 +71,10 @@ namespace cytanor.report.renderer.pdf.model
 				array = FlateCompressor.Compress(array);
 			}
 			// Encryption is skipped when LO() is 0, and then the bytes are written as they are.
-			if (((PdfObject)this).Kv().GetEncryption() != null && LO() != 0)
+			if (((PdfObject)this).GetContext().GetEncryption() != null && GetObjectNumber() != 0)
 			{
-				((PdfObject)this).Kv().GetEncryption().SetPermissions(LO(), 0);
-				array = ((PdfObject)this).Kv().GetEncryption().Encrypt(array).toByteArray();
+				((PdfObject)this).GetContext().GetEncryption().SetPermissions(GetObjectNumber(), 0);
+				array = ((PdfObject)this).GetContext().GetEncryption().Encrypt(array).toByteArray();
 			}
 			ms.write(cytanor.report.renderer.pdf.model.PdfSyntax.LengthKeyData);
 			// An empty stream still writes the InUseFlagData bytes as its body, so /Length counts

@@ -27,7 +27,7 @@ namespace cytanor.report.renderer.pdf.model
 		}
 
 		public TilingPattern(PdfContext context, PdfImage image, double xStep, double yStep, AffineTransform matrix)
-			: base(context, PdfObject.ObjectKind.Stream)
+			: base(context, PdfObject.ObjectKind.Indirect)
 		{
 			this.image = image;
 			this.xStep = xStep;

@@ -10,7 +10,7 @@ namespace cytanor.report.renderer.pdf.model {
 		public static void InitializeClass2() {
 		}
 
-		public XmpMetadata(PdfContext context, IDocumentProperties properties) : base(context, PdfObject.ObjectKind.dxe) {
+		public XmpMetadata(PdfContext context, IDocumentProperties properties) : base(context, PdfObject.ObjectKind.Indirect) {
 			this.properties = properties;
 		}
 

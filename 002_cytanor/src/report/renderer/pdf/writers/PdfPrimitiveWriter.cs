@@ -134,7 +134,7 @@ namespace cytanor.report.renderer.pdf.writers
                 int objNum = 0;
                 // bn must run before aM so the cipher is keyed for object i. The generation is
                 // always 0 here.
-                j.GetEncryption().bn(i, objNum);
+                j.GetEncryption().SetPermissions(i, objNum);
                 var bytes =
                     j.GetEncryption()
                         .aM(ms1.toByteArray())
@@ -163,8 +163,8 @@ namespace cytanor.report.renderer.pdf.writers
             {
                 // Keys the cipher for object i, generation 0, before encrypting; the call order
                 // matters.
-                j.GetEncryption().bn(i, 0);
-                var num = j.GetEncryption().aM(barr).toByteArray();
+                j.GetEncryption().SetPermissions(i, 0);
+                var num = j.GetEncryption().Encrypt(barr).toByteArray();
                 var barr1 = cytanor.report.renderer.pdf.sec.CryptoUtils.k(num, num.Length);
                 ms.write(barr1);
             }

@@ -26,13 +26,13 @@ namespace cytanor.report.renderer.doc.layout.operations
 				layout.Dump(global::cytanor.report.BaseUtils.getLogStream());
 			}
 			// Merging runs before spacing, so spacing works on the already merged edges.
-			if (this.IsMergeEnabled())
+			if (this.IsEnabled())
 			{
 				cytanor.report.renderer.doc.layout.LayoutRunner runner = new cytanor.report.renderer.doc.layout.LayoutRunner(layout);
 				runner.Run();
 			}
 			// Spacing is skipped for the line break and single cell modes even when it is enabled.
-			if (this.IsSpacingEnabled() && !object.ReferenceEquals(this.GetLayoutMode(), cytanor.report.renderer.doc.LayoutMode.LineBreakValue) && !object.ReferenceEquals(this.GetLayoutMode(), cytanor.report.renderer.doc.LayoutMode.SingleCellValue))
+			if (this.IsVisible() && !object.ReferenceEquals(this.GetLayoutMode(), cytanor.report.renderer.doc.LayoutMode.LineBreakValue) && !object.ReferenceEquals(this.GetLayoutMode(), cytanor.report.renderer.doc.LayoutMode.SingleCellValue))
 			{
 				cytanor.report.renderer.doc.layout.SpacedLineRunner spacer = new cytanor.report.renderer.doc.layout.SpacedLineRunner(layout, 257);
 				spacer.Run();

@@ -30,7 +30,7 @@ namespace cytanor.report.renderer.doc.layout.report
 			}
 			if (summaryWidth != 0)
 			{
-				int availableWidth = this.FQ().getX2() - this.FQ().Left();
+				int availableWidth = this.GetParent().getX2() - this.GetParent().Left();
 				HashSet set = new HashSet();
 				CrossTabHeaderList rows = this.crossTab.getRows();
 				int size = rows.size();
@@ -153,7 +153,7 @@ namespace cytanor.report.renderer.doc.layout.report
 				for (int index = 0; index < positions.Length; index++)
 				{
 					// Each line runs over the full height that PrepareCrossTab read.
-					this.b(new FixedShape(this, positions[index], 0, positions[index], this.totalHeight, false, false));
+					this.AddChild(new FixedShape(this, positions[index], 0, positions[index], this.totalHeight, false, false));
 				}
 			}
 		}

@@ -12,24 +12,24 @@ namespace cytanor.report.renderer.doc.layout.report
 		/// </summary>
 		public virtual int[] BuildLayout(bj report)
 		{
-			ReportLayoutBuilder builder = new ReportLayoutBuilder(report, this.Ez());
+			ReportLayoutBuilder builder = new ReportLayoutBuilder(report, this.GetLayoutMode());
 			cytanor.report.renderer.doc.layout.ShapeLayoutBase layout = builder.CreateLayout();
 			if (BaseUtils.isDebug())
 			{
 				layout.Dump(BaseUtils.getLogStream());
 			}
-			if (this.FF())
+			if (this.IsActive())
 			{
 				SpacingPass spacingPass = new SpacingPass(layout, 0.2);
 				spacingPass.Run();
 			}
-			if (this.FD())
+			if (this.IsEnabled())
 			{
 				LayoutRunner runner = new LayoutRunner(layout);
 				runner.Run();
 			}
 			// The spaced-line pass is skipped in SingleCellValue mode even when it is enabled.
-			if (this.FE() && this.Ez() != LayoutMode.SingleCellValue)
+			if (this.IsVisible() && this.GetLayoutMode() != LayoutMode.SingleCellValue)
 			{
 				SpacedLineRunner lineRunner = new SpacedLineRunner(layout, 1285);
 				lineRunner.Run();

@@ -23,7 +23,7 @@ namespace cytanor.report.renderer.doc.layout.report
 			// children.
 			hashSet.add(Integer.valueOf(0));
 			hashSet.add(Integer.valueOf(this.width));
-			List list = this.tL();
+			List list = this.GetChildren();
 			if (list != null)
 			{
 				Iterator iterator = list.iterator();
@@ -34,7 +34,7 @@ namespace cytanor.report.renderer.doc.layout.report
 				}
 			}
 			HashSet hashSet2 = new HashSet();
-			int availableWidth = this.FQ().getX2() - this.FQ().Left();
+			int availableWidth = this.GetParent().getX2() - this.GetParent().Left();
 			int repeatCount = availableWidth / (this.width + this.gap);
 			int rest = availableWidth - repeatCount * (this.width + this.gap);
 			// The last copy needs no trailing gap, so a remainder at least one width wide still
@@ -63,7 +63,7 @@ namespace cytanor.report.renderer.doc.layout.report
 		{
 			if (m != null)
 			{
-				List list = m.tL();
+				List list = m.GetChildren();
 				if (list != null)
 				{
 					Iterator iterator = list.iterator();
@@ -73,9 +73,9 @@ namespace cytanor.report.renderer.doc.layout.report
 						this.CollectPositions(child, s);
 					}
 				}
-				int start = m.FJ();
+				int start = m.GetAbsoluteLeft();
 				s.add(Integer.valueOf(start));
-				int end = m.FL();
+				int end = m.GetAbsoluteRight();
 				s.add(Integer.valueOf(end));
 			}
 		}

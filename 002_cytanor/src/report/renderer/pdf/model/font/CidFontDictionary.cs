@@ -162,15 +162,15 @@ namespace cytanor.report.renderer.pdf.model.font
 			// and /W follow in the font dictionary itself. Registry and ordering go through
 			// WriteEncryptedString with this object's context, unlike the integer supplement.
 			output.write(registryKey);
-			PdfPrimitiveWriter.WriteEncryptedString(global::cytanor.font.FontMapper.getBytes(registry), output, LO(), Kv());
+			PdfPrimitiveWriter.WriteEncryptedString(global::cytanor.font.FontMapper.getBytes(registry), output, GetObjectNumber(), GetContext());
 			output.write(orderingKey);
-			PdfPrimitiveWriter.WriteEncryptedString(global::cytanor.font.FontMapper.getBytes(ordering), output, LO(), Kv());
+			PdfPrimitiveWriter.WriteEncryptedString(global::cytanor.font.FontMapper.getBytes(ordering), output, GetObjectNumber(), GetContext());
 			output.write(supplementKey);
 			output.writeIntAsString(supplement);
 			output.write(PdfSyntax.DictEndData);
 			output.write(defaultWidthKey);
 			WriteWidths(output);
-			if (Kv().GetRenderer().GetFlagOne())
+			if (GetContext().GetRenderer().GetFlagOne())
 			{
 				output.writeASCII("/CIDToGIDMap /Identity\n");
 			}
@@ -200,7 +200,7 @@ namespace cytanor.report.renderer.pdf.model.font
 		{
 			base.CollectReferences(references);
 			// The descriptor is added to the references along with the base ones.
-			PdfObject.a(references, (PdfObject)(object)descriptor);
+			PdfObject.AddReference(references, (PdfObject)(object)descriptor);
 		}
 
 		[LineNumberTable(221)]

@@ -13,7 +13,7 @@ namespace cytanor.report.renderer.pdf.model.font
 	{
 		private IStreamSource differences;
 
-		public DifferencesEncoding(PdfContext context, IStreamSource differences) : base(context, PdfObject.ObjectKind.dxc)
+		public DifferencesEncoding(PdfContext context, IStreamSource differences) : base(context, PdfObject.ObjectKind.Direct)
 		{
 			this.differences = differences;
 		}

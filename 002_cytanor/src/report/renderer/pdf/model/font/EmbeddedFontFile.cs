@@ -19,7 +19,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			return fontWriter.bp().cq().isType1();
 		}
 
-		public EmbeddedFontFile(PdfContext context, FontSubsetWriter fontWriter) : base(context, PdfObject.ObjectKind.dxd)
+		public EmbeddedFontFile(PdfContext context, FontSubsetWriter fontWriter) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
 			this.fontWriter = fontWriter;
 		}

@@ -55,7 +55,7 @@ namespace cytanor.report.renderer.pdf.model.font
 		/// </summary>
 		public override PdfFontResource CreateVariant(string prefix, int style)
 		{
-			EmbeddedType0Font result = new EmbeddedType0Font(base.Kv(), base.GetByteLength(), style, prefix, this.fontName, this.fontWriter, this.fontResolver, this.cidFont, this.toUnicode, this.fontFile);
+			EmbeddedType0Font result = new EmbeddedType0Font(base.GetContext(), base.GetByteLength(), style, prefix, this.fontName, this.fontWriter, this.fontResolver, this.cidFont, this.toUnicode, this.fontFile);
 			result.SetFlag(style);
 			return result;
 		}
@@ -100,7 +100,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			this.a("BaseFont", new PdfName(text));
 			EmbeddedType0Font font = this;
 			EmbeddedFontFile.ResetStatics();
-			font.fontFile = new EmbeddedFontFile(base.Kv(), this.fontWriter);
+			font.fontFile = new EmbeddedFontFile(base.GetContext(), this.fontWriter);
 			// The writer gets the same prefixed name as BaseFont, so the embedded subset and the
 			// dictionary agree.
 			this.fontWriter.SetName(text);
@@ -111,7 +111,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			this.a("DescendantFonts", new EmbeddedType0Font.DescendantFontsWriter(this));
 			EmbeddedType0Font font3 = this;
 			ToUnicodeMap.dxi();
-			font3.toUnicode = new ToUnicodeMap(base.Kv(), this.fontWriter);
+			font3.toUnicode = new ToUnicodeMap(base.GetContext(), this.fontWriter);
 			this.a("ToUnicode", this.toUnicode);
 			// Identity-H means each two-byte code in the content stream is used directly as the
 			// glyph id.
@@ -134,7 +134,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			{
 				EmbeddedType0Font font = this;
 				EmbeddedFontFile.ResetStatics();
-				font.fontFile = new EmbeddedFontFile(base.Kv(), this.fontWriter);
+				font.fontFile = new EmbeddedFontFile(base.GetContext(), this.fontWriter);
 			}
 			if (cidFont == null)
 			{
@@ -147,7 +147,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			{
 				EmbeddedType0Font font3 = this;
 				ToUnicodeMap.dxi();
-				font3.toUnicode = new ToUnicodeMap(base.Kv(), this.fontWriter);
+				font3.toUnicode = new ToUnicodeMap(base.GetContext(), this.fontWriter);
 			}
 			this.a("ToUnicode", this.toUnicode);
 			this.a("Encoding", new PdfName("Identity-H"));

@@ -20,7 +20,7 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		[LineNumberTable(new byte[] { 159, 137, 66, 111, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public FontFileStream(PdfContext context, FontSubsetWriter writer) : base(context, PdfObject.ObjectKind.dxd)
+		public FontFileStream(PdfContext context, FontSubsetWriter writer) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
 			fontWriter = writer;
 		}

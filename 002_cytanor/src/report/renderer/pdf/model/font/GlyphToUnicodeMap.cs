@@ -18,7 +18,7 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		[LineNumberTable(new byte[] { 159, 137, 162, 111, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public GlyphToUnicodeMap(PdfContext context, cytanor.font.layout.v fontLayout) : base(context, PdfObject.ObjectKind.dxd)
+		public GlyphToUnicodeMap(PdfContext context, cytanor.font.layout.v fontLayout) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
 			layout = fontLayout;
 		}

@@ -88,7 +88,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			}
 			baseFont = AddStyleSuffix(name);
 			this.a("BaseFont", new PdfName(baseFont));
-			widths = new WidthsArrayWriter(this, Kv(), PdfObject.ObjectKind.dxd);
+			widths = new WidthsArrayWriter(this, GetContext(), PdfObject.ObjectKind.IndirectFoot);
 			this.a("Widths", widths);
 			descriptor = CreateFontDescriptor();
 			this.a("FontDescriptor", descriptor);
@@ -104,7 +104,7 @@ namespace cytanor.report.renderer.pdf.model.font
 					&& (baseFont.Length == "Symbol".Length || getStyle() != 0);
 				if (!keepSymbolEncoding)
 				{
-					encoding = new DifferencesEncoding(Kv(), layout);
+					encoding = new DifferencesEncoding(GetContext(), layout);
 					this.a("Encoding", encoding);
 				}
 			}

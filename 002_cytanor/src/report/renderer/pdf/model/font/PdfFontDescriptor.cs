@@ -44,7 +44,7 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		private a charSet;
 
-		public PdfFontDescriptor(PdfContext context, byte[] fontNameBytes, IFont2 font) : base(context, PdfObject.ObjectKind.dxd)
+		public PdfFontDescriptor(PdfContext context, byte[] fontNameBytes, IFont2 font) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
 			this.fontNameBytes = fontNameBytes;
 			this.font = font;
@@ -60,7 +60,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			this.fontFile = fontFile;
 		}
 
-		public PdfFontDescriptor(PdfContext context, byte[] fontNameBytes, TrueTypeFont trueTypeFont) : base(context, PdfObject.ObjectKind.dxd)
+		public PdfFontDescriptor(PdfContext context, byte[] fontNameBytes, TrueTypeFont trueTypeFont) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
 			this.fontNameBytes = fontNameBytes;
 			this.trueTypeFont = trueTypeFont;

@@ -18,8 +18,8 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		public SystemType0Font(PdfContext context, long length, int style, string name) : base(context, length, style, name)
 		{
-			this.encoding = PdfAsianFontEncoding.ForCodePage(this.Kv().GetRenderer().GetCodePage());
-			this.descendantFont = new n(this.Kv(), this.GetByteLength(), this.getStyle(), name, this.encoding);
+			this.encoding = PdfAsianFontEncoding.ForCodePage(this.GetContext().GetRenderer().GetCodePage());
+			this.descendantFont = new n(this.GetContext(), this.GetByteLength(), this.getStyle(), name, this.encoding);
 		}
 
 		public override bool CanHandle(string str)

@@ -21,7 +21,7 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		[LineNumberTable(new byte[] { 159, 136, 130, 111, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ToUnicodeMap(PdfContext context, FontSubsetWriter writer) : base(context, PdfObject.ObjectKind.dxd)
+		public ToUnicodeMap(PdfContext context, FontSubsetWriter writer) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
 			fontWriter = writer;
 		}

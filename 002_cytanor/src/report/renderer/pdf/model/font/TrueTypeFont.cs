@@ -24,7 +24,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			: base(context, number, index, 7, name)
 		{
 			size = fontSize;
-			a(factory);
+			SetPainter(factory);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -38,7 +38,7 @@ namespace cytanor.report.renderer.pdf.model.font
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override PdfFontDescriptor CreateFontDescriptor()
 		{
-			return new PdfFontDescriptor(Kv(), GetEmbeddedBytes(), this);
+			return new PdfFontDescriptor(GetContext(), GetEmbeddedBytes(), this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

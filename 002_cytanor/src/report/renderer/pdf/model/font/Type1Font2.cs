@@ -53,7 +53,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			// The layout object also serves as the source of the Differences array.
 			this.encoding = new DifferencesEncoding(context, this.layout);
 			this.a("Encoding", this.encoding);
-			this.widths = new Type1Font2.WidthsWriter(this, context, PdfObject.ObjectKind.dxd);
+			this.widths = new Type1Font2.WidthsWriter(this, context, PdfObject.ObjectKind.IndirectFoot);
 			this.a("Widths", this.widths);
 			Type1Font2 font = this;
 			GlyphToUnicodeMap.dxm();

@@ -17,7 +17,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 		{
 		}
 
-		public HintStream(PdfContext context) : base(context, PdfObject.ObjectKind.Default)
+		public HintStream(PdfContext context) : base(context, PdfObject.ObjectKind.Direct)
 		{
 		}
 

@@ -23,7 +23,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 
 		private int mainXrefOffset;
 
-		public LinearizedHeader(PdfContext context) : base(context, PdfObject.ObjectKind.Default)
+		public LinearizedHeader(PdfContext context) : base(context, PdfObject.ObjectKind.Direct)
 		{
 		}
 

@@ -16,7 +16,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 
 		public virtual void AddEntry(PdfObject obj, int offset, int length, int startIndex, int endIndex)
 		{
-			int id = obj.GetObjectId();
+			int id = obj.GetObjectNumber();
 			entries.put(id, new OffsetEntry(obj, offset, length, startIndex, endIndex));
 		}
 
@@ -35,7 +35,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 		{
 			// The entry is removed before the loop so it is not shifted by its own delta; it is
 			// added back at the end with the same offset and the new length.
-			OffsetEntry entry = (OffsetEntry)entries.remove(obj.GetObjectId());
+			OffsetEntry entry = (OffsetEntry)entries.remove(obj.GetObjectNumber());
 			if (entry == null)
 			{
 				throw new IllegalArgumentException();
@@ -93,18 +93,18 @@ namespace cytanor.report.renderer.pdf.model.linear
 
 		public virtual int GetOffset(PdfObject obj)
 		{
-			return GetOffsetById(obj.GetObjectId());
+			return GetOffsetById(obj.GetObjectNumber());
 		}
 
 		public virtual int GetLength(PdfObject obj)
 		{
-			if (!entries.containsKey(obj.GetObjectId()))
+			if (!entries.containsKey(obj.GetObjectNumber()))
 			{
-				string message = new StringBuilder().append("Not in offset table: [").append(obj.GetObjectId()).append("] ").append(obj)
+				string message = new StringBuilder().append("Not in offset table: [").append(obj.GetObjectNumber()).append("] ").append(obj)
 					.toString();
 				throw new IllegalArgumentException(message);
 			}
-			return OffsetEntry.GetLength((OffsetEntry)entries.get(obj.GetObjectId()));
+			return OffsetEntry.GetLength((OffsetEntry)entries.get(obj.GetObjectNumber()));
 		}
 
 		internal class OffsetEntry : Object

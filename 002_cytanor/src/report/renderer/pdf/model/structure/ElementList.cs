@@ -49,7 +49,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 			108,
 			104
 		})]
-		public ElementList(PdfContext context, PageObject page, int mcid) : base(context, PdfObject.ObjectKind.dxe)
+		public ElementList(PdfContext context, PageObject page, int mcid) : base(context, PdfObject.ObjectKind.Indirect)
 		{
 			this.elements = new ArrayList();
 			this.mcid = mcid;
@@ -75,7 +75,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 			while (iterator.hasNext())
 			{
 				PdfObject pdfObject = (PdfObject)iterator.next();
-				ms.write(pdfObject.LN());
+				ms.write(pdfObject.GetReference());
 			}
 			ms.write(93);
 		}
@@ -96,7 +96,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		})]
 		public virtual void WriteNode(MemoryStream ms)
 		{
-			ms.write(this.LN());
+			ms.write(this.GetReference());
 		}
 
 		[Signature("Ljava/util/List<Lcom/solrivik/report/renderer/pdf/model/structure/StructureElement;>;")]

@@ -8,7 +8,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 	/// </summary>
 	public class NumberTree : PdfDictionary
 	{
-		public NumberTree(PdfContext context) : base(context, PdfObject.ObjectKind.dxd)
+		public NumberTree(PdfContext context) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
 			this.entries = new java.util.ArrayList();
 		}
@@ -35,7 +35,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		{
 			if (this.currentPage == null)
 			{
-				this.currentPage = new ElementList(this.Kv(), page, this.entries.size());
+				this.currentPage = new ElementList(this.GetContext(), page, this.entries.size());
 				this.entries.add(this.currentPage);
 				// The page's StructParents value is taken from the new list so the page resolves
 				// to its own entry in this tree.

@@ -21,7 +21,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		public virtual void WriteStructure(MemoryStream ms)
 		{
 			ms.writeASCII("<</Type/OBJR/Pg ");
-			ms.write(this.page.LN());
+			ms.write(this.page.GetReference());
 			ms.writeASCII("/Obj ");
 			ms.write(this.objectReference);
 			ms.writeASCII(">>");

@@ -22,7 +22,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		{
 			// Writes only the element's reference, so the value in the tree points at the element
 			// object rather than inlining it.
-			ms.write(this.element.LN());
+			ms.write(this.element.GetReference());
 		}
 
 		private StructureElement element;

@@ -7,7 +7,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 	/// </summary>
 	public class StructTreeRoot : StructureElement
 	{
-		public StructTreeRoot(PdfContext context) : base(context, null, PdfObject.ObjectKind.dxd)
+		public StructTreeRoot(PdfContext context) : base(context, null, PdfObject.ObjectKind.IndirectFoot)
 		{
 		}
 
@@ -27,7 +27,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 			if (this.parentTree != null)
 			{
 				ms.writeASCII("/ParentTree ");
-				ms.write(this.parentTree.LN());
+				ms.write(this.parentTree.GetReference());
 			}
 			ms.writeASCII("/RoleMap<<");
 			StructTreeRoot.StructureRole.WriteRoleMap(ms);

@@ -68,7 +68,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		{
 			// As a kid, an element is written as its indirect reference so that the parent points
 			// at the object and does not embed it.
-			ms.write(this.LN());
+			ms.write(this.GetReference());
 		}
 
 		private global::java.util.List kids;

@@ -35,7 +35,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 			// The number returned here becomes the link's struct-parent key, so a reader can map
 			// the annotation back to its structure element.
 			ObjectReference reference = this.parentTree.AddEntry(this.current);
-			ObjectRefDictionary dictionary = new ObjectRefDictionary(link.LN(), this.page);
+			ObjectRefDictionary dictionary = new ObjectRefDictionary(link.GetReference(), this.page);
 			this.current.AddKid(dictionary);
 			link.SetStructParent(reference.Number());
 			this.PopElement();
@@ -525,7 +525,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 			this.PushElement(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.CheckBoxValue);
 			this.PushElement(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.FormValue);
 			ObjectReference reference = this.parentTree.AddEntry(this.current);
-			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.LN(), this.page);
+			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.GetReference(), this.page);
 			this.current.AddKid(dictionary);
 			field.SetIndex(reference.Number());
 			this.PopElement();
@@ -548,7 +548,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		{
 			this.PushElement(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.TextBoxValue);
 			ObjectReference reference = this.parentTree.AddEntry(this.current);
-			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.LN(), this.page);
+			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.GetReference(), this.page);
 			this.current.AddKid(dictionary);
 			field.SetIndex(reference.Number());
 			this.PopElement();
@@ -570,7 +570,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		{
 			this.PushElement(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.ListValue);
 			ObjectReference reference = this.parentTree.AddEntry(this.current);
-			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.LN(), this.page);
+			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.GetReference(), this.page);
 			this.current.AddKid(dictionary);
 			field.SetIndex(reference.Number());
 		}
@@ -591,7 +591,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		{
 			this.PushElement(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.ComboBoxValue);
 			ObjectReference reference = this.parentTree.AddEntry(this.current);
-			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.LN(), this.page);
+			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.GetReference(), this.page);
 			this.current.AddKid(dictionary);
 			field.SetIndex(reference.Number());
 		}
@@ -612,7 +612,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		{
 			this.PushElement(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.ButtonValue);
 			ObjectReference reference = this.parentTree.AddEntry(this.current);
-			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.LN(), this.page);
+			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.GetReference(), this.page);
 			this.current.AddKid(dictionary);
 			field.SetIndex(reference.Number());
 		}
@@ -633,7 +633,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		{
 			this.PushElement(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.RadioButtonValue);
 			ObjectReference reference = this.parentTree.AddEntry(this.current);
-			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.LN(), this.page);
+			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.GetReference(), this.page);
 			this.current.AddKid(dictionary);
 			field.SetIndex(reference.Number());
 		}
@@ -684,7 +684,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		{
 			this.PushElement(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.SignatureValue);
 			ObjectReference reference = this.parentTree.AddEntry(this.current);
-			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.LN(), this.page);
+			ObjectRefDictionary dictionary = new ObjectRefDictionary(field.GetReference(), this.page);
 			this.current.AddKid(dictionary);
 			field.SetIndex(reference.Number());
 		}

@@ -19,7 +19,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 			105
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public TaggedStructElement(PdfContext context, StructureElement parent, StructTreeRoot.StructureRole role, PageObject page) : base(context, parent, PdfObject.ObjectKind.dxe)
+		public TaggedStructElement(PdfContext context, StructureElement parent, StructTreeRoot.StructureRole role, PageObject page) : base(context, parent, PdfObject.ObjectKind.Indirect)
 		{
 			this.role = role;
 			this.page = page;
@@ -58,12 +58,12 @@ namespace cytanor.report.renderer.pdf.model.structure
 			ms.writeASCII("/S/");
 			ms.writeASCII(this.role.toString());
 			ms.writeASCII("/Pg ");
-			ms.write(this.page.LN());
+			ms.write(this.page.GetReference());
 			StructureElement parentElement = this.GetParent();
 			if (parentElement != null)
 			{
 				ms.writeASCII("/P ");
-				ms.write(parentElement.LN());
+				ms.write(parentElement.GetReference());
 			}
 			// When a label exists, it is written both as the actual text and as the alternate
 			// text, in literal-string brackets.
@@ -93,7 +93,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		})]
 		public override void WriteStructure(MemoryStream ms)
 		{
-			ms.write(this.LN());
+			ms.write(this.GetReference());
 		}
 
 		private StructTreeRoot.StructureRole role;
