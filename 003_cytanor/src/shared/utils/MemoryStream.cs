@@ -4,145 +4,100 @@ using java.lang;
 namespace cytanor.shared.utils
 {
 	/// <summary>
-	/// A growable byte buffer that the writers of every output format fill: raw bytes, big-endian
-	/// numbers (Java DataOutput order), little-endian ("inverse") numbers for the binary Office
-	/// formats, numbers as ASCII text for PDF/PostScript/HTML/SVG, and the variable-length integers
-	/// and strings of the viewer's token format (read back by cytanor.viewer.TokenReader). Values
-	/// already written can be replaced or have bytes inserted before them.
+	/// A growable byte buffer the writers build their output in: Java-order (big-endian) and
+	/// "inverse" (little-endian) numbers, numbers as ASCII text, strings, the viewer's
+	/// variable-length ints, and in-place replacing/inserting at earlier positions.
 	/// </summary>
 	public class MemoryStream : OutputStream
 	{
-		private static readonly byte[] HexDigits = System.Text.Encoding.ASCII.GetBytes("0123456789ABCDEF");
+		private const string HexDigits = "0123456789ABCDEF";
 
-		private byte[] buf;
+		protected internal byte[] buf;
+		protected internal int count;
 
-		private int count;
-
-		public MemoryStream() : this(1024)
-		{
-		}
+		public MemoryStream() : this(64) { }
 
 		public MemoryStream(int size)
 		{
-			buf = new byte[System.Math.Max(size, 16)];
+			buf = new byte[size < 1 ? 1 : size];
 		}
 
-		private void Ensure(int extra)
+		private void ensure(int min)
 		{
-			int needed = count + extra;
-			if (needed > buf.Length)
-			{
-				byte[] grown = new byte[System.Math.Max(needed, buf.Length * 2)];
-				System.Array.Copy(buf, grown, count);
-				buf = grown;
-			}
+			if (min > buf.Length)
+				System.Array.Resize(ref buf, System.Math.Max(buf.Length * 2, min));
 		}
 
 		public override void write(int b)
 		{
-			Ensure(1);
+			ensure(count + 1);
 			buf[count++] = (byte)b;
-		}
-
-		public override void write(byte[] b)
-		{
-			write(b, 0, b.Length);
 		}
 
 		public override void write(byte[] b, int off, int len)
 		{
-			Ensure(len);
+			if (off < 0 || len < 0 || len > b.Length - off) throw new IndexOutOfBoundsException();
+			ensure(count + len);
 			System.Array.Copy(b, off, buf, count, len);
 			count += len;
 		}
 
-		/// <summary>Appends the whole content of another buffer.</summary>
-		public virtual void write(MemoryStream other)
-		{
-			write(other.buf, 0, other.count);
-		}
+		public virtual void write(MemoryStream other) => write(other.buf, 0, other.count);
 
-		public virtual int size()
-		{
-			return count;
-		}
+		public virtual int size() => count;
 
-		public virtual int getLength()
-		{
-			return count;
-		}
+		public virtual int getLength() => count;
 
-		/// <summary>Cuts the content to the given length (or grows it with zero bytes).</summary>
+		/// <summary>Cuts the content to (or pads it with zero bytes up to) the given length.</summary>
 		public virtual void setLength(int length)
 		{
-			if (length > count)
-			{
-				Ensure(length - count);
-				System.Array.Clear(buf, count, length - count);
-			}
+			ensure(length);
+			if (length > count) System.Array.Clear(buf, count, length - count);
 			count = length;
 		}
 
-		public virtual void reset()
-		{
-			count = 0;
-		}
-
-		/// <summary>The internal array; only the first size() bytes are content.</summary>
-		public virtual byte[] getBuffer()
-		{
-			return buf;
-		}
+		public virtual void reset() { count = 0; }
 
 		public virtual byte[] toByteArray()
 		{
-			byte[] result = new byte[count];
-			System.Array.Copy(buf, result, count);
-			return result;
+			byte[] r = new byte[count];
+			System.Array.Copy(buf, r, count);
+			return r;
 		}
 
-		public virtual void writeTo(OutputStream output)
+		/// <summary>The content as an array of exactly its length.</summary>
+		public virtual byte[] getBuffer()
 		{
-			output.write(buf, 0, count);
+			if (buf.Length != count) System.Array.Resize(ref buf, count);
+			return buf;
 		}
 
-		public virtual void writeTo(OutputStream output, int offset, int length)
-		{
-			output.write(buf, offset, length);
-		}
+		public virtual void writeTo(OutputStream @out) => @out.write(buf, 0, count);
+		public virtual void writeTo(OutputStream @out, int offset, int length) => @out.write(buf, offset, length);
 
-		public virtual void writeByte(int b)
-		{
-			write(b);
-		}
+		public override string toString() => System.Text.Encoding.UTF8.GetString(buf, 0, count);
 
-		public virtual void writeBoolean(bool b)
-		{
-			write(b ? 1 : 0);
-		}
+		// ---- Java order (big-endian), as java.io.DataOutput ----
 
-		// Big-endian values, as java.io.DataOutputStream writes them.
+		public virtual void writeByte(int v) => write(v);
+
+		public virtual void writeBoolean(bool v) => write(v ? 1 : 0);
 
 		public virtual void writeShort(int v)
 		{
-			Ensure(2);
+			ensure(count + 2);
 			buf[count++] = (byte)(v >> 8);
 			buf[count++] = (byte)v;
 		}
 
-		public virtual void writeInt(int v)
-		{
-			writeInt(v, 4);
-		}
+		public virtual void writeInt(int v) => writeInt(v, 4);
 
-		/// <summary>The lowest <paramref name="bytes"/> bytes of the value, big-endian.</summary>
-		public virtual void writeInt(int v, int bytes)
+		/// <summary>Writes the low <paramref name="byteCount"/> bytes of the value, high byte first.</summary>
+		public virtual void writeInt(int v, int byteCount)
 		{
-			Ensure(bytes);
-			for (int shift = (bytes - 1) * 8; shift >= 0; shift -= 8)
-			{
-				buf[count++] = (byte)(v >> shift);
-			}
+			ensure(count + byteCount);
+			for (int i = byteCount - 1; i >= 0; i--)
+				buf[count++] = (byte)(v >> (8 * i));
 		}
 
 		public virtual void writeLong(long v)
@@ -151,323 +106,236 @@ namespace cytanor.shared.utils
 			writeInt((int)v);
 		}
 
-		public virtual void writeFloat(float f)
-		{
-			writeInt(Float.floatToIntBits(f));
-		}
+		public virtual void writeFloat(float v) => writeInt(Float.floatToIntBits(v));
 
-		public virtual void writeDouble(double d)
-		{
-			writeLong(Double.doubleToLongBits(d));
-		}
+		public virtual void writeDouble(double v) => writeLong(Double.doubleToLongBits(v));
 
-		/// <summary>Java's modified UTF-8 with a two-byte length, as DataOutput.writeUTF.</summary>
+		/// <summary>Four zero bytes, to be filled in later with <see cref="replaceInt"/>.</summary>
+		public virtual void skipInt() => writeInt(0);
+
+		/// <summary>As java.io.DataOutput.writeUTF: a two-byte length, then modified UTF-8.</summary>
 		public virtual void writeUTF(string s)
 		{
 			int start = count;
 			writeShort(0);
-			for (int i = 0; i < s.Length; i++)
+			foreach (char c in s)
 			{
-				char c = s[i];
-				if (c >= 1 && c <= 0x7F)
-				{
-					write(c);
-				}
-				else if (c <= 0x7FF)
-				{
-					write(0xC0 | (c >> 6));
-					write(0x80 | (c & 0x3F));
-				}
-				else
-				{
-					write(0xE0 | (c >> 12));
-					write(0x80 | ((c >> 6) & 0x3F));
-					write(0x80 | (c & 0x3F));
-				}
+				if (c >= 1 && c <= 0x7F) write(c);
+				else if (c <= 0x7FF) { write(0xC0 | (c >> 6)); write(0x80 | (c & 0x3F)); }
+				else { write(0xE0 | (c >> 12)); write(0x80 | ((c >> 6) & 0x3F)); write(0x80 | (c & 0x3F)); }
 			}
-			int length = count - start - 2;
-			if (length > 65535)
-			{
-				count = start;
-				throw new UTFDataFormatException("encoded string too long: " + length + " bytes");
-			}
-			buf[start] = (byte)(length >> 8);
-			buf[start + 1] = (byte)length;
+			int len = count - start - 2;
+			if (len > 65535) { count = start; throw new UTFDataFormatException("encoded string too long: " + len + " bytes"); }
+			replaceWordBigEndian(len, start);
 		}
 
-		// Little-endian values for the binary Office formats.
+		private void replaceWordBigEndian(int v, int pos)
+		{
+			buf[pos] = (byte)(v >> 8);
+			buf[pos + 1] = (byte)v;
+		}
+
+		// ---- "inverse" order (little-endian) ----
 
 		public virtual void writeInversShort(int v)
 		{
-			Ensure(2);
+			ensure(count + 2);
 			buf[count++] = (byte)v;
 			buf[count++] = (byte)(v >> 8);
 		}
 
 		public virtual void writeInverseInt(int v)
 		{
-			Ensure(4);
-			buf[count++] = (byte)v;
-			buf[count++] = (byte)(v >> 8);
-			buf[count++] = (byte)(v >> 16);
-			buf[count++] = (byte)(v >> 24);
+			ensure(count + 4);
+			for (int i = 0; i < 4; i++) buf[count++] = (byte)(v >> (8 * i));
 		}
 
-		public virtual void writeInverseDouble(double d)
+		public virtual void writeInverseDouble(double v)
 		{
-			long bits = Double.doubleToLongBits(d);
+			long bits = Double.doubleToLongBits(v);
 			writeInverseInt((int)bits);
 			writeInverseInt((int)(bits >> 32));
 		}
 
-		/// <summary>Writes a little-endian 16-bit value over the bytes at <paramref name="offset"/>.</summary>
-		public virtual void replaceWord(int value, int offset)
+		// ---- replacing and inserting at earlier positions ----
+
+		public virtual void replaceByte(int v, int pos) => buf[pos] = (byte)v;
+
+		/// <summary>Overwrites two bytes at <paramref name="pos"/>, low byte first.</summary>
+		public virtual void replaceWord(int v, int pos)
 		{
-			buf[offset] = (byte)value;
-			buf[offset + 1] = (byte)(value >> 8);
+			buf[pos] = (byte)v;
+			buf[pos + 1] = (byte)(v >> 8);
 		}
 
-		/// <summary>Writes a little-endian 32-bit value over the bytes at <paramref name="offset"/>.</summary>
-		public virtual void replaceDWord(int value, int offset)
+		/// <summary>Overwrites four bytes at <paramref name="pos"/>, low byte first.</summary>
+		public virtual void replaceDWord(int v, int pos)
 		{
-			buf[offset] = (byte)value;
-			buf[offset + 1] = (byte)(value >> 8);
-			buf[offset + 2] = (byte)(value >> 16);
-			buf[offset + 3] = (byte)(value >> 24);
+			for (int i = 0; i < 4; i++) buf[pos + i] = (byte)(v >> (8 * i));
 		}
 
-		/// <summary>Writes a big-endian 32-bit value over the bytes at <paramref name="offset"/>.</summary>
-		public virtual void replaceInt(int value, int offset)
+		/// <summary>Overwrites four bytes at <paramref name="pos"/>, high byte first.</summary>
+		public virtual void replaceInt(int v, int pos)
 		{
-			buf[offset] = (byte)(value >> 24);
-			buf[offset + 1] = (byte)(value >> 16);
-			buf[offset + 2] = (byte)(value >> 8);
-			buf[offset + 3] = (byte)value;
+			for (int i = 0; i < 4; i++) buf[pos + i] = (byte)(v >> (8 * (3 - i)));
 		}
 
-		public virtual void replaceByte(int value, int offset)
+		public virtual void replaceBytes(byte[] src, int srcOffset, int pos, int length)
 		{
-			buf[offset] = (byte)value;
+			System.Array.Copy(src, srcOffset, buf, pos, length);
 		}
 
-		/// <summary>Copies <paramref name="length"/> bytes of <paramref name="src"/> over the content at <paramref name="destOffset"/>.</summary>
-		public virtual void replaceBytes(byte[] src, int srcOffset, int destOffset, int length)
+		public virtual void insertBytes(int pos, byte[] b, int off, int len)
 		{
-			if (destOffset + length > count)
-			{
-				setLength(destOffset + length);
-			}
-			System.Array.Copy(src, srcOffset, buf, destOffset, length);
+			ensure(count + len);
+			System.Array.Copy(buf, pos, buf, pos + len, count - pos);
+			System.Array.Copy(b, off, buf, pos, len);
+			count += len;
 		}
 
-		/// <summary>Reserves four bytes, to be filled later with replaceInt.</summary>
-		public virtual void skipInt()
-		{
-			Ensure(4);
-			count += 4;
-		}
+		public virtual void insertBytes(int pos, byte[] b) => insertBytes(pos, b, 0, b.Length);
 
-		public virtual void insertBytes(int offset, byte[] bytes)
-		{
-			insertBytes(offset, bytes, 0, bytes.Length);
-		}
+		public virtual void insertBytes(int pos, MemoryStream other) => insertBytes(pos, other.buf, 0, other.count);
 
-		public virtual void insertBytes(int offset, MemoryStream other)
-		{
-			insertBytes(offset, other.buf, 0, other.count);
-		}
+		// ---- text ----
 
-		public virtual void insertBytes(int offset, byte[] bytes, int start, int length)
-		{
-			Ensure(length);
-			System.Array.Copy(buf, offset, buf, offset + length, count - offset);
-			System.Array.Copy(bytes, start, buf, offset, length);
-			count += length;
-		}
-
-		// Text.
-
-		/// <summary>Each char as one byte (its low eight bits).</summary>
+		/// <summary>The low byte of each character (ASCII / ISO-8859-1 text).</summary>
 		public virtual void writeASCII(string s)
 		{
-			Ensure(s.Length);
-			for (int i = 0; i < s.Length; i++)
-			{
-				buf[count++] = (byte)s[i];
-			}
+			int n = s.Length;
+			ensure(count + n);
+			for (int i = 0; i < n; i++) buf[count++] = (byte)s[i];
 		}
 
-		/// <summary>Each char as one byte (its low eight bits), as writeASCII.</summary>
-		public virtual void writeString(string s)
+		public virtual void writeASCII(char[] s)
 		{
-			writeASCII(s);
+			ensure(count + s.Length);
+			foreach (char c in s) buf[count++] = (byte)c;
 		}
 
-		/// <summary>The string's UTF-8 bytes, with no length.</summary>
+		/// <summary>The string as UTF-8 bytes, without a length.</summary>
 		public virtual void writeUTF8(string s)
 		{
+			if (s == null) return;
 			write(System.Text.Encoding.UTF8.GetBytes(s));
 		}
 
-		public virtual void writeIntAsString(int v)
-		{
-			writeASCII(System.Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture));
-		}
+		/// <summary>The string as UTF-8 bytes, without a length.</summary>
+		public virtual void writeString(string s) => writeUTF8(s);
 
 		/// <summary>
-		/// The number in plain decimal notation (never an exponent) rounded to
-		/// <paramref name="fractionDigits"/> places, trailing zeros and a trailing point dropped.
+		/// The viewer's string: its length as a variable-length int (-1 for null), then each
+		/// character as two bytes, high byte first.
 		/// </summary>
-		public virtual void writeDoubleAsString(double d, int fractionDigits)
-		{
-			writeDoubleAsString(d, fractionDigits, true);
-		}
+		public virtual void writeStringJava2(CharSequence cs) => writeStringJava2(cs.ToObject() == null ? null : cs.toString());
 
-		/// <summary>
-		/// The number rounded to <paramref name="fractionDigits"/> places in plain decimal notation;
-		/// with <paramref name="trimZeros"/> the trailing zeros (and a trailing point) are dropped,
-		/// otherwise all places are written.
-		/// </summary>
-		public virtual void writeDoubleAsString(double d, int fractionDigits, bool trimZeros)
+		public virtual void writeStringJava2(string s)
 		{
-			if (double.IsNaN(d) || double.IsInfinity(d))
-			{
-				d = 0;
-			}
-			string text = System.Math.Round(d, System.Math.Min(fractionDigits, 15), System.MidpointRounding.AwayFromZero)
-				.ToString("F" + fractionDigits, System.Globalization.CultureInfo.InvariantCulture);
-			if (trimZeros && text.IndexOf('.') >= 0)
-			{
-				text = text.TrimEnd('0').TrimEnd('.');
-			}
-			if (text == "-0")
-			{
-				text = "0";
-			}
-			writeASCII(text);
-		}
-
-		/// <summary>The number with up to four fraction digits, trailing zeros dropped.</summary>
-		public virtual void writeFloatAsString(float f)
-		{
-			writeDoubleAsString(f, 4, true);
-		}
-
-		public virtual void writeFloatAsString(float f, int fractionDigits)
-		{
-			writeDoubleAsString(f, fractionDigits, true);
-		}
-
-		/// <summary>A length in twips (1/20 point) as points, up to two fraction digits.</summary>
-		public virtual void writeTwipsAsPoints(int twips)
-		{
-			writeDoubleAsString(twips / 20.0, 2, true);
-		}
-
-		/// <summary>Two upper-case hex digits for the low eight bits.</summary>
-		public virtual void writeByteAsHexString(int b)
-		{
-			Ensure(2);
-			buf[count++] = HexDigits[(b >> 4) & 15];
-			buf[count++] = HexDigits[b & 15];
-		}
-
-		public virtual void writeBytesAsHexString(byte[] bytes)
-		{
-			for (int i = 0; i < bytes.Length; i++)
-			{
-				writeByteAsHexString(bytes[i]);
-			}
-		}
-
-		// The viewer's token format.
-
-		/// <summary>
-		/// A variable-length integer: the count of leading zero bits of the first byte gives the length.
-		/// 1xxxxxxx is 0..127, 01xxxxxx + 1 byte is up to 14 bits, 001xxxxx + 2 bytes 21 bits,
-		/// 0001xxxx + 3 bytes 28 bits; 00001xxx (+0), 000001xx (+1), 0000001x (+2) and 00000001 (+3 bytes)
-		/// carry negative values in two's complement; the single byte 0 is -1.
-		/// </summary>
-		public virtual void writeUTF8Int(int v)
-		{
-			byte[] encoded = EncodeUTF8Int(v);
-			write(encoded, 0, encoded.Length);
-		}
-
-		/// <summary>Inserts a variable-length integer at <paramref name="offset"/>, as a length prefix.</summary>
-		public virtual void insertUTF8Int(int offset, int v)
-		{
-			byte[] encoded = EncodeUTF8Int(v);
-			insertBytes(offset, encoded, 0, encoded.Length);
-		}
-
-		private static byte[] EncodeUTF8Int(int v)
-		{
-			if (v == -1)
-			{
-				return new byte[] { 0 };
-			}
-			if (v >= 0)
-			{
-				if (v < 0x80)
-				{
-					return new byte[] { (byte)(0x80 | v) };
-				}
-				if (v < 0x4000)
-				{
-					return new byte[] { (byte)(0x40 | (v >> 8)), (byte)v };
-				}
-				if (v < 0x200000)
-				{
-					return new byte[] { (byte)(0x20 | (v >> 16)), (byte)(v >> 8), (byte)v };
-				}
-				return new byte[] { (byte)(0x10 | ((v >> 24) & 0x0F)), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
-			}
-			if (v >= -8)
-			{
-				return new byte[] { (byte)(0x08 | (v & 0x07)) };
-			}
-			if (v >= -0x400)
-			{
-				return new byte[] { (byte)(0x04 | ((v >> 8) & 0x03)), (byte)v };
-			}
-			if (v >= -0x20000)
-			{
-				return new byte[] { (byte)(0x02 | ((v >> 16) & 0x01)), (byte)(v >> 8), (byte)v };
-			}
-			return new byte[] { 0x01, (byte)(v >> 16), (byte)(v >> 8), (byte)v };
-		}
-
-		public virtual void writeUTF8Boolean(bool b)
-		{
-			writeUTF8Int(b ? 1 : 0);
-		}
-
-		/// <summary>
-		/// A string of the token format: its length as a variable-length integer (-1 for null),
-		/// then each char as two bytes, big-endian.
-		/// </summary>
-		public virtual void writeStringJava2(CharSequence cs)
-		{
-			object value = cs.ToObject();
-			if (value == null)
+			if (s == null)
 			{
 				writeUTF8Int(-1);
 				return;
 			}
-			string s = cs.toString();
 			writeUTF8Int(s.Length);
-			Ensure(s.Length * 2);
-			for (int i = 0; i < s.Length; i++)
+			ensure(count + 2 * s.Length);
+			foreach (char c in s)
 			{
-				buf[count++] = (byte)(s[i] >> 8);
-				buf[count++] = (byte)s[i];
+				buf[count++] = (byte)(c >> 8);
+				buf[count++] = (byte)c;
 			}
 		}
 
-		public override string toString()
+		public virtual void writeUTF8Boolean(bool b) => writeUTF8Int(b ? 1 : 0);
+
+		/// <summary>
+		/// The viewer's variable-length int. A single 0 byte is -1. Otherwise the position of the
+		/// first set bit of the first byte gives the length: 0x80 one byte (7 value bits), 0x40 two
+		/// (14), 0x20 three (21), 0x10 four (28). Negative values use the markers 0x08 (one byte),
+		/// 0x04 (two), 0x02 (three) and 0x01 (four), their remaining bits sign-extended.
+		/// </summary>
+		public virtual void writeUTF8Int(int v)
 		{
-			return System.Text.Encoding.Latin1.GetString(buf, 0, count);
+			byte[] enc = encodeUTF8Int(v);
+			write(enc, 0, enc.Length);
+		}
+
+		/// <summary>Inserts a variable-length int at <paramref name="pos"/>, moving the rest back.</summary>
+		public virtual void insertUTF8Int(int pos, int v)
+		{
+			byte[] enc = encodeUTF8Int(v);
+			insertBytes(pos, enc, 0, enc.Length);
+		}
+
+		private static byte[] encodeUTF8Int(int v)
+		{
+			if (v == -1) return new byte[] { 0 };
+			int n;
+			int mask;
+			if (v >= 0)
+			{
+				n = v < 0x80 ? 1 : v < 0x4000 ? 2 : v < 0x200000 ? 3 : 4;
+				mask = 0x80 >> (n - 1);
+			}
+			else
+			{
+				n = v >= -8 ? 1 : v >= -1024 ? 2 : v >= -(2 << 16) ? 3 : 4;
+				mask = 0x08 >> (n - 1);
+			}
+			byte[] r = new byte[n];
+			int hi = v >> (8 * (n - 1));
+			r[0] = (byte)(v >= 0 ? (mask | (hi & (mask - 1))) : (mask | ((hi + mask) & (mask - 1))));
+			for (int i = 1; i < n; i++)
+				r[i] = (byte)(v >> (8 * (n - 1 - i)));
+			return r;
+		}
+
+		// ---- numbers as text ----
+
+		public virtual void writeIntAsString(int v) => writeASCII(System.Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture));
+
+		public virtual void writeIntAsString(long v) => writeASCII(System.Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture));
+
+		public virtual void writeDoubleAsString(double v) => writeDoubleAsString(v, 4, true);
+
+		public virtual void writeDoubleAsString(double v, int fractionDigits) => writeDoubleAsString(v, fractionDigits, true);
+
+		/// <summary>
+		/// The number in plain decimal notation with at most <paramref name="fractionDigits"/>
+		/// fraction digits (rounded half up); with <paramref name="trimZeros"/> trailing zeros and a
+		/// bare point are left off.
+		/// </summary>
+		public virtual void writeDoubleAsString(double v, int fractionDigits, bool trimZeros)
+		{
+			if (double.IsNaN(v) || double.IsInfinity(v)) v = 0;
+			decimal d;
+			try { d = (decimal)v; }
+			catch (System.OverflowException) { writeASCII(v.ToString("F0", System.Globalization.CultureInfo.InvariantCulture)); return; }
+			d = System.Math.Round(d, System.Math.Min(fractionDigits, 28), System.MidpointRounding.AwayFromZero);
+			string s = d.ToString("F" + fractionDigits, System.Globalization.CultureInfo.InvariantCulture);
+			if (trimZeros && s.IndexOf('.') >= 0)
+				s = s.TrimEnd('0').TrimEnd('.');
+			if (s == "-0" || (s.StartsWith("-") && s.Trim('-', '0', '.').Length == 0)) s = s.Substring(1);
+			writeASCII(s);
+		}
+
+		public virtual void writeFloatAsString(float v) => writeDoubleAsString(v, 4, true);
+
+		public virtual void writeFloatAsString(float v, int fractionDigits) => writeDoubleAsString(v, fractionDigits, true);
+
+		/// <summary>A size in twips (1/20 point) written as points.</summary>
+		public virtual void writeTwipsAsPoints(int twips) => writeDoubleAsString(twips / 20.0, 2, true);
+
+		/// <summary>Two upper-case hex digits of the low byte.</summary>
+		public virtual void writeByteAsHexString(int b)
+		{
+			ensure(count + 2);
+			buf[count++] = (byte)HexDigits[(b >> 4) & 0xF];
+			buf[count++] = (byte)HexDigits[b & 0xF];
+		}
+
+		public virtual void writeBytesAsHexString(byte[] b)
+		{
+			foreach (byte x in b) writeByteAsHexString(x);
 		}
 	}
 }

@@ -9,7 +9,7 @@ using cytanor.report.output;
 using cytanor.report.renderer.doc;
 using cytanor.shared.utils;
 
-namespace cytanor.report.renderer.javaformat
+namespace cytanor.report.renderer.paged
 {
     /// <summary>
     /// Collects font runs and line styles for the viewer export and embeds each font subset as a
@@ -233,7 +233,7 @@ namespace cytanor.report.renderer.javaformat
 			159, 128, 66, 233, 50, 140, 108, 108, 108, 236,
 			74, 109, 109
         })]
-        public EmbeddedFontWriter(cytanor.report.renderer.javaformat.FontTextRenderer renderer)
+        public EmbeddedFontWriter(cytanor.report.renderer.paged.FontTextRenderer renderer)
 		{
 			this.fontsBySubset = new global::java.util.HashMap();
 			this.lineStyles = new global::java.util.ArrayList();
@@ -333,21 +333,21 @@ namespace cytanor.report.renderer.javaformat
                 int num2 = lineStyle.getLineWidth();
                 // A style with all four values and the width at zero gets width 20 written
                 // instead.
-                if (lineStyle.Ee() == 0 && lineStyle.Eg() == 0 && lineStyle.Ed() == 0 && lineStyle.Ef() == 0 && num2 == 0)
+                if (lineStyle.getLeftStyle() == 0 && lineStyle.getRightStyle() == 0 && lineStyle.getTopStyle() == 0 && lineStyle.getBottomStyle() == 0 && num2 == 0)
                 {
                     num2 = 20;
                 }
                 ms.writeUTF8Int(15);
                 int num3 = ms.size();
-                ms.writeUTF8Int(lineStyle.Ee());
-                ms.writeUTF8Int(lineStyle.Eg());
-                ms.writeUTF8Int(lineStyle.Ed());
-                ms.writeUTF8Int(lineStyle.Ef());
+                ms.writeUTF8Int(lineStyle.getLeftStyle());
+                ms.writeUTF8Int(lineStyle.getRightStyle());
+                ms.writeUTF8Int(lineStyle.getTopStyle());
+                ms.writeUTF8Int(lineStyle.getBottomStyle());
                 ms.writeUTF8Int(num2);
-                ms.writeUTF8Int(lineStyle.Ej());
-                ms.writeUTF8Int(lineStyle.Ek());
+                ms.writeUTF8Int(lineStyle.GetArcWidth());
+                ms.writeUTF8Int(lineStyle.GetArcHeight());
                 // Only one flag is written: 4 when set, otherwise 0.
-                ms.writeUTF8Int(lineStyle.Ei() ? 4 : 0);
+                ms.writeUTF8Int(lineStyle.HasShadow() ? 4 : 0);
                 ms.insertUTF8Int(num3, ms.size() - num3);
             }
             ms.insertUTF8Int(num, ms.size() - num);
