@@ -7,10 +7,8 @@ using java.lang;
 using org.w3c.dom;
 using DomElement = org.w3c.dom.Element;
 
-namespace com
+namespace cytanor
 {
-	namespace solrivik
-	{
 		namespace report
 		{
 			/// <summary>
@@ -599,7 +597,7 @@ namespace com
 				public static void WriteFieldId(PrintWriter pw, int i, Field f)
 				{
 					StringBuilder stringBuilder = new StringBuilder();
-					XmlHelper.a(stringBuilder, i, f, "id");
+					XmlHelper.AppendProperty(stringBuilder, i, f, "id");
 					if (stringBuilder.length() > 0)
 					{
 						pw.print(stringBuilder);
@@ -968,4 +966,3 @@ namespace com
 			}
 		}
 	}
-}

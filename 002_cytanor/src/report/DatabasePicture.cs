@@ -40,7 +40,7 @@ namespace cytanor.report
 		{
 			string value = BaseUtils.getIndent(indent);
 			indent++;
-			@out.print(new StringBuilder().append(value).append("<").append("Element").append(XmlHelper.p("type", getTypeAsString())).append(BuildPositionProperties()).append(">\n")
+			@out.print(new StringBuilder().append(value).append("<").append("Element").append(XmlHelper.FormatAttribute("type", getTypeAsString())).append(BuildPositionProperties()).append(">\n")
 				.toString());
 			if (BoundField != null)
 			{
@@ -55,7 +55,7 @@ namespace cytanor.report
 			if (BoundField != null)
 			{
 				StringBuilder sb = new StringBuilder();
-				XmlHelper.a(sb, indent, BoundField, "field");
+				XmlHelper.AppendProperty(sb, indent, BoundField, "field");
 				@out.print((object)sb);
 			}
 			@out.print(new StringBuilder().append(value).append("<").append("/").append("Element").append(">\n").toString());
@@ -238,7 +238,7 @@ namespace cytanor.report
 		{
 			if (group != null)
 			{
-				if (group == XMLTag.etx || group == XMLTag.eud || group == XMLTag.eue)
+				if (group == XMLTag.CommonProperties || group == XMLTag.BorderProperties || group == XMLTag.HyperlinkProperties)
 				{
 					return base.parseElement(group, tag, atts, parserMap);
 				}
@@ -251,7 +251,7 @@ namespace cytanor.report
 					{
 						SetPropertyByName(tag, value);
 					}
-					else if (XMLTag.ess.name().Equals(tag))
+					else if (XMLTag.PropertyFormula.name().Equals(tag))
 					{
 						FormulaField formulaField = (FormulaField)base.parseElement(group, tag, atts, null);
 						if (formulaField != null)
