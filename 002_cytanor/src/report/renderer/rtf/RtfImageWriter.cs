@@ -273,7 +273,6 @@ namespace cytanor.report.renderer.rtf
 			// The stream is queued before it is filled, so everything written below lands at this
 			// position in the page buffer.
 			writer.AddToPageBuffer(0, memoryStream);
-			RtfShapeWriter.dqo();
 			RtfShapeWriter shape = new RtfShapeWriter(iarr1[0], iarr1[1], iarr1[2], iarr1[3], z, writer, memoryStream);
 			shape.jw(75);
 			memoryStream.write(BaseUtils.getBytes("{\\sp{\\sn pibFlags}{\\sv 2}}"));
@@ -300,7 +299,6 @@ namespace cytanor.report.renderer.rtf
 				ms = new MemoryStream();
 				writer.AddToPageBuffer(0, ms);
 			}
-			RtfShapeWriter.dqo();
 			RtfShapeWriter shape = new RtfShapeWriter(iarr1[0], iarr1[1], iarr1[2], iarr1[3], z, writer, ms);
 			shape.OL();
 			ms.write(BaseUtils.getBytes("{\\sp{\\sn fFlipH}{\\sv 0}}"));

@@ -276,7 +276,6 @@ namespace cytanor.report.renderer.rtf
             tableStream = new MemoryStream();
             document.AddToPageBuffer(2, tableStream);
             BoxStyle style = new BoxStyle(color);
-            RtfShapeWriter.dqo();
             RtfShapeWriter shape = new RtfShapeWriter(x + document.GetLeftMargin() + offsetX, y + document.GetTopMargin() + offsetY, width, height, style, document, tableStream);
             shape.jw(1);
             shape.cF(true);
@@ -318,7 +317,6 @@ namespace cytanor.report.renderer.rtf
                     width += 60;
                     height += 60;
                 }
-                RtfShapeWriter.dqo();
                 RtfShapeWriter shape = new RtfShapeWriter(x + document.GetLeftMargin() + GetImageCount(), y + document.GetTopMargin() + GetHeightLimit(), width, height, style, document, backgroundStream);
                 shape.cD(false);
                 shape.jw(1);
@@ -516,13 +514,11 @@ namespace cytanor.report.renderer.rtf
             {
                 if (crossTabDirect)
                 {
-                    RtfShapeWriter.dqo();
                     shape = new RtfShapeWriter(x, y, width, height, style, document, crossTabWriter.GetRowBuffer());
                     shape.cE(true);
                 }
                 else
                 {
-                    RtfShapeWriter.dqo();
                     shape = new RtfShapeWriter(x + crossTabX, y + crossTabY, width, height, style, document, stream);
                 }
             }
@@ -531,7 +527,6 @@ namespace cytanor.report.renderer.rtf
                 MemoryStream buffer = new MemoryStream();
                 document.AddToPageBuffer(pageIndex, buffer);
                 buffer.write(RtfTokens.ParagraphDefaultToken);
-                RtfShapeWriter.dqo();
                 shape = new RtfShapeWriter(left, top, width, height, style, document, buffer);
             }
             // Zero Ej and Ek means a plain fill, shape type 1; otherwise type 2, or type 3 when
@@ -636,13 +631,11 @@ namespace cytanor.report.renderer.rtf
             {
                 if (crossTabDirect)
                 {
-                    RtfShapeWriter.dqo();
                     shape = new RtfShapeWriter(x, y, width, height, style, document, crossTabWriter.GetRowBuffer());
                     shape.cE(true);
                 }
                 else
                 {
-                    RtfShapeWriter.dqo();
                     shape = new RtfShapeWriter(x + crossTabX, y + crossTabY, width, height, style, document, stream);
                 }
             }
@@ -651,7 +644,6 @@ namespace cytanor.report.renderer.rtf
                 stream = new MemoryStream();
                 document.AddToPageBuffer(0, stream);
                 stream.write(RtfTokens.ParagraphDefaultToken);
-                RtfShapeWriter.dqo();
                 shape = new RtfShapeWriter(left, top, width, height, style, document, stream);
             }
             shape.jw(20);
@@ -1148,7 +1140,6 @@ namespace cytanor.report.renderer.rtf
             {
                 if (crossTabFirstCell)
                 {
-                    RtfShapeWriter.dqo();
                     shape = new RtfShapeWriter(cellX, cellY, width, height, style, document, stream);
                 }
             }
@@ -1156,7 +1147,6 @@ namespace cytanor.report.renderer.rtf
             {
                 stream = new MemoryStream();
                 document.AddToPageBuffer(0, stream);
-                RtfShapeWriter.dqo();
                 shape = new RtfShapeWriter(left - margin, top - margin, width + 2 * margin, height + 2 * margin, style, document, stream);
             }
 
@@ -1249,7 +1239,6 @@ namespace cytanor.report.renderer.rtf
                         ++row;
                     }
                 }
-                RtfShapeWriter.dqo();
                 RtfShapeWriter shape = new RtfShapeWriter(crossTabX, crossTabY, totalWidth - 20, totalHeight - 20, style, document, stream);
                 if (!shape.OE())
                 {
@@ -1416,7 +1405,6 @@ namespace cytanor.report.renderer.rtf
                 if (backColor != -1 && backColor != crossTabBackColor)
                 {
                     BoxStyle fill = new BoxStyle(backColor);
-                    RtfShapeWriter.dqo();
                     RtfShapeWriter shape = new RtfShapeWriter(cellLeft, cellTop, cellWidth + 20, cellHeight + 20, fill, document, stream);
                     shape.jw(1);
                     shape.cF(true);
