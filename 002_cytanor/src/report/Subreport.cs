@@ -142,19 +142,19 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
         int num = global::java.lang.System.identityHashCode(this.getEngine());
         buffer1.append(new StringBuilder().append(indent).append("<").toString());
         buffer1.append(PropertyKind.Id.name());
-        XmlHelper.a(buffer1, "value", String.valueOf(this.SubreportId));
-        XmlHelper.a(buffer1, "copy", String.valueOf(num));
+        XmlHelper.AppendAttribute(buffer1, "value", String.valueOf(this.SubreportId));
+        XmlHelper.AppendAttribute(buffer1, "copy", String.valueOf(num));
         buffer1.append("/>\n");
       }
       else
       {
-        XmlHelper.a(buffer1, i, PropertyKind.Id.name(), XmlHelper.aU(this.SubreportId));
+        XmlHelper.AppendProperty(buffer1, i, PropertyKind.Id.name(), XmlHelper.IntToString(this.SubreportId));
       }
       // OnDemand is written only when it differs from the stored default for token 1083, keeping
       // the XML minimal.
       if (!Subreport.defaultValues.MatchesBool(1083, this.OnDemand))
       {
-        XmlHelper.a(buffer1, i, PropertyKind.OnDemand.name(), XmlHelper.j(this.OnDemand));
+        XmlHelper.AppendProperty(buffer1, i, PropertyKind.OnDemand.name(), XmlHelper.j(this.OnDemand));
       }
       if (this.OnDemandLinkLabelFormula != null)
         this.OnDemandLinkLabelFormula.WriteXml(buffer1, i, "on demand link label");
@@ -162,7 +162,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
         this.OnDemandTabLabelFormula.WriteXml(buffer1, i, "on demand tab label");
       if (this.suppressIfBlank)
       {
-        XmlHelper.a(buffer1, i, PropertyKind.SuppressIfBlank.name(), XmlHelper.j(this.suppressIfBlank));
+        XmlHelper.AppendProperty(buffer1, i, PropertyKind.SuppressIfBlank.name(), XmlHelper.j(this.suppressIfBlank));
       }
       // The Id entry is always appended, so in practice this early return does not skip the
       // SubreportProperties block.
@@ -243,7 +243,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
               ReportXmlHandler handler = ReportXmlHandler.Create();
               handler.GetSharedData().put("KEY_RF_READER", rfReader);
               handler.GetSharedData().put("KEY_COPY_SUB_ID", new Integer(i1));
-              handler.Parse(engine, XMLTag.esx, content);
+              handler.Parse(engine, XMLTag.Report, content);
             }
             else
             {
@@ -257,7 +257,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
               engine.setMetaProperties(rfReader.readMetaProperties(i1));
               byte[] content = rfReader.getContent(i1);
               var handler = new ReportXmlHandler(new HashMap(m));
-              handler.Parse(engine, XMLTag.esx, content);
+              handler.Parse(engine, XMLTag.Report, content);
             }
           }
           catch (ReportException ex)
@@ -305,7 +305,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
       ++i;
       // The child order written here (common, border, subreport properties, links, remaining XML,
       // text properties, label) is the layout the reader sees when it parses the element back.
-      pw.print(new StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.p("type", this.getTypeAsString())).append(this.BuildPositionProperties()).append(">\n").toString());
+      pw.print(new StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.FormatAttribute("type", this.getTypeAsString())).append(this.BuildPositionProperties()).append(">\n").toString());
       this.WriteCommonProperties(pw, i, Subreport.defaultValues);
       this.WriteBorderProperties(pw, i, Subreport.defaultValues);
       this.WriteAttributes(pw, i);
@@ -561,7 +561,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
           case 5:
             // Inside this group the ess tag is a nested element for the base class; every other
             // tag is a text property applied directly.
-            if (tag.Equals(XMLTag.ess.name()))
+            if (tag.Equals(XMLTag.PropertyFormula.name()))
             {
               obj = base.parseElement(group, tag, atts, parserMap);
               break;
@@ -572,7 +572,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
             obj = this.ParseSubreportProperty(group, tag, atts, parserMap);
             break;
           case 7:
-            if (XMLTag.etk.name().Equals(tag))
+            if (XMLTag.SubreportLink.name().Equals(tag))
             {
               // Each etk tag creates a link appended in document order and returned as the parser
               // for its own child nodes.
@@ -648,13 +648,13 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
         Subreport.SwitchMaps.PropertyKindOrdinals[Subreport.PropertyKind.PropertyFormula.ordinal()] = 3;
         Subreport.SwitchMaps.PropertyKindOrdinals[Subreport.PropertyKind.SuppressIfBlank.ordinal()] = 4;
         Subreport.SwitchMaps.XmlTagOrdinals = new int[XMLTag.values().Length];
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.etx.ordinal()] = 1;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.eud.ordinal()] = 2;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.eue.ordinal()] = 3;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.euk.ordinal()] = 4;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.euf.ordinal()] = 5;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.eui.ordinal()] = 6;
-        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.euj.ordinal()] = 7;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.CommonProperties.ordinal()] = 1;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.BorderProperties.ordinal()] = 2;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.HyperlinkProperties.ordinal()] = 3;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.FontProperties.ordinal()] = 4;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.TextProperties.ordinal()] = 5;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.SubreportProperties.ordinal()] = 6;
+        Subreport.SwitchMaps.XmlTagOrdinals[XMLTag.SubreportLinks.ordinal()] = 7;
       }
     }
 
