@@ -8,8 +8,8 @@ namespace cytanor.http.servlet.multipart
 	/// Makes the fields of a multipart/form-data request (a form with file uploads) readable as
 	/// request parameters, next to the query string's. A file field's parameter value is the file
 	/// name and its content is the request attribute of the field's name (a byte[]). The body is
-	/// read on the first parameter lookup; a servlet that reads the body itself is not affected
-	/// until then. Other requests pass unchanged.
+	/// read on the first parameter or attribute lookup; a servlet that reads the body itself
+	/// before that is not affected. Other requests pass unchanged.
 	/// </summary>
 	public class MultiPartFilter : java.lang.Object, Filter
 	{
@@ -219,6 +219,13 @@ namespace cytanor.http.servlet.multipart
 			public override java.util.Map getParameterMap()
 			{
 				return java.util.Collections.unmodifiableMap(parameters());
+			}
+
+			// A file's content is an attribute, so looking one up reads the body first too.
+			public override object getAttribute(string name)
+			{
+				parameters();
+				return base.getAttribute(name);
 			}
 		}
 	}
