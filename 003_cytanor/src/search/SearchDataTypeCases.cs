@@ -14,28 +14,28 @@ internal class SearchDataTypeCases : java.lang.Object
         // A NoSuchFieldError for a missing constant is swallowed and leaves that entry at 0.
         try
         {
-            SearchDataTypeCases.ordinalCases[SearchDataType.TEXT.ordinal()] = 1;
+            SearchDataTypeCases.ordinalCases[SearchDataType.String.ordinal()] = 1;
         }
         catch (java.lang.NoSuchFieldError)
         {
         }
         try
         {
-            SearchDataTypeCases.ordinalCases[SearchDataType.EMAIL.ordinal()] = 2;
+            SearchDataTypeCases.ordinalCases[SearchDataType.ID.ordinal()] = 2;
         }
         catch (java.lang.NoSuchFieldError)
         {
         }
         try
         {
-            SearchDataTypeCases.ordinalCases[SearchDataType.VALUES.ordinal()] = 3;
+            SearchDataTypeCases.ordinalCases[SearchDataType.StringMap.ordinal()] = 3;
         }
         catch (java.lang.NoSuchFieldError)
         {
         }
         try
         {
-            SearchDataTypeCases.ordinalCases[SearchDataType.KEYVALUE.ordinal()] = 4;
+            SearchDataTypeCases.ordinalCases[SearchDataType.IntegerMap.ordinal()] = 4;
         }
         catch (java.lang.NoSuchFieldError)
         {

@@ -113,11 +113,29 @@ public partial class SearchTag : java.lang.Object, SuggestedTag
     /// <summary>
     /// The display name is the tag itself, and the tag is included in text search.
     /// </summary>
-    public SearchTag(string tag, int priority) : this(tag, (SearchTokenizer)TextSearchTokenizer.INSTANCE, priority, tag, true)
+    public SearchTag(string tag, int priority) : this(tag, (SearchTokenizer)TextSearchTokenizer.DEFAULT, priority, tag, true)
     {
     }
 
     public SearchTag(string tag, SearchTokenizer tokenizer, int priority) : this(tag, tokenizer, priority, tag, true)
+    {
+    }
+
+    /// <summary>
+    /// A text tag: its values are strings cut into tokens by the tokenizer.
+    /// </summary>
+    public SearchTag(string tag, SearchTokenizer tokenizer, int priority, string displayName, bool includeInTextSearch) : this(tag, SearchDataType.String, tokenizer, priority, displayName, includeInTextSearch)
+    {
+    }
+
+    public SearchTag(string tag, SearchTokenizer tokenizer, int priority, bool includeInTextSearch) : this(tag, tokenizer, priority, tag, includeInTextSearch)
+    {
+    }
+
+    /// <summary>
+    /// A tag of values that are not cut into tokens (numbers, dates), so it has no tokenizer.
+    /// </summary>
+    public SearchTag(string tag, SearchDataType dataType, int priority, string displayName, bool includeInTextSearch) : this(tag, dataType, null, priority, displayName, includeInTextSearch)
     {
     }
 

@@ -1,3 +1,4 @@
+using ikvm.extensions;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;

@@ -163,7 +163,7 @@ namespace cytanor.usersandgroups
 			array[0] = (object)displayname ?? id;
 			// The message key is "eventlog." plus the constant's name, such as
 			// "eventlog.UserLocked", so renaming a constant needs a matching resource key.
-			string @string = UsersAndGroups.bgv.getMsg(Locale.getDefault(), new StringBuilder().append("eventlog.").append(this.name()).toString(), array);
+			string @string = UsersAndGroups.MSG.getMsg(Locale.getDefault(), new StringBuilder().append("eventlog.").append(this.name()).toString(), array);
 			string json = new cytanor.lib.json.Json().toJson(properties);
 			eventLog.log(this, @string, json, new object[2] { id, displayname });
 		}

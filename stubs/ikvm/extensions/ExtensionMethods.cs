@@ -43,6 +43,7 @@ namespace ikvm.extensions
         public static int indexOf(this string s, string str) => JString.instancehelper_indexOf(s, str);
         public static int indexOf(this string s, string str, int from) => JString.instancehelper_indexOf(s, str, from);
         public static int lastIndexOf(this string s, int ch) => JString.instancehelper_lastIndexOf(s, ch);
+        public static int lastIndexOf(this string s, int ch, int from) => JString.instancehelper_lastIndexOf(s, ch, from);
         public static int lastIndexOf(this string s, string str) => JString.instancehelper_lastIndexOf(s, str);
         public static int lastIndexOf(this string s, string str, int from) => JString.instancehelper_lastIndexOf(s, str, from);
         public static bool startsWith(this string s, string prefix) => JString.instancehelper_startsWith(s, prefix);
@@ -56,6 +57,7 @@ namespace ikvm.extensions
         public static string trim(this string s) => JString.instancehelper_trim(s);
         public static string replace(this string s, char oldChar, char newChar) => JString.instancehelper_replace(s, oldChar, newChar);
         public static string replace(this string s, string target, string replacement) => JString.instancehelper_replace(s, target, replacement);
+        public static string replaceAll(this string s, string regex, string replacement) => JString.instancehelper_replaceAll(s, regex, replacement);
         public static char[] toCharArray(this string s) => JString.instancehelper_toCharArray(s);
         public static byte[] getBytes(this string s) => JString.instancehelper_getBytes(s);
         public static byte[] getBytes(this string s, string charsetName) => JString.instancehelper_getBytes(s, charsetName);

@@ -25,7 +25,7 @@ namespace cytanor.search.command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual SearchExpression.Type getType()
 		{
-			return SearchExpression.Type.OPERATOR_AND;
+			return SearchExpression.Type.And;
 		}
 
 		[LineNumberTable(new byte[]

@@ -11,7 +11,7 @@ namespace cytanor.search.command
 	public class JoinSearchCondition : SearchCondition
 	{
 		public JoinSearchCondition(string leftOperand, IndexSearchEngine subengine, SearchCommand command)
-			: base(leftOperand, SearchCondition.SearchTermOperator.aii, "")
+			: base(leftOperand, SearchCondition.SearchTermOperator.IN, "")
 		{
 			this.subengine = subengine;
 			this.command = command;

@@ -150,7 +150,7 @@ namespace cytanor.search.command
 				for (int i = 0; i < num; i++)
 				{
 					string term = array[i];
-					searchCommand.getSearchExpression().add(new SearchCondition(this.searchTag.getTag(), SearchCondition.SearchTermOperator.CONTAINS, term));
+					searchCommand.getSearchExpression().add(new SearchCondition(this.searchTag.getTag(), SearchCondition.SearchTermOperator.Contains, term));
 				}
 			}
 			else

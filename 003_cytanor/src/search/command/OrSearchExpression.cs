@@ -29,7 +29,7 @@ namespace cytanor.search.command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual SearchExpression.Type getType()
 		{
-			return SearchExpression.Type.OPERATOR_OR;
+			return SearchExpression.Type.Or;
 		}
 
 		[LineNumberTable(new byte[]

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using IKVM.Attributes;
 using jsr305;
+using Nullable = jsr305.NullableAttribute;
 using java.io;
 using java.lang;
 using java.util;
@@ -279,7 +280,7 @@ namespace cytanor.search.command
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual SearchExpression.Type getType()
         {
-            return SearchExpression.Type.air;
+            return SearchExpression.Type.Condition;
         }
         
         /// <summary>

@@ -78,13 +78,13 @@ namespace cytanor.search.command
 				tokenizer = searchTag.getTokenizer();
 				if (tokenizer == null)
 				{
-					tokenizer = TextSearchTokenizerWithoutNormalize.ajy;
+					tokenizer = TextSearchTokenizerWithoutNormalize.DEFAULT;
 				}
 			}
 			else
 			{
 				tag = null;
-				tokenizer = TextSearchTokenizerWithoutNormalize.ajy;
+				tokenizer = TextSearchTokenizerWithoutNormalize.DEFAULT;
 			}
 			// Splits on single whitespace characters, so runs of spaces yield empty parts that are
 			// skipped below.
@@ -101,36 +101,36 @@ namespace cytanor.search.command
 				// of the word.
 				if (modifyMode)
 				{
-					termOperator = SearchCondition.SearchTermOperator.ahy;
+					termOperator = SearchCondition.SearchTermOperator.Equals;
 				}
 				else if (String.instancehelper_startsWith(word, "*"))
 				{
-					termOperator = SearchCondition.SearchTermOperator.aib;
+					termOperator = SearchCondition.SearchTermOperator.Contains;
 					word = String.instancehelper_substring(word, 1);
 				}
 				else if (String.instancehelper_startsWith(word, ">="))
 				{
-					termOperator = SearchCondition.SearchTermOperator.aid;
+					termOperator = SearchCondition.SearchTermOperator.GE;
 					word = String.instancehelper_substring(word, 2);
 				}
 				else if (String.instancehelper_startsWith(word, "<="))
 				{
-					termOperator = SearchCondition.SearchTermOperator.aif;
+					termOperator = SearchCondition.SearchTermOperator.LE;
 					word = String.instancehelper_substring(word, 2);
 				}
 				else if (String.instancehelper_startsWith(word, ">"))
 				{
-					termOperator = SearchCondition.SearchTermOperator.aic;
+					termOperator = SearchCondition.SearchTermOperator.GT;
 					word = String.instancehelper_substring(word, 1);
 				}
 				else if (String.instancehelper_startsWith(word, "<"))
 				{
-					termOperator = SearchCondition.SearchTermOperator.aie;
+					termOperator = SearchCondition.SearchTermOperator.LT;
 					word = String.instancehelper_substring(word, 1);
 				}
 				else
 				{
-					termOperator = SearchCondition.SearchTermOperator.aia;
+					termOperator = SearchCondition.SearchTermOperator.StartsWith;
 				}
 				Set tokens = tokenizer.tokens(word, 1);
 				Iterator iterator = tokens.iterator();
@@ -147,7 +147,7 @@ namespace cytanor.search.command
 					string normalizedToken = (string)normalizedTokens.iterator().next();
 					if (!tokens.contains(normalizedToken))
 					{
-						searchCommand.a(new SearchCondition(tag, SearchCondition.SearchTermOperator.aia, normalizedToken, true));
+						searchCommand.addVisibleBoostingExpression(new SearchCondition(tag, SearchCondition.SearchTermOperator.StartsWith, normalizedToken, true));
 					}
 				}
 				// Outside modify mode, the tag applies only to the first word; later words fall
@@ -155,7 +155,7 @@ namespace cytanor.search.command
 				if (!modifyMode)
 				{
 					tag = null;
-					tokenizer = TextSearchTokenizerWithoutNormalize.ajy;
+					tokenizer = TextSearchTokenizerWithoutNormalize.DEFAULT;
 				}
 			}
 		}
@@ -172,7 +172,7 @@ namespace cytanor.search.command
 				// A tag with no value still adds one condition with an empty value.
 				if (String.instancehelper_isEmpty(originalTokenValue))
 				{
-					addCondition(searchCommand, ((SearchTag)suggestedTag).getTag(), originalTokenValue, SearchCondition.SearchTermOperator.aia);
+					addCondition(searchCommand, ((SearchTag)suggestedTag).getTag(), originalTokenValue, SearchCondition.SearchTermOperator.StartsWith);
 					return;
 				}
 				addTextConditions((SearchTag)suggestedTag, originalTokenValue, searchCommand, modifyMode);
@@ -188,11 +188,11 @@ namespace cytanor.search.command
 			}
 			TokenMatcher matcher = (TokenMatcher)suggestedTag;
 			TokenMatcher.Type matcherType = matcher.getType();
-			if (matcherType == TokenMatcher.Type.ajb)
+			if (matcherType == TokenMatcher.Type.Condition)
 			{
 				addExpression(searchCommand, ((ConditionTokenMatcher)matcher).createSearchExpression(originalTokenValue, modifyMode));
 			}
-			else if (matcherType == TokenMatcher.Type.ajc)
+			else if (matcherType == TokenMatcher.Type.Filter)
 			{
 				Predicate searchFilter = ((FilterTokenMatcher)matcher).createSearchFilter(originalTokenValue);
 				if (searchFilter != null)

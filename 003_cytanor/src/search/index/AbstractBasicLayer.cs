@@ -360,7 +360,7 @@ namespace cytanor.search.index
 				operatorCases = new int[SearchCondition.SearchTermOperator.values().Length];
 				try
 				{
-					operatorCases[SearchCondition.SearchTermOperator.aia.ordinal()] = 1;
+					operatorCases[SearchCondition.SearchTermOperator.StartsWith.ordinal()] = 1;
 				}
 				catch (System.Exception ex)
 				{
@@ -371,7 +371,7 @@ namespace cytanor.search.index
 				}
 				try
 				{
-					operatorCases[SearchCondition.SearchTermOperator.ahy.ordinal()] = 2;
+					operatorCases[SearchCondition.SearchTermOperator.Equals.ordinal()] = 2;
 				}
 				catch (System.Exception ex)
 				{
@@ -382,7 +382,7 @@ namespace cytanor.search.index
 				}
 				try
 				{
-					operatorCases[SearchCondition.SearchTermOperator.ahz.ordinal()] = 3;
+					operatorCases[SearchCondition.SearchTermOperator.KeyEquals.ordinal()] = 3;
 				}
 				catch (System.Exception ex)
 				{
@@ -393,7 +393,7 @@ namespace cytanor.search.index
 				}
 				try
 				{
-					operatorCases[SearchCondition.SearchTermOperator.aib.ordinal()] = 4;
+					operatorCases[SearchCondition.SearchTermOperator.Contains.ordinal()] = 4;
 				}
 				catch (System.Exception ex)
 				{
@@ -404,7 +404,7 @@ namespace cytanor.search.index
 				}
 				try
 				{
-					operatorCases[SearchCondition.SearchTermOperator.aid.ordinal()] = 5;
+					operatorCases[SearchCondition.SearchTermOperator.GE.ordinal()] = 5;
 				}
 				catch (System.Exception ex)
 				{
@@ -415,7 +415,7 @@ namespace cytanor.search.index
 				}
 				try
 				{
-					operatorCases[SearchCondition.SearchTermOperator.aic.ordinal()] = 6;
+					operatorCases[SearchCondition.SearchTermOperator.GT.ordinal()] = 6;
 				}
 				catch (System.Exception ex)
 				{
@@ -426,7 +426,7 @@ namespace cytanor.search.index
 				}
 				try
 				{
-					operatorCases[SearchCondition.SearchTermOperator.aie.ordinal()] = 7;
+					operatorCases[SearchCondition.SearchTermOperator.LT.ordinal()] = 7;
 				}
 				catch (System.Exception ex)
 				{
@@ -437,7 +437,7 @@ namespace cytanor.search.index
 				}
 				try
 				{
-					operatorCases[SearchCondition.SearchTermOperator.aif.ordinal()] = 8;
+					operatorCases[SearchCondition.SearchTermOperator.LE.ordinal()] = 8;
 				}
 				catch (System.Exception ex)
 				{
@@ -448,7 +448,7 @@ namespace cytanor.search.index
 				}
 				try
 				{
-					operatorCases[SearchCondition.SearchTermOperator.aig.ordinal()] = 9;
+					operatorCases[SearchCondition.SearchTermOperator.BETWEEN.ordinal()] = 9;
 				}
 				catch (System.Exception ex)
 				{
@@ -459,7 +459,7 @@ namespace cytanor.search.index
 				}
 				try
 				{
-					operatorCases[SearchCondition.SearchTermOperator.aih.ordinal()] = 10;
+					operatorCases[SearchCondition.SearchTermOperator.NOT_BETWEEN.ordinal()] = 10;
 				}
 				catch (System.Exception ex)
 				{

@@ -267,15 +267,15 @@ internal class BinaryTagIndex : TagIndex
 	private Class resolveTokenClass()
 	{
 		SearchDataType type = getDataType();
-		if (type == SearchDataType.aje || type == SearchDataType.ajh || type == SearchDataType.ajj)
+		if (type == SearchDataType.String || type == SearchDataType.ID || type == SearchDataType.StringMap)
 		{
 			return ikvm.@internal.ClassLiteral<string>.Value;
 		}
-		if (type == SearchDataType.ajf || type == SearchDataType.aji)
+		if (type == SearchDataType.Integer || type == SearchDataType.IntegerMap)
 		{
 			return ikvm.@internal.ClassLiteral<Integer>.Value;
 		}
-		if (type == SearchDataType.ajg)
+		if (type == SearchDataType.Long)
 		{
 			return ikvm.@internal.ClassLiteral<Long>.Value;
 		}
@@ -302,10 +302,10 @@ internal class BinaryTagIndex : TagIndex
 			token = NULL_TOKEN;
 		}
 		SearchCondition.SearchTermOperator op = condition.getOperator();
-		if (op == SearchCondition.SearchTermOperator.ahy)
+		if (op == SearchCondition.SearchTermOperator.Equals)
 		{
 			SearchDataType type = getDataType();
-			if (type == SearchDataType.ajj || type == SearchDataType.aji)
+			if (type == SearchDataType.StringMap || type == SearchDataType.IntegerMap)
 			{
 				i result = new i();
 				bl node = c();
@@ -320,11 +320,11 @@ internal class BinaryTagIndex : TagIndex
 				token = ((HashSet)result.c).iterator().next();
 			}
 		}
-		else if (op == SearchCondition.SearchTermOperator.aii)
+		else if (op == SearchCondition.SearchTermOperator.IN)
 		{
 			// A collection token is handled as one single-value registration per element, each
 			// using operator ahz.
-			SearchCondition single = new SearchCondition(condition, SearchCondition.SearchTermOperator.ahz);
+			SearchCondition single = new SearchCondition(condition, SearchCondition.SearchTermOperator.KeyEquals);
 			lock (this)
 			{
 				Iterator iterator = ((Collection)token).iterator();
@@ -335,7 +335,7 @@ internal class BinaryTagIndex : TagIndex
 			}
 			return;
 		}
-		else if (op != SearchCondition.SearchTermOperator.ahz)
+		else if (op != SearchCondition.SearchTermOperator.KeyEquals)
 		{
 			// Every other operator is kept per (token, operator) pair and checked against each
 			// changed token when it fires.

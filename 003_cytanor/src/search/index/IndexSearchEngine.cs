@@ -262,11 +262,11 @@ namespace cytanor.search.index
 				return obj1;
 			}
 			SearchDataType dataType = st.getDataType();
-			if (dataType == SearchDataType.TYPE_IDENTIFIER)
+			if (dataType == SearchDataType.ID)
 			{
 				return obj1;
 			}
-			if (dataType == SearchDataType.TYPE_SELECTION)
+			if (dataType == SearchDataType.StringMap)
 			{
 				if (scsto == SearchCondition.SearchTermOperator.EXACT)
 				{
@@ -369,7 +369,7 @@ namespace cytanor.search.index
 				TagIndex ti = (TagIndex)tags.get(searchTag2);
 				object obj2 = simplifyForBackend(searchTag2, @operator, rightOperand, obj);
 				// An empty value, or null with EQUALS, selects entries whose value is null.
-				if (java.lang.String.instancehelper_equals("", obj2) || (obj2 == null && SearchCondition.SearchTermOperator.EQUALS == @operator))
+				if (java.lang.String.instancehelper_equals("", obj2) || (obj2 == null && SearchCondition.SearchTermOperator.Equals == @operator))
 				{
 					seh.handleSearchEntriesWithValueNull(ti);
 				}
@@ -407,7 +407,7 @@ namespace cytanor.search.index
 			{
 				SearchExpression searchExpression = (SearchExpression)iterator.next();
 				SearchExpression.Type type = searchExpression.getType();
-				if (type == SearchExpression.Type.CONDITION || type == SearchExpression.Type.PREFILTERED)
+				if (type == SearchExpression.Type.Condition || type == SearchExpression.Type.Pre)
 				{
 					handleSearchExpression(srh, searchExpression);
 					continue;
@@ -437,19 +437,19 @@ namespace cytanor.search.index
 		{
 			srh.setPreSearchCheck(true);
 			SearchExpression.Type type = se.getType();
-			if (type == SearchExpression.Type.CONDITION)
+			if (type == SearchExpression.Type.Condition)
 			{
 				handleSearchConditionInSRH(srh, (SearchCondition)se);
 			}
-			else if (type == SearchExpression.Type.AND)
+			else if (type == SearchExpression.Type.And)
 			{
 				handleAndSearchExpression(srh, (AndSearchExpression)se);
 			}
-			else if (type == SearchExpression.Type.OR)
+			else if (type == SearchExpression.Type.Or)
 			{
 				handleOrSearchExpression(srh, (OrSearchExpression)se);
 			}
-			else if (type == SearchExpression.Type.PREFILTERED)
+			else if (type == SearchExpression.Type.Pre)
 			{
 				handlePrefiliteredQuery(srh, (PrefilteredSearchExpression)se);
 			}
@@ -463,11 +463,11 @@ namespace cytanor.search.index
 			{
 				SearchExpression searchExpression = (SearchExpression)iterator.next();
 				SearchExpression.Type type = searchExpression.getType();
-				if (type == SearchExpression.Type.AND || type == SearchExpression.Type.OR)
+				if (type == SearchExpression.Type.And || type == SearchExpression.Type.Or)
 				{
 					addNewSearchListeners(srl, add, (ArrayList)(object)searchExpression);
 				}
-				else if (type == SearchExpression.Type.CONDITION)
+				else if (type == SearchExpression.Type.Condition)
 				{
 					handleSearchCondition(new SearchListenerHandler(srl, add), (SearchCondition)searchExpression);
 				}
@@ -602,13 +602,13 @@ namespace cytanor.search.index
 			object obj = startsWith;
 			TagIndex tagIndex = (TagIndex)tags.get(searchTag);
 			SearchDataType dataType = tagIndex.getDataType();
-			if (dataType == SearchDataType.TYPE_SELECTION || dataType == SearchDataType.TYPE_MULTI_SELECTION)
+			if (dataType == SearchDataType.StringMap || dataType == SearchDataType.IntegerMap)
 			{
 				string text = java.lang.String.instancehelper_toLowerCase((string)obj);
 				Collection collection = searchTag.getMapData().values();
 				return collection.stream().filter(new ValuePartPredicate(text)).iterator();
 			}
-			if (dataType == SearchDataType.TYPE_INTEGER)
+			if (dataType == SearchDataType.Integer)
 			{
 				try
 				{
@@ -629,7 +629,7 @@ namespace cytanor.search.index
 					return Collections.emptyIterator();
 				}
 			}
-			else if (dataType == SearchDataType.TYPE_LONGINTEGER)
+			else if (dataType == SearchDataType.Long)
 			{
 				try
 				{

@@ -40,7 +40,7 @@ namespace cytanor.search.index
                         // IN is expanded into one EQUAL search per item, all writing into the same
                         // result holder, so the holder collects the union of matches. An empty
                         // collection adds nothing.
-                        var andCondition = new SearchCondition(condition, SearchCondition.SearchTermOperator.EQUAL);
+                        var andCondition = new SearchCondition(condition, SearchCondition.SearchTermOperator.Equals);
                         Iterator items = ((Collection)token).iterator();
                         while (items.hasNext())
                         {
@@ -51,7 +51,7 @@ namespace cytanor.search.index
 
                         return;
                     }
-                    case SearchCondition.SearchTermOperator.EQUAL:
+                    case SearchCondition.SearchTermOperator.Equals:
                         x = String.valueOf(token);
                         converted = convert(token);
                         break;
@@ -59,8 +59,8 @@ namespace cytanor.search.index
                         x = String.valueOf(token);
                         switch (getDataType())
                         {
-                            case SearchDataType.STRING_SELECT:
-                            case SearchDataType.INTEGER_SELECT:
+                            case SearchDataType.StringMap:
+                            case SearchDataType.IntegerMap:
                             {
                                 // For select types the query text is matched against the display
                                 // text of the lookup map, not against stored keys; every matching
@@ -71,7 +71,7 @@ namespace cytanor.search.index
                                 SearchTagHolder searchTokenHolder = getSearchTokenHolder();
                                 searchTokenHolder.search(token, condition, srh, getTag(), x);
                                 srh.optimizeResults();
-                                SearchCondition searchCondition = new SearchCondition(condition, SearchCondition.SearchTermOperator.EQUAL);
+                                SearchCondition searchCondition = new SearchCondition(condition, SearchCondition.SearchTermOperator.Equals);
                                 Iterator results = ((HashSet)srh.result).iterator();
                                 while (results.hasNext())
                                 {
@@ -194,14 +194,14 @@ namespace cytanor.search.index
             }
             switch (getDataType())
             {
-                case SearchDataType.STRING:
-                case SearchDataType.STRING_SELECT:
+                case SearchDataType.String:
+                case SearchDataType.StringMap:
                 case SearchDataType.TEXT:
                     return String.valueOf(value);
-                case SearchDataType.INTEGER_SELECT:
-                case SearchDataType.INTEGER:
+                case SearchDataType.IntegerMap:
+                case SearchDataType.Integer:
                     return value is Integer ? (Integer)value : Integer.valueOf(String.valueOf(value));
-                case SearchDataType.LONG:
+                case SearchDataType.Long:
                     return value is Long ? (Long)value : Long.valueOf(String.valueOf(value));
                 default:
                     throw new IllegalStateException(new StringBuilder().append("Unknown data type: ").append((object)getDataType()).toString());
@@ -216,8 +216,8 @@ namespace cytanor.search.index
         {
             switch (@object.getDataType())
             {
-                case SearchDataType.STRING:
-                case SearchDataType.STRING_SELECT:
+                case SearchDataType.String:
+                case SearchDataType.StringMap:
                     return token;
                 default:
                     return toLowerCaseToken(token);
@@ -251,7 +251,7 @@ namespace cytanor.search.index
                     holder = (TextTokenHolder)obj.get(mapData);
                     if (holder == null)
                     {
-                        SearchTokenizer tokenizer = TextSearchTokenizer.INSTANCE;
+                        SearchTokenizer tokenizer = TextSearchTokenizer.DEFAULT;
                         holder = new TextTokenHolder();
                         Iterator entries = mapData.entrySet().iterator();
                         while (entries.hasNext())
@@ -303,8 +303,8 @@ namespace cytanor.search.index
             {
                 switch (@object.getDataType())
                 {
-                    case SearchDataType.STRING:
-                    case SearchDataType.STRING_SELECT:
+                    case SearchDataType.String:
+                    case SearchDataType.StringMap:
                     case SearchDataType.TEXT:
                     {
                         Iterator tokens = @object.getTokenizer().tokens(value, 3).iterator();
@@ -353,8 +353,8 @@ namespace cytanor.search.index
         {
             switch (@object.getDataType())
             {
-                case SearchDataType.STRING:
-                case SearchDataType.STRING_SELECT:
+                case SearchDataType.String:
+                case SearchDataType.StringMap:
                 case SearchDataType.TEXT:
                 {
                     Iterator tokens = @object.getTokenizer().tokens(value, 3).iterator();
@@ -395,8 +395,8 @@ namespace cytanor.search.index
             {
                 switch (@object.getDataType())
                 {
-                    case SearchDataType.STRING:
-                    case SearchDataType.STRING_SELECT:
+                    case SearchDataType.String:
+                    case SearchDataType.StringMap:
                     case SearchDataType.TEXT:
                         {
                             Set oldTokens = @object.getTokenizer().tokens(oldValue, 3);

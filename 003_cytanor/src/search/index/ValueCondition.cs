@@ -124,7 +124,7 @@ namespace cytanor.search.index
         // at zero. The other entries are still filled.
         try
         {
-          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.EQUALS.ordinal()] = 1;
+          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.Equals.ordinal()] = 1;
         }
         catch (System.Exception ex)
         {
@@ -156,7 +156,7 @@ namespace cytanor.search.index
         }
         try
         {
-          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.BEGINS_WITH.ordinal()] = 4;
+          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.StartsWith.ordinal()] = 4;
         }
         catch (System.Exception ex)
         {
@@ -166,7 +166,7 @@ namespace cytanor.search.index
         }
         try
         {
-          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.CONTAINS.ordinal()] = 5;
+          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.Contains.ordinal()] = 5;
         }
         catch (System.Exception ex)
         {
@@ -176,7 +176,7 @@ namespace cytanor.search.index
         }
         try
         {
-          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.GREATER_EQUALS.ordinal()] = 6;
+          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.GE.ordinal()] = 6;
         }
         catch (System.Exception ex)
         {
@@ -186,7 +186,7 @@ namespace cytanor.search.index
         }
         try
         {
-          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.GREATER.ordinal()] = 7;
+          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.GT.ordinal()] = 7;
         }
         catch (System.Exception ex)
         {
@@ -196,7 +196,7 @@ namespace cytanor.search.index
         }
         try
         {
-          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.LESS.ordinal()] = 8;
+          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.LT.ordinal()] = 8;
         }
         catch (System.Exception ex)
         {
@@ -206,7 +206,7 @@ namespace cytanor.search.index
         }
         try
         {
-          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.LESS_EQUALS.ordinal()] = 9;
+          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.LE.ordinal()] = 9;
         }
         catch (System.Exception ex)
         {

@@ -188,7 +188,7 @@ namespace cytanor.search.index
 					{
 						continue;
 					}
-					result.add(new SuggestedValue(displayValue.ToString(), SuggestedValue.SuggestedValueType.ajr));
+					result.add(new SuggestedValue(displayValue.ToString(), SuggestedValue.SuggestedValueType.VALUE));
 					if (result.size() >= maxValues)
 					{
 						return result;
@@ -235,7 +235,7 @@ namespace cytanor.search.index
 						{
 							continue;
 						}
-						result.add(new SuggestedValue(value.ToString(), SuggestedValue.SuggestedValueType.ajp));
+						result.add(new SuggestedValue(value.ToString(), SuggestedValue.SuggestedValueType.FIELDVALUE));
 						// Stops once the shared result list reaches maxValues. The caller checks
 						// the size again after each call.
 						if (result.size() >= maxValues)
@@ -269,7 +269,7 @@ namespace cytanor.search.index
 					// of the display name.
 					if (normalizedName.StartsWith(prefix, StringComparison.Ordinal) || lowerName.StartsWith(prefix, StringComparison.Ordinal))
 					{
-						SuggestedValue suggestion = new SuggestedValue(displayName, SuggestedValue.SuggestedValueType.ajq);
+						SuggestedValue suggestion = new SuggestedValue(displayName, SuggestedValue.SuggestedValueType.FIELD);
 						// The result list is scanned on every add. This relies on SuggestedValue
 						// equality and avoids duplicates across the suffix passes.
 						if (!result.contains(suggestion))

@@ -34,7 +34,7 @@ public class EmailAddressTokenizer : java.lang.Object, SearchTokenizer
                         string[] segments = java.lang.String.instancehelper_split(trimmedPart, "\\.");
                         foreach (string segment in segments)
                         {
-                            string[] words = cytanor.shared.search.SearchConstants.WORD_SEPARATOR.split(java.lang.CharSequence.Cast(segment));
+                            string[] words = cytanor.shared.search.SearchConstants.TEXT_TOKENIZER_SPLIT_PATTERN.split(java.lang.CharSequence.Cast(segment));
                             foreach (string word in words)
                             {
                                 hashSet.add(word);

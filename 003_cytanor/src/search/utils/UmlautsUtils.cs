@@ -1,3 +1,4 @@
+using ikvm.extensions;
 using System.Runtime.CompilerServices;
 using IKVM.Attributes;
 using IKVM.Runtime;

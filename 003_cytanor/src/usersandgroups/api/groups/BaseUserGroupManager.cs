@@ -207,7 +207,7 @@ namespace cytanor.usersandgroups.api.groups
             UserGroupInfo parentGroup = (UserGroupInfo)cache.get(parentID);
             if (parentGroup == null)
             {
-                string text = UsersAndGroups.bgv.getMsg("error.parentGroupDoesNotExist", new object[]
+                string text = UsersAndGroups.MSG.getMsg("error.parentGroupDoesNotExist", new object[]
                 {
                     parentID
                 });
@@ -317,7 +317,7 @@ namespace cytanor.usersandgroups.api.groups
                 }
                 // The group under this key is always added when cached, regardless of membership
                 // or active state.
-                UserGroupInfo defaultGroup = (UserGroupInfo)cache.get(UsersAndGroups.bha);
+                UserGroupInfo defaultGroup = (UserGroupInfo)cache.get(UsersAndGroups.GROUPID_ALLUSERS);
                 if (defaultGroup != null)
                 {
                     groups.add(defaultGroup);
@@ -366,7 +366,7 @@ namespace cytanor.usersandgroups.api.groups
                 forEachGroup(new TypeCollector(groupType, includeDeactivated, groups));
                 // Groups of this type get their members from the provider before they are
                 // returned.
-                if (UsersAndGroups.bgy.equals(groupType))
+                if (UsersAndGroups.GROUPTYPE_AUTH.equals(groupType))
                 {
                     return (Set)((Collection)groups).stream().map(new AuthMembersResolver(this)).collect(Collectors.toSet());
                 }
@@ -410,7 +410,7 @@ namespace cytanor.usersandgroups.api.groups
                 {
                     throw;
                 }
-                UsersAndGroups.bgu.error(exception);
+                UsersAndGroups.LOGGER.error(exception);
             }
         }
 
@@ -473,7 +473,7 @@ namespace cytanor.usersandgroups.api.groups
                 {
                     throw;
                 }
-                UsersAndGroups.bgu.error(exception);
+                UsersAndGroups.LOGGER.error(exception);
             }
         }
 
@@ -490,7 +490,7 @@ namespace cytanor.usersandgroups.api.groups
                 {
                     throw;
                 }
-                UsersAndGroups.bgu.error(exception);
+                UsersAndGroups.LOGGER.error(exception);
             }
         }
 
@@ -515,7 +515,7 @@ namespace cytanor.usersandgroups.api.groups
 
         private static UserGroupKey authGroupKey(string groupName)
         {
-            return UserGroupKey.of(groupName, UsersAndGroups.bgy);
+            return UserGroupKey.of(groupName, UsersAndGroups.GROUPTYPE_AUTH);
         }
 
         /// <summary>
@@ -551,7 +551,7 @@ namespace cytanor.usersandgroups.api.groups
             UserGroupInfo existingGroup = findGroupByKey(groupName, groupType);
             if (existingGroup != null)
             {
-                string text = UsersAndGroups.bgv.getMsg("error.groupAlreadyExists", new object[]
+                string text = UsersAndGroups.MSG.getMsg("error.groupAlreadyExists", new object[]
                 {
                     existingGroup.getName(),
                     typeDef.getDisplayName()
@@ -770,7 +770,7 @@ namespace cytanor.usersandgroups.api.groups
                 cache.put(createdGroup.getID(), createdGroup);
                 searchDataCache.groupCreated(createdGroup);
                 string displayName = ((GroupTypeDef)groupTypeDefs.get(predefinedGroup.getType().getName())).getDisplayName();
-                eventLog.log(UsersAndGroupsEventLog.bnm, createdGroup.getID(), createdGroup.getDisplayName(), new object[]
+                eventLog.log(UsersAndGroupsEventLog.GroupCreated, createdGroup.getID(), createdGroup.getDisplayName(), new object[]
                 {
                     predefinedGroup.getName(),
                     displayName
@@ -787,7 +787,7 @@ namespace cytanor.usersandgroups.api.groups
             {
                 return;
             }
-            string text = UsersAndGroups.bgv.getMsg("error.groupIsDeactivated", new object[]
+            string text = UsersAndGroups.MSG.getMsg("error.groupIsDeactivated", new object[]
             {
                 groupID
             });
@@ -807,7 +807,7 @@ namespace cytanor.usersandgroups.api.groups
                 {
                     throw;
                 }
-                UsersAndGroups.bgu.error(exception);
+                UsersAndGroups.LOGGER.error(exception);
             }
         }
 
@@ -817,7 +817,7 @@ namespace cytanor.usersandgroups.api.groups
             {
                 return;
             }
-            string text = UsersAndGroups.bgv.getMsg("error.groupDoesNotExist", new object[]
+            string text = UsersAndGroups.MSG.getMsg("error.groupDoesNotExist", new object[]
             {
                 groupID
             });
@@ -837,7 +837,7 @@ namespace cytanor.usersandgroups.api.groups
                 {
                     throw;
                 }
-                UsersAndGroups.bgu.error(exception);
+                UsersAndGroups.LOGGER.error(exception);
             }
         }
 
@@ -871,8 +871,8 @@ namespace cytanor.usersandgroups.api.groups
                 AndSearchExpression andSearchExpression = new AndSearchExpression();
                 // The search matches the group's GUID string against the "groupname" field,
                 // together with its type name.
-                andSearchExpression.add(new SearchCondition("groupname", SearchCondition.SearchTermOperator.ahz, predefinedGroup.getGuid().toString()));
-                andSearchExpression.add(new SearchCondition("grouptype", SearchCondition.SearchTermOperator.ahy, predefinedGroup.getType().getName()));
+                andSearchExpression.add(new SearchCondition("groupname", SearchCondition.SearchTermOperator.KeyEquals, predefinedGroup.getGuid().toString()));
+                andSearchExpression.add(new SearchCondition("grouptype", SearchCondition.SearchTermOperator.Equals, predefinedGroup.getType().getName()));
                 SearchResult searchResult = searchEngine.getSearchEngine().search(new SearchCommand(andSearchExpression));
                 // If any predefined group is missing from the index, the whole index is rebuilt
                 // once and the remaining checks are skipped.
@@ -897,7 +897,7 @@ namespace cytanor.usersandgroups.api.groups
                 {
                     throw;
                 }
-                UsersAndGroups.bgu.error(exception);
+                UsersAndGroups.LOGGER.error(exception);
             }
         }
 
@@ -908,7 +908,7 @@ namespace cytanor.usersandgroups.api.groups
             GroupTypeDef typeDef = getTypeDef(groupType);
             // Type restrictions are checked before waiting for initialization, so a restricted
             // type fails even during startup.
-            if (typeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.bmb))
+            if (typeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.PreventCreation))
             {
                 string text = java.lang.String.format("group with name \"%s\" and type \"%s\" can not be created due to definition of its type", new object[]
                 {
@@ -940,7 +940,7 @@ namespace cytanor.usersandgroups.api.groups
             // Listeners and the audit log run after the write lock is released, so a slow or
             // re-entrant listener does not block other writers.
             eventDispatcher.dispatchEvent(new GroupCreatedEvent(userGroupInfo));
-            eventLog.log(UsersAndGroupsEventLog.bnm, userGroupInfo.getID(), userGroupInfo.getDisplayName(), new object[]
+            eventLog.log(UsersAndGroupsEventLog.GroupCreated, userGroupInfo.getID(), userGroupInfo.getDisplayName(), new object[]
             {
                 userGroupInfo.getName(),
                 typeDef.getDisplayName()
@@ -971,7 +971,7 @@ namespace cytanor.usersandgroups.api.groups
                 {
                     throw;
                 }
-                UsersAndGroups.bgu.error(exception);
+                UsersAndGroups.LOGGER.error(exception);
             }
         }
 
@@ -994,7 +994,7 @@ namespace cytanor.usersandgroups.api.groups
                 {
                     throw;
                 }
-                UsersAndGroups.bgu.error(exception);
+                UsersAndGroups.LOGGER.error(exception);
             }
         }
 
@@ -1049,7 +1049,7 @@ namespace cytanor.usersandgroups.api.groups
                 UserGroupInfo userGroupInfo = (UserGroupInfo)cache.get(groupID);
                 checkExists(userGroupInfo, groupID);
                 GroupTypeDef groupTypeDef = getTypeDef(userGroupInfo.getType());
-                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.bmf))
+                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.PreventMembershipEditing))
                 {
                     string text = java.lang.String.format("membership data of group with ID \"%s\" can not be edited due to definition of its type", new object[]
                     {
@@ -1087,7 +1087,7 @@ namespace cytanor.usersandgroups.api.groups
                 GUID memberID = (GUID)addedIterator.next();
                 if (!membersToRemove.containsKey(memberID))
                 {
-                    eventLog.log(UsersAndGroupsEventLog.bnp, groupID, updatedGroup.getDisplayName(), new object[]
+                    eventLog.log(UsersAndGroupsEventLog.GroupMemberAdded, groupID, updatedGroup.getDisplayName(), new object[]
                     {
                         memberID.toString()
                     });
@@ -1099,7 +1099,7 @@ namespace cytanor.usersandgroups.api.groups
                 GUID memberID2 = (GUID)removedIterator.next();
                 if (!membersToAdd.containsKey(memberID2))
                 {
-                    eventLog.log(UsersAndGroupsEventLog.bnq, groupID, updatedGroup.getDisplayName(), new object[]
+                    eventLog.log(UsersAndGroupsEventLog.GroupMemberRemoved, groupID, updatedGroup.getDisplayName(), new object[]
                     {
                         memberID2.toString()
                     });
@@ -1147,7 +1147,7 @@ namespace cytanor.usersandgroups.api.groups
                 writeLock.unlock();
             }
             eventDispatcher.dispatchEvent(new ParentChangedEvent(userGroupInfo2));
-            eventLog.log(UsersAndGroupsEventLog.bnt, groupID, userGroupInfo.getDisplayName(), new object[]
+            eventLog.log(UsersAndGroupsEventLog.GroupDataChanged, groupID, userGroupInfo.getDisplayName(), new object[]
             {
                 "parentGroup"
             });
@@ -1169,7 +1169,7 @@ namespace cytanor.usersandgroups.api.groups
                     return;
                 }
                 GroupTypeDef groupTypeDef = getTypeDef(userGroupInfo.getType());
-                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.bmd))
+                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.PreventRemoval))
                 {
                     string text = java.lang.String.format("group with ID \"%s\" can not be deleted due to definition of its type", new object[]
                     {
@@ -1202,7 +1202,7 @@ namespace cytanor.usersandgroups.api.groups
                 {
                     UserGroupInfo deletedGroup = (UserGroupInfo)iterator.next();
                     string displayName = ((GroupTypeDef)groupTypeDefs.get(deletedGroup.getType().getName())).getDisplayName();
-                    eventLog.log(UsersAndGroupsEventLog.bno, deletedGroup.getID(), deletedGroup.getDisplayName(), new object[]
+                    eventLog.log(UsersAndGroupsEventLog.GroupDeleted, deletedGroup.getID(), deletedGroup.getDisplayName(), new object[]
                     {
                         deletedGroup.getName(),
                         displayName
@@ -1224,7 +1224,7 @@ namespace cytanor.usersandgroups.api.groups
                 // Deactivation follows the same descendant rule as deletion. Children of nestable
                 // types are deactivated with the parent.
                 GroupTypeDef groupTypeDef = getTypeDef(userGroupInfo.getType());
-                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.bmh))
+                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.PreventDeactivation))
                 {
                     string text = java.lang.String.format("group with ID \"%s\" can not be deactivated due to definition of its type", new object[]
                     {
@@ -1259,7 +1259,7 @@ namespace cytanor.usersandgroups.api.groups
                 {
                     UserGroupInfo deactivatedGroup = (UserGroupInfo)iterator.next();
                     string displayName = ((GroupTypeDef)groupTypeDefs.get(deactivatedGroup.getType().getName())).getDisplayName();
-                    eventLog.log(UsersAndGroupsEventLog.bnn, deactivatedGroup.getID(), deactivatedGroup.getDisplayName(), new object[]
+                    eventLog.log(UsersAndGroupsEventLog.GroupDeactivated, deactivatedGroup.getID(), deactivatedGroup.getDisplayName(), new object[]
                     {
                         deactivatedGroup.getName(),
                         displayName
@@ -1281,7 +1281,7 @@ namespace cytanor.usersandgroups.api.groups
                 checkExists(userGroupInfo, groupID);
                 checkNotDeactivated(groupID);
                 GroupTypeDef groupTypeDef = getTypeDef(userGroupInfo.getType());
-                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.bmc))
+                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.PreventRenaming))
                 {
                     string text = java.lang.String.format("group with ID \"%s\" can not be renamed due to definition of its type", new object[]
                     {
@@ -1311,7 +1311,7 @@ namespace cytanor.usersandgroups.api.groups
                 writeLock.unlock();
             }
             eventDispatcher.dispatchEvent(new GroupRenamedEvent(userGroupInfo, renamedGroup));
-            eventLog.log(UsersAndGroupsEventLog.bnt, groupID, userGroupInfo.getDisplayName(), new object[]
+            eventLog.log(UsersAndGroupsEventLog.GroupDataChanged, groupID, userGroupInfo.getDisplayName(), new object[]
             {
                 "groupName"
             });
@@ -1343,7 +1343,7 @@ namespace cytanor.usersandgroups.api.groups
                 checkExists(userGroupInfo, groupID);
                 checkNotDeactivated(groupID);
                 GroupTypeDef groupTypeDef = getTypeDef(userGroupInfo.getType());
-                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.bme))
+                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.PreventDataEditing))
                 {
                     string text = java.lang.String.format("data of group with ID \"%s\" can not be edited due to definition of its type", new object[]
                     {
@@ -1382,7 +1382,7 @@ namespace cytanor.usersandgroups.api.groups
                 object newValue = groupData.get(field);
                 if (field.isValueChangeLoggable() && !Objects.equals(oldValue, newValue))
                 {
-                    eventLog.log(UsersAndGroupsEventLog.bnt, groupID, updatedGroup.getDisplayName(), new object[]
+                    eventLog.log(UsersAndGroupsEventLog.GroupDataChanged, groupID, updatedGroup.getDisplayName(), new object[]
                     {
                         field.getKey()
                     });
@@ -1461,7 +1461,7 @@ namespace cytanor.usersandgroups.api.groups
                 checkExists(userGroupInfo, groupID);
                 checkNotDeactivated(groupID);
                 GroupTypeDef groupTypeDef = getTypeDef(userGroupInfo.getType());
-                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.bmg))
+                if (groupTypeDef.isRestrictedBy(GroupTypeDef.GroupTypeRestrictions.PreventPermissionEditing))
                 {
                     string text = java.lang.String.format("permissions of group with ID \"%s\" can not be edited due to definition of its type", new object[]
                     {
@@ -1493,14 +1493,14 @@ namespace cytanor.usersandgroups.api.groups
             eventDispatcher.dispatchEvent(new PermissionsUpdatedEvent(updatedGroup));
             if (permissionsToAdd.size() > 0)
             {
-                eventLog.log(UsersAndGroupsEventLog.bnr, groupID, updatedGroup.getDisplayName(), new object[]
+                eventLog.log(UsersAndGroupsEventLog.GroupPermissionsAdded, groupID, updatedGroup.getDisplayName(), new object[]
                 {
                     permissionsToAdd
                 });
             }
             if (permissionsToRemove.size() > 0)
             {
-                eventLog.log(UsersAndGroupsEventLog.bns, groupID, updatedGroup.getDisplayName(), new object[]
+                eventLog.log(UsersAndGroupsEventLog.GroupPermissionsRemoved, groupID, updatedGroup.getDisplayName(), new object[]
                 {
                     permissionsToRemove
                 });

@@ -177,7 +177,7 @@ namespace cytanor.usersandgroups.api.groups
 		{
 			// A group counts as an authentication group only when its type equals that one
 			// constant.
-			return UsersAndGroups.bgy.equals(type);
+			return UsersAndGroups.GROUPTYPE_AUTH.equals(type);
 		}
 
 		[LineNumberTable(new byte[]

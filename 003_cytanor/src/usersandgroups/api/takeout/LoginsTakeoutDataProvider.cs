@@ -113,7 +113,7 @@ namespace cytanor.usersandgroups.api.takeout
 			}
 			// Always one section with no icon and priority 41, even when the list of entries is
 			// empty.
-			return Collections.singletonList((global::java.lang.Object)new TakeoutData(global::cytanor.usersandgroups.api.UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.logins.name", new object[0]), (string)null, (global::java.util.List)arrayList, 41));
+			return Collections.singletonList((global::java.lang.Object)new TakeoutData(global::cytanor.usersandgroups.UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.logins.name", new object[0]), (string)null, (global::java.util.List)arrayList, 41));
 		}
 
         /// <inheritdoc />

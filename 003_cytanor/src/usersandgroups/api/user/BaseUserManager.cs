@@ -65,7 +65,7 @@ namespace cytanor.usersandgroups.api.user
             catch (System.Exception)
             {
             }
-            string msg = UsersAndGroups.bgv.getMsg("error.alreadyAssignedLoginSettings", new object[] { text, loginSettings.getDisplayName() });
+            string msg = UsersAndGroups.MSG.getMsg("error.alreadyAssignedLoginSettings", new object[] { text, loginSettings.getDisplayName() });
             throw new java.lang.IllegalArgumentException(msg);
         }
 
@@ -97,11 +97,11 @@ namespace cytanor.usersandgroups.api.user
             }
             if (active)
             {
-                eventLog.log(UsersAndGroupsEventLog.bmy, guid, userAccount2.getDisplayName(), new object[0]);
+                eventLog.log(UsersAndGroupsEventLog.UserReactivated, guid, userAccount2.getDisplayName(), new object[0]);
             }
             else
             {
-                eventLog.log(UsersAndGroupsEventLog.bmx, guid, userAccount2.getDisplayName(), new object[0]);
+                eventLog.log(UsersAndGroupsEventLog.UserDeactivated, guid, userAccount2.getDisplayName(), new object[0]);
                 cytanor.authentication.stayloggedin.StayLoggedInHandler.deleteSessions(guid, cytanor.authentication.stayloggedin.StayLoggedInHandler.getSessions(guid, (UserManager)this), (UserManager)this);
             }
             eventDispatcher.dispatchEvent((java.util.function.Consumer)new ActiveStateNotifier(active, userAccount2));
@@ -133,7 +133,7 @@ namespace cytanor.usersandgroups.api.user
         {
             if (userAccount == null)
             {
-                string msg = UsersAndGroups.bgv.getMsg("error.accountDoesNotExist", new object[] { guid });
+                string msg = UsersAndGroups.MSG.getMsg("error.accountDoesNotExist", new object[] { guid });
                 throw new java.lang.IllegalArgumentException(msg);
             }
         }
@@ -150,7 +150,7 @@ namespace cytanor.usersandgroups.api.user
             }
             catch (System.Exception ex)
             {
-                UsersAndGroups.bgu.error(ex);
+                UsersAndGroups.LOGGER.error(ex);
             }
         }
 
@@ -166,7 +166,7 @@ namespace cytanor.usersandgroups.api.user
             }
             catch (System.Exception ex)
             {
-                UsersAndGroups.bgu.error(ex);
+                UsersAndGroups.LOGGER.error(ex);
             }
         }
 
@@ -244,7 +244,7 @@ namespace cytanor.usersandgroups.api.user
             }
             catch (System.Exception ex)
             {
-                UsersAndGroups.bgu.error(ex);
+                UsersAndGroups.LOGGER.error(ex);
             }
         }
 
@@ -269,7 +269,7 @@ namespace cytanor.usersandgroups.api.user
 
         private static void throwIfPrivilegedID(cytanor.id.GUID guid)
         {
-            if (UserManager.bjh.equals((object)guid))
+            if (UserManager.PRIVILEGED_ACCOUNT_ID.equals((object)guid))
             {
                 string msg = "operation is not allowed in case of ID which is reserved for privileged background processing";
                 throw new java.lang.IllegalArgumentException(msg);
@@ -311,7 +311,7 @@ namespace cytanor.usersandgroups.api.user
             }
             catch (System.Exception ex)
             {
-                UsersAndGroups.bgu.error(ex);
+                UsersAndGroups.LOGGER.error(ex);
             }
         }
 
@@ -332,7 +332,7 @@ namespace cytanor.usersandgroups.api.user
             }
             catch (System.Exception ex)
             {
-                UsersAndGroups.bgu.error(ex);
+                UsersAndGroups.LOGGER.error(ex);
             }
         }
 
@@ -348,7 +348,7 @@ namespace cytanor.usersandgroups.api.user
             }
             catch (System.Exception ex)
             {
-                UsersAndGroups.bgu.error(ex);
+                UsersAndGroups.LOGGER.error(ex);
             }
         }
 
@@ -386,7 +386,7 @@ namespace cytanor.usersandgroups.api.user
 
         public override UserAccount getUserAccount(cytanor.id.GUID accountID, bool fromSessionCache)
         {
-            if (UserManager.bjh.equals((object)accountID))
+            if (UserManager.PRIVILEGED_ACCOUNT_ID.equals((object)accountID))
             {
                 return privilegedAccount;
             }
@@ -427,12 +427,12 @@ namespace cytanor.usersandgroups.api.user
                     throwIfAccountMissing(userAccount, accountID);
                     userData = userData.copyWithSpecifiedFieldsOnly(registeredFields, false);
                     cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult userDataCheckResult = cytanor.usersandgroups.user.UserDataDifferenceChecker.check(userAccount, userData);
-                    if ((object)userDataCheckResult == (object)cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult.bht)
+                    if ((object)userDataCheckResult == (object)cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult.NO_DIFFERENCES)
                     {
                         return;
                     }
                     userAccount2 = cachedPersistence.updateData(accountID, java.lang.System.currentTimeMillis(), userData);
-                    if ((object)userDataCheckResult == (object)cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult.bhu)
+                    if ((object)userDataCheckResult == (object)cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult.DIFFERENT_INDEXED_DATA)
                     {
                         searchDataCache.userUpdated(userAccount, userAccount2);
                     }
@@ -456,20 +456,20 @@ namespace cytanor.usersandgroups.api.user
                     object value2 = userData.get(userField);
                     if (userField.isValueChangeLoggable() && !java.util.Objects.equals(value, value2))
                     {
-                        if (java.lang.String.instancehelper_equals(userField.getKey(), (object)UsersAndGroups.bhl.getKey()))
+                        if (java.lang.String.instancehelper_equals(userField.getKey(), (object)UsersAndGroups.FIELD_USER_LOCKED.getKey()))
                         {
                             if (value2 != null)
                             {
-                                eventLog.log(UsersAndGroupsEventLog.bnk, accountID, userAccount2.getDisplayName(), new object[] { value2 });
+                                eventLog.log(UsersAndGroupsEventLog.UserBlockingNoticeSet, accountID, userAccount2.getDisplayName(), new object[] { value2 });
                             }
                             else
                             {
-                                eventLog.log(UsersAndGroupsEventLog.bnl, accountID, userAccount2.getDisplayName(), new object[0]);
+                                eventLog.log(UsersAndGroupsEventLog.UserBlockingNoticeRemoved, accountID, userAccount2.getDisplayName(), new object[0]);
                             }
                         }
                         else
                         {
-                            eventLog.log(UsersAndGroupsEventLog.bne, accountID, userAccount2.getDisplayName(), new object[] { userField.getKey() });
+                            eventLog.log(UsersAndGroupsEventLog.UserDataChanged, accountID, userAccount2.getDisplayName(), new object[] { userField.getKey() });
                         }
                     }
                 }
@@ -525,9 +525,9 @@ namespace cytanor.usersandgroups.api.user
             ((java.lang.Iterable)registeredFields).forEach((java.util.function.Consumer)new PrivilegedValueFiller(mutableUserData));
             cytanor.plugin.help.ConfigViewConfig configViewConfig = new cytanor.plugin.help.ConfigViewConfig();
             configViewConfig.setAdvanced(true);
-            mutableUserData.put(UsersAndGroups.bhi, "PrivilegedAccount");
-            mutableUserData.put(UsersAndGroups.bhm, new cytanor.lib.json.Json().toJson((object)configViewConfig));
-            privilegedAccount = UserAccount.createForActiveUser(UserManager.bjh, UserAccountType.bjc, 0L, 0L, mutableUserData, java.util.Collections.emptyList(), java.util.Collections.emptySet());
+            mutableUserData.put(UsersAndGroups.FIELD_FIRSTNAME, "PrivilegedAccount");
+            mutableUserData.put(UsersAndGroups.USERFIELD_CONFIG_VIEWCONFIG, new cytanor.lib.json.Json().toJson((object)configViewConfig));
+            privilegedAccount = UserAccount.createForActiveUser(UserManager.PRIVILEGED_ACCOUNT_ID, UserAccountType.Administrator, 0L, 0L, mutableUserData, java.util.Collections.emptyList(), java.util.Collections.emptySet());
             new SearchEngineInitThread(this, "User Search Engine Init").start();
         }
 
@@ -544,11 +544,11 @@ namespace cytanor.usersandgroups.api.user
                 throw new java.lang.IllegalArgumentException(msg2);
             }
             userData = userData.copyWithSpecifiedFieldsOnly(registeredFields, true);
-            cytanor.id.GUID iD = (!UserAccountType.bjc.equals((object)accountType)) ? cytanor.id.GUID.generateNew() : UserManager.bji;
+            cytanor.id.GUID iD = (!UserAccountType.Administrator.equals((object)accountType)) ? cytanor.id.GUID.generateNew() : UserManager.MASTER_ACCOUNT_ID;
             long lastAccess = 0L;
             UserAccount userAccount = cachedPersistence.saveNew(iD, accountType, java.lang.System.currentTimeMillis(), lastAccess, true, userData);
             searchDataCache.userCreated(userAccount);
-            eventLog.log(UsersAndGroupsEventLog.bmv, userAccount.getID(), userAccount.getDisplayName(), new object[0]);
+            eventLog.log(UsersAndGroupsEventLog.UserCreated, userAccount.getID(), userAccount.getDisplayName(), new object[0]);
             eventDispatcher.dispatchEvent((java.util.function.Consumer)new CreatedNotifier(userAccount));
             return userAccount;
         }
@@ -607,7 +607,7 @@ namespace cytanor.usersandgroups.api.user
             while (iterator.hasNext())
             {
                 LoginSettings loginSettings = (LoginSettings)iterator.next();
-                eventLog.log(UsersAndGroupsEventLog.bnc, accountID, userAccount2.getDisplayName(), new object[]
+                eventLog.log(UsersAndGroupsEventLog.UserLoginAdded, accountID, userAccount2.getDisplayName(), new object[]
                 {
                     new java.lang.StringBuilder().append(loginSettings.getLoginSource()).append('|').append(loginSettings.getLoginID())
                         .toString()
@@ -617,7 +617,7 @@ namespace cytanor.usersandgroups.api.user
             while (iterator2.hasNext())
             {
                 LoginSettings loginSettings2 = (LoginSettings)iterator2.next();
-                eventLog.log(UsersAndGroupsEventLog.bnd, accountID, userAccount2.getDisplayName(), new object[]
+                eventLog.log(UsersAndGroupsEventLog.UserLoginRemoved, accountID, userAccount2.getDisplayName(), new object[]
                 {
                     new java.lang.StringBuilder().append(loginSettings2.getLoginSource()).append('|').append(loginSettings2.getLoginID())
                         .toString()
@@ -665,11 +665,11 @@ namespace cytanor.usersandgroups.api.user
             }
             if (set.size() > 0)
             {
-                eventLog.log(UsersAndGroupsEventLog.bmz, accountID, userAccount.getDisplayName(), new object[] { set });
+                eventLog.log(UsersAndGroupsEventLog.UserPermissionsAdded, accountID, userAccount.getDisplayName(), new object[] { set });
             }
             if (set2.size() > 0)
             {
-                eventLog.log(UsersAndGroupsEventLog.bna, accountID, userAccount.getDisplayName(), new object[] { set2 });
+                eventLog.log(UsersAndGroupsEventLog.UserPermissionsRemoved, accountID, userAccount.getDisplayName(), new object[] { set2 });
             }
             eventDispatcher.dispatchEvent((java.util.function.Consumer)new PermissionsUpdatedNotifier(userAccount, userAccount2));
         }
@@ -683,7 +683,7 @@ namespace cytanor.usersandgroups.api.user
             {
                 return;
             }
-            string text = (string)userAccount.getValue(UsersAndGroups.bhl);
+            string text = (string)userAccount.getValue(UsersAndGroups.FIELD_USER_LOCKED);
             if (text != null)
             {
                 string msg = new java.lang.StringBuilder().append("Cannot delete because user is LOCKED: ").append(cytanor.lib.util.StringFunctions.encodeHTML(text))
@@ -711,7 +711,7 @@ namespace cytanor.usersandgroups.api.user
                 }
             }
             AuthGroupManager.getInstance().a(authGroupNames, java.util.Collections.emptySet());
-            eventLog.log(UsersAndGroupsEventLog.bmw, accountID, userAccount.getDisplayName(), new object[0]);
+            eventLog.log(UsersAndGroupsEventLog.UserDeleted, accountID, userAccount.getDisplayName(), new object[0]);
             eventDispatcher.dispatchEvent((java.util.function.Consumer)new DeletedNotifier(userAccount));
         }
 
@@ -722,7 +722,7 @@ namespace cytanor.usersandgroups.api.user
 
         public override void setUserAccountInactive(cytanor.id.GUID accountID)
         {
-            if (UserManager.bji.equals((object)accountID))
+            if (UserManager.MASTER_ACCOUNT_ID.equals((object)accountID))
             {
                 string msg = "Master Account can not be deactivated.";
                 throw new java.lang.IllegalArgumentException(msg);
@@ -795,7 +795,7 @@ namespace cytanor.usersandgroups.api.user
                     semaphore.close();
                 }
             }
-            eventLog.log(UsersAndGroupsEventLog.bne, accountID, userAccount.getDisplayName(), new object[] { key.getKey() });
+            eventLog.log(UsersAndGroupsEventLog.UserDataChanged, accountID, userAccount.getDisplayName(), new object[] { key.getKey() });
         }
 
         public override void deleteBinaryData(cytanor.id.GUID accountID, BinaryDataKey key)
@@ -831,7 +831,7 @@ namespace cytanor.usersandgroups.api.user
                     semaphore.close();
                 }
             }
-            eventLog.log(UsersAndGroupsEventLog.bne, accountID, userAccount.getDisplayName(), new object[] { key.getKey() });
+            eventLog.log(UsersAndGroupsEventLog.UserDataChanged, accountID, userAccount.getDisplayName(), new object[] { key.getKey() });
         }
 
         public override java.util.List getUserAccounts(java.util.List accountIDs)
@@ -909,7 +909,7 @@ namespace cytanor.usersandgroups.api.user
         {
             if (java.lang.String.instancehelper_equals("master", (object)loginSource) && java.lang.String.instancehelper_equals("Master", (object)loginID))
             {
-                return getUserAccount(UserManager.bji);
+                return getUserAccount(UserManager.MASTER_ACCOUNT_ID);
             }
             cytanor.search.SearchResult searchResult = getInitializedSearchEngine().findActiveUserAccount(loginSource, loginID);
             UserAccount userAccount = null;
@@ -949,7 +949,7 @@ namespace cytanor.usersandgroups.api.user
                     loginID,
                     java.lang.Object.instancehelper_toString((object)arrayList)
                 });
-                UsersAndGroups.bgu.error(str);
+                UsersAndGroups.LOGGER.error(str);
                 cytanor.notification.Notification notification = new cytanor.notification.Notification("Duplicate Logins Error", str);
                 notification.setCritical(true);
                 notification.setTargetUrl("usersandgroups/");
@@ -961,7 +961,7 @@ namespace cytanor.usersandgroups.api.user
                 sb.append("process of reindexing the search engine is going to be started because at least one user account has been false matched ");
                 sb.append("during search for active account with assigned login settings: ");
                 sb.append("loginSource=\"").append(loginSource).append("\" loginID=\"").append(loginID).append("\" ");
-                UsersAndGroups.bgu.error(sb.toString());
+                UsersAndGroups.LOGGER.error(sb.toString());
                 getSearchEngine().reIndexAsync();
                 cytanor.usersandgroups.api.groups.UserGroupManager.getInstance().getSearchEngine().reIndexAsync();
             }
@@ -986,7 +986,7 @@ namespace cytanor.usersandgroups.api.user
             }
             else
             {
-                java.util.List groups = cytanor.usersandgroups.api.groups.UserGroupManager.getInstance().getGroups(UsersAndGroups.bgy);
+                java.util.List groups = cytanor.usersandgroups.api.groups.UserGroupManager.getInstance().getGroups(UsersAndGroups.GROUPTYPE_AUTH);
                 java.util.Iterator iterator2 = groups.iterator();
                 while (iterator2.hasNext())
                 {
@@ -1033,7 +1033,7 @@ namespace cytanor.usersandgroups.api.user
                 }
             }
             AuthGroupManager.getInstance().a(set, (java.util.Set)hashSet);
-            eventLog.log(UsersAndGroupsEventLog.bne, value, userAccount.getDisplayName(), new object[] { rolesKey.getKey() });
+            eventLog.log(UsersAndGroupsEventLog.UserDataChanged, value, userAccount.getDisplayName(), new object[] { rolesKey.getKey() });
         }
 
         public override cytanor.authentication.LoginProcessor getNonSessionLoginProcessor(cytanor.id.GUID accountID)

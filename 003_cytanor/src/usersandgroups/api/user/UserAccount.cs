@@ -33,8 +33,8 @@ namespace cytanor.usersandgroups.api.user
 		/// </summary>
 		public virtual string getDisplayName()
 		{
-			string firstName = (string)this.getValue(UsersAndGroups.user_firstname);
-			string lastName = (string)this.getValue(UsersAndGroups.user_lastname);
+			string firstName = (string)this.getValue(UsersAndGroups.FIELD_FIRSTNAME);
+			string lastName = (string)this.getValue(UsersAndGroups.FIELD_LASTNAME);
 			bool hasFirstName = firstName != null && String.instancehelper_length(firstName) > 0;
 			bool hasLastName = lastName != null && String.instancehelper_length(lastName) > 0;
 			if (hasFirstName)
@@ -60,7 +60,7 @@ namespace cytanor.usersandgroups.api.user
 				{
 					return lastName;
 				}
-				string value = (string)this.getValue(UsersAndGroups.user_email);
+				string value = (string)this.getValue(UsersAndGroups.FIELD_EMAIL);
 				string firstEmailAddress = EmailAddressUtils.getFirstEmailAddress(value);
 				if (firstEmailAddress != null)
 				{

@@ -24,7 +24,7 @@ namespace cytanor.usersandgroups.api.user
 		public virtual void close()
 		{
 			var userManager = UserManager.getInstance();
-			userManager.set(previousAccount, wasPrivileged);
+			userManager.setThreadLocal(previousAccount, wasPrivileged);
 			cytanor.authentication.LoginProcessor.setCurrent(previousLoginProcessor);
 			return;
 		}
@@ -53,7 +53,7 @@ namespace cytanor.usersandgroups.api.user
 			var userManager = UserManager.getInstance();
 			previousAccount = userManager.getCurrentUserAccountID();
 			previousLoginProcessor = cytanor.authentication.LoginProcessor.getCurrent();
-			wasPrivileged = userManager.set(accountID, java.lang.Boolean.valueOf(true));
+			wasPrivileged = userManager.setThreadLocal(accountID, java.lang.Boolean.valueOf(true));
 			cytanor.authentication.LoginProcessor.setCurrent(login);
 		}
 
@@ -93,7 +93,7 @@ namespace cytanor.usersandgroups.api.user
 		void IDisposable.Dispose() => close();
 
 		// Login processor for a named user that has no web roles and reports the system login
-		// source with the external account type.
+		// source with the standard account type.
 		[InnerClass(null, Modifiers.Private | Modifiers.Static)]
 		internal class UserLoginProcessor : cytanor.authentication.LoginProcessor
 		{
@@ -148,7 +148,7 @@ namespace cytanor.usersandgroups.api.user
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override UserAccountType getUserAccountType()
 			{
-				return UserAccountType.EXTERNAL;
+				return UserAccountType.Standard;
 			}
 		}
 
@@ -187,7 +187,7 @@ namespace cytanor.usersandgroups.api.user
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override UserAccountType getUserAccountType()
 			{
-				return UserAccountType.PRIVILEGED;
+				return UserAccountType.Administrator;
 			}
 
 			[LineNumberTable(118)]
@@ -204,7 +204,7 @@ namespace cytanor.usersandgroups.api.user
 			})]
 			public override cytanor.id.GUID getUserAccountID()
 			{
-				return UserManager.PRIVILEGED;
+				return UserManager.PRIVILEGED_ACCOUNT_ID;
 			}
 		}
 	}

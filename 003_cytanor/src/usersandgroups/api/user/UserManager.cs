@@ -267,7 +267,7 @@ namespace cytanor.usersandgroups.api.user {
 		public virtual int getActiveIndexCount()
 		{
 			global::cytanor.search.index.IndexSearchEngine searchEngine = this.getSearchEngine();
-			global::cytanor.search.command.SearchCommand searchCommand = new global::cytanor.search.command.SearchCommand("active", cytanor.search.command.SearchCondition.SearchTermOperator.eq, (object) global::cytanor.usersandgroups.user.search.SearchTagActive.valueAsString(true));
+			global::cytanor.search.command.SearchCommand searchCommand = new global::cytanor.search.command.SearchCommand("active", cytanor.search.command.SearchCondition.SearchTermOperator.Equals, (object) global::cytanor.usersandgroups.user.search.SearchTagActive.valueAsString(true));
 			return searchEngine.simpleSearch((global::cytanor.search.command.SearchCommand) searchCommand).size();
 		}
 		

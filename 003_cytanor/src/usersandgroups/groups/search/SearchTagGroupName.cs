@@ -22,7 +22,7 @@ namespace cytanor.usersandgroups.groups.search
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.LineNumberTable(new byte[]{159, 137, 130, 127, 9})]
-        public SearchTagGroupName() : base("groupname", cytanor.search.SearchDataType.ajj, new GroupNameTokenizer(), 150, "groupname", true)
+        public SearchTagGroupName() : base("groupname", cytanor.search.SearchDataType.StringMap, new GroupNameTokenizer(), 150, "groupname", true)
         {
         }
 

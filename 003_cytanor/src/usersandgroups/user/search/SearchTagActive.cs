@@ -28,7 +28,7 @@ namespace cytanor.usersandgroups.user.search
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] {159, 136, 98, 123})]
-		public SearchTagActive() : base("active", SearchDataType.ajf, 100, "active", false)
+		public SearchTagActive() : base("active", SearchDataType.Integer, 100, "active", false)
 		{
 
 		}

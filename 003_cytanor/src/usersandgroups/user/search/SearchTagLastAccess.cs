@@ -13,11 +13,11 @@ namespace cytanor.usersandgroups.user.search
 
 		/// <summary>
 		/// Uses the base constructor that takes no tokenizer, so tokenizing is left to the base
-		/// class and SearchDataType.ajg.
+		/// class and SearchDataType.Long.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] {159, 138, 66, 123})]
-		public SearchTagLastAccess() : base("lastaccess", SearchDataType.ajg, 100, "lastaccess", false)
+		public SearchTagLastAccess() : base("lastaccess", SearchDataType.Long, 100, "lastaccess", false)
 		{
 		}
 	}

@@ -28,7 +28,7 @@ namespace cytanor.usersandgroups.user.search
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] {159, 136, 98, 123})]
-		public SearchTagLocked() : base("locked", SearchDataType.ajf, 100, "locked", false)
+		public SearchTagLocked() : base("locked", SearchDataType.Integer, 100, "locked", false)
 		{
 		
 		}

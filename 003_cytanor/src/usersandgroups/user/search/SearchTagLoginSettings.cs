@@ -81,7 +81,7 @@ namespace cytanor.usersandgroups.user.search
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] {159, 136, 98, 127, 1})]
-		public SearchTagLoginSettings() : base("loginsettings", SearchDataType.ajh, createTokenizer(), 100, "loginsettings", false)
+		public SearchTagLoginSettings() : base("loginsettings", SearchDataType.ID, createTokenizer(), 100, "loginsettings", false)
 		{
 
 		}

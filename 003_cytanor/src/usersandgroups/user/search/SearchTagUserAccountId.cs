@@ -29,7 +29,7 @@ namespace cytanor.usersandgroups.user.search
 		
 		[LineNumberTable(new byte[] {159, 138, 98, 127, 6})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public SearchTagUserAccountId() : base("useraccountid", SearchDataType.ajh, (SearchTokenizer) new SearchTagUserAccountId.UserAccountIdTokenizer(), 100, "useraccountid", false)
+		public SearchTagUserAccountId() : base("useraccountid", SearchDataType.ID, (SearchTokenizer) new SearchTagUserAccountId.UserAccountIdTokenizer(), 100, "useraccountid", false)
 		{
 
 		}

@@ -52,8 +52,8 @@ namespace cytanor.usersandgroups.api.groups.persistence
 				// unreadable file, also returns null but without a log entry.
 				if (ex2 is JsonException)
 				{
-					UsersAndGroups.bgu.error("data of the user group can not be deserialized: file=" + persistenceEntry.getPath());
-					UsersAndGroups.bgu.error(ex2);
+					UsersAndGroups.LOGGER.error("data of the user group can not be deserialized: file=" + persistenceEntry.getPath());
+					UsersAndGroups.LOGGER.error(ex2);
 				}
 				return null;
 			}
@@ -123,7 +123,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 				if (userGroupPersistenceUnit.getGroupName() == null || userGroupPersistenceUnit.getGroupType() == null)
 				{
 					string text = "data of the user group can not be used because of missing information about name and/or type";
-					UsersAndGroups.bgu.error(text + ": file=" + pe.getPath());
+					UsersAndGroups.LOGGER.error(text + ": file=" + pe.getPath());
 					throw new PersistenceException(text);
 				}
 				return userGroupPersistenceUnit;

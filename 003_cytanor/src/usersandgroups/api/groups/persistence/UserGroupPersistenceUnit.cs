@@ -177,14 +177,14 @@ namespace cytanor.usersandgroups.api.groups.persistence
 				global::java.util.Iterator iterator = includedFields.iterator();
 				while (iterator.hasNext())
 				{
-					global::cytanor.usersandgroups.api.groups.UserGroupField userField = (global::cytanor.usersandgroups.api.groups.UserGroupField)iterator.next();
+					global::cytanor.usersandgroups.api.UserGroupField userField = (global::cytanor.usersandgroups.api.UserGroupField)iterator.next();
 					global::System.Object value = groupData.get(userField);
 					global::System.String valueString = new global::cytanor.lib.json.Json().toJson(value);
 					fieldMap.put((global::System.Object)userField.getKey(), (global::System.Object)valueString);
 				}
 				global::java.util.HashMap membersMap = global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.convertToMembersMap(membership);
 				global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit persistenceUnit = new global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit(parentID, groupName, groupType, lastModified, activeNum != 0, membersMap, fieldMap, permissions);
-				byte[] result = global::cytanor.impl.usersandgroups.persistence.FileSystemPersistenceHelper.toEncodedJsonized(persistenceUnit);
+				byte[] result = global::cytanor.usersandgroups.api.FileSystemPersistenceHelper.toEncodedJsonized(persistenceUnit);
 				return result;
 			}
 			catch (global::System.Exception localException)

@@ -85,8 +85,8 @@ namespace cytanor.usersandgroups.api.groups.persistence
                         string msg = java.lang.String.format(
                             "Could not deserialize value of field \"%s\" defined for group with ID \"%s\". " +
                             "Default value will be used instead.", (object)key, (object)groupID);
-                        UsersAndGroups.bgu.warn((object)msg);
-                        UsersAndGroups.bgu.warn(exception);
+                        UsersAndGroups.LOGGER.warn((object)msg);
+                        UsersAndGroups.LOGGER.warn(exception);
                     }
                 }
             }
@@ -256,7 +256,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
                             message.append("GroupID=\"").append((object)guid).append("\", ");
                             message.append("KeyOfInvalidMembershipType=\"").append(keyOfMembershipTypeToLowercase).append("\", ");
                             message.append("KeysOfValidMembershipTypes=\"").append((object)keyBasedMapOfValidMembershipTypes.keySet()).append("\"");
-                            UsersAndGroups.bgu.error(message.toString());
+                            UsersAndGroups.LOGGER.error(message.toString());
                         }
                         else
                         {

@@ -160,9 +160,9 @@ namespace cytanor.usersandgroups.api.groups.search
 			((global::java.util.Map)hashMap).put((object)"grouptype", (object)ugi.getType().getName());
 			((global::java.util.Map)hashMap).put((object)"memberid", (object)ugi.getMemberIDs());
 			global::java.util.Set set;
-			// For the group whose ID equals UsersAndGroups.bhb, every Permission value is listed,
+			// For the group whose ID equals UsersAndGroups.GROUPID_ADMIN, every Permission value is listed,
 			// whatever the group's own permission set holds.
-			if (global::cytanor.usersandgroups.UsersAndGroups.bhb.equals((object)ugi.getID()))
+			if (global::cytanor.usersandgroups.UsersAndGroups.GROUPID_ADMIN.equals((object)ugi.getID()))
 			{
 				set = new global::java.util.HashSet((global::java.util.Collection)global::java.util.Arrays.asList((object[])global::cytanor.permissions.Permission.values()));
 			}

@@ -17,7 +17,7 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 138, 130, 127, 3 })]
-		public DefaultGroupMembersStandardUserFieldPanelDefinition() : base(Type.user, UserAccountType.bje.name(), FIELD_PANEL_KEY, 200)
+		public DefaultGroupMembersStandardUserFieldPanelDefinition() : base(Type.user, UserAccountType.Standard.name(), FIELD_PANEL_KEY, 200)
 		{
 		}
 
@@ -25,14 +25,14 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 		[IKVM.Attributes.LineNumberTable((ushort)26)]
 		public override string getEmptyHint()
 		{
-			return UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.user.defaultgroupmembers.emptyHint", new object[0]);
+			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.user.defaultgroupmembers.emptyHint", new object[0]);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[IKVM.Attributes.LineNumberTable((ushort)34)]
 		public override string getDisplayName()
 		{
-			return UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.user.defaultgroupmembers.name", new object[0]);
+			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.user.defaultgroupmembers.name", new object[0]);
 		}
 
 		[IKVM.Attributes.LineNumberTable((ushort)42)]

@@ -17,7 +17,7 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 138, 98, 127, 0 })]
-		public GeneralStandardGroupFieldPanelDefinition() : base(Type.group, UsersAndGroups.bgz.getName(), "group.standard.general", 100)
+		public GeneralStandardGroupFieldPanelDefinition() : base(Type.group, UsersAndGroups.GROUPTYPE_STANDARD.getName(), "group.standard.general", 100)
 		{
 		}
 
@@ -25,14 +25,14 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 		[LineNumberTable(25)]
 		public override string getEmptyHint()
 		{
-			return UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.group.standard.general.emptyHint", new object[0]);
+			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.group.standard.general.emptyHint", new object[0]);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(33)]
 		public override string getDisplayName()
 		{
-			return UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.group.standard.general.name", new object[0]);
+			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.group.standard.general.name", new object[0]);
 		}
 
 		/// <summary>

@@ -18,7 +18,7 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 137, 130, 127, 5 })]
-		public LoginsFieldPanelDefinition() : base(Type.user, UserAccountType.bje.name(), "logins", 150, true, false)
+		public LoginsFieldPanelDefinition() : base(Type.user, UserAccountType.Standard.name(), "logins", 150, true, false)
 		{
 		}
 
@@ -26,14 +26,14 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 		[IKVM.Attributes.LineNumberTable((ushort)30)]
 		public override string getEmptyHint()
 		{
-			return UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.logins.emptyHint", new object[0]);
+			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.logins.emptyHint", new object[0]);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[IKVM.Attributes.LineNumberTable((ushort)38)]
 		public override string getDisplayName()
 		{
-			return UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.logins.name", new object[0]);
+			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.logins.name", new object[0]);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -24,14 +24,14 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 		[IKVM.Attributes.LineNumberTable((ushort)28)]
 		public override string getEmptyHint()
 		{
-			return UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.permissions.emptyHint", new object[0]);
+			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.permissions.emptyHint", new object[0]);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[IKVM.Attributes.LineNumberTable((ushort)36)]
 		public override string getDisplayName()
 		{
-			return UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.permissions.name", new object[0]);
+			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.permissions.name", new object[0]);
 		}
 
 		/// <summary>

@@ -28,14 +28,14 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 		[IKVM.Attributes.LineNumberTable((ushort)27)]
 		public override string getEmptyHint()
 		{
-			return UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.sessions.emptyHint", new object[0]);
+			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.sessions.emptyHint", new object[0]);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[IKVM.Attributes.LineNumberTable((ushort)35)]
 		public override string getDisplayName()
 		{
-			return UsersAndGroups.bgv.getMsg("usersandgroupsmanager.fieldPanelDefinition.sessions.name", new object[0]);
+			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.sessions.name", new object[0]);
 		}
 	}
 }

@@ -28,7 +28,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static SearchTag createSearchTag()
 		{
-			return new FirstNameSearchTag(KEY, TextSearchTokenizer.INSTANCE, 950, KEY, true);
+			return new FirstNameSearchTag(KEY, TextSearchTokenizer.DEFAULT, 950, KEY, true);
 		}
 
 		/// <summary>

@@ -28,7 +28,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		[LineNumberTable(28)]
 		private static SearchTag createSearchTag()
 		{
-			return new LastNameSearchTag(KEY, TextSearchTokenizer.INSTANCE, 1200, KEY, true);
+			return new LastNameSearchTag(KEY, TextSearchTokenizer.DEFAULT, 1200, KEY, true);
 		}
 
 		/// <summary>

@@ -30,7 +30,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		private static SearchTag createSearchTag()
 		{
 			// The final false sets this tag apart from the name and e-mail tags, which pass true.
-			return new BlockingNoticeSearchTag(KEY, TextSearchTokenizer.INSTANCE, 905, KEY, false);
+			return new BlockingNoticeSearchTag(KEY, TextSearchTokenizer.DEFAULT, 905, KEY, false);
 		}
 
 		[LineNumberTable(new byte[] { 159, 132, 66, 104, 110, 110 })]

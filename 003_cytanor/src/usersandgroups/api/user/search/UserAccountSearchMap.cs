@@ -52,7 +52,7 @@ namespace cytanor.usersandgroups.api.user.search
 				case "locked":
 					// Locked means the account holds any value for this field; both flags are
 					// stored as ints.
-					return SearchTagActive.valueAsInt(this.userAccount.getValue(UsersAndGroups.bhl) != null);
+					return SearchTagActive.valueAsInt(this.userAccount.getValue(UsersAndGroups.FIELD_USER_LOCKED) != null);
 				case "loginsettings":
 					return this.userAccount.getLoginSettings();
 				case "loginid":
@@ -70,7 +70,7 @@ namespace cytanor.usersandgroups.api.user.search
 						// This one account is indexed with every permission value; others get
 						// their granted permissions after filtering out those without granted
 						// ancestor permissions.
-						if (UserManager.bji.equals(this.userAccount.getID()))
+						if (UserManager.MASTER_ACCOUNT_ID.equals(this.userAccount.getID()))
 						{
 							permissions = new global::java.util.HashSet(global::java.util.Arrays.asList((object[])Permission.values()));
 						}

@@ -31,8 +31,8 @@ namespace cytanor.usersandgroups.api.user.search
 		{
 			LoginSettings.throwIfInvalidLoginSource(loginSource);
 			LoginSettings.throwIfInvalidLoginID(loginID);
-			SearchCondition searchCondition = new SearchCondition("active", SearchCondition.SearchTermOperator.EQUALS, SearchTagActive.valueAsString(true));
-			SearchCondition searchCondition2 = new SearchCondition("loginsettings", SearchCondition.SearchTermOperator.EQUALS, SearchTagLoginSettings.settingsAsToken(loginSource, loginID));
+			SearchCondition searchCondition = new SearchCondition("active", SearchCondition.SearchTermOperator.Equals, SearchTagActive.valueAsString(true));
+			SearchCondition searchCondition2 = new SearchCondition("loginsettings", SearchCondition.SearchTermOperator.Equals, SearchTagLoginSettings.settingsAsToken(loginSource, loginID));
 			AndSearchExpression andSearchExpression = new AndSearchExpression();
 			andSearchExpression.add(searchCondition2);
 			andSearchExpression.add(searchCondition);
@@ -42,7 +42,7 @@ namespace cytanor.usersandgroups.api.user.search
 
 		public virtual global::java.util.Set findAuthGroupMembers(string authGroupName)
 		{
-			SearchCommand command = new SearchCommand("authgroupname", SearchCondition.SearchTermOperator.EQUALS, authGroupName);
+			SearchCommand command = new SearchCommand("authgroupname", SearchCondition.SearchTermOperator.Equals, authGroupName);
 			return this.searchEngine.simpleSearch(command);
 		}
 

@@ -81,7 +81,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			// Null and whitespace-only names are rejected before the length check.
 			if (value == null || java.lang.String.instancehelper_isEmpty(java.lang.String.instancehelper_trim((string)value)))
 			{
-				string text = UsersAndGroups.bgv.getMsg("usersandgroupsmanager.validation.namenotset", new object[0]);
+				string text = UsersAndGroups.MSG.getMsg("usersandgroupsmanager.validation.namenotset", new object[0]);
 				throw new ClientMessageException(text);
 			}
 			// The length limit is 100. Any failure of this check is rethrown as a client message

@@ -3,9 +3,9 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 	using EmailAddressUtils = cytanor.mail.EmailAddressUtils;
 	using UserGroupManager = cytanor.usersandgroups.api.groups.UserGroupManager;
 	using UserGroupInfo = cytanor.usersandgroups.api.groups.UserGroupInfo;
-	using UserGroupUpdateData = cytanor.usersandgroups.api.groups.UserGroupUpdateData;
+	using UserGroupUpdateData = cytanor.usersandgroups.api.ui.fields.UserGroupUpdateData;
 	using FieldValue = cytanor.usersandgroups.api.ui.fields.values.FieldValue;
-	using UserGroupField = cytanor.usersandgroups.api.user.UserGroupField;
+	using UserGroupField = cytanor.usersandgroups.api.UserGroupField;
 	using Json = cytanor.lib.json.Json;
 	using ClientMessageException = cytanor.http.ClientMessageException;
 	using ArrayList = java.util.ArrayList;

@@ -25,7 +25,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		[LineNumberTable(new byte[] { 159, 136, 98, 115 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public GroupFieldDefinition(string groupKey, string fieldKey, string displayType, int prio)
-			: base(groupKey, Type.bic, fieldKey, displayType, prio)
+			: base(groupKey, Type.group, fieldKey, displayType, prio)
 		{
 		}
 

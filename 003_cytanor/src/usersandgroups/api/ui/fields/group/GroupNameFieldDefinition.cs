@@ -29,7 +29,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			// the length check.
 			if (value == null || java.lang.String.instancehelper_isEmpty(java.lang.String.instancehelper_trim((string)value)))
 			{
-				string msg = UsersAndGroups.bgv.getMsg("usersandgroupsmanager.validation.namenotset", new object[0]);
+				string msg = UsersAndGroups.MSG.getMsg("usersandgroupsmanager.validation.namenotset", new object[0]);
 				throw new ClientMessageException(msg);
 			}
 			try

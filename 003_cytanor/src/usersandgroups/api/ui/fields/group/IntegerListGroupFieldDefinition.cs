@@ -48,7 +48,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 					catch (NumberFormatException value2)
 					{
 						NumberFormatException ex = ByteCodeHelper.MapException<NumberFormatException>((global::System.Exception)value2, ByteCodeHelper.MapFlags.NoRemapping);
-						UsersAndGroups.bgu.error(ex);
+						UsersAndGroups.LOGGER.error(ex);
 					}
 				}
 			}

@@ -180,7 +180,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			104, 104, 99, 100, 104,
 			170
 		})]
-		public override void save(global::cytanor.usersandgroups.api.groups.UserGroupInfo userGroup, global::cytanor.usersandgroups.api.ui.fields.group.UserGroupUpdateData userGroupUpdateData, object value)
+		public override void save(global::cytanor.usersandgroups.api.groups.UserGroupInfo userGroup, global::cytanor.usersandgroups.api.ui.fields.UserGroupUpdateData userGroupUpdateData, object value)
 		{
 			// A non-empty value sets a new parent. An empty string clears the parent. Null leaves
 			// the parent unchanged, so the update does not mark it as changed.

@@ -152,7 +152,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
         {
             // The field is offered only when the current user passes this system permission check;
             // the group argument plays no part.
-            return cytanor.permissions.SystemPermissionChecker.checkAccess(UsersAndGroups.bgt);
+            return cytanor.permissions.SystemPermissionChecker.checkAccess(UsersAndGroups.PERMISSION_USERS_AND_GROUPS_MANAGER);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -29,7 +29,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			108, 109, 138, 155, 127,
 			1, 118, 109
 		})]
-		public virtual global::cytanor.usersandgroups.api.ui.fields.values.SelectFieldValue getFieldValue(global::cytanor.usersandgroups.api.groups.UserGroupInfo groupInfo)
+		public virtual global::cytanor.usersandgroups.api.ui.fields.SelectFieldValue getFieldValue(global::cytanor.usersandgroups.api.groups.UserGroupInfo groupInfo)
 		{
 			string text = "";
 			global::cytanor.usersandgroups.api.ui.fields.SelectOption value = getValue(groupInfo);
@@ -45,7 +45,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			{
 				text2 = new global::cytanor.lib.json.Json().toJson(new global::cytanor.usersandgroups.api.ui.fields.SelectOption("", ""));
 			}
-			var selectFieldValue = new global::cytanor.usersandgroups.api.ui.fields.values.SelectFieldValue(getGroupingType(), getGroupKey(), getFieldKey(), text2, allowsCustomValue());
+			var selectFieldValue = new global::cytanor.usersandgroups.api.ui.fields.SelectFieldValue(getGroupingType(), getGroupKey(), getFieldKey(), text2, allowsCustomValue());
 			// Hidden from the preview when the selected value is empty.
 			selectFieldValue.setVisibleInPreview(text != null && !global::java.lang.String.instancehelper_isEmpty(text));
 			selectFieldValue.setAllowsMultipleValues(allowsMultipleValues());

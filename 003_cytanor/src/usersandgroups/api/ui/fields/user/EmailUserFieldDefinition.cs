@@ -1,10 +1,10 @@
 namespace cytanor.usersandgroups.api.ui.fields.user
 {
 	using EmailAddressUtils = cytanor.mail.EmailAddressUtils;
-	using UserUpdateData = cytanor.usersandgroups.api.UserUpdateData;
+	using UserUpdateData = cytanor.usersandgroups.api.ui.fields.UserUpdateData;
 	using FieldValue = cytanor.usersandgroups.api.ui.fields.values.FieldValue;
 	using UserAccount = cytanor.usersandgroups.api.user.UserAccount;
-	using UserField = cytanor.usersandgroups.api.user.UserField;
+	using UserField = cytanor.usersandgroups.api.UserField;
 	using UserManager = cytanor.usersandgroups.api.user.UserManager;
 	using Json = cytanor.lib.json.Json;
 	using ClientMessageException = cytanor.http.ClientMessageException;

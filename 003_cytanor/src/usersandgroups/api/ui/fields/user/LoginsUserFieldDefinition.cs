@@ -72,7 +72,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 			string systemminimalloginlabel = null;
 			// The label of the system login method is only sent when the caller has this
 			// permission; otherwise it stays null.
-			if (SystemPermissionChecker.checkAccess(UsersAndGroups.bgt))
+			if (SystemPermissionChecker.checkAccess(UsersAndGroups.PERMISSION_USERS_AND_GROUPS_MANAGER))
 			{
 				global::java.util.List allAuthenticationDescriptions2 = LoginManager.getAllAuthenticationDescriptions();
 				global::java.util.Iterator iterator3 = ((java.util.List)allAuthenticationDescriptions2).iterator();

@@ -58,7 +58,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 		private bool isAlreadyMember(cytanor.id.GUID userId, java.util.Set groups, cytanor.usersandgroups.api.groups.MembershipType membershipType, cytanor.id.GUID groupId) {
 			// Membership in the bha group is always treated as existing, so it is never scheduled
 			// for adding.
-			if (cytanor.usersandgroups.api.UsersAndGroups.bha.equals(groupId)) {
+			if (cytanor.usersandgroups.UsersAndGroups.GROUPID_ALLUSERS.equals(groupId)) {
 				return true;
 			}
 			java.util.Iterator groupIterator = groups.iterator();
@@ -225,7 +225,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			cytanor.usersandgroups.api.groups.GroupTypeDef typeDef = (cytanor.usersandgroups.api.groups.GroupTypeDef)typeDefsByType.get(type);
 			// Entries of a type restricted by bmf are shown as not editable; the type must have a
 			// definition, or typeDef is null here.
-			entry.setPreventEditing(typeDef.isRestrictedBy(cytanor.usersandgroups.api.groups.GroupTypeDef.GroupTypeRestrictions.bmf));
+			entry.setPreventEditing(typeDef.isRestrictedBy(cytanor.usersandgroups.api.groups.GroupTypeDef.GroupTypeRestrictions.PreventMembershipEditing));
 		}
 
 		private void addChildren(java.util.HashMap childMap, java.util.ArrayList children, java.util.List childIds) {
@@ -274,7 +274,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			java.util.function.BiConsumer restrictionApplier = new EditRestrictionConsumer(typeDefsByType);
 			// The catch-all field always lists the bhg group first, even when no user is given.
 			if (ALL_OTHER_GROUPS.Equals(this.filter)) {
-				cytanor.usersandgroups.api.groups.UserGroupInfo allUsersGroup = manager.getGroup(cytanor.usersandgroups.api.UsersAndGroups.bhg);
+				cytanor.usersandgroups.api.groups.UserGroupInfo allUsersGroup = manager.getGroup(cytanor.usersandgroups.UsersAndGroups.GROUP_ALLUSERS);
 				cytanor.usersandgroups.api.ui.fields.values.MemberEntry allUsersEntry = cytanor.usersandgroups.api.ui.fields.values.MemberEntry.ofUserGroup(allUsersGroup);
 				restrictionApplier.accept(allUsersEntry, allUsersGroup.getType());
 				entries.add(allUsersEntry);
@@ -290,7 +290,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 					}
 					// bgw groups are never shown as memberships, matching save, which never
 					// changes them.
-					if (cytanor.usersandgroups.api.UsersAndGroups.bgw.equals(group.getType())) {
+					if (cytanor.usersandgroups.UsersAndGroups.GROUPTYPE_ALLUSERS.equals(group.getType())) {
 						continue;
 					}
 					java.util.ArrayList parents = this.getParents(manager, group);
@@ -373,7 +373,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 				string typeName = (string)groupTypeEntry.getKey();
 				// Groups of type bgw are never added or removed here, matching getFieldValue,
 				// which never lists them.
-				if (cytanor.usersandgroups.api.UsersAndGroups.bgw.getName().Equals(typeName)) {
+				if (cytanor.usersandgroups.UsersAndGroups.GROUPTYPE_ALLUSERS.getName().Equals(typeName)) {
 					continue;
 				}
 				java.util.ArrayList membershipTypeList = new java.util.ArrayList();
@@ -429,7 +429,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			}
 
 			public virtual cytanor.usersandgroups.api.ui.Type getFilterType() {
-				return cytanor.usersandgroups.api.ui.Type.bic;
+				return cytanor.usersandgroups.api.ui.Type.group;
 			}
 
 			/// <summary>
@@ -444,7 +444,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 				cytanor.usersandgroups.api.groups.UserGroupManager manager = cytanor.usersandgroups.api.groups.UserGroupManager.getRecoveryEnabledInstance();
 				while (iterator.hasNext()) {
 					cytanor.search.SearchResultEntry entry = (cytanor.search.SearchResultEntry)iterator.next();
-					if ((object)type == (object)cytanor.usersandgroups.api.ui.Type.bic) {
+					if ((object)type == (object)cytanor.usersandgroups.api.ui.Type.group) {
 						cytanor.usersandgroups.api.groups.UserGroupInfo group = manager.getGroup((cytanor.id.GUID)entry.getId());
 						if ((object)group != null && group.isActive()) {
 							bool restricted = false;
@@ -452,7 +452,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 							while (typeDefIterator.hasNext()) {
 								cytanor.usersandgroups.api.groups.GroupTypeDef typeDef = (cytanor.usersandgroups.api.groups.GroupTypeDef)typeDefIterator.next();
 								if (typeDef.getGroupType().equals(group.getType())) {
-									restricted = typeDef.isRestrictedBy(cytanor.usersandgroups.api.groups.GroupTypeDef.GroupTypeRestrictions.bmf);
+									restricted = typeDef.isRestrictedBy(cytanor.usersandgroups.api.groups.GroupTypeDef.GroupTypeRestrictions.PreventMembershipEditing);
 									break;
 								}
 							}

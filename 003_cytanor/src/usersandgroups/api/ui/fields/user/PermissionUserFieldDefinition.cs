@@ -106,7 +106,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
     public override bool isAvailable(UserAccount userAccount)
     {
       // Visible only to callers who pass a system permission check, whatever account is passed in.
-      return SystemPermissionChecker.checkAccess(UsersAndGroups.bgt);
+      return SystemPermissionChecker.checkAccess(UsersAndGroups.PERMISSION_USERS_AND_GROUPS_MANAGER);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

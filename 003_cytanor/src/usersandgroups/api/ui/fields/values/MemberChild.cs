@@ -37,14 +37,14 @@ namespace cytanor.usersandgroups.api.ui.fields.values
 
 		public MemberChild(GUID guid, string displayName)
 		{
-			entryType = Type.bic;
+			entryType = Type.group;
 			this.guid = guid;
 			this.displayName = displayName;
 		}
 
 		private MemberChild()
 		{
-			entryType = Type.bic;
+			entryType = Type.group;
 		}
 	}
 }

@@ -56,7 +56,7 @@ namespace cytanor.usersandgroups.api.ui.fields.values
 			// A missing membership type becomes an empty key, never null.
 			string text = (object)membershipType != null ? membershipType.getKey() : "";
 			// For groups the membership group key and entry type key are both the group type name.
-			return new MemberEntry(group.getID(), text, group.getType().getName(), Type.bic, group.getType().getName(), group.getDisplayName());
+			return new MemberEntry(group.getID(), text, group.getType().getName(), Type.group, group.getType().getName(), group.getDisplayName());
 		}
 
 		public virtual void setChildren(ArrayList children)
@@ -121,7 +121,7 @@ namespace cytanor.usersandgroups.api.ui.fields.values
 			string text = (object)membershipType != null ? membershipType.getKey() : "";
 			// For users the entry type key is the account type name, while the group key comes
 			// from the given group type.
-			return new MemberEntry(member.getID(), text, groupType.getName(), Type.bid, member.getAccountType().name(), member.getDisplayName());
+			return new MemberEntry(member.getID(), text, groupType.getName(), Type.user, member.getAccountType().name(), member.getDisplayName());
 		}
 
 		public static MemberEntry ofGroupMember(UserAccount member, cytanor.usersandgroups.api.groups.GroupType groupType)

@@ -25,7 +25,7 @@ namespace cytanor.usersandgroups.api.ui.fields.values
 
 		public MemberParent(GUID guid, string displayName)
 		{
-			entryType = Type.bic;
+			entryType = Type.group;
 			this.guid = guid;
 			this.displayName = displayName;
 		}
@@ -36,7 +36,7 @@ namespace cytanor.usersandgroups.api.ui.fields.values
 		/// </summary>
 		private MemberParent()
 		{
-			entryType = Type.bic;
+			entryType = Type.group;
 		}
 	}
 }
