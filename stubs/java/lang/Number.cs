@@ -83,6 +83,7 @@ namespace java.lang
         private readonly long value;
 
         public Long(long value) { this.value = value; }
+        public Long(string s) : this(parseLong(s)) { }
         public static Long valueOf(long l) => new Long(l);
         public static Long valueOf(string s) => new Long(parseLong(s));
         public static long parseLong(string s) => parse(s, 10, long.MinValue, long.MaxValue);
