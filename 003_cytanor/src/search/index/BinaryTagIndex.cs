@@ -50,7 +50,7 @@ internal class BinaryTagIndex : TagIndex
 
 	private File directory;
 
-	private bl root;
+	private AbstractBasicLayer root;
 
 	private bool indexed;
 
@@ -212,7 +212,7 @@ internal class BinaryTagIndex : TagIndex
 	/// The in-memory map is updated at once, while the disk write is deferred through the shared
 	/// queue.
 	/// </summary>
-	internal virtual void storeNode(Integer id, bl node)
+	internal virtual void storeNode(Integer id, AbstractBasicLayer node)
 	{
 		nodes.put(id, node);
 		if (directory == null)
@@ -231,7 +231,7 @@ internal class BinaryTagIndex : TagIndex
 			.toString();
 	}
 
-	private bl loadNode(Integer id)
+	private AbstractBasicLayer loadNode(Integer id)
 	{
 		File file = new File(directory, new StringBuilder().append(id).append(".idx")
 			.toString());
@@ -308,8 +308,8 @@ internal class BinaryTagIndex : TagIndex
 			if (type == SearchDataType.StringMap || type == SearchDataType.IntegerMap)
 			{
 				i result = new i();
-				bl node = c();
-				node.a(token, condition, result, getTag(), (string)null);
+				AbstractBasicLayer node = root;
+				node.search(token, condition, result, getTag(), (string)null);
 				result.k();
 				// For this operator on these data types, the token is first resolved through a
 				// search. If nothing matches, no listener is added or removed.
@@ -368,7 +368,7 @@ internal class BinaryTagIndex : TagIndex
 			}
 			return;
 		}
-		object key = a(token);
+		object key = convert(token);
 		lock (this)
 		{
 			if (tokenListeners == null)
@@ -414,9 +414,9 @@ internal class BinaryTagIndex : TagIndex
 		PENDING_FILES.put(path, new DeleteNodeTask(path));
 	}
 
-	internal virtual bl getNode(Integer id)
+	internal virtual AbstractBasicLayer getNode(Integer id)
 	{
-		bl node = (bl)nodes.get(id);
+		AbstractBasicLayer node = (AbstractBasicLayer)nodes.get(id);
 		if (node == null)
 		{
 			if (directory != null)
@@ -438,24 +438,24 @@ internal class BinaryTagIndex : TagIndex
 
 	protected internal override void search(object value, SearchCondition condition, SearchResultHolder map, string token)
 	{
-		root.a(value, condition, map, getTag(), token);
+		root.search(value, condition, map, getTag(), token);
 	}
 
 	protected internal override void getAllIds(SearchResultHolder map, SearchCondition condition)
 	{
-		root.a(map, getTag(), condition);
+		root.search(map, getTag(), condition);
 	}
 
 	protected internal override void addToken(object id, IComparable value)
 	{
-		bool changed = root.a(id, value);
+		bool changed = root.add(id, value);
 		if (changed)
 		{
 			// The root is split once its size exceeds 511. The two halves get fresh ids, and a new
 			// branch root over them takes id 0.
-			if (root.b() > 511)
+			if (root.size() > 511)
 			{
-				j split = root.c();
+				j split = root.split();
 				storeSplit(split);
 				root = new bz(this, split.c, split.e, split.d);
 			}
@@ -467,7 +467,7 @@ internal class BinaryTagIndex : TagIndex
 
 	protected internal override void removeToken(object id, IComparable value)
 	{
-		bool changed = root.b(id, value);
+		bool changed = root.remove(id, value);
 		if (changed)
 		{
 			storeNode(Integer.valueOf(0), root);
@@ -478,20 +478,20 @@ internal class BinaryTagIndex : TagIndex
 	protected internal override object getMinToken()
 	{
 		// Walks forward and takes the first value. Returns null when the index is empty.
-		Iterator iterator = root.a(true, true, (IComparable)null, new MinTokenFilter());
+		Iterator iterator = root.iterator(true, true, (IComparable)null, new MinTokenFilter());
 		return iterator.hasNext() ? iterator.next() : null;
 	}
 
 	protected internal override object getMaxToken()
 	{
 		// Walks backward, so the first value seen is the largest.
-		Iterator iterator = root.a(false, true, (IComparable)null, new MaxTokenFilter());
+		Iterator iterator = root.iterator(false, true, (IComparable)null, new MaxTokenFilter());
 		return iterator.hasNext() ? iterator.next() : null;
 	}
 
 	protected internal override Iterator createIterator(bool forward, bool values, IComparable startsWith, Predicate filter)
 	{
-		return root.a(forward, values, startsWith, filter);
+		return root.iterator(forward, values, startsWith, filter);
 	}
 
 	internal static void flushPendingFiles()
@@ -528,9 +528,9 @@ internal class BinaryTagIndex : TagIndex
 
 		private readonly string path;
 
-		private readonly bl node;
+		private readonly AbstractBasicLayer node;
 
-		internal WriteNodeTask(BinaryTagIndex index, string path, bl node)
+		internal WriteNodeTask(BinaryTagIndex index, string path, AbstractBasicLayer node)
 		{
 			this.index = index;
 			this.path = path;
@@ -547,7 +547,7 @@ internal class BinaryTagIndex : TagIndex
 				// An exact type match is used here, so any node whose type is not exactly g is
 				// marked as a branch.
 				output.write(node.GetType() != typeof(g) ? BRANCH : LEAF);
-				node.a(BON, output);
+				node.write(BON, output);
 			}
 			finally
 			{

@@ -240,7 +240,7 @@ namespace cytanor.search.index{
                 while (iterator.hasNext())
                 {
                     TagIndex tagIndex = (TagIndex)iterator.next();
-                    ((h)tagIndex).a(this.indexDir);
+                    ((BinaryTagIndex)tagIndex).a(this.indexDir);
                 }
                 // The old directory must be gone before the move, because the copy is renamed into
                 // its place.

@@ -13,8 +13,8 @@ namespace cytanor.search.index
     /// The five fields have no defaults beyond null and are filled in directly by whoever builds
     /// the range.
     /// </summary>
-    internal bl start;
-    internal bl end;
+    internal AbstractBasicLayer start;
+    internal AbstractBasicLayer end;
     internal Integer startIndex;
     internal Integer endIndex;
     internal object value;

@@ -11,7 +11,7 @@ namespace cytanor.search.index
 	/// needed.
 	/// </summary>
 	[SourceFile("SourceFile")]
-	internal class bz : bl
+	internal class bz : AbstractBasicLayer
 	{
 		private java.lang.Integer[] childIds;
 
@@ -36,7 +36,7 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Lcom/solrivik/search/index/h<*>;Lcom/solrivik/lib/json/Bon;Ljava/io/InputStream;Ljava/lang/Class<*>;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal bz(h owner, Bon bon, java.io.InputStream input, java.lang.Class type) : base(bon, input, type)
+		internal bz(BinaryTagIndex owner, Bon bon, java.io.InputStream input, java.lang.Class type) : base(bon, input, type)
 		{
 			// Child ids are read after the base state, so they must be written in that same order.
 			this.childIds = (java.lang.Integer[])bon.fromBinary(input, ikvm.@internal.ClassLiteral<java.lang.Integer[]>.Value);
@@ -53,7 +53,7 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Lcom/solrivik/search/index/h<*>;Ljava/lang/Integer;Ljava/lang/Object;Ljava/lang/Integer;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal bz(h owner, [DynamicAnnotation(new object[]
+		internal bz(BinaryTagIndex owner, [DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
@@ -87,7 +87,7 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Lcom/solrivik/search/index/h<*>;[Ljava/lang/Object;[Ljava/lang/Integer;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal bz(h owner, [DynamicAnnotation(new object[]
+		internal bz(BinaryTagIndex owner, [DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
@@ -110,9 +110,9 @@ namespace cytanor.search.index
 			"Ljavax/annotation/Nonnull;"
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual bl c(int i)
+		internal virtual AbstractBasicLayer c(int i)
 		{
-			return this.getOwner().b(this.childIds[i]);
+			return this.getOwner().getNode(this.childIds[i]);
 		}
 
 		[LineNumberTable(94)]
@@ -123,13 +123,13 @@ namespace cytanor.search.index
 		})]
 		[Signature("()Lcom/solrivik/search/index/h<*>;")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private h getOwner()
+		private BinaryTagIndex getOwner()
 		{
-			return (h)((java.lang.@ref.Reference)this.ownerRef).get();
+			return (BinaryTagIndex)((java.lang.@ref.Reference)this.ownerRef).get();
 		}
 
 		[LineNumberTable(76)]
-		internal override bool a()
+		internal override bool isInnerLayer()
 		{
 			return true;
 		}
@@ -147,9 +147,9 @@ namespace cytanor.search.index
 			"java.io.IOException"
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void a(Bon b, java.io.OutputStream os)
+		internal override void write(Bon b, java.io.OutputStream os)
 		{
-			base.a(b, os);
+			base.write(b, os);
 			b.toBinary(this.childIds, os);
 		}
 
@@ -177,7 +177,7 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Ljava/lang/Object;Ljava/lang/Comparable<*>;)Z")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override bool a(object obj, [DynamicAnnotation(new object[]
+		internal override bool add(object obj, [DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
@@ -185,33 +185,33 @@ namespace cytanor.search.index
 		{
 			// A negative result from the key search is decoded as -index - 1. That gives the child
 			// whose range the key falls in. For example, -3 selects child 2.
-			int index = a(c);
+			int index = indexOf(c);
 			if (index < 0)
 			{
 				index = -index - 1;
 			}
-			bl child = this.c(index);
-			if (child.a(obj, c))
+			AbstractBasicLayer child = this.c(index);
+			if (child.add(obj, c))
 			{
 				// The child is split only when it grows beyond MAX_ENTRIES. Otherwise it is
 				// written back to the owner under the same id.
-				if (child.b() > bz.MAX_ENTRIES)
+				if (child.size() > AbstractBasicLayer.MAX_ENTRIES)
 				{
 					// The split steps must run in this order. The owner registers the split first.
 					// Then the separator key is inserted at index and the new right id goes in at
 					// index+1. After that the old child id is passed to the owner, and the left
 					// half takes its slot.
-					j split = child.c();
-					this.getOwner().a(split);
-					this.a(index, split.e);
-					this.childIds = (java.lang.Integer[])bl.a(this.childIds, index + 1, split.d);
-					this.getOwner().a(this.childIds[index]);
+					j split = child.split();
+					this.getOwner().storeSplit(split);
+					this.insertEntry(index, split.e);
+					this.childIds = (java.lang.Integer[])AbstractBasicLayer.insertAt(this.childIds, index + 1, split.d);
+					this.getOwner().removeNode(this.childIds[index]);
 					this.childIds[index] = split.c;
 					// Returning true tells the parent that this node gained an entry. The parent
 					// then checks this node's own size.
 					return true;
 				}
-				this.getOwner().a(this.childIds[index], child);
+				this.getOwner().storeNode(this.childIds[index], child);
 			}
 			return false;
 		}
@@ -232,7 +232,7 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Ljava/lang/Object;Ljava/lang/Comparable<*>;)Z")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override bool b(object obj, [DynamicAnnotation(new object[]
+		internal override bool remove(object obj, [DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
@@ -240,7 +240,7 @@ namespace cytanor.search.index
 		{
 			// An exact key match moves the search to the right child (index+1). Equal keys are
 			// therefore looked for on the right side.
-			int index = a(c);
+			int index = indexOf(c);
 			if (index >= 0)
 			{
 				index++;
@@ -249,10 +249,10 @@ namespace cytanor.search.index
 			{
 				index = -index - 1;
 			}
-			bl child = this.c(index);
-			if (child.b(obj, c))
+			AbstractBasicLayer child = this.c(index);
+			if (child.remove(obj, c))
 			{
-				this.getOwner().a(this.childIds[index], child);
+				this.getOwner().storeNode(this.childIds[index], child);
 			}
 			// This method always returns false, so a removal never makes the parent change its
 			// layout.
@@ -272,13 +272,13 @@ namespace cytanor.search.index
 		})]
 		[Signature("(IILjava/lang/Object;Lcom/solrivik/search/command/SearchCondition;Lcom/solrivik/search/index/SearchResultHolder<**>;Ljava/lang/String;Ljava/lang/String;)Z")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override bool a(int i1, int i2, object obj, cytanor.search.command.SearchCondition sc, SearchResultHolder srh, string str1, string str2)
+		internal override bool searchRange(int i1, int i2, object obj, cytanor.search.command.SearchCondition sc, SearchResultHolder srh, string str1, string str2)
 		{
 			// Children from i1 up to i2 (not including i2) are searched in order. The first false
 			// from a child stops the loop, which lets a result limit end the whole search.
 			while (i1 < i2)
 			{
-				if (!this.c(i1).a(obj, sc, srh, str1, str2))
+				if (!this.c(i1).search(obj, sc, srh, str1, str2))
 				{
 					return false;
 				}
@@ -299,11 +299,11 @@ namespace cytanor.search.index
 			69
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override bool a(SearchResultHolder srh, string str, cytanor.search.command.SearchCondition sc)
+		internal override bool search(SearchResultHolder srh, string str, cytanor.search.command.SearchCondition sc)
 		{
 			for (int i = 0; i < this.childIds.Length; i++)
 			{
-				if (!this.c(i).a(srh, str, sc))
+				if (!this.c(i).search(srh, str, sc))
 				{
 					return false;
 				}
@@ -312,7 +312,7 @@ namespace cytanor.search.index
 		}
 
 		[LineNumberTable(184)]
-		internal override int b()
+		internal override int size()
 		{
 			return this.childIds.Length;
 		}
@@ -332,24 +332,24 @@ namespace cytanor.search.index
 			112
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override j c()
+		internal override j split()
 		{
 			j result = new j();
 			// For example, with 5 children half is 2. Ids 0–1 go left and ids 2–4 go right. Key
 			// half-1 is taken out and becomes the separator passed to the parent, so neither half
 			// keeps it.
 			int half = this.childIds.Length / 2;
-			result.a = new bz(this.getOwner(), this.a(0, half - 1), (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, 0, half));
-			object[] array = this.a(half, this.childIds.Length - 1);
+			result.a = new bz(this.getOwner(), this.getEntries(0, half - 1), (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, 0, half));
+			object[] array = this.getEntries(half, this.childIds.Length - 1);
 			result.b = new bz(this.getOwner(), array, (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, half, this.childIds.Length));
-			result.e = this.b(half - 1);
+			result.e = this.getEntry(half - 1);
 			return result;
 		}
 
 		[HideFromJava]
 		static bz()
 		{
-			bl.ago();
+			global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AbstractBasicLayer).TypeHandle);
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace cytanor.search.index
 	/// Node that maps sorted keys to ids. values[i] belongs to key i and holds either a single id
 	/// or a c that collects several ids.
 	/// </summary>
-	internal class g : bl
+	internal class g : AbstractBasicLayer
 	{
 		[LineNumberTable(new byte[] { 159, 134, 98, 117 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -23,20 +23,20 @@ namespace cytanor.search.index
 			131, 106, 116, 144, 103, 105, 105, 106
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override bool a(object id, [DynamicAnnotation(new object[]
+		internal override bool add(object id, [DynamicAnnotation(new object[]
 		{
 			(byte)64, 
 			"Ljavax/annotation/Nonnull;"
 		})] System.IComparable key)
 		{
-			int index = a((object)key);
+			int index = indexOf((object)key);
 			if (index < 0)
 			{
 				// A negative index encodes the insertion point as -(point)-1, so keys and values
 				// are inserted at the same slot to stay aligned.
 				int insertAt = -index - 1;
-				a(insertAt, (object)key);
-				values = bl.a(values, insertAt, id);
+				insertEntry(insertAt, (object)key);
+				values = AbstractBasicLayer.insertAt(values, insertAt, id);
 				return true;
 			}
 			object existing = values[index];
@@ -124,7 +124,7 @@ namespace cytanor.search.index
 		}
 
 		[LineNumberTable(73)]
-		internal override bool a()
+		internal override bool isInnerLayer()
 		{
 			return false;
 		}
@@ -137,9 +137,9 @@ namespace cytanor.search.index
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.io.IOException" })]
-		internal override void a(global::cytanor.lib.json.Bon bon, global::java.io.OutputStream output)
+		internal override void write(global::cytanor.lib.json.Bon bon, global::java.io.OutputStream output)
 		{
-			base.a(bon, output);
+			base.write(bon, output);
 			// Every entry is wrapped in a c on save, so the stored list has one uniform element
 			// type for loading.
 			object[] stored = new object[values.Length];
@@ -167,13 +167,13 @@ namespace cytanor.search.index
 			131
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override bool b(object id, [DynamicAnnotation(new object[]
+		internal override bool remove(object id, [DynamicAnnotation(new object[]
 		{
 			(byte)64, 
 			"Ljavax/annotation/Nullable;"
 		})] System.IComparable key)
 		{
-			int index = a((object)key);
+			int index = indexOf((object)key);
 			if (index >= 0)
 			{
 				object value = values[index];
@@ -188,13 +188,13 @@ namespace cytanor.search.index
 					{
 						return true;
 					}
-					a(index);
-					values = bl.a(values, index);
+					removeEntry(index);
+					values = AbstractBasicLayer.removeAt(values, index);
 				}
 				else if (value.Equals(id))
 				{
-					a(index);
-					values = bl.a(values, index);
+					removeEntry(index);
+					values = AbstractBasicLayer.removeAt(values, index);
 				}
 				return true;
 			}
@@ -208,13 +208,13 @@ namespace cytanor.search.index
 			159, 104, 162, 101, 111, 121, 227, 61, 
 			232, 70
 		})]
-		internal override bool a(int from, int to, object key, global::cytanor.search.command.SearchCondition condition, SearchResultHolder holder, string tag, string token)
+		internal override bool searchRange(int from, int to, object key, global::cytanor.search.command.SearchCondition condition, SearchResultHolder holder, string tag, string token)
 		{
 			// Scans the range [from, to). equals marks entries whose key matches exactly. The scan
 			// stops on the first false returned from the holder.
 			for (; from < to; from++)
 			{
-				bool equals = Objects.equals(b(from), key);
+				bool equals = Objects.equals(getEntry(from), key);
 				if (!addValues(holder, values[from], equals, tag, token, condition))
 				{
 					return false;
@@ -229,11 +229,11 @@ namespace cytanor.search.index
 			61, 231, 70
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override bool a(SearchResultHolder holder, string tag, global::cytanor.search.command.SearchCondition condition)
+		internal override bool search(SearchResultHolder holder, string tag, global::cytanor.search.command.SearchCondition condition)
 		{
 			for (int index = 0; index < values.Length; index++)
 			{
-				object key = b(index);
+				object key = getEntry(index);
 				// Null keys and empty-string keys are skipped when listing all entries.
 				if (key != null && !"".Equals(key) && !addValues(holder, values[index], true, tag, "", condition))
 				{
@@ -244,7 +244,7 @@ namespace cytanor.search.index
 		}
 
 		[LineNumberTable(211)]
-		internal override int b()
+		internal override int size()
 		{
 			return values.Length;
 		}
@@ -255,15 +255,15 @@ namespace cytanor.search.index
 			127, 1, 106
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override j c()
+		internal override j split()
 		{
 			j split = new j();
 			// Splits at half of the entries. For 5 entries, the lower node gets 2 and the upper
 			// node gets 3. The upper node's first key becomes the separator, so a node with no
 			// entries has no key to take here.
 			int middle = values.Length / 2;
-			split.a = new g(a(0, middle), Arrays.copyOfRange(values, 0, middle));
-			object[] upperKeys = a(middle, values.Length);
+			split.a = new g(getEntries(0, middle), Arrays.copyOfRange(values, 0, middle));
+			object[] upperKeys = getEntries(middle, values.Length);
 			split.b = new g(upperKeys, Arrays.copyOfRange(values, middle, values.Length));
 			split.e = upperKeys[0];
 			return split;
@@ -284,7 +284,7 @@ namespace cytanor.search.index
 		[HideFromJava]
 		static g()
 		{
-			bl.ago();
+			global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AbstractBasicLayer).TypeHandle);
 		}
 
 		[DynamicAnnotation(new object[]
