@@ -118,6 +118,11 @@ namespace cytanor.usersandgroups.api.user.fields
 
 		internal sealed partial class EmailSearchTag : SearchTag
 		{
+			internal EmailSearchTag(string tag, SearchTokenizer tokenizer, int priority, string displayName, bool includeInTextSearch)
+				: base(tag, tokenizer, priority, displayName, includeInTextSearch)
+			{
+			}
+
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)39)]
 			public override string getDisplayName()

@@ -80,6 +80,11 @@ namespace cytanor.usersandgroups.api.user.fields
 
 		internal sealed partial class LastNameSearchTag : SearchTag
 		{
+			internal LastNameSearchTag(string tag, SearchTokenizer tokenizer, int priority, string displayName, bool includeInTextSearch)
+				: base(tag, tokenizer, priority, displayName, includeInTextSearch)
+			{
+			}
+
 			[LineNumberTable(31)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override string getDisplayName()

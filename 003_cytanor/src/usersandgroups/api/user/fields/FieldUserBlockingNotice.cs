@@ -58,6 +58,11 @@ namespace cytanor.usersandgroups.api.user.fields
 
 		internal sealed partial class BlockingNoticeSearchTag : SearchTag
 		{
+			internal BlockingNoticeSearchTag(string tag, SearchTokenizer tokenizer, int priority, string displayName, bool includeInTextSearch)
+				: base(tag, tokenizer, priority, displayName, includeInTextSearch)
+			{
+			}
+
 			[LineNumberTable(30)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override string getDisplayName()
