@@ -183,7 +183,7 @@ internal class BinaryTagIndex : TagIndex
 				while (iterator.hasNext())
 				{
 					SearchResultListener listener = (SearchResultListener)iterator.next();
-					listener.a();
+					listener.markChanged();
 				}
 			}
 		}
@@ -203,7 +203,7 @@ internal class BinaryTagIndex : TagIndex
 			while (iterator.hasNext())
 			{
 				SearchResultListener listener = (SearchResultListener)iterator.next();
-				listener.a();
+				listener.markChanged();
 			}
 		}
 	}
@@ -310,14 +310,14 @@ internal class BinaryTagIndex : TagIndex
 				i result = new i();
 				AbstractBasicLayer node = root;
 				node.search(token, condition, result, getTag(), (string)null);
-				result.k();
+				result.seal();
 				// For this operator on these data types, the token is first resolved through a
 				// search. If nothing matches, no listener is added or removed.
-				if (((HashSet)result.c).isEmpty())
+				if (((HashSet)result.sealedContainer).isEmpty())
 				{
 					return;
 				}
-				token = ((HashSet)result.c).iterator().next();
+				token = ((HashSet)result.sealedContainer).iterator().next();
 			}
 		}
 		else if (op == SearchCondition.SearchTermOperator.IN)

@@ -19,7 +19,7 @@ namespace cytanor.search.index
 		private Map fieldNames;
 		private Set tagSet;
 		private List tokenMatchers;
-		private IndexUpdateListener changeListener;
+		private TagIndexUpdater changeListener;
 		private SearchDataCache cache;
 		private cytanor.persistence.SearchIndexPersistence persistence;
 		private string reindexKey;
@@ -64,7 +64,7 @@ namespace cytanor.search.index
 			AndSearchExpression searchExpression = command.getSearchExpression();
 			Map priorities = command.getPriorities();
 			List filters = command.getFilters();
-			PrioritySearchResultHolder searchResultHolder = new PrioritySearchResultHolder(this);
+			cb searchResultHolder = new cb(this);
 			if (!handleSearchCommandID(command, searchResultHolder))
 			{
 				return new SearchResult(new ArrayList(), true);
@@ -74,13 +74,13 @@ namespace cytanor.search.index
 			try
 			{
 				handleSearchExpression(searchResultHolder, searchExpression);
-				searchResultHolder.finish();
+				searchResultHolder.seal();
 				// Boosting runs only when the main search did not hit the limit; visible boosts
 				// still count toward the limit, the rest do not.
-				if (!searchResultHolder.checkResultLimitReached())
+				if (!searchResultHolder.e())
 				{
 					handleBoostingExpressions(searchResultHolder, command.getVisibleBoostingExpressions());
-					searchResultHolder.disableResultLimit();
+					searchResultHolder.f();
 					handleBoostingExpressions(searchResultHolder, command.getBoostingExpressions());
 				}
 			}
@@ -88,7 +88,7 @@ namespace cytanor.search.index
 			{
 				readLock.unlock();
 			}
-			Iterator iterator = searchResultHolder.getPreSearchResult().iterator();
+			Iterator iterator = searchResultHolder.d().iterator();
 			while (iterator.hasNext())
 			{
 				SearchResultEntry value = (SearchResultEntry)iterator.next();
@@ -112,7 +112,7 @@ namespace cytanor.search.index
 				}
 				arrayList.add(value);
 				int priority = getPriority(value.getMatchedFields(), priorities);
-				value.setPriority(priority);
+				((SearchResultEntryImpl)value).setPriority(priority);
 				// A result limit of zero means a newer search with the same ID has superseded this
 				// one, so collection stops early.
 				if (searchResultHolder.getResultLimit() == 0)
@@ -121,12 +121,21 @@ namespace cytanor.search.index
 				}
 			}
 			Collections.sort(arrayList);
-			return new SearchResult(arrayList, searchResultHolder.isResultLimitReached());
+			return new SearchResult(arrayList, searchResultHolder.e());
 		}
 
 		public virtual Class getIdType()
 		{
 			return idType;
+		}
+
+		/// <summary>
+		/// An engine over the search index of that name in the persistence (the recovery-enabled
+		/// one when asked); without a name the index lives in memory only.
+		/// </summary>
+		public IndexSearchEngine(string indexName, string reindexKey, bool useOriginalInRecoveryMode, Class idType)
+			: this(createPersistence(indexName, useOriginalInRecoveryMode), reindexKey, idType, false)
+		{
 		}
 
 		private IndexSearchEngine(cytanor.persistence.SearchIndexPersistence persistence, string reindexKey, Class idType, bool isReindex)
@@ -136,7 +145,7 @@ namespace cytanor.search.index
 			writeLock = readWriteLock.writeLock();
 			tags = new LinkedHashMap();
 			fieldNames = new LinkedHashMap();
-			changeListener = new IndexUpdateListener(tags, writeLock);
+			changeListener = new TagIndexUpdater(tags, writeLock);
 			indexedCache = -1;
 			searchIDToPersistentSearchResult = new cytanor.shared.utils.WeakValueMap(new ConcurrentHashMap());
 			this.persistence = persistence;
@@ -268,7 +277,7 @@ namespace cytanor.search.index
 			}
 			if (dataType == SearchDataType.StringMap)
 			{
-				if (scsto == SearchCondition.SearchTermOperator.EXACT)
+				if (scsto == SearchCondition.SearchTermOperator.KeyEquals)
 				{
 					return obj1;
 				}
@@ -388,12 +397,12 @@ namespace cytanor.search.index
 				SearchExpression searchExpression = (SearchExpression)ase.get(i);
 				// Marks the last child so the holder can treat the final step of an AND block
 				// apart from the others.
-				srh.setLast(i == num - 1);
-				srh.enterAndBlock();
+				srh.setFlagged(i == num - 1);
+				srh.prepareWorkingContainer();
 				handleSearchExpression(srh, searchExpression);
-				srh.leaveAndBlock();
+				srh.commit();
 			}
-			srh.setLast(false);
+			srh.setFlagged(false);
 		}
 
 		/// <summary>
@@ -412,9 +421,9 @@ namespace cytanor.search.index
 					handleSearchExpression(srh, searchExpression);
 					continue;
 				}
-				SearchResultHolder srh2 = srh.createSearchResultHolder();
+				SearchResultHolder srh2 = srh.copy();
 				handleSearchExpression(srh2, searchExpression);
-				srh.addAll(srh2);
+				srh.mergeFrom(srh2);
 			}
 		}
 
@@ -435,7 +444,7 @@ namespace cytanor.search.index
 
 		private void handleSearchExpression(SearchResultHolder srh, SearchExpression se)
 		{
-			srh.setPreSearchCheck(true);
+			srh.adjustCounter(true);
 			SearchExpression.Type type = se.getType();
 			if (type == SearchExpression.Type.Condition)
 			{
@@ -453,7 +462,7 @@ namespace cytanor.search.index
 			{
 				handlePrefiliteredQuery(srh, (PrefilteredSearchExpression)se);
 			}
-			srh.setPreSearchCheck(false);
+			srh.adjustCounter(false);
 		}
 
 		private void addNewSearchListeners(SearchResultListener srl, bool add, ArrayList al)
@@ -483,7 +492,7 @@ namespace cytanor.search.index
 		/// Each boosting expression raises the priority by one after it runs, so later expressions
 		/// in the list get higher priorities.
 		/// </summary>
-		private void handleBoostingExpressions(PrioritySearchResultHolder srh, List l)
+		private void handleBoostingExpressions(cb srh, List l)
 		{
 			if (l != null)
 			{
@@ -491,10 +500,10 @@ namespace cytanor.search.index
 				while (iterator.hasNext())
 				{
 					SearchExpression searchExpression = (SearchExpression)iterator.next();
-					srh.enterAndBlock();
+					srh.prepareWorkingContainer();
 					handleSearchExpression(srh, searchExpression);
-					srh.leaveAndBlock();
-					srh.incrementPriority();
+					srh.commit();
+					srh.c();
 				}
 			}
 		}
@@ -674,7 +683,7 @@ namespace cytanor.search.index
 			{
 				filter = new SuggestedValuesFilter();
 			}
-			return new SuggestedValuesFinder(this).find(phrase, filter);
+			return new k(this).a(phrase, filter);
 		}
 
 		/// <summary>
@@ -750,7 +759,7 @@ namespace cytanor.search.index
 						for (int i = 0; i < array.Length; i++)
 						{
 							TagIndex tagIndex = array[i];
-							tagIndex.addForIndex(obj, map.get(tagIndex.getTag()));
+							tagIndex.addValue(obj, map.get(tagIndex.getTag()));
 						}
 					}
 					for (int j = 0; j < array.Length; j++)
@@ -763,7 +772,7 @@ namespace cytanor.search.index
 					// between the two.
 					cache.addChangeListener(changeListener);
 					cache.removeChangeListener(queuedSearchDataCacheChangeListener);
-					queuedSearchDataCacheChangeListener.setChangeListenerAsCallback(changeListener);
+					queuedSearchDataCacheChangeListener.a(changeListener);
 				}
 				else
 				{
@@ -936,7 +945,7 @@ namespace cytanor.search.index
 		public virtual Set simpleSearch(SearchCommand command)
 		{
 			AndSearchExpression searchExpression = command.getSearchExpression();
-			SimpleSearchResultHolder searchResultHolder = new SimpleSearchResultHolder();
+			i searchResultHolder = new i();
 			if (!handleSearchCommandID(command, searchResultHolder))
 			{
 				return new HashSet();
@@ -945,13 +954,13 @@ namespace cytanor.search.index
 			try
 			{
 				handleSearchExpression(searchResultHolder, searchExpression);
-				searchResultHolder.finish();
+				searchResultHolder.seal();
 			}
 			finally
 			{
 				readLock.unlock();
 			}
-			return (Set)searchResultHolder.preSearchResult;
+			return (Set)searchResultHolder.sealedContainer;
 		}
 
 		public virtual object getMinToken(SearchTag searchTag)
@@ -996,11 +1005,11 @@ namespace cytanor.search.index
 
 		public virtual void addSearchResultListener(SearchResultListener listener)
 		{
-			listener.setIndexSearchEngine(this);
+			listener.setSearchEngine(this);
 			SearchCommand command = listener.getCommand();
 			AndSearchExpression searchExpression = command.getSearchExpression();
 			addNewSearchListeners(listener, true, (ArrayList)searchExpression);
-			changeListener.addSearchResultListener(listener);
+			changeListener.addListener(listener);
 		}
 
 		public virtual void removeSearchResultListener(SearchResultListener listener)
@@ -1008,8 +1017,8 @@ namespace cytanor.search.index
 			SearchCommand command = listener.getCommand();
 			AndSearchExpression searchExpression = command.getSearchExpression();
 			addNewSearchListeners(listener, false, (ArrayList)searchExpression);
-			changeListener.removeSearchResultListener(listener);
-			listener.setIndexSearchEngine(null);
+			changeListener.removeListener(listener);
+			listener.setSearchEngine(null);
 		}
 
 		internal abstract class SearchEntryHandler : java.lang.Object
@@ -1113,7 +1122,7 @@ namespace cytanor.search.index
 
 			internal override void handleSearchEntriesWithValueNull(TagIndex ti)
 			{
-				ti.handleEmptyTokenChangedListener(resultListener, add);
+				ti.changeSearchResultListener(resultListener, add);
 			}
 
 			internal override void handleSearchEntry(TagIndex ti, object obj, SearchCondition sc)

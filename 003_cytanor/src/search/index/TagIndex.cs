@@ -23,10 +23,10 @@ namespace cytanor.search.index
             object converted;
             try
             {
-                switch (condition.getOperator())
+                switch (condition.getOperator().ordinal())
                 {
-                    case SearchCondition.SearchTermOperator.BETWEEN:
-                    case SearchCondition.SearchTermOperator.NOT_BETWEEN:
+                    case (int)SearchCondition.SearchTermOperator.__Enum.BETWEEN:
+                    case (int)SearchCondition.SearchTermOperator.__Enum.NOT_BETWEEN:
                     {
                         x = null;
                         // The token must be a two-element array holding the lower and upper bound;
@@ -35,7 +35,7 @@ namespace cytanor.search.index
                         converted = new object[] { convert(range[0]), convert(range[1]) };
                         break;
                     }
-                    case SearchCondition.SearchTermOperator.IN:
+                    case (int)SearchCondition.SearchTermOperator.__Enum.IN:
                     {
                         // IN is expanded into one EQUAL search per item, all writing into the same
                         // result holder, so the holder collects the union of matches. An empty
@@ -51,28 +51,28 @@ namespace cytanor.search.index
 
                         return;
                     }
-                    case SearchCondition.SearchTermOperator.Equals:
+                    case (int)SearchCondition.SearchTermOperator.__Enum.Equals:
                         x = String.valueOf(token);
                         converted = convert(token);
                         break;
                     default:
                         x = String.valueOf(token);
-                        switch (getDataType())
+                        switch (getDataType().ordinal())
                         {
-                            case SearchDataType.StringMap:
-                            case SearchDataType.IntegerMap:
+                            case (int)SearchDataType.__Enum.StringMap:
+                            case (int)SearchDataType.__Enum.IntegerMap:
                             {
                                 // For select types the query text is matched against the display
                                 // text of the lookup map, not against stored keys; every matching
                                 // key is then searched as an exact EQUAL match, passing the
                                 // original text along.
-                                HashSetSearchResultHolder srh = new HashSetSearchResultHolder();
+                                i srh = new i();
 
-                                SearchTagHolder searchTokenHolder = getSearchTokenHolder();
+                                TextTokenHolder searchTokenHolder = getSearchTokenHolder();
                                 searchTokenHolder.search(token, condition, srh, getTag(), x);
-                                srh.optimizeResults();
+                                srh.seal();
                                 SearchCondition searchCondition = new SearchCondition(condition, SearchCondition.SearchTermOperator.Equals);
-                                Iterator results = ((HashSet)srh.result).iterator();
+                                Iterator results = ((HashSet)srh.sealedContainer).iterator();
                                 while (results.hasNext())
                                 {
                                     search(results.next(), searchCondition, map, x);
@@ -176,7 +176,7 @@ namespace cytanor.search.index
                 while (listeners.hasNext())
                 {
                     SearchResultListener listener = (SearchResultListener)listeners.next();
-                    listener.searchResultChanged();
+                    listener.markChanged();
                 }
             }
         }
@@ -192,16 +192,16 @@ namespace cytanor.search.index
             {
                 return null;
             }
-            switch (getDataType())
+            switch (getDataType().ordinal())
             {
-                case SearchDataType.String:
-                case SearchDataType.StringMap:
-                case SearchDataType.TEXT:
+                case (int)SearchDataType.__Enum.String:
+                case (int)SearchDataType.__Enum.StringMap:
+                case (int)SearchDataType.__Enum.ID:
                     return String.valueOf(value);
-                case SearchDataType.IntegerMap:
-                case SearchDataType.Integer:
+                case (int)SearchDataType.__Enum.IntegerMap:
+                case (int)SearchDataType.__Enum.Integer:
                     return value is Integer ? (Integer)value : Integer.valueOf(String.valueOf(value));
-                case SearchDataType.Long:
+                case (int)SearchDataType.__Enum.Long:
                     return value is Long ? (Long)value : Long.valueOf(String.valueOf(value));
                 default:
                     throw new IllegalStateException(new StringBuilder().append("Unknown data type: ").append((object)getDataType()).toString());
@@ -214,10 +214,10 @@ namespace cytanor.search.index
         /// </summary>
         private string normalizeToken(string token)
         {
-            switch (@object.getDataType())
+            switch (@object.getDataType().ordinal())
             {
-                case SearchDataType.String:
-                case SearchDataType.StringMap:
+                case (int)SearchDataType.__Enum.String:
+                case (int)SearchDataType.__Enum.StringMap:
                     return token;
                 default:
                     return toLowerCaseToken(token);
@@ -235,7 +235,7 @@ namespace cytanor.search.index
             return token.ToLower();
         }
 
-        internal virtual SearchTagHolder getSearchTokenHolder()
+        internal virtual TextTokenHolder getSearchTokenHolder()
         {
             Map mapData = @object.getMapData();
             // The cache key is the field's value-to-text map itself, so every index whose tag
@@ -301,11 +301,11 @@ namespace cytanor.search.index
         {
             try
             {
-                switch (@object.getDataType())
+                switch (@object.getDataType().ordinal())
                 {
-                    case SearchDataType.String:
-                    case SearchDataType.StringMap:
-                    case SearchDataType.TEXT:
+                    case (int)SearchDataType.__Enum.String:
+                    case (int)SearchDataType.__Enum.StringMap:
+                    case (int)SearchDataType.__Enum.ID:
                     {
                         Iterator tokens = @object.getTokenizer().tokens(value, 3).iterator();
                         while (tokens.hasNext())
@@ -351,11 +351,11 @@ namespace cytanor.search.index
         [Signature("(TID;Ljava/lang/Object;)V")]
         internal virtual void removeValue(object id, object value)
         {
-            switch (@object.getDataType())
+            switch (@object.getDataType().ordinal())
             {
-                case SearchDataType.String:
-                case SearchDataType.StringMap:
-                case SearchDataType.TEXT:
+                case (int)SearchDataType.__Enum.String:
+                case (int)SearchDataType.__Enum.StringMap:
+                case (int)SearchDataType.__Enum.ID:
                 {
                     Iterator tokens = @object.getTokenizer().tokens(value, 3).iterator();
                     while (tokens.hasNext())
@@ -393,11 +393,11 @@ namespace cytanor.search.index
             // Equal values change nothing, so neither tokens nor listeners are touched.
             if (!Objects.equals(oldValue, newValue))
             {
-                switch (@object.getDataType())
+                switch (@object.getDataType().ordinal())
                 {
-                    case SearchDataType.String:
-                    case SearchDataType.StringMap:
-                    case SearchDataType.TEXT:
+                    case (int)SearchDataType.__Enum.String:
+                    case (int)SearchDataType.__Enum.StringMap:
+                    case (int)SearchDataType.__Enum.ID:
                         {
                             Set oldTokens = @object.getTokenizer().tokens(oldValue, 3);
                             Set newTokens = @object.getTokenizer().tokens(newValue, 3);

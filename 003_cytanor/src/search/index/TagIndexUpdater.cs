@@ -117,7 +117,7 @@ namespace cytanor.search.index
           // The containsKey check separates a tag that is present with a null value from a missing
           // tag. Null values are still indexed; missing tags are skipped.
           if (obj != null || entry.containsKey((object) tag))
-            ((TagIndex) entry1.getValue()).a(cacheId, obj);
+            ((TagIndex) entry1.getValue()).addValue(cacheId, obj);
         }
       }
       finally
@@ -146,7 +146,7 @@ namespace cytanor.search.index
           // Same null-versus-missing rule as entryAdded: a tag present with a null value is still
           // passed on.
           if (obj != null || oldEntry.containsKey((object) tag))
-            ((TagIndex) entry.getValue()).b(cacheId, obj);
+            ((TagIndex) entry.getValue()).removeValue(cacheId, obj);
         }
       }
       finally
@@ -177,12 +177,12 @@ namespace cytanor.search.index
           if (obj1 == null && !oldEntry.containsKey((object) tag))
           {
             if (obj2 != null || newEntry.containsKey((object) tag))
-              tagIndex.a(cacheId, obj2);
+              tagIndex.addValue(cacheId, obj2);
           }
           else if (obj2 == null && !newEntry.containsKey((object) tag))
-            tagIndex.b(cacheId, obj1);
+            tagIndex.removeValue(cacheId, obj1);
           else
-            tagIndex.a(cacheId, obj1, obj2);
+            tagIndex.updateValue(cacheId, obj1, obj2);
         }
       }
       finally

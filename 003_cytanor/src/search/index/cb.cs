@@ -51,7 +51,7 @@ namespace cytanor.search.index
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual bool b()
 		{
-			return ((global::java.util.HashMap)this.agh).isEmpty();
+			return ((global::java.util.HashMap)this.activeContainer).isEmpty();
 		}
 
 		[LineNumberTable(new byte[]
@@ -67,11 +67,11 @@ namespace cytanor.search.index
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual void c()
 		{
-			global::java.util.Iterator iterator = ((global::java.util.HashMap)this.agh).values().iterator();
+			global::java.util.Iterator iterator = ((global::java.util.HashMap)this.activeContainer).values().iterator();
 			while (iterator.hasNext())
 			{
-				e entry = (e)iterator.next();
-				entry.a();
+				SearchResultEntryImpl entry = (SearchResultEntryImpl)iterator.next();
+				entry.incrementHits();
 			}
 		}
 
@@ -94,11 +94,11 @@ namespace cytanor.search.index
 		{
 			// A limit of zero means no results are wanted, so the collected map is cleared before
 			// it is returned.
-			if (this.agj == 0)
+			if (this.resultLimit == 0)
 			{
-				((global::java.util.HashMap)base.c).clear();
+				((global::java.util.HashMap)base.sealedContainer).clear();
 			}
-			return ((global::java.util.HashMap)base.c).values();
+			return ((global::java.util.HashMap)base.sealedContainer).values();
 		}
 
 		[LineNumberTable(127)]
@@ -137,13 +137,13 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Lcom/solrivik/search/index/SearchResultHolder<TID;Ljava/util/HashMap<TID;Lcom/solrivik/search/index/e<TID;>;>;>;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void a([DynamicAnnotation(new object[]
+		internal override void mergeFrom([DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
 		})] SearchResultHolder srh)
 		{
-			((global::java.util.HashMap)this.agi).putAll((global::java.util.Map)((cb)srh).agh);
+			((global::java.util.HashMap)this.workingContainer).putAll((global::java.util.Map)((cb)srh).activeContainer);
 		}
 
 		[LineNumberTable(new byte[]
@@ -171,19 +171,19 @@ namespace cytanor.search.index
 		{
 			// A new id gets an entry only when the base flag f is set. An existing entry is merged
 			// with the new match unless the holder is frozen.
-			e entry = (e)((global::java.util.HashMap)this.agh).get(id);
+			SearchResultEntryImpl entry = (SearchResultEntryImpl)((global::java.util.HashMap)this.activeContainer).get(id);
 			if (entry == null)
 			{
-				if (base.f)
+				if (base.initial)
 				{
-					entry = new e(id, equals, tag, token, this.engine, condition);
+					entry = new SearchResultEntryImpl(id, equals, tag, token, this.engine, condition);
 				}
 			}
 			else
 			{
 				if (!this.frozen)
 				{
-					entry.a(equals, tag, token, condition);
+					entry.addMatch(equals, tag, token, condition);
 				}
 			}
 			if (entry != null)
@@ -191,21 +191,21 @@ namespace cytanor.search.index
 				// The limit is checked before the entry is stored. This keeps the map at no more
 				// than the limit in size. The check applies only when flag e is set and d is at
 				// least 2.
-				if (base.e && base.d >= 2 && ((global::java.util.HashMap)this.agi).size() >= this.agj)
+				if (base.flagged && base.counter >= 2 && ((global::java.util.HashMap)this.workingContainer).size() >= this.resultLimit)
 				{
 					this.limitReached = true;
 					return false;
 				}
-				((global::java.util.HashMap)this.agi).put(id, entry);
+				((global::java.util.HashMap)this.workingContainer).put(id, entry);
 			}
 			// Returns false when the limit is zero so the caller stops. Otherwise it returns true.
-			return this.agj > 0;
+			return this.resultLimit > 0;
 		}
 
 		[LineNumberTable(28)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Modifiers(Modifiers.Synthetic)]
-		internal override object g()
+		internal override object createContainer()
 		{
 			return this.a();
 		}

@@ -28,27 +28,27 @@ namespace cytanor.search.index
 		public override bool add(object id, bool equals, string tag, string token, cytanor.search.command.SearchCondition condition)
 		{
 			// Always returns true, so callers never stop iterating early because of this holder.
-			if (f || ((HashSet)agh).contains(id))
+			if (initial || ((HashSet)activeContainer).contains(id))
 			{
-				((HashSet)agi).add(id);
+				((HashSet)workingContainer).add(id);
 			}
 			return true;
 		}
 
 		/// <summary>
-		/// Merging copies the other holder's agh set into this holder's agi set.
+		/// Merging copies the other holder's activeContainer set into this holder's workingContainer set.
 		/// </summary>
 		[LineNumberTable(new byte[] { 159, 133, 130, 127, 3 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void a(SearchResultHolder holder)
+		internal override void mergeFrom(SearchResultHolder holder)
 		{
-			((AbstractCollection)(HashSet)agi).addAll((Collection)((i)holder).agh);
+			((AbstractCollection)(HashSet)workingContainer).addAll((Collection)((i)holder).activeContainer);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Modifiers(Modifiers.Synthetic)]
 		[LineNumberTable(12)]
-		internal override object g()
+		internal override object createContainer()
 		{
 			return a();
 		}
