@@ -249,11 +249,11 @@ namespace cytanor.usersandgroups.api.user
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override java.util.Iterator iterator()
 			{
-				// Walks all accounts with privileged access and unions their groups, so a group is
+				// Walks all accounts that have stored roles and unions their groups, so a group is
 				// listed once however many users have it; cost grows with the number of accounts.
 				var impl = UserManager.getRecoveryEnabledInstance();
 				var iteratorOverUserAccountIDs =
-					impl.getIteratorOverUserAccountIDs(BaseUserManager.CHECK_PRIVILEGE_PRIVILEGED);
+					impl.getIteratorOverUserAccountIDs(BaseUserManager.ROLES_KEY);
 
 				var hashSet = new java.util.HashSet();
 				while (iteratorOverUserAccountIDs.hasNext())

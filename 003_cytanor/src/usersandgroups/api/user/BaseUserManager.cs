@@ -710,7 +710,7 @@ namespace cytanor.usersandgroups.api.user
                     semaphore.close();
                 }
             }
-            AuthGroupManager.getInstance().a(authGroupNames, java.util.Collections.emptySet());
+            AuthGroupManager.getInstance().handleCorruptedSearchindexEntries(authGroupNames, java.util.Collections.emptySet());
             eventLog.log(UsersAndGroupsEventLog.UserDeleted, accountID, userAccount.getDisplayName(), new object[0]);
             eventDispatcher.dispatchEvent((java.util.function.Consumer)new DeletedNotifier(userAccount));
         }
@@ -1032,7 +1032,7 @@ namespace cytanor.usersandgroups.api.user
                     semaphore.close();
                 }
             }
-            AuthGroupManager.getInstance().a(set, (java.util.Set)hashSet);
+            AuthGroupManager.getInstance().handleCorruptedSearchindexEntries(set, (java.util.Set)hashSet);
             eventLog.log(UsersAndGroupsEventLog.UserDataChanged, value, userAccount.getDisplayName(), new object[] { rolesKey.getKey() });
         }
 

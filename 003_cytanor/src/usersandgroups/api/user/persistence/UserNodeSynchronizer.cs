@@ -42,7 +42,7 @@ namespace cytanor.usersandgroups.api.user.persistence
         {
             // Reloads by ID rather than carrying account data in the event, so receivers read the
             // stored state.
-            cache.updateCacheEntry(UserNodeEvent.getID(@event));
+            cache.removeFromCache(UserNodeEvent.getID(@event));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -316,7 +316,7 @@ namespace cytanor.usersandgroups.api.user.persistence
 
 		public virtual List loadLoginSettings(GUID accountID)
 		{
-			return persistence.loadLoginSettings(accountID);
+			return persistence.load(accountID).getLoginSettings();
 		}
 
 		public virtual InputStream loadBinaryData(GUID accountID, string key)

@@ -247,12 +247,12 @@ namespace cytanor.usersandgroups.api.user.search
         internal virtual Map getSearchTempItem(UserAccount ua, bool b)
         {
             int num1 = b ? 1 : 0;
-            cytanor.usersandgroups.api.user.search.a.bjs();
+            global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(UserAccountSearchMap).TypeHandle);
             // The persistence is passed only when the caller asks for it (true from getCacheEntry,
             // false from the change notifications), so the entries built for listener events get
             // null instead.
             UserPersistence up = num1 == 0 ? (UserPersistence) null : this.persistence;
-            return (Map) new a(ua, this.fieldsByKey, up);
+            return (Map) new UserAccountSearchMap(ua, this.fieldsByKey, up);
         }
 
         [Signature("(Lcom/solrivik/id/GUID;)Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;")]
