@@ -986,7 +986,7 @@ namespace cytanor.usersandgroups.api.user
             }
             else
             {
-                java.util.List groups = cytanor.usersandgroups.api.groups.UserGroupManager.getInstance().getGroups(UsersAndGroups.GROUPTYPE_AUTH);
+                java.util.Set groups = cytanor.usersandgroups.api.groups.UserGroupManager.getInstance().getGroups(UsersAndGroups.GROUPTYPE_AUTH);
                 java.util.Iterator iterator2 = groups.iterator();
                 while (iterator2.hasNext())
                 {

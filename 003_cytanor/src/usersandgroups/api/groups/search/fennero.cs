@@ -177,7 +177,7 @@ namespace cytanor.usersandgroups.api.groups.search
 				this.searchDataCache = cache;
 				// Register every cache tag with the engine before setData. This way the index is
 				// built with all tags known.
-				global::java.util.Iterator iterator = cache.searchTags().iterator();
+				global::java.util.Iterator iterator = cache.getSearchTags().iterator();
 				while (true)
 				{
 					if (!iterator.hasNext())
@@ -361,10 +361,10 @@ namespace cytanor.usersandgroups.api.groups
 		/// <param name="memberIDs">The set with members ids.</param>
 		public UserGroupMembership(global::java.util.Set memberIDs)
 		{
-			// This constructor yields no possible membership types, cardinality NONE and every
+			// This constructor yields no possible membership types, cardinality Zero and every
 			// member with an empty type set.
 			this.allMembershipTypes = global::java.util.Collections.emptySet();
-			this.cardinality = global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.NONE;
+			this.cardinality = global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.Zero;
 			this.memberships = new global::java.util.HashMap();
 			((global::java.lang.Iterable)memberIDs).forEach(new AddMemberConsumer(this));
 		}

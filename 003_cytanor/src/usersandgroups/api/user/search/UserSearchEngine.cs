@@ -113,6 +113,14 @@ namespace cytanor.usersandgroups.api.user.search
 		/// Null factory, customizer or matcher list throws IllegalArgumentException; the search
 		/// engine is created before the matchers are registered on it.
 		/// </summary>
+		/// <summary>
+		/// With the default result lines and the user display names, like the group search engine.
+		/// </summary>
+		public UserSearchEngine(global::java.util.List tokenMatchers, bool useOriginalInRecoveryMode)
+			: this(new global::cytanor.search.resultlinefactory.DefaultResultLineFactory(), new UserDisplayNameCustomizer(), tokenMatchers, useOriginalInRecoveryMode)
+		{
+		}
+
 		public UserSearchEngine(ResultLineFactory resultLineFactory, DisplayNameCustomizer displayNameCustomizer, global::java.util.List tokenMatchers, bool useOriginalInRecoveryMode)
 		{
 			if (resultLineFactory == null)
