@@ -28,7 +28,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static SearchTag createSearchTag()
 		{
-			return new FirstNameSearchTag(KEY, TextSearchTokenizer.INSTANCE, 950, KEY, true);
+			return new FirstNameSearchTag(KEY, TextSearchTokenizer.DEFAULT, 950, KEY, true);
 		}
 
 		/// <summary>
@@ -81,6 +81,11 @@ namespace cytanor.usersandgroups.api.user.fields
 
 		internal sealed partial class FirstNameSearchTag : SearchTag
 		{
+			internal FirstNameSearchTag(string tag, SearchTokenizer tokenizer, int priority, string displayName, bool includeInTextSearch)
+				: base(tag, tokenizer, priority, displayName, includeInTextSearch)
+			{
+			}
+
 			[LineNumberTable(31)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override string getDisplayName()

@@ -28,7 +28,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		[LineNumberTable(28)]
 		private static SearchTag createSearchTag()
 		{
-			return new LastNameSearchTag(KEY, TextSearchTokenizer.INSTANCE, 1200, KEY, true);
+			return new LastNameSearchTag(KEY, TextSearchTokenizer.DEFAULT, 1200, KEY, true);
 		}
 
 		/// <summary>
@@ -80,6 +80,11 @@ namespace cytanor.usersandgroups.api.user.fields
 
 		internal sealed partial class LastNameSearchTag : SearchTag
 		{
+			internal LastNameSearchTag(string tag, SearchTokenizer tokenizer, int priority, string displayName, bool includeInTextSearch)
+				: base(tag, tokenizer, priority, displayName, includeInTextSearch)
+			{
+			}
+
 			[LineNumberTable(31)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override string getDisplayName()

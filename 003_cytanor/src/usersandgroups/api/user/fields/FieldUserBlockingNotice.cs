@@ -30,7 +30,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		private static SearchTag createSearchTag()
 		{
 			// The final false sets this tag apart from the name and e-mail tags, which pass true.
-			return new BlockingNoticeSearchTag(KEY, TextSearchTokenizer.INSTANCE, 905, KEY, false);
+			return new BlockingNoticeSearchTag(KEY, TextSearchTokenizer.DEFAULT, 905, KEY, false);
 		}
 
 		[LineNumberTable(new byte[] { 159, 132, 66, 104, 110, 110 })]
@@ -58,6 +58,11 @@ namespace cytanor.usersandgroups.api.user.fields
 
 		internal sealed partial class BlockingNoticeSearchTag : SearchTag
 		{
+			internal BlockingNoticeSearchTag(string tag, SearchTokenizer tokenizer, int priority, string displayName, bool includeInTextSearch)
+				: base(tag, tokenizer, priority, displayName, includeInTextSearch)
+			{
+			}
+
 			[LineNumberTable(30)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override string getDisplayName()
