@@ -430,23 +430,23 @@ namespace cytanor.report
 			string indent = BaseUtils.getIndent(i);
 			i++;
 			StringBuilder stringBuilder = new StringBuilder();
-			if (!Line.DefaultAttributes.az(1099, getLineStyle()))
+			if (!Line.DefaultAttributes.MatchesInt(1099, getLineStyle()))
 			{
 				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.Style.name(), XmlHelper.IntToString(getLineStyle()));
 			}
-			if (!Line.DefaultAttributes.az(1102, getLineWidth()))
+			if (!Line.DefaultAttributes.MatchesInt(1102, getLineWidth()))
 			{
 				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.LineWidth.name(), XmlHelper.IntToString(getLineWidth()));
 			}
-			if (!Line.DefaultAttributes.az(1100, getForeColor()))
+			if (!Line.DefaultAttributes.MatchesInt(1100, getForeColor()))
 			{
 				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.Color.name(), XmlHelper.IntToString(getForeColor()));
 			}
-			if (!Line.DefaultAttributes.A(1101, isExtendToBottomOfSectionWhenPrinting()))
+			if (!Line.DefaultAttributes.MatchesBool(1101, isExtendToBottomOfSectionWhenPrinting()))
 			{
 				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.ExpandToBottomOfPageWhenPrinting.name(), XmlHelper.j(isExtendToBottomOfSectionWhenPrinting()));
 			}
-			if (!Line.DefaultAttributes.A(1001, isSuppress()))
+			if (!Line.DefaultAttributes.MatchesBool(1001, isSuppress()))
 			{
 				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.Suppress.name(), XmlHelper.j(isSuppress()));
 			}
@@ -605,14 +605,14 @@ namespace cytanor.report
 				}
 				try
 				{
-					XmlTagOrdinals[XMLTag.LineProperties.ordinal()] = 4;
+					XmlTagOrdinals[XMLTag.euh.ordinal()] = 4;
 				}
 				catch (Exception)
 				{
 				}
 				try
 				{
-					XmlTagOrdinals[XMLTag.eub.ordinal()] = 5;
+					XmlTagOrdinals[XMLTag.LineProperties.ordinal()] = 5;
 				}
 				catch (Exception)
 				{

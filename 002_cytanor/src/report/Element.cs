@@ -398,7 +398,7 @@ namespace cytanor.report
 				XmlTagMap[XMLTag.BorderProperties.ordinal()] = 4;
 				XmlTagMap[XMLTag.HyperlinkProperties.ordinal()] = 5;
 				XmlTagMap[XMLTag.eul.ordinal()] = 6;
-				XmlTagMap[XMLTag.eub.ordinal()] = 7;
+				XmlTagMap[XMLTag.LineProperties.ordinal()] = 7;
 				ParagraphTypeMap = new int[ElementType.values().Length];
 				ParagraphTypeMap[ElementType.ParagraphInstance.ordinal()] = 1;
 			}

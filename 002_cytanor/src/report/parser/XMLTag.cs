@@ -43,13 +43,13 @@ namespace cytanor.report.parser
 		public static readonly XMLTag ets = new XMLTag("ets", 25, false);
 		public static readonly XMLTag etv = new XMLTag("etv", 26, false);
 		public static readonly XMLTag CommonProperties = new XMLTag("CommonProperties", 27, true);
-		public static readonly XMLTag eub = new XMLTag("eub", 28, true);
+		public static readonly XMLTag LineProperties = new XMLTag("LineProperties", 28, true);
 		public static readonly XMLTag euc = new XMLTag("euc", 29, true);
 		public static readonly XMLTag BorderProperties = new XMLTag("BorderProperties", 30, true);
 		public static readonly XMLTag HyperlinkProperties = new XMLTag("HyperlinkProperties", 31, true);
 		public static readonly XMLTag TextProperties = new XMLTag("TextProperties", 32, true);
 		public static readonly XMLTag eug = new XMLTag("eug", 33, true);
-		public static readonly XMLTag LineProperties = new XMLTag("LineProperties", 34, true);
+		public static readonly XMLTag euh = new XMLTag("euh", 34, true);
 		public static readonly XMLTag SubreportProperties = new XMLTag("SubreportProperties", 35, true);
 		public static readonly XMLTag SubreportLinks = new XMLTag("SubreportLinks", 36, true);
 		public static readonly XMLTag FontProperties = new XMLTag("FontProperties", 37, true);
@@ -71,8 +71,8 @@ namespace cytanor.report.parser
 			eqm, Area, AreaPair, eqp, CrosstabSection, Datasource, DataSourceConfiguration, DefaultPromptValues,
 			erm, Element, Field, GridLineStyle, Database, Join, esr, PropertyFormula,
 			esw, Report, ReportProperties, Section, SubreportLink, etm, TableSource, etq,
-			etr, ets, etv, CommonProperties, eub, euc, BorderProperties, HyperlinkProperties,
-			TextProperties, eug, LineProperties, SubreportProperties, SubreportLinks, FontProperties, eul, eum,
+			etr, ets, etv, CommonProperties, LineProperties, euc, BorderProperties, HyperlinkProperties,
+			TextProperties, eug, euh, SubreportProperties, SubreportLinks, FontProperties, eul, eum,
 			eun, euo, eup, euq, eur, eus, CrossTabCellProperties, euw,
 			eux, GROUP,
 		};
