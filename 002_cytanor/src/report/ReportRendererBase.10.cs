@@ -584,42 +584,6 @@ namespace cytanor.report
             return callerId;
         }
 
-        [ThrowsAttribute(new string[]
-        {
-            "cytanor.report.ReportException"
-        })]
-        protected internal abstract void DrawLineElement(int x, int y, int width, int height, AbstractLineElement element, bool eF);
-
-        protected internal abstract void DrawLine(int x, int y, int width, int height, Line line, bool eF);
-
-        [ThrowsAttribute(new string[]
-        {
-            "cytanor.report.ReportException"
-        })]
-        protected internal abstract int MeasureElement(PictureElementState state, int i);
-
-        [ThrowsAttribute(new string[]
-        {
-            "cytanor.report.ReportException"
-        })]
-        protected internal abstract void RenderSubreport(ReportRendererBase renderer, Subreport subreport, int i, bool eF, byte[] barr);
-
-        [ThrowsAttribute(new string[]
-        {
-            "cytanor.report.ReportException"
-        })]
-        protected internal abstract int ComputeHeight(CrossTabRenderer crossTab, int offset);
-
-        [ThrowsAttribute(new string[]
-        {
-            "cytanor.report.ReportException"
-        })]
-        protected internal abstract void ArrangeSection(SectionRenderer section, int i, int i2);
-
-        protected internal abstract void ApplyGroupState(LineRenderState state);
-
-        protected internal abstract void ArrangeLayout(LayoutElement layoutElement, int i, int i2, int i3);
-
         protected ReportRendererBase(SerializationInfo serializationInfo, StreamingContext streamingContext)
             : base(serializationInfo, streamingContext)
         {

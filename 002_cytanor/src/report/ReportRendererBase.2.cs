@@ -9,29 +9,11 @@ namespace cytanor.report
 	public abstract partial class ReportRendererBase : ReportBase, IRowSourceHolder, ILayoutRenderer, ITextLayoutProvider, java.lang.Runnable
 	{
 		[Throws(new[] { "cytanor.report.ReportException" })]
-		protected internal abstract void DrawLineElement(int x1, int y1, int x2, int y2, AbstractLineElement element, bool b);
-
-		protected internal abstract void DrawLine(int x1, int y1, int x2, int y2, Line line, bool b);
-
 		[Throws(new[] { "cytanor.report.ReportException" })]
-		protected internal abstract int MeasureElement(PictureElementState state, int offset);
-
 		[Throws(new[] { "cytanor.report.ReportException" })]
-		protected internal abstract int ArrangeContent(PictureElementState state, int offset);
-
 		[Throws(new[] { "cytanor.report.ReportException" })]
-		protected internal abstract void RenderSubreport(ReportRendererBase parent, Subreport subreport, int offset, bool b, byte[] data);
-
 		[Throws(new[] { "cytanor.report.ReportException" })]
-		protected internal abstract int ComputeHeight(CrossTabRenderer crossTab, int offset);
-
 		[Throws(new[] { "cytanor.report.ReportException" })]
-		protected internal abstract void ArrangeSection(SectionRenderer section, int i1, int i2);
-
-		protected internal abstract void FinishSection(SectionRenderer section, int offset);
-
-		protected internal abstract void ArrangeLayout(LayoutElement element, int i1, int i2, int i3);
-
 		protected internal ReportRendererBase(FormulaScopes ct)
 			: base((ReportRendererBase)null, ct)
 		{

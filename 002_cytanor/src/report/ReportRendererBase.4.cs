@@ -5,14 +5,6 @@ namespace cytanor.report
 {
 	public abstract partial class ReportRendererBase : ReportBase, IRowSourceHolder, cytanor.report.layout.ILayoutRenderer, ITextLayoutProvider, java.lang.Runnable
 	{
-		protected internal abstract int ArrangeContent(PictureElementState element, int height);
-
-		protected internal abstract void FinishSection(SectionRenderer sectionRenderer, int height);
-
-		protected internal abstract int MeasureChart(Chart2 chart);
-
-		protected internal abstract void ApplyRenderState(LineRenderState state);
-
 		private void RenderArea(AreaBand band)
 		{
 			Area area = band.GetArea();

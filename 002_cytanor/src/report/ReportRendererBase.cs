@@ -283,7 +283,7 @@ namespace cytanor.report
 
 		protected internal abstract void RenderSubreport(ReportRendererBase renderer, Subreport s, int i, bool b, byte[] barr);
 
-		protected internal abstract int ComputeHeight(CrossTabRenderer renderer, int i);
+		protected internal abstract int ComputeHeight(cytanor.report.renderer.@base.CrossTabRenderer renderer, int i);
 
 		protected internal abstract void ArrangeSection(SectionRenderer section, int i1, int i2);
 

@@ -2,24 +2,6 @@ namespace cytanor.report
 {
 	public abstract partial class ReportRendererBase : ReportBase, IRowSourceHolder, cytanor.report.layout.ILayoutRenderer, ITextLayoutProvider, java.lang.Runnable
 	{
-		protected internal abstract void DrawLineElement(int x1, int y1, int x2, int y2, AbstractLineElement element, bool flag);
-
-		protected internal abstract void DrawLine(int x1, int y1, int x2, int y2, Line line, bool flag);
-
-		protected internal abstract int MeasureElement(cytanor.report.renderer.@base.PictureElementState state, int height);
-
-		protected internal abstract int ArrangeContent(cytanor.report.renderer.@base.PictureElementState state, int height);
-
-		protected internal abstract void RenderSubreport(ReportRendererBase subEngine, Subreport subreport, int height, bool flag, byte[] data);
-
-		protected internal abstract int ComputeHeight(cytanor.report.renderer.@base.CrossTabRenderer renderer, int height);
-
-		protected internal abstract void ArrangeSection(cytanor.report.renderer.@base.SectionRenderer renderer, int height, int offset);
-
-		protected internal abstract void FinishSection(cytanor.report.renderer.@base.SectionRenderer renderer, int height);
-
-		protected internal abstract void ArrangeLayout(cytanor.report.layout.LayoutElement layout, int x, int y, int width);
-
 		protected internal virtual int MeasureBlock(cytanor.report.renderer.@base.ElementRenderer renderer)
 		{
 			return 0;

@@ -670,7 +670,7 @@ namespace cytanor.report
 		}
 
 		[LineNumberTable((ushort)484)]
-		protected internal override int ComputeHeight(CrossTabRenderer ct, int i)
+		protected internal override int ComputeHeight(global::cytanor.report.renderer.@base.CrossTabRenderer ct, int i)
 		{
 			return 0;
 		}
