@@ -2111,7 +2111,7 @@ namespace cytanor.report
 			}
 			if (SuppressIfDuplicatedFormula != null)
 			{
-				SuppressIfDuplicatedFormula.WriteXml(sb, i, "suppress if dublicated");
+				SuppressIfDuplicatedFormula.WriteXml(sb, i, "suppress if duplicated");
 			}
 			if (HorAlignFormula != null)
 			{
