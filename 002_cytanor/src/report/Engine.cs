@@ -407,5 +407,74 @@ namespace cytanor.report
                 }
             }
         }
+
+        private static ikvm.@internal.CallerID callerId;
+
+        /// <summary>
+        /// The area with this number: 0 report header, 1 page header, 2 detail, 3 report footer,
+        /// 4 page footer, then 5 + 2 * n the header and 6 + 2 * n the footer of group n.
+        /// </summary>
+        [IKVM.Attributes.Throws("cytanor.report.ReportException")]
+        public virtual Area getArea(int i)
+        {
+            switch (i)
+            {
+                case REPORT_HEADER:
+                    return ReportModel.reportHeaderArea;
+                case PAGE_HEADER:
+                    return ReportModel.pageHeaderArea;
+                case DETAILS:
+                    return ReportModel.detailArea;
+                case REPORT_FOOTER:
+                    return ReportModel.reportFooterArea;
+                case PAGE_FOOTER:
+                    return ReportModel.pageFooterArea;
+            }
+            int group = (i - 5) / 2;
+            if (i < 5 || group >= ReportModel.getGroupCount())
+            {
+                throw ReportExceptionFactory.createReportException(cytanor.report.i18n.ReportErrorCode.flh, "getArea", java.lang.String.valueOf(i));
+            }
+            Group g = ReportModel.getGroup(group);
+            return (i - 5) % 2 == 0 ? g.Header : g.Footer;
+        }
+
+        /// <summary>The number of areas: the five fixed ones and a header and footer per group.</summary>
+        public virtual int getAreaCount()
+        {
+            return 5 + 2 * ReportModel.getGroupCount();
+        }
+
+        public virtual int getGroupCount()
+        {
+            return ReportModel.getGroupCount();
+        }
+
+        /// <summary>All sections of the report, area by area.</summary>
+        public virtual ArrayList getSections()
+        {
+            return ReportModel.GetSections();
+        }
+
+        /// <summary>True for the engine of a subreport.</summary>
+        public virtual bool isSubEngine()
+        {
+            return IsSubReport;
+        }
+
+        public virtual EngineStatus getStatus()
+        {
+            return Status;
+        }
+
+        /// <summary>Registers a listener that is told when this engine has finished.</summary>
+        public virtual void addFinishListener(EngineFinishListener listener)
+        {
+            if (FinishListeners == null)
+            {
+                FinishListeners = new ArrayList();
+            }
+            FinishListeners.add(listener);
+        }
     }
 }

@@ -63,7 +63,7 @@ namespace cytanor.report
 			// same format and formula scopes, so all reports write into one document.
 			if (documentFormat == null)
 			{
-				Engine.InitCallerId();
+				Engine.GetCallerId();
 				engine = new Engine(format);
 				if (!(engine.ReportModel is cytanor.report.renderer.doc.controller.DocumentController))
 				{
@@ -78,7 +78,7 @@ namespace cytanor.report
 			}
 			else
 			{
-				Engine.InitCallerId();
+				Engine.GetCallerId();
 				engine = new Engine(documentFormat, formulaScopes);
 			}
 			engine.setReportFile(reportUrl);

@@ -150,7 +150,7 @@ namespace cytanor.report
 
         protected internal virtual Engine createEngine(Properties props)
         {
-            Engine.InitCallerId();
+            Engine.GetCallerId();
             var engine = new Engine(props.getProperty("export_fmt"));
             setEngineParams(engine, props);
             return engine;

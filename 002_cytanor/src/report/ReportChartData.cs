@@ -476,7 +476,7 @@ namespace cytanor.report
     private static ReportRendererBase GetRenderer(AbstractPlot ap)
     {
       Chart2 plotChart = ap.getDataset().getChart();
-      return plotChart.getEngine().pk;
+      return plotChart.getEngine().ReportModel;
     }
 
     /// <summary>

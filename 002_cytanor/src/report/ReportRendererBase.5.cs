@@ -735,7 +735,7 @@ namespace cytanor.report
 					}
 				}
 			}
-			base.getEngine().Bw = this.printWidth;
+			base.getEngine().PageWidth = this.printWidth;
 			this.layoutDeferred = true;
 			if (runPass)
 			{

@@ -16,9 +16,9 @@ namespace cytanor.report
 		/// </summary>
 		internal byte[] getPageData(int page)
 		{
-			if (getEngine().Bx != null)
+			if (getEngine().LastException != null)
 			{
-				throw ReportExceptionFactory.createReportExceptionWithCause(getEngine().Bx);
+				throw ReportExceptionFactory.createReportExceptionWithCause(getEngine().LastException);
 			}
 			// Out-of-range page numbers are clamped to 1..pageCount rather than rejected; the
 			// requested value is kept only to log the correction. Example: asking for page 9 of 5

@@ -282,7 +282,7 @@ namespace cytanor.report
 						Subreport subreport = (Subreport)element;
 						// A subreport is mirrored inside its own width, with zero margins, by
 						// running the same step on its engine.
-						ReportRendererBase engine = subreport.getEngine().pk;
+						ReportRendererBase engine = subreport.getEngine().ReportModel;
 						engine.getReportProperties().setPaperWidth(subreport.getWidth());
 						engine.getReportProperties().setMarginLeft(0);
 						engine.getReportProperties().setMarginRight(0);
