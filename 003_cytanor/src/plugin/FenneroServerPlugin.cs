@@ -128,7 +128,7 @@ namespace cytanor.plugin
             }
             // Logged after the listener call, so a listener that throws prevents this security log
             // entry.
-            global::cytanor.logging.SecurityEventLog.bwo.log(new object[0]);
+            global::cytanor.logging.SecurityEventLog.UserLogin.log(new object[0]);
         }
 
         /// <summary>
@@ -168,16 +168,16 @@ namespace cytanor.plugin
             // Each renderer is registered under the same type, so takeout export chooses among all
             // of them by data kind.
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.EmptyTakeoutDataRenderer());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.StringTakeoutDataRenderer());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.LoginTakeoutDataRenderer());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.providers.StringTakeoutDataRenderer());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.providers.LoginTakeoutDataRenderer());
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.SelectTakeoutDataRenderer());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.StringListTakeoutDataRenderer());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.CurrencyTakeoutDataRenderer());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.MultilineTakeoutDataRenderer());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.providers.StringListTakeoutDataRenderer());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.providers.CurrencyTakeoutDataRenderer());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.providers.MultilineTakeoutDataRenderer());
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.notification.NotificationGroup>.Value, new global::cytanor.notification.SystemNotificationGroup());
             // Core servlets depend on a manager-wide flag; without it no session proxy, JSON error
             // handler, license callback or WebSocket servlet is registered.
-            if (global::cytanor.plugin.ServerPluginManager.cqr)
+            if (global::cytanor.plugin.ServerPluginManager.IS_SERVLET_API)
             {
                 registerCoreServlets(spm);
             }
@@ -185,7 +185,7 @@ namespace cytanor.plugin
             // Added on every activation, so the migrator must tolerate being registered more than
             // once if activation repeats.
             instance.addConfigurationMigrator(new global::cytanor.config.migrator.AuthenticationConfigurationMigrator());
-            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.UserField>.Value, global::cytanor.authentication.stayloggedin.FieldStayLoggedIn.acq);
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.UserField>.Value, global::cytanor.authentication.stayloggedin.FieldStayLoggedIn.INSTANCE);
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataProvider>.Value, new global::cytanor.authentication.stayloggedin.StayLoggedInTakeoutDataProvider());
             // The default application description is only added when this plugin is the core
             // plugin; another core plugin must supply its own.
@@ -237,7 +237,7 @@ namespace cytanor.plugin
             // named resource bundle.
             global::cytanor.permissions.Permission.createCategory(CATEGORY_ADMINISTRATION, 6000, "cytanor.permissions.i18n.Translations", global::ikvm.@internal.ClassLiteral<global::cytanor.permissions.PermissionCategory>.Value);
             // Makes data: URLs resolvable by the library's URL handling from class load onward.
-            global::cytanor.lib.io.URLProtocolManager.register("data", new global::cytanor.lib.io.data.Handler());
+            global::cytanor.lib.io.URLProtocolManager.register("data", new global::cytanor.protocol.data.Handler());
         }
 
         [global::IKVM.Attributes.HideFromJava(global::IKVM.Attributes.HideFromJavaFlags.Reflection | global::IKVM.Attributes.HideFromJavaFlags.StackWalk | global::IKVM.Attributes.HideFromJavaFlags.StackTrace)]
@@ -245,7 +245,7 @@ namespace cytanor.plugin
         {
             // Delegates to the interface's default implementation because this plugin adds no help
             // of its own.
-            global::cytanor.plugin.ServerPlugin.csx(this, helpProviderContainer);
+            global::cytanor.plugin.ServerPlugin.__DefaultMethods.registerHelp(this, helpProviderContainer);
         }
 
         [global::IKVM.Attributes.HideFromJava(global::IKVM.Attributes.HideFromJavaFlags.Reflection | global::IKVM.Attributes.HideFromJavaFlags.StackWalk | global::IKVM.Attributes.HideFromJavaFlags.StackTrace)]
@@ -253,7 +253,7 @@ namespace cytanor.plugin
         {
             // Uses the interface default; this plugin keeps no state of its own to remove on
             // uninstall.
-            global::cytanor.plugin.ServerPlugin.csy(this, complete);
+            global::cytanor.plugin.ServerPlugin.__DefaultMethods.uninstall(this, complete);
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
@@ -315,7 +315,7 @@ namespace cytanor.plugin
             {
                 // Chains this registrar with another consumer using the standard Consumer
                 // composition.
-                return global::java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((global::java.util.function.Consumer)this, after);
+                return global::java.util.function.Consumer.__DefaultMethods.andThen((global::java.util.function.Consumer)this, after);
             }
 
             internal UserFieldRegistrar(global::cytanor.plugin.ServerPluginManager spm) : base()
@@ -339,7 +339,7 @@ namespace cytanor.plugin
             [global::System.Runtime.CompilerServices.SpecialName]
             public global::java.util.function.Consumer andThen(global::java.util.function.Consumer after)
             {
-                return global::java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((global::java.util.function.Consumer)this, after);
+                return global::java.util.function.Consumer.__DefaultMethods.andThen((global::java.util.function.Consumer)this, after);
             }
 
             internal GroupTypeDefRegistrar(global::cytanor.plugin.ServerPluginManager spm) : base()
@@ -362,7 +362,7 @@ namespace cytanor.plugin
             [global::System.Runtime.CompilerServices.SpecialName]
             public global::java.util.function.Consumer andThen(global::java.util.function.Consumer after)
             {
-                return global::java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((global::java.util.function.Consumer)this, after);
+                return global::java.util.function.Consumer.__DefaultMethods.andThen((global::java.util.function.Consumer)this, after);
             }
 
             internal PredefinedUserGroupRegistrar(global::cytanor.plugin.ServerPluginManager spm) : base()

@@ -1,61 +1,65 @@
+using java.lang;
 using java.text;
 using java.util;
 
 namespace cytanor.report.i18n
 {
-	/// <summary>
-	/// Localized texts of the report engine: error messages (keyed by ReportErrorCode names) and
-	/// labels, from the bundle "cytanor.report.i18n.LanguageResources" of the requested locale (the
-	/// default locale when none is given). A text with parameters is filled in with MessageFormat.
-	/// A key that the bundle lacks, or a missing bundle, gives the key itself.
-	/// </summary>
-	public class Msg : java.lang.Object
-	{
-		private const string BundleName = "cytanor.report.i18n.LanguageResources";
+    /// <summary>
+    /// The report engine's message texts: <c>getMsg(id, params)</c> reads <c>id</c> from the bundle
+    /// <c>cytanor.report.i18n.messages</c> and fills in the parameters; a missing text gives
+    /// <c>$id(p0,p1)$</c> so the message still says what happened.
+    /// </summary>
+    public class Msg : java.lang.Object
+    {
+        private sealed class CallerIdImpl : ikvm.@internal.CallerID
+        {
+        }
 
-		private sealed class MsgCallerID : ikvm.@internal.CallerID
-		{
-		}
+        private static ResourceBundle resources;
 
-		private static ikvm.@internal.CallerID callerID;
+        static Msg()
+        {
+            try
+            {
+                resources = ResourceBundle.getBundle("cytanor.report.i18n.messages", Locale.getDefault(), new CallerIdImpl());
+            }
+            catch (System.Exception)
+            {
+                resources = null;
+            }
+        }
 
-		private static ikvm.@internal.CallerID getCallerID()
-		{
-			if (callerID == null)
-			{
-				callerID = new MsgCallerID();
-			}
-			return callerID;
-		}
-
-		public static string getMsg(string key)
-		{
-			return getMsg((Locale)null, key, new object[0]);
-		}
-
-		public static string getMsg(string key, params object[] @params)
-		{
-			return getMsg((Locale)null, key, @params);
-		}
-
-		public static string getMsg(Locale locale, string key, params object[] @params)
-		{
-			string text = key;
-			try
-			{
-				ResourceBundle bundle = locale == null
-					? ResourceBundle.getBundle(BundleName, getCallerID())
-					: ResourceBundle.getBundle(BundleName, locale, getCallerID());
-				text = bundle.getString(key);
-			}
-			catch (System.Exception)
-			{
-			}
-			if (@params == null || @params.Length == 0 || text == null)
-			{
-				return text;
-			}
-			return MessageFormat.format(text, @params);
-		}
-	}
+        public static string getMsg(string msgID, params object[] msgParameter)
+        {
+            if (msgParameter == null)
+            {
+                msgParameter = new object[0];
+            }
+            string str;
+            try
+            {
+                str = resources.getString(msgID);
+            }
+            catch (System.Exception)
+            {
+                StringBuilder sb = new StringBuilder();
+                sb.append(msgID);
+                if (msgParameter.Length > 0)
+                {
+                    sb.append('(');
+                    for (int i = 0; i < msgParameter.Length; i++)
+                    {
+                        if (i > 0)
+                        {
+                            sb.append(',');
+                        }
+                        sb.append(msgParameter[i]);
+                    }
+                    sb.append(')');
+                }
+                return "$" + sb.toString() + "$";
+            }
+            return msgParameter.Length == 0 ? str : MessageFormat.format(str, msgParameter);
+        }
+    }
 }

@@ -1,37 +1,35 @@
-using java.util;
-
 namespace cytanor.lib.list
 {
-	/// <summary>
-	/// A map from strings to int values, the reverse of IntStringMap. get gives -1 for a key
-	/// that has no value (callers test for -1 or for a positive count).
-	/// </summary>
-	public sealed class StringIntMap : java.lang.Object
-	{
-		private readonly HashMap map = new HashMap();
+    /// <summary>
+    /// Map from strings to int values without boxing; like CharIntMap, a missing key gives
+    /// NULL_VAL.
+    /// </summary>
+    public class StringIntMap : java.lang.Object
+    {
+        public const int NULL_VAL = -1;
 
-		/// <summary>Stores the value and returns the one stored before, or -1.</summary>
-		public int put(string key, int value)
-		{
-			java.lang.Integer previous = (java.lang.Integer)map.put(key, java.lang.Integer.valueOf(value));
-			return previous == null ? -1 : previous.intValue();
-		}
+        private readonly System.Collections.Generic.Dictionary<string, int> map = new System.Collections.Generic.Dictionary<string, int>();
 
-		/// <summary>The value stored under the key, or -1 when there is none.</summary>
-		public int get(string key)
-		{
-			java.lang.Integer value = (java.lang.Integer)map.get(key);
-			return value == null ? -1 : value.intValue();
-		}
+        public StringIntMap()
+        {
+        }
 
-		public bool containsKey(string key)
-		{
-			return map.containsKey(key);
-		}
+        /// <summary>
+        /// Returns the value of the key, or NULL_VAL when the key is not in the map.
+        /// </summary>
+        public virtual int get(string key)
+        {
+            return (key != null && map.TryGetValue(key, out int value)) ? value : NULL_VAL;
+        }
 
-		public int size()
-		{
-			return map.size();
-		}
-	}
+        /// <summary>
+        /// Sets the value of the key and returns the previous value, or NULL_VAL.
+        /// </summary>
+        public virtual int put(string key, int value)
+        {
+            int old = get(key);
+            map[key] = value;
+            return old;
+        }
+    }
 }
