@@ -202,9 +202,9 @@ namespace cytanor.report
 					// Both major and minor version attributes are required. Integer.parseInt
 					// throws NumberFormatException when one is missing, and that exception is not
 					// caught by the ReportException handler.
-					this.ReportModel.getReportProperties().cS(Integer.parseInt(majorVersion));
+					this.ReportModel.getReportProperties().SetMajorVersion(Integer.parseInt(majorVersion));
 					string minorVersion = atts.getValue("minor_version");
-					this.ReportModel.getReportProperties().cT(Integer.parseInt(minorVersion));
+					this.ReportModel.getReportProperties().SetMinorVersion(Integer.parseInt(minorVersion));
 					string majorXmlVersion = atts.getValue("major_xml_version");
 					if (majorXmlVersion != null)
 					{
@@ -219,12 +219,12 @@ namespace cytanor.report
 							}
 							this.Errors.add(ReportExceptionFactory.createReportException(ReportErrorCode.ffa, new object[] { majorXmlVersion }));
 						}
-						this.ReportModel.getReportProperties().cU(xmlVersion);
+						this.ReportModel.getReportProperties().SetXmlMajorVersion(xmlVersion);
 					}
 					string minorXmlVersion = atts.getValue("minor_xml_version");
 					if (minorXmlVersion != null)
 					{
-						this.ReportModel.getReportProperties().cV(Integer.parseInt(minorXmlVersion));
+						this.ReportModel.getReportProperties().SetXmlMinorVersion(Integer.parseInt(minorXmlVersion));
 					}
 					this.ReportModel.getReportProperties().aj(true);
 					break;

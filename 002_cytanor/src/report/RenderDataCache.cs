@@ -297,7 +297,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
 
     internal static void PrepareEngine(Engine e)
     {
-        e.ReportModel.getReportProperties().cS(Engine.getMajorVersion());
+        e.ReportModel.getReportProperties().SetMajorVersion(Engine.getMajorVersion());
         // The placeholder URL is set before any real location is known. Loaders replace it later
         // through relocateFile.
         e.ReportModel.reportUrl = new java.net.URL("file://");
@@ -422,7 +422,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
         // The saved flags and version are updated only after the write succeeds, because a failed
         // write throws before reaching here.
         engine.getReportProperties().aj(true);
-        engine.getReportProperties().cU(Engine.getMajorVersion());
+        engine.getReportProperties().SetXmlMajorVersion(Engine.getMajorVersion());
     }
 
     public static void saveEngineToDir(java.io.File dir, Engine engine)
@@ -444,14 +444,14 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
         }
 
         engine.getReportProperties().aj(true);
-        engine.getReportProperties().cU(Engine.getMajorVersion());
+        engine.getReportProperties().SetXmlMajorVersion(Engine.getMajorVersion());
     }
 
     public static void saveEngine(java.io.OutputStream @out, Engine engine)
     {
         ReportPackageWriter.WritePackage(engine, @out, engine.getReportFile());
         engine.getReportProperties().aj(true);
-        engine.getReportProperties().cU(Engine.getMajorVersion());
+        engine.getReportProperties().SetXmlMajorVersion(Engine.getMajorVersion());
     }
 
     public static Engine loadEngine(java.io.File file) => LoadEngineInternal(file, null, null, null);

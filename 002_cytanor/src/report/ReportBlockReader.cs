@@ -2111,11 +2111,11 @@ namespace cytanor.report
 		private object ReadReportInfo(byte[] barr)
 		{
 			int[] offset = new int[1];
-			renderer.getReportProperties().cS(ReadInt16(barr, offset));
+			renderer.getReportProperties().SetMajorVersion(ReadInt16(barr, offset));
 			renderer.getReportProperties().aj(false);
 			renderer.getReportProperties().XH = true;
 			offset[0]++;
-			renderer.getReportProperties().cT(ReadInt16(barr, offset));
+			renderer.getReportProperties().SetMinorVersion(ReadInt16(barr, offset));
 			offset[0] += 2;
 			if (renderer.subreportId == 0)
 			{

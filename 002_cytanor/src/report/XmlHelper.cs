@@ -163,7 +163,7 @@ namespace cytanor.report
 
 		/// <summary>
 		/// The whole report as XML: the Report element with the program and format versions, the
-		/// data sources, the fields, then the area pairs of the groups (page, report, groups,
+		/// report properties, the data sources, the fields, then the area pairs of the groups (page, report, groups,
 		/// detail), as Engine.parseElement reads them back.
 		/// </summary>
 		public static void a(PrintWriter pw, Engine e)
@@ -173,6 +173,7 @@ namespace cytanor.report
 				+ FormatAttribute("minor_version", IntToString(Engine.getMinorVersion()))
 				+ FormatAttribute("major_xml_version", IntToString(Engine.getMajorVersion()))
 				+ FormatAttribute("minor_xml_version", IntToString(Engine.getMinorVersion())) + ">\n");
+			e.ReportModel.getReportProperties().WriteXml(pw, 1);
 			e.getDatabaseTables().WriteXml(pw, 1);
 			Fields.WriteFieldsXml(pw, e, 1);
 			Group[] groups = e.ReportModel.GetGroups();
