@@ -1309,6 +1309,11 @@ namespace cytanor.report
 		{
 		}
 
+		protected Element(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
+		{
+		}
+
 		/// <summary>
 		/// Returns the element serialised as UTF-8 XML bytes, not an Element. Group fields get
 		/// their array positions in PlacementIndex first, which the XML written below can then
