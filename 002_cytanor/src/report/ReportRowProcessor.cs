@@ -119,7 +119,7 @@ namespace cytanor.report
 
 		internal virtual void LoadFields(string[] names)
 		{
-			columns = FindFields(names, eD());
+			columns = FindFields(names, GetColumnMetadata());
 		}
 
 		public virtual void SetFilterEnabled(bool enabled)
@@ -227,7 +227,7 @@ namespace cytanor.report
 				// Table definitions are saved after cached and fetched loads alike.
 				if (CoreDirectory.GetLogDataEnabled())
 				{
-					DatabaseCore.SaveTableDefinitions(eD());
+					DatabaseCore.SaveTableDefinitions(GetColumnMetadata());
 				}
 			}
 			catch (ReportException)
@@ -304,7 +304,7 @@ namespace cytanor.report
 					}
 				}
 			}
-			if (eD().getReportProperties().isIgnoreSorting() && BaseUtils.isDebug())
+			if (GetColumnMetadata().getReportProperties().isIgnoreSorting() && BaseUtils.isDebug())
 			{
 				BaseUtils.debug("Property 'ignoreSorting' was set.");
 			}
@@ -318,7 +318,7 @@ namespace cytanor.report
 						Group group = getGroup(i);
 						BaseUtils.debug("Must sort groups: " + group.getField().paramString());
 					}
-					Fields reportFields = eD().getFields();
+					Fields reportFields = GetColumnMetadata().getFields();
 					for (int i = 0; i < reportFields.getSortFieldsCount(); i++)
 					{
 						SortField sortField = reportFields.getSortField(i);
@@ -379,11 +379,11 @@ namespace cytanor.report
 		{
 			// On the drill-down engine, an enabled filter always reports null rows, even when
 			// ignoreFiltering is set.
-			if (filterEnabled && eD().getEngine().isDrillDownEngine())
+			if (filterEnabled && GetColumnMetadata().getEngine().isDrillDownEngine())
 			{
 				return true;
 			}
-			if (eD().getReportProperties().isIgnoreFiltering())
+			if (GetColumnMetadata().getReportProperties().isIgnoreFiltering())
 			{
 				return false;
 			}
@@ -398,7 +398,7 @@ namespace cytanor.report
 			{
 				return false;
 			}
-			ReportRendererBase renderer = eD();
+			ReportRendererBase renderer = GetColumnMetadata();
 			ReportProperties properties = renderer.getReportProperties();
 			// The tree is shown only for a main report with suppressed details, the global setting
 			// switched on, tree visibility set, and either no label width or no multi-column
@@ -417,7 +417,7 @@ namespace cytanor.report
 			// flag, read as a signed byte, is positive.
 			SetRowCounter(0);
 			IntList rows = new IntList(getRowCount());
-			EvaluateVariables(eD().formulaContext.GetGlobalVariables());
+			EvaluateVariables(GetColumnMetadata().formulaContext.GetGlobalVariables());
 			IRowSource source = GetRowSource();
 			try
 			{
@@ -483,7 +483,7 @@ namespace cytanor.report
 
 		internal virtual void ResetFormulaFields()
 		{
-			Fields reportFields = eD().getFields();
+			Fields reportFields = GetColumnMetadata().getFields();
 			for (int i = 0; i < reportFields.getFormulaFieldsCount(); i++)
 			{
 				FormulaField formula = reportFields.getFormulaField(i);
@@ -509,7 +509,7 @@ namespace cytanor.report
 			{
 				InitializeSummaries();
 			}
-			Fields reportFields = eD().getFields();
+			Fields reportFields = GetColumnMetadata().getFields();
 			if (reportFields.getSummaryFieldsCount() == 0)
 			{
 				return;
@@ -546,9 +546,9 @@ namespace cytanor.report
 			}
 			try
 			{
-				for (int i = 0; i < eD().GetPageSource().getLength(); i++)
+				for (int i = 0; i < GetColumnMetadata().GetPageSource().getLength(); i++)
 				{
-					GroupNode2 node = eD().GetPageSource().GetNode(i);
+					GroupNode2 node = GetColumnMetadata().GetPageSource().GetNode(i);
 					int startRow = node.GetStartRow();
 					// A start row of -1 means the node has no data row. It is skipped, and so is
 					// the move.
@@ -580,7 +580,7 @@ namespace cytanor.report
 
 		public virtual void EvaluateFormulaFields()
 		{
-			Fields reportFields = eD().getFields();
+			Fields reportFields = GetColumnMetadata().getFields();
 			for (int i = 0; i < reportFields.getFormulaFieldsCount(); i++)
 			{
 				FormulaField formula = reportFields.getFormulaField(i);
@@ -620,7 +620,7 @@ namespace cytanor.report
 
 		public virtual void CollectFormulaVariables()
 		{
-			cytanor.report.formula.IVariableScopes scopes = eD().GetFormulaContext().GetSettings();
+			cytanor.report.formula.IVariableScopes scopes = GetColumnMetadata().GetFormulaContext().GetSettings();
 			// Collects the current value of every assigned global, local and shared variable, so
 			// that RestoreFormulaValues can reset them before the per-row passes.
 			savedVariables = new java.util.HashMap();
@@ -770,7 +770,7 @@ namespace cytanor.report
 			{
 				InitializeSummaries();
 			}
-			Fields reportFields = eD().getFields();
+			Fields reportFields = GetColumnMetadata().getFields();
 			if (GetSummaryValues() == null)
 			{
 				// The store array is sized once from the summary field count. Each store is
@@ -809,7 +809,7 @@ namespace cytanor.report
 				}
 			}
 			// -1 is allowed only on the drill-down engine. Otherwise a missing group is an error.
-			if (!eD().getEngine().isDrillDownEngine() && index < 0)
+			if (!GetColumnMetadata().getEngine().isDrillDownEngine() && index < 0)
 			{
 				throw ReportExceptionFactory.createReportException(ReportErrorCode.fnd, new object[]
 				{
@@ -845,7 +845,7 @@ namespace cytanor.report
 			// for the name rather than a field value.
 			if (kind == 14 && GetRowSource() == null)
 			{
-				DatabaseField databaseField = (DatabaseField)eD().FindField(throwErrors, kind, name);
+				DatabaseField databaseField = (DatabaseField)GetColumnMetadata().FindField(throwErrors, kind, name);
 				Datasource datasource;
 				Database database;
 				if (databaseField.tableSource != null)
@@ -856,12 +856,12 @@ namespace cytanor.report
 				else
 				{
 					// Falls back to the first datasource when the field has no table source.
-					datasource = eD().GetDatabaseTables().getDatasource(0);
+					datasource = GetColumnMetadata().GetDatabaseTables().getDatasource(0);
 					database = (Database)datasource.getDataFactory();
 				}
 				return database.convertIdentifier(datasource, name);
 			}
-			Field field = eD().FindField(throwErrors, kind, name);
+			Field field = GetColumnMetadata().FindField(throwErrors, kind, name);
 			if (field == null)
 			{
 				ReportException error = ReportExceptionFactory.createReportException(ReportErrorCode.flf, new object[]
@@ -905,7 +905,7 @@ namespace cytanor.report
 				{
 					continue;
 				}
-				FormulaHost host = new FormulaHost(rows, eD(), formula);
+				FormulaHost host = new FormulaHost(rows, GetColumnMetadata(), formula);
 				((cytanor.report.formula.FormulaReportData)host).SetFormulaData(formula);
 				host.Prepare();
 				object result = formula.EvaluateValue(group.getField(), null, (cytanor.report.formula.IFormulaExpression)host);
@@ -1069,7 +1069,7 @@ namespace cytanor.report
 				// A single key set is shared with all subreports, so each cache key is evicted
 				// only once per run.
 				cacheKeys = new java.util.HashSet();
-				ReportRendererBase renderer = eD();
+				ReportRendererBase renderer = GetColumnMetadata();
 				for (int i = 0; i < renderer.getSubReportCount(); i++)
 				{
 					ReportRowProcessor subreportRows = renderer.GetSubReport(i).GetDataSource();
@@ -1080,12 +1080,12 @@ namespace cytanor.report
 
 		public override bool IsSortedRows()
 		{
-			return eD().getReportProperties().isDistinct() && distinctRows;
+			return GetColumnMetadata().getReportProperties().isDistinct() && distinctRows;
 		}
 
 		public override GroupNode2 BuildValueText(int groupIndex, java.lang.StringBuilder text, bool hasValue, object value)
 		{
-			int number = groupIndex + eD().GetPageNumber();
+			int number = groupIndex + GetColumnMetadata().GetPageNumber();
 			if (value is TextRow)
 			{
 				value = ((TextRow)value).GetKeyValue();
@@ -1094,7 +1094,7 @@ namespace cytanor.report
 			{
 				value = ((DateRow)value).GetKeyValue();
 			}
-			GroupNode2 node = new GroupNode2(eD(), groupIndex + 1, number, text, hasValue, value);
+			GroupNode2 node = new GroupNode2(GetColumnMetadata(), groupIndex + 1, number, text, hasValue, value);
 			// The node records the current row as its start row.
 			node.SetStartRow(GetRowSource().GetColumnCount());
 			groupNodes.add(node);
@@ -1149,7 +1149,7 @@ namespace cytanor.report
 				while (iterator.hasNext())
 				{
 					IAstNode2 node = (IAstNode2)iterator.next();
-					node.Evaluate2(eD().GetFormulaContext().GetRuntimeContext());
+					node.Evaluate2(GetColumnMetadata().GetFormulaContext().GetRuntimeContext());
 				}
 			}
 		}
@@ -1262,7 +1262,7 @@ namespace cytanor.report
 			// end.
 			bool previousSelection = selectionActive;
 			selectionActive = true;
-			Fields reportFields = eD().getFields();
+			Fields reportFields = GetColumnMetadata().getFields();
 			java.util.ArrayList rowFormulas = new java.util.ArrayList();
 			java.util.ArrayList summaryFormulas = new java.util.ArrayList();
 			for (int i = 0; i < reportFields.getFormulaFieldsCount(); i++)
@@ -1278,7 +1278,7 @@ namespace cytanor.report
 					continue;
 				}
 				// Formulas used only by the primary formula are skipped.
-				if (holders.Length == 1 && (object)holders[0] == (object)eD().GetPrimaryFormula())
+				if (holders.Length == 1 && (object)holders[0] == (object)GetColumnMetadata().GetPrimaryFormula())
 				{
 					continue;
 				}
@@ -1330,7 +1330,7 @@ namespace cytanor.report
 			{
 				if (evaluateVariables)
 				{
-					EvaluateVariables(eD().formulaContext.GetGlobalVariables());
+					EvaluateVariables(GetColumnMetadata().formulaContext.GetGlobalVariables());
 				}
 				// Saved variable values are restored so that every pass starts from the same
 				// state.
@@ -1393,7 +1393,7 @@ namespace cytanor.report
 
 		private void FetchData(DatabaseTables tables, Datasource datasource)
 		{
-			ReportRendererBase renderer = eD();
+			ReportRendererBase renderer = GetColumnMetadata();
 			if (renderer.IsMainReport())
 			{
 				tables.Execute();
@@ -1414,7 +1414,7 @@ namespace cytanor.report
 				if (raw != null)
 				{
 					DateRow row = new DateRow();
-					cytanor.report.formula.FormulaComparer comparer = eD().GetFormulaContext().vT();
+					cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().vT();
 					row.SetKey(comparer.GetSectionBounds(group.getSectionWillBePrinted(), raw)[0]);
 					row.SetData(GetFieldValue(throwErrors, (Field)group.getGroupNameField()));
 					if (raw is java.lang.Number || raw is string)
@@ -1478,12 +1478,12 @@ namespace cytanor.report
 
 		public override Group getGroup(int index)
 		{
-			return eD().getGroup(index);
+			return GetColumnMetadata().getGroup(index);
 		}
 
 		public override int getGroupCount()
 		{
-			return eD().getGroupCount();
+			return GetColumnMetadata().getGroupCount();
 		}
 
 		internal virtual void BuildJoinFormula(FormulaField formula)
@@ -1609,7 +1609,7 @@ namespace cytanor.report
 				}
 			}
 			Engine engine = getEngine();
-			ReportRendererBase renderer = eD();
+			ReportRendererBase renderer = GetColumnMetadata();
 			// A root titled node is added unless this is the drill-down engine with a single top
 			// level.
 			int rootCount = (!engine.isDrillDownEngine() || HasMultipleRoots()) ? 1 : 0;
@@ -1666,12 +1666,12 @@ namespace cytanor.report
 
 		public virtual void InitializeSummaries()
 		{
-			Fields reportFields = eD().getFields();
+			Fields reportFields = GetColumnMetadata().getFields();
 			if (reportFields.getSummaryFieldsCount() == 0)
 			{
 				return;
 			}
-			cytanor.report.formula.FormulaComparer comparer = eD().GetFormulaContext().vT();
+			cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().vT();
 			// With no summary fields the tracker stays null, so callers repeat this call.
 			summaryTracker = new SummaryTracker(this, comparer, false, getRowCount());
 			if (BaseUtils.isParanoid())
@@ -1692,7 +1692,7 @@ namespace cytanor.report
 			{
 				return;
 			}
-			cytanor.report.formula.IVariableScopes scopes = eD().GetFormulaContext().GetSettings();
+			cytanor.report.formula.IVariableScopes scopes = GetColumnMetadata().GetFormulaContext().GetSettings();
 			java.util.Iterator globals = scopes.GetGlobalVariables().values().iterator();
 			while (globals.hasNext())
 			{
@@ -1727,7 +1727,7 @@ namespace cytanor.report
 			bool sortRows = true;
 			if (!mustSort)
 			{
-				if (eD().getReportProperties().isIgnoreSorting() || !IsSortEnabled())
+				if (GetColumnMetadata().getReportProperties().isIgnoreSorting() || !IsSortEnabled())
 				{
 					sortRows = false;
 				}
@@ -1825,7 +1825,7 @@ namespace cytanor.report
 			{
 				if (joinFormula == null)
 				{
-					joinFormula = new FormulaField(eD());
+					joinFormula = new FormulaField(GetColumnMetadata());
 					BuildJoinFormula(joinFormula);
 				}
 				return IsExcluded(joinFormula);
@@ -1835,7 +1835,7 @@ namespace cytanor.report
 
 		public override bool IsFiltered()
 		{
-			FormulaField formula = eD().GetPrimaryFormula();
+			FormulaField formula = GetColumnMetadata().GetPrimaryFormula();
 			// The primary formula filters when formula filtering is on or when null rows exist.
 			return formula != null && (formulaFilterEnabled || HasNullRows()) && IsExcluded(formula);
 		}
@@ -1877,7 +1877,7 @@ namespace cytanor.report
 
 		public override int GetSummaryType(int index)
 		{
-			Fields reportFields = eD().getFields();
+			Fields reportFields = GetColumnMetadata().getFields();
 			SortField sortField = reportFields.getSortField(index);
 			if (sortField.getSortDirectionFormula() != null)
 			{
@@ -1888,7 +1888,7 @@ namespace cytanor.report
 
 		public override object GetSummaryValue(int index)
 		{
-			Fields reportFields = eD().getFields();
+			Fields reportFields = GetColumnMetadata().getFields();
 			SortField sortField = reportFields.getSortField(index);
 			Field field = sortField.getField();
 			if (field == null)
@@ -1900,11 +1900,11 @@ namespace cytanor.report
 
 		public override bool HasDetailRows()
 		{
-			if (eD().getReportProperties().isIgnoreFiltering() && BaseUtils.isDebug())
+			if (GetColumnMetadata().getReportProperties().isIgnoreFiltering() && BaseUtils.isDebug())
 			{
 				BaseUtils.debug("Property 'ignoreFiltering' was set.");
 			}
-			return !eD().getReportProperties().isIgnoreFiltering() && formulaFilterEnabled && eD().GetPrimaryFormula() != null && eD().GetPrimaryFormula().getFormulaTree() != null;
+			return !GetColumnMetadata().getReportProperties().isIgnoreFiltering() && formulaFilterEnabled && GetColumnMetadata().GetPrimaryFormula() != null && GetColumnMetadata().GetPrimaryFormula().getFormulaTree() != null;
 		}
 
 		public override bool IsGroupVisible(int groupIndex)
@@ -1958,7 +1958,7 @@ namespace cytanor.report
 				}
 				if (kind == 14 && GetRowSource() == null)
 				{
-					DatabaseField databaseField = (DatabaseField)eD().FindField(false, kind, name);
+					DatabaseField databaseField = (DatabaseField)GetColumnMetadata().FindField(false, kind, name);
 					Datasource datasource;
 					Database database;
 					if (databaseField.tableSource != null)
@@ -1968,12 +1968,12 @@ namespace cytanor.report
 					}
 					else
 					{
-						datasource = eD().GetDatabaseTables().getDatasource(0);
+						datasource = GetColumnMetadata().GetDatabaseTables().getDatasource(0);
 						database = (Database)datasource.getDataFactory();
 					}
 					return ((cytanor.report.database.sql.SqlSyntax)database).convertIdentifier(datasource, name);
 				}
-				Field field = eD().FindField(false, kind, name);
+				Field field = GetColumnMetadata().FindField(false, kind, name);
 				if (field != null)
 				{
 					return field.getValue();
