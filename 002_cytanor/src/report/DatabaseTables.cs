@@ -1108,17 +1108,17 @@ namespace cytanor.report
 			}
 			finally
 			{
-				// Whatever the outcome, renderer.Pi is closed if it is still open and then
+				// Whatever the outcome, renderer.rowSourceSettings is closed if it is still open and then
 				// cleared. A failure to close leaves the field set.
-				if (renderer.Pi != null)
+				if (renderer.rowSourceSettings != null)
 				{
 					try
 					{
-						if (!renderer.Pi.isClosed())
+						if (!renderer.rowSourceSettings.isClosed())
 						{
-							renderer.Pi.close();
+							renderer.rowSourceSettings.close();
 						}
-						renderer.Pi = null;
+						renderer.rowSourceSettings = null;
 					}
 					catch (java.sql.SQLException e)
 					{

@@ -189,7 +189,7 @@ namespace cytanor.report
         /// </summary>
         private static void CancelRenderer(ReportRendererBase renderer)
         {
-            Statement statement = renderer.Pi;
+            Statement statement = renderer.rowSourceSettings;
             if (statement != null)
             {
                 if (BaseUtils.isDebug())

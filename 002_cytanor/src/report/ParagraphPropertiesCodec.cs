@@ -89,27 +89,27 @@ namespace cytanor.report
         /// </summary>
         public static void WriteParagraphAttributes(ParagraphProperties pp, java.lang.StringBuilder sb, int i)
         {
-            if (!Element.ExtendedDefaults.az(1062, pp.getFirstLineIndent()))
+            if (!Element.ExtendedDefaults.MatchesInt(1062, pp.getFirstLineIndent()))
             {
                 XmlHelper.AppendProperty(sb, i, ParagraphAttribute.IndentFirstLine.name(), XmlHelper.IntToString(pp.getFirstLineIndent()));
             }
-            if (!Element.ExtendedDefaults.az(1063, pp.getLeftIndent()))
+            if (!Element.ExtendedDefaults.MatchesInt(1063, pp.getLeftIndent()))
             {
                 XmlHelper.AppendProperty(sb, i, ParagraphAttribute.LeftIndent.name(), XmlHelper.IntToString(pp.getLeftIndent()));
             }
-            if (!Element.ExtendedDefaults.az(1064, pp.getRightIndent()))
+            if (!Element.ExtendedDefaults.MatchesInt(1064, pp.getRightIndent()))
             {
                 XmlHelper.AppendProperty(sb, i, ParagraphAttribute.RightIndent.name(), XmlHelper.IntToString(pp.getRightIndent()));
             }
             // Relative spacing is written only while absolute spacing is unset (int.MinValue), so
             // at most one of the two spacing modes reaches the XML.
-            if (!Element.ExtendedDefaults.b(121212, pp.getLineSpacingRelative()) && pp.getLineSpacingAbsolute() == int.MinValue)
+            if (!Element.ExtendedDefaults.MatchesDouble(121212, pp.getLineSpacingRelative()) && pp.getLineSpacingAbsolute() == int.MinValue)
             {
                 XmlHelper.AppendProperty(sb, i, ParagraphAttribute.LineSpacingRelative.name(), XmlHelper.f(pp.getLineSpacingRelative()));
             }
             // Absolute spacing is written only while relative spacing still holds the
             // double.MinValue marker; the tolerance compare stands in for an exact equality test.
-            if (!Element.ExtendedDefaults.az(121213, pp.getLineSpacingAbsolute()) && Math.Abs(pp.getLineSpacingRelative() - double.MinValue) < 0.01)
+            if (!Element.ExtendedDefaults.MatchesInt(121213, pp.getLineSpacingAbsolute()) && Math.Abs(pp.getLineSpacingRelative() - double.MinValue) < 0.01)
             {
                 XmlHelper.AppendProperty(sb, i, ParagraphAttribute.LineSpacingAbsolute.name(), XmlHelper.IntToString(pp.getLineSpacingAbsolute()));
             }

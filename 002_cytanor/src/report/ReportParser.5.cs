@@ -517,7 +517,7 @@ namespace cytanor.report
 			{
 				Text text = (Text)currentElement;
 				text.IsLocked = true;
-				AbstractFontElement[] parts = text.paragraphs[fieldCount].JB;
+				AbstractFontElement[] parts = text.paragraphs[fieldCount].Elements;
 				int index = joinCount;
 				FieldPart.InitStatics();
 				FieldPart part = new FieldPart(text.paragraphs[fieldCount], ReportContext.GetReport(Context));
@@ -563,15 +563,15 @@ namespace cytanor.report
 			if (!closingTag)
 			{
 				Text text = (Text)currentElement;
-				AbstractFontElement[] parts = text.paragraphs[fieldCount].JB;
+				AbstractFontElement[] parts = text.paragraphs[fieldCount].Elements;
 				int index = joinCount;
 				TextPart.InitializeStatics7();
 				parts[index] = new TextPart(text.paragraphs[fieldCount], ReportContext.GetReport(Context));
 				if (!suppressStack)
 				{
-					componentStack.push(text.paragraphs[fieldCount].JB[joinCount]);
+					componentStack.push(text.paragraphs[fieldCount].Elements[joinCount]);
 				}
-				ReadComponentBounds(text.paragraphs[fieldCount].JB[joinCount], p);
+				ReadComponentBounds(text.paragraphs[fieldCount].Elements[joinCount], p);
 			}
 			else
 			{

@@ -81,12 +81,12 @@ namespace cytanor.report
 
 		private void InitializeLabels()
 		{
-			this.signedByLabel = Msg.getMsg(Renderer.WF, "ExportSignSignedby", new object[0]);
+			this.signedByLabel = Msg.getMsg(Renderer.currentLocale, "ExportSignSignedby", new object[0]);
 			// The reason, location and date labels end in a space so that a value can be appended
 			// directly. The signed-by label has no trailing space.
-			this.reasonLabel = Msg.getMsg(Renderer.WF, "ExportSignReason", new object[0]) + " ";
-			this.locationLabel = Msg.getMsg(Renderer.WF, "ExportSignLocation", new object[0]) + " ";
-			this.signDateLabel = Msg.getMsg(Renderer.WF, "ExportSignSignDate", new object[0]) + " ";
+			this.reasonLabel = Msg.getMsg(Renderer.currentLocale, "ExportSignReason", new object[0]) + " ";
+			this.locationLabel = Msg.getMsg(Renderer.currentLocale, "ExportSignLocation", new object[0]) + " ";
+			this.signDateLabel = Msg.getMsg(Renderer.currentLocale, "ExportSignSignDate", new object[0]) + " ";
 		}
 
 		public virtual void setTextPosition(int pos)
