@@ -23,6 +23,11 @@ namespace cytanor.report
 	[Serializable]
 	public class Area : Region
 	{
+		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+		public static void InitializeTypes()
+		{
+		}
+
 
 		internal static class AreaSwitchMap
 		{

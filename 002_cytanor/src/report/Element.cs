@@ -12,6 +12,11 @@ namespace cytanor.report
 	[System.Serializable]
 	public abstract class Element : ReportComponent, GeneralProperties, Cloneable.__Interface
 	{
+		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+		public static void InitializeStatics()
+		{
+		}
+
 		[System.Serializable]
 		public sealed class ElementOption : Enum
 		{

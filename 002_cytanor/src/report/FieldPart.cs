@@ -15,6 +15,11 @@ namespace cytanor.report
   [SourceFile("SourceFile")]
   public class FieldPart : AbstractValueElement
   {
+        /// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+        public static void InitStatics()
+        {
+        }
+
     /// <summary>
     /// Set only by the constructor. Alignment and paramString read it without a null check, while
     /// indexOf tolerates null.

@@ -24,6 +24,11 @@ namespace cytanor.report
 	[System.Serializable]
 	public class FormulaField : Field, ReferenceHolder, Validatable, IFormulaData
 	{
+		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+		public static void dhq()
+		{
+		}
+
 		private static ConfigValue compatibilityLevel;
 		public const int FORMULA_USER = 0;
 

@@ -9,6 +9,11 @@ namespace cytanor.report
     [System.Serializable]
     public class Picture : AbstractPictureElement
     {
+        /// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+        public static void InitializeStatics5()
+        {
+        }
+
         internal int ImageId;
 
         [System.NonSerialized]

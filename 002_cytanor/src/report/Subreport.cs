@@ -17,6 +17,11 @@ using Attribute = org.xml.sax.Attributes;
 [global::System.Serializable]
 public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.BorderProperties, cytanor.report.ReferenceHolder, cytanor.report.SubreportProperties, cytanor.report.TextProperties
 {
+        /// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+        public static void InitSubreportStatics()
+        {
+        }
+
     internal ReportRendererBase MainReport;
     internal ReportRendererBase LinkedReport;
 

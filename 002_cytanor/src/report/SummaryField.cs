@@ -23,6 +23,11 @@ namespace cytanor.report
   [Serializable]
   public class SummaryField : Field, ReferenceHolder, Validatable
   {
+        /// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+        public static void InitializeType()
+        {
+        }
+
     // Low byte holds the change mode (0..3) and bits 8 and up hold the reset mode (0..3). For
     // example, change mode 2 with reset mode 3 is stored as 2 | 3 << 8 = 770. The value 1 with a
     // null ChangeField means "not a running total" (see getRunningTotal).
