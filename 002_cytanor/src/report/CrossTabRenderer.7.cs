@@ -34,7 +34,7 @@ namespace cytanor.report
                 {
                     // Any formula error is reported to the engine and the value is cleared, so
                     // that the fallback below can still try the field's own value.
-                    object rawValue = this.GetDataSource().a(false, element.getField());
+                    object rawValue = this.GetDataSource().GetFieldValue(false, element.getField());
                     value = FormulaEvaluator.EvaluateValue(element.getManualFormatFormula(), rawValue, element.getField());
                 }
                 catch (ReportException ex)
@@ -758,7 +758,7 @@ namespace cytanor.report
                         {
                             try
                             {
-                                this.GetDataSource().a(false, element.getField());
+                                this.GetDataSource().GetFieldValue(false, element.getField());
                             }
                             catch (FormulaEvalException ex)
                             {

@@ -219,7 +219,7 @@ namespace cytanor.report
                     }
                 }
             }
-            IRowSource rowSource = renderer.GetDataSource().ev();
+            IRowSource rowSource = renderer.GetDataSource().GetRowSource();
             if (rowSource != null)
             {
                 rowSource.close();

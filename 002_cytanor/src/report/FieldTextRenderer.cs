@@ -32,7 +32,7 @@ namespace cytanor.report
 				{
 					if (!((FieldElement)element).InCrossTab)
 					{
-						value = renderer.GetDataSource().a(false, ((FieldElement)element).getField());
+						value = renderer.GetDataSource().GetFieldValue(false, ((FieldElement)element).getField());
 						if (value == null)
 						{
 							text = null;
@@ -143,7 +143,7 @@ namespace cytanor.report
 									case 60: 
 										try
 										{
-											part = ((FieldPart) abstractfontelement).a(renderer, renderer.GetDataSource().a(false, ((AbstractFontElement) abstractfontelement).getField()));
+											part = ((FieldPart) abstractfontelement).a(renderer, renderer.GetDataSource().GetFieldValue(false, ((AbstractFontElement) abstractfontelement).getField()));
 										}
 										catch (ReportException reportexception)
 										{

@@ -234,7 +234,7 @@ namespace cytanor.report
                     // false, so a later call will try again.
                     if (useNameField)
                     {
-                        object value = this.renderer.GetDataSource().a(true, (cytanor.report.Field)group.getGroupNameField());
+                        object value = this.renderer.GetDataSource().GetFieldValue(true, (cytanor.report.Field)group.getGroupNameField());
                         string text = this.renderer.GetFormulaContext().vT().b(value, true);
                         this.name = text != null ? text : "";
                         this.nameResolved = true;

@@ -112,7 +112,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 							return GetSummaryValues()[num3].GetValue(rowSource.GetColumnCount());
 						}
 					}
-					return renderer.GetDataSource().a(throwErrors, f);
+					return renderer.GetDataSource().GetFieldValue(throwErrors, f);
 				}
 				default:
 					return f.getValue();

@@ -299,7 +299,7 @@ namespace cytanor.report
 					{
 						try
 						{
-							this.GetDataSource().a(false, element.getField());
+							this.GetDataSource().GetFieldValue(false, element.getField());
 						}
 						catch (FormulaEvalException ex)
 						{
@@ -428,14 +428,14 @@ namespace cytanor.report
 		{
 			int count = 0;
 			level++;
-			if (this.dataCursor.ev().QJ() == 0)
+			if (this.dataCursor.GetRowSource().QJ() == 0)
 			{
 				return 1;
 			}
 			int index = this.dataCursor.eu() - 1;
 			while (index >= 0)
 			{
-				int value = (int)(sbyte)this.dataCursor.ev().GetCellFlag(index);
+				int value = (int)(sbyte)this.dataCursor.GetRowSource().GetCellFlag(index);
 				if (value != 0 && value <= level)
 				{
 					break;
@@ -590,7 +590,7 @@ namespace cytanor.report
 						Field field = ((FieldPart)paragraph.getPart(j)).getField();
 						try
 						{
-							if (this.dataCursor.a(false, field) != null)
+							if (this.dataCursor.GetFieldValue(false, field) != null)
 							{
 								return false;
 							}

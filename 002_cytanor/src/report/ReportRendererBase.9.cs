@@ -116,7 +116,7 @@ namespace cytanor.report {
                 waitRequested = false;
                 hasMultiColumn = (getReportProperties().Ou > 0 && getReportProperties().Xz);
                 dataCursor.ay(0);
-                dataCursor.ev().next();
+                dataCursor.GetRowSource().next();
                 CreateElementWriter();
                 ComputeWidths();
                 groupStates = new renderer.@base.LineRenderState[GetGroups().Length];
@@ -149,7 +149,7 @@ namespace cytanor.report {
                 RunPass();
                 RunMainLoop();
                 BaseUtils.debugMemory("afterRendering");
-                dataCursor.ev().QH();
+                dataCursor.GetRowSource().QH();
                 RenderArea(pageHeaderBand);
                 if (needsFlush)
                 {
@@ -178,9 +178,9 @@ namespace cytanor.report {
             }
             catch (CodedReportException)
             {
-                if (dataCursor.ev() != null)
+                if (dataCursor.GetRowSource() != null)
                 {
-                    dataCursor.ev().close();
+                    dataCursor.GetRowSource().close();
                 }
                 documentOutput.setPageLimitExceeded();
             }

@@ -174,7 +174,7 @@ namespace cytanor.report
 			{
 				// A report exception from the data source is swallowed. The value then stays null,
 				// and if no decoder results, nothing is drawn and 0 is returned.
-				cv = this.GetDataSource().a(false, cu.getField());
+				cv = this.GetDataSource().GetFieldValue(false, cu.getField());
 			}
 			catch (global::cytanor.report.ReportException)
 			{
