@@ -115,23 +115,23 @@ namespace cytanor.report
             }
             if (pp.getFirstLineIndentFormula() != null)
             {
-                pp.getFirstLineIndentFormula().a(sb, i, "indent first line");
+                pp.getFirstLineIndentFormula().WriteXml(sb, i, "indent first line");
             }
             if (pp.getLeftIndentFormula() != null)
             {
-                pp.getLeftIndentFormula().a(sb, i, "left indent");
+                pp.getLeftIndentFormula().WriteXml(sb, i, "left indent");
             }
             if (pp.getRightIndentFormula() != null)
             {
-                pp.getRightIndentFormula().a(sb, i, "right indent");
+                pp.getRightIndentFormula().WriteXml(sb, i, "right indent");
             }
             if (pp.getLineSpacingAbsoluteFormula() != null)
             {
-                pp.getLineSpacingAbsoluteFormula().a(sb, i, "line spacing absolute");
+                pp.getLineSpacingAbsoluteFormula().WriteXml(sb, i, "line spacing absolute");
             }
             if (pp.getLineSpacingRelativeFormula() != null)
             {
-                pp.getLineSpacingRelativeFormula().a(sb, i, "line spacing relative");
+                pp.getLineSpacingRelativeFormula().WriteXml(sb, i, "line spacing relative");
             }
         }
 

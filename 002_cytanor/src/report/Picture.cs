@@ -16,6 +16,8 @@ namespace cytanor.report
 
         internal int ImageId;
 
+        private FormulaField imageLocationFormula;
+
         [System.NonSerialized]
         private int copyState = 0;
 

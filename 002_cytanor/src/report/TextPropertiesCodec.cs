@@ -56,11 +56,11 @@ namespace cytanor.report
             }
             if (tp.getGlyphOrientationFormula() != null)
             {
-                tp.getGlyphOrientationFormula().a(stringBuilder, i, "glyph orientation");
+                tp.getGlyphOrientationFormula().WriteXml(stringBuilder, i, "glyph orientation");
             }
             if (tp.getTextRotationFormula() != null)
             {
-                tp.getTextRotationFormula().a(stringBuilder, i, "text rotation");
+                tp.getTextRotationFormula().WriteXml(stringBuilder, i, "text rotation");
             }
             if (stringBuilder.length() > 0)
             {
