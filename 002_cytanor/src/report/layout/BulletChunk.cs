@@ -51,11 +51,6 @@ namespace cytanor.report.layout
             return value;
         }
 
-        public virtual int GetLevel()
-        {
-            return level;
-        }
-
         public virtual global::cytanor.font.layout.FontLayout GetFont()
         {
             return font;
