@@ -464,23 +464,23 @@ namespace cytanor.report
 				{
 					// Headers may lack a tU array, while footers are checked only for existence,
 					// so a footer's tU is assumed non-null.
-					if (this.renderer.GetGroups()[k].Header.tU != null)
+					if (this.renderer.GetGroups()[k].Header.Sections != null)
 					{
-						for (int m = 0; m < this.renderer.GetGroups()[k].Header.tU.Length; m++)
+						for (int m = 0; m < this.renderer.GetGroups()[k].Header.Sections.Length; m++)
 						{
-							if (this.renderer.GetGroups()[k].Header.tU[m].oD() == endSectionId)
+							if (this.renderer.GetGroups()[k].Header.Sections[m].oD() == endSectionId)
 							{
-								lineElement.setEndSection(this.renderer.GetGroups()[k].Header.tU[m]);
+								lineElement.setEndSection(this.renderer.GetGroups()[k].Header.Sections[m]);
 							}
 						}
 					}
 					if (this.renderer.GetGroups()[k].Footer != null)
 					{
-						for (int n = 0; n < this.renderer.GetGroups()[k].Footer.tU.Length; n++)
+						for (int n = 0; n < this.renderer.GetGroups()[k].Footer.Sections.Length; n++)
 						{
-							if (this.renderer.GetGroups()[k].Footer.tU[n].oD() == endSectionId)
+							if (this.renderer.GetGroups()[k].Footer.Sections[n].oD() == endSectionId)
 							{
-								lineElement.setEndSection(this.renderer.GetGroups()[k].Footer.tU[n]);
+								lineElement.setEndSection(this.renderer.GetGroups()[k].Footer.Sections[n]);
 							}
 						}
 					}
@@ -1508,20 +1508,20 @@ namespace cytanor.report
 			string indent = BaseUtils.getIndent(i);
 			i++;
 			java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
-			pw.print(indent + "<" + "Field" + XmlHelper.p("type", "UserFunction") + XmlHelper.p("valueType", XmlHelper.aU(uf.getValueType())) + ">\n");
+			pw.print(indent + "<" + "Field" + XmlHelper.FormatAttribute("type", "UserFunction") + XmlHelper.FormatAttribute("valueType", XmlHelper.IntToString(uf.getValueType())) + ">\n");
 			bool condition = uf.getName() != null;
 			bool flag = condition;
 			if (flag)
 			{
-				XmlHelper.a(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.NameTag.name(), uf.getName());
+				XmlHelper.AppendProperty(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.NameTag.name(), uf.getName());
 			}
 			condition = (uf.getDescription() != null);
 			flag = condition;
 			if (flag)
 			{
-				XmlHelper.a(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.DescriptionTag.name(), uf.getDescription());
+				XmlHelper.AppendProperty(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.DescriptionTag.name(), uf.getDescription());
 			}
-			XmlHelper.a(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.BasicSyntaxTag.name(), XmlHelper.aU(uf.getSyntax()));
+			XmlHelper.AppendProperty(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.BasicSyntaxTag.name(), XmlHelper.IntToString(uf.getSyntax()));
 			stringBuilder.append(BaseUtils.getIndent(i));
 			stringBuilder.append(XmlHelper.D(uf.getFormula()));
 			stringBuilder.append('\n');

@@ -94,13 +94,13 @@ namespace cytanor.report
                     // images keep separate encoder entries.
                     if (Renderer.GetEncoders().containsKey(key))
                     {
-                        this.ImageId = Section.NextImageId(Renderer);
+                        this.ImageId = SectionElementBuilder.NextEmbeddingIndex(Renderer);
                         key = "embedding " + this.ImageId;
                     }
                     Renderer.GetEncoders().put(key, decode);
                 }
             }
-            else if (XMLTag.ess.name().Equals(str))
+            else if (XMLTag.PropertyFormula.name().Equals(str))
             {
                 FormulaField forf = (FormulaField)base.parseElement(xmlt, str, attributes, null);
                 if (forf != null)
@@ -273,7 +273,7 @@ namespace cytanor.report
                     // -1 asks for a newly allocated id instead of a fixed one.
                     if (this.ImageId == -1)
                     {
-                        this.ImageId = Section.NextImageId(Renderer);
+                        this.ImageId = SectionElementBuilder.NextEmbeddingIndex(Renderer);
                         return;
                     }
                     return;
@@ -287,7 +287,7 @@ namespace cytanor.report
         {
             // Shared element groups go to the base parser; only the picture group is handled here,
             // and any other group is ignored.
-            if (group == XMLTag.etx || group == XMLTag.eud || group == XMLTag.eue)
+            if (group == XMLTag.CommonProperties || group == XMLTag.BorderProperties || group == XMLTag.HyperlinkProperties)
             {
                 return base.parseElement(group, tag, atts, parserMap);
             }
@@ -310,7 +310,7 @@ namespace cytanor.report
                     IPictureData decoder = DecoderFactory.getDecoder(data, 0, data.Length);
                     // Inline images always get a new id, so they never overwrite an image already
                     // registered under the id in the source.
-                    this.ImageId = Section.NextImageId(Renderer);
+                    this.ImageId = SectionElementBuilder.NextEmbeddingIndex(Renderer);
                     string key = "embedding " + this.ImageId;
                     Renderer.GetEncoders().put(key, decoder);
                 }
@@ -323,7 +323,7 @@ namespace cytanor.report
 
         public override void parseEndElement(XMLTag group, string tag, java.util.Map parserMap)
         {
-            if (XMLTag.erq.name().Equals(tag))
+            if (XMLTag.Element.name().Equals(tag))
             {
                 // At the element's end, an id with no registered decoder gets an error placeholder
                 // so rendering and saving find an entry.

@@ -125,7 +125,7 @@ namespace cytanor.cache.@internal
                 }
                 if (num > 0)
                 {
-                    MemoryObserver.bef.warn("There was a low memory, try a full gc");
+                    MemoryObserver.logger.warn("There was a low memory, try a full gc");
                     java.lang.System.gc();
                     num = exceedingLowMemoryThreshold();
                 }
@@ -276,7 +276,7 @@ namespace cytanor.cache.@internal
 
             [LineNumberTable(new byte[] { 159, 92, 130, 124, 114, 109 })]
             [MethodImpl(MethodImplOptions.NoInlining)]
-            protected internal override void finalize()
+            protected override void finalize()
             {
                 // Each finalized sentinel queues a fresh one and drops the oldest, so the deque
                 // stays at ten entries and a sentinel is always left to be finalized after a later
@@ -285,7 +285,7 @@ namespace cytanor.cache.@internal
                 FinalizerMemoryThreshold.getSentinels(owner).removeFirst();
                 // Every finalization reports to MemoryObserver, so it is informed after each
                 // collection that reaches the sentinels.
-                MemoryObserver.a(MemoryObserver.a());
+                MemoryObserver.fireMemoryEvents(MemoryObserver.freeMemory());
             }
         }
 

@@ -37,11 +37,11 @@ namespace cytanor.permissions.url{
 	    static URLPermissionChecker()
 	    {
 	        pluginCheckers = global::cytanor.plugin.ServerPluginManager.getInstance().get(global::ikvm.@internal.ClassLiteral<global::cytanor.permissions.url.PluginPermissionChecker>.Value);
-	        checkEnabled = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.aul);
-	        allowFileLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.aun);
-	        allowJndiLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.auo);
-	        allowLocalHostLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.auq);
-	        allowedLocations = new global::cytanor.permissions.url.URLPermissionChecker.StringArrayConfigValue(global::cytanor.config.ConfigKey.aum);
+	        checkEnabled = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.REPOSITORY_ENABLED);
+	        allowFileLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.FILELOCATION_ENABLED);
+	        allowJndiLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.JNDILOCATION_ENABLED);
+	        allowLocalHostLocations = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.LOCALHOST_ENABLED);
+	        allowedLocations = new global::cytanor.permissions.url.URLPermissionChecker.StringArrayConfigValue(global::cytanor.config.ConfigKey.REPOSITORY);
 	    }
 	
 	    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -60,13 +60,13 @@ namespace cytanor.permissions.url{
 	                URLPermissionChecker.localHostNames.add("127.0.0.1");
 	                URLPermissionChecker.localHostNames.add("127.0.1.1");
 	                // The IPv6 loopback is stored in the uncompressed form that
-	                // SolrivikAddress.getHostAddress yields.
+	                // InetAddress.getHostAddress yields.
 	                URLPermissionChecker.localHostNames.add("0:0:0:0:0:0:0:1");
-	                var serverName = global::java.net.SolrivikAddress.getLocalHost().getHostName();
+	                var serverName = global::java.net.InetAddress.getLocalHost().getHostName();
 	                // Entries are stored in lower case because isLocalHost lowers the host before
 	                // lookup.
 	                URLPermissionChecker.localHostNames.add(serverName.ToLower());
-	                foreach (var item in global::java.net.SolrivikAddress.getAllByName(serverName))
+	                foreach (var item in global::java.net.InetAddress.getAllByName(serverName))
 	                {
 	                    URLPermissionChecker.localHostNames.add(item.getHostAddress().ToLower());
 	                    URLPermissionChecker.localHostNames.add(item.getHostName().ToLower());
@@ -221,7 +221,7 @@ namespace cytanor.permissions.url{
 	            global::cytanor.logging.LogManager.getApplicationLogger().debug("Report location invalid!");
 	        }
 	        // Every path that falls through the allow rules ends here, so denial is the default.
-	        throw new global::cytanor.permissions.AccessDeniedException(global::cytanor.error.BaseErrorCode.cbj, new object[]
+	        throw new global::cytanor.permissions.AccessDeniedException(global::cytanor.error.BaseErrorCode.IllegalPath, new object[]
 	        {
 	            url
 	        });

@@ -207,6 +207,7 @@ namespace javax.servlet.http
             resp.sendError(proto != null && proto.EndsWith("1.1") ? 405 : 400, "HTTP method " + req.getMethod() + " is not supported by this URL");
         }
 
+        // Public (Java has it protected): the product's servlets override it as public.
         public virtual void service(HttpServletRequest req, HttpServletResponse resp)
         {
             switch (req.getMethod())
