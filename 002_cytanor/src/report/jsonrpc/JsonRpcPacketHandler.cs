@@ -13,7 +13,7 @@ namespace cytanor.report.jsonrpc
 		/// <summary>
 		/// Shared JSON instance for all handlers.
 		/// </summary>
-		public static readonly cytanor.lib.json.Json JSON;
+		public static readonly cytanor.lib.json.Json JSON = new cytanor.lib.json.Json();
 
 		string getCommand();
 
