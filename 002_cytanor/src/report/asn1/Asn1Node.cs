@@ -19,7 +19,7 @@ namespace cytanor.report.asn1
 
 		private MemoryStream stream;
 
-		private java.util.Vector children;
+		private java.util.Vector children = new java.util.Vector();
 
 		private bool encoded;
 
@@ -37,7 +37,8 @@ namespace cytanor.report.asn1
 			return node;
 		}
 
-		internal Asn1Node(int tagClass, bool constructed, int tag)
+		internal Asn1Node(int tagClass, bool constructed, int tag, Asn1Node parent)
+			: this(parent)
 		{
 			this.tagClass = tagClass;
 			this.constructed = constructed;

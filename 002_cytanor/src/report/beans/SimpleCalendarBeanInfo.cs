@@ -77,7 +77,7 @@ namespace cytanor.report.beans
 
         [LineNumberTable(new byte[] { 159, 122, 66, 140, 159, 3 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override Image getIcon(int iconKind)
+        public override java.awt.Image getIcon(int iconKind)
         {
             switch (iconKind)
             {

@@ -5,7 +5,7 @@ using IKVM.Attributes;
 using IKVM.Runtime;
 using cytanor.report.rowsource;
 using java.lang;
-using Object = java.lang.Object;
+using Object = System.Object;
 
 
 #pragma warning disable CS0109

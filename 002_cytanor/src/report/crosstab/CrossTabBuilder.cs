@@ -232,7 +232,7 @@ namespace cytanor.report.crosstab
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual List GetRenderedHeaders()
 		{
-			return root.GetChildren(null);
+			return root.Expand(null);
 		}
 
 		[Signature("()Ljava/util/Set<Ljava/util/Map$Entry<Lcom/solrivik/report/crosstab/e;Lcom/solrivik/report/crosstab/i;>;>;")]

@@ -9,7 +9,7 @@ using cytanor.report.chart.jfree;
 using cytanor.report.renderer;
 using cytanor.report.renderer.crosstab;
 using cytanor.report.rowsource;
-using Object = java.lang.Object;
+using Object = System.Object;
 
 
 #pragma warning disable CS0109
@@ -23,7 +23,7 @@ namespace cytanor.report.crosstab
 	/// </summary>
 	[Implements(new string[] { "cytanor.report.crosstab.i" })]
 	[SourceFile("SourceFile")]
-	public class CrossTabNode : Object, ICrossTabCell
+	public class CrossTabNode : java.lang.Object, ICrossTabCell
 	{
 		[Signature("Ljava/util/LinkedHashMap<Lcom/solrivik/report/crosstab/e;Lcom/solrivik/report/crosstab/i;>;")]
 		private LinkedHashMap children;
@@ -350,7 +350,7 @@ namespace cytanor.report.crosstab
 			4, 111, 143, 106, 158, 175, 109, 139,
 			110, 143, 106, 138, 151, 106, 102
 		})]
-		public virtual List CreateCells(CrossTabSpannedCell parent)
+		public virtual List Expand(CrossTabSpannedCell parent)
 		{
 			var current = cytanor.report.renderer.@base.RenderSession.getCurrent();
 			var dataProvider = current.getDataProvider(null);
@@ -502,7 +502,7 @@ namespace cytanor.report.crosstab
 		[InnerClass(null, Modifiers.Static | Modifiers.Synthetic | Modifiers.Final)]
 		[EnclosingMethod(null, "sL", "()V")]
 		[Signature("Ljava/lang/Object;Ljava/util/Comparator<Lcom/solrivik/report/crosstab/e;>;")]
-		internal class CellComparer : Object, Comparator
+		internal class CellComparer : java.lang.Object, Comparator
 		{
 			[Modifiers(Modifiers.Synthetic | Modifiers.Final)]
 			internal int level;
@@ -604,7 +604,7 @@ namespace cytanor.report.crosstab
 		[InnerClass(null, Modifiers.Static | Modifiers.Synthetic)]
 		[EnclosingMethod(null, null, null)]
 		[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
-		internal class SortModeMap : Object
+		internal class SortModeMap : java.lang.Object
 		{
 			[Modifiers(Modifiers.Synthetic | Modifiers.Static)]
 			internal static int[] switchMap;

@@ -93,7 +93,7 @@ namespace cytanor.report.crosstab
 		[Signature("(Lcom/solrivik/report/renderer/crosstab/s;)Ljava/util/List<Lcom/solrivik/report/renderer/crosstab/s;>;")]
 		[LineNumberTable(106)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual List GetChildren(CrossTabSpannedCell cell)
+		public virtual List Expand(CrossTabSpannedCell cell)
 		{
 			return new ArrayList();
 		}

@@ -27,7 +27,7 @@ namespace cytanor.report.database
 	{
 		"cytanor.report.database.DataFactory"
 	})]
-	[System.Serializable]
+	[global::System.Serializable]
 	[SourceFile("SourceFile")]
 	public abstract class BaseDataFactory : global::java.lang.Object, DataFactory, Serializable.__Interface, ISerializable
 	{

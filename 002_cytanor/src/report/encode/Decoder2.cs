@@ -7,7 +7,6 @@ using java.awt.image;
 using IKVM.Attributes;
 using IKVM.Runtime;
 using cytanor.report;
-using cytanor.report.beans;
 
 namespace cytanor.report.encode {
     /// <summary>

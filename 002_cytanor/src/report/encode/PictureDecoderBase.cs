@@ -8,7 +8,6 @@ using java.io;
 using IKVM.Attributes;
 using IKVM.Runtime;
 using cytanor.report;
-using cytanor.report.beans;
 namespace cytanor.report.encode {
     /// <summary>
     /// Base for picture decoders: keeps the raw picture bytes, caches one decoded image and
