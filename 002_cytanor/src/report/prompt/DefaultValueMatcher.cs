@@ -60,7 +60,7 @@ namespace cytanor.report.prompt
 			112, 106, 104, 126, 3, 231,
 			69, 227, 57, 234, 73
 		})]
-		private bool MatchesAllParts([Nullable] object obj)
+		private bool MatchesAllParts([javax.annotation.Nullable] object obj)
 		{
 			// Null or unsupported values yield null, which counts as no match.
 			string[] array = this.SplitIntoParts(obj);
@@ -98,8 +98,8 @@ namespace cytanor.report.prompt
 			113, 111, 111, 111, 236, 58, 226, 72, 106, 111, 111, 236,
 			61, 226, 70
 		})]
-		[Nullable]
-		private string[] SplitIntoParts([Nullable] object obj)
+		[javax.annotation.Nullable]
+		private string[] SplitIntoParts([javax.annotation.Nullable] object obj)
 		{
 			if (obj == null)
 			{
@@ -216,7 +216,7 @@ namespace cytanor.report.prompt
 			"cytanor.report.ReportException"
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal DefaultValueMatcher([Nonnull] PromptField pf, [Nullable] string str, [Nonnull] Engine e)
+		internal DefaultValueMatcher([Nonnull] PromptField pf, [javax.annotation.Nullable] string str, [Nonnull] Engine e)
 		{
 			this.renderer = ReportRuntimeSupport.GetEngineHolder(e);
 			// A field element is added to the first section and removed at once. It is kept only

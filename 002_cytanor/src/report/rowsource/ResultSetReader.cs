@@ -119,7 +119,7 @@ namespace cytanor.report.rowsource
 			}
 		}
 
-		internal ResultSetReader(int batchSize, ReportContext context, java.sql.Statement statement, java.sql.ResultSet resultSet)
+		internal ResultSetReader(int batchSize, IReportDataView context, java.sql.Statement statement, java.sql.ResultSet resultSet)
 		{
 			stopped = false;
 			this.batchSize = batchSize;

@@ -493,8 +493,8 @@ namespace cytanor.report.svg
                 rectangularShape = new Rectangle2D.Float(x - num, y - num, width, height);
                 rectangularShape2 = new Rectangle2D.Float(x + num2, y + num2, width, height);
             }
-            Area area = new Area(rectangularShape2);
-            area.subtract(new Area(rectangularShape));
+            java.awt.geom.Area area = new java.awt.geom.Area(rectangularShape2);
+            area.subtract(new java.awt.geom.Area(rectangularShape));
             WritePathData(@out, area.getPathIterator(null));
             @out.write(Quote);
             @out.write(TagClose);

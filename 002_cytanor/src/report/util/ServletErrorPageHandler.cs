@@ -22,7 +22,7 @@ public class ServletErrorPageHandler : java.lang.Object, ServletErrorHandlerProv
 	[LineNumberTable(new byte[] { 159, 137, 162, 136 })]
 	public virtual int priority(HttpServletRequest request, HttpServletResponse response, Exception th)
 	{
-		Properties parameters = ServletUtils.getAllParameters(request);
+		Properties parameters = cytanor.shared.servlet.ServletUtils.getAllParameters(request);
 		// Error kind 3 gets priority 0, so other handlers deal with that failure; every other kind
 		// gets 1000, so this handler is chosen for it. All request parameters are passed along so
 		// GetErrorKind can use them.

@@ -452,8 +452,8 @@ namespace cytanor.report.layout.richhtml
 					// clipping them.
 					java.awt.Rectangle maximumSpan = new java.awt.Rectangle(100000000, 100000000);
 					HtmlRootView htmlRootView = rootView.GetRootView();
-					Shape shape = htmlRootView.modelToView(linkStart, maximumSpan, Position.Bias.Forward);
-					Shape shape2 = htmlRootView.modelToView(linkEnd, maximumSpan, Position.Bias.Forward);
+					Shape shape = htmlRootView.modelToView(linkStart, maximumSpan, javax.swing.text.Position.Bias.Forward);
+					Shape shape2 = htmlRootView.modelToView(linkEnd, maximumSpan, javax.swing.text.Position.Bias.Forward);
 					java.awt.geom.Rectangle2D bounds = shape.getBounds().createUnion(shape2.getBounds2D());
 					java.awt.Rectangle bounds2 = ((Shape)bounds).getBounds();
 					string url;
