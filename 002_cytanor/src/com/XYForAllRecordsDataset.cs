@@ -179,7 +179,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 		}
 		
 [LineNumberTable(new byte[] {159, 83, 130, 112})]
-		internal override void LoadProperties(org.w3c.dom.NodeList nl)
+		internal override void LoadFromNodes(org.w3c.dom.NodeList nl)
 		{
 				DatasetHelper.ReadSums(nl, (BaseDataset)this, reportChart);
 		}

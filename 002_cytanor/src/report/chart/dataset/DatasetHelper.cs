@@ -305,7 +305,7 @@ namespace cytanor.report.chart.dataset
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SaveProperties(BaseDataset bd, PrintWriter pw, int i)
 		{
-			((AbstractDataset)bd).SaveGroups(pw, i);
+			((AbstractDataset)bd).saveProperties(pw, i);
 		}
 
 		[LineNumberTable(new byte[]

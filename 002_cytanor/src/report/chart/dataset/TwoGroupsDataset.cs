@@ -214,21 +214,21 @@ namespace cytanor.report.chart.dataset
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 73, 130, 104, 102, 111, 111, 111, 113 })]
-		protected internal override void WriteContent(global::java.io.PrintWriter pw, int i)
+		protected internal override void SaveGroups(global::java.io.PrintWriter pw, int i)
 		{
 			string indent = global::cytanor.report.BaseUtils.getIndent(i);
 			i++;
 			// Only the two groups are written here, category first and then series; the boolean
 			// passed to the group serializer tells the two apart.
-			XmlBlockWriter.a(pw, indent, "Groups", null, false);
-			GroupXmlSerializer.a(pw, i, this.getCategoryGroup(), true);
-			GroupXmlSerializer.a(pw, i, this.getSeriesGroup(), false);
-			XmlBlockWriter.a(pw, indent, "Groups", null, true);
+			ChartXmlWriter.WriteTagToWriter(pw, indent, "Groups", null, false);
+			ChartXmlReader.WriteGroup(pw, i, this.getCategoryGroup(), true);
+			ChartXmlReader.WriteGroup(pw, i, this.getSeriesGroup(), false);
+			ChartXmlWriter.WriteTagToWriter(pw, indent, "Groups", null, true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 70, 162, 111, 111, 110, 115, 110, 131, 115, 110, 227, 55, 234, 77 })]
-		internal override void ReadChildren(global::org.w3c.dom.NodeList nl)
+		internal override void LoadFromNodes(global::org.w3c.dom.NodeList nl)
 		{
 			// Non-element nodes such as text and whitespace between tags are skipped.
 			for (int i = 0; i < nl.getLength(); i++)
@@ -242,7 +242,7 @@ namespace cytanor.report.chart.dataset
 				// other element name is ignored.
 				if (element.getNodeName() == "Sums")
 				{
-					GroupXmlSerializer.a(element, this, this.chart);
+					ChartXmlReader.ReadSummaryFields(element, this, this.chart);
 				}
 				else
 				{
@@ -250,7 +250,7 @@ namespace cytanor.report.chart.dataset
 					{
 						continue;
 					}
-					GroupXmlSerializer.b(element, this, this.chart);
+					ChartXmlReader.ReadGroups(element, this, this.chart);
 				}
 			}
 		}

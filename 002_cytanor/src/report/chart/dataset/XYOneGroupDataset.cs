@@ -93,24 +93,24 @@ namespace cytanor.report.chart.dataset
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 110, 66, 104, 102, 111, 111, 113 })]
-        protected internal override void WriteContent(global::java.io.PrintWriter pw, int i)
+        protected internal override void SaveGroups(global::java.io.PrintWriter pw, int i)
         {
             string indent = BaseUtils.getIndent(i);
             i++;
-            XmlBlockWriter.a(pw, indent, "Groups", null, false);
+            ChartXmlWriter.WriteTagToWriter(pw, indent, "Groups", null, false);
             // Only the category group is written, marked by the same true flag that
             // TwoGroupsDataset uses for its category group.
-            GroupXmlSerializer.a(pw, i, getCategoryGroup(), true);
-            XmlBlockWriter.a(pw, indent, "Groups", null, true);
+            ChartXmlReader.WriteGroup(pw, i, getCategoryGroup(), true);
+            ChartXmlWriter.WriteTagToWriter(pw, indent, "Groups", null, true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 107, 66, 136, 108, 111, 110, 115, 110, 227, 59, 231, 73 })]
-        internal override void LoadProperties(global::org.w3c.dom.NodeList nl)
+        internal override void LoadFromNodes(global::org.w3c.dom.NodeList nl)
         {
             // The base class reads its own properties first; this method then looks only for a
             // "Groups" element.
-            base.LoadProperties(nl);
+            base.LoadFromNodes(nl);
             for (int num = 0; num < nl.getLength(); num++)
             {
                 if (nl.item(num) is global::org.w3c.dom.Element)
@@ -118,7 +118,7 @@ namespace cytanor.report.chart.dataset
                     global::org.w3c.dom.Element element = (global::org.w3c.dom.Element)nl.item(num);
                     if (element.getNodeName() == "Groups")
                     {
-                        GroupXmlSerializer.b(element, this, getChart());
+                        ChartXmlReader.ReadGroups(element, this, getChart());
                         // Only the first "Groups" element is read; any later ones are ignored.
                         break;
                     }
