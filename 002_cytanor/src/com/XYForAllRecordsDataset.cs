@@ -28,7 +28,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 			{
 				// A null chart is rejected because updateReferences and the label provider both go
 				// through reportChart.
-				throw DatasetFactory.z("chart");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("chart");
 			}
 			reportChart = chart;
 			// The array length fixes the slot count at three. getDataField(string) loops to the
@@ -122,7 +122,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 			
 				if (name == null)
 				{
-					throw DatasetFactory.z("name");
+					throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("name");
 				}
 			for (int index = 0; index < 3; index++)
 			{

@@ -180,7 +180,7 @@ namespace cytanor.report
         /// <param name="footnote"> the footnote </param>
         public virtual void setFootnote(cytanor.report.chart.ChartTitle footnote)
         {
-            if (footnote == null) throw ChartAxisUtil.z("footnote");
+            if (footnote == null) throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("footnote");
             footer = footnote;
         }
 
@@ -190,7 +190,7 @@ namespace cytanor.report
         /// <param name="headerTitle"> the headerTitle </param>
         public virtual void setHeaderTitle(cytanor.report.chart.ChartTitle headerTitle)
         {
-            if (headerTitle == null) throw ChartAxisUtil.z("headerTitle");
+            if (headerTitle == null) throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("headerTitle");
             header = headerTitle;
         }
 
@@ -200,7 +200,7 @@ namespace cytanor.report
         /// <param name="legend"> the legend </param>
         public virtual void setLegend(cytanor.report.chart.Legend legend)
         {
-            if (legend == null) throw ChartAxisUtil.z("legend");
+            if (legend == null) throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("legend");
             chartLegend = legend;
         }
 
@@ -212,7 +212,7 @@ namespace cytanor.report
         {
             // Null is rejected. Replacing the plot updates references at once, so formulas of the
             // new plot are registered with this chart.
-            if (plot == null) throw ChartAxisUtil.z("plot");
+            if (plot == null) throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("plot");
             chartPlot = plot;
             updateReferences();
         }
@@ -228,7 +228,7 @@ namespace cytanor.report
         {
             // Only the two orientation constants are accepted; any other string throws and leaves
             // the current orientation unchanged.
-            if (plotOrientation == null) throw ChartAxisUtil.z("plotOrientation");
+            if (plotOrientation == null) throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("plotOrientation");
             if (string.Equals(plotOrientation, PLOT_ORIENTATION_HORIZONTAL) || string.Equals(plotOrientation, PLOT_ORIENTATION_VERTICAL))
             {
                 orientation = plotOrientation;
@@ -246,7 +246,7 @@ namespace cytanor.report
         /// <param name="subtitle"> the subtitle </param>
         public virtual void setSubtitle(cytanor.report.chart.ChartTitle subtitle)
         {
-            if (subtitle == null) throw ChartAxisUtil.z("subtitle");
+            if (subtitle == null) throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("subtitle");
             subheader = subtitle;
         }
 
@@ -279,7 +279,7 @@ namespace cytanor.report
         {
             // The orientation starts as vertical. Titles are cloned from the static templates so
             // that a change to one chart does not alter the templates or other charts.
-            if (style == null) throw ChartAxisUtil.z("style");
+            if (style == null) throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
             orientation = PLOT_ORIENTATION_VERTICAL;
 
             // The default plot of the style.

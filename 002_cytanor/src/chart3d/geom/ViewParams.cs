@@ -7,6 +7,7 @@ using cytanor.report;
 using IKVM.Attributes;
 using IKVM.Runtime;
 using org.w3c.dom;
+using Element = org.w3c.dom.Element;
 
 namespace cytanor.chart3d.geom
 {

@@ -793,12 +793,12 @@ namespace cytanor.report.chart
       string title1 = ChartBuilder.ResolveTitle(cdp.getCategoryAxis().getTitle());
       // Both value axes gtz and gua get the data axis title. The category axis maps to gty and the
       // series axis to gtx.
-      chart.setAxis(new TextAxis(title1, Axis3D.gty));
+      chart.setAxis(new TextAxis(title1, Axis3D.ColumnAxisType));
       string title2 = ChartBuilder.ResolveTitle(cdp.getSeriesAxis().getTitle());
-      chart.setAxis(new TextAxis(title2, Axis3D.gtx));
+      chart.setAxis(new TextAxis(title2, Axis3D.RowAxisType));
       string title3 = ChartBuilder.ResolveTitle(cdp.getDataAxis().getTitle());
-      chart.setAxis(new TickLabelAxis(title3, Axis3D.gtz));
-      chart.setAxis(new TickLabelAxis(title3, Axis3D.gua));
+      chart.setAxis(new TickLabelAxis(title3, Axis3D.SummaryLeftAxisType));
+      chart.setAxis(new TickLabelAxis(title3, Axis3D.SummaryRightAxisType));
       return new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) chart, false);
     }
 
@@ -939,7 +939,7 @@ namespace cytanor.report.chart
       // The pies are taken by column, and the "Series Title" text is replaced for every pie.
       if (style.Equals((object) MultiplePieStyle.Pie3DMultipleInstance))
       {
-        MultiplePiePlot multiplePiePlot = new MultiplePiePlot((CategoryDataset) d);
+        cytanor.jfree.chart.plot.MultiplePiePlot multiplePiePlot = new cytanor.jfree.chart.plot.MultiplePiePlot((CategoryDataset) d);
         multiplePiePlot.setDataExtractOrder(TableOrder.BY_COLUMN);
         multiplePiePlot.setBackgroundPaint(null);
         multiplePiePlot.setOutlineStroke(null);
@@ -994,9 +994,9 @@ namespace cytanor.report.chart
       cytanor.jfree.chart.plot.PiePlot plot2;
       // For multiple pies, the shared settings below are applied to the template pie, so every
       // drawn pie gets them.
-      if (plot1 is MultiplePiePlot)
+      if (plot1 is cytanor.jfree.chart.plot.MultiplePiePlot)
       {
-        MultiplePiePlot multiplePiePlot = (MultiplePiePlot) plot1;
+        cytanor.jfree.chart.plot.MultiplePiePlot multiplePiePlot = (cytanor.jfree.chart.plot.MultiplePiePlot) plot1;
         plot2 = (cytanor.jfree.chart.plot.PiePlot) multiplePiePlot.getPieChart().getPlot();
       }
       else

@@ -60,7 +60,7 @@ namespace cytanor.report.chart
 		{
 			if (title == null)
 			{
-				throw ChartAxisUtil.z("title");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("title");
 			}
 			this.title = title;
 		}
@@ -103,7 +103,7 @@ namespace cytanor.report.chart
 		{
 			if (str == null)
 			{
-				throw ChartAxisUtil.z("autoTitle");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("autoTitle");
 			}
 			this.autoTitle = str;
 		}
@@ -123,7 +123,7 @@ namespace cytanor.report.chart
 			// -1 is rejected as a colour; any other int is stored as given.
 			if (titleColor == -1)
 			{
-				throw ChartAxisUtil.A("titleColor");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateInvalidValueException("titleColor");
 			}
 			this.color = titleColor;
 		}
@@ -142,7 +142,7 @@ namespace cytanor.report.chart
 		{
 			if (titleFont == null)
 			{
-				throw ChartAxisUtil.z("titleFont");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("titleFont");
 			}
 			this.titleFont = titleFont;
 		}

@@ -49,7 +49,7 @@ namespace cytanor.report.chart
             // colour.
             if (legendColor == -1)
             {
-                throw ChartAxisUtil.A("legendColor");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateInvalidValueException("legendColor");
             }
 
             labelColor = legendColor;
@@ -60,7 +60,7 @@ namespace cytanor.report.chart
         {
             if (legendFont == null)
             {
-                throw ChartAxisUtil.z("legendFont");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("legendFont");
             }
 
             labelFont = legendFont;
@@ -71,7 +71,7 @@ namespace cytanor.report.chart
         {
             if (legendPlacement == null)
             {
-                throw ChartAxisUtil.z("legendPlacement");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("legendPlacement");
             }
 
             placement = legendPlacement;
@@ -127,7 +127,7 @@ namespace cytanor.report.chart
         {
             if (outlineColor == -1)
             {
-                throw ChartAxisUtil.A("outlineColor");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateInvalidValueException("outlineColor");
             }
 
             borderColor = outlineColor;
@@ -137,7 +137,7 @@ namespace cytanor.report.chart
         public virtual void setOutlineStyle(int outlineStyle)
         {
             // ChartAxisUtil.aR checks the style before it is stored.
-            ChartAxisUtil.aR(outlineStyle);
+            cytanor.report.chart.axis.ArgumentChecks.CheckLineStyle(outlineStyle);
             borderStyle = outlineStyle;
         }
 

@@ -144,7 +144,7 @@ namespace cytanor.report.chart.axis
 			// -1 is refused for colours; the other colour setters use the same rule.
 			if (axisLineColor == -1)
 			{
-				throw ArgumentChecks.SetColorError("axisLineColor");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateInvalidValueException("axisLineColor");
 			}
 			this.axisLineColor = axisLineColor;
 		}
@@ -165,7 +165,7 @@ namespace cytanor.report.chart.axis
 			// construction.
 			if (position == null)
 			{
-				throw ArgumentChecks.EmptyRequestText("axis position");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("axis position");
 			}
 			this.axisPosition = position;
 		}
@@ -184,7 +184,7 @@ namespace cytanor.report.chart.axis
 		{
 			if (gridlineColor == -1)
 			{
-				throw ArgumentChecks.SetColorError("gridlineColor");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateInvalidValueException("gridlineColor");
 			}
 			this.gridlineColor = gridlineColor;
 		}
@@ -229,7 +229,7 @@ namespace cytanor.report.chart.axis
 		{
 			if (tickLabelColor == -1)
 			{
-				throw ArgumentChecks.SetColorError("tickLabelColor");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateInvalidValueException("tickLabelColor");
 			}
 			this.tickLabelColor = tickLabelColor;
 		}
@@ -248,7 +248,7 @@ namespace cytanor.report.chart.axis
 		{
 			if (tickLabelFont == null)
 			{
-				throw ArgumentChecks.EmptyRequestText("tickLabelFont");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("tickLabelFont");
 			}
 			this.tickLabelFont = tickLabelFont;
 		}
@@ -267,7 +267,7 @@ namespace cytanor.report.chart.axis
 		{
 			if (title == null)
 			{
-				throw ArgumentChecks.EmptyRequestText("title");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("title");
 			}
 			this.title = title;
 		}
@@ -576,19 +576,19 @@ namespace cytanor.report.chart.axis
 				if (childNodes.item(i) is org.w3c.dom.Element)
 				{
 					org.w3c.dom.Element element2 = (org.w3c.dom.Element)childNodes.item(i);
-					if (element2.getNodeName().equals("GridlinesVisible"))
+					if (java.lang.String.instancehelper_equals(element2.getNodeName(), "GridlinesVisible"))
 					{
 						string attribute = element2.getAttribute("value");
 						// An empty value attribute leaves the current setting; any non-empty text
 						// other than "true" (ignoring case) reads as false.
-						if (attribute.length() > 0)
+						if (java.lang.String.instancehelper_length(attribute) > 0)
 						{
 							this.setGridlinesVisible(java.lang.Boolean.valueOf(attribute).booleanValue());
 						}
 					}
-					else if (element2.getNodeName().equals("GridlineColor"))
+					else if (java.lang.String.instancehelper_equals(element2.getNodeName(), "GridlineColor"))
 					{
-						if (element2.getAttribute("value").length() > 0)
+						if (java.lang.String.instancehelper_length(element2.getAttribute("value")) > 0)
 						{
 							// A non-numeric value throws NumberFormatException, and -1 is rejected
 							// by the setter.
@@ -596,20 +596,20 @@ namespace cytanor.report.chart.axis
 							this.setGridlineColor(num);
 						}
 					}
-					else if (element2.getNodeName().equals("AxisLineColor"))
+					else if (java.lang.String.instancehelper_equals(element2.getNodeName(), "AxisLineColor"))
 					{
-						if (element2.getAttribute("value").length() > 0)
+						if (java.lang.String.instancehelper_length(element2.getAttribute("value")) > 0)
 						{
 							int num2 = Integer.parseInt(element2.getAttribute("value"));
 							this.setAxisLineColor(num2);
 						}
 					}
-					else if (element2.getNodeName().equals("AxisTitle"))
+					else if (java.lang.String.instancehelper_equals(element2.getNodeName(), "AxisTitle"))
 					{
 						// The existing title object is updated in place rather than replaced.
 						this.title.readProperties(element2, chart);
 					}
-					else if (element2.getNodeName().equals("Format"))
+					else if (java.lang.String.instancehelper_equals(element2.getNodeName(), "Format"))
 					{
 						// The format is replaced even when parsing returns null, which clears any
 						// earlier tick label format.
@@ -619,7 +619,7 @@ namespace cytanor.report.chart.axis
 							this.tickLabelFormat.readProperties(element2);
 						}
 					}
-					else if (element2.getNodeName().equals("Label"))
+					else if (java.lang.String.instancehelper_equals(element2.getNodeName(), "Label"))
 					{
 						NodeList childNodes2 = element2.getChildNodes();
 						// Nested child form: colour and font are read from the first child node
@@ -637,7 +637,7 @@ namespace cytanor.report.chart.axis
 							while (j < attributes.getLength())
 							{
 								Node node = attributes.item(j);
-								if (node.getNodeName().equals("font"))
+								if (java.lang.String.instancehelper_equals(node.getNodeName(), "font"))
 								{
 									Font font = cytanor.report.chart.ChartXmlWriter.ParseFont(node.getNodeValue());
 									// An unparsable font attribute keeps the current font.
@@ -646,7 +646,7 @@ namespace cytanor.report.chart.axis
 										this.setTickLabelFont(font);
 									}
 								}
-								else if (node.getNodeName().equals("color"))
+								else if (java.lang.String.instancehelper_equals(node.getNodeName(), "color"))
 								{
 									int num3 = Integer.parseInt(node.getNodeValue());
 									this.setTickLabelColor(num3);
@@ -655,10 +655,10 @@ namespace cytanor.report.chart.axis
 							}
 						}
 					}
-					else if (element2.getNodeName().equals("InverseOrder"))
+					else if (java.lang.String.instancehelper_equals(element2.getNodeName(), "InverseOrder"))
 					{
 						string attribute2 = element2.getAttribute("value");
-						if (attribute2.length() > 0)
+						if (java.lang.String.instancehelper_length(attribute2) > 0)
 						{
 							this.setInverseOrder(java.lang.Boolean.valueOf(attribute2).booleanValue());
 						}

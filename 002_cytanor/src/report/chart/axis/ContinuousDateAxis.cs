@@ -195,7 +195,7 @@ namespace cytanor.report.chart.axis
 			// check.
 			if (range == null)
 			{
-				throw global::cytanor.report.chart.axis.ArgumentChecks.z("range");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("range");
 			}
 			dateRange = range;
 		}
@@ -206,7 +206,7 @@ namespace cytanor.report.chart.axis
 		{
 			if (marker == null)
 			{
-				throw global::cytanor.report.chart.axis.ArgumentChecks.z("marker");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("marker");
 			}
 			markers.add(marker);
 		}

@@ -37,7 +37,7 @@ namespace cytanor.report.chart.axis
 		{
 			if (marker == null)
 			{
-				throw ArgumentChecks.CreateNullArgumentException("marker");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("marker");
 			}
 			this.markers.add(marker);
 		}

@@ -24,11 +24,11 @@ namespace cytanor.report.chart.axis
 		{
 			if (lower == null)
 			{
-				throw ArgumentChecks.CreateNullArgumentException("lower");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("lower");
 			}
 			if (upper == null)
 			{
-				throw ArgumentChecks.CreateNullArgumentException("upper");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("upper");
 			}
 			// Equal bounds are allowed; only a lower bound strictly after the upper one is
 			// rejected.

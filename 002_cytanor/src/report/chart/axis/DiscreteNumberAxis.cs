@@ -82,7 +82,7 @@ namespace cytanor.report.chart.axis
         {
             if (range == null)
             {
-                throw ArgumentChecks.z("range");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("range");
             }
             this.range = range;
         }

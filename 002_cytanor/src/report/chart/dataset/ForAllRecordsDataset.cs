@@ -57,7 +57,7 @@ namespace cytanor.report.chart.dataset
 			this.labelProvider = new ForAllRecordsDataset.RecordsLabelProvider(this, null);
 			if (chart == null)
 			{
-				throw DatasetFactory.z("chart");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("chart");
 			}
 			this.chart = chart;
 			this.dataFields = new ArrayList();
@@ -164,7 +164,7 @@ namespace cytanor.report.chart.dataset
 		{
 			if (name == null)
 			{
-				throw DatasetFactory.z("name");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("name");
 			}
 			for (int i = 0; i < this.getDataFieldsCount(); i++)
 			{

@@ -54,7 +54,7 @@ namespace cytanor.report.chart.dataset
 			this.labelProvider = new StockForAllRecordsDataset.StockLabelProvider(this, null);
 			if (chart == null)
 			{
-				throw DatasetFactory.z("chart");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("chart");
 			}
 			this.chart = chart;
 			// The slots start empty. verify reports the empty ones until the setters fill them.
@@ -230,7 +230,7 @@ namespace cytanor.report.chart.dataset
 			// A null name is rejected outright rather than treated as "not found".
 			if (name == null)
 			{
-				throw DatasetFactory.z("name");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("name");
 			}
 			int i = 0;
 			while (true)

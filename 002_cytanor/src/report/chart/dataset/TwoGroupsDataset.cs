@@ -33,7 +33,7 @@ namespace cytanor.report.chart.dataset
 			// labels all go through it.
 			if (chart == null)
 			{
-				throw DatasetFactory.z("chart");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("chart");
 			}
 			this.chart = chart;
 		}
@@ -137,7 +137,7 @@ namespace cytanor.report.chart.dataset
 		{
 			if (name == null)
 			{
-				throw DatasetFactory.z("name");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("name");
 			}
 			// Matches only by exact, case-sensitive name; a data field with no name never matches.
 			if (this.getDataField() != null && this.getDataField().getName() != null && this.getDataField().getName().Equals(name))

@@ -2,6 +2,7 @@ using System.Runtime.Serialization;
 using java.lang;
 using java.text;
 using org.w3c.dom;
+using Element = org.w3c.dom.Element;
 
 namespace cytanor.report.chart.format
 {
@@ -95,7 +96,7 @@ public class Abbreviation : java.lang.Object, java.io.Serializable.__Interface, 
         // abbreviation unchanged.
         if (equals(Abbreviation.ABBREVIATION_NONE))
             return;
-        PropertyWriter.b(sb, i, "Abbreviation", getSymbol());
+        ChartXmlWriter.WriteValueElement(sb, i, "Abbreviation", getSymbol());
     }
 
     /// <summary>
@@ -125,7 +126,7 @@ public class Abbreviation : java.lang.Object, java.io.Serializable.__Interface, 
     private Abbreviation(double divisor, string symbol)
     {
       if (symbol == null)
-        throw NullArgumentFactory.z("symbol");
+        throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("symbol");
       this.divisor = divisor;
       this.symbol = symbol;
     }

@@ -191,16 +191,16 @@ namespace cytanor.report.chart.format
 		{
 			// Null constants are omitted from the XML; readProperties treats a missing element as
 			// null, so a round trip keeps them null.
-			PropertyWriter.WriteStartTag(buffer, depth, "Format", "type", getName());
+			ChartXmlWriter.WriteStartTag(buffer, depth, "Format", "type", getName());
 			if (getDatePatternConstant() != null)
 			{
-				PropertyWriter.WriteValueElement(buffer, depth + 1, "DatePatternConstant", getDatePatternConstant());
+				ChartXmlWriter.WriteValueElement(buffer, depth + 1, "DatePatternConstant", getDatePatternConstant());
 			}
 			if (getTimePatternConstant() != null)
 			{
-				PropertyWriter.WriteValueElement(buffer, depth + 1, "TimePatternConstant", getTimePatternConstant());
+				ChartXmlWriter.WriteValueElement(buffer, depth + 1, "TimePatternConstant", getTimePatternConstant());
 			}
-			PropertyWriter.WriteElementTag(buffer, depth, "Format", null, true);
+			ChartXmlWriter.WriteElementTag(buffer, depth, "Format", null, true);
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
 using java.lang;
 using java.text;
 using org.w3c.dom;
+using Element = org.w3c.dom.Element;
 
 namespace cytanor.report.chart.format
 {
@@ -88,7 +89,7 @@ namespace cytanor.report.chart.format
 
         public virtual void setAbbreviation(Abbreviation abbreviation)
         {
-            if (abbreviation == null) throw NullArgumentFactory.z("abbreviation");
+            if (abbreviation == null) throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("abbreviation");
             currentAbbreviation = abbreviation;
         }
 
@@ -319,14 +320,14 @@ namespace cytanor.report.chart.format
         public virtual void saveProperties(StringBuilder buffer, int depth)
         {
             var flag = true;
-            PropertyWriter.a(buffer, depth, "Format", "type", getName());
-            PropertyWriter.b(buffer, depth + 1, "Type", String.valueOf(type));
-            if (getNumberOfDecimalPlaces() != 2) PropertyWriter.b(buffer, depth + 1, "NumberOfDecimalPlaces", String.valueOf(getNumberOfDecimalPlaces()));
-            if (isUseThousandSeparator() != flag) PropertyWriter.b(buffer, depth + 1, "UseThousandsSeparator", String.valueOf(isUseThousandSeparator()));
-            if (getMinusSymbol() != 4) PropertyWriter.b(buffer, depth + 1, "NegativeType", String.valueOf(getMinusSymbol()));
+            ChartXmlWriter.WriteStartTag(buffer, depth, "Format", "type", getName());
+            ChartXmlWriter.WriteValueElement(buffer, depth + 1, "Type", String.valueOf(type));
+            if (getNumberOfDecimalPlaces() != 2) ChartXmlWriter.WriteValueElement(buffer, depth + 1, "NumberOfDecimalPlaces", String.valueOf(getNumberOfDecimalPlaces()));
+            if (isUseThousandSeparator() != flag) ChartXmlWriter.WriteValueElement(buffer, depth + 1, "UseThousandsSeparator", String.valueOf(isUseThousandSeparator()));
+            if (getMinusSymbol() != 4) ChartXmlWriter.WriteValueElement(buffer, depth + 1, "NegativeType", String.valueOf(getMinusSymbol()));
             // The abbreviation writes nothing when it equals the none instance.
             if (getAbbreviation() != null) getAbbreviation().WriteProperties(buffer, depth + 1);
-            PropertyWriter.a(buffer, depth, "Format", (StringBuilder) null, true);
+            ChartXmlWriter.WriteElementTag(buffer, depth, "Format", (StringBuilder) null, true);
         }
 
         public virtual void readProperties(Element element)

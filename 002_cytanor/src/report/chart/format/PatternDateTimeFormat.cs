@@ -54,7 +54,7 @@ namespace cytanor.report.chart.format
 		{
 			if (pattern == null)
 			{
-				throw (Exception)NullArgumentFactory.CreateNullArgumentException("pattern");
+				throw (Exception)cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("pattern");
 			}
 			this.pattern = pattern;
 			// Drop the cached formatter so the next format call uses the new pattern.
@@ -90,12 +90,12 @@ namespace cytanor.report.chart.format
 
 		public virtual void saveProperties(java.lang.StringBuilder buffer, int depth)
 		{
-			PropertyWriter.WritePatternElement(buffer, depth, getPattern(), getName());
+			ChartXmlWriter.WritePatternElement(buffer, depth, getPattern(), getName());
 		}
 
 		public virtual void readProperties(org.w3c.dom.Element element)
 		{
-			setPattern(PropertyWriter.ReadPatternText(element));
+			setPattern(ChartXmlWriter.ReadPatternText(element));
 		}
 
 		ChartFormat ChartFormat.clone()

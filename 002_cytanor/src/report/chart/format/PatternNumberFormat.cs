@@ -30,7 +30,7 @@ namespace cytanor.report.chart.format
 		{
 			if (pattern == null)
 			{
-				throw (Exception)NullArgumentFactory.CreateNullArgumentException("pattern");
+				throw (Exception)cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("pattern");
 			}
 			this.pattern = pattern;
 			decimalFormat = null;
@@ -105,12 +105,12 @@ namespace cytanor.report.chart.format
 
 		public virtual void saveProperties(java.lang.StringBuilder buffer, int depth)
 		{
-			PropertyWriter.WritePatternElement(buffer, depth, getPattern(), getName());
+			ChartXmlWriter.WritePatternElement(buffer, depth, getPattern(), getName());
 		}
 
 		public virtual void readProperties(org.w3c.dom.Element element)
 		{
-			setPattern(PropertyWriter.ReadPatternText(element));
+			setPattern(ChartXmlWriter.ReadPatternText(element));
 		}
 
 		ChartFormat ChartFormat.clone()

@@ -10,6 +10,7 @@ using java.util;
 using javax.swing;
 using org.jfree.text;
 using org.jfree.ui;
+using Area = java.awt.geom.Area;
 
 namespace cytanor.report.chart.jfree
 {

@@ -42,7 +42,7 @@ namespace cytanor.report.chart.plot
 			// constructed.
 			if (drawOutOfScale == null)
 			{
-				throw ChartUtil.z("drawOutOfScale");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("drawOutOfScale");
 			}
 			this.drawOutOfScale = drawOutOfScale;
 		}

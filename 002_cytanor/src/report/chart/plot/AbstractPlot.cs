@@ -808,7 +808,7 @@ namespace cytanor.report.chart.plot
 			// -1 is refused as a label color; the same value is skipped by readProperties.
 			if (itemLabelColor == -1)
 			{
-				throw ChartUtil.A("itemLabelColor");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateInvalidValueException("itemLabelColor");
 			}
 			this.itemLabelColor = itemLabelColor;
 		}
@@ -827,7 +827,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (itemLabelFont == null)
 			{
-				throw ChartUtil.z("itemLabelFont");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("itemLabelFont");
 			}
 			this.itemLabelFont = itemLabelFont;
 		}
@@ -867,7 +867,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (itemShape == null)
 			{
-				throw ChartUtil.z("itemShape");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("itemShape");
 			}
 			this.itemShape = itemShape;
 		}
@@ -921,7 +921,7 @@ namespace cytanor.report.chart.plot
 			// -1 is refused as an outline color.
 			if (outlineColor == -1)
 			{
-				throw ChartUtil.A("outlineColor");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateInvalidValueException("outlineColor");
 			}
 			this.outlineColor = outlineColor;
 		}
@@ -938,7 +938,7 @@ namespace cytanor.report.chart.plot
 		public virtual void setOutlineStyle(int outlineStyle)
 		{
 			// The style is checked by ChartUtil.aR before it is stored.
-			ChartUtil.aR(outlineStyle);
+			cytanor.report.chart.axis.ArgumentChecks.CheckLineStyle(outlineStyle);
 			this.outlineStyle = outlineStyle;
 		}
 

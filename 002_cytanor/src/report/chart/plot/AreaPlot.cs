@@ -53,7 +53,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.amo = style;
 			base.setCategoryAxis(new GroupAxis());
@@ -89,7 +89,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// Changing the style leaves the axes untouched, since every area style uses the same
 			// axis types.

@@ -25,7 +25,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (seriesAxis == null)
 			{
-				throw ChartUtil.z("seriesAxis");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("seriesAxis");
 			}
 			amv = seriesAxis;
 		}
@@ -39,7 +39,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			amu = style;
 			setCategoryAxis(new BaseAxis());
@@ -78,7 +78,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			amu = style;
 		}
@@ -87,7 +87,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (viewParams == null)
 			{
-				throw ChartUtil.z("viewParams");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("viewParams");
 			}
 			at = viewParams;
 		}

@@ -13,7 +13,7 @@ namespace cytanor.report.chart.plot
     /// </summary>
     [ Serializable]
     [SourceFile("Chart3DStyle.java")]
-    public class Chart3DStyle : ChartStyle, System.Runtime.Serialization.IObjectReference
+    public class Chart3DStyle : ChartStyle, global::System.Runtime.Serialization.IObjectReference
     {
         [Modifiers(Modifiers.Final | Modifiers.Static | Modifiers.Public)]
         public static Chart3DStyle BAR
@@ -359,7 +359,7 @@ namespace cytanor.report.chart.plot
         }
 
         [HideFromJava]
-        protected Chart3DStyle(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+        protected Chart3DStyle(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
         {
         }
 
@@ -368,8 +368,8 @@ namespace cytanor.report.chart.plot
         /// type is returned unchanged.
         /// </summary>
         [HideFromJava]
-        [System.Security.SecurityCritical]
-        object System.Runtime.Serialization.IObjectReference.GetRealObject(System.Runtime.Serialization.StreamingContext context)
+        [global::System.Security.SecurityCritical]
+        object global::System.Runtime.Serialization.IObjectReference.GetRealObject(global::System.Runtime.Serialization.StreamingContext context)
         {
             Chart3DStyle self = this;
             if ((object)((object)self).GetType() != (object)typeof(Chart3DStyle)) return this; return readResolve(); }

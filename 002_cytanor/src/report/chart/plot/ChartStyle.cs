@@ -19,7 +19,7 @@ namespace cytanor.report.chart.plot
     })]
     [System.Serializable]
     [SourceFile("ChartStyle.java")]
-    public abstract class ChartStyle : global::java.lang.Object, java.io.Serializable.__Interface, System.Runtime.Serialization.ISerializable
+    public abstract class ChartStyle : global::java.lang.Object, java.io.Serializable.__Interface, global::System.Runtime.Serialization.ISerializable
     {
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         private string name;

@@ -44,7 +44,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.amz = style;
 			// Calls the base setter directly so the style check in the override is skipped while
@@ -108,7 +108,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// On a real style change the old axis settings are copied onto the new style's default
 			// axis, so that the axis type matches. The check runs against the old style, so the

@@ -43,7 +43,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.style = style;
 			// The category axis comes from the style's default axis, so it matches the style from
@@ -90,7 +90,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// When the style changes, the current axis settings are copied onto the new style's
 			// default axis, which then becomes the category axis.

@@ -13,7 +13,7 @@ namespace cytanor.report.chart.plot
     /// </summary>
     [Serializable]
     [SourceFile("ContinuousBarStyle.java")]
-	public class ContinuousBarStyle : ContinuousStyle, System.Runtime.Serialization.IObjectReference
+	public class ContinuousBarStyle : ContinuousStyle, global::System.Runtime.Serialization.IObjectReference
     {
         [Modifiers(Modifiers.Final | Modifiers.Static | Modifiers.Public)]
         public static ContinuousBarStyle BAR_NUMBER
@@ -156,7 +156,7 @@ namespace cytanor.report.chart.plot
         }
 
         [HideFromJava]
-        protected ContinuousBarStyle(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+        protected ContinuousBarStyle(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
         {
         }
 
@@ -165,8 +165,8 @@ namespace cytanor.report.chart.plot
         /// unchanged.
         /// </summary>
         [HideFromJava]
-        [System.Security.SecurityCritical]
-        object System.Runtime.Serialization.IObjectReference.GetRealObject(System.Runtime.Serialization.StreamingContext context)
+        [global::System.Security.SecurityCritical]
+        object global::System.Runtime.Serialization.IObjectReference.GetRealObject(global::System.Runtime.Serialization.StreamingContext context)
         {
             ContinuousBarStyle self = this;
             if ((object)((object)self).GetType() != (object)typeof(ContinuousBarStyle)) return this; return readResolve(); }

@@ -18,7 +18,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			amB = style;
 			// The category axis comes from the style, so a date style starts with the axis type
@@ -70,7 +70,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// When the style changes, the current axis settings are copied onto the new style's
 			// default axis before it is installed. setCategoryAxis still checks against the old

@@ -61,7 +61,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (categoryAxis == null)
 			{
-				throw ChartUtil.z("categoryAxis");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("categoryAxis");
 			}
 			this.categoryAxis = categoryAxis;
 		}
@@ -70,7 +70,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (dataAxis == null)
 			{
-				throw ChartUtil.z("dataAxis");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataAxis");
 			}
 			this.dataAxis = dataAxis;
 		}
@@ -79,7 +79,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (dataset == null)
 			{
-				throw ChartUtil.z("dataset");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
 			}
 			this.dataset = dataset;
 			// The dataset refreshes its references only when it is set here, so assigning the
@@ -91,7 +91,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.style = style;
 			// The constructor goes through the null-checking setters, so both axes are never null

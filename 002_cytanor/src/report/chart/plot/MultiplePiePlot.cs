@@ -21,7 +21,7 @@ namespace cytanor.report.chart.plot
         public virtual void setDataset(cytanor.report.chart.dataset.StandardDataset dataset)
         {
             if (dataset == null)
-                throw ChartUtil.CreateNullArgumentException("dataset");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
             this.dataset = (cytanor.report.chart.dataset.BaseDataset) dataset;
             // References are refreshed after every assignment, whichever overload is used, so a
             // newly set dataset is never left with stale references.
@@ -34,14 +34,14 @@ namespace cytanor.report.chart.plot
         {
             // Null is rejected here, so getStyle never returns null for a constructed plot.
             if (style == null)
-                throw ChartUtil.CreateNullArgumentException("style");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
             this.style = style;
         }
 
         public override void setDataset(cytanor.report.chart.dataset.PieDataset dataset)
         {
             if (dataset == null)
-                throw ChartUtil.CreateNullArgumentException("dataset");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
             this.dataset = (cytanor.report.chart.dataset.BaseDataset) dataset;
             this.dataset.updateReferences();
         }

@@ -189,7 +189,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// Every field is set to its default here. BuildPropertyText omits any value equal to
 			// these, so the two must stay in step.
@@ -239,7 +239,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (dataset == null)
 			{
-				throw ChartUtil.z("dataset");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
 			}
 			// updateReferences runs on every dataset set here, including the one read from XML.
 			this.pieDataset = dataset;
@@ -393,7 +393,7 @@ namespace cytanor.report.chart.plot
 			// -1 is rejected as an outline color; every other int is stored as given.
 			if (outlineColor == -1)
 			{
-				throw ChartUtil.A("outlineColor");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateInvalidValueException("outlineColor");
 			}
 			this.itemLabelOutlineColor = outlineColor;
 		}
@@ -468,7 +468,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (legendLayout == null)
 			{
-				throw ChartUtil.z("legendLayout");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("legendLayout");
 			}
 			this.legendLayout = legendLayout;
 		}
@@ -496,7 +496,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (sectionIndexes == null)
 			{
-				throw ChartUtil.z("sectionIndexes");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("sectionIndexes");
 			}
 			// The array is cloned in and cloned out in getSectionIndexes, so callers can't change
 			// the stored indexes through a reference they hold. Index values are not checked
@@ -570,7 +570,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.pieStyle = style;
 		}

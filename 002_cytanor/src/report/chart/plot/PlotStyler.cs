@@ -19,7 +19,7 @@ namespace cytanor.report.chart.plot
     using SolrivikPiePlot = cytanor.jfree.chart.plot.SolrivikPiePlot;
     using SolrivikPolarPlot = cytanor.jfree.chart.plot.SolrivikPolarPlot;
     using SolrivikRingPlot = cytanor.jfree.chart.plot.SolrivikRingPlot;
-    using MultiplePiePlot = cytanor.jfree.chart.plot.MultiplePiePlot;
+    using JFreeMultiplePiePlot = cytanor.jfree.chart.plot.MultiplePiePlot;
     using CategorySeriesLabelGenerator = cytanor.jfree.chart.labels.CategorySeriesLabelGenerator;
     using ChartCategorySeriesLabelGenerator = cytanor.jfree.chart.labels.ChartCategorySeriesLabelGenerator;
     using FormattedLabelGenerator = cytanor.jfree.chart.labels.FormattedLabelGenerator;
@@ -150,8 +150,8 @@ namespace cytanor.report.chart.plot
                 this.ConfigureCategoryPlot((CategoryPlot) plot, builder);
             else if (plot is JFreePiePlot)
                 this.ConfigurePiePlot((JFreePiePlot) plot);
-            else if (plot is MultiplePiePlot)
-                this.ConfigureMultiplePiePlot((MultiplePiePlot) plot, builder);
+            else if (plot is JFreeMultiplePiePlot)
+                this.ConfigureMultiplePiePlot((JFreeMultiplePiePlot) plot, builder);
             else if (plot is Plot3D)
                 Configure3DPlot((Plot3D) plot);
             else if (plot is SolrivikPolarPlot)
@@ -191,8 +191,8 @@ namespace cytanor.report.chart.plot
             CustomDrawingSupplier supplier = CreateDrawingSupplier(this.abstractPlot, this.paintPalette);
             // A MultiplePiePlot draws through an inner pie chart, so that inner plot needs its own
             // supplier or its sections would ignore the chart colours.
-            if (plot is MultiplePiePlot) {
-                MultiplePiePlot multiplePiePlot = (MultiplePiePlot) plot;
+            if (plot is JFreeMultiplePiePlot) {
+                JFreeMultiplePiePlot multiplePiePlot = (JFreeMultiplePiePlot) plot;
                 JFreePlot piePlot = multiplePiePlot.getPieChart().getPlot();
                 this.ApplyDrawingSupplier(piePlot, keepSeriesPaints);
             }
@@ -566,7 +566,7 @@ namespace cytanor.report.chart.plot
         /// <param name="builder">
         /// The chart builder.
         /// </param>
-        private void ConfigureMultiplePiePlot(MultiplePiePlot multiplePiePlot, ChartBuilder builder)
+        private void ConfigureMultiplePiePlot(JFreeMultiplePiePlot multiplePiePlot, ChartBuilder builder)
         {
             // The inner pie plot is styled with the full ApplyStyle pass, so it receives the
             // general settings and the pie settings like a single pie.
@@ -1042,12 +1042,11 @@ namespace cytanor.report.chart.plot
                 categoryTitle = categoryAxis.getTitle();
             java.awt.Font categoryTitleFont = categoryTitle.getFont();
             java.awt.Color categoryTitleColor = cytanor.lib.util.ColorUtils.toJavaColor(categoryTitle.getColor());
-            plot3D.getAxis(Axis3D.gty).a(categoryTitleFont);
-            plot3D.getAxis(Axis3D.gty).a((java.awt.Paint) categoryTitleColor);
-            plot3D.getAxis(Axis3D.gty).b(categoryAxis.getTickLabelFont());
-            plot3D.getAxis(Axis3D.gty)
-                .b(
-                    (java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
+            plot3D.getAxis(Axis3D.ColumnAxisType).SetTitleFont(categoryTitleFont);
+            plot3D.getAxis(Axis3D.ColumnAxisType).SetTitlePaint((java.awt.Paint) categoryTitleColor);
+            plot3D.getAxis(Axis3D.ColumnAxisType).SetLabelFont(categoryAxis.getTickLabelFont());
+            plot3D.getAxis(Axis3D.ColumnAxisType)
+                .SetLabelPaint((java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
                         categoryAxis.getTickLabelColor()));
             // Axis inversion is only set when a dataset is present.
             if (plot3D.getDataset() != null) {
@@ -1058,18 +1057,17 @@ namespace cytanor.report.chart.plot
                 cytanor.lib.util.ColorUtils.toJavaColor(categoryAxis.getAxisLineColor()));
             bool categoryAxisVisible =
                 !categoryAxis.getAxisPosition().equals(AxisPosition.NoneValue);
-            plot3D.getAxis(Axis3D.gty).setVisible(categoryAxisVisible);
+            plot3D.getAxis(Axis3D.ColumnAxisType).setVisible(categoryAxisVisible);
             BaseAxis seriesAxis = settings.getSeriesAxis();
             cytanor.report.chart.axis.ChartTitle
                 seriesTitle = seriesAxis.getTitle();
             java.awt.Font seriesTitleFont = seriesTitle.getFont();
             java.awt.Color seriesTitleColor = cytanor.lib.util.ColorUtils.toJavaColor(seriesTitle.getColor());
-            plot3D.getAxis(Axis3D.gtx).a(seriesTitleFont);
-            plot3D.getAxis(Axis3D.gtx).a((java.awt.Paint) seriesTitleColor);
-            plot3D.getAxis(Axis3D.gtx).b(seriesAxis.getTickLabelFont());
-            plot3D.getAxis(Axis3D.gtx)
-                .b(
-                    (java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
+            plot3D.getAxis(Axis3D.RowAxisType).SetTitleFont(seriesTitleFont);
+            plot3D.getAxis(Axis3D.RowAxisType).SetTitlePaint((java.awt.Paint) seriesTitleColor);
+            plot3D.getAxis(Axis3D.RowAxisType).SetLabelFont(seriesAxis.getTickLabelFont());
+            plot3D.getAxis(Axis3D.RowAxisType)
+                .SetLabelPaint((java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
                         seriesAxis.getTickLabelColor()));
             if (plot3D.getDataset() != null) {
                 plot3D.setRowInverted(seriesAxis.isInverseOrder());
@@ -1079,28 +1077,26 @@ namespace cytanor.report.chart.plot
                 cytanor.lib.util.ColorUtils.toJavaColor(seriesAxis.getAxisLineColor()));
             bool seriesAxisVisible =
                 !seriesAxis.getAxisPosition().equals(AxisPosition.NoneValue);
-            plot3D.getAxis(Axis3D.gtx).setVisible(seriesAxisVisible);
+            plot3D.getAxis(Axis3D.RowAxisType).setVisible(seriesAxisVisible);
             DiscreteNumberAxis dataAxis =
                 settings.getDataAxis();
             cytanor.report.chart.axis.ChartTitle
                 dataTitle = dataAxis.getTitle();
             java.awt.Font dataTitleFont = dataTitle.getFont();
             java.awt.Color dataTitleColor = cytanor.lib.util.ColorUtils.toJavaColor(dataTitle.getColor());
-            plot3D.getAxis(Axis3D.gtz).a(dataTitleFont);
-            plot3D.getAxis(Axis3D.gtz).a((java.awt.Paint) dataTitleColor);
+            plot3D.getAxis(Axis3D.SummaryLeftAxisType).SetTitleFont(dataTitleFont);
+            plot3D.getAxis(Axis3D.SummaryLeftAxisType).SetTitlePaint((java.awt.Paint) dataTitleColor);
             // Axes gtz and gua both show the data axis, so they share the title, tick settings and
             // visibility.
-            plot3D.getAxis(Axis3D.gua).a(dataTitleFont);
-            plot3D.getAxis(Axis3D.gua).a((java.awt.Paint) dataTitleColor);
-            plot3D.getAxis(Axis3D.gtz).b(dataAxis.getTickLabelFont());
-            plot3D.getAxis(Axis3D.gtz)
-                .b(
-                    (java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
+            plot3D.getAxis(Axis3D.SummaryRightAxisType).SetTitleFont(dataTitleFont);
+            plot3D.getAxis(Axis3D.SummaryRightAxisType).SetTitlePaint((java.awt.Paint) dataTitleColor);
+            plot3D.getAxis(Axis3D.SummaryLeftAxisType).SetLabelFont(dataAxis.getTickLabelFont());
+            plot3D.getAxis(Axis3D.SummaryLeftAxisType)
+                .SetLabelPaint((java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
                         dataAxis.getTickLabelColor()));
-            plot3D.getAxis(Axis3D.gua).b(dataAxis.getTickLabelFont());
-            plot3D.getAxis(Axis3D.gua)
-                .b(
-                    (java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
+            plot3D.getAxis(Axis3D.SummaryRightAxisType).SetLabelFont(dataAxis.getTickLabelFont());
+            plot3D.getAxis(Axis3D.SummaryRightAxisType)
+                .SetLabelPaint((java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
                         dataAxis.getTickLabelColor()));
             plot3D.setInverted(dataAxis.isInverseOrder());
             plot3D.setGridLinesVisible(dataAxis.isGridlinesVisible());
@@ -1110,8 +1106,8 @@ namespace cytanor.report.chart.plot
                 cytanor.lib.util.ColorUtils.toJavaColor(dataAxis.getAxisLineColor()));
             bool dataAxisVisible =
                 !dataAxis.getAxisPosition().equals(AxisPosition.NoneValue);
-            plot3D.getAxis(Axis3D.gtz).setVisible(dataAxisVisible);
-            plot3D.getAxis(Axis3D.gua).setVisible(dataAxisVisible);
+            plot3D.getAxis(Axis3D.SummaryLeftAxisType).setVisible(dataAxisVisible);
+            plot3D.getAxis(Axis3D.SummaryRightAxisType).setVisible(dataAxisVisible);
             NumberRange range;
             // With a compressed axis the fixed range is left alone; otherwise a manual range
             // applies only when both bounds are set.
@@ -1129,9 +1125,9 @@ namespace cytanor.report.chart.plot
             if (tickLabelFormat is java.text.NumberFormat) {
                 tickLabelFormat.setFormatingProperties(this.formatingProperties);
                 plot3D.setAutoSummaryAxisFormatting(false);
-                ((TickLabelAxis) plot3D.getAxis(Axis3D.gtz))
+                ((TickLabelAxis) plot3D.getAxis(Axis3D.SummaryLeftAxisType))
                     .SetNumberFormat((java.text.NumberFormat) tickLabelFormat);
-                ((TickLabelAxis) plot3D.getAxis(Axis3D.gua))
+                ((TickLabelAxis) plot3D.getAxis(Axis3D.SummaryRightAxisType))
                     .SetNumberFormat((java.text.NumberFormat) tickLabelFormat);
             }
             else {

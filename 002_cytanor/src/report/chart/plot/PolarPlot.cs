@@ -44,7 +44,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.anf = style;
 			// Base setters are used so no style-specific axis check runs during construction.
@@ -72,7 +72,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// Unlike ContinuousAreaPlot, changing the style here leaves the axes as they are.
 			this.anf = style;

@@ -64,7 +64,7 @@ namespace cytanor.report.chart.plot
         {
             if (categoryAxis == null)
             {
-                throw (System.Exception)ChartUtil.CreateNullArgumentException("categoryAxis");
+                throw (System.Exception)cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("categoryAxis");
             }
             anh = categoryAxis;
         }
@@ -75,7 +75,7 @@ namespace cytanor.report.chart.plot
         {
             if (dataAxis == null)
             {
-                throw (System.Exception)ChartUtil.CreateNullArgumentException("dataAxis");
+                throw (System.Exception)cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataAxis");
             }
             ani = dataAxis;
         }
@@ -89,7 +89,7 @@ namespace cytanor.report.chart.plot
         {
             if (dataset == null)
             {
-                throw (System.Exception)ChartUtil.CreateNullArgumentException("dataset");
+                throw (System.Exception)cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
             }
             ang = dataset;
             ang.updateReferences();

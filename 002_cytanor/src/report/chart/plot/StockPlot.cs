@@ -65,7 +65,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (categoryAxis == null)
 			{
-				throw ChartUtil.z("categoryAxis");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("categoryAxis");
 			}
 			this.categoryAxis = categoryAxis;
 		}
@@ -74,7 +74,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (dataAxis == null)
 			{
-				throw ChartUtil.z("dataAxis");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataAxis");
 			}
 			this.dataAxis = dataAxis;
 		}
@@ -83,7 +83,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (dataset == null)
 			{
-				throw ChartUtil.z("dataset");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
 			}
 			this.dataset = dataset;
 			// The dataset refreshes its references only when it is set here, so assigning the
@@ -95,7 +95,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.style = style;
 			// Both axes go through the null-checking setters, so neither is ever null after
@@ -144,7 +144,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// Unlike the bar plot, changing the style leaves the axes as they are.
 			this.style = style;

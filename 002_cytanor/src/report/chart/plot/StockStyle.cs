@@ -13,7 +13,7 @@ namespace cytanor.report.chart.plot
     /// </summary>
     [Serializable]
     [SourceFile("StockStyle.java")]
-    public class StockStyle : ChartStyle, System.Runtime.Serialization.IObjectReference
+    public class StockStyle : ChartStyle, global::System.Runtime.Serialization.IObjectReference
     {
         [Modifiers(Modifiers.Final | Modifiers.Static | Modifiers.Public)]
         public static StockStyle STOCK_HIGH_LOW
@@ -152,7 +152,7 @@ namespace cytanor.report.chart.plot
         }
 
         [HideFromJava]
-        protected StockStyle(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+        protected StockStyle(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
         {
         }
 
@@ -160,8 +160,8 @@ namespace cytanor.report.chart.plot
         /// Resolves only an exact StockStyle; a derived type is returned as it is.
         /// </summary>
         [HideFromJava]
-        [System.Security.SecurityCritical]
-        object System.Runtime.Serialization.IObjectReference.GetRealObject(System.Runtime.Serialization.StreamingContext context)
+        [global::System.Security.SecurityCritical]
+        object global::System.Runtime.Serialization.IObjectReference.GetRealObject(global::System.Runtime.Serialization.StreamingContext context)
         {
             StockStyle self = this;
             if ((object)((object)self).GetType() != (object)typeof(StockStyle)) return this; return readResolve(); }

@@ -60,7 +60,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (categoryAxis == null)
 			{
-				throw ChartUtil.z("categoryAxis");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("categoryAxis");
 			}
 			this.anp = categoryAxis;
 		}
@@ -71,7 +71,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (dataAxis == null)
 			{
-				throw ChartUtil.z("dataAxis");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataAxis");
 			}
 			this.anm = dataAxis;
 		}
@@ -82,7 +82,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (dataset == null)
 			{
-				throw ChartUtil.z("dataset");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
 			}
 			this.ano = dataset;
 			((BaseDataset)ano).updateReferences();
@@ -178,7 +178,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.ann = style;
 			setCategoryAxis(new ContinuousNumberAxis());
@@ -205,7 +205,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.ann = style;
 		}

@@ -12,7 +12,7 @@ namespace cytanor.report.chart.plot
     /// </summary>
     [Serializable]
     [SourceFile("XYStyle.java")]
-    public class XYStyle : ChartStyle, System.Runtime.Serialization.IObjectReference
+    public class XYStyle : ChartStyle, global::System.Runtime.Serialization.IObjectReference
     {
         [Modifiers(Modifiers.Final | Modifiers.Static | Modifiers.Public)]
         public static XYStyle SCATTER
@@ -151,7 +151,7 @@ namespace cytanor.report.chart.plot
         }
 
         [HideFromJava]
-        protected XYStyle(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+        protected XYStyle(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
         {
         }
 
@@ -159,8 +159,8 @@ namespace cytanor.report.chart.plot
         /// Only an exact XYStyle is resolved to a shared instance.
         /// </summary>
         [HideFromJava]
-        [System.Security.SecurityCritical]
-        object System.Runtime.Serialization.IObjectReference.GetRealObject(System.Runtime.Serialization.StreamingContext context)
+        [global::System.Security.SecurityCritical]
+        object global::System.Runtime.Serialization.IObjectReference.GetRealObject(global::System.Runtime.Serialization.StreamingContext context)
         {
             XYStyle self = this;
             if ((object)((object)self).GetType() != (object)typeof(XYStyle)) return this; return readResolve(); }
