@@ -10,10 +10,10 @@ using java.util;
 using javax.swing;
 using org.jfree.text;
 using org.jfree.ui;
-using Area = java.awt.geom.Area;
 
 namespace cytanor.report.chart.jfree
 {
+  using Area = java.awt.geom.Area;
   public class Doughnut3DPiePlot : SolrivikPiePlot
   {
     private StandardDoughnutPainter doughnutPainter;
