@@ -1186,6 +1186,11 @@ namespace cytanor.report.chart.plot
 			return stringBuilder;
 		}
 
+		/// <summary>Empty: calling it runs the static constructor first.</summary>
+		public static void InitializeDefaults()
+		{
+		}
+
 		[LineNumberTable(new byte[]
 		{
 			159,

@@ -17,6 +17,9 @@ namespace cytanor.report.chart.plot
 	[SourceFile("SourceFile")]
 	public partial class AreaPlot : StandardPlot
 	{
+		private AreaStyle amo;
+		private static AreaStyle fad;
+
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static AreaStyle DEFAULT_STYLE
 		{

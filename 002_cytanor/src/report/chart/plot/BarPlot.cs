@@ -8,6 +8,15 @@ namespace cytanor.report.chart.plot
 	[System.Serializable]
 	public partial class BarPlot : StandardPlot
 	{
+		/// <summary>The default bar margin: the chart library's default item margin (20 %).</summary>
+		public const double DEFAULT_BAR_MARGIN_PERCENT = 0.2;
+		private BarStyle amp;
+		private int amq;
+		private bool amr;
+		private double ams;
+		private double amt;
+		private static BarStyle exf;
+
 		/// <summary>
 		/// Style used by the parameterless constructor; assigned in the static constructor, so it
 		/// is null until that has run.

@@ -10,6 +10,14 @@ namespace cytanor.report.chart.plot
 	[System.Serializable]
 	public partial class Chart3DPlot : StandardPlot
 	{
+		private Chart3DStyle amu;
+		private BaseAxis amv;
+		private int amw;
+		private ViewParams at;
+		private static Chart3DStyle ext;
+		private static int exu;
+		private static int exv;
+
 		public static Chart3DStyle DEFAULT_STYLE => ext;
 
 		public static int DEFAULT_WALL_COLOR => exu;

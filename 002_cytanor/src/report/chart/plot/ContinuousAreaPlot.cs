@@ -16,6 +16,9 @@ namespace cytanor.report.chart.plot
 	[SourceFile("SourceFile")]
 	public partial class ContinuousAreaPlot : StandardPlot
 	{
+		private ContinuousAreaStyle amz;
+		private static ContinuousAreaStyle eyj;
+
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static ContinuousAreaStyle DEFAULT_AREA_STYLE
 		{

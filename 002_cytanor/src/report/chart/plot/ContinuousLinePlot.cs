@@ -7,6 +7,9 @@ namespace cytanor.report.chart.plot
 	[System.Serializable]
 	public partial class ContinuousLinePlot : AbstractLinePlot
 	{
+		private ContinuousLineStyle amB;
+		private static ContinuousLineStyle exi;
+
 		public static ContinuousLineStyle DEFAULT_LINE_STYLE => exi;
 
 		public override ChartStyle getStyle()

@@ -108,7 +108,7 @@ namespace cytanor.report.chart.plot
 			return getDataset();
 		}
 		
-		public virtual GanttDataset getDataset()
+		public override GanttDataset getDataset()
 		{
 			return dataset;
 		}

@@ -8,6 +8,9 @@ namespace cytanor.report.chart.plot
 	[System.Serializable]
 	public partial class LinePlot : AbstractLinePlot
 	{
+		private LineStyle amK;
+		private static LineStyle exk;
+
 		public static LineStyle DEFAULT_STYLE => exk;
 
 		/// <summary>

@@ -16,6 +16,9 @@ namespace cytanor.report.chart.plot
 	[SourceFile("SourceFile")]
 	public partial class PolarPlot : StandardPlot
 	{
+		private PolarStyle anf;
+		private static PolarStyle ezp;
+
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static PolarStyle DEFAULT_STYLE
 		{

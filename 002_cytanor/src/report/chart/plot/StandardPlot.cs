@@ -113,7 +113,7 @@ namespace cytanor.report.chart.plot
         }
 
         [LineNumberTable(73)]
-        public virtual StandardDataset getDataset()
+        public override StandardDataset getDataset()
         {
             return ang;
         }

@@ -106,7 +106,7 @@ namespace cytanor.report.chart.plot
 			itemLabelPosition = 10;
 		}
 		
-		public virtual StockDataset getDataset()
+		public override StockDataset getDataset()
 		{
 			return dataset;
 		}

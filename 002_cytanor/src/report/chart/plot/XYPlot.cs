@@ -20,6 +20,15 @@ namespace cytanor.report.chart.plot
 	[SourceFile("SourceFile")]
 	public partial class XYPlot : AbstractPlot
 	{
+		/// <summary>The bubble size coefficient of a new plot (sizes are 0 to 1).</summary>
+		public const double DEFAULT_SIZE_COEFFICIENT = 0.2;
+		private ContinuousNumberAxis anp;
+		private ContinuousNumberAxis anm;
+		private XYStyle ann;
+		private XYDataset ano;
+		private double anq;
+		private static XYStyle eze;
+
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static XYStyle DEFAULT_STYLE
 		{
@@ -187,7 +196,7 @@ namespace cytanor.report.chart.plot
 		}
 
 		[LineNumberTable((ushort)93)]
-		public virtual XYDataset getDataset()
+		public override XYDataset getDataset()
 		{
 			return ano;
 		}

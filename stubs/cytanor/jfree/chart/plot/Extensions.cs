@@ -9,7 +9,20 @@ namespace cytanor.jfree.chart.plot
     public partial interface DoughnutPainter { }
     [Serializable] public partial class GradientPiePainter : java.lang.Object, PiePainter, java.io.Serializable.__Interface { public GradientPiePainter() { } }
     [Serializable] public partial class GradientDoughnutPainter : StandardDoughnutPainter { public GradientDoughnutPainter() { } }
-    [Serializable] public partial class StandardDoughnutPainter : java.lang.Object, DoughnutPainter, java.io.Serializable.__Interface { public StandardDoughnutPainter() { } }
+    [Serializable] public partial class StandardDoughnutPainter : java.lang.Object, DoughnutPainter, java.io.Serializable.__Interface
+    {
+        public StandardDoughnutPainter() { }
+        /// <summary>Fills one face of a 3-D doughnut section with the section's paint (a darker shade for the side faces).</summary>
+        public virtual void paintSection(Graphics2D g2, PiePlot plot, IComparable key, Shape s, Face face, java.awt.geom.Point2D start, java.awt.geom.Point2D end)
+        {
+            Paint paint = plot.getSectionPaint(key) ?? Color.GRAY;
+            if (face != Face.Top && paint is Color c) paint = c.darker();
+            g2.setPaint(paint);
+            g2.fill(s);
+        }
+    }
+    /// <summary>The face of a 3-D pie or doughnut section.</summary>
+    public enum Face { Top, Bottom, Front, Back, Left, Right }
 
     [Serializable]
     public partial class SolrivikPiePlot : PiePlot
