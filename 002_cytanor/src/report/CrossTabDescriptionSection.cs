@@ -373,7 +373,7 @@ namespace cytanor.report {
             var indent = BaseUtils.getIndent(i);
             // Writes the opening tag with the section's width and height. The children are written
             // one indent level deeper.
-            pw.print(new global::java.lang.StringBuilder().append(indent).append("<").append("CrosstabSection").append(XmlHelper.p("width", XmlHelper.aU(this.getWidth()))).append(XmlHelper.p("height", XmlHelper.aU(this.Height))).append(">\n").toString());
+            pw.print(new global::java.lang.StringBuilder().append(indent).append("<").append("CrosstabSection").append(XmlHelper.FormatAttribute("width", XmlHelper.IntToString(this.getWidth()))).append(XmlHelper.FormatAttribute("height", XmlHelper.IntToString(this.Height))).append(">\n").toString());
             for (var index = 0; index < this.GetElementList().size(); ++index)
             {
                 var element = (Element) this.GetElementList().get(index);
@@ -490,7 +490,7 @@ namespace cytanor.report {
                             }
                             catch (ReportException ex)
                             {
-                                ((ReportBase) this.Renderer).b(ex);
+                                ((ReportBase) this.Renderer).AddError(ex);
                                 try
                                 {
                                     bean.setBeanClassName(global::cytanor.report.beans.ErrorJavaBean.className);
@@ -704,7 +704,7 @@ namespace cytanor.report {
                 {
                     // NoSuchFieldError is ignored, so a constant that is missing just leaves its
                     // slot at 0.
-                    EnumMaps.XmlTagOrdinals[global::cytanor.report.parser.XMLTag.erq.ordinal()] = 1;
+                    EnumMaps.XmlTagOrdinals[global::cytanor.report.parser.XMLTag.Element.ordinal()] = 1;
                 }
                 catch (global::java.lang.NoSuchFieldError)
                 {

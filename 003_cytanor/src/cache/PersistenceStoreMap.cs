@@ -10,7 +10,7 @@ namespace cytanor.cache {
             GC.KeepAlive(this);
         }
 
-        private PersistenceStoreMap(ExternalDataWriterFactory writerFactory) : base(writerFactory, CacheStrategy.bdh) {
+        private PersistenceStoreMap(ExternalDataWriterFactory writerFactory) : base(writerFactory, CacheStrategy.Normal) {
             GC.KeepAlive(this);
         }
 
@@ -18,7 +18,7 @@ namespace cytanor.cache {
         /// Writes everything out to the persistence store instead of releasing storage as the base
         /// finalizer does.
         /// </summary>
-        protected internal override void finalize() {
+        protected override void finalize() {
             swapAll();
         }
 

@@ -41,7 +41,7 @@ namespace cytanor.config
 				// A single changed key is logged quoted, as in "host"; two or more keys log the
 				// list as is.
 				args[0] = ((list.size() == 1) ? new StringBuilder().append('"').append((string)list.get(0)).append('"').toString() : (object)list);
-				SystemEventLog.bwd.log(args);
+				SystemEventLog.ConfigurationChanged.log(args);
 				// Only the current, non-temporary configuration is flushed, on the common pool
 				// after a short sleep, so the caller returns without waiting on the backing store.
 				ForkJoinPool.commonPool().execute(new DelayedFlush(configuration));
@@ -67,8 +67,8 @@ namespace cytanor.config
 		private static void logConfigurationCreated(int i, string name)
 		{
 			object[] args = new object[1];
-			args[0] = ConfigurationUtils.a(i, name);
-			SystemEventLog.bwe.log(args);
+			args[0] = ConfigurationUtils.toDisplayString(i, name);
+			SystemEventLog.ConfigurationCreated.log(args);
 		}
 
 		private void migrate(Configuration config)
@@ -611,7 +611,7 @@ namespace cytanor.config
 						if (rootForScope.nodeExists(name))
 						{
 							rootForScope.node(name).removeNode();
-							SystemEventLog.bwf.log(new object[] { ConfigurationUtils.a(scope, name) });
+							SystemEventLog.ConfigurationDeleted.log(new object[] { ConfigurationUtils.toDisplayString(scope, name) });
 						}
 						migratedConfigs.remove(obj);
 					}
@@ -801,7 +801,7 @@ namespace cytanor.config
 			return (Configuration[])arrayList.toArray(new Configuration[arrayList.size()]);
 		}
 
-		public override SolrivikAddress[] getAvailableIPAddresses()
+		public override InetAddress[] getAvailableIPAddresses()
 		{
 			try
 			{
@@ -811,11 +811,11 @@ namespace cytanor.config
 				while (networkInterfaces.hasMoreElements())
 				{
 					NetworkInterface networkInterface = (NetworkInterface)networkInterfaces.nextElement();
-					Enumeration solrivikAddresses = networkInterface.getSolrivikAddresses();
+					Enumeration solrivikAddresses = networkInterface.getInetAddresses();
 					while (solrivikAddresses.hasMoreElements())
 					{
-						SolrivikAddress solrivikAddress = (SolrivikAddress)solrivikAddresses.nextElement();
-						if (solrivikAddress is Solrivik4Address && !solrivikAddress.isLoopbackAddress())
+						InetAddress solrivikAddress = (InetAddress)solrivikAddresses.nextElement();
+						if (solrivikAddress is Inet4Address && !solrivikAddress.isLoopbackAddress())
 						{
 							// Hyper-V virtual adapter addresses are kept apart and used only when
 							// no other non-loopback IPv4 address exists.
@@ -845,21 +845,21 @@ namespace cytanor.config
 					{
 						NetworkInterface networkInterface2 = (NetworkInterface)networkInterfaces2.nextElement();
 						configLogger.error(new StringBuilder().append("\t").append(networkInterface2).toString());
-						Enumeration solrivikAddresses2 = networkInterface2.getSolrivikAddresses();
+						Enumeration solrivikAddresses2 = networkInterface2.getInetAddresses();
 						while (solrivikAddresses2.hasMoreElements())
 						{
-							SolrivikAddress solrivikAddress2 = (SolrivikAddress)solrivikAddresses2.nextElement();
+							InetAddress solrivikAddress2 = (InetAddress)solrivikAddresses2.nextElement();
 							configLogger.error(new StringBuilder().append("\t\t").append(solrivikAddress2).toString());
 						}
 					}
 				}
-				return (SolrivikAddress[])arrayList.toArray(new SolrivikAddress[arrayList.size()]);
+				return (InetAddress[])arrayList.toArray(new InetAddress[arrayList.size()]);
 			}
 			catch (SocketException ex4)
 			{
 				LogManager.getConfigLogger().error(ex4);
 				// A socket failure yields an empty array rather than an exception.
-				return new SolrivikAddress[0];
+				return new InetAddress[0];
 			}
 		}
 
