@@ -26,6 +26,24 @@ namespace cytanor.report.chart.dataset
 		/// <summary>Reads the child elements of the dataset's element.</summary>
 		internal abstract void LoadFromNodes(NodeList nl);
 
+		/// <summary>
+		/// The report objects the dataset refers to (its summary fields that are set); datasets
+		/// with groups add their groups.
+		/// </summary>
+		public virtual java.util.List getReferencedObject()
+		{
+			java.util.ArrayList list = new java.util.ArrayList();
+			java.util.List fields = ((BaseDataset)this).getDataFields();
+			for (int i = 0; i < fields.size(); i++)
+			{
+				if (fields.get(i) != null)
+				{
+					list.add(fields.get(i));
+				}
+			}
+			return list;
+		}
+
 		/// <summary>Writes the dataset's "Groups" section; datasets without groups write none.</summary>
 		protected internal virtual void SaveGroups(PrintWriter pw, int depth)
 		{

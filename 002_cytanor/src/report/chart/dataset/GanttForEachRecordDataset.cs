@@ -144,9 +144,9 @@ namespace cytanor.report.chart.dataset
 			return labelProvider;
 		}
 
-		public virtual java.util.List getReferencedObject()
+		public override java.util.List getReferencedObject()
 		{
-			java.util.List list = getDataFields();
+			java.util.List list = base.getReferencedObject();
 			if (getCategoryGroup() != null)
 			{
 				list.add(0, getCategoryGroup());

@@ -107,10 +107,10 @@ namespace cytanor.report.chart.plot
 				// Labels are taken by fixed index: 0 for the header, then 2, 3 and 4 for the
 				// category, series and data axes.
 				LabelProvider labelProvider = ((BaseDataset)getDataset()).getLabelProvider();
-				RenderContext.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
-				RenderContext.setAutoTitle(getCategoryAxis().getTitle(), labelProvider.getLabel(2));
-				RenderContext.setAutoTitle(getSeriesAxis().getTitle(), labelProvider.getLabel(3));
-				RenderContext.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
+				cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
+				cytanor.report.DChartUtilities.setAutoTitle(getCategoryAxis().getTitle(), labelProvider.getLabel(2));
+				cytanor.report.DChartUtilities.setAutoTitle(getSeriesAxis().getTitle(), labelProvider.getLabel(3));
+				cytanor.report.DChartUtilities.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
 			}
 		}
 

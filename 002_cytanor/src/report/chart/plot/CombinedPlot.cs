@@ -262,7 +262,7 @@ namespace cytanor.report.chart.plot
         {
             for (var i = 0; i < this.size(); i++)
                 this.getPlot(i).refreshAutoTitles(chart);
-            RenderContext.setAutoTitle(chart.getHeaderTitle(), "");
+            cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), "");
         }
 
         // Writes a CombinedPlot element with a "type" attribute and nests each sub-plot one level

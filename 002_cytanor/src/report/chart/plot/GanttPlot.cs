@@ -157,7 +157,7 @@ namespace cytanor.report.chart.plot
 			if (dataset != null)
 			{
 				LabelProvider labelProvider = dataset.getLabelProvider();
-				RenderContext.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
+				cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
 			}
 		}
 		

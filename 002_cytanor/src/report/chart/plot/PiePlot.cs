@@ -593,7 +593,7 @@ namespace cytanor.report.chart.plot
 			if (this.getDataset() != null)
 			{
 				LabelProvider labelProvider = this.getDataset().getLabelProvider();
-				RenderContext.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
+				cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
 			}
 
 		}

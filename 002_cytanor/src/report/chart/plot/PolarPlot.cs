@@ -88,7 +88,7 @@ namespace cytanor.report.chart.plot
 			if (getDataset() != null)
 			{
 				LabelProvider labelProvider = ((BaseDataset)getDataset()).getLabelProvider();
-				RenderContext.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
+				cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
 			}
 		}
 

@@ -149,7 +149,7 @@ namespace cytanor.report.chart.plot
             {
                 LabelProvider labelProvider = ang.getLabelProvider();
                 string label = labelProvider.getLabel(0);
-                RenderContext.setAutoTitle(chart.getHeaderTitle(), label);
+                cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), label);
                 string text = labelProvider.getLabel(2);
                 if (getDataset() is TwoGroupsDataset)
                 {
@@ -157,8 +157,8 @@ namespace cytanor.report.chart.plot
                     // "Region by Year".
                     text = new StringBuilder().append(text).append(" ").append(ChartUtil.getMsg("Group_Separator", chart.getLocalizationResources())).append(" ").append(labelProvider.getLabel(3)).toString();
                 }
-                RenderContext.setAutoTitle(getCategoryAxis().getTitle(), text);
-                RenderContext.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
+                cytanor.report.DChartUtilities.setAutoTitle(getCategoryAxis().getTitle(), text);
+                cytanor.report.DChartUtilities.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
             }
         }
 

@@ -233,16 +233,16 @@ namespace cytanor.report.chart.plot
 				// Compared by reference, unlike the equals check used for labels.
 				if ((object)getStyle() == XYStyle.ScatterInstance)
 				{
-					RenderContext.setAutoTitle(chart.getHeaderTitle(), ChartUtil.getMsg("ScatterChart", chart.getLocalizationResources()));
-					RenderContext.setAutoTitle(chart.getFootnote(), labelProvider.getLabel(1));
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), ChartUtil.getMsg("ScatterChart", chart.getLocalizationResources()));
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getFootnote(), labelProvider.getLabel(1));
 				}
 				else if ((object)getStyle() == XYStyle.BubbleInstance)
 				{
-					RenderContext.setAutoTitle(chart.getHeaderTitle(), ChartUtil.getMsg("BubbleChart", chart.getLocalizationResources()));
-					RenderContext.setAutoTitle(chart.getFootnote(), new StringBuilder().append(ChartUtil.getMsg("BubbleSize", chart.getLocalizationResources())).append(" ").append(labelProvider.getLabel(1)).toString());
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), ChartUtil.getMsg("BubbleChart", chart.getLocalizationResources()));
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getFootnote(), new StringBuilder().append(ChartUtil.getMsg("BubbleSize", chart.getLocalizationResources())).append(" ").append(labelProvider.getLabel(1)).toString());
 				}
-				RenderContext.setAutoTitle(getCategoryAxis().getTitle(), labelProvider.getLabel(2));
-				RenderContext.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
+				cytanor.report.DChartUtilities.setAutoTitle(getCategoryAxis().getTitle(), labelProvider.getLabel(2));
+				cytanor.report.DChartUtilities.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
 			}
 		}
 
