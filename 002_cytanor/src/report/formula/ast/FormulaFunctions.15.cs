@@ -232,6 +232,31 @@ namespace cytanor.report.formula.ast
 			case 1363: return n == 3 ? ToTime(a, b, c) : a == null ? null : new java.sql.Time(ToDateTime(a, b).getTime());
 			case 1364: return ToDateTime(a, b);
 			case 1515: return UnixTimeStampToDateTime(a, b);
+			// Date ranges relative to the report's current date
+			case 1140: return WeekStart(location);
+			case 1141: return MonthStart(location);
+			case 1142: return YearStart(location);
+			case 1143: return RecentWeeksRange(location);
+			case 1144: return ComputeWeekToDate(location);
+			case 1145: return PreviousWeekRange(location);
+			case 1146: return ComputeMonthToDate(location);
+			case 1147: return new RangeExpression(null, GetCurrentDate(), "d", false, true, location);
+			case 1148: return new RangeExpression(null, ToSqlDate(DateAdd("d", java.lang.Integer.valueOf(-1), GetCurrentDate())), "d", false, true, location);
+			case 1149: return BuildCurrentRange(location);
+			case 1150: return BuildPreviousRange(location);
+			case 1151: return new RangeExpression(ToSqlDate(DateAdd("d", java.lang.Integer.valueOf(-30), GetCurrentDate())), NextDay(GetCurrentDate()), "d", true, false, location);
+			case 1152: return CreateDurationNode(location);
+			case 1153: return CreateCalculation(location);
+			case 1154: return CreateCallNode(location);
+			case 1155: return CreateComparisonNode(location);
+			case 1156: return CreateDivisionNode(location);
+			case 1157: return CreateProductNode(location);
+			case 1158: return CreateRangeNode(location);
+			case 1162: return CreateQuarterRange(location);
+			case 1163: return CreateQuarterStartRange(location);
+			case 1164: return CreateDateRange(location);
+			case 1165: return BuildDateRange(location);
+			case 1166: return BuildRange(location);
 			// Choices and conversions
 			case 1171: return a == null ? null : UBound((object[])a);
 			case 1339: return a == null ? null : java.lang.Integer.valueOf(1);
