@@ -257,6 +257,34 @@ namespace cytanor.report.formula.ast
 			case 1164: return CreateDateRange(location);
 			case 1165: return BuildDateRange(location);
 			case 1166: return BuildRange(location);
+			// Year-2000 and DTS conversions
+			case 1260:
+			case 1299: return ConvertDateTo2000(a, b);
+			case 1261: return ApplyStringOperation(a, b);
+			case 1266: return a == null ? null : ToSqlDate(DtsToDateTime(a));
+			case 1300: return a == null ? null : DtsToDateTime(a);
+			case 1302: return a == null ? null : ToSqlDate((java.util.Date)a);
+			case 1303: return ConvertToTime(a);
+			case 1304: return DateToSeconds(a);
+			// Financial ratios
+			case 1276:
+			case 1278:
+			case 1279:
+			case 1280:
+			case 1281:
+			case 1282:
+			case 1283:
+			case 1284:
+			case 1285:
+			case 1286:
+			case 1287:
+			case 1293:
+			case 1294: return DivideNumbers(a, b);
+			case 1277: return QuickRatio(a, b, c);
+			case 1289:
+			case 1290: return SubtractAndDivide(a, b, c);
+			case 1291: return AccountsTurnover(a, b, c);
+			case 1333: return n == 1 ? FormatValue2(a) : Translate(a, b);
 			// Choices and conversions
 			case 1171: return a == null ? null : UBound((object[])a);
 			case 1339: return a == null ? null : java.lang.Integer.valueOf(1);
