@@ -288,7 +288,7 @@ namespace cytanor.report.chart.axis
 			106, 101, 106, 255, 6, 73, 169, 163, 115, 238,
 			8, 234, 124
 		})]
-		public override void readProperties(global::org.w3c.dom.Element element, global::cytanor.report.chart.Chart2 chart)
+		public override void readProperties(global::org.w3c.dom.Element element, global::cytanor.report.Chart2 chart)
 		{
 			base.readProperties(element, chart);
 			global::org.w3c.dom.NodeList childNodes = ((global::org.w3c.dom.Node)element).getChildNodes();

@@ -349,12 +349,12 @@ namespace cytanor.report.chart.dataset
 				string categoryName = null;
 				if (dataset.getCategoryGroup() != null)
 				{
-					categoryName = cytanor.report.chart.dataset.DChartUtilities.getFieldName(dataset.getCategoryGroup().getField());
+					categoryName = cytanor.report.DChartUtilities.getFieldName(dataset.getCategoryGroup().getField());
 				}
 				string seriesName = null;
 				if (dataset.getSeriesGroup() != null)
 				{
-					seriesName = cytanor.report.chart.dataset.DChartUtilities.getFieldName(dataset.getSeriesGroup().getField());
+					seriesName = cytanor.report.DChartUtilities.getFieldName(dataset.getSeriesGroup().getField());
 				}
 				string dataField = null;
 				if (dataset.getDataField() != null)

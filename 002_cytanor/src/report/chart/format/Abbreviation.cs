@@ -2,10 +2,10 @@ using System.Runtime.Serialization;
 using java.lang;
 using java.text;
 using org.w3c.dom;
-using Element = org.w3c.dom.Element;
 
 namespace cytanor.report.chart.format
 {
+    using Element = org.w3c.dom.Element;
 
 [System.Serializable]
 public class Abbreviation : java.lang.Object, java.io.Serializable.__Interface, ISerializable, IObjectReference {

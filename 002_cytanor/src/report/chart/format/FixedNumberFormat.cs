@@ -1,10 +1,10 @@
 using java.lang;
 using java.text;
 using org.w3c.dom;
-using Element = org.w3c.dom.Element;
 
 namespace cytanor.report.chart.format
 {
+    using Element = org.w3c.dom.Element;
     /// <summary>
     /// Holds the format of a chart number
     /// </summary>

@@ -149,7 +149,7 @@ namespace cytanor.report.chart.plot
 			return stringBuilder;
 		}
 
-		public override void readProperties(org.w3c.dom.Element element, cytanor.report.chart.Chart2 chart)
+		public override void readProperties(org.w3c.dom.Element element, cytanor.report.Chart2 chart)
 		{
 			base.readProperties(element, chart);
 			org.w3c.dom.NodeList childNodes = element.getChildNodes();

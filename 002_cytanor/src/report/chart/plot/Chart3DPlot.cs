@@ -100,7 +100,7 @@ namespace cytanor.report.chart.plot
 			at = viewParams;
 		}
 
-		public override void refreshAutoTitles(cytanor.report.chart.Chart2 chart)
+		public override void refreshAutoTitles(cytanor.report.Chart2 chart)
 		{
 			if (getDataset() != null)
 			{
@@ -138,7 +138,7 @@ namespace cytanor.report.chart.plot
 			amv.saveProperties(pw, indent, "SeriesAxis");
 		}
 
-		public override void readProperties(org.w3c.dom.Element element, cytanor.report.chart.Chart2 chart)
+		public override void readProperties(org.w3c.dom.Element element, cytanor.report.Chart2 chart)
 		{
 			base.readProperties(element, chart);
 			org.w3c.dom.NodeList childNodes = element.getChildNodes();

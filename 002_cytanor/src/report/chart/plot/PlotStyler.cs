@@ -1038,7 +1038,7 @@ namespace cytanor.report.chart.plot
 
             plot3D.setSummaryValuesFormatter(valueFormat);
             BaseAxis categoryAxis = settings.getCategoryAxis();
-            cytanor.report.chart.axis.ChartTitle
+            cytanor.report.chart.ChartTitle
                 categoryTitle = categoryAxis.getTitle();
             java.awt.Font categoryTitleFont = categoryTitle.getFont();
             java.awt.Color categoryTitleColor = cytanor.lib.util.ColorUtils.toJavaColor(categoryTitle.getColor());
@@ -1059,7 +1059,7 @@ namespace cytanor.report.chart.plot
                 !categoryAxis.getAxisPosition().equals(AxisPosition.NoneValue);
             plot3D.getAxis(Axis3D.ColumnAxisType).setVisible(categoryAxisVisible);
             BaseAxis seriesAxis = settings.getSeriesAxis();
-            cytanor.report.chart.axis.ChartTitle
+            cytanor.report.chart.ChartTitle
                 seriesTitle = seriesAxis.getTitle();
             java.awt.Font seriesTitleFont = seriesTitle.getFont();
             java.awt.Color seriesTitleColor = cytanor.lib.util.ColorUtils.toJavaColor(seriesTitle.getColor());
@@ -1080,7 +1080,7 @@ namespace cytanor.report.chart.plot
             plot3D.getAxis(Axis3D.RowAxisType).setVisible(seriesAxisVisible);
             DiscreteNumberAxis dataAxis =
                 settings.getDataAxis();
-            cytanor.report.chart.axis.ChartTitle
+            cytanor.report.chart.ChartTitle
                 dataTitle = dataAxis.getTitle();
             java.awt.Font dataTitleFont = dataTitle.getFont();
             java.awt.Color dataTitleColor = cytanor.lib.util.ColorUtils.toJavaColor(dataTitle.getColor());

@@ -50,6 +50,19 @@ namespace cytanor.jfree.data.category
         private readonly java.lang.Number[][] highs, lows, opens, closes;
         public StockCategoryDataset(java.lang.Number[][] highs, java.lang.Number[][] lows) : this(null, null, highs, lows, null, null) { }
         public StockCategoryDataset(java.lang.Number[][] highs, java.lang.Number[][] lows, java.lang.Number[][] opens, java.lang.Number[][] closes) : this(null, null, highs, lows, opens, closes) { }
+        public StockCategoryDataset(IComparable[] seriesKeys, IComparable[] categoryKeys, double[][] highs, double[][] lows, double[][] opens, double[][] closes)
+            : this(seriesKeys, categoryKeys, Boxed(highs), Boxed(lows), Boxed(opens), Boxed(closes)) { }
+        private static java.lang.Number[][] Boxed(double[][] values)
+        {
+            if (values == null) return null;
+            var result = new java.lang.Number[values.Length][];
+            for (int i = 0; i < values.Length; i++)
+            {
+                result[i] = new java.lang.Number[values[i].Length];
+                for (int j = 0; j < values[i].Length; j++) result[i][j] = java.lang.Double.valueOf(values[i][j]);
+            }
+            return result;
+        }
         public StockCategoryDataset(IComparable[] seriesKeys, IComparable[] categoryKeys, java.lang.Number[][] highs, java.lang.Number[][] lows, java.lang.Number[][] opens, java.lang.Number[][] closes)
         {
             this.highs = highs ?? new java.lang.Number[0][]; this.lows = lows ?? new java.lang.Number[0][]; this.opens = opens; this.closes = closes;
