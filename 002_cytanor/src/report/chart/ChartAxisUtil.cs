@@ -79,6 +79,32 @@ namespace cytanor.report
 			}
 		}
 
+		/// <summary>
+		/// An axis of a plot by index: 0 the category axis, 1 the series axis (3-D plots), 2 the data
+		/// axis; null when the plot has no such axis (pies).
+		/// </summary>
+		public static cytanor.report.chart.axis.BaseAxis a(cytanor.report.chart.plot.AbstractPlot plot, int index)
+		{
+			switch (index)
+			{
+			case 0:
+				if (plot is cytanor.report.chart.plot.StandardPlot) return ((cytanor.report.chart.plot.StandardPlot)plot).getCategoryAxis();
+				if (plot is cytanor.report.chart.plot.XYPlot) return ((cytanor.report.chart.plot.XYPlot)plot).getCategoryAxis();
+				if (plot is cytanor.report.chart.plot.GanttPlot) return ((cytanor.report.chart.plot.GanttPlot)plot).getCategoryAxis();
+				if (plot is cytanor.report.chart.plot.StockPlot) return ((cytanor.report.chart.plot.StockPlot)plot).getCategoryAxis();
+				return null;
+			case 1:
+				return plot is cytanor.report.chart.plot.Chart3DPlot ? ((cytanor.report.chart.plot.Chart3DPlot)plot).getSeriesAxis() : null;
+			case 2:
+				if (plot is cytanor.report.chart.plot.StandardPlot) return ((cytanor.report.chart.plot.StandardPlot)plot).getDataAxis();
+				if (plot is cytanor.report.chart.plot.XYPlot) return ((cytanor.report.chart.plot.XYPlot)plot).getDataAxis();
+				if (plot is cytanor.report.chart.plot.GanttPlot) return ((cytanor.report.chart.plot.GanttPlot)plot).getDataAxis();
+				if (plot is cytanor.report.chart.plot.StockPlot) return ((cytanor.report.chart.plot.StockPlot)plot).getDataAxis();
+				return null;
+			}
+			return null;
+		}
+
 		/// <summary>A summary value as a double; null and non-numbers count as 0.</summary>
 		public static double d(object value)
 		{
