@@ -13,6 +13,7 @@ using org.jfree.ui;
 
 namespace cytanor.report.chart.jfree
 {
+  using Area = java.awt.geom.Area;
   public class Doughnut3DPiePlot : SolrivikPiePlot
   {
     private StandardDoughnutPainter doughnutPainter;

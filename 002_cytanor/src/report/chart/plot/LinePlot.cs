@@ -8,6 +8,9 @@ namespace cytanor.report.chart.plot
 	[System.Serializable]
 	public partial class LinePlot : AbstractLinePlot
 	{
+		private LineStyle amK;
+		private static LineStyle exk;
+
 		public static LineStyle DEFAULT_STYLE => exk;
 
 		/// <summary>
@@ -22,7 +25,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			amK = style;
 			base.setCategoryAxis(new GroupAxis());
@@ -48,7 +51,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			amK = style;
 		}

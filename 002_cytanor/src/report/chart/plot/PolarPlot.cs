@@ -16,6 +16,9 @@ namespace cytanor.report.chart.plot
 	[SourceFile("SourceFile")]
 	public partial class PolarPlot : StandardPlot
 	{
+		private PolarStyle anf;
+		private static PolarStyle ezp;
+
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static PolarStyle DEFAULT_STYLE
 		{
@@ -44,7 +47,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.anf = style;
 			// Base setters are used so no style-specific axis check runs during construction.
@@ -72,7 +75,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// Unlike ContinuousAreaPlot, changing the style here leaves the axes as they are.
 			this.anf = style;
@@ -85,7 +88,7 @@ namespace cytanor.report.chart.plot
 			if (getDataset() != null)
 			{
 				LabelProvider labelProvider = ((BaseDataset)getDataset()).getLabelProvider();
-				RenderContext.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
+				cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
 			}
 		}
 
