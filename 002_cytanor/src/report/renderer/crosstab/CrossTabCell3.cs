@@ -11,7 +11,7 @@ namespace cytanor.report.renderer.crosstab
 		[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Final)]
 		private object value;
 		[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Final)]
-		private global::cytanor.report.renderer.doc.Element element;
+		private global::cytanor.report.Element element;
 		[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Final)]
 		private int index;
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -30,7 +30,7 @@ namespace cytanor.report.renderer.crosstab
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 115, 130, 109 })]
-		internal virtual global::cytanor.report.renderer.doc.Element getElement()
+		internal virtual global::cytanor.report.Element getElement()
 		{
 			global::cytanor.report.renderer.crosstab.CrossTabLayout2 layout = ((global::cytanor.report.renderer.crosstab.CrossTabCell)this).GetLayout().GetStructure();
 			return layout.ApplyValueToElement(element, value, index);
@@ -38,28 +38,28 @@ namespace cytanor.report.renderer.crosstab
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(147)]
-		internal virtual int LeftBorderSize(global::cytanor.report.renderer.doc.BorderProperties bp)
+		internal virtual int LeftBorderSize(global::cytanor.report.BorderProperties bp)
 		{
 			return ((global::cytanor.report.renderer.crosstab.CrossTabCell)this).GetLayout().GetStructure().GetStyleIndex(global::cytanor.report.renderer.BorderFormulas.GetTopLineStyle(bp), false);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(156)]
-		internal virtual int RightBorderSize(global::cytanor.report.renderer.doc.BorderProperties bp)
+		internal virtual int RightBorderSize(global::cytanor.report.BorderProperties bp)
 		{
 			return ((global::cytanor.report.renderer.crosstab.CrossTabCell)this).GetLayout().GetStructure().GetStyleIndex(global::cytanor.report.renderer.BorderFormulas.GetLeftLineStyle(bp), false);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(165)]
-		internal virtual int TopBorderSize(global::cytanor.report.renderer.doc.BorderProperties bp)
+		internal virtual int TopBorderSize(global::cytanor.report.BorderProperties bp)
 		{
 			return ((global::cytanor.report.renderer.crosstab.CrossTabCell)this).GetLayout().GetStructure().GetStyleIndex(global::cytanor.report.renderer.BorderFormulas.GetBottomLineStyle(bp), global::cytanor.report.renderer.BorderFormulas.GetDropShadow(bp));
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(174)]
-		internal virtual int BottomBorderSize(global::cytanor.report.renderer.doc.BorderProperties bp)
+		internal virtual int BottomBorderSize(global::cytanor.report.BorderProperties bp)
 		{
 			return ((global::cytanor.report.renderer.crosstab.CrossTabCell)this).GetLayout().GetStructure().GetStyleIndex(global::cytanor.report.renderer.BorderFormulas.GetRightLineStyle(bp), global::cytanor.report.renderer.BorderFormulas.GetDropShadow(bp));
 		}
@@ -69,7 +69,7 @@ namespace cytanor.report.renderer.crosstab
 			104 })]
 		public CrossTabCell3([global::IKVM.Attributes.DynamicAnnotationAttribute(new object[] {
 (byte)64, "Ljavax/annotation/Nullable;"})] object value, [global::IKVM.Attributes.DynamicAnnotationAttribute(new object[] {
-(byte)64, "Ljavax/annotation/Nonnull;"})] global::cytanor.report.renderer.doc.Element element, int index) : base()
+(byte)64, "Ljavax/annotation/Nonnull;"})] global::cytanor.report.Element element, int index) : base()
 		{
 			// The index is stored before the null check, but a null element still aborts
 			// construction with an IllegalArgumentException.
@@ -86,10 +86,10 @@ namespace cytanor.report.renderer.crosstab
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 130, 130, 104, 104, 104, 104, 118, 
 			119 })]
-		public virtual global::cytanor.report.renderer.doc.Element PlaceInInsets(int x, int y, int width, int height)
+		public virtual global::cytanor.report.Element PlaceInInsets(int x, int y, int width, int height)
 		{
 			global::java.awt.Insets insets = getInsets();
-			global::cytanor.report.renderer.doc.Element result = getElement();
+			global::cytanor.report.Element result = getElement();
 			result.setX(x);
 			result.setY(y);
 			result.setWidth(width - insets.left - insets.right);
