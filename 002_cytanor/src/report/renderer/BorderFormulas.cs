@@ -10,7 +10,7 @@ namespace cytanor.report.renderer
 	/// otherwise.
 	/// </summary>
 	[SourceFile("SourceFile")]
-	public class BorderFormulas : FormulaOrValueResolver
+	public class BorderFormulas : FormulaEvaluator
 	{
 		[LineNumberTable(new byte[]
 		{
@@ -110,49 +110,49 @@ namespace cytanor.report.renderer
 		public static int GetLeftLineStyle(BorderProperties bp)
 		{
 			// Each side is resolved on its own through its own formula, so the sides can differ.
-			return a(bp.getLeftLineStyleFormula(), bp.getLeftLineStyle(), ((Element)bp).getField());
+			return FormulaEvaluator.EvaluateInt(bp.getLeftLineStyleFormula(), bp.getLeftLineStyle(), ((Element)bp).getField());
 		}
 		
 		[LineNumberTable(44)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetRightLineStyle(BorderProperties bp)
 		{
-			return a(bp.getRightLineStyleFormula(), bp.getRightLineStyle(), ((Element)bp).getField());
+			return FormulaEvaluator.EvaluateInt(bp.getRightLineStyleFormula(), bp.getRightLineStyle(), ((Element)bp).getField());
 		}
 		
 		[LineNumberTable(55)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetTopLineStyle(BorderProperties bp)
 		{
-			return a(bp.getTopLineStyleFormula(), bp.getTopLineStyle(), ((Element)bp).getField());
+			return FormulaEvaluator.EvaluateInt(bp.getTopLineStyleFormula(), bp.getTopLineStyle(), ((Element)bp).getField());
 		}
 		
 		[LineNumberTable(66)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetBottomLineStyle(BorderProperties bp)
 		{
-			return a(bp.getBottomLineStyleFormula(), bp.getBottomLineStyle(), ((Element)bp).getField());
+			return FormulaEvaluator.EvaluateInt(bp.getBottomLineStyleFormula(), bp.getBottomLineStyle(), ((Element)bp).getField());
 		}
 		
 		[LineNumberTable(77)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool GetDropShadow(BorderProperties bp)
 		{
-			return a(bp.getDropShadowFormula(), bp.isDropShadow(), ((Element)bp).getField());
+			return FormulaEvaluator.EvaluateBool(bp.getDropShadowFormula(), bp.isDropShadow(), ((Element)bp).getField());
 		}
 		
 		[LineNumberTable(89)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetBackColor(BorderProperties bp)
 		{
-			return a(bp.getBackColorFormula(), bp.getBackColor(), ((Element)bp).getField());
+			return FormulaEvaluator.EvaluateInt(bp.getBackColorFormula(), bp.getBackColor(), ((Element)bp).getField());
 		}
 		
 		[LineNumberTable(100)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetForeColor(BorderProperties bp)
 		{
-			return a(bp.getForeColorFormula(), bp.getForeColor(), ((Element)bp).getField());
+			return FormulaEvaluator.EvaluateInt(bp.getForeColorFormula(), bp.getForeColor(), ((Element)bp).getField());
 		}
 		
 		[LineNumberTable(122)]

@@ -28,12 +28,12 @@ namespace cytanor.report.renderer
 
 		public static bool HasSuppressTotal(CrossTabHeader cth)
 		{
-			return FormulaOrValueResolver.a(cth.getSuppressTotalFormula(), cth.getSuppressTotal(), (Field)null);
+			return FormulaEvaluator.EvaluateBool(cth.getSuppressTotalFormula(), cth.getSuppressTotal(), (Field)null);
 		}
 
 		public static bool HasSuppressGroupLabel(CrossTabHeader cth)
 		{
-			return FormulaOrValueResolver.a(cth.getSuppressGroupLabelFormula(), cth.getSuppressGroupLabel(), (Field)null);
+			return FormulaEvaluator.EvaluateBool(cth.getSuppressGroupLabelFormula(), cth.getSuppressGroupLabel(), (Field)null);
 		}
 
 		/// <summary>
@@ -65,12 +65,12 @@ namespace cytanor.report.renderer
 		/// </summary>
 		public static int GetBackColor(CrossTabHeader cth)
 		{
-			return FormulaOrValueResolver.a(cth.getBackColorFormula(), cth.getBackColor(), cth.getField());
+			return FormulaEvaluator.EvaluateInt(cth.getBackColorFormula(), cth.getBackColor(), cth.getField());
 		}
 
 		public static bool HasTotalOnStart(CrossTabHeaderList cthl)
 		{
-			return FormulaOrValueResolver.a(cthl.getTotalOnStartFormula(), cthl.getTotalOnStart(), (Field)null);
+			return FormulaEvaluator.EvaluateBool(cthl.getTotalOnStartFormula(), cthl.getTotalOnStart(), (Field)null);
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace cytanor.report.renderer
 	/// otherwise.
 	/// </summary>
 	[SourceFile("SourceFile")]
-	public class FontFormulas : FormulaOrValueResolver
+	public class FontFormulas : FormulaEvaluator
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]
@@ -86,7 +86,7 @@ namespace cytanor.report.renderer
 		[LineNumberTable(27)]
 		public static string GetFontName(FontProperties fp)
 		{
-			return a(fp.getFontNameFormula(), fp.getFontName(), ((Element)fp).getField());
+			return FormulaEvaluator.EvaluateString(fp.getFontNameFormula(), fp.getFontName(), ((Element)fp).getField());
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -104,7 +104,7 @@ namespace cytanor.report.renderer
 		{
 			// The formula gives points, while the stored size is in twips (20 per point). A result
 			// below 1 falls back to the stored size, so 240 twips gives 12.
-			int h = a(fp.getFontSizeFormula(), fp.getFontSizeTwips() / 20, ((Element)fp).getField());
+			int h = FormulaEvaluator.EvaluateInt(fp.getFontSizeFormula(), fp.getFontSizeTwips() / 20, ((Element)fp).getField());
 			if (h < 1)
 				h = fp.getFontSizeTwips() / 20;
 			return h;
@@ -122,7 +122,7 @@ namespace cytanor.report.renderer
 		{
 			// A default of 0 marks that there is no usable formula result. A positive result in
 			// points is turned into twips, so 10 gives 200; otherwise the stored twips are used.
-			int h = a(fp.getFontSizeFormula(), 0, ((Element)fp).getField());
+			int h = FormulaEvaluator.EvaluateInt(fp.getFontSizeFormula(), 0, ((Element)fp).getField());
 			return h > 0 ? h * 20 : fp.getFontSizeTwips();
 		}
 		
@@ -130,7 +130,7 @@ namespace cytanor.report.renderer
 		[LineNumberTable(63)]
 		public static int GetFontColor(FontProperties fp)
 		{
-			return a(fp.getFontColorFormula(), fp.getFontColor(), ((Element)fp).getField());
+			return FormulaEvaluator.EvaluateInt(fp.getFontColorFormula(), fp.getFontColor(), ((Element)fp).getField());
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -149,7 +149,7 @@ namespace cytanor.report.renderer
 			int h = IsUnderlined(fp) ? 1 : 0;
 			int m = IsStrikeout(fp) ? 1 : 0;
 			// Only the low two bits of the formula result are kept, bold as 1 and italic as 2.
-			int style = a(
+			int style = FormulaEvaluator.EvaluateInt(
 				            fp.getFontStyleFormula(),
 				            (fp.isItalic() ? 2 : 0) | (fp.isBold() ? 1 : 0),
 				            ((Element)fp).getField()) & 3;
@@ -163,14 +163,14 @@ namespace cytanor.report.renderer
 		[LineNumberTable(73)]
 		public static bool IsUnderlined(FontProperties fp)
 		{
-			return a(fp.getUnderlineFormula(), fp.isUnderline(), ((Element)fp).getField());
+			return FormulaEvaluator.EvaluateBool(fp.getUnderlineFormula(), fp.isUnderline(), ((Element)fp).getField());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(83)]
 		public static bool IsStrikeout(FontProperties fp)
 		{
-			return a(fp.getStrikeoutFormula(), fp.isStrikeout(), ((Element)fp).getField());
+			return FormulaEvaluator.EvaluateBool(fp.getStrikeoutFormula(), fp.isStrikeout(), ((Element)fp).getField());
 		}
 
 		internal FontFormulas()

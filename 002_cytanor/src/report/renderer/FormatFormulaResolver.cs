@@ -9,7 +9,7 @@ using java.util;
 namespace cytanor.report.renderer
 {
 	[SourceFile("SourceFile")]
-	public class FormatFormulaResolver : FormulaOrValueResolver
+	public class FormatFormulaResolver : FormulaEvaluator
 	{
 		[LineNumberTable(48)]
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -10,7 +10,7 @@ namespace cytanor.report.renderer
 	/// is set.
 	/// </summary>
 	[SourceFile("SourceFile")]
-	public class GeneralPropertyFormulas : FormulaOrValueResolver
+	public class GeneralPropertyFormulas : FormulaEvaluator
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]
@@ -195,7 +195,7 @@ namespace cytanor.report.renderer
 		})]
 		public static string GetHyperlinkUrl(Element e)
 		{
-			string str = a(e.getHyperlinkUrlFormula(), e.getHyperlinkUrl(), e.getField());
+			string str = FormulaEvaluator.EvaluateString(e.getHyperlinkUrlFormula(), e.getHyperlinkUrl(), e.getField());
 			// Null or empty URLs give null. Otherwise file URLs are resolved before they are
 			// normalized.
 			return str == null || global::java.lang.String.instancehelper_isEmpty(str) ? null : NormalizeUrl(ResolveFileUrl(str));
@@ -205,21 +205,21 @@ namespace cytanor.report.renderer
 		[LineNumberTable(89)]
 		public static bool IsSuppressIfDuplicated(GeneralProperties gp)
 		{
-			return a(gp.getSuppressIfDuplicatedFormula(), gp.isSuppressIfDuplicated(), ((Element)gp).getField());
+			return FormulaEvaluator.EvaluateBool(gp.getSuppressIfDuplicatedFormula(), gp.isSuppressIfDuplicated(), ((Element)gp).getField());
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(40)]
 		public static bool IsSuppressed(GeneralProperties gp)
 		{
-			return a(gp.getSuppressFormula(), gp.isSuppress(), ((Element)gp).getField());
+			return FormulaEvaluator.EvaluateBool(gp.getSuppressFormula(), gp.isSuppress(), ((Element)gp).getField());
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(51)]
 		public static int GetHorizontalAlign(GeneralProperties gp)
 		{
-			return a(gp.getHorAlignFormula(), gp.getHorAlign(), ((Element)gp).getField());
+			return FormulaEvaluator.EvaluateInt(gp.getHorAlignFormula(), gp.getHorAlign(), ((Element)gp).getField());
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -234,7 +234,7 @@ namespace cytanor.report.renderer
 			// Rotated text can never grow, whatever the formula or the stored flag says.
 			if (gp is TextProperties && TextPropertiesCodec.ResolveTextRotation((TextProperties)gp) != 0)
 				return false;
-			return a(gp.getCanGrowFormula(), gp.isCanGrow(), ((Element)gp).getField());
+			return FormulaEvaluator.EvaluateBool(gp.getCanGrowFormula(), gp.isCanGrow(), ((Element)gp).getField());
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -246,7 +246,7 @@ namespace cytanor.report.renderer
 		})]
 		public static string GetToolTipText(GeneralProperties gp)
 		{
-			string str = a(gp.getToolTipsTextFormula(), gp.getToolTipsText(), ((Element)gp).getField());
+			string str = FormulaEvaluator.EvaluateString(gp.getToolTipsTextFormula(), gp.getToolTipsText(), ((Element)gp).getField());
 			// A tooltip that is only whitespace is treated as no tooltip.
 			if (str != null && global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(
 				    str)) == 0)
