@@ -57,7 +57,7 @@ namespace cytanor.report.renderer.pdf
 			// Second save: dispose() restores twice, popping this inner state and then the clip
 			// state.
 			content.SaveGraphicsState();
-			if (this.context.GetStructureRoot() != null) this.context.GetStructureRoot().@as(content.GetStream());
+			if (this.context.GetStructureRoot() != null) this.context.GetStructureRoot().WriteArtifactMarker(content.GetStream());
 		}
 
 		protected internal override AffineTransform GetCurrentTransform() => base.GetCurrentTransform();
@@ -335,7 +335,7 @@ namespace cytanor.report.renderer.pdf
 			this.content.RestoreGraphicsState();
 			this.content.RestoreGraphicsState();
 			this.content.WriteComment("]]]] graphics");
-			if (this.context.GetStructureRoot() != null) this.context.GetStructureRoot().at(this.content.GetStream());
+			if (this.context.GetStructureRoot() != null) this.context.GetStructureRoot().CompleteMarkedElement(this.content.GetStream());
 		}
 
 		/// <summary>
@@ -505,7 +505,7 @@ namespace cytanor.report.renderer.pdf
 				// Metrics use a ×15 scale of the integer size, unlike drawString's ×20 of the
 				// float size. If that lookup fails, the error is logged and the base metrics are
 				// used.
-				cytanor.font.layout.FontMetrics metrics = context.GetWriterState().c(font.getName(), font.getStyle(), UnitConverter.ScaleBy15(font.getSize()), "", page);
+				cytanor.font.layout.FontMetrics metrics = context.GetWriterState().LayoutText(font.getName(), font.getStyle(), UnitConverter.ScaleBy15(font.getSize()), "", page);
 				return new cytanor.font.layout.LayoutFontMetrics(metrics, font);
 			}
 			catch (ReportException ex)

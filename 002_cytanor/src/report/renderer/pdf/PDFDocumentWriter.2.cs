@@ -193,7 +193,7 @@ namespace cytanor.report.renderer.pdf
 				// chosen before the document starts.
 				StructureWriter structureWriter = new StructureWriter(this.context);
 				this.context.SetStructureRoot(structureWriter);
-				this.pageRenderer.a(structureWriter);
+				this.pageRenderer.SetStructureWriter(structureWriter);
 			}
 		}
 
@@ -274,7 +274,7 @@ namespace cytanor.report.renderer.pdf
 			StructureWriter structureWriter = this.context.GetStructureRoot();
 			if (structureWriter != null)
 			{
-				this.documentWriter.GetObjectWriter().a(structureWriter.GetRoot());
+				this.documentWriter.GetObjectWriter().SetStructTreeRoot(structureWriter.GetRoot());
 				IDocumentProperties metaData = base.GetMetaData();
 				if (metaData != null)
 				{
@@ -282,7 +282,7 @@ namespace cytanor.report.renderer.pdf
 					// The locale is written in Java's toString form as the document language, and
 					// only when tagging is on.
 					string text = locale.toString();
-					this.documentWriter.GetObjectWriter().dq(text);
+					this.documentWriter.GetObjectWriter().SetLanguage(text);
 				}
 			}
 		}

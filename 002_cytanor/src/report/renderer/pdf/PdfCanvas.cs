@@ -185,10 +185,10 @@ namespace cytanor.report.renderer.pdf
 		{
 			currentLayer.SetStrokeColor(color);
 			currentLayer.SetFillColor(color);
-			if (!context.GetRenderer().Kh())
+			if (!context.GetRenderer().GetFlagOne())
 			{
 				int alpha = ColorUtils.getAlpha(color);
-				currentLayer.SetExtGState(page.GetGraphicsStates().iq(alpha));
+				currentLayer.SetExtGState(page.GetGraphicsStates().GetAlphaStateName(alpha));
 			}
 		}
 

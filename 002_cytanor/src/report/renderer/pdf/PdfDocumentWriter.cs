@@ -257,7 +257,7 @@ namespace cytanor.report.renderer.pdf
         {
             if (acroForm == null)
             {
-                acroForm = context.GetResources().LT();
+                acroForm = context.GetResources().CreateSignatureField();
                 catalog.SetAcroForm(acroForm);
             }
 

@@ -34,9 +34,9 @@ namespace cytanor.report.renderer.pdf
         private void LoadReplacementFonts()
         {
             List[] fontNames = new List[3];
-            fontNames[0] = context.GetRenderer().Kq();
-            fontNames[1] = context.GetRenderer().Kr();
-            fontNames[2] = context.GetRenderer().Ks();
+            fontNames[0] = context.GetRenderer().GetSerifFontList();
+            fontNames[1] = context.GetRenderer().GetSansSerifFontList();
+            fontNames[2] = context.GetRenderer().GetMonospacedFontList();
             for (int n = 0; n < fontNames.Length; n++)
             {
                 replacementFonts[n] = new FontCoverageMap();
@@ -75,9 +75,9 @@ namespace cytanor.report.renderer.pdf
                             UnicodeBlock block = (UnicodeBlock)blocks.next();
                             // For each block, the first configured family that covers it wins.
                             // Families listed later never override it.
-                            if (replacementFonts[type].b(block) == null)
+                            if (replacementFonts[type].GetFamily(block) == null)
                             {
-                                replacementFonts[type].a(block, family);
+                                replacementFonts[type].AddFamily(block, family);
                             }
                         }
                     }
@@ -181,7 +181,7 @@ namespace cytanor.report.renderer.pdf
             FontFamily fontFamily = null;
             if (replacementFonts[type] != null)
             {
-                fontFamily = replacementFonts[type].b(block);
+                fontFamily = replacementFonts[type].GetFamily(block);
             }
             if (fontFamily == null)
             {
@@ -233,7 +233,7 @@ namespace cytanor.report.renderer.pdf
         public virtual PdfFontResource GetFontResource(string fontName, int style, int size, string text, PageObject page)
         {
             PdfFontResource font = GetEmbeddedFont(fontName, style, page);
-            bool flag = context.GetRenderer().Kh();
+            bool flag = context.GetRenderer().GetFlagOne();
             if (font == null)
             {
                 // If no embedded font matches the name, a replacement is searched for by the
@@ -431,7 +431,7 @@ namespace cytanor.report.renderer.pdf
             // font name, or may not have set it at all.
             UpdateEncoding(text, fontName);
             int fontType;
-            if (context.GetRenderer().Km() || PdfFontMapper.ContainsLogicalFamily(fontName))
+            if (context.GetRenderer().IsFlagSevenSet() || PdfFontMapper.ContainsLogicalFamily(fontName))
             {
                 if ("Symbol".Equals(fontName))
                 {
@@ -545,7 +545,7 @@ namespace cytanor.report.renderer.pdf
             replacementFonts = new FontCoverageMap[3];
             this.context = context;
             fonts = new ArrayList(10);
-            embedReplacementFonts = context.GetRenderer().Kp();
+            embedReplacementFonts = context.GetRenderer().GetReplaceNotEmbeddedFonts();
             if (embedReplacementFonts)
             {
                 LoadReplacementFonts();
@@ -562,7 +562,7 @@ namespace cytanor.report.renderer.pdf
                 return lastLayout;
             }
             PdfFontResource font = GetFontResource(fontName, style, size, text, page);
-            if (embedReplacementFonts || context.GetRenderer().Kh())
+            if (embedReplacementFonts || context.GetRenderer().GetFlagOne())
             {
                 // With embedding enabled, the layout uses the base name of the resolved font,
                 // which may be a replacement, instead of the requested name.

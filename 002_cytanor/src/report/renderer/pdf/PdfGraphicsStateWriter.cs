@@ -404,10 +404,10 @@ namespace cytanor.report.renderer.pdf
 			}
 			// The opacity graphics state is written only when the value changes and the renderer
 			// check is false. The cached opacity stays in step with what was last written.
-			if (!pdfContext.GetRenderer().Kh() && newOpacity != opacity)
+			if (!pdfContext.GetRenderer().GetFlagOne() && newOpacity != opacity)
 			{
 				opacity = newOpacity;
-				contentWriter.SetExtGState(page.GetGraphicsStates().iq(newOpacity));
+				contentWriter.SetExtGState(page.GetGraphicsStates().GetAlphaStateName(newOpacity));
 			}
 			currentPaint = paint;
 			currentComposite = composite;

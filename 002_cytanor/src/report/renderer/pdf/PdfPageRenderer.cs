@@ -77,7 +77,7 @@ namespace cytanor.report.renderer.pdf
 			this.baseCanvas = CreateCanvas();
 			this.canvas = this.baseCanvas;
 			this.canvas.SelectLayer(2);
-			PdfContentWriter mediaBox = this.context.GetResources().cx(false);
+			PdfContentWriter mediaBox = this.context.GetResources().CreateBooleanObject(false);
 			this.currentPage.SetMediaBox(mediaBox);
 			if (this.structureWriter != null)
 			{
@@ -494,17 +494,17 @@ namespace cytanor.report.renderer.pdf
 				{
 					this.structureWriter.DispatchAnnotation(d);
 				}
-				AppearanceStates states = appearance.Lq();
+				AppearanceStates states = appearance.GetAppearance();
 				if (states != null)
 				{
 					java.util.List list = states.GetStates();
 					if (list != null)
 					{
 						PaintAppearances(d, list);
-						Rectangle2D rectangle2D = appearance.Lr();
+						Rectangle2D rectangle2D = appearance.GetBounds();
 						if (rectangle2D != null)
 						{
-							string str = appearance.Lq().GetOnState();
+							string str = appearance.GetAppearance().GetOnState();
 							FontLayout font = ((WidgetAppearance)appearance).GetFontLayout();
 							double num = font.an().getAscent() / 20;
 							int num2 = this.canvas.ToUnitsX(rectangle2D.getX());
@@ -539,7 +539,7 @@ namespace cytanor.report.renderer.pdf
 
 		private void EndXObject(FormXObject d)
 		{
-			d.b(this.canvas.CurrentLayer());
+			d.SetMediaBox(this.canvas.CurrentLayer());
 			PdfPageRenderer.SavedState state = d.GetOwner();
 			PdfPageRenderer.SavedState.Restore(state);
 		}

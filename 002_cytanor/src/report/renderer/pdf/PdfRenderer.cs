@@ -46,7 +46,7 @@ namespace cytanor.report.renderer.pdf {
         [LineNumberTable(78)]
         [Throws(new string[] {
         "cytanor.report.ReportException"})]
-        public override SessionFontFlyweight CreateElement(string str1, int i1, int i2, string str2) => SessionFontFlyweight.GetOrCreate(this.bef.c(str1, i1, i2, str2, this.beg.GetCurrentPage()));
+        public override SessionFontFlyweight CreateElement(string str1, int i1, int i2, string str2) => SessionFontFlyweight.GetOrCreate(this.bef.LayoutText(str1, i1, i2, str2, this.beg.GetCurrentPage()));
 
         /// <summary>
         /// Shapes are supported only while the current page renderer reports no signature.

@@ -15,7 +15,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			if (strarr != null && strarr.Length != 0)
 			{
 				// The first option is the submit target. Without options the button has no action.
-				action = GetContext().GetResources().E(flags, strarr[0]);
+				action = GetContext().GetResources().CreateWidgetField(flags, strarr[0]);
 			}
 		}
 
@@ -23,13 +23,13 @@ namespace cytanor.report.renderer.pdf.interactive
 		{
 			double num = width;
 			double num2 = height;
-			global::cytanor.report.renderer.pdf.model.Annotation annotation = GetContext().GetResources().b(x, y - num2, num, num2, c, layoutFont);
+			global::cytanor.report.renderer.pdf.model.Annotation annotation = GetContext().GetResources().CreateRectangleObject(x, y - num2, num, num2, c, layoutFont);
 			// A single normal state is used, drawn by the caption painter.
 			AppearanceStates states = GetContext().GetResources().CreateNamedField((string)null, 1, "N");
 			global::cytanor.report.renderer.pdf.model.FormXObject appearance = GetContext().GetResources().CreateTextObject("Off", num, num2, c, layoutFont);
 			appearance.SetPainter((global::cytanor.report.renderer.pdf.interactive.painters.IInteractivePainter)new global::cytanor.report.renderer.pdf.interactive.painters.SubmitLabelPainter());
 			states.AddState(appearance);
-			annotation.a(states);
+			annotation.AddAppearance(states);
 			SetAppearance(annotation);
 		}
 

@@ -29,7 +29,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			// shifted by 10.
 			double size = 16.0;
 			double boxY = y - height / 2.0 - size / 2.0;
-			Annotation annotation = GetContext().GetResources().b(x + 18.0 - 8.0, boxY, size, size, style, font);
+			Annotation annotation = GetContext().GetResources().CreateRectangleObject(x + 18.0 - 8.0, boxY, size, size, style, font);
 			string[] options = GetOptions();
 			// With no options the on-state is empty, which AppearanceStates writes as Yes.
 			string onState = ((options == null || options.Length == 0) ? "" : options[0]);
@@ -57,7 +57,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			// name.
 			normalStates.AddState(onAppearance);
 			normalStates.AddState(offAppearance);
-			annotation.a(normalStates);
+			annotation.AddAppearance(normalStates);
 			AppearanceStates downStates = GetContext().GetResources().CreateNamedField(onState, 2, "D");
 			// Down appearances are created fresh each time, unlike the cached normal ones.
 			FormXObject downOnAppearance = GetContext().GetResources().CreateTextObject("On", size, size, style, font);
@@ -67,10 +67,10 @@ namespace cytanor.report.renderer.pdf.interactive
 			downOffAppearance.SetPainter(new CheckMarkPainter());
 			downStates.AddState(downOnAppearance);
 			downStates.AddState(downOffAppearance);
-			annotation.a(downStates);
+			annotation.AddAppearance(downStates);
 			// Bounds start 36 units right and are 64 narrower, e.g. width 200 gives 136.
 			Rectangle2D.Double bounds = new Rectangle2D.Double(x + 36.0, y, width - 64.0, height);
-			annotation.c(bounds);
+			annotation.SetBounds(bounds);
 			SetAppearance(annotation);
 		}
 

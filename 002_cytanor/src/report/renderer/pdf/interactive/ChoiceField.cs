@@ -43,7 +43,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			fontLayout = layoutFont;
 			double num = width;
 			double num2 = height;
-			global::cytanor.report.renderer.pdf.model.Annotation annotation = GetContext().GetResources().b(x, y - num2, num, num2, c, layoutFont);
+			global::cytanor.report.renderer.pdf.model.Annotation annotation = GetContext().GetResources().CreateRectangleObject(x, y - num2, num, num2, c, layoutFont);
 			SetAppearance(annotation);
 		}
 

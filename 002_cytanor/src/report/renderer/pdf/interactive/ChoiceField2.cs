@@ -51,12 +51,12 @@ public class ChoiceField2 : WidgetAnnotation
 		double num = width;
 		double num2 = height;
 		// The annotation rectangle starts at y - height, so y here is the top edge of the field.
-		Annotation obj = GetContext().GetResources().b(x, y - num2, num, num2, style, layout);
+		Annotation obj = GetContext().GetResources().CreateRectangleObject(x, y - num2, num, num2, style, layout);
 		AppearanceStates states = GetContext().GetResources().CreateNamedField(null, 1, "N");
 		FormXObject appearance = GetContext().GetResources().CreateTextObject("", num, num2, style, layout);
 		appearance.SetPainter(new BorderPainter());
 		states.AddState(appearance);
-		obj.a(states);
+		obj.AddAppearance(states);
 		SetAppearance(obj);
 	}
 

@@ -40,7 +40,7 @@ namespace cytanor.report.renderer.pdf.interactive
 				{
 					double rowTop = y - row * rowHeight;
 					double boxY = rowTop - rowHeight / 2.0 - boxHeight / 2.0;
-					global::cytanor.report.renderer.pdf.model.Annotation annotation = GetContext().GetResources().b(x + 12.0, boxY, boxWidth, boxHeight, c, layoutFont);
+					global::cytanor.report.renderer.pdf.model.Annotation annotation = GetContext().GetResources().CreateRectangleObject(x + 12.0, boxY, boxWidth, boxHeight, c, layoutFont);
 					string text = GetOptions()[row];
 					AppearanceStates states = GetContext().GetResources().CreateNamedField(text, 2, "N");
 					// The on and off appearances are created once and shared by every row, but a
@@ -61,11 +61,11 @@ namespace cytanor.report.renderer.pdf.interactive
 					offAppearance.SetPainter((global::cytanor.report.renderer.pdf.interactive.painters.IInteractivePainter)new global::cytanor.report.renderer.pdf.interactive.painters.CheckPainter());
 					states.AddState(onAppearance);
 					states.AddState(offAppearance);
-					annotation.a(states);
+					annotation.AddAppearance(states);
 					// The clickable bounds start 36 points right of x, past the box, and leave 12
 					// points at the right.
 					global::java.awt.geom.Rectangle2D.Double bounds = new global::java.awt.geom.Rectangle2D.Double(x + 36.0, y - row * rowHeight, width - 48.0, rowHeight);
-					annotation.c(bounds);
+					annotation.SetBounds(bounds);
 					((PdfFormField)list.get(row)).SetAppearance(annotation);
 				}
 			}

@@ -125,7 +125,7 @@ public class SignatureField : WidgetAnnotation
 	/// </summary>
 	public override void Layout(double x, double y, double width, double height, BoxStyle style, FontLayout layout)
 	{
-		Annotation obj = GetContext().GetResources().b(x, y, width, height, style, layout);
+		Annotation obj = GetContext().GetResources().CreateRectangleObject(x, y, width, height, style, layout);
 		AppearanceStates states = GetContext().GetResources().CreateNamedField(null, 1, "N");
 		stateZeroAppearance = new FormXObject(GetContext(), "n0", width, height, style, layout);
 		stateTwoAppearance = new FormXObject(GetContext(), "n2", width, height, style, layout);
@@ -136,7 +136,7 @@ public class SignatureField : WidgetAnnotation
 		offState.AddChild(stateZeroAppearance);
 		offState.AddChild(stateTwoAppearance);
 		states.AddState(offState);
-		obj.a(states);
+		obj.AddAppearance(states);
 		SetAppearance(obj);
 	}
 

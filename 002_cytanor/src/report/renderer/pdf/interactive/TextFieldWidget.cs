@@ -32,13 +32,13 @@ namespace cytanor.report.renderer.pdf.interactive
 		{
 			this.font = font;
 			// The widget rectangle is anchored at y - height, so y is taken as the top edge.
-			Annotation annotation = GetContext().GetResources().b(x, y - height, width, height, style, font);
+			Annotation annotation = GetContext().GetResources().CreateRectangleObject(x, y - height, width, height, style, font);
 			// A text field has a single normal appearance, so no on-state name is needed.
 			AppearanceStates states = GetContext().GetResources().CreateNamedField((string)null, 1, "N");
 			FormXObject appearance = GetContext().GetResources().CreateTextObject("", width, height, style, font);
 			appearance.SetPainter(new BackgroundPainter());
 			states.AddState(appearance);
-			annotation.a(states);
+			annotation.AddAppearance(states);
 			SetAppearance(annotation);
 		}
 

@@ -37,7 +37,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			}
 			if (appearance != null)
 			{
-				appearance.aj(ms);
+				appearance.WriteDictionaryBody(ms);
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace cytanor.report.renderer.pdf.interactive
 
 		public override void Serialize(MemoryStream ms)
 		{
-			ad(ms);
+			WriteTo(ms);
 		}
 	}
 }

@@ -56,7 +56,7 @@ namespace cytanor.report.renderer.pdf.model
 			// the area beyond it unpainted.
 			ms.writeASCII("  /Extend [ true true ]\n");
 			ms.writeASCII("  /Function ");
-			function.ad(ms);
+			function.WriteTo(ms);
 		}
 	}
 }

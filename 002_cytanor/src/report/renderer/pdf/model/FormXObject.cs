@@ -117,7 +117,7 @@ namespace cytanor.report.renderer.pdf.model
       }
       if (this.GetMediaBox() != null)
       {
-        MemoryStream ai = this.GetMediaBox().Mc();
+        MemoryStream ai = this.GetMediaBox().GetStream();
         // The stream is encrypted with this object's number, so the object number must already be
         // assigned before this runs.
         ContentStreamWriter.WriteStream(ms, ai.toByteArray(), this.GetContext().GetRenderer().IsFlagSixSet(), this.GetContext().GetEncryption(), this.GetObjectNumber());

@@ -25,7 +25,7 @@ namespace cytanor.report.renderer.pdf.model
 			if (this.xObjects == null)
 			{
 				ResourceMap resources = this.GetResources();
-				ResourceMap map = this.GetContext().GetResources().cw(true);
+				ResourceMap map = this.GetContext().GetResources().CreateOptionalObject(true);
 				this.xObjects = map;
 				resources.SetEntry("XObject", map);
 			}
@@ -101,8 +101,8 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			if (this.resources == null)
 			{
-				this.resources = this.GetContext().GetResources().cw(true);
-				this.resources.SetEntry("Font", this.GetContext().GetResources().cw(true));
+				this.resources = this.GetContext().GetResources().CreateOptionalObject(true);
+				this.resources.SetEntry("Font", this.GetContext().GetResources().CreateOptionalObject(true));
 			}
 		}
 
@@ -118,7 +118,7 @@ namespace cytanor.report.renderer.pdf.model
 			ms.write(PdfSyntax.ResourcesKeyData);
 			if (this.resources != null)
 			{
-				this.resources.ad(ms);
+				this.resources.WriteTo(ms);
 			}
 			else
 			{
@@ -175,7 +175,7 @@ namespace cytanor.report.renderer.pdf.model
 			if (this.xObjects == null)
 			{
 				ResourceMap resources = this.GetResources();
-				ResourceMap map = this.GetContext().GetResources().cw(true);
+				ResourceMap map = this.GetContext().GetResources().CreateOptionalObject(true);
 				this.xObjects = map;
 				resources.SetEntry("XObject", map);
 			}

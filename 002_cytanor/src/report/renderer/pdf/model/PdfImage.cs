@@ -93,7 +93,7 @@ namespace cytanor.report.renderer.pdf.model
 			if (softMask != null)
 			{
 				ms.writeASCII("/SMask ");
-				softMask.ad(ms);
+				softMask.WriteTo(ms);
 				ms.write(10);
 			}
 			// -1, set in the constructor, means no structure parent and suppresses the entry.

@@ -38,7 +38,7 @@ namespace cytanor.report.renderer.pdf.model
 			ms.writeDoubleAsString(matrix.getTranslateY(), 6);
 			ms.writeASCII("]\n");
 			ms.writeASCII("/Shading \n");
-			shading.ad(ms);
+			shading.WriteTo(ms);
 			ms.write(10);
 		}
 	}

@@ -35,7 +35,7 @@ namespace cytanor.report.renderer.pdf.model
 			memoryStream.writeASCII("/Functions [");
 			for (int i = 0; i < functionCount; i++)
 			{
-				function.ad(memoryStream);
+				function.WriteTo(memoryStream);
 				memoryStream.write(32);
 			}
 			memoryStream.writeASCII("]\n");

@@ -42,7 +42,7 @@ namespace cytanor.report.renderer.pdf.model
 			for (int j = 0; j < num2; j++)
 			{
 				global::cytanor.report.renderer.pdf.model.FunctionBase t = array[j];
-				t.ad(ms);
+				t.WriteTo(ms);
 				ms.write(32);
 			}
 			ms.writeASCII("]\n");

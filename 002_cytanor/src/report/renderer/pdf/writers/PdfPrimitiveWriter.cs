@@ -137,7 +137,7 @@ namespace cytanor.report.renderer.pdf.writers
                 j.GetEncryption().SetPermissions(i, objNum);
                 var bytes =
                     j.GetEncryption()
-                        .aM(ms1.toByteArray())
+                        .Encrypt(ms1.toByteArray())
                         .toByteArray();
                 var barr1 = cytanor.report.renderer.pdf.sec.CryptoUtils.k(bytes, bytes.Length);
                 ms.write(barr1);

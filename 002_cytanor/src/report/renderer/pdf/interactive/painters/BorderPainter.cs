@@ -11,7 +11,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 		{
 			if (c.getBackColor() != -1)
 			{
-				k.GetCurrentStream().j(0, 0, r.width, r.height, c.getBackColor());
+				k.GetCurrentStream().FillRect(0, 0, r.width, r.height, c.getBackColor());
 			}
 			// A frame is drawn only when a line colour is set. The black default is never actually
 			// used, because the same check guards the draw.
@@ -19,7 +19,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			if (c.getForeColor() != -1)
 			{
 				global::cytanor.report.renderer.doc.BoxStyle c2 = new global::cytanor.report.renderer.doc.BoxStyle(1, 1, 1, 1, c.getLineWidth(), lineColor, -1, 0, 0, 0, 0);
-				k.GetCurrentStream().a(0, 0, r.width, r.height, c2, (string)null, (string)null, false);
+				k.GetCurrentStream().DrawBox(0, 0, r.width, r.height, c2, (string)null, (string)null, false);
 			}
 		}
 

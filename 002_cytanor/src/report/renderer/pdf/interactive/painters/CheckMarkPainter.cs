@@ -14,11 +14,11 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 
 		public virtual void Paint(global::cytanor.report.renderer.pdf.PdfPageRenderer k, global::java.awt.Rectangle r, global::cytanor.report.renderer.doc.BoxStyle c, PdfFormField g, global::cytanor.font.layout.FontLayout layoutFont)
 		{
-			k.GetCurrentStream().a(0, 0, r.width, r.height, c, (string)null, (string)null, false);
+			k.GetCurrentStream().DrawBox(0, 0, r.width, r.height, c, (string)null, (string)null, false);
 			// A grey one-unit frame of 320 twentieths, which is 16 points, drawn at the origin
 			// whatever the field size.
 			global::cytanor.report.renderer.doc.BoxStyle frame = new global::cytanor.report.renderer.doc.BoxStyle(1, 1, 1, 1, 20, 0, 12566463, 0, 0, 0, 0);
-			k.GetCurrentStream().a(0, 0, 320, 320, frame, (string)null, (string)null, false);
+			k.GetCurrentStream().DrawBox(0, 0, 320, 320, frame, (string)null, (string)null, false);
 			if (!selected)
 			{
 				return;

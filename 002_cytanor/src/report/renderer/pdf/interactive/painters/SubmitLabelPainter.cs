@@ -21,11 +21,11 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			// A back colour of -1 means no fill, so the box is left transparent.
 			if (backColor != -1)
 			{
-				k.GetCurrentStream().j(0, 0, r.width, r.height, backColor);
+				k.GetCurrentStream().FillRect(0, 0, r.width, r.height, backColor);
 			}
 			if (c.getForeColor() != -1)
 			{
-				k.GetCurrentStream().a(0, 0, r.width, r.height, c, (string)null, (string)null, false);
+				k.GetCurrentStream().DrawBox(0, 0, r.width, r.height, c, (string)null, (string)null, false);
 			}
 			global::cytanor.font.layout.FontMetrics metrics = layoutFont.an();
 			// Widths and heights are in twentieths of a point here, so 40 leaves a two-point

@@ -54,7 +54,7 @@ namespace cytanor.report.renderer.pdf.model.font
 		{
 			fontName = name;
 			fontWriter = writer;
-			this.a("BaseFont", new cytanor.report.renderer.pdf.PdfName(name));
+			this.SetEntry("BaseFont", new cytanor.report.renderer.pdf.PdfName(name));
 			MemoryStream nameStream = new MemoryStream(global::java.lang.String.instancehelper_length(fontName) + 10);
 			PdfPrimitiveWriter.WriteName(fontName, nameStream);
 			byte[] nameBytes = nameStream.toByteArray();
@@ -67,7 +67,7 @@ namespace cytanor.report.renderer.pdf.model.font
 				FontFileStream fileStream = new FontFileStream(context, writer);
 				descriptor.SetCharSet(fileStream);
 			}
-			this.a("FontDescriptor", descriptor);
+			this.SetEntry("FontDescriptor", descriptor);
 			ordering = "Identity";
 			registry = "Adobe";
 			supplement = 0;

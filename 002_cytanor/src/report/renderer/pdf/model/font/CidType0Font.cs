@@ -34,9 +34,9 @@ namespace cytanor.report.renderer.pdf.model.font
 		{
 			encoding = fontEncoding;
 			descriptor = new PdfFontDescriptor(GetContext(), global::cytanor.font.FontMapper.getBytes(fontEncoding.getName()), (IFont2)fontEncoding);
-			this.a("FontDescriptor", descriptor);
+			this.SetEntry("FontDescriptor", descriptor);
 			// Style bit 1 adds ",Bold" to the BaseFont name.
-			this.a("BaseFont", new cytanor.report.renderer.pdf.PdfName(new StringBuilder().append(fontEncoding.getName()).append(((getStyle() & 1) != 0) ? ",Bold" : "").toString()));
+			this.SetEntry("BaseFont", new cytanor.report.renderer.pdf.PdfName(new StringBuilder().append(fontEncoding.getName()).append(((getStyle() & 1) != 0) ? ",Bold" : "").toString()));
 		}
 
 		[LineNumberTable(43)]

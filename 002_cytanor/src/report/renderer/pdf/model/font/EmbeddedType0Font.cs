@@ -97,7 +97,7 @@ namespace cytanor.report.renderer.pdf.model.font
 					text = new StringBuilder().append(this.subsetPrefix).append('+').append(text2).toString();
 				}
 			}
-			this.a("BaseFont", new PdfName(text));
+			this.SetEntry("BaseFont", new PdfName(text));
 			EmbeddedType0Font font = this;
 			EmbeddedFontFile.ResetStatics();
 			font.fontFile = new EmbeddedFontFile(base.GetContext(), this.fontWriter);
@@ -105,17 +105,17 @@ namespace cytanor.report.renderer.pdf.model.font
 			// dictionary agree.
 			this.fontWriter.SetName(text);
 			EmbeddedType0Font font2 = this;
-			CidFontDictionary.dxk();
+			CidFontDictionary.InitStatics();
 			// Built after fontFile, because the CID font dictionary takes the font file object.
 			font2.cidFont = new CidFontDictionary(context, base.GetByteLength(), this.getStyle(), text, this.fontWriter, this.fontFile);
-			this.a("DescendantFonts", new EmbeddedType0Font.DescendantFontsWriter(this));
+			this.SetEntry("DescendantFonts", new EmbeddedType0Font.DescendantFontsWriter(this));
 			EmbeddedType0Font font3 = this;
-			ToUnicodeMap.dxi();
+			ToUnicodeMap.InitStatics();
 			font3.toUnicode = new ToUnicodeMap(base.GetContext(), this.fontWriter);
-			this.a("ToUnicode", this.toUnicode);
+			this.SetEntry("ToUnicode", this.toUnicode);
 			// Identity-H means each two-byte code in the content stream is used directly as the
 			// glyph id.
-			this.a("Encoding", new PdfName("Identity-H"));
+			this.SetEntry("Encoding", new PdfName("Identity-H"));
 		}
 
 		private void Initialize(PdfContext context, EmbeddedFontFile fontFile, CidFontDictionary cidFont, ToUnicodeMap toUnicode)
@@ -129,7 +129,7 @@ namespace cytanor.report.renderer.pdf.model.font
 					text = new StringBuilder().append(this.subsetPrefix).append('+').append(text2).toString();
 				}
 			}
-			this.a("BaseFont", new PdfName(text));
+			this.SetEntry("BaseFont", new PdfName(text));
 			if (fontFile == null)
 			{
 				EmbeddedType0Font font = this;
@@ -139,18 +139,18 @@ namespace cytanor.report.renderer.pdf.model.font
 			if (cidFont == null)
 			{
 				EmbeddedType0Font font2 = this;
-				CidFontDictionary.dxk();
+				CidFontDictionary.InitStatics();
 				font2.cidFont = new CidFontDictionary(context, base.GetByteLength(), this.getStyle(), text, this.fontWriter, this.fontFile);
 			}
-			this.a("DescendantFonts", new EmbeddedType0Font.DescendantFontsArrayWriter(this));
+			this.SetEntry("DescendantFonts", new EmbeddedType0Font.DescendantFontsArrayWriter(this));
 			if (toUnicode == null)
 			{
 				EmbeddedType0Font font3 = this;
-				ToUnicodeMap.dxi();
+				ToUnicodeMap.InitStatics();
 				font3.toUnicode = new ToUnicodeMap(base.GetContext(), this.fontWriter);
 			}
-			this.a("ToUnicode", this.toUnicode);
-			this.a("Encoding", new PdfName("Identity-H"));
+			this.SetEntry("ToUnicode", this.toUnicode);
+			this.SetEntry("Encoding", new PdfName("Identity-H"));
 		}
 
 		public override bool CanHandle(string str)

@@ -87,11 +87,11 @@ namespace cytanor.report.renderer.pdf.model.font
 				name = fontName.Substring(0, fontName.Length - "_NOT_EMB_".Length);
 			}
 			baseFont = AddStyleSuffix(name);
-			this.a("BaseFont", new PdfName(baseFont));
+			this.SetEntry("BaseFont", new PdfName(baseFont));
 			widths = new WidthsArrayWriter(this, GetContext(), PdfObject.ObjectKind.IndirectFoot);
-			this.a("Widths", widths);
+			this.SetEntry("Widths", widths);
 			descriptor = CreateFontDescriptor();
-			this.a("FontDescriptor", descriptor);
+			this.SetEntry("FontDescriptor", descriptor);
 			// Built-in fonts get no layout, so every later layout call is guarded by IsBuiltIn.
 			builtIn = PdfFontMapper.ContainsGenericFamily(fontName);
 			if (!builtIn)
@@ -105,12 +105,12 @@ namespace cytanor.report.renderer.pdf.model.font
 				if (!keepSymbolEncoding)
 				{
 					encoding = new DifferencesEncoding(GetContext(), layout);
-					this.a("Encoding", encoding);
+					this.SetEntry("Encoding", encoding);
 				}
 			}
 			else
 			{
-				this.a("Encoding", new PdfName("WinAnsiEncoding"));
+				this.SetEntry("Encoding", new PdfName("WinAnsiEncoding"));
 			}
 		}
 

@@ -199,7 +199,7 @@ namespace cytanor.report.renderer.pdf.model.font
 				{
 					ms.write(FontMapper.getBytes("\n/FontFile2 "));
 				}
-				fontFile.ad(ms);
+				fontFile.WriteTo(ms);
 			}
 			if (charSet != null)
 			{

@@ -49,16 +49,16 @@ namespace cytanor.report.renderer.pdf.model.font
 			PdfPrimitiveWriter.WriteName(text, memoryStream);
 			this.baseFontName = memoryStream.toByteArray();
 			this.descriptor = new PdfFontDescriptor(context, this.baseFontName, (IFont2)this.layout.o(size));
-			this.a("FontDescriptor", this.descriptor);
+			this.SetEntry("FontDescriptor", this.descriptor);
 			// The layout object also serves as the source of the Differences array.
 			this.encoding = new DifferencesEncoding(context, this.layout);
-			this.a("Encoding", this.encoding);
+			this.SetEntry("Encoding", this.encoding);
 			this.widths = new Type1Font2.WidthsWriter(this, context, PdfObject.ObjectKind.IndirectFoot);
-			this.a("Widths", this.widths);
+			this.SetEntry("Widths", this.widths);
 			Type1Font2 font = this;
 			GlyphToUnicodeMap.dxm();
 			font.toUnicode = new GlyphToUnicodeMap(context, this.layout);
-			this.a("ToUnicode", this.toUnicode);
+			this.SetEntry("ToUnicode", this.toUnicode);
 		}
 
 		public virtual int GetFontIndex()
