@@ -67,6 +67,33 @@ namespace cytanor.report.renderer.pdf.model
 			return (BufferedImage)image;
 		}
 
+		/// <summary>
+		/// The image's pixels as RGB bytes; with <paramref name="withAlpha"/> the alpha of an
+		/// image that is not fully opaque becomes its soft mask.
+		/// </summary>
+		public PdfImage(PdfContext context, BufferedImage image, bool withAlpha) : base(context, PdfObject.ObjectKind.Indirect)
+		{
+			structParent = -1;
+			width = image.getWidth();
+			height = image.getHeight();
+			int[] pixels = image.getRGB(0, 0, width, height, null, 0, width);
+			data = new byte[pixels.Length * 3];
+			byte[] alpha = new byte[pixels.Length];
+			bool opaque = true;
+			for (int i = 0; i < pixels.Length; i++)
+			{
+				int argb = pixels[i];
+				data[3 * i] = (byte)(argb >> 16);
+				data[3 * i + 1] = (byte)(argb >> 8);
+				data[3 * i + 2] = (byte)argb;
+				alpha[i] = (byte)((uint)argb >> 24);
+				if (alpha[i] != 255)
+					opaque = false;
+			}
+			if (withAlpha && !opaque)
+				SetData(alpha);
+		}
+
 		protected internal PdfImage(PdfContext context, byte[] data, int width, int height) : base(context, PdfObject.ObjectKind.Indirect)
 		{
 			structParent = -1;

@@ -240,7 +240,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			EmbeddedType0Font.SubtypeName = FontMapper.getBytes("Type0");
 		}
 
-		internal class DescendantFontsWriter : Object, an
+		internal class DescendantFontsWriter : Object, IPdfStreamWriter
 		{
 			internal readonly EmbeddedType0Font owner;
 
@@ -249,7 +249,7 @@ namespace cytanor.report.renderer.pdf.model.font
 				this.owner = owner;
 			}
 
-			public virtual void Write(MemoryStream ms)
+			public virtual void WriteTo(MemoryStream ms)
 			{
 				ms.write(91);
 				EmbeddedType0Font.GetCidFontDictionary(this.owner).WriteTo(ms);
@@ -258,7 +258,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			}
 		}
 
-		internal class DescendantFontsArrayWriter : Object, an
+		internal class DescendantFontsArrayWriter : Object, IPdfStreamWriter
 		{
 			internal readonly EmbeddedType0Font owner;
 
@@ -267,7 +267,7 @@ namespace cytanor.report.renderer.pdf.model.font
 				this.owner = owner;
 			}
 
-			public virtual void Write(MemoryStream ms)
+			public virtual void WriteTo(MemoryStream ms)
 			{
 				ms.write(91);
 				EmbeddedType0Font.GetCidFontDictionary(this.owner).WriteTo(ms);
