@@ -78,14 +78,14 @@ namespace cytanor.report.renderer.@base
 		{
 			// Render state is made active before the session is bound to the thread and made
 			// inactive only after it is unbound, so the session is never active without it.
-			renderer.GetRenderState().Activate();
+			renderer.GetRenderState().StartThreadTimer();
 			base.setThreadLocal();
 		}
 
 		public override void resetThreadLocal()
 		{
 			base.resetThreadLocal();
-			renderer.GetRenderState().Deactivate();
+			renderer.GetRenderState().StopThreadTimer();
 		}
 
 		[Obsolete]

@@ -172,14 +172,14 @@ namespace cytanor.report.renderer.crosstab
 			if (startColumn == 0 || showRowBands)
 			{
 				remainingWidth -= columnAxis.getWidth();
-				axisWidths = columnAxis.Co();
+				axisWidths = columnAxis.GetColumnWidths();
 				headerColumnCount = columnAxis.getColumnCount();
 			}
 			int[] axisHeights = null;
 			if (startRow == 0 || showColumnBands)
 			{
 				remainingHeight -= rowAxis.getHeight();
-				axisHeights = rowAxis.Cp();
+				axisHeights = rowAxis.GetRowHeights();
 				headerRowCount = rowAxis.getRowCount();
 			}
 			int fittingColumns = 0;
@@ -277,11 +277,11 @@ namespace cytanor.report.renderer.crosstab
 			gridColumnCount = grid.getColumnCount();
 			gridRowCount = grid.getRowCount();
 			global::cytanor.report.renderer.crosstab.CrossTabCellLayout columnAxis = layout.GetColumnAxis();
-			global::cytanor.report.renderer.crosstab.CrossTabCellBorders columnAxisBorders = columnAxis.Cq();
+			global::cytanor.report.renderer.crosstab.CrossTabCellBorders columnAxisBorders = columnAxis.GetDescriptor();
 			columnAxisRight = columnAxisBorders.GetRight();
 			columnAxisBottom = columnAxisBorders.GetBottom();
 			global::cytanor.report.renderer.crosstab.CrossTabCellLayout rowAxis = layout.GetRowAxis();
-			global::cytanor.report.renderer.crosstab.CrossTabCellBorders rowAxisBorders = rowAxis.Cq();
+			global::cytanor.report.renderer.crosstab.CrossTabCellBorders rowAxisBorders = rowAxis.GetDescriptor();
 			rowAxisLeft = rowAxisBorders.GetLeft();
 			rowAxisTop = rowAxisBorders.GetTop();
 			global::cytanor.report.renderer.crosstab.CrossTabCellBorders gridBorders = grid.Cq();
@@ -328,12 +328,12 @@ namespace cytanor.report.renderer.crosstab
 				if (isHeaderColumn != 0)
 				{
 					global::cytanor.report.renderer.crosstab.CrossTabCellLayout columnAxis = layout.GetColumnAxis();
-					global::cytanor.report.renderer.crosstab.CrossTabSpannedCell span = (global::cytanor.report.renderer.crosstab.CrossTabSpannedCell)columnAxis.aF(column, gridRow);
+					global::cytanor.report.renderer.crosstab.CrossTabSpannedCell span = (global::cytanor.report.renderer.crosstab.CrossTabSpannedCell)columnAxis.GetSpanCell(column, gridRow);
 					// When no span starts here, the first grid row of the page also picks up a
 					// span that began on an earlier page, so its text is not lost.
 					if (span == null && row == headerRowCount)
 					{
-						span = (global::cytanor.report.renderer.crosstab.CrossTabSpannedCell)columnAxis.aI(column, gridRow);
+						span = (global::cytanor.report.renderer.crosstab.CrossTabSpannedCell)columnAxis.FindSpanCell(column, gridRow);
 					}
 					if (span != null)
 					{
@@ -352,7 +352,7 @@ namespace cytanor.report.renderer.crosstab
 				else if (isHeaderRow != 0)
 				{
 					global::cytanor.report.renderer.crosstab.CrossTabCellLayout rowAxis = layout.GetRowAxis();
-					global::cytanor.report.renderer.crosstab.CrossTabSpannedCell span = (global::cytanor.report.renderer.crosstab.CrossTabSpannedCell)rowAxis.aF(gridColumn, row);
+					global::cytanor.report.renderer.crosstab.CrossTabSpannedCell span = (global::cytanor.report.renderer.crosstab.CrossTabSpannedCell)rowAxis.GetSpanCell(gridColumn, row);
 					if (span == null && column == headerColumnCount)
 					{
 						span = (global::cytanor.report.renderer.crosstab.CrossTabSpannedCell)rowAxis.aH(gridColumn, row);

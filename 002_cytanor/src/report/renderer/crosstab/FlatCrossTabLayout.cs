@@ -10,6 +10,17 @@ namespace cytanor.report.renderer.crosstab
 
 		private int indentStep;
 
+		/// <summary>
+		/// A header laid out flat: the header cells of all levels one after another, each level
+		/// indented by the step. Headers on top run horizontally.
+		/// </summary>
+		internal FlatCrossTabLayout(global::java.util.List headers, bool top, int indentStep, global::cytanor.report.renderer.crosstab.CrossTabCellBorders borders, global::cytanor.report.renderer.crosstab.CrossTabLayout2 layout)
+			: base(top, borders, layout)
+		{
+			this.cells = headers;
+			this.indentStep = indentStep;
+		}
+
 		internal override void ResetSizes()
 		{
 			global::cytanor.report.renderer.crosstab.CrossTabCellBorders borders = this.GetDescriptor();

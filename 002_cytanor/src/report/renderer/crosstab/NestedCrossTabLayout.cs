@@ -12,6 +12,13 @@ namespace cytanor.report.renderer.crosstab
 
 		private global::cytanor.report.renderer.crosstab.CrossTabSpannedCell[][] grid;
 
+		/// <summary>A header laid out as nested groups. Headers on top run horizontally.</summary>
+		internal NestedCrossTabLayout(global::java.util.List headers, bool top, global::cytanor.report.renderer.crosstab.CrossTabCellBorders borders, global::cytanor.report.renderer.crosstab.CrossTabLayout2 layout)
+			: base(top, borders, layout)
+		{
+			this.rootCells = headers;
+		}
+
 		/// <summary>
 		/// Skips layout when there are no root cells or the thickness is zero or negative, which
 		/// leaves the grid unallocated.

@@ -180,7 +180,7 @@ namespace cytanor.report.renderer.pdf
 		private PdfCanvas CreateCanvas()
 		{
 			IPositioned a = (IPositioned)this.offsets.peek();
-			return new PdfCanvas(this.currentPage, 3, a.getX(), a.getY(), this.documentWriter.GetPageBounds().GE(), this.documentWriter.GetPageBounds().GF(), this.documentWriter.GetPageBounds().getHeight());
+			return new PdfCanvas(this.currentPage, 3, a.getX(), a.getY(), this.documentWriter.GetPageBounds().GetOriginX(), this.documentWriter.GetPageBounds().GetOriginY(), this.documentWriter.GetPageBounds().getHeight());
 		}
 
 		private void ApplyOffset()

@@ -105,7 +105,7 @@ namespace cytanor.report.renderer.txt
 				throw new ReportException("Not TXTDocumentWriter", 0);
 			}
 			writer = (TxtDocumentWriter)(object)a;
-			fontMetrics = writer.getCapabilities().b("MONOSPACED", 0, 45, "");
+			fontMetrics = writer.getCapabilities().CreateElement("MONOSPACED", 0, 45, "");
 			charWidth = fontMetrics.h(32);
 			int ascent = fontMetrics.getAscent();
 			lineHeight = ascent + fontMetrics.getDescent() + fontMetrics.getLeading();

@@ -214,7 +214,7 @@ namespace cytanor.report.renderer.txt
 		{
 			this.writer = writer;
 			this.output = output;
-			this.font = writer.getCapabilities().b("MONOSPACED", 0, 45, "");
+			this.font = writer.getCapabilities().CreateElement("MONOSPACED", 0, 45, "");
 			this.outputStream = writer.GetOutputStream();
 		}
 

@@ -88,7 +88,7 @@ namespace cytanor.report.renderer.doc.controller
         [LineNumberTable(new byte[] { 159, 124, 162, 122 })]
         public virtual void RenderElement([DynamicAnnotation(new object[] { (byte) 64, "Ljavax/annotation/Nonnull;" })] Element e) /*throws ReportException*/
         {
-            controller.ProcessElements(ElementRenderer.getElementState(e), e.getHeight(), (BoxCommand) null);
+            controller.RenderElement(ElementRenderer.getElementState(e), e.getHeight(), (BoxCommand) null);
         }
 
         /// <summary>

@@ -231,7 +231,7 @@ namespace cytanor.report.renderer.doc.controller
 			{
 				// An element that produced no content still keeps its hyperlink as an empty,
 				// borderless text box at the element's own bounds.
-				StartTextbox link = new StartTextbox(element.getX(), element.getY(), element.getWidth(), element.getHeight(), false, DocumentBuilder.emptyStyle, 0, 0, hyperlink, null);
+				StartTextbox link = new StartTextbox(element.getX(), element.getY(), element.getWidth(), element.getHeight(), false, DocumentBuilder.emptyStyle, 0, 0, hyperlink, null, false);
 				this.elements.add(link);
 				this.elements.add(EndTextboxCommand.Instance);
 			}
@@ -350,7 +350,7 @@ namespace cytanor.report.renderer.doc.controller
 				BoxStyle style = this.controller.GetBorderInfo(fieldElement);
 				string hyperlink = GeneralPropertyFormulas.GetHyperlinkUrl(fieldElement);
 				string toolTip = GeneralPropertyFormulas.GetToolTipText(fieldElement);
-				StartTextbox textbox = new StartTextbox(fieldElement.getX(), fieldElement.getY(), fieldElement.getWidth(), height, canGrow, style, rotation, glyphOrientation, hyperlink, toolTip);
+				StartTextbox textbox = new StartTextbox(fieldElement.getX(), fieldElement.getY(), fieldElement.getWidth(), height, canGrow, style, rotation, glyphOrientation, hyperlink, toolTip, false);
 				this.elements.add(textbox);
 				this.elements.add(command);
 				this.elements.add(EndTextboxCommand.Instance);
@@ -1037,7 +1037,7 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			// Coordinates are multiplied by 15, turning pixels into twips at 96 DPI. For example,
 			// 10 px becomes 150 twips.
-			this.elements.add(new StartTextbox(i1 * 15, i2 * 15, i3 * 15, i4 * 15, false, DocumentBuilder.emptyStyle, 0, 0, str1, str2));
+			this.elements.add(new StartTextbox(i1 * 15, i2 * 15, i3 * 15, i4 * 15, false, DocumentBuilder.emptyStyle, 0, 0, str1, str2, false));
 			this.elements.add(EndTextboxCommand.Instance);
 		}
 

@@ -339,7 +339,7 @@ namespace cytanor.report.renderer.pdf.model
 			// incrementAndGet means the first object after a reset gets 1, never 0; e.g. three
 			// calls give 1, 2, 3.
 			int num = this.idCounter.incrementAndGet();
-			item.SetId(num);
+			item.SetObjectNumber(num);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

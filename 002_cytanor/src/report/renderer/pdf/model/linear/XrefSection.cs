@@ -178,7 +178,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 
 		public virtual void AssignObjectNumber(PdfObject obj)
 		{
-			obj.SetObjectId(nextObject++);
+			obj.SetObjectNumber(nextObject++);
 		}
 	}
 }
