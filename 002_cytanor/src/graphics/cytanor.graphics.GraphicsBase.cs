@@ -277,7 +277,7 @@ namespace cytanor.graphics
         }
 
         [LineNumberTable(76)]
-        public override void finalize()
+        protected override void finalize()
         {
         }
 
@@ -355,7 +355,7 @@ namespace cytanor.graphics
         // clone would share them with the original.
         [Throws(new[]{"java.lang.CloneNotSupportedException"})]
         [LineNumberTable(new byte[]{ 159, 96, 130, 109, 119, 119 }), MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal override object clone()
+        public override object clone()
         {
             GraphicsBase obj = (GraphicsBase) base.clone();
             GraphicsBase obj2 = obj;
@@ -679,6 +679,11 @@ namespace cytanor.graphics
         // Logs a warning when warnings are enabled, then always throws. The call never returns
         // normally.
         [LineNumberTable(new byte[]{ 158, 249, 130, 103, 105, 159, 12 }), MethodImpl(MethodImplOptions.NoInlining)]
+        /// <summary>Does nothing; calling it makes sure the class is initialised.</summary>
+        public static void EmptyHook()
+        {
+        }
+
         protected internal static void ThrowUnsupported(string str)
         {
             Logger applicationLogger = LogManager.getApplicationLogger();

@@ -84,7 +84,7 @@ namespace cytanor.graphics.buffered
 				// The index of the next command is saved before the placeholder is set, so it
 				// points at the command that setPaint on the base class is taken to record next;
 				// dispose later rewrites that command.
-				int num = getGraphicsProvider().eo().size();
+				int num = getGraphicsProvider().GetCommands().size();
 				PaintTransformingBufferedGraphics.PaintEntry.GetIndices(paintEntry).add(java.lang.Integer.valueOf(num));
 				this.currentBounds = PaintTransformingBufferedGraphics.PaintEntry.GetBounds(paintEntry);
 				this.currentEntry = paintEntry;
@@ -312,7 +312,7 @@ namespace cytanor.graphics.buffered
 			base.dispose();
 			// This is a 32-bit ARGB colour model used to request the paint's pixels.
 			DirectColorModel direct_color_model = new DirectColorModel(32, 16711680, 65280, 255, -16777216);
-			List list = getGraphicsProvider().eo();
+			List list = getGraphicsProvider().GetCommands();
 			Iterator enumerator = this.paintEntries.entrySet().iterator();
 			while (enumerator.hasNext())
 			{

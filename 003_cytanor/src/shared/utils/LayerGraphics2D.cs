@@ -11,6 +11,14 @@ namespace cytanor.shared.utils
 	{
 		private Graphics2D graphics;
 
+		private Graphics2D root;
+
+		private global::java.awt.geom.Rectangle2D bounds;
+
+		private global::java.awt.geom.AffineTransform initialTransform;
+
+		private readonly global::java.util.ArrayList layers = new global::java.util.ArrayList();
+
 		public LayerGraphics2D()
 		{
 		}
@@ -18,11 +26,89 @@ namespace cytanor.shared.utils
 		public LayerGraphics2D(Graphics2D graphics)
 		{
 			this.graphics = graphics;
+			this.root = graphics;
 		}
 
 		public virtual void setGraphics(Graphics2D graphics)
 		{
 			this.graphics = graphics;
+			this.root = graphics;
+		}
+
+		/// <summary>The graphics the layers are finally painted on.</summary>
+		public virtual Graphics2D getRootGraphics()
+		{
+			return root;
+		}
+
+		/// <summary>The device area a layer covers and the transform the drawing started with.</summary>
+		public virtual void setInitialInformation(global::java.awt.geom.Rectangle2D bounds, global::java.awt.geom.AffineTransform transform)
+		{
+			this.bounds = bounds;
+			this.initialTransform = transform;
+		}
+
+		/// <summary>
+		/// Starts a transparency group: what is drawn until paintLastLayer goes into an image of
+		/// the area set by setInitialInformation, which is then painted with the composite.
+		/// Without an area the drawing goes on directly.
+		/// </summary>
+		public virtual void addLayer(bool isolated, bool knockout, Composite composite)
+		{
+			if (bounds == null)
+			{
+				layers.add(new Layer(graphics, null, composite));
+				return;
+			}
+			int x = (int)global::java.lang.Math.floor(bounds.getX());
+			int y = (int)global::java.lang.Math.floor(bounds.getY());
+			int w = global::java.lang.Math.max(1, (int)global::java.lang.Math.ceil(bounds.getMaxX()) - x);
+			int h = global::java.lang.Math.max(1, (int)global::java.lang.Math.ceil(bounds.getMaxY()) - y);
+			global::java.awt.image.BufferedImage image = new global::java.awt.image.BufferedImage(w, h, global::java.awt.image.BufferedImage.TYPE_INT_ARGB);
+			Graphics2D layer = image.createGraphics();
+			global::java.awt.geom.AffineTransform transform = global::java.awt.geom.AffineTransform.getTranslateInstance(-x, -y);
+			transform.concatenate(graphics.getTransform());
+			layer.setTransform(transform);
+			layer.setClip(graphics.getClip());
+			layer.setFont(graphics.getFont());
+			layer.setColor(graphics.getColor());
+			layer.setStroke(graphics.getStroke());
+			layers.add(new Layer(graphics, image, composite));
+			graphics = layer;
+		}
+
+		/// <summary>Ends the last transparency group and paints it on the graphics below.</summary>
+		public virtual void paintLastLayer()
+		{
+			if (layers.isEmpty())
+				return;
+			Layer last = (Layer)layers.remove(layers.size() - 1);
+			if (last.image == null)
+				return;
+			graphics.dispose();
+			graphics = last.below;
+			global::java.awt.geom.AffineTransform transform = graphics.getTransform();
+			Composite composite = graphics.getComposite();
+			graphics.setTransform(initialTransform ?? new global::java.awt.geom.AffineTransform());
+			if (last.composite != null)
+				graphics.setComposite(last.composite);
+			graphics.drawImage(last.image, (int)global::java.lang.Math.floor(bounds.getX()), (int)global::java.lang.Math.floor(bounds.getY()), null);
+			graphics.setComposite(composite);
+			graphics.setTransform(transform);
+		}
+
+		private sealed class Layer : java.lang.Object
+		{
+			internal readonly Graphics2D below;
+			internal readonly global::java.awt.image.BufferedImage image;
+			internal readonly Composite composite;
+
+			internal Layer(Graphics2D below, global::java.awt.image.BufferedImage image, Composite composite)
+			{
+				this.below = below;
+				this.image = image;
+				this.composite = composite;
+			}
 		}
 
 		public override Graphics create()
