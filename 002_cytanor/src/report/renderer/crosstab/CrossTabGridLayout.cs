@@ -284,7 +284,7 @@ namespace cytanor.report.renderer.crosstab
 			global::cytanor.report.renderer.crosstab.CrossTabCellBorders rowAxisBorders = rowAxis.GetDescriptor();
 			rowAxisLeft = rowAxisBorders.GetLeft();
 			rowAxisTop = rowAxisBorders.GetTop();
-			global::cytanor.report.renderer.crosstab.CrossTabCellBorders gridBorders = grid.Cq();
+			global::cytanor.report.renderer.crosstab.CrossTabCellBorders gridBorders = grid.GetDescriptor();
 			gridRight = gridBorders.GetRight();
 			gridRightWidth = gridBorders.GetRightWidth();
 			gridLeft = gridBorders.GetLeft();
@@ -355,7 +355,7 @@ namespace cytanor.report.renderer.crosstab
 					global::cytanor.report.renderer.crosstab.CrossTabSpannedCell span = (global::cytanor.report.renderer.crosstab.CrossTabSpannedCell)rowAxis.GetSpanCell(gridColumn, row);
 					if (span == null && column == headerColumnCount)
 					{
-						span = (global::cytanor.report.renderer.crosstab.CrossTabSpannedCell)rowAxis.aH(gridColumn, row);
+						span = (global::cytanor.report.renderer.crosstab.CrossTabSpannedCell)rowAxis.FindCell(gridColumn, row);
 					}
 					if (span != null)
 					{

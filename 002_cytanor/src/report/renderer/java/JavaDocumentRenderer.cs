@@ -412,7 +412,7 @@ namespace cytanor.report.renderer.paged
 			BufferedImage bufferedImage = ImageUtils.CreateTriangleImage(width, height, RenderDataCache.toJavaColor(style.getForeColor()), option1, option2);
 			DrawingRecorder recorder = currentWriter.GetTrailerSection();
 			recorder.DrawBox(x, y, width, height, style, false, false);
-			recorder.WriteRawImage(PNGEncoder.getPNGImageData(bufferedImage), x, y, width, height);
+			recorder.WriteRawImage(PNGEncoder.getPNGImageData((java.awt.Image)bufferedImage), x, y, width, height);
 			recorder.WriteText(x, y, width, height, toolTip);
 			recorder.WriteHyperlink(x, y, width, height, 2, url, toolTip);
 			recorder.WriteHeader();

@@ -42,7 +42,7 @@ namespace cytanor.report.renderer.pdf
 			{
 				// Metadata is encrypted unless the property is "false" in any letter case.
 				string text = properties.getProperty("encryptmeta", "true");
-				if (text != null && global::java.lang.String.instancehelper_equalsIgnoreCase(text, (object)"false"))
+				if (text != null && global::java.lang.String.instancehelper_equalsIgnoreCase(text, "false"))
 				{
 					num = 0;
 				}
@@ -226,7 +226,7 @@ namespace cytanor.report.renderer.pdf
 				return;
 			}
 			string property = this.userProperties.getProperty("pdfa", "false");
-			if (global::java.lang.String.instancehelper_equalsIgnoreCase("true", (object)property))
+			if (global::java.lang.String.instancehelper_equalsIgnoreCase("true", property))
 			{
 				// Archival mode is refused for encrypted or access-limited documents; an error is
 				// logged and the flag stays off.

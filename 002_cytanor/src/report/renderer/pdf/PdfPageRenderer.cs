@@ -39,7 +39,7 @@ namespace cytanor.report.renderer.pdf
 
 		private PdfSignatureObject signature;
 
-		private SignatureField signatureField;
+		private global::cytanor.report.renderer.pdf.interactive.SignatureField signatureField;
 
 		private PdfPageRenderer.SavedState savedState;
 
@@ -210,7 +210,7 @@ namespace cytanor.report.renderer.pdf
 			this.signature = new PdfSignatureObject(this.context, GetCurrentPage(), certificateInfo.getSignatureProcessor(null), this.documentWriter.GetMetaData().GetSaveDate());
 			FieldGroup acroForm = this.documentWriter.GetAcroForm();
 			WidgetAppearance appearance = new WidgetAppearance(this.context, d1, d2, d3, d4, null, null, 0);
-			this.signatureField = new SignatureField(this.context, this.signature, appearance, acroForm, GetCurrentPage());
+			this.signatureField = new global::cytanor.report.renderer.pdf.interactive.SignatureField(this.context, this.signature, appearance, acroForm, GetCurrentPage());
 			this.signatureField.Layout(d1, d2, d3, d4, d, null);
 			acroForm.AddChild(this.signatureField);
 			GetCurrentPage().AddAnnotation(this.signatureField);

@@ -38,7 +38,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			base.WriteBody(ms);
 			if (action != null)
 			{
-				action.ad(ms);
+				action.WriteTo(ms);
 			}
 			if (GetIndex() != -1)
 			{

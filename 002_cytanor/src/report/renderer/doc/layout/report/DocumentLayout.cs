@@ -10,7 +10,7 @@ namespace cytanor.report.renderer.doc.layout.report
 		/// The layout is built for the current mode, then the optional passes run in this fixed
 		/// order, and the gaps come from the final state.
 		/// </summary>
-		public virtual int[] BuildLayout(bj report)
+		public virtual int[] BuildLayout(ReportBase report)
 		{
 			ReportLayoutBuilder builder = new ReportLayoutBuilder(report, this.GetLayoutMode());
 			cytanor.report.renderer.doc.layout.ShapeLayoutBase layout = builder.CreateLayout();

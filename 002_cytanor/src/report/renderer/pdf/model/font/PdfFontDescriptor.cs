@@ -42,7 +42,7 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		private PdfObject fontFile;
 
-		private a charSet;
+		private PdfObject charSet;
 
 		public PdfFontDescriptor(PdfContext context, byte[] fontNameBytes, IFont2 font) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
@@ -50,7 +50,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			this.font = font;
 		}
 
-		public virtual void SetCharSet(a charSet)
+		public virtual void SetCharSet(PdfObject charSet)
 		{
 			this.charSet = charSet;
 		}
@@ -204,7 +204,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			if (charSet != null)
 			{
 				ms.writeASCII("/CIDSet ");
-				charSet.ad(ms);
+				charSet.WriteTo(ms);
 			}
 		}
 	}

@@ -56,7 +56,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			this.widths = new Type1Font2.WidthsWriter(this, context, PdfObject.ObjectKind.IndirectFoot);
 			this.SetEntry("Widths", this.widths);
 			Type1Font2 font = this;
-			GlyphToUnicodeMap.dxm();
+			GlyphToUnicodeMap.InitStatics();
 			font.toUnicode = new GlyphToUnicodeMap(context, this.layout);
 			this.SetEntry("ToUnicode", this.toUnicode);
 		}

@@ -35,6 +35,12 @@ namespace cytanor.report.renderer.pdf.model.linear
 				WriteBit(((value >> i) & 1) != 0);
 		}
 
+		/// <summary>A 32-bit field of a hint table header.</summary>
+		public virtual void WriteInt32(int value) => WriteBits(32, value);
+
+		/// <summary>A 16-bit field of a hint table header.</summary>
+		public virtual void WriteInt16(int value) => WriteBits(16, value);
+
 		/// <summary>Fills the started byte with zero bits and writes it.</summary>
 		public virtual void flush()
 		{
