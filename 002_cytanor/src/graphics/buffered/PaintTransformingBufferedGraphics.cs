@@ -20,6 +20,11 @@ namespace cytanor.graphics.buffered
 	[Serializable]
 	public class PaintTransformingBufferedGraphics : BufferedGraphics2D
 	{
+		/// <summary>Does nothing; calling it makes sure the class is initialised.</summary>
+		public static void InitializeClassData()
+		{
+		}
+
 		[HideFromJava]
 		protected PaintTransformingBufferedGraphics(SerializationInfo A_0, StreamingContext A_1) : this()
 		{

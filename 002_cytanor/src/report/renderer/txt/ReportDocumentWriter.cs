@@ -84,6 +84,11 @@ namespace cytanor.report.renderer.txt
 {
 	public class TxtGridLayout : Object
 	{
+		/// <summary>Does nothing; calling it makes sure the class is initialised.</summary>
+		public static void InitializeStatics()
+		{
+		}
+
 		private TxtDocumentWriter writer;
 
 		private int lineHeight;
