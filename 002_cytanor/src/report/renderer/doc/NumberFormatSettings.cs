@@ -55,7 +55,7 @@ namespace cytanor.report.renderer.doc {
         /// </summary>
         private global::java.text.Format CreateFormat(int digits, int roundingValue, int roundingModeValue)
         {
-            return global::cytanor.report.util.FormatFactory.createNumberFormat(global::java.util.Locale.ENGLISH, (global::java.text.DecimalFormatSymbols) null, 2, false, 1, false, false, digits, roundingValue, roundingModeValue, 0, false, 0, null, ".", null, null, 0, (global::java.text.Format) null, false, 0);
+            return global::cytanor.report.util.FormatFactory.createNumberFormat(global::java.util.Locale.ENGLISH, (global::java.util.Currency) null, 2, false, 1, false, false, digits, roundingValue, roundingModeValue, 0, false, 0, null, ".", null, null, 0, (string) null, false, 0);
         }
 
         public NumberFormatSettings(int numberFormatType, bool groupingEnabled, int negativeType, bool negativeInParens, bool decimalPointShown, int decimalDigits, int rounding, int roundingMode, int currencySymbolType, bool currencyFlag, int currencyPosition, string thousandsSeparatorSymbol, string decimalSeparatorSymbol, string currencySymbol, bool allowFieldClipping, bool reverseSignForDisplay, string zeroValueString, int numeralLanguage, string currencySeparator)

@@ -290,7 +290,7 @@ namespace cytanor.report.renderer.doc.controller
 			int alignment = GeneralPropertyFormulas.GetHorizontalAlign(fieldElement);
 			int rotation = TextPropertiesCodec.ResolveTextRotation((TextProperties)fieldElement);
 			int glyphOrientation = TextPropertiesCodec.ResolveGlyphOrientation((TextProperties)fieldElement);
-			cytanor.font.layout.FontLayout lines = this.controller.a((ElementRenderer)formatter, text);
+			cytanor.font.layout.FontLayout lines = this.controller.ResolveFontLayout((@base.ElementRenderer)formatter, text);
 			TextBase command = null;
 			if (value is global::java.lang.Number)
 			{

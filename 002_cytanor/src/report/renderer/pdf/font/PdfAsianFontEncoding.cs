@@ -9,13 +9,9 @@ using java.util.function;
 using cytanor.font;
 using cytanor.report;
 using cytanor.report.chart;
-using cytanor.report.step;
-using cytanor.report.renderer.pdf.code;
 using cytanor.report.renderer.pdf.font;
 using IKVM.Attributes;
 using IKVM.Runtime;
-using cytanor.report.renderer.pdf.image;
-using cytanor.report.renderer.pdf.lang;
 
 namespace cytanor.report.renderer.pdf.font
 {

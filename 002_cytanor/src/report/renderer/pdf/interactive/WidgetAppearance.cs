@@ -24,7 +24,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			hasColors = true;
 			this.font = font;
 			// Sets this annotation's flags value to 132.
-			io(132);
+			SetFlags(132);
 		}
 
 		public virtual FontLayout GetFontLayout()

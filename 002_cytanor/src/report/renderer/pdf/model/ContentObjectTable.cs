@@ -212,10 +212,6 @@ namespace cytanor.report.renderer.pdf.model
 				return Comparator.__DefaultMethods.thenComparingDouble(this, keyExtractor);
 			}
 
-			bool Comparator.equals(object obj)
-			{
-				return Object.instancehelper_equals(this, obj);
-			}
 		}
 	}
 }

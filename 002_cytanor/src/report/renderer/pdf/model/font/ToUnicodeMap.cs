@@ -131,7 +131,7 @@ namespace cytanor.report.renderer.pdf.model.font
 						output.writeIntAsString(count);
 						output.write(global::cytanor.font.FontMapper.getBytes(" beginbfrange\n"));
 						ranges.writeTo(output);
-						ranges.setLength(0L);
+						ranges.setLength(0);
 						count = 0;
 					}
 					string code = ToHexCode(i);
