@@ -1,0 +1,49 @@
+using cytanor.report.renderer.pdf.font;
+using cytanor.report.renderer.pdf.sec;
+using cytanor.report.renderer.pdf.writers;
+using Xunit;
+
+namespace tests.export
+{
+    // Rules the pdf export rests on: the /P permission value of an encrypted document, the width
+    // tables of the Asian fonts, and the frame header read when a jpeg is embedded as it is.
+    public class PdfRulesTests
+    {
+        [Fact]
+        public void PermissionValueKeepsReservedBitsAndSetsGrantedOnes()
+        {
+            Assert.Equal(-3904, PermissionFlags.GetPermissionFlags(false, false, false, false, false, false, false, false));
+            Assert.Equal(-3904 | 4 | 16, PermissionFlags.GetPermissionFlags(true, true, false, false, false, false, false, false));
+            Assert.Equal(-4, PermissionFlags.GetPermissionFlags(true, true, true, true, true, true, true, true));
+        }
+
+        [Fact]
+        public void WidthTableGivesListsAndRangesAndRejectsMissingBracket()
+        {
+            short[] widths = WidthTableParser.ParseWidths("[32[250 333]65 70 600]", 1000);
+            Assert.Equal(250, widths[32]);
+            Assert.Equal(333, widths[33]);
+            Assert.Equal(600, widths[65]);
+            Assert.Equal(600, widths[70]);
+            Assert.Equal(1000, widths[71]);
+            Assert.Throws<java.lang.IllegalStateException>(() => WidthTableParser.ParseWidths("32[250]", 1000));
+        }
+
+        [Fact]
+        public void JpegFrameHeaderGivesSizeAndComponents()
+        {
+            var image = new java.awt.image.BufferedImage(7, 5, java.awt.image.BufferedImage.TYPE_INT_RGB);
+            var bytes = new java.io.ByteArrayOutputStream();
+            Assert.True(javax.imageio.ImageIO.write(image, "jpg", bytes));
+            ImageInfo info = new JpegDecoder(bytes.toByteArray(), 7, 5).Ng();
+            Assert.NotNull(info);
+            Assert.Equal(7, info.Width());
+            Assert.Equal(5, info.Height());
+            Assert.Equal(3, info.Depth());
+
+            var png = new java.io.ByteArrayOutputStream();
+            javax.imageio.ImageIO.write(image, "png", png);
+            Assert.Null(new JpegDecoder(png.toByteArray(), 7, 5).Ng());
+        }
+    }
+}
