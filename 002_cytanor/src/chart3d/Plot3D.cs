@@ -8,6 +8,7 @@ using java.awt.geom;
 using java.text;
 using java.lang;
 using java.util;
+using Range = cytanor.jfree.data.Range;
 using org.jfree.ui;
 using Double = java.lang.Double;
 using List = java.util.List;
@@ -74,10 +75,10 @@ namespace cytanor.chart3d {
             this.colorByRows = true;
             this.summaryValuesVisible = false;
             this.summaryValuesLabelsVisible = false;
-            this.summaryValuesFont = axis.Axis3D.gtw;
+            this.summaryValuesFont = axis.Axis3D.DefaultSmallFont;
             this.summaryValuesPaint = Color.BLACK;
             this.summaryValuesFormatter = new DecimalFormat("#");
-            this.chartStyle = ChartStyle.gvd;
+            this.chartStyle = ChartStyle.DefaultStyle;
             this.autoSummaryAxisFormatting = true;
             this.inverted = false;
             // This must run after the paints table is created. setDrawingSupplier clears that
@@ -89,8 +90,8 @@ namespace cytanor.chart3d {
         public virtual void setAxis(axis.Axis3D axis) {
             // The axis is told its owning plot before it is stored. It is keyed by the value
             // axis.l() returns, so adding a second axis with the same key replaces the first.
-            axis.a(this);
-            ((Map) this.axes).put((object) axis.l(), (object) axis);
+            axis.SetPlot(this);
+            ((Map) this.axes).put((object) axis.GetAxisType(), (object) axis);
         }
 
 
@@ -430,7 +431,7 @@ namespace cytanor.chart3d {
             Iterator iterator = this.getAxes();
             while (iterator.hasNext()) {
                 axis.Axis3D axis3D = (axis.Axis3D) iterator.next();
-                axis3D.c(this.renderer, view);
+                axis3D.Render(this.renderer, view);
             }
         }
 

@@ -131,7 +131,7 @@ namespace cytanor.plugin
         {
             if (DEBUG)
             {
-                java.util.List list = DynamicExtensionManager.getInstance().getRegisterExtensions(interfaceClass);
+                java.util.List list = DynamicExtensionManager.getInstance().getRegistered(interfaceClass);
                 if (list != null)
                     throw new java.lang.IllegalStateException(interfaceClass + " has also dynamic extensions. Use the DynamicExtensionManager.\n" + list);
             }
@@ -524,7 +524,7 @@ namespace cytanor.plugin
             cytanor.config.ConfigurationManager.getInstance();
             this.printSystemInformation(configLogger);
             configLogger.info("Starting initialization of plugins with core version " + pluginDescription.getVersionString());
-            cytanor.logging.SystemEventLog.INIT_PLUGINS.log(new object[0]);
+            cytanor.logging.SystemEventLog.ServerStarted.log(new object[0]);
             this.pluginDesc = new java.util.HashMap();
             java.util.Iterator iterator1 = pluginDirs.iterator();
             while (iterator1.hasNext())
@@ -581,7 +581,7 @@ namespace cytanor.plugin
             // getSingleInstance and related lookups throw in any other state except RESET.
             this.state = ServerPluginManagerState.INIT;
             this.fireServerPluginManagerListeners(null, false);
-            DynamicExtensionManager.getInstance().init();
+            DynamicExtensionManager.getInstance().notifyAllListeners();
             // Working copy of ID to description. initPlugins removes each entry as it starts that
             // plugin, so a plugin named in several pre-init lists still runs init only once.
             java.util.HashMap hashMap = new java.util.HashMap();
@@ -1029,7 +1029,7 @@ namespace cytanor.plugin
         /// </summary>
         private void restartPlugins()
         {
-            cytanor.logging.SystemEventLog.RESTART_PLUGINS.log(new object[0]);
+            cytanor.logging.SystemEventLog.ServerRestarted.log(new object[0]);
             this.state = ServerPluginManagerState.INIT;
             if (this.pluginOrder != null)
             {
@@ -1334,7 +1334,7 @@ namespace cytanor.plugin
                     }
                 }
             }
-            cytanor.logging.SystemEventLog.RESET_PLUGINS.log(new object[0]);
+            cytanor.logging.SystemEventLog.ServerStopped.log(new object[0]);
         }
 
         /// <summary>
@@ -1486,9 +1486,9 @@ namespace cytanor.plugin
                 return -1000000;
             }
 
-            public int compareTo(object o) => cytanor.cache.shutdown.ShutdownFinalizer.compareToDefault(this, o);
+            public int compareTo(object o) => cytanor.cache.shutdown.ShutdownFinalizer.__DefaultMethods.compareTo(this, o);
 
-            public int compareTo(cytanor.cache.shutdown.ShutdownFinalizer o) => cytanor.cache.shutdown.ShutdownFinalizer.compareToDefault(this, o);
+            public int compareTo(cytanor.cache.shutdown.ShutdownFinalizer o) => cytanor.cache.shutdown.ShutdownFinalizer.__DefaultMethods.compareTo(this, o);
 
             int System.IComparable.CompareTo(object o) => compareTo(o);
         }
@@ -1509,19 +1509,19 @@ namespace cytanor.plugin
                 return this.compareNames((cytanor.plugin.fs.ResourceFile)obj1, (cytanor.plugin.fs.ResourceFile)obj2);
             }
 
-            public virtual java.util.Comparator thenComparing(java.util.Comparator o) => java.util.Comparator.__n992a14a2cb15bee3f22bad92((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparing(java.util.Comparator o) => java.util.Comparator.__DefaultMethods.thenComparing((java.util.Comparator)this, o);
 
-            public virtual java.util.Comparator reversed() => java.util.Comparator.__n0fc25931f46fc65a052dbe47((java.util.Comparator)this);
+            public virtual java.util.Comparator reversed() => java.util.Comparator.__DefaultMethods.reversed((java.util.Comparator)this);
 
-            public virtual java.util.Comparator thenComparing(java.util.function.Function o, java.util.Comparator p) => java.util.Comparator.__n992a14a2cb15bee3f22bad92((java.util.Comparator)this, o, p);
+            public virtual java.util.Comparator thenComparing(java.util.function.Function o, java.util.Comparator p) => java.util.Comparator.__DefaultMethods.thenComparing((java.util.Comparator)this, o, p);
 
-            public virtual java.util.Comparator thenComparing(java.util.function.Function o) => java.util.Comparator.__n992a14a2cb15bee3f22bad92((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparing(java.util.function.Function o) => java.util.Comparator.__DefaultMethods.thenComparing((java.util.Comparator)this, o);
 
-            public virtual java.util.Comparator thenComparingInt(java.util.function.ToIntFunction o) => java.util.Comparator.__nb04b953c84fde04b7646fdaf((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparingInt(java.util.function.ToIntFunction o) => java.util.Comparator.__DefaultMethods.thenComparingInt((java.util.Comparator)this, o);
 
-            public virtual java.util.Comparator thenComparingLong(java.util.function.ToLongFunction o) => java.util.Comparator.__na9863834c1fecd6e3862a9ac((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparingLong(java.util.function.ToLongFunction o) => java.util.Comparator.__DefaultMethods.thenComparingLong((java.util.Comparator)this, o);
 
-            public virtual java.util.Comparator thenComparingDouble(java.util.function.ToDoubleFunction o) => java.util.Comparator.__nf585929e0bbd59de4c59f838((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparingDouble(java.util.function.ToDoubleFunction o) => java.util.Comparator.__DefaultMethods.thenComparingDouble((java.util.Comparator)this, o);
 
             bool java.util.Comparator.equals(object o) => java.lang.Object.instancehelper_equals(this, o);
         }
@@ -1617,11 +1617,11 @@ namespace cytanor.plugin
 
             public bool test(object o) => isSameExtensionName(name, o);
 
-            public java.util.function.Predicate and(java.util.function.Predicate o) => java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, o);
+            public java.util.function.Predicate and(java.util.function.Predicate o) => java.util.function.Predicate.__DefaultMethods.and((java.util.function.Predicate)this, o);
 
-            public java.util.function.Predicate negate() => java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+            public java.util.function.Predicate negate() => java.util.function.Predicate.__DefaultMethods.negate((java.util.function.Predicate)this);
 
-            public java.util.function.Predicate or(java.util.function.Predicate o) => java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, o);
+            public java.util.function.Predicate or(java.util.function.Predicate o) => java.util.function.Predicate.__DefaultMethods.or((java.util.function.Predicate)this, o);
         }
 
         private sealed class CallerIdentity : ikvm.@internal.CallerID

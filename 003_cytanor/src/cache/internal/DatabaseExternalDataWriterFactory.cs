@@ -126,12 +126,12 @@ namespace cytanor.cache.@internal
         {
             try
             {
-                HOST_ID = SolrivikAddress.getLocalHost().hashCode();
+                HOST_ID = InetAddress.getLocalHost().hashCode();
             }
             catch (System.Exception x)
             {
                 System.Exception ex2 = ByteCodeHelper.MapException<System.Exception>(x, ByteCodeHelper.MapFlags.None);
-                MemoryObserver.bef.fatal(ex2);
+                MemoryObserver.logger.fatal(ex2);
                 // A failure to resolve the local host fails class initialization, so the factory
                 // class cannot be used afterwards.
                 throw new NoClassDefFoundError(Throwable.instancehelper_toString(ex2));

@@ -73,6 +73,7 @@ namespace cytanor.shared.utils
 		}
 
 		public virtual void writeTo(OutputStream @out) => @out.write(buf, 0, count);
+		public virtual void writeTo(OutputStream @out, int offset, int length) => @out.write(buf, offset, length);
 
 		public override string toString() => System.Text.Encoding.UTF8.GetString(buf, 0, count);
 
