@@ -212,6 +212,10 @@ namespace cytanor.report.renderer.pdf.model
 				return Comparator.__DefaultMethods.thenComparingDouble(this, keyExtractor);
 			}
 
+			bool Comparator.equals(object obj)
+			{
+				return Object.instancehelper_equals(this, obj);
+			}
 		}
 	}
 }
