@@ -64,9 +64,9 @@ namespace cytanor.report.renderer.pdf
 			default:
 				throw new IllegalArgumentException();
 			}
-			Area box = new Area(new RoundRectangle2D.Double(ConvertX(x), ConvertY(y + height), TwipsToPoints(width), TwipsToPoints(height), TwipsToPoints(radiusX), TwipsToPoints(radiusY)));
+			java.awt.geom.Area box = new java.awt.geom.Area(new RoundRectangle2D.Double(ConvertX(x), ConvertY(y + height), TwipsToPoints(width), TwipsToPoints(height), TwipsToPoints(radiusX), TwipsToPoints(radiusY)));
 			int lineWidth = Math.max(style.getLineWidth(), 10);
-			Area shadow = new Area(new RoundRectangle2D.Double(ConvertX(x + shiftX + lineWidth / 2), ConvertY(y + shiftY + lineWidth / 2 + height), TwipsToPoints(width), TwipsToPoints(height), TwipsToPoints(radiusX), TwipsToPoints(radiusY)));
+			java.awt.geom.Area shadow = new java.awt.geom.Area(new RoundRectangle2D.Double(ConvertX(x + shiftX + lineWidth / 2), ConvertY(y + shiftY + lineWidth / 2 + height), TwipsToPoints(width), TwipsToPoints(height), TwipsToPoints(radiusX), TwipsToPoints(radiusY)));
 			shadow.subtract(box);
 			writer.WriteComment("shadow [[");
 			SetColor(ColorUtils.getShadowColor(style.getForeColor()));

@@ -1056,6 +1056,11 @@ namespace cytanor.report.renderer.doc.controller
 		{
 		}
 
+		/// <summary>Does nothing; calling it makes sure the class is initialised.</summary>
+		internal static void DoNothing()
+		{
+		}
+
 		static DocumentBuilder()
 		{
 			DocumentBuilder.emptyStyle = new BoxStyle(-1);

@@ -296,7 +296,7 @@ namespace cytanor.report.renderer.doc.controller
 				if (bt is ElementDrawCommand)
 				{
 					ElementDrawCommand bu = (ElementDrawCommand)bt;
-					a(bu, bp, bq);
+					DrawElement(bu, bp, bq);
 				}
 				/* reset for possible later cell reading */
 				backColor = -1;
