@@ -93,6 +93,16 @@ namespace cytanor.report.renderer.pdf.sec
 			return result;
 		}
 
+		/// <summary>
+		/// Whether pdfs can be encrypted with 256-bit AES, whose passwords may hold any Unicode
+		/// character (prepared as SASLprep does; the viewer's export dialog checks them so). The
+		/// writer's one encryptor is the 128-bit RC4 one, whose passwords are in PDFDocEncoding, so no.
+		/// </summary>
+		public static bool MV()
+		{
+			return false;
+		}
+
 		/// <summary>A 16-byte file identifier: the MD5 of the time.</summary>
 		public static byte[] g(long time)
 		{
