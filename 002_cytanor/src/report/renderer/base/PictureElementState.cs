@@ -36,7 +36,7 @@ namespace cytanor.report.renderer.@base
 			float scale = 1f;
 			if (decoder != null && ReportRuntimeSupport.GetElementHolder(GetElement()).HasStandardPaper())
 			{
-				scale = decoder.getResolutionScaleY();
+				scale = (float)decoder.getResolutionScaleY();
 			}
 			return ((AbstractPictureElement)GetElement()).getHeightScalingFactor() * (double)scale;
 		}
@@ -46,7 +46,7 @@ namespace cytanor.report.renderer.@base
 			float scale = 1f;
 			if (decoder != null && ReportRuntimeSupport.GetElementHolder(GetElement()).HasStandardPaper())
 			{
-				scale = decoder.getResolutionScaleX();
+				scale = (float)decoder.getResolutionScaleX();
 			}
 			return ((AbstractPictureElement)GetElement()).getWidthScalingFactor() * (double)scale;
 		}
