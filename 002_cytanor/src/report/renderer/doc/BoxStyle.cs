@@ -62,6 +62,18 @@ namespace cytanor.report.renderer.doc
 		public virtual int GetArcHeight() => arcHeight;
 		public virtual int GetRoundedCorners() => roundedCorners;
 
+		/// <summary>
+		/// Whether the drop shadow is switched off although the box has one; the styles made
+		/// here never switch it off.
+		/// </summary>
+		public virtual bool IsShadowDisabled() => false;
+
+		/// <summary>The space between the border and the content; the boxes here carry none.</summary>
+		public virtual int GetPaddingLeft() => 0;
+		public virtual int GetPaddingTop() => 0;
+		public virtual int GetPaddingRight() => 0;
+		public virtual int GetPaddingBottom() => 0;
+
 		/// <summary>Sets the line width.</summary>
 		public virtual void gG(int width) => lineWidth = width;
 
