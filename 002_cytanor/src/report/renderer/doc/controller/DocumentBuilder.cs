@@ -809,7 +809,7 @@ namespace cytanor.report.renderer.doc.controller
 							{
 								// The current section has no end marker yet, so drawing is handed
 								// back to the controller.
-								this.controller.a(state, x1, y1, x2, y2, line);
+								this.controller.PaintLineElement(state, x1, y1, x2, y2, line);
 								return;
 							}
 							object item = this.elements.get(end);
@@ -905,7 +905,7 @@ namespace cytanor.report.renderer.doc.controller
 					return;
 				}
 			}
-			this.controller.a(state, x1, y1, x2, y2, line);
+			this.controller.PaintLineElement(state, x1, y1, x2, y2, line);
 		}
 
 		internal override void DrawLine(int x1, int y1, int x2, int y2, Line line, bool b)

@@ -778,7 +778,7 @@ namespace cytanor.report.renderer.doc.controller
       this.visitor.DrawLineElement(i1, i2, i3, i4, ale, b);
     }
 
-    protected internal virtual void a(@base.LineElementState grAdapter, int i1, int i2, int i3, int i4, AbstractLineElement ale)
+    protected internal override void PaintLineElement(@base.LineElementState grAdapter, int i1, int i2, int i3, int i4, AbstractLineElement ale)
     {
       this.visitor.DrawLineState(grAdapter, i1, i2, i3, i4, ale);
     }
@@ -1154,7 +1154,7 @@ namespace cytanor.report.renderer.doc.controller
 
     protected internal virtual void DrawLineElementDefault(@base.LineElementState grAdapter, int x, int y, int width, int height, AbstractLineElement ale)
     {
-      base.a(grAdapter, x, y, width, height, ale);
+      base.PaintLineElement(grAdapter, x, y, width, height, ale);
     }
 
     /// <summary>
