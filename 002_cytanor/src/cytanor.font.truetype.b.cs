@@ -1,4 +1,5 @@
 using System;
+namespace cytanor.font.truetype;
 
 [global::IKVM.Attributes.SourceFile("SourceFile")]
 public class CmapTable : global::java.lang.Object
@@ -6,7 +7,7 @@ public class CmapTable : global::java.lang.Object
     /// <summary>
     /// Cached result of FindBestSubtable; once set, later calls return it without searching again.
     /// </summary>
-    private global::TableRecord best;
+    private TableRecord best;
 
     /// <summary>
     /// Kept in insertion order, so when two records match the same search the one added first wins.
@@ -36,7 +37,7 @@ public class CmapTable : global::java.lang.Object
 		103, 106, 103, 106, 103, 127, 2, 118, 63, 16, 
 		166, 227, 70
 	})]
-    internal virtual global::TableRecord FindBestSubtable()
+    internal virtual TableRecord FindBestSubtable()
     {
         // The cached record is returned only when set; the searches below never assign it, so each
         // call that finds nothing repeats the full search.
@@ -44,7 +45,7 @@ public class CmapTable : global::java.lang.Object
         {
             return this.best;
         }
-        global::TableRecord subtable = this.Find(3, 10);
+        TableRecord subtable = this.Find(3, 10);
         if ((object)subtable == null)
         {
             subtable = this.Find(3, 1);
@@ -69,7 +70,7 @@ public class CmapTable : global::java.lang.Object
                                 {
                                     break;
                                 }
-                                global::TableRecord record = (global::TableRecord)iterator.next();
+                                TableRecord record = (TableRecord)iterator.next();
                                 global::cytanor.logging.LogManager.getApplicationLogger().error((object)new global::java.lang.StringBuilder().append((object)"character mapping with platformID ").append(record.Start()).append((object)", and specific encoding ").append(record.Length()).append((object)" is not supported").toString());
                             }
                         }
@@ -77,7 +78,7 @@ public class CmapTable : global::java.lang.Object
                 }
             }
         }
-        global::TableRecord result = subtable;
+        TableRecord result = subtable;
         return result;
     }
 
@@ -92,7 +93,7 @@ public class CmapTable : global::java.lang.Object
 	})]
     internal virtual void AddSubtable(int platformId, int encodingId, int offset)
     {
-        this.subtables.add((object)new global::TableRecord(platformId, encodingId, offset));
+        this.subtables.add((object)new TableRecord(platformId, encodingId, offset));
     }
 
     /// <summary>
@@ -105,7 +106,7 @@ public class CmapTable : global::java.lang.Object
 	{
 		159, 134, 162, 127, 2, 106, 110, 163, 99
 	})]
-    private global::TableRecord Find(int platformId, int encodingId)
+    private TableRecord Find(int platformId, int encodingId)
     {
         global::java.util.Iterator iterator = this.subtables.iterator();
         while (true)
@@ -114,7 +115,7 @@ public class CmapTable : global::java.lang.Object
             {
                 break;
             }
-            global::TableRecord record = (global::TableRecord)iterator.next();
+            TableRecord record = (TableRecord)iterator.next();
             if (record.Start() == platformId)
             {
                 if (encodingId == -1 || encodingId == record.Length())

@@ -1,4 +1,5 @@
 using System;
+namespace cytanor.font.truetype;
 
 [global::IKVM.Attributes.SourceFile("SourceFile")]
 public class FontClassifier : global::java.lang.Object

@@ -1,4 +1,5 @@
 using System;
+namespace cytanor.font.truetype;
 
 [global::System.Serializable]
 [global::IKVM.Attributes.SourceFile("SourceFile")]
@@ -7,13 +8,13 @@ using System;
 	"IFont",
 	"java.io.Serializable"
 })]
-public class TrueTypeFont2 : global::java.lang.Object, global::IFont, global::java.io.Serializable.__Interface, global::System.Runtime.Serialization.ISerializable
+public class TrueTypeFont2 : global::java.lang.Object, IFont, global::java.io.Serializable.__Interface, global::System.Runtime.Serialization.ISerializable
 {
-	private readonly global::TrueTypeFontReader reader;
+	private readonly TrueTypeFontReader reader;
 
-	internal readonly int tableIndex;
+	internal int tableIndex;
 
-	private readonly global::TrueTypeFace face;
+	private readonly TrueTypeFace face;
 
 	internal bool embeddedFlag;
 
@@ -63,7 +64,7 @@ public class TrueTypeFont2 : global::java.lang.Object, global::IFont, global::ja
 	}
 
 	[global::IKVM.Attributes.LineNumberTable(799)]
-	public virtual global::TrueTypeFontReader GetFontData()
+	public virtual TrueTypeFontReader GetFontData()
 	{
 		return this.reader;
 	}
@@ -126,7 +127,7 @@ public class TrueTypeFont2 : global::java.lang.Object, global::IFont, global::ja
 	[global::IKVM.Attributes.LineNumberTable(630)]
 	public virtual bool HasTableData()
 	{
-		return this.reader.getFace(this.tableIndex).bm();
+		return this.reader.getFace(this.tableIndex).IsEmbedded();
 	}
 
 	[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -325,12 +326,12 @@ public class TrueTypeFont2 : global::java.lang.Object, global::IFont, global::ja
 	{
 		159, 110, 130, 109, 187
 	})]
-	private void GeneratePostScript(global::IFontResource resource)
+	private void GeneratePostScript(IFontResource resource)
 	{
 		// The converter is created only for its constructor's side effects, and the result is not
 		// kept. IOException from here is caught and logged by the constructor.
-		global::CmapTable2 charMap = this.face.GetCharMap();
-		global::PsFontConverter converter = new global::PsFontConverter(this, this.reader.getFontPath(), this.FontName, charMap, resource);
+		CmapTable2 charMap = this.face.GetCharMap();
+		PsFontConverter converter = new PsFontConverter(this, this.reader.getFontPath(), this.FontName, charMap, resource);
 	}
 
 	[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -457,7 +458,7 @@ public class TrueTypeFont2 : global::java.lang.Object, global::IFont, global::ja
 		159, 122, 130, 233, 38, 233, 91, 104, 104, 104, 
 		109, 103, 133, 187, 3, 98, 191, 11, 103, 105
 	})]
-	internal TrueTypeFont2(global::TrueTypeFontReader reader, global::TrueTypeFace face, int style, global::IFontResource resource, string[] aliases)
+	internal TrueTypeFont2(TrueTypeFontReader reader, TrueTypeFace face, int style, IFontResource resource, string[] aliases)
 	{
 		this.defaultSize = 80;
 		this.reader = reader;

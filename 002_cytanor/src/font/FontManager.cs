@@ -17,6 +17,43 @@ namespace cytanor.font
 		internal FontManager()
 		{
 		}
+		private static FontManager instance;
+
+		private global::java.util.List availableFonts;
+
+		/// <summary>The one font manager the settings pages and the font locator talk to.</summary>
+		public static FontManager getInstance()
+		{
+			lock (FontManager.syncLock)
+			{
+				if (FontManager.instance == null)
+				{
+					FontManager.instance = new FontManager();
+				}
+				return FontManager.instance;
+			}
+		}
+
+		/// <summary>
+		/// The font families found in the font folder, read on first use; null while the font
+		/// locator has no font folder to read.
+		/// </summary>
+		public virtual global::java.util.List getAvailableFonts()
+		{
+			if (this.availableFonts == null && FontMapper.GetLocator() != null && FontMapper.GetLocator().IsAvailable())
+			{
+				this.availableFonts = FontManager.GetFontFamilies();
+			}
+			return this.availableFonts;
+		}
+
+		/// <summary>The font folder changed: the caches are read again and the listeners told.</summary>
+		public virtual void stateChanged(ChangeEvent e)
+		{
+			FontManager.NotifyChangeListeners(e == null ? (object)this : e.getSource());
+			this.availableFonts = FontManager.GetFontFamilies();
+		}
+
 
 		public static global::java.util.List GetFontFamilies()
 		{

@@ -319,7 +319,7 @@ namespace cytanor.font
 			{
 				if (FontMapper.GetLocator() == this)
 				{
-					FontProvider instance = FontProvider.getInstance();
+					FontManager instance = FontManager.getInstance();
 					// The provider is only told of the change if it already has a font list.
 					if (instance.getAvailableFonts() != null)
 					{

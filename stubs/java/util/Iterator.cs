@@ -27,6 +27,8 @@ namespace java.util
     public partial interface Comparator
     {
         int compare(object a, object b);
+        // Java declares equals(Object) on Comparator; IKVM code implements it explicitly.
+        bool equals(object obj) => java.lang.Object.instancehelper_equals(this, obj);
         Comparator reversed() => __DefaultMethods.reversed(this);
         Comparator thenComparing(Comparator other) => __DefaultMethods.thenComparing(this, other);
         Comparator thenComparing(Function keyExtractor, Comparator keyComparator) => __DefaultMethods.thenComparing(this, keyExtractor, keyComparator);

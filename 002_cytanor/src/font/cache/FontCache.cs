@@ -43,7 +43,7 @@ namespace cytanor.font.cache
 			FontMetrics layout = fontLayouts.d(fontName, styleBits, size);
 			if (layout == null)
 			{
-				if (FontMapper.GetLocator().V())
+				if (FontMapper.GetLocator().IsAvailable())
 				{
 					TrueTypeFont font = FontManager.LoadFontHandle(fontName, styleBits, null);
 					// A styled face that cannot be loaded falls back to the plain face of the same
@@ -147,7 +147,7 @@ namespace cytanor.font.cache
 			{
 				// In Java output mode, fonts whose data passes this check get no layout; null
 				// tells the caller to use another path.
-				if (resolver != null && resolver.UsesJavaOutputMode() && font.GetFontData().cq().bk())
+				if (resolver != null && resolver.UsesJavaOutputMode() && font.GetFontData().GetFontData().isType1())
 				{
 					return null;
 				}

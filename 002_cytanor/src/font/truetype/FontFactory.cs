@@ -123,7 +123,7 @@ namespace cytanor.font.truetype
                             // last file loaded wins.
                             fonts.put((object)key, (object)source);
                         }
-                        global::cytanor.font.truetype.FontFamily family = source.GetFontFamily();
+                        global::cytanor.font.FontFamily family = source.GetFontFamily();
                         // Without a family name the face stays reachable only by its own names and
                         // is not passed to FontFamilyCache.
                         if ((object)family.getName() == null)

@@ -13,9 +13,9 @@ namespace cytanor.font.truetype
 
 		private string fontName;
 
-		private global::CharMap primaryCharMap;
+		private CmapTable2 primaryCharMap;
 
-		private global::CharMap secondaryCharMap;
+		private CmapTable2 secondaryCharMap;
 
 		private global::cytanor.font.IFontResource fontResource;
 
@@ -73,7 +73,7 @@ namespace cytanor.font.truetype
 		{
 			int[] identity;
 			int index;
-			if (primaryCharMap == default(global::CharMap) && secondaryCharMap == default(global::CharMap))
+			if (primaryCharMap == default(CmapTable2) && secondaryCharMap == default(CmapTable2))
 			{
 				identity = new int[count];
 				index = 0;
@@ -88,8 +88,8 @@ namespace cytanor.font.truetype
 				}
 				return identity;
 			}
-			global::CharMap charMap = primaryCharMap;
-			if (charMap == default(global::CharMap))
+			CmapTable2 charMap = primaryCharMap;
+			if (charMap == default(CmapTable2))
 			{
 				charMap = secondaryCharMap;
 			}
@@ -459,12 +459,12 @@ namespace cytanor.font.truetype
 
 		private void BuildGlyfTable()
 		{
-			if (primaryCharMap == default(global::CharMap) && secondaryCharMap == default(global::CharMap))
+			if (primaryCharMap == default(CmapTable2) && secondaryCharMap == default(CmapTable2))
 			{
 				return;
 			}
-			global::CharMap charMap = primaryCharMap;
-			if (charMap == default(global::CharMap))
+			CmapTable2 charMap = primaryCharMap;
+			if (charMap == default(CmapTable2))
 			{
 				charMap = secondaryCharMap;
 			}
@@ -899,7 +899,7 @@ namespace cytanor.font.truetype
 			return result.toString();
 		}
 
-		public PsFontConverter(global::cytanor.font.truetype.TrueTypeFont2 trueTypeFont, string fileName, string name, global::CharMap charMap, global::cytanor.font.IFontResource resource)
+		public PsFontConverter(global::cytanor.font.truetype.TrueTypeFont2 trueTypeFont, string fileName, string name, CmapTable2 charMap, global::cytanor.font.IFontResource resource)
 		{
 			font = null;
 			fontReader = null;

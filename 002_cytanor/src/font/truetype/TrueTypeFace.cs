@@ -739,7 +739,7 @@ namespace cytanor.font.truetype
 			this.faceIndex = faceIndex;
 			this.faceName = faceName;
 			Load();
-			symbolFont = reader.getFace(faceIndex).bm();
+			symbolFont = reader.getFace(faceIndex).IsEmbedded();
 		}
 
 		[LineNumberTable(92)]

@@ -188,7 +188,7 @@ namespace cytanor.font.truetype
                                     // Asks the resolver for another font covering the character;
                                     // the result is cached via SetLayout so the resolver runs once
                                     // per character and style.
-                                    global::cytanor.font.layout.GlyphLayout fallback = resolver.a(ch, this, style, size);
+                                    global::cytanor.font.layout.GlyphLayout fallback = resolver.GetLayout(ch, this, style, size);
                                     if ((object)fallback != null)
                                     {
                                         global::cytanor.font.truetype.TrueTypeFont fallbackFont = fallback.aH();

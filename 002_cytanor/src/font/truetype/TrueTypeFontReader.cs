@@ -1126,7 +1126,7 @@ namespace cytanor.font.truetype
 
 		private void ReadNameTable(int i)
 		{
-			int num = this.getTableOffsets()[i][this.nameIndex[i]];
+			int num = (this.nameIndex[i] == -1) ? -1 : this.getTableOffsets()[i][this.nameIndex[i]];
 			if (num == -1)
 			{
 				LogManager.getApplicationLogger().info("Table name not found");
@@ -1351,7 +1351,7 @@ namespace cytanor.font.truetype
 		/// <summary>
 		/// A reader made for a temporary copy removes that file only when the object is collected.
 		/// </summary>
-		protected internal override void finalize()
+		protected override void finalize()
 		{
 			if (this.deleteOnFinalize)
 			{

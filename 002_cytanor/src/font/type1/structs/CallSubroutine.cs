@@ -21,7 +21,7 @@ public class CallSubroutine : CharStringReader
 	internal virtual SubFontIndex LoadCharString() {
 		if (charString == null) {
 			int start = getOffset();
-			ByteReader reader = dr();
+			ByteReader reader = GetData();
 			int end = start + getLength();
 			reader.Seek(start);
 			while (true) {
@@ -55,7 +55,7 @@ public class CallSubroutine : CharStringReader
 	/// pads with zero bytes so a call reference can be written over them later.
 	/// </summary>
 	internal virtual void WriteCallSites(MemoryStream ms) {
-		ByteReader reader = dr();
+		ByteReader reader = GetData();
 		int size = reader.size();
 		numberSize = CharStringEncoder.GetNumberSize(size);
 		int start = getOffset();
@@ -105,7 +105,7 @@ public class CallSubroutine : CharStringReader
 	/// stream start to the end of the space kept for calls.
 	/// </summary>
 	internal virtual void WriteIndexed(MemoryStream ms, int format) {
-		ByteReader reader = dr();
+		ByteReader reader = GetData();
 		int size = reader.size();
 		numberSize = CharStringEncoder.GetNumberSize(size);
 		int start = getOffset();

@@ -91,7 +91,7 @@ namespace cytanor.font.type1.structs
 				if (Type1Settings.IsStrong())
 				{
 					SubFontIndex globalSubrs = subset.GetGlobalSubrs();
-					globalSubrs.a(memoryStream);
+					globalSubrs.Write(memoryStream);
 				}
 				else
 				{

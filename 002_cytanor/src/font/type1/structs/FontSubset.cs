@@ -90,7 +90,7 @@ public class FontSubset : java.lang.Object {
 			while (iterator.hasNext()) {
 				int code = ((Character)iterator.next()).charValue();
 				int glyphName = GlyphCodeMapper.k((char)code);
-				int glyph = font.GetInfo().bp().O(glyphName);
+				int glyph = font.GetInfo().GetFontData().GetChar(glyphName);
 				// A referenced glyph is added only once, even when several accented characters
 				// share it.
 				if (!chars.contains(Character.valueOf((char)glyph))) {
@@ -160,7 +160,7 @@ public class FontSubset : java.lang.Object {
 			result.write(offSize);
 			int offset = 1;
 			result.writeInt(offset, offSize);
-			ByteReader reader = globalSubrs.dr();
+			ByteReader reader = globalSubrs.GetData();
 			MemoryStream data = new MemoryStream();
 			for (int i = 0; i < count; ++i) {
 				Segment segment;
@@ -237,7 +237,7 @@ public class FontSubset : java.lang.Object {
 				Segment segment = charStrings.GetEntry(i);
 				byte[] buffer;
 				if (Type1Settings.IsModerate()) {
-					buffer = charStrings.dr().getBuffer();
+					buffer = charStrings.GetData().getBuffer();
 					data.write(buffer, segment.getStart(), segment.GetLength());
 				} else {
 					string message = "invalid compression type";

@@ -16,7 +16,7 @@ public class SubroutineIndex2 : CffIndex {
 	/// glyphStart.
 	/// </summary>
 	internal virtual GlyphData[] SelectSubroutines(bool[] used) {
-		ByteReader reader = dr();
+		ByteReader reader = GetData();
 		int count = GetCount();
 		int selected = 0;
 		for (int i = 0; i < used.Length; i++) {
@@ -88,7 +88,7 @@ public class SubroutineIndex2 : CffIndex {
 			if (target != null) {
 				MemoryStream stream;
 				if (Type1Settings.IsStrong()) {
-					target.a(ms);
+					target.Write(ms);
 				} else {
 					stream = target.GetStream();
 					if (stream != null) {
@@ -117,7 +117,7 @@ public class SubroutineIndex2 : CffIndex {
 			if (target != null) {
 				MemoryStream stream;
 				if (Type1Settings.IsStrong()) {
-					target.a(data);
+					target.Write(data);
 				} else {
 					stream = target.GetStream();
 					if (stream != null) {

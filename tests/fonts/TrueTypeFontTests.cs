@@ -1,0 +1,146 @@
+// The font files are compiled once 003's LogManager, ShutdownManager, StringList, JsonData and
+// shared.utils.MemoryStream are in the build; until then they stay in excluded.txt and this test
+// is left out of the compile. Remove the #if when excluded.txt no longer lists font/truetype.
+#if CYTANOR_FONTS_IN_BUILD
+using System;
+using System.Buffers.Binary;
+using System.Collections.Generic;
+using System.IO;
+using cytanor.font;
+using cytanor.font.layout;
+using cytanor.font.truetype;
+using Xunit;
+
+namespace tests.fonts
+{
+    // Fonts from the machine's font folder (Debian's fonts-dejavu-core) read, measured and subset
+    // through the classes the pdf writer uses: FontMapper's locator, FontManager, FontResolver and
+    // the TrueType subset writer.
+    public class TrueTypeFontTests
+    {
+        const string Folder = "/usr/share/fonts/truetype/dejavu";
+
+        sealed class FolderLocator : FontMapper.FontLocator
+        {
+            public override string getFontPath() => Folder;
+            public override bool IsAvailable() => true;
+        }
+
+        static FontSubsetWriter LoadForPdf(string family)
+        {
+            FontMapper.SetLocator(new FolderLocator());
+            FontManager.RefreshCaches();
+            var resolver = new FontResolver(new LayoutCache(), new java.util.Hashtable(), null, FontResolver.OutputMode.PdfMode);
+            return FontManager.LoadFont(family, 0, resolver);
+        }
+
+        [Fact]
+        public void FontFolderGivesFamiliesWithClassAndCoveredBlocks()
+        {
+            FontMapper.SetLocator(new FolderLocator());
+            var families = new Dictionary<string, FontFamily>();
+            java.util.List list = FontManager.GetFontFamilies();
+            for (int i = 0; i < list.size(); i++)
+            {
+                var family = (FontFamily)list.get(i);
+                families[family.getName()] = family;
+            }
+            Assert.Equal("SANSSERIF", families["DejaVu Sans"].getFontType());
+            Assert.Equal("SERIF", families["DejaVu Serif"].getFontType());
+            Assert.Equal("MONOSPACED", families["DejaVu Sans Mono"].getFontType());
+            java.util.List blocks = families["DejaVu Sans"].getUnicodeCharBlocks();
+            Assert.Contains(cytanor.font.unicode.UnicodeBlock.gwm, (IEnumerable<object>)blocks.toArray());
+            Assert.False(families["DejaVu Sans"].isSymbolicFont());
+        }
+
+        [Fact]
+        public void PdfSubsetKeepsUsedGlyphsInValidTables()
+        {
+            FontSubsetWriter writer = LoadForPdf("DejaVu Sans");
+            Assert.IsType<TrueTypeFontSubsetter>(writer);
+            // Advances per 1000 em: DejaVu Sans 'H' is 1540 of 2048 units, 'i' 569.
+            Assert.Equal(752, writer.GetCharWidth('H', 0, 0));
+            Assert.Equal(278, writer.GetCharWidth('i', 0, 0));
+            Assert.Equal(0, writer.GetCharWidth('\n', 0, 0));
+            Assert.True(writer.getAscent() > 0 && writer.getDescent() < 0);
+            Assert.Equal(2, writer.CountMappedGlyphs());
+            int glyphH = writer.GetFontData().GetChar('H');
+            int glyphZ = writer.GetFontData().GetChar('Z');
+            Assert.NotEqual(65535, writer.GetGlyphMap()[glyphH]);
+            Assert.Equal(752, writer.GetGlyph((char)glyphH));
+
+            byte[] subset = writer.BuildBytes(false, true);
+            var tables = ReadTables(subset);
+            // The pdf subset leaves out cmap (glyphs are addressed by index), name, post and OS/2.
+            Assert.Equal(new[] { "cvt ", "fpgm", "glyf", "head", "hhea", "hmtx", "loca", "maxp", "prep" }, tables.Keys);
+            foreach (var (tag, (offset, length, checksum)) in tables)
+            {
+                byte[] data = subset[offset..(offset + length)];
+                if (tag == "head")
+                    Array.Clear(data, 8, 4); // checkSumAdjustment is left out of head's own sum
+                Assert.True(checksum == Checksum(data), tag);
+            }
+            Assert.True(GlyphLength(subset, tables, glyphH) > 0);
+            Assert.Equal(0, GlyphLength(subset, tables, glyphZ));
+            // A subset has no name table, so the reader refuses it instead of failing.
+            string path = Path.Combine(Path.GetTempPath(), "subset-" + System.Guid.NewGuid() + ".ttf");
+            File.WriteAllBytes(path, subset);
+            Assert.Null(TrueTypeFontReader.Load(path));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void WholeFontWrittenForEmbeddingReadsBack()
+        {
+            FontSubsetWriter writer = LoadForPdf("DejaVu Serif");
+            char glyph = writer.GetFontData().GetChar('g');
+            string path = Path.Combine(Path.GetTempPath(), "whole-" + System.Guid.NewGuid() + ".ttf");
+            File.WriteAllBytes(path, writer.BuildBytes(false, false));
+            TrueTypeFontSource[] faces = TrueTypeFontReader.Load(path);
+            Assert.Single(faces);
+            TrueTypeFont2 font = faces[0].CreateFont(null);
+            Assert.Equal(glyph, font.GetChar('g'));
+            Assert.Equal(65535, font.GetChar(0x4E00));
+            File.Delete(path);
+            Assert.Null(TrueTypeFontReader.Load("/etc/hostname"));
+        }
+
+        static SortedDictionary<string, (int offset, int length, uint checksum)> ReadTables(byte[] font)
+        {
+            var tables = new SortedDictionary<string, (int, int, uint)>(System.StringComparer.Ordinal);
+            int count = BinaryPrimitives.ReadUInt16BigEndian(font.AsSpan(4));
+            for (int i = 0; i < count; i++)
+            {
+                var entry = font.AsSpan(12 + 16 * i);
+                string tag = System.Text.Encoding.ASCII.GetString(font, 12 + 16 * i, 4);
+                tables[tag] = ((int)BinaryPrimitives.ReadUInt32BigEndian(entry.Slice(8)), (int)BinaryPrimitives.ReadUInt32BigEndian(entry.Slice(12)),
+                    BinaryPrimitives.ReadUInt32BigEndian(entry.Slice(4)));
+            }
+            return tables;
+        }
+
+        static uint Checksum(byte[] data)
+        {
+            uint sum = 0;
+            for (int i = 0; i < data.Length; i += 4)
+            {
+                uint word = 0;
+                for (int b = 0; b < 4; b++)
+                    word = (word << 8) | (i + b < data.Length ? data[i + b] : 0u);
+                sum += word;
+            }
+            return sum;
+        }
+
+        static int GlyphLength(byte[] font, SortedDictionary<string, (int offset, int length, uint checksum)> tables, int glyph)
+        {
+            var head = tables["head"];
+            bool longOffsets = BinaryPrimitives.ReadInt16BigEndian(font.AsSpan(head.offset + 50)) == 1;
+            int loca = tables["loca"].offset;
+            return longOffsets
+                ? (int)(BinaryPrimitives.ReadUInt32BigEndian(font.AsSpan(loca + 4 * glyph + 4)) - BinaryPrimitives.ReadUInt32BigEndian(font.AsSpan(loca + 4 * glyph)))
+                : 2 * (BinaryPrimitives.ReadUInt16BigEndian(font.AsSpan(loca + 2 * glyph + 2)) - BinaryPrimitives.ReadUInt16BigEndian(font.AsSpan(loca + 2 * glyph)));
+        }
+    }
+}
+#endif
