@@ -6,12 +6,13 @@ using java.io;
 namespace cytanor.viewer
 {
 	/// <summary>
-	/// Holds a shared static byte array.
+	/// The four marker bytes (0x1A 'X' 'M' 'L') that open every packet of the viewer's token
+	/// format; TokenReader checks them before it reads a packet.
 	/// </summary>
 	[SourceFile("SourceFile")]
 	public interface ByteConstants
 	{
-		public static readonly byte[] Payload;
+		public static readonly byte[] Payload = { 26, 88, 77, 76 };
 
 		[HideFromJava]
 		public static class __Fields

@@ -26,7 +26,7 @@ namespace cytanor.viewer
 		{
 			Inflater inflater = new Inflater();
 			byte[] array = new byte[80];
-			ByteCollector collector = new ByteCollector();
+			cytanor.shared.utils.MemoryStream collector = new cytanor.shared.utils.MemoryStream();
 			try
 			{
 				InflaterInputStream inflaterInputStream = new InflaterInputStream(bais, inflater);
@@ -44,7 +44,7 @@ namespace cytanor.viewer
 			byte[] result;
 			try
 			{
-				result = collector.xH();
+				result = collector.toByteArray();
 			}
 			finally
 			{

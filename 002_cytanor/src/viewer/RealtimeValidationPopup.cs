@@ -168,12 +168,12 @@ namespace cytanor.viewer
 			}
 			if (expectedFormat is global::java.text.SimpleDateFormat)
 			{
-				return global::cytanor.viewer.Localization.Messages.getMsg("prompt.format_must_be", (object) ((global::java.text.SimpleDateFormat) expectedFormat).toPattern());
+				return global::cytanor.viewer.i18n.Messages.getMsg("prompt.format_must_be", (object) ((global::java.text.SimpleDateFormat) expectedFormat).toPattern());
 			}
 			
 			if (currentPromptType == 6 || currentPromptType == 7)
 			{
-				return global::cytanor.viewer.Localization.Messages.getMsg("prompt.expected_number");
+				return global::cytanor.viewer.i18n.Messages.getMsg("prompt.expected_number");
 			}
 			return "";
 		}
@@ -293,7 +293,7 @@ namespace cytanor.viewer
 			{
 				return new global::java.lang.StringBuilder().append("<html>").append(str).append("</html>").toString();
 			}
-			return global::cytanor.viewer.Localization.Messages.getMsg("prompt.interpreted_as", (object) str);
+			return global::cytanor.viewer.i18n.Messages.getMsg("prompt.interpreted_as", (object) str);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -507,7 +507,7 @@ namespace cytanor.viewer
 			// Set before ShowPopup so the message is laid out as an error, not as an
 			// interpretation.
 			popupError = true;
-			string message = global::cytanor.viewer.Localization.Messages.getMsg("prompt.invalid_input");
+			string message = global::cytanor.viewer.i18n.Messages.getMsg("prompt.invalid_input");
 			string text = new global::java.lang.StringBuilder().append(message).append(GetFormatHint()).toString();
 			ShowPopup(text, ErrorPopupColor, location);
 			component.setBackground(LayoutErrorColor);
@@ -523,7 +523,7 @@ namespace cytanor.viewer
 			var location = component.getLocationOnScreen();
 			location.y += component.getHeight();
 			popupError = true;
-			string message = global::cytanor.viewer.Localization.Messages.getMsg("prompt.incomplete_input");
+			string message = global::cytanor.viewer.i18n.Messages.getMsg("prompt.incomplete_input");
 			string text = new global::java.lang.StringBuilder().append(message).append(GetFormatHint()).toString();
 			ShowPopup(text, IncompletePopupColor, location);
 			component.setBackground(IncompletePopupColor);

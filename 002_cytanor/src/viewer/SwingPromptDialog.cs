@@ -680,7 +680,7 @@ namespace cytanor.viewer
 		private void BuildUserInterface()
 		{
 			this.removeAll();
-			this.dialog = ViewerHelpers.CreateDialog(this.owner, cytanor.viewer.Localization.Messages.getMsg("prompt.enter_prompts"));
+			this.dialog = ViewerHelpers.CreateDialog(this.owner, cytanor.viewer.i18n.Messages.getMsg("prompt.enter_prompts"));
 			this.dialog.addWindowListener(new SwingPromptDialog.WindowCloseHandler(this));
 			this.dialog.setResizable(true);
 			this.dialog.getContentPane().add(this);
@@ -721,9 +721,9 @@ namespace cytanor.viewer
 			JPanel jpanel = new JPanel(new GridBagLayout());
 			this.nextButton.setName("NextPrompt");
 			this.previousButton.setName("PrevPrompt");
-			this.okButton.setText(cytanor.viewer.Localization.Messages.getMsg("ok"));
+			this.okButton.setText(cytanor.viewer.i18n.Messages.getMsg("ok"));
 			this.okButton.setName("promptDialog.OK");
-			this.cancelButton.setText(cytanor.viewer.Localization.Messages.getMsg("cancel"));
+			this.cancelButton.setText(cytanor.viewer.i18n.Messages.getMsg("cancel"));
 			JButton[] array = new JButton[]
 			{
 				this.nextButton,
@@ -752,7 +752,7 @@ namespace cytanor.viewer
 			this.nextButton.setEnabled(this.tree.getRowCount() > 1);
 			this.previousButton.setEnabled(false);
 			this.descriptionPanel.setLayout(new GridBagLayout());
-			this.descriptionPanel.add(new SectionHeader(cytanor.viewer.Localization.Messages.getMsg("description")), new GridBagConstraints(0, 1, 1, 1, 1.0, 1.0, 10, 2, new Insets(0, 0, 0, 0), 0, 0));
+			this.descriptionPanel.add(new SectionHeader(cytanor.viewer.i18n.Messages.getMsg("description")), new GridBagConstraints(0, 1, 1, 1, 1.0, 1.0, 10, 2, new Insets(0, 0, 0, 0), 0, 0));
 			this.descriptionPanel.add(this.descriptionLabel, new GridBagConstraints(0, 2, 1, 1, 1.0, 1.0, 10, 2, new Insets(0, 0, 0, 0), 0, 0));
 			EmptyBorder border = new EmptyBorder(SwingPromptDialog.innerInsets);
 			this.inputPanel.setLayout(new GridBagLayout());
@@ -846,7 +846,7 @@ namespace cytanor.viewer
 				string text = this.currentEditor.GetTitle();
 				if (text != null)
 				{
-					JOptionPane.showMessageDialog(this, text, cytanor.viewer.Localization.Messages.getMsg("prompt.invalid_value"), 0);
+					JOptionPane.showMessageDialog(this, text, cytanor.viewer.i18n.Messages.getMsg("prompt.invalid_value"), 0);
 					return;
 				}
 			}
@@ -887,8 +887,8 @@ namespace cytanor.viewer
 					}
 					if (!this.prompts[num].withinLimits(this.prompts[num].currentValue))
 					{
-						string msg = new java.lang.StringBuilder().append(cytanor.viewer.Localization.Messages.getMsg("prompt.isnt_within_limits")).append(this.prompts[num].getRangeExplanationMsg()).toString();
-						JOptionPane.showMessageDialog(this, msg, cytanor.viewer.Localization.Messages.getMsg("prompt.invalid_value"), 0);
+						string msg = new java.lang.StringBuilder().append(cytanor.viewer.i18n.Messages.getMsg("prompt.isnt_within_limits")).append(this.prompts[num].getRangeExplanationMsg()).toString();
+						JOptionPane.showMessageDialog(this, msg, cytanor.viewer.i18n.Messages.getMsg("prompt.invalid_value"), 0);
 						this.tree.setSelectionRow(num - num2);
 						return;
 					}
@@ -1421,7 +1421,7 @@ namespace cytanor.viewer
 						// row is selected again.
 						if (text != null)
 						{
-							JOptionPane.showMessageDialog(this.Owner, text, cytanor.viewer.Localization.Messages.getMsg("prompt.invalid_value"), 0);
+							JOptionPane.showMessageDialog(this.Owner, text, cytanor.viewer.i18n.Messages.getMsg("prompt.invalid_value"), 0);
 							this.ignoreNextChange = true;
 							SwingPromptDialog.GetTree(this.Owner).setSelectionRow(rowForPath);
 							return;

@@ -111,7 +111,7 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
 			{
 				// A non-numeric version string is only logged, and decoding goes on.
 				double version = (double) java.lang.Double.valueOf(str).doubleValue();
-                ViewerUtils.dw((version > 2.1));
+                ViewerUtils.SetOutdated((version > 2.1));
 			}
 			catch (NumberFormatException ex)
 			{

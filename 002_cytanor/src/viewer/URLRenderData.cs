@@ -86,7 +86,7 @@ namespace cytanor.viewer
 			{
 				// The flag is cleared when thrown, so one cancel aborts one operation.
 				canceled = false;
-				string msg = cytanor.viewer.Localization.Messages.getMsg("error.renderdata.page_rendering_canceled");
+				string msg = cytanor.viewer.i18n.Messages.getMsg("error.renderdata.page_rendering_canceled");
 				throw new ViewerException(msg);
 			}
 		}
@@ -233,7 +233,7 @@ namespace cytanor.viewer
 						{
 							// i has already been reduced by the bytes read, so i + offset is the
 							// original expected size.
-							string msg = cytanor.viewer.Localization.Messages.getMsg("error.renderdata.wrong_packet_size_received") + " " + offset + " " + cytanor.viewer.Localization.Messages.getMsg("error.renderdata.bytes_expected") + " " + (i + offset);
+							string msg = cytanor.viewer.i18n.Messages.getMsg("error.renderdata.wrong_packet_size_received") + " " + offset + " " + cytanor.viewer.i18n.Messages.getMsg("error.renderdata.bytes_expected") + " " + (i + offset);
 							throw new ViewerException(msg);
 						}
 						if (offset > 0)
@@ -376,7 +376,7 @@ namespace cytanor.viewer
 			string contentType = httpURLConnection.getContentType();
 			if (contentType == null)
 			{
-				string msg = cytanor.viewer.Localization.Messages.getMsg("error.renderdata.contentType_returns_null") + " " + httpURLConnection.getContentLength();
+				string msg = cytanor.viewer.i18n.Messages.getMsg("error.renderdata.contentType_returns_null") + " " + httpURLConnection.getContentLength();
 				throw new ViewerException(msg);
 			}
 			if (global::java.lang.String.instancehelper_equals("gzip", httpURLConnection.getContentEncoding()))
@@ -419,7 +419,7 @@ namespace cytanor.viewer
 				{
 					ViewerUtils.printStackTrace(ex);
 				}
-				string msg = cytanor.viewer.Localization.Messages.getMsg("error.renderdata.wrong_mime_type") + " " + contentType;
+				string msg = cytanor.viewer.i18n.Messages.getMsg("error.renderdata.wrong_mime_type") + " " + contentType;
 				throw new ViewerException(0, msg, str, null, null, null, 0, errorPage);
 			}
 		}
@@ -1030,7 +1030,7 @@ namespace cytanor.viewer
 			// exportReader.
 			if (exportProperties == null)
 			{
-				string msg = cytanor.viewer.Localization.Messages.getMsg("error.renderdata.getChunkCount_needed");
+				string msg = cytanor.viewer.i18n.Messages.getMsg("error.renderdata.getChunkCount_needed");
 				throw new ViewerException(msg);
 			}
 			while (true)
@@ -1249,7 +1249,7 @@ namespace cytanor.viewer
 
 		static URLRenderData()
 		{
-			TimeoutIgnoredMessage = cytanor.viewer.Localization.Messages.getMsg("error.renderdata.ignoring_timeout");
+			TimeoutIgnoredMessage = cytanor.viewer.i18n.Messages.getMsg("error.renderdata.ignoring_timeout");
 			MimeTypeExtensions = new global::java.util.Hashtable();
 			// Lookups are exact and case-sensitive on the bare MIME type. Both crystalclear and
 			// clearreports denote the binary token format.

@@ -53,7 +53,7 @@ namespace cytanor.viewer
 			159, 125, 98, 124
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ViewerException(int errorCode, string message, string format, string srvVersion, string srvJVM, string srvOS, int srvCache, string stacktrace) : this(errorCode, message, format, srvVersion, srvJVM, srvOS, srvCache, stacktrace, null)
+		public ViewerException(int errorCode, string message, string format, string srvVersion, string srvJVM, string srvOS, int srvCache, string stacktrace) : this(errorCode, message, format, srvVersion, srvJVM, srvOS, srvCache, stacktrace, (string)null)
 		{
 		}
 
@@ -128,7 +128,7 @@ namespace cytanor.viewer
 				return new ViewerException(message, cause);
 			}
 			ViewerException ex = (ViewerException)cause;
-			return new ViewerException(ex.errorCode, "" + message + "\n" + ex.getMessage(), ex.format, ex.srvVersion, ex.srvJVM, ex.srvOS, ex.srvCache, ex.stacktrace, null);
+			return new ViewerException(ex.errorCode, "" + message + "\n" + ex.getMessage(), ex.format, ex.srvVersion, ex.srvJVM, ex.srvOS, ex.srvCache, ex.stacktrace, (string)null);
 		}
 
 		[LineNumberTable(new byte[]

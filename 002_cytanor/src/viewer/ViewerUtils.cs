@@ -14,7 +14,7 @@ using java.text;
 using java.util;
 using java.util.prefs;
 using javax.swing;
-using cytanor.viewer.Localization;
+using cytanor.viewer.i18n;
 namespace cytanor.viewer
 {
 	[SourceFile("SourceFile")]

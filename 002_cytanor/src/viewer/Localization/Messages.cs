@@ -5,7 +5,7 @@ using java.text;
 using java.util;
 using Object = java.lang.Object;
 
-namespace cytanor.viewer.Localization
+namespace cytanor.viewer.i18n
 {
     public class Messages : Object
     {

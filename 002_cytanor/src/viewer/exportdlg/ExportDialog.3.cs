@@ -4,7 +4,7 @@ using java.util;
 using javax.swing;
 using javax.swing.border;
 using javax.swing.@event;
-using cytanor.viewer.Localization;
+using cytanor.viewer.i18n;
 using cytanor.viewer.exportdlg.check;
 using cytanor.viewer.widgets;
 

@@ -1,7 +1,7 @@
 namespace cytanor.viewer.exportdlg
 {
 	using cytanor.viewer;
-	using cytanor.viewer.Localization;
+	using cytanor.viewer.i18n;
 	using java.io;
 	using java.lang;
 	using java.util;

@@ -9,7 +9,7 @@ namespace cytanor.viewer.archive.search
 	/// </summary>
 	public class SearchReader : cytanor.viewer.TokenReader
 	{
-		private ByteCollector os;
+		private cytanor.shared.utils.MemoryStream os;
 		
 		private string[] phraseTokens;
 		private int phraseTokenIndex;
@@ -34,7 +34,7 @@ namespace cytanor.viewer.archive.search
 		private int currentPageNumber;
 		private int rectIndex;
 		
-		public SearchReader(byte[] data, string[] phraseTokens, int page, int flags, ByteCollector @out)
+		public SearchReader(byte[] data, string[] phraseTokens, int page, int flags, cytanor.shared.utils.MemoryStream @out)
 		{
 			this.positions = new java.util.ArrayList();
 			this.searchRectangles = new java.util.ArrayList();
@@ -397,27 +397,27 @@ namespace cytanor.viewer.archive.search
 					}
 				}
 			}
-			// The record length is reserved first and filled in at the end by bT, once the size of
+			// The record length is reserved first and filled in at the end by insertUTF8Int, once the size of
 			// the record is known.
-			this.os.ln(50);
+			this.os.writeUTF8Int(50);
 			int size = this.os.size();
-			this.os.ln(this.page);
-			this.os.a(before.ToString());
-			this.os.a(value.ToString());
-			this.os.a(after.ToString());
-			this.os.ln(num);
+			this.os.writeUTF8Int(this.page);
+			this.os.writeStringJava2(java.lang.CharSequence.Cast(before.ToString()));
+			this.os.writeStringJava2(java.lang.CharSequence.Cast(value.ToString()));
+			this.os.writeStringJava2(java.lang.CharSequence.Cast(after.ToString()));
+			this.os.writeUTF8Int(num);
 			for (int i3 = i1; i3 <= i2; i3++)
 			{
 				SearchReader.MatchSpan searchableText2 = this.searchRectArray[i3];
 				if (SearchReader.MatchSpan.GetWordStart(searchableText2) < SearchReader.MatchSpan.GetWordEnd(searchableText2))
 				{
-					this.os.ln(SearchReader.MatchSpan.GetCharStart(searchableText2));
-					this.os.ln(SearchReader.MatchSpan.GetCharEnd(searchableText2));
-					this.os.ln(SearchReader.MatchSpan.GetPositionX(searchableText2));
-					this.os.ln(SearchReader.MatchSpan.GetPositionY(searchableText2));
+					this.os.writeUTF8Int(SearchReader.MatchSpan.GetCharStart(searchableText2));
+					this.os.writeUTF8Int(SearchReader.MatchSpan.GetCharEnd(searchableText2));
+					this.os.writeUTF8Int(SearchReader.MatchSpan.GetPositionX(searchableText2));
+					this.os.writeUTF8Int(SearchReader.MatchSpan.GetPositionY(searchableText2));
 				}
 			}
-			this.os.bT(size, this.os.size() - size);
+			this.os.insertUTF8Int(size, this.os.size() - size);
 		}
 
 		/// <summary>
