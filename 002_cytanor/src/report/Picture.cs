@@ -9,7 +9,14 @@ namespace cytanor.report
     [System.Serializable]
     public class Picture : AbstractPictureElement
     {
+        /// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+        public static void InitializeStatics5()
+        {
+        }
+
         internal int ImageId;
+
+        private FormulaField imageLocationFormula;
 
         [System.NonSerialized]
         private int copyState = 0;

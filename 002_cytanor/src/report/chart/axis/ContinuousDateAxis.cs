@@ -195,7 +195,7 @@ namespace cytanor.report.chart.axis
 			// check.
 			if (range == null)
 			{
-				throw global::cytanor.report.chart.axis.ArgumentChecks.z("range");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("range");
 			}
 			dateRange = range;
 		}
@@ -206,7 +206,7 @@ namespace cytanor.report.chart.axis
 		{
 			if (marker == null)
 			{
-				throw global::cytanor.report.chart.axis.ArgumentChecks.z("marker");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("marker");
 			}
 			markers.add(marker);
 		}
@@ -288,7 +288,7 @@ namespace cytanor.report.chart.axis
 			106, 101, 106, 255, 6, 73, 169, 163, 115, 238,
 			8, 234, 124
 		})]
-		public override void readProperties(global::org.w3c.dom.Element element, global::cytanor.report.chart.Chart2 chart)
+		public override void readProperties(global::org.w3c.dom.Element element, global::cytanor.report.Chart2 chart)
 		{
 			base.readProperties(element, chart);
 			global::org.w3c.dom.NodeList childNodes = ((global::org.w3c.dom.Node)element).getChildNodes();

@@ -8,6 +8,15 @@ namespace cytanor.report.chart.plot
 	[System.Serializable]
 	public partial class BarPlot : StandardPlot
 	{
+		/// <summary>The default bar margin: the chart library's default item margin (20 %).</summary>
+		public const double DEFAULT_BAR_MARGIN_PERCENT = 0.2;
+		private BarStyle amp;
+		private int amq;
+		private bool amr;
+		private double ams;
+		private double amt;
+		private static BarStyle exf;
+
 		/// <summary>
 		/// Style used by the parameterless constructor; assigned in the static constructor, so it
 		/// is null until that has run.
@@ -28,7 +37,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			amp = style;
 			base.setCategoryAxis(new GroupAxis());
@@ -98,7 +107,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			amp = style;
 		}
@@ -140,7 +149,7 @@ namespace cytanor.report.chart.plot
 			return stringBuilder;
 		}
 
-		public override void readProperties(org.w3c.dom.Element element, cytanor.report.chart.Chart2 chart)
+		public override void readProperties(org.w3c.dom.Element element, cytanor.report.Chart2 chart)
 		{
 			base.readProperties(element, chart);
 			org.w3c.dom.NodeList childNodes = element.getChildNodes();

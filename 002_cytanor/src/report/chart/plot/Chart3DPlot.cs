@@ -10,6 +10,14 @@ namespace cytanor.report.chart.plot
 	[System.Serializable]
 	public partial class Chart3DPlot : StandardPlot
 	{
+		private Chart3DStyle amu;
+		private BaseAxis amv;
+		private int amw;
+		private ViewParams at;
+		private static Chart3DStyle ext;
+		private static int exu;
+		private static int exv;
+
 		public static Chart3DStyle DEFAULT_STYLE => ext;
 
 		public static int DEFAULT_WALL_COLOR => exu;
@@ -25,7 +33,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (seriesAxis == null)
 			{
-				throw ChartUtil.z("seriesAxis");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("seriesAxis");
 			}
 			amv = seriesAxis;
 		}
@@ -39,7 +47,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			amu = style;
 			setCategoryAxis(new BaseAxis());
@@ -78,7 +86,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			amu = style;
 		}
@@ -87,22 +95,22 @@ namespace cytanor.report.chart.plot
 		{
 			if (viewParams == null)
 			{
-				throw ChartUtil.z("viewParams");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("viewParams");
 			}
 			at = viewParams;
 		}
 
-		public override void refreshAutoTitles(cytanor.report.chart.Chart2 chart)
+		public override void refreshAutoTitles(cytanor.report.Chart2 chart)
 		{
 			if (getDataset() != null)
 			{
 				// Labels are taken by fixed index: 0 for the header, then 2, 3 and 4 for the
 				// category, series and data axes.
 				LabelProvider labelProvider = ((BaseDataset)getDataset()).getLabelProvider();
-				RenderContext.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
-				RenderContext.setAutoTitle(getCategoryAxis().getTitle(), labelProvider.getLabel(2));
-				RenderContext.setAutoTitle(getSeriesAxis().getTitle(), labelProvider.getLabel(3));
-				RenderContext.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
+				cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
+				cytanor.report.DChartUtilities.setAutoTitle(getCategoryAxis().getTitle(), labelProvider.getLabel(2));
+				cytanor.report.DChartUtilities.setAutoTitle(getSeriesAxis().getTitle(), labelProvider.getLabel(3));
+				cytanor.report.DChartUtilities.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
 			}
 		}
 
@@ -130,7 +138,7 @@ namespace cytanor.report.chart.plot
 			amv.saveProperties(pw, indent, "SeriesAxis");
 		}
 
-		public override void readProperties(org.w3c.dom.Element element, cytanor.report.chart.Chart2 chart)
+		public override void readProperties(org.w3c.dom.Element element, cytanor.report.Chart2 chart)
 		{
 			base.readProperties(element, chart);
 			org.w3c.dom.NodeList childNodes = element.getChildNodes();

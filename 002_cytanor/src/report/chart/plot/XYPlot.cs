@@ -20,6 +20,15 @@ namespace cytanor.report.chart.plot
 	[SourceFile("SourceFile")]
 	public partial class XYPlot : AbstractPlot
 	{
+		/// <summary>The bubble size coefficient of a new plot (sizes are 0 to 1).</summary>
+		public const double DEFAULT_SIZE_COEFFICIENT = 0.2;
+		private ContinuousNumberAxis anp;
+		private ContinuousNumberAxis anm;
+		private XYStyle ann;
+		private XYDataset ano;
+		private double anq;
+		private static XYStyle eze;
+
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static XYStyle DEFAULT_STYLE
 		{
@@ -60,7 +69,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (categoryAxis == null)
 			{
-				throw ChartUtil.z("categoryAxis");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("categoryAxis");
 			}
 			this.anp = categoryAxis;
 		}
@@ -71,7 +80,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (dataAxis == null)
 			{
-				throw ChartUtil.z("dataAxis");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataAxis");
 			}
 			this.anm = dataAxis;
 		}
@@ -82,7 +91,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (dataset == null)
 			{
-				throw ChartUtil.z("dataset");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
 			}
 			this.ano = dataset;
 			((BaseDataset)ano).updateReferences();
@@ -178,7 +187,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.ann = style;
 			setCategoryAxis(new ContinuousNumberAxis());
@@ -187,7 +196,7 @@ namespace cytanor.report.chart.plot
 		}
 
 		[LineNumberTable((ushort)93)]
-		public virtual XYDataset getDataset()
+		public override XYDataset getDataset()
 		{
 			return ano;
 		}
@@ -205,7 +214,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.ann = style;
 		}
@@ -224,16 +233,16 @@ namespace cytanor.report.chart.plot
 				// Compared by reference, unlike the equals check used for labels.
 				if ((object)getStyle() == XYStyle.ScatterInstance)
 				{
-					RenderContext.setAutoTitle(chart.getHeaderTitle(), ChartUtil.getMsg("ScatterChart", chart.getLocalizationResources()));
-					RenderContext.setAutoTitle(chart.getFootnote(), labelProvider.getLabel(1));
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), ChartUtil.getMsg("ScatterChart", chart.getLocalizationResources()));
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getFootnote(), labelProvider.getLabel(1));
 				}
 				else if ((object)getStyle() == XYStyle.BubbleInstance)
 				{
-					RenderContext.setAutoTitle(chart.getHeaderTitle(), ChartUtil.getMsg("BubbleChart", chart.getLocalizationResources()));
-					RenderContext.setAutoTitle(chart.getFootnote(), new StringBuilder().append(ChartUtil.getMsg("BubbleSize", chart.getLocalizationResources())).append(" ").append(labelProvider.getLabel(1)).toString());
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), ChartUtil.getMsg("BubbleChart", chart.getLocalizationResources()));
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getFootnote(), new StringBuilder().append(ChartUtil.getMsg("BubbleSize", chart.getLocalizationResources())).append(" ").append(labelProvider.getLabel(1)).toString());
 				}
-				RenderContext.setAutoTitle(getCategoryAxis().getTitle(), labelProvider.getLabel(2));
-				RenderContext.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
+				cytanor.report.DChartUtilities.setAutoTitle(getCategoryAxis().getTitle(), labelProvider.getLabel(2));
+				cytanor.report.DChartUtilities.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
 			}
 		}
 
