@@ -78,9 +78,9 @@ namespace cytanor.lib.util
                 // what it created. An existing node just loses its "dummy" key.
                 bool flag = false;
                 // All store access, including lazy root creation, goes through the shared
-                // WrappedPeferences.LOCK. This keeps probes from racing each other and the wrapped
+                // WrappedPeferences.MONITOR. This keeps probes from racing each other and the wrapped
                 // store.
-                lock (cytanor.persistence.spi.WrappedPeferences.LOCK)
+                lock (cytanor.persistence.spi.WrappedPeferences.MONITOR)
                 {
                     if (!preferences.nodeExists(str))
                     {
@@ -121,7 +121,7 @@ namespace cytanor.lib.util
         {
             if (cytanor.lib.core.OS.isLinux())
             {
-                lock (cytanor.persistence.spi.WrappedPeferences.LOCK)
+                lock (cytanor.persistence.spi.WrappedPeferences.MONITOR)
                 {
                     bool flag;
                     // Only the root folder is checked here. A missing folder that mkdirs manages
@@ -235,7 +235,7 @@ namespace cytanor.lib.util
                 {
                     preferences = userRoot();
                 }
-                lock (cytanor.persistence.spi.WrappedPeferences.LOCK)
+                lock (cytanor.persistence.spi.WrappedPeferences.MONITOR)
                 {
                     // Reading a missing node creates it, so a node the probe created is removed
                     // again afterwards.
@@ -267,7 +267,7 @@ namespace cytanor.lib.util
         {
             if (cytanor.lib.core.OS.isLinux())
             {
-                lock (cytanor.persistence.spi.WrappedPeferences.LOCK)
+                lock (cytanor.persistence.spi.WrappedPeferences.MONITOR)
                 {
                     bool flag;
                     File file = getPreferencesDirectory("", z);
@@ -435,7 +435,7 @@ namespace cytanor.lib.util
             {
                 return systemRootPreferences;
             }
-            lock (cytanor.persistence.spi.WrappedPeferences.LOCK)
+            lock (cytanor.persistence.spi.WrappedPeferences.MONITOR)
             {
                 if (systemRootPreferences == null)
                 {
@@ -453,7 +453,7 @@ namespace cytanor.lib.util
             {
                 return userRootPreferences;
             }
-            lock (cytanor.persistence.spi.WrappedPeferences.LOCK)
+            lock (cytanor.persistence.spi.WrappedPeferences.MONITOR)
             {
                 if (userRootPreferences == null)
                 {
