@@ -29,7 +29,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			105,
 			157
 		})]
-		public virtual string convertFromString(string value)
+		public override string convertFromString(string value)
 		{
 			if (!StringFunctions.isEmpty(value))
 			{

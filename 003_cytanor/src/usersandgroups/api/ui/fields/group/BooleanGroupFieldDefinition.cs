@@ -17,7 +17,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 	{
 		[LineNumberTable(56)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual global::java.lang.Boolean convertFromString(string value)
+		public override global::java.lang.Boolean convertFromString(string value)
 		{
 			// Only "true", in any letter case, gives true; null and all other text give false.
 			return global::java.lang.Boolean.valueOf(value);
@@ -25,7 +25,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 
 		[LineNumberTable(new byte[] { 159, 132, 66, 99, 100, 157, 100, 135, 115 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual BooleanFieldValue getFieldValue(global::cytanor.usersandgroups.api.groups.UserGroupInfo userGroup)
+		public override BooleanFieldValue getFieldValue(global::cytanor.usersandgroups.api.groups.UserGroupInfo userGroup)
 		{
 			// A missing group or a missing stored value both read as false.
 			global::java.lang.Boolean @object = null;

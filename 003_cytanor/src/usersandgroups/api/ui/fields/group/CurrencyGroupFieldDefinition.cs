@@ -11,7 +11,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			159, 134, 66, 127, 1,
 			108, 100, 157, 116, 123
 		})]
-		public virtual global::cytanor.usersandgroups.api.ui.fields.values.CurrencyFieldValue getFieldValue(global::cytanor.usersandgroups.api.groups.UserGroupInfo userGroup)
+		public override global::cytanor.usersandgroups.api.ui.fields.values.CurrencyFieldValue getFieldValue(global::cytanor.usersandgroups.api.groups.UserGroupInfo userGroup)
 		{
 			// Language comes from the client's thread locale and country from the server default,
 			// so the symbol follows the server country.

@@ -19,7 +19,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 	{
 		[LineNumberTable(new byte[] { 159, 129, 162, 125, 98 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual global::java.lang.Double convertFromString(string value)
+		public override global::java.lang.Double convertFromString(string value)
 		{
 			global::java.lang.Double result;
 			try

@@ -58,7 +58,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		/// <summary>
 		/// Trims surrounding whitespace; null stays null so validation can reject it.
 		/// </summary>
-		public virtual string convertFromString(string value)
+		public override string convertFromString(string value)
 		{
 			if (value != null)
 			{

@@ -12,7 +12,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		public abstract string getHint();
 
 		[global::IKVM.Attributes.LineNumberTable(37)]
-		public virtual string convertFromString(string value)
+		public override string convertFromString(string value)
 		{
 			return value;
 		}

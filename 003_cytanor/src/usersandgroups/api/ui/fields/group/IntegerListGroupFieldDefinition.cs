@@ -28,7 +28,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			99, 237, 60, 233, 72
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual global::java.util.List convertFromString(string value)
+		public override global::java.util.List convertFromString(string value)
 		{
 			ArrayList arrayList = new ArrayList();
 			// Null or empty text gives an empty list, never null.

@@ -125,7 +125,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 
 		[LineNumberTable(81)]
 		[Signature("(Ljava/lang/String;)Ljava/util/List<Lcom/solrivik/usersandgroups/api/ui/fields/values/MemberEntry;>;")]
-		public virtual List convertFromString(string value)
+		public override List convertFromString(string value)
 		{
 			return (List)new Json().fromJson(value, new JsonParameterizedType(ClassLiteral<ArrayList>.Value, new java.lang.reflect.Type[]
 			{
@@ -155,7 +155,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			8,
 			116
 		})]
-		public virtual MembershipFieldValue getFieldValue(UserGroupInfo groupInfo)
+		public override MembershipFieldValue getFieldValue(UserGroupInfo groupInfo)
 		{
 			ArrayList arrayList = new ArrayList();
 			bool flag = null != groupInfo;

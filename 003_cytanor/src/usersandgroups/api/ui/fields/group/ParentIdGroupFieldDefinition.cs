@@ -32,7 +32,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			159, 106, 162, 105, 119,
 			138
 		})]
-		public virtual string convertFromString(string value)
+		public override string convertFromString(string value)
 		{
 			// An empty submission means no parent was chosen, so null is returned instead of
 			// parsing JSON.

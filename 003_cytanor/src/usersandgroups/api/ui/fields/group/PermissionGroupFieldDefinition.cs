@@ -19,7 +19,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
         114, 127, 2, 106, 116, 138, 131, 237, 82, 127, 
         0, 119
     })]
-        public virtual PermissionFieldValue getFieldValue(UserGroupInfo groupInfo)
+        public override PermissionFieldValue getFieldValue(UserGroupInfo groupInfo)
         {
 			Set set = new HashSet();
 			// With no group the held set stays empty, so every permission is listed but none is

@@ -29,7 +29,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			108, 109, 138, 155, 127,
 			1, 118, 109
 		})]
-		public virtual global::cytanor.usersandgroups.api.ui.fields.SelectFieldValue getFieldValue(global::cytanor.usersandgroups.api.groups.UserGroupInfo groupInfo)
+		public override global::cytanor.usersandgroups.api.ui.fields.SelectFieldValue getFieldValue(global::cytanor.usersandgroups.api.groups.UserGroupInfo groupInfo)
 		{
 			string text = "";
 			global::cytanor.usersandgroups.api.ui.fields.SelectOption value = getValue(groupInfo);

@@ -7,7 +7,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 	public abstract class StringGroupFieldDefinition : global::cytanor.usersandgroups.api.ui.fields.group.GroupFieldDefinition
 	{
 		[global::IKVM.Attributes.LineNumberTable(53)]
-		public virtual string convertFromString(string value)
+		public override string convertFromString(string value)
 		{
 			// The submitted text is kept unchanged, with no trimming or parsing.
 			return value;

@@ -16,7 +16,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		[Signature("(Ljava/lang/String;)Ljava/util/List<Ljava/lang/String;>;")]
 		[LineNumberTable(59)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual global::java.util.List convertFromString(string value)
+		public override global::java.util.List convertFromString(string value)
 		{
 			// Parses the JSON text into an ArrayList of strings; the element type is passed
 			// separately because the list class alone does not carry it.

@@ -41,7 +41,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
         /// </summary>
         [LineNumberTable(55)]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual java.lang.Boolean convertFromString(string value)
+        public override java.lang.Boolean convertFromString(string value)
         {
             return java.lang.Boolean.valueOf(value);
         }

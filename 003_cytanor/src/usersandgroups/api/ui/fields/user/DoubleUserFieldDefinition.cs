@@ -19,7 +19,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
             125, 98
         })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual java.lang.Double convertFromString(string value)
+        public override java.lang.Double convertFromString(string value)
         {
             // Text that is not a number gives 0.0 instead of an error. A null argument is not a
             // format error in Java's Double.valueOf and is not caught here.

@@ -31,7 +31,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
         public abstract string getHint();
 
         [LineNumberTable(37)]
-        public virtual string convertFromString(string value)
+        public override string convertFromString(string value)
         {
             return value;
         }

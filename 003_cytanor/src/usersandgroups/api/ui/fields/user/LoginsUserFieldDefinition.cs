@@ -173,7 +173,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 			return true;
 		}
 
-		public virtual LoginSettingsDescription convertFromString(string value)
+		public override LoginSettingsDescription convertFromString(string value)
 		{
 			// Empty or null input becomes an empty description with no system login label.
 			if (!StringFunctions.isEmpty(value))

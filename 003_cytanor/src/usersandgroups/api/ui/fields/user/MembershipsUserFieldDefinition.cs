@@ -254,11 +254,11 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 		/// Parses a JSON array into a list of MemberEntry objects, the form save expects as its
 		/// value.
 		/// </summary>
-		public virtual java.util.List convertFromString(string value) {
+		public override java.util.List convertFromString(string value) {
 			return (java.util.List)new cytanor.lib.json.Json().fromJson(value, (java.lang.reflect.Type)new cytanor.lib.json.JsonParameterizedType(ikvm.@internal.ClassLiteral<java.util.ArrayList>.Value, new java.lang.reflect.Type[] { ikvm.@internal.ClassLiteral<cytanor.usersandgroups.api.ui.fields.values.MemberEntry>.Value }));
 		}
 
-		public virtual cytanor.usersandgroups.api.ui.fields.values.MembershipFieldValue getFieldValue(cytanor.usersandgroups.api.user.UserAccount userAccount) {
+		public override cytanor.usersandgroups.api.ui.fields.values.MembershipFieldValue getFieldValue(cytanor.usersandgroups.api.user.UserAccount userAccount) {
 			if ((object)this.groupTypes == null) {
 				this.initGroupTypes();
 			}

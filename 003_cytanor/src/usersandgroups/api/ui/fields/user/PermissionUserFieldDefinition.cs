@@ -25,7 +25,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     [LineNumberTable(new byte[] {159, 133, 162, 103, 100, 136, 103, 135, 159, 13, 127, 0})]
-    public virtual PermissionFieldValue getFieldValue(UserAccount userAccount)
+    public override PermissionFieldValue getFieldValue(UserAccount userAccount)
     {
       Set permissions = new HashSet();
       if (userAccount != null)

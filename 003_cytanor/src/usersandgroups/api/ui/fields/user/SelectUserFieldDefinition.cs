@@ -41,7 +41,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
             119, 110
         })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual SelectFieldValue getFieldValue(UserAccount userAccount)
+        public override SelectFieldValue getFieldValue(UserAccount userAccount)
         {
             // Preview visibility follows the option's value, not its JSON form.
             string value = "";

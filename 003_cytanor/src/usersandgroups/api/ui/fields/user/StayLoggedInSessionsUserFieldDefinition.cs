@@ -123,7 +123,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 			}
 		}
 
-		public virtual StayLoggedInSessionDefinition convertFromString(string value)
+		public override StayLoggedInSessionDefinition convertFromString(string value)
 		{
 			// Empty or null input becomes a definition with no sessions instead of a parse
 			// failure.

@@ -19,7 +19,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Signature("(Ljava/lang/String;)Ljava/util/List<Ljava/lang/String;>;")]
 		[LineNumberTable(59)]
-		public virtual java.util.List convertFromString(string value)
+		public override java.util.List convertFromString(string value)
 		{
 			// The stored text must be a JSON array of strings, because the result is read as an
 			// ArrayList of String.

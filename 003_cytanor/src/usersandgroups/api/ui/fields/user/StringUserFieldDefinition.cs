@@ -45,7 +45,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
         /// Identity conversion: null and empty come back unchanged.
         /// </summary>
         [LineNumberTable(53)]
-        public virtual string convertFromString(string value)
+        public override string convertFromString(string value)
         {
             return value;
         }
