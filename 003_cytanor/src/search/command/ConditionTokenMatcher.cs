@@ -32,5 +32,17 @@ namespace cytanor.search.command
       /// </summary>
       TokenMatcher.Type getType() /*@javax.annotation.Nonnull*/;
 
+      /// <summary>
+      /// The interface's default methods, in IKVM's form: a condition matcher is of the type
+      /// Condition, and each variant of createSearchExpression defaults to the other (unquoted).
+      /// </summary>
+      public static class __DefaultMethods
+      {
+          public static TokenMatcher.Type getType(ConditionTokenMatcher self) => TokenMatcher.Type.Condition;
+
+          public static SearchExpression createSearchExpression(ConditionTokenMatcher self, String value, bool quote) => self.createSearchExpression(value);
+
+          public static SearchExpression createSearchExpression(ConditionTokenMatcher self, String value) => self.createSearchExpression(value, false);
+      }
   }
 }

@@ -150,13 +150,13 @@ namespace cytanor.usersandgroups.api.user
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual TokenMatcher.Type getType()
 		{
-			return ConditionTokenMatcher.getTypeDefault(this);
+			return ConditionTokenMatcher.__DefaultMethods.getType(this);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual SearchExpression createSearchExpression(string value, bool exactMatch)
 		{
-			return ConditionTokenMatcher.createSearchExpressionDefault(this, value, exactMatch);
+			return ConditionTokenMatcher.__DefaultMethods.createSearchExpression(this, value, exactMatch);
 		}
 	}
 }
