@@ -17,6 +17,9 @@ namespace cytanor.report.chart.plot
 	[SourceFile("SourceFile")]
 	public partial class AreaPlot : StandardPlot
 	{
+		private AreaStyle amo;
+		private static AreaStyle fad;
+
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static AreaStyle DEFAULT_STYLE
 		{
@@ -53,7 +56,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			this.amo = style;
 			base.setCategoryAxis(new GroupAxis());
@@ -89,7 +92,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (style == null)
 			{
-				throw ChartUtil.z("style");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// Changing the style leaves the axes untouched, since every area style uses the same
 			// axis types.

@@ -39,7 +39,7 @@ namespace cytanor.report.renderer.pdf
 
 		private PdfSignatureObject signature;
 
-		private SignatureField signatureField;
+		private global::cytanor.report.renderer.pdf.interactive.SignatureField signatureField;
 
 		private PdfPageRenderer.SavedState savedState;
 
@@ -77,7 +77,7 @@ namespace cytanor.report.renderer.pdf
 			this.baseCanvas = CreateCanvas();
 			this.canvas = this.baseCanvas;
 			this.canvas.SelectLayer(2);
-			PdfContentWriter mediaBox = this.context.GetResources().cx(false);
+			PdfContentWriter mediaBox = this.context.GetResources().CreateBooleanObject(false);
 			this.currentPage.SetMediaBox(mediaBox);
 			if (this.structureWriter != null)
 			{
@@ -180,7 +180,7 @@ namespace cytanor.report.renderer.pdf
 		private PdfCanvas CreateCanvas()
 		{
 			IPositioned a = (IPositioned)this.offsets.peek();
-			return new PdfCanvas(this.currentPage, 3, a.getX(), a.getY(), this.documentWriter.GetPageBounds().GE(), this.documentWriter.GetPageBounds().GF(), this.documentWriter.GetPageBounds().getHeight());
+			return new PdfCanvas(this.currentPage, 3, a.getX(), a.getY(), this.documentWriter.GetPageBounds().GetOriginX(), this.documentWriter.GetPageBounds().GetOriginY(), this.documentWriter.GetPageBounds().getHeight());
 		}
 
 		private void ApplyOffset()
@@ -210,7 +210,7 @@ namespace cytanor.report.renderer.pdf
 			this.signature = new PdfSignatureObject(this.context, GetCurrentPage(), certificateInfo.getSignatureProcessor(null), this.documentWriter.GetMetaData().GetSaveDate());
 			FieldGroup acroForm = this.documentWriter.GetAcroForm();
 			WidgetAppearance appearance = new WidgetAppearance(this.context, d1, d2, d3, d4, null, null, 0);
-			this.signatureField = new SignatureField(this.context, this.signature, appearance, acroForm, GetCurrentPage());
+			this.signatureField = new global::cytanor.report.renderer.pdf.interactive.SignatureField(this.context, this.signature, appearance, acroForm, GetCurrentPage());
 			this.signatureField.Layout(d1, d2, d3, d4, d, null);
 			acroForm.AddChild(this.signatureField);
 			GetCurrentPage().AddAnnotation(this.signatureField);
@@ -494,17 +494,17 @@ namespace cytanor.report.renderer.pdf
 				{
 					this.structureWriter.DispatchAnnotation(d);
 				}
-				AppearanceStates states = appearance.Lq();
+				AppearanceStates states = appearance.GetAppearance();
 				if (states != null)
 				{
 					java.util.List list = states.GetStates();
 					if (list != null)
 					{
 						PaintAppearances(d, list);
-						Rectangle2D rectangle2D = appearance.Lr();
+						Rectangle2D rectangle2D = appearance.GetBounds();
 						if (rectangle2D != null)
 						{
-							string str = appearance.Lq().GetOnState();
+							string str = appearance.GetAppearance().GetOnState();
 							FontLayout font = ((WidgetAppearance)appearance).GetFontLayout();
 							double num = font.an().getAscent() / 20;
 							int num2 = this.canvas.ToUnitsX(rectangle2D.getX());
@@ -539,7 +539,7 @@ namespace cytanor.report.renderer.pdf
 
 		private void EndXObject(FormXObject d)
 		{
-			d.b(this.canvas.CurrentLayer());
+			d.SetMediaBox(this.canvas.CurrentLayer());
 			PdfPageRenderer.SavedState state = d.GetOwner();
 			PdfPageRenderer.SavedState.Restore(state);
 		}
