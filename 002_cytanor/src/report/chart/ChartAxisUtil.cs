@@ -105,6 +105,111 @@ namespace cytanor.report
 			return null;
 		}
 
+		/// <summary>True for the percent styles (percent bars, lines and areas): their values are shown as percentages.</summary>
+		public static bool b(cytanor.report.chart.plot.ChartStyle style)
+		{
+			return isBarPercentStyle(style) || isLinePercentStyle(style) || isAreaPercentStyle(style);
+		}
+
+		/// <summary>The number format of a chart format, null when it is no number format.</summary>
+		public static java.text.NumberFormat b(cytanor.report.chart.format.ChartFormat format)
+		{
+			return (object)format as java.text.NumberFormat;
+		}
+
+		/// <summary>The standard number tick units (1, 2.5, 5 times the powers of ten) formatted for the locale.</summary>
+		public static cytanor.jfree.chart.axis.TickUnitSource b(java.util.Locale locale)
+		{
+			return a(locale, (java.text.NumberFormat)null);
+		}
+
+		/// <summary>The standard number tick units with the given format (the locale's number format when null).</summary>
+		public static cytanor.jfree.chart.axis.TickUnitSource a(java.util.Locale locale, java.text.NumberFormat format)
+		{
+			java.text.NumberFormat numberFormat = format ?? java.text.NumberFormat.getNumberInstance(locale ?? java.util.Locale.getDefault());
+			cytanor.jfree.chart.axis.TickUnits units = new cytanor.jfree.chart.axis.TickUnits();
+			for (double magnitude = 1e-10; magnitude < 1e10; magnitude *= 10)
+			{
+				units.add(new cytanor.jfree.chart.axis.NumberTickUnit(magnitude, numberFormat));
+				units.add(new cytanor.jfree.chart.axis.NumberTickUnit(magnitude * 2.5, numberFormat));
+				units.add(new cytanor.jfree.chart.axis.NumberTickUnit(magnitude * 5, numberFormat));
+			}
+			return units;
+		}
+
+		/// <summary>The date tick unit of a date axis step type (ContinuousDateAxis.STEP_*); days for any other.</summary>
+		public static int aQ(int stepType)
+		{
+			switch (stepType)
+			{
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_MILLISECOND: return cytanor.jfree.chart.axis.DateTickUnit.MILLISECOND;
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_SECOND: return cytanor.jfree.chart.axis.DateTickUnit.SECOND;
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_MINUTE: return cytanor.jfree.chart.axis.DateTickUnit.MINUTE;
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_HOUR: return cytanor.jfree.chart.axis.DateTickUnit.HOUR;
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_MONTH: return cytanor.jfree.chart.axis.DateTickUnit.MONTH;
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_YEAR: return cytanor.jfree.chart.axis.DateTickUnit.YEAR;
+			default: return cytanor.jfree.chart.axis.DateTickUnit.DAY;
+			}
+		}
+
+		/// <summary>A copy of a date format that uses the time zone of the formatting properties.</summary>
+		public static java.text.DateFormat a(java.text.DateFormat format, cytanor.report.chart.format.FormatingProperties properties)
+		{
+			java.text.DateFormat copy = (java.text.DateFormat)format.clone();
+			if (properties != null && properties.getTimeZone() != null)
+			{
+				copy.setTimeZone(properties.getTimeZone());
+			}
+			return copy;
+		}
+
+		/// <summary>The tick label format of a date tick unit, in the locale and time zone of the formatting properties.</summary>
+		public static java.text.DateFormat a(int unit, cytanor.report.chart.format.FormatingProperties properties)
+		{
+			string pattern;
+			switch (unit)
+			{
+			case cytanor.jfree.chart.axis.DateTickUnit.MILLISECOND: pattern = "HH:mm:ss.SSS"; break;
+			case cytanor.jfree.chart.axis.DateTickUnit.SECOND: pattern = "HH:mm:ss"; break;
+			case cytanor.jfree.chart.axis.DateTickUnit.MINUTE:
+			case cytanor.jfree.chart.axis.DateTickUnit.HOUR: pattern = "HH:mm"; break;
+			case cytanor.jfree.chart.axis.DateTickUnit.MONTH: pattern = "MMM-yyyy"; break;
+			case cytanor.jfree.chart.axis.DateTickUnit.YEAR: pattern = "yyyy"; break;
+			default: pattern = "d-MMM"; break;
+			}
+			java.util.Locale locale = properties != null && properties.getLocale() != null ? properties.getLocale() : java.util.Locale.getDefault();
+			java.text.SimpleDateFormat format = new java.text.SimpleDateFormat(pattern, locale);
+			if (properties != null && properties.getTimeZone() != null)
+			{
+				format.setTimeZone(properties.getTimeZone());
+			}
+			return format;
+		}
+
+		/// <summary>The standard date tick units (seconds to centuries), each with its unit's label format.</summary>
+		public static cytanor.jfree.chart.axis.TickUnitSource a(cytanor.report.chart.format.FormatingProperties properties)
+		{
+			int[][] steps =
+			{
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.SECOND, 1, 5, 10, 30 },
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.MINUTE, 1, 2, 5, 10, 15, 20, 30 },
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.HOUR, 1, 2, 4, 6, 12 },
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.DAY, 1, 2, 7, 15 },
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.MONTH, 1, 2, 3, 4, 6 },
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.YEAR, 1, 2, 5, 10, 25, 50, 100 },
+			};
+			cytanor.jfree.chart.axis.TickUnits units = new cytanor.jfree.chart.axis.TickUnits();
+			foreach (int[] step in steps)
+			{
+				java.text.DateFormat format = a(step[0], properties);
+				for (int i = 1; i < step.Length; i++)
+				{
+					units.add(new cytanor.jfree.chart.axis.DateTickUnit(step[0], step[i], format));
+				}
+			}
+			return units;
+		}
+
 		/// <summary>A summary value as a double; null and non-numbers count as 0.</summary>
 		public static double d(object value)
 		{
