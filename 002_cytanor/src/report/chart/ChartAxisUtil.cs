@@ -210,6 +210,25 @@ namespace cytanor.report
 			return units;
 		}
 
+		/// <summary>Puts a chart title (its resolved text, font and colour) on a chart library title.</summary>
+		public static void a(cytanor.report.chart.ChartTitle title, cytanor.jfree.chart.title.TextTitle textTitle)
+		{
+			if (title == null || textTitle == null)
+			{
+				return;
+			}
+			textTitle.setText(cytanor.report.chart.ChartBuilder.ResolveTitle(title));
+			textTitle.setFont(title.getFont());
+			textTitle.setPaint(cytanor.lib.util.ColorUtils.toJavaColor(title.getColor()));
+		}
+
+		/// <summary>The formatting properties of a chart: the time zone, locale and numerals of its report renderer.</summary>
+		public static cytanor.report.chart.format.FormatingProperties b(Chart2 chart)
+		{
+			ReportRendererBase renderer = chart.Renderer;
+			return new cytanor.report.chart.format.FormatingProperties(renderer.getTimeZone(), renderer.currentLocale, renderer.getNumeralLanguage());
+		}
+
 		/// <summary>A summary value as a double; null and non-numbers count as 0.</summary>
 		public static double d(object value)
 		{
