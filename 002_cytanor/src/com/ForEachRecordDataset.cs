@@ -163,14 +163,14 @@ public class ForEachRecordDataset : ForAllRecordsDataset, PieDataset, StandardDa
 [LineNumberTable(new byte[] {159, 100, 162, 124, 105, 157, 106, 191, 46, 167, 131, 131})]
 		public virtual string getLabel(int labelType, string category, string series, string data, string footnote)
 		{
-			string msg = DatasetFactory.getMsg("Records", owner.getChart().getLocalizationResources());
-			string text = DatasetFactory.B(data);
+			string msg = ChartAxisUtil.getMsg("Records", owner.getChart().getLocalizationResources());
+			string text = ChartAxisUtil.getFieldName(data);
 			switch (labelType)
 			{
 			case 0:
 				if (java.lang.String.instancehelper_length(text) > 0)
 				{
-					return new java.lang.StringBuilder().append(text).append(" ").append(DatasetFactory.getMsg("Title_Separator", owner.getChart().getLocalizationResources())).append(" ").append(msg).toString();
+					return new java.lang.StringBuilder().append(text).append(" ").append(ChartAxisUtil.getMsg("Title_Separator", owner.getChart().getLocalizationResources())).append(" ").append(msg).toString();
 				}
 				
 				return "";

@@ -71,7 +71,7 @@ public class StockForEachRecordDataset : StockForAllRecordsDataset
 			switch (labelType)
 			{
 			case 0:
-				return DatasetFactory.getMsg("StockChart", owner.getChart().getLocalizationResources());
+				return ChartAxisUtil.getMsg("StockChart", owner.getChart().getLocalizationResources());
 			}
 			return "";
 		}

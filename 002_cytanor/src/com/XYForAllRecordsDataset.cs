@@ -241,7 +241,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 			switch (labelType)
 			{
 			case 0:
-				return DatasetFactory.getMsg("ShowingGrandTotals", owner.getChart().getLocalizationResources());
+				return ChartAxisUtil.getMsg("ShowingGrandTotals", owner.getChart().getLocalizationResources());
 			}
 			return "";
 		}

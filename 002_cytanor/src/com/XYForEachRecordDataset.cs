@@ -77,9 +77,9 @@ public class XYForEachRecordDataset : XYForAllRecordsDataset
 [LineNumberTable(new byte[] {159, 122, 66, 104, 105, 137, 157, 131, 131, 195})]
 		public virtual string getLabel(int labelType, string category, string series, string data, string footnote)
 		{
-			string text = DatasetFactory.B(category);
-			string text2 = DatasetFactory.B(data);
-			string text3 = DatasetFactory.B(footnote);
+			string text = ChartAxisUtil.getFieldName(category);
+			string text2 = ChartAxisUtil.getFieldName(data);
+			string text3 = ChartAxisUtil.getFieldName(footnote);
 			switch (labelType)
 			{
 			case 2:

@@ -229,6 +229,12 @@ namespace cytanor.report
 			return new cytanor.report.chart.format.FormatingProperties(renderer.getTimeZone(), renderer.currentLocale, renderer.getNumeralLanguage());
 		}
 
+		/// <summary>A field name for a label: the name itself, or "" for none (labels leave out empty parts).</summary>
+		public static string getFieldName(string name)
+		{
+			return name ?? "";
+		}
+
 		/// <summary>A summary value as a double; null and non-numbers count as 0.</summary>
 		public static double d(object value)
 		{

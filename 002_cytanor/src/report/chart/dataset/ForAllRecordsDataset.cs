@@ -294,7 +294,7 @@ namespace cytanor.report.chart.dataset
 				{
 				case 0:
 					// Label type 0 shows the localized grand-totals text.
-					return DatasetFactory.getMsg("ShowingGrandTotals", this.Owner.getChart().getLocalizationResources());
+					return ChartAxisUtil.getMsg("ShowingGrandTotals", this.Owner.getChart().getLocalizationResources());
 				case 1:
 				case 3:
 				case 4:

@@ -189,7 +189,7 @@ namespace cytanor.report.chart.dataset
 			{
 				if (labelType == 0 || labelType == 2)
 				{
-					return DatasetFactory.getMsg("Records", owner.getChart().getLocalizationResources());
+					return ChartAxisUtil.getMsg("Records", owner.getChart().getLocalizationResources());
 				}
 				return "";
 			}

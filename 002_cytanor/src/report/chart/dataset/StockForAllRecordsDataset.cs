@@ -394,7 +394,7 @@ namespace cytanor.report.chart.dataset
 				{
 					// Label type 0 is the only type that produces text. It is localized through
 					// the chart's resources.
-					return DatasetFactory.getMsg("ShowingGrandTotals", this.Owner.getChart().getLocalizationResources());
+					return ChartAxisUtil.getMsg("ShowingGrandTotals", this.Owner.getChart().getLocalizationResources());
 				}
 				// Every other label type yields an empty string, never null.
 				return "";

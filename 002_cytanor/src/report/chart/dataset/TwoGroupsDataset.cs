@@ -306,9 +306,9 @@ namespace cytanor.report.chart.dataset
 			{
 				// All three parts are passed through DatasetFactory.B before use, so the length
 				// checks below work on its results.
-				string text = DatasetFactory.B(category);
-				string text2 = DatasetFactory.B(series);
-				string text3 = DatasetFactory.B(data);
+				string text = ChartAxisUtil.getFieldName(category);
+				string text2 = ChartAxisUtil.getFieldName(series);
+				string text3 = ChartAxisUtil.getFieldName(data);
 				switch (labelType)
 				{
 				case 0:
@@ -321,10 +321,10 @@ namespace cytanor.report.chart.dataset
 					// Example: data "Sum of Sales", category "Region", series "Year" gives "Sum of
 					// Sales <Title_Separator> Region <Group_Separator> Year", with both separators
 					// taken from the chart's localization resources.
-					return new global::java.lang.StringBuilder().append(text3).append(" ").append(DatasetFactory.getMsg("Title_Separator", dataset.getChart().getLocalizationResources())).append(" ")
+					return new global::java.lang.StringBuilder().append(text3).append(" ").append(ChartAxisUtil.getMsg("Title_Separator", dataset.getChart().getLocalizationResources())).append(" ")
 						.append(text)
 						.append(" ")
-						.append(DatasetFactory.getMsg("Group_Separator", dataset.getChart().getLocalizationResources()))
+						.append(ChartAxisUtil.getMsg("Group_Separator", dataset.getChart().getLocalizationResources()))
 						.append(" ")
 						.append(text2)
 						.toString();
