@@ -3,7 +3,7 @@ namespace cytanor.report
 	/// <summary>
 	/// Helpers the chart model, the chart builder and the chart data share: localized chart texts,
 	/// the legend edge and plot orientation of a chart, line styles as strokes, values as doubles,
-	/// and the percent styles. (Only the members written so far; see the folder's report.)
+	/// the percent styles and the tick units and formats of axes. (Only the members written so far; see the folder's report.)
 	/// </summary>
 	public static class ChartAxisUtil
 	{
@@ -108,7 +108,9 @@ namespace cytanor.report
 		/// <summary>True for the percent styles (percent bars, lines and areas): their values are shown as percentages.</summary>
 		public static bool b(cytanor.report.chart.plot.ChartStyle style)
 		{
-			return isBarPercentStyle(style) || isLinePercentStyle(style) || isAreaPercentStyle(style);
+			return style is cytanor.report.chart.plot.BarStyle && ((cytanor.report.chart.plot.BarStyle)style).isPercentBar()
+				|| style is cytanor.report.chart.plot.LineStyle && ((cytanor.report.chart.plot.LineStyle)style).isPercentLine()
+				|| style is cytanor.report.chart.plot.AreaStyle && ((cytanor.report.chart.plot.AreaStyle)style).isPercentArea();
 		}
 
 		/// <summary>The number format of a chart format, null when it is no number format.</summary>
@@ -241,19 +243,5 @@ namespace cytanor.report
 			return value is java.lang.Number ? ((java.lang.Number)value).doubleValue() : 0.0;
 		}
 
-		public static bool isBarPercentStyle(cytanor.report.chart.plot.ChartStyle style)
-		{
-			return style is cytanor.report.chart.plot.BarStyle && ((cytanor.report.chart.plot.BarStyle)style).isPercentBar();
-		}
-
-		public static bool isLinePercentStyle(cytanor.report.chart.plot.ChartStyle style)
-		{
-			return style is cytanor.report.chart.plot.LineStyle && ((cytanor.report.chart.plot.LineStyle)style).isPercentLine();
-		}
-
-		public static bool isAreaPercentStyle(cytanor.report.chart.plot.ChartStyle style)
-		{
-			return style is cytanor.report.chart.plot.AreaStyle && ((cytanor.report.chart.plot.AreaStyle)style).isPercentArea();
-		}
 	}
 }

@@ -10,7 +10,7 @@ namespace cytanor.report.chart
     using org.w3c.dom;
 
     [Implements(new string[] { "java.io.Serializable" })]
-    [System.Serializable]
+    [global::System.Serializable]
     [SourceFile("SourceFile")]
     public class Legend : Object, Serializable.__Interface, ISerializable
     {

@@ -1,16 +1,13 @@
 using cytanor.jfree.data.category;
 using cytanor.jfree.data.xy;
-using cytanor.report.chart.gc;
 using cytanor.report;
 using java.text;
 using java.util;
 using cytanor.jfree.data.time;
-using cytanor.jfree.data.io;
 using cytanor.jfree.data.general;
 using cytanor.jfree.data.gantt;
 using cytanor.jfree.chart.axis;
 using cytanor.jfree.chart.block;
-using cytanor.jfree.chart.util;
 using cytanor.jfree.chart.renderer.xy;
 using cytanor.jfree.chart.renderer.category;
 using cytanor.jfree.chart;

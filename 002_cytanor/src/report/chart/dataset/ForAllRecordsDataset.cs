@@ -97,7 +97,7 @@ namespace cytanor.report.chart.dataset
 		}
 
 		[LineNumberTable(166)]
-		protected internal virtual Group getCategoryGroup()
+		public virtual Group getCategoryGroup()
 		{
 			// Null means no grouping. Subclasses may override this.
 			return null;

@@ -701,7 +701,7 @@ namespace cytanor.report.chart.jfree
     /// to even numbers so that halving them stays exact. Everything is drawn around an origin at
     /// the area centre, and both the translation and the area frame are restored at the end.
     /// </summary>
-    protected internal override void drawPie(
+    protected override void drawPie(
       Graphics2D g,
       Rectangle2D area,
       PlotRenderingInfo info)

@@ -51,7 +51,7 @@ namespace cytanor.report.chart.plot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override AbstractPlot getDefaultPlot()
 		{
-			return new BarPlot((ChartStyle)this);
+			return new BarPlot(this);
 		}
 
 		[LineNumberTable(98)]

@@ -17,7 +17,7 @@ namespace cytanor.report.chart.plot
     [Implements(new string[] {
         "java.io.Serializable"
     })]
-    [System.Serializable]
+    [global::System.Serializable]
     [SourceFile("ChartStyle.java")]
     public abstract class ChartStyle : global::java.lang.Object, java.io.Serializable.__Interface, global::System.Runtime.Serialization.ISerializable
     {

@@ -69,7 +69,7 @@ namespace cytanor.report.chart.plot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override AbstractPlot getDefaultPlot()
 		{
-			return new ContinuousLinePlot((ChartStyle)this);
+			return new ContinuousLinePlot(this);
 		}
 
 		/// <summary>

@@ -29,7 +29,7 @@ namespace cytanor.report.chart.plot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override AbstractPlot getDefaultPlot()
 		{
-			return new GanttPlot((ChartStyle)this);
+			return new GanttPlot(this);
 		}
 
 		[LineNumberTable(new byte[]

@@ -62,7 +62,7 @@ namespace cytanor.report.chart.plot
             throw new IllegalStateException("This chart style supports only one MultiplePieStyle");
         }
 
-        protected internal override void ReadDataset(Element e, cytanor.report.Chart2 chart)
+        protected internal override void ReadDataset(org.w3c.dom.Element e, cytanor.report.Chart2 chart)
         {
             // The saved definition can hold either dataset kind; PieDataset is tested first and
             // anything else is cast to StandardDataset, so a reader returning a third kind fails

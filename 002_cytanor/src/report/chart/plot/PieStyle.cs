@@ -37,7 +37,7 @@ namespace cytanor.report.chart.plot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override AbstractPlot getDefaultPlot()
 		{
-			return new PiePlot((ChartStyle)this);
+			return new PiePlot(this);
 		}
 
 		[LineNumberTable(new byte[]

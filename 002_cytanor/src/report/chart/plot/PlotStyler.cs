@@ -498,7 +498,7 @@ namespace cytanor.report.chart.plot
                     LinePlot linePlot = (LinePlot) this.abstractPlot;
                     lineRenderer.setLinesIcludeNull(linePlot.isDrawConnectedLines());
                     DrawOutOfScale outOfScale = linePlot.getDrawOutOfScale();
-                    lineRenderer.setDrawOutOfRange(outOfScale.getValue());
+                    lineRenderer.setDrawOutOfRange(outOfScale.getValue().booleanValue());
                     // For category line charts the outline flag controls whether lines are drawn
                     // at all.
                     lineRenderer.setBaseLinesVisible(this.abstractPlot.isDrawOutline());
@@ -902,7 +902,7 @@ namespace cytanor.report.chart.plot
                         ContinuousLinePlot linePlot = (ContinuousLinePlot) this.abstractPlot;
                         lineRenderer.setLinesIcludeNull(linePlot.isDrawConnectedLines());
                         DrawOutOfScale outOfScale = linePlot.getDrawOutOfScale();
-                        lineRenderer.setDrawOutOfRange(outOfScale.getValue());
+                        lineRenderer.setDrawOutOfRange(outOfScale.getValue().booleanValue());
                         lineRenderer.setDrawOutlines(drawOutline);
                     }
                 }
