@@ -92,6 +92,13 @@ namespace cytanor.jfree.chart
     public partial class ChartColor : Color
     {
         public ChartColor(int r, int g, int b) : base(r, g, b) { }
+        /// <summary>One gradient per colour, from a brighter to a darker shade of it.</summary>
+        public static Paint[] makeBrighterDarkerGradient(Color[] colors)
+        {
+            var paints = new Paint[colors.Length];
+            for (int i = 0; i < colors.Length; i++) paints[i] = colors[i] == null ? null : new GradientPaint(0f, 0f, colors[i].brighter(), 0f, 100f, colors[i].darker());
+            return paints;
+        }
         private static Color C(int r, int g, int b) => new Color(r, g, b);
         public static Paint[] createDefaultPaintArray() => new Paint[]
         {

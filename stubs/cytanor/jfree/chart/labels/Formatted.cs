@@ -17,7 +17,9 @@ namespace cytanor.jfree.chart.labels
         private readonly string format;
         public ChartCategorySeriesLabelGenerator() : this("{0}") { }
         public ChartCategorySeriesLabelGenerator(string format) { this.format = format; }
-        public virtual string generateLabel(data.category.CategoryDataset dataset, int series) => Fmt.Fill(format, Fmt.Key(dataset.getRowKey(series)));
+        private bool generateBySeries = true;
+        public virtual bool isGenerateBySeries() => generateBySeries; public virtual void setGenerateBySeries(bool bySeries) { generateBySeries = bySeries; }
+        public virtual string generateLabel(data.category.CategoryDataset dataset, int series) => Fmt.Fill(format, Fmt.Key(generateBySeries ? dataset.getRowKey(series) : dataset.getColumnKey(series)));
     }
 
     // XY item labels whose {0} is the series' group name when the container knows one.

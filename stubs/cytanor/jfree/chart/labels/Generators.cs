@@ -68,7 +68,7 @@ namespace cytanor.jfree.chart.labels
     }
 
     [Serializable]
-    public partial class StandardXYItemLabelGenerator : java.lang.Object, XYItemLabelGenerator, XYToolTipGenerator, java.io.Serializable.__Interface
+    public partial class StandardXYItemLabelGenerator : AbstractXYItemLabelGenerator, XYItemLabelGenerator, XYToolTipGenerator, java.io.Serializable.__Interface
     {
         public const string DEFAULT_ITEM_LABEL_FORMAT = "{2}";
         private readonly string formatString; private readonly java.text.Format xFormat, yFormat;
@@ -90,5 +90,22 @@ namespace cytanor.jfree.chart.labels
         public StandardXYToolTipGenerator() : base(DEFAULT_TOOL_TIP_FORMAT, (java.text.NumberFormat)null, null) { }
         public StandardXYToolTipGenerator(string formatString, java.text.NumberFormat xFormat, java.text.NumberFormat yFormat) : base(formatString, xFormat, yFormat) { }
         public StandardXYToolTipGenerator(string formatString, java.text.DateFormat xFormat, java.text.NumberFormat yFormat) : base(formatString, xFormat, yFormat) { }
+    }
+
+    /// <summary>Base of the XY item label generators.</summary>
+    [Serializable]
+    public abstract partial class AbstractXYItemLabelGenerator : java.lang.Object, java.io.Serializable.__Interface { }
+
+    /// <summary>Bubble labels: {0} series, {1} x, {2} y, {3} z (the bubble size).</summary>
+    [Serializable]
+    public partial class BubbleXYItemLabelGenerator : AbstractXYItemLabelGenerator, XYItemLabelGenerator, java.io.Serializable.__Interface
+    {
+        public const string DEFAULT_FORMAT_STRING = "{3}";
+        private readonly string formatString; private readonly java.text.NumberFormat xFormat, yFormat, zFormat;
+        public BubbleXYItemLabelGenerator() : this(DEFAULT_FORMAT_STRING, null, null, null) { }
+        public BubbleXYItemLabelGenerator(string formatString, java.text.NumberFormat xFormat, java.text.NumberFormat yFormat, java.text.NumberFormat zFormat) { this.formatString = formatString; this.xFormat = xFormat; this.yFormat = yFormat; this.zFormat = zFormat; }
+        public virtual string generateLabel(data.xy.XYDataset dataset, int series, int item) =>
+            Fmt.Fill(formatString, Fmt.Key(dataset.getSeriesKey(series)), Fmt.Num(xFormat, dataset.getX(series, item)), Fmt.Num(yFormat, dataset.getY(series, item)),
+                dataset is data.xy.XYZDataset z ? Fmt.Num(zFormat, z.getZ(series, item)) : "null");
     }
 }

@@ -158,6 +158,10 @@ namespace cytanor.jfree.chart.plot
         public virtual java.util.Collection getDomainMarkers(org.jfree.ui.Layer layer) => domainMarkers.TryGetValue(layer, out var l) ? stubs.host.JavaUtil.NewList(l) : null;
         public virtual void clearRangeMarkers() { rangeMarkers.Clear(); fireChangeEvent(); }
         public virtual void clearDomainMarkers() { domainMarkers.Clear(); fireChangeEvent(); }
+        // One marker set per plot here: the index forms act on it.
+        public virtual void clearRangeMarkers(int index) => clearRangeMarkers();
+        public virtual void clearDomainMarkers(int index) => clearDomainMarkers();
+        public virtual void addDomainMarker(int index, Marker marker, org.jfree.ui.Layer layer) => addDomainMarker(marker, layer);
         protected void ConfigureAxes() { foreach (var a in rangeAxes.Values) a?.configure(); }
         public override void datasetChanged(data.general.DatasetChangeEvent e) { ConfigureAxes(); base.datasetChanged(e); }
         public abstract Range getDataRange(ValueAxis axis);

@@ -8,8 +8,8 @@ namespace cytanor.jfree.chart.renderer.category
     public partial interface AreaPainter { }
     [Serializable] public partial class StandardBarPainter : java.lang.Object, BarPainter, java.io.Serializable.__Interface { public StandardBarPainter() { } }
     [Serializable] public partial class StandardBarPainter3D : java.lang.Object, BarPainter, java.io.Serializable.__Interface { public StandardBarPainter3D() { } }
-    [Serializable] public partial class SimpleGradientBarPainter : java.lang.Object, BarPainter, java.io.Serializable.__Interface { public SimpleGradientBarPainter() { } }
-    [Serializable] public partial class GradientBarPainter3D : java.lang.Object, BarPainter, java.io.Serializable.__Interface { public GradientBarPainter3D() { } }
+    [Serializable] public partial class SimpleGradientBarPainter : java.lang.Object, BarPainter, java.io.Serializable.__Interface { private readonly bool horizontal; public SimpleGradientBarPainter() { } public SimpleGradientBarPainter(bool horizontal) { this.horizontal = horizontal; } public virtual bool isHorizontal() => horizontal; }
+    [Serializable] public partial class GradientBarPainter3D : java.lang.Object, BarPainter, java.io.Serializable.__Interface { private readonly bool horizontal; public GradientBarPainter3D() { } public GradientBarPainter3D(bool horizontal) { this.horizontal = horizontal; } public virtual bool isHorizontal() => horizontal; }
     [Serializable] public partial class GradientAreaPainter : java.lang.Object, AreaPainter, java.io.Serializable.__Interface
     {
         private readonly bool horizontal;

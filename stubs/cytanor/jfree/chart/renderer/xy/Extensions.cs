@@ -6,9 +6,14 @@ using cytanor.jfree.data.xy;
 namespace cytanor.jfree.chart.renderer.xy
 {
     [Serializable] public partial class StandardXYBarPainter : java.lang.Object, XYBarPainter, java.io.Serializable.__Interface { public StandardXYBarPainter() { } }
-    [Serializable] public partial class SimpleGradientXYBarPainter : java.lang.Object, XYBarPainter, java.io.Serializable.__Interface { public SimpleGradientXYBarPainter() { } }
+    [Serializable] public partial class SimpleGradientXYBarPainter : java.lang.Object, XYBarPainter, java.io.Serializable.__Interface { private readonly bool horizontal; public SimpleGradientXYBarPainter() { } public SimpleGradientXYBarPainter(bool horizontal) { this.horizontal = horizontal; } public virtual bool isHorizontal() => horizontal; }
 
-    [Serializable] public partial class StackedXYAreaRenderer2D : AbstractXYItemRenderer
+    [Serializable] public partial class StackedXYAreaRenderer2 : AbstractXYItemRenderer
+    {
+        private bool roundXCoordinates;
+        public virtual bool getRoundXCoordinates() => roundXCoordinates; public virtual void setRoundXCoordinates(bool round) { roundXCoordinates = round; fireChangeEvent(); }
+    }
+    [Serializable] public partial class StackedXYAreaRenderer2D : StackedXYAreaRenderer2
     {
         private readonly urls.XYURLGenerator urlGenerator;
         public StackedXYAreaRenderer2D() : this(null, null) { }
@@ -22,6 +27,8 @@ namespace cytanor.jfree.chart.renderer.xy
     [Serializable] public partial class BubbleItemRenderer : AbstractXYItemRenderer
     {
         public const int SCALE_ON_BOTH_AXES = 0, SCALE_ON_DOMAIN_AXIS = 1, SCALE_ON_RANGE_AXIS = 2;
+        private bool drawOutlines = true;
+        public virtual bool getDrawOutlines() => drawOutlines; public virtual void setDrawOutlines(bool draw) { drawOutlines = draw; fireChangeEvent(); }
         private readonly int scaleType; private readonly double sizeCoefficient;
         public BubbleItemRenderer() : this(SCALE_ON_BOTH_AXES, 1.0) { }
         public BubbleItemRenderer(int scaleType, double sizeCoefficient)
