@@ -237,6 +237,24 @@ namespace cytanor.report
 			return name ?? "";
 		}
 
+		/// <summary>
+		/// True when a chart format shows numbers as percentages: a fixed number format of the
+		/// percent type, or a number pattern with a percent sign.
+		/// </summary>
+		public static bool a(cytanor.report.chart.format.ChartFormat format)
+		{
+			if (format is cytanor.report.chart.format.FixedNumberFormat)
+			{
+				return ((cytanor.report.chart.format.FixedNumberFormat)format).getType() == cytanor.report.chart.format.FixedNumberFormat.FORMAT_PERCENT;
+			}
+			if (format is cytanor.report.chart.format.PatternNumberFormat)
+			{
+				string pattern = ((cytanor.report.chart.format.PatternNumberFormat)format).getPattern();
+				return pattern != null && pattern.IndexOf('%') >= 0;
+			}
+			return false;
+		}
+
 		/// <summary>A summary value as a double; null and non-numbers count as 0.</summary>
 		public static double d(object value)
 		{

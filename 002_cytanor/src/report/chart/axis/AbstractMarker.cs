@@ -33,6 +33,12 @@ namespace cytanor.report.chart.axis
 			this.lineWidth = 20;
 		}
 
+		/// <summary>Restores the marker's fields through the Java serialization bridge.</summary>
+		protected AbstractMarker(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		{
+			ikvm.@internal.Serialization.readObject(this, info);
+		}
+
 		public virtual int getColor()
 		{
 			return this.color;
