@@ -131,7 +131,7 @@ namespace cytanor.report.chart.plot
 		
 		public virtual void setItemLabelPosition(int itemLabelPosition)
 		{
-			ChartUtil.aP(itemLabelPosition);
+			ChartUtil.CheckItemLabelPosition(itemLabelPosition);
 			this.itemLabelPosition = itemLabelPosition;
 		}
 		
@@ -180,7 +180,7 @@ namespace cytanor.report.chart.plot
 				chartFormat.setFormatingProperties(fp);
 				dateFormat = (java.text.DateFormat)(object)chartFormat;
 			}
-			java.text.DateFormat dateFormat2 = ChartUtil.a(dateFormat, fp);
+			java.text.DateFormat dateFormat2 = ChartAxisUtil.a(dateFormat, fp);
 			if (isShowValue())
 			{
 				if (isShowLabel())

@@ -739,7 +739,7 @@ namespace cytanor.report.chart.plot
         {
             // The no-data message comes from the chart's localization resources, so it appears in
             // the chart language.
-            plot.setNoDataMessage(ChartUtil.getMsg("NoDataAvailable", resources));
+            plot.setNoDataMessage(ChartAxisUtil.getMsg("NoDataAvailable", resources));
             plot.setForegroundAlpha(settings.getForegroundAlpha());
             java.awt.Color backColor = cytanor.lib.util.ColorUtils.toJavaColor(settings.getBackColor());
             plot.setBackgroundPaint((java.awt.Paint) backColor);

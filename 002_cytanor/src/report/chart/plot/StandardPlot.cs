@@ -155,7 +155,7 @@ namespace cytanor.report.chart.plot
                 {
                     // Example: labels "Region" and "Year" with separator "by" give the title
                     // "Region by Year".
-                    text = new StringBuilder().append(text).append(" ").append(ChartUtil.getMsg("Group_Separator", chart.getLocalizationResources())).append(" ").append(labelProvider.getLabel(3)).toString();
+                    text = new StringBuilder().append(text).append(" ").append(ChartAxisUtil.getMsg("Group_Separator", chart.getLocalizationResources())).append(" ").append(labelProvider.getLabel(3)).toString();
                 }
                 cytanor.report.DChartUtilities.setAutoTitle(getCategoryAxis().getTitle(), text);
                 cytanor.report.DChartUtilities.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));

@@ -129,7 +129,7 @@ namespace cytanor.report.chart.plot
 		
 		public virtual void setItemLabelPosition(int itemLabelPosition)
 		{
-			ChartUtil.aP(itemLabelPosition);
+			ChartUtil.CheckItemLabelPosition(itemLabelPosition);
 			this.itemLabelPosition = itemLabelPosition;
 		}
 		

@@ -233,13 +233,13 @@ namespace cytanor.report.chart.plot
 				// Compared by reference, unlike the equals check used for labels.
 				if ((object)getStyle() == XYStyle.ScatterInstance)
 				{
-					cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), ChartUtil.getMsg("ScatterChart", chart.getLocalizationResources()));
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), ChartAxisUtil.getMsg("ScatterChart", chart.getLocalizationResources()));
 					cytanor.report.DChartUtilities.setAutoTitle(chart.getFootnote(), labelProvider.getLabel(1));
 				}
 				else if ((object)getStyle() == XYStyle.BubbleInstance)
 				{
-					cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), ChartUtil.getMsg("BubbleChart", chart.getLocalizationResources()));
-					cytanor.report.DChartUtilities.setAutoTitle(chart.getFootnote(), new StringBuilder().append(ChartUtil.getMsg("BubbleSize", chart.getLocalizationResources())).append(" ").append(labelProvider.getLabel(1)).toString());
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), ChartAxisUtil.getMsg("BubbleChart", chart.getLocalizationResources()));
+					cytanor.report.DChartUtilities.setAutoTitle(chart.getFootnote(), new StringBuilder().append(ChartAxisUtil.getMsg("BubbleSize", chart.getLocalizationResources())).append(" ").append(labelProvider.getLabel(1)).toString());
 				}
 				cytanor.report.DChartUtilities.setAutoTitle(getCategoryAxis().getTitle(), labelProvider.getLabel(2));
 				cytanor.report.DChartUtilities.setAutoTitle(getDataAxis().getTitle(), labelProvider.getLabel(4));
