@@ -12,6 +12,11 @@ namespace cytanor.report
 	[System.Serializable]
 	public abstract class Element : ReportComponent, GeneralProperties, Cloneable.__Interface
 	{
+		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+		public static void InitializeStatics()
+		{
+		}
+
 		[System.Serializable]
 		public sealed class ElementOption : Enum
 		{
@@ -398,7 +403,7 @@ namespace cytanor.report
 				XmlTagMap[XMLTag.BorderProperties.ordinal()] = 4;
 				XmlTagMap[XMLTag.HyperlinkProperties.ordinal()] = 5;
 				XmlTagMap[XMLTag.eul.ordinal()] = 6;
-				XmlTagMap[XMLTag.eub.ordinal()] = 7;
+				XmlTagMap[XMLTag.LineProperties.ordinal()] = 7;
 				ParagraphTypeMap = new int[ElementType.values().Length];
 				ParagraphTypeMap[ElementType.ParagraphInstance.ordinal()] = 1;
 			}
@@ -1309,6 +1314,11 @@ namespace cytanor.report
 		{
 		}
 
+		protected Element(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
+		{
+		}
+
 		/// <summary>
 		/// Returns the element serialised as UTF-8 XML bytes, not an Element. Group fields get
 		/// their array positions in PlacementIndex first, which the XML written below can then
@@ -2111,7 +2121,7 @@ namespace cytanor.report
 			}
 			if (SuppressIfDuplicatedFormula != null)
 			{
-				SuppressIfDuplicatedFormula.WriteXml(sb, i, "suppress if dublicated");
+				SuppressIfDuplicatedFormula.WriteXml(sb, i, "suppress if duplicated");
 			}
 			if (HorAlignFormula != null)
 			{

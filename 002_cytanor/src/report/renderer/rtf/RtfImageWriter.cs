@@ -106,7 +106,7 @@ namespace cytanor.report.renderer.rtf
 				if (num != 0)
 				{
 					aa.write(RtfWriter2.btx);
-					((RtfRenderer)writer.PageHandler()).GetPage().a(aa, iarr[0], iarr[1], iarr[2], iarr[3], true, false);
+					((RtfRenderer)writer.PageHandler()).GetPage().WriteShapePosition(aa, iarr[0], iarr[1], iarr[2], iarr[3], true, false);
 					// Heights are in twips; dividing by 15 gives pixels, and an exact line height
 					// is emitted only below 48 pixels.
 					if (iarr[3] / 15 < 48)
@@ -273,7 +273,6 @@ namespace cytanor.report.renderer.rtf
 			// The stream is queued before it is filled, so everything written below lands at this
 			// position in the page buffer.
 			writer.AddToPageBuffer(0, memoryStream);
-			RtfShapeWriter.dqo();
 			RtfShapeWriter shape = new RtfShapeWriter(iarr1[0], iarr1[1], iarr1[2], iarr1[3], z, writer, memoryStream);
 			shape.jw(75);
 			memoryStream.write(BaseUtils.getBytes("{\\sp{\\sn pibFlags}{\\sv 2}}"));
@@ -300,7 +299,6 @@ namespace cytanor.report.renderer.rtf
 				ms = new MemoryStream();
 				writer.AddToPageBuffer(0, ms);
 			}
-			RtfShapeWriter.dqo();
 			RtfShapeWriter shape = new RtfShapeWriter(iarr1[0], iarr1[1], iarr1[2], iarr1[3], z, writer, ms);
 			shape.OL();
 			ms.write(BaseUtils.getBytes("{\\sp{\\sn fFlipH}{\\sv 0}}"));
@@ -351,7 +349,7 @@ namespace cytanor.report.renderer.rtf
 					ms.write(RtfWriter2.btw);
 					ms.write(10);
 					ms.write(RtfWriter2.btx);
-					((RtfRenderer)writer.PageHandler()).GetPage().a(ms, iarr[0], iarr[1], iarr[2], iarr[3], false, true);
+					((RtfRenderer)writer.PageHandler()).GetPage().WriteShapePosition(ms, iarr[0], iarr[1], iarr[2], iarr[3], false, true);
 					ms.write(10);
 				}
 				int width = i.getWidth((ImageObserver)ImageUtils.HostPanel);

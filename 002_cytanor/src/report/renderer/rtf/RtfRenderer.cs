@@ -276,7 +276,6 @@ namespace cytanor.report.renderer.rtf
             tableStream = new MemoryStream();
             document.AddToPageBuffer(2, tableStream);
             BoxStyle style = new BoxStyle(color);
-            RtfShapeWriter.dqo();
             RtfShapeWriter shape = new RtfShapeWriter(x + document.GetLeftMargin() + offsetX, y + document.GetTopMargin() + offsetY, width, height, style, document, tableStream);
             shape.jw(1);
             shape.cF(true);
@@ -302,8 +301,8 @@ namespace cytanor.report.renderer.rtf
             // DrawBorder offsets into the table offsets.
             SetEnabled(false);
             int backColor = style.getBackColor();
-            int lineColor = style.Eh();
-            int lineStyle = style.cd(true);
+            int lineColor = style.getForeColor();
+            int lineStyle = style.GetLineStyle(true);
             int hasBorder = (lineColor != -1 && lineStyle != 0) ? 1 : 0;
             if (backColor != -1 || hasBorder != 0)
             {
@@ -311,14 +310,13 @@ namespace cytanor.report.renderer.rtf
                 document.AddToPageBuffer(2, backgroundStream);
                 // A drawn border grows the box by 30 on every side, for example 1000 wide becomes
                 // 1060 starting 30 further left, so the line lies outside the text.
-                if (style.cd(true) > 0 && style.Eh() != -1)
+                if (style.GetLineStyle(true) > 0 && style.getForeColor() != -1)
                 {
                     x += -30;
                     y += -30;
                     width += 60;
                     height += 60;
                 }
-                RtfShapeWriter.dqo();
                 RtfShapeWriter shape = new RtfShapeWriter(x + document.GetLeftMargin() + GetImageCount(), y + document.GetTopMargin() + GetHeightLimit(), width, height, style, document, backgroundStream);
                 shape.cD(false);
                 shape.jw(1);
@@ -385,11 +383,11 @@ namespace cytanor.report.renderer.rtf
             if (!IsEnabled() && width - x > bulletWidth)
             {
                 width = bulletWidth - x;
-                if (style.cd(true) == 2)
+                if (style.GetLineStyle(true) == 2)
                 {
                     width += -60;
                 }
-                if (style.Ei())
+                if (style.HasShadow())
                 {
                     width += -80;
                 }
@@ -480,8 +478,8 @@ namespace cytanor.report.renderer.rtf
             int pageIndex = onTop == 0 ? 0 : 1;
             int shapeType = 1;
 
-            int columns = style.Ej();
-            int rows = style.Ek();
+            int columns = style.GetArcWidth();
+            int rows = style.GetArcHeight();
 
             int backColor = style.getBackColor();
 
@@ -495,7 +493,7 @@ namespace cytanor.report.renderer.rtf
             if (!inCrossTab)
             {
                 lineWidth = style.getLineWidth();
-                if (style.cd(true) == 2)
+                if (style.GetLineStyle(true) == 2)
                 {
                     left += lineWidth * 2 - lineWidth / 2;
                     top += lineWidth * 2 - lineWidth / 2;
@@ -516,13 +514,11 @@ namespace cytanor.report.renderer.rtf
             {
                 if (crossTabDirect)
                 {
-                    RtfShapeWriter.dqo();
                     shape = new RtfShapeWriter(x, y, width, height, style, document, crossTabWriter.GetRowBuffer());
                     shape.cE(true);
                 }
                 else
                 {
-                    RtfShapeWriter.dqo();
                     shape = new RtfShapeWriter(x + crossTabX, y + crossTabY, width, height, style, document, stream);
                 }
             }
@@ -531,7 +527,6 @@ namespace cytanor.report.renderer.rtf
                 MemoryStream buffer = new MemoryStream();
                 document.AddToPageBuffer(pageIndex, buffer);
                 buffer.write(RtfTokens.ParagraphDefaultToken);
-                RtfShapeWriter.dqo();
                 shape = new RtfShapeWriter(left, top, width, height, style, document, buffer);
             }
             // Zero Ej and Ek means a plain fill, shape type 1; otherwise type 2, or type 3 when
@@ -600,8 +595,8 @@ namespace cytanor.report.renderer.rtf
                 return;
 
             int lineWidth = style.getLineWidth();
-            int lineColor = style.Eh();
-            int lineStyle = style.cd(vertical != 0);
+            int lineColor = style.getForeColor();
+            int lineStyle = style.GetLineStyle(vertical != 0);
 
             // No line style or no line color means nothing is drawn.
             if (lineStyle == 0 || lineColor == -1)
@@ -623,7 +618,7 @@ namespace cytanor.report.renderer.rtf
             int top = y + offsetY + document.GetTopMargin() + GetHeightLimit() + GetMarginTop() + GetTableOffsetY();
 
             // A double line outside a cross-tab is moved one more line width in.
-            if (!inCrossTab && style.cd(true) == 2)
+            if (!inCrossTab && style.GetLineStyle(true) == 2)
             {
                 if (vertical != 0)
                     top += lineWidth;
@@ -636,13 +631,11 @@ namespace cytanor.report.renderer.rtf
             {
                 if (crossTabDirect)
                 {
-                    RtfShapeWriter.dqo();
                     shape = new RtfShapeWriter(x, y, width, height, style, document, crossTabWriter.GetRowBuffer());
                     shape.cE(true);
                 }
                 else
                 {
-                    RtfShapeWriter.dqo();
                     shape = new RtfShapeWriter(x + crossTabX, y + crossTabY, width, height, style, document, stream);
                 }
             }
@@ -651,7 +644,6 @@ namespace cytanor.report.renderer.rtf
                 stream = new MemoryStream();
                 document.AddToPageBuffer(0, stream);
                 stream.write(RtfTokens.ParagraphDefaultToken);
-                RtfShapeWriter.dqo();
                 shape = new RtfShapeWriter(left, top, width, height, style, document, stream);
             }
             shape.jw(20);
@@ -890,7 +882,7 @@ namespace cytanor.report.renderer.rtf
                             if (listWriter != null)
                             {
                                 listWriter.WriteListDefinition(listStream);
-                                listWriter.WriteListOverride(GetRenderState().Oa());
+                                listWriter.WriteListOverride(GetRenderState().GetListOverrideTable());
                             }
                             int listStart = (rotation == 0 ? textBounds[0] - (document.GetLeftMargin() + GetImageCount() + GetMarginLeft() + GetTableOffsetX()) : 0);
                             listWriter = GetRenderState().a(++listCount, listStart, document.StreamWriter());
@@ -911,7 +903,7 @@ namespace cytanor.report.renderer.rtf
                         // fresh.
                         if (GetCurrentIndex() == 0)
                         {
-                            listWriter.WriteListOverride(GetRenderState().Oa());
+                            listWriter.WriteListOverride(GetRenderState().GetListOverrideTable());
                             listWriter.WriteListDefinition(GetRenderState().NY());
                             listWriter.SetSkipHeader(true);
                             listWriter = null;
@@ -1137,7 +1129,7 @@ namespace cytanor.report.renderer.rtf
             int top = y + document.GetTopMargin() + GetHeightLimit() + GetMarginTop() + GetTableOffsetY();
 
             int margin = 0;
-            if (style.cd(true) > 0 && style.Eh() != -1)
+            if (style.GetLineStyle(true) > 0 && style.getForeColor() != -1)
             {
                 margin = 30;
             }
@@ -1148,7 +1140,6 @@ namespace cytanor.report.renderer.rtf
             {
                 if (crossTabFirstCell)
                 {
-                    RtfShapeWriter.dqo();
                     shape = new RtfShapeWriter(cellX, cellY, width, height, style, document, stream);
                 }
             }
@@ -1156,7 +1147,6 @@ namespace cytanor.report.renderer.rtf
             {
                 stream = new MemoryStream();
                 document.AddToPageBuffer(0, stream);
-                RtfShapeWriter.dqo();
                 shape = new RtfShapeWriter(left - margin, top - margin, width + 2 * margin, height + 2 * margin, style, document, stream);
             }
 
@@ -1176,18 +1166,15 @@ namespace cytanor.report.renderer.rtf
             {
                 if (crossTabFirstCell)
                 {
-                    RtfGraphics.ResetState();
                     return new RtfGraphics(x + cellX - document.GetLeftMargin(), y + cellY - document.GetTopMargin(), width, height, document);
                 }
                 else
                 {
-                    RtfGraphics.ResetState();
                     return new RtfGraphics(cellX - document.GetLeftMargin(), cellY - document.GetTopMargin(), width, height, document);
                 }
             }
             else
             {
-                RtfGraphics.ResetState();
                 return new RtfGraphics(x + GetImageCount() + GetMarginLeft() + GetTableOffsetX(), y + GetHeightLimit() + GetMarginTop() + GetTableOffsetY(), width, height, document);
             }
         }
@@ -1252,7 +1239,6 @@ namespace cytanor.report.renderer.rtf
                         ++row;
                     }
                 }
-                RtfShapeWriter.dqo();
                 RtfShapeWriter shape = new RtfShapeWriter(crossTabX, crossTabY, totalWidth - 20, totalHeight - 20, style, document, stream);
                 if (!shape.OE())
                 {
@@ -1419,7 +1405,6 @@ namespace cytanor.report.renderer.rtf
                 if (backColor != -1 && backColor != crossTabBackColor)
                 {
                     BoxStyle fill = new BoxStyle(backColor);
-                    RtfShapeWriter.dqo();
                     RtfShapeWriter shape = new RtfShapeWriter(cellLeft, cellTop, cellWidth + 20, cellHeight + 20, fill, document, stream);
                     shape.jw(1);
                     shape.cF(true);
@@ -1444,7 +1429,7 @@ namespace cytanor.report.renderer.rtf
                         cellTop += -20;
                     }
 
-                    if (style.Ei())
+                    if (style.HasShadow())
                     {
                         innerHeight += 60;
                     }

@@ -231,7 +231,7 @@ namespace cytanor.report.renderer.doc.controller
 			{
 				// An element that produced no content still keeps its hyperlink as an empty,
 				// borderless text box at the element's own bounds.
-				StartTextbox link = new StartTextbox(element.getX(), element.getY(), element.getWidth(), element.getHeight(), false, DocumentBuilder.emptyStyle, 0, 0, hyperlink, null);
+				StartTextbox link = new StartTextbox(element.getX(), element.getY(), element.getWidth(), element.getHeight(), false, DocumentBuilder.emptyStyle, 0, 0, hyperlink, null, false);
 				this.elements.add(link);
 				this.elements.add(EndTextboxCommand.Instance);
 			}
@@ -290,7 +290,7 @@ namespace cytanor.report.renderer.doc.controller
 			int alignment = GeneralPropertyFormulas.GetHorizontalAlign(fieldElement);
 			int rotation = TextPropertiesCodec.ResolveTextRotation((TextProperties)fieldElement);
 			int glyphOrientation = TextPropertiesCodec.ResolveGlyphOrientation((TextProperties)fieldElement);
-			cytanor.font.layout.FontLayout lines = this.controller.a((ElementRenderer)formatter, text);
+			cytanor.font.layout.FontLayout lines = this.controller.ResolveFontLayout((@base.ElementRenderer)formatter, text);
 			TextBase command = null;
 			if (value is global::java.lang.Number)
 			{
@@ -350,7 +350,7 @@ namespace cytanor.report.renderer.doc.controller
 				BoxStyle style = this.controller.GetBorderInfo(fieldElement);
 				string hyperlink = GeneralPropertyFormulas.GetHyperlinkUrl(fieldElement);
 				string toolTip = GeneralPropertyFormulas.GetToolTipText(fieldElement);
-				StartTextbox textbox = new StartTextbox(fieldElement.getX(), fieldElement.getY(), fieldElement.getWidth(), height, canGrow, style, rotation, glyphOrientation, hyperlink, toolTip);
+				StartTextbox textbox = new StartTextbox(fieldElement.getX(), fieldElement.getY(), fieldElement.getWidth(), height, canGrow, style, rotation, glyphOrientation, hyperlink, toolTip, false);
 				this.elements.add(textbox);
 				this.elements.add(command);
 				this.elements.add(EndTextboxCommand.Instance);
@@ -809,7 +809,7 @@ namespace cytanor.report.renderer.doc.controller
 							{
 								// The current section has no end marker yet, so drawing is handed
 								// back to the controller.
-								this.controller.a(state, x1, y1, x2, y2, line);
+								this.controller.PaintLineElement(state, x1, y1, x2, y2, line);
 								return;
 							}
 							object item = this.elements.get(end);
@@ -905,7 +905,7 @@ namespace cytanor.report.renderer.doc.controller
 					return;
 				}
 			}
-			this.controller.a(state, x1, y1, x2, y2, line);
+			this.controller.PaintLineElement(state, x1, y1, x2, y2, line);
 		}
 
 		internal override void DrawLine(int x1, int y1, int x2, int y2, Line line, bool b)
@@ -1037,7 +1037,7 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			// Coordinates are multiplied by 15, turning pixels into twips at 96 DPI. For example,
 			// 10 px becomes 150 twips.
-			this.elements.add(new StartTextbox(i1 * 15, i2 * 15, i3 * 15, i4 * 15, false, DocumentBuilder.emptyStyle, 0, 0, str1, str2));
+			this.elements.add(new StartTextbox(i1 * 15, i2 * 15, i3 * 15, i4 * 15, false, DocumentBuilder.emptyStyle, 0, 0, str1, str2, false));
 			this.elements.add(EndTextboxCommand.Instance);
 		}
 
@@ -1053,6 +1053,11 @@ namespace cytanor.report.renderer.doc.controller
 		}
 
 		internal override void BeginRow()
+		{
+		}
+
+		/// <summary>Does nothing; calling it makes sure the class is initialised.</summary>
+		internal static void DoNothing()
 		{
 		}
 
