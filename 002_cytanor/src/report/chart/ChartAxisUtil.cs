@@ -3,7 +3,7 @@ namespace cytanor.report
 	/// <summary>
 	/// Helpers the chart model, the chart builder and the chart data share: localized chart texts,
 	/// the legend edge and plot orientation of a chart, line styles as strokes, values as doubles,
-	/// and the percent styles. (Only the members written so far; see the folder's report.)
+	/// the percent styles and the tick units and formats of axes. (Only the members written so far; see the folder's report.)
 	/// </summary>
 	public static class ChartAxisUtil
 	{
@@ -105,25 +105,161 @@ namespace cytanor.report
 			return null;
 		}
 
+		/// <summary>True for the percent styles (percent bars, lines and areas): their values are shown as percentages.</summary>
+		public static bool b(cytanor.report.chart.plot.ChartStyle style)
+		{
+			return style is cytanor.report.chart.plot.BarStyle && ((cytanor.report.chart.plot.BarStyle)style).isPercentBar()
+				|| style is cytanor.report.chart.plot.LineStyle && ((cytanor.report.chart.plot.LineStyle)style).isPercentLine()
+				|| style is cytanor.report.chart.plot.AreaStyle && ((cytanor.report.chart.plot.AreaStyle)style).isPercentArea();
+		}
+
+		/// <summary>The number format of a chart format, null when it is no number format.</summary>
+		public static java.text.NumberFormat b(cytanor.report.chart.format.ChartFormat format)
+		{
+			return (object)format as java.text.NumberFormat;
+		}
+
+		/// <summary>The standard number tick units (1, 2.5, 5 times the powers of ten) formatted for the locale.</summary>
+		public static cytanor.jfree.chart.axis.TickUnitSource b(java.util.Locale locale)
+		{
+			return a(locale, (java.text.NumberFormat)null);
+		}
+
+		/// <summary>The standard number tick units with the given format (the locale's number format when null).</summary>
+		public static cytanor.jfree.chart.axis.TickUnitSource a(java.util.Locale locale, java.text.NumberFormat format)
+		{
+			java.text.NumberFormat numberFormat = format ?? java.text.NumberFormat.getNumberInstance(locale ?? java.util.Locale.getDefault());
+			cytanor.jfree.chart.axis.TickUnits units = new cytanor.jfree.chart.axis.TickUnits();
+			for (double magnitude = 1e-10; magnitude < 1e10; magnitude *= 10)
+			{
+				units.add(new cytanor.jfree.chart.axis.NumberTickUnit(magnitude, numberFormat));
+				units.add(new cytanor.jfree.chart.axis.NumberTickUnit(magnitude * 2.5, numberFormat));
+				units.add(new cytanor.jfree.chart.axis.NumberTickUnit(magnitude * 5, numberFormat));
+			}
+			return units;
+		}
+
+		/// <summary>The date tick unit of a date axis step type (ContinuousDateAxis.STEP_*); days for any other.</summary>
+		public static int aQ(int stepType)
+		{
+			switch (stepType)
+			{
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_MILLISECOND: return cytanor.jfree.chart.axis.DateTickUnit.MILLISECOND;
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_SECOND: return cytanor.jfree.chart.axis.DateTickUnit.SECOND;
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_MINUTE: return cytanor.jfree.chart.axis.DateTickUnit.MINUTE;
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_HOUR: return cytanor.jfree.chart.axis.DateTickUnit.HOUR;
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_MONTH: return cytanor.jfree.chart.axis.DateTickUnit.MONTH;
+			case cytanor.report.chart.axis.ContinuousDateAxis.STEP_YEAR: return cytanor.jfree.chart.axis.DateTickUnit.YEAR;
+			default: return cytanor.jfree.chart.axis.DateTickUnit.DAY;
+			}
+		}
+
+		/// <summary>A copy of a date format that uses the time zone of the formatting properties.</summary>
+		public static java.text.DateFormat a(java.text.DateFormat format, cytanor.report.chart.format.FormatingProperties properties)
+		{
+			java.text.DateFormat copy = (java.text.DateFormat)format.clone();
+			if (properties != null && properties.getTimeZone() != null)
+			{
+				copy.setTimeZone(properties.getTimeZone());
+			}
+			return copy;
+		}
+
+		/// <summary>The tick label format of a date tick unit, in the locale and time zone of the formatting properties.</summary>
+		public static java.text.DateFormat a(int unit, cytanor.report.chart.format.FormatingProperties properties)
+		{
+			string pattern;
+			switch (unit)
+			{
+			case cytanor.jfree.chart.axis.DateTickUnit.MILLISECOND: pattern = "HH:mm:ss.SSS"; break;
+			case cytanor.jfree.chart.axis.DateTickUnit.SECOND: pattern = "HH:mm:ss"; break;
+			case cytanor.jfree.chart.axis.DateTickUnit.MINUTE:
+			case cytanor.jfree.chart.axis.DateTickUnit.HOUR: pattern = "HH:mm"; break;
+			case cytanor.jfree.chart.axis.DateTickUnit.MONTH: pattern = "MMM-yyyy"; break;
+			case cytanor.jfree.chart.axis.DateTickUnit.YEAR: pattern = "yyyy"; break;
+			default: pattern = "d-MMM"; break;
+			}
+			java.util.Locale locale = properties != null && properties.getLocale() != null ? properties.getLocale() : java.util.Locale.getDefault();
+			java.text.SimpleDateFormat format = new java.text.SimpleDateFormat(pattern, locale);
+			if (properties != null && properties.getTimeZone() != null)
+			{
+				format.setTimeZone(properties.getTimeZone());
+			}
+			return format;
+		}
+
+		/// <summary>The standard date tick units (seconds to centuries), each with its unit's label format.</summary>
+		public static cytanor.jfree.chart.axis.TickUnitSource a(cytanor.report.chart.format.FormatingProperties properties)
+		{
+			int[][] steps =
+			{
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.SECOND, 1, 5, 10, 30 },
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.MINUTE, 1, 2, 5, 10, 15, 20, 30 },
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.HOUR, 1, 2, 4, 6, 12 },
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.DAY, 1, 2, 7, 15 },
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.MONTH, 1, 2, 3, 4, 6 },
+				new int[] { cytanor.jfree.chart.axis.DateTickUnit.YEAR, 1, 2, 5, 10, 25, 50, 100 },
+			};
+			cytanor.jfree.chart.axis.TickUnits units = new cytanor.jfree.chart.axis.TickUnits();
+			foreach (int[] step in steps)
+			{
+				java.text.DateFormat format = a(step[0], properties);
+				for (int i = 1; i < step.Length; i++)
+				{
+					units.add(new cytanor.jfree.chart.axis.DateTickUnit(step[0], step[i], format));
+				}
+			}
+			return units;
+		}
+
+		/// <summary>Puts a chart title (its resolved text, font and colour) on a chart library title.</summary>
+		public static void a(cytanor.report.chart.ChartTitle title, cytanor.jfree.chart.title.TextTitle textTitle)
+		{
+			if (title == null || textTitle == null)
+			{
+				return;
+			}
+			textTitle.setText(cytanor.report.chart.ChartBuilder.ResolveTitle(title));
+			textTitle.setFont(title.getFont());
+			textTitle.setPaint(cytanor.lib.util.ColorUtils.toJavaColor(title.getColor()));
+		}
+
+		/// <summary>The formatting properties of a chart: the time zone, locale and numerals of its report renderer.</summary>
+		public static cytanor.report.chart.format.FormatingProperties b(Chart2 chart)
+		{
+			ReportRendererBase renderer = chart.Renderer;
+			return new cytanor.report.chart.format.FormatingProperties(renderer.getTimeZone(), renderer.currentLocale, renderer.getNumeralLanguage());
+		}
+
+		/// <summary>A field name for a label: the name itself, or "" for none (labels leave out empty parts).</summary>
+		public static string getFieldName(string name)
+		{
+			return name ?? "";
+		}
+
+		/// <summary>
+		/// True when a chart format shows numbers as percentages: a fixed number format of the
+		/// percent type, or a number pattern with a percent sign.
+		/// </summary>
+		public static bool a(cytanor.report.chart.format.ChartFormat format)
+		{
+			if (format is cytanor.report.chart.format.FixedNumberFormat)
+			{
+				return ((cytanor.report.chart.format.FixedNumberFormat)format).getType() == cytanor.report.chart.format.FixedNumberFormat.FORMAT_PERCENT;
+			}
+			if (format is cytanor.report.chart.format.PatternNumberFormat)
+			{
+				string pattern = ((cytanor.report.chart.format.PatternNumberFormat)format).getPattern();
+				return pattern != null && pattern.IndexOf('%') >= 0;
+			}
+			return false;
+		}
+
 		/// <summary>A summary value as a double; null and non-numbers count as 0.</summary>
 		public static double d(object value)
 		{
 			return value is java.lang.Number ? ((java.lang.Number)value).doubleValue() : 0.0;
 		}
 
-		public static bool isBarPercentStyle(cytanor.report.chart.plot.ChartStyle style)
-		{
-			return style is cytanor.report.chart.plot.BarStyle && ((cytanor.report.chart.plot.BarStyle)style).isPercentBar();
-		}
-
-		public static bool isLinePercentStyle(cytanor.report.chart.plot.ChartStyle style)
-		{
-			return style is cytanor.report.chart.plot.LineStyle && ((cytanor.report.chart.plot.LineStyle)style).isPercentLine();
-		}
-
-		public static bool isAreaPercentStyle(cytanor.report.chart.plot.ChartStyle style)
-		{
-			return style is cytanor.report.chart.plot.AreaStyle && ((cytanor.report.chart.plot.AreaStyle)style).isPercentArea();
-		}
 	}
 }

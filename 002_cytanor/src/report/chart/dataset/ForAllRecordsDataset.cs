@@ -97,7 +97,7 @@ namespace cytanor.report.chart.dataset
 		}
 
 		[LineNumberTable(166)]
-		protected internal virtual Group getCategoryGroup()
+		public virtual Group getCategoryGroup()
 		{
 			// Null means no grouping. Subclasses may override this.
 			return null;
@@ -294,7 +294,7 @@ namespace cytanor.report.chart.dataset
 				{
 				case 0:
 					// Label type 0 shows the localized grand-totals text.
-					return DatasetFactory.getMsg("ShowingGrandTotals", this.Owner.getChart().getLocalizationResources());
+					return ChartAxisUtil.getMsg("ShowingGrandTotals", this.Owner.getChart().getLocalizationResources());
 				case 1:
 				case 3:
 				case 4:

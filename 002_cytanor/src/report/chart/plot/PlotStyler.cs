@@ -498,7 +498,7 @@ namespace cytanor.report.chart.plot
                     LinePlot linePlot = (LinePlot) this.abstractPlot;
                     lineRenderer.setLinesIcludeNull(linePlot.isDrawConnectedLines());
                     DrawOutOfScale outOfScale = linePlot.getDrawOutOfScale();
-                    lineRenderer.setDrawOutOfRange(outOfScale.getValue());
+                    lineRenderer.setDrawOutOfRange(outOfScale.getValue().booleanValue());
                     // For category line charts the outline flag controls whether lines are drawn
                     // at all.
                     lineRenderer.setBaseLinesVisible(this.abstractPlot.isDrawOutline());
@@ -739,7 +739,7 @@ namespace cytanor.report.chart.plot
         {
             // The no-data message comes from the chart's localization resources, so it appears in
             // the chart language.
-            plot.setNoDataMessage(ChartUtil.getMsg("NoDataAvailable", resources));
+            plot.setNoDataMessage(ChartAxisUtil.getMsg("NoDataAvailable", resources));
             plot.setForegroundAlpha(settings.getForegroundAlpha());
             java.awt.Color backColor = cytanor.lib.util.ColorUtils.toJavaColor(settings.getBackColor());
             plot.setBackgroundPaint((java.awt.Paint) backColor);
@@ -902,7 +902,7 @@ namespace cytanor.report.chart.plot
                         ContinuousLinePlot linePlot = (ContinuousLinePlot) this.abstractPlot;
                         lineRenderer.setLinesIcludeNull(linePlot.isDrawConnectedLines());
                         DrawOutOfScale outOfScale = linePlot.getDrawOutOfScale();
-                        lineRenderer.setDrawOutOfRange(outOfScale.getValue());
+                        lineRenderer.setDrawOutOfRange(outOfScale.getValue().booleanValue());
                         lineRenderer.setDrawOutlines(drawOutline);
                     }
                 }
