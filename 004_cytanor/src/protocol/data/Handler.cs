@@ -13,7 +13,7 @@ namespace cytanor.protocol.data
 		{
 		}
 
-		protected internal override URLConnection openConnection(URL url)
+		protected override URLConnection openConnection(URL url)
 		{
 			return new DataURLConnection(url);
 		}
