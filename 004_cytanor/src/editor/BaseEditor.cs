@@ -18,6 +18,7 @@ using javax.swing.@event;
 using javax.swing.text;
 using javax.swing.undo;
 using List = java.util.List;
+using Position = javax.swing.text.Position;
 
 namespace cytanor.editor
 {
@@ -1562,7 +1563,7 @@ namespace cytanor.editor
                 this.isHtml = isHtml;
             }
 
-            protected internal override EditorKit createDefaultEditorKit()
+            protected override EditorKit createDefaultEditorKit()
             {
                 // The base constructor calls this before outerInstance is assigned. A plain
                 // StyledEditorKit covers that call.

@@ -496,7 +496,7 @@ namespace cytanor.editor
 						// second one decides. A Float is taken as it stands, while a FontSize
 						// needs a box view to resolve against.
 						float num3 = -1f;
-						object attribute = mutableAttributeSet.getAttribute(TemporaryStyle.Attribute.ajq);
+						object attribute = mutableAttributeSet.getAttribute(TemporaryStyle.Attribute.FONT_SIZE);
 						if (attribute != null)
 						{
 							if (boxView != null && attribute is FontSize)
@@ -508,7 +508,7 @@ namespace cytanor.editor
 								num3 = ((java.lang.Float)attribute).floatValue();
 							}
 						}
-						attribute = mutableAttributeSet.getAttribute(Attribute.anb);
+						attribute = mutableAttributeSet.getAttribute(Attribute.FONT_SIZE);
 						if (attribute != null)
 						{
 							if (boxView != null && attribute is FontSize)
@@ -520,7 +520,7 @@ namespace cytanor.editor
 								num3 = ((java.lang.Float)attribute).floatValue();
 							}
 						}
-						object attribute2 = mutableAttributeSet.getAttribute(Attribute.amv);
+						object attribute2 = mutableAttributeSet.getAttribute(Attribute.COLOR);
 						if (attribute2 != null && attribute2 is ColorValue)
 						{
 							owner.setSelectionColor(((ColorValue)attribute2).getValue());
@@ -530,7 +530,7 @@ namespace cytanor.editor
 							owner.setSelectionColor(null);
 						}
 						string text = null;
-						object attribute3 = mutableAttributeSet.getAttribute(Attribute.ana);
+						object attribute3 = mutableAttributeSet.getAttribute(Attribute.FONT_FAMILY);
 						if (attribute3 != null && attribute3 is FontFamily)
 						{
 							text = ((FontFamily)attribute3).getFamily();
@@ -539,18 +539,18 @@ namespace cytanor.editor
 						// The size is held in pixels and shown in points, truncated to a whole
 						// number. A value of zero or less shows an empty field rather than "0".
 						owner.setSelectedFontSize((num3 > 0f) ? (object)java.lang.Integer.valueOf((int)LengthUnit.getPTforPX(num3)) : "");
-						object attribute4 = mutableAttributeSet.getAttribute(Attribute.anf);
+						object attribute4 = mutableAttributeSet.getAttribute(Attribute.FONT_WEIGHT);
 						owner.setBoldSelected(attribute4 is FontWeight && ((FontWeight)attribute4).isBold());
-						object attribute5 = mutableAttributeSet.getAttribute(Attribute.anc);
+						object attribute5 = mutableAttributeSet.getAttribute(Attribute.FONT_STYLE);
 						owner.setItalicSelected(attribute5 is FontStyle && ((FontStyle)attribute5).isItalic());
-						object attribute6 = mutableAttributeSet.getAttribute(Attribute.aoi);
+						object attribute6 = mutableAttributeSet.getAttribute(Attribute.TEXT_DECORATION);
 						owner.setUnderlineSelected(attribute6 is TextDecoration && ((TextDecoration)attribute6).getDecoration() != 0);
 					}
 					AttributeSet paragraphAttributes = owner.text.getParagraphAttributes();
-					object obj = paragraphAttributes.getAttribute(Attribute.aoh);
+					object obj = paragraphAttributes.getAttribute(Attribute.TEXT_ALIGN);
 					if (obj == null)
 					{
-						obj = paragraphAttributes.getAttribute(TemporaryStyle.Attribute.aks);
+						obj = paragraphAttributes.getAttribute(TemporaryStyle.Attribute.TEXT_ALIGN);
 					}
 					// Anything that is not a TextAlign counts as left alignment. The align buttons
 					// share one ButtonGroup, so selecting one of them deselects the others. A

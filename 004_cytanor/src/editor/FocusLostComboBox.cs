@@ -44,7 +44,7 @@ namespace cytanor.editor
 		/// from focusLost.
 		/// </summary>
 		[LineNumberTable(40)]
-		protected internal override void fireActionEvent()
+		protected override void fireActionEvent()
 		{
 		}
 

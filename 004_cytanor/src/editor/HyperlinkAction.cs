@@ -31,7 +31,7 @@ namespace cytanor.editor
 			// Walks from the leaf at the offset up through its parents until one is named as the
 			// anchor tag. Returns null when no ancestor is a link.
 			global::javax.swing.text.Element leafAt = global::cytanor.html.utils.ElementUtils.getLeafAt(((global::javax.swing.text.DefaultStyledDocument)doc).getDefaultRootElement(), offset);
-			for (; leafAt != null && leafAt.getAttributes().getAttribute(global::javax.swing.text.StyleConstants.NameAttribute) != global::cytanor.html.css.HTML.Tag.app; leafAt = leafAt.getParentElement())
+			for (; leafAt != null && leafAt.getAttributes().getAttribute(global::javax.swing.text.StyleConstants.NameAttribute) != global::cytanor.html.css.HTML.Tag.A; leafAt = leafAt.getParentElement())
 			{
 			}
 			return leafAt;
@@ -43,7 +43,7 @@ namespace cytanor.editor
 		{
 			// A link without the address attribute yields an empty string rather than null, so
 			// callers can compare addresses with equals.
-			object attribute = anchor.getAttributes().getAttribute((object)global::cytanor.html.css.HTML.Attribute.atv);
+			object attribute = anchor.getAttributes().getAttribute((object)global::cytanor.html.css.HTML.Attribute.HREF);
 			if (attribute != null)
 			{
 				return global::java.lang.Object.instancehelper_toString(attribute);
@@ -298,7 +298,7 @@ namespace cytanor.editor
 			try
 			{
 				global::javax.swing.text.SimpleAttributeSet simpleAttributeSet = new global::javax.swing.text.SimpleAttributeSet();
-				simpleAttributeSet.addAttribute(global::javax.swing.text.StyleConstants.NameAttribute, global::cytanor.html.css.HTML.Tag.app);
+				simpleAttributeSet.addAttribute(global::javax.swing.text.StyleConstants.NameAttribute, global::cytanor.html.css.HTML.Tag.A);
 				if (num5 != 0)
 				{
 					// Strips the anchor from the trailing break character that was cut off the
@@ -311,7 +311,7 @@ namespace cytanor.editor
 				}
 				else
 				{
-					simpleAttributeSet.addAttribute(global::cytanor.html.css.HTML.Attribute.atv, new global::cytanor.html.parser.converter.UrlValue(text3));
+					simpleAttributeSet.addAttribute(global::cytanor.html.css.HTML.Attribute.HREF, new global::cytanor.html.parser.converter.UrlValue(text3));
 					global::cytanor.html.parser.converter.ClassValue classValue = new global::cytanor.html.parser.converter.ClassValue();
 					if (property != null)
 					{
@@ -322,7 +322,7 @@ namespace cytanor.editor
 					global::javax.swing.text.Element element = global::cytanor.html.utils.ElementUtils.findSharedParagraph(num, num2 - num, ((global::javax.swing.text.DefaultStyledDocument)doc).getDefaultRootElement());
 					if (element != null)
 					{
-						object attribute = element.getAttributes().getAttribute((object)global::cytanor.html.css.HTML.Attribute.aur);
+						object attribute = element.getAttributes().getAttribute((object)global::cytanor.html.css.HTML.Attribute.CLASS);
 						if (attribute is global::cytanor.html.parser.converter.ClassValue)
 						{
 							global::java.util.Iterator iterator = ((global::cytanor.html.parser.converter.ClassValue)attribute).getClassNames().iterator();
@@ -339,7 +339,7 @@ namespace cytanor.editor
 					}
 					if (classValue.getClassNames() != null && classValue.getClassNames().size() > 0)
 					{
-						simpleAttributeSet.addAttribute(global::cytanor.html.css.HTML.Attribute.aur, classValue);
+						simpleAttributeSet.addAttribute(global::cytanor.html.css.HTML.Attribute.CLASS, classValue);
 					}
 					// When the text changed or the range spans blocks, the text is replaced.
 					// Otherwise only attributes are applied, which keeps the existing runs and

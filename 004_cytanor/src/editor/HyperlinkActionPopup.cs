@@ -56,7 +56,7 @@ namespace cytanor.editor {
                 // Both ends must resolve to the same anchor, so a selection spanning two links or
                 // leaving a link is rejected. An A without href, such as a named target, does not
                 // count.
-                if (anchorElement1 != null && anchorElement1 == anchorElement2 && anchorElement1.getAttributes().isDefined((object) HTML.Attribute.href))
+                if (anchorElement1 != null && anchorElement1 == anchorElement2 && anchorElement1.getAttributes().isDefined((object) HTML.Attribute.HREF))
                     return true;
             }
             return false;

@@ -154,7 +154,7 @@ public class LineNumTextPane : JTextPane
 			110, 113, 114, 107, 102, 111, 108, 115, 127, 33,
 			127, 42, 99, 108, 115, 223, 33
 		})]
-		public override void paintChild(Graphics g, Rectangle r, int n)
+		protected override void paintChild(Graphics g, Rectangle r, int n)
 		{
 			base.paintChild(g, r, n);
 			// Paragraph index within its parent plus one, so each paragraph gets one number
@@ -217,7 +217,7 @@ public class LineNumTextPane : JTextPane
 		}
 
 		[LineNumberTable(300)]
-		protected internal override short getLeftInset()
+		protected override short getLeftInset()
 		{
 			// Widens the left inset by the gutter width so text starts right of the numbers;
 			// hiding the gutter drops that extra space.
@@ -395,7 +395,7 @@ public class LineNumTextPane : JTextPane
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	[LineNumberTable(160)]
-	protected internal override EditorKit createDefaultEditorKit()
+	protected override EditorKit createDefaultEditorKit()
 	{
 		return new LineNumEditorKit(this);
 	}

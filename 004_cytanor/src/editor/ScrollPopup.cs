@@ -10,6 +10,7 @@ using java.awt;
 using java.awt.@event;
 using javax.swing.border;
 using java.util;
+using Action = javax.swing.Action;
 
 #endregion
 

@@ -45,7 +45,7 @@ namespace cytanor.html
 		public static SolrivikHtmlConfiguration getHtmlEditorConfig()
 		{
 			// Same as the mail editor preset except that doAlwaysBreak is false.
-			return new SolrivikHtmlConfiguration(inlineBoxCompatible: false, allowInternalImages: true, transformEmptyBlocks: true, doAlwaysBreak: false, shouldBeEditable: true, cytanor.html.css.HTML.Tag.arr);
+			return new SolrivikHtmlConfiguration(inlineBoxCompatible: false, allowInternalImages: true, transformEmptyBlocks: true, doAlwaysBreak: false, shouldBeEditable: true, cytanor.html.css.HTML.Tag.P);
 		}
 
 		/// <summary>
@@ -57,7 +57,7 @@ namespace cytanor.html
 		public static SolrivikHtmlConfiguration getMailEditorConfig()
 		{
 			// Differs from the HTML editor preset only in doAlwaysBreak being true.
-			return new SolrivikHtmlConfiguration(inlineBoxCompatible: false, allowInternalImages: true, transformEmptyBlocks: true, doAlwaysBreak: true, shouldBeEditable: true, cytanor.html.css.HTML.Tag.arr);
+			return new SolrivikHtmlConfiguration(inlineBoxCompatible: false, allowInternalImages: true, transformEmptyBlocks: true, doAlwaysBreak: true, shouldBeEditable: true, cytanor.html.css.HTML.Tag.P);
 		}
 
 		/// <summary>
@@ -70,13 +70,13 @@ namespace cytanor.html
 		{
 			// All flags off: images cannot be pasted, empty blocks are kept and the component is
 			// read only. The default block matches the editor presets.
-			return new SolrivikHtmlConfiguration(inlineBoxCompatible: false, allowInternalImages: false, transformEmptyBlocks: false, doAlwaysBreak: false, shouldBeEditable: false, cytanor.html.css.HTML.Tag.arr);
+			return new SolrivikHtmlConfiguration(inlineBoxCompatible: false, allowInternalImages: false, transformEmptyBlocks: false, doAlwaysBreak: false, shouldBeEditable: false, cytanor.html.css.HTML.Tag.P);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.lang.CloneNotSupportedException" })]
 		[LineNumberTable(127)]
-		protected internal override object clone()
+		public override object clone()
 		{
 			// Clone builds a fresh object from the current field values instead of calling the
 			// base clone, so it never throws CloneNotSupportedException despite the declared
@@ -106,7 +106,7 @@ namespace cytanor.html
 			// the values a field holds before the constructor finishes.
 			this.inlineBoxCompatible = false;
 			this.allowInternalImages = true;
-			this.defaultBlock = cytanor.html.css.HTML.Tag.arr;
+			this.defaultBlock = cytanor.html.css.HTML.Tag.P;
 			this.transformEmptyBlocks = true;
 			this.doAlwaysBreak = true;
 			this.shouldBeEditable = true;

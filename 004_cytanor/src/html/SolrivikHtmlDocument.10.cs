@@ -241,7 +241,7 @@ namespace cytanor.html
 				int startOffset = int.MaxValue;
 				if (this.added != null && this.added.size() > 0)
 				{
-					Iterator iterator = this.added.iterator();
+					java.util.Iterator iterator = this.added.iterator();
 					while (iterator.hasNext())
 					{
 						Element element = (Element)iterator.next();
@@ -253,7 +253,7 @@ namespace cytanor.html
 				}
 				if (this.removed != null && this.removed.size() > 0)
 				{
-					Iterator iterator = this.removed.iterator();
+					java.util.Iterator iterator = this.removed.iterator();
 					while (iterator.hasNext())
 					{
 						Element element = (Element)iterator.next();
@@ -276,7 +276,7 @@ namespace cytanor.html
 				int endOffset = -1;
 				if (this.added != null && this.added.size() > 0)
 				{
-					Iterator iterator = this.added.iterator();
+					java.util.Iterator iterator = this.added.iterator();
 					while (iterator.hasNext())
 					{
 						Element element = (Element)iterator.next();
@@ -288,7 +288,7 @@ namespace cytanor.html
 				}
 				if (this.removed != null && this.removed.size() > 0)
 				{
-					Iterator iterator = this.removed.iterator();
+					java.util.Iterator iterator = this.removed.iterator();
 					while (iterator.hasNext())
 					{
 						Element element = (Element)iterator.next();
@@ -406,7 +406,7 @@ namespace cytanor.html
 			public virtual int getStartOffset()
 			{
 				int startOffset = int.MaxValue;
-				Iterator iterator = this.iterator();
+				java.util.Iterator iterator = this.iterator();
 				while (iterator.hasNext())
 				{
 					object current = iterator.next();
@@ -466,7 +466,7 @@ namespace cytanor.html
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			public virtual void fillEvent(AbstractDocument.DefaultDocumentEvent docEvent)
 			{
-				Iterator iterator = this.iterator();
+				java.util.Iterator iterator = this.iterator();
 				while (iterator.hasNext())
 				{
 					object current = iterator.next();

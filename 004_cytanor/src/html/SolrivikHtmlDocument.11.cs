@@ -29,7 +29,7 @@ namespace cytanor.html
 			public virtual int getEndOffset()
 			{
 				int num = 0;
-				Iterator enumerator = iterator();
+				java.util.Iterator enumerator = iterator();
 				while (enumerator.hasNext())
 				{
 					object obj = enumerator.next();
@@ -123,7 +123,7 @@ namespace cytanor.html
 				// Keyed by element, so when two buffers share an element only the last one added
 				// is found and removed.
 				HashMap hashMap = new HashMap();
-				Iterator enumerator = this.iterator();
+				java.util.Iterator enumerator = this.iterator();
 				while (enumerator.hasNext())
 				{
 					object obj = enumerator.next();
@@ -132,7 +132,7 @@ namespace cytanor.html
 						hashMap.put(((ElementEditBuffer)obj).getElement(), obj);
 					}
 				}
-				Iterator enumerator2 = toRemove.iterator();
+				java.util.Iterator enumerator2 = toRemove.iterator();
 				while (enumerator2.hasNext())
 				{
 					Element element = (Element)enumerator2.next();

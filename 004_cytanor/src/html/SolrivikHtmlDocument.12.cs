@@ -94,7 +94,7 @@ namespace cytanor.html
 				string text = "ContentElement";
 				// Elements whose name attribute is not the content tag are labelled by their own
 				// name. Content elements carrying "CR" are labelled as markers.
-				if (getAttribute(StyleConstants.NameAttribute) != cytanor.html.css.HTML.Tag.ass)
+				if (getAttribute(StyleConstants.NameAttribute) != cytanor.html.css.HTML.Tag.CONTENT)
 				{
 					text = getName();
 				}

@@ -158,7 +158,7 @@ namespace cytanor.html
 		{
 			if (parent == null)
 			{
-				if (a.getAttribute(StyleConstants.NameAttribute) != HTML.Tag.aqz)
+				if (a.getAttribute(StyleConstants.NameAttribute) != HTML.Tag.HTML)
 				{
 					throw new IllegalArgumentException("Cannot create an element without parent!");
 				}
@@ -294,10 +294,10 @@ namespace cytanor.html
 					@event.add(content.insertString(0, "\n"));
 				}
 				var simpleAttributeSet = new SimpleAttributeSet();
-				simpleAttributeSet.addAttribute(StyleConstants.NameAttribute, HTML.Tag.apy);
+				simpleAttributeSet.addAttribute(StyleConstants.NameAttribute, HTML.Tag.BODY);
 				var element = createBranchElement(branchElement, simpleAttributeSet);
 				simpleAttributeSet = new SimpleAttributeSet();
-				simpleAttributeSet.addAttribute(StyleConstants.NameAttribute, HTML.Tag.ass);
+				simpleAttributeSet.addAttribute(StyleConstants.NameAttribute, HTML.Tag.CONTENT);
 				simpleAttributeSet.addAttribute("CR", Boolean.TRUE);
 				var array = new Element[]
 				{
@@ -322,7 +322,7 @@ namespace cytanor.html
 						var fontAttributes = new SimpleAttributeSet();
 						var font = (Font) value;
 						FontSize.ts();
-						fontAttributes.addAttribute(CSS.Attribute.anb, new FontSize(font.getSize(), true));
+						fontAttributes.addAttribute(CSS.Attribute.FONT_SIZE, new FontSize(font.getSize(), true));
 						CSS.setFontFamily(fontAttributes, font.getName());
 						CSS.setFontStyle(fontAttributes, font.isItalic());
 						CSS.setFontWeight(fontAttributes, font.isBold());

@@ -87,7 +87,7 @@ namespace cytanor.html
                     {
                         MutableAttributeSet attributes = (MutableAttributeSet)leafAt.getAttributes();
                         attributes.removeAttribute((object)StyleConstants.IconAttribute);
-                        attributes.addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.ass);
+                        attributes.addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.CONTENT);
                         attributes.addAttribute((object)"CR", (object)Boolean.TRUE);
                     }
                 }
@@ -123,15 +123,15 @@ namespace cytanor.html
                     // When the leaf sits inside an inline element of this tag, the inline parent
                     // is split too. Its right half gets a reduced attribute copy with the listed
                     // attributes and temp values removed.
-                    if (leafParent.getAttributes().getAttribute((object)StyleConstants.NameAttribute) == (object)HTML.Tag.app)
+                    if (leafParent.getAttributes().getAttribute((object)StyleConstants.NameAttribute) == (object)HTML.Tag.A)
                     {
                         SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet(leafParent.getAttributes());
-                        ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.ary);
-                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.atv);
-                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.atu);
-                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.aty);
-                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.aue);
-                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.aur);
+                        ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.SPAN);
+                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.HREF);
+                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.NAME);
+                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.TITLE);
+                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.ALT);
+                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.CLASS);
                         ElementUtils.clearTemp((MutableAttributeSet)simpleAttributeSet);
                         this.splitElement(leafParent, pos, (AttributeSet)simpleAttributeSet, list, false, true);
                         // If only the name attribute is left, the right inline wrapper has no
@@ -153,7 +153,7 @@ namespace cytanor.html
                     MutableAttributeSet attributes = (MutableAttributeSet)leftLeaf.getAttributes();
                     ElementUtils.clearTemp(attributes);
                     attributes.removeAttribute((object)StyleConstants.IconAttribute);
-                    attributes.addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.ass);
+                    attributes.addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.CONTENT);
                     attributes.addAttribute((object)"CR", (object)Boolean.TRUE);
                 }
             }
@@ -229,7 +229,7 @@ namespace cytanor.html
         {
             // Only elements of this tag may be created without a parent. Any other tag with a null
             // parent is rejected.
-            if (parent == null && name != (object)HTML.Tag.aqz)
+            if (parent == null && name != (object)HTML.Tag.HTML)
                 throw new IllegalArgumentException("Cannot create an element without parent!");
             SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
             simpleAttributeSet.addAttribute((object)StyleConstants.NameAttribute, name);
@@ -269,7 +269,7 @@ namespace cytanor.html
             int position = offset;
             Element element = (Element)null;
             int end = offset + length;
-            int hasTag = s.containsAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.app) ? 1 : 0;
+            int hasTag = s.containsAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.A) ? 1 : 0;
             while (position < end)
             {
                 element = ElementUtils.getLeafAt(p, position);
@@ -379,7 +379,7 @@ namespace cytanor.html
                                 // The parent reaches past the range, so a new inline element is
                                 // made, covering only this leaf's span.
                                 SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
-                                ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.ary);
+                                ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.SPAN);
                                 if (replaceAll != 0)
                                     ((MutableAttributeSet)simpleAttributeSet).removeAttributes((AttributeSet)simpleAttributeSet);
                                 ((MutableAttributeSet)simpleAttributeSet).addAttributes(s);
@@ -401,18 +401,18 @@ namespace cytanor.html
                             SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
                             if (replaceAll != 0)
                                 ((MutableAttributeSet)simpleAttributeSet).removeAttributes((AttributeSet)simpleAttributeSet);
-                            ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.ary);
+                            ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.SPAN);
                             ((MutableAttributeSet)simpleAttributeSet).addAttributes(s);
                             // When a break leaf gets this tag, the listed attributes are removed
                             // from the new wrapper.
                             if (hasTag != 0 && element.getAttributes().isDefined((object)"CR"))
                             {
-                                ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.ary);
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.atv);
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.atu);
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.aty);
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.aue);
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.aur);
+                                ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.SPAN);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.HREF);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.NAME);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.TITLE);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.ALT);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.CLASS);
                             }
                             SolrivikHtmlDocument.BoxElement branchElement = this.createBranchElement(p, (AttributeSet)simpleAttributeSet);
                             SolrivikHtmlDocument.ContentElement contentElement = this.createLeafElement((Element)branchElement, element.getAttributes().copyAttributes(), element.getStartOffset(), endOffset);
@@ -469,7 +469,7 @@ namespace cytanor.html
                 DisplayValue attributeValue = (DisplayValue)StyleResolver.getAttributeValue(paragraphElement, AttributeFinder.DISPLAY);
                 // The paragraph is used as it is only if the content fills it exactly and it is
                 // not this tag, not display value 4, and not part of a table.
-                if (lowerContentBoundary == paragraphElement.getStartOffset() && upperContentBoundary == paragraphElement.getEndOffset() && attribute != (object)HTML.Tag.apy && (attributeValue == null || attributeValue.getDisplay() != 4) && !ElementUtils.isTablePart(paragraphElement))
+                if (lowerContentBoundary == paragraphElement.getStartOffset() && upperContentBoundary == paragraphElement.getEndOffset() && attribute != (object)HTML.Tag.BODY && (attributeValue == null || attributeValue.getDisplay() != 4) && !ElementUtils.isTablePart(paragraphElement))
                     return paragraphElement;
                 SolrivikHtmlDocument.BoxElement boxElement = this.createBranchElement(paragraphElement, (object)this.configuration.getDefaultBlock());
                 this.checkDefaultStyle(boxElement);
@@ -517,7 +517,7 @@ namespace cytanor.html
                     Element parentElement = lastLeaf.getParentElement();
                     this.splitElement(lastLeaf, endOffset, (AttributeSet)null, list, false, false);
                     SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
-                    ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.ass);
+                    ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.CONTENT);
                     ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)"CR", (object)Boolean.TRUE);
                     Element breakElement = (Element)this.createLeafElement(parentElement, (AttributeSet)simpleAttributeSet, endOffset, endOffset + 1);
                     Element[] newElements = new Element[1] { breakElement };

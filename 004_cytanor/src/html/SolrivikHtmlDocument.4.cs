@@ -531,7 +531,7 @@ namespace cytanor.html
                         // the structural changes so the final document event carries them all.
                         if (edits.size() > 0)
                         {
-                            Iterator iterator = edits.iterator();
+                            java.util.Iterator iterator = edits.iterator();
                             while (iterator.hasNext())
                             {
                                 object edit = iterator.next();

@@ -21,7 +21,7 @@ namespace cytanor.html
     protected internal virtual BoxElement createBranchElement(Element parent, object name)
     {
       // Only the root tag may be created without a parent.
-      if (parent == null && name != (object)HTML.Tag.aqz)
+      if (parent == null && name != (object)HTML.Tag.HTML)
       {
         String message = "Cannot create an element without parent!";
         throw new java.lang.IllegalArgumentException(message);
@@ -40,26 +40,26 @@ namespace cytanor.html
         ClassValue classValue;
         // Except for the parent tag checked here, a parent that has class values but not the
         // default class blocks the default class on the child.
-        if (HTML.Tag.apy != parent.getAttributes().getAttribute(StyleConstants.NameAttribute)
-            && parent.getAttributes().isDefined(HTML.Attribute.aur))
+        if (HTML.Tag.BODY != parent.getAttributes().getAttribute(StyleConstants.NameAttribute)
+            && parent.getAttributes().isDefined(HTML.Attribute.CLASS))
         {
           //check that parent does not have style
-          classValue = (ClassValue)parent.getAttributes().getAttribute(HTML.Attribute.aur);
+          classValue = (ClassValue)parent.getAttributes().getAttribute(HTML.Attribute.CLASS);
           if (classValue == null || !classValue.getClassNames().contains(this.defaultStyleName))
             return;
         }
         MutableAttributeSet attr = ((MutableAttributeSet)e.getAttributes());
-        if (!attr.isDefined(HTML.Attribute.aur))
+        if (!attr.isDefined(HTML.Attribute.CLASS))
         {
           //add default class
           ClassValue classValue1 = new ClassValue();
           classValue1.addClass(this.defaultStyleName);
-          attr.addAttribute(HTML.Attribute.aur, classValue1);
+          attr.addAttribute(HTML.Attribute.CLASS, classValue1);
         }
         else
         {
           //insert class to existing values
-          ClassValue val = (ClassValue)(attr.getAttribute(HTML.Attribute.aur));
+          ClassValue val = (ClassValue)(attr.getAttribute(HTML.Attribute.CLASS));
           // The default class is added only once, even when the attribute already has other
           // classes.
           if (!val.getClassNames().contains(defaultStyleName))
@@ -335,7 +335,7 @@ namespace cytanor.html
           wlock = 1;
         }
         if (offs != fromElem.getStartOffset()
-            && first.getAttributes().getAttribute(StyleConstants.NameAttribute) != (object)HTML.Tag.aqy)
+            && first.getAttributes().getAttribute(StyleConstants.NameAttribute) != (object)HTML.Tag.HR)
         {//if in tag p at the start of the element (<p></p>) we dont need this, or if in tag p<b>text</b> first removes all tags and fills 
           int upper = this.getUpperContentBoundary(end, toElem);
           // The content of the right paragraph, from end up to the next paragraph start, is copied
@@ -531,7 +531,7 @@ namespace cytanor.html
 
     // ----- AbstractDocument methods --------------------
     /// <summary>Actually does the notification.</summary>
-    protected internal override void fireRemoveUpdate(DocumentEvent e)
+    protected override void fireRemoveUpdate(DocumentEvent e)
     {
       // While events are locked, the revision counter is not incremented and listeners get
       // nothing.

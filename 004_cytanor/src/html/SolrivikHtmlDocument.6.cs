@@ -171,11 +171,11 @@ namespace cytanor.html
 				return;
 			// A source whose start or end paragraph is already of this tag is not wrapped again.
 			// Its content is copied into the container at the index, and the source is removed.
-			if (newName == (object) HTML.Tag.arr)
+			if (newName == (object) HTML.Tag.P)
 			{
 				Element firstParagraph = this.getParagraphElement(source.getStartOffset(), source, true);
 				Element lastParagraph = this.getParagraphElement(source.getEndOffset() - 1, source, true);
-				if (firstParagraph.getAttributes().getAttribute((object) StyleConstants.NameAttribute) == (object) HTML.Tag.arr || lastParagraph.getAttributes().getAttribute((object) StyleConstants.NameAttribute) == (object) HTML.Tag.arr)
+				if (firstParagraph.getAttributes().getAttribute((object) StyleConstants.NameAttribute) == (object) HTML.Tag.P || lastParagraph.getAttributes().getAttribute((object) StyleConstants.NameAttribute) == (object) HTML.Tag.P)
 				{
 					this.createCopy(source, newContainer, source.getStartOffset(), source.getEndOffset(), index);
 					// The copy adds source.getElementCount() children starting at index, and they
@@ -279,7 +279,7 @@ namespace cytanor.html
 				// A paragraph of this tag or a table part is first wrapped in an implied element
 				// so that it can be moved into a list item. A failed wrap is logged, and the
 				// unwrapped paragraph is used.
-				if (paragraph.getAttributes().getAttribute((object) StyleConstants.NameAttribute) == (object) HTML.Tag.apy || ElementUtils.isTablePart(paragraph))
+				if (paragraph.getAttributes().getAttribute((object) StyleConstants.NameAttribute) == (object) HTML.Tag.BODY || ElementUtils.isTablePart(paragraph))
 				{
 					try
 					{
@@ -303,7 +303,7 @@ namespace cytanor.html
 				// Move up while the container lies completely inside the selected paragraphs,
 				// stopping at the two tags checked. This way the new list is inserted into an
 				// element that survives the range removal.
-				while (name != (object) HTML.Tag.apy && name != (object) HTML.Tag.aqz && container.getStartOffset() >= startOffset && container.getEndOffset() <= paragraphEndOffset + 1)
+				while (name != (object) HTML.Tag.BODY && name != (object) HTML.Tag.HTML && container.getStartOffset() >= startOffset && container.getEndOffset() <= paragraphEndOffset + 1)
 				{
 					container = container.getParentElement();
 					name = container.getAttributes().getAttribute((object) StyleConstants.NameAttribute);
@@ -317,7 +317,7 @@ namespace cytanor.html
 			// target is a scratch branch. The selected range is copied into it and removed from
 			// the body, and then each paragraph is taken from the copy and placed into the new
 			// list.
-			SolrivikHtmlDocument.BoxElement target = this.createBranchElement(this.getDefaultRootElement(), (object) HTML.Tag.apy);
+			SolrivikHtmlDocument.BoxElement target = this.createBranchElement(this.getDefaultRootElement(), (object) HTML.Tag.BODY);
 			this.fillAttributes(target);
 			Element firstParagraph = this.getParagraphElement(offset);
 			Element beforeEndParagraph = end <= 0 ? null : this.getParagraphElement(end - 1);
@@ -356,7 +356,7 @@ namespace cytanor.html
 					for (Element up = ElementUtils.findNextHigherBlock(elem); up != null && up != target; up = ElementUtils.findNextHigherBlock(up))
 					{
 						object upName = up.getAttributes().getAttribute((object) StyleConstants.NameAttribute);
-						if (upName == (object) HTML.Tag.arp || upName == (object) HTML.Tag.asq)
+						if (upName == (object) HTML.Tag.OL || upName == (object) HTML.Tag.UL)
 							++level;
 					}
 				}
@@ -420,7 +420,7 @@ namespace cytanor.html
 				{
 					if (paragraph.isLeaf())
 					{
-						SolrivikHtmlDocument.BoxElement listItem = this.createBranchElement((Element) current, (object) HTML.Tag.arg);
+						SolrivikHtmlDocument.BoxElement listItem = this.createBranchElement((Element) current, (object) HTML.Tag.LI);
 						this.checkDefaultStyle(listItem);
 						// The leaf is moved into the new item without filling attributes, because
 						// the item's own attributes are filled after it is placed.
@@ -453,7 +453,7 @@ namespace cytanor.html
 							}
 							else
 							{
-								SolrivikHtmlDocument.BoxElement listItem = this.createBranchElement((Element) current, (object) HTML.Tag.arg);
+								SolrivikHtmlDocument.BoxElement listItem = this.createBranchElement((Element) current, (object) HTML.Tag.LI);
 								this.checkDefaultStyle(listItem);
 								this.createCopy(paragraph, (Element) listItem, paraStart, paraEnd, 0);
 								listElement.replace(index, 0, new Element[1]
@@ -468,7 +468,7 @@ namespace cytanor.html
 							}
 						}
 						else
-							this.moveElementTo(paragraph, (object) HTML.Tag.arg, (Element) current, index, false, list, true);
+							this.moveElementTo(paragraph, (object) HTML.Tag.LI, (Element) current, index, false, list, true);
 					}
 					// Continue with the paragraph that follows the current one's content in the
 					// scratch copy.
@@ -508,10 +508,10 @@ namespace cytanor.html
 					image.setRefElement(child);
 					imgList.add((object) image);
 				}
-				else if (conf.getAttribute((object) StyleConstants.NameAttribute) == (object) HTML.Tag.arb && conf.isDefined((object) HTML.Attribute.aug))
+				else if (conf.getAttribute((object) StyleConstants.NameAttribute) == (object) HTML.Tag.IMG && conf.isDefined((object) HTML.Attribute.SRC))
 				{
 					DocumentImage image = new DocumentImage((Image) null, child);
-					image.setURL(java.lang.Object.instancehelper_toString(conf.getAttribute((object) HTML.Attribute.aug)));
+					image.setURL(java.lang.Object.instancehelper_toString(conf.getAttribute((object) HTML.Attribute.SRC)));
 					imgList.add((object) image);
 				}
 				// The recursion descends into every branch, so images inside nested blocks are
@@ -538,7 +538,7 @@ namespace cytanor.html
 				return;
 			Element rootElem = this.getParagraphElement(pos);
 			Element leafElement = ElementUtils.getLeafAt(rootElem, pos);
-			Element parentByTag = ElementUtils.findParentByTag(leafElement, HTML.Tag.app);
+			Element parentByTag = ElementUtils.findParentByTag(leafElement, HTML.Tag.A);
 			int moveBreak = 1;
 			// moveBreak is 0 only when pos is the start of an element of this tag that lies inside
 			// the paragraph but does not begin it. In that case the newline is inserted directly
@@ -562,14 +562,14 @@ namespace cytanor.html
 				if (ElementUtils.isContent(leafElement) && pos > leafElement.getStartOffset())
 					this.splitContentElement(leafElement, pos, list);
 				SimpleAttributeSet imgAttr = new SimpleAttributeSet();
-				imgAttr.addAttribute((object) StyleConstants.NameAttribute, (object) HTML.Tag.arb);
+				imgAttr.addAttribute((object) StyleConstants.NameAttribute, (object) HTML.Tag.IMG);
 				if (image != null)
 				{
-					((MutableAttributeSet) imgAttr).addAttribute((object) HTML.Attribute.atq, (object) new LengthUnit(image.getWidth((ImageObserver) null)));
-					((MutableAttributeSet) imgAttr).addAttribute((object) HTML.Attribute.atr, (object) new LengthUnit(image.getHeight((ImageObserver) null)));
+					((MutableAttributeSet) imgAttr).addAttribute((object) HTML.Attribute.WIDTH, (object) new LengthUnit(image.getWidth((ImageObserver) null)));
+					((MutableAttributeSet) imgAttr).addAttribute((object) HTML.Attribute.HEIGHT, (object) new LengthUnit(image.getHeight((ImageObserver) null)));
 				}
 				if (alt != null)
-					((MutableAttributeSet) imgAttr).addAttribute((object) HTML.Attribute.aue, (object) new StringValueExp(alt));
+					((MutableAttributeSet) imgAttr).addAttribute((object) HTML.Attribute.ALT, (object) new StringValueExp(alt));
 				int actPos = pos;
 				AbstractDocument.Content content = base.getContent();
 				Element parentElem;

@@ -1,6 +1,5 @@
 using cytanor.html;
 using cytanor.html.css;
-using cytanor.html.css.data;
 using cytanor.html.utils;
 using System;
 using IKVM.Attributes;
@@ -196,7 +195,7 @@ namespace cytanor.html
 				javax.swing.text.Element previousLeaf = ElementUtils.getLeafAt(paragraphElement, offs - 1);
 				if (leafAt != null)
 				{
-					javax.swing.text.Element element = ElementUtils.findParentByTag(previousLeaf, HTML.Tag.app);
+					javax.swing.text.Element element = ElementUtils.findParentByTag(previousLeaf, HTML.Tag.A);
 					if (element != null && !ElementUtils.isRelated(paragraphElement, element))
 					{
 						if (element.getEndOffset() == offs)
@@ -234,16 +233,16 @@ namespace cytanor.html
 								eventList.addEvent(documentContent.remove(offs, 1));
 
 								leafAt = ElementUtils.getLeafAt(parentElement, offs);
-								element = ElementUtils.findParentByTag(leafAt, HTML.Tag.app);
+								element = ElementUtils.findParentByTag(leafAt, HTML.Tag.A);
 								var mutableAttributeSet = (javax.swing.text.MutableAttributeSet)element.getAttributes();
-								// The split-off element is renamed to HTML.Tag.ary, and the
+								// The split-off element is renamed to HTML.Tag.SPAN, and the
 								// attributes removed below do not carry over to the new paragraph.
-								mutableAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, HTML.Tag.ary);
+								mutableAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, HTML.Tag.SPAN);
 
-								mutableAttributeSet.removeAttribute(HTML.Attribute.atv);
-								mutableAttributeSet.removeAttribute(HTML.Attribute.atu);
-								mutableAttributeSet.removeAttribute(HTML.Attribute.aue);
-								mutableAttributeSet.removeAttribute(HTML.Attribute.aur);
+								mutableAttributeSet.removeAttribute(HTML.Attribute.HREF);
+								mutableAttributeSet.removeAttribute(HTML.Attribute.NAME);
+								mutableAttributeSet.removeAttribute(HTML.Attribute.ALT);
+								mutableAttributeSet.removeAttribute(HTML.Attribute.CLASS);
 								mutableAttributeSet = ElementUtils.removeNonessentialAttributes(mutableAttributeSet, element.getParentElement());
 								ElementUtils.clearTemp(mutableAttributeSet);
 
@@ -272,10 +271,10 @@ namespace cytanor.html
 								// subLength, followed by a one-character "CR" break leaf. For
 								// example, offs 10 and "abc" give a text leaf over 10..13 and a
 								// break leaf over 13..14.
-								SolrivikHtmlDocument.ContentElement textElement = this.createLeafElement(parentElement, HTML.Tag.ass, offs, offs + subLength);
+								SolrivikHtmlDocument.ContentElement textElement = this.createLeafElement(parentElement, HTML.Tag.CONTENT, offs, offs + subLength);
 
 								var simpleAttributeSet = new javax.swing.text.SimpleAttributeSet();
-								simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, HTML.Tag.ass);
+								simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, HTML.Tag.CONTENT);
 								simpleAttributeSet.addAttribute("CR", java.lang.Boolean.TRUE);
 
 								SolrivikHtmlDocument.ContentElement breakElement = this.createLeafElement(parentElement, simpleAttributeSet, offs + subLength, offs + subLength + 1);
@@ -419,7 +418,7 @@ namespace cytanor.html
 									object listTag = listContainer.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute);
 									// Passes whether the list is ordered so changeListStatus
 									// toggles the matching list type off.
-									var isOrderedList = listTag == HTML.Tag.arp;
+									var isOrderedList = listTag == HTML.Tag.OL;
 									changeListStatus(startOffset, 1, isOrderedList);
 								}
 							}
@@ -430,7 +429,7 @@ namespace cytanor.html
 
 								checkDefaultStyle(branchElement);
 								var simpleAttributeSet = new javax.swing.text.SimpleAttributeSet();
-								simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, HTML.Tag.ass);
+								simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, HTML.Tag.CONTENT);
 								simpleAttributeSet.addAttribute("CR", java.lang.Boolean.TRUE);
 
 								// The new block gets a single "CR" leaf spanning the old item's

@@ -31,9 +31,9 @@ namespace cytanor.html
 				}
 				// Inside an existing rule leaf no wrapping or splitting is done and the rule is
 				// inserted into the current paragraph element.
-				if (attribute2 != global::cytanor.html.css.HTML.Tag.aqy)
+				if (attribute2 != global::cytanor.html.css.HTML.Tag.HR)
 				{
-					if (attribute == global::cytanor.html.css.HTML.Tag.apy || (displayValue != null && displayValue.getDisplay() == 4))
+					if (attribute == global::cytanor.html.css.HTML.Tag.BODY || (displayValue != null && displayValue.getDisplay() == 4))
 					{
 						paragraphElement = wrapImpliedElement(pos, eventList);
 					}
@@ -52,7 +52,7 @@ namespace cytanor.html
 				// past the split point.
 				num3 = ((num2 == 0) ? 0 : 1);
 				global::javax.swing.text.SimpleAttributeSet simpleAttributeSet = new global::javax.swing.text.SimpleAttributeSet();
-				simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, global::cytanor.html.css.HTML.Tag.aqy);
+				simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, global::cytanor.html.css.HTML.Tag.HR);
 				int offset = pos;
 				global::javax.swing.text.AbstractDocument.Content content = getContent();
 				// The character at the insertion point is moved one place right behind a new
@@ -95,7 +95,7 @@ namespace cytanor.html
 			fireUpdateEvent(pos - num3, 1 + num3, global::javax.swing.@event.DocumentEvent.EventType.INSERT, eventList);
 		}
 
-		protected internal override global::javax.swing.text.AbstractDocument.AbstractElement createDefaultRoot()
+		protected override global::javax.swing.text.AbstractDocument.AbstractElement createDefaultRoot()
 		{
 			try
 			{
@@ -127,13 +127,13 @@ namespace cytanor.html
 						global::cytanor.html.utils.Logger.error(er);
 					}
 				}
-				simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, global::cytanor.html.css.HTML.Tag.aqz);
+				simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, global::cytanor.html.css.HTML.Tag.HTML);
 				global::cytanor.html.SolrivikHtmlDocument.BoxElement boxElement = createBranchElement(null, simpleAttributeSet.copyAttributes());
 				simpleAttributeSet.removeAttributes(simpleAttributeSet);
-				simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, global::cytanor.html.css.HTML.Tag.apy);
+				simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, global::cytanor.html.css.HTML.Tag.BODY);
 				global::cytanor.html.SolrivikHtmlDocument.BoxElement boxElement2 = createBranchElement(boxElement, simpleAttributeSet.copyAttributes());
 				simpleAttributeSet.removeAttributes(simpleAttributeSet);
-				simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, global::cytanor.html.css.HTML.Tag.ass);
+				simpleAttributeSet.addAttribute(javax.swing.text.StyleConstants.NameAttribute, global::cytanor.html.css.HTML.Tag.CONTENT);
 				// The leaf spans offsets 0 to 1, covering that single newline.
 				global::cytanor.html.SolrivikHtmlDocument.ContentElement contentElement = createLeafElement(boxElement2, simpleAttributeSet, 0, 1);
 				global::javax.swing.text.Element[] array = new global::javax.swing.text.Element[]
@@ -240,7 +240,7 @@ namespace cytanor.html
 				// Descends through children whose display value is 2 until reaching a leaf level,
 				// the root's top, or an ast tag; displayValue must not be null here or this
 				// throws.
-				while (element != null && displayValue.getDisplay() == 2 && element.getParentElement() != null && element.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute) != global::cytanor.html.css.HTML.Tag.ast)
+				while (element != null && displayValue.getDisplay() == 2 && element.getParentElement() != null && element.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute) != global::cytanor.html.css.HTML.Tag.IMPLIED)
 				{
 					int elementIndex = element.getElementIndex(pos);
 					element = element.getElement(elementIndex);
@@ -334,7 +334,7 @@ namespace cytanor.html
 					{
 						global::javax.swing.text.Element element = getParagraphElement(num);
 						bool flag2 = global::cytanor.html.utils.ElementUtils.isTablePart(element);
-						bool flag3 = (element.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute) == global::cytanor.html.css.HTML.Tag.apy || flag2) && global::cytanor.html.utils.ElementUtils.isContent(element);
+						bool flag3 = (element.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute) == global::cytanor.html.css.HTML.Tag.BODY || flag2) && global::cytanor.html.utils.ElementUtils.isContent(element);
 						if (flag3)
 						{
 							int lowerContentBoundary = getLowerContentBoundary(num, element);

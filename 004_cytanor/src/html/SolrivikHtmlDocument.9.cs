@@ -212,43 +212,43 @@ namespace cytanor.html
                 // One LengthUnit instance is shared by all eight zero-length attributes. Code that
                 // mutates a value taken from this set would change every one of them.
                 LengthUnit zeroLength = new LengthUnit("0px");
-                attributes.addAttribute(TemporaryStyle.Attribute.akm, zeroLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.akp, zeroLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.akn, zeroLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.ako, zeroLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.akc, zeroLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.akf, zeroLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.akd, zeroLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.ake, zeroLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.PADDING_BOTTOM, zeroLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.PADDING_TOP, zeroLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.PADDING_LEFT, zeroLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.PADDING_RIGHT, zeroLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.MARGIN_BOTTOM, zeroLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.MARGIN_TOP, zeroLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.MARGIN_LEFT, zeroLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.MARGIN_RIGHT, zeroLength);
 
                 // The auto lengths also share one instance, with the same caveat as the zero
                 // lengths.
                 LengthUnit autoLength = new LengthUnit("auto");
-                attributes.addAttribute(TemporaryStyle.Attribute.ald, autoLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.aju, autoLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.akh, autoLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.akg, autoLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.akj, autoLength);
-                attributes.addAttribute(TemporaryStyle.Attribute.aki, autoLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.WIDTH, autoLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.HEIGHT, autoLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.MIN_WIDTH, autoLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.MIN_HEIGHT, autoLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.MAX_WIDTH, autoLength);
+                attributes.addAttribute(TemporaryStyle.Attribute.MAX_HEIGHT, autoLength);
 
                 // The four border style entries share one "none" value with width 0.
                 BorderStyleValue noBorder = new BorderStyleValue("none", 0);
-                attributes.addAttribute(TemporaryStyle.Attribute.aiy, noBorder);
-                attributes.addAttribute(TemporaryStyle.Attribute.ajb, noBorder);
-                attributes.addAttribute(TemporaryStyle.Attribute.aiu, noBorder);
-                attributes.addAttribute(TemporaryStyle.Attribute.ajg, noBorder);
+                attributes.addAttribute(TemporaryStyle.Attribute.BORDER_LEFT_STYLE, noBorder);
+                attributes.addAttribute(TemporaryStyle.Attribute.BORDER_RIGHT_STYLE, noBorder);
+                attributes.addAttribute(TemporaryStyle.Attribute.BORDER_BOTTOM_STYLE, noBorder);
+                attributes.addAttribute(TemporaryStyle.Attribute.BORDER_TOP_STYLE, noBorder);
 
-                attributes.addAttribute(TemporaryStyle.Attribute.akq, new cytanor.html.parser.converter.Position());
-                attributes.addAttribute(TemporaryStyle.Attribute.ajo, new FloatValue());
-                attributes.addAttribute(TemporaryStyle.Attribute.ajm, new DisplayValue((byte)3));
-                attributes.addAttribute(StyleConstants.NameAttribute, cytanor.html.css.HTML.Tag.ast);
+                attributes.addAttribute(TemporaryStyle.Attribute.POSITION, new cytanor.html.parser.converter.Position());
+                attributes.addAttribute(TemporaryStyle.Attribute.FLOAT, new FloatValue());
+                attributes.addAttribute(TemporaryStyle.Attribute.DISPLAY, new DisplayValue((byte)3));
+                attributes.addAttribute(StyleConstants.NameAttribute, cytanor.html.css.HTML.Tag.IMPLIED);
 
                 // The CSS attribute is added first and then read back into aip. The two attributes
                 // therefore hold the same object, and swapping these two lines would store null in
                 // aip.
-                AttributeValue.addCssAtrributes(attributes, cytanor.html.css.CSS.Attribute.alr, "none", false);
-                attributes.addAttribute(TemporaryStyle.Attribute.aip, attributes.getAttribute(cytanor.html.css.CSS.Attribute.alr));
-                attributes.addAttribute(TemporaryStyle.Attribute.akx, new TransformValue());
+                AttributeValue.addCssAtrributes(attributes, cytanor.html.css.CSS.Attribute.BACKGROUND_IMAGE, "none", false);
+                attributes.addAttribute(TemporaryStyle.Attribute.BACKGROUND_IMAGE, attributes.getAttribute(cytanor.html.css.CSS.Attribute.BACKGROUND_IMAGE));
+                attributes.addAttribute(TemporaryStyle.Attribute.TRANSFORM, new TransformValue());
                 // pl is the key behind FLAG_INIT, which is StyleConstants.ModelAttribute. Setting
                 // it to true marks these attributes as model attributes of the element.
                 attributes.addAttribute(pl, java.lang.Boolean.valueOf(true));

@@ -375,7 +375,7 @@ namespace cytanor.html
 					if (body != null)
 					{
 						SimpleAttributeSet textAttr = new SimpleAttributeSet();
-						textAttr.addAttribute(StyleConstants.NameAttribute, cytanor.html.css.HTML.Tag.ass);
+						textAttr.addAttribute(StyleConstants.NameAttribute, cytanor.html.css.HTML.Tag.CONTENT);
 						textAttr.addAttribute("CR", java.lang.Boolean.TRUE);
 						Element[] elements = new Element[]{createLeafElement(body, textAttr, 0, 1)};
 						replaceElements(ElementUtils.getChildren(body, 0, 1), elements, createdEvents);
@@ -621,14 +621,14 @@ namespace cytanor.html
 							{
 								SimpleAttributeSet textAttr = new SimpleAttributeSet(let.getAttributes());
 								
-								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.atp);
-								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.aue);
-								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.aur);
-								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.atj);
-								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.atv);
-								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.atu);
-								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.auf);
-								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.aug);
+								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.ALINK);
+								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.ALT);
+								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.CLASS);
+								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.CLEAR);
+								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.HREF);
+								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.NAME);
+								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.ID);
+								textAttr.removeAttribute(cytanor.html.css.HTML.Attribute.SRC);
 								textAttr.removeAttribute(StyleConstants.NameAttribute);
 								textAttr.removeAttribute(StyleConstants.IconAttribute);
 								ElementUtils.clearTemp(textAttr);
@@ -910,7 +910,7 @@ namespace cytanor.html
             DisplayValue disp = (DisplayValue)StyleResolver.getAttributeValue(elem, AttributeFinder.DISPLAY);
             // Display values 1 and 2 and the ast tag are excluded. An element with no display
             // value is never treated as a paragraph.
-            if (disp != null && disp.getDisplay() != 2 && disp.getDisplay() != 1 && elem.getAttributes().getAttribute(StyleConstants.NameAttribute) != cytanor.html.css.HTML.Tag.ast)
+            if (disp != null && disp.getDisplay() != 2 && disp.getDisplay() != 1 && elem.getAttributes().getAttribute(StyleConstants.NameAttribute) != cytanor.html.css.HTML.Tag.IMPLIED)
 				return true;
 			return false;
 		}

@@ -19,6 +19,7 @@ using javax.swing.border;
 using javax.swing.text;
 using javax.swing.@event;
 using Object = java.lang.Object;
+using Border = javax.swing.border.Border;
 
 namespace cytanor.html
 {
@@ -695,7 +696,7 @@ namespace cytanor.html
 				{
 					// Leaves without a temporary font size neither set nor contradict the size. If
 					// no leaf has one, fontSize stays -1 and fontSizeBleed stays 0.
-					object fontSizeObj = element2.getAttributes().getAttribute((object)TemporaryStyle.Attribute.fontSize);
+					object fontSizeObj = element2.getAttributes().getAttribute((object)TemporaryStyle.Attribute.FONT_SIZE);
 					if (fontSizeObj != null)
 					{
 						float elementFontSize = ((Float)fontSizeObj).floatValue();
@@ -735,19 +736,19 @@ namespace cytanor.html
 			if (fontColorBlend == 0 && fontColor != null)
 			{
 				CSS.setTextColor(set, fontColor.getValue());
-				set.addAttribute((object)CSS.Attribute.color, (object)fontColor);
+				set.addAttribute((object)CSS.Attribute.COLOR, (object)fontColor);
 			}
 			// If no leaf produced a family, this stores a null font family value.
 			if (fontFamilyBleed == 0)
 			{
-				set.addAttribute((object)CSS.Attribute.font_family, (object)fontFamily);
+				set.addAttribute((object)CSS.Attribute.FONT_FAMILY, (object)fontFamily);
 			}
 			// This branch also runs when no size was found, in which case fontSize is -1 when it
 			// is converted and stored.
 			if (fontSizeBleed == 0)
 			{
-				set.addAttribute((object)CSS.Attribute.font_size, (object)new FontSize(ByteCodeHelper.f2i(LengthUnit.getPTforPX(fontSize))));
-				set.addAttribute((object)TemporaryStyle.Attribute.fontSize, java.lang.Float.valueOf(fontSize));
+				set.addAttribute((object)CSS.Attribute.FONT_SIZE, (object)new FontSize(ByteCodeHelper.f2i(LengthUnit.getPTforPX(fontSize))));
+				set.addAttribute((object)TemporaryStyle.Attribute.FONT_SIZE, java.lang.Float.valueOf(fontSize));
 			}
 		}
 
@@ -765,7 +766,7 @@ namespace cytanor.html
 		/// <summary>
 		/// Fills the given set with the input attributes of the given element.
 		/// </summary>
-		protected internal override void createInputAttributes(Element element, MutableAttributeSet set)
+		protected override void createInputAttributes(Element element, MutableAttributeSet set)
 		{
 			createInputAttributes(element, element, set);
 		}

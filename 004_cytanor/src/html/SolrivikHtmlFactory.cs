@@ -7,6 +7,7 @@ using cytanor.html.views;
 using IKVM.Runtime;
 using java.awt;
 using javax.swing.text;
+using BoxView = cytanor.html.views.BoxView;
 
 #nullable disable
 namespace cytanor.html

@@ -942,7 +942,7 @@ namespace cytanor.html
 		/// <summary>do the actual export into the transferable based on the copy of the selected data.</summary>
 		/// <param name="comp">the source</param>
 		/// <returns>the transferable with the copied data</returns>
-		protected internal override Transferable createTransferable(JComponent comp)
+		protected override Transferable createTransferable(JComponent comp)
 		{
 			exportComp = (JTextComponent)comp;
 			shouldRemove = true;
@@ -973,7 +973,7 @@ namespace cytanor.html
 		/// <param name="source">the content source</param>
 		/// <param name="data">the exported data</param>
 		/// <param name="action">the action</param>
-		protected internal override void exportDone(JComponent source, Transferable data, int action)
+		protected override void exportDone(JComponent source, Transferable data, int action)
 		{
 			// Action 2 is a move; copies (action 1) leave the source untouched.
 			if (shouldRemove && action == 2)

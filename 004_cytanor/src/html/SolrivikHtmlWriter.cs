@@ -74,7 +74,7 @@ namespace cytanor.html
             this.inlineMode = inlineMode;
         }
 
-        public override void write()
+        protected override void write()
         {
             Element element = getElementIterator().first();
             // A non-empty range whose elements are all out of range or are only CR breaks writes
@@ -169,25 +169,25 @@ namespace cytanor.html
                     }
                     tag = (HTML.Tag)attribute;
                     bool skipToParent = false;
-                    if (tag == HTML.Tag.asn)
+                    if (tag == HTML.Tag.TR)
                     {
                         skipToParent = true;
                     }
                     else
                     {
-                        if (tag == HTML.Tag.asg)
+                        if (tag == HTML.Tag.TBODY)
                         {
                             skipToParent = true;
                         }
                         else
                         {
-                            if (tag == HTML.Tag.asl)
+                            if (tag == HTML.Tag.THEAD)
                             {
                                 skipToParent = true;
                             }
                             else
                             {
-                                if (tag == HTML.Tag.asj)
+                                if (tag == HTML.Tag.TFOOT)
                                 {
                                     skipToParent = true;
                                 }
@@ -223,7 +223,7 @@ namespace cytanor.html
                     // A style span opens after the body for tags aqz and apy, or when the
                     // hierarchy is written. Otherwise it opens at the shared parent itself. See
                     // sharedParentStart.
-                    writeStyleSpanAfterBody = (parentTag == HTML.Tag.aqz || parentTag == HTML.Tag.apy || writeHierachie);
+                    writeStyleSpanAfterBody = (parentTag == HTML.Tag.HTML || parentTag == HTML.Tag.BODY || writeHierachie);
                 }
             }
         }
@@ -249,7 +249,7 @@ namespace cytanor.html
                 {
                     AttributeSet attributes = elem.getAttributes();
                     object attribute = attributes.getAttribute(StyleConstants.NameAttribute);
-                    if (attribute == HTML.Tag.ass && attributes.getAttribute("CR") != null)
+                    if (attribute == HTML.Tag.CONTENT && attributes.getAttribute("CR") != null)
                     {
                         return true;
                     }
@@ -282,7 +282,7 @@ namespace cytanor.html
                     return;
                 }
                 bool writeTag = isToWrite(elem);
-                bool isHead = elem.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.aqx;
+                bool isHead = elem.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.HEAD;
                 // startTag returns true only when it wrote the whole head itself. The end tag is
                 // then suppressed, and the head's children are not written again.
                 if (writeTag)
@@ -319,7 +319,7 @@ namespace cytanor.html
         {
             AttributeSet attributes = elem.getAttributes();
             object attribute = attributes.getAttribute(StyleConstants.NameAttribute);
-            if (attribute == HTML.Tag.ass)
+            if (attribute == HTML.Tag.CONTENT)
             {
                 // Leaves with CR mark line ends and write nothing. Text leaves are entity-encoded.
                 if (!attributes.isDefined("CR"))
@@ -363,7 +363,7 @@ namespace cytanor.html
         private bool isToWrite(Element elem)
         {
             object attribute = elem.getAttributes().getAttribute(StyleConstants.NameAttribute);
-            if (attribute == HTML.Tag.asg)
+            if (attribute == HTML.Tag.TBODY)
             {
                 MutableAttributeSet mutableAttributeSet = ElementUtils.removeNonessentialAttributes(elem.getAttributes(), elem.getParentElement());
                 mutableAttributeSet.removeAttribute(SolrivikHtmlDocument.pl);
@@ -382,7 +382,7 @@ namespace cytanor.html
             {
                 return true;
             }
-            if (attribute == HTML.Tag.asc)
+            if (attribute == HTML.Tag.STYLE)
             {
                 return true;
             }
@@ -417,12 +417,12 @@ namespace cytanor.html
             object attribute = attributes.getAttribute(StyleConstants.NameAttribute);
             // The first head element seen is written through writeHead. A body (apy) arriving
             // before any head gets a synthetic head first, so the output always has one.
-            if (attribute == HTML.Tag.aqx && !wasHead)
+            if (attribute == HTML.Tag.HEAD && !wasHead)
             {
                 writeHead(elem);
                 return true;
             }
-            if (attribute == HTML.Tag.apy && !wasHead)
+            if (attribute == HTML.Tag.BODY && !wasHead)
             {
                 writeHead(null);
             }
@@ -460,7 +460,7 @@ namespace cytanor.html
             {
                 return;
             }
-            if (writeStyleSpanAfterBody && allowStyleSpan && elem.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.apy)
+            if (writeStyleSpanAfterBody && allowStyleSpan && elem.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.BODY)
             {
                 writeStyleSpan(elem);
                 styleSpanParent = elem;
@@ -532,13 +532,13 @@ namespace cytanor.html
                 if (finder != null)
                 {
                     object value = null;
-                    if (attribute != CSS.Attribute.anb)
+                    if (attribute != CSS.Attribute.FONT_SIZE)
                     {
-                        value = StyleResolver.getAttributeValue(elem, finder, attribute != CSS.Attribute.anb);
+                        value = StyleResolver.getAttributeValue(elem, finder, attribute != CSS.Attribute.FONT_SIZE);
                     }
                     else
                     {
-                        value = elem.getAttributes().getAttribute(TemporaryStyle.Attribute.ajq);
+                        value = elem.getAttributes().getAttribute(TemporaryStyle.Attribute.FONT_SIZE);
                         if (value is java.lang.Float)
                         {
                             value = new FontSize(java.lang.Math.round(LengthUnit.getPTforPX(((java.lang.Float)value).floatValue())));
@@ -565,7 +565,7 @@ namespace cytanor.html
         /// attribute comes last, after the other attributes, and then the "/" of a self-closing
         /// tag.
         /// </summary>
-        protected internal override void writeAttributes(AttributeSet attrs)
+        protected override void writeAttributes(AttributeSet attrs)
         {
             java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
             if (inlineMode && attrs is Element)
@@ -584,7 +584,7 @@ namespace cytanor.html
                     CSS.Attribute cssAttribute = values[i];
                     AttributeFinder finder = GenericFinder.getFinder(cssAttribute);
                     if (finder == null) continue;
-                    object value = StyleResolver.getAttributeValue(element, finder, cssAttribute != CSS.Attribute.anb);
+                    object value = StyleResolver.getAttributeValue(element, finder, cssAttribute != CSS.Attribute.FONT_SIZE);
                     if (value == null)
                     {
                         continue;
@@ -601,7 +601,7 @@ namespace cytanor.html
                     bool inherited = finder.isInherited();
                     // aoi is resolved without inheritance, so a value set on an ancestor is not
                     // repeated on each child.
-                    if (cssAttribute == CSS.Attribute.aoi)
+                    if (cssAttribute == CSS.Attribute.TEXT_DECORATION)
                     {
                         value = ((CssDocument)document).getStyleResolver().getAttributeValueNonInherit(element, finder);
                         if (value == null)
@@ -654,7 +654,7 @@ namespace cytanor.html
                         object styleValue = attrs.getAttribute(name);
                         writeStyleAttribute(stringBuilder, name, styleValue);
                     }
-                    else if ((name is HTML.Attribute && name != HTML.Attribute.aus) || name is HTML.UnknownAttribute)
+                    else if ((name is HTML.Attribute && name != HTML.Attribute.STYLE) || name is HTML.UnknownAttribute)
                     {
                         object attributeValue = attrs.getAttribute(name);
                         writeAttribute(name, attributeValue, true);
@@ -676,13 +676,13 @@ namespace cytanor.html
                         writeStyleAttribute(stringBuilder, name, attrs.getAttribute(name));
                         continue;
                     }
-                    if (!(name is HTML.Tag) && !(name is StyleConstants) && !(name is TemporaryStyle.Attribute) && name != HTML.Attribute.aus && !"CR".Equals(name) && !"/".Equals(name))
+                    if (!(name is HTML.Tag) && !(name is StyleConstants) && !(name is TemporaryStyle.Attribute) && name != HTML.Attribute.STYLE && !"CR".Equals(name) && !"/".Equals(name))
                     {
                         object attributeValue = attrs.getAttribute(name);
                         bool encode = true;
                         // A replaced image src is written without encoding when the path is marked
                         // as trusted.
-                        if (name == HTML.Attribute.aug && imageReplaceMap != null)
+                        if (name == HTML.Attribute.SRC && imageReplaceMap != null)
                         {
                             string text = (string)imageReplaceMap.get(java.lang.Object.instancehelper_toString(attributeValue));
                             if (text != null)
@@ -736,7 +736,7 @@ namespace cytanor.html
             for (int i = 0; i < defaultRootElement.getElementCount(); i++)
             {
                 Element child = defaultRootElement.getElement(i);
-                if (child.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.aqx)
+                if (child.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.HEAD)
                 {
                     head = child;
                     break;
@@ -750,7 +750,7 @@ namespace cytanor.html
                     try
                     {
                         object attribute = headChild.getAttributes().getAttribute(StyleConstants.NameAttribute);
-                        if (attribute != HTML.Tag.asc && attribute != HTML.Tag.ass)
+                        if (attribute != HTML.Tag.STYLE && attribute != HTML.Tag.CONTENT)
                         {
                             writeNode(headChild);
                             addFormatLine();
@@ -799,7 +799,7 @@ namespace cytanor.html
             }
             if (attribute is HTML.Tag)
             {
-                if (attribute == HTML.Tag.aqz || attribute == HTML.Tag.aqx || attribute == HTML.Tag.ark || attribute == HTML.Tag.arv || attribute == HTML.Tag.apy)
+                if (attribute == HTML.Tag.HTML || attribute == HTML.Tag.HEAD || attribute == HTML.Tag.META || attribute == HTML.Tag.SCRIPT || attribute == HTML.Tag.BODY)
                 {
                     return false;
                 }
@@ -856,7 +856,7 @@ namespace cytanor.html
         private void writeAttribute(object name, object value, bool encode)
         {
             // In inline mode the aur attribute is left out entirely.
-            if (inlineMode && name == HTML.Attribute.aur)
+            if (inlineMode && name == HTML.Attribute.CLASS)
             {
                 return;
             }
@@ -1016,7 +1016,7 @@ namespace cytanor.html
             write("</style>");
         }
 
-        protected internal override void output(char[] chars, int start, int length)
+        protected override void output(char[] chars, int start, int length)
         {
             if (!needEncoding)
             {
@@ -1157,10 +1157,10 @@ namespace cytanor.html
         {
             internal BorderStyleSet()
             {
-                add(CSS.Attribute.alz);
-                add(CSS.Attribute.amp);
-                add(CSS.Attribute.amf);
-                add(CSS.Attribute.amj);
+                add(CSS.Attribute.BORDER_BOTTOM_STYLE);
+                add(CSS.Attribute.BORDER_TOP_STYLE);
+                add(CSS.Attribute.BORDER_LEFT_STYLE);
+                add(CSS.Attribute.BORDER_RIGHT_STYLE);
             }
         }
 
@@ -1168,10 +1168,10 @@ namespace cytanor.html
         {
             internal BorderWidthSet()
             {
-                add(CSS.Attribute.ama);
-                add(CSS.Attribute.amq);
-                add(CSS.Attribute.amg);
-                add(CSS.Attribute.amk);
+                add(CSS.Attribute.BORDER_BOTTOM_WIDTH);
+                add(CSS.Attribute.BORDER_TOP_WIDTH);
+                add(CSS.Attribute.BORDER_LEFT_WIDTH);
+                add(CSS.Attribute.BORDER_RIGHT_WIDTH);
             }
         }
 
@@ -1179,21 +1179,21 @@ namespace cytanor.html
         {
             internal StyleSpanAttributeList()
             {
-                add(CSS.Attribute.amv);
-                add(CSS.Attribute.amx);
-                add(CSS.Attribute.ana);
-                add(CSS.Attribute.anb);
-                add(CSS.Attribute.anc);
-                add(CSS.Attribute.ane);
-                add(CSS.Attribute.anf);
-                add(CSS.Attribute.ani);
-                add(CSS.Attribute.anj);
-                add(CSS.Attribute.aoi);
-                add(CSS.Attribute.aoj);
-                add(CSS.Attribute.aok);
-                add(CSS.Attribute.aoo);
-                add(CSS.Attribute.aor);
-                add(CSS.Attribute.aoq);
+                add(CSS.Attribute.COLOR);
+                add(CSS.Attribute.DIRECTION);
+                add(CSS.Attribute.FONT_FAMILY);
+                add(CSS.Attribute.FONT_SIZE);
+                add(CSS.Attribute.FONT_STYLE);
+                add(CSS.Attribute.FONT_VARIANT);
+                add(CSS.Attribute.FONT_WEIGHT);
+                add(CSS.Attribute.LETTER_SPACING);
+                add(CSS.Attribute.LINE_HEIGHT);
+                add(CSS.Attribute.TEXT_DECORATION);
+                add(CSS.Attribute.TEXT_INDENT);
+                add(CSS.Attribute.TEXT_TRANSFORM);
+                add(CSS.Attribute.VERTICAL_ALIGN);
+                add(CSS.Attribute.WHITE_SPACE);
+                add(CSS.Attribute.WORD_SPACING);
             }
         }
     }

@@ -79,7 +79,7 @@ namespace cytanor.html.actions
 				if (htmlEditor is JTextPane)
 				{
 					MutableAttributeSet inputAttributes = ((JTextPane)htmlEditor).getInputAttributes();
-					object attribute = ((AttributeSet)inputAttributes).getAttribute((object)cytanor.html.css.CSS.Attribute.anf);
+					object attribute = ((AttributeSet)inputAttributes).getAttribute((object)cytanor.html.css.CSS.Attribute.FONT_WEIGHT);
 					// Input attributes flip on their own: a missing weight or a non-bold weight
 					// becomes bold.
 					cytanor.html.css.CSS.setFontWeight(inputAttributes, (attribute == null || (attribute is FontWeight && !((FontWeight)attribute).isBold())) ? true : false);

@@ -77,7 +77,7 @@ namespace cytanor.html.actions
 					// Samples the leaf just before the caret, clamped to 0 at the start of the
 					// document.
 					Element leafAt = ElementUtils.getLeafAt(document.getRootElements()[0], ((selectionStart <= 0) ? 0 : (selectionStart - 1)));
-					Element element = ElementUtils.findParentByTag(leafAt, cytanor.html.css.HTML.Tag.app);
+					Element element = ElementUtils.findParentByTag(leafAt, cytanor.html.css.HTML.Tag.A);
 					// Restores the old input attributes unless the caret sits exactly at the end
 					// of an enclosing element with the app tag. Leaving that element therefore
 					// starts with the attributes the break produced.

@@ -74,7 +74,7 @@ namespace cytanor.html.actions
 				if (htmlEditor is JTextPane)
 				{
 					MutableAttributeSet inputAttributes = ((JTextPane)htmlEditor).getInputAttributes();
-					object attribute = ((AttributeSet)inputAttributes).getAttribute((object)cytanor.html.css.CSS.Attribute.anc);
+					object attribute = ((AttributeSet)inputAttributes).getAttribute((object)cytanor.html.css.CSS.Attribute.FONT_STYLE);
 					// A missing style or a non-italic style in the input attributes becomes
 					// italic, and italic becomes normal.
 					cytanor.html.css.CSS.setFontStyle(inputAttributes, (attribute == null || (attribute is FontStyle && !((FontStyle)attribute).isItalic())) ? true : false);

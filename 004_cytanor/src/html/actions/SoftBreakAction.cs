@@ -36,7 +36,7 @@ namespace cytanor.html.actions
 					{
 						return;
 					}
-					global::javax.swing.text.Element element = cytanor.html.utils.ElementUtils.findParentByTag(leafAt, cytanor.html.css.HTML.Tag.app);
+					global::javax.swing.text.Element element = cytanor.html.utils.ElementUtils.findParentByTag(leafAt, cytanor.html.css.HTML.Tag.A);
 					global::javax.swing.text.Element element2 = cytanor.html.utils.ElementUtils.findNextHigherBlock(leafAt);
 					int endOffset = element2.getEndOffset();
 					// True when the caret sits before the block's closing position, that is, at

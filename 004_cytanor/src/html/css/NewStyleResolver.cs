@@ -38,7 +38,7 @@ namespace cytanor.html.css
 			if (elem.getAttributes().isDefined(attribute))
 			{
 				object value = elem.getAttributes().getAttribute(attribute);
-				if (value == AttributeValue.ub)
+				if (value == AttributeValue.INHERIT)
 				{
 					Element parentElement = elem.getParentElement();
 					if (parentElement != null)
@@ -149,9 +149,9 @@ namespace cytanor.html.css
 			NewStyleResolver.setAttribute(attributes, SolrivikHtmlDocument.pl, Boolean.TRUE);
 			object name = attributes.getAttribute(StyleConstants.NameAttribute);
 			HTML.Tag tag = (name is HTML.Tag) ? ((HTML.Tag)name) : null;
-			// Elements named HTML.Tag.ass take only the short TEMP_ATTRIBUTE_VALUES_CONTENT list,
+			// Elements named HTML.Tag.CONTENT take only the short TEMP_ATTRIBUTE_VALUES_CONTENT list,
 			// and their inherited properties are skipped below.
-			int isContent = (name != HTML.Tag.ass) ? 0 : 1;
+			int isContent = (name != HTML.Tag.CONTENT) ? 0 : 1;
 			List localMatches;
 			if (styles != null)
 			{
@@ -176,7 +176,7 @@ namespace cytanor.html.css
 			Element parent = root.getParentElement();
 			if (parent != null)
 			{
-				parentSize = (Float)parent.getAttributes().getAttribute(TemporaryStyle.Attribute.ajq);
+				parentSize = (Float)parent.getAttributes().getAttribute(TemporaryStyle.Attribute.FONT_SIZE);
 			}
 			if (fontSize != null)
 			{
@@ -188,7 +188,7 @@ namespace cytanor.html.css
 				// to.
 				if (currentSize == null || !(currentSize is Float) || size.floatValue() != ((Float)currentSize).floatValue())
 				{
-					NewStyleResolver.setAttribute(attributes, TemporaryStyle.Attribute.ajq, size);
+					NewStyleResolver.setAttribute(attributes, TemporaryStyle.Attribute.FONT_SIZE, size);
 				}
 			}
 			TemporaryStyle.Attribute[] tempAttributes;
@@ -213,10 +213,10 @@ namespace cytanor.html.css
 						continue;
 					}
 					object value = getAttributeValueNonInherit(root, finder, localMatches, userAgentMatches, defaultMatches);
-					// An AttributeValue.ub result is stored only for non-inherited properties; for
+					// An AttributeValue.INHERIT result is stored only for non-inherited properties; for
 					// inherited ones, leaving it unset already makes lookups fall through to the
 					// parent.
-					if (value == AttributeValue.ub)
+					if (value == AttributeValue.INHERIT)
 					{
 						if (!finder.isInherited())
 						{
@@ -282,7 +282,7 @@ namespace cytanor.html.css
 					if (attributes.isDefined(attribute))
 					{
 						object value = elem.getAttributes().getAttribute(attribute);
-						if (value == AttributeValue.ub)
+						if (value == AttributeValue.INHERIT)
 						{
 							element = element.getParentElement();
 						}
@@ -332,15 +332,15 @@ namespace cytanor.html.css
 			{
 				object obj = attributeNames.nextElement();
 				object attribute = requirements.getAttribute(obj);
-				if (obj == CSS.Attribute.anb)
+				if (obj == CSS.Attribute.FONT_SIZE)
 				{
 					AttributeFinder finder = GenericFinder.getFinder((CSS.Attribute)obj);
 					object attributeValue = StyleResolver.getAttributeValue(element, finder);
 					// If the required font size is a FontSize but the resolved one is not, the
-					// comparison uses the required TemporaryStyle.Attribute.ajq value instead.
+					// comparison uses the required TemporaryStyle.Attribute.FONT_SIZE value instead.
 					if (attribute is FontSize && !(attributeValue is FontSize))
 					{
-						attribute = requirements.getAttribute(TemporaryStyle.Attribute.ajq);
+						attribute = requirements.getAttribute(TemporaryStyle.Attribute.FONT_SIZE);
 					}
 					if (attribute != null && attribute.Equals(attributeValue))
 					{
@@ -350,8 +350,8 @@ namespace cytanor.html.css
 				}
 				if (obj is HTML.Attribute)
 				{
-					// HTML.Attribute.aus is never compared.
-					if (obj == HTML.Attribute.aus)
+					// HTML.Attribute.STYLE is never compared.
+					if (obj == HTML.Attribute.STYLE)
 					{
 						continue;
 					}
@@ -388,7 +388,7 @@ namespace cytanor.html.css
 		}
 
 		/// <summary>
-		/// Full cascade with inheritance. It first climbs past HTML.Tag.ass and HTML.Tag.ast
+		/// Full cascade with inheritance. It first climbs past HTML.Tag.CONTENT and HTML.Tag.IMPLIED
 		/// elements for inherited properties. The "first" flag runs each loop at least once, so a
 		/// non-inherited property checks only the starting element.
 		/// </summary>
@@ -398,7 +398,7 @@ namespace cytanor.html.css
 			while (element != null && inherited)
 			{
 				object attribute = element.getAttributes().getAttribute(StyleConstants.NameAttribute);
-				if (attribute != HTML.Tag.ass && attribute != HTML.Tag.ast)
+				if (attribute != HTML.Tag.CONTENT && attribute != HTML.Tag.IMPLIED)
 				{
 					break;
 				}
@@ -411,9 +411,9 @@ namespace cytanor.html.css
 				object obj = finder.findStyleAttribute(current);
 				if (obj != null)
 				{
-					if (obj == AttributeValue.ub)
+					if (obj == AttributeValue.INHERIT)
 					{
-						// An AttributeValue.ub value moves on to the parent element.
+						// An AttributeValue.INHERIT value moves on to the parent element.
 						continue;
 					}
 					if (obj is AttributeValue && ((AttributeValue)obj).isImportant())
@@ -426,7 +426,7 @@ namespace cytanor.html.css
 					obj = finder.findCssAttribute(styles, current, true);
 					if (obj != null)
 					{
-						if (obj == AttributeValue.ub)
+						if (obj == AttributeValue.INHERIT)
 						{
 							continue;
 						}
@@ -438,19 +438,19 @@ namespace cytanor.html.css
 					obj = finder.findCssAttribute(userAgentStyles, current, true);
 					if (obj != null)
 					{
-						if (obj == AttributeValue.ub)
+						if (obj == AttributeValue.INHERIT)
 						{
 							continue;
 						}
 						return obj;
 					}
 				}
-				// An AttributeValue.ub value in the important default rules ends the lookup with
+				// An AttributeValue.INHERIT value in the important default rules ends the lookup with
 				// null instead of climbing.
 				obj = finder.findCssAttribute(defaultStyles, current, true);
 				if (obj != null)
 				{
-					if (obj == AttributeValue.ub)
+					if (obj == AttributeValue.INHERIT)
 					{
 						return null;
 					}
@@ -459,7 +459,7 @@ namespace cytanor.html.css
 				obj = finder.findStyleAttribute(current);
 				if (obj != null)
 				{
-					if (obj == AttributeValue.ub)
+					if (obj == AttributeValue.INHERIT)
 					{
 						continue;
 					}
@@ -470,7 +470,7 @@ namespace cytanor.html.css
 					obj = finder.findCssAttribute(styles, current, false);
 					if (obj != null)
 					{
-						if (obj == AttributeValue.ub)
+						if (obj == AttributeValue.INHERIT)
 						{
 							continue;
 						}
@@ -487,7 +487,7 @@ namespace cytanor.html.css
 					obj = finder.findCssAttribute(userAgentStyles, current, false);
 					if (obj != null)
 					{
-						if (obj == AttributeValue.ub)
+						if (obj == AttributeValue.INHERIT)
 						{
 							continue;
 						}
@@ -509,7 +509,7 @@ namespace cytanor.html.css
 				object defaultValue = finder.findCssAttribute(defaultStyles, current, false);
 				if (defaultValue != null)
 				{
-					if (defaultValue == AttributeValue.ub)
+					if (defaultValue == AttributeValue.INHERIT)
 					{
 						return null;
 					}
@@ -587,7 +587,7 @@ namespace cytanor.html.css
 		}
 
 		/// <summary>
-		/// Elements not named HTML.Tag.ary always count as relevant. Otherwise, the result is true
+		/// Elements not named HTML.Tag.SPAN always count as relevant. Otherwise, the result is true
 		/// only if some TemporaryStyle attribute's original CSS attribute is also defined on the
 		/// element.
 		/// </summary>
@@ -596,7 +596,7 @@ namespace cytanor.html.css
 			AttributeSet attributes = element.getAttributes();
 			Enumeration attributeNames = attributes.getAttributeNames();
 			object attribute = element.getAttributes().getAttribute(StyleConstants.NameAttribute);
-			if (attribute != HTML.Tag.ary)
+			if (attribute != HTML.Tag.SPAN)
 			{
 				return true;
 			}
@@ -625,12 +625,12 @@ namespace cytanor.html.css
 			NewStyleResolver.TEMP_ATTRIBUTE_VALUES = TemporaryStyle.Attribute.values();
 			NewStyleResolver.TEMP_ATTRIBUTE_VALUES_CONTENT = new TemporaryStyle.Attribute[]
 			{
-				TemporaryStyle.Attribute.ajm,
-				TemporaryStyle.Attribute.ajl,
-				TemporaryStyle.Attribute.alc,
-				TemporaryStyle.Attribute.ajo,
-				TemporaryStyle.Attribute.ajx,
-				TemporaryStyle.Attribute.akt
+				TemporaryStyle.Attribute.DISPLAY,
+				TemporaryStyle.Attribute.COLOR,
+				TemporaryStyle.Attribute.WHITE_SPACE,
+				TemporaryStyle.Attribute.FLOAT,
+				TemporaryStyle.Attribute.LINE_HEIGHT,
+				TemporaryStyle.Attribute.TEXT_DECORATION
 			};
 			NewStyleResolver.defaultStyles = new Styles("DEFAULT");
 			try

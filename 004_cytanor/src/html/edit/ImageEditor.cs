@@ -17,6 +17,7 @@ using javax.swing.text;
 using BoxView = cytanor.html.views.BoxView;
 using Enum = java.lang.Enum;
 using List = java.util.List;
+using Position = javax.swing.text.Position;
 
 namespace cytanor.html.edit
 {

@@ -96,9 +96,9 @@ namespace cytanor.html.edit
 			}
 			// When the element defines this attribute, its value replaces the href passed to the
 			// event, while the URL stays the one resolved above.
-			if (element != null && element.getAttributes().isDefined(cytanor.html.css.HTML.Attribute.aty))
+			if (element != null && element.getAttributes().isDefined(cytanor.html.css.HTML.Attribute.TITLE))
 			{
-				href = element.getAttributes().getAttribute(cytanor.html.css.HTML.Attribute.aty).ToString();
+				href = element.getAttributes().getAttribute(cytanor.html.css.HTML.Attribute.TITLE).ToString();
 			}
 			return new SolrivikHtmlEditorKit.ExtendedHyperlinkEvent(html, evt, url, href, element);
 		}
@@ -109,7 +109,7 @@ namespace cytanor.html.edit
 		{
 			return new cytanor.html.css.HTML.Tag[]
 			{
-				cytanor.html.css.HTML.Tag.app
+				cytanor.html.css.HTML.Tag.A
 			};
 		}
 
@@ -130,7 +130,7 @@ namespace cytanor.html.edit
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool setSelectedView(cytanor.html.views.BoxView view, java.awt.Rectangle viewOutline, javax.swing.text.Element refElement)
 		{
-			if (refElement != null && refElement.getAttributes().getAttribute(cytanor.html.css.HTML.Attribute.atv) != null)
+			if (refElement != null && refElement.getAttributes().getAttribute(cytanor.html.css.HTML.Attribute.HREF) != null)
 			{
 				this.anchor = refElement;
 				return true;
@@ -175,7 +175,7 @@ namespace cytanor.html.edit
 				}
 				else
 				{
-					object attribute = this.anchor.getAttributes().getAttribute(cytanor.html.css.HTML.Attribute.atv);
+					object attribute = this.anchor.getAttributes().getAttribute(cytanor.html.css.HTML.Attribute.HREF);
 					if (attribute is cytanor.html.parser.converter.UrlValue)
 					{
 						this.href = ((cytanor.html.parser.converter.UrlValue)attribute).getUrl();

@@ -383,7 +383,7 @@ namespace cytanor.html.utils
 			{
 				this.timeout = timeout;
 			}
-			protected internal override global::java.net.URLConnection openConnection(global::java.net.URL u)
+			protected override global::java.net.URLConnection openConnection(global::java.net.URL u)
 			{
                 global::java.net.URLConnection con = new global::java.net.URL(u.toString()).openConnection();
                 con.setReadTimeout(timeout);

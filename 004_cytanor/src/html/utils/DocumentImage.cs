@@ -43,9 +43,9 @@ namespace cytanor.html.utils {
             url = location;
             SolrivikHtmlDocument solrivikHtmlDocument = (SolrivikHtmlDocument) elementToUpdate.getDocument();
             if (location != null) {
-                solrivikHtmlDocument.addAttribute(elementToUpdate.getAttributes(), HTML.Attribute.aug, new UrlValue(location));
+                solrivikHtmlDocument.addAttribute(elementToUpdate.getAttributes(), HTML.Attribute.SRC, new UrlValue(location));
             } else {
-                solrivikHtmlDocument.addAttribute(elementToUpdate.getAttributes(), HTML.Attribute.aug, null);
+                solrivikHtmlDocument.addAttribute(elementToUpdate.getAttributes(), HTML.Attribute.SRC, null);
             }
         }
         

@@ -94,31 +94,31 @@ namespace cytanor.html.utils
 					// and re-added below only in its rewritten form.
 					SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet(attributes);
 					simpleAttributeSet.removeAttribute(current);
-					if (current == (object)TemporaryStyle.Attribute.ajz)
+					if (current == (object)TemporaryStyle.Attribute.LIST_STYLE_IMAGE)
 					{
 						// The CSS value is rebuilt as "url(data:...)" or "none", and the stored
 						// form is then copied back under the temporary style attribute so both
 						// stay in step.
-						AttributeValue.addCssAtrributes(simpleAttributeSet, CSS.Attribute.anl, (text != null) ? ("url(" + text + ")") : "none", true);
-						simpleAttributeSet.addAttribute(TemporaryStyle.Attribute.ajz, simpleAttributeSet.getAttribute(CSS.Attribute.anl));
+						AttributeValue.addCssAtrributes(simpleAttributeSet, CSS.Attribute.LIST_STYLE_IMAGE, (text != null) ? ("url(" + text + ")") : "none", true);
+						simpleAttributeSet.addAttribute(TemporaryStyle.Attribute.LIST_STYLE_IMAGE, simpleAttributeSet.getAttribute(CSS.Attribute.LIST_STYLE_IMAGE));
 					}
-					if (current == (object)TemporaryStyle.Attribute.aip)
+					if (current == (object)TemporaryStyle.Attribute.BACKGROUND_IMAGE)
 					{
-						AttributeValue.addCssAtrributes(simpleAttributeSet, CSS.Attribute.alr, (text != null) ? ("url(" + text + ")") : "none", true);
-						simpleAttributeSet.addAttribute(TemporaryStyle.Attribute.aip, simpleAttributeSet.getAttribute(CSS.Attribute.alr));
+						AttributeValue.addCssAtrributes(simpleAttributeSet, CSS.Attribute.BACKGROUND_IMAGE, (text != null) ? ("url(" + text + ")") : "none", true);
+						simpleAttributeSet.addAttribute(TemporaryStyle.Attribute.BACKGROUND_IMAGE, simpleAttributeSet.getAttribute(CSS.Attribute.BACKGROUND_IMAGE));
 					}
-					if (current == (object)HTML.Attribute.aug)
+					if (current == (object)HTML.Attribute.SRC)
 					{
 						if (text == null)
 						{
 							// With no encoded image, a value derived from the original reference
 							// is added only when that attribute is not already set.
-							if (!simpleAttributeSet.isDefined(HTML.Attribute.aue))
+							if (!simpleAttributeSet.isDefined(HTML.Attribute.ALT))
 							{
-								AttributeValue attributeValue = AttributeValue.convertValue((SolrivikHtmlDocument)elem.getDocument(), HTML.Tag.arb, HTML.Attribute.aue, url);
+								AttributeValue attributeValue = AttributeValue.convertValue((SolrivikHtmlDocument)elem.getDocument(), HTML.Tag.IMG, HTML.Attribute.ALT, url);
 								if (attributeValue != null)
 								{
-									simpleAttributeSet.addAttribute(HTML.Attribute.aue, attributeValue);
+									simpleAttributeSet.addAttribute(HTML.Attribute.ALT, attributeValue);
 								}
 							}
 						}
@@ -314,9 +314,9 @@ namespace cytanor.html.utils
 			ImageInliner.MIME_TYPES.put((object)"tif", (object)"image/tiff");
 			ImageInliner.MIME_TYPES.put((object)"bmp", (object)"image/bmp");
 			ImageInliner.MIME_TYPES.put((object)"ico", (object)"image/x-icon");
-			ImageInliner.IMAGE_ATTRIBUTES.add((object)HTML.Attribute.aug);
-			ImageInliner.IMAGE_ATTRIBUTES.add((object)TemporaryStyle.Attribute.ajz);
-			ImageInliner.IMAGE_ATTRIBUTES.add((object)TemporaryStyle.Attribute.aip);
+			ImageInliner.IMAGE_ATTRIBUTES.add((object)HTML.Attribute.SRC);
+			ImageInliner.IMAGE_ATTRIBUTES.add((object)TemporaryStyle.Attribute.LIST_STYLE_IMAGE);
+			ImageInliner.IMAGE_ATTRIBUTES.add((object)TemporaryStyle.Attribute.BACKGROUND_IMAGE);
 		}
 	}
 }

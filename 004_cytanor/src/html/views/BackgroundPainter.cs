@@ -438,9 +438,9 @@ namespace cytanor.html.views
 
 		protected internal virtual string getImageSrc()
 		{
-			if (elem.getAttributes().isDefined(HTML.Attribute.atk))
+			if (elem.getAttributes().isDefined(HTML.Attribute.BACKGROUND))
 			{
-				return elem.getAttributes().getAttribute(HTML.Attribute.atk).ToString();
+				return elem.getAttributes().getAttribute(HTML.Attribute.BACKGROUND).ToString();
 			}
 			return null;
 		}

@@ -13,6 +13,7 @@ using cytanor.html.parser.converter;
 using cytanor.html.utils;
 using cytanor.html.views.layouts;
 using List = java.util.List;
+using Position = javax.swing.text.Position;
 
 namespace cytanor.html.views
 {
@@ -188,7 +189,7 @@ namespace cytanor.html.views
 			{
 				return;
 			}
-			if (name == HTML.Tag.content && elem.getStartOffset() >= elem.getEndOffset())
+			if (name == HTML.Tag.CONTENT && elem.getStartOffset() >= elem.getEndOffset())
 			{
 				return;
 			}
@@ -226,7 +227,7 @@ namespace cytanor.html.views
 			}
 			// Inside an implied block, out-of-flow boxes that are not floats are dropped rather
 			// than kept inline.
-			if (this.tag == HTML.Tag.implied && !boxView.isInFlow() && !boxView.isFloating())
+			if (this.tag == HTML.Tag.IMPLIED && !boxView.isInFlow() && !boxView.isFloating())
 			{
 				return;
 			}
@@ -351,23 +352,23 @@ namespace cytanor.html.views
 			if (this.isQuirks && type == 2 && this.tag != null && refElement == this.getElement())
 			{
 				HTML.Tag ownTag = this.tag;
-				bool collapsible = ownTag == HTML.Tag.p || ownTag == HTML.Tag.dl || ownTag == HTML.Tag.blockquote
-					|| ownTag == HTML.Tag.h1 || ownTag == HTML.Tag.h2 || ownTag == HTML.Tag.h3
-					|| ownTag == HTML.Tag.h4 || ownTag == HTML.Tag.h5 || ownTag == HTML.Tag.h6
-					|| ownTag == HTML.Tag.listing || ownTag == HTML.Tag.pre || ownTag == HTML.Tag.ul
-					|| ownTag == HTML.Tag.menu || ownTag == HTML.Tag.dir || ownTag == HTML.Tag.ol;
+				bool collapsible = ownTag == HTML.Tag.P || ownTag == HTML.Tag.DL || ownTag == HTML.Tag.BLOCKQUOTE
+					|| ownTag == HTML.Tag.H1 || ownTag == HTML.Tag.H2 || ownTag == HTML.Tag.H3
+					|| ownTag == HTML.Tag.H4 || ownTag == HTML.Tag.H5 || ownTag == HTML.Tag.H6
+					|| ownTag == HTML.Tag.listing || ownTag == HTML.Tag.PRE || ownTag == HTML.Tag.UL
+					|| ownTag == HTML.Tag.MENU || ownTag == HTML.Tag.DIR || ownTag == HTML.Tag.OL;
 				if (collapsible && this.getParent() is BlockView)
 				{
 					BlockView parentView = (BlockView)this.getParent();
 					HTML.Tag parentTag = parentView.tag;
-					if (parentTag != null && (parentTag == HTML.Tag.body || parentTag == HTML.Tag.td || parentTag == HTML.Tag.th))
+					if (parentTag != null && (parentTag == HTML.Tag.BODY || parentTag == HTML.Tag.TD || parentTag == HTML.Tag.TH))
 					{
 						if (parentView.getViewCount() > 0)
 						{
 							if (parentView.getView(0) == this)
 							{
 								Styles styleSheet = ((SolrivikHtmlDocument)this.getElement().getDocument()).getStyleSheet("DEFAULT");
-								object defaultMargin = ((AttributeSet)styleSheet.getDefaultSet(this.tag)).getAttribute(TemporaryStyle.Attribute.marginTop);
+								object defaultMargin = ((AttributeSet)styleSheet.getDefaultSet(this.tag)).getAttribute(TemporaryStyle.Attribute.MARGIN_TOP);
 								LengthUnit margin = (LengthUnit)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.MARGIN_TOP);
 								// This is a reference comparison. It is true only when the
 								// resolved value is the default set's own object, meaning no rule
@@ -380,7 +381,7 @@ namespace cytanor.html.views
 							if (parentView.getView(parentView.getViewCount() - 1) == this)
 							{
 								Styles styleSheet = ((SolrivikHtmlDocument)this.getElement().getDocument()).getStyleSheet("DEFAULT");
-								object defaultMargin = ((AttributeSet)styleSheet.getDefaultSet(this.tag)).getAttribute(TemporaryStyle.Attribute.marginBottom);
+								object defaultMargin = ((AttributeSet)styleSheet.getDefaultSet(this.tag)).getAttribute(TemporaryStyle.Attribute.MARGIN_BOTTOM);
 								LengthUnit margin = (LengthUnit)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.MARGIN_BOTTOM);
 								if (defaultMargin == (object)margin)
 								{
@@ -635,8 +636,8 @@ namespace cytanor.html.views
 		/// </summary>
 		internal virtual void paintBackground(Graphics g, Rectangle rect)
 		{
-			if (BlockView.userMarker && BlockView.backgroundImage != null && this.tag != HTML.Tag.implied
-				&& (this.tag == HTML.Tag.html || this.tag == HTML.Tag.table || (this.getBackgroundValue() != null && this.getBackgroundValue().getValue().getAlpha() == 255)))
+			if (BlockView.userMarker && BlockView.backgroundImage != null && this.tag != HTML.Tag.IMPLIED
+				&& (this.tag == HTML.Tag.HTML || this.tag == HTML.Tag.TABLE || (this.getBackgroundValue() != null && this.getBackgroundValue().getValue().getAlpha() == 255)))
 			{
 				Shape oldClip = g.getClip();
 				Rectangle clip;
@@ -645,7 +646,7 @@ namespace cytanor.html.views
 					clip = rect;
 					g.setClip(clip);
 				}
-				else if (this.tag != HTML.Tag.body)
+				else if (this.tag != HTML.Tag.BODY)
 				{
 					clip = rect.intersection(oldClip.getBounds());
 					g.setClip(clip);
@@ -762,7 +763,7 @@ namespace cytanor.html.views
 		private void checkMarkerUpdate()
 		{
 			object name = this.getAttributes().getAttribute(StyleConstants.NameAttribute);
-			if (name == HTML.Tag.ul || name == HTML.Tag.ol)
+			if (name == HTML.Tag.UL || name == HTML.Tag.OL)
 			{
 				this.updateListMarkers();
 			}
@@ -1325,7 +1326,7 @@ namespace cytanor.html.views
 					// An implied wrapper that holds the first or last removed element means the
 					// change cuts into an anonymous block. That cannot be spliced at this level,
 					// so the method gives up and the caller rebuilds.
-					if (view.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.implied)
+					if (view.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.IMPLIED)
 					{
 						if (ViewUtils.isRelated(view, firstElement) && i < startIndex)
 						{
@@ -1671,7 +1672,7 @@ namespace cytanor.html.views
 					{
 						return false;
 					}
-					if (boxView.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) != HTML.Tag.implied)
+					if (boxView.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) != HTML.Tag.IMPLIED)
 					{
 						return false;
 					}
@@ -1685,7 +1686,7 @@ namespace cytanor.html.views
 			for (int i = 0; i < this.getViewCount(); i++)
 			{
 				BoxView boxView = (BoxView)this.getView(i);
-				if (boxView.isBlock() && boxView.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) != HTML.Tag.implied)
+				if (boxView.isBlock() && boxView.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) != HTML.Tag.IMPLIED)
 				{
 					View[] children = ViewUtils.getChildren(boxView);
 					this.replace(i, 1, children);
@@ -1781,7 +1782,7 @@ namespace cytanor.html.views
 					this.isBodyDependentRelative = true;
 				}
 			}
-			if (this.tag == HTML.Tag.body)
+			if (this.tag == HTML.Tag.BODY)
 			{
 				this.getRenderContext().setBodyHeightFixed(this.getHeightUnit() != null && !this.getHeightUnit().isAuto() && this.getHeightUnit().getType() != 1);
 			}
@@ -1857,7 +1858,7 @@ namespace cytanor.html.views
 						// An inside marker goes into the first anonymous block so it flows with
 						// the text. Otherwise it becomes child 0, which code elsewhere relies on
 						// through isListItemWithMarker.
-						if (markerInside && blocks.size() > 0 && ((BoxView)blocks.get(0)).getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.implied)
+						if (markerInside && blocks.size() > 0 && ((BoxView)blocks.get(0)).getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.IMPLIED)
 						{
 							((BoxView)blocks.get(0)).insert(0, marker);
 						}
@@ -2404,7 +2405,7 @@ namespace cytanor.html.views
 			}
 			bool changed = false;
 			Element element = this.getElement();
-			if (element.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.implied)
+			if (element.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.IMPLIED)
 			{
 				element = element.getParentElement();
 			}
@@ -2422,7 +2423,7 @@ namespace cytanor.html.views
 				{
 					View view = this.getView(index);
 					object name = view.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute);
-					if (name == HTML.Tag.implied)
+					if (name == HTML.Tag.IMPLIED)
 					{
 						((BoxView)view).setPropertiesFromAttributes(false);
 					}

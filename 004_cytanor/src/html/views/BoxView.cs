@@ -180,7 +180,7 @@ namespace cytanor.html.views
 				return;
 			}
 			this.elementName = elem.getAttributes().getAttribute(StyleConstants.NameAttribute);
-			this.breakElement = (this.elementName == (object)HTML.Tag.apz);
+			this.breakElement = (this.elementName == (object)HTML.Tag.BR);
 			Document document = elem.getDocument();
 			if (document is SolrivikHtmlDocument)
 			{
@@ -210,7 +210,7 @@ namespace cytanor.html.views
 			}
 			// For this tag, clear, visibility and the block properties are not read at all, so
 			// their earlier values remain.
-			if (this.elementName != (object)HTML.Tag.ass)
+			if (this.elementName != (object)HTML.Tag.CONTENT)
 			{
 				ClearValue clearValue = (ClearValue)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.CLEAR);
 				if (clearValue != null)
@@ -224,7 +224,7 @@ namespace cytanor.html.views
 				}
 				this.setBlockProperties();
 			}
-			object attrValue = this.getAttributes().getAttribute(TemporaryStyle.Attribute.ajq);
+			object attrValue = this.getAttributes().getAttribute(TemporaryStyle.Attribute.FONT_SIZE);
 			if (attrValue == null)
 			{
 				if (getParent() is BoxView)
@@ -337,7 +337,7 @@ namespace cytanor.html.views
 			// again. Position is only read while it is still 0.
 			if (!this.preset)
 			{
-				if (this.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) == (object)HTML.Tag.ass)
+				if (this.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) == (object)HTML.Tag.CONTENT)
 				{
 					this.display = 2;
 				}
@@ -411,7 +411,7 @@ namespace cytanor.html.views
 		public virtual bool isBlock()
 		{
 			object attribute = this.getAttributes().getAttribute(StyleConstants.NameAttribute);
-			if (attribute == (object)HTML.Tag.ast)
+			if (attribute == (object)HTML.Tag.IMPLIED)
 			{
 				return true;
 			}
@@ -1110,7 +1110,7 @@ namespace cytanor.html.views
 			AttributeSet attributes = this.getElement().getAttributes();
 			// An attribute that is not defined on the element yields null instead of a resolved
 			// value.
-			object obj = attributes.isDefined(HTML.Attribute.auf) ? attributes.getAttribute(HTML.Attribute.auf) : null;
+			object obj = attributes.isDefined(HTML.Attribute.ID) ? attributes.getAttribute(HTML.Attribute.ID) : null;
 			if (obj == null)
 			{
 				return null;

@@ -17,6 +17,7 @@ using cytanor.html.css;
 using cytanor.html.finder;
 using cytanor.html.parser.converter;
 using cytanor.html.utils;
+using Position = javax.swing.text.Position;
 
 namespace cytanor.html.views
 {
@@ -107,7 +108,7 @@ namespace cytanor.html.views
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.lang.CloneNotSupportedException" })]
-		protected internal override object clone()
+		public override object clone()
 		{
 			// The clone gets its own substitute text, painters and content painter, so later
 			// changes to a fragment do not leak back into this view.
@@ -388,12 +389,12 @@ namespace cytanor.html.views
 			Element elem = getElement();
 			// Unless virtual tags are styled, a view on a virtual tag takes its styles from the
 			// enclosing element.
-			if (!((CssDocument)getDocument()).readStylesOfVirtualTags() && getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.ass)
+			if (!((CssDocument)getDocument()).readStylesOfVirtualTags() && getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.CONTENT)
 			{
 				elem = elem.getParentElement();
 			}
 			Element parentElement = parent.getElement();
-			if (parentElement.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.ast)
+			if (parentElement.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.IMPLIED)
 			{
 				parentElement = parentElement.getParentElement();
 			}

@@ -7,7 +7,6 @@ using cytanor.html.image;
 using cytanor.html.parser.converter;
 using cytanor.html.utils;
 using cytanor.html.views.layouts;
-using cytanor.java;
 using ikvm.@internal;
 using ikvm.runtime;
 using java.awt;
@@ -28,6 +27,7 @@ using Exception = System.Exception;
 using Object = System.Object;
 using StackTraceElement = java.lang.StackTraceElement;
 using String = System.String;
+using Position = javax.swing.text.Position;
 
 namespace cytanor.html.views
 {
@@ -94,10 +94,10 @@ namespace cytanor.html.views
 			JComponent jComponent = null;
 			AttributeSet attributes = this.getElement().getAttributes();
 			Object attribute = attributes.getAttribute(StyleConstants.NameAttribute);
-			if (attribute == HTML.Tag.arc)
+			if (attribute == HTML.Tag.INPUT)
 			{
-				Object attribute2 = attributes.getAttribute(HTML.Attribute.auo);
-				Object attribute3 = attributes.getAttribute(HTML.Attribute.auq);
+				Object attribute2 = attributes.getAttribute(HTML.Attribute.VALUE);
+				Object attribute3 = attributes.getAttribute(HTML.Attribute.TYPE);
 				if (attribute3 != null)
 				{
 					// The type value is lower-cased, so "Text" and "TEXT" match. A missing type is
@@ -207,7 +207,7 @@ namespace cytanor.html.views
 					((AbstractButton)jComponent).setBorderPainted(false);
 					// The check box starts selected whenever the attribute is defined, whatever
 					// its value.
-					if (attributes.isDefined(HTML.Attribute.avj))
+					if (attributes.isDefined(HTML.Attribute.CHECKED))
 					{
 						((AbstractButton)jComponent).setSelected(true);
 					}
@@ -215,16 +215,16 @@ namespace cytanor.html.views
 					this.type = 4;
 				}
 			}
-			else if (attribute == HTML.Tag.arw)
+			else if (attribute == HTML.Tag.SELECT)
 			{
 				jComponent = this.createSelectControl();
 				this.type = 5;
 			}
-			else if (attribute == HTML.Tag.asi)
+			else if (attribute == HTML.Tag.TEXTAREA)
 			{
 				// The row and column counts default to 3 and 15 when missing or not integers.
-				int integerValue = this.getIntegerValue(attributes, HTML.Attribute.avn, 3);
-				int integerValue2 = this.getIntegerValue(attributes, HTML.Attribute.avp, 15);
+				int integerValue = this.getIntegerValue(attributes, HTML.Attribute.ROWS, 3);
+				int integerValue2 = this.getIntegerValue(attributes, HTML.Attribute.COLS, 15);
 				jComponent = this.createTextArea(integerValue, integerValue2);
 				this.type = 2;
 			}
@@ -314,7 +314,7 @@ namespace cytanor.html.views
 			// while the field itself stays borderless and transparent.
 			int num = isPassword ? 1 : 0;
 			// Columns default to 10 when the attribute is missing or not an integer.
-			int num2 = this.getIntegerValue(attributes, HTML.Attribute.ath, 10);
+			int num2 = this.getIntegerValue(attributes, HTML.Attribute.SIZE, 10);
 			JTextField jTextField = null;
 			if (num != 0)
 			{
@@ -327,7 +327,7 @@ namespace cytanor.html.views
 				jTextField = new JTextField(num2);
 				((JTextComponent)jTextField).setUI(new BasicTextFieldUI());
 			}
-			Object attribute = attributes.getAttribute(HTML.Attribute.auo);
+			Object attribute = attributes.getAttribute(HTML.Attribute.VALUE);
 			if (attribute != null)
 			{
 				((JTextComponent)jTextField).setText(attribute.ToString());
@@ -376,14 +376,14 @@ namespace cytanor.html.views
 			for (int i = 0; i < element.getElementCount(); i++)
 			{
 				Element element2 = element.getElement(i);
-				if (element2.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.arq)
+				if (element2.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.OPTION)
 				{
 					int startOffset = element2.getStartOffset();
 					int endOffset = element2.getEndOffset();
 					try
 					{
 						String text = document.getText(startOffset, endOffset - startOffset);
-						if (element2.getAttributes().isDefined(HTML.Attribute.avm))
+						if (element2.getAttributes().isDefined(HTML.Attribute.SELECTED))
 						{
 							// The index is recorded before adding, so it equals the option's
 							// position in the vector.
@@ -419,7 +419,7 @@ namespace cytanor.html.views
 			}
 			else
 			{
-				bool flag = element.getAttributes().isDefined(HTML.Attribute.avl);
+				bool flag = element.getAttributes().isDefined(HTML.Attribute.MULTIPLE);
 				var jList = new JList(vector);
 				jList.setVisibleRowCount(integerValue.getInt());
 				if (list.size() > 0)
@@ -432,7 +432,7 @@ namespace cytanor.html.views
 					jList.setSelectedIndices(array);
 				}
 				// Mode 2 is multiple-interval selection and 0 is single selection, chosen by
-				// whether the select element defines HTML.Attribute.avl.
+				// whether the select element defines HTML.Attribute.MULTIPLE.
 				jList.setSelectionMode((!flag) ? 0 : 2);
 				jComponent = new JScrollPane(jList);
 			}
@@ -769,9 +769,9 @@ namespace cytanor.html.views
 		private String getValueAttribute()
 		{
 			AttributeSet attributes = this.getElement().getAttributes();
-			if (attributes.isDefined(HTML.Attribute.auo))
+			if (attributes.isDefined(HTML.Attribute.VALUE))
 			{
-				return java.lang.Object.instancehelper_toString(attributes.getAttribute(HTML.Attribute.auo));
+				return java.lang.Object.instancehelper_toString(attributes.getAttribute(HTML.Attribute.VALUE));
 			}
 			return null;
 		}
@@ -779,9 +779,9 @@ namespace cytanor.html.views
 		public virtual String getName()
 		{
 			AttributeSet attributes = this.getElement().getAttributes();
-			if (attributes.isDefined(HTML.Attribute.atu))
+			if (attributes.isDefined(HTML.Attribute.NAME))
 			{
-				return java.lang.Object.instancehelper_toString(attributes.getAttribute(HTML.Attribute.atu));
+				return java.lang.Object.instancehelper_toString(attributes.getAttribute(HTML.Attribute.NAME));
 			}
 			return null;
 		}

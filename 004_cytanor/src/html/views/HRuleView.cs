@@ -137,7 +137,7 @@ namespace cytanor.html.views
 			AttributeSet attributes = this.getElement().getAttributes();
 			// A set colour is applied after the shading, so it replaces all four border colours
 			// and the rule becomes flat.
-			if (attributes.isDefined(cytanor.html.css.TemporaryStyle.Attribute.ajl))
+			if (attributes.isDefined(cytanor.html.css.TemporaryStyle.Attribute.COLOR))
 			{
 				cytanor.html.parser.converter.ColorValue colorValue = (cytanor.html.parser.converter.ColorValue)cytanor.html.css.StyleResolver.getAttributeValue(this.getElement(), cytanor.html.finder.AttributeFinder.COLOR);
 				this.setBorderTopColor(colorValue);

@@ -418,9 +418,9 @@ namespace cytanor.html.views
         [LineNumberTable(new byte[]{158, 245, 162, 115, 153})]
         private string getAltText()
         {
-            if (base.getAttributes().isDefined((object)cytanor.html.css.HTML.Attribute.aue))
+            if (base.getAttributes().isDefined((object)cytanor.html.css.HTML.Attribute.ALT))
             {
-                return base.getAttributes().getAttribute((object)cytanor.html.css.HTML.Attribute.aue).ToString();
+                return base.getAttributes().getAttribute((object)cytanor.html.css.HTML.Attribute.ALT).ToString();
             }
             return this.getImageSrc();
         }

@@ -60,11 +60,11 @@ namespace cytanor.html.views
 		private Class getComponentClass()
 		{
 			AttributeSet attributes = base.getElement().getAttributes();
-			if (attributes.isDefined(HTML.Attribute.aux))
+			if (attributes.isDefined(HTML.Attribute.CLASSID))
 			{
 				try 
 				{
-					URI uri = new URI(java.lang.Object.instancehelper_toString(attributes.getAttribute(HTML.Attribute.aux)));
+					URI uri = new URI(java.lang.Object.instancehelper_toString(attributes.getAttribute(HTML.Attribute.CLASSID)));
 					if (java.lang.String.instancehelper_equalsIgnoreCase("java", uri.getScheme()))
 					{
 						Class clazz = this.loadClass(uri.getSchemeSpecificPart());
@@ -217,11 +217,11 @@ namespace cytanor.html.views
 			for (int i = 0; i < element.getElementCount(); i++)
 			{
 				Element element2 = element.getElement(i);
-				if (element2.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.ars)
+				if (element2.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.PARAM)
 				{
-					object attribute = element2.getAttributes().getAttribute(HTML.Attribute.atu);
-					object attribute2 = element2.getAttributes().getAttribute(HTML.Attribute.auo);
-					object attribute3 = element2.getAttributes().getAttribute(HTML.Attribute.aup);
+					object attribute = element2.getAttributes().getAttribute(HTML.Attribute.NAME);
+					object attribute2 = element2.getAttributes().getAttribute(HTML.Attribute.VALUE);
+					object attribute3 = element2.getAttributes().getAttribute(HTML.Attribute.VALUETYPE);
 					if (attribute != null && attribute2 != null)
 					{
 						if (attribute3 == null || java.lang.String.instancehelper_equalsIgnoreCase("data", java.lang.Object.instancehelper_toString(attribute3)))

@@ -19,6 +19,7 @@ using cytanor.html.finder;
 using cytanor.html.image;
 using cytanor.html.parser.converter;
 using cytanor.html.utils;
+using Border = javax.swing.border.Border;
 
 namespace cytanor.html.views
 {
@@ -671,7 +672,7 @@ namespace cytanor.html.views
         public static float getFontSize(Element elem)
         {
             // Assumes the element carries this attribute as a Float; a missing value throws.
-            return ((Float)elem.getAttributes().getAttribute(TemporaryStyle.Attribute.ajq)).floatValue();
+            return ((Float)elem.getAttributes().getAttribute(TemporaryStyle.Attribute.FONT_SIZE)).floatValue();
         }
 
         [LineNumberTable(588)]

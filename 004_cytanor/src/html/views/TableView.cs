@@ -10,6 +10,7 @@ using javax.swing.@event;
 using java.lang;
 using cytanor.html.css;
 using java.util;
+using Position = javax.swing.text.Position;
 
 #pragma warning disable 1591
 
@@ -87,7 +88,7 @@ namespace cytanor.html.views
 				Element element = root.getElement(i);
 				// Elements with this tag are transparent: their children are walked as if they sat
 				// directly in the current container, and the element itself is never appended.
-				if (element.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.aqo)
+				if (element.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.FORM)
 				{
 					this.appendChildElements(element);
 				}
@@ -158,7 +159,7 @@ namespace cytanor.html.views
 			// Compares against the default style set for the table tag. The result is null when
 			// the value equals the default, so a border colour that comes only from defaults is
 			// treated as unset.
-			AttributeSet attributeSet = ((CssDocument)this.getDocument()).getStyleResolver().getDefaultSet(HTML.Tag.asf);
+			AttributeSet attributeSet = ((CssDocument)this.getDocument()).getStyleResolver().getDefaultSet(HTML.Tag.TABLE);
 			TemporaryStyle.Attribute attribute = TemporaryStyle.getAttribute(finder.getCSSAttribute());
 			object attributeValue = StyleResolver.getAttributeValue(this.getElement(), finder);
 			object result;
@@ -212,7 +213,7 @@ namespace cytanor.html.views
 			}
 			// An element with this tag that covers no text has nothing to display, so it is
 			// dropped.
-			if (attribute == HTML.Tag.ass && elem.getEndOffset() == elem.getStartOffset())
+			if (attribute == HTML.Tag.CONTENT && elem.getEndOffset() == elem.getStartOffset())
 			{
 				return null;
 			}
@@ -227,11 +228,11 @@ namespace cytanor.html.views
 			// anything else falls back to the container.
 			if (insertPosition2 is TableView.TableColumnGroupInfo)
 			{
-				if (attribute == HTML.Tag.ass)
+				if (attribute == HTML.Tag.CONTENT)
 				{
 					return null;
 				}
-				if (attribute == HTML.Tag.asf)
+				if (attribute == HTML.Tag.TABLE)
 				{
 					return insertPosition2.getParent();
 				}
@@ -430,7 +431,7 @@ namespace cytanor.html.views
 			// width 1.
 			if (integerValue == null)
 			{
-				if (this.getElement().getAttributes().isDefined(HTML.Attribute.avb))
+				if (this.getElement().getAttributes().isDefined(HTML.Attribute.BORDER))
 				{
 					integerValue = new IntegerValue(1);
 				}
@@ -1267,7 +1268,7 @@ namespace cytanor.html.views
 			{
 				// An element with this tag whose text is a single space is ignored rather than
 				// kept as an error cell.
-				if (elem.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.ass)
+				if (elem.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.CONTENT)
 				{
 					int startOffset = elem.getStartOffset();
 					try
@@ -1421,7 +1422,7 @@ namespace cytanor.html.views
 				if (display == 1)
 				{
 					object attribute = elem.getAttributes().getAttribute(StyleConstants.NameAttribute);
-					if (attribute != HTML.Tag.asn)
+					if (attribute != HTML.Tag.TR)
 					{
 						return null;
 					}

@@ -1,12 +1,10 @@
 using System;
 using IKVM.Runtime;
-using cytanor.html.dom;
 using java.awt;
 using javax.swing;
 using javax.swing.@event;
 using javax.swing.text;
 using javax.swing.text.html;
-using cytanor.html.util;
 using java.awt.font;
 
 namespace cytanor.html.views

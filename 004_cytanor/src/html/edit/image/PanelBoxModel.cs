@@ -69,25 +69,25 @@ namespace cytanor.html.edit.image
 			{
 				cytanor.html.parser.converter.ColorValue.vg();
 				cytanor.html.parser.converter.ColorValue colorValue = new cytanor.html.parser.converter.ColorValue(this.colorList.getColor());
-				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.aly, colorValue);
-				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.amo, colorValue);
-				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.ame, colorValue);
-				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.ami, colorValue);
+				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_BOTTOM_COLOR, colorValue);
+				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_TOP_COLOR, colorValue);
+				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_LEFT_COLOR, colorValue);
+				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_RIGHT_COLOR, colorValue);
 			}
 			cytanor.html.parser.converter.BorderStyleValue.vn();
 			// The same value object is shared by all four sides.
 			cytanor.html.parser.converter.BorderStyleValue borderStyleValue = new cytanor.html.parser.converter.BorderStyleValue(this.items[this.cmbStyle.getSelectedIndex()].ToString(), this.cmbStyle.getSelectedIndex());
-			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.alz, borderStyleValue);
-			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.amp, borderStyleValue);
-			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.amf, borderStyleValue);
-			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.amj, borderStyleValue);
+			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_BOTTOM_STYLE, borderStyleValue);
+			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_TOP_STYLE, borderStyleValue);
+			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_LEFT_STYLE, borderStyleValue);
+			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_RIGHT_STYLE, borderStyleValue);
 			cytanor.html.parser.converter.LengthUnit.sk();
 			// The spinner model keeps the width between 0 and 10 in whole steps of 1.
 			cytanor.html.parser.converter.LengthUnit lengthUnit = new cytanor.html.parser.converter.LengthUnit(((java.lang.Integer)this.spnWidth.getValue()).intValue());
-			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.ama, lengthUnit);
-			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.amq, lengthUnit);
-			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.amg, lengthUnit);
-			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.amk, lengthUnit);
+			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_BOTTOM_WIDTH, lengthUnit);
+			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_TOP_WIDTH, lengthUnit);
+			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_LEFT_WIDTH, lengthUnit);
+			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_RIGHT_WIDTH, lengthUnit);
 			return simpleAttributeSet;
 		}
 

@@ -62,14 +62,14 @@ namespace cytanor.html.edit.image
 			if (this.floating == 1)
 			{
 				simpleAttributeSet.addAttribute(CSS.Attribute.textAlign, new TextAlign(1));
-				simpleAttributeSet.addAttribute(CSS.Attribute.display, new DisplayValue(3));
-				simpleAttributeSet.addAttribute(CSS.Attribute.float_, new FloatValue(0));
+				simpleAttributeSet.addAttribute(CSS.Attribute.DISPLAY, new DisplayValue(3));
+				simpleAttributeSet.addAttribute(CSS.Attribute.FLOAT, new FloatValue(0));
 			}
 			else
 			{
 				simpleAttributeSet.addAttribute(CSS.Attribute.textAlign, new TextAlign(0));
-				simpleAttributeSet.addAttribute(CSS.Attribute.float_, new FloatValue(this.floating));
-				simpleAttributeSet.addAttribute(CSS.Attribute.display, new DisplayValue(2));
+				simpleAttributeSet.addAttribute(CSS.Attribute.FLOAT, new FloatValue(this.floating));
+				simpleAttributeSet.addAttribute(CSS.Attribute.DISPLAY, new DisplayValue(2));
 			}
 			return simpleAttributeSet;
 		}

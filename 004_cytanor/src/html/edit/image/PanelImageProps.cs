@@ -80,8 +80,8 @@ namespace cytanor.html.edit.image
 			SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
 			// The unit boxes beside the spinners are not read; only the plain spinner numbers are
 			// written.
-			simpleAttributeSet.addAttribute(CSS.Attribute.height, new LengthUnit(((Number)this.spnHeight.getValue()).intValue()));
-			simpleAttributeSet.addAttribute(CSS.Attribute.width, new LengthUnit(((Number)this.spnWidth.getValue()).intValue()));
+			simpleAttributeSet.addAttribute(CSS.Attribute.HEIGHT, new LengthUnit(((Number)this.spnHeight.getValue()).intValue()));
+			simpleAttributeSet.addAttribute(CSS.Attribute.WIDTH, new LengthUnit(((Number)this.spnWidth.getValue()).intValue()));
 			return simpleAttributeSet;
 		}
 

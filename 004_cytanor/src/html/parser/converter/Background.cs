@@ -45,8 +45,8 @@ namespace cytanor.html.parser.converter
 				string value = array2[i];
 				// Every parser sees every word; each one that accepts the word adds its own
 				// attribute.
-				found |= (((SingleAttributeValue)BackgroundRepeat.PARSER).parseCssValue(attrs, CSS.Attribute.alu, value, num != 0) ? 1 : 0);
-				found |= (((SingleAttributeValue)UriValue.PARSER).parseCssValue(attrs, CSS.Attribute.alr, value, num != 0) ? 1 : 0);
+				found |= (((SingleAttributeValue)BackgroundRepeat.PARSER).parseCssValue(attrs, CSS.Attribute.BACKGROUND_REPEAT, value, num != 0) ? 1 : 0);
+				found |= (((SingleAttributeValue)UriValue.PARSER).parseCssValue(attrs, CSS.Attribute.BACKGROUND_IMAGE, value, num != 0) ? 1 : 0);
 				int first;
 				if (String.instancehelper_length(value) > 0)
 				{
@@ -63,9 +63,9 @@ namespace cytanor.html.parser.converter
 				// parsing.
 				if (c < '0' || c > '9')
 				{
-					found |= (((SingleAttributeValue)ColorValue.PARSER).parseCssValue(attrs, CSS.Attribute.alq, value, num != 0) ? 1 : 0);
+					found |= (((SingleAttributeValue)ColorValue.PARSER).parseCssValue(attrs, CSS.Attribute.BACKGROUND_COLOR, value, num != 0) ? 1 : 0);
 				}
-				found |= (((MultiAttributeValue)BackgroundPosition.PARSER).parseCssValue(attrs, CSS.Attribute.als, value, num != 0) ? 1 : 0);
+				found |= (((MultiAttributeValue)BackgroundPosition.PARSER).parseCssValue(attrs, CSS.Attribute.BACKGROUND_POSITION, value, num != 0) ? 1 : 0);
 			}
 			// Succeeds if any word was accepted by any parser; unrecognised words are dropped
 			// silently.

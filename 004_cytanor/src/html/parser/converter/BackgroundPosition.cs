@@ -45,7 +45,7 @@ namespace cytanor.html.parser.converter
 			string text = String.instancehelper_trim(String.instancehelper_toLowerCase(valueStr));
 			if (String.instancehelper_equals("inherit", text))
 			{
-				return AttributeValue.ub;
+				return AttributeValue.INHERIT;
 			}
 			BackgroundPosition position = this;
 			if (String.instancehelper_indexOf(text, " ") > 0)

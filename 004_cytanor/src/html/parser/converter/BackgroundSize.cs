@@ -98,7 +98,7 @@ namespace cytanor.html.parser.converter
 			string text = String.instancehelper_trim(String.instancehelper_toLowerCase(valueStr));
 			if (String.instancehelper_equals("inherit", text))
 			{
-				return AttributeValue.ub;
+				return AttributeValue.INHERIT;
 			}
 			BackgroundSize backgroundSize = new BackgroundSize();
 			backgroundSize.setImportant(num != 0);
@@ -123,15 +123,15 @@ namespace cytanor.html.parser.converter
 			}
 			if (array.Length == 1)
 			{
-				LengthUnit.sk();
+				LengthUnit.staticInit();
 				// A single length sets only the width; the height stays auto, as in "50%" meaning
 				// "50% auto".
 				backgroundSize.percentX = new LengthUnit(array[0]);
 				return backgroundSize;
 			}
-			LengthUnit.sk();
+			LengthUnit.staticInit();
 			backgroundSize.percentX = new LengthUnit(array[0]);
-			LengthUnit.sk();
+			LengthUnit.staticInit();
 			// Words after the second are ignored.
 			backgroundSize.percentY = new LengthUnit(array[1]);
 			return backgroundSize;

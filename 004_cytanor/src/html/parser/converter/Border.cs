@@ -15,11 +15,11 @@ namespace cytanor.html.parser.converter
 			int num2 = 0;
 			// Every side is parsed even after one succeeds, since bitwise or does not
 			// short-circuit.
-			num2 = num2 | (BorderSide.PARSER.parseCssValue(attrs, CSS.Attribute.amn, strValue, num != 0) ? 1 : 0);
-			num2 = num2 | (BorderSide.PARSER.parseCssValue(attrs, CSS.Attribute.amh, strValue, num != 0) ? 1 : 0);
-			num2 = num2 | (BorderSide.PARSER.parseCssValue(attrs, CSS.Attribute.alx, strValue, num != 0) ? 1 : 0);
+			num2 = num2 | (BorderSide.PARSER.parseCssValue(attrs, CSS.Attribute.BORDER_TOP, strValue, num != 0) ? 1 : 0);
+			num2 = num2 | (BorderSide.PARSER.parseCssValue(attrs, CSS.Attribute.BORDER_RIGHT, strValue, num != 0) ? 1 : 0);
+			num2 = num2 | (BorderSide.PARSER.parseCssValue(attrs, CSS.Attribute.BORDER_BOTTOM, strValue, num != 0) ? 1 : 0);
 			// True when any side accepted the value.
-			return ((num2 | (BorderSide.PARSER.parseCssValue(attrs, CSS.Attribute.amd, strValue, num != 0) ? 1 : 0)) != 0) ? true : false;
+			return ((num2 | (BorderSide.PARSER.parseCssValue(attrs, CSS.Attribute.BORDER_LEFT, strValue, num != 0) ? 1 : 0)) != 0) ? true : false;
 		}
 
 		internal Border()

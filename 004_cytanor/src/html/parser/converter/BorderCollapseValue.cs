@@ -58,9 +58,9 @@ namespace cytanor.html.parser.converter
 			result.setString(valueStr);
 			if (global::java.lang.String.instancehelper_equals("inherit", text))
 			{
-				// Inherit returns the shared AttributeValue.ub rather than a new instance, so the
+				// Inherit returns the shared AttributeValue.INHERIT rather than a new instance, so the
 				// result built above is dropped.
-				return AttributeValue.ub;
+				return AttributeValue.INHERIT;
 			}
 			if (global::java.lang.String.instancehelper_equals(text, "collapse"))
 			{

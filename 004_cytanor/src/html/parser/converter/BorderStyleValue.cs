@@ -73,7 +73,7 @@ namespace cytanor.html.parser.converter
 		protected internal override AttributeValue parseCssValue(String valueStr, bool important)
 		{
 			if (java.lang.String.instancehelper_equalsIgnoreCase("inherit", valueStr))
-				return AttributeValue.INHERRIT;
+				return AttributeValue.INHERIT;
 			// A null input looks up a null key, so it is guarded here and not lowercased.
 			return (AttributeValue)BorderStyleValue.MAP_.get((Object)((object)valueStr == null ? (String)null : java.lang.String.instancehelper_toLowerCase(valueStr)));
 		}
@@ -92,7 +92,7 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(new byte[] { 159, 128, 135, 171, 108, 109, 108, 108, 108, 108, 108, 108, 108, 108, 108, 173 })]
 		static BorderStyleValue()
 		{
-			SingleAttributeValue.__StaticInit__();
+			SingleAttributeValue.tb();
 			// Code order is not the order of registration; each keyword sets its own constant.
 			BorderStyleValue.MAP_ = new Hashtable();
 			BorderStyleValue.factory("none", 0);

@@ -14,7 +14,7 @@ namespace cytanor.html.parser.converter
 			int num = important ? 1 : 0;
 			if (String.instancehelper_equalsIgnoreCase("inherit", valueStr))
 			{
-				return INHERIT_INSTANCE;
+				return AttributeValue.INHERIT;
 			}
 			// Keywords map to fixed widths thin 1, medium 3, thick 5, with unit code 0.
 			if (String.instancehelper_equalsIgnoreCase(valueStr, "thin"))

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using cytanor.html.css;
-using cytanor.html.util;
 using IKVM.Attributes;
 using IKVM.Runtime;
 using javax.swing.text;

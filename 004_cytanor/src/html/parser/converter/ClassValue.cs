@@ -157,7 +157,7 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(16)]
 		static ClassValue()
 		{
-			HtmlAttribute.ti();
+			HtmlAttribute.staticInit();
 			PARSER = new ClassValue();
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using cytanor.html.util;
 namespace cytanor.html.parser.converter
 {
 	
@@ -31,7 +30,7 @@ namespace cytanor.html.parser.converter
 			System.String strval = System.Convert.ToString(System.Convert.ToString(valueStr).ToLower().Trim());
 			value.setString(valueStr);
 			if (System.String.Equals("inherit", (System.Object) strval))
-				return AttributeValue.ub;
+				return AttributeValue.INHERIT;
 			if (System.String.Equals(strval, "none"))
 			{
 				value.clear = NONE;

@@ -411,7 +411,7 @@ namespace cytanor.html.parser.converter
         /// HTML attribute values take the same path as CSS, without the "inherit" check.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override cytanor.html.parser.converter.AttributeValue parseHtmlValue(cytanor.html.parser.converter.SolrivikHtmlDocument doc, string value)
+        internal override cytanor.html.parser.converter.AttributeValue parseHtmlValue(cytanor.html.SolrivikHtmlDocument doc, string value)
         {
             return (cytanor.html.parser.converter.AttributeValue)this.parseValue(value, false);
         }

@@ -42,7 +42,7 @@ namespace cytanor.html.parser.converter
 			// The lowered string is kept, so setString stores lower case.
 			valueStr = java.lang.String.instancehelper_toLowerCase(valueStr);
 			if (java.lang.String.instancehelper_equals("inherit", (Object)valueStr))
-				return AttributeValue.INHERRIT;
+				return AttributeValue.INHERIT;
 			int num;
 			if (java.lang.String.instancehelper_equals("left", (Object)valueStr))
 			{
@@ -120,7 +120,7 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(32)]
 		static FloatValue()
 		{
-			HtmlAttribute.__StaticInit__();
+			HtmlAttribute.staticInit();
 			// PARSER_ is a blank instance used only to call the parse methods; its value is NONE.
 			FloatValue.PARSER_ = new FloatValue();
 		}

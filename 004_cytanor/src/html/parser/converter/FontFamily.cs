@@ -78,7 +78,7 @@ namespace cytanor.html.parser.converter
 			String symbolic = (String)null;
 			if (java.lang.String.instancehelper_equalsIgnoreCase("inherit", value))
 			{
-				attrs.addAttribute((Object)attr, (Object)AttributeValue.INHERRIT);
+				attrs.addAttribute((Object)attr, (Object)AttributeValue.INHERIT);
 				return true;
 			}
 			String[] strArray = java.lang.String.instancehelper_split(value, ",");
@@ -275,7 +275,7 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(new byte[] { 159, 135, 71, 107, 107, 107, 171, 108, 113, 51, 249, 70, 227, 61, 99, 107, 136, 113, 113, 113, 113, 145, 113, 113, 113, 113, 113, 113, 113, 145, 113, 113, 113, 113, 113, 113 })]
 		static FontFamily()
 		{
-			HtmlAttribute.__StaticInit__();
+			HtmlAttribute.staticInit();
 			FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_ = new java.util.HashSet();
 			FontFamily.SERIF_FONTS_ = new java.util.HashSet();
 			FontFamily.SANS_SERIF_FONTS_ = new java.util.HashSet();

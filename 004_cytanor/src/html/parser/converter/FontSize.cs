@@ -7,6 +7,7 @@ namespace cytanor.html.parser.converter
     using java.text;
     using java.util;
     using javax.swing.text;
+    using BoxView = cytanor.html.views.BoxView;
 
     /// <summary>
     /// Font size held as an absolute size, a relative step of the 1-7 size table, or a length; type
@@ -307,7 +308,7 @@ namespace cytanor.html.parser.converter
                     e.type = 2;
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Logger.error(exception);
                 return null;

@@ -52,7 +52,7 @@ namespace cytanor.html.parser.converter
 			// "inherit" and the keywords match in any letter case.
 			if (String.instancehelper_equalsIgnoreCase("inherit", value))
 			{
-				return AttributeValue.ub;
+				return AttributeValue.INHERIT;
 			}
 			FontStyle fontStyle = new FontStyle();
 			if (String.instancehelper_equalsIgnoreCase(value, "italic") || String.instancehelper_equalsIgnoreCase(value, "oblique"))

@@ -44,26 +44,26 @@ namespace cytanor.html.parser.converter
 					// "1.5" and family "Arial".
 					if (slash >= 0)
 					{
-						FONT_SIZE.parseCssValue(attrs, CSS.Attribute.anb, part.Substring(0, slash), important);
-						LINE_HEIGHT.parseCssValue(attrs, CSS.Attribute.anj, part.Substring(slash + 1), important);
-						FONT_FAMILY.parseCssValue(attrs, CSS.Attribute.ana, value.Substring(end + 1).Trim(), important);
+						FONT_SIZE.parseCssValue(attrs, CSS.Attribute.FONT_SIZE, part.Substring(0, slash), important);
+						LINE_HEIGHT.parseCssValue(attrs, CSS.Attribute.LINE_HEIGHT, part.Substring(slash + 1), important);
+						FONT_FAMILY.parseCssValue(attrs, CSS.Attribute.FONT_FAMILY, value.Substring(end + 1).Trim(), important);
 						return true;
 					}
 					bool handled = false;
 					if (checkStyle)
 					{
 						checkStyle = false;
-						handled = FONT_STYLE.parseCssValue(attrs, CSS.Attribute.anc, part, important);
+						handled = FONT_STYLE.parseCssValue(attrs, CSS.Attribute.FONT_STYLE, part, important);
 					}
 					if (!handled && checkVariant)
 					{
 						checkVariant = false;
-						handled = FONT_VARIANT.parseCssValue(attrs, CSS.Attribute.ane, part, important);
+						handled = FONT_VARIANT.parseCssValue(attrs, CSS.Attribute.FONT_VARIANT, part, important);
 					}
 					if (!handled && checkWeight)
 					{
 						checkWeight = false;
-						handled = FONT_WEIGHT.parseCssValue(attrs, CSS.Attribute.anf, part, important);
+						handled = FONT_WEIGHT.parseCssValue(attrs, CSS.Attribute.FONT_WEIGHT, part, important);
 					}
 					if (!handled)
 					{
@@ -72,8 +72,8 @@ namespace cytanor.html.parser.converter
 						AttributeValue size = FONT_SIZE.parseCssValue(part, important);
 						if (size != null)
 						{
-							attrs.addAttribute(CSS.Attribute.anb, size);
-							FONT_FAMILY.parseCssValue(attrs, CSS.Attribute.ana, value.Substring(end + 1).Trim(), important);
+							attrs.addAttribute(CSS.Attribute.FONT_SIZE, size);
+							FONT_FAMILY.parseCssValue(attrs, CSS.Attribute.FONT_FAMILY, value.Substring(end + 1).Trim(), important);
 							break;
 						}
 					}

@@ -86,7 +86,7 @@ namespace cytanor.html.parser.converter
 			int num = (important ? 1 : 0);
 			if (String.instancehelper_equalsIgnoreCase("inherit", value))
 			{
-				return AttributeValue.ub;
+				return AttributeValue.INHERIT;
 			}
 			// The original text is kept as written, so "BOLD" round-trips as "BOLD".
 			FontWeight fontWeight = new FontWeight();

@@ -34,7 +34,7 @@ namespace cytanor.html.parser.converter
 
         [global::IKVM.Attributes.HideFromJava(global::IKVM.Attributes.HideFromJavaFlags.Reflection | global::IKVM.Attributes.HideFromJavaFlags.StackWalk | global::IKVM.Attributes.HideFromJavaFlags.StackTrace)]
         [global::IKVM.Attributes.NameSig("<accessstub>0|parseCssValue", "(Ljavax.swing.text.MutableAttributeSet;Lcytanor.html.css.CSS$Attribute;Ljava.lang.String;Z)Z")]
-        protected internal new bool parseCssValue(javax.swing.text.MutableAttributeSet attrs, cytanor.html.css.CSS.Attribute attr, string value, bool important) => ((cytanor.html.parser.converter.SingleAttributeValue) this).parseCssValue(attrs, attr, value, important);
+        protected internal override bool parseCssValue(javax.swing.text.MutableAttributeSet attrs, cytanor.html.css.CSS.Attribute attr, string value, bool important) => base.parseCssValue(attrs, attr, value, important);
 
         [global::IKVM.Attributes.HideFromJava]
         protected internal bool baseParseCssValue(javax.swing.text.MutableAttributeSet attrs, cytanor.html.css.CSS.Attribute attr, string value, bool important) => base.parseCssValue(attrs, attr, value, important);

@@ -18,7 +18,7 @@ namespace cytanor.html.parser.converter
 				// Checked inside the try so inherit returns before parseInt can throw.
 				if (String.instancehelper_equalsIgnoreCase("inherit", valueStr))
 				{
-					return INHERIT_INSTANCE;
+					return AttributeValue.INHERIT;
 				}
 				parsed = Integer.parseInt(valueStr);
 			}

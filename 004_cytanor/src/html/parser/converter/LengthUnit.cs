@@ -1,7 +1,6 @@
 using System;
 using cytanor.html.utils;
 using cytanor.html.views;
-using cytanor.html.util;
 using java.awt;
 namespace cytanor.html.parser.converter
 {
@@ -130,7 +129,7 @@ namespace cytanor.html.parser.converter
 		{
 			// Handle "inherit" value
 			if (System.String.Compare(valueStr, "inherit", true) == 0)
-				return AttributeValue.ub;
+				return AttributeValue.INHERIT;
 			
 			LengthUnit value_Renamed = new LengthUnit();
 			value_Renamed.setString(valueStr);
@@ -167,7 +166,7 @@ namespace cytanor.html.parser.converter
 				}
                 catch (System.Exception e)
                 {
-                    if (Logger.doesLog(Logger.LOGLEVEL_WARNING))
+                    if (Logger.doesLog(Logger.WARNING))
                         Logger.warning(e);
                 }
             }
@@ -235,7 +234,7 @@ namespace cytanor.html.parser.converter
             }
             catch (System.Exception e)
             {
-                if (Logger.doesLog(Logger.LOGLEVEL_WARNING))
+                if (Logger.doesLog(Logger.WARNING))
                     Logger.warning(e);
             }
             // Reached after a failed float parse or an unknown unit; only a plain integer string
@@ -301,7 +300,7 @@ namespace cytanor.html.parser.converter
             }
             catch (System.Exception e)
             {
-                if (Logger.doesLog(Logger.LOGLEVEL_ERROR))
+                if (Logger.doesLog(Logger.ERROR))
                     Logger.error(e);
 				return null;
 			}

@@ -33,7 +33,7 @@ namespace cytanor.html.parser.converter
 			// yields null.
 			if (string.Equals("inherit", valueStr, StringComparison.OrdinalIgnoreCase))
 			{
-				return AttributeValue.INHERITED;
+				return AttributeValue.INHERIT;
 			}
 			int num;
 			if ("outside".Equals(valueStr))

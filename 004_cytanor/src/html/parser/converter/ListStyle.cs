@@ -27,9 +27,9 @@ namespace cytanor.html.parser.converter
         {
             // Clears all three longhands first, so a longhand that the shorthand leaves out does
             // not keep an older value.
-            attrs.removeAttribute(global::cytanor.html.css.CSS.Attribute.anl);
-            attrs.removeAttribute(global::cytanor.html.css.CSS.Attribute.anm);
-            attrs.removeAttribute(global::cytanor.html.css.CSS.Attribute.ann);
+            attrs.removeAttribute(global::cytanor.html.css.CSS.Attribute.LIST_STYLE_IMAGE);
+            attrs.removeAttribute(global::cytanor.html.css.CSS.Attribute.LIST_STYLE_POSITION);
+            attrs.removeAttribute(global::cytanor.html.css.CSS.Attribute.LIST_STYLE_TYPE);
             string[] parts = java.lang.String.instancehelper_split(java.lang.String.instancehelper_trim(strValues), "[\\ŧ\\s]+");
             bool found = false;
             for (int i = 0; i < parts.Length; i++)
@@ -38,9 +38,9 @@ namespace cytanor.html.parser.converter
                 // Every token is tried against every longhand, so a later token that matches the
                 // same longhand replaces the earlier one. The result is true if any token was
                 // accepted.
-                found |= ((global::cytanor.html.parser.converter.SingleAttributeValue)global::cytanor.html.parser.converter.ListPositionValue.PARSER).parseCssValue(attrs, cytanor.html.css.CSS.Attribute.anm, part, important);
-                found |= ((global::cytanor.html.parser.converter.SingleAttributeValue)global::cytanor.html.parser.converter.ListStyleType.PARSER).parseCssValue(attrs, cytanor.html.css.CSS.Attribute.ann, part, important);
-                found |= ((global::cytanor.html.parser.converter.SingleAttributeValue)global::cytanor.html.parser.converter.UriValue.PARSER).parseCssValue(attrs, cytanor.html.css.CSS.Attribute.anl, part, important);
+                found |= ((global::cytanor.html.parser.converter.SingleAttributeValue)global::cytanor.html.parser.converter.ListPositionValue.PARSER).parseCssValue(attrs, cytanor.html.css.CSS.Attribute.LIST_STYLE_POSITION, part, important);
+                found |= ((global::cytanor.html.parser.converter.SingleAttributeValue)global::cytanor.html.parser.converter.ListStyleType.PARSER).parseCssValue(attrs, cytanor.html.css.CSS.Attribute.LIST_STYLE_TYPE, part, important);
+                found |= ((global::cytanor.html.parser.converter.SingleAttributeValue)global::cytanor.html.parser.converter.UriValue.PARSER).parseCssValue(attrs, cytanor.html.css.CSS.Attribute.LIST_STYLE_IMAGE, part, important);
             }
             return found;
         }

@@ -57,7 +57,7 @@ namespace cytanor.html.parser.converter
 			// The shared inherit marker is returned for "inherit" in any letter case.
 			if (string.Equals("inherit", valueStr, StringComparison.OrdinalIgnoreCase))
 			{
-				return AttributeValue.ub;
+				return AttributeValue.INHERIT;
 			}
 			// Lookup is case-sensitive and returns null for unknown keywords; the returned
 			// instance is shared, so callers must not change it.

@@ -10,22 +10,22 @@ namespace cytanor.html.parser.converter
 	{
 		public override CSS.Attribute getTopAttribute()
 		{
-			return CSS.Attribute.ans;
+			return CSS.Attribute.MARGIN_TOP;
 		}
 
 		public override CSS.Attribute getRightAttribute()
 		{
-			return CSS.Attribute.anr;
+			return CSS.Attribute.MARGIN_RIGHT;
 		}
 
 		public override CSS.Attribute getBottomAttribute()
 		{
-			return CSS.Attribute.anp;
+			return CSS.Attribute.MARGIN_BOTTOM;
 		}
 
 		public override CSS.Attribute getLeftAttribute()
 		{
-			return CSS.Attribute.anq;
+			return CSS.Attribute.MARGIN_LEFT;
 		}
 
 		internal Margin()

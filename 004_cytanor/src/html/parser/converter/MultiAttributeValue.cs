@@ -1,5 +1,4 @@
 using cytanor.html.css;
-using cytanor.html.util;
 using javax.swing.text;
 
 namespace cytanor.html.parser.converter

@@ -126,7 +126,7 @@ namespace cytanor.html.parser.converter
         [global::IKVM.Attributes.LineNumberTable(25)]
         static MultiIntegerValue()
         {
-            global::cytanor.html.parser.converter.MultiAttributeValue.so();
+            global::cytanor.html.parser.converter.MultiAttributeValue.staticInit();
             global::cytanor.html.parser.converter.MultiIntegerValue.PARSER = new global::cytanor.html.parser.converter.MultiIntegerValue();
         }
 

@@ -15,22 +15,22 @@ namespace cytanor.html.parser.converter
 
 		public override cytanor.html.css.CSS.Attribute getTopAttribute()
 		{
-			return cytanor.html.css.CSS.Attribute.aod;
+			return cytanor.html.css.CSS.Attribute.PADDING_TOP;
 		}
 
 		public override cytanor.html.css.CSS.Attribute getRightAttribute()
 		{
-			return cytanor.html.css.CSS.Attribute.aoc;
+			return cytanor.html.css.CSS.Attribute.PADDING_RIGHT;
 		}
 
 		public override cytanor.html.css.CSS.Attribute getBottomAttribute()
 		{
-			return cytanor.html.css.CSS.Attribute.aoa;
+			return cytanor.html.css.CSS.Attribute.PADDING_BOTTOM;
 		}
 
 		public override cytanor.html.css.CSS.Attribute getLeftAttribute()
 		{
-			return cytanor.html.css.CSS.Attribute.aob;
+			return cytanor.html.css.CSS.Attribute.PADDING_LEFT;
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace cytanor.html.parser.converter
 			valueStr = valueStr.ToLower();
 			if (valueStr == "inherit")
 			{
-				return AttributeValue.ub;
+				return AttributeValue.INHERIT;
 			}
 			if (valueStr == "left")
 			{

@@ -69,7 +69,7 @@ namespace cytanor.html.parser.converter
 			valueStr = String.instancehelper_toLowerCase(valueStr);
 			if ("inherit".Equals(valueStr))
 			{
-				return INHERIT_INSTANCE;
+				return AttributeValue.INHERIT;
 			}
 			TextDecoration result = new TextDecoration();
 			int num = 0;

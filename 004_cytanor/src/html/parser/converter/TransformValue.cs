@@ -99,7 +99,7 @@ namespace cytanor.html.parser.converter
             result.setString(valueStr);
             if (java.lang.String.instancehelper_equals("inherit", lower))
             {
-                return global::cytanor.html.parser.converter.AttributeValue.ub;
+                return global::cytanor.html.parser.converter.AttributeValue.INHERIT;
             }
             if (java.lang.String.instancehelper_equals("none", lower))
             {

@@ -1,5 +1,4 @@
 using System;
-using cytanor.html.util;
 namespace cytanor.html.parser.converter
 {
 	

@@ -70,7 +70,7 @@ namespace cytanor.html.parser.converter
 			valueStr = ((valueStr == null) ? null : String.instancehelper_toLowerCase(valueStr));
 			if (String.instancehelper_equals("inherit", valueStr))
 			{
-				return AttributeValue.ub;
+				return AttributeValue.INHERIT;
 			}
 			if (valueStr == null || String.instancehelper_length(valueStr) == 0)
 			{
@@ -160,7 +160,7 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(14)]
 		static WhiteSpace()
 		{
-			HtmlAttribute.ti();
+			HtmlAttribute.staticInit();
 			PARSER = new WhiteSpace();
 		}
 	}

@@ -67,7 +67,7 @@ namespace cytanor.html.parser.converter
 				{
 					// inherit yields the shared inherit value, not a ZIndexValue, so importance is
 					// not recorded here.
-					return AttributeValue.ub;
+					return AttributeValue.INHERIT;
 				}
 				// Accepts negative numbers, e.g. "-5" gives -5; "1.5", "10px" or text beyond int
 				// range throw and end in null.

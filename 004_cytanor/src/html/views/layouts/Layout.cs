@@ -8,6 +8,7 @@ using java.lang;
 using java.awt;
 using java.util;
 using System.Runtime.Serialization;
+using Position = javax.swing.text.Position;
 namespace cytanor.html.views.layouts
 {
     /// <summary>

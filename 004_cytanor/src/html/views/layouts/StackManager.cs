@@ -12,6 +12,7 @@ using java.util.function;
 using javax.swing.text;
 using List = java.util.List;
 using Serializable = System.SerializableAttribute;
+using Position = javax.swing.text.Position;
 
 namespace cytanor.html.views.layouts
 {
@@ -757,7 +758,7 @@ namespace cytanor.html.views.layouts
         object tag = ((BoxView) box.getParent()).getTag();
         // Float value 3 marks a left float.
         StackManager.PositionInfo f = new StackManager.PositionInfo(this, box, box.getFloat() == (byte) 3);
-        if (tag == HTML.Tag.arr || tag == HTML.Tag.art)
+        if (tag == HTML.Tag.P || tag == HTML.Tag.PRE)
         {
           if (this.recentFloats == null)
             this.recentFloats = (List) new ArrayList();
