@@ -170,7 +170,7 @@ namespace cytanor.editor
 
             setLayout(new BorderLayout());
             Dictionary dict = getDocumentProperties();
-            dict.put(SolrivikHtmlDocument.HTML_CONFIGURATION, editorHtmlConfig);
+            dict.put(SolrivikHtmlDocument.PROPERTY_CONFIGURATION, editorHtmlConfig);
             // The parser version starts at 0 for every editor.
             dict.put(SolrivikHtmlDocument.PARSER_VERSION, Integer.valueOf(0));
             // ignore the charset directive of a loaded page
@@ -178,7 +178,7 @@ namespace cytanor.editor
 
             if (defaultFont != null)
             {
-                dict.put(SolrivikHtmlDocument.DEFAULT_FONT, defaultFont);
+                dict.put(SolrivikHtmlDocument.PROPERTY_DEFAULT_FONT, defaultFont);
             }
 
             if (defaultProperties != null)
@@ -1358,8 +1358,8 @@ namespace cytanor.editor
             {
                 // The configuration is put on the current document directly and then through
                 // setDocumentProperty, so the next documents get it too.
-                text.getDocument().putProperty(SolrivikHtmlDocument.HTML_CONFIGURATION, editorHtmlConfig);
-                setDocumentProperty(SolrivikHtmlDocument.HTML_CONFIGURATION, editorHtmlConfig);
+                text.getDocument().putProperty(SolrivikHtmlDocument.PROPERTY_CONFIGURATION, editorHtmlConfig);
+                setDocumentProperty(SolrivikHtmlDocument.PROPERTY_CONFIGURATION, editorHtmlConfig);
                 // The kit is created again, so it picks up the new configuration.
                 text.setEditorKit(createEditorKit(true));
             }
@@ -1382,12 +1382,12 @@ namespace cytanor.editor
                 this.defaultFont = font;
                 // The document property gets the font exactly as passed, while the field keeps the
                 // size converted to pixels.
-                setDocumentProperty(SolrivikHtmlDocument.DEFAULT_FONT, defaultFont);
+                setDocumentProperty(SolrivikHtmlDocument.PROPERTY_DEFAULT_FONT, defaultFont);
             }
             else
             {
                 this.defaultFont = null;
-                setDocumentProperty(SolrivikHtmlDocument.DEFAULT_FONT, null);
+                setDocumentProperty(SolrivikHtmlDocument.PROPERTY_DEFAULT_FONT, null);
             }
             if (((JEditorPane)text).getEditorKit() is SolrivikHtmlEditorKit)
             {
@@ -1411,7 +1411,7 @@ namespace cytanor.editor
         {
             if (defaultFont != null)
             {
-                setDocumentProperty(SolrivikHtmlDocument.DEFAULT_FONT, defaultFont.deriveFont(LengthUnit.getPTforPX(defaultFont.getSize())));
+                setDocumentProperty(SolrivikHtmlDocument.PROPERTY_DEFAULT_FONT, defaultFont.deriveFont(LengthUnit.getPTforPX(defaultFont.getSize())));
                 if (((JEditorPane)text).getEditorKit() is SolrivikHtmlEditorKit)
                 {
                     ((SolrivikHtmlEditorKit)((JEditorPane)text).getEditorKit()).forceUpdateInputAttributes(text);
@@ -1424,7 +1424,7 @@ namespace cytanor.editor
             }
             else
             {
-                setDocumentProperty(SolrivikHtmlDocument.DEFAULT_FONT, null);
+                setDocumentProperty(SolrivikHtmlDocument.PROPERTY_DEFAULT_FONT, null);
             }
             this.defaultFont = defaultFont;
             setFontScaled(defaultFont);
@@ -2295,7 +2295,7 @@ namespace cytanor.editor
                     // Putting an HTML configuration into the properties also applies it to the
                     // editor. setConfiguration returns early for the same instance, which ends the
                     // recursion through setDocumentProperty.
-                    if (key == SolrivikHtmlDocument.HTML_CONFIGURATION && value != null && value is SolrivikHtmlConfiguration)
+                    if (key == SolrivikHtmlDocument.PROPERTY_CONFIGURATION && value != null && value is SolrivikHtmlConfiguration)
                     {
                         outerInstance.setConfiguration((SolrivikHtmlConfiguration)value);
                     }

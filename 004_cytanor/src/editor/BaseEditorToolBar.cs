@@ -696,7 +696,7 @@ namespace cytanor.editor
 					// editor is not limited to plain text.
 					if (!owner.isHtml())
 					{
-						object obj = owner.editor.getDocumentProperties().get(SolrivikHtmlDocument.pu);
+						object obj = owner.editor.getDocumentProperties().get(SolrivikHtmlDocument.PROPERTY_DEFAULT_STYLE_CLASS);
 						text4 = HtmlConverter.text2html(text3, null, true, (obj != null) ? java.lang.Object.instancehelper_toString(obj) : null);
 					}
 					else

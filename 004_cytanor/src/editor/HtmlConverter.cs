@@ -255,7 +255,7 @@ namespace cytanor.editor
 			int num = (inlineImages ? 1 : 0);
 			int num2 = (contentOnly ? 1 : 0);
 			SolrivikHtmlDocument solrivikHtmlDocument = new SolrivikHtmlDocument();
-			solrivikHtmlDocument.setDocumentProperty(SolrivikHtmlDocument.P_CSSPARSER, SolrivikHtmlConfiguration.getBrowserConfig());
+			solrivikHtmlDocument.setDocumentProperty(SolrivikHtmlDocument.PROPERTY_CONFIGURATION, SolrivikHtmlConfiguration.getBrowserConfig());
 			solrivikHtmlDocument.putProperty("IgnoreCharsetDirective", java.lang.Boolean.TRUE);
 			try
 			{
@@ -308,7 +308,7 @@ namespace cytanor.editor
 		{
 			int num = (trustedImagePath ? 1 : 0);
 			SolrivikHtmlDocument solrivikHtmlDocument = new SolrivikHtmlDocument();
-			solrivikHtmlDocument.putProperty(SolrivikHtmlDocument.P_CSSPARSER, SolrivikHtmlConfiguration.getBrowserConfig());
+			solrivikHtmlDocument.putProperty(SolrivikHtmlDocument.PROPERTY_CONFIGURATION, SolrivikHtmlConfiguration.getBrowserConfig());
 			solrivikHtmlDocument.putProperty("IgnoreCharsetDirective", java.lang.Boolean.TRUE);
 			try
 			{
@@ -333,7 +333,7 @@ namespace cytanor.editor
 			// afterwards. A level that was null before stays at 0.
 			object property = doc.getProperty(SolrivikHtmlDocument.P_ERROR_LOGGER_LEVEL);
 			doc.putProperty(SolrivikHtmlDocument.P_ERROR_LOGGER_LEVEL, new java.lang.Integer(0));
-			doc.putProperty(SolrivikHtmlDocument.P_CSSPARSER, SolrivikHtmlConfiguration.getBrowserConfig());
+			doc.putProperty(SolrivikHtmlDocument.PROPERTY_CONFIGURATION, SolrivikHtmlConfiguration.getBrowserConfig());
 			java.io.StringWriter stringWriter = new java.io.StringWriter();
 			SolrivikHtmlWriter htmlWriter = new SolrivikHtmlWriter(stringWriter, doc, 0, doc.getModelLength());
 			htmlWriter.setTagWritingOptions(tagWritingOptions);
@@ -411,7 +411,7 @@ namespace cytanor.editor
 		public static string getInlinedHtml(string htmlText)
 		{
 			SolrivikHtmlDocument solrivikHtmlDocument = new SolrivikHtmlDocument();
-			solrivikHtmlDocument.setDocumentProperty(SolrivikHtmlDocument.P_CSSPARSER, SolrivikHtmlConfiguration.getBrowserConfig());
+			solrivikHtmlDocument.setDocumentProperty(SolrivikHtmlDocument.PROPERTY_CONFIGURATION, SolrivikHtmlConfiguration.getBrowserConfig());
 			solrivikHtmlDocument.putProperty("IgnoreCharsetDirective", java.lang.Boolean.TRUE);
 			try
 			{

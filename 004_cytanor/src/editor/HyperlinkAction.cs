@@ -132,7 +132,7 @@ namespace cytanor.editor
 				return;
 			}
 			global::cytanor.html.SolrivikHtmlDocument doc = (global::cytanor.html.SolrivikHtmlDocument)htmlEditor.getDocument();
-			object property = doc.getProperty(global::cytanor.html.SolrivikHtmlDocument.pu);
+			object property = doc.getProperty(global::cytanor.html.SolrivikHtmlDocument.PROPERTY_DEFAULT_STYLE_CLASS);
 			global::javax.swing.text.Caret caret = htmlEditor.getCaret();
 			int num = global::java.lang.Math.min(caret.getDot(), caret.getMark());
 			int num2 = global::java.lang.Math.max(caret.getDot(), caret.getMark());

@@ -122,9 +122,9 @@ namespace cytanor.editor
 				sourceCodeDialog.setEditor(jTextComponent);
 				// The property is 4 only while getText runs and is reset to 0 right after. This
 				// lets the document produce its text differently for the source view alone.
-				jTextComponent.getDocument().putProperty(SolrivikHtmlDocument.SOURCE_CODE_PROPERTY, new java.lang.Integer(4));
+				jTextComponent.getDocument().putProperty(SolrivikHtmlDocument.PROPERTY_INDENT_SPACE, new java.lang.Integer(4));
 				sourceCodeDialog.setSourceCode(jTextComponent.getText());
-				jTextComponent.getDocument().putProperty(SolrivikHtmlDocument.SOURCE_CODE_PROPERTY, new java.lang.Integer(0));
+				jTextComponent.getDocument().putProperty(SolrivikHtmlDocument.PROPERTY_INDENT_SPACE, new java.lang.Integer(0));
 				sourceCodeDialog.showDialog();
 			}
 		}

@@ -29,11 +29,11 @@ namespace cytanor.html
 			{
 				// Applying the configuration happens before storing it, so the document is already
 				// configured when the property becomes visible to readers.
-				if (key == SolrivikHtmlDocument.po && value != null && value is SolrivikHtmlConfiguration)
+				if (key == SolrivikHtmlDocument.PROPERTY_CONFIGURATION && value != null && value is SolrivikHtmlConfiguration)
 				{
 					SolrivikHtmlDocument.qq(document, (SolrivikHtmlConfiguration)value);
 				}
-				if (key == SolrivikHtmlDocument.pu)
+				if (key == SolrivikHtmlDocument.PROPERTY_DEFAULT_STYLE_CLASS)
 				{
 					// The language is lowercased and interned, so equal values share one
 					// reference; a null value clears it.

@@ -164,7 +164,7 @@ namespace cytanor.html
 		{
 			// Fills attributes only when the calling thread holds the write lock and the element
 			// has not yet been marked by the pl attribute, so each element is filled at most once.
-			bool flag = getCurrentWriter() != null && getCurrentWriter() == global::java.lang.Thread.currentThread() && !elem.getAttributes().isDefined(global::cytanor.html.SolrivikHtmlDocument.pl);
+			bool flag = getCurrentWriter() != null && getCurrentWriter() == global::java.lang.Thread.currentThread() && !elem.getAttributes().isDefined(global::cytanor.html.SolrivikHtmlDocument.FLAG_INIT);
 			if (flag)
 			{
 				fillAttributes(elem);
@@ -537,7 +537,7 @@ namespace cytanor.html
 		{
 			// The property may hold a provider, a number or a numeric string; any other type, or
 			// unparsable text, yields null.
-			object property = getProperty(global::cytanor.html.SolrivikHtmlDocument.qe);
+			object property = getProperty(global::cytanor.html.SolrivikHtmlDocument.PROPERTY_CONNECTION_TIMEOUT);
 			bool flag = property == null;
 			global::cytanor.html.SolrivikHtmlDocument.TimeoutProvider result;
 			if (flag)

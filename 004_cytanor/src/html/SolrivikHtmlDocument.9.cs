@@ -21,6 +21,14 @@ namespace cytanor.html
     /// </remarks>
     public partial class SolrivikHtmlDocument : HTMLDocument, CssDocument
     {
+        internal static object pl, pm, pn, po, pp, pq, pr, ps, pu, pv, pw, py, pz, qa, qb, qc, qd, qe;
+
+        /// <summary>Marks an element whose CSS attributes have been resolved.</summary>
+        public static readonly object ATTRIBUTES_RESOLVED = "AttributesResolved";
+
+        /// <summary>Document property: the level up to which parser errors are logged.</summary>
+        public static readonly object P_ERROR_LOGGER_LEVEL = "ErrorLoggerLevel";
+
         /// <summary>
         /// The public getters return the static fields set in the static constructor. FLAG_INIT
         /// returns a Swing style constant, while the others return plain strings.

@@ -803,11 +803,11 @@ namespace cytanor.html
 				if (recentEditor != null && String.instancehelper_endsWith(Object.instancehelper_getClass(recentEditor).getName(),
 					"JHEditorPane"))
 				{
-					((AbstractDocument)doc).putProperty(SolrivikHtmlDocument.CONFIG, (object)getJavaHelpConfig());
+					((AbstractDocument)doc).putProperty(SolrivikHtmlDocument.PROPERTY_CONFIGURATION, (object)getJavaHelpConfig());
 				}
 				else
 				{
-					((AbstractDocument)doc).putProperty(SolrivikHtmlDocument.CONFIG, (object)defaultConfig.clone());
+					((AbstractDocument)doc).putProperty(SolrivikHtmlDocument.PROPERTY_CONFIGURATION, (object)defaultConfig.clone());
 				}
 			}
 			catch (CloneNotSupportedException cnse)
@@ -877,11 +877,11 @@ namespace cytanor.html
 				// runs without a limit.
 				if (parserTimeout <= 0)
 				{
-					doc.putProperty(SolrivikHtmlDocument.PARSER_TIMEOUT, null);
+					doc.putProperty(SolrivikHtmlDocument.PROPERTY_TIMEOUT, null);
 				}
 				else
 				{
-					doc.putProperty(SolrivikHtmlDocument.PARSER_TIMEOUT, java.lang.Long.valueOf(parserTimeout));
+					doc.putProperty(SolrivikHtmlDocument.PROPERTY_TIMEOUT, java.lang.Long.valueOf(parserTimeout));
 				}
 				hdoc.parse(@in, pos);
 			}

@@ -223,7 +223,7 @@ namespace cytanor.html
 				}
 				// Without the configuration allowing internal images, the image is inserted by
 				// file reference only.
-				if (image != null && ((SolrivikHtmlConfiguration)((AbstractDocument)solrivikHtmlDocument).getProperty(SolrivikHtmlDocument.po)).isAllowInternalImages())
+				if (image != null && ((SolrivikHtmlConfiguration)((AbstractDocument)solrivikHtmlDocument).getProperty(SolrivikHtmlDocument.PROPERTY_CONFIGURATION)).isAllowInternalImages())
 				{
 					solrivikHtmlDocument.insertImage(image, start, file);
 				}
@@ -269,7 +269,7 @@ namespace cytanor.html
 				{
 					if (!plain)
 					{
-						object property = doc.getProperty(SolrivikHtmlDocument.pu);
+						object property = doc.getProperty(SolrivikHtmlDocument.PROPERTY_DEFAULT_STYLE_CLASS);
 						content2 = cytanor.editor.HtmlConverter.text2html(content2, null, true, (property != null) ? Object.instancehelper_toString(property) : null);
 						pasteHTML((SolrivikHtmlDocument)doc, start, end, content2);
 						return true;
@@ -728,7 +728,7 @@ namespace cytanor.html
 								bool notLast = uris.get(uris.size() - 1) != uri;
 								if (!plainOnly && doc is SolrivikHtmlDocument)
 								{
-									object property = doc.getProperty(SolrivikHtmlDocument.pu);
+									object property = doc.getProperty(SolrivikHtmlDocument.PROPERTY_DEFAULT_STYLE_CLASS);
 									name = cytanor.editor.HtmlConverter.text2html(name, null, false, (property != null) ? Object.instancehelper_toString(property) : null);
 									if (notLast)
 									{
@@ -801,7 +801,7 @@ namespace cytanor.html
 					}
 					if (doc is SolrivikHtmlDocument)
 					{
-						text = cytanor.editor.HtmlConverter.text2html(text, null, false, (string)doc.getProperty(SolrivikHtmlDocument.pu));
+						text = cytanor.editor.HtmlConverter.text2html(text, null, false, (string)doc.getProperty(SolrivikHtmlDocument.PROPERTY_DEFAULT_STYLE_CLASS));
 						pasteHTML((SolrivikHtmlDocument)doc, start, end, text);
 					}
 					else

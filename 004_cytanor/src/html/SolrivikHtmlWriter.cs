@@ -132,7 +132,7 @@ namespace cytanor.html
             setCurrentLineLength(0);
             try
             {
-                java.lang.Number number = (java.lang.Number)doc.getProperty(SolrivikHtmlDocument.pm);
+                java.lang.Number number = (java.lang.Number)doc.getProperty(SolrivikHtmlDocument.PROPERTY_INDENT_SPACE);
                 if (number != null)
                 {
                     setIndentSpace(number.intValue());
@@ -154,7 +154,7 @@ namespace cytanor.html
             if (pos > 0 || len < doc.getLength() || parent != null)
             {
                 inlineMode = true;
-                writeHierachie = java.lang.Boolean.TRUE.equals(doc.getProperty(SolrivikHtmlDocument.pn));
+                writeHierachie = java.lang.Boolean.TRUE.equals(doc.getProperty(SolrivikHtmlDocument.PROPERTY_WRITE_HIERARCHY));
                 sharedParent = ((parent == null) ? ElementUtils.findSharedParagraph(pos, len, doc.getDefaultRootElement()) : parent);
                 // Climb past the wrapper tags asn, asg, asl and asj, so the shared parent is the
                 // nearest ancestor of another tag. The loop stops at an element whose name is not
@@ -366,7 +366,7 @@ namespace cytanor.html
             if (attribute == HTML.Tag.TBODY)
             {
                 MutableAttributeSet mutableAttributeSet = ElementUtils.removeNonessentialAttributes(elem.getAttributes(), elem.getParentElement());
-                mutableAttributeSet.removeAttribute(SolrivikHtmlDocument.pl);
+                mutableAttributeSet.removeAttribute(SolrivikHtmlDocument.FLAG_INIT);
                 mutableAttributeSet.removeAttribute(StyleConstants.NameAttribute);
                 if (mutableAttributeSet.getAttributeCount() == 0)
                 {

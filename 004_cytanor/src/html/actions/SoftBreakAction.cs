@@ -25,12 +25,12 @@ namespace cytanor.html.actions
 		{
 			global::javax.swing.JEditorPane htmlEditor = this.getHtmlEditor(ev);
 			global::javax.swing.text.Document document = ((global::javax.swing.text.JTextComponent)htmlEditor).getDocument();
-			if (document is cytanor.html.views.SolrivikHtmlDocument)
+			if (document is cytanor.html.SolrivikHtmlDocument)
 			{
 				int caretPosition = ((global::javax.swing.text.JTextComponent)htmlEditor).getCaretPosition();
 				try
 				{
-					cytanor.html.views.SolrivikHtmlDocument solrivikHtmlDocument = (cytanor.html.views.SolrivikHtmlDocument)document;
+					cytanor.html.SolrivikHtmlDocument solrivikHtmlDocument = (cytanor.html.SolrivikHtmlDocument)document;
 					global::javax.swing.text.Element leafAt = cytanor.html.utils.ElementUtils.getLeafAt(document.getDefaultRootElement(), caretPosition);
 					if (leafAt == null)
 					{

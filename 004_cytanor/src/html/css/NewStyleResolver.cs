@@ -146,7 +146,7 @@ namespace cytanor.html.css
 		public virtual void fillAttributesNonLocked(Element root)
 		{
 			AttributeSet attributes = root.getAttributes();
-			NewStyleResolver.setAttribute(attributes, SolrivikHtmlDocument.pl, Boolean.TRUE);
+			NewStyleResolver.setAttribute(attributes, SolrivikHtmlDocument.FLAG_INIT, Boolean.TRUE);
 			object name = attributes.getAttribute(StyleConstants.NameAttribute);
 			HTML.Tag tag = (name is HTML.Tag) ? ((HTML.Tag)name) : null;
 			// Elements named HTML.Tag.CONTENT take only the short TEMP_ATTRIBUTE_VALUES_CONTENT list,
@@ -275,7 +275,7 @@ namespace cytanor.html.css
 				while (element != null)
 				{
 					AttributeSet attributes = element.getAttributes();
-					if (!attributes.isDefined(SolrivikHtmlDocument.pl))
+					if (!attributes.isDefined(SolrivikHtmlDocument.FLAG_INIT))
 					{
 						break;
 					}

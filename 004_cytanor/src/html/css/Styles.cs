@@ -1034,7 +1034,7 @@ namespace cytanor.html.css
 				}
 			}
 			// test the selectors without a primary tag
-			ArrayList untaggedList = (ArrayList)otherSelectors.get(HTML.Tag.UNKNOWN);
+			ArrayList untaggedList = (ArrayList)otherSelectors.get(HTML.Tag.CSSALL);
 			if (untaggedList != null)
 			{
 				int size = untaggedList.size();
@@ -1163,7 +1163,7 @@ namespace cytanor.html.css
 					matchedTag = sel.getPrimaryTag();
 					if (matchedTag == null)
 					{
-						matchedTag = HTML.Tag.UNKNOWN;
+						matchedTag = HTML.Tag.CSSALL;
 					}
 					ArrayList list = (ArrayList)otherSelectors.get(matchedTag);
 					if (list == null)

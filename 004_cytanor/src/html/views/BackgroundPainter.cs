@@ -332,7 +332,7 @@ namespace cytanor.html.views
 					URL url2 = new URL(url, imageData.backgroundImage.getUrl());
 					// Animation is turned off when the document's property marks it as being
 					// printed.
-					imageData.imageObserver = new ImageHandler(this, ((AbstractDocument)solrivikHtmlDocument).getProperty(SolrivikHtmlDocument.pr) != (object)"print");
+					imageData.imageObserver = new ImageHandler(this, ((AbstractDocument)solrivikHtmlDocument).getProperty(SolrivikHtmlDocument.PROPERTY_MEDIA) != (object)"print");
 					fetcher = ImageCache.getStaticInstance().getImage(url2.toString(), url, solrivikHtmlDocument.getTimeoutProvider(), false, imageData.imageObserver);
 					RenderContext renderContext = ((this.renderContext == null) ? view.getRenderContext() : this.renderContext);
 					imageData.image = fetcher;

@@ -101,7 +101,7 @@ namespace cytanor.html.views
 		{
 			lock (this.update_sync_lock)
 			{
-				cytanor.html.views.CssDocument cssDocument = this.getCssDocument();
+				cytanor.html.CssDocument cssDocument = this.getCssDocument();
 				int revision = cssDocument.getRevision();
 				int siteCount = cssDocument.getSiteCount();
 				try
@@ -307,7 +307,7 @@ namespace cytanor.html.views
 				javax.swing.text.View parent = this.getParent();
 				lock (this.update_sync_lock)
 				{
-					cytanor.html.views.CssDocument cssDocument = this.getCssDocument();
+					cytanor.html.CssDocument cssDocument = this.getCssDocument();
 					int revision = cssDocument.getRevision();
 					int siteCount = cssDocument.getSiteCount();
 					try
@@ -407,16 +407,16 @@ namespace cytanor.html.views
 			}
 		}
 
-		private cytanor.html.views.CssDocument getCssDocument()
+		private cytanor.html.CssDocument getCssDocument()
 		{
-			return (cytanor.html.views.CssDocument)this.getDocument();
+			return (cytanor.html.CssDocument)this.getDocument();
 		}
 
 		public override void setParent(javax.swing.text.View parent)
 		{
 			lock (this.update_sync_lock)
 			{
-				cytanor.html.views.CssDocument cssDocument = (cytanor.html.views.CssDocument)this.getDocument();
+				cytanor.html.CssDocument cssDocument = (cytanor.html.CssDocument)this.getDocument();
 				int revision = cssDocument.getRevision();
 				int siteCount = cssDocument.getSiteCount();
 				try
@@ -903,7 +903,7 @@ namespace cytanor.html.views
 				int width = java.lang.Math.max(this.getOuterWidth(), area.getBounds().width + area.getBounds().x);
 				int height = java.lang.Math.max(this.getOuterHeight(), area.getBounds().height + area.getBounds().y);
 				java.awt.Rectangle paintArea = new java.awt.Rectangle(this.containerInsets.left, this.containerInsets.top, width, height);
-				cytanor.html.views.CssDocument cssDocument = this.getCssDocument();
+				cytanor.html.CssDocument cssDocument = this.getCssDocument();
 				int revision = cssDocument.getRevision();
 				int siteCount = cssDocument.getSiteCount();
 				try

@@ -117,7 +117,7 @@ namespace cytanor.html.views
             this.displaySize = null;
             this.gifDeltaBounds = null;
             this.showZoomIcon = false;
-            this.imageObserver = new ImageHandler(this, (object)elem.getDocument().getProperty((object)SolrivikHtmlDocument.pr) != (object)"print");
+            this.imageObserver = new ImageHandler(this, (object)elem.getDocument().getProperty((object)SolrivikHtmlDocument.PROPERTY_MEDIA) != (object)"print");
         }
 
 
@@ -741,7 +741,7 @@ namespace cytanor.html.views
             this.displaySize = null;
             this.gifDeltaBounds = null;
             this.showZoomIcon = false;
-            this.imageObserver = new ImageHandler(this, (object)elem.getDocument().getProperty((object)SolrivikHtmlDocument.pr) != (object)"print");
+            this.imageObserver = new ImageHandler(this, (object)elem.getDocument().getProperty((object)SolrivikHtmlDocument.PROPERTY_MEDIA) != (object)"print");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

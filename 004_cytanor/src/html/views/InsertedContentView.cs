@@ -18,7 +18,7 @@ namespace cytanor.html.views
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 132, 130, 107, 104, 109 })]
-		public InsertedContentView(global::javax.swing.text.Element elem, cytanor.html.views.ViewPainter viewPainter)
+		public InsertedContentView(global::javax.swing.text.Element elem, cytanor.html.ViewPainter viewPainter)
 		: base(elem, viewPainter)
 		{
 			int startOffset = elem.getStartOffset();
@@ -57,7 +57,7 @@ namespace cytanor.html.views
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 129, 130, 108, 104, 109 })]
-		public InsertedContentView(global::javax.swing.text.Element elem, cytanor.html.views.ViewPainter viewPainter, cytanor.html.views.ContentPainter contentPainter)
+		public InsertedContentView(global::javax.swing.text.Element elem, cytanor.html.ViewPainter viewPainter, cytanor.html.views.ContentPainter contentPainter)
 		: base(elem, viewPainter, contentPainter)
 		{
 			int startOffset = elem.getStartOffset();

@@ -261,31 +261,31 @@ namespace cytanor.html.views
             }
             // The mail editor configuration from the constructor stays in place unless the
             // document supplies a configuration object.
-            object configValue = document.getProperty(cytanor.html.views.SolrivikHtmlDocument.po);
+            object configValue = document.getProperty(cytanor.html.SolrivikHtmlDocument.PROPERTY_CONFIGURATION);
             if (configValue is SolrivikHtmlConfiguration)
             {
                 this.config = (SolrivikHtmlConfiguration)configValue;
             }
-            this.media = document.getProperty(cytanor.html.views.SolrivikHtmlDocument.pr);
+            this.media = document.getProperty(cytanor.html.SolrivikHtmlDocument.PROPERTY_MEDIA);
             if (this.media != null && this.media == (object)"print")
             {
                 this.blockOnImageLoad = true;
             }
-            object wordBreak = document.getProperty(cytanor.html.views.SolrivikHtmlDocument.pz);
+            object wordBreak = document.getProperty(cytanor.html.SolrivikHtmlDocument.PROPERTY_BREAK_MODE);
             if (wordBreak != null)
             {
                 // Values are matched by reference against the document's constants. Any other
                 // value keeps the overflow break mode.
-                if (wordBreak == cytanor.html.views.SolrivikHtmlDocument.qb)
+                if (wordBreak == cytanor.html.SolrivikHtmlDocument.BREAK_MODE_WORDBREAK)
                 {
                     this.breakMode = 1;
                 }
-                if (wordBreak == cytanor.html.views.SolrivikHtmlDocument.qc)
+                if (wordBreak == cytanor.html.SolrivikHtmlDocument.BREAK_MODE_WORDBREAKINLINE)
                 {
                     this.breakMode = 2;
                 }
             }
-            object tabValue = document.getProperty(cytanor.html.views.SolrivikHtmlDocument.py);
+            object tabValue = document.getProperty(cytanor.html.SolrivikHtmlDocument.PROPERTY_TAB_WIDTH);
             // Only numeric values are accepted; otherwise tabSize stays -1 and tabs are not
             // allowed.
             if (tabValue is Number)
@@ -294,7 +294,7 @@ namespace cytanor.html.views
             }
             // Fallback is on unless the property is exactly Boolean.FALSE; a missing or
             // non-boolean value keeps it enabled.
-            this.allowesFontFallback = !Boolean.FALSE.equals(document.getProperty(cytanor.html.views.SolrivikHtmlDocument.qd));
+            this.allowesFontFallback = !Boolean.FALSE.equals(document.getProperty(cytanor.html.SolrivikHtmlDocument.PROPERTY_USE_FONT_FALLBACK));
         }
 
         [LineNumberTable(new byte[]
@@ -460,7 +460,7 @@ namespace cytanor.html.views
             }
             else
             {
-                media = document.getProperty(cytanor.html.views.SolrivikHtmlDocument.pr);
+                media = document.getProperty(cytanor.html.SolrivikHtmlDocument.PROPERTY_MEDIA);
             }
             if (this.media == (object)"print")
             {

@@ -30,9 +30,9 @@ namespace cytanor.html.views
 			this.rightIsTableBorder = false;
 			this.topIsTableBorder = false;
 			this.bottomIsTableBorder = false;
-			if (view.getDocument() is cytanor.html.css.CssDocument)
+			if (view.getDocument() is cytanor.html.CssDocument)
 			{
-				cytanor.html.css.StyleResolver styleResolver = ((cytanor.html.css.CssDocument)view.getDocument()).getStyleResolver();
+				cytanor.html.css.StyleResolver styleResolver = ((cytanor.html.CssDocument)view.getDocument()).getStyleResolver();
 				this.paddingDefined = new global::java.awt.Insets(global::cytanor.html.finder.AttributeFinder.PADDING_TOP.getAttributeValueNonInherit(this.getView().getElement(), styleResolver) == null ? 0 : 1, global::cytanor.html.finder.AttributeFinder.PADDING_LEFT.getAttributeValueNonInherit(this.getView().getElement(), styleResolver) == null ? 0 : 1, global::cytanor.html.finder.AttributeFinder.PADDING_BOTTOM.getAttributeValueNonInherit(this.getView().getElement(), styleResolver) == null ? 0 : 1, global::cytanor.html.finder.AttributeFinder.PADDING_RIGHT.getAttributeValueNonInherit(this.getView().getElement(), styleResolver) == null ? 0 : 1);
 			}
 			else

@@ -39,7 +39,7 @@ namespace cytanor.html.views
 			110
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public TableView(Element elem, cytanor.html.views.ViewPainter viewPainter) : base(elem, viewPainter)
+		public TableView(Element elem, cytanor.html.ViewPainter viewPainter) : base(elem, viewPainter)
 		{
 			this.borderValue = -1;
 			this.layout = new cytanor.html.views.layouts.TableLayout(this);
