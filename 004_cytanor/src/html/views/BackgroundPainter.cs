@@ -332,7 +332,7 @@ namespace cytanor.html.views
 					URL url2 = new URL(url, imageData.backgroundImage.getUrl());
 					// Animation is turned off when the document's property marks it as being
 					// printed.
-					imageData.imageObserver = new ImageHandler(this, ((AbstractDocument)solrivikHtmlDocument).getProperty(SolrivikHtmlDocument.pr) != (object)"print");
+					imageData.imageObserver = new ImageHandler(this, ((AbstractDocument)solrivikHtmlDocument).getProperty(SolrivikHtmlDocument.PROPERTY_MEDIA) != (object)"print");
 					fetcher = ImageCache.getStaticInstance().getImage(url2.toString(), url, solrivikHtmlDocument.getTimeoutProvider(), false, imageData.imageObserver);
 					RenderContext renderContext = ((this.renderContext == null) ? view.getRenderContext() : this.renderContext);
 					imageData.image = fetcher;
@@ -438,9 +438,9 @@ namespace cytanor.html.views
 
 		protected internal virtual string getImageSrc()
 		{
-			if (elem.getAttributes().isDefined(HTML.Attribute.atk))
+			if (elem.getAttributes().isDefined(HTML.Attribute.BACKGROUND))
 			{
-				return elem.getAttributes().getAttribute(HTML.Attribute.atk).ToString();
+				return elem.getAttributes().getAttribute(HTML.Attribute.BACKGROUND).ToString();
 			}
 			return null;
 		}

@@ -117,7 +117,7 @@ namespace cytanor.html.views
             this.displaySize = null;
             this.gifDeltaBounds = null;
             this.showZoomIcon = false;
-            this.imageObserver = new ImageHandler(this, (object)elem.getDocument().getProperty((object)SolrivikHtmlDocument.pr) != (object)"print");
+            this.imageObserver = new ImageHandler(this, (object)elem.getDocument().getProperty((object)SolrivikHtmlDocument.PROPERTY_MEDIA) != (object)"print");
         }
 
 
@@ -418,9 +418,9 @@ namespace cytanor.html.views
         [LineNumberTable(new byte[]{158, 245, 162, 115, 153})]
         private string getAltText()
         {
-            if (base.getAttributes().isDefined((object)cytanor.html.css.HTML.Attribute.aue))
+            if (base.getAttributes().isDefined((object)cytanor.html.css.HTML.Attribute.ALT))
             {
-                return base.getAttributes().getAttribute((object)cytanor.html.css.HTML.Attribute.aue).ToString();
+                return base.getAttributes().getAttribute((object)cytanor.html.css.HTML.Attribute.ALT).ToString();
             }
             return this.getImageSrc();
         }
@@ -741,7 +741,7 @@ namespace cytanor.html.views
             this.displaySize = null;
             this.gifDeltaBounds = null;
             this.showZoomIcon = false;
-            this.imageObserver = new ImageHandler(this, (object)elem.getDocument().getProperty((object)SolrivikHtmlDocument.pr) != (object)"print");
+            this.imageObserver = new ImageHandler(this, (object)elem.getDocument().getProperty((object)SolrivikHtmlDocument.PROPERTY_MEDIA) != (object)"print");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
