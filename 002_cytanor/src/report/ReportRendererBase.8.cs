@@ -8,30 +8,6 @@ namespace cytanor.report
 {
     public abstract partial class ReportRendererBase : ReportBase, IRowSourceHolder, layout.ILayoutRenderer, ITextLayoutProvider, java.lang.Runnable
     {
-        [ThrowsAttribute(new string[] {
-                "cytanor.report.ReportException"})]
-        protected internal abstract void DrawLineElement(int i1, int i2, int i3, int i4, cytanor.report.AbstractLineElement ale, bool b);
-        
-        protected internal abstract void DrawLine(int i1, int i2, int i3, int i4, cytanor.report.Line l, bool b);
-        
-        [ThrowsAttribute(new string[] {
-                "cytanor.report.ReportException"})]
-        protected internal abstract int MeasureElement(cytanor.report.renderer.@base.PictureElementState p0, int i);
-        
-        [ThrowsAttribute(new string[] {
-                "cytanor.report.ReportException"})]
-        protected internal abstract void RenderSubreport(ReportRendererBase p0, cytanor.report.Subreport s, int i, bool b, byte[] barr);
-        
-        [ThrowsAttribute(new string[] {
-                "cytanor.report.ReportException"})]
-        protected internal abstract int ComputeHeight(cytanor.report.renderer.@base.CrossTabRenderer p0, int i);
-        
-        [ThrowsAttribute(new string[] {
-                "cytanor.report.ReportException"})]
-        protected internal abstract void ArrangeSection(cytanor.report.renderer.@base.SectionRenderer p0, int i1, int i2);
-        
-        protected internal abstract void ArrangeLayout(cytanor.report.layout.LayoutElement p0, int i1, int i2, int i3);
-        
         [LineNumberTable(new byte[] {
                 154, 87, 66, 106, 104, 117, 104, 104, 110, 109, 
                 106, 105})]
