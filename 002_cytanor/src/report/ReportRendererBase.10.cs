@@ -515,7 +515,7 @@ namespace cytanor.report
         [MethodImpl(MethodImplOptions.NoInlining)]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [Modifiers(Modifiers.Public | Modifiers.Synthetic)]
-        public override ReportBase GetParentReport()
+        internal override ReportBase GetParentReport()
         {
             return GetParentRenderer();
         }
@@ -576,6 +576,8 @@ namespace cytanor.report
             ignoreFilteringOption = new TimeZoneSetting(ConfigKey.USE_CLIENT_TIMEZONE);
             compatibilityLevelSetting = new ConfigValue(ConfigKey.COMPATIBILITY_LEVEL);
         }
+
+        private static ikvm.@internal.CallerID callerId;
 
         internal static ikvm.@internal.CallerID GetCallerId()
         {

@@ -9,11 +9,6 @@ namespace cytanor.report
 	public abstract partial class ReportRendererBase : ReportBase, IRowSourceHolder, ILayoutRenderer, ITextLayoutProvider, java.lang.Runnable
 	{
 		[Throws(new[] { "cytanor.report.ReportException" })]
-		[Throws(new[] { "cytanor.report.ReportException" })]
-		[Throws(new[] { "cytanor.report.ReportException" })]
-		[Throws(new[] { "cytanor.report.ReportException" })]
-		[Throws(new[] { "cytanor.report.ReportException" })]
-		[Throws(new[] { "cytanor.report.ReportException" })]
 		protected internal ReportRendererBase(FormulaScopes ct)
 			: base((ReportRendererBase)null, ct)
 		{

@@ -217,13 +217,13 @@ namespace cytanor.report
 							rowProcessor.ResetFormulaFields();
 							// Failures recorded on the parent or the child are rethrown here so
 							// that the catch below handles them.
-							if (Pz != null)
+							if (pendingException != null)
 							{
-								throw Pz;
+								throw pendingException;
 							}
-							if (subRenderer.Pz != null)
+							if (subRenderer.pendingException != null)
 							{
-								throw subRenderer.Pz;
+								throw subRenderer.pendingException;
 							}
 							DataFactory dataFactory = datasource.getDataFactory();
 							bool dataLoaded = false;
@@ -493,7 +493,7 @@ namespace cytanor.report
 			if (this.IsRegionVisible(area))
 			{
 				this.SnapToLocation(band);
-				bool inColumns = this.b(area);
+				bool inColumns = this.IsMultiColumnRegion(area);
 				int restoreY = availableHeight;
 				bool columnLayout = false;
 				bool nested = false;

@@ -34,7 +34,7 @@ namespace cytanor.report
 			if (visible)
 			{
 				SnapToLocation(band);
-				bool columnMode = b((Region)area);
+				bool columnMode = IsMultiColumnRegion((Region)area);
 				int bottom = recordCount;
 				bool fixedBottom = false;
 				bool nested = false;

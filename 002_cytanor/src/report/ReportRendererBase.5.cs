@@ -76,7 +76,7 @@ namespace cytanor.report
 			this.BeginSection(renderer, available);
 			if (offset == 0)
 			{
-				this.Py = 0;
+				this.renderCounter = 0;
 			}
 			bool hasMoreColumns = false;
 			for (int index = 0; index < renderer.GetRendererCount(); index++)
@@ -198,7 +198,7 @@ namespace cytanor.report
 									else
 									{
 										this.DrawLineElementOffset(section.YPosition, line);
-										if (this.HasFeatureLevel10())
+										if (HasFeatureLevel10())
 										{
 											// With feature level 10, an element of type 38 also
 											// reserves its bottom edge plus 75 when a drop shadow
@@ -658,12 +658,12 @@ namespace cytanor.report
 				int errorCount = status.getErrorCount();
 				// The main report stops once the engine has more errors than allowed, reporting
 				// the last error with its cause.
-				if (errorCount > this.maximumErrors)
+				if (errorCount > maximumErrors)
 				{
 					EngineError error = status.getError(errorCount - 1);
 					ReportException ex = ReportExceptionFactory.createReportException(ReportErrorCode.flr, new object[]
 					{
-						Integer.valueOf(this.maximumErrors),
+						Integer.valueOf(maximumErrors),
 						error.getMessage()
 					});
 					Throwable.instancehelper_initCause(ex, error.getCause());
@@ -680,7 +680,7 @@ namespace cytanor.report
 			// The cursor is moved to the last layout index for this pass and restored to its saved
 			// position afterwards.
 			this.dataCursor.ay(this.lastLayoutIndex);
-			bool visible = this.currentBand != null && this.b((Region)this.currentBand.GetArea());
+			bool visible = this.currentBand != null && this.IsMultiColumnRegion((Region)this.currentBand.GetArea());
 			if (!visible)
 			{
 				this.PushNestedState();

@@ -61,7 +61,7 @@ namespace cytanor.report
 				Section da = cz.GetSection();
 				if (da.type != 26)
 				{
-					if (ct == (this.b(da) ? 1 : 0))
+					if (ct == (this.IsMultiColumnRegion(da) ? 1 : 0))
 					{
 						Iterator db = this.currentLayout.IterateSection(da);
 						while (db.hasNext())

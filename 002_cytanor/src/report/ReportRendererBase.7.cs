@@ -124,7 +124,7 @@ namespace cytanor.report
 							}
 							catch (ReportException subEx)
 							{
-								subreport.fetchError = subEx;
+								subreport.pendingException = subEx;
 							}
 						}
 					}
@@ -498,7 +498,7 @@ namespace cytanor.report
 		public virtual cytanor.report.renderer.@base.AreaBand GetWatermark()
 		{
 			// The band is built once and cached, so later calls reuse the same colours and layout.
-			if (watermarkBand == null)
+			if (sectionBand == null)
 			{
 				Area area = new Area(26, this);
 				Section section = area.addSection();
@@ -518,9 +518,9 @@ namespace cytanor.report
 					textPart.setFontName("sansserif");
 					x += 2100;
 				}
-				watermarkBand = new cytanor.report.renderer.@base.AreaBand(pageLayout.GetOwner(), area);
+				sectionBand = new cytanor.report.renderer.@base.AreaBand(pageLayout.GetOwner(), area);
 			}
-			return watermarkBand;
+			return sectionBand;
 		}
 	}
 }

@@ -332,7 +332,7 @@ namespace cytanor.report
                 // cached bundle is never served for a stale locale.
                 if (this.resourceBundle == null || this.currentLocale != this.bundleLocale)
                 {
-                    this.resourceBundle = java.util.ResourceBundle.getBundle("cytanor.report.chart.LanguageResources", this.currentLocale, this.GetCallerId());
+                    this.resourceBundle = java.util.ResourceBundle.getBundle("cytanor.report.chart.LanguageResources", this.currentLocale, GetCallerId());
                     this.bundleLocale = this.currentLocale;
                 }
             }
@@ -445,7 +445,7 @@ namespace cytanor.report
             int num = b ? 1 : 0;
             // A kind other than 14 means the name carries a one-character prefix, which is cut off
             // before any name comparison.
-            int num2 = this.GetFieldKind(str1);
+            int num2 = GetFieldKind(str1);
             if (num2 != 14)
             {
                 str1 = str1.Substring(1);
@@ -462,7 +462,7 @@ namespace cytanor.report
             int num3 = 0;
             if (str2 != null)
             {
-                num3 = this.GetFieldKind(str2);
+                num3 = GetFieldKind(str2);
                 if (num3 != 14)
                 {
                     str2 = str2.Substring((int) 1);
@@ -480,7 +480,7 @@ namespace cytanor.report
             int num4 = 0;
             if (str3 != null)
             {
-                num4 = this.GetFieldKind(str3);
+                num4 = GetFieldKind(str3);
                 if (num4 != 14)
                 {
                     str3 = str3.Substring((int) 1);

@@ -83,7 +83,7 @@ namespace cytanor.report {
                     // other output types.
                     if (documentOutput is CachedOutput)
                     {
-                        PT = ((CachedOutput)documentOutput).getKey();
+                        cacheKey = ((CachedOutput)documentOutput).getKey();
                     }
                 }
                 else
@@ -283,7 +283,7 @@ namespace cytanor.report {
 
         public virtual ReportCacheKey GetCacheKey()
         {
-            return PT;
+            return cacheKey;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
