@@ -149,7 +149,7 @@ namespace cytanor.report
         [Throws(new string[] { "java.lang.CloneNotSupportedException" })]
         [LineNumberTable((ushort)182)]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override object clone() => base.clone();
+        public override object clone() => base.clone();
 
         [LineNumberTable(new byte[] { 159, 86, 66, 101, 131, 100, 131, 111, 131, 104, 111, 131, 111, 131, 111, 131 })]
         [MethodImpl(MethodImplOptions.NoInlining)]

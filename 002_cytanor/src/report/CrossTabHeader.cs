@@ -272,7 +272,7 @@ namespace cytanor.report
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[Nullable]
+		[javax.annotation.Nullable]
 		[LineNumberTable(443)]
 		public virtual FormulaField getBackColorFormula()
 		{
@@ -281,7 +281,7 @@ namespace cytanor.report
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(351)]
-		[Nullable]
+		[javax.annotation.Nullable]
 		public virtual Field getField()
 		{
 			return this.group.getField();
@@ -296,7 +296,7 @@ namespace cytanor.report
 			140
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[Nullable]
+		[javax.annotation.Nullable]
 		public virtual FieldElement getFieldElement()
 		{
 			if (this.fieldElement != null)
@@ -307,7 +307,7 @@ namespace cytanor.report
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[Nullable]
+		[javax.annotation.Nullable]
 		[LineNumberTable(341)]
 		public virtual Group getGroup()
 		{
@@ -320,7 +320,7 @@ namespace cytanor.report
 			return this.height;
 		}
 
-		[Nullable]
+		[javax.annotation.Nullable]
 		[LineNumberTable(328)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual FormulaField getSuppressGroupLabelFormula()
@@ -330,7 +330,7 @@ namespace cytanor.report
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(267)]
-		[Nullable]
+		[javax.annotation.Nullable]
 		public virtual FormulaField getSuppressTotalFormula()
 		{
 			return PropertyConstants.setPropertyDefault(this.suppressTotalFormula, this.getSuppressTotal());

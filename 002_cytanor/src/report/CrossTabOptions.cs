@@ -55,11 +55,11 @@ namespace cytanor.report {
             num = (showGrid1 ? 1 : 0);
             num1 = (_this.showGrid ? 1 : 0);
             // Setting the same value again notifies nothing. A real change notifies both handlers,
-            // in the order fT then fU.
+            // in the order horizontal then vertical.
             if ((num1 != num)) {
                 _this.showGrid = (num != 0);
-                _this.crossTab.GetChangeHandler().fT();
-                _this.crossTab.GetChangeHandler().fU();
+                _this.crossTab.GetChangeHandler().ApplyHorizontalLayout();
+                _this.crossTab.GetChangeHandler().ApplyVerticalLayout();
             }
         }
         
@@ -113,7 +113,7 @@ namespace cytanor.report {
             // No range check is applied, so zero or negative values are kept as given.
             if ((_this.cellMarginsX != cellMargins1)) {
                 _this.cellMarginsX = cellMargins1;
-                _this.crossTab.GetChangeHandler().fT();
+                _this.crossTab.GetChangeHandler().ApplyHorizontalLayout();
             }
         }
         
@@ -128,7 +128,7 @@ namespace cytanor.report {
             // range check is applied.
             if ((_this.cellMarginsY != cellMargins1)) {
                 _this.cellMarginsY = cellMargins1;
-                _this.crossTab.GetChangeHandler().fU();
+                _this.crossTab.GetChangeHandler().ApplyVerticalLayout();
             }
         }
         
@@ -153,7 +153,7 @@ namespace cytanor.report {
         public virtual void setSummaryHorizontal(bool summaryHorizontal) {
             // Changing the orientation makes every summary field in a row the same height and
             // every field in a column the same width. This only happens when the value actually
-            // changes, fS() returns true and the body holds at least one cell.
+            // changes, the resizer is enabled and the body holds at least one cell.
             CrossTabOptions _this = this;
             bool summaryHorizontal1 = default(bool);
             summaryHorizontal1 = summaryHorizontal;
@@ -165,7 +165,7 @@ namespace cytanor.report {
                 _this.summaryHorizontal = (num != 0);
                 global::cytanor.report.CrossTabBody body = default(global::cytanor.report.CrossTabBody);
                 body = _this.crossTab.getBody();
-                if ((_this.crossTab.GetChangeHandler().fS() && (body.getCellCount() > 0))) {
+                if ((_this.crossTab.GetChangeHandler().IsEnabled() && (body.getCellCount() > 0))) {
                     int[] columnWidths = default(int[]);
                     int[] rowHeights = default(int[]);
                     // One slot per column and one per row. The loops below assume the body's cells
@@ -192,8 +192,8 @@ namespace cytanor.report {
                     }
                     // Both handlers are notified after the sizes have been gathered and before any
                     // element is resized.
-                    _this.crossTab.GetChangeHandler().fU();
-                    _this.crossTab.GetChangeHandler().fT();
+                    _this.crossTab.GetChangeHandler().ApplyVerticalLayout();
+                    _this.crossTab.GetChangeHandler().ApplyHorizontalLayout();
                     // Second pass: write the gathered maximum back to every element, so the
                     // 40-wide element in column 0 also becomes 70. This must come after the first
                     // pass is complete, or the maxima would be read from sizes that are already

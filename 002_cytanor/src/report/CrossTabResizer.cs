@@ -541,7 +541,7 @@ namespace cytanor.report
                 }
                 else
                 {
-                    var cellIndex = body.b(element);
+                    var cellIndex = body.IndexOfElement(element);
                     if (cellIndex >= 0)
                     {
                         var cell = body.getCell(cellIndex);
