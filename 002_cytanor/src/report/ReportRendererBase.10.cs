@@ -485,7 +485,7 @@ namespace cytanor.report
                 while (it.hasNext())
                 {
                     ReportRendererBase report = (ReportRendererBase)it.next();
-                    report.GetFormulaContext().a(mp);
+                    report.GetFormulaContext().SetMethodProvider(mp);
                 }
             }
         }

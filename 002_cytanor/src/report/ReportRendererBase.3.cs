@@ -250,7 +250,7 @@ namespace cytanor.report
 							}
 							subRenderer.ReleaseRenderers();
 							this.SetFormulaFields(subRenderer.formulaFields, 1);
-							subRenderer.GetFormulaContext().vR();
+							subRenderer.GetFormulaContext().RegisterDefaultContext();
 							rowProcessor.ClearSummaryFlags();
 							rowProcessor.ResetSummaries();
 							try
@@ -552,7 +552,7 @@ namespace cytanor.report
 					{
 						this.RenderSection(renderer);
 					}
-					this.currentLayout.a(renderer);
+					this.currentLayout.PruneForSection(renderer);
 				}
 				// The column and nested-state adjustments apply only if the band used space or
 				// changed the print width. An empty band just restores the nested state.

@@ -434,7 +434,7 @@ namespace cytanor.report
 				hasPendingEnd = transaction.IsJustified;
 				currentY = transaction.PageIndex;
 				currentLayout.ImportState(transaction);
-				GetFormulaContext().b(transaction.FormulaEngine);
+				GetFormulaContext().RemoveVariables(transaction.FormulaEngine);
 				ApplyGroupState(transaction);
 				// bodyEnd is restored only if the saved line is not before baseIndex.
 				if (transaction.CurrentLine >= baseIndex)

@@ -25,14 +25,14 @@ namespace cytanor.report
 			if (section.getHeight() == 0 && renderer.GetRendererCount() == 0)
 			{
 				this.ProcessSectionElements(renderer, 0, false);
-				if (renderer.AX())
+				if (renderer.IsResetPageNumber())
 				{
 					this.hasPendingEnd = true;
 				}
 				return 0;
 			}
-			this.GetFormulaContext().a(this.renderState.FormulaEngine);
-			this.currentLayout.a(this.renderState);
+			this.GetFormulaContext().AddVariables(this.renderState.FormulaEngine);
+			this.currentLayout.ExportState(this.renderState);
 			if (this.GetPendingItems() != null)
 			{
 				this.currentPageIndex = this.GetPendingItems().size();
@@ -209,7 +209,7 @@ namespace cytanor.report
 								}
 								else
 								{
-									LineElementState state = this.currentLayout.a(line);
+									LineElementState state = this.currentLayout.GetOrAddElement(line);
 									if (state.GetStartIndex() < 0)
 									{
 										state.SetStartIndex(section.YPosition + element.YPosition);
@@ -365,7 +365,7 @@ namespace cytanor.report
 			}
 			else
 			{
-				this.currentLayout.b(renderer);
+				this.currentLayout.RemoveExtendToBottom(renderer);
 				this.CloseSection(renderer, false);
 				removed = true;
 			}
@@ -374,7 +374,7 @@ namespace cytanor.report
 			// to the section top, so that lines do not begin in space that was never printed.
 			if (height == 0)
 			{
-				Iterator states = this.currentLayout.jv();
+				Iterator states = this.currentLayout.IterateAll();
 				while (states.hasNext())
 				{
 					LineElementState state = (LineElementState)states.next();
@@ -389,7 +389,7 @@ namespace cytanor.report
 			{
 				this.FinishSection(renderer, height);
 			}
-			if (renderer.IsVisible() && renderer.AX())
+			if (renderer.IsVisible() && renderer.IsResetPageNumber())
 			{
 				// A continuation that printed nothing closes the pending items on the previous
 				// page instead of leaving the end pending.
@@ -411,11 +411,11 @@ namespace cytanor.report
 		/// </summary>
 		internal void ExtendGroupTree(int index)
 		{
-			int page = this.elementStore.hZ();
+			int page = this.elementStore.GetWritePosition();
 			while (page <= index)
 			{
-				this.elementStore.f(page, this.printWidth, this.currentY + base.getReportProperties().getMarginTop(), this.recordCount + base.getReportProperties().getMarginTop());
-				this.a(this.elementStore.bB(page));
+				this.elementStore.StartGroup(page, this.printWidth, this.currentY + base.getReportProperties().getMarginTop(), this.recordCount + base.getReportProperties().getMarginTop());
+				this.OnBeginRender(this.elementStore.GetNode(page));
 				page++;
 			}
 		}
@@ -509,7 +509,7 @@ namespace cytanor.report
 						if (position < this.elementStore.getLength())
 						{
 							this.ExtendGroupTree(position);
-							this.elementStore.h(position, this.printWidth, this.currentY + base.getReportProperties().getMarginTop());
+							this.elementStore.FinishGroup(position, this.printWidth, this.currentY + base.getReportProperties().getMarginTop());
 							this.OnPagePrepared();
 							this.groupTreeMarker = -1;
 						}

@@ -602,7 +602,7 @@ namespace cytanor.report
 				int k = 0;
 				while (k < this.GetPromptFields().Length)
 				{
-					if (this.GetFormulaContext().vT().a(this.GetPromptFields()[k].getValue(), this.promptValues[k], true) != 0)
+					if (this.GetFormulaContext().GetAstFactory().CompareWithCollation(this.GetPromptFields()[k].getValue(), this.promptValues[k], true) != 0)
 					{
 						this.promptValues[k] = this.GetPromptFields()[k].getValue();
 						j = 1;

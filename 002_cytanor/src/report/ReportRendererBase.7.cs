@@ -194,7 +194,7 @@ namespace cytanor.report
 			{
 				if (hasGroupTree() && !getEngine().isDrillDownEngine())
 				{
-					elementStore.SetStart(0, printWidth, currentY, recordCount + getReportProperties().getMarginTop());
+					elementStore.StartGroup(0, printWidth, currentY, recordCount + getReportProperties().getMarginTop());
 				}
 				int i = 0;
 				while (i < getGroupCount())
@@ -289,12 +289,12 @@ namespace cytanor.report
 				isAtEnd = true;
 				if (hasGroupTree() && !getEngine().isDrillDownEngine())
 				{
-					elementStore.SetEnd(0, printWidth, getReportProperties().getPaperHeight());
+					elementStore.FinishGroup(0, printWidth, getReportProperties().getPaperHeight());
 				}
-				else if (elementStore.getLength() == 1 && elementStore.IsEmpty(0))
+				else if (elementStore.getLength() == 1 && elementStore.IsInvalid(0))
 				{
-					elementStore.SetStart(0, 0, 0, 0);
-					elementStore.SetEnd(0, 0, 0);
+					elementStore.StartGroup(0, 0, 0, 0);
+					elementStore.FinishGroup(0, 0, 0);
 				}
 			}
 			catch (System.Exception ex)

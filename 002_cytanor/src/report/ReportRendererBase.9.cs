@@ -169,7 +169,7 @@ namespace cytanor.report {
                         printWidth--;
                         for (int k = 0; k < elementStore.getLength(); k++)
                         {
-                            GroupNode2 node = elementStore.bB(k);
+                            GroupNode2 node = elementStore.GetNode(k);
                             node.UpdateMinimums(printWidth);
                         }
                     }

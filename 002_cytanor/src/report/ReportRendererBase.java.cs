@@ -42,7 +42,7 @@ namespace cytanor.report
 			state.IsStrikethrough = currentY == pageNumber;
 			state.PageIndex = currentY;
 			currentLayout.ExportState(state);
-			GetFormulaContext().a(state.FormulaEngine);
+			GetFormulaContext().AddVariables(state.FormulaEngine);
 			this.ApplyRenderState(state);
 		}
 
@@ -179,7 +179,7 @@ namespace cytanor.report
 					// does not add them twice; -1 means there is nothing to drop.
 					pendingItems.subList(currentPageIndex, pendingItems.size()).clear();
 				}
-				GetFormulaContext().b(renderState.FormulaEngine);
+				GetFormulaContext().RemoveVariables(renderState.FormulaEngine);
 				currentLayout.ImportState(renderState);
 				SetFormulaFields(formulaFields, 0);
 				// Only truncates when elements were written past the checkpoint, so the group tree
