@@ -124,7 +124,7 @@ namespace cytanor.report
         [LineNumberTable(5388)]
         public virtual bool HasSingleLayout()
         {
-            return GetDatabaseTables().gA() == 1;
+            return GetDatabaseTables().GetTableSourceCount() == 1;
         }
 
         [LineNumberTable(new byte[]
@@ -422,7 +422,7 @@ namespace cytanor.report
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual List GetFields()
         {
-            return GetDataSource().lq();
+            return GetDataSource().GetFields();
         }
 
         [LineNumberTable(5773)]

@@ -675,11 +675,11 @@ namespace cytanor.report
 			{
 				pending = this.FindPendingBreak();
 			}
-			this.graphicsTarget.gc(2);
+			this.graphicsTarget.Refresh(2);
 			int position = this.dataCursor.eu();
 			// The cursor is moved to the last layout index for this pass and restored to its saved
 			// position afterwards.
-			this.dataCursor.ay(this.lastLayoutIndex);
+			this.dataCursor.SetCurrentRow(this.lastLayoutIndex);
 			bool visible = this.currentBand != null && this.IsMultiColumnRegion((Region)this.currentBand.GetArea());
 			if (!visible)
 			{
@@ -713,7 +713,7 @@ namespace cytanor.report
 				this.RenderToStream(this.contentStream);
 			}
 			this.SetPrinting(waitForParent);
-			this.dataCursor.ay(position);
+			this.dataCursor.SetCurrentRow(position);
 			if (!waitForParent)
 			{
 				this.SetPainting(true);

@@ -185,7 +185,7 @@ namespace cytanor.report
 			{
 				value = null;
 			}
-			activeTrigger.SetValue(value);
+			activeTrigger.SetResult(value);
 		}
 
 		private void RunMainLoop()
@@ -277,7 +277,7 @@ namespace cytanor.report
 						}
 						// Progress is the column counter over rowCount + 1, so it stays below 1
 						// until rendering ends; with zero rows it is 0.
-						layoutState.SetProgress(cytanor.report.renderer.@base.RenderPhase.RenderingStage, (float)groupLevel / (float)(rowCount + 1));
+						layoutState.SetState(cytanor.report.renderer.@base.RenderPhase.RenderingStage, (float)groupLevel / (float)(rowCount + 1));
 					}
 					// The loop renders the current row before advancing, so even an empty row
 					// source passes through the body once.

@@ -41,7 +41,7 @@ namespace cytanor.report {
             {
                 if (IsMainReport() && BaseUtils.isWarning())
                 {
-                    long queuedSince = layoutState.Bl();
+                    long queuedSince = layoutState.GetMarkNanoTime();
                     // nanoTime is in nanoseconds, so dividing by 1000000 gives milliseconds, e.g.
                     // 7500000000 ns becomes 7500 ms and is reported as 7 seconds.
                     long waitedMillis = ((java.lang.System.nanoTime() - queuedSince) / 1000000L);
@@ -112,10 +112,10 @@ namespace cytanor.report {
                 groupLevel = ((dataCursor.nT() ? 1 : 0) != 0) ? 1 : 0;
                 groupTreeMarker = -1;
                 printWidth = 0;
-                dataCursor.cQ(1);
+                dataCursor.SetRowCounter(1);
                 waitRequested = false;
                 hasMultiColumn = (getReportProperties().Ou > 0 && getReportProperties().Xz);
-                dataCursor.ay(0);
+                dataCursor.SetCurrentRow(0);
                 dataCursor.GetRowSource().next();
                 CreateElementWriter();
                 ComputeWidths();
@@ -250,7 +250,7 @@ namespace cytanor.report {
                     {
                         java.lang.Object.instancehelper_notify(engine2.LockObject);
                     }
-                    layoutState.bH(true);
+                    layoutState.SwitchExecutionPhase(true);
                     lock (engine2)
                     {
                         engine2.ReleaseRendering();
@@ -259,7 +259,7 @@ namespace cytanor.report {
                 }
                 else
                 {
-                    layoutState.bH(false);
+                    layoutState.SwitchExecutionPhase(false);
                     lock (this)
                     {
                         // The increment happens under this renderer's lock, and a thread waiting

@@ -454,7 +454,7 @@ namespace cytanor.report
 			switch (f.type)
 			{
 			case 14:
-				return GetRecordList().g((DatabaseField)f);
+				return GetRecordList().IndexOf((DatabaseField)f);
 			case 16:
 				array = GetPromptFields();
 				break;
@@ -715,9 +715,9 @@ namespace cytanor.report
 			int num = 0;
 			if (GetRecordList() != null)
 			{
-				for (int i = 0; i < GetRecordList().size(); i++)
+				for (int i = 0; i < GetRecordList().Size(); i++)
 				{
-					if (GetRecordList().fJ(i).isUsed())
+					if (GetRecordList().GetField(i).isUsed())
 					{
 						num = 1;
 						break;

@@ -313,12 +313,12 @@ namespace cytanor.report
 			{
 			case 14:
 			{
-				DatabaseField databaseField = GetRecordList().cu(name);
+				DatabaseField databaseField = GetRecordList().GetFieldByName(name);
 				// A column index of 0 leaves the field as found; otherwise the field is taken from
 				// the record list at the zero-based index.
 				if (databaseField != null && databaseField.columnIndex != 0)
 				{
-					return GetRecordList().fJ(databaseField.columnIndex - 1);
+					return GetRecordList().GetField(databaseField.columnIndex - 1);
 				}
 				return databaseField;
 			}
