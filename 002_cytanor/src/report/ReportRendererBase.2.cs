@@ -67,7 +67,7 @@ namespace cytanor.report
 					int startY = currentY;
 					try
 					{
-						BeginSection(bands.GetHeader(), recordCount - currentY);
+						RenderPage(bands.GetHeader(), recordCount - currentY);
 					}
 					catch (RenderErrorException error)
 					{

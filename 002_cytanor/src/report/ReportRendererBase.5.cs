@@ -246,7 +246,7 @@ namespace cytanor.report
 								break;
 							case 49:
 							{
-								CrossTabRenderer crossTab = (CrossTabRenderer)elementRenderer;
+								cytanor.report.renderer.@base.CrossTabRenderer crossTab = (cytanor.report.renderer.@base.CrossTabRenderer)elementRenderer;
 								elementHeight = this.ComputeHeight(crossTab, available - element.YPosition);
 								CrossTabTableBuilder builder = crossTab.GetCrossTabCellRenderer();
 								if (builder != null)

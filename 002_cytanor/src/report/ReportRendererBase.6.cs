@@ -89,11 +89,11 @@ namespace cytanor.report
 										}
 										dc.SetEndIndex(this.recordCount);
 									}
-									this.a(dc, dd.XPosition, dc.GetStartIndex(), dd.getX2(), dc.GetEndIndex(), dd);
+									this.PaintLineElement(dc, dd.XPosition, dc.GetStartIndex(), dd.getX2(), dc.GetEndIndex(), dd);
 								}
 								else
 								{
-									this.a(dc, dd.XPosition, dc.GetStartIndex(), dd.getX2(), this.recordCount, dd);
+									this.PaintLineElement(dc, dd.XPosition, dc.GetStartIndex(), dd.getX2(), this.recordCount, dd);
 								}
 								// Lines owned by type 25 sections are dropped once drawn; all
 								// others are reset so they continue on the next page with an open

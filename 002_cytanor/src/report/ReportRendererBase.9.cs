@@ -14,13 +14,10 @@ using cytanor.report.cache.store;
 
 using cytanor.report.layout;
 using cytanor.report.renderer;
-using cytanor.report.renderer.pagination;
 
 using cytanor.report.output;
 
-using cytanor.report.localization;
 
-using cytanor.report.provider.jdbc;
 using cytanor.report.statistic;
 using cytanor.shared.utils;
 
@@ -351,7 +348,7 @@ namespace cytanor.report {
             {
                 str1 = FontMapper.ResolveFamily(str1);
             }
-            return FontProvider2.GetInstance().CreateFontCache().a(str1, i1, i2, false);
+            return FontProvider2.GetInstance().CreateFontCache().GetFontLayout(str1, i1, i2, false);
         }
 
         protected internal virtual Element GetRootElement()

@@ -624,7 +624,7 @@ namespace cytanor.report
 			{
 				array2[num4++] = array[j];
 			}
-			a(array2);
+			SetGroups(array2);
 			for (int k = 0; k < array2.Length; k++)
 			{
 				array2[k].setReferences();
