@@ -392,7 +392,7 @@ namespace cytanor.report {
                         ((FieldElement) element).WriteXml(pw, i + 1);
                         break;
                     case 37:
-                        ((Line) element).setEndSection((ReportComponent) null);
+                        ((Line) element).setEndSection((Section) null);
                         ((Line) element).WriteElementXml(pw, i + 1);
                         break;
                     case 38:
@@ -517,7 +517,7 @@ namespace cytanor.report {
                     {
                         // Bounds are applied before AddElement registers the veto listener, so
                         // these initial values are never checked against the section bounds.
-                        ReportLoaderHelper.ApplyElementBounds(created, atts);
+                        cytanor.report.util.ReportLoaderHelper.ApplyElementBounds(created, atts);
                         // Field elements keep InCrossTab unset. Every other element read here is
                         // marked as lying inside the cross tab.
                         if (!(created is FieldElement))

@@ -870,7 +870,7 @@ namespace cytanor.report
 		{
 			this.crossTab = crossTab;
 			this.headerList = headers;
-			this.group = new ba(crossTab.Renderer, crossTab);
+			this.group = new Group(crossTab.Renderer, crossTab);
 			new GroupField(crossTab.Renderer, this.group).IsCompact = true;
 			if (field != null)
 			{

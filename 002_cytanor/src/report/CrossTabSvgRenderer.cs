@@ -401,11 +401,11 @@ namespace cytanor.report
                         }
                         else if (type == 46)
                         {
-                            this.renderer.MeasureElement(new PictureElementState((Picture)null, (Picture)(object)element), element.getHeight());
+                            this.renderer.MeasureElement(new PictureElementState((SectionRenderer)null, (Picture)(object)element), element.getHeight());
                         }
                         else if (type == 48)
                         {
-                            this.renderer.ArrangeContent(new PictureElementState((Picture)null, (DatabasePicture)(object)element), height - element.getY());
+                            this.renderer.ArrangeContent(new PictureElementState((SectionRenderer)null, (DatabasePicture)(object)element), height - element.getY());
                         }
                         else if (type == 68)
                         {
