@@ -61,7 +61,7 @@ namespace cytanor.report
 				Section da = cz.GetSection();
 				if (da.type != 26)
 				{
-					if (ct == (this.b(da) ? 1 : 0))
+					if (ct == (this.IsMultiColumnRegion(da) ? 1 : 0))
 					{
 						Iterator db = this.currentLayout.IterateSection(da);
 						while (db.hasNext())
@@ -89,11 +89,11 @@ namespace cytanor.report
 										}
 										dc.SetEndIndex(this.recordCount);
 									}
-									this.a(dc, dd.XPosition, dc.GetStartIndex(), dd.getX2(), dc.GetEndIndex(), dd);
+									this.PaintLineElement(dc, dd.XPosition, dc.GetStartIndex(), dd.getX2(), dc.GetEndIndex(), dd);
 								}
 								else
 								{
-									this.a(dc, dd.XPosition, dc.GetStartIndex(), dd.getX2(), this.recordCount, dd);
+									this.PaintLineElement(dc, dd.XPosition, dc.GetStartIndex(), dd.getX2(), this.recordCount, dd);
 								}
 								// Lines owned by type 25 sections are dropped once drawn; all
 								// others are reset so they continue on the next page with an open
@@ -602,7 +602,7 @@ namespace cytanor.report
 				int k = 0;
 				while (k < this.GetPromptFields().Length)
 				{
-					if (this.GetFormulaContext().vT().a(this.GetPromptFields()[k].getValue(), this.promptValues[k], true) != 0)
+					if (this.GetFormulaContext().GetAstFactory().CompareWithCollation(this.GetPromptFields()[k].getValue(), this.promptValues[k], true) != 0)
 					{
 						this.promptValues[k] = this.GetPromptFields()[k].getValue();
 						j = 1;

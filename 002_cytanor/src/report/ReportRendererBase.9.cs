@@ -14,13 +14,10 @@ using cytanor.report.cache.store;
 
 using cytanor.report.layout;
 using cytanor.report.renderer;
-using cytanor.report.renderer.pagination;
 
 using cytanor.report.output;
 
-using cytanor.report.localization;
 
-using cytanor.report.provider.jdbc;
 using cytanor.report.statistic;
 using cytanor.shared.utils;
 
@@ -41,7 +38,7 @@ namespace cytanor.report {
             {
                 if (IsMainReport() && BaseUtils.isWarning())
                 {
-                    long queuedSince = layoutState.Bl();
+                    long queuedSince = layoutState.GetMarkNanoTime();
                     // nanoTime is in nanoseconds, so dividing by 1000000 gives milliseconds, e.g.
                     // 7500000000 ns becomes 7500 ms and is reported as 7 seconds.
                     long waitedMillis = ((java.lang.System.nanoTime() - queuedSince) / 1000000L);
@@ -83,7 +80,7 @@ namespace cytanor.report {
                     // other output types.
                     if (documentOutput is CachedOutput)
                     {
-                        PT = ((CachedOutput)documentOutput).getKey();
+                        cacheKey = ((CachedOutput)documentOutput).getKey();
                     }
                 }
                 else
@@ -112,10 +109,10 @@ namespace cytanor.report {
                 groupLevel = ((dataCursor.nT() ? 1 : 0) != 0) ? 1 : 0;
                 groupTreeMarker = -1;
                 printWidth = 0;
-                dataCursor.cQ(1);
+                dataCursor.SetRowCounter(1);
                 waitRequested = false;
                 hasMultiColumn = (getReportProperties().Ou > 0 && getReportProperties().Xz);
-                dataCursor.ay(0);
+                dataCursor.SetCurrentRow(0);
                 dataCursor.GetRowSource().next();
                 CreateElementWriter();
                 ComputeWidths();
@@ -169,7 +166,7 @@ namespace cytanor.report {
                         printWidth--;
                         for (int k = 0; k < elementStore.getLength(); k++)
                         {
-                            GroupNode2 node = elementStore.bB(k);
+                            GroupNode2 node = elementStore.GetNode(k);
                             node.UpdateMinimums(printWidth);
                         }
                     }
@@ -250,7 +247,7 @@ namespace cytanor.report {
                     {
                         java.lang.Object.instancehelper_notify(engine2.LockObject);
                     }
-                    layoutState.bH(true);
+                    layoutState.SwitchExecutionPhase(true);
                     lock (engine2)
                     {
                         engine2.ReleaseRendering();
@@ -259,7 +256,7 @@ namespace cytanor.report {
                 }
                 else
                 {
-                    layoutState.bH(false);
+                    layoutState.SwitchExecutionPhase(false);
                     lock (this)
                     {
                         // The increment happens under this renderer's lock, and a thread waiting
@@ -283,7 +280,7 @@ namespace cytanor.report {
 
         public virtual ReportCacheKey GetCacheKey()
         {
-            return PT;
+            return cacheKey;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -351,7 +348,7 @@ namespace cytanor.report {
             {
                 str1 = FontMapper.ResolveFamily(str1);
             }
-            return FontProvider2.GetInstance().CreateFontCache().a(str1, i1, i2, false);
+            return FontProvider2.GetInstance().CreateFontCache().GetFontLayout(str1, i1, i2, false);
         }
 
         protected internal virtual Element GetRootElement()
