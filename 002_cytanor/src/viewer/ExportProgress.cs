@@ -341,7 +341,7 @@ namespace cytanor.viewer
 			ReportView reportView = getReportView();
 			if (reportView != null)
 			{
-				reportView.getReportViewer().getViewerContext().showStatusMessage((java.awt.Component)reportView, message, num != 0);
+				reportView.getReportViewer().getViewerContext().showStatusMessage(reportView, message, num != 0);
 			}
 		}
 

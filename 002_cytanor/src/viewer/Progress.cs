@@ -116,7 +116,7 @@ namespace cytanor.viewer
             {
                 // Registers the job with the viewer's progress pool before the status event fires,
                 // so the pool sees it from STATUS_INITIALIZED on.
-                reportView.getReportViewer().getProgressPool().a(this);
+                reportView.getReportViewer().getProgressPool().AddProgress(this);
                 parent = reportView.getComponent();
                 context = reportView.getReportViewer().getViewerContext();
             }

@@ -329,11 +329,11 @@ namespace cytanor.viewer
                         // shown without them.
                         if (((java.util.Calendar)this.getValue()).get(java.util.Calendar.SECOND) == 0)
                         {
-                            ((FormatChooser)(object)SinglePromptValue.DateTimeChoiceFormat).setFormat(SinglePromptValue.DateTimeNoSecondsFormat);
+                            ((FormatChooser)(object)SinglePromptValue.DateTimeChoiceFormat).SetFallback(SinglePromptValue.DateTimeNoSecondsFormat);
                         }
                         else
                         {
-                            ((FormatChooser)(object)SinglePromptValue.DateTimeChoiceFormat).setFormat(SinglePromptValue.DateTimeWithSecondsFormat);
+                            ((FormatChooser)(object)SinglePromptValue.DateTimeChoiceFormat).SetFallback(SinglePromptValue.DateTimeWithSecondsFormat);
                         }
                         // format2 is the same object as DateTimeChoiceFormat, so it uses the
                         // pattern chosen just above.
