@@ -46,6 +46,7 @@ namespace cytanor.report
 			CrossTab.RegisterTypeNames(symbols);
 			CrossTabGridLineFormat.RegisterAttributeKeys(symbols);
 			SpecifiedOrder.RegisterNameKeys(symbols);
+			AbstractPictureElement.RegisterPropertyNames(symbols);
 		}
 
 		/// <summary>The number of a symbol, or -1 when the name is none.</summary>
