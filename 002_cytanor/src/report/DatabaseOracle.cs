@@ -646,7 +646,7 @@ namespace cytanor.report
 
 		[LineNumberTable(476)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override string getColumnName(string colName, string alias, int driverVersion, TableSource ts, int colIdx)
+		protected internal override string getColumnName(string colName, string alias, int driverVersion, TableSource ts, int colIdx)
 		{
 			return base.getColumnName(colName, alias, driverVersion, ts, colIdx);
 		}
