@@ -13,15 +13,15 @@ namespace cytanor.report
 	public abstract class AbstractPictureElement : Element, PictureProperties
 	{
 		// property names of the picture group in the report XML; the old XML format reaches the same setters by number
-		private const string ScalingOptionName = "scaling option";
-		private const string WidthScalingName = "width scaling factor";
-		private const string HeightScalingName = "height scaling factor";
-		private const string LeftCroppingName = "left cropping";
-		private const string TopCroppingName = "top cropping";
-		private const string RightCroppingName = "right cropping";
-		private const string BottomCroppingName = "bottom cropping";
-		private const string VerAlignName = "vertical alignment";
-		private const string CanShrinkName = "can shrink";
+		private const string ScalingOptionName = "ScalingOption";
+		private const string WidthScalingName = "WidthScalingFactor";
+		private const string HeightScalingName = "HeightScalingFactor";
+		private const string LeftCroppingName = "LeftCropping";
+		private const string TopCroppingName = "TopCropping";
+		private const string RightCroppingName = "RightCropping";
+		private const string BottomCroppingName = "BottomCropping";
+		private const string VerAlignName = "VerticalAlignment";
+		private const string CanShrinkName = "CanShrink";
 
 		private const int ScalingOptionToken = 1800;
 		private const int WidthScalingToken = 1801;

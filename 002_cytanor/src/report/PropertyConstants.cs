@@ -69,6 +69,7 @@ namespace cytanor.report
 			Add(121212, "line spacing relative", 6);
 			Add(121213, "line spacing absolute", 6);
 			Add(121214, "base url", 11);
+			AbstractValueElement.RegisterPropertyTokens(Add);
 		}
 
 		private static void Add(int token, string name, int valueType)

@@ -47,6 +47,7 @@ namespace cytanor.report
 			CrossTabGridLineFormat.RegisterAttributeKeys(symbols);
 			SpecifiedOrder.RegisterNameKeys(symbols);
 			AbstractPictureElement.RegisterPropertyNames(symbols);
+			AbstractValueElement.RegisterPropertyNames(symbols);
 		}
 
 		/// <summary>The number of a symbol, or -1 when the name is none.</summary>
