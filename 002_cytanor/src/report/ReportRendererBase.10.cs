@@ -124,7 +124,7 @@ namespace cytanor.report
         [LineNumberTable(5388)]
         public virtual bool HasSingleLayout()
         {
-            return GetDatabaseTables().gA() == 1;
+            return GetDatabaseTables().GetTableSourceCount() == 1;
         }
 
         [LineNumberTable(new byte[]
@@ -422,7 +422,7 @@ namespace cytanor.report
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual List GetFields()
         {
-            return GetDataSource().lq();
+            return GetDataSource().GetFields();
         }
 
         [LineNumberTable(5773)]
@@ -485,7 +485,7 @@ namespace cytanor.report
                 while (it.hasNext())
                 {
                     ReportRendererBase report = (ReportRendererBase)it.next();
-                    report.GetFormulaContext().a(mp);
+                    report.GetFormulaContext().SetMethodProvider(mp);
                 }
             }
         }
@@ -515,7 +515,7 @@ namespace cytanor.report
         [MethodImpl(MethodImplOptions.NoInlining)]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [Modifiers(Modifiers.Public | Modifiers.Synthetic)]
-        public override ReportBase GetParentReport()
+        internal override ReportBase GetParentReport()
         {
             return GetParentRenderer();
         }
@@ -576,6 +576,8 @@ namespace cytanor.report
             ignoreFilteringOption = new TimeZoneSetting(ConfigKey.USE_CLIENT_TIMEZONE);
             compatibilityLevelSetting = new ConfigValue(ConfigKey.COMPATIBILITY_LEVEL);
         }
+
+        private static ikvm.@internal.CallerID callerId;
 
         internal static ikvm.@internal.CallerID GetCallerId()
         {

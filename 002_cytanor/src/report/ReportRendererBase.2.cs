@@ -9,11 +9,6 @@ namespace cytanor.report
 	public abstract partial class ReportRendererBase : ReportBase, IRowSourceHolder, ILayoutRenderer, ITextLayoutProvider, java.lang.Runnable
 	{
 		[Throws(new[] { "cytanor.report.ReportException" })]
-		[Throws(new[] { "cytanor.report.ReportException" })]
-		[Throws(new[] { "cytanor.report.ReportException" })]
-		[Throws(new[] { "cytanor.report.ReportException" })]
-		[Throws(new[] { "cytanor.report.ReportException" })]
-		[Throws(new[] { "cytanor.report.ReportException" })]
 		protected internal ReportRendererBase(FormulaScopes ct)
 			: base((ReportRendererBase)null, ct)
 		{
@@ -72,7 +67,7 @@ namespace cytanor.report
 					int startY = currentY;
 					try
 					{
-						BeginSection(bands.GetHeader(), recordCount - currentY);
+						RenderPage(bands.GetHeader(), recordCount - currentY);
 					}
 					catch (RenderErrorException error)
 					{

@@ -25,14 +25,14 @@ namespace cytanor.report
 			if (section.getHeight() == 0 && renderer.GetRendererCount() == 0)
 			{
 				this.ProcessSectionElements(renderer, 0, false);
-				if (renderer.AX())
+				if (renderer.IsResetPageNumber())
 				{
 					this.hasPendingEnd = true;
 				}
 				return 0;
 			}
-			this.GetFormulaContext().a(this.renderState.FormulaEngine);
-			this.currentLayout.a(this.renderState);
+			this.GetFormulaContext().AddVariables(this.renderState.FormulaEngine);
+			this.currentLayout.ExportState(this.renderState);
 			if (this.GetPendingItems() != null)
 			{
 				this.currentPageIndex = this.GetPendingItems().size();
@@ -76,7 +76,7 @@ namespace cytanor.report
 			this.BeginSection(renderer, available);
 			if (offset == 0)
 			{
-				this.Py = 0;
+				this.renderCounter = 0;
 			}
 			bool hasMoreColumns = false;
 			for (int index = 0; index < renderer.GetRendererCount(); index++)
@@ -198,7 +198,7 @@ namespace cytanor.report
 									else
 									{
 										this.DrawLineElementOffset(section.YPosition, line);
-										if (this.HasFeatureLevel10())
+										if (HasFeatureLevel10())
 										{
 											// With feature level 10, an element of type 38 also
 											// reserves its bottom edge plus 75 when a drop shadow
@@ -209,7 +209,7 @@ namespace cytanor.report
 								}
 								else
 								{
-									LineElementState state = this.currentLayout.a(line);
+									LineElementState state = this.currentLayout.GetOrAddElement(line);
 									if (state.GetStartIndex() < 0)
 									{
 										state.SetStartIndex(section.YPosition + element.YPosition);
@@ -246,7 +246,7 @@ namespace cytanor.report
 								break;
 							case 49:
 							{
-								CrossTabRenderer crossTab = (CrossTabRenderer)elementRenderer;
+								cytanor.report.renderer.@base.CrossTabRenderer crossTab = (cytanor.report.renderer.@base.CrossTabRenderer)elementRenderer;
 								elementHeight = this.ComputeHeight(crossTab, available - element.YPosition);
 								CrossTabTableBuilder builder = crossTab.GetCrossTabCellRenderer();
 								if (builder != null)
@@ -365,7 +365,7 @@ namespace cytanor.report
 			}
 			else
 			{
-				this.currentLayout.b(renderer);
+				this.currentLayout.RemoveExtendToBottom(renderer);
 				this.CloseSection(renderer, false);
 				removed = true;
 			}
@@ -374,7 +374,7 @@ namespace cytanor.report
 			// to the section top, so that lines do not begin in space that was never printed.
 			if (height == 0)
 			{
-				Iterator states = this.currentLayout.jv();
+				Iterator states = this.currentLayout.IterateAll();
 				while (states.hasNext())
 				{
 					LineElementState state = (LineElementState)states.next();
@@ -389,7 +389,7 @@ namespace cytanor.report
 			{
 				this.FinishSection(renderer, height);
 			}
-			if (renderer.IsVisible() && renderer.AX())
+			if (renderer.IsVisible() && renderer.IsResetPageNumber())
 			{
 				// A continuation that printed nothing closes the pending items on the previous
 				// page instead of leaving the end pending.
@@ -411,11 +411,11 @@ namespace cytanor.report
 		/// </summary>
 		internal void ExtendGroupTree(int index)
 		{
-			int page = this.elementStore.hZ();
+			int page = this.elementStore.GetWritePosition();
 			while (page <= index)
 			{
-				this.elementStore.f(page, this.printWidth, this.currentY + base.getReportProperties().getMarginTop(), this.recordCount + base.getReportProperties().getMarginTop());
-				this.a(this.elementStore.bB(page));
+				this.elementStore.StartGroup(page, this.printWidth, this.currentY + base.getReportProperties().getMarginTop(), this.recordCount + base.getReportProperties().getMarginTop());
+				this.OnBeginRender(this.elementStore.GetNode(page));
 				page++;
 			}
 		}
@@ -509,7 +509,7 @@ namespace cytanor.report
 						if (position < this.elementStore.getLength())
 						{
 							this.ExtendGroupTree(position);
-							this.elementStore.h(position, this.printWidth, this.currentY + base.getReportProperties().getMarginTop());
+							this.elementStore.FinishGroup(position, this.printWidth, this.currentY + base.getReportProperties().getMarginTop());
 							this.OnPagePrepared();
 							this.groupTreeMarker = -1;
 						}
@@ -658,12 +658,12 @@ namespace cytanor.report
 				int errorCount = status.getErrorCount();
 				// The main report stops once the engine has more errors than allowed, reporting
 				// the last error with its cause.
-				if (errorCount > this.maximumErrors)
+				if (errorCount > maximumErrors)
 				{
 					EngineError error = status.getError(errorCount - 1);
 					ReportException ex = ReportExceptionFactory.createReportException(ReportErrorCode.flr, new object[]
 					{
-						Integer.valueOf(this.maximumErrors),
+						Integer.valueOf(maximumErrors),
 						error.getMessage()
 					});
 					Throwable.instancehelper_initCause(ex, error.getCause());
@@ -675,12 +675,12 @@ namespace cytanor.report
 			{
 				pending = this.FindPendingBreak();
 			}
-			this.graphicsTarget.gc(2);
+			this.graphicsTarget.Refresh(2);
 			int position = this.dataCursor.eu();
 			// The cursor is moved to the last layout index for this pass and restored to its saved
 			// position afterwards.
-			this.dataCursor.ay(this.lastLayoutIndex);
-			bool visible = this.currentBand != null && this.b((Region)this.currentBand.GetArea());
+			this.dataCursor.SetCurrentRow(this.lastLayoutIndex);
+			bool visible = this.currentBand != null && this.IsMultiColumnRegion((Region)this.currentBand.GetArea());
 			if (!visible)
 			{
 				this.PushNestedState();
@@ -713,7 +713,7 @@ namespace cytanor.report
 				this.RenderToStream(this.contentStream);
 			}
 			this.SetPrinting(waitForParent);
-			this.dataCursor.ay(position);
+			this.dataCursor.SetCurrentRow(position);
 			if (!waitForParent)
 			{
 				this.SetPainting(true);

@@ -124,7 +124,7 @@ namespace cytanor.report
 							}
 							catch (ReportException subEx)
 							{
-								subreport.fetchError = subEx;
+								subreport.pendingException = subEx;
 							}
 						}
 					}
@@ -185,7 +185,7 @@ namespace cytanor.report
 			{
 				value = null;
 			}
-			activeTrigger.SetValue(value);
+			activeTrigger.SetResult(value);
 		}
 
 		private void RunMainLoop()
@@ -194,7 +194,7 @@ namespace cytanor.report
 			{
 				if (hasGroupTree() && !getEngine().isDrillDownEngine())
 				{
-					elementStore.SetStart(0, printWidth, currentY, recordCount + getReportProperties().getMarginTop());
+					elementStore.StartGroup(0, printWidth, currentY, recordCount + getReportProperties().getMarginTop());
 				}
 				int i = 0;
 				while (i < getGroupCount())
@@ -277,7 +277,7 @@ namespace cytanor.report
 						}
 						// Progress is the column counter over rowCount + 1, so it stays below 1
 						// until rendering ends; with zero rows it is 0.
-						layoutState.SetProgress(cytanor.report.renderer.@base.RenderPhase.RenderingStage, (float)groupLevel / (float)(rowCount + 1));
+						layoutState.SetState(cytanor.report.renderer.@base.RenderPhase.RenderingStage, (float)groupLevel / (float)(rowCount + 1));
 					}
 					// The loop renders the current row before advancing, so even an empty row
 					// source passes through the body once.
@@ -289,12 +289,12 @@ namespace cytanor.report
 				isAtEnd = true;
 				if (hasGroupTree() && !getEngine().isDrillDownEngine())
 				{
-					elementStore.SetEnd(0, printWidth, getReportProperties().getPaperHeight());
+					elementStore.FinishGroup(0, printWidth, getReportProperties().getPaperHeight());
 				}
-				else if (elementStore.getLength() == 1 && elementStore.IsEmpty(0))
+				else if (elementStore.getLength() == 1 && elementStore.IsInvalid(0))
 				{
-					elementStore.SetStart(0, 0, 0, 0);
-					elementStore.SetEnd(0, 0, 0);
+					elementStore.StartGroup(0, 0, 0, 0);
+					elementStore.FinishGroup(0, 0, 0);
 				}
 			}
 			catch (System.Exception ex)
@@ -498,7 +498,7 @@ namespace cytanor.report
 		public virtual cytanor.report.renderer.@base.AreaBand GetWatermark()
 		{
 			// The band is built once and cached, so later calls reuse the same colours and layout.
-			if (watermarkBand == null)
+			if (sectionBand == null)
 			{
 				Area area = new Area(26, this);
 				Section section = area.addSection();
@@ -518,9 +518,9 @@ namespace cytanor.report
 					textPart.setFontName("sansserif");
 					x += 2100;
 				}
-				watermarkBand = new cytanor.report.renderer.@base.AreaBand(pageLayout.GetOwner(), area);
+				sectionBand = new cytanor.report.renderer.@base.AreaBand(pageLayout.GetOwner(), area);
 			}
-			return watermarkBand;
+			return sectionBand;
 		}
 	}
 }

@@ -8,30 +8,6 @@ namespace cytanor.report
 {
     public abstract partial class ReportRendererBase : ReportBase, IRowSourceHolder, layout.ILayoutRenderer, ITextLayoutProvider, java.lang.Runnable
     {
-        [ThrowsAttribute(new string[] {
-                "cytanor.report.ReportException"})]
-        protected internal abstract void DrawLineElement(int i1, int i2, int i3, int i4, cytanor.report.AbstractLineElement ale, bool b);
-        
-        protected internal abstract void DrawLine(int i1, int i2, int i3, int i4, cytanor.report.Line l, bool b);
-        
-        [ThrowsAttribute(new string[] {
-                "cytanor.report.ReportException"})]
-        protected internal abstract int MeasureElement(cytanor.report.renderer.@base.PictureElementState p0, int i);
-        
-        [ThrowsAttribute(new string[] {
-                "cytanor.report.ReportException"})]
-        protected internal abstract void RenderSubreport(ReportRendererBase p0, cytanor.report.Subreport s, int i, bool b, byte[] barr);
-        
-        [ThrowsAttribute(new string[] {
-                "cytanor.report.ReportException"})]
-        protected internal abstract int ComputeHeight(cytanor.report.renderer.@base.CrossTabRenderer p0, int i);
-        
-        [ThrowsAttribute(new string[] {
-                "cytanor.report.ReportException"})]
-        protected internal abstract void ArrangeSection(cytanor.report.renderer.@base.SectionRenderer p0, int i1, int i2);
-        
-        protected internal abstract void ArrangeLayout(cytanor.report.layout.LayoutElement p0, int i1, int i2, int i3);
-        
         [LineNumberTable(new byte[] {
                 154, 87, 66, 106, 104, 117, 104, 104, 110, 109, 
                 106, 105})]
@@ -356,7 +332,7 @@ namespace cytanor.report
                 // cached bundle is never served for a stale locale.
                 if (this.resourceBundle == null || this.currentLocale != this.bundleLocale)
                 {
-                    this.resourceBundle = java.util.ResourceBundle.getBundle("cytanor.report.chart.LanguageResources", this.currentLocale, this.GetCallerId());
+                    this.resourceBundle = java.util.ResourceBundle.getBundle("cytanor.report.chart.LanguageResources", this.currentLocale, GetCallerId());
                     this.bundleLocale = this.currentLocale;
                 }
             }
@@ -469,7 +445,7 @@ namespace cytanor.report
             int num = b ? 1 : 0;
             // A kind other than 14 means the name carries a one-character prefix, which is cut off
             // before any name comparison.
-            int num2 = this.GetFieldKind(str1);
+            int num2 = GetFieldKind(str1);
             if (num2 != 14)
             {
                 str1 = str1.Substring(1);
@@ -486,7 +462,7 @@ namespace cytanor.report
             int num3 = 0;
             if (str2 != null)
             {
-                num3 = this.GetFieldKind(str2);
+                num3 = GetFieldKind(str2);
                 if (num3 != 14)
                 {
                     str2 = str2.Substring((int) 1);
@@ -504,7 +480,7 @@ namespace cytanor.report
             int num4 = 0;
             if (str3 != null)
             {
-                num4 = this.GetFieldKind(str3);
+                num4 = GetFieldKind(str3);
                 if (num4 != 14)
                 {
                     str3 = str3.Substring((int) 1);

@@ -42,7 +42,7 @@ namespace cytanor.report
 			state.IsStrikethrough = currentY == pageNumber;
 			state.PageIndex = currentY;
 			currentLayout.ExportState(state);
-			GetFormulaContext().a(state.FormulaEngine);
+			GetFormulaContext().AddVariables(state.FormulaEngine);
 			this.ApplyRenderState(state);
 		}
 
@@ -179,7 +179,7 @@ namespace cytanor.report
 					// does not add them twice; -1 means there is nothing to drop.
 					pendingItems.subList(currentPageIndex, pendingItems.size()).clear();
 				}
-				GetFormulaContext().b(renderState.FormulaEngine);
+				GetFormulaContext().RemoveVariables(renderState.FormulaEngine);
 				currentLayout.ImportState(renderState);
 				SetFormulaFields(formulaFields, 0);
 				// Only truncates when elements were written past the checkpoint, so the group tree
@@ -313,12 +313,12 @@ namespace cytanor.report
 			{
 			case 14:
 			{
-				DatabaseField databaseField = GetRecordList().cu(name);
+				DatabaseField databaseField = GetRecordList().GetFieldByName(name);
 				// A column index of 0 leaves the field as found; otherwise the field is taken from
 				// the record list at the zero-based index.
 				if (databaseField != null && databaseField.columnIndex != 0)
 				{
-					return GetRecordList().fJ(databaseField.columnIndex - 1);
+					return GetRecordList().GetField(databaseField.columnIndex - 1);
 				}
 				return databaseField;
 			}

@@ -25,18 +25,18 @@ namespace cytanor.html.actions
 		{
 			global::javax.swing.JEditorPane htmlEditor = this.getHtmlEditor(ev);
 			global::javax.swing.text.Document document = ((global::javax.swing.text.JTextComponent)htmlEditor).getDocument();
-			if (document is cytanor.html.views.SolrivikHtmlDocument)
+			if (document is cytanor.html.SolrivikHtmlDocument)
 			{
 				int caretPosition = ((global::javax.swing.text.JTextComponent)htmlEditor).getCaretPosition();
 				try
 				{
-					cytanor.html.views.SolrivikHtmlDocument solrivikHtmlDocument = (cytanor.html.views.SolrivikHtmlDocument)document;
+					cytanor.html.SolrivikHtmlDocument solrivikHtmlDocument = (cytanor.html.SolrivikHtmlDocument)document;
 					global::javax.swing.text.Element leafAt = cytanor.html.utils.ElementUtils.getLeafAt(document.getDefaultRootElement(), caretPosition);
 					if (leafAt == null)
 					{
 						return;
 					}
-					global::javax.swing.text.Element element = cytanor.html.utils.ElementUtils.findParentByTag(leafAt, cytanor.html.css.HTML.Tag.app);
+					global::javax.swing.text.Element element = cytanor.html.utils.ElementUtils.findParentByTag(leafAt, cytanor.html.css.HTML.Tag.A);
 					global::javax.swing.text.Element element2 = cytanor.html.utils.ElementUtils.findNextHigherBlock(leafAt);
 					int endOffset = element2.getEndOffset();
 					// True when the caret sits before the block's closing position, that is, at
