@@ -255,6 +255,30 @@ namespace cytanor.report
 			return false;
 		}
 
+		/// <summary>
+		/// The chart group on a field: a group of the chart's dataset on the same field when there
+		/// is one, else a new group on the field for the chart's renderer; null for no field.
+		/// </summary>
+		public static Group getEqualsOrCreateGroup(Field field, Chart2 chart)
+		{
+			if (field == null)
+			{
+				return null;
+			}
+			cytanor.report.chart.plot.AbstractPlot plot = chart.getPlot() as cytanor.report.chart.plot.AbstractPlot;
+			if (plot != null && plot.getDataset() != null)
+			{
+				foreach (Group group in cytanor.report.chart.dataset.DatasetHelper.GetGroups(plot.getDataset()))
+				{
+					if (group != null && group.getField() == field)
+					{
+						return group;
+					}
+				}
+			}
+			return new Group(field, chart.Renderer);
+		}
+
 		/// <summary>A summary value as a double; null and non-numbers count as 0.</summary>
 		public static double d(object value)
 		{

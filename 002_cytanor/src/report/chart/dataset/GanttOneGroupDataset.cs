@@ -24,7 +24,7 @@ namespace cytanor.report.chart.dataset
 
 		public virtual void setCategoryGroup(Field field)
 		{
-			categoryGroup = DatasetFactory.a(field, getChart());
+			categoryGroup = ChartAxisUtil.getEqualsOrCreateGroup(field, getChart());
 			setGroupOnDataFields();
 		}
 

@@ -26,7 +26,7 @@ namespace cytanor.report.chart.dataset
 
 		public virtual void setSeriesGroup(Field field)
 		{
-			seriesGroup = DatasetFactory.a(field, getChart());
+			seriesGroup = ChartAxisUtil.getEqualsOrCreateGroup(field, getChart());
 			updateReferences();
 		}
 

@@ -24,7 +24,7 @@ namespace cytanor.report.chart.dataset
 
 		public virtual void setCategoryGroup(Field field)
 		{
-			categoryGroup = DatasetFactory.a(field, getChart());
+			categoryGroup = ChartAxisUtil.getEqualsOrCreateGroup(field, getChart());
 			java.util.List fields = getDataFields();
 			for (int i = 0; i < fields.size(); i++)
 			{

@@ -62,7 +62,7 @@ namespace cytanor.report.chart.dataset
 		{
 			// Replaces any earlier category group outright; the data field keeps its series-group
 			// link and is not touched here.
-			this.categoryGroup = DatasetFactory.a(field, this.chart);
+			this.categoryGroup = ChartAxisUtil.getEqualsOrCreateGroup(field, this.chart);
 			this.updateReferences();
 		}
 
@@ -86,7 +86,7 @@ namespace cytanor.report.chart.dataset
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 110, 130, 115, 105, 146, 105 })]
 		public virtual void setSeriesGroup(Field field)
 		{
-			this.seriesGroup = DatasetFactory.a(field, this.chart);
+			this.seriesGroup = ChartAxisUtil.getEqualsOrCreateGroup(field, this.chart);
 			// Setting the series before the data field is allowed; setDataField links the group
 			// later in that case.
 			if (this.dataField != null)

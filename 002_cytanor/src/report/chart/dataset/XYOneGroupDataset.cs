@@ -33,7 +33,7 @@ namespace cytanor.report.chart.dataset
         {
             // The new group is pushed into every existing data field so they summarize per this
             // category.
-            categoryGroup = DatasetFactory.a(field, getChart());
+            categoryGroup = ChartAxisUtil.getEqualsOrCreateGroup(field, getChart());
             ApplyGroupToDataFields(categoryGroup);
         }
 
