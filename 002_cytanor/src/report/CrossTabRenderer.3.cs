@@ -500,7 +500,7 @@ namespace cytanor.report
                     {
                         continue;
                     }
-                    if (CrossTabRenderer.CellBounds.GetPosition(entry.TopBound) >= CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetStart(element)) && CrossTabRenderer.CellBounds.GetPosition(entry.TopBound) < CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetEnd(element)))
+                    if (CrossTabRenderer.CellBounds.GetPosition(entry.TopBound) >= CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetStartBound(element)) && CrossTabRenderer.CellBounds.GetPosition(entry.TopBound) < CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetEndBound(element)))
                     {
                         // A cell counts as spanning rows only when it crosses at least two
                         // boundary indices and another entry that overlaps it horizontally starts
@@ -534,16 +534,16 @@ namespace cytanor.report
             while (k < vector.size())
             {
                 CrossTabRenderer.RowBand band = (CrossTabRenderer.RowBand)vector.elementAt(k);
-                java.util.Vector mergedCells = CrossTabRenderer.RowBand.GetMergedCells(band);
+                java.util.Vector mergedCells = CrossTabRenderer.RowBand.GetChildren(band);
                 if (mergedCells != null)
                 {
                     for (int l = 0; l < mergedCells.size(); l++)
                     {
-                        int extraHeight = CrossTabRenderer.RowBand.GetExtraHeight(band);
+                        int extraHeight = CrossTabRenderer.RowBand.GetOffset(band);
                         CrossTabRenderer.CellBox cab = (CrossTabRenderer.CellBox)mergedCells.elementAt(l);
                         // Each merged cell taller than 255 adds its height beyond one row to the
                         // band's extra height. For example, a merged height of 400 adds 145.
-                        CrossTabRenderer.RowBand.SetExtraHeight(band, extraHeight + (CrossTabRenderer.CellBox.GetMergedHeight(cab) - 255));
+                        CrossTabRenderer.RowBand.AssignOffset(band, extraHeight + (CrossTabRenderer.CellBox.GetMergedHeight(cab) - 255));
                     }
                 }
                 k++;
@@ -554,7 +554,7 @@ namespace cytanor.report
                 // Band height excludes extra height already absorbed by merged cells. One
                 // worksheet row is taken as 255 units, and a remainder over 40 earns another row.
                 // For example, 700 units gives 2 rows with 190 left over, so 3 rows.
-                int bandHeight = CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetEnd(band)) - CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetStart(band)) - CrossTabRenderer.RowBand.GetExtraHeight(band);
+                int bandHeight = CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetEndBound(band)) - CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetStartBound(band)) - CrossTabRenderer.RowBand.GetOffset(band);
                 int rows = bandHeight / 255;
                 if (bandHeight % 255 > 40)
                 {
@@ -562,7 +562,7 @@ namespace cytanor.report
                 }
                 // Only bands that need more rows than they already have get split. When the band
                 // already has enough rows, the segment lists are left untouched.
-                int missing = rows - CrossTabRenderer.RowBand.GetRowCount(band);
+                int missing = rows - CrossTabRenderer.RowBand.GetDepth(band);
                 if (missing > 0)
                 {
                     java.util.Vector segments = CrossTabRenderer.RowBand.GetSegments(band);
@@ -619,7 +619,7 @@ namespace cytanor.report
                     }
                     // The band's row count now includes the inserted rows. The coverage pass below
                     // relies on this count.
-                    CrossTabRenderer.RowBand.SetRowCount(band, CrossTabRenderer.RowBand.GetRowCount(band) + missing);
+                    CrossTabRenderer.RowBand.AssignDepth(band, CrossTabRenderer.RowBand.GetDepth(band) + missing);
                 }
             }
             int entryIndex = 0;
@@ -630,15 +630,15 @@ namespace cytanor.report
                 for (int bandIndex = 0; bandIndex < vector.size(); bandIndex++)
                 {
                     CrossTabRenderer.RowBand band = (CrossTabRenderer.RowBand)vector.elementAt(bandIndex);
-                    if (CrossTabRenderer.CellBounds.GetPosition(box.BottomBound) < CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetEnd(band)))
+                    if (CrossTabRenderer.CellBounds.GetPosition(box.BottomBound) < CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetEndBound(band)))
                     {
                         break;
                     }
-                    if (CrossTabRenderer.CellBounds.GetPosition(box.TopBound) <= CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetStart(band)))
+                    if (CrossTabRenderer.CellBounds.GetPosition(box.TopBound) <= CrossTabRenderer.CellBounds.GetPosition(CrossTabRenderer.RowBand.GetStartBound(band)))
                     {
                         // A band lying wholly inside the box counts its extra height plus 255 per
                         // row toward the part already covered by rows.
-                        covered += CrossTabRenderer.RowBand.GetExtraHeight(band) + CrossTabRenderer.RowBand.GetRowCount(band) * 255;
+                        covered += CrossTabRenderer.RowBand.GetOffset(band) + CrossTabRenderer.RowBand.GetDepth(band) * 255;
                     }
                 }
                 // When the top and bottom bounds are the same object, the cell spans no row

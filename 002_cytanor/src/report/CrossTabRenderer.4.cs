@@ -137,8 +137,8 @@ namespace cytanor.report
             {
                 RowBand band = (RowBand)bands.elementAt(bandIndex);
                 // The band's free height is its bottom boundary minus its top boundary minus
-                // RowBand.d. The result is converted to rows of 255 units each.
-                int height = CellBounds.b(RowBand.b(band)) - CellBounds.b(RowBand.a(band)) - RowBand.d(band);
+                // its offset. The result is converted to rows of 255 units each.
+                int height = CellBounds.b(RowBand.GetEndBound(band)) - CellBounds.b(RowBand.GetStartBound(band)) - RowBand.GetOffset(band);
                 int rows = height / 255;
                 // A remainder only adds a row if it is over 40. For example, 550 gives 2 rows
                 // (remainder 40), while 551 gives 3 (remainder 41).
@@ -147,14 +147,14 @@ namespace cytanor.report
                     rows++;
                 }
 
-                int missing = rows - RowBand.e(band);
+                int missing = rows - RowBand.GetDepth(band);
                 if (missing > 0)
                 {
-                    int cellCount = RowBand.f(band).size();
+                    int cellCount = RowBand.GetEntries(band).size();
                     int total = 0;
                     for (int i = 0; i < cellCount; i++)
                     {
-                        MergeCell cell = (MergeCell)RowBand.f(band).elementAt(i);
+                        MergeCell cell = (MergeCell)RowBand.GetEntries(band).elementAt(i);
                         total += MergeCell.a(cell) - MergeCell.b(cell);
                     }
 
@@ -166,7 +166,7 @@ namespace cytanor.report
                     int assigned = 0;
                     for (int i = 0; i < cellCount && assigned < missing; i++)
                     {
-                        MergeCell cell = (MergeCell)RowBand.f(band).elementAt(i);
+                        MergeCell cell = (MergeCell)RowBand.GetEntries(band).elementAt(i);
                         int size = MergeCell.a(cell) - MergeCell.b(cell);
                         // Each share is the cell's size divided by the average and rounded to
                         // nearest. For example, size 500 and average 300 gives (500+150)/300 = 2.
@@ -183,7 +183,7 @@ namespace cytanor.report
                     {
                         for (int i = 0; i < cellCount && remaining > 0; i++)
                         {
-                            MergeCell cell = (MergeCell)RowBand.f(band).elementAt(i);
+                            MergeCell cell = (MergeCell)RowBand.GetEntries(band).elementAt(i);
                             MergeCell.d(cell);
                             remaining--;
                         }
@@ -193,7 +193,7 @@ namespace cytanor.report
                     // valid while new boundaries are inserted after later ones.
                     for (int i = cellCount - 1; i >= 0; i--)
                     {
-                        MergeCell cell = (MergeCell)RowBand.f(band).elementAt(i);
+                        MergeCell cell = (MergeCell)RowBand.GetEntries(band).elementAt(i);
                         if (MergeCell.c(cell) > 0)
                         {
                             // For each cell, its added row count c splits its height into c+1
@@ -209,7 +209,7 @@ namespace cytanor.report
                     }
 
                     // The band's row count is raised by the rows just added.
-                    RowBand.b(band, RowBand.e(band) + missing);
+                    RowBand.AssignDepth(band, RowBand.GetDepth(band) + missing);
                 }
             }
 
@@ -227,14 +227,14 @@ namespace cytanor.report
                         RowBand band = (RowBand)bands.elementAt(k);
                         // Bands come in ascending order, so the scan stops at the first band whose
                         // bottom lies below this entry's bottom.
-                        if (CellBounds.b(entry.TX) < CellBounds.b(RowBand.b(band)))
+                        if (CellBounds.b(entry.TX) < CellBounds.b(RowBand.GetEndBound(band)))
                         {
                             break;
                         }
 
-                        if (CellBounds.b(entry.TW) <= CellBounds.b(RowBand.a(band)))
+                        if (CellBounds.b(entry.TW) <= CellBounds.b(RowBand.GetStartBound(band)))
                         {
-                            skipped += RowBand.d(band) + RowBand.e(band) * 255;
+                            skipped += RowBand.GetOffset(band) + RowBand.GetDepth(band) * 255;
                         }
                     }
 
@@ -685,7 +685,7 @@ namespace cytanor.report
                     {
                         if (StyleGrid[row][column] != null)
                         {
-                            BorderCache.a(StyleGrid[row][column]);
+                            BorderCache.Reset(StyleGrid[row][column]);
                         }
                     }
                 }
@@ -696,7 +696,7 @@ namespace cytanor.report
                     {
                         if (MergeGrid[row][column] != null)
                         {
-                            BorderCache.a(MergeGrid[row][column]);
+                            BorderCache.Reset(MergeGrid[row][column]);
                         }
                     }
                 }

@@ -194,20 +194,20 @@ namespace cytanor.report
 					}
 					else
 					{
-						int mergeVisible = ((mergeBorder != null && !BorderCache.c(mergeBorder) && BorderCache.d(mergeBorder) != 0 && BorderCache.e(mergeBorder) != -1) ? 1 : 0);
-						int styleVisible = ((styleBorder != null && !BorderCache.c(styleBorder) && BorderCache.d(styleBorder) != 0 && BorderCache.e(styleBorder) != -1) ? 1 : 0);
+						int mergeVisible = ((mergeBorder != null && !BorderCache.IsDone(mergeBorder) && BorderCache.GetCursor(mergeBorder) != 0 && BorderCache.GetLastIndex(mergeBorder) != -1) ? 1 : 0);
+						int styleVisible = ((styleBorder != null && !BorderCache.IsDone(styleBorder) && BorderCache.GetCursor(styleBorder) != 0 && BorderCache.GetLastIndex(styleBorder) != -1) ? 1 : 0);
 						int edgeVisible = 0;
 						// Only the outer edge is checked: below on the last row, otherwise right
 						// on the last column. On the last row the right edge is not checked.
 						if (isLastRow != 0)
 						{
 							BorderCache bottomBorder = StyleGrid[j + 1][gridColumn];
-							edgeVisible = ((bottomBorder != null && BorderCache.d(bottomBorder) != 0 && BorderCache.e(bottomBorder) != -1) ? 1 : 0);
+							edgeVisible = ((bottomBorder != null && BorderCache.GetCursor(bottomBorder) != 0 && BorderCache.GetLastIndex(bottomBorder) != -1) ? 1 : 0);
 						}
 						else if (edgeVisible == 0 && isLastColumn != 0)
 						{
 							BorderCache rightBorder = MergeGrid[j][gridColumn + 1];
-							edgeVisible = ((rightBorder != null && BorderCache.d(rightBorder) != 0 && BorderCache.e(rightBorder) != -1) ? 1 : 0);
+							edgeVisible = ((rightBorder != null && BorderCache.GetCursor(rightBorder) != 0 && BorderCache.GetLastIndex(rightBorder) != -1) ? 1 : 0);
 						}
 						int cellStyle = ((entry == null) ? (-1) : CellGridEntry.e(entry));
 						// A cell with no style and no visible border produces no output.
@@ -641,19 +641,19 @@ namespace cytanor.report
 		{
 			if (StyleGrid[i1][i2] != null)
 			{
-				BorderCache.a(StyleGrid[i1][i2], true);
+				BorderCache.AssignDone(StyleGrid[i1][i2], true);
 			}
 			if (StyleGrid[i1 + 1][i2] != null)
 			{
-				BorderCache.a(StyleGrid[i1 + 1][i2], true);
+				BorderCache.AssignDone(StyleGrid[i1 + 1][i2], true);
 			}
 			if (MergeGrid[i1][i2] != null)
 			{
-				BorderCache.a(MergeGrid[i1][i2], true);
+				BorderCache.AssignDone(MergeGrid[i1][i2], true);
 			}
 			if (MergeGrid[i1][i2 + 1] != null)
 			{
-				BorderCache.a(MergeGrid[i1][i2 + 1], true);
+				BorderCache.AssignDone(MergeGrid[i1][i2 + 1], true);
 			}
 		}
 
@@ -662,7 +662,7 @@ namespace cytanor.report
 			int result = 0;
 			if (MergeGrid[i1][i2] != null)
 			{
-				result = BorderCache.d(MergeGrid[i1][i2]);
+				result = BorderCache.GetCursor(MergeGrid[i1][i2]);
 			}
 			return result;
 		}

@@ -493,36 +493,36 @@ namespace cytanor.report
 		// entry.
 		private int GetSpanOrigin(int row, int column)
 		{
-			return (MergeGrid[row][column] != null) ? BorderCache.e(MergeGrid[row][column]) : -1;
+			return (MergeGrid[row][column] != null) ? BorderCache.GetLastIndex(MergeGrid[row][column]) : -1;
 		}
 
 		private int GetSpanExtent(int row, int column)
 		{
-			return (MergeGrid[row][column] != null) ? BorderCache.f(MergeGrid[row][column]) : 0;
+			return (MergeGrid[row][column] != null) ? BorderCache.GetStep(MergeGrid[row][column]) : 0;
 		}
 
 		// The style helpers below return 0 for the span and extent, and -1 for the origin, when a
 		// cell has no style entry.
 		private int GetStyleSpan(int row, int column)
 		{
-			return (StyleGrid[row][column] != null) ? BorderCache.d(StyleGrid[row][column]) : 0;
+			return (StyleGrid[row][column] != null) ? BorderCache.GetCursor(StyleGrid[row][column]) : 0;
 		}
 
 		private int GetStyleOrigin(int row, int column)
 		{
-			return (StyleGrid[row][column] != null) ? BorderCache.e(StyleGrid[row][column]) : -1;
+			return (StyleGrid[row][column] != null) ? BorderCache.GetLastIndex(StyleGrid[row][column]) : -1;
 		}
 
 		private int GetStyleExtent(int row, int column)
 		{
-			return (StyleGrid[row][column] != null) ? BorderCache.f(StyleGrid[row][column]) : 0;
+			return (StyleGrid[row][column] != null) ? BorderCache.GetStep(StyleGrid[row][column]) : 0;
 		}
 
 		private void ClearStyleSpanFlag(int row, int column)
 		{
 			if (StyleGrid[row][column] != null)
 			{
-				BorderCache.a(StyleGrid[row][column], true);
+				BorderCache.AssignDone(StyleGrid[row][column], true);
 			}
 		}
 
@@ -530,7 +530,7 @@ namespace cytanor.report
 		{
 			if (MergeGrid[row][column] != null)
 			{
-				BorderCache.a(MergeGrid[row][column], true);
+				BorderCache.AssignDone(MergeGrid[row][column], true);
 			}
 		}
 
