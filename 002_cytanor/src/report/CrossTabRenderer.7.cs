@@ -477,7 +477,7 @@ namespace cytanor.report
             return cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().a(fontName, fontStyle, size, false);
         }
         
-        public override void ArrangeLayout(LayoutElement element, int x, int y, int column)
+        protected internal override void ArrangeLayout(LayoutElement element, int x, int y, int column)
         {
             // The layout element kind selects the handling: 2 for a line break, 1 for a text run,
             // 6 for an image. Any other kind only resets the last font.
