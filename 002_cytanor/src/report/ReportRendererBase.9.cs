@@ -146,7 +146,7 @@ namespace cytanor.report {
                 RunPass();
                 RunMainLoop();
                 BaseUtils.debugMemory("afterRendering");
-                dataCursor.GetRowSource().QH();
+                dataCursor.GetRowSource().Reset();
                 RenderArea(pageHeaderBand);
                 if (needsFlush)
                 {
