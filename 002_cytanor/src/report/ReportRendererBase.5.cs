@@ -428,11 +428,11 @@ namespace cytanor.report
 		{
 			int count = 0;
 			level++;
-			if (this.dataCursor.GetRowSource().QJ() == 0)
+			if (this.dataCursor.GetRowSource().GetCurrentIndex() == 0)
 			{
 				return 1;
 			}
-			int index = this.dataCursor.eu() - 1;
+			int index = this.dataCursor.GetColumnCount() - 1;
 			while (index >= 0)
 			{
 				int value = (int)(sbyte)this.dataCursor.GetRowSource().GetCellFlag(index);
@@ -676,7 +676,7 @@ namespace cytanor.report
 				pending = this.FindPendingBreak();
 			}
 			this.graphicsTarget.Refresh(2);
-			int position = this.dataCursor.eu();
+			int position = this.dataCursor.GetColumnCount();
 			// The cursor is moved to the last layout index for this pass and restored to its saved
 			// position afterwards.
 			this.dataCursor.SetCurrentRow(this.lastLayoutIndex);
