@@ -225,20 +225,20 @@ namespace cytanor.editor
             // The existing Enter action is wrapped, so it still runs.
             am.put("insert-break", new EnterAction(am.get("insert-break")));
 
-            im.put(KeyStroke.getKeyStroke(KeyEvent.VK_Z, SolrivikHtmlEditorKit.KEY_MODIFIER), "undo");
+            im.put(KeyStroke.getKeyStroke(KeyEvent.VK_Z, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "undo");
             am.put("undo", undoAction);
 
-            im.put(KeyStroke.getKeyStroke(KeyEvent.VK_Y, SolrivikHtmlEditorKit.KEY_MODIFIER), "redo");
+            im.put(KeyStroke.getKeyStroke(KeyEvent.VK_Y, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "redo");
             am.put("redo", redoAction);
             
-            im.put(KeyStroke.getKeyStroke(KeyEvent.VK_H, SolrivikHtmlEditorKit.KEY_MODIFIER + InputEvent.SHIFT_MASK), "hyperlink");
+            im.put(KeyStroke.getKeyStroke(KeyEvent.VK_H, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK + InputEvent.SHIFT_MASK), "hyperlink");
             am.put("hyperlink", new HyperlinkAction());
             
-            im.put(KeyStroke.getKeyStroke(KeyEvent.VK_U, SolrivikHtmlEditorKit.KEY_MODIFIER), "sourcecode");
+            im.put(KeyStroke.getKeyStroke(KeyEvent.VK_U, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "sourcecode");
             sourceCodeAction = new SourceCodeAction();
             am.put("sourcecode", sourceCodeAction);
             
-            im.put(KeyStroke.getKeyStroke(KeyEvent.VK_G, SolrivikHtmlEditorKit.KEY_MODIFIER), "addimage");
+            im.put(KeyStroke.getKeyStroke(KeyEvent.VK_G, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "addimage");
             am.put("addimage", new AddImageAction());
 
             im.put(KeyStroke.getKeyStroke(KeyEvent.VK_CONTEXT_MENU, 0), "showpopup");

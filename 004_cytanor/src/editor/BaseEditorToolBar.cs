@@ -659,7 +659,7 @@ namespace cytanor.editor
 									((JComponent)owner.getFontSizeComboBox()).requestFocus();
 									return;
 								}
-								if (SolrivikHtmlEditorKit.getRenderingMode() == SolrivikHtmlEditorKit.RENDER_MODE.aih)
+								if (SolrivikHtmlEditorKit.getRenderingMode() == SolrivikHtmlEditorKit.RENDER_MODE.os_native)
 								{
 									// In this rendering mode the size is snapped so that size
 									// times 4/3 is a whole number. For example, 11 gives 14.667,
@@ -1519,12 +1519,12 @@ namespace cytanor.editor
 			javax.swing.Action action2 = addAction("undo", undoButton, GROUP_UNDOREDO);
 			if (action2 != null)
 			{
-				action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(90, SolrivikHtmlEditorKit.ov));
+				action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(90, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
 			}
 			action2 = addAction("redo", redoButton, GROUP_UNDOREDO);
 			if (action2 != null)
 			{
-				action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(89, SolrivikHtmlEditorKit.ov));
+				action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(89, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
 			}
 			action2 = addAction("search-init", search, GROUP_UNDOREDO);
 			// This enables the undo button even when no undo action was found.

@@ -21,7 +21,7 @@ namespace cytanor.editor
 		{
 			// Key code 72 is the H key. The modifier is the editor kit's shortcut mask plus one,
 			// and 1 is the Shift mask in AWT's modifier flags.
-			this.putValue("AcceleratorKey", (object)global::javax.swing.KeyStroke.getKeyStroke(72, global::cytanor.html.SolrivikHtmlEditorKit.ov + 1));
+			this.putValue("AcceleratorKey", (object)global::javax.swing.KeyStroke.getKeyStroke(72, global::cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK + 1));
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -87,7 +87,7 @@ namespace cytanor.editor
       // Key code 10 is Enter and 27 is Escape; Enter together with the menu shortcut mask also
       // confirms.
       inputMap.put(KeyStroke.getKeyStroke(10, 0), (object) "okAction");
-      inputMap.put(KeyStroke.getKeyStroke(10, SolrivikHtmlEditorKit.MENU_SHORTCUT_MASK), (object) "okAction");
+      inputMap.put(KeyStroke.getKeyStroke(10, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), (object) "okAction");
       inputMap.put(KeyStroke.getKeyStroke(27, 0), (object) "cancelAction");
       actionMap.put((object) "okAction", (Action) okAction);
       actionMap.put((object) "cancelAction", (Action) cancelAction);

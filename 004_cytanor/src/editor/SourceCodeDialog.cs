@@ -98,8 +98,8 @@ namespace cytanor.editor {
             javax.swing.InputMap actionFromKeyevent = this.textpane.getInputMap();
             // Undo and redo are bound in the pane's own input map, so they work only while the
             // text pane has focus.
-            actionFromKeyevent.put(javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_Z, cytanor.html.SolrivikHtmlEditorKit.ov), "undo");
-            actionFromKeyevent.put(javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_Y, cytanor.html.SolrivikHtmlEditorKit.ov), "redo");
+            actionFromKeyevent.put(javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_Z, cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "undo");
+            actionFromKeyevent.put(javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_Y, cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "redo");
             // Key code 27 is the Escape key, with no modifiers.
             actionFromKeyevent.put(javax.swing.KeyStroke.getKeyStroke(27, 0), "cancel");
             javax.swing.ActionMap actionMap = this.textpane.getActionMap();

@@ -77,7 +77,6 @@ namespace cytanor.html
 							if (contentOffsets != null)
 							{
 								var stringWriter = new StringWriter();
-								SolrivikHtmlWriter.pa();
 								var solrivikHtmlWriter = new SolrivikHtmlWriter(stringWriter, solrivikHtmlDocument, contentOffsets[0],
 									contentOffsets[1] - contentOffsets[0]);
 								solrivikHtmlWriter.setAllowStyleSpan(true);
@@ -311,7 +310,6 @@ namespace cytanor.html
 				var children = ElementUtils.getChildren(branchElement, 0, branchElement.getElementCount());
 				branchElement.replace(0, (children == null) ? 0 : children.Length, array);
 				@event.add(new StyleSheetClearEdit(this, styleResolver.getStyles()));
-				Styles.apa();
 				var styles = new Styles("INLINE", (Styles) getProperty(ps));
 				styleResolver.setStyles(styles);
 				var value = getProperty(pp);
@@ -321,7 +319,7 @@ namespace cytanor.html
 					{
 						var fontAttributes = new SimpleAttributeSet();
 						var font = (Font) value;
-						FontSize.ts();
+						FontSize.staticInit();
 						fontAttributes.addAttribute(CSS.Attribute.FONT_SIZE, new FontSize(font.getSize(), true));
 						CSS.setFontFamily(fontAttributes, font.getName());
 						CSS.setFontStyle(fontAttributes, font.isItalic());

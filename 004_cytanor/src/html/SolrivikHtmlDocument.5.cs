@@ -593,37 +593,37 @@ namespace cytanor.html
       {
         case 1:
           {
-            docType.setType(DocType.Type.vz);
+            docType.setType(DocType.Type.HTML);
             break;
           }
 
         case 3:
           {
-            docType.setVariant(DocType.Variant.vu);
+            docType.setVariant(DocType.Variant.Strict);
             break;
           }
 
         case 5:
           {
-            docType.setVariant(DocType.Variant.vv);
+            docType.setVariant(DocType.Variant.Frameset);
             break;
           }
 
         case 2:
           {
-            docType.setType(DocType.Type.wa);
+            docType.setType(DocType.Type.XHTML);
             break;
           }
 
         case 4:
           {
-            docType.setVariant(DocType.Variant.vt);
+            docType.setVariant(DocType.Variant.Transitional);
             break;
           }
 
         case 0:
           {
-            docType.setType(DocType.Type.vy);
+            docType.setType(DocType.Type.quirks);
             break;
           }
       }

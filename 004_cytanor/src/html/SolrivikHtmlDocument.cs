@@ -815,6 +815,29 @@ namespace cytanor.html
 		}
 		
 		/// <summary>
+		/// The paragraph at pos below parent: the innermost branch whose child at pos is a leaf
+		/// (deep), or the child of parent that holds pos (not deep).
+		/// </summary>
+		public virtual Element getParagraphElement(int pos, Element parent, bool deep)
+		{
+			Element elem = parent;
+			while (elem != null && !elem.isLeaf())
+			{
+				Element child = elem.getElement(elem.getElementIndex(pos));
+				if (child == null || child.isLeaf())
+				{
+					return elem;
+				}
+				if (!deep)
+				{
+					return child;
+				}
+				elem = child;
+			}
+			return elem;
+		}
+
+		/// <summary>
 		/// <strong>Function description: </strong>Returns the boundary at which an element with the specified
 		/// end will have to inherit from higher, non-ClassSelector elements.
 		/// </summary>

@@ -389,7 +389,7 @@ namespace cytanor.html
 			if (keyEvent != null)
 			{
 				// Key code 155 is the insert key in AWT.
-				return keyEvent.getKeyCode() == 155 && (((InputEvent)keyEvent).getModifiers() & SolrivikHtmlEditorKit.ov) == 0;
+				return keyEvent.getKeyCode() == 155 && (((InputEvent)keyEvent).getModifiers() & SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK) == 0;
 			}
 			return false;
 		}

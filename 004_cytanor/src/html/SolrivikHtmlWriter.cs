@@ -74,7 +74,7 @@ namespace cytanor.html
             this.inlineMode = inlineMode;
         }
 
-        protected override void write()
+        public override void write()
         {
             Element element = getElementIterator().first();
             // A non-empty range whose elements are all out of range or are only CR breaks writes

@@ -1,4 +1,4 @@
-using java = global::java;
+
 
 namespace cytanor.html.image
 {

@@ -183,7 +183,7 @@ namespace cytanor.html.parser
 		public virtual object parseWithID()
 		{
 			object result = styles.register(sourceID, isInline, sourceID != null);
-			if (result == Styles.ALREADY_REGISTERED)
+			if (result == Styles.DONT_PARSE)
 			{
 				parseLoop(true);
 				return styles.getClassName(sourceID);

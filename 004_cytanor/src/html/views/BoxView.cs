@@ -14,6 +14,11 @@ namespace cytanor.html.views
 	// http://www.w3.org/TR/CSS2/box.html
 	public abstract class BoxView : View
 	{
+		/// <summary>Class-initialisation hook the view factory calls before creating a view (no work in .NET).</summary>
+		public static void ensureInitialized()
+		{
+		}
+
 		public const int BASELINE = 2;
 		public const int STATUS_UPTODATE = 0;
 		public const int STATUS_REQ_LAYOUT = 1;

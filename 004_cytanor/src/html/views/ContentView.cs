@@ -1018,7 +1018,7 @@ namespace cytanor.html.views
 		[HideFromJava]
 		static ContentView()
 		{
-			BoxView.afx();
+			BoxView.ensureInitialized();
 		}
 
 		private Font font;

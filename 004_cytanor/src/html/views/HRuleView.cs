@@ -26,7 +26,7 @@ namespace cytanor.html.views
 		[LineNumberTable(47)]
 		static HRuleView()
 		{
-			BoxView.afx();
+			BoxView.ensureInitialized();
 			HRuleView.FRC = new FontRenderContext(null, false, false);
 		}
 
@@ -122,16 +122,16 @@ namespace cytanor.html.views
 			if (emptyValue == null)
 			{
 				HRuleView obj = this;
-				cytanor.html.parser.converter.ColorValue.vg();
+				cytanor.html.parser.converter.ColorValue.staticInit();
 				obj.setBorderTopColor(new cytanor.html.parser.converter.ColorValue(cytanor.html.utils.ColorUtils.get3DDark()));
 				HRuleView obj2 = this;
-				cytanor.html.parser.converter.ColorValue.vg();
+				cytanor.html.parser.converter.ColorValue.staticInit();
 				obj2.setBorderLeftColor(new cytanor.html.parser.converter.ColorValue(cytanor.html.utils.ColorUtils.get3DDark()));
 				HRuleView obj3 = this;
-				cytanor.html.parser.converter.ColorValue.vg();
+				cytanor.html.parser.converter.ColorValue.staticInit();
 				obj3.setBorderBottomColor(new cytanor.html.parser.converter.ColorValue(cytanor.html.utils.ColorUtils.get3DLight()));
 				HRuleView obj4 = this;
-				cytanor.html.parser.converter.ColorValue.vg();
+				cytanor.html.parser.converter.ColorValue.staticInit();
 				obj4.setBorderRightColor(new cytanor.html.parser.converter.ColorValue(cytanor.html.utils.ColorUtils.get3DLight()));
 			}
 			AttributeSet attributes = this.getElement().getAttributes();

@@ -95,7 +95,7 @@ namespace cytanor.html.views
         [HideFromJava]
         static InlineView()
         {
-            BoxView.afx();
+            BoxView.ensureInitialized();
         }
     }
 }

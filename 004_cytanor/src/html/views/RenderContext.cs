@@ -336,7 +336,7 @@ namespace cytanor.html.views
                 JEditorPane value = getTextContainer();
                 // In rendering mode aig the desktop hints are ignored and plain anti-aliasing is
                 // used.
-                if (value != null && SolrivikHtmlEditorKit.getRenderingMode() != SolrivikHtmlEditorKit.RENDER_MODE.aig)
+                if (value != null && SolrivikHtmlEditorKit.getRenderingMode() != SolrivikHtmlEditorKit.RENDER_MODE.java_custom)
                 {
                     // The desktop's own text anti-aliasing setting, such as an LCD subpixel mode,
                     // takes precedence when the toolkit provides one.

@@ -23,7 +23,7 @@ namespace javax.swing.text
         private readonly List<UndoableEditListener> undoListeners = new List<UndoableEditListener>();
         private DocumentFilter documentFilter;
         private DocumentFilter.FilterBypass filterBypass;
-        private Thread currWriter;
+        private java.lang.Thread currWriter;
         private int numWriters, numReaders;
         private bool notifyingListeners;
         private int asyncLoadPriority = -1;
@@ -195,7 +195,7 @@ namespace javax.swing.text
         protected virtual Element createLeafElement(Element parent, AttributeSet a, int p0, int p1) => new LeafElement(this, parent, a, p0, p1);
         protected virtual Element createBranchElement(Element parent, AttributeSet a) => new BranchElement(this, parent, a);
 
-        protected Thread getCurrentWriter() { lock (this) return currWriter; }
+        protected java.lang.Thread getCurrentWriter() { lock (this) return currWriter; }
 
         protected void writeLock()
         {
@@ -203,11 +203,11 @@ namespace javax.swing.text
             {
                 try
                 {
-                    while (numReaders > 0 || (currWriter != null && currWriter != Thread.CurrentThread)) Monitor.Wait(this);
+                    while (numReaders > 0 || (currWriter != null && currWriter != java.lang.Thread.currentThread())) Monitor.Wait(this);
                 }
                 catch (ThreadInterruptedException) { throw new java.lang.Error("Interrupted attempt to acquire write lock"); }
                 if (notifyingListeners) throw new java.lang.IllegalStateException("Attempt to mutate in notification");
-                currWriter = Thread.CurrentThread;
+                currWriter = java.lang.Thread.currentThread();
                 numWriters++;
             }
         }
@@ -227,7 +227,7 @@ namespace javax.swing.text
                 {
                     while (currWriter != null)
                     {
-                        if (currWriter == Thread.CurrentThread) return;
+                        if (currWriter == java.lang.Thread.currentThread()) return;
                         Monitor.Wait(this);
                     }
                 }
@@ -239,7 +239,7 @@ namespace javax.swing.text
         {
             lock (this)
             {
-                if (currWriter == Thread.CurrentThread) return;
+                if (currWriter == java.lang.Thread.currentThread()) return;
                 if (numReaders <= 0) throw new StateInvariantError(BAD_LOCK_STATE);
                 numReaders--;
                 Monitor.PulseAll(this);

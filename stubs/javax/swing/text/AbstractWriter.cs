@@ -48,7 +48,7 @@ namespace javax.swing.text
             int startOffset = getStartOffset(), endOffset = getEndOffset();
             return (next.getStartOffset() >= startOffset && next.getStartOffset() < endOffset) || (startOffset >= next.getStartOffset() && startOffset < next.getEndOffset());
         }
-        protected abstract void write();
+        public abstract void write(); // public: every JDK writer (HTMLWriter, MinimalHTMLWriter) widens it, and C# overrides cannot
         protected virtual string getText(Element elem) => doc.getText(elem.getStartOffset(), elem.getEndOffset() - elem.getStartOffset());
         protected virtual void text(Element elem)
         {

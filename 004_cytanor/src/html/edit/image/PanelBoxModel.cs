@@ -67,7 +67,7 @@ namespace cytanor.html.edit.image
 			// colour stays unchanged.
 			if (this.colorList.getColor() != null)
 			{
-				cytanor.html.parser.converter.ColorValue.vg();
+				cytanor.html.parser.converter.ColorValue.staticInit();
 				cytanor.html.parser.converter.ColorValue colorValue = new cytanor.html.parser.converter.ColorValue(this.colorList.getColor());
 				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_BOTTOM_COLOR, colorValue);
 				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_TOP_COLOR, colorValue);
@@ -81,7 +81,7 @@ namespace cytanor.html.edit.image
 			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_TOP_STYLE, borderStyleValue);
 			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_LEFT_STYLE, borderStyleValue);
 			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_RIGHT_STYLE, borderStyleValue);
-			cytanor.html.parser.converter.LengthUnit.sk();
+			cytanor.html.parser.converter.LengthUnit.staticInit();
 			// The spinner model keeps the width between 0 and 10 in whole steps of 1.
 			cytanor.html.parser.converter.LengthUnit lengthUnit = new cytanor.html.parser.converter.LengthUnit(((java.lang.Integer)this.spnWidth.getValue()).intValue());
 			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_BOTTOM_WIDTH, lengthUnit);

@@ -61,13 +61,13 @@ namespace cytanor.html.edit.image
 			// float.
 			if (this.floating == 1)
 			{
-				simpleAttributeSet.addAttribute(CSS.Attribute.textAlign, new TextAlign(1));
+				simpleAttributeSet.addAttribute(CSS.Attribute.TEXT_ALIGN, new TextAlign(1));
 				simpleAttributeSet.addAttribute(CSS.Attribute.DISPLAY, new DisplayValue(3));
 				simpleAttributeSet.addAttribute(CSS.Attribute.FLOAT, new FloatValue(0));
 			}
 			else
 			{
-				simpleAttributeSet.addAttribute(CSS.Attribute.textAlign, new TextAlign(0));
+				simpleAttributeSet.addAttribute(CSS.Attribute.TEXT_ALIGN, new TextAlign(0));
 				simpleAttributeSet.addAttribute(CSS.Attribute.FLOAT, new FloatValue(this.floating));
 				simpleAttributeSet.addAttribute(CSS.Attribute.DISPLAY, new DisplayValue(2));
 			}
