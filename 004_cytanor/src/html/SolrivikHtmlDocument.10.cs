@@ -35,21 +35,21 @@ namespace cytanor.html
 				{
 					// This call and the one in finally bracket the clone. The finally runs even if
 					// building the element throws.
-					SolrivikHtmlDocument.qg(this.qx);
+					this.ownerDocument.writeLock();
 					SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
 					// The clone is a real branch element named with the default block tag, so the
 					// implied element becomes an explicit block.
-					simpleAttributeSet.addAttribute(StyleConstants.NameAttribute, SolrivikHtmlDocument.qh(this.qx).getDefaultBlock());
-					SolrivikHtmlDocument.BoxElement boxElement = this.qx.createBranchElement(parent, simpleAttributeSet);
+					simpleAttributeSet.addAttribute(StyleConstants.NameAttribute, this.ownerDocument.configuration.getDefaultBlock());
+					SolrivikHtmlDocument.BoxElement boxElement = this.ownerDocument.createBranchElement(parent, simpleAttributeSet);
 					// The block created here takes the same child element objects as this element,
 					// without copying them.
 					boxElement.replace(0, 0, (Element[])this.children.toArray(new Element[this.children.size()]));
-					this.qx.fillAttributes(boxElement);
+					this.ownerDocument.fillAttributes(boxElement);
 					return boxElement;
 				}
 				finally
 				{
-					SolrivikHtmlDocument.qi(this.qx);
+					this.ownerDocument.writeUnlock();
 				}
 			}
 			

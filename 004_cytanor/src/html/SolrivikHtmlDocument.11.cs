@@ -672,6 +672,28 @@ namespace cytanor.html
 				}
 			}
 
+			/// <summary>An event whose structure change covers the same range as its text change.</summary>
+			public ExtendedDocuementEvent(SolrivikHtmlDocument this_0, int offs, int len, DocumentEvent.EventType type, AbstractDocument doc) : this(this_0, offs, len, -1, -1, type, doc)
+			{
+			}
+
+			/// <summary>An event whose structure change starts at offs and is changeLen long.</summary>
+			public ExtendedDocuementEvent(SolrivikHtmlDocument this_0, int offs, int len, int changeLen, DocumentEvent.EventType type, AbstractDocument doc) : this(this_0, offs, len, -1, changeLen, type, doc)
+			{
+			}
+
+			/// <summary>
+			/// An event of the text change [offs, offs+len) whose element changes cover changeLen
+			/// characters from changeStart (a negative value: the text change's own).
+			/// </summary>
+			public ExtendedDocuementEvent(SolrivikHtmlDocument this_0, int offs, int len, int changeStart, int changeLen, DocumentEvent.EventType type, AbstractDocument doc) : base(doc, offs, len, type)
+			{
+				this.this_0 = this_0;
+				this.type = type;
+				contentChangeStart = changeStart;
+				contentChangeLen = changeLen;
+			}
+
 			[HideFromJava]
 			protected ExtendedDocuementEvent(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
 			{

@@ -31,13 +31,13 @@ namespace cytanor.html
 				// configured when the property becomes visible to readers.
 				if (key == SolrivikHtmlDocument.PROPERTY_CONFIGURATION && value != null && value is SolrivikHtmlConfiguration)
 				{
-					SolrivikHtmlDocument.qq(document, (SolrivikHtmlConfiguration)value);
+					document.configuration = (SolrivikHtmlConfiguration)value;
 				}
 				if (key == SolrivikHtmlDocument.PROPERTY_DEFAULT_STYLE_CLASS)
 				{
 					// The language is lowercased and interned, so equal values share one
 					// reference; a null value clears it.
-					SolrivikHtmlDocument.qr(document, (value == null) ? null : java.lang.String.instancehelper_intern(java.lang.String.instancehelper_toLowerCase(java.lang.Object.instancehelper_toString(value))));
+					document.defaultStyleName = ((value == null) ? null : java.lang.String.instancehelper_intern(java.lang.String.instancehelper_toLowerCase(java.lang.Object.instancehelper_toString(value))));
 				}
 				// This is a reference comparison. It matches only keys that are the interned
 				// "stream" literal, not equal strings built at runtime.
@@ -104,7 +104,7 @@ namespace cytanor.html
 				}
 				try
 				{
-					string text2 = ((AbstractDocument)axz).getText(startOffset, endOffset - startOffset);
+					string text2 = ((AbstractDocument)this_0).getText(startOffset, endOffset - startOffset);
 					// Text longer than 100 characters is cut to its first 100 plus "...". For
 					// example, a 250-character run shows 100 characters.
 					return text + "(" + startOffset + ":" + endOffset + "):" + ((text2.Length <= 100) ? text2 : (text2.Substring(0, 100) + "...")) + "\n";
@@ -142,8 +142,8 @@ namespace cytanor.html
 			{
 				// The base call rejects an undo that is not allowed, before any styles change.
 				base.undo();
-				Styles styles = SolrivikHtmlDocument.qp(document).getStyles();
-				SolrivikHtmlDocument.qp(document).setStyles(oldStyleSheet);
+				Styles styles = document.styleResolver.getStyles();
+				document.styleResolver.setStyles(oldStyleSheet);
 				// Swapping the style sheets means undo and redo share one body, and each call
 				// reverses the previous one.
 				oldStyleSheet = styles;
@@ -153,8 +153,8 @@ namespace cytanor.html
 			public override void redo()
 			{
 				base.redo();
-				Styles styles = SolrivikHtmlDocument.qp(document).getStyles();
-				SolrivikHtmlDocument.qp(document).setStyles(oldStyleSheet);
+				Styles styles = document.styleResolver.getStyles();
+				document.styleResolver.setStyles(oldStyleSheet);
 				oldStyleSheet = styles;
 			}
 

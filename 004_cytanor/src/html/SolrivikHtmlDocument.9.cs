@@ -207,7 +207,7 @@ namespace cytanor.html
 
             // A synthetic block element with neutral box defaults: zero lengths, auto lengths, no
             // borders, a default position, float, display and transform, and a "none" value for
-            // alr. Its attribute set is private to the element and is built here once; nothing in
+            // background-image. Its attribute set is private to the element and is built here once; nothing in
             // this class changes it afterwards.
             [LineNumberTableAttribute(new byte[] { 155, 103, 66, 104, 236, 55, 236, 74, 108, 108, 114, 114, 114, 114, 114, 114, 114, 146, 108, 114, 114, 114, 114, 114, 146, 109, 114, 114, 114, 114, 118, 118, 119, 150, 119, 159, 2, 182, 119, 104 })]
             public ImpliedElement(SolrivikHtmlDocument a, Element parent)

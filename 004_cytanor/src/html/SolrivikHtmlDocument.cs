@@ -140,7 +140,7 @@ namespace cytanor.html
 			fillAttributes(this.getDefaultRootElement());
 			if (!SolrivikHtmlDocument.dhInit)
 			{
-				SolrivikHtmlDocument.dhInit = SolrivikHtmlDocument.isInitialized();
+				SolrivikHtmlDocument.dhInit = this.isInitialized();
 			}
 			// The write lock is taken directly because the first leaf's attribute set is mutated
 			// outside any edit; without it a concurrent reader could see a half-changed set.
@@ -297,11 +297,11 @@ namespace cytanor.html
                 // this branch; an equal but distinct key is stored without updating configuration.
                 // A value that is not a SolrivikHtmlConfiguration is stored but leaves the current
                 // configuration unchanged.
-                if (ReferenceEquals(key, SolrivikHtmlDocument.configurationPropertyKey) && value != null && value is SolrivikHtmlConfiguration)
+                if (ReferenceEquals(key, SolrivikHtmlDocument.PROPERTY_CONFIGURATION) && value != null && value is SolrivikHtmlConfiguration)
                 {
                     configuration = (SolrivikHtmlConfiguration)value;
                 }
-                if (ReferenceEquals(key, SolrivikHtmlDocument.defaultStylePropertyKey))
+                if (ReferenceEquals(key, SolrivikHtmlDocument.PROPERTY_DEFAULT_STYLE_CLASS))
                 {
                     // The style name is lower-cased and interned so later lookups can compare it
                     // by reference; a null value clears the default style.
@@ -546,7 +546,7 @@ namespace cytanor.html
 			{
 				// The dictionary is created lazily on first access, so calling this method never
 				// returns null.
-				documentProperties = new ew(this, 2);
+				documentProperties = new DocumentPropertyTable(this, 2);
 			}
 			return documentProperties;
 		}
