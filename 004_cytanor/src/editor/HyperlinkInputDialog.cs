@@ -11,6 +11,7 @@ using javax.swing.text;
 using javax.swing.text.html;
 using System.Runtime.CompilerServices;
 using System.Runtime.CompilerServices;
+using Runnable = java.lang.Runnable;
 
 namespace cytanor.editor
 {

@@ -118,9 +118,9 @@ namespace cytanor.html
 			[SignatureAttribute("Ljava/util/ArrayList<Ljavax/swing/text/Element;>;")]
 			internal ArrayList added;
 			
-			private Element parent;
+			internal Element parent;
 			
-			private int index;
+			internal int index;
 			
 			private static SolrivikHtmlDocument.ElementEditBuffer.Sorter SORTER;
 			[LineNumberTableAttribute(new byte[] {

@@ -24,7 +24,7 @@ namespace cytanor.html
             int originalPos = pos;
             // insertBreak starts at 1 only for paragraphs. wasParagraph keeps that first value,
             // because insertBreak is cleared further down.
-            int insertBreak = this.isParagraph(elem) ? 1 : 0;
+            int insertBreak = SolrivikHtmlDocument.isParagraph(elem) ? 1 : 0;
             int wasParagraph = insertBreak;
             AbstractDocument.BranchElement parentElement = (AbstractDocument.BranchElement)elem.getParentElement();
             AbstractDocument.AbstractElement leftElement;

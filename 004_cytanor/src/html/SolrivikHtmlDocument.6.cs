@@ -11,7 +11,6 @@ using java.io;
 using java.lang;
 using java.net;
 using java.util;
-using javax.management;
 using javax.swing.@event;
 using javax.swing.text;
 using javax.swing.undo;
@@ -569,7 +568,7 @@ namespace cytanor.html
 					((MutableAttributeSet) imgAttr).addAttribute((object) HTML.Attribute.HEIGHT, (object) new LengthUnit(image.getHeight((ImageObserver) null)));
 				}
 				if (alt != null)
-					((MutableAttributeSet) imgAttr).addAttribute((object) HTML.Attribute.ALT, (object) new StringValueExp(alt));
+					((MutableAttributeSet) imgAttr).addAttribute((object) HTML.Attribute.ALT, (object) new StringValue(alt));
 				int actPos = pos;
 				AbstractDocument.Content content = base.getContent();
 				Element parentElem;

@@ -8,6 +8,7 @@ using IKVM.Runtime;
 using java.awt;
 using javax.swing.text;
 using BoxView = cytanor.html.views.BoxView;
+using Position = cytanor.html.parser.converter.Position;
 
 #nullable disable
 namespace cytanor.html

@@ -28,6 +28,7 @@ using Object = System.Object;
 using StackTraceElement = java.lang.StackTraceElement;
 using String = System.String;
 using Position = javax.swing.text.Position;
+using Border = javax.swing.border.Border;
 
 namespace cytanor.html.views
 {

@@ -14,6 +14,7 @@ using java.util;
 using javax.swing;
 using javax.swing.text;
 using System.Runtime.CompilerServices;
+using BoxView = cytanor.html.views.BoxView;
 
 
 [Implements(new string[] {"java.awt.event.ActionListener", "java.awt.event.KeyListener"})]

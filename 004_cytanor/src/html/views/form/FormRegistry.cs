@@ -6,6 +6,7 @@ using java.lang;
 using java.util;
 using javax.swing.text;
 using System.Runtime.CompilerServices;
+using BoxView = cytanor.html.views.BoxView;
 
 
 public class FormRegistry : Object
