@@ -171,7 +171,7 @@ namespace cytanor.editor
 				int num = 0;
 				// A TreeSet sorts the extensions so the list is stable and alphabetical.
 				TreeSet treeSet = new TreeSet();
-				treeSet.addAll(SolrivikHtmlTransferHandler.pd);
+				treeSet.addAll(SolrivikHtmlTransferHandler.IMAGE_TYPES);
 				Iterator iterator = treeSet.iterator();
 				while (iterator.hasNext())
 				{
@@ -203,7 +203,7 @@ namespace cytanor.editor
 					if (num > 0)
 					{
 						string text2 = text.Substring(num + 1);
-						if (SolrivikHtmlTransferHandler.pd.contains(text2.ToLower()))
+						if (SolrivikHtmlTransferHandler.IMAGE_TYPES.contains(text2.ToLower()))
 						{
 							return true;
 						}

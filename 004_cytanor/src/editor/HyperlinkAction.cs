@@ -330,7 +330,7 @@ namespace cytanor.editor
 							{
 								object obj = iterator.next();
 								string text5 = global::java.lang.Object.instancehelper_toString(obj);
-								if (global::cytanor.html.css.ClassIDGenerator.apd.matcher(global::java.lang.CharSequence.Cast(text5)).matches())
+								if (global::cytanor.html.css.ClassIDGenerator.WEBENGINE_PREFIX_PATTERN.matcher(global::java.lang.CharSequence.Cast(text5)).matches())
 								{
 									classValue.addClass(text5);
 								}

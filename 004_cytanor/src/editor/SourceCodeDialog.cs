@@ -704,7 +704,6 @@ namespace cytanor.editor {
             
             [IKVM.Attributes.HideFromJava()]
             static SourceTextPane() {
-                LineNumTextPane.jc();
             }
             
             [IKVM.Attributes.HideFromJava()]

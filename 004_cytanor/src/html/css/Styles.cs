@@ -714,7 +714,7 @@ namespace cytanor.html.css
 						string selector = entry.selector;
 						if (selector.Contains("jwe-style"))
 						{
-							Matcher matcher = ClassIDGenerator.CLASS_ID_PATTERN.matcher(entry.selector);
+							Matcher matcher = ClassIDGenerator.WEBENGINE_PREFIX_PATTERN.matcher(entry.selector);
 							if (matcher.matches())
 							{
 								try
