@@ -15,6 +15,12 @@ namespace cytanor.html.actions
 	[Serializable]
 	public class ListAction : SolrivikHtmlAction
 	{
+		/// <summary>Turns the paragraphs into a numbered or a bullet list.</summary>
+		public ListAction(bool numberedList) : base(numberedList ? SolrivikHtmlEditorKit.NUMBERED_LIST_ACTION : SolrivikHtmlEditorKit.BULLET_LIST_ACTION)
+		{
+			this.numberedList = numberedList;
+		}
+
 		[HideFromJava]
 		protected ListAction(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
 		{

@@ -13,6 +13,13 @@ namespace cytanor.html.actions
 	[Serializable]
 	public class ParagraphIndentAction : SolrivikHtmlAction
 	{
+		/// <summary>Moves the paragraph left or right by stepSize.</summary>
+		public ParagraphIndentAction(bool typeLeft, int stepSize) : base(typeLeft ? SolrivikHtmlEditorKit.PARAGRAPH_INDENT_LEFT : SolrivikHtmlEditorKit.PARAGRAPH_INDENT_RIGHT)
+		{
+			this.typeLeft = typeLeft;
+			this.stepSize = stepSize;
+		}
+
 		[HideFromJava]
 		protected ParagraphIndentAction(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
 		{

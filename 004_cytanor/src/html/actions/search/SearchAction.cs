@@ -46,6 +46,13 @@ namespace cytanor.html.actions.search
 				}
 			}
 		}
+		/// <summary>Opens the search (init) or finds the next match forward or backward.</summary>
+		public SearchAction(bool init, bool forward) : base(init ? SolrivikHtmlEditorKit.SEARCH_INIT_ACTION : (forward ? SolrivikHtmlEditorKit.SEARCH_NEXT_ACTION : SolrivikHtmlEditorKit.SEARCH_PREVIOUS_ACTION))
+		{
+			this.init = init;
+			this.forward = forward;
+		}
+
 		[HideFromJava]
 		protected SearchAction(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
 		{

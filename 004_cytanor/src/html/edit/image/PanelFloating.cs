@@ -44,7 +44,7 @@ namespace cytanor.html.edit.image
 
 		public PanelFloating(ImageView current)
 		{
-			this.floating = current.getFloat();
+			this.floating = (byte)current.getFloat();
 			// An image shown with display code 3 and justification 1 is taken as centred, code 1,
 			// rather than its float value.
 			if (current.getDisplay() == 3 && current.getJustification() == 1)
