@@ -205,7 +205,7 @@ namespace cytanor.html
 		[global::System.ObsoleteAttribute]
 		public virtual float getHtmlVersion()
 		{
-			int ordinal = global::cytanor.html.SolrivikHtmlDocument.eu.aze[(int)this.docType.getType().ordinal()];
+			int ordinal = global::cytanor.html.parser.DocType.TypeSwitchMap.ordinals[(int)this.docType.getType().ordinal()];
 			if (ordinal == 1)
 			{
 				return this.docType.getVersion();
