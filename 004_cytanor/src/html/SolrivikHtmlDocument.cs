@@ -241,7 +241,7 @@ namespace cytanor.html
 		/// </returns>
 		public static java.awt.Font getFont(Element elem)
 		{
-			return SolrivikHtmlDocument.getFont(elem, SolrivikHtmlDocument.getFontSize(elem));
+			return SolrivikHtmlDocument.getFont(elem, cytanor.html.views.RenderContext.getFontSize(elem));
 		}
 		
 		/// <summary>

@@ -115,15 +115,13 @@ namespace cytanor.html.views
 		[global::IKVM.Attributes.HideFromJavaAttribute]
 		static InsertedContentView()
 		{
-			cytanor.html.views.ContentView.__clinit();
+			cytanor.html.views.ContentView.ensureInitialized();
 		}
 
 		[global::IKVM.Attributes.HideFromJavaAttribute]
 		public static implicit operator global::java.lang.Cloneable(InsertedContentView view)
 		{
-			global::java.lang.Cloneable result;
-			result._0024proxy1 = view;
-			return result;
+			return global::java.lang.Cloneable.Cast(view);
 		}
 	}
 }
