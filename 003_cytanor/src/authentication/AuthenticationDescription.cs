@@ -50,6 +50,11 @@ namespace cytanor.authentication
 		}
 
 		// The provider's name for these settings.
+		public virtual string getColor()
+		{
+			return (string)settings.get("color");
+		}
+
 		public virtual string getDisplayName()
 		{
 			return provider.getDisplayName(settings is HashMap ? (HashMap)settings : new HashMap(settings));

@@ -281,6 +281,7 @@ namespace cytanor.config
         internal static global::cytanor.config.ConfigKey allowParamSql;
         internal static global::cytanor.config.ConfigKey httpHeaderFields;
         internal static global::cytanor.config.ConfigKey httpsHeaderFields;
+        internal static global::cytanor.config.ConfigKey queryOptimize;
         
         // Excluded from serialization, so a deserialized key has a null value type.
         [NonSerialized]
@@ -759,6 +760,7 @@ namespace cytanor.config
             allowParamSql = new global::cytanor.config.ConfigKey("allow.param.sql", "", @ClassLiteral<global::java.lang.String>.Value);
             httpHeaderFields = new global::cytanor.config.ConfigKey("listener.header.http", "{}", @ClassLiteral<global::java.util.Map>.Value);
             httpsHeaderFields = new global::cytanor.config.ConfigKey("listener.header.https", "{}", @ClassLiteral<global::java.util.Map>.Value);
+            queryOptimize = new global::cytanor.config.ConfigKey("query.optimize", "false", @ClassLiteral<global::java.lang.Boolean>.Value);
         }
         
         // The caller identity is created lazily on first use and then reused for all reflective
@@ -996,6 +998,7 @@ namespace cytanor.config
         public static ConfigKey ALLOW_PARAM_SQL { get { return allowParamSql; } }
         public static ConfigKey HTTP_HEADER_FIELDS { get { return httpHeaderFields; } }
         public static ConfigKey HTTPS_HEADER_FIELDS { get { return httpsHeaderFields; } }
+        public static ConfigKey QUERY_OPTIMIZE { get { return queryOptimize; } }
         
         private sealed class CallerIdImpl : global::ikvm.@internal.CallerID
         {

@@ -212,25 +212,25 @@ namespace cytanor.usersandgroups
             UsersAndGroups.groupTypeDefAllUsers = new UsersAndGroups.AllUsersGroupTypeDef(10, UsersAndGroups.groupTypeAllUsers,
                 new GroupTypeDef.GroupTypeRestrictions[4]
                 {
-                    GroupTypeDef.GroupTypeRestrictions.ASSIGNEDONLYINCLUDED, GroupTypeDef.GroupTypeRestrictions.UNIQUEINCLUDED,
-                    GroupTypeDef.GroupTypeRestrictions.SINGLEPERSON, GroupTypeDef.GroupTypeRestrictions.SERVERROOT
+                    GroupTypeDef.GroupTypeRestrictions.PreventCreation, GroupTypeDef.GroupTypeRestrictions.PreventMembershipEditing,
+                    GroupTypeDef.GroupTypeRestrictions.PreventRenaming, GroupTypeDef.GroupTypeRestrictions.PreventRemoval
                 });
             UsersAndGroups.groupTypeDefAdmin = new UsersAndGroups.AdminGroupTypeDef(20, UsersAndGroups.groupTypeAdmin,
                 new GroupTypeDef.GroupTypeRestrictions[5]
                 {
-                    GroupTypeDef.GroupTypeRestrictions.ASSIGNEDONLYINCLUDED, GroupTypeDef.GroupTypeRestrictions.FORSERVERUSAGE,
-                    GroupTypeDef.GroupTypeRestrictions.SINGLEPERSON, GroupTypeDef.GroupTypeRestrictions.SERVERROOT,
-                    GroupTypeDef.GroupTypeRestrictions.UNIQUEEXCLUDED
+                    GroupTypeDef.GroupTypeRestrictions.PreventCreation, GroupTypeDef.GroupTypeRestrictions.PreventPermissionEditing,
+                    GroupTypeDef.GroupTypeRestrictions.PreventRenaming, GroupTypeDef.GroupTypeRestrictions.PreventRemoval,
+                    GroupTypeDef.GroupTypeRestrictions.PreventDeactivation
                 });
             UsersAndGroups.groupTypeDefAuth = new UsersAndGroups.AuthGroupTypeDef(200, UsersAndGroups.groupTypeAuth,
                 new GroupTypeDef.GroupTypeRestrictions[2]
                 {
-                    GroupTypeDef.GroupTypeRestrictions.UNIQUEINCLUDED, GroupTypeDef.GroupTypeRestrictions.UNIQUEEXCLUDED
+                    GroupTypeDef.GroupTypeRestrictions.PreventMembershipEditing, GroupTypeDef.GroupTypeRestrictions.PreventDeactivation
                 });
             UsersAndGroups.groupTypeDefStandard = new UsersAndGroups.StandardGroupTypeDef(100, UsersAndGroups.groupTypeStandard,
                 new GroupTypeDef.GroupTypeRestrictions[1]
                 {
-                    GroupTypeDef.GroupTypeRestrictions.UNIQUEEXCLUDED
+                    GroupTypeDef.GroupTypeRestrictions.PreventDeactivation
                 });
             // The all users group key reuses the "*" name of its group type. The administrators
             // key is bound to the admin type.

@@ -505,7 +505,7 @@ namespace cytanor.config.recovery
 				// leading empty entry. Entries that are empty after trimming are skipped below.
 				string preserved = property + "," + string.Join(",", new string[]
 				{
-					ConfigKey.ADDON_NAME.getKey(),
+					ConfigKey.APPLICATION.getKey(),
 					"theme.themename",
 					"theme.themecolors",
 					"theme.themepermissions"

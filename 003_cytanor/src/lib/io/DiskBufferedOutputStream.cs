@@ -40,7 +40,7 @@ namespace cytanor.lib.io
 		{
 			internal DiskStoreOutputStream()
 			{
-				this.store = new HardDiskStoreMap(CacheStrategy.bdg);
+				this.store = new HardDiskStoreMap(CacheStrategy.FrequentlyChanged);
 			}
 
 			[ThrowsAttribute(typeof(IOException))]

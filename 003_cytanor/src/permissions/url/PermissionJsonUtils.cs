@@ -188,11 +188,11 @@ namespace cytanor.permissions.url
                     {
                         string text2 = userNames[j];
                         int userPermission = oldUrlPermissions.getUserPermission(text, text2);
-                        // A user name of "*" means everyone, so the right goes to the any_ role
+                        // A user name of "*" means everyone, so the right goes to the all-users group
                         // instead of a user account.
                         if (text2.Equals("*"))
                         {
-                            GUID any_ = UsersAndGroups.any_;
+                            GUID any_ = UsersAndGroups.GROUPID_ALLUSERS;
                             // Rights from several patterns for the same id are OR-ed together
                             // rather than overwritten. For example, READ (4) and WRITE (2) give 6.
                             int rolePermission = permissionUrlObject.getRolePermission(any_);
@@ -247,11 +247,11 @@ namespace cytanor.permissions.url
                                 }
                                 else
                                 {
-                                    groupPermissionConsumer.accept(UserGroupKey.of(text3, UsersAndGroups.GLOBAL_ROLE_TYPE));
+                                    groupPermissionConsumer.accept(UserGroupKey.of(text3, UsersAndGroups.GROUPTYPE_STANDARD));
                                 }
                                 break;
                             case "helpdesk":
-                                groupPermissionConsumer.accept(UserGroupKey.of(text3, UsersAndGroups.ROLE_CHARACTERISTIC_HELPDESK_ROLE_TYPE));
+                                groupPermissionConsumer.accept(UserGroupKey.of(text3, UsersAndGroups.GROUPTYPE_STANDARD));
                                 break;
                             // Resource groups are never created here. Only existing groups of that
                             // type with an equal key and no parent get the right, so one key can

@@ -137,7 +137,7 @@ namespace cytanor.search.command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual SearchExpression createSearchExpression(string searchPhrase, bool quote)
 		{
-			// Quoted phrases become one CONTAINS condition per term, unquoted ones a single SEARCH
+			// Quoted phrases become one CONTAINS condition per term, unquoted ones a single CONTAINS
 			// condition on the whole phrase.
 			SearchCommand searchCommand;
 			if (quote)
@@ -155,7 +155,7 @@ namespace cytanor.search.command
 			}
 			else
 			{
-				searchCommand = new SearchCommand(this.searchTag.getTag(), SearchCondition.SearchTermOperator.SEARCH, searchPhrase);
+				searchCommand = new SearchCommand(this.searchTag.getTag(), SearchCondition.SearchTermOperator.Contains, searchPhrase);
 			}
 			// Wraps the child query so it is evaluated in the child engine and linked back by the
 			// tag.

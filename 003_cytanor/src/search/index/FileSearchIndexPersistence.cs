@@ -63,8 +63,7 @@ namespace cytanor.search.index{
         [Signature("(Lcom/solrivik/search/SearchTag;)Lcom/solrivik/search/index/TagIndex<TID;>;")]
         public virtual TagIndex createTag(SearchTag searchTag)
         {
-            h.afw();
-            return (TagIndex)(new h(this.engine, this.indexDir, searchTag));
+            return (TagIndex)(new BinaryTagIndex(this.engine, this.indexDir, searchTag));
         }
 
         [LineNumberTable(68)]
@@ -188,7 +187,7 @@ namespace cytanor.search.index{
         {
             // Skipped when there is no directory, because there is nowhere to write.
             if (this.indexDir != null)
-                h.a();
+                BinaryTagIndex.flushPendingFiles();
         }
 
         [LineNumberTable(new byte[] {
@@ -234,13 +233,13 @@ namespace cytanor.search.index{
                 // Only a copy made by this class is accepted, because its directory is needed for
                 // the move.
                 FileSearchIndexPersistence copyPersistence = (FileSearchIndexPersistence)copy;
-                h.a();
+                BinaryTagIndex.flushPendingFiles();
                 // Each tag index is given the live directory before the old contents are deleted.
                 Iterator iterator = searchTags.values().iterator();
                 while (iterator.hasNext())
                 {
                     TagIndex tagIndex = (TagIndex)iterator.next();
-                    ((BinaryTagIndex)tagIndex).a(this.indexDir);
+                    ((BinaryTagIndex)tagIndex).initDirectory(this.indexDir);
                 }
                 // The old directory must be gone before the move, because the copy is renamed into
                 // its place.

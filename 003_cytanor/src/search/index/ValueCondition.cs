@@ -16,7 +16,7 @@ namespace cytanor.search.index
     private SearchCondition.SearchTermOperator termOperator;
 
     /// <summary>
-    /// EQUALS, EXCLUDE and MANDATORY are rejected, so an instance never carries them.
+    /// EQUALS, KEY_EQUALS and IN are rejected, so an instance never carries them.
     /// </summary>
     [LineNumberTable(new byte[] {159, 137, 162, 105, (byte) byte.MaxValue, 11, 69, 172, 137, 104, 104})]
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -136,7 +136,7 @@ namespace cytanor.search.index
         }
         try
         {
-          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.EXCLUDE.ordinal()] = 2;
+          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.KeyEquals.ordinal()] = 2;
         }
         catch (System.Exception ex)
         {
@@ -146,7 +146,7 @@ namespace cytanor.search.index
         }
         try
         {
-          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.MANDATORY.ordinal()] = 3;
+          ValueCondition.OperatorMapping.ordinals[SearchCondition.SearchTermOperator.IN.ordinal()] = 3;
         }
         catch (System.Exception ex)
         {

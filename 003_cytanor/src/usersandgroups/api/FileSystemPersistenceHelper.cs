@@ -14,13 +14,13 @@ namespace cytanor.usersandgroups.api
 	public class FileSystemPersistenceHelper : java.lang.Object
 	{
 		/// <summary>
-		/// True only while the maintenance state is the backup mode; any other state returns false.
+		/// True only while maintenance (a backup) is in progress; any other state returns false.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(52)]
 		public static bool isMaintenanceMode()
 		{
-			return MaintenanceMode.getState() == MaintenanceMode.MODE_BACKUP;
+			return MaintenanceMode.getState() == MaintenanceMode.IN_PROGRESS;
 		}
 
 		/// <summary>
@@ -49,7 +49,7 @@ namespace cytanor.usersandgroups.api
 		{
 			FastByteArrayOutputStream fastByteArrayOutputStream = new FastByteArrayOutputStream();
 			Writer writer;
-			if (DebugUtils.DEBUG_SKIP_JSON)
+			if (DebugUtils.DEBUG)
 			{
 				writer = new UTF8StreamWriter(fastByteArrayOutputStream);
 			}

@@ -65,7 +65,7 @@ namespace cytanor.usersandgroups.api.user
 		private global::java.util.Set getLoggedOutUserIds()
 		{
 			// The result set is changed in place by the next line.
-			global::java.util.Set userIds = UserManager.getRecoveryEnabledInstance().getSearchEngine().simpleSearch(new SearchCommand("useraccountid", SearchCondition.SearchTermOperator.Unequals, ""));
+			global::java.util.Set userIds = UserManager.getRecoveryEnabledInstance().getSearchEngine().simpleSearch(new SearchCommand("useraccountid", SearchCondition.SearchTermOperator.GT, ""));
 			// Uses a fresh logged-in snapshot, which may differ slightly from one taken earlier
 			// for the same query.
 			userIds.removeAll(getLoggedInUserIds());

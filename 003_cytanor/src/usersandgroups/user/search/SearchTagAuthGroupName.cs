@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using cytanor.search;
 using cytanor.search.tokenizers;
-using cytanor.usersandgroups.ui.i18n;
 using java.util;
 using IKVM.Attributes;
 using IKVM.Runtime;

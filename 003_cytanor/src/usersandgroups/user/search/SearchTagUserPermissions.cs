@@ -4,7 +4,6 @@ using cytanor.permissions;
 using cytanor.search;
 using cytanor.search.tokenizers;
 using cytanor.thread;
-using cytanor.usersandgroups.ui.i18n;
 using java.lang;
 using java.util;
 using IKVM.Attributes;
@@ -34,7 +33,13 @@ namespace cytanor.usersandgroups.user.search
 		{
 			SearchTagUserPermissions.doNotIncludeInTextSearch = new SessionLocal();
 			ConfigValue.ans();
-			SearchTagUserPermissions.suggestionEnabled = new ConfigValue(ConfigKey.auh);
+			SearchTagUserPermissions.suggestionEnabled = new ConfigValue(ConfigKey.PERMISSION_ENABLED);
+		}
+
+		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
+		[HideFromJava]
+		public static void bhs()
+		{
 		}
 
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]

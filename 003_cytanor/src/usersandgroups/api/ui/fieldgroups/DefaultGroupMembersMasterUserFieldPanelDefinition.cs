@@ -29,7 +29,7 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
             3
         })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DefaultGroupMembersMasterUserFieldPanelDefinition() : base(FieldPanelDefinition.Type.USER, UserAccountType.DefaultGroupMembersMaster.name(), DefaultGroupMembersMasterUserFieldPanelDefinition.FIELD_PANEL_KEY, 200)
+        public DefaultGroupMembersMasterUserFieldPanelDefinition() : base(Type.user, UserAccountType.Administrator.name(), DefaultGroupMembersMasterUserFieldPanelDefinition.FIELD_PANEL_KEY, 200)
         {
         }
 

@@ -66,7 +66,7 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
             111
         })]
         public FieldPanelDefinition(Type panelType, string typeKey, string panelKey, int priority)
-            : this(panelType, typeKey, panelKey, priority, true)
+            : this(panelType, typeKey, panelKey, priority, true, true)
         {
         }
 

@@ -29,7 +29,7 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
             0
         })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public GeneralAuthenticationGroupFieldPanelDefinition() : base(FieldPanelDefinition.Type.GROUP, UsersAndGroups.GROUPTYPE_AUTH.getName(), GeneralAuthenticationGroupFieldPanelDefinition.FIELD_PANEL_KEY, 100)
+        public GeneralAuthenticationGroupFieldPanelDefinition() : base(Type.group, UsersAndGroups.GROUPTYPE_AUTH.getName(), GeneralAuthenticationGroupFieldPanelDefinition.FIELD_PANEL_KEY, 100)
         {
         }
 

@@ -25,7 +25,7 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
             125
         })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MasterDataUserFieldPanelDefinition(UserAccountType userAccountType) : base(FieldPanelDefinition.Type.USER, userAccountType.name(), "user.masterdata", 100, true, false)
+        public MasterDataUserFieldPanelDefinition(UserAccountType userAccountType) : base(Type.user, userAccountType.name(), "user.masterdata", 100, true, false)
         {
         }
 

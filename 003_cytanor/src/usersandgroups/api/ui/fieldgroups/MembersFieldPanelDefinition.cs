@@ -28,7 +28,7 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
             118
         })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MembersFieldPanelDefinition(string panelKey, GroupType groupType, int priority) : base(FieldPanelDefinition.Type.GROUP, groupType.getName(), panelKey, priority)
+        public MembersFieldPanelDefinition(string panelKey, GroupType groupType, int priority) : base(Type.group, groupType.getName(), panelKey, priority)
         {
         }
 

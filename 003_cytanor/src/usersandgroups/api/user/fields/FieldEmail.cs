@@ -145,7 +145,7 @@ namespace cytanor.usersandgroups.api.user.fields
 				emailTokenizer = tokenizer;
 			}
 
-			public virtual global::java.util.Set tokens(object value, int mode)
+			public global::java.util.Set tokens(object value, int mode)
 			{
 				return FieldEmail.tokenize(emailTokenizer, value, mode);
 			}

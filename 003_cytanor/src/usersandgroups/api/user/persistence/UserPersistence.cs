@@ -75,5 +75,12 @@ namespace cytanor.usersandgroups.api.user.persistence
     void deleteBinaryData(GUID userId, string key);
 
     long getAccountFileSize(GUID userId);
+
+    [HideFromJava]
+    public static class __DefaultMethods
+    {
+      // The default lists every account: no filter.
+      public static Iterator getUserAccountIdIterator(UserPersistence self) => self.getUserAccountIdIterator((string) null);
+    }
   }
 }

@@ -95,7 +95,7 @@ namespace cytanor.usersandgroups.api.user.search
 				UserAccount userAccount = (UserAccount)value.get(searchResultEntry.getId());
 				if (userAccount != null)
 				{
-					global::java.util.Map map = this.searchDataCache.a(userAccount, false);
+					global::java.util.Map map = this.searchDataCache.getSearchTempItem(userAccount, false);
 					searchResultEntryAdjuster.processEntry(searchResultEntry, map);
 					arrayList.add(searchResultEntry);
 				}
@@ -187,7 +187,7 @@ namespace cytanor.usersandgroups.api.user.search
 			{
 				this.persistence = persistence;
 				this.searchDataCache = cache;
-				global::java.util.Iterator iterator = cache.a().iterator();
+				global::java.util.Iterator iterator = cache.getSearchTags().iterator();
 				while (iterator.hasNext())
 				{
 					SearchTag tag = (SearchTag)iterator.next();

@@ -18,6 +18,8 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 	[SourceFile("SourceFile")]
 	public partial class MembersGroupFieldDefinition : GroupFieldDefinition
 	{
+		private GroupType bik;
+
 		[LineNumberTable(new byte[]
 		{
 			159,

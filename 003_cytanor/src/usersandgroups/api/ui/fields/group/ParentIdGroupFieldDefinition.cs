@@ -241,7 +241,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		/// <summary>
 		/// Builds the display path and sort key for one group by walking up through its parents.
 		/// </summary>
-		[global::IKVM.Attributes.InnerClass(null, 10)]
+		[global::IKVM.Attributes.InnerClass(null, (global::IKVM.Attributes.Modifiers)10)]
 		internal class GroupPath : global::java.lang.Object
 		{
 			[global::System.Runtime.CompilerServices.MethodImpl(256)]

@@ -17,6 +17,9 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 {
 	public partial class LoginsUserFieldDefinition : UserFieldDefinition
     {
+		// The HTTP session attribute under which putLoginInSession keeps new logins until save.
+		private const string SESSION_KEY = "LoginsUserFieldDefinition.newLogins";
+
 		public override FieldValue getFieldValue(UserAccount userAccount)
 		{
 			object loginSettingsList = new ArrayList();

@@ -5,6 +5,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 		private java.util.ArrayList groupTypes;
 		private cytanor.usersandgroups.api.groups.GroupType groupType;
 		private string filter;
+		public const string ALL_OTHER_GROUPS = "allOtherGroups";
 		private java.util.List groupTypeDefs;
 
 		/// <summary>
@@ -20,7 +21,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 		/// Catch-all field: no fixed group type, filter "allOtherGroups", and it registers the
 		/// matching search filter for the group picker.
 		/// </summary>
-		public MembershipsUserFieldDefinition(string groupKey, string fieldKey, int prio, cytanor.plugin.ServerPluginManager spm) : this(groupKey, fieldKey, (cytanor.usersandgroups.api.groups.GroupType)null, "allOtherGroups", prio) {
+		public MembershipsUserFieldDefinition(string groupKey, string fieldKey, int prio, cytanor.plugin.ServerPluginManager spm) : this(groupKey, fieldKey, (cytanor.usersandgroups.api.groups.GroupType)null, ALL_OTHER_GROUPS, prio) {
 			this.groupTypes = null;
 			spm.register(ikvm.@internal.ClassLiteral<cytanor.usersandgroups.api.ui.filter.UserOrGroupFilter>.Value, new AllOtherGroupsFilter(this));
 		}
