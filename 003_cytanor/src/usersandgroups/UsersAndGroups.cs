@@ -545,6 +545,7 @@ namespace cytanor.usersandgroups
             }
         }
 
+        [IKVM.Attributes.Signature("Lcom/solrivik/usersandgroups/api/UserField<Ljava/lang/String;>;")]
         internal sealed class NotificationSettingsField : UserField
         {
             internal NotificationSettingsField(SearchTag searchTag) : base(searchTag)
@@ -552,6 +553,7 @@ namespace cytanor.usersandgroups
             }
         }
 
+        [IKVM.Attributes.Signature("Lcom/solrivik/usersandgroups/api/UserField<Ljava/lang/String;>;")]
         internal sealed class ViewConfigField : UserField
         {
             internal ViewConfigField(string str) : base(str)

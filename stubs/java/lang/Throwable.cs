@@ -16,9 +16,9 @@ namespace java.lang
         public Throwable() : base(null) { }
         public Throwable(string message) : base(message) { detailMessage = message; }
         public Throwable(string message, global::System.Exception cause) : base(message, cause) { detailMessage = message; this.cause = cause; }
-        public Throwable(global::System.Exception cause) : base(cause == null ? null : instancehelper_toString(cause), cause)
+        public Throwable(global::System.Exception cause) : base(cause == null ? null : describe(cause), cause)
         {
-            detailMessage = cause == null ? null : instancehelper_toString(cause);
+            detailMessage = cause == null ? null : describe(cause);
             this.cause = cause;
         }
         protected Throwable(string message, global::System.Exception cause, bool enableSuppression, bool writableStackTrace) : this(message, cause) { }
@@ -85,9 +85,11 @@ namespace java.lang
         {
             if (e is Throwable t) return t.toString();
             global::System.Exception m = __mapImpl(e);
-            if (m is Throwable mt) return mt.toString();
-            return e.GetType().FullName + (string.IsNullOrEmpty(e.Message) ? "" : ": " + e.Message);
+            string name = m is Throwable ? Class.forType(m.GetType()).getName() : e.GetType().FullName;
+            return name + (string.IsNullOrEmpty(e.Message) ? "" : ": " + e.Message);
         }
+        // A cause's text without mapping it (mapping wraps it in a new Throwable, whose constructor comes here again).
+        private static string describe(global::System.Exception e) => e is Throwable t ? t.toString() : e.GetType().FullName + (string.IsNullOrEmpty(e.Message) ? "" : ": " + e.Message);
         public static void instancehelper_printStackTrace(global::System.Exception e) { if (e is Throwable t) t.printStackTrace(); else System.err.print(stackTraceText(e)); }
         public static void instancehelper_printStackTrace(global::System.Exception e, java.io.PrintStream s) { if (e is Throwable t) t.printStackTrace(s); else s.print(stackTraceText(e)); }
         public static void instancehelper_printStackTrace(global::System.Exception e, java.io.PrintWriter s) { if (e is Throwable t) t.printStackTrace(s); else s.print(stackTraceText(e)); }

@@ -35,20 +35,21 @@ namespace java.net
         private int port = -1;
         [global::System.NonSerialized] private URLStreamHandler handler;
         private static URLStreamHandlerFactory factory;
-        private static readonly global::System.Collections.Concurrent.ConcurrentDictionary<string, URLStreamHandler> handlers = new global::System.Collections.Concurrent.ConcurrentDictionary<string, URLStreamHandler>();
+        private static readonly java.util.Hashtable handlers = new java.util.Hashtable();
 
         public static void setURLStreamHandlerFactory(URLStreamHandlerFactory fac)
         {
             lock (handlers)
             {
                 if (factory != null) throw new java.lang.Error("factory already defined");
-                factory = fac; handlers.Clear();
+                factory = fac; handlers.clear();
             }
         }
 
         internal static URLStreamHandler __handler(string protocol)
         {
-            if (handlers.TryGetValue(protocol, out var h)) return h;
+            var h = (URLStreamHandler)handlers.get(protocol);
+            if (h != null) return h;
             h = factory?.createURLStreamHandler(protocol);
             if (h == null)
             {
@@ -74,7 +75,7 @@ namespace java.net
                     case "jar": h = new JarHandler(); break;
                     case "ftp": case "mailto": h = new NoConnectHandler(); break;
                 }
-            if (h != null) handlers[protocol] = h;
+            if (h != null) handlers.put(protocol, h);
             return h;
         }
 

@@ -250,7 +250,10 @@ namespace cytanor.http.servlet
             })] string strValue)
             {
                 base.setValue(strValue);
-                cytanor.http.servlet.FilterLoader.setInitialized(this.loader, false);
+                // The base constructor's first read comes here before the loader is assigned (Java sets the
+                // outer reference first); a new loader is not initialised yet anyway.
+                if (this.loader != null)
+                    cytanor.http.servlet.FilterLoader.setInitialized(this.loader, false);
             }
         }
 

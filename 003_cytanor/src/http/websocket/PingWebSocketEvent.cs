@@ -1,5 +1,6 @@
 namespace cytanor.http.websocket
 {
+	[IKVM.Attributes.Signature("Lcom/solrivik/http/websocket/WebSocketEvent<Ljava/lang/Void;>;")]
 	public class PingWebSocketEvent : WebSocketEvent
 	{
 		public PingWebSocketEvent()
