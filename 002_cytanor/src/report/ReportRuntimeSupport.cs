@@ -1210,7 +1210,7 @@ namespace cytanor.report
 			{
 			}
 
-			protected override void setValue(string strValue)
+			protected internal override void setValue(string strValue)
 			{
 				if (!cytanor.lib.util.StringFunctions.isEmpty(strValue))
 				{
@@ -1263,7 +1263,7 @@ namespace cytanor.report
 					owner = configuration;
 				}
 
-				protected override void setValue(string strValue)
+				protected internal override void setValue(string strValue)
 				{
 					base.setValue(strValue);
 					if (owner.fontPath != null)
@@ -1282,7 +1282,7 @@ namespace cytanor.report
 					owner = configuration;
 				}
 
-				protected override void setValue(string strValue)
+				protected internal override void setValue(string strValue)
 				{
 					base.setValue(strValue);
 					owner.Refresh(ConfigurationManager.getInstance());
@@ -1296,7 +1296,7 @@ namespace cytanor.report
 			{
 			}
 
-			protected override void setValue(string strValue)
+			protected internal override void setValue(string strValue)
 			{
 				base.setValue(strValue);
 				cytanor.report.util.UrlParameters.SetParameterIncluded("locale", ((java.lang.Boolean)base.@get()).booleanValue());
@@ -1379,7 +1379,7 @@ namespace cytanor.report
 			{
 			}
 
-			protected override void setValue(string strValue)
+			protected internal override void setValue(string strValue)
 			{
 				base.setValue(strValue);
 				cytanor.report.util.UrlParameters.SetParameterIncluded("vgen", ((java.lang.Boolean)base.@get()).booleanValue());

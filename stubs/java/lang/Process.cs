@@ -147,11 +147,30 @@ namespace java.lang
         public Redirect redirectError() => errRedirect;
         public ProcessBuilder inheritIO() { inRedirect = outRedirect = errRedirect = Redirect.INHERIT; return this; }
 
+        // The JVM launcher, <java.home>/bin/java [options] mainClass args, stands for this same program: the runtime
+        // has no separate launcher, so the program is started again with the -D options and the arguments after
+        // the main class (its start hands them on the same way).
+        private static List<string> launcher(List<string> c)
+        {
+            string sep = java.io.File.separator;
+            if (c[0] != System.getProperty("java.home") + sep + "bin" + sep + "java") return c;
+            string host = global::System.Environment.ProcessPath;
+            var r = new List<string> { host };
+            if (global::System.IO.Path.GetFileNameWithoutExtension(host) == "dotnet")
+                r.Add(global::System.Reflection.Assembly.GetEntryAssembly().Location);
+            int i = 1;
+            for (; i < c.Count && c[i].StartsWith("-"); i++)
+                if (c[i].StartsWith("-D")) r.Add(c[i]);
+            for (i++; i < c.Count; i++) r.Add(c[i]);
+            return r;
+        }
+
         public Process start()
         {
             if (cmd.Count == 0) throw new IndexOutOfBoundsException();
-            var si = new Diag.ProcessStartInfo(cmd[0]) { UseShellExecute = false };
-            for (int i = 1; i < cmd.Count; i++) si.ArgumentList.Add(cmd[i]);
+            var run = launcher(cmd);
+            var si = new Diag.ProcessStartInfo(run[0]) { UseShellExecute = false };
+            for (int i = 1; i < run.Count; i++) si.ArgumentList.Add(run[i]);
             if (dir != null) si.WorkingDirectory = dir.getPath();
             if (envp != null)
             {
