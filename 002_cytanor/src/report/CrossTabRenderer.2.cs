@@ -285,7 +285,7 @@ namespace cytanor.report {
 					break;
 				}
 				string value2 = sl.elementAt(i);
-				wide = this.ContainsWideChar(value2);
+				wide = CrossTabRenderer.ContainsWideChar(value2);
 			}
 			// Option bit 8 marks rich text with runs, bit 1 marks two-byte characters.
 			int options = textCount <= 1 ? 0 : 8;
@@ -464,7 +464,7 @@ namespace cytanor.report {
 			{
 				array[j] = start + width * j;
 			}
-			cells.a(array, true);
+			cells.SetColumns(array, true);
 		}
 
 		private int RenderElement(Element e, int rowType, int filter, bool contrast)
@@ -518,12 +518,12 @@ namespace cytanor.report {
 					e.setCanGrowCount(0);
 					height = this.CellPainter.LayoutElement(e, rowType, true);
 					cytanor.report.layout.ChunkFilter[] chain = this.CellPainter.layoutChain;
-					LayoutList layoutList = null;
+					cytanor.report.layout.LayoutList layoutList = null;
 					for (int i = 0; i < chain.Length; i++)
 					{
-						if (chain[i] is LayoutList)
+						if (chain[i] is cytanor.report.layout.LayoutList)
 						{
-							layoutList = (LayoutList)chain[i];
+							layoutList = (cytanor.report.layout.LayoutList)chain[i];
 						}
 					}
 					if (layoutList != null)
@@ -563,14 +563,14 @@ namespace cytanor.report {
 				CellRegionWriter region = this.CreateBorderBlock(e, this.RowHeightSum, 2);
 				if (region != null)
 				{
-					region.TX = this.GetOrCreateGridLine(this.RowHeightSum + e.getHeight(), 2);
-					if ((object)region.TX != (object)region.TW)
+					region.BottomBound = this.GetOrCreateGridLine(this.RowHeightSum + e.getHeight(), 2);
+					if ((object)region.BottomBound != (object)region.TopBound)
 					{
-						this.d((BlockElement)region);
+						this.AddBlock((BlockElement)region);
 					}
 					else
 					{
-						this.b((BlockElement)region, 2);
+						this.CloseBlock((BlockElement)region, 2);
 					}
 				}
 				return e.YPosition + e.getHeight();
@@ -596,7 +596,7 @@ namespace cytanor.report {
 			// cache is cleared so the image is not placed twice.
 			if (e.type == 36 && TextInterpretationHelper.GetTextInterpretationType((FieldElement)e, this) == 3 && this.CachedImage != null)
 			{
-				this.a(this.CachedImage, e.XPosition, e.YPosition, e.getWidth(), height, e, (string)null, false, false);
+				this.WriteImage(this.CachedImage, e.XPosition, e.YPosition, e.getWidth(), height, e, (string)null, false, false);
 				this.CachedImage = null;
 				return e.YPosition + height;
 			}
@@ -674,8 +674,8 @@ namespace cytanor.report {
 			if (region != null)
 			{
 				this.a((BlockElement)region, rc);
-				region.TW = this.GetOrCreateGridLine(ix, 1);
-				this.a((BlockElement)region, level);
+				region.TopBound = this.GetOrCreateGridLine(ix, 1);
+				this.AddBlock((BlockElement)region, level);
 			}
 			return region;
 		}

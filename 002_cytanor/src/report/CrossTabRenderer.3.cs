@@ -132,7 +132,7 @@ namespace cytanor.report
                 }
             }
             this.AddBlock(cab);
-            this.RegisterBlock((CrossTabRenderer.BlockElement)cab, 2);
+            this.AddBlock((CrossTabRenderer.BlockElement)cab, 2);
             // The base height is always the unmerged bottom-row value, whatever height the box was
             // created with.
             CrossTabRenderer.CellBox.SetBaseHeight(cab, this.BorderBottomRow);
@@ -165,7 +165,7 @@ namespace cytanor.report
             {
                 cab = new CrossTabRenderer.CellBox(this, owner, (object)null, 21, 0, this.SpanEndRow, this.BorderRightColumn, this.BorderColor, this.BorderTopRow, this.BorderBottomRow, cytanor.report.renderer.GeneralPropertyFormulas.GetHyperlinkUrl(this.GetRootElement()), layoutState.IsExpanded(), false);
                 this.AddBlock(cab);
-                this.RegisterBlock((CrossTabRenderer.BlockElement)cab, 2);
+                this.AddBlock((CrossTabRenderer.BlockElement)cab, 2);
                 CrossTabRenderer.BlockStyle.SetTopLine(this.BorderCellWriterState, 0);
                 CrossTabRenderer.BlockStyle.SetBottomLine(this.BorderCellWriterState, 0);
                 this.WriteBlock(this.BorderCellWriterState, this.BorderRightColumn, this.BorderColor, cab.TopBound, cab.BottomBound, false);
@@ -565,7 +565,7 @@ namespace cytanor.report
                 int missing = rows - CrossTabRenderer.RowBand.GetDepth(band);
                 if (missing > 0)
                 {
-                    java.util.Vector segments = CrossTabRenderer.RowBand.GetSegments(band);
+                    java.util.Vector segments = CrossTabRenderer.RowBand.GetEntries(band);
                     int count = segments.size();
                     int totalSpan = 0;
                     for (int s = 0; s < count; s++)

@@ -24,8 +24,8 @@ namespace cytanor.report
             for (int i = 0; i < SectionEntries.size(); i++)
             {
                 CellBox box = (CellBox)SectionEntries.get(i);
-                a(box.TW, bounds, true);
-                a(box.TX, bounds, false);
+                a(box.TopBound, bounds, true);
+                a(box.BottomBound, bounds, false);
             }
 
             CellBounds start = null;
@@ -130,7 +130,7 @@ namespace cytanor.report
         private void ApplySpanWidths()
         {
             Vector bands = CollectSpanGroups();
-            g(bands);
+            PrepareRowBands(bands);
             // Bands are walked from last to first, so inserting new boundaries into RowBandList
             // does not shift the insert positions of bands not yet handled.
             for (int bandIndex = bands.size() - 1; bandIndex >= 0; bandIndex--)
@@ -138,7 +138,7 @@ namespace cytanor.report
                 RowBand band = (RowBand)bands.elementAt(bandIndex);
                 // The band's free height is its bottom boundary minus its top boundary minus
                 // its offset. The result is converted to rows of 255 units each.
-                int height = CellBounds.b(RowBand.GetEndBound(band)) - CellBounds.b(RowBand.GetStartBound(band)) - RowBand.GetOffset(band);
+                int height = CellBounds.GetPosition(RowBand.GetEndBound(band)) - CellBounds.GetPosition(RowBand.GetStartBound(band)) - RowBand.GetOffset(band);
                 int rows = height / 255;
                 // A remainder only adds a row if it is over 40. For example, 550 gives 2 rows
                 // (remainder 40), while 551 gives 3 (remainder 41).
@@ -155,7 +155,7 @@ namespace cytanor.report
                     for (int i = 0; i < cellCount; i++)
                     {
                         MergeCell cell = (MergeCell)RowBand.GetEntries(band).elementAt(i);
-                        total += MergeCell.a(cell) - MergeCell.b(cell);
+                        total += MergeCell.GetEnd(cell) - MergeCell.GetStart(cell);
                     }
 
                     // The extra rows are shared out in proportion to each merged cell's height.
@@ -167,13 +167,13 @@ namespace cytanor.report
                     for (int i = 0; i < cellCount && assigned < missing; i++)
                     {
                         MergeCell cell = (MergeCell)RowBand.GetEntries(band).elementAt(i);
-                        int size = MergeCell.a(cell) - MergeCell.b(cell);
+                        int size = MergeCell.GetEnd(cell) - MergeCell.GetStart(cell);
                         // Each share is the cell's size divided by the average and rounded to
                         // nearest. For example, size 500 and average 300 gives (500+150)/300 = 2.
                         // The share is then capped so the running sum never exceeds missing.
                         int share = average == -1 ? -(size + average / 2) : (size + average / 2) / average;
-                        MergeCell.a(cell, Math.Min(share, missing - assigned));
-                        assigned += MergeCell.c(cell);
+                        MergeCell.SetSplitCount(cell, Math.Min(share, missing - assigned));
+                        assigned += MergeCell.GetSplitCount(cell);
                     }
 
                     // Rows left over from rounding are handed out one per cell, starting at the
@@ -184,7 +184,7 @@ namespace cytanor.report
                         for (int i = 0; i < cellCount && remaining > 0; i++)
                         {
                             MergeCell cell = (MergeCell)RowBand.GetEntries(band).elementAt(i);
-                            MergeCell.d(cell);
+                            MergeCell.IncrementSplitCount(cell);
                             remaining--;
                         }
                     }
@@ -194,16 +194,16 @@ namespace cytanor.report
                     for (int i = cellCount - 1; i >= 0; i--)
                     {
                         MergeCell cell = (MergeCell)RowBand.GetEntries(band).elementAt(i);
-                        if (MergeCell.c(cell) > 0)
+                        if (MergeCell.GetSplitCount(cell) > 0)
                         {
                             // For each cell, its added row count c splits its height into c+1
                             // equal steps. For example, height 600 with c=2 places new boundaries
                             // at +200 and +400.
-                            int step = (MergeCell.a(cell) - MergeCell.b(cell)) / (MergeCell.c(cell) + 1);
-                            for (int k = 1; k <= MergeCell.c(cell); k++)
+                            int step = (MergeCell.GetEnd(cell) - MergeCell.GetStart(cell)) / (MergeCell.GetSplitCount(cell) + 1);
+                            for (int k = 1; k <= MergeCell.GetSplitCount(cell); k++)
                             {
-                                int position = MergeCell.b(cell) + step * k;
-                                RowBandList.add(MergeCell.e(cell) + k, new CellBounds(position));
+                                int position = MergeCell.GetStart(cell) + step * k;
+                                RowBandList.add(MergeCell.GetIndex(cell) + k, new CellBounds(position));
                             }
                         }
                     }
@@ -219,7 +219,7 @@ namespace cytanor.report
                 // Only entries of kind 1 get a new height. That height is their span less the gaps
                 // and added rows of every band they fully contain. Each band contributes d plus
                 // 255 per row.
-                if (BlockElement.i(entry) == 1)
+                if (BlockElement.GetKind(entry) == 1)
                 {
                     int skipped = 0;
                     for (int k = 0; k < bands.size(); k++)
@@ -227,12 +227,12 @@ namespace cytanor.report
                         RowBand band = (RowBand)bands.elementAt(k);
                         // Bands come in ascending order, so the scan stops at the first band whose
                         // bottom lies below this entry's bottom.
-                        if (CellBounds.b(entry.TX) < CellBounds.b(RowBand.GetEndBound(band)))
+                        if (CellBounds.GetPosition(entry.BottomBound) < CellBounds.GetPosition(RowBand.GetEndBound(band)))
                         {
                             break;
                         }
 
-                        if (CellBounds.b(entry.TW) <= CellBounds.b(RowBand.GetStartBound(band)))
+                        if (CellBounds.GetPosition(entry.TopBound) <= CellBounds.GetPosition(RowBand.GetStartBound(band)))
                         {
                             skipped += RowBand.GetOffset(band) + RowBand.GetDepth(band) * 255;
                         }
@@ -240,13 +240,13 @@ namespace cytanor.report
 
                     // When the top and bottom boundaries are the same object there is no span, so
                     // the entry keeps its own height wU.
-                    if (entry.TX != entry.TW)
+                    if (entry.BottomBound != entry.TopBound)
                     {
-                        ((CellBox)entry).UY = CellBounds.b(entry.TX) - CellBounds.b(entry.TW) - skipped;
+                        ((CellBox)entry).AdjustedHeight = CellBounds.GetPosition(entry.BottomBound) - CellBounds.GetPosition(entry.TopBound) - skipped;
                     }
                     else
                     {
-                        ((CellBox)entry).UY = entry.wU;
+                        ((CellBox)entry).AdjustedHeight = entry.Height;
                     }
                 }
             }
@@ -263,10 +263,10 @@ namespace cytanor.report
             for (int i = 0; i < RowEntries.size(); i++)
             {
                 BlockElement entry = (BlockElement)RowEntries.get(i);
-                if (BlockElement.i(entry) == 1 && CellBox.d((CellBox)entry) != 0)
+                if (BlockElement.GetKind(entry) == 1 && CellBox.GetMergedHeight((CellBox)entry) != 0)
                 {
-                    a(entry.TW, bounds, true);
-                    a(entry.TX, bounds, false);
+                    a(entry.TopBound, bounds, true);
+                    a(entry.BottomBound, bounds, false);
                 }
             }
 
@@ -402,24 +402,24 @@ namespace cytanor.report
             int columnSpan = 1;
             if (GetWidths() == null)
             {
-                a(new SpanTracker());
+                SetColumnPositions(new SpanTracker());
             }
 
             // With no column widths yet, one zero-width column is added. The watermark then spans
             // twice its text width in units of 800, with at least 1.
             if (GetWidths().size() == 0)
             {
-                GetWidths().da(0);
+                GetWidths().AppendPosition(0);
                 columnSpan = Math.Max(1, 2 * textWidth / 800);
             }
             else if (GetWidths().size() == 1)
             {
                 // A single column is widened to twice the text width by adding a column. The span
                 // becomes 2 only if the first width is non-zero.
-                if (GetWidths().db(0) < 2 * textWidth)
+                if (GetWidths().GetPosition(0) < 2 * textWidth)
                 {
-                    GetWidths().da(2 * textWidth);
-                    if (GetWidths().db(0) != 0)
+                    GetWidths().AppendPosition(2 * textWidth);
+                    if (GetWidths().GetPosition(0) != 0)
                     {
                         columnSpan = 2;
                     }
@@ -436,12 +436,12 @@ namespace cytanor.report
                     // found", so column 0 can never serve as the start.
                     if (startColumn == 0)
                     {
-                        if (textWidth * 3 / 2 < GetWidths().db(i))
+                        if (textWidth * 3 / 2 < GetWidths().GetPosition(i))
                         {
                             startColumn = i;
                         }
                     }
-                    else if (textWidth * 2 < GetWidths().db(i))
+                    else if (textWidth * 2 < GetWidths().GetPosition(i))
                     {
                         endColumn = i;
                         break;
@@ -452,7 +452,7 @@ namespace cytanor.report
                 // all columns before it.
                 if (startColumn == 0)
                 {
-                    GetWidths().da(2 * textWidth);
+                    GetWidths().AppendPosition(2 * textWidth);
                     columnSpan = GetWidths().size() - 1;
                 }
                 else
@@ -525,11 +525,11 @@ namespace cytanor.report
         {
             if (CurrentBorderInfo != null)
             {
-                BorderRightColumn = CellArray.a(CurrentBorderInfo, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth);
+                BorderRightColumn = CellArray.Resolve(CurrentBorderInfo, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth);
                 CellArray pending = (CellArray)GetPendingSpans().get(GetRootElement());
                 if (pending != null)
                 {
-                    BorderColor = CellArray.a(pending, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth);
+                    BorderColor = CellArray.Resolve(pending, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth);
                     BorderThickness = BorderColor - BorderRightColumn - 1;
                 }
 
@@ -613,18 +613,18 @@ namespace cytanor.report
                 // merged into that end. It takes the previous position and the same index, and
                 // adds no row break.
                 if (i != 0 && CellBounds.c(previous) == 2 && CellBounds.c(current) == 1 &&
-                    CellBounds.b(current) > CellBounds.b(previous) &&
-                    CellBounds.b(current) - CellBounds.b(previous) < 150)
+                    CellBounds.GetPosition(current) > CellBounds.GetPosition(previous) &&
+                    CellBounds.GetPosition(current) - CellBounds.GetPosition(previous) < 150)
                 {
-                    CellBounds.a(current, CellBounds.b(previous));
+                    CellBounds.a(current, CellBounds.GetPosition(previous));
                 }
                 else
                 {
                     index++;
-                    RowBreakList.addElement(CellBounds.b(current));
+                    RowBreakList.addElement(CellBounds.GetPosition(current));
                 }
 
-                CellBounds.b(current, index);
+                CellBounds.SetIndex(current, index);
                 previous = current;
             }
 

@@ -15,24 +15,24 @@ namespace cytanor.report
 			for (int i = 0; i < RowEntries.size(); i++)
 			{
 				BlockElement element = (BlockElement)RowEntries.get(i);
-				if (BlockElement.i(element) != 3)
+				if (BlockElement.GetKind(element) != 3)
 				{
-					BorderCache[][] mergeGrid = ((BlockElement.i(element) == 2) ? MergeGrid : null);
+					BorderCache[][] mergeGrid = ((BlockElement.GetKind(element) == 2) ? MergeGrid : null);
 					// The block below runs only when the element got a grid position. If its
 					// stored row or column differs from TU/TS, an error is logged but processing
 					// still goes on with TU/TS.
 					if (BlockElement.a(element, CellGrid, mergeGrid, StyleGrid))
 					{
-						if (BlockElement.j(element) != element.TU || BlockElement.k(element) != element.TS)
+						if (BlockElement.j(element) != element.TU || BlockElement.k(element) != element.Left)
 						{
 							BaseUtils.error("xls export : values are not initialised");
 						}
-						int column = cE(element.TS);
+						int column = cE(element.Left);
 						CellGridEntry entry = CellGrid[element.TU][column];
 						// The anchor cell already belongs to another element that is not an image
 						// box (-1731). This element is then moved to the rectangle returned by
 						// a(...), or keeps its old bounds if that is null.
-						if (element != CellGridEntry.b(entry) && (BlockElement.i(CellGridEntry.b(entry)) != 1 || ((CellBox)CellGridEntry.b(entry)).valueType != -1731))
+						if (element != CellGridEntry.b(entry) && (BlockElement.GetKind(CellGridEntry.b(entry)) != 1 || ((CellBox)CellGridEntry.b(entry)).valueType != -1731))
 						{
 							bool escape = false;
 							int extend = 1;
@@ -47,7 +47,7 @@ namespace cytanor.report
 						{
 							// The anchor cell is free or already this element's own, so the
 							// element takes the full range from TU to TV-1 and from TS to TT-1.
-							int lastColumn = cE(element.TT);
+							int lastColumn = cE(element.Right);
 							a(element, element.TU, column, element.TV - 1, lastColumn - 1, mergeGrid, StyleGrid);
 							BlockElement.l(element);
 							BlockElement.b(element, column, column + PageWidth, element.TU, element.TU + PageHeight);
@@ -125,25 +125,25 @@ namespace cytanor.report
 						// Only the element's bottom row is flagged as the last row of the span.
 						if (j == BlockElement.n(CellGridEntry.b(entry)) - 1)
 						{
-							SpanInfo.a(BlockElement.o(CellGridEntry.b(entry)), true);
+							SpanInfo.SetLocked(BlockElement.o(CellGridEntry.b(entry)), true);
 						}
 						else
 						{
-							SpanInfo.a(BlockElement.o(CellGridEntry.b(entry)), false);
+							SpanInfo.SetLocked(BlockElement.o(CellGridEntry.b(entry)), false);
 						}
-						SpanInfo.a(BlockElement.o(CellGridEntry.b(entry)), GetBorderWidth(j, gridColumn));
-						SpanInfo.b(BlockElement.o(CellGridEntry.b(entry)), GetSpanOrigin(j, gridColumn));
+						SpanInfo.SetCapacity(BlockElement.o(CellGridEntry.b(entry)), GetBorderWidth(j, gridColumn));
+						SpanInfo.SetHeadIndex(BlockElement.o(CellGridEntry.b(entry)), GetSpanOrigin(j, gridColumn));
 						ClearMergeSpanFlag(j, gridColumn);
 						// The right-hand border comes from the column just past the span
 						// (gridColumn + span width), not from the next column.
-						SpanInfo.c(BlockElement.o(CellGridEntry.b(entry)), GetBorderWidth(j, gridColumn + SpanInfo.a(BlockElement.o(CellGridEntry.b(entry)))));
-						SpanInfo.d(BlockElement.o(CellGridEntry.b(entry)), GetSpanOrigin(j, gridColumn + SpanInfo.a(BlockElement.o(CellGridEntry.b(entry)))));
-						ClearMergeSpanFlag(j, gridColumn + SpanInfo.a(BlockElement.o(CellGridEntry.b(entry))));
+						SpanInfo.SetTailIndex(BlockElement.o(CellGridEntry.b(entry)), GetBorderWidth(j, gridColumn + SpanInfo.GetSize(BlockElement.o(CellGridEntry.b(entry)))));
+						SpanInfo.SetLastPosition(BlockElement.o(CellGridEntry.b(entry)), GetSpanOrigin(j, gridColumn + SpanInfo.GetSize(BlockElement.o(CellGridEntry.b(entry)))));
+						ClearMergeSpanFlag(j, gridColumn + SpanInfo.GetSize(BlockElement.o(CellGridEntry.b(entry))));
 						int[] sizes = a(BlockElement.o(CellGridEntry.b(entry)), BlockElement.p(CellGridEntry.b(entry)), CellGridEntry.e(entry));
 						int minFlags = 0;
 						// An entry with f(entry) false is written as a blank kind-2 cell, whatever
 						// the element's own kind.
-						switch (CellGridEntry.f(entry) ? BlockElement.i(CellGridEntry.b(entry)) : 2)
+						switch (CellGridEntry.f(entry) ? BlockElement.GetKind(CellGridEntry.b(entry)) : 2)
 						{
 						case 1:
 						{
@@ -174,7 +174,7 @@ namespace cytanor.report
 						if (CellGridEntry.b(entry) != null)
 						{
 							cell.IsComplete = CellGridEntry.b(entry).Ud;
-							cell.RepeatCount = SpanInfo.a(BlockElement.o(CellGridEntry.b(entry))) - 1;
+							cell.RepeatCount = SpanInfo.GetSize(BlockElement.o(CellGridEntry.b(entry))) - 1;
 						}
 						cell.Column = column;
 						if (CellGridEntry.f(entry))
@@ -273,7 +273,7 @@ namespace cytanor.report
 						int rowSpan = BlockElement.n(box) - BlockElement.j(box) - 1;
 						cytanor.report.ExcelCell imageCell = new cytanor.report.ExcelCell(rowStart, rowEnd, null, valueType, null);
 						imageCell.NumericValue = box.UT;
-						imageCell.SetAlignment(box.UY);
+						imageCell.SetAlignment(box.AdjustedHeight);
 						imageCell.SetNumberFormat(box.UX);
 						imageCell.SetProtection(box.UV);
 						imageCell.SetIndentation(box.UW);
@@ -571,7 +571,7 @@ namespace cytanor.report
 			if (subreportId != 0)
 			{
 				bounds = ((CrossTabRenderer)GetParentRenderer()).GetOrCreateGridLine(i1, i2);
-				if (LeftRowBand == null || CellBounds.b(LeftRowBand) < CellBounds.b(bounds))
+				if (LeftRowBand == null || CellBounds.GetPosition(LeftRowBand) < CellBounds.GetPosition(bounds))
 				{
 					LeftRowBand = bounds;
 				}
@@ -593,17 +593,17 @@ namespace cytanor.report
 					for (index = count - 1; index >= 0; index--)
 					{
 						CellBounds candidate = (CellBounds)RowBandList.get(index);
-						if (i1 < CellBounds.b(candidate) - 80)
+						if (i1 < CellBounds.GetPosition(candidate) - 80)
 						{
 							continue;
 						}
-						if (i1 > CellBounds.b(candidate) + 80)
+						if (i1 > CellBounds.GetPosition(candidate) + 80)
 						{
 							break;
 						}
 						CellBounds target = candidate;
 						CellBounds.e(target, CellBounds.c(target) | i2);
-						if (LeftRowBand == null || CellBounds.b(LeftRowBand) < CellBounds.b(candidate))
+						if (LeftRowBand == null || CellBounds.GetPosition(LeftRowBand) < CellBounds.GetPosition(candidate))
 						{
 							LeftRowBand = candidate;
 						}
@@ -630,7 +630,7 @@ namespace cytanor.report
 					CellBounds.e(existing, CellBounds.c(existing) | i2);
 				}
 			}
-			if (LeftRowBand == null || CellBounds.b(bounds) > CellBounds.b(LeftRowBand))
+			if (LeftRowBand == null || CellBounds.GetPosition(bounds) > CellBounds.GetPosition(LeftRowBand))
 			{
 				LeftRowBand = bounds;
 			}
@@ -745,10 +745,10 @@ namespace cytanor.report
 			renderer.MergedIndexList = MergedIndexList;
 			renderer.BorderRowList = BorderRowList;
 			renderer.BorderColumnList = BorderColumnList;
-			renderer.a(CellFormatter);
+			renderer.SetColumnPositions(CellFormatter);
 			renderer.ColumnWidths = ColumnWidths;
 			renderer.SetRowHeights(ColumnOffsets);
-			renderer.f(CrossTabList);
+			renderer.SetCrossTabs(CrossTabList);
 			renderer.FirstRow2 = FirstRow2;
 			renderer.ColumnCursor = ColumnCursor;
 			renderer.IsReady = IsReady;

@@ -620,7 +620,7 @@ namespace cytanor.report
 				{
 					// Duplicates are compared against the previous value kept in LayoutState. A
 					// match suppresses the cell and returns 0.
-					bool isDuplicate = this.GetFormulaContext().GetComparer().Compare(fe.LayoutState, value) == 0;
+					bool isDuplicate = this.GetFormulaContext().GetAstFactory().compare(fe.LayoutState, value) == 0;
 					if (isDuplicate)
 					{
 						result = 0;
@@ -650,7 +650,7 @@ namespace cytanor.report
 				// the next duplicate check compares against this value.
 				fe.RenderState = fe.LayoutState;
 				fe.LayoutState = value;
-				CrossTabRenderer.CellArray cells = this.FindCellArray(fe, true);
+				CrossTabRenderer.CellArray cells = this.a((object)fe, true);
 				int startCell;
 				if (cells != null)
 				{
@@ -712,9 +712,9 @@ namespace cytanor.report
 				bool shrink = this.IsGrouped && this.shrinkToFit;
 				if (shrink)
 				{
-					cell.SetShrinkToFit(true);
+					cell.SetFitWidth(true);
 				}
-				this.RegisterCell(cell);
+				this.AddBlock(cell);
 				this.AddBlock(cell, 2);
 				// On a page break the cell takes the pending image count, which is then reset so
 				// images are not counted twice.
@@ -725,7 +725,7 @@ namespace cytanor.report
 					this.ImageCount = 0;
 				}
 				CrossTabRenderer.BlockStyle.ApplyBorder(this.BorderCellWriterState, cytanor.report.renderer.BorderFormulas.GetLeftLineStyle(fe), cytanor.report.renderer.BorderFormulas.GetTopLineStyle(fe), cytanor.report.renderer.BorderFormulas.GetRightLineStyle(fe), cytanor.report.renderer.BorderFormulas.GetBottomLineStyle(fe), cytanor.report.renderer.BorderFormulas.GetForeColor(fe), cytanor.report.renderer.BorderFormulas.GetLineWidth(fe));
-				this.WriteBlock(this.BorderCellWriterState, startCell, endCell, cell.StartBounds, cell.EndBounds, false);
+				this.WriteBlock(this.BorderCellWriterState, startCell, endCell, cell.TopBound, cell.BottomBound, false);
 				result = bottom;
 				break;
 			}
@@ -805,7 +805,7 @@ namespace cytanor.report
 			}
 			this.ActiveSectionIndex = this.ColumnShift + this.GetColumnIndex();
 			base.BeginSection(sectionRenderer, height);
-			bool hasColumns = base.HasColumnLayout(currentSection);
+			bool hasColumns = base.IsMultiColumnRegion(currentSection);
 			if (hasColumns)
 			{
 				this.CurrentLeftColumn = this.ComputeRatio();
@@ -861,7 +861,7 @@ namespace cytanor.report
 			bool hasBottomRegion = this.BottomCellRegion != null;
 			if (hasBottomRegion)
 			{
-				int sectionBottom = CrossTabRenderer.CellBounds.GetPosition(this.BottomCellRegion.StartBounds) + section.getHeight();
+				int sectionBottom = CrossTabRenderer.CellBounds.GetPosition(this.BottomCellRegion.TopBound) + section.getHeight();
 				bool noRows = this.LeftRowBand == null;
 				if (noRows)
 				{
@@ -872,12 +872,12 @@ namespace cytanor.report
 				{
 					// A new row line is created when the band still equals the region start, or
 					// when the section extends more than 100 units past it.
-					bool needsNewRow = this.LeftRowBand == this.BottomCellRegion.StartBounds || sectionBottom > CrossTabRenderer.CellBounds.GetPosition(this.LeftRowBand) + 100;
+					bool needsNewRow = this.LeftRowBand == this.BottomCellRegion.TopBound || sectionBottom > CrossTabRenderer.CellBounds.GetPosition(this.LeftRowBand) + 100;
 					if (needsNewRow)
 					{
 						this.LeftRowBand = this.GetOrCreateGridLine(sectionBottom, 2);
 					}
-					this.BottomCellRegion.EndBounds = this.LeftRowBand;
+					this.BottomCellRegion.BottomBound = this.LeftRowBand;
 					this.BottomCellRegion = null;
 				}
 			}
@@ -911,8 +911,8 @@ namespace cytanor.report
 			// The child renderer's top row is taken from the parent's left column. A value other
 			// than -1 marks that the child starts one row down.
 			child.CurrentTopRow = this.CurrentLeftColumn;
-			child.SetRowStyleMap(this.RowStyleMap);
-			child.SetColumnStyleMap(this.ColumnStyleMap);
+			child.SetStartCells(this.RowStyleMap);
+			child.SetEndCells(this.ColumnStyleMap);
 			bool hasTopRow = child.CurrentTopRow != -1;
 			if (hasTopRow)
 			{
@@ -1143,7 +1143,7 @@ namespace cytanor.report
 		protected internal override void ApplyRenderState(cytanor.report.renderer.@base.LineRenderState state)
 		{
 			CrossTabRenderer.RenderState renderState = (CrossTabRenderer.RenderState)state;
-			renderState.StreamLength = this.auxStream.size();
+			renderState.renderCount = this.auxStream.size();
 		}
 
 		[LineNumberTable(new byte[]
@@ -1162,12 +1162,12 @@ namespace cytanor.report
 			CrossTabRenderer.RenderState renderState = (CrossTabRenderer.RenderState)state;
 			// Restoring can only truncate auxStream. A saved length beyond the current size means
 			// bytes were already discarded, so the restore throws.
-			bool dataLost = renderState.StreamLength > this.auxStream.size();
+			bool dataLost = renderState.renderCount > this.auxStream.size();
 			if (dataLost)
 			{
 				throw new java.lang.RuntimeException("restore impossible, data lost");
 			}
-			this.auxStream.setLength(renderState.StreamLength);
+			this.auxStream.setLength(renderState.renderCount);
 		}
 
 		[LineNumberTable(2409)]

@@ -70,7 +70,7 @@ namespace cytanor.report
                     {
                         case 6:
                         {
-                            bool isNumeric = this.c(element);
+                            bool isNumeric = this.IsNumberFormatted(element);
                             if ((isNumeric != false))
                             {
                                 decimals = this.a(((java.lang.Number) value));
@@ -133,7 +133,7 @@ namespace cytanor.report
                                                 layoutState.SetRightOffset(start);
                                                 layoutState.SetSpanCount((start + span));
                                                 element.setCustomData(layoutState);
-                                                this.a(this.CachedImage, x, y, width, height, ((Element) element), ((string) null), false, false);
+                                                this.WriteImage(this.CachedImage, x, y, width, height, ((Element) element), ((string) null), false, false);
                                                 this.CachedImage = null;
                                                 return;
                                             }
@@ -176,8 +176,8 @@ namespace cytanor.report
             // same convention is used in RenderText.
             CellBox cell = new CellBox(this, owner, value, valueType, sharedIndex, backColor, start, start + span + 1, first, last, url, visible);
             cell.Ud = true;
-            this.a(((BlockElement) cell), 2);
-            this.WriteBlock(style, start, start + span + 1, cell.TW, cell.TX, true);
+            this.AddBlock(((BlockElement) cell), 2);
+            this.WriteBlock(style, start, start + span + 1, cell.TopBound, cell.BottomBound, true);
         }
         
         internal virtual void RenderText(int start, int span, Text text, int backColor, Adornment adornment, int level, int height, bool locked, CellBounds first, CellBounds last)
@@ -289,7 +289,7 @@ namespace cytanor.report
             // shared string instead of a rich one.
             IntList fonts = ((this.CellFonts.size() == 0) ? null : this.CellFonts);
             int sharedIndex = this.WriteSharedStrings(this.CellTexts, fonts, false);
-            int formatIndex = b(this.CellTexts);
+            int formatIndex = ComputeLineWidth(this.CellTexts);
             BlockOwner owner = new BlockOwner(this, alignment, rotation, fontIndex, formatIndex);
             BlockOwner.a(owner, locked);
             string url = "";
@@ -300,8 +300,8 @@ namespace cytanor.report
             }
             CellBox cell = new CellBox(this, owner, null, valueType, sharedIndex, cellBackColor, start, start + span + 1, first, last, url, visible);
             cell.Ud = true;
-            this.a(((BlockElement) cell), 2);
-            this.WriteBlock(style, start, start + span + 1, cell.TW, cell.TX, true);
+            this.AddBlock(((BlockElement) cell), 2);
+            this.WriteBlock(style, start, start + span + 1, cell.TopBound, cell.BottomBound, true);
             return;
         }
         
@@ -387,11 +387,11 @@ namespace cytanor.report
                 {
                     if ((initial != false))
                     {
-                        ((LayoutState2) component.CustomData).SetLeftOffset(this.GetWidths().J((offset + CellArray.c(copy)), 160));
+                        ((LayoutState2) component.CustomData).SetLeftOffset(this.GetWidths().AddPosition((offset + CellArray.c(copy)), 160));
                     }
                     else
                     {
-                        ((LayoutState2) component.CustomData).SetTopOffset(this.GetWidths().J((offset + CellArray.c(copy)), 160));
+                        ((LayoutState2) component.CustomData).SetTopOffset(this.GetWidths().AddPosition((offset + CellArray.c(copy)), 160));
                     }
                     return;
                 }
@@ -408,7 +408,7 @@ namespace cytanor.report
                     }
                     for (int i = 0; (i < CellArray.d(copy).Length); i++)
                     {
-                        CellArray.d(copy)[i] = this.GetWidths().J((offset + CellArray.d(copy)[i]), 160);
+                        CellArray.d(copy)[i] = this.GetWidths().AddPosition((offset + CellArray.d(copy)[i]), 160);
                     }
                     ((LayoutState2) component.CustomData).SetLeftOffset(CellArray.d(copy)[0]);
                     break;
@@ -426,7 +426,7 @@ namespace cytanor.report
                     {
                         for (int j = 0; (j < CellArray.e(copy)[i].Length); j++)
                         {
-                            CellArray.e(copy)[i][j] = this.GetWidths().J((offset + CellArray.e(copy)[i][j]), 160);
+                            CellArray.e(copy)[i][j] = this.GetWidths().AddPosition((offset + CellArray.e(copy)[i][j]), 160);
                         }
                     }
                     ((LayoutState2) component.CustomData).SetLeftOffset(CellArray.e(copy)[0][0]);
@@ -442,7 +442,7 @@ namespace cytanor.report
                         {
                             for (int k = 0; (k < CellArray.f(copy)[i][j].Length); k++)
                             {
-                                CellArray.f(copy)[i][j][k] = this.GetWidths().J((offset + CellArray.f(copy)[i][j][k]), 160);
+                                CellArray.f(copy)[i][j][k] = this.GetWidths().AddPosition((offset + CellArray.f(copy)[i][j][k]), 160);
                             }
                         }
                     }
@@ -474,7 +474,7 @@ namespace cytanor.report
             // Only the lowest two style bits are kept when the font is looked up.
             int fontStyle = style & 3;
             string fontName = this.az(name);
-            return cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().a(fontName, fontStyle, size, false);
+            return cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetFontLayout(fontName, fontStyle, size, false);
         }
         
         protected internal override void ArrangeLayout(LayoutElement element, int x, int y, int column)
@@ -686,7 +686,7 @@ namespace cytanor.report
                 int height = (((ImageElement) element).getHeight() * 15);
                 int top = (y + (this.GetColumnIndex() + this.ColumnShift + height));
                 int left = (x + (this.GetRowIndex() + this.OffsetX));
-                this.a(image, left, top, width, height, this.GetRootElement(), GeneralPropertyFormulas.GetToolTipText(this.GetRootElement()), true, false);
+                this.WriteImage(image, left, top, width, height, this.GetRootElement(), GeneralPropertyFormulas.GetToolTipText(this.GetRootElement()), true, false);
                 this.BorderFlags = -1;
                 return;
             }
@@ -701,7 +701,7 @@ namespace cytanor.report
             }
             if ((this.BottomCellRegion != null))
             {
-                this.c(((BlockElement) this.BottomCellRegion), 0);
+                this.CloseBlock(((BlockElement) this.BottomCellRegion), 0);
             }
             return;
         }

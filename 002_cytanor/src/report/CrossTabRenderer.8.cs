@@ -11,14 +11,14 @@ namespace cytanor.report
 		internal virtual void SetWrapEnabled(bool b)
 		{
 			int num = b ? 1 : 0;
-			this.Tj = (num != 0);
+			this.HasPendingRowOps = (num != 0);
 		}
 
 		internal virtual void SetSource(int[] iarr, cytanor.lib.list.IntArrayList ial, int i1, int i2)
 		{
 			// Arrays and lists are stored by reference, so later changes by the caller show here.
 			this.Mj = iarr;
-			this.Ri = ial;
+			this.RowIndexList = ial;
 			this.Mq = i1;
 			this.Mr = i2;
 		}
@@ -58,10 +58,10 @@ namespace cytanor.report
 				// The anchor is updated before the row is computed, so GetRowIndex below sees the
 				// value this bean set.
 				this.UpdateRowAnchor(jb);
-				// Target row is the bean's own row plus the current row index plus the offset from
+				// The image's x is the bean's own x plus the current row index plus the offset from
 				// SetLeftOffset2.
-				int num = jb.wS + this.GetRowIndex() + this.RL;
-				this.a(image, num, jb.wT, jb.getWidth(), jb.getHeight(), jb, cytanor.report.renderer.GeneralPropertyFormulas.GetToolTipText(jb), false, false);
+				int num = jb.XPosition + this.GetRowIndex() + this.OffsetX;
+				this.WriteImage(image, num, jb.YPosition, jb.getWidth(), jb.getHeight(), jb, cytanor.report.renderer.GeneralPropertyFormulas.GetToolTipText(jb), false, false);
 			}
 		}
 
@@ -77,14 +77,14 @@ namespace cytanor.report
 
 		internal virtual void SetLeftOffset2(int i)
 		{
-			this.RL = i;
+			this.OffsetX = i;
 		}
 
 		public override global::java.awt.Graphics2D GetGraphics(Element e, int i)
 		{
 			// Each call replaces Tl, so only the image from the latest call is kept.
-			this.Tl = cytanor.report.util.ImageUtils.CreateTransparentImage(e.getWidth() / 15, i / 15);
-			return (global::java.awt.Graphics2D)this.Tl.getGraphics();
+			this.CachedImage = cytanor.report.util.ImageUtils.CreateTransparentImage(e.getWidth() / 15, i / 15);
+			return (global::java.awt.Graphics2D)this.CachedImage.getGraphics();
 		}
 
 		internal virtual int GetRowSpan()
@@ -147,7 +147,7 @@ namespace cytanor.report
 			global::cytanor.report.renderer.crosstab.CrossTabRenderer renderer = new global::cytanor.report.renderer.crosstab.CrossTabRenderer();
 			// Kk is set before rendering, and GetCrossTabIndexes looks it up, so it reflects the
 			// cross tab last passed here.
-			this.Kk = (CrossTab)ct.Bh();
+			this.CurrentCrossTab = (CrossTab)ct.GetElement();
 			CrossTabRenderer.CrossRefResolver resolver = new CrossTabRenderer.CrossRefResolver(this);
 			return renderer.RenderCrossTab(ct, i, this, this, resolver);
 		}
@@ -158,9 +158,9 @@ namespace cytanor.report
 		/// </summary>
 		internal virtual int[] GetCrossTabIndexes()
 		{
-			if (this.Kk != null && this.Rh != null)
+			if (this.CurrentCrossTab != null && this.CrossTabList != null)
 			{
-				int num = this.Rh.indexOf(this.Kk);
+				int num = this.CrossTabList.indexOf(this.CurrentCrossTab);
 				if (num != -1)
 				{
 					return this.cB(num);
@@ -187,7 +187,7 @@ namespace cytanor.report
 				// The range ends at i1 + i2 + 1, so i1 = 3 and i2 = 2 give 6.
 				CrossTabRenderer.CellRegionWriter s = new CrossTabRenderer.CellRegionWriter(this, null, i5, i1, i1 + i2 + 1, cu, cv, null, false);
 				s.Ud = true;
-				this.a(s, 2);
+				this.AddBlock(s, 2);
 			}
 			// The block is written whether or not a region writer was queued.
 			this.WriteBlock(callback, i1, i1 + i2 + 1, cu, cv, true);
@@ -196,11 +196,11 @@ namespace cytanor.report
 		internal virtual void AddSection(Section s)
 		{
 			// The set is created on first use, and a section added twice is kept once.
-			if (this.To == null)
+			if (this.SectionSet == null)
 			{
-				this.To = new global::java.util.HashSet();
+				this.SectionSet = new global::java.util.HashSet();
 			}
-			this.To.add(s);
+			this.SectionSet.add(s);
 		}
 
 		internal static int CalculateSpan(CrossTabRenderer ct, int i1, int i2)
@@ -223,17 +223,17 @@ namespace cytanor.report
 			// The line-style codes run from 1 to 8 and are assigned before the settings below are
 			// loaded.
 			ReportRendererBase.Marker();
-			CrossTabRenderer.QZ = true;
+			CrossTabRenderer.HasWideChars = true;
 			CrossTabRenderer.ShowGridLines = false;
-			CrossTabRenderer.RO = global::java.lang.Integer.valueOf(0);
-			CrossTabRenderer.SA = 1;
-			CrossTabRenderer.SB = 2;
+			CrossTabRenderer.CachedInteger = global::java.lang.Integer.valueOf(0);
+			CrossTabRenderer.DefaultRowHeight = 1;
+			CrossTabRenderer.DefaultColumnWidth = 2;
 			CrossTabRenderer.LINE_STYLE_DASHED = 3;
-			CrossTabRenderer.SC = 4;
-			CrossTabRenderer.SD = 5;
+			CrossTabRenderer.MinRowHeight = 4;
+			CrossTabRenderer.MinColumnWidth = 5;
 			CrossTabRenderer.LINE_STYLE_DOUBLE = 6;
 			CrossTabRenderer.LINE_STYLE_DOTTED = 7;
-			CrossTabRenderer.SE = 8;
+			CrossTabRenderer.ColumnSpanCounter = 8;
 			// Three font mapping slots are allocated, all null until filled.
 			CrossTabRenderer.FontMappings = new string[3];
 			CrossTabRenderer.LoadDefaultCellTruncate();
@@ -244,7 +244,7 @@ namespace cytanor.report
 		{
 		}
 
-		internal class CellBox : CrossTabRenderer.BlockElement
+		internal partial class CellBox : CrossTabRenderer.BlockElement
 		{
 			internal object value;
 

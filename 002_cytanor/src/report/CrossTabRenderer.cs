@@ -548,7 +548,7 @@ namespace cytanor.report
 				// this one has kind 1, and its position lies strictly below the previous one by
 				// less than 150 units. For example, 1000 followed by 1120 merges, but 1000
 				// followed by 1150 does not. The first band never merges.
-				bool merge = index != 0 && CellBounds.c(previous) == 2 && CellBounds.c(current) == 1 && CellBounds.b(current) > CellBounds.b(previous) && CellBounds.b(current) - CellBounds.b(previous) < 150 && a(current, previous);
+				bool merge = index != 0 && CellBounds.c(previous) == 2 && CellBounds.c(current) == 1 && CellBounds.GetPosition(current) > CellBounds.GetPosition(previous) && CellBounds.GetPosition(current) - CellBounds.GetPosition(previous) < 150 && a(current, previous);
 				if (merge)
 				{
 					// The index is decremented before index++ runs, so the element that slides
@@ -560,11 +560,11 @@ namespace cytanor.report
 					bandIndex++;
 					if (collectBreaks)
 					{
-						RowBreakList.addElement(CellBounds.b(current));
+						RowBreakList.addElement(CellBounds.GetPosition(current));
 					}
 					// Surviving bands are renumbered consecutively from 0. After that point, b
 					// holds the band index instead of the position that was added to RowBreakList.
-					CellBounds.b(current, bandIndex);
+					CellBounds.SetIndex(current, bandIndex);
 					CellBounds.c(current, 0);
 					CellBounds.d(current, 0);
 					previous = current;
@@ -613,7 +613,7 @@ namespace cytanor.report
 								// A pending band is inserted as its own band only when the next
 								// band starts more than 80 units below it and has no f value.
 								// Otherwise it is attached to the next band.
-								bool insert = CellBounds.b(next) > CellBounds.b(pending) + 80 && CellBounds.f(next) == null;
+								bool insert = CellBounds.GetPosition(next) > CellBounds.GetPosition(pending) + 80 && CellBounds.f(next) == null;
 								if (insert)
 								{
 									RowBandList.add(position + 1, pending);
@@ -653,7 +653,7 @@ namespace cytanor.report
 					ProcessRowSpans();
 					ApplyCellLayout();
 					BuildCellGrid();
-					g(PendingCrossTabs.size(), true);
+					FlushPendingCrossTabs(PendingCrossTabs.size(), true);
 
 					// The per-section state is reset so that the next flush starts with empty band
 					// and entry lists. PendingRowBands is cleared only in the grouped
@@ -694,7 +694,7 @@ namespace cytanor.report
 					bool hasWidths = size > 0;
 					if (hasWidths)
 					{
-						int previous = GetWidths().db(0);
+						int previous = GetWidths().GetPosition(0);
 						// Widths are the differences between consecutive positions, so n positions
 						// give n-1 widths. For example, positions 0, 100 and 250 give the widths
 						// 100 and 150. With a single position the array is empty, and with no
@@ -703,7 +703,7 @@ namespace cytanor.report
 
 						for (int i = 1; i < size; i++)
 						{
-							int position = GetWidths().db(i);
+							int position = GetWidths().GetPosition(i);
 							widths[i - 1] = position - previous;
 							previous = position;
 						}
@@ -760,12 +760,12 @@ namespace cytanor.report
 					CellArray cells = a(borderProperties, true);
 					// Cell indices come from the span arrays when they exist. Otherwise they come
 					// from the layout data attached to the element.
-					int startIndex = (cells != null) ? CellArray.a(cells, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth) : ((LayoutState2)((Element)borderProperties).CustomData).GetRightOffset();
+					int startIndex = (cells != null) ? CellArray.Resolve(cells, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth) : ((LayoutState2)((Element)borderProperties).CustomData).GetRightOffset();
 					int endIndex;
 					if (cells != null)
 					{
 						CellArray spanCells = (CellArray)GetPendingSpans().get(borderProperties);
-						endIndex = (spanCells != null) ? CellArray.a(spanCells, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth) : 0;
+						endIndex = (spanCells != null) ? CellArray.Resolve(spanCells, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth) : 0;
 					}
 					else
 					{
@@ -794,7 +794,7 @@ namespace cytanor.report
 							CellRegionWriter region = new CellRegionWriter(this, (BlockOwner)null, backColor, startIndex, endIndex, start, end, cytanor.report.renderer.GeneralPropertyFormulas.GetHyperlinkUrl((Element)borderProperties), format.IsExpanded());
 							// Primary content goes to pass 1, and everything else goes to pass 2.
 							int pass = primary ? 1 : 2;
-							a(region, pass);
+							AddBlock(region, pass);
 						}
 					}
 				}	
@@ -844,12 +844,12 @@ namespace cytanor.report
 					}
 				}
 				CellArray cells = a(line, true);
-				int startIndex = (cells != null) ? CellArray.a(cells, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth) : ((LayoutState2)line.CustomData).GetRightOffset();
+				int startIndex = (cells != null) ? CellArray.Resolve(cells, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth) : ((LayoutState2)line.CustomData).GetRightOffset();
 				int endIndex;
 				if (cells != null)
 				{
 					CellArray spanCells = (CellArray)GetPendingSpans().get(line);
-					endIndex = (spanCells != null) ? CellArray.a(spanCells, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth) : 0;
+					endIndex = (spanCells != null) ? CellArray.Resolve(spanCells, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth) : 0;
 				}
 				else
 				{
@@ -866,9 +866,9 @@ namespace cytanor.report
 				// vertical line spans from y1 down to a separate y2 line.
 				CellBounds end = vertical ? GetOrCreateGridLine(y2, 2) : start;
 				LineWriteOperation operation = new LineWriteOperation(this, foreColor, mappedStyle, startIndex, endIndex, start, end);
-				LineWriteOperation.a(operation, vertical);
+				LineWriteOperation.SetPinned(operation, vertical);
 				int pass = primary ? 1 : 2;
-				a(operation, pass);
+				AddBlock(operation, pass);
 			}		
 		}
 	}

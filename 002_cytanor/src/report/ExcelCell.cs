@@ -109,6 +109,12 @@ namespace cytanor.report
 		/// Returns the bytes written, which is length + 3. An empty array writes nothing at all and
 		/// returns 0.
 		/// </summary>
+		// Class-initialisation trigger (IKVM): callers make sure the statics are set first.
+		[System.Runtime.CompilerServices.SpecialName]
+		internal static void Initialize()
+		{
+		}
+
 		private static int WriteBytes (cytanor.shared.utils.MemoryStream ms, byte[] bytes, bool extraByte) 
 		{
 			int byteCount = bytes.Length;

@@ -557,6 +557,13 @@ namespace cytanor.report
             return renderer.pageCanvas;
         }
 
+        // Class-initialisation trigger (IKVM): callers make sure this class's statics are set
+        // before their own.
+        [System.Runtime.CompilerServices.SpecialName]
+        internal static void Marker()
+        {
+        }
+
         [LineNumberTable(new byte[]
         {
             159, 115, 103, 236, 160, 196, 253, 103, 245, 72, 

@@ -281,6 +281,7 @@ namespace java.lang
         public static float min(float a, float b) => global::System.Math.Min(a, b);
 
         public bool isNaN() => float.IsNaN(value);
+        public bool isInfinite() => float.IsInfinity(value);
         public override int intValue() => IKVM.Runtime.ByteCodeHelper.f2i(value);
         public override long longValue() => IKVM.Runtime.ByteCodeHelper.f2l(value);
         public override float floatValue() => value;

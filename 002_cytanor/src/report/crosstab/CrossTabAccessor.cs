@@ -5,7 +5,7 @@ namespace cytanor.report.crosstab
 {
 	public class CrossTabAccessor : java.lang.Object, ICrossTabModel
 	{
-		private readonly CrossTabRenderer renderer;
+		private readonly cytanor.report.renderer.@base.CrossTabRenderer renderer;
 
 		private readonly CrossTab crossTab;
 
@@ -13,7 +13,7 @@ namespace cytanor.report.crosstab
 
 		private readonly ICrossTabLookup columnLookup;
 
-		public CrossTabAccessor(CrossTabRenderer renderer)
+		public CrossTabAccessor(cytanor.report.renderer.@base.CrossTabRenderer renderer)
 		{
 			this.renderer = renderer;
 			this.crossTab = (CrossTab)renderer.GetElement();

@@ -113,7 +113,7 @@ namespace cytanor.report.crosstab
 			4, 99, 104, 138, 136, 159, 5, byte.MaxValue, 8, 35, 234, 95, 
 			124, 110, 239, 28, 234, 103 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private ICrossTabCell BuildTree(IReportRowSource reportSource, ICrossTabModel context, int iFieldStart, int iFieldEnd)
+		private ICrossTabCell BuildTree(GroupedRowSource reportSource, ICrossTabModel context, int iFieldStart, int iFieldEnd)
 		{
 			// Each data row walks down from the root one field at a time, creating nodes on first
 			// sight, so rows with equal values share a path. Children live in each node's map, and
@@ -121,14 +121,14 @@ namespace cytanor.report.crosstab
 			CrossTabNode tree = new CrossTabNode();
 			for (int row = 0; row < reportSource.getRowCount(); row++)
 			{
-				reportSource.ev().ay(row);
+				reportSource.GetRowSource().MoveTo(row);
 				ICrossTabCell node = tree;
 				for (int field = iFieldStart; field < iFieldEnd; field++)
 				{
 					// Values that are not IComparable are turned into something that is. Type 14
 					// byte arrays become a string of at most their first 100 bytes; anything else
 					// becomes its ToString, and null stays null.
-					object value = reportSource.c(false, field);
+					object value = reportSource.GetValueAt(false, field);
 					object num;
 					if (!(value is IComparable))
 					{
@@ -197,7 +197,7 @@ namespace cytanor.report.crosstab
 		[Throws(new string[] { "cytanor.report.ReportException" })]
 		[LineNumberTable(new byte[] { 159, 129, 130, 114, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void Build(IReportRowSource reportSource, ICrossTabModel context, int iFieldStart, int iFieldEnd)
+		public virtual void Build(GroupedRowSource reportSource, ICrossTabModel context, int iFieldStart, int iFieldEnd)
 		{
 			root = this.BuildTree(reportSource, context, iFieldStart, iFieldEnd);
 			// Throws away the cached entry set so GetEntries reads it again from the new tree.

@@ -47,14 +47,14 @@ namespace cytanor.report.renderer.crosstab
                 FieldElement valueElement = (FieldElement)this.fieldElementCache.get(fieldElement);
                 if (valueElement == null)
                 {
-                    valueElement = (FieldElement)FieldElementFactory.GetOwnerElement(fieldElement);
+                    valueElement = (FieldElement)ReportRuntimeSupport.GetOwnerElement(fieldElement);
                     ValueField valueField = new ValueField();
                     valueField.setValueType(fieldElement.getField().getValueType());
                     // Type 12 fields also get the outer group of their group, linked both ways
                     // with the new value field, and keep the original type.
                     if (fieldElement.getField().getType() == 12)
                     {
-                        Group outerGroup = FieldElementFactory.GetOuterGroup(fieldElement.getField().getGroup());
+                        Group outerGroup = ReportRuntimeSupport.GetOuterGroup(fieldElement.getField().getGroup());
                         valueField.setGroup(outerGroup);
                         outerGroup.setField((Field)valueField);
                         valueField.SetType(fieldElement.getField().getType());

@@ -76,7 +76,7 @@ namespace cytanor.report.renderer.crosstab
                 }
 
                 bool wrapEnabled = crossTab.getOptions().getWrapEnabled();
-                int sectionY = crossTab.getParent().getY();
+                int sectionY = ((ReportComponent)crossTab.getParent()).getY();
                 // On the first horizontal slice the starting height and Y are stored on the
                 // renderer; later column slices read them back so every slice begins at the same
                 // place.
@@ -99,7 +99,7 @@ namespace cytanor.report.renderer.crosstab
                 // The spacing added after each rendered pass equals the initial Y, so repeated
                 // passes are separated by the same offset the first pass started at.
                 int spacing = y;
-                int parentWidth = ReportHelpers.GetWidth(crossTab.getParent());
+                int parentWidth = ReportHelpers.GetWidth((ReportComponent)crossTab.getParent());
                 int availableWidth = parentWidth - x;
                 bool rendered = false;
                 bool repeat;
