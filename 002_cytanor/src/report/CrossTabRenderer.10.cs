@@ -13,16 +13,18 @@ namespace cytanor.report
 	{
 		// ------------------------------------------------------------ block registration
 
-		/// <summary>Flags the block's lines as a start and an end line.</summary>
+		/// <summary>
+		/// Registers a new block. In grouped shrink-to-fit mode a fit-width cell also marks where
+		/// its own content ends below its top line; FlushPendingLayout makes that a line of its
+		/// own or attaches it to the next line.
+		/// </summary>
 		private void AddBlock(BlockElement be)
 		{
-			if (be.TopBound != null)
+			if (this.IsGrouped && this.shrinkToFit && be is CellBox && CellBox.IsFitWidth((CellBox)be) && be.TopBound != null)
 			{
-				CellBounds.e(be.TopBound, CellBounds.c(be.TopBound) | 1);
-			}
-			if (be.BottomBound != null)
-			{
-				CellBounds.e(be.BottomBound, CellBounds.c(be.BottomBound) | 2);
+				CellBounds pending = new CellBounds(CellBounds.GetPosition(be.TopBound) + be.Height);
+				pending.SetAnchor(be.TopBound);
+				this.PendingRowBands.add(pending);
 			}
 		}
 
@@ -275,11 +277,8 @@ namespace cytanor.report
 				{
 					CellBounds top = (CellBounds)this.RowBandList.get(i);
 					CellBounds bottom = (CellBounds)this.RowBandList.get(i + 1);
-					if (CellBounds.GetIndex(bottom) != CellBounds.GetIndex(top) || i == first)
-					{
-						RowBand.GetEntries(band).add(new MergeCell(CellBounds.GetPosition(top), CellBounds.GetPosition(bottom), i));
-						depth++;
-					}
+					RowBand.GetEntries(band).add(new MergeCell(CellBounds.GetPosition(top), CellBounds.GetPosition(bottom), i));
+					depth++;
 				}
 				RowBand.AssignDepth(band, depth);
 			}
@@ -457,7 +456,13 @@ namespace cytanor.report
 			{
 				for (int column = c0; column <= c1 && column < this.CellGrid[row].Length; column++)
 				{
-					CellGridEntry.SetElement(this.EntryAt(row, column), be, true);
+					CellGridEntry entry = this.EntryAt(row, column);
+					CellGridEntry.SetElement(entry, be, true);
+					// A cell's own back colour is the fill of its grid cells.
+					if (be.color != -1)
+					{
+						CellGridEntry.SetStyle(entry, be.color);
+					}
 				}
 			}
 			this.PageWidth = c1 - c0 + 1;
@@ -489,7 +494,8 @@ namespace cytanor.report
 							endRow++;
 						}
 						this.a(be, row, column, endRow, endColumn, mergeGrid, styleGrid);
-						return new java.awt.Rectangle(column, row, endColumn - column + 1, endRow - row + 1);
+						// The rectangle is in sheet columns, like the block's own columns.
+						return new java.awt.Rectangle(column + this.DefaultShade, row, endColumn - column + 1, endRow - row + 1);
 					}
 				}
 			}
@@ -846,20 +852,17 @@ namespace cytanor.report
 			return 11;
 		}
 
-		/// <summary>Dates become Excel serial days (1900 date system, in local time).</summary>
+		/// <summary>
+		/// Dates in the form the cell writer takes: a date-only value (9) as a SQL date, a time
+		/// (10) or date and time (15) as it is.
+		/// </summary>
 		private object ConvertDate(java.util.Date date, int valueType)
 		{
-			long millis = date.getTime() + java.util.TimeZone.getDefault().getOffset(date.getTime());
-			double days = millis / 86400000.0 + 25569.0;
-			if (valueType == 10)
+			if (valueType == 9 && !(date is java.sql.Date))
 			{
-				days -= Math.Floor(days);
+				return new java.sql.Date(date.getTime());
 			}
-			else if (valueType == 9)
-			{
-				days = Math.Floor(days);
-			}
-			return java.lang.Double.valueOf(days);
+			return date;
 		}
 
 		// ------------------------------------------------------------ images and lines
@@ -901,16 +904,17 @@ namespace cytanor.report
 			{
 				return;
 			}
+			// The image is kept in the shared cache under its number, which the image cell carries;
+			// ImageCount counts the images since the last value cell.
+			java.util.HashMap cache = this.GetImageCache();
+			int number = cache.size();
+			cache.put(java.lang.String.valueOf(number), image);
 			this.ImageCount++;
-			CellBox box = new CellBox(this, null, image, -1731, this.ImageCount, -1, left, right, top, height, GeneralPropertyFormulas.GetHyperlinkUrl(element), false, false);
+			this.HasPendingMergeOps = true;
+			CellBox box = new CellBox(this, null, image, -1731, number, -1, left, right, top, height, GeneralPropertyFormulas.GetHyperlinkUrl(element), false, false);
 			box.UX = width;
 			box.UV = x;
 			box.UW = y;
-			java.util.HashMap cache = this.GetImageCache();
-			if (cache != null && toolTip != null)
-			{
-				cache.put(toolTip, image);
-			}
 			this.AddBlock(box);
 			this.AddBlock(box, primary ? 1 : 2);
 		}

@@ -239,7 +239,7 @@ namespace cytanor.report
                     }
 
                     // When the top and bottom boundaries are the same object there is no span, so
-                    // the entry keeps its own height wU.
+                    // the entry keeps its own height.
                     if (entry.BottomBound != entry.TopBound)
                     {
                         ((CellBox)entry).AdjustedHeight = CellBounds.GetPosition(entry.BottomBound) - CellBounds.GetPosition(entry.TopBound) - skipped;
@@ -253,7 +253,7 @@ namespace cytanor.report
         }
 
         /// <summary>
-        /// Same pairing as BuildSpanPairs, but only over kind-1 row entries whose CellBox.d is
+        /// Same pairing as BuildSpanPairs, but only over kind-1 row entries whose merged height is
         /// non-zero.
         /// </summary>
         private Vector CollectSpanGroups()

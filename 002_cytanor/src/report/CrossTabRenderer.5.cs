@@ -19,8 +19,8 @@ namespace cytanor.report
 				{
 					BorderCache[][] mergeGrid = ((BlockElement.GetKind(element) == 2) ? MergeGrid : null);
 					// The block below runs only when the element got a grid position. If its
-					// stored row or column differs from TU/TS, an error is logged but processing
-					// still goes on with TU/TS.
+					// stored row or column differs from TU/Left, an error is logged but processing
+					// still goes on with TU/Left.
 					if (BlockElement.a(element, CellGrid, mergeGrid, StyleGrid))
 					{
 						if (BlockElement.j(element) != element.TU || BlockElement.k(element) != element.Left)
@@ -46,11 +46,12 @@ namespace cytanor.report
 						else
 						{
 							// The anchor cell is free or already this element's own, so the
-							// element takes the full range from TU to TV-1 and from TS to TT-1.
+							// element takes the full range from TU to TV-1 and from Left to
+							// Right-1. Its placed columns are sheet columns, as checked above.
 							int lastColumn = cE(element.Right);
 							a(element, element.TU, column, element.TV - 1, lastColumn - 1, mergeGrid, StyleGrid);
 							BlockElement.l(element);
-							BlockElement.b(element, column, column + PageWidth, element.TU, element.TU + PageHeight);
+							BlockElement.b(element, element.Left, element.Left + PageWidth, element.TU, element.TU + PageHeight);
 						}
 					}
 				}

@@ -433,13 +433,11 @@ namespace cytanor.report
 				{
 					if (be.color != -1)
 					{
-						int fill = ct.cw(be.color);
 						for (int row = be.TU; row < be.TV && row < cells.Length; row++)
 						{
 							for (int column = firstColumn; column < lastColumn; column++)
 							{
-								CellGridEntry entry = ct.EntryAt(row, column);
-								CellGridEntry.SetStyle(entry, fill);
+								CellGridEntry.SetStyle(ct.EntryAt(row, column), be.color);
 							}
 						}
 					}
@@ -708,7 +706,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>One cell of the layout grid: the block written there, images anchored there
-		/// and the fill style of an otherwise empty cell.</summary>
+		/// and the fill colour of the cell (-1 for none).</summary>
 		internal class CellGridEntry : java.lang.Object
 		{
 			private BlockElement element;

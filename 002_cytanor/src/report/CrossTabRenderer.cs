@@ -562,8 +562,8 @@ namespace cytanor.report
 					{
 						RowBreakList.addElement(CellBounds.GetPosition(current));
 					}
-					// Surviving bands are renumbered consecutively from 0. After that point, b
-					// holds the band index instead of the position that was added to RowBreakList.
+					// Surviving bands are renumbered consecutively from 0; the index is the band
+					// number, while RowBreakList keeps the position.
 					CellBounds.SetIndex(current, bandIndex);
 					CellBounds.c(current, 0);
 					CellBounds.d(current, 0);
