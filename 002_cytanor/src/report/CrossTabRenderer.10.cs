@@ -188,7 +188,10 @@ namespace cytanor.report
 			}
 		}
 
-		/// <summary>A subreport's blocks join the parent's bands, since the parent writes the rows.</summary>
+		/// <summary>
+		/// A subreport's blocks join the parent's bands, since the parent writes the rows; its
+		/// background region then ends at its last line.
+		/// </summary>
 		private void RenderSubreportContent(CrossTabRenderer child, Subreport s)
 		{
 			for (int level = 0; level < child.RowBandArrays.Length; level++)
@@ -204,9 +207,13 @@ namespace cytanor.report
 				}
 				blocks.clear();
 			}
+			this.a(child, s);
 		}
 
-		/// <summary>Closes the subreport's background region at the subreport's last line.</summary>
+		/// <summary>
+		/// Closes the subreport's background region at the subreport's last line (also when the
+		/// subreport ends without rendering).
+		/// </summary>
 		private void a(CrossTabRenderer child, Subreport s)
 		{
 			if (this.TopCellRegion == null)
@@ -568,9 +575,8 @@ namespace cytanor.report
 				int fillIndex = this.FontMetrics.GetXfIndex(fill, -1, false);
 				int font = (owner != null) ? owner.fontIndex : 0;
 				int format = (owner != null) ? owner.formatIndex : 0;
-				int align = (owner != null) ? StyleRecord.ComputeStyleFlags(owner.alignment, 0, owner.rotation, owner.wrap) : 0;
-				int protect = (owner != null && owner.locked) ? 1 : 0;
-				result[i] = this.b(font, format, protect, align, 0, lines, lineColors, mask, fillIndex);
+				int align = (owner != null) ? StyleRecord.ComputeLayoutFlags(owner.alignment, owner.verticalCenter ? 1 : 0, owner.rotation, owner.wrap) : 0;
+				result[i] = this.b(font, format, 1, align, 0, lines, lineColors, mask, fillIndex);
 			}
 			return result;
 		}
@@ -611,13 +617,20 @@ namespace cytanor.report
 
 		/// <summary>
 		/// Writes the finished rows to the current sheet, each row's cells in column order; the
-		/// rows then start over.
+		/// rows then start over. Once a page was completed without a licence (WriteState set
+		/// IsSheetStarted), the last flush adds the watermark row.
 		/// </summary>
 		private void FlushPendingCrossTabs(int count, bool all)
 		{
 			if (this.FontMetrics == null)
 			{
 				return;
+			}
+			if (all && this.IsSheetStarted && !this.watermarkWritten)
+			{
+				this.PendingCrossTabs.add(Math.Min(count, this.PendingCrossTabs.size()), this.CreateWatermarkCell());
+				count++;
+				this.watermarkWritten = true;
 			}
 			int rows = Math.Min(count, this.PendingCrossTabs.size());
 			if (rows > 0)
@@ -773,7 +786,7 @@ namespace cytanor.report
 		/// <summary>The number of header levels of a cross-tab axis.</summary>
 		private int b(CrossTabHeaderList headers)
 		{
-			return Math.Max(1, headers.size());
+			return headers.size();
 		}
 
 		/// <summary>The sheet columns of the cross tab with the given index.</summary>

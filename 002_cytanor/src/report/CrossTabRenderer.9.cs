@@ -37,6 +37,9 @@ namespace cytanor.report
 		// The next worksheet row that FlushPendingCrossTabs writes.
 		private int nextSheetRow;
 
+		// Whether the unlicensed watermark row was written.
+		private bool watermarkWritten;
+
 		// ---------------------------------------------------------------- grid lines
 
 		/// <summary>
@@ -247,7 +250,8 @@ namespace cytanor.report
 
 			internal bool wrap;
 
-			internal bool locked;
+			// Cross-tab cells that span rows (headers) are centred vertically.
+			internal bool verticalCenter;
 
 			internal BlockOwner(CrossTabRenderer ct, int alignment, int rotation, int fontIndex, int formatIndex)
 			{
@@ -270,9 +274,9 @@ namespace cytanor.report
 				owner.wrap = wrap;
 			}
 
-			internal static void a(BlockOwner owner, bool locked)
+			internal static void a(BlockOwner owner, bool center)
 			{
-				owner.locked = locked;
+				owner.verticalCenter = center;
 			}
 		}
 
