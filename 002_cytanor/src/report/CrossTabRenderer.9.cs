@@ -265,7 +265,7 @@ namespace cytanor.report
 			{
 				this.alignment = alignment;
 				this.rotation = TextPropertiesCodec.ResolveTextRotation((TextProperties)fe);
-				this.fontIndex = ct.b((AbstractFontElement)(object)fe);
+				this.fontIndex = MeasureFont(ct, (AbstractFontElement)(object)fe);
 				this.formatIndex = formatIndex;
 			}
 
@@ -596,11 +596,16 @@ namespace cytanor.report
 				this.renderer = ct;
 			}
 
+			/// <summary>The borders of a cross-tab cell; a side without a line gets no colour.</summary>
 			internal BlockStyle(CrossTabRenderer ct, Adornment adornment) : this(ct)
 			{
 				if (adornment != null)
 				{
-					ApplyBorder(this, ct.MapLineStyle(adornment.getLeftStyle(), adornment.getLeftLineWidth()), ct.MapLineStyle(adornment.getTopStyle(), adornment.getTopLineWidth()), ct.MapLineStyle(adornment.getRightStyle(), adornment.getRightLineWidth()), ct.MapLineStyle(adornment.getBottomStyle(), adornment.getBottomLineWidth()), adornment.getLeftBorderColor(), adornment.getTopBorderColor(), adornment.getRightBorderColor(), adornment.getBottomBorderColor(), adornment.getLeftLineWidth(), adornment.getTopLineWidth(), adornment.getRightLineWidth(), adornment.getBottomLineWidth());
+					int left = CalculateSpan(ct, adornment.getLeftStyle(), adornment.getLeftLineWidth());
+					int top = CalculateSpan(ct, adornment.getTopStyle(), adornment.getTopLineWidth());
+					int right = CalculateSpan(ct, adornment.getRightStyle(), adornment.getRightLineWidth());
+					int bottom = CalculateSpan(ct, adornment.getBottomStyle(), adornment.getBottomLineWidth());
+					ApplyBorder(this, left, top, right, bottom, (left != 0) ? adornment.getLeftBorderColor() : -1, (top != 0) ? adornment.getTopBorderColor() : -1, (right != 0) ? adornment.getRightBorderColor() : -1, (bottom != 0) ? adornment.getBottomBorderColor() : -1, adornment.getLeftLineWidth(), adornment.getTopLineWidth(), adornment.getRightLineWidth(), adornment.getBottomLineWidth());
 				}
 			}
 
@@ -616,10 +621,14 @@ namespace cytanor.report
 				return copy;
 			}
 
-			/// <summary>One colour and width for all sides; a side with style 0 gets no colour.</summary>
+			/// <summary>
+			/// Report line styles with one colour and width for all sides, turned into sheet border
+			/// styles; a side with style 0 gets no colour.
+			/// </summary>
 			internal static void ApplyBorder(BlockStyle bs, int left, int top, int right, int bottom, int color, int width)
 			{
-				ApplyBorder(bs, left, top, right, bottom, (left != 0) ? color : -1, (top != 0) ? color : -1, (right != 0) ? color : -1, (bottom != 0) ? color : -1, width, width, width, width);
+				CrossTabRenderer ct = bs.renderer;
+				ApplyBorder(bs, CalculateSpan(ct, left, width), CalculateSpan(ct, top, width), CalculateSpan(ct, right, width), CalculateSpan(ct, bottom, width), (left != 0) ? color : -1, (top != 0) ? color : -1, (right != 0) ? color : -1, (bottom != 0) ? color : -1, width, width, width, width);
 			}
 
 			internal static void ApplyBorder(BlockStyle bs, int left, int top, int right, int bottom, int leftColor, int topColor, int rightColor, int bottomColor, int leftWidth, int topWidth, int rightWidth, int bottomWidth)
