@@ -847,35 +847,59 @@ namespace cytanor.report
 			return this.a(number) == 0 ? 1 : 2;
 		}
 
-		/// <summary>The cell value type of a value: 6 number, 8 boolean, 15 date, 11 text.</summary>
+		/// <summary>
+		/// The cell value type of a value, as WriteField decides it: 6 number (also for a field of
+		/// value type 7), 9 date, 10 time, 15 date and time, 8 boolean, 11 text.
+		/// </summary>
 		private int b(Field field, object value)
 		{
-			if (value is java.lang.Number)
+			if (value is java.lang.Number || (field != null && field.valueType == 7))
 			{
 				return 6;
 			}
-			if (value is java.lang.Boolean)
+			if (value is java.sql.Date)
 			{
-				return 8;
+				return 9;
+			}
+			if (value is java.sql.Time)
+			{
+				return 10;
 			}
 			if (value is java.util.Date)
 			{
 				return 15;
 			}
+			if (value is java.lang.Boolean)
+			{
+				return 8;
+			}
 			return 11;
 		}
 
 		/// <summary>
-		/// Dates in the form the cell writer takes: a date-only value (9) as a SQL date, a time
-		/// (10) or date and time (15) as it is.
+		/// Dates in the form the cell writer takes. The cell writer reads the wall-clock fields in
+		/// the default time zone, so the instant is moved to show the report's time zone there; a
+		/// date-only value (9) becomes a SQL date, a timestamp keeps its nanoseconds.
 		/// </summary>
 		private object ConvertDate(java.util.Date date, int valueType)
 		{
-			if (valueType == 9 && !(date is java.sql.Date))
+			long time = date.getTime();
+			java.util.TimeZone zone = this.getTimeZone();
+			if (zone != null)
 			{
-				return new java.sql.Date(date.getTime());
+				time += zone.getOffset(time) - java.util.TimeZone.getDefault().getOffset(time);
 			}
-			return date;
+			if (valueType == 9)
+			{
+				return new java.sql.Date(time);
+			}
+			if (date is java.sql.Timestamp)
+			{
+				java.sql.Timestamp timestamp = new java.sql.Timestamp(time);
+				timestamp.setNanos(((java.sql.Timestamp)date).getNanos());
+				return timestamp;
+			}
+			return new java.util.Date(time);
 		}
 
 		// ------------------------------------------------------------ images and lines
