@@ -609,10 +609,6 @@ namespace cytanor.report
 		private void cC(int row)
 		{
 			this.PendingCrossTabs.remove(row);
-			if (row < this.RowBreakList.size())
-			{
-				this.RowBreakList.removeElementAt(row);
-			}
 		}
 
 		/// <summary>
