@@ -147,7 +147,7 @@ namespace cytanor.report
 			return this.ActiveSectionIndex;
 		}
 
-		/// <summary>Whether laid-out text keeps no alignment of its own but is left aligned.</summary>
+		/// <summary>Whether laid-out text is aligned left whatever its own alignment (set by aB).</summary>
 		internal virtual bool ForceLeftAlignment()
 		{
 			return this.IsMerged;
@@ -763,13 +763,13 @@ namespace cytanor.report
 		}
 
 		/// <summary>
-		/// The cell distribution decides how text is split: one cell per text line
-		/// ("multicells", "staticlayout") or the whole text in one cell.
+		/// Tells the column layout about the cell distribution before it runs: with "mergecells"
+		/// the lines of a text are merged into one cell, which the layout aligns left
+		/// (ForceLeftAlignment).
 		/// </summary>
 		private void aB(string mode)
 		{
-			this.HasFooter = java.lang.String.instancehelper_equals("multicells", mode) || java.lang.String.instancehelper_equals("staticlayout", mode);
-			this.HasHeader = !java.lang.String.instancehelper_equals("multicells", mode);
+			this.IsMerged = java.lang.String.instancehelper_equals("mergecells", mode);
 		}
 
 		/// <summary>The workbook font of a text element.</summary>
