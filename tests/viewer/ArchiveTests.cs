@@ -1,7 +1,3 @@
-// The viewer's archive classes compile once 003's annotations.JsonData (ViewerException) and
-// shared.utils.MemoryStream are in the build; until then they stay in excluded.txt and this test
-// is left out of the compile. Remove the #if when excluded.txt no longer lists viewer/archive.
-#if CYTANOR_VIEWER_ARCHIVE_IN_BUILD
 using System.Collections.Generic;
 using cytanor.viewer;
 using cytanor.viewer.archive;
@@ -78,6 +74,7 @@ namespace tests.viewer
             public int getExportChunkCount(java.util.Properties p) => 0;
             public byte[] getGroupTree() => tree;
             public string getReportTitle() => "t";
+            public string getReportLocation() => "t.rpt";
             public void setReportTitle(string title) { }
             public string getReportProperty(string key) => null;
             public void setReportProperty(string key, string value) { }
@@ -136,4 +133,3 @@ namespace tests.viewer
         }
     }
 }
-#endif

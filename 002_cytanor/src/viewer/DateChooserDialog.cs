@@ -133,7 +133,7 @@ namespace cytanor.viewer
 						// the selection is dropped.
 						singlePromptValue2 = new SinglePromptValue(new java.sql.Time(selected.getHours(), selected.getMinutes(), selected.getSeconds()), "", TypeCode);
 					}
-					Owner.GetEditor().SetPromptValue(singlePromptValue2);
+					Owner.GetEditor().SetValue(singlePromptValue2);
 					Owner.GetTitle();
 				}
 			}
@@ -158,14 +158,14 @@ namespace cytanor.viewer
 			0, 248, 244, 69, 71, 193, 109, 67,
 			216, 97, 118
 		})]
-		public DateChooserDialog(string paraName, int paraType, java.util.ArrayList possibleValues, java.awt.Component component):base(paraName, paraType, possibleValues)
+		public DateChooserDialog(javax.swing.JDialog jdialog, PromptData promptData, bool extended):base(jdialog, promptData, extended)
 		{
 			SinglePromptValue.InitializeStatics();
 			dateButton = new javax.swing.JButton(PromptStrategy.GetCalendarIcon());
-			// The owner dialog is passed on only when the given component is a JDialog; otherwise
-			// the picker gets null as its owner.
-			dateButton.addActionListener(new DateSelectAction(this, "singlelist_operator", "Enter Date", paraType, (!(component is javax.swing.JDialog)) ? null : ((javax.swing.JDialog)component)));
-			component.setBackground(java.awt.Color.white);
+			// The picker window is owned by the prompt dialog; the button sits right of the editor.
+			dateButton.addActionListener(new DateSelectAction(this, "singlelist_operator", "Enter Date", promptData.getType(), jdialog));
+			dateButton.setBackground(java.awt.Color.white);
+			add(dateButton, java.awt.BorderLayout.EAST);
 		}
 		
 		[Modifiers(Modifiers.Static | Modifiers.Synthetic)]

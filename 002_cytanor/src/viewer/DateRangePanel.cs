@@ -467,7 +467,7 @@ namespace cytanor.viewer
 				this.displayFormat = DateFormat.getDateTimeInstance(1, 3);
 				this.secondsDisplayFormat = DateFormat.getDateTimeInstance(1, 2);
 				this.editFormat = PromptValue.DateTimeChoiceFormat;
-				((FormatChooser)PromptValue.DateTimeChoiceFormat).a(PromptValue.DateTimeNoSecondsFormat);
+				((FormatChooser)PromptValue.DateTimeChoiceFormat).SetFallback(PromptValue.DateTimeNoSecondsFormat);
 			}
 			this.InitializeComponents();
 			this.ApplyRangeValue((RangePromptValue)pd.getPromptValueObject());
@@ -1282,7 +1282,7 @@ namespace cytanor.viewer
 			if (value.@get(13) > 0)
 			{
 				this.displayFormat = this.secondsDisplayFormat;
-				((FormatChooser)PromptValue.DateTimeChoiceFormat).a(PromptValue.DateTimeWithSecondsFormat);
+				((FormatChooser)PromptValue.DateTimeChoiceFormat).SetFallback(PromptValue.DateTimeWithSecondsFormat);
 			}
 		}
 

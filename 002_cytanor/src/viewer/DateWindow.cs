@@ -14,6 +14,11 @@ namespace cytanor.viewer;
 [System.Serializable]
 public class DateWindow : JDialog
 {
+	// Class-initialisation trigger the converted callers issue; the static constructor does the work.
+	internal static void InitializeClass()
+	{
+	}
+
 	private JPanel titlePanel;
 
 	private JPanel closeButton;

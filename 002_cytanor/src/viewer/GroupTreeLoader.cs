@@ -51,7 +51,7 @@ namespace cytanor.viewer
 					readTokens();
 				}
 			}
-			catch (System.Exception exception)
+			catch (global::System.Exception exception)
 			{
 				Exception cause = global::ikvm.runtime.Util.mapException(exception) as Exception;
 				if (cause == null)

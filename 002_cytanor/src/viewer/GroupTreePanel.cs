@@ -41,8 +41,8 @@ namespace cytanor.viewer
         // Row of the last selected group node, or -1 after the string root is chosen. The key
         // listener uses it to restore keyboard focus to a row.
         private int selectedRow;
-        // Nothing in this file ever sets it, so it stays false unless other code changes it. While
-        // false, no popup menu or mouse listener is attached.
+        // Set from the report view when the panel is made. While false, no popup menu or mouse
+        // listener is attached.
         private bool drillDownEnabled;
         internal static javax.swing.ImageIcon rootIcon;
         internal static javax.swing.ImageIcon magnifierIcon;
@@ -82,6 +82,20 @@ namespace cytanor.viewer
             magnifierIcon = ViewerUtils.getImageIcon("groupnode_magnifier.gif");
             expandedGroupIcon = ViewerUtils.getImageIcon("groupnodeexp.gif");
             groupIcon = ViewerUtils.getImageIcon("groupnode.gif");
+        }
+
+        /// <summary>
+        /// The group tree tab of a navigation view. size is the tab's size before a rebuild (null
+        /// for none); the first tree built takes it once. The tree itself comes with the report
+        /// data (SetReportData).
+        /// </summary>
+        public GroupTreePanel(SwingNavigationView view, java.awt.Dimension size, bool drillDown)
+        {
+            this.navigationView = view;
+            this.pendingSize = size;
+            this.drillDownEnabled = drillDown;
+            this.selectedRow = -1;
+            this.setLayout(new java.awt.BorderLayout());
         }
 
         [SpecialName, MethodImpl(MethodImplOptions.NoInlining)]
@@ -286,7 +300,7 @@ namespace cytanor.viewer
         {
             if (this.navigationView.GetReportView().getReportViewer() != null && node.GetName() != null && !java.lang.String.instancehelper_isEmpty(node.GetName()))
             {
-                this.navigationView.GetReportView().UO().b(node, this.reportData);
+                this.navigationView.GetReportView().GetSwingViewer().AddReportFromData(node, this.reportData);
             }
         }
 
@@ -593,7 +607,7 @@ namespace cytanor.viewer
                 }
                 else
                 {
-                    GroupTreePanel.GetNavigationView(this.owner).GetReportView().UT();
+                    GroupTreePanel.GetNavigationView(this.owner).GetReportView().UpdateDividerLocation();
                 }
 
                 ((java.awt.Component) GroupTreePanel.GetNavigationView(this.owner)).repaint();

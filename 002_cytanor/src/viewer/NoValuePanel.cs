@@ -6,6 +6,11 @@ namespace cytanor.viewer
 	/// </summary>
 	public class NoValuePanel : global::javax.swing.JPanel, global::java.awt.@event.ActionListener
 	{
+		// Class-initialisation trigger the converted callers issue; the static constructor does the work.
+		internal static void RunStaticInit()
+		{
+		}
+
 		private readonly global::javax.swing.text.JTextComponent textComponent;
 
 		private global::javax.swing.JToggleButton noValueButton;

@@ -794,7 +794,7 @@ namespace cytanor.viewer
             [MethodImpl(MethodImplOptions.NoInlining)]
             public virtual java.awt.Font GetFont(int i1, int i2)
             {
-                return ViewerUtils.a(printer.pendingItems, i1, i2, printer.renderData);
+                return ViewerUtils.GetFont(printer.pendingItems, i1, i2, printer.renderData);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -49,7 +49,7 @@ namespace cytanor.viewer
 
 		private string cascadingParent;
 
-		private List defaultValuesField;
+		private Vector defaultValuesField;
 
 		/// <summary>The value the user chose (single, range or multiple), or null.</summary>
 		internal PromptValue currentValue;
@@ -83,6 +83,34 @@ namespace cytanor.viewer
 			this.editMask = editMask;
 			this.minValue = (minValue == null || minValue.Length == 0) ? null : new SinglePromptValue(type, minValue);
 			this.maxValue = (maxValue == null || maxValue.Length == 0) ? null : new SinglePromptValue(type, maxValue);
+		}
+
+		/// <summary>
+		/// A copy for the prompt dialog, which edits the copy so that Cancel leaves the prompts as
+		/// they were; the chosen value is shared until one is set on the copy.
+		/// </summary>
+		public PromptData(PromptData other)
+		{
+			notUsed = other.notUsed;
+			name = other.name;
+			displayName = other.displayName;
+			subreportName = other.subreportName;
+			promptText = other.promptText;
+			defaultValues = other.defaultValues;
+			descriptions = other.descriptions;
+			type = other.type;
+			discrete = other.discrete;
+			rangeAllowed = other.rangeAllowed;
+			multipleAllowed = other.multipleAllowed;
+			changeable = other.changeable;
+			onlyDescriptions = other.onlyDescriptions;
+			informix = other.informix;
+			editMask = other.editMask;
+			minValue = other.minValue;
+			maxValue = other.maxValue;
+			cascadingParent = other.cascadingParent;
+			defaultValuesField = other.defaultValuesField;
+			currentValue = other.currentValue;
 		}
 
 		public virtual bool isNotUsed()
@@ -158,11 +186,11 @@ namespace cytanor.viewer
 		/// The default values as prompt values of the prompt's type, each with its description
 		/// (descriptions pair with values by position); made once, on first use.
 		/// </summary>
-		public virtual List getDefaultValuesField()
+		public virtual Vector getDefaultValuesField()
 		{
 			if (defaultValuesField == null && defaultValues != null)
 			{
-				defaultValuesField = new ArrayList();
+				defaultValuesField = new Vector();
 				for (int i = 0; i < defaultValues.Length; i++)
 				{
 					SinglePromptValue value = new SinglePromptValue(type, defaultValues[i]);
@@ -186,6 +214,15 @@ namespace cytanor.viewer
 		public virtual void setValues(PromptValue values)
 		{
 			currentValue = values;
+		}
+
+		/// <summary>
+		/// Sets the value a (custom) editor gives: a prompt value as it is, any other object as a
+		/// single value of the prompt's type, null for none.
+		/// </summary>
+		public virtual void setChosenValues(object value)
+		{
+			currentValue = (value == null || value is PromptValue) ? (PromptValue)value : new SinglePromptValue(value, "", type);
 		}
 
 		/// <summary>
@@ -240,6 +277,65 @@ namespace cytanor.viewer
 				return " <= " + PromptValue.getValueString(maxValue);
 			}
 			return "";
+		}
+
+		/// <summary>The edit mask of the input; "password" hides what is typed.</summary>
+		public virtual string getEditMask()
+		{
+			return editMask;
+		}
+
+		/// <summary>The prompt's icon in the prompt tree: the "no value" mark until a value is chosen.</summary>
+		public virtual javax.swing.Icon getIcon()
+		{
+			return (currentValue == null) ? ViewerUtils.getImageIcon("icn_null.png") : null;
+		}
+
+		/// <summary>
+		/// Reads a value given as text (a URL or host property) in the form the values write
+		/// themselves: "[a,b]" for several values, "a to b" for a range ("_to" and "to_" leave that
+		/// end out), else one value of the prompt's type. Text the type cannot take gives null.
+		/// </summary>
+		public virtual PromptValue createFromURLPropertyValue(string text)
+		{
+			try
+			{
+				string trimmed = java.lang.String.instancehelper_trim(text);
+				if (multipleAllowed && java.lang.String.instancehelper_startsWith(trimmed, "[") && java.lang.String.instancehelper_endsWith(trimmed, "]"))
+				{
+					Vector values = new Vector();
+					string inner = java.lang.String.instancehelper_substring(trimmed, 1, trimmed.Length - 1);
+					if (inner.Length > 0)
+					{
+						string[] parts = java.lang.String.instancehelper_split(inner, ",");
+						for (int i = 0; i < parts.Length; i++)
+						{
+							values.add(new SinglePromptValue(type, parts[i]));
+						}
+					}
+					return new MultiPromptValue(values, "", type);
+				}
+				if (rangeAllowed)
+				{
+					java.util.regex.Matcher matcher = java.util.regex.Pattern.compile(" (_?)to(_?) ").matcher(trimmed);
+					if (matcher.find())
+					{
+						SinglePromptValue start = new SinglePromptValue(type, java.lang.String.instancehelper_substring(trimmed, 0, matcher.start()));
+						SinglePromptValue end = new SinglePromptValue(type, java.lang.String.instancehelper_substring(trimmed, matcher.end()));
+						return new RangePromptValue(start, end, matcher.group(1).Length == 0, matcher.group(2).Length == 0, type);
+					}
+				}
+				return new SinglePromptValue(type, trimmed);
+			}
+			catch (System.Exception)
+			{
+				return null;
+			}
+		}
+
+		public override string toString()
+		{
+			return getDisplayName();
 		}
 	}
 }

@@ -12,6 +12,11 @@ namespace cytanor.viewer
 
     public class PromptPanel : JPanel, IPanelProvider, IPromptValueSource
     {
+        // Class-initialisation trigger the converted callers issue; the static constructor does the work.
+        internal static void InitializeStatics()
+        {
+        }
+
 		/// <summary>
 		/// Returns the stored instance equal to value so the editor can select the existing entry.
 		/// If nothing matches, value itself comes back; a null value or an empty list returns value
@@ -98,7 +103,7 @@ namespace cytanor.viewer
 					result = null;
 				}
 			}
-			catch (System.Exception exception)
+			catch (global::System.Exception exception)
 			{
 				Exception cause = global::ikvm.runtime.Util.mapException(exception) as Exception;
 				if (cause == null)
@@ -145,17 +150,21 @@ namespace cytanor.viewer
 					{
 						SinglePromptValue startValue = ((RangePromptValue)v.get(i)).getStartValue();
 						SinglePromptValue endValue = ((RangePromptValue)v.get(i)).getEndValue();
-						Editor.a(startValue);
-						Editor.a(endValue);
+						Editor.AddValue(startValue);
+						Editor.AddValue(endValue);
 					}
 				}
 				else
 				{
-					Editor.a((SinglePromptValue)v.get(i));
+					Editor.AddValue((SinglePromptValue)v.get(i));
 				}
 			}
 		}
 		
+		protected PromptPanel(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
+		{
+		}
+
 		public PromptPanel(JDialog dialog, PromptData promptData, bool extended)
 		{
 			Prompt = promptData;
@@ -171,12 +180,12 @@ namespace cytanor.viewer
 			bool plainEntry = Prompt.minValue == null && !Prompt.rangeAllowed && !Prompt.isMultipleAllowed() && Prompt.isChangeable() && Prompt.getType() == 11;
 			Editor = new PromptEditor(hasDefaults, String.instancehelper_equalsIgnoreCase(Prompt.getEditMask(), "password"), Prompt.getType(), plainEntry, extendedEditor);
 			ApplyValues(Prompt.getDefaultValuesField());
-			Editor.kZ(15);
+			Editor.SetVisibleColumns(15);
 			((JComponent) this.Editor).setToolTipText(i18n.Messages.getMsg("prompt.enter_prompt"));
 			@add(this.Editor, BorderLayout.CENTER);
 			Editor.setEditable(Prompt.isChangeable());
-			Editor.SN().setFocusable(true);
-			((JComponent) this.Editor.SN()).requestFocusInWindow();
+			Editor.GetTextField().setFocusable(true);
+			((JComponent) this.Editor.GetTextField()).requestFocusInWindow();
 			// Focus is asked for again after layout, since the direct request above may fail
 			// before the panel is shown.
 			SwingUtilities.invokeLater(new PromptPanel.FocusRequester(this));
@@ -189,7 +198,7 @@ namespace cytanor.viewer
 					// selection; other types keep the editor's first state.
 					if (singlePromptValue != null || (Prompt.getType() == 11 && Prompt.minValue == null))
 					{
-						Editor.b(singlePromptValue);
+						Editor.SetValue(singlePromptValue);
 						return;
 					}
 				}
@@ -205,7 +214,7 @@ namespace cytanor.viewer
 						// Multiple-value prompts start from an empty value of the prompt type
 						// rather than a selection.
 						SinglePromptValue value = new SinglePromptValue(Prompt.type);
-						Editor.b(value);
+						Editor.SetValue(value);
 						return;
 					}
 				}
@@ -215,12 +224,12 @@ namespace cytanor.viewer
 				if (Prompt.multipleAllowed)
 				{
 					SinglePromptValue value2 = new SinglePromptValue(Prompt.type);
-					Editor.b(value2);
+					Editor.SetValue(value2);
 					return;
 				}
 				else
 				{
-					Editor.b((SinglePromptValue) null);
+					Editor.SetValue((SinglePromptValue) null);
 					return;
 				}
 			}
@@ -244,7 +253,7 @@ namespace cytanor.viewer
 		
 		public virtual void AddDocumentListener(DocumentListener dl)
 		{
-			Editor.a(dl);
+			Editor.AddDocumentListener(dl);
 		}
 
         internal class FocusRequester : Object, Runnable

@@ -37,12 +37,12 @@ namespace cytanor.viewer
 					if ((((java.lang.Boolean) singlepromptvalue.getValue()).booleanValue() == flag) && i == 0)
 					{
 						i = 1;
-						Editor.a(singlepromptvalue);
+						Editor.AddValue(singlepromptvalue);
 					}
 					if ((!((java.lang.Boolean) singlepromptvalue.getValue()).booleanValue()) && j == 0)
 					{
 						j = 1;
-						Editor.a(singlepromptvalue);
+						Editor.AddValue(singlepromptvalue);
 					}
 				}
 				// This runs once per element and always selects element 0, so the first value ends
@@ -58,18 +58,18 @@ namespace cytanor.viewer
 					{
 						singlepromptvalue1 = (SinglePromptValue) vector.elementAt(0);
 					}
-					Editor.b(singlepromptvalue1);
+					Editor.SetValue(singlepromptvalue1);
 				}
 			}
 			// A changeable prompt always offers both true and false, even when the vector supplies
 			// only one of them or is empty.
 			if (j == 0 && Prompt.isChangeable())
 			{
-				Editor.a(new SinglePromptValue(java.lang.Boolean.FALSE, "", 8));
+				Editor.AddValue(new SinglePromptValue(java.lang.Boolean.FALSE, "", 8));
 			}
 			if (i == 0 && Prompt.isChangeable())
 			{
-				Editor.a(new SinglePromptValue(java.lang.Boolean.TRUE, "", 8));
+				Editor.AddValue(new SinglePromptValue(java.lang.Boolean.TRUE, "", 8));
 			}
 		}
 	}

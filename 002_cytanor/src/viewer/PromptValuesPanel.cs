@@ -158,9 +158,9 @@ namespace cytanor.viewer
                 this.inputPanel.add((java.awt.Component)promptPanel, new java.awt.GridBagConstraints(0, row, 1, 1, 1.0, 0.0, 18, 2, new java.awt.Insets(0, 0, 10, 5), 0, 0));
                 this.inputPanel.add((java.awt.Component)this.addSingleButton, new java.awt.GridBagConstraints(1, row++, 1, 1, 0.0, 0.0, 11, 0, new java.awt.Insets(0, 0, 0, 0), 0, 0));
                 // The Enter listener goes on the editor's inner component only when the editor
-                // reports SO().
-                if (promptPanel.GetEditor().SO())
-                    ((java.awt.Component)promptPanel.GetEditor().SN()).addKeyListener((java.awt.@event.KeyListener)new EnterKeyListener(this));
+                // edits richly (a ValueEntryPanel).
+                if (promptPanel.GetEditor().IsRichEditing())
+                    ((java.awt.Component)promptPanel.GetEditor().GetTextField()).addKeyListener((java.awt.@event.KeyListener)new EnterKeyListener(this));
 
                 // The header separating the two editors appears only when both the discrete and
                 // the range editor are shown.

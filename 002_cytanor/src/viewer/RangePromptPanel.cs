@@ -54,8 +54,8 @@ namespace cytanor.viewer
 			{
 				includeLowCheck.setSelected(rangePromptValue.isIncludeLow());
 				includeHighCheck.setSelected(rangePromptValue.isIncludeHigh());
-				lowerEditor.GetEditor().b(rangePromptValue.getStartValue());
-				upperEditor.GetEditor().b(rangePromptValue.getEndValue());
+				lowerEditor.GetEditor().SetValue(rangePromptValue.getStartValue());
+				upperEditor.GetEditor().SetValue(rangePromptValue.getEndValue());
 				rangeCombo.setEditable(true);
 				rangeCombo.setSelectedItem(rangePromptValue);
 				rangeCombo.setEditable(false);
@@ -345,8 +345,8 @@ namespace cytanor.viewer
 					// Every list item is a RangePromptValue. The text shown by RefreshRangeText is
 					// selected with this listener detached.
 					RangePromptValue rangePromptValue = (RangePromptValue)itemEvent.getItem();
-					RangePromptPanel.GetLowerEditor(owner).GetEditor().b(rangePromptValue.getStartValue());
-					RangePromptPanel.GetUpperEditor(owner).GetEditor().b(rangePromptValue.getEndValue());
+					RangePromptPanel.GetLowerEditor(owner).GetEditor().SetValue(rangePromptValue.getStartValue());
+					RangePromptPanel.GetUpperEditor(owner).GetEditor().SetValue(rangePromptValue.getEndValue());
 					RangePromptPanel.GetIncludeLowCheck(owner).setSelected(rangePromptValue.isIncludeLow());
 					RangePromptPanel.GetIncludeHighCheck(owner).setSelected(rangePromptValue.isIncludeHigh());
 				}

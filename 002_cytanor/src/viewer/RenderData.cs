@@ -31,6 +31,9 @@ namespace cytanor.viewer
 
 		string getReportTitle();
 
+		/// <summary>Where the report comes from (its URL or file); "adhoc" for an unsaved one.</summary>
+		string getReportLocation();
+
 		void setReportTitle(string title);
 
 		string getReportProperty(string key);

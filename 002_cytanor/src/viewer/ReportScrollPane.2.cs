@@ -13,7 +13,6 @@ using java.util.concurrent;
 using java.util.concurrent.atomic;
 using java.util.concurrent.locks;
 using javax.swing;
-using sun.reflect;
 
 namespace cytanor.viewer
 {
@@ -537,7 +536,7 @@ namespace cytanor.viewer
 				{
 					// From the second page on, stops early when used heap is above the limit and
 					// only one view exists.
-					if (java.lang.Runtime.getRuntime().totalMemory() - java.lang.Runtime.getRuntime().freeMemory() > ViewerUtils.bRo && PageLookup.size() == 1)
+					if (java.lang.Runtime.getRuntime().totalMemory() - java.lang.Runtime.getRuntime().freeMemory() > ViewerUtils.ModeFlagHigh && PageLookup.size() == 1)
 					{
 						break;
 					}

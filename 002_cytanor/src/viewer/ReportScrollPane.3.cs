@@ -272,6 +272,17 @@ public partial class ReportScrollPane
 		return;
 	}
 
+	/// <summary>
+	/// Sets the search timestamp like SetTimestamp; true when it differs from the one before,
+	/// that is, when a new search run starts.
+	/// </summary>
+	internal virtual bool k(long timestamp)
+	{
+		bool changed = LastSelectionTicks != timestamp;
+		SetTimestamp(timestamp);
+		return changed;
+	}
+
 	internal virtual void SetTimestamp(long timestamp)
 	{
 		((javax.swing.JComponent) GetReportViewer()).firePropertyChange("Timestamp", LastSelectionTicks, timestamp);

@@ -45,6 +45,12 @@ namespace cytanor.viewer
             base.removeNotify();
         }
 
+        /// <summary>Key events the page views pass on to the pane (Java's package access to processKeyEvent).</summary>
+        internal virtual void HandleKeyEvent(global::java.awt.@event.KeyEvent e)
+        {
+            processKeyEvent(e);
+        }
+
         protected override void processKeyEvent(global::java.awt.@event.KeyEvent e)
         {
             // Key codes are the AWT arrow keys (down, up, right, left) and page down/up; while a
@@ -84,7 +90,7 @@ namespace cytanor.viewer
             // unregister, which checks for it.
             if (this.GetActiveWorker().isFinished())
             {
-                this.SetActiveWorker(this.CreatePainterWorker((global::cytanor.viewer.ReportView)this.GetReportViewer(), this.GetActiveWorker().ownerComponent));
+                this.SetActiveWorker(CreatePainterWorker((global::cytanor.viewer.ReportView)this.GetReportViewer(), this.GetActiveWorker().ownerComponent));
             }
             // Timers are only started when stopped, so repeated calls do not restart them.
             if (!this.RefreshTimer.isRunning())
@@ -305,7 +311,7 @@ namespace cytanor.viewer
             {
                 // Blocks until LayoutCallback has run on the event thread; any failure is reported
                 // through ViewerUtils.error rather than thrown.
-                cytanor.viewer.ViewerUtils.InvokeAndWait(this.LayoutCallback);
+                cytanor.viewer.ViewerUtils.RunOnEventThread(this.LayoutCallback);
             }
             catch (Exception ex)
             {

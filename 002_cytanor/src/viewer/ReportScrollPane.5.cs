@@ -38,15 +38,15 @@ namespace cytanor.viewer
 				2,
 				1
 			};
-			// These strokes use the platform menu-shortcut modifier from ViewerUtils.Vx(); the
+			// These strokes use the platform menu-shortcut modifier from ViewerUtils.GetMenuShortcutKeyMask(); the
 			// ones below take no modifier.
-			CopyKeyStroke = KeyStroke.getKeyStroke(67, ViewerUtils.Vx());
-			PreviousPageKey = KeyStroke.getKeyStroke(109, ViewerUtils.Vx());
-			FirstPageKey = KeyStroke.getKeyStroke(45, ViewerUtils.Vx());
-			LastPageKey = KeyStroke.getKeyStroke(107, ViewerUtils.Vx());
-			ZoomInKey = KeyStroke.getKeyStroke(521, ViewerUtils.Vx());
-			FirstPageKeyStroke = KeyStroke.getKeyStroke(36, ViewerUtils.Vx());
-			ActualSizeKey = KeyStroke.getKeyStroke(35, ViewerUtils.Vx());
+			CopyKeyStroke = KeyStroke.getKeyStroke(67, ViewerUtils.GetMenuShortcutKeyMask());
+			PreviousPageKey = KeyStroke.getKeyStroke(109, ViewerUtils.GetMenuShortcutKeyMask());
+			FirstPageKey = KeyStroke.getKeyStroke(45, ViewerUtils.GetMenuShortcutKeyMask());
+			LastPageKey = KeyStroke.getKeyStroke(107, ViewerUtils.GetMenuShortcutKeyMask());
+			ZoomInKey = KeyStroke.getKeyStroke(521, ViewerUtils.GetMenuShortcutKeyMask());
+			FirstPageKeyStroke = KeyStroke.getKeyStroke(36, ViewerUtils.GetMenuShortcutKeyMask());
+			ActualSizeKey = KeyStroke.getKeyStroke(35, ViewerUtils.GetMenuShortcutKeyMask());
 			FitWidthKey = KeyStroke.getKeyStroke(34, 0);
 			FitPageKey = KeyStroke.getKeyStroke(33, 0);
 			RotateKey = KeyStroke.getKeyStroke(40, 0);
@@ -151,7 +151,7 @@ namespace cytanor.viewer
 			{
 				// Acts only when this pane's viewer is the current report view, so a shared key
 				// binding does not scroll hidden views.
-				if (OwnerViewer.GetReportViewer().UO().getCurrentReportView() == OwnerViewer.GetReportViewer())
+				if (OwnerViewer.GetReportViewer().GetSwingViewer().getCurrentReportView() == OwnerViewer.GetReportViewer())
 				{
 				    JScrollBar verticalScrollBar = OwnerViewer.getVerticalScrollBar();
 				    // The scroll model clamps the value, so pressing down at the bottom leaves the
@@ -177,7 +177,7 @@ namespace cytanor.viewer
 
 			public override void actionPerformed(ActionEvent actionEvent)
 			{
-                if (OwnerViewer.GetReportViewer().UO().getCurrentReportView() == OwnerViewer.GetReportViewer())
+                if (OwnerViewer.GetReportViewer().GetSwingViewer().getCurrentReportView() == OwnerViewer.GetReportViewer())
                 {
                     JScrollBar verticalScrollBar = OwnerViewer.getVerticalScrollBar();
                     // In single-page view, paging down at the bottom of the scroll range moves to
@@ -212,7 +212,7 @@ namespace cytanor.viewer
 
 			public override void actionPerformed(ActionEvent actionEvent)
 			{
-				if (OwnerViewer.GetReportViewer().UO().getCurrentReportView() == OwnerViewer.GetReportViewer())
+				if (OwnerViewer.GetReportViewer().GetSwingViewer().getCurrentReportView() == OwnerViewer.GetReportViewer())
 				{
 					JScrollBar verticalScrollBar = OwnerViewer.getVerticalScrollBar();
 					// In single-page view, paging up at the top moves to the previous page and

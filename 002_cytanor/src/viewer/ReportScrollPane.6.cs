@@ -12,7 +12,7 @@ namespace cytanor.viewer
 	{
 		internal partial class PageCountLoader : Object, Runnable
 		{
-			public virtual void run()
+			public void run()
 			{
 				int totalPageCount;
 				try
@@ -114,7 +114,7 @@ namespace cytanor.viewer
 			{
 				// Scrolls only when this pane's viewer is the current report view, so a shared key
 				// binding moves only the visible report.
-				if (this.owner.GetReportViewer().UO().getCurrentReportView() == this.owner.GetReportViewer())
+				if (this.owner.GetReportViewer().GetSwingViewer().getCurrentReportView() == this.owner.GetReportViewer())
 				{
 					JScrollBar horizontalScrollBar = this.owner.getHorizontalScrollBar();
 					horizontalScrollBar.getModel().setValue(horizontalScrollBar.getModel().getValue() + horizontalScrollBar.getUnitIncrement());

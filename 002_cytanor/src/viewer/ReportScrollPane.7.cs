@@ -241,7 +241,7 @@ namespace cytanor.viewer
                 {
                     try
                     {
-                        ViewerUtils.b(new ReportScrollPane.PageLayoutHandler.DelayedRepaintTask.RepaintTask(this));
+                        ViewerUtils.RunOnEventThread(new ReportScrollPane.PageLayoutHandler.DelayedRepaintTask.RepaintTask(this));
                         Thread.sleep(150L);
                     }
                     catch (System.Exception)
@@ -310,7 +310,7 @@ namespace cytanor.viewer
             {
                 // Only scrolls when this viewer is the current report view, so a shared key
                 // binding does not move hidden views.
-                if (this.Owner.GetReportViewer().UO().getCurrentReportView() == this.Owner.GetReportViewer())
+                if (this.Owner.GetReportViewer().GetSwingViewer().getCurrentReportView() == this.Owner.GetReportViewer())
                 {
                     JScrollBar verticalScrollBar = this.Owner.getVerticalScrollBar();
                     verticalScrollBar.getModel().setValue(verticalScrollBar.getModel().getValue() - verticalScrollBar.getUnitIncrement(-1));
@@ -362,7 +362,7 @@ namespace cytanor.viewer
                 {
                     ReportScrollPane.SetPageLimitOf(this.Owner, 1);
                 }
-                lock (ReportScrollPane.GetReportViewOf(this.Owner).UO())
+                lock (ReportScrollPane.GetReportViewOf(this.Owner).GetSwingViewer())
                 {
                     ((JComponent)this.Owner.GetReportViewer()).firePropertyChange("CurrentPage", -1, ReportScrollPane.GetPageLimitOf(this.Owner));
                 }

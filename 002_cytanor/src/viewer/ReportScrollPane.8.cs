@@ -390,7 +390,7 @@ namespace cytanor.viewer
 						{
 							continue;
 						}
-						Vector runs = pageView.GetRenderer().bHZ;
+						Vector runs = pageView.GetRenderer().renderedTexts;
 						for (int k = 0; k < runs.size(); k++)
 						{
 							TextRun run = (TextRun)runs.get(k);

@@ -113,7 +113,7 @@ namespace cytanor.viewer
 			}
 
 			[HideFromJava]
-			protected FirstPageAction2(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			protected FirstPageAction2(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 				: base(info, context)
 			{
 			}
@@ -142,7 +142,7 @@ namespace cytanor.viewer
 			{
 				// Scrolls only when the owner's viewer is the current report view, so the key
 				// binding has no effect on other views.
-				if (owner.GetReportViewer().UO().getCurrentReportView() == owner.GetReportViewer())
+				if (owner.GetReportViewer().GetSwingViewer().getCurrentReportView() == owner.GetReportViewer())
 				{
 					JScrollBar horizontalScrollBar = owner.getHorizontalScrollBar();
 					// Moves the horizontal model left by one unit increment in the negative
@@ -152,7 +152,7 @@ namespace cytanor.viewer
 			}
 
 			[HideFromJava]
-			protected LeftAction(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			protected LeftAction(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 				: base(info, context)
 			{
 			}
@@ -186,7 +186,7 @@ namespace cytanor.viewer
 			}
 
 			[HideFromJava]
-			protected CtrlUpAction(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			protected CtrlUpAction(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 				: base(info, context)
 			{
 			}

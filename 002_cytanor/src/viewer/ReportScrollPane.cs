@@ -245,7 +245,7 @@ public partial class ReportScrollPane : JScrollPane, IPropertyNotifier
         {
             // Maps the configured view mode to its mode flag; any other or missing value falls
             // back to single page (1).
-            var defaultSetting = ViewerOptions.a(cytanor.viewer.props.DefaultSetting.ViewModeKey);
+            var defaultSetting = ViewerOptions.GetSetting(cytanor.viewer.props.DefaultSetting.ViewModeKey);
             if (defaultSetting == cytanor.viewer.props.DefaultSetting.DoublePageValue)
             {
                 setViewMode(2);
@@ -271,7 +271,7 @@ public partial class ReportScrollPane : JScrollPane, IPropertyNotifier
 
             // Maps the configured zoom to an automatic zoom type; any other value turns automatic
             // zoom off (0).
-            var defaultSetting2 = ViewerOptions.a(cytanor.viewer.props.DefaultSetting.ZoomKey);
+            var defaultSetting2 = ViewerOptions.GetSetting(cytanor.viewer.props.DefaultSetting.ZoomKey);
             if (defaultSetting2 == cytanor.viewer.props.DefaultSetting.PageWidthValue)
             {
                 setAutomaticZoomType(1);
@@ -456,7 +456,7 @@ public partial class ReportScrollPane : JScrollPane, IPropertyNotifier
     })]
     private void NotifyListeners()
     {
-        EventDispatcher.i(ClassLiteral<PendingCheckTask>.Value);
+        EventDispatcher.RemoveTasksOfType(ClassLiteral<PendingCheckTask>.Value);
     }
 
     [LineNumberTable(2561)]

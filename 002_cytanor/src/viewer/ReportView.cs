@@ -17,6 +17,8 @@ namespace cytanor.viewer
 
 		Component getComponent();
 
+		NavigationView getNavigationView();
+
 		StatusBar getStatusBar();
 
 		bool hasGroupTree();
@@ -75,10 +77,14 @@ namespace cytanor.viewer
 
 		ExportProgress export();
 
-		ExportProgress export(int format, string filename);
+		Progress export(int format, string filename);
 
-		ExportProgress export(Properties exportProperties);
+		Progress export(Properties exportProperties);
 
 		Progress print(int fromPage, int toPage, bool showPrintDialog);
+
+		Progress print(int fromPage, int toPage, java.awt.print.PrinterJob printerJob);
+
+		Progress print(java.awt.print.PrinterJob printerJob, javax.print.attribute.PrintRequestAttributeSet attributeSet);
 	}
 }

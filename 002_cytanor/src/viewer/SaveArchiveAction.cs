@@ -52,7 +52,7 @@ namespace cytanor.viewer {
 			
 			// Only the archive filters stay, so every chosen file gets a .jra or .jar ending.
 			chooser.removeChoosableFileFilter(chooser.getAcceptAllFileFilter());
-			var settings = ((SwingReportView)CurrentView).GetReportPanel().Ul();
+			var settings = ((SwingReportView)CurrentView).GetReportPanel().GetDocument();
 			
 			// The .jar filter is the default only when .jra is not allowed; an empty item list
 			// allows both formats.
@@ -98,7 +98,7 @@ namespace cytanor.viewer {
 			if (CurrentView == null) {
 				setEnabled(false);
 			} else {
-				var settings = ((SwingReportView)CurrentView).GetReportPanel().Ul();
+				var settings = ((SwingReportView)CurrentView).GetReportPanel().GetDocument();
 				if (settings == null) {
 					setEnabled(false);
 				} else if (CurrentView != null && !(CurrentView.getReportData() is ArchiveRenderData)) {

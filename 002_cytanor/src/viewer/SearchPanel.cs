@@ -622,7 +622,7 @@ namespace cytanor.viewer
                 // selection either.
                 if (e.getKeyCode() == 34 || e.getKeyCode() == 33 || e.getKeyCode() == 40 || e.getKeyCode() == 38)
                 {
-                    if (!SearchPanel.GetNavigationView(Owner).GetReportView().GetReportPanel().Uk())
+                    if (SearchPanel.GetNavigationView(Owner).GetReportView().GetReportPanel().IsLayoutPending())
                     {
                         e.consume();
                         return;
@@ -858,7 +858,7 @@ namespace cytanor.viewer
 
                     // A null selection passes null through, which unmarks the report.
                     SearchResult result = ((minSelectionIndex != -1) ? ((SearchResult)SearchPanel.GetResults(Owner).get(minSelectionIndex)) : null);
-                    SearchPanel.GetNavigationView(Owner).GetReportView().GetReportPanel().a(((result != null) ? result.pages : null));
+                    SearchPanel.GetNavigationView(Owner).GetReportView().GetReportPanel().RenderPages(((result != null) ? result.pages : null));
                 }
             }
         }
@@ -993,12 +993,12 @@ namespace cytanor.viewer
                 if (StoppedPage == -1)
                 {
                     SearchPanel.GetNextButton(Owner).setEnabled(false);
-                    text = "<html><nobr>" + i18n.Messages.getMsg("search.search_finished_for") + " '<b>" + ViewerUtils.eB(SearchPanel.GetSearchText(Owner)) + "</b>'. " + i18n.Messages.getMsg("search.found") + " <b>" + SearchPanel.GetResults(Owner).size() + "</b> " + i18n.Messages.getMsg("search.results") + ".</nobr></html>";
+                    text = "<html><nobr>" + i18n.Messages.getMsg("search.search_finished_for") + " '<b>" + ViewerUtils.EscapeHtml(SearchPanel.GetSearchText(Owner)) + "</b>'. " + i18n.Messages.getMsg("search.found") + " <b>" + SearchPanel.GetResults(Owner).size() + "</b> " + i18n.Messages.getMsg("search.results") + ".</nobr></html>";
                 }
                 else
                 {
                     SearchPanel.SetLastPage(Owner, StoppedPage);
-                    text = "<html><nobr>" + i18n.Messages.getMsg("search.search_for") + " '<b>" + ViewerUtils.eB(SearchPanel.GetSearchText(Owner)) + "</b>' " + i18n.Messages.getMsg("search.stopped_at_page") + " <b>" + SearchPanel.GetLastPage(Owner) + "</b>. " + i18n.Messages.getMsg("search.found") + " <b>" + SearchPanel.GetResults(Owner).size() + "</b> " + i18n.Messages.getMsg("search.results") + ".</nobr></html>";
+                    text = "<html><nobr>" + i18n.Messages.getMsg("search.search_for") + " '<b>" + ViewerUtils.EscapeHtml(SearchPanel.GetSearchText(Owner)) + "</b>' " + i18n.Messages.getMsg("search.stopped_at_page") + " <b>" + SearchPanel.GetLastPage(Owner) + "</b>. " + i18n.Messages.getMsg("search.found") + " <b>" + SearchPanel.GetResults(Owner).size() + "</b> " + i18n.Messages.getMsg("search.results") + ".</nobr></html>";
                     SearchPanel.GetNextButton(Owner).setEnabled(true);
                 }
 
@@ -1035,7 +1035,7 @@ namespace cytanor.viewer
                     object elementAt = SearchPanel.GetResultList(Owner).getModel().getElementAt(index);
                     if (elementAt != null && elementAt is SearchResult)
                     {
-                        SearchPanel.GetNavigationView(Owner).GetReportView().GetReportPanel().a(((SearchResult)elementAt).pages);
+                        SearchPanel.GetNavigationView(Owner).GetReportView().GetReportPanel().RenderPages(((SearchResult)elementAt).pages);
                     }
 
                     base.mouseClicked(e);

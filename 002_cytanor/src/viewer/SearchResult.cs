@@ -22,9 +22,9 @@ namespace cytanor.viewer
 		internal SearchResult(string before, string match, string after, PageTextRange[] pages)
 		{
 			this.pages = pages;
-			beforeText = ViewerUtils.eB(before);
-			result = ViewerUtils.eB(match);
-			afterText = ViewerUtils.eB(after);
+			beforeText = ViewerUtils.EscapeHtml(before);
+			result = ViewerUtils.EscapeHtml(match);
+			afterText = ViewerUtils.EscapeHtml(after);
 			// A null page array marks an invalid hit; both cases use page -1 when no page is
 			// known.
 			if (pages != null) {

@@ -45,7 +45,7 @@ namespace cytanor.viewer
 						return;
 					}
 
-					SearchPanel searchPanel = (SearchPanel)scrollPane.GetReportViewer().UP().getNavigationTab(tabIndex);
+					SearchPanel searchPanel = (SearchPanel)scrollPane.GetReportViewer().GetSwingNavigationView().getNavigationTab(tabIndex);
 					// Reference comparison: if the search panel's selection changed after this
 					// task was queued, this task is stale and does nothing.
 					if (searchPanel != null && ranges != searchPanel.GetSelectedPages())
@@ -94,7 +94,7 @@ namespace cytanor.viewer
 								return;
 							}
 
-							Vector textRuns = target.GetRenderer().bHZ;
+							Vector textRuns = target.GetRenderer().renderedTexts;
 							Iterator iterator = textRuns.iterator();
 							while (iterator.hasNext())
 							{

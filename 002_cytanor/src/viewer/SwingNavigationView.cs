@@ -67,7 +67,7 @@ namespace cytanor.viewer
 		{
 			if (j_reportView.GetReportPanel() != null)
 			{
-				j_reportView.GetReportPanel().d(state);
+				j_reportView.GetReportPanel().ApplyLayout(state);
 			}
 		}
 

@@ -797,7 +797,7 @@ namespace cytanor.viewer
 
 		[LineNumberTable(new byte[] { 158, 244, 130, 113, 104, 63, 11, 199, 108, 114, 108, 127, 4, 108, 104, 145, 110, 153, 136, 234, 69, 112, 232, 70, 169, 101, 138, 111, 127, 4, 127, 4, 60, 167, 106 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void paintComponent(Graphics g)
+		protected override void paintComponent(Graphics g)
 		{
 			// Listeners registered on the toolkit under VIEWER_PAGE_VIEW hear the current zoom on
 			// every paint.
@@ -827,7 +827,7 @@ namespace cytanor.viewer
 				Rectangle rectangle;
 				if (GetReportView().GetContentSize() != null)
 				{
-					Rectangle r = GetReportView().GetContentSize();
+					Dimension r = GetReportView().GetContentSize();
 					rectangle = new Rectangle(r);
 				}
 				else
@@ -972,16 +972,16 @@ namespace cytanor.viewer
 
 		[LineNumberTable(new byte[] { 158, 99, 98, 111 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected internal override void processKeyEvent(KeyEvent e)
+		protected override void processKeyEvent(KeyEvent e)
 		{
-			GetReportView().processKeyEvent(e);
+			GetReportView().HandleKeyEvent(e);
 		}
 
 		[LineNumberTable(1206)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual java.awt.Font GetFont(int i1, int i2)
 		{
-			return ViewerUtils.a(GetReportView().GetRenderedPages(), i1, i2, reportData);
+			return ViewerUtils.GetFont(GetReportView().GetRenderedPages(), i1, i2, reportData);
 		}
 
 		[LineNumberTable(new byte[] { 158, 93, 66, 105, 131, 104 })]
@@ -1400,7 +1400,7 @@ namespace cytanor.viewer
 					// suppressErrors is off.
 					if (!owner.suppressErrors)
 					{
-						if (ViewerUtils.Vy())
+						if (ViewerUtils.GetOutdatedFlag())
 						{
 							error = new ViewerException(new StringBuilder().append("The report seems to use a newer version of the Viewer protocol (version ").append(ViewerUtils.getProtocolVersion()).append("), this may cause problems...").toString(), error);
 						}

@@ -250,10 +250,10 @@ namespace cytanor.viewer
 			DefaultTreeModel defaultTreeModel = new DefaultTreeModel(defaultMutableTreeNode);
 			for (int i = 0; i < this.prompts.Length; i++)
 			{
-				if (!this.prompts[i].skipThisPrompt)
+				if (!this.prompts[i].isNotUsed())
 				{
 					DefaultMutableTreeNode defaultMutableTreeNode2 = new DefaultMutableTreeNode(this.prompts[i]);
-					this.promptNodes.put(this.prompts[i].name, defaultMutableTreeNode2);
+					this.promptNodes.put(this.prompts[i].getName(), defaultMutableTreeNode2);
 					defaultMutableTreeNode.add(defaultMutableTreeNode2);
 				}
 			}
@@ -337,7 +337,7 @@ namespace cytanor.viewer
 			// multiple range prompt scores 12 and beats a discrete type-15 prompt scoring 3.
 			for (int i = 0; i < this.prompts.Length; i++)
 			{
-				if (!this.prompts[i].skipThisPrompt)
+				if (!this.prompts[i].isNotUsed())
 				{
 					int num3 = 0;
 					if (this.prompts[i].isRange() && (this.prompts[i].getType() == 15 || this.prompts[i].getType() == 9))
@@ -625,7 +625,7 @@ namespace cytanor.viewer
 			string text = "";
 			for (int j = 0; j < this.prompts.Length; j++)
 			{
-				if (!this.prompts[j].skipThisPrompt)
+				if (!this.prompts[j].isNotUsed())
 				{
 					if (this.prompts[j].getDescription() != null && text.Length < this.prompts[j].getDescription().Length)
 					{
@@ -878,7 +878,7 @@ namespace cytanor.viewer
 			{
 				for (; num < this.prompts.Length; num++)
 				{
-					if (this.prompts[num].skipThisPrompt)
+					if (this.prompts[num].isNotUsed())
 					{
 						// num2 counts skipped prompts, turning an array index into a visible row.
 						// Example: [A skipped, B, C] with C failing gives row 2 - 1 = 1.
@@ -1584,7 +1584,7 @@ namespace cytanor.viewer
 			{
 				for (int i = 0; i < SwingPromptDialog.GetPrompts(this.Owner).Length; i++)
 				{
-					if (!SwingPromptDialog.GetPrompts(this.Owner)[i].skipThisPrompt)
+					if (!SwingPromptDialog.GetPrompts(this.Owner)[i].isNotUsed())
 					{
 						return true;
 					}

@@ -67,7 +67,7 @@ namespace cytanor.viewer
 			this.PageGap2 = 8.0;
 			this.PageZoom = 1f;
 			this.ViewportBounds = null;
-			this.MinimumPageSize = this.DefaultPageSize;
+			this.MinimumPageSize = DefaultPageSize;
 			this.MaximumPageSize = null;
 			this.CurrentPageSize = this.MinimumPageSize;
 			this.LockObject = new object();
@@ -138,9 +138,9 @@ namespace cytanor.viewer
 			int i;
 			// The search stops at the first level not above the current percentage. If no level
 			// qualifies, it ends on the last index, because the bound is Length - 1.
-			for (i = 0; i < this.ZoomLevels.Length - 1; i++)
+			for (i = 0; i < ZoomLevels.Length - 1; i++)
 			{
-				if ((float)(this.PageZoom * 100f) >= this.ZoomLevels[i])
+				if ((float)(this.PageZoom * 100f) >= ZoomLevels[i])
 				{
 					break;
 				}
@@ -150,7 +150,7 @@ namespace cytanor.viewer
 				// The earlier level in the table is the target, so the index moves back one.
 				i--;
 			}
-			else if (java.lang.Math.abs((float)((float)(this.PageZoom * 100f) - (float)this.ZoomLevels[i])) < 0.0001f)
+			else if (java.lang.Math.abs((float)((float)(this.PageZoom * 100f) - (float)ZoomLevels[i])) < 0.0001f)
 			{
 				// The level matched exactly (within 0.0001), so the index moves forward one to
 				// change the zoom. Otherwise the matched level is already the next step, as with
@@ -163,11 +163,11 @@ namespace cytanor.viewer
 			{
 				i = 0;
 			}
-			else if (i >= this.ZoomLevels.Length)
+			else if (i >= ZoomLevels.Length)
 			{
-				i = this.ZoomLevels.Length - 1;
+				i = ZoomLevels.Length - 1;
 			}
-			this.setZoomFactor((float)(this.ZoomLevels[i] / 100f));
+			this.setZoomFactor((float)(ZoomLevels[i] / 100f));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -235,11 +235,11 @@ namespace cytanor.viewer
 			inputMap2.put(CopyKeyStroke, "copy");
 			this.getActionMap().put("copy", this.NextPageAction);
 			this.ReportRenderData = data;
-			this.SetActiveWorker(this.CreatePainterWorker(this.GetReportViewer(), this.GetReportViewer()));
+			this.SetActiveWorker(CreatePainterWorker(this.GetReportViewer(), this.GetReportViewer()));
 			this.EventDispatcher = this.CreateRenderWorker(this.GetReportViewer());
 			if (data is URLRenderData)
 			{
-				((URLRenderData)data).Vt();
+				((URLRenderData)data).ClearCancel();
 			}
 			this.ActivePage = new SwingPageView(this, data, 1);
 			// Reload runs after the workers and the first page view exist, since loading relies on
@@ -575,12 +575,12 @@ namespace cytanor.viewer
 			if (this.PromptValues == null)
 			{
 				this.PromptValues = new HashMap();
-				this.PromptValues.putAll(this.GetReportViewer().GetSwingViewer().UZ());
+				this.PromptValues.putAll(this.GetReportViewer().GetSwingViewer().GetPromptValues());
 			}
 			this.ExtractPromptValues(this.ReportRenderData);
 			for (int i = 0; i < pdarr.Length; i++)
 			{
-				if (!pdarr[i].skipThisPrompt)
+				if (!pdarr[i].isNotUsed())
 				{
 					string name;
 					if ((name = pdarr[i].getName()) != null)
@@ -632,7 +632,7 @@ namespace cytanor.viewer
 					this.ReportRenderData.stop();
 					if (this.EventDispatcher != null)
 					{
-						this.EventDispatcher.VB();
+						this.EventDispatcher.KeepFirstTask();
 					}
 					string message = Messages.getMsg("error.loading.canceled");
 					throw new ViewerException(message);
@@ -646,7 +646,7 @@ namespace cytanor.viewer
 			}
 			this.RemovePromptProperties();
 			SwingPromptDialog.setPromptValues(this.ReportRenderData, pdarr);
-			this.GetReportViewer().GetSwingViewer().d(pdarr);
+			this.GetReportViewer().GetSwingViewer().SetPromptValues(pdarr);
 			this.UpdatePromptValues(pdarr);
 		}
 
@@ -796,7 +796,7 @@ namespace cytanor.viewer
 						swingPageView.ClearImages();
 						if (swingPageView.GetRenderer() != null)
 						{
-							swingPageView.GetRenderer().bHZ.clear();
+							swingPageView.GetRenderer().renderedTexts.clear();
 						}
 						// Only views whose data is longer than 204800 are dropped from the lookup.
 						// Smaller ones stay registered with their images cleared, so they can be

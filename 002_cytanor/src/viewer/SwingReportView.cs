@@ -17,6 +17,11 @@ using javax.swing;
 namespace cytanor.viewer {
 	[System.Serializable]
 	public class SwingReportView : JPanel, ReportView, ViewerComponent {
+		// Class-initialisation trigger the converted callers issue; the static constructor does the work.
+		internal static void InitializeStatics()
+		{
+		}
+
 		private SwingNavigationView @nav;
 
 		private ReportScrollPane @rcv;
@@ -159,7 +164,7 @@ namespace cytanor.viewer {
 		/// Fills only the print attributes the caller has not already set, so values from a dialog
 		/// or caller win over the report layout. Does nothing when the page has no layout metrics.
 		/// </summary>
-		private static void ApplyPageAttributes(LayoutMetrics metrics, PrintRequestAttributeSet attributeSet) {
+		internal static void ApplyPageAttributes(LayoutMetrics metrics, PrintRequestAttributeSet attributeSet) {
 			if (metrics == null)
 				return;
 			// A padding value of 2 selects landscape; every other value, including zero, is
@@ -630,7 +635,7 @@ namespace cytanor.viewer {
 				return null;
 			}
 			else {
-				return this.export(dialog.readExportProperties());
+				return this.export(dialog.GetProperties());
 			}
 		}
 

@@ -143,19 +143,19 @@ namespace cytanor.viewer
             this.add(this.toolBar, "North");
             this.setPreferredSize(defaultSize);
             NextReportViewAction action1 = new NextReportViewAction(this);
-            // The modifier comes from ViewerUtils.Vx(). Key code 84 is VK_T, and 0x40 is
+            // The modifier comes from ViewerUtils.GetMenuShortcutKeyMask(). Key code 84 is VK_T, and 0x40 is
             // SHIFT_DOWN_MASK, so the previous-tab binding is the same key with Shift added.
-            action1.putValue("AcceleratorKey", KeyStroke.getKeyStroke(84, ViewerUtils.Vx()));
+            action1.putValue("AcceleratorKey", KeyStroke.getKeyStroke(84, ViewerUtils.GetMenuShortcutKeyMask()));
             this.RegisterAction(action1);
             PreviousReportViewAction action2 = new PreviousReportViewAction(this);
-            action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(84, ViewerUtils.Vx() | 0x40));
+            action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(84, ViewerUtils.GetMenuShortcutKeyMask() | 0x40));
             this.RegisterAction(action2);
             ToggleGroupTreeAction action3 = new ToggleGroupTreeAction(this);
-            action3.putValue("AcceleratorKey", KeyStroke.getKeyStroke(0x4d, ViewerUtils.Vx() | 0x40));
+            action3.putValue("AcceleratorKey", KeyStroke.getKeyStroke(0x4d, ViewerUtils.GetMenuShortcutKeyMask() | 0x40));
             this.RegisterAction(action3);
             CloseReportViewAction action4 = new CloseReportViewAction(this);
             // 0x73 is VK_F4.
-            action4.putValue("AcceleratorKey", KeyStroke.getKeyStroke(0x73, ViewerUtils.Vx()));
+            action4.putValue("AcceleratorKey", KeyStroke.getKeyStroke(0x73, ViewerUtils.GetMenuShortcutKeyMask()));
             this.RegisterAction(action4);
             ActionPool actionPool = this.getActionPool();
             this.RegisterAction(actionPool.getViewerAction(0x11));
@@ -1023,7 +1023,7 @@ namespace cytanor.viewer
                 SwingReportViewer.WriteGroupTreeToggled(this.viewer, !SwingReportViewer.ReadGroupTreeToggled(this.viewer));
                 for (int i = 0; i < SwingReportViewer.GetReportEntries(this.viewer).size(); i++)
                 {
-                    ReportEntry.GetReportView((ReportEntry) SwingReportViewer.GetReportEntries(this.viewer).get(i)).UR().du(SwingReportViewer.ReadGroupTreeToggled(this.viewer));
+                    ReportEntry.GetReportView((ReportEntry) SwingReportViewer.GetReportEntries(this.viewer).get(i)).getSwingStatusBar().SetSearchPanelVisible(SwingReportViewer.ReadGroupTreeToggled(this.viewer));
                 }
             }
 

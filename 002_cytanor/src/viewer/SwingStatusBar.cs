@@ -166,7 +166,7 @@ namespace cytanor.viewer {
             progressPool.addStateChangeListener(pageProgress);
             // This runs after all children are added because SetSearchPanelVisible may rebuild the
             // child list.
-            SetSearchPanelVisible(((SwingReportView)rv).GetSwingViewer().UU());
+            SetSearchPanelVisible(((SwingReportView)rv).GetSwingViewer().IsGroupTreeToggled());
         }
 
         

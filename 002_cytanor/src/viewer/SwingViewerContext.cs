@@ -79,7 +79,7 @@ namespace cytanor.viewer
 			{
 				return null;
 			}
-			Properties exportProperties = exportDialog.VU();
+			Properties exportProperties = exportDialog.GetProperties();
 			// Format names are lowercased. "data" is mapped to "csv" and every "ps…" variant is
 			// mapped to "ps" before the properties go to ExportProgress.
 			string format = ((string)((Hashtable)exportProperties).get("export_fmt")).ToLower();

@@ -48,7 +48,7 @@ namespace cytanor.viewer
 			112
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected internal override void layoutLabel(int tabPlacement, FontMetrics metrics, int tabIndex, String title, Icon icon, Rectangle tabRect, Rectangle iconRect, Rectangle textRect, bool isSelected)
+		protected override void layoutLabel(int tabPlacement, FontMetrics metrics, int tabIndex, String title, Icon icon, Rectangle tabRect, Rectangle iconRect, Rectangle textRect, bool isSelected)
 		{
 			// Kept as an int and turned back into bool for the shift lookups below.
 			int num = isSelected ? 1 : 0;

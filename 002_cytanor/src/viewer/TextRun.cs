@@ -17,6 +17,11 @@ namespace cytanor.viewer
 	/// </summary>
 	internal class TextRun : Object
 	{
+		// Class-initialisation trigger the converted callers issue; the static constructor does the work.
+		internal static void InitializeStatics()
+		{
+		}
+
 		private TextLayout layout;
 
 		private ArrayList glyphLayouts;

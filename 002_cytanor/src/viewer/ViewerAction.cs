@@ -90,7 +90,7 @@ namespace cytanor.viewer
 			}
 			int loadingStatus = ((SwingReportView)CurrentView).getLoadingStatus();
 			float zoomFactor = CurrentView.getZoomFactor();
-			ViewerSettings settings = ((SwingReportView)CurrentView).GetReportPanel().Ul();
+			ViewerSettings settings = ((SwingReportView)CurrentView).GetReportPanel().GetDocument();
 			// Status 0 is handled the same way as having no view: every known action stays
 			// disabled.
 			if (loadingStatus == 0)
@@ -230,7 +230,7 @@ namespace cytanor.viewer
 			159, 116, 162, 159, 6
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal ViewerAction(ReportViewer viewer, string name, string iconName, int shortKey, int type, int action, ActionPool pool) : this(viewer, name, iconName, (shortKey != 0) ? KeyStroke.getKeyStroke(shortKey, ViewerUtils.Vx()) : null, type, action, pool)
+		internal ViewerAction(ReportViewer viewer, string name, string iconName, int shortKey, int type, int action, ActionPool pool) : this(viewer, name, iconName, (shortKey != 0) ? KeyStroke.getKeyStroke(shortKey, ViewerUtils.GetMenuShortcutKeyMask()) : null, type, action, pool)
 		{
 		}
 

@@ -73,7 +73,7 @@ namespace cytanor.viewer
 			JDialog jDialog;
 			if (window is Frame)
 			{
-				jDialog = new JDialog((Frame)window, @string, (!(window == ViewerUtils.bRw)) ? true : false);
+				jDialog = new JDialog((Frame)window, @string, (!(window == ViewerUtils.sharedFrame)) ? true : false);
 			}
 			else
 			{
@@ -196,7 +196,7 @@ namespace cytanor.viewer
 				}
 				component2 = component2.getParent();
 			}
-			return ViewerUtils.Vw();
+			return ViewerUtils.GetSharedFrame();
 		}
 
 		static ViewerHelpers()

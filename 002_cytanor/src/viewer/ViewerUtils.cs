@@ -20,6 +20,11 @@ namespace cytanor.viewer
 	[SourceFile("SourceFile")]
 	public class ViewerUtils : object
 	{
+		// Class-initialisation trigger the converted callers issue; the static constructor does the work.
+		internal static void gkj()
+		{
+		}
+
 		public const int LINUX = 0;
 
 		public const int WINDOWS = 1;

@@ -181,6 +181,7 @@ namespace java.awt
         public virtual void addMouseMotionListener(@event.MouseMotionListener l) => AddListener(l);
         public virtual void removeMouseMotionListener(@event.MouseMotionListener l) => RemoveListener(l);
         public virtual @event.MouseMotionListener[] getMouseMotionListeners() => Listeners<@event.MouseMotionListener>();
+        public virtual @event.MouseWheelListener[] getMouseWheelListeners() => Listeners<@event.MouseWheelListener>();
         public virtual void addMouseWheelListener(@event.MouseWheelListener l) => AddListener(l);
         public virtual void removeMouseWheelListener(@event.MouseWheelListener l) => RemoveListener(l);
         public virtual void addKeyListener(@event.KeyListener l) => AddListener(l);

@@ -162,6 +162,13 @@ namespace java.lang
         public static string newhelper(StringBuffer sb) => sb.toString();
         public static string newhelper(byte[] bytes) => Encoding.UTF8.GetString(bytes);
         public static string newhelper(byte[] bytes, int offset, int length) => Encoding.UTF8.GetString(bytes, offset, length);
+        // The deprecated String(byte[] ascii, int hibyte): each char is hibyte in its high byte and the byte in its low byte.
+        public static string newhelper(byte[] ascii, int hibyte)
+        {
+            var chars = new char[ascii.Length];
+            for (int i = 0; i < ascii.Length; i++) chars[i] = (char)(((hibyte & 0xff) << 8) | (ascii[i] & 0xff));
+            return new string(chars);
+        }
         public static string newhelper(byte[] bytes, string charsetName) => Charsets.forName(charsetName).GetString(bytes);
         public static string newhelper(byte[] bytes, int offset, int length, string charsetName) => Charsets.forName(charsetName).GetString(bytes, offset, length);
         public static string newhelper(int[] codePoints, int offset, int count)

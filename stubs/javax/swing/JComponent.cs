@@ -293,6 +293,9 @@ namespace javax.swing
             foreach (var l in vetoableListeners.ToArray()) l.vetoableChange(evt);
         }
         public virtual java.util.EventListener[] getListeners(java.lang.Class listenerType) => listenerList.getListeners(listenerType);
+        // JComponent makes the boolean and int forms public (they are protected in Component).
+        public new virtual void firePropertyChange(string propertyName, bool oldValue, bool newValue) => base.firePropertyChange(propertyName, oldValue, newValue);
+        public new virtual void firePropertyChange(string propertyName, int oldValue, int newValue) => base.firePropertyChange(propertyName, oldValue, newValue);
         public virtual void firePropertyChange(string propertyName, char oldValue, char newValue) =>
             firePropertyChange(propertyName, (object)java.lang.Character.valueOf(oldValue), java.lang.Character.valueOf(newValue));
 

@@ -11,26 +11,26 @@ namespace cytanor.viewer.exportdlg
 	public partial class ExportDialog
 	{
 		/// <summary>
-		/// Confirms or cancels the export. Cancel sets bCX to 200 and success sets it to 100, and
+		/// Confirms or cancels the export. Cancel sets status to 200 and success sets it to 100, and
 		/// both close the dialog. A validation failure shows an error, focuses the offending field
-		/// and returns, leaving the dialog open. Values already put into vc or bOR before that
+		/// and returns, leaving the dialog open. Values already put into exportProperties or defaultProperties before that
 		/// return stay there.
 		/// </summary>
 		private void ConfirmExport(bool cancel)
 		{
-			int formatIndex = bSV.getSelectedIndex();
-			string format = (string)bSM[formatIndex];
+			int formatIndex = formatList.getSelectedIndex();
+			string format = (string)formatExtensions[formatIndex];
 			// The name is trimmed first, so a name of only spaces is treated as empty.
-			string fileName = java.lang.String.instancehelper_trim(bSQ.getText());
+			string fileName = java.lang.String.instancehelper_trim(pathField.getText());
 			if (cancel)
 			{
-				bCX = 200;
+				status = 200;
 				base.dispose();
 			}
 			else if (fileName == null || java.lang.String.instancehelper_length(fileName) == 0)
 			{
-				JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.no_export_file"), Messages.getMsg("Error"), 0);
-				bSQ.requestFocus();
+				JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.no_export_file"), Messages.getMsg("Error"), 0);
+				pathField.requestFocus();
 			}
 			else
 			{
@@ -41,14 +41,14 @@ namespace cytanor.viewer.exportdlg
 				// 42, 63, 34, 60, 62 and 124).
 				if (java.lang.String.instancehelper_indexOf(name, 92) != -1 || java.lang.String.instancehelper_indexOf(name, 47) != -1 || java.lang.String.instancehelper_indexOf(name, 58) != -1 || java.lang.String.instancehelper_indexOf(name, 42) != -1 || java.lang.String.instancehelper_indexOf(name, 63) != -1 || java.lang.String.instancehelper_indexOf(name, 34) != -1 || java.lang.String.instancehelper_indexOf(name, 60) != -1 || java.lang.String.instancehelper_indexOf(name, 62) != -1 || java.lang.String.instancehelper_indexOf(name, 124) != -1)
 				{
-					JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.invalidCharacters"), Messages.getMsg("Error"), 0);
-					bSQ.requestFocus();
+					JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.invalidCharacters"), Messages.getMsg("Error"), 0);
+					pathField.requestFocus();
 				}
 				else
 				{
 					string absolutePath = new File(fileName).getAbsolutePath();
 					// A null from aa aborts quietly with no message and the dialog stays open.
-					string resolvedPath = aa(absolutePath, format);
+					string resolvedPath = ConfirmOverwrite(absolutePath, format);
 					if (resolvedPath == null)
 					{
 						return;
@@ -60,65 +60,65 @@ namespace cytanor.viewer.exportdlg
 						// is absolute, so the parent is normally present.
 						ViewerUtils.setStringPref("paths", "savePath", new File(exportFile).getParentFile().getAbsolutePath());
 					}
-					// exportInApplication is only ever written to vc as "true". When it is off,
+					// exportInApplication is only ever written to exportProperties as "true". When it is off,
 					// only the preference is updated.
-					if (bSS.isSelected())
+					if (optionCheckBox.isSelected())
 					{
-						bOR.put("exportInApplication", "true");
-						vc.put("exportInApplication", "true");
+						defaultProperties.put("exportInApplication", "true");
+						exportProperties.put("exportInApplication", "true");
 					}
 					else
 					{
-						bOR.put("exportInApplication", "false");
+						defaultProperties.put("exportInApplication", "false");
 					}
-					vc.put("file", exportFile);
-					bOR.put("selected_exp_format", java.lang.String.valueOf(formatIndex));
-					// Each branch sets export_fmt in vc. It may differ from the selected format
+					exportProperties.put("file", exportFile);
+					defaultProperties.put("selected_exp_format", java.lang.String.valueOf(formatIndex));
+					// Each branch sets export_fmt in exportProperties. It may differ from the selected format
 					// (CSV data-only, PostScript levels, HTML).
 					if (java.lang.String.instancehelper_equalsIgnoreCase(format, "pdf"))
 					{
-						// The preference stores the combo index, while vc stores the mapped
-						// keyword. Any index other than 0 or 1 leaves navview unset in vc.
-						int navView = bTh.getSelectedIndex();
+						// The preference stores the combo index, while exportProperties stores the mapped
+						// keyword. Any index other than 0 or 1 leaves navview unset in exportProperties.
+						int navView = comboOption1.getSelectedIndex();
 						switch (navView)
 						{
 						case 0:
-							vc.put("navview", "bookmarks");
+							exportProperties.put("navview", "bookmarks");
 							break;
 						case 1:
-							vc.put("navview", "pages");
+							exportProperties.put("navview", "pages");
 							break;
 						}
-						if (bTi.isSelected())
+						if (checkBoxOption1.isSelected())
 						{
-							vc.put("pdfa", "true");
-							bOR.put("pdfa", "true");
+							exportProperties.put("pdfa", "true");
+							defaultProperties.put("pdfa", "true");
 						}
 						else
 						{
-							vc.put("pdfa", "false");
-							bOR.put("pdfa", "false");
+							exportProperties.put("pdfa", "false");
+							defaultProperties.put("pdfa", "false");
 						}
-						if (bTj.isSelected())
+						if (checkBoxOption2.isSelected())
 						{
-							vc.put("fastwebview", "true");
-							bOR.put("fastwebview", "true");
+							exportProperties.put("fastwebview", "true");
+							defaultProperties.put("fastwebview", "true");
 						}
 						else
 						{
-							vc.put("fastwebview", "false");
-							bOR.put("fastwebview", "false");
+							exportProperties.put("fastwebview", "false");
+							defaultProperties.put("fastwebview", "false");
 						}
-						if (bTk.isSelected())
+						if (checkBoxOption3.isSelected())
 						{
-							string userPassword = java.lang.String.newhelper(bTl.getPassword());
-							string ownerPassword = java.lang.String.newhelper(bTm.getPassword());
+							string userPassword = java.lang.String.newhelper(passwordField1.getPassword());
+							string ownerPassword = java.lang.String.newhelper(passwordField2.getPassword());
 							// Encryption needs at least one password. The other one may stay
 							// empty.
 							if ((userPassword == null || java.lang.String.instancehelper_length(userPassword) == 0) && (ownerPassword == null || java.lang.String.instancehelper_length(ownerPassword) == 0))
 							{
-								JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.pdfEncryption.emptyPasswords"), Messages.getMsg("Error"), 0);
-								bTl.requestFocus();
+								JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.pdfEncryption.emptyPasswords"), Messages.getMsg("Error"), 0);
+								passwordField1.requestFocus();
 								return;
 							}
 							if (userPassword != null && java.lang.String.instancehelper_length(userPassword) > 0)
@@ -126,91 +126,91 @@ namespace cytanor.viewer.exportdlg
 								string userPass;
 								try
 								{
-									// eG throws IllegalArgumentException for a password it
+									// ConvertForDisplay throws IllegalArgumentException for a password it
 									// rejects, and its message is shown to the user.
-									userPass = eG(userPassword);
+									userPass = ConvertForDisplay(userPassword);
 								}
 								catch (IllegalArgumentException ex)
 								{
 									string message = java.lang.Throwable.instancehelper_getMessage(ex);
-									JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.pdfEncryption.invalidUserPassword", message), Messages.getMsg("Error"), 0);
-									bTl.requestFocus();
+									JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.pdfEncryption.invalidUserPassword", message), Messages.getMsg("Error"), 0);
+									passwordField1.requestFocus();
 									return;
 								}
-								// vc receives the value passed through ViewerHelpers.encrypt,
-								// while the preference keeps the value returned by eG.
-								vc.put("upass", ViewerHelpers.encrypt(userPass));
-								bOR.put("upass", userPass);
+								// exportProperties receives the value passed through ViewerHelpers.encrypt,
+								// while the preference keeps the value returned by ConvertForDisplay.
+								exportProperties.put("upass", ViewerHelpers.encrypt(userPass));
+								defaultProperties.put("upass", userPass);
 							}
 							else
 							{
-								// An empty preference entry records "no user password". vc gets no
+								// An empty preference entry records "no user password". exportProperties gets no
 								// upass key in this case.
-								bOR.put("upass", "");
+								defaultProperties.put("upass", "");
 							}
 							if (ownerPassword != null && java.lang.String.instancehelper_length(ownerPassword) > 0)
 							{
 								string ownerPass;
 								try
 								{
-									ownerPass = eG(ownerPassword);
+									ownerPass = ConvertForDisplay(ownerPassword);
 								}
 								catch (IllegalArgumentException ex)
 								{
 									string message = java.lang.Throwable.instancehelper_getMessage(ex);
-									JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.pdfEncryption.invalidOwnerPassword", message), Messages.getMsg("Error"), 0);
-									bTm.requestFocus();
+									JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.pdfEncryption.invalidOwnerPassword", message), Messages.getMsg("Error"), 0);
+									passwordField2.requestFocus();
 									return;
 								}
-								vc.put("opass", ViewerHelpers.encrypt(ownerPass));
-								bOR.put("opass", ownerPass);
+								exportProperties.put("opass", ViewerHelpers.encrypt(ownerPass));
+								defaultProperties.put("opass", ownerPass);
 							}
 							else
 							{
-								bOR.put("opass", "");
+								defaultProperties.put("opass", "");
 							}
-							bOR.put("pdfencryption", "true");
+							defaultProperties.put("pdfencryption", "true");
 						}
 						else
 						{
-							bOR.put("pdfencryption", "false");
+							defaultProperties.put("pdfencryption", "false");
 						}
-						bOR.put("navview", java.lang.String.valueOf(navView));
-						int tagsIndex = bTn.getSelectedIndex();
+						defaultProperties.put("navview", java.lang.String.valueOf(navView));
+						int tagsIndex = comboOption2.getSelectedIndex();
 						switch (tagsIndex)
 						{
 						case 0:
-							vc.put("pdftags", "true");
+							exportProperties.put("pdftags", "true");
 							break;
 						case 1:
-							vc.put("pdftags", "false");
+							exportProperties.put("pdftags", "false");
 							break;
 						}
-						bOR.put("pdftags", java.lang.String.valueOf(tagsIndex));
-						vc.put("export_fmt", format);
+						defaultProperties.put("pdftags", java.lang.String.valueOf(tagsIndex));
+						exportProperties.put("export_fmt", format);
 					}
 					else if (java.lang.String.instancehelper_equalsIgnoreCase(format, "csv"))
 					{
-						if (bSY.isSelected())
+						if (radioMultiFile.isSelected())
 						{
-							vc.put("delimiter", ",");
-							bOR.put("delimiter", bSY.getName());
+							exportProperties.put("delimiter", ",");
+							defaultProperties.put("delimiter", radioMultiFile.getName());
 						}
-						else if (bSZ.isSelected())
+						else if (radioPerPageFile.isSelected())
 						{
-							vc.put("delimiter", ";");
-							bOR.put("delimiter", bSZ.getName());
+							exportProperties.put("delimiter", ";");
+							defaultProperties.put("delimiter", radioPerPageFile.getName());
 						}
-						else if (bSX.isSelected())
+						else if (radioSingleFile.isSelected())
 						{
-							vc.put("delimiter", "\t");
-							bOR.put("delimiter", bSX.getName());
+							exportProperties.put("delimiter", "\t");
+							defaultProperties.put("delimiter", radioSingleFile.getName());
 						}
-						else if (bSW.isSelected())
+						else if (radioCustomName.isSelected())
 						{
 							try
 							{
-								vc.put("delimiter", bTo.getText());
+								exportProperties.put("delimiter", customNameField.getText());
 							}
 							catch (global::System.Exception ex)
 							{
@@ -220,18 +220,18 @@ namespace cytanor.viewer.exportdlg
 								{
 									throw;
 								}
-								vc.put("delimiter", ",");
+								exportProperties.put("delimiter", ",");
 							}
-							bOR.put("delimiter", bSW.getName());
-							bOR.put("delimiter_other", bTo.getText());
+							defaultProperties.put("delimiter", radioCustomName.getName());
+							defaultProperties.put("delimiter_other", customNameField.getText());
 						}
-						else if (bTa.isSelected())
+						else if (radioSeparateFolder.isSelected())
 						{
-							string columnWidths = bTt.getText();
+							string columnWidths = FileNameField.getText();
 							try
 							{
 								// The column widths text is passed on unchecked.
-								vc.put("colswidth", columnWidths);
+								exportProperties.put("colswidth", columnWidths);
 							}
 							catch (global::System.Exception ex)
 							{
@@ -239,17 +239,17 @@ namespace cytanor.viewer.exportdlg
 								{
 									throw;
 								}
-								vc.put("colswidth", "");
+								exportProperties.put("colswidth", "");
 							}
-							bOR.put("delimiter", bTa.getName());
-							bOR.put("colswidth", columnWidths);
+							defaultProperties.put("delimiter", radioSeparateFolder.getName());
+							defaultProperties.put("colswidth", columnWidths);
 						}
-						// Fixed-width output (bTa) uses no quote character.
-						if (!bTa.isSelected())
+						// Fixed-width output (radioSeparateFolder) uses no quote character.
+						if (!radioSeparateFolder.isSelected())
 						{
 							try
 							{
-								vc.put("quotechar", bTp.getText());
+								exportProperties.put("quotechar", customSuffixField.getText());
 							}
 							catch (global::System.Exception ex)
 							{
@@ -257,15 +257,15 @@ namespace cytanor.viewer.exportdlg
 								{
 									throw;
 								}
-								vc.put("quotechar", "\"");
+								exportProperties.put("quotechar", "\"");
 							}
-							// The preference copies whatever ended up in vc, including the
+							// The preference copies whatever ended up in exportProperties, including the
 							// fallback value.
-							bOR.put("quotechar", vc.getProperty("quotechar"));
+							defaultProperties.put("quotechar", exportProperties.getProperty("quotechar"));
 						}
 						try
 						{
-							vc.put("encoding", bTs.getText());
+							exportProperties.put("encoding", OutputFolderField.getText());
 						}
 						catch (global::System.Exception ex)
 						{
@@ -274,53 +274,53 @@ namespace cytanor.viewer.exportdlg
 								throw;
 							}
 							// The fallback is the default encoding of a writer on standard output.
-							vc.put("encoding", new OutputStreamWriter(java.lang.System.@out).getEncoding());
+							exportProperties.put("encoding", new OutputStreamWriter(java.lang.System.@out).getEncoding());
 						}
-						bOR.put("encoding", vc.getProperty("encoding"));
-						if (bTq.isSelected())
+						defaultProperties.put("encoding", exportProperties.getProperty("encoding"));
+						if (IncludeHeaderBox.isSelected())
 						{
 							// Data-only export replaces the format with "data". Only this mode
 							// records the column-names choice.
-							vc.put("export_fmt", "data");
-							bOR.put("data_only", "true");
-							if (bTr.isSelected())
+							exportProperties.put("export_fmt", "data");
+							defaultProperties.put("data_only", "true");
+							if (IncludeFooterBox.isSelected())
 							{
-								vc.put("columnnames", "true");
-								bOR.put("data_with_columnNames", "true");
+								exportProperties.put("columnnames", "true");
+								defaultProperties.put("data_with_columnNames", "true");
 							}
 							else
 							{
-								vc.put("columnnames", "false");
-								bOR.put("data_with_columnNames", "false");
+								exportProperties.put("columnnames", "false");
+								defaultProperties.put("data_with_columnNames", "false");
 							}
 						}
 						else
 						{
-							vc.put("export_fmt", format);
-							bOR.put("data_only", "false");
+							exportProperties.put("export_fmt", format);
+							defaultProperties.put("data_only", "false");
 						}
 					}
 					else if (java.lang.String.instancehelper_equalsIgnoreCase(format, "htm"))
 					{
 						// A null result from getSelectedObjects means the checkbox is unchecked.
 						// The layout is only set when single-file output is chosen.
-						if (bTu.getSelectedObjects() == null)
+						if (CompressBox.getSelectedObjects() == null)
 						{
-							bOR.put("multiplePages", "false");
-							if (bTv.getSelectedObjects() == null)
+							defaultProperties.put("multiplePages", "false");
+							if (EmbedFontsBox.getSelectedObjects() == null)
 							{
-								vc.put("layout", "single");
-								bOR.put("concatHF", "false");
+								exportProperties.put("layout", "single");
+								defaultProperties.put("concatHF", "false");
 							}
 							else
 							{
-								vc.put("layout", "concat");
-								bOR.put("concatHF", "true");
+								exportProperties.put("layout", "concat");
+								defaultProperties.put("concatHF", "true");
 							}
 						}
 						else
 						{
-							bOR.put("multiplePages", "true");
+							defaultProperties.put("multiplePages", "true");
 						}
 						// The base name is taken from the file name without its extension and
 						// appended to the format. For example, "/out/report.htm" gives slashIndex
@@ -336,104 +336,104 @@ namespace cytanor.viewer.exportdlg
 						{
 							baseName = java.lang.String.instancehelper_substring(exportFile, 0, java.lang.String.instancehelper_indexOf(exportFile, 46));
 						}
-						vc.put("export_fmt", new StringBuilder().append(format).append(baseName).toString());
+						exportProperties.put("export_fmt", new StringBuilder().append(format).append(baseName).toString());
 					}
 					else if (java.lang.String.instancehelper_equalsIgnoreCase(format, "xls") || java.lang.String.instancehelper_equalsIgnoreCase(format, "xlsx") || java.lang.String.instancehelper_equalsIgnoreCase(format, "ods"))
 					{
-						int truncateIndex = bTx.getSelectedIndex();
+						int truncateIndex = QualityCombo.getSelectedIndex();
 						switch (truncateIndex)
 						{
 						case 0:
-							vc.put("celltruncate", "true");
+							exportProperties.put("celltruncate", "true");
 							break;
 						case 1:
-							vc.put("celltruncate", "false");
+							exportProperties.put("celltruncate", "false");
 							break;
 						}
-						bOR.put("celltruncate", java.lang.String.valueOf(truncateIndex));
+						defaultProperties.put("celltruncate", java.lang.String.valueOf(truncateIndex));
 						// The indices 0 to 5 map in combo order to the cell distribution keywords.
-						int distributionIndex = bTy.getSelectedIndex();
+						int distributionIndex = PageSizeCombo.getSelectedIndex();
 						switch (distributionIndex)
 						{
 						case 0:
-							vc.put("celldistribution", "staticlayout");
+							exportProperties.put("celldistribution", "staticlayout");
 							break;
 						case 1:
-							vc.put("celldistribution", "oneline");
+							exportProperties.put("celldistribution", "oneline");
 							break;
 						case 2:
-							vc.put("celldistribution", "linebreak");
+							exportProperties.put("celldistribution", "linebreak");
 							break;
 						case 3:
-							vc.put("celldistribution", "multicells");
+							exportProperties.put("celldistribution", "multicells");
 							break;
 						case 4:
-							vc.put("celldistribution", "mergecells");
+							exportProperties.put("celldistribution", "mergecells");
 							break;
 						case 5:
-							vc.put("celldistribution", "singlecell");
+							exportProperties.put("celldistribution", "singlecell");
 							break;
 						}
-						bOR.put("celldistribution", java.lang.String.valueOf(distributionIndex));
-						if (bTz.isSelected())
+						defaultProperties.put("celldistribution", java.lang.String.valueOf(distributionIndex));
+						if (LandscapeBox.isSelected())
 						{
-							vc.put("firstgroupassheets", "true");
-							bOR.put("firstGroupAsSheets", "true");
+							exportProperties.put("firstgroupassheets", "true");
+							defaultProperties.put("firstGroupAsSheets", "true");
 						}
 						else
 						{
-							bOR.put("firstGroupAsSheets", "false");
+							defaultProperties.put("firstGroupAsSheets", "false");
 						}
-						int groupLevel = bTA.getSelectedIndex();
-						// Index 0 means no group level. In that case neither vc nor the preference
+						int groupLevel = OrientationCombo.getSelectedIndex();
+						// Index 0 means no group level. In that case neither exportProperties nor the preference
 						// gets a value.
 						if (groupLevel > 0)
 						{
-							vc.put("grouplevel", new Integer(groupLevel).ToString());
-							bOR.put("groupLevelIndex", vc.get("grouplevel"));
+							exportProperties.put("grouplevel", new Integer(groupLevel).ToString());
+							defaultProperties.put("groupLevelIndex", exportProperties.get("grouplevel"));
 						}
-						vc.put("export_fmt", format);
+						exportProperties.put("export_fmt", format);
 					}
 					else if (java.lang.String.instancehelper_equalsIgnoreCase(format, "ps"))
 					{
 						// The PostScript level is carried in export_fmt itself: "ps", "ps2" or
 						// "ps3". Level 3 is the fallback when neither of the other buttons is
 						// selected.
-						if (bTB.isSelected())
+						if (RangeAllRadio.isSelected())
 						{
-							vc.put("export_fmt", "ps");
-							bOR.put("level", "1");
+							exportProperties.put("export_fmt", "ps");
+							defaultProperties.put("level", "1");
 						}
-						else if (bTC.isSelected())
+						else if (RangeCurrentRadio.isSelected())
 						{
-							vc.put("export_fmt", "ps2");
-							bOR.put("level", "2");
+							exportProperties.put("export_fmt", "ps2");
+							defaultProperties.put("level", "2");
 						}
 						else
 						{
-							vc.put("export_fmt", "ps3");
-							bOR.put("level", "3");
+							exportProperties.put("export_fmt", "ps3");
+							defaultProperties.put("level", "3");
 						}
 					}
 					else if (java.lang.String.instancehelper_equalsIgnoreCase(format, "rtf"))
 					{
-						if (bTw.getSelectedObjects() == null)
+						if (SearchableBox.getSelectedObjects() == null)
 						{
-							bOR.put("editable", "false");
+							defaultProperties.put("editable", "false");
 						}
 						else
 						{
-							vc.put("editable", "true");
-							bOR.put("editable", "true");
+							exportProperties.put("editable", "true");
+							defaultProperties.put("editable", "true");
 						}
-						vc.put("export_fmt", format);
+						exportProperties.put("export_fmt", format);
 					}
 					else if (java.lang.String.instancehelper_equalsIgnoreCase(format, "txt"))
 					{
 						string newline = "";
 						// The indices 0, 1 and 2 map to CRLF, CR and LF. Any other index leaves
 						// newline empty.
-						int newlineIndex = bTG.getSelectedIndex();
+						int newlineIndex = ColorModeCombo.getSelectedIndex();
 						switch (newlineIndex)
 						{
 						case 0:
@@ -446,24 +446,24 @@ namespace cytanor.viewer.exportdlg
 							newline = "\n";
 							break;
 						}
-						vc.put("newline", newline);
-						bOR.put("newline", java.lang.String.valueOf(newlineIndex));
+						exportProperties.put("newline", newline);
+						defaultProperties.put("newline", java.lang.String.valueOf(newlineIndex));
 						string pageBreak = null;
-						// With "no page break", pageBreak stays null, so vc gets no pagebreak key.
-						if (bTb.isSelected())
+						// With "no page break", pageBreak stays null, so exportProperties gets no pagebreak key.
+						if (FormatRadio1.isSelected())
 						{
-							bOR.put("pagebreak", "0");
+							defaultProperties.put("pagebreak", "0");
 						}
-						else if (bTc.isSelected())
+						else if (FormatRadio2.isSelected())
 						{
 							pageBreak = "\f";
-							bOR.put("pagebreak", "1");
+							defaultProperties.put("pagebreak", "1");
 						}
-						else if (bTd.isSelected())
+						else if (FormatRadio3.isSelected())
 						{
 							try
 							{
-								pageBreak = bTE.getText();
+								pageBreak = RangeFromField.getText();
 							}
 							catch (global::System.Exception ex)
 							{
@@ -471,20 +471,20 @@ namespace cytanor.viewer.exportdlg
 								{
 									throw;
 								}
-								vc.put("pagebreak", "");
+								exportProperties.put("pagebreak", "");
 							}
-							bOR.put("pagebreak", "2");
-							bOR.put("pagebreak_Other", pageBreak);
+							defaultProperties.put("pagebreak", "2");
+							defaultProperties.put("pagebreak_Other", pageBreak);
 						}
 						// A page break set here overwrites the empty fallback written in the catch
 						// above.
 						if (pageBreak != null)
 						{
-							vc.put("pagebreak", pageBreak);
+							exportProperties.put("pagebreak", pageBreak);
 						}
 						try
 						{
-							vc.put("encoding", bTF.getSelectedItem());
+							exportProperties.put("encoding", ResolutionCombo.getSelectedItem());
 						}
 						catch (global::System.Exception ex)
 						{
@@ -492,24 +492,24 @@ namespace cytanor.viewer.exportdlg
 							{
 								throw;
 							}
-							vc.put("encoding", new OutputStreamWriter(java.lang.System.@out).getEncoding());
+							exportProperties.put("encoding", new OutputStreamWriter(java.lang.System.@out).getEncoding());
 						}
-						bOR.put("encoding", vc.getProperty("encoding"));
-						vc.put("export_fmt", format);
+						defaultProperties.put("encoding", exportProperties.getProperty("encoding"));
+						exportProperties.put("export_fmt", format);
 					}
 					else if (java.lang.String.instancehelper_equalsIgnoreCase(format, "svg"))
 					{
-						vc.put("export_fmt", format);
+						exportProperties.put("export_fmt", format);
 					}
 					else if (java.lang.String.instancehelper_equalsIgnoreCase(format, "xml"))
 					{
-						vc.put("export_fmt", format);
+						exportProperties.put("export_fmt", format);
 					}
 					else if (java.lang.String.instancehelper_equalsIgnoreCase(format, "jpg") || java.lang.String.instancehelper_equalsIgnoreCase(format, "png") || java.lang.String.instancehelper_equalsIgnoreCase(format, "bmp") || java.lang.String.instancehelper_equalsIgnoreCase(format, "gif"))
 					{
-						if (bTe.isSelected())
+						if (FormatRadio4.isSelected())
 						{
-							string zoom = (string)bTH.getSelectedItem();
+							string zoom = (string)ScalingCombo.getSelectedItem();
 							try
 							{
 								// The last character of the zoom item is dropped before parsing,
@@ -517,24 +517,24 @@ namespace cytanor.viewer.exportdlg
 								// with negative values.
 								if (java.lang.Integer.parseInt(java.lang.String.instancehelper_substring(zoom, 0, java.lang.String.instancehelper_length(zoom) - 1)) <= 0)
 								{
-									JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.no_negative_value"), Messages.getMsg("Error"), 0);
-									bTH.requestFocus();
+									JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.no_negative_value"), Messages.getMsg("Error"), 0);
+									ScalingCombo.requestFocus();
 									return;
 								}
 							}
 							catch (NumberFormatException)
 							{
-								JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
-								bTH.requestFocus();
+								JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
+								ScalingCombo.requestFocus();
 								return;
 							}
-							vc.put("zoom", zoom);
-							bOR.put("zoom", zoom);
-							bOR.put("imagesize", "0");
+							exportProperties.put("zoom", zoom);
+							defaultProperties.put("zoom", zoom);
+							defaultProperties.put("imagesize", "0");
 						}
-						else if (bTf.isSelected())
+						else if (FormatRadio5.isSelected())
 						{
-							string width = bTI.getText();
+							string width = RangeToField.getText();
 							// An empty width is rejected with the "numbers only" message, the same
 							// as non-numeric input.
 							if (width != null && java.lang.String.instancehelper_length(width) > 0)
@@ -543,62 +543,62 @@ namespace cytanor.viewer.exportdlg
 								{
 									if (java.lang.Integer.parseInt(width) <= 0)
 									{
-										JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.no_negative_value"), Messages.getMsg("Error"), 0);
-										bTI.requestFocus();
+										JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.no_negative_value"), Messages.getMsg("Error"), 0);
+										RangeToField.requestFocus();
 										return;
 									}
 								}
 								catch (NumberFormatException)
 								{
-									JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
-									bTI.requestFocus();
+									JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
+									RangeToField.requestFocus();
 									return;
 								}
-								vc.put("width", width);
+								exportProperties.put("width", width);
 							}
 							else
 							{
-								JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
-								bTI.requestFocus();
+								JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
+								RangeToField.requestFocus();
 								return;
 							}
-							bOR.put("width", width);
-							bOR.put("imagesize", "1");
+							defaultProperties.put("width", width);
+							defaultProperties.put("imagesize", "1");
 						}
-						else if (bTg.isSelected())
+						else if (FormatRadio6.isSelected())
 						{
-							string height = bTJ.getText();
+							string height = MarginLeftField.getText();
 							if (height != null && java.lang.String.instancehelper_length(height) > 0)
 							{
 								try
 								{
 									if (java.lang.Integer.parseInt(height) <= 0)
 									{
-										JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.no_negative_value"), Messages.getMsg("Error"), 0);
-										bTJ.requestFocus();
+										JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.no_negative_value"), Messages.getMsg("Error"), 0);
+										MarginLeftField.requestFocus();
 										return;
 									}
 								}
 								catch (NumberFormatException)
 								{
-									JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
-									bTJ.requestFocus();
+									JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
+									MarginLeftField.requestFocus();
 									return;
 								}
-								vc.put("height", height);
+								exportProperties.put("height", height);
 							}
 							else
 							{
-								JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
-								bTJ.requestFocus();
+								JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
+								MarginLeftField.requestFocus();
 								return;
 							}
-							bOR.put("height", height);
-							bOR.put("imagesize", "2");
+							defaultProperties.put("height", height);
+							defaultProperties.put("imagesize", "2");
 						}
 						// The background is optional. An empty value is still stored in the
-						// preference, but not in vc.
-						string background = bTK.getText();
+						// preference, but not in exportProperties.
+						string background = MarginRightField.getText();
 						if (background != null && java.lang.String.instancehelper_length(background) > 0)
 						{
 							try
@@ -608,25 +608,25 @@ namespace cytanor.viewer.exportdlg
 								// rejected.
 								if (java.lang.Integer.decode(background).intValue() < 0)
 								{
-									JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.no_negative_value"), Messages.getMsg("Error"), 0);
-									bTK.requestFocus();
+									JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.no_negative_value"), Messages.getMsg("Error"), 0);
+									MarginRightField.requestFocus();
 									return;
 								}
 							}
 							catch (NumberFormatException)
 							{
-								JOptionPane.showMessageDialog(apJ, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
-								bTK.requestFocus();
+								JOptionPane.showMessageDialog(parentComponent, Messages.getMsg("export.number_value_only"), Messages.getMsg("Error"), 0);
+								MarginRightField.requestFocus();
 								return;
 							}
-							vc.put("background", background);
+							exportProperties.put("background", background);
 						}
-						bOR.put("background", background);
-						vc.put("export_fmt", format);
+						defaultProperties.put("background", background);
+						exportProperties.put("export_fmt", format);
 					}
 					// This point is reached only after every check for the selected format has
 					// passed.
-					bCX = 100;
+					status = 100;
 					base.dispose();
 				}
 			}

@@ -34,12 +34,12 @@ namespace cytanor.viewer.exportdlg
 		private JFileChooser GetFileChooser(java.io.File file)
 		{
 			// The chooser is created once and reused, so it keeps its state between browse clicks.
-			if (this.fileChooser == null)
+			if (fileChooser == null)
 			{
-				this.fileChooser = new JFileChooser();
-				this.fileChooser.setDialogTitle(Messages.getMsg("export.save_as_Title"));
+				fileChooser = new JFileChooser();
+				fileChooser.setDialogTitle(Messages.getMsg("export.save_as_Title"));
 			}
-			JFileChooser result = this.fileChooser;
+			JFileChooser result = fileChooser;
 			if (file != null)
 			{
 				// A bare file name has no parent; making it absolute gives the chooser a directory
@@ -78,7 +78,7 @@ namespace cytanor.viewer.exportdlg
 			preferredScrollableViewportSize.width += 30;
 			// formatLabels, FormatNames and formatExtensions must share one index order.
 			// valueChanged maps the selected index straight into formatExtensions.
-			this.formatList.setListData(this.formatLabels);
+			this.formatList.setListData(formatLabels);
 			this.formatList.addListSelectionListener(this);
 			JScrollPane jScrollPane = new JScrollPane(this.formatList);
 			jScrollPane.setPreferredSize(preferredScrollableViewportSize);
@@ -154,7 +154,7 @@ namespace cytanor.viewer.exportdlg
 			// The remembered format index defaults to 0, and an index at or past the list length
 			// falls back to the first format.
 			int num = java.lang.Integer.parseInt(this.defaultProperties.getProperty("selected_exp_format", "0"));
-			if (num < this.formatLabels.Length)
+			if (num < formatLabels.Length)
 			{
 				this.formatList.setSelectedIndex(num);
 			}
@@ -195,8 +195,8 @@ namespace cytanor.viewer.exportdlg
 			// settled selection.
 			if (!e.getValueIsAdjusting())
 			{
-				this.ReplaceExtension((string)this.formatExtensions[this.formatList.getSelectedIndex()]);
-				string extension = (string)this.formatExtensions[this.formatList.getSelectedIndex()];
+				this.ReplaceExtension((string)formatExtensions[this.formatList.getSelectedIndex()]);
+				string extension = (string)formatExtensions[this.formatList.getSelectedIndex()];
 				if (source == this.formatList)
 				{
 					// Extensions compare case-insensitively. The xls, xlsx and ods formats share

@@ -590,7 +590,7 @@ namespace cytanor.viewer.exportdlg
 				// five columns and stretches across the full width. Weighty 1.0 lets its cell
 				// absorb all spare height, which keeps the header pinned to the top with 7 pixels
 				// above it. The text comes from the export.noProperty message key.
-				add(new widgets.SectionHeader(Localization.Messages.getMsg("export.noProperty")), new GridBagConstraints(0, 0, 5, 1, 1.0, 1.0, 11, 2, new Insets(7, 0, 0, 0), 0, 0));
+				add(new widgets.SectionHeader(i18n.Messages.getMsg("export.noProperty")), new GridBagConstraints(0, 0, 5, 1, 1.0, 1.0, 11, 2, new Insets(7, 0, 0, 0), 0, 0));
 			}
 
 			[HideFromJava]

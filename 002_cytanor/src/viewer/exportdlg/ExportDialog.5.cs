@@ -22,23 +22,23 @@ namespace cytanor.viewer.exportdlg {
                 : base() {
                 this.owner = exportDialog;
                 this.setLayout(new GridBagLayout());
-                this.setBorder((javax.swing.border.Border)ExportDialog.CreateContentBorder());
+                this.setBorder((javax.swing.border.Border)ExportDialog.GetEmptyBorder());
                 var jRadioButton1 = new JRadioButton(Messages.getMsg("export.zoom_"));
-                exportDialog.zoomButton = jRadioButton1;
-                ((Component)exportDialog.zoomButton).setName("Vrb_Zoom");
-                exportDialog.zoomButton.addActionListener(actionListener);
+                exportDialog.FormatRadio4 = jRadioButton1;
+                ((Component)exportDialog.FormatRadio4).setName("Vrb_Zoom");
+                exportDialog.FormatRadio4.addActionListener(actionListener);
                 var jRadioButton2 = new JRadioButton(Messages.getMsg("export.imagewidth_"));
-                exportDialog.imageWidthButton = jRadioButton2;
-                ((Component)exportDialog.imageWidthButton).setName("Vrb_ImageWidth");
-                exportDialog.imageWidthButton.addActionListener(actionListener);
+                exportDialog.FormatRadio5 = jRadioButton2;
+                ((Component)exportDialog.FormatRadio5).setName("Vrb_ImageWidth");
+                exportDialog.FormatRadio5.addActionListener(actionListener);
                 var jRadioButton3 = new JRadioButton(Messages.getMsg("export.imageheight_"));
-                exportDialog.imageHeightButton = jRadioButton3;
-                ((Component)exportDialog.imageHeightButton).setName("Vrb_ImageHeight");
-                exportDialog.imageHeightButton.addActionListener(actionListener);
+                exportDialog.FormatRadio6 = jRadioButton3;
+                ((Component)exportDialog.FormatRadio6).setName("Vrb_ImageHeight");
+                exportDialog.FormatRadio6.addActionListener(actionListener);
                 this.buttonGroup = new ButtonGroup();
-                this.buttonGroup.add((AbstractButton)exportDialog.zoomButton);
-                this.buttonGroup.add((AbstractButton)exportDialog.imageWidthButton);
-                this.buttonGroup.add((AbstractButton)exportDialog.imageHeightButton);
+                this.buttonGroup.add((AbstractButton)exportDialog.FormatRadio4);
+                this.buttonGroup.add((AbstractButton)exportDialog.FormatRadio5);
+                this.buttonGroup.add((AbstractButton)exportDialog.FormatRadio6);
                 // The entries are display strings with a trailing percent sign, so any reader of
                 // the selected zoom must strip the "%" before parsing.
                 string[] array = new string[7] {
@@ -51,32 +51,32 @@ namespace cytanor.viewer.exportdlg {
                     "10%"
                 };
                 var jComboBox = new JComboBox(array);
-                exportDialog.zoomComboBox = jComboBox;
-                ((Component)exportDialog.zoomComboBox).setName("Vcb_Zoom");
-                ((JComponent)exportDialog.zoomComboBox).setToolTipText(Messages.getMsg("export.zoomToolTip"));
+                exportDialog.ScalingCombo = jComboBox;
+                ((Component)exportDialog.ScalingCombo).setName("Vcb_Zoom");
+                ((JComponent)exportDialog.ScalingCombo).setToolTipText(Messages.getMsg("export.zoomToolTip"));
                 // Starts disabled; only the control for the selected size mode is enabled by the
                 // switch below, so the other two stay locked.
-                exportDialog.zoomComboBox.setEnabled(false);
+                exportDialog.ScalingCombo.setEnabled(false);
                 var jTextField1 = new JTextField();
-                exportDialog.imageWidthField = jTextField1;
-                ((Component)exportDialog.imageWidthField).setName("Vtf_Width");
-                ((JComponent)exportDialog.imageWidthField).setToolTipText(Messages.getMsg("export.imagewidthToolTip"));
-                ((JComponent)exportDialog.imageWidthField).setEnabled(false);
-                ((JComponent)exportDialog.imageWidthField).setMinimumSize(((JComponent)exportDialog.zoomComboBox).getPreferredSize());
+                exportDialog.RangeToField = jTextField1;
+                ((Component)exportDialog.RangeToField).setName("Vtf_Width");
+                ((JComponent)exportDialog.RangeToField).setToolTipText(Messages.getMsg("export.imagewidthToolTip"));
+                ((JComponent)exportDialog.RangeToField).setEnabled(false);
+                ((JComponent)exportDialog.RangeToField).setMinimumSize(((JComponent)exportDialog.ScalingCombo).getPreferredSize());
                 var jTextField2 = new JTextField();
-                exportDialog.imageHeightField = jTextField2;
-                ((Component)exportDialog.imageHeightField).setName("Vtf_Height");
-                ((JComponent)exportDialog.imageHeightField).setToolTipText(Messages.getMsg("export.imageheightToolTip"));
+                exportDialog.MarginLeftField = jTextField2;
+                ((Component)exportDialog.MarginLeftField).setName("Vtf_Height");
+                ((JComponent)exportDialog.MarginLeftField).setToolTipText(Messages.getMsg("export.imageheightToolTip"));
                 // Sets a width of 10 columns so the preferred size read in the next lines gives
                 // the field a usable minimum size.
-                exportDialog.imageHeightField.setColumns(10);
-                ((JComponent)exportDialog.imageHeightField).setEnabled(false);
-                ((JComponent)exportDialog.imageHeightField).setMinimumSize(exportDialog.imageHeightField.getPreferredSize());
+                exportDialog.MarginLeftField.setColumns(10);
+                ((JComponent)exportDialog.MarginLeftField).setEnabled(false);
+                ((JComponent)exportDialog.MarginLeftField).setMinimumSize(exportDialog.MarginLeftField.getPreferredSize());
                 int imageSize;
                 try {
                     // An empty or non-numeric "imagesize" throws NumberFormatException, which is
                     // caught below and treated as 0.
-                    imageSize = Integer.parseInt(exportDialog.exportProperties.getProperty("imagesize", "0"));
+                    imageSize = Integer.parseInt(exportDialog.defaultProperties.getProperty("imagesize", "0"));
                 }
                 catch (NumberFormatException) {
                     imageSize = 0;
@@ -86,48 +86,48 @@ namespace cytanor.viewer.exportdlg {
                 // selected.
                 switch (imageSize) {
                     case 1:
-                        exportDialog.imageWidthButton.setSelected(true);
-                        ((javax.swing.text.JTextComponent)exportDialog.imageWidthField).setText(exportDialog.exportProperties.getProperty("width", ""));
-                        ((JComponent)exportDialog.imageWidthField).setEnabled(true);
+                        exportDialog.FormatRadio5.setSelected(true);
+                        ((javax.swing.text.JTextComponent)exportDialog.RangeToField).setText(exportDialog.defaultProperties.getProperty("width", ""));
+                        ((JComponent)exportDialog.RangeToField).setEnabled(true);
                         break;
                     case 2:
-                        exportDialog.imageHeightButton.setSelected(true);
-                        ((javax.swing.text.JTextComponent)exportDialog.imageHeightField).setText(exportDialog.exportProperties.getProperty("height", ""));
-                        ((JComponent)exportDialog.imageHeightField).setEnabled(true);
+                        exportDialog.FormatRadio6.setSelected(true);
+                        ((javax.swing.text.JTextComponent)exportDialog.MarginLeftField).setText(exportDialog.defaultProperties.getProperty("height", ""));
+                        ((JComponent)exportDialog.MarginLeftField).setEnabled(true);
                         break;
                     default:
-                        exportDialog.zoomButton.setSelected(true);
+                        exportDialog.FormatRadio4.setSelected(true);
                         // If the saved "zoom" string is not one of the seven listed entries, the
                         // combo box keeps its current selection; the default "100%" matches an
                         // entry.
-                        exportDialog.zoomComboBox.setSelectedItem((object)exportDialog.exportProperties.getProperty("zoom", "100%"));
-                        exportDialog.zoomComboBox.setEnabled(true);
+                        exportDialog.ScalingCombo.setSelectedItem((object)exportDialog.defaultProperties.getProperty("zoom", "100%"));
+                        exportDialog.ScalingCombo.setEnabled(true);
                         break;
                 }
                 var jTextField3 = new JTextField();
-                exportDialog.backgroundField = jTextField3;
-                ((Component)exportDialog.backgroundField).setName("Vtf_Background");
-                ((JComponent)exportDialog.backgroundField).setToolTipText(Messages.getMsg("export.backgroundToolTip"));
-                exportDialog.backgroundField.setColumns(10);
-                ((javax.swing.text.JTextComponent)exportDialog.backgroundField).setText(exportDialog.exportProperties.getProperty("background"));
-                ((JComponent)exportDialog.backgroundField).setMinimumSize(exportDialog.backgroundField.getPreferredSize());
+                exportDialog.MarginRightField = jTextField3;
+                ((Component)exportDialog.MarginRightField).setName("Vtf_Background");
+                ((JComponent)exportDialog.MarginRightField).setToolTipText(Messages.getMsg("export.backgroundToolTip"));
+                exportDialog.MarginRightField.setColumns(10);
+                ((javax.swing.text.JTextComponent)exportDialog.MarginRightField).setText(exportDialog.defaultProperties.getProperty("background"));
+                ((JComponent)exportDialog.MarginRightField).setMinimumSize(exportDialog.MarginRightField.getPreferredSize());
                 // Called before each SectionHeader is created, so its static setup is in place
                 // even if this panel is built first.
                 SectionHeader.StaticInitialize();
                 this.add((Component)new SectionHeader(Messages.getMsg("export.imagesize")), (object)new GridBagConstraints(0, 0, 3, 1, 1.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.zoomButton, (object)new GridBagConstraints(0, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
-                this.add((Component)exportDialog.zoomComboBox, (object)new GridBagConstraints(1, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.imageWidthButton, (object)new GridBagConstraints(0, 2, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
-                this.add((Component)exportDialog.imageWidthField, (object)new GridBagConstraints(1, 2, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.imageHeightButton, (object)new GridBagConstraints(0, 3, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
-                this.add((Component)exportDialog.imageHeightField, (object)new GridBagConstraints(1, 3, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
+                this.add((Component)exportDialog.FormatRadio4, (object)new GridBagConstraints(0, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
+                this.add((Component)exportDialog.ScalingCombo, (object)new GridBagConstraints(1, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
+                this.add((Component)exportDialog.FormatRadio5, (object)new GridBagConstraints(0, 2, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
+                this.add((Component)exportDialog.RangeToField, (object)new GridBagConstraints(1, 2, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
+                this.add((Component)exportDialog.FormatRadio6, (object)new GridBagConstraints(0, 3, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
+                this.add((Component)exportDialog.MarginLeftField, (object)new GridBagConstraints(1, 3, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
                 // Empty label in column 2 fills the third column that both section headers span.
                 this.add((Component)new JLabel(), (object)new GridBagConstraints(2, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
                 SectionHeader.StaticInitialize();
                 this.add((Component)new SectionHeader(Messages.getMsg("export.background")), (object)new GridBagConstraints(0, 4, 3, 1, 1.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
                 // Weight y of 1.0 on the last row takes the spare vertical space, keeping the rows
                 // above packed at the top.
-                this.add((Component)exportDialog.backgroundField, (object)new GridBagConstraints(0, 5, 2, 1, 0.0, 1.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
+                this.add((Component)exportDialog.MarginRightField, (object)new GridBagConstraints(0, 5, 2, 1, 0.0, 1.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
             }
 
             protected ButtonGroupPanel(SerializationInfo info, StreamingContext context)
@@ -152,7 +152,7 @@ namespace cytanor.viewer.exportdlg {
             /// the constructor.
             /// </summary>
             public override void actionPerformed(ActionEvent e) {
-                ExportDialog.ToggleSize(this.owner, false);
+                ExportDialog.SetDialogResult(this.owner, false);
             }
 
             protected SizeToggleAction(SerializationInfo info, StreamingContext context)
@@ -194,49 +194,49 @@ namespace cytanor.viewer.exportdlg {
                     Messages.getMsg("export.serverdefault")
                 };
                 this.setLayout(new GridBagLayout());
-                this.setBorder((javax.swing.border.Border)ExportDialog.CreateContentBorder());
+                this.setBorder((javax.swing.border.Border)ExportDialog.GetEmptyBorder());
                 var jComboBox = new JComboBox(this.navigationOptions);
-                exportDialog.navigationComboBox = jComboBox;
-                ((JComponent)exportDialog.navigationComboBox).setToolTipText(Messages.getMsg("export.pdfNavigationToolTip"));
-                ((JComponent)exportDialog.navigationComboBox).setMinimumSize(((JComponent)exportDialog.navigationComboBox).getPreferredSize());
+                exportDialog.comboOption1 = jComboBox;
+                ((JComponent)exportDialog.comboOption1).setToolTipText(Messages.getMsg("export.pdfNavigationToolTip"));
+                ((JComponent)exportDialog.comboOption1).setMinimumSize(((JComponent)exportDialog.comboOption1).getPreferredSize());
                 this.navigationLabel = new JLabel(Messages.getMsg("export.pdfNavigationDescription"));
                 var jCheckBox1 = new JCheckBox(Messages.getMsg("export.pdfA"));
-                exportDialog.pdfACheckBox = jCheckBox1;
-                ((Component)exportDialog.pdfACheckBox).setName("Vcb_PdfA");
+                exportDialog.checkBoxOption1 = jCheckBox1;
+                ((Component)exportDialog.checkBoxOption1).setName("Vcb_PdfA");
                 // This panel listens to the three PDF checkboxes so it can enable or disable the
                 // others when one changes.
-                exportDialog.pdfACheckBox.addItemListener((ItemListener)this);
+                exportDialog.checkBoxOption1.addItemListener((ItemListener)this);
                 var jCheckBox2 = new JCheckBox(Messages.getMsg("export.pdfFastWebView"));
-                exportDialog.fastWebViewCheckBox = jCheckBox2;
-                ((Component)exportDialog.fastWebViewCheckBox).setName("Vcb_PdfFastWebView");
-                exportDialog.fastWebViewCheckBox.addItemListener((ItemListener)this);
+                exportDialog.checkBoxOption2 = jCheckBox2;
+                ((Component)exportDialog.checkBoxOption2).setName("Vcb_PdfFastWebView");
+                exportDialog.checkBoxOption2.addItemListener((ItemListener)this);
                 var jCheckBox3 = new JCheckBox(Messages.getMsg("export.pdfEncryption"));
-                exportDialog.encryptionCheckBox = jCheckBox3;
-                ((Component)exportDialog.encryptionCheckBox).setName("Vcb_PdfEncryption");
-                exportDialog.encryptionCheckBox.addItemListener((ItemListener)this);
+                exportDialog.checkBoxOption3 = jCheckBox3;
+                ((Component)exportDialog.checkBoxOption3).setName("Vcb_PdfEncryption");
+                exportDialog.checkBoxOption3.addItemListener((ItemListener)this);
                 this.userPasswordLabel = new JLabel(Messages.getMsg("export.pdfEncryption.UserPassword"));
                 ((JComponent)this.userPasswordLabel).setToolTipText(Messages.getMsg("export.pdfEncryption.UserPassword.ToolTip"));
                 var jPasswordField1 = new JPasswordField();
-                exportDialog.userPasswordField = jPasswordField1;
-                ((Component)exportDialog.userPasswordField).setName("Vpf_UserPassword");
-                ((JComponent)exportDialog.userPasswordField).setToolTipText(Messages.getMsg("export.pdfEncryption.UserPassword.ToolTip"));
+                exportDialog.passwordField1 = jPasswordField1;
+                ((Component)exportDialog.passwordField1).setName("Vpf_UserPassword");
+                ((JComponent)exportDialog.passwordField1).setToolTipText(Messages.getMsg("export.pdfEncryption.UserPassword.ToolTip"));
                 this.ownerPasswordLabel = new JLabel(Messages.getMsg("export.pdfEncryption.OwnerPassword"));
                 ((JComponent)this.ownerPasswordLabel).setToolTipText(Messages.getMsg("export.pdfEncryption.OwnerPassword.ToolTip"));
                 var jPasswordField2 = new JPasswordField();
-                exportDialog.ownerPasswordField = jPasswordField2;
-                ((Component)exportDialog.ownerPasswordField).setName("Vpf_OwnerPassword");
-                ((JComponent)exportDialog.ownerPasswordField).setToolTipText(Messages.getMsg("export.pdfEncryption.OwnerPassword.ToolTip"));
+                exportDialog.passwordField2 = jPasswordField2;
+                ((Component)exportDialog.passwordField2).setName("Vpf_OwnerPassword");
+                ((JComponent)exportDialog.passwordField2).setToolTipText(Messages.getMsg("export.pdfEncryption.OwnerPassword.ToolTip"));
                 this.tagsLabel = new JLabel(Messages.getMsg("export.pdfTagsDescription"));
                 var jComboBox2 = new JComboBox(this.tagOptions);
-                exportDialog.tagsComboBox = jComboBox2;
-                ((JComponent)exportDialog.tagsComboBox).setToolTipText(Messages.getMsg("export.pdfTagsToolTip"));
-                ((JComponent)exportDialog.tagsComboBox).setMinimumSize(((JComponent)exportDialog.tagsComboBox).getPreferredSize());
+                exportDialog.comboOption2 = jComboBox2;
+                ((JComponent)exportDialog.comboOption2).setToolTipText(Messages.getMsg("export.pdfTagsToolTip"));
+                ((JComponent)exportDialog.comboOption2).setMinimumSize(((JComponent)exportDialog.comboOption2).getPreferredSize());
                 int navview;
                 try {
                     // getProperty without a default can return null; Integer.parseInt throws
                     // NumberFormatException for null as well as for bad text, so both land in the
                     // fallback.
-                    navview = Integer.parseInt(exportDialog.exportProperties.getProperty("navview"));
+                    navview = Integer.parseInt(exportDialog.defaultProperties.getProperty("navview"));
                 }
                 catch (NumberFormatException) {
                     // Index 2 selects the third navigation option, "none".
@@ -244,10 +244,10 @@ namespace cytanor.viewer.exportdlg {
                 }
                 // The saved value is used as an index with no range check; it must lie between 0
                 // and 2, the number of navigation options.
-                exportDialog.navigationComboBox.setSelectedIndex(navview);
+                exportDialog.comboOption1.setSelectedIndex(navview);
                 int pdftags;
                 try {
-                    pdftags = Integer.parseInt(exportDialog.exportProperties.getProperty("pdftags"));
+                    pdftags = Integer.parseInt(exportDialog.defaultProperties.getProperty("pdftags"));
                 }
                 catch (NumberFormatException) {
                     // Index 2 selects the third tag option, the server default.
@@ -255,73 +255,73 @@ namespace cytanor.viewer.exportdlg {
                 }
                 // As with navigation, the saved index must lie between 0 and 2 to match
                 // tagOptions.
-                exportDialog.tagsComboBox.setSelectedIndex(pdftags);
+                exportDialog.comboOption2.setSelectedIndex(pdftags);
                 // Boolean.valueOf is true only for "true" in any case; any other text reads as
                 // false.
-                var boolean1 = java.lang.Boolean.valueOf(exportDialog.exportProperties.getProperty("pdfa", "false"));
+                var boolean1 = java.lang.Boolean.valueOf(exportDialog.defaultProperties.getProperty("pdfa", "false"));
                 bool pdfa = boolean1.booleanValue();
-                var boolean2 = java.lang.Boolean.valueOf(exportDialog.exportProperties.getProperty("fastwebview", "false"));
+                var boolean2 = java.lang.Boolean.valueOf(exportDialog.defaultProperties.getProperty("fastwebview", "false"));
                 bool fastwebview = boolean2.booleanValue();
-                var boolean3 = java.lang.Boolean.valueOf(exportDialog.exportProperties.getProperty("pdfencryption", "false"));
+                var boolean3 = java.lang.Boolean.valueOf(exportDialog.defaultProperties.getProperty("pdfencryption", "false"));
                 bool pdfencryption = boolean3.booleanValue();
-                exportDialog.pdfACheckBox.setSelected(pdfa);
+                exportDialog.checkBoxOption1.setSelected(pdfa);
                 // PDF/A is disabled while fast web view or encryption is on, and those two are
                 // disabled while PDF/A is on, so the saved state never offers both sides at once.
                 // A box that is already checked stays enabled so it can be cleared.
                 if (!pdfa) {
                     if (fastwebview || pdfencryption) {
-                        exportDialog.pdfACheckBox.setEnabled(false);
+                        exportDialog.checkBoxOption1.setEnabled(false);
                     }
                 }
-                exportDialog.fastWebViewCheckBox.setSelected(fastwebview);
+                exportDialog.checkBoxOption2.setSelected(fastwebview);
                 // Fast web view stays enabled when it is already checked, even with PDF/A on, so a
                 // saved conflicting state can still be undone.
                 if (!fastwebview && pdfa) {
-                    exportDialog.fastWebViewCheckBox.setEnabled(false);
+                    exportDialog.checkBoxOption2.setEnabled(false);
                 }
-                exportDialog.encryptionCheckBox.setSelected(pdfencryption);
+                exportDialog.checkBoxOption3.setSelected(pdfencryption);
                 // Encryption follows the same rule as fast web view: disabled only when unchecked
                 // and PDF/A is on.
                 if (!pdfencryption && pdfa) {
-                    exportDialog.encryptionCheckBox.setEnabled(false);
+                    exportDialog.checkBoxOption3.setEnabled(false);
                 }
                 // Password labels and fields are enabled only when encryption is on.
                 this.userPasswordLabel.setEnabled(pdfencryption);
-                ((javax.swing.JComponent)exportDialog.userPasswordField).setEnabled(pdfencryption);
+                ((javax.swing.JComponent)exportDialog.passwordField1).setEnabled(pdfencryption);
                 // Saved passwords are loaded only when encryption is on; otherwise the fields stay
                 // empty.
                 if (pdfencryption) {
-                    ((javax.swing.text.JTextComponent)exportDialog.userPasswordField).setText(exportDialog.exportProperties.getProperty("upass"));
+                    ((javax.swing.text.JTextComponent)exportDialog.passwordField1).setText(exportDialog.defaultProperties.getProperty("upass"));
                 }
                 this.ownerPasswordLabel.setEnabled(pdfencryption);
-                ((javax.swing.JComponent)exportDialog.ownerPasswordField).setEnabled(pdfencryption);
+                ((javax.swing.JComponent)exportDialog.passwordField2).setEnabled(pdfencryption);
                 if (pdfencryption) {
-                    ((javax.swing.text.JTextComponent)exportDialog.ownerPasswordField).setText(exportDialog.exportProperties.getProperty("opass"));
+                    ((javax.swing.text.JTextComponent)exportDialog.passwordField2).setText(exportDialog.defaultProperties.getProperty("opass"));
                 }
                 SectionHeader.StaticInitialize();
                 this.add((Component)new SectionHeader(Messages.getMsg("export.pdfNavigation")), (object)new GridBagConstraints(0, 0, 4, 1, 1.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.navigationComboBox, (object)new GridBagConstraints(0, 1, 4, 1, 0.0, 0.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
+                this.add((Component)exportDialog.comboOption1, (object)new GridBagConstraints(0, 1, 4, 1, 0.0, 0.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
                 // The description label starts in column 1 on the same row as the combo box, which
                 // also spans from column 0, so the two overlap in the grid.
                 this.add((Component)this.navigationLabel, (object)new GridBagConstraints(1, 1, 4, 1, 0.0, 0.0, 18, 0, new Insets(14, 10, 0, 0), 0, 0));
                 SectionHeader.StaticInitialize();
                 this.add((Component)new SectionHeader(Messages.getMsg("export.pdfa-titel")), (object)new GridBagConstraints(0, 2, 4, 1, 0.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.pdfACheckBox, (object)new GridBagConstraints(0, 3, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
+                this.add((Component)exportDialog.checkBoxOption1, (object)new GridBagConstraints(0, 3, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
                 SectionHeader.StaticInitialize();
                 this.add((Component)new SectionHeader(Messages.getMsg("export.pdfFastWebView-titel")), (object)new GridBagConstraints(0, 4, 4, 1, 0.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.fastWebViewCheckBox, (object)new GridBagConstraints(0, 5, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
+                this.add((Component)exportDialog.checkBoxOption2, (object)new GridBagConstraints(0, 5, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
                 SectionHeader.StaticInitialize();
                 this.add((Component)new SectionHeader(Messages.getMsg("export.pdfEncryption.Titel")), (object)new GridBagConstraints(0, 6, 4, 1, 1.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.encryptionCheckBox, (object)new GridBagConstraints(0, 7, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
+                this.add((Component)exportDialog.checkBoxOption3, (object)new GridBagConstraints(0, 7, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
                 this.add((Component)this.userPasswordLabel, (object)new GridBagConstraints(0, 8, 1, 1, 0.0, 0.0, 17, 2, new Insets(10, 21, 0, 0), 0, 0));
-                this.add((Component)exportDialog.userPasswordField, (object)new GridBagConstraints(2, 8, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
+                this.add((Component)exportDialog.passwordField1, (object)new GridBagConstraints(2, 8, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
                 // Weight y of 1.0 on the owner password row takes the spare vertical space for the
                 // panel.
                 this.add((Component)this.ownerPasswordLabel, (object)new GridBagConstraints(0, 9, 1, 1, 0.0, 1.0, 18, 2, new Insets(12, 21, 0, 0), 0, 0));
-                this.add((Component)exportDialog.ownerPasswordField, (object)new GridBagConstraints(2, 9, 4, 1, 0.0, 1.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
+                this.add((Component)exportDialog.passwordField2, (object)new GridBagConstraints(2, 9, 4, 1, 0.0, 1.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
                 SectionHeader.StaticInitialize();
                 this.add((Component)new SectionHeader(Messages.getMsg("export.pdfTags")), (object)new GridBagConstraints(0, 10, 4, 1, 0.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.tagsComboBox, (object)new GridBagConstraints(0, 11, 4, 1, 0.0, 0.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
+                this.add((Component)exportDialog.comboOption2, (object)new GridBagConstraints(0, 11, 4, 1, 0.0, 0.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
                 this.add((Component)this.tagsLabel, (object)new GridBagConstraints(1, 11, 4, 1, 0.0, 0.0, 18, 0, new Insets(14, 10, 0, 0), 0, 0));
             }
         }

@@ -38,52 +38,52 @@ namespace cytanor.viewer.exportdlg
 			{
 				// Toggling the encryption checkbox enables or disables both password fields with
 				// their labels, and sets the other option (b) to the opposite state.
-				if ((object)e.getSource() == (object)ExportDialog.d(dialog))
+				if ((object)e.getSource() == (object)ExportDialog.GetThirdCheckBox(dialog))
 				{
 					// ItemEvent state 1 is SELECTED; any other value is treated as deselected.
 					if (e.getStateChange() == 1)
 					{
 						ownerPasswordLabel.setEnabled(true);
-						((JComponent)ExportDialog.f(dialog)).setEnabled(true);
+						((JComponent)ExportDialog.GetSecondaryPasswordField(dialog)).setEnabled(true);
 						userPasswordLabel.setEnabled(true);
-						((JComponent)ExportDialog.e(dialog)).setEnabled(true);
-						((AbstractButton)ExportDialog.b(dialog)).setEnabled(false);
+						((JComponent)ExportDialog.GetPrimaryPasswordField(dialog)).setEnabled(true);
+						((AbstractButton)ExportDialog.GetFirstCheckBox(dialog)).setEnabled(false);
 					}
 					else
 					{
 						ownerPasswordLabel.setEnabled(false);
-						((JComponent)ExportDialog.f(dialog)).setEnabled(false);
+						((JComponent)ExportDialog.GetSecondaryPasswordField(dialog)).setEnabled(false);
 						userPasswordLabel.setEnabled(false);
-						((JComponent)ExportDialog.e(dialog)).setEnabled(false);
-						((AbstractButton)ExportDialog.b(dialog)).setEnabled(true);
+						((JComponent)ExportDialog.GetPrimaryPasswordField(dialog)).setEnabled(false);
+						((AbstractButton)ExportDialog.GetFirstCheckBox(dialog)).setEnabled(true);
 					}
 				}
-				else if ((object)e.getSource() == (object)ExportDialog.b(dialog))
+				else if ((object)e.getSource() == (object)ExportDialog.GetFirstCheckBox(dialog))
 				{
 					// While b is selected, both the encryption checkbox and gjv are disabled, so
 					// the two option groups exclude each other.
 					if (e.getStateChange() == 1)
 					{
-						((AbstractButton)ExportDialog.d(dialog)).setEnabled(false);
-						((AbstractButton)ExportDialog.gjv(dialog)).setEnabled(false);
+						((AbstractButton)ExportDialog.GetThirdCheckBox(dialog)).setEnabled(false);
+						((AbstractButton)ExportDialog.GetSecondCheckBox(dialog)).setEnabled(false);
 					}
 					else
 					{
-						((AbstractButton)ExportDialog.d(dialog)).setEnabled(true);
-						((AbstractButton)ExportDialog.gjv(dialog)).setEnabled(true);
+						((AbstractButton)ExportDialog.GetThirdCheckBox(dialog)).setEnabled(true);
+						((AbstractButton)ExportDialog.GetSecondCheckBox(dialog)).setEnabled(true);
 					}
 				}
-				else if ((object)e.getSource() == (object)ExportDialog.gjv(dialog))
+				else if ((object)e.getSource() == (object)ExportDialog.GetSecondCheckBox(dialog))
 				{
 					// b is re-enabled only when the encryption checkbox is also unselected,
 					// because either one being on keeps b off.
 					if (e.getStateChange() == 1)
 					{
-						((AbstractButton)ExportDialog.b(dialog)).setEnabled(false);
+						((AbstractButton)ExportDialog.GetFirstCheckBox(dialog)).setEnabled(false);
 					}
-					else if (!((AbstractButton)ExportDialog.d(dialog)).isSelected())
+					else if (!((AbstractButton)ExportDialog.GetThirdCheckBox(dialog)).isSelected())
 					{
-						((AbstractButton)ExportDialog.b(dialog)).setEnabled(true);
+						((AbstractButton)ExportDialog.GetFirstCheckBox(dialog)).setEnabled(true);
 					}
 				}
 			}

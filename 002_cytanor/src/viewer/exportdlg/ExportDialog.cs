@@ -13,7 +13,7 @@ namespace cytanor.viewer.exportdlg
 	using javax.swing.text;
 	
 	
-	[Serializable()]
+	[global::System.Serializable()]
 	public partial class ExportDialog : JDialog, ActionListener, global::java.util.EventListener, WindowListener, ListSelectionListener
 	{
 	private global::java.awt.Component parentComponent;

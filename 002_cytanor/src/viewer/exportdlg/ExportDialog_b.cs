@@ -13,13 +13,13 @@ namespace cytanor.viewer.exportdlg
 
 				osNames = new string[] { "Windows", "Mac OS", "Unix" };
 				setLayout(new java.awt.GridBagLayout());
-				setBorder(ExportDialog.VV());
+				setBorder(ExportDialog.GetEmptyBorder());
 
-				ExportDialog.f(dialog, new javax.swing.JComboBox(osNames));
+				ExportDialog.SetColorModeCombo(dialog, new javax.swing.JComboBox(osNames));
 
 				// Pinning the minimum size to the preferred size stops GridBagLayout from
 				// collapsing the combo when the dialog is too narrow.
-				ExportDialog.A(dialog).setMinimumSize(ExportDialog.A(dialog).getPreferredSize());
+				ExportDialog.GetColorModeCombo(dialog).setMinimumSize(ExportDialog.GetColorModeCombo(dialog).getPreferredSize());
 
 				int num;
 
@@ -29,7 +29,7 @@ namespace cytanor.viewer.exportdlg
 					// NumberFormatException. A missing "newline" key therefore lands on -1 and
 					// triggers operating system detection, just as a non-numeric value does. A
 					// stored -1 does the same.
-					num = java.lang.Integer.parseInt(ExportDialog.h(dialog).getProperty("newline"));
+					num = java.lang.Integer.parseInt(ExportDialog.GetSettings(dialog).getProperty("newline"));
 				}
 				catch (java.lang.NumberFormatException)
 				{
@@ -41,7 +41,7 @@ namespace cytanor.viewer.exportdlg
 					// A stored index outside 0..2 makes setSelectedIndex throw
 					// IllegalArgumentException. Only non-numeric or missing values are caught
 					// above.
-					ExportDialog.A(dialog).setSelectedIndex(num);
+					ExportDialog.GetColorModeCombo(dialog).setSelectedIndex(num);
 				}
 				else
 				{
@@ -62,43 +62,43 @@ namespace cytanor.viewer.exportdlg
 					// changes which line ending each branch selects.
 					if (java.lang.String.instancehelper_indexOf(str, "win") != -1)
 					{
-						ExportDialog.A(dialog).setSelectedIndex(0);
+						ExportDialog.GetColorModeCombo(dialog).setSelectedIndex(0);
 					}
 					else if (java.lang.String.instancehelper_indexOf(str, "mac") != -1)
 					{
-						ExportDialog.A(dialog).setSelectedIndex(1);
+						ExportDialog.GetColorModeCombo(dialog).setSelectedIndex(1);
 					}
 					else
 					{
-						ExportDialog.A(dialog).setSelectedIndex(2);
+						ExportDialog.GetColorModeCombo(dialog).setSelectedIndex(2);
 					}
 				}
 
-				ExportDialog.f(dialog, new javax.swing.JRadioButton(i18n.Messages.getMsg("export.pageBreak_Line")));
-				ExportDialog.B(dialog).setName("Vrb_PageBreakLine");
-				ExportDialog.B(dialog).addActionListener(paramActionListener);
+				ExportDialog.SetFormatRadio1(dialog, new javax.swing.JRadioButton(i18n.Messages.getMsg("export.pageBreak_Line")));
+				ExportDialog.GetFormatRadio1(dialog).setName("Vrb_PageBreakLine");
+				ExportDialog.GetFormatRadio1(dialog).addActionListener(paramActionListener);
 
-				ExportDialog.g(dialog, new javax.swing.JRadioButton(i18n.Messages.getMsg("export.pageBreak_StrgL")));
-				ExportDialog.C(dialog).setName("Vrb_PageBreakStrgL");
-				ExportDialog.C(dialog).addActionListener(paramActionListener);
+				ExportDialog.SetFormatRadio2(dialog, new javax.swing.JRadioButton(i18n.Messages.getMsg("export.pageBreak_StrgL")));
+				ExportDialog.GetFormatRadio2(dialog).setName("Vrb_PageBreakStrgL");
+				ExportDialog.GetFormatRadio2(dialog).addActionListener(paramActionListener);
 
-				ExportDialog.h(dialog, new javax.swing.JRadioButton(i18n.Messages.getMsg("export.other")));
-				ExportDialog.D(dialog).setName("Vrb_PageBreakOther");
-				ExportDialog.D(dialog).addActionListener(paramActionListener);
+				ExportDialog.SetFormatRadio3(dialog, new javax.swing.JRadioButton(i18n.Messages.getMsg("export.other")));
+				ExportDialog.GetFormatRadio3(dialog).setName("Vrb_PageBreakOther");
+				ExportDialog.GetFormatRadio3(dialog).addActionListener(paramActionListener);
 
 				pageBreakGroup = new javax.swing.ButtonGroup();
-				pageBreakGroup.add(ExportDialog.B(dialog));
-				pageBreakGroup.add(ExportDialog.C(dialog));
-				pageBreakGroup.add(ExportDialog.D(dialog));
+				pageBreakGroup.add(ExportDialog.GetFormatRadio1(dialog));
+				pageBreakGroup.add(ExportDialog.GetFormatRadio2(dialog));
+				pageBreakGroup.add(ExportDialog.GetFormatRadio3(dialog));
 
-				ExportDialog.e(dialog, new javax.swing.JTextField());
-				ExportDialog.E(dialog).setName("Vtf_PageBreakOther");
-				ExportDialog.E(dialog).setColumns(10);
+				ExportDialog.SetRangeFromField(dialog, new javax.swing.JTextField());
+				ExportDialog.GetRangeFromField(dialog).setName("Vtf_PageBreakOther");
+				ExportDialog.GetRangeFromField(dialog).setColumns(10);
 				// The text field starts read-only and disabled. Only a saved choice of 2
 				// re-enables it below.
-				ExportDialog.E(dialog).setEditable(false);
-				ExportDialog.E(dialog).setEnabled(false);
-				ExportDialog.E(dialog).setMinimumSize(ExportDialog.E(dialog).getPreferredSize());
+				ExportDialog.GetRangeFromField(dialog).setEditable(false);
+				ExportDialog.GetRangeFromField(dialog).setEnabled(false);
+				ExportDialog.GetRangeFromField(dialog).setMinimumSize(ExportDialog.GetRangeFromField(dialog).getPreferredSize());
 
 				int i;
 
@@ -107,7 +107,7 @@ namespace cytanor.viewer.exportdlg
 					// A missing key falls back to "0", and a non-numeric value also becomes 0. Any
 					// number other than 1 or 2 selects the first radio button, so unknown saved
 					// values never leave the group without a selection.
-					i = java.lang.Integer.parseInt(ExportDialog.h(dialog).getProperty("pagebreak", "0"));
+					i = java.lang.Integer.parseInt(ExportDialog.GetSettings(dialog).getProperty("pagebreak", "0"));
 				}
 				catch (java.lang.NumberFormatException)
 				{
@@ -117,18 +117,18 @@ namespace cytanor.viewer.exportdlg
 				switch (i)
 				{
 					default:
-						ExportDialog.B(dialog).setSelected(true);
+						ExportDialog.GetFormatRadio1(dialog).setSelected(true);
 						break;
 					case 1:
-						ExportDialog.C(dialog).setSelected(true);
+						ExportDialog.GetFormatRadio2(dialog).setSelected(true);
 						break;
 					case 2:
-						ExportDialog.D(dialog).setSelected(true);
+						ExportDialog.GetFormatRadio3(dialog).setSelected(true);
 						// The saved custom text is restored only when the third option is
 						// selected. Otherwise the field stays empty.
-						ExportDialog.E(dialog).setText(ExportDialog.h(dialog).getProperty("pagebreak_Other", ""));
-						ExportDialog.E(dialog).setEditable(true);
-						ExportDialog.E(dialog).setEnabled(true);
+						ExportDialog.GetRangeFromField(dialog).setText(ExportDialog.GetSettings(dialog).getProperty("pagebreak_Other", ""));
+						ExportDialog.GetRangeFromField(dialog).setEditable(true);
+						ExportDialog.GetRangeFromField(dialog).setEnabled(true);
 						break;
 				}
 
@@ -152,39 +152,39 @@ namespace cytanor.viewer.exportdlg
 				// other, so the list is easier to scan.
 				java.util.Arrays.sort(arrayOfString, java.lang.String.CASE_INSENSITIVE_ORDER);
 
-				ExportDialog.g(dialog, new javax.swing.JComboBox(arrayOfString));
-				new ComboAutoCompleter(ExportDialog.F(dialog));
-				ExportDialog.F(dialog).setName("Vtf_Codepage");
+				ExportDialog.SetResolutionCombo(dialog, new javax.swing.JComboBox(arrayOfString));
+				new ComboAutoCompleter(ExportDialog.GetResolutionCombo(dialog));
+				ExportDialog.GetResolutionCombo(dialog).setName("Vtf_Codepage");
 				// With no saved encoding, the name reported by a writer on System.out is used,
 				// which is the platform default. If the saved name is not among the list items, a
 				// non-editable combo keeps its current selection.
-				ExportDialog.F(dialog).setSelectedItem(ExportDialog.h(dialog).getProperty("encoding", new java.io.OutputStreamWriter(java.lang.System.@out).getEncoding()));
-				ExportDialog.F(dialog).setMinimumSize(ExportDialog.F(dialog).getPreferredSize());
+				ExportDialog.GetResolutionCombo(dialog).setSelectedItem(ExportDialog.GetSettings(dialog).getProperty("encoding", new java.io.OutputStreamWriter(java.lang.System.@out).getEncoding()));
+				ExportDialog.GetResolutionCombo(dialog).setMinimumSize(ExportDialog.GetResolutionCombo(dialog).getPreferredSize());
 
 				SectionHeader.StaticInitialize();
 				add(new SectionHeader(i18n.Messages.getMsg("export.newline")), new java.awt.GridBagConstraints(0, 0, 4, 1, 1.0D, 0.0D, 18, 2, new java.awt.Insets(7, 0, 0, 0), 0, 0));
 
-				add(ExportDialog.A(dialog), new java.awt.GridBagConstraints(0, 1, 2, 1, 0.0D, 0.0D, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
+				add(ExportDialog.GetColorModeCombo(dialog), new java.awt.GridBagConstraints(0, 1, 2, 1, 0.0D, 0.0D, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
 
 				SectionHeader.StaticInitialize();
 				add(new SectionHeader(i18n.Messages.getMsg("export.pagebreak")), new java.awt.GridBagConstraints(0, 2, 4, 1, 1.0D, 0.0D, 18, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
 
-				add(ExportDialog.B(dialog), new java.awt.GridBagConstraints(0, 3, 1, 1, 0.0D, 0.0D, 10, 2, new java.awt.Insets(10, 10, 0, 0), 0, 0));
+				add(ExportDialog.GetFormatRadio1(dialog), new java.awt.GridBagConstraints(0, 3, 1, 1, 0.0D, 0.0D, 10, 2, new java.awt.Insets(10, 10, 0, 0), 0, 0));
 
-				add(ExportDialog.C(dialog), new java.awt.GridBagConstraints(1, 3, 1, 1, 0.0D, 0.0D, 10, 2, new java.awt.Insets(10, 10, 0, 0), 0, 0));
+				add(ExportDialog.GetFormatRadio2(dialog), new java.awt.GridBagConstraints(1, 3, 1, 1, 0.0D, 0.0D, 10, 2, new java.awt.Insets(10, 10, 0, 0), 0, 0));
 
-				add(ExportDialog.D(dialog), new java.awt.GridBagConstraints(2, 3, 1, 1, 0.0D, 0.0D, 10, 2, new java.awt.Insets(10, 10, 0, 0), 0, 0));
+				add(ExportDialog.GetFormatRadio3(dialog), new java.awt.GridBagConstraints(2, 3, 1, 1, 0.0D, 0.0D, 10, 2, new java.awt.Insets(10, 10, 0, 0), 0, 0));
 
 				// This field is the only one in row 3 with weightx 1.0, so it absorbs extra
 				// horizontal space.
-				add(ExportDialog.E(dialog), new java.awt.GridBagConstraints(3, 3, 1, 1, 1.0D, 0.0D, 17, 0, new java.awt.Insets(10, 0, 0, 0), 0, 0));
+				add(ExportDialog.GetRangeFromField(dialog), new java.awt.GridBagConstraints(3, 3, 1, 1, 1.0D, 0.0D, 17, 0, new java.awt.Insets(10, 0, 0, 0), 0, 0));
 
 				SectionHeader.StaticInitialize();
 				add(new SectionHeader(i18n.Messages.getMsg("export.codepage")), new java.awt.GridBagConstraints(0, 4, 4, 1, 1.0D, 0.0D, 18, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
 
 				// weighty 1.0 on the last row takes up spare vertical space and keeps the rows
 				// above pinned to the top.
-				add(ExportDialog.F(dialog), new java.awt.GridBagConstraints(0, 5, 4, 1, 0.0D, 1.0D, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
+				add(ExportDialog.GetResolutionCombo(dialog), new java.awt.GridBagConstraints(0, 5, 4, 1, 0.0D, 1.0D, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
 			}
 		}
 
@@ -202,20 +202,20 @@ namespace cytanor.viewer.exportdlg
 				Owner = dialog;
 
 				setLayout(new java.awt.GridBagLayout());
-				setBorder(ExportDialog.VV());
+				setBorder(ExportDialog.GetEmptyBorder());
 
-				ExportDialog.h(dialog, new javax.swing.JCheckBox(i18n.Messages.getMsg("export.editable.checkbox")));
-				ExportDialog.v(dialog).setName("Vcb_EditableRTF");
+				ExportDialog.SetSearchableBox(dialog, new javax.swing.JCheckBox(i18n.Messages.getMsg("export.editable.checkbox")));
+				ExportDialog.GetSearchableBox(dialog).setName("Vcb_EditableRTF");
 
 				SectionHeader.StaticInitialize();
 
 				add(new SectionHeader(i18n.Messages.getMsg("export.editable.label")), new java.awt.GridBagConstraints(0, 0, 2, 1, 1.0D, 0.0D, 18, 2, new java.awt.Insets(7, 0, 0, 0), 0, 0));
 
-				add(ExportDialog.v(dialog), new java.awt.GridBagConstraints(0, 1, 2, 1, 0.0D, 1.0D, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
+				add(ExportDialog.GetSearchableBox(dialog), new java.awt.GridBagConstraints(0, 1, 2, 1, 0.0D, 1.0D, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
 
 				// java.lang.Boolean(String) yields true only for "true" in any letter case. Any
 				// other value, including a missing key, leaves the box unchecked.
-				ExportDialog.v(dialog).setSelected(new java.lang.Boolean(ExportDialog.h(dialog).getProperty("editable", "false")).booleanValue());
+				ExportDialog.GetSearchableBox(dialog).setSelected(new java.lang.Boolean(ExportDialog.GetSettings(dialog).getProperty("editable", "false")).booleanValue());
 			}
 		}
 
@@ -255,35 +255,35 @@ namespace cytanor.viewer.exportdlg
 				groupLevelOptions = new[] { "0", "1", "2", "3", "4", "5", "6", "7" };
 
 				setLayout(new java.awt.GridBagLayout());
-				setBorder(ExportDialog.VV());
+				setBorder(ExportDialog.GetEmptyBorder());
 
 				distributionLabel = new javax.swing.JLabel(i18n.Messages.getMsg("export.cellDistribution"));
 				distributionLabel.setToolTipText(i18n.Messages.getMsg("export.cellDistributionToolTip"));
 
-				ExportDialog.gjv(dialog, new javax.swing.JComboBox(layoutOptions));
-				ExportDialog.w(dialog).setToolTipText(i18n.Messages.getMsg("export.cellDistributionToolTip"));
-				ExportDialog.w(dialog).setMinimumSize(ExportDialog.w(dialog).getPreferredSize());
+				ExportDialog.SetPageSizeCombo(dialog, new javax.swing.JComboBox(layoutOptions));
+				ExportDialog.GetPageSizeCombo(dialog).setToolTipText(i18n.Messages.getMsg("export.cellDistributionToolTip"));
+				ExportDialog.GetPageSizeCombo(dialog).setMinimumSize(ExportDialog.GetPageSizeCombo(dialog).getPreferredSize());
 
 				truncateLabel = new javax.swing.JLabel(i18n.Messages.getMsg("export.cellTruncatingBehaviour"));
 				truncateLabel.setToolTipText(i18n.Messages.getMsg("export.cellTruncatingBehaviourToolTip"));
 
-				ExportDialog.d(dialog, new javax.swing.JComboBox(truncateOptions));
-				ExportDialog.x(dialog).setToolTipText(i18n.Messages.getMsg("export.cellTruncatingBehaviourToolTip"));
+				ExportDialog.SetQualityCombo(dialog, new javax.swing.JComboBox(truncateOptions));
+				ExportDialog.GetQualityCombo(dialog).setToolTipText(i18n.Messages.getMsg("export.cellTruncatingBehaviourToolTip"));
 				// The truncation combo takes the layout combo's preferred size so both line up in
 				// column 4. This requires the layout combo to be created first.
-				ExportDialog.x(dialog).setPreferredSize(ExportDialog.w(dialog).getPreferredSize());
+				ExportDialog.GetQualityCombo(dialog).setPreferredSize(ExportDialog.GetPageSizeCombo(dialog).getPreferredSize());
 
 				groupLevelsLabel = new javax.swing.JLabel(i18n.Messages.getMsg("export.groupLevels"));
 				groupLevelsLabel.setToolTipText(i18n.Messages.getMsg("export.groupLevelsToolTip"));
 
-				ExportDialog.i(dialog, new javax.swing.JCheckBox(i18n.Messages.getMsg("export.firstGroupAsSheets")));
-				ExportDialog.y(dialog).setToolTipText(i18n.Messages.getMsg("export.firstGroupAsSheetsToolTip"));
-				ExportDialog.y(dialog).setName("Vcb_FirstGroupAsSheets");
+				ExportDialog.SetLandscapeBox(dialog, new javax.swing.JCheckBox(i18n.Messages.getMsg("export.firstGroupAsSheets")));
+				ExportDialog.GetLandscapeBox(dialog).setToolTipText(i18n.Messages.getMsg("export.firstGroupAsSheetsToolTip"));
+				ExportDialog.GetLandscapeBox(dialog).setName("Vcb_FirstGroupAsSheets");
 
-				ExportDialog.e(dialog, new javax.swing.JComboBox(groupLevelOptions));
-				ExportDialog.z(dialog).setToolTipText(i18n.Messages.getMsg("export.groupLevelsToolTip"));
+				ExportDialog.SetOrientationCombo(dialog, new javax.swing.JComboBox(groupLevelOptions));
+				ExportDialog.GetOrientationCombo(dialog).setToolTipText(i18n.Messages.getMsg("export.groupLevelsToolTip"));
 				// Same width rule as the truncation combo, applied to the group level combo.
-				ExportDialog.z(dialog).setPreferredSize(ExportDialog.w(dialog).getPreferredSize());
+				ExportDialog.GetOrientationCombo(dialog).setPreferredSize(ExportDialog.GetPageSizeCombo(dialog).getPreferredSize());
 
 				int num;
 
@@ -291,14 +291,14 @@ namespace cytanor.viewer.exportdlg
 				{
 					// A missing or non-numeric value selects index 2, the server default entry. A
 					// number outside 0..2 is not caught and setSelectedIndex throws.
-					num = java.lang.Integer.parseInt(ExportDialog.h(dialog).getProperty("celltruncate"));
+					num = java.lang.Integer.parseInt(ExportDialog.GetSettings(dialog).getProperty("celltruncate"));
 				}
 				catch (java.lang.NumberFormatException)
 				{
 					num = 2;
 				}
 
-				ExportDialog.x(dialog).setSelectedIndex(num);
+				ExportDialog.GetQualityCombo(dialog).setSelectedIndex(num);
 
 				int i;
 				
@@ -306,16 +306,16 @@ namespace cytanor.viewer.exportdlg
 				{
 					// A missing or non-numeric value selects index 6, the server default entry.
 					// The range rule for setSelectedIndex is the same as above.
-					i = java.lang.Integer.parseInt(ExportDialog.h(dialog).getProperty("celldistribution"));
+					i = java.lang.Integer.parseInt(ExportDialog.GetSettings(dialog).getProperty("celldistribution"));
 				}
 				catch (java.lang.NumberFormatException)
 				{
 					i = 6;
 				}
 
-				ExportDialog.w(dialog).setSelectedIndex(i);
+				ExportDialog.GetPageSizeCombo(dialog).setSelectedIndex(i);
 
-				ExportDialog.y(dialog).setSelected(new java.lang.Boolean(ExportDialog.h(dialog).getProperty("firstGroupAsSheets", "false")).booleanValue());
+				ExportDialog.GetLandscapeBox(dialog).setSelected(new java.lang.Boolean(ExportDialog.GetSettings(dialog).getProperty("firstGroupAsSheets", "false")).booleanValue());
 
 				int j;
 
@@ -323,14 +323,14 @@ namespace cytanor.viewer.exportdlg
 				{
 					// A missing or non-numeric value falls back to level 0. Values above 7 make
 					// setSelectedIndex throw.
-					j = java.lang.Integer.parseInt(ExportDialog.h(dialog).getProperty("groupLevelIndex"));
+					j = java.lang.Integer.parseInt(ExportDialog.GetSettings(dialog).getProperty("groupLevelIndex"));
 				}
 				catch (java.lang.NumberFormatException)
 				{
 					j = 0;
 				}
 
-				ExportDialog.z(dialog).setSelectedIndex(j);
+				ExportDialog.GetOrientationCombo(dialog).setSelectedIndex(j);
 
 				SectionHeader.StaticInitialize();
 
@@ -339,12 +339,12 @@ namespace cytanor.viewer.exportdlg
 				add(new SectionHeader(i18n.Messages.getMsg("export.layout")), new java.awt.GridBagConstraints(0, 2, 7, 1, 1.0D, 0.0D, 18, 2, new java.awt.Insets(7, 0, 0, 0), 0, 0));
 
 				add(truncateLabel, new java.awt.GridBagConstraints(0, 3, 1, 1, 0.0D, 0.0D, 18, 0, new java.awt.Insets(13, 10, 0, 5), 0, 0));
-				add(ExportDialog.x(dialog), new java.awt.GridBagConstraints(4, 3, 3, 1, 0.0D, 0.0D, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
+				add(ExportDialog.GetQualityCombo(dialog), new java.awt.GridBagConstraints(4, 3, 3, 1, 0.0D, 0.0D, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
 
 				add(distributionLabel, new java.awt.GridBagConstraints(0, 4, 1, 1, 0.0D, 0.0D, 18, 0, new java.awt.Insets(13, 10, 0, 5), 0, 0));
-				add(ExportDialog.w(dialog), new java.awt.GridBagConstraints(4, 4, 3, 1, 0.0D, 0.0D, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
+				add(ExportDialog.GetPageSizeCombo(dialog), new java.awt.GridBagConstraints(4, 4, 3, 1, 0.0D, 0.0D, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
 
-				add(ExportDialog.y(dialog), new java.awt.GridBagConstraints(0, 5, 5, 1, 0.0D, 0.0D, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
+				add(ExportDialog.GetLandscapeBox(dialog), new java.awt.GridBagConstraints(0, 5, 5, 1, 0.0D, 0.0D, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
 
 				SectionHeader.StaticInitialize();
 
@@ -352,7 +352,7 @@ namespace cytanor.viewer.exportdlg
 
 				add(groupLevelsLabel, new java.awt.GridBagConstraints(0, 7, 3, 1, 0.0D, 0.0D, 18, 0, new java.awt.Insets(13, 10, 0, 5), 0, 0));
 				// weighty 1.0 on the last row pushes all rows toward the top of the panel.
-				add(ExportDialog.z(dialog), new java.awt.GridBagConstraints(4, 7, 1, 1, 0.0D, 1.0D, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
+				add(ExportDialog.GetOrientationCombo(dialog), new java.awt.GridBagConstraints(4, 7, 1, 1, 0.0D, 1.0D, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
 			}
 		}
 

@@ -97,13 +97,13 @@ namespace cytanor.viewer.print
 			return (MediaSizeName[])base.getEnumValueTable();
 		}
 
-		protected internal override string[] getStringTable()
+		protected override string[] getStringTable()
 		{
 			string[] names = new string[nameTable.size()];
 			return (string[])nameTable.toArray(names);
 		}
 
-		protected internal override EnumSyntax[] getEnumValueTable()
+		protected override EnumSyntax[] getEnumValueTable()
 		{
 			MediaSizeName[] values = new MediaSizeName[valueTable.size()];
 			return (MediaSizeName[])valueTable.toArray(values);

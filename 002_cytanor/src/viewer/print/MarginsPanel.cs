@@ -308,7 +308,7 @@ namespace cytanor.viewer.print
 				// supported area is used.
 				HashPrintRequestAttributeSet attributes = new HashPrintRequestAttributeSet((PrintRequestAttributeSet)helper.bVj);
 				attributes.add((Attribute)media);
-				object supportedValues = helper.bPb.getSupportedAttributeValues(areaClass, helper.bVl, (AttributeSet)attributes);
+				object supportedValues = helper.bPb.getSupportedAttributeValues(areaClass, helper.bVl, (javax.print.attribute.AttributeSet)attributes);
 				if (supportedValues is MediaPrintableArea[] && ((MediaPrintableArea[])supportedValues).Length > 0)
 				{
 					supportedArea = ((MediaPrintableArea[])supportedValues)[0];

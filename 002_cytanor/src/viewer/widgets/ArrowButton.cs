@@ -95,7 +95,7 @@ namespace cytanor.viewer.widgets
 			131, 111, 106, 113, 106, 108, 202, 105, 143, 145,
 			156
 		})]
-		protected internal override void paintComponent(java.awt.Graphics g)
+		protected override void paintComponent(java.awt.Graphics g)
 		{
 			base.paintComponent(g);
 			// The triangle spans horizontally from margin to width-1-margin and is 4 pixels tall,

@@ -173,6 +173,14 @@ namespace cytanor.viewer.widgets
 			return getWidth() - p.x <= DateField.icon.getIconWidth() + 4;
 		}
 
+		/// <summary>
+		/// A field with the prompt's own edit format: date and time when withTime is set, else the
+		/// date alone.
+		/// </summary>
+		public DateField(bool withTime) : this(withTime ? cytanor.viewer.PromptValue.DateTimeChoiceFormat : cytanor.viewer.PromptValue.DateChoiceFormat, withTime)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 124, 162, 106 })]
 		public DateField() : this(false)
@@ -206,7 +214,7 @@ namespace cytanor.viewer.widgets
 		{
 			159, 82, 162, 104, 117, 117, 105, 145, 145
 		})]
-		protected internal override void paintComponent(java.awt.Graphics g)
+		protected override void paintComponent(java.awt.Graphics g)
 		{
 			base.paintComponent(g);
 			int num = getWidth() - DateField.icon.getIconWidth() - 2;

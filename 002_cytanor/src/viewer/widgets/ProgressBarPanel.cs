@@ -15,6 +15,11 @@ namespace cytanor.viewer.widgets
 	[SourceFile("SourceFile")]
 	public class ProgressBarPanel : javax.swing.JPanel
 	{
+		// Class-initialisation trigger the converted callers issue; the static constructor does the work.
+		internal static void InitStaticState()
+		{
+		}
+
 		private java.awt.Color barColor;
 
 		private java.awt.Color borderColor;

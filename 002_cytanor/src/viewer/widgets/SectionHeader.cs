@@ -64,7 +64,7 @@ namespace cytanor.viewer.widgets
                                  159, 123, 66, 104, 99, 99, 105, 104, 109, 116, 111, 111, 172, 108, 121, 108,
                                  151
                              })]
-        protected internal override void paintComponent(java.awt.Graphics g)
+        protected override void paintComponent(java.awt.Graphics g)
         {
             base.paintComponent(g);
             int h = 0;

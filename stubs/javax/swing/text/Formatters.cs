@@ -76,6 +76,9 @@ namespace javax.swing.text
         public virtual void setMinimum(java.lang.Comparable minimum) { if (getValueClass() == null && minimum != null) setValueClass(java.lang.Object.instancehelper_getClass(minimum)); min = minimum; }
         public virtual java.lang.Comparable getMinimum() => min;
         public virtual void setMaximum(java.lang.Comparable max) { if (getValueClass() == null && max != null) setValueClass(java.lang.Object.instancehelper_getClass(max)); this.max = max; }
+        // IKVM shows java.lang.Comparable parameters as System.IComparable; callers cast to that.
+        public virtual void setMinimum(System.IComparable minimum) => setMinimum((java.lang.Comparable)minimum);
+        public virtual void setMaximum(System.IComparable max) => setMaximum((java.lang.Comparable)max);
         public virtual java.lang.Comparable getMaximum() => max;
         public override string valueToString(object value) => value == null ? "" : format == null ? java.lang.Object.instancehelper_toString(value) : format.format(value);
         public override object stringToValue(string text)

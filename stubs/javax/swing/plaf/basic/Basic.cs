@@ -128,6 +128,8 @@ namespace javax.swing.plaf.basic
         public override void installUI(JComponent c) { tabPane = (JTabbedPane)c; installDefaults(); }
         public override void uninstallUI(JComponent c) => tabPane = null;
         protected virtual void installDefaults() { }
+        // Java keeps an HTML view per tab title; plain titles (all this stand-in holds) have none.
+        protected virtual javax.swing.text.View getTextViewForTab(int tabIndex) => null;
         protected virtual void layoutLabel(int tabPlacement, java.awt.FontMetrics metrics, int tabIndex, string title, Icon icon, java.awt.Rectangle tabRect, java.awt.Rectangle iconRect, java.awt.Rectangle textRect, bool isSelected)
         {
             textRect.x = textRect.y = iconRect.x = iconRect.y = 0;
