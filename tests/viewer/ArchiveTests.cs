@@ -10,27 +10,27 @@ namespace tests.viewer
     public class ArchiveTests
     {
         // Packets in the viewer's token format: marker, length, tokens (id, size, data), Adler-32.
-        static void Int(List<byte> b, int v)
+        internal static void Int(List<byte> b, int v)
         {
             if (v < 0) b.Add(0);
             else if (v < 0x80) b.Add((byte)(0x80 | v));
             else { b.Add((byte)(0x40 | (v >> 8))); b.Add((byte)v); }
         }
 
-        static void Str(List<byte> b, string s)
+        internal static void Str(List<byte> b, string s)
         {
             Int(b, s.Length);
             foreach (char c in s) { b.Add((byte)(c >> 8)); b.Add((byte)c); }
         }
 
-        static void Token(List<byte> b, int id, List<byte> data)
+        internal static void Token(List<byte> b, int id, List<byte> data)
         {
             Int(b, id);
             Int(b, data.Count);
             b.AddRange(data);
         }
 
-        static byte[] Packet(params (int id, List<byte> data)[] tokens)
+        internal static byte[] Packet(params (int id, List<byte> data)[] tokens)
         {
             var b = new List<byte> { 26, 88, 77, 76, 0, 0, 0, 0 };
             foreach (var t in tokens) Token(b, t.id, t.data);
@@ -43,7 +43,7 @@ namespace tests.viewer
             return b.ToArray();
         }
 
-        static List<byte> Version()
+        internal static List<byte> Version()
         {
             var d = new List<byte>();
             Str(d, "19.2.0");
@@ -52,7 +52,7 @@ namespace tests.viewer
         }
 
         // Token 10: one text run naming an embedded font by number.
-        static List<byte> Runs(int fontId)
+        internal static List<byte> Runs(int fontId)
         {
             var run = new List<byte>();
             Str(run, "DejaVu Sans"); Int(run, 0); Int(run, 10); Int(run, fontId); Int(run, 3);
@@ -61,7 +61,7 @@ namespace tests.viewer
             return d;
         }
 
-        sealed class Rendered : java.lang.Object, RenderData
+        internal sealed class Rendered : java.lang.Object, RenderData
         {
             internal byte[][] pages;
             internal byte[] tree = { 1, 2, 3 };
