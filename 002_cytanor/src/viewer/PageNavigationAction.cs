@@ -15,7 +15,7 @@ namespace cytanor.viewer
                 int totalPages = CurrentView.getTotalPages();
                 // A total of int.MaxValue means the page count is not yet known.
                 bool totalUnknown = totalPages == int.MaxValue;
-                bool lastPageVisible = ((SwingReportView)CurrentView).GetReportPanel().UpdateAtEndState();
+                bool lastPageVisible = ReportScrollPane.IsAtEndOfReportOf(((SwingReportView)CurrentView).GetReportPanel());
                 int loadingStatus = ((SwingReportView)CurrentView).getLoadingStatus();
                 // While the loading status is 0 or -1, every page button is disabled, whatever the
                 // page count.
