@@ -44,7 +44,7 @@ namespace cytanor.report
 					}
 					// The package is accepted when its declared mimetype is a prefix of this
 					// constant, so a truncated mimetype still loads as format 4.
-					if (!"application/crystalclear.report".StartsWith(mimetype, System.StringComparison.Ordinal))
+					if (!"application/crystalclear.report".StartsWith(mimetype, global::System.StringComparison.Ordinal))
 					{
 						throw ReportExceptionFactory.createReportException(ReportErrorCode.UnsupportedMimeType, new object[1] { mimetype });
 					}
@@ -71,7 +71,7 @@ namespace cytanor.report
 					{
 						throw;
 					}
-					catch (System.Exception ex)
+					catch (global::System.Exception ex)
 					{
 						BaseUtils.printStackTrace(ex);
 						ReportException loadError;
@@ -204,14 +204,14 @@ namespace cytanor.report
 							// its original .NET value, and the loop continues.
 							array[j] = method.invoke(null, new object[1] { value }, GetCallerId());
 						}
-						catch (System.Exception ex)
+						catch (global::System.Exception ex)
 						{
 							BaseUtils.printStackTrace(ex);
 						}
 					}
 				}
 			}
-			catch (System.Exception throwable)
+			catch (global::System.Exception throwable)
 			{
 				BaseUtils.printStackTrace(throwable);
 			}
@@ -413,9 +413,9 @@ namespace cytanor.report
 			new Throwable().printStackTrace(s);
 			s.flush();
 			string trace = byteArrayOutputStream.toString();
-			int num = trace.IndexOf("cytanor.designer", System.StringComparison.Ordinal);
-			int num2 = trace.IndexOf("cytanor.viewer", System.Math.Max(num, 0), System.StringComparison.Ordinal);
-			int num3 = trace.IndexOf("cytanor.designer", num + 1, System.StringComparison.Ordinal);
+			int num = trace.IndexOf("cytanor.designer", global::System.StringComparison.Ordinal);
+			int num2 = trace.IndexOf("cytanor.viewer", global::System.Math.Max(num, 0), global::System.StringComparison.Ordinal);
+			int num3 = trace.IndexOf("cytanor.designer", num + 1, global::System.StringComparison.Ordinal);
 			// It is true when a designer frame appears once, with a viewer frame after it, or when
 			// the call comes through DatabaseReportData.get. An index of 0 is not counted as
 			// found.
@@ -423,7 +423,7 @@ namespace cytanor.report
 			{
 				return true;
 			}
-			int num4 = trace.IndexOf(" cytanor.report.DatabaseReportData.get", System.StringComparison.Ordinal);
+			int num4 = trace.IndexOf(" cytanor.report.DatabaseReportData.get", global::System.StringComparison.Ordinal);
 			return 0 < num4;
 		}
 

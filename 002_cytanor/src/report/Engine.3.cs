@@ -11,9 +11,9 @@ namespace cytanor.report
 			BaseUtils.warning(new java.lang.StringBuilder().append("[Engine.setData] ReportID: ").append(ReportModel.subreportId).append(". Array of columns is null.").toString());
 			// Column names are the record list fields followed by the SQL fields, in that order.
 			// They are passed back with null data, which gives an empty row source.
-			string[] cq = new string[ReportModel.GetRecordList().size() + ReportModel.sqlFields.Length];
+			string[] cq = new string[ReportModel.GetRecordList().Size() + ReportModel.sqlFields.Length];
 			int cr = 0;
-			for (int cs = 0; cs < ReportModel.GetRecordList().size(); ++cs)
+			for (int cs = 0; cs < ReportModel.GetRecordList().Size(); ++cs)
 			{
 				cq[cr] = ReportModel.GetRecordList().GetField(cs).getName();
 				cr++;
@@ -415,7 +415,7 @@ namespace cytanor.report
 					if (java.lang.String.instancehelper_indexOf(cs, ".") < 0)
 					{
 						string ct = new java.lang.StringBuilder().append(".").append(cs).toString();
-						for (int cu = 0; cu < ReportModel.GetRecordList().size(); ++cu)
+						for (int cu = 0; cu < ReportModel.GetRecordList().Size(); ++cu)
 						{
 							string cv = ReportModel.GetRecordList().GetField(cu).name;
 							if (java.lang.String.instancehelper_endsWith(cv, ct))

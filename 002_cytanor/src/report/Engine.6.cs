@@ -61,16 +61,16 @@ namespace cytanor.report
 			else
 			{
 				Database database = (Database) this.ReportModel.GetDatabaseTables().getDatasource(0).ResolveDataFactory(false);
-				// 0 when this is a subreport whose database callback returns false from
-				// getReportDataPerInstance(); 1 for the main report, or when per-instance data is
+				// 1 when this is a subreport whose database callback returns false from
+				// getReportDataPerInstance(); 0 for the main report, or when per-instance data is
 				// requested.
 				int filterMultipleTimes = !(!this.ReportModel.IsMainReport() && !database.getReportDataPerInstance()) ? 0 : 1;
 				// The data source is told up front whether the result set will be filtered
 				// multiple times, before any columns are filled.
-				this.ReportModel.GetDataSource().ab(filterMultipleTimes != 0);
+				this.ReportModel.GetDataSource().SetFilterEnabled(filterMultipleTimes != 0);
 				if (filterMultipleTimes != 0)
 				{
-					this.ReportModel.GetDataSource().ag(false);
+					this.ReportModel.GetDataSource().SetSelectionActive(false);
 					if (BaseUtils.isDebug())
 					{
 						BaseUtils.debug("We will filter the result-set multiple times.  Please note that this may be inefficient; please consider overriding the database callback getReportDataPerInstance() to return true");

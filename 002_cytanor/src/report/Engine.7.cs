@@ -174,7 +174,7 @@ namespace cytanor.report
 							function.setValueType(valueType);
 							// User functions are not report fields. The cached field is cleared,
 							// so the end tag raises its refresh event with null.
-							this.ReportModel.userFunctions.a(function);
+							this.ReportModel.userFunctions.AddFunction(function);
 							Engine.EngineCache.SetReportField(this.engineCache, null);
 							return function;
 						}
@@ -211,7 +211,7 @@ namespace cytanor.report
 						int xmlVersion = Integer.parseInt(majorXmlVersion);
 						// A file written with a newer XML major version is still loaded. A warning
 						// is added to Errors, and the list is created on first use.
-						if (xmlVersion > this.getMajorVersion())
+						if (xmlVersion > getMajorVersion())
 						{
 							if (this.Errors == null)
 							{
@@ -262,7 +262,7 @@ namespace cytanor.report
 						}
 						if (properties != null)
 						{
-							ReportLoaderHelper.a(properties, datasource, this.ReportModel.reportUrl);
+							ReportLoaderHelper.ApplyConnectionString(properties, datasource, this.ReportModel.reportUrl);
 						}
 					}
 					break;
@@ -345,7 +345,7 @@ namespace cytanor.report
 					break;
 				case 9:
 				{
-					int componentType = ReportLoaderHelper.fyc(atts);
+					int componentType = ReportLoaderHelper.ReadType(atts);
 					// Only component types 24, 27, 30 and 33 get a parser. Type 30 also needs a
 					// numeric id attribute. Any other type leaves result null.
 					switch (componentType)

@@ -498,9 +498,9 @@ namespace cytanor.report
 			{
 				try
 				{
-					// Rebuilding only happens when a report model exists and its cH is 0. In every
-					// other case the restored state is left exactly as it was read.
-					if (this.Owner.ReportModel != null && this.Owner.ReportModel.cH == 0)
+					// Rebuilding only happens when a report model exists and is the main report
+					// (subreport id 0). In every other case the restored state is left exactly as it was read.
+					if (this.Owner.ReportModel != null && this.Owner.ReportModel.subreportId == 0)
 					{
 						// The current index is reset to 0 before the references are rebuilt, so
 						// InitializeReferences runs against the first entry.

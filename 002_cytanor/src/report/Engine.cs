@@ -207,7 +207,7 @@ namespace cytanor.report
                 }
                 else
                 {
-                    var formula = ReportModel.GetFormulaContext().a(value, false, 0, 0, null, null);
+                    var formula = ReportModel.GetFormulaContext().CreateFormula(value, false, 0, 0, null, null);
                     formula.SetFormulaName("ProfilePrompt");
                     try
                     {

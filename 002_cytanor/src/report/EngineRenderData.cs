@@ -135,7 +135,7 @@ namespace cytanor.report
                     var engine2 = createEngine(props);
                     if (wasRefresh)
                     {
-                        ReportRuntimeSupport.GetEngineHolder(engine2).ln().oe();
+                        ReportRuntimeSupport.GetEngineHolder(engine2).GetDataSource().InitializeSharedCache();
                     }
 
                     // The engine is executed before it is cached, so a failing engine is never

@@ -144,6 +144,22 @@ namespace cytanor.report
 			}
 		}
 
+		/// <summary>
+		/// A property line of the bean's block in the old XML format: the keys are element
+		/// properties, so it is applied as the element's common properties are.
+		/// </summary>
+		internal virtual void ApplyScaleAttribute(int key, string value)
+		{
+			ApplyCommonProperty(key, value);
+		}
+
+		/// <summary>A property formula of the bean's block in the old XML format, stored under its key.</summary>
+		internal virtual void ApplyFormulaAttribute(int key, FormulaField ff)
+		{
+			ff.propertyToken = key;
+			StoreFormulaField(ff);
+		}
+
 		/// <summary>Paints the bean, when it is a component, at the element's size into the graphics.</summary>
 		public virtual void PaintBean(java.awt.Graphics2D g)
 		{

@@ -119,7 +119,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
             // The layout is three groups: page header/footer, report header/footer, and detail.
             // The detail group has a header but no footer area.
             model.groupFields = null;
-            model.a(new Group[3]);
+            model.SetGroups(new Group[3]);
             var groups = e.ReportModel.GetGroups();
             groups[0] = new Group(model);
             groups[0].setAreaPairType(24);
@@ -285,7 +285,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
             var engine = new Engine(export_fmt);
             InitializeReportLayout(engine);
             engine.ReportModel.getReportProperties().setSaveDatasource(false);
-            engine.ReportModel.GetRenderState().Bq();
+            engine.ReportModel.GetRenderState().MarkLoadingComplete();
             return engine;
         }
         catch (java.lang.Exception ex)
@@ -367,7 +367,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
         {
             var model = e.GetReportDocument();
             model.groupFields = null;
-            model.a(new Group[2]);
+            model.SetGroups(new Group[2]);
             var groups = model.GetGroups();
             groups[0] = new Group(model);
             groups[0].setAreaPairType(27);
@@ -539,7 +539,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
         GenericBreakPointProvider.checkJson(engine);
         // Properties and the breakpoint check run before the final render-state call. This matches
         // the order used in createEmptyEngine.
-        engine.ReportModel.GetRenderState().Bq();
+        engine.ReportModel.GetRenderState().MarkLoadingComplete();
         return engine;
     }
 

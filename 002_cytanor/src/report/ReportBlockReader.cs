@@ -817,7 +817,7 @@ namespace cytanor.report
 
 		private object ReadColumnHeader(byte[] barr)
 		{
-			CrossTabHeaderElement header = (CrossTabHeaderElement)currentCrossTab.getColumns().AddEmptyHeader().gk();
+			CrossTabHeaderElement header = (CrossTabHeaderElement)currentCrossTab.getColumns().AddEmptyHeader().GetOrCreateRenderElement();
 			currentElement = header;
 			object previousContainer = currentContainer;
 			currentContainer = header;
@@ -922,7 +922,7 @@ namespace cytanor.report
 			string text;
 			try
 			{
-				text = cb.b(barr, start, length, currentElement.MinWidth);
+				text = DecodeCharset(barr, start, length, charset);
 			}
 			catch (Exception ex)
 			{
@@ -930,6 +930,35 @@ namespace cytanor.report
 				BaseUtils.printStackTrace(ex);
 			}
 			return text;
+		}
+
+		/// <summary>
+		/// Decodes text stored in the Windows code page of a font charset (the LOGFONT charset
+		/// byte); an unknown charset is read as Windows-1252.
+		/// </summary>
+		private static string DecodeCharset(byte[] barr, int start, int length, int charset)
+		{
+			int codePage;
+			switch (charset)
+			{
+			case 128: codePage = 932; break;
+			case 129: codePage = 949; break;
+			case 130: codePage = 1361; break;
+			case 134: codePage = 936; break;
+			case 136: codePage = 950; break;
+			case 161: codePage = 1253; break;
+			case 162: codePage = 1254; break;
+			case 163: codePage = 1258; break;
+			case 177: codePage = 1255; break;
+			case 178: codePage = 1256; break;
+			case 186: codePage = 1257; break;
+			case 204: codePage = 1251; break;
+			case 222: codePage = 874; break;
+			case 238: codePage = 1250; break;
+			default: codePage = 1252; break;
+			}
+			System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+			return System.Text.Encoding.GetEncoding(codePage).GetString(barr, start, length);
 		}
 
 		private object ReadNested(byte[] barr, int start, int[] endOffset)
@@ -1046,7 +1075,7 @@ namespace cytanor.report
 
 		private object ReadRowHeader(byte[] barr)
 		{
-			CrossTabHeaderElement2 header = (CrossTabHeaderElement2)currentCrossTab.getRows().AddEmptyHeader().gk();
+			CrossTabHeaderElement2 header = (CrossTabHeaderElement2)currentCrossTab.getRows().AddEmptyHeader().GetOrCreateRenderElement();
 			header.PendingUpdate = true;
 			currentElement = header;
 			object previousContainer = currentContainer;
@@ -1107,7 +1136,7 @@ namespace cytanor.report
 		private object ReadCrossTabCellLayout(byte[] barr)
 		{
 			CrossTabCellElement cell;
-			currentElement = (cell = currentCrossTab.getBody().fP().fR());
+			currentElement = (cell = currentCrossTab.getBody().AddBlankCell().GetLazyWorker());
 			cell.SetCellMarginX(GetInt16(barr, 2));
 			cell.SetCellMarginY(GetInt16(barr, 6));
 			cell.SetFieldIndexes(new int[]
@@ -2274,7 +2303,7 @@ namespace cytanor.report
 				{
 					summarySorts[j] = (SortField)ReadBlock(null);
 				}
-				((ReportBase)renderer).a(new Group[GetInt16(barr, 41)]);
+				((ReportBase)renderer).SetGroups(new Group[GetInt16(barr, 41)]);
 				for (int k = 0; k < renderer.GetGroups().Length; k++)
 				{
 					Group group = (Group)ReadBlock(null);
@@ -3518,7 +3547,8 @@ namespace cytanor.report
 			GetInt16(flags, 4);
 			Area.InitializeTypes();
 			Area area = new Area(cytanor.report.util.ReportLoaderHelper.ResolveRowCode(areaType, areaSubType), renderer);
-			currentElement = area;
+			// An Area is no Element; the element of the blocks before it is no longer current.
+			currentElement = null;
 			area.Sections = sections;
 			int suppressFlag = ((GetInt16(flags, 6) != 0) ? 0 : 1);
 			int drillDownFlag = ((GetInt16(flags, 8) != 0) ? 0 : 1);

@@ -59,17 +59,17 @@ namespace cytanor.report
                 switch (type)
                 {
                     case 23:
-                        type = XmlHelper.symbols.get(this.ReadStringProperty(p, "type", "Area"));
+                        type = XmlHelper.symbols.get(ReadStringProperty(p, "type", "Area"));
                         break;
                     case 117:
-                        type = XmlHelper.symbols.get(this.ReadStringProperty(p, "type", "AreaPair"));
+                        type = XmlHelper.symbols.get(ReadStringProperty(p, "type", "AreaPair"));
                         break;
                     case 119:
-                        type = XmlHelper.symbols.get(this.ReadStringProperty(p, "type", "Section"));
+                        type = XmlHelper.symbols.get(ReadStringProperty(p, "type", "Section"));
                         break;
                     case 120:
                         {
-                            type = XmlHelper.symbols.get(this.ReadStringProperty(p, "type", "unknown"));
+                            type = XmlHelper.symbols.get(ReadStringProperty(p, "type", "unknown"));
                             if (type == -1)
                             {
                                 type = ((Element)this.componentStack.peek()).type;
@@ -77,7 +77,7 @@ namespace cytanor.report
                             break;
                         }
                     case 121:
-                        type = XmlHelper.symbols.get(this.ReadStringProperty(p, "type", "Field"));
+                        type = XmlHelper.symbols.get(ReadStringProperty(p, "type", "Field"));
                         break;
                 }
                 if (type == -1)
@@ -268,8 +268,8 @@ namespace cytanor.report
                             }
                         case 122:
                             {
-                                string message = this.ReadStringProperty(p, "message", "");
-                                string level = this.ReadStringProperty(p, "level", "fatal");
+                                string message = ReadStringProperty(p, "message", "");
+                                string level = ReadStringProperty(p, "level", "fatal");
                                 if ("fatal".Equals(level))
                                 {
                                     this.ThrowReportError(level + ": " + message);
@@ -532,7 +532,7 @@ namespace cytanor.report
                             if (valueRecord == 0)
                             {
                                 this.nestingLevels.push(-1);
-                                this.currentTableName = this.ReadStringProperty(p, "name", "");
+                                this.currentTableName = ReadStringProperty(p, "name", "");
                             }
                             else
                             {
@@ -562,13 +562,13 @@ namespace cytanor.report
                             else if (valueRecord == 0)
                             {
                                 this.nestingLevels.push(132);
-                                if (string.Equals(this.ReadStringProperty(p, "type", ""), "to", StringComparison.OrdinalIgnoreCase))
+                                if (string.Equals(ReadStringProperty(p, "type", ""), "to", StringComparison.OrdinalIgnoreCase))
                                 {
                                     this.joinRightKeys = new string[this.ReadIntProperty(p, "count", 0)];
                                 }
                                 else
                                 {
-                                    if (string.Equals(this.ReadStringProperty(p, "type", ""), "from", StringComparison.OrdinalIgnoreCase))
+                                    if (string.Equals(ReadStringProperty(p, "type", ""), "from", StringComparison.OrdinalIgnoreCase))
                                     {
                                         this.joinLeftKeys = new string[this.ReadIntProperty(p, "count", 0)];
                                     }
@@ -638,7 +638,7 @@ namespace cytanor.report
                                 if (valueRecord == 0)
                                 {
                                     this.openTagDepth = 0;
-                                    this.currentText = this.ReadStringProperty(p, "name", "");
+                                    this.currentText = ReadStringProperty(p, "name", "");
                                     this.namespaceStack = new string[this.ReadIntProperty(p, "count", 0)];
                                     this.depthCounts = new int[this.namespaceStack.Length];
                                 }
@@ -693,8 +693,8 @@ namespace cytanor.report
                             {
                                 if (valueRecord == 0)
                                 {
-                                    string name = this.ReadStringProperty(p, "name", "");
-                                    string formula = this.ReadStringProperty(p, "formula", "");
+                                    string name = ReadStringProperty(p, "name", "");
+                                    string formula = ReadStringProperty(p, "formula", "");
                                     if (this.currentElement is ChartElement)
                                     {
                                         ((ChartElement)this.currentElement).getGroup(this.groupIndex).specifiedOrder.add(name, formula);
@@ -754,8 +754,8 @@ namespace cytanor.report
                                 }
                                 if (valueRecord == 0)
                                 {
-                                    string toTable = this.ReadStringProperty(p, "to", "");
-                                    string fromTable = this.ReadStringProperty(p, "from", "");
+                                    string toTable = ReadStringProperty(p, "to", "");
+                                    string fromTable = ReadStringProperty(p, "from", "");
                                     string[] aliasNames = ReportContext.GetReport(this.Context).GetDatabaseTables().getSqlAliasNames();
                                     bool toFound = false;
                                     bool fromFound = false;
@@ -790,7 +790,7 @@ namespace cytanor.report
                                     }
                                     else
                                     {
-                                        string joinType = this.ReadStringProperty(p, "type", "");
+                                        string joinType = ReadStringProperty(p, "type", "");
                                         this.CurrentJoin = new Join(ReportContext.GetReport(this.Context), DatabaseTables.ParseJoinType(joinType), fromTable, toTable);
                                         ReportContext.GetReport(this.Context).GetDatabaseTables().GetJoins().add(this.CurrentJoin);
                                     }
@@ -805,9 +805,9 @@ namespace cytanor.report
                             {
                                 if (valueRecord == 0)
                                 {
-                                    string toColumn = this.ReadStringProperty(p, "to", "");
-                                    string fromColumn = this.ReadStringProperty(p, "from", "");
-                                    string linkType = this.ReadStringProperty(p, "type", "");
+                                    string toColumn = ReadStringProperty(p, "to", "");
+                                    string fromColumn = ReadStringProperty(p, "from", "");
+                                    string linkType = ReadStringProperty(p, "type", "");
                                     if (this.CurrentJoin != null)
                                     {
                                         this.CurrentJoin.addCondition(fromColumn, toColumn, DatabaseTables.ParseLinkType(linkType));
@@ -825,13 +825,13 @@ namespace cytanor.report
                                         if (group != null && group.getSort() == 4 && this.groupIndex < this.groupCount)
                                         {
                                             group.setBySummaryOrder(new BySummaryOrder());
-                                            group.bySummaryOrder.SetRowSource(ReportContext.GetReport(this.Context).ln());
+                                            group.bySummaryOrder.SetRowSource(ReportContext.GetReport(this.Context).GetDataSource());
                                         }
                                     }
                                     else
                                     {
                                         this.currentGroup.setBySummaryOrder(new BySummaryOrder());
-                                        this.currentGroup.bySummaryOrder.SetRowSource(ReportContext.GetReport(this.Context).ln());
+                                        this.currentGroup.bySummaryOrder.SetRowSource(ReportContext.GetReport(this.Context).GetDataSource());
                                     }
                                     this.nestingLevels.push(302);
                                 }
@@ -847,8 +847,8 @@ namespace cytanor.report
                             }
                         case 1000:
                             {
-                                string level = this.ReadStringProperty(p, "level", "Error");
-                                string message = this.ReadStringProperty(p, "message", "Unknown error while executing report reader.");
+                                string level = ReadStringProperty(p, "level", "Error");
+                                string message = ReadStringProperty(p, "message", "Unknown error while executing report reader.");
                                 string text = level + ": " + message;
                                 if (level.Equals("fatal") || (!cytanor.report.util.EngineUtils.isDesigner() && level.Equals("error")))
                                 {
@@ -865,13 +865,13 @@ namespace cytanor.report
                                 if (valueRecord == 0)
                                 {
                                     this.nestingLevels.push(type);
-                                    string dll = this.ReadStringProperty(p, "dll", null);
-                                    string host = this.ReadStringProperty(p, "host", null);
-                                    string schema = this.ReadStringProperty(p, "schema", null);
-                                    string catalog = this.ReadStringProperty(p, "catalog", null);
-                                    string user = this.ReadStringProperty(p, "user", null);
-                                    string enc = this.ReadStringProperty(p, "password", null);
-                                    string url = this.ReadStringProperty(p, "url", null);
+                                    string dll = ReadStringProperty(p, "dll", null);
+                                    string host = ReadStringProperty(p, "host", null);
+                                    string schema = ReadStringProperty(p, "schema", null);
+                                    string catalog = ReadStringProperty(p, "catalog", null);
+                                    string user = ReadStringProperty(p, "user", null);
+                                    string enc = ReadStringProperty(p, "password", null);
+                                    string url = ReadStringProperty(p, "url", null);
                                     string decryptedPassword = Encryption.decrypt(enc);
                                     if (decryptedPassword != null && decryptedPassword.Length > 0)
                                     {
@@ -897,7 +897,7 @@ namespace cytanor.report
                             {
                                 if (valueRecord == 0)
                                 {
-                                    string name = this.ReadStringProperty(p, "name", "");
+                                    string name = ReadStringProperty(p, "name", "");
                                     string encodedName = DataSourceConfigurationXMLFileStore.xmlEncode(name);
                                     if (!DataSourceConfigurationManager.exists(encodedName))
                                     {
@@ -922,8 +922,8 @@ namespace cytanor.report
                             {
                                 if (this.datasourceConfiguration != null)
                                 {
-                                    string name = this.ReadStringProperty(p, "name", "");
-                                    string propValue = this.ReadStringProperty(p, "value", "");
+                                    string name = ReadStringProperty(p, "name", "");
+                                    string propValue = ReadStringProperty(p, "value", "");
                                     string propertyName = DataSourceConfigurationXMLFileStore.xmlDecode(name);
                                     string propertyValue = DataSourceConfigurationXMLFileStore.xmlDecode(propValue);
                                     if (propertyName.Equals("password"))
@@ -938,8 +938,8 @@ namespace cytanor.report
                             {
                                 if (valueRecord == 0)
                                 {
-                                    string alias = this.ReadStringProperty(p, "alias", "");
-                                    string databaseIdentifier = this.ReadStringProperty(p, "databaseIdentifier", "");
+                                    string alias = ReadStringProperty(p, "alias", "");
+                                    string databaseIdentifier = ReadStringProperty(p, "databaseIdentifier", "");
                                     this.tableSource = this.datasource.GetOrCreateTableSource(databaseIdentifier, alias);
                                 }
                                 break;
@@ -948,9 +948,9 @@ namespace cytanor.report
                             {
                                 if (valueRecord == 0)
                                 {
-                                    string name = this.ReadStringProperty(p, "name", "");
+                                    string name = ReadStringProperty(p, "name", "");
                                     int columnType = this.ReadIntProperty(p, "type", 0);
-                                    string description = this.ReadStringProperty(p, "description", "");
+                                    string description = ReadStringProperty(p, "description", "");
                                     this.tableSource.addColumn(name, cytanor.report.util.ReportLoaderHelper.NormalizeCode(columnType), description);
                                 }
                                 break;
@@ -966,8 +966,8 @@ namespace cytanor.report
                             {
                                 if (valueRecord == 0)
                                 {
-                                    string value = this.ReadStringProperty(p, "value", "");
-                                    string description = this.ReadStringProperty(p, "description", "");
+                                    string value = ReadStringProperty(p, "value", "");
+                                    string description = ReadStringProperty(p, "description", "");
                                     try
                                     {
                                         DefaultValue defaultValue;
@@ -996,13 +996,13 @@ namespace cytanor.report
                                 }
                                 else
                                 {
-                                    string dll = this.ReadStringProperty(this.connectionProperties, "dll", "");
-                                    string host = this.ReadStringProperty(this.connectionProperties, "host", "");
-                                    string schema = this.ReadStringProperty(this.connectionProperties, "schema", "");
-                                    string catalog = this.ReadStringProperty(this.connectionProperties, "catalog", "");
-                                    string user = this.ReadStringProperty(this.connectionProperties, "user", "");
-                                    string storedPassword = this.ReadStringProperty(this.connectionProperties, "password", "");
-                                    string url = this.ReadStringProperty(this.connectionProperties, "url", "");
+                                    string dll = ReadStringProperty(this.connectionProperties, "dll", "");
+                                    string host = ReadStringProperty(this.connectionProperties, "host", "");
+                                    string schema = ReadStringProperty(this.connectionProperties, "schema", "");
+                                    string catalog = ReadStringProperty(this.connectionProperties, "catalog", "");
+                                    string user = ReadStringProperty(this.connectionProperties, "user", "");
+                                    string storedPassword = ReadStringProperty(this.connectionProperties, "password", "");
+                                    string url = ReadStringProperty(this.connectionProperties, "url", "");
                                     DatabaseTables databaseTables = ReportContext.GetReport(this.Context).GetDatabaseTables();
                                     for (int j = 0; j < databaseTables.getDatasourceCount(); j++)
                                     {
@@ -1022,7 +1022,7 @@ namespace cytanor.report
                             {
                                 if (valueRecord == 0)
                                 {
-                                    string providerType = this.ReadStringProperty(p, "type", "");
+                                    string providerType = ReadStringProperty(p, "type", "");
                                     this.nestingLevels.push(23048);
                                     this.connectionString = providerType;
                                 }

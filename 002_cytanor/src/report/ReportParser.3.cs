@@ -184,7 +184,7 @@ namespace cytanor.report
             if (!flag)
             {
                 this.embeddedData = new byte[this.ReadCount(p)];
-                this.embeddedName = this.ReadStringProperty(p, "name", "");
+                this.embeddedName = ReadStringProperty(p, "name", "");
                 // A name ending in -1 is replaced by a generated one, so that several such
                 // embeddings do not register under the same key.
                 bool flag2 = this.embeddedName.EndsWith("-1", StringComparison.Ordinal);
@@ -381,7 +381,7 @@ namespace cytanor.report
             {
                 object[] args = new object[]
                 {
-                    "Syntax error: \"" + this.GetSeparator(i) + "\" required"
+                    "Syntax error: \"" + GetSeparator(i) + "\" required"
                 };
                 throw ReportExceptionFactory.createReportException(ReportErrorCode.fsl, args);
             }
@@ -478,7 +478,7 @@ namespace cytanor.report
             switch (num)
             {
             case 14:
-                return ReportContext.GetReport(this.Context).GetRecordList().cu(str);
+                return ReportContext.GetReport(this.Context).GetRecordList().GetFieldByName(str);
             case 13:
                 list = this.Context.AllFields;
                 break;

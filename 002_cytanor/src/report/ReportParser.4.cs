@@ -285,10 +285,10 @@ namespace cytanor.report
 						((Group)reportComponent).setAttributeValue(num, text2);
 						break;
 					case 134:
-						ReportContext.GetReport(this.Context).getReportProperties().b(num, text2, this);
+						ReportContext.GetReport(this.Context).getReportProperties().ApplyProperty(text, text2, this);
 						break;
 					case 135:
-						((Subreport)this.componentStack.peek()).SubreportLinks[this.linkIndex].b(num, text2, this);
+						((Subreport)this.componentStack.peek()).SubreportLinks[this.linkIndex].ApplyAttribute(num, text2, this);
 						break;
 					case 136:
 						if (num == 272)
@@ -485,7 +485,7 @@ namespace cytanor.report
 					case 5000:
 						if (num == 177)
 						{
-							cytanor.report.util.ReportLoaderHelper.a(text2, this.datasource, ReportContext.GetReport(this.rootContext).reportUrl);
+							cytanor.report.util.ReportLoaderHelper.ApplyConnectionString(text2, this.datasource, ReportContext.GetReport(this.rootContext).reportUrl);
 						}
 						break;
 					case 23047:

@@ -49,7 +49,7 @@ namespace cytanor.report
 						}
 						if (owner is AbstractValueElement)
 						{
-							((AbstractValueElement)owner).a(key, field);
+							((AbstractValueElement)owner).a(key, (FormulaField)field);
 						}
 						break;
 					}
@@ -63,7 +63,7 @@ namespace cytanor.report
 						}
 						if (owner is AbstractValueElement)
 						{
-							((AbstractValueElement)owner).e(key, field);
+							((AbstractValueElement)owner).e(key, (FormulaField)field);
 						}
 						break;
 					}
@@ -77,7 +77,7 @@ namespace cytanor.report
 						}
 						if (owner is AbstractValueElement)
 						{
-							((AbstractValueElement)owner).b(key, field);
+							((AbstractValueElement)owner).b(key, (FormulaField)field);
 						}
 						break;
 					}
@@ -105,7 +105,7 @@ namespace cytanor.report
 					case 135:
 						if (key == 214)
 						{
-							((Subreport)currentElement).SubreportLinks[linkIndex].abN = field;
+							((Subreport)currentElement).SubreportLinks[linkIndex].MainField = field;
 						}
 						break;
 					case 302:
@@ -166,7 +166,7 @@ namespace cytanor.report
 						Element owner = (Element)componentStack.peek();
 						if (owner is AbstractValueElement)
 						{
-							((AbstractValueElement)owner).c(key, field);
+							((AbstractValueElement)owner).c(key, (FormulaField)field);
 						}
 						break;
 					}
@@ -180,7 +180,7 @@ namespace cytanor.report
 						}
 						if (owner is AbstractValueElement)
 						{
-							((AbstractValueElement)owner).d(key, field);
+							((AbstractValueElement)owner).d(key, (FormulaField)field);
 						}
 						break;
 					}

@@ -144,7 +144,7 @@ namespace cytanor.report
 								string value = this.ReadCData();
 								// A failure while applying the prompt value is reported through
 								// AddError, and parsing continues.
-								global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).getEngine().a((global::cytanor.report.PromptField)this.currentField, value);
+								global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).getEngine().ApplyPromptValue((global::cytanor.report.PromptField)this.currentField, value);
 							}
 							catch (global::System.Exception ex)
 							{
@@ -165,7 +165,7 @@ namespace cytanor.report
 								{
 									global::cytanor.report.PromptField prompt = (global::cytanor.report.PromptField)this.currentField;
 									string valueText = this.ReadCData();
-									object obj = global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).ie().a(valueText, false, null, null);
+									object obj = global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).GetFormulaContext().EvaluateString(valueText, false, null, null);
 									object[] array;
 									// A single parsed value is wrapped in a one-element array, so
 									// one default and a list of defaults go through the same loop.
@@ -205,7 +205,7 @@ namespace cytanor.report
 									// later Sql tag writes into this same source.
 									if (this.tableSource == null)
 									{
-										this.tableSource = global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).nG().createTableSource("Query", "Query");
+										this.tableSource = global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).GetDatabaseTables().createTableSource("Query", "Query");
 									}
 									string text3 = this.ReadCData();
 									this.tableSource.setSql(text3);
@@ -361,7 +361,7 @@ namespace cytanor.report
 			if (num == 0)
 			{
 				global::cytanor.report.CrossTab crossTab = (global::cytanor.report.CrossTab)this.componentStack.peek();
-				global::cytanor.report.CrossTabCellElement cell = crossTab.getBody().fP().fR();
+				global::cytanor.report.CrossTabCellElement cell = crossTab.getBody().AddBlankCell().GetLazyWorker();
 				if (!this.suppressStack)
 				{
 					this.componentStack.push(cell);
@@ -408,7 +408,7 @@ namespace cytanor.report
 			if (num == 0)
 			{
 				global::cytanor.report.CrossTab crossTab = (global::cytanor.report.CrossTab)this.componentStack.peek();
-				global::cytanor.report.CrossTabHeaderElement o = (global::cytanor.report.CrossTabHeaderElement)crossTab.getColumns().gn().gk();
+				global::cytanor.report.CrossTabHeaderElement o = (global::cytanor.report.CrossTabHeaderElement)crossTab.getColumns().AddEmptyHeader().GetOrCreateRenderElement();
 				if (!this.suppressStack)
 				{
 					this.componentStack.push(o);
@@ -488,7 +488,7 @@ namespace cytanor.report
 			if (num == 0)
 			{
 				global::cytanor.report.CrossTab crossTab = (global::cytanor.report.CrossTab)this.componentStack.peek();
-				global::cytanor.report.CrossTabHeaderElement2 p2 = (global::cytanor.report.CrossTabHeaderElement2)crossTab.getRows().gn().gk();
+				global::cytanor.report.CrossTabHeaderElement2 p2 = (global::cytanor.report.CrossTabHeaderElement2)crossTab.getRows().AddEmptyHeader().GetOrCreateRenderElement();
 				if (!this.suppressStack)
 				{
 					this.componentStack.push(p2);
@@ -628,9 +628,9 @@ namespace cytanor.report
 			switch (fieldType)
 			{
 			case 14:
-				for (int i = 0; i < global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).nH().size(); i++)
+				for (int i = 0; i < global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).GetRecordList().Size(); i++)
 				{
-					global::cytanor.report.DatabaseField databaseField = global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).nH().fJ(i);
+					global::cytanor.report.DatabaseField databaseField = global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).GetRecordList().GetField(i);
 					if (databaseField.PlacementIndex == index)
 					{
 						return databaseField;
@@ -756,7 +756,7 @@ namespace cytanor.report
 			{
 				// When subtype is missing it reads as "". Only the exact, case-sensitive value
 				// "extended" selects Chart2.
-				string subtype = this.ReadStringProperty(p, "subtype", "");
+				string subtype = ReadStringProperty(p, "subtype", "");
 				if (global::java.lang.String.instancehelper_equals(subtype, "extended"))
 				{
 					global::cytanor.report.Chart2.InitializeStatics2();
@@ -767,7 +767,7 @@ namespace cytanor.report
 					global::cytanor.report.ChartElement.djh();
 					this.currentElement = new global::cytanor.report.ChartElement(this.currentSection, global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).getEngine());
 					// Only the non-extended chart is passed to the report after it is created.
-					global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).a((global::cytanor.report.ChartElement)this.currentElement);
+					global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).AddItem((global::cytanor.report.ChartElement)this.currentElement);
 				}
 				this.ReadComponentBounds(this.currentElement, p);
 				this.AddToSection();

@@ -307,6 +307,19 @@ namespace cytanor.report
 			}
 		}
 
+		/// <summary>A property line of the old XML format, by name; a malformed number is reported to the parser.</summary>
+		internal virtual void ApplyProperty(string name, string value, ReportParser parser)
+		{
+			try
+			{
+				SetProperty(name, value);
+			}
+			catch (java.lang.NumberFormatException ex)
+			{
+				parser.AddError(ex);
+			}
+		}
+
 		public virtual NodeParser parseElement(XMLTag group, string tag, Attributes atts, Map parserMap)
 		{
 			string value = atts == null ? null : atts.getValue("value");

@@ -271,7 +271,7 @@ namespace cytanor.report
 			WriteEscaped(ms, metrics.getName());
 			ms.write(34);
 			ms.write(SizeAttribute);
-			ms.writeIntAsString(metrics.aA());
+			ms.writeIntAsString(metrics.az());
 			ms.write(34);
 			int i = ct.getColor();
 			// A color of 0 is left out of the output rather than written as color="0".
@@ -324,7 +324,7 @@ namespace cytanor.report
 				// document. Escaping or encoding failures are logged and the text is dropped, so
 				// the tag can end up with empty content.
 				string text = str.Replace("\0", "");
-				ms.write(Encoding.UTF8.GetBytes(cytanor.report.util.l.el(text)));
+				ms.write(Encoding.UTF8.GetBytes(XmlHelper.EscapeText(text)));
 			}
 			catch (Exception cause)
 			{
