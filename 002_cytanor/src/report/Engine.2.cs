@@ -313,6 +313,69 @@ namespace cytanor.report
 			return ReportModel.getGroup(grNum - 1);
 		}
 
+		/// <summary>The group whose group field is field, or null when no group of the report has it.</summary>
+		internal virtual Group GetGroup(Field field)
+		{
+			int count = ReportModel.getGroupCount();
+			for (int i = 0; i < count; i++)
+			{
+				Group group = ReportModel.getGroup(i);
+				if (group != null && group.getField() != null && group.getField().Equals(field))
+				{
+					return group;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>The date and time the report prints as its print date.</summary>
+		public virtual java.util.Date getPrintDate()
+		{
+			EnsureLoaded();
+			return ReportModel.GetReportDate();
+		}
+
+		/// <summary>
+		/// Turns this engine into the engine of a part of its report, as a link of a rendered page
+		/// asks (the link's query, decoded once): "subreport=N" (an on-demand subreport link,
+		/// type=0) makes subreport N this engine's report, rendered on its own, and the link's
+		/// other parameters (its prompt values) are applied to it; "instance" with "group" and
+		/// "sf" (a group tree node, type=3) makes this a drill-down engine showing that group.
+		/// </summary>
+		internal virtual void LoadSubreport(string value)
+		{
+			EnsureLoaded();
+			Properties p = new Properties();
+			ReportRuntimeSupport.ParseParameters(value, p, false);
+			string number = p.getProperty("subreport");
+			if (number != null)
+			{
+				ReportRendererBase subreport = ReportModel.GetSubReport(Integer.parseInt(number.Trim()));
+				subreport.setOnDemand(true);
+				subreport.SetEngine(this);
+				ReportModel = subreport;
+				EventHub = subreport.GetRenderState();
+				ReportRuntimeSupport.ApplyUserProperties(this, p);
+			}
+			if (p.getProperty("instance") != null)
+			{
+				IsLoadedAsSub = true;
+				ReportModel.ExecuteDrillDown(p);
+			}
+		}
+
+		/// <summary>
+		/// Lets InitializeReferences run again after properties were applied to an engine whose
+		/// references were already set up: the finished state (2) goes back to 0.
+		/// </summary>
+		internal virtual void ResetIfPending()
+		{
+			if (GetReferenceState() == 2)
+			{
+				SetCurrentIndex(0);
+			}
+		}
+
 		public static int getMajorVersion()
 		{
 			return 19;
