@@ -37,6 +37,11 @@ namespace cytanor.report
 			}
 		}
 
+		/// <summary>Class initialisation hook: callers run it before the first bundle is created.</summary>
+		public static void ResetStatics()
+		{
+		}
+
 		static EngineBundle()
 		{
 			enabledFormats = new string[] { "java", "htm", "html", "htm.zip", "pdf", "ps", "txt", "rtf", "jar", "png", "jpeg", "jpg", "gif", "bmp", "xlsx", "ods" };
