@@ -66,7 +66,7 @@ namespace cytanor.report
 				}
 				if (cytanor.report.renderer.GeneralPropertyFormulas.IsSuppressIfDuplicated((FieldElement) element))
 				{
-					if (renderer.GetFormulaContext() != null ? 0 != renderer.GetFormulaContext().vT().b(((FieldElement) element).LayoutState, value) : cytanor.report.formula.FormulaComparer.CompareValues(((FieldElement) element).LayoutState, value) != 0)
+					if (renderer.GetFormulaContext() != null ? 0 != renderer.GetFormulaContext().GetAstFactory().b(((FieldElement) element).LayoutState, value) : cytanor.report.formula.FormulaComparer.CompareValues(((FieldElement) element).LayoutState, value) != 0)
 					{
 						((FieldElement) element).RenderState = ((FieldElement) element).LayoutState;
 						((FieldElement) element).LayoutState = value;

@@ -2172,7 +2172,7 @@ namespace cytanor.report
 			// holding the value; the negation is start > field or field >= end.
 			if (this.isDate())
 			{
-				global::cytanor.report.formula.FormulaComparer comparer = this.renderer.GetFormulaContext().vT();
+				global::cytanor.report.formula.FormulaComparer comparer = this.renderer.GetFormulaContext().GetAstFactory();
 				global::java.util.Date[] array = comparer.GetSectionBounds(this.sectionWillBePrinted, obj);
 				// Assumes GetSectionBounds returns at least two dates: start, then end.
 				global::cytanor.report.ReportRowProcessor.AppendLiteral(array[0], stringBuilder);

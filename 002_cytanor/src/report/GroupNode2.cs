@@ -144,7 +144,7 @@ namespace cytanor.report
             this.renderer = renderer;
             if (resolveName)
             {
-                string text = renderer.GetFormulaContext().vT().b(value, true);
+                string text = renderer.GetFormulaContext().GetAstFactory().FormatObject(value, true);
                 // A null formatted value becomes an empty name, so getName never yields null after
                 // this point.
                 this.name = text != null ? text : "";
@@ -235,7 +235,7 @@ namespace cytanor.report
                     if (useNameField)
                     {
                         object value = this.renderer.GetDataSource().GetFieldValue(true, (cytanor.report.Field)group.getGroupNameField());
-                        string text = this.renderer.GetFormulaContext().vT().b(value, true);
+                        string text = this.renderer.GetFormulaContext().GetAstFactory().FormatObject(value, true);
                         this.name = text != null ? text : "";
                         this.nameResolved = true;
                     }
@@ -243,7 +243,7 @@ namespace cytanor.report
                 catch (global::System.Exception ex)
                 {
                     BaseUtils.error((string)"problem in retrieving group value for tree node.");
-                    cytanor.lib.util.BaseUtils.printStackTrace(ex);
+                    BaseUtils.printStackTrace(ex);
                     // On failure the name is blanked but nameResolved is not set, so a later
                     // refresh retries.
                     this.name = "";

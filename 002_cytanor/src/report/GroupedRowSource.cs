@@ -317,7 +317,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 			if (object1 != null)
 			{
 				DateRow s = new DateRow();
-				FormulaComparer e = renderer.GetFormulaContext().vT();
+				FormulaComparer e = renderer.GetFormulaContext().GetAstFactory();
 				s.SetKey(e.GetSectionBounds(group.getSectionWillBePrinted(), object1)[0]);
 				FormatingProperties formattingProperties = new FormatingProperties(renderer.getTimeZone(), renderer.currentLocale, renderer.getNumeralLanguage());
 				s.SetData(group.formatValue(object1, formattingProperties, e, throwErrors));
@@ -452,7 +452,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 	{
 	}
 
-	public virtual ab BuildValueText(int i, StringBuilder sb, bool b, object obj)
+	public virtual GroupNode2 BuildValueText(int i, StringBuilder sb, bool b, object obj)
 	{
 		return null;
 	}
@@ -600,7 +600,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 	protected internal virtual void ComputeSummaries(SummaryField[] sfarr)
 	{
 		SummaryTracker.InitializeStatics();
-		SummaryTracker tracker = new SummaryTracker(this, GetColumnMetadata().GetFormulaContext().vT(), false, getRowCount());
+		SummaryTracker tracker = new SummaryTracker(this, GetColumnMetadata().GetFormulaContext().GetAstFactory(), false, getRowCount());
 		SetCurrentRow(0);
 		SummaryField[] array = sfarr;
 		foreach (SummaryField summaryField in array)

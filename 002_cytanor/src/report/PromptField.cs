@@ -1044,7 +1044,7 @@ namespace cytanor.report
 			case 9:
 			case 10:
 			case 15:
-				comparer = Definition.GetFormulaContext().vT();
+				comparer = Definition.GetFormulaContext().GetAstFactory();
 				reportErrorCode = ReportErrorCode.fmf;
 				item = reportErrorCode.getMsg(new object[]
 				{

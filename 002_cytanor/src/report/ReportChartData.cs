@@ -99,7 +99,7 @@ namespace cytanor.report
       {
         // Element 0 is the first and element 1 the last row index of the range. Both ends are
         // inclusive, as the rowCount computation below shows.
-        int[] range = ChartAxisUtil.a((Element) this.chart);
+        int[] range = ChartAxisUtil.GetDataRange((Element) this.chart);
         // Summaries must be bound to their group before the row source is wrapped and summarized.
         this.MarkSortedSummaries();
         this.SetRowSource(FilteredRowSource.WrapRange(processor.GetRowSource(), (IReportDataView) this, range[0], range[1]));
@@ -131,7 +131,7 @@ namespace cytanor.report
                 // appends its copy at the end. After count passes every original order field has
                 // been replaced once, in its original order.
                 SummaryField orderField = order.getSummaryField(0);
-                SummaryField copy = ChartAxisUtil.a(this.GetColumnMetadata(), (ReferenceHolder) this.chart, orderField, "Temporary");
+                SummaryField copy = ChartAxisUtil.CopySummaryField(this.GetColumnMetadata(), (ReferenceHolder) this.chart, orderField, "Temporary");
                 copy.setGroup(this.getGroup(0));
                 order.removeSummaryField(0);
                 order.addSummaryField(copy);
@@ -202,11 +202,11 @@ namespace cytanor.report
             SummaryFieldBase source = null;
             for (int reportIndex = 0; reportIndex < renderer.summaryFields.Length; ++reportIndex)
             {
-              if (ChartAxisUtil.a(this.GetSummaryFields()[index], renderer.summaryFields[reportIndex]))
+              if (ChartConverter.compareSummaryFields(this.GetSummaryFields()[index], renderer.summaryFields[reportIndex]))
               {
                 // The report's stored values are reused. A ValueStore is shared as it is, and any
                 // other store is copied into a timeline indexed from 0 for this chart's range.
-                source = processor.eM()[reportIndex];
+                source = processor.GetSummaryValues()[reportIndex];
                 break;
               }
             }
@@ -445,7 +445,7 @@ namespace cytanor.report
       }
       catch (System.Exception ex)
       {
-        java.lang.Throwable mapped = ikvm.runtime.Util.mapException(ex);
+        java.lang.Throwable mapped = ikvm.runtime.Util.mapException(ex) as java.lang.Throwable;
         if (!(mapped is java.lang.Exception))
           throw;
         BaseUtils.printStackTrace(mapped);
@@ -460,7 +460,7 @@ namespace cytanor.report
     private SummaryFieldBase ComputeSummary(SummaryField sf)
     {
       SummaryTracker.InitializeStatics();
-      SummaryTracker tracker = new SummaryTracker(this, this.GetColumnMetadata().GetFormulaContext().vT(), false, this.getRowCount());
+      SummaryTracker tracker = new SummaryTracker(this, this.GetColumnMetadata().GetFormulaContext().GetAstFactory(), false, this.getRowCount());
       this.SetCurrentRow(0);
       tracker.Add(sf, this.dataMode, this.dataMode);
       tracker.init();
@@ -735,7 +735,7 @@ namespace cytanor.report
       }
       catch (System.Exception ex)
       {
-        java.lang.Throwable mapped = ikvm.runtime.Util.mapException(ex);
+        java.lang.Throwable mapped = ikvm.runtime.Util.mapException(ex) as java.lang.Throwable;
         if (!(mapped is java.lang.Exception))
           throw;
         throw ReportExceptionFactory.createReportExceptionWithCause((System.Exception) mapped);

@@ -1414,7 +1414,7 @@ namespace cytanor.report
 				if (raw != null)
 				{
 					DateRow row = new DateRow();
-					cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().vT();
+					cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().GetAstFactory();
 					row.SetKey(comparer.GetSectionBounds(group.getSectionWillBePrinted(), raw)[0]);
 					row.SetData(GetFieldValue(throwErrors, (Field)group.getGroupNameField()));
 					if (raw is java.lang.Number || raw is string)
@@ -1671,7 +1671,7 @@ namespace cytanor.report
 			{
 				return;
 			}
-			cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().vT();
+			cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().GetAstFactory();
 			// With no summary fields the tracker stays null, so callers repeat this call.
 			summaryTracker = new SummaryTracker(this, comparer, false, getRowCount());
 			if (BaseUtils.isParanoid())

@@ -1388,7 +1388,7 @@ namespace cytanor.report
             }
           }
           int count = secondList == null ? firstList.Length : Math.Min(firstList.Length, secondList.Length);
-          return Definition.GetFormulaContext().vT().a(SummaryOperationCode, firstList, secondList, 0, count, SummaryNthValue);
+          return Definition.GetFormulaContext().GetAstFactory().a(SummaryOperationCode, firstList, secondList, 0, count, SummaryNthValue);
         }
         return null;
       }

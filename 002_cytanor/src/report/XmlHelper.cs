@@ -48,6 +48,7 @@ namespace cytanor.report
 			SpecifiedOrder.RegisterNameKeys(symbols);
 			AbstractPictureElement.RegisterPropertyNames(symbols);
 			AbstractValueElement.RegisterPropertyNames(symbols);
+			ChartElement.RegisterPropertyNames(symbols);
 		}
 
 		/// <summary>The number of a symbol, or -1 when the name is none.</summary>

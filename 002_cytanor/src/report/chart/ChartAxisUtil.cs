@@ -285,5 +285,272 @@ namespace cytanor.report
 			return value is java.lang.Number ? ((java.lang.Number)value).doubleValue() : 0.0;
 		}
 
+		/// <summary>True for the legacy percent bar styles (2D and 3D percent bars, codes 2 and 5).</summary>
+		public static bool isBarPercentStyle(int legacyStyle)
+		{
+			return legacyStyle == 2 || legacyStyle == 5;
+		}
+
+		/// <summary>True for the legacy percent line styles (codes 268 and 271, with and without markers).</summary>
+		public static bool isLinePercentStyle(int legacyStyle)
+		{
+			return legacyStyle == 268 || legacyStyle == 271;
+		}
+
+		/// <summary>True for the legacy percent area styles (2D and 3D, codes 533 and 535).</summary>
+		public static bool isAreaPercentStyle(int legacyStyle)
+		{
+			return legacyStyle == 533 || legacyStyle == 535;
+		}
+
+		/// <summary>
+		/// The item shape scale of a legacy marker size code 0 (smallest) to 4 (largest): 0.5 to 1.5 in
+		/// steps of 0.25, so the middle code 2 gives the default size 1.0. Other codes are clamped.
+		/// </summary>
+		public static float toShapeSize(int legacySize)
+		{
+			int size = System.Math.Max(0, System.Math.Min(4, legacySize));
+			return 0.5f + 0.25f * size;
+		}
+
+		/// <summary>The bubble size coefficient (0 to 1) of a legacy marker size code 0 to 4: 0.2 to 1.0.</summary>
+		public static float toSizeCoefficient(int legacySize)
+		{
+			int size = System.Math.Max(0, System.Math.Min(4, legacySize));
+			return (size + 1) / 5f;
+		}
+
+		/// <summary>
+		/// The report group just outside the given one (the one before it in the engine's group
+		/// order). Throws IllegalArgumentException when the group is the outermost or not a group of
+		/// the engine.
+		/// </summary>
+		public static Group getPreviousGroup(Group group, Engine engine)
+		{
+			int count = engine.getGroupCount();
+			// Engine.getGroup counts from 1.
+			for (int i = 2; i <= count; i++)
+			{
+				if (engine.getGroup(i) == group)
+				{
+					return engine.getGroup(i - 1);
+				}
+			}
+			throw new java.lang.IllegalArgumentException("no outer group");
+		}
+		/// <summary>
+		/// The rows (0-based, both ends inclusive) an element that summarises report data works on:
+		/// all rows, or, in a group header or footer, the rows of the current group, i.e. the run of
+		/// rows around the current row that share the values of that group and all outer groups.
+		/// The current row of the report's data is left as it was.
+		/// </summary>
+		public static int[] GetDataRange(Element element)
+		{
+			ReportRendererBase renderer = element.Renderer;
+			ReportRowProcessor processor = renderer.GetDataSource();
+			int rowCount = processor.getRowCount();
+			int[] range = new int[] { 0, rowCount - 1 };
+			Section section = element.getParent() as Section;
+			if (rowCount == 0 || section == null || (section.getType() != 5 && section.getType() != 6))
+			{
+				return range;
+			}
+			int groupIndex = section.my();
+			if (groupIndex < 0)
+			{
+				return range;
+			}
+			// GetColumnCount and SetCurrentRow count rows from 1.
+			int savedRow = processor.GetColumnCount();
+			try
+			{
+				int current = System.Math.Max(0, System.Math.Min(rowCount - 1, savedRow - 1));
+				object[] key = GroupKey(processor, current, groupIndex);
+				int first = current;
+				while (first > 0 && SameKey(key, GroupKey(processor, first - 1, groupIndex)))
+				{
+					first--;
+				}
+				int last = current;
+				while (last < rowCount - 1 && SameKey(key, GroupKey(processor, last + 1, groupIndex)))
+				{
+					last++;
+				}
+				range[0] = first;
+				range[1] = last;
+			}
+			finally
+			{
+				processor.SetCurrentRow(savedRow);
+			}
+			return range;
+		}
+
+		/// <summary>The values of groups 0 to groupIndex at a row (0-based).</summary>
+		private static object[] GroupKey(ReportRowProcessor processor, int row, int groupIndex)
+		{
+			processor.SetCurrentRow(row + 1);
+			object[] key = new object[groupIndex + 1];
+			for (int i = 0; i <= groupIndex; i++)
+			{
+				key[i] = processor.GetValueAt(false, i);
+			}
+			return key;
+		}
+
+		private static bool SameKey(object[] a, object[] b)
+		{
+			for (int i = 0; i < a.Length; i++)
+			{
+				if (a[i] == null ? b[i] != null : !a[i].Equals(b[i]))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// A working copy of a summary under another name, for an element that computes its own
+		/// values (chart, crosstab): same operation, fields, nth value, percent flag, type and group.
+		/// It is an internal field of the renderer, not added to the report's field list, and the
+		/// holder is registered as its user.
+		/// </summary>
+		public static SummaryField CopySummaryField(ReportRendererBase renderer, ReferenceHolder holder, SummaryField source, string name)
+		{
+			SummaryField copy = new SummaryField(renderer);
+			copy.name = name;
+			copy.setSummaryOperation(source.getSummaryOperation());
+			copy.setField(source.getField());
+			copy.setField2nd(source.getField2nd());
+			copy.setSummaryNth(source.getSummaryNth());
+			copy.setShowPercentVal(source.getShowPercentVal());
+			copy.setSummaryFieldType(source.getSummaryFieldType());
+			copy.setGroup(source.getGroup());
+			copy.SetInternal(true);
+			if (holder != null)
+			{
+				copy.addReferenceHolder(holder);
+			}
+			return copy;
+		}
+		/// <summary>
+		/// Whether a chart can take its values from the report's own summaries instead of computing
+		/// them: its groups continue the report's groups just below the chart's section (the first
+		/// chart group is the report group after the section's group), and every chart summary
+		/// equals a report summary.
+		/// </summary>
+		public static bool a(Chart2 chart, ReportRendererBase renderer)
+		{
+			cytanor.report.chart.plot.AbstractPlot plot = chart.getPlot() as cytanor.report.chart.plot.AbstractPlot;
+			if (plot == null || plot.getDataset() == null)
+			{
+				return false;
+			}
+			Group[] groups = cytanor.report.chart.dataset.DatasetHelper.GetGroups(plot.getDataset());
+			SummaryField[] sums = cytanor.report.chart.dataset.DatasetHelper.GetSums(plot.getDataset());
+			if (groups == null || groups.Length == 0 || sums == null || renderer.summaryFields == null)
+			{
+				return false;
+			}
+			Section section = chart.getParent() as Section;
+			int first = (section == null) ? 0 : section.my() + 1;
+			if (first + groups.Length > renderer.getGroupCount())
+			{
+				return false;
+			}
+			for (int i = 0; i < groups.Length; i++)
+			{
+				if (!a(groups[i], renderer.getGroup(first + i)))
+				{
+					return false;
+				}
+			}
+			for (int i = 0; i < sums.Length; i++)
+			{
+				bool found = false;
+				for (int j = 0; j < renderer.summaryFields.Length && !found; j++)
+				{
+					found = sums[i] != null && renderer.summaryFields[j] != null && cytanor.report.chart.ChartConverter.compareSummaryFields(sums[i], renderer.summaryFields[j]);
+				}
+				if (!found)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>Two groups group alike: fields of the same name, the same sort and the same printing interval.</summary>
+		public static bool a(Group first, Group second)
+		{
+			if (first == null || second == null || first.getField() == null || second.getField() == null)
+			{
+				return false;
+			}
+			return java.lang.String.instancehelper_equals(first.getField().getName(), second.getField().getName())
+				&& first.getSort() == second.getSort()
+				&& first.getSectionWillBePrinted() == second.getSectionWillBePrinted();
+		}
+
+		/// <summary>
+		/// The text a chart shows for a group value: a group sort key's own text, the name of an
+		/// "other" bucket, "" for no value; other sort keys by their key value, a date of a date
+		/// group formatted for the group's interval, and any value in the report's value format.
+		/// </summary>
+		public static string a(object value, int groupIndex, IReportDataView view)
+		{
+			if (value is cytanor.report.chart.jfree.GroupSortKey)
+			{
+				return value.ToString();
+			}
+			if (value is cytanor.report.rowsource.SummaryKey && ((cytanor.report.rowsource.SummaryKey)value).IsOther())
+			{
+				return ((cytanor.report.rowsource.SummaryKey)value).getOtherName();
+			}
+			if (value is cytanor.report.rowsource.OrderEntry)
+			{
+				return value.ToString();
+			}
+			if (value is cytanor.report.rowsource.SortKeyBase)
+			{
+				value = ((cytanor.report.rowsource.SortKeyBase)value).GetKeyValue();
+			}
+			if (value == null || value is cytanor.report.rowsource.EmptyMarker)
+			{
+				return "";
+			}
+			ReportRendererBase renderer = view.GetColumnMetadata();
+			cytanor.report.formula.FormulaComparer comparer = renderer.GetFormulaContext().GetAstFactory();
+			Group group = (groupIndex >= 0 && groupIndex < view.getGroupCount()) ? view.getGroup(groupIndex) : null;
+			if (group != null && group.isDate())
+			{
+				cytanor.report.chart.format.FormatingProperties properties = new cytanor.report.chart.format.FormatingProperties(renderer.getTimeZone(), renderer.currentLocale, renderer.getNumeralLanguage());
+				value = group.formatValue(value, properties, comparer, false);
+			}
+			return (value is string) ? (string)value : comparer.FormatObject(value, true);
+		}
+
+		/// <summary>The angle in degrees of position index among count positions around a polar chart: 360 * index / count.</summary>
+		public static java.lang.Double a(int index, double count)
+		{
+			return new java.lang.Double(360.0 * index / count);
+		}
+
+		/// <summary>Whether the series has an item at the x value.</summary>
+		public static bool a(cytanor.jfree.data.xy.XYSeries series, java.lang.Double x)
+		{
+			return series.indexOf(x) >= 0;
+		}
+
+		/// <summary>A new series for an XY chart: x/y items for scatter charts, x/y/z items (bubbles) else.</summary>
+		public static cytanor.jfree.data.xy.XYSeries a(bool scatter, System.IComparable key)
+		{
+			if (scatter)
+			{
+				return new cytanor.jfree.data.xy.XYSeries(key, false, true);
+			}
+			return new cytanor.jfree.data.xy.XYZSeries(key);
+		}
 	}
 }

@@ -176,6 +176,11 @@ namespace cytanor.report.summary
 			return tracker.CurrentIndex();
 		}
 
+		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+		public static void InitializeStatics()
+		{
+		}
+
 		static SummaryTracker()
 		{
 			compatibilityLevel = new ConfigValue(ConfigKey.COMPATIBILITY_LEVEL);

@@ -13,6 +13,12 @@ namespace cytanor.jfree.chart.labels
         public virtual void addSeries(java.util.HashMap names) => series.Add(names);
         public virtual java.util.HashMap getSeries(int index) => index >= 0 && index < series.Count ? series[index] : null;
         public virtual int getSeriesCount() => series.Count;
+        // Names the item of a series (the series list grows as needed).
+        public virtual void add(int seriesIndex, int item, string name)
+        {
+            while (series.Count <= seriesIndex) series.Add(new java.util.HashMap());
+            series[seriesIndex].put(java.lang.Integer.valueOf(item), name);
+        }
     }
 
     // Pie legend text: 0 = key, 1 = key and value, 2 = key and percentage, 3 = key, value and percentage.

@@ -215,6 +215,7 @@ namespace cytanor.jfree.data.time
         private int maximumItemCount = int.MaxValue;
         public TimeSeries(IComparable name) : base(name) { }
         public TimeSeries(IComparable name, string domain, string range) : base(name) { }
+        public TimeSeries(IComparable name, java.lang.Class timePeriodClass) : base(name) { }
         public override int getItemCount() => data.Count;
         public virtual java.util.List getItems() => stubs.host.JavaUtil.NewList(data);
         public virtual int getMaximumItemCount() => maximumItemCount;
