@@ -9,6 +9,7 @@ using java.awt;
 using java.io;
 using java.util;
 using org.xml.sax;
+using FontMetrics = cytanor.font.layout.FontMetrics;
 
 namespace cytanor.report
 {

@@ -10,7 +10,7 @@ namespace cytanor.report
 	/// in XmlHelper's symbol table and PropertyConstants, through which both report parsers set them.
 	/// </summary>
 	[System.Serializable]
-	public abstract class AbstractValueElement : Element, ValueProperties
+	public abstract class AbstractValueElement : AbstractFontElement, ValueProperties
 	{
 		/// <summary>The tag of the value property group in the report XML.</summary>
 		private const string GroupTag = "ValueProperties";

@@ -907,7 +907,7 @@ namespace cytanor.report
             {
             }
 
-            protected override void log(LogLevel level, object message)
+            protected internal override void log(LogLevel level, object message)
             {
                 // Exceptions always print their stack trace; other messages print only at level
                 // values of 1 or lower.
@@ -936,7 +936,7 @@ namespace cytanor.report
             {
             }
 
-            protected override void setValue(string strValue)
+            protected internal override void setValue(string strValue)
             {
                 base.setValue(strValue);
                 // Viewer debug is switched on when the log level is 4 or higher after each new

@@ -77,7 +77,7 @@ namespace cytanor.report
 
         public virtual java.util.ResourceBundle getLocalizationResources()
         {
-            return getEngine().ReportModel.kk();
+            return getEngine().ReportModel.GetResourceBundle();
         }
 
         /// <summary>
@@ -334,7 +334,7 @@ namespace cytanor.report
                         // as the size, so position and clip stay in one coordinate space; for
                         // example XPosition 1500 with zero renderer offsets gives a translation of
                         // 100.
-                        java.awt.geom.AffineTransform translation = java.awt.geom.AffineTransform.getTranslateInstance((XPosition + Renderer.lt() + Renderer.lv()) / scale, (YPosition + Renderer.lu() + Renderer.lw()) / scale);
+                        java.awt.geom.AffineTransform translation = java.awt.geom.AffineTransform.getTranslateInstance((XPosition + Renderer.GetLeftOffset() + Renderer.getReportProperties().getMarginLeft()) / scale, (YPosition + Renderer.GetTopOffset() + Renderer.getReportProperties().getMarginTop()) / scale);
 
                         cytanor.graphics.GraphicsBase graphics = (cytanor.graphics.GraphicsBase)(object)gd;
                         java.awt.Shape clip = new java.awt.geom.Rectangle2D.Double(0d, 0d, getWidth() / scale, getHeight() / scale);
@@ -354,7 +354,7 @@ namespace cytanor.report
                 // When the renderer reports mirroring, drawing goes through a wrapper that mirrors
                 // over the width of the chart area; the wrapper replaces gd, so the finally block
                 // disposes the wrapper.
-                if (Renderer.ky())
+                if (Renderer.IsRenderingSuspended())
                 {
                     gd = new MirroredGraphics(gd, area.getWidth());
                 }
@@ -430,7 +430,7 @@ namespace cytanor.report
                                 // properties below are read into the existing plot; any other name
                                 // replaces the plot with that style's default plot before its
                                 // properties are read.
-                                if (!string.Equals(styleName, ((cytanor.report.chart.plot.ChartStyle)cytanor.report.chart.plot.BarPlot.exf).toString()))
+                                if (!string.Equals(styleName, ((cytanor.report.chart.plot.ChartStyle)cytanor.report.chart.plot.BarPlot.DEFAULT_STYLE).toString()))
                                 {
                                     cytanor.report.chart.plot.AbstractPlot plot = cytanor.report.chart.ChartXmlWriter.GetChartStyle(styleName).getDefaultPlot();
                                     setPlot(plot);

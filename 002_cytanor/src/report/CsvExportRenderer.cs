@@ -85,7 +85,7 @@ namespace cytanor.report {
                         if (o is string) {
                             s = (string)o;
                         } else {
-                            s = fe.a((ReportRendererBase)this, o);
+                            s = ElementUtil.ResolveValue(fe, (ReportRendererBase)this, o);
                         }
                     } else {
                         s = null;
@@ -98,7 +98,7 @@ namespace cytanor.report {
                 throw;
             } catch (Exception e) {
                 BaseUtils.printStackTrace(e);
-                getEngine().setErrorMsg(o = s = "" + e.Message);
+                getEngine().setErrorMsg((string)(o = s = "" + e.Message));
             }
             column.SetValueWithData(s, o);
             column.SetRow(this.currentRow);

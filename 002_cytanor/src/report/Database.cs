@@ -485,6 +485,13 @@ namespace cytanor.report
 			return true;
 		}
 		
+		/// <summary>Restores a serialized database description; the transient helpers are rebuilt by readObject.</summary>
+		[global::IKVM.Attributes.HideFromJava]
+		protected Database(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
+		{
+		}
+
 		public Database()
 		{
 			this.driverKeywords = null;
@@ -1556,7 +1563,7 @@ namespace cytanor.report
 			{
 			}
 			
-			protected override void setValue(string strValue)
+			protected internal override void setValue(string strValue)
 			{
 				if (global::cytanor.report.util.EngineUtils.isDesigner())
 				{
@@ -1580,7 +1587,7 @@ namespace cytanor.report
 			/// The configured value is multiplied by 60 and truncated to an int before it is
 			/// applied as the cache timeout. Example: 2.5 gives 150.
 			/// </summary>
-			protected override void setValue(string strValue)
+			protected internal override void setValue(string strValue)
 			{
 				base.setValue(strValue);
 				double num = (double)((global::java.lang.Double)this.get()).doubleValue();

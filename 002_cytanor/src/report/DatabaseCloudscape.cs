@@ -31,7 +31,7 @@ public class DatabaseCloudscape : Database
 	[LineNumberTable(new byte[] { 159, 135, 98, 105 })]
 	[Throws(new string[] { "java.lang.Throwable" })]
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	protected internal override void finalize()
+	protected override void finalize()
 	{
 		base.finalize();
 	}

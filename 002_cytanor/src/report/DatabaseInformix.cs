@@ -75,7 +75,7 @@ namespace cytanor.report
       234, 83
     })]
     [Throws(new string[] {"java.sql.SQLException", "cytanor.report.ReportException"})]
-    public override ResultSet getProcedureColumns(Datasource ds, string catalog, string schema, string procedure)
+    protected internal override ResultSet getProcedureColumns(Datasource ds, string catalog, string schema, string procedure)
     {
       if (BaseUtils.isDebug())
         BaseUtils.debug(new StringBuilder().append("[DB] getProcedureColumns ").append(catalog).append(" ").append(schema).append(" ").append(procedure).toString());

@@ -29,7 +29,7 @@ namespace cytanor.report
             "java.sql.SQLException",
             "cytanor.report.ReportException"
         })]
-        public override global::java.sql.ResultSet getProcedures(global::cytanor.report.Datasource ds, string catalog)
+        protected internal override global::java.sql.ResultSet getProcedures(global::cytanor.report.Datasource ds, string catalog)
         {
             global::java.sql.Connection connection = ds != null ? ds.getConnection() : null;
             global::System.Exception primary = null;
@@ -67,7 +67,7 @@ namespace cytanor.report
             "java.sql.SQLException",
             "cytanor.report.ReportException"
         })]
-        public override global::java.sql.ResultSet getProcedureColumns(global::cytanor.report.Datasource ds, string catalog, string schema, string procedure)
+        protected internal override global::java.sql.ResultSet getProcedureColumns(global::cytanor.report.Datasource ds, string catalog, string schema, string procedure)
         {
             global::java.sql.Connection connection = ds != null ? ds.getConnection() : null;
             global::System.Exception primary = null;

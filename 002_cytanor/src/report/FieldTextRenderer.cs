@@ -39,7 +39,7 @@ namespace cytanor.report
 						}
 						else
 						{
-							text = ((FieldElement)element).a(renderer, value);
+							text = ElementUtil.ResolveValue((FieldElement)element, renderer, value);
 						}
 					}
 					else
@@ -66,7 +66,7 @@ namespace cytanor.report
 				}
 				if (cytanor.report.renderer.GeneralPropertyFormulas.IsSuppressIfDuplicated((FieldElement) element))
 				{
-					if (renderer.GetFormulaContext() != null ? 0 != renderer.GetFormulaContext().GetAstFactory().b(((FieldElement) element).LayoutState, value) : cytanor.report.formula.FormulaComparer.CompareValues(((FieldElement) element).LayoutState, value) != 0)
+					if (renderer.GetFormulaContext() != null ? 0 != renderer.GetFormulaContext().GetAstFactory().compare(((FieldElement) element).LayoutState, value) : cytanor.report.formula.FormulaComparer.CompareValues(((FieldElement) element).LayoutState, value) != 0)
 					{
 						((FieldElement) element).RenderState = ((FieldElement) element).LayoutState;
 						((FieldElement) element).LayoutState = value;
@@ -143,7 +143,7 @@ namespace cytanor.report
 									case 60: 
 										try
 										{
-											part = ((FieldPart) abstractfontelement).a(renderer, renderer.GetDataSource().GetFieldValue(false, ((AbstractFontElement) abstractfontelement).getField()));
+											part = ElementUtil.ResolveValue((FieldPart) abstractfontelement, renderer, renderer.GetDataSource().GetFieldValue(false, ((AbstractFontElement) abstractfontelement).getField()));
 										}
 										catch (ReportException reportexception)
 										{

@@ -85,7 +85,7 @@ namespace cytanor.report
 			{
 				// Converting to an Area lets the shape be transformed and clipped as a region
 				// before it is written as one path.
-				Area area = new Area(shape);
+				java.awt.geom.Area area = new java.awt.geom.Area(shape);
 				// Points are mapped into device space here so that they line up with the device
 				// clip used next.
 				area.transform(this.GetCurrentTransform());
@@ -94,7 +94,7 @@ namespace cytanor.report
 				// kept.
 				if (shape2 != null)
 				{
-					area.intersect(new Area(shape2));
+					area.intersect(new java.awt.geom.Area(shape2));
 				}
 				// A shape that is empty or falls wholly outside the clip writes no path.
 				if (!area.isEmpty())

@@ -468,7 +468,7 @@ namespace cytanor.report
                 {
                     continue;
                 }
-                string newText = fp.a(Renderer, ((PromptField)(Object)field).getValue());
+                string newText = ElementUtil.ResolveValue(fp, Renderer, ((PromptField)(Object)field).getValue());
                 removePart(i);
                 TextPart tp = insertTextPart(i, newText);
                 FontLayout zb = fp.GetLayout();

@@ -165,7 +165,7 @@ namespace cytanor.report
             {
             }
 
-            protected override object convert(string strValue)
+            protected internal override object convert(string strValue)
             {
                 // Exact, case-sensitive match, unlike DefaultValuesValue below, which ignores
                 // case.
@@ -184,7 +184,7 @@ namespace cytanor.report
             {
             }
 
-            protected override object convert(string strValue)
+            protected internal override object convert(string strValue)
             {
                 return java.lang.Boolean.valueOf(string.Equals(strValue, "TAKE_VALUE_FROM_DEFAULT_VALUES", StringComparison.OrdinalIgnoreCase));
             }

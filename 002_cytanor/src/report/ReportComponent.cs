@@ -16,7 +16,7 @@ namespace cytanor.report
 	[Implements(new string[] { "cytanor.report.ReferenceHolder", "cytanor.report.parser.NodeParser", "java.io.Serializable" })]
 	[SourceFile("SourceFile")]
 	[Serializable]
-	public abstract partial class ReportComponent : global::java.io.Serializable.__Interface, global::cytanor.report.ReferenceHolder, global::cytanor.report.parser.NodeParser, global::System.Runtime.Serialization.ISerializable
+	public abstract partial class ReportComponent : global::java.lang.Object, global::java.io.Serializable.__Interface, global::cytanor.report.ReferenceHolder, global::cytanor.report.parser.NodeParser, global::System.Runtime.Serialization.ISerializable
 	{
 		// Position of this element among its siblings. Subclasses supply it, and it may throw
 		// ReportException.

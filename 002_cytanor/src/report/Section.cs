@@ -103,6 +103,23 @@ namespace cytanor.report
 			return group == null ? -1 : group.indexOf();
 		}
 
+		/// <summary>
+		/// Drops what the section's elements kept of a layout that is not printed (a section rolled
+		/// back to retry it, or left over when rendering ends): each element renderer is reset and
+		/// the element's pending text layout is cleared, so the next layout starts afresh.
+		/// </summary>
+		internal virtual void a(ReportBase report, cytanor.report.renderer.@base.SectionRenderer sectionRenderer)
+		{
+			for (int i = 0; i < sectionRenderer.GetRendererCount(); i++)
+			{
+				cytanor.report.renderer.@base.ElementRenderer elementRenderer = sectionRenderer.GetRenderer(i);
+				elementRenderer.reset();
+				Element element = elementRenderer.GetElement();
+				RichTextLayouter.SetPending(element, false);
+				RichTextLayouter.SetLayoutState(element, null);
+			}
+		}
+
 		public override int indexOf()
 		{
 			Area area = getParent() as Area;

@@ -251,7 +251,7 @@ namespace cytanor.report
 			pendingBullets = null;
 		}
 		
-		protected internal override void DrawBorder(int i1, int i2, int i3, int i4, global::cytanor.report.BorderProperties bp)
+		internal override void DrawBorder(int i1, int i2, int i3, int i4, global::cytanor.report.BorderProperties bp)
 		{
 			int ct = i1 + GetRowIndex();
 			int cu = i2 + GetColumnIndex();
@@ -830,7 +830,7 @@ namespace cytanor.report
 			}
 		}
 		
-		public sealed override void ArrangeLayout(global::cytanor.report.layout.LayoutElement ct, int i1, int i2, int i3)
+		protected internal sealed override void ArrangeLayout(global::cytanor.report.layout.LayoutElement ct, int i1, int i2, int i3)
 		{
 			global::cytanor.shared.utils.MemoryStream cu = auxStream;
 			switch (ct.GetOffset())

@@ -159,7 +159,8 @@ namespace cytanor.report
 			return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
 		}
 
-		private static string EscapeAttribute(string text)
+		/// <summary>Escapes the markup characters and quotes of an attribute value; tabs and line breaks as character references.</summary>
+		internal static string EscapeAttribute(string text)
 		{
 			return EscapeText(text).Replace("\"", "&quot;").Replace("\n", "&#10;").Replace("\r", "&#13;").Replace("\t", "&#9;");
 		}

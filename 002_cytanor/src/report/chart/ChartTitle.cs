@@ -321,8 +321,8 @@ namespace cytanor.report.chart
 			buffer.append(type);
 			buffer.append(' ');
 			ChartXmlWriter.AppendAttribute(buffer, "showAutoTitle", java.lang.String.valueOf(this.isShowAutoTitle()));
-			// The title text passes through util.l.el before being written as an attribute value.
-			ChartXmlWriter.AppendAttribute(buffer, "title", cytanor.report.util.l.el(this.getTitle()));
+			// The title text passes through XmlHelper.EscapeAttribute before being written as an attribute value.
+			ChartXmlWriter.AppendAttribute(buffer, "title", XmlHelper.EscapeAttribute(this.getTitle()));
 			buffer.append(">\n");
 			// Font and colour are always written as a child element, which is the form
 			// readProperties checks for first.

@@ -37,5 +37,78 @@ namespace cytanor.report.chart
 			}
 			return (java.awt.Color[])colors.toArray(new java.awt.Color[colors.size()]);
 		}
+
+		/// <summary>The item label generator of a simple category plot: label, value or both as the plot shows them.</summary>
+		public static cytanor.jfree.chart.labels.CategoryItemLabelGenerator a(cytanor.report.chart.plot.AbstractPlot plot, java.util.Locale locale)
+		{
+			return a(plot, false, false, locale);
+		}
+
+		/// <summary>
+		/// The item label generator of a category plot: "{0}   {2}" for label and value, "{2}"
+		/// for the value, "{0}" for the label (null when the plot shows neither). A percent plot
+		/// shows the item's share of its category ({3}); with cumulative values the value is the
+		/// sum of the series up to the item's. Values use the plot's item label number format,
+		/// else the locale's.
+		/// </summary>
+		public static cytanor.jfree.chart.labels.CategoryItemLabelGenerator a(cytanor.report.chart.plot.AbstractPlot plot, bool percent, bool cumulative, java.util.Locale locale)
+		{
+			string value = percent ? "{3}" : "{2}";
+			string format;
+			if (plot.isShowValue())
+			{
+				format = plot.isShowLabel() ? "{0}   " + value : value;
+			}
+			else if (plot.isShowLabel())
+			{
+				format = "{0}";
+			}
+			else
+			{
+				return null;
+			}
+			java.text.NumberFormat numberFormat = ChartAxisUtil.b(plot.getItemLabelFormat());
+			if (numberFormat == null)
+			{
+				numberFormat = java.text.NumberFormat.getNumberInstance(locale ?? java.util.Locale.getDefault());
+			}
+			if (cumulative && !percent)
+			{
+				return new CumulativeLabelGenerator(format, numberFormat);
+			}
+			return new cytanor.jfree.chart.labels.StandardCategoryItemLabelGenerator(format, numberFormat);
+		}
+
+		/// <summary>Item labels whose value ({2}) is the sum of the category's values from the first series up to the item's.</summary>
+		[System.Serializable]
+		private sealed class CumulativeLabelGenerator : cytanor.jfree.chart.labels.StandardCategoryItemLabelGenerator
+		{
+			private readonly string format;
+
+			private readonly java.text.NumberFormat numberFormat;
+
+			internal CumulativeLabelGenerator(string format, java.text.NumberFormat numberFormat)
+				: base(format, numberFormat)
+			{
+				this.format = format;
+				this.numberFormat = numberFormat;
+			}
+
+			public override string generateLabel(cytanor.jfree.data.category.CategoryDataset dataset, int row, int column)
+			{
+				double sum = 0.0;
+				for (int r = 0; r <= row; r++)
+				{
+					java.lang.Number n = dataset.getValue(r, column);
+					if (n != null)
+					{
+						sum += n.doubleValue();
+					}
+				}
+				string text = java.lang.String.instancehelper_replace(format, "{0}", java.lang.Object.instancehelper_toString(dataset.getRowKey(row)));
+				text = java.lang.String.instancehelper_replace(text, "{1}", java.lang.Object.instancehelper_toString(dataset.getColumnKey(column)));
+				return java.lang.String.instancehelper_replace(text, "{2}", numberFormat.format(sum));
+			}
+		}
 	}
 }

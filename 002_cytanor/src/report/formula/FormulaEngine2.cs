@@ -62,6 +62,11 @@ public class FormulaEngine2 :
 
 	public virtual FormulaComparer GetAstFactory() => this.builtins;
 
+	/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+	public static void InitializeClass()
+	{
+	}
+
 	public FormulaEngine EvaluateFormula(IFormulaData ifd, object obj, Field f)
 	{
 		object obj1;

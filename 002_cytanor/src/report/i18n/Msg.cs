@@ -29,6 +29,37 @@ namespace cytanor.report.i18n
             }
         }
 
+        /// <summary>
+        /// The message in the given locale's language (the bundle for that locale); the default
+        /// locale's text when locale is null, and like getMsg(id, params) when the text is missing.
+        /// </summary>
+        public static string getMsg(Locale locale, string msgID, params object[] msgParameter)
+        {
+            if (locale == null)
+            {
+                return getMsg(msgID, msgParameter);
+            }
+            if (msgParameter == null)
+            {
+                msgParameter = new object[0];
+            }
+            string str;
+            try
+            {
+                str = ResourceBundle.getBundle("cytanor.report.i18n.messages", locale, new CallerIdImpl()).getString(msgID);
+            }
+            catch (System.Exception)
+            {
+                return getMsg(msgID, msgParameter);
+            }
+            if (msgParameter.Length == 0)
+            {
+                return str;
+            }
+            MessageFormat format = new MessageFormat(str, locale);
+            return format.format(msgParameter);
+        }
+
         public static string getMsg(string msgID, params object[] msgParameter)
         {
             if (msgParameter == null)

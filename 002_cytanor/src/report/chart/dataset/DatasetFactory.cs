@@ -1,7 +1,7 @@
 namespace cytanor.report.chart.dataset
 {
 	/// <summary>
-	/// Builds the summary fields of the chart datasets. (Only the member written so far; see the
+	/// Builds the summary fields of the chart datasets. (Only the members written so far; see the
 	/// folder's report.)
 	/// </summary>
 	public static class DatasetFactory
@@ -21,6 +21,15 @@ namespace cytanor.report.chart.dataset
 			summaryField.setSummaryNth(nth);
 			summaryField.setShowPercentVal(showPercent);
 			return summaryField;
+		}
+
+		/// <summary>
+		/// Gives a summary field of a dataset its context: the dataset's chart becomes a holder of
+		/// the field, so the field counts as used by a chart (SummaryField.HasChartDependents).
+		/// </summary>
+		public static void a(BaseDataset dataset, SummaryField summaryField)
+		{
+			summaryField.addReferenceHolder(dataset.getChart());
 		}
 	}
 }

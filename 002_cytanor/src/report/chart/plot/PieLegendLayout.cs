@@ -1,6 +1,7 @@
 using System;
 using cytanor.report.chart;
 using cytanor.report.chart.format;
+using cytanor.jfree.chart.labels;
 using java;
 using java.io;
 using java.text;
