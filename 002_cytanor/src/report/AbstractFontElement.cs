@@ -9,7 +9,7 @@ using java.awt;
 using java.io;
 using java.util;
 using org.xml.sax;
-using FontMetrics = cytanor.font.layout.FontMetrics;
+using FontMetrics = java.awt.FontMetrics;
 
 namespace cytanor.report
 {
@@ -563,6 +563,19 @@ namespace cytanor.report
 		/// Both caches must be cleared so a changed name or native-font setting reaches the new
 		/// metrics.
 		/// </summary>
+		/// <summary>
+		/// Forgets the cached font data (family, metrics, layout), so the next use builds them from
+		/// the font properties as they are now; the parsers call it when an element's tags open and
+		/// again when they close.
+		/// </summary>
+		internal void eR()
+		{
+			fontCache = null;
+			fontMetrics = null;
+			fontMetrics_Tab = null;
+			layoutEngine = null;
+		}
+
 		internal virtual FontMetrics ResetFontMetrics(ReportRendererBase renderer)
 		{
 			fontCache = null;

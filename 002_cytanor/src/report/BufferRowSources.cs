@@ -234,7 +234,7 @@ namespace cytanor.report
 			DatabaseTables databaseTables = renderer.GetDatabaseTables();
 			// When sorting was not done on the database, any group prevents buffering. Sort fields
 			// also prevent it, unless sorting is ignored.
-			if (renderer.GetDataSource().of())
+			if (renderer.GetDataSource().MustSortOnRowSource())
 			{
 				stringBuilder.append("sorting was not executed on database ");
 				if (renderer.getGroupCount() != 0)

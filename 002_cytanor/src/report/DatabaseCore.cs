@@ -181,8 +181,8 @@ namespace cytanor.report
         {
             ReportRendererBase renderer = engine.ReportModel;
 
-            // Called on the record list before data is fetched; the order is kept.
-            renderer.GetRecordList().Ay();
+            // The record list is logged (in debug mode) before data is fetched.
+            renderer.GetRecordList().DebugDump();
             DatabaseCore.GetTableReader(renderer).fetchData(engine, fetchTables, collector);
         }
 

@@ -125,10 +125,10 @@ namespace cytanor.report
 		{
 			// If a field already holds the new name, that field is removed, and its table binding
 			// and references pass to this field.
-			if (this.Definition.GetRecordList().ct(newName))
+			if (this.Definition.GetRecordList().ContainsName(newName))
 			{
-				DatabaseField databaseField = this.Definition.GetRecordList().cu(newName);
-				this.Definition.GetRecordList().h(databaseField);
+				DatabaseField databaseField = this.Definition.GetRecordList().GetFieldByName(newName);
+				this.Definition.GetRecordList().Remove(databaseField);
 				TableSource tableSource = databaseField.tableSource;
 				this.getTableSource().e(this);
 				tableSource.a(this);

@@ -97,7 +97,7 @@ namespace cytanor.report
                     }
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 java.lang.Exception mapped = ByteCodeHelper.MapException<java.lang.Exception>(exception, ByteCodeHelper.MapFlags.None);
                 if (mapped == null)

@@ -652,6 +652,11 @@ namespace cytanor.report
 		}
 
 		[HideFromJava]
+		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+		public static void Initialize()
+		{
+		}
+
 		static DatabaseOracle()
 		{
 			Database.EnsureLoaded();

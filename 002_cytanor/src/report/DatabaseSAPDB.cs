@@ -20,7 +20,7 @@ namespace cytanor.report
 		[LineNumberTable(new byte[] { 159, 139, 130, 169, 112 })]
 		public DatabaseSAPDB()
 		{
-			global::cytanor.report.Database.getConfiguration().setUseParenthesiseForJoin(false, false);
+			getConfiguration().setUseParenthesiseForJoin(false, false);
 		}
 
 		[LineNumberTable(29)]

@@ -1476,7 +1476,7 @@ namespace cytanor.report
 							fetchEngine.SetProcessSubqueries(true);
 							fetchEngine.FetchData();
 							fetchEngine.SetProcessSubqueries(false);
-							GetRenderer().GetDataSource().ab(true);
+							GetRenderer().GetDataSource().SetFormulaFilterEnabled(true);
 						}
 					}
 					else

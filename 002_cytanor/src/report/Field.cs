@@ -790,9 +790,9 @@ namespace cytanor.report
 				{
 					name = str;
 				}
-				if (this is DatabaseField && Definition.GetRecordList().cr(name) == -1)
+				if (this is DatabaseField && Definition.GetRecordList().IndexOfName(name) == -1)
 				{
-					Definition.GetRecordList().f((DatabaseField)this);
+					Definition.GetRecordList().Add((DatabaseField)this);
 				}
 				if (type == 14)
 				{
@@ -847,9 +847,9 @@ namespace cytanor.report
 				}
 				// A database field is added to the record list only when its name is not already
 				// there, so reading the same name twice adds no duplicate.
-				if (this is DatabaseField && Definition.GetRecordList().cr(name) == -1)
+				if (this is DatabaseField && Definition.GetRecordList().IndexOfName(name) == -1)
 				{
-					Definition.GetRecordList().f((DatabaseField)this);
+					Definition.GetRecordList().Add((DatabaseField)this);
 				}
 				if (type == 14)
 				{
@@ -999,8 +999,14 @@ namespace cytanor.report
 			fields.RaiseRefreshEvent(this, 3);
 		}
 
+		/// <summary>
+		/// Renames a table alias in what the field refers to. A field that names no table alias
+		/// (most kinds) has nothing to rename; summary and SQL expression fields override this.
+		/// </summary>
 		[Throws(new string[] { "cytanor.report.ReportException" })]
-		public abstract void changeAliasName(string str, string str2);
+		public virtual void changeAliasName(string str, string str2)
+		{
+		}
 
 		[LineNumberTable(new byte[] { 158, 167, 162, 109, 109, 100, 146, 105, 110, 150 })]
 		[Throws(new string[] { "cytanor.report.ReportException" })]

@@ -73,7 +73,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 					int num2 = f.GetSortIndex();
 					if (num2 < 0)
 					{
-						f.SetSortIndex(renderer.GetDataSource().m(f));
+						f.SetSortIndex(renderer.GetDataSource().GetFieldIndex(f));
 						num2 = f.GetSortIndex();
 					}
 					return getObject(num2);
@@ -284,7 +284,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 			throw ReportExceptionFactory.createReportException(ReportErrorCode.fnc, new object[] { g.toString() });
 		}
 		bySummaryOrder.SetRowSource(this);
-		return renderer.GetDataSource().a(this, g, i, obj);
+		return renderer.GetDataSource().GetBySummaryOrderValue(this, g, i, obj);
 	}
 
 	protected internal virtual void SetSummaryValues(SummaryFieldBase[] arr)
@@ -343,7 +343,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 		switch (group.getSortDirection())
 		{
 		case 3:
-			return renderer.GetDataSource().a(group, (IGroupedRows)this);
+			return renderer.GetDataSource().GetSpecifiedOrderValue(group, (IGroupedRows)this);
 		case 4:
 			// Summary ordering applies only after ComputeSummaries has filled the cache and
 			// MarkSortedSummaries found a summary-sorted group. Otherwise the plain value is used.

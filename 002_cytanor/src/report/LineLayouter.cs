@@ -165,7 +165,7 @@ namespace cytanor.report
                 num2 = cursorX + originY;
             }
 
-            renderer.a(run, num, num2, alignment);
+            renderer.ArrangeLayout(run, num, num2, alignment);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -271,7 +271,7 @@ namespace cytanor.report
                     lineBreak.SetSoftBreak(true);
                     lineBreak.SetSpaced(line.IsKeepWithNext());
                     lineBreak.SetKeepLines(line.IsBreakBefore());
-                    renderer.a(lineBreak, 0, 0, alignment);
+                    renderer.ArrangeLayout(lineBreak, 0, 0, alignment);
                     if (reverse != 0)
                     {
                         atStart = 0;
@@ -342,7 +342,7 @@ namespace cytanor.report
 
                     ((LineBreak)element).SetSpaced(line.IsKeepWithNext() && !line.IsOverflowed());
                     ((LineBreak)element).SetKeepLines(line.IsBreakBefore());
-                    renderer.a(element, 0, 0, alignment);
+                    renderer.ArrangeLayout(element, 0, 0, alignment);
                 }
                 else
                 {
@@ -416,7 +416,7 @@ namespace cytanor.report
                         }
                     }
 
-                    renderer.a(element, num6, num7, alignment);
+                    renderer.ArrangeLayout(element, num6, num7, alignment);
                     cursorX += element.getWidth();
                 }
 

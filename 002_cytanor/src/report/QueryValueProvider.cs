@@ -155,7 +155,7 @@ namespace cytanor.report
                         }
                         catch (cytanor.report.ReportException ex)
                         {
-                            BaseUtils.error((java.lang.Object)ex);
+                            BaseUtils.error(ex);
                             break;
                         }
                     }

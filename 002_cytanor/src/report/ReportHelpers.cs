@@ -146,7 +146,8 @@ namespace cytanor.report
         public static int getTypeIntern(TableSource ts) => ts.pj();
 
         /// <summary>
-        /// The first argument is passed as null; the result is converted to a list of fields.
+        /// The fields of the columns of a result set, in column order: for each column the table
+        /// source's field of that column name (label, else name), null for a column it has none for.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [ThrowsAttribute(new string[] 
@@ -156,7 +157,21 @@ namespace cytanor.report
         })]
         [Signature("(Lcom/solrivik/report/TableSource;Ljava/sql/ResultSet;)Ljava/util/List<Lcom/solrivik/report/Field;>;")]
         [LineNumberTable(214)]
-        public static List ReadFields(TableSource tableSource, ResultSet resultSet) => tableSource.a(null, resultSet).Ax();
+        public static List ReadFields(TableSource tableSource, ResultSet resultSet)
+        {
+            java.sql.ResultSetMetaData metaData = resultSet.getMetaData();
+            List fields = new java.util.ArrayList();
+            for (int column = 1; column <= metaData.getColumnCount(); column++)
+            {
+                string name = metaData.getColumnLabel(column);
+                if (name == null || name.Length == 0)
+                {
+                    name = metaData.getColumnName(column);
+                }
+                fields.add(tableSource.getDatabaseField(name));
+            }
+            return fields;
+        }
 
         /// <summary>
         /// A sort index of -1 marks the field as not being part of the sort order.

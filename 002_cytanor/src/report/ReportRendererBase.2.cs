@@ -162,7 +162,7 @@ namespace cytanor.report
 				}
 			}
 			// The flag stays set on the bean, so later paints of it go straight to the image path.
-			jb.setPaintToImage(val: true);
+			jb.setPaintToImage(true);
 			PaintBean(jb);
 		}
 

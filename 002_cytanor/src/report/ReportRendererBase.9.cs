@@ -104,9 +104,9 @@ namespace cytanor.report {
                     engine.LastException = null;
                     documentOutput.clear();
                 }
-                // This is 1 when nT() is true and 0 otherwise. Each group state below takes it as
+                // This is 1 when HasRootNode() is true and 0 otherwise. Each group state below takes it as
                 // its line spacing.
-                groupLevel = ((dataCursor.nT() ? 1 : 0) != 0) ? 1 : 0;
+                groupLevel = ((dataCursor.HasRootNode() ? 1 : 0) != 0) ? 1 : 0;
                 groupTreeMarker = -1;
                 printWidth = 0;
                 dataCursor.SetRowCounter(1);

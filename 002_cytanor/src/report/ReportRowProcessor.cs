@@ -1005,10 +1005,10 @@ namespace cytanor.report
 				}
 				try
 				{
-					int index = renderer.GetRecordList().cs(name);
+					int index = renderer.GetRecordList().IndexOfShortName(name);
 					if (index >= 0)
 					{
-						list.add(renderer.GetRecordList().fJ(index));
+						list.add(renderer.GetRecordList().GetField(index));
 						continue;
 					}
 				}

@@ -164,7 +164,7 @@ public class ReportTemplateLoader : Object
                         // Prefix check: the mimetype read from the package must be a leading part
                         // of this string, so a shorter value such as "application/" is also
                         // accepted.
-                        if (!"application/crystalclear.report".StartsWith(reader.getMimetype(), System.StringComparison.Ordinal))
+                        if (!"application/crystalclear.report".StartsWith(reader.getMimetype(), global::System.StringComparison.Ordinal))
                         {
                             throw new ReportException(new StringBuilder().append("unknown mimetype: ").append(reader.getMimetype()).toString(), 0);
                         }
@@ -192,7 +192,7 @@ public class ReportTemplateLoader : Object
                         var headerBuffer = new byte[dataInputStream.available()];
                         dataInputStream.read(headerBuffer);
                         throw ReportExceptionFactory.createReportException(ReportErrorCode.fsl, new object[] {
-                            System.Text.Encoding.Default.GetString(headerBuffer)});
+                            global::System.Text.Encoding.Default.GetString(headerBuffer)});
                     }
                     new ReportParser().Load(new BufferedReader(new InputStreamReader(dataInputStream, StandardCharsets.UTF_8)), this.renderer);
                     dataInputStream.close();
@@ -203,7 +203,7 @@ public class ReportTemplateLoader : Object
                     {
                         // On a parse failure the raw service output is dumped, decoded as UTF-8,
                         // for diagnosis.
-                        BaseUtils.debug(new StringBuilder().append("===================\n").append(System.Text.Encoding.UTF8.GetString(array)).append("\n===================").toString());
+                        BaseUtils.debug(new StringBuilder().append("===================\n").append(global::System.Text.Encoding.UTF8.GetString(array)).append("\n===================").toString());
                     }
                     throw ReportExceptionFactory.createReportExceptionWithCause(e4);
                 }
@@ -237,10 +237,10 @@ public class ReportTemplateLoader : Object
         // Extracts the text between Error message=" and the next quote, or to the end of the
         // message if no closing quote follows. Example: "x Error message=\"boom\" y" yields
         // "boom".
-        int start = (message == null) ? -1 : message.IndexOf("Error message=\"", System.StringComparison.Ordinal);
+        int start = (message == null) ? -1 : message.IndexOf("Error message=\"", global::System.StringComparison.Ordinal);
         if (start != -1)
         {
-            var h = message.IndexOf("\"", start + "Error message=\"".Length, System.StringComparison.Ordinal);
+            var h = message.IndexOf("\"", start + "Error message=\"".Length, global::System.StringComparison.Ordinal);
             if (h == -1)
             {
                 h = message.Length;

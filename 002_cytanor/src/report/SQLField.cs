@@ -51,7 +51,7 @@ namespace cytanor.report
 			99,
 			136
 		}), MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void changeAliasName(string oldAlias, string newAlias)
+		public override void changeAliasName(string oldAlias, string newAlias)
 		{
 			try
 			{

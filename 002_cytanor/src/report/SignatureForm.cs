@@ -195,6 +195,11 @@ namespace cytanor.report
 			}
 		}
 
+		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+		public static void RegisterStatics()
+		{
+		}
+
 		/// <summary>
 		/// The number 70 passed to the base constructor identifies this element kind to Element.
 		/// Labels are resolved once, at construction time, in the current message locale.

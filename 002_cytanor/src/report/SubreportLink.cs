@@ -90,7 +90,7 @@ namespace cytanor.report
 			switch (pendingFieldType)
 			{
 			case 14:
-				array2 = subreport.getEngine().ReportModel.GetRecordList().Aw();
+				array2 = subreport.getEngine().ReportModel.GetRecordList().ToArray();
 				break;
 			case 13:
 				array2 = subreport.getEngine().ReportModel.formulaFields;

@@ -1124,7 +1124,7 @@ namespace cytanor.report
     [Modifiers(Modifiers.Public)]
     [Signature("(Ljava/lang/String;Ljava/lang/String;)V")]
     [LineNumberTable(new byte[] {158, 125, 66, 99, 141, 106, 134, 110, 106, 134, 112, 127, 12, 63, 9, 134, 163})]
-    public virtual void changeAliasName(string oldAlias, string newAlias)
+    public override void changeAliasName(string oldAlias, string newAlias)
     {
       for (int index = 0; index < this.Definition.GetDatabaseTables().getSqlAliasCount(); ++index)
       {

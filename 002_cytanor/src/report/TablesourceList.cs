@@ -29,7 +29,7 @@ namespace cytanor.report
             @add((object) table);
             // The refresh goes to the engine of the added table's datasource, so table.datasource
             // and its engine must be set before the call.
-            Fields.NotifyRefreshSafely((ReportBase) table.datasource.engine, (Field) null, 3);
+            Fields.NotifyRefreshSafely((ReportBase) table.datasource.getEngine().ReportModel, (Field) null, 3);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[]
@@ -50,7 +50,7 @@ namespace cytanor.report
             // References are reset only after the table has left the list, and before listeners
             // are told to refresh.
             t.resetReferences();
-            Fields.NotifyRefreshSafely((ReportBase) t.datasource.engine, (Field) null, 3);
+            Fields.NotifyRefreshSafely((ReportBase) t.datasource.getEngine().ReportModel, (Field) null, 3);
         }
         [HideFromJava]
         protected TablesourceList(SerializationInfo arg_0, StreamingContext arg_1) : base(arg_0, arg_1)

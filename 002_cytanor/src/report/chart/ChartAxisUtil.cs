@@ -552,5 +552,24 @@ namespace cytanor.report
 			}
 			return new cytanor.jfree.data.xy.XYZSeries(key);
 		}
+		/// <summary>
+		/// The error text for a summary operation that a date chart cannot apply to the field:
+		/// the chart text "InvalidDateSummary" with the operation name ({0}) and the field ({1}).
+		/// </summary>
+		public static string a(Field field, int operation, Chart2 chart)
+		{
+			return java.text.MessageFormat.format(getMsg("InvalidDateSummary", chart.getLocalizationResources()), new object[] { SummaryField.getOperationName(operation), DChartUtilities.getFieldName(field) });
+		}
+
+		/// <summary>
+		/// The error text for a summary operation that cannot be applied to the field, as first or
+		/// second field of the operation: the chart text "InvalidSummaryField" or
+		/// "InvalidSummaryField2nd" with the operation name ({0}) and the field ({1}).
+		/// </summary>
+		public static string a(Field field, int operation, bool isFirstField, Chart2 chart)
+		{
+			string key = isFirstField ? "InvalidSummaryField" : "InvalidSummaryField2nd";
+			return java.text.MessageFormat.format(getMsg(key, chart.getLocalizationResources()), new object[] { SummaryField.getOperationName(operation), DChartUtilities.getFieldName(field) });
+		}
 	}
 }
