@@ -10,7 +10,7 @@ namespace cytanor.report
 	/// (in twips), its vertical alignment and can-shrink, and the picture property group of the report XML.
 	/// </summary>
 	[System.Serializable]
-	public abstract class AbstractPictureElement : Element, PictureProperties
+	public abstract class AbstractPictureElement : Element, PictureProperties, BorderProperties
 	{
 		// property names of the picture group in the report XML; the old XML format reaches the same setters by number
 		private const string ScalingOptionName = "ScalingOption";

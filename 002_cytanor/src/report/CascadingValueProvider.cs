@@ -288,7 +288,7 @@ namespace cytanor.report
 					Engine engine = (Engine)parserMap.get(PromptField.ParserKey.CurrentEngine.name());
 					// The saved value is used to look up the parent field in the report document
 					// that the engine is currently loading.
-					Field field = engine.GetReportDocument().GetField(false, value);
+					Field field = engine.GetReportDocument().FindField(false, value);
 					PromptField promptField = (PromptField)field;
 					this.setParent(promptField);
 					DynamicValueProvider defaultValueProvider = promptField.getDefaultValueProvider();

@@ -260,7 +260,7 @@ namespace cytanor.report
 			{
 				CloseResource(connection, primaryError);
 			}
-			return global::cytanor.report.DatabaseMetaDataFactory.a(null, new string[0], new int[0], new int[0]);
+			return global::cytanor.report.DatabaseMetaDataFactory.BuildProcedureColumns(null, new string[0], new int[0], new int[0]);
 		}
 		
 		/// <summary>
@@ -737,7 +737,7 @@ namespace cytanor.report
 			builder.WithReportDefinition(dt.GetRenderer()).SetTableSources(d.GetTableSourceList());
 			builder.SetJoinSet(global::java.util.Collections.emptySet());
 			builder.SetJoins(new global::java.util.ArrayList());
-			string text = builder.a(str, "1=0", null, null);
+			string text = builder.BuildSelect(str, "1=0", null, null);
 			string text2 = new global::cytanor.report.database.sql.PromptPlaceholderReplacer(this.getSqlSyntax()).replace(global::java.lang.String.instancehelper_toString(text), dt.GetRenderer().getFields());
 			global::java.sql.Statement statement = c.createStatement();
 			global::System.Exception statementError = null;
@@ -1007,12 +1007,12 @@ namespace cytanor.report
 			{
 				if (connection == null)
 				{
-					return global::cytanor.report.DatabaseMetaDataFactory.a(new string[0], catalog);
+					return global::cytanor.report.DatabaseMetaDataFactory.BuildProcedures(new string[0], catalog);
 				}
 				global::java.sql.DatabaseMetaData metaData = connection.getMetaData();
 				if (metaData == null)
 				{
-					return global::cytanor.report.DatabaseMetaDataFactory.a(new string[0], catalog);
+					return global::cytanor.report.DatabaseMetaDataFactory.BuildProcedures(new string[0], catalog);
 				}
 				return metaData.getProcedures(catalog, null, null);
 			}

@@ -98,7 +98,7 @@ namespace cytanor.report
                     return;
                 }
                 writer.WriteBinaryCore(renderer);
-                TablesourceList tables = renderer.getEngine().getDatabaseTables().gC();
+                TablesourceList tables = renderer.getEngine().getDatabaseTables().GetTableSources();
                 for (int i = 0; i < tables.size(); i++)
                 {
                     TableSource table = (TableSource)tables.get(i);
@@ -238,7 +238,10 @@ namespace cytanor.report
                 }
             }
 
-            public void updateProgress(int progress) => EngineFinishListener.fvt(this, progress);
+            /// <summary>Progress is of no interest here: closing the reader waits for the finish.</summary>
+            public void updateProgress(int progress)
+            {
+            }
 
         }
 

@@ -39,7 +39,7 @@ namespace cytanor.report
                 // catalog is returned instead of an error.
                 if (connection == null || connection.isClosed())
                 {
-                    return cytanor.report.DatabaseMetaDataFactory.a(new global::System.String[0], catalog);
+                    return cytanor.report.DatabaseMetaDataFactory.BuildProcedures(new global::System.String[0], catalog);
                 }
                 global::java.sql.DatabaseMetaData metadata = connection.getMetaData();
                 return metadata.getProcedures(catalog, null, "%");
@@ -76,7 +76,7 @@ namespace cytanor.report
                 if (connection == null || connection.isClosed())
                 {
                     // The empty result is built with no columns and empty type arrays.
-                    return cytanor.report.DatabaseMetaDataFactory.a(null, new global::System.String[0], new int[0], new int[0]);
+                    return cytanor.report.DatabaseMetaDataFactory.BuildProcedureColumns(null, new global::System.String[0], new int[0], new int[0]);
                 }
                 global::java.sql.DatabaseMetaData metadata = connection.getMetaData();
                 return metadata.getProcedureColumns(catalog, schema, procedure, "%");

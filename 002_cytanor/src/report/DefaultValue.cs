@@ -62,7 +62,7 @@ namespace cytanor.report
 		public static DefaultValue createDefaultValueFromFormula(string value, string description, int valueType, Engine engine)
 		{
 			// The formula is evaluated once at creation time, and only its result is kept.
-			object result = engine.ReportModel.GetFormulaContext().a(value, false, null, null);
+			object result = engine.ReportModel.GetFormulaContext().EvaluateString(value, false, null, null);
 			return new DefaultValue(result, description, valueType);
 		}
 
@@ -73,7 +73,7 @@ namespace cytanor.report
 
 		public static DefaultValue createDefaultValueFromFormula(string value, string description, Engine engine)
 		{
-			object result = engine.ReportModel.GetFormulaContext().a(value, false, null, null);
+			object result = engine.ReportModel.GetFormulaContext().EvaluateString(value, false, null, null);
 			return new DefaultValue(result, description);
 		}
 

@@ -37,6 +37,17 @@ namespace cytanor.report
 				.toArray(new DefaultValue[arrayList.size()]);
 		}
 
+		/// <summary>
+		/// The default method's body for an implementing class that overrides getDefaultValues()
+		/// and still wants the collected array: gathers the provider's values in call order.
+		/// </summary>
+		public static DefaultValue[] gfi(DynamicValueProvider provider)
+		{
+			ArrayList arrayList = new ArrayList();
+			provider.getDefaultValues(new DefaultValueAdder(arrayList));
+			return (DefaultValue[])arrayList.toArray(new DefaultValue[arrayList.size()]);
+		}
+
 		// Caps how many default values one gathering pass collects.
 		private static class DefaultValueLimiter
 		{

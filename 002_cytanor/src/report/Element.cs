@@ -1908,7 +1908,7 @@ namespace cytanor.report
 			if (BoundField != null)
 			{
 				BoundField.addReferenceHolder(this);
-				Renderer.getFields().a(BoundField, 2);
+				Renderer.getFields().RaiseRefreshEvent(BoundField, 2);
 			}
 		}
 

@@ -131,7 +131,7 @@ namespace cytanor.report {
 			// table source, alias and GROUP BY, is not used.
 			if (num2 != 0) {
 				global::cytanor.report.SqlSelectBuilder selectBuilder = dataFetcher.BuildSingleQuery(jdbcData, datasource);
-				return selectBuilder.a(stringBuilder.toString(), str, stringBuilder2.toString(), (stringBuilder3 != null) ? stringBuilder3.toString() : null);
+				return selectBuilder.BuildSelect(stringBuilder.toString(), str, stringBuilder2.toString(), (stringBuilder3 != null) ? stringBuilder3.toString() : null);
 			}
 			// Plain form: SELECT [DISTINCT] value[, description] FROM table alias [WHERE str]
 			// GROUP BY value[, description] [ORDER BY value ASC|DESC].

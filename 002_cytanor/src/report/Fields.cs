@@ -1557,7 +1557,7 @@ namespace cytanor.report
 			if (flag2)
 			{
 				pw.print(indent + "<" + str + ">\n");
-				java.util.ArrayList arrayList = e.ReportModel.GetFormulaContext().vS();
+				java.util.ArrayList arrayList = e.ReportModel.GetFormulaContext().GetSummaryFields();
 				int j = 0;
 				flag = (j < farr.Length);
 				while (true)
@@ -2495,9 +2495,9 @@ namespace cytanor.report
 				bool bl2 = condition2;
 				if (bl2)
 				{
-					this.RemoveFormulaReferences(this.renderer.formulaContext.wf(), formulaField);
-					this.RemoveFormulaReferences(this.renderer.formulaContext.wg(), formulaField);
-					this.RemoveFormulaReferences(this.renderer.formulaContext.wh(), formulaField);
+					this.RemoveFormulaReferences(this.renderer.formulaContext.GetGlobalVariables(), formulaField);
+					this.RemoveFormulaReferences(this.renderer.formulaContext.GetSharedVariables(), formulaField);
+					this.RemoveFormulaReferences(this.renderer.formulaContext.GetLocalScope(), formulaField);
 				}
 			}
 		}
@@ -2730,7 +2730,7 @@ namespace cytanor.report
 
 		public virtual cytanor.report.formula.userfunctions.UserFunction addFunction(string name, string formula, int syntax)
 		{
-			cytanor.report.formula.userfunctions.FormulaUserFunction function = this.renderer.userFunctions.s(name, syntax);
+			cytanor.report.formula.userfunctions.FormulaUserFunction function = this.renderer.userFunctions.CreateFunction(name, syntax);
 			function.setFormula(formula);
 			return function;
 		}

@@ -56,7 +56,7 @@ namespace cytanor.report
             {
                 // Evaluation failures are logged and turned into a null value, so callers must
                 // accept null as "no default".
-                return formula.Definition.GetFormulaContext().a(getFormulaText(), isBasicSyntax(), null, null);
+                return formula.Definition.GetFormulaContext().EvaluateString(getFormulaText(), isBasicSyntax(), null, null);
             }
             catch (ReportException cause)
             {

@@ -1800,16 +1800,16 @@ namespace cytanor.report
 						if (referenceHolders[i] is Group)
 						{
 							Group group = (Group)referenceHolders[i];
-							this.Definition.getFields().NotifyFieldChanged(group.getGroupNameField(), 2);
+							this.Definition.getFields().RaiseRefreshEvent(group.getGroupNameField(), 2);
 						}
 						if (referenceHolders[i] is SummaryField)
 						{
 							SummaryField field = (SummaryField)referenceHolders[i];
-							this.Definition.getFields().NotifyFieldChanged(field, 2);
+							this.Definition.getFields().RaiseRefreshEvent(field, 2);
 						}
 					}
 				}
-				this.Definition.getFields().NotifyFieldChanged(this, 2);
+				this.Definition.getFields().RaiseRefreshEvent(this, 2);
 			}
 			catch (Exception)
 			{

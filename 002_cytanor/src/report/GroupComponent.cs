@@ -101,7 +101,7 @@ namespace cytanor.report
 				// attributes.
 				if (group2 != null)
 				{
-					switch (ReportLoaderHelper.fyc(atts))
+					switch (ReportLoaderHelper.ReadType(atts))
 					{
 					case 25:
 					case 28:

@@ -464,7 +464,7 @@ namespace cytanor.report
 			{
 				// Only a nested group element of the group type is handed to the existing group;
 				// other group elements fall through and are ignored.
-				if (ReportLoaderHelper.GetTypeFromAttributes(atts) == GroupElementType)
+				if (ReportLoaderHelper.ReadType(atts) == GroupElementType)
 				{
 					return getGroup();
 				}
@@ -615,7 +615,7 @@ namespace cytanor.report
 				// The raw group value is formatted with the report's time zone, locale and numeral
 				// language, so the same group prints differently per locale.
 				object result = worker.GetFieldValue(true, current_group.getField());
-				FormulaComparer comparer = this.Definition.GetFormulaContext().GetComparer();
+				FormulaComparer comparer = this.Definition.GetFormulaContext().GetAstFactory();
 				FormatingProperties fp = new FormatingProperties(Definition.getTimeZone()
 					, Definition.currentLocale, Definition.getNumeralLanguage());
 				return current_group.formatValue(result, fp, comparer, true);

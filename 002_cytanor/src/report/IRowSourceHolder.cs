@@ -1,6 +1,5 @@
 using cytanor.report;
 using cytanor.report.formula;
-using cytanor.report.formula.function;
 using IKVM.Attributes;
 using Object=System.Object;
 

@@ -1893,7 +1893,7 @@ namespace cytanor.report
 				{
 					maxRangeValue = parseRangeValue(attributeValue);
 				}
-				else if (attribute == PromptFieldAttribute.DefaultValueProvider)
+				else if (attribute == PromptFieldAttribute.DefaultValueProviderType)
 				{
 					string providerType = atts.getValue("type");
 					parserMap.put(ParserKey.CurrentEngine.name(), Definition.getEngine());

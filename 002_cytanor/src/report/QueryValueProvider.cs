@@ -147,7 +147,7 @@ namespace cytanor.report
                         try
                         {
                             string parentName = atts.getValue("value");
-                            cytanor.report.Field field = engine.GetReportDocument().a(false, parentName);
+                            cytanor.report.Field field = engine.GetReportDocument().FindField(false, parentName);
                             // The cast throws if the found field is not a PromptField; only
                             // ReportException is caught here, so that error reaches the caller.
                             this.setParent((cytanor.report.PromptField)field);

@@ -620,7 +620,7 @@ namespace cytanor.report
 
 		public virtual void CollectFormulaVariables()
 		{
-			cytanor.report.formula.IVariableScopes scopes = GetColumnMetadata().GetFormulaContext().GetSettings();
+			cytanor.report.formula.IVariableScopes scopes = GetColumnMetadata().GetFormulaContext().GetLocalVariableStore();
 			// Collects the current value of every assigned global, local and shared variable, so
 			// that RestoreFormulaValues can reset them before the per-row passes.
 			savedVariables = new java.util.HashMap();
@@ -1692,7 +1692,7 @@ namespace cytanor.report
 			{
 				return;
 			}
-			cytanor.report.formula.IVariableScopes scopes = GetColumnMetadata().GetFormulaContext().GetSettings();
+			cytanor.report.formula.IVariableScopes scopes = GetColumnMetadata().GetFormulaContext().GetLocalVariableStore();
 			java.util.Iterator globals = scopes.GetGlobalVariables().values().iterator();
 			while (globals.hasNext())
 			{

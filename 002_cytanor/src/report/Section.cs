@@ -262,6 +262,54 @@ namespace cytanor.report
 		}
 
 		/// <summary>Puts the elements back into an order saved before (the list holds the same elements).</summary>
+		/// <summary>
+		/// Puts the elements in grid order for a cell layout and gives back their order before, for
+		/// RestoreElementOrder. With sort, elements run top to bottom, tops less than tolerance apart
+		/// counting as one row, and left to right within a row; with filter, elements suppressed
+		/// for good (suppress set, no suppress formula) leave the list. Null when the section has no
+		/// elements.
+		/// </summary>
+		public virtual List sortAndFilterSectionElements(int tolerance, bool sort, bool filter)
+		{
+			List elements = GetElementList();
+			if (elements.isEmpty())
+			{
+				return null;
+			}
+			List original = new ArrayList(elements);
+			if (filter)
+			{
+				for (int i = elements.size() - 1; i >= 0; i--)
+				{
+					Element element = (Element)elements.get(i);
+					if (element.isSuppress() && element.getSuppressFormula() == null)
+					{
+						elements.remove(i);
+					}
+				}
+			}
+			if (sort)
+			{
+				object[] array = elements.toArray();
+				System.Array.Sort(array, (x, y) =>
+				{
+					Element a = (Element)x;
+					Element b = (Element)y;
+					if (System.Math.Abs(a.getY() - b.getY()) >= tolerance)
+					{
+						return a.getY().CompareTo(b.getY());
+					}
+					return a.getX().CompareTo(b.getX());
+				});
+				elements.clear();
+				for (int i = 0; i < array.Length; i++)
+				{
+					elements.add(array[i]);
+				}
+			}
+			return original;
+		}
+
 		internal virtual void RestoreElementOrder(List order)
 		{
 			List elements = GetElementList();

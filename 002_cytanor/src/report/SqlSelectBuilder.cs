@@ -3,7 +3,6 @@ using cytanor.error;
 using cytanor.lib.list;
 using cytanor.report.database.fetch;
 using cytanor.report.database.sql;
-using cytanor.report.db;
 using cytanor.report.formula;
 using cytanor.report.formula.debug;
 using cytanor.report.i18n;
@@ -980,7 +979,7 @@ namespace cytanor.report
         {
             if (whereOnDb)
             {
-                DefaultDebugger debugger = renderer.GetFormulaContext().vV();
+                DefaultDebugger debugger = renderer.GetFormulaContext().CreateDebugger();
                 FormulaField selection = renderer.GetPrimaryFormula();
                 // An absent or blank formula means no filter; marking Empty lets CanPushWhere
                 // report true with nothing appended.
@@ -1010,7 +1009,7 @@ namespace cytanor.report
                     }
 
                     formulaTreeCache.RestoreFormula(selection);
-                    FormulaEngine engine = renderer.GetFormulaContext().a((IFormulaData)selection, (object)null, (Field)null);
+                    FormulaEngine engine = renderer.GetFormulaContext().EvaluateFormula((IFormulaData)selection, (object)null, (Field)null);
                     // For default SQL the formula is only translated, not evaluated, unless
                     // placeholders are being skipped.
                     if (defaultSql && !skipPlaceholders)

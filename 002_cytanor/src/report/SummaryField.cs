@@ -1388,7 +1388,7 @@ namespace cytanor.report
             }
           }
           int count = secondList == null ? firstList.Length : Math.Min(firstList.Length, secondList.Length);
-          return Definition.GetFormulaContext().GetAstFactory().a(SummaryOperationCode, firstList, secondList, 0, count, SummaryNthValue);
+          return Definition.GetFormulaContext().GetAstFactory().EvaluateSummary(SummaryOperationCode, firstList, secondList, 0, count, SummaryNthValue);
         }
         return null;
       }
@@ -1416,7 +1416,7 @@ namespace cytanor.report
     [LineNumberTable(new byte[] {158, 4, 130, 114})]
     public virtual bool isInternalField()
     {
-      java.util.ArrayList list = Definition.GetFormulaContext().vS();
+      java.util.ArrayList list = Definition.GetFormulaContext().GetSummaryFields();
       return internalField || list != null && list.contains((object) this);
     }
     

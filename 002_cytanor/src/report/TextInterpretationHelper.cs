@@ -8,6 +8,9 @@ namespace cytanor.report
 	[SourceFile("SourceFile")]
 	public partial class TextInterpretationHelper : FormulaEvaluator
 	{
+		/// <summary>The default values of the text interpretation properties by property key (1061: mode 0).</summary>
+		private static TypedValueMap interpretationMap;
+
 		/// <summary>
 		/// Works out the effective text interpretation mode for a field. Mode 3 is only kept when
 		/// the renderer allows page breaks; otherwise it falls back to mode 2.
