@@ -1,0 +1,25 @@
+using Xunit;
+
+namespace tests.report
+{
+    // Column edges of the XLS export's sheet layout: an edge near an existing one shares its column, and an element's
+    // right edge never snaps onto the edge it must stay apart from (its own left edge).
+    public class XlsColumnEdgesTests
+    {
+        [Fact]
+        public void NearEdgesShareAColumnButNotTheExcludedOne()
+        {
+            var columns = new cytanor.report.SpanTracker();
+            Assert.Equal(1000, columns.AddPosition(1000, 160));
+            Assert.Equal(1000, columns.AddPosition(1100, 160));
+            Assert.Equal(1, columns.size());
+
+            // The right edge of an element starting at 1000 may not fall onto 1000 itself.
+            Assert.Equal(1080, columns.AddPositionNear(1080, 1000, 0, 160));
+            Assert.Equal(2, columns.size());
+            Assert.Equal(1, columns.IndexOf(1080));
+            Assert.Equal(0, columns.IndexAtOrBefore(1050));
+            Assert.Equal(-1, columns.IndexAtOrBefore(999));
+        }
+    }
+}
