@@ -29,7 +29,7 @@ namespace cytanor.report
             "java.sql.SQLException",
             "cytanor.report.ReportException"
         })]
-        public override global::java.sql.ResultSet getProcedures(global::cytanor.report.Datasource ds, string catalog)
+        protected internal override global::java.sql.ResultSet getProcedures(global::cytanor.report.Datasource ds, string catalog)
         {
             global::java.sql.Connection connection = ds != null ? ds.getConnection() : null;
             global::System.Exception primary = null;
@@ -39,7 +39,7 @@ namespace cytanor.report
                 // catalog is returned instead of an error.
                 if (connection == null || connection.isClosed())
                 {
-                    return cytanor.report.DatabaseMetaDataFactory.a(new global::System.String[0], catalog);
+                    return cytanor.report.DatabaseMetaDataFactory.BuildProcedures(new global::System.String[0], catalog);
                 }
                 global::java.sql.DatabaseMetaData metadata = connection.getMetaData();
                 return metadata.getProcedures(catalog, null, "%");
@@ -67,7 +67,7 @@ namespace cytanor.report
             "java.sql.SQLException",
             "cytanor.report.ReportException"
         })]
-        public override global::java.sql.ResultSet getProcedureColumns(global::cytanor.report.Datasource ds, string catalog, string schema, string procedure)
+        protected internal override global::java.sql.ResultSet getProcedureColumns(global::cytanor.report.Datasource ds, string catalog, string schema, string procedure)
         {
             global::java.sql.Connection connection = ds != null ? ds.getConnection() : null;
             global::System.Exception primary = null;
@@ -76,7 +76,7 @@ namespace cytanor.report
                 if (connection == null || connection.isClosed())
                 {
                     // The empty result is built with no columns and empty type arrays.
-                    return cytanor.report.DatabaseMetaDataFactory.a(null, new global::System.String[0], new int[0], new int[0]);
+                    return cytanor.report.DatabaseMetaDataFactory.BuildProcedureColumns(null, new global::System.String[0], new int[0], new int[0]);
                 }
                 global::java.sql.DatabaseMetaData metadata = connection.getMetaData();
                 return metadata.getProcedureColumns(catalog, schema, procedure, "%");

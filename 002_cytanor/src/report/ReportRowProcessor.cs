@@ -620,7 +620,7 @@ namespace cytanor.report
 
 		public virtual void CollectFormulaVariables()
 		{
-			cytanor.report.formula.IVariableScopes scopes = GetColumnMetadata().GetFormulaContext().GetSettings();
+			cytanor.report.formula.IVariableScopes scopes = GetColumnMetadata().GetFormulaContext().GetLocalVariableStore();
 			// Collects the current value of every assigned global, local and shared variable, so
 			// that RestoreFormulaValues can reset them before the per-row passes.
 			savedVariables = new java.util.HashMap();
@@ -1005,10 +1005,10 @@ namespace cytanor.report
 				}
 				try
 				{
-					int index = renderer.GetRecordList().cs(name);
+					int index = renderer.GetRecordList().IndexOfShortName(name);
 					if (index >= 0)
 					{
-						list.add(renderer.GetRecordList().fJ(index));
+						list.add(renderer.GetRecordList().GetField(index));
 						continue;
 					}
 				}
@@ -1414,7 +1414,7 @@ namespace cytanor.report
 				if (raw != null)
 				{
 					DateRow row = new DateRow();
-					cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().vT();
+					cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().GetAstFactory();
 					row.SetKey(comparer.GetSectionBounds(group.getSectionWillBePrinted(), raw)[0]);
 					row.SetData(GetFieldValue(throwErrors, (Field)group.getGroupNameField()));
 					if (raw is java.lang.Number || raw is string)
@@ -1671,7 +1671,7 @@ namespace cytanor.report
 			{
 				return;
 			}
-			cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().vT();
+			cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().GetAstFactory();
 			// With no summary fields the tracker stays null, so callers repeat this call.
 			summaryTracker = new SummaryTracker(this, comparer, false, getRowCount());
 			if (BaseUtils.isParanoid())
@@ -1692,7 +1692,7 @@ namespace cytanor.report
 			{
 				return;
 			}
-			cytanor.report.formula.IVariableScopes scopes = GetColumnMetadata().GetFormulaContext().GetSettings();
+			cytanor.report.formula.IVariableScopes scopes = GetColumnMetadata().GetFormulaContext().GetLocalVariableStore();
 			java.util.Iterator globals = scopes.GetGlobalVariables().values().iterator();
 			while (globals.hasNext())
 			{
