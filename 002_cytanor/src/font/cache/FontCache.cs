@@ -178,7 +178,7 @@ namespace cytanor.font.cache
 				// A layout type of -1 asks for it to be chosen from the font name and decoration.
 				if (layoutType == -1)
 				{
-					layoutType = LayoutSelector.a(fontName, decoration);
+					layoutType = cytanor.report.renderer.pdf.font.PdfFontMapper.GetFontFamilyIndex(fontName, decoration);
 				}
 
 				FontMetrics baseLayout = GetOrCreateFontLayout(fontName, style, size, false, true);

@@ -100,9 +100,64 @@ namespace cytanor.font.layout
 			return stringWidth(text);
 		}
 
+		/// <summary>The AWT font of the same name and style, sized as FontMapper.CreateFont sizes it (twips / 15).</summary>
 		public virtual java.awt.Font GetFont()
 		{
-			return new java.awt.Font(name, style, size);
+			return new java.awt.Font(name, style & 3, 1).deriveFont(size / 15f);
+		}
+
+		/// <summary>The size in points (the layout size is in twips).</summary>
+		public virtual int aA()
+		{
+			return az() / 20;
+		}
+
+		/// <summary>Whether these are the metrics for that name, style and size.</summary>
+		public virtual bool b(string name, int style, int size)
+		{
+			return this.size == size && this.style == style && java.lang.String.instancehelper_equals(this.name, name);
+		}
+
+		/// <summary>Whether the font is a symbol font (its characters are not text letters).</summary>
+		public virtual bool aC()
+		{
+			string lower = name == null ? "" : name.ToLowerInvariant();
+			return lower == "symbol" || lower == "zapfdingbats" || lower.StartsWith("wingdings", System.StringComparison.Ordinal)
+				|| lower == "webdings";
+		}
+
+		/// <summary>
+		/// The metrics that actually measure: wrappers (per-session flyweights, styled layouts)
+		/// give the metrics they wrap, plain metrics give themselves.
+		/// </summary>
+		public virtual FontMetrics GetTarget()
+		{
+			return this;
+		}
+
+		/// <summary>The index of the first character of the text the font cannot show, or -1.</summary>
+		public virtual int GetTextIndex(string text)
+		{
+			for (int i = 0; i < text.Length; i++)
+			{
+				if (!canDisplay(text[i]))
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>The glyph index of a character; metrics without a glyph table use the code itself.</summary>
+		public virtual int GetIndexFor(int ch)
+		{
+			return ch;
+		}
+
+		/// <summary>The style flags of the font: 1 bold, 2 italic.</summary>
+		public virtual int GetFlags()
+		{
+			return style;
 		}
 
 		public virtual bool canDisplay(char ch)

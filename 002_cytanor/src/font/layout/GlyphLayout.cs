@@ -59,6 +59,38 @@ namespace cytanor.font.layout
 			return Scale(font.GetLineGap());
 		}
 
+		/// <summary>Whether the font file may be embedded (subset) into the output.</summary>
+		public virtual bool isEmbedded()
+		{
+			return font.isEmbedded();
+		}
+
+		/// <summary>
+		/// The style bits (1 bold, 2 italic) the font face itself provides: a bold or italic
+		/// face needs no synthetic emboldening or slanting for them.
+		/// </summary>
+		public virtual int aI()
+		{
+			int flags = 0;
+			string fontName = font.GetFontName();
+			string lower = fontName == null ? "" : fontName.ToLowerInvariant();
+			if (lower.Contains("bold") || lower.Contains("black") || lower.Contains("heavy"))
+			{
+				flags |= 1;
+			}
+			if (lower.Contains("italic") || lower.Contains("oblique"))
+			{
+				flags |= 2;
+			}
+			return flags & getStyle();
+		}
+
+		/// <summary>A font with no glyph for the letter 'a' is a symbol font.</summary>
+		public override bool aC()
+		{
+			return !font.HasGlyph('a');
+		}
+
 		public override bool canDisplay(char ch)
 		{
 			return font.HasGlyph(ch);

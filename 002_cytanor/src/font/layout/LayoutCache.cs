@@ -4,33 +4,41 @@ using java.util;
 namespace cytanor.font.layout
 {
 	/// <summary>
-	/// Font metrics already made, by font name, style and size: FontCache and FontResolver look
-	/// here before they read a font again.
+	/// Font metrics already made, by font name, style and size (and, for the PDF standard font
+	/// layouts, the character set): FontCache and FontResolver look here before they read a font
+	/// again.
 	/// </summary>
 	public class LayoutCache : java.lang.Object
 	{
 		private readonly HashMap layouts = new HashMap();
 
-		private static string Key(string name, int style, int size)
+		private static string Key(string name, int style, int size, long decoration)
 		{
-			return new StringBuilder().append(name).append('\u0000').append(style).append('\u0000').append(size).toString();
+			return new StringBuilder().append(name).append('\u0000').append(style).append('\u0000').append(size).append('\u0000').append(decoration).toString();
 		}
 
 		/// <summary>The metrics stored for the name, style and size, or null.</summary>
 		public virtual FontMetrics d(string name, int style, int size)
 		{
-			lock (layouts)
-			{
-				return (FontMetrics)layouts.get(Key(name, style, size));
-			}
+			return a(name, style, size, 0L);
 		}
 
-		/// <summary>Stores the metrics under their own name, style and size.</summary>
-		public virtual void a(FontMetrics layout)
+		/// <summary>The metrics stored for the name, style, size and character set, or null.</summary>
+		public virtual FontMetrics a(string name, int style, int size, long decoration)
 		{
 			lock (layouts)
 			{
-				layouts.put(Key(layout.getName(), layout.getStyle(), layout.az()), layout);
+				return (FontMetrics)layouts.get(Key(name, style, size, decoration));
+			}
+		}
+
+		/// <summary>Stores the metrics under their own name, style and size (and character set).</summary>
+		public virtual void a(FontMetrics layout)
+		{
+			long decoration = layout is StyledLayout ? ((StyledLayout)layout).Decoration() : 0L;
+			lock (layouts)
+			{
+				layouts.put(Key(layout.getName(), layout.getStyle(), layout.az(), decoration), layout);
 			}
 		}
 	}

@@ -175,7 +175,7 @@ if(currencySymbolType==1&&!cytanor.report.renderer.GeneralPropertyFormulas.IsSup
 cytanor.font.layout.FontMetrics metrics=this.GetFontMetrics(fieldElement,new global::java.lang.StringBuilder().append("-").append(currencySymbol).append("()").toString());
 int symbolWidth=metrics.stringWidth(currencySymbol);
 // 45 is the character code of '-', so the sign width is one minus sign.
-int signWidth=metrics.h(45);
+int signWidth=metrics.GetCharWidth(45);
 signText.setHorAlign(2);
 symbolText.setHorAlign(2);
 fieldElement.setUseOneCurrencySymbolPerPageFormula(null);

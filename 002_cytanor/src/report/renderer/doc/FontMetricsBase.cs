@@ -54,7 +54,7 @@ namespace cytanor.report.renderer.doc
 		{
 			// Repeated calls with the same font arguments go through GetOrCreate, so callers may
 			// receive a shared flyweight.
-			return SessionFontFlyweight.GetOrCreate(cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().a(fontName, style, size, false, true));
+			return SessionFontFlyweight.GetOrCreate(cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetOrCreateFontLayout(fontName, style, size, false, true));
 		}
 
 		[LineNumberTable(69)]

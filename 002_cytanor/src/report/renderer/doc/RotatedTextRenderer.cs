@@ -51,7 +51,7 @@ namespace cytanor.report.renderer.doc
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DrawSegment(int x, int y, int baseline, RotatedTextRenderer.ITextElementSink sink, FontLayout font, string str, FontMetrics metrics)
 		{
-			TextRun run = new TextRun(str, new FontLayout(metrics, font.getColor(), font.ao()));
+			TextRun run = new TextRun(str, new FontLayout(metrics, font.getColor(), font.GetStyle()));
 			int num = metrics.stringWidth(str);
 			run.setWidth(num);
 			sink.DrawElement(run, x, y, baseline);
@@ -131,7 +131,7 @@ namespace cytanor.report.renderer.doc
 			else
 			{
 				FontLayout font = run.GetFont();
-				FontMetrics metrics = run.GetMetrics().aE();
+				FontMetrics metrics = run.GetMetrics().GetTarget();
 				HashMap fallbackLayouts = null;
 				string text = run.getText();
 				FontCache fontCache = FontProvider2.GetInstance().CreateFontCache();

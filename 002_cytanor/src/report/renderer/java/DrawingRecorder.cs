@@ -442,7 +442,7 @@ namespace cytanor.report.renderer.paged
                     this.DrawLeftLine();
                 }
 
-                if (layoutFont.ap())
+                if (layoutFont.IsStrikethrough())
                 {
                     decorated = true;
                     this.TrackStrikethrough(x, y, rotation, alignment, layoutFont, width);
@@ -457,7 +457,7 @@ namespace cytanor.report.renderer.paged
                     // Clears flag bits 4 and 8 on the run once decorations are tracked, so the
                     // replayed text does not draw them again. This must happen before GetOrAddRun
                     // so the cleared run is the one registered.
-                    layoutFont = new FontLayout(layoutFont.an(), layoutFont.getColor(), layoutFont.ao() & -5 & -9);
+                    layoutFont = new FontLayout(layoutFont.GetMetrics(), layoutFont.getColor(), layoutFont.GetStyle() & -5 & -9);
                 }
             }
             else
@@ -653,25 +653,25 @@ namespace cytanor.report.renderer.paged
             // Example with az() = 100: the default offset is 100 / 3.564 = 28 and the thickness is
             // 100 / 20.08 = 4, both truncated. Alignments other than 0 and 4 use half the ascent
             // instead.
-            int offsetValue = ByteCodeHelper.f2i(layoutFont.an().az() / 3.564151f);
+            int offsetValue = ByteCodeHelper.f2i(layoutFont.GetMetrics().az() / 3.564151f);
             switch (alignment)
             {
                 case 4:
                 case 0:
                     break;
                 default:
-                    offsetValue = layoutFont.an().getAscent() / 2;
+                    offsetValue = layoutFont.GetMetrics().getAscent() / 2;
                     break;
             }
 
-            int thickness = ByteCodeHelper.f2i(layoutFont.an().az() / 20.078432f);
+            int thickness = ByteCodeHelper.f2i(layoutFont.GetMetrics().az() / 20.078432f);
             bool interrupted;
             if (rotation == 90 || rotation == 270)
             {
                 interrupted = this.strikeStartX != -1 && x != this.strikeStartX;
                 if (rotation == 270 && alignment == 2)
                 {
-                    interrupted &= x + layoutFont.an().getAscent() + layoutFont.an().getLeading() != this.strikeStartX;
+                    interrupted &= x + layoutFont.GetMetrics().getAscent() + layoutFont.GetMetrics().getLeading() != this.strikeStartX;
                 }
             }
             else
@@ -734,7 +734,7 @@ namespace cytanor.report.renderer.paged
                     // For 270 degrees with alignment 2, the stored start X was shifted by ascent
                     // plus leading. A run at the unshifted x therefore still continues the same
                     // line.
-                    interrupted &= x + layoutFont.an().getAscent() + layoutFont.an().getLeading() != this.underlineStartX;
+                    interrupted &= x + layoutFont.GetMetrics().getAscent() + layoutFont.GetMetrics().getLeading() != this.underlineStartX;
                 }
             }
             else
@@ -756,7 +756,7 @@ namespace cytanor.report.renderer.paged
                     this.underlineStartX = x;
                     if (rotation == 270 && alignment == 2)
                     {
-                        this.underlineStartX += layoutFont.an().getAscent() + layoutFont.an().getLeading();
+                        this.underlineStartX += layoutFont.GetMetrics().getAscent() + layoutFont.GetMetrics().getLeading();
                     }
                 }
                 else
@@ -792,10 +792,10 @@ namespace cytanor.report.renderer.paged
             // Offset and thickness keep the largest value seen across the merged run, so mixed
             // font sizes share one line. Example with az() = 100: offset 100 / 16.44 = 6,
             // thickness 7, or 10 when bold. f2i truncates.
-            this.underlineOffset = Math.Max(this.underlineOffset, ByteCodeHelper.f2i(layoutFont.an().az() / 16.437788f));
+            this.underlineOffset = Math.Max(this.underlineOffset, ByteCodeHelper.f2i(layoutFont.GetMetrics().az() / 16.437788f));
             int thickness = !layoutFont.isBold()
-                ? ByteCodeHelper.f2i(layoutFont.an().az() / 12.525581f)
-                : ByteCodeHelper.f2i(layoutFont.an().az() / 9.65334f);
+                ? ByteCodeHelper.f2i(layoutFont.GetMetrics().az() / 12.525581f)
+                : ByteCodeHelper.f2i(layoutFont.GetMetrics().az() / 9.65334f);
             this.underlineThickness = Math.Max(this.underlineThickness, thickness);
             this.underlineColor = layoutFont.getColor();
         }

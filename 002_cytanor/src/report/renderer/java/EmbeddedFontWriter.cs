@@ -131,7 +131,7 @@ namespace cytanor.report.renderer.paged
         public virtual global::cytanor.font.layout.FontMetrics GetLayoutFont(string fontName, int style, int size, string text)
         {
             bool flag = false;
-            global::cytanor.font.layout.GlyphLayout layout = cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().a(fontName, style, size, fontEngine);
+            global::cytanor.font.layout.GlyphLayout layout = cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetTrueTypeLayout(fontName, style, size, fontEngine);
             if (layout != null)
             {
                 if (layout.isEmbedded())
@@ -148,7 +148,7 @@ namespace cytanor.report.renderer.paged
             {
                 fontName = cytanor.font.FontMapper.ResolveFamily(fontName);
             }
-            return cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().a(fontName, style, size, flag);
+            return cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetFontLayout(fontName, style, size, flag);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -171,8 +171,8 @@ namespace cytanor.report.renderer.paged
                 global::cytanor.font.layout.FontLayout run = (global::cytanor.font.layout.FontLayout)iterator.next();
                 int fontId = 0;
                 int glyphCount = 0;
-                int style = run.ao();
-                global::cytanor.font.layout.FontMetrics metrics = GetBaseFont(run).aE();
+                int style = run.GetStyle();
+                global::cytanor.font.layout.FontMetrics metrics = GetBaseFont(run).GetTarget();
                 if (metrics is cytanor.font.layout.GlyphLayout && ((cytanor.font.layout.GlyphLayout)metrics).isEmbedded())
                 {
                     try
@@ -220,7 +220,7 @@ namespace cytanor.report.renderer.paged
 		})]
         private static cytanor.font.layout.FontMetrics GetBaseFont(cytanor.font.layout.FontLayout run)
         {
-            cytanor.font.layout.FontMetrics metrics = run.an().aE();
+            cytanor.font.layout.FontMetrics metrics = run.GetMetrics().GetTarget();
             if (metrics is cytanor.report.layout.FontModeWrapper)
             {
                 return ((cytanor.report.layout.FontModeWrapper)(object)metrics).GetInnerFont();
@@ -294,8 +294,8 @@ namespace cytanor.report.renderer.paged
 		})]
         internal virtual int GetOrAddRun(global::cytanor.font.layout.FontLayout run)
         {
-            cytanor.font.layout.FontMetrics metrics = run.an();
-            string key = new global::java.lang.StringBuilder().append(metrics.getName()).append(run.ao()).append(" ").append(metrics.az()).toString();
+            cytanor.font.layout.FontMetrics metrics = run.GetMetrics();
+            string key = new global::java.lang.StringBuilder().append(metrics.getName()).append(run.GetStyle()).append(" ").append(metrics.az()).toString();
             global::java.lang.Integer integer = (global::java.lang.Integer)this.runIndexes.get(key);
             if (integer != null)
             {

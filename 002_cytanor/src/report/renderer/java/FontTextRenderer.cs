@@ -38,7 +38,7 @@ namespace cytanor.report.renderer.paged
 			bool flag = false;
 			// Looks up the font through the resolver first. Only an embedded match is used
 			// directly.
-			cytanor.font.layout.GlyphLayout layout = cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().a(fontName, style, size, this.fontEngine);
+			cytanor.font.layout.GlyphLayout layout = cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetTrueTypeLayout(fontName, style, size, this.fontEngine);
 			if (layout != null)
 			{
 				if (layout.isEmbedded())
@@ -60,7 +60,7 @@ namespace cytanor.report.renderer.paged
 				// Without native fonts the name is mapped to a family the runtime can resolve.
 				fontName = cytanor.font.FontMapper.ResolveFamily(fontName);
 			}
-			return cytanor.report.renderer.doc.SessionFontFlyweight.GetOrCreate(cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().a(fontName, style, size, flag));
+			return cytanor.report.renderer.doc.SessionFontFlyweight.GetOrCreate(cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetFontLayout(fontName, style, size, flag));
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(59)]

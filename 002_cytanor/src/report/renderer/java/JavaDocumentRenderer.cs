@@ -172,7 +172,7 @@ namespace cytanor.report.renderer.paged
 				if (font != null)
 				{
 					color = font.getColor();
-					width = font.an().stringWidth(text2);
+					width = font.GetMetrics().stringWidth(text2);
 				}
 				else
 				{

@@ -287,7 +287,7 @@ namespace cytanor.report.renderer.pdf
 					writer.SetTextRenderMode(0);
 				}
 				writer.EndText();
-				int ao = d.GetFont().ao();
+				int ao = d.GetFont().GetStyle();
 				// Bit 4 of the font flags draws a rule under the text and bit 8 draws one through
 				// it. Both rules follow the rotated baseline, with a length equal to the run
 				// width.
@@ -470,7 +470,7 @@ namespace cytanor.report.renderer.pdf
 		private void DrawTextOutline(int i1, int i2, TextRun d)
 		{
 			PdfContentWriter writer = GetContentWriter();
-			java.awt.Font aB = d.GetMetrics().aB();
+			java.awt.Font aB = d.GetMetrics().GetFont();
 			java.awt.font.FontRenderContext fontRenderContext = new java.awt.font.FontRenderContext(null, true, true);
 			AffineTransform translateInstance = AffineTransform.getTranslateInstance(this.canvas.ConvertX(i1), this.canvas.ConvertY(i2));
 			translateInstance.scale(0.75, -0.75);
@@ -506,7 +506,7 @@ namespace cytanor.report.renderer.pdf
 						{
 							string str = appearance.GetAppearance().GetOnState();
 							FontLayout font = ((WidgetAppearance)appearance).GetFontLayout();
-							double num = font.an().getAscent() / 20;
+							double num = font.GetMetrics().getAscent() / 20;
 							int num2 = this.canvas.ToUnitsX(rectangle2D.getX());
 							int num3 = this.canvas.ToUnitsY(rectangle2D.getY() - rectangle2D.getHeight() / 2.0 - num / 2.0);
 							try
@@ -573,7 +573,7 @@ namespace cytanor.report.renderer.pdf
 			for (int i3 = 0; i3 < length; i3++)
 			{
 				int num5 = text[i3];
-				int num6 = font.h(num5);
+				int num6 = font.GetCharWidth(num5);
 				int start;
 				int j;
 				switch (this.textDirection)
@@ -586,7 +586,7 @@ namespace cytanor.report.renderer.pdf
 					// and 3 apply the same shift in their own direction.
 					if (innerFont != null)
 					{
-						j += (num6 - innerFont.h(num5)) / 2;
+						j += (num6 - innerFont.GetCharWidth(num5)) / 2;
 					}
 					break;
 				case 2:
@@ -594,7 +594,7 @@ namespace cytanor.report.renderer.pdf
 					j = 0;
 					if (innerFont != null)
 					{
-						j -= (num6 - innerFont.h(num5)) / 2;
+						j -= (num6 - innerFont.GetCharWidth(num5)) / 2;
 					}
 					break;
 				case 3:
@@ -602,7 +602,7 @@ namespace cytanor.report.renderer.pdf
 					j = -num2;
 					if (innerFont != null)
 					{
-						j += (num6 - innerFont.h(num5)) / 2;
+						j += (num6 - innerFont.GetCharWidth(num5)) / 2;
 					}
 					break;
 				default:

@@ -111,7 +111,7 @@ namespace cytanor.report.renderer.txt
 			}
 			writer = (TxtDocumentWriter)(object)a;
 			fontMetrics = writer.getCapabilities().CreateElement("MONOSPACED", 0, 45, "");
-			charWidth = fontMetrics.h(32);
+			charWidth = fontMetrics.GetCharWidth(32);
 			int ascent = fontMetrics.getAscent();
 			lineHeight = ascent + fontMetrics.getDescent() + fontMetrics.getLeading();
 		}

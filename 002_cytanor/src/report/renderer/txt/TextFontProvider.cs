@@ -55,7 +55,7 @@ namespace cytanor.report.renderer.txt
 					fontName = "MONOSPACED";
 				}
 				int fontSize = ((global::java.lang.Number)fontSizeSetting.get()).intValue();
-				FontMetrics builtinFont = FontProvider2.GetInstance().CreateFontCache().a(fontName, 0, fontSize, false);
+				FontMetrics builtinFont = FontProvider2.GetInstance().CreateFontCache().GetFontLayout(fontName, 0, fontSize, false);
 				font = new CharWidthFont(builtinFont);
 			}
 			return SessionFontFlyweight.GetOrCreate(font);

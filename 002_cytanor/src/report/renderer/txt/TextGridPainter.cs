@@ -134,7 +134,7 @@ namespace cytanor.report.renderer.txt
 				row[pos] = ch;
 				// When fontMetrics.h of the char exceeds spaceWidth, the char takes two cells. The
 				// second cell is set to 0, and later chars move one cell right.
-				if (fontMetrics.h(ch) > spaceWidth)
+				if (fontMetrics.GetCharWidth(ch) > spaceWidth)
 				{
 					pos = i + shift;
 					shift++;

@@ -227,7 +227,7 @@ namespace cytanor.report.renderer.txt
 			this.horizontalLines = new ArrayList();
 			this.verticalLines = new ArrayList();
 			// Width of a character.
-			this.spaceWidth = this.font.h(32);
+			this.spaceWidth = this.font.GetCharWidth(32);
 			int width = this.writer.GetPageWidth() - this.writer.GetLeftMargin() - this.writer.GetRightMargin();
 			// This gives the character columns across the printable width, plus one for a position
 			// on the right edge. For example, width 600 and spaceWidth 7 give 600/7+1 = 86

@@ -1751,14 +1751,14 @@ namespace cytanor.report.renderer.doc.controller
 			}
 
 			[LineNumberTable(997)]
-			public override int MeasureString(string str)
+			public override int stringWidth(string str)
 			{
 				// Zero width means the empty gap-filling runs never take horizontal space.
 				return 0;
 			}
 
 			[LineNumberTable(1005)]
-			public override int MeasureChar(int i)
+			public override int GetCharWidth(int i)
 			{
 				return 0;
 			}

@@ -220,6 +220,22 @@ namespace cytanor.report.renderer.pdf.font
 		{
 			return stemV;
 		}
+
+		// IFont2 under the descriptor's names: PdfFontDescriptor reads the cap height, flags,
+		// bounding box and stem width of an IFont2 through these.
+		int IFont2.GetMaxWidth() => GetCapHeight();
+
+		int IFont2.GetStyleFlags() => GetFlags();
+
+		int IFont2.GetMinX() => GetBoundingBoxLeft();
+
+		int IFont2.GetMinY() => GetBoundingBoxBottom();
+
+		int IFont2.GetMaxX() => GetBoundingBoxRight();
+
+		int IFont2.GetMaxY() => GetBoundingBoxTop();
+
+		int IFont2.GetUnitsPerEm() => GetStemV();
 		
 		[LineNumberTable(new byte[]
 		                 	{

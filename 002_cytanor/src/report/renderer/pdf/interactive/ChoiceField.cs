@@ -79,7 +79,7 @@ namespace cytanor.report.renderer.pdf.interactive
 				ms.write(10);
 			}
 			// Requires Layout to have run first, since fontLayout is set only there.
-			string fontName = fontLayout.an().getName();
+			string fontName = fontLayout.GetMetrics().getName();
 			string resourceName = fontName + "_NOT_EMB_";
 			global::cytanor.report.renderer.pdf.model.PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(resourceName, 0, 240, "", (global::cytanor.report.renderer.pdf.model.PageObject)null);
 			byte[] fontReference = fontResource.GetReference();

@@ -88,7 +88,7 @@ namespace cytanor.report.renderer.pdf.interactive
 
 		private static int LineHeight(global::cytanor.font.layout.FontLayout layoutFont)
 		{
-			global::cytanor.font.layout.FontMetrics o = layoutFont.an();
+			global::cytanor.font.layout.FontMetrics o = layoutFont.GetMetrics();
 			int num = o.getAscent() + o.getDescent() + o.getLeading();
 			// Puts a floor of 240 twentieths, which is 12 points, on the line height, so tiny
 			// fonts never pack more rows in.

@@ -65,7 +65,7 @@ namespace cytanor.report.renderer.pdf.interactive
 				ms.write(10);
 			}
 			// Layout must run before this, since font is set only there.
-			string fontName = font.an().getName();
+			string fontName = font.GetMetrics().getName();
 			string resourceName = fontName + "_NOT_EMB_";
 			PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(resourceName, 0, 240, "", (PageObject)null);
 			byte[] fontReference = fontResource.GetReference();
@@ -73,7 +73,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			// name.
 			string fontKey = fontName.Replace(" ", "");
 			ms.writeASCII("/DA(/" + fontKey + " ");
-			int fontSize = font.an().aA();
+			int fontSize = font.GetMetrics().aA();
 			ms.writeIntAsString(fontSize);
 			ms.writeASCII(" Tf 0 g)");
 			ms.writeASCII("/DR<</Font<</" + fontKey + " ");

@@ -27,7 +27,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			{
 				k.GetCurrentStream().DrawBox(0, 0, r.width, r.height, c, (string)null, (string)null, false);
 			}
-			global::cytanor.font.layout.FontMetrics metrics = layoutFont.an();
+			global::cytanor.font.layout.FontMetrics metrics = layoutFont.GetMetrics();
 			// Widths and heights are in twentieths of a point here, so 40 leaves a two-point
 			// margin in total around the caption.
 			int width = metrics.stringWidth(text) + 40;
@@ -39,7 +39,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			{
 				float scale = global::java.lang.Math.min((float)r.width / (float)width, (float)r.height / (float)height);
 				float size = scale * metrics.aA();
-				global::java.awt.Font font = metrics.aB().deriveFont(size);
+				global::java.awt.Font font = metrics.GetFont().deriveFont(size);
 				global::cytanor.font.layout.FallbackLayout.hei();
 				// The third argument is the new size in twentieths, matching the units used for
 				// the box.

@@ -170,7 +170,7 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		public override FontMetrics CreateLayout(string str, int num)
 		{
-			return FontProvider2.GetInstance().CreateFontCache().a(str, this.getStyle(), num, this.fontResolver);
+			return FontProvider2.GetInstance().CreateFontCache().GetTrueTypeLayout(str, this.getStyle(), num, this.fontResolver);
 		}
 
 		/// <summary>

@@ -104,7 +104,7 @@ namespace cytanor.report.renderer.pdf.model.font
 				stemV = 74;
 				// The bounds are multiplied by 15 before scaling; Y values are negated and swapped
 				// because Java bounds grow downward while PDF grows upward.
-				Rectangle2D bounds = metrics.aB().getMaxCharBounds(FallbackLayout.getFontRenderContext());
+				Rectangle2D bounds = metrics.GetFont().getMaxCharBounds(FallbackLayout.getFontRenderContext());
 				int minX = (int)(bounds.getMinX() * 15.0);
 				int minY = (int)(bounds.getMinY() * 15.0);
 				int maxX = (int)(bounds.getMaxX() * 15.0);

@@ -12,14 +12,14 @@ namespace cytanor.report.renderer.pdf.model.font
 	/// </summary>
 	public class SystemType0Font : PdfFontResource
 	{
-		private n descendantFont;
+		private CidType0Font descendantFont;
 
 		private PdfAsianFontEncoding encoding;
 
 		public SystemType0Font(PdfContext context, long length, int style, string name) : base(context, length, style, name)
 		{
 			this.encoding = PdfAsianFontEncoding.ForCodePage(this.GetContext().GetRenderer().GetCodePage());
-			this.descendantFont = new n(this.GetContext(), this.GetByteLength(), this.getStyle(), name, this.encoding);
+			this.descendantFont = new CidType0Font(this.GetContext(), this.GetByteLength(), this.getStyle(), name, this.encoding);
 		}
 
 		public override bool CanHandle(string str)

@@ -31,7 +31,7 @@ namespace cytanor.report.renderer.pdf.model.font
 		[LineNumberTable(46)]
 		public override FontMetrics CreateLayout(string name, int fontSize)
 		{
-			return FontProvider2.GetInstance().CreateFontCache().a(name, getStyle(), fontSize, true);
+			return FontProvider2.GetInstance().CreateFontCache().GetFontLayout(name, getStyle(), fontSize, true);
 		}
 
 		[LineNumberTable(54)]

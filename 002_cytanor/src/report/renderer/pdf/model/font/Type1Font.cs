@@ -85,7 +85,7 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		public override FontMetrics CreateLayout(string name, int size)
 		{
-			return FontProvider2.GetInstance().CreateFontCache().a(PdfFontMapper.GetFontFamilyIndex(name, GetByteLength()), name, getStyle(), size, GetByteLength());
+			return FontProvider2.GetInstance().CreateFontCache().GetStyledLayout(PdfFontMapper.GetFontFamilyIndex(name, GetByteLength()), name, getStyle(), size, GetByteLength());
 		}
 
 		public override bool CanHandle(string str)
