@@ -10,7 +10,16 @@ namespace cytanor.problemfinder.rules
 			private global::cytanor.report.Element TargetElement;
 			private Int32 MaxWidth;
 			internal RuleElementOutOfSection Rule;
-			
+
+			/// <summary>Moves the element (shrinking it first if it is wider) so it ends at maxWidth.</summary>
+			internal FitInSectionAction(RuleElementOutOfSection rule, global::cytanor.report.Element element, int maxWidth)
+				: base(global::cytanor.problemfinder.i18n.Msg.getMsg("ProblemFinder.Rule.ElementOutOfSection.AutofixDetail"))
+			{
+				Rule = rule;
+				TargetElement = element;
+				MaxWidth = maxWidth;
+			}
+
 			public override void actionPerformed(java.awt.@event.ActionEvent e)
 			{
 				// Nothing is resized unless the element is wider than the limit; otherwise it is

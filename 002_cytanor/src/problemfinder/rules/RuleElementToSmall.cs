@@ -102,6 +102,16 @@ namespace cytanor.problemfinder.rules
             private Engine engine;
             internal RuleElementToSmall owner;
 
+            /// <summary>Widens the element (enlargeWidth) or makes it as high as its font.</summary>
+            internal EnlargeElementAction(RuleElementToSmall owner, Engine engine, Element element, bool enlargeWidth)
+                : base(Msg.getMsg("ProblemFinder.Rule.ElementToSmall.AutofixDetail"))
+            {
+                this.owner = owner;
+                this.engine = engine;
+                this.element = element;
+                this.enlargeWidth = enlargeWidth;
+            }
+
             public override void actionPerformed(ActionEvent actionEvent)
             {
                 // The height fix uses the font's ascent plus descent for font elements, and 300

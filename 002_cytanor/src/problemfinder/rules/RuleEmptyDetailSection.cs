@@ -94,9 +94,9 @@ namespace cytanor.problemfinder.rules
 					}
 					if (emptyDetailFound)
 					{
-						string areaName = Msg.getAreaName(engine.getArea("D"));
+						string areaName = Msg.getAreaName(engine.getArea(global::cytanor.report.Engine.DETAILS));
 						string msg = Msg.getMsg("ProblemFinder.Rule.EmptyDetailSection.warn");
-						((java.util.List)linkedList).add(new ProblemFinderWarningImpl(engine.getArea("D"), ProblemFinderWarning.Type.WarningInstance, this, msg, areaName, null));
+						((java.util.List)linkedList).add(new ProblemFinderWarningImpl(engine.getArea(global::cytanor.report.Engine.DETAILS), ProblemFinderWarning.Type.WarningInstance, this, msg, areaName, null));
 					}
 				}
 			}

@@ -136,7 +136,7 @@ namespace cytanor.report.renderer.@base
                     new global::cytanor.report.crosstab.CrossTabAccessor(this);
                 RenderSession z = RenderSession.getCurrent();
                 // Statics are set up before the first model is built.
-                global::cytanor.report.crosstab.CrossTabRowSource.InitializeStatics();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::cytanor.report.crosstab.CrossTabRowSource).TypeHandle);
                 ctdc = new global::cytanor.report.crosstab.CrossTabRowSource(z.getRendererBase(),
                     (global::cytanor.report.crosstab.ICrossTabModel)y, (CrossTab)GetElement());
             }

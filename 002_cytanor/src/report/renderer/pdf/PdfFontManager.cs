@@ -470,7 +470,7 @@ namespace cytanor.report.renderer.pdf
                 }
                 case 7:
                 {
-                    cytanor.report.renderer.pdf.model.font.TrueTypeFont.dxl();
+                    cytanor.report.renderer.pdf.model.font.TrueTypeFont.InitStatics();
                     return new cytanor.report.renderer.pdf.model.font.TrueTypeFont(context, encoding, style, fontName, size, context.GetResources());
                 }
                 case 4:

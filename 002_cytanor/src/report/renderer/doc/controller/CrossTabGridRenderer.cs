@@ -222,10 +222,10 @@ namespace cytanor.report.renderer.doc.controller
                         this.controller.MeasureFieldElement((cytanor.report.renderer.@base.FieldFormatter) ElementRenderer.getElementState(reportElement), sectionHeight - reportElement.getY());
                         break;
                       case 46:
-                        this.controller.MeasureElement(new cytanor.report.renderer.@base.PictureElementState((Section) null, (Picture) reportElement), sectionHeight - reportElement.getY());
+                        this.controller.MeasureElement(new cytanor.report.renderer.@base.PictureElementState((cytanor.report.renderer.@base.SectionRenderer) null, (Picture) reportElement), sectionHeight - reportElement.getY());
                         break;
                       case 48:
-                        this.controller.ArrangeContent(new cytanor.report.renderer.@base.PictureElementState((Section) null, (DatabasePicture) reportElement), sectionHeight - reportElement.getY());
+                        this.controller.ArrangeContent(new cytanor.report.renderer.@base.PictureElementState((cytanor.report.renderer.@base.SectionRenderer) null, (DatabasePicture) reportElement), sectionHeight - reportElement.getY());
                         break;
                       case 68:
                          this.controller.PaintBean((JavaBean) reportElement);

@@ -245,7 +245,7 @@ namespace cytanor.report.renderer.doc.controller
 			try
 			{
 				Field field = fieldElement.getField();
-				object raw = this.controller.GetDataSource().c(field);
+				object raw = this.controller.GetDataSource().GetFieldValue(true, field);
 				value = FormulaEvaluator.EvaluateValue(fieldElement.getManualFormatFormula(), raw, field);
 			}
 			catch (FormulaEvalException ex)
@@ -266,7 +266,7 @@ namespace cytanor.report.renderer.doc.controller
 			}
 			// When suppress-if-duplicated is set and the value equals the previous one, null is
 			// returned, so the caller writes nothing.
-			if (GeneralPropertyFormulas.IsSuppressIfDuplicated(fieldElement) && this.controller.GetFormulaContext().vT().b(formatter.GetElementValue(), value) == 0)
+			if (GeneralPropertyFormulas.IsSuppressIfDuplicated(fieldElement) && this.controller.GetFormulaContext().GetAstFactory().CompareObjects(formatter.GetElementValue(), value) == 0)
 			{
 				return null;
 			}

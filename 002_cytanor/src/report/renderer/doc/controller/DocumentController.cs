@@ -998,7 +998,7 @@ namespace cytanor.report.renderer.doc.controller
         return this.DrawDecoderPicture(b, i, element, (Decoder2) decoder);
       int width = element.getWidth();
       int height = element.getHeight();
-      java.awt.Image image = PictureImageHelper.a(decoder, width, height);
+      java.awt.Image image = PictureImageHelper.GetDecodedImage(decoder, width, height);
       return this.DrawPicture(b, image, decoder, b.HasEncodedData());
     }
 
@@ -1037,7 +1037,7 @@ namespace cytanor.report.renderer.doc.controller
           textElement.setHyperlinkUrl(new java.lang.StringBuilder().append(this.baseUrl).append("&subreport_ondemand=").append(s.getHyperlinkUrl()).append(str).toString());
           textElement.setToolTipsText(GeneralPropertyFormulas.GetToolTipText(s));
         }
-        this.MeasureText(new @base.TextRenderer((Element) null, (Element) textElement), s.getHeight());
+        this.MeasureText(new @base.TextRenderer((@base.SectionRenderer) null, textElement), s.getHeight());
       }
       else
         this.visitor.SetPageNumber(i);
@@ -1174,7 +1174,7 @@ namespace cytanor.report.renderer.doc.controller
 
     static DocumentController()
     {
-      ReportRendererBase.Marker();
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ReportRendererBase).TypeHandle);
       sessionMaps = new cytanor.thread.SessionLocal();
       cellDistributionConfig = new CellDistributionConfig(cytanor.config.ConfigKey.XLS_CELLDISTRIBUTION);
     }

@@ -139,7 +139,7 @@ namespace cytanor.report.renderer.pdf.model.font
 		{
 			// Outlines reported as Type 1 get subtype CIDFontType0, and all others get
 			// CIDFontType2.
-			if (fontWriter.bp().cq().isType1())
+			if (fontWriter.GetFontData().GetFontData().isType1())
 			{
 				output.write(global::cytanor.font.FontMapper.getBytes("CIDFontType0"));
 			}

@@ -16,7 +16,7 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		public virtual bool isType1()
 		{
-			return fontWriter.bp().cq().isType1();
+			return fontWriter.GetFontData().GetFontData().isType1();
 		}
 
 		public EmbeddedFontFile(PdfContext context, FontSubsetWriter fontWriter) : base(context, PdfObject.ObjectKind.IndirectFoot)
@@ -34,7 +34,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			{
 				// An IOException is rethrown unchecked, naming the font source so a failed export
 				// can be traced.
-				string message = new java.lang.StringBuilder().append("Cannot access font file:").append(fontWriter.bp().co()).toString();
+				string message = new java.lang.StringBuilder().append("Cannot access font file:").append(fontWriter.GetFontData().GetFullName()).toString();
 				throw new java.lang.IllegalStateException(message, ex);
 			}
 		}

@@ -88,10 +88,10 @@ namespace cytanor.report.renderer.pdf.model.font
 			string text = new StringBuilder().append(this.subsetPrefix).append('+').append(this.fontName).toString();
 			// For Type 1 font data the internal font name replaces the given name when one is
 			// present; otherwise the given name stays.
-			int num = this.fontWriter.GetFontData().cq().isType1() ? 1 : 0;
+			int num = this.fontWriter.GetFontData().GetFontData().isType1() ? 1 : 0;
 			if (num != 0)
 			{
-				string text2 = this.fontWriter.GetFontData().cs();
+				string text2 = this.fontWriter.GetFontData().GetFileName();
 				if (text2 != null)
 				{
 					text = new StringBuilder().append(this.subsetPrefix).append('+').append(text2).toString();
@@ -121,9 +121,9 @@ namespace cytanor.report.renderer.pdf.model.font
 		private void Initialize(PdfContext context, EmbeddedFontFile fontFile, CidFontDictionary cidFont, ToUnicodeMap toUnicode)
 		{
 			string text = new StringBuilder().append(this.subsetPrefix).append('+').append(this.fontName).toString();
-			if (this.fontWriter.GetFontData().cq().isType1())
+			if (this.fontWriter.GetFontData().GetFontData().isType1())
 			{
-				string text2 = this.fontWriter.GetFontData().cs();
+				string text2 = this.fontWriter.GetFontData().GetFileName();
 				if (text2 != null)
 				{
 					text = new StringBuilder().append(this.subsetPrefix).append('+').append(text2).toString();

@@ -96,7 +96,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			}
 			else
 			{
-				FontMetrics metrics = trueTypeFont.CreateLayout(trueTypeFont.getFontName(), trueTypeFont.az());
+				FontMetrics metrics = trueTypeFont.CreateLayout(trueTypeFont.getFontName(), trueTypeFont.GetSize());
 				int units = metrics.az();
 				ascent = Scale(metrics.getAscent() * 1000, units);
 				descent = Scale(-metrics.getDescent() * 1000, units);
@@ -187,7 +187,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			{
 				bool isType1 = false;
 				// Type 1 data goes under /FontFile3, everything else under /FontFile2.
-				if (font is cytanor.font.truetype.TrueTypeFont && ((cytanor.font.truetype.TrueTypeFont)font).GetFontData().cq().isType1())
+				if (font is cytanor.font.truetype.TrueTypeFont && ((cytanor.font.truetype.TrueTypeFont)font).GetFontData().GetFontData().isType1())
 				{
 					isType1 = true;
 				}

@@ -24,7 +24,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			: base(context, number, index, 7, name)
 		{
 			size = fontSize;
-			SetPainter(factory);
+			Initialize(factory);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
