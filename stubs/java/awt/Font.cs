@@ -16,6 +16,9 @@ namespace java.awt
         private float tracking;
         internal SkiaSharp.SKTypeface typefaceData;
         private string familyOverride;
+        // The family a font was given explicitly; FontSupport matches it without asking getFamily,
+        // which itself needs the matched typeface.
+        internal string FamilyOverride => familyOverride;
 
         public Font(string name, int style, int size) : this(name, style, (float)size) { }
         private Font(string name, int style, float sizeF)

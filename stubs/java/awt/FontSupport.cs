@@ -39,7 +39,7 @@ namespace java.awt
                 var style = new SKFontStyle((f.getStyle() & Font.BOLD) != 0 ? SKFontStyleWeight.Bold : SKFontStyleWeight.Normal, SKFontStyleWidth.Normal,
                     (f.getStyle() & Font.ITALIC) != 0 ? SKFontStyleSlant.Italic : SKFontStyleSlant.Upright);
                 var tf = SKFontManager.Default.MatchFamily(LogicalToFamily(f.getName()), style)
-                    ?? SKFontManager.Default.MatchFamily(LogicalToFamily(f.getFamily()), style)
+                    ?? (f.FamilyOverride != null ? SKFontManager.Default.MatchFamily(LogicalToFamily(f.FamilyOverride), style) : null)
                     ?? SKFontManager.Default.MatchFamily("DejaVu Sans", style);
                 return tf ?? SKTypeface.Default;
             });

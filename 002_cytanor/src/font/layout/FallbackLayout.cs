@@ -57,7 +57,7 @@ namespace cytanor.font.layout
 		{
 			if (font == null)
 			{
-				font = FontMapper.CreateFont(getName(), getStyle(), az());
+				font = base.GetFont();
 			}
 			return font;
 		}
