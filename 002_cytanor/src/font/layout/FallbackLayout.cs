@@ -113,7 +113,7 @@ namespace cytanor.font.layout
 
 		public override int getLeading()
 		{
-			return ToLayout(getFont().getLineMetrics("X", renderContext).getLeading());
+			return LeadingOr(ToLayout(getFont().getLineMetrics("X", renderContext).getLeading()));
 		}
 
 		public override bool canDisplay(char ch)

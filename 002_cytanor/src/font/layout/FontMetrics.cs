@@ -18,6 +18,9 @@ namespace cytanor.font.layout
 
 		private int size;
 
+		/// <summary>A leading set with l(), or -1 for the leading the font gives.</summary>
+		private int leading = -1;
+
 		protected FontMetrics(string name, int style, int size)
 		{
 			this.name = name;
@@ -30,6 +33,7 @@ namespace cytanor.font.layout
 			name = info.GetString("name");
 			style = info.GetInt32("style");
 			size = info.GetInt32("size");
+			leading = info.GetInt32("leading");
 		}
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -37,6 +41,7 @@ namespace cytanor.font.layout
 			info.AddValue("name", name);
 			info.AddValue("style", style);
 			info.AddValue("size", size);
+			info.AddValue("leading", leading);
 		}
 
 		public virtual string getName()
@@ -71,6 +76,18 @@ namespace cytanor.font.layout
 		public abstract int getDescent();
 
 		public abstract int getLeading();
+
+		/// <summary>Sets the leading these metrics report from now on (for fonts that give none).</summary>
+		public virtual void l(int leading)
+		{
+			this.leading = leading;
+		}
+
+		/// <summary>The leading set with l(), else the measured one.</summary>
+		protected int LeadingOr(int measured)
+		{
+			return leading >= 0 ? leading : measured;
+		}
 
 		/// <summary>The advance of one code point.</summary>
 		public virtual int GetCharWidth(int ch)

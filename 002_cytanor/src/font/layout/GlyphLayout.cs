@@ -56,7 +56,7 @@ namespace cytanor.font.layout
 
 		public override int getLeading()
 		{
-			return Scale(font.GetLineGap());
+			return LeadingOr(Scale(font.GetLineGap()));
 		}
 
 		/// <summary>Whether the font file may be embedded (subset) into the output.</summary>

@@ -61,7 +61,7 @@ namespace cytanor.font.layout
 
 		public override int getLeading()
 		{
-			return baseLayout.getLeading();
+			return LeadingOr(baseLayout.getLeading());
 		}
 
 		public override bool canDisplay(char ch)
