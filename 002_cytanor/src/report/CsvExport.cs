@@ -341,7 +341,7 @@ namespace cytanor.report
 
 		protected internal override cytanor.report.renderer.@base.LineRenderState CreatePageStyle()
 		{
-			return new CsvExportRenderer.SavedState();
+			return new cytanor.report.renderer.@base.LineRenderState();
 		}
 
 		protected internal override void ApplyRenderState(cytanor.report.renderer.@base.LineRenderState state)
