@@ -168,12 +168,6 @@ namespace cytanor.font
 			return localName != null && !String.instancehelper_equals(localName, name);
 		}
 
-		/// <summary>The family name in the default language (the family name where the font gives none).</summary>
-		public virtual string getLocalizedName()
-		{
-			return localName != null ? localName : name;
-		}
-
 		public virtual FontFamily getNext()
 		{
 			return next;
