@@ -460,8 +460,8 @@ namespace cytanor.report.svg
         public static void writeRotateString(MemoryStream @out, string text, int x, int y, int textRotation, FontLayout fontContext)
         {
             int color = fontContext.getColor();
-            cytanor.font.layout.FontMetrics metrics = fontContext.GetFontMetrics();
-            int fontSizeTwips = metrics.GetSizeTwips();
+            cytanor.font.layout.FontMetrics metrics = fontContext.GetMetrics();
+            int fontSizeTwips = metrics.az();
             string name = metrics.getName();
             int defaultStyles = fontContext.GetStyle();
             writeRotateString(@out, text, x, y, textRotation, name, defaultStyles, fontSizeTwips, color);
@@ -929,7 +929,7 @@ namespace cytanor.report.svg
 
         private static byte[] EncodeText(string str)
         {
-            return jasper.String.instancehelper_getBytes(TextEncoder.Encode(str), "UTF8");
+            return jasper.String.instancehelper_getBytes(StringFunctions.encodeXML(str), "UTF8");
         }
 
         private static string GetGenericFontFamily(string fontName)

@@ -215,7 +215,7 @@ namespace cytanor.report.encode.html
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override cytanor.html.SolrivikHtmlDocument createDefaultDocument()
 			{
-				cytanor.html.SolrivikHtmlDocument solrivikHtmlDocument = base.createDefaultDocument();
+				cytanor.html.SolrivikHtmlDocument solrivikHtmlDocument = (cytanor.html.SolrivikHtmlDocument)base.createDefaultDocument();
 				// Negative priority loads the document synchronously, so layout is complete before
 				// printing.
 				solrivikHtmlDocument.setAsynchronousLoadPriority(-1);

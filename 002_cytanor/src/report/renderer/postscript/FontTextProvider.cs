@@ -55,10 +55,10 @@ namespace cytanor.report.renderer.postscript
 		{
 			// Tries the resolver-backed lookup first and falls back to the second lookup when it
 			// returns null; flyweights are reused for equal metrics.
-			global::cytanor.font.layout.FontMetrics metrics = global::cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().a(fontName, style, size, fontResolver);
+			global::cytanor.font.layout.FontMetrics metrics = global::cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetTrueTypeLayout(fontName, style, size, fontResolver);
 			if ((object)metrics == null)
 			{
-				metrics = global::cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().a(fontName, style, size, false, true);
+				metrics = global::cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetOrCreateFontLayout(fontName, style, size, false, true);
 			}
 			return global::cytanor.report.renderer.doc.SessionFontFlyweight.GetOrCreate(metrics);
 		}

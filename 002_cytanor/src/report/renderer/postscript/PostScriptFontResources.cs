@@ -356,7 +356,7 @@ namespace cytanor.report.renderer.postscript
 					return 2;
 				}
 				Integer style = Integer.valueOf(i);
-				fontNames.add(fontWriter.br());
+				fontNames.add(fontWriter.GetFontName());
 				// Marks a font whose loaded face is plain although italic was requested, so the
 				// style must be produced synthetically.
 				bool synthetic = fontWriter.bp().getStyle() == 0 && (i & 2) != 0;
@@ -451,11 +451,11 @@ namespace cytanor.report.renderer.postscript
 					throw new IllegalArgumentException("" + q.GetOffset());
 				}
 			}
-			global::cytanor.font.layout.FontMetrics o = m.an().aE();
+			global::cytanor.font.layout.FontMetrics o = m.GetMetrics().aE();
 			string text = o.getName();
 			// Only the two low style bits (bold, italic) choose the font; higher bits are checked
 			// below for the decoration decision.
-			int num = m.ao() & 3;
+			int num = m.GetStyle() & 3;
 			int num2 = o.az();
 			if (psLevel >= 3)
 			{
@@ -482,7 +482,7 @@ namespace cytanor.report.renderer.postscript
 			{
 				// In mode 4, style bits above bold and italic suppress the underline and
 				// strike-through commands.
-				if (i != 4 || (m.ao() & 0xC) <= 0)
+				if (i != 4 || (m.GetStyle() & 0xC) <= 0)
 				{
 					if (m.isUnderline())
 					{
@@ -501,7 +501,7 @@ namespace cytanor.report.renderer.postscript
 							ms.writeString(" " + num5 + " ul3 ");
 						}
 					}
-					if (m.ap())
+					if (m.IsStrikethrough())
 					{
 						ms.writeString(" [ ] 0 d ");
 						if (r == 0)

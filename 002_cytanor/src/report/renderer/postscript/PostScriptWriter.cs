@@ -85,8 +85,8 @@ namespace cytanor.report.renderer.postscript
 			isLast = textRun.IsLast();
 			fontResources.WriteTextDecorations(element, alignment, ResetFontBuffer());
 			FontLayout fontLayout = textRun.GetFont();
-			int style = fontLayout.ao();
-			currentMetrics = fontLayout.an().aE();
+			int style = fontLayout.GetStyle();
+			currentMetrics = fontLayout.GetMetrics().aE();
 			FontModeWrapper wrapper;
 			if (currentMetrics is FontModeWrapper)
 			{
@@ -180,14 +180,14 @@ namespace cytanor.report.renderer.postscript
 				string itemText = prefix + " ";
 				if (fontLayout != null)
 				{
-					FontMetrics metrics = fontLayout.an();
+					FontMetrics metrics = fontLayout.GetMetrics();
 					fontName = metrics.getName();
 					if (languageLevel >= 3)
 					{
 						fontName = PostScriptFontResources.ResolveFontAlias(fontName);
 					}
 
-					style = fontLayout.ao();
+					style = fontLayout.GetStyle();
 					fontResources.WriteTextDecorations((LayoutElement)bullet, alignment, ResetFontBuffer());
 					UpdateColor(fontLayout.getColor());
 				}
@@ -739,7 +739,7 @@ namespace cytanor.report.renderer.postscript
 					if (rotationValue == 0)
 					{
 						charOffsetX = descent;
-						charOffsetY -= currentMetrics.h((int)chars[i]) / 2 + ascent / 2;
+						charOffsetY -= currentMetrics.GetCharWidth((int)chars[i]) / 2 + ascent / 2;
 					}
 					else
 					{
@@ -748,7 +748,7 @@ namespace cytanor.report.renderer.postscript
 							charOffsetY -= descent;
 							if (chars.Length > 0)
 							{
-								charOffsetX -= currentMetrics.h((int)chars[i]) / 2 + ascent / 2;
+								charOffsetX -= currentMetrics.GetCharWidth((int)chars[i]) / 2 + ascent / 2;
 							}
 						}
 						else
@@ -758,7 +758,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetX = lineHeight - descent;
 								if (chars.Length > 0)
 								{
-									charOffsetY = currentMetrics.h((int)chars[i]) / 2 + ascent / 2;
+									charOffsetY = currentMetrics.GetCharWidth((int)chars[i]) / 2 + ascent / 2;
 								}
 							}
 							else
@@ -766,7 +766,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetY = descent;
 								if (chars.Length > 0)
 								{
-									charOffsetX = currentMetrics.h((int)chars[i]) / 2 + ascent / 2;
+									charOffsetX = currentMetrics.GetCharWidth((int)chars[i]) / 2 + ascent / 2;
 								}
 							}
 						}
@@ -779,7 +779,7 @@ namespace cytanor.report.renderer.postscript
 						charOffsetX += lineHeight;
 						if (chars.Length > 0)
 						{
-							charOffsetY = currentMetrics.h((int)chars[i]) / 2 - lineHeight / 2;
+							charOffsetY = currentMetrics.GetCharWidth((int)chars[i]) / 2 - lineHeight / 2;
 						}
 					}
 					else
@@ -789,7 +789,7 @@ namespace cytanor.report.renderer.postscript
 							charOffsetY -= lineHeight - descent;
 							if (chars.Length > 0)
 							{
-								charOffsetX = currentMetrics.h((int)chars[i]) / 2 - lineHeight / 2;
+								charOffsetX = currentMetrics.GetCharWidth((int)chars[i]) / 2 - lineHeight / 2;
 							}
 						}
 						else
@@ -799,7 +799,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetX = descent;
 								if (chars.Length > 0)
 								{
-									charOffsetY -= currentMetrics.h((int)chars[i]) / 2 - lineHeight / 2;
+									charOffsetY -= currentMetrics.GetCharWidth((int)chars[i]) / 2 - lineHeight / 2;
 								}
 							}
 							else
@@ -807,7 +807,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetY = lineHeight - descent;
 								if (chars.Length > 0)
 								{
-									charOffsetX -= currentMetrics.h((int)chars[i]) / 2 - lineHeight / 2;
+									charOffsetX -= currentMetrics.GetCharWidth((int)chars[i]) / 2 - lineHeight / 2;
 								}
 							}
 						}
@@ -820,7 +820,7 @@ namespace cytanor.report.renderer.postscript
 						charOffsetY -= lineHeight / 2;
 						if (chars.Length > 0)
 						{
-							charOffsetX = currentMetrics.h((int)chars[i]);
+							charOffsetX = currentMetrics.GetCharWidth((int)chars[i]);
 						}
 					}
 					else
@@ -830,7 +830,7 @@ namespace cytanor.report.renderer.postscript
 							charOffsetX -= lineHeight / 2;
 							if (chars.Length > 0)
 							{
-								charOffsetY -= currentMetrics.h((int)chars[i]);
+								charOffsetY -= currentMetrics.GetCharWidth((int)chars[i]);
 							}
 						}
 						else
@@ -840,7 +840,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetY = lineHeight / 2;
 								if (chars.Length > 0)
 								{
-									charOffsetX -= currentMetrics.h((int)chars[i]);
+									charOffsetX -= currentMetrics.GetCharWidth((int)chars[i]);
 								}
 							}
 							else
@@ -848,7 +848,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetX = lineHeight / 2;
 								if (chars.Length > 0)
 								{
-									charOffsetY = currentMetrics.h((int)chars[i]);
+									charOffsetY = currentMetrics.GetCharWidth((int)chars[i]);
 								}
 							}
 						}
@@ -894,23 +894,23 @@ namespace cytanor.report.renderer.postscript
 				case 3:
 					if (rotationValue == 0)
 					{
-						x += currentMetrics.h((int)chars[i]);
+						x += currentMetrics.GetCharWidth((int)chars[i]);
 					}
 					else
 					{
 						if (rotationValue == 90)
 						{
-							y -= currentMetrics.h((int)chars[i]);
+							y -= currentMetrics.GetCharWidth((int)chars[i]);
 						}
 						else
 						{
 							if (rotationValue == 180)
 							{
-								x -= currentMetrics.h((int)chars[i]);
+								x -= currentMetrics.GetCharWidth((int)chars[i]);
 							}
 							else
 							{
-								y += currentMetrics.h((int)chars[i]);
+								y += currentMetrics.GetCharWidth((int)chars[i]);
 							}
 						}
 					}

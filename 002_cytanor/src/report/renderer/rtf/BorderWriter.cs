@@ -398,7 +398,7 @@ namespace cytanor.report.renderer.rtf
                     }
                 }
                 RtfWriter2.q(memoryStream, rotation);
-                RtfWriter2.a(memoryStream, this.writer.FileBuilder());
+                RtfWriter2.WriteFrameProperties(memoryStream, this.writer.FileBuilder());
                 // Zero width or height leaves the geometry unchanged. Otherwise the frame grows
                 // upward and downward by the top and bottom border widths so the lines stay
                 // outside the content.
@@ -442,7 +442,7 @@ namespace cytanor.report.renderer.rtf
             {
                 // Nothing visible to draw: the frame is still placed at the unadjusted position so
                 // layout continues, with the rotation written after rather than before placement.
-                RtfWriter2.a(memoryStream, this.writer.FileBuilder());
+                RtfWriter2.WriteFrameProperties(memoryStream, this.writer.FileBuilder());
                 ((RtfRenderer)this.writer.PageHandler()).GetPage().WriteShapePosition(memoryStream, origLeft, origTop, origWidth, height, (allowFirst & firstFlag) != 0, secondFlag != 0);
                 RtfWriter2.q(memoryStream, rotation);
                 return true;

@@ -352,7 +352,7 @@ namespace cytanor.report.renderer.rtf
             int n3 = n & 3;
             int n4 = 0;
             string text3 = FontTableWriter.ResolveFontName(text);
-            global::cytanor.font.layout.FontMetrics font = global::cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().a(text3, n3, n2, false);
+            global::cytanor.font.layout.FontMetrics font = global::cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetFontLayout(text3, n3, n2, false);
             // Sets a leading for Unicode fonts only when the metrics report a leading of 0.
             if (IsUnicodeFont(text3) && font.getLeading() == 0)
             {

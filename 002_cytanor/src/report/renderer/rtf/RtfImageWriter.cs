@@ -345,7 +345,7 @@ namespace cytanor.report.renderer.rtf
 				}
 				else if (num == 0)
 				{
-					RtfWriter2.a(ms, writer.FileBuilder());
+					RtfWriter2.WriteFrameProperties(ms, writer.FileBuilder());
 					ms.write(RtfWriter2.btw);
 					ms.write(10);
 					ms.write(RtfWriter2.btx);

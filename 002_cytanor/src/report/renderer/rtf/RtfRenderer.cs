@@ -422,10 +422,10 @@ namespace cytanor.report.renderer.rtf
             }
             else
             {
-                // The box is cut at the bottom margin less Cf of the style; for example, page
-                // height 16000, bottom margin 1000 and Cf 0 with a top of 14500 and height 1000
+                // The box is cut at the bottom margin less the bottom padding of the style; for example, page
+                // height 16000, bottom margin 1000 and padding 0 with a top of 14500 and height 1000
                 // gives height 500.
-                int bottom = document.GetPageHeight() - document.GetBottomMargin() - style.Cf();
+                int bottom = document.GetPageHeight() - document.GetBottomMargin() - style.GetPaddingBottom();
                 if (top + height > bottom)
                 {
                     height = bottom - top;

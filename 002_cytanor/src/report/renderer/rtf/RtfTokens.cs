@@ -153,11 +153,12 @@ namespace cytanor.report.renderer.rtf
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool ContainsSymbolCharacter(string str)
 		{
-			// This returns true at the first character whose Unicode block is SymbolBlock. An
-			// empty string gives false.
+			// This returns true at the first character in the CJK Unified Ideographs block (a
+			// Chinese font name, which the font table writes with charset 136). An empty string
+			// gives false.
 			for (int i = 0; i < java.lang.String.instancehelper_length(str); i++)
 			{
-				if (UnicodeBlock.Of(java.lang.String.instancehelper_charAt(str, i)) == UnicodeBlock.SymbolBlock)
+				if (UnicodeBlock.ap(java.lang.String.instancehelper_charAt(str, i)).name() == "CjkUnifiedIdeographs")
 				{
 					return true;
 				}

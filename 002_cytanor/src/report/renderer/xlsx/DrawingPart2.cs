@@ -56,9 +56,9 @@ namespace cytanor.report.renderer.xlsx
 		/// <summary>The font id of a font (1 and up; 0 is the default font).</summary>
 		internal virtual int l(FontLayout font)
 		{
-			FontMetrics metrics = font.an();
+			FontMetrics metrics = font.GetMetrics();
 			string key = new StringBuilder().append(TextUtil.dM(metrics.getName())).append('|').append(metrics.aA()).append('|')
-				.append(font.ao()).append('|').append(font.getColor()).append('|').append(font.isUnderline()).append('|').append(font.ap()).toString();
+				.append(font.GetStyle()).append('|').append(font.getColor()).append('|').append(font.isUnderline()).append('|').append(font.IsStrikethrough()).toString();
 			Integer index = (Integer)fontIndexes.get(key);
 			if (index == null)
 			{
@@ -198,8 +198,8 @@ namespace cytanor.report.renderer.xlsx
 			for (int i = 0; i < fonts.size(); i++)
 			{
 				FontLayout font = (FontLayout)fonts.get(i);
-				FontMetrics metrics = font.an();
-				int style = font.ao();
+				FontMetrics metrics = font.GetMetrics();
+				int style = font.GetStyle();
 				writer.StartElement("font");
 				if ((style & 1) != 0)
 				{
@@ -209,7 +209,7 @@ namespace cytanor.report.renderer.xlsx
 				{
 					writer.EmptyElement("i");
 				}
-				if (font.ap())
+				if (font.IsStrikethrough())
 				{
 					writer.EmptyElement("strike");
 				}

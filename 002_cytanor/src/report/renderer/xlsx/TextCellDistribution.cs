@@ -441,13 +441,13 @@ namespace cytanor.report.renderer.xlsx
 			string fontName = global::cytanor.report.renderer.xlsx.TextUtil.dM(name);
 			int fontColor = font.getColor();
 			int color = global::cytanor.report.renderer.rtf.ColorTableWriter.ToRtfColor(fontColor);
-			int style = font.ao();
+			int style = font.GetStyle();
 			// Bit 1 of the style flags means bold and bit 2 means italic.
 			bool bold = (style & 1) != 0;
 			bool italic = (style & 2) != 0;
 			int size = metrics.aA();
 			bool underline = font.isUnderline();
-			bool strike = font.ap();
+			bool strike = font.IsStrikethrough();
 			writer.StartElement("rPr");
 			writer.EmptyElement("sz");
 			writer.WriteAttribute("val", global::java.lang.String.valueOf(size));

@@ -186,12 +186,12 @@ namespace cytanor.report.renderer.xlsx
 			fontName = TextUtil.dM(fontName);
 			int fontColor = font.getColor();
 			color = cytanor.report.renderer.rtf.ColorTableWriter.ToRtfColor(fontColor);
-			int style = font.ao();
+			int style = font.GetStyle();
 			bold = ((style & 1) == 0 ? 0 : 1) != 0;
 			italic = ((style & 2) == 0 ? 0 : 1) != 0;
 			fontSize = metrics.aA() * 100;
 			underline = font.isUnderline();
-			strikeout = font.ap();
+			strikeout = font.IsStrikethrough();
 		}
 
 		private static bool IsNumbered(int type)

@@ -568,7 +568,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             TextPropertiesStyle textStyle = null;
             if ((object)font != null)
             {
-                cytanor.font.layout.FontMetrics metrics = font.an();
+                cytanor.font.layout.FontMetrics metrics = font.GetMetrics();
                 textStyle = new TextPropertiesStyle(this.writer);
                 if ((object)metrics != null)
                 {
@@ -582,7 +582,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                 textStyle.setBold(font.isBold());
                 textStyle.setItalic(font.isItalic());
                 textStyle.setUnderline(font.isUnderline());
-                textStyle.setLineThrough(font.ap());
+                textStyle.setLineThrough(font.IsStrikethrough());
             }
 
             return textStyle;
@@ -1173,8 +1173,8 @@ namespace cytanor.report.renderer.od.Spreadsheet
                     .append(text).append("]").ToString());
             }
 
-            imgRect.x += style.BZ() - borderRect.x;
-            imgRect.y += style.Cd() - borderRect.y;
+            imgRect.x += style.GetPaddingLeft() - borderRect.x;
+            imgRect.y += style.GetPaddingTop() - borderRect.y;
             borderRect.x += GetOffsetX();
             borderRect.y += GetOffsetY();
             int backColor = style.getBackColor();
