@@ -67,7 +67,7 @@ namespace cytanor.report.renderer.html
 				}
 				if (style != null)
 				{
-					int lineWidth = GridUnits.RoundToGridUnits(HtmlRenderContext.aW(style.getLineWidth(), 1));
+					int lineWidth = GridUnits.RoundToGridUnits(HtmlRenderContext.NormalizeLineWidth(style.getLineWidth(), 1));
 					tableWidth += GetBorderWidth(style.getLeftStyle(), lineWidth) + GetBorderWidth(style.getRightStyle(), lineWidth);
 				}
 			}
@@ -107,7 +107,7 @@ namespace cytanor.report.renderer.html
 			}
 			if (style != null)
 			{
-				string text = outer.b(style);
+				string text = outer.GP().GetBlockStyle(style);
 				output.writeASCII(new StringBuilder().append(" class=\"").append(text).append("\"")
 					.toString());
 			}
@@ -295,7 +295,7 @@ namespace cytanor.report.renderer.html
 					// untouched style reuses its existing class.
 					style = new Adornment(style.getTopStyle(), style.getLeftStyle(), bottomStyle, rightStyle, topWidth, leftWidth, bottomWidth, rightWidth, style.getTopBorderColor(), style.getLeftBorderColor(), style.getBottomBorderColor(), style.getRightBorderColor(), style.getBackColor());
 				}
-				string text = context.a(style);
+				string text = context.GP().GetTextStyle(style);
 				output.writeASCII(new StringBuilder().append(" class=\"").append(text).append("\"")
 					.toString());
 			}
@@ -376,7 +376,7 @@ namespace cytanor.report.renderer.html
 				}
 				else if (innerHeight < innerWidth)
 				{
-					context.a(x, 0, innerWidth, innerHeight, false, null, 0, 4, null, null, false);
+					context.DrawFormattedText(x, 0, innerWidth, innerHeight, false, null, 0, 4, null, null, false);
 					rotationContainerOpen = true;
 					x = (y = 0);
 				}

@@ -87,7 +87,7 @@ namespace cytanor.report.renderer.html.containers {
         public virtual void Open() {
             // The writer flushes pending content into this area's buffer before it is moved to the
             // output.
-            this.writer.a(content, true, false);
+            this.writer.WriteContent(content, true, false);
             if (renderNow) {
                 content.writeTo(outputStream);
                 // The content buffer is reset so a second Open does not copy it twice.
