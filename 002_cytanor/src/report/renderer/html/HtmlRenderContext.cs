@@ -140,15 +140,24 @@ namespace cytanor.report.renderer.html
 			}
 		}
 
-		/// <summary>Writes what is waiting, the group divs to open and pending markup, into the stream in order.</summary>
+		/// <summary>
+		/// Writes what is waiting into the stream in document order: the divs of groups that start
+		/// (or continue) here, then pending markup.
+		/// </summary>
 		internal virtual void R(MemoryStream ms)
 		{
-			if (groups.PopPendingSection() is PageSection section)
+			LayoutNode before = groups.PeekOpenNode();
+			groups.WriteDelayedGroupHeaders(ms, true);
+			LayoutNode after = groups.PeekOpenNode();
+			if (after != before)
 			{
-				groups.AddPendingSection(section, true);
-				groups.WriteDelayedGroupHeaders(ms, true);
-				state.node = groups.PeekOpenNode();
+				state.node = after;
 			}
+			FlushPending(ms);
+		}
+
+		private void FlushPending(MemoryStream ms)
+		{
 			if (pending.size() > 0)
 			{
 				pending.writeTo(ms);
@@ -315,7 +324,7 @@ namespace cytanor.report.renderer.html
 		/// </summary>
 		internal virtual void WriteContent(MemoryStream ms, bool closeInline, bool endOfPage)
 		{
-			R(ms);
+			FlushPending(ms);
 			if (endOfPage)
 			{
 				b(ms, true);
@@ -397,7 +406,9 @@ namespace cytanor.report.renderer.html
 				state.container = pageContainer;
 			}
 			pageContainer.Open();
-			R(content);
+			// Groups still waiting to open continue on the next page, so only pending markup is
+			// written here.
+			FlushPending(content);
 			b(content, true);
 		}
 
@@ -451,8 +462,8 @@ namespace cytanor.report.renderer.html
 
 		// ---- IDocumentPainter ----
 
-		/// <summary>Starts a section: its area goes into the current container.</summary>
-		public virtual void DrawBorder(int x, int y, int width, int height, int kind, bool renderNow)
+		/// <summary>Starts a section: its area (with a border width, or -1) goes into the current container.</summary>
+		public virtual void DrawBorder(int x, int y, int width, int height, int border, bool renderNow)
 		{
 			FlushGraphics();
 			if (sectionOpen)
@@ -460,7 +471,7 @@ namespace cytanor.report.renderer.html
 				state.Hk().AppendNode(null);
 				ch(false);
 			}
-			state.Hk().SetBounds(x, y, width, height, -1, renderNow);
+			state.Hk().SetBounds(x, y, width, height, border, renderNow);
 			TrackHeight(y, height);
 		}
 
@@ -643,9 +654,14 @@ namespace cytanor.report.renderer.html
 			DrawCellText(x, y, width, height, style, null, null, false);
 		}
 
+		/// <summary>The end of a page's content: open frames are closed and pending pictures placed.</summary>
 		public virtual void EndCell()
 		{
-			EM();
+			while (!frames.isEmpty())
+			{
+				EM();
+			}
+			FlushGraphics();
 		}
 
 		/// <summary>Draws text lines already split by the layout, one line each.</summary>
