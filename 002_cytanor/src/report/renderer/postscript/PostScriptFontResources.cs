@@ -451,7 +451,7 @@ namespace cytanor.report.renderer.postscript
 					throw new IllegalArgumentException("" + q.GetOffset());
 				}
 			}
-			global::cytanor.font.layout.FontMetrics o = m.GetMetrics().aE();
+			global::cytanor.font.layout.FontMetrics o = m.GetMetrics().GetTarget();
 			string text = o.getName();
 			// Only the two low style bits (bold, italic) choose the font; higher bits are checked
 			// below for the decoration decision.

@@ -86,7 +86,7 @@ namespace cytanor.report.renderer.postscript
 			fontResources.WriteTextDecorations(element, alignment, ResetFontBuffer());
 			FontLayout fontLayout = textRun.GetFont();
 			int style = fontLayout.GetStyle();
-			currentMetrics = fontLayout.GetMetrics().aE();
+			currentMetrics = fontLayout.GetMetrics().GetTarget();
 			FontModeWrapper wrapper;
 			if (currentMetrics is FontModeWrapper)
 			{
