@@ -32,7 +32,7 @@ namespace tests.export2
             Assert.Null(SymbolEntityTable.GetEntity(java.lang.Integer.valueOf(39)));
         }
 
-        private static string Read(java.net.URL url)
+        internal static string Read(java.net.URL url)
         {
             Assert.NotNull(url);
             java.io.InputStream input = url.openStream();
