@@ -38,8 +38,9 @@ namespace java.awt
             {
                 var style = new SKFontStyle((f.getStyle() & Font.BOLD) != 0 ? SKFontStyleWeight.Bold : SKFontStyleWeight.Normal, SKFontStyleWidth.Normal,
                     (f.getStyle() & Font.ITALIC) != 0 ? SKFontStyleSlant.Italic : SKFontStyleSlant.Upright);
+                // Not through f.getFamily(): that asks this method again for a font that is not
+                // installed, so the fallback is the default family.
                 var tf = SKFontManager.Default.MatchFamily(LogicalToFamily(f.getName()), style)
-                    ?? SKFontManager.Default.MatchFamily(LogicalToFamily(f.getFamily()), style)
                     ?? SKFontManager.Default.MatchFamily("DejaVu Sans", style);
                 return tf ?? SKTypeface.Default;
             });
