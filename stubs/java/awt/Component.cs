@@ -63,6 +63,9 @@ namespace java.awt
         public virtual bool inside(int x, int y) => contains(x, y);
         public virtual Component getComponentAt(int x, int y) => contains(x, y) ? this : null;
         public virtual Component getComponentAt(Point p) => getComponentAt(p.x, p.y);
+        // Headless: no mouse lies over a component and no screen configuration is attached.
+        public virtual Point getMousePosition() => null;
+        public virtual GraphicsConfiguration getGraphicsConfiguration() => null;
         public virtual Point getLocationOnScreen()
         {
             if (!isShowing()) throw new IllegalComponentStateException("component must be showing on the screen to determine its location");

@@ -12,6 +12,7 @@ namespace java.awt
         public Container() { }
         protected Container(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
 
+        public virtual Point getMousePosition(bool allowChildren) => null; // headless: no mouse
         public virtual int getComponentCount() { lock (getTreeLock()) return children.Count; }
         public virtual int countComponents() => getComponentCount();
         public virtual Component getComponent(int n)

@@ -38,7 +38,7 @@ namespace java.awt
         public virtual void removeWindowFocusListener(@event.WindowFocusListener l) => RemoveListener(l);
         public virtual void addWindowStateListener(@event.WindowStateListener l) => AddListener(l);
         public virtual void removeWindowStateListener(@event.WindowStateListener l) => RemoveListener(l);
-        public virtual GraphicsConfiguration getGraphicsConfiguration() => null;
+        public override GraphicsConfiguration getGraphicsConfiguration() => null;
         public override Toolkit getToolkit() => Toolkit.getDefaultToolkit();
         public override bool isShowing() => isVisible() && isDisplayable();
         internal string Title { get => title; set => title = value; }

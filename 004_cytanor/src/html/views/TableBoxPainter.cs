@@ -33,7 +33,7 @@ namespace cytanor.html.views
 			if (view.getDocument() is cytanor.html.CssDocument)
 			{
 				cytanor.html.css.StyleResolver styleResolver = ((cytanor.html.CssDocument)view.getDocument()).getStyleResolver();
-				this.paddingDefined = new global::java.awt.Insets(global::cytanor.html.finder.AttributeFinder.PADDING_TOP.getAttributeValueNonInherit(this.getView().getElement(), styleResolver) == null ? 0 : 1, global::cytanor.html.finder.AttributeFinder.PADDING_LEFT.getAttributeValueNonInherit(this.getView().getElement(), styleResolver) == null ? 0 : 1, global::cytanor.html.finder.AttributeFinder.PADDING_BOTTOM.getAttributeValueNonInherit(this.getView().getElement(), styleResolver) == null ? 0 : 1, global::cytanor.html.finder.AttributeFinder.PADDING_RIGHT.getAttributeValueNonInherit(this.getView().getElement(), styleResolver) == null ? 0 : 1);
+				this.paddingDefined = new global::java.awt.Insets(styleResolver.getAttributeValueNonInherit(this.getView().getElement(), global::cytanor.html.finder.AttributeFinder.PADDING_TOP) == null ? 0 : 1, styleResolver.getAttributeValueNonInherit(this.getView().getElement(), global::cytanor.html.finder.AttributeFinder.PADDING_LEFT) == null ? 0 : 1, styleResolver.getAttributeValueNonInherit(this.getView().getElement(), global::cytanor.html.finder.AttributeFinder.PADDING_BOTTOM) == null ? 0 : 1, styleResolver.getAttributeValueNonInherit(this.getView().getElement(), global::cytanor.html.finder.AttributeFinder.PADDING_RIGHT) == null ? 0 : 1);
 			}
 			else
 			{
