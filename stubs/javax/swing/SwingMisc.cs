@@ -1000,6 +1000,22 @@ namespace javax.swing
             public int getUserDropAction() => dropAction;
         }
     }
+    // javax.swing.FocusManager: the old focus manager API; getCurrentManager hands on to the current
+    // KeyboardFocusManager (wrapping it, as the JDK does, when it is not a FocusManager itself).
+    public partial class FocusManager : java.awt.DefaultKeyboardFocusManager
+    {
+        public const string FOCUS_MANAGER_CLASS_PROPERTY = "FocusManagerClassName";
+        private readonly java.awt.KeyboardFocusManager target;
+        public FocusManager() { }
+        private FocusManager(java.awt.KeyboardFocusManager target) { this.target = target; }
+        public static FocusManager getCurrentManager()
+        {
+            java.awt.KeyboardFocusManager m = java.awt.KeyboardFocusManager.getCurrentKeyboardFocusManager();
+            return m as FocusManager ?? new FocusManager(m);
+        }
+        public static void setCurrentManager(FocusManager m) => java.awt.KeyboardFocusManager.setCurrentKeyboardFocusManager(m);
+        public override java.awt.Component getFocusOwner() => target != null ? target.getFocusOwner() : base.getFocusOwner();
+    }
 }
 
 namespace javax.swing.plaf.metal
@@ -1049,21 +1065,5 @@ namespace javax.swing.plaf.metal
                 "FileChooser.openDialogTitleText", "Open", "FileChooser.saveDialogTitleText", "Save",
             });
         }
-    }
-    // javax.swing.FocusManager: the old focus manager API; getCurrentManager hands on to the current
-    // KeyboardFocusManager (wrapping it, as the JDK does, when it is not a FocusManager itself).
-    public partial class FocusManager : java.awt.DefaultKeyboardFocusManager
-    {
-        public const string FOCUS_MANAGER_CLASS_PROPERTY = "FocusManagerClassName";
-        private readonly java.awt.KeyboardFocusManager target;
-        public FocusManager() { }
-        private FocusManager(java.awt.KeyboardFocusManager target) { this.target = target; }
-        public static FocusManager getCurrentManager()
-        {
-            java.awt.KeyboardFocusManager m = java.awt.KeyboardFocusManager.getCurrentKeyboardFocusManager();
-            return m as FocusManager ?? new FocusManager(m);
-        }
-        public static void setCurrentManager(FocusManager m) => java.awt.KeyboardFocusManager.setCurrentKeyboardFocusManager(m);
-        public override java.awt.Component getFocusOwner() => target != null ? target.getFocusOwner() : base.getFocusOwner();
     }
 }
