@@ -73,7 +73,7 @@ namespace cytanor.editor
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 122, 66, 105 })]
-		internal static void printStackTrace(global::java.lang.Exception ex)
+		internal static void printStackTrace(global::System.Exception ex)
 		{
 			global::cytanor.html.utils.Logger.error(ex);
 		}
