@@ -300,7 +300,7 @@ namespace cytanor.html.views
 		[HideFromJava]
 		static ObjectView()
 		{
-			ControlView.yj();
+			ControlView.ensureInitialized();
 		}
 		
 		private sealed class CallerIdImpl : CallerID

@@ -239,7 +239,6 @@ namespace cytanor.html.views
 		})]
 		static RotationPainter()
 		{
-			ContentPainter.aag();
 			NINETY_DEGREES = Math.toRadians(90.0);
 			ONE_EIGHTY_DEGREES = Math.toRadians(180.0);
 		}
