@@ -526,7 +526,7 @@ namespace cytanor.html
                 }
                 // Fills attributes without locking, since the write lock is already held at this
                 // point.
-                this.styleResolver.fillAttributesNonLocked((Element)boxElement, (Element)null);
+                this.styleResolver.fillAttributesNonLocked((Element)boxElement, null);
                 return (Element)boxElement;
             }
             finally

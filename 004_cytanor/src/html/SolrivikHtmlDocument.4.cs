@@ -96,7 +96,7 @@ namespace cytanor.html
                 {
                     Element paragraphElement = getParagraphElement(position);
                     if ((object)paragraphElement.getAttributes().getAttribute(StyleConstants.NameAttribute) ==
-                        (object)HTML.Tag.IMPLIED2)
+                        (object)HTML.Tag.IMPLIED)
                     {
                         try
                         {
@@ -371,7 +371,7 @@ namespace cytanor.html
                     Element paragraphElement = getParagraphElement(position);
                     Element listItem = ElementUtils.findListItemParent(paragraphElement);
                     if (paragraphElement.getAttributes().getAttribute(StyleConstants.NameAttribute) ==
-                        (object)HTML.Tag.IMPLIED2)
+                        (object)HTML.Tag.IMPLIED)
                     {
                         int lowerContentBoundary = getLowerContentBoundary(position, paragraphElement);
                         int upperContentBoundary = getUpperContentBoundary(position, paragraphElement);

@@ -29,6 +29,12 @@ namespace cytanor.html
         /// <summary>Document property: the level up to which parser errors are logged.</summary>
         public static readonly object P_ERROR_LOGGER_LEVEL = "ErrorLoggerLevel";
 
+        /// <summary>Document property: the version of the parser rules a document was read with.</summary>
+        public static readonly object PARSER_VERSION = "ParserVersion";
+
+        /// <summary>Document property: the descriptor handed to the text-to-HTML conversion of plain source text.</summary>
+        public static readonly object PREFORMATTED_DESCRIPTOR = "PreformattedDescriptor";
+
         /// <summary>
         /// The public getters return the static fields set in the static constructor. FLAG_INIT
         /// returns a Swing style constant, while the others return plain strings.

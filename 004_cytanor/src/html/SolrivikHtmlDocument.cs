@@ -243,6 +243,29 @@ namespace cytanor.html
 		{
 			return SolrivikHtmlDocument.getFont(elem, cytanor.html.views.RenderContext.getFontSize(elem));
 		}
+
+		/// <summary>
+		/// The font of an element at the given size: the element's font family, with bold and
+		/// italic taken from its font weight and font style.
+		/// </summary>
+		public static java.awt.Font getFont(Element elem, float size)
+		{
+			cytanor.html.parser.converter.FontFamily fontFamily = (cytanor.html.parser.converter.FontFamily)StyleResolver.getAttributeValue(elem, cytanor.html.finder.AttributeFinder.FONT_FAMILY);
+			string family = fontFamily == null ? "Dialog" : fontFamily.getFamily();
+			int style = 0;
+			object value = StyleResolver.getAttributeValue(elem, cytanor.html.finder.AttributeFinder.FONT_STYLE);
+			if (value is cytanor.html.parser.converter.FontStyle && ((cytanor.html.parser.converter.FontStyle)value).isItalic())
+			{
+				style |= java.awt.Font.ITALIC;
+			}
+			value = StyleResolver.getAttributeValue(elem, cytanor.html.finder.AttributeFinder.FONT_WEIGHT);
+			if (value is cytanor.html.parser.converter.FontWeight && ((cytanor.html.parser.converter.FontWeight)value).isBold())
+			{
+				style |= java.awt.Font.BOLD;
+			}
+			java.awt.Font font = new java.awt.Font(family, style, (int)size);
+			return size != (float)(int)size ? font.deriveFont(size) : font;
+		}
 		
 		/// <summary>
 		/// <strong>Function description: </strong>Replaces the content between the given <code> start </code>

@@ -9,9 +9,9 @@ namespace cytanor.report.layout
 		{
 		}
 
-		public abstract void Render(TextLayoutEngine p0, FontProvider2 p1);
+		public abstract void Render(TextLayoutEngine p0, ITextLayoutProvider p1);
 
-		public abstract void RenderNamed(TextLayoutEngine p0, FontProvider2 p1, string name);
+		public abstract void RenderNamed(TextLayoutEngine p0, ITextLayoutProvider p1, string name);
 
 		public abstract void RenderField(string p0, string p1, int p2, int p3, int p4, int p5);
 

@@ -54,7 +54,7 @@ namespace cytanor.report.layout
 			listCounters = new IntStack();
 		}
 
-		private cytanor.font.layout.FontLayout CreateFont(FontProvider2 provider, string str)
+		private cytanor.font.layout.FontLayout CreateFont(ITextLayoutProvider provider, string str)
 		{
 			int num = style.GetStyleFlags();
 			cytanor.font.layout.FontMetrics metrics = provider.CreateLayout(style.getFontName(), num, style.getFontSize(), str);
@@ -505,7 +505,7 @@ namespace cytanor.report.layout
 			imageAlignment = 0;
 		}
 
-		public override sealed void RenderNamed(TextLayoutEngine engine, FontProvider2 provider, string text)
+		public override sealed void RenderNamed(TextLayoutEngine engine, ITextLayoutProvider provider, string text)
 		{
 			engine.SetFont(CreateFont(provider, text));
 			engine.SetAlignment(alignment);
@@ -521,7 +521,7 @@ namespace cytanor.report.layout
 			engine.AddText(text2);
 		}
 
-		public override sealed void Render(TextLayoutEngine engine, FontProvider2 provider)
+		public override sealed void Render(TextLayoutEngine engine, ITextLayoutProvider provider)
 		{
 			engine.SetAlignment(alignment);
 			engine.SetIndentLevel(listCounters.size());

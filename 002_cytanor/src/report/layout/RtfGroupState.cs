@@ -1,4 +1,4 @@
-using cytanor.report.@base;
+using cytanor.report;
 
 namespace cytanor.report.layout
 {

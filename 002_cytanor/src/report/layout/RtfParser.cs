@@ -72,7 +72,7 @@ namespace cytanor.report.layout
 
         private TextLayoutEngine layoutEngine;
 
-        private ReportRendererBase renderer;
+        private ITextLayoutProvider renderer;
 
         internal bool SkipContent;
 
@@ -735,7 +735,7 @@ namespace cytanor.report.layout
             return first != null && second != null && first.Equals(second);
         }
 
-        private FontLayout CreateFontLayout(ReportRendererBase reportRenderer, string text, LayoutConfig element)
+        private FontLayout CreateFontLayout(ITextLayoutProvider reportRenderer, string text, LayoutConfig element)
         {
             int style = this.GetStyleFlags();
             if (this.fontSize == 0)
@@ -1251,7 +1251,7 @@ namespace cytanor.report.layout
             this.colorIndex = 0;
         }
 
-        public override void Render(TextLayoutEngine engine, ReportRendererBase reportRenderer)
+        public override void Render(TextLayoutEngine engine, ITextLayoutProvider reportRenderer)
         {
             bool validStart = this.position != -1;
             this.layoutEngine = engine;
@@ -1387,7 +1387,7 @@ namespace cytanor.report.layout
             return this.TextBuffer.length() > 0;
         }
 
-        public override void RenderNamed(TextLayoutEngine engine, ReportRendererBase reportRenderer, string text)
+        public override void RenderNamed(TextLayoutEngine engine, ITextLayoutProvider reportRenderer, string text)
         {
             try
             {

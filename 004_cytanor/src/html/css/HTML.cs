@@ -323,6 +323,18 @@ namespace cytanor.html.css
             [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
             internal static Tag tagCssall;
 
+            [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+            internal static Tag tagEmbed;
+
+            [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+            internal static Tag tagAsset;
+
+            [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+            internal static Tag tagComment;
+
+            [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+            internal static Tag tagListing;
+
 			/// <summary>
 			/// The lower-cased constant name, for example "blockquote" for BLOCKQUOTE. toString
 			/// returns it.
@@ -493,8 +505,13 @@ namespace cytanor.html.css
                 tagContent = new Tag("CONTENT", 81, true);
                 tagImplied = new Tag("IMPLIED", 82, true);
                 tagCssall = new Tag("CSSALL", 83, true);
-                // The size, 84, must equal the number of constants, with one slot per ordinal.
-                tagValues = new Tag[84]
+                tagEmbed = new Tag("EMBED", 84);
+                tagAsset = new Tag("ASSET", 85);
+                tagComment = new Tag("COMMENT", 86);
+                tagListing = new Tag("LISTING", 87);
+
+                // The size, 88, must equal the number of constants, with one slot per ordinal.
+                tagValues = new Tag[88]
                 {
                     tagA,
                     tagAddress,
@@ -579,7 +596,11 @@ namespace cytanor.html.css
                     tagVar,
                     tagContent,
                     tagImplied,
-                    tagCssall
+                    tagCssall,
+                    tagEmbed,
+                    tagAsset,
+                    tagComment,
+                    tagListing
                 };
             }
 
@@ -1423,6 +1444,46 @@ namespace cytanor.html.css
                 }
             }
 
+            [HideFromJava]
+            [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+            public static Tag EMBED
+            {
+                get
+                {
+                    return tagEmbed;
+                }
+            }
+
+            [HideFromJava]
+            [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+            public static Tag ASSET
+            {
+                get
+                {
+                    return tagAsset;
+                }
+            }
+
+            [HideFromJava]
+            [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+            public static Tag COMMENT
+            {
+                get
+                {
+                    return tagComment;
+                }
+            }
+
+            [HideFromJava]
+            [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+            public static Tag LISTING
+            {
+                get
+                {
+                    return tagListing;
+                }
+            }
+
 			/// <summary>
 			/// Mirrors the constants in the same order, so that the value at each position matches
 			/// that tag's ordinal.
@@ -1514,7 +1575,11 @@ namespace cytanor.html.css
 				VAR,
 				CONTENT,
 				IMPLIED,
-				CSSALL
+				CSSALL,
+				EMBED,
+				ASSET,
+				COMMENT,
+				LISTING
 			}
 		}
 
@@ -1767,6 +1832,9 @@ namespace cytanor.html.css
 			internal static Attribute attrEndtag;
 
 			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+			internal static Attribute attrXmlLang;
+
+			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
 			internal static Attribute attrComment;
 
 			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
@@ -1837,7 +1905,7 @@ namespace cytanor.html.css
 
             static Attribute()
             {
-                // Ordinals 0 to 85 must follow declaration order and match the array and __Enum
+                // Ordinals 0 to 86 must follow declaration order and match the array and __Enum
                 // below.
                 attrSize = new Attribute("SIZE", 0);
                 attrColor = new Attribute("COLOR", 1);
@@ -1925,8 +1993,11 @@ namespace cytanor.html.css
                 attrUnicodeBidi = new Attribute("UNICODE_BIDI", 83);
                 attrCharset = new Attribute("CHARSET", 84);
                 attrMedia = new Attribute("MEDIA", 85);
+                // "xml:lang" in document text; the constant's derived name would be "xml-lang".
+                attrXmlLang = new Attribute("XML_LANG", 86);
+                attrXmlLang.name = "xml:lang";
                 // The size, 86, must equal the number of constants.
-                attributeValues = new Attribute[86]
+                attributeValues = new Attribute[87]
                 {
                     attrSize,
                     attrColor,
@@ -2013,7 +2084,8 @@ namespace cytanor.html.css
                     attrWrap,
                     attrUnicodeBidi,
                     attrCharset,
-                    attrMedia
+                    attrMedia,
+                    attrXmlLang
                 };
             }
 
@@ -2877,6 +2949,16 @@ namespace cytanor.html.css
 				}
 			}
 
+			[HideFromJava]
+			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+			public static Attribute XML_LANG
+			{
+				get
+				{
+					return attrXmlLang;
+				}
+			}
+
 			/// <summary>
 			/// Mirrors the constants in the same order, so that the value at each position matches
 			/// that attribute's ordinal.
@@ -2970,7 +3052,8 @@ namespace cytanor.html.css
 				WRAP,
 				UNICODE_BIDI,
 				CHARSET,
-				MEDIA
+				MEDIA,
+				XML_LANG
 			}
 		}
 

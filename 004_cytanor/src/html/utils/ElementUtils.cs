@@ -101,10 +101,10 @@ namespace cytanor.html.utils
               } else {
                 if (finder == cytanor.html.finder.AttributeFinder.FONT_SIZE)
                 {
-                  // A FONT_SIZE entry is checked only when the parent carries the TEMPORARY
-                  // attribute. It is dropped if it is INHERIT or if it resolves to the parent's
+                  // A FONT_SIZE entry is checked only when the parent carries a temporary font
+                  // size. It is dropped if it is INHERIT or if it resolves to the parent's
                   // size in points.
-                  if (parent.getAttributes().getAttribute(cytanor.html.css.TemporaryStyle.Attribute.TEMPORARY) != null)
+                  if (parent.getAttributes().getAttribute(cytanor.html.css.TemporaryStyle.Attribute.FONT_SIZE) != null)
                   {
                     if (value == cytanor.html.parser.converter.AttributeValue.INHERIT) {
                       continue;
@@ -290,7 +290,7 @@ namespace cytanor.html.utils
       }
       // The element name attribute is removed on every call, even when no temporary keys were
       // found.
-      attr.removeAttribute(SolrivikHtmlDocument.ELEMENT_NAME_ATTRIBUTE);
+      attr.removeAttribute(SolrivikHtmlDocument.ElementNameAttribute);
     }
     public static bool isContent(Element elem) {
       if (elem == null) {
@@ -393,7 +393,7 @@ namespace cytanor.html.utils
       if (tag == cytanor.html.css.HTML.Tag.ASSET
         || tag == cytanor.html.css.HTML.Tag.IMG
         || tag == cytanor.html.css.HTML.Tag.APPLET
-        || tag == cytanor.html.css.HTML.Tag.__NEWLINE
+        || tag == cytanor.html.css.HTML.Tag.BR
         || tag == cytanor.html.css.HTML.Tag.SELECT
         || tag == cytanor.html.css.HTML.Tag.PARAM
         || tag == cytanor.html.css.HTML.Tag.TEXTAREA) {
@@ -498,7 +498,7 @@ namespace cytanor.html.utils
         return true;
       }
       Element leaf = getLeafAt(doc.getDefaultRootElement(), position - 1);
-      if ((leaf != null) && (leaf.getAttributes().containsAttribute(StyleConstants.NameAttribute, cytanor.html.css.HTML.Tag.__NEWLINE)))
+      if ((leaf != null) && (leaf.getAttributes().containsAttribute(StyleConstants.NameAttribute, cytanor.html.css.HTML.Tag.BR)))
       {
         Element block = findNextHigherBlock(leaf);
         // Right after a __NEWLINE leaf, the last offset of the enclosing block is not an edit

@@ -185,7 +185,7 @@ namespace cytanor.html.views
 		{
 			AttributeSet attributes = elem.getAttributes();
 			object name = attributes.getAttribute(StyleConstants.NameAttribute);
-			if (name == HTML.Tag.comment)
+			if (name == HTML.Tag.COMMENT)
 			{
 				return;
 			}
@@ -355,7 +355,7 @@ namespace cytanor.html.views
 				bool collapsible = ownTag == HTML.Tag.P || ownTag == HTML.Tag.DL || ownTag == HTML.Tag.BLOCKQUOTE
 					|| ownTag == HTML.Tag.H1 || ownTag == HTML.Tag.H2 || ownTag == HTML.Tag.H3
 					|| ownTag == HTML.Tag.H4 || ownTag == HTML.Tag.H5 || ownTag == HTML.Tag.H6
-					|| ownTag == HTML.Tag.listing || ownTag == HTML.Tag.PRE || ownTag == HTML.Tag.UL
+					|| ownTag == HTML.Tag.LISTING || ownTag == HTML.Tag.PRE || ownTag == HTML.Tag.UL
 					|| ownTag == HTML.Tag.MENU || ownTag == HTML.Tag.DIR || ownTag == HTML.Tag.OL;
 				if (collapsible && this.getParent() is BlockView)
 				{
