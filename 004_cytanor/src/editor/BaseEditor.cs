@@ -2466,7 +2466,7 @@ namespace cytanor.editor
                 // A page document starts with a copy of the editor's persistent properties
                 // (configuration, default font and so on), because setPage does not pass through
                 // TextLoaderTask.
-                SolrivikHtmlDocument doc = base.createDefaultDocument();
+                SolrivikHtmlDocument doc = (SolrivikHtmlDocument)base.createDefaultDocument();
                 //copy the document properties of the editor over to the new one
                 if (editor.persistentDocProperties != null)
                 {

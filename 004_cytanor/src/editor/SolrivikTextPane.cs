@@ -17,6 +17,15 @@ namespace cytanor.editor
 		
 		internal static int shortcutKeyMask;
 		
+		/// <summary>
+		/// The pane's property change notice, open to the editor that owns the pane (Java widens
+		/// the inherited protected method to public here).
+		/// </summary>
+		public virtual void firePropertyChange(string propertyName, object oldValue, global::javax.swing.text.Document newValue)
+		{
+			this.firePropertyChange(propertyName, oldValue, (object)newValue);
+		}
+
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
 			159, 99, 98, 238, 70, 

@@ -38,8 +38,8 @@ namespace java.awt
             {
                 var style = new SKFontStyle((f.getStyle() & Font.BOLD) != 0 ? SKFontStyleWeight.Bold : SKFontStyleWeight.Normal, SKFontStyleWidth.Normal,
                     (f.getStyle() & Font.ITALIC) != 0 ? SKFontStyleSlant.Italic : SKFontStyleSlant.Upright);
+                // Only the name: Font.getFamily asks for this typeface again, which would recurse for an unknown name.
                 var tf = SKFontManager.Default.MatchFamily(LogicalToFamily(f.getName()), style)
-                    ?? SKFontManager.Default.MatchFamily(LogicalToFamily(f.getFamily()), style)
                     ?? SKFontManager.Default.MatchFamily("DejaVu Sans", style);
                 return tf ?? SKTypeface.Default;
             });

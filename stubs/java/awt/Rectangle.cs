@@ -5,6 +5,7 @@ namespace java.awt
     {
         public int x, y, width, height;
         public Rectangle() { }
+        protected Rectangle(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
         public Rectangle(Rectangle r) : this(r.x, r.y, r.width, r.height) { }
         public Rectangle(int x, int y, int width, int height) { this.x = x; this.y = y; this.width = width; this.height = height; }
         public Rectangle(int width, int height) : this(0, 0, width, height) { }

@@ -98,6 +98,13 @@ namespace java.net
         public virtual long getDate() => getHeaderFieldDate("date", 0);
         public virtual long getExpiration() => getHeaderFieldDate("expires", 0);
         public virtual object getContent() => getInputStream();
+        // Java: the content as the first of the classes it can be given as (here: the stream, if asked for one), else null.
+        public virtual object getContent(java.lang.Class[] classes)
+        {
+            object content = getContent();
+            foreach (java.lang.Class c in classes) if (c != null && c.isInstance(content)) return content;
+            return null;
+        }
 
         public static string guessContentTypeFromName(string fname)
         {

@@ -795,23 +795,6 @@ namespace cytanor.html.edit
 			return owner.currentState;
 		}
 
-		[HideFromJava]
-		void EditPainter.revertOutline(object a)
-		{
-			revertOutline((State)a);
-		}
-
-		[HideFromJava]
-		void ElementEditor.updateLocation(MouseEvent a, object b)
-		{
-			updateLocation(a, (State)b);
-		}
-
-		[HideFromJava]
-		void ElementEditor.activateEditor(object a)
-		{
-			activateEditor((State)a);
-		}
 
 		[SpecialName]
 		[Modifiers(Modifiers.Synthetic | Modifiers.Super)]

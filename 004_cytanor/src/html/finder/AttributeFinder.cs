@@ -15,6 +15,96 @@ namespace cytanor.html.finder
 	/// </remarks>
 	public interface AttributeFinder {
 		/// <summary>
+		/// The finders: each reads one property from the CSS attribute and/or the HTML attribute
+		/// it stands for, accepting values of its value class; inherited ones are looked up on the
+		/// ancestors when the element has none. The HTML attribute of a finder shared with another
+		/// (SIZE, ALIGN) goes to the one created last.
+		/// </summary>
+		static AttributeFinder()
+		{
+			BACKGROUND = new GenericFinder(CSS.Attribute.BACKGROUND, null, false, ikvm.@internal.ClassLiteral<Background>.Value);
+			BACKGROUND_POSITION = new GenericFinder(CSS.Attribute.BACKGROUND_POSITION, null, false, ikvm.@internal.ClassLiteral<BackgroundPosition>.Value);
+			BACKGROUND_REPEAT = new GenericFinder(CSS.Attribute.BACKGROUND_REPEAT, null, false, ikvm.@internal.ClassLiteral<BackgroundRepeat>.Value);
+			BACKGROUND_IMAGE = new GenericFinder(CSS.Attribute.BACKGROUND_IMAGE, HTML.Attribute.BACKGROUND, false, ikvm.@internal.ClassLiteral<HtmlAttribute>.Value);
+			BACKGROUND_COLOR = new GenericFinder(CSS.Attribute.BACKGROUND_COLOR, HTML.Attribute.BGCOLOR, false, ikvm.@internal.ClassLiteral<ColorValue>.Value);
+			BACKGROUND_SIZE = new GenericFinder(CSS.Attribute.BACKGROUND_SIZE, null, false, ikvm.@internal.ClassLiteral<BackgroundSize>.Value);
+			BORDER = new GenericFinder(null, HTML.Attribute.BORDER, false, ikvm.@internal.ClassLiteral<IntegerValue>.Value);
+			BORDER_COLLAPSE = new GenericFinder(CSS.Attribute.BORDER_COLLAPSE, null, true, ikvm.@internal.ClassLiteral<BorderCollapseValue>.Value);
+			BORDER_BOTTOM_COLOR = new GenericFinder(CSS.Attribute.BORDER_BOTTOM_COLOR, null, false, ikvm.@internal.ClassLiteral<ColorValue>.Value);
+			BORDER_BOTTOM_STYLE = new GenericFinder(CSS.Attribute.BORDER_BOTTOM_STYLE, null, false, ikvm.@internal.ClassLiteral<BorderStyleValue>.Value);
+			BORDER_BOTTOM_WIDTH = new GenericFinder(CSS.Attribute.BORDER_BOTTOM_WIDTH, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			BORDER_LEFT_COLOR = new GenericFinder(CSS.Attribute.BORDER_LEFT_COLOR, null, false, ikvm.@internal.ClassLiteral<ColorValue>.Value);
+			BORDER_LEFT_STYLE = new GenericFinder(CSS.Attribute.BORDER_LEFT_STYLE, null, false, ikvm.@internal.ClassLiteral<BorderStyleValue>.Value);
+			BORDER_LEFT_WIDTH = new GenericFinder(CSS.Attribute.BORDER_LEFT_WIDTH, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			BORDER_RIGHT_COLOR = new GenericFinder(CSS.Attribute.BORDER_RIGHT_COLOR, null, false, ikvm.@internal.ClassLiteral<ColorValue>.Value);
+			BORDER_RIGHT_STYLE = new GenericFinder(CSS.Attribute.BORDER_RIGHT_STYLE, null, false, ikvm.@internal.ClassLiteral<BorderStyleValue>.Value);
+			BORDER_RIGHT_WIDTH = new GenericFinder(CSS.Attribute.BORDER_RIGHT_WIDTH, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			BORDER_TOP_COLOR = new GenericFinder(CSS.Attribute.BORDER_TOP_COLOR, null, false, ikvm.@internal.ClassLiteral<ColorValue>.Value);
+			BORDER_TOP_STYLE = new GenericFinder(CSS.Attribute.BORDER_TOP_STYLE, null, false, ikvm.@internal.ClassLiteral<BorderStyleValue>.Value);
+			BORDER_TOP_WIDTH = new GenericFinder(CSS.Attribute.BORDER_TOP_WIDTH, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			BOTTOM = new GenericFinder(CSS.Attribute.BOTTOM, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			CELL_PADDING = new GenericFinder(null, HTML.Attribute.CELLPADDING, false, ikvm.@internal.ClassLiteral<MultiIntegerValue>.Value);
+			CELL_SPACING = new GenericFinder(null, HTML.Attribute.CELLSPACING, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			BORDER_SPACING = new GenericFinder(CSS.Attribute.BORDER_SPACING, null, true, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			CLEAR = new GenericFinder(CSS.Attribute.CLEAR, HTML.Attribute.CLEAR, false, ikvm.@internal.ClassLiteral<ClearValue>.Value);
+			CLASS = new GenericFinder(null, HTML.Attribute.CLASS, false, ikvm.@internal.ClassLiteral<ClassValue>.Value);
+			COLOR = new GenericFinder(CSS.Attribute.COLOR, HTML.Attribute.COLOR, true, ikvm.@internal.ClassLiteral<ColorValue>.Value);
+			COL_SPAN = new GenericFinder(null, HTML.Attribute.COLSPAN, false, ikvm.@internal.ClassLiteral<IntegerValue>.Value);
+			COL_SPAN_COL = new GenericFinder(CSS.Attribute.SPAN, HTML.Attribute.SPAN, false, ikvm.@internal.ClassLiteral<IntegerValue>.Value);
+			DISPLAY = new GenericFinder(CSS.Attribute.DISPLAY, null, false, ikvm.@internal.ClassLiteral<DisplayValue>.Value);
+			DIRECTION = new GenericFinder(CSS.Attribute.DIRECTION, HTML.Attribute.DIR, true, ikvm.@internal.ClassLiteral<Direction>.Value);
+			FLOAT = new GenericFinder(CSS.Attribute.FLOAT, null, false, ikvm.@internal.ClassLiteral<FloatValue>.Value);
+			FLOAT_ALIGN = new GenericFinder(null, HTML.Attribute.ALIGN, false, ikvm.@internal.ClassLiteral<FloatValue>.Value);
+			FONT_FAMILY = new GenericFinder(CSS.Attribute.FONT_FAMILY, HTML.Attribute.FACE, true, ikvm.@internal.ClassLiteral<FontFamily>.Value);
+			FONT_SIZE = new GenericFinder(CSS.Attribute.FONT_SIZE, HTML.Attribute.SIZE, true, ikvm.@internal.ClassLiteral<FontSize>.Value);
+			FONT_STYLE = new GenericFinder(CSS.Attribute.FONT_STYLE, null, true, ikvm.@internal.ClassLiteral<FontStyle>.Value);
+			FONT_VARIANT = new GenericFinder(CSS.Attribute.FONT_VARIANT, null, true, ikvm.@internal.ClassLiteral<FontVariant>.Value);
+			FONT_WEIGHT = new GenericFinder(CSS.Attribute.FONT_WEIGHT, null, true, ikvm.@internal.ClassLiteral<FontWeight>.Value);
+			HEIGHT = new GenericFinder(CSS.Attribute.HEIGHT, HTML.Attribute.HEIGHT, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			HSPACE = new GenericFinder(null, HTML.Attribute.HSPACE, false, ikvm.@internal.ClassLiteral<IntegerValue>.Value);
+			LEFT = new GenericFinder(CSS.Attribute.LEFT, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			LETTER_SPACING = new GenericFinder(CSS.Attribute.LETTER_SPACING, null, true, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			LINE_HEIGHT = new GenericFinder(CSS.Attribute.LINE_HEIGHT, null, true, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			LIST_STYLE_IMAGE = new GenericFinder(CSS.Attribute.LIST_STYLE_IMAGE, null, true, ikvm.@internal.ClassLiteral<UriValue>.Value);
+			LIST_STYLE_POSITION = new GenericFinder(CSS.Attribute.LIST_STYLE_POSITION, null, true, ikvm.@internal.ClassLiteral<ListPositionValue>.Value);
+			LIST_STYLE_TYPE = new GenericFinder(CSS.Attribute.LIST_STYLE_TYPE, HTML.Attribute.TYPE, true, ikvm.@internal.ClassLiteral<ListStyleType>.Value);
+			MARGIN_TOP = new GenericFinder(CSS.Attribute.MARGIN_TOP, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			MARGIN_RIGHT = new GenericFinder(CSS.Attribute.MARGIN_RIGHT, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			MARGIN_BOTTOM = new GenericFinder(CSS.Attribute.MARGIN_BOTTOM, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			MARGIN_LEFT = new GenericFinder(CSS.Attribute.MARGIN_LEFT, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			MAX_HEIGHT = new GenericFinder(CSS.Attribute.MAX_HEIGHT, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			MAX_WIDHT = new GenericFinder(CSS.Attribute.MAX_WIDTH, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			MIN_HEIGHT = new GenericFinder(CSS.Attribute.MIN_HEIGHT, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			MIN_WIDTH = new GenericFinder(CSS.Attribute.MIN_WIDTH, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			NOSHADE = new GenericFinder(null, HTML.Attribute.NOSHADE, false, ikvm.@internal.ClassLiteral<EmptyValue>.Value);
+			OVERFLOW = new GenericFinder(CSS.Attribute.OVERFLOW, null, false, ikvm.@internal.ClassLiteral<Overflow>.Value);
+			PADDING_TOP = new GenericFinder(CSS.Attribute.PADDING_TOP, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			PADDING_RIGHT = new GenericFinder(CSS.Attribute.PADDING_RIGHT, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			PADDING_BOTTOM = new GenericFinder(CSS.Attribute.PADDING_BOTTOM, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			PADDING_LEFT = new GenericFinder(CSS.Attribute.PADDING_LEFT, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			POSITION = new GenericFinder(CSS.Attribute.POSITION, null, false, ikvm.@internal.ClassLiteral<cytanor.html.parser.converter.Position>.Value);
+			RIGHT = new GenericFinder(CSS.Attribute.RIGHT, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			ROW_SPAN = new GenericFinder(null, HTML.Attribute.ROWSPAN, false, ikvm.@internal.ClassLiteral<IntegerValue>.Value);
+			SIZE = new GenericFinder(null, HTML.Attribute.SIZE, false, ikvm.@internal.ClassLiteral<IntegerValue>.Value);
+			SRC = new GenericFinder(null, HTML.Attribute.SRC, false, ikvm.@internal.ClassLiteral<UrlValue>.Value);
+			START = new GenericFinder(null, HTML.Attribute.START, false, ikvm.@internal.ClassLiteral<IntegerValue>.Value);
+			TEXT_ALIGN = new GenericFinder(CSS.Attribute.TEXT_ALIGN, HTML.Attribute.ALIGN, true, ikvm.@internal.ClassLiteral<TextAlign>.Value);
+			TEXT_DECORATION = new GenericFinder(CSS.Attribute.TEXT_DECORATION, null, false, ikvm.@internal.ClassLiteral<TextDecoration>.Value);
+			TEXT_INDENT = new GenericFinder(CSS.Attribute.TEXT_INDENT, null, true, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			TOP = new GenericFinder(CSS.Attribute.TOP, null, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			TRANSFORM = new GenericFinder(CSS.Attribute.TRANSFORM, null, false, ikvm.@internal.ClassLiteral<TransformValue>.Value);
+			TRANSFORM_ORIGIN = new GenericFinder(CSS.Attribute.TRANSFORM_ORIGIN, null, false, ikvm.@internal.ClassLiteral<BackgroundPosition>.Value);
+			UNICODEBIDI = new GenericFinder(CSS.Attribute.UNICODEBIDI, null, false, ikvm.@internal.ClassLiteral<UnicodeBidi>.Value);
+			VALUE = new GenericFinder(null, HTML.Attribute.VALUE, false, ikvm.@internal.ClassLiteral<IntegerValue>.Value);
+			VERTICAL_ALIGN = new GenericFinder(CSS.Attribute.VERTICAL_ALIGN, HTML.Attribute.VALIGN, false, ikvm.@internal.ClassLiteral<VerticalAlign>.Value);
+			VISIBILITY = new GenericFinder(CSS.Attribute.VISIBILITY, null, true, ikvm.@internal.ClassLiteral<VisibilityValue>.Value);
+			VSPACE = new GenericFinder(null, HTML.Attribute.VSPACE, false, ikvm.@internal.ClassLiteral<IntegerValue>.Value);
+			WHITE_SPACE = new GenericFinder(CSS.Attribute.WHITE_SPACE, HTML.Attribute.NOWRAP, true, ikvm.@internal.ClassLiteral<WhiteSpace>.Value);
+			WIDTH = new GenericFinder(CSS.Attribute.WIDTH, HTML.Attribute.WIDTH, false, ikvm.@internal.ClassLiteral<LengthUnit>.Value);
+			ZINDEX = new GenericFinder(CSS.Attribute.ZINDEX, null, false, ikvm.@internal.ClassLiteral<ZIndexValue>.Value);
+		}
+
+		/// <summary>
 		/// Falls ein Hintergrund definiert worden ist wird dieser erzeugt. Falls nicht wird <code>Null</code> geliefert.
 		/// </summary>
 		public static readonly AttributeFinder BACKGROUND;

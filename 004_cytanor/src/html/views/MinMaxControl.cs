@@ -46,10 +46,10 @@ namespace cytanor.html.views
 				break;
 			default:
 			{
-				minWidth = (LengthUnit)StyleResolver.getAttributeValue((object)view.getElement(), AttributeFinder.MIN_WIDTH);
-				minHeight = (LengthUnit)StyleResolver.getAttributeValue((object)view.getElement(), AttributeFinder.MIN_HEIGHT);
-				maxWidth = (LengthUnit)StyleResolver.getAttributeValue((object)view.getElement(), AttributeFinder.MAX_WIDHT);
-				maxHeight = (LengthUnit)StyleResolver.getAttributeValue((object)view.getElement(), AttributeFinder.MAX_HEIGHT);
+				minWidth = (LengthUnit)StyleResolver.getAttributeValue(view.getElement(), AttributeFinder.MIN_WIDTH);
+				minHeight = (LengthUnit)StyleResolver.getAttributeValue(view.getElement(), AttributeFinder.MIN_HEIGHT);
+				maxWidth = (LengthUnit)StyleResolver.getAttributeValue(view.getElement(), AttributeFinder.MAX_WIDHT);
+				maxHeight = (LengthUnit)StyleResolver.getAttributeValue(view.getElement(), AttributeFinder.MAX_HEIGHT);
 				if (minWidth != null && !minWidth.isAuto())
 				{
 					afm = true;

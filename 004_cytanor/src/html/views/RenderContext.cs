@@ -901,7 +901,6 @@ namespace cytanor.html.views
             [Modifiers(Modifiers.Synthetic | Modifiers.Final)]
             internal URLConnection connection;
 
-            [SpecialName]
             [LineNumberTable(780)]
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal SslConnectionSetup(URLConnection urlc)
@@ -928,7 +927,6 @@ namespace cytanor.html.views
                 [Modifiers(Modifiers.Synthetic | Modifiers.Final)]
                 internal RenderContext.SslConnectionSetup outer;
 
-                [SpecialName]
                 [LineNumberTable(784)]
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 internal HostVerifier(RenderContext.SslConnectionSetup setup)

@@ -1198,6 +1198,16 @@ namespace cytanor.html.views
 
 		public partial class TableCellInfo : TableView.Appendable
 		{
+			/// <summary>A cell of a row: the view of its element and the rows and columns it spans (1 when not given).</summary>
+			public TableCellInfo(TableView outer, Element elem, TableView.TableRowInfo parent) : base(outer, parent)
+			{
+				this.content = (BoxView)outer.getViewFactory().create(elem);
+				IntegerValue colspanValue = elem.getAttributes().getAttribute(HTML.Attribute.COLSPAN) as IntegerValue;
+				IntegerValue rowspanValue = elem.getAttributes().getAttribute(HTML.Attribute.ROWSPAN) as IntegerValue;
+				this.colspan = colspanValue == null ? 1 : java.lang.Math.max(1, colspanValue.getInt());
+				this.rowspan = rowspanValue == null ? 1 : java.lang.Math.max(1, rowspanValue.getInt());
+			}
+
 			[LineNumberTable(483)]
 			internal override TableView.Appendable appendHere(Element elem)
 			{

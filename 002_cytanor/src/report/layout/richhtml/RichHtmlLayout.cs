@@ -303,7 +303,7 @@ namespace cytanor.report.layout.richhtml
 				return baseStyles;
 			}
 			baseStyles = new Styles("CC_BASE");
-			CssParser cssParser = new CssParser("BODY {margin:0px;};", baseStyles, (URL)null, true, true);
+			CssParser cssParser = new CssParser(new cytanor.html.parser.PushReader(new java.io.StringReader("BODY {margin:0px;};")), baseStyles, null, (URL)null, true, true, false);
 			try
 			{
 				cssParser.parse();

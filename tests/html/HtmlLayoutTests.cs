@@ -1,0 +1,115 @@
+using cytanor.html;
+using cytanor.html.views;
+using javax.swing.text;
+using Xunit;
+using HTML = cytanor.html.css.HTML;
+
+namespace tests.html
+{
+    // HTML text as a report's HTML text field takes it: parsed into the engine's document and laid
+    // out by its views (SolrivikHtmlFactory -> HtmlRootView) at a given width.
+    public class HtmlLayoutTests
+    {
+        private static SolrivikHtmlDocument Parse(string html)
+        {
+            var doc = new SolrivikHtmlDocument();
+            doc.parse(new java.io.StringReader(html), 0);
+            return doc;
+        }
+
+        private static object NameOf(Element e) => e.getAttributes().getAttribute(StyleConstants.NameAttribute);
+
+        // The root view hangs below a host view that hands out the factory, as the report's own
+        // HtmlBoxView does.
+        private sealed class Host : View
+        {
+            private readonly ViewFactory factory;
+            public Host(Element e, ViewFactory factory) : base(e) { this.factory = factory; }
+            public override ViewFactory getViewFactory() => factory;
+            public override float getPreferredSpan(int axis) => 0;
+            public override void paint(java.awt.Graphics g, java.awt.Shape allocation) { }
+            public override java.awt.Shape modelToView(int pos, java.awt.Shape a, Position.Bias b) => a;
+            public override int viewToModel(float x, float y, java.awt.Shape a, Position.Bias[] biasReturn) => 0;
+        }
+
+        private static HtmlRootView Layout(SolrivikHtmlDocument doc, int width)
+        {
+            var factory = new SolrivikHtmlFactory(null, null);
+            var root = (HtmlRootView)factory.create(doc.getDefaultRootElement());
+            root.setParent(new Host(doc.getDefaultRootElement(), factory));
+            root.setSize(width, 1);
+            return root;
+        }
+
+        [Fact]
+        public void TextIsParsedIntoParagraphsWithCollapsedWhitespaceAndLineBreakLeaves()
+        {
+            SolrivikHtmlDocument doc = Parse("<html><head><title>t</title></head><body><p>Hello   <b>bold</b>\n world</p><p>a<br>b &amp; c</p></body></html>");
+            Element body = doc.getDefaultRootElement().getElement(0);
+            Assert.Equal(HTML.Tag.BODY, NameOf(body));
+            Assert.Equal(2, body.getElementCount());
+            Element p1 = body.getElement(0);
+            Assert.Equal(HTML.Tag.P, NameOf(p1));
+            Assert.Equal(HTML.Tag.B, NameOf(p1.getElement(1)));
+            Assert.Equal("Hello bold world\n", doc.getText(p1.getStartOffset(), p1.getEndOffset() - p1.getStartOffset()));
+            Element p2 = body.getElement(1);
+            Assert.Equal(HTML.Tag.BR, NameOf(p2.getElement(1)));
+            Assert.Equal("a\nb & c\n", doc.getText(p2.getStartOffset(), p2.getEndOffset() - p2.getStartOffset()));
+            Assert.Equal("t", doc.getProperty(Document.__Fields.TitleProperty));
+        }
+
+        [Fact]
+        public void StyleSheetAndStyleAttributesReachTheElements()
+        {
+            SolrivikHtmlDocument doc = Parse("<style>p.big { font-size: 20pt }</style><p class=\"big\">x</p><p style=\"font-size: 8pt\">y</p>");
+            Element body = doc.getDefaultRootElement().getElement(0);
+            Element leaf1 = body.getElement(0).getElement(0);
+            Element leaf2 = body.getElement(1).getElement(0);
+            Assert.Equal(20f, cytanor.html.views.RenderContext.getFontSize(leaf1));
+            Assert.Equal(8f, cytanor.html.views.RenderContext.getFontSize(leaf2));
+        }
+
+        [Fact]
+        public void ParagraphsWrapAtTheWidthAndStackInTheBody()
+        {
+            SolrivikHtmlDocument doc = Parse("<p>one two three four five six seven eight nine ten</p><p>end</p>");
+            HtmlRootView narrow = Layout(doc, 80);
+            HtmlRootView wide = Layout(doc, 2000);
+            Assert.True(narrow.getPreferredSpan(View.Y_AXIS) > wide.getPreferredSpan(View.Y_AXIS));
+            Assert.True(wide.getPreferredSpan(View.Y_AXIS) > 0);
+        }
+
+        [Fact]
+        public void TableCellsAreSetInRowsAndColumns()
+        {
+            SolrivikHtmlDocument doc = Parse("<table><tr><td>a</td><td>b</td></tr><tr><td colspan=2>wide cell</td></tr></table>");
+            Element table = doc.getDefaultRootElement().getElement(0).getElement(0);
+            Assert.Equal(HTML.Tag.TABLE, NameOf(table));
+            Assert.Equal(2, table.getElementCount());
+            Assert.Equal(2, table.getElement(0).getElementCount());
+            HtmlRootView root = Layout(doc, 400);
+            TableView view = FindTable(root);
+            Assert.NotNull(view);
+            var cells = view.getLayout().getChildren();
+            Assert.Equal(3, cells.size());
+            var a = (cytanor.html.views.layouts.Layout.PositionInfo)cells.get(0);
+            var b = (cytanor.html.views.layouts.Layout.PositionInfo)cells.get(1);
+            var wide = (cytanor.html.views.layouts.Layout.PositionInfo)cells.get(2);
+            Assert.Equal(a.y, b.y);
+            Assert.True(b.x > a.x);
+            Assert.True(wide.y > a.y);
+            Assert.True(wide.view.getOuterWidth() >= a.view.getOuterWidth() + b.view.getOuterWidth());
+        }
+
+        private static TableView FindTable(View v)
+        {
+            if (v is TableView t) return t;
+            for (int i = 0; i < v.getViewCount(); i++)
+            {
+                TableView found = FindTable(v.getView(i));
+                if (found != null) return found;
+            }
+            return null;
+        }
+    }
+}
