@@ -168,6 +168,12 @@ namespace cytanor.font
 			return localName != null && !String.instancehelper_equals(localName, name);
 		}
 
+		/// <summary>The family name in the default language, or null.</summary>
+		public virtual string getLocalizedName()
+		{
+			return localName;
+		}
+
 		public virtual FontFamily getNext()
 		{
 			return next;

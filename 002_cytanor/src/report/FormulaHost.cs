@@ -19,6 +19,16 @@ namespace cytanor.report {
             return java.io.Serializable.Cast(value);
         }
         
+        /// <summary>
+        /// A formula context over the given grouped rows, compiled with the renderer's own formula
+        /// engine.
+        /// </summary>
+        public FormulaHost(IGroupedRows rows, ReportRendererBase renderer, Field field, object formula)
+            : base(renderer.GetFormulaContext(), renderer, (cytanor.report.formula.ast.FormulaBuiltins)renderer.GetFormulaContext().GetAstFactory(), renderer.GetFormulaContext().GetParserContext(), formula, field)
+        {
+            groupedRows = rows;
+        }
+
         [HideFromJava]
         protected FormulaHost(SerializationInfo info, StreamingContext context) : base(info, context)
         {}

@@ -77,6 +77,8 @@ namespace java.awt
         public virtual void clearGlobalFocusOwner() { }
         public virtual void focusNextComponent() { }
         public virtual void focusPreviousComponent() { }
+        public virtual void focusNextComponent(Component aComponent) { }
+        public virtual void focusPreviousComponent(Component aComponent) { }
         public virtual void addPropertyChangeListener(java.beans.PropertyChangeListener l) => pcs.addPropertyChangeListener(l);
         public virtual void addPropertyChangeListener(string name, java.beans.PropertyChangeListener l) => pcs.addPropertyChangeListener(name, l);
         public virtual void removePropertyChangeListener(java.beans.PropertyChangeListener l) => pcs.removePropertyChangeListener(l);

@@ -105,6 +105,21 @@ namespace cytanor.report
 			return null;
 		}
 
+		/// <summary>The axes of a plot (category, series, data axis), those it has.</summary>
+		public static java.util.List b(cytanor.report.chart.plot.AbstractPlot plot)
+		{
+			java.util.ArrayList axes = new java.util.ArrayList();
+			for (int index = 0; index < 3; index++)
+			{
+				cytanor.report.chart.axis.BaseAxis axis = a(plot, index);
+				if (axis != null)
+				{
+					axes.add(axis);
+				}
+			}
+			return axes;
+		}
+
 		/// <summary>True for the percent styles (percent bars, lines and areas): their values are shown as percentages.</summary>
 		public static bool b(cytanor.report.chart.plot.ChartStyle style)
 		{

@@ -4,7 +4,7 @@ namespace cytanor.report.database
     {
         private static global::cytanor.config.ConfigValue queryTimeout;
 
-        public static string[] parseSourceName(global::cytanor.report.database.DatabaseConfiguration config, string sqlSource)
+        public static string[] parseSourceName(global::cytanor.report.DatabaseConfiguration config, string sqlSource)
         {
             int tableDot;
             if (config.isUseEscapeEverything())
@@ -104,7 +104,7 @@ namespace cytanor.report.database
                     global::cytanor.report.BaseUtils.error(ex);
                 }
             }
-            global::cytanor.report.ReportRuntimeSupport.GetEngineHolder(engine).lz().tB();
+            global::cytanor.report.ReportRuntimeSupport.GetEngineHolder(engine).GetDatabaseFetch().FetchData();
         }
 
         public DatabaseUtils()

@@ -521,7 +521,7 @@ public class FormulaEngine2 :
 			for (int index = 0; index < length; ++index)
 			{
 				Element element = elements[index];
-				if (e.equals((object) element))
+				if (java.lang.Object.instancehelper_equals(e, element))
 					return true;
 			}
 		}

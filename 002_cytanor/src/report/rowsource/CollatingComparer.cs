@@ -268,7 +268,7 @@ namespace cytanor.report.rowsource
 				return global::cytanor.report.rowsource.CollatingComparer.GetThreadState();
 			}
 			
-			protected internal override object initialValue()
+			protected override object initialValue()
 			{
 				return this.CreateState();
 			}

@@ -17,18 +17,18 @@ namespace cytanor.report.rowsource {
         /// Wraps only when the context reports null rows; otherwise the source is returned
         /// unchanged.
         /// </summary>
-        public static IRowSource Wrap(IRowSource v, ReportContext w) {
+        public static IRowSource Wrap(IRowSource v, IReportDataView w) {
             if (!w.HasNullRows()) {
                 return v;
             }
             return new FilteredRowSource(v, w, false, 0, v.getRowCount() - 1);
         }
 
-        public static IRowSource WrapRange(IRowSource v, ReportContext w, int i1, int i2) {
+        public static IRowSource WrapRange(IRowSource v, IReportDataView w, int i1, int i2) {
             return new FilteredRowSource(v, w, true, i1, i2);
         }
 
-        private FilteredRowSource(IRowSource v, ReportContext w, bool groupTree, int i1, int i2) {
+        private FilteredRowSource(IRowSource v, IReportDataView w, bool groupTree, int i1, int i2) {
             removedCount = 0;
             if (v == null) {
                 throw new java.lang.RuntimeException("RowSource must be not null");

@@ -143,7 +143,7 @@ namespace cytanor.report.rowsource
 			java.sql.ResultSetMetaData metaData = rs.getMetaData();
 			this.e = metaData.getColumnCount();
 			this.requiredColumns = null;
-			java.util.List fields = dataView.GetColumnMetadata().lq();
+			java.util.List fields = dataView.GetColumnMetadata().GetFields();
 			// The view's field list may hold extra leading entries; the last e entries line up
 			// with the result set columns.
 			int offset = fields.size() - this.e;

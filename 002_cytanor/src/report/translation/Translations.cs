@@ -457,7 +457,7 @@ namespace cytanor.report.translation
             /// back as itself instead of raising MissingResourceException, so callers always get
             /// text.
             /// </summary>
-            protected internal override object handleGetObject(string key)
+            protected override object handleGetObject(string key)
             {
                 if (key == null)
                 {

@@ -224,7 +224,7 @@ namespace cytanor.report.util
 			{
 			}
 
-			protected override void setValue(string strValue)
+			protected internal override void setValue(string strValue)
 			{
 				base.setValue(CoreSystemStructureProvider.getSupportEmail(strValue, LicenseKeyInfo.getCurrent().getLicenseInfo()));
 			}

@@ -58,7 +58,6 @@ namespace cytanor.report.util
 			}
 			else
 			{
-				EngineBundle.ResetStatics();
 				EngineBundle engineBundle = new EngineBundle(props.getProperty("export_fmt"));
 				generator = engineBundle;
 				string[] reportNames = java.lang.String.instancehelper_split(reportList, ";");
@@ -132,7 +131,7 @@ namespace cytanor.report.util
 			}
 			if ("rfsh" == props.getProperty("cmd"))
 			{
-				ReportRuntimeSupport.GetEngineHolder(engine).ln().oe();
+				ReportRuntimeSupport.GetEngineHolder(engine).GetDataSource().InitializeSharedCache();
 			}
 			return engine;
 		}

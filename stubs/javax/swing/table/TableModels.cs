@@ -22,6 +22,9 @@ namespace javax.swing.table
         protected EventListenerList listenerList = new EventListenerList();
         private readonly List<TableModelListener> listeners = new List<TableModelListener>();
 
+        protected AbstractTableModel() { }
+        protected AbstractTableModel(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
+
         public abstract int getRowCount();
         public abstract int getColumnCount();
         public abstract object getValueAt(int rowIndex, int columnIndex);
@@ -59,6 +62,7 @@ namespace javax.swing.table
         private readonly List<List<object>> rows = new List<List<object>>();
         private readonly List<object> columnIdentifiers = new List<object>();
 
+        protected DefaultTableModel(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public DefaultTableModel() : this(0, 0) { }
         public DefaultTableModel(int rowCount, int columnCount)
         {

@@ -326,6 +326,15 @@ namespace cytanor.report.config.datasource
         }
 
         /// <summary>
+        /// Stores the configuration in the given scope (1 system, 2 user, 4 temporary, 6 session,
+        /// 7 application).
+        /// </summary>
+        public virtual void save(int scope)
+        {
+            DataSourceConfigurationManager.StoreConfiguration(this, scope);
+        }
+
+        /// <summary>
         /// Opens a connection with this configuration and reads its tables; throws when that fails.
         /// </summary>
         public virtual java.sql.SQLWarning validate()

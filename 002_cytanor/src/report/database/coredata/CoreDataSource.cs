@@ -4,7 +4,6 @@ namespace cytanor.report.database.coredata
 	using global::cytanor.report.database;
 	using global::cytanor.report.database.fetch;
 	using global::cytanor.report.formula.number;
-	using global::cytanor.report.formula.range;
 	using global::java.io;
 	using global::java.lang;
 	using global::java.math;

@@ -104,7 +104,7 @@ namespace cytanor.report.database.fetch
 				{
 					joiner.CheckFeasibleJoins();
 				}
-				renderer.GetRenderState().SetMainReport(renderer.IsMainReport());
+				renderer.GetRenderState().MarkDataFetchingEnd(renderer.IsMainReport());
 				if (global::cytanor.report.BaseUtils.isDebug())
 				{
 					global::cytanor.report.BaseUtils.debug(new global::java.lang.StringBuilder().append("DataFetcher Master Tree after fetching:\n").append(root.ToTreeString()).toString());

@@ -1198,7 +1198,7 @@ namespace cytanor.report.plugins.structure
                         }
                         // The PDF replacement lists offer only fonts that can be embedded, since
                         // they stand in for fonts that are not embedded.
-                        if ((key == "fontmapping.pdf.sansserifFontList" || key == "fontmapping.pdf.serifFontList" || key == "fontmapping.pdf.monospacedFontList") && !fontManager.isEmbeddedFont(fontFamily))
+                        if ((key == "fontmapping.pdf.sansserifFontList" || key == "fontmapping.pdf.serifFontList" || key == "fontmapping.pdf.monospacedFontList") && !fontFamily.isEmbedded())
                         {
                             continue;
                         }

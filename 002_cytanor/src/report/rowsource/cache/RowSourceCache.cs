@@ -106,7 +106,7 @@ namespace cytanor.report.rowsource.cache
 			{
 			}
 
-			protected override void setValue(string strValue)
+			protected internal override void setValue(string strValue)
 			{
 				base.setValue(strValue);
 				// The time to live may be set before the store exists; the store then picks it up
@@ -129,7 +129,7 @@ namespace cytanor.report.rowsource.cache
 			{
 			}
 
-			protected override void setValue(string strValue)
+			protected internal override void setValue(string strValue)
 			{
 				base.setValue(strValue);
 				if (((java.lang.Boolean)get()).booleanValue())

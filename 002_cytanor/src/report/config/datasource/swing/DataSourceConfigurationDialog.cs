@@ -105,7 +105,7 @@ namespace cytanor.report.config.datasource.swing
             // Condition 1 is WHEN_ANCESTOR_OF_FOCUSED_COMPONENT, so Escape only works while focus
             // is inside this panel. Key code 27 is VK_ESCAPE.
             global::javax.swing.InputMap inputMap = ((global::javax.swing.JComponent)jPanel).getInputMap(1);
-            inputMap.put((object)keyStroke, (object)"escape");
+            inputMap.put(keyStroke, (object)"escape");
             ((global::javax.swing.JComponent)jPanel).getActionMap().put((object)"escape", (global::javax.swing.Action)new CancelAction(this));
             ((global::javax.swing.JDialog)this).getRootPane().setDefaultButton(okButton);
             ((global::javax.swing.JDialog)this).setDefaultCloseOperation(2);

@@ -23,6 +23,29 @@ namespace cytanor.report.config.datasource.swing
 			lastFileChooserDirectory = "";
 		}
 
+		/// <summary>
+		/// The list of all configurations (scope 3), for choosing one.
+		/// </summary>
+		public DataSourceEditor(bool excludeParameterizedUrls) : this(3, excludeParameterizedUrls)
+		{
+		}
+
+		/// <summary>
+		/// The configurations of one scope (1 system, 2 user, 4 temporary; 3 the list of all);
+		/// they can be edited where the scope is writeable, else only shown. With
+		/// excludeParameterizedUrls, configurations whose URL still holds {0}..{2} placeholders
+		/// are left out.
+		/// </summary>
+		public DataSourceEditor(int preferenceScope, bool excludeParameterizedUrls) : base(new BorderLayout())
+		{
+			this.resource = DialogUtils.getInstance(Locale.getDefault());
+			this.preferenceScope = preferenceScope;
+			this.renamed = excludeParameterizedUrls;
+			this.listCommandAndEdit = preferenceScope == 3 || DataSourceConfigurationManager.isWriteable(preferenceScope);
+			this.initialize();
+			this.makeComponents();
+		}
+
 		protected DataSourceEditor(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}

@@ -181,6 +181,21 @@ namespace cytanor.report.config.datasource.swing
 			dialogUtils = DialogUtils.getInstance(java.util.Locale.getDefault());
 		}
 		
+		/// <summary>
+		/// The manager with the given configuration preselected; built at once when initNow is
+		/// set, else on the first init().
+		/// </summary>
+		public DataSourceManager(DataSourceConfiguration selected, bool initNow) : base(dialogUtils.getMsg("dsm.title"))
+		{
+			this.selectedConfiguration = selected;
+			this.description = dialogUtils.getMsg("dsm.description");
+			this.webDescription = dialogUtils.getMsg("dsm.webdescription");
+			if (initNow)
+			{
+				init();
+			}
+		}
+
 		[HideFromJava]
 		protected DataSourceManager(SerializationInfo P_0, StreamingContext P_1)
             : base(P_0, P_1)

@@ -85,7 +85,7 @@ namespace cytanor.report.config.datasource.swing
 			{
 				DataSourceConfiguration configuration2 = new DataSourceConfiguration("", 0);
 				configuration2.setDriverClassname(str);
-				this.configuration = ConfigurationEditorDialog.a(getOwner(), configuration2, mode, true);
+				this.configuration = ConfigurationEditorDialog.ShowDialog(getOwner(), configuration2, mode, true);
 			}
 		}
 

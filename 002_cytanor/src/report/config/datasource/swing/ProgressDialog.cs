@@ -3,7 +3,6 @@ namespace cytanor.report.config.datasource.swing
     using System;
     using System.Runtime.Serialization;
     using global::cytanor.report;
-    using global::cytanor.report.config.progress;
     using global::java.awt;
     using global::java.awt.@event;
     using global::java.util;

@@ -4,7 +4,6 @@ namespace cytanor.report.config.datasource.swing
 	using System.Runtime.CompilerServices;
 	using System.Runtime.Serialization;
 	using System.ComponentModel;
-	using cytanor.report.lib;
 	using ikvm.lang;
 	using ikvm.runtime;
 	using IKVM.Attributes;
