@@ -4,8 +4,22 @@ namespace cytanor.report.rowsource
     /// A value that sorts and groups by its own rules (date periods, text, summary ranks, original
     /// order): the collating comparer hands comparisons with it to <see cref="CompareValue"/>.
     /// </summary>
-    public abstract class SortKeyBase : java.lang.Object
+    public abstract class SortKeyBase : java.lang.Object, java.lang.Comparable
     {
+        /// <summary>
+        /// The ascending order of <see cref="CompareValue"/>, so keys can serve where a
+        /// Comparable is asked for (chart series keys).
+        /// </summary>
+        public virtual int compareTo(object that)
+        {
+            return CompareValue(that, 0);
+        }
+
+        int global::System.IComparable.CompareTo(object that)
+        {
+            return compareTo(that);
+        }
+
         /// <summary>
         /// Compares this key with another value for the given sort order (one of SortField's order
         /// constants); negative when this key comes first.
