@@ -6,8 +6,8 @@ using IKVM.Attributes;
 namespace cytanor.report {
 
     /// <summary>
-    /// The field kind is returned from groupedRows, which nothing here assigns, so it stays null
-    /// unless set elsewhere.
+    /// The formula context of one evaluation over a set of grouped rows: GetFieldKind gives those
+    /// rows.
     /// </summary>
     [Serializable]
     public class FormulaHost : FormulaReportData, IFormulaRuntimeContext, IFieldContext, ILocaleContext, java.io.Serializable.__Interface {
@@ -36,6 +36,12 @@ namespace cytanor.report {
         public override IGroupedRows GetFieldKind()
         {
             return groupedRows;
+        }
+
+        /// <summary>A formula context over the given rows for a formula field with no current value.</summary>
+        public FormulaHost(IGroupedRows rows, ReportRendererBase renderer, FormulaField formula)
+            : this(rows, renderer, formula, null)
+        {
         }
     }
 }

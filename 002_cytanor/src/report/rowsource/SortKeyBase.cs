@@ -7,26 +7,20 @@ namespace cytanor.report.rowsource
     public abstract class SortKeyBase : java.lang.Object, java.lang.Comparable
     {
         /// <summary>
-        /// The ascending order of <see cref="CompareValue"/>, so keys can serve where a
-        /// Comparable is asked for (chart series keys).
-        /// </summary>
-        public virtual int compareTo(object that)
-        {
-            return CompareValue(that, 0);
-        }
-
-        int global::System.IComparable.CompareTo(object that)
-        {
-            return compareTo(that);
-        }
-
-        /// <summary>
         /// Compares this key with another value for the given sort order (one of SortField's order
         /// constants); negative when this key comes first.
         /// </summary>
         public abstract int CompareValue(object obj, int sortOrder);
 
         public abstract object GetKeyValue();
+
+        /// <summary>Keys compare in ascending order (sort order 0) unless a subclass decides otherwise.</summary>
+        public virtual int compareTo(object that)
+        {
+            return CompareValue(that, 0);
+        }
+
+        int System.IComparable.CompareTo(object that) => compareTo(that);
 
         /// <summary>
         /// The sign an ascending comparison gets for a sort order: -1 for the descending orders

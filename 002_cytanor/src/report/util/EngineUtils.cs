@@ -58,6 +58,7 @@ namespace cytanor.report.util
 			}
 			else
 			{
+				EngineBundle.ResetStatics();
 				EngineBundle engineBundle = new EngineBundle(props.getProperty("export_fmt"));
 				generator = engineBundle;
 				string[] reportNames = java.lang.String.instancehelper_split(reportList, ";");

@@ -175,6 +175,11 @@ namespace cytanor.report.config.datasource.swing
 			return this.description;
 		}
 		
+		/// <summary>Class initialisation hook its users call before creating instances.</summary>
+		public static void InitializeClass()
+		{
+		}
+
 		[LineNumberTable(33)]
 		static DataSourceManager()
 		{

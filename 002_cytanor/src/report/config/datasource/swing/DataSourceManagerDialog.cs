@@ -71,6 +71,7 @@ namespace cytanor.report.config.datasource.swing
 			Icon icon = dialogUtils.getIcon("defaultDriver.png");
 			cytanor.lib.swing.SolrivikTitlePanel solrivikTitlePanel = cytanor.lib.swing.LaF.createNorthPanel(dialogUtils.getMsg("dsm.subtitle"), dialogUtils.getMsg("dsm.description"), icon);
 			jPanel.add(solrivikTitlePanel, "North");
+			DataSourceManager.InitializeClass();
 			// The panel edits the configuration object handed in, so changes made here are visible
 			// to the caller after the dialog closes.
 			DataSourceManager component = new DataSourceManager(configuration, true);
