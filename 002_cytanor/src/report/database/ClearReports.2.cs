@@ -212,6 +212,14 @@ namespace cytanor.report.@event
         /// Receives the overall progress as one int percentage.
         /// </summary>
         void updateProgress(int totalPercentageProgress);
+
+        /// <summary>
+        /// The default body of updateProgress, for listeners that follow only the finish: the
+        /// progress is ignored.
+        /// </summary>
+        public static void fvt(EngineFinishListener listener, int totalPercentageProgress)
+        {
+        }
     }
 
     public interface EngineStartedListener
