@@ -63,8 +63,21 @@ namespace cytanor.report.formula.ast
 			switch (functionCode)
 			{
 			case 1020:
-			case 1183:
 				return ((IFieldContext)formula).GetFieldValue(true, GetSummaryField(formula));
+			case 1183:
+				// A summary over array values: (values, parameter) or (values, values, parameter);
+				// the summary operation is the one the node was built for.
+				if (arguments.Length > 2)
+				{
+					return EvaluateArrayFunction(cachedIndex, EvaluateArgument(0, formula), EvaluateArgument(1, formula), EvaluateArgument(2, formula));
+				}
+				return EvaluateArrayFunction(cachedIndex, EvaluateArgument(0, formula), null, EvaluateArgument(1, formula));
+			case 1331:
+				if (arguments[0] is FieldNode)
+				{
+					return ResolveGroupName(formula, (FieldNode)arguments[0]);
+				}
+				break;
 			case 1201:
 				object condition = EvaluateArgument(0, formula);
 				return EvaluateArgument(condition != null && ((java.lang.Boolean)condition).booleanValue() ? 1 : 2, formula);
@@ -86,6 +99,12 @@ namespace cytanor.report.formula.ast
 				v[i] = EvaluateArgument(i, formula);
 			}
 			return Invoke(count, v, formula);
+		}
+
+		/// <summary>The value of one of the report's special fields (a SpecialField type).</summary>
+		private object GetSpecialValue(IFormulaRuntimeContext formula, int type)
+		{
+			return ((IFieldContext)formula).GetFieldValue(true, formula.getSpecialField(type));
 		}
 
 		private object EvaluateArgument(int index, IFormulaRuntimeContext formula)
@@ -310,7 +329,7 @@ namespace cytanor.report.formula.ast
 			// Report state
 			case 1225:
 			case 1514: return GetPageNumber();
-			case 1228: return GetRecordNumber();
+			case 1228: return GetSpecialValue(formula, SpecialField.RECORD_NUMBER);
 			case 1246: return GetReportTitle(formula);
 			case 1247: return GetComments(formula);
 			case 1249: return GetAuthor(formula);
@@ -319,6 +338,25 @@ namespace cytanor.report.formula.ast
 			case 1504: return GetReportPageCount();
 			case 1509: return GetCurrencySymbol();
 			case 1503: throw new FormulaStopSignal(getName());
+			// The values of the report's special fields, by the table the debugger's references
+			// use.
+			case 1226: return GetSpecialValue(formula, SpecialField.TOTAL_PAGE_COUNT);
+			case 1227: return GetSpecialValue(formula, SpecialField.PAGE_N_OF_M);
+			case 1229: return GetSpecialValue(formula, SpecialField.GROUP_NUMBER);
+			case 1230: return GetSpecialValue(formula, SpecialField.RECORD_SELECTION_FORMULA);
+			case 1231: return GetSpecialValue(formula, SpecialField.GROUP_SELECTION_FORMULA);
+			case 1235: return GetSpecialValue(formula, SpecialField.RECORD_COUNT);
+			case 1242: return GetSpecialValue(formula, SpecialField.MODIFICATION_DATE);
+			case 1243: return GetSpecialValue(formula, SpecialField.MODIFICATION_TIME);
+			case 1244: return GetSpecialValue(formula, SpecialField.DATA_DATE);
+			case 1245: return GetSpecialValue(formula, SpecialField.DATA_TIME);
+			case 1248: return GetSpecialValue(formula, SpecialField.REPORT_FILE);
+			case 1250: return GetSpecialValue(formula, SpecialField.CREATION_DATE);
+			// Files and the web user
+			case 1252: return ReadTextFromUrl(a, n > 1 ? b : null);
+			case 1332: return a == null ? null : ReadBytesFromFile((string)a);
+			case 1512: return java.lang.Boolean.valueOf(IsUserInRole((string)a));
+			case 1520: return MatchesLikePattern((string)a, (string)b);
 			}
 			throw FormulaBuiltins.CreateErrorWithArgs(ReportErrorCode.UnknownFunction, this, new object[] { java.lang.Integer.valueOf(n), toString() });
 		}
