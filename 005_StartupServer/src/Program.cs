@@ -64,11 +64,15 @@ namespace StartupServer {
             // classes.
             Thread.currentThread().setContextClassLoader(c.getClassLoader());
 
+            // Only the process that runs the server reads the configuration: the starter process must not
+            // (ProcessStarter refuses to start the server process once the configuration is loaded).
+            if (java.lang.System.getProperty(cytanor.process.ProcessStarter.RESTART_EXITCODE) != null) {
             Configuration configuration = ConfigurationManager.getInstance().getCurrent();
             Console.Out.WriteLine(configuration.getName());
             Console.Out.WriteLine(configuration.getScope());
             Console.Out.WriteLine(configuration.get("remoteInterface.ipfilter"));
             Console.Out.WriteLine(configuration.get("log.file"));
+            }
 
 
             cytanor.report.ClearReportsServer.main(args);
