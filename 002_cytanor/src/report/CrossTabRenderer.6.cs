@@ -462,7 +462,7 @@ namespace cytanor.report
 									}
 									else
 									{
-										text = fe.FormatValue(this, value);
+										text = ElementUtil.ResolveValue(fe, this, value);
 									}
 									textLength = java.lang.String.instancehelper_length(text);
 									// A text value that formats to an empty string writes no cell

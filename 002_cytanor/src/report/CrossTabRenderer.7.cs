@@ -580,7 +580,7 @@ namespace cytanor.report
                 cytanor.font.layout.FontMetrics metrics = run.GetMetrics();
                 cytanor.font.layout.FontLayout font = run.GetFont();
                 int color = font.getColor();
-                int fontIndex = this.FindFontIndex(metrics, color, font.ao());
+                int fontIndex = this.FindFontIndex(metrics, color, font.GetStyle());
                 string text = run.getText();
                 // An empty run is dropped only when it continues a fragment. An empty run that
                 // starts a cell still records its font and line height.

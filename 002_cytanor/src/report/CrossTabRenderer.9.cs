@@ -808,6 +808,8 @@ namespace cytanor.report
 
 			private int columnIndex = -1;
 
+			private bool resolved;
+
 			internal CellArray(int position)
 			{
 				this.single = position;
@@ -935,26 +937,63 @@ namespace cytanor.report
 				}
 			}
 
-			/// <summary>The column index of the first position, looked up in the tracker.</summary>
+			/// <summary>
+			/// Turns the (snapped) positions into the columns of the tracker, in place, once: one
+			/// array can be the end of one element and the start of the next.
+			/// </summary>
 			internal virtual void Resolve(SpanTracker columns)
 			{
-				int position;
+				if (this.resolved)
+				{
+					return;
+				}
+				this.resolved = true;
+				this.single = columns.IndexOf(this.single);
+				if (this.one != null)
+				{
+					for (int i = 0; i < this.one.Length; i++)
+					{
+						this.one[i] = columns.IndexOf(this.one[i]);
+					}
+				}
+				if (this.two != null)
+				{
+					for (int i = 0; i < this.two.Length; i++)
+					{
+						for (int j = 0; j < this.two[i].Length; j++)
+						{
+							this.two[i][j] = columns.IndexOf(this.two[i][j]);
+						}
+					}
+				}
+				if (this.three != null)
+				{
+					for (int i = 0; i < this.three.Length; i++)
+					{
+						for (int j = 0; j < this.three[i].Length; j++)
+						{
+							for (int k = 0; k < this.three[i][j].Length; k++)
+							{
+								this.three[i][j][k] = columns.IndexOf(this.three[i][j][k]);
+							}
+						}
+					}
+				}
 				switch (this.Depth())
 				{
 				case 0:
-					position = this.single;
+					this.columnIndex = this.single;
 					break;
 				case 1:
-					position = this.one[0];
+					this.columnIndex = this.one[0];
 					break;
 				case 2:
-					position = this.two[0][0];
+					this.columnIndex = this.two[0][0];
 					break;
 				default:
-					position = this.three[0][0][0];
+					this.columnIndex = this.three[0][0][0];
 					break;
 				}
-				this.columnIndex = columns.IndexOf(position);
 			}
 
 			internal virtual int GetColumnIndex()
