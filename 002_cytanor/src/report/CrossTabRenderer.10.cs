@@ -913,12 +913,13 @@ namespace cytanor.report
 		}
 
 		/// <summary>
-		/// Adds an image cell anchored at the element's columns and lines; the image data goes to
-		/// the workbook once per distinct image.
+		/// Adds an image cell anchored at the element's columns and lines; primary content goes to
+		/// band 1, the rest to band 2.
 		/// </summary>
 		private void WriteImage(java.awt.Image image, int x, int y, int width, int height, Element element, string toolTip, bool absolute, bool primary)
 		{
-			int top = absolute ? y : this.RowHeightSum;
+			// y is a sheet position when absolute, else a position in the current section.
+			int top = absolute ? y : y + this.ActiveSectionIndex;
 			CellArray cells = this.a((object)element, true);
 			int left;
 			int right;
