@@ -631,7 +631,10 @@ namespace cytanor.report
 			int rows = Math.Min(count, this.PendingCrossTabs.size());
 			if (rows > 0)
 			{
-				this.FontMetrics.EnsureSheet(this.nextSheetRow, this.nextSheetRow + rows, false, this.CachedLabel);
+				// With "firstgroupassheets" every first-level group starts a sheet named after it.
+				bool newSheet = this.IsPaginated && this.nextSheetRow > 0 && this.CachedLabel != null && !java.lang.String.instancehelper_equals(this.CachedLabel, this.sheetLabel);
+				this.FontMetrics.EnsureSheet(this.nextSheetRow, this.nextSheetRow + rows, newSheet, this.CachedLabel);
+				this.sheetLabel = this.CachedLabel;
 			}
 			for (int i = 0; i < rows; i++)
 			{

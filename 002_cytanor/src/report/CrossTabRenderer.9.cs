@@ -37,6 +37,9 @@ namespace cytanor.report
 		// The next worksheet row that FlushPendingCrossTabs writes.
 		private int nextSheetRow;
 
+		// The group name the current sheet was started for.
+		private string sheetLabel;
+
 		// Whether the unlicensed watermark row was written.
 		private bool watermarkWritten;
 
