@@ -635,13 +635,18 @@ namespace cytanor.report
 				bool newSheet = this.IsPaginated && this.nextSheetRow > 0 && this.CachedLabel != null && !java.lang.String.instancehelper_equals(this.CachedLabel, this.sheetLabel);
 				this.FontMetrics.EnsureSheet(this.nextSheetRow, this.nextSheetRow + rows, newSheet, this.CachedLabel);
 				this.sheetLabel = this.CachedLabel;
+				if (newSheet)
+				{
+					this.sheetFirstRow = this.nextSheetRow;
+				}
 			}
 			for (int i = 0; i < rows; i++)
 			{
 				ExcelCell cell = (ExcelCell)this.PendingCrossTabs.get(i);
 				for (; cell != null; cell = cell.Owner)
 				{
-					cell.SetRow(this.nextSheetRow);
+					// Rows are counted from the first row of the current sheet.
+					cell.SetRow(this.nextSheetRow - this.sheetFirstRow);
 					cell.WriteCell(this.auxStream);
 				}
 				this.nextSheetRow++;

@@ -37,8 +37,10 @@ namespace cytanor.report
 		// The next worksheet row that FlushPendingCrossTabs writes.
 		private int nextSheetRow;
 
-		// The group name the current sheet was started for.
+		// The group name the current sheet was started for, and the report row it starts at.
 		private string sheetLabel;
+
+		private int sheetFirstRow;
 
 		// Whether the unlicensed watermark row was written.
 		private bool watermarkWritten;
