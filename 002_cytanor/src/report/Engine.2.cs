@@ -217,13 +217,17 @@ namespace cytanor.report
 			}
 		}
 
+		/// <summary>
+		/// Ends a pass over the report: every section forgets its resolved suppress state, so the
+		/// next pass evaluates its formulas again.
+		/// </summary>
 		internal static void FinishSections(Engine e)
 		{
 			ArrayList sections = e.ReportModel.GetSections();
 			int size = sections.size();
 			for (int i = 0; i < size; i++)
 			{
-				((Section)sections.get(i)).Finish();
+				((Section)sections.get(i)).ResetResolvedCache();
 			}
 		}
 

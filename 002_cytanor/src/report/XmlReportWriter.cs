@@ -265,13 +265,13 @@ namespace cytanor.report
 		})]
 		private void WriteFont(cytanor.report.layout.TextRun ct, MemoryStream ms)
 		{
-			FontMetrics metrics = ct.GetFont().an();
+			FontMetrics metrics = ct.GetFont().GetMetrics();
 			ms.write(FontStart);
 			ms.write(NameAttribute);
 			WriteEscaped(ms, metrics.getName());
 			ms.write(34);
 			ms.write(SizeAttribute);
-			ms.writeIntAsString(metrics.az());
+			ms.writeIntAsString(metrics.aA());
 			ms.write(34);
 			int i = ct.getColor();
 			// A color of 0 is left out of the output rather than written as color="0".
@@ -281,7 +281,7 @@ namespace cytanor.report
 				ms.writeIntAsString(i);
 				ms.write(34);
 			}
-			int i2 = ct.GetFont().ao();
+			int i2 = ct.GetFont().GetStyle();
 			// Style bits: 1 is bold, 2 is italic, 4 is underline and 8 is strikeout. Each set bit
 			// adds one attribute, so a value of 0 writes only name and size.
 			bool flag = (i2 & 2) > 0;
