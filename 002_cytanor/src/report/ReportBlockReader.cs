@@ -2764,10 +2764,8 @@ namespace cytanor.report
 				{
 				case 14577:
 					valueElement.SuppressIfDuplicated = ((GetInt16(buf, 0) != 0) ? true : false);
-					// The second flag is the old "use system default format" switch, which the
-					// value elements no longer keep (see ReportParser: no longer in use); here it
-					// only decides whether the date format type below is taken over.
 					dateFormatFlag = (GetInt16(buf, 2) != 0) ? 1 : 0;
+					valueElement.g(dateFormatFlag != 0);
 					valueElement.SuppressIfDuplicatedFormula = (FormulaField)ReadFieldReference(block, formulaOffset);
 					valueElement.PendingUpdate = false;
 					commonFormatRead = true;
