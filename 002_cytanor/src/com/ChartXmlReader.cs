@@ -751,7 +751,7 @@ namespace cytanor
 						}
 						else if (String.instancehelper_equals(str1, "FormulaField") && !noContext)
 						{
-							java.util.List formulas = c.GetChartContext().Kw.LW;
+							java.util.List formulas = c.GetChartContext().Context.FormulaFields;
 							if (formulas != null)
 							{
 								// The name match ignores case, and the whole list is scanned, so
@@ -772,7 +772,7 @@ namespace cytanor
 						}
 						else if (String.instancehelper_equals(str1, "SummaryField") && !noContext)
 						{
-							java.util.List summaries = c.GetChartContext().Kw.LZ;
+							java.util.List summaries = c.GetChartContext().Context.SummaryFields;
 							if (summaries != null)
 							{
 								for (int i = 0; i < summaries.size(); i++)

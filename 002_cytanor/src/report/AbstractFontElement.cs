@@ -560,10 +560,6 @@ namespace cytanor.report
 		}
 
 		/// <summary>
-		/// Both caches must be cleared so a changed name or native-font setting reaches the new
-		/// metrics.
-		/// </summary>
-		/// <summary>
 		/// Forgets the cached font data (family, metrics, layout), so the next use builds them from
 		/// the font properties as they are now; the parsers call it when an element's tags open and
 		/// again when they close.
@@ -576,6 +572,10 @@ namespace cytanor.report
 			layoutEngine = null;
 		}
 
+		/// <summary>
+		/// Both caches must be cleared so a changed name or native-font setting reaches the new
+		/// metrics.
+		/// </summary>
 		internal virtual FontMetrics ResetFontMetrics(ReportRendererBase renderer)
 		{
 			fontCache = null;

@@ -651,12 +651,12 @@ namespace cytanor.report
 			return base.getColumnName(colName, alias, driverVersion, ts, colIdx);
 		}
 
-		[HideFromJava]
 		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
 		public static void Initialize()
 		{
 		}
 
+		[HideFromJava]
 		static DatabaseOracle()
 		{
 			Database.EnsureLoaded();

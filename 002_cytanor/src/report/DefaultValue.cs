@@ -39,14 +39,14 @@ namespace cytanor.report
 			}
 		}
 
-		/// <summary>
-		/// A type of -1 means no type has been fixed.
-		/// </summary>
 		/// <summary>The serialization constructor the subclasses chain to; the fields are restored by the formatter.</summary>
 		protected DefaultValue(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{
 		}
 
+		/// <summary>
+		/// A type of -1 means no type has been fixed.
+		/// </summary>
 		public DefaultValue(object value, string description) : this(value, description, -1)
 		{
 		}

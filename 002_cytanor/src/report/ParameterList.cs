@@ -273,14 +273,14 @@ namespace cytanor.report
                 return new global::cytanor.report.ParameterList.ParameterEntry(this.name, this.kind, this.dataType, this.scale, this.returnsCursor);
             }
 
-            [LineNumberTable(new byte[] { 159, 133, 65, 68, 105, 104, 104, 104, 105, 104, 147, 147 })]
-            [MethodImpl(MethodImplOptions.NoInlining)]
             /// <summary>The outer class's way in to the private constructor; the tag only selects this overload.</summary>
             internal ParameterEntry(string name, int kind, int dataType, int scale, bool returnsCursor, global::cytanor.report.ParameterList.ConstructorTag tag)
                 : this(name, kind, dataType, scale, returnsCursor)
             {
             }
 
+            [LineNumberTable(new byte[] { 159, 133, 65, 68, 105, 104, 104, 104, 105, 104, 147, 147 })]
+            [MethodImpl(MethodImplOptions.NoInlining)]
             private ParameterEntry(string name, int kind, int dataType, int scale, bool returnsCursor)
             {
                 this.name = name;

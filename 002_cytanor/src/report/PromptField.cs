@@ -1511,7 +1511,7 @@ namespace cytanor.report
 					}
 					if (storedProcParameterName != null)
 					{
-						Datasource datasource = parser.Context.GetReportDocument().GetDatabaseTables().getDatasource(0);
+						Datasource datasource = parser.Context.CurrentReport().GetDatabaseTables().getDatasource(0);
 						// With no table source named yet, the first table of the first datasource
 						// is assumed.
 						if (datasource.getTableSourceCount() > 0 && tableSource == null)
@@ -1537,7 +1537,7 @@ namespace cytanor.report
 				case 228:
 					try
 					{
-						tableSource = parser.Context.GetReportDocument().GetDatabaseTables().getTablesource(str);
+						tableSource = parser.Context.CurrentReport().GetDatabaseTables().getTablesource(str);
 					}
 					catch (ReportException ex)
 					{

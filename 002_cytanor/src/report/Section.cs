@@ -261,7 +261,6 @@ namespace cytanor.report
 			elements.add(index, element);
 		}
 
-		/// <summary>Puts the elements back into an order saved before (the list holds the same elements).</summary>
 		/// <summary>
 		/// Puts the elements in grid order for a cell layout and gives back their order before, for
 		/// RestoreElementOrder. With sort, elements run top to bottom, tops less than tolerance apart
@@ -310,6 +309,7 @@ namespace cytanor.report
 			return original;
 		}
 
+		/// <summary>Puts the elements back into an order saved before (the list holds the same elements).</summary>
 		internal virtual void RestoreElementOrder(List order)
 		{
 			List elements = GetElementList();

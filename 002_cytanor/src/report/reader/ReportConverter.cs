@@ -86,6 +86,11 @@ namespace cytanor.report.reader
 			}
 		}
 
+		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+		public static void InitializeClass()
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]
 		{
