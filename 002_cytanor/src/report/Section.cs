@@ -309,6 +309,25 @@ namespace cytanor.report
 			return original;
 		}
 
+		/// <summary>
+		/// Keeps only the elements a data export (csv) can write, texts and fields, and gives how
+		/// many remain; lines, boxes, pictures, charts and the other graphical elements leave the
+		/// section.
+		/// </summary>
+		public virtual int cleanForDataExport()
+		{
+			List elements = GetElementList();
+			for (int i = elements.size() - 1; i >= 0; i--)
+			{
+				int type = ((Element)elements.get(i)).type;
+				if (type != Element.TEXT && type != Element.FIELD)
+				{
+					elements.remove(i);
+				}
+			}
+			return elements.size();
+		}
+
 		/// <summary>Puts the elements back into an order saved before (the list holds the same elements).</summary>
 		internal virtual void RestoreElementOrder(List order)
 		{
