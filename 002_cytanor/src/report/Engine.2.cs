@@ -44,7 +44,7 @@ namespace cytanor.report
 					}
 					// The package is accepted when its declared mimetype is a prefix of this
 					// constant, so a truncated mimetype still loads as format 4.
-					if (!"application/crystalclear.report".StartsWith(mimetype, System.StringComparison.Ordinal))
+					if (!"application/crystalclear.report".StartsWith(mimetype, global::System.StringComparison.Ordinal))
 					{
 						throw ReportExceptionFactory.createReportException(ReportErrorCode.UnsupportedMimeType, new object[1] { mimetype });
 					}
@@ -71,7 +71,7 @@ namespace cytanor.report
 					{
 						throw;
 					}
-					catch (System.Exception ex)
+					catch (global::System.Exception ex)
 					{
 						BaseUtils.printStackTrace(ex);
 						ReportException loadError;
@@ -204,14 +204,14 @@ namespace cytanor.report
 							// its original .NET value, and the loop continues.
 							array[j] = method.invoke(null, new object[1] { value }, GetCallerId());
 						}
-						catch (System.Exception ex)
+						catch (global::System.Exception ex)
 						{
 							BaseUtils.printStackTrace(ex);
 						}
 					}
 				}
 			}
-			catch (System.Exception throwable)
+			catch (global::System.Exception throwable)
 			{
 				BaseUtils.printStackTrace(throwable);
 			}
@@ -311,6 +311,69 @@ namespace cytanor.report
 			EnsureLoaded();
 			// grNum is 1-based; the model index is grNum - 1.
 			return ReportModel.getGroup(grNum - 1);
+		}
+
+		/// <summary>The group whose group field is field, or null when no group of the report has it.</summary>
+		internal virtual Group GetGroup(Field field)
+		{
+			int count = ReportModel.getGroupCount();
+			for (int i = 0; i < count; i++)
+			{
+				Group group = ReportModel.getGroup(i);
+				if (group != null && group.getField() != null && group.getField().Equals(field))
+				{
+					return group;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>The date and time the report prints as its print date.</summary>
+		public virtual java.util.Date getPrintDate()
+		{
+			EnsureLoaded();
+			return ReportModel.GetReportDate();
+		}
+
+		/// <summary>
+		/// Turns this engine into the engine of a part of its report, as a link of a rendered page
+		/// asks (the link's query, decoded once): "subreport=N" (an on-demand subreport link,
+		/// type=0) makes subreport N this engine's report, rendered on its own, and the link's
+		/// other parameters (its prompt values) are applied to it; "instance" with "group" and
+		/// "sf" (a group tree node, type=3) makes this a drill-down engine showing that group.
+		/// </summary>
+		internal virtual void LoadSubreport(string value)
+		{
+			EnsureLoaded();
+			Properties p = new Properties();
+			ReportRuntimeSupport.ParseParameters(value, p, false);
+			string number = p.getProperty("subreport");
+			if (number != null)
+			{
+				ReportRendererBase subreport = ReportModel.GetSubReport(Integer.parseInt(number.Trim()));
+				subreport.setOnDemand(true);
+				subreport.SetEngine(this);
+				ReportModel = subreport;
+				EventHub = subreport.GetRenderState();
+				ReportRuntimeSupport.ApplyUserProperties(this, p);
+			}
+			if (p.getProperty("instance") != null)
+			{
+				IsLoadedAsSub = true;
+				ReportModel.ExecuteDrillDown(p);
+			}
+		}
+
+		/// <summary>
+		/// Lets InitializeReferences run again after properties were applied to an engine whose
+		/// references were already set up: the finished state (2) goes back to 0.
+		/// </summary>
+		internal virtual void ResetIfPending()
+		{
+			if (GetReferenceState() == 2)
+			{
+				SetCurrentIndex(0);
+			}
 		}
 
 		public static int getMajorVersion()
@@ -413,9 +476,9 @@ namespace cytanor.report
 			new Throwable().printStackTrace(s);
 			s.flush();
 			string trace = byteArrayOutputStream.toString();
-			int num = trace.IndexOf("cytanor.designer", System.StringComparison.Ordinal);
-			int num2 = trace.IndexOf("cytanor.viewer", System.Math.Max(num, 0), System.StringComparison.Ordinal);
-			int num3 = trace.IndexOf("cytanor.designer", num + 1, System.StringComparison.Ordinal);
+			int num = trace.IndexOf("cytanor.designer", global::System.StringComparison.Ordinal);
+			int num2 = trace.IndexOf("cytanor.viewer", global::System.Math.Max(num, 0), global::System.StringComparison.Ordinal);
+			int num3 = trace.IndexOf("cytanor.designer", num + 1, global::System.StringComparison.Ordinal);
 			// It is true when a designer frame appears once, with a viewer frame after it, or when
 			// the call comes through DatabaseReportData.get. An index of 0 is not counted as
 			// found.
@@ -423,7 +486,7 @@ namespace cytanor.report
 			{
 				return true;
 			}
-			int num4 = trace.IndexOf(" cytanor.report.DatabaseReportData.get", System.StringComparison.Ordinal);
+			int num4 = trace.IndexOf(" cytanor.report.DatabaseReportData.get", global::System.StringComparison.Ordinal);
 			return 0 < num4;
 		}
 
