@@ -309,6 +309,20 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
         textRotationFormula = BindFormula(formula, 1009, "text rotation");
     }
     
+    /// <summary>
+    /// Settings a field element made through the API takes from its field: number and currency
+    /// fields (value types 6 and 7) are right-aligned (3), as a value column is; others keep the
+    /// default alignment.
+    /// </summary>
+    internal virtual void ApplyFieldDefaults()
+    {
+        Field field = getField();
+        if (field != null && (field.getValueType() == 6 || field.getValueType() == 7))
+        {
+            setHorAlign(3);
+        }
+    }
+
     internal FieldElement(ReportRendererBase renderer, Section parentSection) : base(36, renderer, parentSection)
     {
         glyphOrientation = 0;

@@ -69,7 +69,7 @@ namespace cytanor.report
 				int ch = global::java.lang.String.instancehelper_charAt(str, index);
 				// Widths are measured at the base size and scaled by factor and 4/3. For example,
 				// a width of 60 at factor 0.5 becomes 60*0.5*4/3 = 40.
-				int charWidth = ByteCodeHelper.d2i((fontMetrics.h(ch) * factor * 4.0) / 3.0);
+				int charWidth = ByteCodeHelper.d2i((fontMetrics.GetCharWidth(ch) * factor * 4.0) / 3.0);
 				if (lineWidth + charWidth <= this.width)
 				{
 					lineWidth += charWidth;
@@ -137,7 +137,7 @@ namespace cytanor.report
 				string text = (string)texts.get(i);
 				for (int j = 0; j < global::java.lang.String.instancehelper_length(text); j++)
 				{
-					int charWidth = this.metrics.h((int)global::java.lang.String.instancehelper_charAt(text, j));
+					int charWidth = this.metrics.GetCharWidth((int)global::java.lang.String.instancehelper_charAt(text, j));
 					if (widest < charWidth)
 					{
 						widest = charWidth;

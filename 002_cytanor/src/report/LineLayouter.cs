@@ -95,7 +95,7 @@ namespace cytanor.report
                 FontLayout layout = ((AbstractFontElement)element).GetLayout();
                 if (layout != null)
                 {
-                    fontMetrics = layout.an();
+                    fontMetrics = layout.GetMetrics();
                 }
             }
 
@@ -116,7 +116,7 @@ namespace cytanor.report
         {
             int num = 0;
             int num2 = 0;
-            FontMetrics metrics = run.GetFont().an();
+            FontMetrics metrics = run.GetFont().GetMetrics();
             // Remembered so later bullets and images, which have no font of their own, can still
             // be placed through the rotated branches.
             fontMetrics = metrics;
