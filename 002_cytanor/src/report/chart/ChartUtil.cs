@@ -38,6 +38,19 @@ namespace cytanor.report.chart
 			return (java.awt.Color[])colors.toArray(new java.awt.Color[colors.size()]);
 		}
 
+		/// <summary>
+		/// Finishes the background markers of a plot: they are drawn behind the data, so they are
+		/// made fully opaque (the chart library draws markers translucent by default).
+		/// </summary>
+		public static void a(java.util.Collection markers)
+		{
+			java.util.Iterator iterator = markers.iterator();
+			while (iterator.hasNext())
+			{
+				((cytanor.jfree.chart.plot.Marker)iterator.next()).setAlpha(1f);
+			}
+		}
+
 		/// <summary>The item label generator of a simple category plot: label, value or both as the plot shows them.</summary>
 		public static cytanor.jfree.chart.labels.CategoryItemLabelGenerator a(cytanor.report.chart.plot.AbstractPlot plot, java.util.Locale locale)
 		{
