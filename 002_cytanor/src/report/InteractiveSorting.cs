@@ -11,7 +11,7 @@ namespace cytanor.report
 	/// border and common properties of every element and a reference to its field.
 	/// </summary>
 	[System.Serializable]
-	public class InteractiveSorting : Element
+	public class InteractiveSorting : Element, BorderProperties
 	{
 		private const string FieldTag = "InteractiveSortField";
 
