@@ -1762,6 +1762,19 @@ namespace cytanor.report
 			this.ApplyValueProperty(token, value);
 		}
 
+		/// <summary>
+		/// The binary reader's date format switch: a value that uses a system date format gets its
+		/// type read next; one that does not takes the individual day, month and year settings
+		/// (NOT_USING_SYSTEM_DEFAULTS).
+		/// </summary>
+		internal virtual void g(bool useSystemDateFormat)
+		{
+			if (!useSystemDateFormat)
+			{
+				this.setDateFormatType(ValueProperties.__Fields.NOT_USING_SYSTEM_DEFAULTS);
+			}
+		}
+
 		internal virtual void a(int token, FormulaField ff)
 		{
 			this.StoreValueFormula(token, ff);
