@@ -20,5 +20,11 @@ namespace cytanor.report.layout
 		{
 			return items;
 		}
+
+		/// <summary>Forgets the lines of the previous layout, so the list can serve the next one.</summary>
+		public void Clear()
+		{
+			items.clear();
+		}
 	}
 }
