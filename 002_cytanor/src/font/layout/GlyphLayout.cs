@@ -85,6 +85,31 @@ namespace cytanor.font.layout
 			return flags & getStyle();
 		}
 
+		/// <summary>
+		/// Measures a text through the font, so every glyph it uses is mapped (and kept in an
+		/// embedded subset) even where the caller throws the width away, as vertical text does.
+		/// With wordSpacing the spaces are left out of the width: the line's word spacing sets it.
+		/// </summary>
+		public virtual int b(string text, bool wordSpacing)
+		{
+			int width = 0;
+			for (int i = 0; i < text.Length; i++)
+			{
+				int ch = text[i];
+				if (char.IsHighSurrogate(text[i]) && i + 1 < text.Length && char.IsLowSurrogate(text[i + 1]))
+				{
+					ch = char.ConvertToUtf32(text[i], text[i + 1]);
+					i++;
+				}
+				int advance = GetCharWidth(ch);
+				if (!(wordSpacing && ch == ' '))
+				{
+					width += advance;
+				}
+			}
+			return width;
+		}
+
 		/// <summary>A font with no glyph for the letter 'a' is a symbol font.</summary>
 		public override bool aC()
 		{
