@@ -42,6 +42,11 @@ namespace cytanor.report
 		/// <summary>
 		/// A type of -1 means no type has been fixed.
 		/// </summary>
+		/// <summary>The serialization constructor the subclasses chain to; the fields are restored by the formatter.</summary>
+		protected DefaultValue(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		{
+		}
+
 		public DefaultValue(object value, string description) : this(value, description, -1)
 		{
 		}
@@ -57,7 +62,7 @@ namespace cytanor.report
 		public static DefaultValue createDefaultValueFromFormula(string value, string description, int valueType, Engine engine)
 		{
 			// The formula is evaluated once at creation time, and only its result is kept.
-			object result = engine.ReportModel.GetFormulaContext().a(value, false, null, null);
+			object result = engine.ReportModel.GetFormulaContext().EvaluateString(value, false, null, null);
 			return new DefaultValue(result, description, valueType);
 		}
 
@@ -68,7 +73,7 @@ namespace cytanor.report
 
 		public static DefaultValue createDefaultValueFromFormula(string value, string description, Engine engine)
 		{
-			object result = engine.ReportModel.GetFormulaContext().a(value, false, null, null);
+			object result = engine.ReportModel.GetFormulaContext().EvaluateString(value, false, null, null);
 			return new DefaultValue(result, description);
 		}
 

@@ -1124,7 +1124,7 @@ namespace cytanor.report
     [Modifiers(Modifiers.Public)]
     [Signature("(Ljava/lang/String;Ljava/lang/String;)V")]
     [LineNumberTable(new byte[] {158, 125, 66, 99, 141, 106, 134, 110, 106, 134, 112, 127, 12, 63, 9, 134, 163})]
-    public virtual void changeAliasName(string oldAlias, string newAlias)
+    public override void changeAliasName(string oldAlias, string newAlias)
     {
       for (int index = 0; index < this.Definition.GetDatabaseTables().getSqlAliasCount(); ++index)
       {
@@ -1388,7 +1388,7 @@ namespace cytanor.report
             }
           }
           int count = secondList == null ? firstList.Length : Math.Min(firstList.Length, secondList.Length);
-          return Definition.GetFormulaContext().vT().a(SummaryOperationCode, firstList, secondList, 0, count, SummaryNthValue);
+          return Definition.GetFormulaContext().GetAstFactory().EvaluateSummary(SummaryOperationCode, firstList, secondList, 0, count, SummaryNthValue);
         }
         return null;
       }
@@ -1416,7 +1416,7 @@ namespace cytanor.report
     [LineNumberTable(new byte[] {158, 4, 130, 114})]
     public virtual bool isInternalField()
     {
-      java.util.ArrayList list = Definition.GetFormulaContext().vS();
+      java.util.ArrayList list = Definition.GetFormulaContext().GetSummaryFields();
       return internalField || list != null && list.contains((object) this);
     }
     

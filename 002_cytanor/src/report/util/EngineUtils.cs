@@ -132,7 +132,7 @@ namespace cytanor.report.util
 			}
 			if ("rfsh" == props.getProperty("cmd"))
 			{
-				ReportRuntimeSupport.GetEngineHolder(engine).ln().oe();
+				ReportRuntimeSupport.GetEngineHolder(engine).GetDataSource().InitializeSharedCache();
 			}
 			return engine;
 		}
