@@ -1,7 +1,3 @@
-// The font files are compiled once 003's LogManager, ShutdownManager, StringList, JsonData and
-// shared.utils.MemoryStream are in the build; until then they stay in excluded.txt and this test
-// is left out of the compile. Remove the #if when excluded.txt no longer lists font/truetype.
-#if CYTANOR_FONTS_IN_BUILD
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -30,7 +26,7 @@ namespace tests.fonts
         {
             FontMapper.SetLocator(new FolderLocator());
             FontManager.RefreshCaches();
-            var resolver = new FontResolver(new LayoutCache(), new java.util.Hashtable(), null, FontResolver.OutputMode.PdfMode);
+            var resolver = new FontResolver(new LayoutCache(), new java.util.Hashtable(), null, FontResolver.OutputMode.Pdf);
             return FontManager.LoadFont(family, 0, resolver);
         }
 
@@ -143,4 +139,3 @@ namespace tests.fonts
         }
     }
 }
-#endif
