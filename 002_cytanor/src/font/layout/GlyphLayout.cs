@@ -71,18 +71,7 @@ namespace cytanor.font.layout
 		/// </summary>
 		public virtual int aI()
 		{
-			int flags = 0;
-			string fontName = font.GetFontName();
-			string lower = fontName == null ? "" : fontName.ToLowerInvariant();
-			if (lower.Contains("bold") || lower.Contains("black") || lower.Contains("heavy"))
-			{
-				flags |= 1;
-			}
-			if (lower.Contains("italic") || lower.Contains("oblique"))
-			{
-				flags |= 2;
-			}
-			return flags & getStyle();
+			return font.GetFontData().getStyle() & getStyle() & 3;
 		}
 
 		/// <summary>
