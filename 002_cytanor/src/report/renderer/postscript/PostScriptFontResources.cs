@@ -359,7 +359,7 @@ namespace cytanor.report.renderer.postscript
 				fontNames.add(fontWriter.GetFontName());
 				// Marks a font whose loaded face is plain although italic was requested, so the
 				// style must be produced synthetically.
-				bool synthetic = fontWriter.bp().getStyle() == 0 && (i & 2) != 0;
+				bool synthetic = fontWriter.GetFontData().getStyle() == 0 && (i & 2) != 0;
 				syntheticStyleFlags.add(java.lang.Boolean.valueOf(synthetic));
 				fontStyles.add(style);
 				fontKeys.add(key);
