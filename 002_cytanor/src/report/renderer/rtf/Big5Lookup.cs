@@ -32,6 +32,11 @@ namespace cytanor.report.renderer.rtf
 
         }
 
+        internal override int GetCodePage()
+        {
+            return 950;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[]
         {

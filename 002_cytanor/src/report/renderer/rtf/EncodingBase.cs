@@ -44,6 +44,20 @@ namespace cytanor.report.renderer.rtf
 			}
 		}
 
+		/// <summary>The Windows code page of the encoder: 932 or 950.</summary>
+		internal abstract int GetCodePage();
+
+		/// <summary>
+		/// The character of a double-byte code (lead byte high, trail byte low), the reverse of G,
+		/// as an RTF reader needs it for \'hh\'hh escapes; U+FFFD when the code page has none.
+		/// </summary>
+		internal virtual char F(char code)
+		{
+			byte[] two = new byte[] { (byte)(code >> 8), (byte)code };
+			string s = GetEncoding(GetCodePage()).GetString(two);
+			return (s.Length == 1 && s[0] != '?') ? s[0] : '\uFFFD';
+		}
+
 		/// <summary>The code of a character, 0 when it has none.</summary>
 		internal virtual int G(char c)
 		{

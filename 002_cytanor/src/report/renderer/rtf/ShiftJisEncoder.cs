@@ -10,6 +10,11 @@ namespace cytanor.report.renderer.rtf
 		{
 		}
 
+		internal override int GetCodePage()
+		{
+			return 932;
+		}
+
 		/// <summary>
 		/// The array order sets the order in which the ranges are handed to the base encoder.
 		/// </summary>
