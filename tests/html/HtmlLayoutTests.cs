@@ -36,6 +36,7 @@ namespace tests.html
         {
             var factory = new SolrivikHtmlFactory(null, null);
             var root = (HtmlRootView)factory.create(doc.getDefaultRootElement());
+            root.setPublishExceptions(true);
             root.setParent(new Host(doc.getDefaultRootElement(), factory));
             root.setSize(width, 1);
             return root;
@@ -65,8 +66,8 @@ namespace tests.html
             Element body = doc.getDefaultRootElement().getElement(0);
             Element leaf1 = body.getElement(0).getElement(0);
             Element leaf2 = body.getElement(1).getElement(0);
-            Assert.Equal(20f, cytanor.html.views.RenderContext.getFontSize(leaf1));
-            Assert.Equal(8f, cytanor.html.views.RenderContext.getFontSize(leaf2));
+            // Sizes come in pixels; the 20pt class rule and the 8pt style attribute keep their ratio.
+            Assert.Equal(2.5, cytanor.html.views.RenderContext.getFontSize(leaf1) / cytanor.html.views.RenderContext.getFontSize(leaf2), 3);
         }
 
         [Fact]

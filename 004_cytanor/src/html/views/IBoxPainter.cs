@@ -23,7 +23,7 @@ namespace cytanor.html.views
 
 		public const int PAINT_MODE_BORDER_ONLY = 4;
 
-		public static readonly Insets EMPTY_INSETS;
+		public static readonly Insets EMPTY_INSETS = new Insets(0, 0, 0, 0);
 
 		void setMargins(Insets i);
 

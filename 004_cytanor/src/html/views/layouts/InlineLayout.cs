@@ -31,59 +31,74 @@ namespace cytanor.html.views.layouts
 			while (views.hasNext())
 			{
 				View v = (View)views.next();
-				ContentView content = v as ContentView;
-				if (content == null || content is VariableSpaceView || content.getEndOffset() - content.getStartOffset() < 2)
+				java.util.List words = v is ContentView ? splitWords((ContentView)v, block, allowTabs) : null;
+				if (words == null)
 				{
 					result.add(v);
-					continue;
 				}
-				string text;
-				try
+				else
 				{
-					text = content.getDocument().getText(content.getStartOffset(), content.getEndOffset() - content.getStartOffset());
+					result.addAll(words);
 				}
-				catch (BadLocationException)
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// The fragments of a text view, one per word (a word with the spaces after it); null when
+		/// it holds only one word or is a space view.
+		/// </summary>
+		private static java.util.List splitWords(ContentView content, BlockView block, bool allowTabs)
+		{
+			if (content is VariableSpaceView || content.getEndOffset() - content.getStartOffset() < 2)
+			{
+				return null;
+			}
+			string text;
+			try
+			{
+				text = content.getDocument().getText(content.getStartOffset(), content.getEndOffset() - content.getStartOffset());
+			}
+			catch (BadLocationException)
+			{
+				return null;
+			}
+			int start = content.getStartOffset();
+			int wordStart = 0;
+			java.util.ArrayList pieces = new java.util.ArrayList();
+			for (int i = 0; i < text.Length; i++)
+			{
+				char c = text[i];
+				bool breakAfter = c == ' ' || (c == '\t' && allowTabs) || c == '-';
+				if (breakAfter && (i + 1 >= text.Length || text[i + 1] != ' '))
 				{
-					result.add(v);
-					continue;
+					pieces.add(new int[] { wordStart, i + 1 });
+					wordStart = i + 1;
 				}
-				int start = content.getStartOffset();
-				int wordStart = 0;
-				java.util.ArrayList pieces = new java.util.ArrayList();
-				for (int i = 0; i < text.Length; i++)
+			}
+			if (wordStart < text.Length)
+			{
+				pieces.add(new int[] { wordStart, text.Length });
+			}
+			if (pieces.size() < 2)
+			{
+				return null;
+			}
+			if (content.getParent() == null)
+			{
+				// A fragment takes its fonts from the render context, known once the view hangs in the tree.
+				content.setParent(block);
+			}
+			java.util.ArrayList result = new java.util.ArrayList();
+			for (int p = 0; p < pieces.size(); p++)
+			{
+				int[] piece = (int[])pieces.get(p);
+				View fragment = content.createFragment(start + piece[0], start + piece[1]);
+				if (fragment is ContentView)
 				{
-					char c = text[i];
-					bool breakAfter = c == ' ' || (c == '\t' && allowTabs) || c == '-';
-					if (breakAfter && (i + 1 >= text.Length || text[i + 1] != ' '))
-					{
-						pieces.add(new int[] { wordStart, i + 1 });
-						wordStart = i + 1;
-					}
+					((ContentView)fragment).setBreakable(true);
 				}
-				if (wordStart < text.Length)
-				{
-					pieces.add(new int[] { wordStart, text.Length });
-				}
-				if (pieces.size() < 2)
-				{
-					result.add(v);
-					continue;
-				}
-				if (content.getParent() == null)
-				{
-					// A fragment takes its fonts from the render context, known once the view hangs in the tree.
-					content.setParent(block);
-				}
-				for (int p = 0; p < pieces.size(); p++)
-				{
-					int[] piece = (int[])pieces.get(p);
-					View fragment = content.createFragment(start + piece[0], start + piece[1]);
-					if (fragment is ContentView)
-					{
-						((ContentView)fragment).setBreakable(true);
-					}
-					result.add(fragment);
-				}
+				result.add(fragment);
 			}
 			return result;
 		}
@@ -158,11 +173,37 @@ namespace cytanor.html.views.layouts
 				}
 				child.performLayoutWidth();
 				child.performLayout(hard);
+				if (child is ContentView && x + child.getOuterWidth() > width && view is BlockView)
+				{
+					// A text that does not fit is set word by word, so the line can break between words.
+					java.util.List words = splitWords((ContentView)child, (BlockView)view, view.getRenderContext() != null && view.getRenderContext().allowTabs());
+					if (words != null)
+					{
+						for (int w = 0; w < words.size(); w++)
+						{
+							BoxView word = (BoxView)words.get(w);
+							if (x + word.getOuterWidth() > width && line.size() > 0)
+							{
+								y = finishLine(line, x, y, lineNumber++);
+								maxRight = System.Math.Max(maxRight, x);
+								x = 0;
+							}
+							PositionInfo wordInfo = new PositionInfo(this, word);
+							wordInfo.x = x;
+							wordInfo.width = word.getOuterWidth();
+							wordInfo.height = word.getOuterHeight();
+							childPositions.add(wordInfo);
+							line.add(wordInfo);
+							x += word.getOuterWidth();
+						}
+						continue;
+					}
+				}
 				Insets margins = child.getBox() == null ? null : child.getMargins();
 				int left = margins == null ? 0 : margins.left;
 				int right = margins == null ? 0 : margins.right;
-				int w = child.getOuterWidth() + left + right;
-				if (x + w > width && line.size() > 0 && !(child is VariableSpaceView))
+				int w2 = child.getOuterWidth() + left + right;
+				if (x + w2 > width && line.size() > 0 && !(child is VariableSpaceView))
 				{
 					y = finishLine(line, x, y, lineNumber++);
 					maxRight = System.Math.Max(maxRight, x);
@@ -174,7 +215,7 @@ namespace cytanor.html.views.layouts
 				info.height = child.getOuterHeight();
 				childPositions.add(info);
 				line.add(info);
-				x += w;
+				x += w2;
 				if (isLineBreak(child))
 				{
 					y = finishLine(line, x, y, lineNumber++);
