@@ -60,6 +60,23 @@ namespace tests.html
         }
 
         [Fact]
+        public void OpenElementsAreClosedAsHtmlDoesAndFragmentMarksGiveTheOffsets()
+        {
+            // <li> closes the open item, a block closes the open paragraph; the pasted-fragment
+            // comments mark the text the clipboard carried.
+            SolrivikHtmlDocument doc = Parse("<ul><li>one<li>two</ul><p>a<div>b</div><p><!--StartFragment-->frag<!--EndFragment-->");
+            Element body = doc.getDefaultRootElement().getElement(0);
+            Element list = body.getElement(0);
+            Assert.Equal(2, list.getElementCount());
+            Assert.Equal(HTML.Tag.LI, NameOf(list.getElement(1)));
+            Assert.Equal(HTML.Tag.DIV, NameOf(body.getElement(2)));
+            SolrivikHtmlDocument target = Parse("<p>ab</p>");
+            target.pasteHTML("<html><body>x<!--StartFragment-->frag<!--EndFragment-->y</body></html>", 1, 1);
+            Assert.Contains("frag", target.getText(0, target.getLength()));
+            Assert.DoesNotContain("x", target.getText(0, target.getLength()));
+        }
+
+        [Fact]
         public void StyleSheetAndStyleAttributesReachTheElements()
         {
             SolrivikHtmlDocument doc = Parse("<style>p.big { font-size: 20pt }</style><p class=\"big\">x</p><p style=\"font-size: 8pt\">y</p>");

@@ -116,6 +116,17 @@ namespace cytanor.html
 			Out top = new Out(HTML.Tag.BODY, body.attrs);
 			flattenBlock(body, top, false);
 			prune(top);
+			bool isRoot = parent.getParentElement() == null && parent.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.HTML;
+			if (!isRoot && top.children.size() > 1)
+			{
+				// Content going into an element that already ends its line keeps to that line: the
+				// line end of the last run is not carried in.
+				Out last = (Out)top.children.get(top.children.size() - 1);
+				if (last.isLeaf && last.attrs.isDefined("CR"))
+				{
+					top.children.remove(top.children.size() - 1);
+				}
+			}
 			ensureNotEmpty(top);
 			StringBuilder text = new StringBuilder();
 			assignOffsets(top, text);
@@ -131,7 +142,6 @@ namespace cytanor.html
 					events.addEvent(edit);
 				}
 			}
-			bool isRoot = parent.getParentElement() == null && parent.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.HTML;
 			Element[] added;
 			int index;
 			if (isRoot)
