@@ -260,7 +260,7 @@ namespace cytanor.report
 			{
 				CloseResource(connection, primaryError);
 			}
-			return global::cytanor.report.DatabaseMetaDataFactory.a(null, new string[0], new int[0], new int[0]);
+			return global::cytanor.report.DatabaseMetaDataFactory.BuildProcedureColumns(null, new string[0], new int[0], new int[0]);
 		}
 		
 		/// <summary>
@@ -485,6 +485,13 @@ namespace cytanor.report
 			return true;
 		}
 		
+		/// <summary>Restores a serialized database description; the transient helpers are rebuilt by readObject.</summary>
+		[global::IKVM.Attributes.HideFromJava]
+		protected Database(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
+		{
+		}
+
 		public Database()
 		{
 			this.driverKeywords = null;
@@ -730,7 +737,7 @@ namespace cytanor.report
 			builder.WithReportDefinition(dt.GetRenderer()).SetTableSources(d.GetTableSourceList());
 			builder.SetJoinSet(global::java.util.Collections.emptySet());
 			builder.SetJoins(new global::java.util.ArrayList());
-			string text = builder.a(str, "1=0", null, null);
+			string text = builder.BuildSelect(str, "1=0", null, null);
 			string text2 = new global::cytanor.report.database.sql.PromptPlaceholderReplacer(this.getSqlSyntax()).replace(global::java.lang.String.instancehelper_toString(text), dt.GetRenderer().getFields());
 			global::java.sql.Statement statement = c.createStatement();
 			global::System.Exception statementError = null;
@@ -1000,12 +1007,12 @@ namespace cytanor.report
 			{
 				if (connection == null)
 				{
-					return global::cytanor.report.DatabaseMetaDataFactory.a(new string[0], catalog);
+					return global::cytanor.report.DatabaseMetaDataFactory.BuildProcedures(new string[0], catalog);
 				}
 				global::java.sql.DatabaseMetaData metaData = connection.getMetaData();
 				if (metaData == null)
 				{
-					return global::cytanor.report.DatabaseMetaDataFactory.a(new string[0], catalog);
+					return global::cytanor.report.DatabaseMetaDataFactory.BuildProcedures(new string[0], catalog);
 				}
 				return metaData.getProcedures(catalog, null, null);
 			}
@@ -1556,7 +1563,7 @@ namespace cytanor.report
 			{
 			}
 			
-			protected override void setValue(string strValue)
+			protected internal override void setValue(string strValue)
 			{
 				if (global::cytanor.report.util.EngineUtils.isDesigner())
 				{
@@ -1580,7 +1587,7 @@ namespace cytanor.report
 			/// The configured value is multiplied by 60 and truncated to an int before it is
 			/// applied as the cache timeout. Example: 2.5 gives 150.
 			/// </summary>
-			protected override void setValue(string strValue)
+			protected internal override void setValue(string strValue)
 			{
 				base.setValue(strValue);
 				double num = (double)((global::java.lang.Double)this.get()).doubleValue();

@@ -98,7 +98,7 @@ namespace cytanor.report
                     return;
                 }
                 writer.WriteBinaryCore(renderer);
-                TablesourceList tables = renderer.getEngine().getDatabaseTables().gC();
+                TablesourceList tables = renderer.getEngine().getDatabaseTables().GetTableSources();
                 for (int i = 0; i < tables.size(); i++)
                 {
                     TableSource table = (TableSource)tables.get(i);
@@ -181,8 +181,8 @@ namespace cytanor.report
         {
             ReportRendererBase renderer = engine.ReportModel;
 
-            // Called on the record list before data is fetched; the order is kept.
-            renderer.GetRecordList().Ay();
+            // The record list is logged (in debug mode) before data is fetched.
+            renderer.GetRecordList().DebugDump();
             DatabaseCore.GetTableReader(renderer).fetchData(engine, fetchTables, collector);
         }
 
@@ -238,7 +238,10 @@ namespace cytanor.report
                 }
             }
 
-            public void updateProgress(int progress) => EngineFinishListener.fvt(this, progress);
+            /// <summary>Progress is of no interest here: closing the reader waits for the finish.</summary>
+            public void updateProgress(int progress)
+            {
+            }
 
         }
 

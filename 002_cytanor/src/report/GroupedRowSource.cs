@@ -73,7 +73,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 					int num2 = f.GetSortIndex();
 					if (num2 < 0)
 					{
-						f.SetSortIndex(renderer.GetDataSource().m(f));
+						f.SetSortIndex(renderer.GetDataSource().GetFieldIndex(f));
 						num2 = f.GetSortIndex();
 					}
 					return getObject(num2);
@@ -284,7 +284,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 			throw ReportExceptionFactory.createReportException(ReportErrorCode.fnc, new object[] { g.toString() });
 		}
 		bySummaryOrder.SetRowSource(this);
-		return renderer.GetDataSource().a(this, g, i, obj);
+		return renderer.GetDataSource().GetBySummaryOrderValue(this, g, i, obj);
 	}
 
 	protected internal virtual void SetSummaryValues(SummaryFieldBase[] arr)
@@ -317,7 +317,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 			if (object1 != null)
 			{
 				DateRow s = new DateRow();
-				FormulaComparer e = renderer.GetFormulaContext().vT();
+				FormulaComparer e = renderer.GetFormulaContext().GetAstFactory();
 				s.SetKey(e.GetSectionBounds(group.getSectionWillBePrinted(), object1)[0]);
 				FormatingProperties formattingProperties = new FormatingProperties(renderer.getTimeZone(), renderer.currentLocale, renderer.getNumeralLanguage());
 				s.SetData(group.formatValue(object1, formattingProperties, e, throwErrors));
@@ -343,7 +343,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 		switch (group.getSortDirection())
 		{
 		case 3:
-			return renderer.GetDataSource().a(group, (IGroupedRows)this);
+			return renderer.GetDataSource().GetSpecifiedOrderValue(group, (IGroupedRows)this);
 		case 4:
 			// Summary ordering applies only after ComputeSummaries has filled the cache and
 			// MarkSortedSummaries found a summary-sorted group. Otherwise the plain value is used.
@@ -452,7 +452,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 	{
 	}
 
-	public virtual ab BuildValueText(int i, StringBuilder sb, bool b, object obj)
+	public virtual GroupNode2 BuildValueText(int i, StringBuilder sb, bool b, object obj)
 	{
 		return null;
 	}
@@ -600,7 +600,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 	protected internal virtual void ComputeSummaries(SummaryField[] sfarr)
 	{
 		SummaryTracker.InitializeStatics();
-		SummaryTracker tracker = new SummaryTracker(this, GetColumnMetadata().GetFormulaContext().vT(), false, getRowCount());
+		SummaryTracker tracker = new SummaryTracker(this, GetColumnMetadata().GetFormulaContext().GetAstFactory(), false, getRowCount());
 		SetCurrentRow(0);
 		SummaryField[] array = sfarr;
 		foreach (SummaryField summaryField in array)

@@ -1044,7 +1044,7 @@ namespace cytanor.report
 			case 9:
 			case 10:
 			case 15:
-				comparer = Definition.GetFormulaContext().vT();
+				comparer = Definition.GetFormulaContext().GetAstFactory();
 				reportErrorCode = ReportErrorCode.fmf;
 				item = reportErrorCode.getMsg(new object[]
 				{
@@ -1893,7 +1893,7 @@ namespace cytanor.report
 				{
 					maxRangeValue = parseRangeValue(attributeValue);
 				}
-				else if (attribute == PromptFieldAttribute.DefaultValueProvider)
+				else if (attribute == PromptFieldAttribute.DefaultValueProviderType)
 				{
 					string providerType = atts.getValue("type");
 					parserMap.put(ParserKey.CurrentEngine.name(), Definition.getEngine());

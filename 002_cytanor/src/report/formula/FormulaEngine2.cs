@@ -62,6 +62,11 @@ public class FormulaEngine2 :
 
 	public virtual FormulaComparer GetAstFactory() => this.builtins;
 
+	/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+	public static void InitializeClass()
+	{
+	}
+
 	public FormulaEngine EvaluateFormula(IFormulaData ifd, object obj, Field f)
 	{
 		object obj1;
@@ -521,7 +526,7 @@ public class FormulaEngine2 :
 			for (int index = 0; index < length; ++index)
 			{
 				Element element = elements[index];
-				if (e.equals((object) element))
+				if (java.lang.Object.instancehelper_equals(e, element))
 					return true;
 			}
 		}

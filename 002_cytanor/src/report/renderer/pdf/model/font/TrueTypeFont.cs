@@ -24,14 +24,14 @@ namespace cytanor.report.renderer.pdf.model.font
 			: base(context, number, index, 7, name)
 		{
 			size = fontSize;
-			SetPainter(factory);
+			Initialize(factory);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(46)]
 		public override FontMetrics CreateLayout(string name, int fontSize)
 		{
-			return FontProvider2.GetInstance().CreateFontCache().a(name, getStyle(), fontSize, true);
+			return FontProvider2.GetInstance().CreateFontCache().GetFontLayout(name, getStyle(), fontSize, true);
 		}
 
 		[LineNumberTable(54)]
