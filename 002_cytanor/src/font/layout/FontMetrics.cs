@@ -123,6 +123,16 @@ namespace cytanor.font.layout
 			return new java.awt.Font(name, style & 3, 1).deriveFont(size / 15f);
 		}
 
+		/// <summary>
+		/// The room a right-aligned or justified line keeps free at its right end: the overhang of
+		/// an italic font's slanted glyphs past their advance (a fifth of the ascent), none for an
+		/// upright font.
+		/// </summary>
+		public virtual int ay()
+		{
+			return (getStyle() & java.awt.Font.ITALIC) != 0 ? getAscent() / 5 : 0;
+		}
+
 		/// <summary>The size in points (the layout size is in twips).</summary>
 		public virtual int aA()
 		{

@@ -21,11 +21,11 @@ namespace cytanor.report.layout
 		}
 
 		/// <summary>
-		/// The wrapped font is the one returned by aE on the original, not the original itself.
+		/// The wrapped font is the one returned by GetTarget on the original, not the original itself.
 		/// </summary>
 		public FontModeWrapper(FontMetrics orig, int style) : base(orig.getName(), orig.getStyle(), orig.az())
 		{
-			this.innerFont = orig.aE();
+			this.innerFont = orig.GetTarget();
 			bool isGlyph = this.innerFont is GlyphLayout;
 			if (isGlyph)
 			{

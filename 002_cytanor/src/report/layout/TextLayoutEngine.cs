@@ -536,7 +536,7 @@ namespace cytanor.report.layout
 				{
 					firstChar = str[0];
 				}
-				line.BreakWidth = this.font.an().h(firstChar);
+				line.BreakWidth = this.font.GetMetrics().GetCharWidth(firstChar);
 			}
 			if (breakIndex > str.Length)
 			{

@@ -185,7 +185,7 @@ namespace cytanor.report.layout
 			var textWidth = 0;
 			var lineFull = 1;
 			var remainingWidth = ((int)(this.GetRemainingWidth()));
-			var fontDescriptor = font.an().aE();
+			var fontDescriptor = font.GetMetrics().GetTarget();
 			var nextCharIndex = 0;
 			while (true)
 			{
@@ -196,7 +196,7 @@ namespace cytanor.report.layout
 					// whole string at once, because such runs cannot be summed per character.
 					if (this.IsComplexScript(ch))
 					{
-						var width = fontDescriptor.h(str);
+						var width = fontDescriptor.stringWidth(str);
 						var fit = remainingWidth >= width;
 						if (fit)
 						{
@@ -221,7 +221,7 @@ namespace cytanor.report.layout
 										break;
 									}
 
-									var n = fontDescriptor.h((int)(str[charsInLine]));
+									var n = fontDescriptor.GetCharWidth((int)(str[charsInLine]));
 									if (i3 + n > remainingWidth)
 									{
 										break;
@@ -283,7 +283,7 @@ namespace cytanor.report.layout
 					// BreakWidth holds the width before the current character, so after an
 					// overflow it is the width of the prefix that did fit.
 					BreakWidth = textWidth;
-					textWidth += fontDescriptor.h((int)(ch));
+					textWidth += fontDescriptor.GetCharWidth((int)(ch));
 					BreakIndex++;
 					lineFull = (((lineFull != 0) && (remainingWidth >= textWidth)) ? 1 : 0);
 					// BreakIndex is 0 only when the first character of the string overflows the
@@ -404,7 +404,7 @@ namespace cytanor.report.layout
 			// getRightIndent.
 			if (elements.size() == 0 && (indentMode == 3 || indentMode == 4))
 			{
-				var ay = fontLayout.an().ay();
+				var ay = fontLayout.GetMetrics().ay();
 				extraRightIndent += ay;
 				maxWidth = maxWidth - ay;
 			}
@@ -414,7 +414,7 @@ namespace cytanor.report.layout
 			// character fixes it, and wrapped fonts always use 0.
 			if (direction == -1)
 			{
-				if (fontLayout != null && fontLayout.an().aE() is FontModeWrapper)
+				if (fontLayout != null && fontLayout.GetMetrics().GetTarget() is FontModeWrapper)
 				{
 					direction = 0;
 				}
@@ -612,7 +612,7 @@ namespace cytanor.report.layout
 				return;
 			}
 
-			var o = fontLayout.an();
+			var o = fontLayout.GetMetrics();
 			if (empty)
 			{
 				ascent = o.getAscent();

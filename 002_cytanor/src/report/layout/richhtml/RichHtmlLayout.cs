@@ -84,7 +84,7 @@ namespace cytanor.report.layout.richhtml
 					// With no text, a single space is measured, because layout creation is always
 					// given some text and requiresText asks the HTML engine to pass the actual
 					// run.
-					cytanor.font.layout.FontMetrics layout = reportContext.CreateLayout(name, style, java.lang.Math.round(size2D * 15f), text != null ? text : " ").aE();
+					cytanor.font.layout.FontMetrics layout = reportContext.CreateLayout(name, style, java.lang.Math.round(size2D * 15f), text != null ? text : " ").GetTarget();
 					// A fallback layout already carries a usable AWT font, so it is returned as is
 					// instead of being wrapped.
 					if (layout is FallbackLayout)
