@@ -32,23 +32,6 @@ namespace cytanor.report.renderer.rtf
 
         }
 
-        /// <summary>
-        /// The character of a Big5 code: the interval tables map codes to characters, so the code
-        /// is read straight from the interval that holds it; '\0' when none gives one.
-        /// </summary>
-        internal override char F(char code)
-        {
-            foreach (CharMapping interval in intervals)
-            {
-                if (code >= interval.GetMinChar() && code - interval.GetMinChar() < interval.GetCharMap().Length)
-                {
-                    char c = interval.GetCharMap()[code - interval.GetMinChar()];
-                    return c == '\uFFFF' ? '\0' : c;
-                }
-            }
-            return '\0';
-        }
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[]
         {

@@ -50,26 +50,6 @@ namespace cytanor.report.renderer.rtf
 			return Lookup(c);
 		}
 
-		/// <summary>
-		/// The character of a double-byte code read back from RTF (\'hh\'hh): the character whose
-		/// range maps it to the code; '\0' when none does.
-		/// </summary>
-		internal virtual char F(char code)
-		{
-			foreach (CharMapping range in ranges)
-			{
-				char[] map = range.GetCharMap();
-				for (int i = 0; i < map.Length; i++)
-				{
-					if (map[i] == code)
-					{
-						return (char)(range.GetMinChar() + i);
-					}
-				}
-			}
-			return '\0';
-		}
-
 		public virtual int Lookup(char c)
 		{
 			foreach (CharMapping range in ranges)
