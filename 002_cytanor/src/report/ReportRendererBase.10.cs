@@ -417,6 +417,15 @@ namespace cytanor.report
             return baseIndex;
         }
 
+        /// <summary>
+        /// Whether the row reader cuts the timestamps it reads to dates. The report model keeps
+        /// no such setting, so timestamps stay timestamps, as the prompt-value reader keeps them.
+        /// </summary>
+        internal virtual bool ld()
+        {
+            return false;
+        }
+
         [LineNumberTable(5765)]
         [Signature("()Ljava/util/List<Lcom/solrivik/report/Field;>;")]
         [MethodImpl(MethodImplOptions.NoInlining)]
