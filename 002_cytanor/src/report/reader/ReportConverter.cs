@@ -202,11 +202,6 @@ namespace cytanor.report.reader
 			return false;
 		}
 
-		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
-		public static void InitializeClass()
-		{
-		}
-
 		[LineNumberTable(34)]
 		static ReportConverter()
 		{
