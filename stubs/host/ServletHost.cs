@@ -61,7 +61,9 @@ namespace stubs.host
             listener.Start();
             stopping = new CancellationTokenSource();
             sweeper = new Timer(_ => SweepSessions(), null, 30000, 30000);
-            _ = Task.Run(AcceptLoop);
+            // The acceptor is a foreground thread, as a servlet container's are: a started server keeps the
+            // process alive until stop().
+            new Thread(() => AcceptLoop().GetAwaiter().GetResult()) { IsBackground = false, Name = "ServletHost acceptor " + port }.Start();
         }
 
         public void stop()

@@ -1266,7 +1266,9 @@ namespace cytanor.report
 				protected internal override void setValue(string strValue)
 				{
 					base.setValue(strValue);
-					if (owner.fontPath != null)
+					// The base constructor's first read comes here before the owner is assigned (Java sets the
+					// outer reference first); the owner is no font locator yet then, so there is nothing to tell.
+					if (owner != null && owner.fontPath != null)
 					{
 						owner.Release(ConfigurationManager.getInstance());
 					}
@@ -1285,7 +1287,8 @@ namespace cytanor.report
 				protected internal override void setValue(string strValue)
 				{
 					base.setValue(strValue);
-					owner.Refresh(ConfigurationManager.getInstance());
+					if (owner != null)
+						owner.Refresh(ConfigurationManager.getInstance());
 				}
 			}
 		}
