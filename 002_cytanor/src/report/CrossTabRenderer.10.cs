@@ -729,7 +729,7 @@ namespace cytanor.report
 		/// The number of text lines the element may show: -1 (no limit) when it grows freely,
 		/// its can-grow count when that limits it, otherwise the lines that fit its height.
 		/// </summary>
-		private int a(bool canGrow, int canGrowCount, LayoutList list, int height)
+		private int a(bool canGrow, int canGrowCount, cytanor.report.layout.LayoutList list, int height)
 		{
 			if (canGrow && canGrowCount == 0)
 			{

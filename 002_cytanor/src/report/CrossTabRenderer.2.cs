@@ -518,12 +518,12 @@ namespace cytanor.report {
 					e.setCanGrowCount(0);
 					height = this.CellPainter.LayoutElement(e, rowType, true);
 					cytanor.report.layout.ChunkFilter[] chain = this.CellPainter.layoutChain;
-					LayoutList layoutList = null;
+					cytanor.report.layout.LayoutList layoutList = null;
 					for (int i = 0; i < chain.Length; i++)
 					{
-						if (chain[i] is LayoutList)
+						if (chain[i] is cytanor.report.layout.LayoutList)
 						{
-							layoutList = (LayoutList)chain[i];
+							layoutList = (cytanor.report.layout.LayoutList)chain[i];
 						}
 					}
 					if (layoutList != null)
