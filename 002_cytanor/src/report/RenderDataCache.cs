@@ -688,6 +688,11 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
             .append("]")
             .toString();
 
+        /// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
+        public static void InitializeCauseNames()
+        {
+        }
+
         static FieldsRefreshEvent()
         {
             CauseNames = new[]
