@@ -6,8 +6,9 @@ using Xunit;
 namespace tests.server
 {
     // The start as the README runs it: StartupServer (the supervising process) starts the server process, whose
-    // web server plugin answers HTTP; a /report request for a report file the test makes reaches the engine, which
-    // refuses it without a licence (error 308) the way the code does.
+    // web server plugin answers HTTP; a /report request for a report file the test makes reaches the engine, whose
+    // loader answers with its report error (the file holds no areas; a report with areas would stop at the
+    // licence check, error 308, since no licence is installed).
     public class StartTests
     {
         [Fact]
@@ -21,7 +22,8 @@ namespace tests.server
             int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             string report = Path.Combine(Path.GetTempPath(), "start-test-" + port + ".rpt");
-            File.WriteAllText(report, "<Report/>");
+            // A text report (the signature the loader checks: an XML declaration, then an element named inet...).
+            File.WriteAllText(report, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<!-- made by the start test -->\n<inetreport>\n</inetreport>\n");
 
             var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Path.GetDirectoryName(dll) };
             start.ArgumentList.Add(dll);
@@ -47,7 +49,7 @@ namespace tests.server
 
                 var answer = http.GetAsync(url + "/report?report=" + System.Uri.EscapeDataString(new System.Uri(report).AbsoluteUri) + "&format=txt").Result;
                 Assert.Equal(500, (int)answer.StatusCode);
-                Assert.Contains("[308]", answer.Content.ReadAsStringAsync().Result);
+                Assert.Contains("Report Error [2203]", answer.Content.ReadAsStringAsync().Result);
             }
             finally
             {

@@ -80,7 +80,7 @@ namespace cytanor.report
 			LayoutCrossTabs();
 			LayoutReport(mainRenderer, 0, 0, 1, -1, null, -1);
 			ComputeColumnWidths();
-			mainRenderer.SetColumnLayout(columnWidths, crossTabLayouts, crossTabColumnWidth, lastCrossTabColumnIndex);
+			mainRenderer.SetSource(columnWidths, crossTabLayouts, crossTabColumnWidth, lastCrossTabColumnIndex);
 		}
 
 		internal virtual void AddCrossTab(int pass, CrossTabRenderer report, CrossTab crossTab)
@@ -406,7 +406,7 @@ namespace cytanor.report
 						{
 							subRenderer.SetColumnPositions(columns);
 						}
-						subRenderer.SetXOffset(subreport.XPosition);
+						subRenderer.SetLeftOffset2(subreport.XPosition);
 						if (HasVisibleFrame(subreport) || subRenderer.isOnDemand())
 						{
 							int x = subreport.XPosition;
@@ -460,10 +460,10 @@ namespace cytanor.report
 				case 46:
 				case 48:
 				case 68:
-					mainRenderer.SetContainsImages(true);
+					mainRenderer.SetWrapEnabled(true);
 					if (section.Renderer.IsMainReport())
 					{
-						mainRenderer.AddImageSection(section);
+						mainRenderer.AddSection(section);
 					}
 					else
 					{
@@ -474,7 +474,7 @@ namespace cytanor.report
 						}
 						else
 						{
-							mainRenderer.AddImageSection(parent);
+							mainRenderer.AddSection(parent);
 						}
 					}
 					break;

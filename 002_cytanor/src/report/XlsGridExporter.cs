@@ -54,7 +54,7 @@ namespace cytanor.report
         {
             // Column sizes come from the renderer rather than from columnWidths, so both lookups
             // below use renderer grid positions.
-            this.columnSizes = this.renderer.nd();
+            this.columnSizes = this.renderer.GetCrossTabIndexes();
             this.rowHeights = rowHeights;
             this.boxStyle = boxStyle;
             int num = this.renderer.GetGroupLevel();
@@ -204,7 +204,7 @@ namespace cytanor.report
             // background.
             if (!flag)
             {
-                this.renderer.a(num, num3, row, rowSpan, backColor, adornment, this.rowBounds[row].getY(), this.rowHeights[row], this.rowBounds[row], this.rowBounds[row + rowSpan]);
+                this.renderer.AddRenderedRange(num, num3, row, rowSpan, backColor, adornment, this.rowBounds[row].getY(), this.rowHeights[row], this.rowBounds[row], this.rowBounds[row + rowSpan]);
             }
         }
 

@@ -194,7 +194,7 @@ namespace cytanor.report
 		internal virtual int GetXfIndex(int firstColor, int secondColor, bool pattern)
 		{
 			short usePattern = (short)(pattern ? 1 : 0);
-			short hasPattern = (short)((usePattern != 0 && CrossTabRenderer.cI(secondColor)) ? 1 : 0);
+			short hasPattern = (short)((usePattern != 0 && CrossTabRenderer.IsVisibleColor(secondColor)) ? 1 : 0);
 			if (hasPattern != 0)
 			{
 				int background;
