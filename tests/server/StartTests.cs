@@ -7,7 +7,7 @@ namespace tests.server
 {
     // The start as the README runs it: StartupServer (the supervising process) starts the server process, whose
     // web server plugin answers HTTP; a /report request for a report file the test makes reaches the engine, whose
-    // loader answers with its report error (the file holds no areas; a report with areas would stop at the
+    // loader answers with its report error (the file is no report format it knows; a report it loads stops at the
     // licence check, error 308, since no licence is installed).
     public class StartTests
     {
@@ -22,8 +22,7 @@ namespace tests.server
             int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             string report = Path.Combine(Path.GetTempPath(), "start-test-" + port + ".rpt");
-            // A text report (the signature the loader checks: an XML declaration, then an element named inet...).
-            File.WriteAllText(report, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<!-- made by the start test -->\n<inetreport>\n</inetreport>\n");
+            File.WriteAllText(report, "<Report/>");
 
             var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Path.GetDirectoryName(dll) };
             start.ArgumentList.Add(dll);
@@ -49,7 +48,7 @@ namespace tests.server
 
                 var answer = http.GetAsync(url + "/report?report=" + System.Uri.EscapeDataString(new System.Uri(report).AbsoluteUri) + "&format=txt").Result;
                 Assert.Equal(500, (int)answer.StatusCode);
-                Assert.Contains("Report Error [2203]", answer.Content.ReadAsStringAsync().Result);
+                Assert.Contains("Report Error [2040]", answer.Content.ReadAsStringAsync().Result);
             }
             finally
             {

@@ -10,13 +10,10 @@ namespace tests.server
         [Fact]
         public void PluginManagerStartsTheWebServerPluginWhichServesHttp()
         {
-            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = ServerSetup.Port;
             var manager = cytanor.plugin.ServerPluginManager.getInstance();
-            manager.getStartProperties().setProperty("serverPort", port.ToString());
-            manager.init((string)null);
+            if (manager.getState() == cytanor.plugin.ServerPluginManager.ServerPluginManagerState.PRE_INIT)
+                manager.init((string)null);
             Assert.True(manager.isPluginLoaded("webserver"));
 
             using var http = new HttpClient();
