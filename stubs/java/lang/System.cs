@@ -108,7 +108,16 @@ namespace java.lang
         private static readonly Runtime current = new Runtime();
         private readonly global::System.Collections.Generic.List<Thread> hooks = new global::System.Collections.Generic.List<Thread>();
 
-        private Runtime() { }
+        private readonly global::System.Collections.Generic.List<global::System.Runtime.InteropServices.PosixSignalRegistration> signals = new global::System.Collections.Generic.List<global::System.Runtime.InteropServices.PosixSignalRegistration>();
+
+        // As the JVM does: the shutdown hooks run when the program ends, and on SIGINT/SIGTERM, which end it
+        // with 128 + the signal number.
+        private Runtime()
+        {
+            global::System.AppDomain.CurrentDomain.ProcessExit += (s, e) => runShutdownHooks();
+            signals.Add(global::System.Runtime.InteropServices.PosixSignalRegistration.Create(global::System.Runtime.InteropServices.PosixSignal.SIGINT, c => { c.Cancel = true; System.exit(130); }));
+            signals.Add(global::System.Runtime.InteropServices.PosixSignalRegistration.Create(global::System.Runtime.InteropServices.PosixSignal.SIGTERM, c => { c.Cancel = true; System.exit(143); }));
+        }
 
         public static Runtime getRuntime() => current;
         public int availableProcessors() => global::System.Environment.ProcessorCount;
