@@ -109,6 +109,8 @@ namespace javax.xml.stream
         {
             [IS_NAMESPACE_AWARE] = java.lang.Boolean.TRUE, [IS_VALIDATING] = java.lang.Boolean.FALSE, [IS_COALESCING] = java.lang.Boolean.FALSE,
             [IS_REPLACING_ENTITY_REFERENCES] = java.lang.Boolean.TRUE, [IS_SUPPORTING_EXTERNAL_ENTITIES] = java.lang.Boolean.TRUE, [SUPPORT_DTD] = java.lang.Boolean.TRUE,
+            // The JDK's own StAX parser takes this property too; CDATA is reported as its own event either way.
+            ["http://java.sun.com/xml/stream/properties/report-cdata-event"] = java.lang.Boolean.TRUE,
         };
 
         protected XMLInputFactory() { }
