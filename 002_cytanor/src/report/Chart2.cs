@@ -637,8 +637,9 @@ namespace cytanor.report
                 object item = referenced.@get(index);
                 if (item is ReferencedObject)
                 {
-                    // Summary fields and groups are never registered as holders of this chart, so
-                    // they are not removed here either; setReferences keeps the same rule.
+                    // Groups are never registered as holders of this chart, so they are not removed
+                    // here; summary fields are dropped by base.resetReferences and set again by
+                    // setReferences (the chart must hold them, or their values are never computed).
                     if (!(item is SummaryField) && !(item is Group))
                     {
                         ((ReferencedObject)item).removeReferenceHolder(this);
@@ -711,7 +712,7 @@ namespace cytanor.report
                 object item = referenced.@get(index);
                 if (item is ReferencedObject)
                 {
-                    if (!(item is SummaryField) && !(item is Group))
+                    if (!(item is Group))
                     {
                         ((ReferencedObject)item).addReferenceHolder(this);
                     }
