@@ -125,6 +125,8 @@ namespace cytanor.report.pool
 			return null;
 		}
 
+		[System.ThreadStatic] private static InternalConnectionPool Constructing;
+
 		public InternalConnectionPool()
 		{
 			this.poolsByDataSource = new ConcurrentHashMap();
@@ -134,10 +136,13 @@ namespace cytanor.report.pool
 			this.loginTimeout = 10000L;
 			this.waitLock = new object();
 			this.reaperTask = new InternalConnectionPool.IdleConnectionReaper(this);
-			// Each config value applies its setting to this pool through setValue.
+			// Each config value applies its setting to this pool through setValue, already in the base
+			// constructor: its OwnerPool field initializer (run before that) takes the pool from Constructing.
+			Constructing = this;
 			new InternalConnectionPool.MaxConnectionsValue(this, ConfigKey.MAX_CONNECTIONS);
 			new InternalConnectionPool.PoolTimeoutValue(this, ConfigKey.CONNECTION_POOL_TIMEOUT);
 			new InternalConnectionPool.LoginTimeoutValue(this, ConfigKey.LOGIN_TIMEOUT);
+			Constructing = null;
 		}
 
 		public virtual PoolConnection getConnection(string driverClassName, string connectionUrl, Properties properties)
@@ -464,7 +469,7 @@ namespace cytanor.report.pool
 
 		internal class PoolTimeoutValue : ConfigValue
 		{
-			internal InternalConnectionPool OwnerPool;
+			internal InternalConnectionPool OwnerPool = InternalConnectionPool.Constructing;
 
 			internal PoolTimeoutValue(InternalConnectionPool icp, ConfigKey ck) : base(ck)
 			{
@@ -594,7 +599,7 @@ namespace cytanor.report.pool
 
 		internal class LoginTimeoutValue : ConfigValue
 		{
-			internal InternalConnectionPool OwnerPool;
+			internal InternalConnectionPool OwnerPool = InternalConnectionPool.Constructing;
 
 			internal LoginTimeoutValue(InternalConnectionPool icp, ConfigKey ck) : base(ck)
 			{
@@ -691,7 +696,7 @@ namespace cytanor.report.pool
 
 		internal class MaxConnectionsValue : ConfigValue
 		{
-			internal InternalConnectionPool OwnerPool;
+			internal InternalConnectionPool OwnerPool = InternalConnectionPool.Constructing;
 
 			internal MaxConnectionsValue(InternalConnectionPool icp, ConfigKey ck) : base(ck)
 			{

@@ -1,0 +1,55 @@
+using cytanor.report;
+using cytanor.report.config.datasource;
+using cytanor.report.database;
+using Xunit;
+
+namespace tests.reportservices
+{
+    // JDBC data from the PostgreSQL server that .ci/run starts on 127.0.0.1:55432: the data source
+    // configuration names the driver and URL, the connection's product name picks the PostgreSQL dialect,
+    // and the factory lists the tables and columns and hands over the rows the report uses.
+    public class JdbcDataTests
+    {
+        private const string Url = "jdbc:postgresql://127.0.0.1:55432/postgres";
+
+        [Fact]
+        public void PostgreSqlTableGivesTablesColumnsAndRows()
+        {
+            var con = java.sql.DriverManager.getConnection(Url, "postgres", "");
+            var st = con.createStatement();
+            st.execute("DROP TABLE IF EXISTS w3_orders");
+            st.execute("CREATE TABLE w3_orders (id integer, item varchar(20))");
+            st.execute("INSERT INTO w3_orders VALUES (1, 'Pen'), (2, 'Ink')");
+            con.close();
+
+            var engine = RenderDataCache.createEmptyEngine("pdf");
+            var ds = engine.getDatabaseTables().createDatasource(null);
+            var dsc = new DataSourceConfiguration("w3-jdbc-test");
+            dsc.setDriverClassname("org.postgresql.Driver");
+            dsc.setUrl(Url);
+            dsc.setUser("postgres");
+            ds.setDataSourceConfiguration(dsc);
+
+            var factory = ds.getDataFactory();
+            Assert.IsType<DatabasePostgreSql>(factory);
+            var tables = factory.getTableSourceInfos(ds, null);
+            Assert.True(tables.containsKey("postgres.public.w3_orders"));
+
+            var ts = ds.createTableSource("postgres.public.w3_orders");
+            var columns = factory.getColumns(ts);
+            Assert.Equal(2, columns.size());
+            Assert.Equal("id", ((ColumnInfo)columns.get(0)).getName());
+            Assert.Equal("item", ((ColumnInfo)columns.get(1)).getName());
+            for (int i = 0; i < columns.size(); i++)
+            {
+                var column = (ColumnInfo)columns.get(i);
+                ts.addColumn(column.getName(), column.getDataType());
+                engine.getArea(2).getSection(0).addFieldElement(ts.getDatabaseField(i), 0, 0, 1000, 200);
+            }
+            var rs = factory.getTableSourceData(ts).getData();
+            var lines = new System.Collections.Generic.List<string>();
+            while (rs.next()) lines.Add(java.lang.String.valueOf(rs.getObject(1)) + "|" + java.lang.String.valueOf(rs.getObject(2)));
+            Assert.Equal("1|Pen;2|Ink", string.Join(";", lines));
+        }
+    }
+}
