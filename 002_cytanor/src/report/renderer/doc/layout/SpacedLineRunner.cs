@@ -7,7 +7,7 @@ namespace cytanor.report.renderer.doc.layout
 	/// </summary>
 	public class SpacedLineRunner : java.lang.Object
 	{
-		private readonly ShapeLayoutBase layout;
+		protected readonly ShapeLayoutBase layout;
 		private readonly int minDistance;
 
 		public SpacedLineRunner(ShapeLayoutBase layout, int minDistance)
@@ -33,10 +33,16 @@ namespace cytanor.report.renderer.doc.layout
 				EdgeGroup next = layout.GetNextCoordinate(group);
 				if (next == null)
 					break;
-				if (next.GetPosition() - group.GetPosition() < minDistance && !layout.CanJoin(group, next) && layout.TryMerge(group))
+				if (ShouldMerge(group, next) && layout.TryMerge(group))
 					return true;
 			}
 			return false;
+		}
+
+		/// <summary>Whether a line and the next one are to be merged (tried from the first line on).</summary>
+		protected virtual bool ShouldMerge(EdgeGroup group, EdgeGroup next)
+		{
+			return next.GetPosition() - group.GetPosition() < minDistance && !layout.CanJoin(group, next);
 		}
 	}
 }
