@@ -15,7 +15,7 @@ namespace tests.reportservices
 
             public override string getCommand() => "calc";
 
-            protected override JsonRpcResult handle(javax.servlet.http.HttpServletRequest request, JsonRpcRequest call)
+            protected internal override JsonRpcResult handle(javax.servlet.http.HttpServletRequest request, JsonRpcRequest call)
             {
                 if (call.getMethod() != "sum")
                 {

@@ -379,9 +379,8 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
             groups[0].Header = model.reportHeaderArea;
             groups[0].Footer = model.reportFooterArea;
             groups[1].Header = model.detailArea;
-            // The loop runs two places past getAreaCount(), so indexes beyond the count are asked
-            // for too. Null results are skipped by the null-conditional call.
-            for (var i = 0; i < e.getAreaCount() + 2; i++)
+            // Areas not made here (the page header and footer) are null and skipped by the null-conditional call.
+            for (var i = 0; i < e.getAreaCount(); i++)
             {
                 var area = e.getArea(i);
                 area?.addSection();

@@ -42,11 +42,15 @@ namespace cytanor.report
 
 		private sealed class PaperSizeValue : cytanor.config.ConfigValue
 		{
-			private readonly bool width;
+			private bool width;
 
-			internal PaperSizeValue(bool width) : base(cytanor.config.ConfigKey.DEFAULT_PAPERSIZE)
+			internal PaperSizeValue(bool width) : base(Outer(java.lang.Boolean.valueOf(width), cytanor.config.ConfigKey.DEFAULT_PAPERSIZE))
 			{
-				this.width = width;
+			}
+
+			protected override void setOuter(object state)
+			{
+				width = ((java.lang.Boolean)state).booleanValue();
 			}
 
 			protected internal override object convert(string strValue)

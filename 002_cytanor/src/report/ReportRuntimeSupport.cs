@@ -1258,17 +1258,19 @@ namespace cytanor.report
 			{
 				internal FontConfiguration owner;
 
-				internal FontPathConfigValue(FontConfiguration configuration, ConfigKey key) : base(key)
+				internal FontPathConfigValue(FontConfiguration configuration, ConfigKey key) : base(Outer(configuration, key))
 				{
-					owner = configuration;
+				}
+
+				protected override void setOuter(object state)
+				{
+					owner = (FontConfiguration)state;
 				}
 
 				protected internal override void setValue(string strValue)
 				{
 					base.setValue(strValue);
-					// The base constructor's first read comes here before the owner is assigned (Java sets the
-					// outer reference first); the owner is no font locator yet then, so there is nothing to tell.
-					if (owner != null && owner.fontPath != null)
+					if (owner.fontPath != null)
 					{
 						owner.Release(ConfigurationManager.getInstance());
 					}
@@ -1279,16 +1281,19 @@ namespace cytanor.report
 			{
 				internal FontConfiguration owner;
 
-				internal NativeFontsConfigValue(FontConfiguration configuration, ConfigKey key) : base(key)
+				internal NativeFontsConfigValue(FontConfiguration configuration, ConfigKey key) : base(Outer(configuration, key))
 				{
-					owner = configuration;
+				}
+
+				protected override void setOuter(object state)
+				{
+					owner = (FontConfiguration)state;
 				}
 
 				protected internal override void setValue(string strValue)
 				{
 					base.setValue(strValue);
-					if (owner != null)
-						owner.Refresh(ConfigurationManager.getInstance());
+					owner.Refresh(ConfigurationManager.getInstance());
 				}
 			}
 		}

@@ -308,6 +308,7 @@ namespace cytanor.report
 			this.columnTypes.add(java.lang.Integer.valueOf(columnType));
 			this.columnDescriptions.add(description);
 			this.fields.Add(field);
+			this.zk.ReportModel.GetRecordList().Add(field);
 		}
 
 		/// <summary>Throws when a field of the column is still used in the report.</summary>
@@ -335,6 +336,7 @@ namespace cytanor.report
 			if (field != null)
 			{
 				this.fields.Remove(field);
+				this.zk.ReportModel.GetRecordList().Remove(field);
 			}
 		}
 

@@ -34,8 +34,27 @@ namespace cytanor.config
 			return this.value;
 		}
 		
+		// Java sets an inner class's outer reference and captured values before super(), so its first read (in
+		// this constructor) sees them. A subclass whose convert or setValue needs them passes them on with
+		// `: base(Outer(state, key))` and takes them in setOuter, which runs before that first read.
+		[global::System.ThreadStatic]
+		private static object outerState;
+
+		protected static global::cytanor.config.ConfigKey Outer(object state, global::cytanor.config.ConfigKey key)
+		{
+			outerState = state;
+			return key;
+		}
+
+		protected virtual void setOuter(object state)
+		{
+		}
+
 		internal ConfigValue(global::cytanor.config.ConfigKey key, bool addListener, bool useRecoveryConfig)
 		{
+			object state = outerState;
+			outerState = null;
+			this.setOuter(state);
 			// rawValue starts as this object so the first update never matches and always
 			// converts, even when the stored string is null.
 			this.rawValue = this;

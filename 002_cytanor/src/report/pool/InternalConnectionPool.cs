@@ -125,8 +125,6 @@ namespace cytanor.report.pool
 			return null;
 		}
 
-		[System.ThreadStatic] private static InternalConnectionPool Constructing;
-
 		public InternalConnectionPool()
 		{
 			this.poolsByDataSource = new ConcurrentHashMap();
@@ -136,13 +134,10 @@ namespace cytanor.report.pool
 			this.loginTimeout = 10000L;
 			this.waitLock = new object();
 			this.reaperTask = new InternalConnectionPool.IdleConnectionReaper(this);
-			// Each config value applies its setting to this pool through setValue, already in the base
-			// constructor: its OwnerPool field initializer (run before that) takes the pool from Constructing.
-			Constructing = this;
+			// Each config value applies its setting to this pool through setValue.
 			new InternalConnectionPool.MaxConnectionsValue(this, ConfigKey.MAX_CONNECTIONS);
 			new InternalConnectionPool.PoolTimeoutValue(this, ConfigKey.CONNECTION_POOL_TIMEOUT);
 			new InternalConnectionPool.LoginTimeoutValue(this, ConfigKey.LOGIN_TIMEOUT);
-			Constructing = null;
 		}
 
 		public virtual PoolConnection getConnection(string driverClassName, string connectionUrl, Properties properties)
@@ -469,11 +464,15 @@ namespace cytanor.report.pool
 
 		internal class PoolTimeoutValue : ConfigValue
 		{
-			internal InternalConnectionPool OwnerPool = InternalConnectionPool.Constructing;
+			internal InternalConnectionPool OwnerPool;
 
-			internal PoolTimeoutValue(InternalConnectionPool icp, ConfigKey ck) : base(ck)
+			internal PoolTimeoutValue(InternalConnectionPool icp, ConfigKey ck) : base(Outer(icp, ck))
 			{
-				this.OwnerPool = icp;
+			}
+
+			protected override void setOuter(object state)
+			{
+				this.OwnerPool = (InternalConnectionPool)state;
 			}
 
 			protected internal override void setValue(string strValue)
@@ -599,11 +598,15 @@ namespace cytanor.report.pool
 
 		internal class LoginTimeoutValue : ConfigValue
 		{
-			internal InternalConnectionPool OwnerPool = InternalConnectionPool.Constructing;
+			internal InternalConnectionPool OwnerPool;
 
-			internal LoginTimeoutValue(InternalConnectionPool icp, ConfigKey ck) : base(ck)
+			internal LoginTimeoutValue(InternalConnectionPool icp, ConfigKey ck) : base(Outer(icp, ck))
 			{
-				this.OwnerPool = icp;
+			}
+
+			protected override void setOuter(object state)
+			{
+				this.OwnerPool = (InternalConnectionPool)state;
 			}
 
 			protected internal override void setValue(string strValue)
@@ -696,11 +699,15 @@ namespace cytanor.report.pool
 
 		internal class MaxConnectionsValue : ConfigValue
 		{
-			internal InternalConnectionPool OwnerPool = InternalConnectionPool.Constructing;
+			internal InternalConnectionPool OwnerPool;
 
-			internal MaxConnectionsValue(InternalConnectionPool icp, ConfigKey ck) : base(ck)
+			internal MaxConnectionsValue(InternalConnectionPool icp, ConfigKey ck) : base(Outer(icp, ck))
 			{
-				this.OwnerPool = icp;
+			}
+
+			protected override void setOuter(object state)
+			{
+				this.OwnerPool = (InternalConnectionPool)state;
 			}
 
 			protected internal override void setValue(string strValue)

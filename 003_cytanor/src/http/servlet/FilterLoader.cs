@@ -224,13 +224,17 @@ namespace cytanor.http.servlet
         internal class FilterNamesValue : global::cytanor.config.ConfigValue
         {
             [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Synthetic | global::IKVM.Attributes.Modifiers.Final)]
-            internal readonly global::cytanor.http.servlet.FilterLoader loader;
+            internal global::cytanor.http.servlet.FilterLoader loader;
 
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [global::IKVM.Attributes.LineNumberTable(46)]
-            internal FilterNamesValue(FilterLoader fl, cytanor.config.ConfigKey ck) : base(ck)
+            internal FilterNamesValue(FilterLoader fl, cytanor.config.ConfigKey ck) : base(Outer(fl, ck))
             {
-                this.loader = fl;
+            }
+
+            protected override void setOuter(object state)
+            {
+                this.loader = (FilterLoader)state;
             }
 
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -250,10 +254,7 @@ namespace cytanor.http.servlet
             })] string strValue)
             {
                 base.setValue(strValue);
-                // The base constructor's first read comes here before the loader is assigned (Java sets the
-                // outer reference first); a new loader is not initialised yet anyway.
-                if (this.loader != null)
-                    cytanor.http.servlet.FilterLoader.setInitialized(this.loader, false);
+                cytanor.http.servlet.FilterLoader.setInitialized(this.loader, false);
             }
         }
 

@@ -56,6 +56,9 @@ namespace cytanor.report.database.fetch
             table.rows = new ArrayList();
             try
             {
+                // The reader lines the view's fields up with the result set's columns: while the fetch runs,
+                // those are this fetch's selected columns.
+                rowProcessor.SetFields(selectedColumns);
                 RowReader reader = new RowReader(rs, rowProcessor, requiredColumns);
                 while (rs.next())
                 {

@@ -2,7 +2,7 @@ namespace cytanor.report.renderer.@base
 {
     /// <summary>
     /// A background step of a main report's rendering (ReportRendererBase.StartBackgroundTask) run as a job of the
-    /// job manager, in the session of the request that started it.
+    /// job manager, in a render session of its own (as the sub-thread branch of StartBackgroundTask runs it).
     /// </summary>
     public class RenderJob : java.lang.Object, cytanor.thread.job.Job
     {
@@ -15,7 +15,7 @@ namespace cytanor.report.renderer.@base
         {
             this.task = task;
             this.renderer = renderer;
-            this.session = cytanor.thread.SessionLocator.getCurrent();
+            this.session = new RenderSession(renderer);
         }
 
         public virtual object call()
