@@ -60,5 +60,21 @@ namespace tests.render
 
             Assert.Equal(new[] { "North", "10.00", "20.00", "5.00", "10.00", "15.00", "South", "7.00", "14.00", "7.00" }, texts);
         }
+    
+        // A subreport in the report footer prints its own rows, from its own table source and data.
+        [Fact]
+        public void SubreportPrintsItsOwnRows()
+        {
+            var engine = SalesReport("java");
+            var sub = engine.getArea(Engine.REPORT_FOOTER).getSection(0).addSubreport(0, 0, 6000, 1000).getEngine();
+            var table = sub.getDatabaseTables().getDatasource(0).createTableSource("Stock", "Stock");
+            table.addColumn("item", Field.STRING, null);
+            sub.getArea(Engine.DETAILS).getSection(0).addFieldElement(table.getDatabaseField("item"), 0, 0, 3000, 300);
+            sub.setData(new[] { "Stock.item" }, new object[][] { new object[] { "Bolts" }, new object[] { "Nuts" } });
+
+            var texts = ReportRun.Texts(ReportRun.Render(engine).getPageData(1)).Select(t => t.text).ToList();
+
+            Assert.Equal(new[] { "Sales report", "Alpha", "12.00", "Beta", "30.00", "Gamma", "7.00", "Bolts", "Nuts" }, texts);
+        }
     }
 }
