@@ -76,5 +76,54 @@ namespace tests.render
 
             Assert.Equal(new[] { "Sales report", "Alpha", "12.00", "Beta", "30.00", "Gamma", "7.00", "Bolts", "Nuts" }, texts);
         }
+    
+        // Rows fetched through a data source configuration: the XML and JSON data factories chosen by class name
+        // and JDBC from the PostgreSQL server .ci/run starts; the fetch fills the placed fields of the report.
+        [Theory]
+        [InlineData("xml")]
+        [InlineData("json")]
+        [InlineData("jdbc")]
+        public void FetchedRowsFillTheReport(string kind)
+        {
+            var engine = RenderDataCache.createEmptyEngine("java");
+            var ds = engine.getDatabaseTables().createDatasource(null);
+            var dsc = new cytanor.report.config.datasource.DataSourceConfiguration("render-" + kind);
+            string table = kind == "xml" ? "shop.order" : kind == "json" ? "json.order" : "postgres.public.render_orders";
+            if (kind == "jdbc")
+            {
+                var con = java.sql.DriverManager.getConnection("jdbc:postgresql://127.0.0.1:55432/postgres", "postgres", "");
+                var st = con.createStatement();
+                st.execute("DROP TABLE IF EXISTS render_orders");
+                st.execute("CREATE TABLE render_orders (id integer, item varchar(20))");
+                st.execute("INSERT INTO render_orders VALUES (1, 'Pen'), (2, 'Ink')");
+                con.close();
+                dsc.setDriverClassname("org.postgresql.Driver");
+                dsc.setUrl("jdbc:postgresql://127.0.0.1:55432/postgres");
+                dsc.setUser("postgres");
+            }
+            else
+            {
+                var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "render-orders." + kind);
+                System.IO.File.WriteAllText(file, kind == "xml"
+                    ? "<shop><order><id>1</id><item>Pen</item></order><order><id>2</id><item>Ink</item></order></shop>"
+                    : "{\"order\":[{\"id\":1,\"item\":\"Pen\"},{\"id\":2,\"item\":\"Ink\"}]}");
+                dsc.setDatabaseClassname(kind == "xml" ? "cytanor.report.database.xml.XmlDataFactory" : "cytanor.report.database.xml.JsonDataFactory");
+                dsc.addProperty("file", file);
+            }
+            ds.setDataSourceConfiguration(dsc);
+            var ts = ds.createTableSource(table);
+            var columns = ds.getDataFactory().getColumns(ts);
+            for (int i = 0; i < columns.size(); i++)
+            {
+                var column = (cytanor.report.database.ColumnInfo)columns.get(i);
+                ts.addColumn(column.getName(), column.getDataType());
+                engine.getArea(Engine.DETAILS).getSection(0).addFieldElement(ts.getDatabaseField(i), 3000 * i, 0, 2800, 300);
+            }
+
+            var texts = ReportRun.Texts(ReportRun.Render(engine).getPageData(1)).Select(t => t.text).ToList();
+
+            Assert.Equal(4, texts.Count);
+            Assert.Equal(("1", "Pen", "2", "Ink"), (texts[0].Substring(0, 1), texts[1], texts[2].Substring(0, 1), texts[3]));
+        }
     }
 }
