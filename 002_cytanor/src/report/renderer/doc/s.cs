@@ -90,6 +90,11 @@ namespace cytanor.report.renderer.doc
 			return GetTarget().getLeading();
 		}
 
+		public override int GetCharWidth(int ch)
+		{
+			return GetTarget().GetCharWidth(ch);
+		}
+
 		public override int stringWidth(string text)
 		{
 			return GetTarget().stringWidth(text);
