@@ -70,10 +70,18 @@ namespace cytanor.report.util
             byte[] buffer = new byte[8192];
             try
             {
-                int n;
-                while ((n = input.read(buffer)) > 0)
+                string format = java.lang.String.instancehelper_toLowerCase(props.getProperty("export_fmt", ""));
+                if (format.StartsWith("htm", System.StringComparison.Ordinal))
                 {
-                    @out.write(buffer, 0, n);
+                    SendHtmlFiles(cache, key, input, @out, props, format);
+                }
+                else
+                {
+                    int n;
+                    while ((n = input.read(buffer)) > 0)
+                    {
+                        @out.write(buffer, 0, n);
+                    }
                 }
             }
             catch (global::cytanor.error.WrappedRuntimeException e)
@@ -85,6 +93,77 @@ namespace cytanor.report.util
                 input.close();
             }
             @out.flush();
+        }
+
+        /// <summary>
+        /// HTML output is files (pages N.html and their pictures N-i.png in page N, the group tree's
+        /// 0.json and 0.js in chunk 0): htm.zip sends the pages' files as the entries of a zip, htm the
+        /// one file its "page" names (the first page when it names none), from the chunk of the name's
+        /// leading number.
+        /// </summary>
+        private static void SendHtmlFiles(Cache cache, ReportCacheKey key, InputStream input, OutputStream @out, Properties props, string format)
+        {
+            string[] name = new string[1];
+            byte[] file;
+            if (format.StartsWith("htm.zip", System.StringComparison.Ordinal))
+            {
+                java.util.zip.ZipOutputStream zip = new java.util.zip.ZipOutputStream(@out);
+                DataInputStream files = new DataInputStream(input);
+                while ((file = NextFile(files, name)) != null)
+                {
+                    zip.putNextEntry(new java.util.zip.ZipEntry(name[0]));
+                    zip.write(file);
+                    zip.closeEntry();
+                }
+                zip.finish();
+                return;
+            }
+            string page = props.getProperty("page", "1.html");
+            int digits = 0;
+            while (digits < page.Length && char.IsDigit(page[digits]))
+            {
+                digits++;
+            }
+            int chunk = java.lang.Integer.parseInt(page.Substring(0, digits));
+            byte[] data = chunk == 0 ? cache.getGroupTreeAndWait(key, -1, 3, PageTimeout) : cache.getPageAndWait(key, chunk, PageTimeout);
+            DataInputStream pageFiles = new DataInputStream(new ByteArrayInputStream(data));
+            while ((file = NextFile(pageFiles, name)) != null && !page.Equals(name[0]))
+            {
+            }
+            if (file == null)
+            {
+                throw new FileNotFoundException(page);
+            }
+            @out.write(file);
+        }
+
+        /// <summary>
+        /// The next file of HTML output (name length, UTF-8 name, data length, data, as
+        /// RenderDataUtils.writeFileData writes them), its name in name[0]; null at the end or at a
+        /// name length of -1.
+        /// </summary>
+        private static byte[] NextFile(DataInputStream input, string[] name)
+        {
+            byte[] length = new byte[4];
+            int first = input.read();
+            if (first < 0)
+            {
+                return null;
+            }
+            length[0] = (byte)first;
+            input.readFully(length, 1, 3);
+            int nameLength = p(length, 0);
+            if (nameLength == -1)
+            {
+                return null;
+            }
+            byte[] nameData = new byte[nameLength];
+            input.readFully(nameData);
+            name[0] = global::cytanor.report.BaseUtils.getStringUTF8(nameData);
+            input.readFully(length);
+            byte[] data = new byte[p(length, 0)];
+            input.readFully(data);
+            return data;
         }
 
         /// <summary>
@@ -209,11 +288,12 @@ namespace cytanor.report.util
         }
 
         /// <summary>
-        /// The big-endian int at offset.
+        /// The int at offset, lowest byte first (as RenderDataUtils.intToByteArray and
+        /// MemoryStream.writeInverseInt write the lengths of HTML output files).
         /// </summary>
         public static int p(byte[] data, int offset)
         {
-            return ((data[offset] & 0xFF) << 24) | ((data[offset + 1] & 0xFF) << 16) | ((data[offset + 2] & 0xFF) << 8) | (data[offset + 3] & 0xFF);
+            return (data[offset] & 0xFF) | ((data[offset + 1] & 0xFF) << 8) | ((data[offset + 2] & 0xFF) << 16) | ((data[offset + 3] & 0xFF) << 24);
         }
 
         /// <summary>
