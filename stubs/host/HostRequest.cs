@@ -159,12 +159,9 @@ namespace stubs.host
             return int.TryParse(v.Trim(), out int i) ? i : throw new java.lang.NumberFormatException("For input string: \"" + v + "\"");
         }
         public string getMethod() => r.HttpMethod;
-        public string getPathInfo()
-        {
-            string path = Uri.UnescapeDataString(r.Url.AbsolutePath).Substring(Math.Min(host.context.getContextPath().Length, r.Url.AbsolutePath.Length));
-            return path.Length == 0 ? null : path;
-        }
-        public string getPathTranslated() { string p = getPathInfo(); return p == null ? null : host.context.getRealPath(p); }
+        // The servlet is mapped as the default servlet ("/"): the servlet path is the path after the context, no path info.
+        public string getPathInfo() => null;
+        public string getPathTranslated() => null;
         public string getContextPath() => host.context.getContextPath();
         public string getQueryString() { string q = r.Url.Query; return string.IsNullOrEmpty(q) ? null : q.Substring(1); }
         public string getRemoteUser() => getUserPrincipal()?.getName();
@@ -173,7 +170,11 @@ namespace stubs.host
         public string getRequestedSessionId() => requestedSessionId;
         public string getRequestURI() { string raw = r.RawUrl ?? "/"; int q = raw.IndexOf('?'); return q < 0 ? raw : raw.Substring(0, q); }
         public java.lang.StringBuffer getRequestURL() => new java.lang.StringBuffer(r.Url.Scheme + "://" + r.Url.Authority + getRequestURI());
-        public string getServletPath() => "";
+        public string getServletPath()
+        {
+            string path = Uri.UnescapeDataString(r.Url.AbsolutePath).Substring(Math.Min(host.context.getContextPath().Length, r.Url.AbsolutePath.Length));
+            return path.Length == 0 ? "/" : path;
+        }
         public HttpSession getSession(bool create)
         {
             if (session != null && session.IsValid) return session;

@@ -94,10 +94,16 @@ namespace stubs.host
             var res = new HostResponse(ctx, req);
             try
             {
-                if (ctx.Request.IsWebSocketRequest)
+                if (ctx.Request.IsWebSocketRequest && serverContainer.Find(req.getServletPath()) is var cfg && cfg != null)
                 {
-                    var cfg = serverContainer.Find(req.getPathInfo() ?? "/");
-                    if (cfg != null) { await serverContainer.Upgrade(ctx, req, cfg); return; }
+                    // The handshake is a request of the web application too: its request listeners see it first.
+                    var ev = new ServletRequestEvent(context, req);
+                    foreach (var l in requestListeners) l.requestInitialized(ev);
+                    Task upgrade;
+                    try { upgrade = serverContainer.Upgrade(ctx, req, cfg); }
+                    finally { foreach (var l in Enumerable.Reverse(requestListeners)) l.requestDestroyed(ev); }
+                    await upgrade;
+                    return;
                 }
                 if (!ctx.Request.Url.AbsolutePath.StartsWith(contextPath + "/") && ctx.Request.Url.AbsolutePath != contextPath)
                 {

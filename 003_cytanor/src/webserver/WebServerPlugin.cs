@@ -28,7 +28,8 @@ namespace cytanor.webserver
             for (;; number++)
             {
                 host = new stubs.host.ServletHost(address, number);
-                host.addListener(new cytanor.http.PluginDispatcherServlet.ProxySessionListener());
+                host.addListener(new cytanor.http.ExpandableHttpSessionListener());
+                host.addListener(new cytanor.http.ExpandableServletRequestListener());
                 host.setServlet("dispatcher", new cytanor.http.PluginDispatcherServlet());
                 try
                 {
