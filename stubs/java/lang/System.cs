@@ -84,6 +84,7 @@ namespace java.lang
 
         public static void exit(int status)
         {
+            global::System.Environment.ExitCode = status;
             Runtime.getRuntime().runShutdownHooks();
             global::System.Environment.Exit(status);
         }
@@ -107,11 +108,12 @@ namespace java.lang
     {
         private static readonly Runtime current = new Runtime();
         private readonly global::System.Collections.Generic.List<Thread> hooks = new global::System.Collections.Generic.List<Thread>();
+        private Thread[] running;
 
         private readonly global::System.Collections.Generic.List<global::System.Runtime.InteropServices.PosixSignalRegistration> signals = new global::System.Collections.Generic.List<global::System.Runtime.InteropServices.PosixSignalRegistration>();
 
         // As the JVM does: the shutdown hooks run when the program ends, and on SIGINT/SIGTERM, which end it
-        // with 128 + the signal number.
+        // with 128 + the signal number; the program ends once every hook has run to its end.
         private Runtime()
         {
             global::System.AppDomain.CurrentDomain.ProcessExit += (s, e) => runShutdownHooks();
@@ -132,10 +134,15 @@ namespace java.lang
 
         internal void runShutdownHooks()
         {
+            // Started once; a later caller (the .NET exit that follows when the hooks end the last foreground
+            // thread) waits for the same hooks.
             Thread[] all;
-            lock (hooks) { all = hooks.ToArray(); hooks.Clear(); }
-            foreach (Thread t in all) t.start();
-            foreach (Thread t in all) t.join(10000);
+            lock (hooks)
+            {
+                if (running == null) { running = hooks.ToArray(); hooks.Clear(); foreach (Thread t in running) t.start(); }
+                all = running;
+            }
+            foreach (Thread t in all) t.join();
         }
     }
 }
