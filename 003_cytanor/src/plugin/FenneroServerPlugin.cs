@@ -165,6 +165,7 @@ namespace cytanor.plugin
             // Anonymous login is always offered as an authentication provider, whatever other
             // providers exist.
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.authentication.AuthenticationProvider>.Value, new global::cytanor.permissions.AnonymousAuthenticationProvider());
+            spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.authentication.AuthenticationProvider>.Value, new global::cytanor.authentication.@base.MasterAuthenticationProvider());
             // Each renderer is registered under the same type, so takeout export chooses among all
             // of them by data kind.
             spm.register(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.takeout.TakeoutDataRenderer>.Value, new global::cytanor.usersandgroups.api.takeout.EmptyTakeoutDataRenderer());
