@@ -6,7 +6,8 @@ namespace tests.report
 {
     // Loading a zipped report package as Engine.LoadReport does it: RFReader unpacks the archive
     // (mimetype, content.xml), and ReportXmlHandler walks content.xml, handing each element to the
-    // node parser on top of its stack, the property blocks as the enclosing group, text elements
+    // node parser on top of its stack (the end of a name the format does not know is not passed on),
+    // the property blocks as the enclosing group, text elements
     // to parseText, and a DOM parser's whole subtree as one node.
     public class ReportPackageLoadTests
     {
@@ -74,7 +75,6 @@ namespace tests.report
                 "root>Section()",
                 "section>CommonProperties()",
                 "section>Width(CommonProperties)120",
-                "section</Width",
                 "section</CommonProperties",
                 "section text:plain",
                 "section text:hällo",

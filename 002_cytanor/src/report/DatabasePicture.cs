@@ -263,7 +263,7 @@ namespace cytanor.report
 					return null;
 				}
 			}
-			if (XMLTag.getValueOf(tag) == XMLTag.esw)
+			if (XMLTag.getValueOf(tag) == XMLTag.Reference)
 			{
 				string value2 = atts.getValue("type");
 				switch (XmlHelper.symbols.get(value2))

@@ -317,19 +317,20 @@ namespace cytanor.report
 			return ReportModel.getGroup(grNum - 1);
 		}
 
-		/// <summary>The group whose group field is field, or null when no group of the report has it.</summary>
+		/// <summary>
+		/// The group whose group field is field; a new group (CreateGroup) when no group of the report has it yet,
+		/// as when a group name field read from a report file names its group by the field.
+		/// </summary>
 		internal virtual Group GetGroup(Field field)
 		{
-			int count = ReportModel.getGroupCount();
-			for (int i = 0; i < count; i++)
+			foreach (Group group in ReportModel.GetGroups())
 			{
-				Group group = ReportModel.getGroup(i);
 				if (group != null && group.getField() != null && group.getField().Equals(field))
 				{
 					return group;
 				}
 			}
-			return null;
+			return CreateGroup(field);
 		}
 
 		/// <summary>The date and time the report prints as its print date.</summary>

@@ -180,7 +180,7 @@ namespace cytanor.report
 				}
 				try
 				{
-					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.esr.ordinal()] = 4;
+					global::cytanor.report.Engine.EnumSwitchMaps.TagOrdinals[global::cytanor.report.parser.XMLTag.property.ordinal()] = 4;
 				}
 				catch (global::System.Exception ex)
 				{

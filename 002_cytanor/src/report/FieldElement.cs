@@ -822,7 +822,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
             try { XmlTagMap[cytanor.report.parser.XMLTag.TextProperties.ordinal()] = 10; } catch (java.lang.NoSuchFieldError) { }
             try { XmlTagMap[cytanor.report.parser.XMLTag.eup.ordinal()] = 11; } catch (java.lang.NoSuchFieldError) { }
             try { XmlTagMap[cytanor.report.parser.XMLTag.Field.ordinal()] = 12; } catch (java.lang.NoSuchFieldError) { }
-            try { XmlTagMap[cytanor.report.parser.XMLTag.esw.ordinal()] = 13; } catch (java.lang.NoSuchFieldError) { }
+            try { XmlTagMap[cytanor.report.parser.XMLTag.Reference.ordinal()] = 13; } catch (java.lang.NoSuchFieldError) { }
             try { XmlTagMap[cytanor.report.parser.XMLTag.PropertyFormula.ordinal()] = 14; } catch (java.lang.NoSuchFieldError) { }
             ElementKindMap = new int[Element.ElementOption.values().Length];
             try { ElementKindMap[Element.ElementOption.TextInterpretationInstance.ordinal()] = 1; } catch (java.lang.NoSuchFieldError) { }

@@ -229,7 +229,7 @@ namespace cytanor.report
         TagOrdinals = new int[XMLTag.values().Length];
         try
         {
-          TagOrdinals[XMLTag.esw.ordinal()] = 1;
+          TagOrdinals[XMLTag.Reference.ordinal()] = 1;
         }
         catch (NoSuchFieldError)
         {

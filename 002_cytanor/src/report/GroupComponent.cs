@@ -195,7 +195,7 @@ namespace cytanor.report
 				// time leaves only that slot at 0.
 				try
 				{
-					OrdinalMap[XMLTag.eqp.ordinal()] = 1;
+					OrdinalMap[XMLTag.AreaPairProperties.ordinal()] = 1;
 				}
 				catch (NoSuchFieldError)
 				{

@@ -51,7 +51,7 @@ namespace cytanor.report
 
         private NodeParser ParsePictureElement(XMLTag xmlt, string str, Attributes attributes, java.util.Map m)
         {
-            if (XMLTag.esw.name().Equals(str))
+            if (XMLTag.Reference.name().Equals(str))
             {
                 string iStr = attributes.getValue("value");
                 string strType = attributes.getValue("type");
@@ -262,7 +262,7 @@ namespace cytanor.report
             string imageName = this.ImageId + ".png";
             string indent = BaseUtils.getIndent(i);
             sb.append(indent + "<");
-            sb.append(XMLTag.esw.name());
+            sb.append(XMLTag.Reference.name());
             XmlHelper.AppendAttribute(sb, "value", imageName);
             if (this.copyState == 1)
             {

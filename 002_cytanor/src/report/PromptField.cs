@@ -1929,7 +1929,7 @@ namespace cytanor.report
 
 		public override void parseEndElement(XMLTag group, string tag, Map parserMap)
 		{
-			if (String.instancehelper_equals(XMLTag.erm.name(), tag))
+			if (String.instancehelper_equals(XMLTag.DefaultValue.name(), tag))
 			{
 				string text = (string)parserMap.get("defaultvalueformulatext");
 				Integer integer = (Integer)parserMap.get("defaultvalueformulasyntax");

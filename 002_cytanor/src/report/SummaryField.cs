@@ -1944,7 +1944,7 @@ namespace cytanor.report
         SummaryField.OrdinalMaps.XmlTagOrdinalMap = new int[XMLTag.values().Length];
         try
         {
-          SummaryField.OrdinalMaps.XmlTagOrdinalMap[XMLTag.esw.ordinal()] = 1;
+          SummaryField.OrdinalMaps.XmlTagOrdinalMap[XMLTag.Reference.ordinal()] = 1;
         }
         catch (java.lang.NoSuchFieldError)
         {

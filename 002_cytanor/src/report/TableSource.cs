@@ -532,7 +532,7 @@ namespace cytanor.report
 			sb.append(pad).append("<").append(XMLTag.TableSource.name()).append(XmlHelper.FormatAttribute("alias", this.alias)).append(XmlHelper.FormatAttribute("databaseIdentifier", this.databaseIdentifier)).append(">\n");
 			if (this.sql != null)
 			{
-				sb.append(inner).append("<Sql").append(XmlHelper.FormatAttribute("quoteStringPrompts", this.quoteStringPrompts ? "true" : "false")).append(">").append(XmlHelper.EscapeText(this.sql)).append("</Sql>\n");
+				sb.append(inner).append("<Sql").append(XmlHelper.FormatAttribute("quoteStringPrompts", this.quoteStringPrompts ? "true" : "false")).append(">").append(XmlHelper.D(this.sql)).append("</Sql>\n");
 			}
 			for (int i = 0; i < this.columnNames.size(); i++)
 			{

@@ -107,17 +107,18 @@ namespace cytanor.report
 		}
 
 		/// <summary>
-		/// A field reference line: <c>&lt;tag type="FieldType" value="refname"/&gt;</c>, as
-		/// Fields.ParseFieldElement reads it; a group name field also carries the number of its
+		/// A field reference line: <c>&lt;Reference name="name" type="FieldType" value="refname"/&gt;</c>,
+		/// as Fields.ParseFieldElement reads it; a group name field also carries the number of its
 		/// group as id. Nothing is written for a null field.
 		/// </summary>
-		public static void AppendProperty(java.lang.StringBuilder sb, int indent, Field field, string tag)
+		public static void AppendProperty(java.lang.StringBuilder sb, int indent, Field field, string name)
 		{
 			if (field == null)
 			{
 				return;
 			}
-			sb.append(BaseUtils.getIndent(indent)).append("<").append(tag)
+			sb.append(BaseUtils.getIndent(indent)).append("<").append(global::cytanor.report.parser.XMLTag.Reference.name())
+				.append(FormatAttribute("name", name))
 				.append(FormatAttribute("type", field.getTypeAsString()))
 				.append(FormatAttribute("value", field.getRefName()));
 			if (field is GroupField groupField && groupField.getGroup() != null)

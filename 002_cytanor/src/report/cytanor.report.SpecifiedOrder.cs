@@ -63,12 +63,12 @@ namespace cytanor.report
 		internal virtual void WriteXml(java.lang.StringBuilder sb, int depth)
 		{
 			string indent = BaseUtils.getIndent(depth);
-			sb.append(new java.lang.StringBuilder().append(indent).append("<").append(XMLTag.etr.name()).append(XmlHelper.FormatAttribute("count", XmlHelper.IntToString(names.Length))).append(">\n").append("\n").toString());
+			sb.append(new java.lang.StringBuilder().append(indent).append("<").append(XMLTag.ValueRangeList.name()).append(XmlHelper.FormatAttribute("count", XmlHelper.IntToString(names.Length))).append(">\n").append("\n").toString());
 			for (int i = 0; i < names.Length; i++)
 			{
 				// Each range is written as one element carrying its name and its formula text, in
 				// list order, so reading it back restores the order.
-				sb.append(new java.lang.StringBuilder().append(indent).append("  ").append("<").append(XMLTag.etq.name()).append(XmlHelper.FormatAttribute("name", names[i])).append(XmlHelper.FormatAttribute("formula", formulas[i].getFormula())).append("/>\n").append("\n").toString());
+				sb.append(new java.lang.StringBuilder().append(indent).append("  ").append("<").append(XMLTag.ValueRange.name()).append(XmlHelper.FormatAttribute("name", names[i])).append(XmlHelper.FormatAttribute("formula", formulas[i].getFormula())).append("/>\n").append("\n").toString());
 			}
 			// The Others attribute and the OthersGroupName attribute are written one level deeper
 			// than the container tag. readProperties and parseElement accept both of them.
@@ -77,7 +77,7 @@ namespace cytanor.report
 			XmlHelper.AppendProperty(sb, depth, AttributeName.OthersGroupName.name(), otherName);
 			depth--;
 			string closingIndent = BaseUtils.getIndent(depth);
-			sb.append(new java.lang.StringBuilder().append(closingIndent).append("</").append(XMLTag.etr.name()).append(">\n").append("\n").toString());
+			sb.append(new java.lang.StringBuilder().append(closingIndent).append("</").append(XMLTag.ValueRangeList.name()).append(">\n").append("\n").toString());
 		}
 
 		public int getCount()

@@ -281,7 +281,7 @@ public class ReportXmlHandler : DefaultHandler
 				}
 			}
 			
-			// An unknown tag (null) is never pushed, so it can never match the group on top of
+			// An unknown tag (etv) is no group tag, so it can never match the group on top of
 			// openGroups.
 			if(tag != null && tag.isGroupTag()){ // only add Group-Tags to stack List for better performance at retrival-time
 				openGroups.push(tag);

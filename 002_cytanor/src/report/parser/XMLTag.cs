@@ -7,7 +7,8 @@ namespace cytanor.report.parser
 {
 	/// <summary>
 	/// The element names of the report XML format. A constant's name() is the element name written
-	/// in the file; getValueOf turns an element name back into its constant (null for an unknown one).
+	/// in the file; getValueOf turns an element name back into its constant (etv for an unknown one,
+	/// which the parsers skip).
 	/// Group tags are the property blocks whose child elements are read by the parser of the element
 	/// around them; the handler keeps them on its group stack.
 	/// </summary>
@@ -18,28 +19,28 @@ namespace cytanor.report.parser
 		public static readonly XMLTag eqm = new XMLTag("eqm", 0, false);
 		public static readonly XMLTag Area = new XMLTag("Area", 1, false);
 		public static readonly XMLTag AreaPair = new XMLTag("AreaPair", 2, false);
-		public static readonly XMLTag eqp = new XMLTag("eqp", 3, false);
+		public static readonly XMLTag AreaPairProperties = new XMLTag("AreaPairProperties", 3, false);
 		public static readonly XMLTag CrosstabSection = new XMLTag("CrosstabSection", 4, false);
 		public static readonly XMLTag Datasource = new XMLTag("Datasource", 5, false);
 		public static readonly XMLTag DataSourceConfiguration = new XMLTag("DataSourceConfiguration", 6, false);
 		public static readonly XMLTag DefaultPromptValues = new XMLTag("DefaultPromptValues", 7, true);
-		public static readonly XMLTag erm = new XMLTag("erm", 8, false);
+		public static readonly XMLTag DefaultValue = new XMLTag("DefaultValue", 8, false);
 		public static readonly XMLTag Element = new XMLTag("Element", 9, false);
 		public static readonly XMLTag Field = new XMLTag("Field", 10, false);
 		public static readonly XMLTag GridLineStyle = new XMLTag("GridLineStyle", 11, false);
 		public static readonly XMLTag Database = new XMLTag("Database", 12, false);
 		public static readonly XMLTag Join = new XMLTag("Join", 13, false);
-		public static readonly XMLTag esr = new XMLTag("esr", 14, false);
+		public static readonly XMLTag property = new XMLTag("property", 14, false);
 		public static readonly XMLTag PropertyFormula = new XMLTag("PropertyFormula", 15, false);
-		public static readonly XMLTag esw = new XMLTag("esw", 16, false);
+		public static readonly XMLTag Reference = new XMLTag("Reference", 16, false);
 		public static readonly XMLTag Report = new XMLTag("Report", 17, false);
 		public static readonly XMLTag ReportProperties = new XMLTag("ReportProperties", 18, false);
 		public static readonly XMLTag Section = new XMLTag("Section", 19, false);
 		public static readonly XMLTag SubreportLink = new XMLTag("SubreportLink", 20, false);
 		public static readonly XMLTag etm = new XMLTag("etm", 21, false);
 		public static readonly XMLTag TableSource = new XMLTag("TableSource", 22, false);
-		public static readonly XMLTag etq = new XMLTag("etq", 23, false);
-		public static readonly XMLTag etr = new XMLTag("etr", 24, false);
+		public static readonly XMLTag ValueRange = new XMLTag("ValueRange", 23, false);
+		public static readonly XMLTag ValueRangeList = new XMLTag("ValueRangeList", 24, false);
 		public static readonly XMLTag ets = new XMLTag("ets", 25, false);
 		public static readonly XMLTag etv = new XMLTag("etv", 26, false);
 		public static readonly XMLTag CommonProperties = new XMLTag("CommonProperties", 27, true);
@@ -68,10 +69,10 @@ namespace cytanor.report.parser
 
 		private static readonly XMLTag[] allValues = new XMLTag[]
 		{
-			eqm, Area, AreaPair, eqp, CrosstabSection, Datasource, DataSourceConfiguration, DefaultPromptValues,
-			erm, Element, Field, GridLineStyle, Database, Join, esr, PropertyFormula,
-			esw, Report, ReportProperties, Section, SubreportLink, etm, TableSource, etq,
-			etr, ets, etv, CommonProperties, LineProperties, euc, BorderProperties, HyperlinkProperties,
+			eqm, Area, AreaPair, AreaPairProperties, CrosstabSection, Datasource, DataSourceConfiguration, DefaultPromptValues,
+			DefaultValue, Element, Field, GridLineStyle, Database, Join, property, PropertyFormula,
+			Reference, Report, ReportProperties, Section, SubreportLink, etm, TableSource, ValueRange,
+			ValueRangeList, ets, etv, CommonProperties, LineProperties, euc, BorderProperties, HyperlinkProperties,
 			TextProperties, eug, euh, SubreportProperties, SubreportLinks, FontProperties, eul, eum,
 			eun, euo, eup, euq, eur, eus, CrossTabCellProperties, euw,
 			eux, GROUP,
@@ -100,10 +101,11 @@ namespace cytanor.report.parser
 			return groupTag;
 		}
 
-		/// <summary>The constant for an element name, or null when the name is no tag of the format.</summary>
+		/// <summary>The constant for an element name, or etv when the name is no tag of the format.</summary>
 		public static XMLTag getValueOf(string name)
 		{
-			return name == null ? null : (XMLTag)byName.get(name);
+			XMLTag tag = name == null ? null : (XMLTag)byName.get(name);
+			return tag == null ? etv : tag;
 		}
 
 		public static XMLTag[] values()

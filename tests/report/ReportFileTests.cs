@@ -1,0 +1,64 @@
+using System.Linq;
+using cytanor.report;
+using Xunit;
+
+namespace tests.report
+{
+    // A report made through the API (a table source, a group by region with a sum in its footer, a formula field),
+    // saved with the engine's writer as a zipped package and loaded back: the loaded report writes the same
+    // content.xml (fields, groups, summaries, formulas, elements) and renders the same texts as before saving.
+    public class ReportFileTests
+    {
+        private static readonly string[] Columns = { "Sales.region", "Sales.amount", "Sales.note" };
+        private static readonly object[][] Rows = {
+            new object[] { "North", 10, "a" }, new object[] { "North", 5, "b" }, new object[] { "South", 7, "c" } };
+
+        private static string Content(java.io.File file) =>
+            string.Join(" ", System.Text.Encoding.UTF8.GetString(new cytanor.report.parser.RFReader(new java.io.FileInputStream(file)).getContent())
+                .Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries));
+
+        private static string Texts(Engine engine)
+        {
+            engine.setData(Columns, Rows);
+            return ReportRun.AllTexts(ReportRun.Render(engine));
+        }
+
+        [Fact]
+        public void SavedReportLoadsBackWholeAndRendersTheSameTexts()
+        {
+            var engine = RenderDataCache.createEmptyEngine("java");
+            var table = engine.getDatabaseTables().getDatasource(0).createTableSource("Sales", "Sales");
+            table.addColumn("region", 12, null);
+            table.addColumn("amount", 4, null);
+            table.addColumn("note", 12, null);
+            var amount = table.getDatabaseField("amount");
+            var group = engine.CreateGroup(table.getDatabaseField("region"));
+            group.Header.getSection(0).addFieldElement(engine.getFields().AddGroupNameField(group), 0, 0, 3000, 300);
+            group.Footer.getSection(0).addFieldElement(engine.getFields().addSummaryField(amount, SummaryField.SUM, "total"), 3200, 0, 2000, 300);
+            var detail = engine.getArea(Engine.DETAILS).getSection(0);
+            detail.addFieldElement(amount, 3200, 0, 2000, 300);
+            detail.addFieldElement(engine.getFields().addFormulaField("doubled", "{Sales.amount} * 2", 0), 5400, 0, 2000, 300);
+            var file = new java.io.File(System.IO.Path.GetTempFileName());
+            var again = new java.io.File(System.IO.Path.GetTempFileName());
+            try
+            {
+                RenderDataCache.saveEngine(file, engine);
+                var loaded = RenderDataCache.loadEngine(file, "java");
+                RenderDataCache.saveEngine(again, loaded);
+
+                Assert.Equal(1, loaded.getGroupCount());
+                Assert.Equal("{Sales.amount} * 2", loaded.getFields().getFormulaField(0).getFormula());
+                Assert.Contains("<Reference name=\"id\" type=\"DatabaseField\" value=\"Sales.region\"/>", Content(file));
+                Assert.Equal(Content(file), Content(again));
+                string texts = Texts(loaded);
+                Assert.StartsWith("North|10|", texts);
+                Assert.Equal(Texts(engine), texts);
+            }
+            finally
+            {
+                file.delete();
+                again.delete();
+            }
+        }
+    }
+}
