@@ -11,7 +11,8 @@ namespace tests.report
     {
         private static readonly string[] Columns = { "Sales.region", "Sales.amount", "Sales.note" };
         private static readonly object[][] Rows = {
-            new object[] { "North", 10, "a" }, new object[] { "North", 5, "b" }, new object[] { "South", 7, "c" } };
+            new object[] { "North", java.lang.Integer.valueOf(10), "a" }, new object[] { "North", java.lang.Integer.valueOf(5), "b" },
+            new object[] { "South", java.lang.Integer.valueOf(7), "c" } };
 
         private static string Content(java.io.File file) =>
             string.Join(" ", System.Text.Encoding.UTF8.GetString(new cytanor.report.parser.RFReader(new java.io.FileInputStream(file)).getContent())
@@ -28,13 +29,15 @@ namespace tests.report
         {
             var engine = RenderDataCache.createEmptyEngine("java");
             var table = engine.getDatabaseTables().getDatasource(0).createTableSource("Sales", "Sales");
-            table.addColumn("region", 12, null);
-            table.addColumn("amount", 4, null);
-            table.addColumn("note", 12, null);
+            table.addColumn("region", Field.STRING, null);
+            table.addColumn("amount", Field.NUMBER, null);
+            table.addColumn("note", Field.STRING, null);
             var amount = table.getDatabaseField("amount");
             var group = engine.CreateGroup(table.getDatabaseField("region"));
             group.Header.getSection(0).addFieldElement(engine.getFields().AddGroupNameField(group), 0, 0, 3000, 300);
-            group.Footer.getSection(0).addFieldElement(engine.getFields().addSummaryField(amount, SummaryField.SUM, "total"), 3200, 0, 2000, 300);
+            var sum = engine.getFields().addSummaryField(amount, SummaryField.SUM, "total");
+            sum.setGroup(group);
+            group.Footer.getSection(0).addFieldElement(sum, 3200, 0, 2000, 300);
             var detail = engine.getArea(Engine.DETAILS).getSection(0);
             detail.addFieldElement(amount, 3200, 0, 2000, 300);
             detail.addFieldElement(engine.getFields().addFormulaField("doubled", "{Sales.amount} * 2", 0), 5400, 0, 2000, 300);
@@ -51,7 +54,7 @@ namespace tests.report
                 Assert.Contains("<Reference name=\"id\" type=\"DatabaseField\" value=\"Sales.region\"/>", Content(file));
                 Assert.Equal(Content(file), Content(again));
                 string texts = Texts(loaded);
-                Assert.StartsWith("North|10|", texts);
+                Assert.Equal("North|10.00|20.00|5.00|10.00|15.00|South|7.00|14.00|7.00", texts);
                 Assert.Equal(Texts(engine), texts);
             }
             finally
