@@ -103,9 +103,6 @@ namespace cytanor.report.renderer.xlsx
 			// element is started.
 			writer.WriteAttribute("xmlns", "http://schemas.openxmlformats.org/package/2006/content-types");
 			writer.EmptyElement("Override");
-			writer.WriteAttribute("PartName", "/xl/theme/theme1.xml");
-			writer.WriteAttribute("ContentType", "application/vnd.openxmlformats-officedocument.theme+xml");
-			writer.EmptyElement("Override");
 			writer.WriteAttribute("PartName", "/xl/styles.xml");
 			writer.WriteAttribute("ContentType", "application/vnd.openxmlformats-officedocument.spreadsheetml.styles+xml");
 			writer.EmptyElement("Default");

@@ -35,7 +35,6 @@ namespace cytanor.report.renderer.xlsx
 			writer.WriteAttribute("right", java.lang.String.valueOf(document.GetRightMargin() / 1440.0));
 			writer.WriteAttribute("left", java.lang.String.valueOf(document.GetLeftMargin() / 1440.0));
 			writer.EmptyElement("pageSetup");
-			writer.WriteAttribute("r:id", "rId1");
 			writer.WriteAttribute("orientation", document.IsLandscape() ? "landscape" : "portrait");
 			// A fitToHeight of 0 together with fitToWidth 1 fits the sheet to one page wide with
 			// no limit on height.

@@ -9,7 +9,7 @@ namespace cytanor.report.renderer.xlsx
 			// Every part is written before the zip is closed; close() finishes the archive, and
 			// nothing can be added after it.
 			new AppPropertiesPart(this).WritePart();
-			new WorkbookPart(this).WritePart();
+			new CorePropertiesPart(this).WritePart();
 			new XlsxPartsWriter(this);
 			new RelationshipsPart(this).WritePart();
 			new ContentTypesPart(this).WritePart();
