@@ -30,12 +30,12 @@ namespace cytanor.report.renderer.xlsx
 			writer.WriteAttribute("size", "2");
 			writer.WriteAttribute("baseType", "variant");
 			writer.StartElement("vt:variant");
-			writer.StartElement("");
+			writer.StartElement("vt:lpstr");
 			writer.WriteEscapedCharacters("Spreadsheets");
 			writer.EndElement();
 			writer.EndElement();
 			writer.StartElement("vt:variant");
-			writer.StartElement("");
+			writer.StartElement("vt:i4");
 			int count = writer.GetLevel();
 			writer.WriteEscapedCharacters(String.valueOf(count));
 			writer.EndElement();
@@ -49,7 +49,7 @@ namespace cytanor.report.renderer.xlsx
 			ArrayList sheetNames = writer.GetStrings();
 			for (int i = 1; i <= count; i++)
 			{
-				writer.StartElement("");
+				writer.StartElement("vt:lpstr");
 				if (writer.IsAutoFilter() && !sheetNames.isEmpty())
 				{
 					string title = (string)sheetNames.get(i - 1);

@@ -79,7 +79,7 @@ namespace cytanor.report.renderer.xlsx
         internal static void WriteSolidFill(int color, int alpha, XlsxWriter writer)
         {
             writer.StartElement("a:solidFill");
-            writer.StartElement("");
+            writer.StartElement("a:srgbClr");
             writer.WriteAttribute("val", DrawingXml.ColorToHex(color));
             if (alpha != 255)
             {
@@ -159,7 +159,7 @@ namespace cytanor.report.renderer.xlsx
                         writer.WriteAttribute("cmpd", "dbl");
                     }
                     DrawingXml.WriteSolidFill(rgb, alpha, writer);
-                    writer.EmptyElement("");
+                    writer.EmptyElement("a:prstDash");
                     writer.WriteAttribute("val", dash);
                     writer.EmptyElement("a:miter");
                     writer.WriteAttribute("lim", "800000");
@@ -233,7 +233,7 @@ namespace cytanor.report.renderer.xlsx
                 writer.WriteAttribute("algn", "tl");
                 writer.WriteAttribute("dist", "38100");
                 writer.WriteAttribute("blurRad", "50800");
-                writer.StartElement("");
+                writer.StartElement("a:srgbClr");
                 writer.WriteAttribute("val", DrawingXml.ColorToHex(color));
                 writer.EmptyElement("a:alpha");
                 writer.WriteAttribute("val", "75000");

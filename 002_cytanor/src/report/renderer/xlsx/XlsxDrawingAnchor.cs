@@ -100,8 +100,8 @@ namespace cytanor.report.renderer.xlsx {
         }
 
         internal virtual void WritePicture() {
-            writer.StartElement("");
-            writer.StartElement("");
+            writer.StartElement("xdr:nvPicPr");
+            writer.StartElement("xdr:cNvPr");
             writer.WriteAttribute("descr", "Image");
             writer.WriteAttribute("name", new global::java.lang.StringBuilder().append("picture ").append(picture.Index()).toString());
             writer.WriteAttribute("id", global::java.lang.String.valueOf(picture.Index() + 1));
@@ -109,12 +109,12 @@ namespace cytanor.report.renderer.xlsx {
             caption = null;
             tooltip = null;
             writer.EndElement();
-            writer.StartElement("");
+            writer.StartElement("xdr:cNvPicPr");
             writer.EmptyElement("a:picLocks");
             writer.WriteAttribute("noChangeAspect", "1");
             writer.EndElement();
             writer.EndElement();
-            writer.StartElement("");
+            writer.StartElement("xdr:blipFill");
             writer.EmptyElement("a:blip");
             writer.WriteAttribute("cstate", "print");
             writer.WriteAttribute("xmlns:r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
@@ -164,7 +164,7 @@ namespace cytanor.report.renderer.xlsx {
                     }
                 }
             }
-            writer.StartElement("");
+            writer.StartElement("a:stretch");
             writer.EmptyElement("a:fillRect");
             global::java.awt.Rectangle anchor = picture.AnchorArea();
             global::java.awt.Rectangle display = picture.DisplayArea();
@@ -404,26 +404,26 @@ namespace cytanor.report.renderer.xlsx {
         private void WriteShapeProperties() {
             writer.WriteAttribute("textlink", "");
             writer.WriteAttribute("macro", "");
-            writer.StartElement("");
-            writer.StartElement("");
+            writer.StartElement("xdr:nvSpPr");
+            writer.StartElement("xdr:cNvPr");
             writer.WriteAttribute("name", new global::java.lang.StringBuilder().append(shapePreset).append(" ").append(shapeId).toString());
             writer.WriteAttribute("id", global::java.lang.String.valueOf(shapeId));
             WriteHyperlink();
             writer.EndElement();
-            writer.EmptyElement("");
+            writer.EmptyElement("xdr:cNvSpPr");
             writer.EndElement();
         }
 
         private void WriteGroupProperties() {
-            writer.StartElement("");
-            writer.EmptyElement("");
+            writer.StartElement("xdr:nvGrpSpPr");
+            writer.EmptyElement("xdr:cNvPr");
             int groupId = ((XlsxLayoutRenderer)writer.GetContext().getLayout()).NextElementId();
             writer.WriteAttribute("name", new global::java.lang.StringBuilder().append("group ").append(groupId).toString());
             writer.WriteAttribute("id", global::java.lang.String.valueOf(groupId));
-            writer.EmptyElement("");
+            writer.EmptyElement("xdr:cNvGrpSpPr");
             writer.EndElement();
-            writer.StartElement("");
-            writer.StartElement("");
+            writer.StartElement("xdr:grpSpPr");
+            writer.StartElement("a:xfrm");
             writer.EmptyElement("a:off");
             writer.WriteAttribute("x", this.emuX);
             writer.WriteAttribute("y", this.emuY);
@@ -443,13 +443,13 @@ namespace cytanor.report.renderer.xlsx {
         private void WriteTextBoxProperties() {
             writer.WriteAttribute("textlink", "");
             writer.WriteAttribute("macro", "");
-            writer.StartElement("");
-            writer.StartElement("");
+            writer.StartElement("xdr:nvSpPr");
+            writer.StartElement("xdr:cNvPr");
             writer.WriteAttribute("name", new global::java.lang.StringBuilder().append("text box ").append(shapeId).toString());
             writer.WriteAttribute("id", global::java.lang.String.valueOf(shapeId));
             WriteHyperlink();
             writer.EndElement();
-            writer.EmptyElement("");
+            writer.EmptyElement("xdr:cNvSpPr");
             writer.WriteAttribute("txBox", "1");
             writer.EndElement();
         }
@@ -612,7 +612,7 @@ namespace cytanor.report.renderer.xlsx {
                 target.WriteInteger(this.fromRowOffset);
                 target.EndElement();
                 target.EndElement();
-                target.StartElement("");
+                target.StartElement("xdr:to");
                 target.StartElement("xdr:col");
                 target.WriteInteger(this.toColumn);
                 target.EndElement();
@@ -632,18 +632,18 @@ namespace cytanor.report.renderer.xlsx {
                 }
                 if (this.isTextBox) {
                     if (this.textBody.IsInTextBox()) {
-                        target.StartElement("");
+                        target.StartElement("xdr:grpSp");
                         WriteGroupProperties();
                     }
-                    target.StartElement("");
+                    target.StartElement("xdr:sp");
                     WriteTextBoxProperties();
                 }
                 if (!this.isImage && !this.isTextBox) {
-                    target.StartElement("");
+                    target.StartElement("xdr:sp");
                     WriteShapeProperties();
                 }
-                target.StartElement("");
-                target.StartElement("");
+                target.StartElement("xdr:spPr");
+                target.StartElement("a:xfrm");
                 target.EmptyElement("a:off");
                 target.WriteAttribute("x", this.emuX);
                 target.WriteAttribute("y", this.emuY);
@@ -651,9 +651,9 @@ namespace cytanor.report.renderer.xlsx {
                 target.WriteAttribute("cx", this.emuWidth);
                 target.WriteAttribute("cy", this.emuHeight);
                 target.EndElement();
-                target.StartElement("");
+                target.StartElement("a:prstGeom");
                 target.WriteAttribute("prst", this.shapePreset);
-                target.EmptyElement("");
+                target.EmptyElement("a:avLst");
                 target.EndElement();
                 DrawingXml.WriteFill(this.backColor, this.alpha, target);
                 DrawingXml.WriteLine(this.borderStyles[0], this.lineColor, this.style, target);

@@ -75,8 +75,8 @@ namespace cytanor.report.renderer.xlsx
 			{
 				int alpha = ColorUtils.getAlpha(bulletColor);
 				int rgb = bulletColor & 16777215;
-				this.writer.StartElement("");
-				this.writer.StartElement("");
+				this.writer.StartElement("a:buClr");
+				this.writer.StartElement("a:srgbClr");
 				this.writer.WriteAttribute("val", DrawingXml.ColorToHex(rgb));
 				if (alpha != 255)
 				{
@@ -354,7 +354,7 @@ namespace cytanor.report.renderer.xlsx
 
 		internal virtual void WriteTextBody(int right, int bottom)
 		{
-			writer.StartElement("");
+			writer.StartElement("xdr:txBody");
 			writer.EmptyElement("a:bodyPr");
 			writer.WriteAttribute("lIns", "12700");
 			writer.WriteAttribute("tIns", "6350");
@@ -640,19 +640,19 @@ namespace cytanor.report.renderer.xlsx
 							string offsetY = JavaString.valueOf((long)((XlsxCell.GetCellRowIndex(entry) - (ascent + descent + leading)) * 635));
 							string extentX = JavaString.valueOf((long)(width * 635));
 							string extentY = JavaString.valueOf((long)(height * 635));
-							writer.StartElement("");
+							writer.StartElement("xdr:sp");
 							writer.WriteAttribute("textlink", "");
 							writer.WriteAttribute("macro", "");
-							writer.StartElement("");
-							writer.StartElement("");
+							writer.StartElement("xdr:nvSpPr");
+							writer.StartElement("xdr:cNvPr");
 							writer.WriteAttribute("name", "text field " + JavaString.valueOf(writer.NextShapeId()));
 							writer.WriteAttribute("id", JavaString.valueOf(writer.NextShapeId()));
 							writer.EndElement();
-							writer.EmptyElement("");
+							writer.EmptyElement("xdr:cNvSpPr");
 							writer.WriteAttribute("txBox", "1");
 							writer.EndElement();
-							writer.StartElement("");
-							writer.StartElement("");
+							writer.StartElement("xdr:spPr");
+							writer.StartElement("a:xfrm");
 							writer.EmptyElement("a:off");
 							writer.WriteAttribute("x", offsetX);
 							writer.WriteAttribute("y", offsetY);
@@ -660,12 +660,12 @@ namespace cytanor.report.renderer.xlsx
 							writer.WriteAttribute("cx", extentX);
 							writer.WriteAttribute("cy", extentY);
 							writer.EndElement();
-							writer.StartElement("");
+							writer.StartElement("a:prstGeom");
 							writer.WriteAttribute("prst", ShapeType.RectShape.name());
-							writer.EmptyElement("");
+							writer.EmptyElement("a:avLst");
 							writer.EndElement();
 							writer.EndElement();
-							writer.StartElement("");
+							writer.StartElement("xdr:txBody");
 							writer.EmptyElement("a:bodyPr");
 							writer.WriteAttribute("vertOverflow", "clip");
 							writer.WriteAttribute("horzOverflow", "clip");
@@ -678,7 +678,7 @@ namespace cytanor.report.renderer.xlsx
 						if (firstRun)
 						{
 							writer.StartElement("a:p");
-							writer.StartElement("");
+							writer.StartElement("a:pPr");
 							string alignment = "l";
 							switch (XlsxCell.GetCellFormat(entry))
 							{
@@ -715,15 +715,15 @@ namespace cytanor.report.renderer.xlsx
 							if (lineSpacing != 1.0D)
 							{
 								int spacing = (int)(lineSpacing * (fontSize + leading * 100));
-								writer.StartElement("");
-								writer.EmptyElement("");
+								writer.StartElement("a:lnSpc");
+								writer.EmptyElement("a:spcPts");
 								writer.WriteAttribute("val", JavaString.valueOf(spacing));
 								writer.EndElement();
 							}
 							writer.EndElement();
 						}
 						writer.StartElement("a:r");
-						writer.StartElement("");
+						writer.StartElement("a:rPr");
 						writer.WriteAttribute("sz", JavaString.valueOf(fontSize));
 						if (bold)
 						{
@@ -811,8 +811,8 @@ namespace cytanor.report.renderer.xlsx
 						pictureAnchor.SetTargetGroup(this);
 						writer.StartElement("xdr:pic");
 						pictureAnchor.WritePicture();
-						writer.StartElement("");
-						writer.StartElement("");
+						writer.StartElement("xdr:spPr");
+						writer.StartElement("a:xfrm");
 						writer.EmptyElement("a:off");
 						writer.WriteAttribute("x", imageX);
 						writer.WriteAttribute("y", imageY);
@@ -820,9 +820,9 @@ namespace cytanor.report.renderer.xlsx
 						writer.WriteAttribute("cx", imageWidth);
 						writer.WriteAttribute("cy", imageHeight);
 						writer.EndElement();
-						writer.StartElement("");
+						writer.StartElement("a:prstGeom");
 						writer.WriteAttribute("prst", ShapeType.RectShape.name());
-						writer.EmptyElement("");
+						writer.EmptyElement("a:avLst");
 						writer.EndElement();
 						writer.EndElement();
 						writer.EndElement();
