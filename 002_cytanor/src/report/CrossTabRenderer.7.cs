@@ -536,7 +536,8 @@ namespace cytanor.report
                 }
                 // When the cell stays open, a soft break adds one line feed and a hard break adds
                 // two. While collecting, these are counted instead and prepended to the next run.
-                if (((this.HasPendingMerge == false) && (this.IsCellLocked == false) && (this.HasPrefix == false)))
+                // The soft break before the element's first line (no run placed yet) adds none.
+                if (((this.HasPendingMerge == false) && (this.IsCellLocked == false) && (this.HasPrefix == false) && !(this.IsHidden && lineBreak.IsSoftBreak())))
                 {
                     if ((lineBreak.IsSoftBreak() != false))
                     {

@@ -532,6 +532,11 @@ namespace cytanor.report.renderer.xlsx
 						{
 							break;
 						}
+						// The soft break before the first line ends no line.
+						if (softBreak && firstRun)
+						{
+							break;
+						}
 						// A soft break ends the text with one newline and a hard break with two;
 						// text that is only whitespace is kept and merged into the next run.
 						text = text + "\n";
