@@ -120,7 +120,7 @@ namespace cytanor.report
             }
             int color = this.BorderColor;
             LayoutState2 layoutState = (LayoutState2)this.GetRootElement().CustomData;
-            CrossTabRenderer.CellBox cab = new CrossTabRenderer.CellBox(this, owner, (object)cell, this.BorderStyleIndex, align, this.SpanEndRow, this.BorderRightColumn, color, this.BorderTopRow, height, cytanor.report.renderer.GeneralPropertyFormulas.GetHyperlinkUrl(this.GetRootElement()), layoutState.IsExpanded(), false);
+            CrossTabRenderer.CellBox cab = new CrossTabRenderer.CellBox(this, owner, (object)cell, this.IsCollecting ? 51 : 11, align, this.SpanEndRow, this.BorderRightColumn, color, this.BorderTopRow, height, cytanor.report.renderer.GeneralPropertyFormulas.GetHyperlinkUrl(this.GetRootElement()), layoutState.IsExpanded(), false);
             if (this.IsGrouped && this.shrinkToFit)
             {
                 int type = this.GetRootElement().type;
