@@ -179,7 +179,8 @@ namespace javax.xml.stream
             global::System.Text.Encoding enc;
             try { enc = encoding == null || encoding.Equals("UTF-8", global::System.StringComparison.OrdinalIgnoreCase) ? new global::System.Text.UTF8Encoding(false) : global::System.Text.Encoding.GetEncoding(encoding); }
             catch (global::System.ArgumentException e) { throw new XMLStreamException("Unsupported encoding " + encoding, e); }
-            return new StreamWriterImpl(new global::System.IO.StreamWriter(JavaStreams.Out(stream), enc), encoding ?? "UTF-8");
+            // Written through (AutoFlush), as the JDK's writer does: callers mix it with direct writes to the stream.
+            return new StreamWriterImpl(new global::System.IO.StreamWriter(JavaStreams.Out(stream), enc) { AutoFlush = true }, encoding ?? "UTF-8");
         }
 
         private sealed class Impl : XMLOutputFactory { }
