@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+namespace tests.spreadsheet
+{
+    // The report (header text, rows Alpha 12, Beta 30, Gamma 7) exported as xlsx, ods and xls, read back cell by cell.
+    public class SpreadsheetExportTests
+    {
+        // The amounts as a JDBC fetch gives them (java.lang.Integer): Engine.setData leaves .NET ints unconverted here.
+        private static byte[] Export(string format)
+        {
+            var engine = tests.render.RenderTests.SalesReport(format);
+            engine.setData(new[] { "Sales.name", "Sales.amount" }, new object[][] { new object[] { "Alpha", java.lang.Integer.valueOf(12) },
+                new object[] { "Beta", java.lang.Integer.valueOf(30) }, new object[] { "Gamma", java.lang.Integer.valueOf(7) } });
+            ReportRun.Render(engine);
+            var file = new MemoryStream();
+            for (int page = 1; page <= engine.getPageCount(); page++) file.Write(engine.getPageData(page));
+            return file.ToArray();
+        }
+
+        private static readonly string[] Names = { "Alpha", "Beta", "Gamma" };
+        private static readonly double[] Amounts = { 12, 30, 7 };
+
+        // Every part is well-formed, every relationship target and content type override is a part of the package, and
+        // the sheet holds the header and the rows: names as inline text, amounts as numbers.
+        [Fact]
+        public void XlsxPartsAreCompleteAndTheSheetHoldsTheRows()
+        {
+            using var zip = new ZipArchive(new MemoryStream(Export("xlsx")));
+            var parts = zip.Entries.ToDictionary(e => e.FullName, e => XDocument.Load(e.Open()));
+            XNamespace rel = "http://schemas.openxmlformats.org/package/2006/relationships", ct = "http://schemas.openxmlformats.org/package/2006/content-types";
+            foreach (var (name, doc) in parts.Where(p => p.Key.EndsWith(".rels")))
+            {
+                var folder = Path.GetDirectoryName(Path.GetDirectoryName(name));
+                foreach (var r in doc.Descendants(rel + "Relationship").Where(r => (string)r.Attribute("TargetMode") != "External"))
+                    Assert.Contains(Path.GetRelativePath(".", Path.Combine(folder, (string)r.Attribute("Target"))), parts.Keys);
+            }
+            foreach (var o in parts["[Content_Types].xml"].Descendants(ct + "Override"))
+                Assert.Contains(((string)o.Attribute("PartName")).Substring(1), parts.Keys);
+
+            XNamespace m = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+            var cells = parts["xl/worksheets/sheet1.xml"].Descendants(m + "c").Where(c => c.HasElements).ToList();
+            Assert.Equal("Sales report", cells[0].Value);
+            Assert.Equal(Names, cells.Where(c => (string)c.Attribute("t") == "inlineStr").Skip(1).Select(c => c.Value));
+            Assert.Equal(Amounts, cells.Where(c => c.Attribute("t") == null).Select(c => double.Parse(c.Element(m + "v").Value, System.Globalization.CultureInfo.InvariantCulture)));
+        }
+
+        // content.xml is well-formed (the body is not spliced into the styles) and its cells carry the values.
+        [Fact]
+        public void OdsContentHoldsTheHeaderAndTheRows()
+        {
+            using var zip = new ZipArchive(new MemoryStream(Export("ods")));
+            var content = XDocument.Load(zip.GetEntry("content.xml").Open());
+            XNamespace table = "urn:oasis:names:tc:opendocument:xmlns:table:1.0", office = "urn:oasis:names:tc:opendocument:xmlns:office:1.0";
+            var cells = content.Descendants(table + "table-cell").Where(c => c.Attribute(office + "value-type") != null).ToList();
+            Assert.Equal(new[] { "Sales report" }.Concat(Names), cells.Where(c => (string)c.Attribute(office + "value-type") == "string").Select(c => c.Value));
+            Assert.Equal(Amounts, cells.Where(c => (string)c.Attribute(office + "value-type") == "float").Select(c => (double)c.Attribute(office + "value")));
+        }
+
+        // The workbook stream (sector 0 of the compound file) holds the header and names as labels, the amounts as numbers.
+        [Fact]
+        public void XlsHoldsLabelsAndNumbers()
+        {
+            var data = Export("xls");
+            var sst = new List<string>();
+            var labels = new List<string>();
+            var numbers = new List<double>();
+            int eofs = 0;
+            for (int pos = 512; eofs < 2; )
+            {
+                int type = BitConverter.ToUInt16(data, pos), length = BitConverter.ToUInt16(data, pos + 2), body = pos + 4;
+                pos = body + length;
+                switch (type)
+                {
+                    case 0x0A: eofs++; break;
+                    case 0xFC: // SST: total, unique, then strings (2-byte length, flags byte, 8-bit characters)
+                        for (int at = body + 8, n = 0; n < BitConverter.ToInt32(data, body + 4); n++, at += 3 + BitConverter.ToUInt16(data, at))
+                            sst.Add(System.Text.Encoding.Latin1.GetString(data, at + 3, BitConverter.ToUInt16(data, at)));
+                        break;
+                    case 0xFD: labels.Add(sst[BitConverter.ToInt32(data, body + 6)]); break; // LABELSST
+                    case 0x204: labels.Add(System.Text.Encoding.Latin1.GetString(data, body + 9, BitConverter.ToUInt16(data, body + 6))); break; // LABEL
+                    case 0x203: numbers.Add(BitConverter.ToDouble(data, body + 6)); break; // NUMBER
+                    case 0x27E: // RK: bit 0 divides by 100, bit 1 marks a 30-bit integer, else the high bits of a double
+                        int rk = BitConverter.ToInt32(data, body + 6);
+                        double value = (rk & 2) != 0 ? rk >> 2 : BitConverter.Int64BitsToDouble((long)(rk & ~3) << 32);
+                        numbers.Add((rk & 1) != 0 ? value / 100 : value);
+                        break;
+                }
+            }
+            Assert.Equal(new[] { "Sales report" }.Concat(Names), labels);
+            Assert.Equal(Amounts, numbers);
+        }
+    }
+}
