@@ -23,6 +23,10 @@ namespace tests.server
             probe.Stop();
             string report = Path.Combine(Path.GetTempPath(), "start-test-" + port + ".rpt");
             File.WriteAllText(report, "<Report/>");
+            string saved = Path.Combine(Path.GetTempPath(), "start-test-" + port + "-saved.rpt");
+            var engine = cytanor.report.RenderDataCache.createEmptyEngine("pdf");
+            engine.getArea(0).getSection(0).addText(0, 0, 4000, 400).addParagraph().addTextPart("Saved");
+            cytanor.report.RenderDataCache.saveEngine(new java.io.File(saved), engine);
 
             var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Path.GetDirectoryName(dll) };
             start.ArgumentList.Add(dll);
@@ -49,11 +53,17 @@ namespace tests.server
                 var answer = http.GetAsync(url + "/report?report=" + System.Uri.EscapeDataString(new System.Uri(report).AbsoluteUri) + "&format=txt").Result;
                 Assert.Equal(500, (int)answer.StatusCode);
                 Assert.Contains("Report Error [2040]", answer.Content.ReadAsStringAsync().Result);
+
+                // A saved report loads and reaches Engine.execute, which refuses it: no licence is installed.
+                answer = http.GetAsync(url + "/report?report=" + System.Uri.EscapeDataString(new System.Uri(saved).AbsoluteUri) + "&format=pdf").Result;
+                Assert.Equal(500, (int)answer.StatusCode);
+                Assert.Contains("Error 308</h1>", answer.Content.ReadAsStringAsync().Result);
             }
             finally
             {
                 server.Kill(true);
                 File.Delete(report);
+                File.Delete(saved);
             }
         }
     }
