@@ -36,7 +36,7 @@ namespace java.awt
             return FromBytes(data);
         }
         public virtual Image getImage(java.net.URL url) => createImage(url);
-        public virtual Image createImage(java.net.URL url) => FromBytes(image.ImageCodec.ReadUrl(url?.ToString()));
+        public virtual Image createImage(java.net.URL url) => FromBytes(image.ImageCodec.ReadUrl(url));
         public virtual Image createImage(byte[] imagedata) => createImage(imagedata, 0, imagedata.Length);
         public virtual Image createImage(byte[] imagedata, int imageoffset, int imagelength)
         {

@@ -114,7 +114,7 @@ namespace javax.imageio
         {
             if (input == null) throw new java.lang.IllegalArgumentException("input == null!");
             byte[] data;
-            try { data = java.awt.image.ImageCodec.ReadUrl(input.ToString()); }
+            try { data = java.awt.image.ImageCodec.ReadUrl(input); }
             catch (java.io.IOException e) { throw new IIOException("Can't get input stream from URL!", e); }
             if (data == null) throw new IIOException("Can't get input stream from URL!");
             return java.awt.image.ImageCodec.Decode(data);

@@ -7,17 +7,23 @@ namespace java.awt.image
 {
     internal static class ImageCodec
     {
-        internal static byte[] ReadUrl(string url)
+        // Reads through the URL's own handler, as Java does, so every protocol it knows (data: too) is read.
+        internal static byte[] ReadUrl(java.net.URL url)
         {
             if (url == null) return null;
             try
             {
-                if (url.StartsWith("file:")) return global::System.IO.File.ReadAllBytes(new global::System.Uri(url.StartsWith("file:/") ? url : "file:///" + url.Substring(5)).LocalPath);
-                if (url.StartsWith("http:") || url.StartsWith("https:")) { using var c = new global::System.Net.Http.HttpClient(); return c.GetByteArrayAsync(url).GetAwaiter().GetResult(); }
-                if (global::System.IO.File.Exists(url)) return global::System.IO.File.ReadAllBytes(url);
+                java.io.InputStream input = url.openStream();
+                try
+                {
+                    var ms = new global::System.IO.MemoryStream();
+                    byte[] buf = new byte[8192];
+                    for (int n; (n = input.read(buf, 0, buf.Length)) > 0;) ms.Write(buf, 0, n);
+                    return ms.ToArray();
+                }
+                finally { input.close(); }
             }
             catch (global::System.Exception e) when (!(e is java.lang.Throwable)) { throw new java.io.IOException(e.Message); }
-            return null;
         }
 
         internal static string Sniff(byte[] d)
