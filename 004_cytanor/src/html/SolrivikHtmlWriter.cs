@@ -676,7 +676,7 @@ namespace cytanor.html
                         writeStyleAttribute(stringBuilder, name, attrs.getAttribute(name));
                         continue;
                     }
-                    if (!(name is HTML.Tag) && !(name is StyleConstants) && !(name is TemporaryStyle.Attribute) && name != HTML.Attribute.STYLE && !"CR".Equals(name) && !"/".Equals(name))
+                    if (!(name is HTML.Tag) && !(name is StyleConstants) && !(name is TemporaryStyle.Attribute) && name != SolrivikHtmlDocument.ATTRIBUTES_RESOLVED && name != HTML.Attribute.STYLE && !"CR".Equals(name) && !"/".Equals(name))
                     {
                         object attributeValue = attrs.getAttribute(name);
                         bool encode = true;

@@ -6,7 +6,8 @@ namespace java.awt
         private static GraphicsEnvironment localEnv;
         protected GraphicsEnvironment() { }
         public static GraphicsEnvironment getLocalGraphicsEnvironment() => localEnv ??= new Headless();
-        public static bool isHeadless() => true;
+        // As the JDK: the java.awt.headless property decides; without it there is no display here, so headless.
+        public static bool isHeadless() { string p = java.lang.System.getProperty("java.awt.headless"); return p == null || java.lang.Boolean.parseBoolean(p); }
         public virtual bool isHeadlessInstance() => true;
         public static void checkHeadless() { if (isHeadless()) throw new HeadlessException(); }
         public abstract GraphicsDevice[] getScreenDevices();

@@ -12,8 +12,8 @@ namespace java.awt
         public virtual int getScreenResolution() => throw new HeadlessException();
         public virtual Insets getScreenInsets(GraphicsConfiguration gc) => throw new HeadlessException();
         public virtual image.ColorModel getColorModel() => throw new HeadlessException();
-        public virtual int getMenuShortcutKeyMask() => throw new HeadlessException();
-        public virtual int getMenuShortcutKeyMaskEx() => throw new HeadlessException();
+        public virtual int getMenuShortcutKeyMask() { GraphicsEnvironment.checkHeadless(); return @event.InputEvent.CTRL_MASK; }
+        public virtual int getMenuShortcutKeyMaskEx() { GraphicsEnvironment.checkHeadless(); return @event.InputEvent.CTRL_DOWN_MASK; }
         public virtual datatransfer.Clipboard getSystemClipboard() => throw new HeadlessException();
         public virtual datatransfer.Clipboard getSystemSelection() => throw new HeadlessException();
         public virtual Cursor createCustomCursor(Image cursor, Point hotSpot, string name) => throw new HeadlessException();

@@ -23,7 +23,7 @@ namespace javax.swing
         private readonly List<java.beans.VetoableChangeListener> vetoableListeners = new List<java.beans.VetoableChangeListener>();
         private int debugGraphicsOptions;
 
-        public JComponent() { }
+        public JComponent() { base.setLocale(getDefaultLocale()); }
         // Triggers the class's static initialisation (IKVM's static-init hook); nothing else to do here.
         public static void __n3f1040d18b54b1c2cd1e4b5e() { }
         protected JComponent(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
@@ -332,8 +332,9 @@ namespace javax.swing
         public static bool isLightweightComponent(java.awt.Component c) => c.isLightweight();
         public virtual java.awt.Point getPopupLocation(java.awt.@event.MouseEvent @event) => null;
         public virtual void setFocusTraversalKeys(int id, java.util.Set keystrokes) { }
-        public static java.util.Locale getDefaultLocale() => java.util.Locale.getDefault();
-        public static void setDefaultLocale(java.util.Locale l) { }
+        private static java.util.Locale defaultLocale;
+        public static java.util.Locale getDefaultLocale() => defaultLocale ?? java.util.Locale.getDefault();
+        public static void setDefaultLocale(java.util.Locale l) => defaultLocale = l;
 
         // Wraps an ActionListener registered through registerKeyboardAction as an Action.
         private sealed class ActionStandin : java.lang.Object, Action

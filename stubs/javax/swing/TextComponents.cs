@@ -591,6 +591,7 @@ namespace javax.swing
         public static string getEditorKitClassNameForContentType(string type) { lock (kitTypeRegistry) return kitTypeRegistry.TryGetValue(type, out string c) ? c : null; }
         protected virtual EditorKit createDefaultEditorKit() => new PlainEditorKit();
         public override string getUIClassID() => "EditorPaneUI";
+        public override void updateUI() => setUI(new javax.swing.plaf.basic.BasicEditorPaneUI());
         public override void setText(string t)
         {
             try

@@ -106,6 +106,10 @@ namespace cytanor.html.css
 			})]
 			static Attribute()
 			{
+				// The finders are made by AttributeFinder's static initialiser; .NET runs an
+				// interface's initialiser only when one of its fields is read, so it is run here
+				// before the constructors below look the finders up.
+				RuntimeHelpers.RunClassConstructor(typeof(AttributeFinder).TypeHandle);
 				BACKGROUND_ATTACHMENT = new Attribute("BACKGROUND_ATTACHMENT", 0, CSS.Attribute.BACKGROUND_ATTACHMENT, allowInherit: false);
 				BACKGROUND_COLOR = new Attribute("BACKGROUND_COLOR", 1, CSS.Attribute.BACKGROUND_COLOR, allowInherit: false);
 				BACKGROUND_IMAGE = new Attribute("BACKGROUND_IMAGE", 2, CSS.Attribute.BACKGROUND_IMAGE, allowInherit: false);
@@ -211,8 +215,7 @@ namespace cytanor.html.css
 				this.origAttrib = origAttrib;
 				this.allowInherit = flag;
 				// The finder is fetched once per constant while the enum's static initializer
-				// runs, so GenericFinder.getFinder must already work for every wrapped attribute
-				// at that point. It is cached here rather than looked up on each read.
+				// runs (after AttributeFinder's) and cached here rather than looked up on each read.
 				this.finder = GenericFinder.getFinder(origAttrib);
 			}
 

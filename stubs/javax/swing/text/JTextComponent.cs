@@ -29,6 +29,7 @@ namespace javax.swing.text
             setKeymap(getKeymap(DEFAULT_KEYMAP) ?? addKeymap(DEFAULT_KEYMAP, null));
             setCaret(new DefaultCaret());
             setHighlighter(new DefaultHighlighter());
+            updateUI();
         }
         protected JTextComponent(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
 

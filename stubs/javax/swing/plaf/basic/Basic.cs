@@ -28,10 +28,47 @@ namespace javax.swing.plaf.basic
     {
         private javax.swing.text.JTextComponent editor;
         private static readonly javax.swing.text.EditorKit defaultKit = new javax.swing.text.DefaultEditorKit();
+        // As in Java: the root view holds the view the editor kit's factory makes for the document's root element,
+        // rebuilt when the document or kit changes and told of every document change; painting goes through it.
+        private RootView rootView;
+        private UpdateHandler updateHandler;
         protected virtual string getPropertyPrefix() => "TextField";
         protected javax.swing.text.JTextComponent getComponent() => editor;
-        public override void installUI(JComponent c) { editor = (javax.swing.text.JTextComponent)c; }
-        public override void uninstallUI(JComponent c) { editor = null; }
+        public override void installUI(JComponent c)
+        {
+            editor = (javax.swing.text.JTextComponent)c;
+            rootView = new RootView(this);
+            if (editor.getMargin() == null || editor.getMargin() is UIResource) editor.setMargin(new InsetsUIResource(3, 3, 3, 3));
+            if (editor.getBorder() == null || editor.getBorder() is UIResource) editor.setBorder(new BorderUIResource(new BasicBorders.MarginBorder()));
+            if (updateHandler == null) { updateHandler = new UpdateHandler(this); editor.addPropertyChangeListener(updateHandler); }
+            editor.getDocument()?.addDocumentListener(updateHandler);
+            modelChanged();
+        }
+        public override void uninstallUI(JComponent c)
+        {
+            editor.removePropertyChangeListener(updateHandler);
+            editor.getDocument()?.removeDocumentListener(updateHandler);
+            rootView.setView(null);
+            editor = null; updateHandler = null;
+        }
+        protected virtual void modelChanged()
+        {
+            javax.swing.text.Document doc = editor.getDocument();
+            javax.swing.text.ViewFactory f = rootView.getViewFactory();
+            rootView.setView(doc != null && f != null ? f.create(doc.getDefaultRootElement()) : null);
+        }
+        protected virtual java.awt.Rectangle getVisibleEditorRect()
+        {
+            java.awt.Insets i = editor.getInsets();
+            java.awt.Rectangle r = new java.awt.Rectangle(i.left, i.top, editor.getWidth() - i.left - i.right, editor.getHeight() - i.top - i.bottom);
+            return r.width > 0 && r.height > 0 ? r : null;
+        }
+        public override void paint(java.awt.Graphics g, JComponent c)
+        {
+            if (editor.isOpaque()) { g.setColor(editor.getBackground()); g.fillRect(0, 0, editor.getWidth(), editor.getHeight()); }
+            java.awt.Rectangle alloc = getVisibleEditorRect();
+            if (alloc != null) rootView.paint(g, alloc);
+        }
         public virtual javax.swing.text.View create(javax.swing.text.Element elem) => null;
         public override java.awt.Rectangle modelToView(javax.swing.text.JTextComponent t, int pos) => modelToView(t, pos, javax.swing.text.Position.Bias.Forward);
         public override java.awt.Rectangle modelToView(javax.swing.text.JTextComponent t, int pos, javax.swing.text.Position.Bias bias)
@@ -50,7 +87,80 @@ namespace javax.swing.plaf.basic
         public override void damageRange(javax.swing.text.JTextComponent t, int p0, int p1) { }
         public override void damageRange(javax.swing.text.JTextComponent t, int p0, int p1, javax.swing.text.Position.Bias firstBias, javax.swing.text.Position.Bias secondBias) { }
         public override javax.swing.text.EditorKit getEditorKit(javax.swing.text.JTextComponent t) => defaultKit;
-        public override javax.swing.text.View getRootView(javax.swing.text.JTextComponent t) => null;
+        public override javax.swing.text.View getRootView(javax.swing.text.JTextComponent t) => rootView;
+
+        private sealed class RootView : javax.swing.text.View
+        {
+            private readonly BasicTextUI ui;
+            private javax.swing.text.View view;
+            internal RootView(BasicTextUI ui) : base(null) { this.ui = ui; }
+            internal void setView(javax.swing.text.View v)
+            {
+                view?.setParent(null);
+                view = v;
+                v?.setParent(this);
+            }
+            public override javax.swing.text.AttributeSet getAttributes() => null;
+            public override float getPreferredSpan(int axis) => view != null ? view.getPreferredSpan(axis) : 10;
+            public override float getMinimumSpan(int axis) => view != null ? view.getMinimumSpan(axis) : 10;
+            public override float getMaximumSpan(int axis) => int.MaxValue;
+            public override void preferenceChanged(javax.swing.text.View child, bool width, bool height) => ui.editor.revalidate();
+            public override float getAlignment(int axis) => view != null ? view.getAlignment(axis) : 0;
+            public override void paint(java.awt.Graphics g, java.awt.Shape allocation)
+            {
+                if (view == null) return;
+                java.awt.Rectangle alloc = allocation.getBounds();
+                setSize(alloc.width, alloc.height);
+                view.paint(g, allocation);
+            }
+            public override void setParent(javax.swing.text.View parent) => throw new java.lang.Error("Can't set parent on root view");
+            public override int getViewCount() => 1;
+            public override javax.swing.text.View getView(int n) => view;
+            public override int getViewIndex(int pos, javax.swing.text.Position.Bias b) => 0;
+            public override java.awt.Shape getChildAllocation(int index, java.awt.Shape a) => a;
+            public override java.awt.Shape modelToView(int pos, java.awt.Shape a, javax.swing.text.Position.Bias b) => view?.modelToView(pos, a, b);
+            public override java.awt.Shape modelToView(int p0, javax.swing.text.Position.Bias b0, int p1, javax.swing.text.Position.Bias b1, java.awt.Shape a) => view?.modelToView(p0, b0, p1, b1, a);
+            public override int viewToModel(float x, float y, java.awt.Shape a, javax.swing.text.Position.Bias[] bias) => view != null ? view.viewToModel(x, y, a, bias) : -1;
+            public override int getNextVisualPositionFrom(int pos, javax.swing.text.Position.Bias b, java.awt.Shape a, int direction, javax.swing.text.Position.Bias[] biasRet) =>
+                view != null ? view.getNextVisualPositionFrom(pos, b, a, direction, biasRet) : -1;
+            public override void insertUpdate(javax.swing.@event.DocumentEvent e, java.awt.Shape a, javax.swing.text.ViewFactory f) => view?.insertUpdate(e, a, f);
+            public override void removeUpdate(javax.swing.@event.DocumentEvent e, java.awt.Shape a, javax.swing.text.ViewFactory f) => view?.removeUpdate(e, a, f);
+            public override void changedUpdate(javax.swing.@event.DocumentEvent e, java.awt.Shape a, javax.swing.text.ViewFactory f) => view?.changedUpdate(e, a, f);
+            public override javax.swing.text.Document getDocument() => ui.editor.getDocument();
+            public override int getStartOffset() => view != null ? view.getStartOffset() : getElement().getStartOffset();
+            public override int getEndOffset() => view != null ? view.getEndOffset() : getElement().getEndOffset();
+            public override javax.swing.text.Element getElement() => view != null ? view.getElement() : ui.editor.getDocument().getDefaultRootElement();
+            public override void setSize(float width, float height) => view?.setSize(width, height);
+            public override java.awt.Container getContainer() => ui.editor;
+            public override javax.swing.text.ViewFactory getViewFactory() => ui.getEditorKit(ui.editor)?.getViewFactory() ?? ui;
+        }
+
+        private sealed class UpdateHandler : java.lang.Object, java.beans.PropertyChangeListener, javax.swing.@event.DocumentListener
+        {
+            private readonly BasicTextUI ui;
+            internal UpdateHandler(BasicTextUI ui) { this.ui = ui; }
+            public void propertyChange(java.beans.PropertyChangeEvent evt)
+            {
+                string name = evt.getPropertyName();
+                if (name == "document")
+                {
+                    (evt.getOldValue() as javax.swing.text.Document)?.removeDocumentListener(this);
+                    (evt.getNewValue() as javax.swing.text.Document)?.addDocumentListener(this);
+                    ui.modelChanged();
+                }
+                else if (name == "editorKit") ui.modelChanged();
+            }
+            public void insertUpdate(javax.swing.@event.DocumentEvent e) => ui.rootView.insertUpdate(e, ui.getVisibleEditorRect(), ui.rootView.getViewFactory());
+            public void removeUpdate(javax.swing.@event.DocumentEvent e) => ui.rootView.removeUpdate(e, ui.getVisibleEditorRect(), ui.rootView.getViewFactory());
+            public void changedUpdate(javax.swing.@event.DocumentEvent e) => ui.rootView.changedUpdate(e, ui.getVisibleEditorRect(), ui.rootView.getViewFactory());
+        }
+    }
+
+    public partial class BasicEditorPaneUI : BasicTextUI
+    {
+        public static new ComponentUI createUI(JComponent c) => new BasicEditorPaneUI();
+        protected override string getPropertyPrefix() => "EditorPane";
+        public override javax.swing.text.EditorKit getEditorKit(javax.swing.text.JTextComponent tc) => ((JEditorPane)tc).getEditorKit();
     }
 
     public partial class BasicTextFieldUI : BasicTextUI
@@ -159,6 +269,17 @@ namespace javax.swing.plaf.basic
 
     public partial class BasicBorders : java.lang.Object
     {
+        // The text components' border: as wide as the component's margin.
+        public partial class MarginBorder : javax.swing.border.AbstractBorder, UIResource
+        {
+            public override java.awt.Insets getBorderInsets(java.awt.Component c, java.awt.Insets insets)
+            {
+                java.awt.Insets margin = (c as javax.swing.text.JTextComponent)?.getMargin() ?? (c as AbstractButton)?.getMargin();
+                insets.top = margin?.top ?? 0; insets.left = margin?.left ?? 0; insets.bottom = margin?.bottom ?? 0; insets.right = margin?.right ?? 0;
+                return insets;
+            }
+        }
+
         public partial class ButtonBorder : javax.swing.border.AbstractBorder, UIResource
         {
             protected java.awt.Color shadow, darkShadow, highlight, lightHighlight;
