@@ -80,11 +80,18 @@ namespace cytanor.html
 			return evt;
 		}
 
-		/// <summary>Removes len characters at offs: the elements inside the range, then the text.</summary>
+		/// <summary>Removes len characters at offs: the elements inside the range, then the text (all of it: a new body).</summary>
 		private void removeImpl(int offs, int len, EventList list)
 		{
 			if (len <= 0)
 			{
+				return;
+			}
+			// Emptying the whole model starts a new body, with the persistent styles and the
+			// default font of the document's properties.
+			if (offs == 0 && len >= getModelLength())
+			{
+				clearBody(list);
 				return;
 			}
 			removeRange(getDefaultRootElement(), offs, offs + len, list);

@@ -838,8 +838,9 @@ namespace cytanor.html
 		}
 		
 		/// <summary>
-		/// The paragraph at pos below parent: the innermost branch whose child at pos is a leaf
-		/// (deep), or the child of parent that holds pos (not deep).
+		/// The paragraph at pos below parent: the innermost branch whose child at pos is a leaf or
+		/// an inline element such as b or span, which belong to the paragraph's text (deep), or the
+		/// child of parent that holds pos (not deep).
 		/// </summary>
 		public virtual Element getParagraphElement(int pos, Element parent, bool deep)
 		{
@@ -847,7 +848,7 @@ namespace cytanor.html
 			while (elem != null && !elem.isLeaf())
 			{
 				Element child = elem.getElement(elem.getElementIndex(pos));
-				if (child == null || child.isLeaf())
+				if (child == null || child.isLeaf() || (deep && !isParagraph(child)))
 				{
 					return elem;
 				}

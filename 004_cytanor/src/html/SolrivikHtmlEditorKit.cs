@@ -817,11 +817,13 @@ namespace cytanor.html
 			return doc;
 		}
 
+		// The kit's own actions are named in full: StyledEditorKit's nested actions of the same
+		// names would be taken otherwise.
 		private static void presetGlobalActions()
 		{
-			boldAction = new BoldAction();
-			italicAction = new ItalicAction();
-			underlineAction = new UnderlineAction();
+			boldAction = new cytanor.html.actions.BoldAction();
+			italicAction = new cytanor.html.actions.ItalicAction();
+			underlineAction = new cytanor.html.actions.UnderlineAction();
 			searchInit = new SearchAction(true, true);
 			searchNext = new SearchAction(false, true);
 			searchPrev = new SearchAction(false, false);
@@ -941,10 +943,10 @@ namespace cytanor.html
 							new BeginEndLineAction("selection-end-line", false, true),
 							new BeginEndLineAction("caret-begin-line", true, false),
 							new BeginEndLineAction("selection-begin-line", true, true),
-							new AlignmentAction("left-justify", 0),
-							new AlignmentAction("right-justify", 2),
-							new AlignmentAction("center-justify", 1),
-							new AlignmentAction("justified-justify", 3),
+							new cytanor.html.actions.AlignmentAction("left-justify", 0),
+							new cytanor.html.actions.AlignmentAction("right-justify", 2),
+							new cytanor.html.actions.AlignmentAction("center-justify", 1),
+							new cytanor.html.actions.AlignmentAction("justified-justify", 3),
 							new DeletePrevCharAction(),
 							new DeleteNextCharAction(),
 							new EnterAction(new DefaultEditorKit.InsertBreakAction()),

@@ -501,7 +501,6 @@ namespace cytanor.html
 			{
 				Styles styles = doc.getStyleResolver().getStyles();
 				new CssParser(new PushReader(new java.io.StringReader(css)), styles, sourceID, doc.getBase(), false, false, false).parseWithID();
-				styles.compile();
 			}
 			catch (System.Exception ex) when (!(ex is java.lang.Error))
 			{
@@ -522,7 +521,6 @@ namespace cytanor.html
 				java.net.URL url = doc.getBase() == null ? new java.net.URL(href.ToString()) : new java.net.URL(doc.getBase(), href.ToString());
 				Styles styles = doc.getStyleResolver().getStyles();
 				new CssParser(url, styles, false, sourceID).parse();
-				styles.compile();
 			}
 			catch (System.Exception ex) when (!(ex is java.lang.Error))
 			{

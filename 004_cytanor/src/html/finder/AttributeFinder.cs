@@ -56,7 +56,9 @@ namespace cytanor.html.finder
 			FLOAT = new GenericFinder(CSS.Attribute.FLOAT, null, false, ikvm.@internal.ClassLiteral<FloatValue>.Value);
 			FLOAT_ALIGN = new GenericFinder(null, HTML.Attribute.ALIGN, false, ikvm.@internal.ClassLiteral<FloatValue>.Value);
 			FONT_FAMILY = new GenericFinder(CSS.Attribute.FONT_FAMILY, HTML.Attribute.FACE, true, ikvm.@internal.ClassLiteral<FontFamily>.Value);
-			FONT_SIZE = new GenericFinder(CSS.Attribute.FONT_SIZE, HTML.Attribute.SIZE, true, ikvm.@internal.ClassLiteral<FontSize>.Value);
+			// Not an inherited finder: the size passes down as the resolved temporary size (as
+			// TemporaryStyle.Attribute.FONT_SIZE is marked), which the callers check apart.
+			FONT_SIZE = new GenericFinder(CSS.Attribute.FONT_SIZE, HTML.Attribute.SIZE, false, ikvm.@internal.ClassLiteral<FontSize>.Value);
 			FONT_STYLE = new GenericFinder(CSS.Attribute.FONT_STYLE, null, true, ikvm.@internal.ClassLiteral<FontStyle>.Value);
 			FONT_VARIANT = new GenericFinder(CSS.Attribute.FONT_VARIANT, null, true, ikvm.@internal.ClassLiteral<FontVariant>.Value);
 			FONT_WEIGHT = new GenericFinder(CSS.Attribute.FONT_WEIGHT, null, true, ikvm.@internal.ClassLiteral<FontWeight>.Value);

@@ -507,6 +507,7 @@ namespace cytanor.report.renderer.html
 			FlushGraphics();
 			Frame frame = new Frame(x, y, width, height, style, url, linkTarget);
 			frame.canGrow = canGrow;
+			frame.html = option;
 			// A text box inside another frame or inside a table cell flows there; otherwise its
 			// section's container places it.
 			if (!frames.isEmpty())
@@ -695,7 +696,15 @@ namespace cytanor.report.renderer.html
 		{
 			Frame frame = CurrentFrame();
 			OpenParagraph(frame, null);
-			WriteSpan(frame.markup, text, layout);
+			// The box of an HTML field (opened with the HTML flag) takes its text as markup.
+			if (frame.html && text != null)
+			{
+				frame.markup.writeUTF8(text);
+			}
+			else
+			{
+				WriteSpan(frame.markup, text, layout);
+			}
 		}
 
 		// ---- IGraphicsSurface ----
@@ -997,6 +1006,8 @@ namespace cytanor.report.renderer.html
 			internal int rotation;
 
 			internal bool canGrow;
+
+			internal bool html;
 
 			internal bool paragraphOpen;
 

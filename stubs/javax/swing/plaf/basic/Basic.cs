@@ -43,6 +43,14 @@ namespace javax.swing.plaf.basic
             if (updateHandler == null) { updateHandler = new UpdateHandler(this); editor.addPropertyChangeListener(updateHandler); }
             editor.getDocument()?.addDocumentListener(updateHandler);
             modelChanged();
+            installActionMap();
+        }
+        // As Java: the component's action map gets the editor kit's actions, by name, as its parent.
+        private void installActionMap()
+        {
+            var map = new ActionMap();
+            foreach (Action a in editor.getActions()) map.put(a.getValue(Action.NAME), a);
+            editor.getActionMap().setParent(map);
         }
         public override void uninstallUI(JComponent c)
         {
@@ -148,7 +156,7 @@ namespace javax.swing.plaf.basic
                     (evt.getNewValue() as javax.swing.text.Document)?.addDocumentListener(this);
                     ui.modelChanged();
                 }
-                else if (name == "editorKit") ui.modelChanged();
+                else if (name == "editorKit") { ui.modelChanged(); ui.installActionMap(); }
             }
             public void insertUpdate(javax.swing.@event.DocumentEvent e) => ui.rootView.insertUpdate(e, ui.getVisibleEditorRect(), ui.rootView.getViewFactory());
             public void removeUpdate(javax.swing.@event.DocumentEvent e) => ui.rootView.removeUpdate(e, ui.getVisibleEditorRect(), ui.rootView.getViewFactory());

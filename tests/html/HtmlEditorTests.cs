@@ -1,0 +1,62 @@
+using System.Threading;
+using cytanor.editor;
+using Xunit;
+
+namespace tests.html
+{
+    // The HTML editor as a Swing host uses it (on the event thread, with a display: java.awt.headless=false):
+    // load HTML, type text, make a selection bold, read the HTML back.
+    public class HtmlEditorTests
+    {
+        private sealed class OnEdt : java.lang.Object, java.lang.Runnable
+        {
+            private readonly System.Action action;
+            internal OnEdt(System.Action action) { this.action = action; }
+            public void run() => action();
+            internal static void Run(System.Action action) => java.awt.EventQueue.invokeAndWait(new OnEdt(action));
+        }
+
+        private sealed class Loaded : java.lang.Object, BaseEditor.TextLoadListener
+        {
+            internal readonly ManualResetEventSlim Done = new ManualResetEventSlim();
+            public void notifyTextLoaded(javax.swing.text.Document d) => Done.Set();
+        }
+
+        [Fact]
+        public void EditorRoundTripsHtmlWithTypedTextAndABoldSelection()
+        {
+            string headless = java.lang.System.getProperty("java.awt.headless");
+            java.lang.System.setProperty("java.awt.headless", "false");
+            try
+            {
+                BaseEditor editor = null;
+                var loaded = new Loaded();
+                OnEdt.Run(() =>
+                {
+                    editor = new BaseEditor(true, true, true, true);
+                    editor.addTextLoadListener(loaded);
+                    editor.setText("<p>Hello <b>world</b></p><ul><li>a</li></ul>", true);
+                });
+                Assert.True(loaded.Done.Wait(10000));
+                string html = null;
+                OnEdt.Run(() =>
+                {
+                    var pane = editor.getEditor();
+                    pane.setCaretPosition(6);
+                    pane.replaceSelection("new ");
+                    pane.select(1, 5);
+                    pane.getActionMap().get("font-bold").actionPerformed(new java.awt.@event.ActionEvent(pane, 0, "font-bold"));
+                    html = System.Text.RegularExpressions.Regex.Replace(editor.getText(), "\\s+", " ");
+                });
+                Assert.Contains("<p>H<span style=\"font-weight:bold;\">ello</span> new <b>world</b></p>", html);
+                Assert.Contains("<ul> <li>a</li> </ul>", html);
+                Assert.DoesNotContain("AttributesResolved", html);
+            }
+            finally
+            {
+                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
+                else java.lang.System.setProperty("java.awt.headless", headless);
+            }
+        }
+    }
+}
