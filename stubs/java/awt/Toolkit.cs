@@ -12,8 +12,8 @@ namespace java.awt
         public virtual int getScreenResolution() => throw new HeadlessException();
         public virtual Insets getScreenInsets(GraphicsConfiguration gc) => throw new HeadlessException();
         public virtual image.ColorModel getColorModel() => throw new HeadlessException();
-        public virtual int getMenuShortcutKeyMask() => throw new HeadlessException();
-        public virtual int getMenuShortcutKeyMaskEx() => throw new HeadlessException();
+        public virtual int getMenuShortcutKeyMask() { GraphicsEnvironment.checkHeadless(); return @event.InputEvent.CTRL_MASK; }
+        public virtual int getMenuShortcutKeyMaskEx() { GraphicsEnvironment.checkHeadless(); return @event.InputEvent.CTRL_DOWN_MASK; }
         public virtual datatransfer.Clipboard getSystemClipboard() => throw new HeadlessException();
         public virtual datatransfer.Clipboard getSystemSelection() => throw new HeadlessException();
         public virtual Cursor createCustomCursor(Image cursor, Point hotSpot, string name) => throw new HeadlessException();
@@ -36,7 +36,7 @@ namespace java.awt
             return FromBytes(data);
         }
         public virtual Image getImage(java.net.URL url) => createImage(url);
-        public virtual Image createImage(java.net.URL url) => FromBytes(image.ImageCodec.ReadUrl(url?.ToString()));
+        public virtual Image createImage(java.net.URL url) => FromBytes(image.ImageCodec.ReadUrl(url));
         public virtual Image createImage(byte[] imagedata) => createImage(imagedata, 0, imagedata.Length);
         public virtual Image createImage(byte[] imagedata, int imageoffset, int imagelength)
         {
