@@ -77,7 +77,7 @@ namespace cytanor.report.renderer.pdf
 			this.baseCanvas = CreateCanvas();
 			this.canvas = this.baseCanvas;
 			this.canvas.SelectLayer(2);
-			PdfContentWriter mediaBox = this.context.GetResources().CreateBooleanObject(false);
+			PdfContentWriter mediaBox = this.context.GetResources().CreateBooleanObject(true);
 			this.currentPage.SetMediaBox(mediaBox);
 			if (this.structureWriter != null)
 			{

@@ -15,7 +15,7 @@ namespace cytanor.report.renderer.pdf.model
 		private IDocumentProperties properties;
 
 		protected internal DocumentInfo(PdfContext context, IDocumentProperties properties)
-			: base(context, PdfObject.ObjectKind.Indirect)
+			: base(context, PdfObject.ObjectKind.Direct)
 		{
 			this.properties = properties;
 		}
