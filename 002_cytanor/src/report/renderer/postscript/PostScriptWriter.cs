@@ -1049,16 +1049,15 @@ namespace cytanor.report.renderer.postscript
 				PostScriptWriter2.WriteDoublePair(ms, (double)x, (double)y, " m ");
 				break;
 			case 2:
-				// Centre and right alignment expect the string width on the operand stack. 'dup'
-				// copies the pushed string, and "+0 2 div" / "0" are applied to it before it is
-				// subtracted from x.
-				ms.writeString((new StringBuilder().append("dup +0 2 div ").append(x).append(" ex sub ")
+				// The layout has already placed the run (x is its left edge), so centre and right
+				// alignment subtract no width: "+0 2 div" / "0" leave x as it is.
+				ms.writeString((new StringBuilder().append("+0 2 div ").append(x).append(" ex sub ")
 					.append(y)
 					.append(" m ")
 					.toString()) ?? "");
 				break;
 			case 3:
-				ms.writeString((new StringBuilder().append("dup 0 ").append(x).append(" ex sub ")
+				ms.writeString((new StringBuilder().append("0 ").append(x).append(" ex sub ")
 					.append(y)
 					.append(" m ")
 					.toString()) ?? "");

@@ -19,6 +19,8 @@ namespace cytanor.report.renderer.postscript
 		/// <summary>
 		/// The short procedures the writers emit. The page transformation (0.05 -0.05 scale) makes
 		/// one unit a twip with y growing downward; text switches back with "1 -1 scale".
+		/// Then the fonts the writers name (PostScriptFontResources): the standard fonts, in ISO Latin 1
+		/// as the writer sends each character as one code up to 255.
 		/// </summary>
 		private const string Prolog =
 			"/m {moveto} bind def\n" +
@@ -26,6 +28,8 @@ namespace cytanor.report.renderer.postscript
 			"/c {curveto} bind def\n" +
 			"/h {closepath} bind def\n" +
 			"/n {newpath} bind def\n" +
+			"/W {clip newpath} bind def\n" +
+			"/W* {eoclip newpath} bind def\n" +
 			"/S {stroke} bind def\n" +
 			"/f {fill} bind def\n" +
 			"/f* {eofill} bind def\n" +
@@ -50,7 +54,18 @@ namespace cytanor.report.renderer.postscript
 			"% x y rx ry a1 a2 ellipse: an elliptical arc path\n" +
 			"/ellipse {7 dict begin /a2 exch def /a1 exch def /ry exch def /rx exch def /y exch def /x exch def\n" +
 			"  matrix currentmatrix x y translate rx ry scale 0 0 1 a1 a2 arc setmatrix end} bind def\n" +
-			"/SP {showpage} bind def\n";
+			"/SP {showpage} bind def\n" +
+			"% name font encoding DF: defines name as a copy of a standard font with the encoding (null keeps the font's)\n" +
+			"/DF {exch findfont dup length dict begin {1 index /FID ne {def} {pop pop} ifelse} forall\n" +
+			"  dup null ne {/Encoding exch def} {pop} ifelse currentdict end definefont pop} bind def\n" +
+			"/Lat1 /ISOLatin1Encoding where {pop ISOLatin1Encoding} {StandardEncoding} ifelse def\n" +
+			"/fHelvetica /Helvetica Lat1 DF /fHelvetica-Bold /Helvetica-Bold Lat1 DF\n" +
+			"/fHelvetica-Oblique /Helvetica-Oblique Lat1 DF /fHelvetica-BoldOblique /Helvetica-BoldOblique Lat1 DF\n" +
+			"/fTimes-Roman /Times-Roman Lat1 DF /fTimes-Bold /Times-Bold Lat1 DF\n" +
+			"/fTimes-Italic /Times-Italic Lat1 DF /fTimes-BoldItalic /Times-BoldItalic Lat1 DF\n" +
+			"/fCourier /Courier Lat1 DF /fCourier-Bold /Courier-Bold Lat1 DF\n" +
+			"/fCourier-Oblique /Courier-Oblique Lat1 DF /fCourier-BoldOblique /Courier-BoldOblique Lat1 DF\n" +
+			"/fSymbol /Symbol null DF\n";
 
 		private readonly int level;
 
