@@ -1,0 +1,94 @@
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using cytanor.report;
+using Xunit;
+
+namespace tests.render
+{
+    // The sales report with a centred header and a page-number field in the page footer (numbers are right-aligned),
+    // exported as PDF and PostScript and read back out of the file.
+    public class PdfPostScriptTests
+    {
+        private static readonly string[] Expected = { "Sales report", "Alpha", "12", "Beta", "30", "Gamma", "7", "1" };
+
+        private static string Export(string format)
+        {
+            var engine = RenderTests.SalesReport(format);
+            engine.getArea(Engine.REPORT_HEADER).getSection(0).getElements()[0].setHorAlign(GeneralProperties.ALIGN_HORIZONTAL_CENTER);
+            engine.getArea(Engine.PAGE_FOOTER).getSection(0)
+                .addFieldElement(engine.getFields().getSpecialField(SpecialField.PAGE_NUMBER), 0, 0, 6000, 300).setNDecimalPlaces(0);
+            ReportRun.Render(engine);
+            var file = new MemoryStream(); // the output's parts, in order, are the file
+            for (int part = 1; part <= engine.getPageCount(); part++) file.Write(engine.getPageData(part));
+            return Encoding.Latin1.GetString(file.ToArray());
+        }
+
+        [Fact]
+        public void PdfObjectsCrossReferencesAndTextsAgree()
+        {
+            var pdf = Export("pdf");
+            int xref = int.Parse(Regex.Match(pdf, @"startxref\s+(\d+)\s+%%EOF\s*$").Groups[1].Value);
+            var table = Regex.Match(pdf.Substring(xref), @"^xref\n0 (\d+)\n((?:\d{10} \d{5} [nf] ?\r?\n)+)trailer\s*<<(.*?)>>", RegexOptions.Singleline);
+            int size = int.Parse(table.Groups[1].Value);
+            var offsets = table.Groups[2].Value.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Select(e => int.Parse(e.Substring(0, 10))).ToArray();
+            Assert.Equal(size, offsets.Length);
+            Assert.Contains("/Size " + size + " ", table.Groups[3].Value);
+            for (int i = 1; i < size; i++) Assert.StartsWith(i + " 0 obj", pdf.Substring(offsets[i]));
+            Assert.Equal(size - 1, Regex.Matches(pdf, @"(?m)^\d+ 0 obj").Count);
+            foreach (Match reference in Regex.Matches(table.Groups[3].Value, @"/(?:Root|Info) (\d+) 0 R"))
+                Assert.InRange(int.Parse(reference.Groups[1].Value), 1, size - 1);
+            Assert.Contains("/Count 1 ", pdf);
+            Assert.Contains("/MediaBox [0 0 612 792]", pdf);
+
+            var content = pdf.Substring(offsets[int.Parse(Regex.Match(pdf, @"/Contents (\d+) 0 R").Groups[1].Value)]);
+            int length = int.Parse(Regex.Match(content, @"/Length (\d+)").Groups[1].Value), start = content.IndexOf("stream\n") + 7;
+            using var inflater = new ZLibStream(new MemoryStream(Encoding.Latin1.GetBytes(content.Substring(start, length))), CompressionMode.Decompress);
+            var texts = Regex.Matches(new StreamReader(inflater, Encoding.Latin1).ReadToEnd(), @"\((.*?)\) Tj").Select(m => m.Groups[1].Value).ToList();
+            foreach (var text in Expected) Assert.Contains(text, texts);
+        }
+
+        // Each level: one page, every font the text selects is defined in the file, and the page's operators
+        // (run with their operand counts) leave the stack as they found it.
+        [Theory]
+        [InlineData("ps")]
+        [InlineData("ps2")]
+        [InlineData("ps3")]
+        public void PostScriptPageDefinesItsFontsAndBalancesTheStack(string format)
+        {
+            var ps = Export(format);
+            Assert.Single(Regex.Matches(ps, @"(?m)^%%Page: "));
+            var defined = Regex.Matches(ps, @"/(\S+) /\S+ \S+ DF|%%BeginResource: font (\S+)").Select(m => m.Groups[1].Value + m.Groups[2].Value).ToHashSet();
+            var used = Regex.Matches(ps, @"/(\S+) FF").Select(m => m.Groups[1].Value).ToList();
+            Assert.NotEmpty(used);
+            Assert.All(used, font => Assert.Contains(font, defined));
+
+            var arity = new Dictionary<string, (int pop, int push)> {
+                ["q"] = (0, 0), ["Q"] = (0, 0), ["n"] = (0, 0), ["h"] = (0, 0), ["W"] = (0, 0), ["W*"] = (0, 0), ["S"] = (0, 0),
+                ["f"] = (0, 0), ["SP"] = (0, 0), ["m"] = (2, 0), ["l"] = (2, 0), ["w"] = (1, 0), ["d"] = (2, 0), ["g"] = (1, 0),
+                ["rg"] = (3, 0), ["scale"] = (2, 0), ["translate"] = (2, 0), ["rotate"] = (1, 0), ["FF"] = (1, 1), ["F"] = (2, 0),
+                ["show"] = (1, 0), ["dup"] = (1, 2), ["ex"] = (2, 2), ["sub"] = (2, 1), ["div"] = (2, 1), ["ul"] = (1, 1), ["sk"] = (1, 1) };
+            var page = ps.Substring(ps.IndexOf("%%Page: "), ps.IndexOf("%%PageTrailer") - ps.IndexOf("%%Page: "));
+            int depth = 0;
+            var shown = new List<string>();
+            foreach (Match token in Regex.Matches(Regex.Replace(page, @"(?m)^%.*$", ""), @"\((?:\\.|[^\\)])*\)|<[0-9a-fA-F ]*>|\S+"))
+            {
+                var t = token.Value;
+                if (t[0] == '(' || t[0] == '<' || t[0] == '/' || double.TryParse(t, System.Globalization.CultureInfo.InvariantCulture, out _))
+                {
+                    if (t[0] == '(') shown.Add(t.Substring(1, t.Length - 2));
+                    depth++;
+                    continue;
+                }
+                Assert.True(arity.ContainsKey(t), "operator " + t);
+                Assert.True(depth >= arity[t].pop, "stack underflow at " + t);
+                depth += arity[t].push - arity[t].pop;
+            }
+            Assert.Equal(0, depth);
+            foreach (var text in Expected) Assert.Contains(text, shown);
+        }
+    }
+}
