@@ -89,7 +89,8 @@ namespace cytanor.graphics.buffered
 
 		public override void dispose() => Record(GraphicsCommand.CommandType.Dispose);
 
-		public override FontMetrics getFontMetrics(Font f) => metricsProvider.getFontMetrics(f);
+		// A renderer without metrics of its own (the java format's) leaves them to the base.
+		public override FontMetrics getFontMetrics(Font f) => metricsProvider?.getFontMetrics(f) ?? base.getFontMetrics(f);
 
 		// ---- state: kept by GraphicsBase, recorded for the playback ----
 

@@ -26,7 +26,7 @@ namespace cytanor.jfree.chart
         {
             this.plot = plot ?? throw new java.lang.NullPointerException("Null 'plot' argument.");
             plot.addChangeListener(this);
-            if (createLegend) { var legend = new title.LegendTitle(plot); legend.setPosition(org.jfree.ui.RectangleEdge.BOTTOM); addSubtitle(legend); }
+            if (createLegend) { var legend = new title.LegendTitle(plot); legend.setFrame(new block.LineBorder()); legend.setPosition(org.jfree.ui.RectangleEdge.BOTTOM); addSubtitle(legend); }
             if (title != null) { this.title = new title.TextTitle(title, titleFont); this.title.addChangeListener(this); }
         }
         public virtual plot.Plot getPlot() => plot;

@@ -62,6 +62,7 @@ namespace cytanor.jfree.data
         int getIndex(IComparable key);
         java.util.List getKeys();
         java.lang.Number getValue(IComparable key);
+        new java.lang.Number getValue(int item); // so an int index is not taken for a boxed key
     }
     public partial interface Values2D { int getRowCount(); int getColumnCount(); java.lang.Number getValue(int row, int column); }
     public partial interface KeyedValues2D : Values2D
@@ -73,6 +74,7 @@ namespace cytanor.jfree.data
         int getColumnIndex(IComparable key);
         java.util.List getColumnKeys();
         java.lang.Number getValue(IComparable rowKey, IComparable columnKey);
+        new java.lang.Number getValue(int row, int column); // so int indexes are not taken for boxed keys
     }
 
     internal static class Keys

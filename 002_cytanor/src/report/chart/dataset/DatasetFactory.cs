@@ -20,6 +20,7 @@ namespace cytanor.report.chart.dataset
 			summaryField.setSummaryOperation(summaryOperation);
 			summaryField.setSummaryNth(nth);
 			summaryField.setShowPercentVal(showPercent);
+			summaryField.GetOrCreateName();
 			return summaryField;
 		}
 

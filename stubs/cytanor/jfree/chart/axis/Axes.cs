@@ -285,8 +285,15 @@ namespace cytanor.jfree.chart.axis
         public static TickUnitSource createStandardTickUnits()
         {
             var units = new TickUnits();
-            for (double m = 1e-10; m < 1e10; m *= 10) { units.add(new NumberTickUnit(m)); units.add(new NumberTickUnit(m * 2.5)); units.add(new NumberTickUnit(m * 5)); }
+            for (double m = 1e-10; m < 1e10; m *= 10) { units.add(StandardUnit(m)); units.add(StandardUnit(m * 2.5)); units.add(StandardUnit(m * 5)); }
             return units;
+        }
+        // A standard unit formats its ticks with as many decimals as its size has.
+        private static NumberTickUnit StandardUnit(double size)
+        {
+            string digits = ((decimal)size).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            int decimals = digits.Contains('.') ? digits.TrimEnd('0').Length - digits.IndexOf('.') - 1 : 0;
+            return new NumberTickUnit(size, new java.text.DecimalFormat(decimals == 0 ? "#,##0" : "#,##0." + new string('0', decimals)));
         }
         public virtual bool getAutoRangeIncludesZero() => autoRangeIncludesZero; public virtual void setAutoRangeIncludesZero(bool f) { autoRangeIncludesZero = f; if (isAutoRange()) autoAdjustRange(); fireChangeEvent(); }
         public virtual bool getAutoRangeStickyZero() => autoRangeStickyZero; public virtual void setAutoRangeStickyZero(bool f) { autoRangeStickyZero = f; if (isAutoRange()) autoAdjustRange(); fireChangeEvent(); }
