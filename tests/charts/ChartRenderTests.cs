@@ -16,8 +16,8 @@ namespace tests.charts
         {
             var engine = RenderDataCache.createEmptyEngine("java");
             var table = engine.getDatabaseTables().getDatasource(0).createTableSource("Sales", "Sales");
-            table.addColumn("region", 12, null);
-            table.addColumn("amount", 4, null);
+            table.addColumn("region", Field.STRING, null);
+            table.addColumn("amount", Field.NUMBER, null);
             engine.setData(new[] { "Sales.region", "Sales.amount" }, new object[][] {
                 new object[] { "North", new java.lang.Integer(10) }, new object[] { "North", new java.lang.Integer(5) },
                 new object[] { "South", new java.lang.Integer(7) }, new object[] { "South", new java.lang.Integer(20) } });

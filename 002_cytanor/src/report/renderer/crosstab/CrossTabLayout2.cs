@@ -60,6 +60,8 @@ namespace cytanor.report.renderer.crosstab
                         valueField.SetType(fieldElement.getField().getType());
                     }
                     valueElement.setField(valueField);
+                    // The copy shows its value field's value, not the label of a crosstab design element.
+                    valueElement.InCrossTab = false;
                     this.fieldElementCache.put(fieldElement, valueElement);
                 }
                 ValueField cachedField = (ValueField)valueElement.getField();

@@ -69,8 +69,11 @@ namespace cytanor.report.renderer.crosstab
 		/// <summary>Whether the next slice starts at the first column (no columns left over to the right).</summary>
 		public virtual bool HasNoNextColumn() => startColumn == 0;
 
-		/// <summary>Whether the next slice starts at the first row (no rows left over below).</summary>
-		public virtual bool HasNoNextRow() => startRow == 0;
+		/// <summary>
+		/// Whether the next slice starts at the first row (no rows left over below); false once the
+		/// table has ended, as no slice follows (the renderer stacks wrapped slices while this holds).
+		/// </summary>
+		public virtual bool HasNoNextRow() => startRow == 0 && !endOfTable;
 
 		/// <summary>Whether the last slice was cut at the end of the space, so its rows did not all fit.</summary>
 		public virtual bool IsCellCompleted() => cellCompleted;

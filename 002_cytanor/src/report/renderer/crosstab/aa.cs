@@ -697,6 +697,11 @@ namespace cytanor.report.renderer.crosstab
                 header = new NestedCrossTabLayout(headers, top, borders, layout);
             }
 
+            // Sizes are computed before totals, as the body grid does.
+            header.ResetSizes();
+            header.ComputeSizes();
+            header.ComputeTotals();
+
             bool flag9 = BaseUtils.isDebug();
             if (flag9)
             {
