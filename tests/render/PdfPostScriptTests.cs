@@ -13,7 +13,7 @@ namespace tests.render
     // exported as PDF and PostScript and read back out of the file.
     public class PdfPostScriptTests
     {
-        private static readonly string[] Expected = { "Sales report", "Alpha", "12", "Beta", "30", "Gamma", "7", "1" };
+        private static readonly string[] Expected = { "Sales report", "Alpha", "12.00", "Beta", "30.00", "Gamma", "7.00", "1" };
 
         private static string Export(string format)
         {

@@ -230,8 +230,15 @@ namespace cytanor.report {
                             // below are still woken.
                             ProcessSubreports();
                         }
-                        catch (java.lang.Exception ex)
+                        catch (System.Exception cause)
                         {
+                            // As Java's catch of Exception, this takes the runtime's exceptions too (a NullReferenceException
+                            // is Java's NullPointerException), so the waiting callers are woken below.
+                            java.lang.Exception ex = IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(cause, IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                            if (ex == null)
+                            {
+                                throw;
+                            }
                             BaseUtils.printStackTrace(ex);
                             if (engine.LastException == null)
                             {
