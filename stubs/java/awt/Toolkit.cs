@@ -12,8 +12,9 @@ namespace java.awt
         public virtual int getScreenResolution() => throw new HeadlessException();
         public virtual Insets getScreenInsets(GraphicsConfiguration gc) => throw new HeadlessException();
         public virtual image.ColorModel getColorModel() => throw new HeadlessException();
-        public virtual int getMenuShortcutKeyMask() => throw new HeadlessException();
-        public virtual int getMenuShortcutKeyMaskEx() => throw new HeadlessException();
+        // The platform's menu shortcut modifier: Command (Meta) on macOS, Ctrl elsewhere.
+        public virtual int getMenuShortcutKeyMask() => global::System.OperatingSystem.IsMacOS() ? @event.InputEvent.META_MASK : @event.InputEvent.CTRL_MASK;
+        public virtual int getMenuShortcutKeyMaskEx() => global::System.OperatingSystem.IsMacOS() ? @event.InputEvent.META_DOWN_MASK : @event.InputEvent.CTRL_DOWN_MASK;
         public virtual datatransfer.Clipboard getSystemClipboard() => throw new HeadlessException();
         public virtual datatransfer.Clipboard getSystemSelection() => throw new HeadlessException();
         public virtual Cursor createCustomCursor(Image cursor, Point hotSpot, string name) => throw new HeadlessException();
