@@ -248,12 +248,12 @@ namespace javax.swing
             Action oldValue = getAction();
             if (action == null || !action.Equals(a))
             {
-                if (action != null)
-                {
-                    removeActionListener(action);
-                    if (actionPropertyChangeListener != null) action.removePropertyChangeListener(actionPropertyChangeListener);
-                }
                 action = a;
+                if (oldValue != null)
+                {
+                    removeActionListener(oldValue);
+                    if (actionPropertyChangeListener != null) oldValue.removePropertyChangeListener(actionPropertyChangeListener);
+                }
                 configurePropertiesFromAction(action);
                 if (action != null)
                 {
