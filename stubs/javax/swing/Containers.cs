@@ -500,7 +500,7 @@ namespace javax.swing
             if (selected > index) setSelectedIndex(selected - 1);
             else if (selected >= getTabCount()) setSelectedIndex(selected - 1);
             else if (index == selected) fireStateChanged();
-            if (component != null) base.remove(component);
+            if (component != null) { int child = getComponentZOrder(component); if (child != -1) base.remove(child); }
             revalidate();
             repaint();
         }
