@@ -207,6 +207,7 @@ namespace java.awt
         protected virtual void firePropertyChange(string propertyName, object oldValue, object newValue) => changeSupport?.firePropertyChange(propertyName, oldValue, newValue);
         protected virtual void firePropertyChange(string propertyName, bool oldValue, bool newValue) => changeSupport?.firePropertyChange(propertyName, oldValue, newValue);
         protected virtual void firePropertyChange(string propertyName, int oldValue, int newValue) => changeSupport?.firePropertyChange(propertyName, oldValue, newValue);
+        public virtual void firePropertyChange(string propertyName, long oldValue, long newValue) => changeSupport?.firePropertyChange(propertyName, java.lang.Long.valueOf(oldValue), java.lang.Long.valueOf(newValue));
         public virtual void firePropertyChange(string propertyName, float oldValue, float newValue) => changeSupport?.firePropertyChange(propertyName, java.lang.Float.valueOf(oldValue), java.lang.Float.valueOf(newValue));
         public virtual void firePropertyChange(string propertyName, double oldValue, double newValue) => changeSupport?.firePropertyChange(propertyName, java.lang.Double.valueOf(oldValue), java.lang.Double.valueOf(newValue));
 

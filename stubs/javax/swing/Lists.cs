@@ -55,6 +55,7 @@ namespace javax.swing
             setAutoscrolls(true);
             setOpaque(true);
             cellRenderer = new DefaultListCellRenderer();
+            LookAndFeel.installColorsAndFont(this, "List.background", "List.foreground", "List.font"); // as the list's UI does
         }
         public JList(object[] listData) : this(new ArrayListModel(listData)) { }
         public JList(java.util.Vector listData) : this(new ArrayListModel(VectorToArray(listData))) { }
