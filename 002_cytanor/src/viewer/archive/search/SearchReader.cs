@@ -441,12 +441,13 @@ namespace cytanor.viewer.archive.search
 		
 		protected internal virtual bool match(string word, string phraseToken)
 		{
-			// Unless flag 2 is set, only the word is upper-cased, so the phrase tokens must
-			// already be upper-case for such searches to match.
+			// Unless flag 2 (case sensitive) is set, the word and a plain phrase token are
+			// compared upper-cased; a regular expression is left as it is.
 			word = word.Trim();
 			if (!this.matchAsFilename)
 			{
 				word = word.ToUpper();
+				if (!this.regex) phraseToken = phraseToken.ToUpper();
 			}
 			if (!this.regex)
 			{
