@@ -27,6 +27,7 @@ public partial class ReportScrollPane
 		}
 	}
 
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 	internal virtual void LayoutPages(bool flag)
 	{
 		lock (this)

@@ -174,6 +174,7 @@ public partial class ReportScrollPane : JScrollPane, IPropertyNotifier
         223, 12, 106, 100, 127, 14, 205, 104, 104, 152,
         100, 137, 120, 109, 131, 173, 145, 174
     })]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
     internal virtual void SetCurrentPage(int page, bool adjustScroll)
     {
         // When adjustScroll is true, the scroll bars are moved to the new page's position;

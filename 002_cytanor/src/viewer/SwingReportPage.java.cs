@@ -437,7 +437,7 @@ namespace cytanor.viewer
 			123, 125, 130, 104, 159, 6, 119, 113, 15, 233,
 			70, 120, 105, 142
 		})]
-		[MethodImpl(MethodImplOptions.NoInlining)]
+		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
 		public virtual void nextPage()
 		{
 			// In single-page or interactive mode, the current page moves forward by one row of
