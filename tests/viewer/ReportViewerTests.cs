@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using cytanor.report;
+using cytanor.viewer;
+using Xunit;
+
+namespace tests.viewer
+{
+    // The embeddable viewer as a host program uses it: a report of 60 rows rendered behind the licence gate
+    // (tests/ReportRun.cs) shown in SwingReportViewer, paged, searched, exported to csv and txt, and closed.
+    public class ReportViewerTests
+    {
+        // The sales report of tests/render with 60 rows, "Row 1" ... "Row 60", the amount being the row number.
+        static Engine Rows60(string format)
+        {
+            var engine = RenderDataCache.createEmptyEngine(format);
+            engine.getArea(Engine.REPORT_HEADER).getSection(0).addText(0, 0, 6000, 400).addParagraph().addTextPart("Sales report");
+            var table = engine.getDatabaseTables().getDatasource(0).createTableSource("Sales", "Sales");
+            table.addColumn("name", Field.STRING, null);
+            table.addColumn("amount", Field.NUMBER, null);
+            var detail = engine.getArea(Engine.DETAILS).getSection(0);
+            detail.addFieldElement(table.getDatabaseField("name"), 0, 0, 3000, 300);
+            detail.addFieldElement(table.getDatabaseField("amount"), 3200, 0, 2000, 300);
+            engine.setData(new[] { "Sales.name", "Sales.amount" },
+                Enumerable.Range(1, 60).Select(i => new object[] { "Row " + i, java.lang.Integer.valueOf(i) }).ToArray());
+            return ReportRun.Render(engine);
+        }
+
+        // EngineRenderData whose engines (one per format: java for the pages, csv and txt for the exports) are
+        // rendered by the test helper instead of Engine.execute, which refuses without a licence.
+        sealed class Rendered : EngineRenderData
+        {
+            readonly Dictionary<string, Engine> engines;
+            internal Rendered(Dictionary<string, Engine> engines) : base("report=rows60") { this.engines = engines; }
+            public override RenderData getCopy() => new Rendered(engines);
+            protected internal override Engine checkEngine(java.util.Properties props)
+            {
+                lock (engines)
+                {
+                    string format = props.getProperty("export_fmt");
+                    if (!engines.TryGetValue(format, out var engine)) engines[format] = engine = Rows60(format);
+                    return engine;
+                }
+            }
+        }
+
+        // The host's context: errors the viewer would show in a dialog are kept here.
+        sealed class Host : SwingViewerContext
+        {
+            internal readonly List<Exception> errors = new List<Exception>();
+            internal Host() : base((SwingReportViewer)null) { }
+            public override void showError(Exception e, object source) { lock (errors) errors.Add(e); }
+        }
+
+        sealed class Nothing : java.lang.Object, java.lang.Runnable { public void run() { } }
+
+        static void Until(Func<bool> done)
+        {
+            for (int i = 0; i < 300 && !done(); i++) System.Threading.Thread.Sleep(50);
+            javax.swing.SwingUtilities.invokeAndWait(new Nothing()); // what the event thread had queued has run
+            Assert.True(done());
+        }
+
+        static java.awt.Component Named(java.awt.Container parent, string name) =>
+            parent.getComponents().Select(c => c.getName() == name ? c : c is java.awt.Container k ? Named(k, name) : null).FirstOrDefault(c => c != null);
+
+        static string Export(ReportView view, int format)
+        {
+            string file = System.IO.Path.GetTempFileName();
+            var export = view.export(format, file);
+            export.waitUntilFinished();
+            Assert.Equal(Progress.STATUS_COMPLETED, export.getStatus());
+            return System.IO.File.ReadAllText(file);
+        }
+
+        [Fact]
+        public void ViewerPagesSearchesExportsAndCloses()
+        {
+            var host = new Host();
+            var viewer = new SwingReportViewer(host);
+            var view = viewer.addNewReportView(new Rendered(new Dictionary<string, Engine>()));
+            Until(() => view.getTotalPages() == 2);
+
+            view.nextPage();
+            Until(() => view.getCurrentPage() == 2);
+            view.prevPage();
+            Until(() => view.getCurrentPage() == 1);
+            // Each jump is laid out on the event thread, which must not put back the page it started from.
+            for (int i = 0; i < 300; i++)
+            {
+                view.goToLastPage();
+                System.Threading.Thread.SpinWait(i % 100 * 50);
+                view.goToPage(1);
+                Until(() => view.getCurrentPage() == 1);
+            }
+
+            viewer.getActionPool().getViewerAction(15).actionPerformed(null); // the search tab
+            var nav = (SwingNavigationView)view.getNavigationView();
+            var search = (SearchPanel)nav.getNavigationTab(nav.getNavigationTabIndex(ActionPool.SearchLabel)).getComponent();
+            ((javax.swing.JComboBox)Named(search, "Vtf_SearchInput")).getEditor().setItem("Row 57");
+            SearchPanel.GetSearchButtonControl(search).doClick();
+            var hits = (javax.swing.JList)Named(search, "Vli_resultList");
+            Until(() => hits.getModel().getSize() == 1);
+            Assert.Equal(2, ((SearchResult)hits.getModel().getElementAt(0)).pages[0].page);
+
+            string csv = Export(view, 4), txt = Export(view, 9);
+            Assert.Contains("\"Row 57\",\"57.00\"", csv);
+            Assert.Equal(61, csv.Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
+            Assert.Contains("Row 60", txt);
+
+            viewer.closeReportView(view);
+            Assert.Equal(0, viewer.getReportViewCount());
+            Assert.Empty(host.errors);
+        }
+    }
+}
