@@ -1,5 +1,6 @@
 using cytanor.font.layout;
 using cytanor.report.layout;
+using cytanor.report.layout.richhtml;
 using cytanor.report.renderer;
 
 namespace cytanor.report
@@ -24,6 +25,9 @@ namespace cytanor.report
 
 		/// <summary>The filters every laid-out line passes; a LayoutList among them keeps the lines.</summary>
 		public ChunkFilter[] layoutChain;
+
+		/// <summary>The HTML layout of the last laid-out field of text interpretation 3 (null for other text).</summary>
+		private IRichHtmlRenderer htmlLayout;
 
 		public RichTextLayouter(ReportRendererBase renderer, LineLayouter lineLayouter, LayoutList layoutList, LineLayouter flowLayouter, ChunkFilter[] layoutChain)
 		{
@@ -88,6 +92,18 @@ namespace cytanor.report
 		public virtual int LayoutElement(Element element, int available, bool open)
 		{
 			layoutList.Clear();
+			htmlLayout = null;
+			// HTML text (interpretation 3) is laid out by its own layout, which draws onto the renderer's graphics.
+			if (element is FieldElement && TextInterpretationHelper.GetTextInterpretationType((FieldElement)element, renderer) == 3)
+			{
+				string html = GetFieldText((FieldElement)element);
+				if (html == null || html.Length == 0)
+				{
+					return 0;
+				}
+				htmlLayout = new RichHtmlLayout();
+				return htmlLayout.RenderField((FieldElement)element, html, available, renderer);
+			}
 			int rotation = (element is TextProperties) ? TextPropertiesCodec.ResolveTextRotation((TextProperties)element) : 0;
 			int width = (rotation == 90 || rotation == 270) ? element.getHeight() : element.getWidth();
 			TextLayoutEngine engine = new TextLayoutEngine(width, layoutChain);
@@ -135,6 +151,11 @@ namespace cytanor.report
 		/// <summary>Writes the lines of the last LayoutElement for this element.</summary>
 		public virtual void WriteTextElement(Element element)
 		{
+			if (htmlLayout != null)
+			{
+				htmlLayout.Render(element, renderer);
+				return;
+			}
 			LineLayouter writer = lineLayouter ?? flowLayouter;
 			if (writer == null)
 			{
@@ -182,18 +203,20 @@ namespace cytanor.report
 			return height;
 		}
 
-		private bool AddField(FieldElement element, TextLayoutEngine engine)
+		/// <summary>The field's text: its label in a crosstab, else its formatted value (null without one).</summary>
+		private string GetFieldText(FieldElement element)
 		{
-			string text;
 			if (element.InCrossTab)
 			{
-				text = element.Label;
+				return element.Label;
 			}
-			else
-			{
-				object value = renderer.GetDataSource().GetFieldValue(false, element.getField());
-				text = (value == null) ? null : ElementUtil.ResolveValue(element, renderer, value);
-			}
+			object value = renderer.GetDataSource().GetFieldValue(false, element.getField());
+			return (value == null) ? null : ElementUtil.ResolveValue(element, renderer, value);
+		}
+
+		private bool AddField(FieldElement element, TextLayoutEngine engine)
+		{
+			string text = GetFieldText(element);
 			if (text == null || text.Length == 0)
 			{
 				return false;
