@@ -12,9 +12,18 @@ namespace tests.fonts
     // Fonts from the machine's font folder (Debian's fonts-dejavu-core) read, measured and subset
     // through the classes the pdf writer uses: FontMapper's locator, FontManager, FontResolver and
     // the TrueType subset writer.
-    public class TrueTypeFontTests
+    public class TrueTypeFontTests : IDisposable
     {
         const string Folder = "/usr/share/fonts/truetype/dejavu";
+
+        // The locator is the process's: the tests after these render with the fonts they had before.
+        readonly FontMapper.FontLocator previous = FontMapper.GetLocator();
+
+        public void Dispose()
+        {
+            FontMapper.SetLocator(previous);
+            FontManager.RefreshCaches();
+        }
 
         sealed class FolderLocator : FontMapper.FontLocator
         {
@@ -34,6 +43,7 @@ namespace tests.fonts
         public void FontFolderGivesFamiliesWithClassAndCoveredBlocks()
         {
             FontMapper.SetLocator(new FolderLocator());
+            FontManager.RefreshCaches();
             var families = new Dictionary<string, FontFamily>();
             java.util.List list = FontManager.GetFontFamilies();
             for (int i = 0; i < list.size(); i++)

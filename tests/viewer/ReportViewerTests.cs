@@ -55,6 +55,13 @@ namespace tests.viewer
 
         sealed class Nothing : java.lang.Object, java.lang.Runnable { public void run() { } }
 
+        sealed class OnEventThread : java.lang.Object, java.lang.Runnable
+        {
+            readonly Action action;
+            internal OnEventThread(Action action) { this.action = action; }
+            public void run() => action();
+        }
+
         static void Until(Func<bool> done)
         {
             for (int i = 0; i < 300 && !done(); i++) System.Threading.Thread.Sleep(50);
@@ -86,12 +93,12 @@ namespace tests.viewer
             Until(() => view.getCurrentPage() == 2);
             view.prevPage();
             Until(() => view.getCurrentPage() == 1);
-            // Each jump is laid out on the event thread, which must not put back the page it started from.
-            for (int i = 0; i < 300; i++)
+            // A host drives Swing on the event thread: the layout the jump to the last page queues there must not put
+            // back the page the next jump goes to.
+            for (int i = 0; i < 20; i++)
             {
-                view.goToLastPage();
-                System.Threading.Thread.SpinWait(i % 100 * 50);
-                view.goToPage(1);
+                javax.swing.SwingUtilities.invokeAndWait(new OnEventThread(() => view.goToLastPage()));
+                javax.swing.SwingUtilities.invokeAndWait(new OnEventThread(() => view.goToPage(1)));
                 Until(() => view.getCurrentPage() == 1);
             }
 
