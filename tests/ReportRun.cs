@@ -1,5 +1,10 @@
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
 using cytanor.report;
 
 namespace tests
@@ -30,6 +35,38 @@ namespace tests
             var reader = new TextRuns { page = page };
             reader.Read();
             return reader.size;
+        }
+
+        // A file format's output (pdf, ps): its parts, in order, are the file.
+        internal static string File(Engine engine)
+        {
+            var file = new MemoryStream();
+            for (int part = 1; part <= engine.getPageCount(); part++) file.Write(engine.getPageData(part));
+            return Encoding.Latin1.GetString(file.ToArray());
+        }
+
+        // The texts the first page's content stream of a pdf shows: literal strings, or (in an embedded font) glyph
+        // codes read back through the font's ToUnicode map.
+        internal static List<string> PdfTexts(string pdf)
+        {
+            string Obj(string within, string key) =>
+                pdf.Substring(Regex.Match(pdf, "(?m)^" + Regex.Match(within, key + @" (\d+) 0 R").Groups[1].Value + " 0 obj").Index).Split("endobj")[0];
+            string Inflate(string obj)
+            {
+                int length = int.Parse(Regex.Match(obj, @"/Length (\d+)").Groups[1].Value), start = obj.IndexOf("stream\n") + 7;
+                using var inflater = new ZLibStream(new MemoryStream(Encoding.Latin1.GetBytes(obj.Substring(start, length))), CompressionMode.Decompress);
+                return new StreamReader(inflater, Encoding.Latin1).ReadToEnd();
+            }
+            string Shown(string font, string text)
+            {
+                if (text[0] == '(') return text.Substring(1, text.Length - 2);
+                var ranges = Regex.Matches(Inflate(Obj(Obj(pdf, "/" + font), "/ToUnicode")), @"<(\w+)><(\w+)><(\w+)>")
+                    .Select(m => m.Groups.Values.Skip(1).Select(g => System.Convert.ToInt32(g.Value, 16)).ToArray()).ToList();
+                return string.Concat(Regex.Matches(text, @"\w{4}").Select(m => System.Convert.ToInt32(m.Value, 16))
+                    .Select(code => (char)ranges.Where(r => r[0] <= code && code <= r[1]).Select(r => r[2] + code - r[0]).First()));
+            }
+            return Regex.Matches(Inflate(Obj(pdf, "/Contents")), @"/(F\d+) [\d.]+ Tf[^(<]*(\(.*?\)|<\w*>) Tj")
+                .Select(m => Shown(m.Groups[1].Value, m.Groups[2].Value)).ToList();
         }
 
         internal static string AllTexts(Engine engine)

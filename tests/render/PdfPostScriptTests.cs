@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using cytanor.report;
 using Xunit;
@@ -21,10 +18,7 @@ namespace tests.render
             engine.getArea(Engine.REPORT_HEADER).getSection(0).getElements()[0].setHorAlign(GeneralProperties.ALIGN_HORIZONTAL_CENTER);
             engine.getArea(Engine.PAGE_FOOTER).getSection(0)
                 .addFieldElement(engine.getFields().getSpecialField(SpecialField.PAGE_NUMBER), 0, 0, 6000, 300).setNDecimalPlaces(0);
-            ReportRun.Render(engine);
-            var file = new MemoryStream(); // the output's parts, in order, are the file
-            for (int part = 1; part <= engine.getPageCount(); part++) file.Write(engine.getPageData(part));
-            return Encoding.Latin1.GetString(file.ToArray());
+            return ReportRun.File(ReportRun.Render(engine));
         }
 
         [Fact]
@@ -44,10 +38,7 @@ namespace tests.render
             Assert.Contains("/Count 1 ", pdf);
             Assert.Contains("/MediaBox [0 0 612 792]", pdf);
 
-            var content = pdf.Substring(offsets[int.Parse(Regex.Match(pdf, @"/Contents (\d+) 0 R").Groups[1].Value)]);
-            int length = int.Parse(Regex.Match(content, @"/Length (\d+)").Groups[1].Value), start = content.IndexOf("stream\n") + 7;
-            using var inflater = new ZLibStream(new MemoryStream(Encoding.Latin1.GetBytes(content.Substring(start, length))), CompressionMode.Decompress);
-            var texts = Regex.Matches(new StreamReader(inflater, Encoding.Latin1).ReadToEnd(), @"\((.*?)\) Tj").Select(m => m.Groups[1].Value).ToList();
+            var texts = ReportRun.PdfTexts(pdf);
             foreach (var text in Expected) Assert.Contains(text, texts);
         }
 

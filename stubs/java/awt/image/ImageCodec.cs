@@ -14,13 +14,7 @@ namespace java.awt.image
             try
             {
                 java.io.InputStream input = url.openStream();
-                try
-                {
-                    var ms = new global::System.IO.MemoryStream();
-                    byte[] buf = new byte[8192];
-                    for (int n; (n = input.read(buf, 0, buf.Length)) > 0;) ms.Write(buf, 0, n);
-                    return ms.ToArray();
-                }
+                try { return input.readAllBytes(); }
                 finally { input.close(); }
             }
             catch (global::System.Exception e) when (!(e is java.lang.Throwable)) { throw new java.io.IOException(e.Message); }
