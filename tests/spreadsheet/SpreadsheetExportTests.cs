@@ -11,17 +11,8 @@ namespace tests.spreadsheet
     // The report (header text, rows Alpha 12, Beta 30, Gamma 7) exported as xlsx, ods and xls, read back cell by cell.
     public class SpreadsheetExportTests
     {
-        // The amounts as a JDBC fetch gives them (java.lang.Integer): Engine.setData leaves .NET ints unconverted here.
-        private static byte[] Export(string format)
-        {
-            var engine = tests.render.RenderTests.SalesReport(format);
-            engine.setData(new[] { "Sales.name", "Sales.amount" }, new object[][] { new object[] { "Alpha", java.lang.Integer.valueOf(12) },
-                new object[] { "Beta", java.lang.Integer.valueOf(30) }, new object[] { "Gamma", java.lang.Integer.valueOf(7) } });
-            ReportRun.Render(engine);
-            var file = new MemoryStream();
-            for (int page = 1; page <= engine.getPageCount(); page++) file.Write(engine.getPageData(page));
-            return file.ToArray();
-        }
+        private static byte[] Export(string format) =>
+            System.Text.Encoding.Latin1.GetBytes(ReportRun.File(ReportRun.Render(tests.render.RenderTests.SalesReport(format))));
 
         private static readonly string[] Names = { "Alpha", "Beta", "Gamma" };
         private static readonly double[] Amounts = { 12, 30, 7 };
