@@ -58,5 +58,46 @@ namespace tests.html
                 else java.lang.System.setProperty("java.awt.headless", headless);
             }
         }
+
+        // Typing where the paragraph's closing break follows the caret: into an empty document, at the end of a
+        // paragraph, and after a bold word there.
+        [Fact]
+        public void EditorTakesTextTypedIntoAnEmptyDocumentAndAtAParagraphsEnd()
+        {
+            string headless = java.lang.System.getProperty("java.awt.headless");
+            java.lang.System.setProperty("java.awt.headless", "false");
+            try
+            {
+                string Typed(string html, int pos, string text)
+                {
+                    BaseEditor editor = null;
+                    var loaded = new Loaded();
+                    OnEdt.Run(() =>
+                    {
+                        editor = new BaseEditor(true, true, true, true);
+                        editor.addTextLoadListener(loaded);
+                        editor.setText(html, true);
+                    });
+                    Assert.True(loaded.Done.Wait(10000));
+                    string result = null;
+                    OnEdt.Run(() =>
+                    {
+                        var pane = editor.getEditor();
+                        pane.setCaretPosition(pos);
+                        pane.replaceSelection(text);
+                        result = System.Text.RegularExpressions.Regex.Replace(editor.getText(), "\\s+", " ");
+                    });
+                    return result;
+                }
+                Assert.Contains("<body>new</body>", Typed("", 0, "new"));
+                Assert.Contains("<p>Hello there</p> <p>two</p>", Typed("<p>Hello</p><p>two</p>", 5, " there"));
+                Assert.Contains("<p>Hello <b>world</b>!</p> <p>two</p>", Typed("<p>Hello <b>world</b></p><p>two</p>", 11, "!"));
+            }
+            finally
+            {
+                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
+                else java.lang.System.setProperty("java.awt.headless", headless);
+            }
+        }
     }
 }

@@ -169,8 +169,10 @@ namespace cytanor.html
 				list.addEvent(content.insertString(offs + 1, str + next));
 				list.addEvent(content.remove(offs, 1));
 				Element leaf = elem.isLeaf() ? elem : ElementUtils.getLeafAt(elem, offs);
-				cropElement(leaf, offs + len, leaf.getEndOffset(), list);
 				Element parent = elem.getParentElement();
+				// Taken before the crop, which puts a new leaf in elem's place when elem is the leaf.
+				int index = ElementUtils.getChildIndex(parent, elem);
+				cropElement(leaf, offs + len, leaf.getEndOffset(), list);
 				SimpleAttributeSet attrs = new SimpleAttributeSet();
 				if (a != null)
 				{
@@ -179,7 +181,6 @@ namespace cytanor.html
 				attrs.removeAttribute("CR");
 				attrs.addAttribute(StyleConstants.NameAttribute, HTML.Tag.CONTENT);
 				ContentElement added = createLeafElement(parent, attrs, offs, offs + len);
-				int index = ElementUtils.getChildIndex(parent, elem);
 				Element[] adds = new Element[] { added };
 				((AbstractDocument.BranchElement)parent).replace(index, 0, adds);
 				list.getEventFor(parent, index, new Element[0], adds);
