@@ -23,5 +23,37 @@ namespace tests.crosstab
                 Assert.Equal(texts.Single(t => t.text == label).y, texts.Single(t => t.text == sum).y);
             Assert.True(texts.Single(t => t.text == "42.00").y > texts.Single(t => t.text == "27.00").y);
         }
+
+        [Fact]
+        public void CrossTabPrintsEachRegionAndProductCellOnceBesideTheTotals()
+        {
+            var engine = RenderDataCache.createEmptyEngine("java");
+            var table = engine.getDatabaseTables().getDatasource(0).createTableSource("Orders", "Orders");
+            table.addColumn("region", Field.STRING, null);
+            table.addColumn("product", Field.STRING, null);
+            table.addColumn("amount", Field.NUMBER, null);
+            engine.setData(new[] { "Orders.region", "Orders.product", "Orders.amount" }, new[] {
+                ("East", "Widget", 40.0), ("West", "Gadget", 25.0), ("East", "Gadget", 15.5), ("North", "Widget", 8.0),
+                ("West", "Widget", 12.0), ("North", "Gadget", 30.0), ("East", "Widget", 5.0) }
+                .Select(o => new object[] { o.Item1, o.Item2, new java.lang.Double(o.Item3) }).ToArray());
+            var crossTab = engine.getArea(Engine.REPORT_FOOTER).getSection(0).addCrossTab(0, 0, null);
+            crossTab.getRows().add(table.getDatabaseField("region"));
+            crossTab.getColumns().add(table.getDatabaseField("product"));
+            crossTab.getBody().addSummaryField(table.getDatabaseField("amount"), 0);
+
+            ReportRun.Render(engine);
+
+            var texts = ReportRun.Texts(engine.getPageData(1));
+            string[] Line(string first) =>
+                texts.Where(t => t.y == texts.Single(f => f.text == first).y).OrderBy(t => t.x).Select(t => t.text).ToArray();
+            // The products across, then a line for each region: its Gadget and Widget cells and its total; then the
+            // column totals and the grand total. Each value is printed once, in its own cell.
+            Assert.Equal(new[] { "Gadget", "Widget" }, Line("Gadget").Take(2));
+            Assert.Equal(new[] { "East", "15.50", "45.00", "60.50" }, Line("East"));
+            Assert.Equal(new[] { "North", "30.00", "8.00", "38.00" }, Line("North"));
+            Assert.Equal(new[] { "West", "25.00", "12.00", "37.00" }, Line("West"));
+            Assert.Equal(new[] { "70.50", "65.00", "135.50" }, Line("135.50").Skip(1));
+            Assert.Equal(3 * 3 + 3, texts.Count(t => char.IsDigit(t.text[0])));
+        }
     }
 }

@@ -429,11 +429,12 @@ namespace cytanor.report
 		/// A working copy of a summary under another name, for an element that computes its own
 		/// values (chart, crosstab): same operation, fields, nth value, percent flag, type and group.
 		/// It is an internal field of the renderer, not added to the report's field list, and the
-		/// holder is registered as its user.
+		/// holder is registered as its user. As a CrossTabSummaryField it is served by the element's
+		/// GroupedRowSource from the values that source computed.
 		/// </summary>
 		public static SummaryField CopySummaryField(ReportRendererBase renderer, ReferenceHolder holder, SummaryField source, string name)
 		{
-			SummaryField copy = new SummaryField(renderer);
+			SummaryField copy = new CrossTabSummaryField(renderer, holder);
 			copy.name = name;
 			copy.setSummaryOperation(source.getSummaryOperation());
 			copy.setField(source.getField());
