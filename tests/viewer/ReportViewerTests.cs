@@ -81,6 +81,38 @@ namespace tests.viewer
             return System.IO.File.ReadAllText(file);
         }
 
+        // The README's example with a display (java.awt.headless=false) and the default context: without a licence the
+        // engine refuses the report, and that error is shown in the context's error dialog, the event thread running clean.
+        [Fact]
+        public void RefusalShowsInTheDefaultErrorDialog()
+        {
+            string report = System.IO.Path.GetTempFileName(), headless = java.lang.System.getProperty("java.awt.headless");
+            RenderDataCache.saveEngine(new java.io.File(report), RenderDataCache.createEmptyEngine("java"));
+            var stderr = Console.Error;
+            var eventThread = new System.IO.StringWriter();
+            java.lang.System.setProperty("java.awt.headless", "false");
+            Console.SetError(eventThread); // where the event thread reports what its tasks throw
+            try
+            {
+                var frame = new javax.swing.JFrame();
+                var viewer = new SwingReportViewer();
+                frame.getContentPane().add(viewer);
+                viewer.addNewReportView(new EngineRenderData("report=file:" + report));
+                JErrorDialog dialog = null;
+                Until(() => (dialog = frame.getOwnedWindows().OfType<JErrorDialog>().FirstOrDefault()) != null);
+                javax.swing.SwingUtilities.invokeAndWait(new Nothing()); // and what the dialog queued there has run
+                string shown = ((javax.swing.JTextArea)JErrorDialog.GetMessageScroll(dialog).getViewport().getView()).getText();
+                Assert.Contains("LicenseInvalid", shown);
+                Assert.DoesNotContain("AWT-EventQueue", eventThread.ToString());
+            }
+            finally
+            {
+                Console.SetError(stderr);
+                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
+                else java.lang.System.setProperty("java.awt.headless", headless);
+            }
+        }
+
         [Fact]
         public void ViewerPagesSearchesExportsAndCloses()
         {

@@ -8,7 +8,7 @@ namespace java.awt
         private Window owner;
         public Window(Frame owner) : this((Window)owner) { }
         public Window(Window owner) : this(owner, null) { }
-        public Window(Window owner, GraphicsConfiguration gc) { GraphicsEnvironment.checkHeadless(); this.owner = owner; }
+        public Window(Window owner, GraphicsConfiguration gc) { GraphicsEnvironment.checkHeadless(); this.owner = owner; owner?.owned.Add(this); }
         internal Window(bool headlessOk) { }
         protected Window(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         public virtual Window getOwner() => owner;

@@ -333,6 +333,7 @@ namespace javax.swing
             this.rows = rows; this.columns = columns;
             setDocument(doc ?? createDefaultModel());
             if (text != null) setText(text);
+            LookAndFeel.installColorsAndFont(this, "TextArea.background", "TextArea.foreground", "TextArea.font"); // as the text area's UI does
         }
         protected JTextArea(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
 
