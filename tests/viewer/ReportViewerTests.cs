@@ -142,6 +142,9 @@ namespace tests.viewer
             var hits = (javax.swing.JList)Named(search, "Vli_resultList");
             Until(() => hits.getModel().getSize() == 1);
             Assert.Equal(2, ((SearchResult)hits.getModel().getElementAt(0)).pages[0].page);
+            Assert.Equal(1, view.getCurrentPage());
+            javax.swing.SwingUtilities.invokeAndWait(new OnEventThread(() => hits.setSelectedIndex(0))); // the hit's page is shown
+            Until(() => view.getCurrentPage() == 2);
 
             string csv = Export(view, 4), txt = Export(view, 9);
             Assert.Contains("\"Row 57\",\"57.00\"", csv);

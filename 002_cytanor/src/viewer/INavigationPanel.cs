@@ -12,8 +12,8 @@ namespace cytanor.viewer
 	[Implements(new string[] { "cytanor.viewer.NavigationTab" })]
 	public interface INavigationPanel : NavigationTab, ViewerComponent
 	{
-		// Shared label constant for this panel type.
-		public static readonly string Label;
+		// The name the search tab is registered under in the navigation view.
+		public static readonly string Label = ActionPool.SearchLabel;
 
 		void Open(string first, string second, string third, PageTextRange[] ranges);
 
