@@ -1,4 +1,4 @@
-// Stand-in for java.nio.channels: Channel interfaces, FileChannel/FileLock over FileStream, DatagramChannel over a UDP socket,
+// Stand-in for java.nio.channels: Channel interfaces, FileChannel/FileLock over FileStream (locks through fcntl on Linux), DatagramChannel over a UDP socket,
 // Selector/SelectionKey (readiness by Socket.Select), and Channels bridges.
 using SS = global::System.Net.Sockets;
 
@@ -145,7 +145,11 @@ namespace java.nio.channels
                 {
                     foreach (var l in locks) if (l.isValid() && l.overlaps(position, size)) throw new OverlappingFileLockException();
                     long len = global::System.Math.Min(size, long.MaxValue - position);
-                    try { if (!global::System.OperatingSystem.IsMacOS()) fs.Lock(position, len); }
+                    try
+                    {
+                        if (global::System.OperatingSystem.IsLinux()) { if (!__fcntl(shared ? F_RDLCK : F_WRLCK, position, size)) return null; }
+                        else if (!global::System.OperatingSystem.IsMacOS()) fs.Lock(position, len);
+                    }
                     catch (global::System.IO.IOException) { return null; }
                     catch (global::System.PlatformNotSupportedException) { }
                     var fl = new __Lock(this, fs, position, size, shared);
@@ -154,6 +158,24 @@ namespace java.nio.channels
                 }
             }
             internal void __release(FileLock l) { lock (locks) locks.Remove(l); }
+
+            // Linux: shared (read) and exclusive (write) advisory locks through fcntl, as Java takes them; open file
+            // description locks, so they belong to this channel (FileStream.Lock has exclusive ones only).
+            private const short F_RDLCK = 0, F_WRLCK = 1;
+            internal const short F_UNLCK = 2;
+            private const int F_OFD_SETLK = 37;
+            private struct flock { public short l_type, l_whence; public long l_start, l_len; public int l_pid; }
+            [global::System.Runtime.InteropServices.DllImport("libc", SetLastError = true)]
+            private static extern int fcntl(int fd, int cmd, ref flock fl);
+            internal bool __fcntl(short type, long position, long size)
+            {
+                // A size of Long.MAX_VALUE, like 0, covers the region up to any end the file grows to.
+                var fl = new flock { l_type = type, l_start = position, l_len = size == long.MaxValue ? 0 : size };
+                if (fcntl((int)fs.SafeFileHandle.DangerousGetHandle(), F_OFD_SETLK, ref fl) == 0) return true;
+                int err = global::System.Runtime.InteropServices.Marshal.GetLastPInvokeError();
+                if (err == 11 || err == 13) return false; // EAGAIN/EACCES: held by another
+                throw new java.io.IOException("fcntl: " + global::System.Runtime.InteropServices.Marshal.GetPInvokeErrorMessage(err));
+            }
             protected override void implCloseChannel() { lock (locks) foreach (var l in locks.ToArray()) l.release(); fs.Dispose(); }
         }
 
@@ -167,7 +189,12 @@ namespace java.nio.channels
             {
                 if (!valid) return;
                 valid = false;
-                try { fs.Unlock(position(), global::System.Math.Min(size(), long.MaxValue - position())); } catch (global::System.Exception) { }
+                try
+                {
+                    if (global::System.OperatingSystem.IsLinux()) ((__Stream)channel()).__fcntl(__Stream.F_UNLCK, position(), size());
+                    else fs.Unlock(position(), global::System.Math.Min(size(), long.MaxValue - position()));
+                }
+                catch (global::System.Exception) { }
                 ((__Stream)channel()).__release(this);
             }
         }
