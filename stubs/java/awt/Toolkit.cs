@@ -37,7 +37,12 @@ namespace java.awt
             return FromBytes(data);
         }
         public virtual Image getImage(java.net.URL url) => createImage(url);
-        public virtual Image createImage(java.net.URL url) => FromBytes(image.ImageCodec.ReadUrl(url));
+        public virtual Image createImage(java.net.URL url)
+        {
+            byte[] data = null;
+            try { data = image.ImageCodec.ReadUrl(url); } catch (global::System.Exception) { }
+            return FromBytes(data);
+        }
         public virtual Image createImage(byte[] imagedata) => createImage(imagedata, 0, imagedata.Length);
         public virtual Image createImage(byte[] imagedata, int imageoffset, int imagelength)
         {
