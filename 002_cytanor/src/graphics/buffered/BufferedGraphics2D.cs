@@ -89,6 +89,9 @@ namespace cytanor.graphics.buffered
 
 		public override void dispose() => Record(GraphicsCommand.CommandType.Dispose);
 
+		// The recording is replayed onto a graphics already placed at its element, so callers draw at 0,0.
+		public override bool isSupportLocalCoordinates() => true;
+
 		// A renderer without metrics of its own (the java format's) leaves them to the base.
 		public override FontMetrics getFontMetrics(Font f) => metricsProvider?.getFontMetrics(f) ?? base.getFontMetrics(f);
 
@@ -181,7 +184,8 @@ namespace cytanor.graphics.buffered
 		public override void clip(Shape s)
 		{
 			base.clip(s);
-			Record(GraphicsCommand.CommandType.Clip, s);
+			// A copy: callers move their shape on afterwards (the 3-D plot shifts its area once fitted).
+			Record(GraphicsCommand.CommandType.Clip, s == null ? null : new Path2D.Double(s));
 		}
 
 		public override void clipRect(int x, int y, int width, int height)
