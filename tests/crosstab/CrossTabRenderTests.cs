@@ -19,9 +19,9 @@ namespace tests.crosstab
 
             var texts = ReportRun.Texts(engine.getPageData(1));
             // Each region's label and its sum on one line, then the grand total, each printed once.
-            foreach (var (label, sum) in new[] { ("North", "15.00"), ("South", "27.00") })
+            foreach (var (label, sum) in new[] { ("North", "15"), ("South", "27") })
                 Assert.Equal(texts.Single(t => t.text == label).y, texts.Single(t => t.text == sum).y);
-            Assert.True(texts.Single(t => t.text == "42.00").y > texts.Single(t => t.text == "27.00").y);
+            Assert.True(texts.Single(t => t.text == "42").y > texts.Single(t => t.text == "27").y);
         }
     }
 }

@@ -21,9 +21,9 @@ namespace tests.export
         }
 
         [Theory]
-        [InlineData("txt", "Sales report|Alpha 12.00|Beta 30.00|Gamma 7.00")]
-        [InlineData("csv", "\"Sales report\"|\"Alpha\",\"12.00\"|\"Beta\",\"30.00\"|\"Gamma\",\"7.00\"")]
-        [InlineData("data", "\"Sales_name\",\"Sales_amount\"|\"Alpha\",\"12.00\"|\"Beta\",\"30.00\"|\"Gamma\",\"7.00\"")]
+        [InlineData("txt", "Sales report|Alpha 12|Beta 30|Gamma 7")]
+        [InlineData("csv", "\"Sales report\"|\"Alpha\",\"12\"|\"Beta\",\"30\"|\"Gamma\",\"7\"")]
+        [InlineData("data", "\"Sales_name\",\"Sales_amount\"|\"Alpha\",\"12\"|\"Beta\",\"30\"|\"Gamma\",\"7\"")]
         public void TextFormatsHoldTheHeaderAndRowsAsLines(string format, string lines)
         {
             var text = Output(format).TrimStart('\uFEFF').Split('\n').Select(l => Regex.Replace(l.Trim(), @"\s+", " ")).Where(l => l.Length > 0);
@@ -34,7 +34,7 @@ namespace tests.export
         public void RtfHoldsTheTextsInFrames()
         {
             var texts = Regex.Matches(Output("rtf"), @"\\cf\d+ ([^}]*)\}").Select(m => m.Groups[1].Value);
-            Assert.Equal("Sales report|Alpha|12.00|Beta|30.00|Gamma|7.00", string.Join("|", texts));
+            Assert.Equal("Sales report|Alpha|12|Beta|30|Gamma|7", string.Join("|", texts));
         }
 
         [Fact]
@@ -42,7 +42,7 @@ namespace tests.export
         {
             var texts = XDocument.Parse(Output("xml")).Descendants().Where(e => e.Name.LocalName == "text")
                 .Select(e => (string)e.Attribute("name") + "=" + e.Value.Trim());
-            Assert.Equal("=Sales report|Sales.name=Alpha|Sales.amount=12.00|Sales.name=Beta|Sales.amount=30.00|Sales.name=Gamma|Sales.amount=7.00",
+            Assert.Equal("=Sales report|Sales.name=Alpha|Sales.amount=12|Sales.name=Beta|Sales.amount=30|Sales.name=Gamma|Sales.amount=7",
                 string.Join("|", texts));
         }
 
@@ -78,7 +78,7 @@ namespace tests.export
             var html = System.Text.Encoding.UTF8.GetString(body);
             Assert.StartsWith("<!DOCTYPE html>", html);
             var texts = Regex.Matches(html, @"<span[^>]*>([^<]*)</span>").Select(m => m.Groups[1].Value);
-            Assert.Equal("Sales report|Alpha|12.00|Beta|30.00|Gamma|7.00", string.Join("|", texts));
+            Assert.Equal("Sales report|Alpha|12|Beta|30|Gamma|7", string.Join("|", texts));
             Assert.Throws<java.io.FileNotFoundException>(() => HandOut("htm", "1-1.png"));
         }
 

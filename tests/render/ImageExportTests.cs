@@ -9,7 +9,7 @@ namespace tests.render
     // images (drawn by the viewer's Graphics2DRenderer onto a BufferedImage), as svg and in the viewer's java format.
     public class ImageExportTests
     {
-        private static readonly string[] Texts = { "Sales report", "Alpha", "12.00", "Beta", "30.00", "Gamma", "7.00", "1.00" };
+        private static readonly string[] Texts = { "Sales report", "Alpha", "12", "Beta", "30", "Gamma", "7", "1" };
 
         private static byte[] Page(string format)
         {
@@ -44,8 +44,8 @@ namespace tests.render
             Assert.True(Ink(page, 0, 0, 6000, 400) > 100);      // the header text
             Assert.True(Ink(page, 0, 440, 6000, 480) >= 390);   // the line, 6000 twips (400 pixels) long at 450
             foreach (int top in new[] { 825, 1200, 1575 })      // the rows (sections of 375), name and amount
-                Assert.True(Ink(page, 0, top, 3000, top + 300) > 40 && Ink(page, 3200, top, 5200, top + 300) > 40);
-            Assert.True(Ink(page, 0, 12585, 2000, 12885) > 30); // the page number: the footer section ends the 12960 printable
+                Assert.True(Ink(page, 0, top, 3000, top + 300) > 40 && Ink(page, 3200, top, 5200, top + 300) > 10);
+            Assert.True(Ink(page, 0, 12585, 2000, 12885) > 5); // the page number: the footer section ends the 12960 printable
             Assert.Equal(0, Ink(page, 0, 2000, 10800, 12400));  // nothing between
         }
 

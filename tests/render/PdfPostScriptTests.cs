@@ -10,14 +10,14 @@ namespace tests.render
     // exported as PDF and PostScript and read back out of the file.
     public class PdfPostScriptTests
     {
-        private static readonly string[] Expected = { "Sales report", "Alpha", "12.00", "Beta", "30.00", "Gamma", "7.00", "1" };
+        private static readonly string[] Expected = { "Sales report", "Alpha", "12", "Beta", "30", "Gamma", "7", "1" };
 
         private static string Export(string format)
         {
             var engine = RenderTests.SalesReport(format);
             engine.getArea(Engine.REPORT_HEADER).getSection(0).getElements()[0].setHorAlign(GeneralProperties.ALIGN_HORIZONTAL_CENTER);
             engine.getArea(Engine.PAGE_FOOTER).getSection(0)
-                .addFieldElement(engine.getFields().getSpecialField(SpecialField.PAGE_NUMBER), 0, 0, 6000, 300).setNDecimalPlaces(0);
+                .addFieldElement(engine.getFields().getSpecialField(SpecialField.PAGE_NUMBER), 0, 0, 6000, 300);
             return ReportRun.File(ReportRun.Render(engine));
         }
 

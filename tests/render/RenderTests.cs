@@ -30,7 +30,7 @@ namespace tests.render
             var engine = ReportRun.Render(SalesReport("java"));
             Assert.Equal(1, engine.getPageCount());
             var texts = ReportRun.Texts(engine.getPageData(1)).Select(t => t.text).ToList();
-            Assert.Equal(new[] { "Sales report", "Alpha", "12.00", "Beta", "30.00", "Gamma", "7.00" }, texts);
+            Assert.Equal(new[] { "Sales report", "Alpha", "12", "Beta", "30", "Gamma", "7" }, texts);
             Assert.Equal((12240, 15840), ReportRun.PageSize(engine.getPageData(1)));
         }
     
@@ -58,7 +58,7 @@ namespace tests.render
 
             var texts = ReportRun.Texts(ReportRun.Render(engine).getPageData(1)).Select(t => t.text).ToList();
 
-            Assert.Equal(new[] { "North", "10.00", "20.00", "5.00", "10.00", "15.00", "South", "7.00", "14.00", "7.00" }, texts);
+            Assert.Equal(new[] { "North", "10", "20", "5", "10", "15", "South", "7", "14", "7" }, texts);
         }
     
         // A subreport in the report footer prints its own rows, from its own table source and data.
@@ -74,7 +74,7 @@ namespace tests.render
 
             var texts = ReportRun.Texts(ReportRun.Render(engine).getPageData(1)).Select(t => t.text).ToList();
 
-            Assert.Equal(new[] { "Sales report", "Alpha", "12.00", "Beta", "30.00", "Gamma", "7.00", "Bolts", "Nuts" }, texts);
+            Assert.Equal(new[] { "Sales report", "Alpha", "12", "Beta", "30", "Gamma", "7", "Bolts", "Nuts" }, texts);
         }
     
         // Rows fetched through a data source configuration: the XML and JSON data factories chosen by class name

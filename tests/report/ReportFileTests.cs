@@ -54,7 +54,7 @@ namespace tests.report
                 Assert.Contains("<Reference name=\"id\" type=\"DatabaseField\" value=\"Sales.region\"/>", Content(file));
                 Assert.Equal(Content(file), Content(again));
                 string texts = Texts(loaded);
-                Assert.Equal("North|10.00|20.00|5.00|10.00|15.00|South|7.00|14.00|7.00", texts);
+                Assert.Equal("North|10|20|5|10|15|South|7|14|7", texts);
                 Assert.Equal(Texts(engine), texts);
             }
             finally

@@ -112,7 +112,7 @@ namespace tests.viewer
             Assert.Equal(2, ((SearchResult)hits.getModel().getElementAt(0)).pages[0].page);
 
             string csv = Export(view, 4), txt = Export(view, 9);
-            Assert.Contains("\"Row 57\",\"57.00\"", csv);
+            Assert.Contains("\"Row 57\",\"57\"", csv);
             Assert.Equal(61, csv.Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
             Assert.Contains("Row 60", txt);
 

@@ -47,9 +47,8 @@ namespace cytanor.report
 		}
 
 		/// <summary>
-		/// The text the value element shows for value: booleans in its output type, numbers with its decimal places,
-		/// rounding, separators, negative form and currency symbol, dates and times in the system styles, anything
-		/// else as its text.
+		/// The text the value element shows for value: booleans in its output type, numbers in its number format,
+		/// dates and times in the system styles, anything else as its text.
 		/// </summary>
 		public static string ResolveValue(AbstractValueElement element, ReportRendererBase renderer, object value)
 		{
@@ -68,7 +67,7 @@ namespace cytanor.report
 			}
 			if (value is java.lang.Number number)
 			{
-				return FormatNumber(element, number.doubleValue());
+				return FormatNumber(element, renderer, locale, number);
 			}
 			if (value is java.sql.Time)
 			{
@@ -85,101 +84,32 @@ namespace cytanor.report
 			return java.lang.Object.instancehelper_toString(value);
 		}
 
-		private static string FormatNumber(AbstractValueElement element, double number)
+		/// <summary>
+		/// The number in the product's display format of the element's number settings (FormatFactory.createNumberFormat,
+		/// as CrossTabRenderer.FormatNumberValue calls it), each setting through its formula.
+		/// </summary>
+		private static string FormatNumber(AbstractValueElement element, ReportRendererBase renderer, java.util.Locale locale, java.lang.Number number)
 		{
 			Field field = element.getField();
-			if (FormulaEvaluator.EvaluateBool(element.getReverseSignForDisplayFormula(), element.isReverseSignForDisplay(), field))
-			{
-				number = -number;
-			}
-			int decimals = System.Math.Max(0, System.Math.Min(15, FormulaEvaluator.EvaluateInt(element.getNDecimalPlacesFormula(), element.getNDecimalPlaces(), field)));
-			decimal rounded = Round((decimal)number, decimals, FormulaEvaluator.EvaluateInt(element.getRoundingModeFormula(), element.getRoundingMode(), field));
-			if (rounded == 0m && FormatFormulaResolver.GetSuppressIfZero(element))
-			{
-				return element.getZeroValueString() ?? "";
-			}
-			System.Globalization.NumberFormatInfo info = new System.Globalization.NumberFormatInfo();
-			info.NumberDecimalSeparator = NonEmpty(FormulaEvaluator.EvaluateString(element.getDecimalSeparatorSymbolFormula(), element.getDecimalSeparatorSymbol(), field), ".");
-			info.NumberGroupSeparator = FormulaEvaluator.EvaluateString(element.getThousandsSeparatorSymbolFormula(), element.getThousandsSeparatorSymbol(), field) ?? "";
-			bool grouped = FormulaEvaluator.EvaluateBool(element.getUseThousandsSeparatorFormula(), element.getUseThousandsSeparator(), field);
-			string digits = System.Math.Abs(rounded).ToString((grouped ? "#,0." : "0.") + new string('0', decimals), info).TrimEnd('.');
-			if (decimals == 0)
-			{
-				digits = System.Math.Abs(rounded).ToString(grouped ? "#,0" : "0", info);
-			}
-			bool negative = rounded < 0m;
-			int symbolType = FormatFormulaResolver.GetCurrencySymbolType(element);
-			string symbol = symbolType == ValueProperties.NO_SYMBOL ? null : FormulaEvaluator.EvaluateString(element.getCurrencySymbolFormula(), element.getCurrencySymbol(), field);
-			int position = FormulaEvaluator.EvaluateInt(element.getCurrencyPositionFormula(), element.getCurrencyPosition(), field);
-			bool leading = position == ValueProperties.LEADING_CURRENCY_INSIDE_NEGATIVE || position == ValueProperties.LEADING_CURRENCY_OUTSIDE_NEGATIVE;
-			bool inside = position == ValueProperties.LEADING_CURRENCY_INSIDE_NEGATIVE || position == ValueProperties.TRAILING_CURRENCY_INSIDE_NEGATIVE;
-			string body = digits;
-			if (symbol != null && inside)
-			{
-				body = leading ? symbol + body : body + symbol;
-			}
-			if (negative)
-			{
-				switch (FormulaEvaluator.EvaluateInt(element.getNegativeTypeFormula(), element.getNegativeType(), field))
-				{
-					case ValueProperties.NOT_NEGATIVE:
-						break;
-					case ValueProperties.TRAILING_MINUS:
-						body = body + "-";
-						break;
-					case ValueProperties.BRACKETED:
-						body = "(" + body + ")";
-						break;
-					default:
-						body = "-" + body;
-						break;
-				}
-			}
-			if (symbol != null && !inside)
-			{
-				body = leading ? symbol + body : body + symbol;
-			}
-			return body;
-		}
-
-		/// <summary>Rounds to the decimal places in the ValueProperties ROUND_* mode.</summary>
-		private static decimal Round(decimal value, int decimals, int mode)
-		{
-			decimal scale = 1m;
-			for (int i = 0; i < decimals; i++)
-			{
-				scale *= 10m;
-			}
-			switch (mode)
-			{
-				case ValueProperties.ROUND_UP:
-					return (value < 0m ? decimal.Floor(value * scale) : decimal.Ceiling(value * scale)) / scale;
-				case ValueProperties.ROUND_DOWN:
-					return decimal.Truncate(value * scale) / scale;
-				case ValueProperties.ROUND_CEILING:
-					return decimal.Ceiling(value * scale) / scale;
-				case ValueProperties.ROUND_FLOOR:
-					return decimal.Floor(value * scale) / scale;
-				case ValueProperties.ROUND_HALF_DOWN:
-					return HalfDown(value, scale);
-				case ValueProperties.ROUND_HALF_EVEN:
-					return decimal.Round(value, decimals, System.MidpointRounding.ToEven);
-				default:
-					return decimal.Round(value, decimals, System.MidpointRounding.AwayFromZero);
-			}
-		}
-
-		private static decimal HalfDown(decimal value, decimal scale)
-		{
-			decimal scaled = value * scale;
-			decimal truncated = decimal.Truncate(scaled);
-			decimal rest = System.Math.Abs(scaled - truncated);
-			return (rest > 0.5m ? truncated + System.Math.Sign(scaled) : truncated) / scale;
-		}
-
-		private static string NonEmpty(string text, string fallback)
-		{
-			return string.IsNullOrEmpty(text) ? fallback : text;
+			return cytanor.report.util.FormatFactory.createNumberFormat(locale, renderer.GetCurrency(),
+				FormulaEvaluator.EvaluateInt(element.getNumberFormatTypeFormula(), element.getNumberFormatType(), field),
+				FormatFormulaResolver.GetSuppressIfZero(element),
+				FormulaEvaluator.EvaluateInt(element.getNegativeTypeFormula(), element.getNegativeType(), field),
+				FormulaEvaluator.EvaluateBool(element.getUseThousandsSeparatorFormula(), element.getUseThousandsSeparator(), field),
+				FormulaEvaluator.EvaluateBool(element.getUseLeadingZeroFormula(), element.getUseLeadingZero(), field),
+				FormulaEvaluator.EvaluateInt(element.getNDecimalPlacesFormula(), element.getNDecimalPlaces(), field),
+				element.l(renderer),
+				FormulaEvaluator.EvaluateInt(element.getRoundingModeFormula(), element.getRoundingMode(), field),
+				FormatFormulaResolver.GetCurrencySymbolType(element),
+				FormulaEvaluator.EvaluateBool(element.getUseOneCurrencySymbolPerPageFormula(), element.getUseOneCurrencySymbolPerPage(), field),
+				FormulaEvaluator.EvaluateInt(element.getCurrencyPositionFormula(), element.getCurrencyPosition(), field),
+				FormulaEvaluator.EvaluateString(element.getThousandsSeparatorSymbolFormula(), element.getThousandsSeparatorSymbol(), field),
+				FormulaEvaluator.EvaluateString(element.getDecimalSeparatorSymbolFormula(), element.getDecimalSeparatorSymbol(), field),
+				FormulaEvaluator.EvaluateString(element.getCurrencySymbolFormula(), element.getCurrencySymbol(), field),
+				FormulaEvaluator.EvaluateString(element.getCurrencySeparatorFormula(), element.getCurrencySeparator(), field),
+				field.valueType, element.getZeroValueString(),
+				FormulaEvaluator.EvaluateBool(element.getReverseSignForDisplayFormula(), element.isReverseSignForDisplay(), field),
+				element.getNumeralLanguage()).format(number);
 		}
 	}
 }

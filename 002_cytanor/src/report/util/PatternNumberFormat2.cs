@@ -410,8 +410,8 @@ namespace cytanor.report.util
             else
             {
                 result.append(parts[1]);
-                // The decimal separator is printed only when fraction digits are configured.
-                if (getMaximumFractionDigits() > 0)
+                // The decimal separator is printed only when fraction digits are left to print.
+                if (parts[2].length() > 0)
                 {
                     result.append(decimalSeparator);
                     result.append(parts[2]);
@@ -523,8 +523,13 @@ namespace cytanor.report.util
                 this.ApplyRounding(parts[0], parts[1], position, false, discarded);
             }
             // The fraction is always cut to exactly the maximum number of fraction digits. After a
-            // positive roundingPosition it holds only zeros.
+            // positive roundingPosition it holds only zeros. Trailing zeros beyond the minimum
+            // fraction digits (a pattern's '#'s) are then dropped.
             parts[2].setLength(getMaximumFractionDigits());
+            while (parts[2].length() > getMinimumFractionDigits() && parts[2].charAt(parts[2].length() - 1) == '0')
+            {
+                parts[2].setLength(parts[2].length() - 1);
+            }
         }
 
         private void LocalizeDigits(java.lang.StringBuffer digits)
@@ -722,7 +727,9 @@ namespace cytanor.report.util
             this.negativeFormat = negativeFormat;
             this.useGrouping = useGrouping;
             this.leadingZero = leadingZero;
+            // Every fraction digit of a custom format is printed, trailing zeros too.
             setMaximumFractionDigits(fractionDigits >= 0 ? fractionDigits : 0);
+            setMinimumFractionDigits(getMaximumFractionDigits());
             this.roundingPosition = roundingPosition;
             this.roundingMode = roundingMode;
             // An empty or null symbol turns the symbol off whatever was asked, so AppendFormatted
@@ -864,22 +871,30 @@ namespace cytanor.report.util
             useGrouping = true;
             leadingZero = true;
             int fractionDigits = 0;
-            // Only the run of '0's right after the first '.' counts, and '#' is not counted. For
-            // example, "#,##0.00" gives 2 and "0.0#" gives 1.
+            int requiredDigits = 0;
+            // The run of '0's and '#'s right after the first '.' gives the fraction digits, as Java
+            // reads a pattern: each '0' is always shown, each '#' only when it is not a trailing
+            // zero. For example, "#,##0.00" gives 2 and 2, "#,##0.###" up to 3 with none required.
             int index = java.lang.String.instancehelper_indexOf(pattern, '.') + 1;
             if (index > 0)
             {
                 while (index < java.lang.String.instancehelper_length(pattern))
                 {
-                    if (java.lang.String.instancehelper_charAt(pattern, index) != '0')
+                    char digit = java.lang.String.instancehelper_charAt(pattern, index);
+                    if (digit != '0' && digit != '#')
                     {
                         break;
                     }
                     fractionDigits++;
+                    if (digit == '0')
+                    {
+                        requiredDigits = fractionDigits;
+                    }
                     index++;
                 }
             }
             setMaximumFractionDigits(fractionDigits);
+            setMinimumFractionDigits(requiredDigits);
             // Pattern formats round to the displayed fraction digits using mode 6, which rounds
             // half to even.
             roundingPosition = -fractionDigits;
