@@ -81,5 +81,17 @@ namespace tests.render
             Assert.Equal(0, depth);
             foreach (var text in Expected) Assert.Contains(text, shown);
         }
+
+        // Letters beyond ASCII reach the file one byte each, as the fonts' ISOLatin1Encoding reads them.
+        [Theory]
+        [InlineData("ps")]
+        [InlineData("ps2")]
+        [InlineData("ps3")]
+        public void PostScriptWritesLatinLettersOneByteEach(string format)
+        {
+            var engine = RenderTests.SalesReport(format);
+            engine.getArea(Engine.REPORT_HEADER).getSection(0).addText(0, 400, 6000, 400).addParagraph().addTextPart("Grüße Ørsted café");
+            Assert.Contains("(Grüße Ørsted café)", ReportRun.File(ReportRun.Render(engine)));
+        }
     }
 }

@@ -220,8 +220,11 @@ namespace cytanor.shared.utils
 			write(System.Text.Encoding.UTF8.GetBytes(s));
 		}
 
-		/// <summary>The string as UTF-8 bytes, without a length.</summary>
-		public virtual void writeString(string s) => writeUTF8(s);
+		/// <summary>The string one byte a character (its low byte, as ISO-8859-1), without a length.</summary>
+		public virtual void writeString(string s)
+		{
+			if (s != null) writeASCII(s);
+		}
 
 		/// <summary>
 		/// The viewer's string: its length as a variable-length int (-1 for null), then each
