@@ -57,7 +57,44 @@ namespace tests.spreadsheet
         [Fact]
         public void XlsHoldsLabelsAndNumbers()
         {
-            var data = Export("xls");
+            var (labels, numbers) = ReadXls(Export("xls"));
+            Assert.Equal(new[] { "Sales report" }.Concat(Names), labels);
+            Assert.Equal(Amounts, numbers);
+        }
+
+        // Amounts 1.25, 2.5, 3.75 in a custom format (2 places, rounding -2): each cell holds the amount the text shows. An
+        // xls cell follows the format type: the default (the locale's #,##0.###) keeps the amounts too.
+        [Theory]
+        [InlineData("xlsx", true)]
+        [InlineData("ods", true)]
+        [InlineData("xls", true)]
+        [InlineData("xls", false)]
+        public void CellsHoldTheAmountsAsTheirTextsRoundThem(string format, bool custom)
+        {
+            var data = System.Text.Encoding.Latin1.GetBytes(ReportRun.File(ReportRun.Render(tests.render.NumberTextTests.AmountsReport(format, 3, custom))));
+            double[] expected = { 1.25, 2.5, 3.75 };
+            if (format == "xls")
+            {
+                Assert.Equal(expected, ReadXls(data).numbers);
+                return;
+            }
+            using var zip = new ZipArchive(new MemoryStream(data));
+            if (format == "xlsx")
+            {
+                XNamespace m = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+                var cells = XDocument.Load(zip.GetEntry("xl/worksheets/sheet1.xml").Open()).Descendants(m + "c").Where(c => c.HasElements && c.Attribute("t") == null);
+                Assert.Equal(expected, cells.Select(c => double.Parse(c.Element(m + "v").Value, System.Globalization.CultureInfo.InvariantCulture)));
+                return;
+            }
+            XNamespace table = "urn:oasis:names:tc:opendocument:xmlns:table:1.0", office = "urn:oasis:names:tc:opendocument:xmlns:office:1.0";
+            var floats = XDocument.Load(zip.GetEntry("content.xml").Open()).Descendants(table + "table-cell").Where(c => (string)c.Attribute(office + "value-type") == "float").ToList();
+            Assert.Equal(expected, floats.Select(c => (double)c.Attribute(office + "value")));
+            Assert.Equal(new[] { "1.25", "2.50", "3.75" }, floats.Select(c => c.Value));
+        }
+
+        // The labels and numbers of an xls file's workbook stream, in order.
+        private static (List<string> labels, List<double> numbers) ReadXls(byte[] data)
+        {
             var sst = new List<string>();
             var labels = new List<string>();
             var numbers = new List<double>();
@@ -83,8 +120,7 @@ namespace tests.spreadsheet
                         break;
                 }
             }
-            Assert.Equal(new[] { "Sales report" }.Concat(Names), labels);
-            Assert.Equal(Amounts, numbers);
+            return (labels, numbers);
         }
     }
 }
