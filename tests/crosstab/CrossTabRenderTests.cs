@@ -40,6 +40,14 @@ namespace tests.crosstab
             crossTab.getRows().add(table.getDatabaseField("region"));
             crossTab.getColumns().add(table.getDatabaseField("product"));
             crossTab.getBody().addSummaryField(table.getDatabaseField("amount"), 0);
+            // Two decimals (custom format, rounded to hundredths); the default format is the locale's "#,##0.###".
+            for (int i = 0; i < crossTab.getBody().getCellCount(); i++)
+            {
+                var cell = crossTab.getBody().getCell(i).getFieldElement(0);
+                cell.setNumberFormatType(ValueProperties.USE_CUSTOM_FORMAT);
+                cell.setNDecimalPlaces(2);
+                cell.setRounding(-2);
+            }
 
             ReportRun.Render(engine);
 
