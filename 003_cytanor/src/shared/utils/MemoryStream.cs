@@ -221,10 +221,7 @@ namespace cytanor.shared.utils
 		}
 
 		/// <summary>The string one byte a character (its low byte, as ISO-8859-1), without a length.</summary>
-		public virtual void writeString(string s)
-		{
-			if (s != null) writeASCII(s);
-		}
+		public virtual void writeString(string s) => writeASCII(s);
 
 		/// <summary>
 		/// The viewer's string: its length as a variable-length int (-1 for null), then each
