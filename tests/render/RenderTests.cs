@@ -24,6 +24,26 @@ namespace tests.render
             return engine;
         }
 
+        // The orders report: table Orders (region, product, amount) grouped by region, the region's name in the group
+        // header and the amount in the details; seven rows, East 60.5, North 38, West 37, total 135.5.
+        internal static (Engine engine, TableSource table, Group group) OrdersReport(string format)
+        {
+            var engine = RenderDataCache.createEmptyEngine(format);
+            var table = engine.getDatabaseTables().getDatasource(0).createTableSource("Orders", "Orders");
+            table.addColumn("region", Field.STRING, null);
+            table.addColumn("product", Field.STRING, null);
+            table.addColumn("amount", Field.NUMBER, null);
+            var group = engine.CreateGroup(table.getDatabaseField("region"));
+            group.Header.getSection(0).addFieldElement(engine.getFields().AddGroupNameField(group), 0, 0, 3000, 300);
+            engine.getArea(Engine.DETAILS).getSection(0).addFieldElement(table.getDatabaseField("amount"), 3200, 0, 2000, 300);
+            object[] Row(string region, string product, double amount) => new object[] { region, product, java.lang.Double.valueOf(amount) };
+            engine.setData(new[] { "Orders.region", "Orders.product", "Orders.amount" }, new object[][] {
+                Row("East", "Widget", 40), Row("East", "Gadget", 15.5), Row("East", "Widget", 5),
+                Row("West", "Gadget", 25), Row("West", "Widget", 12),
+                Row("North", "Widget", 8), Row("North", "Gadget", 30) });
+            return (engine, table, group);
+        }
+
         [Fact]
         public void ReportRendersItsTextsAndRowsOnALetterPage()
         {
