@@ -24,6 +24,36 @@ namespace tests.report
             return ReportRun.AllTexts(ReportRun.Render(engine));
         }
 
+        // A field element's font and value settings (issue 41) come back from the saved package.
+        [Fact]
+        public void FieldElementKeepsItsFontAndValueSettings()
+        {
+            var engine = RenderDataCache.createEmptyEngine("java");
+            var table = engine.getDatabaseTables().getDatasource(0).createTableSource("Sales", "Sales");
+            table.addColumn("amount", Field.NUMBER, null);
+            var saved = engine.getArea(Engine.DETAILS).getSection(0).addFieldElement(table.getDatabaseField("amount"), 0, 0, 2000, 300);
+            saved.setBold(true);
+            saved.setFontColor(0xff0000);
+            saved.setNumberFormatType(ValueProperties.USE_CUSTOM_FORMAT);
+            saved.setNDecimalPlaces(3);
+            saved.setRounding(-2);
+            saved.setDateFormatType(2);
+            saved.setCurrencySymbol("EUR");
+            var file = new java.io.File(System.IO.Path.GetTempFileName());
+            try
+            {
+                RenderDataCache.saveEngine(file, engine);
+                var loaded = (FieldElement)RenderDataCache.loadEngine(file, "java").getArea(Engine.DETAILS).getSection(0).getElements()[0];
+                System.Func<FieldElement, object> settings = e => (e.isBold(), e.getFontColor(), e.getNumberFormatType(), e.getNDecimalPlaces(),
+                    e.getRounding(), e.getDateFormatType(), e.getCurrencySymbol());
+                Assert.Equal(settings(saved), settings(loaded));
+            }
+            finally
+            {
+                file.delete();
+            }
+        }
+
         [Fact]
         public void SavedReportLoadsBackWholeAndRendersTheSameTexts()
         {

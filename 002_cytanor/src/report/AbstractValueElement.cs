@@ -12,8 +12,8 @@ namespace cytanor.report
 	[System.Serializable]
 	public abstract class AbstractValueElement : AbstractFontElement, ValueProperties
 	{
-		/// <summary>The tag of the value property group in the report XML.</summary>
-		private const string GroupTag = "ValueProperties";
+		/// <summary>The tag of the value property group in the report XML: eul, the first of the value groups the field parsers hand here.</summary>
+		private static readonly string GroupTag = cytanor.report.parser.XMLTag.eul.name();
 		private const int FirstToken = 1900;
 		/// <summary>The property names in token order (token = FirstToken + index).</summary>
 		private static readonly string[] PropertyNames = new string[]
@@ -1826,9 +1826,10 @@ namespace cytanor.report
 			return base.parseElement(group, tag, atts, parserMap);
 		}
 
-		/// <summary>Writes the value property group: the properties that differ from their defaults.</summary>
+		/// <summary>Writes the font group, then the value property group: the properties that differ from their defaults.</summary>
 		internal virtual void WriteXml(PrintWriter pw, int i)
 		{
+			base.WriteXml(pw, i);
 			java.lang.StringBuilder sb = new java.lang.StringBuilder();
 			for (int index = 0; index < PropertyNames.Length; index++)
 			{
