@@ -63,16 +63,25 @@ namespace tests.spreadsheet
         }
 
         // Amounts 1.25, 2.5, 3.75 in a custom format (2 places, rounding -2): each cell holds the amount the text shows. An
-        // xls cell follows the format type: the default (the locale's #,##0.###) keeps the amounts too.
+        // xls cell follows the format type: the default (the locale's #,##0.###) keeps the amounts too. A custom format
+        // with nothing else set (null) takes the field's own defaults (2 places, rounding -2, leading zero): 0.50, 3.75.
         [Theory]
         [InlineData("xlsx", true)]
         [InlineData("ods", true)]
+        [InlineData("ods", null)]
         [InlineData("xls", true)]
         [InlineData("xls", false)]
-        public void CellsHoldTheAmountsAsTheirTextsRoundThem(string format, bool custom)
+        public void CellsHoldTheAmountsAsTheirTextsRoundThem(string format, bool? custom)
         {
-            var data = System.Text.Encoding.Latin1.GetBytes(ReportRun.File(ReportRun.Render(tests.render.NumberTextTests.AmountsReport(format, 3, custom))));
+            var engine = tests.render.NumberTextTests.AmountsReport(format, 3, custom == true);
             double[] expected = { 1.25, 2.5, 3.75 };
+            if (custom == null)
+            {
+                ((cytanor.report.FieldElement)engine.getArea(cytanor.report.Engine.DETAILS).getSection(0).getElements()[1]).setNumberFormatType(2);
+                expected = new[] { 0.5, 3.75 };
+                engine.setData(new[] { "Sales.name", "Sales.amount" }, expected.Select(a => new object[] { "Row", java.lang.Double.valueOf(a) }).ToArray());
+            }
+            var data = System.Text.Encoding.Latin1.GetBytes(ReportRun.File(ReportRun.Render(engine)));
             if (format == "xls")
             {
                 Assert.Equal(expected, ReadXls(data).numbers);
@@ -89,7 +98,7 @@ namespace tests.spreadsheet
             XNamespace table = "urn:oasis:names:tc:opendocument:xmlns:table:1.0", office = "urn:oasis:names:tc:opendocument:xmlns:office:1.0";
             var floats = XDocument.Load(zip.GetEntry("content.xml").Open()).Descendants(table + "table-cell").Where(c => (string)c.Attribute(office + "value-type") == "float").ToList();
             Assert.Equal(expected, floats.Select(c => (double)c.Attribute(office + "value")));
-            Assert.Equal(new[] { "1.25", "2.50", "3.75" }, floats.Select(c => c.Value));
+            Assert.Equal(expected.Select(a => a.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)), floats.Select(c => c.Value));
         }
 
         // The labels and numbers of an xls file's workbook stream, in order.

@@ -150,15 +150,15 @@ namespace cytanor.report
 		private FormulaField useThousandsSeparatorFormula;
 		private string thousandsSeparatorSymbol = ",";
 		private FormulaField thousandsSeparatorSymbolFormula;
-		private int rounding;
+		private int rounding = -2;
 		private FormulaField roundingFormula;
 		private int roundingMode = ValueProperties.ROUND_HALF_UP;
 		private FormulaField roundingModeFormula;
 		private int negativeType = ValueProperties.LEADING_MINUS;
 		private FormulaField negativeTypeFormula;
-		private bool useLeadingZero;
+		private bool useLeadingZero = true;
 		private FormulaField useLeadingZeroFormula;
-		private string zeroValueString = "";
+		private string zeroValueString;
 		private bool allowFieldClipping = true;
 		private FormulaField allowFieldClippingFormula;
 		private int numeralLanguage;
@@ -1715,15 +1715,15 @@ namespace cytanor.report
 				case 38:
 					return ",";
 				case 39:
-					return XmlHelper.IntToString(0);
+					return XmlHelper.IntToString(-2);
 				case 40:
 					return XmlHelper.IntToString(ValueProperties.ROUND_HALF_UP);
 				case 41:
 					return XmlHelper.IntToString(ValueProperties.LEADING_MINUS);
 				case 42:
-					return "false";
+					return "true";
 				case 43:
-					return "";
+					return null;
 				case 44:
 					return "true";
 				case 45:
