@@ -1834,7 +1834,7 @@ namespace cytanor.report
 			for (int index = 0; index < PropertyNames.Length; index++)
 			{
 				string text = this.GetValueText(index);
-				if (!java.lang.String.instancehelper_equals(text, this.GetDefaultText(index)))
+				if (!java.util.Objects.equals(text, this.GetDefaultText(index)))
 				{
 					XmlHelper.AppendProperty(sb, i + 1, PropertyNames[index], text);
 				}
