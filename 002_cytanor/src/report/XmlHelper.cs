@@ -169,7 +169,8 @@ namespace cytanor.report
 		/// <summary>
 		/// The whole report as XML: the Report element with the program and format versions, the
 		/// report properties, the data sources, the fields, then the area pairs of the groups (page, report, groups,
-		/// detail), as Engine.parseElement reads them back.
+		/// detail), as Engine.parseElement reads them back; each subreport's report goes into its Sub_&lt;id&gt; folder
+		/// beside it, under the id its element writes.
 		/// </summary>
 		public static void a(PrintWriter pw, Engine e)
 		{
@@ -194,6 +195,11 @@ namespace cytanor.report
 			}
 			pw.print("</Report>\n");
 			pw.flush();
+			for (int i = 0; i < e.getSubReportCount(); i++)
+			{
+				Engine sub = e.getSubReport(i);
+				global::cytanor.report.parser.ReportPackageWriter.WriteSubContent(sub, sub.ReportModel.subreportId);
+			}
 		}
 	}
 }
