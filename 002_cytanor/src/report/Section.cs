@@ -636,8 +636,9 @@ namespace cytanor.report
 			}
 			if (type == Element.ElementType.SubreportInstance)
 			{
-				Subreport subreport = new Subreport(Renderer, this, false);
+				Subreport subreport = new Subreport(Renderer, this, true);
 				subreport.SubreportLinks = new SubreportLink[0];
+				RenderDataCache.InitializeEngineLayout(container.RegisterSubreportRenderer(Renderer, subreport).getEngine(), Renderer);
 				return subreport;
 			}
 			if (type == Element.ElementType.DiagramInstance)

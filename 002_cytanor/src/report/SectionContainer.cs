@@ -59,7 +59,7 @@ namespace cytanor.report
 			}
 		}
 
-		private ReportRendererBase RegisterSubreportRenderer(ReportRendererBase document, Subreport subreport)
+		internal ReportRendererBase RegisterSubreportRenderer(ReportRendererBase document, Subreport subreport)
 		{
 			ReportRendererBase subRenderer = document.CloneRenderer();
 			subreport.LinkedReport = subRenderer;
