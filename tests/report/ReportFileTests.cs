@@ -24,6 +24,43 @@ namespace tests.report
             return ReportRun.AllTexts(ReportRun.Render(engine));
         }
 
+        // The sales report with a subreport in its report footer (its own table Stock, the field part in its details):
+        // saved and loaded, it keeps the subreport's report and its element's settings, and prints the same rows.
+        [Fact]
+        public void SavedSubreportLoadsBackWithItsReportAndRendersItsRows()
+        {
+            string[] stock = { "Stock.part" };
+            object[][] parts = { new object[] { "Bolts" }, new object[] { "Nuts" } };
+            var engine = tests.render.RenderTests.SalesReport("java");
+            var sub = engine.getArea(Engine.REPORT_FOOTER).getSection(0).addSubreport(0, 400, 8000, 1500).getEngine();
+            var table = sub.getDatabaseTables().getDatasource(0).createTableSource("Stock", "Stock");
+            table.addColumn("part", Field.STRING, null);
+            sub.getArea(Engine.DETAILS).getSection(0).addFieldElement(table.getDatabaseField("part"), 0, 0, 3000, 300);
+            sub.setData(stock, parts);
+            var file = new java.io.File(System.IO.Path.GetTempFileName());
+            try
+            {
+                RenderDataCache.saveEngine(file, engine);
+                var loaded = RenderDataCache.loadEngine(file, "java");
+
+                Assert.Equal(1, loaded.getSubReportCount());
+                var loadedSub = loaded.getSubReport(0);
+                Assert.Equal("part", loadedSub.getDatabaseTables().getDatasource(0).getTableSource("Stock").getColumnName(0));
+                var element = (Subreport)loaded.getArea(Engine.REPORT_FOOTER).getSection(0).getElements()[0];
+                Assert.Equal((true, 1, 1, 1, 1), (element.isCanGrow(), element.getLeftLineStyle(), element.getRightLineStyle(), element.getTopLineStyle(), element.getBottomLineStyle()));
+                loaded.setData(new[] { "Sales.name", "Sales.amount" }, new object[][] {
+                    new object[] { "Alpha", java.lang.Integer.valueOf(12) }, new object[] { "Beta", java.lang.Integer.valueOf(30) }, new object[] { "Gamma", java.lang.Integer.valueOf(7) } });
+                loadedSub.setData(stock, parts);
+                string texts = ReportRun.AllTexts(ReportRun.Render(loaded));
+                Assert.Equal("Sales report|Alpha|12|Beta|30|Gamma|7|Bolts|Nuts", texts);
+                Assert.Equal(ReportRun.AllTexts(ReportRun.Render(engine)), texts);
+            }
+            finally
+            {
+                file.delete();
+            }
+        }
+
         [Fact]
         public void SavedReportLoadsBackWholeAndRendersTheSameTexts()
         {
