@@ -22,10 +22,11 @@ namespace cytanor.report.formula.ast
 
 		private bool constant;
 
+		/// <summary>A literal of a value and its type code; type 0 (a number literal of the parser) takes its value's type.</summary>
 		public ConstantNode(object value, int type, SourceSpan position) : base(position)
 		{
 			this.value = value;
-			this.type = type;
+			this.type = type == 0 && value is java.lang.Number ? Evaluable.NUMBER : type;
 		}
 
 		/// <summary>A marker constant without a value.</summary>
