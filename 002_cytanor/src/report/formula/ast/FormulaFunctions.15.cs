@@ -11,6 +11,14 @@ namespace cytanor.report.formula.ast
 	/// </summary>
 	public partial class FormulaFunctions
 	{
+		/// <summary>The expected types the argument checks name in their errors: number or currency, number, text.</summary>
+		static FormulaFunctions()
+		{
+			AlternateTypes = new int[] { Evaluable.NUMBER, Evaluable.CURRENCY };
+			NumberTypes = new int[] { Evaluable.NUMBER };
+			DateTypes = new int[] { Evaluable.STRING };
+		}
+
 		public override IAstNode[] GetChildren()
 		{
 			java.util.ArrayList nodes = new java.util.ArrayList();
@@ -29,6 +37,11 @@ namespace cytanor.report.formula.ast
 						argument.setReferencing(formula);
 					}
 				}
+			}
+			// The summary records the formula that uses it, so it is computed.
+			if (functionCode == 1020 && formula.GetFormulaField() != null)
+			{
+				GetSummaryField(formula).addReferenceHolder(formula.GetFormulaField());
 			}
 		}
 
@@ -136,7 +149,7 @@ namespace cytanor.report.formula.ast
 				return java.lang.Integer.valueOf(java.lang.Math.signum(((java.lang.Number)a).doubleValue()) > 0 ? 1 : ((java.lang.Number)a).doubleValue() < 0 ? -1 : 0);
 			case 1002: return ToInt(a);
 			case 1003: return RoundNumber(a, b, 4);
-			case 1004: return Truncate(a, b);
+			case 1004: return n == 1 ? ToNumberValue(a) : Truncate(a, b);
 			case 1005: return Remainder(a, b);
 			case 1006: return Sin(a);
 			case 1007: return Cos(a);
@@ -149,7 +162,14 @@ namespace cytanor.report.formula.ast
 			case 1015: return a == null ? null : RoundToBase(a, b, 2);
 			case 1016: return a == null ? null : RoundToBase(a, b, 3);
 			case 1017: return a == null ? null : RoundToBase(a, b, 4);
-			case 1018: return a == null ? null : RoundToBase(a, b, 0);
+			case 1018: return RoundNumber(a, b, 0);
+			// Percent of: the group's summary over the report's (the node's two summaries)
+			case 1039:
+			case 1040:
+			case 1041:
+			case 1042:
+			case 1043:
+			case 1044: return PercentOf(a, b);
 			// Finance
 			case 1050: return Ddb(a, b, c, d, e);
 			case 1051: return n == 3 ? FutureValue(a, b, c) : n == 4 ? FutureValue(a, b, c, d) : FutureValue(a, b, c, d, e);
@@ -178,7 +198,7 @@ namespace cytanor.report.formula.ast
 				switch (n)
 				{
 				case 1: return builtins.FormatValue(a, null, null, null);
-				case 2: return builtins.FormatValue(a, b, null, null);
+				case 2: return a is java.lang.Number && b is string ? builtins.FormatNumberOrDate(a, b, null, null, null) : builtins.FormatValue(a, b, null, null);
 				case 3: return builtins.FormatDefault(a, b, c);
 				case 4: return builtins.FormatValue(a, b, c, d);
 				default: return builtins.FormatNumberOrDate(a, b, c, d, e);
@@ -202,6 +222,9 @@ namespace cytanor.report.formula.ast
 			case 1094: return n == 1 ? JoinWithSpace((object[])a) : Join((object[])a, b);
 			case 1095: return n == 3 ? SearchWithDefaults(a, b, c) : Split(a, n > 1 ? b : " ", n > 2 ? c : java.lang.Integer.valueOf(-1), n > 3 ? d : java.lang.Integer.valueOf(0));
 			case 1098: return ToTitleCase(a);
+			case 1296: return FillPattern(a, b);
+			case 1297: return builtins.LikeMatch(a, b);
+			case 1298: return a == null ? null : Soundex((string)a);
 			case 1272: return ExtractString(a, b, c);
 			case 1335: return a == null || b == null ? null : IndexOf((string)a, (string)b);
 			case 1337: return a == null ? null : UrlDecode((string)a);
@@ -330,6 +353,8 @@ namespace cytanor.report.formula.ast
 			case 1225:
 			case 1514: return GetPageNumber();
 			case 1228: return GetSpecialValue(formula, SpecialField.RECORD_NUMBER);
+			case 1233: return java.lang.Boolean.valueOf(((IFieldContext)formula).GetFieldKind().GetRowSource().isFirst());
+			case 1234: return java.lang.Boolean.valueOf(((IFieldContext)formula).GetFieldKind().GetRowSource().isLast());
 			case 1246: return GetReportTitle(formula);
 			case 1247: return GetComments(formula);
 			case 1249: return GetAuthor(formula);
@@ -505,6 +530,40 @@ namespace cytanor.report.formula.ast
 			}
 			lastRandom = random.nextDouble();
 			return java.lang.Double.valueOf(lastRandom);
+		}
+
+		/// <summary>The Soundex code of a text: its first letter and the digits of the sounds after it, four characters.</summary>
+		private static string Soundex(string text)
+		{
+			string codes = "01230120022455012623010202";
+			java.lang.StringBuilder result = new java.lang.StringBuilder();
+			char last = '0';
+			foreach (char c in text.ToUpperInvariant())
+			{
+				if (c < 'A' || c > 'Z')
+				{
+					continue;
+				}
+				char code = codes[c - 'A'];
+				if (result.length() == 0)
+				{
+					result.append(c);
+				}
+				else if (code != '0' && code != last)
+				{
+					result.append(code);
+				}
+				// H and W do not part two letters of the same sound; vowels do.
+				if (c != 'H' && c != 'W')
+				{
+					last = code;
+				}
+				if (result.length() == 4)
+				{
+					break;
+				}
+			}
+			return result.length() == 0 ? "" : java.lang.String.instancehelper_substring(result.append("000").toString(), 0, 4);
 		}
 
 		private string MonthName(java.lang.Number month, bool abbreviate)

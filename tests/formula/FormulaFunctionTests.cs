@@ -1,0 +1,57 @@
+using System.Linq;
+using cytanor.report;
+using Xunit;
+
+namespace tests.formula
+{
+    // Formula fields in the orders report (tests/render/RenderTests.cs), placed in one of its sections, print the
+    // values of the formula language's functions.
+    public class FormulaFunctionTests
+    {
+        private static string Print(string formula, string section)
+        {
+            var (engine, _, group) = tests.render.RenderTests.OrdersReport("java");
+            var field = engine.getFields().addFormulaField("f", formula, FormulaField.FORMULA_USER);
+            var place = section == "details" ? engine.getArea(Engine.DETAILS) : section == "group" ? group.Footer : engine.getArea(Engine.REPORT_FOOTER);
+            place.getSection(0).addFieldElement(field, 6000, 0, 3000, 300);
+            ReportRun.Render(engine);
+            // The formula field's texts: x from 6000 on, plus the page's left margin of 1440.
+            return string.Join("|", Enumerable.Range(1, engine.getPageCount()).SelectMany(page => ReportRun.Texts(engine.getPageData(page))).Where(t => t.x >= 7440).Select(t => t.text));
+        }
+
+        [Theory]
+        [InlineData("Abs(3)", "report", "3")]
+        [InlineData("Left(\"abc\", 2)", "report", "ab")]
+        [InlineData("Round(2.5)", "report", "3")]
+        [InlineData("Mid(\"abcdef\", 2, 3)", "report", "bcd")]
+        [InlineData("Remainder(17, 5)", "report", "2")]
+        [InlineData("MonthName(3)", "report", "March")]
+        [InlineData("ReplicateString(\"ab\", 2)", "report", "abab")]
+        [InlineData("RoundUp(2.11, 1)", "report", "2.2")]
+        [InlineData("Truncate(-2.7)", "report", "-2")]
+        [InlineData("ToText(1234.5, \"#,##0.00\")", "report", "1,234.50")]
+        [InlineData("ToText(7, \"000\")", "report", "007")]
+        [InlineData("Sum({Orders.amount})", "report", "135.5")]
+        [InlineData("Count({Orders.amount})", "report", "7")]
+        [InlineData("Sum({Orders.amount}, {Orders.region})", "group", "60.5|38|37")]
+        [InlineData("PercentOfSum({Orders.amount}, {Orders.region})", "group", "44.649|28.044|27.306")]
+        [InlineData("ToText(OnFirstRecord)", "details", "true|false|false|false|false|false|false")]
+        [InlineData("ToText(OnLastRecord)", "details", "false|false|false|false|false|false|true")]
+        [InlineData("Picture(\"1234567890\", \"(xxx) xxx-xxxx\")", "report", "(123) 456-7890")]
+        [InlineData("ToText(LooksLike(\"abc\", \"a*\"))", "report", "true")]
+        [InlineData("Soundex(\"Robert\")", "report", "R163")]
+        public void FunctionsPrintTheirValues(string formula, string section, string expected)
+        {
+            Assert.Equal(expected, Print(formula, section));
+        }
+
+        // A wrong argument type is refused with the formula's type-mismatch error (fha, 2099).
+        [Fact]
+        public void AWrongArgumentTypeIsRefused()
+        {
+            var engine = tests.render.RenderTests.OrdersReport("java").engine;
+            var e = Assert.ThrowsAny<ReportException>(() => FormulaField.checkFormula("Abs(\"x\")", false, engine));
+            Assert.Equal(2099, e.getErrorCode());
+        }
+    }
+}
