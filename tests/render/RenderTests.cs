@@ -80,6 +80,29 @@ namespace tests.render
 
             Assert.Equal(new[] { "North", "10", "20", "5", "10", "15", "South", "7", "14", "7" }, texts);
         }
+
+        // The orders' groups sorted by their sum of amount (in the group footer), largest first: all groups, or the top
+        // two with the other records discarded.
+        [Theory]
+        [InlineData(BySummaryOrder.SORT_ALL, "East 40 15.5 5 60.5 North 8 30 38 West 25 12 37")]
+        [InlineData(BySummaryOrder.SORT_TOP_N, "East 40 15.5 5 60.5 North 8 30 38")]
+        public void GroupsSortBySummary(int sortType, string expected)
+        {
+            var (engine, table, group) = OrdersReport("java");
+            var sum = engine.getFields().addSummaryField(table.getDatabaseField("amount"), SummaryField.SUM, "total");
+            sum.setGroup(group);
+            group.Footer.getSection(0).addFieldElement(sum, 3200, 0, 2000, 300);
+            var order = new BySummaryOrder();
+            order.addSummaryField(sum);
+            order.setSortType(sortType);
+            order.setN(2);
+            order.setOther(BySummaryOrder.OTHER_RECORDS_DISCARD);
+            group.setBySummaryOrder(order);
+
+            var texts = ReportRun.Texts(ReportRun.Render(engine).getPageData(1)).Select(t => t.text);
+
+            Assert.Equal(expected, string.Join(" ", texts));
+        }
     
         // A subreport in the report footer prints its own rows, from its own table source and data.
         [Fact]

@@ -159,14 +159,15 @@ namespace cytanor.report
 		internal virtual void ComputeGroups(int groupIndex)
 		{
 			int rowCount = this.rowSource.getRowCount();
+			int currentRow = this.rowSource.GetColumnCount();
 			object[] indexes = new object[rowCount];
 			java.util.ArrayList starts = new java.util.ArrayList();
 			java.util.ArrayList values = new java.util.ArrayList();
 			object lastKey = null;
 			for (int row = 0; row < rowCount; row++)
 			{
-				this.rowSource.SetCurrentRow(row);
-				object key = this.rowSource.GetValueAt(false, groupIndex);
+				this.rowSource.SetCurrentRow(row + 1);
+				object key = this.rowSource.GetFieldValue(false, this.rowSource.getGroup(groupIndex).getField());
 				if (row == 0 || !Equal(key, lastKey))
 				{
 					starts.add(java.lang.Integer.valueOf(row));
@@ -210,6 +211,7 @@ namespace cytanor.report
 				}
 			}
 			this.groupIndexes = indexes;
+			this.rowSource.SetCurrentRow(currentRow);
 		}
 
 		private static bool Equal(object a, object b)
