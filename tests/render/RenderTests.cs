@@ -103,6 +103,21 @@ namespace tests.render
 
             Assert.Equal(expected, string.Join(" ", texts));
         }
+
+        // A multi-value prompt placed in the report header prints the values it is given as a list.
+        [Fact]
+        public void MultiValuePromptPrintsItsValues()
+        {
+            var (engine, _, _) = OrdersReport("java");
+            var prompt = engine.getFields().addPromptField("regions", "Regions", Field.STRING);
+            prompt.setAllowMultipleValues(true);
+            engine.getArea(Engine.REPORT_HEADER).getSection(0).addFieldElement(prompt, 0, 0, 4000, 300);
+            engine.setPrompt("regions", "['East', 'West']");
+
+            var texts = ReportRun.Texts(ReportRun.Render(engine).getPageData(1));
+
+            Assert.Equal("[East, West]", texts[0].text);
+        }
     
         // A subreport in the report footer prints its own rows, from its own table source and data.
         [Fact]

@@ -48,7 +48,7 @@ namespace cytanor.report
 
 		/// <summary>
 		/// The text the value element shows for value: booleans in its output type, numbers in its number format,
-		/// dates and times in the system styles, anything else as its text.
+		/// dates and times in the system styles, several values as a list of these, anything else as its text.
 		/// </summary>
 		public static string ResolveValue(AbstractValueElement element, ReportRendererBase renderer, object value)
 		{
@@ -80,6 +80,20 @@ namespace cytanor.report
 			if (value is java.util.Date date)
 			{
 				return java.text.DateFormat.getDateTimeInstance(java.text.DateFormat.MEDIUM, java.text.DateFormat.MEDIUM, locale).format(date);
+			}
+			if (value is object[] values)
+			{
+				// several values (a multi-value prompt) as PromptUtils writes a list: [a, b]
+				java.lang.StringBuilder sb = new java.lang.StringBuilder().append('[');
+				for (int i = 0; i < values.Length; i++)
+				{
+					if (i > 0)
+					{
+						sb.append(", ");
+					}
+					sb.append(ResolveValue(element, renderer, values[i]));
+				}
+				return sb.append(']').toString();
 			}
 			return java.lang.Object.instancehelper_toString(value);
 		}
