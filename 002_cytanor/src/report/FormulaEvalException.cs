@@ -13,6 +13,7 @@ namespace cytanor.report
 		private int x;
 		private int y;
 		private int page;
+		private readonly int pageBase;
 		private readonly int parentPage;
 		private object marker;
 
@@ -22,14 +23,19 @@ namespace cytanor.report
 		public FormulaEvalException(ReportRendererBase renderer)
 		{
 			this.renderer = renderer;
-			this.page = renderer.GetCurrentPage();
+			// The page being laid out and the page numbering's base (its page number is page - base).
+			this.page = renderer.printWidth;
+			this.pageBase = renderer.printHeight;
 			ReportRendererBase parent = renderer.GetParentRenderer();
-			this.parentPage = parent != null ? parent.GetCurrentPage() : this.page;
+			this.parentPage = parent != null ? parent.printWidth : this.page;
 			java.util.ArrayList pending = renderer.GetPendingItems();
-			if (pending != null)
+			if (pending == null)
 			{
-				pending.add(this);
+				// The first such value: the pages are held until the page count is known.
+				renderer.SetUsingTotalPage(true);
+				renderer.SetFields(pending = new java.util.ArrayList());
 			}
+			pending.add(this);
 		}
 
 		protected FormulaEvalException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -92,7 +98,20 @@ namespace cytanor.report
 			{
 				return;
 			}
-			this.renderer.WriteElement(this.x, this.y, this.element.getWidth(), this.element.getHeight(), this.element, this.renderer.auxStream);
+			// The element is evaluated as on its own page: that page's number, and OG pages in all.
+			int pages = this.renderer.printWidth, pagesBase = this.renderer.printHeight;
+			this.renderer.printWidth = this.page;
+			this.renderer.printHeight = this.pageBase;
+			this.renderer.SetPageLimit(this.OG);
+			try
+			{
+				this.renderer.WriteElement(this.x, this.y, this.element.getWidth(), this.element.getHeight(), this.element, this.renderer.auxStream);
+			}
+			finally
+			{
+				this.renderer.printWidth = pages;
+				this.renderer.printHeight = pagesBase;
+			}
 		}
 	}
 }

@@ -210,7 +210,18 @@ namespace cytanor.report
 			{
 				return element.Label;
 			}
-			object value = renderer.GetDataSource().GetFieldValue(false, element.getField());
+			object value;
+			try
+			{
+				value = renderer.GetDataSource().GetFieldValue(false, element.getField());
+			}
+			catch (FormulaEvalException ex)
+			{
+				// A value known only later (the page count) is filled in by the renderer's pending items.
+				ex.D(element);
+				renderer.GetElementValue(element, ex);
+				throw;
+			}
 			return (value == null) ? null : ElementUtil.ResolveValue(element, renderer, value);
 		}
 

@@ -938,6 +938,12 @@ namespace cytanor.report.renderer.doc.controller
       return this.RenderFieldElement(b, i, (BoxCommand) null);
     }
 
+    /// <summary>A pending field element (FormulaEvalException.write), laid out again now that its value is known.</summary>
+    protected internal override void WriteElement(int x, int y, int width, int height, Element e, cytanor.shared.utils.MemoryStream ms)
+    {
+      this.MeasureFieldElement((@base.FieldFormatter) ElementRenderer.getElementState(e), height);
+    }
+
     public override void DrawText(int i1, int i2, int i3, int i4, string s1, string s2)
     {
       this.visitor.DrawLink(i1, i2, i3, i4, GeneralPropertyFormulas.NormalizeUrl(s1), s2);
