@@ -81,6 +81,32 @@ namespace tests.render
             Assert.Equal(new[] { "North", "10", "20", "5", "10", "15", "South", "7", "14", "7" }, texts);
         }
     
+        // Over two pages (the sales report with 60 rows): page N of M and the total page count in the page footer, as
+        // special fields and as the formulas PageNofM and TotalPageCount, print each page's number and the count.
+        [Fact]
+        public void PageNofMAndTotalPageCountPrintTheNumberOfPages()
+        {
+            Engine Render(string format)
+            {
+                var engine = NumberTextTests.AmountsReport(format, 60, false);
+                var footer = engine.getArea(Engine.PAGE_FOOTER).getSection(0);
+                var fields = engine.getFields();
+                footer.addFieldElement(fields.getSpecialField(SpecialField.PAGE_N_OF_M), 0, 0, 2000, 300);
+                footer.addFieldElement(fields.getSpecialField(SpecialField.TOTAL_PAGE_COUNT), 2000, 0, 1000, 300);
+                footer.addFieldElement(fields.addFormulaField("nOfM", "PageNofM", FormulaField.FORMULA_USER), 3000, 0, 2000, 300);
+                footer.addFieldElement(fields.addFormulaField("pages", "TotalPageCount", FormulaField.FORMULA_USER), 5000, 0, 1000, 300);
+                return ReportRun.Render(engine);
+            }
+            string[] Footer(int page) => new[] { "$PageOf(" + page + ",2)$", "2", "$PageOf(" + page + ",2)$", "2" };
+
+            var engine = Render("java");
+
+            Assert.Equal(2, engine.getPageCount());
+            for (int page = 1; page <= 2; page++)
+                Assert.Equal(Footer(page), ReportRun.Texts(engine.getPageData(page)).Select(t => t.text).TakeLast(4));
+            Assert.Equal(Footer(1), ReportRun.PdfTexts(ReportRun.File(Render("pdf"))).TakeLast(4).Select(t => t.Replace("\\", "")));
+        }
+    
         // A subreport in the report footer prints its own rows, from its own table source and data.
         [Fact]
         public void SubreportPrintsItsOwnRows()

@@ -4,9 +4,11 @@ namespace cytanor.report
 	/// Thrown when a value can't be known yet while a page is laid out (the total page count, "page N of M").
 	/// The exception stays in its renderer's pending items as a placeholder: it remembers the page it came
 	/// up on and, once the renderer has the value, writes the element into that page (<see cref="write"/>).
+	/// Neither an Exception nor an Error, it passes through a formula's evaluation unchanged (FormulaBuiltins
+	/// rethrows such throwables as they are), so a formula field that reads the page count is pending too.
 	/// </summary>
 	[System.Serializable]
-	public class FormulaEvalException : java.lang.RuntimeException
+	public class FormulaEvalException : java.lang.Throwable
 	{
 		private readonly ReportRendererBase renderer;
 		private Element element;
@@ -103,6 +105,8 @@ namespace cytanor.report
 			this.renderer.printWidth = this.page;
 			this.renderer.printHeight = this.pageBase;
 			this.renderer.SetPageLimit(this.OG);
+			// Formula values kept from the last item's page are read again, as when an area is rendered.
+			this.renderer.SetFormulaFields(this.renderer.formulaFields, 0);
 			try
 			{
 				this.renderer.WriteElement(this.x, this.y, this.element.getWidth(), this.element.getHeight(), this.element, this.renderer.auxStream);
