@@ -52,7 +52,8 @@ namespace cytanor.report
         }
         
         /// <summary>
-        /// The total is the configured page limit, not a count of the pages actually produced.
+        /// The page count set by SetPageLimit: 1 on one endless page, else the pending item's page count while
+        /// its element is written (FormulaEvalException.write).
         /// </summary>
         [LineNumberTable((ushort)5621)]
         internal virtual int GetTotalPages()
