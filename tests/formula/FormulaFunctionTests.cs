@@ -40,6 +40,7 @@ namespace tests.formula
         [InlineData("Picture(\"1234567890\", \"(xxx) xxx-xxxx\")", "report", "(123) 456-7890")]
         [InlineData("ToText(LooksLike(\"abc\", \"a*\"))", "report", "true")]
         [InlineData("Soundex(\"Robert\")", "report", "R163")]
+        [InlineData("Escape(\"a b/ü\")", "report", "a+b%2F%C3%BC")]
         public void FunctionsPrintTheirValues(string formula, string section, string expected)
         {
             Assert.Equal(expected, Print(formula, section));

@@ -11,12 +11,18 @@ namespace cytanor.report.formula.ast
 	/// </summary>
 	public partial class FormulaFunctions
 	{
-		/// <summary>The expected types the argument checks name in their errors: number or currency, number, text.</summary>
+		/// <summary>The expected types the argument checks name in their errors: number or currency, number, text;
+		/// the escape of each byte value for UrlEncode ("%" and two hex digits).</summary>
 		static FormulaFunctions()
 		{
 			AlternateTypes = new int[] { Evaluable.NUMBER, Evaluable.CURRENCY };
 			NumberTypes = new int[] { Evaluable.NUMBER };
 			DateTypes = new int[] { Evaluable.STRING };
+			PercentEncodingTable = new string[256];
+			for (int i = 0; i < PercentEncodingTable.Length; i++)
+			{
+				PercentEncodingTable[i] = "%" + i.ToString("X2");
+			}
 		}
 
 		public override IAstNode[] GetChildren()
