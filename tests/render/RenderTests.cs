@@ -104,7 +104,8 @@ namespace tests.render
             Assert.Equal(expected, string.Join(" ", texts));
         }
 
-        // A multi-value prompt placed in the report header prints the values it is given as a list.
+        // A multi-value prompt placed in the report header prints the values it is given as a list; a range prompt
+        // its range, the limits in the field's format.
         [Fact]
         public void MultiValuePromptPrintsItsValues()
         {
@@ -113,10 +114,15 @@ namespace tests.render
             prompt.setAllowMultipleValues(true);
             engine.getArea(Engine.REPORT_HEADER).getSection(0).addFieldElement(prompt, 0, 0, 4000, 300);
             engine.setPrompt("regions", "['East', 'West']");
+            var range = engine.getFields().addPromptField("amounts", "Amounts", Field.NUMBER);
+            range.setDiscreteOrRangeType(PromptField.RANGE_VALUE);
+            engine.getArea(Engine.REPORT_HEADER).getSection(0).addFieldElement(range, 0, 300, 4000, 300);
+            engine.setPrompt("amounts", "10 _to_ 40");
 
             var texts = ReportRun.Texts(ReportRun.Render(engine).getPageData(1));
 
             Assert.Equal("[East, West]", texts[0].text);
+            Assert.Equal("10 _to_ 40", texts[1].text);
         }
     
         // Over two pages (the sales report with 60 rows): page N of M and the total page count in the page footer, as

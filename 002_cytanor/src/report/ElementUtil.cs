@@ -48,7 +48,8 @@ namespace cytanor.report
 
 		/// <summary>
 		/// The text the value element shows for value: booleans in its output type, numbers in its number format,
-		/// dates and times in the system styles, several values as a list of these, anything else as its text.
+		/// dates and times in the system styles, several values as a list of these, a range as its limits in these,
+		/// anything else as its text.
 		/// </summary>
 		public static string ResolveValue(AbstractValueElement element, ReportRendererBase renderer, object value)
 		{
@@ -94,6 +95,20 @@ namespace cytanor.report
 					sb.append(ResolveValue(element, renderer, values[i]));
 				}
 				return sb.append(']').toString();
+			}
+			if (value is FormulaRange range)
+			{
+				// a range (a range prompt) as PromptUtils writes one: a to b, _ at an excluded limit, upto b / upfrom a when open
+				string from = ResolveValue(element, renderer, range.getFrom()), to = ResolveValue(element, renderer, range.getTo());
+				if (range.getFrom() == null)
+				{
+					return (range.isHighLimitIncluded() ? "upto " : "upto_ ") + to;
+				}
+				if (range.getTo() == null)
+				{
+					return (range.isLowLimitIncluded() ? "upfrom " : "upfrom_ ") + from;
+				}
+				return from + (range.isLowLimitIncluded() ? " " : " _") + "to" + (range.isHighLimitIncluded() ? " " : "_ ") + to;
 			}
 			return java.lang.Object.instancehelper_toString(value);
 		}
