@@ -203,11 +203,16 @@ namespace tests.render
                 ts.addColumn(column.getName(), column.getDataType());
                 engine.getArea(Engine.DETAILS).getSection(0).addFieldElement(ts.getDatabaseField(i), 3000 * i, 0, 2800, 300);
             }
+            if (kind == "jdbc")
+            {
+                // A record selection on the JDBC table is translated to SQL (a function as its ODBC escape) and selects its rows.
+                engine.setSF("UpperCase({render_orders.item}) = \"INK\"");
+                Assert.Equal("({fn UCASE(render_orders.item)} = 'INK')", engine.ReportModel.GetPrimaryFormula().toSql((cytanor.report.database.sql.SqlSyntax)ds.getDataFactory(), null, false).getSqlResult());
+            }
 
             var texts = ReportRun.Texts(ReportRun.Render(engine).getPageData(1)).Select(t => t.text).ToList();
 
-            Assert.Equal(4, texts.Count);
-            Assert.Equal(("1", "Pen", "2", "Ink"), (texts[0].Substring(0, 1), texts[1], texts[2].Substring(0, 1), texts[3]));
+            Assert.Equal(kind == "jdbc" ? "2|Ink" : "1|Pen|2|Ink", string.Join("|", texts.Select(t => t.Split('.')[0])));
         }
     }
 }

@@ -23,6 +23,18 @@ namespace cytanor.report.formula.ast
 			{
 				PercentEncodingTable[i] = "%" + i.ToString("X2");
 			}
+			// toSql's ODBC scalar function ({fn NAME(args)}) of each function whose every form has one; IsNull's is
+			// the postfix text. A function without an entry has no database form.
+			functionNames = new cytanor.lib.list.IntStringMap();
+			int[] sqlCodes = { 1000, 1001, 1003, 1006, 1007, 1008, 1009, 1011, 1012, 1013, 1070, 1072, 1073, 1074, 1075, 1081, 1082,
+				1083, 1086, 1087, 1088, 1090, 1091, 1114, 1115, 1116, 1118, 1119, 1120, 1124, 1125, 1222 };
+			string[] sqlNames = { "ABS", "SIGN", "ROUND", "SIN", "COS", "TAN", "ATAN", "SQRT", "EXP", "LOG", "LENGTH", "LTRIM", "RTRIM",
+				"UCASE", "LCASE", "REPEAT", "SPACE", "LOCATE", "SUBSTRING", "LEFT", "RIGHT", "CHAR", "ASCII", "YEAR", "MONTH",
+				"DAYOFMONTH", "HOUR", "MINUTE", "SECOND", "TIMESTAMPADD", "TIMESTAMPDIFF", "IS NULL" };
+			for (int i = 0; i < sqlCodes.Length; i++)
+			{
+				functionNames.put(sqlCodes[i], sqlNames[i]);
+			}
 		}
 
 		public override IAstNode[] GetChildren()
