@@ -143,6 +143,9 @@ namespace tests.render
             for (int page = 1; page <= 2; page++)
                 Assert.Equal(Footer(page), ReportRun.Texts(engine.getPageData(page)).Select(t => t.text).TakeLast(4));
             Assert.Equal(Footer(1), ReportRun.PdfTexts(ReportRun.File(Render("pdf"))).TakeLast(4).Select(t => t.Replace("\\", "")));
+            var svg = Render("svg");
+            for (int page = 1; page <= 2; page++)
+                Assert.Equal(Footer(page), System.Xml.Linq.XDocument.Load(new System.IO.MemoryStream(svg.getPageData(page))).Descendants().Where(e => e.Name.LocalName == "text").Select(e => e.Value).TakeLast(4));
         }
     
         // A subreport in the report footer prints its own rows, from its own table source and data.

@@ -217,7 +217,7 @@ namespace cytanor.report
 				int cy = AdjustForBorder(cu, cv, cw, cx, (global::cytanor.report.BorderProperties)e, ct);
 				byte[][] cz = BeginClip(ct, e, cx);
 				this.SetCurrentElement(e);
-				WriteElement(0, 0, cw, cx, e, ct);
+				base.WriteElement(0, 0, cw, cx, e, ct);
 				textLayouter.WriteTextElement(e);
 				FlushBullets();
 				global::cytanor.report.svg.SVGUtils.writeBytes(ct, cz);
@@ -227,6 +227,19 @@ namespace cytanor.report
 			{
 				return 0;
 			}
+		}
+		
+		/// <summary>A pending value (the page count): the marker is the place its section was laid out at.</summary>
+		protected internal override object GetElementValue(global::cytanor.report.Element e, global::cytanor.report.FormulaEvalException ex)
+		{
+			ex.i(new global::java.awt.Point(GetRowIndex(), GetColumnIndex()));
+			return null;
+		}
+		
+		/// <summary>A pending field element (FormulaEvalException.write), written now that its value is known.</summary>
+		protected internal override void WriteElement(int x, int y, int width, int height, global::cytanor.report.Element e, global::cytanor.shared.utils.MemoryStream ms)
+		{
+			this.RenderClippedElement(e, height);
 		}
 		
 		protected internal override int GetRowIndex()
@@ -548,6 +561,9 @@ namespace cytanor.report
 					for (int df = 0; df < dd.size(); df++)
 					{
 						global::cytanor.report.FormulaEvalException dg = (global::cytanor.report.FormulaEvalException)dd.get(df);
+						// The element is written where its section was laid out.
+						SetRowIndex(((global::java.awt.Point)dg.pk()).x);
+						SetColumnIndex(((global::java.awt.Point)dg.pk()).y);
 						dg.write(cv);
 					}
 					this.auxStream.write(de, de.Length - 13, 13);
