@@ -82,20 +82,34 @@ namespace tests.render
         }
 
         // The orders' groups sorted by their sum of amount (in the group footer), largest first: all groups, or the top
-        // two with the other records discarded.
+        // two with the other records discarded; or, within each region, its products or its days by month, the top one.
         [Theory]
-        [InlineData(BySummaryOrder.SORT_ALL, "East 40 15.5 5 60.5 North 8 30 38 West 25 12 37")]
-        [InlineData(BySummaryOrder.SORT_TOP_N, "East 40 15.5 5 60.5 North 8 30 38")]
-        public void GroupsSortBySummary(int sortType, string expected)
+        [InlineData(BySummaryOrder.SORT_ALL, null, 2, "East 40 15.5 5 60.5 North 8 30 38 West 25 12 37")]
+        [InlineData(BySummaryOrder.SORT_TOP_N, null, 2, "East 40 15.5 5 60.5 North 8 30 38")]
+        [InlineData(BySummaryOrder.SORT_TOP_N, "product", 1, "East Widget 40 5 45 North Gadget 30 30 West Gadget 25 25")]
+        [InlineData(BySummaryOrder.SORT_TOP_N, "day", 1, "East January 2024 10 15 25")]
+        public void GroupsSortBySummary(int sortType, string inner, int n, string expected)
         {
             var (engine, table, group) = OrdersReport("java");
+            if (inner != null)
+            {
+                table.addColumn("day", Field.DATE, null);
+                group = engine.CreateGroup(table.getDatabaseField(inner));
+                group.Header.getSection(0).addFieldElement(engine.getFields().AddGroupNameField(group), 0, 0, 3000, 300);
+            }
+            if (inner == "day") // East's orders of two days in January (25) and one in February (20)
+            {
+                group.setSectionWillBePrinted(Group.PRINT_FOR_EACH_MONTH);
+                engine.setData(new[] { "Orders.region", "Orders.day", "Orders.amount" }, new[] { ("2024-01-05", 10), ("2024-02-03", 20), ("2024-01-20", 15) }
+                    .Select(r => new object[] { "East", java.sql.Date.valueOf(r.Item1), java.lang.Double.valueOf(r.Item2) }).ToArray());
+            }
             var sum = engine.getFields().addSummaryField(table.getDatabaseField("amount"), SummaryField.SUM, "total");
             sum.setGroup(group);
             group.Footer.getSection(0).addFieldElement(sum, 3200, 0, 2000, 300);
             var order = new BySummaryOrder();
             order.addSummaryField(sum);
             order.setSortType(sortType);
-            order.setN(2);
+            order.setN(n);
             order.setOther(BySummaryOrder.OTHER_RECORDS_DISCARD);
             group.setBySummaryOrder(order);
 

@@ -152,9 +152,11 @@ namespace cytanor.report
 		}
 
 		/// <summary>
-		/// Ranks the groups of level groupIndex (0-based) of the row source by the first summary field: the rows of
-		/// one group follow each other, the summary is read at the group's first row. Groups past N of a top/bottom
-		/// order go to the other group unless they keep their own one.
+		/// Ranks the groups of level groupIndex (0-based) of the row source by the first summary field, within each
+		/// group of the level above: the rows of one group follow each other, a group starts where the row source's
+		/// marker (the outermost 1-based group level whose key changes at the row, as the grouping set it) is at
+		/// most groupIndex + 1, a parent group where it is at most groupIndex; the summary is read at the group's
+		/// first row. Groups past N of a top/bottom order go to the other group unless they keep their own one.
 		/// </summary>
 		internal virtual void ComputeGroups(int groupIndex)
 		{
@@ -163,16 +165,21 @@ namespace cytanor.report
 			object[] indexes = new object[rowCount];
 			java.util.ArrayList starts = new java.util.ArrayList();
 			java.util.ArrayList values = new java.util.ArrayList();
-			object lastKey = null;
+			int[] parents = new int[rowCount];
+			int parentStart = 0;
 			for (int row = 0; row < rowCount; row++)
 			{
 				this.rowSource.SetCurrentRow(row + 1);
-				object key = this.rowSource.GetFieldValue(false, this.rowSource.getGroup(groupIndex).getField());
-				if (row == 0 || !Equal(key, lastKey))
+				int marker = (sbyte)this.rowSource.GetRowSource().GetCellFlag(row);
+				if (row == 0 || (marker > 0 && marker <= groupIndex + 1))
 				{
+					if (marker <= groupIndex)
+					{
+						parentStart = starts.size();
+					}
+					parents[starts.size()] = parentStart;
 					starts.add(java.lang.Integer.valueOf(row));
 					values.add(this.summaryFields.isEmpty() ? null : this.rowSource.GetFieldValue(false, this.getSummaryField(0)));
-					lastKey = key;
 				}
 			}
 			int groupCount = starts.size();
@@ -182,12 +189,12 @@ namespace cytanor.report
 				order[i] = i;
 			}
 			bool descending = this.sortType == SORT_TOP_N || (this.sortType == SORT_ALL && this.sortDirection == DIRECTION_DESCENDING);
-			// a stable insertion sort keeps groups with equal summaries in row order
+			// a stable insertion sort keeps groups with equal summaries in row order, and each parent's groups in place
 			for (int i = 1; i < groupCount; i++)
 			{
 				int current = order[i];
 				int j = i - 1;
-				while (j >= 0 && Compare(values.get(order[j]), values.get(current), descending) > 0)
+				while (j >= 0 && parents[order[j]] == parents[current] && Compare(values.get(order[j]), values.get(current), descending) > 0)
 				{
 					order[j + 1] = order[j];
 					j--;
@@ -200,8 +207,9 @@ namespace cytanor.report
 				int g = order[rank];
 				int from = ((java.lang.Integer)starts.get(g)).intValue();
 				int to = g + 1 < groupCount ? ((java.lang.Integer)starts.get(g + 1)).intValue() : rowCount;
-				object entry = java.lang.Integer.valueOf(rank);
-				if (limited && rank >= this.n && this.other != OTHER_RECORDS_LEAVE_IN_OWN_GROUP)
+				// a parent's groups take the places from its first group on
+				object entry = java.lang.Integer.valueOf(rank - parents[g]);
+				if (limited && rank - parents[g] >= this.n && this.other != OTHER_RECORDS_LEAVE_IN_OWN_GROUP)
 				{
 					entry = this.otherName;
 				}
@@ -212,11 +220,6 @@ namespace cytanor.report
 			}
 			this.groupIndexes = indexes;
 			this.rowSource.SetCurrentRow(currentRow);
-		}
-
-		private static bool Equal(object a, object b)
-		{
-			return a == null ? b == null : b != null && java.lang.Object.instancehelper_equals(a, b);
 		}
 
 		/// <summary>Nulls sort first; numbers by value, everything else by its text.</summary>
