@@ -161,6 +161,26 @@ namespace tests.render
             Assert.Equal(new[] { "Sales report", "Alpha", "12", "Beta", "30", "Gamma", "7", "Bolts", "Nuts" }, texts);
         }
     
+        // Page N of M and the total page count in a subreport's own section print in the java pages and the pdf: the
+        // parent holds its pages until the subreport's pending values are filled in.
+        [Fact]
+        public void PageNofMAndTotalPageCountPrintInASubreport()
+        {
+            Engine Render(string format)
+            {
+                var engine = SalesReport(format);
+                var sub = engine.getArea(Engine.REPORT_FOOTER).getSection(0).addSubreport(0, 0, 6000, 1000).getEngine();
+                var section = sub.getArea(Engine.REPORT_HEADER).getSection(0);
+                section.addFieldElement(sub.getFields().getSpecialField(SpecialField.PAGE_N_OF_M), 0, 0, 2000, 300);
+                section.addFieldElement(sub.getFields().getSpecialField(SpecialField.TOTAL_PAGE_COUNT), 2000, 0, 1000, 300);
+                return ReportRun.Render(engine);
+            }
+            var expected = new[] { "$PageOf(1,1)$", "1" };
+
+            Assert.Equal(expected, ReportRun.Texts(Render("java").getPageData(1)).Select(t => t.text).TakeLast(2));
+            Assert.Equal(expected, ReportRun.PdfTexts(ReportRun.File(Render("pdf"))).TakeLast(2).Select(t => t.Replace("\\", "")));
+        }
+    
         // Rows fetched through a data source configuration: the XML and JSON data factories chosen by class name
         // and JDBC from the PostgreSQL server .ci/run starts; the fetch fills the placed fields of the report.
         [Theory]

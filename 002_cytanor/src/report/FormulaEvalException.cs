@@ -35,6 +35,8 @@ namespace cytanor.report
 			{
 				// The first such value: the pages are held until the page count is known.
 				renderer.SetUsingTotalPage(true);
+				// A subreport's page is its parent's page: the parent holds its pages too (DocumentController.ResolvePendingItems, pl()).
+				parent?.SetUsingTotalPage(true);
 				renderer.SetFields(pending = new java.util.ArrayList());
 			}
 			pending.add(this);
