@@ -278,7 +278,7 @@ namespace cytanor.report
 			for (int index = 0; index < fieldElements.size(); index++)
 			{
 				FieldElement element = (FieldElement)fieldElements.@get(index);
-				element.WriteXml(pw, i);
+				element.WriteElementXml(pw, i);
 			}
 			pw.print(new StringBuilder().append(indent).append("<").append("/").append("Element").append(">\n")
 				.toString());

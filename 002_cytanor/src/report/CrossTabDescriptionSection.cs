@@ -389,7 +389,7 @@ namespace cytanor.report {
                         ((Text) element).WriteElementXml(pw, i + 1);
                         break;
                     case 36:
-                        ((FieldElement) element).WriteXml(pw, i + 1);
+                        ((FieldElement) element).WriteElementXml(pw, i + 1);
                         break;
                     case 37:
                         ((Line) element).setEndSection((Section) null);

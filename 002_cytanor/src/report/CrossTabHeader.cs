@@ -577,7 +577,7 @@ namespace cytanor.report
 			}
 			if (this.fieldElement != null)
 			{
-				this.fieldElement.WriteXml(pw, i + 1);
+				this.fieldElement.WriteElementXml(pw, i);
 			}
 			pw.print(indent + "<" + "/" + "Element" + ">\n");
 		}
