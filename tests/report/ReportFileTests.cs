@@ -91,6 +91,43 @@ namespace tests.report
             }
         }
 
+        // A crosstab on the orders report (rows region, columns product, sum of amount), its cells red and in the custom
+        // number format, a field in its corner: saved and loaded, its fields come back with their settings and print the same.
+        [Fact]
+        public void CrossTabKeepsItsCellSettingsAndRendersTheSame()
+        {
+            var (engine, table, _) = tests.render.RenderTests.OrdersReport("java");
+            var crossTab = engine.getArea(Engine.REPORT_FOOTER).getSection(0).addCrossTab(0, 0, null);
+            crossTab.getRows().add(table.getDatabaseField("region"));
+            crossTab.getColumns().add(table.getDatabaseField("product"));
+            crossTab.getBody().addSummaryField(table.getDatabaseField("amount"), SummaryField.SUM);
+            for (int i = 0; i < crossTab.getBody().getCellCount(); i++)
+            {
+                crossTab.getBody().getCell(i).getFieldElement(0).setFontColor(0xff0000);
+                crossTab.getBody().getCell(i).getFieldElement(0).setNumberFormatType(ValueProperties.USE_CUSTOM_FORMAT);
+            }
+            crossTab.getDescriptionSection().addFieldElement(engine.getFields().addFormulaField("corner", "\"Orders\"", 0), 0, 0, 1000, 230);
+            var file = new java.io.File(System.IO.Path.GetTempFileName());
+            try
+            {
+                RenderDataCache.saveEngine(file, engine);
+                var loaded = RenderDataCache.loadEngine(file, "java");
+                System.Func<CrossTabBody, object[]> settings = body => Enumerable.Range(0, body.getCellCount()).Select(i => body.getCell(i).getFieldElement(0))
+                    .Select(e => (object)(e.isBold(), e.getFontColor(), e.getNumberFormatType())).ToArray();
+                Assert.Equal(settings(crossTab.getBody()), settings(((CrossTab)loaded.getArea(Engine.REPORT_FOOTER).getSection(0).getElements()[0]).getBody()));
+                object[] Row(string region, string product, double amount) => new object[] { region, product, java.lang.Double.valueOf(amount) };
+                loaded.setData(new[] { "Orders.region", "Orders.product", "Orders.amount" }, new[] { Row("East", "Widget", 40), Row("East", "Gadget", 15.5),
+                    Row("East", "Widget", 5), Row("West", "Gadget", 25), Row("West", "Widget", 12), Row("North", "Widget", 8), Row("North", "Gadget", 30) });
+                string texts = ReportRun.AllTexts(ReportRun.Render(loaded));
+                Assert.Contains("|East|15.50|45.00|60.50|North|30.00|8.00|38.00|West|25.00|12.00|37.00|", texts);
+                Assert.Equal(ReportRun.AllTexts(ReportRun.Render(engine)), texts);
+            }
+            finally
+            {
+                file.delete();
+            }
+        }
+
         [Fact]
         public void SavedReportLoadsBackWholeAndRendersTheSameTexts()
         {
