@@ -54,13 +54,13 @@ namespace tests.crosstab
             var texts = ReportRun.Texts(engine.getPageData(1));
             string[] Line(string first) =>
                 texts.Where(t => t.y == texts.Single(f => f.text == first).y).OrderBy(t => t.x).Select(t => t.text).ToArray();
-            // The products across, then a line for each region: its Gadget and Widget cells and its total; then the
-            // column totals and the grand total. Each value is printed once, in its own cell.
-            Assert.Equal(new[] { "Gadget", "Widget" }, Line("Gadget").Take(2));
+            // The products and the total header across, then a line for each region: its Gadget and Widget cells and its
+            // total; then the total header, the column totals and the grand total. Each value is printed once, in its own cell.
+            Assert.Equal(new[] { "Gadget", "Widget", "Total" }, Line("Gadget"));
             Assert.Equal(new[] { "East", "15.50", "45.00", "60.50" }, Line("East"));
             Assert.Equal(new[] { "North", "30.00", "8.00", "38.00" }, Line("North"));
             Assert.Equal(new[] { "West", "25.00", "12.00", "37.00" }, Line("West"));
-            Assert.Equal(new[] { "70.50", "65.00", "135.50" }, Line("135.50").Skip(1));
+            Assert.Equal(new[] { "Total", "70.50", "65.00", "135.50" }, Line("135.50"));
             Assert.Equal(3 * 3 + 3, texts.Count(t => char.IsDigit(t.text[0])));
         }
     }

@@ -155,7 +155,7 @@ namespace tests.render
                 footer.addFieldElement(fields.addFormulaField("pages", "TotalPageCount", FormulaField.FORMULA_USER), 5000, 0, 1000, 300);
                 return ReportRun.Render(engine);
             }
-            string[] Footer(int page) => new[] { "$PageOf(" + page + ",2)$", "2", "$PageOf(" + page + ",2)$", "2" };
+            string[] Footer(int page) => new[] { "Page " + page + " of 2", "2", "Page " + page + " of 2", "2" };
 
             var engine = Render("java");
 
@@ -198,7 +198,7 @@ namespace tests.render
                 section.addFieldElement(sub.getFields().getSpecialField(SpecialField.TOTAL_PAGE_COUNT), 2000, 0, 1000, 300);
                 return ReportRun.Render(engine);
             }
-            var expected = new[] { "$PageOf(1,1)$", "1" };
+            var expected = new[] { "Page 1 of 1", "1" };
 
             Assert.Equal(expected, ReportRun.Texts(Render("java").getPageData(1)).Select(t => t.text).TakeLast(2));
             Assert.Equal(expected, ReportRun.PdfTexts(ReportRun.File(Render("pdf"))).TakeLast(2).Select(t => t.Replace("\\", "")));
