@@ -54,5 +54,52 @@ namespace tests.formula
             var e = Assert.ThrowsAny<ReportException>(() => FormulaField.checkFormula("Abs(\"x\")", false, engine));
             Assert.Equal(2099, e.getErrorCode());
         }
+
+        // Calendar1stQtr, Calendar2ndQrt and Calendar3rdQrt: from today to one quarter ahead, one to two, two to three.
+        [Theory]
+        [InlineData("CurrentDate + 10 in Calendar1stQtr", "true")]
+        [InlineData("CurrentDate + 100 in Calendar1stQtr", "false")]
+        [InlineData("CurrentDate + 130 in Calendar2ndQrt", "true")]
+        [InlineData("CurrentDate + 220 in Calendar3rdQrt", "true")]
+        public void CalendarQuartersRunFromToday(string formula, string expected)
+        {
+            Assert.Equal(expected, Print("ToText(" + formula + ")", "report"));
+        }
+
+        // A font colour formula of the amount field reads the field's value and the colour it has without the formula.
+        [Fact]
+        public void AFormatFormulaReadsTheFieldValueAndItsDefault()
+        {
+            var (engine, _, _) = tests.render.RenderTests.OrdersReport("java");
+            var amount = (FieldElement)engine.getArea(Engine.DETAILS).getSection(0).getElements()[0];
+            amount.setFontColor(0x00ff00);
+            amount.setFontColorFormula(engine.getFields().addFormulaField("c", "if CurrentFieldValue > 20 then Color(255, 0, 0) else DefaultAttribute", FormulaField.FORMULA_PROPERTY));
+            var colors = new Colors { data = ReportRun.Render(engine).getPageData(1) };
+            colors.readTokens();
+            Assert.Equal("40 ff0000|15.5 ff00|5 ff00|8 ff00|30 ff0000|25 ff0000|12 ff00", string.Join("|", colors.runs.Where(r => char.IsDigit(r[0]))));
+        }
+
+        // The text runs of a java page with the colour they are drawn in (token 17).
+        private sealed class Colors : cytanor.viewer.TokenReader
+        {
+            internal readonly System.Collections.Generic.List<string> runs = new System.Collections.Generic.List<string>();
+            private int color;
+
+            protected internal override bool load(int token)
+            {
+                if (token == 17) color = read4ByteInt() & 0xffffff;
+                else if (token != 31) return token == 0 || base.load(token);
+                else { readTwip(); readTwip(); readInt(); readInt(); readTwip(); readTwip(); runs.Add(readString() + " " + color.ToString("x")); }
+                return true;
+            }
+        }
+
+        // FireAccessDenied ends the render with the access-denied error.
+        [Fact]
+        public void FireAccessDeniedEndsTheRender()
+        {
+            var e = Assert.Throws<ReportException>(() => Print("FireAccessDenied", "report"));
+            Assert.IsType<cytanor.permissions.AccessDeniedException>(e.getCause());
+        }
     }
 }

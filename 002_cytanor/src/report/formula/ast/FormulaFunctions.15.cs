@@ -312,6 +312,9 @@ namespace cytanor.report.formula.ast
 			case 1156: return CreateDivisionNode(location);
 			case 1157: return CreateProductNode(location);
 			case 1158: return CreateRangeNode(location);
+			case 1159: return new RangeExpression(GetCurrentDate(), ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(1), GetCurrentDate())), "d", true, false, location);
+			case 1160: return new RangeExpression(ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(1), GetCurrentDate())), ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(2), GetCurrentDate())), "d", true, false, location);
+			case 1161: return new RangeExpression(ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(2), GetCurrentDate())), ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(3), GetCurrentDate())), "d", true, false, location);
 			case 1162: return CreateQuarterRange(location);
 			case 1163: return CreateQuarterStartRange(location);
 			case 1164: return CreateDateRange(location);
@@ -381,6 +384,10 @@ namespace cytanor.report.formula.ast
 			case 1504: return GetReportPageCount();
 			case 1509: return GetCurrencySymbol();
 			case 1503: throw new FormulaStopSignal(getName());
+			case 1513: throw new cytanor.permissions.AccessDeniedException();
+			// A format formula's field value and its property's own value
+			case 1507: return ((IFieldContext)formula).GetFieldValue(true, formula.getCurrentField());
+			case 1508: return formula.getDefaultAttribute();
 			// The values of the report's special fields, by the table the debugger's references
 			// use.
 			case 1226: return GetSpecialValue(formula, SpecialField.TOTAL_PAGE_COUNT);
