@@ -2,7 +2,7 @@ using cytanor.report;
 
 namespace cytanor.problemfinder.rules
 {
-	public abstract class AbstractRuleElement : ProblemFinderRule
+	public abstract class AbstractRuleElement : java.lang.Object, ProblemFinderRule
 	{
 		/// <summary>
 		/// Returns null for an element that has nothing to report.

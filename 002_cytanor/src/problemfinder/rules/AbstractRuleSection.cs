@@ -2,7 +2,7 @@ using cytanor.report;
 
 namespace cytanor.problemfinder.rules
 {
-	public abstract class AbstractRuleSection : ProblemFinderRule
+	public abstract class AbstractRuleSection : java.lang.Object, ProblemFinderRule
 	{
 		public abstract ProblemFinderWarning check(Engine e, Section s);
 
