@@ -11,6 +11,23 @@ namespace tests.formula
         private static string Print(string formula, string section)
         {
             var (engine, _, group) = tests.render.RenderTests.OrdersReport("java");
+            if (section == "jdbc") // the orders read over JDBC from the PostgreSQL server .ci/run starts
+            {
+                var con = java.sql.DriverManager.getConnection("jdbc:postgresql://127.0.0.1:55432/postgres", "postgres", "");
+                con.createStatement().execute("DROP TABLE IF EXISTS formula_orders");
+                con.createStatement().execute("CREATE TABLE formula_orders AS SELECT 'East' AS region, 40 AS amount");
+                con.close();
+                engine = RenderDataCache.createEmptyEngine("java");
+                var dsc = new cytanor.report.config.datasource.DataSourceConfiguration("formula-jdbc");
+                dsc.setDriverClassname("org.postgresql.Driver");
+                dsc.setUrl("jdbc:postgresql://127.0.0.1:55432/postgres");
+                dsc.setUser("postgres");
+                var ds = engine.getDatabaseTables().createDatasource(null);
+                ds.setDataSourceConfiguration(dsc);
+                var table = ds.createTableSource("postgres.public.formula_orders");
+                table.addColumn("region", Field.STRING);
+                engine.getArea(Engine.DETAILS).getSection(0).addFieldElement(table.getDatabaseField(0), 0, 0, 3000, 300);
+            }
             var field = engine.getFields().addFormulaField("f", formula, FormulaField.FORMULA_USER);
             var place = section == "details" ? engine.getArea(Engine.DETAILS) : section == "group" ? group.Footer : engine.getArea(Engine.REPORT_FOOTER);
             place.getSection(0).addFieldElement(field, 6000, 0, 3000, 300);
@@ -44,6 +61,50 @@ namespace tests.formula
         public void FunctionsPrintTheirValues(string formula, string section, string expected)
         {
             Assert.Equal(expected, Print(formula, section));
+        }
+
+        // The formula context's members, in the footer of the orders report read over JDBC: the footer comes after the
+        // last detail, the export format, the http_server user property (its default), the drill-down level of a
+        // report not drilled into, and the user of the data source.
+        [Theory]
+        [InlineData("ToText(AfterLastDetail)", "true")]
+        [InlineData("FileFormat", "java")]
+        [InlineData("ServerName", "http://localhost")]
+        [InlineData("ToText(CurrentDrillDownLevel, 0)", "0")]
+        [InlineData("UserName(0)", "postgres")]
+        public void ContextMembersPrintTheirValues(string formula, string expected)
+        {
+            Assert.Equal(expected, Print(formula, "jdbc"));
+        }
+
+        // The report's special fields of the same names: the formula prints what the special field prints.
+        [Theory]
+        [InlineData("PrintTimeZone", SpecialField.PRINT_TIME_ZONE)]
+        [InlineData("ContentLocale", SpecialField.CONTENT_LOCALE)]
+        public void SpecialFieldFunctionsPrintTheirFields(string formula, int type)
+        {
+            var (engine, _, _) = tests.render.RenderTests.OrdersReport("java");
+            var footer = engine.getArea(Engine.REPORT_FOOTER).getSection(0);
+            footer.addFieldElement(engine.getFields().getSpecialField(type), 0, 0, 6000, 300);
+            footer.addFieldElement(engine.getFields().addFormulaField("f", formula, FormulaField.FORMULA_USER), 6000, 0, 6000, 300);
+            var texts = ReportRun.Texts(ReportRun.Render(engine).getPageData(1)).TakeLast(2).Select(t => t.text).ToList();
+            Assert.Equal(texts[0], texts[1]);
+        }
+
+        // The helpers already there: the DTS conversion with the time helpers, the ratio siblings, the file size text,
+        // Translate with the message format of its values, the time zone move, and ToText's pattern in a fixed locale.
+        [Theory]
+        [InlineData("DTSToTimeString(\"2024-03-05 13:45:10\")", "13:45:10")]
+        [InlineData("ToText(DTSToSeconds(\"2024-03-05 01:02:03\"), 0)", "3723")]
+        [InlineData("ToText(FRReturnOnInvestetCapital(30, 40, 20), 1)", "0.5")]
+        [InlineData("ToText(FRInvetoryTurnover(30, 60, 4), 0)", "2")]
+        [InlineData("ByteToText(1536)", "1.50 KB")]
+        [InlineData("TranslateFixed(\"de\", \"Total {0}\", [\"East\"])", "Total East")]
+        [InlineData("ToText(DateTimeWithTimeZoneOffset(DateTime(2024, 3, 5, 12, 0, 0), \"UTC\", \"GMT+02:00\"), \"HH:mm\")", "14:00")]
+        [InlineData("ToTextFixed(1234.5, \"#,##0.00\", \"de\")", "1.234,50")]
+        public void HelperFunctionsPrintTheirValues(string formula, string expected)
+        {
+            Assert.Equal(expected, Print(formula, "report"));
         }
 
         // A wrong argument type is refused with the formula's type-mismatch error (fha, 2099).

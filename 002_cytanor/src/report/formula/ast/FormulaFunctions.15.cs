@@ -221,6 +221,7 @@ namespace cytanor.report.formula.ast
 				case 4: return builtins.FormatValue(a, b, c, d);
 				default: return builtins.FormatNumberOrDate(a, b, c, d, e);
 				}
+			case 1530: return ToTextFixed(a, b, c);
 			case 1080: return n == 1 ? Round(a) : n == 2 ? InvokeBinary(a, b) : ToWords(a, b, c);
 			case 1081: return RepeatString(a, b);
 			case 1082: return MakeSpaces(a);
@@ -240,6 +241,7 @@ namespace cytanor.report.formula.ast
 			case 1094: return n == 1 ? JoinWithSpace((object[])a) : Join((object[])a, b);
 			case 1095: return n == 3 ? SearchWithDefaults(a, b, c) : Split(a, n > 1 ? b : " ", n > 2 ? c : java.lang.Integer.valueOf(-1), n > 3 ? d : java.lang.Integer.valueOf(0));
 			case 1098: return ToTitleCase(a);
+			case 1275: return a == null ? null : new cytanor.lib.objects.FileSizeObject(java.lang.Long.valueOf(((java.lang.Number)a).longValue()), context.GetFallbackLocale()).toString();
 			case 1296: return FillPattern(a, b);
 			case 1297: return builtins.LikeMatch(a, b);
 			case 1298: return a == null ? null : Soundex((string)a);
@@ -248,6 +250,9 @@ namespace cytanor.report.formula.ast
 			case 1337: return a == null ? null : UrlDecode((string)a);
 			case 1338: return a == null ? null : UrlEncode((string)a);
 			case 1334: return DebugTrace(a == null ? null : java.lang.Object.instancehelper_toString(a));
+			case 1500:
+				BaseUtils.info(a);
+				return java.lang.Boolean.TRUE;
 			// Dates and times
 			case 1100: return GetCurrentDate();
 			case 1101: return new java.sql.Time(GetCurrentTimestamp().getTime());
@@ -291,6 +296,8 @@ namespace cytanor.report.formula.ast
 			case 1362: return ToSqlDate(ToDateTime(a, b));
 			case 1363: return n == 3 ? ToTime(a, b, c) : a == null ? null : new java.sql.Time(ToDateTime(a, b).getTime());
 			case 1364: return ToDateTime(a, b);
+			case 1360: return ToTimestamp(a, b, c);
+			case 1361: return ToTime(a, b, c);
 			case 1515: return UnixTimeStampToDateTime(a, b);
 			// Date ranges relative to the report's current date
 			case 1140: return WeekStart(location);
@@ -323,6 +330,9 @@ namespace cytanor.report.formula.ast
 			case 1261: return ApplyStringOperation(a, b);
 			case 1266: return a == null ? null : ToSqlDate(DtsToDateTime(a));
 			case 1300: return a == null ? null : DtsToDateTime(a);
+			case 1301: return a == null ? null : ConvertToTime(DtsToDateTime(a));
+			case 1267: return a == null ? null : ConvertToTime(DtsToDateTime(a)).toString();
+			case 1268: return a == null ? null : DateToSeconds(DtsToDateTime(a));
 			case 1302: return a == null ? null : ToSqlDate((java.util.Date)a);
 			case 1303: return ConvertToTime(a);
 			case 1304: return DateToSeconds(a);
@@ -340,11 +350,16 @@ namespace cytanor.report.formula.ast
 			case 1287:
 			case 1293:
 			case 1294: return DivideNumbers(a, b);
-			case 1277: return QuickRatio(a, b, c);
+			case 1277:
+			case 1288: return QuickRatio(a, b, c);
 			case 1289:
 			case 1290: return SubtractAndDivide(a, b, c);
-			case 1291: return AccountsTurnover(a, b, c);
+			case 1291:
+			case 1292: return AccountsTurnover(a, b, c);
 			case 1333: return n == 1 ? FormatValue2(a) : Translate(a, b);
+			// TranslateFixed(language, key[, values]): the key is the second argument (the one the node builder
+			// collects as the translation key).
+			case 1341: return n == 2 ? Translate(a, b) : FormatMessage(Translate(a, b), (object[])c);
 			// Choices and conversions
 			case 1171: return a == null ? null : UBound((object[])a);
 			case 1339: return a == null ? null : java.lang.Integer.valueOf(1);
@@ -373,6 +388,12 @@ namespace cytanor.report.formula.ast
 			case 1228: return GetSpecialValue(formula, SpecialField.RECORD_NUMBER);
 			case 1233: return java.lang.Boolean.valueOf(((IFieldContext)formula).GetFieldKind().GetRowSource().isFirst());
 			case 1234: return java.lang.Boolean.valueOf(((IFieldContext)formula).GetFieldKind().GetRowSource().isLast());
+			case 1232: return GetBooleanFlag();
+			case 1236: return java.lang.Boolean.valueOf(((IFieldContext)formula).isAfterLast());
+			case 1251: return ((IFieldContext)formula).GetCurrentValue();
+			case 1253: return a == null ? null : ((IFieldContext)formula).GetSpecialFieldName(((java.lang.Number)a).intValue());
+			case 1336: return ((IFieldContext)formula).GetAliasName();
+			case 1510: return java.lang.Integer.valueOf(((IFieldContext)formula).GetRecordNumber());
 			case 1246: return GetReportTitle(formula);
 			case 1247: return GetComments(formula);
 			case 1249: return GetAuthor(formula);
@@ -395,9 +416,14 @@ namespace cytanor.report.formula.ast
 			case 1245: return GetSpecialValue(formula, SpecialField.DATA_TIME);
 			case 1248: return GetSpecialValue(formula, SpecialField.REPORT_FILE);
 			case 1250: return GetSpecialValue(formula, SpecialField.CREATION_DATE);
+			case 1350: return GetSpecialValue(formula, SpecialField.PRINT_TIME_ZONE);
+			case 1351: return GetSpecialValue(formula, SpecialField.DATA_TIME_ZONE);
+			case 1352: return java.lang.Object.instancehelper_toString(GetSpecialValue(formula, SpecialField.CONTENT_LOCALE));
+			case 1353: return java.lang.Object.instancehelper_toString(GetSpecialValue(formula, SpecialField.SELECTION_LOCALE));
 			// Files and the web user
 			case 1252: return ReadTextFromUrl(a, n > 1 ? b : null);
 			case 1332: return a == null ? null : ReadBytesFromFile((string)a);
+			case 1511: return GetSpecialValue(formula, SpecialField.CURRENT_USER_NAME);
 			case 1512: return java.lang.Boolean.valueOf(IsUserInRole((string)a));
 			case 1520: return MatchesLikePattern((string)a, (string)b);
 			}
@@ -686,6 +712,16 @@ namespace cytanor.report.formula.ast
 				}
 			}
 			return result.toArray();
+		}
+
+		/// <summary>ToTextFixed: a number or date in the pattern, with the symbols of the locale named instead of the
+		/// report's; another value as ToText gives it.</summary>
+		private string ToTextFixed(object value, object pattern, object locale)
+		{
+			java.util.Locale fixedLocale = cytanor.lib.util.LocaleUtils.valueOf((string)locale);
+			if (value is java.util.Date) return new java.text.SimpleDateFormat((string)pattern, fixedLocale).format((java.util.Date)value);
+			if (value is java.lang.Number) return new java.text.DecimalFormat((string)pattern, new java.text.DecimalFormatSymbols(fixedLocale)).format(value);
+			return context.GetAstRoot().FormatValue(value, null, null, null);
 		}
 
 		/// <summary>A DTS date-time string ("yyyy-MM-dd HH:mm:ss" or "yyyy-MM-dd") as a Timestamp.</summary>
