@@ -100,6 +100,7 @@ namespace tests.formula
         [InlineData("ToText(FRInvetoryTurnover(30, 60, 4), 0)", "2")]
         [InlineData("ByteToText(1536)", "1.50 KB")]
         [InlineData("TranslateFixed(\"de\", \"Total {0}\", [\"East\"])", "Total East")]
+        [InlineData("Translate(\"Total {0}\", [\"East\"])", "Total East")]
         [InlineData("ToText(DateTimeWithTimeZoneOffset(DateTime(2024, 3, 5, 12, 0, 0), \"UTC\", \"GMT+02:00\"), \"HH:mm\")", "14:00")]
         [InlineData("ToTextFixed(1234.5, \"#,##0.00\", \"de\")", "1.234,50")]
         public void HelperFunctionsPrintTheirValues(string formula, string expected)

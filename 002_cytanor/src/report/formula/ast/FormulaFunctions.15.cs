@@ -359,7 +359,7 @@ namespace cytanor.report.formula.ast
 			case 1290: return SubtractAndDivide(a, b, c);
 			case 1291:
 			case 1292: return AccountsTurnover(a, b, c);
-			case 1333: return n == 1 ? FormatValue2(a) : Translate(a, b);
+			case 1333: return n == 1 ? FormatValue2(a) : FormatMessage(FormatValue2(a), (object[])b);
 			// TranslateFixed(language, key[, values]): the key is the second argument (the one the node builder
 			// collects as the translation key).
 			case 1341: return n == 2 ? Translate(a, b) : FormatMessage(Translate(a, b), (object[])c);
