@@ -13,17 +13,10 @@ namespace tests.formula
             var (engine, _, group) = tests.render.RenderTests.OrdersReport("java");
             if (section == "jdbc") // the orders read over JDBC from the PostgreSQL server .ci/run starts
             {
-                var con = java.sql.DriverManager.getConnection("jdbc:postgresql://127.0.0.1:55432/postgres", "postgres", "");
-                con.createStatement().execute("DROP TABLE IF EXISTS formula_orders");
-                con.createStatement().execute("CREATE TABLE formula_orders AS SELECT 'East' AS region, 40 AS amount");
-                con.close();
                 engine = RenderDataCache.createEmptyEngine("java");
-                var dsc = new cytanor.report.config.datasource.DataSourceConfiguration("formula-jdbc");
-                dsc.setDriverClassname("org.postgresql.Driver");
-                dsc.setUrl("jdbc:postgresql://127.0.0.1:55432/postgres");
-                dsc.setUser("postgres");
                 var ds = engine.getDatabaseTables().createDatasource(null);
-                ds.setDataSourceConfiguration(dsc);
+                ds.setDataSourceConfiguration(tests.render.RenderTests.PostgresConfiguration("formula-jdbc", "DROP TABLE IF EXISTS formula_orders",
+                    "CREATE TABLE formula_orders AS SELECT 'East' AS region, 40 AS amount"));
                 var table = ds.createTableSource("postgres.public.formula_orders");
                 table.addColumn("region", Field.STRING);
                 engine.getArea(Engine.DETAILS).getSection(0).addFieldElement(table.getDatabaseField(0), 0, 0, 3000, 300);

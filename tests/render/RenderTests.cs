@@ -204,6 +204,19 @@ namespace tests.render
             Assert.Equal(expected, ReportRun.PdfTexts(ReportRun.File(Render("pdf"))).TakeLast(2).Select(t => t.Replace("\\", "")));
         }
     
+        // A data source configuration for the PostgreSQL server .ci/run starts, once the statements have run there.
+        internal static cytanor.report.config.datasource.DataSourceConfiguration PostgresConfiguration(string name, params string[] statements)
+        {
+            var con = java.sql.DriverManager.getConnection("jdbc:postgresql://127.0.0.1:55432/postgres", "postgres", "");
+            foreach (var sql in statements) con.createStatement().execute(sql);
+            con.close();
+            var dsc = new cytanor.report.config.datasource.DataSourceConfiguration(name);
+            dsc.setDriverClassname("org.postgresql.Driver");
+            dsc.setUrl("jdbc:postgresql://127.0.0.1:55432/postgres");
+            dsc.setUser("postgres");
+            return dsc;
+        }
+
         // Rows fetched through a data source configuration: the XML and JSON data factories chosen by class name
         // and JDBC from the PostgreSQL server .ci/run starts; the fetch fills the placed fields of the report.
         [Theory]
@@ -214,21 +227,11 @@ namespace tests.render
         {
             var engine = RenderDataCache.createEmptyEngine("java");
             var ds = engine.getDatabaseTables().createDatasource(null);
-            var dsc = new cytanor.report.config.datasource.DataSourceConfiguration("render-" + kind);
+            var dsc = kind == "jdbc" ? PostgresConfiguration("render-jdbc", "DROP TABLE IF EXISTS render_orders",
+                    "CREATE TABLE render_orders (id integer, item varchar(20))", "INSERT INTO render_orders VALUES (1, 'Pen'), (2, 'Ink')")
+                : new cytanor.report.config.datasource.DataSourceConfiguration("render-" + kind);
             string table = kind == "xml" ? "shop.order" : kind == "json" ? "json.order" : "postgres.public.render_orders";
-            if (kind == "jdbc")
-            {
-                var con = java.sql.DriverManager.getConnection("jdbc:postgresql://127.0.0.1:55432/postgres", "postgres", "");
-                var st = con.createStatement();
-                st.execute("DROP TABLE IF EXISTS render_orders");
-                st.execute("CREATE TABLE render_orders (id integer, item varchar(20))");
-                st.execute("INSERT INTO render_orders VALUES (1, 'Pen'), (2, 'Ink')");
-                con.close();
-                dsc.setDriverClassname("org.postgresql.Driver");
-                dsc.setUrl("jdbc:postgresql://127.0.0.1:55432/postgres");
-                dsc.setUser("postgres");
-            }
-            else
+            if (kind != "jdbc")
             {
                 var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "render-orders." + kind);
                 System.IO.File.WriteAllText(file, kind == "xml"

@@ -319,9 +319,9 @@ namespace cytanor.report.formula.ast
 			case 1156: return CreateDivisionNode(location);
 			case 1157: return CreateProductNode(location);
 			case 1158: return CreateRangeNode(location);
-			case 1159: return new RangeExpression(GetCurrentDate(), ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(1), GetCurrentDate())), "d", true, false, location);
-			case 1160: return new RangeExpression(ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(1), GetCurrentDate())), ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(2), GetCurrentDate())), "d", true, false, location);
-			case 1161: return new RangeExpression(ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(2), GetCurrentDate())), ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(3), GetCurrentDate())), "d", true, false, location);
+			case 1159: return new RangeExpression(GetCurrentDate(), QuartersAhead(1), "d", true, false, location);
+			case 1160: return new RangeExpression(QuartersAhead(1), QuartersAhead(2), "d", true, false, location);
+			case 1161: return new RangeExpression(QuartersAhead(2), QuartersAhead(3), "d", true, false, location);
 			case 1162: return CreateQuarterRange(location);
 			case 1163: return CreateQuarterStartRange(location);
 			case 1164: return CreateDateRange(location);
@@ -719,6 +719,12 @@ namespace cytanor.report.formula.ast
 				}
 			}
 			return result.toArray();
+		}
+
+		/// <summary>The report's current date, the given number of quarters ahead.</summary>
+		private java.sql.Date QuartersAhead(int quarters)
+		{
+			return ToSqlDate(DateAdd("q", java.lang.Integer.valueOf(quarters), GetCurrentDate()));
 		}
 
 		/// <summary>ToTextFixed: a number or date in the pattern, with the symbols of the locale named instead of the
