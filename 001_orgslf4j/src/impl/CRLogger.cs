@@ -27,15 +27,36 @@ namespace org.slf4j.impl
             {
                 try
                 {
-                    // java.text.MessageFormat fills indexed placeholders: "a {0} b {1}" with ("x",
-                    // 2) gives "a x b 2". It also treats single quotes as escapes.
-                    str = java.text.MessageFormat.format( str, arg1 );
+                    // SLF4J anchors are filled in order: "a {} b {}" with ("x", 2) gives "a x b 2".
+                    // Single quotes are kept as written.
+                    str = fillAnchors( str, arg1 );
                 }
                 catch( java.lang.Exception _ )
                 {
                 }
             }
             return str;
+        }
+
+        private static string fillAnchors( string str, object[] args )
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            int pos = 0;
+            int i = 0;
+            while( i < args.Length )
+            {
+                int idx = str.IndexOf( "{}", pos, StringComparison.Ordinal );
+                if( idx < 0 )
+                {
+                    break;
+                }
+                sb.Append( str, pos, idx - pos );
+                object a = args[i++];
+                sb.Append( a == null ? "null" : a.ToString() );
+                pos = idx + 2;
+            }
+            sb.Append( str, pos, str.Length - pos );
+            return sb.ToString();
         }
 
         /// <summary>
