@@ -168,7 +168,7 @@ public class Chart3DHelper : global::java.lang.Object
 		double maximum = global::cytanor.jfree.data.general.DatasetUtilities.findMaximumRangeValue(cd).doubleValue();
 		double minimum = global::cytanor.jfree.data.general.DatasetUtilities.findMinimumRangeValue(cd).doubleValue();
 		// For example, a maximum of 80 gives 100 before rounding; a minimum of -8 gives -10.
-		double upper = maximum + maximum / 4.0;
+		double upper = ((maximum < 0.0) ? 0.0 : (maximum + maximum / 4.0));
 		double lower = ((minimum > 0.0) ? 0.0 : (minimum + minimum / 4.0));
 		double upperBound;
 		if (upper < 1.0)
