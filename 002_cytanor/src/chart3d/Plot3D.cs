@@ -537,6 +537,7 @@ namespace cytanor.chart3d {
             // Null stays null. Any other dataset is wrapped, so getDataset never returns the
             // caller's instance.
             this.dataset = dataset != null ? new InvertibleCategoryDataset(dataset) : (CategoryDataset) null;
+            this.range = (Range) null;
         }
 
 
@@ -681,8 +682,8 @@ namespace cytanor.chart3d {
 
         [IKVM.Attributes.LineNumberTable(new byte[] {158, 192, 66, 113, 146})]
         public virtual Range getRange() {
-            // The range is computed once from the dataset and cached. Setting a new dataset does
-            // not reset it; only setRange does.
+            // The range is computed once from the dataset and cached. Setting a new dataset or
+            // calling setRange resets it.
             if (this.range == null && this.dataset != null) {
                 this.range = cytanor.chart3d.Chart3DHelper.ComputeRange(this.dataset);
             }
