@@ -728,7 +728,7 @@ namespace cytanor {
                                             breakPos = afterNewline;
                                         }
                                         line = global::java.lang.String.instancehelper_substring(str, start, breakPos);
-                                        int end = breakPos + 1;
+                                        int end = global::System.Math.Min(breakPos + 1, global::java.lang.String.instancehelper_length(str));
                                         // In first-line mode the line is cut character by
                                         // character until it is strictly narrower than i.
                                         if (b) {
