@@ -40,14 +40,21 @@ namespace cytanor.font.cache
 			}
 
 			// Keyed by the raw name plus style bits, so the scan runs once per name and style.
-			string cached = (string)normalizedNames.get(key);
+			string cached;
+			lock (normalizedNames)
+			{
+				cached = (string)normalizedNames.get(key);
+			}
 			if (cached != null)
 			{
 				return cached;
 			}
 
 			string normalized = StripStyleKeywords(fontName, styleBits);
-			normalizedNames.put(key, normalized);
+			lock (normalizedNames)
+			{
+				normalizedNames.put(key, normalized);
+			}
 			return normalized;
 		}
 
