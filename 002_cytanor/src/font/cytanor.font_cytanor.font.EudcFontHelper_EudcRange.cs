@@ -51,7 +51,7 @@ namespace cytanor.font
                 // the first range so that the combined list stays in ascending order for the
                 // binary search.
                 cytanor.font.EudcFontHelper.EudcRange.Cp950 = new cytanor.font.EudcFontHelper.EudcRange("CP_950", 1, 33088, 36351);
-                cytanor.font.EudcFontHelper.EudcRange.VALUES = new cytanor.font.EudcFontHelper.EudcRange[]{cytanor.font.EudcFontHelper.EudcRange.PrivateUseArea, cytanor.font.EudcFontHelper.EudcRange.Cp950};
+                cytanor.font.EudcFontHelper.EudcRange.VALUES = new cytanor.font.EudcFontHelper.EudcRange[]{cytanor.font.EudcFontHelper.EudcRange.Cp950, cytanor.font.EudcFontHelper.EudcRange.PrivateUseArea};
             }
         }
     }
