@@ -194,7 +194,7 @@ namespace cytanor.font.truetype
 					}
 					// Families whose font lacks the glyph are passed over, and the next one in
 					// sorted order is tried.
-					if (!font.HasGlyph(codePoint))
+					if (font == null || !font.HasGlyph(codePoint))
 					{
 						continue;
 					}
