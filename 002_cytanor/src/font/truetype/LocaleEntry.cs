@@ -26,7 +26,7 @@ public class LocaleEntry : Object
 		string localeCountry = l.getCountry();
 		IntList lcids = new IntList();
 		IntList groups = new IntList();
-		// First pass collects each distinct script group whose entry matches the locale exactly;
+		// First pass collects each distinct script group whose entry matches the locale;
 		// an unmatched locale leaves the group list empty, so an empty list is returned.
 		for (int index = 0; index < entries.Length; index++)
 		{
@@ -116,7 +116,7 @@ public class LocaleEntry : Object
 
 	public virtual bool match(string languageToCheck, string countryToCheck)
 	{
-		if (String.instancehelper_equals(language, languageToCheck) && String.instancehelper_equals(country, countryToCheck))
+		if (String.instancehelper_equals(language, languageToCheck) && (String.instancehelper_length(country) == 0 || String.instancehelper_equals(country, countryToCheck)))
 		{
 			return true;
 		}
