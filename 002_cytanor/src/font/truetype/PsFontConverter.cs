@@ -148,7 +148,14 @@ namespace cytanor.font.truetype
 				int component = file.readUnsignedShort();
 				try
 				{
+					bool nested = component < glyph && !used[component];
 					used[component] = true;
+					if (nested)
+					{
+						long resume = file.getFilePointer();
+						this.MarkCompositeComponents(component, used);
+						file.seek(resume);
+					}
 				}
 				catch (global::System.Exception)
 				{
@@ -691,15 +698,16 @@ namespace cytanor.font.truetype
 
 		private void BuildTableDirectory()
 		{
-			tableDirectory = new byte[12 + tableCount * 16];
+			int present = CountTables();
+			tableDirectory = new byte[12 + present * 16];
 			tableDirectory[0] = 0;
 			tableDirectory[1] = 1;
 			tableDirectory[2] = 0;
 			tableDirectory[3] = 0;
-			tableDirectory[4] = (byte)((tableCount >> 8) & 255);
-			tableDirectory[5] = (byte)((tableCount >> 0) & 255);
+			tableDirectory[4] = (byte)((present >> 8) & 255);
+			tableDirectory[5] = (byte)((present >> 0) & 255);
 			int entrySelector = -1;
-			int searchRange = tableCount;
+			int searchRange = present;
 			while (true)
 			{
 				if (searchRange <= 0)
@@ -714,7 +722,7 @@ namespace cytanor.font.truetype
 			tableDirectory[7] = (byte)((searchRange >> 0) & 255);
 			tableDirectory[8] = (byte)((entrySelector >> 8) & 255);
 			tableDirectory[9] = (byte)((entrySelector >> 0) & 255);
-			int rangeShift = tableCount * 16 - searchRange;
+			int rangeShift = present * 16 - searchRange;
 			tableDirectory[10] = (byte)((rangeShift >> 8) & 255);
 			tableDirectory[11] = (byte)((rangeShift >> 0) & 255);
 			int position = 12;
@@ -748,6 +756,21 @@ namespace cytanor.font.truetype
 				}
 				index++;
 			}
+		}
+
+		private int CountTables()
+		{
+			int present = 0;
+			int index = 0;
+			while (index < tableCount)
+			{
+				if (tables.get(index) != null)
+				{
+					present++;
+				}
+				index++;
+			}
+			return present;
 		}
 
 		private void BuildHeadTable()
@@ -786,7 +809,7 @@ namespace cytanor.font.truetype
 			BuildGlyfTable();
 			BuildLocaTable();
 			CopyTables();
-			int offset = 12 + tableCount * 16;
+			int offset = 12 + CountTables() * 16;
 			int index = 0;
 			while (true)
 			{
@@ -808,7 +831,7 @@ namespace cytanor.font.truetype
 				index++;
 			}
 			BuildTableDirectory();
-			int checksum = CalcChecksum(tableDirectory, 12 + tableCount * 16);
+			int checksum = CalcChecksum(tableDirectory, tableDirectory.Length);
 			int sumIndex = 0;
 			while (true)
 			{
