@@ -100,7 +100,7 @@ namespace cytanor.font.truetype
 			file.seek((long)(offset + 4));
 			int mantissa = file.readShort();
 			int fraction = file.readUnsignedShort();
-			italicAngle = mantissa + (double)fraction / 16384.0;
+			italicAngle = mantissa + (double)fraction / 65536.0;
 			file.skipBytes(4);
 			fixedPitch = ((file.readInt() == 0) ? 0 : 1) != 0;
 		}
@@ -153,7 +153,6 @@ namespace cytanor.font.truetype
 				codePageRange2 = file.readInt();
 				if (os2Version > 1)
 				{
-					file.skipBytes(2);
 					xHeight = file.readShort();
 				}
 				else
