@@ -197,7 +197,7 @@ namespace cytanor.font.type1
 					randomAccessFile = new RandomAccessFile(fontPath, "r");
 					this.WriteFontFile(randomAccessFile);
 				}
-				if (compress != 0)
+				if (compress != 0 && memoryStream == null)
 				{
 					this.CompressBuffer();
 				}
@@ -227,7 +227,12 @@ namespace cytanor.font.type1
 			{
 				if (memoryStream != null)
 				{
-					return memoryStream.toByteArray();
+					byte[] subsetBytes = memoryStream.toByteArray();
+					if (compress != 0)
+					{
+						subsetBytes = FontSubsetWriter.Compress(subsetBytes, subsetBytes.Length);
+					}
+					return subsetBytes;
 				}
 				return null;
 			}
