@@ -34,8 +34,10 @@ public class CallSubroutine : CharStringReader
 				case 19:
 					int operand = (int)GetOperand(0);
 					int target = operand + start;
-					targetLength = CffIndex.GetIndexSize(target, reader);
-					charString = new SubFontIndex(target, targetLength, reader);
+					if (charString == null) {
+						targetLength = CffIndex.GetIndexSize(target, reader);
+						charString = new SubFontIndex(target, targetLength, reader);
+					}
 					ClearOperands();
 					break;
 				}
