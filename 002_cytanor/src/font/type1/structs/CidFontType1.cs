@@ -202,6 +202,8 @@ namespace cytanor.font.type1.structs
 				if (this.charsetOffset == 0 || this.charsetOffset == 1 || this.charsetOffset == 2)
 				{
 					cytanor.logging.LogManager.getApplicationLogger().warn("charset of type " + this.charsetOffset + " in otf font is not supported");
+					java.util.List selected = subset.GetSelectedChars();
+					BitRunWriter.WriteCodeRuns(output, selected);
 				}
 				else
 				{
