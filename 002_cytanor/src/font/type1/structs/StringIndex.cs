@@ -16,7 +16,7 @@ namespace cytanor.font.type1.structs
 
 		internal virtual void WriteCustomStrings(MemoryStream ms)
 		{
-			int count = this.customStrings.size();
+			int count = this.customStrings == null ? 0 : this.customStrings.size();
 			ms.writeShort(count);
 			if (count != 0)
 			{
