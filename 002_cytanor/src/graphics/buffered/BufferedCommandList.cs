@@ -53,7 +53,7 @@ namespace cytanor.graphics.buffered
 						break;
 					case 3:
 						num++;
-						graphicsMap.put(java.lang.Integer.valueOf(num), (BufferedGraphics2D)bgd.create());
+						graphicsMap.put(java.lang.Integer.valueOf(num), (BufferedGraphics2D)graphics.create());
 						break;
 					case 4:
 						graphics.setPaint((java.awt.Paint)ReadObject(input));
@@ -307,10 +307,10 @@ namespace cytanor.graphics.buffered
 				{
 					num = command.getId();
 					layerGraphics = (cytanor.shared.utils.LayerGraphics2D)layersMap.get(java.lang.Integer.valueOf(num));
-					transform.SetGraphics(graphics);
-					clip.SetGraphics(graphics);
-					paint.SetGraphics(graphics);
-					stroke.SetGraphics(graphics);
+					transform.SetGraphics(layerGraphics);
+					clip.SetGraphics(layerGraphics);
+					paint.SetGraphics(layerGraphics);
+					stroke.SetGraphics(layerGraphics);
 				}
 				if (command.GetCommandType() == GraphicsCommand.CommandType.Create)
 				{
