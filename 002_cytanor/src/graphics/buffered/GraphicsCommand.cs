@@ -398,9 +398,10 @@ namespace cytanor.graphics.buffered
                                     .valueOf(targetHeight), image);
                                 sx2 = sx1 + xDirection * scaled.getWidth((ImageObserver)null);
                                 sy2 = sy1 + yDirection * scaled.getHeight((ImageObserver)null);
+                                image = scaled;
                             }
 
-                            lgd.drawImage((java.awt.Image)args[0], dx1, dy1, dx2, dy2, sx1, sy1, sx2, sy2,
+                            lgd.drawImage(image, dx1, dy1, dx2, dy2, sx1, sy1, sx2, sy2,
                                 (ImageObserver)args[9]);
                             break;
                         }
@@ -427,9 +428,10 @@ namespace cytanor.graphics.buffered
                                     .valueOf(targetHeight), image);
                                 sx2 = sx1 + xDirection * scaled.getWidth((ImageObserver)null);
                                 sy2 = sy1 + yDirection * scaled.getHeight((ImageObserver)null);
+                                image = scaled;
                             }
 
-                            lgd.drawImage((java.awt.Image)args[0], dx1, dy1, dx2, dy2, sx1, sy1, sx2, sy2,
+                            lgd.drawImage(image, dx1, dy1, dx2, dy2, sx1, sy1, sx2, sy2,
                                 (Color)args[9], (ImageObserver)args[10]);
                             break;
                         }
@@ -1002,11 +1004,11 @@ namespace cytanor.graphics.buffered
                 {
                     try
                     {
-                        // Images that are not BufferedImages get type 2 (TYPE_INT_ARGB), which
-                        // keeps their alpha. Types 12 and above, and type 0 (custom), cannot be
-                        // passed to the BufferedImage constructor, so 12 and above are mapped to
-                        // type 1 (TYPE_INT_RGB).
-                        int type = !(i is BufferedImage)
+                        // Images that are not BufferedImages, and type 0 (custom), get type 2
+                        // (TYPE_INT_ARGB), which keeps their alpha. Types 12 and above, and type 0,
+                        // cannot be passed to the BufferedImage constructor, so 12 and above are
+                        // mapped to type 1 (TYPE_INT_RGB).
+                        int type = !(i is BufferedImage) || ((BufferedImage)i).getType() == 0
                             ? 2
                             : ((BufferedImage)i).getType();
                         if (type >= 12)
@@ -1122,8 +1124,8 @@ namespace cytanor.graphics.buffered
 
         /// <summary>
         /// Each entry is written as a key code followed by a value code. The value code is -1 when
-        /// the value is not one of the known constants. Entries whose key is not a
-        /// RenderingHints.Key are written as -1, -1.
+        /// the value is not one of the known constants. Entries whose key is not one of the known
+        /// keys are written as -1, -1.
         /// </summary>
         private void WriteRenderingHints(java.io.DataOutput @do, Map m)
         {
@@ -1373,6 +1375,11 @@ namespace cytanor.graphics.buffered
                         @do.writeInt(10);
                         @do.writeInt(((java.lang.Integer)o2).intValue());
                     }
+                    else
+                    {
+                        @do.writeInt(-1);
+                        @do.writeInt(-1);
+                    }
                 }
                 else
                 {
@@ -1413,16 +1420,17 @@ namespace cytanor.graphics.buffered
         /// </summary>
         protected internal virtual java.awt.Image ScaleImageToSize(java.lang.Integer i1, java.lang.Integer i2, java.awt.Image i3)
         {
-            // A target of 0 or less never satisfies the loop condition until the image itself
-            // reaches 0 px, so the callers' sizes must be positive.
-            while (i3.getWidth((ImageObserver)null) > i1.intValue() * 2 ||
-                   i3.getHeight((ImageObserver)null) > i2.intValue() * 2)
+            // The loop also stops once either side reaches 1 px, because halving further would
+            // give a zero-size BufferedImage.
+            while ((i3.getWidth((ImageObserver)null) > i1.intValue() * 2 ||
+                    i3.getHeight((ImageObserver)null) > i2.intValue() * 2) &&
+                   (i3.getWidth((ImageObserver)null) > 1 && i3.getHeight((ImageObserver)null) > 1))
             {
                 try
                 {
                     BufferedImage resizedImage = new BufferedImage(i3.getWidth((ImageObserver)null) / 2,
                         i3.getHeight((ImageObserver)null) / 2,
-                        !(i3 is BufferedImage) ? 2 : ((BufferedImage)i3).getType());
+                        !(i3 is BufferedImage) || ((BufferedImage)i3).getType() == 0 ? 2 : ((BufferedImage)i3).getType());
                     Graphics2D g = (Graphics2D)resizedImage.getGraphics();
                     g.setRenderingHint(RenderingHints.KEY_INTERPOLATION,
                         RenderingHints.VALUE_INTERPOLATION_BILINEAR);
