@@ -118,8 +118,12 @@ namespace cytanor.graphics.buffered
 		
 		public override bool equals(System.Object obj)
 		{
-			// Equality is delegated to the wrapped shape with the raw argument, so comparing two
-			// IdentifiedShape instances uses the source shape's own equals against the wrapper.
+			// Equality is delegated to the wrapped shape; another IdentifiedShape is first unwrapped
+			// to its source shape.
+			if (obj is IdentifiedShape)
+			{
+				obj = ((IdentifiedShape) obj).shape;
+			}
 			return shape.Equals(obj);
 		}
 		
