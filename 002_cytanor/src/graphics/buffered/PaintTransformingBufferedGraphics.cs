@@ -241,7 +241,7 @@ namespace cytanor.graphics.buffered
 			base.drawGlyphVector(g, x, y);
 			if (this.currentBounds != null)
 			{
-				this.currentBounds.add(g.getVisualBounds());
+				this.currentBounds.add(AffineTransform.getTranslateInstance((double)x, (double)y).createTransformedShape(g.getVisualBounds()).getBounds());
 			}
 		}
 
