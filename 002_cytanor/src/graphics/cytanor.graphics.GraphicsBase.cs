@@ -94,7 +94,7 @@ namespace cytanor.graphics
                 obj = currentTransform.createTransformedShape((Shape) obj);
             }
 
-            if (transformedClip != null)
+            if (transformedClip != null && obj != null)
             {
                 // The intersection is built with Area because two arbitrary shapes cannot be
                 // intersected directly.
@@ -592,12 +592,12 @@ namespace cytanor.graphics
             draw(new Arc2D.Float(x, y, width, height, startAngle, arcAngle, Arc2D.OPEN));
         }
 
-        // Filled with OPEN closure. The arc's chord closes the filled area, not the two radii of a
-        // pie.
+        // Filled with PIE closure. The two radii of a pie close the filled area, not the arc's
+        // chord.
         [LineNumberTable(new byte[]{ 159, 21, 130, 126 }), MethodImpl(MethodImplOptions.NoInlining)]
         public override void fillArc(int x, int y, int width, int height, int startAngle, int arcAngle)
         {
-            fill(new Arc2D.Float(x, y, width, height, startAngle, arcAngle, Arc2D.OPEN));
+            fill(new Arc2D.Float(x, y, width, height, startAngle, arcAngle, Arc2D.PIE));
         }
 
         // Needs at least one point, because point 0 is read before the loop. With nPoints of 1 the

@@ -711,7 +711,7 @@ namespace cytanor.report.renderer.rtf
 
         public override void fillArc(int x, int y, int width, int height, int startAngle, int arcAngle)
         {
-            java.awt.geom.Arc2D.Float @float = new java.awt.geom.Arc2D.Float((float)x, (float)y, (float)width, (float)height, (float)startAngle, (float)arcAngle, java.awt.geom.Arc2D.OPEN);
+            java.awt.geom.Arc2D.Float @float = new java.awt.geom.Arc2D.Float((float)x, (float)y, (float)width, (float)height, (float)startAngle, (float)arcAngle, java.awt.geom.Arc2D.PIE);
             fill(@float);
         }
 
