@@ -126,6 +126,10 @@ namespace cytanor.problemfinder
 									return false;
 								}
 							}
+							else
+							{
+								continue;
+							}
 						}
 						else
 						{
