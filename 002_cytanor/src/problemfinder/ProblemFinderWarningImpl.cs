@@ -77,7 +77,11 @@ namespace cytanor.problemfinder
 			// one class fall through to the message.
 			if (!java.lang.Object.instancehelper_equals(this.getTriggeringRule(), warning.getTriggeringRule()))
 			{
-				return java.lang.String.instancehelper_compareTo(java.lang.Object.instancehelper_getClass(this.getTriggeringRule()).getName(), java.lang.Object.instancehelper_getClass(warning.getTriggeringRule()).getName());
+				int num = java.lang.String.instancehelper_compareTo(java.lang.Object.instancehelper_getClass(this.getTriggeringRule()).getName(), java.lang.Object.instancehelper_getClass(warning.getTriggeringRule()).getName());
+				if (num != 0)
+				{
+					return num;
+				}
 			}
 			// A null message here throws, since both messages are dereferenced.
 			return java.lang.String.instancehelper_compareTo(this.getMessage(), warning.getMessage());
