@@ -188,7 +188,8 @@ namespace cytanor.report
                         // Tags whose second byte is one of these four values are skipped, so only
                         // the first other tag decides the result. A tag near the end of the buffer
                         // returns 0 before its bytes are read.
-                        if (puffer[lt + 1] == 38 || puffer[lt + 1] == 63 || puffer[lt + 1] == 37 || puffer[lt + 1] == 33)
+                        if (lt + 6 < puffer.Length &&
+                            (puffer[lt + 1] == 38 || puffer[lt + 1] == 63 || puffer[lt + 1] == 37 || puffer[lt + 1] == 33))
                         {
                             continue;
                         }
