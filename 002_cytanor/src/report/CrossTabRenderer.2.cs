@@ -235,7 +235,7 @@ namespace cytanor.report {
 			}
 			// Caps the entry at 127 pieces and 126 font runs, truncating the caller's lists in
 			// place.
-			if (sl.size() > 127)
+			if (textCount > 127)
 			{
 				textCount = 127;
 				sl.setSize(textCount);
