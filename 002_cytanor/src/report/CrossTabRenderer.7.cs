@@ -599,7 +599,7 @@ namespace cytanor.report
                     this.BorderBottomRow = (metrics.getAscent() + metrics.getDescent() + metrics.getLeading());
                     this.BorderWidthIndex = fontIndex;
                     this.IsHidden = false;
-                    if (("mergecells".Equals(this.CellMode) && ((this.HeaderRows == -1) || (this.FooterRows < this.HeaderRows))))
+                    if (("mergecells".Equals(this.CellMode) && ((this.HeaderRows == -1) || (this.FooterRows <= this.HeaderRows))))
                     {
                         this.MergeHeights.set(this.MergeHeights.size() - 1, java.lang.Integer.valueOf(this.BorderBottomRow));
                     }
@@ -646,7 +646,7 @@ namespace cytanor.report
                     {
                         this.CellFonts.addElement(fontIndex);
                     }
-                    if (((isFirst != false) && (this.HasPrefix != false) && (this.CurrentLabel.Length == 1)))
+                    if (((isFirst != false) && (this.HasPrefix != false) && (this.CurrentLabel.Length > 0)))
                     {
                         text = (this.CurrentLabel + text);
                     }
