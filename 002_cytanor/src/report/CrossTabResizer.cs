@@ -69,9 +69,10 @@ namespace cytanor.report
             var secondary = source.GetSecondaryHeaders();
             CrossTabBody body = this.crossTab.getBody();
             var indentLabel = primary.getIndentLabel();
-            // A header list of size n takes n - 1 leading slots, with at least one. This suggests
-            // entry 0 is a separate title header whose field slot is shared.
-            var primaryCount = Math.max(1, primary.size() - 1);
+            // A header list of size n takes n - 1 leading slots, with at least one, or a single
+            // shared slot when its labels are indented. This suggests entry 0 is a separate title
+            // header whose field slot is shared.
+            var primaryCount = !indentLabel ? Math.max(1, primary.size() - 1) : 1;
             var summaryCount = source.GetSummaryCount();
             // The arrays hold one entry per slot. The primary slots come first, then summaryCount
             // slots for each secondary header. With 2 rows, 3 columns and 2 summaries, that is 1 +
