@@ -171,9 +171,9 @@ namespace cytanor.report {
                     ms.write(32);
                     continue;
                 }
-                // Any character with code 34 is written twice; the doubling only matches the
-                // surrounding quotes when quoteChar is left at its default.
-                if (k == 34) ms.write(34);
+                // The configured quote character is written twice when the value is quoted,
+                // matching the surrounding quotes.
+                if (this.useQuotes && this.columnWidths == null && k == this.quoteChar) ms.write(this.quoteChar);
                 // A high surrogate followed by another char is joined with it into one code point
                 // before encoding. Example: U+D83D U+DE00 gives ((0x3D << 10) | 0x200) + 0x10000 =
                 // 0x1F600. A lone high surrogate at the end is passed on unchanged.
