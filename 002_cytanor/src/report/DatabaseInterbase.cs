@@ -42,7 +42,7 @@ namespace cytanor.report
                     return cytanor.report.DatabaseMetaDataFactory.BuildProcedures(new global::System.String[0], catalog);
                 }
                 global::java.sql.DatabaseMetaData metadata = connection.getMetaData();
-                return metadata.getProcedures(catalog, null, "%");
+                return new global::cytanor.report.database.ListResultSet(metadata.getProcedures(catalog, null, "%"));
             }
             catch (global::System.Exception e)
             {
@@ -79,7 +79,7 @@ namespace cytanor.report
                     return cytanor.report.DatabaseMetaDataFactory.BuildProcedureColumns(null, new global::System.String[0], new int[0], new int[0]);
                 }
                 global::java.sql.DatabaseMetaData metadata = connection.getMetaData();
-                return metadata.getProcedureColumns(catalog, schema, procedure, "%");
+                return new global::cytanor.report.database.ListResultSet(metadata.getProcedureColumns(catalog, schema, procedure, "%"));
             }
             catch (global::System.Exception e)
             {
