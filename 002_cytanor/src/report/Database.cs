@@ -242,7 +242,7 @@ namespace cytanor.report
 					{
 						try
 						{
-							return metaData.getProcedureColumns(catalog, schema, procedure, null);
+							return new global::cytanor.report.database.ListResultSet(metaData.getProcedureColumns(catalog, schema, procedure, null));
 						}
 						catch (global::System.Exception metaDataError)
 						{
@@ -986,7 +986,7 @@ namespace cytanor.report
 				{
 					return global::cytanor.report.DatabaseMetaDataFactory.getTables(new string[0], catalog);
 				}
-				return metaData.getTables(catalog, null, null, null);
+				return new global::cytanor.report.database.ListResultSet(metaData.getTables(catalog, null, null, null));
 			}
 			catch (global::System.Exception bodyError)
 			{
@@ -1014,7 +1014,7 @@ namespace cytanor.report
 				{
 					return global::cytanor.report.DatabaseMetaDataFactory.BuildProcedures(new string[0], catalog);
 				}
-				return metaData.getProcedures(catalog, null, null);
+				return new global::cytanor.report.database.ListResultSet(metaData.getProcedures(catalog, null, null));
 			}
 			catch (global::System.Exception bodyError)
 			{

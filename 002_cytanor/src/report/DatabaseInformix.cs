@@ -80,9 +80,9 @@ namespace cytanor.report
       if (BaseUtils.isDebug())
         BaseUtils.debug(new StringBuilder().append("[DB] getProcedureColumns ").append(catalog).append(" ").append(schema).append(" ").append(procedure).toString());
       var resultSet = base.getProcedureColumns(ds, catalog, schema, procedure);
-      // A ListResultSet from the first call is treated as a failure, and the lookup is repeated
-      // with catalog and schema set to null.
-      if (resultSet is ListResultSet)
+      // An empty ListResultSet from the first call (the failure result) leads to the lookup
+      // being repeated with catalog and schema set to null.
+      if (resultSet is ListResultSet && ((ListResultSet) resultSet).getRowCount() == 0)
       {
         BaseUtils.error("[DB] getProcedureColumns exception occurs");
         resultSet = base.getProcedureColumns(ds, null, null, procedure);

@@ -417,7 +417,8 @@ namespace cytanor.report
 			try
 			{
 				// The catalog argument is ignored. The lookup covers every schema and table.
-				return connection.getMetaData().getTables(null, "%", "%", null);
+				// The rows are copied, so the caller can read them after the connection is closed.
+				return new cytanor.report.database.ListResultSet(connection.getMetaData().getTables(null, "%", "%", null));
 			}
 			catch (Exception e)
 			{
@@ -460,7 +461,8 @@ namespace cytanor.report
 			Exception primary = null;
 			try
 			{
-				return connection.getMetaData().getProcedures(null, "%", "%");
+				// The rows are copied, so the caller can read them after the connection is closed.
+				return new cytanor.report.database.ListResultSet(connection.getMetaData().getProcedures(null, "%", "%"));
 			}
 			catch (Exception e)
 			{
@@ -509,7 +511,8 @@ namespace cytanor.report
 				{
 					catalog = "";
 				}
-				return connection.getMetaData().getProcedureColumns(catalog, WildcardIfNull(schema), WildcardIfNull(procedure), "%");
+				// The rows are copied, so the caller can read them after the connection is closed.
+				return new cytanor.report.database.ListResultSet(connection.getMetaData().getProcedureColumns(catalog, WildcardIfNull(schema), WildcardIfNull(procedure), "%"));
 			}
 			catch (Exception e)
 			{
