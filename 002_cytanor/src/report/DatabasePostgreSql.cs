@@ -52,17 +52,17 @@ namespace cytanor.report
 		[IKVM.Attributes.LineNumberTable(55)]
 		public override string convertToDate(string year, string month, string day)
 		{
-			// Year, month and day are joined with '/' by || expressions placed inside the quotes.
-			// For example, year 2020, month 1, day 2 gives: date '2020||'/'||1||'/'||2'.
-			return new java.lang.StringBuilder().append("date '").append(year).append("||'/'||").append(month).append("||'/'||").append(day).append("' ").toString();
+			// Year, month and day are joined with '/' by || expressions and parsed with to_date.
+			// For example, year 2020, month 1, day 2 gives: to_date(2020||'/'||1||'/'||2,'YYYY/MM/DD').
+			return new java.lang.StringBuilder().append("to_date(").append(year).append("||'/'||").append(month).append("||'/'||").append(day).append(",'YYYY/MM/DD') ").toString();
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[IKVM.Attributes.LineNumberTable(63)]
 		public override string convertToTime(string hour, string minute, string sec)
 		{
-			// Hour, minute and second are joined with ':' in the same way inside the time quotes.
-			return new java.lang.StringBuilder().append("time '").append(hour).append("||':'||").append(minute).append("||':'||").append(sec).append("' ").toString();
+			// Hour, minute and second are joined with ':' in the same way and cast to time.
+			return new java.lang.StringBuilder().append("cast(").append(hour).append("||':'||").append(minute).append("||':'||").append(sec).append(" as time) ").toString();
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
