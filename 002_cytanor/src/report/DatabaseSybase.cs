@@ -109,7 +109,7 @@ namespace cytanor.report
             ResultSet tables;
             try
             {
-                tables = connection.getMetaData().getTables(catalog, null, "%", null);
+                tables = new ListResultSet(connection.getMetaData().getTables(catalog, null, "%", null));
             }
             catch (System.Exception e)
             {
@@ -193,7 +193,7 @@ namespace cytanor.report
                 Connection connection = ts.getDatasource().getConnection();
                 try
                 {
-                    if (ts.getType() != 1)
+                    if (ts.getType() == 1)
                     {
                         string text = ts.getDatabaseIdentifier();
                         if (java.lang.String.instancehelper_indexOf(text, '.') != -1)
