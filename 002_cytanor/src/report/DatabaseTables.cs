@@ -493,10 +493,6 @@ namespace cytanor.report
 				return string.Empty;
 			}
 			JdbcData jdbcData = (JdbcData)df;
-			// Execution is held back while the SQL is being built. A depth above 0 makes Execute
-			// return at once, and it is reset to 0 in the finally block. The early returns above
-			// that finally block leave it at 2.
-			executionDepth = 2;
 			if (d.getTableSourceCount() == 0)
 			{
 				return string.Empty;
@@ -528,6 +524,9 @@ namespace cytanor.report
 			{
 				return " ";
 			}
+			// Execution is held back while the SQL is being built. A depth above 0 makes Execute
+			// return at once, and it is reset to 0 before every later return or error.
+			executionDepth = 2;
 			try
 			{
 				java.sql.Connection connection = d.getConnection();
@@ -539,7 +538,9 @@ namespace cytanor.report
 						{
 							if (d.getTableSource(0).getType() == 2)
 							{
-								return d.getTableSource(0).@as(forceSyncSQL);
+								string asSql = d.getTableSource(0).@as(forceSyncSQL);
+								executionDepth = 0;
+								return asSql;
 							}
 						}
 						else
@@ -572,6 +573,12 @@ namespace cytanor.report
 			catch (ReportException e)
 			{
 				BaseUtils.warning(e);
+				// Only the cannot-calculate error for a result set source stops the build.
+				if (e.getErrorCode() == ReportErrorCode.CANNOT_CALCULATE_EXISTING_RESULTSET.getErrorCodeNumber())
+				{
+					executionDepth = 0;
+					throw;
+				}
 			}
 			try
 			{
