@@ -1102,10 +1102,7 @@ namespace cytanor.report
 				break;
 			}
 			case 5:
-				if (this is Box box)
-				{
-					box.setCloseBorderOnPageBreak(Boolean.valueOf(value).booleanValue());
-				}
+				setCloseBorderOnPageBreak(Boolean.valueOf(value).booleanValue());
 				break;
 			case 6:
 				setKeepTogether(Boolean.valueOf(value).booleanValue());
