@@ -449,7 +449,7 @@ namespace cytanor.report
             {
                 this.expProps = ReportRuntimeSupport.MergeProperties(this.props, expProps);
                 var engine = this.checkEngine(this.expProps);
-                var property = expProps.getProperty("export_fmt");
+                var property = this.expProps.getProperty("export_fmt");
                 switch (property)
                 {
                     case "svg":
