@@ -989,7 +989,7 @@ namespace cytanor.report
 				{
 					// A cross table's end is the last grid column at or before its left edge plus
 					// its width.
-					int candidate = columns.IndexAtOrBefore(state.GetTopOffset() + component.getWidth());
+					int candidate = columns.IndexAtOrBefore(state.GetLeftOffset() + component.getWidth());
 					endColumn = candidate < state.GetRightOffset() ? state.GetRightOffset() : candidate;
 				}
 				if (endColumn > state.GetRightOffset())
