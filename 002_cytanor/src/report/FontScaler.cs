@@ -143,9 +143,9 @@ namespace cytanor.report
 						widest = charWidth;
 					}
 				}
-				// This is integer division before widening. A width of 500 with a widest character
-				// of 240 gives 2, not 2.08.
-				double widthScale = this.width / widest;
+				// This is floating-point division. A width of 500 with a widest character
+				// of 240 gives 2.08.
+				double widthScale = (double)this.width / widest;
 				this.scale = global::java.lang.Math.min(this.scale, widthScale);
 				this.maxFontSize = ByteCodeHelper.d2i((double)baseFontSize * this.scale);
 			}
