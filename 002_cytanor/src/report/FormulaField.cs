@@ -679,6 +679,7 @@ namespace cytanor.report
 					{
 						if (array[i] == '\n')
 						{
+							i--;
 							break;
 						}
 						i++;
