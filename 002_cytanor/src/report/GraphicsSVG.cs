@@ -357,21 +357,38 @@ namespace cytanor.report
 		}
 
 		/// <summary>
-		/// Only the destination corners are passed, and DrawImageAt reads the second pair as width
-		/// and height; the source rectangle and background colour are not used.
+		/// The source rectangle is scaled into the destination rectangle given by its corners; the
+		/// background colour is not used.
 		/// </summary>
 		[LineNumberTable(212)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool drawImage(Image img, int dx1, int dy1, int dx2, int dy2, int sx1, int sy1, int sx2, int sy2, Color bgcolor, ImageObserver observer)
 		{
-			return this.DrawImageAt(img, dx1, dy1, dx2, dy2);
+			return this.DrawImageRegion(img, dx1, dy1, dx2, dy2, sx1, sy1, sx2, sy2, observer);
+		}
+
+		private bool DrawImageRegion(Image img, int dx1, int dy1, int dx2, int dy2, int sx1, int sy1, int sx2, int sy2, ImageObserver observer)
+		{
+			int x = System.Math.Min(dx1, dx2);
+			int y = System.Math.Min(dy1, dy2);
+			int width = System.Math.Abs(dx2 - dx1);
+			int height = System.Math.Abs(dy2 - dy1);
+			if (width == 0 || height == 0)
+			{
+				return true;
+			}
+			BufferedImage region = new BufferedImage(width, height, BufferedImage.TYPE_INT_ARGB);
+			Graphics2D g = region.createGraphics();
+			g.drawImage(img, dx1 - x, dy1 - y, dx2 - x, dy2 - y, sx1, sy1, sx2, sy2, observer);
+			g.dispose();
+			return this.DrawImageAt(region, x, y, width, height);
 		}
 
 		[LineNumberTable(221)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool drawImage(Image img, int dx1, int dy1, int dx2, int dy2, int sx1, int sy1, int sx2, int sy2, ImageObserver observer)
 		{
-			return this.DrawImageAt(img, dx1, dy1, dx2, dy2);
+			return this.DrawImageRegion(img, dx1, dy1, dx2, dy2, sx1, sy1, sx2, sy2, observer);
 		}
 
 		[LineNumberTable(new byte[]
