@@ -2185,7 +2185,7 @@ namespace cytanor.report
 					stringBuilder.append(" > ");
 				}
 				this.appendFieldReference(this.field, stringBuilder);
-				stringBuilder.append(" and ");
+				stringBuilder.append((num != 0) ? " and " : " or ");
 				this.appendFieldReference(this.field, stringBuilder);
 				if (num != 0)
 				{
