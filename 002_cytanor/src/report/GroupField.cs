@@ -384,17 +384,10 @@ namespace cytanor.report
 
 				case CustomizeDbField:
 				{
-					GroupField gf = getGroup().getGroupNameField();
+					Field gf = getGroup().getGroupNameDbField();
 					if (gf != null)
 					{
-						if (gf.getField() != null)
-						{
-							return gf.getField().getName();
-						}
-						else
-						{
-							return gf.getName();
-						}
+						return gf.getName();
 					}
 					// Falls back to the grouping field's name and caches it in the name member.
 					return name = getField().getName();
