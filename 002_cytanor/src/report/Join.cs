@@ -168,10 +168,9 @@ namespace cytanor.report
 			DatabaseField o2 = this.sourceFields.GetField(i);
 			o.removeReferenceHolder(this);
 			o2.removeReferenceHolder(this);
-			// Remove takes the object, so with duplicates allowed it may drop an equal entry other
-			// than the one at index i.
-			this.targetFields.Remove(o);
-			this.sourceFields.Remove(o2);
+			// Removed by index, because with duplicates allowed an equal entry may stand earlier.
+			this.targetFields.RemoveAt(i);
+			this.sourceFields.RemoveAt(i);
 			// Rebuilds the array without slot i; for example {1,2,3} with i = 1 becomes {1,3}.
 			int[] array = new int[this.linkTypes.Length - 1];
 			Array.Copy(this.linkTypes, 0, array, 0, i);
