@@ -89,7 +89,6 @@ namespace cytanor.report
                     switch (entry.agE & 255)
                     {
                         case 1:
-                            this.WriteStoragePadding();
                             break;
                         case 2:
                             this.WriteStreamData(entry);
@@ -264,7 +263,7 @@ namespace cytanor.report
                         this.document.write(buffer, index, length);
                     }
 
-                    for (int i = 0; i < 64 - length; ++i)
+                    for (int i = 0; reuse == 0 && i < 64 - length; ++i)
                     {
                         this.document.write(0);
                     }
@@ -284,7 +283,10 @@ namespace cytanor.report
                 // The mini stream size is rounded up to whole 64-byte blocks: a 100-byte stream
                 // adds 128.
                 this.smallStreamSize += (u.agI + 64 - 1) / 64 * 64;
-                this.smallBlockDepot.writeInverseInt(-2);
+                if (u.agI > 0)
+                {
+                    this.smallBlockDepot.writeInverseInt(-2);
+                }
             }
             else
             {
@@ -487,6 +489,10 @@ namespace cytanor.report
         {
             this.directoryBlockCount = (this.directoryStream.size() + 512 - 1) / 512;
             int num = this.linksCount + this.directoryBlockCount;
+            if (this.smallBlockDepot != null)
+            {
+                num += (this.smallBlockDepot.size() + 512 - 1) / 512;
+            }
             // 13843 is 109 * 127. Up to this many links fit in the 109 depot slots of the header,
             // so no extended depot is needed.
             if (num <= 13843)
