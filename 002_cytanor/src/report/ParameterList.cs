@@ -94,9 +94,11 @@ namespace cytanor.report
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void clear()
         {
-                // Only inputCount and the entries are reset here. outputCount, columnCount and
-                // returnCursor keep their values.
+                // All counters, the cursor flag and the entries are reset here.
                 inputCount = 0;
+                outputCount = 0;
+                columnCount = 0;
+                returnCursor = false;
                 entries.clear();
             return;
         }
