@@ -2621,7 +2621,7 @@ namespace cytanor.report
 			}
 			if (fieldList.Size() > 0)
 			{
-				for (int j = 0; j < renderer.GetRecordList().Size(); j++)
+				for (int j = 0; renderer.GetRecordList() != null && j < renderer.GetRecordList().Size(); j++)
 				{
 					DatabaseField databaseField3 = renderer.GetRecordList().GetField(j);
 					if (fieldList.IndexOfName(databaseField3.getName()) == -1)
