@@ -1982,7 +1982,8 @@ namespace cytanor.report
     }
 
     /// <summary>
-    /// Other-bucket keys give null and are skipped. Non-date keys are spaced by a nominal unit.
+    /// Other-bucket keys give null and are skipped. Non-date keys are spaced by a unit no shorter
+    /// than the group's longest period, so each key falls in a period of its own.
     /// Example: index 3 with the day unit gives 3 × 86,400,000 ms.
     /// </summary>
     private java.util.Date GetDateKey(int level, int index)
@@ -2009,7 +2010,7 @@ namespace cytanor.report
       long hour = 60L * minute;
       long day = 24L * hour;
       long unit;
-      switch (level)
+      switch (this.getGroup(level).getSectionWillBePrinted())
       {
         case 0:
           unit = day;
@@ -2021,13 +2022,13 @@ namespace cytanor.report
           break;
         case 4:
         case 6:
-          unit = 30L * day;
+          unit = 31L * day;
           break;
         case 5:
-          unit = 90L * day;
+          unit = 92L * day;
           break;
         case 7:
-          unit = 365L * day;
+          unit = 366L * day;
           break;
         case 8:
           unit = second;
