@@ -711,12 +711,12 @@ namespace cytanor.report
                 while (num < stringBuilder.Length - 4)
                 {
                     // Every entity is matched through its fifth character, so &lt; and &gt; need a
-                    // character after the semicolon as well. The shorter ones are then detected by
-                    // the semicolon at num+3, which is not checked for them.
-                    bool flag2 = stringBuilder[num] == '&' && stringBuilder[num + 4] == ';';
+                    // character after the semicolon as well. Each entity checks its semicolon at
+                    // the position that its own length gives.
+                    bool flag2 = stringBuilder[num] == '&';
                     if (flag2)
                     {
-                        bool flag3 = stringBuilder[num + 1] == '#';
+                        bool flag3 = stringBuilder[num + 1] == '#' && stringBuilder[num + 4] == ';';
                         if (flag3)
                         {
                             bool flag4 = stringBuilder[num + 2] == '6';
@@ -778,7 +778,7 @@ namespace cytanor.report
                                 bool flag12 = stringBuilder[num + 2] == 'p';
                                 if (flag12)
                                 {
-                                    bool flag13 = stringBuilder[num + 3] == 'o' && stringBuilder[num + 4] == 's';
+                                    bool flag13 = stringBuilder[num + 3] == 'o' && stringBuilder[num + 4] == 's' && num + 5 < stringBuilder.Length && stringBuilder[num + 5] == ';';
                                     if (flag13)
                                     {
                                         stringBuilder[num] = '\'';
@@ -789,7 +789,7 @@ namespace cytanor.report
                                 }
                                 else
                                 {
-                                    bool flag14 = stringBuilder[num + 2] == 'm' && stringBuilder[num + 3] == 'p';
+                                    bool flag14 = stringBuilder[num + 2] == 'm' && stringBuilder[num + 3] == 'p' && stringBuilder[num + 4] == ';';
                                     if (flag14)
                                     {
                                         stringBuilder[num] = '&';
@@ -802,7 +802,7 @@ namespace cytanor.report
                                 bool flag15 = stringBuilder[num + 1] == 'l';
                                 if (flag15)
                                 {
-                                    bool flag16 = stringBuilder[num + 2] == 't';
+                                    bool flag16 = stringBuilder[num + 2] == 't' && stringBuilder[num + 3] == ';';
                                     if (flag16)
                                     {
                                         stringBuilder[num] = '<';
@@ -814,7 +814,7 @@ namespace cytanor.report
                                     bool flag17 = stringBuilder[num + 1] == 'g';
                                     if (flag17)
                                     {
-                                        bool flag18 = stringBuilder[num + 2] == 't';
+                                        bool flag18 = stringBuilder[num + 2] == 't' && stringBuilder[num + 3] == ';';
                                         if (flag18)
                                         {
                                             stringBuilder[num] = '>';
@@ -823,7 +823,7 @@ namespace cytanor.report
                                     }
                                     else
                                     {
-                                        bool flag19 = stringBuilder[num + 1] == 'q' && stringBuilder[num + 2] == 'u' && stringBuilder[num + 3] == 'o' && stringBuilder[num + 4] == 't';
+                                        bool flag19 = stringBuilder[num + 1] == 'q' && stringBuilder[num + 2] == 'u' && stringBuilder[num + 3] == 'o' && stringBuilder[num + 4] == 't' && num + 5 < stringBuilder.Length && stringBuilder[num + 5] == ';';
                                         if (flag19)
                                         {
                                             stringBuilder[num] = '"';
