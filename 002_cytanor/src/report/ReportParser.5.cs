@@ -643,13 +643,19 @@ namespace cytanor.report
 					// Carriage returns are kept only when no component or a Field is on top, so
 					// formula text keeps its exact line endings; for elements every code 13 is
 					// dropped.
+					int num = reader.read();
+					if (num == -1)
+					{
+						// At end of stream the partial content is returned without its first five
+						// characters.
+						return stringBuilder.length() > 5 ? stringBuilder.substring(5) : "";
+					}
 					if (componentStack.isEmpty() || componentStack.peek() is Field)
 					{
-						stringBuilder.append((char)reader.read());
+						stringBuilder.append((char)num);
 					}
 					else
 					{
-						int num = (ushort)reader.read();
 						if (num != 13)
 						{
 							stringBuilder.append((char)num);
