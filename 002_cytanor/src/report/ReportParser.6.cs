@@ -28,9 +28,14 @@ namespace cytanor.report
 			{
 				// The one builder is reused for every line, so it is emptied before each read.
 				stringBuilder.setLength(0);
-				int ch = (ushort)this.reader.read();
+				int ch = this.reader.read();
 				while (ch != 10)
 				{
+					if (ch == -1)
+					{
+						num2 = 2;
+						break;
+					}
 					// A carriage return is left out of the buffer, so CRLF and LF line endings
 					// give the same tokens.
 					if (ch != 13)
@@ -45,10 +50,10 @@ namespace cytanor.report
 						num2 = 1;
 						break;
 					}
-					ch = (ushort)this.reader.read();
+					ch = this.reader.read();
 				}
 				string line;
-				if (num2 != 0)
+				if (num2 == 1)
 				{
 					// This drops the three terminator characters. For example, "12 -3 7]]>"
 					// becomes "12 -3 7", so the tokenizer never sees "]]>".
