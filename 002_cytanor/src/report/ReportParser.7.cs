@@ -216,7 +216,7 @@ namespace cytanor.report
                 Group[] groups = new Group[count];
                 ((ReportBase)report).SetGroups(groups);
                 report.subreportId = ReadIntProperty(p, "id", 0);
-                report.getReportProperties().SetSubreport(true);
+                report.getReportProperties().SetSubreport(report.subreportId != 0);
                 report.getReportProperties().SetMajorVersion(ReadIntProperty(p, "major_version", 0));
                 report.getReportProperties().SetMinorVersion(ReadIntProperty(p, "minor_version", 0));
                 report.getEngine().setErrorMsg(null);
