@@ -281,10 +281,10 @@ namespace cytanor.report {
             // "<br/>" the tag text is "br/>" and index length - 2 holds '/'.
             suppressStack = tag.charAt(tag.length() - 2) == '/';
             // The name ends at the first space or tab, whichever comes first; when neither is
-            // present the name runs up to but not including the closing '>'.
+            // present the name runs up to but not including the closing '>' or "/>".
             int nameEnd = MinNonNegative(tag.indexOf(" "), tag.indexOf("\t"));
             if (nameEnd < 0) {
-                nameEnd = tag.length() - 1;
+                nameEnd = tag.length() - (suppressStack ? 2 : 1);
             }
             string tagName = StripPrefix(tag.substring(0, nameEnd));
             global::java.util.Properties attributes = new global::java.util.Properties();
