@@ -253,7 +253,7 @@ namespace cytanor.report
             // When the image runs past the printable width, its pixel width is scaled by the share
             // that still fits. For example, 400 px drawn 2000 wide with 1500 available gives 400 *
             // 1500 / 2000 = 300 px.
-            if (imageBounds.x + imageBounds.width > paperWidth)
+            if (imageBounds.x + imageBounds.width + currentX > paperWidth)
             {
                 int availableWidth = paperWidth - clipBounds.x - currentX;
                 int product = scaledWidth * availableWidth;
