@@ -91,12 +91,15 @@ namespace cytanor.report
 					callback = new RenderCallback(this, band);
 					// The callback is registered only for the duration of one pass. The finally
 					// block removes it even when a retry or an exception leaves the loop.
-					graphicsTarget.Add(callback);
 				}
 				while (true)
 				{
 					try
 					{
+						if (callback != null)
+						{
+							graphicsTarget.Add(callback);
+						}
 						int sectionCount = band.getSectionCount();
 						for (int index = 0; index < sectionCount; index++)
 						{
