@@ -107,7 +107,7 @@ namespace cytanor.report
 							subreport.isBusy = true;
 							datasource2.setDatabase(new Database());
 						}
-						else if (databaseTables2.getDatasourceCount() == 0 || datasource2.getDataSourceConfigurationName().Length == 0)
+						else if (databaseTables2.getDatasourceCount() == 0 || datasource2.getDataSourceConfigurationName() == null || datasource2.getDataSourceConfigurationName().Length == 0)
 						{
 							BaseUtils.info("No datasource name for sub-report.");
 							subreport.isBusy = true;
@@ -128,12 +128,6 @@ namespace cytanor.report
 							}
 						}
 					}
-				}
-				// A buffered row source still reads from the open datasources, so they are closed
-				// only for other sources.
-				if (!(loaderThread.GetRowSource() is cytanor.report.rowsource.BufferRowSource))
-				{
-					Database.CloseDatasources(databaseTables);
 				}
 			}
 			catch (cytanor.report.rowsource.RowSourceException)
@@ -156,6 +150,12 @@ namespace cytanor.report
 				// Selection is turned off at the start and always turned back on, even when
 				// fetching fails.
 				loaderThread.SetSelectionActive(true);
+				// A buffered row source still reads from the open datasources, so they are closed
+				// only for other sources.
+				if (!(loaderThread.GetRowSource() is cytanor.report.rowsource.BufferRowSource))
+				{
+					Database.CloseDatasources(GetDatabaseTables());
+				}
 			}
 		}
 
