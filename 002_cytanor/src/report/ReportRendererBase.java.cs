@@ -67,7 +67,7 @@ namespace cytanor.report
 				currentY = recordCount - height;
 				section.YPosition = currentY;
 				section.XPosition = currentX;
-				currentY += LayoutSection(renderer, height + 1, 0, firstFlag != 0, lastFlag != 0);
+				currentY += LayoutSection(renderer, height, 0, firstFlag != 0, lastFlag != 0);
 				OnSectionStarted(section);
 			}
 			else
