@@ -430,8 +430,8 @@ namespace cytanor.report
 					}
 					if (IsExcluded(formula))
 					{
-						// Only the rows the formula excludes are collected. A non-empty list
-						// becomes the new sort order for the source.
+						// Only the rows the formula excludes are collected. A non-empty list is
+						// handed to SetSortOrder, which removes those rows from the source.
 						rows.addElement(row);
 					}
 				}
@@ -1683,7 +1683,6 @@ namespace cytanor.report
 				SummaryField summaryField = reportFields.getSummaryField(i);
 				summaryTracker.Add(summaryField, GetGroupIndex(summaryField.getChangeField()), GetGroupIndex(summaryField.getResetField()));
 			}
-			summariesComputed = true;
 		}
 
 		public virtual void RestoreFormulaValues()
