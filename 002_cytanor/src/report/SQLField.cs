@@ -439,6 +439,7 @@ namespace cytanor.report
 			{
 				// The expression is assigned before validation, so even if validation throws, the
 				// new text stays set.
+				this.resetReferences();
 				this.SqlExpression = formula;
 				this.ValidateExpression();
 			}
@@ -446,7 +447,7 @@ namespace cytanor.report
 			{
 				// Prompt references, dependent formulas and refresh listeners are updated even
 				// when validation throws.
-				this.updateReferences();
+				this.setReferences();
 				ReferenceHolder[] referenceHolders = base.getReferenceHolders();
 				for (int i = 0; i < referenceHolders.Length; i++)
 				{
