@@ -304,7 +304,7 @@ internal static int NextEmbeddingIndex(ReportRendererBase report)
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual Box addBox(int boxX, int boxY, int boxWidth, int boxHeight)
 		{
-			this.ValidateBounds(boxY, boxY, boxWidth, boxHeight);
+			this.ValidateBounds(boxX, boxY, boxWidth, boxHeight);
 			Box.InitializeBoxStatics();
 			Box box = new Box(this.report, this.section);
 			this.SetBounds(box, boxX, boxY, boxWidth, boxHeight);
