@@ -176,6 +176,7 @@ namespace cytanor.report
 			}
 			if (java.lang.String.instancehelper_equals(name, this.name))
 			{
+				this.setReferences();
 				return;
 			}
 			if (this.Definition == null)
