@@ -666,7 +666,7 @@ namespace cytanor.report
                         {
                             SetSortOnDb(false);
                             canSort = 0;
-                            continue;
+                            return;
                         }
 
                         string expression;
@@ -1124,7 +1124,7 @@ namespace cytanor.report
                 }
 
                 // A SQL field used only by a formula already translated to SQL is left out.
-                if (Database.IsOnlyReferencedBy(sQLField, renderer.GetPrimaryFormula()) && CanPushSort())
+                if (Database.IsOnlyReferencedBy(sQLField, renderer.GetPrimaryFormula()) && CanPushWhere())
                 {
                     continue;
                 }
