@@ -341,10 +341,19 @@ namespace cytanor.report
           SetResetMode(1);
         }
         ResetField = FormulaField.MakeNameUnique(rstField);
-        // The change field is re-applied after the reset field is set. This re-derives the change
+        // A stored change field is re-applied after the reset field is set. This re-derives the change
         // mode and the group and rebuilds references against the new reset state. The PackedModes
         // low byte is kept by SetResetMode, so this step only re-establishes the change side.
-        setChangeField(ChangeField);
+        if (ChangeField != null)
+        {
+          setChangeField(ChangeField);
+        }
+        else if (getRunningTotal())
+        {
+          // Without one, the change mode drops to 0, "for each record", as setChangeField(null)
+          // sets it for a running total, but the summary keeps its group.
+          SetChangeMode(0);
+        }
         updateReferences();
       }
     }
