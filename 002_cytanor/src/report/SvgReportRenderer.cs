@@ -349,7 +349,7 @@ namespace cytanor.report
 			// At rotation 180 the run is anchored at its right end.
 			if (cw == 180)
 			{
-				cu = i1 + ct.getWidth();
+				cu = i1 + GetRowIndex() + ct.getWidth();
 			}
 			global::cytanor.report.layout.TextRun cx = (global::cytanor.report.layout.TextRun)ct;
 			global::cytanor.font.layout.FontLayout cy = cx.GetFont();
