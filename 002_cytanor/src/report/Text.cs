@@ -357,9 +357,8 @@ namespace cytanor.report
         public override List getSubComponents()
         {
             // The returned list is backed by the current array. It reflects later in-place changes
-            // but not a later replacement of the array. It is not protected against a null array
-            // here.
-            return Arrays.asList((object[])this.paragraphs);
+            // but not a later replacement of the array. A null array gives an empty list.
+            return Arrays.asList(this.paragraphs != null ? (object[])this.paragraphs : new object[0]);
         }
 
         protected Text(SerializationInfo SerializationInfo_2, StreamingContext StreamingContext_3)
