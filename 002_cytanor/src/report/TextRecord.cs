@@ -125,8 +125,8 @@ namespace cytanor.report
             memoryStream.write(0);
             memoryStream.write(charset);
             memoryStream.write(0);
-            // The name length shares a two-byte field with the value 256 OR'd into it.
-            memoryStream.writeInversShort(nameLength | 256);
+            // The name length shares a two-byte field with the value 256 OR'd into it for unicode names.
+            memoryStream.writeInversShort(unicode ? (nameLength | 256) : nameLength);
             // Unicode names are written one two-byte character at a time; other names are written
             // as the bytes returned by BaseUtils.getBytes.
             if (unicode)
