@@ -14,9 +14,9 @@ namespace cytanor.report.beans {
 		public override void paint(java.awt.Graphics g) {
 			g.setColor(this.getForeground());
 			if (this.fromUpperLeftToLowerRight)
-				g.drawLine(this.getX(), this.getY(), this.getX() + this.getWidth() - 1, this.getY() + this.getHeight() - 1);
+				g.drawLine(0, 0, this.getWidth() - 1, this.getHeight() - 1);
 			else
-				g.drawLine(this.getX() + this.getWidth() - 1, this.getY(), this.getX(), this.getY() + this.getHeight() - 1);
+				g.drawLine(this.getWidth() - 1, 0, 0, this.getHeight() - 1);
 		}
 		
 		public virtual bool isFromUpperLeftToLowerRight() {
