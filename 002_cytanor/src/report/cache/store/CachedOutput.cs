@@ -117,7 +117,7 @@ namespace cytanor.report.cache.store
 					}
 					catch (InterruptedException cause)
 					{
-						ReportExceptionFactory.createReportExceptionWithCause(cause);
+						throw ReportExceptionFactory.createReportExceptionWithCause(cause);
 					}
 				}
 			}
