@@ -19,6 +19,8 @@ namespace cytanor.report.certificate
 
 		private CertificateSigner signer;
 
+		private string[] cacheFields;
+
 		private static java.util.HashMap certificateCache;
 
 		public static void ClassInit()
@@ -67,8 +69,8 @@ namespace cytanor.report.certificate
 				throw new java.lang.IllegalArgumentException("keyStorePassword is null");
 			}
 			// This is the usual 31-multiplier hash folded over six fields, so int overflow wraps
-			// silently. Two different settings that collide share a key, and the second gets the
-			// first one's cached entry.
+			// silently. Two different settings that collide share a key, so getInstance also
+			// compares the stored settings before reusing a cached entry.
 			int result = 1;
 			result = result * 31 + ((digestAlgorithmName == null) ? 0 : java.lang.String.instancehelper_hashCode(digestAlgorithmName));
 			result = result * 31 + ((keyAlias == null) ? 0 : java.lang.String.instancehelper_hashCode(keyAlias));
@@ -250,7 +252,8 @@ namespace cytanor.report.certificate
 			// The plain HashMap is not synchronized. Concurrent first calls can each load the
 			// store, and the last put wins.
 			CertificateInfo certificateInfo = (CertificateInfo)certificateCache.get(integer);
-			if (certificateInfo != null)
+			string[] fields = new string[] { keyStoreType, keyStorePathOrUrl, keyStorePassword, keyAlias, keyPassword, digestAlgorithmName };
+			if (certificateInfo != null && java.util.Arrays.equals(certificateInfo.cacheFields, fields))
 			{
 				return certificateInfo;
 			}
@@ -264,6 +267,7 @@ namespace cytanor.report.certificate
 				}
 				CertificateInfo certificateInfo2 = new CertificateInfo(keyStoreType, keyStorePathOrUrl, keyStorePassword, keyAlias, keyPassword, digestAlgorithmName);
 				certificateInfo2.LoadKeyStore();
+				certificateInfo2.cacheFields = fields;
 				// Only stores that load successfully are cached, so a failing configuration is
 				// retried on every call.
 				certificateCache.put(integer, certificateInfo2);
