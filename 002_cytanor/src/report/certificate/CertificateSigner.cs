@@ -113,6 +113,11 @@ namespace cytanor.report.certificate
 			{
 				// A null algorithm from getAlgorithm (unlisted digest) is rejected here and ends
 				// up as the NoSuchAlgorithmException path, returning null.
+				if (algorithm == null)
+				{
+					throw new NoSuchAlgorithmException();
+				}
+
 				s.signature = Signature.getInstance(algorithm);
 				s.signature.initSign(privateKey);
 			}
