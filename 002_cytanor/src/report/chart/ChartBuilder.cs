@@ -380,7 +380,7 @@ namespace cytanor.report.chart
         return;
       java.util.Iterator enumerator1 = domainMarkers.iterator();
       while (enumerator1.hasNext())
-        xyp1.addDomainMarker(index, (Marker) (CategoryMarker) enumerator1.next(), Layer.FOREGROUND);
+        xyp1.addDomainMarker(index, (Marker) enumerator1.next(), Layer.FOREGROUND);
     }
 
     /// 
