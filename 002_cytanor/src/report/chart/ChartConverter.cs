@@ -1077,7 +1077,7 @@ namespace cytanor.report.chart
 					}
 					// Fields of value types 6 and 7 keep operation 0. Any other type uses
 					// operation 6 for the filled-in slots.
-					if (field.getValueType() != 6 && field.getValueType() != 7)
+					if (field != null && field.getValueType() != 6 && field.getValueType() != 7)
 					{
 						type = 6;
 					}
@@ -1179,7 +1179,7 @@ namespace cytanor.report.chart
 					{
 						field = od.getSummaryField(0).getField();
 					}
-					if (field.getValueType() != 6 && field.getValueType() != 7)
+					if (field != null && field.getValueType() != 6 && field.getValueType() != 7)
 					{
 						type = 6;
 					}
