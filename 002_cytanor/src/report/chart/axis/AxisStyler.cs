@@ -248,15 +248,15 @@ namespace cytanor.report.chart.axis
 					{
 						cytanor.jfree.data.Range categoryRange = FindCategoryRange(automaticScale, (cytanor.jfree.data.category.CategoryDataset)dataset, style);
 						length = GetRangeLength(categoryRange);
-						lower = categoryRange.getLowerBound();
-						upper = categoryRange.getUpperBound();
+						lower = categoryRange != null ? categoryRange.getLowerBound() : 0.0;
+						upper = categoryRange != null ? categoryRange.getUpperBound() : 0.0;
 					}
 					else if (dataset is cytanor.jfree.data.xy.XYDataset)
 					{
 						cytanor.jfree.data.Range xyRange = FindXYRange(automaticScale, isDomain, (cytanor.jfree.data.xy.XYDataset)dataset);
 						length = GetRangeLength(xyRange);
-						lower = xyRange.getLowerBound();
-						upper = xyRange.getUpperBound();
+						lower = xyRange != null ? xyRange.getLowerBound() : 0.0;
+						upper = xyRange != null ? xyRange.getUpperBound() : 0.0;
 					}
 				}
 				else if (range.HasBounds())
