@@ -178,8 +178,8 @@ namespace cytanor.report.chart.axis
 		public ContinuousDateAxis()
 		{
 			dateRange = new global::cytanor.report.chart.axis.DateRange();
-			// Both counts start from the shared default of 1, not from null, so BuildProperties
-			// writes NumberOfDivisions for a new axis.
+			// The step count starts from the shared default of 1, not from null, so
+			// BuildProperties writes NumberOfDivisions for a new axis. The step unit starts null.
 			numberOfDateSteps = defaultStepValue;
 			automaticScale = true;
 			rotateLabels = false;
@@ -244,9 +244,8 @@ namespace cytanor.report.chart.axis
 			{
 				global::cytanor.report.chart.ChartXmlWriter.WriteValueElement(stringBuilder, i, "NumberOfDivisions", getNumberOfDateSteps().ToString());
 			}
-			// A step unit equal to the default 1 is not written; readProperties then leaves the
-			// field as it is.
-			if (getDateStepWidthType() != null && !getDateStepWidthType().Equals(defaultStepValue))
+			// Any step unit that is set is written, including 1 (milliseconds).
+			if (getDateStepWidthType() != null)
 			{
 				global::cytanor.report.chart.ChartXmlWriter.WriteValueElement(stringBuilder, i, "StepWidth", getDateStepWidthType().ToString());
 			}
