@@ -21,11 +21,11 @@ namespace cytanor.report.chart.format
 		public const string DEFAULT_PATTERN = "dd.MM.yy HH:mm:ss";
 
 		/// <summary>
-		/// Pattern starts null and DEFAULT_PATTERN is not applied, so setPattern must be called
-		/// before formatting.
+		/// Pattern starts as DEFAULT_PATTERN until setPattern is called.
 		/// </summary>
 		public PatternDateTimeFormat()
 		{
+			pattern = DEFAULT_PATTERN;
 			formatingProperties = new FormatingProperties();
 		}
 
