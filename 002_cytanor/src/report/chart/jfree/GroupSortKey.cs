@@ -104,12 +104,12 @@ namespace cytanor.report.chart.jfree
 		}
 
 		/// <summary>
-		/// Hashes the raw key; the collating equality check may count values equal whose hashes
-		/// differ.
+		/// Returns a constant hash, since the collating equality check may count values equal
+		/// whose raw hashes differ.
 		/// </summary>
 		public override int hashCode()
 		{
-			return java.lang.Object.instancehelper_hashCode(keyValue);
+			return 0;
 		}
 	}
 }
