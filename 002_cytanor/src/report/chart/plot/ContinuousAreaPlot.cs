@@ -114,12 +114,13 @@ namespace cytanor.report.chart.plot
 				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// On a real style change the old axis settings are copied onto the new style's default
-			// axis, so that the axis type matches. The check runs against the old style, so the
-			// new style must be stored only after the axis swap.
+			// axis, so that the axis type matches. The check runs against the current style, so the
+			// new style must be stored before the axis swap.
 			if (!getStyle().equals((object)style))
 			{
 				ChartAxis axis = style.getDefaultAxis();
 				getCategoryAxis().copyTo((BaseAxis)(object)axis);
+				this.amz = style;
 				setCategoryAxis(axis);
 			}
 			// Stored even when equal to the current style; then the axis is left as is.
