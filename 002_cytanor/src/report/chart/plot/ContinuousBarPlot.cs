@@ -98,10 +98,11 @@ namespace cytanor.report.chart.plot
 			{
 				ChartAxis abstractAxis = style.getDefaultAxis();
 				getCategoryAxis().copyTo((BaseAxis)abstractAxis);
+				this.style = style;
 				setCategoryAxis(abstractAxis);
 			}
-			// The style is assigned after setCategoryAxis, which means the axis is still checked
-			// against the old style.
+			// The style is assigned before setCategoryAxis, so the axis is checked against the
+			// new style.
 			this.style = style;
 		}
 		
