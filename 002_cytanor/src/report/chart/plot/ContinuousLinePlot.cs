@@ -76,12 +76,13 @@ namespace cytanor.report.chart.plot
 				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("style");
 			}
 			// When the style changes, the current axis settings are copied onto the new style's
-			// default axis before it is installed. setCategoryAxis still checks against the old
-			// style here, since the style field is assigned only afterwards.
+			// default axis before it is installed. The style field is assigned first, so
+			// setCategoryAxis checks against the new style.
 			if (!getStyle().equals(style))
 			{
 				ChartAxis defaultAxis = style.getDefaultAxis();
 				getCategoryAxis().copyTo((BaseAxis)defaultAxis);
+				amB = style;
 				setCategoryAxis(defaultAxis);
 			}
 			amB = style;
