@@ -895,16 +895,19 @@ namespace cytanor.report.chart.plot
 													NodeList childNodes2 = element2.getChildNodes();
 													if (childNodes2.getLength() > 0)
 													{
-														int[] array = new int[childNodes2.getLength()];
+														IntList sectionList = new IntList();
 														for (int i = 0; i < childNodes2.getLength(); i++)
 														{
-															// Each child of SectionIndexes is read as an element
-															// with a "value" attribute. A text or whitespace
-															// child has no attributes, so this line fails on an
-															// indented layout; only compact markup reads back.
-															array[i] = Integer.valueOf(childNodes2.item(i).getAttributes().getNamedItem("value").getNodeValue()).intValue();
+															// Each element child of SectionIndexes is read with
+															// its "value" attribute. Text or whitespace children
+															// are skipped, so indented and compact markup both
+															// read back.
+															if (childNodes2.item(i) is org.w3c.dom.Element)
+															{
+																sectionList.addElement(Integer.valueOf(childNodes2.item(i).getAttributes().getNamedItem("value").getNodeValue()).intValue());
+															}
 														}
-														this.setSectionIndexes(array);
+														this.setSectionIndexes(sectionList.toArray());
 													}
 													else
 													{
