@@ -247,8 +247,8 @@ namespace cytanor.report.chart.plot
 		{
 			java.util.List referencedObject = base.getReferencedObject();
 			referencedObject.addAll(categoryAxis.getReferencedObjects());
-			// The data axis is cast to DiscreteNumberAxis before its referenced objects are read.
-			referencedObject.addAll(((DiscreteNumberAxis)dataAxis).getReferencedObjects());
+			// The data axis's referenced objects are read directly from the continuous axis.
+			referencedObject.addAll(dataAxis.getReferencedObjects());
 			return referencedObject;
 		}
 		
