@@ -108,7 +108,8 @@ namespace cytanor.report.config.datasource
         {
             if (preferenceScope == 7)
             {
-                return global::cytanor.report.config.datasource.DataSourceConfigurationManager.applicationConfigurations.containsKey(configurationName);
+                global::cytanor.report.config.datasource.DataSourceConfiguration[] array = (global::cytanor.report.config.datasource.DataSourceConfiguration[])global::cytanor.report.config.datasource.DataSourceConfigurationManager.applicationConfigurations.get(configurationName);
+                return array != null && array.Length > 0;
             }
             return global::cytanor.report.config.datasource.DataSourceConfigurationManager.getDataSourceConfiguration(configurationName, preferenceScope) != null;
         }
@@ -169,12 +170,12 @@ namespace cytanor.report.config.datasource
             try
             {
                 // A missing file is handed to ReportExceptionFactory. The result of that call is
-                // not thrown.
+                // thrown.
                 global::cytanor.report.config.datasource.DataSourceConfigurationManager.exportDataSourceConfigurations(configs, new global::java.io.FileOutputStream(exportFile));
             }
             catch (global::java.io.FileNotFoundException ex)
             {
-                global::cytanor.report.ReportExceptionFactory.createReportExceptionWithCause(ex);
+                throw global::cytanor.report.ReportExceptionFactory.createReportExceptionWithCause(ex);
             }
         }
 
@@ -988,7 +989,7 @@ namespace cytanor.report.config.datasource
             }
             catch (global::java.io.FileNotFoundException ex)
             {
-                global::cytanor.report.ReportExceptionFactory.createReportExceptionWithCause(ex);
+                throw global::cytanor.report.ReportExceptionFactory.createReportExceptionWithCause(ex);
             }
         }
 
@@ -1023,7 +1024,7 @@ namespace cytanor.report.config.datasource
             }
             catch (global::java.lang.Exception ex)
             {
-                global::cytanor.report.ReportExceptionFactory.createReportExceptionWithCause(ex);
+                throw global::cytanor.report.ReportExceptionFactory.createReportExceptionWithCause(ex);
             }
         }
 
