@@ -191,7 +191,7 @@ namespace cytanor.report.config.datasource.swing
         if (driverProperty1.getType() != 9)
         {
           string group = driverProperty1.getGroup();
-          if (group != null && !hashMap.containsKey(group))
+          if (!hashMap.containsKey(group))
           {
             // The row counter restarts for each new group. Because of this, properties of a group
             // should be listed together; if a group comes back later, its rows start again at 0 in
@@ -199,7 +199,7 @@ namespace cytanor.report.config.datasource.swing
             index1 = 0;
             string str1 = driverProperty1.getGroupDisplayName();
             if (str1 == null || str1.Length == 0)
-              str1 = this.messages.getMsg(group, new object[0]);
+              str1 = group != null ? this.messages.getMsg(group, new object[0]) : "";
             javax.swing.JPanel panel3 = new javax.swing.JPanel(new java.awt.GridBagLayout());
             // The empty filler panel has weighty 1.0 and sits at a row index equal to the property
             // count, which is always below every real row. It takes up the spare height so the
