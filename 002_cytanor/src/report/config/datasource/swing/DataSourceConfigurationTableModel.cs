@@ -221,14 +221,13 @@ namespace cytanor.report.config.datasource.swing
 		})]
 		public virtual void propertyChanged(DataSourceConfiguration dsc, string property, string oldval, string newval)
 		{
-			// The row index is found before reload, and that is the index the update event
-			// reports. If a rename or URL edit moves or hides the row, the index may no longer
-			// match the reloaded list.
+			// The row index is found before reload. Because a rename or URL edit may move or hide
+			// the row, the whole table is reported as changed.
 			int num = this.IndexOf(dsc);
 			if (num >= 0)
 			{
 				this.reload();
-				((javax.swing.table.AbstractTableModel)this).fireTableRowsUpdated(num, num);
+				((javax.swing.table.AbstractTableModel)this).fireTableDataChanged();
 			}
 		}
 
