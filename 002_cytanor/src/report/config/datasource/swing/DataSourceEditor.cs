@@ -351,6 +351,7 @@ namespace cytanor.report.config.datasource.swing
 					{
 					case 1:
 						continue;
+					case -1:
 					case 2:
 						return;
 					}
@@ -928,7 +929,7 @@ namespace cytanor.report.config.datasource.swing
 					if (text.ToLower().StartsWith(((char)num).ToString().ToLower(), System.StringComparison.Ordinal))
 					{
 						num2 = this.owner.table.getViewRow(selectedRow) + 1;
-						string text2 = Object.instancehelper_toString(this.owner.model.getValueAt(this.owner.table.getModelRow(num2), 0));
+						string text2 = (num2 < this.owner.model.getRowCount()) ? Object.instancehelper_toString(this.owner.model.getValueAt(this.owner.table.getModelRow(num2), 0)) : "";
 						// If the next row does not match, the search starts over from the top, so
 						// repeated presses wrap back to the first matching row.
 						if (!text2.ToLower().StartsWith(((char)num).ToString().ToLower(), System.StringComparison.Ordinal))
