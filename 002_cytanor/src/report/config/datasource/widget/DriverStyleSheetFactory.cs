@@ -173,10 +173,10 @@ namespace cytanor.report.config.datasource.widget
 			}
 			int num2 = num * 100;
 			int num3 = driverSpecificProperties.Length;
-			// If no driver-specific property is set, this divides by zero and throws. Otherwise
+			// If no driver-specific property is set, the score is 0. Otherwise
 			// the score is the share of configured property names the template knows, as a
 			// percentage: 3 of 4 known gives 300 / 4 = 75.
-			int num4 = num2 / num3;
+			int num4 = (num3 == 0) ? 0 : num2 / num3;
 			return num4;
 		}
 
