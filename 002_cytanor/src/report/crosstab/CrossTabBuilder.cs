@@ -132,10 +132,10 @@ namespace cytanor.report.crosstab
 					object num;
 					if (!(value is IComparable))
 					{
-						if (reportSource.getGroup(field).getField().getValueType() == 14)
+						if (value != null && reportSource.getGroup(field).getField().getValueType() == 14)
 						{
 							byte[] array = (byte[])value;
-							num = ((array.Length <= 100) ? java.lang.String.valueOf(array) : java.lang.String.valueOf(java.util.Arrays.copyOf(array, 100)));
+							num = ((array.Length <= 100) ? java.util.Arrays.toString(array) : java.util.Arrays.toString(java.util.Arrays.copyOf(array, 100)));
 						}
 						else
 						{
