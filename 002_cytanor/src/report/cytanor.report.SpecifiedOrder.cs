@@ -269,8 +269,9 @@ namespace cytanor.report
 
 		internal virtual void AppendExclusions(java.lang.StringBuilder sb)
 		{
-			// The exclusion text is built once, on the first call, and reused on every later call.
+			// The exclusion text is rebuilt on every call from the current ranges and formulas.
 			// With formulas A and B it reads " NOT (A) AND  NOT (B)". With no ranges it is empty.
+			exclusionFormula = null;
 			if (exclusionFormula == null)
 			{
 				exclusionFormula = new java.lang.StringBuilder();
