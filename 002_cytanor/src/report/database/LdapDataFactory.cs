@@ -61,6 +61,36 @@ namespace cytanor.report.database
 			}
 		}
 
+		private static void CloseQuietly(javax.naming.Context context)
+		{
+			if (context == null)
+			{
+				return;
+			}
+			try
+			{
+				context.close();
+			}
+			catch (javax.naming.NamingException)
+			{
+			}
+		}
+
+		private static void CloseQuietly(javax.naming.NamingEnumeration enumeration)
+		{
+			if (enumeration == null)
+			{
+				return;
+			}
+			try
+			{
+				enumeration.close();
+			}
+			catch (javax.naming.NamingException)
+			{
+			}
+		}
+
 		protected internal override TableData getTableSourceData(TableSource ts, global::java.util.ArrayList columns)
 		{
 			int num = columns.size();
@@ -74,6 +104,8 @@ namespace cytanor.report.database
 			string[] array2 = DatabaseUtils.parseSourceName(base.getConfiguration(), ts.getDatabaseIdentifier());
 			Datasource datasource = ts.getDatasource();
 			javax.naming.directory.DirContext dirContext = this.CreateContext(datasource);
+			javax.naming.directory.DirContext rootContext = dirContext;
+			javax.naming.NamingEnumeration namingEnumeration = null;
 			try
 			{
 				if (array2[1] != null)
@@ -82,7 +114,7 @@ namespace cytanor.report.database
 				}
 				// Only the requested short names are returned as attributes, and they give the
 				// column order of each row.
-				javax.naming.NamingEnumeration namingEnumeration = dirContext.search(array2[2], (javax.naming.directory.Attributes)null, array);
+				namingEnumeration = dirContext.search(array2[2], (javax.naming.directory.Attributes)null, array);
 				global::java.util.ArrayList arrayList = new global::java.util.ArrayList();
 				while (namingEnumeration.hasMoreElements())
 				{
@@ -114,19 +146,30 @@ namespace cytanor.report.database
 				}
 				throw global::cytanor.report.ReportExceptionFactory.createReportExceptionWithCause(ex2);
 			}
+			finally
+			{
+				LdapDataFactory.CloseQuietly(namingEnumeration);
+				if (dirContext != rootContext)
+				{
+					LdapDataFactory.CloseQuietly(dirContext);
+				}
+				LdapDataFactory.CloseQuietly(rootContext);
+			}
 		}
 
 		protected internal override global::java.util.List getColumns(Datasource ds, string catalog, string schema, string name, int type)
 		{
 			global::java.util.ArrayList arrayList = new global::java.util.ArrayList();
 			javax.naming.directory.DirContext dirContext = this.CreateContext(ds);
+			javax.naming.directory.DirContext rootContext = dirContext;
+			javax.naming.NamingEnumeration namingEnumeration = null;
 			try
 			{
 				if (schema != null)
 				{
 					dirContext = (javax.naming.directory.DirContext)dirContext.lookup(schema);
 				}
-				javax.naming.NamingEnumeration namingEnumeration = dirContext.search(name, (javax.naming.directory.Attributes)null);
+				namingEnumeration = dirContext.search(name, (javax.naming.directory.Attributes)null);
 				// Columns come from the first matching entry only, so attributes that entry lacks
 				// are not offered.
 				if (namingEnumeration.hasMoreElements())
@@ -161,6 +204,15 @@ namespace cytanor.report.database
 					throw;
 				}
 				throw global::cytanor.report.ReportExceptionFactory.createReportExceptionWithCause(ex7);
+			}
+			finally
+			{
+				LdapDataFactory.CloseQuietly(namingEnumeration);
+				if (dirContext != rootContext)
+				{
+					LdapDataFactory.CloseQuietly(dirContext);
+				}
+				LdapDataFactory.CloseQuietly(rootContext);
 			}
 			return arrayList;
 		}
@@ -232,6 +284,10 @@ namespace cytanor.report.database
 							global::cytanor.report.BaseUtils.printStackTrace(ex);
 						}
 					}
+					finally
+					{
+						LdapDataFactory.CloseQuietly(namingEnumeration);
+					}
 				}
 				// Listing failures under one naming context are tolerated as long as some other
 				// context produced tables; only when nothing was found is the last failure
@@ -249,6 +305,10 @@ namespace cytanor.report.database
 					throw;
 				}
 				throw global::cytanor.report.ReportExceptionFactory.createReportExceptionWithCause(ex6);
+			}
+			finally
+			{
+				LdapDataFactory.CloseQuietly(initialLdapContext);
 			}
 			return hashtable;
 		}
