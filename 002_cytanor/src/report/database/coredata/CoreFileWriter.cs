@@ -57,10 +57,8 @@ namespace cytanor.report.database.coredata
 			for (int row = 0; row < rowSource.getRowCount(); row++)
 			{
 				rowSource.MoveTo(row);
-				// Columns past the smaller of the field count and the row source's visible count
-				// are never written, so a row can hold fewer values than the header's column
-				// count.
-				int count = System.Math.Min(list2.size(), rowSource.GetVisibleRowCount());
+				// Every field is visited, so each row holds one value per header column.
+				int count = list2.size();
 				for (int column = 0; column < count; column++)
 				{
 					Field field3 = (Field)list2.get(column);
