@@ -165,6 +165,28 @@ namespace cytanor.report.database.csvdata
 					}
 					sb.append((char)ch);
 				}
+				else if ((ch == 91) || (ch == 93))
+				{
+					if ((pairChar == 0) && (ch == 91))
+					{
+						pairChar = 93;
+					}
+					else if ((pairChar == 93) && (ch == 93))
+					{
+						// A doubled ']' stays inside the bracket quote.
+						@in.mark(1);
+						if (@in.read() == 93)
+						{
+							sb.append((char)ch);
+						}
+						else
+						{
+							@in.reset();
+							pairChar = 0;
+						}
+					}
+					sb.append((char)ch);
+				}
 				else
 				{
 					sb.append((char)ch);
