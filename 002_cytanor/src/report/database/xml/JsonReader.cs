@@ -300,11 +300,17 @@ namespace cytanor.report.database.xml
 							break;
 						case 44:
 							value = (string)stack.get(stack.size() - 1);
-							// Inside an array a comma ends the current item and queues a start
-							// event under the same name.
+							// Inside an array a comma starts the next item under the same name,
+							// ending the current item first if it is still open.
 							if (value != "{")
 							{
 								currentName = value;
+								if (depth < objectDepth)
+								{
+									depth++;
+									return 1;
+								}
+
 								pendingEvent = 1;
 								return 2;
 							}
