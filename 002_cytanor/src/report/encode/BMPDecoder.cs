@@ -140,8 +140,9 @@ namespace cytanor.report.encode
 					int padding = (paddedWidth - width + 1) / 2;
 					this.CheckImageSize(width, height, bitCount);
 					byte[] pixels = new byte[width * height];
-					for (int row = height - 1; row >= 0; row--)
+					while (rows.HasMoreRows())
 					{
+						int rowOffset = rows.GetRowOffset();
 						for (int column = 0; column < width; column++)
 						{
 							int value = this.buffer[this.ReadPosition];
@@ -155,7 +156,7 @@ namespace cytanor.report.encode
 							{
 								this.ReadPosition++;
 							}
-							pixels[row * width + column] = (byte) (value & 15);
+							pixels[rowOffset + column] = (byte) (value & 15);
 						}
 						this.ReadPosition += padding;
 					}
