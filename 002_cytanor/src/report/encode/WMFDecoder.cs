@@ -174,6 +174,10 @@ namespace cytanor.report.encode
 
 		private ArrayList textColors = new ArrayList();
 
+		private int currentX = 0;
+
+		private int currentY = 0;
+
 		public WMFDecoder(byte[] buffer, int offset, int length)
 			: base(buffer, offset, length)
 		{
@@ -337,8 +341,6 @@ namespace cytanor.report.encode
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual void listRecord(WmfRecord mRecord, bool fromSelect, int recordIndex)
 		{
-			int currentX = 0;
-			int currentY = 0;
 			int fillMode = 1;
 			position = mRecord.DataOffset;
 			switch (mRecord.FunctionCode)
@@ -692,14 +694,16 @@ namespace cytanor.report.encode
 					break;
 				}
 				case 532:
-					ReadShort();
-					ReadShort();
+					currentY = ScaleY(ReadShort());
+					currentX = ScaleX(ReadShort());
 					break;
 				case 531:
 				{
 					int y = ScaleY(ReadShort());
 					int x = ScaleX(ReadShort());
 					graphics.drawLine(currentX, currentY, x, y);
+					currentX = x;
+					currentY = y;
 					break;
 				}
 				case 521:
@@ -729,13 +733,14 @@ namespace cytanor.report.encode
 				{
 					graphics.setColor(textColor);
 					int length = ReadShort();
-					if (length < 0 || !HasData(mRecord, length + 1))
+					if (length < 0 || !HasData(mRecord, length + (length & 1)))
 					{
 						graphics.setColor(penColor);
 						break;
 					}
-					byte[] textBytes = new byte[length + 1];
+					byte[] textBytes = new byte[length];
 					ReadBytes(textBytes);
+					position += length & 1;
 					string text = ToText(textBytes);
 					int y = ScaleY(ReadShort());
 					int x = ScaleX(ReadShort());
@@ -772,8 +777,8 @@ namespace cytanor.report.encode
 					int left = ReadShort();
 					double startAngle = ComputeAngle((left + right) / 2, (top + bottom) / 2, xStart, yStart);
 					double endAngle = ComputeAngle((left + right) / 2, (top + bottom) / 2, xEnd, yEnd);
-					int start = (int)(360.0 * startAngle / java.lang.Math.PI);
-					int end = (int)(360.0 * endAngle / java.lang.Math.PI);
+					int start = (int)(180.0 * startAngle / java.lang.Math.PI);
+					int end = (int)(180.0 * endAngle / java.lang.Math.PI);
 					int extent = end - start;
 					int x = ScaleX((short)left);
 					int x2 = ScaleX((short)right);
@@ -986,6 +991,8 @@ namespace cytanor.report.encode
 		private void PlayRecords()
 		{
 			fill = false;
+			currentX = 0;
+			currentY = 0;
 			objects = new HashMap();
 			objectHandles = new IntList();
 			for (int i = 0; i < Records.size(); i++)
