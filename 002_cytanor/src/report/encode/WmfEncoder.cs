@@ -185,10 +185,9 @@ namespace cytanor.report.encode
             if (pixels is int[])
             {
                 int[] values = (int[])pixels;
-                // This is the difference between the 32-bit-rounded row length and the
-                // byte-rounded row length. For width 3 at 4 bits, (12+31)/8 - (12+7)/8 = 5 - 2 = 3
-                // padding bytes.
-                int padding = (width * bitCount + 31) / 8 - (width * bitCount + 7) / 8;
+                // This is the difference between the stride and the byte-rounded row length. For
+                // width 3 at 4 bits, 4 - (12+7)/8 = 4 - 2 = 2 padding bytes.
+                int padding = stride - (width * bitCount + 7) / 8;
                 for (int row = height - 1; row >= 0; row--)
                 {
                     for (int column = 0; column < width; column += pixelsPerByte)
@@ -214,7 +213,7 @@ namespace cytanor.report.encode
             }
             if (bitCount == 1)
             {
-                int paddedRow = (width + 31) / 8;
+                int paddedRow = stride;
                 int rowBytes = (width + 7) / 8;
                 int padding = paddedRow - rowBytes;
                 byte[] bytes = (byte[])pixels;
@@ -366,7 +365,7 @@ namespace cytanor.report.encode
                             // rule in the int path.
                             if (pixel[3] == 0 && pixel[0] == 0 && pixel[1] == 0 && pixel[2] == 0)
                             {
-                                pixel[0] = pixel[1] = pixel[2] = 0xFF;
+                                pixel[0] = pixel[1] = pixel[2] = pixel[3] = 0xFF;
                             }
                             for (int k = start; k < outputBytes + start; k++)
                             {
@@ -433,6 +432,12 @@ namespace cytanor.report.encode
                 {
                     pixels = ((DataBufferInt)dataBuffer).getData();
                 }
+                else if (!(colorModel is IndexColorModel))
+                {
+                    // Non-indexed samples (several bytes per pixel, grey, 16-bit) are read as
+                    // ARGB, since this path writes them as 24-bit colour.
+                    pixels = bufferedImage.getRGB(0, 0, width, height, pixels, 0, width);
+                }
                 else
                 {
                     bool isByteBuffer = dataBuffer.getDataType() == DataBuffer.TYPE_BYTE;
@@ -449,8 +454,8 @@ namespace cytanor.report.encode
                 }
             }
             int bitCount = colorModel.getPixelSize();
-            // 32-bit colour models are written as 24-bit, so alpha is not kept in this path.
-            if (bitCount == 32)
+            // Non-indexed colour models are written as 24-bit, so alpha is not kept in this path.
+            if (bitCount == 32 || !(colorModel is IndexColorModel))
                 bitCount = 24;
             if (colorModel is IndexColorModel)
             {
@@ -466,9 +471,9 @@ namespace cytanor.report.encode
                     paletteEntries = 16;
                 else if (bitCount == 8)
                     paletteEntries = 256;
-                // The palette is sized from the bit depth, not the map size. Entries beyond
-                // getMapSize stay zero, and other depths get an empty palette.
-                palette = new byte[4 * paletteEntries];
+                // The palette is sized from the map size, so it holds exactly the colours the
+                // header declares.
+                palette = new byte[4 * colorsUsed];
                 indexModel.getReds(reds);
                 indexModel.getGreens(greens);
                 indexModel.getBlues(blues);
