@@ -211,12 +211,19 @@ namespace cytanor.report.formula
 				}
 				case 3:
 				{
-					// Half months run 1 to 15 and 16 to month end, but the end is always start
-					// plus 15 days, so from the 16th of a 31-day month the end is the 31st, not
-					// the next 1st.
+					// Half months run 1 to 15 and 16 to month end; the end is the 16th for the
+					// first half and the next month's 1st for the second half.
 					calendar.set(calendar.get(1), calendar.get(2), (calendar.get(5) >= 16) ? 16 : 1, 0, 0, 0);
 					start = calendar.getTime();
-					calendar.add(6, 15);
+					if (calendar.get(5) == 16)
+					{
+						calendar.set(5, 1);
+						calendar.add(2, 1);
+					}
+					else
+					{
+						calendar.add(6, 15);
+					}
 					end = calendar.getTime();
 					break;
 				}
@@ -655,12 +662,11 @@ namespace cytanor.report.formula
 				{
 					if (caseSensitive)
 					{
-						// The collators receive the original strings, not the trimmed str and
-						// str2, so trailing spaces take part here; only the fallback and the array
-						// match use the trimmed values.
-						return ((RuleBasedCollator)FormulaComparer.TertiaryCollator.get()).compare(obj1, obj2);
+						// The collators receive the trimmed str and str2, like the fallback and
+						// the array match, so trailing spaces do not take part.
+						return ((RuleBasedCollator)FormulaComparer.TertiaryCollator.get()).compare(str, str2);
 					}
-					return ((RuleBasedCollator)FormulaComparer.SecondaryCollator.get()).compare(obj1, obj2);
+					return ((RuleBasedCollator)FormulaComparer.SecondaryCollator.get()).compare(str, str2);
 				}
 				catch (System.Exception ex)
 				{
