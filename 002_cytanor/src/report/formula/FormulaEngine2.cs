@@ -196,10 +196,12 @@ public class FormulaEngine2 :
 	public virtual FormulaField[] getVariableReferences(string varName)
 	{
 		java.util.ArrayList alCache = new java.util.ArrayList();
-		VariableNode ast1 = (VariableNode) this.variableScopes.GetGlobalVariables().get((object) varName);
+		VariableMap globalScope = this.variableScopes.GetGlobalVariables();
+		VariableNode ast1 = globalScope != null ? (VariableNode) globalScope.get((object) varName) : null;
 		if (ast1 != null)
 			alCache.addAll((java.util.Collection) ast1.GetFormulaFields());
-		VariableNode ast2 = (VariableNode) this.variableScopes.GetLocalScope().get((object) varName);
+		VariableMap localScope = this.variableScopes.GetLocalScope();
+		VariableNode ast2 = localScope != null ? (VariableNode) localScope.get((object) varName) : null;
 		if (ast2 != null)
 		{
 			for (java.util.Iterator iterator = ast2.GetFormulaFields().iterator(); iterator.hasNext(); )
@@ -213,7 +215,8 @@ public class FormulaEngine2 :
 					alCache.add((object) ff);
 			}
 		}
-		VariableNode ast3 = (VariableNode) this.variableScopes.GetSharedVariables().get((object) varName);
+		VariableMap sharedScope = this.variableScopes.GetSharedVariables();
+		VariableNode ast3 = sharedScope != null ? (VariableNode) sharedScope.get((object) varName) : null;
 		if (ast3 != null)
 			alCache.addAll((java.util.Collection) ast3.GetFormulaFields());
 		java.util.ArrayList missingSections = null;
@@ -331,12 +334,12 @@ public class FormulaEngine2 :
 		if (type == -1)
 			return "UNKNOWN TYPE";
 		string str = "";
-		// The low byte carries the base value type and the higher bits carry the array (256) and
-		// range (128) flags, so 0x106 (262) reads as "NumberArray".
-		int num = type & (int) byte.MaxValue;
+		// The array (256) and range (128) flag bits are masked out and the rest is the base value
+		// type, so 0x106 (262) reads as "NumberArray".
+		int num = type & ~384;
 		// A base type of zero means only flag bits are set, so the name is built from the flags
 		// alone.
-		if ((type & (int) byte.MaxValue) == 0)
+		if (num == 0)
 		{
 			if (FormulaEngine2.IsRangeArray(type))
 				return "RangeArray";
@@ -363,8 +366,7 @@ public class FormulaEngine2 :
 			case 15:
 				str += "Datetime";
 				break;
-			// Values 1024 and above can never equal a masked low byte, so these cases are only
-			// reached when the full type happens to be used elsewhere.
+			// Values 1024 and above lie outside the flag bits and are kept by the mask.
 			case 1024:
 				str += "Object";
 				break;
