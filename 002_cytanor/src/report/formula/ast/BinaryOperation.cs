@@ -238,9 +238,9 @@ namespace cytanor.report.formula.ast
             Calendar calendar = FormatCache.GetCalendar(locale);
             calendar.setTime((java.util.Date) from);
             calendar.add(5, 1);
-            // Field 10 is the 12-hour HOUR field. Setting it to 0 does not change AM/PM, so an
-            // afternoon bound lands on 12:00 of the next day instead of midnight.
-            calendar.set(10, 0);
+            // Field 11 is HOUR_OF_DAY, so the bound moves to midnight at the start of the next
+            // day.
+            calendar.set(11, 0);
             calendar.set(12, 0);
             calendar.set(13, 0);
             calendar.set(14, 0);
@@ -967,6 +967,8 @@ namespace cytanor.report.formula.ast
             return null;
           if (left is Number && right is Number)
           {
+            // FormulaNumber.Power computes value % divisor (Remainder gives the whole-number
+            // quotient, see case 200), so this is the modulo.
             this.value = FormulaNumber.ToFormulaNumber((Number) left).Power((Number) right);
             return this.value;
           }
@@ -1121,7 +1123,7 @@ namespace cytanor.report.formula.ast
         {
           string leftText = left as string;
           string rightText = right as string;
-          if (leftText == null && rightText == null)
+          if (left == null && right == null)
             return "";
           if (leftText == null && left != null)
             leftText = java.lang.String.valueOf(left);
@@ -1198,7 +1200,7 @@ namespace cytanor.report.formula.ast
         case 114:
         case 115:
         case 116:
-          if (t1 != 8 && t1 != 0 && t1 != 1024 && t2 != 2048)
+          if (t1 != 8 && t1 != 0 && t1 != 1024 && t1 != 2048)
             throw FormulaBuiltins.BuildTypeMismatchError(1, new int[] { 8 }, t1, FormulaBuiltins.ResolvePosition(this.leftOperand, this.getPosition()), this, FormulaComparer.TypeMismatchKind.OperationMismatch);
           switch (t2)
           {
