@@ -186,6 +186,7 @@ namespace cytanor.report.formula.ast
 				if (this.defaultValue != null)
 				{
 					int defaultType = this.defaultValue.getValueType(formula);
+					this.defaultValueType = defaultType;
 					// The default decides the type only when there are no cases. Otherwise it is
 					// only checked for -1.
 					if (this.caseValues == null || this.caseValues.Length == 0)
@@ -438,8 +439,8 @@ namespace cytanor.report.formula.ast
 		}
 
 		/// <summary>
-		/// Returns the largest evaluate time among all children. Select and MultiIf call every
-		/// caseValues entry without a null check.
+		/// Returns the largest evaluate time among all children. Select and MultiIf skip null
+		/// caseValues entries.
 		/// </summary>
 		public override int getEvaluateTime(IFormulaRuntimeContext formula)
 		{
@@ -478,6 +479,10 @@ namespace cytanor.report.formula.ast
 				{
 					for (int i = 0; i < this.caseValues.Length; i++)
 					{
+						if (this.caseValues[i] == null)
+						{
+							continue;
+						}
 						int evaluateTime = this.caseValues[i].getEvaluateTime(formula);
 						if (evaluateTime > num6)
 						{
