@@ -32,7 +32,7 @@ namespace cytanor.report.formula.ast
 		}
 		public virtual void  SetStrictTypes(bool b)
 		{
-			strictTypes = true;
+			strictTypes = b;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override object Evaluate(Formula formula)
