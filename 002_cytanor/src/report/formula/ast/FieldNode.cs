@@ -491,7 +491,7 @@ namespace cytanor.report.formula.ast {
                                 function = "MIN";
                                 break;
                         }
-                        return function + " (" + summary.getName() + ")";
+                        return function + " (" + new FieldNode(summary.getField(), this.getPosition()).toSql(formula, syntax, isPlaceholder, false) + ")";
                     }
                     break;
                 }
