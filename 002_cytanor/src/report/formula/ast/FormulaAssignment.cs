@@ -79,6 +79,10 @@ namespace cytanor.report.formula.ast
 			}
 			if (FormulaEngine2.IsRangeArray(type))
 			{
+				if (!(obj is object[]))
+				{
+					obj = new object[] { obj };
+				}
 				for (int j = 0; j < ((object[])obj).Length; j++)
 				{
 					// Strips the array-of-range marker 384 (array 256 plus range 128) from the
@@ -369,13 +373,13 @@ namespace cytanor.report.formula.ast
 							{
 								throw FormulaException.create(ReportErrorCode.fgm, position, new object[1] { Integer.valueOf(num4 + 1) });
 							}
-							if (target.GetNodeValue(formula) != null &&
+							if (target.GetNodeValue(formula) == null ||
 								((object[])target.GetNodeValue(formula)).Length - 1 < num4)
 							{
 								// If the index is past the end, the target is evaluated again
 								// once, and the bounds check is repeated on the result.
 								target.Evaluate2(formula);
-								if (target.GetNodeValue(formula) != null &&
+								if (target.GetNodeValue(formula) == null ||
 									((object[])target.GetNodeValue(formula)).Length - 1 < num4)
 								{
 									throw FormulaException.create(ReportErrorCode.fgm, position, new object[1] { Integer.valueOf(num4 + 1) });
