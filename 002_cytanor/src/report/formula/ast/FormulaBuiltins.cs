@@ -780,6 +780,7 @@ namespace cytanor.report.formula.ast
 							// A smaller requested decimal count cuts the pattern. For example,
 							// "0.000" with 1 decimal becomes "0.0".
 							normalizedPattern = global::java.lang.String.instancehelper_substring(normalizedPattern, 0, global::java.lang.String.instancehelper_indexOf(normalizedPattern, 46) + decimalCount + 1);
+							displayPattern = normalizedPattern;
 						}
 					}
 					if (global::java.lang.String.instancehelper_indexOf(normalizedPattern, 44) >= 0)
