@@ -37,7 +37,7 @@ namespace cytanor.report.formula.ast
 				{
 					inputStream = new java.io.FileInputStream(text);
 				}
-				string text3 = java.lang.Object.instancehelper_toString(obj2);
+				string text3 = obj2 == null ? "" : java.lang.Object.instancehelper_toString(obj2);
 				java.io.BufferedReader bufferedReader = java.lang.String.instancehelper_equals(text3, "") ? new java.io.BufferedReader(new java.io.InputStreamReader(inputStream)) : new java.io.BufferedReader(new java.io.InputStreamReader(inputStream, text3));
 				java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
 				string text4;
