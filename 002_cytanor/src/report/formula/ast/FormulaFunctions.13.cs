@@ -291,12 +291,11 @@ namespace cytanor.report.formula.ast
 				}
 				else
 				{
-					// Once the input runs out, the mask is cut off at this x. The rest of the
-					// array is still zero chars, so the string is padded with '\0' up to the mask
-					// length.
+					// Once the input runs out, the mask is cut off at this x. Only the characters
+					// before this slot are returned.
 					if (num == length)
 					{
-						return new string(array);
+						return new string(array, 0, i);
 					}
 					array[i] = text[num];
 					num++;
