@@ -245,16 +245,16 @@ namespace cytanor.report.formula.ast
                 {
                     string number = arguments[0].toSql(formula, syntax, flag, false);
                     string divisor = arguments[1].toSql(formula, syntax, flag, false);
-                    // Emits "{fn round(n-int(n),d)}", built from the fractional part of the
-                    // number. For n=7.25 and d=1, this gives round(7.25-7, 1).
+                    // Emits "((n)-(d)*int((n)/(d)))", the remainder of n divided by d. For n=7
+                    // and d=3, this gives 7-3*2 = 1.
                     return new java.lang.StringBuilder()
-                        .append("{fn round(")
+                        .append("((")
                         .append(number)
-                        .append("-")
-                        .append(syntax.convertToInt(number))
-                        .append(",")
+                        .append(")-(")
                         .append(divisor)
-                        .append(")}")
+                        .append(")*")
+                        .append(syntax.convertToInt("(" + number + ")/(" + divisor + ")"))
+                        .append(")")
                         .toString();
                 }
                 throw new FormulaException("Error in FormulaParser: got " + arguments.Length
