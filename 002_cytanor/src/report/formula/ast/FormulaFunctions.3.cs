@@ -421,6 +421,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
         java.util.ArrayList payments = new java.util.ArrayList();
         java.lang.Double zero = java.lang.Double.valueOf(0.0);
         int length = values.Length;
+        int incomeCount = 0;
         for (int index = 0; index < length; index++){
             if (!(values[index] is java.lang.Number)){
                 throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"MIRR", "number", values[index]}));
@@ -428,14 +429,15 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             if (((java.lang.Number) values[index]).doubleValue() > 0.0){
                 incomes.add((object) (java.lang.Number) values[index]);
                 payments.add((object) zero);
+                incomeCount++;
             } else{
                 payments.add((object) (java.lang.Number) values[index]);
                 incomes.add((object) zero);
             }
         }
-        // Both lists always receive one entry per value, so this only fires when the values array
-        // is empty.
-        if (incomes.isEmpty() || payments.isEmpty()){
+        // Both lists always receive one entry per value, so the count of real incomes decides
+        // whether there is at least one income and at least one payment.
+        if (incomeCount == 0 || incomeCount == length){
             throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffx, this.location, new object[]{"MIRR"}));
         }
         object[] incomeBuffer = new object[incomes.size()];
