@@ -46,7 +46,7 @@ namespace cytanor.report.formula.ast
 						depreciation = cost - salvage - total;
 						break;
 					}
-					depreciation = (cost - total) * factor / life;
+					depreciation = Math.min((cost - total) * factor / life, cost - salvage - total);
 					total += depreciation;
 					index++;
 				}
@@ -77,7 +77,7 @@ namespace cytanor.report.formula.ast
 				}
 				double present = ((Number)presentValue).doubleValue();
 				// Any nonzero type is treated as 1, meaning payment at the start of the period,
-				// which runs one fewer iteration.
+				// so the first payment carries no interest.
 				int type = 0;
 				if (typeValue != null)
 				{
@@ -91,15 +91,15 @@ namespace cytanor.report.formula.ast
 				double balance = 0.0;
 				if (rate > 0.0)
 				{
-					double payment = ((Number)Payment(rateValue, periodsValue, presentValue, futureValue, null)).doubleValue();
+					double payment = ((Number)Payment(rateValue, periodsValue, presentValue, futureValue, typeValue)).doubleValue();
 					int i = 1;
 					while (true)
 					{
-						if (i > period - type)
+						if (i > period)
 						{
 							break;
 						}
-						double interest = (present - balance) * rate;
+						double interest = (i == 1 && type == 1) ? 0.0 : (present - balance) * rate;
 						// The payment from Payment carries the opposite sign to the interest, so
 						// their sum is the principal part.
 						principal = payment + interest;
