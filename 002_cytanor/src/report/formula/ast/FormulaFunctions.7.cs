@@ -41,7 +41,7 @@ namespace cytanor.report.formula.ast
 		/// </summary>
 		private object Pv(object obj1, object obj2, object obj3, object obj4, object obj5)
 		{
-			if (null == obj1 || null == obj2)
+			if (null == obj1 || null == obj2 || null == obj3)
 			{
 				return null;
 			}
@@ -76,8 +76,13 @@ namespace cytanor.report.formula.ast
 				}
 			}
 			double result = 0d;
-			// With a rate of zero or below the result stays 0, which avoids dividing by the rate.
-			if (0 < rate)
+			// A rate of zero gives minus payment times periods minus future value, and below zero
+			// the result stays 0. Neither case divides by the rate.
+			if (0d == rate)
+			{
+				result = -(payment * periods) - futureValue;
+			}
+			else if (0 < rate)
 			{
 				double annuity = -(payment * (1d + rate * type) *
 				                   ((global::System.Math.Pow(1d + rate, periods) - 1d) / rate));

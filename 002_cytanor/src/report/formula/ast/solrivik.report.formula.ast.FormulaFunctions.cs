@@ -196,9 +196,13 @@ namespace cytanor.report.formula.ast
 					}
 				}
 				double num7 = 0.0;
-				// A zero or negative rate skips the formula and returns 0, which also avoids
-				// dividing by the rate below.
-				if (num > 0.0)
+				// A zero rate spreads present and future value evenly over the periods; a negative
+				// rate skips the formula and returns 0. Neither case divides by the rate.
+				if (num == 0.0)
+				{
+					num7 = (0.0 - num3 - num4) / (double)num2;
+				}
+				else if (num > 0.0)
 				{
 					// Standard payment formula, with num6 moving payments to period start.
 					// Example: rate 0.1, 2 periods, present value 100 gives -121 / 2.1, about
