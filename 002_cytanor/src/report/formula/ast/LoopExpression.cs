@@ -223,7 +223,7 @@ namespace cytanor.report.formula.ast
 		/// <seealso cref="Evaluable.getValueType"/>
 		public override int getValueType(IFormulaRuntimeContext formula)
 		{
-			if (counter != null && counter.getValueType(formula) == 0)
+			if (counter != null && start != null && counter.getValueType(formula) == 0)
 			{
 				counter.SetNodeType(start.getValueType(formula), formula);
 			}
