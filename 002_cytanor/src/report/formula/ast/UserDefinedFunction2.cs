@@ -202,7 +202,7 @@ namespace cytanor.report.formula.ast
 
         /// <summary>
         /// Converts a value, or each element of an array, to the target class. An array can only go
-        /// to an array and a non-array only to a non-array. Otherwise it throws a ReportException
+        /// to an array or to Object, and a non-array only to a non-array. Otherwise it throws a ReportException
         /// with code 192 or 193.
         /// </summary>
         public static object CastValue(object value, Class type)
@@ -218,7 +218,7 @@ namespace cytanor.report.formula.ast
                 }
                 return result;
             }
-            if (Object.instancehelper_getClass(value).isArray())
+            if (Object.instancehelper_getClass(value).isArray() && type != ClassLiteral<Object>.Value)
             {
                 throw new ReportException("Unable to cast an Array to non-array", 192);
             }
