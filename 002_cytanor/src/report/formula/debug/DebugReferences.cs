@@ -290,7 +290,7 @@ namespace cytanor.report.formula.debug {
 				// 9 results pass for type 15 as well as the reverse. Any other mismatch is
 				// reported through BaseUtils.error and leaves the previous value in place,
 				// although assigned is already true.
-				if (i18 != i3 && (i3 != 9 || i18 != 15))
+				if (i18 != i3 && (i3 != 9 || i18 != 15) && (i3 != 15 || i18 != 9))
 				{
 					global::cytanor.report.BaseUtils.error("Invalid Valuetype! Cannot use formula '" + value + "' as a " + global::cytanor.report.formula.FormulaEngine2.getValueTypeString(i3));
 				}
@@ -393,7 +393,7 @@ namespace cytanor.report.formula.debug {
 				// 384 is the array bit plus the range bit. This branch must come first: testing
 				// either bit alone would wrap a range array wrongly. For example, type 0x186 gives
 				// an array holding one 0..0 number range.
-				if((this.valueType & 384) != 0)
+				if((this.valueType & 384) == 384)
 				{
 					this.value = new object[] { new FormulaRange(this.CreateDefaultValue(this.valueType), this.CreateDefaultValue(this.valueType)) };
 					return;
