@@ -293,15 +293,18 @@ public class DefaultDebugger : java.lang.Object, IFormulaDebugger
         int breakHit = IsBreakPointHit(currentFormula, line, e) ? 1 : 0;
         if (breakHit == 0) {
             if (e is ConstantNode || e is EvaluableSequence || e is ScopedExpression || e is ast.VariableNode) {
+                line = previousLine;
                 return null;
             }
         }
         if (e is VariableDeclarations) {
             debugReferences.RefreshAfterChange((VariableDeclarations)e, GetDebugName(), formula);
+            line = previousLine;
             return null;
         }
         object result = null;
-        // Line mode pauses only when the line differs from the one of the previous call; the line
+        // Line mode pauses only when the line differs from the one of the previous call that was
+        // not skipped above; the line
         // starts at -1, so the first call always pauses.
         if (breakHit != 0 || stepType == DebugPointControl.StepType.StepMode || (stepType == DebugPointControl.StepType.LineMode && previousLine != line)) {
             result = callback.stopOnSuspend(stepType, new DebugPointContext(this, formula, reportEngine));
