@@ -398,7 +398,10 @@ namespace cytanor.report.formula.number
 			{
 				return CopyWithScale(newScale);
 			}
-			return new BigNumber(new BigDecimal(new BigInteger(ToByteArray()), scale).setScale(newScale, mode));
+			return new BigNumber(new BigDecimal(new BigInteger(ToByteArray()), scale).setScale(newScale, mode))
+			{
+				currency = currency
+			};
 		}
 
 		/// <summary>
