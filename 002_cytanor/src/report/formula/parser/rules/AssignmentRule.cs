@@ -44,7 +44,7 @@ namespace cytanor.report.formula.parser.rules
 		        token = (Token)list.get(index);
 		        num2 = 1;
 		    }
-		    if (token.getType() != 301)
+		    if ((num2 != 0) && (token.getType() != 301))
 		    {
 		        throw FormulaParserException.create(ReportErrorCode.fig, true, token, new object[0]);
 		    }
