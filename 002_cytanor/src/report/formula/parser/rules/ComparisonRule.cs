@@ -66,7 +66,7 @@ namespace cytanor.report.formula.parser.rules
 						IAstNode node = (IAstNode)slot.GetEvaluable();
 						// After the update, GetIndex includes both leading tokens, so start +
 						// GetIndex - 1 is the last token consumed.
-						node.setPosition(new SourceSpan((Token)list.get(start), (Token)list.get(1 + slot.GetIndex())));
+						node.setPosition(new SourceSpan((Token)list.get(start), (Token)list.get(start + slot.GetIndex() - 1)));
 					}
 					return slot;
 				}
