@@ -118,7 +118,7 @@ namespace cytanor.report.formula.parser.rules
                         EvaluableSlot i4 = ParserRules.AdditiveRule.Parse(position, ar);
                         if (i4 == null)
                         {
-                            throw FormulaParserException.create(ReportErrorCode.fgv, true, (Token)list.get(position + 1), new object[0]);
+                            throw FormulaParserException.create(ReportErrorCode.fgv, true, (Token)list.get(position), new object[0]);
                         }
                         int end = position + i4.GetIndex();
                         Evaluable expression = new BinaryOperation(ParseRule.OperatorCodes[operatorType], i2.GetEvaluable(), i4.GetEvaluable(), new global::cytanor.report.formula.SourceSpan((Token)list.get(i), (Token)list.get(end - 1)));
