@@ -150,6 +150,10 @@ namespace cytanor.report.formula.parser.rules
 							pos++;
 							more = true;
 						}
+						else
+						{
+							more = false;
+						}
 					}
 					// Once conditions exist, every later branch, including the last, is added to
 					// the multi-branch lists, even after more is cleared.
