@@ -59,9 +59,9 @@ namespace cytanor.report.formula.parser.rules
 			if (slot != null)
 			{
 				int position = index + slot.GetIndex();
-				// When the token after the operand is type 91, the index loop is skipped and the
+				// When the token after the operand is not type 91, the index loop is skipped and the
 				// slot is returned as parsed.
-				if (((Token)resolver.GetTokens().get(position)).getType() != 91)
+				if (((Token)resolver.GetTokens().get(position)).getType() == 91)
 				{
 					Evaluable result = slot.GetEvaluable();
 					EvaluableSlot next;
