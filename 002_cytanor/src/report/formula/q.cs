@@ -55,7 +55,8 @@ namespace cytanor.report.formula
 				node = node.GetNext();
 			}
 			// Cuts the chain after the last written node, so nodes left from an earlier, longer
-			// save are dropped; the tail node keeps whatever name it last held.
+			// save are dropped; the tail node's name is cleared to mark the end of the chain.
+			node.setName(null);
 			node.SetNext(null);
 		}
 
@@ -67,8 +68,7 @@ namespace cytanor.report.formula
 		internal virtual void ApplyValues(VariableState node)
 		{
 			// Stops at the first node whose name is null, so the chain must end with a node that
-			// has no name; with a head from SaveValues the trailing node still carries its
-			// previous name, so the loop relies on that node being unnamed.
+			// has no name; SaveValues clears the name of the trailing node for this.
 			while (node.getName() != null)
 			{
 				// Every saved name must still be in this map; a missing name gives null here and
