@@ -144,7 +144,7 @@ namespace cytanor.report.i18n
 								// un.
 								if (new java.lang.Integer(sa).intValue() > 1)
 								{
-									if (java.lang.String.instancehelper_charAt(sa, 1) != '0')
+									if (java.lang.String.instancehelper_charAt(sa, 1) != '0' && java.lang.String.instancehelper_charAt(sa, ba - 2) != '8')
 									{
 										sb.setLength(sb.length() - 1);
 										sb.append((gap + ((string)words.get("and")) + gap));
