@@ -65,7 +65,7 @@ namespace cytanor.report.layout
 					num3 = 1;
 				}
 			}
-			this.canGrow = writeOnly;
+			this.canGrow = growHeight;
 			bool flag6 = num3 != 0;
 			if (flag6)
 			{
