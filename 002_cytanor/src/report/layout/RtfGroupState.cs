@@ -158,13 +158,12 @@ namespace cytanor.report.layout
 					{
 						return;
 					}
-					// Accepts the index only when it is non-negative and below the font table
-					// size. The table is then read by the key "f" plus the number, so a table with
-					// gaps can still return null here even though the size check passed.
-					if (value >= 0 && value != FontIndex && parser.GetFontTable().size() > value)
+					// Accepts the index only when it is non-negative, below the font table size
+					// and present in the table under the key "f" plus the number.
+					RtfFont font = (RtfFont)parser.GetFontTable().get(new global::java.lang.StringBuilder().append("f").append(value).toString());
+					if (value >= 0 && value != FontIndex && parser.GetFontTable().size() > value && font != null)
 					{
 						FontIndex = value;
-						RtfFont font = (RtfFont)parser.GetFontTable().get(new global::java.lang.StringBuilder().append("f").append(value).toString());
 						FontSize = font.GetFontIndex();
 						FontName = font.getFontName();
 					}
