@@ -1011,6 +1011,7 @@ namespace cytanor.report.layout
                     RtfGroupState candidate = this.currentGroup.Parent;
                     while (candidate.Depth >= this.groupDepth)
                     {
+                        candidate = candidate.Parent;
                     }
                     parent = candidate;
                 }
@@ -1179,7 +1180,7 @@ namespace cytanor.report.layout
         {
             try
             {
-                if (this.TextBuffer.length() > 0)
+                if (this.TextBuffer.length() > 0 || this.byteBuffer.size() > 0)
                 {
                     this.FlushText();
                 }
@@ -1512,6 +1513,8 @@ namespace cytanor.report.layout
                 this.W97Processed = false;
                 this.W95Picture = false;
                 this.W95Processed = false;
+                this.ScaleX = 100;
+                this.ScaleY = 100;
                 this.PictureBytes = new MemoryStream();
             }
 
