@@ -147,7 +147,7 @@ namespace cytanor.report.layout
 			}
 			// A line whose only element is a LineBreak is kept so the image joins it. Any other
 			// content is flushed first, so the image always sits on a line of its own.
-			if (this.currentLine != null && (this.currentLine.GetElements().size() > 1 || !(this.currentLine.GetElements().get(0) is LineBreak)))
+			if (this.currentLine != null && (this.currentLine.GetElements().size() > 1 || (this.currentLine.GetElements().size() == 1 && !(this.currentLine.GetElements().get(0) is LineBreak))))
 			{
 				this.FlushPendingLine();
 			}
@@ -406,7 +406,7 @@ namespace cytanor.report.layout
 										// trailing element is dropped and layout stops here
 										// instead of starting a line that holds nothing but
 										// spaces.
-										if (IsBlank(str.Substring(consumed + line.LayoutOffset)))
+										if (IsBlank(str.Substring(consumed)))
 										{
 											line.TrimLastElement();
 											this.FinishLine(line);
