@@ -48,7 +48,7 @@ namespace cytanor.report.layout {
             this.position = 0;
             this.finished = false;
             // -1 is always below position, so these calls force a fresh search from the start.
-            this.nextSpace = this.FindNext(' ', (-1));
+            this.nextSpace = (-1);
             this.nextNewline = this.FindNext('\n', (-1));
             this.nextCarriageReturn = this.FindNext('\r', (-1));
             this.nextTab = this.FindNext('\t', (-1));
