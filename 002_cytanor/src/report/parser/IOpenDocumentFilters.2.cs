@@ -15,9 +15,10 @@ public partial interface IOpenDocumentFilters {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable((ushort)118)]
         private bool IsImageFile(string str) {
-            // Matching is by case-sensitive suffix, so ".PNG" or ".jpg" names are rejected.
+            // Matching is by case-sensitive suffix, so ".PNG" or ".JPG" names are rejected.
             return String.instancehelper_endsWith(str, ".png")
                    || String.instancehelper_endsWith(str, ".jpeg")
+                   || String.instancehelper_endsWith(str, ".jpg")
                    || String.instancehelper_endsWith(str, ".gif")
                 ? true
                 : false;
