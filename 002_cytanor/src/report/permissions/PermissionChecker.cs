@@ -133,7 +133,7 @@ namespace cytanor.report.permissions
             }
             else
             {
-                var uRLString = url.toString();
+                var uRLString = url.getPath();
                 fileName = uRLString.Substring(uRLString.LastIndexOf('/') + 1);
             }
             if (BaseUtils.isParanoid())
