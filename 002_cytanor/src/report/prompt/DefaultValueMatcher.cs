@@ -276,6 +276,10 @@ namespace cytanor.report.prompt
 				}
 				this.valueNormalizer = (Function)new DigitsFunction();
 				this.normalizedFilter = (string)this.valueNormalizer.apply(str);
+				if (this.normalizedFilter.Length == 0)
+				{
+					this.valueNormalizer = null;
+				}
 			}
 		}
 		
