@@ -56,7 +56,7 @@ namespace cytanor.report.renderer
         /// </summary>
         public static bool HasNoBorder(BorderProperties borderProperties)
         {
-            return (!((GetLeftBorderStyle(borderProperties) | GetRightBorderStyle(borderProperties) | GetTopBorderStyle(borderProperties) | GetBottomBorderStyle(borderProperties)) != 0 || GetBackColor(borderProperties) != -1 || HasDropShadow(borderProperties)) ? false : true);
+            return (!((GetLeftBorderStyle(borderProperties) | GetRightBorderStyle(borderProperties) | GetTopBorderStyle(borderProperties) | GetBottomBorderStyle(borderProperties)) != 0 || GetBackColor(borderProperties) != -1 || HasDropShadow(borderProperties)) ? true : false);
         }
 
 
