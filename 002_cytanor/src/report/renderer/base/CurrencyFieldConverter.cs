@@ -22,6 +22,13 @@ namespace cytanor.report.renderer.@base
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
 		private global::cytanor.report.Fields fields;
 
+		private static long nameCounter;
+
+		private static string UniqueSuffix()
+		{
+			return new global::java.lang.StringBuilder().append(global::java.lang.System.currentTimeMillis()).append(global::System.Threading.Interlocked.Increment(ref nameCounter)).toString();
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]
 		{
@@ -35,8 +42,8 @@ namespace cytanor.report.renderer.@base
 
 		/// <summary>
 		/// Mutates both the section, by adding texts, and the report's formula fields. Each call
-		/// adds eight formulas whose names are suffixed with the current time in milliseconds, so
-		/// two calls within the same millisecond produce identical names.
+		/// adds eight formulas whose names are suffixed with the current time in milliseconds and
+		/// a running counter, so two calls within the same millisecond still produce distinct names.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]
@@ -66,7 +73,7 @@ namespace cytanor.report.renderer.@base
 			// Every split text suppresses null values. A custom suppress-if-zero formula is ORed
 			// with the null test, and otherwise the plain flag adds a test for zero.
 			string s2 = ((suppressIfZeroFormula == null) ? ((num != 0) ? "isnull(currentfieldvalue) or currentfieldvalue = 0" : "isnull(currentfieldvalue)") : new global::java.lang.StringBuilder().append("isnull(currentfieldvalue) OR ").append(suppressIfZeroFormula.getFormula()).toString());
-			global::cytanor.report.FormulaField formulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("suppressIfNull").append(global::java.lang.System.currentTimeMillis()).toString(), s2, 3);
+			global::cytanor.report.FormulaField formulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("suppressIfNull").append(UniqueSuffix()).toString(), s2, 3);
 			text2.setSuppressFormula(formulaField);
 			text.setSuppressFormula(formulaField);
 			text3.setField(fe.getField());
@@ -99,14 +106,14 @@ namespace cytanor.report.renderer.@base
 			// Forces number format type 2 on the field after its own currency options have been
 			// cleared.
 			fe.setNumberFormatType(2);
-			global::cytanor.report.FormulaField formulaField2 = fields.addFormulaField(new global::java.lang.StringBuilder().append("suppressIfPositive").append(global::java.lang.System.currentTimeMillis()).toString(), "isnull(currentfieldvalue) or currentfieldvalue >= 0", 3);
-			global::cytanor.report.FormulaField formulaField3 = fields.addFormulaField(new global::java.lang.StringBuilder().append("noSymbolIfPositive").append(global::java.lang.System.currentTimeMillis()).toString(), "if (isnull(currentfieldvalue) or currentfieldvalue >= 0) then noCurrencySymbol else floatingCurrencySymbol", 3);
-			global::cytanor.report.FormulaField fontColorFormula = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeFontColor").append(global::java.lang.System.currentTimeMillis()).toString(), "defaultAttribute", 3);
-			global::cytanor.report.FormulaField fontSizeFormulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeFontSize").append(global::java.lang.System.currentTimeMillis()).toString(), "defaultAttribute", 3);
-			global::cytanor.report.FormulaField fontNameFormulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeFontName").append(global::java.lang.System.currentTimeMillis()).toString(), "defaultAttribute", 3);
-			global::cytanor.report.FormulaField fontStyleFormulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeFontStyle").append(global::java.lang.System.currentTimeMillis()).toString(), "defaultAttribute", 3);
-			global::cytanor.report.FormulaField underlineFormulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeUnderline").append(global::java.lang.System.currentTimeMillis()).toString(), "defaultAttribute", 3);
-			global::cytanor.report.FormulaField strikeoutFormulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeStrikeout").append(global::java.lang.System.currentTimeMillis()).toString(), "defaultAttribute", 3);
+			global::cytanor.report.FormulaField formulaField2 = fields.addFormulaField(new global::java.lang.StringBuilder().append("suppressIfPositive").append(UniqueSuffix()).toString(), "isnull(currentfieldvalue) or currentfieldvalue >= 0", 3);
+			global::cytanor.report.FormulaField formulaField3 = fields.addFormulaField(new global::java.lang.StringBuilder().append("noSymbolIfPositive").append(UniqueSuffix()).toString(), "if (isnull(currentfieldvalue) or currentfieldvalue >= 0) then noCurrencySymbol else floatingCurrencySymbol", 3);
+			global::cytanor.report.FormulaField fontColorFormula = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeFontColor").append(UniqueSuffix()).toString(), "defaultAttribute", 3);
+			global::cytanor.report.FormulaField fontSizeFormulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeFontSize").append(UniqueSuffix()).toString(), "defaultAttribute", 3);
+			global::cytanor.report.FormulaField fontNameFormulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeFontName").append(UniqueSuffix()).toString(), "defaultAttribute", 3);
+			global::cytanor.report.FormulaField fontStyleFormulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeFontStyle").append(UniqueSuffix()).toString(), "defaultAttribute", 3);
+			global::cytanor.report.FormulaField underlineFormulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeUnderline").append(UniqueSuffix()).toString(), "defaultAttribute", 3);
+			global::cytanor.report.FormulaField strikeoutFormulaField = fields.addFormulaField(new global::java.lang.StringBuilder().append("defaultAttributeStrikeout").append(UniqueSuffix()).toString(), "defaultAttribute", 3);
 			global::cytanor.report.renderer.@base.CurrencyFieldRenderer.CurrencyFormulas formulas = new global::cytanor.report.renderer.@base.CurrencyFieldRenderer.CurrencyFormulas(currencySymbolFormula, currencySymbol, currencySymbolTypeFormula, currencySymbolType, currencyPositionFormulaField, currencyPosition, negativeTypeFormula, negativeType, useOneCurrencySymbolPerPageFormula, useOneCurrencySymbolPerPage != 0, formulaField2, formulaField, formulaField3, fontColorFormula, fontNameFormulaField, fontSizeFormulaField, fontStyleFormulaField, strikeoutFormulaField, underlineFormulaField);
 			return new global::cytanor.report.renderer.@base.CurrencyFieldRenderer(layoutProvider, fe, text2, text3, text, formulas);
 		}
