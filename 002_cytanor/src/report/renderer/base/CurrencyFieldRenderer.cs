@@ -80,7 +80,8 @@ fe.setCurrencyPosition(3);
 fe.setCurrencySymbol("-");}
 else{
 fe.setCurrencySymbolTypeFormula(null);
-fe.setCurrencySymbolType(0);}
+fe.setCurrencySymbolType(0);
+signPart.setText("-");}
 // Type 1 passes through only when the position is not 1, and type 3 only at positions 2 and 0.
 // Every other case sets 0, because the sign box or the field's symbol already shows the negative.
 if(negativeType!=1||currencyPosition==1){
