@@ -104,6 +104,10 @@ namespace cytanor.report.renderer.csv
 								{
 									valueType = 7;
 								}
+								else
+								{
+									valueType = 6;
+								}
 							}
 							else
 							{
