@@ -96,8 +96,8 @@ namespace cytanor.report.renderer.doc.controller
 			StartSection previous = null;
 			// Down-then-across columns: walk the sections emitted since the column layout started.
 			// A section whose x is larger than the one before it starts a new column, so the
-			// previous column is padded down to maxBottom before moving on. The index returned by
-			// FillGapBelow points at the inserted gap section, so the walk continues after it.
+			// previous column is padded down to maxBottom before moving on. The gap goes after the
+			// previous section's end marker, before this section, so the walk index moves past it.
 			int index = this.elements.lastIndexOf(this.columnLayout);
 			index++;
 			while (index < this.elements.size())
@@ -107,7 +107,11 @@ namespace cytanor.report.renderer.doc.controller
 					StartSection section = (StartSection)this.elements.get(index);
 					if (previous != null && section.getX() > previous.getX())
 					{
-						index = this.FillGapBelow(previous, this.maxBottom, index);
+						int start = this.elements.lastIndexOf(previous);
+						if (this.FillGapBelow(previous, this.maxBottom, start) != start)
+						{
+							index += 2;
+						}
 					}
 					previous = section;
 				}
@@ -300,7 +304,7 @@ namespace cytanor.report.renderer.doc.controller
 					bool isZero;
 					if (value is FormulaNumber)
 					{
-						isZero = ((FormulaNumber)value).IsIntegral();
+						isZero = ((global::java.lang.Number)value).doubleValue() == 0.0;
 					}
 					else
 					{
