@@ -154,6 +154,8 @@ namespace cytanor.report.renderer.doc.controller
             if (parentStore == null)
               continue;
             target = (ElementList) ((java.util.Map) parentStore).get(java.lang.Integer.valueOf(placeholder.pl() - 1));
+            if (target == null)
+              continue;
             index = target.IndexOfFrom(placeholder.pk(), startIndex);
             if (index < 0)
               continue;
