@@ -127,13 +127,14 @@ namespace cytanor.report.renderer.doc.controller
             // num tracks the lowest snapped bottom edge, which is y plus height, of elements that
             // count toward the section height.
             int num = 0;
-            // Once a multi-section line sets this flag, it is never cleared, so the heights of
-            // every later element in the section are skipped as well.
+            // A multi-section line sets this flag for itself only; it is cleared for each element,
+            // so only that line's height is skipped.
             bool isMultiSection = false;
             int i = 0;
             int reportElementsCount = section.getReportElementsCount();
             while (i < reportElementsCount)
             {
+                isMultiSection = false;
                 Element reportElement = section.getReportElement(i);
                 int type = reportElement.getType();
                 // Types 37 and 38 are handled as line elements and type 49 as a cross-tab; all
