@@ -347,11 +347,11 @@ namespace cytanor.report.renderer.doc.controller
 				bp = 0;
 			}
 
-			// A zero-height query, keyed at the element's top, gets an existing line only if one
-			// starts at exactly that offset or overlaps it. The y passed below is relative to that
+			// The key is the element's top plus 240 with height 240, so a line overlapping the
+			// element's first 240 units is matched or created. The y passed below is relative to that
 			// line's top.
-			TextLine bq = GetOrCreateTextLine(e.getY(), 240);
-			bn.Reconfigure(e.getX() + offsetX, bq.getY() - e.getY() - offsetY, e.getWidth(), i, bo, bp, null,
+			TextLine bq = GetOrCreateTextLine(e.getY() + 240, 240);
+			bn.Reconfigure(e.getX() + offsetX, e.getY() - (bq.getY() - offsetY), e.getWidth(), i, bo, bp, null,
 				null);
 			// The command was just appended by WriteTextElement. It is taken out of the flow and
 			// anchored in its line instead, so it is not written twice.
@@ -562,15 +562,15 @@ namespace cytanor.report.renderer.doc.controller
 		})]
 		internal virtual void SetBackColor(int i)
 		{
-			// This reads savedBackColor, not the argument, so it depends on savedBackColor being
-			// set first.
+			// The argument is stored for the subreport or the page, depending on the current
+			// position.
 			if (inSubreport)
 			{
-				subreportBackColor = savedBackColor;
+				subreportBackColor = i;
 				return;
 			}
 
-			pageBackColor = savedBackColor;
+			pageBackColor = i;
 		}
 
 		/// <summary>
