@@ -263,9 +263,9 @@ namespace cytanor.report.renderer.doc.layout
 		})]
 		internal virtual int GetMidpoint(EdgeGroup _coord)
 		{
-			// The half distance is truncated toward zero and always added, so the result moves
-			// toward _coord only when _coord is larger: 10 and 15 give 12, but 15 and 10 give 17.
-			float diff = java.lang.Math.abs(this.position - _coord.GetPosition());
+			// The signed half distance is truncated toward zero, so the result lies between the
+			// two positions: 10 and 15 give 12, and 15 and 10 give 13.
+			float diff = _coord.GetPosition() - this.position;
 			return this.position + ByteCodeHelper.f2i(diff / 2.0f);
 		}
 
