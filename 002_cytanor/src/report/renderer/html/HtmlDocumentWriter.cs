@@ -254,7 +254,7 @@ namespace cytanor.report.renderer.html
             var printHeight = java.lang.Math.round(this.pageHeight / 566.92914f * 10f);
             if (this.singlePage || this.concatPages)
             {
-                heightPx = Math.Max(java.lang.Math.round((this.renderContext.GetContentHeight() + this.topMargin + this.bottomMargin) / 15f * 10f), heightPx);
+                heightPx = Math.Max(java.lang.Math.round((this.renderContext.GetContentHeight() + this.topMargin + this.bottomMargin) / 15f), heightPx);
                 printHeight = Math.Max(java.lang.Math.round((this.renderContext.GetContentHeight() + this.topMargin + this.bottomMargin) / 566.92914f * 10f), printHeight);
             }
             stringBuffer.append(',');
@@ -440,7 +440,7 @@ namespace cytanor.report.renderer.html
                     HtmlDocumentWriter.WriteEntry(url, barr, this.outputBuffer);
                     if (this.imageUrlPrefix != null)
                     {
-                        url = new java.lang.StringBuilder().append(url).append(this.imageUrlPrefix).append(url).toString();
+                        url = new java.lang.StringBuilder().append(this.imageUrlPrefix).append(url).toString();
                     }
                     if (str != null)
                     {
