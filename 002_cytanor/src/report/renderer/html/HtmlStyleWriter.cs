@@ -357,10 +357,10 @@ namespace cytanor.report.renderer.html
 				string name = "box-shadow";
 				WriteShadow(name, 3, 3, 7, -2, color, style.GetShadowPosition(), ms);
 			}
-			int paddingLeft = style.GetPaddingLeft();
-			int paddingTop = style.GetPaddingTop();
-			int paddingRight = style.GetPaddingRight();
-			int paddingBottom = style.GetPaddingBottom();
+			int paddingLeft = GridUnits.RoundToGridUnits(style.GetPaddingLeft());
+			int paddingTop = GridUnits.RoundToGridUnits(style.GetPaddingTop());
+			int paddingRight = GridUnits.RoundToGridUnits(style.GetPaddingRight());
+			int paddingBottom = GridUnits.RoundToGridUnits(style.GetPaddingBottom());
 			if (paddingLeft == paddingTop && paddingTop == paddingRight && paddingRight == paddingBottom)
 			{
 				if (paddingLeft != 0)
