@@ -74,5 +74,17 @@ namespace tests.charts
             Assert.InRange(right, elementRight - 20, elementRight);
             Assert.InRange(bottom, elementBottom - 20, elementBottom);
         }
+
+        [Fact]
+        public void RangeOfNegativeValuesHoldsTheHighest()
+        {
+            // The 3-D plot as the chart builder makes it, from a category dataset whose values are all below zero.
+            var data = new cytanor.jfree.data.category.DefaultCategoryDataset();
+            data.addValue(-8.0, "Sum Orders.amount", "East");
+            data.addValue(-40.0, "Sum Orders.amount", "West");
+            var range = new cytanor.chart3d.Plot3D(data).getRange();
+            Assert.Equal(-50.0, range.getLowerBound());
+            Assert.Equal(0.0, range.getUpperBound());
+        }
     }
 }
