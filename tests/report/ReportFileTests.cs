@@ -167,5 +167,32 @@ namespace tests.report
                 again.delete();
             }
         }
+
+        private static Chart2 SavedAndLoadedChart(cytanor.report.chart.plot.ChartStyle style, System.Action<Chart2> setUp)
+        {
+            var engine = RenderDataCache.createEmptyEngine("java");
+            setUp(engine.getArea(Engine.REPORT_FOOTER).getSection(0).addChart2(style, 0, 0, 6000, 4000));
+            var file = new java.io.File(System.IO.Path.GetTempFileName());
+            try
+            {
+                RenderDataCache.saveEngine(file, engine);
+                return (Chart2)RenderDataCache.loadEngine(file, "java").getArea(Engine.REPORT_FOOTER).getSection(0).getElements()[0];
+            }
+            finally
+            {
+                file.delete();
+            }
+        }
+
+        // A date axis stepped in milliseconds (step unit 1) keeps that unit in the saved report.
+        [Fact]
+        public void DateAxisKeepsAMillisecondStepWidth()
+        {
+            var loaded = SavedAndLoadedChart(cytanor.report.chart.plot.ContinuousLineStyle.LINE_DATE, chart =>
+                ((cytanor.report.chart.axis.ContinuousDateAxis)((cytanor.report.chart.plot.StandardPlot)chart.getPlot()).getCategoryAxis())
+                    .setDateStepWidthType(java.lang.Integer.valueOf(cytanor.report.chart.axis.ContinuousDateAxis.STEP_MILLISECOND)));
+            var axis = (cytanor.report.chart.axis.ContinuousDateAxis)((cytanor.report.chart.plot.StandardPlot)loaded.getPlot()).getCategoryAxis();
+            Assert.Equal(cytanor.report.chart.axis.ContinuousDateAxis.STEP_MILLISECOND, axis.getDateStepWidthType()?.intValue());
+        }
     }
 }
