@@ -1,0 +1,29 @@
+using cytanor.report.chart.axis;
+using cytanor.report.chart.plot;
+using Xunit;
+
+namespace tests.charts
+{
+    // A continuous plot's style is switched between numbers and dates: the plot takes the new style and the
+    // category axis that fits it.
+    public class ChartPlotStyleTests
+    {
+        [Fact]
+        public void ContinuousPlotsSwitchFromNumbersToDates()
+        {
+            var line = new ContinuousLinePlot(ContinuousLineStyle.LINE_NUMBER);
+            line.setStyle(ContinuousLineStyle.LINE_DATE);
+            var bar = new ContinuousBarPlot(ContinuousBarStyle.BAR_NUMBER);
+            bar.setStyle(ContinuousBarStyle.BAR_DATE);
+            var area = new ContinuousAreaPlot(ContinuousAreaStyle.AREA_NUMBER);
+            area.setStyle(ContinuousAreaStyle.AREA_DATE);
+
+            Assert.Equal(ContinuousLineStyle.LINE_DATE, line.getStyle());
+            Assert.IsType<ContinuousDateAxis>(line.getCategoryAxis());
+            Assert.Equal(ContinuousBarStyle.BAR_DATE, bar.getStyle());
+            Assert.IsType<ContinuousDateAxis>(bar.getCategoryAxis());
+            Assert.Equal(ContinuousAreaStyle.AREA_DATE, area.getStyle());
+            Assert.IsType<ContinuousDateAxis>(area.getCategoryAxis());
+        }
+    }
+}
