@@ -20,5 +20,12 @@ namespace tests.formula
             // No fraction digits: the value is rounded, and the sign is spelled.
             Assert.Equal("negative seven", Words(-6.6, 0, java.util.Locale.ENGLISH).Trim());
         }
+
+        // French joins the units of eighty-one with a hyphen, without "et": quatre-vingt-un.
+        [Fact]
+        public void SpellsEightyOneInFrench()
+        {
+            Assert.Equal("cent quatre-vingt-un", Words(181, 0, java.util.Locale.FRENCH));
+        }
     }
 }

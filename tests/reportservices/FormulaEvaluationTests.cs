@@ -20,6 +20,15 @@ namespace tests.reportservices
             Assert.Equal(2024.0, ((java.lang.Number)Eval("Year(Date(2024, 3, 5))")).doubleValue());
         }
 
+        // Basic syntax: a one-line If with an ElseIf and no Else.
+        [Fact]
+        public void EvaluatesABasicSyntaxElseIfWithoutElse()
+        {
+            var value = ReportBase.GetFormulaEvaluatorFor(new Engine("java")).EvaluateString(
+                "Dim formula As Number\nformula = 1\nIf formula > 2 Then formula = 3 ElseIf formula > 0 Then formula = 2", true, null, null);
+            Assert.Equal(2.0, ((java.lang.Number)value).doubleValue());
+        }
+
         [Fact]
         public void ReportsASyntaxError()
         {
