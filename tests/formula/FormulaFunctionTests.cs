@@ -41,6 +41,7 @@ namespace tests.formula
         [InlineData("Truncate(-2.7)", "report", "-2")]
         [InlineData("ToText(1234.5, \"#,##0.00\")", "report", "1,234.50")]
         [InlineData("ToText(7, \"000\")", "report", "007")]
+        [InlineData("ToText(1.23456, \"0.000\", 1)", "report", "1.2")]
         [InlineData("Sum({Orders.amount})", "report", "135.5")]
         [InlineData("Count({Orders.amount})", "report", "7")]
         [InlineData("Sum({Orders.amount}, {Orders.region})", "group", "60.5|38|37")]

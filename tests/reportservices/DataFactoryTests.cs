@@ -1,3 +1,4 @@
+using System.Linq;
 using cytanor.report;
 using cytanor.report.config.datasource;
 using cytanor.report.database;
@@ -81,6 +82,16 @@ namespace tests.reportservices
             Assert.Equal("1|Pen;2|Ink", ReadTable(engine, ds, "json.order"));
         }
 
+        // An array of plain values inside a row object is read whole, and the members after it stay in their row.
+        [Fact]
+        public void JsonArrayOfValuesKeepsTheRowTogether()
+        {
+            var file = TempFile("tags.json", "{\"order\":[{\"id\":1,\"tags\":[5,6],\"item\":\"Pen\"},{\"id\":2,\"tags\":[8],\"item\":\"Ink\"}]}");
+            var (engine, ds) = SourceFor("cytanor.report.database.xml.JsonDataFactory", file);
+            Assert.Equal("[json.order]", ds.getDataFactory().getTableSourceInfos(ds, null).keySet().ToString());
+            Assert.Equal("1|6|Pen;2|8|Ink", ReadTable(engine, ds, "json.order"));
+        }
+
         // CSV data: the analyser finds the delimiter, the headers, each column's type, and reads the
         // records (quoted cells may hold the delimiter) as typed values.
         [Fact]
@@ -97,6 +108,16 @@ namespace tests.reportservices
             Assert.Equal(2.5, ((java.lang.Double)first[2]).doubleValue());
             Assert.Equal("2024-01-31", first[3].ToString());
             Assert.Equal("Ink; blue", ((object[])csv.getRows().get(1))[1]);
+        }
+
+        // A bracket-quoted cell may hold a line break and an apostrophe; the record stays one record.
+        [Fact]
+        public void CsvBracketCellHoldsALineBreak()
+        {
+            var csv = new cytanor.report.database.csvdata.Analyser(System.Text.Encoding.UTF8.GetBytes("id;item;note\n1;[Pen\nblue];x\n2;[Ink's];y\n"), java.util.Locale.US, "UTF-8");
+            Assert.Equal(2, csv.getRows().size());
+            Assert.Equal(new object[] { "Pen\nblue", "x" }, ((object[])csv.getRows().get(0)).Skip(1));
+            Assert.Equal(new object[] { "Ink's", "y" }, ((object[])csv.getRows().get(1)).Skip(1));
         }
     }
 }

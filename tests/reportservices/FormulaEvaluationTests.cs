@@ -30,6 +30,12 @@ namespace tests.reportservices
         }
 
         [Fact]
+        public void JoinsTwoNumbersAsText()
+        {
+            Assert.Equal("12", Eval("1 & 2"));
+        }
+
+        [Fact]
         public void ReportsASyntaxError()
         {
             Assert.ThrowsAny<System.Exception>(() => Eval("1 +"));
