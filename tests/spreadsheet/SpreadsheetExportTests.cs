@@ -101,6 +101,35 @@ namespace tests.spreadsheet
             Assert.Equal(expected.Select(a => a.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)), floats.Select(c => c.Value));
         }
 
+        // A workbook stream shorter than 4096 bytes, in the directory as the xls export builds it (root, then
+        // "Workbook"), goes into the mini stream and reads back whole through the file's tables.
+        [Fact]
+        public void SmallWorkbookStreamReadsBackFromTheMiniStream()
+        {
+            var workbook = new cytanor.shared.utils.MemoryStream();
+            byte[] bytes = Enumerable.Range(0, 1000).Select(i => (byte)(i * 7)).ToArray();
+            workbook.write(bytes, 0, bytes.Length);
+            var root = new cytanor.report.DirectoryEntry("Root Entry", null, 0, 5);
+            root.ChildId = 1;
+            var entries = new java.util.ArrayList();
+            entries.add(root);
+            entries.add(new cytanor.report.DirectoryEntry("Workbook", workbook, 1, 2));
+
+            byte[] file = new cytanor.report.OleDocumentBuilder(1, entries).GetDocumentStream().toByteArray();
+
+            int Int(int at) => BitConverter.ToInt32(file, at);
+            var fat = Enumerable.Range(0, Int(44)).SelectMany(i => Enumerable.Range(0, 128).Select(k => Int((Int(76 + 4 * i) + 1) * 512 + 4 * k))).ToArray();
+            IEnumerable<int> Chain(int start) { for (int s = start; s >= 0; s = fat[s]) yield return s; }
+            byte[] Read(int start) => Chain(start).SelectMany(s => file.Skip((s + 1) * 512).Take(512)).ToArray();
+            byte[] directory = Read(Int(48)), miniStream = Read(BitConverter.ToInt32(directory, 116)), miniFat = Read(Int(60));
+            int start = BitConverter.ToInt32(directory, 128 + 116), size = BitConverter.ToInt32(directory, 128 + 120);
+            var data = new List<byte>();
+            for (int s = start; s >= 0; s = BitConverter.ToInt32(miniFat, 4 * s))
+                data.AddRange(miniStream.Skip(s * 64).Take(64));
+            Assert.Equal(bytes, data.Take(size));
+            Assert.Equal(bytes.Length, size);
+        }
+
         // The labels and numbers of an xls file's workbook stream, in order.
         private static (List<string> labels, List<double> numbers) ReadXls(byte[] data)
         {
