@@ -54,6 +54,28 @@ namespace tests.report
             }
         }
 
+        // A field element whose borders are left open on a page break (issue 54) keeps that setting in the saved package.
+        [Fact]
+        public void FieldElementKeepsItsOpenBorderOnPageBreak()
+        {
+            var engine = RenderDataCache.createEmptyEngine("java");
+            var table = engine.getDatabaseTables().getDatasource(0).createTableSource("Sales", "Sales");
+            table.addColumn("amount", Field.NUMBER, null);
+            var saved = engine.getArea(Engine.DETAILS).getSection(0).addFieldElement(table.getDatabaseField("amount"), 0, 0, 2000, 300);
+            saved.setCloseBorderOnPageBreak(false);
+            var file = new java.io.File(System.IO.Path.GetTempFileName());
+            try
+            {
+                RenderDataCache.saveEngine(file, engine);
+                var loaded = (FieldElement)RenderDataCache.loadEngine(file, "java").getArea(Engine.DETAILS).getSection(0).getElements()[0];
+                Assert.False(loaded.isCloseBorderOnPageBreak());
+            }
+            finally
+            {
+                file.delete();
+            }
+        }
+
         // The sales report with a subreport in its report footer (its own table Stock, the field part in its details):
         // saved and loaded, it keeps the subreport's report and its element's settings, and prints the same rows.
         [Fact]
