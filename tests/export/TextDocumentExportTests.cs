@@ -30,6 +30,22 @@ namespace tests.export
             Assert.Equal(lines, string.Join("|", text));
         }
 
+        // The data export with the quotechar user property set to ' (issue 54): a value holding that quote character
+        // has it doubled inside its quotes, while a double quote is written as it is.
+        [Fact]
+        public void DataExportDoublesTheConfiguredQuoteCharInValues()
+        {
+            var engine = RenderTests.SalesReport("data");
+            engine.setData(new[] { "Sales.name", "Sales.amount" }, new object[][] {
+                new object[] { "O'Neil", java.lang.Integer.valueOf(12) }, new object[] { "5\" wide", java.lang.Integer.valueOf(30) } });
+            var props = engine.getUserProperties() ?? new java.util.Properties();
+            props.put("quotechar", "'");
+            engine.setUserProperties(props);
+            ReportRun.Render(engine);
+            var text = System.Text.Encoding.UTF8.GetString(engine.getPageData(1)).TrimStart('\uFEFF').Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0);
+            Assert.Equal("'Sales_name','Sales_amount'|'O''Neil','12'|'5\" wide','30'", string.Join("|", text));
+        }
+
         [Fact]
         public void RtfHoldsTheTextsInFrames()
         {
