@@ -32,6 +32,30 @@ namespace tests.export2
             Assert.Null(SymbolEntityTable.GetEntity(java.lang.Integer.valueOf(39)));
         }
 
+        // In the single-page layout the group tree gives the page's height in pixels and in
+        // millimetres from the same content height: 15 twips to a pixel, 566.93 twips to a cm.
+        [Fact]
+        public void SinglePageHeightInPixelsMatchesItsPrintHeight()
+        {
+            var engine = cytanor.report.RenderDataCache.createEmptyEngine("htm");
+            var table = engine.getDatabaseTables().getDatasource(0).createTableSource("T", "T");
+            table.addColumn("name", cytanor.report.Field.STRING, null);
+            engine.getArea(cytanor.report.Engine.DETAILS).getSection(0).addFieldElement(table.getDatabaseField("name"), 0, 0, 3000, 300);
+            var rows = new object[100][];
+            for (int i = 0; i < rows.Length; i++) rows[i] = new object[] { "row " + i };
+            engine.setData(new[] { "T.name" }, rows);
+            var props = new java.util.Properties();
+            props.setProperty("layout", "single");
+            engine.setUserProperties(props);
+
+            string tree = System.Text.Encoding.UTF8.GetString(tests.ReportRun.Render(engine).getGroupTree());
+            var page = System.Text.RegularExpressions.Regex.Match(tree, "\"height\":\"(\\d+)\"");
+            var print = System.Text.RegularExpressions.Regex.Match(tree, "\"height\":\"(\\d+)mm\"");
+            Assert.True(page.Success && print.Success, tree);
+            double pixels = int.Parse(page.Groups[1].Value), millimetres = int.Parse(print.Groups[1].Value);
+            Assert.InRange(pixels, millimetres * 56.6929 / 15 * 0.98, millimetres * 56.6929 / 15 * 1.02);
+        }
+
         internal static string Read(java.net.URL url)
         {
             Assert.NotNull(url);
