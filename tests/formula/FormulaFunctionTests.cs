@@ -41,6 +41,7 @@ namespace tests.formula
         [InlineData("Truncate(-2.7)", "report", "-2")]
         [InlineData("ToText(1234.5, \"#,##0.00\")", "report", "1,234.50")]
         [InlineData("ToText(7, \"000\")", "report", "007")]
+        [InlineData("ToText(1.23456, \"0.000\", 1)", "report", "1.2")]
         [InlineData("Sum({Orders.amount})", "report", "135.5")]
         [InlineData("Count({Orders.amount})", "report", "7")]
         [InlineData("Sum({Orders.amount}, {Orders.region})", "group", "60.5|38|37")]
@@ -51,6 +52,11 @@ namespace tests.formula
         [InlineData("ToText(LooksLike(\"abc\", \"a*\"))", "report", "true")]
         [InlineData("Soundex(\"Robert\")", "report", "R163")]
         [InlineData("Escape(\"a b/ü\")", "report", "a+b%2F%C3%BC")]
+        [InlineData("Picture(\"12\", \"xxx-xxx\")", "report", "12")]
+        [InlineData("ToText(PV(0, 10, -100), \"0.00\")", "report", "1000.00")]
+        [InlineData("ToText(PPmt(0.1, 1, 3, 1000, 0, 1), \"0.00\")", "report", "-365.56")]
+        [InlineData("ToText(Pmt(0, 4, 1000), \"0.00\")", "report", "-250.00")]
+        [InlineData("ToText(DDB(1000, 500, 5, 2), \"0.00\")", "report", "100.00")]
         public void FunctionsPrintTheirValues(string formula, string section, string expected)
         {
             Assert.Equal(expected, Print(formula, section));
