@@ -122,7 +122,9 @@ namespace cytanor.report.renderer.html.containers {
                         page = (BufferedSectionWriter)inner;
                     }
                     this.container = BuildLayout(page, hOffset);
+                    this.columns = new ContainerWriter[iarr.Length - 1];
                     for (int i = 0; i < iarr.Length - 1; i++) {
+                        this.columns[i] = this.container.GetColumn(i);
                         // All column slots start pointing at the same first block; Nest later
                         // moves single slots to following blocks independently.
                         this.next[i] = this.container;
