@@ -91,7 +91,7 @@ namespace cytanor.report.renderer.html.tree
 				throw new global::java.lang.IllegalArgumentException(message);
 			}
 
-			if (baseLevel == -1)
+			if (baseLevel == -1 || level < baseLevel)
 			{
 				baseLevel = level;
 			}
@@ -102,7 +102,7 @@ namespace cytanor.report.renderer.html.tree
 			}
 
 			// Relative depth. With baseLevel 3, level 3 maps to 1 and level 5 maps to 3. A level
-			// below baseLevel gives 0 or less, so levels.get(num - 1) fails.
+			// below baseLevel becomes the new baseLevel above, so it maps to 1.
 			int num = level - baseLevel + 1;
 			TruncateLevels(num);
 			GroupNode @object = ((IGroupNodeCollection)levels.get(num - 1)).addGroupNode(name, requestUrl);
