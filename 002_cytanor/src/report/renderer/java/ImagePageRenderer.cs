@@ -91,9 +91,9 @@ namespace cytanor.report.renderer.paged
 			}
 			else
 			{
-				// Alpha stays on with no background or a fully opaque one, and is switched off
-				// when the background's alpha is below 255.
-				this.useAlphaChannel = this.backgroundColor == null || this.backgroundColor.getAlpha() == 255;
+				// Alpha stays on with no background or a partly transparent one, and is switched off
+				// when the background's alpha is 255.
+				this.useAlphaChannel = this.backgroundColor == null || this.backgroundColor.getAlpha() < 255;
 			}
 		}
 
