@@ -455,6 +455,10 @@ namespace cytanor.report.renderer.paged
 						return null;
 					}
 				}
+				if (image == null)
+				{
+					return null;
+				}
 				pngData = PNGEncoder.getPNGImageData(image);
 			}
 			if (url != null)
