@@ -12,8 +12,8 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
         /// <summary>
         /// Maps a path to a manifest media type by suffix only; any other suffix, including
-        /// upper-case ones, yields null. GetFileExtension is the inverse mapping and both must
-        /// change together.
+        /// upper-case ones, yields null. GetFileExtension maps caller-supplied picture types to
+        /// suffixes separately.
         /// </summary>
         internal virtual string GetMediaType(string str)
         {
@@ -26,19 +26,19 @@ namespace cytanor.report.renderer.od.Spreadsheet
             {
                 if (global::java.lang.String.instancehelper_endsWith(str, ".png"))
                 {
-                    mediaType = "text/png";
+                    mediaType = "image/png";
                 }
                 else
                 {
                     if (global::java.lang.String.instancehelper_endsWith(str, ".gif"))
                     {
-                        mediaType = "text/gif";
+                        mediaType = "image/gif";
                     }
                     else
                     {
                         if (global::java.lang.String.instancehelper_endsWith(str, ".jpg"))
                         {
-                            mediaType = "text/jpg";
+                            mediaType = "image/jpeg";
                         }
                     }
                 }
@@ -47,7 +47,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         }
 
         /// <summary>
-        /// Inverse of GetMediaType; an unrecognised media type returns null.
+        /// Maps a caller-supplied picture type to a file suffix; an unrecognised media type returns null.
         /// </summary>
         internal virtual string GetFileExtension(string str)
         {
