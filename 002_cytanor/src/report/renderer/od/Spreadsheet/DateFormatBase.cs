@@ -81,15 +81,15 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			{
 				elements.add(new DatePatternParser.PatternToken(1020, "("));
 			}
-			// Types 0 and 1 both add token 1010, which writes the short day-of-week element; token
-			// 1011 is never produced here.
+			// Type 0 adds token 1010, which writes the short day-of-week element; type 1 adds
+			// token 1011, which writes the long one.
 			switch (settings.getDayOfWeekType())
 			{
 			case 0:
 				elements.add(new DatePatternParser.PatternToken(1010));
 				break;
 			case 1:
-				elements.add(new DatePatternParser.PatternToken(1010));
+				elements.add(new DatePatternParser.PatternToken(1011));
 				break;
 			}
 			if (num == 1)
