@@ -658,19 +658,19 @@ namespace cytanor.report.renderer.od.Spreadsheet
 				left = CellBorders.BorderSide.None;
 			}
 			// FindBorders returns null when no cell in the strip has borders; the right, top and
-			// bottom steps call into its result directly.
+			// bottom steps then fall back to no border on that side.
 			CellBorders rightBorders = this.FindBorders(column + columnCount, rowIndex, 0, rowCount);
-			CellBorders.BorderSide right = rightBorders.GetRight();
+			CellBorders.BorderSide right = rightBorders?.GetRight();
 			if (right == null) {
 				right = CellBorders.BorderSide.None;
 			}
 			CellBorders topBorders = this.FindBorders(column, rowIndex, columnCount, 0);
-			CellBorders.BorderSide top = topBorders.GetTop();
+			CellBorders.BorderSide top = topBorders?.GetTop();
 			if (top == null) {
 				top = CellBorders.BorderSide.None;
 			}
 			CellBorders bottomBorders = this.FindBorders(column, rowIndex + rowCount, columnCount, 0);
-			CellBorders.BorderSide bottom = bottomBorders.GetBottom();
+			CellBorders.BorderSide bottom = bottomBorders?.GetBottom();
 			if (bottom == null) {
 				bottom = CellBorders.BorderSide.None;
 			}
