@@ -125,7 +125,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             {
                 // Consumed line height that no line break used up is applied here. The deferred
                 // box is then opened with the remaining height before it is closed.
-                if (deferTextBoxes && pendingLineOffset != 0)
+                if (deferTextBoxes && (pendingLineOffset != 0 || (state != RenderState.StartTextBox && state != RenderState.DrawValue)))
                 {
                     pendingHeight = pendingHeight - pendingLineOffset;
                     pendingY = pendingY + pendingLineOffset;
@@ -1398,7 +1398,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             this.groupLevel++;
             if (this.showHeaders && this.groupLevel == 1)
             {
-                this.writer.CreateSheetItem(label);
+                this.table = this.writer.CreateSheetItem(label);
             }
             else if (this.groupLevel <= this.groupLevels)
             {
