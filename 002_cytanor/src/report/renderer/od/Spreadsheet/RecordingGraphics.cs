@@ -310,12 +310,12 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			Map attributes = iFont.getAttributes();
 			// Only the presence of the attribute is checked, not its value; any underline or
 			// strikethrough value on the font turns the effect on.
-			Object o = attributes.@get(TextAttribute.UNDERLINE_ON);
+			Object o = attributes.@get(TextAttribute.UNDERLINE);
 			if (o != null)
 			{
 				underline = 1;
 			}
-			Object obj = attributes.@get(TextAttribute.STRIKETHROUGH_ON);
+			Object obj = attributes.@get(TextAttribute.STRIKETHROUGH);
 			if (obj != null)
 			{
 				strikeOut = 1;
