@@ -71,8 +71,8 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			// exceeds 1, both are written together.
 			if (this.columnSpan > 1 || this.rowSpan > 1)
 			{
-				writer.WriteAttribute("table:number-columns-spanned", cytanor.report.renderer.od.OdFormatter.FormatInt(this.columnSpan));
-				writer.WriteAttribute("table:number-rows-spanned", cytanor.report.renderer.od.OdFormatter.FormatInt(this.rowSpan));
+				writer.WriteAttribute("table:number-columns-spanned", cytanor.report.renderer.od.OdFormatter.FormatInt(global::System.Math.Max(1, this.columnSpan)));
+				writer.WriteAttribute("table:number-rows-spanned", cytanor.report.renderer.od.OdFormatter.FormatInt(global::System.Math.Max(1, this.rowSpan)));
 			}
 		}
 
