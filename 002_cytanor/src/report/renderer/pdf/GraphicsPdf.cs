@@ -200,15 +200,18 @@ namespace cytanor.report.renderer.pdf
 		}
 
 		/// <summary>
-		/// The background is painted with bgcolor even when it is null, and the previous color is
+		/// The background is painted with bgcolor only when it is not null, and the previous color is
 		/// restored afterwards.
 		/// </summary>
 		public override bool drawImage(Image img, int x, int y, int width, int height, Color bgcolor, ImageObserver observer)
 		{
-			Color oldColor = ((GraphicsBase)this).getColor();
-			((GraphicsBase)this).setColor(bgcolor);
-			((GraphicsBase)this).fillRect(x, y, width, height);
-			((GraphicsBase)this).setColor(oldColor);
+			if (bgcolor != null)
+			{
+				Color oldColor = ((GraphicsBase)this).getColor();
+				((GraphicsBase)this).setColor(bgcolor);
+				((GraphicsBase)this).fillRect(x, y, width, height);
+				((GraphicsBase)this).setColor(oldColor);
+			}
 			return drawImage(img, x, y, width, height, observer);
 		}
 
