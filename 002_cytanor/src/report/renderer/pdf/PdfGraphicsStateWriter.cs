@@ -476,6 +476,7 @@ namespace cytanor.report.renderer.pdf
 			this.contentWriter = pdfPage;
 			// This starts dirty so the first Apply always writes the context's transform and clip.
 			this.transformDirty = true;
+			this.clipDirty = true;
 			this.graphics = graphicsContext;
 			this.ResetState();
 		}
