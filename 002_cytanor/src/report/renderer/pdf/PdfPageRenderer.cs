@@ -312,7 +312,7 @@ namespace cytanor.report.renderer.pdf
 						BoxStyle d3 = new BoxStyle(1, 1, 1, 1, (int)(az / 20.078432f), d.getColor(), 0, 0, 0, 0, 0);
 						// Horizontal text places the strike-through a third of the ascent above
 						// the baseline. Other directions use half of the ascent plus descent.
-						int num9 = (num != 0) ? (font.getAscent() + font.getDescent()) / 2 : (font.getAscent() / 3);
+						int num9 = (num != 0) ? (font.getAscent() / 3) : (font.getAscent() + font.getDescent()) / 2;
 						this.canvas.DrawRule(i1 + (int)(num5 * (double)num9), i2 - (int)(num4 * (double)num9), (int)(num4 * (double)width), (int)(num5 * (double)width), d3);
 					}
 				}
