@@ -15,7 +15,7 @@ namespace cytanor.report.renderer.pdf.font.thai
 			{
 				new char[] { '\u0E61', 'า', 'ำ', '\u0E64', '\u0E65', '\u0E66', '\u0E67' },
 				new char[] { '\uF710', 'า', 'ำ', '\uF701', '\uF702', '\uF703', '\uF704' },
-				new char[] { '\uF884', 'า', 'ำ', '\uF885', '\uF886', '\uF887', '\uF788' },
+				new char[] { '\uF884', 'า', 'ำ', '\uF885', '\uF886', '\uF887', '\uF888' },
 				new char[] { 'ั', 'า', 'ำ', 'ิ', 'ี', 'ึ', 'ื' }
 			};
 			ToneMarkGlyphs = new char[][]
@@ -182,13 +182,11 @@ namespace cytanor.report.renderer.pdf.font.thai
 										replacement = DescenderConsonantGlyphs[variant][last - 3597];
 									}
 								}
-								// When the consonant was replaced, the mark is appended here as
-								// well as at the end of the method, so it appears twice in the
-								// output.
+								// When the consonant was replaced, the mark is appended once, at
+								// the end of the method.
 								if (last != replacement)
 								{
 									sb.setCharAt(sb.length() - 1, (char)replacement);
-									sb.append((char)code);
 								}
 								else if (code >= 3640)
 								{
