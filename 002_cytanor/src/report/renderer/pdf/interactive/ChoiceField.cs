@@ -54,7 +54,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			{
 				// The value and the options are written raw between parentheses with no escaping,
 				// so parentheses or backslashes in them would break the string.
-				ms.writeASCII("/V(" + selectedValue);
+				ms.writeASCII("/V(" + selectedValue + ")");
 				ms.write(10);
 			}
 			string[] array = GetOptions();
