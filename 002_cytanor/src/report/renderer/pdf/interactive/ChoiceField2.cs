@@ -66,8 +66,8 @@ public class ChoiceField2 : WidgetAnnotation
 		// /V is written only for a value that appears in the options.
 		if (IsValueInOptions())
 		{
-			// No closing parenthesis is appended after the value.
-			stream.writeASCII(new StringBuilder().append("/V(").append(selectedValue).toString());
+			// The value is written inside parentheses as a PDF string.
+			stream.writeASCII(new StringBuilder().append("/V(").append(selectedValue).append(")").toString());
 			stream.write(10);
 		}
 		string[] array = GetOptions();
