@@ -42,7 +42,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			}
 			if (GetIndex() != -1)
 			{
-				ms.writeASCII("/TU(" + GetPartialName() + ")");
+				ms.writeASCII("/TU(" + EscapeLiteral(GetPartialName()) + ")");
 				ms.write(10);
 			}
 		}

@@ -93,7 +93,7 @@ namespace cytanor.report.renderer.pdf.interactive
 				ms.writeASCII("/StructParent ");
 				ms.writeIntAsString(index);
 				ms.write(10);
-				string text = ("/TU(" + GetPartialName() + ")");
+				string text = ("/TU(" + EscapeLiteral(GetPartialName()) + ")");
 				ms.writeASCII(text);
 				ms.write(10);
 			}

@@ -75,7 +75,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			// Only indexed fields get a /TU tooltip, which is the partial name.
 			if (GetIndex() != -1)
 			{
-				ms.writeASCII("/TU(" + GetPartialName() + ")");
+				ms.writeASCII("/TU(" + EscapeLiteral(GetPartialName()) + ")");
 				ms.write(10);
 			}
 			// Requires Layout to have run first, since fontLayout is set only there.

@@ -90,7 +90,7 @@ public class ChoiceField2 : WidgetAnnotation
 		int num = GetIndex();
 		if (num != -1)
 		{
-			stream.writeASCII(new StringBuilder().append("/TU(").append(GetPartialName()).append(")").toString());
+			stream.writeASCII(new StringBuilder().append("/TU(").append(EscapeLiteral(GetPartialName())).append(")").toString());
 			stream.write(10);
 		}
 		// Needs fontLayout, which only Layout sets; if it hasn't run, this throws a

@@ -99,12 +99,17 @@ namespace cytanor.report.renderer.pdf.interactive {
                 ms.write(10);
             }
             // A null name writes no /T key; the name is written inside literal-string parentheses
-            // as it stands, without escaping.
+            // with backslashes and parentheses escaped.
             if (this.partialName != null)
             {
-                ms.writeASCII("/T(" + this.partialName + ")");
+                ms.writeASCII("/T(" + EscapeLiteral(this.partialName) + ")");
                 ms.write(10);
             }
+        }
+
+        internal static string EscapeLiteral(string s)
+        {
+            return s.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)");
         }
 
 		/// <summary>
@@ -218,9 +223,9 @@ namespace cytanor.report.renderer.pdf.interactive {
 				Text = new FieldType("TEXT", 2, "Tx", "textfield");
 				Checkbox = new FieldType("CHECKBOX", 3, "Btn", "checkbox");
 				Button = new FieldType("BUTTON", 4, "Btn", "btnfield");
-				// Signature's type name is a single space, not empty, so WriteBody writes "/FT/ "
+				// Signature's type name is "Sig", so WriteBody writes "/FT/Sig"
 				// for it.
-				Signature = new FieldType("SIGNATURE", 5, " ", "");
+				Signature = new FieldType("SIGNATURE", 5, "Sig", "");
 				List = new FieldType("LIST", 6, "Ch", "list");
 				ComboBox = new FieldType("COMBOBOX", 7, "Ch", "cbox");
 				RadioButtons = new FieldType("RADIOBUTTONS", 8, "Btn", "radiobut");

@@ -61,7 +61,7 @@ namespace cytanor.report.renderer.pdf.interactive
 				ms.write(10);
 				// The tooltip reuses the partial name and is written only for fields with a
 				// structure index.
-				ms.writeASCII("/TU(" + GetPartialName() + ")");
+				ms.writeASCII("/TU(" + EscapeLiteral(GetPartialName()) + ")");
 				ms.write(10);
 			}
 			// Layout must run before this, since font is set only there.
