@@ -47,9 +47,9 @@ namespace cytanor.report.renderer.pdf.interactive
 			base.WriteBody(ms);
 			if (value != null)
 			{
-				// The value goes inside a PDF literal string unescaped, so parentheses or
-				// backslashes in it change the string.
-				ms.writeASCII("/V(" + value);
+				// The value goes inside a PDF literal string, so backslashes and parentheses
+				// in it are escaped first.
+				ms.writeASCII("/V(" + value.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)"));
 				ms.write(41);
 				ms.write(10);
 			}
