@@ -34,10 +34,9 @@ namespace cytanor.report.renderer.pdf.model
 					return;
 				}
 				OutlineItem parent = (OutlineItem)this.nodes.get(this.GetNodeCount() - 1);
-				int num = (int)(sbyte)parent.GetLevel();
-				while (level <= num--)
+				while (parent != null && level <= (int)(sbyte)parent.GetLevel())
 				{
-					parent = (OutlineItem)(object)parent.GetParent();
+					parent = (object)parent.GetParent() as OutlineItem;
 				}
 				item.SetParent(parent);
 				if (parent != null)
