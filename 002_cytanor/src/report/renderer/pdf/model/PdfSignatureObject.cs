@@ -135,9 +135,8 @@ namespace cytanor.report.renderer.pdf.model
 				stringBuffer.append(":");
 			}
 			AppendPadded(stringBuffer, i8, 2);
-			// Only the raw zone offset is used, so daylight saving time is not reflected in the
-			// suffix.
-			int num = ((global::java.util.Calendar)calendar).@get(15);
+			// The raw zone offset plus the daylight saving offset gives the suffix.
+			int num = ((global::java.util.Calendar)calendar).@get(15) + ((global::java.util.Calendar)calendar).@get(16);
 			if (num == 0)
 			{
 				stringBuffer.append("Z");
