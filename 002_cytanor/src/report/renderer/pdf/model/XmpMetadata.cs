@@ -43,7 +43,8 @@ namespace cytanor.report.renderer.pdf.model {
 			} else if (offset < 0) {
 				ms.write(45);
 			} else {
-				ms.write(122);
+				ms.write(90);
+				return;
 			}
 			ms.write(FontMapper.getBytes(decimalFormat.format((long)hours)));
 			ms.write(58);

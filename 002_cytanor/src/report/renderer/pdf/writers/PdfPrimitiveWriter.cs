@@ -121,8 +121,8 @@ namespace cytanor.report.renderer.pdf.writers
             }
             else
             {
-                // A zero offset writes byte 122 in place of a sign and is still followed by 00'00.
-                ms1.write(122);
+                // A zero offset writes Z in place of a sign and is still followed by 00'00.
+                ms1.write(90);
             }
             ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) num2)));
             ms1.write(39);
