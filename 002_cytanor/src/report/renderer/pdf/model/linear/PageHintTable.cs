@@ -141,7 +141,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 			{
 				PageInfo page = (PageInfo)iterator.next();
 				// Page lengths are written a second time as the content stream length column; the
-				// header gives it the same minimum, 0, and lengthBits.
+				// header gives it the same minimum, minLength, and lengthBits.
 				writer.WriteBits(lengthBits, page.getLength() - minLength);
 			}
 		}
@@ -149,7 +149,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 		private void WriteHeader(BitWriter writer)
 		{
 			// Header is 32-bit and 16-bit fields in a fixed order; the zero entries are the
-			// minimum content offset and its bit width, and the minimum content length.
+			// minimum content offset and its bit width.
 			writer.WriteInt32(minOffset);
 			writer.WriteInt32(firstPageOffset);
 			writer.WriteInt16(offsetBits);
@@ -157,7 +157,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 			writer.WriteInt16(lengthBits);
 			writer.WriteInt32(0);
 			writer.WriteInt16(0);
-			writer.WriteInt32(0);
+			writer.WriteInt32(minLength);
 			writer.WriteInt16(lengthBits);
 			writer.WriteInt16(sharedCountBits);
 			writer.WriteInt16(sharedIndexBits);
