@@ -650,7 +650,7 @@ namespace cytanor.report.renderer.pdf.model.structure
 		public virtual void WriteArtifactMarker(MemoryStream memoryStream)
 		{
 			this.PushElement(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.GraphicsValue);
-			this.BeginMarkedContent(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.ParagraphValue, memoryStream);
+			this.BeginMarkedContent(cytanor.report.renderer.pdf.model.structure.StructTreeRoot.StructureRole.GraphicsValue, memoryStream);
 		}
 
 		[LineNumberTable(new byte[]
