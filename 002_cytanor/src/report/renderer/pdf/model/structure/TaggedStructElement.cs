@@ -66,18 +66,14 @@ namespace cytanor.report.renderer.pdf.model.structure
 				ms.write(parentElement.GetReference());
 			}
 			// When a label exists, it is written both as the actual text and as the alternate
-			// text, in literal-string brackets.
+			// text, as a UTF-16BE hex string.
 			if (this.GetLabel() != null)
 			{
 				ms.writeASCII("/ActualText ");
-				ms.write(40);
-				ms.writeASCII(this.GetLabel());
-				ms.write(41);
+				ms.writeASCII(TaggedStructElement.ToPdfTextString(this.GetLabel()));
 				ms.write(10);
 				ms.writeASCII("/Alt ");
-				ms.write(40);
-				ms.writeASCII(this.GetLabel());
-				ms.write(41);
+				ms.writeASCII(TaggedStructElement.ToPdfTextString(this.GetLabel()));
 				ms.write(10);
 			}
 			base.WriteBody(ms);
@@ -94,6 +90,16 @@ namespace cytanor.report.renderer.pdf.model.structure
 		public override void WriteStructure(MemoryStream ms)
 		{
 			ms.write(this.GetReference());
+		}
+
+		private static string ToPdfTextString(string text)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder("<FEFF");
+			foreach (char c in text)
+			{
+				sb.Append(((int)c).ToString("X4"));
+			}
+			return sb.Append('>').ToString();
 		}
 
 		private StructTreeRoot.StructureRole role;
