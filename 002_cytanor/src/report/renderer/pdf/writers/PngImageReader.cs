@@ -89,6 +89,8 @@ namespace cytanor.report.renderer.pdf.writers
 				}
 				info.aY(palette);
 			}
+			else
+				input.skip(length);
 		}
 
 		private bool IsSupported(DecodedImageInfo info)
