@@ -394,9 +394,9 @@ namespace cytanor.report.renderer.postscript
 				case 2:
 				{
 					segment.Kind = 2;
-					// A quadratic step is stored as a cubic using the previous point as the first
-					// control point. If no point exists yet the segment is added with no
-					// coordinates.
+					// A quadratic step is stored as a cubic whose control points lie two thirds of
+					// the way from each end point to the quadratic control point. If no point
+					// exists yet the segment is added with no coordinates.
 					int last = path.Size() - 1;
 					if (last < 0)
 					{
@@ -404,12 +404,14 @@ namespace cytanor.report.renderer.postscript
 					}
 					double previousX = path.ElementAt(last).PointX;
 					double previousY = path.ElementAt(last).PointY;
-					segment.ControlX1 = previousX;
-					segment.ControlY1 = previousY;
-					segment.ControlX2 = coords[0] + (float)offsetX;
-					segment.ControlY2 = coords[1] + (float)offsetY;
+					double quadX = coords[0] + (float)offsetX;
+					double quadY = coords[1] + (float)offsetY;
 					segment.PointX = coords[2] + (float)offsetX;
 					segment.PointY = coords[3] + (float)offsetY;
+					segment.ControlX1 = previousX + 2.0 * (quadX - previousX) / 3.0;
+					segment.ControlY1 = previousY + 2.0 * (quadY - previousY) / 3.0;
+					segment.ControlX2 = segment.PointX + 2.0 * (quadX - segment.PointX) / 3.0;
+					segment.ControlY2 = segment.PointY + 2.0 * (quadY - segment.PointY) / 3.0;
 					break;
 				}
 				case 3:
@@ -517,12 +519,14 @@ namespace cytanor.report.renderer.postscript
 					}
 					double previousX = path.ElementAt(last).PointX;
 					double previousY = path.ElementAt(last).PointY;
-					segment.ControlX1 = previousX;
-					segment.ControlY1 = previousY;
-					segment.ControlX2 = (coords[0] * 15f) + (float)offsetX;
-					segment.ControlY2 = (coords[1] * 15f) + (float)offsetY;
+					double quadX = (coords[0] * 15f) + (float)offsetX;
+					double quadY = (coords[1] * 15f) + (float)offsetY;
 					segment.PointX = (coords[2] * 15f) + (float)offsetX;
 					segment.PointY = (coords[3] * 15f) + (float)offsetY;
+					segment.ControlX1 = previousX + 2.0 * (quadX - previousX) / 3.0;
+					segment.ControlY1 = previousY + 2.0 * (quadY - previousY) / 3.0;
+					segment.ControlX2 = segment.PointX + 2.0 * (quadX - segment.PointX) / 3.0;
+					segment.ControlY2 = segment.PointY + 2.0 * (quadY - segment.PointY) / 3.0;
 					break;
 				}
 				case 3:
