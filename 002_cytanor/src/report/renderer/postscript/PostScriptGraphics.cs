@@ -69,7 +69,7 @@ namespace cytanor.report.renderer.postscript {
             matrix[4] = position.getX() * 15d + context.GetOriginX() + offsetX;
             matrix[5] = position.getY() * 15d + context.GetOriginY() + offsetY;
             PostScriptWriter2.WriteConcatMatrix(buffer, matrix);
-            return imageWriter.DrawImageWithMask(image, x * 15, y * 15, width * 15, height * 15, background);
+            return imageWriter.DrawImageWithMask(image, 0, 0, width * 15, height * 15, background);
         }
         /// <summary>
         /// Builds the shape from connected line segments; a single point yields only a moveTo, and
