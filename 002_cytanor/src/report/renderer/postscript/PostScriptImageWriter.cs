@@ -48,7 +48,10 @@ namespace cytanor.report.renderer.postscript
 				this.WriteImageHeader((double)width, (double)height, "dictionaryNameF", memoryStream);
 				if (colorModel is ComponentColorModel)
 				{
-					this.WriteComponentColorData(((BufferedImage)image).getType(), (ComponentColorModel)colorModel, pixels, memoryStream, false, 4);
+					// Type 5 (3BYTE_BGR) has 3 bytes per pixel and type 10 (BYTE_GRAY) 1; the others are
+					// read as 4-byte ABGR.
+					int imageType = ((BufferedImage)image).getType();
+					this.WriteComponentColorData(imageType, (ComponentColorModel)colorModel, pixels, memoryStream, true, (imageType == 5) ? 3 : ((imageType == 10) ? 1 : 4));
 				}
 				else if (colorModel is DirectColorModel)
 				{
@@ -234,11 +237,12 @@ namespace cytanor.report.renderer.postscript
 						}
 						else
 						{
+							// 3-byte pixels are read as B, G, R; a 1-byte gray value fills all three.
 							for (int index = 0; index < length; index += bytesPerPixel)
 							{
+								rgb[offset++] = data[index + bytesPerPixel - 1];
+								rgb[offset++] = data[index + bytesPerPixel / 2];
 								rgb[offset++] = data[index];
-								rgb[offset++] = data[index + 1];
-								rgb[offset++] = data[index + 2];
 							}
 						}
 					}
@@ -247,8 +251,8 @@ namespace cytanor.report.renderer.postscript
 				{
 					BaseUtils.error(new StringBuilder().append(" ComponentImageZip MISSING else  >>>>>> ").append(imageType).toString());
 				}
-				// For non-byte[] pixels rgb is still null here, so reading its length throws.
-				this.Compress(rgb, rgb.Length);
+				// For non-byte[] pixels rgb is still null here, so nothing is compressed.
+				this.Compress(rgb, rgb == null ? 0 : rgb.Length);
 			}
 		}
 
