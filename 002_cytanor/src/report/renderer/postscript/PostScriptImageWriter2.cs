@@ -746,11 +746,11 @@ namespace cytanor.report.renderer.postscript
 					{
 						// Several indices are packed per byte, from the high bits first. With
 						// pixelSize 2, the shifts are 6, 4, 2 and 0.
-						int packedValue = (sbyte)packed[index];
+						int packedValue = packed[index] & 255;
 						int bitOffset = 8;
 						while (bitOffset > 0)
 						{
-							int rgb = colorModel.getRGB(packedValue >> bitOffset - pixelSize);
+							int rgb = colorModel.getRGB((packedValue >> bitOffset - pixelSize) & ((1 << pixelSize) - 1));
 							// The unsigned shift yields alpha 0..255 without sign extension.
 							int alpha = (int)((uint)rgb >> 24);
 							if (alpha == 0 && this.hasTransparency)
