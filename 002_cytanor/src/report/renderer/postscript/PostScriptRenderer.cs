@@ -199,11 +199,15 @@ namespace cytanor.report.renderer.postscript
 			this.SetClipOffsetY(y);
 			// After the first DrawText, colours, offsets and fills are routed to the secondary,
 			// row-buffered state until BeginRow sets primary back to true.
+			bool firstInRow = this.primary;
 			this.SetPrimary(false);
 			// Records where this row's content begins, so BeginRow can later insert the buffered
-			// row backgrounds at this offset. Each DrawText call within a row moves the mark to
-			// the current end of the content stream.
-			this.insertPosition = this.contentStream.getLength();
+			// row backgrounds at this offset. Only the first DrawText call within a row sets the
+			// mark, at the current end of the content stream.
+			if (firstInRow)
+			{
+				this.insertPosition = this.contentStream.getLength();
+			}
 			MemoryStream stream = this.rowBackgroundStream;
 			this.context.SelectStream(stream);
 			// The border is painted relative to the clip origin just stored, so both coordinates
