@@ -372,13 +372,10 @@ namespace cytanor.report.renderer.rtf
             for (int row = 0; row < this.rowHeights.Length; row++)
             {
                 // A null first cell marks a row covered by a row span from above; the grid lines
-                // still advance by the held span so later rows get the right Y.
+                // still advance by this row's height so later rows get the right Y.
                 if (cells[row][0] == null)
                 {
-                    for (int i = 0; i < rowSpan; i++)
-                    {
-                        rowY += this.rowHeights[row + i];
-                    }
+                    rowY += this.rowHeights[row];
                 }
                 else
                 {
@@ -718,9 +715,13 @@ namespace cytanor.report.renderer.rtf
                     {
                         rightY += rightHeight;
                     }
-                    // A new right run starts with just the height of the last row the cell covers,
-                    // so a cell spanning rows of 300 and 200 starts at 200.
-                    rightHeight = this.rowHeights[row + rightSpan - 1];
+                    // A new right run starts with the full height of the rows the cell covers,
+                    // so a cell spanning rows of 300 and 200 starts at 500.
+                    rightHeight = 0;
+                    for (int i = 0; i < rightSpan; i++)
+                    {
+                        rightHeight += this.rowHeights[row + i];
+                    }
                 }
             }
             // The last right border run is always written, even when its style, colour or
