@@ -146,10 +146,7 @@ namespace cytanor.report.renderer.rtf
 				// image as PNG.
 				if (num2 != 0)
 				{
-					if (array == null)
-					{
-						array = PNGEncoder.getPNGImageData(i);
-					}
+					array = PNGEncoder.getPNGImageData(i);
 					if (array != null)
 					{
 						WriteBlip(PngBlipTag, width, height, iarr[2], iarr[3], array, aa);
