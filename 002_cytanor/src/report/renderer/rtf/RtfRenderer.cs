@@ -380,7 +380,7 @@ namespace cytanor.report.renderer.rtf
 
             // Inside a DrawText area the width is clipped to that area, less 60 for a double
             // border and 80 when Ei is set.
-            if (!IsEnabled() && width - x > bulletWidth)
+            if (!IsEnabled() && width + x > bulletWidth)
             {
                 width = bulletWidth - x;
                 if (style.GetLineStyle(true) == 2)
