@@ -515,6 +515,7 @@ namespace cytanor.report.renderer.rtf
 			}
 			else
 			{
+				this.firstLine = false;
 				this.tabStream = new cytanor.shared.utils.MemoryStream();
 				this.documentWriter.AddToPageBuffer(0, this.tabStream);
 				this.textWriter.aP(this.tabStream);
@@ -660,8 +661,11 @@ namespace cytanor.report.renderer.rtf
 			this.crossTabWriter.EndTable();
 			this.crossTabWriter = null;
 			this.inCrossTab = false;
-			// Content after the table goes to a new stream added after the table's output in page
+			// Content after the table goes to a new stream pair added after the table's output in page
 			// buffer 0.
+			this.tabStream = new cytanor.shared.utils.MemoryStream();
+			this.documentWriter.AddToPageBuffer(0, this.tabStream);
+			this.textWriter.aP(this.tabStream);
 			this.contentStream = new cytanor.shared.utils.MemoryStream();
 			this.documentWriter.AddToPageBuffer(0, this.contentStream);
 		}}
