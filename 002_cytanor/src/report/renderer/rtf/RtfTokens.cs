@@ -84,17 +84,17 @@ namespace cytanor.report.renderer.rtf
 			{
 				int lastIndex = barr.Length - 1;
 				int offset = 0;
-				// Only the last 14 bytes are scanned backwards. Closing braces, spaces and bytes
-				// 16 and 19 are skipped; any other byte before a marker ends the search with
-				// false.
+				// Only the last 14 bytes are scanned backwards. Closing braces, spaces, line feeds
+				// and carriage returns are skipped; any other byte before a marker ends the search
+				// with false.
 				while (offset < 14)
 				{
 					byte[] array = null;
 					switch ((sbyte)barr[lastIndex - offset])
 					{
-					case 16:
+					case 10:
 						break;
-					case 19:
+					case 13:
 						break;
 					case 32:
 						break;
@@ -182,10 +182,37 @@ namespace cytanor.report.renderer.rtf
 			// braces.
 			ms.write(HyperlinkFieldStartToken);
 			ms.write(HyperlinkInstructionToken);
-			// The target goes between the quotes as it is, so any quote in it ends the instruction
-			// early.
-			ms.write(BaseUtils.getBytes(str));
+			// The target goes between the quotes with its quotes, braces and backslashes escaped.
+			ms.write(BaseUtils.getBytes(EscapeHyperlinkTarget(str)));
 			ms.write(HyperlinkResultStartToken);
+		}
+
+		private static string EscapeHyperlinkTarget(string str)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			for (int i = 0; i < java.lang.String.instancehelper_length(str); i++)
+			{
+				char c = java.lang.String.instancehelper_charAt(str, i);
+				switch (c)
+				{
+				case '\\':
+					sb.Append("\\\\\\\\");
+					break;
+				case '"':
+					sb.Append("\\\\\"");
+					break;
+				case '{':
+					sb.Append("\\{");
+					break;
+				case '}':
+					sb.Append("\\}");
+					break;
+				default:
+					sb.Append(c);
+					break;
+				}
+			}
+			return sb.ToString();
 		}
 
 		[LineNumberTable(new byte[]
