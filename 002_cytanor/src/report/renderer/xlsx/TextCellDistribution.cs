@@ -273,6 +273,7 @@ namespace cytanor.report.renderer.xlsx
 						global::cytanor.report.renderer.xlsx.LayoutBox spacer = this.table.GetCell(this.firstRow + row, this.firstColumn);
 						if (spacer == null)
 						{
+							line = new global::java.util.ArrayList();
 							continue;
 						}
 						spacer.SetWidth(this.columnCount);
