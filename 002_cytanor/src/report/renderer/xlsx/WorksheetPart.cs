@@ -46,7 +46,9 @@ namespace cytanor.report.renderer.xlsx
       writer.WriteAttribute("defaultRowHeight", "15");
       writer.WriteAttribute("baseColWidth", "10");
       int[] columnWidths = writer.GetColumnWidths();
-      if (columnWidths != null && columnWidths.Length > 0)
+      if (columnWidths == null)
+        columnWidths = new int[0];
+      if (columnWidths.Length > 0)
       {
         writer.StartElement("cols");
         int min = 1;
@@ -86,6 +88,8 @@ namespace cytanor.report.renderer.xlsx
           ++index;
         }
         writer.EndElement();
+      }
+      {
         bool noRows = true;
         ArrayList rows = null;
         // Sheets are 1-based here while tables are 0-based.
