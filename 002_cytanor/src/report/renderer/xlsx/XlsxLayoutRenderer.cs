@@ -710,10 +710,10 @@ namespace cytanor.report.renderer.xlsx
                 // A corner size of -1 forces a negative ratio. When the corners are at least as
                 // large as the box in both directions, the result is an ellipse. For example,
                 // height 40 with corner height 40 gives ratio 1.
-                int verticalRatio = cornerHeight == -1 ? -height : height / cornerHeight;
+                int verticalRatio = cornerHeight == -1 ? -height : cornerHeight == 0 ? int.MaxValue : height / cornerHeight;
                 if (verticalRatio <= 1)
                 {
-                    int horizontalRatio = cornerWidth == -1 ? -width : width / cornerWidth;
+                    int horizontalRatio = cornerWidth == -1 ? -width : cornerWidth == 0 ? int.MaxValue : width / cornerWidth;
                     if (horizontalRatio <= 1)
                     {
                         shape = ShapeType.EllipseShape;
@@ -1057,7 +1057,7 @@ namespace cytanor.report.renderer.xlsx
                 }
             }
 
-            if (this.textBody != null && !this.inGrid)
+            if (this.textBody != null && !this.inGrid && this.currentFormat != null && this.currentBox != null)
             {
                 global::java.util.ArrayList charts = this.writer.GetChartList(this.writer.GetLevel());
                 charts.remove(charts.size() - 1);
