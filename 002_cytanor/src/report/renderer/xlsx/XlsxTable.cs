@@ -89,9 +89,9 @@ namespace cytanor.report.renderer.xlsx
 							SheetRow row = (SheetRow)this.rows.get(startRow + rowOffset);
 							if (row != null)
 							{
-								// The anchor cell already has the copy, so the inner loop starts
-								// one column to its right.
-								for (int column = startColumn + 1; column < startColumn + columnSpan; column++)
+								// The anchor cell already has the copy, so on the anchor row the
+								// inner loop starts one column to its right.
+								for (int column = (rowOffset == 0) ? startColumn + 1 : startColumn; column < startColumn + columnSpan; column++)
 								{
 									LayoutBox target = row.GetCell(column);
 									target.SetFormat(copy);
