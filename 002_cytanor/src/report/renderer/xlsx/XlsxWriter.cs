@@ -750,10 +750,19 @@ namespace cytanor.report.renderer.xlsx
 		{
 			for (int i2 = 1; i2 <= this.GetLevel(); i2++)
 			{
-				global::cytanor.report.renderer.xlsx.XlsxDrawingAnchor anchor = this.FindCell(elementId, i, groupId, section);
-				if (anchor != null)
+				global::java.util.ArrayList arrayList = this.GetCellRow(i2);
+				if (arrayList == null)
 				{
-					return anchor;
+					continue;
+				}
+				global::java.util.Iterator iterator = arrayList.iterator();
+				while (iterator.hasNext())
+				{
+					global::cytanor.report.renderer.xlsx.XlsxDrawingAnchor anchor = (global::cytanor.report.renderer.xlsx.XlsxDrawingAnchor)iterator.next();
+					if (anchor.MatchesLayout(elementId, i, groupId, section))
+					{
+						return anchor;
+					}
 				}
 			}
 			return null;
