@@ -13,6 +13,7 @@ namespace cytanor.report.rowsource
 		private int lastPeriod;
 		private string lastFieldName;
 		private int lastFormatStyle;
+		private bool lastSystemFormat;
 		private cytanor.report.renderer.doc.ITimeFormatInfo lastFormatInfo;
 		private readonly java.util.Calendar calendar;
 		private readonly cytanor.report.chart.format.FormatingProperties properties;
@@ -44,13 +45,16 @@ namespace cytanor.report.rowsource
 			}
 			if ((object) date == null)
 				return null;
-			// The format is rebuilt only when the period or field name changes, so a field whose
-			// value type changes under the same name keeps the old format.
+			// The format is rebuilt only when the period or field name changes (the other methods
+			// clear the name when they replace the format), so a field whose value type changes
+			// under the same name keeps the old format.
 			if (period != lastPeriod || !java.lang.String.instancehelper_equals(field.getName(), lastFieldName))
 			{
 				lastPeriod = period;
 				lastFieldName = field.getName();
 				dateFormat = CreateGroupFormat(period, field.getValueType());
+				lastFormatStyle = int.MinValue;
+				lastFormatInfo = null;
 			}
 			java.util.Date truncated = TruncateDate(period, date);
 			return dateFormat.format(truncated);
@@ -81,9 +85,8 @@ namespace cytanor.report.rowsource
 				}
 				date = new java.util.Date(((java.lang.Number) value).longValue());
 			}
-			// The cache key is style plus period only. Switching systemFormat alone reuses the
-			// format built for the other mode.
-			if (formatStyle != lastFormatStyle || period != lastPeriod)
+			// The cache key is style, period and systemFormat.
+			if (formatStyle != lastFormatStyle || period != lastPeriod || systemFormat != lastSystemFormat)
 			{
 				if (systemFormat)
 					dateFormat = CreateStandardFormat(period, formatStyle);
@@ -91,6 +94,9 @@ namespace cytanor.report.rowsource
 					dateFormat = CreateTimeFormat(period);
 				lastFormatStyle = formatStyle;
 				lastPeriod = period;
+				lastSystemFormat = systemFormat;
+				lastFormatInfo = null;
+				lastFieldName = null;
 			}
 			if ((object) dateFormat != null)
 			{
@@ -131,6 +137,8 @@ namespace cytanor.report.rowsource
 						dateFormat = new cytanor.report.util.ReportTimeFormat((cytanor.report.renderer.doc.TimeFormatInfo) formatInfo, cytanor.report.util.FormatFactory.getZeroDigit(properties.getLocale(), properties.getNumeralLanguage()));
 				}
 				lastFormatInfo = formatInfo;
+				lastFormatStyle = int.MinValue;
+				lastFieldName = null;
 			}
 			if ((object) dateFormat != null)
 			{
