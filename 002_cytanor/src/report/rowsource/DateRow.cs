@@ -84,7 +84,7 @@ namespace cytanor.report.rowsource
 		{
 			if (this.GetDate() == null)
 			{
-				return -1;
+				return (other.GetDate() == null) ? 0 : -1;
 			}
 			if (other.GetDate() == null)
 			{
