@@ -379,6 +379,7 @@ namespace cytanor.report.rowsource {
                                 object key = groupData.GetValueAt(false, j);
                                 if ((key == EmptyMarker.instance || key == null) && (groupData.GetSortOrder(j) == 3 || groupData.GetSortOrder(j) == 4 && groupData.IsCached())) {
                                     removedCount++;
+                                    isGrouped = true;
                                     break;
                                 }
                                 if (j == groupCount - 1) {
@@ -445,8 +446,8 @@ namespace cytanor.report.rowsource {
         }
 
         /// <summary>
-        /// removed must be sorted ascending for binarySearch. rowMap entries are removed by value,
-        /// so the removed indexes are treated as source row values there.
+        /// removed must be sorted ascending for binarySearch. rowMap entries are removed by position,
+        /// in the same way as rowBytes.
         /// </summary>
         public override void SetSortOrder(int[] removed) {
             byte[] bytes = new byte[rowBytes.Length - removed.Length];
@@ -460,9 +461,13 @@ namespace cytanor.report.rowsource {
             if (rowBytes.Length > 0) {
                 rowBytes[0] = 1;
             }
-            for (int k = 0; k < removed.Length; k++) {
-                rowMap.removeElement(removed[k]);
+            IntList rows = new IntList(rowMap.size());
+            for (int k = 0; k < rowMap.size(); k++) {
+                if (java.util.Arrays.binarySearch(removed, k) < 0) {
+                    rows.addElement(rowMap.elementAt(k));
+                }
             }
+            rowMap = rows;
             lastRowIndex = rowMap.size() - 1;
         }
 
