@@ -93,6 +93,7 @@ namespace cytanor.report.rowsource
 					// key, so equality here mutates both keys to share a single range object.
 					if (CollatingComparer.AreEqual(GetKeyValue(), ((OriginalSortKey)@object).GetKeyValue()))
 					{
+						int otherUpper = StepBounds.UpperBound(other.bounds);
 						if (StepBounds.CanStep(bounds, StepBounds.LowerBound(other.bounds)))
 						{
 							StepBounds.Step(bounds, StepBounds.LowerBound(other.bounds));
@@ -103,9 +104,9 @@ namespace cytanor.report.rowsource
 						}
 						// Checked after the lower-bound merge, against the other key's upper
 						// bound, so a range reaching beyond both ends is fully absorbed.
-						if (StepBounds.CanStep(bounds, StepBounds.UpperBound(other.bounds)))
+						if (StepBounds.CanStep(bounds, otherUpper))
 						{
-							StepBounds.Step(bounds, StepBounds.UpperBound(other.bounds));
+							StepBounds.Step(bounds, otherUpper);
 							other.bounds = bounds;
 							result = 1;
 						}
