@@ -51,11 +51,12 @@ namespace cytanor.report.rowsource
 				// handing anything over.
 				if (stopped)
 					return;
-				if (BaseUtils.isDebug())
-					BaseUtils.debug(ex);
-				// On an error the connection is closed, but the partly filled batch is still
-				// handed over untrimmed and may hold null rows.
+				BaseUtils.printStackTrace(ex);
+				// On an error the connection is closed and the reader stops without handing
+				// over the partly filled batch.
 				closeConnection();
+				stopped = true;
+				return;
 			}
 			finally
 			{
