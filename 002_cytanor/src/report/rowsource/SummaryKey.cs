@@ -111,9 +111,9 @@ namespace cytanor.report.rowsource
 			int result;
 			if (isOther)
 			{
-				// Other keys hash by label, yet equals treats all Other keys as equal whatever
+				// All Other keys share one hash, as equals treats all Other keys as equal whatever
 				// their label.
-				int num = label != null ? java.lang.String.instancehelper_hashCode(label) : 0;
+				int num = java.lang.String.instancehelper_hashCode("Other");
 				result = num;
 			}
 			else if (value == null)
