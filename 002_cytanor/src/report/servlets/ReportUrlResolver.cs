@@ -49,7 +49,11 @@ namespace cytanor.report.servlets
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static URL ResolveReportUrl(string str)
 		{
-			URL url = (URL)ReportUrlResolver.urlCache.get(str);
+			URL url;
+			lock (ReportUrlResolver.urlCache)
+			{
+				url = (URL)ReportUrlResolver.urlCache.get(str);
+			}
 			if (url == null)
 			{
 				try
@@ -88,7 +92,10 @@ namespace cytanor.report.servlets
 				{
 					return null;
 				}
-				ReportUrlResolver.urlCache.put(str, url);
+				lock (ReportUrlResolver.urlCache)
+				{
+					ReportUrlResolver.urlCache.put(str, url);
+				}
 			}
 			if (BaseUtils.isDebug())
 			{
@@ -115,7 +122,8 @@ namespace cytanor.report.servlets
 					num = 1;
 				}
 				int num3 = num2 + num;
-				p.put("report", property.Substring(num3));
+				property = property.Substring(num3);
+				p.put("report", property);
 			}
 			if (property == null)
 			{
