@@ -43,9 +43,8 @@ namespace cytanor.report.summary
 			}
 			else
 			{
-				// Later values are merged through Max, not added, so the result is the maximum
-				// divided by the count.
-				this.accumulated = this.accumulated.Max((java.lang.Number)value);
+				// Later values are added, so the result is the sum divided by the count.
+				this.accumulated = this.accumulated.Add((java.lang.Number)value);
 			}
 			this.count++;
 		}
