@@ -314,14 +314,16 @@ namespace cytanor.report.summary
                 // returns -(insertion point) - 1, which is turned back into the insertion point
                 // below.
                 int n1 = java.util.Collections.binarySearch(topValues, obj1, comparator);
+                bool isNew = n1 < 0;
                 if (n1 < 0)
                 {
                     n1 = -n1 - 1;
                 }
-                // Position 0 means the value is not larger than the current smallest kept value
-                // (or equal to it). It is only worth adding while the list is still short of nth;
-                // once full, it would just be removed again.
-                if (n1 != 0 || topValues.size() < nth)
+                // A value equal to a kept one is not added again, so each value counts once.
+                // Position 0 means the value is smaller than the current smallest kept value. It
+                // is only worth adding while the list is still short of nth; once full, it would
+                // just be removed again.
+                if (isNew && (n1 != 0 || topValues.size() < nth))
                 {
                     topValues.add(n1, obj1);
                     // Keeps the size capped at nth by dropping the smallest. For example, with nth

@@ -41,7 +41,7 @@ namespace cytanor.report.summary
 				}
 				int num2 = this.values.size();
 				// A value at or past the end is only added while fewer than nth are held.
-				bool flag3 = num != num2 || num2 < this.nth;
+				bool flag3 = flag2 && (num != num2 || num2 < this.nth);
 				if (flag3)
 				{
 					this.values.add(num, value);
