@@ -269,7 +269,7 @@ namespace cytanor.report.translation
 						next = text[++pos];
 					}
 					string number = text.Substring(i + 1, pos - (i + 1));
-					if (number.Length > 0)
+					if (number.Length > 0 && next == '}')
 					{
 						if (start < i)
 						{
