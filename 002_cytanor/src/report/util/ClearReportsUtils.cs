@@ -52,7 +52,7 @@ namespace cytanor.report.util
 					Pattern headPattern = Pattern.compile("<head>", 2);
 					Matcher matcher = headPattern.matcher(java.lang.CharSequence.Cast(page));
 					int insertAt = (!matcher.find()) ? 0 : matcher.end();
-					page = java.lang.String.instancehelper_substring(page, 0, insertAt) + "\n<base href='" + server + context + "/startpage/'>\n" + java.lang.String.instancehelper_substring(page, insertAt);
+					page = java.lang.String.instancehelper_substring(page, 0, insertAt) + "\n<base href=\"" + StringFunctions.encodeHTML(server + context, false) + "/startpage/\">\n" + java.lang.String.instancehelper_substring(page, insertAt);
 				}
 				string[] values = new string[10];
 				string message = StringFunctions.getUserFriendlyErrorMessage(error);
@@ -65,7 +65,8 @@ namespace cytanor.report.util
 				{
 					values[1] = "0";
 				}
-				values[2] = properties.getProperty("format", properties.getProperty("init", ""));
+				string format = properties.getProperty("format", properties.getProperty("init", ""));
+				values[2] = html ? StringFunctions.encodeHTML(format) : format;
 				try
 				{
 					ApplicationDescription description = (ApplicationDescription)ServerPluginManager.getInstance().getSingleInstance(ClassLiteral<ApplicationDescription>.Value);
@@ -103,7 +104,7 @@ namespace cytanor.report.util
 					StringWriter stackTrace = new StringWriter();
 					PrintWriter writer = new PrintWriter(stackTrace);
 					Throwable.instancehelper_printStackTrace(error, writer);
-					values[7] = stackTrace.toString();
+					values[7] = html ? StringFunctions.encodeHTML(stackTrace.toString()) : stackTrace.toString();
 				}
 				values[8] = ClearReportsUtils.getSupportEmail();
 				for (int index = 0; index < values.Length; index++)
