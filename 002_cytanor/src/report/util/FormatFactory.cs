@@ -114,6 +114,7 @@ namespace cytanor.report.util
                         numberFormat_ = NumberFormat.getNumberInstance(locale);
                         break;
                 }
+                setZeroDigit(numberFormat_, locale, numeralLanguage);
                 PatternNumberFormat2.ClassInit();
                 return (Format)(object)new PatternNumberFormat2(((DecimalFormat)numberFormat_).toPattern(), ((DecimalFormat)numberFormat_).getDecimalFormatSymbols(), currencySymbol);
             }
