@@ -283,6 +283,7 @@ namespace cytanor.report.util
         {
             this.Round(parts);
             bool useZeroText = false;
+            bool valueIsZero = false;
             if (this.IsZero(parts[1]))
             {
                 if (this.IsZero(parts[2]))
@@ -297,6 +298,7 @@ namespace cytanor.report.util
                     {
                         parts[0] = Positive;
                     }
+                    valueIsZero = true;
                     // The zero text replaces the digits and the sign, but the currency or percent
                     // symbol is still added around it.
                     if (zeroText != null)
@@ -326,7 +328,7 @@ namespace cytanor.report.util
                     InsertGroupingSeparators(parts[1]);
                 }
                 // reverseSign swaps which values get the negative decoration.
-                if (parts[0] == Negative && !reverseSign || parts[0] == Positive && reverseSign)
+                if (!valueIsZero && (parts[0] == Negative && !reverseSign || parts[0] == Positive && reverseSign))
                 {
                     switch (negativeFormat)
                     {
