@@ -35,6 +35,10 @@ namespace cytanor.report.util
 		internal static string GetContentType(System.Exception t, Properties p)
 		{
 			int num = cytanor.report.util.RuntimeUtilities.GetErrorKind(t, p);
+			if (num == 4 && cytanor.report.util.RuntimeUtilities.promptDialog == null)
+			{
+				num = cytanor.report.util.RuntimeUtilities.GetErrorKind(null, p);
+			}
 			int num2 = num;
 			string result;
 			if (num2 != 0)
