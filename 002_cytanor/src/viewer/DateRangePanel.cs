@@ -1304,7 +1304,7 @@ namespace cytanor.viewer
 				try
 				{
 					RangePromptValue value = this.GetRangePrompt();
-					if (this.promptData.getType() == 9)
+					if (this.dateType == 9)
 					{
 						Calendar calendar = (Calendar)value.getEndValue().getValue();
 						calendar.@add(6, -1);
@@ -1416,7 +1416,10 @@ namespace cytanor.viewer
 
 		internal static void SetDisplayDateFor(DateRangePanel panel, Date d)
 		{
-			panel.UpdateDisplayFormat(d);
+			if (d != null)
+			{
+				panel.UpdateDisplayFormat(d);
+			}
 		}
 
 		internal static Date GetToDate(DateRangePanel panel)
