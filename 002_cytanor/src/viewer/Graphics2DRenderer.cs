@@ -990,6 +990,7 @@ namespace cytanor.viewer
 				{
 					DrawShadow(outline, lineWidth);
 				}
+				graphics.setStroke(defaultStroke);
 				return;
 			}
 			var left = x;
