@@ -32,18 +32,27 @@ namespace cytanor.viewer
 			try
 			{
 				java.io.FileInputStream fileinputstream = new java.io.FileInputStream(jra);
-				RenderData renderdata = cytanor.viewer.archive.ArchiveVersionInfo.h(fileinputstream);
-				// The stream is closed only on success; if reading throws, it stays open.
-				fileinputstream.close();
+				RenderData renderdata;
+				try
+				{
+					renderdata = cytanor.viewer.archive.ArchiveVersionInfo.h(fileinputstream);
+				}
+				finally
+				{
+					// The stream is closed whether or not reading succeeds.
+					fileinputstream.close();
+				}
 				// The loaded report opens as a new view before status 2 marks completion.
 				rv.addNewReportView(renderdata, true);
 				setStatus(2);
 			}
 			catch (ViewerException viewerexception)
 			{
-				// A ViewerException is shown to the user but leaves both the status and the error
-				// message unchanged.
+				// A ViewerException is shown to the user and recorded as a failure in the status
+				// and the error message.
 				rv.getViewerContext().showError(viewerexception, rv);
+				setErrorMessage(java.lang.Throwable.instancehelper_getMessage(viewerexception));
+				setStatus(4);
 			}
 			catch (System.Exception exception)
 			{

@@ -34,19 +34,26 @@ namespace cytanor.viewer
 			try
 			{
 				java.io.FileOutputStream fileoutputstream = new java.io.FileOutputStream(jra);
-				// A name ending in .jar, in any case, is written with the viewer bundled in; every
-				// other name is written as a plain archive.
-				if (java.lang.String.instancehelper_endsWith(java.lang.String.instancehelper_toLowerCase(jra.getName()), ".jar"))
+				try
 				{
-					ViewerUtils.debug("JRA save with viewer");
-					cytanor.viewer.archive.ArchiveVersionInfo.glw(fileoutputstream, getReportView().getReportData());
+					// A name ending in .jar, in any case, is written with the viewer bundled in; every
+					// other name is written as a plain archive.
+					if (java.lang.String.instancehelper_endsWith(java.lang.String.instancehelper_toLowerCase(jra.getName()), ".jar"))
+					{
+						ViewerUtils.debug("JRA save with viewer");
+						cytanor.viewer.archive.ArchiveVersionInfo.glw(fileoutputstream, getReportView().getReportData());
+					}
+					else
+					{
+						ViewerUtils.debug("JRA save without viewer");
+						cytanor.viewer.archive.ArchiveVersionInfo.a(fileoutputstream, getReportView().getReportData());
+					}
 				}
-				else
+				finally
 				{
-					ViewerUtils.debug("JRA save without viewer");
-					cytanor.viewer.archive.ArchiveVersionInfo.a(fileoutputstream, getReportView().getReportData());
+					// The stream is closed whether or not writing succeeds.
+					fileoutputstream.close();
 				}
-				fileoutputstream.close();
 				setStatus(2);
 			}
 			catch (System.Exception exception)
