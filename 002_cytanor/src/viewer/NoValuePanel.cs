@@ -47,10 +47,11 @@ namespace cytanor.viewer
 			else if (this.isAncestorOf(this.noValueButton))
 			{
 				// When the toggle is hidden while selected, the text typed before it was selected
-				// is put back and the field is re-enabled. The toggle itself stays selected.
+				// is put back and the field is re-enabled. The toggle itself is cleared.
 				if (this.noValueButton.isSelected())
 				{
 					this.textComponent.setText(this.savedText);
+					this.noValueButton.setSelected(false);
 				}
 				this.remove(this.noValueButton);
 				this.invalidate();
