@@ -64,7 +64,7 @@ namespace cytanor.viewer
 					
 					// Removal and unsubscribe happen under the pool lock so GetAllProgresses never
 					// copies a half-removed group.
-					lock (this)
+					lock (Owner)
 					{
 						arrayList.remove(pro);
 						pro.removePropertyChangeListener(this);
