@@ -33,11 +33,10 @@ namespace cytanor.viewer
 
 		public virtual void SetValue(SinglePromptValue spv)
 		{
-			// Rich mode has no no-value panel, so the value goes straight into the panel's text
-			// field.
+			// Rich mode has no no-value panel, so the value goes straight into the text field.
 			if (this.IsRichEditing())
 			{
-				((ValueEntryPanel)this.inputComponent).Sm().setText((spv != null) ? spv.toString() : "");
+				this.GetTextField().setText((spv != null) ? spv.toString() : "");
 				return;
 			}
 			// A null value, or one whose value is null, selects "no value" only if that choice is
