@@ -1195,7 +1195,7 @@ namespace cytanor.viewer
 		/// </summary>
 		private void CollectCustomValues(Vector v)
 		{
-			Vector vector = this.NormalizeInclusive(this.promptData.getDefaultValuesField());
+			Vector vector = this.NormalizeInclusive(this.promptData.getDefaultValuesField() != null ? this.promptData.getDefaultValuesField() : new Vector());
 			Iterator iterator = vector.iterator();
 			while (iterator.hasNext())
 			{

@@ -19,12 +19,12 @@ namespace cytanor.viewer
 
 		/// <summary>
 		/// Returns the stored instance equal to value so the editor can select the existing entry.
-		/// If nothing matches, value itself comes back; a null value or an empty list returns value
-		/// unchanged.
+		/// If nothing matches, value itself comes back; a null value or a missing or empty list
+		/// returns value unchanged.
 		/// </summary>
 		internal static SinglePromptValue FindMatchingValue(Vector values, SinglePromptValue value, bool includeRanges)
 		{
-			if (value != null && values.size() > 0)
+			if (value != null && values != null && values.size() > 0)
 			{
 				int count = values.size();
 				for (int i = 0; i < count; i++)
@@ -179,7 +179,9 @@ namespace cytanor.viewer
 			bool hasDefaults = (Prompt.getDefaultValuesField() != null && Prompt.getDefaultValuesField().size() > 0) || Prompt.type == 8;
 			bool plainEntry = Prompt.minValue == null && !Prompt.rangeAllowed && !Prompt.isMultipleAllowed() && Prompt.isChangeable() && Prompt.getType() == 11;
 			Editor = new PromptEditor(hasDefaults, String.instancehelper_equalsIgnoreCase(Prompt.getEditMask(), "password"), Prompt.getType(), plainEntry, extendedEditor);
-			ApplyValues(Prompt.getDefaultValuesField());
+			// Without default values an empty list is applied, so a boolean prompt still offers
+			// true and false.
+			ApplyValues(Prompt.getDefaultValuesField() != null ? Prompt.getDefaultValuesField() : new Vector());
 			Editor.SetVisibleColumns(15);
 			((JComponent) this.Editor).setToolTipText(i18n.Messages.getMsg("prompt.enter_prompt"));
 			@add(this.Editor, BorderLayout.CENTER);

@@ -153,7 +153,7 @@ namespace cytanor.viewer
             {
                 var defaultValuesField = pd.getDefaultValuesField();
                 // The last argument tells the editor whether default values exist to choose from.
-                this.promptValueSource = ViewerHelpers.CreatePromptDialog(jd, pd, defaultValuesField.size() > 0);
+                this.promptValueSource = ViewerHelpers.CreatePromptDialog(jd, pd, defaultValuesField != null && defaultValuesField.size() > 0);
                 var promptPanel = (PromptPanel)(object)this.promptValueSource;
                 this.inputPanel.add((java.awt.Component)promptPanel, new java.awt.GridBagConstraints(0, row, 1, 1, 1.0, 0.0, 18, 2, new java.awt.Insets(0, 0, 10, 5), 0, 0));
                 this.inputPanel.add((java.awt.Component)this.addSingleButton, new java.awt.GridBagConstraints(1, row++, 1, 1, 0.0, 0.0, 11, 0, new java.awt.Insets(0, 0, 0, 0), 0, 0));

@@ -137,7 +137,7 @@ namespace cytanor.viewer
 		{
 			Vector vector2 = new Vector();
 			int num = 0;
-			if (!vector.isEmpty())
+			if (vector != null && !vector.isEmpty())
 			{
 				Iterator iterator = vector.iterator();
 				while (iterator.hasNext())
