@@ -50,7 +50,7 @@ namespace cytanor.viewer
 				if (vector.size() > 0)
 				{
 					SinglePromptValue singlepromptvalue1;
-					if (vector.elementAt(ds) is RangePromptValue)
+					if (vector.elementAt(0) is RangePromptValue)
 					{
 						singlepromptvalue1 = ((RangePromptValue) vector.elementAt(0)).getStartValue();
 					}
