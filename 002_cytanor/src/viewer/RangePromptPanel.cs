@@ -65,12 +65,16 @@ namespace cytanor.viewer
 				Iterator iterator = prompt.getDefaultValuesField().iterator();
 				while (iterator.hasNext())
 				{
-					// Only range-typed defaults count. The first one found is preselected, which
-					// fills the bounds through the combo listener once it is attached.
+					// Only range-typed defaults count. The first one found is preselected, and its
+					// bounds fill the editors and checkboxes directly, as no listener is attached yet.
 					if (!((PromptValue)iterator.next() is RangePromptValue defaultRange))
 					{
 						continue;
 					}
+					includeLowCheck.setSelected(defaultRange.isIncludeLow());
+					includeHighCheck.setSelected(defaultRange.isIncludeHigh());
+					lowerEditor.GetEditor().SetValue(defaultRange.getStartValue());
+					upperEditor.GetEditor().SetValue(defaultRange.getEndValue());
 					rangeCombo.setSelectedItem(defaultRange);
 					rangeCombo.setEditable(false);
 					break;
