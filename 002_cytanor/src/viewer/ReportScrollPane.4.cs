@@ -38,6 +38,7 @@ namespace cytanor.viewer
         {
             this.GetPagePanel().removeMouseListener(this.MouseHandler);
             ((global::java.awt.Component)this.GetPagePanel()).removeMouseMotionListener((global::java.awt.@event.MouseMotionListener)this.MouseMotionHandler);
+            this.removeMouseWheelListener(this.MouseWheelHandler);
             this.removeComponentListener((global::java.awt.@event.ComponentListener)this.ResizeHandler);
             this.GetPagePanel().removeComponentListener((global::java.awt.@event.ComponentListener)this.ResizeHandler);
             this.getVerticalScrollBar().removeAdjustmentListener(this.VerticalScrollListener);
