@@ -96,6 +96,8 @@ namespace cytanor.viewer
 
         private javax.swing.ListCellRenderer resultCellRenderer;
 
+        private java.beans.PropertyChangeListener timestampListener;
+
         internal virtual PageTextRange[] GetSelectedPages()
         {
             var result = (SearchResult)resultList.getSelectedValue();
@@ -255,7 +257,8 @@ namespace cytanor.viewer
             add(buttonPanel, constraints);
             // A newer report timestamp makes the current hits out of date. See
             // TimestampChangeListener.
-            navigationView.GetReportView().addPropertyChangeListener(new TimestampChangeListener(this));
+            timestampListener = new TimestampChangeListener(this);
+            navigationView.GetReportView().addPropertyChangeListener(timestampListener);
         }
 
         public SearchPanel(SwingNavigationView snv)
@@ -916,6 +919,7 @@ namespace cytanor.viewer
             public override void actionPerformed(java.awt.@event.ActionEvent e)
             {
                 SearchPanel.GetNavigationView(Owner).removeNavigationTab(SearchPanel.GetNavigationView(Owner).getNavigationTabIndex(((java.awt.Component)Owner).getName()));
+                SearchPanel.GetNavigationView(Owner).GetReportView().removePropertyChangeListener(Owner.timestampListener);
                 if (SearchPanel.GetNavigationView(Owner).getNavigationTabsCount() == 0)
                 {
                     SearchPanel.GetNavigationView(Owner).setVisible(false);
