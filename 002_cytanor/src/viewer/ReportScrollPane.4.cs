@@ -123,10 +123,10 @@ namespace cytanor.viewer
                 }
             }
             global::cytanor.viewer.SwingPageView newThumb = null;
-            if (otherSel != null)
+            if (otherSel != null && otherSel.Length > 0)
             {
-                // Only the first range decides which page is shown; an empty non-null array would
-                // throw here.
+                // Only the first range decides which page is shown; an empty array is treated like
+                // no range.
                 int page = otherSel[0].page;
                 this.SetPendingRepaint(true);
                 newThumb = (global::cytanor.viewer.SwingPageView)this.PageLookup.@get(global::java.lang.Integer.valueOf(page));

@@ -64,10 +64,10 @@ namespace cytanor.viewer
 						view.GetPendingTasks().clear();
 					}
 
-					if (ranges != null)
+					if (ranges != null && ranges.Length > 0)
 					{
 						// Every range is taken to lie on the page of the first one; an empty array
-						// would throw here.
+						// is treated like no range.
 						int page = ranges[0].page;
 						SwingPageView target = pageView != null ? pageView : scrollPane.FindPage(page, pages);
 						if (target != null && ranges != null)
