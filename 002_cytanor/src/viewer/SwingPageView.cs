@@ -623,7 +623,14 @@ namespace cytanor.viewer
 				// A missing or finished worker is replaced before the task is queued.
 				if (GetReportView().GetActiveWorker() == null || GetReportView().GetActiveWorker().isFinished())
 				{
-					GetReportView().SetActiveWorker(ReportScrollPane.CreatePainterWorker(GetReportView().GetReportViewer(), GetReportView().GetActiveWorker().ownerComponent));
+					if (GetReportView().GetActiveWorker() == null)
+					{
+						GetReportView().SetActiveWorker(ReportScrollPane.CreatePainterWorker(GetReportView().GetReportViewer(), GetReportView().GetReportViewer()));
+					}
+					else
+					{
+						GetReportView().SetActiveWorker(ReportScrollPane.CreatePainterWorker(GetReportView().GetReportViewer(), GetReportView().GetActiveWorker().ownerComponent));
+					}
 				}
 				GetReportView().GetActiveWorker().Enqueue(renderRunnable);
 			}
