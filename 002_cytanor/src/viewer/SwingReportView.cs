@@ -448,9 +448,11 @@ namespace cytanor.viewer {
 			}
 			ViewerSettings rp = this.@rcv.GetDocument();
 			// An empty enabled-format list means all formats are allowed. A format that is not
-			// listed raises an error message, but the export still starts.
-			if (rp != null && rp.Items.size() > 0 && !this.@rcv.GetDocument().Items.contains(exportFormat))
+			// listed raises an error message, and no export is started.
+			if (rp != null && rp.Items.size() > 0 && !this.@rcv.GetDocument().Items.contains(exportFormat)) {
 				this.showError(new ViewerException(Messages.getMsg("export.ExportFormat_not_enabled")));
+				return null;
+			}
 			ExportProgress exportProgress = new ExportProgress((ReportView)this, this.@rcv.getReportData(), exportProperties);
 			exportProgress.startProgress();
 			return exportProgress;
