@@ -203,12 +203,12 @@ namespace cytanor.viewer
         /// </summary>
         private void SelectNextTab()
         {
-            if (this.tabbedPane != null)
+            if ((this.tabbedPane != null) && (this.tabbedPane.getTabCount() > 0))
             {
                 int index = this.tabbedPane.indexOfComponent(this.currentReportView) + 1;
                 int tabCount = this.tabbedPane.getTabCount();
-                // getTabCount never returns -1, so with zero tabs this takes the modulo branch and
-                // divides by zero. Callers only reach this while tabs exist.
+                // getTabCount never returns -1, so this always takes the modulo branch. An empty
+                // pane is skipped above.
                 int num3 = (tabCount == -1) ? 0 : (index % tabCount);
                 SwingReportView view = (SwingReportView) this.tabbedPane.getComponentAt(num3);
                 this.tabbedPane.setSelectedComponent(view);
@@ -224,7 +224,7 @@ namespace cytanor.viewer
         /// </summary>
         private void SelectPreviousTab()
         {
-            if (this.tabbedPane != null)
+            if ((this.tabbedPane != null) && (this.tabbedPane.getTabCount() > 0))
             {
                 int index = this.tabbedPane.indexOfComponent(this.currentReportView);
                 if (index == 0)
@@ -535,8 +535,7 @@ namespace cytanor.viewer
 
         /// <summary>
         /// Unregisters and drops every view, then rebuilds the layout with an empty tabbed pane.
-        /// The new pane gets no change listener here, so tab clicks do not update the current view
-        /// until addNotify runs again.
+        /// The new pane gets the change listener here, so tab clicks update the current view.
         /// </summary>
         public virtual void closeAllReportViews()
         {
@@ -557,6 +556,7 @@ namespace cytanor.viewer
             this.add(this.toolBar, "North");
             this.tabbedPane = new ReportTabbedPane(this);
             this.add(this.tabbedPane, "Center");
+            this.tabbedPane.addChangeListener(this.tabChangeListener);
             this.repaint();
         }
 
