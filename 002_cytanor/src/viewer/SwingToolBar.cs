@@ -91,6 +91,7 @@ namespace cytanor.viewer
 			zoomBox.setName("Vcobo_Zoombox");
 			zoomBox.setEnabled(false);
 			InitComponents();
+			reportViewChanged(currentView);
 		}
 
 		[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
