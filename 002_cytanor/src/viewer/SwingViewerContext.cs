@@ -167,7 +167,10 @@ namespace cytanor.viewer
 				string value = (string)((Hashtable)props).@remove((object)"stacktrace");
 				stringBuilder.append('?');
 				Enumeration enumeration = ((Hashtable)props).keys();
-				AppendParameter(stringBuilder, props, enumeration);
+				if (enumeration.hasMoreElements())
+				{
+					AppendParameter(stringBuilder, props, enumeration);
+				}
 				while (enumeration.hasMoreElements())
 				{
 					stringBuilder.append('&');
@@ -175,7 +178,7 @@ namespace cytanor.viewer
 				}
 				if (value != null)
 				{
-					stringBuilder.append("&stacktrace=");
+					stringBuilder.append((((Hashtable)props).size() > 0) ? "&stacktrace=" : "stacktrace=");
 					try
 					{
 						stringBuilder.append(URLEncoder.encode(value, "UTF-8"));
