@@ -146,10 +146,10 @@ namespace cytanor.viewer
 			else if (orientation == 3)
 			{
 				double height = getAscent() + getDescent() + layout.getLeading();
-				if (start > 0)
+				if (start > 0 && start == end)
 				{
-					// Moves the left edge back one character, so the outline for a non-empty range
-					// also covers the character before start.
+					// Moves the left edge back one character, so the outline for an empty range
+					// covers the character before start.
 					start--;
 				}
 				float from = GetOffset(start);
