@@ -445,7 +445,7 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
 	{
         int length = this.readInt();
         // Unlike the other array readers, this one logs and returns null for an empty or oversized
-        // length instead of throwing. It also never advances offset past the copied bytes.
+        // length instead of throwing. It advances offset past the copied bytes.
         if (length < 1 || length > this.data.Length - this.offset)
         {
             ViewerUtils.printStackTrace(new java.lang.Exception(new StringBuilder().append("Invalid byte array size: ").append(length).append(". Amount of available bytes: ").append(this.data.Length - this.offset).toString()));
@@ -453,6 +453,7 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
         }
         byte[] numArray = new byte[length];
         IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((Array)this.data, this.offset, (Array)numArray, 0, length);
+        this.offset += length;
         return numArray;
 	}
 	
