@@ -8,8 +8,8 @@ namespace cytanor.viewer
 
 		/// <summary>
 		/// Maps the unit x vector through the transform, ignoring translation, and normalizes it.
-		/// asin of its y part gives the angle in radians, limited to -pi/2 to pi/2, so 135 degrees
-		/// reads as 45 degrees. A transform that collapses the vector to zero length divides by
+		/// atan2 of its y and x parts gives the angle in radians, in the range -pi to pi.
+		/// A transform that collapses the vector to zero length divides by
 		/// zero.
 		/// </summary>
 		public static double GetRotationAngle(global::java.awt.geom.AffineTransform at)
@@ -20,7 +20,7 @@ namespace cytanor.viewer
 			at.transform(unit, unit);
 			global::java.awt.geom.Point2D.Float direction = new global::java.awt.geom.Point2D.Float((float)(unit.getX() - origin.getX()), (float)(unit.getY() - origin.getY()));
 			global::java.awt.geom.AffineTransform.getScaleInstance(1f / direction.distance(0.0, 0.0), 1f / direction.distance(0.0, 0.0)).transform(direction, direction);
-			return global::java.lang.Math.asin(direction.getY());
+			return global::java.lang.Math.atan2(direction.getY(), direction.getX());
 		}
 	}
 }
