@@ -562,7 +562,7 @@ namespace cytanor.viewer
 			// The loop repeats only after a socket timeout or an HTTP 504. Every other path
 			// returns or throws, so a server that keeps timing out is retried until stop() sets
 			// the cancel flag.
-			while (b)
+			for (bool first = true; first || b; first = false)
 			{
 				ResponseReader reader = urlrd ?? new ResponseReader();
 				try
@@ -1171,7 +1171,17 @@ namespace cytanor.viewer
 		public virtual void stop()
 		{
 			canceled = true;
-			RequestData(CreatePageProperties("stop", 1), "bin", false, null);
+			try
+			{
+				RequestData(CreatePageProperties("stop", 1), "bin", false, null);
+			}
+			catch (ViewerException)
+			{
+				// A server that refuses or misses the stop command must not keep the open
+				// connections below from being cut. The failed request used up the cancel flag,
+				// so it is set again for the requests being stopped.
+				canceled = true;
+			}
 			global::java.util.WeakHashMap connections;
 			// The set is swapped under the lock and disconnected outside it, so connections opened
 			// meanwhile go into the new set.
