@@ -195,7 +195,9 @@ namespace cytanor.viewer.client
                 // The US locale keeps English day and month names parseable whatever the machine's
                 // locale is.
                 expiresFormat = new java.text.SimpleDateFormat("E, dd MMM yyyy k:m:s 'GMT'", java.util.Locale.US);
+                expiresFormat.setTimeZone(java.util.TimeZone.getTimeZone("GMT"));
                 expiresFormatDashed = new java.text.SimpleDateFormat("E, dd-MMM-yyyy k:m:s 'GMT'", java.util.Locale.US);
+                expiresFormatDashed.setTimeZone(java.util.TimeZone.getTimeZone("GMT"));
             }
         }
 
