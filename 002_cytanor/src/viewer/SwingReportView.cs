@@ -374,10 +374,10 @@ namespace cytanor.viewer {
 				}
 				case 2: {
 					// The HTML format carries the file's base name: the part after the last '/'
-					// and before the last '.'. When there is no '/' (or it is at index 0), the
-					// part before the first '.' is used instead. A missing '.' gives -1 and makes
-					// substring throw.
-					int lastSlash = String.instancehelper_lastIndexOf(filename, 47);
+					// or '\' and before the last '.'. When there is neither (or it is at index 0),
+					// the part before the first '.' is used instead. A missing '.' gives -1 and
+					// makes substring throw.
+					int lastSlash = Math.max(String.instancehelper_lastIndexOf(filename, 47), String.instancehelper_lastIndexOf(filename, 92));
 					string name;
 					if (lastSlash > 0)
 						name = String.instancehelper_substring(filename, lastSlash + 1,

@@ -325,8 +325,8 @@ namespace cytanor.viewer.exportdlg
 						// The base name is taken from the file name without its extension and
 						// appended to the format. For example, "/out/report.htm" gives slashIndex
 						// 4 and baseName "report", so export_fmt becomes "htmreport". Without a
-						// '/', the name is cut at the first '.': "report.v2.htm" gives "report".
-						int slashIndex = java.lang.String.instancehelper_lastIndexOf(exportFile, 47);
+						// '/' or '\', the name is cut at the first '.': "report.v2.htm" gives "report".
+						int slashIndex = java.lang.Math.max(java.lang.String.instancehelper_lastIndexOf(exportFile, 47), java.lang.String.instancehelper_lastIndexOf(exportFile, 92));
 						string baseName;
 						if (slashIndex > 0)
 						{
