@@ -94,7 +94,7 @@ namespace cytanor.viewer.print
 
 		protected internal virtual MediaSizeName[] GetValueTable()
 		{
-			return (MediaSizeName[])base.getEnumValueTable();
+			return (MediaSizeName[])getEnumValueTable();
 		}
 
 		protected override string[] getStringTable()
