@@ -403,12 +403,12 @@ namespace cytanor.viewer.print
 			// If the margins overlap, nothing is stored and no attribute is written. The caller's
 			// ShowMargins then puts the previous values back into the fields.
 			float printableWidth = (float)(paperWidth - left - right);
-			if (printableWidth < 0f)
+			if (printableWidth <= 0f || left < 0f)
 			{
 				return;
 			}
 			float printableHeight = (float)(paperHeight - top - bottom);
-			if (printableHeight < 0f)
+			if (printableHeight <= 0f || top < 0f)
 			{
 				return;
 			}
