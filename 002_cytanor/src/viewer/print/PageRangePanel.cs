@@ -133,6 +133,7 @@ namespace cytanor.viewer.print
 			if ((object)pageRanges != null && !pageRanges.equals((object)allPages))
 			{
 				rangeField.setText(((SetOfIntegerSyntax)pageRanges).toString());
+				((JToggleButton)pageRangeButton).setSelected(true);
 			}
 			((AbstractButton)allPagesButton).setEnabled(rangeSupported);
 			((AbstractButton)pageRangeButton).setEnabled(rangeSupported);
