@@ -169,13 +169,16 @@ namespace cytanor.viewer.widgets
             if (changed != 0)
             {
                 this.mainButton.setAction(selected);
-                this.mainButton.setName((string) selected.getValue("ActionCommandKey"));
-                // An "icon.invocation" value that is an Icon replaces the action's normal icon on
-                // the main button. Any other value is ignored.
-                object invocationIcon = selected.getValue("icon.invocation");
-                if (invocationIcon is Icon)
+                if (selected != null)
                 {
-                    this.mainButton.setIcon((Icon) invocationIcon);
+                    this.mainButton.setName((string) selected.getValue("ActionCommandKey"));
+                    // An "icon.invocation" value that is an Icon replaces the action's normal icon on
+                    // the main button. Any other value is ignored.
+                    object invocationIcon = selected.getValue("icon.invocation");
+                    if (invocationIcon is Icon)
+                    {
+                        this.mainButton.setIcon((Icon) invocationIcon);
+                    }
                 }
             }
         }
