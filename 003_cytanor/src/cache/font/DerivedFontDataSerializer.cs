@@ -29,11 +29,11 @@ namespace cytanor.cache.font
 			DataInputStream dataInputStream = new DataInputStream(@in);
 			int num = dataInputStream.readInt();
 			byte[] array = new byte[num];
-			dataInputStream.read(array, 0, num);
+			dataInputStream.readFully(array, 0, num);
 			string text = String.newhelper(array, StandardCharsets.UTF_8);
 			int num2 = dataInputStream.readInt();
 			byte[] array2 = new byte[num2];
-			dataInputStream.read(array2, 0, num2);
+			dataInputStream.readFully(array2, 0, num2);
 			try
 			{
 				FastByteArrayInputStream fastByteArrayInputStream = new FastByteArrayInputStream(array2);
@@ -73,6 +73,7 @@ namespace cytanor.cache.font
 			FastByteArrayOutputStream fastByteArrayOutputStream = new FastByteArrayOutputStream();
 			ObjectOutputStream objectOutputStream = new ObjectOutputStream(fastByteArrayOutputStream);
 			objectOutputStream.writeObject(serializable.getFontAttributes());
+			objectOutputStream.flush();
 			byte[] bytes2 = fastByteArrayOutputStream.toByteArray();
 			dataOutputStream.writeInt(bytes2.Length);
 			dataOutputStream.write(bytes2);

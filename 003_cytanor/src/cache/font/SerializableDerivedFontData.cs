@@ -248,6 +248,7 @@ namespace cytanor.cache.font
                     // The map is first serialized into memory so that its byte length can be
                     // written before its bytes.
                     objectOutputStream.writeObject(getFontAttributes());
+                    objectOutputStream.flush();
                     byte[] serializedMapData = byteArrayOutputStream.toByteArray();
                     output.writeInt(serializedMapData.Length);
                     output.write(serializedMapData);
