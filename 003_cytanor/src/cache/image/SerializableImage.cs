@@ -256,6 +256,7 @@ namespace cytanor.cache.image
                 bool flag4 = !flag2;
                 if (flag4)
                 {
+                    fastByteArrayOutputStream = new FastByteArrayOutputStream();
                     // The retry redraws into a plain ARGB or RGB buffer, because the writer may
                     // reject the original sample or color model even when the band count matches.
                     bufferedImage = new BufferedImage(renderedImage.getWidth(), renderedImage.getHeight(), (numBands == 4) ? 2 : 1);
