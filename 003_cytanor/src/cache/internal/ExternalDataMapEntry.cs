@@ -141,7 +141,17 @@ namespace cytanor.cache.@internal {
 			}
 			// The in-memory copy is dropped only after externalData is known to be set, so
 			// getValue can always reload it.
-			entryValue = null;
+			ExternalDataMapEntry lockTarget = this;
+			Monitor.Enter(lockTarget);
+			try {
+				if (externalData != ed) {
+					return 0L;
+				}
+				entryValue = null;
+			}
+			finally {
+				Monitor.Exit(lockTarget);
+			}
 			return ed.a();
 		}
 
@@ -381,10 +391,10 @@ namespace cytanor.cache.@internal {
 			object oldValue = entryValue;
 			// Any external copy now holds the old value, so it is discarded below and the next
 			// swap-out writes the new one.
-			entryValue = newValue;
 			ExternalDataMapEntry edme = this;
 			Monitor.Enter(edme);
 			try {
+				entryValue = newValue;
 				externalData = null;
 				return oldValue;
 			}
