@@ -27,7 +27,7 @@ namespace cytanor.classloader
         private static readonly java.util.Map LOADED_BUNDLES = new java.util.concurrent.ConcurrentHashMap();
 
         /** A cached SAXParserFactory. */
-        private static javax.xml.parsers.SAXParserFactory saxParserFactory;
+        private static volatile javax.xml.parsers.SAXParserFactory saxParserFactory;
 
         /**A cached XMLOutputFactory*/
         private static javax.xml.stream.XMLOutputFactory xmlOutputFactory;
@@ -777,30 +777,32 @@ namespace cytanor.classloader
             {
                 return saxParserFactory ;
             }
+            javax.xml.parsers.SAXParserFactory factory;
             try
             {   
                 // The built-in Xerces implementation is asked for by name with a null loader. If
                 // it is missing, the default JAXP lookup is used.
-                saxParserFactory = javax.xml.parsers.SAXParserFactory.newInstance( 
+                factory = javax.xml.parsers.SAXParserFactory.newInstance( 
                 "com.sun.org.apache.xerces.internal.jaxp.SAXParserFactoryImpl",
                 null);
             }
             catch ( System.Exception e )
             {
                 LogManager.getConfigLogger().info( "SAXParserFactory: " + e );
-                saxParserFactory = javax.xml.parsers.SAXParserFactory.newInstance();
+                factory = javax.xml.parsers.SAXParserFactory.newInstance();
             }
             try
             {
                 // With DOCTYPE declarations refused, documents cannot declare external entities.
                 // If the implementation does not support the feature, the error is logged and the
                 // factory is still returned.
-                saxParserFactory.setFeature( "http://apache.org/xml/features/disallow-doctype-decl", true );
+                factory.setFeature( "http://apache.org/xml/features/disallow-doctype-decl", true );
             }
             catch ( System.Exception e )
             {
                 LogManager.getConfigLogger().error( e );
             }
+            saxParserFactory = factory;
             return saxParserFactory;  
         }    
 
