@@ -629,7 +629,7 @@ namespace cytanor.config
 			{
 				if (source != null)
 				{
-					currentConfig = findOrCreateDefault();
+					currentConfig = getFromBackingStore(scope, name);
 					string text = currentConfig.get("timestamp");
 					if (text != null)
 					{
