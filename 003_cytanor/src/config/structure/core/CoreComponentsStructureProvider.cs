@@ -229,7 +229,7 @@ namespace cytanor.config.structure.core
                     while ( i.hasNext() )
                     {
                         String permission = (String)i.next();
-                        perms.add( new LocalizedKey( permission, psd.getDisplayName( "permissions", css.getLocale() ) ) );
+                        perms.add( new LocalizedKey( permission, permission ) );
                     }
                     sortByDisplayName( perms );
                     values.put( "permissions", perms );
