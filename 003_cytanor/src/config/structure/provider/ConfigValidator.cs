@@ -114,7 +114,7 @@ namespace cytanor.config.structure.provider
 			string value = this.settings.getValue(key);
 			// Addresses are separated by semicolons; empty pieces between consecutive separators
 			// are skipped by StringTokenizer, so ";;" adds no message.
-			StringTokenizer stringTokenizer = new StringTokenizer(value, ";");
+			StringTokenizer stringTokenizer = new StringTokenizer((value == null) ? "" : value, ";");
 			while (stringTokenizer.hasMoreTokens())
 			{
 				string token = stringTokenizer.nextToken();
@@ -225,10 +225,10 @@ namespace cytanor.config.structure.provider
 		{
 			try
 			{
-				BigDecimal bigDecimal = new BigDecimal(value);
+				BigDecimal bigDecimal = new BigDecimal((value == null) ? "" : value);
 				// BigDecimal compares exactly, so "10.5" against max 10 fails and no precision is
-				// lost for large long bounds; a null value throws, and the exception is caught
-				// below only if it is a NumberFormatException.
+				// lost for large long bounds; a null value is read as "", which throws a
+				// NumberFormatException that is reported below.
 				if (bigDecimal.compareTo(new BigDecimal(min)) < 0)
 				{
 					string @string = String.valueOf(min);
@@ -935,7 +935,7 @@ namespace cytanor.config.structure.provider
 		{
 			try
 			{
-				double num = java.lang.Double.parseDouble(value);
+				double num = java.lang.Double.parseDouble((value == null) ? "" : value);
 				bool flag = num < min;
 				if (flag)
 				{
@@ -1061,13 +1061,13 @@ namespace cytanor.config.structure.provider
 		{
 			string value = this.settings.getValue(key);
 			// A null value is accepted only when minLength is 0; with a higher minimum a null
-			// value reaches the length call below.
+			// value is reported as too short.
 			bool flag = value == null && minLength == 0;
 			if (!flag)
 			{
 				// Only one message is added per value: a too-short value is never also checked
 				// against maxLength.
-				bool flag2 = String.instancehelper_length(value) < minLength;
+				bool flag2 = value == null || String.instancehelper_length(value) < minLength;
 				if (flag2)
 				{
 					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.stringlength.min", new object[]
