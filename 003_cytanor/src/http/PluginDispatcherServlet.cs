@@ -90,7 +90,7 @@ namespace cytanor.http
                 }
                 if (pluginServlet != null)
                 {
-                    string servletPath = pathSpec;
+                    string servletPath = "/" == pathSpec ? "" : pathSpec;
                     // Path info is only what follows the servlet path, e.g. path "/api/x" with
                     // spec "/api" gives "/x"; an exact match gives null, as the servlet
                     // specification expects.
