@@ -142,7 +142,17 @@ namespace cytanor.http.servlet
                 }
                 for (int i = 0; i < list.size(); i++)
                 {
-                    ((global::javax.servlet.Filter)list.@get(i)).init((global::javax.servlet.FilterConfig)cytanor.http.servlet.FilterLoader.FILTER_CONFIG);
+                    try
+                    {
+                        ((global::javax.servlet.Filter)list.@get(i)).init((global::javax.servlet.FilterConfig)cytanor.http.servlet.FilterLoader.FILTER_CONFIG);
+                    }
+                    catch (global::System.Exception exception)
+                    {
+                        // A filter whose init fails is logged and left out; the others still
+                        // form the chain.
+                        global::cytanor.logging.LogManager.getConfigLogger().error(global::IKVM.Runtime.ByteCodeHelper.MapException<global::System.Exception>(exception, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None));
+                        list.remove(i--);
+                    }
                 }
                 for (int i = list.size() - 1; i > 0; i--)
                 {
