@@ -236,9 +236,16 @@ namespace cytanor.http.servlet
         {
             if (this.writer == null)
             {
-                this.writer = new java.io.PrintWriter(new java.io.OutputStreamWriter(this.getOutputStream()), true);
+                this.writer = new java.io.PrintWriter(new java.io.OutputStreamWriter((java.io.OutputStream)this.getOutputStream() ?? new NopOutputStream()), true);
             }
             return this.writer;
+        }
+
+        private sealed class NopOutputStream : java.io.OutputStream
+        {
+            public override void write(int b)
+            {
+            }
         }
 
         [global::IKVM.Attributes.LineNumberTable(253)]
