@@ -62,7 +62,11 @@ namespace cytanor.http.websocket
 				initEventCache(hs);
 				hashMap = getEventCache(hs);
 			}
-			ArrayList arrayList2 = (ArrayList)hashMap.get(str);
+			ArrayList arrayList2;
+			lock (hashMap)
+			{
+				arrayList2 = (ArrayList)hashMap.get(str);
+			}
 			if (arrayList2 != null)
 			{
 				lock (arrayList2)
@@ -266,11 +270,15 @@ namespace cytanor.http.websocket
 					servlet.initEventCache(getHttpSession());
 					hashMap = getEventCache(getHttpSession());
 				}
-				ArrayList arrayList = (ArrayList)hashMap.get(connectionId);
-				if (arrayList == null)
+				ArrayList arrayList;
+				lock (hashMap)
 				{
-					arrayList = new ArrayList();
-					hashMap.put(connectionId, arrayList);
+					arrayList = (ArrayList)hashMap.get(connectionId);
+					if (arrayList == null)
+					{
+						arrayList = new ArrayList();
+						hashMap.put(connectionId, arrayList);
+					}
 				}
 				lock (arrayList)
 				{
