@@ -28,7 +28,7 @@ namespace cytanor.lib.io
 		[ThrowsAttribute(typeof(IOException))]
 		public override void close()
 		{
-			((DiskBufferedOutputStream.DiskStoreOutputStream)this.@out).close();
+			this.flush();
 			base.close();
 		}
 
