@@ -64,7 +64,12 @@ namespace cytanor.lib.io
                 global::System.String line;
                 while ((line = bufferedReader.readLine()) != null)
                 {
-                    // Lines are joined with no separator, because readLine strips line endings.
+                    // readLine strips line endings, so lines are joined with a newline. None
+                    // follows the last line, so callers can still test how the text ends.
+                    if (contents.length() > 0)
+                    {
+                        contents.append("\n");
+                    }
                     contents.append(line);
                 }
             }
