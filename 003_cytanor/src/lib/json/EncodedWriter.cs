@@ -37,11 +37,12 @@ namespace cytanor.lib.json
 			if (this.oldEncodeBuffer != null)
 			{
 				// The older mode writes the buffered text in reverse, each character raised by
-				// one; calling flush twice writes it twice, since the buffer is never cleared.
+				// one; the buffer is then cleared so the same text is not written again.
 				for (int i = this.oldEncodeBuffer.length() - 1; i >= 0; i += -1)
 				{
 					this.writer.write((int)((ushort)(this.oldEncodeBuffer.charAt(i) + '\u0001')));
 				}
+				this.oldEncodeBuffer.setLength(0);
 			}
 			this.writer.flush();
 		}
