@@ -469,7 +469,7 @@ namespace cytanor.lib.json
 		}
 
 		/// <summary>
-		/// An unquoted token runs to a comma, closing bracket or brace, which is pushed back for
+		/// An unquoted token runs to a comma, colon, closing bracket or brace, which is pushed back for
 		/// the caller; whitespace inside is kept and trimmed later.
 		/// </summary>
 		private string readUnquoted()
@@ -483,7 +483,7 @@ namespace cytanor.lib.json
 				{
 					return stringBuilder.ToString();
 				}
-				if (ch == 44 || ch == 93 || ch == 125)
+				if (ch == 44 || ch == 58 || ch == 93 || ch == 125)
 				{
 					this.unread(ch);
 					return stringBuilder.ToString();
