@@ -164,17 +164,17 @@ public class CharIntMap : java.lang.Object {
         }
         if (j > highKey)
             highKey = j;
+        int free = -1;
         for (int l = 0; l < keys.Length; l++) {
             int i1 = values[k];
-            // A free or REMOVED slot is reused here. A later copy of the same key further along
-            // the chain is not checked for first.
+            // The first free or REMOVED slot is remembered for reuse. The chain is searched up to
+            // a free slot so a later copy of the same key further along is found first.
             if (i1 == -1 || i1 == -2) {
-                keys[k] = (char) j;
-                values[k] = value;
-                count++;
-                return -1;
-            }
-            if (keys[k] == j) {
+                if (free < 0)
+                    free = k;
+                if (i1 == -1)
+                    break;
+            } else if (keys[k] == j) {
                 int j1 = i1;
                 values[k] = value;
                 return j1;
@@ -182,6 +182,12 @@ public class CharIntMap : java.lang.Object {
             k = (k + 1) % keys.Length;
         }
 
+        if (free >= 0) {
+            keys[free] = (char) j;
+            values[free] = value;
+            count++;
+            return -1;
+        }
         throw new java.lang.IllegalStateException();
     }
 
@@ -209,7 +215,7 @@ public class CharIntMap : java.lang.Object {
             int i1 = values[k];
             if (i1 == -1)
                 return -1;
-            if (keys[k] == key) {
+            if (keys[k] == key && i1 != -2) {
                 int j1 = (k + 1) % keys.Length;
                 // Mark the slot REMOVED when the next slot is occupied, so probes for keys placed
                 // past it keep going. If the next slot is empty, it can become NULL_VAL.
