@@ -268,8 +268,8 @@ namespace cytanor.lib.list
 			int n = 0;
 			for (int i = 0; i < keys.Length; i++)
 			{
-				// Goes through get, so for a key seen twice the first matching slot decides.
-				int value = get(keys[i]);
+				// Reads the slot's own value, so a free slot is never taken as live.
+				int value = values[i];
 				if (value != emptyValue)
 				{
 					if (n == count)
