@@ -202,24 +202,37 @@ namespace cytanor.lib.list
 		  max = key;
 		}
 
+		int free = -1;
 		for (int i = 0; i < keys.Length; i++)
 		{
 		  char k = vals[h];
-		  // The first free or deleted slot is taken without looking further along the chain.
-		  if (k == (char)0xffff || k == (char)0xfffe)
+		  // The chain is searched up to a free slot; the first deleted slot met on the way is reused.
+		  if (k == (char)0xfffe)
 		  {
+			free = free < 0 ? h : free;
+		  }
+		  else if (k == (char)0xffff)
+		  {
+			h = free < 0 ? h : free;
 			keys[h] = key;
 			vals[h] = (char)v;
 			this.count++;
 			return 0xffff;
 		  }
-		  if (keys[h] == key)
+		  else if (keys[h] == key)
 		  {
 			int res = k;
 			vals[h] = (char)v;
 			return res;
 		  }
 		  h = (h + 1) % keys.Length;
+		}
+		if (free >= 0)
+		{
+		  keys[free] = key;
+		  vals[free] = (char)v;
+		  this.count++;
+		  return 0xffff;
 		}
 
 		// Reached only if no slot along the whole table is free or matches.
@@ -252,7 +265,7 @@ namespace cytanor.lib.list
 		  {
 			return 0xffff;
 		  }
-		  if (keys[h] == key)
+		  if (keys[h] == key && v != (char)0xfffe)
 		  {
 			int next = (h + 1) % keys.Length;
 			// If the next slot is empty no chain runs through here, so the slot can become empty;
