@@ -135,18 +135,26 @@ namespace cytanor.lib.list
 			{
 				highestKey = key;
 			}
-			int i, pos;
+			int i, pos, free = -1;
 
 			for(i = 0, pos = hash; i < keys.Length; i++)
 			{
 				object current = values[pos];
-				// A tombstone is reused for a new key without scanning further.
-				if(current == null || current == REMOVED)
+				// The first tombstone is reused for a new key once the probe finds no live copy.
+				if(current == null)
 				{
-					keys[pos] = key;
-					values[pos] = value;
-					count++;
-					return null;
+					if(free < 0)
+					{
+						free = pos;
+					}
+					break;
+				}
+				else if(current == REMOVED)
+				{
+					if(free < 0)
+					{
+						free = pos;
+					}
 				}
 				else if(keys[pos] == key)
 				{
@@ -155,6 +163,13 @@ namespace cytanor.lib.list
 					return old;
 				}
 				pos = (pos + 1) % keys.Length;
+			}
+			if(free >= 0)
+			{
+				keys[free] = key;
+				values[free] = value;
+				count++;
+				return null;
 			}
 
 			throw new IllegalStateException();
