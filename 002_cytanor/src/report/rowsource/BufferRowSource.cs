@@ -206,7 +206,7 @@ namespace cytanor.report.rowsource
 		{
 			// Yields null rather than throwing when the cursor or column index is outside the
 			// buffer.
-			if (buffer.size() == -1 || rowIndex < buffer.getFirstRow() || rowIndex > buffer.getLastRow())
+			if (buffer.size() == 0 || rowIndex < buffer.getFirstRow() || rowIndex > buffer.getLastRow())
 			{
 				return null;
 			}

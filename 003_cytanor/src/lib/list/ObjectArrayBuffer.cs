@@ -23,9 +23,9 @@ public class ObjectArrayBuffer : java.lang.Object
     }
 
     public bool isEmpty() {
-        // Starts true with first 0 and last -1. Once a row has been added, first never catches up
-        // to last, so this stays false.
-        return first == last;
+        // Starts true with first 0 and last -1. Once a row has been added, first never moves past
+        // last, so this stays false.
+        return last < first;
     }
 
     public sealed override string toString()
@@ -66,7 +66,7 @@ public class ObjectArrayBuffer : java.lang.Object
     }
 
     public int size() {
-        return last - first;
+        return last - first + 1;
     }
 
     public int getMaximumSize() {
