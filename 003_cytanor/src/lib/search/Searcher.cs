@@ -132,8 +132,7 @@ namespace cytanor.lib.search
 		{
 			this.entries.clear();
 			// Until the rebuild finishes, the list holds a placeholder entry. Its isResultOf
-			// always returns 100, so a search that runs during the rebuild matches it whatever the
-			// words are.
+			// always returns 100, so it matches whatever the words are.
 			Searcher.LoadingEntry item = new Searcher.LoadingEntry(this, "loading...", null);
 			this.entries.add(item);
 			// The ignore list is handed over before the scan so the scan can use it.
@@ -304,6 +303,9 @@ namespace cytanor.lib.search
 			{
 				DefaultListModel dlm = new DefaultListModel();
 				ArrayList arrayList = new ArrayList();
+				SearchEntry[] array;
+				lock (this.searcher)
+				{
 				bool flag = this.searcher.entries != null;
 				if (flag)
 				{
@@ -325,8 +327,9 @@ namespace cytanor.lib.search
 						}
 					}
 				}
-				SearchEntry[] array = (SearchEntry[])arrayList.toArray(new SearchEntry[arrayList.size()]);
+				array = (SearchEntry[])arrayList.toArray(new SearchEntry[arrayList.size()]);
 				Arrays.sort(array, this.searcher.comparator);
+				}
 				for (int i = 0; i < array.Length; i++)
 				{
 					dlm.addElement(array[i]);
