@@ -35,7 +35,7 @@ namespace cytanor.lib.search
                 if (StepSetFocus.getComponent(step).isShowing())
                 {
                     StepSetFocus.getComponent(step).requestFocusInWindow();
-                    StepSetFocus.getComponent(step).scrollRectToVisible(StepSetFocus.getComponent(step).getBounds());
+                    StepSetFocus.getComponent(step).scrollRectToVisible(new java.awt.Rectangle(StepSetFocus.getComponent(step).getSize()));
                 }
             }
         }

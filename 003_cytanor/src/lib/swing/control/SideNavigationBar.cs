@@ -341,8 +341,7 @@ namespace cytanor.lib.swing.control
 					if (java.lang.Object.instancehelper_equals(((javax.swing.JComponent)jToggleButton).getClientProperty((object)"CONTROL_NAME"), (object)name))
 					{
 						this.buttonList.selectedIndex = num;
-						java.awt.Point point = javax.swing.SwingUtilities.convertPoint((java.awt.Component)jToggleButton, ((java.awt.Component)jToggleButton).getLocation(), (java.awt.Component)this);
-						((javax.swing.JComponent)jToggleButton).scrollRectToVisible(new java.awt.Rectangle(point));
+						((javax.swing.JComponent)jToggleButton).scrollRectToVisible(new java.awt.Rectangle(((java.awt.Component)jToggleButton).getSize()));
 						break;
 					}
 					num++;
