@@ -345,7 +345,9 @@ namespace cytanor.lib.swing
 			public override JButton add(Action action)
 			{
 				// Tooltip is null, so the button keeps whatever the Action supplies.
-				return (JButton)(object)base.add((Component)createToggleButton(action, null));
+				base.add((Component)createToggleButton(action, null));
+				// The added component is a toggle button, not a JButton, so there is no JButton to return.
+				return null;
 			}
 		}
 
