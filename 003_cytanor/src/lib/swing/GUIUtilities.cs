@@ -167,7 +167,7 @@ namespace cytanor.lib.swing
 				if (owner is global::java.awt.Frame)
 					return (global::java.awt.Frame) owner;
 				// This check stops the method from calling itself again with the same component.
-				if (owner != component)
+				if (owner != null && owner != component)
 					return GUIUtilities.getFrame(owner);
 			}
 			else if (window is global::java.awt.Frame)
