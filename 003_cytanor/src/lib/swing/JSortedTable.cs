@@ -161,9 +161,18 @@ namespace cytanor.lib.swing
 		})]
 		public override void addRowSelectionInterval(int index0, int index1)
 		{
-			// Takes model rows and converts them to view rows. After sorting, the resulting view
-			// interval may cover model rows outside the range given.
-			base.addRowSelectionInterval(this.getViewRow(index0), this.getViewRow(index1));
+			// Takes model rows and converts them to view rows. After sorting, the rows of the range
+			// need not be adjacent in the view, so each one is converted and added separately.
+			int step = (index0 <= index1) ? 1 : -1;
+			for (int i = index0; ; i += step)
+			{
+				int viewRow = this.getViewRow(i);
+				base.addRowSelectionInterval(viewRow, viewRow);
+				if (i == index1)
+				{
+					break;
+				}
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -176,7 +185,15 @@ namespace cytanor.lib.swing
 		})]
 		public override void setRowSelectionInterval(int index0, int index1)
 		{
-			base.setRowSelectionInterval(this.getViewRow(index0), this.getViewRow(index1));
+			int first = this.getViewRow(index0);
+			base.setRowSelectionInterval(first, first);
+			int step = (index0 <= index1) ? 1 : -1;
+			for (int i = index0; i != index1; )
+			{
+				i += step;
+				int viewRow = this.getViewRow(i);
+				base.addRowSelectionInterval(viewRow, viewRow);
+			}
 		}
 
 		[HideFromJava]
