@@ -82,8 +82,8 @@ namespace cytanor.lib.swing.border
             {
                 int num = x + i;
                 int num2 = y + i;
-                int num3 = num + width - 2*i - 2;
-                int num4 = num2 + height - 2*i - 2;
+                int num3 = num + width - 2*i - 1;
+                int num4 = num2 + height - 2*i - 1;
                 if ((this.edges&EDGE_LEFT) != 0)
                 {
                     // Line ends are pushed back out by i, so every pass spans the same outer
