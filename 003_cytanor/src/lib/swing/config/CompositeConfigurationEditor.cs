@@ -163,10 +163,19 @@ namespace cytanor.lib.swing.config
 		})]
 		public virtual void remConfigurationEditor(ConfigurationEditor editor)
 		{
+			int index = this.editorList.indexOf(editor);
 			this.remove((JComponent)editor);
 			this.mediator.remValidatingEditor(editor);
 			this.editorList.remove(editor);
 			this.nameList.remove(editor.getEditorName());
+			if (index != -1 && index < this.currentIndex)
+			{
+				this.currentIndex--;
+			}
+			else if (this.currentIndex >= this.editorList.size())
+			{
+				this.currentIndex = 0;
+			}
 		}
 
 		[LineNumberTable(new byte[]
