@@ -41,6 +41,8 @@ namespace cytanor.lib.swing.config
 			this.setOkEnabled(cce.isValidInput());
 			this.setHelpEnabled(cce.getHelp() != null);
 			this.editor.addValidationListener(this.listener);
+			this.editor.addPropertyChangeListener(this.listener);
+			this.listener.propertyChange(null);
 		}
 
 		[LineNumberTable(new byte[]
