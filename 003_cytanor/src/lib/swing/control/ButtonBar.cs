@@ -126,6 +126,7 @@ namespace cytanor.lib.swing.control
 				Control control = (Control)evt.getNewValue();
 				// Clear the buttons of the previously selected control before adding those of the
 				// new one, so only the selected control's extras are shown.
+				this.releaseCustomButtons();
 				this.customPanel.removeAll();
 				javax.swing.Action[] additionalActions = control.getAdditionalActions();
 				bool flag2 = additionalActions != null && additionalActions.Length > 0;
@@ -143,6 +144,8 @@ namespace cytanor.lib.swing.control
 						additionalActions[i].addPropertyChangeListener(new ButtonBar.ActionStateListener(this, jButton));
 					}
 				}
+				this.customPanel.revalidate();
+				this.customPanel.repaint();
 			}
 			bool flag3 = "COMMIT".Equals(evt.getPropertyName());
 			if (flag3)
@@ -237,6 +240,29 @@ namespace cytanor.lib.swing.control
 			actionMap.put("COMMIT", this.commitAction);
 			actionMap.put("ROLLBACK", this.rollbackAction);
 			actionMap.put("HELP", this.helpAction);
+		}
+
+		private void releaseCustomButtons()
+		{
+			java.awt.Component[] components = this.customPanel.getComponents();
+			for (int i = 0; i < components.Length; i++)
+			{
+				JButton button = components[i] as JButton;
+				AbstractAction action = (button == null) ? null : (button.getAction() as AbstractAction);
+				if (action == null)
+				{
+					continue;
+				}
+				PropertyChangeListener[] listeners = action.getPropertyChangeListeners();
+				for (int j = 0; j < listeners.Length; j++)
+				{
+					ButtonBar.ActionStateListener listener = listeners[j] as ButtonBar.ActionStateListener;
+					if (listener != null && listener.button == button)
+					{
+						action.removePropertyChangeListener(listener);
+					}
+				}
+			}
 		}
 
 		[LineNumberTable(289)]
