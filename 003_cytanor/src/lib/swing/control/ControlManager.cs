@@ -45,8 +45,8 @@ namespace cytanor.lib.swing.control {
         [Signature("Ljava/util/ArrayList<Lcom/solrivik/lib/swing/control/Control;>;")]
         private java.util.ArrayList controlList;
         
-        // Stays -1 until the array constructor or setSelected sets it. Removing a panel never
-        // adjusts it, so it can point past the list or at a different panel.
+        // Stays -1 until the array constructor or setSelected sets it. Removing a panel shifts it
+        // to keep the same panel, or resets it to -1 when the selected panel is removed.
         private int selectedIndex;
         
         private java.beans.PropertyChangeSupport changeSupport;
@@ -167,10 +167,17 @@ namespace cytanor.lib.swing.control {
         })]
         protected internal Control removeSilent(Control control) {
             // A panel that is not in the list keeps its listener and gives null.
+            int i = this.controlList.indexOf(control);
             if (!this.controlList.remove(control)) {
                 return null;
             }
             else {
+                if (i < this.selectedIndex) {
+                    this.selectedIndex--;
+                }
+                else if (i == this.selectedIndex) {
+                    this.selectedIndex = -1;
+                }
                 control.removePropertyChangeListener(this);
                 return control;
             }
