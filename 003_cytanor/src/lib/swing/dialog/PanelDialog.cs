@@ -137,6 +137,7 @@ namespace cytanor.lib.swing.dialog
 		protected internal sealed override void shutdown()
 		{
 			this.cancel();
+			this.dispose();
 		}
 
 		[LineNumberTable(new byte[]

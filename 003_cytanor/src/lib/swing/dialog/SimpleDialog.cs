@@ -173,9 +173,9 @@ namespace cytanor.lib.swing.dialog
 		})]
 		protected internal sealed override void shutdown()
 		{
-			// Closing the window counts as cancel, but unlike the Cancel button it does not call
-			// dispose here.
+			// Closing the window counts as cancel and, like the Cancel button, disposes the dialog.
 			this.cancel();
+			this.dispose();
 		}
 
 		/// <summary>
