@@ -54,8 +54,6 @@ namespace cytanor.lib.swing.gradient
             startColor = (start == null) ? java.awt.Color.white : start;
             endColor = (end == null) ? java.awt.Color.black : end;
             position = (pos == null) ? defaultPosition : pos;
-            // The start colour is set to white here whatever value was passed in.
-            startColor = java.awt.Color.white;
         }
 
         [LineNumberTable(new byte[] { 159, 113, 66, 108 })]
