@@ -218,7 +218,7 @@ namespace cytanor.lib.swing.image
 			}
 			else
 			{
-				glowClip = bounds;
+				glowClip = new Rectangle(0, 0, bounds.width, bounds.height);
 			}
 			BufferedImage image = filterGlow(glowSource, glowRadius, glowClip);
 			Graphics2D imageGraphics = (Graphics2D)(object)image.getGraphics();
