@@ -151,7 +151,7 @@ namespace cytanor.lib.swing.layout
                     {
                         num8 = height;
                     }
-                    else if (height > num8)
+                    else if (height > num8 && num7 + width <= num10)
                     {
                         num8 = height;
                     }
@@ -289,6 +289,11 @@ namespace cytanor.lib.swing.layout
             for (int i = l.size() - 1; i >= 0; i--)
             {
                 java.awt.Rectangle rectangle = (java.awt.Rectangle)l.remove(i);
+                if (!rectangle.intersects(r))
+                {
+                    l.add(i, rectangle);
+                    continue;
+                }
                 java.awt.Rectangle rectangle2 = rectangle.intersection(r);
                 // Four maximal free strips around the intersection: left and right span the full
                 // height, above and below span the full width, so they overlap. Example: free
@@ -537,8 +542,8 @@ namespace cytanor.lib.swing.layout
                 // + 5 = 65.
                 int num7 = num5 + num6;
                 int num8 = num7 + (insets.bottom + vgap);
-                // Width is the widest row plus the insets, without the outer hgap.
-                return new Dimension(num2 + insets.left + insets.right, num8);
+                // Width is the widest row plus the insets and the outer hgap on both sides.
+                return new Dimension(num2 + insets.left + insets.right + hgap * 2, num8);
             }
         }
 
