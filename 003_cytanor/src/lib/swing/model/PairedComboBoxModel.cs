@@ -92,6 +92,14 @@ namespace cytanor.lib.swing.model
         public virtual bool isWriteProtectionEnabled() => this.writeProtected;
         public virtual void setWriteProtectionEnabled(bool enable) => this.writeProtected = enable;
 
+        public override void clearSelection()
+        {
+            if (!this.writeProtected)
+                base.clearSelection();
+            else
+                return;
+        }
+
         public override void addSelectionInterval(int index0, int index1)
         {
             if (!this.writeProtected)
