@@ -83,7 +83,9 @@ namespace cytanor.lib.swing.progress
 			})]
 		public virtual void refresh()
 		{
-			// Only the value is copied; the bar keeps its own minimum and maximum.
+			// The bar takes the model's minimum and maximum before its value.
+			this.progressBar.setMinimum(this.model.getMinimum());
+			this.progressBar.setMaximum(this.model.getMaximum());
 			this.progressBar.setValue(this.model.getValue());
 			// A null message is passed to the label unchanged.
 			this.lblMessage.setText((this.model.getCurrentMessage()));
