@@ -177,10 +177,14 @@ namespace cytanor.lib.swing.progress
 				{
 					dialog = new javax.swing.JDialog((java.awt.Dialog)owner, true);
 				}
-				else
+				else if (owner == null || owner is java.awt.Frame)
 				{
 					// A null owner also takes this branch and yields an ownerless dialog.
 					dialog = new javax.swing.JDialog((java.awt.Frame)owner, true);
+				}
+				else
+				{
+					dialog = new javax.swing.JDialog(owner, java.awt.Dialog.DEFAULT_MODALITY_TYPE);
 				}
 				dialog.setUndecorated(true);
 				runner.worker = new ProgressWorker(this, dialog);
