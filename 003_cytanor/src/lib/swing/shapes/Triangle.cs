@@ -75,16 +75,14 @@ namespace cytanor.lib.swing.shapes
         {
             int maxX = this.getWidth() - 1;
             int h = this.getHeight();
-            // top and bottom are centred on half the width, not half the height, e.g. width 16 and
-            // height 10 give top 3 and bottom 13.
-            int top = this.getWidth() / 2 - h / 2;
-            int bottom = this.getWidth() / 2 + h / 2;
+            // top and bottom are centred on half the height.
+            int top = h / 2 - h / 2;
+            int bottom = h / 2 + h / 2;
             switch (this.triangleType)
             {
                 case TRIANGLE_LEFT:
                     this.xCoords[0] = 0;
-                    // The tip uses h / 2 and may not line up with the centre of top to bottom when
-                    // width differs from height.
+                    // The tip uses h / 2, the centre of top to bottom.
                     this.yCoords[0] = h / 2;
                     this.xCoords[1] = maxX;
                     this.yCoords[1] = top;
