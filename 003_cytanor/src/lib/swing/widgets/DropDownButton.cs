@@ -151,6 +151,11 @@ namespace cytanor.lib.swing.widgets
 			int num4 = 16;
 			int num5 = 0;
 			int num6 = 16;
+			// The sizes stored by the previous call are cleared, so they are not read back and
+			// padded with the insets again.
+			((JComponent)this.button).setMinimumSize(null);
+			((JComponent)this.button).setPreferredSize(null);
+			((Component)this.button).setSize(0, 0);
 			for (int i = 0; i < this.actions.Length; i++)
 			{
 				// Every action is made current in turn so the button's size can be measured for
@@ -488,6 +493,8 @@ namespace cytanor.lib.swing.widgets
 				object objA = ((EventObject)evt).getSource();
 				if (objA == (object)this.owner.arrowbutton)
 				{
+					((JComponent)this.owner.menu).setMinimumSize(null);
+					((JComponent)this.owner.menu).setPreferredSize(null);
 					Dimension preferredSize = ((JComponent)this.owner.menu).getPreferredSize();
 					// The menu is only widened, never narrowed, so it is at least as wide as the
 					// whole control.
