@@ -311,9 +311,9 @@ namespace cytanor.lib.swing.widgets
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void setText(string content)
 		{
-			// Replacing with empty text performs only a removal, which normally skips rechecking;
-			// this flag makes that one removal trigger a recheck.
-			emptyTextPending = (java.lang.String.instancehelper_length(content) == 0);
+			// Marks a replacement with empty text, which performs only a removal; that removal
+			// rechecks the input, as every removal does, and clears the flag.
+			emptyTextPending = (content == null || java.lang.String.instancehelper_length(content) == 0);
 			base.setText(content);
 		}
 
@@ -396,13 +396,12 @@ namespace cytanor.lib.swing.widgets
 			public override void remove(int offs, int len)
 			{
 				base.remove(offs, len);
-				// Ordinary deletions do not recheck; only the removal caused by setting empty text
-				// does.
+				// Every removal rechecks, including the one caused by setting empty text.
 				if (this.owner.emptyTextPending)
 				{
 					this.owner.emptyTextPending = false;
-					this.owner.retestInput();
 				}
+				this.owner.retestInput();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
