@@ -156,11 +156,12 @@ namespace cytanor.lib.util {
         }
 
         /// <summary>
-        /// The writer is closed at the end. When the target is standard error, that closes
-        /// System.err as well.
+        /// The writer is closed at the end. When the target is standard error, it is only flushed
+        /// so System.err stays open.
         /// </summary>
         private void printThreadDump(){
-            var printWriter = new PrintWriter( createOutputStream() );
+            var outputStream = createOutputStream();
+            var printWriter = new PrintWriter( outputStream );
             // The stack traces are captured before the header is written, so they show the state
             // at the moment of detection.
             Map allStackTraces = Thread.getAllStackTraces();
@@ -198,7 +199,12 @@ namespace cytanor.lib.util {
                 }
             }
             printWriter.println( "End of thread dump" );
-            printWriter.close();
+            if ( outputStream == java.lang.System.err ){
+                printWriter.flush();
+            }
+            else{
+                printWriter.close();
+            }
         }
 
         /// <summary>
@@ -223,6 +229,14 @@ namespace cytanor.lib.util {
             }
             else{
                 defaultInstance.stop();
+                if ( defaultInstance.monitorThread != null ){
+                    try{
+                        defaultInstance.monitorThread.join();
+                    }
+                    catch ( InterruptedException ) {
+                        Thread.currentThread().interrupt();
+                    }
+                }
                 defaultInstance.reset();
             }
             defaultInstance.start( initialDelay );
@@ -341,8 +355,9 @@ namespace cytanor.lib.util {
                         }
                     }
                     // After a dump, the monitor waits one minute so an ongoing hang does not
-                    // produce a dump every interval.
-                    if ( detector.checkForDeadLock() ){
+                    // produce a dump every interval. A stopped monitor neither dumps nor waits, so
+                    // startMonitoring's join returns at once.
+                    if ( detector.running && detector.checkForDeadLock() ){
                         try{
                             Thread.sleep( 60000L );
                         }
