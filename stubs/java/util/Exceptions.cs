@@ -29,6 +29,10 @@ namespace java.util
         public virtual string getClassName() => className;
         public virtual string getKey() => key;
     }
+    public partial class IllformedLocaleException : java.lang.RuntimeException
+    {
+        public IllformedLocaleException(string message) : base(message) { }
+    }
     public partial class IllegalFormatException : java.lang.IllegalArgumentException
     {
         public IllegalFormatException() { }

@@ -146,9 +146,16 @@ namespace java.util
         {
             string language = "", region = "", variant = "";
             public Builder() { }
-            public Builder setLanguage(string l) { language = l ?? ""; return this; }
-            public Builder setRegion(string r) { region = r ?? ""; return this; }
-            public Builder setVariant(string v) { variant = v ?? ""; return this; }
+            // A subtag that is not well-formed BCP 47 throws, as the language, region and variant setters do.
+            static string Check(string v, string pattern, string what)
+            {
+                v ??= "";
+                if (v.Length > 0 && !global::System.Text.RegularExpressions.Regex.IsMatch(v, pattern)) throw new IllformedLocaleException("Ill-formed " + what + ": " + v);
+                return v;
+            }
+            public Builder setLanguage(string l) { language = Check(l, "^[A-Za-z]{2,8}$", "language"); return this; }
+            public Builder setRegion(string r) { region = Check(r, "^([A-Za-z]{2}|[0-9]{3})$", "region"); return this; }
+            public Builder setVariant(string v) { variant = Check(v, "^([0-9A-Za-z]{5,8}|[0-9][0-9A-Za-z]{3})([-_]([0-9A-Za-z]{5,8}|[0-9][0-9A-Za-z]{3}))*$", "variant"); return this; }
             public Builder setScript(string s) => this;
             public Builder setLocale(Locale l) { language = l.language; region = l.country; variant = l.variant; return this; }
             public Builder setLanguageTag(string tag) => setLocale(forLanguageTag(tag));

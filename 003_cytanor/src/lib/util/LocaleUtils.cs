@@ -97,7 +97,7 @@ namespace cytanor.lib.util
             {
                 return new global::java.lang.StringBuilder().append("The language '").append(language).append("' is unknown in locale '").append((object)locale).append("'").toString();
             }
-            if (country != null && !COUNTRIES.contains((object)country))
+            if (!string.IsNullOrEmpty(country) && !COUNTRIES.contains((object)country))
             {
                 return new global::java.lang.StringBuilder().append("The country '").append(country).append("' is unknown in locale '").append((object)locale).append("'").toString();
             }
@@ -126,6 +126,8 @@ namespace cytanor.lib.util
             {
                 int groupCount = matcher.groupCount();
                 global::java.util.Locale.Builder builder = new global::java.util.Locale.Builder();
+                try
+                {
                 if (groupCount > 0)
                 {
                     string language = matcher.group(1);
@@ -158,6 +160,10 @@ namespace cytanor.lib.util
                     }
                 }
                 return builder.build();
+                }
+                catch (global::java.util.IllformedLocaleException)
+                {
+                }
             }
             return global::java.util.Locale.getDefault();
         }
