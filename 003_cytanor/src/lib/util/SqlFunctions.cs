@@ -37,7 +37,7 @@ namespace cytanor.lib.util
             {
                 return true;
             }
-            string normalized = string.Join(" ", global::java.lang.String.instancehelper_split(upperSql, "[; '\"]"));
+            string normalized = string.Join(" ", global::java.lang.String.instancehelper_split(upperSql, "[;\\s'\"]+"));
             if (normalized.Contains(" DROP TABLE ") || normalized.Contains(" DELETE FROM "))
             {
                 return true;
