@@ -333,10 +333,10 @@ public static string encodeXML(string s)
   StringBuilder stringBuilder = null;
   for (int index = 0; index < java.lang.String.instancehelper_length(s); ++index)
   {
-    int ch = java.lang.String.instancehelper_charAt(s, index);
+    int ch = java.lang.String.instancehelper_codePointAt(s, index);
     // Control characters and everything outside printable ASCII become decimal character
-    // references. A character outside the BMP is written as two references, one for each
-    // surrogate.
+    // references. A character outside the BMP is written as one reference to its full code
+    // point.
     if (ch < 32 || ch == '<' || ch == '>' || ch == '&' || ch == '"' || ch > 126)
     {
       // On the first character that needs escaping, copy over the clean prefix seen so far. After
@@ -344,6 +344,8 @@ public static string encodeXML(string s)
       if (stringBuilder == null)
         stringBuilder = new StringBuilder().append(java.lang.String.instancehelper_substring(s, 0, index));
       stringBuilder.append("&#").append(ch).append(";");
+      if (java.lang.Character.charCount(ch) == 2)
+        ++index;
     }
     else if (stringBuilder != null)
     {
