@@ -24,7 +24,7 @@ namespace cytanor.logging
         private TraceCounter traceCounter;
 
         // Shared by all instances and replaced when the configured format changes.
-        // SimpleDateFormat is not thread-safe, so concurrent appends share one formatter.
+        // SimpleDateFormat is not thread-safe, so appends lock the formatter while formatting.
         private static DateFormat dateFormat;
 
         [LineNumberTable(new byte[] {159, 137, 66, 137, 140})]
@@ -47,7 +47,13 @@ namespace cytanor.logging
         [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
         private static void print([DynamicAnnotation(new object[]{(byte)64, "Ljavax/annotation/Nonnull;"})] PrintStream ps, string module, LogLevel level, string message, string logID)
         {
-            string text0 = new StringBuilder().append('[').append(module).append(',').append((object)level).append(',').append(FormattedLogStream.dateFormat.format(new java.util.Date())).append(',').append(logID).append("] ").toString();
+            DateFormat df = FormattedLogStream.dateFormat;
+            string stamp;
+            lock (df)
+            {
+                stamp = df.format(new java.util.Date());
+            }
+            string text0 = new StringBuilder().append('[').append(module).append(',').append((object)level).append(',').append(stamp).append(',').append(logID).append("] ").toString();
             StringTokenizer tokenizer = new StringTokenizer(message, "\n\r");
             while (tokenizer.hasMoreTokens())
             {
