@@ -33,6 +33,7 @@ namespace cytanor.mdns
 					while (keys.hasNext())
 					{
 						global::java.nio.channels.SelectionKey key = (global::java.nio.channels.SelectionKey)keys.next();
+						keys.remove();
 						((global::java.nio.Buffer)byteBuffer).clear();
 						((global::java.nio.channels.DatagramChannel)key.channel()).receive(byteBuffer);
 						// position() after receive() is the datagram length, so only received
@@ -93,9 +94,22 @@ namespace cytanor.mdns
 								string serviceType = (string)this.serviceTypes.get(record.getName());
 								if (serviceType != null)
 								{
-									// serviceListeners is read here without the lock taken by
-									// queryService and removeServiceListener.
-									global::java.util.Collection listeners = (global::java.util.Collection)this.serviceListeners.get(serviceType);
+									// serviceListeners is read here under the lock taken by
+									// queryService and removeServiceListener, and a copy is iterated.
+									global::java.util.Collection listeners;
+									global::System.Threading.Monitor.Enter((object)this.serviceListeners);
+									try
+									{
+										listeners = (global::java.util.Collection)this.serviceListeners.get(serviceType);
+										if (listeners != null)
+										{
+											listeners = new global::java.util.ArrayList(listeners);
+										}
+									}
+									finally
+									{
+										global::System.Threading.Monitor.Exit((object)this.serviceListeners);
+									}
 									if (listeners != null)
 									{
 										if (record is global::cytanor.mdns.record.SrvRecord)
