@@ -55,7 +55,7 @@ namespace cytanor.mdns.record
             // The class and TTL are read and thrown away.
             @in.readUnsignedShort();
             @in.readInt();
-            // The length of the record data. Only A, AAAA and unknown types check it or use it.
+            // The length of the record data. Only A, AAAA, TXT and unknown types check it or use it.
             int j = @in.readUnsignedShort();
             switch (i)
             { 
@@ -87,8 +87,11 @@ namespace cytanor.mdns.record
 
                 case Record.TYPE_TXT:
                     // Reads only the first length-prefixed string of the TXT data. Any further
-                    // strings are not consumed.
-                    return (new TxtRecord(s, @in.readUTF(@in.read())));
+                    // strings are skipped.
+                    int k = @in.read();
+                    TxtRecord txt = new TxtRecord(s, @in.readUTF(k));
+                    @in.skip(j - 1 - k);
+                    return txt;
 
                 case Record.TYPE_SRV:
                     // The order is priority, weight, port, then target name.
