@@ -214,8 +214,8 @@ namespace cytanor.notification
         [MethodImpl(MethodImplOptions.NoInlining)]
         public NotificationGeneratorCache()
         {
-            this.externalEvaluatedUsers = new HashMap();
-            this.webEvaluatedUsers = new HashMap();
+            this.externalEvaluatedUsers = Collections.synchronizedMap(new HashMap());
+            this.webEvaluatedUsers = Collections.synchronizedMap(new HashMap());
             this.generatorPeriods = new HashMap();
             // All entries live under the "notificationgeneratorcache" node, with
             // "generatorperiods.keys" holding the map from generator ID to period key.
