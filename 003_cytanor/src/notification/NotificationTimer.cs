@@ -40,7 +40,10 @@ namespace cytanor.notification
 				this.endTime = endTime;
 				// The task records itself at construction so unregisterTimedGenerator can cancel
 				// it before it runs.
-				timer.startTasks.put(generator.getId(), this);
+				lock (timer.startTasks)
+				{
+					timer.startTasks.put(generator.getId(), this);
+				}
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -58,7 +61,10 @@ namespace cytanor.notification
 				{
 					// The entry is removed first, so a later unregister does not cancel a task
 					// that has already run.
-					this.timer.startTasks.remove(this.generator.getId());
+					lock (this.timer.startTasks)
+					{
+						this.timer.startTasks.remove(this.generator.getId());
+					}
 					NotificationManager.getInstance().activateGenerator(this.generator);
 					DefaultTimer instance = DefaultTimer.getInstance();
 					NotificationTimer.PeriodEndTask task = new NotificationTimer.PeriodEndTask(this.timer, this.generator);
@@ -97,7 +103,10 @@ namespace cytanor.notification
 			{
 				this.timer = timer;
 				this.generator = generator;
-				timer.endTasks.put(generator.getId(), this);
+				lock (timer.endTasks)
+				{
+					timer.endTasks.put(generator.getId(), this);
+				}
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -116,7 +125,10 @@ namespace cytanor.notification
 			{
 				try
 				{
-					this.timer.endTasks.remove(this.generator.getId());
+					lock (this.timer.endTasks)
+					{
+						this.timer.endTasks.remove(this.generator.getId());
+					}
 					NotificationManager.getInstance().deactivateGenerator(this.generator.getId());
 					// After a window ends, the next one is scheduled. A missing next window, or
 					// one that ended before now, stops the cycle.
@@ -197,12 +209,20 @@ namespace cytanor.notification
 		})]
 		public virtual void unregisterTimedGenerator(GUID generatorId)
 		{
-			NotificationTimer.PeriodStartTask startTask = (NotificationTimer.PeriodStartTask)this.startTasks.remove(generatorId);
+			NotificationTimer.PeriodStartTask startTask;
+			lock (this.startTasks)
+			{
+				startTask = (NotificationTimer.PeriodStartTask)this.startTasks.remove(generatorId);
+			}
 			if (startTask != null)
 			{
 				startTask.cancel();
 			}
-			NotificationTimer.PeriodEndTask endTask = (NotificationTimer.PeriodEndTask)this.endTasks.remove(generatorId);
+			NotificationTimer.PeriodEndTask endTask;
+			lock (this.endTasks)
+			{
+				endTask = (NotificationTimer.PeriodEndTask)this.endTasks.remove(generatorId);
+			}
 			if (endTask != null)
 			{
 				endTask.cancel();
