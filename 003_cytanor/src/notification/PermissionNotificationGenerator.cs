@@ -129,15 +129,16 @@ namespace cytanor.notification
         public override Set getTargetUserIds(Set preFilteredUserIds)
         {
             // Returns the prefiltered set unchanged when the global flag is off, or when the group
-            // fetched by that key holds none of these permissions. Otherwise it collects members
-            // of active matching groups plus matching users.
+            // fetched by that key (all users) holds one of these permissions, as
+            // SystemPermissionChecker grants then. Otherwise it collects members of active
+            // matching groups plus matching users.
             UserGroupManager instance1 = UserGroupManager.getInstance();
             UserGroupInfo group = instance1.getGroup(UsersAndGroups.GROUP_ALLUSERS);
             List l = Arrays.asList((object[]) this.permissions);
-            // num is 1, meaning notify everyone prefiltered, when the flag is false or when no
+            // num is 1, meaning notify everyone prefiltered, when the flag is false or when a
             // permission of that group is in the list.
             int num = !((Boolean) SystemPermissionChecker.systemPermissionEnabled.@get()).booleanValue() ||
-                        !((Collection) group.getPermissions()).stream()
+                        ((Collection) group.getPermissions()).stream()
                         .anyMatch((Predicate) new PermissionNotificationGenerator.ContainsPermissionPredicate(l))
                         ? 1
                         : 0;
@@ -161,11 +162,11 @@ namespace cytanor.notification
             ((Set) hashSet1).retainAll((Collection) preFilteredUserIds);
             UserManager instance2 = UserManager.getInstance();
             SearchCommand userSearch = this.createSearchCommand(false);
-            // The prefilter goes in at index 0 of the OR expression, and user search hits are
-            // added without retainAll.
-            userSearch.getSearchExpression().@add(0, (object) new PrefilteredSearchExpression(preFilteredUserIds));
+            // User search hits are cut down to the prefiltered ids, like the group members above.
             Set simpleSearch2 = instance2.getSearchEngine().simpleSearch(userSearch);
-            ((Set) hashSet1).addAll((Collection) simpleSearch2);
+            HashSet hashSet2 = new HashSet((Collection) simpleSearch2);
+            ((Set) hashSet2).retainAll((Collection) preFilteredUserIds);
+            ((Set) hashSet1).addAll((Collection) hashSet2);
             return hashSet1;
         }
 
