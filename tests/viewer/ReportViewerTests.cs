@@ -155,5 +155,41 @@ namespace tests.viewer
             Assert.Equal(0, viewer.getReportViewCount());
             Assert.Empty(host.errors);
         }
+
+        // A report server's side of the viewer's requests: it keeps each request's command and answers with an error,
+        // as the report server does for a viewer command it does not know.
+        sealed class RefusingServer : javax.servlet.http.HttpServlet
+        {
+            internal readonly List<string> commands = new List<string>();
+            public override void service(javax.servlet.http.HttpServletRequest req, javax.servlet.http.HttpServletResponse res)
+            {
+                lock (commands) commands.Add(req.getParameter("cmd"));
+                res.sendError(500);
+            }
+        }
+
+        // Cancelling a report that a server renders sends the server the stop command, and a refusal leaves the cancel
+        // to finish.
+        [Fact]
+        public void StopIsSentToTheServer()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var host = new stubs.host.ServletHost("127.0.0.1", port);
+            var server = new RefusingServer();
+            host.setServlet("report", server);
+            host.start();
+            try
+            {
+                new URLRenderData("http://127.0.0.1:" + port + "/report?report=sales.rpt").stop();
+                Assert.Contains("stop", server.commands);
+            }
+            finally
+            {
+                host.stop();
+            }
+        }
     }
 }
