@@ -93,5 +93,22 @@ namespace tests.render
             engine.getArea(Engine.REPORT_HEADER).getSection(0).addText(0, 400, 6000, 400).addParagraph().addTextPart("Grüße Ørsted café");
             Assert.Contains("(Grüße Ørsted café)", ReportRun.File(ReportRun.Render(engine)));
         }
+
+        // 20-pt struck-through text: the line lies about 0.28 of the size above the baseline, as the viewer draws it.
+        [Fact]
+        public void PdfStrikesHorizontalTextThroughItsLowerHalf()
+        {
+            var engine = RenderDataCache.createEmptyEngine("pdf");
+            var part = engine.getArea(Engine.REPORT_HEADER).getSection(0).addText(0, 0, 6000, 400).addParagraph().addTextPart("Struck");
+            part.setStrikeout(true);
+            part.setFontSize(20);
+            var pdf = ReportRun.File(ReportRun.Render(engine));
+            int start = pdf.IndexOf("stream\n") + 7;
+            using var inflater = new System.IO.Compression.ZLibStream(new System.IO.MemoryStream(System.Text.Encoding.Latin1.GetBytes(pdf.Substring(start))), System.IO.Compression.CompressionMode.Decompress);
+            var content = new System.IO.StreamReader(inflater, System.Text.Encoding.Latin1).ReadToEnd();
+            double Y(string pattern) => double.Parse(Regex.Match(content, pattern).Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+            double above = Y(@"\S+ m\n\S+ ([\d.]+) l\nS") - Y(@"([\d.]+) Tm\n\(Struck\) Tj");
+            Assert.InRange(above / 20, 0.25, 0.32);
+        }
     }
 }
