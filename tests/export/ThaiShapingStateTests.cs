@@ -25,5 +25,14 @@ namespace tests.export
             // Latin text stays without rules.
             Assert.Same(ShapingState.ShapingRuleKind.None, Step(0, 'a').KX());
         }
+
+        // Shaped for a font's private-use glyphs: ญ + ุ keeps one vowel under the short ญ (variant 1), and sara uee
+        // after ป takes its left-shifted glyph (variant 2).
+        [Fact]
+        public void ShapingKeepsEachMarkOnceAndShiftsSaraUee()
+        {
+            Assert.Equal("\uF70F\u0E38", ThaiShaper.ShapeText("\u0E0D\u0E38", 1));
+            Assert.Equal("\u0E1B\uF888", ThaiShaper.ShapeText("\u0E1B\u0E37", 2));
+        }
     }
 }
