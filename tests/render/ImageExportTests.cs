@@ -64,5 +64,15 @@ namespace tests.render
             Assert.NotNull(reader.getCCVersion());
             Assert.Equal(Texts, ReportRun.Texts(java).Select(t => t.text));
         }
+
+        // A character outside the BMP (an emoji) is one character reference in the svg page, which XML parsers read.
+        [Fact]
+        public void SvgPagesKeepCharactersOutsideTheBmp()
+        {
+            var engine = RenderTests.SalesReport("svg");
+            engine.getArea(Engine.REPORT_FOOTER).getSection(0).addText(0, 0, 6000, 400).addParagraph().addTextPart("Total \U0001F600");
+            var svg = System.Xml.Linq.XDocument.Load(new System.IO.MemoryStream(ReportRun.Render(engine).getPageData(1)));
+            Assert.Contains("\U0001F600", string.Concat(svg.Descendants().Where(e => e.Name.LocalName == "text").Select(e => e.Value)));
+        }
     }
 }
