@@ -1,0 +1,28 @@
+using System.Linq;
+using cytanor.viewer;
+using Xunit;
+
+namespace tests.viewer
+{
+    // The editors the prompt dialog builds (ViewerHelpers.CreatePrompt) for a report's parameters.
+    public class PromptPanelTests
+    {
+        static T Find<T>(java.awt.Container parent) where T : java.awt.Component =>
+            parent.getComponents().Select(c => c is T t ? t : c is java.awt.Container k ? Find<T>(k) : null).FirstOrDefault(c => c != null);
+
+        // A parameter without default values (EngineRenderData passes the report prompt's null list on): a yes/no
+        // parameter offers false and true, a text parameter shows the value it already has (these editors need no dialog).
+        [Fact]
+        public void ParametersWithoutDefaultValuesGetTheirEditors()
+        {
+            var flag = new PromptData("flag", null, null, "Flag?", null, null, 8, true, false, false, true, false, false, "", null, null);
+            var choices = Find<javax.swing.JComboBox>((PromptPanel)ViewerHelpers.CreatePrompt(null, flag));
+            Assert.Equal(new object[] { java.lang.Boolean.FALSE, java.lang.Boolean.TRUE },
+                Enumerable.Range(0, choices.getItemCount()).Select(i => ((SinglePromptValue)choices.getItemAt(i)).getValue()));
+
+            var name = new PromptData("name", null, null, "Name?", null, null, 11, true, false, false, true, false, false, "", null, null);
+            name.setValues(new SinglePromptValue("Smith", "", 11));
+            Assert.Equal("Smith", ((PromptPanel)ViewerHelpers.CreatePrompt(null, name)).getText());
+        }
+    }
+}
