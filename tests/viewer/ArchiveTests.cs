@@ -131,5 +131,35 @@ namespace tests.viewer
             zip.finish();
             Assert.Throws<ViewerException>(() => ArchiveVersionInfo.h(new java.io.ByteArrayInputStream(empty.toByteArray())));
         }
+
+        sealed class Host : SwingViewerContext
+        {
+            internal readonly List<System.Exception> errors = new List<System.Exception>();
+            internal Host() : base((SwingReportViewer)null) { }
+            public override void showError(System.Exception e, object source) { lock (errors) errors.Add(e); }
+        }
+
+        // The viewer's "open" action loads the file in a LoadReportProgress: an archive it can't read ends that
+        // progress as failed, with the reason, and adds no view.
+        [Fact]
+        public void OpeningAnUnreadableArchiveEndsTheLoadAsFailed()
+        {
+            var empty = new java.io.ByteArrayOutputStream();
+            var zip = new java.util.zip.ZipOutputStream(empty);
+            zip.putNextEntry(new java.util.zip.ZipEntry("grouptree"));
+            zip.closeEntry();
+            zip.finish();
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(file, empty.toByteArray());
+            var host = new Host();
+            var viewer = new SwingReportViewer(host);
+            var load = new LoadReportProgress(viewer, new java.io.File(file));
+            load.setIndeterminate(true);
+            load.startProgress();
+            for (int i = 0; i < 300 && !load.isFinished(); i++) System.Threading.Thread.Sleep(50);
+            Assert.Equal(Progress.STATUS_ERROR, load.getStatus());
+            Assert.Equal(java.lang.Throwable.instancehelper_getMessage(Assert.Single(host.errors)), load.getErrorMessage());
+            Assert.Equal(0, viewer.getReportViewCount());
+        }
     }
 }
