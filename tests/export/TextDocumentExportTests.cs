@@ -53,6 +53,32 @@ namespace tests.export
             Assert.Equal("Sales report|Alpha|12|Beta|30|Gamma|7", string.Join("|", texts));
         }
 
+        // A picture given as GIF bytes: RTF readers take only PNG and JPEG data, so the picture goes out as PNG data
+        // under its \pngblip.
+        [Fact]
+        public void RtfWritesAGifPictureAsPng()
+        {
+            var engine = RenderTests.SalesReport("rtf");
+            var image = new java.awt.image.BufferedImage(20, 10, java.awt.image.BufferedImage.TYPE_INT_RGB);
+            var gif = new java.io.ByteArrayOutputStream();
+            javax.imageio.ImageIO.write(image, "gif", gif);
+            engine.getArea(Engine.REPORT_HEADER).getSection(0).addPicture(0, 500, 1500, 750, gif.toByteArray());
+            var blips = Regex.Matches(ReportRun.File(ReportRun.Render(engine)), @"\\(\w+)blip\s+([0-9A-F]{8})").Select(m => m.Groups[1].Value + " " + m.Groups[2].Value);
+            Assert.Equal(new[] { "png 89504E47" }, blips);
+        }
+
+        // A link target holding quotes: the field instruction, read as RTF and then as a field code, gives the target.
+        [Fact]
+        public void RtfHyperlinkInstructionHoldsTheWholeTarget()
+        {
+            const string url = "http://intranet/search?q=\"sales report\"";
+            var engine = RenderTests.SalesReport("rtf");
+            ((Text)engine.getArea(Engine.REPORT_HEADER).getSection(0).getElements()[0]).setHyperlinkUrl(url);
+            var instruction = Regex.Replace(Regex.Match(ReportRun.File(ReportRun.Render(engine)), @"\\fldinst \{(.*?)\}\}\n\{\\fldrslt", RegexOptions.Singleline).Groups[1].Value, @"\\([\\{}])", "$1");
+            var target = Regex.Match(instruction, @"^ HYPERLINK ""((?:\\.|[^""\\])*)""$").Groups[1].Value;
+            Assert.Equal(url, Regex.Replace(target, @"\\(.)", "$1"));
+        }
+
         [Fact]
         public void XmlNamesTheFieldsOfItsTexts()
         {
