@@ -324,6 +324,9 @@ namespace cytanor.report.renderer.rtf
             {
                 this.encoder.SetPolyFillMode(true);
             }
+            // The paint is sent again for every fill: ApplyPaintAndStroke returns 0 for an unchanged
+            // paint, so a second fill in the same colour would otherwise be refused.
+            MarkPaintDirty();
             int num = ApplyPaintAndStroke(1);
             switch (num)
             {
