@@ -204,6 +204,24 @@ namespace tests.render
             Assert.Equal(expected, ReportRun.PdfTexts(ReportRun.File(Render("pdf"))).TakeLast(2).Select(t => t.Replace("\\", "")));
         }
     
+        // The second smallest and the second largest of the amounts 4, 10, 4 and 10 in the report footer: equal values
+        // count once.
+        [Theory]
+        [InlineData(SummaryField.NTH_SMALLEST, "10")]
+        [InlineData(SummaryField.NTH_LARGEST, "4")]
+        public void NthSmallestAndLargestCountEqualValuesOnce(int operation, string expected)
+        {
+            var engine = RenderDataCache.createEmptyEngine("java");
+            var table = engine.getDatabaseTables().getDatasource(0).createTableSource("Sales", "Sales");
+            table.addColumn("amount", Field.NUMBER, null);
+            var summary = engine.getFields().addSummaryField(table.getDatabaseField("amount"), operation, "summary");
+            summary.setSummaryNth(2);
+            engine.getArea(Engine.REPORT_FOOTER).getSection(0).addFieldElement(summary, 0, 0, 2000, 300);
+            engine.setData(new[] { "Sales.amount" }, new[] { 4, 10, 4, 10 }.Select(a => new object[] { java.lang.Integer.valueOf(a) }).ToArray());
+
+            Assert.Equal(expected, ReportRun.Texts(ReportRun.Render(engine).getPageData(1)).Last().text);
+        }
+
         // A data source configuration for the PostgreSQL server .ci/run starts, once the statements have run there.
         internal static cytanor.report.config.datasource.DataSourceConfiguration PostgresConfiguration(string name, params string[] statements)
         {
