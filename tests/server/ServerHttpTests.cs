@@ -44,6 +44,23 @@ namespace tests.server
             }
         }
 
+        // The error page a request for a missing report gets (as the servlets send it) shows the request's values as
+        // text: the format, and the report's name in the stack trace.
+        [Fact]
+        public void TheErrorPageShowsTheRequestsValuesAsText()
+        {
+            cytanor.report.RenderDataCache.createEmptyEngine("java"); // the reporting server started, as a request starts it
+            var parameters = new java.util.Properties();
+            parameters.setProperty("report", "file:/no&such.rpt");
+            parameters.setProperty("format", "x<y & z");
+
+            string page = Encoding.UTF8.GetString(cytanor.report.util.RuntimeUtilities.getErrorData(new java.io.FileNotFoundException("/no&such.rpt"), parameters));
+
+            Assert.Contains("<td>x&lt;y &amp; z</td>", page);
+            Assert.Contains("FileNotFoundException: /no&amp;such.rpt", page);
+            Assert.DoesNotContain("&such", page);
+        }
+
         [System.Runtime.InteropServices.DllImport("libc", SetLastError = true)]
         private static extern int kill(int pid, int signal);
 
