@@ -61,6 +61,20 @@ namespace tests.server
             Assert.DoesNotContain("&such", page);
         }
 
+        // A request for a report by its export's name under the application's context (as the report servlet resolves
+        // it) asks for the report of that name, without the context, in that export format.
+        [Fact]
+        public void AReportNamedByItsExportUnderTheContextIsFound()
+        {
+            var parameters = new java.util.Properties();
+            parameters.setProperty("report", "/reports/sales.pdf");
+            parameters.setProperty("application_context", "/reports");
+
+            Assert.Equal("rpt", cytanor.report.servlets.ReportUrlResolver.ResolveReportName(parameters));
+            Assert.Equal("sales.rpt", parameters.getProperty("report"));
+            Assert.Equal("pdf", parameters.getProperty("init"));
+        }
+
         [System.Runtime.InteropServices.DllImport("libc", SetLastError = true)]
         private static extern int kill(int pid, int signal);
 
