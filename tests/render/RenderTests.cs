@@ -222,6 +222,36 @@ namespace tests.render
             Assert.Equal(expected, ReportRun.Texts(ReportRun.Render(engine).getPageData(1)).Last().text);
         }
 
+        // A subreport in the details, linked by region, grouped by product, with the group selection {sum of amount} > 10:
+        // for each region, its products whose orders sum to more than 10.
+        [Fact]
+        public void LinkedSubreportPrintsTheGroupsItsGroupSelectionKeeps()
+        {
+            var engine = RenderDataCache.createEmptyEngine("java");
+            var regions = engine.getDatabaseTables().getDatasource(0).createTableSource("Regions", "Regions");
+            regions.addColumn("region", Field.STRING, null);
+            engine.getArea(Engine.DETAILS).getSection(0).addFieldElement(regions.getDatabaseField("region"), 0, 0, 3000, 300);
+            var subreport = engine.getArea(Engine.DETAILS).getSection(0).addSubreport(0, 300, 8000, 1000);
+            var sub = subreport.getEngine();
+            var orders = sub.getDatabaseTables().getDatasource(0).createTableSource("Orders", "Orders");
+            orders.addColumn("region", Field.STRING, null);
+            orders.addColumn("product", Field.STRING, null);
+            orders.addColumn("amount", Field.NUMBER, null);
+            var group = sub.CreateGroup(orders.getDatabaseField("product"));
+            group.Header.getSection(0).addFieldElement(sub.getFields().AddGroupNameField(group), 0, 0, 3000, 300);
+            var sum = sub.getFields().addSummaryField(orders.getDatabaseField("amount"), SummaryField.SUM, "total");
+            sum.setGroup(group);
+            group.Footer.getSection(0).addFieldElement(sum, 3200, 0, 2000, 300);
+            sub.setGF("Sum({Orders.amount}, {Orders.product}) > 10");
+            subreport.addSubreportLink(regions.getDatabaseField("region"), orders.getDatabaseField("region"), true);
+            engine.setData(new[] { "Regions.region" }, new object[][] { new object[] { "East" }, new object[] { "West" } });
+            object[] Row(string region, string product, int amount) => new object[] { region, product, java.lang.Integer.valueOf(amount) };
+            sub.setData(new[] { "Orders.region", "Orders.product", "Orders.amount" }, new object[][] {
+                Row("East", "A", 5), Row("West", "B", 20), Row("East", "B", 30), Row("West", "A", 3), Row("East", "C", 40) });
+
+            Assert.Equal("East|B|30|C|40|West|B|20", ReportRun.AllTexts(ReportRun.Render(engine)));
+        }
+
         // A data source configuration for the PostgreSQL server .ci/run starts, once the statements have run there.
         internal static cytanor.report.config.datasource.DataSourceConfiguration PostgresConfiguration(string name, params string[] statements)
         {
