@@ -53,6 +53,22 @@ namespace tests.spreadsheet
             Assert.Equal(Amounts, cells.Where(c => (string)c.Attribute(office + "value-type") == "float").Select(c => (double)c.Attribute(office + "value")));
         }
 
+        // A cell distribution that places text boxes late (linebreak) still exports a field whose value is blank.
+        [Fact]
+        public void OdsWithLateTextBoxesTakesABlankField()
+        {
+            var engine = tests.render.RenderTests.SalesReport("ods");
+            engine.setData(new[] { "Sales.name", "Sales.amount" }, new object[][] {
+                new object[] { "Alpha", java.lang.Integer.valueOf(12) }, new object[] { " ", java.lang.Integer.valueOf(30) }, new object[] { "Gamma", java.lang.Integer.valueOf(7) } });
+            var props = new java.util.Properties();
+            props.setProperty("celldistribution", "linebreak");
+            engine.setUserProperties(props);
+            using var zip = new ZipArchive(new MemoryStream(System.Text.Encoding.Latin1.GetBytes(ReportRun.File(ReportRun.Render(engine)))));
+            XNamespace table = "urn:oasis:names:tc:opendocument:xmlns:table:1.0";
+            var cells = XDocument.Load(zip.GetEntry("content.xml").Open()).Descendants(table + "table-cell").Select(c => c.Value).Where(v => v.Trim() != "");
+            Assert.Equal(new[] { "Sales report", "Alpha", "12", "30", "Gamma", "7" }, cells);
+        }
+
         // The workbook stream (sector 0 of the compound file) holds the header and names as labels, the amounts as numbers.
         [Fact]
         public void XlsHoldsLabelsAndNumbers()
