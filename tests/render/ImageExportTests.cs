@@ -49,6 +49,19 @@ namespace tests.render
             Assert.Equal(0, Ink(page, 0, 2000, 10800, 12400));  // nothing between
         }
 
+        // A background with some transparency (white at alpha 191: report colours keep alpha inverted in the top byte)
+        // stays translucent in a png, which has an alpha channel.
+        [Fact]
+        public void PngKeepsATranslucentBackground()
+        {
+            var engine = RenderTests.SalesReport("png");
+            var props = new java.util.Properties();
+            props.setProperty("background", "0x40FFFFFF");
+            engine.setUserProperties(props);
+            using var page = SKBitmap.Decode(ReportRun.Render(engine).getPageData(1));
+            Assert.Equal(new SKColor(255, 255, 255, 191), page.GetPixel(10, 10));
+        }
+
         [Fact]
         public void SvgAndJavaPagesHoldTheTexts()
         {
