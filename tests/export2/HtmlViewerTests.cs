@@ -30,6 +30,17 @@ namespace tests.export2
             Assert.Throws<java.lang.IllegalArgumentException>(() => tree.ResolveStyle(0, "1", "x", ""));
         }
 
+        // A group at a level above the first one seen (level 2, then 1) becomes a top node too, and the groups below it
+        // nest under it.
+        [Fact]
+        public void GroupTreeTakesALevelAboveTheFirst()
+        {
+            IHtmlTagWriter tree = new GroupTreeBuilder();
+            Assert.Equal("G1", tree.ResolveStyle(2, "1", "Intro", ""));
+            Assert.Equal("G2", tree.ResolveStyle(1, "2", "East", ""));
+            Assert.Equal("G2-1", tree.ResolveStyle(2, "2", "Widget", ""));
+        }
+
         // The viewer page (viewer/viewer.html beside HtmlDocumentWriter) takes the theme, the
         // report's parameters and the combined script at its placeholders; every script the
         // combined file lists is found beside HTMLViewer, and addI18n, which the server appends
