@@ -49,6 +49,19 @@ namespace tests.render
             Assert.Equal(0, Ink(page, 0, 2000, 10800, 12400));  // nothing between
         }
 
+        // A background with some transparency (white at alpha 191: report colours keep alpha inverted in the top byte)
+        // stays translucent in a png, which has an alpha channel.
+        [Fact]
+        public void PngKeepsATranslucentBackground()
+        {
+            var engine = RenderTests.SalesReport("png");
+            var props = new java.util.Properties();
+            props.setProperty("background", "0x40FFFFFF");
+            engine.setUserProperties(props);
+            using var page = SKBitmap.Decode(ReportRun.Render(engine).getPageData(1));
+            Assert.Equal(new SKColor(255, 255, 255, 191), page.GetPixel(10, 10));
+        }
+
         [Fact]
         public void SvgAndJavaPagesHoldTheTexts()
         {
@@ -63,6 +76,16 @@ namespace tests.render
             Assert.False(reader.VF());
             Assert.NotNull(reader.getCCVersion());
             Assert.Equal(Texts, ReportRun.Texts(java).Select(t => t.text));
+        }
+
+        // A character outside the BMP (an emoji) is one character reference in the svg page, which XML parsers read.
+        [Fact]
+        public void SvgPagesKeepCharactersOutsideTheBmp()
+        {
+            var engine = RenderTests.SalesReport("svg");
+            engine.getArea(Engine.REPORT_FOOTER).getSection(0).addText(0, 0, 6000, 400).addParagraph().addTextPart("Total \U0001F600");
+            var svg = System.Xml.Linq.XDocument.Load(new System.IO.MemoryStream(ReportRun.Render(engine).getPageData(1)));
+            Assert.Contains("\U0001F600", string.Concat(svg.Descendants().Where(e => e.Name.LocalName == "text").Select(e => e.Value)));
         }
     }
 }

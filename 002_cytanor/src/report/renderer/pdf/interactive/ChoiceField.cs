@@ -54,7 +54,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			{
 				// The value and the options are written raw between parentheses with no escaping,
 				// so parentheses or backslashes in them would break the string.
-				ms.writeASCII("/V(" + selectedValue);
+				ms.writeASCII("/V(" + selectedValue + ")");
 				ms.write(10);
 			}
 			string[] array = GetOptions();
@@ -75,7 +75,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			// Only indexed fields get a /TU tooltip, which is the partial name.
 			if (GetIndex() != -1)
 			{
-				ms.writeASCII("/TU(" + GetPartialName() + ")");
+				ms.writeASCII("/TU(" + EscapeLiteral(GetPartialName()) + ")");
 				ms.write(10);
 			}
 			// Requires Layout to have run first, since fontLayout is set only there.

@@ -66,8 +66,8 @@ public class ChoiceField2 : WidgetAnnotation
 		// /V is written only for a value that appears in the options.
 		if (IsValueInOptions())
 		{
-			// No closing parenthesis is appended after the value.
-			stream.writeASCII(new StringBuilder().append("/V(").append(selectedValue).toString());
+			// The value is written inside parentheses as a PDF string.
+			stream.writeASCII(new StringBuilder().append("/V(").append(selectedValue).append(")").toString());
 			stream.write(10);
 		}
 		string[] array = GetOptions();
@@ -90,7 +90,7 @@ public class ChoiceField2 : WidgetAnnotation
 		int num = GetIndex();
 		if (num != -1)
 		{
-			stream.writeASCII(new StringBuilder().append("/TU(").append(GetPartialName()).append(")").toString());
+			stream.writeASCII(new StringBuilder().append("/TU(").append(EscapeLiteral(GetPartialName())).append(")").toString());
 			stream.write(10);
 		}
 		// Needs fontLayout, which only Layout sets; if it hasn't run, this throws a

@@ -47,9 +47,9 @@ namespace cytanor.report.renderer.pdf.interactive
 			base.WriteBody(ms);
 			if (value != null)
 			{
-				// The value goes inside a PDF literal string unescaped, so parentheses or
-				// backslashes in it change the string.
-				ms.writeASCII("/V(" + value);
+				// The value goes inside a PDF literal string, so backslashes and parentheses
+				// in it are escaped first.
+				ms.writeASCII("/V(" + value.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)"));
 				ms.write(41);
 				ms.write(10);
 			}
@@ -61,7 +61,7 @@ namespace cytanor.report.renderer.pdf.interactive
 				ms.write(10);
 				// The tooltip reuses the partial name and is written only for fields with a
 				// structure index.
-				ms.writeASCII("/TU(" + GetPartialName() + ")");
+				ms.writeASCII("/TU(" + EscapeLiteral(GetPartialName()) + ")");
 				ms.write(10);
 			}
 			// Layout must run before this, since font is set only there.
