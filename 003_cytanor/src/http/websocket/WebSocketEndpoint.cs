@@ -114,14 +114,14 @@ namespace cytanor.http.websocket
 			{
 				java.net.URI requestURI = connection.getSession().getRequestURI();
 				javax.servlet.http.HttpSession activeHttpSession = connection.getActiveHttpSession();
-				string s = new global::java.lang.StringBuilder().append(activeHttpSession == null ? null : activeHttpSession.getAttribute("RemoteAddr")).append(" \"WSCLOSE ").append(requestURI.getPath()).append(" ").append(global::java.lang.String.instancehelper_toUpperCase(requestURI.getScheme())).append("/")
+				string s = new global::java.lang.StringBuilder().append(activeHttpSession?.getAttribute("RemoteAddr")).append(" \"WSCLOSE ").append(requestURI.getPath()).append(" ").append(global::java.lang.String.instancehelper_toUpperCase(requestURI.getScheme())).append("/")
 					.append(connection.getSession().getProtocolVersion())
 					.append("\" ")
 					.append(closeReason.getCloseCode().getCode())
 					.append(" -1 \"")
 					.append(connection.getPollingID())
 					.append("\" \"")
-					.append(activeHttpSession == null ? null : activeHttpSession.getAttribute("user-agent"))
+					.append(activeHttpSession?.getAttribute("user-agent"))
 					.append("\"")
 					.toString();
 				WebSocketServlet.LOGGER.info(s);
@@ -188,12 +188,12 @@ namespace cytanor.http.websocket
 			{
 				java.net.URI requestURI = websocketConnection.getSession().getRequestURI();
 				javax.servlet.http.HttpSession activeHttpSession = websocketConnection.getActiveHttpSession();
-				string s = new global::java.lang.StringBuilder().append(activeHttpSession == null ? null : activeHttpSession.getAttribute("RemoteAddr")).append(" \"WSOPEN ").append(requestURI.getPath()).append(" ").append(global::java.lang.String.instancehelper_toUpperCase(requestURI.getScheme())).append("/")
+				string s = new global::java.lang.StringBuilder().append(activeHttpSession?.getAttribute("RemoteAddr")).append(" \"WSOPEN ").append(requestURI.getPath()).append(" ").append(global::java.lang.String.instancehelper_toUpperCase(requestURI.getScheme())).append("/")
 					.append(websocketConnection.getSession().getProtocolVersion())
 					.append("\" -1 -1 \"")
 					.append(websocketConnection.getPollingID())
 					.append("\" \"")
-					.append(activeHttpSession == null ? null : activeHttpSession.getAttribute("user-agent"))
+					.append(activeHttpSession?.getAttribute("user-agent"))
 					.append("\"")
 					.toString();
 				WebSocketServlet.LOGGER.info(s);

@@ -106,7 +106,7 @@ namespace cytanor.http.websocket {
                             URI requestURI = session.getRequestURI();
                             HttpSession activeHttpSession = websocketConnection.getActiveHttpSession();
                             String message = new java.lang.StringBuilder()
-                                .append(activeHttpSession == null ? null : activeHttpSession.getAttribute("RemoteAddr"))
+                                .append(activeHttpSession?.getAttribute("RemoteAddr"))
                                 .append(" \"WSIN ")
                                 .append(@event)
                                 .append("@")
@@ -118,7 +118,7 @@ namespace cytanor.http.websocket {
                                 .append("\" -1 -1 \"")
                                 .append(websocketConnection.getPollingID())
                                 .append("\" \"")
-                                .append(activeHttpSession == null ? null : activeHttpSession.getAttribute("user-agent"))
+                                .append(activeHttpSession?.getAttribute("user-agent"))
                                 .append("\"")
                                 .toString();
                             WebSocketServlet.LOGGER.info(message);
@@ -373,7 +373,7 @@ namespace cytanor.http.websocket {
                         URI requestURI = websocketConnection.getSession().getRequestURI();
                         HttpSession activeHttpSession = websocketConnection.getActiveHttpSession();
                         String message = new java.lang.StringBuilder()
-                            .append(activeHttpSession == null ? null : activeHttpSession.getAttribute("RemoteAddr"))
+                            .append(activeHttpSession?.getAttribute("RemoteAddr"))
                             .append(" \"WSIN ")
                             .append(stringBuilder.toString())
                             .append("@")
@@ -385,7 +385,7 @@ namespace cytanor.http.websocket {
                             .append("\" -1 -1 \"")
                             .append(websocketConnection.getPollingID())
                             .append("\" \"")
-                            .append(activeHttpSession == null ? null : activeHttpSession.getAttribute("user-agent"))
+                            .append(activeHttpSession?.getAttribute("user-agent"))
                             .append("\"")
                             .toString();
                         WebSocketServlet.LOGGER.info(message);

@@ -68,7 +68,7 @@ namespace cytanor.http.websocket
 			{
 				URI requestURI = getSession().getRequestURI();
 				HttpSession activeHttpSession = getActiveHttpSession();
-				string text = new StringBuilder().append(activeHttpSession == null ? null : activeHttpSession.getAttribute("RemoteAddr")).append(" \"WSOUT ").append(eventName).append("@").append(requestURI.getPath())
+				string text = new StringBuilder().append(activeHttpSession?.getAttribute("RemoteAddr")).append(" \"WSOUT ").append(eventName).append("@").append(requestURI.getPath())
 					.append(" ")
 					.append(global::java.lang.String.instancehelper_toUpperCase(requestURI.getScheme()))
 					.append("/")
@@ -76,7 +76,7 @@ namespace cytanor.http.websocket
 					.append("\" -1 -1 \"")
 					.append(getPollingID())
 					.append("\" \"")
-					.append(activeHttpSession == null ? null : activeHttpSession.getAttribute("user-agent"))
+					.append(activeHttpSession?.getAttribute("user-agent"))
 					.append("\"")
 					.toString();
 				WebSocketServlet.LOGGER.info(text);

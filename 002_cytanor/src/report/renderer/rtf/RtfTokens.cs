@@ -182,37 +182,10 @@ namespace cytanor.report.renderer.rtf
 			// braces.
 			ms.write(HyperlinkFieldStartToken);
 			ms.write(HyperlinkInstructionToken);
-			// The target goes between the quotes with its quotes, braces and backslashes escaped.
-			ms.write(BaseUtils.getBytes(EscapeHyperlinkTarget(str)));
+			// The target goes between the quotes with its backslashes and quotes escaped for the
+			// field, then written as RTF text.
+			RtfWriter2.WriteText(ms, str.Replace("\\", "\\\\").Replace("\"", "\\\""));
 			ms.write(HyperlinkResultStartToken);
-		}
-
-		private static string EscapeHyperlinkTarget(string str)
-		{
-			System.Text.StringBuilder sb = new System.Text.StringBuilder();
-			for (int i = 0; i < java.lang.String.instancehelper_length(str); i++)
-			{
-				char c = java.lang.String.instancehelper_charAt(str, i);
-				switch (c)
-				{
-				case '\\':
-					sb.Append("\\\\\\\\");
-					break;
-				case '"':
-					sb.Append("\\\\\"");
-					break;
-				case '{':
-					sb.Append("\\{");
-					break;
-				case '}':
-					sb.Append("\\}");
-					break;
-				default:
-					sb.Append(c);
-					break;
-				}
-			}
-			return sb.ToString();
 		}
 
 		[LineNumberTable(new byte[]

@@ -114,7 +114,7 @@ namespace cytanor.config.structure.provider
 			string value = this.settings.getValue(key);
 			// Addresses are separated by semicolons; empty pieces between consecutive separators
 			// are skipped by StringTokenizer, so ";;" adds no message.
-			StringTokenizer stringTokenizer = new StringTokenizer((value == null) ? "" : value, ";");
+			StringTokenizer stringTokenizer = new StringTokenizer(value ?? "", ";");
 			while (stringTokenizer.hasMoreTokens())
 			{
 				string token = stringTokenizer.nextToken();
@@ -225,7 +225,7 @@ namespace cytanor.config.structure.provider
 		{
 			try
 			{
-				BigDecimal bigDecimal = new BigDecimal((value == null) ? "" : value);
+				BigDecimal bigDecimal = new BigDecimal(value ?? "");
 				// BigDecimal compares exactly, so "10.5" against max 10 fails and no precision is
 				// lost for large long bounds; a null value is read as "", which throws a
 				// NumberFormatException that is reported below.
@@ -935,7 +935,7 @@ namespace cytanor.config.structure.provider
 		{
 			try
 			{
-				double num = java.lang.Double.parseDouble((value == null) ? "" : value);
+				double num = java.lang.Double.parseDouble(value ?? "");
 				bool flag = num < min;
 				if (flag)
 				{

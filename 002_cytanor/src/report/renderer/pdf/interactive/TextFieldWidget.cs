@@ -49,7 +49,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			{
 				// The value goes inside a PDF literal string, so backslashes and parentheses
 				// in it are escaped first.
-				ms.writeASCII("/V(" + value.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)"));
+				ms.writeASCII("/V(" + EscapeLiteral(value));
 				ms.write(41);
 				ms.write(10);
 			}

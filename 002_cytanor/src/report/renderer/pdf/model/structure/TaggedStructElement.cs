@@ -70,10 +70,10 @@ namespace cytanor.report.renderer.pdf.model.structure
 			if (this.GetLabel() != null)
 			{
 				ms.writeASCII("/ActualText ");
-				ms.writeASCII(TaggedStructElement.ToPdfTextString(this.GetLabel()));
+				TaggedStructElement.WriteTextString(ms, this.GetLabel());
 				ms.write(10);
 				ms.writeASCII("/Alt ");
-				ms.writeASCII(TaggedStructElement.ToPdfTextString(this.GetLabel()));
+				TaggedStructElement.WriteTextString(ms, this.GetLabel());
 				ms.write(10);
 			}
 			base.WriteBody(ms);
@@ -92,14 +92,11 @@ namespace cytanor.report.renderer.pdf.model.structure
 			ms.write(this.GetReference());
 		}
 
-		private static string ToPdfTextString(string text)
+		private static void WriteTextString(MemoryStream ms, string text)
 		{
-			System.Text.StringBuilder sb = new System.Text.StringBuilder("<FEFF");
-			foreach (char c in text)
-			{
-				sb.Append(((int)c).ToString("X4"));
-			}
-			return sb.Append('>').ToString();
+			ms.writeASCII("<FEFF");
+			ms.writeBytesAsHexString(System.Text.Encoding.BigEndianUnicode.GetBytes(text));
+			ms.write(62);
 		}
 
 		private StructTreeRoot.StructureRole role;
