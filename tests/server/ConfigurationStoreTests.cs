@@ -10,9 +10,7 @@ namespace tests.server
         [Fact]
         public void StoringUnderTheCurrentNameKeepsItCurrentWithTheStoredValues()
         {
-            var manager = cytanor.plugin.ServerPluginManager.getInstance();
-            if (manager.getState() == cytanor.plugin.ServerPluginManager.ServerPluginManagerState.PRE_INIT)
-                manager.init((string)null);
+            ServerSetup.Start();
             var configs = cytanor.config.ConfigurationManager.getInstance();
             var previous = configs.getCurrent();
             string name = "temp store " + DateTime.Now.Ticks;

@@ -15,9 +15,7 @@ namespace tests.server
         [Fact]
         public void MasterWithTheMasterPasswordLogsInTheMasterAccountOthersAreRefused()
         {
-            var manager = cytanor.plugin.ServerPluginManager.getInstance();
-            if (manager.getState() == cytanor.plugin.ServerPluginManager.ServerPluginManagerState.PRE_INIT)
-                manager.init((string)null);
+            ServerSetup.Start();
             var configs = cytanor.config.ConfigurationManager.getInstance();
             var previous = configs.getCurrent();
             // As the start does with -Dcc:master.password=...: a temporary copy of the configuration.

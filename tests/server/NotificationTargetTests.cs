@@ -12,9 +12,7 @@ namespace tests.server
         [Fact]
         public void APermissionNotificationSkipsAStandardAccount()
         {
-            var manager = cytanor.plugin.ServerPluginManager.getInstance();
-            if (manager.getState() == cytanor.plugin.ServerPluginManager.ServerPluginManagerState.PRE_INIT)
-                manager.init((string)null);
+            ServerSetup.Start();
             var configs = cytanor.config.ConfigurationManager.getInstance();
             var previous = configs.getCurrent();
             var temp = configs.create(4, "temp systempermission " + DateTime.Now.Ticks);

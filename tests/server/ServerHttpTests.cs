@@ -26,9 +26,7 @@ namespace tests.server
         [Fact]
         public void TheWebSocketAnswersPingWithPongAndAnUnknownEventWithTheError()
         {
-            var manager = cytanor.plugin.ServerPluginManager.getInstance();
-            if (manager.getState() == cytanor.plugin.ServerPluginManager.ServerPluginManagerState.PRE_INIT)
-                manager.init((string)null);
+            ServerSetup.Start();
             string server = "127.0.0.1:" + ServerSetup.Port;
             foreach (string path in new[] { "/websocket", "/public/websocket" })
             {
@@ -49,7 +47,7 @@ namespace tests.server
         [Fact]
         public void TheErrorPageShowsTheRequestsValuesAsText()
         {
-            cytanor.report.RenderDataCache.createEmptyEngine("java"); // the reporting server started, as a request starts it
+            ServerSetup.Start();
             var parameters = new java.util.Properties();
             parameters.setProperty("report", "file:/no&such.rpt");
             parameters.setProperty("format", "x<y & z");

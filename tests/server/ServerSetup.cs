@@ -2,11 +2,14 @@
 
 namespace tests.server
 {
-    // The plugin manager is one per process: whichever test starts it first (a report engine, whose start makes
-    // the reporting plugin the core, or the web server test), its web server plugin listens on this free port.
+    // The plugin manager is one per process, and its web server plugin listens on this free port.
     internal static class ServerSetup
     {
         internal static int Port;
+
+        // Starts the server as the program does: the first report engine's start makes the reporting plugin the
+        // core (its decoders, settings and servlets), and the plugin manager then starts the web server plugin.
+        internal static void Start() => cytanor.report.RenderDataCache.createEmptyEngine("java");
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Init()

@@ -11,9 +11,8 @@ namespace tests.server
         public void PluginManagerStartsTheWebServerPluginWhichServesHttp()
         {
             int port = ServerSetup.Port;
+            ServerSetup.Start();
             var manager = cytanor.plugin.ServerPluginManager.getInstance();
-            if (manager.getState() == cytanor.plugin.ServerPluginManager.ServerPluginManagerState.PRE_INIT)
-                manager.init((string)null);
             Assert.True(manager.isPluginLoaded("webserver"));
 
             using var http = new HttpClient();
