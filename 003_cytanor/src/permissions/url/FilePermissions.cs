@@ -86,7 +86,7 @@ namespace cytanor.permissions.url
 				}
 				written = false;
 			}
-			if (written)
+			if (written && cytanor.permissions.url.FilePermissions.deleteOldPermissionFiles)
 			{
 				try
 				{
