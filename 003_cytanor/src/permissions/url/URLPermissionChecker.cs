@@ -177,7 +177,7 @@ namespace cytanor.permissions.url{
 	                    // first five characters, "file:", are cut off to get the directory path.
 	                    if (isFile && text2.StartsWith("file:", global::System.StringComparison.Ordinal))
 	                    {
-	                        if (URLPermissionChecker.isInsideDirectory(new global::java.io.File(url.getFile()), new global::java.io.File(text2.Substring(5))))
+	                        if (URLPermissionChecker.isInsideDirectory(new global::java.io.File(global::System.Uri.UnescapeDataString(url.getFile())), new global::java.io.File(text2.Substring(5))))
 	                        {
 	                            return;
 	                        }
