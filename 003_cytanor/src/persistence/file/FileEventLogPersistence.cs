@@ -146,7 +146,7 @@ namespace cytanor.persistence.file {
             }
 
             public virtual bool hasNext() {
-                if (!hasNextLine) {
+                if (!hasNextLine && inReader != null) {
                     try {
                         string line;
                         while ((line = inReader.readLine()) != null) {
@@ -167,8 +167,19 @@ namespace cytanor.persistence.file {
                         // A read error ends iteration as if the file had ended.
                         LogManager.getLogger("Statistics").debug(ex);
                     }
+                    closeReader();
                 }
                 return hasNextLine;
+            }
+
+            private void closeReader() {
+                try {
+                    inReader.close();
+                }
+                catch (IOException ex) {
+                    LogManager.getLogger("Statistics").debug(ex);
+                }
+                inReader = null;
             }
 
             internal EventIterator(FileEventLogPersistence fileEventLogPersistence, int columnCount) {
