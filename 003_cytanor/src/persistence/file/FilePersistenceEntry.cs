@@ -208,9 +208,9 @@ namespace cytanor.persistence.file
 		/// </summary>
 		public override Iterable search(string pattern)
 		{
-			string text = PersistenceHelper.searchPatternToRegex(new File(file, pattern).toString());
+			string text = PersistenceHelper.searchPatternToRegex(new File(file.getAbsoluteFile(), pattern).toString());
 			Pattern p = Pattern.compile(text);
-			int i = baseDir.toString().Length;
+			int i = baseDir.getAbsolutePath().Length;
 			return new SearchResult(this, p, i);
 		}
 
