@@ -68,8 +68,12 @@ namespace cytanor.plugin
 			CopyOnWriteArrayList copyOnWriteArrayList = (CopyOnWriteArrayList) listeners.get(interfaceClass);
 			if (copyOnWriteArrayList == null)
 			{
-				copyOnWriteArrayList = new CopyOnWriteArrayList();
-				listeners.put(interfaceClass, copyOnWriteArrayList);
+				CopyOnWriteArrayList created = new CopyOnWriteArrayList();
+				copyOnWriteArrayList = (CopyOnWriteArrayList) listeners.putIfAbsent(interfaceClass, created);
+				if (copyOnWriteArrayList == null)
+				{
+					copyOnWriteArrayList = created;
+				}
 			}
 
 			copyOnWriteArrayList.add(listener);
