@@ -1348,6 +1348,8 @@ namespace cytanor.plugin
             if (pluginDescription == null)
                 return null;
             cytanor.plugin.fs.ResourceFile location = pluginDescription.getLocation();
+            if (location == null)
+                return null;
             cytanor.plugin.fs.ArchiveFile archive = location.createArchiveFile();
             java.util.zip.ZipEntry entry = null;
             try
