@@ -55,12 +55,16 @@ namespace cytanor.plugin.fs
                     this.zipInput.close();
                     this.zipInput = this.openStream();
                     this.currentEntry = this.zipInput.getNextEntry();
-                    // With no starting entry there is no point at which to stop, so only the
-                    // stretch up to the end is searched and the call gives null. It also gives
+                    // With no starting entry there is no point at which to stop, so the reopened
+                    // stream is searched once through to its end. It also gives
                     // null when the archive holds no entries at all.
                     if (previousName == null)
                     {
-                        return null;
+                        while (this.currentEntry != null && !global::java.lang.String.instancehelper_equals(this.currentEntry.getName(), name))
+                        {
+                            this.currentEntry = this.zipInput.getNextEntry();
+                        }
+                        return this.currentEntry;
                     }
                 }
                 string entryName = this.currentEntry.getName();
