@@ -77,11 +77,11 @@ namespace cytanor.plugin.image {
 				}
 				java.awt.Font font;
 				// A logo from the provider is used as the whole result in place of the
-				// icon-plus-text layout, and goes through the icon path and the icon cache.
+				// icon-plus-text layout, and goes through the icon path without the icon cache.
 				if (icononly || providerImage != null) {
 					// Icon results are keyed by height only, so they stay valid only while the
 					// logo source and icon-only flag match the ones checked above.
-					byte[] data2 = !cacheLogo ? null : (byte[]) iconLogoCache.get(java.lang.Integer.valueOf(targetHeight));
+					byte[] data2 = !cacheLogo || providerImage != null ? null : (byte[]) iconLogoCache.get(java.lang.Integer.valueOf(targetHeight));
 					if (data2 == null) {
 						java.awt.Image image2;
 						int iw;
@@ -109,7 +109,7 @@ namespace cytanor.plugin.image {
 						java.io.ByteArrayOutputStream stream = new java.io.ByteArrayOutputStream();
 						javax.imageio.ImageIO.write(res, "PNG", stream);
 						data2 = stream.toByteArray();
-						if (cacheLogo) {
+						if (cacheLogo && providerImage == null) {
 							iconLogoCache.put(java.lang.Integer.valueOf(targetHeight), data2);
 						}
 					}
