@@ -298,7 +298,7 @@ namespace cytanor.search.command
         {
             // Combines only the left operand, the operator and the right operand, the same fields
             // equals compares. The text-expression flag is left out of both.
-            return java.util.Objects.hash(new object[]{this.leftOperand, this.searchTermOperator, this.rightOperand});
+            return java.util.Arrays.deepHashCode(new object[]{this.leftOperand, this.searchTermOperator, this.rightOperand});
         }
         
         [LineNumberTable(new byte[] {159, 102, 130, 114, 131, 104, 127, 1, 116, 12})]
