@@ -333,6 +333,7 @@ namespace cytanor.search.command
 						if (!tagFound)
 						{
 							addTokenConditions(suggestedTag, text, searchCommand, false);
+							suggestedTag = null;
 						}
 						break;
 					}
