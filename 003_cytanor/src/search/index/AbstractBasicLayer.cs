@@ -54,8 +54,8 @@ namespace cytanor.search.index
 			internal Cursor(AbstractBasicLayer layer, int from, int to)
 			{
 				this.layer = layer;
-				// Covers from..to-1 going forward. Calling next(false) on it would step backward
-				// below from.
+				// Covers from..to-1 going forward, or from-2 down to to+1 going backward
+				// (next(false)).
 				index = from - 1;
 				limit = to;
 			}
@@ -190,8 +190,8 @@ namespace cytanor.search.index
 				// A non-string start covers exactly one slot, from its insertion point. A string
 				// start covers its prefix range.
 				int end = ((object)start.GetType() != typeof(string)) ? (index + 1) : AbstractBasicLayer.accessPrefixEnd(layer, (string)(object)start);
-				// This range cursor always moves forward, whatever the forward flag says.
-				return new Cursor(layer, index, end);
+				// A backward range cursor starts at end and stops below index.
+				return forward ? new Cursor(layer, index, end) : new Cursor(layer, end + 1, index - 1);
 			}
 
 			[LineNumberTable(new byte[]
