@@ -145,6 +145,8 @@ namespace cytanor.search.index{
         [Signature("(Ljava/util/Map<Ljava/lang/String;Ljava/lang/String;>;)V")]
         public virtual void saveIndexAttributes([DynamicAnnotation((byte)64, "Ljavax/annotation/Nonnull;")] Map props)
         {
+            if ((object)this.indexDir == null )
+                return;
             // Creates the directory on first save so the output stream can open the file.
             this.indexDir.mkdirs();
             File dataFile = new File(this.indexDir, "index.data");
