@@ -224,6 +224,23 @@ namespace cytanor.search.index
             }
         }
 
+        private Set normalizeTokens(Set tokens)
+        {
+            Set result = new HashSet();
+            Iterator iterator = tokens.iterator();
+            while (iterator.hasNext())
+            {
+                string token = (string)iterator.next();
+                result.add(StringFunctions.isEmpty(token) ? token : normalizeToken(token));
+            }
+            return result;
+        }
+
+        private static Collection toItems(object value)
+        {
+            return value is Collection ? (Collection)value : Collections.singletonList(value);
+        }
+
         private string toLowerCaseToken(string token)
         {
             // Example: a 150-character token keeps only its first 100 characters before
@@ -399,12 +416,12 @@ namespace cytanor.search.index
                     case (int)SearchDataType.__Enum.StringMap:
                     case (int)SearchDataType.__Enum.ID:
                         {
-                            Set oldTokens = @object.getTokenizer().tokens(oldValue, 3);
-                            Set newTokens = @object.getTokenizer().tokens(newValue, 3);
+                            Set oldTokens = normalizeTokens(@object.getTokenizer().tokens(oldValue, 3));
+                            Set newTokens = normalizeTokens(@object.getTokenizer().tokens(newValue, 3));
                             // Only the difference is applied: tokens only in the old value are
                             // removed, tokens only in the new value added, and shared tokens keep
-                            // their entry. The sets are compared before normalization, so two raw
-                            // tokens that normalize to the same text are handled separately.
+                            // their entry. The sets are compared after normalization, so two raw
+                            // tokens that normalize to the same text count as one.
                             Iterator oldIterator = oldTokens.iterator();
                             while (oldIterator.hasNext())
                             {
@@ -435,12 +452,12 @@ namespace cytanor.search.index
                         }
                     default:
                         {
-                            // When the old value is a collection the new one is cast to a
-                            // collection too, so both must have the same shape.
-                            if (oldValue is Collection)
+                            // When either value is a collection, a single value on the other
+                            // side is treated as a one-item collection.
+                            if (oldValue is Collection || newValue is Collection)
                             {
-                                Collection oldItems = (Collection)oldValue;
-                                Collection newItems = (Collection)newValue;
+                                Collection oldItems = toItems(oldValue);
+                                Collection newItems = toItems(newValue);
                                 Iterator oldIterator = oldItems.iterator();
                                 while (oldIterator.hasNext())
                                 {
