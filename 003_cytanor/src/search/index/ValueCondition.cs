@@ -77,7 +77,7 @@ namespace cytanor.search.index
           return Comparable.__Helper.compareTo(c, objArray1[0]) >= 0 && Comparable.__Helper.compareTo(c, objArray1[1]) <= 0;
         case 11:
           object[] objArray2 = (object[]) this.value;
-          return Comparable.__Helper.compareTo(c, objArray2[0]) < 0 && Comparable.__Helper.compareTo(c, objArray2[1]) > 0;
+          return Comparable.__Helper.compareTo(c, objArray2[0]) < 0 || Comparable.__Helper.compareTo(c, objArray2[1]) > 0;
       }
       return false;
     }
