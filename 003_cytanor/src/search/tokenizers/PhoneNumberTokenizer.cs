@@ -219,7 +219,7 @@ namespace cytanor.search.tokenizers
 
                             // This checks the raw entry, so a space or other character after the
                             // "+" stops the national form from being added.
-                            if (String.instancehelper_startsWith(str1, "+49"))
+                            if (String.instancehelper_startsWith(String.instancehelper_trim(str1), "+49"))
                             {
                                 str = new StringBuilder().append("0").append(String.instancehelper_substring(str2, 2, num)).toString();
                                 hashSet.add((object)str);
