@@ -72,6 +72,7 @@ public class SearchIndexVeto : java.lang.Object
     {
         if (this.vetoSemaphore != null)
         {
+            this.searchEngine = null;
             this.vetoSemaphore.setStatusMessage("failedInitOfIndex", new string[] { this.indexName });
             this.vetoSemaphore = null;
         }
