@@ -166,7 +166,7 @@ namespace cytanor.report.util
             if ((forwardedHost = req.getHeader("X-Forwarded-Host")) != null)
             {
                 serverName = forwardedHost;
-                port = "";
+                port = req.getHeader("X-Forwarded-Port") ?? "";
             }
             else
             {

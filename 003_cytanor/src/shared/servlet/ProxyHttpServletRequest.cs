@@ -159,7 +159,7 @@ namespace cytanor.shared.servlet
             if (req.getHeader("X-Forwarded-Host") != null)
             {
                 text3 = req.getHeader("X-Forwarded-Host");
-                text4 = "";
+                text4 = req.getHeader("X-Forwarded-Port") ?? "";
             }
             else
             {
