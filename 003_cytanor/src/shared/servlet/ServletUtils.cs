@@ -338,9 +338,20 @@ namespace cytanor.shared.servlet
 		public static void sendStaticContent(global::java.net.URLConnection conn, global::javax.servlet.http.HttpServletRequest req, global::javax.servlet.http.HttpServletResponse res)
 		{
 			string mimeType = global::cytanor.shared.servlet.ServletUtils.getMimeType(conn.getURL().getFile());
-			// The stream returned by the connection is not closed here. Closing happens only in
-			// sendBinaryData, and only once the copy has started.
-			global::cytanor.shared.servlet.ServletUtils.sendStaticContent(mimeType, (long)conn.getLastModified(), conn.getContentLength(), conn.getInputStream(), req, res);
+			// The stream returned by the connection is closed here once sending is done, also
+			// when no body is copied.
+			global::java.io.InputStream inputStream = conn.getInputStream();
+			try
+			{
+				global::cytanor.shared.servlet.ServletUtils.sendStaticContent(mimeType, (long)conn.getLastModified(), conn.getContentLength(), inputStream, req, res);
+			}
+			finally
+			{
+				if (inputStream != null)
+				{
+					inputStream.close();
+				}
+			}
 		}
 
 		public ServletUtils()
@@ -365,7 +376,18 @@ namespace cytanor.shared.servlet
 				{
 					// The size is cast to int, so a size above int range turns into a wrong or
 					// negative value. A negative value leaves Content-Length unset.
-					global::cytanor.shared.servlet.ServletUtils.sendStaticContent(mimeType, file.lastModified(), (int)file.length(), file.getInputStream(), req, res);
+					global::java.io.InputStream inputStream = file.getInputStream();
+					try
+					{
+						global::cytanor.shared.servlet.ServletUtils.sendStaticContent(mimeType, file.lastModified(), (int)file.length(), inputStream, req, res);
+					}
+					finally
+					{
+						if (inputStream != null)
+						{
+							inputStream.close();
+						}
+					}
 				}
 				catch (global::java.io.FileNotFoundException)
 				{
