@@ -32,8 +32,12 @@ namespace cytanor.shared.utils
         })]
         public override object put(object key, object value)
         {
+            bool had = base.containsKey(key);
+            object old = base.put(key, value);
+            if (had)
+                this.inverse.remove(old);
             this.inverse.put(value, key);
-            return base.put(key, value);
+            return old;
         }
 
         [global::IKVM.Attributes.Signature("(TV;)TK;")]
