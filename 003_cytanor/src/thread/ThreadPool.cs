@@ -349,10 +349,13 @@ namespace cytanor.thread
 					while (iterator.hasNext())
 					{
 						Work work = (Work)iterator.next();
-						this.mainQueue.remove(work);
-						this.subQueue.remove(work);
+						if (this.mainQueue.remove(work) | this.subQueue.remove(work))
+						{
+							work.done = true;
+						}
 					}
 					list.clear();
+					Monitor.PulseAll(this.lockObject);
 					this.sessionWorks.remove(session);
 				}
 			}
