@@ -234,6 +234,7 @@ namespace cytanor.thread.job.manager
         private void cancelFuture()
         {
             // Cancels with mayInterruptIfRunning false. Thread stopping is left to hardKill.
+            future.completionFuture.cancel(false);
             future.delegateFuture.cancel(false);
         }
 
