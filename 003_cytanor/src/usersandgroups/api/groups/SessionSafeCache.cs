@@ -96,7 +96,7 @@ namespace cytanor.usersandgroups.api.groups
 		{
 			// Writes go to both maps, so the writing session sees its own value. The return value
 			// is the previous global value.
-			this.modificationCounter++;
+			System.Threading.Interlocked.Increment(ref this.modificationCounter);
 			this.getSessionSafeMap().put(key, value);
 			return this.globalMap.put(key, value);
 		}
@@ -117,7 +117,7 @@ namespace cytanor.usersandgroups.api.groups
 		{
 			// Only the current session's copy is removed; other sessions may still hold the value
 			// until clear.
-			this.modificationCounter++;
+			System.Threading.Interlocked.Increment(ref this.modificationCounter);
 			Map map = (Map)this.sessionLocalCache.get();
 			if (map != null)
 			{
@@ -189,7 +189,7 @@ namespace cytanor.usersandgroups.api.groups
 		public SessionSafeCache()
 		{
 			this.sessionLocalCache = new SessionLocal();
-			this.globalMap = new HashMap();
+			this.globalMap = Collections.synchronizedMap(new HashMap());
 		}
 
 		/// <summary>
