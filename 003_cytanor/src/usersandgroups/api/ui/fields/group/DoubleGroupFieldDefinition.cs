@@ -61,9 +61,8 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			{
 				@object = (global::java.lang.Double)userGroup.getValue(cytanor.usersandgroups.api.groups.UserGroupManager.getRecoveryEnabledInstance().getField(getFieldKey()));
 			}
-			// toString is called before the null check below, so a group with no stored value
-			// fails here rather than being hidden.
-			cytanor.usersandgroups.api.ui.fields.values.FieldValue fieldValue = new cytanor.usersandgroups.api.ui.fields.values.FieldValue(@object.toString());
+			// A group with no stored value gives null text, which the check below keeps hidden.
+			cytanor.usersandgroups.api.ui.fields.values.FieldValue fieldValue = new cytanor.usersandgroups.api.ui.fields.values.FieldValue((@object == null) ? null : @object.toString());
 			// intValue truncates, so 0.5 gives 0 and stays out of the preview; only values of at
 			// least 1 show.
 			fieldValue.setVisibleInPreview(@object != null && @object.intValue() > 0);
