@@ -124,9 +124,9 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 				}
 				int depth = ParentIdGroupFieldDefinition.GroupPath.getDepth(groupPath);
 				// Depth counts ancestors above a group, so a root has depth 0. With maxTreeLevel
-				// 4, groups of depth 0 or 1 are offered, and the child then sits at level 3 at
-				// most.
-				if (depth > maxTreeLevel - 2)
+				// 4 and an edited group of level 1, groups of depth 0 to 2 are offered, and the
+				// child then sits at level 4 at most.
+				if (depth + treeLevel > maxTreeLevel - 1)
 				{
 					continue;
 				}
