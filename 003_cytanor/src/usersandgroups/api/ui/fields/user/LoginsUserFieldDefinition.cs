@@ -125,9 +125,9 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 			while (iterator2.hasNext())
 			{
 				LoginSettings login = (LoginSettings)iterator2.next();
-				// Any existing login the client no longer lists is removed; an empty client list
-				// removes every login.
-				if (!containsLogin(logins, login))
+				// Any existing login with a known source that the client no longer lists is removed;
+				// an empty client list removes every such login.
+				if (!containsLogin(logins, login) && isKnownLoginSource(login.getLoginSource()))
 				{
 					userUpdateData.addRemovedLoginSettings(login);
 				}
@@ -163,6 +163,20 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 				// A login matches by login type or provider together with an equal login ID, since
 				// stored sources can hold either form.
 				if ((java.util.Objects.equals(loginDescription.getLogintype(), ls.getLoginSource()) || java.util.Objects.equals(loginDescription.getProvider(), ls.getLoginSource())) && java.util.Objects.equals(loginDescription.getLoginID(), ls.getLoginID()))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		private bool isKnownLoginSource(string loginSource)
+		{
+			global::java.util.Iterator iterator = ((java.util.List)LoginManager.getAllAuthenticationDescriptions()).iterator();
+			while (iterator.hasNext())
+			{
+				AuthenticationDescription description = (AuthenticationDescription)iterator.next();
+				if (java.lang.String.instancehelper_equals("system", loginSource) ? description.getProvider() is SystemAuthenticationProvider : java.lang.String.instancehelper_equals(description.getName(), loginSource))
 				{
 					return true;
 				}
