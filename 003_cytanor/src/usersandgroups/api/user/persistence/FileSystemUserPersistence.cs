@@ -426,7 +426,7 @@ namespace cytanor.usersandgroups.api.user.persistence
 			{
 				// The suffix matches the file names built for attachments, so the iterator can
 				// look for accounts holding the attachment with this key.
-				key = new java.lang.StringBuilder().append(key).append(".binary").toString();
+				key = new java.lang.StringBuilder().append(key.toLowerCase()).append(".binary").toString();
 			}
 			return directoryStructure.getNodeIdIterator(key);
 		}
