@@ -734,6 +734,7 @@ namespace cytanor.editor
         /// <param name="page"> URL for the content </param>
         public virtual void setPage(URL page)
         {
+            PageLoadListener pageLoadListener = null;
             try
             {
                 // The id is incremented before the load, so isLoading() reports true until
@@ -748,11 +749,21 @@ namespace cytanor.editor
                 }
                 setFontScale(fontScale);
 
-                text.addPropertyChangeListener("editorContent", new PageLoadListener(this, page));
+                // The same page is read again, so the content event of this load is fired.
+                if (page != null && page.equals(text.getPage()))
+                {
+                    text.getDocument().putProperty(Document.__Fields.StreamDescriptionProperty, null);
+                }
+                pageLoadListener = new PageLoadListener(this, page);
+                text.addPropertyChangeListener("editorContent", pageLoadListener);
                 text.setPage(page);
             }
             catch (System.Exception e)
             {
+                if (pageLoadListener != null)
+                {
+                    text.removePropertyChangeListener("editorContent", pageLoadListener);
+                }
                 if (Logger.doesLog(1))
                 {
                     Logger.error("Unable to open page: " + page);

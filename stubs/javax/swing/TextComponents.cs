@@ -419,7 +419,6 @@ namespace javax.swing
         private EditorKit kit;
         private bool isUserSetEditorKit;
         private Dictionary<string, EditorKit> typeHandlers;
-        private java.net.URL page;
         private readonly List<javax.swing.@event.HyperlinkListener> hyperlinkListeners = new List<javax.swing.@event.HyperlinkListener>();
 
         public JEditorPane() { setFocusCycleRoot(true); }
@@ -452,9 +451,8 @@ namespace javax.swing
                     setDocument(doc);
                 }
             }
-            this.page = page;
             string reference = page.getRef();
-            if (reference != null) scrollToReference(reference);
+            if (reference != null) { scrollToReference(reference); getDocument().putProperty(Document.__Fields.StreamDescriptionProperty, page); }
             firePropertyChange("page", loaded, page);
         }
         public virtual void setPage(string url)
@@ -462,7 +460,7 @@ namespace javax.swing
             if (url == null) throw new java.io.IOException("invalid url");
             setPage(new java.net.URL(url));
         }
-        public virtual java.net.URL getPage() => page ?? getDocument()?.getProperty(Document.__Fields.StreamDescriptionProperty) as java.net.URL;
+        public virtual java.net.URL getPage() => getDocument()?.getProperty(Document.__Fields.StreamDescriptionProperty) as java.net.URL;
         public virtual void read(java.io.InputStream @in, object desc)
         {
             if (desc is Document doc && kit != null) { read(@in, doc); setDocument(doc); return; }
