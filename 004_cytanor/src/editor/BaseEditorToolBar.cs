@@ -2466,7 +2466,7 @@ namespace cytanor.editor
 			CaretListener[] caretListeners = ((JTextComponent)text).getCaretListeners();
 			if (caretListeners != null)
 			{
-				BaseEditor.SimpleCaretEvent ev = new BaseEditor.SimpleCaretEvent(editor, ((JTextComponent)text).getSelectionStart(), ((JTextComponent)text).getSelectionEnd());
+				BaseEditor.SimpleCaretEvent ev = new BaseEditor.SimpleCaretEvent(text, ((JTextComponent)text).getSelectionStart(), ((JTextComponent)text).getSelectionEnd());
 				// The listeners are called from the last one to the first, which reflects the
 				// order that addCaretListener set up. A synthetic event carrying the current
 				// selection refreshes the button states for the new pane straight away.
