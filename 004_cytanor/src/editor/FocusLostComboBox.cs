@@ -96,10 +96,10 @@ namespace cytanor.editor
 		{
 			int num = (v ? 1 : 0);
 			base.setPopupVisible(num != 0);
-			// While the box is visible, focus goes back to the component that held it before. The
-			// resulting focusLost is what reports a popup selection.
+			// When the popup closes while the box is visible, focus goes back to the component that
+			// held it before. The resulting focusLost is what reports a popup selection.
 			Component component = lastFocusComponent;
-			if (!isVisible())
+			if (v || !isVisible())
 			{
 				return;
 			}
