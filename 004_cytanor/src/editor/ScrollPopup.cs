@@ -127,7 +127,7 @@ namespace cytanor.editor
 				// Worked example: screen height 1080, taskbar inset bottom 40 and top 0, a button
 				// invoker 25 high at y 100 gives 1080 - 25 - 100 - 40 - 0 - 2 = 913 pixels
 				// available.
-				var maxHeight = scrRect.height - invHeight - conAbsPos.y - scrIns.bottom - scrIns.top - 2;
+				var maxHeight = scrRect.y + scrRect.height - invHeight - conAbsPos.y - scrIns.bottom - scrIns.top - 2;
 				// ensure we don't make the popup so small it looks odd and un-scrolllable!
 				if (maxHeight < 50)
 					maxHeight = 50;
