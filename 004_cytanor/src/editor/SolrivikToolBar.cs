@@ -404,7 +404,8 @@ namespace cytanor.editor
 						for (int i = 0; i < mouseListeners.Length; i++)
 						{
 							MouseListener mouseListener = mouseListeners[i];
-							// The button's mouse listeners are added on every opening.
+							// The button's mouse listeners are attached once; reopening replaces them.
+							jMenuItem.removeMouseListener(mouseListener);
 							jMenuItem.addMouseListener(mouseListener);
 						}
 						if (abstractButton.getToolTipText() != null && abstractButton.getToolTipText().Length > 0)
