@@ -482,7 +482,7 @@ namespace cytanor.html
 			{
 				// The endEditBatch in finally runs even after the explicit one above, so a batch
 				// opened here is always closed, including when base.undo throws and the failure is
-				// only logged.
+				// logged and reported to the caller.
 				this.this_0.beginEditBatch();
 				try
 				{
@@ -529,6 +529,7 @@ namespace cytanor.html
 					{
 						Logger.error(ex2);
 					}
+					throw new CannotUndoException();
 				}
 				finally
 				{

@@ -332,9 +332,8 @@ namespace cytanor.html
                     finally
                     {
                         writeUnlock();
+                        unlockEvents();
                     }
-
-                    unlockEvents();
                 }
             }
         }
