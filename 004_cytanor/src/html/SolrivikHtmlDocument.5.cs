@@ -150,9 +150,11 @@ namespace cytanor.html
             ((BranchElement)elementToCrop).replace(start, length, new Element[0]);
             if (docEvent != null)
               docEvent.getEventFor(elementToCrop, start, removedElements, new Element[0]);
+            rightElseReplace -= length;
+            rightElseEnd -= length;
           }
-          // The right run is removed after the left run, using indexes taken before the left
-          // removal; if the left run removed children, these indexes have shifted.
+          // The right run is removed after the left run, with its indexes shifted down by the
+          // number of children the left run removed.
           if (rightElseReplace >= 0)
           {
             int length = rightElseEnd - rightElseReplace;
