@@ -105,7 +105,7 @@ namespace cytanor.html
 					writeLock();
 					locked = true;
 				}
-				int parseEndOffset = elem.getEndOffset();
+				int parseEndOffset = elem.getStartOffset();
 				defaultDocumentEvent = parseLight(new java.io.StringReader(htmlText), parseEndOffset, element, elem, true, true, null, null);
 			}
 			catch (Exception ex)
@@ -388,6 +388,7 @@ namespace cytanor.html
 				javax.swing.text.Element listItemParent = ElementUtils.findListItemParent(paragraphElement);
 				var eventList = new SolrivikHtmlDocument.EventList();
 				bool locked = false;
+				bool replaced = false;
 				try
 				{
 					if (getCurrentWriter() != java.lang.Thread.currentThread())
@@ -438,9 +439,10 @@ namespace cytanor.html
 								((javax.swing.text.AbstractDocument.BranchElement)branchElement).replace(0, 0, new javax.swing.text.Element[] { leafElement });
 
 								replaceElements(new javax.swing.text.Element[] { listItemParent }, new javax.swing.text.Element[] { branchElement }, eventList);
+								replaced = true;
 							}
-							// This return skips the fireUpdateEvent call at the end of the method,
-							// so no update event is fired for these paths.
+							// This return skips the fireUpdateEvent call at the end of the method;
+							// only the replacement path fires its event, in the finally block.
 							return;
 						}
 						splitElement(listItemParent, pos, null, eventList, false, true);
@@ -464,6 +466,10 @@ namespace cytanor.html
 					if (locked)
 					{
 						writeUnlock();
+					}
+					if (replaced)
+					{
+						fireUpdateEvent(pos, 1, javax.swing.@event.DocumentEvent.EventType.CHANGE, eventList);
 					}
 				}
 
