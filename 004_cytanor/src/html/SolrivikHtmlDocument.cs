@@ -442,7 +442,7 @@ namespace cytanor.html
 					// Both ends of the inserted range are spliced, so the new content is merged
 					// with its neighbours at the insertion point and at the far end.
 					splice(elem, pos, createdEvents, false);
-					splice(elem, pos + (getModelLength() - endOffset), createdEvents, false);
+					splice(elem, pos + (getModelLength() - len), createdEvents, false);
 				}
 				finally
 				{
