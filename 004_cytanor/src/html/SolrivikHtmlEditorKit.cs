@@ -743,9 +743,8 @@ namespace cytanor.html
 			{
 				set.addAttribute((object)CSS.Attribute.FONT_FAMILY, (object)fontFamily);
 			}
-			// This branch also runs when no size was found, in which case fontSize is -1 when it
-			// is converted and stored.
-			if (fontSizeBleed == 0)
+			// This branch runs only when a size was found and every leaf that has one agrees on it.
+			if (fontSizeBleed == 0 && fontSize >= 0f)
 			{
 				set.addAttribute((object)CSS.Attribute.FONT_SIZE, (object)new FontSize(ByteCodeHelper.f2i(LengthUnit.getPTforPX(fontSize))));
 				set.addAttribute((object)TemporaryStyle.Attribute.FONT_SIZE, java.lang.Float.valueOf(fontSize));
