@@ -751,10 +751,10 @@ namespace cytanor.html
 							}
 						}
 						int lengthAfter = doc.getLength();
-						// The insert point moves by the growth of the document, so the next entry
-						// follows the previous one; for example growth of 12 from start 5 gives
-						// start 17.
-						start += lengthAfter - lengthBefore;
+						// The insert point moves to the end of the replaced range plus the growth of
+						// the document, so the next entry follows the previous one; for example
+						// growth of 12 from start 5 gives start 17.
+						start = end + lengthAfter - lengthBefore;
 						end = start;
 					}
 					// A list that was abandoned for a missing file falls through to the text
@@ -1072,6 +1072,17 @@ namespace cytanor.html
 			return FLAVOR_INTERNAL_HTML;
 		}
 
+		/// <summary>Returns a stream over the text encoded in the charset of the flavor.</summary>
+		private static InputStream getTextStream(string text, DataFlavor flavor)
+		{
+			string charset = flavor.getParameter("charset");
+			if (charset == null)
+			{
+				return new StringBufferInputStream(text);
+			}
+			return new ByteArrayInputStream(String.instancehelper_getBytes(text, charset));
+		}
+
 		[HideFromJava]
 		protected SolrivikHtmlTransferHandler(SerializationInfo info, StreamingContext context)
 			: base(info, context)
@@ -1216,10 +1227,19 @@ namespace cytanor.html
 			[Throws(new string[] { "java.awt.datatransfer.UnsupportedFlavorException", "java.io.IOException" })]
 			public virtual object getTransferData(DataFlavor flavor)
 			{
-				// Any text/plain request gets the same string, whatever representation class it
-				// asks for.
+				// Text/plain requests get the string, or a reader or stream over it as the
+				// representation class asks.
 				if (String.instancehelper_endsWith(flavor.getPrimaryType(), "text") && String.instancehelper_equals(flavor.getSubType(), "plain"))
 				{
+					Class representationClass = flavor.getRepresentationClass();
+					if (plain != null && representationClass == ClassLiteral<Reader>.Value)
+					{
+						return new StringReader(plain);
+					}
+					if (plain != null && representationClass == ClassLiteral<InputStream>.Value)
+					{
+						return SolrivikHtmlTransferHandler.getTextStream(plain, flavor);
+					}
 					return plain;
 				}
 				if (flavor.equals(SolrivikHtmlTransferHandler.getInternalStringFlavor()))
@@ -1485,7 +1505,7 @@ namespace cytanor.html
 						}
 						if (representationClass == ClassLiteral<InputStream>.Value)
 						{
-							return new StringBufferInputStream(text);
+							return SolrivikHtmlTransferHandler.getTextStream(text, flavor);
 						}
 						if (representationClass == ClassLiteral<Reader>.Value)
 						{
@@ -1499,9 +1519,9 @@ namespace cytanor.html
 					{
 						return image;
 					}
-					// Type 2 keeps alpha; BMP gets type 1, without alpha.
+					// Type 2 keeps alpha; BMP and JPEG get type 1, without alpha.
 					int imageType = 2;
-					if (String.instancehelper_startsWith(flavor.getSubType(), "bmp"))
+					if (String.instancehelper_startsWith(flavor.getSubType(), "bmp") || String.instancehelper_startsWith(flavor.getSubType(), "jpeg"))
 					{
 						imageType = 1;
 					}
