@@ -211,7 +211,8 @@ namespace cytanor.html
                     while (sharedParent != null && sharedParent.getStartOffset() == pos && coversEnd)
                     {
                         sharedParent = sharedParent.getParentElement();
-                        coversEnd = (endOffset == parentEnd || (SolrivikHtmlDocument.isParagraph(sharedParent) && endOffset == parentEnd + 1));
+                        parentEnd = sharedParent.getEndOffset();
+                        coversEnd = (endOffset == parentEnd || (SolrivikHtmlDocument.isParagraph(sharedParent) && endOffset == parentEnd - 1));
                     }
                 }
                 // No null check here. The lookup above must yield a parent, or this throws.
