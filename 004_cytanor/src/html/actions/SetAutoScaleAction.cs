@@ -205,8 +205,9 @@ namespace cytanor.html.actions
 					this.editor.setCursor(Cursor.getPredefinedCursor(12));
 					return;
 				}
-				// recentImage is not reset when the pointer leaves an image, so coming back to the
-				// same image later does not show its icon again.
+				// recentImage is reset when the pointer leaves an image, so coming back to the
+				// same image later shows its icon again.
+				this.recentImage = null;
 				this.editor.setCursor(Cursor.getDefaultCursor());
 			}
 			private JEditorPane editor;
