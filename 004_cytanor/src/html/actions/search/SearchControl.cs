@@ -126,8 +126,8 @@ namespace cytanor.html.actions.search
 			}
 			else
 			{
+				query = query.Replace("\\", "\\\\");
 				query = Pattern.compile("(\\[|\\]|\\.|\\(|\\)|\\?|\\*|\\+|\\{|\\}|\\^|\\$|\\|)").matcher(query).replaceAll("\\\\$1");
-				query = Pattern.compile("\\\\").matcher(query).replaceAll("\\\\");
 			}
 			return Pattern.compile(query, flags);
 		}
