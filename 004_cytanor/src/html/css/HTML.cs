@@ -401,7 +401,7 @@ namespace cytanor.html.css
 			{
 				this.isSynthesized = isSynthesized;
 				// The display name is derived from the constant name: "H1" becomes "h1".
-				name = java.lang.String.instancehelper_toLowerCase(base.name());
+				name = java.lang.String.instancehelper_toLowerCase(base.name(), Locale.US);
 				GC.KeepAlive((object)this);
 			}
 
@@ -1899,7 +1899,7 @@ namespace cytanor.html.css
 			{
 				// Lower-case first, then replace '_' with '-'. For example, "UNICODE_BIDI" becomes
 				// "unicode-bidi". getAttributeKey applies the inverse rule.
-				name = java.lang.String.instancehelper_replace(java.lang.String.instancehelper_toLowerCase(base.name()), '_', '-');
+				name = java.lang.String.instancehelper_replace(java.lang.String.instancehelper_toLowerCase(base.name(), Locale.US), '_', '-');
 				GC.KeepAlive((object)this);
 			}
 
