@@ -571,7 +571,7 @@ namespace cytanor.html.css
 			if (@base != null && @base.sources.get(DEFAULT_INLINE) != null)
 			{
 				// Copy all initial rules from base styles.
-				initialCount = ((StyleSource)@base.sources.get(DEFAULT_INLINE)).size();
+				initialCount = 0;
 				Iterator it = ((StyleSource)@base.sources.get(DEFAULT_INLINE)).iterator();
 				while (it.hasNext())
 				{
@@ -1058,11 +1058,17 @@ namespace cytanor.html.css
 		/// <seealso cref= java.util.HashMap#clear() </seealso>
 		public virtual void clear()
 		{
-			// clear leaves the tag, universal and other selector lists and the compiled defaults
-			// untouched.
+			// clear also empties the tag, universal and other selector lists and the compiled
+			// defaults.
 			sources.clear();
 			importantSelectors.clear();
 			normalSelectors.clear();
+			tagSelectors.clear();
+			allSelectors.clear();
+			otherSelectors.clear();
+			defaultAttributes.clear();
+			baseSet = null;
+			compiled = false;
 			index = 0;
 			sources.create(DEFAULT_INLINE, true, false);
 		}
