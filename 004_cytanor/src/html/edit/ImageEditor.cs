@@ -590,9 +590,9 @@ namespace cytanor.html.edit
 			updateLocation(e, pendingState);
 			// A press on or inside the current outline activates it and records the grab offset. A
 			// press outside it drops the selection and falls back to the pending image, if the
-			// press hit that one. currentState is dereferenced without a null check here, so a
-			// press with no selected image throws.
-			if (State.getDragBorder(currentState) != BORDER.OUTSIDE)
+			// press hit that one. A press with no selected image is handled like a press outside
+			// the outline.
+			if (currentState != null && State.getDragBorder(currentState) != BORDER.OUTSIDE)
 			{
 				startPoint = new Point(State.getOutline(currentState).x - e.getX(), State.getOutline(currentState).y - e.getY());
 				activateEditor(currentState);
