@@ -125,11 +125,11 @@ namespace cytanor.html.edit.image
 			spinnerNumberModel.setMinimum(java.lang.Integer.valueOf(0));
 			spinnerNumberModel.setMaximum(java.lang.Integer.valueOf(10));
 			spinnerNumberModel.setStepSize(java.lang.Integer.valueOf(1));
-			spinnerNumberModel.setValue(java.lang.Integer.valueOf(this.image.getBox().getBorderStyles().bottom));
+			spinnerNumberModel.setValue(java.lang.Integer.valueOf(this.image.getBox().getBorderInsets().bottom));
 			jPanel.add(this.spnWidth);
 			this.cmbStyle = new javax.swing.JComboBox(this.items);
 			// setSelectedIndex throws when the initial index falls outside the ten items.
-			this.cmbStyle.setSelectedIndex(this.image.getBox().getBorderInsets().bottom);
+			this.cmbStyle.setSelectedIndex(this.image.getBox().getBorderStyles().bottom);
 			jPanel.add(this.cmbStyle);
 			return jPanel;
 		}
