@@ -90,12 +90,12 @@ namespace cytanor.html.edit.image
 			JPanel jpanel = new JPanel(new BorderLayout());
 			BufferedImage bufferedImage = new BufferedImage(100, 100, 2);
 			Image image = this.view.getImage();
-			// The scale is the smaller of the two ratios; a 400 by 200 image gives 2.0, so it is
-			// drawn at 800 by 400 about the centre and clipped by the 100 by 100 canvas.
-			double num = Math.min((double)image.getWidth(null) / (double)bufferedImage.getWidth(), (double)image.getHeight(null) / (double)bufferedImage.getHeight());
+			// The scale is the smaller of the two ratios; a 400 by 200 image gives 0.25, so it is
+			// drawn at 100 by 50 about the centre of the 100 by 100 canvas.
+			double num = Math.min((double)bufferedImage.getWidth() / (double)image.getWidth(null), (double)bufferedImage.getHeight() / (double)image.getHeight(null));
 			int width = (int)Math.round((double)image.getWidth(null) * num);
 			int height = (int)Math.round((double)image.getHeight(null) * num);
-			// Offsets centre the drawn image; they go negative when it is larger than the canvas.
+			// Offsets centre the drawn image.
 			bufferedImage.getGraphics().drawImage(image, (bufferedImage.getWidth() - width) / 2, (bufferedImage.getHeight() - height) / 2, width, height, null);
 			JLabel jlabel = new JLabel(new ImageIcon(bufferedImage));
 			jpanel.@add(this.getSpinnerPanel(this.spnWidth), "North");
