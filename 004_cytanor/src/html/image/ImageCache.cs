@@ -428,13 +428,17 @@ namespace cytanor.html.image
 				string host = url.getHost();
 				
 				int port = url.getPort();
+				if (port == -1)
+				{
+					port = url.getDefaultPort();
+				}
 				if (host != null)
 				{
 					int num = port;
 					try
 					{
 						// With a security manager installed, the host and port must pass
-						// checkConnect. A port of -1 is passed through unchanged.
+						// checkConnect. A missing port is replaced by the protocol's default port.
 						sec.checkConnect(host, num);
 					}
 					catch (SecurityException)
