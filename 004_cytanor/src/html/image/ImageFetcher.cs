@@ -21,12 +21,19 @@ namespace cytanor.html.image
 			global::javax.imageio.ImageReader imageReader;
 			global::cytanor.html.image.RemoteImage targetImage = new global::cytanor.html.image.RemoteImage(location.toURI().toURL(), 0);
 			global::javax.imageio.stream.FileImageInputStream input = new global::javax.imageio.stream.FileImageInputStream(location);
-			global::java.util.Iterator imageReaders = global::javax.imageio.ImageIO.getImageReaders(input);
-			if (imageReaders.hasNext())
+			try
 			{
-				imageReader = (global::javax.imageio.ImageReader)imageReaders.next();
-				ImageFetcher.fetchImage(input, imageReader, false, targetImage);
-				return targetImage.getContent();
+				global::java.util.Iterator imageReaders = global::javax.imageio.ImageIO.getImageReaders(input);
+				if (imageReaders.hasNext())
+				{
+					imageReader = (global::javax.imageio.ImageReader)imageReaders.next();
+					ImageFetcher.fetchImage(input, imageReader, false, targetImage);
+					return targetImage.getContent();
+				}
+			}
+			finally
+			{
+				input.close();
 			}
 			return null;
 		}
@@ -94,7 +101,7 @@ namespace cytanor.html.image
 			global::cytanor.html.image.ImageFetcher.ImageLoadListener imageLoadListener = null;
 			// Seeking forward only and ignoring metadata is not set here; metadata is needed for
 			// the EXIF orientation read below.
-			reader.setInput(stream, true, true);
+			reader.setInput(stream, false, false);
 			int orientation = -1;
 			int transformtype = 0;
 			global::java.awt.image.BufferedImage bufferedImage;
