@@ -85,7 +85,7 @@ namespace java.lang
         {
             Thread t = currentThread();
             if (t.interruptFlag) { t.interruptFlag = false; throw new InterruptedException("sleep interrupted"); }
-            try { global::System.Threading.Thread.Sleep(global::System.TimeSpan.FromMilliseconds(millis)); }
+            try { global::System.Threading.Thread.Sleep(millis > int.MaxValue ? Timeout.InfiniteTimeSpan : global::System.TimeSpan.FromMilliseconds(millis)); }
             catch (ThreadInterruptedException) { t.interruptFlag = false; throw new InterruptedException("sleep interrupted"); }
         }
         public static void sleep(long millis, int nanos) => sleep(millis);

@@ -447,7 +447,7 @@ namespace cytanor.html.image
                     try
                     {
                         // The delay is in hundredths of a second. A delay of 5 sleeps 50 ms.
-                        java.lang.Thread.sleep((long)(imageStepInfo.delay * 10));
+                        java.lang.Thread.sleep((imageStepInfo.delay == DELAY_INFINITE) ? long.MaxValue : (long)(imageStepInfo.delay * 10));
                     }
                     catch (java.lang.InterruptedException)
                     {
