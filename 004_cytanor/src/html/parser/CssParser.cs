@@ -278,7 +278,7 @@ namespace cytanor.html.parser
 						{
 							string media = String.instancehelper_toLowerCase(selector);
 							bool useStyles = (media.Contains("screen") || media.Contains("all")) && !media.Contains("max-");
-							CssParser mediaParser = new CssParser(input, styles, new MediaSelector(media, useStyles, sourceID), baseURL, skipSelectorAdd, result, true);
+							CssParser mediaParser = new CssParser(input, styles, new MediaSelector(media, useStyles, sourceID), baseURL, ignoreUnknown, avoidDuplicates, true);
 							mediaParser.parseWithID();
 							continue;
 						}
