@@ -61,7 +61,11 @@ namespace cytanor.html.parser.converter
 					position = (BackgroundPosition)position.parseCssValue(parts[0], important);
 					if (position != null)
 					{
-						position.parseCssValue(parts[1], important);
+						if (position.parseCssValue(parts[1], important) == null)
+						{
+							return null;
+						}
+						position.setString(valueStr);
 						return position;
 					}
 				}
