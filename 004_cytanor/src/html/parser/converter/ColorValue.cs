@@ -358,9 +358,9 @@ namespace cytanor.html.parser.converter
             int rgbDigit1 = cytanor.html.parser.converter.ColorValue.parseRgbDigit(strArray[0]);
             int rgbDigit2 = cytanor.html.parser.converter.ColorValue.parseRgbDigit(strArray[1]);
             int rgbDigit3 = cytanor.html.parser.converter.ColorValue.parseRgbDigit(strArray[2]);
-            // Components are not clamped. A value above 255 or below 0 reaches the AWT Color
-            // constructor, which throws IllegalArgumentException for channels outside 0..255.
-            return new global::java.awt.Color(rgbDigit1, rgbDigit2, rgbDigit3);
+            // Components are clamped to 0..255, because the AWT Color constructor throws
+            // IllegalArgumentException for channels outside 0..255.
+            return new global::java.awt.Color(global::java.lang.Math.max(0, global::java.lang.Math.min(255, rgbDigit1)), global::java.lang.Math.max(0, global::java.lang.Math.min(255, rgbDigit2)), global::java.lang.Math.max(0, global::java.lang.Math.min(255, rgbDigit3)));
         }
 
         /// <summary>
