@@ -172,8 +172,9 @@ namespace cytanor.html.parser.converter
             }
 			valueStr = valueStr.Trim();
 			l = valueStr.Length;
-			// The check reads the first character, so an all-blank string throws here instead of
-			// returning null.
+			// An all-blank string gives null; otherwise the check reads the first character.
+			if (l == 0)
+				return null;
 			int c = (int) valueStr[0];
 			if (!System.Char.IsDigit((char) c) && c != '.' && c != '+' && c != '-')
 			{
