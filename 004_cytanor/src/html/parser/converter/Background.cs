@@ -38,6 +38,9 @@ namespace cytanor.html.parser.converter
 			int num = (important ? 1 : 0);
 			string[] array = split(strValues);
 			int found = 0;
+			// Position words are parsed on the value the earlier ones built, so "left top" sets
+			// both axes.
+			BackgroundPosition position = BackgroundPosition.PARSER;
 			string[] array2 = array;
 			int count = array2.Length;
 			for (int i = 0; i < count; i++)
@@ -65,7 +68,14 @@ namespace cytanor.html.parser.converter
 				{
 					found |= (((SingleAttributeValue)ColorValue.PARSER).parseCssValue(attrs, CSS.Attribute.BACKGROUND_COLOR, value, num != 0) ? 1 : 0);
 				}
-				found |= (((MultiAttributeValue)BackgroundPosition.PARSER).parseCssValue(attrs, CSS.Attribute.BACKGROUND_POSITION, value, num != 0) ? 1 : 0);
+				AttributeValue parsed = position.parseCssValue(value, num != 0);
+				if (parsed != null)
+				{
+					parsed.setImportant(num != 0);
+					attrs.addAttribute(CSS.Attribute.BACKGROUND_POSITION, parsed);
+					position = (parsed as BackgroundPosition) ?? position;
+					found = 1;
+				}
 			}
 			// Succeeds if any word was accepted by any parser; unrecognised words are dropped
 			// silently.
