@@ -66,11 +66,10 @@ namespace cytanor.html.parser.converter
                     return value;
                 }
             }
-            // Values not in url(...) form are handed to UriValue, whose result is returned even if
-            // it parsed nothing.
+            // Values not in url(...) form are handed to UriValue, whose result is returned (null
+            // when it parsed nothing).
             UriValue uri = new UriValue();
-            uri.parseCssValue(valueStr, important);
-            return uri;
+            return uri.parseCssValue(valueStr, important);
         }
 
         /// 
