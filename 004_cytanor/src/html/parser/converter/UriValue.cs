@@ -120,10 +120,9 @@ namespace cytanor.html.parser.converter
 
 		internal override AttributeValue parseHtmlValue(SolrivikHtmlDocument doc, string value)
 		{
-			// This also sets the string on the instance it is called on, not only on the returned
-			// value.
-			setString(value);
+			// The string is set on the returned value only.
 			UriValue val = new UriValue();
+			val.setString(value);
 			val.url = value;
 			// Without a document the base stays unset.
 			if (doc != null)
