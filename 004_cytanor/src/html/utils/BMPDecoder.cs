@@ -29,6 +29,11 @@ namespace cytanor.html.utils
 			}
 			int width = readInt();
 			int height = readInt();
+			bool topDown = height < 0;
+			if (topDown)
+			{
+				height = -height;
+			}
 			skipBytes(2);
 			int bpp = (int)readShort();
 			int width2 = width / 4 * 4;
@@ -60,7 +65,7 @@ namespace cytanor.html.utils
 						while (k < 8 && k < width - j)
 						{
 							int value = (int)(sbyte)(i >> 7 - k & 1);
-							pixels[m * width + j + k] = (byte)value;
+							pixels[(topDown ? height - 1 - m : m) * width + j + k] = (byte)value;
 							k++;
 						}
 					}
@@ -97,7 +102,7 @@ namespace cytanor.html.utils
 							i2 = n2;
 						}
 						i2 &= 15;
-						pixels2[m2 * width + j] = (byte)(sbyte)i2;
+						pixels2[(topDown ? height - 1 - m2 : m2) * width + j] = (byte)(sbyte)i2;
 					}
 					skipBytes(padding);
 				}
@@ -113,7 +118,7 @@ namespace cytanor.html.utils
 				{
 					for (int j = 0; j < width; j++)
 					{
-						pixels3[m3 * width + j] = (byte)(sbyte)readByte();
+						pixels3[(topDown ? height - 1 - m3 : m3) * width + j] = (byte)(sbyte)readByte();
 					}
 					skipBytes(inc);
 				}
@@ -134,7 +139,7 @@ namespace cytanor.html.utils
 				{
 					for (int j = 0; j < width; j++)
 					{
-						pixels4[m4 * width + j] = readRGB16();
+						pixels4[(topDown ? height - 1 - m4 : m4) * width + j] = readRGB16();
 					}
 					skipBytes(inc2);
 				}
@@ -149,7 +154,7 @@ namespace cytanor.html.utils
 				{
 					for (int j = 0; j < width; j++)
 					{
-						pixels5[m5 * width + j] = readRGB24();
+						pixels5[(topDown ? height - 1 - m5 : m5) * width + j] = readRGB24();
 					}
 					skipBytes(inc3);
 				}
@@ -163,7 +168,7 @@ namespace cytanor.html.utils
 				{
 					for (int j = 0; j < width; j++)
 					{
-						pixels6[m6 * width + j] = readRGB24();
+						pixels6[(topDown ? height - 1 - m6 : m6) * width + j] = readRGB24();
 						skipBytes(1);
 					}
 				}
@@ -338,6 +343,26 @@ namespace cytanor.html.utils
 			public override global::java.io.OutputStream getOutputStream()
 			{
 				return con.getOutputStream();
+			}
+			public override void setDoOutput(bool dooutput)
+			{
+				con.setDoOutput(dooutput);
+			}
+			public override void setDoInput(bool doinput)
+			{
+				con.setDoInput(doinput);
+			}
+			public override void setRequestMethod(string method)
+			{
+				con.setRequestMethod(method);
+			}
+			public override void setRequestProperty(string key, string value)
+			{
+				con.setRequestProperty(key, value);
+			}
+			public override void setUseCaches(bool usecaches)
+			{
+				con.setUseCaches(usecaches);
 			}
 			public override global::java.security.Permission getPermission()
 			{
