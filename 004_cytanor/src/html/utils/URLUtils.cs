@@ -90,6 +90,10 @@ namespace cytanor.html.utils {
                     if (Logger.doesLog(1)) {
                         Logger.error(ex);
                     }
+                } catch (j.lang.IllegalArgumentException ex) {
+                    if (Logger.doesLog(4)) {
+                        Logger.debug(ex.getMessage());
+                    }
                 }
             }
             return url;
@@ -193,10 +197,9 @@ namespace cytanor.html.utils {
                         byte[] array = j.lang.String.instancehelper_getBytes(j.lang.String.valueOf((char) num3), charsetName);
                         for (int i = 0; i < array.Length; i++) {
                             stringBuilder.append("%");
-                            // The byte is cast to sbyte, so bytes of 0x80 and above arrive
-                            // negative and give four digits plus a '%' rather than two digits. For
-                            // example 0xC3 becomes -61 and is written "%FF%C3".
-                            stringBuilder.append(charToHex((sbyte) array[i]));
+                            // The byte is passed unsigned, so every byte gives exactly two hex
+                            // digits. For example 0xC3 is written "%C3".
+                            stringBuilder.append(charToHex(array[i]));
                         }
                     } else {
                         stringBuilder.append((char) num3);
