@@ -184,7 +184,7 @@ namespace cytanor.html.views
 						// Aligns the first tile to the positioned origin. With x=10, origin 3 and
 						// tile 4, (10-3)%4=3 gives a start of 7, and the first tile spans 7 to 11
 						// and so covers x.
-						num5 = (x - val) % num;
+						num5 = ((x - val) % num + num) % num;
 					}
 					int val3 = x - num5;
 					int num8 = rectangle.x - val3;
@@ -207,7 +207,7 @@ namespace cytanor.html.views
 					}
 					else
 					{
-						num13 = (y - val2) % num2;
+						num13 = ((y - val2) % num2 + num2) % num2;
 					}
 					int val4 = y - num13;
 					int num16 = rectangle.y - val4;
