@@ -853,8 +853,8 @@ namespace cytanor.html.views
 		private bool isBorderVisible(ColorValue color, int width, int style)
 		{
 			// A border counts as visible only with non-zero width, a non-zero style and a
-			// non-transparent colour.
-			return width != 0 && style != 0 && color != null && !color.isTransparent();
+			// colour that is either unset (paint falls back to the text colour) or non-transparent.
+			return width != 0 && style != 0 && (color == null || !color.isTransparent());
 		}
 
 		[LineNumberTable((ushort)250)]
