@@ -84,8 +84,9 @@ namespace cytanor.html.views
 			// The marker is a quarter of the height, rounded up: a height of 18 gives 5.
 			width = (int) Math.Ceiling(height / 4.0);
 			ListPositionValue posType = (ListPositionValue) StyleResolver.getAttributeValue(getElement(), AttributeFinder.LIST_STYLE_POSITION);
-			// Position type 1 adds one marker width of indent; offset accumulates, so each further
-			// setParent call with a parent adds it again.
+			// Position type 1 adds one marker width of indent; offset is recomputed on each
+			// setParent call with a parent.
+			offset = 0;
 			if (posType != null && posType.getType() == 1)
 			{
 				offset += width;
