@@ -119,13 +119,13 @@ namespace cytanor.html.views
 		public virtual float getSpan()
 		{
 			float result;
-			// Once offsets are set, the last offset is the span, and it takes precedence over the
-			// cached width. Note that for reversed runs this last entry is the smallest.
+			// Once offsets are set, the largest offset is the span, and it takes precedence over the
+			// cached width. For reversed runs this is the first entry rather than the last.
 			if (this.charOffsetsSet)
 			{
 				if (this.charOffsets != null)
 				{
-					result = this.charOffsets[this.charOffsets.Length - 1];
+					result = this.aaf ? this.charOffsets[0] : this.charOffsets[this.charOffsets.Length - 1];
 				}
 				else
 				{
