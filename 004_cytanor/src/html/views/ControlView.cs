@@ -191,9 +191,9 @@ namespace cytanor.html.views
 					((JComponent)jComponent).setFont(new Font("Arial", 0, 2));
 					((JComponent)jComponent).setOpaque(false);
 					((AbstractButton)jComponent).setBorderPainted(false);
-					// The radio button starts selected only when its value attribute, after
-					// trimming and ignoring case, equals "on".
-					if (attribute2 != null && java.lang.String.instancehelper_equalsIgnoreCase(java.lang.String.instancehelper_trim(attribute2.ToString()), "on"))
+					// The radio button starts selected whenever its checked attribute is defined, whatever
+					// its value, as with the check box.
+					if (attributes.isDefined(HTML.Attribute.CHECKED))
 					{
 						((AbstractButton)jComponent).setSelected(true);
 					}
