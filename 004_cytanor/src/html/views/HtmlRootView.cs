@@ -918,7 +918,7 @@ namespace cytanor.html.views
 						throw;
 					}
 					this.checkPublishException(ex);
-					if (revision != cssDocument.getRevision() || siteCount != cssDocument.getSiteCount() || this.renderContext.getTextContainerKit() is cytanor.html.SolrivikHtmlEditorKit)
+					if (this.renderContext.getTextContainerKit() != null && (revision != cssDocument.getRevision() || siteCount != cssDocument.getSiteCount() || !(this.renderContext.getTextContainerKit() is cytanor.html.SolrivikHtmlEditorKit)))
 					{
 						this.getContainer().invalidate();
 					}
@@ -1307,6 +1307,10 @@ namespace cytanor.html.views
 				if (this.root.initiated)
 				{
 					javax.swing.SwingUtilities.invokeLater(new HtmlRootView.ForcedLayoutRunner.ForcedLayoutTask(this));
+				}
+				else
+				{
+					this.root.isForcedReloadPending = false;
 				}
 			}
 
