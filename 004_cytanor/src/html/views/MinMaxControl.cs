@@ -157,10 +157,10 @@ namespace cytanor.html.views
 						int scaledW = hasNoIntrinsicWidth ? w : (h > 0 ? divide(minH * w, h) : 0);
 						return new Dimension(Math.min(maxW, scaledW), minH);
 					}
-					int scaledH = hasNoIntrinsicHeight ? h : divide(minW * h, w);
+					int scaledH = hasNoIntrinsicHeight ? h : (w > 0 ? divide(minW * h, w) : 0);
 					return new Dimension(minW, Math.min(maxH, scaledH));
 				}
-				h = Math.min(hasNoIntrinsicHeight ? h : divide(minW * h, w), maxH);
+				h = Math.min(hasNoIntrinsicHeight ? h : (w > 0 ? divide(minW * h, w) : 0), maxH);
 				w = minW;
 			}
 			else
