@@ -270,7 +270,7 @@ namespace cytanor.html.views
 			}
 			if (this.paintInsets.right > 0 && !this.isInVisibleStyle(this.getBorderStyles().right))
 			{
-				global::cytanor.html.parser.converter.ColorValue colorValue4 = this.getView().getBorderRightColor();
+				global::cytanor.html.parser.converter.ColorValue colorValue4 = this.getBorderRightColor();
 				if (colorValue4 == null)
 				{
 					colorValue4 = (global::cytanor.html.parser.converter.ColorValue)global::cytanor.html.css.StyleResolver.getAttributeValue(element, global::cytanor.html.finder.AttributeFinder.COLOR);
