@@ -827,9 +827,9 @@ namespace cytanor.html.views.layouts
             for (int i=0; i<viewCount; i++)
             {
                 View view=block.getView(i);
-                // Both bounds are strict, so a position exactly on a child's start or end offset
-                // does not descend into that child.
-                if (view.getStartOffset() < pos && pos < view.getEndOffset())
+                // The start bound is inclusive and the end bound strict, so a position exactly on
+                // a child's end offset does not descend into that child.
+                if (view.getStartOffset() <= pos && pos < view.getEndOffset())
                 {
                     return getLeafViewAtPosition(view,pos);
                 }
