@@ -693,7 +693,7 @@ namespace cytanor.html.views.layouts
       {
         int totalWidthGain = pos.view.getBox().getTotalWidthGain();
         x1 = leftUpperCorner.x;
-        x2 = !fixedWidth ? Math.min(rootView.getContentWidth() - leftUpperCorner.x - totalWidthGain, pos.view.getContentWidth()) : x1 + pos.view.getContentWidth();
+        x2 = !fixedWidth ? x1 + Math.min(rootView.getContentWidth() - leftUpperCorner.x - totalWidthGain, pos.view.getContentWidth()) : x1 + pos.view.getContentWidth();
       }
       pos.x = x1;
       pos.width = x2 - x1;
