@@ -31,11 +31,11 @@ namespace cytanor.protocol.data
 			// A comma in first place means no media type, which becomes text/plain.
 			this.contentType = ((num != 0) ? text.Substring(0, num) : "text/plain");
 			text = text.Substring(num + 1);
-			num = this.contentType.IndexOf(';');
+			num = this.contentType.LastIndexOf(';');
 			if (num >= 0)
 			{
 				string text3 = this.contentType.Substring(num + 1);
-				// Only when everything after the first semicolon equals base64, in any case, is
+				// Only when everything after the last semicolon equals base64, in any case, is
 				// the payload decoded; the ";base64" part is then cut from the reported type.
 				if ("base64".Equals(text3, StringComparison.OrdinalIgnoreCase))
 				{
