@@ -25,5 +25,28 @@ namespace tests.core
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void ReadingAnEventLogToItsEndClosesTheFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "eventlog-" + System.Guid.NewGuid() + ".csv");
+            File.WriteAllText(path, "2024-01-02T03:04:05Z,,,\"Login\",\"m1\",\"\"\n2024-01-02T03:04:06Z,,,\"Logout\",\"m2\",\"\"\n");
+            try
+            {
+                var events = new FileEventLogPersistence(new java.io.File(path)).getEvents(6);
+                int count = 0;
+                while (events.hasNext())
+                {
+                    events.next();
+                    count++;
+                }
+                Assert.Equal(2, count);
+                Assert.DoesNotContain(path, new DirectoryInfo("/proc/self/fd").GetFileSystemInfos().Select(fd => fd.LinkTarget));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }
