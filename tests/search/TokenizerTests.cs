@@ -23,5 +23,13 @@ namespace tests.search
             Assert.Equal(new[] { "Neil", "O", "Smith" }, Sorted(TextSearchTokenizer.DEFAULT.tokens("(O'Neil-Smith)", 1)));
             Assert.Empty(Sorted(TextSearchTokenizer.DEFAULT.tokens(null, 3)));
         }
+
+        [Fact]
+        public void EachPhoneNumberOfAListGetsItsNationalForm()
+        {
+            var tokens = new PhoneNumberTokenizer().tokens("+49 30 1234, +49 40 5678", 2);
+            Assert.True(tokens.contains("0301234"));
+            Assert.True(tokens.contains("0405678"));
+        }
     }
 }
