@@ -1,0 +1,23 @@
+using cytanor.search;
+using cytanor.search.command;
+using cytanor.search.index;
+using cytanor.search.tokenizers;
+using cytanor.search.veto;
+using Xunit;
+
+namespace tests.search
+{
+    // The search index kept in memory (no index directory): tag indexes as the cache's changes
+    // update them, the phrase a user types turned into conditions, and the start's index veto.
+    public class SearchIndexTests
+    {
+        [Fact]
+        public void DroppingOneOfTwoCaseVariantsKeepsTheSharedToken()
+        {
+            var index = new BinaryTagIndex(null, null, new SearchTag("login", SearchDataType.ID, TextSearchTokenizer.DEFAULT, 1, "login", false));
+            index.addValue("1", "Abc abc");
+            index.updateValue("1", "Abc abc", "abc");
+            Assert.Equal("abc", index.getMinToken());
+        }
+    }
+}
