@@ -19,5 +19,14 @@ namespace tests.search
             index.updateValue("1", "Abc abc", "abc");
             Assert.Equal("abc", index.getMinToken());
         }
+
+        [Fact]
+        public void ANumberFieldChangedFromNullToSeveralValuesIndexesEach()
+        {
+            var index = new BinaryTagIndex(null, null, new SearchTag("rooms", SearchDataType.Integer, 1, "rooms", false));
+            index.addValue("1", null);
+            index.updateValue("1", null, java.util.Arrays.asList(java.lang.Integer.valueOf(5), java.lang.Integer.valueOf(7)));
+            Assert.Equal(new object[] { java.lang.Integer.valueOf(5), java.lang.Integer.valueOf(7) }, new[] { index.getMinToken(), index.getMaxToken() });
+        }
     }
 }
