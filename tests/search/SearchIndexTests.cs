@@ -11,6 +11,12 @@ namespace tests.search
     // update them, the phrase a user types turned into conditions, and the start's index veto.
     public class SearchIndexTests
     {
+        private sealed class EmptyCache : AbstractSearchDataCache
+        {
+            public override java.util.Map getCacheEntry(object id) => null;
+            public override java.util.Iterator iterator() => java.util.Collections.emptyIterator();
+        }
+
         [Fact]
         public void DroppingOneOfTwoCaseVariantsKeepsTheSharedToken()
         {
@@ -27,6 +33,16 @@ namespace tests.search
             index.addValue("1", null);
             index.updateValue("1", null, java.util.Arrays.asList(java.lang.Integer.valueOf(5), java.lang.Integer.valueOf(7)));
             Assert.Equal(new object[] { java.lang.Integer.valueOf(5), java.lang.Integer.valueOf(7) }, new[] { index.getMinToken(), index.getMaxToken() });
+        }
+
+        [Fact]
+        public void TextAfterAnUnknownTagNameIsNotTaggedAgain()
+        {
+            var engine = new IndexSearchEngine();
+            engine.addTag(new SearchTag("city", 1));
+            engine.setData(new EmptyCache());
+            var expression = new TextSearchCommandBuilder(engine, "city: Berlin x: Mitte").build().getSearchExpression();
+            Assert.True(expression.contains(new SearchCondition(null, SearchCondition.SearchTermOperator.StartsWith, "mitte")));
         }
     }
 }
