@@ -44,5 +44,16 @@ namespace tests.search
             var expression = new TextSearchCommandBuilder(engine, "city: Berlin x: Mitte").build().getSearchExpression();
             Assert.True(expression.contains(new SearchCondition(null, SearchCondition.SearchTermOperator.StartsWith, "mitte")));
         }
+
+        [Fact]
+        public void AFailedIndexBuildShowsTheFailureAsStatus()
+        {
+            var veto = new SearchIndexVeto("Users");
+            var semaphore = veto.getVetoSemaphore();
+            veto.setStatusToStartingInitOfIndex(new IndexSearchEngine());
+            veto.setStatusToFailedInitOfIndex();
+            var messages = new cytanor.classloader.I18nMessages("cytanor.search.veto.LanguageResources", veto);
+            Assert.Equal(messages.getMsg("failedInitOfIndex", "Users"), semaphore.getStatusMessage());
+        }
     }
 }
