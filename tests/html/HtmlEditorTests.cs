@@ -133,5 +133,28 @@ namespace tests.html
                 else java.lang.System.setProperty("java.awt.headless", headless);
             }
         }
+
+        // The toolbar moves to another HTML pane, whether it was made for an editor or for a text pane.
+        [Fact]
+        public void ToolBarSwitchesToAnotherHtmlPane()
+        {
+            string headless = java.lang.System.getProperty("java.awt.headless");
+            java.lang.System.setProperty("java.awt.headless", "false");
+            try
+            {
+                OnEdt.Run(() =>
+                {
+                    var pane = new SolrivikTextPane();
+                    pane.setEditorKit(new cytanor.html.SolrivikHtmlEditorKit());
+                    new BaseEditor(true, true, true, true).getToolBarController().switchEditor(pane);
+                    new BaseEditorToolBar(new javax.swing.JTextPane()).switchEditor(pane);
+                });
+            }
+            finally
+            {
+                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
+                else java.lang.System.setProperty("java.awt.headless", headless);
+            }
+        }
     }
 }
