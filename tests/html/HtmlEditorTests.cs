@@ -156,5 +156,21 @@ namespace tests.html
                 else java.lang.System.setProperty("java.awt.headless", headless);
             }
         }
+
+        // Enter in an empty list item that stands in no list turns it into a paragraph, as one edit that undo takes back.
+        [Fact]
+        public void ParagraphBreakInAnEmptyListItemOutsideAListCanBeUndone()
+        {
+            var doc = new cytanor.html.SolrivikHtmlDocument();
+            doc.parse(new java.io.StringReader("<p>a</p><li></li>"), 0);
+            var undo = new javax.swing.undo.UndoManager();
+            doc.addUndoableEditListener(undo);
+            javax.swing.text.Element body = doc.getDefaultRootElement().getElement(0);
+            doc.performParagraphBreak(body.getElement(1).getStartOffset());
+            Assert.Equal(cytanor.html.css.HTML.Tag.P, body.getElement(1).getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute));
+            Assert.True(undo.canUndo());
+            undo.undo();
+            Assert.Equal(cytanor.html.css.HTML.Tag.LI, body.getElement(1).getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute));
+        }
     }
 }
