@@ -172,5 +172,42 @@ namespace tests.html
             undo.undo();
             Assert.Equal(cytanor.html.css.HTML.Tag.LI, body.getElement(1).getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute));
         }
+
+        // A loaded editor, for the cases below that work on its pane (on the event thread, with a display).
+        private static void OnLoadedEditor(string html, System.Action<javax.swing.JEditorPane> action)
+        {
+            string headless = java.lang.System.getProperty("java.awt.headless");
+            java.lang.System.setProperty("java.awt.headless", "false");
+            try
+            {
+                BaseEditor editor = null;
+                var loaded = new Loaded();
+                OnEdt.Run(() =>
+                {
+                    editor = new BaseEditor(true, true, true, true);
+                    editor.addTextLoadListener(loaded);
+                    editor.setText(html, true);
+                });
+                Assert.True(loaded.Done.Wait(10000));
+                OnEdt.Run(() => action((javax.swing.JEditorPane)editor.getEditor()));
+            }
+            finally
+            {
+                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
+                else java.lang.System.setProperty("java.awt.headless", headless);
+            }
+        }
+
+        [Fact]
+        public void CopiedTextReadsBackWholeFromTheUnicodeStream()
+        {
+            OnLoadedEditor("<p>Grüße, Ωμέγα</p>", pane =>
+            {
+                var copy = new cytanor.html.SolrivikHtmlTransferHandler.HtmlTransferable(pane, 0, 12);
+                var stream = (java.io.InputStream)copy.getTransferData(new java.awt.datatransfer.DataFlavor("text/plain;charset=unicode;class=java.io.InputStream"));
+                var reader = new java.io.BufferedReader(new java.io.InputStreamReader(stream, "unicode"));
+                Assert.Equal("Grüße, Ωμέγα", reader.readLine());
+            });
+        }
     }
 }
