@@ -209,5 +209,17 @@ namespace tests.html
                 Assert.Equal("Grüße, Ωμέγα", reader.readLine());
             });
         }
+
+        // A plain copy (shift held) offers text/plain as a reader too.
+        [Fact]
+        public void PlainCopyGivesAReaderForTheReaderFlavor()
+        {
+            OnLoadedEditor("<p>Hello</p>", pane =>
+            {
+                var copy = new cytanor.html.SolrivikHtmlTransferHandler.SelectionTransferable(pane, 0, 5);
+                var reader = (java.io.Reader)copy.getTransferData(new java.awt.datatransfer.DataFlavor("text/plain;class=java.io.Reader"));
+                Assert.Equal("Hello", new java.io.BufferedReader(reader).readLine());
+            });
+        }
     }
 }
