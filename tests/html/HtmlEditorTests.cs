@@ -221,5 +221,39 @@ namespace tests.html
                 Assert.Equal("Hello", new java.io.BufferedReader(reader).readLine());
             });
         }
+
+        // Files as a file manager offers them: a text/uri-list.
+        private sealed class FileList : java.lang.Object, java.awt.datatransfer.Transferable
+        {
+            private static readonly java.awt.datatransfer.DataFlavor UriList = new java.awt.datatransfer.DataFlavor("text/uri-list;class=java.lang.String");
+            private readonly string uris;
+            internal FileList(params string[] paths) { uris = string.Join("\r\n", System.Array.ConvertAll(paths, p => "file://" + p)); }
+            public java.awt.datatransfer.DataFlavor[] getTransferDataFlavors() => new[] { UriList };
+            public bool isDataFlavorSupported(java.awt.datatransfer.DataFlavor flavor) => flavor.equals(UriList);
+            public object getTransferData(java.awt.datatransfer.DataFlavor flavor) => uris;
+        }
+
+        [Fact]
+        public void PastedFilesReplaceTheSelectionInTheirOrder()
+        {
+            string dir = System.IO.Directory.CreateTempSubdirectory().FullName;
+            try
+            {
+                string one = System.IO.Path.Combine(dir, "one.xyz"), two = System.IO.Path.Combine(dir, "two.xyz");
+                System.IO.File.WriteAllText(one, "1");
+                System.IO.File.WriteAllText(two, "2");
+                OnLoadedEditor("<p>abcdef</p>", pane =>
+                {
+                    var doc = pane.getDocument();
+                    var handler = (cytanor.html.SolrivikHtmlTransferHandler)pane.getTransferHandler();
+                    Assert.True(handler.insertDataIntoDocument(new FileList(one, two), doc, 1, 4, false));
+                    Assert.Equal("aone.xyz\ntwo.xyzef", doc.getText(0, doc.getLength()));
+                });
+            }
+            finally
+            {
+                System.IO.Directory.Delete(dir, true);
+            }
+        }
     }
 }
