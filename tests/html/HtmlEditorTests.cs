@@ -255,5 +255,32 @@ namespace tests.html
                 System.IO.Directory.Delete(dir, true);
             }
         }
+
+        private sealed class Dialog : java.lang.Object, cytanor.html.actions.search.ISearchDialog
+        {
+            internal int Matches = -1;
+            public void requestShow(bool visible) { }
+            public bool isVisible() => true;
+            public string getSearchString() => "C:\\temp";
+            public int getPatternType() => cytanor.html.actions.search.ISearchDialog.PATTERN_NONE;
+            public bool isCaseSensitive() => true;
+            public bool isForward() => true;
+            public void setController(cytanor.html.actions.search.SearchControl sc) { }
+            public void notifyMatches(int count) => Matches = count;
+            public void clear() { }
+            public void close() { }
+        }
+
+        // A literal search (pattern type none).
+        [Fact]
+        public void SearchFindsLiteralTextWithABackslash()
+        {
+            OnLoadedEditor("<p>saved in C:\\temp today</p>", pane =>
+            {
+                var dialog = new Dialog();
+                new cytanor.html.actions.search.SearchControl(dialog, new cytanor.html.actions.search.DefaultSearchHighlighter(pane)).doSearch(true, false);
+                Assert.Equal(1, dialog.Matches);
+            });
+        }
     }
 }
