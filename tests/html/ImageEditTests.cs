@@ -1,0 +1,65 @@
+using cytanor.html;
+using cytanor.html.css;
+using cytanor.html.edit;
+using cytanor.html.edit.image;
+using cytanor.html.image;
+using cytanor.html.parser.converter;
+using cytanor.html.views;
+using java.awt.image;
+using javax.swing.text;
+using Xunit;
+using Position = javax.swing.text.Position;
+
+namespace tests.html
+{
+    // An <img> as the HTML editor edits it: the image editor's mouse handler and the tabs of its
+    // properties dialog, and the image's animation.
+    public class ImageEditTests
+    {
+        private sealed class Host : View
+        {
+            private readonly ViewFactory factory;
+            public Host(Element e, ViewFactory factory) : base(e) { this.factory = factory; }
+            public override ViewFactory getViewFactory() => factory;
+            public override float getPreferredSpan(int axis) => 0;
+            public override void paint(java.awt.Graphics g, java.awt.Shape allocation) { }
+            public override java.awt.Shape modelToView(int pos, java.awt.Shape a, Position.Bias b) => a;
+            public override int viewToModel(float x, float y, java.awt.Shape a, Position.Bias[] biasReturn) => 0;
+        }
+
+        // Lays out an <img> of the given picture (held in the image cache) and returns its view.
+        private static ImageView ImageViewOf(BufferedImage picture, string style)
+        {
+            string src = ImageCache.getStaticInstance().registerImage(picture);
+            var doc = new SolrivikHtmlDocument();
+            doc.parse(new java.io.StringReader("<p><img src=\"" + src + "\" style=\"" + style + "\"></p>"), 0);
+            var factory = new SolrivikHtmlFactory(null, null);
+            var root = (HtmlRootView)factory.create(doc.getDefaultRootElement());
+            root.setParent(new Host(doc.getDefaultRootElement(), factory));
+            root.setSize(400, 1);
+            return Find(root);
+        }
+
+        private static ImageView Find(View v)
+        {
+            if (v is ImageView i) return i;
+            for (int n = 0; n < v.getViewCount(); n++)
+            {
+                ImageView found = Find(v.getView(n));
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void BorderTabAppliedUnchangedKeepsTheImagesBorderWidthAndStyle()
+        {
+            ImageView view = ImageViewOf(new BufferedImage(20, 10, BufferedImage.TYPE_INT_RGB), "border: 3px dashed red");
+            var panel = new PanelBoxModel(view);
+            panel.getComponent();
+            AttributeSet attributes = panel.getAttributes();
+            Assert.Equal(3f, ((LengthUnit)attributes.getAttribute(CSS.Attribute.BORDER_BOTTOM_WIDTH)).getValue());
+            Assert.Equal(BorderStyleValue.DASHED, ((BorderStyleValue)attributes.getAttribute(CSS.Attribute.BORDER_BOTTOM_STYLE)).getStyle());
+        }
+    }
+}
