@@ -61,5 +61,24 @@ namespace tests.html
             Assert.Equal(3f, ((LengthUnit)attributes.getAttribute(CSS.Attribute.BORDER_BOTTOM_WIDTH)).getValue());
             Assert.Equal(BorderStyleValue.DASHED, ((BorderStyleValue)attributes.getAttribute(CSS.Attribute.BORDER_BOTTOM_STYLE)).getStyle());
         }
+
+        [Fact]
+        public void ImageTabPreviewShowsTheWholeImageInsideTheCanvas()
+        {
+            // 400 by 200: red left half, blue right half.
+            var picture = new BufferedImage(400, 200, BufferedImage.TYPE_INT_RGB);
+            java.awt.Graphics g = picture.getGraphics();
+            g.setColor(java.awt.Color.RED);
+            g.fillRect(0, 0, 200, 200);
+            g.setColor(java.awt.Color.BLUE);
+            g.fillRect(200, 0, 200, 200);
+            var tab = (javax.swing.JPanel)new PanelImageProps(ImageViewOf(picture, "")).getComponent();
+            var icon = (javax.swing.ImageIcon)((javax.swing.JLabel)tab.getComponent(2)).getIcon();
+            var preview = (BufferedImage)icon.getImage();
+            // Fitted to 100 by 50 in the middle of the 100 by 100 canvas: both halves show, above it stays empty.
+            Assert.Equal(unchecked((int)0xffff0000), preview.getRGB(2, 50));
+            Assert.Equal(unchecked((int)0xff0000ff), preview.getRGB(97, 50));
+            Assert.Equal(0, preview.getRGB(50, 10) >> 24);
+        }
     }
 }
