@@ -80,5 +80,15 @@ namespace tests.html
             Assert.Equal(unchecked((int)0xff0000ff), preview.getRGB(97, 50));
             Assert.Equal(0, preview.getRGB(50, 10) >> 24);
         }
+
+        [Fact]
+        public void PressWithNoImageSelectedLeavesTheEditorIdle()
+        {
+            var pane = new javax.swing.JEditorPane();
+            var editor = new ImageEditor();
+            editor.setEditor(pane);
+            editor.mousePressed(new java.awt.@event.MouseEvent(pane, java.awt.@event.MouseEvent.MOUSE_PRESSED, 0, 0, 10, 10, 1, false));
+            Assert.Null(editor.getMenuEntries());
+        }
     }
 }
