@@ -90,5 +90,43 @@ namespace tests.html
             editor.mousePressed(new java.awt.@event.MouseEvent(pane, java.awt.@event.MouseEvent.MOUSE_PRESSED, 0, 0, 10, 10, 1, false));
             Assert.Null(editor.getMenuEntries());
         }
+
+        private sealed class Frames : java.lang.Object, AnimationObserver
+        {
+            internal readonly System.Threading.SemaphoreSlim Shown = new System.Threading.SemaphoreSlim(0);
+            public bool doAnimate() => true;
+            public bool imageUpdate(java.awt.Image img, int flags, int x, int y, int width, int height)
+            {
+                Shown.Release();
+                return true;
+            }
+        }
+
+        // A frame with the infinite delay stays up until the animation is stopped; it can start again.
+        [Fact]
+        public void AnimationWithAnInfiniteDelayFrameStartsAgainAfterItStops()
+        {
+            var image = new RemoteImage(new java.net.URL("http://localhost/anim.gif"), 0);
+            image.addContent(new BufferedImage(2, 2, BufferedImage.TYPE_INT_RGB), RemoteImage.DELAY_INFINITE, null);
+            image.addContent(new BufferedImage(2, 2, BufferedImage.TYPE_INT_RGB), 1, null);
+            var frames = new Frames();
+            try
+            {
+                image.addObserver(frames);
+                Assert.True(frames.Shown.Wait(5000));
+                bool again = false;
+                for (int i = 0; i < 50 && !again; i++)
+                {
+                    image.removeObserver(frames);
+                    image.addObserver(frames);
+                    again = frames.Shown.Wait(100);
+                }
+                Assert.True(again);
+            }
+            finally
+            {
+                image.removeObserver(frames);
+            }
+        }
     }
 }
