@@ -88,6 +88,17 @@ namespace tests.html
         }
 
         [Fact]
+        public void ALaterBackgroundPositionDeclarationReplacesTheEarlierOne()
+        {
+            SolrivikHtmlDocument doc = Parse("<p style=\"background-position: left top; background-position: 30px 40px !important\">x</p>");
+            Element p = doc.getDefaultRootElement().getElement(0).getElement(0);
+            var position = (cytanor.html.parser.converter.BackgroundPosition)cytanor.html.css.StyleResolver.getAttributeValue(p, cytanor.html.finder.AttributeFinder.BACKGROUND_POSITION);
+            Assert.Equal("30px", position.getPercentX().toString());
+            Assert.Equal("40px", position.getPercentY().toString());
+            Assert.True(position.isImportant());
+        }
+
+        [Fact]
         public void ParagraphsWrapAtTheWidthAndStackInTheBody()
         {
             SolrivikHtmlDocument doc = Parse("<p>one two three four five six seven eight nine ten</p><p>end</p>");
