@@ -99,6 +99,15 @@ namespace tests.html
         }
 
         [Fact]
+        public void RgbColourComponentsOutOfRangeAreClamped()
+        {
+            SolrivikHtmlDocument doc = Parse("<p style=\"color: rgb(300, 0, -20)\">x</p>");
+            Element p = doc.getDefaultRootElement().getElement(0).getElement(0);
+            var color = (cytanor.html.parser.converter.ColorValue)cytanor.html.css.StyleResolver.getAttributeValue(p, cytanor.html.finder.AttributeFinder.COLOR);
+            Assert.Equal(unchecked((int)0xffff0000), color.getValue().getRGB());
+        }
+
+        [Fact]
         public void ParagraphsWrapAtTheWidthAndStackInTheBody()
         {
             SolrivikHtmlDocument doc = Parse("<p>one two three four five six seven eight nine ten</p><p>end</p>");
