@@ -108,6 +108,14 @@ namespace tests.html
         }
 
         [Fact]
+        public void ABaseWithAPercentSignIsEncoded()
+        {
+            var doc = new SolrivikHtmlDocument();
+            doc.setBase(new java.net.URL("file:/reports/50% off/"));
+            Assert.Matches("^file:/reports/50%(25)?%20off/$", doc.getBase().toString());
+        }
+
+        [Fact]
         public void ParagraphsWrapAtTheWidthAndStackInTheBody()
         {
             SolrivikHtmlDocument doc = Parse("<p>one two three four five six seven eight nine ten</p><p>end</p>");
