@@ -41,6 +41,14 @@ namespace tests.html
         }
 
         [Fact]
+        public void Base64PayloadAfterATypeParameterIsDecoded()
+        {
+            URLConnection c = new URL("data:text/plain;charset=US-ASCII;base64,aGk=").openConnection();
+            Assert.Equal("hi", Read(c));
+            Assert.Equal("text/plain;charset=US-ASCII", c.getHeaderField("Content-Type"));
+        }
+
+        [Fact]
         public void MissingCommaIsAnError()
         {
             Assert.Throws<IOException>(() => new URL("data:text/plain").openConnection().getInputStream());
