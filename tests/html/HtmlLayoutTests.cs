@@ -147,6 +147,24 @@ namespace tests.html
             Assert.True(wide.view.getOuterWidth() >= a.view.getOuterWidth() + b.view.getOuterWidth());
         }
 
+        [Fact]
+        public void ImageWithZeroWidthAndAMinimumWidthTakesTheMinimum()
+        {
+            HtmlRootView root = Layout(Parse("<p><img width=\"0\" style=\"min-width:20px\"></p>"), 100);
+            Assert.Equal(20, Find<ImageView>(root).getOuterWidth());
+        }
+
+        private static T Find<T>(View v) where T : View
+        {
+            if (v is T found) return found;
+            for (int i = 0; i < v.getViewCount(); i++)
+            {
+                T inner = Find<T>(v.getView(i));
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
         private static TableView FindTable(View v)
         {
             if (v is TableView t) return t;
