@@ -154,6 +154,23 @@ namespace tests.html
             Assert.Equal(20, Find<ImageView>(root).getOuterWidth());
         }
 
+        [Fact]
+        public void SolidBorderWithoutAColourIsDrawnInTheTextColour()
+        {
+            HtmlRootView root = Layout(Parse("<body style=\"margin:0\"><p style=\"margin:0; border:4px solid; color:#0000ff\">x</p></body>"), 100);
+            Assert.Equal(0x0000ff, Paint(root, 100, 40).getRGB(1, 1) & 0xffffff);
+        }
+
+        private static java.awt.image.BufferedImage Paint(HtmlRootView root, int width, int height)
+        {
+            var image = new java.awt.image.BufferedImage(width, height, java.awt.image.BufferedImage.TYPE_INT_RGB);
+            java.awt.Graphics2D g = image.createGraphics();
+            g.setColor(java.awt.Color.WHITE);
+            g.fillRect(0, 0, width, height);
+            root.paint(g, new java.awt.Rectangle(0, 0, width, height));
+            return image;
+        }
+
         private static T Find<T>(View v) where T : View
         {
             if (v is T found) return found;
