@@ -161,6 +161,33 @@ namespace tests.html
             Assert.Equal(0x0000ff, Paint(root, 100, 40).getRGB(1, 1) & 0xffffff);
         }
 
+        [Fact]
+        public void RepeatedBackgroundAlsoFillsTheBoxLeftOfAndAboveItsPositionedOrigin()
+        {
+            // A red 4x4 tile placed 3px into a 10x10 box repeats both ways, so it covers the whole box.
+            var tile = new java.awt.image.BufferedImage(4, 4, java.awt.image.BufferedImage.TYPE_INT_RGB);
+            for (int i = 0; i < 16; i++) tile.setRGB(i % 4, i / 4, 0xff0000);
+            var png = new java.io.ByteArrayOutputStream();
+            javax.imageio.ImageIO.write(tile, "png", png);
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".png");
+            System.IO.File.WriteAllBytes(file, png.toByteArray());
+            try
+            {
+                // Print media, as the report's HTML field sets it, waits for the image.
+                var doc = new SolrivikHtmlDocument();
+                doc.putProperty(SolrivikHtmlDocument.PROPERTY_MEDIA, "print");
+                doc.parse(new java.io.StringReader("<body style=\"margin:0\"><div style=\"width:10px; height:10px; background-image:url("
+                    + new System.Uri(file).AbsoluteUri + "); background-position:3px 3px\"></div></body>"), 0);
+                java.awt.image.BufferedImage image = Paint(Layout(doc, 100), 20, 20);
+                Assert.Equal(0xff0000, image.getRGB(0, 0) & 0xffffff);
+                Assert.Equal(0xff0000, image.getRGB(9, 9) & 0xffffff);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+
         private static java.awt.image.BufferedImage Paint(HtmlRootView root, int width, int height)
         {
             var image = new java.awt.image.BufferedImage(width, height, java.awt.image.BufferedImage.TYPE_INT_RGB);
