@@ -188,6 +188,13 @@ namespace tests.html
             }
         }
 
+        [Fact]
+        public void RadioMarkedCheckedStartsSelected()
+        {
+            HtmlRootView root = Layout(Parse("<form><input type=\"radio\" checked=\"checked\" style=\"width:13px\"></form>"), 100);
+            Assert.True(((javax.swing.AbstractButton)Find<ControlView>(root).getControl()).isSelected());
+        }
+
         private static java.awt.image.BufferedImage Paint(HtmlRootView root, int width, int height)
         {
             var image = new java.awt.image.BufferedImage(width, height, java.awt.image.BufferedImage.TYPE_INT_RGB);
