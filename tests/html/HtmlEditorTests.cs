@@ -23,6 +23,22 @@ namespace tests.html
             public void notifyTextLoaded(javax.swing.text.Document d) { Interlocked.Increment(ref Count); Done.Set(); }
         }
 
+        // Runs the body with a display (java.awt.headless=false), as a Swing host has one.
+        private static void WithDisplay(System.Action body)
+        {
+            string headless = java.lang.System.getProperty("java.awt.headless");
+            java.lang.System.setProperty("java.awt.headless", "false");
+            try
+            {
+                body();
+            }
+            finally
+            {
+                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
+                else java.lang.System.setProperty("java.awt.headless", headless);
+            }
+        }
+
         [Fact]
         public void EditorRoundTripsHtmlWithTypedTextAndABoldSelection()
         {
@@ -138,23 +154,13 @@ namespace tests.html
         [Fact]
         public void ToolBarSwitchesToAnotherHtmlPane()
         {
-            string headless = java.lang.System.getProperty("java.awt.headless");
-            java.lang.System.setProperty("java.awt.headless", "false");
-            try
+            WithDisplay(() => OnEdt.Run(() =>
             {
-                OnEdt.Run(() =>
-                {
-                    var pane = new SolrivikTextPane();
-                    pane.setEditorKit(new cytanor.html.SolrivikHtmlEditorKit());
-                    new BaseEditor(true, true, true, true).getToolBarController().switchEditor(pane);
-                    new BaseEditorToolBar(new javax.swing.JTextPane()).switchEditor(pane);
-                });
-            }
-            finally
-            {
-                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
-                else java.lang.System.setProperty("java.awt.headless", headless);
-            }
+                var pane = new SolrivikTextPane();
+                pane.setEditorKit(new cytanor.html.SolrivikHtmlEditorKit());
+                new BaseEditor(true, true, true, true).getToolBarController().switchEditor(pane);
+                new BaseEditorToolBar(new javax.swing.JTextPane()).switchEditor(pane);
+            }));
         }
 
         // Enter in an empty list item that stands in no list turns it into a paragraph, as one edit that undo takes back.
@@ -176,9 +182,7 @@ namespace tests.html
         // A loaded editor, for the cases below that work on its pane (on the event thread, with a display).
         private static void OnLoadedEditor(string html, System.Action<javax.swing.JEditorPane> action)
         {
-            string headless = java.lang.System.getProperty("java.awt.headless");
-            java.lang.System.setProperty("java.awt.headless", "false");
-            try
+            WithDisplay(() =>
             {
                 BaseEditor editor = null;
                 var loaded = new Loaded();
@@ -190,12 +194,7 @@ namespace tests.html
                 });
                 Assert.True(loaded.Done.Wait(10000));
                 OnEdt.Run(() => action((javax.swing.JEditorPane)editor.getEditor()));
-            }
-            finally
-            {
-                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
-                else java.lang.System.setProperty("java.awt.headless", headless);
-            }
+            });
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace tests.html
     // out by its views (SolrivikHtmlFactory -> HtmlRootView) at a given width.
     public class HtmlLayoutTests
     {
-        private static SolrivikHtmlDocument Parse(string html)
+        internal static SolrivikHtmlDocument Parse(string html)
         {
             var doc = new SolrivikHtmlDocument();
             doc.parse(new java.io.StringReader(html), 0);
@@ -32,7 +32,7 @@ namespace tests.html
             public override int viewToModel(float x, float y, java.awt.Shape a, Position.Bias[] biasReturn) => 0;
         }
 
-        private static HtmlRootView Layout(SolrivikHtmlDocument doc, int width)
+        internal static HtmlRootView Layout(SolrivikHtmlDocument doc, int width)
         {
             var factory = new SolrivikHtmlFactory(null, null);
             var root = (HtmlRootView)factory.create(doc.getDefaultRootElement());
@@ -134,7 +134,7 @@ namespace tests.html
             Assert.Equal(2, table.getElementCount());
             Assert.Equal(2, table.getElement(0).getElementCount());
             HtmlRootView root = Layout(doc, 400);
-            TableView view = FindTable(root);
+            TableView view = Find<TableView>(root);
             Assert.NotNull(view);
             var cells = view.getLayout().getChildren();
             Assert.Equal(3, cells.size());
@@ -205,24 +205,13 @@ namespace tests.html
             return image;
         }
 
-        private static T Find<T>(View v) where T : View
+        internal static T Find<T>(View v) where T : View
         {
             if (v is T found) return found;
             for (int i = 0; i < v.getViewCount(); i++)
             {
                 T inner = Find<T>(v.getView(i));
                 if (inner != null) return inner;
-            }
-            return null;
-        }
-
-        private static TableView FindTable(View v)
-        {
-            if (v is TableView t) return t;
-            for (int i = 0; i < v.getViewCount(); i++)
-            {
-                TableView found = FindTable(v.getView(i));
-                if (found != null) return found;
             }
             return null;
         }

@@ -8,7 +8,6 @@ using cytanor.html.views;
 using java.awt.image;
 using javax.swing.text;
 using Xunit;
-using Position = javax.swing.text.Position;
 
 namespace tests.html
 {
@@ -16,39 +15,12 @@ namespace tests.html
     // properties dialog, and the image's animation.
     public class ImageEditTests
     {
-        private sealed class Host : View
-        {
-            private readonly ViewFactory factory;
-            public Host(Element e, ViewFactory factory) : base(e) { this.factory = factory; }
-            public override ViewFactory getViewFactory() => factory;
-            public override float getPreferredSpan(int axis) => 0;
-            public override void paint(java.awt.Graphics g, java.awt.Shape allocation) { }
-            public override java.awt.Shape modelToView(int pos, java.awt.Shape a, Position.Bias b) => a;
-            public override int viewToModel(float x, float y, java.awt.Shape a, Position.Bias[] biasReturn) => 0;
-        }
-
         // Lays out an <img> of the given picture (held in the image cache) and returns its view.
         private static ImageView ImageViewOf(BufferedImage picture, string style)
         {
             string src = ImageCache.getStaticInstance().registerImage(picture);
-            var doc = new SolrivikHtmlDocument();
-            doc.parse(new java.io.StringReader("<p><img src=\"" + src + "\" style=\"" + style + "\"></p>"), 0);
-            var factory = new SolrivikHtmlFactory(null, null);
-            var root = (HtmlRootView)factory.create(doc.getDefaultRootElement());
-            root.setParent(new Host(doc.getDefaultRootElement(), factory));
-            root.setSize(400, 1);
-            return Find(root);
-        }
-
-        private static ImageView Find(View v)
-        {
-            if (v is ImageView i) return i;
-            for (int n = 0; n < v.getViewCount(); n++)
-            {
-                ImageView found = Find(v.getView(n));
-                if (found != null) return found;
-            }
-            return null;
+            SolrivikHtmlDocument doc = HtmlLayoutTests.Parse("<p><img src=\"" + src + "\" style=\"" + style + "\"></p>");
+            return HtmlLayoutTests.Find<ImageView>(HtmlLayoutTests.Layout(doc, 400));
         }
 
         [Fact]
