@@ -10,7 +10,7 @@ namespace tests.html
     // out by its views (SolrivikHtmlFactory -> HtmlRootView) at a given width.
     public class HtmlLayoutTests
     {
-        private static SolrivikHtmlDocument Parse(string html)
+        internal static SolrivikHtmlDocument Parse(string html)
         {
             var doc = new SolrivikHtmlDocument();
             doc.parse(new java.io.StringReader(html), 0);
@@ -32,7 +32,7 @@ namespace tests.html
             public override int viewToModel(float x, float y, java.awt.Shape a, Position.Bias[] biasReturn) => 0;
         }
 
-        private static HtmlRootView Layout(SolrivikHtmlDocument doc, int width)
+        internal static HtmlRootView Layout(SolrivikHtmlDocument doc, int width)
         {
             var factory = new SolrivikHtmlFactory(null, null);
             var root = (HtmlRootView)factory.create(doc.getDefaultRootElement());
@@ -88,6 +88,34 @@ namespace tests.html
         }
 
         [Fact]
+        public void ALaterBackgroundPositionDeclarationReplacesTheEarlierOne()
+        {
+            SolrivikHtmlDocument doc = Parse("<p style=\"background-position: left top; background-position: 30px 40px !important\">x</p>");
+            Element p = doc.getDefaultRootElement().getElement(0).getElement(0);
+            var position = (cytanor.html.parser.converter.BackgroundPosition)cytanor.html.css.StyleResolver.getAttributeValue(p, cytanor.html.finder.AttributeFinder.BACKGROUND_POSITION);
+            Assert.Equal("30px", position.getPercentX().toString());
+            Assert.Equal("40px", position.getPercentY().toString());
+            Assert.True(position.isImportant());
+        }
+
+        [Fact]
+        public void RgbColourComponentsOutOfRangeAreClamped()
+        {
+            SolrivikHtmlDocument doc = Parse("<p style=\"color: rgb(300, 0, -20)\">x</p>");
+            Element p = doc.getDefaultRootElement().getElement(0).getElement(0);
+            var color = (cytanor.html.parser.converter.ColorValue)cytanor.html.css.StyleResolver.getAttributeValue(p, cytanor.html.finder.AttributeFinder.COLOR);
+            Assert.Equal(unchecked((int)0xffff0000), color.getValue().getRGB());
+        }
+
+        [Fact]
+        public void ABaseWithAPercentSignIsEncoded()
+        {
+            var doc = new SolrivikHtmlDocument();
+            doc.setBase(new java.net.URL("file:/reports/50% off/"));
+            Assert.Matches("^file:/reports/50%(25)?%20off/$", doc.getBase().toString());
+        }
+
+        [Fact]
         public void ParagraphsWrapAtTheWidthAndStackInTheBody()
         {
             SolrivikHtmlDocument doc = Parse("<p>one two three four five six seven eight nine ten</p><p>end</p>");
@@ -106,7 +134,7 @@ namespace tests.html
             Assert.Equal(2, table.getElementCount());
             Assert.Equal(2, table.getElement(0).getElementCount());
             HtmlRootView root = Layout(doc, 400);
-            TableView view = FindTable(root);
+            TableView view = Find<TableView>(root);
             Assert.NotNull(view);
             var cells = view.getLayout().getChildren();
             Assert.Equal(3, cells.size());
@@ -119,13 +147,71 @@ namespace tests.html
             Assert.True(wide.view.getOuterWidth() >= a.view.getOuterWidth() + b.view.getOuterWidth());
         }
 
-        private static TableView FindTable(View v)
+        [Fact]
+        public void ImageWithZeroWidthAndAMinimumWidthTakesTheMinimum()
         {
-            if (v is TableView t) return t;
+            HtmlRootView root = Layout(Parse("<p><img width=\"0\" style=\"min-width:20px\"></p>"), 100);
+            Assert.Equal(20, Find<ImageView>(root).getOuterWidth());
+        }
+
+        [Fact]
+        public void SolidBorderWithoutAColourIsDrawnInTheTextColour()
+        {
+            HtmlRootView root = Layout(Parse("<body style=\"margin:0\"><p style=\"margin:0; border:4px solid; color:#0000ff\">x</p></body>"), 100);
+            Assert.Equal(0x0000ff, Paint(root, 100, 40).getRGB(1, 1) & 0xffffff);
+        }
+
+        [Fact]
+        public void RepeatedBackgroundAlsoFillsTheBoxLeftOfAndAboveItsPositionedOrigin()
+        {
+            // A red 4x4 tile placed 3px into a 10x10 box repeats both ways, so it covers the whole box.
+            var tile = new java.awt.image.BufferedImage(4, 4, java.awt.image.BufferedImage.TYPE_INT_RGB);
+            for (int i = 0; i < 16; i++) tile.setRGB(i % 4, i / 4, 0xff0000);
+            var png = new java.io.ByteArrayOutputStream();
+            javax.imageio.ImageIO.write(tile, "png", png);
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".png");
+            System.IO.File.WriteAllBytes(file, png.toByteArray());
+            try
+            {
+                // Print media, as the report's HTML field sets it, waits for the image.
+                var doc = new SolrivikHtmlDocument();
+                doc.putProperty(SolrivikHtmlDocument.PROPERTY_MEDIA, "print");
+                doc.parse(new java.io.StringReader("<body style=\"margin:0\"><div style=\"width:10px; height:10px; background-image:url("
+                    + new System.Uri(file).AbsoluteUri + "); background-position:3px 3px\"></div></body>"), 0);
+                java.awt.image.BufferedImage image = Paint(Layout(doc, 100), 20, 20);
+                Assert.Equal(0xff0000, image.getRGB(0, 0) & 0xffffff);
+                Assert.Equal(0xff0000, image.getRGB(9, 9) & 0xffffff);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void RadioMarkedCheckedStartsSelected()
+        {
+            HtmlRootView root = Layout(Parse("<form><input type=\"radio\" checked=\"checked\" style=\"width:13px\"></form>"), 100);
+            Assert.True(((javax.swing.AbstractButton)Find<ControlView>(root).getControl()).isSelected());
+        }
+
+        private static java.awt.image.BufferedImage Paint(HtmlRootView root, int width, int height)
+        {
+            var image = new java.awt.image.BufferedImage(width, height, java.awt.image.BufferedImage.TYPE_INT_RGB);
+            java.awt.Graphics2D g = image.createGraphics();
+            g.setColor(java.awt.Color.WHITE);
+            g.fillRect(0, 0, width, height);
+            root.paint(g, new java.awt.Rectangle(0, 0, width, height));
+            return image;
+        }
+
+        internal static T Find<T>(View v) where T : View
+        {
+            if (v is T found) return found;
             for (int i = 0; i < v.getViewCount(); i++)
             {
-                TableView found = FindTable(v.getView(i));
-                if (found != null) return found;
+                T inner = Find<T>(v.getView(i));
+                if (inner != null) return inner;
             }
             return null;
         }
