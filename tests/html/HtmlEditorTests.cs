@@ -121,32 +121,31 @@ namespace tests.html
         [Fact]
         public void EditorLoadsThePageItShowsAgain()
         {
-            string headless = java.lang.System.getProperty("java.awt.headless");
-            java.lang.System.setProperty("java.awt.headless", "false");
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "editor-page-" + System.Guid.NewGuid() + ".html");
             try
             {
                 System.IO.File.WriteAllText(file, "<p>Hello</p>");
                 java.net.URL url = new java.io.File(file).toURI().toURL();
-                BaseEditor editor = null;
-                var loaded = new Loaded();
-                OnEdt.Run(() =>
+                WithDisplay(() =>
                 {
-                    editor = new BaseEditor(true, true, true, true);
-                    editor.addTextLoadListener(loaded);
-                    editor.setPage(url);
+                    BaseEditor editor = null;
+                    var loaded = new Loaded();
+                    OnEdt.Run(() =>
+                    {
+                        editor = new BaseEditor(true, true, true, true);
+                        editor.addTextLoadListener(loaded);
+                        editor.setPage(url);
+                    });
+                    Assert.True(loaded.Done.Wait(10000));
+                    OnEdt.Run(() => editor.setPage(url));
+                    for (int i = 0; i < 100 && (editor.isLoading() || Volatile.Read(ref loaded.Count) < 2); i++) Thread.Sleep(100);
+                    Assert.False(editor.isLoading());
+                    Assert.Equal(2, Volatile.Read(ref loaded.Count));
                 });
-                Assert.True(loaded.Done.Wait(10000));
-                OnEdt.Run(() => editor.setPage(url));
-                for (int i = 0; i < 100 && (editor.isLoading() || Volatile.Read(ref loaded.Count) < 2); i++) Thread.Sleep(100);
-                Assert.False(editor.isLoading());
-                Assert.Equal(2, Volatile.Read(ref loaded.Count));
             }
             finally
             {
                 System.IO.File.Delete(file);
-                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
-                else java.lang.System.setProperty("java.awt.headless", headless);
             }
         }
 

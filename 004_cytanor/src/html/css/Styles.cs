@@ -571,7 +571,6 @@ namespace cytanor.html.css
 			if (@base != null && @base.sources.get(DEFAULT_INLINE) != null)
 			{
 				// Copy all initial rules from base styles.
-				initialCount = 0;
 				Iterator it = ((StyleSource)@base.sources.get(DEFAULT_INLINE)).iterator();
 				while (it.hasNext())
 				{
