@@ -80,8 +80,8 @@ namespace tests.server
         public void TheServerGivesFullErrorPagesAndAStopEndsItAfterItsShutdown()
         {
             string root = Directory.GetCurrentDirectory();
-            while (!Directory.Exists(Path.Combine(root, "005_StartupServer"))) root = Path.GetDirectoryName(root);
-            string dll = Path.Combine(root, "005_StartupServer", "bin", "Debug", "net10.0", "StartupServer.dll");
+            while (!Directory.Exists(Path.Combine(root, "StartupServer"))) root = Path.GetDirectoryName(root);
+            string dll = Path.Combine(root, "StartupServer", "bin", "Debug", "net10.0", "StartupServer.dll");
             var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             probe.Start();
             int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
