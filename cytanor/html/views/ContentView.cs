@@ -30,7 +30,7 @@ namespace cytanor.html.views
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void afq()
+		public static void ensureInitialized()
 		{
 		}
 

@@ -13,7 +13,7 @@ namespace cytanor.html.views
         private Element elem2;
         [MethodImpl(MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public static void xw()
+        public static void ensureInitialized()
         {
         }
 

@@ -32,7 +32,7 @@ namespace cytanor.html.views
 		private static CallerID callerId = null;
 		
 		[SpecialName, MethodImpl(MethodImplOptions.NoInlining)]
-		public static void xu()
+		public static void ensureInitialized()
 		{
 		}
 		

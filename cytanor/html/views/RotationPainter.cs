@@ -31,7 +31,7 @@ namespace cytanor.html.views
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void aet()
+		public static void ensureInitialized()
 		{
 		}
 

@@ -17,7 +17,7 @@ namespace cytanor.html.views
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void aff()
+		public static void ensureInitialized()
 		{
 		}
 

@@ -36,7 +36,7 @@ namespace cytanor.html.parser.converter
 
 		/// <summary>Static-initialisation hook of the subclasses.</summary>
 		[MethodImpl(MethodImplOptions.NoInlining), SpecialName]
-		protected internal static void ud()
+		protected internal static void staticInit()
 		{
 		}
 

@@ -17,7 +17,7 @@ namespace cytanor.html.parser.converter
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void ta()
+		public static void staticInit()
 		{
 		}
 
@@ -85,7 +85,7 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(20)]
 		static Background()
 		{
-			AttributeValue.ud();
+			AttributeValue.staticInit();
 			PARSER = new Background();
 		}
 	}

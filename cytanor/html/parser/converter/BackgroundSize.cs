@@ -22,7 +22,7 @@ namespace cytanor.html.parser.converter
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void sy()
+		public static void staticInit()
 		{
 		}
 
@@ -178,7 +178,7 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(14)]
 		static BackgroundSize()
 		{
-			SingleAttributeValue.tb();
+			SingleAttributeValue.staticInit();
 			PARSER = new BackgroundSize();
 		}
 	}

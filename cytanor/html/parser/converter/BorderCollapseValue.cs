@@ -25,13 +25,13 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(19)]
 		static BorderCollapseValue()
 		{
-			SingleAttributeValue.tb();
+			SingleAttributeValue.staticInit();
 			BorderCollapseValue.PARSER = new BorderCollapseValue();
 		}
 
 		[SpecialName]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void vp()
+		public static void staticInit()
 		{
 		}
 

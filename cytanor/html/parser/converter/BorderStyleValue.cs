@@ -92,7 +92,7 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(new byte[] { 159, 128, 135, 171, 108, 109, 108, 108, 108, 108, 108, 108, 108, 108, 108, 173 })]
 		static BorderStyleValue()
 		{
-			SingleAttributeValue.tb();
+			SingleAttributeValue.staticInit();
 			// Code order is not the order of registration; each keyword sets its own constant.
 			BorderStyleValue.MAP_ = new Hashtable();
 			BorderStyleValue.factory("none", 0);

@@ -14,11 +14,11 @@ namespace cytanor.html.parser.converter
 	public abstract class Box : AttributeValue
 	{
 		[HideFromJava]
-		static Box() => AttributeValue.ud();
+		static Box() => AttributeValue.staticInit();
 
 		[SpecialName]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected internal static void vs()
+		protected internal static void staticInit()
 		{
 		}
 

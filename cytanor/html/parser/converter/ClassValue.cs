@@ -18,7 +18,7 @@ namespace cytanor.html.parser.converter
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void sv()
+		public static void staticInit()
 		{
 		}
 

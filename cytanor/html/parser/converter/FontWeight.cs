@@ -14,7 +14,7 @@ namespace cytanor.html.parser.converter
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void st()
+		public static void staticInit()
 		{
 		}
 
@@ -138,7 +138,7 @@ namespace cytanor.html.parser.converter
 		[HideFromJava]
 		static FontWeight()
 		{
-			SingleAttributeValue.tb();
+			SingleAttributeValue.staticInit();
 		}
 	}
 }

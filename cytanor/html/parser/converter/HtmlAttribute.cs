@@ -30,7 +30,7 @@ namespace cytanor.html.parser.converter
         }
 
         [global::IKVM.Attributes.HideFromJava]
-        static HtmlAttribute() => cytanor.html.parser.converter.SingleAttributeValue.tb();
+        static HtmlAttribute() => cytanor.html.parser.converter.SingleAttributeValue.staticInit();
 
         [global::IKVM.Attributes.HideFromJava(global::IKVM.Attributes.HideFromJavaFlags.Reflection | global::IKVM.Attributes.HideFromJavaFlags.StackWalk | global::IKVM.Attributes.HideFromJavaFlags.StackTrace)]
         [global::IKVM.Attributes.NameSig("<accessstub>0|parseCssValue", "(Ljavax.swing.text.MutableAttributeSet;Lcytanor.html.css.CSS$Attribute;Ljava.lang.String;Z)Z")]

@@ -12,11 +12,11 @@ namespace cytanor.html.parser.converter
 	public abstract class LengthUnitBox : Box
 	{
 		[HideFromJava]
-		static LengthUnitBox() => Box.vs();
+		static LengthUnitBox() => Box.staticInit();
 
 		[SpecialName]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected internal static void vr()
+		protected internal static void staticInit()
 		{
 		}
 

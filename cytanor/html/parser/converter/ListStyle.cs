@@ -48,7 +48,7 @@ namespace cytanor.html.parser.converter
         [global::IKVM.Attributes.LineNumberTable(19)]
         static ListStyle()
         {
-            global::cytanor.html.parser.converter.AttributeValue.ud();
+            global::cytanor.html.parser.converter.AttributeValue.staticInit();
             global::cytanor.html.parser.converter.ListStyle.PARSER = new global::cytanor.html.parser.converter.ListStyle();
         }
     }

@@ -76,7 +76,7 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(new byte[] { 159, 131, 103, 139, 108, 108, 108, 172 })]
 		static Position()
 		{
-			SingleAttributeValue.tb();
+			SingleAttributeValue.staticInit();
 			Position.MAP_ = new Hashtable();
 			Position.factory("static", 0);
 			Position.factory("relative", 1);

@@ -14,7 +14,7 @@ namespace cytanor.html.parser.converter
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		protected internal static void tb()
+		protected internal static void staticInit()
 		{
 		}
 
@@ -48,7 +48,7 @@ namespace cytanor.html.parser.converter
 		[HideFromJava]
 		static SingleAttributeValue()
 		{
-			AttributeValue.ud();
+			AttributeValue.staticInit();
 		}
 	}
 }

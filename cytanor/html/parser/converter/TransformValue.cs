@@ -269,7 +269,7 @@ namespace cytanor.html.parser.converter
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 138, 71, 139, 145 })]
         static TransformValue()
         {
-            global::cytanor.html.parser.converter.SingleAttributeValue.tb();
+            global::cytanor.html.parser.converter.SingleAttributeValue.staticInit();
             global::cytanor.html.parser.converter.TransformValue.PARSER = new global::cytanor.html.parser.converter.TransformValue();
             // The flag value 2 makes matching case-insensitive. The lazy argument group stops at
             // the first ")", so nested parentheses are not supported.

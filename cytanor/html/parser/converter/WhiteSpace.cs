@@ -30,7 +30,7 @@ namespace cytanor.html.parser.converter
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void tc()
+		public static void staticInit()
 		{
 		}
 

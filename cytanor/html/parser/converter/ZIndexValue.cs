@@ -19,7 +19,7 @@ namespace cytanor.html.parser.converter
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void sr()
+		public static void staticInit()
 		{
 		}
 
@@ -117,7 +117,7 @@ namespace cytanor.html.parser.converter
 		[LineNumberTable(15)]
 		static ZIndexValue()
 		{
-			SingleAttributeValue.tb();
+			SingleAttributeValue.staticInit();
 			PARSER = new ZIndexValue();
 		}
 	}
