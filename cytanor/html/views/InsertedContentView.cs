@@ -12,7 +12,7 @@ namespace cytanor.html.views
 		string newContent;
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public static void __clinit()
+		public static void ensureInitialized()
 		{
 		}
 

@@ -74,7 +74,7 @@ namespace cytanor.html.edit.image
 				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_LEFT_COLOR, colorValue);
 				simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_RIGHT_COLOR, colorValue);
 			}
-			cytanor.html.parser.converter.BorderStyleValue.__StaticInit__();
+			cytanor.html.parser.converter.BorderStyleValue.staticInit();
 			// The same value object is shared by all four sides.
 			cytanor.html.parser.converter.BorderStyleValue borderStyleValue = new cytanor.html.parser.converter.BorderStyleValue(this.items[this.cmbStyle.getSelectedIndex()].ToString(), this.cmbStyle.getSelectedIndex());
 			simpleAttributeSet.addAttribute(cytanor.html.css.CSS.Attribute.BORDER_BOTTOM_STYLE, borderStyleValue);

@@ -39,7 +39,7 @@ namespace cytanor.html.parser.converter
 		[Modifiers(Modifiers.Static | Modifiers.Final)]
 		internal static BorderStyleValue PARSER;
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void __StaticInit__()
+		public static void staticInit()
 		{
 		}
 		[LineNumberTable(109)]

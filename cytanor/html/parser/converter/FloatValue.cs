@@ -21,7 +21,7 @@ namespace cytanor.html.parser.converter
 		private byte value;
 		internal static FloatValue PARSER_;
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void __StaticInit__()
+		public static void staticInit()
 		{
 		}
 		[LineNumberTable(59)]

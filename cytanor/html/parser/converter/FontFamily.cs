@@ -34,7 +34,7 @@ namespace cytanor.html.parser.converter
 		/// </summary>
 		private const int START_OF_SYMBOLIC_CHAR_INTERVAL = 61440;
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void __StaticInit__()
+		public static void staticInit()
 		{
 		}
 		[LineNumberTable(204)]

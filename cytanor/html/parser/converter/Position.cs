@@ -29,7 +29,7 @@ namespace cytanor.html.parser.converter
 		internal static Position PARSER;
 		private byte value;
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void __StaticInit__()
+		public static void staticInit()
 		{
 		}
 		[LineNumberTable(74)]
