@@ -20,7 +20,7 @@ namespace cytanor.html
 	public class SolrivikHtmlParser : java.lang.Object
 	{
 		/// <summary>The empty elements: they hold no content and are never filled when empty.</summary>
-		public static readonly java.util.Set rj;
+		public static readonly java.util.Set emptyTags;
 
 		private static readonly java.util.Set blockTags;
 
@@ -34,10 +34,10 @@ namespace cytanor.html
 
 		static SolrivikHtmlParser()
 		{
-			rj = new java.util.HashSet();
+			emptyTags = new java.util.HashSet();
 			foreach (HTML.Tag t in new[] { HTML.Tag.BR, HTML.Tag.IMG, HTML.Tag.HR, HTML.Tag.INPUT, HTML.Tag.META, HTML.Tag.LINK, HTML.Tag.BASE, HTML.Tag.AREA, HTML.Tag.COL, HTML.Tag.PARAM, HTML.Tag.BASEFONT, HTML.Tag.ISINDEX, HTML.Tag.FRAME, HTML.Tag.EMBED })
 			{
-				rj.add(t);
+				emptyTags.add(t);
 			}
 			blockTags = new java.util.HashSet();
 			foreach (HTML.Tag t in new[] { HTML.Tag.P, HTML.Tag.DIV, HTML.Tag.H1, HTML.Tag.H2, HTML.Tag.H3, HTML.Tag.H4, HTML.Tag.H5, HTML.Tag.H6, HTML.Tag.UL, HTML.Tag.OL, HTML.Tag.LI, HTML.Tag.DL, HTML.Tag.DT, HTML.Tag.DD, HTML.Tag.PRE, HTML.Tag.BLOCKQUOTE, HTML.Tag.ADDRESS, HTML.Tag.CENTER, HTML.Tag.TABLE, HTML.Tag.TR, HTML.Tag.TD, HTML.Tag.TH, HTML.Tag.THEAD, HTML.Tag.TBODY, HTML.Tag.TFOOT, HTML.Tag.CAPTION, HTML.Tag.COLGROUP, HTML.Tag.FORM, HTML.Tag.HR, HTML.Tag.BODY, HTML.Tag.HTML, HTML.Tag.DIR, HTML.Tag.MENU, HTML.Tag.NOFRAMES, HTML.Tag.NOSCRIPT, HTML.Tag.FRAMESET, HTML.Tag.LISTING, HTML.Tag.IMPLIED })
@@ -373,7 +373,7 @@ namespace cytanor.html
 				}
 				current = closeImplied(current, tag, body);
 				Node node = current.add(new Node(tag, attributes(doc, tag, attrNames, attrValues)));
-				if (!rj.contains(tag) && !selfClosing && tag != HTML.Tag.SELECT)
+				if (!emptyTags.contains(tag) && !selfClosing && tag != HTML.Tag.SELECT)
 				{
 					current = node;
 				}
@@ -836,7 +836,7 @@ namespace cytanor.html
 					}
 					continue;
 				}
-				if (rj.contains(child.tag) || child.tag == HTML.Tag.SELECT || child.tag == HTML.Tag.TEXTAREA)
+				if (emptyTags.contains(child.tag) || child.tag == HTML.Tag.SELECT || child.tag == HTML.Tag.TEXTAREA)
 				{
 					if (child.tag == HTML.Tag.HR)
 					{

@@ -480,7 +480,7 @@ namespace cytanor.html
             object attribute = attributes.getAttribute(StyleConstants.NameAttribute);
             bool isBlock = isBlockTag(elem);
             // An element holding only a CR leaf gets &nbsp;, so an empty block keeps its height.
-            // Root-level tags and SolrivikHtmlParser.rj tags are exempt.
+            // Root-level tags and SolrivikHtmlParser.emptyTags are exempt.
             if (currentConfig.isTransformEmptyBlocks() && elem.getElementCount() == 1)
             {
                 Element child = elem.getElement(0);
@@ -794,7 +794,7 @@ namespace cytanor.html
         private bool fillIfEmpy(Element elem)
         {
             object attribute = elem.getAttributes().getAttribute(StyleConstants.NameAttribute);
-            if (SolrivikHtmlParser.rj.contains(attribute))
+            if (SolrivikHtmlParser.emptyTags.contains(attribute))
             {
                 return false;
             }
