@@ -25,7 +25,7 @@ namespace cytanor.html.parser.converter
 		private float value;
 		private int type;
 		
-		private bool sj;
+		private bool asterisk;
 		
         private static System.Collections.Hashtable UNITS;
 		
@@ -95,7 +95,7 @@ namespace cytanor.html.parser.converter
 				setString(value);
 				this.type = parse.type;
 				this.value = parse.value;
-				sj = parse.sj;
+				asterisk = parse.asterisk;
 			}
 		}
 
@@ -147,7 +147,7 @@ namespace cytanor.html.parser.converter
 			// flag.
 			if (System.String.Equals("*", (System.Object) valueStr))
 			{
-				value_Renamed.sj = true;
+				value_Renamed.asterisk = true;
 				value_Renamed.type = REALTIVE;
 				value_Renamed.value = 1;
 				return value_Renamed;
@@ -262,7 +262,7 @@ namespace cytanor.html.parser.converter
 				val.setString(strValue);
 				if (System.String.Equals("*", (System.Object) strValue))
 				{
-					val.sj = true;
+					val.asterisk = true;
 					val.type = REALTIVE;
 					val.value = 1;
 					return val;
@@ -321,7 +321,7 @@ namespace cytanor.html.parser.converter
 		
 		public virtual bool isAsterisk()
         {
-            return sj;
+            return asterisk;
         }
         
 		/// <summary>
@@ -370,7 +370,7 @@ namespace cytanor.html.parser.converter
 					return false;
 				if (test.value != value)
 					return false;
-				if (test.sj != sj)
+				if (test.asterisk != asterisk)
 					return false;
 				return true;
 			}
