@@ -25,7 +25,7 @@ namespace cytanor.html.views
 
 		private  int descend;
 
-		private  bool aaf;
+		private  bool reversed;
 
 		private  int height;
 
@@ -125,7 +125,7 @@ namespace cytanor.html.views
 			{
 				if (this.charOffsets != null)
 				{
-					result = this.aaf ? this.charOffsets[0] : this.charOffsets[this.charOffsets.Length - 1];
+					result = this.reversed ? this.charOffsets[0] : this.charOffsets[this.charOffsets.Length - 1];
 				}
 				else
 				{
@@ -440,7 +440,7 @@ namespace cytanor.html.views
 		})]
 		public virtual void setReversed()
 		{
-			this.aaf = true;
+			this.reversed = true;
 		}
 
 		[LineNumberTable(new byte[]
@@ -526,7 +526,7 @@ namespace cytanor.html.views
 		public virtual void setCharOffsets(float[] charOffsets)
 		{
 			this.charOffsetsSet = true;
-			if (this.aaf)
+			if (this.reversed)
 			{
 				var reversed = new float[charOffsets.Length];
 				for (int i = 0; i < charOffsets.Length; i++)
@@ -585,7 +585,7 @@ namespace cytanor.html.views
 		[LineNumberTable(366)]
 		public virtual bool isReversed()
 		{
-			return this.aaf;
+			return this.reversed;
 		}
 		
 
