@@ -22,7 +22,7 @@ namespace cytanor.html.views
 
 		private LengthUnit maxHeight;
 
-		private bool afm;
+		private bool hasConstraint;
 
 		private bool hasNoIntrinsicHeight;
 
@@ -37,7 +37,7 @@ namespace cytanor.html.views
 			this.view = view;
 			switch (view.getDisplay())
 			{
-			// These display values never get any min/max limits, and afm stays false.
+			// These display values never get any min/max limits, and hasConstraint stays false.
 			case 8:
 			case 9:
 			case 11:
@@ -52,23 +52,23 @@ namespace cytanor.html.views
 				maxHeight = (LengthUnit)StyleResolver.getAttributeValue(view.getElement(), AttributeFinder.MAX_HEIGHT);
 				if (minWidth != null && !minWidth.isAuto())
 				{
-					afm = true;
+					hasConstraint = true;
 				}
 				if (minHeight != null && !minHeight.isAuto())
 				{
-					afm = true;
+					hasConstraint = true;
 				}
 				if (maxWidth != null && !maxWidth.isAuto())
 				{
-					afm = true;
+					hasConstraint = true;
 				}
 				if (maxHeight != null && !maxHeight.isAuto())
 				{
-					afm = true;
+					hasConstraint = true;
 				}
 				// With no non-auto limit present, all four are dropped so getMinMaxValues returns
 				// the size unchanged.
-				if (!afm)
+				if (!hasConstraint)
 				{
 					minHeight = null;
 					minWidth = null;
@@ -90,7 +90,7 @@ namespace cytanor.html.views
 		[LineNumberTable(97)]
 		public virtual bool hasWHConstraint()
 		{
-			return afm;
+			return hasConstraint;
 		}
 
 		[LineNumberTable(new byte[]
@@ -102,7 +102,7 @@ namespace cytanor.html.views
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual Dimension getMinMaxValues(bool widthOnly, int w, int h)
 		{
-			if (!afm)
+			if (!hasConstraint)
 			{
 				return new Dimension(w, h);
 			}
@@ -197,7 +197,7 @@ namespace cytanor.html.views
 			this.maxHeight = maxHeight;
 			// This constructor always reports a constraint. The min limits stay null and resolve
 			// to 0.
-			afm = true;
+			hasConstraint = true;
 			if (view is ImageView)
 			{
 				hasNoIntrinsicWidth = view.getWidthUnit() != null && !view.getWidthUnit().isAuto();
