@@ -99,11 +99,11 @@ namespace cytanor.html.parser.converter
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		[NameSig("<accessstub>0|parseCssValue", "(Ljavax.swing.text.MutableAttributeSet;Lcytanor.html.css.CSS$Attribute;Ljava.lang.String;Z)Z")]
-		protected internal bool parseCssValue(MutableAttributeSet a, CSS.Attribute b, string c, bool d)
-			=> ((SingleAttributeValue)this).parseCssValue(a, b, c, d);
+		protected internal bool parseCssValue(MutableAttributeSet attrs, CSS.Attribute attr, string value, bool important)
+			=> ((SingleAttributeValue)this).parseCssValue(attrs, attr, value, important);
 
 		[HideFromJava]
-		protected internal bool vq(MutableAttributeSet a, CSS.Attribute b, string c, bool d)
-			=> base.parseCssValue(a, b, c, d);
+		protected internal bool baseParseCssValue(MutableAttributeSet attrs, CSS.Attribute attr, string value, bool important)
+			=> base.parseCssValue(attrs, attr, value, important);
 	}
 }
