@@ -33,7 +33,7 @@ namespace cytanor.html
 				// inserted into the current paragraph element.
 				if (attribute2 != global::cytanor.html.css.HTML.Tag.HR)
 				{
-					if (attribute == global::cytanor.html.css.HTML.Tag.BODY || (displayValue != null && displayValue.getDisplay() == 4))
+					if (attribute == global::cytanor.html.css.HTML.Tag.BODY || (displayValue != null && displayValue.getDisplay() == global::cytanor.html.parser.converter.DisplayValue.LIST_ITEM))
 					{
 						paragraphElement = wrapImpliedElement(pos, eventList);
 					}
@@ -240,7 +240,7 @@ namespace cytanor.html
 				// Descends through children whose display value is 2 until reaching a leaf level,
 				// the root's top, or an ast tag; displayValue must not be null here or this
 				// throws.
-				while (element != null && displayValue.getDisplay() == 2 && element.getParentElement() != null && element.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute) != global::cytanor.html.css.HTML.Tag.IMPLIED)
+				while (element != null && displayValue.getDisplay() == global::cytanor.html.parser.converter.DisplayValue.INLINE && element.getParentElement() != null && element.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute) != global::cytanor.html.css.HTML.Tag.IMPLIED)
 				{
 					int elementIndex = element.getElementIndex(pos);
 					element = element.getElement(elementIndex);

@@ -508,7 +508,7 @@ namespace cytanor.html
                                 // A display value of 4 gets the configured default block tag when
                                 // moved. Other paragraphs keep their own tag, which is passed as
                                 // null.
-                                if (displayValue != null && displayValue.getDisplay() == 4)
+                                if (displayValue != null && displayValue.getDisplay() == DisplayValue.LIST_ITEM)
                                 {
                                     moveElementTo(paragraph, configuration.getDefaultBlock(), (Element)sharedParent, index++, true,
                                         events, true);

@@ -469,7 +469,7 @@ namespace cytanor.html
                 DisplayValue attributeValue = (DisplayValue)StyleResolver.getAttributeValue(paragraphElement, AttributeFinder.DISPLAY);
                 // The paragraph is used as it is only if the content fills it exactly and it is
                 // not this tag, not display value 4, and not part of a table.
-                if (lowerContentBoundary == paragraphElement.getStartOffset() && upperContentBoundary == paragraphElement.getEndOffset() && attribute != (object)HTML.Tag.BODY && (attributeValue == null || attributeValue.getDisplay() != 4) && !ElementUtils.isTablePart(paragraphElement))
+                if (lowerContentBoundary == paragraphElement.getStartOffset() && upperContentBoundary == paragraphElement.getEndOffset() && attribute != (object)HTML.Tag.BODY && (attributeValue == null || attributeValue.getDisplay() != DisplayValue.LIST_ITEM) && !ElementUtils.isTablePart(paragraphElement))
                     return paragraphElement;
                 SolrivikHtmlDocument.BoxElement boxElement = this.createBranchElement(paragraphElement, (object)this.configuration.getDefaultBlock());
                 this.checkDefaultStyle(boxElement);

@@ -18,13 +18,13 @@ namespace cytanor.html.utils
         public static bool isBlockFormatRequired(BoxView view) {
             switch (view.getDisplay())
             {
-                case 3:
-                case 4:
-                case 5:
-                case 6:
-                case 8:
+                case cytanor.html.parser.converter.DisplayValue.BLOCK:
+                case cytanor.html.parser.converter.DisplayValue.LIST_ITEM:
+                case cytanor.html.parser.converter.DisplayValue.RUN_IN:
+                case cytanor.html.parser.converter.DisplayValue.COMPACT:
+                case cytanor.html.parser.converter.DisplayValue.TABLE:
                     return true;
-                case 7:
+                case cytanor.html.parser.converter.DisplayValue.MARKER:
                 default:
                     return !CSSRules.isInFlow(view.getPosition(), view.getFloat());
             }
@@ -34,13 +34,13 @@ namespace cytanor.html.utils
         public static bool isBlock(BoxView view) {
             switch (view.getDisplay())
             {
-                case 3:
-                case 4:
-                case 5:
-                case 6:
-                case 8:
-                case 9:
-                case 18:
+                case cytanor.html.parser.converter.DisplayValue.BLOCK:
+                case cytanor.html.parser.converter.DisplayValue.LIST_ITEM:
+                case cytanor.html.parser.converter.DisplayValue.RUN_IN:
+                case cytanor.html.parser.converter.DisplayValue.COMPACT:
+                case cytanor.html.parser.converter.DisplayValue.TABLE:
+                case cytanor.html.parser.converter.DisplayValue.INLINE_TABLE:
+                case cytanor.html.parser.converter.DisplayValue.INLINE_BLOCK:
                     return true;
                 default:
                     return !CSSRules.isInFlow(view.getPosition(), view.getFloat());

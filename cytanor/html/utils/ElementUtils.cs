@@ -66,7 +66,7 @@ namespace cytanor.html.utils
         AttributeSet attributes = current.getAttributes();
         // Only a non-IMPLIED element whose display value is not 2 can become the result; other
         // shared ancestors are passed through, and the last match wins.
-        if ((displayVal != null) && (displayVal.getDisplay() != 2) && (attributes.getAttribute(StyleConstants.NameAttribute) != cytanor.html.css.HTML.Tag.IMPLIED))
+        if ((displayVal != null) && (displayVal.getDisplay() != cytanor.html.parser.converter.DisplayValue.INLINE) && (attributes.getAttribute(StyleConstants.NameAttribute) != cytanor.html.css.HTML.Tag.IMPLIED))
         {
           result = current;
         }
@@ -152,7 +152,7 @@ namespace cytanor.html.utils
       Element found = elem.getParentElement();
       cytanor.html.parser.converter.DisplayValue display = (cytanor.html.parser.converter.DisplayValue)cytanor.html.css.StyleResolver.getAttributeValue(found, cytanor.html.finder.AttributeFinder.DISPLAY);
       // Skips ancestors with no display value or with display 2. Returns null when none qualifies.
-      while (((display == null) || (display.getDisplay() == 2)) && (found != null)) {
+      while (((display == null) || (display.getDisplay() == cytanor.html.parser.converter.DisplayValue.INLINE)) && (found != null)) {
         found = found.getParentElement();
         if (found != null) {
           display = (cytanor.html.parser.converter.DisplayValue)cytanor.html.css.StyleResolver.getAttributeValue(found, cytanor.html.finder.AttributeFinder.DISPLAY);
@@ -225,9 +225,9 @@ namespace cytanor.html.utils
         if (display != null) {
           // Only the first ancestor with display 12 is taken as the row, so the row nearest the
           // leaf wins. The walk stops at the first ancestor with display 8.
-          if ((display.getDisplay() == 12) && (rowElement == null)) {
+          if ((display.getDisplay() == cytanor.html.parser.converter.DisplayValue.TABLE_CELL) && (rowElement == null)) {
             rowElement = cell;
-          } else if (display.getDisplay() == 8) {
+          } else if (display.getDisplay() == cytanor.html.parser.converter.DisplayValue.TABLE) {
             tableElement = cell;
             break;
           }
@@ -248,7 +248,7 @@ namespace cytanor.html.utils
       while (cell != null)
       {
         display = (cytanor.html.parser.converter.DisplayValue)cytanor.html.css.StyleResolver.getAttributeValue(cell, cytanor.html.finder.AttributeFinder.DISPLAY);
-        if ((display != null) && (display.getDisplay() == 12)) {
+        if ((display != null) && (display.getDisplay() == cytanor.html.parser.converter.DisplayValue.TABLE_CELL)) {
           break;
         }
         cell = cell.getParentElement();
@@ -319,7 +319,7 @@ namespace cytanor.html.utils
       cytanor.html.parser.converter.DisplayValue displayVal = (cytanor.html.parser.converter.DisplayValue)cytanor.html.css.StyleResolver.getAttributeValue(paragraph, cytanor.html.finder.AttributeFinder.DISPLAY);
       Element liElem = paragraph;
       // Climbs until display is 4, starting with the paragraph itself. Returns null at the root.
-      while ((displayVal == null || displayVal.getDisplay() != 4) && (liElem != null))
+      while ((displayVal == null || displayVal.getDisplay() != cytanor.html.parser.converter.DisplayValue.LIST_ITEM) && (liElem != null))
       {
         liElem = liElem.getParentElement();
         if (liElem != null) {
@@ -408,7 +408,7 @@ namespace cytanor.html.utils
       cytanor.html.parser.converter.DisplayValue display = (cytanor.html.parser.converter.DisplayValue)cytanor.html.css.StyleResolver.getAttributeValue(e, cytanor.html.finder.AttributeFinder.DISPLAY);
       // Climbs while display is 2. It stops at an IMPLIED element, at the root, or at an element
       // with no display value.
-      while ((display != null) && (display.getDisplay() == 2) && (e.getParentElement() != null) && (e.getAttributes().getAttribute(StyleConstants.NameAttribute) != cytanor.html.css.HTML.Tag.IMPLIED))
+      while ((display != null) && (display.getDisplay() == cytanor.html.parser.converter.DisplayValue.INLINE) && (e.getParentElement() != null) && (e.getAttributes().getAttribute(StyleConstants.NameAttribute) != cytanor.html.css.HTML.Tag.IMPLIED))
       {
         e = e.getParentElement();
         display = (cytanor.html.parser.converter.DisplayValue)cytanor.html.css.StyleResolver.getAttributeValue(e, cytanor.html.finder.AttributeFinder.DISPLAY);

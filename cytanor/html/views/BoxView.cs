@@ -406,7 +406,7 @@ namespace cytanor.html.views
 
 		protected internal virtual IBoxPainter createBoxPainter()
 		{
-			if ((int)this.display == 12)
+			if ((int)this.display == DisplayValue.TABLE_CELL)
 			{
 				return new TableBoxPainter(this);
 			}
@@ -974,7 +974,7 @@ namespace cytanor.html.views
 			}
 			DisplayValue displayValue = (DisplayValue)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.DISPLAY);
 			FloatValue floatValue = (FloatValue)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.FLOAT);
-			if (displayValue != null && (int)displayValue.getDisplay() == 4 && (floatValue == null || (int)floatValue.getFloat() == 0))
+			if (displayValue != null && (int)displayValue.getDisplay() == DisplayValue.LIST_ITEM && (floatValue == null || (int)floatValue.getFloat() == 0))
 			{
 				ListStyleType listStyleType = (ListStyleType)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.LIST_STYLE_TYPE);
 				UriValue uriValue = (UriValue)AttributeFinder.LIST_STYLE_IMAGE.getAttributeValue(this);
@@ -1060,7 +1060,7 @@ namespace cytanor.html.views
 
 		public virtual bool isTableCell()
 		{
-			return (int)this.display == 12;
+			return (int)this.display == DisplayValue.TABLE_CELL;
 		}
 
 		public virtual int getOverflow()

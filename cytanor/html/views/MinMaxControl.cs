@@ -38,11 +38,11 @@ namespace cytanor.html.views
 			switch (view.getDisplay())
 			{
 			// These display values never get any min/max limits, and hasConstraint stays false.
-			case 8:
-			case 9:
-			case 11:
-			case 12:
-			case 16:
+			case DisplayValue.TABLE:
+			case DisplayValue.INLINE_TABLE:
+			case DisplayValue.TABLE_COLUMN:
+			case DisplayValue.TABLE_CELL:
+			case DisplayValue.TABLE_COLUMN_GROUP:
 				break;
 			default:
 			{

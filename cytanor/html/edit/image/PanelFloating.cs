@@ -47,7 +47,7 @@ namespace cytanor.html.edit.image
 			this.floating = (byte)current.getFloat();
 			// An image shown with display code 3 and justification 1 is taken as centred, code 1,
 			// rather than its float value.
-			if (current.getDisplay() == 3 && current.getJustification() == 1)
+			if (current.getDisplay() == DisplayValue.BLOCK && current.getJustification() == 1)
 			{
 				this.floating = 1;
 			}

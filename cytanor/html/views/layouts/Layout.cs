@@ -964,7 +964,7 @@ namespace cytanor.html.views.layouts
             {
                 // For display value 12, the CSS height only ever enlarges the result and leaves
                 // margins alone.
-                if (view.getDisplay()==12)
+                if (view.getDisplay()==DisplayValue.TABLE_CELL)
                 {
                     if (cssHeight>calculatedHeight)
                     {
