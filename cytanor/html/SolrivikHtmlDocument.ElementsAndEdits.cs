@@ -189,17 +189,17 @@ namespace cytanor.html
 		public class BoxElement : AbstractDocument.BranchElement, SolrivikHtmlDocument.ElementClonable
 		{
 			[Modifiers(Modifiers.Final | Modifiers.Synthetic)]
-			internal SolrivikHtmlDocument this_0;
+			internal SolrivikHtmlDocument document;
 
-			// this_0 is the owning document, used when cloning to create the new branch.
+			// The owning document, used when cloning to create the new branch.
 			[LineNumberTable(new byte[]
 			{
 				155, 146, 130, 104, 108
 			})]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public BoxElement(SolrivikHtmlDocument this_0, Element parent, AttributeSet a) : base(this_0, parent, a)
+			public BoxElement(SolrivikHtmlDocument document, Element parent, AttributeSet a) : base(document, parent, a)
 			{
-				this.this_0 = this_0;
+				this.document = document;
 			}
 
 			// The end offset comes from the last child that can report one; children that throw
@@ -292,7 +292,7 @@ namespace cytanor.html
 			{
 				// The copy gets its own attribute set, so later attribute edits on one tree do not
 				// reach the other.
-				SolrivikHtmlDocument.BoxElement boxElement = this.this_0.createBranchElement(parent, this.getAttributes().copyAttributes());
+				SolrivikHtmlDocument.BoxElement boxElement = this.document.createBranchElement(parent, this.getAttributes().copyAttributes());
 				Element[] children = ElementUtils.getChildren(this, 0, this.getElementCount());
 				for (int i = 0; i < children.Length; i++)
 				{
@@ -335,7 +335,7 @@ namespace cytanor.html
 					// offsets are shown.
 					try
 					{
-						string text2 = this.this_0.getText(startOffset, endOffset - startOffset);
+						string text2 = this.document.getText(startOffset, endOffset - startOffset);
 						return new StringBuilder().append("BoxElement(").append(this.getName()).append(text).append(" ")
 							.append(startOffset)
 							.append(":")
@@ -390,16 +390,16 @@ namespace cytanor.html
 			private Element element;
 
 			[Modifiers(Modifiers.Final | Modifiers.Synthetic)]
-			internal SolrivikHtmlDocument this_0;
+			internal SolrivikHtmlDocument document;
 
 			[LineNumberTable(new byte[]
 			{
 				158, 142, 65, 68, 104, 106, 104, 104, 168, 114
 			})]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public HtmlAttributeUndoableEdit(SolrivikHtmlDocument ihd, Element element, AttributeSet newAttributes, bool isReplacing) : base(element)
+			public HtmlAttributeUndoableEdit(SolrivikHtmlDocument document, Element element, AttributeSet newAttributes, bool isReplacing) : base(element)
 			{
-				this.this_0 = ihd;
+				this.document = document;
 				this.element = element;
 				this.newAttributes = newAttributes;
 				this.isReplacing = isReplacing;
@@ -426,7 +426,7 @@ namespace cytanor.html
 				mutableAttributeSet.addAttributes(this.newAttributes);
 				// fillAttributes is called after both undo and redo, so it always sees the final
 				// attribute set.
-				this.this_0.fillAttributes(this.element);
+				this.document.fillAttributes(this.element);
 			}
 
 			[LineNumberTable(new byte[]
@@ -442,7 +442,7 @@ namespace cytanor.html
 				MutableAttributeSet mutableAttributeSet = (MutableAttributeSet)this.element.getAttributes();
 				mutableAttributeSet.removeAttributes(mutableAttributeSet);
 				mutableAttributeSet.addAttributes(this.copy);
-				this.this_0.fillAttributes(this.element);
+				this.document.fillAttributes(this.element);
 			}
 
 			[HideFromJava]
@@ -467,7 +467,7 @@ namespace cytanor.html
 			private int contentChangeStart;
 
 			[Modifiers(Modifiers.Final | Modifiers.Synthetic)]
-			internal SolrivikHtmlDocument this_0;
+			internal SolrivikHtmlDocument document;
 
 			[LineNumberTable(new byte[]
 			{
@@ -483,17 +483,17 @@ namespace cytanor.html
 				// The endEditBatch in finally runs even after the explicit one above, so a batch
 				// opened here is always closed, including when base.undo throws and the failure is
 				// logged and reported to the caller.
-				this.this_0.beginEditBatch();
+				this.document.beginEditBatch();
 				try
 				{
 					base.undo();
-					this.this_0.endEditBatch();
+					this.document.endEditBatch();
 					// Dropping the count by two offsets the begin/end batch pair wrapped around
 					// this undo, whose edits are replayed rather than new.
-					this.this_0.editCount = this.this_0.editCount - 2;
-					if (this.hasEditsFor(this.this_0.getDefaultRootElement()))
+					this.document.editCount = this.document.editCount - 2;
+					if (this.hasEditsFor(this.document.getDefaultRootElement()))
 					{
-						this.this_0.removeUnusedBuffers();
+						this.document.removeUnusedBuffers();
 					}
 					// Undoing an insert reverses it into a removal and vice versa, so the stored
 					// type is flipped before listeners are told; a later redo flips it back the
@@ -501,17 +501,17 @@ namespace cytanor.html
 					if (this.type == DocumentEvent.EventType.INSERT)
 					{
 						this.type = DocumentEvent.EventType.REMOVE;
-						this.this_0.fireRemoveUpdate(this);
+						this.document.fireRemoveUpdate(this);
 					}
 					else if (this.type == DocumentEvent.EventType.REMOVE)
 					{
 						this.type = DocumentEvent.EventType.INSERT;
-						this.this_0.fireInsertUpdate(this);
+						this.document.fireInsertUpdate(this);
 					}
 					else
 					{
 						this.type = DocumentEvent.EventType.CHANGE;
-						this.this_0.fireChangedUpdate(this);
+						this.document.fireChangedUpdate(this);
 					}
 				}
 				catch (System.Exception ex)
@@ -533,7 +533,7 @@ namespace cytanor.html
 				}
 				finally
 				{
-					this.this_0.endEditBatch();
+					this.document.endEditBatch();
 				}
 			}
 
@@ -645,41 +645,41 @@ namespace cytanor.html
 			{
 				// No try/finally here, so an exception from base.redo leaves the batch opened
 				// above unclosed and propagates to the caller.
-				this.this_0.beginEditBatch();
+				this.document.beginEditBatch();
 				base.redo();
-				this.this_0.endEditBatch();
+				this.document.endEditBatch();
 				// Buffer events are pruned only when this event recorded changes against the
 				// default root element.
-				if (this.hasEditsFor(this.this_0.getDefaultRootElement()))
+				if (this.hasEditsFor(this.document.getDefaultRootElement()))
 				{
-					this.this_0.removeUnusedBufferEvents();
+					this.document.removeUnusedBufferEvents();
 				}
 				// Same flip as in undo: each redo reverses the type left by the previous undo, so
 				// undo and redo must alternate for the type to stay right.
 				if (this.type == DocumentEvent.EventType.INSERT)
 				{
 					this.type = DocumentEvent.EventType.REMOVE;
-					this.this_0.fireRemoveUpdate(this);
+					this.document.fireRemoveUpdate(this);
 				}
 				else if (this.type == DocumentEvent.EventType.REMOVE)
 				{
 					this.type = DocumentEvent.EventType.INSERT;
-					this.this_0.fireInsertUpdate(this);
+					this.document.fireInsertUpdate(this);
 				}
 				else
 				{
 					this.type = DocumentEvent.EventType.CHANGE;
-					this.this_0.fireChangedUpdate(this);
+					this.document.fireChangedUpdate(this);
 				}
 			}
 
 			/// <summary>An event whose structure change covers the same range as its text change.</summary>
-			public ExtendedDocuementEvent(SolrivikHtmlDocument this_0, int offs, int len, DocumentEvent.EventType type, AbstractDocument doc) : this(this_0, offs, len, -1, -1, type, doc)
+			public ExtendedDocuementEvent(SolrivikHtmlDocument document, int offs, int len, DocumentEvent.EventType type, AbstractDocument doc) : this(document, offs, len, -1, -1, type, doc)
 			{
 			}
 
 			/// <summary>An event whose structure change starts at offs and is changeLen long.</summary>
-			public ExtendedDocuementEvent(SolrivikHtmlDocument this_0, int offs, int len, int changeLen, DocumentEvent.EventType type, AbstractDocument doc) : this(this_0, offs, len, -1, changeLen, type, doc)
+			public ExtendedDocuementEvent(SolrivikHtmlDocument document, int offs, int len, int changeLen, DocumentEvent.EventType type, AbstractDocument doc) : this(document, offs, len, -1, changeLen, type, doc)
 			{
 			}
 
@@ -687,9 +687,9 @@ namespace cytanor.html
 			/// An event of the text change [offs, offs+len) whose element changes cover changeLen
 			/// characters from changeStart (a negative value: the text change's own).
 			/// </summary>
-			public ExtendedDocuementEvent(SolrivikHtmlDocument this_0, int offs, int len, int changeStart, int changeLen, DocumentEvent.EventType type, AbstractDocument doc) : base(doc, offs, len, type)
+			public ExtendedDocuementEvent(SolrivikHtmlDocument document, int offs, int len, int changeStart, int changeLen, DocumentEvent.EventType type, AbstractDocument doc) : base(doc, offs, len, type)
 			{
-				this.this_0 = this_0;
+				this.document = document;
 				this.type = type;
 				contentChangeStart = changeStart;
 				contentChangeLen = changeLen;
@@ -706,16 +706,16 @@ namespace cytanor.html
 		public partial class ContentElement : AbstractDocument.LeafElement, SolrivikHtmlDocument.ElementClonable
 		{
 			[Modifiers(Modifiers.Final | Modifiers.Synthetic)]
-			internal SolrivikHtmlDocument this_0;
+			internal SolrivikHtmlDocument document;
 
 			[LineNumberTable(new byte[]
 			{
 				155, 120, 162, 104, 112
 			})]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public ContentElement(SolrivikHtmlDocument this_0, Element parent, AttributeSet a, int offs0, int offs1) : base(this_0, parent, a, offs0, offs1)
+			public ContentElement(SolrivikHtmlDocument document, Element parent, AttributeSet a, int offs0, int offs1) : base(document, parent, a, offs0, offs1)
 			{
-				this.this_0 = this_0;
+				this.document = document;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -739,7 +739,7 @@ namespace cytanor.html
 			{
 				// The clone covers the same offsets as the original, so it points at the same
 				// content rather than at copied text.
-				return this.this_0.createLeafElement(parent, this.getAttributes().copyAttributes(), this.getStartOffset(), this.getEndOffset());
+				return this.document.createLeafElement(parent, this.getAttributes().copyAttributes(), this.getStartOffset(), this.getEndOffset());
 			}
 		}
 	}

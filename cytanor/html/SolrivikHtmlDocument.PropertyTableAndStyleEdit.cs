@@ -104,7 +104,7 @@ namespace cytanor.html
 				}
 				try
 				{
-					string text2 = ((AbstractDocument)this_0).getText(startOffset, endOffset - startOffset);
+					string text2 = ((AbstractDocument)document).getText(startOffset, endOffset - startOffset);
 					// Text longer than 100 characters is cut to its first 100 plus "...". For
 					// example, a 250-character run shows 100 characters.
 					return text + "(" + startOffset + ":" + endOffset + "):" + ((text2.Length <= 100) ? text2 : (text2.Substring(0, 100) + "...")) + "\n";
