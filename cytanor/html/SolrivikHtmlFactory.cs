@@ -386,7 +386,7 @@ namespace cytanor.html
     {
       internal SolrivikHtmlFactory outer;
 
-      internal DefaultPainterFactory(SolrivikHtmlFactory ihf) => this.outer = ihf;
+      internal DefaultPainterFactory(SolrivikHtmlFactory outer) => this.outer = outer;
 
       public virtual ViewPainter createInstance() => (ViewPainter) null;
     }

@@ -22,7 +22,7 @@ namespace cytanor.html.parser.converter
         }
 
         [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Abstract)]
-        internal abstract global::cytanor.html.parser.converter.AttributeValue parseHtmlValue(global::cytanor.html.SolrivikHtmlDocument ihd, string str);
+        internal abstract global::cytanor.html.parser.converter.AttributeValue parseHtmlValue(global::cytanor.html.SolrivikHtmlDocument doc, string str);
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.LineNumberTable(12)]
