@@ -49,8 +49,8 @@ namespace cytanor.editor
 		}
 
 
-		protected InsertHRAction(SerializationInfo A_0, StreamingContext A_1)
-		: base(A_0, A_1)
+		protected InsertHRAction(SerializationInfo info, StreamingContext context)
+		: base(info, context)
 		{
 		}
 	}

@@ -339,8 +339,8 @@ namespace cytanor.editor
 		
 		private const long serialVersionUID = 1L;
 
-		protected ScrollPopup(SerializationInfo A_0, StreamingContext A_1)
-		: base(A_0, A_1)
+		protected ScrollPopup(SerializationInfo info, StreamingContext context)
+		: base(info, context)
 		{
 		}
 	}

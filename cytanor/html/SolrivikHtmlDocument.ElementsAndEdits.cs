@@ -179,7 +179,7 @@ namespace cytanor.html
 			}
 
 			[HideFromJava]
-			protected EventList(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+			protected EventList(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 		}
@@ -372,7 +372,7 @@ namespace cytanor.html
 			}
 
 			[HideFromJava]
-			protected BoxElement(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+			protected BoxElement(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 		}
@@ -446,7 +446,7 @@ namespace cytanor.html
 			}
 
 			[HideFromJava]
-			protected HtmlAttributeUndoableEdit(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+			protected HtmlAttributeUndoableEdit(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 		}
@@ -696,7 +696,7 @@ namespace cytanor.html
 			}
 
 			[HideFromJava]
-			protected ExtendedDocuementEvent(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+			protected ExtendedDocuementEvent(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 		}

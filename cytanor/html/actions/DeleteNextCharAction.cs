@@ -85,7 +85,7 @@ namespace cytanor.html.actions
 			}
 		}
 		[HideFromJava]
-		protected DeleteNextCharAction(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected DeleteNextCharAction(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 		private const long serialVersionUID = 1L;

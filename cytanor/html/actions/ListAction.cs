@@ -22,7 +22,7 @@ namespace cytanor.html.actions
 		}
 
 		[HideFromJava]
-		protected ListAction(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected ListAction(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 		[LineNumberTable(new byte[]

@@ -21,7 +21,7 @@ namespace cytanor.html.actions
 		}
 
 		[HideFromJava]
-		protected ParagraphIndentAction(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected ParagraphIndentAction(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 		[LineNumberTable(new byte[]

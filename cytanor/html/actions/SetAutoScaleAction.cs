@@ -19,7 +19,7 @@ namespace cytanor.html.actions
 	public class SetAutoScaleAction : SolrivikHtmlAction
 	{
 		[HideFromJava]
-		protected SetAutoScaleAction(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected SetAutoScaleAction(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 		/// <summary>

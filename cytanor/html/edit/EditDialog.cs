@@ -34,7 +34,7 @@ namespace cytanor.html.edit
 			}
 
 			[HideFromJava]
-			protected CancelAction(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+			protected CancelAction(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 
@@ -76,7 +76,7 @@ namespace cytanor.html.edit
 			}
 
 			[HideFromJava]
-			protected OkAction(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+			protected OkAction(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 		}
@@ -198,7 +198,7 @@ namespace cytanor.html.edit
 		}
 
 		[HideFromJava]
-		protected EditDialog(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected EditDialog(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

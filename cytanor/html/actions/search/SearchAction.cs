@@ -54,7 +54,7 @@ namespace cytanor.html.actions.search
 		}
 
 		[HideFromJava]
-		protected SearchAction(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected SearchAction(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
