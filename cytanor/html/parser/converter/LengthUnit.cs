@@ -131,26 +131,26 @@ namespace cytanor.html.parser.converter
 			if (System.String.Compare(valueStr, "inherit", true) == 0)
 				return AttributeValue.INHERIT;
 			
-			LengthUnit value_Renamed = new LengthUnit();
-			value_Renamed.setString(valueStr);
+			LengthUnit result = new LengthUnit();
+			result.setString(valueStr);
 			if (System.String.Compare(valueStr, "auto", true) == 0)
 			{
-				value_Renamed.type = AUTO;
-				return value_Renamed;
+				result.type = AUTO;
+				return result;
 			}
 			// A bare "0" keeps the default state, which is ABSOLUTE 0.
 			if (System.String.Equals("0", (System.Object) valueStr))
 			{
-				return value_Renamed;
+				return result;
 			}
 			// "*" marks a share of the remaining space, stored as REALTIVE 1 with the asterisk
 			// flag.
 			if (System.String.Equals("*", (System.Object) valueStr))
 			{
-				value_Renamed.asterisk = true;
-				value_Renamed.type = REALTIVE;
-				value_Renamed.value = 1;
-				return value_Renamed;
+				result.asterisk = true;
+				result.type = REALTIVE;
+				result.value = 1;
+				return result;
 			}
 
             int l = valueStr.Length;
@@ -160,9 +160,9 @@ namespace cytanor.html.parser.converter
 				{
 					// "50%" gives 0.5 REALTIVE. A bad number is logged and parsing continues
 					// below, where the trailing % fails the unit lookup.
-					value_Renamed.value = (float) (java.lang.Float.parseFloat(valueStr.Substring(0, (l - 1) - (0))) / 100);
-					value_Renamed.type = REALTIVE;
-					return value_Renamed;
+					result.value = (float) (java.lang.Float.parseFloat(valueStr.Substring(0, (l - 1) - (0))) / 100);
+					result.type = REALTIVE;
+					return result;
 				}
                 catch (System.Exception e)
                 {
@@ -205,8 +205,8 @@ namespace cytanor.html.parser.converter
 			{
 				if (f1 != null)
 				{
-					value_Renamed.value = (float)(java.lang.Float.parseFloat(first) * f1.floatValue());
-					return value_Renamed;
+					result.value = (float)(java.lang.Float.parseFloat(first) * f1.floatValue());
+					return result;
                 }
 				else if (System.String.Equals(second, "em"))
 				{
@@ -214,23 +214,23 @@ namespace cytanor.html.parser.converter
 					// "1.5rem" gives REM 1.5.
 					if (first.EndsWith("r"))
 					{
-						value_Renamed.type = REM;
+						result.type = REM;
 						first = first.Substring(0, (first.Length - 1) - (0));
 					}
 					else
 					{
-						value_Renamed.type = EM;
+						result.type = EM;
 					}
-					value_Renamed.value = java.lang.Float.parseFloat(first);
-					return value_Renamed;
+					result.value = java.lang.Float.parseFloat(first);
+					return result;
 				}
 				else if (System.String.Equals(second, "ex"))
 				{
 					// ex is stored as half an em, so "2ex" gives EM 1.0; the EX branch of
 					// calculateValue is never reached from here.
-					value_Renamed.value = (float) (java.lang.Float.parseFloat(first) * 0.5f);
-					value_Renamed.type = EM;
-					return value_Renamed;
+					result.value = (float) (java.lang.Float.parseFloat(first) * 0.5f);
+					result.type = EM;
+					return result;
 				}
             }
             catch (System.Exception e)
@@ -243,9 +243,9 @@ namespace cytanor.html.parser.converter
             try
             {
                 int val = java.lang.Integer.parseInt(valueStr);
-                value_Renamed.value = val;
-                value_Renamed.type = ABSOLUTE;
-                return value_Renamed;
+                result.value = val;
+                result.type = ABSOLUTE;
+                return result;
             }
             catch (java.lang.NumberFormatException)
             {
