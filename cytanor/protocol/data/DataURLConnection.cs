@@ -25,8 +25,7 @@ namespace cytanor.protocol.data
 			int num = text.IndexOf(',');
 			if (num < 0)
 			{
-				string text2 = new java.lang.StringBuilder().append("Wrong URL format. Missing a comma in '").append(this.url).append("'\nsee at http://www.ietf.org/rfc/rfc2397.txt for details.").toString();
-				throw new IOException(text2);
+				throw new IOException(new java.lang.StringBuilder().append("Wrong URL format. Missing a comma in '").append(this.url).append("'\nsee at http://www.ietf.org/rfc/rfc2397.txt for details.").toString());
 			}
 			// A comma in first place means no media type, which becomes text/plain.
 			this.contentType = ((num != 0) ? text.Substring(0, num) : "text/plain");
@@ -39,8 +38,7 @@ namespace cytanor.protocol.data
 				// the payload decoded; the ";base64" part is then cut from the reported type.
 				if ("base64".Equals(text3, StringComparison.OrdinalIgnoreCase))
 				{
-					byte[] buf = cytanor.html.utils.Base64.decode(text);
-					this.input = new ByteArrayInputStream(buf);
+					this.input = new ByteArrayInputStream(cytanor.html.utils.Base64.decode(text));
 					this.contentType = this.contentType.Substring(0, num);
 					this.connected = true;
 					return;
