@@ -40,7 +40,7 @@ namespace cytanor.html
       // Each view class is initialized through ensureInitialized before its first construction;
       // the same pattern is kept in every create method below.
       ControlView.ensureInitialized();
-      return (BoxView) new ControlView(elem, this.factory.createInstance());
+      return new ControlView(elem, this.factory.createInstance());
     }
 
     public virtual BoxView createObject(Element elem)
@@ -53,13 +53,13 @@ namespace cytanor.html
     public virtual BoxView createTable(Element elem)
     {
       TableView.ensureInitialized();
-      return (BoxView) new TableView(elem, this.factory.createInstance());
+      return new TableView(elem, this.factory.createInstance());
     }
 
     public virtual BoxView createHRule(Element elem)
     {
       HRuleView.ensureInitialized();
-      return (BoxView) new HRuleView(elem, this.factory.createInstance());
+      return new HRuleView(elem, this.factory.createInstance());
     }
 
     public virtual ImageView createImage(Element elem)
@@ -75,7 +75,7 @@ namespace cytanor.html
     public virtual BoxView createBlock(Element elem)
     {
       BlockView.ensureInitialized();
-      return (BoxView) new BlockView(elem, this.factory.createInstance());
+      return new BlockView(elem, this.factory.createInstance());
     }
 
     public virtual View create(Element elem)
@@ -84,7 +84,7 @@ namespace cytanor.html
       object attribute1 = attributes.getAttribute((object) StyleConstants.NameAttribute);
       // Script elements get no view at all.
       if (attribute1 == (object) HTML.Tag.SCRIPT)
-        return (View) null;
+        return null;
       // Defaults before CSS is consulted are display 2, float 0 and position 0; CONTENT elements
       // keep these defaults because they return before styles are resolved.
       sbyte display = 2;
@@ -97,7 +97,7 @@ namespace cytanor.html
         if (elem.getAttributes().isDefined((object) "CR"))
         {
           VariableSpaceView.ensureInitialized();
-          contentView = (ContentView) new VariableSpaceView(elem, this.factory.createInstance());
+          contentView = new VariableSpaceView(elem, this.factory.createInstance());
           ((VariableSpaceView) contentView).setBreakable(true);
         }
         else
@@ -106,13 +106,13 @@ namespace cytanor.html
           contentView = new ContentView(elem, this.factory.createInstance());
         }
         contentView.factoryPreset((byte) num1, (byte) display, (byte) num2);
-        return (View) contentView;
+        return contentView;
       }
       if (StyleResolver.getAttributeValue(elem, AttributeFinder.DISPLAY) is DisplayValue attributeValue1)
         display = (sbyte) attributeValue1.getDisplay();
       // Display value 1 yields no view, so the element and its subtree are not rendered.
       if (display == (sbyte) 1)
-        return (View) null;
+        return null;
       if (StyleResolver.getAttributeValue(elem, AttributeFinder.FLOAT) is FloatValue attributeValue2)
         num1 = (sbyte) attributeValue2.getFloat();
       // The float-align attribute is read only when no CSS float was found and the element is an
@@ -141,7 +141,7 @@ namespace cytanor.html
         // Display 2 with children becomes a plain InlineView, which skips factoryPreset; childless
         // elements with display 2 fall through to the tag checks.
         if (display == (sbyte) 2 && elem.getElementCount() > 0)
-          return (View) new InlineView(elem);
+          return new InlineView(elem);
         if (attribute1 == (object) HTML.Tag.OBJECT || attribute1 == (object) HTML.Tag.EMBED)
         {
           boxView = this.createObject(elem);
@@ -155,12 +155,12 @@ namespace cytanor.html
             // A frame is represented as a fixed space one unit wide.
             variableSpaceView.setFixed(true);
             variableSpaceView.setWidth(1);
-            boxView = (BoxView) variableSpaceView;
+            boxView = variableSpaceView;
           }
           else if (attribute1 == (object) HTML.Tag.CONTENT)
           {
             ContentView.ensureInitialized();
-            boxView = (BoxView) new ContentView(elem, this.factory.createInstance());
+            boxView = new ContentView(elem, this.factory.createInstance());
           }
           else if (attribute1 == (object) HTML.Tag.TABLE || display == (sbyte) 8)
             boxView = this.createTable(elem);
@@ -172,12 +172,12 @@ namespace cytanor.html
           {
             if (attribute1 == (object) HTML.Tag.IMG)
             {
-              boxView = (BoxView) this.createImage(elem);
+              boxView = this.createImage(elem);
             }
             else
             {
               if (attribute1 == (object) HTML.Tag.SCRIPT || attribute1 == (object) HTML.Tag.HEAD)
-                return (View) null;
+                return null;
               // Only a parentless HTML element becomes the root view; it carries the font factory
               // and the anti-alias setting, so both must be set before the root is created.
               if (attribute1 == (object) HTML.Tag.HTML && elem.getParentElement() == null)
@@ -185,7 +185,7 @@ namespace cytanor.html
                 HtmlRootView.ensureInitialized();
                 HtmlRootView htmlRootView = new HtmlRootView(elem, this.factory.createInstance(), this.fontFactory);
                 htmlRootView.getRenderContext().setTextAntiAlias(this.useTextAntiAlias);
-                boxView = (BoxView) htmlRootView;
+                boxView = htmlRootView;
               }
               else
                 boxView = this.createBlock(elem);
@@ -196,7 +196,7 @@ namespace cytanor.html
       // float, display and position are passed to the view after construction in that order,
       // matching the ContentView call above.
       boxView.factoryPreset((byte) num1, (byte) display, (byte) num2);
-      return (View) boxView;
+      return boxView;
     }
 
     private BoxView createNonImageListItem(BoxView view, int numericValue)
@@ -210,13 +210,13 @@ namespace cytanor.html
         case 1:
         case 2:
           BulletView.ensureInitialized();
-          return (BoxView) new BulletView(view.getElement(), listType, this.factory.createInstance());
+          return new BulletView(view.getElement(), listType, this.factory.createInstance());
         default:
           InsertedContentView.ensureInitialized();
           InsertedContentView insertedContentView = new InsertedContentView(view.getElement(), this.factory.createInstance());
           insertedContentView.setNewContent(SolrivikHtmlFactory.getListValue(numericValue, listType));
           insertedContentView.setMarker(true);
-          return (BoxView) insertedContentView;
+          return insertedContentView;
       }
     }
 
@@ -353,7 +353,7 @@ namespace cytanor.html
       switch (displayValue)
       {
         case 3:
-          return (BoxView) this.createBlock(elem);
+          return this.createBlock(elem);
         case 8:
           return this.createTable(elem);
         default:
@@ -379,7 +379,7 @@ namespace cytanor.html
       instance.predictSource(attributeValue.getUrl());
       instance.setMarker(true);
       instance.setListItemFallback(this.createNonImageListItem(view, numericValue));
-      return (BoxView) instance;
+      return instance;
     }
 
     internal class DefaultPainterFactory : java.lang.Object, PainterFactory
@@ -388,7 +388,7 @@ namespace cytanor.html
 
       internal DefaultPainterFactory(SolrivikHtmlFactory outer) => this.outer = outer;
 
-      public virtual ViewPainter createInstance() => (ViewPainter) null;
+      public virtual ViewPainter createInstance() => null;
     }
 
     public class DefaultFontFactory : java.lang.Object, SolrivikHtmlFontFactory
