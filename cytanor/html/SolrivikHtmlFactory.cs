@@ -111,13 +111,13 @@ namespace cytanor.html
       if (StyleResolver.getAttributeValue(elem, AttributeFinder.DISPLAY) is DisplayValue attributeValue1)
         display = (sbyte) attributeValue1.getDisplay();
       // Display value 1 yields no view, so the element and its subtree are not rendered.
-      if (display == (sbyte) 1)
+      if (display == DisplayValue.NONE)
         return null;
       if (StyleResolver.getAttributeValue(elem, AttributeFinder.FLOAT) is FloatValue attributeValue2)
         num1 = (sbyte) attributeValue2.getFloat();
       // The float-align attribute is read only when no CSS float was found and the element is an
       // image or has display 8, which is also the display that selects a table below.
-      if (num1 == (sbyte) 0 && (display == (sbyte) 8 || attribute1 == (object) HTML.Tag.IMG) && StyleResolver.getAttributeValue(elem, AttributeFinder.FLOAT_ALIGN) is FloatValue attributeValue3)
+      if (num1 == (sbyte) 0 && (display == DisplayValue.TABLE || attribute1 == (object) HTML.Tag.IMG) && StyleResolver.getAttributeValue(elem, AttributeFinder.FLOAT_ALIGN) is FloatValue attributeValue3)
         num1 = (sbyte) attributeValue3.getFloat();
       if (StyleResolver.getAttributeValue(elem, AttributeFinder.POSITION) is Position attributeValue4)
         num2 = (sbyte) attributeValue4.getPosition();
@@ -140,7 +140,7 @@ namespace cytanor.html
       {
         // Display 2 with children becomes a plain InlineView, which skips factoryPreset; childless
         // elements with display 2 fall through to the tag checks.
-        if (display == (sbyte) 2 && elem.getElementCount() > 0)
+        if (display == DisplayValue.INLINE && elem.getElementCount() > 0)
           return new InlineView(elem);
         if (attribute1 == (object) HTML.Tag.OBJECT || attribute1 == (object) HTML.Tag.EMBED)
         {
@@ -162,7 +162,7 @@ namespace cytanor.html
             ContentView.ensureInitialized();
             boxView = new ContentView(elem, this.factory.createInstance());
           }
-          else if (attribute1 == (object) HTML.Tag.TABLE || display == (sbyte) 8)
+          else if (attribute1 == (object) HTML.Tag.TABLE || display == DisplayValue.TABLE)
             boxView = this.createTable(elem);
           else if (attribute1 == (object) HTML.Tag.HR)
           {
@@ -352,9 +352,9 @@ namespace cytanor.html
     {
       switch (displayValue)
       {
-        case 3:
+        case DisplayValue.BLOCK:
           return this.createBlock(elem);
-        case 8:
+        case DisplayValue.TABLE:
           return this.createTable(elem);
         default:
           return (BoxView) this.create(elem);
