@@ -853,7 +853,7 @@ namespace cytanor.report.renderer.html
 				frame.markup.writeASCII("<div>");
 				return;
 			}
-			h.ces paragraph = new h.ces(lineBreak.getLeftIndent(), lineBreak.getRightIndent(), lineBreak.getFirstLineIndent(), lineBreak.getLineSpacingAbsolute(), lineBreak.getLineSpacingRelative(), frame.alignment, !frame.canGrow && lineBreak.IsKeepLines());
+			h.HtmlParagraphProperties paragraph = new h.HtmlParagraphProperties(lineBreak.getLeftIndent(), lineBreak.getRightIndent(), lineBreak.getFirstLineIndent(), lineBreak.getLineSpacingAbsolute(), lineBreak.getLineSpacingRelative(), frame.alignment, !frame.canGrow && lineBreak.IsKeepLines());
 			frame.markup.writeASCII("<div class=\"");
 			frame.markup.writeASCII(styles.GetListStyle(paragraph));
 			frame.markup.writeASCII("\">");

@@ -81,7 +81,7 @@ namespace cytanor.report.renderer.html {
 
         internal virtual string GetPositionStyle(DimensionKey key) => this.positionStyles.GetName(key);
 
-        internal virtual string GetListStyle(cytanor.report.renderer.html.h.ces item) => this.listStyles.GetName(item);
+        internal virtual string GetListStyle(cytanor.report.renderer.html.h.HtmlParagraphProperties item) => this.listStyles.GetName(item);
 
         internal virtual string GetColorStyle(int red, int green, int blue) => this.colorStyles.GetName(red, green, blue);
 

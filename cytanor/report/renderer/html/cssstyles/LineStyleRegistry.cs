@@ -99,17 +99,17 @@ namespace cytanor.report.renderer.html.cssstyles
 			190
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual string GetName(cytanor.report.renderer.html.h.ces props)
+		public virtual string GetName(cytanor.report.renderer.html.h.HtmlParagraphProperties props)
 		{
 			int lineSpacingAbsolute = props.getLineSpacingAbsolute();
 			double lineSpacingRelative = props.getLineSpacingRelative();
 			// The spacing class is computed once and passed to both Matches and the new format, so
 			// lookup and storage agree.
 			int lines = ParagraphFormat.ClassifySpacing(lineSpacingAbsolute, lineSpacingRelative);
-			int word = props.Hd();
-			int alignment = props.He();
-			int indentLeft = props.Hf();
-			int indentRight = props.zd();
+			int word = props.getLeftIndent();
+			int alignment = props.getRightIndent();
+			int indentLeft = props.getFirstLineIndent();
+			int indentRight = props.getAlignment();
 			string text = null;
 			int size = this.formats.size();
 			// The search runs newest first, so a recently added format is found quickly; the cost
@@ -137,7 +137,7 @@ namespace cytanor.report.renderer.html.cssstyles
 				ParagraphFormat item = new ParagraphFormat(text, lines, word, alignment, indentLeft, lineSpacingAbsolute, lineSpacingRelative, indentRight);
 				this.formats.@add(item);
 			}
-			if (props.Hh())
+			if (props.isNoWrap())
 			{
 				// The no-wrap flag is added as a second class and is not part of the stored
 				// format, so formats that differ only in it share one name.

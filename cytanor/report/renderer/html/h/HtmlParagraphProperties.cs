@@ -5,7 +5,7 @@ namespace cytanor.report.renderer.html.h
 	/// (LineStyleRegistry) names them: indents and line spacing in twips, the alignment code
 	/// (1 left, 2 centre, 3 right, 4 justified) and whether lines may not wrap.
 	/// </summary>
-	public class ces : java.lang.Object
+	public class HtmlParagraphProperties : java.lang.Object
 	{
 		private readonly int leftIndent;
 
@@ -21,7 +21,7 @@ namespace cytanor.report.renderer.html.h
 
 		private readonly bool noWrap;
 
-		public ces(int leftIndent, int rightIndent, int firstLineIndent, int lineSpacingAbsolute, double lineSpacingRelative, int alignment, bool noWrap)
+		public HtmlParagraphProperties(int leftIndent, int rightIndent, int firstLineIndent, int lineSpacingAbsolute, double lineSpacingRelative, int alignment, bool noWrap)
 		{
 			this.leftIndent = leftIndent;
 			this.rightIndent = rightIndent;
@@ -44,31 +44,31 @@ namespace cytanor.report.renderer.html.h
 		}
 
 		/// <summary>The left indent.</summary>
-		public virtual int Hd()
+		public virtual int getLeftIndent()
 		{
 			return leftIndent;
 		}
 
 		/// <summary>The right indent.</summary>
-		public virtual int He()
+		public virtual int getRightIndent()
 		{
 			return rightIndent;
 		}
 
 		/// <summary>The first-line indent.</summary>
-		public virtual int Hf()
+		public virtual int getFirstLineIndent()
 		{
 			return firstLineIndent;
 		}
 
 		/// <summary>The alignment code.</summary>
-		public virtual int zd()
+		public virtual int getAlignment()
 		{
 			return alignment;
 		}
 
 		/// <summary>Whether the lines must not wrap.</summary>
-		public virtual bool Hh()
+		public virtual bool isNoWrap()
 		{
 			return noWrap;
 		}
