@@ -24,7 +24,7 @@ public class ParagraphFormat : java.lang.Object
 		/// Holds the spacing kind: -1 means not yet worked out, 0 is default spacing, 1 relative
 		/// and 2 absolute (see ClassifySpacing).
 		/// </summary>
-		private int alignType;
+		private int spacingKind;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[IKVM.Attributes.LineNumberTable(new byte[]
@@ -35,7 +35,7 @@ public class ParagraphFormat : java.lang.Object
 		public ParagraphFormat(string text, int type, int leftIndent, int rightIndent, int firstLineIndent, int lineSpacingAbsolute, double lineSpacingRelative, int align) : base()
 		{
 			this.text = text;
-			this.alignType = type;
+			this.spacingKind = type;
 			this.leftIndent = leftIndent;
 			this.rightIndent = rightIndent;
 			this.firstLineIndent = firstLineIndent;
@@ -56,11 +56,11 @@ public class ParagraphFormat : java.lang.Object
 			159, 113, 162, 159, 17, 163, 147, 123, 195, 107,
 			195
 		})]
-		public virtual bool Matches(int alignType, int leftIndent, int rightIndent, int firstLineIndent, int lineSpacingAbsolute, double lineSpacingRelative, int alignment)
+		public virtual bool Matches(int spacingKind, int leftIndent, int rightIndent, int firstLineIndent, int lineSpacingAbsolute, double lineSpacingRelative, int alignment)
 		{
 			// Indents, alignment and spacing kind must match exactly before line spacing is
 			// compared at all.
-			bool flag = this.alignment != alignment || this.leftIndent != leftIndent || this.rightIndent != rightIndent || this.firstLineIndent != firstLineIndent || this.alignType != alignType;
+			bool flag = this.alignment != alignment || this.leftIndent != leftIndent || this.rightIndent != rightIndent || this.firstLineIndent != firstLineIndent || this.spacingKind != spacingKind;
 			bool result;
 			if (flag)
 			{
@@ -70,7 +70,7 @@ public class ParagraphFormat : java.lang.Object
 			{
 				// The passed kind decides which spacing value counts; for kind 0 neither is
 				// compared.
-				int num2 = alignType;
+				int num2 = spacingKind;
 				bool flag2 = num2 == 1;
 				if (flag2)
 				{
@@ -172,11 +172,11 @@ public class ParagraphFormat : java.lang.Object
 		public virtual int GetKind()
 		{
 			// The kind is worked out on first call when the constructor got -1, and then cached.
-			bool flag = this.alignType == -1;
+			bool flag = this.spacingKind == -1;
 			if (flag)
 			{
-				this.alignType = cytanor.report.renderer.html.ParagraphFormat.ClassifySpacing(this.lineSpacingAbsolute, this.lineSpacingRelative);
+				this.spacingKind = cytanor.report.renderer.html.ParagraphFormat.ClassifySpacing(this.lineSpacingAbsolute, this.lineSpacingRelative);
 			}
-			return this.alignType;
+			return this.spacingKind;
 		}
 }

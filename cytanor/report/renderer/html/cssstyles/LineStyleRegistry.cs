@@ -105,11 +105,11 @@ namespace cytanor.report.renderer.html.cssstyles
 			double lineSpacingRelative = props.getLineSpacingRelative();
 			// The spacing class is computed once and passed to both Matches and the new format, so
 			// lookup and storage agree.
-			int lines = ParagraphFormat.ClassifySpacing(lineSpacingAbsolute, lineSpacingRelative);
-			int word = props.getLeftIndent();
-			int alignment = props.getRightIndent();
-			int indentLeft = props.getFirstLineIndent();
-			int indentRight = props.getAlignment();
+			int spacingKind = ParagraphFormat.ClassifySpacing(lineSpacingAbsolute, lineSpacingRelative);
+			int leftIndent = props.getLeftIndent();
+			int rightIndent = props.getRightIndent();
+			int firstLineIndent = props.getFirstLineIndent();
+			int alignment = props.getAlignment();
 			string text = null;
 			int size = this.formats.size();
 			// The search runs newest first, so a recently added format is found quickly; the cost
@@ -121,10 +121,10 @@ namespace cytanor.report.renderer.html.cssstyles
 				{
 					break;
 				}
-				ParagraphFormat lineSpacing = (ParagraphFormat)this.formats.@get(i);
-				if (lineSpacing.Matches(lines, word, alignment, indentLeft, lineSpacingAbsolute, lineSpacingRelative, indentRight))
+				ParagraphFormat format = (ParagraphFormat)this.formats.@get(i);
+				if (format.Matches(spacingKind, leftIndent, rightIndent, firstLineIndent, lineSpacingAbsolute, lineSpacingRelative, alignment))
 				{
-					text = lineSpacing.GetName();
+					text = format.GetName();
 					break;
 				}
 				i += -1;
@@ -134,7 +134,7 @@ namespace cytanor.report.renderer.html.cssstyles
 				// The list size before adding is the index, e.g. three formats and offset 2 give
 				// "pp5".
 				text = StylePrefix.ParagraphStylePrefix.BuildName(size + this.GetOffset());
-				ParagraphFormat item = new ParagraphFormat(text, lines, word, alignment, indentLeft, lineSpacingAbsolute, lineSpacingRelative, indentRight);
+				ParagraphFormat item = new ParagraphFormat(text, spacingKind, leftIndent, rightIndent, firstLineIndent, lineSpacingAbsolute, lineSpacingRelative, alignment);
 				this.formats.@add(item);
 			}
 			if (props.isNoWrap())
