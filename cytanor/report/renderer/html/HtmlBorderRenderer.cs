@@ -68,14 +68,14 @@ namespace cytanor.report.renderer.html
 			bool flag = false;
 			CellBox cellBox = new CellBox(x, width, height, depth, firstStyle, secondStyle, firstValue, secondValue, flag ? true : false);
 			ItemKey itemKey = new ItemKey(y);
-			string name = context.GP().GetBorderStyle(itemKey);
-			string name2 = context.GP().GetImageStyle(cellBox);
+			string name = context.GetStyleSheet().GetBorderStyle(itemKey);
+			string name2 = context.GetStyleSheet().GetImageStyle(cellBox);
 			// Sets the top alpha bits over the border color so the shadow is drawn
 			// semi-transparent in the same hue.
 			int shadowColor = 2130706432 | color;
 			cytanor.report.renderer.doc.BoxStyle shadowStyle = new cytanor.report.renderer.doc.BoxStyle(shadowColor);
-			string name3 = context.GP().GetBlockStyle(shadowStyle);
-			context.a(name, name2, name3, ms, null);
+			string name3 = context.GetStyleSheet().GetBlockStyle(shadowStyle);
+			context.OpenDecoration(name, name2, name3, ms, null);
 			ms.writeASCII("</div></div>");
 			HtmlDocumentWriter.WriteNewLine(ms);
 		}

@@ -82,37 +82,37 @@ namespace cytanor.report.renderer.html
 		}
 
 		/// <summary>The style sheet the page's classes are collected in.</summary>
-		internal virtual StyleSheetWriter GP()
+		internal virtual StyleSheetWriter GetStyleSheet()
 		{
 			return styles;
 		}
 
 		/// <summary>The state of the current section: its container and offsets.</summary>
-		internal virtual CellStyle GT()
+		internal virtual CellStyle GetSectionState()
 		{
 			return state;
 		}
 
 		/// <summary>Whether areas may grow with their content: in a continuous layout no page bounds them.</summary>
-		internal virtual bool GU()
+		internal virtual bool IsContinuous()
 		{
 			return continuous;
 		}
 
 		/// <summary>Whether group divs are open.</summary>
-		internal virtual bool GZ()
+		internal virtual bool HasOpenGroups()
 		{
 			return groups.PeekOpenNode() != null;
 		}
 
 		/// <summary>Closes the open group divs into the stream: only the inline ones, or all of them.</summary>
-		internal virtual void b(MemoryStream ms, bool closeAll)
+		internal virtual void CloseGroups(MemoryStream ms, bool closeAll)
 		{
 			groups.CloseOpenNodes(ms, styles, closeAll);
 		}
 
 		/// <summary>Records the place of the innermost group div: its top, width and bottom.</summary>
-		internal virtual void v(int top, int width, int bottom)
+		internal virtual void SetGroupBounds(int top, int width, int bottom)
 		{
 			LayoutNode node = groups.PeekOpenNode();
 			if (node != null)
@@ -124,14 +124,14 @@ namespace cytanor.report.renderer.html
 		}
 
 		/// <summary>A y offset made relative to the innermost group div.</summary>
-		internal virtual int gW(int y)
+		internal virtual int ToGroupOffset(int y)
 		{
 			LayoutNode node = groups.PeekOpenNode();
 			return node == null ? y : y - node.GetStartY();
 		}
 
 		/// <summary>Whether a section div is open, closed by the end of the section.</summary>
-		internal virtual void ch(bool open)
+		internal virtual void SetSectionOpen(bool open)
 		{
 			sectionOpen = open;
 			if (!open)
@@ -144,7 +144,7 @@ namespace cytanor.report.renderer.html
 		/// Writes what is waiting into the stream in document order: the divs of groups that start
 		/// (or continue) here, then pending markup.
 		/// </summary>
-		internal virtual void R(MemoryStream ms)
+		internal virtual void WritePending(MemoryStream ms)
 		{
 			LayoutNode before = groups.PeekOpenNode();
 			groups.WriteDelayedGroupHeaders(ms, true);
@@ -166,7 +166,7 @@ namespace cytanor.report.renderer.html
 		}
 
 		/// <summary>Opens a section div inside an area, at a place relative to the area.</summary>
-		internal virtual void e(int x, int y, int width, int height, int border)
+		internal virtual void OpenSectionDiv(int x, int y, int width, int height, int border)
 		{
 			pending.writeASCII("<div style=\"position:absolute;");
 			WriteBounds(pending, x, y, width, height);
@@ -176,7 +176,7 @@ namespace cytanor.report.renderer.html
 			}
 			pending.writeASCII("\">");
 			HtmlDocumentWriter.WriteNewLine(pending);
-			ch(true);
+			SetSectionOpen(true);
 		}
 
 		/// <summary>
@@ -184,7 +184,7 @@ namespace cytanor.report.renderer.html
 		/// class, the inner one sized by its box class and coloured by its style class. The caller
 		/// closes both.
 		/// </summary>
-		internal virtual void a(string positionClass, string boxClass, string styleClass, MemoryStream ms, string title)
+		internal virtual void OpenDecoration(string positionClass, string boxClass, string styleClass, MemoryStream ms, string title)
 		{
 			ms.writeASCII("<div class=\"");
 			ms.writeASCII(positionClass);
@@ -203,7 +203,7 @@ namespace cytanor.report.renderer.html
 		}
 
 		/// <summary>Writes an anchor that the following table lies in; the table closes it.</summary>
-		internal virtual void c(string anchorName, MemoryStream ms)
+		internal virtual void WriteTableAnchor(string anchorName, MemoryStream ms)
 		{
 			ms.writeASCII("<a name=\"");
 			ms.writeUTF8(StringFunctions.encodeHTML(anchorName, false));
@@ -211,13 +211,13 @@ namespace cytanor.report.renderer.html
 		}
 
 		/// <summary>Closes the link that a cell's content lies in.</summary>
-		internal virtual void S(MemoryStream ms)
+		internal virtual void CloseCellLink(MemoryStream ms)
 		{
 			ms.writeASCII("</a>");
 		}
 
 		/// <summary>Ends a table written into the current container.</summary>
-		internal virtual void GO()
+		internal virtual void CloseTable()
 		{
 			table = null;
 			rowOpen = false;
@@ -227,7 +227,7 @@ namespace cytanor.report.renderer.html
 		/// Starts a cross-tab table at (x, y) with its column widths and row heights; it is
 		/// written into its own buffer until the container takes it.
 		/// </summary>
-		internal virtual void a(int x, int y, int[] widths, int[] heights, BoxStyle style, string anchorName, string anchorTitle)
+		internal virtual void StartTable(int x, int y, int[] widths, int[] heights, BoxStyle style, string anchorName, string anchorTitle)
 		{
 			MemoryStream ms = new MemoryStream();
 			ms.writeASCII("<div style=\"position:absolute;");
@@ -242,7 +242,7 @@ namespace cytanor.report.renderer.html
 		/// Opens the content of a cross-tab cell: text and pictures drawn until EM go into the
 		/// cell, aligned and linked as given.
 		/// </summary>
-		internal virtual void a(int x, int y, int width, int height, BoxStyle style, int rotation, int alignment, string href, string title)
+		internal virtual void OpenCell(int x, int y, int width, int height, BoxStyle style, int rotation, int alignment, string href, string title)
 		{
 			Frame frame = new Frame(x, y, width, height, style, href, title);
 			frame.target = frames.isEmpty() ? (table == null ? null : table.GetOutput()) : ((Frame)frames.get(frames.size() - 1)).markup;
@@ -252,7 +252,7 @@ namespace cytanor.report.renderer.html
 		}
 
 		/// <summary>Closes the innermost element frame and writes it where it belongs.</summary>
-		internal virtual void EM()
+		internal virtual void CloseFrame()
 		{
 			if (frames.isEmpty())
 			{
@@ -278,7 +278,7 @@ namespace cytanor.report.renderer.html
 		/// Writes an element that a container places: a div at (x, y) of its section with the
 		/// element's markup, its box style as class and the alternative text as title.
 		/// </summary>
-		internal virtual void a(int x, int y, int width, int height, BoxStyle box, MemoryStream ms, string alt)
+		internal virtual void WriteElement(int x, int y, int width, int height, BoxStyle box, MemoryStream ms, string alt)
 		{
 			Frame frame = finishing;
 			finishing = null;
@@ -327,11 +327,11 @@ namespace cytanor.report.renderer.html
 			FlushPending(ms);
 			if (endOfPage)
 			{
-				b(ms, true);
+				CloseGroups(ms, true);
 			}
 			else if (closeInline)
 			{
-				b(ms, false);
+				CloseGroups(ms, false);
 			}
 		}
 
@@ -392,24 +392,24 @@ namespace cytanor.report.renderer.html
 		{
 			while (!frames.isEmpty())
 			{
-				EM();
+				CloseFrame();
 			}
 			FlushGraphics();
 			if (sectionOpen)
 			{
-				state.Hk().AppendNode(null);
-				ch(false);
+				state.GetContainer().AppendNode(null);
+				SetSectionOpen(false);
 			}
-			if (state.Hk() != pageContainer)
+			if (state.GetContainer() != pageContainer)
 			{
-				state.Hk().Close();
+				state.GetContainer().Close();
 				state.container = pageContainer;
 			}
 			pageContainer.Open();
 			// Groups still waiting to open continue on the next page, so only pending markup is
 			// written here.
 			FlushPending(content);
-			b(content, true);
+			CloseGroups(content, true);
 		}
 
 		/// <summary>Collects the page's content into the body, where the document takes it from.</summary>
@@ -468,10 +468,10 @@ namespace cytanor.report.renderer.html
 			FlushGraphics();
 			if (sectionOpen)
 			{
-				state.Hk().AppendNode(null);
-				ch(false);
+				state.GetContainer().AppendNode(null);
+				SetSectionOpen(false);
 			}
-			state.Hk().SetBounds(x, y, width, height, border, renderNow);
+			state.GetContainer().SetBounds(x, y, width, height, border, renderNow);
 			TrackHeight(y, height);
 		}
 
@@ -481,8 +481,8 @@ namespace cytanor.report.renderer.html
 			FlushGraphics();
 			if (sectionOpen)
 			{
-				state.Hk().AppendNode(null);
-				ch(false);
+				state.GetContainer().AppendNode(null);
+				SetSectionOpen(false);
 			}
 		}
 
@@ -524,7 +524,7 @@ namespace cytanor.report.renderer.html
 		/// <summary>Closes the text box opened by DrawFormattedText.</summary>
 		public virtual void BeginCell()
 		{
-			EM();
+			CloseFrame();
 		}
 
 		/// <summary>Adds a laid-out element to the open text box: a run, a line break, a bullet, a tab or a picture.</summary>
@@ -660,7 +660,7 @@ namespace cytanor.report.renderer.html
 		{
 			while (!frames.isEmpty())
 			{
-				EM();
+				CloseFrame();
 			}
 			FlushGraphics();
 		}
@@ -742,7 +742,7 @@ namespace cytanor.report.renderer.html
 		public virtual void DrawGrid(int x, int y, int[] widths, int[] heights, BoxStyle style, string anchorName, string anchorTitle)
 		{
 			FlushGraphics();
-			state.Hk().GetChildren().AddTable(x, y, widths, heights, style, anchorName, anchorTitle);
+			state.GetContainer().GetChildren().AddTable(x, y, widths, heights, style, anchorName, anchorTitle);
 		}
 
 		public virtual void DrawBlock(int column, int row, int columnSpan, int rowSpan, Adornment adornment, BoxStyle style, Insets insets, int rotation, int alignment, string href, string title)
@@ -793,7 +793,7 @@ namespace cytanor.report.renderer.html
 			ResetBlock();
 			table.EndTable();
 			table.GetOutput().writeASCII("</div>");
-			state.Hk().GetChildren().AppendTable(table);
+			state.GetContainer().GetChildren().AppendTable(table);
 		}
 
 		// ---- IDocumentPageRenderer ----
@@ -802,11 +802,11 @@ namespace cytanor.report.renderer.html
 		public virtual void ApplyColumnWidths(int[] positions, bool flag)
 		{
 			FlushGraphics();
-			if (positions == null || positions.Length < 2 || !(state.Hk() is ContainerWriter))
+			if (positions == null || positions.Length < 2 || !(state.GetContainer() is ContainerWriter))
 			{
 				return;
 			}
-			ContainerWriter current = (ContainerWriter)state.Hk();
+			ContainerWriter current = (ContainerWriter)state.GetContainer();
 			state.container = new MultiColumnLayout(positions, current.GetCurrentY(), this, current.GetBuffer());
 		}
 
@@ -814,9 +814,9 @@ namespace cytanor.report.renderer.html
 		public virtual void BeginPage()
 		{
 			FlushGraphics();
-			if (state.Hk() is MultiColumnLayout)
+			if (state.GetContainer() is MultiColumnLayout)
 			{
-				state.Hk().Close();
+				state.GetContainer().Close();
 				pageContainer.SetCurrentY(state.height);
 				state.container = pageContainer;
 			}
@@ -899,7 +899,7 @@ namespace cytanor.report.renderer.html
 		private void PlaceElement(Frame frame, string alt)
 		{
 			finishing = frame;
-			state.Hk().GetChildren().AddCell(frame.x, frame.y, frame.width, frame.height, frame.style, alt, state);
+			state.GetContainer().GetChildren().AddCell(frame.x, frame.y, frame.width, frame.height, frame.style, alt, state);
 			finishing = null;
 			TrackHeight(frame.y, frame.height);
 		}
@@ -917,7 +917,7 @@ namespace cytanor.report.renderer.html
 
 		private MemoryStream ContainerBuffer()
 		{
-			return state.Hk().GetChildren().GetBuffer();
+			return state.GetContainer().GetChildren().GetBuffer();
 		}
 
 		private void TrackHeight(int y, int height)
@@ -1045,22 +1045,22 @@ namespace cytanor.report.renderer.html
 				this.container = container;
 			}
 
-			public virtual IHtmlContainer Hk()
+			public virtual IHtmlContainer GetContainer()
 			{
 				return container;
 			}
 
-			public virtual LayoutNode Hm()
+			public virtual LayoutNode GetNode()
 			{
 				return node;
 			}
 
-			public virtual void gX(int offset)
+			public virtual void SetOffsetY(int offset)
 			{
 				offsetY = offset;
 			}
 
-			public virtual void gY(int height)
+			public virtual void SetHeight(int height)
 			{
 				this.height = height;
 			}
@@ -1111,13 +1111,13 @@ namespace cytanor.report.renderer.html
 			}
 
 			/// <summary>The height.</summary>
-			public virtual int Hb()
+			public virtual int GetHeight()
 			{
 				return height;
 			}
 
 			/// <summary>The stream the area is written into.</summary>
-			public virtual MemoryStream Ha()
+			public virtual MemoryStream GetStream()
 			{
 				return stream;
 			}
@@ -1127,13 +1127,13 @@ namespace cytanor.report.renderer.html
 			/// container, so only the left margin (the offset), the width and the height are
 			/// written; with minHeight the area may grow with its content.
 			/// </summary>
-			public virtual void a(HtmlRenderContext context, int offset)
+			public virtual void WriteStart(HtmlRenderContext context, int offset)
 			{
 				stream.writeASCII("<div");
 				if (style != null)
 				{
 					stream.writeASCII(" class=\"");
-					stream.writeASCII(context.GP().GetBlockStyle(style));
+					stream.writeASCII(context.GetStyleSheet().GetBlockStyle(style));
 					stream.writeASCII("\"");
 				}
 				stream.writeASCII(" style=\"position:relative;");
@@ -1147,7 +1147,7 @@ namespace cytanor.report.renderer.html
 			}
 
 			/// <summary>Writes the closing div of the area.</summary>
-			public virtual void U(MemoryStream ms)
+			public virtual void WriteEnd(MemoryStream ms)
 			{
 				ms.writeASCII("</div>");
 				HtmlDocumentWriter.WriteNewLine(ms);

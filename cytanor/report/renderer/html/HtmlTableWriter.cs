@@ -82,7 +82,7 @@ namespace cytanor.report.renderer.html
 			if (anchorName != null)
 			{
 				// This anchor is closed by EndTable, after "</table>".
-				outer.c(anchorName, output);
+				outer.WriteTableAnchor(anchorName, output);
 			}
 			output.writeASCII("<table cellspacing=\"0\" cellpadding=\"0\"");
 			if (margin != 0 || extendWidth)
@@ -107,7 +107,7 @@ namespace cytanor.report.renderer.html
 			}
 			if (style != null)
 			{
-				string text = outer.GP().GetBlockStyle(style);
+				string text = outer.GetStyleSheet().GetBlockStyle(style);
 				output.writeASCII(new StringBuilder().append(" class=\"").append(text).append("\"")
 					.toString());
 			}
@@ -160,11 +160,11 @@ namespace cytanor.report.renderer.html
 		})]
 		internal virtual void EndCell()
 		{
-			context.EM();
+			context.CloseFrame();
 			if (openLink != null)
 			{
 				openLink = null;
-				context.S(output);
+				context.CloseCellLink(output);
 			}
 			if (rotationDivOpen)
 			{
@@ -174,7 +174,7 @@ namespace cytanor.report.renderer.html
 			if (rotationContainerOpen)
 			{
 				rotationContainerOpen = false;
-				context.EM();
+				context.CloseFrame();
 			}
 			output.writeASCII("</td>");
 		}
@@ -295,7 +295,7 @@ namespace cytanor.report.renderer.html
 					// untouched style reuses its existing class.
 					style = new Adornment(style.getTopStyle(), style.getLeftStyle(), bottomStyle, rightStyle, topWidth, leftWidth, bottomWidth, rightWidth, style.getTopBorderColor(), style.getLeftBorderColor(), style.getBottomBorderColor(), style.getRightBorderColor(), style.getBackColor());
 				}
-				string text = context.GP().GetTextStyle(style);
+				string text = context.GetStyleSheet().GetTextStyle(style);
 				output.writeASCII(new StringBuilder().append(" class=\"").append(text).append("\"")
 					.toString());
 			}
@@ -381,7 +381,7 @@ namespace cytanor.report.renderer.html
 					x = (y = 0);
 				}
 			}
-			context.a(x, y, innerWidth, innerHeight, imgAndAlign, rotation, alignment, href, title);
+			context.OpenCell(x, y, innerWidth, innerHeight, imgAndAlign, rotation, alignment, href, title);
 		}
 
 		[LineNumberTable(396)]

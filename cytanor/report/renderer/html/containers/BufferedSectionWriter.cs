@@ -68,14 +68,14 @@ namespace cytanor.report.renderer.html.containers {
             this.top = areaPosition.getY();
             this.offset = offset;
             this.writer = writer;
-            this.lastUsedContainer = writer.GT().Hk();
+            this.lastUsedContainer = writer.GetSectionState().GetContainer();
             if (linked) {
                 // A linked area writes its opening markup immediately at offset 0.
-                areaPosition.a(writer, 0);
+                areaPosition.WriteStart(writer, 0);
             }
             // height is an absolute bottom: top plus the area's own height. Example: top 500 and
             // height 200 give 700.
-            this.height = this.top + areaPosition.Hb();
+            this.height = this.top + areaPosition.GetHeight();
             this.outputStream = output;
             this.content = content;
             this.renderNow = renderNow;
@@ -95,7 +95,7 @@ namespace cytanor.report.renderer.html.containers {
                 // The area's closing is written once; clearing areaPosition prevents a second
                 // close and makes GetPageNode return null afterwards.
                 if (areaPosition != null) {
-                    areaPosition.U(outputStream);
+                    areaPosition.WriteEnd(outputStream);
                     areaPosition = null;
                 }
             }
@@ -124,29 +124,29 @@ namespace cytanor.report.renderer.html.containers {
             // it, with coordinates relative to the area's left and top.
             if (y < this.height) {
                 // append area to this area since y position is on overlapping area
-                this.writer.R(outputStream);
+                this.writer.WritePending(outputStream);
                 // The bottom only grows. Example: height 700 and a section at 650 with height 100
                 // move it to 750.
                 if (y + areaHeight > this.height) {
                     this.height = y + areaHeight;
                 }
                 int offsetY = y - this.top;
-                this.writer.e(x - this.left, offsetY, width, areaHeight, border);
-                this.writer.R(content);
-                if (this.writer.GZ()) {
-                    this.writer.b(content, true);
-                    this.writer.v(offsetY, width, offsetY + areaHeight);
-                    offsetY = this.writer.gW(offsetY);
+                this.writer.OpenSectionDiv(x - this.left, offsetY, width, areaHeight, border);
+                this.writer.WritePending(content);
+                if (this.writer.HasOpenGroups()) {
+                    this.writer.CloseGroups(content, true);
+                    this.writer.SetGroupBounds(offsetY, width, offsetY + areaHeight);
+                    offsetY = this.writer.ToGroupOffset(offsetY);
                 }
-                this.writer.GT().gX(offsetY);
+                this.writer.GetSectionState().SetOffsetY(offsetY);
                 return;
             }
             // A section below the area closes this area and continues in a new simple column at
             // the child offset.
-            if (this.writer.GT().Hk() is ContainerWriter) {
+            if (this.writer.GetSectionState().GetContainer() is ContainerWriter) {
                 this.Open();
             }
-            this.writer.GT().gX(0);
+            this.writer.GetSectionState().SetOffsetY(0);
             SimpleSectionWriter source = new SimpleSectionWriter(writer, offset, outputStream);
             this.lastUsedContainer.SetInnerContainer(source);
             source.AppendSection(x, y, width, areaHeight, border, renderNow);
@@ -161,9 +161,9 @@ namespace cytanor.report.renderer.html.containers {
         }
 
         public virtual bool IsVisible() {
-            writer.R(outputStream);
-            writer.EM();
-            this.writer.GT().gX(0);
+            writer.WritePending(outputStream);
+            writer.CloseFrame();
+            this.writer.GetSectionState().SetOffsetY(0);
             return false;
         }
 
@@ -185,7 +185,7 @@ namespace cytanor.report.renderer.html.containers {
         /// <param name="alt">the alternative text</param>
         /// <param name="link">not used</param>
         public virtual void WriteContent(int x, int y, int width, int height, BoxStyle box, string alt, HtmlRenderContext.CellStyle link) {
-            this.writer.a(x, y, width, height, box, content, alt);
+            this.writer.WriteElement(x, y, width, height, box, content, alt);
         }
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace cytanor.report.renderer.html.containers {
             ContainerWriter multiColumnObjectAdder = null;
             // The start offset of a new area is the bottom before the child is placed.
             int start = this.height;
-            IHtmlContainer t = this.writer.GT().Hk();
+            IHtmlContainer t = this.writer.GetSectionState().GetContainer();
             MemoryStream memoryStream = this.outputStream;
             if (t is MultiColumnLayout) {
                 MultiColumnLayout multilayout = (MultiColumnLayout)t;
@@ -258,7 +258,7 @@ namespace cytanor.report.renderer.html.containers {
                 // This area is closed before the child begins, since the child lies below it.
                 this.Open();
                 int size = -1;
-                HtmlRenderContext.CellSpec area = new HtmlRenderContext.CellSpec(x, y, width, areaHeight, size, null, memoryStream, this.writer.GU());
+                HtmlRenderContext.CellSpec area = new HtmlRenderContext.CellSpec(x, y, width, areaHeight, size, null, memoryStream, this.writer.IsContinuous());
                 BufferedSectionWriter nextArea = new BufferedSectionWriter(area, this.writer, start, true, memoryStream, new MemoryStream(), true);
                 if (multiColumnObjectAdder != null) {
                     multiColumnObjectAdder.SetInnerContainer(nextArea);
@@ -278,7 +278,7 @@ namespace cytanor.report.renderer.html.containers {
         /// <param name="section">the sub section</param>
         public virtual void AppendNode(LayoutNode section) {
             // The section argument is not used; only the current div is closed.
-            this.writer.b(content, false);
+            this.writer.CloseGroups(content, false);
             content.writeASCII("</div>");
         }
 

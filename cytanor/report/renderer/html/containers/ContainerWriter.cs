@@ -45,9 +45,9 @@ namespace cytanor.report.renderer.html.containers
 		public virtual void AppendTable(HtmlTableWriter tag)
 		{
 			// The table's bytes are copied into this buffer between R and GO.
-			context.R(buffer);
+			context.WritePending(buffer);
 			tag.GetOutput().writeTo(buffer);
-			context.GO();
+			context.CloseTable();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -67,8 +67,8 @@ namespace cytanor.report.renderer.html.containers
 		})]
 		public virtual void AddTable(int x, int y, int[] vt, int[] ht, BoxStyle style, string anchorName, string anchorTitle)
 		{
-			context.R(GetBuffer());
-			context.a(x, y, vt, ht, style, anchorName, anchorTitle);
+			context.WritePending(GetBuffer());
+			context.StartTable(x, y, vt, ht, style, anchorName, anchorTitle);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

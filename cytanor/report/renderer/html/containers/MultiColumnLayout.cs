@@ -70,7 +70,7 @@ namespace cytanor.report.renderer.html.containers {
                     // With a page area, each column writes through an area built on the page
                     // node's stream, with the column buffer as its content, so column output joins
                     // the page.
-                    MemoryStream memoryStream = page.GetPageNode().Ha();
+                    MemoryStream memoryStream = page.GetPageNode().GetStream();
                     BufferedSectionWriter area = new BufferedSectionWriter(page.GetPageNode(), htmlWriter, hOffset, false, memoryStream, layoutColumns[i].GetBuffer(), false);
                     layoutColumns[i].SetInnerContainer(area);
                 }
@@ -110,8 +110,8 @@ namespace cytanor.report.renderer.html.containers {
             // access.
             if (iarr.Length > 1) {
                 this.next = new LayoutBlock[iarr.Length - 1];
-                HtmlRenderContext.CellStyle style = writer.GT();
-                IHtmlContainer current = style.Hk();
+                HtmlRenderContext.CellStyle style = writer.GetSectionState();
+                IHtmlContainer current = style.GetContainer();
                 // Columns can only be built when the current container is a single column;
                 // otherwise only a warning is logged and next stays all null, so SetBounds throws
                 // later.
@@ -188,8 +188,8 @@ namespace cytanor.report.renderer.html.containers {
                 layout = layout.GetNext();
             }
             // The tallest block becomes the height following content starts below.
-            htmlWriter.GT().gY(max);
-            this.htmlWriter.R(stream);
+            htmlWriter.GetSectionState().SetHeight(max);
+            this.htmlWriter.WritePending(stream);
             return;
         }
 

@@ -69,7 +69,7 @@ namespace cytanor.report.renderer.html.containers {
             HtmlDocumentWriter.Log("simpleSectionappender", "startAppendSection");
             // Pending output of the writer is flushed first so the new section's markup follows it
             // in order.
-            this.writer.R(output);
+            this.writer.WritePending(output);
             // A gap larger than 15 twip is filled with an empty borderless section of the gap's
             // height, then closed, so the next section starts at the right y. Example: position
             // 100 and y 200 give a 100 twip filler from 100.
@@ -83,26 +83,26 @@ namespace cytanor.report.renderer.html.containers {
             if (renderNow) {
                 // Immediate sections get their own buffered area with no border; the border is
                 // only applied by AppendSection.
-                HtmlRenderContext.CellSpec area = new HtmlRenderContext.CellSpec(x, y, width, height, -1, null, this.output, this.writer.GU());
+                HtmlRenderContext.CellSpec area = new HtmlRenderContext.CellSpec(x, y, width, height, -1, null, this.output, this.writer.IsContinuous());
                 BufferedSectionWriter area1 = new BufferedSectionWriter(area, this.writer, this.areaPosition, true, this.output, new MemoryStream(), true);
-                this.writer.GT().Hk().SetInnerContainer(area1);
+                this.writer.GetSectionState().GetContainer().SetInnerContainer(area1);
                 area1.AppendSection(x, y, width, height, border, renderNow);
                 return;
             }
-            if (this.writer.GT().Hm() == null && this.writer.GZ()) {
-                this.writer.b(output, false);
+            if (this.writer.GetSectionState().GetNode() == null && this.writer.HasOpenGroups()) {
+                this.writer.CloseGroups(output, false);
             }
-            HtmlRenderContext.CellSpec area2 = new HtmlRenderContext.CellSpec(x, y, width, height, border, null, this.output, this.writer.GU());
+            HtmlRenderContext.CellSpec area2 = new HtmlRenderContext.CellSpec(x, y, width, height, border, null, this.output, this.writer.IsContinuous());
             int sectionOffset = 0;
-            if (this.writer.GT().Hk() is ContainerWriter) {
+            if (this.writer.GetSectionState().GetContainer() is ContainerWriter) {
                 sectionOffset = x;
             }
-            area2.a(this.writer, sectionOffset);
+            area2.WriteStart(this.writer, sectionOffset);
             // The column's next free position is the bottom of this section, used by the gap check
             // of the following call.
             this.areaPosition = y + height;
-            this.writer.ch(true);
-            this.writer.GT().gX(0);
+            this.writer.SetSectionOpen(true);
+            this.writer.GetSectionState().SetOffsetY(0);
             return;
         }
 
@@ -134,7 +134,7 @@ namespace cytanor.report.renderer.html.containers {
         /// <param name="alt">the alternative text</param>
         /// <param name="link">not used</param>
         public virtual void WriteContent(int x, int y, int width, int height, BoxStyle box, string alt, HtmlRenderContext.CellStyle link) {
-            this.writer.a(x, y, width, height, box, output, alt);
+            this.writer.WriteElement(x, y, width, height, box, output, alt);
             return;
         }
 
@@ -175,7 +175,7 @@ namespace cytanor.report.renderer.html.containers {
         /// <param name="section">section the sub section</param>
         public virtual void AppendNode(LayoutNode section) {
             // The section argument is not used; only the current div is closed.
-            this.writer.b(output, false);
+            this.writer.CloseGroups(output, false);
             output.writeASCII("</div>");
             return;
         }
