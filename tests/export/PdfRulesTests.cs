@@ -35,7 +35,7 @@ namespace tests.export
             var image = new java.awt.image.BufferedImage(7, 5, java.awt.image.BufferedImage.TYPE_INT_RGB);
             var bytes = new java.io.ByteArrayOutputStream();
             Assert.True(javax.imageio.ImageIO.write(image, "jpg", bytes));
-            ImageInfo info = new JpegDecoder(bytes.toByteArray(), 7, 5).Ng();
+            ImageInfo info = new JpegDecoder(bytes.toByteArray(), 7, 5).ReadImageInfo();
             Assert.NotNull(info);
             Assert.Equal(7, info.Width());
             Assert.Equal(5, info.Height());
@@ -43,7 +43,7 @@ namespace tests.export
 
             var png = new java.io.ByteArrayOutputStream();
             javax.imageio.ImageIO.write(image, "png", png);
-            Assert.Null(new JpegDecoder(png.toByteArray(), 7, 5).Ng());
+            Assert.Null(new JpegDecoder(png.toByteArray(), 7, 5).ReadImageInfo());
         }
     }
 }

@@ -88,11 +88,11 @@ namespace cytanor.report.renderer.pdf.model
 			{
 				// Only colour types 0 and 2 map straight to a Flate image; type 3 does only when
 				// PreserveDirectPng is set, and type 4 always gives null.
-				switch (info.Nh())
+				switch (info.getColorType())
 				{
 				case 0:
 				case 2:
-					pdfImage = new FlateImage(context, info.Nk(), width, height, info.Nh());
+					pdfImage = new FlateImage(context, info.getData(), width, height, info.getColorType());
 					break;
 				case 3:
 					if (ImageEncoder.PreserveDirectPng)
@@ -105,7 +105,7 @@ namespace cytanor.report.renderer.pdf.model
 				}
 				if (pdfImage == null)
 				{
-					cytanor.logging.LogManager.getApplicationLogger().debug((object)new global::java.lang.StringBuilder().append("pdf image of this type can not be built direct: ").append(info.Nh()).toString());
+					cytanor.logging.LogManager.getApplicationLogger().debug((object)new global::java.lang.StringBuilder().append("pdf image of this type can not be built direct: ").append(info.getColorType()).toString());
 				}
 			}
 			return pdfImage;
@@ -141,19 +141,19 @@ namespace cytanor.report.renderer.pdf.model
 		private static PdfImage CreateIndexed(PdfContext context, DecodedImageInfo info, int width, int height)
 		{
 			string text = "DeviceRGB";
-			int num = info.Nh();
+			int num = info.getColorType();
 			if (num != 3)
 			{
 				cytanor.logging.LogManager.getApplicationLogger().error((object)"iNDEXED image is supported for TRUE_COLOR type only");
 				throw new PdfImage.ImageException();
 			}
-			int num2 = info.Nj();
+			int num2 = info.getBitDepth();
 			if (num2 != 8)
 			{
 				cytanor.logging.LogManager.getApplicationLogger().error((object)"iNDEXED image is supported for 8 bits per component only");
 				throw new PdfImage.ImageException();
 			}
-			byte[] array = info.Ni();
+			byte[] array = info.getPalette();
 			// Entry count minus one is the highest palette index, capped at 255 below.
 			int num3 = array.Length / 3 - 1;
 			int num4 = array.Length;
@@ -176,7 +176,7 @@ namespace cytanor.report.renderer.pdf.model
 			{
 				return null;
 			}
-			byte[] data = info.Nk();
+			byte[] data = info.getData();
 			return new IndexedColorSpace(context, data, width, height, text, num3, array);
 		}
 

@@ -62,7 +62,7 @@ public class IndexedColorSpace : FlateImage
 		byte[] array = ReadInflatedData(image);
 		int width = image.getWidth();
 		int height = image.getHeight();
-		int num = image.Nj();
+		int num = image.getBitDepth();
 		// With 8 bits per sample the result is width*height bytes; with 4 bits per sample a 10x10
 		// image gives 50.
 		int num2 = width * height * num / 8;
@@ -72,7 +72,7 @@ public class IndexedColorSpace : FlateImage
 		// Number of samples that fit in one byte, 8 divided by the bits per sample.
 		int num5 = ((num == -1) ? (-num3) : (num3 / num4));
 		int num6 = num5;
-		if (image.Nl() == 0)
+		if (image.getInterlace() == 0)
 		{
 			int num7 = 0;
 			for (int i = 0; i < num2; i++)
@@ -89,7 +89,7 @@ public class IndexedColorSpace : FlateImage
 				array2[i] = (byte)array[num7++];
 			}
 		}
-		image.aZ(FlateCompressor.Compress(array2));
+		image.setData(FlateCompressor.Compress(array2));
 	}
 
 	private void AppendLookupTable(StringBuilder builder, byte[] table)
@@ -117,7 +117,7 @@ public class IndexedColorSpace : FlateImage
 
 	private static byte[] ReadInflatedData(DecodedImageInfo image)
 	{
-		return IOFunctions.readBytes(new InflaterInputStream(new ByteArrayInputStream(image.Nk())));
+		return IOFunctions.readBytes(new InflaterInputStream(new ByteArrayInputStream(image.getData())));
 	}
 
 	protected internal override string GetColorSpace()

@@ -19,7 +19,7 @@ namespace cytanor.report.renderer.pdf.model
 		public static JpegImage Create(PdfContext context, byte[] data, int width, int height)
 		{
 			JpegDecoder decoder = new JpegDecoder(data, width, height);
-			ImageInfo info = decoder.Ng();
+			ImageInfo info = decoder.ReadImageInfo();
 			// If the decoder cannot read the data, null is returned and no image object is made.
 			if (info == null)
 			{

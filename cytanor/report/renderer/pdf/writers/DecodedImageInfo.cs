@@ -28,32 +28,32 @@ namespace cytanor.report.renderer.pdf.writers
 		public virtual int getHeight() => height;
 
 		/// <summary>The colour type.</summary>
-		public virtual int Nh() => colorType;
-		public virtual void iZ(int colorType) => this.colorType = colorType;
+		public virtual int getColorType() => colorType;
+		public virtual void setColorType(int colorType) => this.colorType = colorType;
 
 		/// <summary>The palette (three bytes an entry), null without one.</summary>
-		public virtual byte[] Ni() => palette;
-		public virtual void aY(byte[] palette) => this.palette = palette;
+		public virtual byte[] getPalette() => palette;
+		public virtual void setPalette(byte[] palette) => this.palette = palette;
 
 		/// <summary>The bits per sample.</summary>
-		public virtual int Nj() => bitDepth;
-		public virtual void jb(int bitDepth) => this.bitDepth = bitDepth;
+		public virtual int getBitDepth() => bitDepth;
+		public virtual void setBitDepth(int bitDepth) => this.bitDepth = bitDepth;
 
 		/// <summary>The (zlib-compressed) image data.</summary>
-		public virtual byte[] Nk() => data;
-		public virtual void aZ(byte[] data) => this.data = data;
+		public virtual byte[] getData() => data;
+		public virtual void setData(byte[] data) => this.data = data;
 
 		/// <summary>The interlace method (0 none).</summary>
-		public virtual int Nl() => interlace;
-		public virtual void jc(int interlace) => this.interlace = interlace;
+		public virtual int getInterlace() => interlace;
+		public virtual void setInterlace(int interlace) => this.interlace = interlace;
 
 		/// <summary>The alpha of each palette entry.</summary>
-		public virtual void r(int[] alpha) => paletteAlpha = alpha;
+		public virtual void setPaletteAlpha(int[] alpha) => paletteAlpha = alpha;
 
 		/// <summary>The colour that is transparent in an rgb image.</summary>
-		public virtual void D(int red, int green, int blue) => transparentRgb = new int[] { red, green, blue };
+		public virtual void setTransparentRgb(int red, int green, int blue) => transparentRgb = new int[] { red, green, blue };
 
 		/// <summary>The gray value that is transparent in a gray image.</summary>
-		public virtual void ja(int gray) => transparentGray = gray;
+		public virtual void setTransparentGray(int gray) => transparentGray = gray;
 	}
 }

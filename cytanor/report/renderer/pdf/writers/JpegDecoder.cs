@@ -3,7 +3,7 @@ using java.io;
 namespace cytanor.report.renderer.pdf.writers
 {
 	/// <summary>Reads a jpeg file's frame header, so the pdf can embed the data as it is (DCTDecode).</summary>
-	public class JpegDecoder : c
+	public class JpegDecoder : ImageDataReader
 	{
 		public JpegDecoder(byte[] data, int width, int height) : base(data, width, height)
 		{
@@ -13,11 +13,11 @@ namespace cytanor.report.renderer.pdf.writers
 		/// The image's components (the depth), size and resolution from its markers, or null when
 		/// the data is no jpeg or has no frame header.
 		/// </summary>
-		public virtual ImageInfo Ng()
+		public virtual ImageInfo ReadImageInfo()
 		{
 			try
 			{
-				InputStream input = Nc();
+				InputStream input = OpenStream();
 				if (input.read() != 0xFF || input.read() != 0xD8)
 					return null;
 				ImageInfo info = new ImageInfo();
@@ -32,7 +32,7 @@ namespace cytanor.report.renderer.pdf.writers
 						return null;
 					if (marker == 0x01 || (marker >= 0xD0 && marker <= 0xD7))
 						continue;
-					int length = a(input, "invalid jpeg segment length");
+					int length = ReadUnsignedShort(input, "invalid jpeg segment length");
 					if (marker == 0xE0 && length >= 16)
 					{
 						byte[] app0 = new byte[length - 2];
@@ -46,8 +46,8 @@ namespace cytanor.report.renderer.pdf.writers
 					if (frame)
 					{
 						input.read(); // sample precision
-						info.SetHeight(a(input, "invalid jpeg height"));
-						info.SetWidth(a(input, "invalid jpeg width"));
+						info.SetHeight(ReadUnsignedShort(input, "invalid jpeg height"));
+						info.SetWidth(ReadUnsignedShort(input, "invalid jpeg width"));
 						int components = input.read();
 						if (components < 0)
 							return null;

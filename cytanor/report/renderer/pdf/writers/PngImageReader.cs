@@ -1,7 +1,7 @@
 using System;
 namespace cytanor.report.renderer.pdf.writers
 {
-	public class PngImageReader : c
+	public class PngImageReader : ImageDataReader
 	{
 		private static int[] PngSignature;
 
@@ -11,16 +11,16 @@ namespace cytanor.report.renderer.pdf.writers
 
 		private void ReadHeader(global::java.io.InputStream input, int length, DecodedImageInfo info)
 		{
-			int imageWidth = global::cytanor.report.renderer.pdf.writers.c.b(input, "invalid width of the png image");
-			int imageHeight = global::cytanor.report.renderer.pdf.writers.c.b(input, "invalid height of the png image");
+			int imageWidth = global::cytanor.report.renderer.pdf.writers.ImageDataReader.ReadInt(input, "invalid width of the png image");
+			int imageHeight = global::cytanor.report.renderer.pdf.writers.ImageDataReader.ReadInt(input, "invalid height of the png image");
 			if (imageWidth != Width())
 				BaseUtils.warning(new global::java.lang.StringBuilder().append("png image width is changed: ").append(imageWidth).append("<>").append(Width()).toString());
 			if (imageHeight != Height())
 				BaseUtils.warning(new global::java.lang.StringBuilder().append("png image height is changed: ").append(imageHeight).append("<>").append(Height()).toString());
 			int bitDepth = input.read();
-			info.jb(bitDepth);
+			info.setBitDepth(bitDepth);
 			int colorType = input.read();
-			info.iZ(colorType);
+			info.setColorType(colorType);
 			int compression = input.read();
 			if (compression != 0 && BaseUtils.isWarning())
 				BaseUtils.warning(new global::java.lang.StringBuilder().append("Unexpected value of compression in PNG: ").append(compression).toString());
@@ -38,7 +38,7 @@ namespace cytanor.report.renderer.pdf.writers
 						BaseUtils.warning(new global::java.lang.StringBuilder().append("Unexpected value of interlace in PNG: ").append(interlace).toString());
 					break;
 			}
-			info.jc(interlace);
+			info.setInterlace(interlace);
 		}
 
 		private bool ReadChunks(global::java.io.InputStream input, DecodedImageInfo info)
@@ -46,7 +46,7 @@ namespace cytanor.report.renderer.pdf.writers
 			try
 			{
 				int length;
-				while ((length = global::cytanor.report.renderer.pdf.writers.c.b(input, "")) != -1)
+				while ((length = global::cytanor.report.renderer.pdf.writers.ImageDataReader.ReadInt(input, "")) != -1)
 				{
 					string type = ReadChunkType(input);
 					if (ChunkTypes[0].Equals(type))
@@ -76,7 +76,7 @@ namespace cytanor.report.renderer.pdf.writers
 
 		private void ReadPalette(global::java.io.InputStream input, int length, DecodedImageInfo info)
 		{
-			if (info.Nh() == 3)
+			if (info.getColorType() == 3)
 			{
 				if (length % 3 != 0)
 				{
@@ -87,7 +87,7 @@ namespace cytanor.report.renderer.pdf.writers
 				{
 					palette[i] = (byte) input.read();
 				}
-				info.aY(palette);
+				info.setPalette(palette);
 			}
 			else
 				input.skip(length);
@@ -95,13 +95,13 @@ namespace cytanor.report.renderer.pdf.writers
 
 		private bool IsSupported(DecodedImageInfo info)
 		{
-			int bitsPerComponent = info.Nj();
+			int bitsPerComponent = info.getBitDepth();
 			if (bitsPerComponent != 8)
 			{
 				BaseUtils.warning(new global::java.lang.StringBuilder().append("PNG image with ").append(bitsPerComponent).append(" bits per component has not been implemented").toString());
 				return false;
 			}
-			int interlace = info.Nl();
+			int interlace = info.getInterlace();
 			if (interlace != 0)
 			{
 				BaseUtils.warning(new global::java.lang.StringBuilder().append("PNG image with interlace = ").append(interlace).append(" has not been implemented").toString());
@@ -112,12 +112,12 @@ namespace cytanor.report.renderer.pdf.writers
 
 		private void ReadTransparency(global::java.io.InputStream input, int length, DecodedImageInfo info)
 		{
-			switch (info.Nh())
+			switch (info.getColorType())
 			{
 				case 3:
-					if (info.Ni() != null)
+					if (info.getPalette() != null)
 					{
-						int count = info.Ni().Length;
+						int count = info.getPalette().Length;
 						if (count != 0)
 						{
 							int[] alpha = new int[count];
@@ -128,22 +128,22 @@ namespace cytanor.report.renderer.pdf.writers
 								else
 									alpha[i] = 255;
 							}
-							info.r(alpha);
+							info.setPaletteAlpha(alpha);
 						}
 					}
 					break;
 				case 2:
-					int red = global::cytanor.report.renderer.pdf.writers.c.a(input, "invalid transparent red color component");
-					int green = global::cytanor.report.renderer.pdf.writers.c.a(input, "invalid transparent green color component");
-					int blue = global::cytanor.report.renderer.pdf.writers.c.a(input, "invalid transparent blue color component");
-					info.D(red, green, blue);
+					int red = global::cytanor.report.renderer.pdf.writers.ImageDataReader.ReadUnsignedShort(input, "invalid transparent red color component");
+					int green = global::cytanor.report.renderer.pdf.writers.ImageDataReader.ReadUnsignedShort(input, "invalid transparent green color component");
+					int blue = global::cytanor.report.renderer.pdf.writers.ImageDataReader.ReadUnsignedShort(input, "invalid transparent blue color component");
+					info.setTransparentRgb(red, green, blue);
 					break;
 				case 0:
-					int gray = global::cytanor.report.renderer.pdf.writers.c.a(input, "invalid transparent grayscale value");
-					info.ja(gray);
+					int gray = global::cytanor.report.renderer.pdf.writers.ImageDataReader.ReadUnsignedShort(input, "invalid transparent grayscale value");
+					info.setTransparentGray(gray);
 					break;
 				default:
-					BaseUtils.error(new global::java.lang.StringBuilder().append("transparent table is not allowed for the color type ").append(info.Nh()).toString());
+					BaseUtils.error(new global::java.lang.StringBuilder().append("transparent table is not allowed for the color type ").append(info.getColorType()).toString());
 					break;
 			}
 		}
@@ -152,7 +152,7 @@ namespace cytanor.report.renderer.pdf.writers
 		{
 			byte[] chunk = new byte[length];
 			input.read(chunk);
-			byte[] existing = info.Nk();
+			byte[] existing = info.getData();
 			if (existing != null && existing.Length != 0)
 			{
 				byte[] combined = new byte[existing.Length + chunk.Length];
@@ -160,7 +160,7 @@ namespace cytanor.report.renderer.pdf.writers
 				IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((Array) chunk, 0, (Array) combined, existing.Length, chunk.Length);
 				chunk = combined;
 			}
-			info.aZ(chunk);
+			info.setData(chunk);
 		}
 
 		private bool CheckSignature(global::java.io.InputStream input)
@@ -217,7 +217,7 @@ namespace cytanor.report.renderer.pdf.writers
 
 		public virtual DecodedImageInfo ReadPdfImage()
 		{
-			global::java.io.InputStream input = Nc();
+			global::java.io.InputStream input = OpenStream();
 			if (!CheckSignature(input))
 			{
 				BaseUtils.error("image file is not a valid png file");

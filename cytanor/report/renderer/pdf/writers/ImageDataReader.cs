@@ -6,13 +6,13 @@ namespace cytanor.report.renderer.pdf.writers
 	/// Base of the image readers the pdf writer uses to take encoded image data over as it is:
 	/// the data, the image's size, and big-endian number readers.
 	/// </summary>
-	public abstract class c : java.lang.Object
+	public abstract class ImageDataReader : java.lang.Object
 	{
 		private readonly byte[] data;
 		private readonly int width;
 		private readonly int height;
 
-		protected c(byte[] data, int width, int height)
+		protected ImageDataReader(byte[] data, int width, int height)
 		{
 			this.data = data;
 			this.width = width;
@@ -20,14 +20,14 @@ namespace cytanor.report.renderer.pdf.writers
 		}
 
 		/// <summary>A fresh stream over the image data.</summary>
-		protected internal virtual InputStream Nc() => new ByteArrayInputStream(data);
+		protected internal virtual InputStream OpenStream() => new ByteArrayInputStream(data);
 
 		public virtual int Width() => width;
 
 		public virtual int Height() => height;
 
 		/// <summary>A two-byte big-endian number; the message is the error when the data ends.</summary>
-		public static int a(InputStream input, string message)
+		public static int ReadUnsignedShort(InputStream input, string message)
 		{
 			int b1 = input.read();
 			int b2 = input.read();
@@ -40,7 +40,7 @@ namespace cytanor.report.renderer.pdf.writers
 		/// A four-byte big-endian number; -1 when the data ends before its first byte, and the
 		/// message is the error when it ends inside the number.
 		/// </summary>
-		public static int b(InputStream input, string message)
+		public static int ReadInt(InputStream input, string message)
 		{
 			int b1 = input.read();
 			if (b1 < 0)
