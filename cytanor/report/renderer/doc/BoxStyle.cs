@@ -75,13 +75,13 @@ namespace cytanor.report.renderer.doc
 		public virtual int GetPaddingBottom() => 0;
 
 		/// <summary>Sets the line width.</summary>
-		public virtual void gG(int width) => lineWidth = width;
+		public virtual void SetLineWidth(int width) => lineWidth = width;
 
 		/// <summary>Sets the bottom line style.</summary>
-		public virtual void gE(int style) => bottomStyle = style;
+		public virtual void SetBottomStyle(int style) => bottomStyle = style;
 
 		/// <summary>A copy that can be changed without touching this style.</summary>
-		public virtual BoxStyle Em() => new BoxStyle(topStyle, leftStyle, bottomStyle, rightStyle, lineWidth, foreColor, backColor, shadow, arcWidth, arcHeight, roundedCorners);
+		public virtual BoxStyle Copy() => new BoxStyle(topStyle, leftStyle, bottomStyle, rightStyle, lineWidth, foreColor, backColor, shadow, arcWidth, arcHeight, roundedCorners);
 
 		public override bool equals(object obj)
 		{

@@ -681,7 +681,7 @@ namespace cytanor.report.renderer.xlsx
                     XlsxDrawingAnchor match = this.writer.FindCellAnyLevel(left, top, width, style);
                     if (match != null && match.GetStyle() != null)
                     {
-                        style = match.GetStyle().Em();
+                        style = match.GetStyle().Copy();
                     }
                 }
             }
@@ -693,7 +693,7 @@ namespace cytanor.report.renderer.xlsx
             // A zero line width becomes 10 so the outline stays visible.
             if (style.getLineWidth() == 0)
             {
-                style.gG(10);
+                style.SetLineWidth(10);
             }
 
             XlsxDrawingAnchor anchor = new XlsxDrawingAnchor(left, top, width, height, style, hyperlink, toolTip);
@@ -760,7 +760,7 @@ namespace cytanor.report.renderer.xlsx
             if (lineWidth == 0)
             {
                 lineWidth = 10;
-                style.gG(10);
+                style.SetLineWidth(10);
             }
 
             int lineColor = style.getForeColor();

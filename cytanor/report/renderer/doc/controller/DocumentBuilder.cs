@@ -903,7 +903,7 @@ namespace cytanor.report.renderer.doc.controller
 						{
 							state.SetController(null);
 							BoxStyle style = this.controller.CreateBoxStyle((BorderProperties)line, true, true);
-							startBox.GetStyle().gE(style.getBottomStyle());
+							startBox.GetStyle().SetBottomStyle(style.getBottomStyle());
 						}
 					}
 					return;
