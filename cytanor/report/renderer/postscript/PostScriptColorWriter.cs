@@ -116,9 +116,9 @@ namespace cytanor.report.renderer.postscript
 				return;
 			}
 			// The pattern is written only when Np() is at least 3; otherwise nothing is emitted.
-			if (context.Np() >= 3)
+			if (context.GetLevel() >= 3)
 			{
-				MemoryStream ms = context.Nt();
+				MemoryStream ms = context.GetDrawingBuffer();
 				ms.writeString("<< /PatternType 2\n");
 				ms.writeString("   /Shading\n");
 				ms.writeString("   << /ShadingType 2\n");

@@ -32,11 +32,11 @@ namespace cytanor.report.renderer.postscript {
             }
             context = renderContext;
             renderer = (PostScriptRenderer)(object)renderContext.getLayout();
-            fontResources = renderContext.Nu();
+            fontResources = renderContext.GetFontResources();
             textWriter = renderContext.GetTextWriter();
-            colorWriter = renderContext.Nw();
+            colorWriter = renderContext.GetColorWriter();
             imageWriter = renderContext.GetImageWriter();
-            buffer = renderContext.Nt();
+            buffer = renderContext.GetDrawingBuffer();
             output = renderContext.GetContentStream();
             offsetX = x;
             offsetY = y;
@@ -236,7 +236,7 @@ namespace cytanor.report.renderer.postscript {
                     } else {
                         // Axial shading is written only when Np is at least 3; otherwise the fill
                         // uses a single color averaged from both ends.
-                        if (context.Np() >= 3) {
+                        if (context.GetLevel() >= 3) {
                             PostScriptColorWriter.WriteAxialShading(startColor, endColor, startX, startY, endX, endY, context, cyclic);
                         } else {
                             colorWriter.SetAverageColor(startColor, endColor);

@@ -31,7 +31,7 @@ namespace cytanor.report.renderer.postscript
 				return;
 			}
 			this.context = context;
-			this.languageLevel = context.Np();
+			this.languageLevel = context.GetLevel();
 		}
 
 		protected internal virtual void WriteImage(int[] position, Image image, ColorModel colorModel, int width, int height, int scaleX, int scaleY, object pixels, MemoryStream output, bool withoutTranslate, bool option)

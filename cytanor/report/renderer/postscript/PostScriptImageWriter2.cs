@@ -945,8 +945,8 @@ namespace cytanor.report.renderer.postscript
 			}
 			this.context = renderContext;
 			this.renderer = (PostScriptRenderer)renderContext.getLayout();
-			this.languageLevel = renderContext.Np();
-			this.output = renderContext.Nt();
+			this.languageLevel = renderContext.GetLevel();
+			this.output = renderContext.GetDrawingBuffer();
 		}
 
 		internal virtual bool DrawImageWithMask(global::java.awt.Image image, int x, int y, int width, int height, Color background)

@@ -278,9 +278,9 @@ namespace cytanor.report.renderer.postscript
 			if (renderContext != null)
 			{
 				context = renderContext;
-				languageLevel = renderContext.Np();
-				fontResources = renderContext.Nu();
-				colorWriter = renderContext.Nw();
+				languageLevel = renderContext.GetLevel();
+				fontResources = renderContext.GetFontResources();
+				colorWriter = renderContext.GetColorWriter();
 				renderer = (PostScriptRenderer)renderContext.getLayout();
 			}
 		}
@@ -305,7 +305,7 @@ namespace cytanor.report.renderer.postscript
 			int innerWidth = width + -15;
 			int innerHeight = height + -15;
 			ItemList path = PathSegment.CreateRectangle(left, top, innerWidth, innerHeight);
-			PathSegment.WriteColoredFill(context.Nt(), path, 1, ccColor);
+			PathSegment.WriteColoredFill(context.GetDrawingBuffer(), path, 1, ccColor);
 		}
 
 		private MemoryStream ResetFontBuffer()
@@ -1184,7 +1184,7 @@ namespace cytanor.report.renderer.postscript
 			double radiusX = width / 2.0;
 			double centerX = x + radiusX;
 			double centerY = y + radiusY;
-			MemoryStream stream = context.Nt();
+			MemoryStream stream = context.GetDrawingBuffer();
 			PostScriptWriter2.WriteLineWidth(15.0, stream);
 			// A full circle that fits within radius 130 is first stroked over a partial arc, from
 			// 90 degrees (radius up to 45) or 45 degrees (radius up to 130) to 0. The complete
@@ -1248,7 +1248,7 @@ namespace cytanor.report.renderer.postscript
 			double radiusX = width / 2.0;
 			double centerX = x + radiusX;
 			double centerY = y + radiusY;
-			context.Nt().writeString((new StringBuilder().append("n ").append(centerX).append(" ").append(centerY)
+			context.GetDrawingBuffer().writeString((new StringBuilder().append("n ").append(centerX).append(" ").append(centerY)
 				.append(" ")
 				.append(radiusX)
 				.append(" ")
@@ -1303,7 +1303,7 @@ namespace cytanor.report.renderer.postscript
 			UpdateColor(colorWriter.GetFillColor().getRGB());
 			// Alignment 1 and text mode 0 give plain left-aligned horizontal output. In absolute
 			// mode no "q" is written before the closing "Q".
-			WriteString(text, x, y, (byte)1, (short)0, font.getName(), font.getStyle(), context.Nt(), absolute);
+			WriteString(text, x, y, (byte)1, (short)0, font.getName(), font.getStyle(), context.GetDrawingBuffer(), absolute);
 		}
 	}
 }

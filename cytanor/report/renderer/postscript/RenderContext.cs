@@ -224,23 +224,23 @@ namespace cytanor.report.renderer.postscript
 		}
 
 		/// <summary>The PostScript language level: 1, 2 or 3.</summary>
-		internal virtual int Np()
+		internal virtual int GetLevel()
 		{
 			return level;
 		}
 
 		/// <summary>The buffer Graphics2D drawing (charts, pictures drawn as shapes, bullets) goes to first; it is written with the page.</summary>
-		internal virtual MemoryStream Nt()
+		internal virtual MemoryStream GetDrawingBuffer()
 		{
 			return drawingBuffer;
 		}
 
-		internal virtual PostScriptFontResources Nu()
+		internal virtual PostScriptFontResources GetFontResources()
 		{
 			return fontResources;
 		}
 
-		internal virtual PostScriptColorWriter Nw()
+		internal virtual PostScriptColorWriter GetColorWriter()
 		{
 			return colorWriter;
 		}
