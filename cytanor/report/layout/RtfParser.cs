@@ -836,10 +836,10 @@ namespace cytanor.report.layout
                         {
                             this.pendingChar = (char)(this.pendingChar | i & 255);
                             this.expectLeadByte = true;
-                            EncodingBase encoding = EncodingBase.jh(charset);
+                            EncodingBase encoding = EncodingBase.ForCharset(charset);
                             if (encoding != null)
                             {
-                                this.pendingChar = encoding.F(this.pendingChar);
+                                this.pendingChar = encoding.Decode(this.pendingChar);
                                 this.AppendChar(this.pendingChar);
                                 this.pendingChar = '\0';
                             }

@@ -397,7 +397,7 @@ namespace cytanor.report.renderer.rtf
                         continue;
                     }
                 }
-                RtfWriter2.q(memoryStream, rotation);
+                RtfWriter2.WriteTextFlow(memoryStream, rotation);
                 RtfWriter2.WriteFrameProperties(memoryStream, this.writer.FileBuilder());
                 // Zero width or height leaves the geometry unchanged. Otherwise the frame grows
                 // upward and downward by the top and bottom border widths so the lines stay
@@ -444,7 +444,7 @@ namespace cytanor.report.renderer.rtf
                 // layout continues, with the rotation written after rather than before placement.
                 RtfWriter2.WriteFrameProperties(memoryStream, this.writer.FileBuilder());
                 ((RtfRenderer)this.writer.PageHandler()).GetPage().WriteShapePosition(memoryStream, origLeft, origTop, origWidth, height, (allowFirst & firstFlag) != 0, secondFlag != 0);
-                RtfWriter2.q(memoryStream, rotation);
+                RtfWriter2.WriteTextFlow(memoryStream, rotation);
                 return true;
             }
             return false;

@@ -19,7 +19,7 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>The encoder for an RTF font charset: 128 (Shift-JIS) or 136 (Big5); null for others.</summary>
-		internal static EncodingBase jh(int charset)
+		internal static EncodingBase ForCharset(int charset)
 		{
 			lock (encoders)
 			{
@@ -51,7 +51,7 @@ namespace cytanor.report.renderer.rtf
 		/// The character of a double-byte code (lead byte high, trail byte low), the reverse of G,
 		/// as an RTF reader needs it for \'hh\'hh escapes; U+FFFD when the code page has none.
 		/// </summary>
-		internal virtual char F(char code)
+		internal virtual char Decode(char code)
 		{
 			byte[] two = new byte[] { (byte)(code >> 8), (byte)code };
 			string s = GetEncoding(GetCodePage()).GetString(two);
@@ -59,7 +59,7 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>The code of a character, 0 when it has none.</summary>
-		internal virtual int G(char c)
+		internal virtual int Encode(char c)
 		{
 			return Lookup(c);
 		}

@@ -159,10 +159,10 @@ namespace cytanor.report.renderer.rtf
                     // encoder's code for each character, not as plain text. The hex digits are
                     // taken two at a time.
                     java.lang.StringBuilder hex = new java.lang.StringBuilder();
-                    EncodingBase encoder = EncodingBase.jh(136);
+                    EncodingBase encoder = EncodingBase.ForCharset(136);
                     for (int c = 0; c < java.lang.String.instancehelper_length(name); c++)
                     {
-                        int code = encoder.G(java.lang.String.instancehelper_charAt(name, c));
+                        int code = encoder.Encode(java.lang.String.instancehelper_charAt(name, c));
                         string digits = java.lang.Integer.toHexString(code);
                         int length = java.lang.String.instancehelper_length(digits);
                         for (int d = 0; d < length - 1; d += 2)

@@ -22,7 +22,7 @@ namespace cytanor.report.renderer.rtf
 		private MemoryStream listOverrideTable;
 
 		/// <summary>The list table the list definitions are written into, started on first use.</summary>
-		internal virtual MemoryStream NY()
+		internal virtual MemoryStream GetOrCreateListTable()
 		{
 			if (listTable == null)
 			{
@@ -66,7 +66,7 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>Starts a list with its style number and the x position its levels are measured from.</summary>
-		internal virtual RtfListWriter a(int styleId, int baseX, FontTableWriter fonts)
+		internal virtual RtfListWriter StartList(int styleId, int baseX, FontTableWriter fonts)
 		{
 			RtfListWriter list = new RtfListWriter(styleId, baseX, fonts);
 			lists.add(list);
@@ -74,7 +74,7 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>The list most recently started at x (a list continued on a new page), or null.</summary>
-		internal virtual RtfListWriter jo(int baseX)
+		internal virtual RtfListWriter FindList(int baseX)
 		{
 			for (int i = lists.size() - 1; i >= 0; i--)
 			{

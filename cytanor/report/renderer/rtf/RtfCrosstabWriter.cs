@@ -216,7 +216,7 @@ namespace cytanor.report.renderer.rtf
             // Widths of 0 or less mean no width token is written.
             if (width > 0)
             {
-                ms.write(RtfWriter2.btz);
+                ms.write(RtfWriter2.LineSpacingToken);
                 ms.writeIntAsString(width);
             }
             ms.write(LeftIndentCode);
@@ -429,7 +429,7 @@ namespace cytanor.report.renderer.rtf
                                 // The line is shifted down by half the top border width so it sits
                                 // centred on the row edge; for a 20-unit border the offset is 10.
                                 var offset = GetBorderWidth("Top", row, column, cells) / 2;
-                                RtfShapeWriter.a(this.tableLeft + lineStart, this.tableTop + rowY + offset, lineEnd - lineStart, horizontalLineHeight, style, thickness, color, this.documentWriter,
+                                RtfShapeWriter.WriteLineShape(this.tableLeft + lineStart, this.tableTop + rowY + offset, lineEnd - lineStart, horizontalLineHeight, style, thickness, color, this.documentWriter,
                                     ms);
                             }
                             lastColumn = column + columnSpan;
@@ -457,7 +457,7 @@ namespace cytanor.report.renderer.rtf
                     // visibility check, so RtfShapeWriter.a receives it even when its style is 0
                     // or its colour is -1.
                     var lastOffset = GetBorderWidth("Top", row, lastColumn, cells) / 2;
-                    RtfShapeWriter.a(this.tableLeft + lineStart, this.tableTop + rowY + lastOffset, lineEnd - lineStart, horizontalLineHeight, style, thickness, color, this.documentWriter, ms);
+                    RtfShapeWriter.WriteLineShape(this.tableLeft + lineStart, this.tableTop + rowY + lastOffset, lineEnd - lineStart, horizontalLineHeight, style, thickness, color, this.documentWriter, ms);
                     // rowY is the running top of the next row and, after the loop, the bottom of
                     // the table, which the bottom border pass relies on.
                     rowY += this.rowHeights[row];
@@ -503,7 +503,7 @@ namespace cytanor.report.renderer.rtf
                         // The bottom line is shifted up by half its width, the mirror of the top
                         // line, so it stays inside the table's bottom edge.
                         var offset = GetBorderWidth("Bottom", segmentRow, segmentColumn, cells) / 2;
-                        RtfShapeWriter.a(this.tableLeft + bottomStart, this.tableTop + rowY - offset, bottomEnd - bottomStart, horizontalLineHeight, style, thickness, color, this.documentWriter,
+                        RtfShapeWriter.WriteLineShape(this.tableLeft + bottomStart, this.tableTop + rowY - offset, bottomEnd - bottomStart, horizontalLineHeight, style, thickness, color, this.documentWriter,
                             ms);
                     }
                     style = cellStyle;
@@ -523,7 +523,7 @@ namespace cytanor.report.renderer.rtf
                 }
             }
             var bottomOffset = GetBorderWidth("Bottom", segmentRow, segmentColumn, cells) / 2;
-            RtfShapeWriter.a(this.tableLeft + bottomStart, this.tableTop + rowY - bottomOffset, bottomEnd - bottomStart, horizontalLineHeight, style, thickness, color, this.documentWriter, ms);
+            RtfShapeWriter.WriteLineShape(this.tableLeft + bottomStart, this.tableTop + rowY - bottomOffset, bottomEnd - bottomStart, horizontalLineHeight, style, thickness, color, this.documentWriter, ms);
             // Left borders are drawn per column by walking down its rows; runs of matching left
             // style and colour become one vertical shape.
             var verticalStyle = 0;
@@ -604,7 +604,7 @@ namespace cytanor.report.renderer.rtf
                         // exists to close.
                         if (segmentHeight > 0 && row > 0 && verticalStyle != 0 && verticalColor != -1 && verticalThickness > 0)
                         {
-                            RtfShapeWriter.a(this.tableLeft + lineX + leftOffset, this.tableTop + lineY + topOffset, verticalLineWidth, segmentHeight, verticalStyle, verticalThickness,
+                            RtfShapeWriter.WriteLineShape(this.tableLeft + lineX + leftOffset, this.tableTop + lineY + topOffset, verticalLineWidth, segmentHeight, verticalStyle, verticalThickness,
                                 verticalColor, this.documentWriter, ms);
                         }
                         verticalStyle = cellStyle;
@@ -655,7 +655,7 @@ namespace cytanor.report.renderer.rtf
                 {
                     // The closing segment is shortened by topOffset so its bottom stays at the row
                     // edge despite the earlier downward shift.
-                    RtfShapeWriter.a(this.tableLeft + lineX + leftOffset, this.tableTop + lineY + topOffset, verticalLineWidth, segmentHeight - topOffset, verticalStyle, verticalThickness,
+                    RtfShapeWriter.WriteLineShape(this.tableLeft + lineX + leftOffset, this.tableTop + lineY + topOffset, verticalLineWidth, segmentHeight - topOffset, verticalStyle, verticalThickness,
                         verticalColor, this.documentWriter, ms);
                 }
             }
@@ -701,7 +701,7 @@ namespace cytanor.report.renderer.rtf
                 {
                     if (row > 0 && verticalStyle != 0 && verticalColor != -1 && verticalThickness > 0)
                     {
-                        RtfShapeWriter.a(this.tableLeft + rightEdge - rightOffset, this.tableTop + rightY, rightLineWidth, rightHeight, verticalStyle, verticalThickness, verticalColor,
+                        RtfShapeWriter.WriteLineShape(this.tableLeft + rightEdge - rightOffset, this.tableTop + rightY, rightLineWidth, rightHeight, verticalStyle, verticalThickness, verticalColor,
                             this.documentWriter, ms);
                     }
                     verticalStyle = cellStyle;
@@ -726,7 +726,7 @@ namespace cytanor.report.renderer.rtf
             }
             // The last right border run is always written, even when its style, colour or
             // thickness would make it invisible.
-            RtfShapeWriter.a(this.tableLeft + rightEdge - rightOffset, this.tableTop + rightY, rightLineWidth, rightHeight, verticalStyle, verticalThickness, verticalColor, this.documentWriter, ms);
+            RtfShapeWriter.WriteLineShape(this.tableLeft + rightEdge - rightOffset, this.tableTop + rightY, rightLineWidth, rightHeight, verticalStyle, verticalThickness, verticalColor, this.documentWriter, ms);
         }
 
         [LineNumberTable(new byte[]

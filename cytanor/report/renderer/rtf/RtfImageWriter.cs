@@ -271,12 +271,12 @@ namespace cytanor.report.renderer.rtf
 			// position in the page buffer.
 			writer.AddToPageBuffer(0, memoryStream);
 			RtfShapeWriter shape = new RtfShapeWriter(iarr1[0], iarr1[1], iarr1[2], iarr1[3], z, writer, memoryStream);
-			shape.jw(75);
+			shape.Open(75);
 			memoryStream.write(BaseUtils.getBytes("{\\sp{\\sn pibFlags}{\\sv 2}}"));
 			memoryStream.write(BaseUtils.getBytes("{\\sp{\\sn fRecolorFillAsPicture}{\\sv 0}}"));
 			memoryStream.write(BaseUtils.getBytes("{\\sp{\\sn fUseShapeAnchor}{\\sv 0}}"));
 			memoryStream.write(BaseUtils.getBytes("{\\sp{\\sn fBackground}{\\sv 1}}"));
-			shape.dI(str2);
+			shape.AddHyperlink(str2);
 			memoryStream.write(BaseUtils.getBytes("{\\sp{\\sn pib}{\\sv "));
 			WriteImage(i, barr, str1, iarr2, false);
 			// Closes the pib property value and the shape property group opened above; the second
@@ -297,7 +297,7 @@ namespace cytanor.report.renderer.rtf
 				writer.AddToPageBuffer(0, ms);
 			}
 			RtfShapeWriter shape = new RtfShapeWriter(iarr1[0], iarr1[1], iarr1[2], iarr1[3], z, writer, ms);
-			shape.OL();
+			shape.OpenPictureFrame();
 			ms.write(BaseUtils.getBytes("{\\sp{\\sn fFlipH}{\\sv 0}}"));
 			ms.write(BaseUtils.getBytes("{\\sp{\\sn fFlipV}{\\sv 0}}"));
 			ms.write(BaseUtils.getBytes("{\\sp{\\sn fLockCropping}{\\sv 1}}"));

@@ -132,7 +132,7 @@ namespace cytanor.report.renderer.rtf
             // falls back to a factor of 1.
             if (!breakBefore)
             {
-                RtfWriter2.a(stream, width, suppressSpacing);
+                RtfWriter2.WriteAlignment(stream, width, suppressSpacing);
                 int firstLineIndent = paragraph.getFirstLineIndent();
                 if (firstLineIndent != 0)
                 {
@@ -146,7 +146,7 @@ namespace cytanor.report.renderer.rtf
                 }
                 else
                 {
-                    RtfWriter2.a(stream, lineSpacingAbsolute, false, 1.0);
+                    RtfWriter2.WriteLineSpacing(stream, lineSpacingAbsolute, false, 1.0);
                     lineSpacingRelative = 1;
                 }
             }
@@ -277,9 +277,9 @@ namespace cytanor.report.renderer.rtf
             document.AddToPageBuffer(2, tableStream);
             BoxStyle style = new BoxStyle(color);
             RtfShapeWriter shape = new RtfShapeWriter(x + document.GetLeftMargin() + offsetX, y + document.GetTopMargin() + offsetY, width, height, style, document, tableStream);
-            shape.jw(1);
-            shape.cF(true);
-            shape.OM();
+            shape.Open(1);
+            shape.SetBehindText(true);
+            shape.Close();
         }
 
         public virtual void BeginTable()
@@ -318,11 +318,11 @@ namespace cytanor.report.renderer.rtf
                     height += 60;
                 }
                 RtfShapeWriter shape = new RtfShapeWriter(x + document.GetLeftMargin() + GetImageCount(), y + document.GetTopMargin() + GetHeightLimit(), width, height, style, document, backgroundStream);
-                shape.cD(false);
-                shape.jw(1);
-                shape.cF(true);
-                shape.OM();
-                shape.OH();
+                shape.SetFilled(false);
+                shape.Open(1);
+                shape.SetBehindText(true);
+                shape.Close();
+                shape.EndLine();
             }
             else
             {
@@ -515,7 +515,7 @@ namespace cytanor.report.renderer.rtf
                 if (crossTabDirect)
                 {
                     shape = new RtfShapeWriter(x, y, width, height, style, document, crossTabWriter.GetRowBuffer());
-                    shape.cE(true);
+                    shape.SetInCell(true);
                 }
                 else
                 {
@@ -534,8 +534,8 @@ namespace cytanor.report.renderer.rtf
             if (columns == 0 && rows == 0)
             {
                 if (backColor == -1)
-                    shape.cD(false);
-                shape.jw(1);
+                    shape.SetFilled(false);
+                shape.Open(1);
             }
             else
             {
@@ -558,23 +558,23 @@ namespace cytanor.report.renderer.rtf
                         shapeType = 3;
                     }
                 }
-                shape.jw(shapeType);
+                shape.Open(shapeType);
             }
-            shape.dI(text);
+            shape.AddHyperlink(text);
             if (onTop != 0)
-                shape.cF(true);
+                shape.SetBehindText(true);
             else
             {
                 if (!inCrossTab)
-                    shape.cF(true);
+                    shape.SetBehindText(true);
             }
 
-            shape.OM();
+            shape.Close();
             // Only plain shapes without a back color get OH.
             if (backColor == -1 && shapeType == 1)
-                shape.OH();
+                shape.EndLine();
             if (inCrossTab && crossTabWriter != null)
-                shape.cE(false);
+                shape.SetInCell(false);
         }
 
         /// <summary>
@@ -632,7 +632,7 @@ namespace cytanor.report.renderer.rtf
                 if (crossTabDirect)
                 {
                     shape = new RtfShapeWriter(x, y, width, height, style, document, crossTabWriter.GetRowBuffer());
-                    shape.cE(true);
+                    shape.SetInCell(true);
                 }
                 else
                 {
@@ -646,9 +646,9 @@ namespace cytanor.report.renderer.rtf
                 stream.write(RtfTokens.ParagraphDefaultToken);
                 shape = new RtfShapeWriter(left, top, width, height, style, document, stream);
             }
-            shape.jw(20);
-            shape.cF(false);
-            shape.OM();
+            shape.Open(20);
+            shape.SetBehindText(false);
+            shape.Close();
         }
 
         /// <summary>
@@ -702,7 +702,7 @@ namespace cytanor.report.renderer.rtf
 
                     if (inCrossTab && crossTabDirect)
                     {
-                        textWriter.a(element, x, y, rotation, cellBookmark, crossTabWriter.GetRowBuffer(), -1);
+                        textWriter.WriteCellRun(element, x, y, rotation, cellBookmark, crossTabWriter.GetRowBuffer(), -1);
                     }
                     else
                     {
@@ -710,11 +710,11 @@ namespace cytanor.report.renderer.rtf
                         {
                             RtfTokens.WriteHyperlink(stream, cellBookmark);
                         }
-                        textWriter.bk(breakBefore);
-                        textWriter.dJ((paragraphText != null) ? paragraphText : "");
-                        int lineHeight = textWriter.a(element, width, lineSpacingAbsolute, lineSpacingRelative, stream);
-                        textWriter.bk(false);
-                        textWriter.dJ("");
+                        textWriter.SetBreakBefore(breakBefore);
+                        textWriter.SetBreakText((paragraphText != null) ? paragraphText : "");
+                        int lineHeight = textWriter.WriteParagraphRun(element, width, lineSpacingAbsolute, lineSpacingRelative, stream);
+                        textWriter.SetBreakBefore(false);
+                        textWriter.SetBreakText("");
                         breakBefore = false;
                         paragraphText = "";
 
@@ -783,14 +783,14 @@ namespace cytanor.report.renderer.rtf
                             // the paragraph ends and then set to 0.
                             if (!inList && !bulletPending && lineSpacingCorrection != -1)
                             {
-                                stream.write(RtfWriter2.btz);
+                                stream.write(RtfWriter2.LineSpacingToken);
                                 stream.writeIntAsString(-lineSpacingCorrection);
                                 lineSpacingCorrection = 0;
                             }
                             stream.write(RtfTokens.ParagraphToken);
                             mixedLineHeights = false;
                             maxLineHeight = -1;
-                            stream.write(RtfWriter2.btz);
+                            stream.write(RtfWriter2.LineSpacingToken);
                             stream.writeIntAsString(0);
                             // After a list has ended, the first paragraph at level 0 returns to
                             // the default paragraph format and asks the next text run to rewrite
@@ -812,11 +812,11 @@ namespace cytanor.report.renderer.rtf
 
                         if (inCrossTab && crossTabDirect)
                         {
-                            RtfWriter2.a(crossTabWriter.GetRowBuffer(), width, false);
+                            RtfWriter2.WriteAlignment(crossTabWriter.GetRowBuffer(), width, false);
                         }
                         else
                         {
-                            RtfWriter2.a(stream, width, keepSpacing);
+                            RtfWriter2.WriteAlignment(stream, width, keepSpacing);
                         }
 
                         int firstLineIndent = paragraph.getFirstLineIndent();
@@ -837,7 +837,7 @@ namespace cytanor.report.renderer.rtf
                         }
                         else
                         {
-                            RtfWriter2.a(stream, lineSpacingAbsolute, false, 1.0);
+                            RtfWriter2.WriteLineSpacing(stream, lineSpacingAbsolute, false, 1.0);
                             customLineSpacing = true;
                             lineSpacingRelative = 1;
                         }
@@ -878,14 +878,14 @@ namespace cytanor.report.renderer.rtf
                         // if any, and creates a new list writer numbered from listCount.
                         if (GetCurrentIndex() == 1)
                         {
-                            listStream = GetRenderState().NY();
+                            listStream = GetRenderState().GetOrCreateListTable();
                             if (listWriter != null)
                             {
                                 listWriter.WriteListDefinition(listStream);
                                 listWriter.WriteListOverride(GetRenderState().GetListOverrideTable());
                             }
                             int listStart = (rotation == 0 ? textBounds[0] - (document.GetLeftMargin() + GetImageCount() + GetMarginLeft() + GetTableOffsetX()) : 0);
-                            listWriter = GetRenderState().a(++listCount, listStart, document.StreamWriter());
+                            listWriter = GetRenderState().StartList(++listCount, listStart, document.StreamWriter());
                             styleReset = true;
                         }
                         listWriter.SetLevelType(chunk.ChunkType(), GetCurrentIndex());
@@ -904,7 +904,7 @@ namespace cytanor.report.renderer.rtf
                         if (GetCurrentIndex() == 0)
                         {
                             listWriter.WriteListOverride(GetRenderState().GetListOverrideTable());
-                            listWriter.WriteListDefinition(GetRenderState().NY());
+                            listWriter.WriteListDefinition(GetRenderState().GetOrCreateListTable());
                             listWriter.SetSkipHeader(true);
                             listWriter = null;
                             listEnded = true;
@@ -923,7 +923,7 @@ namespace cytanor.report.renderer.rtf
                     if (listWriter == null)
                     {
                         int listX = textBounds[0] - (document.GetLeftMargin() + GetImageCount() + GetMarginLeft() + GetTableOffsetX());
-                        listWriter = GetRenderState().jo(listX);
+                        listWriter = GetRenderState().FindList(listX);
                         if (listWriter == null)
                         {
                             // If no list matches, the bullet is dropped with a warning.
@@ -1152,12 +1152,12 @@ namespace cytanor.report.renderer.rtf
 
             if (shape != null)
             {
-                shape.cD(false);
-                shape.jw(1);
-                shape.cF(true);
-                shape.dI(text);
-                shape.OM();
-                shape.OH();
+                shape.SetFilled(false);
+                shape.Open(1);
+                shape.SetBehindText(true);
+                shape.AddHyperlink(text);
+                shape.Close();
+                shape.EndLine();
             }
 
             this.SetEncoderSize(width, height);
@@ -1240,15 +1240,15 @@ namespace cytanor.report.renderer.rtf
                     }
                 }
                 RtfShapeWriter shape = new RtfShapeWriter(crossTabX, crossTabY, totalWidth - 20, totalHeight - 20, style, document, stream);
-                if (!shape.OE())
+                if (!shape.IsInvisible())
                 {
-                    shape.OD();
-                    shape.cD(false);
-                    shape.jw(1);
-                    shape.dI(text);
-                    shape.cF(true);
-                    shape.OM();
-                    shape.OH();
+                    shape.StartParagraph();
+                    shape.SetFilled(false);
+                    shape.Open(1);
+                    shape.AddHyperlink(text);
+                    shape.SetBehindText(true);
+                    shape.Close();
+                    shape.EndLine();
                 }
                 crossTabBackColor = style.getBackColor();
             }
@@ -1406,9 +1406,9 @@ namespace cytanor.report.renderer.rtf
                 {
                     BoxStyle fill = new BoxStyle(backColor);
                     RtfShapeWriter shape = new RtfShapeWriter(cellLeft, cellTop, cellWidth + 20, cellHeight + 20, fill, document, stream);
-                    shape.jw(1);
-                    shape.cF(true);
-                    shape.OM();
+                    shape.Open(1);
+                    shape.SetBehindText(true);
+                    shape.Close();
                 }
 
                 stream.write(123);

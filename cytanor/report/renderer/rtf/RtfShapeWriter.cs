@@ -67,37 +67,37 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>Whether the box draws nothing: no back colour and no visible line.</summary>
-		internal virtual bool OE()
+		internal virtual bool IsInvisible()
 		{
 			return style == null || (style.getBackColor() == -1 && !HasLine(style.GetLineStyle(true), style.getForeColor()));
 		}
 
 		/// <summary>Starts the shape in a fresh paragraph, so it is anchored at the page, not in a table row.</summary>
-		internal virtual void OD()
+		internal virtual void StartParagraph()
 		{
 			stream.write(RtfTokens.ParagraphDefaultToken);
 		}
 
 		/// <summary>Whether the box is filled with the style's back colour; on by default.</summary>
-		internal virtual void cD(bool fill)
+		internal virtual void SetFilled(bool fill)
 		{
 			filled = fill;
 		}
 
 		/// <summary>Whether the shape lies behind the text of the page.</summary>
-		internal virtual void cF(bool behind)
+		internal virtual void SetBehindText(bool behind)
 		{
 			behindText = behind;
 		}
 
 		/// <summary>Whether the shape belongs to the table cell its row buffer writes.</summary>
-		internal virtual void cE(bool cell)
+		internal virtual void SetInCell(bool cell)
 		{
 			inCell = cell;
 		}
 
 		/// <summary>Opens the shape with its position and type: 1 rectangle, 2 rounded rectangle, 3 ellipse, 20 line, 75 picture frame.</summary>
-		internal virtual void jw(int type)
+		internal virtual void Open(int type)
 		{
 			shapeType = type;
 			WriteStart(stream, left, top, width, height);
@@ -109,13 +109,13 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>Opens a picture frame shape.</summary>
-		internal virtual void OL()
+		internal virtual void OpenPictureFrame()
 		{
-			jw(PictureFrameShape);
+			Open(PictureFrameShape);
 		}
 
 		/// <summary>Adds a hyperlink target to the shape; null or empty adds nothing.</summary>
-		internal virtual void dI(string target)
+		internal virtual void AddHyperlink(string target)
 		{
 			if (target == null || target.Length == 0)
 			{
@@ -129,7 +129,7 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>Writes the fill and the line of the box style and closes the shape.</summary>
-		internal virtual void OM()
+		internal virtual void Close()
 		{
 			int backColor = style.getBackColor();
 			if (filled && shapeType != LineShape && ColorTableWriter.ToRtfColor(backColor) != -1)
@@ -155,7 +155,7 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>Ends the line of the page buffer after a box that text is written over.</summary>
-		internal virtual void OH()
+		internal virtual void EndLine()
 		{
 			stream.write(10);
 		}
@@ -164,7 +164,7 @@ namespace cytanor.report.renderer.rtf
 		/// Writes a complete line shape from (x, y) over the width and height (one of them 0) with a
 		/// line style (0 none, 1 single, 2 double, 3 dashed, 4 dotted), width and colour.
 		/// </summary>
-		internal static void a(int x, int y, int width, int height, int lineStyle, int thickness, int color, RtfDocumentWriter document, MemoryStream ms)
+		internal static void WriteLineShape(int x, int y, int width, int height, int lineStyle, int thickness, int color, RtfDocumentWriter document, MemoryStream ms)
 		{
 			WriteStart(ms, x, y, width, height);
 			WriteProperty(ms, "shapeType", LineShape);

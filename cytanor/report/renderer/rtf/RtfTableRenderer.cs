@@ -124,7 +124,7 @@ namespace cytanor.report.renderer.rtf
 			this.writtenTabs = new global::java.util.ArrayList();
 			// Text written by the text writer goes to the tab stream, which holds the paragraph's
 			// tab stop definitions; images go to the content stream.
-			this.textWriter.aP(this.tabStream);
+			this.textWriter.SetParagraphStream(this.tabStream);
 			this.imageWriter.SetTargetStream(this.contentStream);
 			// Lets the first Flush reuse the initial stream pair when no tab stop was defined,
 			// instead of registering an empty pair.
@@ -231,8 +231,8 @@ namespace cytanor.report.renderer.rtf
 					// set by DrawBlock, not to the content stream.
 					if (this.inCrossTab && this.crossTabWriter != null)
 					{
-						RtfWriter2.a(this.crossTabWriter.GetRowBuffer(), x, false);
-						this.textWriter.a(element, this.cellX, this.cellY, 0, null, this.crossTabWriter.GetRowBuffer(), y);
+						RtfWriter2.WriteAlignment(this.crossTabWriter.GetRowBuffer(), x, false);
+						this.textWriter.WriteCellRun(element, this.cellX, this.cellY, 0, null, this.crossTabWriter.GetRowBuffer(), y);
 					}
 					else
 					{
@@ -249,7 +249,7 @@ namespace cytanor.report.renderer.rtf
 							this.inListParagraph = true;
 							this.groupOpen = true;
 						}
-						this.textWriter.a(element, this.contentStream, y);
+						this.textWriter.WriteEditableRun(element, this.contentStream, y);
 					}
 					break;
 				case 5:
@@ -294,13 +294,13 @@ namespace cytanor.report.renderer.rtf
 							{
 								// Only a top-level list gets a new list table entry; the previous
 								// list's definition and override are written first.
-								this.listTableStream = this.GetRenderState().NY();
+								this.listTableStream = this.GetRenderState().GetOrCreateListTable();
 								if (this.listWriter != null)
 								{
 									this.listWriter.WriteListDefinition(this.listTableStream);
 									this.listWriter.WriteListOverride(this.GetRenderState().GetListOverrideTable());
 								}
-								this.listWriter = this.GetRenderState().a(++this.listCount, 0, this.documentWriter.StreamWriter());
+								this.listWriter = this.GetRenderState().StartList(++this.listCount, 0, this.documentWriter.StreamWriter());
 							}
 							this.listWriter.SetLevelType(listChunk.ChunkType(), this.GetCurrentIndex());
 						}
@@ -319,7 +319,7 @@ namespace cytanor.report.renderer.rtf
 							if (this.GetCurrentIndex() == 0)
 							{
 								this.listWriter.WriteListOverride(this.GetRenderState().GetListOverrideTable());
-								this.listWriter.WriteListDefinition(this.GetRenderState().NY());
+								this.listWriter.WriteListDefinition(this.GetRenderState().GetOrCreateListTable());
 								this.listWriter.SetSkipHeader(true);
 								this.listWriter = null;
 								this.inList = false;
@@ -518,7 +518,7 @@ namespace cytanor.report.renderer.rtf
 				this.firstLine = false;
 				this.tabStream = new cytanor.shared.utils.MemoryStream();
 				this.documentWriter.AddToPageBuffer(0, this.tabStream);
-				this.textWriter.aP(this.tabStream);
+				this.textWriter.SetParagraphStream(this.tabStream);
 				this.contentStream = new cytanor.shared.utils.MemoryStream();
 				this.documentWriter.AddToPageBuffer(0, this.contentStream);
 			}
@@ -665,7 +665,7 @@ namespace cytanor.report.renderer.rtf
 			// buffer 0.
 			this.tabStream = new cytanor.shared.utils.MemoryStream();
 			this.documentWriter.AddToPageBuffer(0, this.tabStream);
-			this.textWriter.aP(this.tabStream);
+			this.textWriter.SetParagraphStream(this.tabStream);
 			this.contentStream = new cytanor.shared.utils.MemoryStream();
 			this.documentWriter.AddToPageBuffer(0, this.contentStream);
 		}}

@@ -12,7 +12,7 @@ namespace cytanor.report.renderer.rtf
 	internal class RtfWriter2 : java.lang.Object
 	{
 		/// <summary>Line spacing: \slN, negative N for an exact height.</summary>
-		internal static readonly byte[] btz = BaseUtils.getBytes("\\sl");
+		internal static readonly byte[] LineSpacingToken = BaseUtils.getBytes("\\sl");
 
 		/// <summary>Font size in half points.</summary>
 		internal static readonly byte[] btn = BaseUtils.getBytes("\\fs");
@@ -76,7 +76,7 @@ namespace cytanor.report.renderer.rtf
 		/// Writes the paragraph alignment; a paragraph that starts afresh also drops the space
 		/// before and after it, since the spacing is carried by the line spacing.
 		/// </summary>
-		internal static void a(MemoryStream ms, int alignment, bool newParagraph)
+		internal static void WriteAlignment(MemoryStream ms, int alignment, bool newParagraph)
 		{
 			if (alignment < 0 || alignment >= AlignmentTokens.Length)
 			{
@@ -93,10 +93,10 @@ namespace cytanor.report.renderer.rtf
 		/// Writes a line spacing of the given height in twips times the factor: an exact height
 		/// when exact is set, otherwise an "at least" height.
 		/// </summary>
-		internal static void a(MemoryStream ms, int height, bool exact, double factor)
+		internal static void WriteLineSpacing(MemoryStream ms, int height, bool exact, double factor)
 		{
 			int value = (int)(height * factor);
-			ms.write(btz);
+			ms.write(LineSpacingToken);
 			ms.writeIntAsString(exact ? -value : value);
 			ms.write(ExactSpacing);
 		}
@@ -108,7 +108,7 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>Writes the text flow of a frame turned by 90 or 270 degrees.</summary>
-		internal static void q(MemoryStream ms, int rotation)
+		internal static void WriteTextFlow(MemoryStream ms, int rotation)
 		{
 			switch (rotation)
 			{
@@ -122,19 +122,19 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>Whether the next run follows a line break inside the paragraph.</summary>
-		internal virtual void bk(bool breakBefore)
+		internal virtual void SetBreakBefore(bool breakBefore)
 		{
 			this.breakBefore = breakBefore;
 		}
 
 		/// <summary>The text of the line break before the next run, written ahead of it.</summary>
-		internal virtual void dJ(string text)
+		internal virtual void SetBreakText(string text)
 		{
 			breakText = text == null ? "" : text;
 		}
 
 		/// <summary>The stream that takes the paragraph format of the line that follows (editable RTF).</summary>
-		internal virtual void aP(MemoryStream ms)
+		internal virtual void SetParagraphStream(MemoryStream ms)
 		{
 			paragraphStream = ms;
 			paragraphStarted = false;
@@ -145,7 +145,7 @@ namespace cytanor.report.renderer.rtf
 		/// absolute line spacing when set, otherwise the font's line height times the relative
 		/// spacing; -1 when the run wrote no text.
 		/// </summary>
-		internal virtual int a(LayoutElement element, int alignment, int lineSpacingAbsolute, double lineSpacingRelative, MemoryStream ms)
+		internal virtual int WriteParagraphRun(LayoutElement element, int alignment, int lineSpacingAbsolute, double lineSpacingRelative, MemoryStream ms)
 		{
 			if (!(element is TextRun))
 			{
@@ -179,7 +179,7 @@ namespace cytanor.report.renderer.rtf
 		/// Writes a text run into a cross-tab cell's row buffer, inside a hyperlink to the bookmark
 		/// when one is given. The cell places the text, so position and rotation are not written.
 		/// </summary>
-		internal virtual void a(LayoutElement element, int x, int y, int rotation, string bookmark, MemoryStream ms, int lineY)
+		internal virtual void WriteCellRun(LayoutElement element, int x, int y, int rotation, string bookmark, MemoryStream ms, int lineY)
 		{
 			if (!(element is TextRun))
 			{
@@ -199,7 +199,7 @@ namespace cytanor.report.renderer.rtf
 		/// Writes a text run of an editable RTF line; the first run after aP gives the line its
 		/// exact height from the run's font.
 		/// </summary>
-		internal virtual void a(LayoutElement element, MemoryStream ms, int lineY)
+		internal virtual void WriteEditableRun(LayoutElement element, MemoryStream ms, int lineY)
 		{
 			if (!(element is TextRun))
 			{
@@ -209,7 +209,7 @@ namespace cytanor.report.renderer.rtf
 			if (paragraphStream != null && !paragraphStarted)
 			{
 				FontMetrics metrics = run.GetMetrics();
-				a(paragraphStream, metrics.getAscent() + metrics.getDescent() + metrics.getLeading(), true, 1.0);
+				WriteLineSpacing(paragraphStream, metrics.getAscent() + metrics.getDescent() + metrics.getLeading(), true, 1.0);
 				paragraphStarted = true;
 			}
 			WriteRun(run, ms);
