@@ -42,13 +42,13 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			}
 
 			/// <summary>The line style.</summary>
-			internal BorderStyle Jz()
+			internal BorderStyle getStyle()
 			{
 				return style;
 			}
 
 			/// <summary>The line colour (RGB).</summary>
-			internal int Eh()
+			internal int getColor()
 			{
 				return color;
 			}
@@ -101,7 +101,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		}
 
 		/// <summary>Maps a report line style (BorderProperties.LINE_STYLE_*) to the sheet's line style.</summary>
-		internal static BorderStyle hN(int lineStyle)
+		internal static BorderStyle ToBorderStyle(int lineStyle)
 		{
 			switch (lineStyle)
 			{

@@ -222,25 +222,25 @@ namespace cytanor.report.renderer.od.Spreadsheet
             // the far edge.
             if (style.getTopStyle() != 0)
             {
-                CellBorders.BorderStyle topStyle = CellBorders.hN(style.getTopStyle());
+                CellBorders.BorderStyle topStyle = CellBorders.ToBorderStyle(style.getTopStyle());
                 this.sheet.AddRuleRange(x, y, width, topStyle, color, lineWidth, 1);
             }
 
             if (style.getBottomStyle() != 0)
             {
-                CellBorders.BorderStyle bottomStyle = CellBorders.hN(style.getBottomStyle());
+                CellBorders.BorderStyle bottomStyle = CellBorders.ToBorderStyle(style.getBottomStyle());
                 this.sheet.AddRuleRange(x, y + height, width, bottomStyle, color, lineWidth, 2);
             }
 
             if (style.getLeftStyle() != 0)
             {
-                CellBorders.BorderStyle leftStyle = CellBorders.hN(style.getLeftStyle());
+                CellBorders.BorderStyle leftStyle = CellBorders.ToBorderStyle(style.getLeftStyle());
                 this.sheet.AddRuleBand(x, y, height, leftStyle, color, lineWidth, 1);
             }
 
             if (style.getRightStyle() != 0)
             {
-                CellBorders.BorderStyle rightStyle = CellBorders.hN(style.getRightStyle());
+                CellBorders.BorderStyle rightStyle = CellBorders.ToBorderStyle(style.getRightStyle());
                 this.sheet.AddRuleBand(x + width, y, height, rightStyle, color, lineWidth, 2);
             }
 
@@ -272,25 +272,25 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
             if (adornment.getTopStyle() != 0)
             {
-                CellBorders.BorderStyle topStyle = CellBorders.hN(adornment.getTopStyle());
+                CellBorders.BorderStyle topStyle = CellBorders.ToBorderStyle(adornment.getTopStyle());
                 this.sheet.AddRuleRange(x, y, width, topStyle, adornment.getTopBorderColor(), adornment.getTopLineWidth(), 1);
             }
 
             if (adornment.getBottomStyle() != 0)
             {
-                CellBorders.BorderStyle bottomStyle = CellBorders.hN(adornment.getBottomStyle());
+                CellBorders.BorderStyle bottomStyle = CellBorders.ToBorderStyle(adornment.getBottomStyle());
                 this.sheet.AddRuleRange(x, y + height, width, bottomStyle, adornment.getBottomBorderColor(), adornment.getBottomLineWidth(), 2);
             }
 
             if (adornment.getLeftStyle() != 0)
             {
-                CellBorders.BorderStyle leftStyle = CellBorders.hN(adornment.getLeftStyle());
+                CellBorders.BorderStyle leftStyle = CellBorders.ToBorderStyle(adornment.getLeftStyle());
                 this.sheet.AddRuleBand(x, y, height, leftStyle, adornment.getLeftBorderColor(), adornment.getLeftLineWidth(), 1);
             }
 
             if (adornment.getRightStyle() != 0)
             {
-                CellBorders.BorderStyle rightStyle = CellBorders.hN(adornment.getRightStyle());
+                CellBorders.BorderStyle rightStyle = CellBorders.ToBorderStyle(adornment.getRightStyle());
                 this.sheet.AddRuleBand(x + width, y, height, rightStyle, adornment.getRightBorderColor(), adornment.getRightLineWidth(), 2);
             }
 
@@ -454,7 +454,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             CellBorders.BorderSide top;
             if (style.getTopStyle() != 0)
             {
-                CellBorders.BorderStyle topStyle = CellBorders.hN(style.getTopStyle());
+                CellBorders.BorderStyle topStyle = CellBorders.ToBorderStyle(style.getTopStyle());
                 top = new CellBorders.BorderSide(topStyle, color, lineWidth);
             }
             else
@@ -465,7 +465,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             CellBorders.BorderSide bottom;
             if (style.getBottomStyle() != 0)
             {
-                CellBorders.BorderStyle bottomStyle = CellBorders.hN(style.getBottomStyle());
+                CellBorders.BorderStyle bottomStyle = CellBorders.ToBorderStyle(style.getBottomStyle());
                 bottom = new CellBorders.BorderSide(bottomStyle, color, lineWidth);
             }
             else
@@ -476,7 +476,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             CellBorders.BorderSide left;
             if (style.getLeftStyle() != 0)
             {
-                CellBorders.BorderStyle leftStyle = CellBorders.hN(style.getLeftStyle());
+                CellBorders.BorderStyle leftStyle = CellBorders.ToBorderStyle(style.getLeftStyle());
                 left = new CellBorders.BorderSide(leftStyle, color, lineWidth);
             }
             else
@@ -487,7 +487,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             CellBorders.BorderSide right;
             if (style.getRightStyle() != 0)
             {
-                CellBorders.BorderStyle rightStyle = CellBorders.hN(style.getRightStyle());
+                CellBorders.BorderStyle rightStyle = CellBorders.ToBorderStyle(style.getRightStyle());
                 right = new CellBorders.BorderSide(rightStyle, color, lineWidth);
             }
             else
@@ -1119,7 +1119,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         {
             OdsDocumentRenderer.RenderState newState = RenderState.DrawLine;
             CheckTransition(newState);
-            CellBorders.BorderStyle lineStyle = CellBorders.hN(style.getTopStyle());
+            CellBorders.BorderStyle lineStyle = CellBorders.ToBorderStyle(style.getTopStyle());
             int color = style.getForeColor();
             int lineWidth = style.getLineWidth();
             if (lineWidth == 0)

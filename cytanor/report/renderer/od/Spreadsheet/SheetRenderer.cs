@@ -543,7 +543,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		})]
 		private void DrawBorderLine(HyperlinkGroup group, float x1, float y1, float x2, float y2, CellBorders.BorderSide side)
 		{
-			CellBorders.BorderStyle style = side.Jz();
+			CellBorders.BorderStyle style = side.getStyle();
 			// Sides with style None draw nothing.
 			if (style == CellBorders.BorderStyle.None)
 			{
@@ -552,7 +552,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			OdsWriter writer = GetWriter();
 			// The line width and every coordinate pass through ScaleFromFifteen, the same as the
 			// other shapes in this group.
-			GraphicStyle lineStyle = writer.CreateBorderedElement(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen((float)side.getLineWidth()), side.Eh());
+			GraphicStyle lineStyle = writer.CreateBorderedElement(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen((float)side.getLineWidth()), side.getColor());
 			GraphicStyle cachedStyle = writer.CacheElement(lineStyle);
 			global::java.awt.geom.Line2D.Float line = new global::java.awt.geom.Line2D.Float(cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(x1), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(y1), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(x2), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(y2));
 			LineElement element = new LineElement(writer, cachedStyle, line, ((global::java.awt.geom.Line2D)line).getBounds(), null);
@@ -627,7 +627,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		})]
 		private void DrawRectangle(HyperlinkGroup group, int x, int y, int width, int height, CellBorders.BorderSide side)
 		{
-			CellBorders.BorderStyle style = side.Jz();
+			CellBorders.BorderStyle style = side.getStyle();
 			// Sides with style None draw nothing, and no debug output is written for them.
 			if (style == CellBorders.BorderStyle.None)
 			{
@@ -647,7 +647,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			}
 			OdsWriter writer = GetWriter();
 			global::java.awt.geom.Rectangle2D.Float rect = new global::java.awt.geom.Rectangle2D.Float(cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(x), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(y), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(width), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(height));
-			GraphicStyle lineStyle = writer.CreateBorderedElement(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(side.getLineWidth()), side.Eh());
+			GraphicStyle lineStyle = writer.CreateBorderedElement(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(side.getLineWidth()), side.getColor());
 			GraphicStyle cachedStyle = writer.CacheElement(lineStyle);
 			RectangleElement element = new RectangleElement(writer, cachedStyle, rect, ((global::java.awt.geom.RectangularShape)rect).getBounds(), null);
 			group.AddChild(element);
@@ -856,7 +856,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 				// With style baC, a second rectangle surrounds the first. For example, with
 				// lineWidth 2, it starts at originX-2, originY-4 and is innerWidth+6 by
 				// innerHeight+6.
-				if (leftSide.Jz() == CellBorders.BorderStyle.baC)
+				if (leftSide.getStyle() == CellBorders.BorderStyle.baC)
 				{
 					int lineWidth = leftSide.getLineWidth();
 					DrawRectangle(group, originX - lineWidth, originY - 2 * lineWidth, innerWidth + 3 * lineWidth, innerHeight + 3 * lineWidth, leftSide);
@@ -871,7 +871,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 				int right = originX + innerWidth;
 				int bottom = originY + innerHeight;
 				DrawBorderLine(group, left, top, left, bottom, leftSide);
-				if (leftSide.Jz() == CellBorders.BorderStyle.baC)
+				if (leftSide.getStyle() == CellBorders.BorderStyle.baC)
 				{
 					int lineWidth = leftSide.getLineWidth();
 					// With baC, an extra line is drawn parallel to the side, two line widths
@@ -879,19 +879,19 @@ namespace cytanor.report.renderer.od.Spreadsheet
 					DrawBorderLine(group, left - 2 * lineWidth, top - lineWidth, left - 2 * lineWidth, bottom + lineWidth, leftSide);
 				}
 				DrawBorderLine(group, right, top, right, bottom, rightSide);
-				if (rightSide.Jz() == CellBorders.BorderStyle.baC)
+				if (rightSide.getStyle() == CellBorders.BorderStyle.baC)
 				{
 					int lineWidth = rightSide.getLineWidth();
 					DrawBorderLine(group, right + 2 * lineWidth, top - lineWidth, right + 2 * lineWidth, bottom + lineWidth, rightSide);
 				}
 				DrawBorderLine(group, left, bottom, right, bottom, bottomSide);
-				if (bottomSide.Jz() == CellBorders.BorderStyle.baC)
+				if (bottomSide.getStyle() == CellBorders.BorderStyle.baC)
 				{
 					int lineWidth = bottomSide.getLineWidth();
 					DrawBorderLine(group, left - 2 * lineWidth, bottom + lineWidth, right + 2 * lineWidth, bottom + lineWidth, bottomSide);
 				}
 				DrawBorderLine(group, left, top, right, top, topSide);
-				if (topSide.Jz() == CellBorders.BorderStyle.baC)
+				if (topSide.getStyle() == CellBorders.BorderStyle.baC)
 				{
 					int lineWidth = topSide.getLineWidth();
 					DrawBorderLine(group, left - 2 * lineWidth, top - lineWidth, right + 2 * lineWidth, top - lineWidth, topSide);

@@ -116,42 +116,42 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		private void WriteBorders(OdsWriter writer)
 		{
 			CellBorders.BorderSide left = borders.GetLeft();
-			CellBorders.BorderStyle leftStyle = left.Jz();
+			CellBorders.BorderStyle leftStyle = left.getStyle();
 			string leftAttribute;
 			string leftWidthAttribute;
 			if (leftStyle != CellBorders.BorderStyle.None)
 			{
 				leftAttribute = "fo:border-left";
 				leftWidthAttribute = "style:border-line-width-left";
-				WriteBorder(writer, leftAttribute, leftWidthAttribute, leftStyle, left.Eh(), left.getLineWidth());
+				WriteBorder(writer, leftAttribute, leftWidthAttribute, leftStyle, left.getColor(), left.getLineWidth());
 			}
 			CellBorders.BorderSide right = borders.GetRight();
-			CellBorders.BorderStyle rightStyle = right.Jz();
+			CellBorders.BorderStyle rightStyle = right.getStyle();
 			string rightAttribute;
 			string rightWidthAttribute;
 			if (rightStyle != CellBorders.BorderStyle.None)
 			{
 				rightAttribute = "fo:border-right";
 				rightWidthAttribute = "style:border-line-width-right";
-				WriteBorder(writer, rightAttribute, rightWidthAttribute, rightStyle, right.Eh(), right.getLineWidth());
+				WriteBorder(writer, rightAttribute, rightWidthAttribute, rightStyle, right.getColor(), right.getLineWidth());
 			}
 			CellBorders.BorderSide bottom = borders.GetBottom();
-			CellBorders.BorderStyle bottomStyle = bottom.Jz();
+			CellBorders.BorderStyle bottomStyle = bottom.getStyle();
 			string bottomAttribute;
 			string bottomWidthAttribute;
 			if (bottomStyle != CellBorders.BorderStyle.None)
 			{
 				bottomAttribute = "fo:border-bottom";
 				bottomWidthAttribute = "style:border-line-width-bottom";
-				WriteBorder(writer, bottomAttribute, bottomWidthAttribute, bottomStyle, bottom.Eh(), bottom.getLineWidth());
+				WriteBorder(writer, bottomAttribute, bottomWidthAttribute, bottomStyle, bottom.getColor(), bottom.getLineWidth());
 			}
 			CellBorders.BorderSide top = borders.GetTop();
-			CellBorders.BorderStyle topStyle = top.Jz();
+			CellBorders.BorderStyle topStyle = top.getStyle();
 			if (topStyle != CellBorders.BorderStyle.None)
 			{
 				string topAttribute = "fo:border-top";
 				string topWidthAttribute = "style:border-line-width-top";
-				WriteBorder(writer, topAttribute, topWidthAttribute, topStyle, top.Eh(), top.getLineWidth());
+				WriteBorder(writer, topAttribute, topWidthAttribute, topStyle, top.getColor(), top.getLineWidth());
 			}
 			if (borders.HasSpecialStyle())
 			{
