@@ -49,7 +49,7 @@ namespace cytanor.report.renderer.xlsx
       if (font == null)
         return;
       // A null font clears the font but keeps the previous fontIndex.
-      this.fontIndex = this.drawing.l(font);
+      this.fontIndex = this.drawing.GetFontId(font);
     }
 
     public virtual void SetWrapped(bool wrapped) => this.wrapped = wrapped;
@@ -103,8 +103,8 @@ namespace cytanor.report.renderer.xlsx
       this.backColor = backColor;
       this.rowIndex = rowIndex;
       this.options = options;
-      this.fillIndex = drawing.jS(backColor);
-      this.borderIndex = drawing.e(borders);
+      this.fillIndex = drawing.GetFillId(backColor);
+      this.borderIndex = drawing.GetBorderId(borders);
     }
 
     public virtual Adornment GetBorders() => this.borders;
@@ -145,8 +145,8 @@ namespace cytanor.report.renderer.xlsx
       this.backColor = backColor;
       this.rowIndex = rowIndex;
       this.options = options;
-      this.fillIndex = drawing.jS(backColor);
-      this.borderIndex = drawing.e(this.borders);
+      this.fillIndex = drawing.GetFillId(backColor);
+      this.borderIndex = drawing.GetBorderId(this.borders);
     }
 
     public virtual void SetPadding(Insets padding)

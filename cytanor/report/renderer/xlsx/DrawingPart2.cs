@@ -54,10 +54,10 @@ namespace cytanor.report.renderer.xlsx
 		}
 
 		/// <summary>The font id of a font (1 and up; 0 is the default font).</summary>
-		internal virtual int l(FontLayout font)
+		internal virtual int GetFontId(FontLayout font)
 		{
 			FontMetrics metrics = font.GetMetrics();
-			string key = new StringBuilder().append(TextUtil.dM(metrics.getName())).append('|').append(metrics.aA()).append('|')
+			string key = new StringBuilder().append(TextUtil.ResolveFontName(metrics.getName())).append('|').append(metrics.aA()).append('|')
 				.append(font.GetStyle()).append('|').append(font.getColor()).append('|').append(font.isUnderline()).append('|').append(font.IsStrikethrough()).toString();
 			Integer index = (Integer)fontIndexes.get(key);
 			if (index == null)
@@ -70,7 +70,7 @@ namespace cytanor.report.renderer.xlsx
 		}
 
 		/// <summary>The fill id of a background colour; -1 (transparent) is fill 0, others start at 2.</summary>
-		internal virtual int jS(int color)
+		internal virtual int GetFillId(int color)
 		{
 			if (color == -1)
 			{
@@ -86,8 +86,8 @@ namespace cytanor.report.renderer.xlsx
 			return i + 2;
 		}
 
-		/// <summary>The background colour of a fill id, the reverse of <see cref="jS"/>.</summary>
-		internal virtual int jT(int fillIndex)
+		/// <summary>The background colour of a fill id, the reverse of <see cref="GetFillId"/>.</summary>
+		internal virtual int GetFillColor(int fillIndex)
 		{
 			if (fillIndex < 2 || fillIndex - 2 >= fills.size())
 			{
@@ -97,7 +97,7 @@ namespace cytanor.report.renderer.xlsx
 		}
 
 		/// <summary>The border id of a set of borders; no visible border is border 0.</summary>
-		internal virtual int e(Adornment adornment)
+		internal virtual int GetBorderId(Adornment adornment)
 		{
 			if (!BorderWriter.HasBorder(adornment))
 			{
@@ -113,7 +113,7 @@ namespace cytanor.report.renderer.xlsx
 		}
 
 		/// <summary>The style index (xf) of a cell format; equal formats share one.</summary>
-		internal virtual int c(CellFormat format)
+		internal virtual int GetStyleIndex(CellFormat format)
 		{
 			for (int i = 0; i < cellFormats.size(); i++)
 			{
@@ -127,14 +127,14 @@ namespace cytanor.report.renderer.xlsx
 		}
 
 		/// <summary>The number format id stored for a format description, or -1.</summary>
-		internal virtual int aN(object key)
+		internal virtual int GetFormatId(object key)
 		{
 			Integer id = (key == null) ? null : (Integer)formatIds.get(key);
 			return (id == null) ? -1 : id.intValue();
 		}
 
 		/// <summary>Stores the number format id of a format description.</summary>
-		internal virtual void e(object key, int id)
+		internal virtual void PutFormatId(object key, int id)
 		{
 			if (key != null)
 			{
@@ -143,13 +143,13 @@ namespace cytanor.report.renderer.xlsx
 		}
 
 		/// <summary>Hands out the next custom number format id.</summary>
-		internal virtual int PR()
+		internal virtual int NextFormatId()
 		{
 			return nextFormatId++;
 		}
 
 		/// <summary>Registers the format code of a custom number format id.</summary>
-		internal virtual void F(int id, string code)
+		internal virtual void AddFormatCode(int id, string code)
 		{
 			formatCodes.add(new object[] { Integer.valueOf(id), code });
 		}
@@ -222,7 +222,7 @@ namespace cytanor.report.renderer.xlsx
 				writer.EmptyElement("color");
 				writer.WriteAttribute("rgb", ToArgb(font.getColor()));
 				writer.EmptyElement("name");
-				writer.WriteAttribute("val", TextUtil.dM(metrics.getName()));
+				writer.WriteAttribute("val", TextUtil.ResolveFontName(metrics.getName()));
 				writer.EndElement();
 			}
 		}

@@ -108,12 +108,12 @@ namespace cytanor.report.renderer.xlsx
 				{
 					// A fresh id is allocated and its code is registered under it before the
 					// result is cached against the settings.
-					result = part.PR();
-					part.F(result, text);
+					result = part.NextFormatId();
+					part.AddFormatCode(result, text);
 				}
 			}
 			// The id is cached against the order object, even when it is a built-in one.
-			part.e(order, result);
+			part.PutFormatId(order, result);
 			return result;
 		}
 
@@ -126,7 +126,7 @@ namespace cytanor.report.renderer.xlsx
 			int result = 0;
 			if (dateFormat != null)
 			{
-				result = part.aN(dateFormat);
+				result = part.GetFormatId(dateFormat);
 				if (result == -1)
 				{
 					result = 0;
@@ -157,11 +157,11 @@ namespace cytanor.report.renderer.xlsx
 						}
 						else
 						{
-							result = part.PR();
-							part.F(result, text);
+							result = part.NextFormatId();
+							part.AddFormatCode(result, text);
 						}
 					}
-					part.e(dateFormat, result);
+					part.PutFormatId(dateFormat, result);
 				}
 			}
 			return result;
@@ -176,7 +176,7 @@ namespace cytanor.report.renderer.xlsx
 			int result = 0;
 			if (timeFormat != null)
 			{
-				result = part.aN(timeFormat);
+				result = part.GetFormatId(timeFormat);
 				if (result == -1)
 				{
 					result = 0;
@@ -207,11 +207,11 @@ namespace cytanor.report.renderer.xlsx
 						}
 						else
 						{
-							result = part.PR();
-							part.F(result, text);
+							result = part.NextFormatId();
+							part.AddFormatCode(result, text);
 						}
 					}
-					part.e(timeFormat, result);
+					part.PutFormatId(timeFormat, result);
 				}
 			}
 			return result;

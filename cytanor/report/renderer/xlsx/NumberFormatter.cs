@@ -127,7 +127,7 @@ namespace cytanor.report.renderer.xlsx
 			{
 				ReadLocaleCurrency(part.getLocale());
 			}
-			int formatId = part.aN(settings);
+			int formatId = part.GetFormatId(settings);
 			if (formatId == -1)
 			{
 				formatId = 0;
@@ -198,10 +198,10 @@ namespace cytanor.report.renderer.xlsx
 				if (customCode != 0)
 				{
 					string formatCode = BuildFormatCode(settings, number);
-					formatId = part.PR();
-					part.F(formatId, formatCode);
+					formatId = part.NextFormatId();
+					part.AddFormatCode(formatId, formatCode);
 				}
-				part.e(settings, formatId);
+				part.PutFormatId(settings, formatId);
 			}
 			return formatId;
 		}

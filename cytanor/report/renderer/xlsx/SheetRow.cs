@@ -30,7 +30,7 @@ namespace cytanor.report.renderer.xlsx
       // own style index, so trailing filler cells do not repeat the band's fill.
       CellFormat emptyFormat = format.CreateCopy();
       emptyFormat.SetColumnWidth(0);
-      int styleIndex = drawing.c(emptyFormat);
+      int styleIndex = drawing.GetStyleIndex(emptyFormat);
       emptyFormat.SetStyleIndex(styleIndex);
       int column;
       LayoutBox cell;

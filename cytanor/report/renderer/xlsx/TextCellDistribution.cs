@@ -439,7 +439,7 @@ namespace cytanor.report.renderer.xlsx
 			global::cytanor.font.layout.FontMetrics metrics = run.GetMetrics();
 			global::cytanor.font.layout.FontLayout font = run.GetFont();
 			string name = metrics.getName();
-			string fontName = global::cytanor.report.renderer.xlsx.TextUtil.dM(name);
+			string fontName = global::cytanor.report.renderer.xlsx.TextUtil.ResolveFontName(name);
 			int fontColor = font.getColor();
 			int color = global::cytanor.report.renderer.rtf.ColorTableWriter.ToRtfColor(fontColor);
 			int style = font.GetStyle();

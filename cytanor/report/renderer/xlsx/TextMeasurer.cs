@@ -39,7 +39,7 @@ namespace cytanor.report.renderer.xlsx
     public override SessionFontFlyweight CreateElement(string fontName, int style, int size, string text)
     {
       // The font name is resolved before lookup so the cache is keyed by the resolved name.
-      string resolvedName = TextUtil.dM(fontName);
+      string resolvedName = TextUtil.ResolveFontName(fontName);
       return SessionFontFlyweight.GetOrCreate(this.fontCache.GetFontLayout(resolvedName, style, size, false));
     }
   }

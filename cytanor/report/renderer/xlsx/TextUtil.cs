@@ -23,7 +23,7 @@ namespace cytanor.report.renderer.xlsx
 		}
 
 		/// <summary>The configured font for a generic family name, else the name itself.</summary>
-		internal static string dM(string fontName)
+		internal static string ResolveFontName(string fontName)
 		{
 			string alias = (fontName == null) ? null : (string)fontAliases.get(fontName);
 			return alias ?? fontName;

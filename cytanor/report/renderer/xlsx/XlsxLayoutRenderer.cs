@@ -466,7 +466,7 @@ namespace cytanor.report.renderer.xlsx
                         if (this.currentFormat != null)
                         {
                             int columnWidth = this.currentFormat.GetColumnWidth();
-                            backColor = this.drawingPart.jT(columnWidth);
+                            backColor = this.drawingPart.GetFillColor(columnWidth);
                         }
 
                         // The box is only used for the color lookup here. It is cleared so
@@ -602,7 +602,7 @@ namespace cytanor.report.renderer.xlsx
 
             if (this.currentFormat.getValueType() == 35 && distribute)
             {
-                int styleIndex = this.drawingPart.c(this.currentFormat);
+                int styleIndex = this.drawingPart.GetStyleIndex(this.currentFormat);
                 this.currentFormat.SetStyleIndex(styleIndex);
                 global::java.util.ArrayList cells = this.writer.GetCellRow(this.writer.GetLevel());
                 // Overlapping anchors on this sheet prevent distribution, so the shape is kept.
@@ -926,7 +926,7 @@ namespace cytanor.report.renderer.xlsx
                     if (this.currentFormat != null)
                     {
                         int columnWidth = this.currentFormat.GetColumnWidth();
-                        backColor = this.drawingPart.jT(columnWidth);
+                        backColor = this.drawingPart.GetFillColor(columnWidth);
                     }
                 }
 
@@ -954,7 +954,7 @@ namespace cytanor.report.renderer.xlsx
         /// </summary>
         public virtual void BeginBlock()
         {
-            int styleIndex = this.drawingPart.c(this.currentFormat);
+            int styleIndex = this.drawingPart.GetStyleIndex(this.currentFormat);
             if (this.currentFormat != null)
             {
                 this.currentFormat.SetStyleIndex(styleIndex);
@@ -1032,7 +1032,7 @@ namespace cytanor.report.renderer.xlsx
                 this.currentFormat.SetAlignment(alignment != 0 ? alignment : 3);
                 int formatId = NumberFormatter.FormatNumber(settings, this.drawingPart, value);
                 this.currentFormat.SetIndentAndType(formatId, 6);
-                int styleIndex = this.drawingPart.c(this.currentFormat);
+                int styleIndex = this.drawingPart.GetStyleIndex(this.currentFormat);
                 this.currentFormat.SetStyleIndex(styleIndex);
                 if (this.textBody != null && !this.inGrid)
                 {
@@ -1079,7 +1079,7 @@ namespace cytanor.report.renderer.xlsx
                     this.currentFormat.SetFont(font);
                     this.currentFormat.SetAlignment(alignment != 0 ? alignment : 1);
                     this.currentFormat.SetIndentAndType(0, 8);
-                    int styleIndex = this.drawingPart.c(this.currentFormat);
+                    int styleIndex = this.drawingPart.GetStyleIndex(this.currentFormat);
                     this.currentFormat.SetStyleIndex(styleIndex);
                 }
 
@@ -1121,7 +1121,7 @@ namespace cytanor.report.renderer.xlsx
                 this.currentFormat.SetFont(font);
                 int formatId = ExcelDateFormatter.GetDateFormatId(settings, this.drawingPart);
                 this.currentFormat.SetIndentAndType(formatId, 9);
-                int styleIndex = this.drawingPart.c(this.currentFormat);
+                int styleIndex = this.drawingPart.GetStyleIndex(this.currentFormat);
                 this.currentFormat.SetStyleIndex(styleIndex);
                 this.ResolveCurrentCell();
                 if (this.currentBox != null)
@@ -1164,7 +1164,7 @@ namespace cytanor.report.renderer.xlsx
                 this.currentFormat.SetFont(font);
                 int formatId = ExcelDateFormatter.GetTimeFormatId(settings, this.drawingPart);
                 this.currentFormat.SetIndentAndType(formatId, 10);
-                int styleIndex = this.drawingPart.c(this.currentFormat);
+                int styleIndex = this.drawingPart.GetStyleIndex(this.currentFormat);
                 this.currentFormat.SetStyleIndex(styleIndex);
                 this.ResolveCurrentCell();
                 if (this.currentBox != null)
@@ -1208,7 +1208,7 @@ namespace cytanor.report.renderer.xlsx
                 this.currentFormat.SetFont(font);
                 int formatId = ExcelDateFormatter.ResolveDateFormatId(order, dateSettings, timeSettings, this.drawingPart);
                 this.currentFormat.SetIndentAndType(formatId, 15);
-                int styleIndex = this.drawingPart.c(this.currentFormat);
+                int styleIndex = this.drawingPart.GetStyleIndex(this.currentFormat);
                 this.currentFormat.SetStyleIndex(styleIndex);
                 this.ResolveCurrentCell();
                 if (this.currentBox != null)

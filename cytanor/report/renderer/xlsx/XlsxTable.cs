@@ -81,7 +81,7 @@ namespace cytanor.report.renderer.xlsx
 					if (!BorderWriter.HasBorder(borders))
 					{
 						CellFormat copy = format.CreateCopy();
-						int styleIndex = this.drawingPart.c(copy);
+						int styleIndex = this.drawingPart.GetStyleIndex(copy);
 						copy.SetStyleIndex(styleIndex);
 						cell.SetFormat(copy);
 						for (int rowOffset = 0; rowOffset < rowCount; rowOffset++)
@@ -182,9 +182,9 @@ namespace cytanor.report.renderer.xlsx
 									{
 										cellBorders = new Adornment(0, 0, 0, 0, topWidth, leftWidth, bottomWidth, rightWidth, topColor, leftColor, bottomColor, rightColor, backColor);
 									}
-									int borderIndex = this.drawingPart.e(cellBorders);
+									int borderIndex = this.drawingPart.GetBorderId(cellBorders);
 									cellFormat.SetBorderStyle(borderIndex);
-									int styleIndex = this.drawingPart.c(cellFormat);
+									int styleIndex = this.drawingPart.GetStyleIndex(cellFormat);
 									cellFormat.SetStyleIndex(styleIndex);
 									LayoutBox target = row.GetCell(column);
 									if (cell != null)
@@ -491,7 +491,7 @@ namespace cytanor.report.renderer.xlsx
 						lastColumn = this.columnWidths.Length - 1;
 					}
 					CellFormat fillFormat = new CellFormat(styles, (Adornment)null, fillColor, 0, 0);
-					int fillStyleIndex = styles.c(fillFormat);
+					int fillStyleIndex = styles.GetStyleIndex(fillFormat);
 					fillFormat.SetStyleIndex(fillStyleIndex);
 					bool applyFill = false;
 					if (createRows)
@@ -590,9 +590,9 @@ namespace cytanor.report.renderer.xlsx
 												if (fullRow)
 												{
 													CellFormat copy = row.GetCell(column).GetFormat().CreateCopy();
-													int columnWidth = styles.jS(fillColor);
+													int columnWidth = styles.GetFillId(fillColor);
 													copy.SetColumnWidth(columnWidth);
-													int styleIndex = styles.c(copy);
+													int styleIndex = styles.GetStyleIndex(copy);
 													copy.SetStyleIndex(styleIndex);
 													row.GetCell(column).SetFormat(copy);
 												}

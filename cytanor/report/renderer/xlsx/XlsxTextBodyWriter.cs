@@ -183,7 +183,7 @@ namespace cytanor.report.renderer.xlsx
 			leading = metrics.getLeading();
 			FontLayout font = run.GetFont();
 			fontName = metrics.getName();
-			fontName = TextUtil.dM(fontName);
+			fontName = TextUtil.ResolveFontName(fontName);
 			int fontColor = font.getColor();
 			color = cytanor.report.renderer.rtf.ColorTableWriter.ToRtfColor(fontColor);
 			int style = font.GetStyle();
