@@ -7,7 +7,7 @@ namespace cytanor.report.renderer.doc.layout
 	public static class LayoutUtils
 	{
 		/// <summary>The set's Integer positions as an array in ascending order.</summary>
-		public static int[] b(Set positions)
+		public static int[] ToSortedArray(Set positions)
 		{
 			int[] result = new int[positions.size()];
 			int i = 0;

@@ -133,7 +133,7 @@ namespace cytanor.report.renderer.doc.layout.report
 					}
 				}
 				this.totalWidth = labelWidth;
-				int[] positions = LayoutUtils.b(set);
+				int[] positions = LayoutUtils.ToSortedArray(set);
 				Arrays.sort(positions);
 				if (BaseUtils.isDebug())
 				{

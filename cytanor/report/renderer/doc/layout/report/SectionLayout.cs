@@ -57,7 +57,7 @@ namespace cytanor.report.renderer.doc.layout.report
 				}
 				offset += this.width + this.gap;
 			}
-			this.cellPositions = LayoutUtils.b(hashSet2);
+			this.cellPositions = LayoutUtils.ToSortedArray(hashSet2);
 		}
 		private void CollectPositions(LayoutShape m, Set s)
 		{

@@ -26,7 +26,7 @@ namespace cytanor.report.renderer.pdf.font.thai
 		}
 
 		/// <summary>The transition from a state for a character class; states out of range count as 0.</summary>
-		public static ShapingState a(byte state, ThaiCharClass charClass)
+		public static ShapingState Get(byte state, ThaiCharClass charClass)
 		{
 			int s = (sbyte)state;
 			if (s < 0 || s >= StateCount)
@@ -37,13 +37,13 @@ namespace cytanor.report.renderer.pdf.font.thai
 		}
 
 		/// <summary>The rule that places the character.</summary>
-		public ShapingRuleKind KX()
+		public ShapingRuleKind GetRule()
 		{
 			return rule;
 		}
 
 		/// <summary>The state after the character.</summary>
-		public int KY()
+		public int GetNextState()
 		{
 			return next;
 		}

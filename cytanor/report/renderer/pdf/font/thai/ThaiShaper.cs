@@ -106,7 +106,7 @@ namespace cytanor.report.renderer.pdf.font.thai
 				// and sara aa (U+0E32) is emitted in place of sara am.
 				if (ch == 3635 && markState != -1)
 				{
-					int rule = RuleSwitchMap.OrdinalMap[ShapingState.a((byte)state, ThaiCharClass.ForChar((char)ch)).KX().ordinal()];
+					int rule = RuleSwitchMap.OrdinalMap[ShapingState.Get((byte)state, ThaiCharClass.ForChar((char)ch)).GetRule().ordinal()];
 					if (rule == 1 || rule == 2 || rule == 3 || rule == 4 || rule == 5 || rule == 8 || rule == 9)
 					{
 						// Truncate to the length recorded after the last consonant so the replayed
@@ -139,8 +139,8 @@ namespace cytanor.report.renderer.pdf.font.thai
 			int previousState = (sbyte)b1;
 			int code = ch;
 			int variant = (sbyte)b2;
-			ShapingState shapingState = ShapingState.a((byte)previousState, ThaiCharClass.ForChar((char)code));
-			int rule = RuleSwitchMap.OrdinalMap[shapingState.KX().ordinal()];
+			ShapingState shapingState = ShapingState.Get((byte)previousState, ThaiCharClass.ForChar((char)code));
+			int rule = RuleSwitchMap.OrdinalMap[shapingState.GetRule().ordinal()];
 			if (rule != 1)
 			{
 				if (rule != 2)
@@ -236,7 +236,7 @@ namespace cytanor.report.renderer.pdf.font.thai
 			}
 			sb.append((char)code);
 			// The next state comes from the shaping-state transition, not from the chosen glyph.
-			return (byte)(sbyte)shapingState.KY();
+			return (byte)(sbyte)shapingState.GetNextState();
 		}
 
 		internal ThaiShaper()
