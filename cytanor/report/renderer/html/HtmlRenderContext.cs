@@ -33,7 +33,7 @@ namespace cytanor.report.renderer.html
 		/// <summary>The buffer of the page's top-level container.</summary>
 		private readonly MemoryStream content;
 
-		/// <summary>Markup waiting to be placed, written out by R in document order.</summary>
+		/// <summary>Markup waiting to be placed, written out by WritePending in document order.</summary>
 		private readonly MemoryStream pending;
 
 		/// <summary>The open element frames (text boxes, cross-tab cells); the innermost is last.</summary>
@@ -239,7 +239,7 @@ namespace cytanor.report.renderer.html
 		}
 
 		/// <summary>
-		/// Opens the content of a cross-tab cell: text and pictures drawn until EM go into the
+		/// Opens the content of a cross-tab cell: text and pictures drawn until CloseFrame go into the
 		/// cell, aligned and linked as given.
 		/// </summary>
 		internal virtual void OpenCell(int x, int y, int width, int height, BoxStyle style, int rotation, int alignment, string href, string title)
@@ -1026,9 +1026,9 @@ namespace cytanor.report.renderer.html
 		}
 
 		/// <summary>
-		/// The state of the current section: the container its areas go into (Hk), the group div it
-		/// opened (Hm), the offset of its elements inside the area they were merged into (gX), and
-		/// the height below which the next content starts (gY).
+		/// The state of the current section: the container its areas go into (GetContainer), the group div it
+		/// opened (GetNode), the offset of its elements inside the area they were merged into (SetOffsetY), and
+		/// the height below which the next content starts (SetHeight).
 		/// </summary>
 		public class CellStyle : java.lang.Object
 		{
@@ -1067,8 +1067,8 @@ namespace cytanor.report.renderer.html
 		}
 
 		/// <summary>
-		/// An area of a container: a div at a place of the page with its own stream. a writes its
-		/// opening tag, U its closing one.
+		/// An area of a container: a div at a place of the page with its own stream. WriteStart writes its
+		/// opening tag, WriteEnd its closing one.
 		/// </summary>
 		public class CellSpec : java.lang.Object
 		{

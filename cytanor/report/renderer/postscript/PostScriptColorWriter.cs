@@ -115,7 +115,7 @@ namespace cytanor.report.renderer.postscript
 			{
 				return;
 			}
-			// The pattern is written only when Np() is at least 3; otherwise nothing is emitted.
+			// The pattern is written only when GetLevel() is at least 3; otherwise nothing is emitted.
 			if (context.GetLevel() >= 3)
 			{
 				MemoryStream ms = context.GetDrawingBuffer();

@@ -234,7 +234,7 @@ namespace cytanor.report.renderer.postscript {
                         released = true;
                         cytanor.graphics.GraphicsBase.ThrowUnsupported("PS: GradientPaint Cyclic");
                     } else {
-                        // Axial shading is written only when Np is at least 3; otherwise the fill
+                        // Axial shading is written only when GetLevel is at least 3; otherwise the fill
                         // uses a single color averaged from both ends.
                         if (context.GetLevel() >= 3) {
                             PostScriptColorWriter.WriteAxialShading(startColor, endColor, startX, startY, endX, endY, context, cyclic);

@@ -48,7 +48,7 @@ namespace cytanor.report.renderer.rtf
 		internal abstract int GetCodePage();
 
 		/// <summary>
-		/// The character of a double-byte code (lead byte high, trail byte low), the reverse of G,
+		/// The character of a double-byte code (lead byte high, trail byte low), the reverse of Encode,
 		/// as an RTF reader needs it for \'hh\'hh escapes; U+FFFD when the code page has none.
 		/// </summary>
 		internal virtual char Decode(char code)

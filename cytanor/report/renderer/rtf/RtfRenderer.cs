@@ -570,7 +570,7 @@ namespace cytanor.report.renderer.rtf
             }
 
             shape.Close();
-            // Only plain shapes without a back color get OH.
+            // Only plain shapes without a back color get EndLine.
             if (backColor == -1 && shapeType == 1)
                 shape.EndLine();
             if (inCrossTab && crossTabWriter != null)

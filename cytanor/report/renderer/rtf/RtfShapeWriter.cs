@@ -6,7 +6,7 @@ namespace cytanor.report.renderer.rtf
 	/// <summary>
 	/// Writes one Word drawing shape (\shp) at a page position in twips: rectangles, rounded
 	/// rectangles and ellipses for boxes, lines for rules, and the frame of a picture. The shape
-	/// type call opens the shape, property calls add to it, and OM writes the fill and line of the
+	/// type call opens the shape, property calls add to it, and Close writes the fill and line of the
 	/// box style and closes it.
 	/// </summary>
 	internal class RtfShapeWriter : java.lang.Object

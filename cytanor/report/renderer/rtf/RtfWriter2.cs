@@ -196,7 +196,7 @@ namespace cytanor.report.renderer.rtf
 		}
 
 		/// <summary>
-		/// Writes a text run of an editable RTF line; the first run after aP gives the line its
+		/// Writes a text run of an editable RTF line; the first run after SetParagraphStream gives the line its
 		/// exact height from the run's font.
 		/// </summary>
 		internal virtual void WriteEditableRun(LayoutElement element, MemoryStream ms, int lineY)

@@ -456,7 +456,7 @@ namespace cytanor.report.renderer.xlsx
             {
                 backColor = !this.rowLevel ? this.innerBackColor : this.rowBackColor;
                 // With no explicit or inherited color outside a grid, the color is derived from
-                // the format of the cell already at that point, through jT on the drawing part.
+                // the format of the cell already at that point, through GetFillColor on the drawing part.
                 if (!this.inGrid && backColor == -1)
                 {
                     this.currentBox = this.writer.GetCurrentRow().GetCellAt(this.bounds[0], this.bounds[1]);
@@ -666,7 +666,7 @@ namespace cytanor.report.renderer.xlsx
             int top = y + this.GetRowOffsetY() + this.GetFrameOffsetY() + this.GetInnerOffsetY() + this.gridOffsetY;
             // An adjustable box that matches an existing anchor only stretches that anchor's
             // height. On a sheet-split document, the style of a match on any level is reused
-            // through Em().
+            // through Copy().
             if (adjustable)
             {
                 XlsxDrawingAnchor existing = this.writer.FindCell(left, top, width, style);

@@ -54,7 +54,7 @@ public class IndexedColorSpace : FlateImage
 	}
 
 	/// <summary>
-	/// Repacks the inflated samples into width*height*Nj()/8 bytes and stores them compressed on
+	/// Repacks the inflated samples into width*height*getBitDepth()/8 bytes and stores them compressed on
 	/// the image again.
 	/// </summary>
 	internal static void WriteImageData(DecodedImageInfo image)

@@ -3,7 +3,7 @@ namespace cytanor.report.renderer.pdf.font.thai
 	/// <summary>
 	/// One step of the Thai shaping state machine ThaiShaper runs over a text: for the state
 	/// left by the previous character and the class of the next one, the rule that places the
-	/// next character's glyph (KX) and the state after it (KY).
+	/// next character's glyph (GetRule) and the state after it (GetNextState).
 	/// States: 0 no base; 1 a consonant (or a dotted circle) with nothing above; 2 an ascender
 	/// consonant (ป ฝ ฟ) with nothing above; 3 a descender consonant (ญ ฎ ฏ ฐ) with nothing
 	/// above; 4 a consonant with an above vowel or mark; 5 an ascender consonant with an above
