@@ -424,7 +424,7 @@ namespace cytanor.config
 					{
 						return ;
 					}
-					global::cytanor.config.cu cut = (global::cytanor.config.cu) this.manager.currentConfig;
+					global::cytanor.config.ConfigurationImpl cut = (global::cytanor.config.ConfigurationImpl) this.manager.currentConfig;
 					if (cut == null)
 					{
 						continue;
@@ -433,7 +433,7 @@ namespace cytanor.config
 					{
 						// A failed refresh is logged, and the timestamp already held by cut is
 						// still compared.
-						cut.a();
+						cut.sync();
 					}
 					catch (global::java.util.prefs.BackingStoreException backingStoreException)
 					{

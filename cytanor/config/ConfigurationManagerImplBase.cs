@@ -308,7 +308,7 @@ namespace cytanor.config
 						// A config file given by URL is loaded into the temporary scope under a
 						// fixed name, so it never touches persistent storage.
 						importFromStream(4, "<imported config>", inputStream);
-						return (cu)this.get(4, "<imported config>");
+						return (ConfigurationImpl)this.get(4, "<imported config>");
 					}
 					catch (IOException ex13)
 					{
@@ -398,28 +398,28 @@ namespace cytanor.config
 				string s2 = new StringBuilder().append("configuration already exists for scope ").append(scope).append(" and name ").append(name).toString();
 				throw new IllegalArgumentException(s2);
 			}
-			cu cu = createConfiguration(scope, name);
+			ConfigurationImpl config = createConfiguration(scope, name);
 			// Creation is logged on the common pool so creating does not wait on the event log.
 			ForkJoinPool.commonPool().execute(new CreationLogger(scope, name));
-			afterCreate(cu);
+			afterCreate(config);
 			// Migration runs before the configuration is stored, so the stored copy already
 			// carries the migrated values.
-			migrate(cu);
+			migrate(config);
 			// Temporary configurations live only in memory; every other scope goes through put and
 			// into preferences.
 			if (scope == 4)
 			{
-				tempConfigs.put(name, cu);
+				tempConfigs.put(name, config);
 			}
 			else
 			{
-				put(scope, name, cu);
+				put(scope, name, config);
 			}
-			fireConfigurationChangeEvent(cu, 1);
-			return cu;
+			fireConfigurationChangeEvent(config, 1);
+			return config;
 		}
 
-		protected internal virtual cu createConfiguration(int scope, string name)
+		protected internal virtual ConfigurationImpl createConfiguration(int scope, string name)
 		{
 			if (scope == 4)
 			{
@@ -433,13 +433,13 @@ namespace cytanor.config
 			{
 				preferences = rootForScope.node(name);
 			}
-			b prefs = createPreferencesAccessor(preferences);
-			return new cu(prefs, scope, name);
+			ConfigurationHandler prefs = createPreferencesAccessor(preferences);
+			return new ConfigurationImpl(prefs, scope, name);
 		}
 
-		protected internal virtual b createPreferencesAccessor(Preferences prefs)
+		protected internal virtual ConfigurationHandler createPreferencesAccessor(Preferences prefs)
 		{
-			return new ct(prefs);
+			return new PreferencesConfigurationHandler(prefs);
 		}
 
 		[Throws(new string[]
@@ -530,19 +530,19 @@ namespace cytanor.config
 			// Events are suppressed while the imported configuration is built and stored, so
 			// listeners see one import event (type 4).
 			suppressEvents = true;
-			cu cu;
+			ConfigurationImpl config;
 			try
 			{
-				cu = createConfiguration(destScope, destName);
-				cu.putAll(properties);
-				migrate(cu);
-				put(destScope, destName, cu);
+				config = createConfiguration(destScope, destName);
+				config.putAll(properties);
+				migrate(config);
+				put(destScope, destName, config);
 			}
 			finally
 			{
 				suppressEvents = false;
 			}
-			fireConfigurationChangeEvent(cu, 4);
+			fireConfigurationChangeEvent(config, 4);
 		}
 
 		/// <summary>
@@ -661,13 +661,13 @@ namespace cytanor.config
 		{
 			// Clearing first makes the node hold exactly the given properties afterwards.
 			configNode.clear();
-			b bVar = createPreferencesAccessor(configNode);
+			ConfigurationHandler handler = createPreferencesAccessor(configNode);
 			Iterator iterator = ((Hashtable)properties).keySet().iterator();
 			while (iterator.hasNext())
 			{
 				object obj = iterator.next();
 				string text = (string)obj;
-				bVar.b(text, properties.getProperty(text));
+				handler.put(text, properties.getProperty(text));
 			}
 			configNode.flush();
 		}
@@ -705,11 +705,11 @@ namespace cytanor.config
 		{
 			// Each call replaces the previous "<temp copy>" entry, so only one such temporary copy
 			// exists at a time.
-			cu cu = createConfiguration(4, "<temp copy>");
-			tempConfigs.put("<temp copy>", cu);
-			cu.putAll(props);
-			setCurrent(cu);
-			return cu;
+			ConfigurationImpl config = createConfiguration(4, "<temp copy>");
+			tempConfigs.put("<temp copy>", config);
+			config.putAll(props);
+			setCurrent(config);
+			return config;
 		}
 
 		public ConfigurationManagerImplBase(PreferencesProvider prefProvider, string prefPath)

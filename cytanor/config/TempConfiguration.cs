@@ -3,7 +3,7 @@ using System;
 
 namespace cytanor.config
 {
-    public class TempConfiguration : cu, java.lang.Comparable
+    public class TempConfiguration : ConfigurationImpl, java.lang.Comparable
     {
         private static string DESCRIPTION_KEY = "config.description";
 

@@ -8,7 +8,7 @@ namespace cytanor.config
     /// <summary>
     /// Default implementation of a configuration backed by a configuration handler.
     /// </summary>
-    public class cu : Object, Configuration, Comparable
+    public class ConfigurationImpl : Object, Configuration, Comparable
     {
         /// <summary>
         /// Keys that are stored internally and left out of the properties.
@@ -21,7 +21,7 @@ namespace cytanor.config
         /// <summary>
         /// Configuration handler to read/write configuration values from/to underlying system.
         /// </summary>
-        private b handler;
+        private ConfigurationHandler handler;
         /// <summary>
         /// Name of this configuration.
         /// </summary>
@@ -69,7 +69,7 @@ namespace cytanor.config
         {
             try
             {
-                return this.handler.a(key, null);
+                return this.handler.get(key, null);
             }
             catch (IllegalStateException exception)
             {
@@ -100,11 +100,11 @@ namespace cytanor.config
             {
                 try
                 {
-                    string[] array = this.handler.d();
+                    string[] array = this.handler.keys();
                     for (int i = 0; i < array.Length; i++)
                     {
                         string value = array[i];
-                        properties.put(value, this.handler.a(value, ""));
+                        properties.put(value, this.handler.get(value, ""));
                     }
                 }
                 catch (BackingStoreException exception)
@@ -132,7 +132,7 @@ namespace cytanor.config
 
         public virtual void put(string key, string value)
         {
-            string text = this.handler.a(key, null);
+            string text = this.handler.get(key, null);
             // An unchanged value writes nothing, so the timestamp stays and no event is fired.
             if (value == null ? text == null : value.Equals(text))
             {
@@ -140,15 +140,15 @@ namespace cytanor.config
             }
             if (value == null)
             {
-                this.handler.a(key);
+                this.handler.remove(key);
             }
             else
             {
-                this.handler.b(key, value);
+                this.handler.put(key, value);
             }
             // Every real change also rewrites the timestamp key, so a configuration that has been
             // written to is never truly empty.
-            this.handler.b(TIMESTAMP, String.valueOf(java.lang.System.currentTimeMillis()));
+            this.handler.put(TIMESTAMP, String.valueOf(java.lang.System.currentTimeMillis()));
             // A null key still updates the timestamp but fires no modification event.
             if (key != null)
             {
@@ -169,17 +169,17 @@ namespace cytanor.config
                 object obj2 = iterator1.next();
                 // Values are cast to string and passed straight to the handler, which measures
                 // their length, so the map must hold string values.
-                this.handler.b((string) obj2, (string) map.get(obj2));
+                this.handler.put((string) obj2, (string) map.get(obj2));
                 if (obj2 != null)
                 {
                     list1.add((string) obj2);
                 }
             }
-            this.handler.b(TIMESTAMP, String.valueOf(java.lang.System.currentTimeMillis()));
+            this.handler.put(TIMESTAMP, String.valueOf(java.lang.System.currentTimeMillis()));
             this.fireModificationEvent(list1);
         }
 
-        public cu(b f, int i, string str)
+        public ConfigurationImpl(ConfigurationHandler f, int i, string str)
         {
             this.name = str;
             this.scope = i;
@@ -190,7 +190,7 @@ namespace cytanor.config
         {
             try
             {
-                return this.handler.a(key, def);
+                return this.handler.get(key, def);
             }
             catch (IllegalStateException exception)
             {
@@ -249,7 +249,7 @@ namespace cytanor.config
         {
             try
             {
-                this.handler.a();
+                this.handler.clear();
                 this.fireEvent(6);
             }
             catch (BackingStoreException exception)
@@ -262,7 +262,7 @@ namespace cytanor.config
         {
             try
             {
-                string[] array = this.handler.d();
+                string[] array = this.handler.keys();
                 // A configuration holding only the timestamp counts as empty, because every put
                 // leaves that key behind.
                 return ((array.Length == 0) || ((array.Length == 1) && TIMESTAMP.Equals(array[0])));
@@ -285,20 +285,20 @@ namespace cytanor.config
             // Temporary configurations are never written to the backing store.
             if (this.getScope() != 4)
             {
-                this.handler.b();
+                this.handler.flush();
             }
         }
 
-        internal virtual void a()
+        internal virtual void sync()
         {
             // Temporary configurations are not synchronized with the backing store either.
             if (this.getScope() != 4)
             {
-                this.handler.c();
+                this.handler.sync();
             }
         }
 
-        static cu()
+        static ConfigurationImpl()
         {
             hiddenKeys = new ArrayList();
             // The timestamp is bookkeeping, not a user setting, so it is hidden from the

@@ -9,11 +9,11 @@ namespace cytanor.config
     /// Stores each value in one Preferences node, splitting values longer than 8192 characters into
     /// a head under the key itself and tails under "key$1", "key$2" and so on.
     /// </summary>
-    internal class ct : Object, b
+    internal class PreferencesConfigurationHandler : Object, ConfigurationHandler
     {
         private readonly Preferences preferences;
 
-        public virtual void a(string key)
+        public virtual void remove(string key)
         {
             this.preferences.remove(key);
             // Chunk removal stops at the first missing index, so chunks must always be numbered
@@ -63,12 +63,12 @@ namespace cytanor.config
             return sb;
         }
 
-        internal ct(Preferences p)
+        internal PreferencesConfigurationHandler(Preferences p)
         {
             this.preferences = p;
         }
 
-        public virtual string a(string str1, string str2)
+        public virtual string get(string str1, string str2)
         {
             string str = this.preferences.get(str1, str2);
             if (str == null)
@@ -85,11 +85,11 @@ namespace cytanor.config
             return this.appendChunks(str1, sb, 1).toString();
         }
 
-        public virtual void b(string str1, string str2)
+        public virtual void put(string str1, string str2)
         {
             // Removes the old head and all its chunks first, so a shorter new value leaves no
             // stale tail behind.
-            this.a(str1);
+            this.remove(str1);
             if (str2.Length <= 0x2000)
             {
                 this.preferences.put(str1, str2);
@@ -101,22 +101,22 @@ namespace cytanor.config
             }
         }
 
-        public virtual void a()
+        public virtual void clear()
         {
             this.preferences.clear();
         }
 
-        public virtual void b()
+        public virtual void flush()
         {
             this.preferences.flush();
         }
 
-        public virtual void c()
+        public virtual void sync()
         {
             this.preferences.sync();
         }
 
-        public virtual string[] d()
+        public virtual string[] keys()
         {
             string[] array = this.preferences.keys();
             ArrayList list1 = new ArrayList();
