@@ -130,12 +130,12 @@ namespace cytanor.config.structure.provider
 			}
 
 			/// <summary>
-			/// Package-level constructor that takes a dm marker, always passed as null, so
+			/// Package-level constructor that takes a AccessMarker marker, always passed as null, so
 			/// ConditionBuilderEmpty can reach the private constructor.
 			/// </summary>
 			[Modifiers(Modifiers.Synthetic)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal ConditionBuilderLeft(string x0, dm x1)
+			internal ConditionBuilderLeft(string x0, AccessMarker x1)
 				: this(x0)
 			{
 			}
@@ -224,7 +224,7 @@ namespace cytanor.config.structure.provider
 		[EnclosingMethod(null, null, null)]
 		[InnerClass(null, Modifiers.Synthetic | Modifiers.Static)]
 		[Modifiers(Modifiers.Synthetic | Modifiers.Super)]
-		internal class dm : Object
+		internal class AccessMarker : Object
 		{
 		}
 
@@ -253,7 +253,7 @@ namespace cytanor.config.structure.provider
 
 			[Modifiers(Modifiers.Synthetic)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal ConditionBuilderNeedsRight(string x0, ConfigCondition.Operation x1, dm x2)
+			internal ConditionBuilderNeedsRight(string x0, ConfigCondition.Operation x1, AccessMarker x2)
 				: this(x0, x1)
 			{
 			}
