@@ -18,7 +18,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 	[SourceFile("SourceFile")]
 	public partial class MembersGroupFieldDefinition : GroupFieldDefinition
 	{
-		private GroupType bik;
+		private GroupType groupType;
 
 		[LineNumberTable(new byte[]
 		{
@@ -122,7 +122,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		[LineNumberTable(66)]
 		private void addMemberEntry(ArrayList al, UserAccount ua, MembershipType mt)
 		{
-			al.add(MemberEntry.ofGroupMember(ua, this.bik, mt));
+			al.add(MemberEntry.ofGroupMember(ua, this.groupType, mt));
 		}
 
 		[LineNumberTable(81)]
@@ -178,7 +178,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 						bool flag3 = null == membershipTypes || membershipTypes.isEmpty();
 						if (flag3)
 						{
-							arrayList.add(MemberEntry.ofGroupMember(userAccount, this.bik));
+							arrayList.add(MemberEntry.ofGroupMember(userAccount, this.groupType));
 						}
 						else
 						{
@@ -189,7 +189,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			}
 			MembershipFieldValue membershipFieldValue = new MembershipFieldValue(arrayList, "activeuseronly", Arrays.asList(new string[]
 			{
-				this.bik.getName()
+				this.groupType.getName()
 			}));
 			// The field is shown in preview only when it has members.
 			membershipFieldValue.setVisibleInPreview(!arrayList.isEmpty());
@@ -207,7 +207,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		})]
 		public MembersGroupFieldDefinition(string groupKey, GroupType groupType, string fieldKey, int prio) : base(groupKey, fieldKey + "_" + groupKey, "fieldtype_members", prio)
 		{
-			this.bik = groupType;
+			this.groupType = groupType;
 		}
 
 		[LineNumberTable(new byte[]
@@ -260,7 +260,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			while (iterator.hasNext())
 			{
 				GroupTypeDef groupTypeDef = (GroupTypeDef)iterator.next();
-				bool flag = this.bik.equals(groupTypeDef.getGroupType());
+				bool flag = this.groupType.equals(groupTypeDef.getGroupType());
 				if (flag)
 				{
 					Set membershipTypes = groupTypeDef.getMembershipTypes();
