@@ -9,14 +9,14 @@ namespace cytanor.shared.utils
 	/// </summary>
 	internal class EntrySet : AbstractSet
 	{
-		internal Set su;
+		internal Set entries;
 
 		internal WeakValueMap map;
 
 		internal EntrySet(WeakValueMap weakValueMap, Set set)
 		{
 			this.map = weakValueMap;
-			this.su = set;
+			this.entries = set;
 		}
 
 		public override Iterator iterator()
@@ -26,17 +26,17 @@ namespace cytanor.shared.utils
 
 		public override int size()
 		{
-			return this.su.size();
+			return this.entries.size();
 		}
 
 		public override void clear()
 		{
-			this.su.clear();
+			this.entries.clear();
 		}
 
 		public override bool remove(object o)
 		{
-			return this.su.remove(o);
+			return this.entries.remove(o);
 		}
 	}
 }

@@ -10,10 +10,10 @@ namespace cytanor.shared.utils
 	{
 		private object key;
 
-		internal ValueReference(object kk, object value, ReferenceQueue bag)
-			: base(value, bag)
+		internal ValueReference(object key, object value, ReferenceQueue queue)
+			: base(value, queue)
 		{
-			key = kk;
+			this.key = key;
 		}
 
 		internal object getKey()

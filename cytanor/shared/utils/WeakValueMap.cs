@@ -7,7 +7,7 @@ namespace cytanor.shared.utils
 {
 	public class WeakValueMap : AbstractMap
 	{
-		private ReferenceQueue bag;
+		private ReferenceQueue queue;
 
 		private Map m;
 
@@ -15,7 +15,7 @@ namespace cytanor.shared.utils
 
 		public WeakValueMap(Map mm)
 		{
-			bag = new ReferenceQueue();
+			queue = new ReferenceQueue();
 			m = mm;
 			// Checked after assignment; a non-empty map would hold values that are not weak
 			// references and break every cast below.
@@ -47,7 +47,7 @@ namespace cytanor.shared.utils
 			// grows.
 			prune();
 			// A null value is stored as a null reference rather than wrapped.
-			object result = m.put(key, value != null ? new ValueReference(key, value, bag) : null);
+			object result = m.put(key, value != null ? new ValueReference(key, value, queue) : null);
 			return (result == null) ? null : ((Reference)result).get();
 		}
 
@@ -55,7 +55,7 @@ namespace cytanor.shared.utils
 		{
 			while (true)
 			{
-				ValueReference valueReference = (ValueReference)bag.poll();
+				ValueReference valueReference = (ValueReference)queue.poll();
 				if (valueReference == null)
 				{
 					break;
@@ -107,30 +107,30 @@ namespace cytanor.shared.utils
 
 		internal class EntryIterator : Object, Iterator
 		{
-			private Iterator su;
+			private Iterator entryIterator;
 
 			internal EntrySet owner;
 
 			public virtual Map.Entry nextEntry()
 			{
-				Map.Entry next = (Map.Entry)this.su.next();
+				Map.Entry next = (Map.Entry)this.entryIterator.next();
 				return new IteratorEntry(this, next);
 			}
 
 			internal EntryIterator(EntrySet entrySet)
 			{
 				this.owner = entrySet;
-				this.su = owner.su.iterator();
+				this.entryIterator = owner.entries.iterator();
 			}
 
 			public virtual bool hasNext()
 			{
-				return this.su.hasNext();
+				return this.entryIterator.hasNext();
 			}
 
 			public virtual void remove()
 			{
-				this.su.remove();
+				this.entryIterator.remove();
 			}
 
 			public virtual object next()
@@ -171,7 +171,7 @@ namespace cytanor.shared.utils
 					object value2 = getValue();
 					// Rewraps with the map's queue so the new value is pruned like one added by
 					// put.
-					entry.setValue(value != null ? new ValueReference(entry.getKey(), value, iterator.owner.map.bag) : null);
+					entry.setValue(value != null ? new ValueReference(entry.getKey(), value, iterator.owner.map.queue) : null);
 					return value2;
 				}
 
