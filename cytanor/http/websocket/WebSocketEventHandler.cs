@@ -49,7 +49,7 @@ namespace cytanor.http.websocket {
             // does not mark the connection again.
             WebsocketConnection webSocketConnection = (WebsocketConnection)this.connections.remove(pollingID);
             if (webSocketConnection != null) {
-                webSocketConnection.a();
+                webSocketConnection.closeCloseables();
             }
         }
 
@@ -346,7 +346,7 @@ namespace cytanor.http.websocket {
             java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
             // The input is registered with the connection for the whole call and always
             // unregistered in the outer finally, including when the read fails.
-            websocketConnection.a(input);
+            websocketConnection.addCloseable(input);
             try {
                 try {
                     while (true) {
@@ -419,7 +419,7 @@ namespace cytanor.http.websocket {
                     websocketConnection.sendEvent("error", StringFunctions.getUserFriendlyErrorMessage(exception));
                 }
             } finally {
-                websocketConnection.b(input);
+                websocketConnection.removeCloseable(input);
             }
         }
 

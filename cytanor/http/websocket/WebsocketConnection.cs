@@ -218,7 +218,7 @@ namespace cytanor.http.websocket
 			99
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void a()
+		internal virtual void closeCloseables()
 		{
 			Iterator iterator = this.closeables.iterator();
 			while (iterator.hasNext())
@@ -239,7 +239,7 @@ namespace cytanor.http.websocket
 			159, 100, 162, 110
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void a(Closeable c)
+		internal virtual void addCloseable(Closeable c)
 		{
 			this.closeables.add(c);
 		}
@@ -249,7 +249,7 @@ namespace cytanor.http.websocket
 			159, 98, 162, 110
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void b(Closeable c)
+		internal virtual void removeCloseable(Closeable c)
 		{
 			this.closeables.remove(c);
 		}
