@@ -13,7 +13,7 @@ namespace cytanor.authentication.@base
 		/// Decodes an Authorization header "Basic base64(user:password)" into { user, password }
 		/// (UTF-8); the password is "" when the decoded text has no ':'.
 		/// </summary>
-		internal static string[] a(string authorization)
+		internal static string[] decodeAuthorization(string authorization)
 		{
 			string encoded = authorization.StartsWith("Basic ", global::System.StringComparison.Ordinal) ? authorization.Substring(6).Trim() : authorization.Trim();
 			string decoded;

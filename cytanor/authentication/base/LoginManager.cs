@@ -405,7 +405,7 @@ namespace cytanor.authentication.@base
 					// log with the first element parsed from the header.
 					SecurityEventLog.LoginFailed.log(new object[]
 					{
-						BasicLoginProcessor.a(authorization)[0]
+						BasicLoginProcessor.decodeAuthorization(authorization)[0]
 					});
 				}
 			}

@@ -53,7 +53,7 @@ namespace cytanor.authentication.@base
 			string authorization = request.getHeader("Authorization");
 			if (authorization != null && authorization.StartsWith("Basic ", System.StringComparison.Ordinal))
 			{
-				string[] credentials = a(authorization);
+				string[] credentials = decodeAuthorization(authorization);
 				string password = MasterAuthenticationProvider.getMasterPassword();
 				if (LoginProcessor.MASTER_LOGIN_ID.Equals(credentials[0]) && !string.IsNullOrEmpty(password) && password.Equals(credentials[1]))
 				{
