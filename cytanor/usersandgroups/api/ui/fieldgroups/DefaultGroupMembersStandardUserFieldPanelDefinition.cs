@@ -7,7 +7,7 @@ using java.lang;
 namespace cytanor.usersandgroups.api.ui.fieldgroups
 {
 	/// <summary>
-	/// Member list panel for the bje account type. It keeps its texts and help key in step with the
+	/// Member list panel for the Standard account type. It keeps its texts and help key in step with the
 	/// guest variant, which differs only in panel key and account type.
 	/// </summary>
 	[IKVM.Attributes.SourceFile("SourceFile")]

@@ -8,7 +8,7 @@ using java.lang;
 namespace cytanor.usersandgroups.api.ui.fieldgroups
 {
 	/// <summary>
-	/// Logins panel, used only for bje accounts, with priority 150. Like sessions, it does not need
+	/// Logins panel, used only for Standard accounts, with priority 150. Like sessions, it does not need
 	/// the user manager permission.
 	/// </summary>
 	[IKVM.Attributes.SourceFile("SourceFile")]
