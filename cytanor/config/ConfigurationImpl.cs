@@ -283,7 +283,7 @@ namespace cytanor.config
         public virtual void flush()
         {
             // Temporary configurations are never written to the backing store.
-            if (this.getScope() != 4)
+            if (this.getScope() != SCOPE_TEMP)
             {
                 this.handler.flush();
             }
@@ -292,7 +292,7 @@ namespace cytanor.config
         internal virtual void sync()
         {
             // Temporary configurations are not synchronized with the backing store either.
-            if (this.getScope() != 4)
+            if (this.getScope() != SCOPE_TEMP)
             {
                 this.handler.sync();
             }

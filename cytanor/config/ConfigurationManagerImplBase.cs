@@ -35,7 +35,7 @@ namespace cytanor.config
 			bool flag2 = isCurrent(configuration);
 			ConfigurationModificationEvent configurationModificationEvent = new ConfigurationModificationEvent(configuration, flag2, list);
 			notifyListeners(configurationModificationEvent);
-			if (flag && flag2 && configuration.getScope() != 4)
+			if (flag && flag2 && configuration.getScope() != Configuration.SCOPE_TEMP)
 			{
 				object[] args = new object[1];
 				// A single changed key is logged quoted, as in "host"; two or more keys log the
@@ -173,7 +173,7 @@ namespace cytanor.config
 				}
 				// If the default scope was not writable on an earlier call, a temporary default
 				// may already exist and is reused.
-				configuration2 = get(4, NAME_TEMP_DEFAULT);
+				configuration2 = get(Configuration.SCOPE_TEMP, NAME_TEMP_DEFAULT);
 				if (configuration2 != null)
 				{
 					return configuration2;
@@ -189,7 +189,7 @@ namespace cytanor.config
 				else
 				{
 					configLogger.warn(new StringBuilder().append("No '").append(ConfigurationManager.NAME_DEFAULT).append("' configuration could be found! Creating a default, temporary(!) configuration called ").append(NAME_TEMP_DEFAULT).append("...").toString());
-					configuration = create(4, NAME_TEMP_DEFAULT);
+					configuration = create(Configuration.SCOPE_TEMP, NAME_TEMP_DEFAULT);
 				}
 				return configuration;
 			}
@@ -205,7 +205,7 @@ namespace cytanor.config
 			// Two temporary configurations can share scope and name, so for scope 4 the match must
 			// also be the same instance; for other scopes equal scope and name are enough.
 			int num = (currentConfig != null && currentConfig.getScope() == config.getScope() && String.instancehelper_equals(currentConfig.getName(), config.getName())) ? 1 : 0;
-			if (config.getScope() == 4)
+			if (config.getScope() == Configuration.SCOPE_TEMP)
 			{
 				num &= ((config == currentConfig) ? 1 : 0);
 			}
@@ -307,8 +307,8 @@ namespace cytanor.config
 						InputStream inputStream = uRLFromString.openStream();
 						// A config file given by URL is loaded into the temporary scope under a
 						// fixed name, so it never touches persistent storage.
-						importFromStream(4, "<imported config>", inputStream);
-						return (ConfigurationImpl)this.get(4, "<imported config>");
+						importFromStream(Configuration.SCOPE_TEMP, "<imported config>", inputStream);
+						return (ConfigurationImpl)this.get(Configuration.SCOPE_TEMP, "<imported config>");
 					}
 					catch (IOException ex13)
 					{
@@ -407,7 +407,7 @@ namespace cytanor.config
 			migrate(config);
 			// Temporary configurations live only in memory; every other scope goes through put and
 			// into preferences.
-			if (scope == 4)
+			if (scope == Configuration.SCOPE_TEMP)
 			{
 				tempConfigs.put(name, config);
 			}
@@ -421,7 +421,7 @@ namespace cytanor.config
 
 		protected internal virtual ConfigurationImpl createConfiguration(int scope, string name)
 		{
-			if (scope == 4)
+			if (scope == Configuration.SCOPE_TEMP)
 			{
 				return new TempConfiguration(name);
 			}
@@ -470,7 +470,7 @@ namespace cytanor.config
 		})]
 		protected internal virtual Configuration getFromBackingStore(int scope, string name)
 		{
-			if (scope == 4)
+			if (scope == Configuration.SCOPE_TEMP)
 			{
 				return (Configuration)tempConfigs.get(name);
 			}
@@ -566,7 +566,7 @@ namespace cytanor.config
 				source.put("timestamp", String.valueOf(timestamp));
 			}
 			Configuration obj;
-			if (scope == 4)
+			if (scope == Configuration.SCOPE_TEMP)
 			{
 				if (source == null)
 				{
@@ -705,7 +705,7 @@ namespace cytanor.config
 		{
 			// Each call replaces the previous "<temp copy>" entry, so only one such temporary copy
 			// exists at a time.
-			ConfigurationImpl config = createConfiguration(4, "<temp copy>");
+			ConfigurationImpl config = createConfiguration(Configuration.SCOPE_TEMP, "<temp copy>");
 			tempConfigs.put("<temp copy>", config);
 			config.putAll(props);
 			setCurrent(config);

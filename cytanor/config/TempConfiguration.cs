@@ -12,7 +12,7 @@ namespace cytanor.config
         /// <summary>
         /// Scope 4 is the temporary scope, matching getScope and the "Temp" scope name.
         /// </summary>
-        public TempConfiguration(string name) : base(null, 4, name)
+        public TempConfiguration(string name) : base(null, SCOPE_TEMP, name)
         {
             properties = new java.util.Properties();
         }
@@ -48,7 +48,7 @@ namespace cytanor.config
 
         public override int getScope()
         {
-            return 4;
+            return SCOPE_TEMP;
         }
 
         /// <summary>
@@ -213,11 +213,11 @@ namespace cytanor.config
                     string userName = java.lang.System.getProperty("user.name").ToUpper();
                     if (userName.EndsWith("$", StringComparison.Ordinal) && userName.StartsWith(java.net.InetAddress.getLocalHost().getHostName().ToUpper(), StringComparison.Ordinal))
                     {
-                        scope = 1;
+                        scope = Configuration.SCOPE_SYSTEM;
                     }
                     else if (cytanor.lib.util.DotNetUtils.isDotNet() && userName.Equals("SYSTEM"))
                     {
-                        scope = 1;
+                        scope = Configuration.SCOPE_SYSTEM;
                     }
                 }
                 catch (Exception)
@@ -232,7 +232,7 @@ namespace cytanor.config
                 {
                     if (cytanor.lib.util.PreferencesUtils.isUserWriteable(PREF_NODE_PATH) && cytanor.lib.util.PreferencesUtils.userRoot().node(PREF_NODE_PATH).nodeExists(configName))
                     {
-                        return 2;
+                        return Configuration.SCOPE_USER;
                     }
                 }
                 catch (Exception)
@@ -243,7 +243,7 @@ namespace cytanor.config
             // through to the temporary scope, skipping the user check.
             if (cytanor.lib.util.PreferencesUtils.isSystemWriteable(PREF_NODE_PATH))
             {
-                return 1;
+                return Configuration.SCOPE_SYSTEM;
             }
             if (scope == 0)
             {
@@ -251,7 +251,7 @@ namespace cytanor.config
                 {
                     if (cytanor.lib.util.PreferencesUtils.isUserWriteable(PREF_NODE_PATH))
                     {
-                        return 2;
+                        return Configuration.SCOPE_USER;
                     }
                 }
                 catch (Exception)
@@ -259,7 +259,7 @@ namespace cytanor.config
                 }
             }
             // Nothing writable was found, so the configuration is kept in memory only.
-            return 4;
+            return Configuration.SCOPE_TEMP;
         }
     }
 
@@ -339,15 +339,15 @@ namespace cytanor.config
             int scope = -1;
             if (scopeName.Equals(NAME_USER, StringComparison.OrdinalIgnoreCase))
             {
-                scope = 2;
+                scope = Configuration.SCOPE_USER;
             }
             else if (scopeName.Equals(NAME_SYSTEM, StringComparison.OrdinalIgnoreCase))
             {
-                scope = 1;
+                scope = Configuration.SCOPE_SYSTEM;
             }
             else if (scopeName.Equals(NAME_TEMP, StringComparison.OrdinalIgnoreCase))
             {
-                scope = 4;
+                scope = Configuration.SCOPE_TEMP;
             }
             return get(scope, name);
         }
@@ -377,15 +377,15 @@ namespace cytanor.config
         public static string getScopeName(int scope)
         {
             java.lang.StringBuffer buffer = new java.lang.StringBuffer();
-            if (scope == 1)
+            if (scope == Configuration.SCOPE_SYSTEM)
             {
                 buffer.append(NAME_SYSTEM);
             }
-            if (scope == 2)
+            if (scope == Configuration.SCOPE_USER)
             {
                 buffer.append(NAME_USER);
             }
-            if (scope == 4)
+            if (scope == Configuration.SCOPE_TEMP)
             {
                 buffer.append(NAME_TEMP);
             }
@@ -413,11 +413,11 @@ namespace cytanor.config
             {
                 switch (scope)
                 {
-                    case 1:
+                    case Configuration.SCOPE_SYSTEM:
                         return cytanor.lib.util.PreferencesUtils.isSystemReadable(ConfigurationUtils.PREF_NODE_PATH);
-                    case 2:
+                    case Configuration.SCOPE_USER:
                         return cytanor.lib.util.PreferencesUtils.isUserReadable(ConfigurationUtils.PREF_NODE_PATH);
-                    case 4:
+                    case Configuration.SCOPE_TEMP:
                         return true;
                     default:
                         throw new java.lang.IllegalArgumentException(java.lang.String.valueOf(scope));
@@ -439,11 +439,11 @@ namespace cytanor.config
             {
                 switch (scope)
                 {
-                    case 1:
+                    case Configuration.SCOPE_SYSTEM:
                         return cytanor.lib.util.PreferencesUtils.isSystemWriteable(ConfigurationUtils.PREF_NODE_PATH);
-                    case 2:
+                    case Configuration.SCOPE_USER:
                         return cytanor.lib.util.PreferencesUtils.isUserWriteable(ConfigurationUtils.PREF_NODE_PATH);
-                    case 4:
+                    case Configuration.SCOPE_TEMP:
                         return true;
                     default:
                         throw new java.lang.IllegalArgumentException(java.lang.String.valueOf(scope));
