@@ -127,8 +127,7 @@ namespace cytanor.config
 		{
 			if (migrator == null)
 			{
-				string s = "null is not allowed as a migrator";
-				throw new IllegalArgumentException(s);
+				throw new IllegalArgumentException("null is not allowed as a migrator");
 			}
 			migrators.add(migrator);
 			// Configurations migrated before this migrator was added are run through it now, so
@@ -356,14 +355,12 @@ namespace cytanor.config
 			Configuration configuration = get(srcScope, srcName);
 			if (configuration == null)
 			{
-				string s = "trying to copy non-existent configuration";
-				throw new IllegalArgumentException(s);
+				throw new IllegalArgumentException("trying to copy non-existent configuration");
 			}
 			Configuration configuration2 = get(destScope, destName);
 			if (configuration2 != null)
 			{
-				string s2 = "trying to copy to already existing configuration";
-				throw new IllegalArgumentException(s2);
+				throw new IllegalArgumentException("trying to copy to already existing configuration");
 			}
 			// Events are suppressed while the copy is built so listeners see one copy event (type
 			// 5), not a create event followed by the property writes.
@@ -389,14 +386,12 @@ namespace cytanor.config
 		{
 			if (!isLegalName(name))
 			{
-				string s = new StringBuilder().append("illegal name: ").append(name).toString();
-				throw new IllegalArgumentException(s);
+				throw new IllegalArgumentException(new StringBuilder().append("illegal name: ").append(name).toString());
 			}
 			Configuration configuration = get(scope, name);
 			if (configuration != null)
 			{
-				string s2 = new StringBuilder().append("configuration already exists for scope ").append(scope).append(" and name ").append(name).toString();
-				throw new IllegalArgumentException(s2);
+				throw new IllegalArgumentException(new StringBuilder().append("configuration already exists for scope ").append(scope).append(" and name ").append(name).toString());
 			}
 			ConfigurationImpl config = createConfiguration(scope, name);
 			// Creation is logged on the common pool so creating does not wait on the event log.
@@ -753,8 +748,7 @@ namespace cytanor.config
 			// returns user then system configurations, and 7 returns all three.
 			if (scope <= 0 || scope > 7)
 			{
-				string s = new StringBuilder().append("illegal scope: ").append(scope).toString();
-				throw new IllegalArgumentException(s);
+				throw new IllegalArgumentException(new StringBuilder().append("illegal scope: ").append(scope).toString());
 			}
 			try
 			{
@@ -963,15 +957,13 @@ namespace cytanor.config
 		{
 			if (listener == null)
 			{
-				string s = "null is not allowed as a listener";
-				throw new IllegalArgumentException(s);
+				throw new IllegalArgumentException("null is not allowed as a listener");
 			}
 			// Adding the same listener twice throws, so each listener is notified only once per
 			// event.
 			if (listeners.contains(listener))
 			{
-				string s2 = "listener has already been added";
-				throw new IllegalArgumentException(s2);
+				throw new IllegalArgumentException("listener has already been added");
 			}
 			listeners.add(listener);
 		}
@@ -980,8 +972,7 @@ namespace cytanor.config
 		{
 			if (listener == null)
 			{
-				string s = "null can not be removed";
-				throw new IllegalArgumentException(s);
+				throw new IllegalArgumentException("null can not be removed");
 			}
 			listeners.remove(listener);
 		}

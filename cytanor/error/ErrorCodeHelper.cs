@@ -309,8 +309,7 @@ namespace cytanor.error
 				bool duplicate = errorCode2 != null;
 				if (duplicate)
 				{
-					string message = new StringBuilder().append("Duplicate code: ").append(errorCode.getErrorCodeNumber()).append(", ").append(((java.lang.Object)errorCode2).getClass()).append(", ").append(clazz).ToString();
-					throw new IllegalStateException(message);
+					throw new IllegalStateException(new StringBuilder().append("Duplicate code: ").append(errorCode.getErrorCodeNumber()).append(", ").append(((java.lang.Object)errorCode2).getClass()).append(", ").append(clazz).ToString());
 				}
 				i++;
 			}

@@ -114,8 +114,7 @@ namespace cytanor.id
         {
             if (id == null)
             {
-                string message = "GUID can not be null";
-                throw new java.lang.IllegalArgumentException(message);
+                throw new java.lang.IllegalArgumentException("GUID can not be null");
             }
             char[] charArray = java.lang.String.instancehelper_toCharArray(id);
             int length = charArray.Length;
@@ -126,8 +125,7 @@ namespace cytanor.id
                 {
                     if (num < 97 || num > 122)
                     {
-                        string message = new java.lang.StringBuilder().append("Invalid GUID: '").append(id).append("'").toString();
-                        throw new java.lang.IllegalArgumentException(message);
+                        throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("Invalid GUID: '").append(id).append("'").toString());
                     }
                 }
             }

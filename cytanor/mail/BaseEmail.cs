@@ -677,8 +677,7 @@ namespace cytanor.mail
 				// Null is rejected here. Callers check for null and empty arrays before calling.
 				if (mdsarr == null)
 				{
-					string message = "given array of attachments must not be null";
-					throw new java.lang.IllegalArgumentException(message);
+					throw new java.lang.IllegalArgumentException("given array of attachments must not be null");
 				}
 				int num = countInlined(mdsarr);
 				// The checks run in this order, so an empty array counts as NONE_INLINED, never as

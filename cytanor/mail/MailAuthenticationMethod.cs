@@ -109,8 +109,7 @@ namespace cytanor.mail
 			}
 			// An unknown id, e.g. 7, throws IllegalArgumentException with "7 is not a valid ID..."
 			// rather than falling back to NONE.
-			string message = new java.lang.StringBuilder().append(id).append(" is not a valid ID for a MailAuthenticationmethod!").toString();
-			throw new java.lang.IllegalArgumentException(message);
+			throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append(id).append(" is not a valid ID for a MailAuthenticationmethod!").toString());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -27,35 +27,29 @@ namespace cytanor.permissions
 		{
 			if (key == null)
 			{
-				string message = "category key must not be null";
-				throw new java.lang.IllegalArgumentException(message);
+				throw new java.lang.IllegalArgumentException("category key must not be null");
 			}
 			if (java.lang.String.instancehelper_isEmpty(java.lang.String.instancehelper_trim(key)))
 			{
-				string message2 = "category key must not be empty after trim";
-				throw new java.lang.IllegalArgumentException(message2);
+				throw new java.lang.IllegalArgumentException("category key must not be empty after trim");
 			}
 			// The key "default" belongs to DEFAULT and cannot be reused; this check needs the
 			// static default category to exist already.
 			if (key.Equals(PermissionCategory.defaultCategory.getKey()))
 			{
-				string message3 = "given key is reserved by DEFAULT category";
-				throw new java.lang.IllegalArgumentException(message3);
+				throw new java.lang.IllegalArgumentException("given key is reserved by DEFAULT category");
 			}
 			if (resourceBundleName == null)
 			{
-				string message4 = "resource bundle name must not be null";
-				throw new java.lang.IllegalArgumentException(message4);
+				throw new java.lang.IllegalArgumentException("resource bundle name must not be null");
 			}
 			if (java.lang.String.instancehelper_isEmpty(java.lang.String.instancehelper_trim(resourceBundleName)))
 			{
-				string message5 = "resource bundle name must not be empty after trim";
-				throw new java.lang.IllegalArgumentException(message5);
+				throw new java.lang.IllegalArgumentException("resource bundle name must not be empty after trim");
 			}
 			if (caller == null)
 			{
-				string message6 = "caller must not be null";
-				throw new java.lang.IllegalArgumentException(message6);
+				throw new java.lang.IllegalArgumentException("caller must not be null");
 			}
 			this.key = key;
 			this.sortId = sortId;
@@ -96,13 +90,11 @@ namespace cytanor.permissions
 		{
 			if (key == null)
 			{
-				string message = "category key must not be null";
-				throw new java.lang.IllegalArgumentException(message);
+				throw new java.lang.IllegalArgumentException("category key must not be null");
 			}
 			if (java.lang.String.instancehelper_isEmpty(java.lang.String.instancehelper_trim(key)))
 			{
-				string message2 = "category key must not be empty after trim";
-				throw new java.lang.IllegalArgumentException(message2);
+				throw new java.lang.IllegalArgumentException("category key must not be empty after trim");
 			}
 			this.key = key;
 			this.sortId = 10000;

@@ -158,8 +158,7 @@ namespace cytanor.usersandgroups
         {
             if (toCheck == null)
             {
-                string message = java.lang.String.format("%s must not be null", name);
-                throw new IllegalArgumentException(message);
+                throw new IllegalArgumentException(java.lang.String.format("%s must not be null", name));
             }
 
             // A collection that does not permit null elements may throw NullPointerException from
@@ -169,8 +168,7 @@ namespace cytanor.usersandgroups
             {
                 if (toCheck.contains(null))
                 {
-                    string message2 = java.lang.String.format("%s must not contain null", name);
-                    throw new IllegalArgumentException(message2);
+                    throw new IllegalArgumentException(java.lang.String.format("%s must not contain null", name));
                 }
             }
             catch (global::System.Exception record)

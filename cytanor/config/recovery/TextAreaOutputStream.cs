@@ -24,8 +24,7 @@ namespace cytanor.config.recovery
 			bool flag = maxlin < 1;
 			if (flag)
 			{
-				string output = new StringBuilder().append("TextAreaOutputStream maximum lines must be positive (value=").append(maxlin).append(")").toString();
-				throw new IllegalArgumentException(output);
+				throw new IllegalArgumentException(new StringBuilder().append("TextAreaOutputStream maximum lines must be positive (value=").append(maxlin).append(")").toString());
 			}
 			// Reused one-byte buffer for write(int); safe to share only because that method is
 			// synchronized.

@@ -160,8 +160,7 @@ namespace cytanor.config.structure
 				}
 			}
 			// A category with no icon from any source is an error rather than a missing image.
-			string message = "Icon not found for category :" + categoryKey;
-			throw new IllegalStateException(message);
+			throw new IllegalStateException("Icon not found for category :" + categoryKey);
 		}
 
 		public virtual List getPropertyGroups(string categoryKey)

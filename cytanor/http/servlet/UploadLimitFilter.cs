@@ -137,8 +137,7 @@ namespace cytanor.http.servlet
                 // example, a total of 2147483648 throws.
                 if (bytesRead > 2147483647L)
                 {
-                    string msg = "Exceeded maximum upload limit of 2GB";
-                    throw new java.io.IOException(msg);
+                    throw new java.io.IOException("Exceeded maximum upload limit of 2GB");
                 }
                 return num;
             }
@@ -156,8 +155,7 @@ namespace cytanor.http.servlet
                 long num = ++bytesRead;
                 if (num > 2147483647L)
                 {
-                    string msg = "Exceeded maximum upload limit of 2GB";
-                    throw new java.io.IOException(msg);
+                    throw new java.io.IOException("Exceeded maximum upload limit of 2GB");
                 }
                 return _wasInputStream.read();
             }

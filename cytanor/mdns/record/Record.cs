@@ -62,8 +62,7 @@ namespace cytanor.mdns.record
                 case Record.TYPE_A:
                     if (j != 4)
                     { 
-                        string e1 = "IPv4 address length != 4";
-                        throw new java.io.IOException(e1);
+                        throw new java.io.IOException("IPv4 address length != 4");
                     } 
                     else 
                     { 
@@ -74,8 +73,7 @@ namespace cytanor.mdns.record
                     // TYPE_TXT is 16, which is also the IPv6 address length being checked here.
                     if (j != Record.TYPE_TXT)
                     { 
-                        string e2 = "IPv6 address length != 16";
-                        throw new java.io.IOException(e2);
+                        throw new java.io.IOException("IPv6 address length != 16");
                     } 
                     else 
                     { 

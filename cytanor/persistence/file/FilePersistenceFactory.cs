@@ -59,8 +59,7 @@ namespace cytanor.persistence.@file
 			}
 			if (!FilePersistenceFactory.isWritableDirectory(path))
 			{
-				string text = new StringBuilder().append("app folder '").append(path).append("' could not be created").toString();
-				throw new IllegalStateException(text);
+				throw new IllegalStateException(new StringBuilder().append("app folder '").append(path).append("' could not be created").toString());
 			}
 			this.folder = path;
 			LogManager.getConfigLogger().status(new StringBuilder().append("Initializing persistence in folder ").append(this.folder).toString());
@@ -303,8 +302,7 @@ namespace cytanor.persistence.@file
 			bool flag13 = path == null;
 			if (flag13)
 			{
-				string text2 = "no usable directory found";
-				throw new IllegalStateException(text2);
+				throw new IllegalStateException("no usable directory found");
 			}
 			return path;
 		}
@@ -372,8 +370,7 @@ namespace cytanor.persistence.@file
 			bool flag = appName == null;
 			if (flag)
 			{
-				string text = "Core plugin is not set";
-				throw new IllegalStateException(text);
+				throw new IllegalStateException("Core plugin is not set");
 			}
 			string property;
 			string normalizeName;
@@ -387,8 +384,7 @@ namespace cytanor.persistence.@file
 				bool flag2 = num < 0;
 				if (flag2)
 				{
-					string text2 = new StringBuilder().append("The configuration name must be in the format scope/name, e.g. User/myConfig: ").append(recoveryConfiguration).toString();
-					throw new IllegalArgumentException(text2);
+					throw new IllegalArgumentException(new StringBuilder().append("The configuration name must be in the format scope/name, e.g. User/myConfig: ").append(recoveryConfiguration).toString());
 				}
 				string scope = String.instancehelper_substring(recoveryConfiguration, 0, num);
 				string name = String.instancehelper_substring(recoveryConfiguration, num + 1);

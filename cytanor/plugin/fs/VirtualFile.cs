@@ -81,8 +81,7 @@ namespace cytanor.plugin.fs
             // of returning null.
             if (this.content == null)
             {
-                string msg = "There is no content available for '" + this.name + "'";
-                throw new FileNotFoundException(msg);
+                throw new FileNotFoundException("There is no content available for '" + this.name + "'");
             }
             return this.content;
         }

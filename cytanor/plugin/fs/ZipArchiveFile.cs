@@ -27,8 +27,7 @@ namespace cytanor.plugin.fs
             // is reported as a missing "zip/entry" path.
             if (inputStream == null)
             {
-                string name = this.zipFile.getName() + "/" + this.entry.getName();
-                throw new FileNotFoundException(name);
+                throw new FileNotFoundException(this.zipFile.getName() + "/" + this.entry.getName());
             }
             FastBufferedInputStream stream = new FastBufferedInputStream(inputStream, 0x8000);
             return new ZipInputStream(stream);

@@ -58,8 +58,7 @@ namespace cytanor.shared.utils
             this.mode = mode;
             if (alpha < ((float)0) || alpha > ((float)1))
             {
-                string message = "alpha must be comprised between 0.0f and 1.0f";
-                throw new IllegalArgumentException(message);
+                throw new IllegalArgumentException("alpha must be comprised between 0.0f and 1.0f");
             }
 
             this.alpha = alpha;

@@ -37,8 +37,7 @@ namespace cytanor.shared.utils
             this.intervalMillis = unit.toMillis(interval);
             if (this.intervalMillis <= 0L)
             {
-                string str = new java.lang.StringBuilder().append("Interval mus be a positive value:").append(interval).toString();
-                throw new java.lang.IllegalArgumentException(str);
+                throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("Interval mus be a positive value:").append(interval).toString());
             }
             this.buckets = new int[precision];
             this.windowStart = FrequencyCounter.currentTime() - this.intervalMillis;

@@ -21,8 +21,7 @@ namespace cytanor.shared.utils
 			// references and break every cast below.
 			if (mm.size() > 0)
 			{
-				string s = "Initial map must be empty";
-				throw new IllegalArgumentException(s);
+				throw new IllegalArgumentException("Initial map must be empty");
 			}
 		}
 

@@ -256,8 +256,7 @@ namespace cytanor.thread.job
 			case 4:
 			case 5:
 			{
-				string text = new StringBuilder().append("State is ").append(this.state).toString();
-				throw new IllegalStateException(text);
+				throw new IllegalStateException(new StringBuilder().append("State is ").append(this.state).toString());
 			}
 			default:
 				break;
@@ -286,8 +285,7 @@ namespace cytanor.thread.job
 			case 1:
 			case 5:
 			{
-				string text = new StringBuilder().append("State is ").append(this.state).toString();
-				throw new IllegalStateException(text);
+				throw new IllegalStateException(new StringBuilder().append("State is ").append(this.state).toString());
 			}
 			case 2:
 				return;
@@ -331,8 +329,7 @@ namespace cytanor.thread.job
 			case 1:
 			case 5:
 			{
-				string text = new StringBuilder().append("State is ").append(this.state).toString();
-				throw new IllegalStateException(text);
+				throw new IllegalStateException(new StringBuilder().append("State is ").append(this.state).toString());
 			}
 			default:
 				return;
@@ -478,8 +475,7 @@ namespace cytanor.thread.job
 			StoppableCallable.CallableState callableState = this.state;
 			if (callableState != StoppableCallable.CallableState.stopped && callableState != StoppableCallable.CallableState.finished)
 			{
-				string text = new StringBuilder().append("You can only signal a 'Pausing Done' if was stopped or finished, but the state is ").append(this.state).toString();
-				throw new IllegalStateException(text);
+				throw new IllegalStateException(new StringBuilder().append("You can only signal a 'Pausing Done' if was stopped or finished, but the state is ").append(this.state).toString());
 			}
 			this.state = StoppableCallable.CallableState.notStarted;
 		}

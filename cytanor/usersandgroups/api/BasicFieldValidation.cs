@@ -25,8 +25,7 @@ namespace cytanor.usersandgroups.api
 		{
 			if (value == null)
 			{
-				string msg = UsersAndGroups.MSG.getMsg("fieldvalidation.null", new object[0]);
-				throw new FieldValidationException(msg);
+				throw new FieldValidationException(UsersAndGroups.MSG.getMsg("fieldvalidation.null", new object[0]));
 			}
 		}
 
@@ -47,8 +46,7 @@ namespace cytanor.usersandgroups.api
 		{
 			if (maxLength < 0)
 			{
-				string text = "max length must not be negative";
-				throw new java.lang.IllegalArgumentException(text);
+				throw new java.lang.IllegalArgumentException("max length must not be negative");
 			}
 			int num = java.lang.String.instancehelper_length(value);
 			if (num > maxLength)
@@ -76,8 +74,7 @@ namespace cytanor.usersandgroups.api
 		{
 			if ((double)value < 0.0)
 			{
-				string msg = UsersAndGroups.MSG.getMsg("fieldvalidation.negative", new object[0]);
-				throw new FieldValidationException(msg);
+				throw new FieldValidationException(UsersAndGroups.MSG.getMsg("fieldvalidation.negative", new object[0]));
 			}
 		}
 
@@ -95,8 +92,7 @@ namespace cytanor.usersandgroups.api
 		{
 			if (value < 0L)
 			{
-				string msg = UsersAndGroups.MSG.getMsg("fieldvalidation.negative", new object[0]);
-				throw new FieldValidationException(msg);
+				throw new FieldValidationException(UsersAndGroups.MSG.getMsg("fieldvalidation.negative", new object[0]));
 			}
 		}
 
@@ -114,8 +110,7 @@ namespace cytanor.usersandgroups.api
 		{
 			if (value < 0)
 			{
-				string msg = UsersAndGroups.MSG.getMsg("fieldvalidation.negative", new object[0]);
-				throw new FieldValidationException(msg);
+				throw new FieldValidationException(UsersAndGroups.MSG.getMsg("fieldvalidation.negative", new object[0]));
 			}
 		}
 
@@ -135,8 +130,7 @@ namespace cytanor.usersandgroups.api
 		{
 			if ((double)limit < 0.0)
 			{
-				string text = "limit must not be negative";
-				throw new java.lang.IllegalArgumentException(text);
+				throw new java.lang.IllegalArgumentException("limit must not be negative");
 			}
 			if ((double)value > (double)limit)
 			{
@@ -163,8 +157,7 @@ namespace cytanor.usersandgroups.api
 		{
 			if (value == 0)
 			{
-				string msg = UsersAndGroups.MSG.getMsg("fieldvalidation.zero", new object[0]);
-				throw new FieldValidationException(msg);
+				throw new FieldValidationException(UsersAndGroups.MSG.getMsg("fieldvalidation.zero", new object[0]));
 			}
 		}
 

@@ -67,8 +67,7 @@ namespace cytanor.usersandgroups.api
 					return (Class)type;
 				}
 			}
-			string exMsg = "Wrong generic type declaration";
-			throw new IllegalArgumentException(exMsg);
+			throw new IllegalArgumentException("Wrong generic type declaration");
 		}
 
 		[Signature("(TVALUE;)TVALUE;")]
@@ -82,8 +81,7 @@ namespace cytanor.usersandgroups.api
 			{
 				return value;
 			}
-			string exMsg = "You need to implement copyValue";
-			throw new IllegalArgumentException(exMsg);
+			throw new IllegalArgumentException("You need to implement copyValue");
 		}
 
 		[Signature("()TVALUE;")]
@@ -129,8 +127,7 @@ namespace cytanor.usersandgroups.api
 			}
 			if (text != null)
 			{
-				string exMsg = text;
-				throw new IllegalArgumentException(exMsg);
+				throw new IllegalArgumentException(text);
 			}
 			return key;
 		}
@@ -171,8 +168,7 @@ namespace cytanor.usersandgroups.api
 			// to a null key and threw "key must not be null", so it is not reached in practice.
 			if (searchTag == null)
 			{
-				string exMsg = "search tag must not be null";
-				throw new IllegalArgumentException(exMsg);
+				throw new IllegalArgumentException("search tag must not be null");
 			}
 		}
 

@@ -23,8 +23,7 @@ namespace cytanor.usersandgroups.api
 		{
 			if (directory == null)
 			{
-				string message = "directory must not be null";
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException("directory must not be null");
 			}
 			this.directory = directory;
 		}

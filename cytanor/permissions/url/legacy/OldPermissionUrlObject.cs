@@ -298,8 +298,7 @@ namespace cytanor.permissions.url.legacy
         {
             if (reportPattern == null)
             {
-                string message = "parameter Pattern: Could not be null.";
-                throw new java.lang.IllegalArgumentException(message);
+                throw new java.lang.IllegalArgumentException("parameter Pattern: Could not be null.");
             }
             if (!patternEntries.containsKey(reportPattern))
             {

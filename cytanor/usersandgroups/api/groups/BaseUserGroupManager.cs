@@ -75,18 +75,15 @@ namespace cytanor.usersandgroups.api.groups
             initLatch = new CountDownLatch(1);
             if (persistence == null)
             {
-                string text = "persistence must not be null";
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException("persistence must not be null");
             }
             if (searchEngine == null)
             {
-                string text2 = "search engine must not be null";
-                throw new IllegalArgumentException(text2);
+                throw new IllegalArgumentException("search engine must not be null");
             }
             if (authGroupMembersProvider == null)
             {
-                string text3 = "provider of auth group members must not be null";
-                throw new IllegalArgumentException(text3);
+                throw new IllegalArgumentException("provider of auth group members must not be null");
             }
             this.persistence = persistence;
             this.searchEngine = searchEngine;
@@ -108,8 +105,7 @@ namespace cytanor.usersandgroups.api.groups
             UsersAndGroups.throwIfNullOrContainsNull(groupTypes, "list \"groupTypes\"");
             if (groupTypes.isEmpty())
             {
-                string text = "there must be at least one group type";
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException("there must be at least one group type");
             }
             UsersAndGroups.throwIfNullOrContainsNull(groupFields, "list \"groupFields\"");
             UsersAndGroups.throwIfRegisteredFieldsHaveNonUniqueKeys(groupFields, ClassLiteral<UserGroupField>.Value);
@@ -129,16 +125,14 @@ namespace cytanor.usersandgroups.api.groups
                 if (!missingTypes.isEmpty())
                 {
                     string typeNames = (string)((Collection)missingTypes).stream().map(new GroupTypeNameGetter()).reduce(new CommaJoiner()).get();
-                    string text2 = new StringBuilder().append("given group types must contain all types of predefined groups, non-included types: ").append(typeNames).toString();
-                    throw new IllegalArgumentException(text2);
+                    throw new IllegalArgumentException(new StringBuilder().append("given group types must contain all types of predefined groups, non-included types: ").append(typeNames).toString());
                 }
                 // Duplicates are found by comparing the list size with the distinct key count.
                 // Example: three predefined groups with two distinct keys give 3 != 2.
                 if (predefinedGroups.size() != ((Collection)predefinedGroups).stream().map(new PredefinedGroupKeyGetter()).distinct().count())
                 {
                     List groupKeys = (List)((Collection)predefinedGroups).stream().map(new PredefinedGroupKeyTextGetter()).collect(Collectors.toList());
-                    string text3 = new StringBuilder().append("given list of predefined groups must not contain duplicates: ").append((object)groupKeys).toString();
-                    throw new IllegalArgumentException(text3);
+                    throw new IllegalArgumentException(new StringBuilder().append("given list of predefined groups must not contain duplicates: ").append((object)groupKeys).toString());
                 }
             }
             try
@@ -148,8 +142,7 @@ namespace cytanor.usersandgroups.api.groups
                 // after the list checks have already run.
                 if (groupTypeDefs != null)
                 {
-                    string text4 = "user group manager is already initialized";
-                    throw new IllegalStateException(text4);
+                    throw new IllegalStateException("user group manager is already initialized");
                 }
                 HashMap hashMap = new HashMap();
                 ((Iterable)groupTypes).forEach(new TypeDefRegistrar(hashMap));
@@ -181,8 +174,7 @@ namespace cytanor.usersandgroups.api.groups
         {
             if (level.intValue() > maxTreeLevel)
             {
-                string text = (string)messageFactory.apply(new StringBuilder().append("its type definition limits levels in tree structure to ").append(maxTreeLevel).toString());
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException((string)messageFactory.apply(new StringBuilder().append("its type definition limits levels in tree structure to ").append(maxTreeLevel).toString()));
             }
         }
 
@@ -223,15 +215,13 @@ namespace cytanor.usersandgroups.api.groups
                     parentID,
                     parentType.getName()
                 });
-                string text2 = (string)messageFactory.apply(arg);
-                throw new IllegalArgumentException(text2);
+                throw new IllegalArgumentException((string)messageFactory.apply(arg));
             }
             int maxTreeLevel = typeDef.getMaxTreeLevel();
             // A max tree level of 1 means groups of this type may never have a parent.
             if (maxTreeLevel == 1)
             {
-                string text3 = (string)messageFactory.apply("its type definition imposes flat structure");
-                throw new IllegalArgumentException(text3);
+                throw new IllegalArgumentException((string)messageFactory.apply("its type definition imposes flat structure"));
             }
             Consumer levelChecker = new TreeLevelChecker(maxTreeLevel, messageFactory);
             // The new position of the group is parent level plus one, and the deepest node below
@@ -348,8 +338,7 @@ namespace cytanor.usersandgroups.api.groups
             GroupTypeDef groupTypeDef = (GroupTypeDef)groupTypeDefs.get(groupType.getName());
             if (groupTypeDef == null)
             {
-                string text = new StringBuilder().append("unsupported group type: ").append(groupType.getName()).toString();
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException(new StringBuilder().append("unsupported group type: ").append(groupType.getName()).toString());
             }
             return groupTypeDef;
         }
@@ -437,8 +426,7 @@ namespace cytanor.usersandgroups.api.groups
             // parent and would not see it.
             if (parentID.equals(group.getID()))
             {
-                string text = (string)messageFactory.apply("it would lead to cycle");
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException((string)messageFactory.apply("it would lead to cycle"));
             }
             // The walk goes up from the new parent. Reaching the moved group (or any ID seen
             // twice) means the new link would close a loop.
@@ -452,8 +440,7 @@ namespace cytanor.usersandgroups.api.groups
                 GUID ancestorID = ancestor.getParentID();
                 if (visitedIDs.contains(ancestorID))
                 {
-                    string text2 = (string)messageFactory.apply("it would lead to cycle");
-                    throw new IllegalArgumentException(text2);
+                    throw new IllegalArgumentException((string)messageFactory.apply("it would lead to cycle"));
                 }
                 visitedIDs.add(ancestorID);
                 ancestor = (UserGroupInfo)cache.get(ancestorID);
@@ -508,8 +495,7 @@ namespace cytanor.usersandgroups.api.groups
         {
             if (obj == null)
             {
-                string text = new StringBuilder().append(name).append(" must not be null").toString();
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException(new StringBuilder().append(name).append(" must not be null").toString());
             }
         }
 
@@ -1028,8 +1014,7 @@ namespace cytanor.usersandgroups.api.groups
         {
             if (membershipTypes == null)
             {
-                string text = "membership types must not be null";
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException("membership types must not be null");
             }
             HashMap hashMap = new HashMap();
             hashMap.put(userAccountID, new HashSet((Collection)Arrays.asList((object[])membershipTypes)));
@@ -1321,8 +1306,7 @@ namespace cytanor.usersandgroups.api.groups
         {
             if (membershipTypes == null)
             {
-                string text = "membership types must not be null";
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException("membership types must not be null");
             }
             HashMap hashMap = new HashMap();
             hashMap.put(userAccountID, new HashSet((Collection)Arrays.asList((object[])membershipTypes)));
@@ -1604,8 +1588,7 @@ namespace cytanor.usersandgroups.api.groups
             // need not be unique.
             if (groupTypeDef.allowsNonUniqueNames())
             {
-                string text = "this method does not work with groups of types that allow nonUnique names";
-                throw new UnsupportedOperationException(text);
+                throw new UnsupportedOperationException("this method does not work with groups of types that allow nonUnique names");
             }
             awaitInitialization();
             try
@@ -1665,24 +1648,20 @@ namespace cytanor.usersandgroups.api.groups
         {
             if (phrase == null)
             {
-                string text = "phrase must not be null";
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException("phrase must not be null");
             }
             if (additionalExpressions == null)
             {
-                string text2 = "list of additional expressions must not be null";
-                throw new IllegalArgumentException(text2);
+                throw new IllegalArgumentException("list of additional expressions must not be null");
             }
             if (boostingExpressions == null)
             {
-                string text3 = "list of boosting expressions must not be null";
-                throw new IllegalArgumentException(text3);
+                throw new IllegalArgumentException("list of boosting expressions must not be null");
             }
             // Zero or negative result limits are rejected before waiting for initialization.
             if (maxResults <= 0)
             {
-                string text4 = "max number of search result entries must be greater than zero";
-                throw new IllegalArgumentException(text4);
+                throw new IllegalArgumentException("max number of search result entries must be greater than zero");
             }
             awaitInitialization();
             try

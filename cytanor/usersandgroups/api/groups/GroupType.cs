@@ -77,8 +77,7 @@ namespace cytanor.usersandgroups.api.groups
             // leading or trailing spaces stay part of it.
             if (name == null || name.Trim().Length == 0)
             {
-                string message = "name must not be null or empty after trim";
-                throw new java.lang.IllegalArgumentException(message);
+                throw new java.lang.IllegalArgumentException("name must not be null or empty after trim");
             }
             // The limit applies to the untrimmed input, so surrounding spaces count towards the
             // 100 characters.

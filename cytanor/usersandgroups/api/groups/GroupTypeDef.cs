@@ -28,30 +28,25 @@ namespace cytanor.usersandgroups.api.groups
 		public GroupTypeDef(int priority, GroupType groupType, java.util.Set membershipTypes, MemberToTypeCardinality cardinality, params GroupTypeDef.GroupTypeRestrictions[] restrictions) {
             if (groupType == null)
             {
-                string message = "group type must not be null";
-                throw new java.lang.IllegalArgumentException(message);
+                throw new java.lang.IllegalArgumentException("group type must not be null");
             }
             if (membershipTypes == null)
             {
-                string message = "set of membership types must not be null";
-                throw new java.lang.IllegalArgumentException(message);
+                throw new java.lang.IllegalArgumentException("set of membership types must not be null");
             }
             // Null members are refused up front because the set is copied into a HashSet and later
             // queried by members.
             if (membershipTypes.contains(null))
             {
-                string message = "set of membership types must not contain null";
-                throw new java.lang.IllegalArgumentException(message);
+                throw new java.lang.IllegalArgumentException("set of membership types must not contain null");
             }
             if (cardinality == null)
             {
-                string message = "cardinality must not be null";
-                throw new java.lang.IllegalArgumentException(message);
+                throw new java.lang.IllegalArgumentException("cardinality must not be null");
             }
             if (restrictions == null)
             {
-                string message = "restrictions must not be null";
-                throw new java.lang.IllegalArgumentException(message);
+                throw new java.lang.IllegalArgumentException("restrictions must not be null");
             }
             // Cardinality Zero means no members at all, so any declared membership type would
             // contradict it.

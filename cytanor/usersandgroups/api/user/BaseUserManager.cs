@@ -65,8 +65,7 @@ namespace cytanor.usersandgroups.api.user
             catch (System.Exception)
             {
             }
-            string msg = UsersAndGroups.MSG.getMsg("error.alreadyAssignedLoginSettings", new object[] { text, loginSettings.getDisplayName() });
-            throw new java.lang.IllegalArgumentException(msg);
+            throw new java.lang.IllegalArgumentException(UsersAndGroups.MSG.getMsg("error.alreadyAssignedLoginSettings", new object[] { text, loginSettings.getDisplayName() }));
         }
 
         private void setAccountActive(cytanor.id.GUID guid, bool active)
@@ -133,8 +132,7 @@ namespace cytanor.usersandgroups.api.user
         {
             if (userAccount == null)
             {
-                string msg = UsersAndGroups.MSG.getMsg("error.accountDoesNotExist", new object[] { guid });
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException(UsersAndGroups.MSG.getMsg("error.accountDoesNotExist", new object[] { guid }));
             }
         }
 
@@ -209,8 +207,7 @@ namespace cytanor.usersandgroups.api.user
         {
             if (obj == null)
             {
-                string msg = new java.lang.StringBuilder().append(name).append(" must not be null").toString();
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append(name).append(" must not be null").toString());
             }
         }
 
@@ -271,8 +268,7 @@ namespace cytanor.usersandgroups.api.user
         {
             if (UserManager.PRIVILEGED_ACCOUNT_ID.equals((object)guid))
             {
-                string msg = "operation is not allowed in case of ID which is reserved for privileged background processing";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("operation is not allowed in case of ID which is reserved for privileged background processing");
             }
         }
 
@@ -413,8 +409,7 @@ namespace cytanor.usersandgroups.api.user
             throwIfPrivilegedID(accountID);
             if (userData == null)
             {
-                string msg = "user data must not be null";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("user data must not be null");
             }
             cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
             UserAccount userAccount;
@@ -485,13 +480,11 @@ namespace cytanor.usersandgroups.api.user
             searchEngineInitLatch = new java.util.concurrent.CountDownLatch(1);
             if (persistence == null)
             {
-                string msg = "persistence must not be null";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("persistence must not be null");
             }
             if (searchEngine == null)
             {
-                string msg2 = "search engine must not be null";
-                throw new java.lang.IllegalArgumentException(msg2);
+                throw new java.lang.IllegalArgumentException("search engine must not be null");
             }
             cachedPersistence = new cytanor.usersandgroups.api.user.persistence.UserPersistenceWithCache(persistence);
             this.persistence = persistence;
@@ -508,15 +501,13 @@ namespace cytanor.usersandgroups.api.user
         {
             if (fields == null)
             {
-                string msg = "list of fields must not be null";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("list of fields must not be null");
             }
             UsersAndGroups.throwIfRegisteredFieldsHaveNonUniqueKeys(fields, ikvm.@internal.ClassLiteral<UserField>.Value);
             UsersAndGroups.throwIfKeysOfRegisteredFieldsCollideWithReservedKeys(reservedFieldKeys, fields, ikvm.@internal.ClassLiteral<UserField>.Value);
             if (registeredFields != null)
             {
-                string msg2 = "user manager is already initialized";
-                throw new java.lang.IllegalStateException(msg2);
+                throw new java.lang.IllegalStateException("user manager is already initialized");
             }
             registeredFields = java.util.Collections.unmodifiableList(new java.util.ArrayList((java.util.Collection)fields));
             cachedPersistence.init(registeredFields);
@@ -535,13 +526,11 @@ namespace cytanor.usersandgroups.api.user
         {
             if (accountType == null)
             {
-                string msg = "account type must not be null";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("account type must not be null");
             }
             if (userData == null)
             {
-                string msg2 = "user data must not be null";
-                throw new java.lang.IllegalArgumentException(msg2);
+                throw new java.lang.IllegalArgumentException("user data must not be null");
             }
             userData = userData.copyWithSpecifiedFieldsOnly(registeredFields, true);
             cytanor.id.GUID iD = (!UserAccountType.Administrator.equals((object)accountType)) ? cytanor.id.GUID.generateNew() : UserManager.MASTER_ACCOUNT_ID;
@@ -724,8 +713,7 @@ namespace cytanor.usersandgroups.api.user
         {
             if (UserManager.MASTER_ACCOUNT_ID.equals((object)accountID))
             {
-                string msg = "Master Account can not be deactivated.";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("Master Account can not be deactivated.");
             }
             setAccountActive(accountID, false);
         }
@@ -736,8 +724,7 @@ namespace cytanor.usersandgroups.api.user
             throwIfPrivilegedID(accountID);
             if (key == null)
             {
-                string msg = "key must not be null";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("key must not be null");
             }
             cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
             try
@@ -762,13 +749,11 @@ namespace cytanor.usersandgroups.api.user
             throwIfPrivilegedID(accountID);
             if (key == null)
             {
-                string msg = "key must not be null";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("key must not be null");
             }
             if (@in == null)
             {
-                string msg2 = "input stream must not be null";
-                throw new java.lang.IllegalArgumentException(msg2);
+                throw new java.lang.IllegalArgumentException("input stream must not be null");
             }
             UserAccount userAccount = getUserAccount(accountID);
             throwIfAccountMissing(userAccount, accountID);
@@ -804,8 +789,7 @@ namespace cytanor.usersandgroups.api.user
             throwIfPrivilegedID(accountID);
             if (key == null)
             {
-                string msg = "key must not be null";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("key must not be null");
             }
             UserAccount userAccount = getUserAccount(accountID);
             if (userAccount == null)
@@ -879,23 +863,19 @@ namespace cytanor.usersandgroups.api.user
         {
             if (phrase == null)
             {
-                string msg = "phrase must not be null";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("phrase must not be null");
             }
             if (additionalExpressions == null)
             {
-                string msg2 = "list of additional expressions must not be null";
-                throw new java.lang.IllegalArgumentException(msg2);
+                throw new java.lang.IllegalArgumentException("list of additional expressions must not be null");
             }
             if (boostingExpressions == null)
             {
-                string msg3 = "list of boosting expressions must not be null";
-                throw new java.lang.IllegalArgumentException(msg3);
+                throw new java.lang.IllegalArgumentException("list of boosting expressions must not be null");
             }
             if (maxResults <= 0)
             {
-                string msg4 = "max number of search result entries must be greater than zero";
-                throw new java.lang.IllegalArgumentException(msg4);
+                throw new java.lang.IllegalArgumentException("max number of search result entries must be greater than zero");
             }
             return getInitializedSearchEngine().search(phrase, additionalExpressions, boostingExpressions, maxResults, searchID);
         }
@@ -1061,13 +1041,11 @@ namespace cytanor.usersandgroups.api.user
         {
             if (authGroupName == null)
             {
-                string msg = "group name must not be null";
-                throw new java.lang.IllegalArgumentException(msg);
+                throw new java.lang.IllegalArgumentException("group name must not be null");
             }
             if (java.lang.String.instancehelper_isEmpty(java.lang.String.instancehelper_trim(authGroupName)))
             {
-                string msg2 = "group name must not be empty after trim";
-                throw new java.lang.IllegalArgumentException(msg2);
+                throw new java.lang.IllegalArgumentException("group name must not be empty after trim");
             }
             return getInitializedSearchEngine().findAuthGroupMembers(authGroupName);
         }

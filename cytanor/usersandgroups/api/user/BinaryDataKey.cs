@@ -24,14 +24,12 @@ namespace cytanor.usersandgroups.api.user
             var up2 = updateLastModified ? 1 : 0;
             if (key == null)
             {
-                string text = "key must not be null";
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException("key must not be null");
             }
 
             if (String.instancehelper_isEmpty(String.instancehelper_trim(key)))
             {
-                string text2 = "key must not be empty after trim";
-                throw new IllegalArgumentException(text2);
+                throw new IllegalArgumentException("key must not be empty after trim");
             }
 
             // Lower-casing here means "Avatar" and "avatar" give equal keys and the same hash. The

@@ -56,14 +56,12 @@ namespace cytanor.usersandgroups.api.user
             // untrimmed, so " bob" and "bob" stay different logins.
             if (loginID == null)
             {
-                string text = "login ID must not be null";
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException("login ID must not be null");
             }
 
             if (String.instancehelper_isEmpty(String.instancehelper_trim(loginID)))
             {
-                string text2 = "login ID must not be empty after trim";
-                throw new IllegalArgumentException(text2);
+                throw new IllegalArgumentException("login ID must not be empty after trim");
             }
         }
 
@@ -73,14 +71,12 @@ namespace cytanor.usersandgroups.api.user
         {
             if (loginSource == null)
             {
-                string text = "login source must not be null";
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException("login source must not be null");
             }
 
             if (String.instancehelper_isEmpty(String.instancehelper_trim(loginSource)))
             {
-                string text2 = "login source must not be empty after trim";
-                throw new IllegalArgumentException(text2);
+                throw new IllegalArgumentException("login source must not be empty after trim");
             }
         }
 

@@ -27,14 +27,12 @@ namespace cytanor.usersandgroups.api.user
         {
             if (userName == null)
             {
-                string text = "user name must not be null";
-                throw new IllegalArgumentException(text);
+                throw new IllegalArgumentException("user name must not be null");
             }
 
             if (String.instancehelper_isEmpty(String.instancehelper_trim(userName)))
             {
-                string text2 = "user name must not be empty after trim";
-                throw new IllegalArgumentException(text2);
+                throw new IllegalArgumentException("user name must not be empty after trim");
             }
         }
 

@@ -90,8 +90,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			GroupTypeDef groupTypeDef = (GroupTypeDef)groupTypeDefs.get(str);
 			if (groupTypeDef == null)
 			{
-				string message = String.format("group with ID %s has unsupported type: %s", new object[2] { guid, str });
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException(String.format("group with ID %s has unsupported type: %s", new object[2] { guid, str }));
 			}
 			return groupTypeDef;
 		}
@@ -173,23 +172,19 @@ namespace cytanor.usersandgroups.api.groups.persistence
 		{
 			if (groupTypes == null)
 			{
-				string message = "group types must not be null";
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException("group types must not be null");
 			}
 			if (groupTypes.isEmpty())
 			{
-				string message2 = "there must be at least one group type";
-				throw new IllegalArgumentException(message2);
+				throw new IllegalArgumentException("there must be at least one group type");
 			}
 			if (associationMap == null)
 			{
-				string message3 = "association map must not be null";
-				throw new IllegalArgumentException(message3);
+				throw new IllegalArgumentException("association map must not be null");
 			}
 			if (groupTypeDefs != null)
 			{
-				string message4 = "persistence is already initialized";
-				throw new IllegalStateException(message4);
+				throw new IllegalStateException("persistence is already initialized");
 			}
 			groupTypeDefs = new HashMap();
 			Iterator iterator = groupTypes.iterator();
@@ -208,8 +203,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			GroupTypeDef groupTypeDef = (GroupTypeDef)groupTypeDefs.get(groupType.getName());
 			if (groupTypeDef == null)
 			{
-				string message = "unsupported group type: " + groupType.getName();
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException("unsupported group type: " + groupType.getName());
 			}
 			// A new group always starts active, with no members and no permissions.
 			bool active = true;

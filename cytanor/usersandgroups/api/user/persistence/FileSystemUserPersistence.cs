@@ -320,13 +320,11 @@ namespace cytanor.usersandgroups.api.user.persistence
 		{
 			if (userFields == null)
 			{
-				string message = "list of fields must not be null";
-				throw new java.lang.IllegalArgumentException(message);
+				throw new java.lang.IllegalArgumentException("list of fields must not be null");
 			}
 			if (this.userFields != null)
 			{
-				string message2 = "list of fields is already set";
-				throw new java.lang.IllegalStateException(message2);
+				throw new java.lang.IllegalStateException("list of fields is already set");
 			}
 			this.userFields = userFields;
 		}

@@ -89,13 +89,11 @@ namespace cytanor.usersandgroups.api.user.search
             // IllegalArgumentException, not NullPointerException.
             if (persistence == null)
             {
-                string str = "persistence must not be null";
-                throw new IllegalArgumentException(str);
+                throw new IllegalArgumentException("persistence must not be null");
             }
             else if (userFields == null)
             {
-                string str = "list of fields must not be null";
-                throw new IllegalArgumentException(str);
+                throw new IllegalArgumentException("list of fields must not be null");
             }
             else
             {

@@ -81,8 +81,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			// Null and whitespace-only names are rejected before the length check.
 			if (value == null || java.lang.String.instancehelper_isEmpty(java.lang.String.instancehelper_trim((string)value)))
 			{
-				string text = UsersAndGroups.MSG.getMsg("usersandgroupsmanager.validation.namenotset", new object[0]);
-				throw new ClientMessageException(text);
+				throw new ClientMessageException(UsersAndGroups.MSG.getMsg("usersandgroupsmanager.validation.namenotset", new object[0]));
 			}
 			// The length limit is 100. Any failure of this check is rethrown as a client message
 			// carrying the same text.
@@ -92,8 +91,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			}
 			catch (Exception ex)
 			{
-				string message = java.lang.Throwable.instancehelper_getMessage(ex);
-				throw new ClientMessageException(message);
+				throw new ClientMessageException(java.lang.Throwable.instancehelper_getMessage(ex));
 			}
 		}
 

@@ -29,8 +29,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			// the length check.
 			if (value == null || java.lang.String.instancehelper_isEmpty(java.lang.String.instancehelper_trim((string)value)))
 			{
-				string msg = UsersAndGroups.MSG.getMsg("usersandgroupsmanager.validation.namenotset", new object[0]);
-				throw new ClientMessageException(msg);
+				throw new ClientMessageException(UsersAndGroups.MSG.getMsg("usersandgroupsmanager.validation.namenotset", new object[0]));
 			}
 			try
 			{
@@ -40,8 +39,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			}
 			catch (global::System.Exception e)
 			{
-				string message = java.lang.Throwable.instancehelper_getMessage(e);
-				throw new ClientMessageException(message);
+				throw new ClientMessageException(java.lang.Throwable.instancehelper_getMessage(e));
 			}
 		}
 

@@ -119,8 +119,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			catch (global::System.Exception value2)
 			{
 				global::System.Exception ex2 = ByteCodeHelper.MapException<global::System.Exception>(value2, ByteCodeHelper.MapFlags.None);
-				string message = Throwable.instancehelper_getMessage(ex2);
-				throw new ClientMessageException(message);
+				throw new ClientMessageException(Throwable.instancehelper_getMessage(ex2));
 			}
 		}
 
