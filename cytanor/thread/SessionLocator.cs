@@ -108,26 +108,25 @@ namespace cytanor.thread
         [global::IKVM.Attributes.Throws(new string[] { "java.lang.Exception" })]
         public static global::cytanor.thread.RunnableSession getViaReflektion(global::java.lang.Thread thread)
         {
-            global::java.lang.reflect.Method method_0 = global::ikvm.@internal.ClassLiteral<global::java.lang.ThreadLocal>.Value.getDeclaredMethod("getMap", new global::java.lang.Class[] { global::ikvm.@internal.ClassLiteral<global::java.lang.Thread>.Value }, getCallerID());
-            ((global::java.lang.reflect.AccessibleObject)method_0).setAccessible(true);
+            global::java.lang.reflect.Method getMapMethod = global::ikvm.@internal.ClassLiteral<global::java.lang.ThreadLocal>.Value.getDeclaredMethod("getMap", new global::java.lang.Class[] { global::ikvm.@internal.ClassLiteral<global::java.lang.Thread>.Value }, getCallerID());
+            getMapMethod.setAccessible(true);
             // A null map means the target thread has never set any thread-local. In that case the
             // result is null.
-            object object_0 = (object)method_0.invoke((object)instance.sessions, new object[] { thread }, getCallerID());
-            if (object_0 != null)
+            object threadLocalMap = getMapMethod.invoke(instance.sessions, new object[] { thread }, getCallerID());
+            if (threadLocalMap != null)
             {
-                global::java.lang.reflect.Method method_1 = global::java.lang.Object.instancehelper_getClass((object)object_0).getDeclaredMethod("getEntry", new global::java.lang.Class[] { global::ikvm.@internal.ClassLiteral<global::java.lang.ThreadLocal>.Value }, getCallerID());
-                ((global::java.lang.reflect.AccessibleObject)method_1).setAccessible(true);
-                object object_1 = (object)method_1.invoke(object_0, new object[] { (object)instance.sessions }, getCallerID());
+                global::java.lang.reflect.Method getEntryMethod = global::java.lang.Object.instancehelper_getClass(threadLocalMap).getDeclaredMethod("getEntry", new global::java.lang.Class[] { global::ikvm.@internal.ClassLiteral<global::java.lang.ThreadLocal>.Value }, getCallerID());
+                getEntryMethod.setAccessible(true);
+                object entry = getEntryMethod.invoke(threadLocalMap, new object[] { instance.sessions }, getCallerID());
                 // A null entry means the target thread holds no session in this ThreadLocal.
-                if (object_1 != null)
+                if (entry != null)
                 {
-                    global::java.lang.reflect.Field field_0 = global::java.lang.Object.instancehelper_getClass((object)object_1).getDeclaredField("value", getCallerID());
-                    ((global::java.lang.reflect.AccessibleObject)field_0).setAccessible(true);
-                    object object_2 = (object)field_0.get(object_1, getCallerID());
-                    return (global::cytanor.thread.RunnableSession)object_2;
+                    global::java.lang.reflect.Field valueField = global::java.lang.Object.instancehelper_getClass(entry).getDeclaredField("value", getCallerID());
+                    valueField.setAccessible(true);
+                    return (global::cytanor.thread.RunnableSession)valueField.get(entry, getCallerID());
                 }
             }
-            return (global::cytanor.thread.RunnableSession)null;
+            return null;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
