@@ -190,7 +190,7 @@ namespace cytanor.authentication
 			100,
 			139
 		})]
-		private static void handleStayLoggedIn(RemoteLoginProcessor rlp, HttpServletRequest hsr1, HttpServletResponse hsr2)
+		private static void handleStayLoggedIn(RemoteLoginProcessor rlp, HttpServletRequest request, HttpServletResponse response)
 		{
 			AuthenticationDescription authenticationDescription = rlp.getAuthenticationDescription();
 			// The description's name is preferred; the login source is used only when the
@@ -199,7 +199,7 @@ namespace cytanor.authentication
 			// With no name there is no key for the cookie, so none is set.
 			if (name != null)
 			{
-				StayLoggedInHandler.handleCookie(name, hsr1, hsr2, true);
+				StayLoggedInHandler.handleCookie(name, request, response, true);
 			}
 		}
 

@@ -18,6 +18,6 @@ namespace cytanor.http
 		void destroy();
 
 		[global::IKVM.Attributes.Throws(new string[] { "javax.servlet.ServletException", "java.io.IOException" })]
-		void service(global::javax.servlet.http.HttpServletRequest hsr1, global::javax.servlet.http.HttpServletResponse hsr2);
+		void service(global::javax.servlet.http.HttpServletRequest request, global::javax.servlet.http.HttpServletResponse response);
 	}
 }

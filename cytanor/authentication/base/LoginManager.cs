@@ -59,28 +59,28 @@ namespace cytanor.authentication.@base
 			LoginManager.initUserAccount(request.getSession());
 		}
 
-		private static GUID resolveUserAccountID(LoginProcessor lp, HttpServletRequest hsr1, HttpServletResponse hsr2)
+		private static GUID resolveUserAccountID(LoginProcessor lp, HttpServletRequest request, HttpServletResponse response)
 		{
-			return lp.getUserAccountID(new LoginManager.LoginFinishedTask(lp, hsr1, hsr2));
+			return lp.getUserAccountID(new LoginManager.LoginFinishedTask(lp, request, response));
 		}
 
-		private static bool handleNtlmRequest(string str, HttpServletRequest hsr1, HttpServletResponse hsr2)
+		private static bool handleNtlmRequest(string str, HttpServletRequest request, HttpServletResponse response)
 		{
 			// Only an empty POST carrying an NTLM header is treated as a renewed handshake; every
 			// other request falls through and returns true, letting the request continue.
-			if (str != null && str.StartsWith("NTLM ", StringComparison.Ordinal) && "POST".Equals(hsr1.getMethod()) && hsr1.getContentLength() == 0)
+			if (str != null && str.StartsWith("NTLM ", StringComparison.Ordinal) && "POST".Equals(request.getMethod()) && request.getContentLength() == 0)
 			{
-				Iterator enumerator = LoginManager.getAuthenticationDescriptions(hsr1).iterator();
+				Iterator enumerator = LoginManager.getAuthenticationDescriptions(request).iterator();
 				while (enumerator.hasNext())
 				{
 					AuthenticationDescription authenticationDescription = (AuthenticationDescription)enumerator.next();
 					try
 					{
 						AuthenticationProvider provider = authenticationDescription.getProvider();
-						LoginProcessor loginProcessor = provider.createLoginProcessor(authenticationDescription, str, hsr1, true);
+						LoginProcessor loginProcessor = provider.createLoginProcessor(authenticationDescription, str, request, true);
 						if (loginProcessor is RemoteLoginProcessor)
 						{
-							return ((RemoteLoginProcessor)loginProcessor).transferClientLoginData(hsr1, hsr2);
+							return ((RemoteLoginProcessor)loginProcessor).transferClientLoginData(request, response);
 						}
 					}
 					catch (Exception)
@@ -276,9 +276,9 @@ namespace cytanor.authentication.@base
 			LoginManager.providers = Collections.unmodifiableList(list6);
 		}
 
-		private static bool checkLogin(LoginProcessor lp, HttpServletRequest hsr1, HttpServletResponse hsr2)
+		private static bool checkLogin(LoginProcessor lp, HttpServletRequest request, HttpServletResponse response)
 		{
-			GUID guid = LoginManager.resolveUserAccountID(lp, hsr1, hsr2);
+			GUID guid = LoginManager.resolveUserAccountID(lp, request, response);
 			if (guid != null)
 			{
 				LoginProcessor.setCurrent(lp);
@@ -307,16 +307,16 @@ namespace cytanor.authentication.@base
 			}
 		}
 
-		private static bool performLogin(LoginProcessor lp, HttpServletRequest hsr1, HttpServletResponse hsr2)
+		private static bool performLogin(LoginProcessor lp, HttpServletRequest request, HttpServletResponse response)
 		{
-			HttpSession session = hsr1.getSession(false);
+			HttpSession session = request.getSession(false);
 			if (session != null)
 			{
 				session.removeAttribute(LOGOUT_INFO);
 			}
 			// Runs first so a processor holding an earlier login is accepted without a new
 			// challenge; a missing login ID after it means the client still has to authenticate.
-			LoginManager.checkLogin(lp, hsr1, hsr2);
+			LoginManager.checkLogin(lp, request, response);
 			if (lp.getLoginID() == null)
 			{
 				// Reference comparison against the interned literal: only a processor whose login
@@ -328,18 +328,18 @@ namespace cytanor.authentication.@base
 				}
 				if (lp is RemoteLoginProcessor)
 				{
-					((RemoteLoginProcessor)lp).requestLoginData(hsr1, hsr2);
+					((RemoteLoginProcessor)lp).requestLoginData(request, response);
 					return false;
 				}
-				hsr2.setStatus(403);
+				response.setStatus(403);
 				// Only reached when no login ID was produced and the processor cannot ask the
 				// client for credentials, so the 403 points at the login settings and names the
 				// processor class.
 				HttpFailedException ex = new HttpFailedException(403, "Authentication unsuccessful. There seems to be an error in the login settings: " + java.lang.Object.instancehelper_getClass(lp).getName());
-				ServletErrorHandler.sendErrorPage(hsr1, hsr2, ex);
+				ServletErrorHandler.sendErrorPage(request, response, ex);
 				return false;
 			}
-			LoginManager.setLoginProcessor(hsr1, lp);
+			LoginManager.setLoginProcessor(request, lp);
 			return true;
 		}
 
@@ -412,12 +412,12 @@ namespace cytanor.authentication.@base
 			return loginProcessor;
 		}
 
-		private static void loginFinished(LoginProcessor lp, HttpServletRequest hsr1, HttpServletResponse hsr2)
+		private static void loginFinished(LoginProcessor lp, HttpServletRequest request, HttpServletResponse response)
 		{
 			AuthenticationDescription authenticationDescription = lp.getAuthenticationDescription();
 			if (authenticationDescription != null)
 			{
-				StayLoggedInHandler.handleCookie(authenticationDescription.getName(), hsr1, hsr2, true);
+				StayLoggedInHandler.handleCookie(authenticationDescription.getName(), request, response, true);
 			}
 		}
 

@@ -51,11 +51,11 @@ namespace cytanor.http.websocket
 			spm.register(ClassLiteral<WebSocketEvent>.Value, new PingWebSocketEvent());
 		}
 
-		private void writeEvents(HttpServletRequest hsr1, HttpServletResponse hsr2, string str)
+		private void writeEvents(HttpServletRequest request, HttpServletResponse response, string str)
 		{
-			hsr2.setContentType("application/binary-json");
+			response.setContentType("application/binary-json");
 			ArrayList arrayList = new ArrayList();
-			HttpSession hs = hsr1.getSession(true);
+			HttpSession hs = request.getSession(true);
 			HashMap hashMap = getEventCache(hs);
 			if (hashMap == null)
 			{
@@ -75,7 +75,7 @@ namespace cytanor.http.websocket
 					arrayList2.clear();
 				}
 			}
-			EncodedWriter writer = new EncodedWriter(hsr2.getOutputStream());
+			EncodedWriter writer = new EncodedWriter(response.getOutputStream());
 			new Json().toJson(new WebSocketEventDataList(arrayList), writer);
 		}
 
