@@ -319,26 +319,26 @@ namespace cytanor.shared.bidi
 				StringBuilder sb = new StringBuilder(content.Length);
 				int numOfRuns = bidi.getRunCount();
 
-				// Each run is wrapped in an FP holding its span and whether it is odd, then the
+				// Each run is wrapped in a RunSpan holding its span and whether it is odd, then the
 				// wrappers are put into visual order by their levels.
 				if (numOfRuns > 1) {
-						FP[] fps = new FP[bidi.getRunCount()];
+						RunSpan[] runSpans = new RunSpan[bidi.getRunCount()];
 						byte[] levels = new byte[bidi.getRunCount()];
 						for (int i = 0; i < numOfRuns; ++i) {
 								int level = bidi.getRunLevel(i);
-								fps[i] = new FP(content, bidi.getRunStart(i), bidi.getRunLimit(i), level % 2 == 1);
+								runSpans[i] = new RunSpan(content, bidi.getRunStart(i), bidi.getRunLimit(i), level % 2 == 1);
 								levels[i] = (byte) level;
 						}
 
-						Bidi.reorderVisually(levels, 0, fps, 0, numOfRuns);
+						Bidi.reorderVisually(levels, 0, runSpans, 0, numOfRuns);
 
 						for (int i = 0; i < numOfRuns; i++) {
-								fps[i].add(sb);
+								runSpans[i].add(sb);
 						}
 				} else {
-						// A single run still goes through FP so that all-right-to-left text gets
+						// A single run still goes through RunSpan so that all-right-to-left text gets
 						// reversed.
-						new FP(content, 0, content.Length, bidi.getRunLevel(0) % 2 == 1).add(sb);
+						new RunSpan(content, 0, content.Length, bidi.getRunLevel(0) % 2 == 1).add(sb);
 				}
 
 				return sb.ToString();
@@ -388,14 +388,14 @@ namespace cytanor.shared.bidi
 			return maxLevel;
 		}
 
-				internal class FP : java.lang.Object
+				internal class RunSpan : java.lang.Object
 		{
 			private string str;
 			private int start;
 			private int end;
 			private bool mirroring;
 
-			public FP(string str, int start, int end, bool mirroring)
+			public RunSpan(string str, int start, int end, bool mirroring)
 			{
 				this.str = str;
 				this.start = start;
