@@ -9,17 +9,17 @@ namespace cytanor.shared.utils
 	{
 		private ReferenceQueue queue;
 
-		private Map m;
+		private Map backingMap;
 
 		private Set set;
 
-		public WeakValueMap(Map mm)
+		public WeakValueMap(Map map)
 		{
 			queue = new ReferenceQueue();
-			m = mm;
+			backingMap = map;
 			// Checked after assignment; a non-empty map would hold values that are not weak
 			// references and break every cast below.
-			if (mm.size() > 0)
+			if (map.size() > 0)
 			{
 				throw new IllegalArgumentException("Initial map must be empty");
 			}
@@ -27,7 +27,7 @@ namespace cytanor.shared.utils
 
 		public virtual Map.Entry getEntry(object key)
 		{
-			ValueReference valueReference = (ValueReference)m.get(key);
+			ValueReference valueReference = (ValueReference)backingMap.get(key);
 			if (valueReference != null)
 			{
 				object key2 = valueReference.getKey();
@@ -46,7 +46,7 @@ namespace cytanor.shared.utils
 			// grows.
 			prune();
 			// A null value is stored as a null reference rather than wrapped.
-			object result = m.put(key, value != null ? new ValueReference(key, value, queue) : null);
+			object result = backingMap.put(key, value != null ? new ValueReference(key, value, queue) : null);
 			return (result == null) ? null : ((Reference)result).get();
 		}
 
@@ -62,9 +62,9 @@ namespace cytanor.shared.utils
 				object key = valueReference.getKey();
 				// Removes only when the key still maps to this same reference; a newer put for
 				// that key must survive.
-				if ((object)valueReference == m.get(key))
+				if ((object)valueReference == backingMap.get(key))
 				{
-					m.remove(key);
+					backingMap.remove(key);
 				}
 			}
 		}
@@ -80,28 +80,28 @@ namespace cytanor.shared.utils
 			Set set = this.set;
 			if (set == null)
 			{
-				set = this.set = new EntrySet(this, m.entrySet());
+				set = this.set = new EntrySet(this, backingMap.entrySet());
 			}
 			return set;
 		}
 
 		public override object get(object key)
 		{
-			WeakReference weakReference = (WeakReference)m.get(key);
+			WeakReference weakReference = (WeakReference)backingMap.get(key);
 			// Null both when the key is absent and when its value was collected.
 			return (weakReference == null) ? null : ((Reference)weakReference).get();
 		}
 
 		public override object remove(object key)
 		{
-			WeakReference weakReference = (WeakReference)m.remove(key);
+			WeakReference weakReference = (WeakReference)backingMap.remove(key);
 			return (weakReference == null) ? null : ((Reference)weakReference).get();
 		}
 
 		public override int size()
 		{
 			// May count entries whose values were collected but not yet pruned.
-			return m.size();
+			return backingMap.size();
 		}
 
 		internal class EntryIterator : Object, Iterator
