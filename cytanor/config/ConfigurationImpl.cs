@@ -179,11 +179,11 @@ namespace cytanor.config
             this.fireModificationEvent(list1);
         }
 
-        public ConfigurationImpl(ConfigurationHandler f, int i, string str)
+        public ConfigurationImpl(ConfigurationHandler handler, int scope, string name)
         {
-            this.name = str;
-            this.scope = i;
-            this.handler = f;
+            this.name = name;
+            this.scope = scope;
+            this.handler = handler;
         }
 
         public virtual string get(string key, string def)

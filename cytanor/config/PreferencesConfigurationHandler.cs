@@ -21,44 +21,44 @@ namespace cytanor.config
             this.removeChunks(key, 1);
         }
 
-        private void removeChunks(string str, int i)
+        private void removeChunks(string key, int index)
         {
-            string text = new StringBuilder().append(str).append('$').append(i).toString();
+            string text = new StringBuilder().append(key).append('$').append(index).toString();
             if (this.preferences.get(text, null) != null)
             {
                 this.preferences.remove(text);
-                this.removeChunks(str, i + 1);
+                this.removeChunks(key, index + 1);
             }
         }
 
-        private void putChunks(string str1, string str2, int i)
+        private void putChunks(string key, string rest, int index)
         {
             // A 20000-character tail becomes "key$1" and "key$2" of 8192 each, then "key$3" of
             // 3616.
-            if (str2.Length > 8192)
+            if (rest.Length > 8192)
             {
-                this.preferences.put(new StringBuilder().append(str1).append('$').append(i).toString(), str2.Substring(0, 8192));
-                this.putChunks(str1, str2.Substring(8192), i + 1);
+                this.preferences.put(new StringBuilder().append(key).append('$').append(index).toString(), rest.Substring(0, 8192));
+                this.putChunks(key, rest.Substring(8192), index + 1);
             }
             else
             {
-                this.preferences.put(new StringBuilder().append(str1).append('$').append(i).toString(), str2);
+                this.preferences.put(new StringBuilder().append(key).append('$').append(index).toString(), rest);
             }
         }
 
-        private StringBuilder appendChunks(string str, StringBuilder sb, int i)
+        private StringBuilder appendChunks(string key, StringBuilder sb, int index)
         {
-            string str2 = this.preferences.get(new StringBuilder().append(str).append('$').append(i).toString(), "");
-            if (str2.Length == 0)
+            string chunk = this.preferences.get(new StringBuilder().append(key).append('$').append(index).toString(), "");
+            if (chunk.Length == 0)
             {
                 return sb;
             }
-            sb.append(str2);
+            sb.append(chunk);
             // Only a chunk of exactly 8192 characters can be followed by another one; a shorter
             // chunk ends the value.
-            if (str2.Length == 0x2000)
+            if (chunk.Length == 0x2000)
             {
-                return this.appendChunks(str, sb, i + 1);
+                return this.appendChunks(key, sb, index + 1);
             }
             return sb;
         }
@@ -68,36 +68,36 @@ namespace cytanor.config
             this.preferences = p;
         }
 
-        public virtual string get(string str1, string str2)
+        public virtual string get(string key, string def)
         {
-            string str = this.preferences.get(str1, str2);
-            if (str == null)
+            string value = this.preferences.get(key, def);
+            if (value == null)
             {
                 return null;
             }
             // Values shorter than 8192 characters never had chunks. A head of exactly 8192 is
             // looked up further, which only joins chunks when a "$1" entry exists.
-            if (str.Length < 0x2000)
+            if (value.Length < 0x2000)
             {
-                return str;
+                return value;
             }
-            StringBuilder sb = new StringBuilder(str);
-            return this.appendChunks(str1, sb, 1).toString();
+            StringBuilder sb = new StringBuilder(value);
+            return this.appendChunks(key, sb, 1).toString();
         }
 
-        public virtual void put(string str1, string str2)
+        public virtual void put(string key, string value)
         {
             // Removes the old head and all its chunks first, so a shorter new value leaves no
             // stale tail behind.
-            this.remove(str1);
-            if (str2.Length <= 0x2000)
+            this.remove(key);
+            if (value.Length <= 0x2000)
             {
-                this.preferences.put(str1, str2);
+                this.preferences.put(key, value);
             }
             else
             {
-                this.preferences.put(str1, str2.Substring(0, 8192));
-                this.putChunks(str1, str2.Substring(8192), 1);
+                this.preferences.put(key, value.Substring(0, 8192));
+                this.putChunks(key, value.Substring(8192), 1);
             }
         }
 
