@@ -700,8 +700,8 @@ namespace cytanor.config
 		{
 			// Each call replaces the previous "<temp copy>" entry, so only one such temporary copy
 			// exists at a time.
-			ConfigurationImpl config = createConfiguration(Configuration.SCOPE_TEMP, "<temp copy>");
-			tempConfigs.put("<temp copy>", config);
+			ConfigurationImpl config = createConfiguration(Configuration.SCOPE_TEMP, Configuration.NAME_TEMP);
+			tempConfigs.put(Configuration.NAME_TEMP, config);
 			config.putAll(props);
 			setCurrent(config);
 			return config;

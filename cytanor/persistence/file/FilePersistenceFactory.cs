@@ -401,7 +401,7 @@ namespace cytanor.persistence.@file
 				// A temporary copy of a scope-4 configuration gets a folder named after the
 				// current time in milliseconds, so each run gets its own folder, and that folder
 				// is registered for deletion at shutdown.
-				bool flag3 = this.configuration.getScope() == 4 && Objects.equals(this.configuration.getName(), "<temp copy>");
+				bool flag3 = this.configuration.getScope() == Configuration.SCOPE_TEMP && Objects.equals(this.configuration.getName(), Configuration.NAME_TEMP);
 				if (flag3)
 				{
 					isCurrentConfig = true;

@@ -147,7 +147,7 @@ namespace cytanor.config.structure.provider
 			bool selected = current != null && current.getScope() == configuration.getScope() && global::java.lang.String.instancehelper_equals(current.getName(), configuration.getName());
 			// For scope 4, matching scope and name is not enough. The current configuration must
 			// also be this very instance.
-			if (configuration.getScope() == 4)
+			if (configuration.getScope() == global::cytanor.config.Configuration.SCOPE_TEMP)
 			{
 				selected &= ((object)current == (object)configuration);
 			}
