@@ -35,8 +35,7 @@ namespace cytanor.http.websocket
 		{
 			try
 			{
-				HashMap result = (HashMap)hs.getAttribute("eventCache");
-				return result;
+				return (HashMap)hs.getAttribute("eventCache");
 			}
 			catch (IllegalStateException)
 			{

@@ -73,8 +73,7 @@ namespace cytanor.plugin.help
 		public virtual int compareTo(object obj)
 		{
 			HelpProvider provider = (HelpProvider)obj;
-			int result = this.compareTo(provider);
-			return result;
+			return this.compareTo(provider);
 		}
 
 		int IComparable.CompareTo(object obj)
@@ -228,8 +227,7 @@ namespace cytanor.plugin.help
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string toString()
 		{
-			string result = new StringBuilder().append(this.helpSetPath).append('|').append(this.helpSetName).toString();
-			return result;
+			return new StringBuilder().append(this.helpSetPath).append('|').append(this.helpSetName).toString();
 		}
 	}
 }

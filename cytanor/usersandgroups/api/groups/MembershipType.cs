@@ -52,8 +52,7 @@ namespace cytanor.usersandgroups.api.groups
 		[global::IKVM.Attributes.LineNumberTable(46)]
 		public global::System.String getDisplayName()
 		{
-			global::System.String result = (global::System.String)this.displayNameProvider.get();
-			return result;
+			return (global::System.String)this.displayNameProvider.get();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -61,8 +60,7 @@ namespace cytanor.usersandgroups.api.groups
 		public override global::System.String toString()
 		{
 			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder();
-			global::System.String result = stringBuilder.append(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.groups.MembershipType>.Value.getSimpleName()).append("(").append(this.key).append(")").toString();
-			return result;
+			return stringBuilder.append(global::ikvm.@internal.ClassLiteral<global::cytanor.usersandgroups.api.groups.MembershipType>.Value.getSimpleName()).append("(").append(this.key).append(")").toString();
 		}
 	}
 }

@@ -64,8 +64,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 		[global::IKVM.Attributes.LineNumberTable(188)]
 		public virtual global::java.util.HashMap getFields()
 		{
-			global::java.util.HashMap result = ((object)this.fields != null) ? this.fields : new global::java.util.HashMap();
-			return result;
+			return ((object)this.fields != null) ? this.fields : new global::java.util.HashMap();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -184,8 +183,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 				}
 				global::java.util.HashMap membersMap = global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.convertToMembersMap(membership);
 				global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit persistenceUnit = new global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit(parentID, groupName, groupType, lastModified, activeNum != 0, membersMap, fieldMap, permissions);
-				byte[] result = global::cytanor.usersandgroups.api.FileSystemPersistenceHelper.toEncodedJsonized(persistenceUnit);
-				return result;
+				return global::cytanor.usersandgroups.api.FileSystemPersistenceHelper.toEncodedJsonized(persistenceUnit);
 			}
 			catch (global::System.Exception localException)
 			{
@@ -228,8 +226,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 		[global::IKVM.Attributes.LineNumberTable(208)]
 		private global::System.String getProperty(global::System.String key)
 		{
-			global::System.String result = ((object)this.properties != null) ? ((global::System.String)this.properties.get((global::System.Object)key)) : null;
-			return result;
+			return ((object)this.properties != null) ? ((global::System.String)this.properties.get((global::System.Object)key)) : null;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

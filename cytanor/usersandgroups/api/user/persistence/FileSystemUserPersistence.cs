@@ -440,8 +440,7 @@ namespace cytanor.usersandgroups.api.user.persistence
 			}
 			try
 			{
-				InputStream inputStream = persistenceEntry.getInputStream();
-				return inputStream;
+				return persistenceEntry.getInputStream();
 			}
 			catch (System.Exception exception)
 			{
