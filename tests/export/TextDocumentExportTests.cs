@@ -10,7 +10,7 @@ using Xunit;
 
 namespace tests.export
 {
-    // The issue's report (header "Sales report", rows Alpha 12, Beta 30, Gamma 7) in the text and document formats,
+    // The sales report (header "Sales report", rows Alpha 12, Beta 30, Gamma 7) in the text and document formats,
     // read back from the rendered output; htm and htm.zip as the server hands them out of the report cache.
     public class TextDocumentExportTests
     {
@@ -30,7 +30,7 @@ namespace tests.export
             Assert.Equal(lines, string.Join("|", text));
         }
 
-        // The data export with the quotechar user property set to ' (issue 54): a value holding that quote character
+        // The data export with the quotechar user property set to ': a value holding that quote character
         // has it doubled inside its quotes, while a double quote is written as it is.
         [Fact]
         public void DataExportDoublesTheConfiguredQuoteCharInValues()

@@ -24,7 +24,7 @@ namespace tests.report
             return ReportRun.AllTexts(ReportRun.Render(engine));
         }
 
-        // A field element's font and value settings (issue 41) come back from the saved package.
+        // A field element's font and value settings come back from the saved package.
         [Fact]
         public void FieldElementKeepsItsFontAndValueSettings()
         {
@@ -54,7 +54,7 @@ namespace tests.report
             }
         }
 
-        // A field element whose borders are left open on a page break (issue 54) keeps that setting in the saved package.
+        // A field element whose borders are left open on a page break keeps that setting in the saved package.
         [Fact]
         public void FieldElementKeepsItsOpenBorderOnPageBreak()
         {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace tests.spreadsheet
 {
-    // The report (header text, rows Alpha 12, Beta 30, Gamma 7) exported as xlsx, ods and xls, read back cell by cell.
+    // The sales report (header text, rows Alpha 12, Beta 30, Gamma 7) exported as xlsx, ods and xls, read back cell by cell.
     public class SpreadsheetExportTests
     {
         private static byte[] Export(string format) =>
