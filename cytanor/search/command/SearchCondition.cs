@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using IKVM.Attributes;
-using jsr305;
-using Nullable = jsr305.NullableAttribute;
+using javax.annotation;
+using Nullable = javax.annotation.NullableAttribute;
 using java.io;
 using java.lang;
 using java.util;

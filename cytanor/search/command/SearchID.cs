@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using IKVM.Attributes;
-using jsr305;
+using javax.annotation;
 using java.io;
 namespace cytanor.search.command
 {
