@@ -234,7 +234,7 @@ namespace cytanor.authentication
 		[HideFromJava]
 		static FormLoginServlet()
 		{
-			HttpServlet.__n3f1040d18b54b1c2cd1e4b5e();
+			HttpServlet.__clinit__();
 		}
 
 		void PluginServlet.destroy()

@@ -190,7 +190,7 @@ namespace cytanor.cache
 		public static implicit operator Serializable(cytanor.cache.PersistenceKey perkey)
 		{
 			Serializable result = default(Serializable);
-			result.__n419d09ce27d40ccf8a2fb2a7 = perkey;
+			result.__ref__ = perkey;
 			return result;
 		}
 

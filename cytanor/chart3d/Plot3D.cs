@@ -724,7 +724,7 @@ namespace cytanor.chart3d {
 
         [IKVM.Attributes.HideFromJava]
         static Plot3D() {
-            Plot.__n3f1040d18b54b1c2cd1e4b5e();
+            Plot.__clinit__();
         }
 
         [IKVM.Attributes.HideFromJava]

@@ -60,7 +60,7 @@ namespace cytanor.config
             if ((this.type != 0) && ((this.type != 2) && ((this.type != 4) && ((this.type != 3) && ((this.type != 1) && ((this.type != 5) && (this.type != 6)))))))
             {
                 string message = new java.lang.StringBuilder().append("illegal type, must be one of the TYPE constants: ").append(this.type).toString();
-                java.lang.Throwable.__n350b49d78442d68bfb57f494();
+                java.lang.Throwable.__suppressFillInStackTrace__();
                 throw new java.lang.IllegalArgumentException(message);
             }
         }

@@ -324,7 +324,7 @@ namespace cytanor.editor {
         
         [IKVM.Attributes.HideFromJava()]
         static SourceCodeDialog() {
-            javax.swing.JDialog.__n3f1040d18b54b1c2cd1e4b5e();
+            javax.swing.JDialog.__clinit__();
         }
         
         [IKVM.Attributes.HideFromJava()]

@@ -32,7 +32,7 @@ namespace cytanor.html
 			Cloneable result = default(Cloneable);
 			// Wraps this configuration in the Cloneable interface value so it can be passed where
 			// Cloneable is expected.
-			result.__n419d09ce27d40ccf8a2fb2a7 = configuration;
+			result.__ref__ = configuration;
 			return result;
 		}
 

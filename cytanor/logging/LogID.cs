@@ -32,7 +32,7 @@ namespace cytanor.logging
 				if (id is null)
 				{
 					string str = "LogID is null";
-					global::java.lang.Throwable.__n350b49d78442d68bfb57f494();
+					global::java.lang.Throwable.__suppressFillInStackTrace__();
 					throw new global::java.lang.NullPointerException(str);
 				}
 				this.id = id;

@@ -48,7 +48,7 @@ namespace cytanor.mail {
 			Stream stream2 = stream;
 			object text = ";";
 			CharSequence delimiter;
-			delimiter.__n419d09ce27d40ccf8a2fb2a7 = text;
+			delimiter.__ref__ = text;
 			// Entries are joined with ";" and no trailing separator; an empty list or a fully
 			// filtered list gives "".
 			return (string)stream2.collect(Collectors.joining(delimiter));
@@ -188,7 +188,7 @@ namespace cytanor.mail {
 				Stream stream = ((Collection)invalidEmailAddressesFrom).stream();
 				object text = ", ";
 				CharSequence delimiter;
-				delimiter.__n419d09ce27d40ccf8a2fb2a7 = text;
+				delimiter.__ref__ = text;
 				string text2 = (string)stream.collect(Collectors.joining(delimiter));
 				// The offending entries, joined with ", ", are placed into the localized message
 				// so the user sees each rejected string. A null or blank value throws nothing.
@@ -196,7 +196,7 @@ namespace cytanor.mail {
 				{
 					text2
 				});
-				Throwable.__n350b49d78442d68bfb57f494();
+				Throwable.__suppressFillInStackTrace__();
 				throw new FieldValidationException(msg);
 			}
 		}

@@ -54,7 +54,7 @@ namespace cytanor.mail
 		public static implicit operator global::java.io.Serializable(global::cytanor.mail.MailServerProbeResult o)
 		{
             global::java.io.Serializable __result;
-            __result.__n419d09ce27d40ccf8a2fb2a7 = o;
+            __result.__ref__ = o;
             return __result;
         }
 

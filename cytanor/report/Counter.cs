@@ -56,7 +56,7 @@ namespace cytanor.report
             java.io.Serializable serializable;
             // The field is typed only by its generated name; the conversion just wraps this
             // counter so it can be passed where java.io.Serializable is expected.
-            serializable.__n419d09ce27d40ccf8a2fb2a7 = counter;
+            serializable.__ref__ = counter;
             return serializable;
         }
 

@@ -1201,7 +1201,7 @@ namespace cytanor.report
 		public static implicit operator java.io.Serializable(CrossTabHeader crossTabHeader)
 		{
 			java.io.Serializable result;
-			result.__n419d09ce27d40ccf8a2fb2a7 = crossTabHeader;
+			result.__ref__ = crossTabHeader;
 			return result;
 		}
 

@@ -222,7 +222,7 @@ namespace cytanor.report {
         [global::IKVM.Attributes.HideFromJava()]
         public static implicit operator global::java.io.Serializable(CrossTabOptions o) {
             global::java.io.Serializable serializable;
-            serializable.__n419d09ce27d40ccf8a2fb2a7 = o;
+            serializable.__ref__ = o;
             return serializable;
         }
         

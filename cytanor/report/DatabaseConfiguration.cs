@@ -557,7 +557,7 @@ namespace cytanor.report
 			global::java.io.Serializable result = default(global::java.io.Serializable);
 			// Wraps this instance in the IKVM interface struct so it can be passed where the Java
 			// Serializable type is expected.
-			result.__n419d09ce27d40ccf8a2fb2a7 = databaseConfiguration;
+			result.__ref__ = databaseConfiguration;
 			return result;
 		}
 
@@ -566,7 +566,7 @@ namespace cytanor.report
 		{
 			global::java.lang.Cloneable result = default(global::java.lang.Cloneable);
 			// Same wrapping for the Java Cloneable type.
-			result.__n419d09ce27d40ccf8a2fb2a7 = o;
+			result.__ref__ = o;
 			return result;
 		}
 

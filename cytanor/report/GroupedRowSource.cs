@@ -637,7 +637,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 	public static implicit operator java.io.Serializable(GroupedRowSource source)
 	{
 		java.io.Serializable result = default(java.io.Serializable);
-		result.__n419d09ce27d40ccf8a2fb2a7 = source;
+		result.__ref__ = source;
 		return result;
 	}
 

@@ -476,7 +476,7 @@ namespace cytanor.report
 		public static implicit operator Serializable(Join join)
 		{
 			Serializable result;
-			result.__n419d09ce27d40ccf8a2fb2a7 = join;
+			result.__ref__ = join;
 			return result;
 		}
 

@@ -350,7 +350,7 @@ namespace cytanor.report
         public static implicit operator Serializable(ReportKeyFactory reportKeyFactory)
         {
             Serializable serializable = default;
-            serializable.__n419d09ce27d40ccf8a2fb2a7 = reportKeyFactory;
+            serializable.__ref__ = reportKeyFactory;
             return serializable;
         }
 

@@ -990,7 +990,7 @@ namespace cytanor.report
 		public static implicit operator java.io.Serializable(XlsWorkbookWriter writer)
 		{
 			java.io.Serializable result;
-			result.__n419d09ce27d40ccf8a2fb2a7 = writer;
+			result.__ref__ = writer;
 			return result;
 		}
 

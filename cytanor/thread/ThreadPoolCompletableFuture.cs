@@ -275,6 +275,6 @@ namespace cytanor.thread
         /// Runs the base type's static setup before this type is first used.
         /// </summary>
         [HideFromJava]
-        static ThreadPoolCompletableFuture() => CompletableFuture.__n3f1040d18b54b1c2cd1e4b5e();
+        static ThreadPoolCompletableFuture() => CompletableFuture.__clinit__();
     }
 }

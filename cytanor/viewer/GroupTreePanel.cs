@@ -77,7 +77,7 @@ namespace cytanor.viewer
         [LineNumberTable(new byte[] {159, 125, 103, 112, 112, 112})]
         static GroupTreePanel()
         {
-            javax.swing.JPanel.__n3f1040d18b54b1c2cd1e4b5e();
+            javax.swing.JPanel.__clinit__();
             rootIcon = ViewerUtils.getImageIcon("rootnode.gif");
             magnifierIcon = ViewerUtils.getImageIcon("groupnode_magnifier.gif");
             expandedGroupIcon = ViewerUtils.getImageIcon("groupnodeexp.gif");
@@ -172,7 +172,7 @@ namespace cytanor.viewer
             if (this.drillDownEnabled)
             {
                 javax.swing.JPopupMenu popupMenu = new javax.swing.JPopupMenu();
-                javax.swing.JMenuItem.__n3f1040d18b54b1c2cd1e4b5e();
+                javax.swing.JMenuItem.__clinit__();
                 javax.swing.JMenuItem drillDownItem = new javax.swing.JMenuItem(i18n.Messages.getMsg("grouptree.drilldown"));
                 drillDownItem.addActionListener(new DrillDownActionListener(this));
                 popupMenu.add(drillDownItem);

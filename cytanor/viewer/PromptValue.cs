@@ -240,7 +240,7 @@ namespace cytanor.viewer
 		public static implicit operator java.io.Serializable(PromptValue value)
 		{
 			java.io.Serializable result;
-			result.__n419d09ce27d40ccf8a2fb2a7 = value;
+			result.__ref__ = value;
 			return result;
 		}
 		

@@ -203,7 +203,7 @@ namespace cytanor.viewer
 		public static implicit operator java.io.Serializable(Range range)
 		{
 			java.io.Serializable result;
-			result.__n419d09ce27d40ccf8a2fb2a7 = range;
+			result.__ref__ = range;
 			return result;
 		}
 

@@ -277,7 +277,7 @@ namespace cytanor.viewer {
         [HideFromJava]
         static SwingStatusBar()
         {
-            global::javax.swing.JPanel.__n3f1040d18b54b1c2cd1e4b5e();
+            global::javax.swing.JPanel.__clinit__();
         }
 
         void StatusBar.setVisible(bool visible)

@@ -166,7 +166,7 @@ namespace cytanor.cache.font
 		{
 			// Same static setup as the other font class; it must run before the shared serializer
 			// is built.
-			global::java.awt.Font.__n3f1040d18b54b1c2cd1e4b5e();
+			global::java.awt.Font.__clinit__();
 			serializer = new GeneralFontSerializer();
 		}
 		
@@ -233,7 +233,7 @@ namespace cytanor.cache.font
 				{
 					global::java.awt.FontFormatException e = ex;
 					string message = ((global::java.lang.Exception)e).getMessage();
-					global::java.lang.Throwable.__n350b49d78442d68bfb57f494();
+					global::java.lang.Throwable.__suppressFillInStackTrace__();
 					// Parse and IO failures become StreamCorruptedException, an
 					// ObjectStreamException that readResolve may throw; only the message is kept.
 					throw new global::java.io.StreamCorruptedException(message);
@@ -242,7 +242,7 @@ namespace cytanor.cache.font
 				{
 					global::java.io.IOException e2 = ex2;
 					string message2 = ((global::java.lang.Exception)e2).getMessage();
-					global::java.lang.Throwable.__n350b49d78442d68bfb57f494();
+					global::java.lang.Throwable.__suppressFillInStackTrace__();
 					throw new global::java.io.StreamCorruptedException(message2);
 				}
 			}

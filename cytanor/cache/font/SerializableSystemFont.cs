@@ -60,7 +60,7 @@ namespace cytanor.cache.font
 		{
 			// Runs Font's static setup before the serializer is created, so the base class is
 			// ready before any instance exists.
-			global::java.awt.Font.__n3f1040d18b54b1c2cd1e4b5e();
+			global::java.awt.Font.__clinit__();
 			serializer = new global::cytanor.cache.font.SystemFontSerializer();
 		}
 		

@@ -93,7 +93,7 @@ namespace cytanor.config.@internal
 			{
 				int exitcode = global::java.lang.Integer.valueOf(global::java.lang.System.getProperty("restart.exitcode")).intValue();
 				global::cytanor.logging.SystemEventLog.ServerRestarted.log(global::System.Array.Empty<global::System.Object>());
-				global::java.lang.Thread.__n3f1040d18b54b1c2cd1e4b5e();
+				global::java.lang.Thread.__clinit__();
 				new global::java.lang.Thread(new global::cytanor.config.@internal.NodeRestarter.RestartRunnable(exitcode)).start();
 			}
 			catch (global::System.Exception t_0)

@@ -50,7 +50,7 @@ namespace cytanor.config.provider
             if (applicationKey == null)
             {
                 string message = "The application key must not be null";
-                java.lang.Throwable.__n350b49d78442d68bfb57f494();
+                java.lang.Throwable.__suppressFillInStackTrace__();
                 throw new java.lang.IllegalArgumentException(message);
             }
             this.applicationKey = applicationKey;

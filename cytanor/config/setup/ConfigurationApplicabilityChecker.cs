@@ -36,7 +36,7 @@ namespace cytanor.config.setup
             if (cfgNameParser == null)
             {
                 string message = "cfgNameParser must not be null";
-                java.lang.Throwable.__n350b49d78442d68bfb57f494();
+                java.lang.Throwable.__suppressFillInStackTrace__();
                 throw new java.lang.IllegalArgumentException(message);
             }
             nameParser = cfgNameParser;
@@ -54,7 +54,7 @@ namespace cytanor.config.setup
             if (isScopeWriteablePredicate == null)
             {
                 string message = "isScopeWriteablePredicate must not be null";
-                java.lang.Throwable.__n350b49d78442d68bfb57f494();
+                java.lang.Throwable.__suppressFillInStackTrace__();
                 throw new java.lang.IllegalArgumentException(message);
             }
             Predicate predicate = new ApplicablePredicate(isScopeWriteablePredicate);

@@ -58,7 +58,7 @@ namespace cytanor.html.views
 		[HideFromJava]
 		static ViewPositionInfo()
 		{
-			Rectangle.__n3f1040d18b54b1c2cd1e4b5e();
+			Rectangle.__clinit__();
 		}
 
 		[HideFromJava]

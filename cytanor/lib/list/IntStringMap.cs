@@ -61,7 +61,7 @@ namespace cytanor.lib.list
 		public static implicit operator java.io.Serializable(IntStringMap o)
 		{
 			java.io.Serializable serializable = default(java.io.Serializable);
-			serializable.__n419d09ce27d40ccf8a2fb2a7 = o;
+			serializable.__ref__ = o;
 			return serializable;
 		}
 

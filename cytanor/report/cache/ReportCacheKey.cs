@@ -107,7 +107,7 @@ namespace cytanor.report.cache
 		public static implicit operator java.io.Serializable(ReportCacheKey key)
 		{
 			java.io.Serializable result = default(java.io.Serializable);
-			result.__n419d09ce27d40ccf8a2fb2a7 = key;
+			result.__ref__ = key;
 			return result;
 		}
 

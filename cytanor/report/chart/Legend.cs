@@ -371,7 +371,7 @@ namespace cytanor.report.chart
         public static implicit operator Serializable(Legend _this)
         {
             Serializable result;
-            result.__n419d09ce27d40ccf8a2fb2a7 = _this;
+            result.__ref__ = _this;
             return result;
         }
 

@@ -378,7 +378,7 @@ namespace cytanor.report.translation
         public static implicit operator Serializable(Translations t)
         {
             Serializable serializable;
-            serializable.__n419d09ce27d40ccf8a2fb2a7 = t;
+            serializable.__ref__ = t;
             return serializable;
         }
         

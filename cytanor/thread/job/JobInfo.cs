@@ -356,7 +356,7 @@ namespace cytanor.thread.job
         public static implicit operator java.io.Serializable(JobInfo jobInfo)
         {
             java.io.Serializable serializable;
-            serializable.__n419d09ce27d40ccf8a2fb2a7 = jobInfo;
+            serializable.__ref__ = jobInfo;
             return serializable;
         }
 

@@ -491,7 +491,7 @@ namespace cytanor.thread.job
 		public static implicit operator Serializable(StoppableCallable A_0)
 		{
 			Serializable result = default(Serializable);
-			result.__n419d09ce27d40ccf8a2fb2a7 = A_0;
+			result.__ref__ = A_0;
 			return result;
 		}
 

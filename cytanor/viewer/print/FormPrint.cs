@@ -38,7 +38,7 @@ namespace cytanor.viewer.print
 		public static implicit operator global::java.io.Serializable(global::cytanor.viewer.print.FormPrint i)
 		{
 			global::java.io.Serializable j;
-			j.__n419d09ce27d40ccf8a2fb2a7 = i;
+			j.__ref__ = i;
 			return j;
 		}
 		

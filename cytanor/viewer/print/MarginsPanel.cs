@@ -122,13 +122,13 @@ namespace cytanor.viewer.print
 			PrintDialogHelper.a((Component)formPrintCheckBox, (Container)this, layout, constraints);
 			PrintDialogHelper.a((Component)new JPanel(), (Container)this, layout, constraints);
 			constraints.gridwidth = -1;
-			JLabel.__n3f1040d18b54b1c2cd1e4b5e();
+			JLabel.__clinit__();
 			JLabel leftLabel = new JLabel(this.helper.getMsg("label.leftmargin") + " " + unitLabel, 10);
 			leftLabel.setDisplayedMnemonic(this.helper.eL("label.leftmargin.mnemonic"));
 			leftLabel.setLabelFor((Component)leftMarginField);
 			PrintDialogHelper.a((Component)leftLabel, (Container)this, layout, constraints);
 			constraints.gridwidth = 0;
-			JLabel.__n3f1040d18b54b1c2cd1e4b5e();
+			JLabel.__clinit__();
 			JLabel rightLabel = new JLabel(this.helper.getMsg("label.rightmargin") + " " + unitLabel, 10);
 			rightLabel.setDisplayedMnemonic(this.helper.eL("label.rightmargin.mnemonic"));
 			rightLabel.setLabelFor((Component)rightMarginField);
@@ -139,13 +139,13 @@ namespace cytanor.viewer.print
 			PrintDialogHelper.a((Component)rightMarginField, (Container)this, layout, constraints);
 			PrintDialogHelper.a((Component)new JPanel(), (Container)this, layout, constraints);
 			constraints.gridwidth = -1;
-			JLabel.__n3f1040d18b54b1c2cd1e4b5e();
+			JLabel.__clinit__();
 			JLabel topLabel = new JLabel(this.helper.getMsg("label.topmargin") + " " + unitLabel, 10);
 			topLabel.setDisplayedMnemonic(this.helper.eL("label.topmargin.mnemonic"));
 			topLabel.setLabelFor((Component)topMarginField);
 			PrintDialogHelper.a((Component)topLabel, (Container)this, layout, constraints);
 			constraints.gridwidth = 0;
-			JLabel.__n3f1040d18b54b1c2cd1e4b5e();
+			JLabel.__clinit__();
 			JLabel bottomLabel = new JLabel(this.helper.getMsg("label.bottommargin") + " " + unitLabel, 10);
 			bottomLabel.setDisplayedMnemonic(this.helper.eL("label.bottommargin.mnemonic"));
 			bottomLabel.setLabelFor((Component)bottomMarginField);
@@ -497,7 +497,7 @@ namespace cytanor.viewer.print
 		[HideFromJava]
 		static MarginsPanel()
 		{
-			JPanel.__n3f1040d18b54b1c2cd1e4b5e();
+			JPanel.__clinit__();
 		}
 
 		[HideFromJava]

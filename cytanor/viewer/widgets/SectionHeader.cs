@@ -90,7 +90,7 @@ namespace cytanor.viewer.widgets
             g.drawLine(h, i, this.getSize().width, i);
         }
         [HideFromJava]
-        static SectionHeader() => javax.swing.JComponent.__n3f1040d18b54b1c2cd1e4b5e();
+        static SectionHeader() => javax.swing.JComponent.__clinit__();
         [HideFromJava]
         private SectionHeader(SerializationInfo info, StreamingContext context) : base(info, context)
         {

@@ -58,16 +58,16 @@ namespace java.lang
     {
         public partial interface __Interface { }
 
-        public object __n419d09ce27d40ccf8a2fb2a7;
+        public object __ref__;
 
         public static Cloneable Cast(object o)
         {
             if (o != null && !(o is __Interface) && !(o is global::System.Array)) throw new ClassCastException(o.GetType().FullName);
-            return new Cloneable { __n419d09ce27d40ccf8a2fb2a7 = o };
+            return new Cloneable { __ref__ = o };
         }
 
-        public object ToObject() => __n419d09ce27d40ccf8a2fb2a7;
-        public static implicit operator Cloneable(global::System.Array a) => new Cloneable { __n419d09ce27d40ccf8a2fb2a7 = a };
+        public object ToObject() => __ref__;
+        public static implicit operator Cloneable(global::System.Array a) => new Cloneable { __ref__ = a };
     }
 
     // Ghost interface: strings, string builders and classes implementing __Interface are CharSequences.
@@ -81,40 +81,40 @@ namespace java.lang
             string toString();
         }
 
-        public object __n419d09ce27d40ccf8a2fb2a7;
+        public object __ref__;
 
         public static CharSequence Cast(object o)
         {
             if (o != null && !(o is string) && !(o is __Interface)) throw new ClassCastException(o.GetType().FullName);
-            return new CharSequence { __n419d09ce27d40ccf8a2fb2a7 = o };
+            return new CharSequence { __ref__ = o };
         }
 
         public static bool IsInstance(object o) => o is string || o is __Interface;
 
-        public object ToObject() => __n419d09ce27d40ccf8a2fb2a7;
+        public object ToObject() => __ref__;
 
-        public static implicit operator CharSequence(string s) => new CharSequence { __n419d09ce27d40ccf8a2fb2a7 = s };
-        public static implicit operator CharSequence(AbstractStringBuilder sb) => new CharSequence { __n419d09ce27d40ccf8a2fb2a7 = sb };
+        public static implicit operator CharSequence(string s) => new CharSequence { __ref__ = s };
+        public static implicit operator CharSequence(AbstractStringBuilder sb) => new CharSequence { __ref__ = sb };
 
-        public int length() => __n419d09ce27d40ccf8a2fb2a7 is string s ? s.Length : ((__Interface)__n419d09ce27d40ccf8a2fb2a7).length();
+        public int length() => __ref__ is string s ? s.Length : ((__Interface)__ref__).length();
         public char charAt(int index)
         {
-            if (__n419d09ce27d40ccf8a2fb2a7 is string s)
+            if (__ref__ is string s)
             {
                 if ((uint)index >= (uint)s.Length) throw new StringIndexOutOfBoundsException(index);
                 return s[index];
             }
-            return ((__Interface)__n419d09ce27d40ccf8a2fb2a7).charAt(index);
+            return ((__Interface)__ref__).charAt(index);
         }
         public CharSequence subSequence(int start, int end) =>
-            __n419d09ce27d40ccf8a2fb2a7 is string s ? String.instancehelper_substring(s, start, end) : ((__Interface)__n419d09ce27d40ccf8a2fb2a7).subSequence(start, end);
-        public string toString() => __n419d09ce27d40ccf8a2fb2a7 is string s ? s : ((__Interface)__n419d09ce27d40ccf8a2fb2a7).toString();
-        public override string ToString() => __n419d09ce27d40ccf8a2fb2a7 == null ? "null" : toString();
-        public override bool Equals(object obj) => obj is CharSequence c ? Object.Equals(__n419d09ce27d40ccf8a2fb2a7, c.__n419d09ce27d40ccf8a2fb2a7) : Object.Equals(__n419d09ce27d40ccf8a2fb2a7, obj);
-        public override int GetHashCode() => __n419d09ce27d40ccf8a2fb2a7 == null ? 0 : Object.instancehelper_hashCode(__n419d09ce27d40ccf8a2fb2a7);
-        public bool isNull() => __n419d09ce27d40ccf8a2fb2a7 == null;
-        public static bool operator ==(CharSequence a, CharSequence b) => ReferenceEquals(a.__n419d09ce27d40ccf8a2fb2a7, b.__n419d09ce27d40ccf8a2fb2a7);
-        public static bool operator !=(CharSequence a, CharSequence b) => !ReferenceEquals(a.__n419d09ce27d40ccf8a2fb2a7, b.__n419d09ce27d40ccf8a2fb2a7);
+            __ref__ is string s ? String.instancehelper_substring(s, start, end) : ((__Interface)__ref__).subSequence(start, end);
+        public string toString() => __ref__ is string s ? s : ((__Interface)__ref__).toString();
+        public override string ToString() => __ref__ == null ? "null" : toString();
+        public override bool Equals(object obj) => obj is CharSequence c ? Object.Equals(__ref__, c.__ref__) : Object.Equals(__ref__, obj);
+        public override int GetHashCode() => __ref__ == null ? 0 : Object.instancehelper_hashCode(__ref__);
+        public bool isNull() => __ref__ == null;
+        public static bool operator ==(CharSequence a, CharSequence b) => ReferenceEquals(a.__ref__, b.__ref__);
+        public static bool operator !=(CharSequence a, CharSequence b) => !ReferenceEquals(a.__ref__, b.__ref__);
     }
 }
 
@@ -125,10 +125,10 @@ namespace java.io
     {
         public partial interface __Interface { }
 
-        public object __n419d09ce27d40ccf8a2fb2a7;
+        public object __ref__;
 
-        public static Serializable Cast(object o) => new Serializable { __n419d09ce27d40ccf8a2fb2a7 = o };
+        public static Serializable Cast(object o) => new Serializable { __ref__ = o };
         public static bool IsInstance(object o) => o is __Interface || o is string || o is global::System.Array;
-        public object ToObject() => __n419d09ce27d40ccf8a2fb2a7;
+        public object ToObject() => __ref__;
     }
 }

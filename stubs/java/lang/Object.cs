@@ -29,7 +29,7 @@ namespace java.lang
         public override string ToString() => toString();
 
         // IKVM's trigger for a class's static initialiser, called before the code touches the class; the .NET runtime does this itself.
-        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+        public static void __clinit__() { }
 
         public static bool instancehelper_equals(object o, object other) => o is Object j ? j.equals(other) : o.Equals(other);
         public static int instancehelper_hashCode(object o) => o is Object j ? j.hashCode() : o is string s ? String.instancehelper_hashCode(s) : o.GetHashCode();

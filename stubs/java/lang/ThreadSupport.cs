@@ -19,7 +19,7 @@ namespace java.lang
         public Thread(ThreadGroup group, string name) : this((Runnable)null, name) { this.group = group ?? ThreadGroup.main; }
 
         // Triggers the class's static initialisation (IKVM's static-init hook); nothing else to do here.
-        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+        public static void __clinit__() { }
 
         private void register() => live[id] = new global::System.WeakReference<Thread>(this);
         private void unregister() => live.TryRemove(id, out _);

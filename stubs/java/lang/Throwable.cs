@@ -105,10 +105,10 @@ namespace java.lang
         }
         public static global::System.Exception instancehelper_fillInStackTrace(global::System.Exception e) => e;
 
-        // Static-initialiser trigger that IKVM emits before a throw; nothing to do here.
-        public static void __n350b49d78442d68bfb57f494() { }
+        // IKVM emits this before a throw so that the new throwable skips filling in its stack trace; nothing to do here.
+        public static void __suppressFillInStackTrace__() { }
         // Hands a throwable on to a throw statement.
-        public static global::System.Exception __nb13fd5996ee5e4f6b5d3ea20(global::System.Exception e) => e;
+        public static global::System.Exception __unmap__(global::System.Exception e) => e;
 
         // Maps the .NET runtime's exceptions to the Java exceptions that the code catches.
         public static global::System.Exception __mapImpl(global::System.Exception x) => x switch

@@ -784,7 +784,7 @@ namespace javax.swing
         private static bool defaultLookAndFeelDecorated;
 
         public JFrame() : this("") { }
-        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+        public static void __clinit__() { }
         public JFrame(java.awt.GraphicsConfiguration gc) : this("") { }
         public JFrame(string title) : base(title) { frameInit(); }
         public JFrame(string title, java.awt.GraphicsConfiguration gc) : this(title) { }
@@ -866,7 +866,7 @@ namespace javax.swing
         private static bool defaultLookAndFeelDecorated;
 
         public JDialog() : this((java.awt.Frame)null, false) { }
-        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+        public static void __clinit__() { }
         public JDialog(java.awt.Frame owner) : this(owner, false) { }
         public JDialog(java.awt.Frame owner, bool modal) : this(owner, "", modal) { }
         public JDialog(java.awt.Frame owner, string title) : this(owner, title, false) { }

@@ -25,7 +25,7 @@ namespace javax.swing
 
         public JComponent() { base.setLocale(getDefaultLocale()); }
         // Triggers the class's static initialisation (IKVM's static-init hook); nothing else to do here.
-        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+        public static void __clinit__() { }
         protected JComponent(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { }
 
         public virtual void setInheritsPopupMenu(bool value) { bool old = inheritsPopupMenu; inheritsPopupMenu = value; firePropertyChange("inheritsPopupMenu", old, value); }

@@ -304,7 +304,7 @@ namespace cytanor.lib.swing.control
 			// Optional extra component shown below the title bar. If the property is absent it is
 			// null and nothing is added.
 			global::javax.swing.JComponent jComponent = (global::javax.swing.JComponent)((global::java.util.Hashtable)dialogProperties).get((object)"CLIENT_BAR_COMPONENT");
-			global::javax.swing.JPanel.__n3f1040d18b54b1c2cd1e4b5e();
+			global::javax.swing.JPanel.__clinit__();
 			global::javax.swing.JPanel holder = new global::javax.swing.JPanel((global::java.awt.LayoutManager)new global::java.awt.BorderLayout());
 			global::javax.swing.JPanel content = new global::javax.swing.JPanel();
 			((global::java.awt.Container)content).setLayout((global::java.awt.LayoutManager)new global::java.awt.BorderLayout(0, 0));
@@ -533,7 +533,7 @@ namespace cytanor.lib.swing.control
 		[HideFromJava]
 		static ControlDialog()
 		{
-			global::javax.swing.JDialog.__n3f1040d18b54b1c2cd1e4b5e();
+			global::javax.swing.JDialog.__clinit__();
 		}
 
 		[HideFromJava]

@@ -169,7 +169,7 @@ namespace cytanor.lib.swing.control
 		public override global::java.awt.Dimension getPreferredSize()
 		{
 			global::java.awt.Dimension preferredSize = base.getPreferredSize();
-			global::java.awt.Dimension.__n3f1040d18b54b1c2cd1e4b5e();
+			global::java.awt.Dimension.__clinit__();
 			// Height is at least 18 pixels so the bar does not collapse with small fonts. For
 			// example, a preferred 300x14 becomes 300x18.
 			return new global::java.awt.Dimension(preferredSize.width, global::java.lang.Math.max(18, preferredSize.height));
@@ -251,7 +251,7 @@ namespace cytanor.lib.swing.control
 		})]
 		static StatusBar()
 		{
-			global::javax.swing.JLabel.__n3f1040d18b54b1c2cd1e4b5e();
+			global::javax.swing.JLabel.__clinit__();
 			StatusBar.EMPTY_ICON = new EmptyIcon();
 			// Icons are loaded once for all status bars when the class is first used.
 			StatusBar.WARNING_ICON = global::cytanor.lib.core.LibBase.getInstance().getIcon("warning_14.png");

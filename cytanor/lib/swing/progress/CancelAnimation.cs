@@ -7,7 +7,7 @@ namespace cytanor.lib.swing.progress
 	internal class CancelAnimation : javax.swing.JPanel, global::java.awt.@event.ActionListener
 	{
 		[IKVM.Attributes.HideFromJava]
-		static CancelAnimation() => javax.swing.JPanel.__n3f1040d18b54b1c2cd1e4b5e();
+		static CancelAnimation() => javax.swing.JPanel.__clinit__();
 		[IKVM.Attributes.HideFromJava]
 		protected CancelAnimation(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 			: base(info, context)

@@ -113,7 +113,7 @@ namespace cytanor.lib.swing.progress
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		static ProgressPanelBase() => javax.swing.JPanel.__n3f1040d18b54b1c2cd1e4b5e();
+		static ProgressPanelBase() => javax.swing.JPanel.__clinit__();
 		[global::IKVM.Attributes.HideFromJava]
 		protected ProgressPanelBase(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 			: base(info, context)

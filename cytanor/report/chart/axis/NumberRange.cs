@@ -164,7 +164,7 @@ namespace cytanor.report.chart.axis
 		public static implicit operator Serializable(NumberRange range)
 		{
 			Serializable result = default(Serializable);
-			result.__n419d09ce27d40ccf8a2fb2a7 = range;
+			result.__ref__ = range;
 			return result;
 		}
 

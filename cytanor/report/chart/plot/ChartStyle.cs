@@ -96,7 +96,7 @@ namespace cytanor.report.chart.plot
         public static implicit operator java.io.Serializable(ChartStyle obj)
         {
             java.io.Serializable result;
-            result.__n419d09ce27d40ccf8a2fb2a7 = obj;
+            result.__ref__ = obj;
             return result;
         }
 

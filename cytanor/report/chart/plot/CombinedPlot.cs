@@ -418,7 +418,7 @@ namespace cytanor.report.chart.plot
         public static implicit operator java.io.Serializable(CombinedPlot combinedPlot)
         {
             java.io.Serializable result;
-            result.__n419d09ce27d40ccf8a2fb2a7 = combinedPlot;
+            result.__ref__ = combinedPlot;
             return result;
         }
 

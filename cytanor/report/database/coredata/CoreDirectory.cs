@@ -76,7 +76,7 @@ namespace cytanor.report.database.coredata
 			coreFolderName = new global::java.lang.StringBuilder().append(global::java.io.File.separator).append("CCcore").toString();
 			global::cytanor.report.database.coredata.CoreDirectory.CorePathValue.Initialize();
 			coreFile = new global::cytanor.report.database.coredata.CoreDirectory.CorePathValue(global::cytanor.config.ConfigKey.CORE_FILE);
-			global::cytanor.config.ConfigValue.__n3f1040d18b54b1c2cd1e4b5e();
+			global::cytanor.config.ConfigValue.__clinit__();
 			logData = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.LOG_DATA);
 		}
 
@@ -153,7 +153,7 @@ namespace cytanor.report.database.coredata
 			}
 
 			[global::IKVM.Attributes.HideFromJava]
-			static CorePathValue() { global::cytanor.config.ConfigValue.__n3f1040d18b54b1c2cd1e4b5e(); }
+			static CorePathValue() { global::cytanor.config.ConfigValue.__clinit__(); }
 		}
 
 	}

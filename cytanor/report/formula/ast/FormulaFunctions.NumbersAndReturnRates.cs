@@ -17,7 +17,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             }
             return java.lang.String.valueOf(spaces);
         }
-        throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Space", "Number", count}));
+        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Space", "Number", count}));
     }
 
     /// <summary>
@@ -74,7 +74,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             string number = java.lang.String.newhelper(digits, 0, count);
             return java.lang.Double.valueOf(number);
         }
-        throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Val", "String", value}));
+        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Val", "String", value}));
     }
 
     /// <summary>
@@ -93,7 +93,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             }
             return java.lang.String.valueOf(java.lang.Character.toChars(code));
         }
-        throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Chr", "number", value}));
+        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Chr", "number", value}));
     }
 
     private object CodeOfFirstChar(object value){
@@ -114,15 +114,15 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             // An empty string gives code 0.
             return java.lang.Integer.valueOf(0);
         }
-        throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Asc", "string", value}));
+        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Asc", "string", value}));
     }
 
     private object EvaluateArrayFunction(int function, object first, object second, object mode){
         if (first != null && !(first is object[])){
-            throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{this.getName(), "array variable", first}));
+            throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{this.getName(), "array variable", first}));
         }
         if (second != null && !(second is object[])){
-            throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{this.getName(), "array variable", second}));
+            throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{this.getName(), "array variable", second}));
         }
         // Mode must be a non-null number; a null mode fails here.
         int modeValue = ((java.lang.Number) mode).intValue();
@@ -139,7 +139,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             int type = typeArray[index];
             if (type != expected){
                 int[] expectedTypes = new int[]{expected};
-                throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaBuiltins.BuildTypeMismatchError(position, expectedTypes, type, this.location, (Evaluable) this, cytanor.report.formula.FormulaComparer.TypeMismatchKind.FunctionMismatch));
+                throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaBuiltins.BuildTypeMismatchError(position, expectedTypes, type, this.location, (Evaluable) this, cytanor.report.formula.FormulaComparer.TypeMismatchKind.FunctionMismatch));
             }
             position++;
         }
@@ -239,7 +239,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             }
             return decimalValue.setScale(places, 4);
         }
-        throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Round", "number", new java.lang.StringBuilder().append(value).append(",").append(digits).append(" )").toString()}));
+        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Round", "number", new java.lang.StringBuilder().append(value).append(",").append(digits).append(" )").toString()}));
     }
 
     private object RoundNumber(object first, object second, cytanor.report.formula.IFormulaRuntimeContext runtimeContext){
@@ -294,9 +294,9 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
                 }
                 return java.lang.Integer.valueOf(result);
             }
-            throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"StrCmp", "String", new java.lang.StringBuilder().append(first).append(",").append(second).toString()}));
+            throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"StrCmp", "String", new java.lang.StringBuilder().append(first).append(",").append(second).toString()}));
         }
-        throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.fgf, this.location, new object[]{"StrCmp", FormulaBuiltins.GetOrdinalName(3, false), cytanor.report.i18n.Msg.getMsg("ParamTypeErrorStrCmp", new object[0])}));
+        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.fgf, this.location, new object[]{"StrCmp", FormulaBuiltins.GetOrdinalName(3, false), cytanor.report.i18n.Msg.getMsg("ParamTypeErrorStrCmp", new object[0])}));
     }
 
     private object CallFunction(object text, object search, object replacement, object start, object count){
@@ -341,7 +341,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
         VariableNode variable = (VariableNode) variables.@get((object) name);
         object value = variable == null ? null : variable.Evaluate(this.context);
         if (value == null || !expectedType.isInstance(value)){
-            throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.fga, this.location, new object[]{typeName, name}));
+            throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.fga, this.location, new object[]{typeName, name}));
         }
         return value;
     }
@@ -424,7 +424,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
         int incomeCount = 0;
         for (int index = 0; index < length; index++){
             if (!(values[index] is java.lang.Number)){
-                throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"MIRR", "number", values[index]}));
+                throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"MIRR", "number", values[index]}));
             }
             if (((java.lang.Number) values[index]).doubleValue() > 0.0){
                 incomes.add((object) (java.lang.Number) values[index]);
@@ -438,7 +438,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
         // Both lists always receive one entry per value, so the count of real incomes decides
         // whether there is at least one income and at least one payment.
         if (incomeCount == 0 || incomeCount == length){
-            throw java.lang.Throwable.__nb13fd5996ee5e4f6b5d3ea20((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffx, this.location, new object[]{"MIRR"}));
+            throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffx, this.location, new object[]{"MIRR"}));
         }
         object[] incomeBuffer = new object[incomes.size()];
         object[] incomeArray = incomes.toArray(incomeBuffer);

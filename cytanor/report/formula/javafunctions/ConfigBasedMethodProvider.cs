@@ -454,7 +454,7 @@ namespace cytanor.report.formula.javafunctions
 		public static implicit operator java.io.Serializable(ConfigBasedMethodProvider obj)
 		{
 			java.io.Serializable serializable;
-			serializable.__n419d09ce27d40ccf8a2fb2a7 = obj;
+			serializable.__ref__ = obj;
 			return serializable;
 		}
 

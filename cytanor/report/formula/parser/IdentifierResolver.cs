@@ -93,7 +93,7 @@ namespace cytanor.report.formula.parser
 		{
 			if (this.declaredVariables == null)
 			{
-				throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(ReportErrorCode.fiv, false, token, new object[]
+				throw Throwable.__unmap__(FormulaParserException.create(ReportErrorCode.fiv, false, token, new object[]
 				{
 					token.GetText()
 				}));
@@ -120,19 +120,19 @@ namespace cytanor.report.formula.parser
 			{
 				if (this.environment.GetSettings().GetGlobalVariables().get(key) != null)
 				{
-					throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(ReportErrorCode.fit, false, token, new object[]
+					throw Throwable.__unmap__(FormulaParserException.create(ReportErrorCode.fit, false, token, new object[]
 					{
 						token.GetText()
 					}));
 				}
 				if (this.environment.GetSettings().GetLocalScope().get(key) != null)
 				{
-					throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(ReportErrorCode.fiu, false, token, new object[]
+					throw Throwable.__unmap__(FormulaParserException.create(ReportErrorCode.fiu, false, token, new object[]
 					{
 						token.GetText()
 					}));
 				}
-				throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(ReportErrorCode.fiv, false, token, new object[]
+				throw Throwable.__unmap__(FormulaParserException.create(ReportErrorCode.fiv, false, token, new object[]
 				{
 					token.GetText()
 				}));
@@ -211,14 +211,14 @@ namespace cytanor.report.formula.parser
 				{
 					if (formulaFunction)
 					{
-						throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(ReportErrorCode.fiq, false, token, new object[]
+						throw Throwable.__unmap__(FormulaParserException.create(ReportErrorCode.fiq, false, token, new object[]
 						{
 							token.GetText()
 						}));
 					}
 					if (existing.getScope() != scope2)
 					{
-						throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(ReportErrorCode.fir, false, token, new object[]
+						throw Throwable.__unmap__(FormulaParserException.create(ReportErrorCode.fir, false, token, new object[]
 						{
 							token.GetText()
 						}));
@@ -227,7 +227,7 @@ namespace cytanor.report.formula.parser
 					{
 						if (existing.getValueType(this.environment) != num2)
 						{
-							throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(ReportErrorCode.fis, false, token, new object[]
+							throw Throwable.__unmap__(FormulaParserException.create(ReportErrorCode.fis, false, token, new object[]
 							{
 								token.GetText()
 							}));
@@ -236,7 +236,7 @@ namespace cytanor.report.formula.parser
 					}
 					catch (ReportException ex)
 					{
-						throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(Throwable.instancehelper_getMessage(ex), false, token, ex.getErrorCode()));
+						throw Throwable.__unmap__(FormulaParserException.create(Throwable.instancehelper_getMessage(ex), false, token, ex.getErrorCode()));
 					}
 				}
 			}
@@ -245,7 +245,7 @@ namespace cytanor.report.formula.parser
 			{
 				if (variable != null && num2 != 0 && variable.getValueType(this.environment) != num2)
 				{
-					throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(ReportErrorCode.fjd, false, token, new object[]
+					throw Throwable.__unmap__(FormulaParserException.create(ReportErrorCode.fjd, false, token, new object[]
 					{
 						token.GetText(),
 						((FormulaField)variable.GetFormulaFields().get(0)).getName()
@@ -272,7 +272,7 @@ namespace cytanor.report.formula.parser
 				}
 				catch (ReportException ex)
 				{
-					throw Throwable.__nb13fd5996ee5e4f6b5d3ea20(FormulaParserException.create(Throwable.instancehelper_getMessage(ex), false, token, ex.getErrorCode()));
+					throw Throwable.__unmap__(FormulaParserException.create(Throwable.instancehelper_getMessage(ex), false, token, ex.getErrorCode()));
 				}
 				variableScope.AddVariable(variable);
 			}

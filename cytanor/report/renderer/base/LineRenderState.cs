@@ -69,7 +69,7 @@ namespace cytanor.report.renderer.@base
 		public static implicit operator global::java.io.Serializable(LineRenderState state)
 		{
 			global::java.io.Serializable serializable = default(global::java.io.Serializable);
-			serializable.__n419d09ce27d40ccf8a2fb2a7 = state;
+			serializable.__ref__ = state;
 			return serializable;
 		}
 

@@ -403,11 +403,11 @@ namespace cytanor.report.renderer.rtf
         static FontTableWriter()
         {
             FontTableWriter.FontTableStartToken = BaseUtils.getBytes("{\\fonttbl");
-            global::cytanor.config.ConfigValue.__n3f1040d18b54b1c2cd1e4b5e();
+            global::cytanor.config.ConfigValue.__clinit__();
             FontTableWriter.SerifMapping = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.FONTMAPPING_RTF_SERIF);
-            global::cytanor.config.ConfigValue.__n3f1040d18b54b1c2cd1e4b5e();
+            global::cytanor.config.ConfigValue.__clinit__();
             FontTableWriter.SansSerifMapping = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.FONTMAPPING_RTF_SANSSERIF);
-            global::cytanor.config.ConfigValue.__n3f1040d18b54b1c2cd1e4b5e();
+            global::cytanor.config.ConfigValue.__clinit__();
             FontTableWriter.MonospacedMapping = new global::cytanor.config.ConfigValue(global::cytanor.config.ConfigKey.FONTMAPPING_RTF_MONOSPACED);
             FontTableWriter.MappedFontNames = new string[3];
             FontTableWriter.UnicodeFontNames = new string[]

@@ -301,7 +301,7 @@ namespace cytanor.report.rowsource.cache
 		public static implicit operator java.io.Serializable(CacheKey value)
 		{
 			java.io.Serializable result = default(java.io.Serializable);
-			result.__n419d09ce27d40ccf8a2fb2a7 = value;
+			result.__ref__ = value;
 			return result;
 		}
 

@@ -55,7 +55,7 @@ namespace java.util.concurrent
 
         public CompletableFuture() { }
         // Forces the static setup (IKVM's class initialisation hook); nothing to do here.
-        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+        public static void __clinit__() { }
 
         internal bool Finish(object v, Sys.Exception e)
         {

@@ -191,7 +191,7 @@ namespace javax.servlet.http
         public HttpServlet() { }
         protected HttpServlet(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
         // IKVM's class-initialisation trigger, called by subclasses' static constructors.
-        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+        public static void __clinit__() { }
         protected virtual void doGet(HttpServletRequest req, HttpServletResponse resp) => notAllowed(req, resp);
         protected virtual long getLastModified(HttpServletRequest req) => -1;
         protected virtual void doHead(HttpServletRequest req, HttpServletResponse resp) => doGet(req, resp);

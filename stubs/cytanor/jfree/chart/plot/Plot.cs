@@ -112,7 +112,7 @@ namespace cytanor.jfree.chart.plot
 
         protected Plot() { }
         protected Plot(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) { listeners = new(); }
-        public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+        public static void __clinit__() { }
         protected virtual void drawBackground(Graphics2D g2, Rectangle2D area) { }
         protected virtual void drawOutline(Graphics2D g2, Rectangle2D area) { }
         protected virtual void drawNoDataMessage(Graphics2D g2, Rectangle2D area) { }

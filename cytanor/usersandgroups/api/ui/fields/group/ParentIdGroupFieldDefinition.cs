@@ -116,7 +116,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 					string text2 = text;
 					object obj = searchTerm;
 					global::java.lang.CharSequence searchSequence = default(global::java.lang.CharSequence);
-					searchSequence.__n419d09ce27d40ccf8a2fb2a7 = obj;
+					searchSequence.__ref__ = obj;
 					if (!global::java.lang.String.instancehelper_contains(text2, searchSequence))
 					{
 						continue;

@@ -66,7 +66,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 					// message", so the client sees which field failed.
 					System.Exception cause = IKVM.Runtime.ByteCodeHelper.MapException<System.Exception>(ex, IKVM.Runtime.ByteCodeHelper.MapFlags.None);
 					string message = new StringBuilder().append(getLabel()).append(": ").append(Throwable.instancehelper_getMessage(cause)).toString();
-					Throwable.__n350b49d78442d68bfb57f494();
+					Throwable.__suppressFillInStackTrace__();
 					throw new ClientMessageException(message);
 				}
 			}
