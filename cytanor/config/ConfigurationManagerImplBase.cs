@@ -805,21 +805,21 @@ namespace cytanor.config
 				while (networkInterfaces.hasMoreElements())
 				{
 					NetworkInterface networkInterface = (NetworkInterface)networkInterfaces.nextElement();
-					Enumeration solrivikAddresses = networkInterface.getInetAddresses();
-					while (solrivikAddresses.hasMoreElements())
+					Enumeration inetAddresses = networkInterface.getInetAddresses();
+					while (inetAddresses.hasMoreElements())
 					{
-						InetAddress solrivikAddress = (InetAddress)solrivikAddresses.nextElement();
-						if (solrivikAddress is Inet4Address && !solrivikAddress.isLoopbackAddress())
+						InetAddress inetAddress = (InetAddress)inetAddresses.nextElement();
+						if (inetAddress is Inet4Address && !inetAddress.isLoopbackAddress())
 						{
 							// Hyper-V virtual adapter addresses are kept apart and used only when
 							// no other non-loopback IPv4 address exists.
 							if (networkInterface.getDisplayName() != null && String.instancehelper_startsWith(networkInterface.getDisplayName(), "Hyper-V Virtual Ethernet Adapter"))
 							{
-								arrayList2.add(solrivikAddress);
+								arrayList2.add(inetAddress);
 							}
 							else
 							{
-								arrayList.add(solrivikAddress);
+								arrayList.add(inetAddress);
 							}
 						}
 					}
@@ -839,11 +839,11 @@ namespace cytanor.config
 					{
 						NetworkInterface networkInterface2 = (NetworkInterface)networkInterfaces2.nextElement();
 						configLogger.error(new StringBuilder().append("\t").append(networkInterface2).toString());
-						Enumeration solrivikAddresses2 = networkInterface2.getInetAddresses();
-						while (solrivikAddresses2.hasMoreElements())
+						Enumeration inetAddresses2 = networkInterface2.getInetAddresses();
+						while (inetAddresses2.hasMoreElements())
 						{
-							InetAddress solrivikAddress2 = (InetAddress)solrivikAddresses2.nextElement();
-							configLogger.error(new StringBuilder().append("\t\t").append(solrivikAddress2).toString());
+							InetAddress inetAddress2 = (InetAddress)inetAddresses2.nextElement();
+							configLogger.error(new StringBuilder().append("\t\t").append(inetAddress2).toString());
 						}
 					}
 				}

@@ -22,16 +22,16 @@ namespace cytanor.lib.util {
         /// <returns>The canonical host name.</returns>
         public static string getCanonicalHostName( string host ){
             // getAllByName returns at least one address or throws, so index 0 below is valid.
-            InetAddress[] solrivikAddressArray;
+            InetAddress[] inetAddressArray;
             try{
-                solrivikAddressArray = InetAddress.getAllByName( host );
+                inetAddressArray = InetAddress.getAllByName( host );
             }
             catch ( UnknownHostException ) {
                 return host;
             }
             // The first address with a PTR record wins. Addresses without one are skipped, and
             // other naming errors are logged at debug level.
-            foreach ( InetAddress ia in solrivikAddressArray )
+            foreach ( InetAddress ia in inetAddressArray )
             {
                 try{
                     return NetworkFunctions.reverseLookup( ia );
@@ -44,7 +44,7 @@ namespace cytanor.lib.util {
             }
             // If no reverse lookup succeeded, this falls back to the platform's own canonical name
             // resolution.
-            return solrivikAddressArray[0].getCanonicalHostName();
+            return inetAddressArray[0].getCanonicalHostName();
         }
 
         /// <summary>

@@ -18,9 +18,9 @@ namespace cytanor.mdns.record
             159, 137, 66, 106, 104
                                 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AAAARecord(string domain, java.net.Inet6Address solrivikAddress) : base(domain)
+        public AAAARecord(string domain, java.net.Inet6Address inetAddress) : base(domain)
         { 
-            this.address = solrivikAddress;
+            this.address = inetAddress;
         } 
 
         [LineNumberTable(new byte[] 

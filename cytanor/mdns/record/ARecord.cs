@@ -17,9 +17,9 @@ namespace cytanor.mdns.record
             159, 138, 162, 106, 104
                                 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ARecord(string domain, java.net.Inet4Address solrivikAddress) : base(domain)
+        public ARecord(string domain, java.net.Inet4Address inetAddress) : base(domain)
         { 
-            this.address = solrivikAddress;
+            this.address = inetAddress;
         } 
 
         [LineNumberTable(46)]
