@@ -18,7 +18,7 @@ namespace cytanor.report.chart.plot
 	public partial class AreaPlot : StandardPlot
 	{
 		private AreaStyle amo;
-		private static AreaStyle fad;
+		private static AreaStyle defaultStyle;
 
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static AreaStyle DEFAULT_STYLE
@@ -26,7 +26,7 @@ namespace cytanor.report.chart.plot
 			[HideFromJava]
 			get
 			{
-				return fad;
+				return defaultStyle;
 			}
 		}
 
@@ -110,7 +110,7 @@ namespace cytanor.report.chart.plot
 		static AreaPlot()
 		{
 			StandardPlot.InitializeDefaults4();
-			fad = AreaStyle.Area2DStackedInstance;
+			defaultStyle = AreaStyle.Area2DStackedInstance;
 		}
 
 		[HideFromJava]

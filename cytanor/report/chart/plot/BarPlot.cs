@@ -15,13 +15,13 @@ namespace cytanor.report.chart.plot
 		private bool amr;
 		private double ams;
 		private double amt;
-		private static BarStyle exf;
+		private static BarStyle defaultStyle;
 
 		/// <summary>
 		/// Style used by the parameterless constructor; assigned in the static constructor, so it
 		/// is null until that has run.
 		/// </summary>
-		public static BarStyle DEFAULT_STYLE => exf;
+		public static BarStyle DEFAULT_STYLE => defaultStyle;
 
 		public virtual void setBarMarginPercent(double barMarginPercent)
 		{
@@ -89,7 +89,7 @@ namespace cytanor.report.chart.plot
 		}
 
 		public BarPlot()
-			: this(exf)
+			: this(defaultStyle)
 		{
 		}
 
@@ -222,7 +222,7 @@ namespace cytanor.report.chart.plot
 		{
 			// Base statics are initialised first so the defaults here can rely on them.
 			StandardPlot.InitializeDefaults4();
-			exf = BarStyle.Bar2D;
+			defaultStyle = BarStyle.Bar2D;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

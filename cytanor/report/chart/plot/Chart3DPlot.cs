@@ -14,15 +14,15 @@ namespace cytanor.report.chart.plot
 		private BaseAxis amv;
 		private int amw;
 		private ViewParams at;
-		private static Chart3DStyle ext;
-		private static int exu;
-		private static int exv;
+		private static Chart3DStyle defaultStyle;
+		private static int defaultWallColor;
+		private static int defaultBaseColor;
 
-		public static Chart3DStyle DEFAULT_STYLE => ext;
+		public static Chart3DStyle DEFAULT_STYLE => defaultStyle;
 
-		public static int DEFAULT_WALL_COLOR => exu;
+		public static int DEFAULT_WALL_COLOR => defaultWallColor;
 
-		public static int DEFAULT_BASE_COLOR => exv;
+		public static int DEFAULT_BASE_COLOR => defaultBaseColor;
 
 		public virtual BaseAxis getSeriesAxis()
 		{
@@ -55,8 +55,8 @@ namespace cytanor.report.chart.plot
 			setDataAxis(new DiscreteNumberAxis());
 			// Base and wall colours use the static defaults; BuildPropertyText compares the wall
 			// colour against the same default, so an unchanged colour is never written.
-			setBackColor(exv);
-			setWallBackColor(exu);
+			setBackColor(defaultBaseColor);
+			setWallBackColor(defaultWallColor);
 			// A fresh default view is created per plot, so plots never share one ViewParams
 			// instance.
 			at = ViewParams.createDefault();
@@ -78,7 +78,7 @@ namespace cytanor.report.chart.plot
 		}
 
 		public Chart3DPlot()
-			: this(ext)
+			: this(defaultStyle)
 		{
 		}
 
@@ -117,7 +117,7 @@ namespace cytanor.report.chart.plot
 		protected internal override java.lang.StringBuilder BuildPropertyText(int indent)
 		{
 			java.lang.StringBuilder stringBuilder = base.BuildPropertyText(indent);
-			if (getWallBackColor() != exu)
+			if (getWallBackColor() != defaultWallColor)
 			{
 				ChartXmlWriter.WriteEmptyElement(stringBuilder, indent, "WallBackground", "color", java.lang.String.valueOf(getWallBackColor()));
 			}
@@ -177,11 +177,11 @@ namespace cytanor.report.chart.plot
 		static Chart3DPlot()
 		{
 			StandardPlot.InitializeDefaults4();
-			ext = Chart3DStyle.BarInstance;
+			defaultStyle = Chart3DStyle.BarInstance;
 			// Both default colours are light greys, the wall (230, 230, 230) lighter than the base
 			// (180, 180, 180), converted to the int form the colour setters store.
-			exu = cytanor.lib.util.ColorUtils.toCcColor(new java.awt.Color(230, 230, 230));
-			exv = cytanor.lib.util.ColorUtils.toCcColor(new java.awt.Color(180, 180, 180));
+			defaultWallColor = cytanor.lib.util.ColorUtils.toCcColor(new java.awt.Color(230, 230, 230));
+			defaultBaseColor = cytanor.lib.util.ColorUtils.toCcColor(new java.awt.Color(180, 180, 180));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

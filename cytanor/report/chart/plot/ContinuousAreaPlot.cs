@@ -17,7 +17,7 @@ namespace cytanor.report.chart.plot
 	public partial class ContinuousAreaPlot : StandardPlot
 	{
 		private ContinuousAreaStyle amz;
-		private static ContinuousAreaStyle eyj;
+		private static ContinuousAreaStyle defaultStyle;
 
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static ContinuousAreaStyle DEFAULT_AREA_STYLE
@@ -25,7 +25,7 @@ namespace cytanor.report.chart.plot
 			[HideFromJava]
 			get
 			{
-				return eyj;
+				return defaultStyle;
 			}
 		}
 
@@ -95,7 +95,7 @@ namespace cytanor.report.chart.plot
 		static ContinuousAreaPlot()
 		{
 			StandardPlot.InitializeDefaults4();
-			eyj = ContinuousAreaStyle.NumberAreaStyle;
+			defaultStyle = ContinuousAreaStyle.NumberAreaStyle;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

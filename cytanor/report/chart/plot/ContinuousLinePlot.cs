@@ -8,9 +8,9 @@ namespace cytanor.report.chart.plot
 	public partial class ContinuousLinePlot : AbstractLinePlot
 	{
 		private ContinuousLineStyle amB;
-		private static ContinuousLineStyle exi;
+		private static ContinuousLineStyle defaultLineStyle;
 
-		public static ContinuousLineStyle DEFAULT_LINE_STYLE => exi;
+		public static ContinuousLineStyle DEFAULT_LINE_STYLE => defaultLineStyle;
 
 		public override ChartStyle getStyle()
 		{
@@ -60,7 +60,7 @@ namespace cytanor.report.chart.plot
 		}
 
 		public ContinuousLinePlot()
-			: this(exi)
+			: this(defaultLineStyle)
 		{
 		}
 
@@ -91,7 +91,7 @@ namespace cytanor.report.chart.plot
 		static ContinuousLinePlot()
 		{
 			AbstractLinePlot.InitializeStatics();
-			exi = ContinuousLineStyle.LineNumber;
+			defaultLineStyle = ContinuousLineStyle.LineNumber;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

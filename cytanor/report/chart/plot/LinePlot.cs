@@ -9,9 +9,9 @@ namespace cytanor.report.chart.plot
 	public partial class LinePlot : AbstractLinePlot
 	{
 		private LineStyle amK;
-		private static LineStyle exk;
+		private static LineStyle defaultStyle;
 
-		public static LineStyle DEFAULT_STYLE => exk;
+		public static LineStyle DEFAULT_STYLE => defaultStyle;
 
 		/// <summary>
 		/// Only a LineStyle is ever stored here, which CreateLabelGenerator's cast relies on.
@@ -33,7 +33,7 @@ namespace cytanor.report.chart.plot
 		}
 
 		public LinePlot()
-			: this(exk)
+			: this(defaultStyle)
 		{
 		}
 
@@ -72,7 +72,7 @@ namespace cytanor.report.chart.plot
 		{
 			// Base statics are initialised before the default style is read.
 			AbstractLinePlot.InitializeStatics();
-			exk = LineStyle.LineInstance;
+			defaultStyle = LineStyle.LineInstance;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

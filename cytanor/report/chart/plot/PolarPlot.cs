@@ -17,7 +17,7 @@ namespace cytanor.report.chart.plot
 	public partial class PolarPlot : StandardPlot
 	{
 		private PolarStyle anf;
-		private static PolarStyle ezp;
+		private static PolarStyle defaultStyle;
 
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static PolarStyle DEFAULT_STYLE
@@ -25,7 +25,7 @@ namespace cytanor.report.chart.plot
 			[HideFromJava]
 			get
 			{
-				return ezp;
+				return defaultStyle;
 			}
 		}
 
@@ -59,7 +59,7 @@ namespace cytanor.report.chart.plot
 		static PolarPlot()
 		{
 			StandardPlot.InitializeDefaults4();
-			ezp = PolarStyle.PolarInstance;
+			defaultStyle = PolarStyle.PolarInstance;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

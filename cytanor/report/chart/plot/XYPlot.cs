@@ -27,7 +27,7 @@ namespace cytanor.report.chart.plot
 		private XYStyle ann;
 		private XYDataset ano;
 		private double anq;
-		private static XYStyle eze;
+		private static XYStyle defaultStyle;
 
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
 		public static XYStyle DEFAULT_STYLE
@@ -35,7 +35,7 @@ namespace cytanor.report.chart.plot
 			[HideFromJava]
 			get
 			{
-				return eze;
+				return defaultStyle;
 			}
 		}
 
@@ -348,7 +348,7 @@ namespace cytanor.report.chart.plot
 		static XYPlot()
 		{
 			AbstractPlot.InitializeDefaults();
-			eze = XYStyle.ScatterInstance;
+			defaultStyle = XYStyle.ScatterInstance;
 		}
 
 		[HideFromJava]
