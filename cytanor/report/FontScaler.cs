@@ -24,7 +24,7 @@ namespace cytanor.report
 
 		private int height;
 
-		private cytanor.font.layout.v fontFactory;
+		private cytanor.font.layout.StandardFontEncoding fontFactory;
 
 		private int minFontSize;
 
@@ -119,7 +119,7 @@ namespace cytanor.report
 			int lineHeight = this.height / lineCount;
 			if (this.metrics == null)
 			{
-				this.metrics = this.fontFactory.o(baseFontSize);
+				this.metrics = this.fontFactory.MetricsAt(baseFontSize);
 			}
 			float fontHeight = (float)this.GetLineHeight(this.metrics);
 			this.scale = 1.0 * (double)lineHeight / (double)fontHeight;

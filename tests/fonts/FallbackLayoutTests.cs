@@ -22,7 +22,7 @@ namespace tests.fonts
             Assert.Equal(0, layout.GetCharWidth('\n'));
             Assert.True(layout.getAscent() > 0 && layout.getAscent() < 240);
 
-            string[] widths = System.Text.Encoding.ASCII.GetString(layout.au().toByteArray()).Split(' ');
+            string[] widths = System.Text.Encoding.ASCII.GetString(layout.Widths().toByteArray()).Split(' ');
             Assert.Equal(256 - 32, widths.Length);
             Assert.Equal((m * 1000 + 120) / 240, int.Parse(widths['M' - 32]));
         }

@@ -17,16 +17,16 @@ namespace tests.fonts
             public override int getLeading() => 0;
         }
 
-        static n Courier() => new n(new SecondaryLayout(new TwelvePoint()));
+        static SimpleFontEncoding Courier() => new SimpleFontEncoding(new SecondaryLayout(new TwelvePoint()));
 
         [Fact]
         public void AsciiKeepsItsCodesOthersGetFreeCodesWithWidthsAndDifferences()
         {
-            n encoding = Courier();
-            Assert.Equal(new byte[] { 65, 128, 129, 65 }, encoding.j("A\u00e9\u20acA"));
-            Assert.Equal(65, encoding.av());
-            Assert.Equal(129, encoding.aw());
-            string widths = System.Text.Encoding.ASCII.GetString(encoding.au().toByteArray());
+            SimpleFontEncoding encoding = Courier();
+            Assert.Equal(new byte[] { 65, 128, 129, 65 }, encoding.Encode("A\u00e9\u20acA"));
+            Assert.Equal(65, encoding.FirstCode());
+            Assert.Equal(129, encoding.LastCode());
+            string widths = System.Text.Encoding.ASCII.GetString(encoding.Widths().toByteArray());
             string[] each = widths.Split(' ');
             Assert.Equal(129 - 65 + 1, each.Length);
             Assert.Equal("600", each[0]);
@@ -38,16 +38,16 @@ namespace tests.fonts
         [Fact]
         public void TextNeedingMoreCodesThanAreFreeIsRefused()
         {
-            n encoding = Courier();
-            Assert.Equal(32, encoding.av());
-            Assert.Equal(32, encoding.aw());
+            SimpleFontEncoding encoding = Courier();
+            Assert.Equal(32, encoding.FirstCode());
+            Assert.Equal(32, encoding.LastCode());
             var many = new System.Text.StringBuilder();
             for (char ch = '\u0400'; ch < '\u0400' + 200; ch++)
             {
                 many.Append(ch);
             }
-            Assert.True(encoding.i("plain text \u00e9"));
-            Assert.False(encoding.i(many.ToString()));
+            Assert.True(encoding.CanEncode("plain text \u00e9"));
+            Assert.False(encoding.CanEncode(many.ToString()));
         }
     }
 }

@@ -63,7 +63,7 @@ namespace cytanor.font.cache
 				// always returned and cached.
 				if (layout == null)
 				{
-					FallbackLayout.hei();
+					FallbackLayout.EnsureStaticInit();
 					layout = new FallbackLayout(GetAwtFont(fontName, styleBits, size), fontName, size, fallbackFlag);
 				}
 

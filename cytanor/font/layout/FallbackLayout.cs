@@ -21,7 +21,7 @@ namespace cytanor.font.layout
 		private readonly bool substitute;
 
 		/// <summary>Class initialisation hook the callers run before the first construction.</summary>
-		public static void hei()
+		public static void EnsureStaticInit()
 		{
 		}
 
@@ -125,7 +125,7 @@ namespace cytanor.font.layout
 		/// The widths of the codes 32 to 255 (Windows-1252) in thousandths of the size, separated
 		/// by spaces: the body of a PDF /Widths array for the font.
 		/// </summary>
-		public virtual MemoryStream au()
+		public virtual MemoryStream Widths()
 		{
 			MemoryStream ms = new MemoryStream(224 * 4);
 			System.Text.Encoding cp1252 = Cp1252();

@@ -1360,7 +1360,7 @@ namespace cytanor.report.layout
             }
             catch (System.Exception ex)
             {
-                FallbackLayout.hei();
+                FallbackLayout.EnsureStaticInit();
                 FallbackLayout fallback = new FallbackLayout(new java.awt.Font("Arial", java.awt.Font.PLAIN, 12), "Arial", 240);
                 FontLayout layout = new FontLayout(fallback, 255, 0);
                 this.layoutEngine.SetFont(layout);

@@ -52,21 +52,21 @@ namespace cytanor.report.renderer.paged
 			112, 103
 		})]
         [global::IKVM.Attributes.Throws(new string[] { "java.io.IOException" })]
-        private byte[] BuildFontData(cytanor.font.layout.t font)
+        private byte[] BuildFontData(cytanor.font.layout.EmbeddedFont font)
         {
             // Initial capacity is a guess from the glyph count, 500 bytes per glyph.
-            global::cytanor.shared.utils.MemoryStream memoryStream = new global::cytanor.shared.utils.MemoryStream(font.cI * 500);
+            global::cytanor.shared.utils.MemoryStream memoryStream = new global::cytanor.shared.utils.MemoryStream(font.glyphCount * 500);
             ExportDataWriter.WriteHeader(memoryStream);
             // Each field is a tag followed by its length, which is inserted once the field is
             // written. For example, tag 52 carries the font id and tag 53 the glyph count.
             memoryStream.writeUTF8Int(52);
             int num = memoryStream.size();
-            memoryStream.writeUTF8Int(font.cH);
+            memoryStream.writeUTF8Int(font.id);
             // The length is inserted at the saved offset, in front of the field's content.
             memoryStream.insertUTF8Int(num, memoryStream.size() - num);
             memoryStream.writeUTF8Int(53);
             int num2 = memoryStream.size();
-            memoryStream.writeUTF8Int(font.cI);
+            memoryStream.writeUTF8Int(font.glyphCount);
             memoryStream.insertUTF8Int(num2, memoryStream.size() - num2);
             memoryStream.writeUTF8Int(54);
             int num3 = memoryStream.size();
@@ -74,7 +74,7 @@ namespace cytanor.report.renderer.paged
             // of the data so a reader knows how to decode it.
             bool compress = ((global::java.lang.Boolean)(object)compressFonts.get()).booleanValue();
             memoryStream.writeUTF8Boolean(compress);
-            byte[] array = font.cG.BuildBytes(compress, false);
+            byte[] array = font.subset.BuildBytes(compress, false);
             memoryStream.writeUTF8Int(array.Length);
             memoryStream.write(array);
             memoryStream.insertUTF8Int(num3, memoryStream.size() - num3);
@@ -89,21 +89,21 @@ namespace cytanor.report.renderer.paged
 			111, 111, 99, 106, 104, 183
 		})]
         [global::IKVM.Attributes.Throws(new string[] { "java.io.IOException" })]
-        internal virtual global::cytanor.font.layout.t GetOrAddFont(cytanor.font.truetype.FontSubsetWriter subset, string key, int glyphCount, global::cytanor.report.output.DocumentOutput output)
+        internal virtual global::cytanor.font.layout.EmbeddedFont GetOrAddFont(cytanor.font.truetype.FontSubsetWriter subset, string key, int glyphCount, global::cytanor.report.output.DocumentOutput output)
         {
             // A font is found by its name-and-style key first, then by its subset, so two keys
             // that share a subset reuse one embedded font.
-            global::cytanor.font.layout.t t = (global::cytanor.font.layout.t)(object)fontsByKey.get(key);
+            global::cytanor.font.layout.EmbeddedFont t = (global::cytanor.font.layout.EmbeddedFont)(object)fontsByKey.get(key);
             if (t == null)
             {
-                t = (global::cytanor.font.layout.t)(object)fontsBySubset.get(subset);
+                t = (global::cytanor.font.layout.EmbeddedFont)(object)fontsBySubset.get(subset);
             }
             if (t == null)
             {
                 // New ids follow the number of keys seen so far. This holds only while every new
                 // font gets a new key, and the output must receive font data in the same order.
                 int count = fontsByKey.size() + 1;
-                t = new global::cytanor.font.layout.t(subset, count, glyphCount);
+                t = new global::cytanor.font.layout.EmbeddedFont(subset, count, glyphCount);
                 fontsByKey.put(key, t);
                 output.addFontData(this.BuildFontData(t));
                 // The subset is stored after addFontData, so a failed build leaves only the key
@@ -114,10 +114,10 @@ namespace cytanor.report.renderer.paged
             {
                 // The embedded data is only rebuilt when the subset has grown. It replaces the
                 // record at index id - 1, in place.
-                if (t.cI < glyphCount)
+                if (t.glyphCount < glyphCount)
                 {
-                    t.cI = glyphCount;
-                    output.setFontData(this.BuildFontData(t), t.cH - 1);
+                    t.glyphCount = glyphCount;
+                    output.setFontData(this.BuildFontData(t), t.id - 1);
                 }
             }
             return t;
@@ -186,8 +186,8 @@ namespace cytanor.report.renderer.paged
                         // with id 0.
                         if (glyphCount > 0)
                         {
-                            global::cytanor.font.layout.t t = GetOrAddFont(subset, key, glyphCount, output);
-                            fontId = t.cH;
+                            global::cytanor.font.layout.EmbeddedFont t = GetOrAddFont(subset, key, glyphCount, output);
+                            fontId = t.id;
                             // Clears from the run's style the bits the embedded font already
                             // provides, so a viewer does not apply them a second time.
                             style &= ((cytanor.font.layout.GlyphLayout)metrics).aI() ^ -1;

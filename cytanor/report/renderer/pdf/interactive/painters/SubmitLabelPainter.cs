@@ -40,7 +40,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 				float scale = global::java.lang.Math.min((float)r.width / (float)width, (float)r.height / (float)height);
 				float size = scale * metrics.aA();
 				global::java.awt.Font font = metrics.GetFont().deriveFont(size);
-				global::cytanor.font.layout.FallbackLayout.hei();
+				global::cytanor.font.layout.FallbackLayout.EnsureStaticInit();
 				// The third argument is the new size in twentieths, matching the units used for
 				// the box.
 				global::cytanor.font.layout.FallbackLayout scaled = new global::cytanor.font.layout.FallbackLayout(font, metrics.getName(), global::IKVM.Runtime.ByteCodeHelper.f2i(size) * 20);

@@ -14,11 +14,11 @@ namespace cytanor.report.renderer.pdf.model.font
 	[SourceFile("SourceFile")]
 	public class GlyphToUnicodeMap : StreamObject
 	{
-		private cytanor.font.layout.v layout;
+		private cytanor.font.layout.StandardFontEncoding layout;
 
 		[LineNumberTable(new byte[] { 159, 137, 162, 111, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public GlyphToUnicodeMap(PdfContext context, cytanor.font.layout.v fontLayout) : base(context, PdfObject.ObjectKind.IndirectFoot)
+		public GlyphToUnicodeMap(PdfContext context, cytanor.font.layout.StandardFontEncoding fontLayout) : base(context, PdfObject.ObjectKind.IndirectFoot)
 		{
 			layout = fontLayout;
 		}
@@ -27,7 +27,7 @@ namespace cytanor.report.renderer.pdf.model.font
 		[LineNumberTable(32)]
 		protected internal override byte[] GetData()
 		{
-			return layout.aK().toByteArray();
+			return layout.BuildToUnicodeMap().toByteArray();
 		}
 
 		[LineNumberTable(40)]

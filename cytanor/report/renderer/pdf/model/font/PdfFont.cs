@@ -31,13 +31,13 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		private bool builtIn;
 
-		private cytanor.font.layout.n layout;
+		private cytanor.font.layout.SimpleFontEncoding layout;
 
 		private readonly string fontName;
 
 		protected internal abstract PdfFontDescriptor CreateFontDescriptor();
 
-		protected internal abstract cytanor.font.layout.n CreateLayout();
+		protected internal abstract cytanor.font.layout.SimpleFontEncoding CreateLayout();
 
 		protected internal abstract byte[] GetFontFileBytes();
 
@@ -50,7 +50,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			return builtIn;
 		}
 
-		protected internal cytanor.font.layout.n GetLayout()
+		protected internal cytanor.font.layout.SimpleFontEncoding GetLayout()
 		{
 			return layout;
 		}
@@ -131,7 +131,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			}
 			else
 			{
-				ms.writeIntAsString(layout.av());
+				ms.writeIntAsString(layout.FirstCode());
 			}
 			ms.write(FontMapper.getBytes(" /LastChar "));
 			if (builtIn)
@@ -140,7 +140,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			}
 			else
 			{
-				ms.writeIntAsString(layout.aw());
+				ms.writeIntAsString(layout.LastCode());
 			}
 			base.WriteBody(ms);
 		}
@@ -156,7 +156,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			{
 				return true;
 			}
-			return layout.i(str);
+			return layout.CanEncode(str);
 		}
 
 		public virtual string getFontName()
@@ -198,12 +198,12 @@ namespace cytanor.report.renderer.pdf.model.font
 			}
 			else
 			{
-				bytes = GetLayout().j(str);
+				bytes = GetLayout().Encode(str);
 			}
 			PdfPrimitiveWriter.WriteLiteralString(bytes, ms);
 		}
 
-		internal static cytanor.font.layout.n GetLayoutOf(PdfFont font)
+		internal static cytanor.font.layout.SimpleFontEncoding GetLayoutOf(PdfFont font)
 		{
 			return font.layout;
 		}
@@ -248,7 +248,7 @@ namespace cytanor.report.renderer.pdf.model.font
 				}
 				else
 				{
-					PdfFont.GetLayoutOf(owner).au().writeTo(ms);
+					PdfFont.GetLayoutOf(owner).Widths().writeTo(ms);
 				}
 				ms.write(93);
 			}

@@ -43,10 +43,10 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(62)]
-		protected internal override cytanor.font.layout.n CreateLayout()
+		protected internal override cytanor.font.layout.SimpleFontEncoding CreateLayout()
 		{
-			global::cytanor.font.layout.n.hee();
-			return new cytanor.font.layout.n((IFont)(object)CreateLayout(getFontName(), size));
+			global::cytanor.font.layout.SimpleFontEncoding.EnsureStaticInit();
+			return new cytanor.font.layout.SimpleFontEncoding((IFont)(object)CreateLayout(getFontName(), size));
 		}
 
 		[LineNumberTable(70)]
@@ -59,7 +59,7 @@ namespace cytanor.report.renderer.pdf.model.font
 		[LineNumberTable(78)]
 		protected internal override byte[] GetFontFileBytes()
 		{
-			return ((FallbackLayout)(object)CreateLayout(getFontName(), size)).au().toByteArray();
+			return ((FallbackLayout)(object)CreateLayout(getFontName(), size)).Widths().toByteArray();
 		}
 
 		public static void InitStatics()

@@ -14,7 +14,7 @@ namespace cytanor.report.renderer.pdf.model.font
 	/// </summary>
 	public class Type1Font2 : PdfFontResource
 	{
-		private cytanor.font.layout.v layout;
+		private cytanor.font.layout.StandardFontEncoding layout;
 
 		private PdfFontDescriptor descriptor;
 
@@ -42,13 +42,13 @@ namespace cytanor.report.renderer.pdf.model.font
 			// The family index selects a FontNames row, so it has to be 0 to 2.
 			this.fontIndex = PdfFontMapper.GetFontFamilyIndex(name, length);
 			string text = Type1Font2.FontNames[this.fontIndex][num];
-			this.layout = new cytanor.font.layout.v(name, num, this.fontIndex);
+			this.layout = new cytanor.font.layout.StandardFontEncoding(name, num, this.fontIndex);
 			// The name is written once in PDF name syntax and kept as bytes for the descriptor and
 			// for BaseFont. The ten extra bytes leave room for the leading slash and escapes.
 			MemoryStream memoryStream = new MemoryStream(String.instancehelper_length(text) + 10);
 			PdfPrimitiveWriter.WriteName(text, memoryStream);
 			this.baseFontName = memoryStream.toByteArray();
-			this.descriptor = new PdfFontDescriptor(context, this.baseFontName, (IFont2)this.layout.o(size));
+			this.descriptor = new PdfFontDescriptor(context, this.baseFontName, (IFont2)this.layout.MetricsAt(size));
 			this.SetEntry("FontDescriptor", this.descriptor);
 			// The layout object also serves as the source of the Differences array.
 			this.encoding = new DifferencesEncoding(context, this.layout);
@@ -66,7 +66,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			return this.fontIndex;
 		}
 
-		internal static cytanor.font.layout.v GetLayout(Type1Font2 font)
+		internal static cytanor.font.layout.StandardFontEncoding GetLayout(Type1Font2 font)
 		{
 			return font.layout;
 		}
@@ -76,7 +76,7 @@ namespace cytanor.report.renderer.pdf.model.font
 		/// </summary>
 		public override bool CanHandle(string str)
 		{
-			return this.layout.i(str);
+			return this.layout.CanEncode(str);
 		}
 
 		public override int getType()
@@ -91,14 +91,14 @@ namespace cytanor.report.renderer.pdf.model.font
 
 		public override FontMetrics CreateLayout(string str, int num)
 		{
-			return this.layout.o(num);
+			return this.layout.MetricsAt(num);
 		}
 
 		public override void WriteText(string str, MemoryStream ms)
 		{
 			// Text goes through the layout's single-byte mapping before it is written as a literal
 			// string.
-			PdfPrimitiveWriter.WriteLiteralString(this.layout.j(str), ms);
+			PdfPrimitiveWriter.WriteLiteralString(this.layout.Encode(str), ms);
 		}
 
 		protected internal override void WriteBody(MemoryStream ms)
@@ -109,9 +109,9 @@ namespace cytanor.report.renderer.pdf.model.font
 			ms.write(FontMapper.getBytes(" \n/FirstChar "));
 			// FirstChar and LastChar come from the same layout as the Widths array, so the array
 			// length should match LastChar minus FirstChar plus one.
-			ms.writeIntAsString(this.layout.av());
+			ms.writeIntAsString(this.layout.FirstCode());
 			ms.write(FontMapper.getBytes(" /LastChar "));
-			ms.writeIntAsString(this.layout.aw());
+			ms.writeIntAsString(this.layout.LastCode());
 		}
 
 		static Type1Font2()
@@ -154,7 +154,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			protected internal override void WriteWidths(MemoryStream ms)
 			{
 				ms.write(91);
-				Type1Font2.GetLayout(this.owner).au().writeTo(ms);
+				Type1Font2.GetLayout(this.owner).Widths().writeTo(ms);
 				ms.write(93);
 			}
 		}

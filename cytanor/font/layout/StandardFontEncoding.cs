@@ -5,10 +5,10 @@ namespace cytanor.font.layout
 {
 	/// <summary>
 	/// The one-byte encoding of a PDF standard Type 1 font (Type1Font2): the codes and widths as
-	/// in n, the metrics from the standard font layout of the family (FontCache.GetStyledLayout),
+	/// in SimpleFontEncoding, the metrics from the standard font layout of the family (FontCache.GetStyledLayout),
 	/// and a ToUnicode map so the text can be copied out of the PDF.
 	/// </summary>
-	public class v : n
+	public class StandardFontEncoding : SimpleFontEncoding
 	{
 		private readonly string name;
 
@@ -16,7 +16,7 @@ namespace cytanor.font.layout
 
 		private readonly int family;
 
-		public v(string name, int style, int family) : base((IFont)FontProvider2.GetInstance().CreateFontCache().GetStyledLayout(family, name, style, 1000, 0L))
+		public StandardFontEncoding(string name, int style, int family) : base((IFont)FontProvider2.GetInstance().CreateFontCache().GetStyledLayout(family, name, style, 1000, 0L))
 		{
 			this.name = name;
 			this.style = style;
@@ -24,13 +24,13 @@ namespace cytanor.font.layout
 		}
 
 		/// <summary>The standard font layout of the family at a size (also its descriptor values, IFont2).</summary>
-		public virtual FontMetrics o(int size)
+		public virtual FontMetrics MetricsAt(int size)
 		{
 			return FontProvider2.GetInstance().CreateFontCache().GetStyledLayout(family, name, style, size, 0L);
 		}
 
 		/// <summary>The ToUnicode CMap of the codes in use.</summary>
-		public virtual MemoryStream aK()
+		public virtual MemoryStream BuildToUnicodeMap()
 		{
 			MemoryStream ms = new MemoryStream();
 			ms.writeASCII("/CIDInit /ProcSet findresource begin\n12 dict begin\nbegincmap\n");

@@ -9,7 +9,7 @@ namespace cytanor.font.layout
 	/// character the text uses gets a free code (128-255, then 1-31 and 127) when it is first
 	/// seen. It gives the /FirstChar, /LastChar, /Widths and /Differences of the font.
 	/// </summary>
-	public class n : java.lang.Object, IStreamSource
+	public class SimpleFontEncoding : java.lang.Object, IStreamSource
 	{
 		private readonly FontMetrics metrics;
 
@@ -25,11 +25,11 @@ namespace cytanor.font.layout
 		private int last = -1;
 
 		/// <summary>Class initialisation hook the callers run before the first construction.</summary>
-		public static void hee()
+		public static void EnsureStaticInit()
 		{
 		}
 
-		public n(IFont font)
+		public SimpleFontEncoding(IFont font)
 		{
 			metrics = (FontMetrics)font;
 		}
@@ -105,7 +105,7 @@ namespace cytanor.font.layout
 		}
 
 		/// <summary>Whether the font can still encode every character of the text.</summary>
-		public virtual bool i(string text)
+		public virtual bool CanEncode(string text)
 		{
 			int needed = 0;
 			HashSet seen = new HashSet();
@@ -129,7 +129,7 @@ namespace cytanor.font.layout
 		}
 
 		/// <summary>The text in the font's one-byte codes; a character no code is left for becomes '?'.</summary>
-		public virtual byte[] j(string text)
+		public virtual byte[] Encode(string text)
 		{
 			byte[] bytes = new byte[text.Length];
 			for (int k = 0; k < text.Length; k++)
@@ -141,30 +141,30 @@ namespace cytanor.font.layout
 		}
 
 		/// <summary>The first code used (32 when none is).</summary>
-		public virtual int av()
+		public virtual int FirstCode()
 		{
 			return last < 0 ? 32 : first;
 		}
 
 		/// <summary>The last code used (32 when none is).</summary>
-		public virtual int aw()
+		public virtual int LastCode()
 		{
 			return last < 0 ? 32 : last;
 		}
 
-		/// <summary>The widths of the codes av() to aw() in thousandths of an em, separated by spaces.</summary>
-		public virtual MemoryStream au()
+		/// <summary>The widths of the codes FirstCode() to LastCode() in thousandths of an em, separated by spaces.</summary>
+		public virtual MemoryStream Widths()
 		{
-			MemoryStream ms = new MemoryStream((aw() - av() + 1) * 4);
+			MemoryStream ms = new MemoryStream((LastCode() - FirstCode() + 1) * 4);
 			int size = metrics.az();
-			for (int code = av(); code <= aw(); code++)
+			for (int code = FirstCode(); code <= LastCode(); code++)
 			{
 				int width = 0;
 				if (chars[code] != 0 && size > 0)
 				{
 					width = (int)((metrics.GetCharWidth(chars[code]) * 1000L + size / 2) / size);
 				}
-				if (code > av())
+				if (code > FirstCode())
 				{
 					ms.write(32);
 				}

@@ -7,19 +7,19 @@ namespace cytanor.font.layout
 	/// text runs refer to it by (1-based, the record index + 1) and the glyph count it was last
 	/// written with.
 	/// </summary>
-	public class t : java.lang.Object
+	public class EmbeddedFont : java.lang.Object
 	{
-		public FontSubsetWriter cG;
+		public FontSubsetWriter subset;
 
-		public int cH;
+		public int id;
 
-		public int cI;
+		public int glyphCount;
 
-		public t(FontSubsetWriter subset, int id, int glyphCount)
+		public EmbeddedFont(FontSubsetWriter subset, int id, int glyphCount)
 		{
-			cG = subset;
-			cH = id;
-			cI = glyphCount;
+			this.subset = subset;
+			this.id = id;
+			this.glyphCount = glyphCount;
 		}
 	}
 }
