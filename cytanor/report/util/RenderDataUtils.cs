@@ -201,7 +201,7 @@ namespace cytanor.report.util
 		})]
 		public static string getViewerPrompt(HttpServletRequest request)
 		{
-			Properties properties = (request == null) ? null : WebUtils.b(request);
+			Properties properties = (request == null) ? null : WebUtils.GetReportProperties(request);
 			if (properties != null)
 			{
 				PropertiesChecker propertiesChecker = Cache.getPropertiesChecker();
@@ -218,7 +218,7 @@ namespace cytanor.report.util
 					}
 				}
 				properties.remove("init");
-				return "var PROMPT = " + WebUtils.p(properties);
+				return "var PROMPT = " + WebUtils.ToPromptScript(properties);
 			}
 			return "var PROMPT = new Array();";
 		}

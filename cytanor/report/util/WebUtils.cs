@@ -21,7 +21,7 @@ namespace cytanor.report.util
         /// <summary>
         /// Writes the HTML viewer page for the report the properties name.
         /// </summary>
-        public static void a(HttpServletRequest req, HttpServletResponse res, OutputStream @out, Properties props)
+        public static void SendHtmlViewer(HttpServletRequest req, HttpServletResponse res, OutputStream @out, Properties props)
         {
             global::cytanor.report.renderer.html.viewer.DefaultHtmlViewer.GetInstance().sendHtmlViewer(req, res, @out, props);
         }
@@ -31,7 +31,7 @@ namespace cytanor.report.util
         /// seeing the properties first) and writes the result: the whole document for an export
         /// format, or for the Java viewer (viewer=java2) the chunk its "cmd" asks for.
         /// </summary>
-        public static void a(HttpServletRequest req, HttpServletResponse res, OutputStream @out, Properties props, PropertiesChecker checker)
+        public static void SendExport(HttpServletRequest req, HttpServletResponse res, OutputStream @out, Properties props, PropertiesChecker checker)
         {
             if ("java2".Equals(props.getProperty("viewer")))
             {
@@ -152,7 +152,7 @@ namespace cytanor.report.util
             }
             length[0] = (byte)first;
             input.readFully(length, 1, 3);
-            int nameLength = p(length, 0);
+            int nameLength = ReadLittleEndianInt(length, 0);
             if (nameLength == -1)
             {
                 return null;
@@ -161,7 +161,7 @@ namespace cytanor.report.util
             input.readFully(nameData);
             name[0] = global::cytanor.report.BaseUtils.getStringUTF8(nameData);
             input.readFully(length);
-            byte[] data = new byte[p(length, 0)];
+            byte[] data = new byte[ReadLittleEndianInt(length, 0)];
             input.readFully(data);
             return data;
         }
@@ -203,21 +203,21 @@ namespace cytanor.report.util
             {
                 data = new byte[0];
             }
-            a(req, res, props, 200, data.Length, "application/crystalclear");
-            a(@out, data, 0, data.Length);
+            SetResponseHeaders(req, res, props, 200, data.Length, "application/crystalclear");
+            WriteAndFlush(@out, data, 0, data.Length);
         }
 
         /// <summary>
         /// Sets status, content type and length of a response.
         /// </summary>
-        public static void a(HttpServletRequest req, HttpServletResponse res, Properties props, int status, int length, string contentType)
+        public static void SetResponseHeaders(HttpServletRequest req, HttpServletResponse res, Properties props, int status, int length, string contentType)
         {
             res.setStatus(status);
             res.setContentType(contentType);
             res.setContentLength(length);
         }
 
-        public static void a(OutputStream @out, byte[] data, int offset, int length)
+        public static void WriteAndFlush(OutputStream @out, byte[] data, int offset, int length)
         {
             @out.write(data, offset, length);
             @out.flush();
@@ -227,7 +227,7 @@ namespace cytanor.report.util
         /// The report properties of a request: its parameters, decoded as the /report servlet
         /// decodes them.
         /// </summary>
-        public static Properties b(HttpServletRequest req)
+        public static Properties GetReportProperties(HttpServletRequest req)
         {
             Properties props = global::cytanor.shared.servlet.ServletUtils.getAllParameters(req);
             try
@@ -245,7 +245,7 @@ namespace cytanor.report.util
         /// The properties as the script the viewer page reads after "var PROMPT = ": an array with
         /// one entry per property name.
         /// </summary>
-        public static string p(Properties props)
+        public static string ToPromptScript(Properties props)
         {
             java.lang.StringBuilder sb = new java.lang.StringBuilder("new Array();");
             Enumeration names = props.propertyNames();
@@ -291,7 +291,7 @@ namespace cytanor.report.util
         /// The int at offset, lowest byte first (as RenderDataUtils.intToByteArray and
         /// MemoryStream.writeInverseInt write the lengths of HTML output files).
         /// </summary>
-        public static int p(byte[] data, int offset)
+        public static int ReadLittleEndianInt(byte[] data, int offset)
         {
             return (data[offset] & 0xFF) | ((data[offset + 1] & 0xFF) << 8) | ((data[offset + 2] & 0xFF) << 16) | ((data[offset + 3] & 0xFF) << 24);
         }

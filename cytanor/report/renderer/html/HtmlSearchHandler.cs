@@ -119,7 +119,7 @@ namespace cytanor.report.renderer.html {
             private static string readEntry(byte[] data, string name) {
                 int offset = 0;
                 while (offset < data.Length) {
-                    int nameLength = cytanor.report.util.WebUtils.p(data, offset);
+                    int nameLength = cytanor.report.util.WebUtils.ReadLittleEndianInt(data, offset);
                     offset += 4;
                     if (nameLength == -1)
                         return "";
@@ -127,7 +127,7 @@ namespace cytanor.report.renderer.html {
                         return "";
                     string entryName = BaseUtils.getStringUTF8(data, offset, nameLength);
                     int contentStart = offset + nameLength;
-                    int contentLength = cytanor.report.util.WebUtils.p(data, contentStart);
+                    int contentLength = cytanor.report.util.WebUtils.ReadLittleEndianInt(data, contentStart);
                     contentStart += 4;
                     if (contentLength < 0 || contentStart + contentLength > data.Length)
                         return "";
