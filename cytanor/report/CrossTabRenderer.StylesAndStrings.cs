@@ -177,7 +177,7 @@ namespace cytanor.report {
 				return ((CrossTabRenderer)GetParentRenderer()).FindFontIndex(font, family, option);
 			}
 			int bold = (option & 4) == 0 ? 0 : 1;
-			return this.GetRootGrid().FindOrAddFont(family, font.getName(), bold, (option & 8) != 0, option & 3, font.az());
+			return this.GetRootGrid().FindOrAddFont(family, font.getName(), bold, (option & 8) != 0, option & 3, font.GetSize());
 		}
 
 		/// <summary>

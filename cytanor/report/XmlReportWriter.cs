@@ -271,7 +271,7 @@ namespace cytanor.report
 			WriteEscaped(ms, metrics.getName());
 			ms.write(34);
 			ms.write(SizeAttribute);
-			ms.writeIntAsString(metrics.aA());
+			ms.writeIntAsString(metrics.GetPointSize());
 			ms.write(34);
 			int i = ct.getColor();
 			// A color of 0 is left out of the output rather than written as color="0".

@@ -70,7 +70,7 @@ namespace cytanor.font.layout
 		private double Scale()
 		{
 			float awtSize = getFont().getSize2D();
-			return awtSize <= 0f ? 0.0 : az() / (double)awtSize;
+			return awtSize <= 0f ? 0.0 : GetSize() / (double)awtSize;
 		}
 
 		private int ToLayout(double awtUnits)
@@ -129,7 +129,7 @@ namespace cytanor.font.layout
 		{
 			MemoryStream ms = new MemoryStream(224 * 4);
 			System.Text.Encoding cp1252 = Cp1252();
-			int size = az();
+			int size = GetSize();
 			for (int code = 32; code <= 255; code++)
 			{
 				string ch = cp1252.GetString(new byte[] { (byte)code });

@@ -5,7 +5,7 @@ namespace cytanor.font.layout
 {
 	/// <summary>
 	/// The metrics of one font at one style and size, as the report layout measures text with
-	/// them. Values are in the units of the size (font units per 1000 em scaled by az(), rounded),
+	/// them. Values are in the units of the size (font units per 1000 em scaled by GetSize(), rounded),
 	/// as PdfFontMetrics computes them. Subclasses: GlyphLayout (a TrueType font file) and the
 	/// report code's own metrics (PDF standard fonts, placeholders, wrappers).
 	/// </summary>
@@ -18,7 +18,7 @@ namespace cytanor.font.layout
 
 		private int size;
 
-		/// <summary>A leading set with l(), or -1 for the leading the font gives.</summary>
+		/// <summary>A leading set with SetLeading(), or -1 for the leading the font gives.</summary>
 		private int leading = -1;
 
 		protected FontMetrics(string name, int style, int size)
@@ -61,7 +61,7 @@ namespace cytanor.font.layout
 		}
 
 		/// <summary>The font size.</summary>
-		public virtual int az()
+		public virtual int GetSize()
 		{
 			return size;
 		}
@@ -78,12 +78,12 @@ namespace cytanor.font.layout
 		public abstract int getLeading();
 
 		/// <summary>Sets the leading these metrics report from now on (for fonts that give none).</summary>
-		public virtual void l(int leading)
+		public virtual void SetLeading(int leading)
 		{
 			this.leading = leading;
 		}
 
-		/// <summary>The leading set with l(), else the measured one.</summary>
+		/// <summary>The leading set with SetLeading(), else the measured one.</summary>
 		protected int LeadingOr(int measured)
 		{
 			return leading >= 0 ? leading : measured;
@@ -128,25 +128,25 @@ namespace cytanor.font.layout
 		/// an italic font's slanted glyphs past their advance (a fifth of the ascent), none for an
 		/// upright font.
 		/// </summary>
-		public virtual int ay()
+		public virtual int GetItalicOverhang()
 		{
 			return (getStyle() & java.awt.Font.ITALIC) != 0 ? getAscent() / 5 : 0;
 		}
 
 		/// <summary>The size in points (the layout size is in twips).</summary>
-		public virtual int aA()
+		public virtual int GetPointSize()
 		{
-			return az() / 20;
+			return GetSize() / 20;
 		}
 
 		/// <summary>Whether these are the metrics for that name, style and size.</summary>
-		public virtual bool b(string name, int style, int size)
+		public virtual bool Matches(string name, int style, int size)
 		{
 			return this.size == size && this.style == style && java.lang.String.instancehelper_equals(this.name, name);
 		}
 
 		/// <summary>Whether the font is a symbol font (its characters are not text letters).</summary>
-		public virtual bool aC()
+		public virtual bool IsSymbolFont()
 		{
 			string lower = name == null ? "" : name.ToLowerInvariant();
 			return lower == "symbol" || lower == "zapfdingbats" || lower.StartsWith("wingdings", System.StringComparison.Ordinal)

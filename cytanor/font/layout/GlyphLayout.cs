@@ -23,25 +23,25 @@ namespace cytanor.font.layout
 		}
 
 		/// <summary>The font the metrics come from.</summary>
-		public virtual TrueTypeFont aH()
+		public virtual TrueTypeFont GetTrueTypeFont()
 		{
 			return font;
 		}
 
 		/// <summary>The same font at another size.</summary>
-		public virtual GlyphLayout m(int size)
+		public virtual GlyphLayout AtSize(int size)
 		{
 			return new GlyphLayout(font, getName(), getStyle(), size);
 		}
 
 		private int Scale(int fontUnits)
 		{
-			return (fontUnits * az() + 500) / 1000;
+			return (fontUnits * GetSize() + 500) / 1000;
 		}
 
 		public override int GetCharWidth(int ch)
 		{
-			return Scale(font.GetCharWidth(ch, getStyle(), az()));
+			return Scale(font.GetCharWidth(ch, getStyle(), GetSize()));
 		}
 
 		public override int getAscent()
@@ -69,7 +69,7 @@ namespace cytanor.font.layout
 		/// The style bits (1 bold, 2 italic) the font face itself provides: a bold or italic
 		/// face needs no synthetic emboldening or slanting for them.
 		/// </summary>
-		public virtual int aI()
+		public virtual int GetFaceStyle()
 		{
 			return font.GetFontData().getStyle() & getStyle() & 3;
 		}
@@ -79,7 +79,7 @@ namespace cytanor.font.layout
 		/// embedded subset) even where the caller throws the width away, as vertical text does.
 		/// With wordSpacing the spaces are left out of the width: the line's word spacing sets it.
 		/// </summary>
-		public virtual int b(string text, bool wordSpacing)
+		public virtual int MeasureText(string text, bool wordSpacing)
 		{
 			int width = 0;
 			for (int i = 0; i < text.Length; i++)
@@ -100,7 +100,7 @@ namespace cytanor.font.layout
 		}
 
 		/// <summary>A font with no glyph for the letter 'a' is a symbol font.</summary>
-		public override bool aC()
+		public override bool IsSymbolFont()
 		{
 			return !font.HasGlyph('a');
 		}

@@ -38,7 +38,7 @@ namespace cytanor.font.layout
 			long decoration = layout is StyledLayout ? ((StyledLayout)layout).Decoration() : 0L;
 			lock (layouts)
 			{
-				layouts.put(Key(layout.getName(), layout.getStyle(), layout.az(), decoration), layout);
+				layouts.put(Key(layout.getName(), layout.getStyle(), layout.GetSize(), decoration), layout);
 			}
 		}
 	}

@@ -156,7 +156,7 @@ namespace cytanor.font.layout
 		public virtual MemoryStream Widths()
 		{
 			MemoryStream ms = new MemoryStream((LastCode() - FirstCode() + 1) * 4);
-			int size = metrics.az();
+			int size = metrics.GetSize();
 			for (int code = FirstCode(); code <= LastCode(); code++)
 			{
 				int width = 0;

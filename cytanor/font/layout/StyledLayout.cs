@@ -16,7 +16,7 @@ namespace cytanor.font.layout
 
 		private readonly FontMetrics baseLayout;
 
-		protected StyledLayout(FontMetrics baseLayout) : base(baseLayout.getName(), baseLayout.getStyle(), baseLayout.az())
+		protected StyledLayout(FontMetrics baseLayout) : base(baseLayout.getName(), baseLayout.getStyle(), baseLayout.GetSize())
 		{
 			this.baseLayout = baseLayout;
 		}
@@ -77,7 +77,7 @@ namespace cytanor.font.layout
 		/// <summary>A layout value in thousandths of an em.</summary>
 		protected int PerMille(int value)
 		{
-			int size = az();
+			int size = GetSize();
 			return size <= 0 ? 0 : (int)((value * 1000L + size / 2) / size);
 		}
 
@@ -220,7 +220,7 @@ namespace cytanor.font.layout
 
 		public override int GetCharWidth(int ch)
 		{
-			return ch == 10 || ch == 13 ? 0 : (az() * 600 + 500) / 1000;
+			return ch == 10 || ch == 13 ? 0 : (GetSize() * 600 + 500) / 1000;
 		}
 
 		public override int stringWidth(string text)

@@ -152,14 +152,14 @@ namespace cytanor.font.truetype
                                 {
                                     // Reuses the previous fallback when it covers this character
                                     // in the same style, resizing it if the size changed.
-                                    if (((object)lastLayout != null && lastLayout.aH().HasGlyph(ch)) && lastLayout.getStyle() == style)
+                                    if (((object)lastLayout != null && lastLayout.GetTrueTypeFont().HasGlyph(ch)) && lastLayout.getStyle() == style)
                                     {
-                                        if (lastLayout.az() != size)
+                                        if (lastLayout.GetSize() != size)
                                         {
-                                            lastLayout = lastLayout.m(size);
+                                            lastLayout = lastLayout.AtSize(size);
                                         }
                                         SetLayout(ch, lastLayout, style);
-                                        return lastLayout.aH().GetCharWidth(ch, style, size);
+                                        return lastLayout.GetTrueTypeFont().GetCharWidth(ch, style, size);
                                     }
                                     global::cytanor.font.truetype.TrueTypeFont.StyleLayouts layouts = (global::cytanor.font.truetype.TrueTypeFont.StyleLayouts)layoutsByChar.@get((object)global::java.lang.Integer.valueOf(ch));
                                     if ((object)layouts != null)
@@ -167,11 +167,11 @@ namespace cytanor.font.truetype
                                         global::cytanor.font.layout.GlyphLayout layout = layouts.GetLayout(style);
                                         // A layout pointing back at this font is ignored, which
                                         // prevents endless recursion into this same method.
-                                        if (((object)layout != null && (object)layout.aH() != (object)this))
+                                        if (((object)layout != null && (object)layout.GetTrueTypeFont() != (object)this))
                                         {
-                                            if (layout.az() != size)
+                                            if (layout.GetSize() != size)
                                             {
-                                                layout = layout.m(size);
+                                                layout = layout.AtSize(size);
                                                 // Rescaled layout is only stored if the slot is
                                                 // empty; StyleLayouts never overwrites an existing
                                                 // entry.
@@ -179,7 +179,7 @@ namespace cytanor.font.truetype
                                             }
                                             lastLayout = layout;
                                             SetLayout(ch, layout, style);
-                                            return layout.aH().GetCharWidth(ch, style, size);
+                                            return layout.GetTrueTypeFont().GetCharWidth(ch, style, size);
                                         }
                                     }
                                 }
@@ -191,7 +191,7 @@ namespace cytanor.font.truetype
                                     global::cytanor.font.layout.GlyphLayout fallback = resolver.GetLayout(ch, this, style, size);
                                     if ((object)fallback != null)
                                     {
-                                        global::cytanor.font.truetype.TrueTypeFont fallbackFont = fallback.aH();
+                                        global::cytanor.font.truetype.TrueTypeFont fallbackFont = fallback.GetTrueTypeFont();
                                         if ((object)fallbackFont != (object)this)
                                         {
                                             int fallbackGlyph = fallbackFont.font.GetChar(ch);
@@ -221,7 +221,7 @@ namespace cytanor.font.truetype
                                     global::cytanor.font.layout.GlyphLayout layout = (object)layouts == null ? null : layouts.GetLayout(style);
                                     if ((object)layout != null)
                                     {
-                                        global::cytanor.font.truetype.TrueTypeFont layoutFont = layout.aH();
+                                        global::cytanor.font.truetype.TrueTypeFont layoutFont = layout.GetTrueTypeFont();
                                         int layoutGlyph = layoutFont.font.GetChar(ch);
                                         width = layoutFont.GetCharWidth(ch, style, size);
                                         if (layoutFont.font.embeddedFlag)

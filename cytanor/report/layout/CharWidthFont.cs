@@ -19,7 +19,7 @@ namespace cytanor.report.layout
 		/// Tolerance bands are plus or minus ten percent, so a space width of 10 gives single 9 to
 		/// 11 and double 18 to 22.
 		/// </summary>
-		public CharWidthFont(FontMetrics font) : base(font.getName(), font.getStyle(), font.az())
+		public CharWidthFont(FontMetrics font) : base(font.getName(), font.getStyle(), font.GetSize())
 		{
 			// The cache returns -1 for a character not yet measured, so -1 marks a miss.
 			this.widthCache = new cytanor.lib.list.CharIntMapCE(63, -1);

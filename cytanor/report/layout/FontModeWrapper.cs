@@ -23,7 +23,7 @@ namespace cytanor.report.layout
 		/// <summary>
 		/// The wrapped font is the one returned by GetTarget on the original, not the original itself.
 		/// </summary>
-		public FontModeWrapper(FontMetrics orig, int style) : base(orig.getName(), orig.getStyle(), orig.az())
+		public FontModeWrapper(FontMetrics orig, int style) : base(orig.getName(), orig.getStyle(), orig.GetSize())
 		{
 			this.innerFont = orig.GetTarget();
 			bool isGlyph = this.innerFont is GlyphLayout;
@@ -108,7 +108,7 @@ namespace cytanor.report.layout
 			if (flag)
 			{
 				int word_spacing = 0;
-				((GlyphLayout)this.innerFont).b(str, word_spacing != 0);
+				((GlyphLayout)this.innerFont).MeasureText(str, word_spacing != 0);
 			}
 			return this.stringWidth(str);
 		}

@@ -207,7 +207,7 @@ namespace cytanor.report.layout
 						else if (remainingWidth > 0)
 						{
 							var attributeMap = new global::java.util.HashMap();
-							attributeMap.put((object)global::java.awt.font.TextAttribute.SIZE, (object)new global::java.lang.Float((float)(fontDescriptor.az() / 15.0f)));
+							attributeMap.put((object)global::java.awt.font.TextAttribute.SIZE, (object)new global::java.lang.Float((float)(fontDescriptor.GetSize() / 15.0f)));
 							attributeMap.put((object)global::java.awt.font.TextAttribute.FAMILY, (object)fontDescriptor.getName());
 							var attributedString = new global::java.text.AttributedString(str, (global::java.util.Map)attributeMap);
 							var charsInLine = 0;
@@ -404,7 +404,7 @@ namespace cytanor.report.layout
 			// getRightIndent.
 			if (elements.size() == 0 && (indentMode == 3 || indentMode == 4))
 			{
-				var ay = fontLayout.GetMetrics().ay();
+				var ay = fontLayout.GetMetrics().GetItalicOverhang();
 				extraRightIndent += ay;
 				maxWidth = maxWidth - ay;
 			}

@@ -461,7 +461,7 @@ namespace cytanor.report.svg
         {
             int color = fontContext.getColor();
             cytanor.font.layout.FontMetrics metrics = fontContext.GetMetrics();
-            int fontSizeTwips = metrics.az();
+            int fontSizeTwips = metrics.GetSize();
             string name = metrics.getName();
             int defaultStyles = fontContext.GetStyle();
             writeRotateString(@out, text, x, y, textRotation, name, defaultStyles, fontSizeTwips, color);

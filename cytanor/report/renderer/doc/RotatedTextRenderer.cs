@@ -140,7 +140,7 @@ namespace cytanor.report.renderer.doc
 				bool flag = metrics is GlyphLayout && ((GlyphLayout)metrics).isEmbedded();
 				if (flag)
 				{
-					FontSubsetWriter subset = (FontSubsetWriter)((GlyphLayout)metrics).aH();
+					FontSubsetWriter subset = (FontSubsetWriter)((GlyphLayout)metrics).GetTrueTypeFont();
 					Map layoutsByChar = subset.GetLayoutsByChar();
 					bool flag2 = layoutsByChar != null;
 					if (flag2)
@@ -164,10 +164,10 @@ namespace cytanor.report.renderer.doc
 							{
 								// A fallback layout in a different size is rescaled to the run's
 								// size and stored back, so later runs can reuse it.
-								flag = (layout.az() != metrics.az());
+								flag = (layout.GetSize() != metrics.GetSize());
 								if (flag)
 								{
-									layout = layout.m(metrics.az());
+									layout = layout.AtSize(metrics.GetSize());
 									styleLayouts.SetLayout(layout, layout.getStyle());
 								}
 								fallbackLayouts.put(key, layout);
@@ -177,7 +177,7 @@ namespace cytanor.report.renderer.doc
 				}
 				// EUDC layout entries are added after the subset entries, so for characters both
 				// can show, the EUDC layout wins.
-				GlyphLayout eudcLayout = fontCache.GetEudcLayout(metrics.az(), metrics.getStyle(), this.fontResolver);
+				GlyphLayout eudcLayout = fontCache.GetEudcLayout(metrics.GetSize(), metrics.getStyle(), this.fontResolver);
 				flag = (eudcLayout != null);
 				if (flag)
 				{

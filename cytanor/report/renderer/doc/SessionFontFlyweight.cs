@@ -47,7 +47,7 @@ namespace cytanor.report.renderer.doc
 			return created;
 		}
 
-		private SessionFontFlyweight(FontMetrics metrics, int index) : base(metrics.getName(), metrics.getStyle(), metrics.az())
+		private SessionFontFlyweight(FontMetrics metrics, int index) : base(metrics.getName(), metrics.getStyle(), metrics.GetSize())
 		{
 			this.target = metrics;
 			this.index = index;

@@ -527,7 +527,7 @@ namespace cytanor.report.renderer.html
 			cytanor.font.layout.FontMetrics metrics = layout.GetMetrics();
 			string name = metrics.getName();
 			WriteProperty("font-family", name, ms);
-			int size = metrics.az();
+			int size = metrics.GetSize();
 			// Font size is written in points with one fraction digit, not in pixels.
 			WriteLengthProperty(ms, "font-size", size, 1, false, true);
 			if (layout.isBold())

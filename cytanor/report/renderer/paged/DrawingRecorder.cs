@@ -650,10 +650,10 @@ namespace cytanor.report.renderer.paged
 
         private void TrackStrikethrough(int x, int y, int rotation, int alignment, FontLayout layoutFont, int width)
         {
-            // Example with az() = 100: the default offset is 100 / 3.564 = 28 and the thickness is
+            // Example with GetSize() = 100: the default offset is 100 / 3.564 = 28 and the thickness is
             // 100 / 20.08 = 4, both truncated. Alignments other than 0 and 4 use half the ascent
             // instead.
-            int offsetValue = ByteCodeHelper.f2i(layoutFont.GetMetrics().az() / 3.564151f);
+            int offsetValue = ByteCodeHelper.f2i(layoutFont.GetMetrics().GetSize() / 3.564151f);
             switch (alignment)
             {
                 case 4:
@@ -664,7 +664,7 @@ namespace cytanor.report.renderer.paged
                     break;
             }
 
-            int thickness = ByteCodeHelper.f2i(layoutFont.GetMetrics().az() / 20.078432f);
+            int thickness = ByteCodeHelper.f2i(layoutFont.GetMetrics().GetSize() / 20.078432f);
             bool interrupted;
             if (rotation == 90 || rotation == 270)
             {
@@ -790,12 +790,12 @@ namespace cytanor.report.renderer.paged
             }
 
             // Offset and thickness keep the largest value seen across the merged run, so mixed
-            // font sizes share one line. Example with az() = 100: offset 100 / 16.44 = 6,
+            // font sizes share one line. Example with GetSize() = 100: offset 100 / 16.44 = 6,
             // thickness 7, or 10 when bold. f2i truncates.
-            this.underlineOffset = Math.Max(this.underlineOffset, ByteCodeHelper.f2i(layoutFont.GetMetrics().az() / 16.437788f));
+            this.underlineOffset = Math.Max(this.underlineOffset, ByteCodeHelper.f2i(layoutFont.GetMetrics().GetSize() / 16.437788f));
             int thickness = !layoutFont.isBold()
-                ? ByteCodeHelper.f2i(layoutFont.GetMetrics().az() / 12.525581f)
-                : ByteCodeHelper.f2i(layoutFont.GetMetrics().az() / 9.65334f);
+                ? ByteCodeHelper.f2i(layoutFont.GetMetrics().GetSize() / 12.525581f)
+                : ByteCodeHelper.f2i(layoutFont.GetMetrics().GetSize() / 9.65334f);
             this.underlineThickness = Math.Max(this.underlineThickness, thickness);
             this.underlineColor = layoutFont.getColor();
         }

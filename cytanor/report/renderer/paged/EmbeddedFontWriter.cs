@@ -180,7 +180,7 @@ namespace cytanor.report.renderer.paged
                         // Key is the font name directly followed by the style number, as in
                         // GetOrAddFont.
                         string key = new global::java.lang.StringBuilder().append(metrics.getName()).append(style).toString();
-                        global::cytanor.font.truetype.FontSubsetWriter subset = (cytanor.font.truetype.FontSubsetWriter)(object)((cytanor.font.layout.GlyphLayout)metrics).aH();
+                        global::cytanor.font.truetype.FontSubsetWriter subset = (cytanor.font.truetype.FontSubsetWriter)(object)((cytanor.font.layout.GlyphLayout)metrics).GetTrueTypeFont();
                         glyphCount = subset.CountMappedGlyphs();
                         // A subset with no mapped glyphs is not embedded, and the run is written
                         // with id 0.
@@ -190,7 +190,7 @@ namespace cytanor.report.renderer.paged
                             fontId = t.id;
                             // Clears from the run's style the bits the embedded font already
                             // provides, so a viewer does not apply them a second time.
-                            style &= ((cytanor.font.layout.GlyphLayout)metrics).aI() ^ -1;
+                            style &= ((cytanor.font.layout.GlyphLayout)metrics).GetFaceStyle() ^ -1;
                         }
                     }
                     catch (global::System.Exception ex)
@@ -206,7 +206,7 @@ namespace cytanor.report.renderer.paged
                 int num4 = ms.size();
                 ms.writeStringJava2(global::java.lang.CharSequence.Cast(metrics.getName()));
                 ms.writeUTF8Int(style);
-                ms.writeUTF8Int(metrics.az());
+                ms.writeUTF8Int(metrics.GetSize());
                 ms.writeUTF8Int(fontId);
                 ms.writeUTF8Int(glyphCount);
                 ms.insertUTF8Int(num4, ms.size() - num4);
@@ -295,7 +295,7 @@ namespace cytanor.report.renderer.paged
         internal virtual int GetOrAddRun(global::cytanor.font.layout.FontLayout run)
         {
             cytanor.font.layout.FontMetrics metrics = run.GetMetrics();
-            string key = new global::java.lang.StringBuilder().append(metrics.getName()).append(run.GetStyle()).append(" ").append(metrics.az()).toString();
+            string key = new global::java.lang.StringBuilder().append(metrics.getName()).append(run.GetStyle()).append(" ").append(metrics.GetSize()).toString();
             global::java.lang.Integer integer = (global::java.lang.Integer)this.runIndexes.get(key);
             if (integer != null)
             {

@@ -557,7 +557,7 @@ namespace cytanor.report.renderer.pdf
             // A repeated request for the same font, style and size reuses the last glyph layout
             // and skips the resource lookup. That skip also means the resource is not registered
             // again for the given page.
-            if (lastLayout is GlyphLayout && lastLayout.b(fontName, style, size))
+            if (lastLayout is GlyphLayout && lastLayout.Matches(fontName, style, size))
             {
                 return lastLayout;
             }

@@ -456,7 +456,7 @@ namespace cytanor.report.renderer.postscript
 			// Only the two low style bits (bold, italic) choose the font; higher bits are checked
 			// below for the decoration decision.
 			int num = m.GetStyle() & 3;
-			int num2 = o.az();
+			int num2 = o.GetSize();
 			if (psLevel >= 3)
 			{
 				string text2 = PostScriptFontResources.ResolveFontAlias(text);

@@ -325,9 +325,9 @@ namespace cytanor.report.renderer.postscript
 
 			bool flush = false;
 			// A run that is still open is drawn and closed first when the style no longer
-			// underlines, or when the font's az() value differs from the run's. This keeps runs
+			// underlines, or when the font's GetSize() value differs from the run's. This keeps runs
 			// made with different fonts from merging into one line.
-			if ((style & 4) > 0 && underlineMetrics != null && underlineMetrics.az() != currentMetrics.az() && underlineLeft != -1 && underlineTop != -1)
+			if ((style & 4) > 0 && underlineMetrics != null && underlineMetrics.GetSize() != currentMetrics.GetSize() && underlineLeft != -1 && underlineTop != -1)
 			{
 				flush = true;
 			}
@@ -1125,7 +1125,7 @@ namespace cytanor.report.renderer.postscript
 			}
 
 			bool flush = false;
-			if ((style & 8) > 0 && strikeMetrics != null && strikeMetrics.az() != currentMetrics.az() && strikeLeft != -1 && strikeTop != -1)
+			if ((style & 8) > 0 && strikeMetrics != null && strikeMetrics.GetSize() != currentMetrics.GetSize() && strikeLeft != -1 && strikeTop != -1)
 			{
 				flush = true;
 			}

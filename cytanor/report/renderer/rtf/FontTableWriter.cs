@@ -356,7 +356,7 @@ namespace cytanor.report.renderer.rtf
             // Sets a leading for Unicode fonts only when the metrics report a leading of 0.
             if (IsUnicodeFont(text3) && font.getLeading() == 0)
             {
-                font.l(17);
+                font.SetLeading(17);
             }
             int num = RegisterFont(text3, n4);
             fontIds.put(font, new java.lang.Integer(num));

@@ -368,7 +368,7 @@ namespace cytanor.report.renderer.txt
 			// converted into a ratio instead.
 			if (spacing == double.MinValue)
 			{
-				spacing = (double)pp.getLineSpacingAbsolute() / (double)fontMetrics.az();
+				spacing = (double)pp.getLineSpacingAbsolute() / (double)fontMetrics.GetSize();
 			}
 			double rounded;
 			// Spacing below 1 becomes single spacing and anything else rounds down to a whole line

@@ -57,7 +57,7 @@ namespace cytanor.report.renderer.xlsx
 		internal virtual int GetFontId(FontLayout font)
 		{
 			FontMetrics metrics = font.GetMetrics();
-			string key = new StringBuilder().append(TextUtil.ResolveFontName(metrics.getName())).append('|').append(metrics.aA()).append('|')
+			string key = new StringBuilder().append(TextUtil.ResolveFontName(metrics.getName())).append('|').append(metrics.GetPointSize()).append('|')
 				.append(font.GetStyle()).append('|').append(font.getColor()).append('|').append(font.isUnderline()).append('|').append(font.IsStrikethrough()).toString();
 			Integer index = (Integer)fontIndexes.get(key);
 			if (index == null)
@@ -218,7 +218,7 @@ namespace cytanor.report.renderer.xlsx
 					writer.EmptyElement("u");
 				}
 				writer.EmptyElement("sz");
-				writer.WriteAttribute("val", String.valueOf(metrics.aA()));
+				writer.WriteAttribute("val", String.valueOf(metrics.GetPointSize()));
 				writer.EmptyElement("color");
 				writer.WriteAttribute("rgb", ToArgb(font.getColor()));
 				writer.EmptyElement("name");

@@ -446,7 +446,7 @@ namespace cytanor.report.renderer.xlsx
 			// Bit 1 of the style flags means bold and bit 2 means italic.
 			bool bold = (style & 1) != 0;
 			bool italic = (style & 2) != 0;
-			int size = metrics.aA();
+			int size = metrics.GetPointSize();
 			bool underline = font.isUnderline();
 			bool strike = font.IsStrikethrough();
 			writer.StartElement("rPr");

@@ -189,7 +189,7 @@ namespace cytanor.report.renderer.xlsx
 			int style = font.GetStyle();
 			bold = ((style & 1) == 0 ? 0 : 1) != 0;
 			italic = ((style & 2) == 0 ? 0 : 1) != 0;
-			fontSize = metrics.aA() * 100;
+			fontSize = metrics.GetPointSize() * 100;
 			underline = font.isUnderline();
 			strikeout = font.IsStrikethrough();
 		}

@@ -1767,7 +1767,7 @@ namespace cytanor.report.renderer.doc.controller
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override int getAscent()
 			{
-				return az();
+				return GetSize();
 			}
 
 			[LineNumberTable(1021)]

@@ -575,7 +575,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                     // The font face is registered with the writer, and the name it returns is what
                     // the style refers to.
                     textStyle.setFontName(writer.RegisterFontFace(metrics.getName()));
-                    textStyle.setFontSize(metrics.aA());
+                    textStyle.setFontSize(metrics.GetPointSize());
                 }
 
                 textStyle.setFontColor(font.getColor());

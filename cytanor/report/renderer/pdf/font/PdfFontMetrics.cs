@@ -54,7 +54,7 @@ namespace cytanor.report.renderer.pdf.font {
 		/// <param name="i"></param>
 		/// <returns> The width of the char </returns>
 		[LineNumberTable(36)]
-		public sealed override int GetCharWidth(int i) => (this.encoding.GetGlyphWidth(i) * this.az() + 500) / 1000;
+		public sealed override int GetCharWidth(int i) => (this.encoding.GetGlyphWidth(i) * this.GetSize() + 500) / 1000;
 
 		/// <summary>
 		/// Returns the ascent of the font.

@@ -73,7 +73,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			// name.
 			string fontKey = fontName.Replace(" ", "");
 			ms.writeASCII("/DA(/" + fontKey + " ");
-			int fontSize = font.GetMetrics().aA();
+			int fontSize = font.GetMetrics().GetPointSize();
 			ms.writeIntAsString(fontSize);
 			ms.writeASCII(" Tf 0 g)");
 			ms.writeASCII("/DR<</Font<</" + fontKey + " ");

@@ -38,7 +38,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			if (width > r.width || height > r.height)
 			{
 				float scale = global::java.lang.Math.min((float)r.width / (float)width, (float)r.height / (float)height);
-				float size = scale * metrics.aA();
+				float size = scale * metrics.GetPointSize();
 				global::java.awt.Font font = metrics.GetFont().deriveFont(size);
 				global::cytanor.font.layout.FallbackLayout.EnsureStaticInit();
 				// The third argument is the new size in twentieths, matching the units used for

@@ -97,7 +97,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			else
 			{
 				FontMetrics metrics = trueTypeFont.CreateLayout(trueTypeFont.getFontName(), trueTypeFont.GetSize());
-				int units = metrics.az();
+				int units = metrics.GetSize();
 				ascent = Scale(metrics.getAscent() * 1000, units);
 				descent = Scale(-metrics.getDescent() * 1000, units);
 				capHeight = ascent;
@@ -117,7 +117,7 @@ namespace cytanor.report.renderer.pdf.model.font
 				bool nonSymbolic = true;
 				if (!symbol)
 				{
-					nonSymbolic = !metrics.aC();
+					nonSymbolic = !metrics.IsSymbolFont();
 					if (nonSymbolic)
 					{
 						nonSymbolic = !PdfFontMapper.IsBarcodeFont(trueTypeFont.getFontName());
