@@ -131,13 +131,13 @@ namespace cytanor.logging
         }
 
         [LineNumberTable(new byte[] {159, 115, 130, 104})]
-        internal virtual void a(PrintStream ps)
+        internal virtual void setStream(PrintStream ps)
         {
             output = ps;
         }
 
         [LineNumberTable(119)]
-        internal virtual PrintStream a()
+        internal virtual PrintStream getStream()
         {
             return output;
         }
@@ -145,7 +145,7 @@ namespace cytanor.logging
         // Detaches the output and closes it, except when it is standard out or standard error,
         // which are left open for the rest of the process.
         [LineNumberTable(new byte[] {159, 111, 130, 105, 123, 140, 136})]
-        internal virtual void b()
+        internal virtual void closeStream()
         {
             if (output != null)
             {
@@ -158,7 +158,7 @@ namespace cytanor.logging
         }
 
         [LineNumberTable(new byte[] {159, 108, 162, 104})]
-        internal virtual void a(TraceCounter tc)
+        internal virtual void setTraceCounter(TraceCounter tc)
         {
             traceCounter = tc;
         }

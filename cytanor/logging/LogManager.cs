@@ -195,16 +195,16 @@ namespace cytanor.logging
                 }
             }
             // The stream is finished after the spooler, so anything flushed late still reaches it.
-            logStream.b();
+            logStream.closeStream();
             return;
         }
 
         public static void setLogStream(java.io.PrintStream stream)
         {
-            logStream.a(stream);
+            logStream.setStream(stream);
         }
 
-        internal static void a(string str, cytanor.logging.LogLevel ll, object obj)
+        internal static void logMessage(string str, cytanor.logging.LogLevel ll, object obj)
         {
             SourceDescription sourceDescription = null;
             java.util.Iterator iterator = sourceFactories.iterator();
@@ -220,13 +220,13 @@ namespace cytanor.logging
             cytanor.logging.LoggingEvent logging = new cytanor.logging.LoggingEvent(str, sourceDescription, ll, obj, LogID.getID());
             // Preparers always run synchronously on the calling thread, before any buffering, so
             // they see the event in the caller's context.
-            a(logging, preparerArray);
+            appendEvent(logging, preparerArray);
             // The spooler's own messages, and all messages when no spooler is running, are
             // appended directly. Otherwise the spooler would queue events to itself or nothing
             // would drain the buffer.
             if (spoolerThread == null || spoolerThread == java.lang.Thread.currentThread())
             {
-                a(logging, appenderArray);
+                appendEvent(logging, appenderArray);
             }
             else
             {
@@ -234,7 +234,7 @@ namespace cytanor.logging
             }
         }
 
-        internal static void a(LoggingEvent le, LoggingAppender[] laarr)
+        internal static void appendEvent(LoggingEvent le, LoggingAppender[] laarr)
         {
             LoggingAppender[] array = laarr;
             int length = array.Length;
@@ -425,7 +425,7 @@ namespace cytanor.logging
 
         public static java.io.PrintStream getLogStream()
         {
-            return logStream.a();
+            return logStream.getStream();
         }
 
         public static void addSourceFactory(SourceFactory factory)
@@ -435,7 +435,7 @@ namespace cytanor.logging
 
         public static void setTraceCounter(cytanor.logging.TraceCounter newCounter)
         {
-            logStream.a(newCounter);
+            logStream.setTraceCounter(newCounter);
         }
 
         static LogManager()
@@ -500,7 +500,7 @@ namespace cytanor.logging
                 {
                     try
                     {
-                        LogManager.a(LogBuffer.take(), appenderArray);
+                        LogManager.appendEvent(LogBuffer.take(), appenderArray);
                     }
                     catch (java.lang.InterruptedException)
                     {

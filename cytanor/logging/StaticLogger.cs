@@ -16,7 +16,7 @@ namespace cytanor.logging{
     
     /// <summary>
     /// Named logger with a numeric level in the range -1 to 4 and optional veto filters. Messages
-    /// that pass both checks go to LogManager.a along with the module name.
+    /// that pass both checks go to LogManager.logMessage along with the module name.
     /// </summary>
     [global::IKVM.Attributes.SourceFileAttribute("SourceFile")]
     public class StaticLogger : global::java.lang.Object, global::cytanor.logging.Logger {
@@ -65,7 +65,7 @@ namespace cytanor.logging{
             if (level.getValue() > this.logLevel) {
                 return;
             }
-            global::cytanor.logging.LogManager.a(this.module, ((global::cytanor.logging.LogLevel)(level)), message);
+            global::cytanor.logging.LogManager.logMessage(this.module, ((global::cytanor.logging.LogLevel)(level)), message);
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
