@@ -184,7 +184,7 @@ namespace cytanor.logging
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public static void bvr()
+        public static void EnsureStaticInit()
         {
         }
 

@@ -39,7 +39,7 @@ namespace cytanor.logging
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        protected internal static void buw()
+        protected internal static void EnsureStaticInit()
         {
         }
 
@@ -261,7 +261,7 @@ namespace cytanor.logging
         {
             // Static setup order: the config keys are read only after the base and ConfigValue
             // classes are initialised.
-            StaticInit.bxm();
+            StaticInit.EnsureStaticInit();
             ConfigValue.ans();
             maxLogSize = new ConfigValue(ConfigKey.LOG_MAXSIZE);
             ConfigValue.ans();

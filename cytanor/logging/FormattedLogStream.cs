@@ -108,7 +108,7 @@ namespace cytanor.logging
         [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Synthetic)]
         private static void registerDateFormatConfig()
         {
-            FormattedLogStream.DateFormatConfigValue.bvw();
+            FormattedLogStream.DateFormatConfigValue.EnsureStaticInit();
             new FormattedLogStream.DateFormatConfigValue(ConfigKey.LOG_DATEFORMAT);
         }
 
@@ -164,14 +164,14 @@ namespace cytanor.logging
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        public static void bvv()
+        public static void EnsureStaticInit()
         {
         }
 
         [LineNumberTable(new byte[] {159, 136, 135, 144, 247, 74})]
         static FormattedLogStream()
         {
-            StaticInit.bxm();
+            StaticInit.EnsureStaticInit();
             // Default pattern used until configuration supplies one, e.g. "3/7 14:05:09".
             dateFormat = new SimpleDateFormat("M/d H:mm:ss");
             // Config registration runs on the common pool instead of in this static initializer.
@@ -197,7 +197,7 @@ namespace cytanor.logging
             }
 
             [System.Runtime.CompilerServices.SpecialName]
-            public static void bvw()
+            public static void EnsureStaticInit()
             {
             }
 

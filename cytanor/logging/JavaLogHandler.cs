@@ -32,7 +32,7 @@ namespace cytanor.logging
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        public static void bva()
+        public static void EnsureStaticInit()
         {
         }
 
@@ -167,7 +167,7 @@ namespace cytanor.logging
             // A concurrent key set, so handlers can be added while a config change is iterating
             // over them.
             handlers = ConcurrentHashMap.newKeySet();
-            LogLevelsConfigValue.bvc();
+            LogLevelsConfigValue.EnsureStaticInit();
             logLevels = new LogLevelsConfigValue(ConfigKey.LOG_LEVELS);
         }
 
@@ -184,7 +184,7 @@ namespace cytanor.logging
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public static void bvc()
+            public static void EnsureStaticInit()
             {
             }
 

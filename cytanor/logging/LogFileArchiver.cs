@@ -166,7 +166,7 @@ namespace cytanor.logging
     static LogFileArchiver()
     {
       // Base archiver setup runs before any config value is created.
-      FileArchiver.buw();
+      FileArchiver.EnsureStaticInit();
       LogFileArchiver.JdbcLogConfigValue.EnsureInitialized();
       LogFileArchiver.jdbcLogEnabled = (ConfigValue) new LogFileArchiver.JdbcLogConfigValue(ConfigKey.LOG_DRIVER);
       LogFileArchiver.LoggerStreamConfigValue.EnsureInitialized();
