@@ -83,7 +83,7 @@ namespace cytanor.viewer
 			else if (this.type == 3)
 			{
 				ValueEntryPanel panel = (ValueEntryPanel)this.inputComponent;
-				panel.aR(spv);
+				panel.addValue(spv);
 			}
 		}
 
@@ -173,7 +173,7 @@ namespace cytanor.viewer
 				case 3:
 					{
 						ValueEntryPanel panel = (ValueEntryPanel)this.inputComponent;
-						object[] array = panel.So();
+						object[] array = panel.getValues();
 						// A single value is returned as is. None or several are wrapped together
 						// in a MultiPromptValue for this prompt type.
 						if (array.Length == 1)
@@ -232,7 +232,7 @@ namespace cytanor.viewer
 				if (this.IsRichEditing())
 				{
 					ValueEntryPanel panel = new ValueEntryPanel();
-					this.textField = panel.Sm();
+					this.textField = panel.getTextField();
 					this.inputComponent = panel;
 					RealtimeValidationPopup.Noop();
 					new RealtimeValidationPopup(this.textField, (JComboBox)null, this.promptType, false);

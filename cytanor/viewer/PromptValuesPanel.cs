@@ -281,8 +281,8 @@ namespace cytanor.viewer
                     // This assumes the editor component sits directly inside a ValueEntryPanel. A
                     // different parent makes this cast throw.
                     var parent = (ValueEntryPanel)(object)e.getComponent().getParent();
-                    // Enter adds the value unless Sn() is true while Si() is visible.
-                    if (!parent.Sn() || !parent.Si().isVisible())
+                    // Enter adds the value unless hasValues() is true while getPopup() is visible.
+                    if (!parent.hasValues() || !parent.getPopup().isVisible())
                         PromptValuesPanel.AddSingleValueFrom(this.owner);
                 }
             }

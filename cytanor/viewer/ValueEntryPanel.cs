@@ -41,25 +41,25 @@ namespace cytanor.viewer
 		}
 
 		/// <summary>The text field the value is typed into.</summary>
-		public virtual JTextField Sm()
+		public virtual JTextField getTextField()
 		{
 			return textField;
 		}
 
 		/// <summary>Adds one default value to the suggestions.</summary>
-		public virtual void aR(SinglePromptValue value)
+		public virtual void addValue(SinglePromptValue value)
 		{
 			values.add(value);
 		}
 
 		/// <summary>Whether there are suggestions at all.</summary>
-		public virtual bool Sn()
+		public virtual bool hasValues()
 		{
 			return !values.isEmpty();
 		}
 
 		/// <summary>The suggestion popup.</summary>
-		public virtual JPopupMenu Si()
+		public virtual JPopupMenu getPopup()
 		{
 			return popup;
 		}
@@ -68,7 +68,7 @@ namespace cytanor.viewer
 		/// The values the entry stands for: the default value whose text equals the field's text,
 		/// else the typed text itself; none when the field is empty.
 		/// </summary>
-		public virtual object[] So()
+		public virtual object[] getValues()
 		{
 			string text = textField.getText();
 			if (text == null || text.Length == 0)
@@ -88,7 +88,7 @@ namespace cytanor.viewer
 
 		private void UpdateMatches()
 		{
-			if (updatingText || !Sn())
+			if (updatingText || !hasValues())
 			{
 				return;
 			}
