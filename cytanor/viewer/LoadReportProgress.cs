@@ -6,7 +6,7 @@ namespace cytanor.viewer
 	{
 		private ReportViewer rv = null;
 		
-		private java.io.File jra = null;
+		private java.io.File file = null;
 		
 		/// <summary>
 		/// The constant 0 passed to the base constructor identifies this as a load operation.
@@ -14,7 +14,7 @@ namespace cytanor.viewer
 		public LoadReportProgress(ReportViewer reportviewer, java.io.File file):base(reportviewer.getComponent(), reportviewer.getViewerContext(), 0)
 		{
 			rv = reportviewer;
-			jra = file;
+			this.file = file;
 		}
 		
 		public override void  cancel()
@@ -31,7 +31,7 @@ namespace cytanor.viewer
 		{
 			try
 			{
-				java.io.FileInputStream fileinputstream = new java.io.FileInputStream(jra);
+				java.io.FileInputStream fileinputstream = new java.io.FileInputStream(file);
 				RenderData renderdata;
 				try
 				{

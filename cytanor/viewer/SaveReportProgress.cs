@@ -5,7 +5,7 @@ namespace cytanor.viewer
 	
 	public class SaveReportProgress:Progress
 	{
-		private java.io.File jra = null;
+		private java.io.File file = null;
 		private ReportViewer rv = null;
 		
 		/// <summary>
@@ -13,7 +13,7 @@ namespace cytanor.viewer
 		/// </summary>
 		public SaveReportProgress(ReportView reportview, java.io.File file):base(reportview, 2)
 		{
-			jra = file;
+			this.file = file;
 			rv = reportview.getReportViewer();
 		}
 		
@@ -33,12 +33,12 @@ namespace cytanor.viewer
 		{
 			try
 			{
-				java.io.FileOutputStream fileoutputstream = new java.io.FileOutputStream(jra);
+				java.io.FileOutputStream fileoutputstream = new java.io.FileOutputStream(file);
 				try
 				{
 					// A name ending in .jar, in any case, is written with the viewer bundled in; every
 					// other name is written as a plain archive.
-					if (java.lang.String.instancehelper_endsWith(java.lang.String.instancehelper_toLowerCase(jra.getName()), ".jar"))
+					if (java.lang.String.instancehelper_endsWith(java.lang.String.instancehelper_toLowerCase(file.getName()), ".jar"))
 					{
 						ViewerUtils.debug("JRA save with viewer");
 						cytanor.viewer.archive.ArchiveVersionInfo.glw(fileoutputstream, getReportView().getReportData());
