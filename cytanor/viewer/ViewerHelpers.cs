@@ -201,7 +201,7 @@ namespace cytanor.viewer
 
 		static ViewerHelpers()
 		{
-			ViewerUtils.gkj();
+			ViewerUtils.EnsureStaticInit();
 			ViewerHelpers.HexDigits = new string[]
 			{
 				"0",

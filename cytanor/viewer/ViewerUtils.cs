@@ -21,7 +21,7 @@ namespace cytanor.viewer
 	public class ViewerUtils : object
 	{
 		// Class-initialisation trigger the converted callers issue; the static constructor does the work.
-		internal static void gkj()
+		internal static void EnsureStaticInit()
 		{
 		}
 

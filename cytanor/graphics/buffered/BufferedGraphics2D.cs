@@ -54,7 +54,7 @@ namespace cytanor.graphics.buffered
 		}
 
 		/// <summary>Does nothing; calling it makes sure the class is initialised.</summary>
-		public static void gpq()
+		public static void EnsureStaticInit()
 		{
 		}
 

@@ -278,7 +278,7 @@ namespace cytanor.report.renderer.doc.controller
         [LineNumberTable(new byte[] { 159, 83, 130, 124 })]
         public virtual void BeginCrosstab()
         {
-          BufferedGraphics2D.gpq();
+          BufferedGraphics2D.EnsureStaticInit();
           graphics = new BufferedGraphics2D((cytanor.graphics.buffered.FontMetricsProvider) controller.getCapabilities());
         }
 

@@ -206,7 +206,7 @@ namespace cytanor.report.renderer.doc.controller
       java.util.Set modifiers = this.capabilities.GetSupportedPaintTypes();
       if (modifiers == null)
       {
-        BufferedGraphics2D.gpq();
+        BufferedGraphics2D.EnsureStaticInit();
         return new BufferedGraphics2D((FontMetricsProvider) this.capabilities);
       }
       PaintTransformingBufferedGraphics.InitializeClassData();
@@ -796,7 +796,7 @@ namespace cytanor.report.renderer.doc.controller
       string toolTip = GeneralPropertyFormulas.GetToolTipText(c);
       try
       {
-        BufferedGraphics2D.gpq();
+        BufferedGraphics2D.EnsureStaticInit();
         BufferedGraphics2D bufferedGraphics2D = new BufferedGraphics2D((FontMetricsProvider) this.capabilities);
         ReportRuntimeSupport.RenderChart(c, (java.awt.Graphics2D) bufferedGraphics2D);
         this.visitor.BeginTextBlock(c.getX(), c.getY(), c.getWidth(), c.getHeight(), style, bufferedGraphics2D, url, toolTip);
