@@ -72,8 +72,8 @@ namespace tests.render
             var java = Page("java");
             var reader = new cytanor.viewer.archive.PageReader(java);
             reader.readTokens();
-            Assert.Null(reader.VE());
-            Assert.False(reader.VF());
+            Assert.Null(reader.getError());
+            Assert.False(reader.isPromptRequest());
             Assert.NotNull(reader.getCCVersion());
             Assert.Equal(Texts, ReportRun.Texts(java).Select(t => t.text));
         }

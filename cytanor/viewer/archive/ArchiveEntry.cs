@@ -4,7 +4,7 @@ namespace cytanor.viewer.archive
 {
 	/// <summary>
 	/// One section of a .jra archive, stored as the zip entry of its name: "info" (versions),
-	/// "pages", "grouptree" and "fonts". eD makes the empty section for an entry name when the
+	/// "pages", "grouptree" and "fonts". CreateForEntryName makes the empty section for an entry name when the
 	/// archive is read, so it can Read its data.
 	/// </summary>
 	public abstract class ArchiveEntry : java.lang.Object
@@ -26,7 +26,7 @@ namespace cytanor.viewer.archive
 		public abstract void Read(DataInputStream dis);
 
 		/// <summary>The empty section stored under the entry name, or null for a name no section has.</summary>
-		public static ArchiveEntry eD(string name)
+		public static ArchiveEntry CreateForEntryName(string name)
 		{
 			switch (name)
 			{

@@ -36,19 +36,19 @@ namespace cytanor.viewer.archive
 					cCVersion = t.getCCVersion();
 				}
 
-				if (t.VE() != null)
+				if (t.getError() != null)
 				{
-					msg = t.VE();
+					msg = t.getError();
 				}
 
-				if (t.VF())
+				if (t.isPromptRequest())
 				{
 					promptReq = true;
 				}
 
-				if (t.VG() != -1)
+				if (t.getHighestFontId() != -1)
 				{
-					pageCount = t.VG();
+					pageCount = t.getHighestFontId();
 				}
 			}
 
@@ -123,7 +123,7 @@ namespace cytanor.viewer.archive
 			// archive and replaces everything collected so far.
 			while ((zipEntry = zr.getNextEntry()) != null)
 			{
-				ArchiveEntry v = ArchiveEntry.eD(zipEntry.getName());
+				ArchiveEntry v = ArchiveEntry.CreateForEntryName(zipEntry.getName());
 				if (v != null)
 				{
 					v.Read(new DataInputStream(zr));

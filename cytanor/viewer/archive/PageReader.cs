@@ -32,19 +32,19 @@ namespace cytanor.viewer.archive
 		}
 
 		/// <summary>The render error of the page, or null.</summary>
-		internal ViewerException VE()
+		internal ViewerException getError()
 		{
 			return error;
 		}
 
 		/// <summary>Whether the page is a prompt request instead of a page.</summary>
-		internal bool VF()
+		internal bool isPromptRequest()
 		{
 			return needsPrompts;
 		}
 
 		/// <summary>The highest embedded font number on the page, or -1 when it embeds none.</summary>
-		internal int VG()
+		internal int getHighestFontId()
 		{
 			return highestFontId;
 		}
