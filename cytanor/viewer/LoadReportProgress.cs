@@ -35,7 +35,7 @@ namespace cytanor.viewer
 				RenderData renderdata;
 				try
 				{
-					renderdata = cytanor.viewer.archive.ArchiveVersionInfo.h(fileinputstream);
+					renderdata = cytanor.viewer.archive.ArchiveVersionInfo.ReadArchive(fileinputstream);
 				}
 				finally
 				{

@@ -41,12 +41,12 @@ namespace cytanor.viewer
 					if (java.lang.String.instancehelper_endsWith(java.lang.String.instancehelper_toLowerCase(file.getName()), ".jar"))
 					{
 						ViewerUtils.debug("JRA save with viewer");
-						cytanor.viewer.archive.ArchiveVersionInfo.glw(fileoutputstream, getReportView().getReportData());
+						cytanor.viewer.archive.ArchiveVersionInfo.WriteJarArchive(fileoutputstream, getReportView().getReportData());
 					}
 					else
 					{
 						ViewerUtils.debug("JRA save without viewer");
-						cytanor.viewer.archive.ArchiveVersionInfo.a(fileoutputstream, getReportView().getReportData());
+						cytanor.viewer.archive.ArchiveVersionInfo.WriteArchive(fileoutputstream, getReportView().getReportData());
 					}
 				}
 				finally

@@ -100,8 +100,8 @@ namespace tests.viewer
             foreach (bool withViewer in new[] { false, true })
             {
                 var saved = new java.io.ByteArrayOutputStream();
-                if (withViewer) ArchiveVersionInfo.glw(saved, report); else ArchiveVersionInfo.a(saved, report);
-                RenderData opened = ArchiveVersionInfo.h(new java.io.ByteArrayInputStream(saved.toByteArray()));
+                if (withViewer) ArchiveVersionInfo.WriteJarArchive(saved, report); else ArchiveVersionInfo.WriteArchive(saved, report);
+                RenderData opened = ArchiveVersionInfo.ReadArchive(new java.io.ByteArrayInputStream(saved.toByteArray()));
                 Assert.Equal(2, opened.getPageCount());
                 Assert.Equal(report.pages[1], opened.getPageData(2));
                 Assert.Null(opened.getPageData(3));
@@ -117,19 +117,19 @@ namespace tests.viewer
             var prompts = new List<byte>();
             Int(prompts, 1); Int(prompts, 0); // one prompt, not used: a prompt request all the same
             var asking = new Rendered { pages = new[] { Packet((80, prompts)) } };
-            Assert.Throws<ViewerException>(() => ArchiveVersionInfo.a(new java.io.ByteArrayOutputStream(), asking));
+            Assert.Throws<ViewerException>(() => ArchiveVersionInfo.WriteArchive(new java.io.ByteArrayOutputStream(), asking));
 
             byte[] corrupt = TwoPages().pages[0];
             corrupt[corrupt.Length - 1] ^= 1;
             var broken = new Rendered { pages = new[] { corrupt } };
-            Assert.Throws<ViewerException>(() => ArchiveVersionInfo.a(new java.io.ByteArrayOutputStream(), broken));
+            Assert.Throws<ViewerException>(() => ArchiveVersionInfo.WriteArchive(new java.io.ByteArrayOutputStream(), broken));
 
             var empty = new java.io.ByteArrayOutputStream();
             var zip = new java.util.zip.ZipOutputStream(empty);
             zip.putNextEntry(new java.util.zip.ZipEntry("grouptree"));
             zip.closeEntry();
             zip.finish();
-            Assert.Throws<ViewerException>(() => ArchiveVersionInfo.h(new java.io.ByteArrayInputStream(empty.toByteArray())));
+            Assert.Throws<ViewerException>(() => ArchiveVersionInfo.ReadArchive(new java.io.ByteArrayInputStream(empty.toByteArray())));
         }
 
         sealed class Host : SwingViewerContext

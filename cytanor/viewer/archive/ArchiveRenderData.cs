@@ -64,7 +64,7 @@ namespace cytanor.viewer.archive
 				throw new ViewerException(text);
 			}
 
-			InfoEntry info = new InfoEntry(cCVersion, ArchiveVersionInfo.VD());
+			InfoEntry info = new InfoEntry(cCVersion, ArchiveVersionInfo.GetVersion());
 			this.entries.put(info.getName(), info);
 
 			GroupTreeSection gtData = new GroupTreeSection(rd);

@@ -775,11 +775,11 @@ namespace cytanor.report.cache.store
 				// memory buffer that becomes the single page.
 				if (java.lang.String.instancehelper_equals(this.renderKey.getFormat(), "jra"))
 				{
-					ArchiveVersionInfo.a(byteArrayOutputStream, renderData);
+					ArchiveVersionInfo.WriteArchive(byteArrayOutputStream, renderData);
 				}
 				else
 				{
-					ArchiveVersionInfo.glw(byteArrayOutputStream, renderData);
+					ArchiveVersionInfo.WriteJarArchive(byteArrayOutputStream, renderData);
 				}
 				try
 				{
