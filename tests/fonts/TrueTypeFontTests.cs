@@ -55,7 +55,7 @@ namespace tests.fonts
             Assert.Equal("SERIF", families["DejaVu Serif"].getFontType());
             Assert.Equal("MONOSPACED", families["DejaVu Sans Mono"].getFontType());
             java.util.List blocks = families["DejaVu Sans"].getUnicodeCharBlocks();
-            Assert.Contains(cytanor.font.unicode.UnicodeBlock.gwm, (IEnumerable<object>)blocks.toArray());
+            Assert.Contains(cytanor.font.unicode.UnicodeBlock.BasicLatin, (IEnumerable<object>)blocks.toArray());
             Assert.False(families["DejaVu Sans"].isSymbolicFont());
         }
 

@@ -111,15 +111,15 @@ namespace cytanor.font.truetype
 			{
 				LogManager.getApplicationLogger().debug(new StringBuilder().append("-------Font type for ").append(font.GetFontName()).append(" is not found").toString());
 			}
-			UnicodeBlock block = UnicodeBlock.ap(codePoint);
+			UnicodeBlock block = UnicodeBlock.ForCodePoint(codePoint);
 			// The font's own name is passed as excludedName so that its family is not picked as
 			// its own fallback.
 			FontFamily family = this.FindFontFamily(block, fontType, font.GetFontName(), style, codePoint);
 			// Code points above 65535 lie outside the Basic Multilingual Plane. If their own block
-			// finds no family, the search is retried with UnicodeBlock.hbd as the range.
+			// finds no family, the search is retried with UnicodeBlock.NonPlane0 as the range.
 			if (family == null && codePoint > 65535)
 			{
-				UnicodeBlock supplementaryBlock = UnicodeBlock.hbd;
+				UnicodeBlock supplementaryBlock = UnicodeBlock.NonPlane0;
 				family = this.FindFontFamily(supplementaryBlock, fontType, font.GetFontName(), style, codePoint);
 			}
 			if (family != null)

@@ -5,9 +5,9 @@ namespace cytanor.font.unicode
 {
 	/// <summary>
 	/// The Unicode blocks a font declares in its OS/2 table (ulUnicodeRange1-4, bits 0-122). Each
-	/// constant is one block; several blocks can share one OS/2 bit (the bit's sub-ranges). dS() is
-	/// the bit, dT() the bit with the sub-range's index in the high 16 bits, dU()/dV() the first and
-	/// last code point. Code points no block covers belong to Unassigned (hcz), whose bit 123 is the
+	/// constant is one block; several blocks can share one OS/2 bit (the bit's sub-ranges). GetBit() is
+	/// the bit, GetBitAndSubRange() the bit with the sub-range's index in the high 16 bits, GetStart()/GetEnd() the first and
+	/// last code point. Code points no block covers belong to Unassigned, whose bit 123 is the
 	/// first one past the defined range.
 	/// </summary>
 	public sealed class UnicodeBlock : Enum, IUnicodeRange
@@ -186,17 +186,17 @@ namespace cytanor.font.unicode
 		};
 
 		/// <summary>Basic Latin, the block of ASCII text.</summary>
-		public static readonly UnicodeBlock gwm;
+		public static readonly UnicodeBlock BasicLatin;
 
 		/// <summary>Non-Plane 0 (bit 57): fonts set it when they cover code points beyond U+FFFF.</summary>
-		public static readonly UnicodeBlock hbd;
+		public static readonly UnicodeBlock NonPlane0;
 
 		/// <summary>Code points outside every defined block.</summary>
-		public static readonly UnicodeBlock hcz;
+		public static readonly UnicodeBlock Unassigned;
 
 		private static readonly UnicodeBlock[] allValues;
 
-		/// <summary>The blocks sorted by first code point, for ap().</summary>
+		/// <summary>The blocks sorted by first code point, for ForCodePoint().</summary>
 		private static readonly UnicodeBlock[] byStart;
 
 		private readonly int bit;
@@ -223,10 +223,10 @@ namespace cytanor.font.unicode
 				var row = Table[i];
 				allValues[i] = new UnicodeBlock(row.name, i, row.bit, row.sub, row.start, row.end);
 			}
-			hcz = new UnicodeBlock("Unassigned", Table.Length, 123, 0, -1, -1);
-			allValues[Table.Length] = hcz;
-			gwm = allValues[0];
-			hbd = System.Array.Find(allValues, b => b.bit == 57);
+			Unassigned = new UnicodeBlock("Unassigned", Table.Length, 123, 0, -1, -1);
+			allValues[Table.Length] = Unassigned;
+			BasicLatin = allValues[0];
+			NonPlane0 = System.Array.Find(allValues, b => b.bit == 57);
 			byStart = new UnicodeBlock[Table.Length];
 			System.Array.Copy(allValues, byStart, Table.Length);
 			System.Array.Sort(byStart, (a, b) => a.start.CompareTo(b.start));
@@ -238,13 +238,13 @@ namespace cytanor.font.unicode
 		}
 
 		/// <summary>A counter per block, indexed by ordinal().</summary>
-		public static int[] dW()
+		public static int[] NewCounters()
 		{
 			return new int[allValues.Length];
 		}
 
 		/// <summary>The block that holds the code point, or Unassigned.</summary>
-		public static UnicodeBlock ap(int codePoint)
+		public static UnicodeBlock ForCodePoint(int codePoint)
 		{
 			int low = 0;
 			int high = byStart.Length - 1;
@@ -265,27 +265,27 @@ namespace cytanor.font.unicode
 					return block;
 				}
 			}
-			return hcz;
+			return Unassigned;
 		}
 
 		/// <summary>The OS/2 ulUnicodeRange bit of the block.</summary>
-		public int dS()
+		public int GetBit()
 		{
 			return bit;
 		}
 
 		/// <summary>The bit, with the block's index among the bit's sub-ranges in the high 16 bits.</summary>
-		public int dT()
+		public int GetBitAndSubRange()
 		{
 			return (sub << 16) | bit;
 		}
 
-		public int dU()
+		public int GetStart()
 		{
 			return start;
 		}
 
-		public int dV()
+		public int GetEnd()
 		{
 			return end;
 		}

@@ -63,7 +63,7 @@ namespace cytanor.font.unicode
 				{
 					codePoint = ch;
 				}
-				UnicodeBlock block = UnicodeBlock.ap(codePoint);
+				UnicodeBlock block = UnicodeBlock.ForCodePoint(codePoint);
 				blocks.add(block);
 				i++;
 			}
@@ -183,7 +183,7 @@ namespace cytanor.font.unicode
 			bool result;
 			if (block != null)
 			{
-				result = this.blockGroupList.contains(Integer.valueOf(block.dS()));
+				result = this.blockGroupList.contains(Integer.valueOf(block.GetBit()));
 			}
 			else
 			{
@@ -258,10 +258,10 @@ namespace cytanor.font.unicode
 				{
 					codePoint = ch;
 				}
-				UnicodeBlock block = UnicodeBlock.ap(codePoint);
-				int id = block.dS();
+				UnicodeBlock block = UnicodeBlock.ForCodePoint(codePoint);
+				int id = block.GetBit();
 				// Blocks at or past this cut-off are neither listed nor counted.
-				if (id < UnicodeBlock.hcz.dS())
+				if (id < UnicodeBlock.Unassigned.GetBit())
 				{
 					// The list stays free of duplicates and keeps first-seen order.
 					if (!ids.contains(Integer.valueOf(id)))

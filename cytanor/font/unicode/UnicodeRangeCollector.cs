@@ -31,7 +31,7 @@ namespace cytanor.font.unicode
 				int id = ((Integer)it.next()).intValue();
 				foreach (UnicodeBlock block in blocks)
 				{
-					if (block.dS() == id && (!filter.IsDefault() || filter.Accepts(block)) && !result.contains(block))
+					if (block.GetBit() == id && (!filter.IsDefault() || filter.Accepts(block)) && !result.contains(block))
 					{
 						result.add(block);
 					}

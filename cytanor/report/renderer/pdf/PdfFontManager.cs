@@ -188,9 +188,9 @@ namespace cytanor.report.renderer.pdf
                 fontFamily = fontResolver.FindFontFamily(block, FontNameTable.ba[type], style, codePoint);
                 // If no family is found for this block, there is one more lookup using a fixed
                 // block instead, for blocks with these specific identifiers.
-                if (fontFamily == null && block != null && (block.dS() == 59 || block.dT() == 327739))
+                if (fontFamily == null && block != null && (block.GetBit() == 59 || block.GetBitAndSubRange() == 327739))
                 {
-                    fontFamily = fontResolver.FindFontFamily(UnicodeBlock.hbd, FontNameTable.ba[type], style, codePoint);
+                    fontFamily = fontResolver.FindFontFamily(UnicodeBlock.NonPlane0, FontNameTable.ba[type], style, codePoint);
                 }
                 if (fontFamily == null)
                 {
@@ -345,7 +345,7 @@ namespace cytanor.report.renderer.pdf
             List blocks = UnicodeCharBlockGroupList.getUnicodeCharBlocksWithDuplicates(text);
             UnicodeBlock mainBlock = null;
             int maxCount = 0;
-            int[] counts = UnicodeBlock.dW();
+            int[] counts = UnicodeBlock.NewCounters();
             Iterator iterator = blocks.iterator();
             while (iterator.hasNext())
             {
@@ -363,7 +363,7 @@ namespace cytanor.report.renderer.pdf
             // codePointAt on an empty string.
             if (mainBlock == null)
             {
-                mainBlock = UnicodeBlock.gwm;
+                mainBlock = UnicodeBlock.BasicLatin;
                 codePoint = 32;
             }
             else

@@ -158,7 +158,7 @@ namespace cytanor.report.renderer.rtf
 			// gives false.
 			for (int i = 0; i < java.lang.String.instancehelper_length(str); i++)
 			{
-				if (UnicodeBlock.ap(java.lang.String.instancehelper_charAt(str, i)).name() == "CjkUnifiedIdeographs")
+				if (UnicodeBlock.ForCodePoint(java.lang.String.instancehelper_charAt(str, i)).name() == "CjkUnifiedIdeographs")
 				{
 					return true;
 				}
