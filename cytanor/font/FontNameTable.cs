@@ -6,6 +6,6 @@ namespace cytanor.font
 	/// </summary>
 	public static class FontNameTable
 	{
-		public static readonly string[] ba = { "SERIF", "SANSSERIF", "MONOSPACED" };
+		public static readonly string[] FontTypes = { "SERIF", "SANSSERIF", "MONOSPACED" };
 	}
 }

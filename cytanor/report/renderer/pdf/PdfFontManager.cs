@@ -60,12 +60,12 @@ namespace cytanor.report.renderer.pdf
                         // Strings are compared by reference, not by value, so an equal but
                         // separately created string still triggers the warning. A mismatch is only
                         // logged, and the family is still used.
-                        if (!ReferenceEquals(fontType, FontNameTable.ba[type]))
+                        if (!ReferenceEquals(fontType, FontNameTable.FontTypes[type]))
                         {
                             Logger configLogger = LogManager.getConfigLogger();
                             if (configLogger.isWarning())
                             {
-                                configLogger.warn("Font type " + fontType + " of font " + name + " does not match type " + FontNameTable.ba[type]);
+                                configLogger.warn("Font type " + fontType + " of font " + name + " does not match type " + FontNameTable.FontTypes[type]);
                             }
                         }
                         List unicodeCharBlocks = family.getUnicodeCharBlocks();
@@ -185,12 +185,12 @@ namespace cytanor.report.renderer.pdf
             }
             if (fontFamily == null)
             {
-                fontFamily = fontResolver.FindFontFamily(block, FontNameTable.ba[type], style, codePoint);
+                fontFamily = fontResolver.FindFontFamily(block, FontNameTable.FontTypes[type], style, codePoint);
                 // If no family is found for this block, there is one more lookup using a fixed
                 // block instead, for blocks with these specific identifiers.
                 if (fontFamily == null && block != null && (block.GetBit() == 59 || block.GetBitAndSubRange() == 327739))
                 {
-                    fontFamily = fontResolver.FindFontFamily(UnicodeBlock.NonPlane0, FontNameTable.ba[type], style, codePoint);
+                    fontFamily = fontResolver.FindFontFamily(UnicodeBlock.NonPlane0, FontNameTable.FontTypes[type], style, codePoint);
                 }
                 if (fontFamily == null)
                 {

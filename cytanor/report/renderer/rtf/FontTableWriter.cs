@@ -35,7 +35,7 @@ namespace cytanor.report.renderer.rtf
         private static global::cytanor.config.ConfigValue MonospacedMapping;
 
         /// <summary>
-        /// Holds the substitutes for the first three entries of FontNameTable.ba. The array is
+        /// Holds the substitutes for the first three entries of FontNameTable.FontTypes. The array is
         /// static, so every new instance overwrites it from configuration.
         /// </summary>
         [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
@@ -298,9 +298,9 @@ namespace cytanor.report.renderer.rtf
             // given, with its original case. A match returns the configured substitute for that
             // slot.
             string text2 = java.lang.String.instancehelper_toUpperCase(text);
-            for (int i = 0; i < global::cytanor.font.FontNameTable.ba.Length; i++)
+            for (int i = 0; i < global::cytanor.font.FontNameTable.FontTypes.Length; i++)
             {
-                if (java.lang.String.instancehelper_equals(global::cytanor.font.FontNameTable.ba[i], text2))
+                if (java.lang.String.instancehelper_equals(global::cytanor.font.FontNameTable.FontTypes[i], text2))
                 {
                     text = FontTableWriter.MappedFontNames[i];
                     break;
