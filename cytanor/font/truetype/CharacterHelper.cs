@@ -8,13 +8,13 @@ namespace cytanor.font.truetype
 	public class CharacterHelper : java.lang.Object
 	{
 		/// <summary>Whether the character has a stand-in.</summary>
-		public static bool q(int ch)
+		public static bool HasStandIn(int ch)
 		{
-			return h((char)ch) != 0 && ch < 65536;
+			return GetStandIn((char)ch) != 0 && ch < 65536;
 		}
 
 		/// <summary>The stand-in code point, or 0 when there is none.</summary>
-		public static int h(char ch)
+		public static int GetStandIn(char ch)
 		{
 			switch (ch)
 			{
@@ -45,7 +45,7 @@ namespace cytanor.font.truetype
 		}
 
 		/// <summary>Whether a stand-in is a printable character (not a control character).</summary>
-		public static bool p(int ch)
+		public static bool IsPrintable(int ch)
 		{
 			return ch >= 32 && ch != 127;
 		}

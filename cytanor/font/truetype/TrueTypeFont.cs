@@ -124,10 +124,10 @@ namespace cytanor.font.truetype
                         int glyph = font.GetChar(ch);
                         // Before giving up, an alternative code point from CharacterHelper is
                         // tried; skipped for substituting fonts.
-                        if (!IsSubstituting() && glyph == 65535 && global::cytanor.font.truetype.CharacterHelper.q(ch))
+                        if (!IsSubstituting() && glyph == 65535 && global::cytanor.font.truetype.CharacterHelper.HasStandIn(ch))
                         {
-                            int alternative = global::cytanor.font.truetype.CharacterHelper.h((char)ch);
-                            if (alternative != 0 && global::cytanor.font.truetype.CharacterHelper.p(alternative))
+                            int alternative = global::cytanor.font.truetype.CharacterHelper.GetStandIn((char)ch);
+                            if (alternative != 0 && global::cytanor.font.truetype.CharacterHelper.IsPrintable(alternative))
                             {
                                 glyph = font.GetChar(alternative);
                             }
