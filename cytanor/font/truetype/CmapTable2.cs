@@ -4,7 +4,7 @@ namespace cytanor.font.truetype
 {
 	/// <summary>
 	/// A font's character map as TrueTypeFace reads it from one cmap subtable (formats 0, 4, 6 and
-	/// 12): b(code, glyph) records a mapping, e(code) and a(ch) give the glyph index, or 65535 for a
+	/// 12): SetGlyph(code, glyph) records a mapping, GetGlyph(code) and GetBmpGlyph(ch) give the glyph index, or 65535 for a
 	/// code point the font has no glyph for. A table read from format 12 (the constructor's flag)
 	/// also holds code points beyond U+FFFF.
 	/// </summary>
@@ -31,7 +31,7 @@ namespace cytanor.font.truetype
 		}
 
 		/// <summary>Maps the code point to the glyph; a later mapping of the same code replaces it.</summary>
-		public virtual void b(int code, int glyph)
+		public virtual void SetGlyph(int code, int glyph)
 		{
 			if (code >= 0 && code < 65536)
 			{
@@ -43,7 +43,7 @@ namespace cytanor.font.truetype
 			}
 		}
 
-		public virtual char e(int code)
+		public virtual char GetGlyph(int code)
 		{
 			if (code >= 0 && code < 65536)
 			{
@@ -57,7 +57,7 @@ namespace cytanor.font.truetype
 			return Missing;
 		}
 
-		public virtual char a(char ch)
+		public virtual char GetBmpGlyph(char ch)
 		{
 			return bmp[ch];
 		}

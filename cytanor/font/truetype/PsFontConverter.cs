@@ -106,7 +106,7 @@ namespace cytanor.font.truetype
 				{
 					codeOffset = 0;
 				}
-				int glyph = charMap.e(((global::java.lang.Number)codes[position]).intValue() + codeOffset);
+				int glyph = charMap.GetGlyph(((global::java.lang.Number)codes[position]).intValue() + codeOffset);
 				if (glyph == 65535)
 				{
 					result[position] = 0;
@@ -503,7 +503,7 @@ namespace cytanor.font.truetype
 				{
 					break;
 				}
-				glyph = charMap.e(((global::java.lang.Number)codePoints[entry]).intValue());
+				glyph = charMap.GetGlyph(((global::java.lang.Number)codePoints[entry]).intValue());
 				if (glyph != 65535)
 				{
 					codeToGlyph[((global::java.lang.Integer)codePoints[entry]).intValue()] = glyph;

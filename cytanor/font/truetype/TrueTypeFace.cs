@@ -85,7 +85,7 @@ namespace cytanor.font.truetype
 			{
 				i |= 61440;
 			}
-			return charMap.e(i);
+			return charMap.GetGlyph(i);
 		}
 
 		[LineNumberTable(new byte[]
@@ -227,7 +227,7 @@ namespace cytanor.font.truetype
 		{
 			for (int i = 33; i < 255; i++)
 			{
-				int glyph = table.e(i);
+				int glyph = table.GetGlyph(i);
 				if (glyph > 0 && glyph != 65535)
 				{
 					return false;
@@ -236,7 +236,7 @@ namespace cytanor.font.truetype
 			int symbolBase = 61440;
 			for (int i = 33; i < 255; i++)
 			{
-				int glyph = table.e(symbolBase + i);
+				int glyph = table.GetGlyph(symbolBase + i);
 				if (glyph > 0 && glyph != 65535)
 				{
 					return true;
@@ -343,7 +343,7 @@ namespace cytanor.font.truetype
 					}
 					if (code < 65536)
 					{
-						table.b(code, glyph);
+						table.SetGlyph(code, glyph);
 					}
 				}
 			}
@@ -376,7 +376,7 @@ namespace cytanor.font.truetype
 				}
 				for (int j = startCode; j <= endCode; j++)
 				{
-					table.b(j, startGlyph + j - startCode);
+					table.SetGlyph(j, startGlyph + j - startCode);
 				}
 			}
 			return table;
@@ -512,7 +512,7 @@ namespace cytanor.font.truetype
 				for (int code = 0; code < 256; code++)
 				{
 					int glyph = file.readUnsignedByte();
-					table.b(code, glyph);
+					table.SetGlyph(code, glyph);
 				}
 			}
 			catch (java.lang.RuntimeException)
@@ -607,7 +607,7 @@ namespace cytanor.font.truetype
 					}
 					if (code < 65536)
 					{
-						table.b(code, glyph);
+						table.SetGlyph(code, glyph);
 					}
 				}
 			}
@@ -626,7 +626,7 @@ namespace cytanor.font.truetype
 			for (int i = 0; i < entryCount; i++)
 			{
 				int glyph = file.readUnsignedShort();
-				table.b(i + firstCode, glyph);
+				table.SetGlyph(i + firstCode, glyph);
 			}
 			return table;
 		}
@@ -940,7 +940,7 @@ namespace cytanor.font.truetype
 		internal virtual bool canDisplay(char ch)
 		{
 			int code = ch;
-			int glyph = charMap.a((char)code);
+			int glyph = charMap.GetBmpGlyph((char)code);
 			return ((glyph > 0 && glyph != 65535) ? 1 : 0) != 0;
 		}
 

@@ -1,11 +1,11 @@
 namespace cytanor.font.unicode
 {
 	/// <summary>
-	/// A font's character map: e(codePoint) gives the glyph index, or 65535 when the font has no
+	/// A font's character map: GetGlyph(codePoint) gives the glyph index, or 65535 when the font has no
 	/// glyph for it.
 	/// </summary>
 	public interface GlyphMap
 	{
-		char e(int codePoint);
+		char GetGlyph(int codePoint);
 	}
 }

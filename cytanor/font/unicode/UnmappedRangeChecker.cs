@@ -40,7 +40,7 @@ namespace cytanor.font.unicode
 		{
 			// Samples only the first, last and middle code points; a range is accepted when any of
 			// them maps to a glyph, i.e. returns something other than 65535.
-			return this.glyphMap.e(block.GetStart()) != 65535 || this.glyphMap.e(block.GetEnd()) != 65535 || this.glyphMap.e((block.GetStart() + block.GetEnd()) / 2) != 65535;
+			return this.glyphMap.GetGlyph(block.GetStart()) != 65535 || this.glyphMap.GetGlyph(block.GetEnd()) != 65535 || this.glyphMap.GetGlyph((block.GetStart() + block.GetEnd()) / 2) != 65535;
 		}
 
 		[LineNumberTable(37)]
