@@ -89,7 +89,7 @@ public class FontSubset : java.lang.Object {
 			Iterator iterator = referenced.iterator();
 			while (iterator.hasNext()) {
 				int code = ((Character)iterator.next()).charValue();
-				int glyphName = GlyphCodeMapper.k((char)code);
+				int glyphName = GlyphCodeMapper.StandardEncodingToUnicode((char)code);
 				int glyph = font.GetInfo().GetFontData().GetChar(glyphName);
 				// A referenced glyph is added only once, even when several accented characters
 				// share it.

@@ -8,7 +8,7 @@ namespace cytanor.font.type1.structs
 	public sealed class GlyphCodeMapper : java.lang.Object
 	{
 		/// <summary>The CFF standard strings, indexed by SID.</summary>
-		public static readonly string[] gvs =
+		public static readonly string[] StandardStrings =
 		{
 			".notdef", "space", "exclam", "quotedbl", "numbersign", "dollar", "percent", "ampersand",
 			"quoteright", "parenleft", "parenright", "asterisk", "plus", "comma", "hyphen", "period",
@@ -62,7 +62,7 @@ namespace cytanor.font.type1.structs
 		};
 
 		/// <summary>The Unicode character of a StandardEncoding code, or 0 for an unused code.</summary>
-		public static int k(char code)
+		public static int StandardEncodingToUnicode(char code)
 		{
 			switch ((int)code)
 			{

@@ -55,11 +55,11 @@ namespace cytanor.font.type1.structs
 
 		internal virtual string getString(int sid)
 		{
-			if (sid < GlyphCodeMapper.gvs.Length)
+			if (sid < GlyphCodeMapper.StandardStrings.Length)
 			{
-				return GlyphCodeMapper.gvs[sid];
+				return GlyphCodeMapper.StandardStrings[sid];
 			}
-			sid -= GlyphCodeMapper.gvs.Length;
+			sid -= GlyphCodeMapper.StandardStrings.Length;
 			return this.strings[sid];
 		}
 
@@ -77,14 +77,14 @@ namespace cytanor.font.type1.structs
 			{
 				this.customStrings = new java.util.LinkedHashMap();
 			}
-			int sid = GlyphCodeMapper.gvs.Length + this.customStrings.size();
+			int sid = GlyphCodeMapper.StandardStrings.Length + this.customStrings.size();
 			this.customStrings.put(str, java.lang.Integer.valueOf(sid));
 			return sid;
 		}
 
 		internal virtual bool IsStandardString(int sid)
 		{
-			return sid < GlyphCodeMapper.gvs.Length;
+			return sid < GlyphCodeMapper.StandardStrings.Length;
 		}
 	}
 }
