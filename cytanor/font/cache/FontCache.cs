@@ -40,7 +40,7 @@ namespace cytanor.font.cache
 			// Only the low two bits (bold = 1, italic = 2) take part in lookup; style 7 is treated
 			// as 3.
 			int styleBits = style & 3;
-			FontMetrics layout = fontLayouts.d(fontName, styleBits, size);
+			FontMetrics layout = fontLayouts.Get(fontName, styleBits, size);
 			if (layout == null)
 			{
 				if (FontMapper.GetLocator().IsAvailable())
@@ -69,7 +69,7 @@ namespace cytanor.font.cache
 
 				// The layout is stored under the name and style bits given by the caller, so later
 				// calls hit the cache even when the plain face was used.
-				fontLayouts.a(layout);
+				fontLayouts.Put(layout);
 			}
 
 			return layout;
@@ -114,7 +114,7 @@ namespace cytanor.font.cache
 				layouts = fontLayouts;
 			}
 
-			FontMetrics cached = layouts.d(fontName, styleBits, size);
+			FontMetrics cached = layouts.Get(fontName, styleBits, size);
 			// Only a cached GlyphLayout counts; a FallbackLayout under the same key is ignored and
 			// a TrueType layout is attempted.
 			if (cached is GlyphLayout)
@@ -153,7 +153,7 @@ namespace cytanor.font.cache
 				}
 
 				GlyphLayout layout = new GlyphLayout(font, fontName, styleBits, size);
-				layouts.a(layout);
+				layouts.Put(layout);
 				return layout;
 			}
 
@@ -172,7 +172,7 @@ namespace cytanor.font.cache
 		{
 			// If a cached entry is found it is still passed to the cache again below before
 			// returning.
-			FontMetrics layout = styledLayouts.a(fontName, style, size, decoration);
+			FontMetrics layout = styledLayouts.Get(fontName, style, size, decoration);
 			if (layout == null)
 			{
 				// A layout type of -1 asks for it to be chosen from the font name and decoration.
@@ -232,7 +232,7 @@ namespace cytanor.font.cache
 				}
 			}
 
-			styledLayouts.a(layout);
+			styledLayouts.Put(layout);
 			return layout;
 		}
 

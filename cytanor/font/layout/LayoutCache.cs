@@ -18,13 +18,13 @@ namespace cytanor.font.layout
 		}
 
 		/// <summary>The metrics stored for the name, style and size, or null.</summary>
-		public virtual FontMetrics d(string name, int style, int size)
+		public virtual FontMetrics Get(string name, int style, int size)
 		{
-			return a(name, style, size, 0L);
+			return Get(name, style, size, 0L);
 		}
 
 		/// <summary>The metrics stored for the name, style, size and character set, or null.</summary>
-		public virtual FontMetrics a(string name, int style, int size, long decoration)
+		public virtual FontMetrics Get(string name, int style, int size, long decoration)
 		{
 			lock (layouts)
 			{
@@ -33,7 +33,7 @@ namespace cytanor.font.layout
 		}
 
 		/// <summary>Stores the metrics under their own name, style and size (and character set).</summary>
-		public virtual void a(FontMetrics layout)
+		public virtual void Put(FontMetrics layout)
 		{
 			long decoration = layout is StyledLayout ? ((StyledLayout)layout).Decoration() : 0L;
 			lock (layouts)

@@ -79,11 +79,11 @@ namespace cytanor.font.truetype
 			{
 				// Layouts are looked up by the fallback font's name, style and option. A layout
 				// built for one option is not reused for another.
-				layout = (GlyphLayout) layoutCache.d(fallback.GetFontName(), style, option);
+				layout = (GlyphLayout) layoutCache.Get(fallback.GetFontName(), style, option);
 				if (layout == null)
 				{
 					layout = new GlyphLayout(fallback, fallback.GetFontName(), style, option);
-					layoutCache.a(layout);
+					layoutCache.Put(layout);
 				}
 			}
 			return layout;
