@@ -257,7 +257,7 @@ namespace cytanor.font.layout
 		/// characters go through Windows-1252, without it (SymbolEncoding) those below 256 give
 		/// their own code; anything else becomes '?'.
 		/// </summary>
-		public static byte[] a(string text, bool winAnsi)
+		public static byte[] EncodeSymbolText(string text, bool winAnsi)
 		{
 			byte[] bytes = new byte[text.Length];
 			System.Text.Encoding cp1252 = null;

@@ -99,7 +99,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			if (NeedsGlyphEncoding())
 			{
 				// The flag is false only under SymbolEncoding.
-				array = DecoratedLayout.a(str, !"SymbolEncoding".Equals(encoding));
+				array = DecoratedLayout.EncodeSymbolText(str, !"SymbolEncoding".Equals(encoding));
 			}
 			else
 			{
