@@ -103,7 +103,7 @@ namespace tests.export
             {
                 var res = DispatchProxy.Create<javax.servlet.http.HttpServletResponse, Response>();
                 var body = new java.io.ByteArrayOutputStream();
-                cytanor.report.util.WebUtils.SendExport(null, res, body, props, null);
+                cytanor.report.util.WebUtils.a(null, res, body, props, null);
                 return (((Response)(object)res).content, body.toByteArray());
             }
             finally

@@ -158,7 +158,7 @@ namespace cytanor.report.servlets
 			// The output stream is obtained here, so the response is committed to binary output
 			// before export begins.
 			global::javax.servlet.ServletOutputStream outputStream = res.getOutputStream();
-			global::cytanor.report.util.WebUtils.SendExport(req, res, outputStream, props, (global::cytanor.report.PropertiesChecker)global::cytanor.report.servlets.PropertiesCheckerConfig.checkerValue.get());
+			global::cytanor.report.util.WebUtils.a(req, res, outputStream, props, (global::cytanor.report.PropertiesChecker)global::cytanor.report.servlets.PropertiesCheckerConfig.checkerValue.get());
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -226,7 +226,7 @@ namespace cytanor.report.servlets
 				throw ex3;
 			}
 			global::javax.servlet.ServletOutputStream outputStream = res.getOutputStream();
-			global::cytanor.report.util.WebUtils.SendHtmlViewer(req, res, outputStream, props);
+			global::cytanor.report.util.WebUtils.a(req, res, outputStream, props);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

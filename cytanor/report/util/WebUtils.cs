@@ -21,7 +21,7 @@ namespace cytanor.report.util
         /// <summary>
         /// Writes the HTML viewer page for the report the properties name.
         /// </summary>
-        public static void SendHtmlViewer(HttpServletRequest req, HttpServletResponse res, OutputStream @out, Properties props)
+        public static void a(HttpServletRequest req, HttpServletResponse res, OutputStream @out, Properties props)
         {
             global::cytanor.report.renderer.html.viewer.DefaultHtmlViewer.GetInstance().sendHtmlViewer(req, res, @out, props);
         }
@@ -31,7 +31,7 @@ namespace cytanor.report.util
         /// seeing the properties first) and writes the result: the whole document for an export
         /// format, or for the Java viewer (viewer=java2) the chunk its "cmd" asks for.
         /// </summary>
-        public static void SendExport(HttpServletRequest req, HttpServletResponse res, OutputStream @out, Properties props, PropertiesChecker checker)
+        public static void a(HttpServletRequest req, HttpServletResponse res, OutputStream @out, Properties props, PropertiesChecker checker)
         {
             if ("java2".Equals(props.getProperty("viewer")))
             {
