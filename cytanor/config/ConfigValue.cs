@@ -12,7 +12,7 @@ namespace cytanor.config
 		[global::System.Runtime.CompilerServices.SpecialName]
 		public static void ans()
 		{
-			global::cytanor.logging.StaticInit.EnsureStaticInit();
+			global::cytanor.logging.StaticInit.bxm();
 		}
 
 		private global::cytanor.config.ConfigKey configKey;

@@ -261,7 +261,7 @@ namespace cytanor.logging
         {
             // Static setup order: the config keys are read only after the base and ConfigValue
             // classes are initialised.
-            StaticInit.EnsureStaticInit();
+            StaticInit.bxm();
             ConfigValue.ans();
             maxLogSize = new ConfigValue(ConfigKey.LOG_MAXSIZE);
             ConfigValue.ans();

@@ -171,7 +171,7 @@ namespace cytanor.logging
         [LineNumberTable(new byte[] {159, 136, 135, 144, 247, 74})]
         static FormattedLogStream()
         {
-            StaticInit.EnsureStaticInit();
+            StaticInit.bxm();
             // Default pattern used until configuration supplies one, e.g. "3/7 14:05:09".
             dateFormat = new SimpleDateFormat("M/d H:mm:ss");
             // Config registration runs on the common pool instead of in this static initializer.

@@ -440,7 +440,7 @@ namespace cytanor.logging
 
         static LogManager()
         {
-            StaticInit.EnsureStaticInit();
+            StaticInit.bxm();
             loggers = new java.util.concurrent.ConcurrentHashMap();
             appenders = new java.util.ArrayList();
             appenderArray = new cytanor.logging.LoggingAppender[0];

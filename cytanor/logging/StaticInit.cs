@@ -14,7 +14,7 @@ namespace cytanor.logging{
 		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
 		[global::IKVM.Attributes.HideFromJava]
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public static void EnsureStaticInit()
+		public static void bxm()
 		{
 		}
 
