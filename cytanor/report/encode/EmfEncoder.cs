@@ -824,11 +824,11 @@ namespace cytanor.report.encode
 
 			internal override void Release()
 			{
-				penColor = owner2.drawState.mp;
-				width = owner2.drawState.avC;
-				style = owner2.drawState.avE;
-				penPaint = owner2.drawState.aA;
-				stroke = owner2.drawState.mn;
+				penColor = owner2.drawState.color;
+				width = owner2.drawState.penWidth;
+				style = owner2.drawState.penStyle;
+				penPaint = owner2.drawState.paint;
+				stroke = owner2.drawState.stroke;
 				// A dashed BasicStroke forces style 7 in both this object and the shared draw
 				// state. Activate reads the style back from the draw state.
 				if (stroke != null && stroke is BasicStroke)
@@ -839,7 +839,7 @@ namespace cytanor.report.encode
 					if (dashCount > 0)
 					{
 						style = 7;
-						owner2.drawState.avE |= 7;
+						owner2.drawState.penStyle |= 7;
 					}
 				}
 			}
@@ -856,7 +856,7 @@ namespace cytanor.report.encode
 				WriteIntRecord(owner2, owner2.Output, 0);
 				WriteIntRecord(owner2, owner2.Output, 0);
 				WriteIntRecord(owner2, owner2.Output, 0);
-				int penStyle = owner2.drawState.avE;
+				int penStyle = owner2.drawState.penStyle;
 				WriteIntRecord(owner2, owner2.Output, penStyle);
 				WriteIntRecord(owner2, owner2.Output, width);
 				WriteIntRecord(owner2, owner2.Output, 0);
@@ -879,7 +879,7 @@ namespace cytanor.report.encode
 
 			internal override bool IsInUse()
 			{
-				return owner2.ArePaintsEqual(penPaint, owner2.drawState.aA, penColor, owner2.drawState.mp) && owner2.AreStrokesEqual(stroke, owner2.drawState.mn, width, owner2.drawState.avC, penHeight, owner2.drawState.avD, style, owner2.drawState.avE);
+				return owner2.ArePaintsEqual(penPaint, owner2.drawState.paint, penColor, owner2.drawState.color) && owner2.AreStrokesEqual(stroke, owner2.drawState.stroke, width, owner2.drawState.penWidth, penHeight, owner2.drawState.penHeight, style, owner2.drawState.penStyle);
 			}
 		}
 
@@ -903,10 +903,10 @@ namespace cytanor.report.encode
 
 			internal override void Release()
 			{
-				brushColor = owner3.drawState.mp;
-				style = owner3.drawState.avF;
-				hatch = owner3.drawState.auK;
-				brushPaint = owner3.drawState.aA;
+				brushColor = owner3.drawState.color;
+				style = owner3.drawState.brushStyle;
+				hatch = owner3.drawState.brushHatch;
+				brushPaint = owner3.drawState.paint;
 			}
 
 			internal override void Activate()
@@ -927,7 +927,7 @@ namespace cytanor.report.encode
 						return;
 					}
 
-					owner3.drawState.aA = null;
+					owner3.drawState.paint = null;
 				}
 
 				WriteHeaderRecord(owner3, 39, 24);
@@ -939,7 +939,7 @@ namespace cytanor.report.encode
 
 			internal override bool IsInUse()
 			{
-				return hatch == owner3.drawState.auK && style == owner3.drawState.avF && owner3.ArePaintsEqual(brushPaint, owner3.drawState.aA, brushColor, owner3.drawState.mp);
+				return hatch == owner3.drawState.brushHatch && style == owner3.drawState.brushStyle && owner3.ArePaintsEqual(brushPaint, owner3.drawState.paint, brushColor, owner3.drawState.color);
 			}
 		}
 
@@ -993,9 +993,9 @@ namespace cytanor.report.encode
 
 			internal override void Release()
 			{
-				textColor = owner4.drawState.mp;
-				string family = owner4.drawState.cx.getFamily();
-				fontKey = new FontKey(owner4, family, owner4.drawState.cx.getStyle(), owner4.drawState.cx.getSize(), owner4.drawState.TP, owner4.drawState.avA, owner4.drawState.avz);
+				textColor = owner4.drawState.color;
+				string family = owner4.drawState.font.getFamily();
+				fontKey = new FontKey(owner4, family, owner4.drawState.font.getStyle(), owner4.drawState.font.getSize(), owner4.drawState.textAngle, owner4.drawState.rotateOrientation, owner4.drawState.scaleHeight);
 			}
 
 			internal override void Activate()
@@ -1028,7 +1028,7 @@ namespace cytanor.report.encode
 
 			internal override bool IsInUse()
 			{
-				return fontKey.Matches(owner4.drawState.cx.getFamily(), owner4.drawState.cx.getStyle(), owner4.drawState.cx.getSize(), owner4.drawState.TP, owner4.drawState.avA);
+				return fontKey.Matches(owner4.drawState.font.getFamily(), owner4.drawState.font.getStyle(), owner4.drawState.font.getSize(), owner4.drawState.textAngle, owner4.drawState.rotateOrientation);
 			}
 		}
 

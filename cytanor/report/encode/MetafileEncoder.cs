@@ -103,18 +103,18 @@ namespace cytanor.report.encode
 		/// <summary>Sets the default state: black, a one pixel solid pen, a solid brush, a 12 point font.</summary>
 		protected internal virtual void Initialize()
 		{
-			drawState.mp = Color.black;
-			drawState.aA = null;
-			drawState.mn = new BasicStroke(1f);
-			drawState.avC = 1;
-			drawState.avD = 0;
-			drawState.avE = PenGeometric | PenEndCapSquare | PenJoinMiter;
-			drawState.avF = 0;
-			drawState.auK = 0;
-			drawState.cx = new Font("Dialog", Font.PLAIN, 12);
-			drawState.TP = 0;
-			drawState.avA = false;
-			drawState.avz = false;
+			drawState.color = Color.black;
+			drawState.paint = null;
+			drawState.stroke = new BasicStroke(1f);
+			drawState.penWidth = 1;
+			drawState.penHeight = 0;
+			drawState.penStyle = PenGeometric | PenEndCapSquare | PenJoinMiter;
+			drawState.brushStyle = 0;
+			drawState.brushHatch = 0;
+			drawState.font = new Font("Dialog", Font.PLAIN, 12);
+			drawState.textAngle = 0;
+			drawState.rotateOrientation = false;
+			drawState.scaleHeight = false;
 			outlineEnabled = true;
 			textColor = null;
 		}
@@ -236,7 +236,7 @@ namespace cytanor.report.encode
 		{
 			if (font != null)
 			{
-				drawState.cx = font;
+				drawState.font = font;
 			}
 		}
 
@@ -255,19 +255,19 @@ namespace cytanor.report.encode
 					int alpha = java.lang.Math.round(color.getAlpha() * composite.getAlpha());
 					color = new Color(color.getRed(), color.getGreen(), color.getBlue(), alpha);
 				}
-				drawState.mp = color;
-				drawState.aA = null;
+				drawState.color = color;
+				drawState.paint = null;
 				return 1;
 			}
 			if (paint is TexturePaint)
 			{
-				drawState.aA = paint;
+				drawState.paint = paint;
 				return 3;
 			}
 			if (paint is GradientPaint)
 			{
-				drawState.aA = paint;
-				drawState.mp = ((GradientPaint)paint).getColor1();
+				drawState.paint = paint;
+				drawState.color = ((GradientPaint)paint).getColor1();
 				return 2;
 			}
 			return 0;
@@ -276,7 +276,7 @@ namespace cytanor.report.encode
 		/// <summary>Takes a BasicStroke's width, caps and joins into the pen state.</summary>
 		public virtual void SetStroke(Stroke stroke, AlphaComposite composite)
 		{
-			drawState.mn = stroke;
+			drawState.stroke = stroke;
 			if (!(stroke is BasicStroke))
 			{
 				return;
@@ -288,7 +288,7 @@ namespace cytanor.report.encode
 			{
 				width = 1;
 			}
-			drawState.avC = width;
+			drawState.penWidth = width;
 			int style = PenGeometric;
 			switch (basicStroke.getEndCap())
 			{
@@ -308,7 +308,7 @@ namespace cytanor.report.encode
 					style |= PenJoinMiter;
 					break;
 			}
-			drawState.avE = style;
+			drawState.penStyle = style;
 		}
 
 		/// <summary>Selects a pen for the current state and strokes the path just written.</summary>
@@ -335,11 +335,11 @@ namespace cytanor.report.encode
 		/// </summary>
 		public virtual void DrawText(int angle, string text, int x, int y)
 		{
-			drawState.TP = angle;
+			drawState.textAngle = angle;
 			SelectObject(FontType);
-			if (textColor == null || !textColor.Equals(drawState.mp))
+			if (textColor == null || !textColor.Equals(drawState.color))
 			{
-				textColor = drawState.mp;
+				textColor = drawState.color;
 				SetColor(textColor);
 			}
 			OnDrawText(0, 0, -1, -1, 1, 0f, 0f, x, y, text);
@@ -448,35 +448,35 @@ namespace cytanor.report.encode
 		}
 
 		/// <summary>
-		/// The drawing state: colour (mp), paint (aA), stroke (mn), pen width, height and style
-		/// (avC, avD, avE), brush style and hatch (avF, auK), font (cx), text angle (TP), and the
-		/// font flags for rotating the orientation with the text (avA) and for sizes in 15x units (avz).
+		/// The drawing state: colour, paint, stroke, pen width, height and style,
+		/// brush style and hatch, font, text angle, and the
+		/// font flags for rotating the orientation with the text and for sizes in 15x units.
 		/// </summary>
 		internal class DrawState : java.lang.Object
 		{
-			internal Color mp;
+			internal Color color;
 
-			internal Paint aA;
+			internal Paint paint;
 
-			internal Stroke mn;
+			internal Stroke stroke;
 
-			internal int avC;
+			internal int penWidth;
 
-			internal int avD;
+			internal int penHeight;
 
-			internal int avE;
+			internal int penStyle;
 
-			internal int avF;
+			internal int brushStyle;
 
-			internal int auK;
+			internal int brushHatch;
 
-			internal Font cx;
+			internal Font font;
 
-			internal int TP;
+			internal int textAngle;
 
-			internal bool avA;
+			internal bool rotateOrientation;
 
-			internal bool avz;
+			internal bool scaleHeight;
 		}
 
 		/// <summary>
