@@ -147,7 +147,7 @@ namespace cytanor.report.plugins {
                 {
                     try
                     {
-                        ThemeResourceRegistrar.fyv(serverPluginManager);
+                        ThemeResourceRegistrar.registerResources(serverPluginManager);
                     }
                     catch (Exception e2)
                     {

@@ -188,9 +188,9 @@ namespace cytanor.report.util
 			bool themeLoaded = ServerPluginManager.getInstance().isPluginLoaded("theme");
 			if (response != null && themeLoaded)
 			{
-				return ThemeResourceRegistrar.fzt(request, response);
+				return ThemeResourceRegistrar.getStyleSheet(request, response);
 			}
-			return DefaultThemeCss.RG();
+			return DefaultThemeCss.getStyleSheet();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

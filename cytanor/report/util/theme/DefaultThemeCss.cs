@@ -7,7 +7,7 @@ namespace cytanor.report.util.theme
     /// </summary>
     public class DefaultThemeCss : java.lang.Object
     {
-        public static string RG()
+        public static string getStyleSheet()
         {
             return global::cytanor.report.util.RenderDataUtils.getViewerResource("htmlviewerdefaulttheme.css");
         }

@@ -11,7 +11,7 @@ namespace cytanor.report.util.theme
         /// <summary>
         /// Registers the viewer's theme resources with the theme plugin.
         /// </summary>
-        public static void fyv(global::cytanor.plugin.ServerPluginManager serverPluginManager)
+        public static void registerResources(global::cytanor.plugin.ServerPluginManager serverPluginManager)
         {
             throw new java.lang.UnsupportedOperationException("The theme plugin's viewer resources are not supported.");
         }
@@ -19,7 +19,7 @@ namespace cytanor.report.util.theme
         /// <summary>
         /// The viewer style sheet of the active theme.
         /// </summary>
-        public static string fzt(javax.servlet.http.HttpServletRequest request, javax.servlet.http.HttpServletResponse response)
+        public static string getStyleSheet(javax.servlet.http.HttpServletRequest request, javax.servlet.http.HttpServletResponse response)
         {
             throw new java.lang.UnsupportedOperationException("The theme plugin's viewer style sheet is not supported.");
         }
