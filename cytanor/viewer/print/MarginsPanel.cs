@@ -61,10 +61,10 @@ namespace cytanor.viewer.print
 			constraints.fill = 2;
 			constraints.weightx = 1f;
 			constraints.weighty = 0f;
-			constraints.insets = PrintDialogHelper.bVd;
+			constraints.insets = PrintDialogHelper.ControlInsets;
 			setLayout((LayoutManager)layout);
 			setBorder((Border)BorderFactory.createTitledBorder(this.helper.getMsg("border.margins")));
-			units = PrintDialogHelper.Ws();
+			units = PrintDialogHelper.GetDefaultMarginUnit();
 			DecimalFormat format;
 			string unitLabel;
 			// 1000 is MediaPrintableArea.MM. Millimetres allow three integer digits, inches two.
@@ -94,7 +94,7 @@ namespace cytanor.viewer.print
 			((InternationalFormatter)formatter).setMaximum((System.IComparable)new Float(999f));
 			((DefaultFormatter)formatter).setAllowsInvalid(true);
 			((DefaultFormatter)formatter).setCommitsOnValidEdit(true);
-			formPrintCheckBox = PrintDialogHelper.b("checkbox.formprint", this.helper.getMsg("checkbox.formprint"), this.helper.eL("checkbox.formprint.mnemonic"), (ActionListener)this);
+			formPrintCheckBox = PrintDialogHelper.CreateCheckBox("checkbox.formprint", this.helper.getMsg("checkbox.formprint"), this.helper.getMnemonic("checkbox.formprint.mnemonic"), (ActionListener)this);
 			((Component)formPrintCheckBox).setName("Vcb_formprint");
 			leftMarginField = new JFormattedTextField((JFormattedTextField.AbstractFormatter)formatter);
 			((Component)leftMarginField).setName("Vtf_leftMarginField");
@@ -119,41 +119,41 @@ namespace cytanor.viewer.print
 			// A gridwidth of REMAINDER (0) ends a row, and RELATIVE (-1) makes the cell
 			// next-to-last. Empty JPanels act as spacer rows.
 			constraints.gridwidth = 0;
-			PrintDialogHelper.a((Component)formPrintCheckBox, (Container)this, layout, constraints);
-			PrintDialogHelper.a((Component)new JPanel(), (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)formPrintCheckBox, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)new JPanel(), (Container)this, layout, constraints);
 			constraints.gridwidth = -1;
 			JLabel.__clinit__();
 			JLabel leftLabel = new JLabel(this.helper.getMsg("label.leftmargin") + " " + unitLabel, 10);
-			leftLabel.setDisplayedMnemonic(this.helper.eL("label.leftmargin.mnemonic"));
+			leftLabel.setDisplayedMnemonic(this.helper.getMnemonic("label.leftmargin.mnemonic"));
 			leftLabel.setLabelFor((Component)leftMarginField);
-			PrintDialogHelper.a((Component)leftLabel, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)leftLabel, (Container)this, layout, constraints);
 			constraints.gridwidth = 0;
 			JLabel.__clinit__();
 			JLabel rightLabel = new JLabel(this.helper.getMsg("label.rightmargin") + " " + unitLabel, 10);
-			rightLabel.setDisplayedMnemonic(this.helper.eL("label.rightmargin.mnemonic"));
+			rightLabel.setDisplayedMnemonic(this.helper.getMnemonic("label.rightmargin.mnemonic"));
 			rightLabel.setLabelFor((Component)rightMarginField);
-			PrintDialogHelper.a((Component)rightLabel, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)rightLabel, (Container)this, layout, constraints);
 			constraints.gridwidth = -1;
-			PrintDialogHelper.a((Component)leftMarginField, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)leftMarginField, (Container)this, layout, constraints);
 			constraints.gridwidth = 0;
-			PrintDialogHelper.a((Component)rightMarginField, (Container)this, layout, constraints);
-			PrintDialogHelper.a((Component)new JPanel(), (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)rightMarginField, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)new JPanel(), (Container)this, layout, constraints);
 			constraints.gridwidth = -1;
 			JLabel.__clinit__();
 			JLabel topLabel = new JLabel(this.helper.getMsg("label.topmargin") + " " + unitLabel, 10);
-			topLabel.setDisplayedMnemonic(this.helper.eL("label.topmargin.mnemonic"));
+			topLabel.setDisplayedMnemonic(this.helper.getMnemonic("label.topmargin.mnemonic"));
 			topLabel.setLabelFor((Component)topMarginField);
-			PrintDialogHelper.a((Component)topLabel, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)topLabel, (Container)this, layout, constraints);
 			constraints.gridwidth = 0;
 			JLabel.__clinit__();
 			JLabel bottomLabel = new JLabel(this.helper.getMsg("label.bottommargin") + " " + unitLabel, 10);
-			bottomLabel.setDisplayedMnemonic(this.helper.eL("label.bottommargin.mnemonic"));
+			bottomLabel.setDisplayedMnemonic(this.helper.getMnemonic("label.bottommargin.mnemonic"));
 			bottomLabel.setLabelFor((Component)bottomMarginField);
-			PrintDialogHelper.a((Component)bottomLabel, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)bottomLabel, (Container)this, layout, constraints);
 			constraints.gridwidth = -1;
-			PrintDialogHelper.a((Component)topMarginField, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)topMarginField, (Container)this, layout, constraints);
 			constraints.gridwidth = 0;
-			PrintDialogHelper.a((Component)bottomMarginField, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)bottomMarginField, (Container)this, layout, constraints);
 		}
 
 		[LineNumberTable(new byte[]
@@ -164,7 +164,7 @@ namespace cytanor.viewer.print
 		{
 			// The checkbox is synced before ApplyFormPrintToggle and SetMargins, because both read
 			// the form-print state.
-			formPrintCheckBox.setSelected(helper.bVj.get((Class)ClassLiteral<FormPrint>.Value) != null);
+			formPrintCheckBox.setSelected(helper.requestAttributes.get((Class)ClassLiteral<FormPrint>.Value) != null);
 			ApplyFormPrintToggle();
 			SetMargins(-1f, -1f, -1f, -1f);
 			ShowMargins(GetOrientation());
@@ -181,13 +181,13 @@ namespace cytanor.viewer.print
 			// SetMargins sees the same state.
 			if (formPrintCheckBox.isSelected())
 			{
-				helper.bVj.add((Attribute)new FormPrint());
+				helper.requestAttributes.add((Attribute)new FormPrint());
 				((JComponent)rightMarginField).setEnabled(false);
 				((JComponent)bottomMarginField).setEnabled(false);
 			}
 			else
 			{
-				helper.bVj.remove((Attribute)new FormPrint());
+				helper.requestAttributes.remove((Attribute)new FormPrint());
 				((JComponent)rightMarginField).setEnabled(true);
 				((JComponent)bottomMarginField).setEnabled(true);
 			}
@@ -248,10 +248,10 @@ namespace cytanor.viewer.print
 			Class orientationClass = ClassLiteral<OrientationRequested>.Value;
 			// When the request has no orientation, the service default is used. CommitMargins and
 			// ShowMargins then choose their mapping from it.
-			OrientationRequested orientation = (OrientationRequested)helper.bVj.get(orientationClass);
+			OrientationRequested orientation = (OrientationRequested)helper.requestAttributes.get(orientationClass);
 			if (orientation == null)
 			{
-				return (OrientationRequested)helper.bPb.getDefaultAttributeValue(orientationClass);
+				return (OrientationRequested)helper.printService.getDefaultAttributeValue(orientationClass);
 			}
 			return orientation;
 		}
@@ -276,19 +276,19 @@ namespace cytanor.viewer.print
 			// The current printable area comes from the request, or else from the service default.
 			// With form printing it fixes the printable size, and it seeds margins when nothing is
 			// stored.
-			MediaPrintableArea currentArea = (MediaPrintableArea)helper.bVj.get(areaClass);
+			MediaPrintableArea currentArea = (MediaPrintableArea)helper.requestAttributes.get(areaClass);
 			if (currentArea == null)
 			{
-				currentArea = (MediaPrintableArea)helper.bPb.getDefaultAttributeValue(areaClass);
+				currentArea = (MediaPrintableArea)helper.printService.getDefaultAttributeValue(areaClass);
 			}
 			MediaPrintableArea supportedArea = null;
 			MediaSize mediaSize = null;
-			Media media = (Media)helper.bVj.get(ClassLiteral<Media>.Value);
+			Media media = (Media)helper.requestAttributes.get(ClassLiteral<Media>.Value);
 			// Only a MediaSizeName gives a paper size. Other media, such as a tray, fall back to
 			// the service default.
 			if ((object)media == null || (!(media is MediaSizeName)))
 			{
-				media = (Media)helper.bPb.getDefaultAttributeValue(ClassLiteral<Media>.Value);
+				media = (Media)helper.printService.getDefaultAttributeValue(ClassLiteral<Media>.Value);
 			}
 			if ((object)media != null && media is MediaSizeName)
 			{
@@ -306,9 +306,9 @@ namespace cytanor.viewer.print
 				// A copy of the request with the chosen media is used, so the printer reports the
 				// printable area for that paper without the request being changed. Only the first
 				// supported area is used.
-				HashPrintRequestAttributeSet attributes = new HashPrintRequestAttributeSet((PrintRequestAttributeSet)helper.bVj);
+				HashPrintRequestAttributeSet attributes = new HashPrintRequestAttributeSet((PrintRequestAttributeSet)helper.requestAttributes);
 				attributes.add((Attribute)media);
-				object supportedValues = helper.bPb.getSupportedAttributeValues(areaClass, helper.bVl, (javax.print.attribute.AttributeSet)attributes);
+				object supportedValues = helper.printService.getSupportedAttributeValues(areaClass, helper.flavor, (javax.print.attribute.AttributeSet)attributes);
 				if (supportedValues is MediaPrintableArea[] && ((MediaPrintableArea[])supportedValues).Length > 0)
 				{
 					supportedArea = ((MediaPrintableArea[])supportedValues)[0];
@@ -322,7 +322,7 @@ namespace cytanor.viewer.print
 			}
 			float paperWidth = ((Size2DSyntax)mediaSize).getX(units);
 			float paperHeight = ((Size2DSyntax)mediaSize).getY(units);
-			int formPrint = ((helper.bVj.get((Class)ClassLiteral<FormPrint>.Value) != null) ? 1 : 0);
+			int formPrint = ((helper.requestAttributes.get((Class)ClassLiteral<FormPrint>.Value) != null) ? 1 : 0);
 			// Any negative argument means no new values. RefreshFromAttributes passes -1 for all
 			// four, so stored margins are reused, or else derived from the current area.
 			if (left < 0f || right < 0f || top < 0f || bottom < 0f)
@@ -418,7 +418,7 @@ namespace cytanor.viewer.print
 			rightMargin = new Float(right);
 			topMargin = new Float(top);
 			bottomMargin = new Float(bottom);
-			helper.bVj.add((Attribute)new MediaPrintableArea(left, top, printableWidth, printableHeight, units));
+			helper.requestAttributes.add((Attribute)new MediaPrintableArea(left, top, printableWidth, printableHeight, units));
 		}
 
 		[LineNumberTable(new byte[]

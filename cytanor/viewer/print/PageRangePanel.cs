@@ -49,7 +49,7 @@ namespace cytanor.viewer.print
 			{
 				// Text that does not parse shows a warning and leaves the stored range unchanged.
 				PageRanges value = (java.lang.String.instancehelper_length(text2) <= 0) ? allPages : new PageRanges(text2);
-				helper.bVj.add(value);
+				helper.requestAttributes.add(value);
 			}
 			catch (IllegalArgumentException)
 			{
@@ -69,19 +69,19 @@ namespace cytanor.viewer.print
 			setLayout((LayoutManager)layout);
 			setBorder((Border)BorderFactory.createTitledBorder(title));
 			constraints.fill = GridBagConstraints.BOTH;
-			constraints.insets = PrintDialogHelper.bVd;
+			constraints.insets = PrintDialogHelper.ControlInsets;
 			constraints.gridwidth = GridBagConstraints.REMAINDER;
 			ButtonGroup group = new ButtonGroup();
-			allPagesButton = PrintDialogHelper.c("radiobutton.rangeall", helper.getMsg("radiobutton.rangeall"), helper.eL("radiobutton.rangeall.mnemonic"), this);
+			allPagesButton = PrintDialogHelper.CreateRadioButton("radiobutton.rangeall", helper.getMsg("radiobutton.rangeall"), helper.getMnemonic("radiobutton.rangeall.mnemonic"), this);
 			((Component)allPagesButton).setName("Vrb_All");
 			((JToggleButton)allPagesButton).setSelected(true);
 			group.add((AbstractButton)allPagesButton);
-			PrintDialogHelper.a((Component)allPagesButton, (Container)this, layout, constraints);
-			pageRangeButton = PrintDialogHelper.c("radiobutton.rangepages", helper.getMsg("radiobutton.rangepages"), helper.eL("radiobutton.rangepages.mnemonic"), this);
+			PrintDialogHelper.AddComponent((Component)allPagesButton, (Container)this, layout, constraints);
+			pageRangeButton = PrintDialogHelper.CreateRadioButton("radiobutton.rangepages", helper.getMsg("radiobutton.rangepages"), helper.getMnemonic("radiobutton.rangepages.mnemonic"), this);
 			((Component)pageRangeButton).setName("Vrb_Pages");
 			group.add((AbstractButton)pageRangeButton);
 			constraints.gridwidth = GridBagConstraints.RELATIVE;
-			PrintDialogHelper.a((Component)pageRangeButton, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)pageRangeButton, (Container)this, layout, constraints);
 			rangeField = new JTextField();
 			((Component)rangeField).setName("Vtf_RangeFrom");
 			rangeField.setColumns(12);
@@ -91,7 +91,7 @@ namespace cytanor.viewer.print
 			rangeField.getAccessibleContext().setAccessibleName(helper.getMsg("radiobutton.rangepages"));
 			constraints.gridwidth = GridBagConstraints.REMAINDER;
 			constraints.weightx = 1.0;
-			PrintDialogHelper.a((Component)rangeField, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent((Component)rangeField, (Container)this, layout, constraints);
 		}
 
 		public virtual void actionPerformed(ActionEvent e)
@@ -102,7 +102,7 @@ namespace cytanor.viewer.print
 			UpdateRangeFieldEnabled();
 			if (source == (object)allPagesButton)
 			{
-				helper.bVj.add(allPages);
+				helper.requestAttributes.add(allPages);
 			}
 			else if (source == (object)pageRangeButton || source == (object)rangeField)
 			{
@@ -126,8 +126,8 @@ namespace cytanor.viewer.print
 		public virtual void RefreshFromAttributes()
 		{
 			Class value = ClassLiteral<PageRanges>.Value;
-			rangeSupported = helper.bPb.isAttributeCategorySupported(value);
-			PageRanges pageRanges = (PageRanges)helper.bVj.get(value);
+			rangeSupported = helper.printService.isAttributeCategorySupported(value);
+			PageRanges pageRanges = (PageRanges)helper.requestAttributes.get(value);
 			// The field is only filled for an explicit range, so choosing all pages leaves any
 			// text the user typed earlier.
 			if ((object)pageRanges != null && !pageRanges.equals((object)allPages))

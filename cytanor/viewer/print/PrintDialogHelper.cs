@@ -12,23 +12,23 @@ namespace cytanor.viewer.print
 {
 	/// <summary>
 	/// The viewer's print dialog: page range and margins of the chosen printer, edited straight
-	/// into the request's attribute set (bVj). getPrintJob gives the job after Print, and null after
+	/// into the request's attribute set (requestAttributes). getPrintJob gives the job after Print, and null after
 	/// Cancel or when there is no printer.
 	/// </summary>
 	[System.Serializable]
 	public class PrintDialogHelper : JDialog, ActionListener
 	{
 		/// <summary>Space around every control of the dialog's panels.</summary>
-		internal static readonly Insets bVd = new Insets(6, 6, 6, 6);
+		internal static readonly Insets ControlInsets = new Insets(6, 6, 6, 6);
 
 		/// <summary>The printer the job prints to.</summary>
-		internal PrintService bPb;
+		internal PrintService printService;
 
 		/// <summary>The request attributes the panels read and change.</summary>
-		internal PrintRequestAttributeSet bVj;
+		internal PrintRequestAttributeSet requestAttributes;
 
 		/// <summary>The flavour the viewer prints in: a Pageable.</summary>
-		internal DocFlavor bVl = DocFlavor.SERVICE_FORMATTED.PAGEABLE;
+		internal DocFlavor flavor = DocFlavor.SERVICE_FORMATTED.PAGEABLE;
 
 		private readonly PrinterJob printerJob;
 
@@ -49,8 +49,8 @@ namespace cytanor.viewer.print
 		private PrintDialogHelper(Frame owner, PrinterJob job, PrintRequestAttributeSet attributes) : base(owner, Messages.getMsg("print"), true)
 		{
 			printerJob = job;
-			bPb = job.getPrintService();
-			bVj = attributes;
+			printService = job.getPrintService();
+			requestAttributes = attributes;
 		}
 
 		/// <summary>
@@ -62,7 +62,7 @@ namespace cytanor.viewer.print
 		{
 			Window window = (parent == null) ? null : SwingUtilities.getWindowAncestor(parent);
 			PrintDialogHelper dialog = new PrintDialogHelper((window is Frame frame) ? frame : null, job, attributes);
-			if (dialog.bPb == null)
+			if (dialog.printService == null)
 			{
 				JOptionPane.showMessageDialog(parent, Messages.getMsg("error.noprintservice"), Messages.getMsg("print"), JOptionPane.ERROR_MESSAGE);
 				return dialog;
@@ -80,8 +80,8 @@ namespace cytanor.viewer.print
 
 		private void UsePrinterMediaIfSimilar()
 		{
-			MediaSizeName requested = bVj.get(ClassLiteral<Media>.Value) as MediaSizeName;
-			MediaSizeName printerDefault = bPb.getDefaultAttributeValue(ClassLiteral<Media>.Value) as MediaSizeName;
+			MediaSizeName requested = requestAttributes.get(ClassLiteral<Media>.Value) as MediaSizeName;
+			MediaSizeName printerDefault = printService.getDefaultAttributeValue(ClassLiteral<Media>.Value) as MediaSizeName;
 			MediaSize requestedSize = (requested == null) ? null : MediaSize.getMediaSizeForName(requested);
 			MediaSize defaultSize = (printerDefault == null) ? null : MediaSize.getMediaSizeForName(printerDefault);
 			if (requestedSize == null || defaultSize == null)
@@ -92,7 +92,7 @@ namespace cytanor.viewer.print
 			float ratioY = requestedSize.getY(MediaSize.MM) / defaultSize.getY(MediaSize.MM);
 			if (ratioX >= 0.99f && ratioX <= 1.01f && ratioY >= 0.99f && ratioY <= 1.01f)
 			{
-				bVj.add(printerDefault);
+				requestAttributes.add(printerDefault);
 			}
 		}
 
@@ -141,7 +141,7 @@ namespace cytanor.viewer.print
 		/// The mnemonic stored under key: its one character as a key code, or 0 when the entry is
 		/// missing.
 		/// </summary>
-		public virtual int eL(string key)
+		public virtual int getMnemonic(string key)
 		{
 			string text = getMsg(key);
 			return (text != null && text.Length == 1) ? java.lang.Character.toUpperCase(text[0]) : 0;
@@ -151,19 +151,19 @@ namespace cytanor.viewer.print
 		/// The margin unit for the default locale: inches in the United States and Canada,
 		/// millimetres elsewhere.
 		/// </summary>
-		internal static int Ws()
+		internal static int GetDefaultMarginUnit()
 		{
 			string country = java.util.Locale.getDefault().getCountry();
 			return (country == null || country.Length == 0 || country == "US" || country == "CA") ? MediaPrintableArea.INCH : MediaPrintableArea.MM;
 		}
 
-		internal static void a(Component component, Container parent, GridBagLayout layout, GridBagConstraints constraints)
+		internal static void AddComponent(Component component, Container parent, GridBagLayout layout, GridBagConstraints constraints)
 		{
 			layout.setConstraints(component, constraints);
 			parent.add(component);
 		}
 
-		internal static JCheckBox b(string command, string text, int mnemonic, ActionListener listener)
+		internal static JCheckBox CreateCheckBox(string command, string text, int mnemonic, ActionListener listener)
 		{
 			JCheckBox box = new JCheckBox(text);
 			box.setActionCommand(command);
@@ -172,7 +172,7 @@ namespace cytanor.viewer.print
 			return box;
 		}
 
-		internal static JRadioButton c(string command, string text, int mnemonic, ActionListener listener)
+		internal static JRadioButton CreateRadioButton(string command, string text, int mnemonic, ActionListener listener)
 		{
 			JRadioButton button = new JRadioButton(text);
 			button.setActionCommand(command);
