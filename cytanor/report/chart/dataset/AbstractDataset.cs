@@ -56,13 +56,13 @@ namespace cytanor.report.chart.dataset
 			java.lang.StringBuilder attributes = new java.lang.StringBuilder();
 			ChartXmlWriter.AppendAttribute(attributes, "type", getName());
 			ChartXmlWriter.WriteTagToWriter(pw, indent, "Dataset", attributes, false);
-			D(pw, depth + 1);
-			C(pw, depth + 1);
+			WriteSums(pw, depth + 1);
+			WriteGroups(pw, depth + 1);
 			ChartXmlWriter.WriteTagToWriter(pw, indent, "Dataset", null, true);
 		}
 
 		/// <summary>Writes the "Sums" section: one Field element per summary field that is set.</summary>
-		protected internal virtual void D(PrintWriter pw, int depth)
+		protected internal virtual void WriteSums(PrintWriter pw, int depth)
 		{
 			string indent = BaseUtils.getIndent(depth);
 			ChartXmlWriter.WriteTagToWriter(pw, indent, "Sums", null, false);
@@ -75,7 +75,7 @@ namespace cytanor.report.chart.dataset
 		}
 
 		/// <summary>Writes the groups (see SaveGroups).</summary>
-		protected internal virtual void C(PrintWriter pw, int depth)
+		protected internal virtual void WriteGroups(PrintWriter pw, int depth)
 		{
 			SaveGroups(pw, depth);
 		}

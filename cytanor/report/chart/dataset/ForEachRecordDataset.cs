@@ -82,7 +82,7 @@ public class ForEachRecordDataset : ForAllRecordsDataset, PieDataset, StandardDa
 		}
 		
 // Writes a Dataset element whose type attribute is getName(). The child sections go one level
-// deeper, and the label field comes after D and C.
+// deeper, and the label field comes after WriteSums and WriteGroups.
 [LineNumberTable(new byte[] {159, 123, 162, 104, 102, 103, 146, 111, 105, 105, 105, 113})]
 		protected internal override void saveProperties(java.io.PrintWriter @out, int depth)
 		{unchecked{
@@ -92,8 +92,8 @@ public class ForEachRecordDataset : ForAllRecordsDataset, PieDataset, StandardDa
 				java.lang.StringBuilder attribAsString = new java.lang.StringBuilder();
 				ChartXmlWriter.AppendAttribute(attribAsString, "type", getName());
 			ChartXmlWriter.WriteTagToWriter(@out, indent, "Dataset", attribAsString,( false));
-			D(@out, depth);
-			C(@out, depth);
+			WriteSums(@out, depth);
+			WriteGroups(@out, depth);
 			saveLabelField(@out, depth);
 			ChartXmlWriter.WriteTagToWriter(@out, indent, "Dataset", null, true);
 		}}
