@@ -217,7 +217,7 @@ namespace cytanor.report.@event
         /// The default body of updateProgress, for listeners that follow only the finish: the
         /// progress is ignored.
         /// </summary>
-        public static void fvt(EngineFinishListener listener, int totalPercentageProgress)
+        public static void DefaultUpdateProgress(EngineFinishListener listener, int totalPercentageProgress)
         {
         }
     }
