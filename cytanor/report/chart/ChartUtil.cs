@@ -2,7 +2,7 @@ namespace cytanor.report.chart
 {
 	/// <summary>
 	/// Checks and conversions of the chart plots: item label positions and alignments, the
-	/// default colours. (Only the members written so far; see the folder's report.)
+	/// default colours.
 	/// </summary>
 	public static class ChartUtil
 	{
@@ -16,7 +16,7 @@ namespace cytanor.report.chart
 		}
 
 		/// <summary>Accepts the item label alignments 0, 1 and 2 (the values the plots read back).</summary>
-		public static void aO(int alignment)
+		public static void CheckItemLabelAlignment(int alignment)
 		{
 			if (alignment < 0 || alignment > 2)
 			{
@@ -25,7 +25,7 @@ namespace cytanor.report.chart
 		}
 
 		/// <summary>The colours of a paint sequence (paints that are no colours are left out).</summary>
-		public static java.awt.Color[] a(java.awt.Paint[] paints)
+		public static java.awt.Color[] GetColors(java.awt.Paint[] paints)
 		{
 			java.util.ArrayList colors = new java.util.ArrayList();
 			foreach (java.awt.Paint paint in paints)
@@ -42,7 +42,7 @@ namespace cytanor.report.chart
 		/// Finishes the background markers of a plot: they are drawn behind the data, so they are
 		/// made fully opaque (the chart library draws markers translucent by default).
 		/// </summary>
-		public static void a(java.util.Collection markers)
+		public static void MakeMarkersOpaque(java.util.Collection markers)
 		{
 			java.util.Iterator iterator = markers.iterator();
 			while (iterator.hasNext())
@@ -52,9 +52,9 @@ namespace cytanor.report.chart
 		}
 
 		/// <summary>The item label generator of a simple category plot: label, value or both as the plot shows them.</summary>
-		public static cytanor.jfree.chart.labels.CategoryItemLabelGenerator a(cytanor.report.chart.plot.AbstractPlot plot, java.util.Locale locale)
+		public static cytanor.jfree.chart.labels.CategoryItemLabelGenerator CreateItemLabelGenerator(cytanor.report.chart.plot.AbstractPlot plot, java.util.Locale locale)
 		{
-			return a(plot, false, false, locale);
+			return CreateItemLabelGenerator(plot, false, false, locale);
 		}
 
 		/// <summary>
@@ -64,7 +64,7 @@ namespace cytanor.report.chart
 		/// sum of the series up to the item's. Values use the plot's item label number format,
 		/// else the locale's.
 		/// </summary>
-		public static cytanor.jfree.chart.labels.CategoryItemLabelGenerator a(cytanor.report.chart.plot.AbstractPlot plot, bool percent, bool cumulative, java.util.Locale locale)
+		public static cytanor.jfree.chart.labels.CategoryItemLabelGenerator CreateItemLabelGenerator(cytanor.report.chart.plot.AbstractPlot plot, bool percent, bool cumulative, java.util.Locale locale)
 		{
 			string value = percent ? "{3}" : "{2}";
 			string format;

@@ -79,7 +79,7 @@ namespace cytanor.report.chart.plot
 		{
 			// The value is passed to ChartUtil.aO before it is stored, so a value that call
 			// rejects never reaches the field.
-			ChartUtil.aO(itemLabelAlignment);
+			ChartUtil.CheckItemLabelAlignment(itemLabelAlignment);
 			amq = itemLabelAlignment;
 		}
 
@@ -120,9 +120,9 @@ namespace cytanor.report.chart.plot
 			// cumulative-value option.
 			if (style.isSimpleBar())
 			{
-				return ChartUtil.a(this, locale);
+				return ChartUtil.CreateItemLabelGenerator(this, locale);
 			}
-			return ChartUtil.a(this, style.isPercentBar(), isShowCumulativeValues(), locale);
+			return ChartUtil.CreateItemLabelGenerator(this, style.isPercentBar(), isShowCumulativeValues(), locale);
 		}
 
 		protected internal override java.lang.StringBuilder BuildPropertyText(int indent)

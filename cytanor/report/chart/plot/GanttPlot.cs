@@ -125,7 +125,7 @@ namespace cytanor.report.chart.plot
 		
 		public virtual void setItemLabelAlignment(int itemLabelAlignment)
 		{
-			ChartUtil.aO(itemLabelAlignment);
+			ChartUtil.CheckItemLabelAlignment(itemLabelAlignment);
 			this.itemLabelAlignment = itemLabelAlignment;
 		}
 		

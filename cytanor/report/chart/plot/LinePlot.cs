@@ -63,9 +63,9 @@ namespace cytanor.report.chart.plot
 			// and whether cumulative values are shown.
 			if (style.isSimpleLine())
 			{
-				return ChartUtil.a(this, locale);
+				return ChartUtil.CreateItemLabelGenerator(this, locale);
 			}
-			return ChartUtil.a(this, style.isPercentLine(), isShowCumulativeValues(), locale);
+			return ChartUtil.CreateItemLabelGenerator(this, style.isPercentLine(), isShowCumulativeValues(), locale);
 		}
 
 		static LinePlot()

@@ -164,14 +164,14 @@ namespace cytanor.report.chart.plot
                 CategoryPlot categoryPlot = (CategoryPlot) plot;
                 java.util.Collection
                     markers = categoryPlot.getRangeMarkers((Layer) Layer.BACKGROUND);
-                if (markers != null) ChartUtil.a(markers);
+                if (markers != null) ChartUtil.MakeMarkersOpaque(markers);
             }
 
             if (plot is JFreeXYPlot) {
                 JFreeXYPlot xyPlot = (JFreeXYPlot) plot;
                 java.util.Collection
                     markers = xyPlot.getRangeMarkers((Layer) Layer.BACKGROUND);
-                if (markers != null) ChartUtil.a(markers);
+                if (markers != null) ChartUtil.MakeMarkersOpaque(markers);
             }
         }
 

@@ -123,7 +123,7 @@ namespace cytanor.report.chart.plot
 		
 		public virtual void setItemLabelAlignment(int itemLabelAlignment)
 		{
-			ChartUtil.aO(itemLabelAlignment);
+			ChartUtil.CheckItemLabelAlignment(itemLabelAlignment);
 			this.itemLabelAlignment = itemLabelAlignment;
 		}
 		
@@ -152,7 +152,7 @@ namespace cytanor.report.chart.plot
 		
 		internal virtual CategoryItemLabelGenerator CreateDefaultLabelGenerator(java.util.Locale locale)
 		{
-			return ChartUtil.a(this, locale);
+			return ChartUtil.CreateItemLabelGenerator(this, locale);
 		}
 		
 		public override void refreshAutoTitles(Chart2 chart)
