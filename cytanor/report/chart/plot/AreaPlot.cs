@@ -47,7 +47,7 @@ namespace cytanor.report.chart.plot
 		internal virtual CategoryItemLabelGenerator CreateCategoryLabelGenerator(Locale locale)
 		{
 			AreaStyle areaStyle = (AreaStyle)(object)getStyle();
-			return ChartUtil.CreateItemLabelGenerator((AbstractPlot)this, areaStyle.isPercentArea(), isShowCumulativeValues(), locale);
+			return ChartUtil.CreateItemLabelGenerator(this, areaStyle.isPercentArea(), isShowCumulativeValues(), locale);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
