@@ -1,8 +1,7 @@
 namespace cytanor.report.chart.dataset
 {
 	/// <summary>
-	/// Builds the summary fields of the chart datasets. (Only the members written so far; see the
-	/// folder's report.)
+	/// Builds the summary fields of the chart datasets.
 	/// </summary>
 	public static class DatasetFactory
 	{
@@ -11,7 +10,7 @@ namespace cytanor.report.chart.dataset
 		/// the two-field operations, nth for the n-th operations), shown as percentage when
 		/// showPercent is set. It belongs to the renderer of the dataset's chart.
 		/// </summary>
-		public static SummaryField a(BaseDataset dataset, int summaryOperation, Field field, Field field2nd, int nth, bool showPercent)
+		public static SummaryField CreateSummaryField(BaseDataset dataset, int summaryOperation, Field field, Field field2nd, int nth, bool showPercent)
 		{
 			SummaryField.InitializeType();
 			SummaryField summaryField = new SummaryField(dataset.getChart().Renderer);
@@ -28,7 +27,7 @@ namespace cytanor.report.chart.dataset
 		/// Gives a summary field of a dataset its context: the dataset's chart becomes a holder of
 		/// the field, so the field counts as used by a chart (SummaryField.HasChartDependents).
 		/// </summary>
-		public static void a(BaseDataset dataset, SummaryField summaryField)
+		public static void AttachToChart(BaseDataset dataset, SummaryField summaryField)
 		{
 			summaryField.addReferenceHolder(dataset.getChart());
 		}

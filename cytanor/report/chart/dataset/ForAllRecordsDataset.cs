@@ -78,8 +78,8 @@ namespace cytanor.report.chart.dataset
 		{
 			// Each field gets this dataset's context, but unlike the stock dataset it is given no
 			// group.
-			SummaryField summaryField = DatasetFactory.a(this, summaryOperation, field, field2nd, nth, false);
-			DatasetFactory.a(this, summaryField);
+			SummaryField summaryField = DatasetFactory.CreateSummaryField(this, summaryOperation, field, field2nd, nth, false);
+			DatasetFactory.AttachToChart(this, summaryField);
 			// The result of add is passed back to the caller. Duplicate fields can be added.
 			bool result = this.dataFields.add(summaryField);
 			// The chart refreshes after each add, so adding fields in a loop refreshes the chart

@@ -70,8 +70,8 @@ namespace cytanor.report.chart.dataset
 
 		private void setDataField(int index, int summaryOperation, Field field, Field field2nd, int nth)
 		{
-			SummaryField summaryField = DatasetFactory.a(this, summaryOperation, field, field2nd, nth, false);
-			DatasetFactory.a(this, summaryField);
+			SummaryField summaryField = DatasetFactory.CreateSummaryField(this, summaryOperation, field, field2nd, nth, false);
+			DatasetFactory.AttachToChart(this, summaryField);
 			summaryField.setGroup(getCategoryGroup());
 			dataFields[index] = summaryField;
 			updateReferences();

@@ -170,8 +170,8 @@ namespace cytanor.report.chart.dataset
 		{
 			// Each call builds a new summary field. Calling a setter again replaces the slot's
 			// previous field.
-			SummaryField summaryField = DatasetFactory.a(this, summaryOperation, field, field2nd, nth, false);
-			DatasetFactory.a(this, summaryField);
+			SummaryField summaryField = DatasetFactory.CreateSummaryField(this, summaryOperation, field, field2nd, nth, false);
+			DatasetFactory.AttachToChart(this, summaryField);
 			// This must run before the field is stored, so the field already has this dataset's
 			// grouping when it is placed in the slot.
 			summaryField.setGroup(this.getCategoryGroup());

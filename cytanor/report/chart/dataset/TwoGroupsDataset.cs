@@ -73,8 +73,8 @@ namespace cytanor.report.chart.dataset
 			// The new field is built first, passed to DatasetFactory.a together with this dataset,
 			// and only then stored, so the old data field stays in place until the new one is
 			// ready.
-			SummaryField summaryField = DatasetFactory.a(this, summaryOperation, field, field2nd, nth, false);
-			DatasetFactory.a(this, summaryField);
+			SummaryField summaryField = DatasetFactory.CreateSummaryField(this, summaryOperation, field, field2nd, nth, false);
+			DatasetFactory.AttachToChart(this, summaryField);
 			// The data field is tied to the series group, not the category group; with no series
 			// group it gets null.
 			summaryField.setGroup(this.getSeriesGroup());
