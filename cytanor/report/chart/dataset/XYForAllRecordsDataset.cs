@@ -86,8 +86,8 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 		[LineNumberTable(new byte[] {159, 104, 98, 99, 111, 104, 109, 106, 105})]
 		private void setDataField(int index, int summaryOperation, Field @field, Field field2nd, int nth)
 		{unchecked{
-			SummaryField summaryField = DatasetFactory.CreateSummaryField((BaseDataset)this, summaryOperation, @field, field2nd, nth, false);
-			DatasetFactory.AttachToChart((BaseDataset)this, summaryField);
+			SummaryField summaryField = DatasetFactory.CreateSummaryField(this, summaryOperation, @field, field2nd, nth, false);
+			DatasetFactory.AttachToChart(this, summaryField);
 			summaryField.setGroup(getCategoryGroup());
 			dataFields[index] = summaryField;
 			updateReferences();
