@@ -493,11 +493,11 @@ namespace cytanor.report.config.datasource.swing
         case 1:
           if (dp.hasValueChoice())
           {
-            ValueChoiceBox hVar = new ValueChoiceBox();
-            hVar.a(dp.getValueChoice());
-            hVar.setValue(this.configuration.getProperty(name));
-            hVar.setEditable(false);
-            return hVar;
+            ValueChoiceBox choiceBox = new ValueChoiceBox();
+            choiceBox.setChoices(dp.getValueChoice());
+            choiceBox.setValue(this.configuration.getProperty(name));
+            choiceBox.setEditable(false);
+            return choiceBox;
           }
           return new javax.swing.JTextField(this.configuration.getProperty(name));
         case 3:
@@ -525,12 +525,12 @@ namespace cytanor.report.config.datasource.swing
           jpanel.add(jbutton, new java.awt.GridBagConstraints(1, 0, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(0, 0, 0, 0), 0, 0));
           return jpanel;
         case 6:
-          ValueChoiceBox hVar1 = new ValueChoiceBox();
-          hVar1.setValue(this.configuration.getProperty(name));
+          ValueChoiceBox catalogBox = new ValueChoiceBox();
+          catalogBox.setValue(this.configuration.getProperty(name));
           // The catalog list is not loaded here. It is loaded each time the popup opens, so it
           // uses the current form values.
-          hVar1.addPopupMenuListener(new ComboBoxPopupListener(this, dsd));
-          return hVar1;
+          catalogBox.addPopupMenuListener(new ComboBoxPopupListener(this, dsd));
+          return catalogBox;
         case 7:
           javax.swing.JPanel jpanel1 = new javax.swing.JPanel(new java.awt.BorderLayout());
           javax.swing.JPasswordField jpasswordField = new javax.swing.JPasswordField(this.configuration.getProperty(name));

@@ -18,7 +18,7 @@ namespace cytanor.report.config.datasource.swing
 		/// <summary>
 		/// Sets the choices (stored value to display name) and lists their display names.
 		/// </summary>
-		public virtual void a(java.util.Map valueChoice)
+		public virtual void setChoices(java.util.Map valueChoice)
 		{
 			choices = new java.util.LinkedHashMap(valueChoice);
 			removeAllItems();
