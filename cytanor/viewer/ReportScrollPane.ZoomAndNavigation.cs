@@ -277,7 +277,7 @@ public partial class ReportScrollPane
 	/// Sets the search timestamp like SetTimestamp; true when it differs from the one before,
 	/// that is, when a new search run starts.
 	/// </summary>
-	internal virtual bool k(long timestamp)
+	internal virtual bool ChangeTimestamp(long timestamp)
 	{
 		bool changed = LastSelectionTicks != timestamp;
 		SetTimestamp(timestamp);

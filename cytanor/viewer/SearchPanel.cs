@@ -298,7 +298,7 @@ namespace cytanor.viewer
                 timestamp = time;
                 // reload may be called from inside this call. The selecting flag makes that reload
                 // keep the results.
-                if (navigationView.GetReportView().GetReportPanel().k(time))
+                if (navigationView.GetReportView().GetReportPanel().ChangeTimestamp(time))
                 {
                     results.clear();
                 }
