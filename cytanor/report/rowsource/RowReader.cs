@@ -7,7 +7,7 @@ namespace cytanor.report.rowsource
 	{
 		private readonly int[] columnTypes;
 
-		private readonly int e;
+		private readonly int columnCount;
 
 		private readonly bool timestampAsDate;
 
@@ -141,15 +141,15 @@ namespace cytanor.report.rowsource
 		{
 			this.timestampAsDate = dataView.GetColumnMetadata().ld();
 			java.sql.ResultSetMetaData metaData = rs.getMetaData();
-			this.e = metaData.getColumnCount();
+			this.columnCount = metaData.getColumnCount();
 			this.requiredColumns = null;
 			java.util.List fields = dataView.GetColumnMetadata().GetFields();
-			// The view's field list may hold extra leading entries; the last e entries line up
+			// The view's field list may hold extra leading entries; the last columnCount entries line up
 			// with the result set columns.
-			int offset = fields.size() - this.e;
+			int offset = fields.size() - this.columnCount;
 			if (requiredFields != null)
 			{
-				for (int col = 0; col < this.e; col++)
+				for (int col = 0; col < this.columnCount; col++)
 				{
 					string name = ((Field)fields.get(offset + col)).getName();
 					// Fields that are not database fields are always read.
@@ -178,8 +178,8 @@ namespace cytanor.report.rowsource
 					this.requiredColumns = null;
 				}
 			}
-			this.columnTypes = new int[this.e];
-			for (int col = 1; col <= this.e; col++)
+			this.columnTypes = new int[this.columnCount];
+			for (int col = 1; col <= this.columnCount; col++)
 			{
 				this.columnTypes[col - 1] = metaData.getColumnType(col);
 			}
@@ -188,8 +188,8 @@ namespace cytanor.report.rowsource
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public virtual object[] ReadRow(java.sql.ResultSet rs)
 		{
-			object[] array = new object[this.e];
-			for (int num = 1; num <= this.e; num++)
+			object[] array = new object[this.columnCount];
+			for (int num = 1; num <= this.columnCount; num++)
 			{
 				// Columns outside the filter are left null and not fetched.
 				if (this.requiredColumns != null && !this.requiredColumns.contains(num))
@@ -206,7 +206,7 @@ namespace cytanor.report.rowsource
 
 		internal virtual int getColumnCount()
 		{
-			return this.e;
+			return this.columnCount;
 		}
 	}
 }
