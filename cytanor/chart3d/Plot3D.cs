@@ -263,60 +263,60 @@ namespace cytanor.chart3d {
         protected internal virtual void DrawGridAndWalls(cytanor.chart3d.PlotView view) {
             // Faces built from the cube corners: corners 0 to 3 form the floor, and corners 4 to 6
             // lie at the top of the summary axis.
-            geom.Point4D[] componentList = cytanor.chart3d.Chart3DHelper.CubeCorners;
-            geom.Polygon3D eVar = new geom.Polygon3D(new geom.Point4D[4] {
-                componentList[0],
-                componentList[1],
-                componentList[2],
-                componentList[3]
+            geom.Point4D[] corners = cytanor.chart3d.Chart3DHelper.CubeCorners;
+            geom.Polygon3D floor = new geom.Polygon3D(new geom.Point4D[4] {
+                corners[0],
+                corners[1],
+                corners[2],
+                corners[3]
             });
-            geom.Polygon3D eVar2 = new geom.Polygon3D(new geom.Point4D[4]
+            geom.Polygon3D firstWall = new geom.Polygon3D(new geom.Point4D[4]
             {
-                componentList[0],
-                componentList[4],
-                componentList[5],
-                componentList[1]
+                corners[0],
+                corners[4],
+                corners[5],
+                corners[1]
             });
-            geom.Polygon3D eVar3 = new geom.Polygon3D(new geom.Point4D[4]
+            geom.Polygon3D secondWall = new geom.Polygon3D(new geom.Point4D[4]
             {
-                componentList[1],
-                componentList[5],
-                componentList[6],
-                componentList[2]
+                corners[1],
+                corners[5],
+                corners[6],
+                corners[2]
             });
             // Kept so the caller's paint can be restored after all the back faces are drawn.
             Paint paint = this.renderer.getPaint();
             if (this.getWallPaint() != null) {
                 this.renderer.setPaint(this.getWallPaint());
-                this.renderer.FillPolygon(eVar2);
-                this.renderer.FillPolygon(eVar3);
+                this.renderer.FillPolygon(firstWall);
+                this.renderer.FillPolygon(secondWall);
             }
 
             if (this.getFloorPaint() != null) {
                 this.renderer.setPaint(this.getFloorPaint());
-                this.renderer.FillPolygon(eVar);
+                this.renderer.FillPolygon(floor);
                 // The zero plane is drawn only when a floor is painted, and after the floor, so it
                 // lies on top of it.
                 this.DrawZeroPlane();
             }
             if (this.getRowAxisPaint() != null) {
                 this.renderer.setPaint(this.getRowAxisPaint());
-                this.renderer.DrawLine(componentList[0], componentList[3]);
-                this.renderer.DrawLine(componentList[1], componentList[2]);
+                this.renderer.DrawLine(corners[0], corners[3]);
+                this.renderer.DrawLine(corners[1], corners[2]);
             }
             if (this.getColumnAxisPaint() != null) {
                 this.renderer.setPaint(this.getColumnAxisPaint());
-                this.renderer.DrawLine(componentList[0], componentList[1]);
-                this.renderer.DrawLine(componentList[3], componentList[2]);
+                this.renderer.DrawLine(corners[0], corners[1]);
+                this.renderer.DrawLine(corners[3], corners[2]);
             }
 
             if (this.getSummaryAxisPaint() != null) {
                 this.renderer.setPaint(this.getSummaryAxisPaint());
-                this.renderer.DrawLine(componentList[0], componentList[4]);
-                this.renderer.DrawLine(componentList[1], componentList[5]);
-                this.renderer.DrawLine(componentList[2], componentList[6]);
-                this.renderer.DrawLine(componentList[4], componentList[5]);
-                this.renderer.DrawLine(componentList[5], componentList[6]);
+                this.renderer.DrawLine(corners[0], corners[4]);
+                this.renderer.DrawLine(corners[1], corners[5]);
+                this.renderer.DrawLine(corners[2], corners[6]);
+                this.renderer.DrawLine(corners[4], corners[5]);
+                this.renderer.DrawLine(corners[5], corners[6]);
             }
 
             if (this.isGridLinesVisible() && this.getGridLinesPaint() != null) {
@@ -333,9 +333,9 @@ namespace cytanor.chart3d {
                     double num3 = this.stepWidth.doubleValue();
                     for (int j = 1; num + j * num3 < num2; j++) {
                         double num4 = 2.0 / (num2 - num) * num3;
-                        geom.Point4D d2 = componentList[0].OffsetY(num4 * j);
-                        geom.Point4D d3 = componentList[1].OffsetY(num4 * j);
-                        geom.Point4D d4 = componentList[2].OffsetY(num4 * j);
+                        geom.Point4D d2 = corners[0].OffsetY(num4 * j);
+                        geom.Point4D d3 = corners[1].OffsetY(num4 * j);
+                        geom.Point4D d4 = corners[2].OffsetY(num4 * j);
                         this.renderer.DrawLine(d2, d3);
                         this.renderer.DrawLine(d3, d4);
                     }
@@ -348,9 +348,9 @@ namespace cytanor.chart3d {
                         this.renderer.setPaint(this.getGridLinesPaint());
                         double num6 = 2.0 / num5;
                         for (int j = 1; j < num5; j++) {
-                            geom.Point4D d5 = componentList[0].OffsetY(num6 * j);
-                            geom.Point4D d6 = componentList[1].OffsetY(num6 * j);
-                            geom.Point4D d7 = componentList[2].OffsetY(num6 * j);
+                            geom.Point4D d5 = corners[0].OffsetY(num6 * j);
+                            geom.Point4D d6 = corners[1].OffsetY(num6 * j);
+                            geom.Point4D d7 = corners[2].OffsetY(num6 * j);
                             this.renderer.DrawLine(d5, d6);
                             this.renderer.DrawLine(d6, d7);
                         }
