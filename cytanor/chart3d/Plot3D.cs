@@ -411,13 +411,13 @@ namespace cytanor.chart3d {
             double num = 2 * Math.abs(lowerBound) / (upperBound - lowerBound);
             if (this.isInverted())
                 num = 2 - num;
-            geom.Point4D[] componentList = cytanor.chart3d.Chart3DHelper.CubeCorners;
+            geom.Point4D[] corners = cytanor.chart3d.Chart3DHelper.CubeCorners;
             geom.Polygon3D faceToFill = new geom.Polygon3D(new geom.Point4D[4]
             {
-                componentList[0].OffsetY(num),
-                componentList[1].OffsetY(num),
-                componentList[2].OffsetY(num),
-                componentList[3].OffsetY(num)
+                corners[0].OffsetY(num),
+                corners[1].OffsetY(num),
+                corners[2].OffsetY(num),
+                corners[3].OffsetY(num)
             });
             // Alpha 128 makes the plane half transparent, so the floor and bars behind it stay
             // visible.
