@@ -358,8 +358,7 @@ namespace cytanor.viewer
 
 		public virtual ArrayList getFileNames()
 		{
-			ArrayList result = fileNames;
-			return result;
+			return fileNames;
 		}
 	}
 }

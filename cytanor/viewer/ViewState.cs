@@ -141,8 +141,7 @@ namespace cytanor.viewer
             [HideFromJava]
             get
             {
-                ViewState local = DefaultInstance;
-                return local;
+                return DefaultInstance;
             }
         }
     }

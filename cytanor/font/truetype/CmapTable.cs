@@ -78,8 +78,7 @@ public class CmapTable : global::java.lang.Object
                 }
             }
         }
-        TableRecord result = subtable;
-        return result;
+        return subtable;
     }
 
     /// <summary>

@@ -54,8 +54,7 @@ namespace cytanor.report.beans
                     propertyDescriptor3,
                     propertyDescriptor4
                 };
-                PropertyDescriptor[] result = array;
-                return result;
+                return array;
             }
             catch (IntrospectionException ex)
             {

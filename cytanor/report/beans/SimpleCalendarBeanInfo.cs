@@ -63,8 +63,7 @@ namespace cytanor.report.beans
                     propertyDescriptor6,
                     propertyDescriptor7
                 };
-                PropertyDescriptor[] result = array;
-                return result;
+                return array;
             }
             catch (IntrospectionException ex)
             {

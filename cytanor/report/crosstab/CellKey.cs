@@ -136,8 +136,7 @@ namespace cytanor.report.crosstab
 		[LineNumberTable(97)]
 		public virtual System.IComparable GetValue()
 		{
-			var result = this.sortValue;
-			return result;
+			return this.sortValue;
 		}
 
 		[LineNumberTable(105)]
@@ -162,22 +161,19 @@ namespace cytanor.report.crosstab
 		[LineNumberTable(113)]
 		public virtual CrossTabHeader GetHeader()
 		{
-			var result = this.header;
-			return result;
+			return this.header;
 		}
 
 		[LineNumberTable(121)]
 		public virtual bool IsTotal()
 		{
-			var result = this.isTotal;
-			return result;
+			return this.isTotal;
 		}
 
 		[LineNumberTable(129)]
 		public virtual int GetPosition()
 		{
-			var result = this.position;
-			return result;
+			return this.position;
 		}
 
 		[LineNumberTable(new byte[]
@@ -201,8 +197,7 @@ namespace cytanor.report.crosstab
 		[LineNumberTable(161)]
 		public virtual int GetLevel()
 		{
-			var result = this.level;
-			return result;
+			return this.level;
 		}
 
 		[LineNumberTable(14)]
