@@ -81,7 +81,7 @@ namespace cytanor.viewer
         public override void cancel()
         {
             searchTask.cancel();
-            setStatus(3);
+            setStatus(STATUS_CANCELED);
             navigationPanel.Show();
             worker.interrupt();
         }
@@ -110,12 +110,12 @@ namespace cytanor.viewer
                         navigationPanel.Show();
                     }
                     setErrorMessage(Throwable.instancehelper_getMessage(ex));
-                    setStatus(4);
+                    setStatus(STATUS_ERROR);
                     return;
                 }
                 // Status 2 is only set when the search was not canceled; cancel has already set 3.
                 if (!searchTask.isCanceled())
-                    setStatus(2);
+                    setStatus(STATUS_COMPLETED);
             }
             finally
             {

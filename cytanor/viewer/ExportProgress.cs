@@ -94,7 +94,7 @@ namespace cytanor.viewer
 					fileOutputStream.close();
 				}
 				setStatusMessage(Messages.getMsg("export.finished"), false);
-				setStatus(2);
+				setStatus(STATUS_COMPLETED);
 				if (exportProperties.getProperty("exportInApplication", "false") == "true" && file != null)
 				{
 					OpenInApplication(file);
@@ -103,7 +103,7 @@ namespace cytanor.viewer
 			catch (Exception e)
 			{
 				ViewerUtils.printStackTrace(e);
-				if (getStatus() == 3)
+				if (getStatus() == STATUS_CANCELED)
 				{
 					ViewerUtils.log("Export: Export canceled by user");
 					setStatusMessage(Messages.getMsg("export.canceled"), false);
@@ -112,7 +112,7 @@ namespace cytanor.viewer
 				{
 					showError(e);
 					setStatusMessage(Messages.getMsg("export.failed"), true);
-					setStatus(4);
+					setStatus(STATUS_ERROR);
 				}
 			}
 			finally
@@ -348,7 +348,7 @@ namespace cytanor.viewer
 		public override void cancel()
 		{
 			GetRenderData().stop();
-			setStatus(3);
+			setStatus(STATUS_CANCELED);
 		}
 
 		private int ReadInt32(byte[] barr, int i)

@@ -19,7 +19,7 @@ namespace cytanor.viewer
 		
 		public override void  cancel()
 		{
-			setStatus(3);
+			setStatus(STATUS_CANCELED);
 		}
 		
 		public override System.String getName()
@@ -44,7 +44,7 @@ namespace cytanor.viewer
 				}
 				// The loaded report opens as a new view before status 2 marks completion.
 				rv.addNewReportView(renderdata, true);
-				setStatus(2);
+				setStatus(STATUS_COMPLETED);
 			}
 			catch (ViewerException viewerexception)
 			{
@@ -52,12 +52,12 @@ namespace cytanor.viewer
 				// and the error message.
 				rv.getViewerContext().showError(viewerexception, rv);
 				setErrorMessage(java.lang.Throwable.instancehelper_getMessage(viewerexception));
-				setStatus(4);
+				setStatus(STATUS_ERROR);
 			}
 			catch (System.Exception exception)
 			{
 				// Status 3 means cancel was called, so the failure is logged instead of shown.
-				if (getStatus() == 3)
+				if (getStatus() == STATUS_CANCELED)
 				{
 					ViewerUtils.log("JRA Load: Operation canceled by user");
 				}
@@ -65,7 +65,7 @@ namespace cytanor.viewer
 				{
 					rv.getViewerContext().showError(exception, rv);
 					setErrorMessage(java.lang.Throwable.instancehelper_getMessage(exception));
-					setStatus(4);
+					setStatus(STATUS_ERROR);
 				}
 			}
 			finally

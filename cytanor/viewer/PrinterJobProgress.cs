@@ -538,7 +538,7 @@ namespace cytanor.viewer
             // The job is cancelled before the worker is interrupted, so print() can end with a
             // PrinterAbortException that run reports as cancelled rather than as an error.
             printerJob.cancel();
-            setStatus(3);
+            setStatus(STATUS_CANCELED);
             this.worker.interrupt();
         }
 
@@ -556,7 +556,7 @@ namespace cytanor.viewer
                 initPrintRequestAttributes();
                 printerJob.setPrintable(this);
                 printerJob.print(printAttributes);
-                setStatus(2);
+                setStatus(STATUS_COMPLETED);
                 flag = true;
             }
             catch (System.Exception ex)
@@ -580,7 +580,7 @@ namespace cytanor.viewer
                     else
                     {
                         ViewerUtils.debug(java.lang.Throwable.instancehelper_toString(error));
-                        setStatus(3);
+                        setStatus(STATUS_CANCELED);
                     }
                 }
                 finally

@@ -441,7 +441,7 @@ namespace cytanor.viewer
 				lock (ProgressItemPanel.GetProgressList(owner))
 				{
 					// Finished tasks, or status 5, are dropped and no longer listened to.
-					if (progress.isFinished() || progress.getStatus() == 5)
+					if (progress.isFinished() || progress.getStatus() == Progress.STATUS_IDLE)
 					{
 						progress.removePropertyChangeListener(this);
 						ProgressItemPanel.GetProgressList(owner).remove(progress);

@@ -76,7 +76,7 @@ namespace cytanor.viewer
 				}
 
 				// Status 1 reports this progress as the newly running one, with no previous value.
-				if (pro.getStatus() == 1)
+				if (pro.getStatus() == Progress.STATUS_RUNNING)
 				{
 					PropertyChangeEvent evt2 = new PropertyChangeEvent(pro, "LastRunning", null, pro);
 					Owner.StateChanges.firePropertyChange(evt2);
@@ -84,7 +84,7 @@ namespace cytanor.viewer
 
 				// On status 5 the event hands over from this progress to the latest one of the
 				// same type still reporting progress; if none is found, no event fires.
-				if (pro.getStatus() == 5)
+				if (pro.getStatus() == Progress.STATUS_IDLE)
 				{
 					Progress progress = ProgressPool.FindActiveProgress(Owner, pro.getType());
 					if (progress != null)

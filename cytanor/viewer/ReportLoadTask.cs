@@ -26,7 +26,7 @@ namespace cytanor.viewer
 				// cancellation at once.
 				scrollPane.SetLoading(true);
 				scrollPane.SetRefreshing(false);
-				setStatus(3);
+				setStatus(STATUS_CANCELED);
 				SwingReportView reportView = scrollPane.GetReportViewer();
 				reportView.getReportViewer().getViewerContext().showStatusMessage(reportView, Messages.getMsg("error.loading.canceled"), true);
 				CancelWorker cancelWorker = new CancelWorker(this);

@@ -21,7 +21,7 @@ namespace cytanor.viewer
 		{
 			// Cancel only sets status 3. run checks that status when an exception occurs, so an
 			// interrupted write is logged rather than reported as an error.
-			setStatus(3);
+			setStatus(STATUS_CANCELED);
 		}
 		
 		public override System.String getName()
@@ -54,11 +54,11 @@ namespace cytanor.viewer
 					// The stream is closed whether or not writing succeeds.
 					fileoutputstream.close();
 				}
-				setStatus(2);
+				setStatus(STATUS_COMPLETED);
 			}
 			catch (System.Exception exception)
 			{
-				if (getStatus() == 3)
+				if (getStatus() == STATUS_CANCELED)
 				{
 					ViewerUtils.log("JRA Save: Operation canceled by user");
 				}
@@ -66,7 +66,7 @@ namespace cytanor.viewer
 				{
 					rv.getViewerContext().showError(exception, rv);
 					setErrorMessage(java.lang.Throwable.instancehelper_getMessage(exception));
-					setStatus(4);
+					setStatus(STATUS_ERROR);
 				}
 			}
 			finally

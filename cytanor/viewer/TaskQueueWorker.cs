@@ -77,7 +77,7 @@ namespace cytanor.viewer
 			if (worker != null) {
 				worker.interrupt();
 			}
-			setStatus(3);
+			setStatus(STATUS_CANCELED);
 			cancelled = true;
 			System.Threading.Thread.MemoryBarrier();
 		}
@@ -157,14 +157,14 @@ namespace cytanor.viewer
 						setTotalProgress(tasks.size());
 					} catch (InterruptedException) {
 						ViewerUtils.debug("Interrupted worker thread");
-						setStatus(2);
+						setStatus(STATUS_COMPLETED);
 						return;
 					} catch (ViewerException ex) {
 						// Renderer failures carrying these messages count as a stop request and
 						// end the worker instead of being logged.
 						if (ex.getMessage().IndexOf("interrupted", StringComparison.Ordinal) != -1 || ex.getMessage().IndexOf("Rendering was stopped", StringComparison.Ordinal) != -1) {
 							ViewerUtils.debug("Interrupted worker thread");
-							setStatus(2);
+							setStatus(STATUS_COMPLETED);
 							return;
 						}
 						ViewerUtils.printStackTrace(ex);
@@ -173,7 +173,7 @@ namespace cytanor.viewer
 					}
 				}
 				ViewerUtils.debug("Interrupted worker thread");
-				setStatus(2);
+				setStatus(STATUS_COMPLETED);
 			} finally {
 				// Listeners are released however the loop ends, including on an exception.
 				ClearPropertyChangeListeners();
