@@ -70,7 +70,7 @@ namespace cytanor.report.chart.dataset
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 91, 98, 110, 104, 109, 104, 105 })]
 		public virtual void setDataField(int summaryOperation, Field field, Field field2nd, int nth)
 		{
-			// The new field is built first, passed to DatasetFactory.a together with this dataset,
+			// The new field is built first, passed to DatasetFactory.AttachToChart together with this dataset,
 			// and only then stored, so the old data field stays in place until the new one is
 			// ready.
 			SummaryField summaryField = DatasetFactory.CreateSummaryField(this, summaryOperation, field, field2nd, nth, false);

@@ -937,7 +937,7 @@ namespace cytanor.report.chart.plot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void setOutlineStyle(int outlineStyle)
 		{
-			// The style is checked by ChartUtil.aR before it is stored.
+			// The style is checked by ArgumentChecks.CheckLineStyle before it is stored.
 			cytanor.report.chart.axis.ArgumentChecks.CheckLineStyle(outlineStyle);
 			this.outlineStyle = outlineStyle;
 		}
