@@ -19,7 +19,7 @@ namespace cytanor.cache.@internal
            "Ljavax/annotation/Nonnull;"
         })]
         [Signature("Lcom/solrivik/cache/internal/b<TK;TV;>;")]
-        private b store;
+        private DatabaseExternalDataWriter store;
 
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         private ReentrantReadWriteLock rwLock;
@@ -44,7 +44,7 @@ namespace cytanor.cache.@internal
         public DatabaseExternalDataWriterFactory(ConnectionFactory connectionFactory, string table)
         {
             rwLock = new ReentrantReadWriteLock();
-            store = new b(connectionFactory, table);
+            store = new DatabaseExternalDataWriter(connectionFactory, table);
             // The store is registered for shutdown so it is closed even if a() is never called.
             ShutdownManager.add(store);
         }

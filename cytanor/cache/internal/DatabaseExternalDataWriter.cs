@@ -9,7 +9,7 @@ using java.util.concurrent.atomic;
 
 namespace cytanor.cache.@internal
 {
-	internal class b : ExternalDataWriter
+	internal class DatabaseExternalDataWriter : ExternalDataWriter
 	{
 		private readonly int cacheId;
 
@@ -165,7 +165,7 @@ namespace cytanor.cache.@internal
 			return holder;
 		}
 
-		internal b(ConnectionFactory cf, string str)
+		internal DatabaseExternalDataWriter(ConnectionFactory cf, string str)
 		{
 			this.connections = new ConcurrentHashMap();
 			// Cache IDs start at 1 and are unique within the process. They keep caches that share
@@ -220,11 +220,11 @@ namespace cytanor.cache.@internal
 			preparedStatement.executeUpdate();
 			ResultSet generatedKeys = preparedStatement.getGeneratedKeys();
 			generatedKeys.next();
-			// The generated ID is the row's only handle; the returned fy keeps it with the byte
+			// The generated ID is the row's only handle; the returned DatabaseExternalData keeps it with the byte
 			// length so the entry can be read back later.
 			int id = generatedKeys.getInt(1);
 			generatedKeys.close();
-			return new fy(this, id, length);
+			return new DatabaseExternalData(this, id, length);
 		}
 
 		/// <summary>
@@ -327,7 +327,7 @@ namespace cytanor.cache.@internal
 			}
 		}
 
-		static b()
+		static DatabaseExternalDataWriter()
 		{
 			createdTables = new ConcurrentHashMap();
 			idCounter = new AtomicInteger();
@@ -341,12 +341,12 @@ namespace cytanor.cache.@internal
 
 			internal readonly PreparedStatement selectStatement;
 
-			internal ConnectionHolder(b writer)
+			internal ConnectionHolder(DatabaseExternalDataWriter writer)
 				: this(writer, writer.connectionFactory.create())
 			{
 			}
 
-			internal ConnectionHolder(b writer, Connection connection)
+			internal ConnectionHolder(DatabaseExternalDataWriter writer, Connection connection)
 			{
 				this.connection = connection;
 				this.insertStatement = connection.prepareStatement(new StringBuilder().append("INSERT INTO ").append(writer.tableName).append("( CACHE_ID, HOST_ID, DATA ) VALUES(?,?,?)").toString(), 1);

@@ -7,11 +7,11 @@ namespace cytanor.cache.@internal
 {
     [SourceFile("SourceFile")]
     [Signature("<K:Ljava/lang/Object;V:Ljava/lang/Object;>Lcom/solrivik/cache/internal/ExternalData<TK;TV;>;")]
-    internal class fy : ExternalData
+    internal class DatabaseExternalData : ExternalData
     {
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         [Signature("Lcom/solrivik/cache/internal/b<TK;TV;>;")]
-        private b source;
+        private DatabaseExternalDataWriter source;
 
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         private int index;
@@ -22,7 +22,7 @@ namespace cytanor.cache.@internal
         [Signature("(Lcom/solrivik/cache/internal/b<TK;TV;>;IJ)V")]
         [LineNumberTable(new byte[] { 159, 136, 98, 105, 104, 104, 104 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal fy(b source, int index, long size)
+        internal DatabaseExternalData(DatabaseExternalDataWriter source, int index, long size)
         {
             this.source = source;
             this.index = index;
