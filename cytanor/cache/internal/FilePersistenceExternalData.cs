@@ -12,7 +12,7 @@ namespace cytanor.cache.@internal
   [Signature("Lcom/solrivik/cache/internal/ExternalData<Lcom/solrivik/cache/PersistenceKey;Lcom/solrivik/cache/SolrivikSerializable;>;")]
   public class FilePersistenceExternalData : ExternalData
   {
-    private c writer;
+    private FilePersistenceExternalDataWriter writer;
     private long position;
     private long size;
     private int indexPosition;
@@ -28,7 +28,7 @@ namespace cytanor.cache.@internal
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [LineNumberTable(new byte[] {159, 136, 162, 105, 104, 104, 104, 105})]
-    internal FilePersistenceExternalData(c writer, long pos, long size, int idxPos)
+    internal FilePersistenceExternalData(FilePersistenceExternalDataWriter writer, long pos, long size, int idxPos)
     {
       this.writer = writer;
       this.position = pos;

@@ -12,7 +12,7 @@ namespace cytanor.cache.@internal
     public class FilePersistenceExternalDataWriterFactory : ExternalDataWriterFactory
     {
         [Modifiers(Modifiers.Private | Modifiers.Final)]
-        private c store;
+        private FilePersistenceExternalDataWriter store;
 
         [Throws(new string[] { "java.lang.Exception" })]
         [LineNumberTable(40)]
@@ -31,7 +31,7 @@ namespace cytanor.cache.@internal
         {
             // Checks the free disk space before any files are created.
             CacheManager.checkHardDiskSpace(directory, MIN_REQUIRED_SPACE_MB, "persistence cache");
-            store = new c(directory, baseFileName);
+            store = new FilePersistenceExternalDataWriter(directory, baseFileName);
             ShutdownManager.add(store);
         }
 

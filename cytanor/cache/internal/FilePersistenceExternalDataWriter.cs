@@ -14,7 +14,7 @@ namespace cytanor.cache.@internal
 	/// freed slot is reused; the space of replaced values in the data file is not.
 	/// </summary>
 	[Signature("Lcom/solrivik/cache/internal/ExternalDataWriter<Lcom/solrivik/cache/PersistenceKey;Lcom/solrivik/cache/SolrivikSerializable;>;")]
-	internal class c : ExternalDataWriter
+	internal class FilePersistenceExternalDataWriter : ExternalDataWriter
 	{
 		// Slot: position (8), size (8, -1 when free), key length (2), key bytes (up to KEY_BYTES).
 		private const int KEY_BYTES = 600;
@@ -34,7 +34,7 @@ namespace cytanor.cache.@internal
 		private ExternalDataMap dataMap;
 
 		[Throws(new string[] { "java.io.IOException" })]
-		internal c(File directory, string baseFileName)
+		internal FilePersistenceExternalDataWriter(File directory, string baseFileName)
 		{
 			directory.mkdirs();
 			dataFile = new File(directory, baseFileName + ".data");
