@@ -10,7 +10,7 @@ namespace cytanor.cache.@internal {
         private static java.io.File defaultDir;
 
         private java.io.File directory;
-        private e writer;
+        private HardDiskExternalDataWriter writer;
         private java.util.concurrent.locks.ReentrantReadWriteLock rwLock = new java.util.concurrent.locks.ReentrantReadWriteLock();
 
         public HardDiskExternalDataWriterFactory(java.io.File directory) {
@@ -73,7 +73,7 @@ namespace cytanor.cache.@internal {
                 bool A_ = false;
                 try {
                     if (writer == null) {
-                        writer = new e(directory);
+                        writer = new HardDiskExternalDataWriter(directory);
                         cytanor.cache.shutdown.ShutdownManager.add(writer);
                     }
                     A_ = true;
@@ -96,7 +96,7 @@ namespace cytanor.cache.@internal {
                         var old = writer;
                         // The new writer is registered before the old one is released, so shutdown
                         // never misses the writer in use.
-                        writer = new e(directory);
+                        writer = new HardDiskExternalDataWriter(directory);
                         cytanor.cache.shutdown.ShutdownManager.add(writer);
                         old.a();
                     }

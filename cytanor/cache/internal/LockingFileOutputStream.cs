@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 namespace cytanor.cache.@internal
 {
     [SourceFile("SourceFile")]
-    internal partial class g : FilterOutputStream
+    internal partial class LockingFileOutputStream : FilterOutputStream
     {
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         private File file;
@@ -21,7 +21,7 @@ namespace cytanor.cache.@internal
         [Throws(new string[] { "java.io.IOException" })]
         [LineNumberTable(new byte[] { 159, 135, 130, 107 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal g(File f)
+        internal LockingFileOutputStream(File f)
             : this(f, false)
         {
         }
@@ -29,7 +29,7 @@ namespace cytanor.cache.@internal
         // Opens the file for writing, appending when append is set; writes are guarded by a
         // per-stream lock (see write and a()).
         [Throws(new string[] { "java.io.IOException" })]
-        internal g(File f, bool append)
+        internal LockingFileOutputStream(File f, bool append)
             : base(new java.io.FileOutputStream(f, append))
         {
             file = f;

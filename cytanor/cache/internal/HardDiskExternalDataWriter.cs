@@ -16,7 +16,7 @@ namespace cytanor.cache.@internal
 	/// </summary>
 	[Signature("<K:Ljava/lang/Object;V:Ljava/lang/Object;>Lcom/solrivik/cache/internal/ExternalDataWriter<TK;TV;>;")]
 	[SourceFile("SourceFile")]
-	internal class e : ExternalDataWriter
+	internal class HardDiskExternalDataWriter : ExternalDataWriter
 	{
 		private File tempFile;
 
@@ -24,10 +24,10 @@ namespace cytanor.cache.@internal
 
 		private FileLock fileLock;
 
-		private g output;
+		private LockingFileOutputStream output;
 
 		[Signature("Lcom/solrivik/cache/internal/f<TK;TV;>;")]
-		private f dataHandle;
+		private HardDiskExternalDataReader dataHandle;
 
 		[LineNumberTable(new byte[] { 159, 117, 98, 131, 110, 141, 119, 114,
 			104, 105, 223, 60, 227, 61, 99, 127,
@@ -171,7 +171,7 @@ namespace cytanor.cache.@internal
 				start = output.a();
 			}
 			// Length is end minus start cast to int; e.g. start 1000 and end 1500 give 500.
-			return new d(dataHandle, start, (int)(end - start));
+			return new HardDiskExternalData(dataHandle, start, (int)(end - start));
 		}
 
 		[LineNumberTable(60)]
@@ -189,16 +189,16 @@ namespace cytanor.cache.@internal
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.lang.IllegalStateException" })]
-		internal e(File directory)
+		internal HardDiskExternalDataWriter(File directory)
 		{
-			dataHandle = new f(this);
+			dataHandle = new HardDiskExternalDataReader(this);
 			directory.mkdirs();
 			try
 			{
 				// mkdirs above makes sure the directory exists before the temporary file is
 				// created in it.
 				tempFile = File.createTempFile("solrivik", ".data", directory);
-				output = new g(tempFile);
+				output = new LockingFileOutputStream(tempFile);
 				randomAccessFile = new RandomAccessFile(tempFile, "rw");
 				// Position 0 and size 0 with shared set to true request a shared lock over the
 				// whole file, growing with it.

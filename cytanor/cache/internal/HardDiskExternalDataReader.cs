@@ -6,15 +6,15 @@ using IKVM.Attributes;
 namespace cytanor.cache.@internal {
 	[Signature("<K:Ljava/lang/Object;V:Ljava/lang/Object;>Ljava/lang/Object;")]
 	[SourceFile("SourceFile")]
-	internal class f : java.lang.Object {
+	internal class HardDiskExternalDataReader : java.lang.Object {
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
 		[Signature("Lcom/solrivik/cache/internal/e<TK;TV;>;")]
-		private e owner;
+		private HardDiskExternalDataWriter owner;
 
 		[LineNumberTable(new byte[] { 159, 137, 162, 105, 104 })]
 		[Signature("(Lcom/solrivik/cache/internal/e<TK;TV;>;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal f(e i) {
+		internal HardDiskExternalDataReader(HardDiskExternalDataWriter i) {
 			owner = i;
 			// Keeps the instance reachable until construction finishes, so finalize() cannot run
 			// early.

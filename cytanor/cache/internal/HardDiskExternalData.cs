@@ -7,11 +7,11 @@ namespace cytanor.cache.@internal
 {
     [SourceFile("SourceFile")]
     [Signature("<K:Ljava/lang/Object;V:Ljava/lang/Object;>Lcom/solrivik/cache/internal/ExternalData<TK;TV;>;")]
-    internal class d : ExternalData
+    internal class HardDiskExternalData : ExternalData
     {
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         [Signature("Lcom/solrivik/cache/internal/f<TK;TV;>;")]
-        private f source;
+        private HardDiskExternalDataReader source;
 
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         private long id;
@@ -22,7 +22,7 @@ namespace cytanor.cache.@internal
         [Signature("(Lcom/solrivik/cache/internal/f<TK;TV;>;JJ)V")]
         [LineNumberTable(new byte[] { 159, 136, 98, 105, 104, 104, 104 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal d(f source, long id, long size)
+        internal HardDiskExternalData(HardDiskExternalDataReader source, long id, long size)
         {
             this.source = source;
             this.id = id;
