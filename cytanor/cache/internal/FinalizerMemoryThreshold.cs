@@ -10,7 +10,7 @@ using System.Threading;
 namespace cytanor.cache.@internal
 {
     [SourceFile("SourceFile")]
-    public class FinalizerMemoryThreshold : Object, h
+    public class FinalizerMemoryThreshold : Object, MemoryThreshold
     {
         private long maxMemory;
 

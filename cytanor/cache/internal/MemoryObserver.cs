@@ -32,7 +32,7 @@ namespace cytanor.cache.@internal
 
         public const double LOW_MEMEORY_THRESHOLD = 0.85;
 
-        internal static h threshold;
+        internal static MemoryThreshold threshold;
 
         private static Thread[] writers;
 
@@ -477,7 +477,7 @@ namespace cytanor.cache.@internal
 
         public static int getEntryCount() => entryCount;
 
-        private static h createThreshold()
+        private static MemoryThreshold createThreshold()
         {
             FinalizerMemoryThreshold finalizerMemoryThreshold = new FinalizerMemoryThreshold();
             finalizerMemoryThreshold.setPercentageThresholds(GOOD_MEMEORY_THRESHOLD, LOW_MEMEORY_THRESHOLD);

@@ -3,7 +3,7 @@ namespace cytanor.cache.@internal
 	/// <summary>
 	/// The memory limits the memory observer works with (implemented by FinalizerMemoryThreshold).
 	/// </summary>
-	public interface h
+	public interface MemoryThreshold
 	{
 		// Bytes above the good-memory threshold; zero or less when under it.
 		long exceedingGoodMemoryThreshold();
