@@ -274,11 +274,11 @@ namespace cytanor.search.command
 		private void parsePhrase(string str, SearchCommand searchCommand)
 		{
 			Map map = null;
-			cn lexer = new cn(str);
+			SearchPhraseLexer lexer = new SearchPhraseLexer(str);
 			SuggestedTag suggestedTag = null;
 			while (true)
 			{
-				int i = lexer.a();
+				int i = lexer.next();
 				switch (i)
 				{
 					case 0:
@@ -289,13 +289,13 @@ namespace cytanor.search.command
 						return;
 					case 2:
 					case 3:
-						addTokenConditions(suggestedTag, lexer.b(), searchCommand, i == 3);
+						addTokenConditions(suggestedTag, lexer.getToken(), searchCommand, i == 3);
 						suggestedTag = null;
 						break;
 					case 1:
 					{
 						map = getTagMap(map);
-						string text = lexer.b();
+						string text = lexer.getToken();
 						bool tagFound = false;
 						Iterator iterator = map.entrySet().iterator();
 						while (iterator.hasNext())

@@ -3,23 +3,23 @@ using java.lang;
 namespace cytanor.search.command
 {
 	/// <summary>
-	/// Cuts a free-text search phrase for TextSearchCommandBuilder. a() reads the next token and
+	/// Cuts a free-text search phrase for TextSearchCommandBuilder. next() reads the next token and
 	/// tells its kind: 0 at the end, 1 for the text before a colon (it ends with the name of a
 	/// tag, possibly after the value of the previous tag), 2 for plain text up to the end, 3 for
-	/// text in double quotes (taken as it is). b() gives the text of the token just read.
+	/// text in double quotes (taken as it is). getToken() gives the text of the token just read.
 	/// </summary>
-	internal sealed class cn : Object
+	internal sealed class SearchPhraseLexer : Object
 	{
 		private readonly string text;
 		private int pos;
 		private string token;
 
-		internal cn(string text)
+		internal SearchPhraseLexer(string text)
 		{
 			this.text = (text == null) ? "" : text;
 		}
 
-		internal int a()
+		internal int next()
 		{
 			while (pos < text.Length && Character.isWhitespace(text[pos]))
 			{
@@ -52,7 +52,7 @@ namespace cytanor.search.command
 			return 2;
 		}
 
-		internal string b()
+		internal string getToken()
 		{
 			return token;
 		}
