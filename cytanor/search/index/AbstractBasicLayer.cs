@@ -202,10 +202,10 @@ namespace cytanor.search.index
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private bool matches(object value)
 			{
-				// For a value of type c, it matches if any non-null item passes the filter.
-				if ((object)value.GetType() == typeof(c))
+				// For a value of type IdSet, it matches if any non-null item passes the filter.
+				if ((object)value.GetType() == typeof(IdSet))
 				{
-					object[] items = ((c)value).a();
+					object[] items = ((IdSet)value).toIdArray();
 					int count = items.Length;
 					for (int i = 0; i < count; i++)
 					{
@@ -269,14 +269,14 @@ namespace cytanor.search.index
 						// pushed instead, so the walk goes depth-first.
 						if (layer.isInnerLayer())
 						{
-							stack.push(createCursor(((bz)layer).c(index)));
+							stack.push(createCursor(((BranchLayer)layer).c(index)));
 							continue;
 						}
 						if (keys)
 						{
 							// With keys set, the filter is tested on the stored value, but the key
 							// at the same index is returned.
-							if (!matches(((g)layer).c(index)))
+							if (!matches(((LeafLayer)layer).c(index)))
 							{
 								continue;
 							}
@@ -284,13 +284,13 @@ namespace cytanor.search.index
 						}
 						else
 						{
-							nextEntry = ((g)layer).c(index);
-							// A value of type c is expanded, and its non-null items are returned
+							nextEntry = ((LeafLayer)layer).c(index);
+							// A value of type IdSet is expanded, and its non-null items are returned
 							// one by one through pending. If it has no non-null items, it is
 							// skipped.
-							if ((object)nextEntry.GetType() == typeof(c))
+							if ((object)nextEntry.GetType() == typeof(IdSet))
 							{
-								pending = ((c)nextEntry).a();
+								pending = ((IdSet)nextEntry).toIdArray();
 								pendingIndex = 0;
 								nextPending();
 								if (!hasNextEntry)
@@ -490,7 +490,7 @@ namespace cytanor.search.index
 		[Signature("(Ljava/lang/Object;Ljava/lang/Comparable<*>;)Z")]
 		internal abstract bool remove(object key, System.IComparable value);
 
-		internal abstract j split();
+		internal abstract LayerSplit split();
 
 		internal abstract bool isInnerLayer();
 

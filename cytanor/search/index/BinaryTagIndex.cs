@@ -124,7 +124,7 @@ internal class BinaryTagIndex : TagIndex
 			{
 				indexed = false;
 				fileCounter.set(0);
-				root = new g();
+				root = new LeafLayer();
 				storeNode(Integer.valueOf(0), root);
 			}
 		}
@@ -133,28 +133,28 @@ internal class BinaryTagIndex : TagIndex
 			// Without a directory, nodes live only in this map. They are never evicted or written,
 			// and the index always reports itself as new.
 			nodes = new HashMap();
-			root = new g();
+			root = new LeafLayer();
 			indexed = false;
 		}
 	}
 
-	internal virtual void storeSplit(j split)
+	internal virtual void storeSplit(LayerSplit split)
 	{
-		if (split.a != null)
+		if (split.lower != null)
 		{
 			// Ids come from incrementAndGet, so new nodes start at 1 after a reset and never reuse
 			// 0, which is reserved for the root.
 			Integer id = Integer.valueOf(fileCounter.incrementAndGet());
-			split.c = id;
-			storeNode(id, split.a);
-			split.a = null;
+			split.lowerId = id;
+			storeNode(id, split.lower);
+			split.lower = null;
 		}
-		if (split.b != null)
+		if (split.upper != null)
 		{
 			Integer id = Integer.valueOf(fileCounter.incrementAndGet());
-			split.d = id;
-			storeNode(id, split.b);
-			split.b = null;
+			split.upperId = id;
+			storeNode(id, split.upper);
+			split.upper = null;
 		}
 		// Queues a metadata rewrite so the saved file counter covers the ids just issued.
 		// Otherwise a reload could hand out the same ids again.
@@ -193,11 +193,11 @@ internal class BinaryTagIndex : TagIndex
 		}
 	}
 
-	private static void notifyListeners(IComparable token, l condition, List listeners)
+	private static void notifyListeners(IComparable token, TokenCondition condition, List listeners)
 	{
 		// Each condition is tested against the changed token, so range-style listeners fire only
 		// when the token falls inside their condition.
-		if (condition.a(token))
+		if (condition.matches(token))
 		{
 			Iterator iterator = listeners.iterator();
 			while (iterator.hasNext())
@@ -246,9 +246,9 @@ internal class BinaryTagIndex : TagIndex
 					// Any other byte is read as a branch.
 					if (input.read() == LEAF)
 					{
-						return new g(BON, input, engine.getIdType(), tokenClass);
+						return new LeafLayer(BON, input, engine.getIdType(), tokenClass);
 					}
-					return new bz(this, BON, input, tokenClass);
+					return new BranchLayer(this, BON, input, tokenClass);
 				}
 				finally
 				{
@@ -307,7 +307,7 @@ internal class BinaryTagIndex : TagIndex
 			SearchDataType type = getDataType();
 			if (type == SearchDataType.StringMap || type == SearchDataType.IntegerMap)
 			{
-				i result = new i();
+				IdResultHolder result = new IdResultHolder();
 				AbstractBasicLayer node = root;
 				node.search(token, condition, result, getTag(), (string)null);
 				result.seal();
@@ -345,7 +345,7 @@ internal class BinaryTagIndex : TagIndex
 				{
 					conditionListeners = new ConcurrentHashMap();
 				}
-				l conditionKey = new l(token, condition.getOperator());
+				TokenCondition conditionKey = new TokenCondition(token, condition.getOperator());
 				List conditionList = (List)conditionListeners.get(conditionKey);
 				if (conditionList == null)
 				{
@@ -429,7 +429,7 @@ internal class BinaryTagIndex : TagIndex
 				// node is cached in its place, so lookups for this id do not trigger it again
 				// while it stays cached.
 				engine.reIndexAsync();
-				node = new g();
+				node = new LeafLayer();
 			}
 			nodes.put(id, node);
 		}
@@ -455,9 +455,9 @@ internal class BinaryTagIndex : TagIndex
 			// branch root over them takes id 0.
 			if (root.size() > 511)
 			{
-				j split = root.split();
+				LayerSplit split = root.split();
 				storeSplit(split);
-				root = new bz(this, split.c, split.e, split.d);
+				root = new BranchLayer(this, split.lowerId, split.separatorKey, split.upperId);
 			}
 			// The root is rewritten after every change because it always lives at id 0.
 			storeNode(Integer.valueOf(0), root);
@@ -544,9 +544,9 @@ internal class BinaryTagIndex : TagIndex
 			FastBufferedOutputStream output = new FastBufferedOutputStream(new FileOutputStream(path), 16384);
 			try
 			{
-				// An exact type match is used here, so any node whose type is not exactly g is
+				// An exact type match is used here, so any node whose type is not exactly LeafLayer is
 				// marked as a branch.
-				output.write(node.GetType() != typeof(g) ? BRANCH : LEAF);
+				output.write(node.GetType() != typeof(LeafLayer) ? BRANCH : LEAF);
 				node.write(BON, output);
 			}
 			finally
@@ -752,7 +752,7 @@ internal class BinaryTagIndex : TagIndex
 
 		public void accept(object key, object value)
 		{
-			notifyListeners(token, (l)key, (List)value);
+			notifyListeners(token, (TokenCondition)key, (List)value);
 		}
 
 		public BiConsumer andThen(BiConsumer biConsumer)

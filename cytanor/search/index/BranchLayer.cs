@@ -11,7 +11,7 @@ namespace cytanor.search.index
 	/// needed.
 	/// </summary>
 	[SourceFile("SourceFile")]
-	internal class bz : AbstractBasicLayer
+	internal class BranchLayer : AbstractBasicLayer
 	{
 		private java.lang.Integer[] childIds;
 
@@ -36,7 +36,7 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Lcom/solrivik/search/index/h<*>;Lcom/solrivik/lib/json/Bon;Ljava/io/InputStream;Ljava/lang/Class<*>;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal bz(BinaryTagIndex owner, Bon bon, java.io.InputStream input, java.lang.Class type) : base(bon, input, type)
+		internal BranchLayer(BinaryTagIndex owner, Bon bon, java.io.InputStream input, java.lang.Class type) : base(bon, input, type)
 		{
 			// Child ids are read after the base state, so they must be written in that same order.
 			this.childIds = (java.lang.Integer[])bon.fromBinary(input, ikvm.@internal.ClassLiteral<java.lang.Integer[]>.Value);
@@ -53,7 +53,7 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Lcom/solrivik/search/index/h<*>;Ljava/lang/Integer;Ljava/lang/Object;Ljava/lang/Integer;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal bz(BinaryTagIndex owner, [DynamicAnnotation(new object[]
+		internal BranchLayer(BinaryTagIndex owner, [DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
@@ -87,7 +87,7 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Lcom/solrivik/search/index/h<*>;[Ljava/lang/Object;[Ljava/lang/Integer;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal bz(BinaryTagIndex owner, [DynamicAnnotation(new object[]
+		internal BranchLayer(BinaryTagIndex owner, [DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
@@ -201,12 +201,12 @@ namespace cytanor.search.index
 					// Then the separator key is inserted at index and the new right id goes in at
 					// index+1. After that the old child id is passed to the owner, and the left
 					// half takes its slot.
-					j split = child.split();
+					LayerSplit split = child.split();
 					this.getOwner().storeSplit(split);
-					this.insertEntry(index, split.e);
-					this.childIds = (java.lang.Integer[])AbstractBasicLayer.insertAt(this.childIds, index + 1, split.d);
+					this.insertEntry(index, split.separatorKey);
+					this.childIds = (java.lang.Integer[])AbstractBasicLayer.insertAt(this.childIds, index + 1, split.upperId);
 					this.getOwner().removeNode(this.childIds[index]);
-					this.childIds[index] = split.c;
+					this.childIds[index] = split.lowerId;
 					// Returning true tells the parent that this node gained an entry. The parent
 					// then checks this node's own size.
 					return true;
@@ -332,22 +332,22 @@ namespace cytanor.search.index
 			112
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override j split()
+		internal override LayerSplit split()
 		{
-			j result = new j();
+			LayerSplit result = new LayerSplit();
 			// For example, with 5 children half is 2. Ids 0–1 go left and ids 2–4 go right. Key
 			// half-1 is taken out and becomes the separator passed to the parent, so neither half
 			// keeps it.
 			int half = this.childIds.Length / 2;
-			result.a = new bz(this.getOwner(), this.getEntries(0, half - 1), (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, 0, half));
+			result.lower = new BranchLayer(this.getOwner(), this.getEntries(0, half - 1), (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, 0, half));
 			object[] array = this.getEntries(half, this.childIds.Length - 1);
-			result.b = new bz(this.getOwner(), array, (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, half, this.childIds.Length));
-			result.e = this.getEntry(half - 1);
+			result.upper = new BranchLayer(this.getOwner(), array, (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, half, this.childIds.Length));
+			result.separatorKey = this.getEntry(half - 1);
 			return result;
 		}
 
 		[HideFromJava]
-		static bz()
+		static BranchLayer()
 		{
 			global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AbstractBasicLayer).TypeHandle);
 		}

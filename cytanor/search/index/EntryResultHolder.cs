@@ -12,7 +12,7 @@ namespace cytanor.search.index
 	/// </summary>
 	[SourceFile("SourceFile")]
 	[Signature("<ID:Ljava/lang/Object;>Lcom/solrivik/search/index/SearchResultHolder<TID;Ljava/util/HashMap<TID;Lcom/solrivik/search/index/e<TID;>;>;>;")]
-	internal class cb : SearchResultHolder
+	internal class EntryResultHolder : SearchResultHolder
 	{
 		[Signature("Lcom/solrivik/search/index/IndexSearchEngine<TID;>;"), Modifiers(Modifiers.Private | Modifiers.Final)]
 		private IndexSearchEngine engine;
@@ -38,7 +38,7 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Lcom/solrivik/search/index/IndexSearchEngine<TID;>;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal cb([DynamicAnnotation(new object[]
+		internal EntryResultHolder([DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nullable;"
@@ -143,7 +143,7 @@ namespace cytanor.search.index
 			"Ljavax/annotation/Nonnull;"
 		})] SearchResultHolder srh)
 		{
-			((global::java.util.HashMap)this.workingContainer).putAll((global::java.util.Map)((cb)srh).activeContainer);
+			((global::java.util.HashMap)this.workingContainer).putAll((global::java.util.Map)((EntryResultHolder)srh).activeContainer);
 		}
 
 		[LineNumberTable(new byte[]

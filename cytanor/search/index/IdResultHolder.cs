@@ -6,13 +6,13 @@ namespace cytanor.search.index
 {
 	/// <summary>
 	/// Result holder that keeps an id only when it passed the previous filter step, or when the
-	/// flag f is set.
+	/// flag initial is set.
 	/// </summary>
 	[Signature("<ID:Ljava/lang/Object;>Lcom/solrivik/search/index/SearchResultHolder<TID;Ljava/util/HashSet<TID;>;>;")]
-	internal class i : SearchResultHolder
+	internal class IdResultHolder : SearchResultHolder
 	{
 		[LineNumberTable(12)]
-		internal i()
+		internal IdResultHolder()
 			: base()
 		{
 		}
@@ -42,7 +42,7 @@ namespace cytanor.search.index
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal override void mergeFrom(SearchResultHolder holder)
 		{
-			((AbstractCollection)(HashSet)workingContainer).addAll((Collection)((i)holder).activeContainer);
+			((AbstractCollection)(HashSet)workingContainer).addAll((Collection)((IdResultHolder)holder).activeContainer);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -4,16 +4,16 @@ namespace cytanor.search.index
 	/// The ids stored under one key of an index leaf once there is more than one; a set, so an id
 	/// is held once. Stored in the index files as a list of ids.
 	/// </summary>
-	public class c : java.util.HashSet
+	public class IdSet : java.util.HashSet
 	{
-		public c()
+		public IdSet()
 		{
 		}
 
 		/// <summary>
 		/// The ids as an array.
 		/// </summary>
-		internal virtual object[] a()
+		internal virtual object[] toIdArray()
 		{
 			return toArray();
 		}
@@ -21,7 +21,7 @@ namespace cytanor.search.index
 		/// <summary>
 		/// The only (or first) id.
 		/// </summary>
-		internal virtual object b()
+		internal virtual object firstId()
 		{
 			return iterator().next();
 		}

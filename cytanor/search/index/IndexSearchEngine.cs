@@ -64,7 +64,7 @@ namespace cytanor.search.index
 			AndSearchExpression searchExpression = command.getSearchExpression();
 			Map priorities = command.getPriorities();
 			List filters = command.getFilters();
-			cb searchResultHolder = new cb(this);
+			EntryResultHolder searchResultHolder = new EntryResultHolder(this);
 			if (!handleSearchCommandID(command, searchResultHolder))
 			{
 				return new SearchResult(new ArrayList(), true);
@@ -492,7 +492,7 @@ namespace cytanor.search.index
 		/// Each boosting expression raises the priority by one after it runs, so later expressions
 		/// in the list get higher priorities.
 		/// </summary>
-		private void handleBoostingExpressions(cb srh, List l)
+		private void handleBoostingExpressions(EntryResultHolder srh, List l)
 		{
 			if (l != null)
 			{
@@ -683,7 +683,7 @@ namespace cytanor.search.index
 			{
 				filter = new SuggestedValuesFilter();
 			}
-			return new k(this).a(phrase, filter);
+			return new ValueSuggester(this).a(phrase, filter);
 		}
 
 		/// <summary>
@@ -945,7 +945,7 @@ namespace cytanor.search.index
 		public virtual Set simpleSearch(SearchCommand command)
 		{
 			AndSearchExpression searchExpression = command.getSearchExpression();
-			i searchResultHolder = new i();
+			IdResultHolder searchResultHolder = new IdResultHolder();
 			if (!handleSearchCommandID(command, searchResultHolder))
 			{
 				return new HashSet();

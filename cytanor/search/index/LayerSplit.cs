@@ -1,19 +1,19 @@
 namespace cytanor.search.index
 {
 	/// <summary>
-	/// Result of splitting a full index node: the lower half a and the upper half b, the ids c and
-	/// d the owner gives them when it stores them, and the separator key e (the first key of the
+	/// Result of splitting a full index node: the lower and the upper half, the ids
+	/// the owner gives them when it stores them, and the separator key (the first key of the
 	/// upper half) that the parent node takes.
 	/// </summary>
-	internal sealed class j : java.lang.Object
+	internal sealed class LayerSplit : java.lang.Object
 	{
-		internal AbstractBasicLayer a;
-		internal AbstractBasicLayer b;
-		internal java.lang.Integer c;
-		internal java.lang.Integer d;
-		internal object e;
+		internal AbstractBasicLayer lower;
+		internal AbstractBasicLayer upper;
+		internal java.lang.Integer lowerId;
+		internal java.lang.Integer upperId;
+		internal object separatorKey;
 
-		internal j()
+		internal LayerSplit()
 		{
 		}
 	}

@@ -6,13 +6,13 @@ namespace cytanor.search.index
 {
 	/// <summary>
 	/// Node that maps sorted keys to ids. values[i] belongs to key i and holds either a single id
-	/// or a c that collects several ids.
+	/// or an IdSet that collects several ids.
 	/// </summary>
-	internal class g : AbstractBasicLayer
+	internal class LeafLayer : AbstractBasicLayer
 	{
 		[LineNumberTable(new byte[] { 159, 134, 98, 117 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal g()
+		internal LeafLayer()
 			: this(new object[0], new object[0])
 		{
 		}
@@ -40,12 +40,12 @@ namespace cytanor.search.index
 				return true;
 			}
 			object existing = values[index];
-			if (existing.GetType() == typeof(c))
+			if (existing.GetType() == typeof(IdSet))
 			{
-				return ((c)existing).add(id);
+				return ((IdSet)existing).add(id);
 			}
-			// The second id for a key turns the single stored id into a c holding both.
-			c ids = new c();
+			// The second id for a key turns the single stored id into an IdSet holding both.
+			IdSet ids = new IdSet();
 			ids.add(existing);
 			ids.add(id);
 			values[index] = ids;
@@ -59,26 +59,26 @@ namespace cytanor.search.index
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.io.IOException" })]
-		internal g(global::cytanor.lib.json.Bon bon, global::java.io.InputStream input, global::java.lang.Class elementClass, global::java.lang.Class keyClass)
+		internal LeafLayer(global::cytanor.lib.json.Bon bon, global::java.io.InputStream input, global::java.lang.Class elementClass, global::java.lang.Class keyClass)
 			: base(bon, input, keyClass)
 		{
 			List stored = (List)bon.fromBinary(input, new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<List>.Value, new global::java.lang.reflect.Type[]
 			{
-				new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<c>.Value, new global::java.lang.reflect.Type[] { elementClass })
+				new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<IdSet>.Value, new global::java.lang.reflect.Type[] { elementClass })
 			}), (Map)null, (global::cytanor.lib.json.JsonTypeResolver)null);
 			values = new object[stored.size()];
 			for (int index = 0; index < values.Length; index++)
 			{
-				c ids = (c)stored.get(index);
-				// A c with exactly one id is unwrapped back to the bare id, restoring the
+				IdSet ids = (IdSet)stored.get(index);
+				// An IdSet with exactly one id is unwrapped back to the bare id, restoring the
 				// in-memory form.
-				values[index] = ids.size() != 1 ? ids : ids.b();
+				values[index] = ids.size() != 1 ? ids : ids.firstId();
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 132, 162, 106, 104 })]
-		internal g(
+		internal LeafLayer(
 			[DynamicAnnotation(new object[]
 			{
 				(byte)64, 
@@ -104,10 +104,10 @@ namespace cytanor.search.index
 		{
 			if (value != null)
 			{
-				if (value.GetType() == typeof(c))
+				if (value.GetType() == typeof(IdSet))
 				{
 					bool result = true;
-					object[] ids = ((c)value).a();
+					object[] ids = ((IdSet)value).toIdArray();
 					for (int index = 0; index < ids.Length; index++)
 					{
 						object id = ids[index];
@@ -140,19 +140,19 @@ namespace cytanor.search.index
 		internal override void write(global::cytanor.lib.json.Bon bon, global::java.io.OutputStream output)
 		{
 			base.write(bon, output);
-			// Every entry is wrapped in a c on save, so the stored list has one uniform element
+			// Every entry is wrapped in an IdSet on save, so the stored list has one uniform element
 			// type for loading.
 			object[] stored = new object[values.Length];
 			for (int index = 0; index < stored.Length; index++)
 			{
 				object value = values[index];
-				if (value.GetType() == typeof(c))
+				if (value.GetType() == typeof(IdSet))
 				{
 					stored[index] = value;
 				}
 				else
 				{
-					c ids = new c();
+					IdSet ids = new IdSet();
 					ids.add(value);
 					stored[index] = ids;
 				}
@@ -177,9 +177,9 @@ namespace cytanor.search.index
 			if (index >= 0)
 			{
 				object value = values[index];
-				if (value.GetType() == typeof(c))
+				if (value.GetType() == typeof(IdSet))
 				{
-					c ids = (c)value;
+					IdSet ids = (IdSet)value;
 					// The key is removed only when its last id goes. A bare id that differs from
 					// the given id leaves the node unchanged, yet the method still returns true
 					// because the key exists.
@@ -255,17 +255,17 @@ namespace cytanor.search.index
 			127, 1, 106
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override j split()
+		internal override LayerSplit split()
 		{
-			j split = new j();
+			LayerSplit split = new LayerSplit();
 			// Splits at half of the entries. For 5 entries, the lower node gets 2 and the upper
 			// node gets 3. The upper node's first key becomes the separator, so a node with no
 			// entries has no key to take here.
 			int middle = values.Length / 2;
-			split.a = new g(getEntries(0, middle), Arrays.copyOfRange(values, 0, middle));
+			split.lower = new LeafLayer(getEntries(0, middle), Arrays.copyOfRange(values, 0, middle));
 			object[] upperKeys = getEntries(middle, values.Length);
-			split.b = new g(upperKeys, Arrays.copyOfRange(values, middle, values.Length));
-			split.e = upperKeys[0];
+			split.upper = new LeafLayer(upperKeys, Arrays.copyOfRange(values, middle, values.Length));
+			split.separatorKey = upperKeys[0];
 			return split;
 		}
 
@@ -282,7 +282,7 @@ namespace cytanor.search.index
 		}
 
 		[HideFromJava]
-		static g()
+		static LeafLayer()
 		{
 			global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AbstractBasicLayer).TypeHandle);
 		}

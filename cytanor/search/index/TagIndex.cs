@@ -66,7 +66,7 @@ namespace cytanor.search.index
                                 // text of the lookup map, not against stored keys; every matching
                                 // key is then searched as an exact EQUAL match, passing the
                                 // original text along.
-                                i srh = new i();
+                                IdResultHolder srh = new IdResultHolder();
 
                                 TextTokenHolder searchTokenHolder = getSearchTokenHolder();
                                 searchTokenHolder.search(token, condition, srh, getTag(), x);

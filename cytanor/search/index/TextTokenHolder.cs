@@ -7,7 +7,7 @@ namespace cytanor.search.index
 	/// </summary>
 	internal sealed class TextTokenHolder : java.lang.Object
 	{
-		private readonly g tokens = new g();
+		private readonly LeafLayer tokens = new LeafLayer();
 
 		internal TextTokenHolder()
 		{

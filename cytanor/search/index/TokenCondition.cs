@@ -3,22 +3,22 @@ using cytanor.search.command;
 namespace cytanor.search.index
 {
 	/// <summary>
-	/// A search-result listener registration of a tag index for one (token, operator) pair; a()
+	/// A search-result listener registration of a tag index for one (token, operator) pair; matches()
 	/// tells whether a changed token falls under it, so only the listeners concerned are told.
 	/// Equal pairs are equal keys.
 	/// </summary>
-	internal sealed class l : java.lang.Object
+	internal sealed class TokenCondition : java.lang.Object
 	{
 		private readonly object token;
 		private readonly SearchCondition.SearchTermOperator termOperator;
 
-		internal l(object token, SearchCondition.SearchTermOperator termOperator)
+		internal TokenCondition(object token, SearchCondition.SearchTermOperator termOperator)
 		{
 			this.token = token;
 			this.termOperator = termOperator;
 		}
 
-		internal bool a(System.IComparable changed)
+		internal bool matches(System.IComparable changed)
 		{
 			if (changed == null)
 			{
@@ -81,11 +81,11 @@ namespace cytanor.search.index
 
 		public override bool equals(object obj)
 		{
-			if (!(obj is l))
+			if (!(obj is TokenCondition))
 			{
 				return false;
 			}
-			l other = (l)obj;
+			TokenCondition other = (TokenCondition)obj;
 			return termOperator == other.termOperator && java.util.Objects.equals(token, other.token);
 		}
 

@@ -7,11 +7,11 @@ using java.util.function;
 namespace cytanor.search.index
 {
 	[Signature("<ID:Ljava/lang/Object;>Ljava/lang/Object;")]
-	internal class k : global::java.lang.Object
+	internal class ValueSuggester : global::java.lang.Object
 	{
 		[LineNumberTable(new byte[] { 159, 133, 66, 105, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal k([DynamicAnnotation(new object[]
+		internal ValueSuggester([DynamicAnnotation(new object[]
 		{
 			(byte)64, 
 			"Ljavax/annotation/Nonnull;"
@@ -295,13 +295,13 @@ namespace cytanor.search.index
 
 		private sealed class DisplayValuesFunction : Function
 		{
-			private readonly k owner;
+			private readonly ValueSuggester owner;
 
 			private readonly string text;
 
 			private readonly Predicate condition;
 
-			internal DisplayValuesFunction(k owner, string text, Predicate condition)
+			internal DisplayValuesFunction(ValueSuggester owner, string text, Predicate condition)
 			{
 				this.owner = owner;
 				this.text = text;
