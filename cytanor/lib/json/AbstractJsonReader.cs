@@ -10,9 +10,9 @@ namespace cytanor.lib.json
 	/// properties a bean has no field for, shares equal values read from one stream, and builds
 	/// objects whose concrete class a sub-type resolver picks from the values read.
 	/// </summary>
-	internal abstract class pq : java.lang.Object
+	internal abstract class AbstractJsonReader : java.lang.Object
 	{
-		internal readonly JsonTypeResolver ckr;
+		internal readonly JsonTypeResolver typeResolver;
 
 		/// <summary>
 		/// Per read object, the unknown property names with their raw JSON text; may be null.
@@ -21,17 +21,17 @@ namespace cytanor.lib.json
 
 		private readonly HashMap values = new HashMap();
 
-		internal pq(Map extraFields, JsonTypeResolver resolver)
+		internal AbstractJsonReader(Map extraFields, JsonTypeResolver resolver)
 		{
 			this.extraFields = extraFields;
-			this.ckr = resolver ?? JsonTypeResolver.DEFAULT;
+			this.typeResolver = resolver ?? JsonTypeResolver.DEFAULT;
 		}
 
 		/// <summary>
 		/// Returns the first equal value read from this stream, so repeated strings and numbers
 		/// share one instance.
 		/// </summary>
-		internal virtual object a(object value)
+		internal virtual object share(object value)
 		{
 			if (value == null)
 			{
@@ -50,9 +50,9 @@ namespace cytanor.lib.json
 		/// A property the bean has no field for: its value is read as raw text and kept in the
 		/// extra fields of that object, or skipped when no map was given.
 		/// </summary>
-		internal virtual void a(object obj, string name)
+		internal virtual void readUnknownProperty(object obj, string name)
 		{
-			object raw = this.a();
+			object raw = this.readUnconverted();
 			if (extraFields != null)
 			{
 				Map fields = (Map)extraFields.get(obj);
@@ -68,7 +68,7 @@ namespace cytanor.lib.json
 		/// <summary>
 		/// Reads the next value without converting it (raw JSON text for the text reader).
 		/// </summary>
-		internal abstract object a();
+		internal abstract object readUnconverted();
 
 		internal virtual Map getExtraFields()
 		{
@@ -77,30 +77,30 @@ namespace cytanor.lib.json
 
 		/// <summary>
 		/// Collects an object's properties until its end, then lets the sub-type resolver of the
-		/// declared type pick the class to build: cks holds the values of the declared fields, b
+		/// declared type pick the class to build: fieldValues holds the values of the declared fields, otherValues
 		/// the raw text of the others, which are read again for the fields of the chosen class.
 		/// </summary>
-		internal sealed class pt : java.lang.Object
+		internal sealed class SubTypeObjectBuilder : java.lang.Object
 		{
-			private readonly pq reader;
+			private readonly AbstractJsonReader reader;
 			private readonly JsonTypeInfo info;
-			internal readonly HashMap b = new HashMap();
-			internal readonly Map cks = new HashMap();
+			internal readonly HashMap otherValues = new HashMap();
+			internal readonly Map fieldValues = new HashMap();
 
-			internal pt(pq reader, JsonTypeInfo info)
+			internal SubTypeObjectBuilder(AbstractJsonReader reader, JsonTypeInfo info)
 			{
 				this.reader = reader;
 				this.info = info;
 			}
 
-			internal object a()
+			internal object build()
 			{
-				java.lang.reflect.Type type = info.GetTypeFor(cks, b);
+				java.lang.reflect.Type type = info.GetTypeFor(fieldValues, otherValues);
 				JsonTypeInfo target = JsonTypeInfo.Get(type ?? info.GetRawClass());
 				object obj = target.NewInstance();
 				try
 				{
-					Iterator it = cks.entrySet().iterator();
+					Iterator it = fieldValues.entrySet().iterator();
 					while (it.hasNext())
 					{
 						Map.Entry entry = (Map.Entry)it.next();
@@ -110,7 +110,7 @@ namespace cytanor.lib.json
 							field.set(obj, entry.getValue());
 						}
 					}
-					it = b.entrySet().iterator();
+					it = otherValues.entrySet().iterator();
 					while (it.hasNext())
 					{
 						Map.Entry entry = (Map.Entry)it.next();
@@ -119,8 +119,8 @@ namespace cytanor.lib.json
 						object raw = entry.getValue();
 						if (field != null && reader is JsonParser && raw is string)
 						{
-							JsonParser parser = new JsonParser(new FastStringReader((string)raw), reader.getExtraFields(), reader.ckr);
-							field.set(obj, parser.parse(reader.ckr.getGenericType(obj, field)));
+							JsonParser parser = new JsonParser(new FastStringReader((string)raw), reader.getExtraFields(), reader.typeResolver);
+							field.set(obj, parser.parse(reader.typeResolver.getGenericType(obj, field)));
 						}
 						else if (field != null)
 						{

@@ -11,7 +11,7 @@ namespace cytanor.lib.json
 	/// tokens byte by byte, so the stream stays positioned right after the value and further
 	/// values can follow in the same stream.
 	/// </summary>
-	internal class BonReader : pq
+	internal class BonReader : AbstractJsonReader
 	{
 		private readonly InputStream input;
 
@@ -106,7 +106,7 @@ namespace cytanor.lib.json
 		/// Reads the next value as text-free data; used for properties of sub-type resolved
 		/// objects that the declared class has no field for.
 		/// </summary>
-		internal override object a()
+		internal override object readUnconverted()
 		{
 			return readValue(readByte(), ClassLiteral<object>.Value);
 		}
@@ -179,7 +179,7 @@ namespace cytanor.lib.json
 			case 16:
 				return info.ConvertValue(str, true);
 			default:
-				return this.a((object)str);
+				return this.share(str);
 			}
 		}
 
@@ -206,9 +206,9 @@ namespace cytanor.lib.json
 			default:
 				if (l == (long)(int)l)
 				{
-					return this.a((object)Integer.valueOf((int)l));
+					return this.share(Integer.valueOf((int)l));
 				}
-				return this.a((object)Long.valueOf(l));
+				return this.share(Long.valueOf(l));
 			}
 		}
 
@@ -221,7 +221,7 @@ namespace cytanor.lib.json
 			case 15:
 				return java.lang.Double.valueOf(d);
 			default:
-				return this.a((object)java.lang.Double.valueOf(d));
+				return this.share(java.lang.Double.valueOf(d));
 			}
 		}
 
@@ -252,7 +252,7 @@ namespace cytanor.lib.json
 			int token;
 			while ((token = readByte()) != 43)
 			{
-				values.add(readValue(token, ckr.getCollectionValueType(values, elementType)));
+				values.add(readValue(token, typeResolver.getCollectionValueType(values, elementType)));
 			}
 			if (componentClass != null)
 			{
@@ -283,7 +283,7 @@ namespace cytanor.lib.json
 			while ((token = readByte()) != 43)
 			{
 				object key = readValue(token, keyType);
-				valueType = ckr.getMapValueType(key, valueType);
+				valueType = typeResolver.getMapValueType(key, valueType);
 				map.put(key, readValue(readByte(), valueType));
 			}
 			return map;
@@ -319,7 +319,7 @@ namespace cytanor.lib.json
 			int kind;
 			if (info.HasSubTypeResolver())
 			{
-				obj = new pq.pt(this, info);
+				obj = new AbstractJsonReader.SubTypeObjectBuilder(this, info);
 				kind = 2;
 			}
 			else
@@ -338,7 +338,7 @@ namespace cytanor.lib.json
 				int valueToken = readByte();
 				if (kind == 1)
 				{
-					((Map)obj).put(name, readValue(valueToken, ckr.getMapValueType(name, ClassLiteral<object>.Value)));
+					((Map)obj).put(name, readValue(valueToken, typeResolver.getMapValueType(name, ClassLiteral<object>.Value)));
 					continue;
 				}
 				Field field = info.GetField(name);
@@ -346,11 +346,11 @@ namespace cytanor.lib.json
 				{
 					if (field == null)
 					{
-						((pq.pt)obj).b.put(name, readValue(valueToken, ClassLiteral<object>.Value));
+						((AbstractJsonReader.SubTypeObjectBuilder)obj).otherValues.put(name, readValue(valueToken, ClassLiteral<object>.Value));
 					}
 					else
 					{
-						((pq.pt)obj).cks.put(name, readValue(valueToken, field.getGenericType()));
+						((AbstractJsonReader.SubTypeObjectBuilder)obj).fieldValues.put(name, readValue(valueToken, field.getGenericType()));
 					}
 					continue;
 				}
@@ -370,7 +370,7 @@ namespace cytanor.lib.json
 					}
 					continue;
 				}
-				object value = readValue(valueToken, ckr.getGenericType(obj, field));
+				object value = readValue(valueToken, typeResolver.getGenericType(obj, field));
 				try
 				{
 					field.set(obj, value);
@@ -382,7 +382,7 @@ namespace cytanor.lib.json
 			}
 			if (kind == 2)
 			{
-				return ((pq.pt)obj).a();
+				return ((AbstractJsonReader.SubTypeObjectBuilder)obj).build();
 			}
 			return obj;
 		}

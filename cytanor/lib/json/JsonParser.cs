@@ -12,7 +12,7 @@ namespace cytanor.lib.json
 	/// reused by readQuoted, readUnquoted and readRaw, so each result must be turned into a string
 	/// before the next read call.
 	/// </summary>
-	internal class JsonParser : pq
+	internal class JsonParser : AbstractJsonReader
 	{
 		private readonly Reader reader;
 		/// <summary>
@@ -153,7 +153,7 @@ namespace cytanor.lib.json
 				default:
 					if (next == quote)
 					{
-						return (string)this.a((object)stringBuilder.ToString());
+						return (string)this.share(stringBuilder.ToString());
 					}
 					stringBuilder.append(unchecked((char)next));
 					break;
@@ -190,17 +190,17 @@ namespace cytanor.lib.json
 				// gives FALSE.
 				return (java.lang.String.instancehelper_equalsIgnoreCase(str, "true") || java.lang.String.instancehelper_equalsIgnoreCase(str, "1")) ? Boolean.TRUE : Boolean.FALSE;
 			case 10:
-				return this.a((object)Byte.valueOf(str));
+				return this.share(Byte.valueOf(str));
 			case 11:
-				return this.a((object)Short.valueOf(str));
+				return this.share(Short.valueOf(str));
 			case 12:
-				return this.a((object)Integer.valueOf(str));
+				return this.share(Integer.valueOf(str));
 			case 13:
-				return this.a((object)Long.valueOf(str));
+				return this.share(Long.valueOf(str));
 			case 14:
-				return this.a((object)Float.valueOf(str));
+				return this.share(Float.valueOf(str));
 			case 15:
-				return this.a((object)Double.valueOf(str));
+				return this.share(Double.valueOf(str));
 			default:
 				return info.ConvertValue(str, quoted);
 			}
@@ -231,7 +231,7 @@ namespace cytanor.lib.json
 
 		/// <summary>
 		/// Reads an object body after the opening brace, into one of three kinds: 2 collects fields
-		/// in a pt holder that is finished on the closing brace, 1 fills a Map, 0 sets fields on a
+		/// in a SubTypeObjectBuilder that is finished on the closing brace, 1 fills a Map, 0 sets fields on a
 		/// new bean.
 		/// </summary>
 		internal virtual object b(Type type)
@@ -243,7 +243,7 @@ namespace cytanor.lib.json
 			Type valueType;
 			if (info.HasSubTypeResolver())
 			{
-				obj = new pq.pt(this, info);
+				obj = new AbstractJsonReader.SubTypeObjectBuilder(this, info);
 				kind = 2;
 				keyType = ClassLiteral<string>.Value;
 				valueType = null;
@@ -300,7 +300,7 @@ namespace cytanor.lib.json
 				case 125:
 					if (kind == 2)
 					{
-						return ((pq.pt)obj).a();
+						return ((AbstractJsonReader.SubTypeObjectBuilder)obj).build();
 					}
 					return obj;
 				}
@@ -321,7 +321,7 @@ namespace cytanor.lib.json
 					{
 						// The resolver can change the value type per key, and its result carries
 						// over as the starting type for the next key.
-						valueType = this.ckr.getMapValueType(propNameText, valueType);
+						valueType = this.typeResolver.getMapValueType(propNameText, valueType);
 						object value = this.parse(valueType);
 						((Map)obj).put(propNameText, value);
 						break;
@@ -331,13 +331,13 @@ namespace cytanor.lib.json
 						Field field = info.GetField(java.lang.String.valueOf(propNameText));
 						if (field == null)
 						{
-							((pq.pt)obj).b.put(java.lang.String.valueOf(propNameText), this.readRaw());
+							((AbstractJsonReader.SubTypeObjectBuilder)obj).otherValues.put(java.lang.String.valueOf(propNameText), this.readRaw());
 						}
 						else
 						{
 							Type genericType = field.getGenericType();
 							object value = this.parse(genericType);
-							((pq.pt)obj).cks.put(java.lang.String.valueOf(propNameText), value);
+							((AbstractJsonReader.SubTypeObjectBuilder)obj).fieldValues.put(java.lang.String.valueOf(propNameText), value);
 						}
 						break;
 					}
@@ -348,11 +348,11 @@ namespace cytanor.lib.json
 						{
 							// For beans, unknown properties are left to the base-class handler
 							// with the property name.
-							this.a(obj, java.lang.String.valueOf(propNameText));
+							this.readUnknownProperty(obj, java.lang.String.valueOf(propNameText));
 						}
 						else
 						{
-							Type genericType = this.ckr.getGenericType(obj, field);
+							Type genericType = this.typeResolver.getGenericType(obj, field);
 							object value = this.parse(genericType);
 							try
 							{
@@ -462,7 +462,7 @@ namespace cytanor.lib.json
 				this.unread(next);
 				// The resolver may change the element type per element, based on the collection
 				// built so far.
-				object element = this.parse(this.ckr.getCollectionValueType(values, elementType));
+				object element = this.parse(this.typeResolver.getCollectionValueType(values, elementType));
 				values.add(element);
 				expectElement = false;
 			}
@@ -619,7 +619,7 @@ namespace cytanor.lib.json
 			throw new JsonException(message6);
 		}
 
-		internal override object a()
+		internal override object readUnconverted()
 		{
 			return this.readRaw();
 		}
