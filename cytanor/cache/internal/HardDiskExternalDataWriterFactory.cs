@@ -89,10 +89,10 @@ namespace cytanor.cache.@internal {
 
             // Rolls to a new swap file once the current one passes SWAP_FILE_SIZE. tryLock lets a
             // thread that loses the race keep writing to the old file instead of waiting.
-            if (writer.b() > 5000000L && rwLock.writeLock().tryLock()) {
+            if (writer.b() > SWAP_FILE_SIZE && rwLock.writeLock().tryLock()) {
                 bool A_2 = false;
                 try {
-                    if (writer.b() > 5000000L) {
+                    if (writer.b() > SWAP_FILE_SIZE) {
                         var old = writer;
                         // The new writer is registered before the old one is released, so shutdown
                         // never misses the writer in use.

@@ -453,7 +453,7 @@ internal class BinaryTagIndex : TagIndex
 		{
 			// The root is split once its size exceeds 511. The two halves get fresh ids, and a new
 			// branch root over them takes id 0.
-			if (root.size() > 511)
+			if (root.size() > AbstractBasicLayer.MAX_ENTRIES)
 			{
 				LayerSplit split = root.split();
 				storeSplit(split);
