@@ -18,7 +18,7 @@ namespace cytanor.cache.font
 		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
 		[global::IKVM.Attributes.HideFromJava]
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public static void bgm()
+		public static void ensureInitialized()
 		{
 		}
 

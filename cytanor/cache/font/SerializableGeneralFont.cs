@@ -23,7 +23,7 @@ namespace cytanor.cache.font
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public static void bgj()
+		public static void ensureInitialized()
 		{
 		}
 		
@@ -63,7 +63,7 @@ namespace cytanor.cache.font
 		[global::IKVM.Attributes.SignatureAttribute("(Ljava/util/HashMap<Ljava/awt/font/TextAttribute;Ljava/lang/Object;>;)Lcom/solrivik/cache/font/SerializableDerivedFont;")]
 		public virtual global::cytanor.cache.font.SerializableDerivedFont deriveSerializableFont(global::java.util.HashMap attributes)
 		{
-			global::cytanor.cache.font.SerializableDerivedFont.bgm();
+			global::cytanor.cache.font.SerializableDerivedFont.ensureInitialized();
 			// The derived font keeps the same key and bytes plus the attributes, so it can be
 			// rebuilt from the same source.
 			return new global::cytanor.cache.font.SerializableDerivedFont(deriveFont(attributes), persistenceKey, fontData, attributes);
@@ -224,7 +224,7 @@ namespace cytanor.cache.font
 			{
 				try
 				{
-					SerializableGeneralFont.bgj();
+					SerializableGeneralFont.ensureInitialized();
 					// Rebuilds the real font from the stored bytes and key, so the reader gets a
 					// SerializableGeneralFont, not this holder.
 					return new SerializableGeneralFont(a, PersistenceKey.create(b));

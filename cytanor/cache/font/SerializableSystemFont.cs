@@ -17,7 +17,7 @@ namespace cytanor.cache.font
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public static void bgi()
+		public static void ensureInitialized()
 		{
 		}
 		

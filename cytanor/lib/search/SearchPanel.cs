@@ -304,7 +304,7 @@ namespace cytanor.lib.search
 
         [SpecialName]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void cbt()
+        public static void ensureInitialized()
         {
         }
 

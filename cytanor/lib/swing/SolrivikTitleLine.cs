@@ -19,7 +19,7 @@ namespace cytanor.lib.swing
         private JPanel linePanel;
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        public static void cdq()
+        public static void ensureInitialized()
         {
         }
 
@@ -73,7 +73,7 @@ namespace cytanor.lib.swing
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public static void cdr()
+            public static void ensureInitialized()
             {
             }
 
@@ -112,7 +112,7 @@ namespace cytanor.lib.swing
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public static void cgg()
+            public static void ensureInitialized()
             {
             }
 

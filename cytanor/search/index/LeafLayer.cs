@@ -277,7 +277,7 @@ namespace cytanor.search.index
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void agg()
+		public static void ensureInitialized()
 		{
 		}
 

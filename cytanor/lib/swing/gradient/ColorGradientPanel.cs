@@ -34,7 +34,7 @@ namespace cytanor.lib.swing.gradient
         private java.awt.Insets insets;
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        public static void cdn()
+        public static void ensureInitialized()
         {
         }
 
