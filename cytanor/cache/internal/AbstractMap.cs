@@ -39,7 +39,7 @@ namespace cytanor.cache.@internal {
         protected internal AbstractMap(ExternalDataWriterFactory factory, CacheStrategy cacheStrategy) {
             writerFactory = factory;
             map = new ExternalDataMap(factory, cacheStrategy);
-            writerFactory.a(map);
+            writerFactory.attach(map);
             // Keeps the object reachable until construction finishes, so the finalizer cannot run
             // on a half-built map.
             GC.KeepAlive(this);
@@ -81,7 +81,7 @@ namespace cytanor.cache.@internal {
             map.clear();
             MemoryObserver.threshold.incThreadCount();
             try {
-                writerFactory.a();
+                writerFactory.shutdown();
             } finally {
                 MemoryObserver.threshold.decThreadCount();
             }
@@ -90,7 +90,7 @@ namespace cytanor.cache.@internal {
         public virtual void close() {
             // Later puts fail, while reads and removals still go to the map.
             closed = true;
-            writerFactory.a();
+            writerFactory.shutdown();
         }
 
         public virtual java.util.Set keySet() => map.keySet();

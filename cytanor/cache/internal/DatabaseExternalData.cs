@@ -35,11 +35,11 @@ namespace cytanor.cache.@internal
         public override object load(ExternalDataMapEntry @ref)
         {
             // Loading is delegated to the source, keyed by the index given at creation.
-            return source.a(@ref, index);
+            return source.read(@ref, index);
         }
 
         [LineNumberTable(44)]
-        internal override long a()
+        internal override long getSize()
         {
             // Returns the size recorded at creation without touching the source.
             return size;

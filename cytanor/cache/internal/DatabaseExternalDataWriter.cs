@@ -187,7 +187,7 @@ namespace cytanor.cache.@internal
 		/// The key and then the value are serialized into one row. The reader depends on this
 		/// order.
 		/// </summary>
-		public virtual ExternalData a(object obj1, object obj2)
+		public virtual ExternalData write(object obj1, object obj2)
 		{
 			ConnectionHolder holder = this.getConnectionHolder();
 			PreparedStatement preparedStatement = holder.insertStatement;
@@ -232,7 +232,7 @@ namespace cytanor.cache.@internal
 		/// second object returned. A mismatch or missing row throws CacheLoadException with the
 		/// stored key, or null if there was no row. I/O and SQL errors are wrapped the same way.
 		/// </summary>
-		internal virtual object a(ExternalDataMapEntry edme, int i)
+		internal virtual object read(ExternalDataMapEntry edme, int i)
 		{
 			object storedKey = null;
 			try
@@ -280,7 +280,7 @@ namespace cytanor.cache.@internal
 			throw new CacheLoadException(edme.getKey(), storedKey);
 		}
 
-		internal override void a()
+		internal override void close()
 		{
 		}
 

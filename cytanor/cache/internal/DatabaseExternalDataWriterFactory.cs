@@ -45,7 +45,7 @@ namespace cytanor.cache.@internal
         {
             rwLock = new ReentrantReadWriteLock();
             store = new DatabaseExternalDataWriter(connectionFactory, table);
-            // The store is registered for shutdown so it is closed even if a() is never called.
+            // The store is registered for shutdown so it is closed even if shutdown() is never called.
             ShutdownManager.add(store);
         }
 
@@ -71,14 +71,14 @@ namespace cytanor.cache.@internal
            (byte)64,
            "Ljavax/annotation/Nullable;"
         })]
-        internal override ExternalData a(object obj1, object obj2)
+        internal override ExternalData write(object obj1, object obj2)
         {
-            // Writes share the read lock, so many can run at once while shutdown in a() waits for
+            // Writes share the read lock, so many can run at once while shutdown() waits for
             // them to finish.
             rwLock.readLock().@lock();
             try
             {
-                return store.a(obj1, obj2);
+                return store.write(obj1, obj2);
             }
             finally
             {
@@ -100,7 +100,7 @@ namespace cytanor.cache.@internal
            108
         })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override void a()
+        internal override void shutdown()
         {
             // The write lock waits until every write in progress has released the read lock before
             // the store is shut down.

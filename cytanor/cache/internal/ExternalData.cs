@@ -28,13 +28,13 @@ namespace cytanor.cache.@internal
 		}
 
 		[Modifiers(Modifiers.Abstract)]
-		internal virtual long a()
+		internal virtual long getSize()
 		{
-			throw new AbstractMethodError("cytanor.cache.internal.ExternalData.a()J");
+			throw new AbstractMethodError("cytanor.cache.internal.ExternalData.getSize()J");
 		}
 
 		[LineNumberTable(33)]
-		internal virtual void b()
+		internal virtual void delete()
 		{
 		}
 	}

@@ -387,7 +387,7 @@ namespace cytanor.cache.@internal
 
         internal virtual ExternalData internal_getExternalData(object key, object value)
         {
-            return factory.a(key, value);
+            return factory.write(key, value);
         }
 
         public virtual object putIfAbsent(object key, object value)

@@ -115,7 +115,7 @@ namespace cytanor.cache.@internal {
 		[Throws(new string[] { "java.lang.Exception" })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual long c() {
-			// Swaps the value out and returns the external size reported by ed.a(), or 0 when
+			// Swaps the value out and returns the external size reported by ed.getSize(), or 0 when
 			// there was nothing to swap.
 			if (entryValue == null) {
 				return 0L;
@@ -152,7 +152,7 @@ namespace cytanor.cache.@internal {
 			finally {
 				Monitor.Exit(lockTarget);
 			}
-			return ed.a();
+			return ed.getSize();
 		}
 
 		[LineNumberTable(255)]
@@ -247,7 +247,7 @@ namespace cytanor.cache.@internal {
 			Monitor.Enter(edme);
 			try {
 				if (externalData != null && deleteResult != 0) {
-					externalData.b();
+					externalData.delete();
 				}
 				externalData = null;
 				entryValue = null;
@@ -319,7 +319,7 @@ namespace cytanor.cache.@internal {
 			if (ed == null) {
 				return 0L;
 			}
-			return ed.a();
+			return ed.getSize();
 		}
 
 		[LineNumberTable(247)]

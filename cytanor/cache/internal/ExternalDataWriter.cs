@@ -52,9 +52,9 @@ namespace cytanor.cache.@internal
 		}
 
 		[Modifiers(Modifiers.Abstract)]
-		internal virtual void a()
+		internal virtual void close()
 		{
-			throw new AbstractMethodError("cytanor.cache.internal.ExternalDataWriter.a()V");
+			throw new AbstractMethodError("cytanor.cache.internal.ExternalDataWriter.close()V");
 		}
 	}
 }

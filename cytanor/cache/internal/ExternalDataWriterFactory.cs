@@ -27,7 +27,7 @@ namespace cytanor.cache.@internal
 
 		[LineNumberTable(39)]
 		[Signature("(Lcom/solrivik/cache/internal/ExternalDataMap<TK;TV;>;)V")]
-		internal virtual void a(ExternalDataMap edm)
+		internal virtual void attach(ExternalDataMap edm)
 		{
 		}
 
@@ -35,15 +35,15 @@ namespace cytanor.cache.@internal
 		[Throws(new string[] { "java.lang.Exception" })]
 		[DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nullable;" })]
 		[Signature("(TK;TV;)Lcom/solrivik/cache/internal/ExternalData<TK;TV;>;")]
-		internal virtual ExternalData a(object obj1, object obj2)
+		internal virtual ExternalData write(object obj1, object obj2)
 		{
-			throw new AbstractMethodError("cytanor.cache.internal.ExternalDataWriterFactory.a(Ljava.lang.Object;Ljava.lang.Object;)Lcytanor.cache.internal.ExternalData;");
+			throw new AbstractMethodError("cytanor.cache.internal.ExternalDataWriterFactory.write(Ljava.lang.Object;Ljava.lang.Object;)Lcytanor.cache.internal.ExternalData;");
 		}
 
 		[Modifiers(Modifiers.Abstract)]
-		internal virtual void a()
+		internal virtual void shutdown()
 		{
-			throw new AbstractMethodError("cytanor.cache.internal.ExternalDataWriterFactory.a()V");
+			throw new AbstractMethodError("cytanor.cache.internal.ExternalDataWriterFactory.shutdown()V");
 		}
 	}
 }

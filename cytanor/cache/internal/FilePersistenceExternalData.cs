@@ -23,7 +23,7 @@ namespace cytanor.cache.@internal
     public override SolrivikSerializable load(ExternalDataMapEntry @ref)
     {
       // Reads the value back from the file offset recorded when this entry was made.
-      return this.writer.a(@ref, this.position);
+      return this.writer.read(@ref, this.position);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -40,17 +40,17 @@ namespace cytanor.cache.@internal
     /// Size of the stored data, as given when the entry was created.
     /// </summary>
     [LineNumberTable(47)]
-    internal override long a()
+    internal override long getSize()
     {
       return this.size;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [LineNumberTable(new byte[] {159, 129, 162, 116})]
-    internal override void b()
+    internal override void delete()
     {
       // Releases this entry's index slot through the writer.
-      this.writer.a(this.indexPosition);
+      this.writer.freeSlot(this.indexPosition);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

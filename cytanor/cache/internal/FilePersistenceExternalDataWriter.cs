@@ -47,7 +47,7 @@ namespace cytanor.cache.@internal
 		/// Appends the value and records it in a slot.
 		/// </summary>
 		[Throws(new string[] { "java.lang.Exception" })]
-		internal virtual ExternalData a(global::cytanor.cache.PersistenceKey pk, global::cytanor.cache.SolrivikSerializable value)
+		internal virtual ExternalData write(global::cytanor.cache.PersistenceKey pk, global::cytanor.cache.SolrivikSerializable value)
 		{
 			SolrivikSerializer serializer = value.getSerializer();
 			byte[] name = java.lang.String.instancehelper_getBytes(java.lang.Object.instancehelper_getClass(serializer).getName(), StandardCharsets.UTF_8);
@@ -93,7 +93,7 @@ namespace cytanor.cache.@internal
 		/// Reads back the value stored at the position.
 		/// </summary>
 		[Throws(new string[] { "cytanor.cache.internal.CacheLoadException" })]
-		internal virtual global::cytanor.cache.SolrivikSerializable a(ExternalDataMapEntry entry, long position)
+		internal virtual global::cytanor.cache.SolrivikSerializable read(ExternalDataMapEntry entry, long position)
 		{
 			try
 			{
@@ -121,7 +121,7 @@ namespace cytanor.cache.@internal
 		/// <summary>
 		/// Frees the slot of a value that was removed or replaced.
 		/// </summary>
-		internal virtual void a(int slot)
+		internal virtual void freeSlot(int slot)
 		{
 			lock (this)
 			{
@@ -146,7 +146,7 @@ namespace cytanor.cache.@internal
 		/// survive a restart.
 		/// </summary>
 		[Throws(new string[] { "java.io.IOException" })]
-		internal virtual void a(ExternalDataMap edm)
+		internal virtual void attach(ExternalDataMap edm)
 		{
 			lock (this)
 			{
@@ -202,7 +202,7 @@ namespace cytanor.cache.@internal
 				map.clear(false);
 				dataMap = null;
 			}
-			a();
+			close();
 			if (empty)
 			{
 				dataFile.delete();
@@ -211,7 +211,7 @@ namespace cytanor.cache.@internal
 		}
 
 		// Closes the files.
-		internal override void a()
+		internal override void close()
 		{
 			lock (this)
 			{

@@ -19,9 +19,9 @@ namespace cytanor.cache.@internal
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Signature("(Lcom/solrivik/cache/PersistenceKey;Lcom/solrivik/cache/SolrivikSerializable;)Lcom/solrivik/cache/internal/ExternalData<Lcom/solrivik/cache/PersistenceKey;Lcom/solrivik/cache/SolrivikSerializable;>;")]
         [DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nullable;" })]
-        internal virtual ExternalData a(PersistenceKey pk, SolrivikSerializable @is)
+        internal virtual ExternalData write(PersistenceKey pk, SolrivikSerializable @is)
         {
-            return store.a(pk, @is);
+            return store.write(pk, @is);
         }
 
         [Throws(new string[] { "java.io.IOException" })]
@@ -37,7 +37,7 @@ namespace cytanor.cache.@internal
 
         [LineNumberTable(new byte[] { 159, 130, 66, 108, 110 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override void a()
+        internal override void shutdown()
         {
             store.onShutdown();
             ShutdownManager.remove(store);
@@ -46,11 +46,11 @@ namespace cytanor.cache.@internal
         [LineNumberTable(new byte[] { 159, 128, 130, 191, 0, 3, 98, 141 })]
         [Signature("(Lcom/solrivik/cache/internal/ExternalDataMap<Lcom/solrivik/cache/PersistenceKey;Lcom/solrivik/cache/SolrivikSerializable;>;)V")]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override void a(ExternalDataMap edm)
+        internal override void attach(ExternalDataMap edm)
         {
             try
             {
-                store.a(edm);
+                store.attach(edm);
             }
             catch (IOException ex)
             {
@@ -65,10 +65,10 @@ namespace cytanor.cache.@internal
         [LineNumberTable(17)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         [DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nullable;" })]
-        internal override ExternalData a(object obj1, object obj2)
+        internal override ExternalData write(object obj1, object obj2)
         {
             // Bridge from the untyped form; arguments of other types fail with a cast exception.
-            return a((PersistenceKey)obj1, (SolrivikSerializable)obj2);
+            return write((PersistenceKey)obj1, (SolrivikSerializable)obj2);
         }
     }
 }

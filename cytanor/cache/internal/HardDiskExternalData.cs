@@ -35,11 +35,11 @@ namespace cytanor.cache.@internal
         public override object load(ExternalDataMapEntry @ref)
         {
             // Loading is delegated to the source, keyed by the id given at creation.
-            return source.a(@ref, id);
+            return source.read(@ref, id);
         }
 
         [LineNumberTable(44)]
-        internal override long a()
+        internal override long getSize()
         {
             // Returns the size recorded at creation without touching the source.
             return size;

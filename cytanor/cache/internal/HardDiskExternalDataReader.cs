@@ -24,8 +24,8 @@ namespace cytanor.cache.@internal {
 		[LineNumberTable(35)]
 		[Signature("(Lcom/solrivik/cache/internal/ExternalDataMapEntry<TK;TV;>;J)TV;")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual object a(ExternalDataMapEntry edme, long l) {
-			return owner.a(edme, l);
+		internal virtual object read(ExternalDataMapEntry edme, long l) {
+			return owner.read(edme, l);
 		}
 
 		[LineNumberTable(new byte[] { 159, 132, 162, 108, 110 })]

@@ -35,7 +35,7 @@ namespace cytanor.cache.@internal
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "cytanor.cache.internal.CacheLoadException" })]
 		[Signature("(Lcom/solrivik/cache/internal/ExternalDataMapEntry<TK;TV;>;J)TV;")]
-		internal virtual object a(ExternalDataMapEntry edme, long position)
+		internal virtual object read(ExternalDataMapEntry edme, long position)
 		{
 			CacheObjectInputStream cacheObjectInputStream = null;
 			object storedKey;
@@ -87,7 +87,7 @@ namespace cytanor.cache.@internal
 		{
 			// The output stream is closed before the lock and file are released, so nothing is
 			// still writing when the file is deleted.
-			a();
+			close();
 			if (tempFile != null)
 			{
 				try
@@ -117,7 +117,7 @@ namespace cytanor.cache.@internal
 			136
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void a()
+		internal override void close()
 		{
 			if (output != null)
 			{
@@ -144,7 +144,7 @@ namespace cytanor.cache.@internal
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.io.IOException" })]
 		[Signature("(Ljava/lang/Object;Ljava/lang/Object;)Lcom/solrivik/cache/internal/ExternalData<TK;TV;>;")]
-		public virtual ExternalData a(object obj1, object obj2)
+		public virtual ExternalData write(object obj1, object obj2)
 		{
 			long end;
 			long start;
@@ -176,7 +176,7 @@ namespace cytanor.cache.@internal
 
 		[LineNumberTable(60)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual long b()
+		internal virtual long fileLength()
 		{
 			return tempFile.length();
 		}

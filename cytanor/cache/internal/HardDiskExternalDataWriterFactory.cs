@@ -65,7 +65,7 @@ namespace cytanor.cache.@internal {
             }
         }
 
-        internal override ExternalData a(object obj1, object obj2) {
+        internal override ExternalData write(object obj1, object obj2) {
             // Lazy creation with a second null check under the write lock so concurrent first
             // calls create only one writer.
             if (writer == null) {
@@ -89,16 +89,16 @@ namespace cytanor.cache.@internal {
 
             // Rolls to a new swap file once the current one passes SWAP_FILE_SIZE. tryLock lets a
             // thread that loses the race keep writing to the old file instead of waiting.
-            if (writer.b() > SWAP_FILE_SIZE && rwLock.writeLock().tryLock()) {
+            if (writer.fileLength() > SWAP_FILE_SIZE && rwLock.writeLock().tryLock()) {
                 bool A_2 = false;
                 try {
-                    if (writer.b() > SWAP_FILE_SIZE) {
+                    if (writer.fileLength() > SWAP_FILE_SIZE) {
                         var old = writer;
                         // The new writer is registered before the old one is released, so shutdown
                         // never misses the writer in use.
                         writer = new HardDiskExternalDataWriter(directory);
                         cytanor.cache.shutdown.ShutdownManager.add(writer);
-                        old.a();
+                        old.close();
                     }
                     A_2 = true;
                 } finally {
@@ -112,13 +112,13 @@ namespace cytanor.cache.@internal {
             // progress.
             rwLock.readLock().@lock();
             try {
-                return writer.a(obj1, obj2);
+                return writer.write(obj1, obj2);
             } finally {
                 rwLock.readLock().unlock();
             }
         }
 
-        internal override void a() {
+        internal override void shutdown() {
             var current = writer;
             if (current == null) {
                 return;

@@ -26,7 +26,7 @@ namespace cytanor.cache.@internal
            (byte)64,
            "Ljavax/annotation/Nullable;"
         })]
-        internal override ExternalData a(object obj1, object obj2)
+        internal override ExternalData write(object obj1, object obj2)
         {
             // Always returns null, so no value is handed off to external storage.
             return null;
@@ -36,7 +36,7 @@ namespace cytanor.cache.@internal
         /// Nothing to release on shutdown.
         /// </summary>
         [LineNumberTable(31)]
-        internal override void a()
+        internal override void shutdown()
         {
         }
     }

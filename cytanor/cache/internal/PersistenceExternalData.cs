@@ -76,14 +76,14 @@ namespace cytanor.cache.@internal
     }
 
     [LineNumberTable(60)]
-    internal override long a()
+    internal override long getSize()
     {
       return this.size;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [LineNumberTable(new byte[] {159, 125, 66, 121})]
-    internal override void b()
+    internal override void delete()
     {
       // Removes the stored value itself, not just the entry held in memory.
       this.path.resolve(this.keyValue).deleteValue();

@@ -27,7 +27,7 @@ namespace cytanor.cache.@internal
 		/// Nothing to close, since each value is written to its own entry at once.
 		/// </summary>
 		[LineNumberTable(89)]
-		internal override void a()
+		internal override void close()
 		{
 		}
 
@@ -42,7 +42,7 @@ namespace cytanor.cache.@internal
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.lang.Exception" })]
 		[Signature("(Lcom/solrivik/cache/PersistenceKey;Lcom/solrivik/cache/SolrivikSerializable;)Lcom/solrivik/cache/internal/ExternalData<Lcom/solrivik/cache/PersistenceKey;Lcom/solrivik/cache/SolrivikSerializable;>;")]
-		internal virtual ExternalData a(PersistenceKey pk, SolrivikSerializable @is)
+		internal virtual ExternalData write(PersistenceKey pk, SolrivikSerializable @is)
 		{
 			// The serializer's class name is stored in front of the data so the value can be read
 			// back with the same serializer.
@@ -96,7 +96,7 @@ namespace cytanor.cache.@internal
 				dataMap.clear(false);
 				dataMap = null;
 			}
-			a();
+			close();
 			// The stored tree is deleted only when the map held nothing at shutdown.
 			if (flag)
 			{
@@ -112,7 +112,7 @@ namespace cytanor.cache.@internal
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.io.IOException" })]
 		[Signature("(Lcom/solrivik/cache/internal/ExternalDataMap<Lcom/solrivik/cache/PersistenceKey;Lcom/solrivik/cache/SolrivikSerializable;>;)V")]
-		internal virtual void a(ExternalDataMap edm)
+		internal virtual void attach(ExternalDataMap edm)
 		{
 			// On attach, every child entry already under root is registered again as external
 			// data, so stored values survive a restart.

@@ -14,22 +14,22 @@ namespace cytanor.cache.@internal {
             entry = path;
         }
 
-        internal virtual ExternalData create(PersistenceKey pk, SolrivikSerializable @is) => writer.a(pk, @is);
+        internal virtual ExternalData create(PersistenceKey pk, SolrivikSerializable @is) => writer.write(pk, @is);
 
-        internal override void a() {
+        internal override void shutdown() {
             writer.onShutdown();
             cytanor.cache.shutdown.ShutdownManager.remove(writer);
         }
 
-        internal override void a(ExternalDataMap edm) {
+        internal override void attach(ExternalDataMap edm) {
             try {
-                writer.a(edm);
+                writer.attach(edm);
                 return;
             } catch (java.io.IOException ex) {
                 throw new java.lang.IllegalStateException(ex);
             }
         }
 
-        internal override ExternalData a(object obj1, object obj2) => create((PersistenceKey)obj1, (SolrivikSerializable)obj2);
+        internal override ExternalData write(object obj1, object obj2) => create((PersistenceKey)obj1, (SolrivikSerializable)obj2);
     }
 }
