@@ -125,7 +125,7 @@ namespace cytanor.cache.@internal
             {
                 return null;
             }
-            return externalDataMapEntry.a();
+            return externalDataMapEntry.getMemoryValue();
         }
 
         public virtual long getMemorySize()
@@ -152,7 +152,7 @@ namespace cytanor.cache.@internal
             while (iterator.hasNext())
             {
                 Map.Entry entry = (Map.Entry)iterator.next();
-                num += ((ExternalDataMapEntry)entry.getValue()).d();
+                num += ((ExternalDataMapEntry)entry.getValue()).getExternalSize();
             }
             return num;
         }
@@ -164,7 +164,7 @@ namespace cytanor.cache.@internal
             {
                 return 0L;
             }
-            return externalDataMapEntry.d();
+            return externalDataMapEntry.getExternalSize();
         }
 
         public virtual bool isEmpty()
@@ -229,7 +229,7 @@ namespace cytanor.cache.@internal
             ExternalDataMapEntry externalDataMapEntry = (ExternalDataMapEntry)map.remove(key);
             if (externalDataMapEntry != null)
             {
-                externalDataMapEntry.a(true);
+                externalDataMapEntry.clear(true);
             }
             return null;
         }
@@ -320,8 +320,8 @@ namespace cytanor.cache.@internal
             lock (externalDataMapEntry)
             {
                 key = externalDataMapEntry.getKey();
-                data = externalDataMapEntry.a();
-                expiredByOldTimeout = externalDataMapEntry.e();
+                data = externalDataMapEntry.getMemoryValue();
+                expiredByOldTimeout = externalDataMapEntry.isEmpty();
                 remove(key);
             }
             // Entries reported as expired by an old timeout are removed without notifying the
@@ -362,13 +362,13 @@ namespace cytanor.cache.@internal
             {
                 Map.Entry entry2 = (Map.Entry)iterator2.next();
                 iterator2.remove();
-                ((ExternalDataMapEntry)entry2.getValue()).a(needRemoveFromExternalData);
+                ((ExternalDataMapEntry)entry2.getValue()).clear(needRemoveFromExternalData);
             }
             map.clear();
         }
 
         /// <summary>
-        /// Returns 0 for a missing or expired key. Otherwise it returns whatever c() reports.
+        /// Returns 0 for a missing or expired key. Otherwise it returns whatever swapOut() reports.
         /// </summary>
         public virtual long swap(object key)
         {
@@ -382,7 +382,7 @@ namespace cytanor.cache.@internal
                 removeInternal(externalDataMapEntry);
                 return 0L;
             }
-            return externalDataMapEntry.c();
+            return externalDataMapEntry.swapOut();
         }
 
         internal virtual ExternalData internal_getExternalData(object key, object value)
@@ -505,7 +505,7 @@ namespace cytanor.cache.@internal
                 if (o is ExternalDataMapEntry)
                 {
                     ExternalDataMapEntry externalDataMapEntry = (ExternalDataMapEntry)o;
-                    externalDataMapEntry.a(true);
+                    externalDataMapEntry.clear(true);
                     return owner.map.remove(externalDataMapEntry.getKey()) != null;
                 }
                 return false;

@@ -45,8 +45,8 @@ namespace cytanor.cache.@internal {
 		[Signature("Lcom/solrivik/cache/internal/ExternalDataMapEntry<TK;TV;>;")]
 		private ExternalDataMapEntry next;
 
-		// Set only while linked by b(ExternalDataMapEntry) and cleared by i();
-		// a(ExternalDataMapEntry) compares against it.
+		// Set only while linked by addBefore and cleared by unlink();
+		// isInList compares against it.
 		[Signature("Lcom/solrivik/cache/internal/ExternalDataMapEntry<TK;TV;>;")]
 		private ExternalDataMapEntry listHead;
 
@@ -57,10 +57,10 @@ namespace cytanor.cache.@internal {
 		}
 
 		[LineNumberTable(265)]
-		internal virtual bool a(long l) {
+		internal virtual bool isExpired(long now) {
 			// Same rule as isExpired(), but against a caller-supplied time so one clock read can
 			// serve a whole scan.
-			if (expireTime != long.MaxValue && expireTime < l) {
+			if (expireTime != long.MaxValue && expireTime < now) {
 				return true;
 			}
 			return false;
@@ -68,14 +68,14 @@ namespace cytanor.cache.@internal {
 
 		[LineNumberTable(357)]
 		[Signature("(Lcom/solrivik/cache/internal/ExternalDataMapEntry<TK;TV;>;)Z")]
-		internal virtual bool a(ExternalDataMapEntry edme) {
+		internal virtual bool isInList(ExternalDataMapEntry edme) {
 			return listHead == edme;
 		}
 
 		[LineNumberTable(new byte[] { 159, 98, 66, 113, 105, 113, 158, 144 })]
 		[Throws(new string[] { "java.lang.Exception" })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void b() {
+		internal virtual void writeOut() {
 			// Unlocked first test skips the monitor in the common case; the test is repeated under
 			// the lock so two threads never write the same value out twice.
 			if (externalData == null && entryValue != null) {
@@ -96,7 +96,7 @@ namespace cytanor.cache.@internal {
 		[Throws(new string[] { "java.lang.IllegalStateException" })]
 		[Signature("(Lcom/solrivik/cache/internal/ExternalDataMapEntry<TK;TV;>;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void b(ExternalDataMapEntry edme) {
+		internal virtual void addBefore(ExternalDataMapEntry edme) {
 			// An unlinked entry points at itself; linking an already-linked entry would corrupt
 			// both lists.
 			if (next != this && previous != this) {
@@ -114,7 +114,7 @@ namespace cytanor.cache.@internal {
 		[LineNumberTable(new byte[] { 159, 94, 98, 105, 132, 104, 100, 105, 104, 108, 159, 1, 144, 100, 132, 104 })]
 		[Throws(new string[] { "java.lang.Exception" })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual long c() {
+		internal virtual long swapOut() {
 			// Swaps the value out and returns the external size reported by ed.getSize(), or 0 when
 			// there was nothing to swap.
 			if (entryValue == null) {
@@ -126,7 +126,7 @@ namespace cytanor.cache.@internal {
 				Monitor.Enter(edme);
 				try {
 					ed = externalData;
-					// entryValue is checked again because setValue or a(bool) may have cleared
+					// entryValue is checked again because setValue or clear(bool) may have cleared
 					// state between the unlocked read and the lock.
 					if (ed == null && entryValue != null) {
 						externalData = ed = dataMap.internal_getExternalData(entryKey, entryValue);
@@ -168,7 +168,7 @@ namespace cytanor.cache.@internal {
 		[LineNumberTable(324)]
 		[DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual CacheStrategy g() {
+		internal virtual CacheStrategy getStrategy() {
 			return dataMap.getStrategy();
 		}
 
@@ -195,12 +195,12 @@ namespace cytanor.cache.@internal {
 
 		[LineNumberTable(332)]
 		[Signature("()Lcom/solrivik/cache/internal/ExternalDataMap<TK;TV;>;")]
-		internal virtual ExternalDataMap h() {
+		internal virtual ExternalDataMap getMap() {
 			return dataMap;
 		}
 
 		[LineNumberTable(new byte[] { 159, 57, 66, 115, 131, 114, 114, 104, 104, 104 })]
-		internal virtual bool i() {
+		internal virtual bool unlink() {
 			// Returns false when the entry is not linked; otherwise unlinks it and restores the
 			// self-pointing unlinked state.
 			if (next == this && previous == this) {
@@ -225,7 +225,7 @@ namespace cytanor.cache.@internal {
 
 		[LineNumberTable(381)]
 		[Signature("()Lcom/solrivik/cache/internal/ExternalDataMapEntry<TK;TV;>;")]
-		internal virtual ExternalDataMapEntry j() {
+		internal virtual ExternalDataMapEntry getNext() {
 			return next;
 		}
 
@@ -236,10 +236,10 @@ namespace cytanor.cache.@internal {
 
 		[LineNumberTable(new byte[] { 159, 84, 65, 67, 103, 105, 108, 140, 104, 104, 112 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void a(bool b) {
-			// When b is true the external copy is deleted as well; either way both value slots end
-			// up null, so e() then reports the entry as empty.
-			int deleteResult = (b ? 1 : 0);
+		internal virtual void clear(bool deleteExternal) {
+			// When deleteExternal is true the external copy is deleted as well; either way both value slots end
+			// up null, so isEmpty() then reports the entry as empty.
+			int deleteResult = (deleteExternal ? 1 : 0);
 			// Taken off the memory observer before the value is dropped, so the observer no longer
 			// tracks a value that is gone.
 			MemoryObserver.remove(this);
@@ -308,13 +308,13 @@ namespace cytanor.cache.@internal {
 		[DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nullable;" })]
 		[LineNumberTable(133)]
 		[Signature("()TV;")]
-		internal virtual object a() {
+		internal virtual object getMemoryValue() {
 			return entryValue;
 		}
 
 		[LineNumberTable(new byte[] { 159, 88, 130, 104, 100, 132 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual long d() {
+		internal virtual long getExternalSize() {
 			ExternalData ed = externalData;
 			if (ed == null) {
 				return 0L;
@@ -323,7 +323,7 @@ namespace cytanor.cache.@internal {
 		}
 
 		[LineNumberTable(247)]
-		internal virtual bool e() {
+		internal virtual bool isEmpty() {
 			if (externalData == null && entryValue == null) {
 				return true;
 			}
@@ -339,7 +339,7 @@ namespace cytanor.cache.@internal {
 				ExternalDataMapEntry edme = this;
 				Monitor.Enter(edme);
 				try {
-					// Read under the lock because c() may have swapped the value out, or a(bool)
+					// Read under the lock because swapOut() may have swapped the value out, or clear(bool)
 					// cleared it, since the unlocked read.
 					if (externalData == null) {
 						return null;

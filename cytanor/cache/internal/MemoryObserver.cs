@@ -205,11 +205,11 @@ namespace cytanor.cache.@internal
             Monitor.Enter(observer = instance);
             try
             {
-                ExternalDataMapEntry entry = edme.j();
+                ExternalDataMapEntry entry = edme.getNext();
                 while (entry != edme)
                 {
                     l = Math.min(l, entry.timeout());
-                    entry = entry.j();
+                    entry = entry.getNext();
                 }
             }
             finally
@@ -233,13 +233,13 @@ namespace cytanor.cache.@internal
             Monitor.Enter(observer = instance);
             try
             {
-                ExternalDataMapEntry entry = edme.j();
+                ExternalDataMapEntry entry = edme.getNext();
                 while (entry != edme)
                 {
                     // The successor is read before remove unlinks the entry, so the walk can go
                     // on.
-                    ExternalDataMapEntry next = entry.j();
-                    if (entry.a(num))
+                    ExternalDataMapEntry next = entry.getNext();
+                    if (entry.isExpired(num))
                     {
                         remove(entry);
                         if (arrayList == null)
@@ -272,7 +272,7 @@ namespace cytanor.cache.@internal
                 while (iterator.hasNext())
                 {
                     ExternalDataMapEntry externalDataMapEntry = (ExternalDataMapEntry)iterator.next();
-                    ExternalDataMap map = externalDataMapEntry.h();
+                    ExternalDataMap map = externalDataMapEntry.getMap();
                     num2 += externalDataMapEntry.getMemorySize();
                     map.removeInternal(externalDataMapEntry);
                 }
@@ -283,10 +283,10 @@ namespace cytanor.cache.@internal
 
         /// <summary>
         /// Walks the circular queue headed by edme1 until num drops below zero. An expired entry is
-        /// removed and released. For an entry where h().needMemory() is true, the entry is removed and
+        /// removed and released. For an entry where getMap().needMemory() is true, the entry is removed and
         /// released only when delete is set, and otherwise skipped. Any other entry is removed and
-        /// then handled outside the monitor. With edme2 null, previous.c() is subtracted from num;
-        /// otherwise b() is called on the entry and it is linked into edme2. Returns -1 once the
+        /// then handled outside the monitor. With edme2 null, previous.swapOut() is subtracted from num;
+        /// otherwise writeOut() is called on the entry and it is linked into edme2. Returns -1 once the
         /// observer is stopped.
         /// </summary>
         private static long processEntries(ExternalDataMapEntry edme1, long num, ExternalDataMapEntry edme2, bool delete)
@@ -300,7 +300,7 @@ namespace cytanor.cache.@internal
                 // never called while the instance lock is held.
                 if (released != null)
                 {
-                    ExternalDataMap map = released.h();
+                    ExternalDataMap map = released.getMap();
                     long memorySize = released.getMemorySize();
                     map.removeInternal(released);
                     num -= memorySize;
@@ -318,19 +318,19 @@ namespace cytanor.cache.@internal
                 {
                     if (current == null)
                     {
-                        current = edme1.j();
+                        current = edme1.getNext();
                     }
 
                     // Stops when the queue is empty, when the walk returns to an entry already
                     // handled, or when the entry is already unlinked.
-                    if (current.h() == null || current == previous || current.j() == current)
+                    if (current.getMap() == null || current == previous || current.getNext() == current)
                     {
                         break;
                     }
 
                     // The entry no longer belongs to this queue, perhaps moved by markUse. The
                     // walk restarts from the head.
-                    if (!current.a(edme1))
+                    if (!current.isInList(edme1))
                     {
                         current = null;
                         continue;
@@ -339,15 +339,15 @@ namespace cytanor.cache.@internal
                     previous = current;
                     if (previous.isExpired())
                     {
-                        current = previous.j();
+                        current = previous.getNext();
                         remove(previous);
                         released = previous;
                         continue;
                     }
 
-                    if (previous.h().needMemory())
+                    if (previous.getMap().needMemory())
                     {
-                        current = previous.j();
+                        current = previous.getNext();
                         if (delete)
                         {
                             remove(previous);
@@ -357,7 +357,7 @@ namespace cytanor.cache.@internal
                         continue;
                     }
 
-                    current = previous.j();
+                    current = previous.getNext();
                     remove(previous);
                 }
                 finally
@@ -374,21 +374,21 @@ namespace cytanor.cache.@internal
                 {
                     if (edme2 == null)
                     {
-                        num -= previous.c();
+                        num -= previous.swapOut();
                     }
                     else
                     {
-                        previous.b();
+                        previous.writeOut();
                         MemoryObserver observer2;
                         Monitor.Enter(observer2 = instance);
                         try
                         {
                             // The entry is relinked only if nothing put it back into a queue while
-                            // b() ran unlocked; entryCount goes up again because remove lowered
+                            // writeOut() ran unlocked; entryCount goes up again because remove lowered
                             // it.
-                            if (previous.j() == previous)
+                            if (previous.getNext() == previous)
                             {
-                                previous.b(edme2);
+                                previous.addBefore(edme2);
                                 modCount++;
                                 entryCount++;
                             }
@@ -417,18 +417,18 @@ namespace cytanor.cache.@internal
         /// </summary>
         private static void assignQueue(ExternalDataMapEntry edme)
         {
-            CacheStrategy strategy = edme.g();
+            CacheStrategy strategy = edme.getStrategy();
             if (strategy == CacheStrategy.FrequentlyChanged)
             {
-                edme.b(firstStrategyHead);
+                edme.addBefore(firstStrategyHead);
             }
             else if (strategy == CacheStrategy.Normal)
             {
-                edme.b(secondStrategyHead);
+                edme.addBefore(secondStrategyHead);
             }
             else if (strategy == CacheStrategy.RarelyUsed)
             {
-                edme.b(thirdStrategyHead);
+                edme.addBefore(thirdStrategyHead);
             }
             else
             {
@@ -485,7 +485,7 @@ namespace cytanor.cache.@internal
         }
 
         /// <summary>
-        /// entryCount goes down only when i() reports the entry was really unlinked, so removing it
+        /// entryCount goes down only when unlink() reports the entry was really unlinked, so removing it
         /// twice does not count twice.
         /// </summary>
         public static void remove(ExternalDataMapEntry entry)
@@ -494,7 +494,7 @@ namespace cytanor.cache.@internal
             Monitor.Enter(observer = instance);
             try
             {
-                if (entry.i())
+                if (entry.unlink())
                 {
                     entryCount--;
                 }
@@ -525,7 +525,7 @@ namespace cytanor.cache.@internal
                     return;
                 }
 
-                if (entry.i())
+                if (entry.unlink())
                 {
                     entryCount--;
                 }
@@ -535,7 +535,7 @@ namespace cytanor.cache.@internal
                 entryCount++;
                 // Writers are woken when the entry needs work, or when it expires before the time
                 // they are sleeping until.
-                if (!entry.h().needMemory() || entry.timeout() < nextTimeout)
+                if (!entry.getMap().needMemory() || entry.timeout() < nextTimeout)
                 {
                     java.lang.Object.instancehelper_notifyAll(instance);
                 }
@@ -558,7 +558,7 @@ namespace cytanor.cache.@internal
             Monitor.Enter(observer = instance);
             try
             {
-                if (entry.i())
+                if (entry.unlink())
                 {
                     assignQueue(entry);
                 }
