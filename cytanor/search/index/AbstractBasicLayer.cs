@@ -269,14 +269,14 @@ namespace cytanor.search.index
 						// pushed instead, so the walk goes depth-first.
 						if (layer.isInnerLayer())
 						{
-							stack.push(createCursor(((BranchLayer)layer).c(index)));
+							stack.push(createCursor(((BranchLayer)layer).getChild(index)));
 							continue;
 						}
 						if (keys)
 						{
 							// With keys set, the filter is tested on the stored value, but the key
 							// at the same index is returned.
-							if (!matches(((LeafLayer)layer).c(index)))
+							if (!matches(((LeafLayer)layer).getValue(index)))
 							{
 								continue;
 							}
@@ -284,7 +284,7 @@ namespace cytanor.search.index
 						}
 						else
 						{
-							nextEntry = ((LeafLayer)layer).c(index);
+							nextEntry = ((LeafLayer)layer).getValue(index);
 							// A value of type IdSet is expanded, and its non-null items are returned
 							// one by one through pending. If it has no non-null items, it is
 							// skipped.

@@ -110,7 +110,7 @@ namespace cytanor.search.index
 			"Ljavax/annotation/Nonnull;"
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual AbstractBasicLayer c(int i)
+		internal virtual AbstractBasicLayer getChild(int i)
 		{
 			return this.getOwner().getNode(this.childIds[i]);
 		}
@@ -190,7 +190,7 @@ namespace cytanor.search.index
 			{
 				index = -index - 1;
 			}
-			AbstractBasicLayer child = this.c(index);
+			AbstractBasicLayer child = this.getChild(index);
 			if (child.add(obj, c))
 			{
 				// The child is split only when it grows beyond MAX_ENTRIES. Otherwise it is
@@ -249,7 +249,7 @@ namespace cytanor.search.index
 			{
 				index = -index - 1;
 			}
-			AbstractBasicLayer child = this.c(index);
+			AbstractBasicLayer child = this.getChild(index);
 			if (child.remove(obj, c))
 			{
 				this.getOwner().storeNode(this.childIds[index], child);
@@ -278,7 +278,7 @@ namespace cytanor.search.index
 			// from a child stops the loop, which lets a result limit end the whole search.
 			while (i1 < i2)
 			{
-				if (!this.c(i1).search(obj, sc, srh, str1, str2))
+				if (!this.getChild(i1).search(obj, sc, srh, str1, str2))
 				{
 					return false;
 				}
@@ -303,7 +303,7 @@ namespace cytanor.search.index
 		{
 			for (int i = 0; i < this.childIds.Length; i++)
 			{
-				if (!this.c(i).search(srh, str, sc))
+				if (!this.getChild(i).search(srh, str, sc))
 				{
 					return false;
 				}

@@ -49,7 +49,7 @@ namespace cytanor.search.index
 
 		[LineNumberTable(90)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual bool b()
+		internal virtual bool isEmpty()
 		{
 			return ((global::java.util.HashMap)this.activeContainer).isEmpty();
 		}
@@ -65,7 +65,7 @@ namespace cytanor.search.index
 			99
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void c()
+		internal virtual void incrementHits()
 		{
 			global::java.util.Iterator iterator = ((global::java.util.HashMap)this.activeContainer).values().iterator();
 			while (iterator.hasNext())
@@ -90,7 +90,7 @@ namespace cytanor.search.index
 			"Ljavax/annotation/Nonnull;"
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual global::java.util.Collection d()
+		internal virtual global::java.util.Collection getResultEntries()
 		{
 			// A limit of zero means no results are wanted, so the collected map is cleared before
 			// it is returned.
@@ -102,7 +102,7 @@ namespace cytanor.search.index
 		}
 
 		[LineNumberTable(127)]
-		internal virtual bool e()
+		internal virtual bool isLimitReached()
 		{
 			return this.limitReached;
 		}
@@ -114,7 +114,7 @@ namespace cytanor.search.index
 			130,
 			104
 		})]
-		internal virtual void f()
+		internal virtual void freeze()
 		{
 			this.frozen = true;
 		}
@@ -122,7 +122,7 @@ namespace cytanor.search.index
 		[LineNumberTable(48)]
 		[Signature("()Ljava/util/HashMap<TID;Lcom/solrivik/search/index/e<TID;>;>;")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual global::java.util.HashMap a()
+		internal virtual global::java.util.HashMap createMap()
 		{
 			return new global::java.util.HashMap();
 		}
@@ -207,7 +207,7 @@ namespace cytanor.search.index
 		[Modifiers(Modifiers.Synthetic)]
 		internal override object createContainer()
 		{
-			return this.a();
+			return this.createMap();
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace cytanor.search.index
 		}
 
 		[LineNumberTable(19)]
-		internal virtual HashSet a()
+		internal virtual HashSet createSet()
 		{
 			return new HashSet();
 		}
@@ -50,7 +50,7 @@ namespace cytanor.search.index
 		[LineNumberTable(12)]
 		internal override object createContainer()
 		{
-			return a();
+			return createSet();
 		}
 	}
 }

@@ -77,10 +77,10 @@ namespace cytanor.search.index
 				searchResultHolder.seal();
 				// Boosting runs only when the main search did not hit the limit; visible boosts
 				// still count toward the limit, the rest do not.
-				if (!searchResultHolder.e())
+				if (!searchResultHolder.isLimitReached())
 				{
 					handleBoostingExpressions(searchResultHolder, command.getVisibleBoostingExpressions());
-					searchResultHolder.f();
+					searchResultHolder.freeze();
 					handleBoostingExpressions(searchResultHolder, command.getBoostingExpressions());
 				}
 			}
@@ -88,7 +88,7 @@ namespace cytanor.search.index
 			{
 				readLock.unlock();
 			}
-			Iterator iterator = searchResultHolder.d().iterator();
+			Iterator iterator = searchResultHolder.getResultEntries().iterator();
 			while (iterator.hasNext())
 			{
 				SearchResultEntry value = (SearchResultEntry)iterator.next();
@@ -121,7 +121,7 @@ namespace cytanor.search.index
 				}
 			}
 			Collections.sort(arrayList);
-			return new SearchResult(arrayList, searchResultHolder.e());
+			return new SearchResult(arrayList, searchResultHolder.isLimitReached());
 		}
 
 		public virtual Class getIdType()
@@ -503,7 +503,7 @@ namespace cytanor.search.index
 					srh.prepareWorkingContainer();
 					handleSearchExpression(srh, searchExpression);
 					srh.commit();
-					srh.c();
+					srh.incrementHits();
 				}
 			}
 		}
@@ -683,7 +683,7 @@ namespace cytanor.search.index
 			{
 				filter = new SuggestedValuesFilter();
 			}
-			return new ValueSuggester(this).a(phrase, filter);
+			return new ValueSuggester(this).suggest(phrase, filter);
 		}
 
 		/// <summary>
@@ -772,7 +772,7 @@ namespace cytanor.search.index
 					// between the two.
 					cache.addChangeListener(changeListener);
 					cache.removeChangeListener(queuedSearchDataCacheChangeListener);
-					queuedSearchDataCacheChangeListener.a(changeListener);
+					queuedSearchDataCacheChangeListener.replayTo(changeListener);
 				}
 				else
 				{

@@ -270,7 +270,7 @@ namespace cytanor.search.index
 		}
 
 		[LineNumberTable(234)]
-		internal virtual object c(int index)
+		internal virtual object getValue(int index)
 		{
 			return values[index];
 		}

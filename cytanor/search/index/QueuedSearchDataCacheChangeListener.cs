@@ -50,7 +50,7 @@ namespace cytanor.search.index
 		})]
 		[Signature("(Lcom/solrivik/search/SearchDataCacheChangeListener<TID;>;)V")]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual void a(SearchDataCacheChangeListener sdccl)
+		internal virtual void replayTo(SearchDataCacheChangeListener sdccl)
 		{
 			// The lock on the list makes the replay atomic with respect to new adds. Adds made
 			// during the replay wait until it ends.

@@ -31,7 +31,7 @@ namespace cytanor.search.index
 			(byte)64, 
 			"Ljavax/annotation/Nonnull;"
 		})]
-		internal virtual List a(string text, global::cytanor.search.SuggestedValuesFilter filter)
+		internal virtual List suggest(string text, global::cytanor.search.SuggestedValuesFilter filter)
 		{
 			Collection tags = filter.getSearchTags();
 			if (tags == null)
