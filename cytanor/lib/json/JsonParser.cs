@@ -52,7 +52,7 @@ namespace cytanor.lib.json
 			case 91:
 				return this.readArray(t);
 			case 123:
-				return this.b(t);
+				return this.readObject(t);
 			}
 			// The first character belongs to the token, so it is returned to the stream before
 			// readUnquoted collects it.
@@ -234,7 +234,7 @@ namespace cytanor.lib.json
 		/// in a SubTypeObjectBuilder that is finished on the closing brace, 1 fills a Map, 0 sets fields on a
 		/// new bean.
 		/// </summary>
-		internal virtual object b(Type type)
+		internal virtual object readObject(Type type)
 		{
 			JsonTypeInfo info = JsonTypeInfo.Get(type);
 			object obj;
