@@ -24,7 +24,7 @@ namespace cytanor.cache
 
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Final)]
 		[global::IKVM.Attributes.Signature("Lcom/solrivik/cache/StoreMap<TK;TV;>;")]
-		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, (object)"Ljavax/annotation/Nonnull;" })]
+		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })]
 		private global::cytanor.cache.StoreMap baseMap;
 
 		/// <summary>
@@ -44,7 +44,7 @@ namespace cytanor.cache
 
 			// Throws NullPointerException for a null store, so baseMap is never null in any
 			// constructed instance.
-			java.util.Objects.requireNonNull((object)baseMap);
+			java.util.Objects.requireNonNull(baseMap);
 
 			this.baseMap = baseMap;
 		}
@@ -54,7 +54,7 @@ namespace cytanor.cache
 		[global::IKVM.Attributes.Signature("()Ljava/util/Map<TK;TV;>;")]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] 
 			{ 159, 122, 130, 114, 105, 103, 146 })]
-		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, (object)"Ljavax/annotation/Nonnull;" })]
+		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })]
 		private global::java.util.Map getSessionMap()
 		{
 			// The session copy is created on first use. A session that never reads, writes or
@@ -65,7 +65,7 @@ namespace cytanor.cache
 			{
 				// The new map is stored through the setter so the same instance is returned on
 				// every later call in this session.
-				map = (java.util.Map)new global::java.util.HashMap();
+				map = new global::java.util.HashMap();
 				sessionMaps.set((global::java.util.HashMap)map);
 			}
 
@@ -78,14 +78,14 @@ namespace cytanor.cache
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 134, 98, 110 })]
 		public SessionSafeStoreMap()
-			: this((global::cytanor.cache.StoreMap)new global::cytanor.cache.MemoryStoreMap())
+			: this(new global::cytanor.cache.MemoryStoreMap())
 		{
 		}
 
 		/// <returns> the backend map. </returns>
 		[global::IKVM.Attributes.Signature("()Lcom/solrivik/cache/StoreMap<TK;TV;>;")]
 		[global::IKVM.Attributes.LineNumberTable(53)]
-		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, (object)"Ljavax/annotation/Nonnull;" })]
+		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })]
 		public virtual global::cytanor.cache.StoreMap getBaseMap()
 		{
 			return this.baseMap;
@@ -119,7 +119,7 @@ namespace cytanor.cache
 			// map.
 			if (value2 != null)
 			{
-				map.put((object)key, (object)value2);
+				map.put(key, value2);
 			}
 
 			return value2;
@@ -132,10 +132,10 @@ namespace cytanor.cache
 		{
 			// The session copy is written first. If the store's put throws, this session still
 			// sees the new value.
-			this.getSessionMap().put((object)key, (object)value);
+			this.getSessionMap().put(key, value);
 
 			// The previous value comes from the store, not from the session copy.
-			return this.baseMap.put((object)key, (object)value);
+			return this.baseMap.put(key, value);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -243,7 +243,7 @@ namespace cytanor.cache
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(198)]
-		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, (object)"Ljavax/annotation/Nonnull;" })]
+		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })]
 		public virtual global::cytanor.cache.CacheStrategy getStrategy()
 		{
 			return this.baseMap.getStrategy();
@@ -252,7 +252,7 @@ namespace cytanor.cache
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.Signature("(TK;)TV;")]
 		[global::IKVM.Attributes.LineNumberTable(207)]
-		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, (object)"Ljavax/annotation/Nullable;" })]
+		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nullable;" })]
 		public virtual object getIfInMemeory(object key)
 		{
 			// Goes to the store directly, so the session copy is neither read nor filled.

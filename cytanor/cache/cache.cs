@@ -67,7 +67,7 @@ namespace cytanor.cache
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.SignatureAttribute("()V")]
-        [global::IKVM.Attributes.LineNumberTableAttribute((ushort)6)]
+        [global::IKVM.Attributes.LineNumberTableAttribute(6)]
         private CacheStrategy(string str, int i)
             : base(str, i)
         {
@@ -75,7 +75,7 @@ namespace cytanor.cache
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [global::IKVM.Attributes.LineNumberTableAttribute((ushort)6)]
+        [global::IKVM.Attributes.LineNumberTableAttribute(6)]
         public static global::cytanor.cache.CacheStrategy[] values()
         {
             // A copy is returned so a caller writing into the array cannot change the shared
@@ -84,7 +84,7 @@ namespace cytanor.cache
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [global::IKVM.Attributes.LineNumberTableAttribute((ushort)6)]
+        [global::IKVM.Attributes.LineNumberTableAttribute(6)]
         public static global::cytanor.cache.CacheStrategy valueOf(string name)
         {
             // Matching is by the exact name passed to the constructor, so "Normal" resolves but

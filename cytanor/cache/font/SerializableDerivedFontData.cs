@@ -138,7 +138,7 @@ namespace cytanor.cache.font
 
         public override bool equals(object obj)
         {
-            if ((object)this == obj)
+            if (this == obj)
             {
                 return true;
             }

@@ -232,7 +232,7 @@ namespace cytanor.cache.font
 				catch (global::java.awt.FontFormatException ex)
 				{
 					global::java.awt.FontFormatException e = ex;
-					string message = ((global::java.lang.Exception)e).getMessage();
+					string message = e.getMessage();
 					global::java.lang.Throwable.__suppressFillInStackTrace__();
 					// Parse and IO failures become StreamCorruptedException, an
 					// ObjectStreamException that readResolve may throw; only the message is kept.
@@ -241,7 +241,7 @@ namespace cytanor.cache.font
 				catch (global::java.io.IOException ex2)
 				{
 					global::java.io.IOException e2 = ex2;
-					string message2 = ((global::java.lang.Exception)e2).getMessage();
+					string message2 = e2.getMessage();
 					global::java.lang.Throwable.__suppressFillInStackTrace__();
 					throw new global::java.io.StreamCorruptedException(message2);
 				}

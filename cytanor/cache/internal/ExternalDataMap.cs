@@ -621,7 +621,7 @@ namespace cytanor.cache.@internal
                 internal KeyIterator(KeySet keySet)
                 {
                     owner = keySet;
-                    HashSet hashSet = new HashSet((Collection)keySet.owner.map.keySet());
+                    HashSet hashSet = new HashSet(keySet.owner.map.keySet());
                     iterator = hashSet.iterator();
                 }
 

@@ -185,7 +185,7 @@ namespace cytanor.cache.@internal {
 				return ((MemorySize)value).getSizeInMemory();
 			}
 			if (value is byte[]) {
-				return checked((long)((byte[])value).Length);
+				return checked(((byte[])value).Length);
 			}
 			if (value is string) {
 				return java.lang.String.instancehelper_length((string)value) * 2;
@@ -362,7 +362,7 @@ namespace cytanor.cache.@internal {
 			}
 			long now = global::java.lang.System.currentTimeMillis();
 			if (expireTime >= now) {
-				expireTime = checked((long)newTimeout* 1000L + now);
+				expireTime = checked(newTimeout * 1000L + now);
 				return false;
 			}
 			return true;
@@ -374,7 +374,7 @@ namespace cytanor.cache.@internal {
 			// A zero or negative timeout means never expire; a positive one sets a deadline from
 			// now.
 			if (newTimeout > 0) {
-				expireTime = checked(global::java.lang.System.currentTimeMillis() + (long)newTimeout* 1000L);
+				expireTime = checked(global::java.lang.System.currentTimeMillis() + newTimeout * 1000L);
 			}
 			else {
 				expireTime = long.MaxValue;

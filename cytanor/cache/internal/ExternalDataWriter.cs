@@ -35,13 +35,13 @@ namespace cytanor.cache.@internal
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual int compareTo(object i)
 		{
-			return ShutdownFinalizer.__DefaultMethods.compareTo((ShutdownFinalizer)this, i);
+			return ShutdownFinalizer.__DefaultMethods.compareTo(this, i);
 		}
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public virtual int compareTo(ShutdownFinalizer i)
 		{
-			return ShutdownFinalizer.__DefaultMethods.compareTo((ShutdownFinalizer)this, i);
+			return ShutdownFinalizer.__DefaultMethods.compareTo(this, i);
 		}
 
 		// The .NET IComparable path forwards to the same comparison as the Java one, so both sort
