@@ -48,9 +48,9 @@ namespace cytanor.search
             (byte)64, "Ljavax/annotation/Nonnull;"
         })] SearchDataCacheChangeListener listener)
         {
-            ArrayList arrayList = new ArrayList((Collection)Arrays.asList((object[])this.listeners));
-            arrayList.add((object)listener);
-            this.listeners = (SearchDataCacheChangeListener[])arrayList.toArray((object[])new SearchDataCacheChangeListener[arrayList.size()]);
+            ArrayList arrayList = new ArrayList(Arrays.asList(this.listeners));
+            arrayList.add(listener);
+            this.listeners = (SearchDataCacheChangeListener[])arrayList.toArray(new SearchDataCacheChangeListener[arrayList.size()]);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
@@ -60,11 +60,11 @@ namespace cytanor.search
         })]
         public virtual void removeChangeListener(SearchDataCacheChangeListener listener)
         {
-            ArrayList arrayList = new ArrayList((Collection)Arrays.asList((object[])this.listeners));
+            ArrayList arrayList = new ArrayList(Arrays.asList(this.listeners));
             // Removes only the first matching entry. An unknown listener leaves the contents
             // unchanged, although a new array is still built.
-            arrayList.remove((object)listener);
-            this.listeners = (SearchDataCacheChangeListener[])arrayList.toArray((object[])new SearchDataCacheChangeListener[arrayList.size()]);
+            arrayList.remove(listener);
+            this.listeners = (SearchDataCacheChangeListener[])arrayList.toArray(new SearchDataCacheChangeListener[arrayList.size()]);
         }
 
         /// <summary>

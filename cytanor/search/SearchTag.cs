@@ -113,7 +113,7 @@ public partial class SearchTag : java.lang.Object, SuggestedTag
     /// <summary>
     /// The display name is the tag itself, and the tag is included in text search.
     /// </summary>
-    public SearchTag(string tag, int priority) : this(tag, (SearchTokenizer)TextSearchTokenizer.DEFAULT, priority, tag, true)
+    public SearchTag(string tag, int priority) : this(tag, TextSearchTokenizer.DEFAULT, priority, tag, true)
     {
     }
 

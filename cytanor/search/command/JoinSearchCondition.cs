@@ -30,7 +30,7 @@ namespace cytanor.search.command
 			{
 				return false;
 			}
-			if (o == (object)this)
+			if (o == this)
 			{
 				return true;
 			}
@@ -41,7 +41,7 @@ namespace cytanor.search.command
 			JoinSearchCondition joinSearchCondition2 = (JoinSearchCondition)o;
 			// Engine and command are compared by reference, so equal but distinct command objects
 			// make the conditions differ.
-			if (base.equals(o) && (object)subengine == (object)joinSearchCondition2.subengine && (object)command == (object)joinSearchCondition2.command)
+			if (base.equals(o) && subengine == joinSearchCondition2.subengine && command == joinSearchCondition2.command)
 			{
 				return true;
 			}

@@ -37,7 +37,7 @@ namespace cytanor.search.command
 			{
 				return false;
 			}
-			if (o == (object)this)
+			if (o == this)
 			{
 				return true;
 			}
@@ -47,7 +47,7 @@ namespace cytanor.search.command
 			}
 			// Equality follows the collection's own equals, so a list and a set with the same IDs
 			// may compare unequal.
-			return Objects.equals((object)ids, (object)((PrefilteredSearchExpression)o).ids);
+			return Objects.equals(ids, ((PrefilteredSearchExpression)o).ids);
 		}
 
 		private Collection ids;

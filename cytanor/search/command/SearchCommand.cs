@@ -27,7 +27,7 @@ namespace cytanor.search.command
         public SearchCommand(
             string leftOperand,
             SearchCondition.SearchTermOperator searchTermOperator,
-            object rightOperand) : this((SearchExpression) new SearchCondition(leftOperand, searchTermOperator,
+            object rightOperand) : this(new SearchCondition(leftOperand, searchTermOperator,
             rightOperand))
         {
         }
@@ -101,7 +101,7 @@ namespace cytanor.search.command
         /// argument list yields a command with no conditions.
         /// </summary>
         public SearchCommand(
-            params SearchExpression[] searchExpressions) : this((SearchExpression) new AndSearchExpression(),
+            params SearchExpression[] searchExpressions) : this(new AndSearchExpression(),
             Collections.emptyMap())
         {
             var expressions = searchExpressions;

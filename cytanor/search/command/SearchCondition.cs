@@ -265,7 +265,7 @@ namespace cytanor.search.command
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal SearchCondition([Nullable] string leftOperand, [Nonnull] SearchCondition.SearchTermOperator searchTermOperator, [Nullable] object rightOperand, bool fromTextParser)
         {
-            java.util.Objects.requireNonNull((object)searchTermOperator);
+            java.util.Objects.requireNonNull(searchTermOperator);
             if (leftOperand == null)
             {
                 java.util.Objects.requireNonNull(rightOperand);
@@ -316,7 +316,7 @@ namespace cytanor.search.command
                 SearchCondition searchCondition = (SearchCondition)obj;
                 // deepEquals compares array right operands, such as the value list for IN, element
                 // by element rather than by reference.
-                return java.util.Objects.equals((object)this.leftOperand, (object)searchCondition.leftOperand) && java.util.Objects.equals((object)this.searchTermOperator, (object)searchCondition.searchTermOperator) && java.util.Objects.deepEquals(this.rightOperand, searchCondition.rightOperand);
+                return java.util.Objects.equals(this.leftOperand, searchCondition.leftOperand) && java.util.Objects.equals(this.searchTermOperator, searchCondition.searchTermOperator) && java.util.Objects.deepEquals(this.rightOperand, searchCondition.rightOperand);
             }
         }
     }

@@ -32,7 +32,7 @@ namespace cytanor.search.command
 		{
 			AndSearchExpression andSearchExp = new AndSearchExpression();
 			HashMap searchTagMap = new HashMap();
-			SearchCommand sc = new SearchCommand((SearchExpression)andSearchExp, (Map)searchTagMap);
+			SearchCommand sc = new SearchCommand(andSearchExp, searchTagMap);
 			// Lower-casing first lets tag and matcher keys, which are also stored lower-cased,
 			// match by plain string comparison.
 			parsePhrase(String.instancehelper_toLowerCase(phrase), sc);

@@ -182,7 +182,7 @@ namespace cytanor.search.index
 				{
 					return new Cursor(layer, forward);
 				}
-				int index = layer.indexOf((object)start);
+				int index = layer.indexOf(start);
 				if (index < 0)
 				{
 					index = -index - 1;
@@ -535,7 +535,7 @@ namespace cytanor.search.index
 			{
 				default:
 				{
-					string message = new StringBuilder().append("Unknown operator: ").append((object)condition.getOperator())
+					string message = new StringBuilder().append("Unknown operator: ").append(condition.getOperator())
 						.toString();
 					throw new IllegalStateException(message);
 				}
@@ -753,7 +753,7 @@ namespace cytanor.search.index
 			// prefix must be non-empty, because the substring and charAt calls use length - 1.
 			string upperBound = new StringBuilder().append(String.instancehelper_substring(prefix, 0, String.instancehelper_length(prefix) - 1)).append((char)(String.instancehelper_charAt(prefix, String.instancehelper_length(prefix) - 1) + 1))
 				.toString();
-			int pos = indexOf((object)upperBound);
+			int pos = indexOf(upperBound);
 			if (pos >= 0)
 			{
 				return (!isInnerLayer()) ? pos : (pos + 1);
@@ -849,10 +849,10 @@ namespace cytanor.search.index
 		internal AbstractBasicLayer(Bon bon, InputStream input, Class type)
 		{
 			object[] loaded =
-				(object[])bon.fromBinary(input, (Type)Object.instancehelper_getClass(Array.newInstance(type, 0)), (Map)null, (JsonTypeResolver)null);
+				(object[])bon.fromBinary(input, Object.instancehelper_getClass(Array.newInstance(type, 0)), null, null);
 			// A stream that decodes to null fails here with a NullPointerException, so entries is
 			// never null.
-			entries = (object[])Objects.requireNonNull((object)loaded);
+			entries = (object[])Objects.requireNonNull(loaded);
 		}
 
 		[LineNumberTable(new byte[]

@@ -309,7 +309,7 @@ internal class BinaryTagIndex : TagIndex
 			{
 				IdResultHolder result = new IdResultHolder();
 				AbstractBasicLayer node = root;
-				node.search(token, condition, result, getTag(), (string)null);
+				node.search(token, condition, result, getTag(), null);
 				result.seal();
 				// For this operator on these data types, the token is first resolved through a
 				// search. If nothing matches, no listener is added or removed.
@@ -478,14 +478,14 @@ internal class BinaryTagIndex : TagIndex
 	protected internal override object getMinToken()
 	{
 		// Walks forward and takes the first value. Returns null when the index is empty.
-		Iterator iterator = root.iterator(true, true, (IComparable)null, new MinTokenFilter());
+		Iterator iterator = root.iterator(true, true, null, new MinTokenFilter());
 		return iterator.hasNext() ? iterator.next() : null;
 	}
 
 	protected internal override object getMaxToken()
 	{
 		// Walks backward, so the first value seen is the largest.
-		Iterator iterator = root.iterator(false, true, (IComparable)null, new MaxTokenFilter());
+		Iterator iterator = root.iterator(false, true, null, new MaxTokenFilter());
 		return iterator.hasNext() ? iterator.next() : null;
 	}
 

@@ -125,7 +125,7 @@ namespace cytanor.search.index
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private BinaryTagIndex getOwner()
 		{
-			return (BinaryTagIndex)((java.lang.@ref.Reference)this.ownerRef).get();
+			return (BinaryTagIndex)this.ownerRef.get();
 		}
 
 		[LineNumberTable(76)]
@@ -339,9 +339,9 @@ namespace cytanor.search.index
 			// half-1 is taken out and becomes the separator passed to the parent, so neither half
 			// keeps it.
 			int half = this.childIds.Length / 2;
-			result.lower = new BranchLayer(this.getOwner(), this.getEntries(0, half - 1), (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, 0, half));
+			result.lower = new BranchLayer(this.getOwner(), this.getEntries(0, half - 1), (java.lang.Integer[])java.util.Arrays.copyOfRange(this.childIds, 0, half));
 			object[] array = this.getEntries(half, this.childIds.Length - 1);
-			result.upper = new BranchLayer(this.getOwner(), array, (java.lang.Integer[])java.util.Arrays.copyOfRange((object[])this.childIds, half, this.childIds.Length));
+			result.upper = new BranchLayer(this.getOwner(), array, (java.lang.Integer[])java.util.Arrays.copyOfRange(this.childIds, half, this.childIds.Length));
 			result.separatorKey = this.getEntry(half - 1);
 			return result;
 		}

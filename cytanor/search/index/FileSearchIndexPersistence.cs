@@ -63,7 +63,7 @@ namespace cytanor.search.index{
         [Signature("(Lcom/solrivik/search/SearchTag;)Lcom/solrivik/search/index/TagIndex<TID;>;")]
         public virtual TagIndex createTag(SearchTag searchTag)
         {
-            return (TagIndex)(new BinaryTagIndex(this.engine, this.indexDir, searchTag));
+            return new BinaryTagIndex(this.engine, this.indexDir, searchTag);
         }
 
         [LineNumberTable(68)]
@@ -71,7 +71,7 @@ namespace cytanor.search.index{
         public virtual bool needReindex()
         {
             bool result;
-            if ((object)this.indexDir != null)
+            if (this.indexDir != null)
             {
                 // The index needs a rebuild exactly when the marker file exists. Its content is
                 // never read.
@@ -93,7 +93,7 @@ namespace cytanor.search.index{
         })]
         public virtual void markForReindex()
         {
-            if ((object)this.indexDir == null )
+            if (this.indexDir == null )
                 return;
             File file= new File(this.indexDir, ".needReindex");
             // createNewFile leaves an existing marker alone, so repeated calls are harmless.
@@ -110,27 +110,27 @@ namespace cytanor.search.index{
         {
             // Returns null with no directory, but returns an empty map when the data file is
             // missing or cannot be parsed.
-            if ((object)this.indexDir == null )
-                return (Map)null;
+            if (this.indexDir == null )
+                return null;
             File dataFile = new File(this.indexDir, "index.data");
             try
             {
-                FastBufferedInputStream inputStream = new FastBufferedInputStream((InputStream)new FileInputStream(dataFile));
+                FastBufferedInputStream inputStream = new FastBufferedInputStream(new FileInputStream(dataFile));
                 try
                 {
                     Class clazz = ikvm.@internal.ClassLiteral<HashMap>.Value;
-                    return (Map)new Json().fromJson((InputStream)inputStream, clazz);
+                    return (Map)new Json().fromJson(inputStream, clazz);
                 }
                 finally
                 {
-                    ((InputStream)inputStream).close();
+                    inputStream.close();
                 }
             }
             catch (System.Exception)
             {
                 // Any failure, including a missing file, is treated as "no saved attributes" and
                 // is not thrown.
-                return (Map)(new HashMap());
+                return new HashMap();
             }
         }
 
@@ -145,21 +145,21 @@ namespace cytanor.search.index{
         [Signature("(Ljava/util/Map<Ljava/lang/String;Ljava/lang/String;>;)V")]
         public virtual void saveIndexAttributes([DynamicAnnotation((byte)64, "Ljavax/annotation/Nonnull;")] Map props)
         {
-            if ((object)this.indexDir == null )
+            if (this.indexDir == null )
                 return;
             // Creates the directory on first save so the output stream can open the file.
             this.indexDir.mkdirs();
             File dataFile = new File(this.indexDir, "index.data");
-            FastBufferedOutputStream outputStream = new FastBufferedOutputStream((OutputStream)new FileOutputStream(dataFile));
+            FastBufferedOutputStream outputStream = new FastBufferedOutputStream(new FileOutputStream(dataFile));
             try
             {
-                new Json().toJson((object)props, (OutputStream)outputStream);
+                new Json().toJson(props, outputStream);
             }
             catch (System.Exception ex)
             {
                 try
                 {
-                    ((OutputStream)outputStream).close();
+                    outputStream.close();
                 }
                 catch (System.Exception closeEx)
                 {
@@ -169,7 +169,7 @@ namespace cytanor.search.index{
                 }
                 throw;
             }
-            ((OutputStream)outputStream).close();
+            outputStream.close();
         }
 
         [LineNumberTable(new byte[] {
@@ -178,7 +178,7 @@ namespace cytanor.search.index{
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual string getName()
         {
-            return this.indexDir != null ? this.indexDir.getName() : (string)null;
+            return this.indexDir != null ? this.indexDir.getName() : null;
         }
 
         [LineNumberTable(new byte[] {
@@ -203,10 +203,10 @@ namespace cytanor.search.index{
         public virtual SearchIndexPersistence copy()
         {
             File copyDir;
-            if ((object)this.indexDir != null)
+            if (this.indexDir != null)
             {
                 // The copy lives in a sibling directory, for example "idx" becomes "idx_copy".
-                copyDir = new File(new StringBuilder().append((object)this.indexDir).append("_copy").toString());
+                copyDir = new File(new StringBuilder().append(this.indexDir).append("_copy").toString());
                 File reindexMarker = new File(this.indexDir, ".needReindex");
                 // The live index is flagged for rebuild before the copy is used. If the swap never
                 // finishes, the next start sees the marker.
@@ -215,8 +215,8 @@ namespace cytanor.search.index{
                 IOFunctions.deleteDir(copyDir);
             }
             else
-                copyDir = (File)null;
-            return (SearchIndexPersistence)(new FileSearchIndexPersistence(copyDir));
+                copyDir = null;
+            return new FileSearchIndexPersistence(copyDir);
         }
 
         [LineNumberTable(new byte[] {
@@ -230,7 +230,7 @@ namespace cytanor.search.index{
         [Signature("(Lcom/solrivik/persistence/SearchIndexPersistence<TID;>;Ljava/util/Map<Lcom/solrivik/search/SearchTag;Lcom/solrivik/search/index/TagIndex<TID;>;>;)V")]
         public virtual void replaceWith(SearchIndexPersistence copy, Map searchTags)
         {
-            if ((object)this.indexDir != null)
+            if (this.indexDir != null)
             {
                 // Only a copy made by this class is accepted, because its directory is needed for
                 // the move.
@@ -246,7 +246,7 @@ namespace cytanor.search.index{
                 // The old directory must be gone before the move, because the copy is renamed into
                 // its place.
                 this.delete();
-                CopyOption[] options = new CopyOption[2]{ (CopyOption)StandardCopyOption.REPLACE_EXISTING, (CopyOption)StandardCopyOption.ATOMIC_MOVE };
+                CopyOption[] options = new CopyOption[2]{ StandardCopyOption.REPLACE_EXISTING, StandardCopyOption.ATOMIC_MOVE };
                 // ATOMIC_MOVE makes the swap all-or-nothing. On file systems that cannot rename
                 // atomically, Files.move throws and nothing is moved.
                 Files.move(copyPersistence.indexDir.toPath(), this.indexDir.toPath(), options);

@@ -42,7 +42,7 @@ namespace cytanor.search.index
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal override void mergeFrom(SearchResultHolder holder)
 		{
-			((AbstractCollection)(HashSet)workingContainer).addAll((Collection)((IdResultHolder)holder).activeContainer);
+			((HashSet)workingContainer).addAll((Collection)((IdResultHolder)holder).activeContainer);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -19,7 +19,7 @@ namespace cytanor.search.index
     internal Integer endIndex;
     internal object value;
 
-    [LineNumberTable((ushort) 6)]
+    [LineNumberTable(6)]
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal IndexRange()
     {

@@ -792,7 +792,7 @@ namespace cytanor.search.index
 		}
 
 		public IndexSearchEngine()
-			: this((string)null, (string)null, false, ikvm.@internal.ClassLiteral<java.lang.Object>.Value)
+			: this(null, null, false, ikvm.@internal.ClassLiteral<java.lang.Object>.Value)
 		{
 		}
 
@@ -1008,7 +1008,7 @@ namespace cytanor.search.index
 			listener.setSearchEngine(this);
 			SearchCommand command = listener.getCommand();
 			AndSearchExpression searchExpression = command.getSearchExpression();
-			addNewSearchListeners(listener, true, (ArrayList)searchExpression);
+			addNewSearchListeners(listener, true, searchExpression);
 			changeListener.addListener(listener);
 		}
 
@@ -1016,7 +1016,7 @@ namespace cytanor.search.index
 		{
 			SearchCommand command = listener.getCommand();
 			AndSearchExpression searchExpression = command.getSearchExpression();
-			addNewSearchListeners(listener, false, (ArrayList)searchExpression);
+			addNewSearchListeners(listener, false, searchExpression);
 			changeListener.removeListener(listener);
 			listener.setSearchEngine(null);
 		}

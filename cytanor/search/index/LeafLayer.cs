@@ -29,13 +29,13 @@ namespace cytanor.search.index
 			"Ljavax/annotation/Nonnull;"
 		})] System.IComparable key)
 		{
-			int index = indexOf((object)key);
+			int index = indexOf(key);
 			if (index < 0)
 			{
 				// A negative index encodes the insertion point as -(point)-1, so keys and values
 				// are inserted at the same slot to stay aligned.
 				int insertAt = -index - 1;
-				insertEntry(insertAt, (object)key);
+				insertEntry(insertAt, key);
 				values = AbstractBasicLayer.insertAt(values, insertAt, id);
 				return true;
 			}
@@ -65,7 +65,7 @@ namespace cytanor.search.index
 			List stored = (List)bon.fromBinary(input, new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<List>.Value, new global::java.lang.reflect.Type[]
 			{
 				new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<IdSet>.Value, new global::java.lang.reflect.Type[] { elementClass })
-			}), (Map)null, (global::cytanor.lib.json.JsonTypeResolver)null);
+			}), null, null);
 			values = new object[stored.size()];
 			for (int index = 0; index < values.Length; index++)
 			{
@@ -173,7 +173,7 @@ namespace cytanor.search.index
 			"Ljavax/annotation/Nullable;"
 		})] System.IComparable key)
 		{
-			int index = indexOf((object)key);
+			int index = indexOf(key);
 			if (index >= 0)
 			{
 				object value = values[index];

@@ -21,7 +21,7 @@ namespace cytanor.search.index{
     {
         // Delegates to compareEntry, so sorting puts the best hits first.
         [Modifiers(Modifiers.Public | Modifiers.Synthetic)]
-        [LineNumberTable((ushort)22)]
+        [LineNumberTable(22)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int compareTo(object obj)
         {
@@ -67,14 +67,14 @@ namespace cytanor.search.index{
         }
 
         [Signature("()TID;")]
-        [LineNumberTable((ushort)166)]
+        [LineNumberTable(166)]
         public virtual object getId()
         {
             return this.id;
         }
 
         [Signature("()Ljava/util/Set<Ljava/lang/String;>;")]
-        [LineNumberTable((ushort)197)]
+        [LineNumberTable(197)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual Set getMatchedFields()
         {
@@ -105,20 +105,20 @@ namespace cytanor.search.index{
                 num = !this.displayValueMatches ? 1 : -1;
             else if (this.secondLineMatches() != other.secondLineMatches())
                 num = !this.secondLineMatches() ? 1 : -1;
-            else if ((object)this.displayValue != (object)other.displayValue)
+            else if (this.displayValue != (object)other.displayValue)
             {
                 // A null displayValue sorts after a non-null one. Strings are compared with the
                 // shared collator, so the order follows the locale rather than character codes.
-                int result = (object)this.displayValue != null ? ((object)other.displayValue != null ? StringFunctions.getCollator().compare((object)this.displayValue, (object)other.displayValue) : -1) : 1;
+                int result = (object)this.displayValue != null ? ((object)other.displayValue != null ? StringFunctions.getCollator().compare(this.displayValue, (object)other.displayValue) : -1) : 1;
                 // The display name is used only when the display values tie under the collator.
                 if (result != 0)
                     return result;
                 // String names use the collator. Other Comparable names use their own compareTo. A
                 // null name sorts last, and the same reference counts as equal.
-                num = (object)this.displayName != (object)other.displayName ? (this.displayName != null ? (other.displayName != null ? (((object)this.displayName).GetType() != typeof (string) ? Comparable.__Helper.compareTo((object)this.displayName, (object)other.displayName) : StringFunctions.getCollator().compare((object)(string)(object)this.displayName, (object)(string)(object)other.displayName)) : -1) : 1) : 0;
+                num = this.displayName != other.displayName ? (this.displayName != null ? (other.displayName != null ? (this.displayName.GetType() != typeof (string) ? Comparable.__Helper.compareTo(this.displayName, other.displayName) : StringFunctions.getCollator().compare((string)(object)this.displayName, (object)(string)(object)other.displayName)) : -1) : 1) : 0;
             }
             else
-                num = (object)this.displayName != (object)other.displayName ? (this.displayName != null ? (other.displayName != null ? (((object)this.displayName).GetType() != typeof (string) ? Comparable.__Helper.compareTo((object)this.displayName, (object)other.displayName) : StringFunctions.getCollator().compare((object)(string)(object)this.displayName, (object)(string)(object)other.displayName)) : -1) : 1) : 0;
+                num = this.displayName != other.displayName ? (this.displayName != null ? (other.displayName != null ? (this.displayName.GetType() != typeof (string) ? Comparable.__Helper.compareTo(this.displayName, other.displayName) : StringFunctions.getCollator().compare((string)(object)this.displayName, (object)(string)(object)other.displayName)) : -1) : 1) : 0;
             return num;
         }
 
@@ -139,16 +139,16 @@ namespace cytanor.search.index{
                 return;
             if (exact)
                 this.exactMatch = true;
-            List values = (List)this.matchedValues.get((object)field);
+            List values = (List)this.matchedValues.get(field);
             if (values == null)
             {
-                values = (List)new ArrayList();
-                this.matchedValues.put((object)field, (object)values);
+                values = new ArrayList();
+                this.matchedValues.put(field, values);
             }
             // Each field keeps its distinct values in insertion order, and a duplicate is ignored.
-            if (!values.contains((object)value))
+            if (!values.contains(value))
             {
-                values.add((object)value);
+                values.add(value);
             }
         }
 
@@ -161,12 +161,12 @@ namespace cytanor.search.index{
         {
             // Uses the most recently added value for the second-line field. With no values it
             // returns false.
-            List values = (List)this.matchedValues.get((object)this.fieldKeyForSecondResultLine);
+            List values = (List)this.matchedValues.get(this.fieldKeyForSecondResultLine);
             if (values == null || values.isEmpty())
                 return false;
             string lastValue = (string)values.get(values.size() - 1);
             string lowerValue = String.instancehelper_toLowerCase(lastValue);
-            object obj = this.cacheEntry.get((object)this.fieldKeyForSecondResultLine);
+            object obj = this.cacheEntry.get(this.fieldKeyForSecondResultLine);
             // A missing cache value becomes an empty string, which matches only an empty search
             // value.
             string fieldText = obj != null ? obj.ToString() : "";
@@ -219,14 +219,14 @@ namespace cytanor.search.index{
             // displayValueMatches stays false.
             if (this.engine == null || this.textExpressionField == null)
                 return;
-            object obj = cacheEntry.get((object)this.textExpressionField);
+            object obj = cacheEntry.get(this.textExpressionField);
             if (obj == null)
                 return;
             SearchTag searchTag = this.engine.getTag(this.textExpressionField);
             this.displayValue = searchTag.getDisplayValue(obj);
             if (this.displayValue == null)
                 return;
-            List list = (List)this.matchedValues.get((object)this.textExpressionField);
+            List list = (List)this.matchedValues.get(this.textExpressionField);
             if (list == null)
                 return;
             // Only the first matched value is tested. It is not lowercased here, so a value with
@@ -270,7 +270,7 @@ namespace cytanor.search.index{
             // the display name do not rebuild it.
             if (this.firstResultLine == null)
             {
-                string str = this.displayName != null ? this.displayName.ToString() : (string)null;
+                string str = this.displayName != null ? this.displayName.ToString() : null;
                 this.firstResultLine = this.resultLineFactory.createFirstResultLine(this.matchedValues, str, this.fieldsIncludeInDisplayName);
             }
             return this.firstResultLine;

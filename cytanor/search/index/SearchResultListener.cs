@@ -35,7 +35,7 @@ namespace cytanor.search.index
       this.searchEngine = ise;
     }
 
-    [LineNumberTable((ushort) 62)]
+    [LineNumberTable(62)]
     protected internal virtual SearchCommand getCommand() => this.command;
 
     /// <summary>
@@ -51,7 +51,7 @@ namespace cytanor.search.index
     }
 
     [Signature("()Lcom/solrivik/search/index/IndexSearchEngine<TID;>;")]
-    [LineNumberTable((ushort) 53)]
+    [LineNumberTable(53)]
     protected internal virtual IndexSearchEngine getSearchEngine() => this.searchEngine;
 
     [LineNumberTable(new byte[] {159, 123, 66, 105, 104, 137})]

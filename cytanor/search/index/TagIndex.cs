@@ -204,7 +204,7 @@ namespace cytanor.search.index
                 case (int)SearchDataType.__Enum.Long:
                     return value is Long ? (Long)value : Long.valueOf(String.valueOf(value));
                 default:
-                    throw new IllegalStateException(new StringBuilder().append("Unknown data type: ").append((object)getDataType()).toString());
+                    throw new IllegalStateException(new StringBuilder().append("Unknown data type: ").append(getDataType()).toString());
             }
         }
 
@@ -360,7 +360,7 @@ namespace cytanor.search.index
             }
             catch (System.Exception ex)
             {
-                string message = new StringBuilder().append("Invalid value for ").append(getTag()).append(", index type: ").append((object)@object.getDataType()).append(", id: ").append(id).append(", value: ").append(value).toString();
+                string message = new StringBuilder().append("Invalid value for ").append(getTag()).append(", index type: ").append(@object.getDataType()).append(", id: ").append(id).append(", value: ").append(value).toString();
                 throw new IllegalArgumentException(message, ex);
             }
         }

@@ -74,7 +74,7 @@ namespace cytanor.search.index
       // No listeners registered yet, so the notification is skipped.
       if (this.dispatcher == null)
         return;
-      this.dispatcher.dispatchEvent((Consumer) new TagIndexUpdater.NotifyConsumer());
+      this.dispatcher.dispatchEvent(new TagIndexUpdater.NotifyConsumer());
     }
 
     [LineNumberTable(new byte[] {159, 115, 162, 190, 3, 98, 140})]
@@ -94,7 +94,7 @@ namespace cytanor.search.index
         if (exception == null)
           throw;
         else
-          cytanor.logging.LogManager.getApplicationLogger().error((Throwable) exception);
+          cytanor.logging.LogManager.getApplicationLogger().error(exception);
       }
     }
 
@@ -113,10 +113,10 @@ namespace cytanor.search.index
         {
           Map.Entry entry1 = (Map.Entry) iterator.next();
           string tag = ((SearchTag) entry1.getKey()).getTag();
-          object obj = entry.@get((object) tag);
+          object obj = entry.@get(tag);
           // The containsKey check separates a tag that is present with a null value from a missing
           // tag. Null values are still indexed; missing tags are skipped.
-          if (obj != null || entry.containsKey((object) tag))
+          if (obj != null || entry.containsKey(tag))
             ((TagIndex) entry1.getValue()).addValue(cacheId, obj);
         }
       }
@@ -142,10 +142,10 @@ namespace cytanor.search.index
         {
           Map.Entry entry = (Map.Entry) iterator.next();
           string tag = ((SearchTag) entry.getKey()).getTag();
-          object obj = oldEntry.@get((object) tag);
+          object obj = oldEntry.@get(tag);
           // Same null-versus-missing rule as entryAdded: a tag present with a null value is still
           // passed on.
-          if (obj != null || oldEntry.containsKey((object) tag))
+          if (obj != null || oldEntry.containsKey(tag))
             ((TagIndex) entry.getValue()).removeValue(cacheId, obj);
         }
       }
@@ -170,16 +170,16 @@ namespace cytanor.search.index
           Map.Entry entry = (Map.Entry) iterator.next();
           string tag = ((SearchTag) entry.getKey()).getTag();
           TagIndex tagIndex = (TagIndex) entry.getValue();
-          object obj1 = oldEntry.@get((object) tag);
-          object obj2 = newEntry.@get((object) tag);
+          object obj1 = oldEntry.@get(tag);
+          object obj2 = newEntry.@get(tag);
           // Tag missing from the old entry: passed to a, but only if the new entry has it. Missing
           // from both: nothing changes.
-          if (obj1 == null && !oldEntry.containsKey((object) tag))
+          if (obj1 == null && !oldEntry.containsKey(tag))
           {
-            if (obj2 != null || newEntry.containsKey((object) tag))
+            if (obj2 != null || newEntry.containsKey(tag))
               tagIndex.addValue(cacheId, obj2);
           }
-          else if (obj2 == null && !newEntry.containsKey((object) tag))
+          else if (obj2 == null && !newEntry.containsKey(tag))
             tagIndex.removeValue(cacheId, obj1);
           else
             tagIndex.updateValue(cacheId, obj1, obj2);

@@ -18,7 +18,7 @@ namespace cytanor.search.index
     /// <summary>
     /// EQUALS, KEY_EQUALS and IN are rejected, so an instance never carries them.
     /// </summary>
-    [LineNumberTable(new byte[] {159, 137, 162, 105, (byte) byte.MaxValue, 11, 69, 172, 137, 104, 104})]
+    [LineNumberTable(new byte[] {159, 137, 162, 105, byte.MaxValue, 11, 69, 172, 137, 104, 104})]
     [MethodImpl(MethodImplOptions.NoInlining)]
     public ValueCondition([DynamicAnnotation(new object[] {(byte) 64, "Ljavax/annotation/Nonnull;"})] object obj, [DynamicAnnotation(new object[] {(byte) 64, "Ljavax/annotation/Nonnull;"})] SearchCondition.SearchTermOperator scsto)
     {
@@ -32,7 +32,7 @@ namespace cytanor.search.index
         case 5:
           // BEGINS_WITH and CONTAINS store the value as its string form, so matches can cast it to
           // string. For example, 42 becomes "42".
-          obj = (object) Object.instancehelper_toString(obj);
+          obj = Object.instancehelper_toString(obj);
           break;
       }
       this.value = obj;
@@ -86,7 +86,7 @@ namespace cytanor.search.index
     /// Built from the same two fields that equals compares, so equal conditions give equal hash
     /// codes.
     /// </summary>
-    [LineNumberTable((ushort) 79)]
+    [LineNumberTable(79)]
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override int hashCode() => Object.instancehelper_hashCode(this.value) * 31 + this.termOperator.hashCode();
 
@@ -94,7 +94,7 @@ namespace cytanor.search.index
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override bool equals(object obj)
     {
-      if ((object) this == obj)
+      if (this == obj)
         return true;
       // Requires the exact same runtime class, so a subclass instance never equals a
       // ValueCondition.
@@ -114,7 +114,7 @@ namespace cytanor.search.index
       [Modifiers(Modifiers.Static | Modifiers.Final | Modifiers.Synthetic)]
       internal static int[] ordinals;
 
-      [LineNumberTable((ushort) 24)]
+      [LineNumberTable(24)]
       static OperatorMapping()
       {
         // The table is indexed by the ordinal of each operator and holds the case number used by

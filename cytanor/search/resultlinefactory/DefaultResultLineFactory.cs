@@ -47,7 +47,7 @@ namespace cytanor.search.resultlinefactory {
             continue;
           }
           int end = index + termLength;
-          ranges.add((object)new PositiveIntRange(index, end));
+          ranges.add(new PositiveIntRange(index, end));
           fromIndex = end;
         }
       }
@@ -110,7 +110,7 @@ namespace cytanor.search.resultlinefactory {
         }
         int newLeft = (hasPrefix != 0) ? (start - lineStart + 1) : (start - lineStart);
         int newRight = (hasPrefix != 0) ? (end - lineStart + 1) : (end - lineStart);
-        result.add((object)new PositiveIntRange(newLeft, newRight));
+        result.add(new PositiveIntRange(newLeft, newRight));
       }
       return result;
     }
@@ -120,7 +120,7 @@ namespace cytanor.search.resultlinefactory {
       ArrayList terms = new ArrayList();
       // Matched terms are gathered only for the given fields, in field order. Duplicate terms are
       // added once.
-      ArrayList matchedKeys = new ArrayList((Collection)matchedElements.keySet());
+      ArrayList matchedKeys = new ArrayList(matchedElements.keySet());
       Iterator fieldIterator = fields.iterator();
       while (fieldIterator.hasNext()) {
         object field = fieldIterator.next();
@@ -128,8 +128,8 @@ namespace cytanor.search.resultlinefactory {
           Iterator termIterator = ((List)matchedElements.get(field)).iterator();
           while (termIterator.hasNext()) {
             string term = (string)termIterator.next();
-            if (!terms.contains((object)term))
-              terms.add((object)term);
+            if (!terms.contains(term))
+              terms.add(term);
           }
         }
       }
@@ -138,7 +138,7 @@ namespace cytanor.search.resultlinefactory {
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private static string getDisplayValue(Map cacheEntry, string str, SearchTagProvider stp) {
-      object obj = cacheEntry.get((object)str);
+      object obj = cacheEntry.get(str);
       // When a tag provider is given, it formats the value, including a null value. Otherwise a
       // missing value becomes an empty string.
       if (stp != null)
@@ -149,13 +149,13 @@ namespace cytanor.search.resultlinefactory {
     [MethodImpl(MethodImplOptions.NoInlining)]
     private string createHighlightedLine(Map matchedElements, Map cacheEntry, string str, SearchTagProvider stp) {
       string value = getDisplayValue(cacheEntry, str, stp);
-      List list = (List)matchedElements.get((object)str);
+      List list = (List)matchedElements.get(str);
       // A null occurrence range means the line was not shortened around a match, so the full value
       // is highlighted with its original indexes.
       ShortenedLineHolder shortenedLineHolder = ShortenLineUtils.shortenResultLine(value, list, maxNumberOfCharacters);
       PositiveIntRange occurrenceIndexes = shortenedLineHolder.getOccurrenceIndexes();
       List range2 = findMergedOccurrences(value, list);
-      return prependTagName(str, (occurrenceIndexes != null) ? highlight(shortenedLineHolder.getLine(), shiftRangesToLine((List)range2, (PositiveIntRange)occurrenceIndexes)) : highlight(value, range2), stp);
+      return prependTagName(str, (occurrenceIndexes != null) ? highlight(shortenedLineHolder.getLine(), shiftRangesToLine(range2, occurrenceIndexes)) : highlight(value, range2), stp);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -171,7 +171,7 @@ namespace cytanor.search.resultlinefactory {
       List list = findOccurrences(input4, input2, l);
       // Ranges are sorted by their right value so that overlapping ranges sit next to each other
       // and can be merged. Merging keeps the smaller left value and the current right value.
-      Collections.sort((List)list, (Comparator)new IntRangeRightValueComparator());
+      Collections.sort(list, new IntRangeRightValueComparator());
       ArrayList arrayList = new ArrayList();
       PositiveIntRange positiveIntRange = null;
       Iterator iterator = list.iterator();
@@ -181,12 +181,12 @@ namespace cytanor.search.resultlinefactory {
           positiveIntRange = positiveIntRange2;else if (positiveIntRange2.getRight() >= positiveIntRange.getLeft()) {
           positiveIntRange = new PositiveIntRange(Math.min(positiveIntRange.getLeft(), positiveIntRange2.getLeft()), positiveIntRange.getRight());
         } else {
-          arrayList.add((object)positiveIntRange);
+          arrayList.add(positiveIntRange);
           positiveIntRange = positiveIntRange2;
         }
       }
       if (positiveIntRange != null)
-        arrayList.add((object)positiveIntRange);
+        arrayList.add(positiveIntRange);
       return arrayList;
     }
 
@@ -220,7 +220,7 @@ namespace cytanor.search.resultlinefactory {
         return null;
       // Only a field that has matched terms gets highlighted. Any other field is shown plain, but
       // still shortened and escaped.
-      int num = matchedElements.containsKey((object)fieldKeyForSecondResultLine) ? 1 : 0;
+      int num = matchedElements.containsKey(fieldKeyForSecondResultLine) ? 1 : 0;
       if (num != 0)
         return createHighlightedLine(matchedElements, cacheEntry, fieldKeyForSecondResultLine, searchTagProvider);
       return createPlainLine(cacheEntry, fieldKeyForSecondResultLine, searchTagProvider);

@@ -40,7 +40,7 @@ namespace cytanor.search.tokenizers
             // When bit 1 is clear, the empty set passes through normalize and comes back empty.
             if ((type & 1) > 0) {
                 string str = String.instancehelper_toLowerCase(Object.instancehelper_toString(value));
-                hashSet.add((object)str);
+                hashSet.add(str);
             }
             return normalize(hashSet);
         }

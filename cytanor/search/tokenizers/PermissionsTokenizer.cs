@@ -45,7 +45,7 @@ namespace cytanor.search.tokenizers
             // element to Permission.
             if (value.GetType() == typeof(string))
             {
-                return Collections.singleton((object)(string)value);
+                return Collections.singleton((string)value);
             }
             if (((Set)value).isEmpty())
             {
@@ -57,7 +57,7 @@ namespace cytanor.search.tokenizers
             while (iterator.hasNext())
             {
                 Permission permission = (Permission)iterator.next();
-                hashSet.add((object)permission.getKey());
+                hashSet.add(permission.getKey());
             }
             return hashSet;
         }

@@ -37,7 +37,7 @@ namespace cytanor.search.tokenizers
         {
             // Walking backwards lets entries be removed by index without skipping the next one;
             // empty pieces come from leading or doubled separators.
-            ArrayList list = new ArrayList((Collection)Arrays.asList((object[])String.instancehelper_split(str1, str2)));
+            ArrayList list = new ArrayList(Arrays.asList(String.instancehelper_split(str1, str2)));
             int i = list.size() - 1;
 
             while (i >= 0)
@@ -82,9 +82,9 @@ namespace cytanor.search.tokenizers
 
                 // Groups equal to a token or already collected are skipped, so each partial number
                 // appears at most once.
-                if (!dictionary.contains((object)num))
+                if (!dictionary.contains(num))
                 {
-                    if (((List)partialNumbers).contains((object)num))
+                    if (((List)partialNumbers).contains(num))
                     {
                         continue;
                     }
@@ -112,11 +112,11 @@ namespace cytanor.search.tokenizers
                         continue;
                     }
 
-                    ((List)partialNumbers).add((object)num);
+                    ((List)partialNumbers).add(num);
                 }
             }
 
-            return (List)partialNumbers;
+            return partialNumbers;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -198,7 +198,7 @@ namespace cytanor.search.tokenizers
 
                     if ((type & 1) > 0)
                     {
-                        hashSet.add((object)str2);
+                        hashSet.add(str2);
                     }
 
                     if ((type & 2) > 0)
@@ -212,17 +212,17 @@ namespace cytanor.search.tokenizers
                         if (String.instancehelper_startsWith(str3, "+"))
                         {
                             str = new StringBuilder().append("+").append(str2).toString();
-                            hashSet.add((object)str);
+                            hashSet.add(str);
 
                             str = new StringBuilder().append("00").append(str2).toString();
-                            hashSet.add((object)str);
+                            hashSet.add(str);
 
                             // This checks the raw entry, so a space or other character after the
                             // "+" stops the national form from being added.
                             if (String.instancehelper_startsWith(String.instancehelper_trim(str1), "+49"))
                             {
                                 str = new StringBuilder().append("0").append(String.instancehelper_substring(str2, 2, num)).toString();
-                                hashSet.add((object)str);
+                                hashSet.add(str);
                             }
                         }
                         else
@@ -232,25 +232,25 @@ namespace cytanor.search.tokenizers
                             if (String.instancehelper_startsWith(str2, "00"))
                             {
                                 string str4 = new StringBuilder().append("+").append(String.instancehelper_substring(str2, 2, num)).toString();
-                                hashSet.add((object)str4);
+                                hashSet.add(str4);
 
                                 str4 = String.instancehelper_substring(str2, 2, num);
-                                hashSet.add((object)str4);
+                                hashSet.add(str4);
 
                                 if (String.instancehelper_startsWith(str2, "0049"))
                                 {
                                     str4 = new StringBuilder().append("0").append(String.instancehelper_substring(str2, 4, num)).toString();
-                                    hashSet.add((object)str4);
+                                    hashSet.add(str4);
                                 }
                             }
                         }
 
                         // Partial numbers are computed against every token gathered so far,
                         // including those from earlier entries in the same value.
-                        hashSet.add((object)str1);
+                        hashSet.add(str1);
 
                         List partialNumbers = this.getPartialNumbers(hashSet, str1);
-                        ((AbstractCollection)hashSet).addAll((Collection)partialNumbers);
+                        hashSet.addAll(partialNumbers);
                     }
                 }
 

@@ -60,7 +60,7 @@ namespace cytanor.search.tokenizers
             charSequence = CharSequence.Cast(value);
             string[] strs1 = pattern.split(charSequence);
 
-            int length = (int)strs1.Length;
+            int length = strs1.Length;
             int num = 0;
 
             while (num < length)
@@ -80,7 +80,7 @@ namespace cytanor.search.tokenizers
                             if (i > num2)
                             {
                                 strs = String.instancehelper_substring(str, num2, i);
-                                result.add((object)strs);
+                                result.add(strs);
                             }
 
                             num2 = i + 1;
@@ -90,7 +90,7 @@ namespace cytanor.search.tokenizers
                     if (num2 < num1)
                     {
                         strs = String.instancehelper_substring(str, num2, num1);
-                        result.add((object)strs);
+                        result.add(strs);
                     }
                 }
 
@@ -121,7 +121,7 @@ namespace cytanor.search.tokenizers
 
                     // A word made only of delimiters becomes "" here; normalize drops it.
                     strs = String.instancehelper_substring(str, num3, num1);
-                    result.add((object)strs);
+                    result.add(strs);
                 }
 
                 num++;
@@ -154,9 +154,9 @@ namespace cytanor.search.tokenizers
         {
             Set strs = result;
 
-            if (!((Set)strs).isEmpty())
+            if (!strs.isEmpty())
             {
-                Iterator iterator = ((Set)strs).iterator();
+                Iterator iterator = strs.iterator();
                 strs = new HashSet();
 
                 while (true)
@@ -173,9 +173,9 @@ namespace cytanor.search.tokenizers
                         continue;
                     }
 
-                    ((Set)(HashSet)strs).add((object)str);
-                    ((Set)(HashSet)strs).add((object)UmlautsUtils.flattenToAscii(str));
-                    ((Set)(HashSet)strs).add((object)UmlautsUtils.replaceUmlauts(str));
+                    ((Set)(HashSet)strs).add(str);
+                    ((Set)(HashSet)strs).add(UmlautsUtils.flattenToAscii(str));
+                    ((Set)(HashSet)strs).add(UmlautsUtils.replaceUmlauts(str));
                 }
             }
 
