@@ -136,7 +136,7 @@ namespace cytanor.lib.io
 			})]
 		public override long skip(long n)
 		{
-			long num = (long)(this.count - this.pos);
+			long num = this.count - this.pos;
 			if (n < num)
 			{
 				// A negative n skips nothing; n is also capped at the bytes remaining, as in 5

@@ -31,7 +31,7 @@ namespace cytanor.lib.io
 			// End of stream (-1) and zero-length reads leave the position unchanged.
 			if (num > 0)
 			{
-				this.position += (long)num;
+				this.position += num;
 			}
 			return num;
 		}

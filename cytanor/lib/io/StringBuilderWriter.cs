@@ -21,7 +21,7 @@ namespace cytanor.lib.io
 
 		public override global::java.io.Writer append(char c)
 		{
-			int num = (int)c;
+			int num = c;
 			this.sb.append((char)num);
 			return this;
 		}

@@ -168,7 +168,7 @@ namespace cytanor.lib.json
 			// as four raw big-endian bytes.
 			if (num == f && num < 2097152 && num >= -2097152)
 			{
-				this.writeNumber((long)num);
+				this.writeNumber(num);
 				return;
 			}
 			int num2 = global::java.lang.Float.floatToIntBits(f);
@@ -205,7 +205,7 @@ namespace cytanor.lib.json
 					}
 					else
 					{
-						this.writeNumber((long)integer.intValue());
+						this.writeNumber(integer.intValue());
 					}
 					this.writeValue(field.get(obj, getCallerId()));
 				}
@@ -261,7 +261,7 @@ namespace cytanor.lib.json
 			else
 			{
 				this.output.write(44);
-				this.writeVarInt((long)num);
+				this.writeVarInt(num);
 			}
 			global::cytanor.lib.io.UTF8StreamWriter utf8StreamWriter = new global::cytanor.lib.io.UTF8StreamWriter(this.output);
 			utf8StreamWriter.write(str);
@@ -326,7 +326,7 @@ namespace cytanor.lib.json
 		private void writeBytes(byte[] barr)
 		{
 			this.output.write(45);
-			this.writeVarInt((long)barr.Length);
+			this.writeVarInt(barr.Length);
 			this.output.write(barr);
 		}
 
@@ -391,7 +391,7 @@ namespace cytanor.lib.json
 					case 16:
 						// Characters are stored as their numeric code, so a reader gets a number,
 						// not a string.
-						this.writeNumber((long)((global::java.lang.Character)obj).charValue());
+						this.writeNumber(((global::java.lang.Character)obj).charValue());
 						return;
 					default:
 					{

@@ -51,7 +51,7 @@ namespace cytanor.lib.json
 
     public virtual object fromBinary(java.io.InputStream input, java.lang.Class clazz)
     {
-      return fromBinary(input, (java.lang.reflect.Type)clazz, null, null);
+      return fromBinary(input, clazz, null, null);
     }
 
     public virtual object fromBinary(byte[] binaryData, java.lang.reflect.Type type, java.util.Map extraFields, JsonTypeResolver typeResolver)
@@ -79,7 +79,7 @@ namespace cytanor.lib.json
 
     public virtual object fromBinary(byte[] binaryData, java.lang.Class clazz)
     {
-      return fromBinary(binaryData, (java.lang.reflect.Type)clazz, null, null);
+      return fromBinary(binaryData, clazz, null, null);
     }
 
     public virtual object fromBinary(byte[] binaryData, java.lang.reflect.Type type)

@@ -160,11 +160,11 @@ namespace cytanor.lib.json
 			}
 			if (token >= 128 && token < 160)
 			{
-				return number((long)(token - 128), type);
+				return number(token - 128, type);
 			}
 			if (token >= 160 && token < 192)
 			{
-				return number((long)(token - 160) ^ -1L, type);
+				return number(token - 160 ^ -1L, type);
 			}
 			throw new JsonException(new StringBuilder().append("Unknown binary token: ").append(token).toString());
 		}
@@ -198,13 +198,13 @@ namespace cytanor.lib.json
 			case 13:
 				return Long.valueOf(l);
 			case 14:
-				return Float.valueOf((float)l);
+				return Float.valueOf(l);
 			case 15:
-				return java.lang.Double.valueOf((double)l);
+				return java.lang.Double.valueOf(l);
 			case 16:
 				return Character.valueOf((char)l);
 			default:
-				if (l == (long)(int)l)
+				if (l == (int)l)
 				{
 					return this.share(Integer.valueOf((int)l));
 				}
@@ -239,7 +239,7 @@ namespace cytanor.lib.json
 				componentClass = rawClass.getComponentType();
 				elementType = (typeArgs == null) ? componentClass : typeArgs[0];
 			}
-			else if ((object)type == (object)ClassLiteral<object>.Value)
+			else if (type == ClassLiteral<object>.Value)
 			{
 				values = new ArrayList();
 				elementType = ClassLiteral<object>.Value;
@@ -271,7 +271,7 @@ namespace cytanor.lib.json
 		private object readMap(java.lang.reflect.Type type)
 		{
 			JsonTypeInfo info = JsonTypeInfo.Get(type);
-			if ((object)type == (object)ClassLiteral<object>.Value || info.GetJsonType() != 4)
+			if (type == ClassLiteral<object>.Value || info.GetJsonType() != 4)
 			{
 				info = JsonTypeInfo.Get(ClassLiteral<Map>.Value);
 			}
@@ -303,7 +303,7 @@ namespace cytanor.lib.json
 				fieldNames.add(name);
 				return name;
 			}
-			long index = (token == 36) ? readVarInt() : (long)(token - 128);
+			long index = (token == 36) ? readVarInt() : token - 128;
 			return (string)fieldNames.get((int)index);
 		}
 
@@ -324,7 +324,7 @@ namespace cytanor.lib.json
 			}
 			else
 			{
-				if ((object)type == (object)ClassLiteral<object>.Value)
+				if (type == ClassLiteral<object>.Value)
 				{
 					info = JsonTypeInfo.Get(ClassLiteral<Map>.Value);
 				}

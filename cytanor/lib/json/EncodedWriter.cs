@@ -40,7 +40,7 @@ namespace cytanor.lib.json
 				// one; the buffer is then cleared so the same text is not written again.
 				for (int i = this.oldEncodeBuffer.length() - 1; i >= 0; i += -1)
 				{
-					this.writer.write((int)((ushort)(this.oldEncodeBuffer.charAt(i) + '\u0001')));
+					this.writer.write((ushort)(this.oldEncodeBuffer.charAt(i) + '\u0001'));
 				}
 				this.oldEncodeBuffer.setLength(0);
 			}
@@ -88,7 +88,7 @@ namespace cytanor.lib.json
 			}
 			for (int i = 0; i < len; i++)
 			{
-				this.write((int)cbuf[off + i]);
+				this.write(cbuf[off + i]);
 			}
 		}
 

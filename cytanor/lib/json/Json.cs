@@ -43,7 +43,7 @@ namespace cytanor.lib.json
 		{
 			// A null resolver is replaced with JsonTypeResolver.DEFAULT further down, so passing
 			// null here is the same as asking for the default.
-			return fromJson(jsonData, clazz, (Map)null, (JsonTypeResolver)null);
+			return fromJson(jsonData, clazz, null, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ namespace cytanor.lib.json
 			// the stream, comes out wrapped by JsonException.create.
 			try
 			{
-				return fromJson((InputStream)new FastByteArrayInputStream(input), (Type)clazz, (Map)null, (JsonTypeResolver)null);
+				return fromJson(new FastByteArrayInputStream(input), clazz, null, null);
 			}
 			catch (global::System.Exception ex)
 			{
@@ -76,7 +76,7 @@ namespace cytanor.lib.json
 		{
 			// A fresh builder per call means nothing is shared between calls.
 			StringBuilder stringBuilder = new StringBuilder();
-			toJson(data, (StringBuilder)stringBuilder);
+			toJson(data, stringBuilder);
 			return stringBuilder.toString();
 		}
 
@@ -86,7 +86,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(93)]
 		public virtual object fromJson(InputStream input, java.lang.Class clazz)
 		{
-			return fromJson(input, (Type)clazz, (Map)null, (JsonTypeResolver)null);
+			return fromJson(input, clazz, null, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -94,7 +94,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(143)]
 		public virtual object fromJson(string jsonData, java.lang.Class clazz)
 		{
-			return fromJson(jsonData, (Type)clazz, (Map)null, (JsonTypeResolver)null);
+			return fromJson(jsonData, clazz, null, (JsonTypeResolver)null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -105,7 +105,7 @@ namespace cytanor.lib.json
 			// The byte stream is wrapped as UTF-8 text. It is flushed but never closed, so the
 			// caller keeps ownership of output.
 			UTF8StreamWriter uTF8StreamWriter = new UTF8StreamWriter(output);
-			toJson(value, (Appendable)uTF8StreamWriter);
+			toJson(value, uTF8StreamWriter);
 			try
 			{
 				// Without this flush, buffered characters could stay unwritten to output. The
@@ -117,7 +117,7 @@ namespace cytanor.lib.json
 			{
 				// NoRemapping keeps the IOException as is, so callers see the declared checked
 				// type and not a wrapped JsonException.
-				IOException mapped = ByteCodeHelper.MapException<IOException>((global::System.Exception)ex, ByteCodeHelper.MapFlags.NoRemapping);
+				IOException mapped = ByteCodeHelper.MapException<IOException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
 				if (mapped != null)
 				{
 					throw mapped;
@@ -142,7 +142,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(159)]
 		public virtual object fromJson(string jsonData, java.lang.Class clazz, JsonTypeResolver typeResolver)
 		{
-			return fromJson(jsonData, (Type)clazz, (Map)null, typeResolver);
+			return fromJson(jsonData, clazz, null, typeResolver);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -159,7 +159,7 @@ namespace cytanor.lib.json
 			}
 			catch (IOException ex)
 			{
-				IOException mapped = ByteCodeHelper.MapException<IOException>((global::System.Exception)ex, ByteCodeHelper.MapFlags.NoRemapping);
+				IOException mapped = ByteCodeHelper.MapException<IOException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
 				if (mapped != null)
 				{
 					throw mapped;
@@ -183,7 +183,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(247)]
 		public virtual object fromJson(Reader jsonData, java.lang.Class clazz, JsonTypeResolver typeResolver)
 		{
-			return fromJson(jsonData, (Type)clazz, (Map)null, typeResolver);
+			return fromJson(jsonData, clazz, null, typeResolver);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -192,7 +192,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(281)]
 		public virtual object fromJson(Reader jsonData, Type clazz)
 		{
-			return fromJson(jsonData, clazz, (Map)null, (JsonTypeResolver)null);
+			return fromJson(jsonData, clazz, null, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -205,7 +205,7 @@ namespace cytanor.lib.json
 				// Goes through the generic-arguments Reader overload, which uses the default
 				// resolver and no extra fields. Its IOException cannot come from an in-memory
 				// string reader, so the blanket wrap only sees parse failures.
-				return fromJson((Reader)new FastStringReader(jsonData), clazz, generic);
+				return fromJson(new FastStringReader(jsonData), clazz, generic);
 			}
 			catch (global::System.Exception ex)
 			{
@@ -224,7 +224,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(265)]
 		public virtual object fromJson(Reader jsonData, java.lang.Class clazz, Map extraFields)
 		{
-			return fromJson(jsonData, (Type)clazz, extraFields, (JsonTypeResolver)null);
+			return fromJson(jsonData, clazz, extraFields, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -233,7 +233,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(128)]
 		public virtual object fromJson(InputStream input, Type clazz, Map extraFields, JsonTypeResolver typeResolver)
 		{
-			return fromJson((Reader)new UTF8StreamReader(input), clazz, extraFields, typeResolver);
+			return fromJson(new UTF8StreamReader(input), clazz, extraFields, typeResolver);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -250,11 +250,11 @@ namespace cytanor.lib.json
 				// Combines the raw class with its type arguments, so generic targets such as a
 				// list of a given element type keep their element type while parsing.
 				JsonParameterizedType type = new JsonParameterizedType(clazz, generic);
-				return parser.parse((Type)type);
+				return parser.parse(type);
 			}
 			catch (IOException ex)
 			{
-				IOException mapped = ByteCodeHelper.MapException<IOException>((global::System.Exception)ex, ByteCodeHelper.MapFlags.NoRemapping);
+				IOException mapped = ByteCodeHelper.MapException<IOException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
 				if (mapped != null)
 				{
 					throw mapped;
@@ -297,7 +297,7 @@ namespace cytanor.lib.json
 			}
 			catch (IOException ex)
 			{
-				IOException mapped = ByteCodeHelper.MapException<IOException>((global::System.Exception)ex, ByteCodeHelper.MapFlags.NoRemapping);
+				IOException mapped = ByteCodeHelper.MapException<IOException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
 				if (mapped != null)
 				{
 					throw mapped;
@@ -324,7 +324,7 @@ namespace cytanor.lib.json
 			{
 				// Strings have no declared IOException, so everything, including what the reader
 				// path rethrows as IOException, is wrapped into JsonException.
-				return fromJson((Reader)new FastStringReader(jsonData), clazz, extraFields, typeResolver);
+				return fromJson(new FastStringReader(jsonData), clazz, extraFields, typeResolver);
 			}
 			catch (global::System.Exception ex)
 			{
@@ -365,7 +365,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(110)]
 		public virtual object fromJson(InputStream input, java.lang.Class clazz, JsonTypeResolver typeResolver)
 		{
-			return fromJson(input, (Type)clazz, (Map)null, typeResolver);
+			return fromJson(input, clazz, null, typeResolver);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -373,7 +373,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(190)]
 		public virtual object fromJson(string jsonData, Type clazz, Map extraFields)
 		{
-			return fromJson(jsonData, clazz, extraFields, (JsonTypeResolver)null);
+			return fromJson(jsonData, clazz, extraFields, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -382,7 +382,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(229)]
 		public virtual object fromJson(Reader jsonData, java.lang.Class clazz)
 		{
-			return fromJson(jsonData, (Type)clazz, (Map)null, (JsonTypeResolver)null);
+			return fromJson(jsonData, clazz, null, (JsonTypeResolver)null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -391,7 +391,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(298)]
 		public virtual object fromJson(Reader jsonData, Type clazz, JsonTypeResolver typeResolver)
 		{
-			return fromJson(jsonData, clazz, (Map)null, typeResolver);
+			return fromJson(jsonData, clazz, null, typeResolver);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -400,7 +400,7 @@ namespace cytanor.lib.json
 		[LineNumberTable(315)]
 		public virtual object fromJson(Reader jsonData, Type clazz, Map extraFields)
 		{
-			return fromJson(jsonData, clazz, extraFields, (JsonTypeResolver)null);
+			return fromJson(jsonData, clazz, extraFields, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -417,7 +417,7 @@ namespace cytanor.lib.json
 			}
 			catch (IOException ex)
 			{
-				IOException mapped = ByteCodeHelper.MapException<IOException>((global::System.Exception)ex, ByteCodeHelper.MapFlags.NoRemapping);
+				IOException mapped = ByteCodeHelper.MapException<IOException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
 				if (mapped != null)
 				{
 					throw mapped;
@@ -442,7 +442,7 @@ namespace cytanor.lib.json
 		{
 			// The resolver is stored in the shared per-type info, so it applies to every Json
 			// instance and to every later parse of clazz.
-			JsonTypeInfo.Get((Type)clazz).SetSubTypeResolver(resolver);
+			JsonTypeInfo.Get(clazz).SetSubTypeResolver(resolver);
 		}
 
 		[LineNumberTable(59)]

@@ -38,7 +38,7 @@ namespace cytanor.lib.json
 		{
 			// The hash combines the raw type and the arguments, so two descriptors that pass
 			// equals produce the same hash.
-			return Object.instancehelper_hashCode((object)this.rawType) + Arrays.hashCode((object[])this.typeArguments);
+			return Object.instancehelper_hashCode(this.rawType) + Arrays.hashCode(this.typeArguments);
 		}
 
 		public override bool equals(object obj)
@@ -54,7 +54,7 @@ namespace cytanor.lib.json
 			{
 				JsonParameterizedType jsonParameterizedType = (JsonParameterizedType)obj;
 				bool flag;
-				if (Object.instancehelper_equals((object)this.rawType, (object)jsonParameterizedType.rawType) && Arrays.equals((object[])this.typeArguments, (object[])jsonParameterizedType.typeArguments))
+				if (Object.instancehelper_equals(this.rawType, jsonParameterizedType.rawType) && Arrays.equals(this.typeArguments, jsonParameterizedType.typeArguments))
 				{
 					flag = true;
 				}
@@ -70,13 +70,13 @@ namespace cytanor.lib.json
 		public override string toString()
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			stringBuilder.append(new StringBuilder().append("JsonParameterizedType: ").append(Object.instancehelper_toString((object)this.rawType)).append("<").toString());
+			stringBuilder.append(new StringBuilder().append("JsonParameterizedType: ").append(Object.instancehelper_toString(this.rawType)).append("<").toString());
 			// With no type arguments the loop never runs and the text ends at "<" without a
 			// closing bracket.
 			for (int i = 0; i < this.typeArguments.Length; i++)
 			{
 				Type type = this.typeArguments[i];
-				stringBuilder.append(Object.instancehelper_toString((object)type));
+				stringBuilder.append(Object.instancehelper_toString(type));
 				// A comma separates arguments and the last one closes the list, so (String,
 				// Integer) prints "<...String,...Integer>".
 				stringBuilder.append((i >= this.typeArguments.Length - 1) ? ">" : ",");

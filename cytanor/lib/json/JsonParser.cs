@@ -251,7 +251,7 @@ namespace cytanor.lib.json
 			else
 			{
 				// A target of Object is read as a Map.
-				if ((object)type == (object)ClassLiteral<object>.Value)
+				if (type == ClassLiteral<object>.Value)
 				{
 					info = JsonTypeInfo.Get(ClassLiteral<Map>.Value);
 				}
@@ -415,7 +415,7 @@ namespace cytanor.lib.json
 				componentClass = rawClass.getComponentType();
 				elementType = ((typeArgs == null) ? componentClass : typeArgs[0]);
 			}
-			else if ((object)type == (object)ClassLiteral<object>.Value)
+			else if (type == ClassLiteral<object>.Value)
 			{
 				values = new ArrayList();
 				componentClass = null;

@@ -36,7 +36,7 @@ namespace cytanor.lib.json
 
 			private static CallerID callerId;
 
-			[LineNumberTable((ushort)267)]
+			[LineNumberTable(267)]
 			internal ConstructorLoader(JsonTypeInfo owner)
 				: base()
 			{
@@ -83,7 +83,7 @@ namespace cytanor.lib.json
 
 			private static CallerID callerId;
 
-			[LineNumberTable((ushort)322)]
+			[LineNumberTable(322)]
 			internal FieldsLoader(JsonTypeInfo owner)
 				: base()
 			{
@@ -135,7 +135,7 @@ namespace cytanor.lib.json
 						// i is checked too. Example: length 5, removal at i=1 copies indexes 2..4
 						// into 1..3 of the new length-4 array.
 						Field[] array2 = (Field[])Arrays.copyOf(array, array.Length - 1);
-						ByteCodeHelper.arraycopy_fast((System.Array)array, i + 1, (System.Array)array2, i, array2.Length - i);
+						ByteCodeHelper.arraycopy_fast(array, i + 1, array2, i, array2.Length - i);
 						array = array2;
 						i--;
 					}
@@ -156,7 +156,7 @@ namespace cytanor.lib.json
 						// Example: 3 inherited fields and 2 own fields give a 5-slot array, own
 						// fields copied to slots 3 and 4.
 						Field[] array4 = (Field[])Arrays.copyOf(array3, num + array.Length);
-						ByteCodeHelper.arraycopy_fast((System.Array)array, 0, (System.Array)array4, num, array.Length);
+						ByteCodeHelper.arraycopy_fast(array, 0, array4, num, array.Length);
 						array = array4;
 					}
 				}
@@ -205,7 +205,7 @@ namespace cytanor.lib.json
 
 			private static CallerID callerId;
 
-			[LineNumberTable((ushort)149)]
+			[LineNumberTable(149)]
 			internal FieldLookup(JsonTypeInfo owner, string fieldName)
 				: base()
 			{
@@ -240,7 +240,7 @@ namespace cytanor.lib.json
 			}
 
 			[Modifiers(Modifiers.Public | Modifiers.Synthetic)]
-			[LineNumberTable((ushort)149)]
+			[LineNumberTable(149)]
 			public virtual object run()
 			{
 				return Lookup();
@@ -255,14 +255,14 @@ namespace cytanor.lib.json
 		[EnclosingMethod(null, "a", "(Ljava.lang.reflect.Type;)Lcytanor.lib.json.d;")]
 		internal sealed class VoidTypeInfo : JsonTypeInfo
 		{
-			[LineNumberTable((ushort)111)]
+			[LineNumberTable(111)]
 			internal VoidTypeInfo(java.lang.reflect.Type type)
 				: base(type)
 			{
 			}
 
 			[Throws(new string[] { "cytanor.lib.json.JsonException" })]
-			[LineNumberTable((ushort)114)]
+			[LineNumberTable(114)]
 			internal override object NewInstance()
 			{
 				return null;
@@ -380,7 +380,7 @@ namespace cytanor.lib.json
 			{
 				return field2;
 			}
-			return (Field)AccessController.doPrivileged((PrivilegedAction)new FieldLookup(this, name), CallerId());
+			return (Field)AccessController.doPrivileged(new FieldLookup(this, name), CallerId());
 		}
 
 		[LineNumberTable(new byte[]
@@ -396,14 +396,14 @@ namespace cytanor.lib.json
 			{
 				// Void gets a subtype whose NewInstance always returns null rather than trying to
 				// call a constructor.
-				obj = (((object)type != ClassLiteral<Void>.Value) ? new JsonTypeInfo(type) : new VoidTypeInfo(type));
+				obj = ((type != ClassLiteral<Void>.Value) ? new JsonTypeInfo(type) : new VoidTypeInfo(type));
 				cache.put(type, obj);
 			}
 			return obj;
 		}
 
 		[Throws(new string[] { "cytanor.lib.json.JsonException" })]
-		[LineNumberTable((ushort)488)]
+		[LineNumberTable(488)]
 		[Signature("(Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;Ljava/util/HashMap<Ljava/lang/String;Ljava/lang/Object;>;)Ljava/lang/reflect/Type;")]
 		internal virtual java.lang.reflect.Type GetTypeFor(Map values, HashMap properties)
 		{
@@ -424,7 +424,7 @@ namespace cytanor.lib.json
 				{
 					try
 					{
-						return AccessController.doPrivileged((PrivilegedExceptionAction)new ConstructorLoader(this), CallerId());
+						return AccessController.doPrivileged(new ConstructorLoader(this), CallerId());
 					}
 					catch (Exception)
 					{
@@ -459,7 +459,7 @@ namespace cytanor.lib.json
 		}
 
 		[Signature("()Ljava/lang/Class<*>;")]
-		[LineNumberTable((ushort)127)]
+		[LineNumberTable(127)]
 		internal virtual Class GetRawClass()
 		{
 			return rawClass;
@@ -545,31 +545,31 @@ namespace cytanor.lib.json
 			// broader kind.
 			if (jsonType == 0)
 			{
-				if (ClassLiteral<Boolean>.Value == (object)rawClass || Boolean.TYPE == (object)rawClass)
+				if (ClassLiteral<Boolean>.Value == rawClass || Boolean.TYPE == rawClass)
 				{
 					jsonType = 9;
 				}
-				else if (ClassLiteral<Byte>.Value == (object)rawClass || Byte.TYPE == (object)rawClass)
+				else if (ClassLiteral<Byte>.Value == rawClass || Byte.TYPE == rawClass)
 				{
 					jsonType = 10;
 				}
-				else if (ClassLiteral<Short>.Value == (object)rawClass || Short.TYPE == (object)rawClass)
+				else if (ClassLiteral<Short>.Value == rawClass || Short.TYPE == rawClass)
 				{
 					jsonType = 11;
 				}
-				else if (ClassLiteral<Integer>.Value == (object)rawClass || Integer.TYPE == (object)rawClass)
+				else if (ClassLiteral<Integer>.Value == rawClass || Integer.TYPE == rawClass)
 				{
 					jsonType = 12;
 				}
-				else if (ClassLiteral<Long>.Value == (object)rawClass || Long.TYPE == (object)rawClass)
+				else if (ClassLiteral<Long>.Value == rawClass || Long.TYPE == rawClass)
 				{
 					jsonType = 13;
 				}
-				else if (ClassLiteral<Float>.Value == (object)rawClass || Float.TYPE == (object)rawClass)
+				else if (ClassLiteral<Float>.Value == rawClass || Float.TYPE == rawClass)
 				{
 					jsonType = 14;
 				}
-				else if (ClassLiteral<Double>.Value == (object)rawClass || Double.TYPE == (object)rawClass)
+				else if (ClassLiteral<Double>.Value == rawClass || Double.TYPE == rawClass)
 				{
 					jsonType = 15;
 				}
@@ -585,15 +585,15 @@ namespace cytanor.lib.json
 				{
 					jsonType = 4;
 				}
-				else if (ClassLiteral<String>.Value == (object)rawClass)
+				else if (ClassLiteral<String>.Value == rawClass)
 				{
 					jsonType = 2;
 				}
-				else if (ClassLiteral<Character>.Value == (object)rawClass || Character.TYPE == (object)rawClass)
+				else if (ClassLiteral<Character>.Value == rawClass || Character.TYPE == rawClass)
 				{
 					jsonType = 16;
 				}
-				else if (ClassLiteral<byte[]>.Value == (object)rawClass)
+				else if (ClassLiteral<byte[]>.Value == rawClass)
 				{
 					jsonType = 17;
 				}
@@ -605,7 +605,7 @@ namespace cytanor.lib.json
 				{
 					jsonType = 6;
 				}
-				else if (ClassLiteral<Date>.Value == (object)rawClass)
+				else if (ClassLiteral<Date>.Value == rawClass)
 				{
 					jsonType = 8;
 				}
@@ -686,7 +686,7 @@ namespace cytanor.lib.json
 			subTypeResolver = resolver;
 		}
 
-		[LineNumberTable((ushort)469)]
+		[LineNumberTable(469)]
 		internal virtual bool HasSubTypeResolver()
 		{
 			return subTypeResolver != null;
@@ -700,7 +700,7 @@ namespace cytanor.lib.json
 		{
 			if (fields == null)
 			{
-				AccessController.doPrivileged((PrivilegedAction)new FieldsLoader(this), CallerId());
+				AccessController.doPrivileged(new FieldsLoader(this), CallerId());
 			}
 			return fields;
 		}
@@ -749,12 +749,12 @@ namespace cytanor.lib.json
 		})]
 		private void InitValueOfMode()
 		{
-			if (ClassLiteral<Character>.Value == (object)rawClass || Character.TYPE == (object)rawClass)
+			if (ClassLiteral<Character>.Value == rawClass || Character.TYPE == rawClass)
 			{
 				valueOfMode = 2;
 				return;
 			}
-			if (ClassLiteral<String>.Value == (object)rawClass)
+			if (ClassLiteral<String>.Value == rawClass)
 			{
 				valueOfMode = 3;
 				return;

@@ -21,7 +21,7 @@ namespace cytanor.lib.json
 			{
                 // The type code selects the output form; any code not listed falls through to
                 // writing the object's fields.
-                JsonTypeInfo jsonType = JsonTypeInfo.Get((Type)Object.instancehelper_getClass(obj));
+                JsonTypeInfo jsonType = JsonTypeInfo.Get(Object.instancehelper_getClass(obj));
                 switch (jsonType.GetJsonType())
                 {
                     case 1:
@@ -133,7 +133,7 @@ namespace cytanor.lib.json
 			for (int i = 0; i < length; i++)
 			{
 				// Each UTF-16 unit is escaped on its own; surrogate pairs pass through unchanged.
-				int num = (int)str[i];
+				int num = str[i];
 				switch (num)
 				{
 				// Backspace, tab, newline, form feed and carriage return take their short escapes;

@@ -270,7 +270,7 @@ public class CharIntMap : java.lang.Object {
         // Size the table from the saved count divided by the load factor, so 10 entries at 0.75
         // give 13 | 15 = 15. Every entry is then added back with put, in the order writeExternal
         // wrote them.
-        int j = (int) ((float) i / loadFactor) | 15;
+        int j = (int) (i / loadFactor) | 15;
         keys = new char[j];
         values = new int[j];
         this.initValues();

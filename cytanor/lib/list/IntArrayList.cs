@@ -141,7 +141,7 @@ namespace cytanor.lib.list
 			{
 				// Matching uses the object equals of the int array, so two separate arrays with
 				// equal contents do not match.
-				if (java.lang.Object.instancehelper_equals((object)o, (object)this.elements[i]))
+				if (java.lang.Object.instancehelper_equals(o, this.elements[i]))
 				{
 					return i;
 				}
@@ -158,7 +158,7 @@ namespace cytanor.lib.list
 			// Removing the last entry needs no shift; otherwise later entries move down one place.
 			if (idx < this.count - 1)
 			{
-				ByteCodeHelper.arraycopy((object)this.elements, idx + 1, (object)this.elements, idx, this.count - idx - 1);
+				ByteCodeHelper.arraycopy(this.elements, idx + 1, this.elements, idx, this.count - idx - 1);
 			}
 			int[][] array = this.elements;
 			IntArrayList intArrayList = this;
@@ -184,7 +184,7 @@ namespace cytanor.lib.list
 			if (capacity != this.elements.Length)
 			{
 				int[][] array = new int[capacity][];
-				ByteCodeHelper.arraycopy((object)this.elements, 0, (object)array, 0, this.count);
+				ByteCodeHelper.arraycopy(this.elements, 0, array, 0, this.count);
 				this.elements = array;
 			}
 		}
@@ -223,7 +223,7 @@ namespace cytanor.lib.list
 			{
 				o = new int[this.count][];
 			}
-			ByteCodeHelper.arraycopy((object)this.elements, 0, (object)o, 0, this.count);
+			ByteCodeHelper.arraycopy(this.elements, 0, o, 0, this.count);
 			return o;
 		}
 		
@@ -242,7 +242,7 @@ namespace cytanor.lib.list
 		{
 			// The constructor sized the backing array to the vector's size, so copyInto fills it
 			// exactly.
-			v.copyInto((object[])this.elements);
+			v.copyInto(this.elements);
 			this.count = v.size();
 		}
 		
@@ -253,7 +253,7 @@ namespace cytanor.lib.list
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IntArrayList(IntArrayList o) : this(o.size())
 		{
-			ByteCodeHelper.arraycopy((object)o.elements, 0, (object)this.elements, 0, o.count);
+			ByteCodeHelper.arraycopy(o.elements, 0, this.elements, 0, o.count);
 			this.count = o.count;
 		}
 		
@@ -288,7 +288,7 @@ namespace cytanor.lib.list
 			}
 			// Capacity is checked before shifting so the slot at count exists for the moved tail.
 			this.adjustCapacity(this.count + 1);
-			ByteCodeHelper.arraycopy((object)this.elements, index, (object)this.elements, index + 1, this.count - index);
+			ByteCodeHelper.arraycopy(this.elements, index, this.elements, index + 1, this.count - index);
 			this.elements[index] = o;
 			this.count++;
 		}
@@ -314,7 +314,7 @@ namespace cytanor.lib.list
 			@out.writeInt(this.count);
 			for (int i = 0; i < this.count; i++)
 			{
-				@out.writeObject((object)this.elements[i]);
+				@out.writeObject(this.elements[i]);
 			}
 		}
 		
@@ -363,7 +363,7 @@ namespace cytanor.lib.list
 			java.util.Vector vector = new java.util.Vector(this.count);
 			for (int i = 0; i < this.count; i++)
 			{
-				vector.addElement((object)this.elements[i]);
+				vector.addElement(this.elements[i]);
 			}
 			return vector;
 		}
@@ -395,7 +395,7 @@ namespace cytanor.lib.list
 			{
 				throw new java.lang.RuntimeException();
 			}
-			ByteCodeHelper.arraycopy((object)this.elements, 0, (object)o, 0, this.count);
+			ByteCodeHelper.arraycopy(this.elements, 0, o, 0, this.count);
 		}
 		
 		[LineNumberTable(new byte[] 
@@ -407,7 +407,7 @@ namespace cytanor.lib.list
 		{
 			// Capacity for both lists is reserved before copying, so the copy always fits.
 			this.adjustCapacity(this.count + o.count);
-			ByteCodeHelper.arraycopy((object)o.elements, 0, (object)this.elements, this.count, o.count);
+			ByteCodeHelper.arraycopy(o.elements, 0, this.elements, this.count, o.count);
 			this.count += o.count;
 		}
 		
@@ -456,7 +456,7 @@ namespace cytanor.lib.list
 			// The clone gets its own backing array of the same length, so later adds or removes on
 			// either list do not affect the other; the int arrays themselves are shared.
 			intArrayList.elements = new int[this.elements.Length][];
-			ByteCodeHelper.arraycopy((object)this.elements, 0, (object)intArrayList.elements, 0, this.count);
+			ByteCodeHelper.arraycopy(this.elements, 0, intArrayList.elements, 0, this.count);
 			return intArrayList;
 		}
 		
@@ -489,7 +489,7 @@ namespace cytanor.lib.list
 				{
 					stringBuffer.append(',').append(' ');
 				}
-				stringBuffer.append((object)this.elements[i]);
+				stringBuffer.append(this.elements[i]);
 			}
 			stringBuffer.append(')');
 			return stringBuffer.toString();

@@ -104,7 +104,7 @@ namespace cytanor.lib.list
 		{
 		  int key = keys[i];
 		  int val = vals[i];
-		  if (val != (char)NULL_VAL && val != (char)REMOVED)
+		  if (val != NULL_VAL && val != REMOVED)
 		  {
 			this.put(key, (char)val);
 		  }
@@ -302,7 +302,7 @@ namespace cytanor.lib.list
 		  {
 			int key = keys[i];
 			int val = vals[i];
-			if (val != (char)NULL_VAL && val != (char)REMOVED)
+			if (val != NULL_VAL && val != REMOVED)
 			{
 			  if (l != '\0')
 			  {
@@ -334,7 +334,7 @@ namespace cytanor.lib.list
 		for (int i = 0; i < keys.Length; i++)
 		{
 		  int val = vals[i];
-		  if (val != (char)NULL_VAL && val != (char)REMOVED)
+		  if (val != NULL_VAL && val != REMOVED)
 		  {
 			if (f != '\0')
 			{

@@ -35,7 +35,7 @@ namespace cytanor.lib.list
         [LineNumberTable(123)]
         public virtual PairList.Pair get(int index)
         {
-            return (PairList.Pair)(object)values.get(index);
+            return (PairList.Pair)values.get(index);
         }
         
         [LineNumberTable(113)]
@@ -68,8 +68,8 @@ namespace cytanor.lib.list
             // The cost is linear in the size of the key's set.
             if (keyToSet.containsKey(v1) && valueToSet.containsKey(v2))
             {
-                global::java.util.SortedSet sortedset1 = (global::java.util.SortedSet)(object)keyToSet.get(v1);
-                global::java.util.SortedSet sortedset2 = (global::java.util.SortedSet)(object)valueToSet.get(v2);
+                global::java.util.SortedSet sortedset1 = (global::java.util.SortedSet)keyToSet.get(v1);
+                global::java.util.SortedSet sortedset2 = (global::java.util.SortedSet)valueToSet.get(v2);
                 global::java.util.Iterator iterator = sortedset1.iterator();
                 while (iterator.hasNext())
                 {
@@ -97,26 +97,26 @@ namespace cytanor.lib.list
             // both maps point at the new slot once it exists.
             if (keyToSet.containsKey(v1))
             {
-                ((global::java.util.SortedSet)(object)keyToSet.get(v1)).add((object)global::java.lang.Integer.valueOf(count));
+                ((global::java.util.SortedSet)keyToSet.get(v1)).add(global::java.lang.Integer.valueOf(count));
             }
             else
             {
                 global::java.util.TreeSet treeset = new global::java.util.TreeSet();
-                treeset.add((object)global::java.lang.Integer.valueOf(count));
+                treeset.add(global::java.lang.Integer.valueOf(count));
                 keyToSet.put(v1, treeset);
             }
             if (valueToSet.containsKey(v2))
             {
-                ((global::java.util.SortedSet)(object)valueToSet.get(v2)).add((object)global::java.lang.Integer.valueOf(count));
+                ((global::java.util.SortedSet)valueToSet.get(v2)).add(global::java.lang.Integer.valueOf(count));
             }
             else
             {
                 global::java.util.TreeSet treeset1 = new global::java.util.TreeSet();
-                treeset1.add((object)global::java.lang.Integer.valueOf(count));
+                treeset1.add(global::java.lang.Integer.valueOf(count));
                 valueToSet.put(v2, treeset1);
             }
             // PairAccess exists only to reach the private Pair constructor, so null is passed.
-            values.add((object)new PairList.Pair(v1, v2, (PairList.PairAccess)null));
+            values.add(new PairList.Pair(v1, v2, null));
             count = count + 1;
         }
 

@@ -16,7 +16,7 @@ namespace cytanor.lib.log
         public ContainerLogHandler()
         {
             this.lockObject = new object();
-            this.handlers = (List) new ArrayList();
+            this.handlers = new ArrayList();
         }
 
         public virtual void addLogHandler(LogHandler newchild)
@@ -27,12 +27,12 @@ namespace cytanor.lib.log
             {
                 // Rejects duplicates, the handler itself and null. Adding itself would make every
                 // call recurse without end.
-                if (this.handlers.contains((object) newchild) || (object) newchild == (object) this || newchild == null)
+                if (this.handlers.contains(newchild) || newchild == this || newchild == null)
                 {
                     throw new IllegalArgumentException();
                 }
 
-                this.handlers.add((object) newchild);
+                this.handlers.add(newchild);
             }
             finally
             {
@@ -47,12 +47,12 @@ namespace cytanor.lib.log
             try
             {
                 // Removing a handler that was never added is an error rather than being ignored.
-                if (!this.handlers.contains((object) oldchild))
+                if (!this.handlers.contains(oldchild))
                 {
                     throw new IllegalArgumentException();
                 }
 
-                this.handlers.remove((object) oldchild);
+                this.handlers.remove(oldchild);
             }
             finally
             {

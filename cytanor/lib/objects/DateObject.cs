@@ -25,7 +25,7 @@ namespace cytanor.lib.objects
         private DateFormat dateFormat;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [LineNumberTable((ushort)44)]
+        [LineNumberTable(44)]
         public virtual int compareTo(DateObject dateObject)
         {
             // Orders by the underlying Date, so sorting stays chronological in every locale; a
@@ -54,13 +54,13 @@ namespace cytanor.lib.objects
             date = dateValue;
         }
 
-        [LineNumberTable((ushort)36)]
+        [LineNumberTable(36)]
         public virtual Date getDateValue()
         {
             return date;
         }
 
-        [LineNumberTable((ushort)52)]
+        [LineNumberTable(52)]
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string toString()
@@ -71,7 +71,7 @@ namespace cytanor.lib.objects
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
         [EditorBrowsable(EditorBrowsableState.Never)]
-        [LineNumberTable((ushort)12)]
+        [LineNumberTable(12)]
         public virtual int compareTo(object @object)
         {
             // Bridge for the raw Comparable interface; any other type throws on the cast.

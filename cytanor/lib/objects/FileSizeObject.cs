@@ -25,7 +25,7 @@ namespace cytanor.lib.objects
         private NumberFormat numberFormat;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [LineNumberTable((ushort)46)]
+        [LineNumberTable(46)]
         public virtual int compareTo(FileSizeObject fileSize)
         {
             // Sorts by bytes, not by the displayed text, so "2,00 KB" ranks above "900,00 Byte".
@@ -56,7 +56,7 @@ namespace cytanor.lib.objects
             size = longValue;
         }
 
-        [LineNumberTable((ushort)38)]
+        [LineNumberTable(38)]
         public virtual Long getLongValue()
         {
             return size;
@@ -82,7 +82,7 @@ namespace cytanor.lib.objects
                 unit++;
             }
             string prefix = "";
-            string number = new StringBuilder().append(prefix).append(((Format)numberFormat).format(java.lang.Double.valueOf(value))).toString();
+            string number = new StringBuilder().append(prefix).append(numberFormat.format(java.lang.Double.valueOf(value))).toString();
             string text = new StringBuilder().append(number).append(" ").toString();
             // Unit counts above 4 fall into the default and are labelled "Byte" although the value
             // has been scaled.
@@ -104,7 +104,7 @@ namespace cytanor.lib.objects
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
         [EditorBrowsable(EditorBrowsableState.Never)]
-        [LineNumberTable((ushort)12)]
+        [LineNumberTable(12)]
         public virtual int compareTo(object @object)
         {
             // Bridge for the raw Comparable interface; any other type throws on the cast.

@@ -24,9 +24,9 @@ namespace cytanor.lib.search
         public HighlighPane()
         {
             // These defaults are repeated in both constructors; change them together.
-            this.areas = (java.util.List) new ArrayList();
+            this.areas = new ArrayList();
             this.steps = 15;
-            this.color = new Color((int) byte.MaxValue, 0, 0);
+            this.color = new Color(byte.MaxValue, 0, 0);
             this.backgroundTransparency = 0.2f;
             this.transparency = 0.6f;
             this.setOpaque(false);
@@ -34,9 +34,9 @@ namespace cytanor.lib.search
 
         public HighlighPane(int animationSteps)
         {
-            this.areas = (java.util.List) new ArrayList();
+            this.areas = new ArrayList();
             this.steps = 15;
-            this.color = new Color((int) byte.MaxValue, 0, 0);
+            this.color = new Color(byte.MaxValue, 0, 0);
             this.backgroundTransparency = 0.2f;
             this.transparency = 0.6f;
             this.steps = animationSteps;
@@ -55,12 +55,12 @@ namespace cytanor.lib.search
 
         public virtual void setBackgroundTransparentcy(float bgTranparency)
         {
-            this.backgroundTransparency = (float) bgTranparency;
+            this.backgroundTransparency = bgTranparency;
         }
 
         public virtual void setHightlightArea(JComponent component)
         {
-            this.areas.add((object) component);
+            this.areas.add(component);
         }
 
         /// <summary>
@@ -87,16 +87,16 @@ namespace cytanor.lib.search
                 if (component != null)
                 {
                     Rectangle convertRectangle1 = SwingUtilities.convertRectangle(
-                        (Component) ((Component) component).getParent(), ((Component) component).getBounds(),
-                        (Component) this);
+                        component.getParent(), component.getBounds(),
+                        this);
                     if (convertRectangle1 != null)
                     {
                         // The clip is narrowed on each area and never restored. Later areas are
                         // painted inside every earlier clip as well.
                         if (this.clipComponent != null)
                         {
-                            Rectangle convertRectangle2 = SwingUtilities.convertRectangle((Component) this.clipComponent,
-                                ((JComponent) this.clipComponent).getVisibleRect(), (Component) this);
+                            Rectangle convertRectangle2 = SwingUtilities.convertRectangle(this.clipComponent,
+                                this.clipComponent.getVisibleRect(), this);
                             g.clipRect(convertRectangle2.x, convertRectangle2.y, convertRectangle2.width,
                                 convertRectangle2.height);
                         }
@@ -104,13 +104,13 @@ namespace cytanor.lib.search
                         // Alpha grows from 0 to 255 as step goes from 0 to steps. With steps 15
                         // and step 6, num is 102. steps 0 divides by zero as a float and gives no
                         // usable alpha.
-                        int num = (int) ((float) (255 * this.step) / (float) this.steps);
+                        int num = (int) (255 * this.step / (float) this.steps);
                         Graphics graphics1 = g;
                         // Fill alpha is num times 0.2 times 0.6. At full step that is 255 × 0.12,
                         // which gives 30.
                         Color color1 = new Color(this.color.getRed(), this.color.getGreen(), this.color.getBlue(),
-                            (int) ((float) ((float) num * this.backgroundTransparency) * this.transparency));
-                        graphics1.setColor((Color) color1);
+                            (int) ((float) (num * this.backgroundTransparency) * this.transparency));
+                        graphics1.setColor(color1);
                         // Margin shrinks from 2·steps+4 to 4 pixels. With steps 15 it starts at
                         // 34.
                         int val1 = 2 * (this.steps - this.step) + 4;
@@ -119,8 +119,8 @@ namespace cytanor.lib.search
                         Graphics graphics2 = g;
                         // Outline alpha is num times 0.6, so it reaches 153 at full step.
                         Color color2 = new Color(this.color.getRed(), this.color.getGreen(), this.color.getBlue(),
-                            (int) ((float) num * this.transparency));
-                        graphics2.setColor((Color) color2);
+                            (int) (num * this.transparency));
+                        graphics2.setColor(color2);
                         g.drawRoundRect(convertRectangle1.x - val1, convertRectangle1.y - val1,
                             convertRectangle1.width - 1 + 2 * val1, convertRectangle1.height - 1 + 2 * val1, 6, 6);
                     }
@@ -134,7 +134,7 @@ namespace cytanor.lib.search
             // The timer is created lazily here because the override can run before the constructor
             // body finishes assigning fields.
             if (this.timer == null)
-                this.timer = new javax.swing.Timer(30, (ActionListener) this);
+                this.timer = new javax.swing.Timer(30, this);
             if (num != 0)
             {
                 this.timer.start();
@@ -145,7 +145,7 @@ namespace cytanor.lib.search
             {
                 // Hiding drops every area, so the next show begins with an empty list.
                 this.timer.stop();
-                ((Collection) this.areas).clear();
+                this.areas.clear();
             }
 
             this.step = 0;

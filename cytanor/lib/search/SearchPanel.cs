@@ -189,7 +189,7 @@ namespace cytanor.lib.search
             textField.addKeyListener(keyListener);
             textField.setColumns(35);
             textField.setAlignmentY(0.5f);
-            ((Container)this).add(textField);
+            this.add(textField);
             this.setOpaque(false);
             // Deferred because the panel is not yet displayed during construction.
             SwingUtilities.invokeLater(new FocusRequester(this));
@@ -263,7 +263,7 @@ namespace cytanor.lib.search
                     {
                         popup.getList().setModel((ListModel)newValue);
                         popup.getList().setSelectedIndex(0);
-                        object source = ((java.util.EventObject)evt).getSource();
+                        object source = evt.getSource();
                         // When the event source is Boolean true, the list is refreshed but the
                         // popup is not opened.
                         if (source is java.lang.Boolean && ((java.lang.Boolean)source).booleanValue())

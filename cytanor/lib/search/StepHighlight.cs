@@ -18,13 +18,13 @@ namespace cytanor.lib.search
         {
             // Fires once after 2000 ms of showing; actionPerformed stops it again, so each show
             // gives one hide.
-            this.timer = new Timer(2000, (ActionListener) this);
+            this.timer = new Timer(2000, this);
             this.component = comp;
         }
 
         public virtual void performShowStep()
         {
-            SwingUtilities.invokeLater((Runnable) new StepHighlight.ShowHighlight(this));
+            SwingUtilities.invokeLater(new StepHighlight.ShowHighlight(this));
         }
 
         /// <summary>
@@ -33,12 +33,12 @@ namespace cytanor.lib.search
         /// </summary>
         public virtual void actionPerformed(ActionEvent e)
         {
-            JRootPane rootPane = SwingUtilities.getRootPane((Component) this.component);
+            JRootPane rootPane = SwingUtilities.getRootPane(this.component);
             if (rootPane != null)
             {
                 Component component = rootPane.getGlassPane();
                 if (component != null)
-                    ((Component) component).setVisible(false);
+                    component.setVisible(false);
             }
 
             this.timer.stop();
@@ -46,7 +46,7 @@ namespace cytanor.lib.search
 
         public virtual string getPathName()
         {
-            return (string) null;
+            return null;
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace cytanor.lib.search
 
             public void run()
             {
-                JRootPane jrootPane = SwingUtilities.getRootPane((Component) this.owner.component);
+                JRootPane jrootPane = SwingUtilities.getRootPane(this.owner.component);
                 if (jrootPane != null)
                 {
                     Component glassPane = jrootPane.getGlassPane();
@@ -78,23 +78,23 @@ namespace cytanor.lib.search
                     else
                     {
                         highlighPane = new HighlighPane();
-                        jrootPane.setGlassPane((Component) highlighPane);
+                        jrootPane.setGlassPane(highlighPane);
                     }
 
                     try
                     {
                         Container container1 = this.owner.component;
-                        JViewport jviewport = (JViewport) null;
+                        JViewport jviewport = null;
                         // Keeps going up to the root, so the outermost viewport is the one that
                         // wins and clips the highlight.
                         while (container1 != null)
                         {
                             if (container1 is JViewport)
                                 jviewport = (JViewport) container1;
-                            container1 = ((Component) container1).getParent();
+                            container1 = container1.getParent();
                         }
 
-                        highlighPane.setClipComponent((JComponent) jviewport);
+                        highlighPane.setClipComponent(jviewport);
                     }
                     catch (System.InvalidCastException)
                     {

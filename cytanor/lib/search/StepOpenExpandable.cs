@@ -17,14 +17,14 @@ namespace cytanor.lib.search
         public virtual void performShowStep()
         {
             // Does nothing unless the component is on screen, so a hidden panel stays collapsed.
-            if (!((Component) this.expandable).isShowing())
+            if (!this.expandable.isShowing())
                 return;
             this.expandable.setExpanded(true);
         }
 
         public virtual string getPathName()
         {
-            return (string) null;
+            return null;
         }
     }
 }

@@ -24,7 +24,7 @@ namespace cytanor.lib.search
 
         public virtual void performShowStep()
         {
-            if (!((Component) this.tabbedPane).isShowing())
+            if (!this.tabbedPane.isShowing())
                 return;
             this.tabbedPane.setSelectedIndex(this.index);
         }

@@ -18,14 +18,14 @@ namespace cytanor.lib.search
         public virtual void performShowStep()
         {
             // Does nothing for a list that is not on screen. The index is not range-checked here.
-            if (!((Component) this.list).isShowing())
+            if (!this.list.isShowing())
                 return;
             this.list.setSelectedIndex(this.index);
         }
 
         public virtual string getPathName()
         {
-            return (string) null;
+            return null;
         }
     }
 }

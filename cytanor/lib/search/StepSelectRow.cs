@@ -25,12 +25,12 @@ namespace cytanor.lib.search
         {
             // Deferred to the event thread so it runs after any earlier steps queued there, for
             // example opening a tab.
-            SwingUtilities.invokeLater((Runnable) new StepSelectRow.SelectRowTask(this));
+            SwingUtilities.invokeLater(new StepSelectRow.SelectRowTask(this));
         }
 
         public virtual string getPathName()
         {
-            return (string) null;
+            return null;
         }
 
         internal sealed class SelectRowTask : Object, Runnable
@@ -44,7 +44,7 @@ namespace cytanor.lib.search
 
             public void run()
             {
-                if (!((Component) this.owner.table).isShowing())
+                if (!this.owner.table.isShowing())
                     return;
                 // Replaces the stored row with the converted one. If the step runs a second time,
                 // the row is converted twice.
@@ -52,7 +52,7 @@ namespace cytanor.lib.search
                     this.owner.row = ((JSortedTable) this.owner.table).getModelRow(this.owner.row);
                 // Selects a single row and scrolls its cell, including its spacing, into view.
                 this.owner.table.setRowSelectionInterval(this.owner.row, this.owner.row);
-                ((JComponent) this.owner.table).scrollRectToVisible(this.owner.table.getCellRect(this.owner.row,
+                this.owner.table.scrollRectToVisible(this.owner.table.getCellRect(this.owner.row,
                     this.owner.column, true));
             }
         }

@@ -68,7 +68,7 @@ namespace cytanor.lib.swing
 				abstractButton.setBorderPainted(false);
 			}
 
-			[LineNumberTable((ushort)23)]
+			[LineNumberTable(23)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal RolloverListener()
 			{
@@ -87,7 +87,7 @@ namespace cytanor.lib.swing
 			return new JButton(icon);
 		}
 
-		[LineNumberTable((ushort)172)]
+		[LineNumberTable(172)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static AbstractButton configureIconButton(AbstractButton ab, string str)
 		{
@@ -95,7 +95,7 @@ namespace cytanor.lib.swing
 			return configureIconButton(ab, str, new Insets(2, 2, 2, 2), 26, 26);
 		}
 
-		[LineNumberTable((ushort)21)]
+		[LineNumberTable(21)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ButtonFactory()
 		{
@@ -141,35 +141,35 @@ namespace cytanor.lib.swing
 		{
 			// The double cast through object is needed because configureIconButton returns
 			// AbstractButton; it returns the same instance it was given.
-			return (JButton)(object)configureIconButton((AbstractButton)new JButton(action), tooltip);
+			return (JButton)(object)configureIconButton(new JButton(action), tooltip);
 		}
 
 		[LineNumberTable(124)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static JButton createToolBarTextButton(Action action, string tooltip)
 		{
-			return (JButton)(object)configureTextButton((AbstractButton)new JButton(action), tooltip);
+			return (JButton)(object)configureTextButton(new JButton(action), tooltip);
 		}
 
 		[LineNumberTable(136)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static JButton createToolBarButton(string text, string tooltip)
 		{
-			return (JButton)(object)configureTextButton((AbstractButton)new JButton(text), tooltip);
+			return (JButton)(object)configureTextButton(new JButton(text), tooltip);
 		}
 
 		[LineNumberTable(147)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static JButton createToolBarButton(Icon icon, string tooltip)
 		{
-			return (JButton)(object)configureIconButton((AbstractButton)new JButton(icon), tooltip);
+			return (JButton)(object)configureIconButton(new JButton(icon), tooltip);
 		}
 
 		[LineNumberTable(162)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static JButton createToolBarButton(Action action, string tooltip, Insets insets, int w, int h)
 		{
-			return (JButton)(object)configureIconButton((AbstractButton)new JButton(action), tooltip, insets, w, h);
+			return (JButton)(object)configureIconButton(new JButton(action), tooltip, insets, w, h);
 		}
 
 		[LineNumberTable(227)]
@@ -177,7 +177,7 @@ namespace cytanor.lib.swing
 		public static JButton createSmallButton(Action action, string tooltip)
 		{
 			// Same as the toolbar button but fixed at 16x16.
-			return (JButton)(object)configureIconButton((AbstractButton)new JButton(action), tooltip, new Insets(2, 2, 2, 2), 16, 16);
+			return (JButton)(object)configureIconButton(new JButton(action), tooltip, new Insets(2, 2, 2, 2), 16, 16);
 		}
 
 		[LineNumberTable(new byte[] { 159, 83, 130, 232, 71 })]
@@ -185,7 +185,7 @@ namespace cytanor.lib.swing
 		public static JToggleButton createToggleButton(Action action, string tooltip)
 		{
 			BorderToggleButton toggleButton = new BorderToggleButton(action);
-			return (JToggleButton)(object)configureIconButton((AbstractButton)toggleButton, tooltip);
+			return (JToggleButton)(object)configureIconButton(toggleButton, tooltip);
 		}
 
 		[LineNumberTable(new byte[] { 159, 90, 66, 108, 136, 112, 104, 104, 140 })]
@@ -263,7 +263,7 @@ namespace cytanor.lib.swing
 		[SourceFile("ButtonFactory.java")]
 		internal sealed class DropDownListener : MouseAdapter
 		{
-			[LineNumberTable((ushort)292)]
+			[LineNumberTable(292)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal DropDownListener(JButton jb)
 			{
@@ -309,7 +309,7 @@ namespace cytanor.lib.swing
 		[SourceFile("ButtonFactory.java")]
 		internal sealed class BorderToggleButton : JToggleButton
 		{
-			[LineNumberTable((ushort)238)]
+			[LineNumberTable(238)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal BorderToggleButton(Action action)
 				: base(action)
@@ -333,19 +333,19 @@ namespace cytanor.lib.swing
 		[SourceFile("ButtonFactory.java")]
 		internal sealed class ToggleToolBar : JToolBar
 		{
-			[LineNumberTable((ushort)53)]
+			[LineNumberTable(53)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal ToggleToolBar(int orientation)
 				: base(orientation)
 			{
 			}
 
-			[LineNumberTable((ushort)56)]
+			[LineNumberTable(56)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override JButton add(Action action)
 			{
 				// Tooltip is null, so the button keeps whatever the Action supplies.
-				base.add((Component)createToggleButton(action, null));
+				base.add(createToggleButton(action, null));
 				// The added component is a toggle button, not a JButton, so there is no JButton to return.
 				return null;
 			}
@@ -356,7 +356,7 @@ namespace cytanor.lib.swing
 		[SourceFile("ButtonFactory.java")]
 		internal sealed class FocusToggleButton : JToggleButton
 		{
-			[LineNumberTable((ushort)255)]
+			[LineNumberTable(255)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal FocusToggleButton(Icon icon)
 				: base(icon)

@@ -13,7 +13,7 @@ namespace cytanor.lib.swing
 			{
 				if ("enabled".Equals(evt.getPropertyName()))
 				{
-					global::javax.swing.JComponent comp = (global::javax.swing.JComponent) ((global::java.util.EventObject) evt).getSource();
+					global::javax.swing.JComponent comp = (global::javax.swing.JComponent)evt.getSource();
 					// The client property holds either a single JLabel (one label registered) or a
 					// JLabel array (several). Both forms have to be handled here.
 					object label = comp.getClientProperty(CP_LABEL);
@@ -136,7 +136,7 @@ namespace cytanor.lib.swing
 			for (int i = 0; i < node.getChildCount(); i++)
 			{
 				global::javax.swing.tree.TreeNode child = node.getChildAt(i);
-				if (text.Equals(global::java.lang.String.valueOf((object) child)))
+				if (text.Equals(global::java.lang.String.valueOf(child)))
 					return child;
 			}
 			return null;
@@ -292,7 +292,7 @@ namespace cytanor.lib.swing
 			
 			// The tolerance is never below 1 pixel, so a delta of 0 or less still accepts points
 			// lying exactly on the line.
-			return (global::System.Math.Sqrt(vl - nl) <= global::System.Math.Max(1.0, (double) delta));
+			return (global::System.Math.Sqrt(vl - nl) <= global::System.Math.Max(1.0, delta));
 		}
 		
 		/// <summary>
@@ -360,7 +360,7 @@ namespace cytanor.lib.swing
 				
 				it.next();
 				// The point just tested becomes the start of the next segment.
-				global::System.Array.Copy(((global::System.Array) next), 0, ((global::System.Array) current), 0, next.Length);
+				global::System.Array.Copy(next, 0, current, 0, next.Length);
 			}
 			
 			return false;
@@ -425,11 +425,11 @@ namespace cytanor.lib.swing
 				global::java.util.ArrayList paths = new global::java.util.ArrayList();
 				for (int i = 0; i < state.size(); i++)
 				{
-					global::javax.swing.tree.TreePath tp = GUIUtilities.createPath(tree, (object[]) (object[]) state.get(i));
+					global::javax.swing.tree.TreePath tp = GUIUtilities.createPath(tree, (object[])state.get(i));
 					if (tp != null)
 						paths.add(tp);
 				}
-				mod.addSelectionPaths((global::javax.swing.tree.TreePath[]) (global::javax.swing.tree.TreePath[]) paths.toArray(new global::javax.swing.tree.TreePath[paths.size()]));
+				mod.addSelectionPaths((global::javax.swing.tree.TreePath[])paths.toArray(new global::javax.swing.tree.TreePath[paths.size()]));
 			}
 		}
 		
@@ -475,7 +475,7 @@ namespace cytanor.lib.swing
 			// reacts to later changes.
 			for (int i = 0; i < labels.Length; i++)
 				labels[i].setEnabled(trigger.isEnabled());
-			((global::java.awt.Container) trigger).addPropertyChangeListener(GUIUtilities.enablingListener);
+			trigger.addPropertyChangeListener(GUIUtilities.enablingListener);
 		}
 		
 		/// <summary>
@@ -509,7 +509,7 @@ namespace cytanor.lib.swing
 			}
 			
 			label.setEnabled(trigger.isEnabled());
-			((global::java.awt.Container) trigger).addPropertyChangeListener(GUIUtilities.enablingListener);
+			trigger.addPropertyChangeListener(GUIUtilities.enablingListener);
 		}
 		
 		/// <summary>
@@ -608,7 +608,7 @@ namespace cytanor.lib.swing
 				object selectionState = oldstate.remove(0);
 				for (int i = 0; i < oldstate.size(); i++)
 				{
-					object[] path = (object[]) (object[]) oldstate.get(i);
+					object[] path = (object[])oldstate.get(i);
 					global::javax.swing.tree.TreeNode node = (global::javax.swing.tree.TreeNode) tree.getModel().getRoot();
 					global::javax.swing.tree.TreePath tp = new global::javax.swing.tree.TreePath(node);
 					// Index 0 of a stored path stands for the root and is skipped, because the

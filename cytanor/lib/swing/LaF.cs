@@ -99,7 +99,7 @@ namespace cytanor.lib.swing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [LineNumberTable((ushort)19)]
+        [LineNumberTable(19)]
         public LaF()
         {
         }
@@ -180,14 +180,14 @@ namespace cytanor.lib.swing
             return solrivikTitlePanel;
         }
 
-        [LineNumberTable((ushort)111)]
+        [LineNumberTable(111)]
         public static Color getEditorPageBGColor()
         {
             return editorPageBackground;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [LineNumberTable((ushort)120)]
+        [LineNumberTable(120)]
         public static Border getBorder(int side)
         {
             // Separator lines with no padding.

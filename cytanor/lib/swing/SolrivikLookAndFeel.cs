@@ -98,7 +98,7 @@ public sealed class SolrivikLookAndFeel : object
         paintGradient(g1, SolrivikLookAndFeel.gradientColor, x, y, width, heigth);
         // The wash runs from 0.2*width left of x to 1.1*width right of x. With width 100 it goes
         // from x-20 to x+110, so the area never reaches fully white or fully clear.
-        graphics2D.setPaint(new GradientPaint((float)(int)((double)x - 0.2 * (double)width), (float)y, Color.WHITE, (float)(int)((double)x + 1.1 * (double)width), (float)y, new Color(255, 255, 255, 0)));
+        graphics2D.setPaint(new GradientPaint((int)(x - 0.2 * width), y, Color.WHITE, (int)(x + 1.1 * width), y, new Color(255, 255, 255, 0)));
         graphics2D.fillRect(x, y, width, heigth);
         ImageIcon icon = LibBase.getInstance().getIcon("title_image.png");
         graphics2D.drawImage(icon.getImage(), x + width - icon.getIconWidth(), y, null);
@@ -107,9 +107,9 @@ public sealed class SolrivikLookAndFeel : object
     public static JButton createRolloverButton(Action action)
     {
         JButton jButton = new JButton(action);
-        ((AbstractButton)jButton).setRolloverEnabled(true);
-        ((JComponent)jButton).setBorder(SwingFunctions.createRolloverBorder());
-        ((AbstractButton)jButton).setFocusPainted(false);
+        jButton.setRolloverEnabled(true);
+        jButton.setBorder(SwingFunctions.createRolloverBorder());
+        jButton.setFocusPainted(false);
         return jButton;
     }
 
@@ -118,21 +118,21 @@ public sealed class SolrivikLookAndFeel : object
         Graphics2D graphics2D = (Graphics2D)(object)g1;
         // The first pass spans -0.1h to +1.2h, so the ends stay tinted. With h=100 the gradient
         // runs from y-10 to y+120 across the area y..y+100.
-        graphics2D.setPaint(new GradientPaint((float)x, (float)(int)((double)y - 0.1 * (double)heigth), Color.WHITE, (float)x, (float)(int)((double)y + 1.2 * (double)heigth), color1));
+        graphics2D.setPaint(new GradientPaint(x, (int)(y - 0.1 * heigth), Color.WHITE, x, (int)(y + 1.2 * heigth), color1));
         graphics2D.fillRect(x, y, width, heigth);
         // The second pass repaints only the bottom 35%, going from color1 back toward white. With
         // h=100 it covers y+65..y+100.
-        graphics2D.setPaint(new GradientPaint((float)x, (float)(int)((double)y + 0.65 * (double)heigth), color1, (float)x, (float)(int)((double)y + 1.3 * (double)heigth), Color.WHITE));
-        graphics2D.fillRect(x, (int)((double)y + 0.65 * (double)heigth), width, (int)((double)heigth - 0.65 * (double)heigth));
+        graphics2D.setPaint(new GradientPaint(x, (int)(y + 0.65 * heigth), color1, x, (int)(y + 1.3 * heigth), Color.WHITE));
+        graphics2D.fillRect(x, (int)(y + 0.65 * heigth), width, (int)(heigth - 0.65 * heigth));
     }
 
     public static void paintGradient(Graphics g1, Color color1, Color color2, int x, int y, int width, int heigth)
     {
         Graphics2D graphics2D = (Graphics2D)(object)g1;
-        graphics2D.setPaint(new GradientPaint((float)x, (float)(int)((double)y - 0.1 * (double)heigth), color2, (float)x, (float)(int)((double)y + 1.2 * (double)heigth), color1));
+        graphics2D.setPaint(new GradientPaint(x, (int)(y - 0.1 * heigth), color2, x, (int)(y + 1.2 * heigth), color1));
         graphics2D.fillRect(x, y, width, heigth);
-        graphics2D.setPaint(new GradientPaint((float)x, (float)(int)((double)y + 0.65 * (double)heigth), color1, (float)x, (float)(int)((double)y + 1.3 * (double)heigth), color2));
-        graphics2D.fillRect(x, (int)((double)y + 0.65 * (double)heigth), width, (int)((double)heigth - 0.65 * (double)heigth));
+        graphics2D.setPaint(new GradientPaint(x, (int)(y + 0.65 * heigth), color1, x, (int)(y + 1.3 * heigth), color2));
+        graphics2D.fillRect(x, (int)(y + 0.65 * heigth), width, (int)(heigth - 0.65 * heigth));
     }
 
     /// <summary>

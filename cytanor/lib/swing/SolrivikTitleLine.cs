@@ -33,8 +33,8 @@ namespace cytanor.lib.swing
             textLabel = new SolrivikTitleLine.TitleLabel(this, text);
             // Derives from the label's current font so only the style changes to bold.
             textLabel.setFont(textLabel.getFont().deriveFont(Font.BOLD));
-            @add(textLabel, (object)"West");
-            @add(linePanel, (object)"Center");
+            @add(textLabel, "West");
+            @add(linePanel, "Center");
         }
 
         [LineNumberTable(new byte[] { 159, 123, 98, 106, 119 })]

@@ -81,7 +81,7 @@ namespace cytanor.lib.swing
         void initComponents()
         {
             LimitedBorderGradientPosition borderGradientPosition = new LimitedBorderGradientPosition(1, 2, 170);
-            ColorGradientPanel gradientPanel = new ColorGradientPanel(Color.white, LaF.CLR_GRADIENT, (GradientPosition)borderGradientPosition);
+            ColorGradientPanel gradientPanel = new ColorGradientPanel(Color.white, LaF.CLR_GRADIENT, borderGradientPosition);
             this.gradientPanel = gradientPanel;
             this.titleLabel = new javax.swing.JLabel();
             this.descriptionLabel = new javax.swing.JLabel();
@@ -89,9 +89,9 @@ namespace cytanor.lib.swing
             this.titleLabel.setName("SolrivikTitlePanel.Title");
             this.descriptionLabel.setName("SolrivikTitlePanel.Description");
             this.setBackground(Color.white);
-            this.add(this.gradientPanel, (object)"Center");
+            this.add(this.gradientPanel, "Center");
             this.gradientPanel.setLayout(new GridBagLayout());
-            ((javax.swing.JComponent)this.titleLabel).setFont(this.titleLabel.getFont().deriveFont(1));
+            this.titleLabel.setFont(this.titleLabel.getFont().deriveFont(1));
             this.descriptionLabel.setVerticalAlignment(1);
             // Title sits top-left, anchor 18 (NORTHWEST), and fills horizontally without taking
             // extra space.
@@ -100,7 +100,7 @@ namespace cytanor.lib.swing
             this.gradientPanel.add(this.descriptionLabel, new GridBagConstraints(0, 1, 1, 1, 1.0, 1.0, 18, 2, new Insets(2, 20, 5, 5), 0, 0));
             // The icon spans both rows on the right, anchor 13 (EAST).
             this.gradientPanel.add(this.iconLabel, new GridBagConstraints(1, 0, 1, 2, 0.0, 0.0, 13, 1, new Insets(10, 37, 10, 10), 0, 0));
-            ((javax.swing.JComponent)this.gradientPanel).setBorder(SwingFunctions.createSideBorder(1));
+            this.gradientPanel.setBorder(SwingFunctions.createSideBorder(1));
         }
 
         void setDescriptionWidth(int i)

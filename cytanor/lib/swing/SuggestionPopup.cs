@@ -96,7 +96,7 @@ namespace cytanor.lib.swing
 				jtextComponent = this.textComponent;
 				num = point.x;
 				int num2 = point.y;
-				Component c = (Component)jtextComponent;
+				Component c = jtextComponent;
 				int x = num;
 				int y = num2;
 				this.show(c, x, y);
@@ -114,19 +114,19 @@ namespace cytanor.lib.swing
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		private void initComponents()
 		{
-			Component c = (Component)this.textComponent;
-			KeyListener l = (KeyListener)this.popupListener;
+			Component c = this.textComponent;
+			KeyListener l = this.popupListener;
 			c.addKeyListener(l);
-			c = (Component)this.textComponent;
-			MouseListener l2 = (MouseListener)this.popupListener;
+			c = this.textComponent;
+			MouseListener l2 = this.popupListener;
 			c.addMouseListener(l2);
-			c = (Component)this.textComponent;
-			ComponentListener l3 = (ComponentListener)this.popupListener;
+			c = this.textComponent;
+			ComponentListener l3 = this.popupListener;
 			c.addComponentListener(l3);
-			c = (Component)this.list;
+			c = this.list;
 			JScrollPane jscrollPane = new JScrollPane(c);
-			this.add((Component)jscrollPane);
-			c = (Component)this.list;
+			this.add(jscrollPane);
+			c = this.list;
 			jscrollPane.setViewportView(c);
 			// Selection mode 0 allows one entry at a time, which is what selectionUp and
 			// selectionDown move.
@@ -179,7 +179,7 @@ namespace cytanor.lib.swing
 			this.initListener();
 			this.setName("completionPopup");
 			JTextComponent jtextComponent = textEditor;
-			Component c = (Component)jtextComponent;
+			Component c = jtextComponent;
 			// Only a JTextField opens the popup with the down arrow. Other text components move
 			// their caret with that key.
 			if (jtextComponent is JTextField)
@@ -189,11 +189,11 @@ namespace cytanor.lib.swing
 			}
 			this.textComponent = textEditor;
 			this.initComponents();
-			c = (Component)this.list;
+			c = this.list;
 			MouseListener l2 = this.getListMouseListener();
 			c.addMouseListener(l2);
-			c = (Component)this.list;
-			KeyListener l3 = (KeyListener)this.popupListener;
+			c = this.list;
+			KeyListener l3 = this.popupListener;
 			// The list gets the same key listener as the field, so the keys still work if the list
 			// ever holds focus.
 			c.addKeyListener(l3);

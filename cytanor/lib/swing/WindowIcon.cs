@@ -30,7 +30,7 @@ namespace cytanor.lib.swing
             catch (java.io.IOException ex)
             {
                 // A read failure is printed and leaves the window and Dock icons unchanged.
-                java.lang.Throwable.instancehelper_printStackTrace((System.Exception)ex);
+                java.lang.Throwable.instancehelper_printStackTrace(ex);
                 return;
             }
             window.setIconImages(images);
@@ -44,12 +44,12 @@ namespace cytanor.lib.swing
         {
             if (!OS.isMac())
                 return;
-            java.awt.Image image1 = (java.awt.Image)null;
+            java.awt.Image image1 = null;
             int num1 = 0;
             for (int index = 0; index < icons.size(); ++index)
             {
                 java.awt.Image image2 = (java.awt.Image)icons.get(index);
-                int width = image2.getWidth((java.awt.image.ImageObserver)null);
+                int width = image2.getWidth(null);
                 if (width > num1)
                 {
                     num1 = width;
@@ -76,13 +76,13 @@ namespace cytanor.lib.swing
                     if (WindowIcon.application == null)
                     {
                         java.lang.Class forName = java.lang.Class.forName("com.apple.eawt.Application");
-                        java.lang.reflect.Method method1 = forName.getMethod("getApplication", (java.lang.Class[])null);
-                        WindowIcon.application = method1.invoke((object)forName, new object[0]);
+                        java.lang.reflect.Method method1 = forName.getMethod("getApplication", null);
+                        WindowIcon.application = method1.invoke(forName, new object[0]);
                     }
                     java.lang.reflect.Method method2 = java.lang.Object.instancehelper_getClass(WindowIcon.application).getMethod("setDockIconImage", new java.lang.Class[] { ClassLiteral<java.awt.Image>.Value });
                     method2.invoke(WindowIcon.application, new object[1]
                     {
-                        (object) image1
+                        image1
                     });
                 }
             }

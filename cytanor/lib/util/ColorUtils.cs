@@ -58,10 +58,10 @@ namespace cytanor.lib.util
 			{
 				return null;
 			}
-			float num = (float)((float)currentColor.getAlpha() / 255f);
+			float num = (float)(currentColor.getAlpha() / 255f);
 			// Each channel is back * (1 - a) + front * a, truncated. Example: red at alpha 128
 			// over white gives 126 + 128 = 254.
-			return new Color((int)((float)((float)backColor.getRed() * (float)(1f - num))) + (int)((float)((float)currentColor.getRed() * num)), (int)((float)((float)backColor.getGreen() * (float)(1f - num))) + (int)((float)((float)currentColor.getGreen() * num)), (int)((float)((float)backColor.getBlue() * (float)(1f - num))) + (int)((float)((float)currentColor.getBlue() * num)));
+			return new Color((int)((float)(backColor.getRed() * (float)(1f - num))) + (int)((float)(currentColor.getRed() * num)), (int)((float)(backColor.getGreen() * (float)(1f - num))) + (int)((float)(currentColor.getGreen() * num)), (int)((float)(backColor.getBlue() * (float)(1f - num))) + (int)((float)(currentColor.getBlue() * num)));
 		}
 
 		public static int getRed(int color)

@@ -183,7 +183,7 @@ namespace cytanor.lib.util {
                         if ( thread != null ){
                             // The state is printed next to the name so a blocked or waiting event
                             // thread can be spotted.
-                            printWriter.println( "Thread: '" + thread.getName() + "', State is '" + ((Enum)thread.getState()).toString() + "'" );
+                            printWriter.println( "Thread: '" + thread.getName() + "', State is '" + thread.getState().toString() + "'" );
                         }
                         if ( stackTraceElementArray != null ){
                             for ( var index = 0; index < stackTraceElementArray.Length; ++index ){

@@ -20,7 +20,7 @@ namespace cytanor.lib.util {
         static DotNetUtils(){
             // The toolkit class name is used to detect the runtime. A name starting with "cli" is
             // taken to mean the .NET runtime.
-            DotNetUtils.DOTNET = Object.instancehelper_getClass( (object)Toolkit.getDefaultToolkit() ).getName().StartsWith( "cli", System.StringComparison.Ordinal );
+            DotNetUtils.DOTNET = Object.instancehelper_getClass(Toolkit.getDefaultToolkit()).getName().StartsWith( "cli", System.StringComparison.Ordinal );
         }
     }
 }

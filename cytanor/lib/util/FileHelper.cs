@@ -12,14 +12,14 @@ namespace cytanor.lib.util
 	[global::java.lang.DeprecatedAttribute(new object[] { (byte) 64, "Ljava/lang/Deprecated;" })]
 	public class FileHelper : global::java.lang.Object
 	{
-		[LineNumberTable((ushort) 62)]
+		[LineNumberTable(62)]
 		private static long retryDelay(int i)
 		{
 			// Because ^ is exclusive-or, attempts 0 to 4 yield 20, 25, 30, 35 and 0 ms.
 			return 5 * (4 ^ (long) i);
 		}
 
-		[LineNumberTable((ushort) 24)]
+		[LineNumberTable(24)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FileHelper()
 		{
@@ -99,7 +99,7 @@ namespace cytanor.lib.util
 				Files.createDirectories(targetDir);
 			// Directories are visited before their contents, so each target folder exists before
 			// files are copied into it.
-			Files.walkFileTree(srcDir, (FileVisitor) new CopyDirectoryVisitor(targetDir, srcDir));
+			Files.walkFileTree(srcDir, new CopyDirectoryVisitor(targetDir, srcDir));
 		}
 
 		[Throws(new string[] {"java.io.IOException"})]
@@ -187,7 +187,7 @@ namespace cytanor.lib.util
 			[Modifiers(Modifiers.Final | Modifiers.Synthetic)]
 			internal Path srcDir;
 
-			[LineNumberTable((ushort) 106)]
+			[LineNumberTable(106)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal CopyDirectoryVisitor(Path targetDir, Path srcDir)
 			{
@@ -195,7 +195,7 @@ namespace cytanor.lib.util
 				this.srcDir = srcDir;
 			}
 
-			[LineNumberTable((ushort) 132)]
+			[LineNumberTable(132)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public FileVisitResult afterDirectory(Path dir, IOException ioe)
 			{
@@ -222,7 +222,7 @@ namespace cytanor.lib.util
 			}
 
 			[Throws(new string[] {"java.io.IOException"})]
-			[LineNumberTable((ushort) 137)]
+			[LineNumberTable(137)]
 			public FileVisitResult onFileFailed(Path file, IOException ioe)
 			{
 				// Rethrowing stops the whole walk, so one unreadable entry fails copyDirectory.
@@ -238,7 +238,7 @@ namespace cytanor.lib.util
 				// retry.
 				copyFile(file, targetDir.resolve(srcDir.relativize(file)), new CopyOption[1]
 				{
-					(CopyOption) StandardCopyOption.REPLACE_EXISTING
+					StandardCopyOption.REPLACE_EXISTING
 				});
 				return FileVisitResult.CONTINUE;
 			}
@@ -249,7 +249,7 @@ namespace cytanor.lib.util
 			/// </summary>
 			[Throws(new string[] {"java.io.IOException"})]
 			[Modifiers(Modifiers.Public | Modifiers.Synthetic)]
-			[LineNumberTable((ushort) 106)]
+			[LineNumberTable(106)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public FileVisitResult postVisitDirectory(object obj, IOException ioe)
 			{
@@ -258,7 +258,7 @@ namespace cytanor.lib.util
 
 			[Throws(new string[] {"java.io.IOException"})]
 			[Modifiers(Modifiers.Public | Modifiers.Synthetic)]
-			[LineNumberTable((ushort) 106)]
+			[LineNumberTable(106)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public FileVisitResult visitFileFailed(object obj, IOException ioe)
 			{
@@ -267,7 +267,7 @@ namespace cytanor.lib.util
 
 			[Throws(new string[] {"java.io.IOException"})]
 			[Modifiers(Modifiers.Public | Modifiers.Synthetic)]
-			[LineNumberTable((ushort) 106)]
+			[LineNumberTable(106)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public FileVisitResult visitFile(object obj, BasicFileAttributes bfa)
 			{
@@ -276,7 +276,7 @@ namespace cytanor.lib.util
 
 			[Throws(new string[] {"java.io.IOException"})]
 			[Modifiers(Modifiers.Public | Modifiers.Synthetic)]
-			[LineNumberTable((ushort) 106)]
+			[LineNumberTable(106)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public FileVisitResult preVisitDirectory(object obj, BasicFileAttributes bfa)
 			{

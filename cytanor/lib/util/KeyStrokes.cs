@@ -16,9 +16,9 @@ namespace cytanor.lib.util {
             if ( OS.isMac() )
             {
                 var keyMask = Toolkit.getDefaultToolkit().getMenuShortcutKeyMask();
-                iMap.put( KeyStroke.getKeyStroke( 87, keyMask ), (object)command);
+                iMap.put( KeyStroke.getKeyStroke( 87, keyMask ), command);
             }
-            iMap.put( KeyStroke.getKeyStroke( 27, 0 ), (object)command );
+            iMap.put( KeyStroke.getKeyStroke( 27, 0 ), command);
         }
     }
 }

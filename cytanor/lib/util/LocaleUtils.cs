@@ -55,11 +55,11 @@ namespace cytanor.lib.util
                 {
                     return new global::java.lang.StringBuilder().append("The locale '").append(locale).append("' seems to require a language code prefix.").toString();
                 }
-                if (!LANGUAGES.contains((object)language))
+                if (!LANGUAGES.contains(language))
                 {
                     return new global::java.lang.StringBuilder().append("The language '").append(language).append("' is unknown in locale '").append(locale).append("'").toString();
                 }
-                if (country != null && !COUNTRIES.contains((object)country))
+                if (country != null && !COUNTRIES.contains(country))
                 {
                     return new global::java.lang.StringBuilder().append("The country '").append(country).append("' is unknown in locale '").append(locale).append("'").toString();
                 }
@@ -91,15 +91,15 @@ namespace cytanor.lib.util
             string country = locale.getCountry();
             if (language == null)
             {
-                return new global::java.lang.StringBuilder().append("The locale '").append((object)locale).append("' seems to require a language code prefix.").toString();
+                return new global::java.lang.StringBuilder().append("The locale '").append(locale).append("' seems to require a language code prefix.").toString();
             }
-            if (!LANGUAGES.contains((object)language))
+            if (!LANGUAGES.contains(language))
             {
-                return new global::java.lang.StringBuilder().append("The language '").append(language).append("' is unknown in locale '").append((object)locale).append("'").toString();
+                return new global::java.lang.StringBuilder().append("The language '").append(language).append("' is unknown in locale '").append(locale).append("'").toString();
             }
-            if (!string.IsNullOrEmpty(country) && !COUNTRIES.contains((object)country))
+            if (!string.IsNullOrEmpty(country) && !COUNTRIES.contains(country))
             {
-                return new global::java.lang.StringBuilder().append("The country '").append(country).append("' is unknown in locale '").append((object)locale).append("'").toString();
+                return new global::java.lang.StringBuilder().append("The country '").append(country).append("' is unknown in locale '").append(locale).append("'").toString();
             }
             return null;
         }
@@ -176,8 +176,8 @@ namespace cytanor.lib.util
         static LocaleUtils()
         {
             LOCALE_PATTERN = global::java.util.regex.Pattern.compile("([a-z]{2,3})?(?:(?:(?<=.+?)(?:-|_)|^)([A-Za-z]{2,3}|[0-9]{3})(?:(?:-|_)([^-_]+?))?)?");
-            COUNTRIES = global::java.util.Arrays.asList((object[])global::java.util.Locale.getISOCountries());
-            LANGUAGES = global::java.util.Arrays.asList((object[])global::java.util.Locale.getISOLanguages());
+            COUNTRIES = global::java.util.Arrays.asList(global::java.util.Locale.getISOCountries());
+            LANGUAGES = global::java.util.Arrays.asList(global::java.util.Locale.getISOLanguages());
         }
     }
 }

@@ -75,7 +75,7 @@ namespace cytanor.lib.util {
             if ( ia is Inet4Address ){
                 for ( int i = address.Length - 1; i >= 0; i-- ){
                     // This casts a signed byte to int, so octets of 128 or more come out negative.
-                    reversed.append( (int)address[i] ).append( '.' );
+                    reversed.append(address[i]).append( '.' );
                 }
                 name = reversed + "in-addr.arpa.";
             }

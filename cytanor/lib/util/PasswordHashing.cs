@@ -26,15 +26,15 @@ namespace cytanor.lib.util
             {
                 if (decoded[0] == 123 && decoded[decoded.Length - 1] == 125)
                 {
-                    global::java.util.HashMap settings = (global::java.util.HashMap)new global::cytanor.lib.json.Json().fromJson((global::java.io.InputStream)new global::cytanor.lib.io.FastByteArrayInputStream(decoded), global::ikvm.@internal.ClassLiteral<global::java.util.HashMap>.Value);
-                    string algorithm = (string)settings.get((object)"algo");
-                    byte[] salt = decoder.decode((string)settings.get((object)"salt"));
-                    byte[] expected = decoder.decode((string)settings.get((object)"hash"));
-                    int count = ((global::java.lang.Integer)settings.get((object)"count")).intValue();
-                    int size = ((global::java.lang.Integer)settings.get((object)"size")).intValue();
+                    global::java.util.HashMap settings = (global::java.util.HashMap)new global::cytanor.lib.json.Json().fromJson(new global::cytanor.lib.io.FastByteArrayInputStream(decoded), global::ikvm.@internal.ClassLiteral<global::java.util.HashMap>.Value);
+                    string algorithm = (string)settings.get("algo");
+                    byte[] salt = decoder.decode((string)settings.get("salt"));
+                    byte[] expected = decoder.decode((string)settings.get("hash"));
+                    int count = ((global::java.lang.Integer)settings.get("count")).intValue();
+                    int size = ((global::java.lang.Integer)settings.get("size")).intValue();
                     global::javax.crypto.spec.PBEKeySpec spec = new global::javax.crypto.spec.PBEKeySpec(password, salt, count, size);
                     global::javax.crypto.SecretKeyFactory factory = global::javax.crypto.SecretKeyFactory.getInstance(algorithm);
-                    byte[] actual = ((global::java.security.Key)factory.generateSecret((global::java.security.spec.KeySpec)spec)).getEncoded();
+                    byte[] actual = factory.generateSecret(spec).getEncoded();
                     return global::java.util.Arrays.equals(expected, actual);
                 }
                 global::java.security.MessageDigest digest = global::java.security.MessageDigest.getInstance("MD5");
@@ -48,7 +48,7 @@ namespace cytanor.lib.util
                 {
                     throw;
                 }
-                global::cytanor.logging.LogManager.getApplicationLogger().error((object)error);
+                global::cytanor.logging.LogManager.getApplicationLogger().error(error);
             }
             return false;
         }
@@ -69,15 +69,15 @@ namespace cytanor.lib.util
             {
                 global::javax.crypto.spec.PBEKeySpec spec = new global::javax.crypto.spec.PBEKeySpec(password, salt, count, size);
                 global::javax.crypto.SecretKeyFactory factory = global::javax.crypto.SecretKeyFactory.getInstance(DEFAULT_ALGORITHM);
-                byte[] hashBytes = ((global::java.security.Key)factory.generateSecret((global::java.security.spec.KeySpec)spec)).getEncoded();
+                byte[] hashBytes = factory.generateSecret(spec).getEncoded();
                 global::java.util.HashMap settings = new global::java.util.HashMap();
-                settings.put((object)"algo", (object)algorithm);
-                settings.put((object)"salt", (object)encoder.encodeToString(salt));
-                settings.put((object)"hash", (object)encoder.encodeToString(hashBytes));
-                settings.put((object)"count", (object)global::java.lang.Integer.valueOf(count));
-                settings.put((object)"size", (object)global::java.lang.Integer.valueOf(size));
+                settings.put("algo", algorithm);
+                settings.put("salt", encoder.encodeToString(salt));
+                settings.put("hash", encoder.encodeToString(hashBytes));
+                settings.put("count", global::java.lang.Integer.valueOf(count));
+                settings.put("size", global::java.lang.Integer.valueOf(size));
                 global::cytanor.lib.io.FastByteArrayOutputStream output = new global::cytanor.lib.io.FastByteArrayOutputStream();
-                new global::cytanor.lib.json.Json().toJson((object)settings, (global::java.io.OutputStream)output);
+                new global::cytanor.lib.json.Json().toJson(settings, output);
                 return encoder.encodeToString(output.toByteArray());
             }
             catch (global::System.Exception ex)

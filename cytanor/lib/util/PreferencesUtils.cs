@@ -363,9 +363,9 @@ namespace cytanor.lib.util
                         str = "java.util.prefs.FileSystemPreferencesFactory";
                     }
                     java.lang.Class class2 = java.lang.Class.forName(str);
-                    java.lang.reflect.Constructor declaredConstructor = class2.getDeclaredConstructor((java.lang.Class[]) null);
+                    java.lang.reflect.Constructor declaredConstructor = class2.getDeclaredConstructor(null);
                     declaredConstructor.setAccessible(true);
-                    java.util.prefs.PreferencesFactory factory = (java.util.prefs.PreferencesFactory) declaredConstructor.newInstance((object[]) null);
+                    java.util.prefs.PreferencesFactory factory = (java.util.prefs.PreferencesFactory) declaredConstructor.newInstance(null);
                     // Picks the user or system root to match the kind of node passed in.
                     preferences = !preferences.isUserNode() ? factory.systemRoot() : factory.userRoot();
                 }

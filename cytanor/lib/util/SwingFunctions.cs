@@ -117,7 +117,7 @@ namespace cytanor.lib.util
 				// those two field types may be paired.
 				if (vif is IntegerInputField)
 				{
-					return (double)((IntegerInputField)vif).getValue();
+					return ((IntegerInputField)vif).getValue();
 				}
 				return ((DoubleInputField)vif).getValue();
 			}
@@ -235,7 +235,7 @@ namespace cytanor.lib.util
 
 		public static javax.swing.border.Border createSideBorder(int side)
 		{
-			return SwingFunctions.createSideBorder(side, (Insets)null);
+			return SwingFunctions.createSideBorder(side, null);
 		}
 
 		public static void sortButtons(params JButton[] buttons)
@@ -388,8 +388,8 @@ namespace cytanor.lib.util
 			int num = equal ? 1 : 0;
 			IntegerInputField[] array = new IntegerInputField[]
 			{
-				new IntegerInputField((long)currentmin, true, (long)min, (long)max),
-				new IntegerInputField((long)currentmax, true, (long)min, (long)max)
+				new IntegerInputField(currentmin, true, min, max),
+				new IntegerInputField(currentmax, true, min, max)
 			};
 			array[0].setConstraint(new SwingFunctions.RangeConstraint(array[1], ((num != 0) ? 1 : 0)));
 			array[1].setConstraint(new SwingFunctions.RangeConstraint(array[0], ((num != 0) ? 4 : 3)));
@@ -723,7 +723,7 @@ namespace cytanor.lib.util
 			int num2 = c1.getBlue() - c2.getBlue();
 			int num3 = c1.getGreen() - c2.getGreen();
 			int num4 = c1.getAlpha() - c2.getAlpha();
-			return (int)java.lang.Math.sqrt((double)(num * num + num2 * num2 + num3 * num3 + num4 * num4));
+			return (int)java.lang.Math.sqrt(num * num + num2 * num2 + num3 * num3 + num4 * num4);
 		}
 
 		public static byte[] encodeAttributeSet(AttributeSet set)

@@ -29,7 +29,7 @@ namespace cytanor.lib.util
             catch (global::System.Exception ex)
             {
                 global::System.Exception error = global::IKVM.Runtime.ByteCodeHelper.MapException<global::System.Exception>(ex, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                global::cytanor.logging.LogManager.getConfigLogger().debug((object)error);
+                global::cytanor.logging.LogManager.getConfigLogger().debug(error);
             }
             return time;
         }

@@ -50,7 +50,7 @@ namespace cytanor.lib.swing.config
 			159, 132, 130, 108, 103, 106
 		})]
 		public ConfigurationEditorDialog(string title, Frame frame, CompositeConfigurationEditor editor)
-			: base(title, frame, (Icon)null)
+			: base(title, frame, null)
 		{
 			this.init();
 			this.setEditor(editor);
@@ -83,7 +83,7 @@ namespace cytanor.lib.swing.config
 			159, 121, 162, 108, 103, 106
 		})]
 		public ConfigurationEditorDialog(string title, Dialog dialog, CompositeConfigurationEditor editor)
-			: base(title, dialog, (Icon)null)
+			: base(title, dialog, null)
 		{
 			this.init();
 			this.setEditor(editor);

@@ -31,18 +31,18 @@ namespace cytanor.lib.swing.control
         private void init()
         {
             setLayout(new java.awt.BorderLayout());
-            add((java.awt.Component) toolBar, "Center");
+            add(toolBar, "Center");
             // The inner toolbar flows left with 10 px gaps and holds only the toggle buttons. A
             // search panel is added to the outer bar instead.
-            toolBar.setLayout((java.awt.LayoutManager) new java.awt.FlowLayout(java.awt.FlowLayout.LEFT, 10, 10));
+            toolBar.setLayout(new java.awt.FlowLayout(java.awt.FlowLayout.LEFT, 10, 10));
             for (int i = 0; i < controlManager.getControlCount(); i++)
             {
-                ((java.awt.Container) toolBar).add(createButton(controlManager.getControl(i)));
+                toolBar.add(createButton(controlManager.getControl(i)));
             }
 
             toolBar.setFloatable(false);
             toolBar.setBorderPainted(false);
-            ((JComponent) toolBar).setOpaque(false);
+            toolBar.setOpaque(false);
             setFloatable(false);
         }
 
@@ -51,17 +51,17 @@ namespace cytanor.lib.swing.control
         {
             // A control without an icon gets a blank 32x32 transparent image, so every button has
             // the same size.
-            JToggleButton jtogglebutton = ButtonFactory.createToggleButton((javax.swing.Icon) (control.getIcon() ?? new ImageIcon(new java.awt.image.BufferedImage(32, 32, java.awt.image.BufferedImage.TYPE_4BYTE_ABGR))), control.getName());
-            ((java.awt.Component) jtogglebutton).setSize(32, 32);
+            JToggleButton jtogglebutton = ButtonFactory.createToggleButton(control.getIcon() ?? new ImageIcon(new java.awt.image.BufferedImage(32, 32, java.awt.image.BufferedImage.TYPE_4BYTE_ABGR)), control.getName());
+            jtogglebutton.setSize(32, 32);
             // A searchable control keeps its button as the object that activates it.
             if (control is Searchable)
             {
                 ((Searchable) control).setActivateObjects(new object[] { jtogglebutton });
             }
 
-            ((java.awt.Component) jtogglebutton).setName(("ButtonNavigationBar.tab" + controlManager.indexOf(control)));
-            ((JComponent) jtogglebutton).putClientProperty(ButtonNavigationBar.PROPERTY_NAME, control.getName());
-            ((AbstractButton) jtogglebutton).addActionListener(actionListener);
+            jtogglebutton.setName(("ButtonNavigationBar.tab" + controlManager.indexOf(control)));
+            jtogglebutton.putClientProperty(ButtonNavigationBar.PROPERTY_NAME, control.getName());
+            jtogglebutton.addActionListener(actionListener);
             // Adding to the group makes the buttons mutually exclusive.
             buttonGroup.add(jtogglebutton);
             return jtogglebutton;
@@ -84,11 +84,11 @@ namespace cytanor.lib.swing.control
         public virtual void addSearchPanel(Searcher searcher)
         {
             SearchPanel searchpanel = new SearchPanel();
-            ((JComponent) searchpanel).setBorder(new javax.swing.border.EmptyBorder(0, 0, 0, 0));
-            ((JComponent) searchpanel).setOpaque(false);
+            searchpanel.setBorder(new javax.swing.border.EmptyBorder(0, 0, 0, 0));
+            searchpanel.setOpaque(false);
             searchpanel.setSearcher(searcher);
             // East slot of the outer BorderLayout. A second call replaces the first panel.
-            this.add((java.awt.Component) searchpanel, "East");
+            this.add(searchpanel, "East");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -100,14 +100,14 @@ namespace cytanor.lib.swing.control
                 string s = control.getName();
                 // Buttons are matched to controls through the CONTROL_NAME client property, not by
                 // their index.
-                java.awt.Component[] acomponent = ((java.awt.Container) toolBar).getComponents();
-                for (int j = 0; j < (int) acomponent.Length; j++)
+                java.awt.Component[] acomponent = toolBar.getComponents();
+                for (int j = 0; j < acomponent.Length; j++)
                 {
                     java.awt.Component component = acomponent[j];
                     if (component is AbstractButton)
                     {
                         AbstractButton abstractbutton = (AbstractButton) component;
-                        if (java.lang.Object.instancehelper_equals((object) ((JComponent) abstractbutton).getClientProperty(ButtonNavigationBar.PROPERTY_NAME), (object) s))
+                        if (java.lang.Object.instancehelper_equals(abstractbutton.getClientProperty(ButtonNavigationBar.PROPERTY_NAME), s))
                         {
                             // Selection is deferred to the event queue. The other buttons are
                             // cleared at once.
@@ -115,7 +115,7 @@ namespace cytanor.lib.swing.control
                         }
                         else
                         {
-                            ((javax.swing.AbstractButton) abstractbutton).setSelected(false);
+                            abstractbutton.setSelected(false);
                         }
                     }
                 }
@@ -130,12 +130,12 @@ namespace cytanor.lib.swing.control
                 JToggleButton jtogglebutton = createButton(control);
                 if (integer == null)
                 {
-                    ((java.awt.Container) toolBar).add((java.awt.Component) jtogglebutton);
+                    toolBar.add(jtogglebutton);
                     buttonGroup.add(jtogglebutton);
                 }
                 else
                 {
-                    ((java.awt.Container) toolBar).add((java.awt.Component) jtogglebutton, integer.intValue());
+                    toolBar.add(jtogglebutton, integer.intValue());
                     buttonGroup.add(jtogglebutton);
                 }
 
@@ -146,8 +146,8 @@ namespace cytanor.lib.swing.control
             {
                 Control control = (Control) propertychangeevent.getNewValue();
                 string s = control.getName();
-                java.awt.Component[] acomponent = ((java.awt.Container) toolBar).getComponents();
-                for (int j = 0; j < (int) acomponent.Length; j++)
+                java.awt.Component[] acomponent = toolBar.getComponents();
+                for (int j = 0; j < acomponent.Length; j++)
                 {
                     java.awt.Component component = acomponent[j];
                     if (component is AbstractButton)
@@ -155,9 +155,9 @@ namespace cytanor.lib.swing.control
                         AbstractButton abstractbutton = (AbstractButton) component;
                         // Only the first button with a matching name is removed, then the loop
                         // stops.
-                        if (java.lang.Object.instancehelper_equals((object) ((JComponent) abstractbutton).getClientProperty(ButtonNavigationBar.PROPERTY_NAME), (object) s))
+                        if (java.lang.Object.instancehelper_equals(abstractbutton.getClientProperty(ButtonNavigationBar.PROPERTY_NAME), s))
                         {
-                            ((java.awt.Container) toolBar).remove((java.awt.Component) abstractbutton);
+                            toolBar.remove(abstractbutton);
                             buttonGroup.remove(abstractbutton);
                             break;
                         }
@@ -187,12 +187,12 @@ namespace cytanor.lib.swing.control
 
         void NavigationBar.setBorder(javax.swing.border.Border border)
         {
-            this.setBorder((javax.swing.border.Border) border);
+            this.setBorder(border);
         }
 
         void NavigationBar.addPropertyChangeListener(java.beans.PropertyChangeListener propertychangelistener)
         {
-            this.addPropertyChangeListener((java.beans.PropertyChangeListener) propertychangelistener);
+            this.addPropertyChangeListener(propertychangelistener);
         }
 
         [HideFromJava]
@@ -245,7 +245,7 @@ namespace cytanor.lib.swing.control
                     return s;
                 }
 
-                java.awt.Container container = ((java.awt.Component) jcomponent).getParent();
+                java.awt.Container container = jcomponent.getParent();
                 if (container != null && container is JComponent)
                 {
                     return getControlName((JComponent) container);
@@ -259,9 +259,9 @@ namespace cytanor.lib.swing.control
             [MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void actionPerformed(java.awt.@event.ActionEvent actionevent)
             {
-                if (((java.util.EventObject) actionevent).getSource() is JComponent)
+                if (actionevent.getSource() is JComponent)
                 {
-                    JComponent jcomponent = (JComponent) ((java.util.EventObject) actionevent).getSource();
+                    JComponent jcomponent = (JComponent)actionevent.getSource();
                     string s = getControlName(jcomponent);
                     if (s != null && java.lang.String.instancehelper_length(java.lang.String.instancehelper_trim(s)) > 0)
                     {

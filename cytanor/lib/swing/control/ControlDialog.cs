@@ -102,7 +102,7 @@ namespace cytanor.lib.swing.control
 			108
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private ControlDialog(ControlManager manager, global::java.awt.Dialog owner, string title, global::java.util.Properties dialogProperties, string layoutPosition) : base((global::java.awt.Dialog)owner, (string)title, true)
+		private ControlDialog(ControlManager manager, global::java.awt.Dialog owner, string title, global::java.util.Properties dialogProperties, string layoutPosition) : base(owner, title, true)
 		{
 			if (global::java.lang.String.instancehelper_equalsIgnoreCase(layoutPosition, "West") || global::java.lang.String.instancehelper_equalsIgnoreCase(layoutPosition, "East") || global::java.lang.String.instancehelper_equalsIgnoreCase(layoutPosition, "South") || global::java.lang.String.instancehelper_equalsIgnoreCase(layoutPosition, "North"))
 			{
@@ -143,7 +143,7 @@ namespace cytanor.lib.swing.control
 			108
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private ControlDialog(ControlManager manager, global::java.awt.Frame owner, string title, global::java.util.Properties dialogProperties, string layoutPosition) : base((global::java.awt.Frame)owner, (string)title, true)
+		private ControlDialog(ControlManager manager, global::java.awt.Frame owner, string title, global::java.util.Properties dialogProperties, string layoutPosition) : base(owner, title, true)
 		{
 			if (global::java.lang.String.instancehelper_equalsIgnoreCase(layoutPosition, "West") || global::java.lang.String.instancehelper_equalsIgnoreCase(layoutPosition, "East") || global::java.lang.String.instancehelper_equalsIgnoreCase(layoutPosition, "South") || global::java.lang.String.instancehelper_equalsIgnoreCase(layoutPosition, "North"))
 			{
@@ -239,7 +239,7 @@ namespace cytanor.lib.swing.control
 			// used only when the parent is visible and the toolkit supports it; otherwise the
 			// dialog stays modal as the base constructor set it.
 			global::java.awt.Container parent = base.getParent();
-			if (((global::java.awt.Component)parent).isVisible() && global::java.awt.Toolkit.getDefaultToolkit().isModalityTypeSupported(global::java.awt.Dialog.ModalityType.DOCUMENT_MODAL))
+			if (parent.isVisible() && global::java.awt.Toolkit.getDefaultToolkit().isModalityTypeSupported(global::java.awt.Dialog.ModalityType.DOCUMENT_MODAL))
 			{
 				base.setModalityType(global::java.awt.Dialog.ModalityType.DOCUMENT_MODAL);
 			}
@@ -248,7 +248,7 @@ namespace cytanor.lib.swing.control
 			this.titleBar.setBarProperties(dialogProperties);
 			this.statusBar = new StatusBar();
 			this.statusBar.setBarProperties(dialogProperties);
-			((global::java.awt.Container)this.statusBar).addPropertyChangeListener((global::java.beans.PropertyChangeListener)manager);
+			this.statusBar.addPropertyChangeListener(manager);
 			this.buttonBar = new ButtonBar(manager);
 			this.buttonBar.setBarProperties(dialogProperties);
 			this.buttonBar.registerActions(base.getRootPane());
@@ -280,60 +280,60 @@ namespace cytanor.lib.swing.control
 					this.navigationBar = new ButtonNavigationBar(manager);
 					((global::javax.swing.JComponent)this.navigationBar).setBorder(LaF.getBorder(1));
 				}
-				((ControlBar)this.navigationBar).setBarProperties(dialogProperties);
+				this.navigationBar.setBarProperties(dialogProperties);
 				// Listeners run both ways: the bar follows the manager's selection, and the
 				// manager hears what the user picks in the bar.
-				manager.addPropertyChangeListener((global::java.beans.PropertyChangeListener)this.navigationBar);
-				this.navigationBar.addPropertyChangeListener((global::java.beans.PropertyChangeListener)manager);
+				manager.addPropertyChangeListener(this.navigationBar);
+				this.navigationBar.addPropertyChangeListener(manager);
 			}
-			manager.addPropertyChangeListener((global::java.beans.PropertyChangeListener)this.titleBar);
-			manager.addPropertyChangeListener((global::java.beans.PropertyChangeListener)this.statusBar);
-			manager.addPropertyChangeListener((global::java.beans.PropertyChangeListener)this.contentBar);
-			manager.addPropertyChangeListener((global::java.beans.PropertyChangeListener)this.buttonBar);
-			((global::java.awt.Container)this.buttonBar).addPropertyChangeListener((global::java.beans.PropertyChangeListener)manager);
+			manager.addPropertyChangeListener(this.titleBar);
+			manager.addPropertyChangeListener(this.statusBar);
+			manager.addPropertyChangeListener(this.contentBar);
+			manager.addPropertyChangeListener(this.buttonBar);
+			this.buttonBar.addPropertyChangeListener(manager);
 			// The dialog listens to the manager so that a "CLOSE" event disposes it.
 			manager.addPropertyChangeListener(this);
 			// Forwards the dialog's own events, such as the "ROLLBACK" fired on window close, to
 			// the manager.
-			base.addPropertyChangeListener((global::java.beans.PropertyChangeListener)manager);
+			base.addPropertyChangeListener(manager);
 			global::javax.swing.JPanel jPanel = new global::javax.swing.JPanel();
-			((global::java.awt.Container)jPanel).setLayout((global::java.awt.LayoutManager)new global::java.awt.BorderLayout());
-			((global::java.awt.Container)jPanel).@add((global::java.awt.Component)this.buttonBar, (object)"North");
-			((global::java.awt.Container)jPanel).@add((global::java.awt.Component)this.statusBar, (object)"South");
-			((global::java.awt.Container)base.getContentPane()).setLayout((global::java.awt.LayoutManager)new global::java.awt.BorderLayout());
+			jPanel.setLayout(new global::java.awt.BorderLayout());
+			jPanel.@add(this.buttonBar, "North");
+			jPanel.@add(this.statusBar, "South");
+			base.getContentPane().setLayout(new global::java.awt.BorderLayout());
 			// Optional extra component shown below the title bar. If the property is absent it is
 			// null and nothing is added.
-			global::javax.swing.JComponent jComponent = (global::javax.swing.JComponent)((global::java.util.Hashtable)dialogProperties).get((object)"CLIENT_BAR_COMPONENT");
+			global::javax.swing.JComponent jComponent = (global::javax.swing.JComponent)dialogProperties.get("CLIENT_BAR_COMPONENT");
 			global::javax.swing.JPanel.__clinit__();
-			global::javax.swing.JPanel holder = new global::javax.swing.JPanel((global::java.awt.LayoutManager)new global::java.awt.BorderLayout());
+			global::javax.swing.JPanel holder = new global::javax.swing.JPanel(new global::java.awt.BorderLayout());
 			global::javax.swing.JPanel content = new global::javax.swing.JPanel();
-			((global::java.awt.Container)content).setLayout((global::java.awt.LayoutManager)new global::java.awt.BorderLayout(0, 0));
+			content.setLayout(new global::java.awt.BorderLayout(0, 0));
 			// Compares by reference against Boolean.TRUE, so only that exact instance hides the
 			// title. A string "true" or another Boolean object leaves the title shown.
-			if (((global::java.util.Hashtable)dialogProperties).get((object)"TITLE_BAR_HIDE") != (object)global::java.lang.Boolean.TRUE)
+			if (dialogProperties.get("TITLE_BAR_HIDE") != java.lang.Boolean.TRUE)
 			{
-				((global::java.awt.Container)holder).@add((global::java.awt.Component)this.titleBar, (object)"Center");
+				holder.@add(this.titleBar, "Center");
 			}
 			if (jComponent != null)
 			{
-				((global::java.awt.Container)holder).@add((global::java.awt.Component)jComponent, (object)"South");
+				holder.@add(jComponent, "South");
 			}
-			((global::java.awt.Container)base.getContentPane()).@add((global::java.awt.Component)holder, (object)"North");
-			((global::java.awt.Container)content).@add((global::java.awt.Component)this.contentBar, (object)"Center");
-			((global::java.awt.Container)base.getContentPane()).@add((global::java.awt.Component)jPanel, (object)"South");
+			base.getContentPane().@add(holder, "North");
+			content.@add(this.contentBar, "Center");
+			base.getContentPane().@add(jPanel, "South");
 			// Placed with position as the BorderLayout constraint, which is why the constructor
 			// restricts it to the four side names.
 			if (this.navigationBar != null)
 			{
-				((global::java.awt.Container)content).@add((global::java.awt.Component)this.navigationBar.getComponent(), (object)this.position);
+				content.@add(this.navigationBar.getComponent(), this.position);
 			}
-			((global::java.awt.Container)base.getContentPane()).@add((global::java.awt.Component)content, (object)"Center");
-			((global::javax.swing.JComponent)this.contentBar).setBorder(LaF.getBorder(2));
-			((global::javax.swing.JComponent)this.buttonBar).setBorder(LaF.getBorder(2));
+			base.getContentPane().@add(content, "Center");
+			this.contentBar.setBorder(LaF.getBorder(2));
+			this.buttonBar.setBorder(LaF.getBorder(2));
 			// 0 is DO_NOTHING_ON_CLOSE. The window stays open until the manager fires "CLOSE", and
 			// ClosingListener only asks for a rollback.
 			base.setDefaultCloseOperation(0);
-			this.addWindowListener((global::java.awt.@event.WindowListener)new ClosingListener(this));
+			this.addWindowListener(new ClosingListener(this));
 			// Re-selecting the current control makes the listeners registered above show it before
 			// pack() measures the preferred size.
 			if (manager.getSelected() != null)
@@ -420,7 +420,7 @@ namespace cytanor.lib.swing.control
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void propertyChange(global::java.beans.PropertyChangeEvent evt)
 		{
-			if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), (object)"CLOSE"))
+			if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), "CLOSE"))
 			{
 				base.dispose();
 			}

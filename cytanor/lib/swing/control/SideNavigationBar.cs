@@ -29,7 +29,7 @@ namespace cytanor.lib.swing.control
 				this.selectedIndex = 0;
 				this.entries = new java.util.ArrayList();
 				this.buttonGroup = new javax.swing.ButtonGroup();
-				((java.awt.Container)panel).add((java.awt.Component)this.box);
+				panel.add(this.box);
 				this.activateOnSearch = (manager.getControlCount() > 1);
 				int num = 0;
 				while (true)
@@ -41,7 +41,7 @@ namespace cytanor.lib.swing.control
 					this.addControl(manager.getControl(num));
 					num++;
 				}
-				((java.awt.Container)this.box).addContainerListener((java.awt.@event.ContainerListener)new SizeCheckListener(this));
+				this.box.addContainerListener(new SizeCheckListener(this));
 			}
 
 			internal virtual void addControl(Control control)
@@ -53,31 +53,31 @@ namespace cytanor.lib.swing.control
 			{
 				NavigationEntry entry = new NavigationEntry();
 				entry.button = this.owner.createButton(control, this.activateOnSearch);
-				this.buttonGroup.add((javax.swing.AbstractButton)entry.button);
+				this.buttonGroup.add(entry.button);
 				javax.swing.JToggleButton jToggleButton = entry.button;
-				((javax.swing.AbstractButton)jToggleButton).setUI((javax.swing.plaf.ButtonUI)new GlassButtonUI(entry.button));
-				((javax.swing.JComponent)entry.button).setBorder((javax.swing.border.Border)new cytanor.lib.swing.border.GlassButtonBorder(new java.awt.Insets(3, 6, 3, 6)));
-				((javax.swing.AbstractButton)entry.button).setRolloverEnabled(true);
-				((javax.swing.AbstractButton)entry.button).addActionListener((java.awt.@event.ActionListener)this.owner.actionListener);
+				jToggleButton.setUI(new GlassButtonUI(entry.button));
+				entry.button.setBorder(new cytanor.lib.swing.border.GlassButtonBorder(new java.awt.Insets(3, 6, 3, 6)));
+				entry.button.setRolloverEnabled(true);
+				entry.button.addActionListener(this.owner.actionListener);
 				entry.panel = this.createButtonPanel(entry.button);
 				if (this.entries.size() == 0)
 				{
-					((java.awt.Container)this.box).add((java.awt.Component)entry.panel);
+					this.box.add(entry.panel);
 					this.entries.add(0, entry);
 				}
 				else if (index == this.entries.size())
 				{
-					((java.awt.Container)this.box).add(javax.swing.Box.createVerticalStrut(10));
-					((java.awt.Container)this.box).add((java.awt.Component)entry.panel);
+					this.box.add(javax.swing.Box.createVerticalStrut(10));
+					this.box.add(entry.panel);
 					this.entries.add(entry);
 				}
 				else
 				{
 					javax.swing.JPanel toBeInsertedComp = ((NavigationEntry)this.entries.get(index)).panel;
 					int num = -1;
-					for (int j = 0; j < ((java.awt.Container)this.box).getComponentCount(); j++)
+					for (int j = 0; j < this.box.getComponentCount(); j++)
 					{
-						if ((object)toBeInsertedComp == (object)((java.awt.Container)this.box).getComponent(j))
+						if (toBeInsertedComp == this.box.getComponent(j))
 						{
 							num = j;
 							break;
@@ -85,14 +85,14 @@ namespace cytanor.lib.swing.control
 					}
 					if (num == -1)
 					{
-						num = ((java.awt.Container)this.box).getComponentCount();
+						num = this.box.getComponentCount();
 					}
 					if (this.selectedIndex >= index)
 					{
 						this.selectedIndex++;
 					}
-					((java.awt.Container)this.box).add((java.awt.Component)entry.panel, num);
-					((java.awt.Container)this.box).add(javax.swing.Box.createVerticalStrut(10), num + 1);
+					this.box.add(entry.panel, num);
+					this.box.add(javax.swing.Box.createVerticalStrut(10), num + 1);
 					this.entries.add(index, entry);
 				}
 			}
@@ -103,7 +103,7 @@ namespace cytanor.lib.swing.control
 				for (int i = 0; i < this.entries.size(); i++)
 				{
 					NavigationEntry entry = (NavigationEntry)this.entries.get(i);
-					if (java.lang.Object.instancehelper_equals((object)((javax.swing.JComponent)entry.button).getClientProperty((object)SideNavigationBar.PROPERTY_NAME), (object)control.getName()))
+					if (java.lang.Object.instancehelper_equals(entry.button.getClientProperty(PROPERTY_NAME), control.getName()))
 					{
 						num = i;
 						break;
@@ -114,22 +114,22 @@ namespace cytanor.lib.swing.control
 					return;
 				}
 				NavigationEntry entry2 = (NavigationEntry)this.entries.get(num);
-				((javax.swing.AbstractButton)entry2.button).removeActionListener((java.awt.@event.ActionListener)this.owner.actionListener);
-				this.buttonGroup.remove((javax.swing.AbstractButton)entry2.button);
+				entry2.button.removeActionListener(this.owner.actionListener);
+				this.buttonGroup.remove(entry2.button);
 				int num2 = -1;
-				for (int j = 0; j < ((java.awt.Container)this.box).getComponentCount(); j++)
+				for (int j = 0; j < this.box.getComponentCount(); j++)
 				{
-					if ((object)entry2.panel == (object)((java.awt.Container)this.box).getComponent(j))
+					if (entry2.panel == this.box.getComponent(j))
 					{
 						num2 = j;
 						break;
 					}
 				}
-				if (num2 < ((java.awt.Container)this.box).getComponentCount() - 1)
+				if (num2 < this.box.getComponentCount() - 1)
 				{
-					((java.awt.Container)this.box).remove(num2 + 1);
+					this.box.remove(num2 + 1);
 				}
-				((java.awt.Container)this.box).remove(num2);
+				this.box.remove(num2);
 				bool flag = this.selectedIndex == num;
 				if (this.selectedIndex > num)
 				{
@@ -143,7 +143,7 @@ namespace cytanor.lib.swing.control
 				if (flag && this.selectedIndex >= 0)
 				{
 					NavigationEntry entry3 = (NavigationEntry)this.entries.get(this.selectedIndex);
-					string name = (string)((javax.swing.JComponent)entry3.button).getClientProperty((object)SideNavigationBar.PROPERTY_NAME);
+					string name = (string)entry3.button.getClientProperty(PROPERTY_NAME);
 					if (name != null && java.lang.String.instancehelper_length(java.lang.String.instancehelper_trim(name)) > 0)
 					{
 						this.owner.firePropertyChange("SELECTED", null, name);
@@ -153,8 +153,8 @@ namespace cytanor.lib.swing.control
 
 			private javax.swing.JPanel createButtonPanel(javax.swing.JToggleButton button)
 			{
-				javax.swing.JPanel jPanel = new javax.swing.JPanel((java.awt.LayoutManager)new java.awt.BorderLayout());
-				((java.awt.Container)jPanel).add((java.awt.Component)button, (object)"Center");
+				javax.swing.JPanel jPanel = new javax.swing.JPanel(new java.awt.BorderLayout());
+				jPanel.add(button, "Center");
 				return jPanel;
 			}
 
@@ -240,7 +240,7 @@ namespace cytanor.lib.swing.control
 
 			private string findControlName(javax.swing.JComponent component)
 			{
-				string text = (string)component.getClientProperty((object)SideNavigationBar.PROPERTY_NAME);
+				string text = (string)component.getClientProperty(PROPERTY_NAME);
 				if (text != null && java.lang.String.instancehelper_length(java.lang.String.instancehelper_trim(text)) > 0)
 				{
 					return text;
@@ -289,21 +289,21 @@ namespace cytanor.lib.swing.control
 					jToggleButton
 				});
 			}
-			((javax.swing.AbstractButton)jToggleButton).setHorizontalAlignment(2);
-			((javax.swing.AbstractButton)jToggleButton).setHorizontalTextPosition(4);
-			((javax.swing.AbstractButton)jToggleButton).setText(c.getName());
-			((javax.swing.AbstractButton)jToggleButton).setIcon(c.getIcon());
-			((java.awt.Component)jToggleButton).setName("cytanor.lib.navigationbar." + c.getName());
-			((javax.swing.JComponent)jToggleButton).putClientProperty((object)"CONTROL_NAME", (object)c.getName());
+			jToggleButton.setHorizontalAlignment(2);
+			jToggleButton.setHorizontalTextPosition(4);
+			jToggleButton.setText(c.getName());
+			jToggleButton.setIcon(c.getIcon());
+			jToggleButton.setName("cytanor.lib.navigationbar." + c.getName());
+			jToggleButton.putClientProperty("CONTROL_NAME", c.getName());
 			return jToggleButton;
 		}
 
 		private void initContent(ControlManager cm)
 		{
 			javax.swing.JPanel jPanel = new javax.swing.JPanel();
-			((javax.swing.JComponent)jPanel).setBackground(java.awt.Color.WHITE);
-			((javax.swing.JComponent)jPanel).setOpaque(true);
-			((javax.swing.JComponent)jPanel).setBorder(javax.swing.BorderFactory.createEmptyBorder(10, 10, 10, 10));
+			jPanel.setBackground(java.awt.Color.WHITE);
+			jPanel.setOpaque(true);
+			jPanel.setBorder(javax.swing.BorderFactory.createEmptyBorder(10, 10, 10, 10));
 			this.buttonList = new NavigationButtonList(this, jPanel, cm);
 			base.setContent(jPanel);
 		}
@@ -317,16 +317,16 @@ namespace cytanor.lib.swing.control
 		public static int getWidthForControl(Control control)
 		{
 			javax.swing.JToggleButton jToggleButton = new javax.swing.JToggleButton();
-			((javax.swing.AbstractButton)jToggleButton).setHorizontalAlignment(2);
-			((javax.swing.AbstractButton)jToggleButton).setHorizontalTextPosition(4);
-			((javax.swing.AbstractButton)jToggleButton).setText(control.getName());
-			((javax.swing.AbstractButton)jToggleButton).setIcon(control.getIcon());
-			return ((javax.swing.JComponent)jToggleButton).getMinimumSize().width;
+			jToggleButton.setHorizontalAlignment(2);
+			jToggleButton.setHorizontalTextPosition(4);
+			jToggleButton.setText(control.getName());
+			jToggleButton.setIcon(control.getIcon());
+			return jToggleButton.getMinimumSize().width;
 		}
 
 		public virtual void propertyChange(java.beans.PropertyChangeEvent evt)
 		{
-			if (java.lang.String.instancehelper_equals(evt.getPropertyName(), (object)"SELECTED"))
+			if (java.lang.String.instancehelper_equals(evt.getPropertyName(), "SELECTED"))
 			{
 				Control control = (Control)evt.getNewValue();
 				string name = control.getName();
@@ -338,18 +338,18 @@ namespace cytanor.lib.swing.control
 						break;
 					}
 					javax.swing.JToggleButton jToggleButton = ((NavigationEntry)this.buttonList.entries.get(num)).button;
-					if (java.lang.Object.instancehelper_equals(((javax.swing.JComponent)jToggleButton).getClientProperty((object)"CONTROL_NAME"), (object)name))
+					if (java.lang.Object.instancehelper_equals(jToggleButton.getClientProperty("CONTROL_NAME"), name))
 					{
 						this.buttonList.selectedIndex = num;
-						((javax.swing.JComponent)jToggleButton).scrollRectToVisible(new java.awt.Rectangle(((java.awt.Component)jToggleButton).getSize()));
+						jToggleButton.scrollRectToVisible(new java.awt.Rectangle(jToggleButton.getSize()));
 						break;
 					}
 					num++;
 				}
 				javax.swing.JToggleButton jToggleButton2 = ((NavigationEntry)this.buttonList.entries.get(this.buttonList.selectedIndex)).button;
-				((javax.swing.AbstractButton)jToggleButton2).setSelected(true);
+				jToggleButton2.setSelected(true);
 			}
-			if (java.lang.String.instancehelper_equals(evt.getPropertyName(), (object)"ADD"))
+			if (java.lang.String.instancehelper_equals(evt.getPropertyName(), "ADD"))
 			{
 				Control c = (Control)evt.getNewValue();
 				java.lang.Integer integer = (java.lang.Integer)evt.getOldValue();
@@ -363,7 +363,7 @@ namespace cytanor.lib.swing.control
 				}
 				this.revalidate();
 			}
-			if (java.lang.String.instancehelper_equals(evt.getPropertyName(), (object)"REMOVE"))
+			if (java.lang.String.instancehelper_equals(evt.getPropertyName(), "REMOVE"))
 			{
 				Control c2 = (Control)evt.getNewValue();
 				this.buttonList.removeControl(c2);
@@ -373,7 +373,7 @@ namespace cytanor.lib.swing.control
 
 		public virtual void setBarProperties(java.util.Properties properties)
 		{
-			if (((java.util.Hashtable)properties).containsKey((object)"NavigationBar.MinWidth"))
+			if (properties.containsKey("NavigationBar.MinWidth"))
 			{
 				this.minWidth = java.lang.Integer.valueOf(properties.getProperty("NavigationBar.MinWidth")).intValue();
 			}

@@ -58,9 +58,9 @@ namespace cytanor.lib.swing.control
             }
             catch (Exception exception)
             {
-                LibBase.getInstance().getLogHandler().error(java.lang.Object.instancehelper_getClass((object) exception).getSimpleName() + " on rollback :" + java.lang.Throwable.instancehelper_getMessage(exception));
+                LibBase.getInstance().getLogHandler().error(java.lang.Object.instancehelper_getClass(exception).getSimpleName() + " on rollback :" + java.lang.Throwable.instancehelper_getMessage(exception));
                 java.lang.StackTraceElement[] astacktraceelement = java.lang.Throwable.instancehelper_getStackTrace(exception);
-                for (int j = 0; j < (int) astacktraceelement.Length; j++)
+                for (int j = 0; j < astacktraceelement.Length; j++)
                 {
                     java.lang.StackTraceElement stacktraceelement = astacktraceelement[j];
                     LibBase.getInstance().getLogHandler().error(stacktraceelement.ToString());

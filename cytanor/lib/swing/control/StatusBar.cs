@@ -81,7 +81,7 @@ namespace cytanor.lib.swing.control
 			{
 				// The message is stored only when it names a control. Without one the click does
 				// nothing.
-				Message message = (Message)((global::javax.swing.JComponent)this.statusBar).getClientProperty((object)"SELECT_CONTROL");
+				Message message = (Message)this.statusBar.getClientProperty("SELECT_CONTROL");
 				if (message != null)
 				{
 					// "SELECTED" goes first, then each entry of the message is fired as its own
@@ -130,11 +130,11 @@ namespace cytanor.lib.swing.control
 			114
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public StatusBar() : base((string)" ", StatusBar.EMPTY_ICON, 2)
+		public StatusBar() : base(" ", StatusBar.EMPTY_ICON, 2)
 		{
 			base.setName("cytanor.lib.statusbar");
-			this.addMouseListener((global::java.awt.@event.MouseListener)new StatusClickListener(this));
-			((global::javax.swing.JComponent)this).setBorder((global::javax.swing.border.Border)new global::javax.swing.border.EmptyBorder(0, 5, 0, 0));
+			this.addMouseListener(new StatusClickListener(this));
+			this.setBorder(new global::javax.swing.border.EmptyBorder(0, 5, 0, 0));
 		}
 
 		[LineNumberTable(177)]
@@ -199,7 +199,7 @@ namespace cytanor.lib.swing.control
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void propertyChange(global::java.beans.PropertyChangeEvent evt)
 		{
-			if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), (object)"STATUS"))
+			if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), "STATUS"))
 			{
 				// Assumes a "STATUS" event always carries a non-null Message.
 				Message message = (Message)evt.getNewValue();
@@ -207,13 +207,13 @@ namespace cytanor.lib.swing.control
 				{
 					// A hand cursor (12) shows the message can be clicked, and it is set only when
 					// a click has a control to select.
-					base.putClientProperty((object)"SELECT_CONTROL", (object)message);
-					((global::java.awt.Component)this).setCursor(global::java.awt.Cursor.getPredefinedCursor(12));
+					base.putClientProperty("SELECT_CONTROL", message);
+					this.setCursor(global::java.awt.Cursor.getPredefinedCursor(12));
 				}
 				else
 				{
-					base.putClientProperty((object)"SELECT_CONTROL", null);
-					((global::java.awt.Component)this).setCursor(global::java.awt.Cursor.getDefaultCursor());
+					base.putClientProperty("SELECT_CONTROL", null);
+					this.setCursor(global::java.awt.Cursor.getDefaultCursor());
 				}
 				base.setText(message.getMessage());
 				// Type 2 is a warning, 1 an error and 0 info. Any other type shows the blank icon,

@@ -191,7 +191,7 @@ namespace cytanor.lib.swing.dialog
 		})]
 		protected internal virtual void setOkEnabled(bool enable)
 		{
-			((AbstractButton)this.getButton(0)).setEnabled(enable);
+			this.getButton(0).setEnabled(enable);
 		}
 
 		/// <summary>
@@ -207,7 +207,7 @@ namespace cytanor.lib.swing.dialog
 		})]
 		protected internal virtual void setHelpEnabled(bool enable)
 		{
-			((AbstractButton)this.getButton(2)).setEnabled(enable);
+			this.getButton(2).setEnabled(enable);
 		}
 
 		[HideFromJava]

@@ -43,17 +43,17 @@ public class ActionMediator : object
     /// </summary>
     public virtual void addActionListener(ActionListener l)
     {
-        if (l != null && !this.listeners.contains((object)l))
+        if (l != null && !this.listeners.contains(l))
         {
-            this.listeners.add((object)l);
+            this.listeners.add(l);
         }
     }
 
     public virtual void remActionListener(ActionListener l)
     {
-        if (l != null && this.listeners.contains((object)l))
+        if (l != null && this.listeners.contains(l))
         {
-            this.listeners.remove((object)l);
+            this.listeners.remove(l);
         }
     }
 

@@ -66,17 +66,17 @@ public class CompositeValidatingMediator : object
     /// </summary>
     public virtual void addValidatingEditor(ValidatingEditor validatingEditor)
     {
-        this.editors.add((object)validatingEditor);
-        this.messages.add((object)null);
+        this.editors.add(validatingEditor);
+        this.messages.add(null);
         validatingEditor.addValidationListener(this.editorListener);
         this.updateState();
     }
 
     public virtual void addValidationListener(ValidationListener l)
     {
-        if (l != null && !this.listeners.contains((object)l))
+        if (l != null && !this.listeners.contains(l))
         {
-            this.listeners.add((object)l);
+            this.listeners.add(l);
         }
     }
 
@@ -86,7 +86,7 @@ public class CompositeValidatingMediator : object
     public virtual void remValidatingEditor(ValidatingEditor validatingEditor)
     {
         validatingEditor.remValidationListener(this.editorListener);
-        int num = this.editors.indexOf((object)validatingEditor);
+        int num = this.editors.indexOf(validatingEditor);
         this.editors.remove(num);
         this.messages.remove(num);
         this.updateState();
@@ -94,9 +94,9 @@ public class CompositeValidatingMediator : object
 
     public virtual void remValidationListener(ValidationListener l)
     {
-        if (l != null && this.listeners.contains((object)l))
+        if (l != null && this.listeners.contains(l))
         {
-            this.listeners.remove((object)l);
+            this.listeners.remove(l);
         }
     }
 
@@ -109,8 +109,8 @@ public class CompositeValidatingMediator : object
         this.updateOwnMessage = true;
         this.validInput = initial;
         this.editorListener = new EditorListener(this);
-        this.editors.add((object)control);
-        this.messages.add((object)null);
+        this.editors.add(control);
+        this.messages.add(null);
     }
 
     /// <summary>
@@ -132,11 +132,11 @@ public class CompositeValidatingMediator : object
     /// </summary>
     private void validationChange(ValidationEvent ve)
     {
-        int num = this.editors.indexOf((object)ve.getSource());
+        int num = this.editors.indexOf(ve.getSource());
         ValidatingEditor validatingEditor = (ValidatingEditor)this.editors.remove(num);
         this.messages.remove(num);
-        this.editors.add((object)validatingEditor);
-        this.messages.add((object)ve.getMessage());
+        this.editors.add(validatingEditor);
+        this.messages.add(ve.getMessage());
         this.updateState();
     }
 
@@ -161,7 +161,7 @@ public class CompositeValidatingMediator : object
     {
         if (this.updateOwnMessage)
         {
-            this.messages.set(0, (object)evt.getMessage());
+            this.messages.set(0, evt.getMessage());
         }
         this.validInput = evt.getMessage() == null;
         // Snapshots the listeners so changes after firing do not affect this delivery.

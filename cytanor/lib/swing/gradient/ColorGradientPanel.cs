@@ -44,7 +44,7 @@ namespace cytanor.lib.swing.gradient
         114, 140
         })]
         public ColorGradientPanel(java.awt.Color start, java.awt.Color end, cytanor.lib.swing.gradient.GradientPosition pos)
-            : base((java.awt.LayoutManager)null)
+            : base(null)
         {
             // Non-opaque, so Swing also paints what lies behind the panel.
             setOpaque(false);
@@ -58,13 +58,13 @@ namespace cytanor.lib.swing.gradient
 
         [LineNumberTable(new byte[] { 159, 113, 66, 108 })]
         public ColorGradientPanel()
-            : this((java.awt.Color)null, (java.awt.Color)null, (cytanor.lib.swing.gradient.GradientPosition)null)
+            : this(null, null, null)
         {
         }
 
         [LineNumberTable(new byte[] { 159, 111, 162, 108 })]
         public ColorGradientPanel(java.awt.Color start, java.awt.Color end)
-            : this(start, end, (cytanor.lib.swing.gradient.GradientPosition)null)
+            : this(start, end, null)
         {
         }
 

@@ -44,7 +44,7 @@ namespace cytanor.lib.swing.ico
 			// numColors is 2 to the power of bitCount, whatever colorsUsed says. For example, a
 			// bitCount of 8 gives 256 and 4 gives 16. At 32 or more the double-to-int conversion
 			// saturates at int.MaxValue.
-			int val = ByteCodeHelper.d2i(java.lang.Math.pow(2.0, (double)this.bitCount));
+			int val = ByteCodeHelper.d2i(java.lang.Math.pow(2.0, this.bitCount));
 			this.numColors = val;
 			this.compression = leis.readIntLE();
 			this.imageSize = leis.readIntLE();

@@ -92,7 +92,7 @@ namespace cytanor.lib.swing.image
 			// Aspect ratio is kept only for absolute target sizes outside AUTOSCALE; a percentage
 			// target already preserves proportions only when width and height percentages match,
 			// and AUTOSCALE stretches to fill.
-			if (!targetSizePercent && (object)centerMode != CENTER_MODE.AUTOSCALE)
+			if (!targetSizePercent && centerMode != CENTER_MODE.AUTOSCALE)
 			{
 				if (imageSize.width == imageSize.height)
 				{
@@ -376,10 +376,10 @@ namespace cytanor.lib.swing.image
 						while (dy <= radius)
 						{
 							int pixel = getPixel(input, x + dx, y + dy);
-							float distance = (float)Math.sqrt((double)(dx * dx + dy * dy));
+							float distance = (float)Math.sqrt(dx * dx + dy * dy);
 							// A radius of zero divides by zero here; createReflection only calls
 							// this with a positive glowRadius.
-							float weight = (float)(getWeightedBrightness(pixel) * (float)(1f - distance / (float)radius));
+							float weight = (float)(getWeightedBrightness(pixel) * (float)(1f - distance / radius));
 							// The distance check limits the square search window to a circle.
 							if (weight > bestWeight && distance <= radius)
 							{
@@ -393,7 +393,7 @@ namespace cytanor.lib.swing.image
 					}
 					if (bestWeight > 0f)
 					{
-						int rgb = scaleAlpha(bestPixel, (float)(1f - bestDistance / (float)radius));
+						int rgb = scaleAlpha(bestPixel, (float)(1f - bestDistance / radius));
 						output.setRGB(x, y, rgb);
 					}
 					y++;

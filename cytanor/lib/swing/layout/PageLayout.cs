@@ -120,12 +120,12 @@ namespace cytanor.lib.swing.layout
 			}
 		}
 
-		[LineNumberTable((ushort)52)]
+		[LineNumberTable(52)]
 		public virtual void addLayoutComponent(string name, Component comp)
 		{
 		}
 
-		[LineNumberTable((ushort)58)]
+		[LineNumberTable(58)]
 		public virtual void removeLayoutComponent(Component comp)
 		{
 		}
@@ -203,7 +203,7 @@ namespace cytanor.lib.swing.layout
 			}
 		}
 
-		[LineNumberTable((ushort)65)]
+		[LineNumberTable(65)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual Dimension minimumLayoutSize(Container parent)
 		{
@@ -246,7 +246,7 @@ namespace cytanor.lib.swing.layout
 			}
 		}
 
-		[LineNumberTable((ushort)200)]
+		[LineNumberTable(200)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual Dimension getPreferredSize(Container target)
 		{

@@ -32,14 +32,14 @@ namespace cytanor.lib.swing.layout
         public virtual java.awt.Dimension minimumLayoutSize(java.awt.Container parent) {
             // Sizes and positions are read under the AWT tree lock so the set of components cannot
             // change during the pass.
-            lock (((java.awt.Component)parent).getTreeLock())
+            lock (parent.getTreeLock())
             {
-                int num2 = ((java.awt.Component)parent).getWidth();
+                int num2 = parent.getWidth();
                 // Same width as the last pass: the rectangles still hold, and the parent's current
                 // size is returned unchanged.
                 if (this.lastWidth == num2)
                 {
-                    return ((java.awt.Component)parent).getSize();
+                    return parent.getSize();
                 }
                 java.awt.Insets insets = parent.getInsets();
                 int num10 = num2 - (insets.left + insets.right);
@@ -128,8 +128,8 @@ namespace cytanor.lib.swing.layout
             // Positions come from the rectangles set by minimumLayoutSize. This method only adds
             // the insets and centres each component vertically in its row, so a size pass must run
             // first.
-            lock (((java.awt.Component)parent).getTreeLock()) {
-                int num12 = ((java.awt.Component)parent).getWidth();
+            lock (parent.getTreeLock()) {
+                int num12 = parent.getWidth();
                 java.awt.Insets insets = parent.getInsets();
                 int num10 = num12 - (insets.left + insets.right);
                 // Height of each component's row; -1 marks components whose row is not finished
@@ -339,7 +339,7 @@ namespace cytanor.lib.swing.layout
             ((java.util.List) arrayList).add(new Rectangle(0, 0, this.size.width, this.size.height));
             for (int i = 0; i < rarr.Length && !((java.util.List) arrayList).isEmpty(); i++)
             {
-                subtract((java.util.List) arrayList, rarr[i], d);
+                subtract(arrayList, rarr[i], d);
             }
 
             bool num = ((java.util.List) arrayList).isEmpty();
@@ -574,8 +574,8 @@ namespace cytanor.lib.swing.layout
             preferredSize.width = java.lang.Math.min(width, preferredSize.width);
             preferredSize.height = java.lang.Math.min(height, preferredSize.height);
             // f2i truncates toward zero, like a Java float-to-int cast.
-            int num = IKVM.Runtime.ByteCodeHelper.f2i((float)(width - preferredSize.width) * component.getAlignmentX());
-            int num2 = IKVM.Runtime.ByteCodeHelper.f2i((float)(height - preferredSize.height) * component.getAlignmentY());
+            int num = IKVM.Runtime.ByteCodeHelper.f2i((width - preferredSize.width) * component.getAlignmentX());
+            int num2 = IKVM.Runtime.ByteCodeHelper.f2i((height - preferredSize.height) * component.getAlignmentY());
             component.setBounds(x + num, y + num2, preferredSize.width, preferredSize.height);
         }
 
@@ -605,7 +605,7 @@ namespace cytanor.lib.swing.layout
         })]
         public override void layoutContainer(java.awt.Container parent)
         {
-            lock (((java.awt.Component)parent).getTreeLock())
+            lock (parent.getTreeLock())
             {
                 java.awt.Insets insets = parent.getInsets();
                 int num = parent.getComponentCount();
@@ -630,14 +630,14 @@ namespace cytanor.lib.swing.layout
                 }
                 int hgap = getHgap();
                 int vgap = getVgap();
-                int width = ((java.awt.Component)parent).getWidth();
-                int height = ((java.awt.Component)parent).getHeight();
+                int width = parent.getWidth();
+                int height = parent.getHeight();
                 int num4 = width - (insets.left + insets.right);
                 int num5 = height - (insets.top + insets.bottom);
                 // Cell size after removing the gaps; integer division leaves the remainder unused.
                 int num6 = (num4 - (num3 - 1) * getHgap()) / num3;
                 int num7 = (num5 - (num2 - 1) * getVgap()) / num2;
-                bool flag3 = ((java.awt.Component)parent).getComponentOrientation().isLeftToRight();
+                bool flag3 = parent.getComponentOrientation().isLeftToRight();
                 if (flag3)
                 {
                     int num8 = insets.left;

@@ -21,7 +21,7 @@ namespace cytanor.lib.swing.model
                 throw new IllegalArgumentException();
             this.codes = new int[codelist.Length];
             // Copying the codes means later changes to the caller's array do not affect the model.
-            Array.Copy((Array)codelist, 0, (Array)this.codes, 0, codelist.Length);
+            Array.Copy(codelist, 0, this.codes, 0, codelist.Length);
             for (int index = 0; index < codelist.Length; ++index)
                 this.addElement(items[index]);
         }

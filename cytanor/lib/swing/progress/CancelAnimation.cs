@@ -96,7 +96,7 @@ namespace cytanor.lib.swing.progress
 			global::java.awt.geom.Area[] result = new global::java.awt.geom.Area[count];
 			// Integer division, so an odd size rounds the centre down; for example, width 43 gives
 			// x = 21.
-			global::java.awt.geom.Point2D.Double center = new global::java.awt.geom.Point2D.Double((double)(this.getWidth() / 2), (double)(this.getHeight() / 2));
+			global::java.awt.geom.Point2D.Double center = new global::java.awt.geom.Point2D.Double(this.getWidth() / 2, this.getHeight() / 2);
 			// A quarter of the width; width 42 gives barLength 10.5 and unit 2.625.
 			double barLength = this.getWidth() * BAR_LENGTH_RATIO;
 			double unit = barLength / 4.0;

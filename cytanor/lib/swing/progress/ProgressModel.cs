@@ -48,7 +48,7 @@ namespace cytanor.lib.swing.progress
 		//	*/
 		void javax.swing.BoundedRangeModel.addChangeListener(javax.swing.@event.ChangeListener changeListener)
 		{
-			((javax.swing.DefaultBoundedRangeModel)(object)this).addChangeListener((javax.swing.@event.ChangeListener)changeListener);
+			((javax.swing.DefaultBoundedRangeModel)(object)this).addChangeListener(changeListener);
 		}
 
 		//
@@ -81,7 +81,7 @@ namespace cytanor.lib.swing.progress
 		//	*/
 		void javax.swing.BoundedRangeModel.removeChangeListener(javax.swing.@event.ChangeListener changeListener)
 		{
-			((javax.swing.DefaultBoundedRangeModel)(object)this).removeChangeListener((javax.swing.@event.ChangeListener)changeListener);
+			((javax.swing.DefaultBoundedRangeModel)(object)this).removeChangeListener(changeListener);
 		}
 
 		//

@@ -43,7 +43,7 @@ namespace cytanor.lib.swing.progress
 			})]
 		public virtual void addCancelListener(global::java.awt.@event.ActionListener listener)
 		{
-			this.cancelListeners.add((object)listener);
+			this.cancelListeners.add(listener);
 		}
 
 		//
@@ -58,14 +58,14 @@ namespace cytanor.lib.swing.progress
 		public virtual void removeCancelListener(global::java.awt.@event.ActionListener listener)
 		{
 			// Removes only the first matching entry, so a listener added twice needs two removals.
-			this.cancelListeners.remove((object)listener);
+			this.cancelListeners.remove(listener);
 		}
 
 		//** @inheritDoc */
 		[global::IKVM.Attributes.LineNumberTable(47)]
 		public virtual global::java.awt.Component getComponent()
 		{
-			return (global::java.awt.Component)this;
+			return this;
 		}
 
 		//** @inheritDoc */

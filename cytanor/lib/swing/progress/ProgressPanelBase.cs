@@ -50,12 +50,12 @@ namespace cytanor.lib.swing.progress
 			// size later drives the bar geometry.
 			layout.setHorizontalGroup(layout.createParallelGroup(javax.swing.GroupLayout.Alignment.LEADING).addGap(0, 42, 32767));
 			layout.setVerticalGroup(layout.createParallelGroup(javax.swing.GroupLayout.Alignment.LEADING).addGap(0, 41, 32767));
-			javax.swing.GroupLayout layout2 = new javax.swing.GroupLayout((java.awt.Container)this);
+			javax.swing.GroupLayout layout2 = new javax.swing.GroupLayout(this);
 			this.setLayout(layout2);
 			// The message label and progress bar stretch with the panel, the animation stays at
 			// its preferred size, and the cancel button sits at the trailing edge.
-			layout2.setHorizontalGroup(layout2.createParallelGroup(javax.swing.GroupLayout.Alignment.LEADING).addGroup(layout2.createSequentialGroup().addContainerGap().addGroup(layout2.createParallelGroup(javax.swing.GroupLayout.Alignment.LEADING).addComponent((java.awt.Component)this.progressBar, -1, 370, 32767).addGroup(layout2.createSequentialGroup().addComponent((java.awt.Component)this.lblMessage, -1, 264, 32767).addGap(64, 64, 64).addComponent((java.awt.Component)this.animation, -2, -1, -2)).addComponent((java.awt.Component)this.btnCancel, javax.swing.GroupLayout.Alignment.TRAILING)).addContainerGap()));
-			layout2.setVerticalGroup(layout2.createParallelGroup(javax.swing.GroupLayout.Alignment.LEADING).addGroup(javax.swing.GroupLayout.Alignment.TRAILING, layout2.createSequentialGroup().addContainerGap().addGroup(layout2.createParallelGroup(javax.swing.GroupLayout.Alignment.TRAILING).addComponent((java.awt.Component)this.animation, -2, -1, -2).addComponent((java.awt.Component)this.lblMessage, -1, 41, 32767)).addGap(11, 11, 11).addComponent((java.awt.Component)this.progressBar, -2, 24, -2).addPreferredGap(javax.swing.LayoutStyle.ComponentPlacement.RELATED).addComponent((java.awt.Component)this.btnCancel).addGap(15, 15, 15)));
+			layout2.setHorizontalGroup(layout2.createParallelGroup(javax.swing.GroupLayout.Alignment.LEADING).addGroup(layout2.createSequentialGroup().addContainerGap().addGroup(layout2.createParallelGroup(javax.swing.GroupLayout.Alignment.LEADING).addComponent(this.progressBar, -1, 370, 32767).addGroup(layout2.createSequentialGroup().addComponent(this.lblMessage, -1, 264, 32767).addGap(64, 64, 64).addComponent(this.animation, -2, -1, -2)).addComponent(this.btnCancel, javax.swing.GroupLayout.Alignment.TRAILING)).addContainerGap()));
+			layout2.setVerticalGroup(layout2.createParallelGroup(javax.swing.GroupLayout.Alignment.LEADING).addGroup(javax.swing.GroupLayout.Alignment.TRAILING, layout2.createSequentialGroup().addContainerGap().addGroup(layout2.createParallelGroup(javax.swing.GroupLayout.Alignment.TRAILING).addComponent(this.animation, -2, -1, -2).addComponent(this.lblMessage, -1, 41, 32767)).addGap(11, 11, 11).addComponent(this.progressBar, -2, 24, -2).addPreferredGap(javax.swing.LayoutStyle.ComponentPlacement.RELATED).addComponent(this.btnCancel).addGap(15, 15, 15)));
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -95,11 +95,11 @@ namespace cytanor.lib.swing.widgets
 				}
 				if (num != 0)
 				{
-					((AbstractButton)this.actionsmenu[num2]).addActionListener((ActionListener)this.listener);
+					this.actionsmenu[num2].addActionListener(this.listener);
 				}
 				else
 				{
-					((AbstractButton)this.actionsmenu[num2]).removeActionListener((ActionListener)this.listener);
+					this.actionsmenu[num2].removeActionListener(this.listener);
 				}
 				num2++;
 			}
@@ -116,21 +116,21 @@ namespace cytanor.lib.swing.widgets
 			this.button = new DropDownButton.DropDownButtonButton(this);
 			this.arrowbutton = new ArrowButton(3);
 			this.menu = new JPopupMenu();
-			((Component)this.arrowbutton).setFocusable(false);
-			((JComponent)this.arrowbutton).setBorder(BorderFactory.createEmptyBorder(0, 2, 0, 2));
-			((JComponent)this.button).setBorder(BorderFactory.createEmptyBorder(0, 2, 0, 2));
-			((AbstractButton)this.button).addActionListener((ActionListener)this.listener);
-			((AbstractButton)this.arrowbutton).addActionListener((ActionListener)this.listener);
+			this.arrowbutton.setFocusable(false);
+			this.arrowbutton.setBorder(BorderFactory.createEmptyBorder(0, 2, 0, 2));
+			this.button.setBorder(BorderFactory.createEmptyBorder(0, 2, 0, 2));
+			this.button.addActionListener(this.listener);
+			this.arrowbutton.addActionListener(this.listener);
 			this.arrowbutton.setDeltaX(4);
-			((AbstractButton)this.button).setRolloverEnabled(true);
-			((AbstractButton)this.arrowbutton).setRolloverEnabled(true);
-			((JComponent)this.button).setBorder((Border)this.createCompoundButtonBorder());
-			((JComponent)this.arrowbutton).setBorder((Border)this.createCompoundButtonBorder());
+			this.button.setRolloverEnabled(true);
+			this.arrowbutton.setRolloverEnabled(true);
+			this.button.setBorder(this.createCompoundButtonBorder());
+			this.arrowbutton.setBorder(this.createCompoundButtonBorder());
 			// The panel has no border of its own; each inner button carries a rollover border with
 			// one pixel of padding.
 			this.setBorder(null);
-			this.add((Component)this.button, "Center");
-			this.add((Component)this.arrowbutton, "East");
+			this.add(this.button, "Center");
+			this.add(this.arrowbutton, "East");
 		}
 
 		[LineNumberTable(new byte[]
@@ -153,9 +153,9 @@ namespace cytanor.lib.swing.widgets
 			int num6 = 16;
 			// The sizes stored by the previous call are cleared, so they are not read back and
 			// padded with the insets again.
-			((JComponent)this.button).setMinimumSize(null);
-			((JComponent)this.button).setPreferredSize(null);
-			((Component)this.button).setSize(0, 0);
+			this.button.setMinimumSize(null);
+			this.button.setPreferredSize(null);
+			this.button.setSize(0, 0);
 			for (int i = 0; i < this.actions.Length; i++)
 			{
 				// Every action is made current in turn so the button's size can be measured for
@@ -177,9 +177,9 @@ namespace cytanor.lib.swing.widgets
 				}
 				else
 				{
-					Dimension minimumSize = ((JComponent)this.button).getMinimumSize();
-					Dimension preferredSize = ((JComponent)this.button).getPreferredSize();
-					Dimension size = ((Component)this.button).getSize();
+					Dimension minimumSize = this.button.getMinimumSize();
+					Dimension preferredSize = this.button.getPreferredSize();
+					Dimension size = this.button.getSize();
 					num = Math.max(num, minimumSize.width);
 					num2 = Math.max(num2, minimumSize.height);
 					num3 = Math.max(num3, preferredSize.width);
@@ -190,7 +190,7 @@ namespace cytanor.lib.swing.widgets
 			}
 			// Insets are added once after the loop. For example, a largest preferred width of 40
 			// and insets of 3 on each side give 46.
-			Insets insets = ((JComponent)this.button).getInsets();
+			Insets insets = this.button.getInsets();
 			if (insets != null)
 			{
 				num += insets.left + insets.right;
@@ -200,9 +200,9 @@ namespace cytanor.lib.swing.widgets
 				num5 += insets.left + insets.right;
 				num6 += insets.top + insets.bottom;
 			}
-			((JComponent)this.button).setMinimumSize(new Dimension(num, num2));
-			((JComponent)this.button).setPreferredSize(new Dimension(num3, num4));
-			((Component)this.button).setSize(new Dimension(num5, num6));
+			this.button.setMinimumSize(new Dimension(num, num2));
+			this.button.setPreferredSize(new Dimension(num3, num4));
+			this.button.setSize(new Dimension(num5, num6));
 		}
 
 		[LineNumberTable(new byte[]
@@ -237,7 +237,7 @@ namespace cytanor.lib.swing.widgets
 			// The array is copied, so later changes to the caller's array do not reach
 			// this.actions.
 			ByteCodeHelper.arraycopy(newactions, 0, this.actions, 0, newactions.Length);
-			((Container)this.menu).removeAll();
+			this.menu.removeAll();
 			for (int i = 0; i < newactions.Length; i++)
 			{
 				// JPopupMenu.add(Action) builds the menu item; it is kept so its listener can be
@@ -264,13 +264,13 @@ namespace cytanor.lib.swing.widgets
 		})]
 		public virtual void setCurrentAction(Action newcurrent)
 		{
-			Action action = ((AbstractButton)this.button).getAction();
+			Action action = this.button.getAction();
 			bool flag = false;
 			if (action != null)
 			{
 				// The button action is only replaced when it actually differs, so choosing the
 				// current action again does not reset the button.
-				if (!Object.instancehelper_equals((object)action, (object)newcurrent))
+				if (!Object.instancehelper_equals(action, newcurrent))
 				{
 					flag = true;
 				}
@@ -281,13 +281,13 @@ namespace cytanor.lib.swing.widgets
 			}
 			if (flag)
 			{
-				((AbstractButton)this.button).setAction(newcurrent);
+				this.button.setAction(newcurrent);
 				// An Icon stored under INVOCATION_ICON overrides the icon the action supplies to
 				// the button; a value of any other type is ignored.
 				object value = (newcurrent != null) ? newcurrent.getValue("icon.invocation") : null;
 				if (value is Icon)
 				{
-					((AbstractButton)this.button).setIcon((Icon)value);
+					this.button.setIcon((Icon)value);
 				}
 			}
 		}
@@ -306,7 +306,7 @@ namespace cytanor.lib.swing.widgets
 		})]
 		public virtual void addActionListener(ActionListener listener)
 		{
-			this.actionListenerList.add((object)listener);
+			this.actionListenerList.add(listener);
 		}
 
 		[LineNumberTable(new byte[]
@@ -315,7 +315,7 @@ namespace cytanor.lib.swing.widgets
 		})]
 		public virtual void removeActionListener(ActionListener listener)
 		{
-			this.actionListenerList.remove((object)listener);
+			this.actionListenerList.remove(listener);
 		}
 
 		[LineNumberTable(new byte[]
@@ -390,8 +390,8 @@ namespace cytanor.lib.swing.widgets
 			// while the whole control is disabled.
 			int num = enabled ? 1 : 0;
 			base.setEnabled(num != 0);
-			((AbstractButton)this.button).setEnabled(num != 0);
-			((AbstractButton)this.arrowbutton).setEnabled(num != 0);
+			this.button.setEnabled(num != 0);
+			this.arrowbutton.setEnabled(num != 0);
 		}
 
 		[LineNumberTable(new byte[]
@@ -406,7 +406,7 @@ namespace cytanor.lib.swing.widgets
 				this.onlyIcons = (num != 0);
 				// Switching icon-only mode rebuilds the actions so sizes are measured again in the
 				// new mode, keeping the current action.
-				this.setActions(this.actions, ((AbstractButton)this.button).getAction());
+				this.setActions(this.actions, this.button.getAction());
 			}
 		}
 
@@ -490,24 +490,24 @@ namespace cytanor.lib.swing.widgets
 			})]
 			public virtual void actionPerformed(ActionEvent evt)
 			{
-				object objA = ((EventObject)evt).getSource();
-				if (objA == (object)this.owner.arrowbutton)
+				object objA = evt.getSource();
+				if (objA == this.owner.arrowbutton)
 				{
-					((JComponent)this.owner.menu).setMinimumSize(null);
-					((JComponent)this.owner.menu).setPreferredSize(null);
-					Dimension preferredSize = ((JComponent)this.owner.menu).getPreferredSize();
+					this.owner.menu.setMinimumSize(null);
+					this.owner.menu.setPreferredSize(null);
+					Dimension preferredSize = this.owner.menu.getPreferredSize();
 					// The menu is only widened, never narrowed, so it is at least as wide as the
 					// whole control.
 					if (preferredSize.width < this.owner.getSize().width)
 					{
-						((JComponent)this.owner.menu).setMinimumSize(new Dimension(this.owner.getSize().width, preferredSize.height));
-						((JComponent)this.owner.menu).setPreferredSize(new Dimension(this.owner.getSize().width, preferredSize.height));
+						this.owner.menu.setMinimumSize(new Dimension(this.owner.getSize().width, preferredSize.height));
+						this.owner.menu.setPreferredSize(new Dimension(this.owner.getSize().width, preferredSize.height));
 					}
 					// The menu opens at the panel's bottom edge when menuBelow is set, otherwise
 					// at its top left corner.
-					this.owner.menu.show(this.owner, 0, (!this.owner.menuBelow) ? 0 : ((JComponent)this.owner).getHeight());
+					this.owner.menu.show(this.owner, 0, (!this.owner.menuBelow) ? 0 : this.owner.getHeight());
 				}
-				else if (objA == (object)this.owner.button)
+				else if (objA == this.owner.button)
 				{
 					if (this.owner.isButtonActionsEnabled)
 					{
@@ -519,7 +519,7 @@ namespace cytanor.lib.swing.widgets
 					// Any other source is taken to be a menu item; the cast fails for a source
 					// that is not a JMenuItem.
 					JMenuItem jMenuItem = (JMenuItem)objA;
-					this.owner.setCurrentAction(((AbstractButton)jMenuItem).getAction());
+					this.owner.setCurrentAction(jMenuItem.getAction());
 					if (this.owner.isButtonActionsEnabled)
 					{
 						this.owner.fireActionPerformed(evt);

@@ -133,12 +133,12 @@ namespace cytanor.lib.swing.widgets
 			titlePanel = new JPanel(new BorderLayout(5, 10));
 			// The strut is as wide as the arrow label, so the content lines up under the title
 			// text rather than under the arrow.
-			strut = javax.swing.Box.createHorizontalStrut(((JComponent)expandLabel).getPreferredSize().width);
+			strut = javax.swing.Box.createHorizontalStrut(expandLabel.getPreferredSize().width);
 			add(titlePanel, "North");
-			((Container)titlePanel).add(expandLabel, "West");
+			titlePanel.add(expandLabel, "West");
 			add(strut, "West");
-			((Component)expandLabel).addMouseListener(getMouseHandler());
-			((Component)expandLabel).setCursor(Cursor.getPredefinedCursor(12));
+			expandLabel.addMouseListener(getMouseHandler());
+			expandLabel.setCursor(Cursor.getPredefinedCursor(12));
 		}
 
 		public override Dimension getMaximumSize()
@@ -202,7 +202,7 @@ namespace cytanor.lib.swing.widgets
 						}
 						else
 						{
-							((Container)owner.titlePanel).add(comp, "Center");
+							owner.titlePanel.add(comp, "Center");
 						}
 					}
 					else if (constraints.Equals("Center"))
@@ -248,7 +248,7 @@ namespace cytanor.lib.swing.widgets
 			Font font = new JLabel().getFont();
 			defaultAttributes.put(TextAttribute.FAMILY, font.getFamily());
 			// TextAttribute.SIZE takes a Float, so the int point size is widened.
-			defaultAttributes.put(TextAttribute.SIZE, new java.lang.Float((float)font.getSize()));
+			defaultAttributes.put(TextAttribute.SIZE, new java.lang.Float(font.getSize()));
 		}
 
 		protected override void paintComponent(Graphics g)
@@ -265,7 +265,7 @@ namespace cytanor.lib.swing.widgets
 				FontRenderContext fontRenderContext = graphics2D.getFontRenderContext();
 				measurer = new LineBreakMeasurer(iterator, fontRenderContext);
 			}
-			float width = (float)getSize().width;
+			float width = getSize().width;
 			float num = 0f;
 			measurer.setPosition(beginIndex);
 			while (measurer.getPosition() < endIndex)
@@ -298,7 +298,7 @@ namespace cytanor.lib.swing.widgets
 				FontRenderContext fontRenderContext = graphics2D.getFontRenderContext();
 				measurer = new LineBreakMeasurer(iterator, fontRenderContext);
 			}
-			float width = (float)getSize().width;
+			float width = getSize().width;
 			float num = 0f;
 			measurer.setPosition(beginIndex);
 			while (measurer.getPosition() < endIndex)

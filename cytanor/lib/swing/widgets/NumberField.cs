@@ -604,7 +604,7 @@ namespace cytanor.lib.swing.widgets
 					// If the field does not yet have focus, the caret position is saved and
 					// restored after the events already queued. Focus handling may otherwise move
 					// the caret or select the text, losing the position the user clicked.
-					int caretPosition = ((global::javax.swing.text.JTextComponent)this.owner).getCaretPosition();
+					int caretPosition = this.owner.getCaretPosition();
 					global::javax.swing.SwingUtilities.invokeLater(new global::cytanor.lib.swing.widgets.NumberField.FieldListener.CaretRestorer(this, caretPosition));
 				}
 			}
@@ -656,9 +656,9 @@ namespace cytanor.lib.swing.widgets
 				{
 					// The bounds check guards against the text getting shorter before this
 					// deferred run; setCaretPosition rejects out-of-range positions.
-					if (this.caretPosition >= 0 && this.caretPosition <= ((global::javax.swing.text.JTextComponent)this.listener.owner).getDocument().getLength())
+					if (this.caretPosition >= 0 && this.caretPosition <= this.listener.owner.getDocument().getLength())
 					{
-						((global::javax.swing.text.JTextComponent)this.listener.owner).setCaretPosition(this.caretPosition);
+						this.listener.owner.setCaretPosition(this.caretPosition);
 					}
 				}
 

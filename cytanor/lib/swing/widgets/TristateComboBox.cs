@@ -34,7 +34,7 @@ namespace cytanor.lib.swing.widgets
 			internal global::cytanor.lib.swing.widgets.TristateComboBox comboBox;
 
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			[global::IKVM.Attributes.LineNumberTable((ushort)33)]
+			[global::IKVM.Attributes.LineNumberTable(33)]
 			internal TristateResetListener(global::cytanor.lib.swing.widgets.TristateComboBox tcb)
 			{
 				this.comboBox = tcb;
@@ -42,7 +42,7 @@ namespace cytanor.lib.swing.widgets
 		}
 
 		[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Synthetic)]
-		[global::IKVM.Attributes.LineNumberTable((ushort)28)]
+		[global::IKVM.Attributes.LineNumberTable(28)]
 		internal static bool accessTristate(global::cytanor.lib.swing.widgets.TristateComboBox tcb)
 		{
 			return tcb.tristateActive;
@@ -65,7 +65,7 @@ namespace cytanor.lib.swing.widgets
 			this.setBorder(this.normalBorder);
 		}
 
-		[global::IKVM.Attributes.LineNumberTable((ushort)92)]
+		[global::IKVM.Attributes.LineNumberTable(92)]
 		public virtual bool isTristate()
 		{
 			return this.tristateActive;
