@@ -43,8 +43,7 @@ namespace cytanor.cache
 			// Checked on the caller's value, before lowercasing.
 			if (!isValidKeyValue(keyValue))
 			{
-				string text = new StringBuilder().append("given key is invalid: ").append(keyValue).toString();
-				throw new IllegalArgumentException(text);
+				throw new IllegalArgumentException(new StringBuilder().append("given key is invalid: ").append(keyValue).toString());
 			}
 			// Lowercased so keys differing only in case map to the same file and compare equal.
 			key = keyValue.ToLowerInvariant();

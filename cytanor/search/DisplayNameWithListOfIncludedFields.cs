@@ -55,8 +55,7 @@ namespace cytanor.search
 			// before any field is set.
 			if (name == null || includedFields == null)
 			{
-				string str = "At least one of constructor's args is null.";
-				throw new IllegalArgumentException(str);
+				throw new IllegalArgumentException("At least one of constructor's args is null.");
 			}
 			this.name = name;
 			this.includedFields = includedFields;

@@ -51,8 +51,7 @@ namespace cytanor.cache.image
 			if (!@in.markSupported())
 			{
 				LogManager.getApplicationLogger().debug("Failed to deserialize legacy Image since the input stream does not support mark.");
-				Exception innerException = exception;
-				throw new IOException(innerException);
+				throw new IOException(exception);
 			}
 			try
 			{
@@ -79,8 +78,7 @@ namespace cytanor.cache.image
 			{
 				throw (IOException)exception;
 			}
-			Exception innerException2 = exception;
-			throw new IOException(innerException2);
+			throw new IOException(exception);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

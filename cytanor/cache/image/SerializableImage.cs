@@ -279,8 +279,7 @@ namespace cytanor.cache.image
                     catch (IOException ex4)
                     {
                         IOException ex5 = ByteCodeHelper.MapException<IOException>(ex4, ByteCodeHelper.MapFlags.NoRemapping);
-                        IOException ex3 = ex5;
-                        throw new IllegalStateException(ex3);
+                        throw new IllegalStateException(ex5);
                     }
                     // ImageIO.write returns false when no writer accepts the image, so this second
                     // failure is reported rather than leaving rawData empty.
@@ -821,8 +820,7 @@ namespace cytanor.cache.image
             bool flag = image is SerializableImage;
             if (flag)
             {
-                string message = "Do not cascadate SerializableImage";
-                throw new IllegalArgumentException(message);
+                throw new IllegalArgumentException("Do not cascadate SerializableImage");
             }
             bool flag2 = image == null;
             if (flag2)
@@ -832,8 +830,7 @@ namespace cytanor.cache.image
                 bool flag3 = rawData == null || rawData.Length == 0;
                 if (flag3)
                 {
-                    string message2 = "image or rawData must not be null.";
-                    throw new IllegalArgumentException(message2);
+                    throw new IllegalArgumentException("image or rawData must not be null.");
                 }
             }
             this.srcImage = image;
@@ -863,8 +860,7 @@ namespace cytanor.cache.image
         {
             // Plain Image graphics are refused, but createGraphics and setRGB still change the
             // decoded buffer without updating rawData.
-            string msg = "Not supported call for this immutable image";
-            throw new IllegalStateException(msg);
+            throw new IllegalStateException("Not supported call for this immutable image");
         }
 
         [LineNumberTable(743)]

@@ -17,8 +17,7 @@ namespace cytanor.cache.@internal {
 
         public virtual object put(object key, object value) {
             if (closed) {
-                string message = "StoreMap is closed";
-                throw new java.lang.IllegalStateException(message);
+                throw new java.lang.IllegalStateException("StoreMap is closed");
             }
             return map.put(key, value);
         }

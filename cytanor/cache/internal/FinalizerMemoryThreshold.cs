@@ -78,8 +78,7 @@ namespace cytanor.cache.@internal
                 // models the estimate is used as is.
                 num2 = ((num3 <= 1493172224 || !java.lang.String.instancehelper_equals("32", java.lang.System.getProperty("sun.arch.data.model"))) ? num3 : 1493172224);
             }
-            long result = (maxMemory = num2);
-            return result;
+            return (maxMemory = num2);
         }
 
         [LineNumberTable(new byte[] { 159, 126, 162, 103, 143 })]

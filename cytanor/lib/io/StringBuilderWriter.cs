@@ -55,8 +55,7 @@ namespace cytanor.lib.io
 		{
 			if (target == null)
 			{
-				string message = "Cannot create a StringBuilderWriter with a null target";
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException("Cannot create a StringBuilderWriter with a null target");
 			}
 			this.sb = target;
 		}

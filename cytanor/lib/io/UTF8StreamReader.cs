@@ -60,8 +60,7 @@ namespace cytanor.lib.io
 				// Lead bytes 0xF8 and above start no valid sequence.
 				if ((num & 8) != 0)
 				{
-					string message = new StringBuilder().append("malformed input around byte ").append(num).toString();
-					throw new UTFDataFormatException(message);
+					throw new UTFDataFormatException(new StringBuilder().append("malformed input around byte ").append(num).toString());
 				}
 				num = ((num & 7) << 18 | (this.readContinuationByte() & 63) << 12 | (this.readContinuationByte() & 63) << 6 | (this.readContinuationByte() & 63) << 0);
 				// Example: U+1F600 minus 0x10000 is 0xF600, giving high surrogate 0xD83D and low
@@ -71,8 +70,7 @@ namespace cytanor.lib.io
 				return (ushort)(55296 | num >> 10);
 			default:
 			{
-				string message2 = new StringBuilder().append("malformed input around byte ").append(num).toString();
-				throw new UTFDataFormatException(message2);
+				throw new UTFDataFormatException(new StringBuilder().append("malformed input around byte ").append(num).toString());
 			}
 			}
 		}
@@ -84,8 +82,7 @@ namespace cytanor.lib.io
 			// returning -1.
 			if ((num & 192) != 128)
 			{
-				string message = new StringBuilder().append("malformed input around byte ").append(num).toString();
-				throw new UTFDataFormatException(message);
+				throw new UTFDataFormatException(new StringBuilder().append("malformed input around byte ").append(num).toString());
 			}
 			return num;
 		}

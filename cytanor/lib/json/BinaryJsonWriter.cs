@@ -395,8 +395,7 @@ namespace cytanor.lib.json
 						return;
 					default:
 					{
-						string text = new global::java.lang.StringBuilder().append("Unknown json type: ").append(num).toString();
-						throw new JsonException(text);
+						throw new JsonException(new global::java.lang.StringBuilder().append("Unknown json type: ").append(num).toString());
 					}
 					}
 				}

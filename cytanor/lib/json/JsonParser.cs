@@ -41,8 +41,7 @@ namespace cytanor.lib.json
 			{
 			case -1:
 			{
-				string message = "Unexpected end of JSON data";
-				throw new EOFException(message);
+				throw new EOFException("Unexpected end of JSON data");
 			}
 			case 34:
 			case 39:
@@ -78,8 +77,7 @@ namespace cytanor.lib.json
 				case 10:
 				case 13:
 				{
-					string message = "Quotation mark not closed.";
-					throw new JsonException(message);
+					throw new JsonException("Quotation mark not closed.");
 				}
 				case 92:
 				{
@@ -144,8 +142,7 @@ namespace cytanor.lib.json
 							stringBuilder.append(' ');
 						}
 						stringBuilder.append('^');
-						string message2 = new StringBuilder().append("Illegal escape character in quoted string:").append(unchecked((char)escaped)).append(" at:\n").append(stringBuilder).toString();
-						throw new JsonException(message2);
+						throw new JsonException(new StringBuilder().append("Illegal escape character in quoted string:").append(unchecked((char)escaped)).append(" at:\n").append(stringBuilder).toString());
 					}
 					}
 					break;
@@ -287,8 +284,7 @@ namespace cytanor.lib.json
 				{
 				case -1:
 				{
-					string message = "Unexpected end of JSON data";
-					throw new EOFException(message);
+					throw new EOFException("Unexpected end of JSON data");
 				}
 				case 44:
 					if (!expectEntry)
@@ -310,8 +306,7 @@ namespace cytanor.lib.json
 				object propNameText = this.parse(keyType);
 				if (this.skipWhitespace() != 58)
 				{
-					string message3 = "Expected a character ':' after a key name.";
-					throw new JsonException(message3);
+					throw new JsonException("Expected a character ':' after a key name.");
 				}
 				try
 				{
@@ -435,8 +430,7 @@ namespace cytanor.lib.json
 				{
 				case -1:
 				{
-					string message = "Unexpected end of JSON data";
-					throw new EOFException(message);
+					throw new EOFException("Unexpected end of JSON data");
 				}
 				case 44:
 					if (!expectElement)
@@ -512,8 +506,7 @@ namespace cytanor.lib.json
 				case -1:
 					if (stack.size() != 0)
 					{
-						string message = "Unexpected end of JSON data";
-						throw new EOFException(message);
+						throw new EOFException("Unexpected end of JSON data");
 					}
 					return stringBuilder.ToString();
 				case 34:
@@ -583,40 +576,34 @@ namespace cytanor.lib.json
 					int separator = this.skipWhitespace();
 					if (separator == -1)
 					{
-						string message = "Unexpected end of stream";
-						throw new EOFException(message);
+						throw new EOFException("Unexpected end of stream");
 					}
 					if (separator == 44)
 					{
 						if (i >= tarr.Length - 1)
 						{
-							string message4 = new StringBuilder().append("Unexpected character: ").append(unchecked((char)separator)).toString();
-							throw new JsonException(message4);
+							throw new JsonException(new StringBuilder().append("Unexpected character: ").append(unchecked((char)separator)).toString());
 						}
 					}
 					else if (separator == 93)
 					{
 						if (i < tarr.Length - 1)
 						{
-							string message3 = new StringBuilder().append("Unexpected character: ").append(unchecked((char)separator)).toString();
-							throw new JsonException(message3);
+							throw new JsonException(new StringBuilder().append("Unexpected character: ").append(unchecked((char)separator)).toString());
 						}
 					}
 					else
 					{
-						string message2 = new StringBuilder().append("Unexpected character: ").append(unchecked((char)separator)).append(" [").append(separator).append("]").toString();
-						throw new JsonException(message2);
+						throw new JsonException(new StringBuilder().append("Unexpected character: ").append(unchecked((char)separator)).append(" [").append(separator).append("]").toString());
 					}
 				}
 				return array;
 			}
 			if (first == -1)
 			{
-				string message5 = "Unexpected end of stream, no data at all";
-				throw new EOFException(message5);
+				throw new EOFException("Unexpected end of stream, no data at all");
 			}
-			string message6 = new StringBuilder().append("Unexpected character: ").append(unchecked((char)first)).append(" [").append(first).append("]").toString();
-			throw new JsonException(message6);
+			throw new JsonException(new StringBuilder().append("Unexpected character: ").append(unchecked((char)first)).append(" [").append(first).append("]").toString());
 		}
 
 		internal override object readUnconverted()

@@ -112,8 +112,7 @@ namespace cytanor
 						}
 						else
 						{
-							int i = idx;
-							throw new java.lang.ArrayIndexOutOfBoundsException(i);
+							throw new java.lang.ArrayIndexOutOfBoundsException(idx);
 						}
 					}
 					

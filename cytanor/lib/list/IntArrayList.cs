@@ -120,8 +120,7 @@ namespace cytanor.lib.list
 			{
 				return this.elements[idx];
 			}
-			int num = idx;
-			throw new java.lang.ArrayIndexOutOfBoundsException(num);
+			throw new java.lang.ArrayIndexOutOfBoundsException(idx);
 		}
 		
 		[LineNumberTable(new byte[] { 
@@ -283,8 +282,7 @@ namespace cytanor.lib.list
 			// An index equal to count is allowed and appends at the end.
 			if (index > this.count)
 			{
-				int num = index;
-				throw new java.lang.ArrayIndexOutOfBoundsException(num);
+				throw new java.lang.ArrayIndexOutOfBoundsException(index);
 			}
 			// Capacity is checked before shifting so the slot at count exists for the moved tail.
 			this.adjustCapacity(this.count + 1);
@@ -423,8 +421,7 @@ namespace cytanor.lib.list
 				this.elements[index] = o;
 				return;
 			}
-			int num = index;
-			throw new java.lang.ArrayIndexOutOfBoundsException(num);
+			throw new java.lang.ArrayIndexOutOfBoundsException(index);
 		}
 		
 		[LineNumberTable(229)]

@@ -494,8 +494,7 @@ namespace cytanor.lib.list
         [LineNumberTable(294)]
         public bool isEmpty()
         {
-            bool flag = elementCount == 0;
-            return flag;
+            return elementCount == 0;
         }
 
         [LineNumberTable(298)]

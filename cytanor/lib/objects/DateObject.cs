@@ -45,8 +45,7 @@ namespace cytanor.lib.objects
             // without checks.
             if (dateValue == null)
             {
-                string text = "dateValue should not be null.";
-                throw new NullPointerException(text);
+                throw new NullPointerException("dateValue should not be null.");
             }
 
             // Style 2 is the medium style for both the date part and the time part.

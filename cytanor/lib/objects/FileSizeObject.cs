@@ -44,8 +44,7 @@ namespace cytanor.lib.objects
             // The size is required because compareTo and toString dereference it without checks.
             if (longValue == null)
             {
-                string text = "longValue should not be null.";
-                throw new NullPointerException(text);
+                throw new NullPointerException("longValue should not be null.");
             }
 
             // Exactly two fraction digits, so 1536 bytes shows as "1.50 KB" in an English locale

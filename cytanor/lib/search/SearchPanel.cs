@@ -206,8 +206,7 @@ namespace cytanor.lib.search
             // otherwise this throws.
             if (searcher == null)
             {
-                string s = "No Searcher initalized";
-                throw new IllegalStateException(s);
+                throw new IllegalStateException("No Searcher initalized");
             }
 
             string text = textField.getText();

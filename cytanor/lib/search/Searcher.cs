@@ -63,8 +63,7 @@ namespace cytanor.lib.search
 			bool flag2 = this.root == null;
 			if (flag2)
 			{
-				string message = "No root component set";
-				throw new IllegalStateException(message);
+				throw new IllegalStateException("No root component set");
 			}
 			// Interrupting only sets a flag. The old thread still finishes its scan, but it posts
 			// no results if the flag is set by the time it checks. This keeps results from an

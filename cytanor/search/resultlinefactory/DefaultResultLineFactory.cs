@@ -230,8 +230,7 @@ namespace cytanor.search.resultlinefactory {
     public virtual void setMaxNumberOfCharactersInResultLine(int maxNumberOfCharactersInResultLine) {
       // Zero and negative values are rejected and leave the current limit unchanged.
       if (maxNumberOfCharactersInResultLine <= 0) {
-        string message = INVALID_NUMBER_OF_MAX_CHARACTERS_IN_RESULT_LINE_MSG;
-        throw new IllegalArgumentException(message);
+        throw new IllegalArgumentException(INVALID_NUMBER_OF_MAX_CHARACTERS_IN_RESULT_LINE_MSG);
       }
       maxNumberOfCharacters = maxNumberOfCharactersInResultLine;
     }

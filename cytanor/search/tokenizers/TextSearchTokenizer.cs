@@ -195,8 +195,7 @@ namespace cytanor.search.tokenizers
             {
                 HashSet hashSet = new HashSet();
                 this.addTo(hashSet, Object.instancehelper_toString(value), type);
-                Set result = this.normalize(hashSet);
-                return result;
+                return this.normalize(hashSet);
             }
 
             return Collections.emptySet();

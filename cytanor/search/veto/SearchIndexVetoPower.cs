@@ -29,13 +29,11 @@ public class SearchIndexVetoPower : java.lang.Object, cytanor.plugin.veto.VetoPo
         this.started = new java.util.concurrent.atomic.AtomicBoolean(false);
         if (veto == null)
         {
-            string message = "veto must not be null";
-            throw new java.lang.IllegalArgumentException(message);
+            throw new java.lang.IllegalArgumentException("veto must not be null");
         }
         if (indexingStarter == null)
         {
-            string message2 = "indexingStarter must not be null";
-            throw new java.lang.IllegalArgumentException(message2);
+            throw new java.lang.IllegalArgumentException("indexingStarter must not be null");
         }
         this.searchIndexVeto = veto;
         this.indexingStarter = indexingStarter;

@@ -93,8 +93,7 @@ namespace cytanor.lib.swing.layout
                 // Equals the parent width, which becomes the cache key.
                 int totalWidth = num10 + (insets.left + insets.right);
                 this.lastWidth = totalWidth;
-                java.awt.Dimension dimension = new java.awt.Dimension(totalWidth, num8 + rowHeight + (insets.top + insets.bottom));
-                return dimension;
+                return new java.awt.Dimension(totalWidth, num8 + rowHeight + (insets.top + insets.bottom));
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]

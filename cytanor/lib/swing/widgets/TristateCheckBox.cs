@@ -261,8 +261,7 @@ namespace cytanor.lib.swing.widgets
             [LineNumberTable(248)]
             internal static int setInitialState(TristateModel tristateModel, int i)
             {
-                int result = tristateModel.initialState = i;
-                return result;
+                return tristateModel.initialState = i;
             }
 
             /// <summary>
