@@ -36,11 +36,11 @@ namespace cytanor.cache.@internal {
 
         public static java.io.File getDefaultDir() {
             if (defaultDir == null) {
-                var property = java.lang.System.getProperty("java.io.tmpdir");
-                var property2 = java.lang.System.getProperty("user.name");
+                var tempDir = java.lang.System.getProperty("java.io.tmpdir");
+                var userName = java.lang.System.getProperty("user.name");
                 // One folder per user under the temp directory keeps different users from deleting
                 // each other's swap files.
-                var file = new java.io.File(new java.io.File(property), new java.lang.StringBuilder().append("cytanor.cache-").append(property2).toString());
+                var file = new java.io.File(new java.io.File(tempDir), new java.lang.StringBuilder().append("cytanor.cache-").append(userName).toString());
                 file.mkdirs();
                 defaultDir = file;
             }
@@ -70,17 +70,17 @@ namespace cytanor.cache.@internal {
             // calls create only one writer.
             if (writer == null) {
                 rwLock.writeLock().@lock();
-                bool A_ = false;
+                bool completed = false;
                 try {
                     if (writer == null) {
                         writer = new HardDiskExternalDataWriter(directory);
                         cytanor.cache.shutdown.ShutdownManager.add(writer);
                     }
-                    A_ = true;
+                    completed = true;
                 } finally {
                     // If an exception escaped, unlock here; on success the unlock after the block
                     // runs instead, so the lock is released exactly once.
-                    if (!A_)
+                    if (!completed)
                         rwLock.writeLock().unlock();
                 }
 
@@ -90,7 +90,7 @@ namespace cytanor.cache.@internal {
             // Rolls to a new swap file once the current one passes SWAP_FILE_SIZE. tryLock lets a
             // thread that loses the race keep writing to the old file instead of waiting.
             if (writer.fileLength() > SWAP_FILE_SIZE && rwLock.writeLock().tryLock()) {
-                bool A_2 = false;
+                bool rollCompleted = false;
                 try {
                     if (writer.fileLength() > SWAP_FILE_SIZE) {
                         var old = writer;
@@ -100,9 +100,9 @@ namespace cytanor.cache.@internal {
                         cytanor.cache.shutdown.ShutdownManager.add(writer);
                         old.close();
                     }
-                    A_2 = true;
+                    rollCompleted = true;
                 } finally {
-                    if (!A_2) {
+                    if (!rollCompleted) {
                         rwLock.writeLock().unlock();
                     }
                 }
