@@ -20,7 +20,7 @@ namespace cytanor.lib.swing.config
 	public class CompositeConfigurationEditor : JPanel, ConfigurationEditor, cytanor.lib.swing.api.ValidatingEditor
 	{
 		[HideFromJava]
-		protected CompositeConfigurationEditor(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected CompositeConfigurationEditor(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

@@ -17,7 +17,7 @@ namespace cytanor.lib.swing.config
 	public class ConfigurationEditorDialog : cytanor.lib.swing.dialog.SimpleDialog
 	{
 		[HideFromJava]
-		protected ConfigurationEditorDialog(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected ConfigurationEditorDialog(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

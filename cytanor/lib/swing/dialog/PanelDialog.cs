@@ -14,7 +14,7 @@ namespace cytanor.lib.swing.dialog
 	public class PanelDialog : AbstractDialog
 	{
 		[HideFromJava]
-		protected PanelDialog(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected PanelDialog(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 
