@@ -33,11 +33,11 @@ namespace cytanor.cache.@internal
             // Fills maxMemory so the threshold methods can multiply by it; the percentages stay
             // zero until setPercentageThresholds is called.
             getMaxMemory();
-            int b = 0;
-            while (b < 10)
+            int i = 0;
+            while (i < 10)
             {
                 sentinels.addLast(new FinalizerSentinel(this, null));
-                b++;
+                i++;
             }
             // This sentinel is not kept, so it becomes unreachable at once and its finalizer runs
             // on the next collection.
