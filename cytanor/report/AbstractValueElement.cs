@@ -209,7 +209,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The rounding (fraction digits kept) with its formula evaluated.</summary>
-		internal virtual int l(ReportRendererBase renderer)
+		internal virtual int GetEvaluatedRounding(ReportRendererBase renderer)
 		{
 			return FormulaEvaluator.EvaluateInt(this.roundingFormula, this.rounding, this.getField());
 		}
@@ -1767,7 +1767,7 @@ namespace cytanor.report
 		/// type read next; one that does not takes the individual day, month and year settings
 		/// (NOT_USING_SYSTEM_DEFAULTS).
 		/// </summary>
-		internal virtual void g(bool useSystemDateFormat)
+		internal virtual void SetUsesSystemDateFormat(bool useSystemDateFormat)
 		{
 			if (!useSystemDateFormat)
 			{
@@ -1849,7 +1849,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Writes the property formulas of the value properties.</summary>
-		internal virtual void d(PrintWriter pw, int i)
+		internal virtual void WriteValueFormulas(PrintWriter pw, int i)
 		{
 			java.lang.StringBuilder sb = new java.lang.StringBuilder();
 			for (int index = 0; index < PropertyNames.Length; index++)

@@ -25,13 +25,13 @@ namespace cytanor.report
 		}
 
 		/// <summary>A chart text with one parameter ({0}), e.g. "{0}th Largest".</summary>
-		public static string a(string key, object param, java.util.ResourceBundle resources)
+		public static string getMsg(string key, object param, java.util.ResourceBundle resources)
 		{
 			return java.text.MessageFormat.format(getMsg(key, resources), new object[] { param });
 		}
 
 		/// <summary>The edge the legend is placed at; null when the chart has no legend.</summary>
-		public static org.jfree.ui.RectangleEdge a(cytanor.report.chart.Legend legend)
+		public static org.jfree.ui.RectangleEdge GetLegendEdge(cytanor.report.chart.Legend legend)
 		{
 			if (legend == null || legend.getLegendPlacement() == null)
 			{
@@ -54,7 +54,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The plot orientation the chart stores as text (vertical unless horizontal).</summary>
-		public static cytanor.jfree.chart.plot.PlotOrientation a(Chart2 chart)
+		public static cytanor.jfree.chart.plot.PlotOrientation GetPlotOrientation(Chart2 chart)
 		{
 			return java.lang.String.instancehelper_equals(Chart2.PLOT_ORIENTATION_HORIZONTAL, chart.getPlotOrientation())
 				? cytanor.jfree.chart.plot.PlotOrientation.HORIZONTAL
@@ -65,7 +65,7 @@ namespace cytanor.report
 		/// The stroke of a border line style (1 single, 2 double, 3 dashed, 4 dotted) and width in
 		/// twips (20 twips = 1 point).
 		/// </summary>
-		public static java.awt.Stroke o(int lineStyle, int lineWidth)
+		public static java.awt.Stroke GetLineStroke(int lineStyle, int lineWidth)
 		{
 			float width = lineWidth / 20f;
 			switch (lineStyle)
@@ -83,7 +83,7 @@ namespace cytanor.report
 		/// An axis of a plot by index: 0 the category axis, 1 the series axis (3-D plots), 2 the data
 		/// axis; null when the plot has no such axis (pies).
 		/// </summary>
-		public static cytanor.report.chart.axis.BaseAxis a(cytanor.report.chart.plot.AbstractPlot plot, int index)
+		public static cytanor.report.chart.axis.BaseAxis GetAxis(cytanor.report.chart.plot.AbstractPlot plot, int index)
 		{
 			switch (index)
 			{
@@ -106,12 +106,12 @@ namespace cytanor.report
 		}
 
 		/// <summary>The axes of a plot (category, series, data axis), those it has.</summary>
-		public static java.util.List b(cytanor.report.chart.plot.AbstractPlot plot)
+		public static java.util.List GetAxes(cytanor.report.chart.plot.AbstractPlot plot)
 		{
 			java.util.ArrayList axes = new java.util.ArrayList();
 			for (int index = 0; index < 3; index++)
 			{
-				cytanor.report.chart.axis.BaseAxis axis = a(plot, index);
+				cytanor.report.chart.axis.BaseAxis axis = GetAxis(plot, index);
 				if (axis != null)
 				{
 					axes.add(axis);
@@ -121,7 +121,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>True for the percent styles (percent bars, lines and areas): their values are shown as percentages.</summary>
-		public static bool b(cytanor.report.chart.plot.ChartStyle style)
+		public static bool IsPercentStyle(cytanor.report.chart.plot.ChartStyle style)
 		{
 			return style is cytanor.report.chart.plot.BarStyle && ((cytanor.report.chart.plot.BarStyle)style).isPercentBar()
 				|| style is cytanor.report.chart.plot.LineStyle && ((cytanor.report.chart.plot.LineStyle)style).isPercentLine()
@@ -129,19 +129,19 @@ namespace cytanor.report
 		}
 
 		/// <summary>The number format of a chart format, null when it is no number format.</summary>
-		public static java.text.NumberFormat b(cytanor.report.chart.format.ChartFormat format)
+		public static java.text.NumberFormat GetNumberFormat(cytanor.report.chart.format.ChartFormat format)
 		{
 			return (object)format as java.text.NumberFormat;
 		}
 
 		/// <summary>The standard number tick units (1, 2.5, 5 times the powers of ten) formatted for the locale.</summary>
-		public static cytanor.jfree.chart.axis.TickUnitSource b(java.util.Locale locale)
+		public static cytanor.jfree.chart.axis.TickUnitSource CreateNumberTickUnits(java.util.Locale locale)
 		{
-			return a(locale, (java.text.NumberFormat)null);
+			return CreateNumberTickUnits(locale, (java.text.NumberFormat)null);
 		}
 
 		/// <summary>The standard number tick units with the given format (the locale's number format when null).</summary>
-		public static cytanor.jfree.chart.axis.TickUnitSource a(java.util.Locale locale, java.text.NumberFormat format)
+		public static cytanor.jfree.chart.axis.TickUnitSource CreateNumberTickUnits(java.util.Locale locale, java.text.NumberFormat format)
 		{
 			java.text.NumberFormat numberFormat = format ?? java.text.NumberFormat.getNumberInstance(locale ?? java.util.Locale.getDefault());
 			cytanor.jfree.chart.axis.TickUnits units = new cytanor.jfree.chart.axis.TickUnits();
@@ -155,7 +155,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The date tick unit of a date axis step type (ContinuousDateAxis.STEP_*); days for any other.</summary>
-		public static int aQ(int stepType)
+		public static int GetDateTickUnit(int stepType)
 		{
 			switch (stepType)
 			{
@@ -170,7 +170,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>A copy of a date format that uses the time zone of the formatting properties.</summary>
-		public static java.text.DateFormat a(java.text.DateFormat format, cytanor.report.chart.format.FormatingProperties properties)
+		public static java.text.DateFormat WithTimeZone(java.text.DateFormat format, cytanor.report.chart.format.FormatingProperties properties)
 		{
 			java.text.DateFormat copy = (java.text.DateFormat)format.clone();
 			if (properties != null && properties.getTimeZone() != null)
@@ -181,7 +181,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The tick label format of a date tick unit, in the locale and time zone of the formatting properties.</summary>
-		public static java.text.DateFormat a(int unit, cytanor.report.chart.format.FormatingProperties properties)
+		public static java.text.DateFormat GetDateTickFormat(int unit, cytanor.report.chart.format.FormatingProperties properties)
 		{
 			string pattern;
 			switch (unit)
@@ -204,7 +204,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The standard date tick units (seconds to centuries), each with its unit's label format.</summary>
-		public static cytanor.jfree.chart.axis.TickUnitSource a(cytanor.report.chart.format.FormatingProperties properties)
+		public static cytanor.jfree.chart.axis.TickUnitSource CreateDateTickUnits(cytanor.report.chart.format.FormatingProperties properties)
 		{
 			int[][] steps =
 			{
@@ -218,7 +218,7 @@ namespace cytanor.report
 			cytanor.jfree.chart.axis.TickUnits units = new cytanor.jfree.chart.axis.TickUnits();
 			foreach (int[] step in steps)
 			{
-				java.text.DateFormat format = a(step[0], properties);
+				java.text.DateFormat format = GetDateTickFormat(step[0], properties);
 				for (int i = 1; i < step.Length; i++)
 				{
 					units.add(new cytanor.jfree.chart.axis.DateTickUnit(step[0], step[i], format));
@@ -228,7 +228,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Puts a chart title (its resolved text, font and colour) on a chart library title.</summary>
-		public static void a(cytanor.report.chart.ChartTitle title, cytanor.jfree.chart.title.TextTitle textTitle)
+		public static void ApplyTitle(cytanor.report.chart.ChartTitle title, cytanor.jfree.chart.title.TextTitle textTitle)
 		{
 			if (title == null || textTitle == null)
 			{
@@ -240,7 +240,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The formatting properties of a chart: the time zone, locale and numerals of its report renderer.</summary>
-		public static cytanor.report.chart.format.FormatingProperties b(Chart2 chart)
+		public static cytanor.report.chart.format.FormatingProperties GetFormatingProperties(Chart2 chart)
 		{
 			ReportRendererBase renderer = chart.Renderer;
 			return new cytanor.report.chart.format.FormatingProperties(renderer.getTimeZone(), renderer.currentLocale, renderer.getNumeralLanguage());
@@ -256,7 +256,7 @@ namespace cytanor.report
 		/// True when a chart format shows numbers as percentages: a fixed number format of the
 		/// percent type, or a number pattern with a percent sign.
 		/// </summary>
-		public static bool a(cytanor.report.chart.format.ChartFormat format)
+		public static bool IsPercentFormat(cytanor.report.chart.format.ChartFormat format)
 		{
 			if (format is cytanor.report.chart.format.FixedNumberFormat)
 			{
@@ -295,7 +295,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>A summary value as a double; null and non-numbers count as 0.</summary>
-		public static double d(object value)
+		public static double ToDouble(object value)
 		{
 			return value is java.lang.Number ? ((java.lang.Number)value).doubleValue() : 0.0;
 		}
@@ -456,7 +456,7 @@ namespace cytanor.report
 		/// chart group is the report group after the section's group), and every chart summary
 		/// equals a report summary.
 		/// </summary>
-		public static bool a(Chart2 chart, ReportRendererBase renderer)
+		public static bool CanUseReportSummaries(Chart2 chart, ReportRendererBase renderer)
 		{
 			cytanor.report.chart.plot.AbstractPlot plot = chart.getPlot() as cytanor.report.chart.plot.AbstractPlot;
 			if (plot == null || plot.getDataset() == null)
@@ -477,7 +477,7 @@ namespace cytanor.report
 			}
 			for (int i = 0; i < groups.Length; i++)
 			{
-				if (!a(groups[i], renderer.getGroup(first + i)))
+				if (!GroupsAlike(groups[i], renderer.getGroup(first + i)))
 				{
 					return false;
 				}
@@ -498,7 +498,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Two groups group alike: fields of the same name, the same sort and the same printing interval.</summary>
-		public static bool a(Group first, Group second)
+		public static bool GroupsAlike(Group first, Group second)
 		{
 			if (first == null || second == null || first.getField() == null || second.getField() == null)
 			{
@@ -514,7 +514,7 @@ namespace cytanor.report
 		/// "other" bucket, "" for no value; other sort keys by their key value, a date of a date
 		/// group formatted for the group's interval, and any value in the report's value format.
 		/// </summary>
-		public static string a(object value, int groupIndex, IReportDataView view)
+		public static string GetGroupValueText(object value, int groupIndex, IReportDataView view)
 		{
 			if (value is cytanor.report.chart.jfree.GroupSortKey)
 			{
@@ -548,19 +548,19 @@ namespace cytanor.report
 		}
 
 		/// <summary>The angle in degrees of position index among count positions around a polar chart: 360 * index / count.</summary>
-		public static java.lang.Double a(int index, double count)
+		public static java.lang.Double GetPolarAngle(int index, double count)
 		{
 			return new java.lang.Double(360.0 * index / count);
 		}
 
 		/// <summary>Whether the series has an item at the x value.</summary>
-		public static bool a(cytanor.jfree.data.xy.XYSeries series, java.lang.Double x)
+		public static bool HasItemAt(cytanor.jfree.data.xy.XYSeries series, java.lang.Double x)
 		{
 			return series.indexOf(x) >= 0;
 		}
 
 		/// <summary>A new series for an XY chart: x/y items for scatter charts, x/y/z items (bubbles) else.</summary>
-		public static cytanor.jfree.data.xy.XYSeries a(bool scatter, System.IComparable key)
+		public static cytanor.jfree.data.xy.XYSeries CreateXYSeries(bool scatter, System.IComparable key)
 		{
 			if (scatter)
 			{
@@ -572,7 +572,7 @@ namespace cytanor.report
 		/// The error text for a summary operation that a date chart cannot apply to the field:
 		/// the chart text "InvalidDateSummary" with the operation name ({0}) and the field ({1}).
 		/// </summary>
-		public static string a(Field field, int operation, Chart2 chart)
+		public static string GetInvalidDateSummaryText(Field field, int operation, Chart2 chart)
 		{
 			return java.text.MessageFormat.format(getMsg("InvalidDateSummary", chart.getLocalizationResources()), new object[] { SummaryField.getOperationName(operation), DChartUtilities.getFieldName(field) });
 		}
@@ -582,7 +582,7 @@ namespace cytanor.report
 		/// second field of the operation: the chart text "InvalidSummaryField" or
 		/// "InvalidSummaryField2nd" with the operation name ({0}) and the field ({1}).
 		/// </summary>
-		public static string a(Field field, int operation, bool isFirstField, Chart2 chart)
+		public static string GetInvalidSummaryFieldText(Field field, int operation, bool isFirstField, Chart2 chart)
 		{
 			string key = isFirstField ? "InvalidSummaryField" : "InvalidSummaryField2nd";
 			return java.text.MessageFormat.format(getMsg(key, chart.getLocalizationResources()), new object[] { SummaryField.getOperationName(operation), DChartUtilities.getFieldName(field) });

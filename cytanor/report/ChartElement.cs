@@ -151,11 +151,11 @@ namespace cytanor.report
 		}
 
 		/// <summary>Applies one chart property line of the report XML: key is the property's token, value its text.</summary>
-		internal virtual void x(int key, string value)
+		internal virtual void ApplyXmlProperty(int key, string value)
 		{
 			if (key >= 389 && key <= 395)
 			{
-				j(value, key);
+				PutText(value, key);
 				return;
 			}
 			int index = key - FirstToken;
@@ -250,7 +250,7 @@ namespace cytanor.report
 		// ---- style and data ----
 
 		/// <summary>Sets the legacy style code (0 bar, 266 line, 532 area, 798 pie, ...); notify fires a property change.</summary>
-		internal virtual void e(int newStyle, bool notify)
+		internal virtual void SetStyle(int newStyle, bool notify)
 		{
 			int old = style;
 			style = newStyle;
@@ -266,7 +266,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Sets the data type: 43 for a summarised field, 44 for a list of summaries.</summary>
-		internal virtual void bP(int type)
+		internal virtual void SetDataType(int type)
 		{
 			dataType = type;
 		}
@@ -277,13 +277,13 @@ namespace cytanor.report
 		}
 
 		/// <summary>Marks the chart as one over a summarised field (data type 43) when on.</summary>
-		internal virtual void M(bool summarisedField)
+		internal virtual void SetSummarisedField(bool summarisedField)
 		{
 			dataType = summarisedField ? 43 : 44;
 		}
 
 		/// <summary>Sets the group selection: 0 for all records, 1 for each record, 2 by groups.</summary>
-		internal virtual void bU(int criteria)
+		internal virtual void SetGroupSelectionCriteria(int criteria)
 		{
 			groupSelectionCriteria = criteria;
 		}
@@ -294,7 +294,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Sets whether the summarised field of a data type 43 chart also has summaries (two groups then).</summary>
-		internal virtual void L(bool flag)
+		internal virtual void SetHasSummaryFields(bool flag)
 		{
 			hasSummaryFieldsFlag = flag;
 		}
@@ -305,24 +305,24 @@ namespace cytanor.report
 		}
 
 		/// <summary>Sets the summary slots.</summary>
-		internal virtual void e(SummaryField[] fields)
+		internal virtual void SetSummaryFields(SummaryField[] fields)
 		{
 			summaryFields = fields;
 		}
 
 		/// <summary>The summary slots (null until set).</summary>
-		internal virtual SummaryField[] jt()
+		internal virtual SummaryField[] GetSummaryFields()
 		{
 			return summaryFields;
 		}
 
 		/// <summary>The number of summary slots.</summary>
-		internal virtual int js()
+		internal virtual int GetSummaryFieldCount()
 		{
 			return (summaryFields == null) ? 0 : summaryFields.Length;
 		}
 
-		internal virtual SummaryField bS(int index)
+		internal virtual SummaryField GetSummarySlot(int index)
 		{
 			return summaryFields[index];
 		}
@@ -334,11 +334,11 @@ namespace cytanor.report
 
 		public virtual int getFieldCount()
 		{
-			return js();
+			return GetSummaryFieldCount();
 		}
 
 		/// <summary>Adds a field the chart is built on; a field that is no summary gets its own group.</summary>
-		internal virtual void k(Field field)
+		internal virtual void AddField(Field field)
 		{
 			dbFields.add(field);
 			if (field != null && !(field is SummaryField))
@@ -348,7 +348,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The group of the given field, or null when the chart has none for it.</summary>
-		internal virtual Group l(Field field)
+		internal virtual Group GetGroupOfField(Field field)
 		{
 			for (int i = 0; i < groups.size(); i++)
 			{
@@ -376,7 +376,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Puts a group in the given slot, growing the list when needed.</summary>
-		internal virtual void a(Group group, int index)
+		internal virtual void SetGroup(Group group, int index)
 		{
 			while (groups.size() <= index)
 			{
@@ -386,7 +386,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The field of the group in the given slot, or null.</summary>
-		internal virtual Field bR(int index)
+		internal virtual Field GetGroupField(int index)
 		{
 			Group group = getGroup(index);
 			return (group == null) ? null : group.getField();
@@ -409,7 +409,7 @@ namespace cytanor.report
 			return title;
 		}
 
-		internal virtual void ah(string text)
+		internal virtual void SetSubtitle(string text)
 		{
 			subtitle = text;
 		}
@@ -419,7 +419,7 @@ namespace cytanor.report
 			return subtitle;
 		}
 
-		internal virtual void ak(string text)
+		internal virtual void SetFootnote(string text)
 		{
 			footnote = text;
 		}
@@ -429,7 +429,7 @@ namespace cytanor.report
 			return footnote;
 		}
 
-		internal virtual void ai(string text)
+		internal virtual void SetGroupAxisTitleText(string text)
 		{
 			groupAxisTitle = text;
 		}
@@ -439,7 +439,7 @@ namespace cytanor.report
 			return groupAxisTitle;
 		}
 
-		internal virtual void aj(string text)
+		internal virtual void SetSeriesValueAxisTitleText(string text)
 		{
 			seriesValueAxisTitle = text;
 		}
@@ -450,12 +450,12 @@ namespace cytanor.report
 		}
 
 		/// <summary>Keeps a further text of the old format under its key.</summary>
-		internal virtual void j(string text, int key)
+		internal virtual void PutText(string text, int key)
 		{
 			texts.put(Integer.valueOf(key), text);
 		}
 
-		internal virtual void E(bool flag)
+		internal virtual void SetAutoTitleFlag(bool flag)
 		{
 			autoTitle = flag;
 		}
@@ -465,7 +465,7 @@ namespace cytanor.report
 			return autoTitle;
 		}
 
-		internal virtual void F(bool flag)
+		internal virtual void SetAutoSubtitleFlag(bool flag)
 		{
 			autoSubtitle = flag;
 		}
@@ -475,7 +475,7 @@ namespace cytanor.report
 			return autoSubtitle;
 		}
 
-		internal virtual void G(bool flag)
+		internal virtual void SetAutoFootnoteFlag(bool flag)
 		{
 			autoFootnote = flag;
 		}
@@ -485,7 +485,7 @@ namespace cytanor.report
 			return autoFootnote;
 		}
 
-		internal virtual void H(bool flag)
+		internal virtual void SetGroupAutoTitleFlag(bool flag)
 		{
 			groupAutoTitle = flag;
 		}
@@ -495,7 +495,7 @@ namespace cytanor.report
 			return groupAutoTitle;
 		}
 
-		internal virtual void I(bool flag)
+		internal virtual void SetSeriesValueAutoTitleFlag(bool flag)
 		{
 			seriesValueAutoTitle = flag;
 		}
@@ -558,7 +558,7 @@ namespace cytanor.report
 
 		// ---- legend ----
 
-		internal virtual void B(bool flag)
+		internal virtual void SetSeriesLabelsDisplayedFlag(bool flag)
 		{
 			seriesLabelsDisplayed = flag;
 		}
@@ -568,7 +568,7 @@ namespace cytanor.report
 			return seriesLabelsDisplayed;
 		}
 
-		internal virtual void bN(int placement)
+		internal virtual void SetLegendPlacement(int placement)
 		{
 			legendPlacement = placement;
 		}
@@ -583,7 +583,7 @@ namespace cytanor.report
 			return legendPlacement;
 		}
 
-		internal virtual void j(bool notify, int layout)
+		internal virtual void SetPieLegendLayout(bool notify, int layout)
 		{
 			int old = pieLegendLayout;
 			pieLegendLayout = layout;
@@ -600,7 +600,7 @@ namespace cytanor.report
 
 		// ---- axes ----
 
-		internal virtual void z(bool flag)
+		internal virtual void SetSwapAxes(bool flag)
 		{
 			swapAxes = flag;
 		}
@@ -610,7 +610,7 @@ namespace cytanor.report
 			return swapAxes;
 		}
 
-		internal virtual void D(bool flag)
+		internal virtual void SetSeriesValueAxisGridLines(bool flag)
 		{
 			seriesValueAxisGridLines = flag;
 		}
@@ -620,7 +620,7 @@ namespace cytanor.report
 			return seriesValueAxisGridLines;
 		}
 
-		internal virtual void C(bool flag)
+		internal virtual void SetGroupAxisGridLines(bool flag)
 		{
 			groupAxisGridLines = flag;
 		}
@@ -630,7 +630,7 @@ namespace cytanor.report
 			return groupAxisGridLines;
 		}
 
-		internal virtual void h(double min)
+		internal virtual void SetRangeMin(double min)
 		{
 			rangeMin = min;
 		}
@@ -640,7 +640,7 @@ namespace cytanor.report
 			return rangeMin;
 		}
 
-		internal virtual void i(double max)
+		internal virtual void SetRangeMax(double max)
 		{
 			rangeMax = max;
 		}
@@ -660,7 +660,7 @@ namespace cytanor.report
 			return autoRange;
 		}
 
-		internal virtual void A(bool flag)
+		internal virtual void SetAutomaticScale(bool flag)
 		{
 			automaticScale = flag;
 		}
@@ -670,7 +670,7 @@ namespace cytanor.report
 			return automaticScale;
 		}
 
-		internal virtual void k(bool notify, int divisions)
+		internal virtual void SetNumberOfDivisions(bool notify, int divisions)
 		{
 			int old = numberOfDivisions;
 			numberOfDivisions = divisions;
@@ -757,7 +757,7 @@ namespace cytanor.report
 
 		// ---- data labels and shapes ----
 
-		internal virtual void bO(int type)
+		internal virtual void SetTextDisplayType(int type)
 		{
 			textDisplayType = type;
 		}
@@ -767,7 +767,7 @@ namespace cytanor.report
 			return textDisplayType;
 		}
 
-		internal virtual void f(bool notify, int type)
+		internal virtual void SetDataTextType(bool notify, int type)
 		{
 			int old = dataTextType;
 			dataTextType = type;
@@ -782,7 +782,7 @@ namespace cytanor.report
 			return dataTextType;
 		}
 
-		internal virtual void h(bool notify, int type)
+		internal virtual void SetLabelType(bool notify, int type)
 		{
 			int old = labelType;
 			labelType = type;
@@ -798,7 +798,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The number format of the data labels, made on first use.</summary>
-		internal virtual LegacyFormatSpec @in()
+		internal virtual LegacyFormatSpec GetOrCreateDataTextFormat()
 		{
 			if (dataTextFormat == null)
 			{
@@ -808,7 +808,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The number format of the axis labels, made on first use.</summary>
-		internal virtual LegacyFormatSpec im()
+		internal virtual LegacyFormatSpec GetOrCreateLabelFormat()
 		{
 			if (labelFormat == null)
 			{
@@ -827,7 +827,7 @@ namespace cytanor.report
 			return labelFormat;
 		}
 
-		internal virtual void bM(int choice)
+		internal virtual void SetShapeChoice(int choice)
 		{
 			shapeChoice = choice;
 		}
@@ -837,7 +837,7 @@ namespace cytanor.report
 			return shapeChoice;
 		}
 
-		internal virtual void i(bool notify, int size)
+		internal virtual void SetShapeSize(bool notify, int size)
 		{
 			int old = shapeSize;
 			shapeSize = size;
@@ -854,7 +854,7 @@ namespace cytanor.report
 
 		// ---- colours and lines ----
 
-		internal virtual void J(bool flag)
+		internal virtual void SetColorSeriesTransparently(bool flag)
 		{
 			colorSeriesTransparently = flag;
 		}
@@ -864,7 +864,7 @@ namespace cytanor.report
 			return colorSeriesTransparently;
 		}
 
-		internal virtual void K(bool flag)
+		internal virtual void SetDrawConnectedLines(bool flag)
 		{
 			drawConnectedLines = flag;
 		}

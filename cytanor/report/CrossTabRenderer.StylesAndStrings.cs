@@ -414,7 +414,7 @@ namespace cytanor.report {
 		private object FormatNumberValue(AbstractValueElement value, object result, int valueType)
 		{
 			int decimals = FormulaEvaluator.EvaluateInt(value.getNDecimalPlacesFormula(), value.getNDecimalPlaces(), value.getField());
-			int fractionDigits = value.l(this);
+			int fractionDigits = value.GetEvaluatedRounding(this);
 			int mode = FormulaEvaluator.EvaluateInt(value.getRoundingModeFormula(), value.getRoundingMode(), value.getField());
 			int formatType = FormulaEvaluator.EvaluateInt(value.getNumberFormatTypeFormula(), value.getNumberFormatType(), value.getField());
 			// Type 5 is formatted as type 4 with two more digits, e.g. 2 decimals become 4; type 6

@@ -23,7 +23,7 @@ namespace cytanor.report
 		public static string createErrorMessageForCheckSummaryField(Field field, int operation, bool isFirstField, Chart2 chart, bool isDate)
 		{
 			// Date-based charts use the three-argument overload, which takes no first-field flag.
-			return isDate ? ChartAxisUtil.a(field, operation, chart) : ChartAxisUtil.a(field, operation, isFirstField, chart);
+			return isDate ? ChartAxisUtil.GetInvalidDateSummaryText(field, operation, chart) : ChartAxisUtil.GetInvalidSummaryFieldText(field, operation, isFirstField, chart);
 		}
 
 		/// <summary>
@@ -209,11 +209,11 @@ namespace cytanor.report
 				// getLocalizedSumName always passes -1.
 				if (nth < 0)
 				{
-					builder.append(ChartAxisUtil.a(operationName, "x", chart.getLocalizationResources()));
+					builder.append(ChartAxisUtil.getMsg(operationName, "x", chart.getLocalizationResources()));
 				}
 				else
 				{
-					builder.append(ChartAxisUtil.a(operationName, Integer.valueOf(nth), chart.getLocalizationResources()));
+					builder.append(ChartAxisUtil.getMsg(operationName, Integer.valueOf(nth), chart.getLocalizationResources()));
 				}
 			}
 			else
@@ -256,7 +256,7 @@ namespace cytanor.report
 			int valueType = field.getValueType();
 			if (valueType == -1)
 			{
-				return ChartAxisUtil.a("UnknownFieldType", field.getRefName(), chart.getLocalizationResources());
+				return ChartAxisUtil.getMsg("UnknownFieldType", field.getRefName(), chart.getLocalizationResources());
 			}
 
 			// Only the first group is checked against the date or number axis styles; later groups

@@ -127,7 +127,7 @@ namespace cytanor.report
 				FormulaEvaluator.EvaluateBool(element.getUseThousandsSeparatorFormula(), element.getUseThousandsSeparator(), field),
 				FormulaEvaluator.EvaluateBool(element.getUseLeadingZeroFormula(), element.getUseLeadingZero(), field),
 				FormulaEvaluator.EvaluateInt(element.getNDecimalPlacesFormula(), element.getNDecimalPlaces(), field),
-				element.l(renderer),
+				element.GetEvaluatedRounding(renderer),
 				FormulaEvaluator.EvaluateInt(element.getRoundingModeFormula(), element.getRoundingMode(), field),
 				FormatFormulaResolver.GetCurrencySymbolType(element),
 				FormulaEvaluator.EvaluateBool(element.getUseOneCurrencySymbolPerPageFormula(), element.getUseOneCurrencySymbolPerPage(), field),

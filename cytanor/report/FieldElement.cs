@@ -762,7 +762,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
         WriteCommonProperties(pw, i, Element.DefaultProperties);
         WriteBorderProperties(pw, i, Element.DefaultProperties);
         WriteXml(pw, i);
-        d(pw, i);
+        WriteValueFormulas(pw, i);
         WriteHyperlinkProperties(pw, i);
         TextPropertiesCodec.WriteTextProperties(this, pw, i);
         // Exactly one of these two blocks writes the field. A non-compact field is written as a

@@ -82,7 +82,7 @@ namespace cytanor.report
       // level deeper, and the bound field is written only if one is set.
       pw.print(new StringBuilder().append(indent).append("<").append("Element").append(XmlHelper.FormatAttribute("type", getTypeAsString())).append(">\n").toString());
       base.WriteXml(pw, i);
-      this.d(pw, i);
+      this.WriteValueFormulas(pw, i);
       if (BoundField != null)
       {
         var tagContent = new StringBuilder();

@@ -358,8 +358,8 @@ namespace cytanor.report
 				throw new java.lang.RuntimeException("Invalid Summary Count:" + count);
 			}
 			ChartElement chart = (ChartElement)currentElement;
-			chart.bP(44);
-			chart.e(new SummaryField[count]);
+			chart.SetDataType(44);
+			chart.SetSummaryFields(new SummaryField[count]);
 			int index = 0;
 			for (;;)
 			{
@@ -368,7 +368,7 @@ namespace cytanor.report
 					break;
 				}
 				SummaryField summaryField = (SummaryField)ReadBlock(null);
-				chart.jt()[index] = summaryField;
+				chart.GetSummaryFields()[index] = summaryField;
 				PlaceholderField placeholder = (PlaceholderField)summaryField.getField();
 				try
 				{
@@ -392,29 +392,29 @@ namespace cytanor.report
 				{
 					dataType = 2;
 				}
-				chart.bU(dataType);
+				chart.SetGroupSelectionCriteria(dataType);
 				if (barr.Length > 17 && (int)((sbyte)barr[17 + 4 * index]) == 1)
 				{
 					summaryField.SummaryOperationCode = 20;
 				}
-				chart.jt()[index].setSummaryFieldType(3);
+				chart.GetSummaryFields()[index].setSummaryFieldType(3);
 				index++;
 			}
 			ReadBlocksUntil(14631);
-			return chart.jt();
+			return chart.GetSummaryFields();
 		}
 
 		private object ReadChartField(byte[] barr)
 		{
 			ChartElement chart = (ChartElement)currentElement;
-			chart.bP(43);
+			chart.SetDataType(43);
 			int[] offset = new int[1];
 			offset[0] = 6;
 			java.lang.String.instancehelper_trim(ReadString(barr, offset));
 			offset[0] = 6;
-			chart.k(ReadFieldReference(barr, offset));
+			chart.AddField(ReadFieldReference(barr, offset));
 			offset[0] += 3;
-			chart.L((int)((sbyte)barr[offset[0]]) == 2);
+			chart.SetHasSummaryFields((int)((sbyte)barr[offset[0]]) == 2);
 			ReadBlocksUntil(14624);
 			return null;
 		}
@@ -435,40 +435,40 @@ namespace cytanor.report
 				switch (style)
 				{
 				case 0:
-					chart.e(0, false);
+					chart.SetStyle(0, false);
 					break;
 				case 1:
-					chart.e(266, false);
+					chart.SetStyle(266, false);
 					break;
 				case 2:
-					chart.e(532, false);
+					chart.SetStyle(532, false);
 					break;
 				case 3:
-					chart.e(798, false);
+					chart.SetStyle(798, false);
 					break;
 				case 4:
-					chart.e(1064, false);
+					chart.SetStyle(1064, false);
 					break;
 				case 5:
-					chart.e(1330, false);
+					chart.SetStyle(1330, false);
 					break;
 				case 6:
-					chart.e(1596, false);
+					chart.SetStyle(1596, false);
 					break;
 				case 7:
-					chart.e(1862, false);
+					chart.SetStyle(1862, false);
 					break;
 				case 8:
-					chart.e(2129, false);
+					chart.SetStyle(2129, false);
 					break;
 				case 9:
-					chart.e(2394, false);
+					chart.SetStyle(2394, false);
 					break;
 				case 10:
-					chart.e(2660, false);
+					chart.SetStyle(2660, false);
 					break;
 				case 50:
-					chart.e(266, false);
+					chart.SetStyle(266, false);
 					break;
 				}
 				if (((int)((sbyte)barr[1]) & 128) > 0)
@@ -479,73 +479,73 @@ namespace cytanor.report
 			else
 			{
 				style = (int)((sbyte)barr[0]);
-				chart.e(GetInt16(barr, 0), false);
+				chart.SetStyle(GetInt16(barr, 0), false);
 			}
 			chart.setTitle(ReadString(barr, offset));
-			chart.ah(ReadString(barr, offset));
-			chart.ak(ReadString(barr, offset));
+			chart.SetSubtitle(ReadString(barr, offset));
+			chart.SetFootnote(ReadString(barr, offset));
 			ReadString(barr, offset);
 			ReadString(barr, offset);
-			chart.ai(ReadString(barr, offset));
-			chart.aj(ReadString(barr, offset));
+			chart.SetGroupAxisTitleText(ReadString(barr, offset));
+			chart.SetSeriesValueAxisTitleText(ReadString(barr, offset));
 			ReadString(barr, offset);
-			chart.j(ReadString(barr, offset), 389);
-			chart.j(ReadString(barr, offset), 390);
-			chart.j(ReadString(barr, offset), 391);
-			chart.j(ReadString(barr, offset), 394);
-			chart.j(ReadString(barr, offset), 395);
+			chart.PutText(ReadString(barr, offset), 389);
+			chart.PutText(ReadString(barr, offset), 390);
+			chart.PutText(ReadString(barr, offset), 391);
+			chart.PutText(ReadString(barr, offset), 394);
+			chart.PutText(ReadString(barr, offset), 395);
 			ReadString(barr, offset);
-			chart.j(ReadString(barr, offset), 393);
+			chart.PutText(ReadString(barr, offset), 393);
 			ReadString(barr, offset);
 			offset[0]++;
-			chart.B((int)((sbyte)barr[offset[0]++]) != 0);
-			chart.bN((int)((sbyte)barr[offset[0]++]));
+			chart.SetSeriesLabelsDisplayedFlag((int)((sbyte)barr[offset[0]++]) != 0);
+			chart.SetLegendPlacement((int)((sbyte)barr[offset[0]++]));
 			if (renderer.getReportProperties().oi() == 8 && !renderer.getReportProperties().isCCFormat())
 			{
 				switch (chart.iW())
 				{
 				case 0:
-					chart.bN(3);
+					chart.SetLegendPlacement(3);
 					break;
 				case 1:
-					chart.bN(4);
+					chart.SetLegendPlacement(4);
 					break;
 				case 2:
-					chart.bN(1);
+					chart.SetLegendPlacement(1);
 					break;
 				default:
-					chart.bN(0);
+					chart.SetLegendPlacement(0);
 					break;
 				}
 			}
 			offset[0]++;
-			chart.z((int)((sbyte)barr[offset[0]++]) == 0);
+			chart.SetSwapAxes((int)((sbyte)barr[offset[0]++]) == 0);
 			offset[0]++;
 			if (style == 3 || style == 4)
 			{
 				offset[0]++;
 				offset[0]++;
 			}
-			chart.bO((int)((sbyte)barr[offset[0]++]));
-			chart.f(false, (int)((sbyte)barr[offset[0]++]));
-			chart.D((int)((sbyte)barr[offset[0]++]) != 0);
+			chart.SetTextDisplayType((int)((sbyte)barr[offset[0]++]));
+			chart.SetDataTextType(false, (int)((sbyte)barr[offset[0]++]));
+			chart.SetSeriesValueAxisGridLines((int)((sbyte)barr[offset[0]++]) != 0);
 			offset[0]++;
-			chart.C((int)((sbyte)barr[offset[0]++]) != 0);
+			chart.SetGroupAxisGridLines((int)((sbyte)barr[offset[0]++]) != 0);
 			offset[0]++;
-			chart.h(BitConverter.Int64BitsToDouble(ReadInt64(barr, offset)));
-			chart.i(BitConverter.Int64BitsToDouble(ReadInt64(barr, offset)));
+			chart.SetRangeMin(BitConverter.Int64BitsToDouble(ReadInt64(barr, offset)));
+			chart.SetRangeMax(BitConverter.Int64BitsToDouble(ReadInt64(barr, offset)));
 			offset[0] += 32;
-			chart.k(false, (int)((sbyte)barr[offset[0]++]));
+			chart.SetNumberOfDivisions(false, (int)((sbyte)barr[offset[0]++]));
 			offset[0] += 2;
 			chart.setAutoRange((int)((sbyte)barr[offset[0]++]) != 0);
 			offset[0] += 2;
-			chart.A((int)((sbyte)barr[offset[0]++]) != 0);
+			chart.SetAutomaticScale((int)((sbyte)barr[offset[0]++]) != 0);
 			offset[0] += 5;
-			chart.bM((int)((sbyte)barr[offset[0]++]));
+			chart.SetShapeChoice((int)((sbyte)barr[offset[0]++]));
 			offset[0] += 8;
-			chart.J((int)((sbyte)barr[offset[0]++]) != 0);
-			chart.i(false, (int)((sbyte)barr[offset[0]++]));
-			chart.j(false, (int)((sbyte)barr[offset[0]++]));
+			chart.SetColorSeriesTransparently((int)((sbyte)barr[offset[0]++]) != 0);
+			chart.SetShapeSize(false, (int)((sbyte)barr[offset[0]++]));
+			chart.SetPieLegendLayout(false, (int)((sbyte)barr[offset[0]++]));
 			if (style == 5 || style == 6)
 			{
 				offset[0]++;
@@ -560,21 +560,21 @@ namespace cytanor.report
 			offset[0] += 73;
 			if (offset[0] < barr.Length)
 			{
-				chart.E((int)((sbyte)barr[offset[0]]) == 1);
-				chart.F((int)((sbyte)barr[offset[0] + 2]) == 1);
-				chart.G((int)((sbyte)barr[offset[0] + 4]) == 1);
-				chart.H((int)((sbyte)barr[offset[0] + 10]) == 1);
-				chart.I((int)((sbyte)barr[offset[0] + 12]) == 1);
+				chart.SetAutoTitleFlag((int)((sbyte)barr[offset[0]]) == 1);
+				chart.SetAutoSubtitleFlag((int)((sbyte)barr[offset[0] + 2]) == 1);
+				chart.SetAutoFootnoteFlag((int)((sbyte)barr[offset[0] + 4]) == 1);
+				chart.SetGroupAutoTitleFlag((int)((sbyte)barr[offset[0] + 10]) == 1);
+				chart.SetSeriesValueAutoTitleFlag((int)((sbyte)barr[offset[0] + 12]) == 1);
 			}
 			offset[0] += 17;
 			if (offset[0] < barr.Length)
 			{
-				chart.h(false, (int)((sbyte)barr[offset[0]++]));
+				chart.SetLabelType(false, (int)((sbyte)barr[offset[0]++]));
 				offset[0] += 4;
 				if (offset[0] < barr.Length)
 				{
 					offset[0]++;
-					chart.K((int)((sbyte)barr[barr.Length - 5]) == 1);
+					chart.SetDrawConnectedLines((int)((sbyte)barr[barr.Length - 5]) == 1);
 				}
 			}
 			return null;
@@ -621,9 +621,9 @@ namespace cytanor.report
 					break;
 				}
 				int summaryIndex = ReadInt16(barr, offset);
-				if (chart.jt() != null && summaryIndex < chart.jt().Length)
+				if (chart.GetSummaryFields() != null && summaryIndex < chart.GetSummaryFields().Length)
 				{
-					SummaryField summaryField = chart.jt()[summaryIndex];
+					SummaryField summaryField = chart.GetSummaryFields()[summaryIndex];
 					summaryField.setGroup(group);
 					if (summaryField != null)
 					{
@@ -633,7 +633,7 @@ namespace cytanor.report
 				index++;
 			}
 			group.setBySummaryOrder(bySummaryOrder);
-			chart.a(group, chartGroupIndex);
+			chart.SetGroup(group, chartGroupIndex);
 			return null;
 		}
 
@@ -2765,7 +2765,7 @@ namespace cytanor.report
 				case 14577:
 					valueElement.SuppressIfDuplicated = ((GetInt16(buf, 0) != 0) ? true : false);
 					dateFormatFlag = (GetInt16(buf, 2) != 0) ? 1 : 0;
-					valueElement.g(dateFormatFlag != 0);
+					valueElement.SetUsesSystemDateFormat(dateFormatFlag != 0);
 					valueElement.SuppressIfDuplicatedFormula = (FormulaField)ReadFieldReference(block, formulaOffset);
 					valueElement.PendingUpdate = false;
 					commonFormatRead = true;
@@ -3217,7 +3217,7 @@ namespace cytanor.report
 					}
 				}
 				group.setBySummaryOrder(bySummaryOrder);
-				((ChartElement)currentContainer).a(group, chartGroupIndex);
+				((ChartElement)currentContainer).SetGroup(group, chartGroupIndex);
 				chartGroupIndex++;
 			}
 			return sortField;
@@ -3415,10 +3415,10 @@ namespace cytanor.report
 			{
 				ChartElement chart = (ChartElement)currentContainer;
 				Field field = ReadFieldReference(barr, offset);
-				chart.k(field);
+				chart.AddField(field);
 				if (!(field is SummaryField))
 				{
-					Group group2 = chart.l(field);
+					Group group2 = chart.GetGroupOfField(field);
 					chartGroupIndex = 0;
 					if (group2 != null)
 					{

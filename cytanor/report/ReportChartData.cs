@@ -112,7 +112,7 @@ namespace cytanor.report
         }
         // Record mode (dataMode 1) always computes its own values, even when the report's values
         // could otherwise be reused.
-        bool useOriginalData = ChartAxisUtil.a(this.chart, renderer) && this.dataMode != 1;
+        bool useOriginalData = ChartAxisUtil.CanUseReportSummaries(this.chart, renderer) && this.dataMode != 1;
         if (!useOriginalData)
         {
           if (BaseUtils.isDebug())
@@ -233,7 +233,7 @@ namespace cytanor.report
             {
               for (int reportGroup = 0; reportGroup < renderer.getGroupCount(); ++reportGroup)
               {
-                if (ChartAxisUtil.a(this.getGroup(groupIndex), renderer.getGroup(reportGroup)))
+                if (ChartAxisUtil.GroupsAlike(this.getGroup(groupIndex), renderer.getGroup(reportGroup)))
                 {
                   BySummaryOrder reportOrder = renderer.getGroup(reportGroup).getBySummaryOrder();
                   object[] reportIndexes = reportOrder.GetGroupIndexes();
@@ -341,7 +341,7 @@ namespace cytanor.report
         java.util.Date date2 = !start.before(end) ? start : end;
         Task task = new Task(str, (TimePeriod) new SimpleTimePeriod(date1, date2));
         if (arr.Length > 2)
-          task.setPercentComplete(ChartAxisUtil.d(arr[2].GetValue(i)));
+          task.setPercentComplete(ChartAxisUtil.ToDouble(arr[2].GetValue(i)));
         ts.@add(task);
       }
     }
@@ -353,7 +353,7 @@ namespace cytanor.report
     /// </summary>
     private TimeTableXYDataset FillGaps(TimeTableXYDataset ttxyd)
     {
-      FormatingProperties formatingProperties = ChartAxisUtil.b(this.chart);
+      FormatingProperties formatingProperties = ChartAxisUtil.GetFormatingProperties(this.chart);
       TimeTableXYDataset result = new TimeTableXYDataset(formatingProperties.getTimeZone(), formatingProperties.getLocale());
       for (int seriesIndex = 0; seriesIndex < ttxyd.getSeriesCount(); ++seriesIndex)
       {
@@ -498,7 +498,7 @@ namespace cytanor.report
           if (level == 0 || level > i)
             continue;
         }
-        total += ChartAxisUtil.d(u.GetValue(index));
+        total += ChartAxisUtil.ToDouble(u.GetValue(index));
       }
       for (int index = 0; index < rowCount; ++index)
       {
@@ -508,7 +508,7 @@ namespace cytanor.report
           if (level == 0 || level > i)
             continue;
         }
-        result.Update((object) new java.lang.Double(ChartAxisUtil.d(u.GetValue(index)) / total * 100.0), index);
+        result.Update((object) new java.lang.Double(ChartAxisUtil.ToDouble(u.GetValue(index)) / total * 100.0), index);
       }
       return result;
     }
@@ -565,13 +565,13 @@ namespace cytanor.report
       if (ascending)
       {
         for (int index = 0; index < sorted.Length; ++index)
-          keys.@add((object) ChartAxisUtil.a(sorted[index], 1, (IReportDataView) this));
+          keys.@add((object) ChartAxisUtil.GetGroupValueText(sorted[index], 1, (IReportDataView) this));
       }
       else
       {
         int last = sorted.Length - 1;
         for (int index = 0; index < sorted.Length; ++index)
-          keys.@add((object) ChartAxisUtil.a(sorted[last - index], 1, (IReportDataView) this));
+          keys.@add((object) ChartAxisUtil.GetGroupValueText(sorted[last - index], 1, (IReportDataView) this));
       }
       return keys;
     }
@@ -582,7 +582,7 @@ namespace cytanor.report
     /// </summary>
     private RegularTimePeriod CreateTimePeriod(java.util.Date d, int i)
     {
-      FormatingProperties formatingProperties = ChartAxisUtil.b(this.chart);
+      FormatingProperties formatingProperties = ChartAxisUtil.GetFormatingProperties(this.chart);
       switch (i)
       {
         case 0:
@@ -712,7 +712,7 @@ namespace cytanor.report
 
     private IComparable GetGroupKey(int i)
     {
-      return ChartAxisUtil.a(this.GetFormattedGroupValue(false, i), i, (IReportDataView) this);
+      return ChartAxisUtil.GetGroupValueText(this.GetFormattedGroupValue(false, i), i, (IReportDataView) this);
     }
 
     /// <summary>
@@ -1033,7 +1033,7 @@ namespace cytanor.report
           while (rows.next())
           {
             int row = rows.GetColumnCount();
-            xySeries.@add((java.lang.Number) ChartAxisUtil.a(row, count), (java.lang.Number) values[index].GetValue(row));
+            xySeries.@add((java.lang.Number) ChartAxisUtil.GetPolarAngle(row, count), (java.lang.Number) values[index].GetValue(row));
           }
           ((XYSeriesCollection) pxyd).addSeries(xySeries);
         }
@@ -1064,7 +1064,7 @@ namespace cytanor.report
           {
             int row = rows.GetColumnCount();
             if ((sbyte) rows.GetCellFlag(rows.GetColumnCount()) == 1)
-              xySeries.@add((java.lang.Number) ChartAxisUtil.a(position++, count), (java.lang.Number) values[index].GetValue(row));
+              xySeries.@add((java.lang.Number) ChartAxisUtil.GetPolarAngle(position++, count), (java.lang.Number) values[index].GetValue(row));
           }
           ((XYSeriesCollection) pxyd).addSeries(xySeries);
         }
@@ -1102,17 +1102,17 @@ namespace cytanor.report
         {
           XYSeries series = GetOrAddSeries((IComparable) arrayList.@get(index1), pxyd);
           int index2 = intList1.elementAt(index1);
-          series.@add((java.lang.Number) ChartAxisUtil.a(intList2.elementAt(index1), count), (java.lang.Number) values[0].GetValue(index2));
+          series.@add((java.lang.Number) ChartAxisUtil.GetPolarAngle(intList2.elementAt(index1), count), (java.lang.Number) values[0].GetValue(index2));
         }
         java.lang.Double[] doubleArray = new java.lang.Double[stringList.size()];
         for (int index = 0; (double) index < count; ++index)
-          doubleArray[index] = ChartAxisUtil.a(index, count);
+          doubleArray[index] = ChartAxisUtil.GetPolarAngle(index, count);
         for (int index1 = 0; index1 < ((XYSeriesCollection) pxyd).getSeriesCount(); ++index1)
         {
           XYSeries series = ((XYSeriesCollection) pxyd).getSeries(index1);
           for (int index2 = 0; index2 < doubleArray.Length; ++index2)
           {
-            if (!ChartAxisUtil.a(series, doubleArray[index2]))
+            if (!ChartAxisUtil.HasItemAt(series, doubleArray[index2]))
               series.@add((java.lang.Number) doubleArray[index2], (java.lang.Number) new java.lang.Double(0.0));
           }
         }
@@ -1137,7 +1137,7 @@ namespace cytanor.report
       IRowSource rows = this.GetRowSource();
       if (this.dataMode == 0)
       {
-        XYSeries series = ChartAxisUtil.a(scatter, (IComparable) ChartBuilder.ResolveTitle(this.chart.getHeaderTitle()));
+        XYSeries series = ChartAxisUtil.CreateXYSeries(scatter, (IComparable) ChartBuilder.ResolveTitle(this.chart.getHeaderTitle()));
         AddXYValues(scatter, series, this.GetSummaryValues(), 0);
         ((SolrivikSeriesDataset) xyDataset).addSeries(series);
       }
@@ -1146,7 +1146,7 @@ namespace cytanor.report
         while (rows.next())
         {
           int row = rows.GetColumnCount();
-          XYSeries series = ChartAxisUtil.a(scatter, (IComparable) new java.lang.Integer(row));
+          XYSeries series = ChartAxisUtil.CreateXYSeries(scatter, (IComparable) new java.lang.Integer(row));
           AddXYValues(scatter, series, this.GetSummaryValues(), row);
           ((SolrivikSeriesDataset) xyDataset).addSeries(series);
         }
@@ -1157,7 +1157,7 @@ namespace cytanor.report
         {
           if ((sbyte) rows.GetCellFlag(rows.GetColumnCount()) == 1)
           {
-            XYSeries series = ChartAxisUtil.a(scatter, (IComparable) this.GetGroupKey(0).ToString());
+            XYSeries series = ChartAxisUtil.CreateXYSeries(scatter, (IComparable) this.GetGroupKey(0).ToString());
             AddXYValues(scatter, series, this.GetSummaryValues(), rows.GetColumnCount());
             ((SolrivikSeriesDataset) xyDataset).addSeries(series);
           }
@@ -1826,7 +1826,7 @@ namespace cytanor.report
 
     private Dataset CreateTimeSeriesDataset()
     {
-      FormatingProperties formatingProperties = ChartAxisUtil.b(this.chart);
+      FormatingProperties formatingProperties = ChartAxisUtil.GetFormatingProperties(this.chart);
       TimeSeriesCollection tsc = new TimeSeriesCollection((TimeSeries) null, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
       this.SetCurrentRow(0);
       IRowSource rows = this.GetRowSource();

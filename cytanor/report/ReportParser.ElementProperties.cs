@@ -212,7 +212,7 @@ namespace cytanor.report
 							}
 							else
 							{
-								chart.x(num, text2);
+								chart.ApplyXmlProperty(num, text2);
 							}
 						}
 						break;
@@ -390,13 +390,13 @@ namespace cytanor.report
 									ChartElement chart = (ChartElement)reportComponent;
 									// An out-of-range summary index falls back to 0, the first
 									// summary of the chart.
-									if (num10 < 0 || num10 >= chart.js())
+									if (num10 < 0 || num10 >= chart.GetSummaryFieldCount())
 									{
 										num10 = 0;
 									}
-									SummaryField summaryField = chart.bS(num10);
+									SummaryField summaryField = chart.GetSummarySlot(num10);
 									Group group = new Group(ReportContext.GetReport(this.Context));
-									group.setField(chart.bR(this.groupIndex));
+									group.setField(chart.GetGroupField(this.groupIndex));
 									summaryField.setGroup(group);
 									if (summaryField != null)
 									{
@@ -557,7 +557,7 @@ namespace cytanor.report
 						{
 							if (num == 1822 && reportComponent is ChartElement)
 							{
-								((ChartElement)reportComponent).bU(Integer.parseInt(text2));
+								((ChartElement)reportComponent).SetGroupSelectionCriteria(Integer.parseInt(text2));
 							}
 							else
 							{

@@ -89,11 +89,11 @@ namespace cytanor.report
 								currentField.setField(field);
 								break;
 							case 433:
-								((ChartElement)currentElement).k(field);
-								((ChartElement)currentElement).M(true);
+								((ChartElement)currentElement).AddField(field);
+								((ChartElement)currentElement).SetSummarisedField(true);
 								break;
 							case 434:
-								((ChartElement)currentElement).k(field);
+								((ChartElement)currentElement).AddField(field);
 								break;
 						}
 						break;
@@ -478,7 +478,7 @@ namespace cytanor.report
 				if (currentElement != null && currentElement.type == 42)
 				{
 					((SummaryField)currentField).setSummaryFieldType(3);
-					((ChartElement)currentElement).jt()[FindFreeSummarySlot(((ChartElement)currentElement).jt())] = (SummaryField)currentField;
+					((ChartElement)currentElement).GetSummaryFields()[FindFreeSummarySlot(((ChartElement)currentElement).GetSummaryFields())] = (SummaryField)currentField;
 				}
 				else if (parent != null && parent.type == 49)
 				{

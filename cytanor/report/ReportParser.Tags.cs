@@ -407,7 +407,7 @@ namespace cytanor.report
                             {
                                 this.fieldCount2 = 0;
                                 this.nestingLevels.push(-1);
-                                ((ChartElement)this.currentElement).e(new SummaryField[this.ReadIntProperty(p, "count", 0)]);
+                                ((ChartElement)this.currentElement).SetSummaryFields(new SummaryField[this.ReadIntProperty(p, "count", 0)]);
                             }
                             else
                             {
@@ -1066,7 +1066,7 @@ namespace cytanor.report
                             if (valueRecord == 0)
                             {
                                 this.nestingLevels.push(-1);
-                                var formatSpec = ((ChartElement)this.currentElement).@in();
+                                var formatSpec = ((ChartElement)this.currentElement).GetOrCreateDataTextFormat();
                                 this.componentStack.push(formatSpec);
                             }
                             else
@@ -1079,7 +1079,7 @@ namespace cytanor.report
                             if (valueRecord == 0)
                             {
                                 this.nestingLevels.push(-1);
-                                var legacyFormatSpec = ((ChartElement)this.currentElement).im();
+                                var legacyFormatSpec = ((ChartElement)this.currentElement).GetOrCreateLabelFormat();
                                 this.componentStack.push(legacyFormatSpec);
                             }
                             else

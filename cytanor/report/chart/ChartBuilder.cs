@@ -204,7 +204,7 @@ namespace cytanor.report.chart
     {
       // Nonzero when the report legend maps to an edge. It decides whether the combined chart
       // creates a legend at all.
-      int num = ChartAxisUtil.a(c.getLegend()) != null ? 1 : 0;
+      int num = ChartAxisUtil.GetLegendEdge(c.getLegend()) != null ? 1 : 0;
       cytanor.report.chart.plot.CombinedPlot combinedPlot = (cytanor.report.chart.plot.CombinedPlot) c.getPlot();
       Plot obj = null;
       Plot plot = jfc.getPlot();
@@ -308,7 +308,7 @@ namespace cytanor.report.chart
       // position is not NoneValue.
       for (int index = 0; index < 3; ++index)
       {
-        BaseAxis axis = ChartAxisUtil.a(ap, index);
+        BaseAxis axis = ChartAxisUtil.GetAxis(ap, index);
         if (axis != null && axis.getAxisPosition() != AxisPosition.NoneValue)
           return true;
       }
@@ -390,7 +390,7 @@ namespace cytanor.report.chart
     /// report legend
     private static void setCorrectLegend(LegendTitle lt, Legend l)
     {
-      RectangleEdge legendType = ChartAxisUtil.a(l);
+      RectangleEdge legendType = ChartAxisUtil.GetLegendEdge(l);
       // Nothing is applied when the report legend maps to no edge or the chart has no legend.
       if (legendType != null && lt != null)
       {
@@ -403,7 +403,7 @@ namespace cytanor.report.chart
         if (l.isDrawOutline())
         {
           Color javaColor3 = ColorUtils.toJavaColor(l.getOutlineColor());
-          Stroke strokeFromLineStyle = ChartAxisUtil.o(l.getOutlineStyle(), l.getOutlineWidth());
+          Stroke strokeFromLineStyle = ChartAxisUtil.GetLineStroke(l.getOutlineStyle(), l.getOutlineWidth());
           // The new border keeps the insets of the current frame. This cast assumes the frame is
           // still a LineBorder.
           LineBorder lineBorder = new LineBorder(javaColor3, strokeFromLineStyle, ((LineBorder) lt.getFrame()).getInsets());
@@ -645,8 +645,8 @@ namespace cytanor.report.chart
     /// jfreechart object
     private JFreeChart createAreaPlot(AreaPlot ap, cytanor.jfree.data.general.Dataset d)
     {
-      PlotOrientation plotOrientation = ChartAxisUtil.a(this.chart);
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      PlotOrientation plotOrientation = ChartAxisUtil.GetPlotOrientation(this.chart);
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       string title1 = ChartBuilder.ResolveTitle(ap.getCategoryAxis().getTitle());
       string title2 = ChartBuilder.ResolveTitle(ap.getDataAxis().getTitle());
       AreaStyle style = (AreaStyle) ap.getStyle();
@@ -745,8 +745,8 @@ namespace cytanor.report.chart
     /// jfreechart object
     private JFreeChart createBarPlot(cytanor.report.chart.plot.BarPlot bp, cytanor.jfree.data.general.Dataset d)
     {
-      PlotOrientation plotOrientation = ChartAxisUtil.a(this.chart);
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      PlotOrientation plotOrientation = ChartAxisUtil.GetPlotOrientation(this.chart);
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       string title1 = ChartBuilder.ResolveTitle(bp.getCategoryAxis().getTitle());
       string title2 = ChartBuilder.ResolveTitle(bp.getDataAxis().getTitle());
       BarStyle style = (BarStyle) bp.getStyle();
@@ -810,8 +810,8 @@ namespace cytanor.report.chart
       ContinuousAreaPlot cap,
       cytanor.jfree.data.general.Dataset d)
     {
-      PlotOrientation orientation = ChartAxisUtil.a(this.chart);
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      PlotOrientation orientation = ChartAxisUtil.GetPlotOrientation(this.chart);
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       string title1 = ChartBuilder.ResolveTitle(cap.getCategoryAxis().getTitle());
       string title2 = ChartBuilder.ResolveTitle(cap.getDataAxis().getTitle());
       JFreeChart jfreeChart = this.createXYAreaChart("", title1, title2, (TableXYDataset) d, orientation, num != 0, false, false);
@@ -844,8 +844,8 @@ namespace cytanor.report.chart
       ContinuousBarPlot cbp,
       cytanor.jfree.data.general.Dataset d)
     {
-      PlotOrientation orientation = ChartAxisUtil.a(this.chart);
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      PlotOrientation orientation = ChartAxisUtil.GetPlotOrientation(this.chart);
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       string title1 = ChartBuilder.ResolveTitle(cbp.getCategoryAxis().getTitle());
       string title2 = ChartBuilder.ResolveTitle(cbp.getDataAxis().getTitle());
       int isdate = ((ContinuousBarStyle) cbp.getStyle()).isDate() ? 1 : 0;
@@ -865,8 +865,8 @@ namespace cytanor.report.chart
     /// the continuous line plot object
     private JFreeChart createContinuousLinePlot(ContinuousLinePlot clp, cytanor.jfree.data.general.Dataset d)
     {
-      PlotOrientation orientation = ChartAxisUtil.a(this.chart);
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      PlotOrientation orientation = ChartAxisUtil.GetPlotOrientation(this.chart);
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       string title1 = ChartBuilder.ResolveTitle(clp.getCategoryAxis().getTitle());
       string title2 = ChartBuilder.ResolveTitle(clp.getDataAxis().getTitle());
       int isdate = ((ContinuousLineStyle) clp.getStyle()).isDate() ? 1 : 0;
@@ -890,7 +890,7 @@ namespace cytanor.report.chart
     private JFreeChart createGanttPlot(GanttPlot gp, cytanor.jfree.data.general.Dataset d)
     {
       IntervalCategoryDataset categoryDataset = (IntervalCategoryDataset) d;
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       string title1 = ChartBuilder.ResolveTitle(gp.getCategoryAxis().getTitle());
       string title2 = ChartBuilder.ResolveTitle(gp.getDataAxis().getTitle());
       return ChartFactory.createGanttChart("", title1, title2, categoryDataset, num != 0, false, false);
@@ -903,8 +903,8 @@ namespace cytanor.report.chart
     private JFreeChart createLinePlot(cytanor.report.chart.plot.LinePlot lp, cytanor.jfree.data.general.Dataset d)
     {
       CategoryDataset dataset = (CategoryDataset) d;
-      PlotOrientation orientation = ChartAxisUtil.a(this.chart);
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      PlotOrientation orientation = ChartAxisUtil.GetPlotOrientation(this.chart);
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       string title1 = ChartBuilder.ResolveTitle(lp.getCategoryAxis().getTitle());
       string title2 = ChartBuilder.ResolveTitle(lp.getDataAxis().getTitle());
       LineStyle style = (LineStyle) lp.getStyle();
@@ -932,7 +932,7 @@ namespace cytanor.report.chart
 
     private JFreeChart createPiePlot(cytanor.report.chart.plot.PiePlot pp, cytanor.jfree.data.general.Dataset d)
     {
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       cytanor.report.chart.plot.ChartStyle style = pp.getStyle();
       JFreeChart plotChart;
       // Each pie of a multiple pie chart is drawn from a template chart whose own dataset is null.
@@ -1016,7 +1016,7 @@ namespace cytanor.report.chart
     private JFreeChart createPolarPlot(cytanor.report.chart.plot.PolarPlot pp, cytanor.jfree.data.general.Dataset d)
     {
       XYDataset dataset = (XYDataset) d;
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       SolrivikPolarPlot solrivikPolarPlot = new SolrivikPolarPlot();
       solrivikPolarPlot.setDataset(dataset);
       NumberAxis numberAxis = new NumberAxis();
@@ -1056,7 +1056,7 @@ namespace cytanor.report.chart
     private JFreeChart createStockPlot(StockPlot sp, cytanor.jfree.data.general.Dataset d)
     {
       StockCategoryDataset dataset = (StockCategoryDataset) d;
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       string title1 = ChartBuilder.ResolveTitle(sp.getCategoryAxis().getTitle());
       string title2 = ChartBuilder.ResolveTitle(sp.getDataAxis().getTitle());
       CategoryAxis domainAxis = new CategoryAxis(title1);
@@ -1081,8 +1081,8 @@ namespace cytanor.report.chart
     /// the xy plot object
     private JFreeChart createXYPlot(cytanor.report.chart.plot.XYPlot xyp, cytanor.jfree.data.general.Dataset d)
     {
-      PlotOrientation orientation = ChartAxisUtil.a(this.chart);
-      int num = ChartAxisUtil.a(this.chart.getLegend()) == null ? 0 : 1;
+      PlotOrientation orientation = ChartAxisUtil.GetPlotOrientation(this.chart);
+      int num = ChartAxisUtil.GetLegendEdge(this.chart.getLegend()) == null ? 0 : 1;
       string title1 = ChartBuilder.ResolveTitle(xyp.getCategoryAxis().getTitle());
       string title2 = ChartBuilder.ResolveTitle(xyp.getDataAxis().getTitle());
       JFreeChart chart;
@@ -1322,12 +1322,12 @@ namespace cytanor.report.chart
       ChartTitle headerTitle = c.getHeaderTitle();
       TextTitle textTitle1 = jfc.getTitle();
       // The header is written into the chart's existing main title rather than a new title object.
-      ChartAxisUtil.a(headerTitle, textTitle1);
+      ChartAxisUtil.ApplyTitle(headerTitle, textTitle1);
       TextTitle textTitle2 = new TextTitle();
-      ChartAxisUtil.a(c.getSubtitle(), textTitle2);
+      ChartAxisUtil.ApplyTitle(c.getSubtitle(), textTitle2);
       jfc.addSubtitle(textTitle2);
       TextTitle textTitle3 = new TextTitle();
-      ChartAxisUtil.a(c.getFootnote(), textTitle3);
+      ChartAxisUtil.ApplyTitle(c.getFootnote(), textTitle3);
       // The footnote sits at the bottom edge, right-aligned. The subtitle goes in the default top
       // position.
       textTitle3.setPosition(RectangleEdge.BOTTOM);

@@ -80,7 +80,7 @@ namespace cytanor.report.chart
 			{
 				return null;
 			}
-			java.text.NumberFormat numberFormat = ChartAxisUtil.b(plot.getItemLabelFormat());
+			java.text.NumberFormat numberFormat = ChartAxisUtil.GetNumberFormat(plot.getItemLabelFormat());
 			if (numberFormat == null)
 			{
 				numberFormat = java.text.NumberFormat.getNumberInstance(locale ?? java.util.Locale.getDefault());

@@ -107,7 +107,7 @@ public class Translator {
                 // Axis titles are gathered per plot; a combined plot holds several plots, each
                 // with its own axes.
                 if (chart.getPlot() is AbstractPlot) {
-                    java.util.List list = ChartAxisUtil.b((AbstractPlot)chart.getPlot());
+                    java.util.List list = ChartAxisUtil.GetAxes((AbstractPlot)chart.getPlot());
                     for (int j = 0; j < list.size(); j++) {
                         BaseAxis baseAxis = (BaseAxis)list.get(j);
                         visitor.VisitChartTitle(baseAxis.getTitle());
@@ -115,7 +115,7 @@ public class Translator {
                 } else if (chart.getPlot() is CombinedPlot) {
                     CombinedPlot combinedPlot = (CombinedPlot)chart.getPlot();
                     for (int k = 0; k < combinedPlot.size(); k++) {
-                        java.util.List list2 = ChartAxisUtil.b(combinedPlot.getPlot(k));
+                        java.util.List list2 = ChartAxisUtil.GetAxes(combinedPlot.getPlot(k));
                         for (int l = 0; l < list2.size(); l++) {
                             BaseAxis baseAxis2 = (BaseAxis)list2.get(l);
                             visitor.VisitChartTitle(baseAxis2.getTitle());

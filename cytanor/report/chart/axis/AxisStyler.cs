@@ -135,17 +135,17 @@ namespace cytanor.report.chart.axis
 			// units built from the formatting properties choose the units.
 			if ((object)tickLabelFormat is java.text.DateFormat)
 			{
-				dateAxis.setDateFormatOverride(ChartAxisUtil.a((java.text.DateFormat)(object)tickLabelFormat, formatingProperties));
+				dateAxis.setDateFormatOverride(ChartAxisUtil.WithTimeZone((java.text.DateFormat)(object)tickLabelFormat, formatingProperties));
 			}
 			else
 			{
-				dateAxis.setStandardTickUnits(ChartAxisUtil.a(formatingProperties));
+				dateAxis.setStandardTickUnits(ChartAxisUtil.CreateDateTickUnits(formatingProperties));
 			}
 			// An explicit step type pins one tick unit of the given number of steps, with 1 step
 			// as the default. It is skipped with ignoreRange, the same as the range.
 			if (!ignoreRange && continuousDateAxis.getDateStepWidthType() != null)
 			{
-				int unit = ChartAxisUtil.aQ(continuousDateAxis.getDateStepWidthType().intValue());
+				int unit = ChartAxisUtil.GetDateTickUnit(continuousDateAxis.getDateStepWidthType().intValue());
 				int steps = 1;
 				if (continuousDateAxis.getNumberOfDateSteps() != null)
 				{
@@ -154,11 +154,11 @@ namespace cytanor.report.chart.axis
 				java.text.DateFormat dateFormat;
 				if ((object)tickLabelFormat is java.text.DateFormat)
 				{
-					dateFormat = ChartAxisUtil.a((java.text.DateFormat)(object)tickLabelFormat, formatingProperties);
+					dateFormat = ChartAxisUtil.WithTimeZone((java.text.DateFormat)(object)tickLabelFormat, formatingProperties);
 				}
 				else
 				{
-					dateFormat = ChartAxisUtil.a(unit, formatingProperties);
+					dateFormat = ChartAxisUtil.GetDateTickFormat(unit, formatingProperties);
 				}
 				cytanor.jfree.chart.axis.DateTickUnit tickUnit = new cytanor.jfree.chart.axis.DateTickUnit(unit, steps, dateFormat);
 				dateAxis.setTickUnit(tickUnit);
@@ -169,7 +169,7 @@ namespace cytanor.report.chart.axis
 		{
 			// Percent styles always format ticks as percentages with two decimals. Example: 0.125
 			// shows as 12.50%.
-			bool isPercent = ChartAxisUtil.b(style);
+			bool isPercent = ChartAxisUtil.IsPercentStyle(style);
 			java.text.NumberFormat numberFormat;
 			if (isPercent)
 			{
@@ -189,7 +189,7 @@ namespace cytanor.report.chart.axis
 				tickLabelFormat.setFormatingProperties(new cytanor.report.chart.format.FormatingProperties(java.util.TimeZone.getDefault(), locale, -1));
 				numberFormat = (java.text.NumberFormat)(object)tickLabelFormat;
 			}
-			cytanor.jfree.chart.axis.TickUnitSource tickUnitSource = ChartAxisUtil.b(locale);
+			cytanor.jfree.chart.axis.TickUnitSource tickUnitSource = ChartAxisUtil.CreateNumberTickUnits(locale);
 			java.lang.Double stepWidth = discreteAxis.getStepWidth();
 			java.lang.Number divisions = discreteAxis.getNumberOfDivisions();
 			if (discreteAxis.getStepWidthFormula() != null)
@@ -217,7 +217,7 @@ namespace cytanor.report.chart.axis
 				// divisions count fixes the unit and the style is not a percent style.
 				if (stepWidth == null && divisions == null && !isPercent)
 				{
-					tickUnitSource = ChartAxisUtil.a(locale, ChartAxisUtil.b(discreteAxis.getTickLabelFormat()));
+					tickUnitSource = ChartAxisUtil.CreateNumberTickUnits(locale, ChartAxisUtil.GetNumberFormat(discreteAxis.getTickLabelFormat()));
 				}
 			}
 			numberAxis.setStandardTickUnits(tickUnitSource);
@@ -388,7 +388,7 @@ namespace cytanor.report.chart.axis
 				cytanor.jfree.chart.plot.Marker chartMarker = null;
 				AbstractMarker marker = axisMarkers.getMarker(i);
 				java.awt.Color javaColor = ColorUtils.toJavaColor(marker.getColor());
-				java.awt.Stroke stroke = ChartAxisUtil.o(marker.getLineStyle(), marker.getLineWidth());
+				java.awt.Stroke stroke = ChartAxisUtil.GetLineStroke(marker.getLineStyle(), marker.getLineWidth());
 				if (axisMarkers.getMarker(i) is LineMarker)
 				{
 					LineMarker lineMarker = (LineMarker)marker;
@@ -552,8 +552,8 @@ namespace cytanor.report.chart.axis
 		/// </summary>
 		public static void ApplyCategoryPlotStyle(cytanor.jfree.chart.plot.CategoryPlot plot, cytanor.report.chart.plot.AbstractPlot abstractPlot, cytanor.report.chart.format.FormatingProperties formatingProperties, ChartBuilder chartBuilder, bool ignoreRange)
 		{
-			BaseAxis baseAxis = ChartAxisUtil.a(abstractPlot, 0);
-			BaseAxis baseAxis2 = ChartAxisUtil.a(abstractPlot, 2);
+			BaseAxis baseAxis = ChartAxisUtil.GetAxis(abstractPlot, 0);
+			BaseAxis baseAxis2 = ChartAxisUtil.GetAxis(abstractPlot, 2);
 			if (baseAxis != null)
 			{
 				plot.setDomainGridlinesVisible(baseAxis.isGridlinesVisible());
@@ -684,7 +684,7 @@ namespace cytanor.report.chart.axis
 				}
 				// ApplyTickUnits runs after the range has been applied, because the division logic
 				// reads the axis range that has just been set.
-				bool isPercent = ChartAxisUtil.b(abstractPlot.getStyle());
+				bool isPercent = ChartAxisUtil.IsPercentStyle(abstractPlot.getStyle());
 				if (baseAxis2 is DiscreteNumberAxis)
 				{
 					ApplyDiscreteNumberAxis(rangeAxis, (DiscreteNumberAxis)baseAxis2, isPercent, ignoreRange);
@@ -725,8 +725,8 @@ namespace cytanor.report.chart.axis
 		/// </summary>
 		public static void ApplyPolarPlotStyle(cytanor.jfree.chart.plot.SolrivikPolarPlot plot, cytanor.report.chart.plot.AbstractPlot abstractPlot, java.util.Locale locale, bool ignoreRange)
 		{
-			BaseAxis baseAxis = ChartAxisUtil.a(abstractPlot, 0);
-			BaseAxis baseAxis2 = ChartAxisUtil.a(abstractPlot, 2);
+			BaseAxis baseAxis = ChartAxisUtil.GetAxis(abstractPlot, 0);
+			BaseAxis baseAxis2 = ChartAxisUtil.GetAxis(abstractPlot, 2);
 			if (baseAxis != null)
 			{
 				plot.setAngleGridlinesVisible(baseAxis.isGridlinesVisible());
@@ -771,8 +771,8 @@ namespace cytanor.report.chart.axis
 
 		public static void ApplyXYPlotStyle(cytanor.jfree.chart.plot.XYPlot plot, cytanor.report.chart.plot.AbstractPlot abstractPlot, cytanor.report.chart.format.FormatingProperties formatingProperties, ChartBuilder chartBuilder, bool ignoreRange, bool markRelayout)
 		{
-			BaseAxis baseAxis = ChartAxisUtil.a(abstractPlot, 0);
-			BaseAxis baseAxis2 = ChartAxisUtil.a(abstractPlot, 2);
+			BaseAxis baseAxis = ChartAxisUtil.GetAxis(abstractPlot, 0);
+			BaseAxis baseAxis2 = ChartAxisUtil.GetAxis(abstractPlot, 2);
 			if (baseAxis != null)
 			{
 				// This flag is set before the date or number settings are applied, so that the

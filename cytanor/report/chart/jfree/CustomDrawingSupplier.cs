@@ -65,7 +65,7 @@ namespace cytanor.report.chart.jfree
 			}
 			// Both strokes must equal this one; null strokes fail the equality check and count as
 			// customised.
-			java.awt.Stroke s = ChartAxisUtil.o(1, 20);
+			java.awt.Stroke s = ChartAxisUtil.GetLineStroke(1, 20);
 			if (!java.lang.Object.instancehelper_equals(s, outlineStroke) || !java.lang.Object.instancehelper_equals(s, stroke))
 			{
 				return false;

@@ -180,7 +180,7 @@ namespace cytanor.report.chart.plot
 				chartFormat.setFormatingProperties(fp);
 				dateFormat = (java.text.DateFormat)(object)chartFormat;
 			}
-			java.text.DateFormat dateFormat2 = ChartAxisUtil.a(dateFormat, fp);
+			java.text.DateFormat dateFormat2 = ChartAxisUtil.WithTimeZone(dateFormat, fp);
 			if (isShowValue())
 			{
 				if (isShowLabel())

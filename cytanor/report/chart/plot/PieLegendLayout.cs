@@ -137,7 +137,7 @@ namespace cytanor.report.chart.plot
                 // The format is given the default time zone and the requested locale before use;
                 // the -1 is passed through unchanged.
                 itemLabelFormat.setFormatingProperties(new FormatingProperties(java.util.TimeZone.getDefault(), l, -1));
-                if (ChartAxisUtil.a(itemLabelFormat))
+                if (ChartAxisUtil.IsPercentFormat(itemLabelFormat))
                 {
                     percentInstance = (NumberFormat)(object)itemLabelFormat;
                 }

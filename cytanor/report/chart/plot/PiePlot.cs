@@ -625,7 +625,7 @@ namespace cytanor.report.chart.plot
 			// When ChartAxisUtil.a returns true for the item label format, the value part is
 			// "{2}", otherwise "{1}". In StandardPieSectionLabelGenerator, {0} is the section key,
 			// {1} the value and {2} the percentage.
-			bool flag = ChartAxisUtil.a(getItemLabelFormat());
+			bool flag = ChartAxisUtil.IsPercentFormat(getItemLabelFormat());
 			StringBuilder stringBuilder = new StringBuilder();
 			if (flag)
 			{

@@ -127,7 +127,7 @@ namespace cytanor.report.chart.plot
             this.compressedAxis = compressed;
             this.horizontal = java.lang.String
                            .instancehelper_equals(chart.getPlotOrientation(), "PlotOrientation.HORIZONTAL");
-            this.formatingProperties = ChartAxisUtil.b(chart);
+            this.formatingProperties = ChartAxisUtil.GetFormatingProperties(chart);
         }
 
         /// <summary>
@@ -461,7 +461,7 @@ namespace cytanor.report.chart.plot
                         // Totals are only shown when cumulative values are off and the item label
                         // format does not rule them out.
                         if (barPlot.isShowTotal() && !barPlot.isShowCumulativeValues()
-                                            && !ChartAxisUtil.a(
+                                            && !ChartAxisUtil.IsPercentFormat(
                                                 this.abstractPlot.getItemLabelFormat())) {
                             java.text.NumberFormat numberFormat =
                                 java.text.NumberFormat.getInstance(this.formatingProperties.getLocale());
@@ -617,7 +617,7 @@ namespace cytanor.report.chart.plot
                     (java.awt.Paint)
                     cytanor.lib.util.ColorUtils.toJavaColor(this.abstractPlot.getOutlineColor()));
                 ringPlot.setSeparatorStroke(
-                    ChartAxisUtil.o(this.abstractPlot.getOutlineStyle(), this.abstractPlot.getOutlineWidth()));
+                    ChartAxisUtil.GetLineStroke(this.abstractPlot.getOutlineStyle(), this.abstractPlot.getOutlineWidth()));
             }
 
             PiePlot settings = (PiePlot) this.abstractPlot;
@@ -665,7 +665,7 @@ namespace cytanor.report.chart.plot
             else {
                 // The label links and the label outline share one paint and one stroke, so both
                 // always look the same.
-                java.awt.Stroke stroke = ChartAxisUtil.o(outlineStyle, outlineWidth);
+                java.awt.Stroke stroke = ChartAxisUtil.GetLineStroke(outlineStyle, outlineWidth);
                 piePlot.setLabelLinkPaint((java.awt.Paint) outlineColor);
                 piePlot.setLabelLinkStroke(stroke);
                 piePlot.setLabelOutlinePaint((java.awt.Paint) outlineColor);
@@ -826,7 +826,7 @@ namespace cytanor.report.chart.plot
 
                         if (pattern.length() > 0) {
                             java.text.DateFormat xFormat =
-                                ChartAxisUtil.a(dateFormat, this.formatingProperties);
+                                ChartAxisUtil.WithTimeZone(dateFormat, this.formatingProperties);
                             if (this.groupNameValues != null) {
                                 generator = new GroupNameLabelGenerator(pattern.toString(), xFormat, numberFormat);
                                 ((GroupNameLabelGenerator) generator).setGroupNameValues(this.groupNameValues);
@@ -983,7 +983,7 @@ namespace cytanor.report.chart.plot
             // Outline style 0 or a hidden outline leaves the supplier's default strokes in place.
             if (settings.isDrawOutline() && settings.getOutlineStyle() != 0) {
                 java.awt.Stroke stroke =
-                    ChartAxisUtil.o(settings.getOutlineStyle(), settings.getOutlineWidth());
+                    ChartAxisUtil.GetLineStroke(settings.getOutlineStyle(), settings.getOutlineWidth());
                 supplier.SetOutlineStroke(stroke);
                 supplier.setStroke(stroke);
             }
