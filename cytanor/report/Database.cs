@@ -1246,11 +1246,11 @@ namespace cytanor.report
 		/// </summary>
 		public override void fetchData(global::cytanor.report.Engine engine, global::cytanor.report.database.fetch.FetchTables fetchTables, global::cytanor.report.database.fetch.DataCollector dataCollector)
 		{
-			global::cytanor.report.bq.dhw();
-			global::cytanor.report.bq bq = new global::cytanor.report.bq(engine.GetReportDocument());
+			global::cytanor.report.JdbcTableFetcher.InitializeStatics();
+			global::cytanor.report.JdbcTableFetcher fetcher = new global::cytanor.report.JdbcTableFetcher(engine.GetReportDocument());
 			global::cytanor.report.database.fetch.TableForest forest = (global::cytanor.report.database.fetch.TableForest)fetchTables;
 			this.formulaTreeCache = forest.GetOwner();
-			bq.a(forest, dataCollector);
+			fetcher.FetchForest(forest, dataCollector);
 		}
 		
 		internal static global::cytanor.cache.MemoryStoreMap GetMetadataCache()

@@ -11,22 +11,22 @@ namespace cytanor.report
 	/// DataFetcher does for the statements it shows. Each result goes to the collector with the
 	/// fields it holds and what is still to be done locally (filter, sort).
 	/// </summary>
-	internal sealed class bq : java.lang.Object
+	internal sealed class JdbcTableFetcher : java.lang.Object
 	{
 		private readonly ReportRendererBase renderer;
 
 		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
-		internal static void dhw()
+		internal static void InitializeStatics()
 		{
 		}
 
-		internal bq(ReportRendererBase renderer)
+		internal JdbcTableFetcher(ReportRendererBase renderer)
 		{
 			this.renderer = renderer;
 		}
 
 		/// <summary>Fetches every tree of the forest and hands its rows to the collector.</summary>
-		internal void a(TableForest forest, DataCollector collector)
+		internal void FetchForest(TableForest forest, DataCollector collector)
 		{
 			java.util.Iterator trees = forest.GetTrees().iterator();
 			while (trees.hasNext())
