@@ -166,7 +166,7 @@ namespace cytanor.report
 		private FormulaField currencySeparatorFormula;
 
 		/// <summary>Class initialisation hook the subclasses call from their static constructors.</summary>
-		internal static void eot()
+		internal static void InitializeValueElementStatics()
 		{
 		}
 

@@ -131,7 +131,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Class initialisation hook the readers call before they create a chart.</summary>
-		internal static void djh()
+		internal static void InitializeChartElementStatics()
 		{
 		}
 

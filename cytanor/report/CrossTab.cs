@@ -873,7 +873,7 @@ namespace cytanor.report
 			}
 			case 9:
 			{
-				FormulaField.dhq();
+				FormulaField.InitializeFormulaFieldStatics();
 				FormulaField formulaField = new FormulaField(Renderer);
 				// The formula is bound once with placeholder text "0" and then cleared, so the
 				// parser fills in the real text.

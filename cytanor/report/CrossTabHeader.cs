@@ -719,7 +719,7 @@ namespace cytanor.report
 			}
 			if (pV == CrossTab.CrossTabProperty.PropertyFormula)
 			{
-				FormulaField.dhq();
+				FormulaField.InitializeFormulaFieldStatics();
 				FormulaField formulaField = new FormulaField(this.crossTab.Renderer);
 				formulaField.setFormulaType(3);
 				formulaField.valueType = -1;

@@ -276,7 +276,7 @@ namespace cytanor.report {
                 }
             } catch (ReportException) {
             }
-            TableSource.dhx();
+            TableSource.InitializeTableSourceStatics();
             TableSource ts = new TableSource(engine, this);
             ts.aY(identifier);
             ts.aW(@alias);
@@ -468,7 +468,7 @@ namespace cytanor.report {
             if ((object)aliasName == null) {
                 return createTableSource(databaseIdentifier);
             }
-            TableSource.dhx();
+            TableSource.InitializeTableSourceStatics();
             TableSource ts = new TableSource(databaseIdentifier, aliasName, engine, this);
             if (tableSources.contains((object)ts)) {
                 return getTableSource(aliasName);
@@ -771,7 +771,7 @@ namespace cytanor.report {
             if (cytanor.report.database.DatabaseUtils.useJdbcDriver(dataFactory)) {
                 return createTableSource(databaseIdentifier, @alias);
             }
-            TableSource.dhx();
+            TableSource.InitializeTableSourceStatics();
             TableSource ts = new TableSource(engine, this);
             ts.setDatabaseIdentifierName(databaseIdentifier);
             ts.aW(@alias);
@@ -789,7 +789,7 @@ namespace cytanor.report {
                 string message = new java.lang.StringBuilder().append("There already exists a TableSource with the alias name >").append(aliasName).append("<").toString();
                 throw new ReportException(message, 1111);
             }
-            TableSource.dhx();
+            TableSource.InitializeTableSourceStatics();
             TableSource ts = new TableSource(aliasName, aliasName, engine, this);
             ts.setSql(sql);
             ts.setQuoteStringPrompts(quoteStringPrompts);

@@ -1980,7 +1980,7 @@ namespace cytanor.report
 					// The formula is first bound with the placeholder text "0" and token 3. Its
 					// text is then cleared, its value type is set to -1, and it takes the token
 					// from the "propertyType" attribute when that is present.
-					FormulaField.dhq();
+					FormulaField.InitializeFormulaFieldStatics();
 					FormulaField formulaField = new FormulaField(Renderer);
 					formulaField.setFormulaType(3);
 					formulaField.SetFormulaText("0");

@@ -109,7 +109,7 @@ namespace cytanor.report
 						}
 						case 2:
 						{
-							FormulaField.dhq();
+							FormulaField.InitializeFormulaFieldStatics();
 							FormulaField formula = new FormulaField(this.ReportModel);
 							formula.setValueType(valueType);
 							// The primary formula is stored on the model first. The cached field
@@ -122,7 +122,7 @@ namespace cytanor.report
 						}
 						case 3:
 						{
-							FormulaField.dhq();
+							FormulaField.InitializeFormulaFieldStatics();
 							FormulaField formula = new FormulaField(this.ReportModel);
 							formula.setValueType(valueType);
 							Engine.EngineCache.SetReportField(this.engineCache, this.ReportModel.SetSecondaryFormula(formula));

@@ -132,7 +132,7 @@ namespace cytanor.report
 				this.ReportModel.GetSecondaryFormula().resetReferences();
 			}
 			ReportRendererBase report = this.ReportModel;
-			FormulaField.dhq();
+			FormulaField.InitializeFormulaFieldStatics();
 			report.SetSecondaryFormula(new FormulaField(this.ReportModel));
 			this.ReportModel.GetSecondaryFormula().setFormulaType(2);
 			this.ReportModel.GetSecondaryFormula().setFormula(gf);
@@ -162,7 +162,7 @@ namespace cytanor.report
 				this.ReportModel.GetPrimaryFormula().resetReferences();
 			}
 			ReportRendererBase report = this.ReportModel;
-			FormulaField.dhq();
+			FormulaField.InitializeFormulaFieldStatics();
 			report.SetPrimaryFormula(new FormulaField(this.ReportModel));
 			this.ReportModel.GetPrimaryFormula().setFormulaType(1);
 			this.ReportModel.GetPrimaryFormula().setFormula(sf);

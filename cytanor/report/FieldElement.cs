@@ -661,7 +661,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
                     }
                     break;
                 case "FormulaField":
-                    FormulaField.dhq();
+                    FormulaField.InitializeFormulaFieldStatics();
                     // The new formula is kept until the following field tag. There it replaces an
                     // unknown field, so a formula defined inline binds even when no field by that
                     // name is known yet.
@@ -709,7 +709,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
         {
             try
             {
-                FormulaField.dhq();
+                FormulaField.InitializeFormulaFieldStatics();
                 FormulaField formula = new FormulaField(Renderer);
                 // Formula type 3 is bound with the text "0", and the text is cleared after
                 // binding. The formula returned goes on to receive the parsed content. Any
@@ -787,7 +787,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
     
     static FieldElement()
     {
-        AbstractValueElement.eot();
+        AbstractValueElement.InitializeValueElementStatics();
     }
     
     protected FieldElement(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)

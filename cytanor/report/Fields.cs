@@ -189,7 +189,7 @@ namespace cytanor.report
 			case 0:
 			case 3:
 			{
-				FormulaField.dhq();
+				FormulaField.InitializeFormulaFieldStatics();
 				FormulaField formulaField = new FormulaField(this.renderer);
 				formulaField.setFormulaType(type);
 				bool condition3 = name != null;

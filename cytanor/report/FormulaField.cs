@@ -25,7 +25,7 @@ namespace cytanor.report
 	public class FormulaField : Field, ReferenceHolder, Validatable, IFormulaData
 	{
 		/// <summary>Class initialisation hook its users call before creating instances (as Text.InitializeStatics6).</summary>
-		public static void dhq()
+		public static void InitializeFormulaFieldStatics()
 		{
 		}
 

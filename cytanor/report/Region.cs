@@ -553,7 +553,7 @@ namespace cytanor.report
 		})]
 		private FormulaField CreatePropertyFormula(Attributes atts)
 		{
-			FormulaField.dhq();
+			FormulaField.InitializeFormulaFieldStatics();
 			FormulaField formulaField = new FormulaField(Renderer);
 			// The formula is bound with text "0" under id 3 and then emptied; order matters since
 			// binding takes place while the text is still "0".

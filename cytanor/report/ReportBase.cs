@@ -917,7 +917,7 @@ namespace cytanor {
                     }catch (global::java.lang.Exception ) {
                     }
                     this.databaseTables = new global::cytanor.report.DatabaseTables((global::cytanor.report.ReportRendererBase) (object) this);
-                    ReportProperties.fck();
+                    ReportProperties.InitializeReportPropertiesStatics();
                     // The engine field is not assigned yet, so getEngine() returns null here.
                     // SetEngine fills it into the properties later.
                     this.reportProperties = new ReportProperties(GetDatabaseTables(), getEngine());

@@ -338,7 +338,7 @@ namespace cytanor.report
 
 		private object ReadChart(byte[] barr)
 		{
-			ChartElement.djh();
+			ChartElement.InitializeChartElementStatics();
 			ChartElement chart = new ChartElement(currentSection, renderer.getEngine());
 			currentElement = chart;
 			renderer.AddItem(chart);
@@ -2070,7 +2070,7 @@ namespace cytanor.report
 
 		private object ReadSection(byte[] barr, int endCode, int sectionType)
 		{
-			Section.fvl();
+			Section.InitializeSectionStatics();
 			Section section = new Section(sectionType, renderer);
 			currentSection = section;
 			int[] codes = new int[1];
@@ -2919,7 +2919,7 @@ namespace cytanor.report
 
 		private Field ReadFormulaField(byte[] barr)
 		{
-			FormulaField.dhq();
+			FormulaField.InitializeFormulaFieldStatics();
 			FormulaField formulaField = new FormulaField(renderer);
 			currentField = formulaField;
 			int[] offset = new int[1];

@@ -769,7 +769,7 @@ namespace cytanor.report
 				}
 				else
 				{
-					global::cytanor.report.ChartElement.djh();
+					global::cytanor.report.ChartElement.InitializeChartElementStatics();
 					this.currentElement = new global::cytanor.report.ChartElement(this.currentSection, global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).getEngine());
 					// Only the non-extended chart is passed to the report after it is created.
 					global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context).AddItem((global::cytanor.report.ChartElement)this.currentElement);

@@ -312,7 +312,7 @@ namespace cytanor.report
                             {
                                 if (valueRecord == 0)
                                 {
-                                    FormulaField.dhq();
+                                    FormulaField.InitializeFormulaFieldStatics();
                                     FormulaField field = new FormulaField(ReportContext.GetReport(this.Context));
                                     field.LoadFromProperties(p, this);
                                     if (!this.suppressStack)

@@ -125,7 +125,7 @@ namespace cytanor.report
                     bool flag5 = i1 == 119;
                     if (flag5)
                     {
-                        Section.fvl();
+                        Section.InitializeSectionStatics();
                         this.currentSection = new Section(i2, ReportContext.GetReport(this.Context));
                         bool flag6 = !this.suppressStack;
                         if (flag6)

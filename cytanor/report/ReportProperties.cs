@@ -99,7 +99,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Class initialisation hook the report model calls before creating its properties.</summary>
-		internal static void fck()
+		internal static void InitializeReportPropertiesStatics()
 		{
 		}
 

@@ -37,7 +37,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Class initialisation hook the loaders call before creating sections.</summary>
-		public static void fvl()
+		public static void InitializeSectionStatics()
 		{
 		}
 

@@ -36,7 +36,7 @@ namespace cytanor.report
 		private java.lang.StringBuilder sqlText;
 
 		/// <summary>Class initialisation hook the creators call before a new source.</summary>
-		internal static void dhx()
+		internal static void InitializeTableSourceStatics()
 		{
 		}
 
