@@ -564,7 +564,7 @@ namespace cytanor.report
 		/// the font properties as they are now; the parsers call it when an element's tags open and
 		/// again when they close.
 		/// </summary>
-		internal void eR()
+		internal void ResetFontCache()
 		{
 			fontCache = null;
 			fontMetrics = null;
@@ -643,11 +643,11 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(1015, strikeout))
 			{
-				XmlHelper.AppendProperty(content, depth, FontAttribute.Strikeout.name(), XmlHelper.j(strikeout));
+				XmlHelper.AppendProperty(content, depth, FontAttribute.Strikeout.name(), XmlHelper.BoolToString(strikeout));
 			}
 			if (!defaultValues.MatchesBool(1016, underline))
 			{
-				XmlHelper.AppendProperty(content, depth, FontAttribute.Underline.name(), XmlHelper.j(underline));
+				XmlHelper.AppendProperty(content, depth, FontAttribute.Underline.name(), XmlHelper.BoolToString(underline));
 			}
 			if (fontNameFormula != null)
 			{

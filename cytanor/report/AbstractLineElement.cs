@@ -112,7 +112,7 @@ namespace cytanor.report
 		private void WriteEndSection(StringBuilder sb, int i)
 		{
 			Section section = getEndSection();
-			if (section.oD() == -1)
+			if (section.GetSectionId() == -1)
 			{
 				return;
 			}
@@ -444,11 +444,11 @@ namespace cytanor.report
 			}
 			if (!Line.DefaultAttributes.MatchesBool(1101, isExtendToBottomOfSectionWhenPrinting()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.ExpandToBottomOfPageWhenPrinting.name(), XmlHelper.j(isExtendToBottomOfSectionWhenPrinting()));
+				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.ExpandToBottomOfPageWhenPrinting.name(), XmlHelper.BoolToString(isExtendToBottomOfSectionWhenPrinting()));
 			}
 			if (!Line.DefaultAttributes.MatchesBool(1001, isSuppress()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.Suppress.name(), XmlHelper.j(isSuppress()));
+				XmlHelper.AppendProperty(stringBuilder, i, LineAttribute.Suppress.name(), XmlHelper.BoolToString(isSuppress()));
 			}
 			if (getEndSection() != null)
 			{

@@ -217,7 +217,7 @@ namespace cytanor.report
 			{
 				// The section learns its own index only after it has been placed in the array,
 				// because IndexOfSection throws for a section that is not there.
-				section.cY(IndexOfSection(section));
+				section.SetSectionId(IndexOfSection(section));
 			}
 			catch (ReportException ex)
 			{
@@ -306,7 +306,7 @@ namespace cytanor.report
 			// This assumes Sections is not null, unlike most other members.
 			while (num < Sections.Length)
 			{
-				Sections[num].k(pw, i + 1);
+				Sections[num].WriteSectionXml(pw, i + 1);
 				num++;
 			}
 			pw.print(new java.lang.StringBuilder().append(indent)
@@ -834,7 +834,7 @@ namespace cytanor.report
 						if (valueOf != null)
 						{
 							cytanor.report.util.ReportLoaderHelper.ApplySectionSize(section, valueOf, atts);
-							section.cY(num3);
+							section.SetSectionId(num3);
 						}
 					}
 					catch (System.Exception)

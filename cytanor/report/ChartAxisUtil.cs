@@ -370,7 +370,7 @@ namespace cytanor.report
 			{
 				return range;
 			}
-			int groupIndex = section.my();
+			int groupIndex = section.GetGroupNumber();
 			if (groupIndex < 0)
 			{
 				return range;
@@ -470,7 +470,7 @@ namespace cytanor.report
 				return false;
 			}
 			Section section = chart.getParent() as Section;
-			int first = (section == null) ? 0 : section.my() + 1;
+			int first = (section == null) ? 0 : section.GetGroupNumber() + 1;
 			if (first + groups.Length > renderer.getGroupCount())
 			{
 				return false;

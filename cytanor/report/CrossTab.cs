@@ -378,7 +378,7 @@ namespace cytanor.report
 			java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
 			if (!defaultValues.MatchesBool(448, options.getShowGrid()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.ShowGrid.name(), XmlHelper.j(options.getShowGrid()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.ShowGrid.name(), XmlHelper.BoolToString(options.getShowGrid()));
 			}
 			CrossTabHeader grandTotal = rows.getGrandTotal();
 			// Values equal to the defaults in defaultValues are not written, so the template only
@@ -387,7 +387,7 @@ namespace cytanor.report
 			// back.
 			if (!defaultValues.MatchesBool(449, grandTotal.getSuppressTotal()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressColumnGrandTotals.name(), XmlHelper.j(grandTotal.getSuppressTotal()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressColumnGrandTotals.name(), XmlHelper.BoolToString(grandTotal.getSuppressTotal()));
 			}
 			if (grandTotal.getSuppressTotalFormula() != null)
 			{
@@ -398,7 +398,7 @@ namespace cytanor.report
 			CrossTabHeader grandTotal2 = columns.getGrandTotal();
 			if (!defaultValues.MatchesBool(450, grandTotal2.getSuppressTotal()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressRowGrandTotals.name(), XmlHelper.j(grandTotal2.getSuppressTotal()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressRowGrandTotals.name(), XmlHelper.BoolToString(grandTotal2.getSuppressTotal()));
 			}
 			if (grandTotal2.getSuppressTotalFormula() != null)
 			{
@@ -406,15 +406,15 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(453, options.getRepeatRowLabels()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.RepeatRowLabels.name(), XmlHelper.j(options.getRepeatRowLabels()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.RepeatRowLabels.name(), XmlHelper.BoolToString(options.getRepeatRowLabels()));
 			}
 			if (!defaultValues.MatchesBool(462, options.getRepeatColumnLabels()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.RepeatColumnLabels.name(), XmlHelper.j(options.getRepeatColumnLabels()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.RepeatColumnLabels.name(), XmlHelper.BoolToString(options.getRepeatColumnLabels()));
 			}
 			if (!defaultValues.MatchesBool(454, columns.getSuppressEmptyLines()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressEmptyColumns.name(), XmlHelper.j(columns.getSuppressEmptyLines()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressEmptyColumns.name(), XmlHelper.BoolToString(columns.getSuppressEmptyLines()));
 			}
 			if (columns.getSuppressEmptyLinesFormula() != null)
 			{
@@ -422,7 +422,7 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(455, rows.getSuppressEmptyLines()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressEmptyRows.name(), XmlHelper.j(rows.getSuppressEmptyLines()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SuppressEmptyRows.name(), XmlHelper.BoolToString(rows.getSuppressEmptyLines()));
 			}
 			if (rows.getSuppressEmptyLinesFormula() != null)
 			{
@@ -430,7 +430,7 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(466, columns.getTotalOnStart()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.ColumnTotalOnLeft.name(), XmlHelper.j(columns.getTotalOnStart()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.ColumnTotalOnLeft.name(), XmlHelper.BoolToString(columns.getTotalOnStart()));
 			}
 			if (columns.getTotalOnStartFormula() != null)
 			{
@@ -440,7 +440,7 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(465, rows.getTotalOnStart()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.RowTotalOnTop.name(), XmlHelper.j(rows.getTotalOnStart()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.RowTotalOnTop.name(), XmlHelper.BoolToString(rows.getTotalOnStart()));
 			}
 			if (rows.getTotalOnStartFormula() != null)
 			{
@@ -448,7 +448,7 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(2001, rows.getIndentLabel()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.IndentRowLabel.name(), XmlHelper.j(rows.getIndentLabel()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.IndentRowLabel.name(), XmlHelper.BoolToString(rows.getIndentLabel()));
 			}
 			if (!defaultValues.MatchesInt(1002, rows.getIndentLabelSize()))
 			{
@@ -456,7 +456,7 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(2002, columns.getIndentLabel()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.IndentColumnLabel.name(), XmlHelper.j(columns.getIndentLabel()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.IndentColumnLabel.name(), XmlHelper.BoolToString(columns.getIndentLabel()));
 			}
 			if (!defaultValues.MatchesInt(2003, columns.getIndentLabelSize()))
 			{
@@ -464,11 +464,11 @@ namespace cytanor.report
 			}
 			if (!defaultValues.MatchesBool(474, options.getWrapEnabled()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.AllowWrapHorizontalSplit.name(), XmlHelper.j(options.getWrapEnabled()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.AllowWrapHorizontalSplit.name(), XmlHelper.BoolToString(options.getWrapEnabled()));
 			}
 			if (!defaultValues.MatchesBool(473, options.getSummaryHorizontal()))
 			{
-				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SummaryHorizontal.name(), XmlHelper.j(options.getSummaryHorizontal()));
+				XmlHelper.AppendProperty(stringBuilder, depth, CrossTabProperty.SummaryHorizontal.name(), XmlHelper.BoolToString(options.getSummaryHorizontal()));
 			}
 			// Grid line styles are written only when the list has entries; an empty list means
 			// defaults.

@@ -191,7 +191,7 @@ namespace cytanor.report
 			element.setField(sf);
 			element.InCrossTab = true;
 			fieldElements.@add(element);
-			element.eR();
+			element.ResetFontCache();
 			element.setBold(true);
 			// A horizontal summary gets a fixed width of 2036; a vertical one gets a fixed height
 			// of 230. The other size is left as it is.

@@ -474,7 +474,7 @@ namespace cytanor.report {
                             FieldElement.EnsureTypeInitialized();
                             FieldElement fieldElement = new FieldElement(this.Renderer, this.section);
                             created = fieldElement;
-                            fieldElement.eR();
+                            fieldElement.ResetFontCache();
                             break;
                         case 5:
                             JavaBean.InitStaticState();

@@ -301,7 +301,7 @@ namespace cytanor.report
 		{
 			if (this.fieldElement != null)
 			{
-				this.fieldElement.eR();
+				this.fieldElement.ResetFontCache();
 			}
 			return this.fieldElement;
 		}
@@ -825,12 +825,12 @@ namespace cytanor.report
 			string indent = BaseUtils.getIndent(i);
 			i++;
 			StringBuilder stringBuilder = new StringBuilder();
-			XmlHelper.AppendProperty(stringBuilder, i, CrossTab.CrossTabProperty.SuppressGroupLabel.name(), XmlHelper.j(this.suppressGroupLabel));
+			XmlHelper.AppendProperty(stringBuilder, i, CrossTab.CrossTabProperty.SuppressGroupLabel.name(), XmlHelper.BoolToString(this.suppressGroupLabel));
 			if (this.suppressGroupLabelFormula != null)
 			{
 				this.suppressGroupLabelFormula.WriteXml(stringBuilder, i, "suppressGroupLabel");
 			}
-			XmlHelper.AppendProperty(stringBuilder, i, CrossTab.CrossTabProperty.SuppressSubTotal.name(), XmlHelper.j(this.suppressTotal));
+			XmlHelper.AppendProperty(stringBuilder, i, CrossTab.CrossTabProperty.SuppressSubTotal.name(), XmlHelper.BoolToString(this.suppressTotal));
 			if (this.suppressTotalFormula != null)
 			{
 				this.suppressTotalFormula.WriteXml(stringBuilder, i, "suppressGroupTotal");
@@ -1025,7 +1025,7 @@ namespace cytanor.report
 									this.fieldElement.setField(unknownField);
 									unknownField.setGroup(this.group);
 									this.ApplyBounds(this.fieldElement, array);
-									this.fieldElement.eR();
+									this.fieldElement.ResetFontCache();
 									this.fieldElement.addPropertyChangeListener((PropertyChangeListener)this.crossTab.GetChangeHandler());
 									FieldElement result = this.fieldElement;
 									return result;

@@ -48,9 +48,9 @@ namespace cytanor.report
 		}
 
 		/// <summary>Takes the block's columns from the component's laid-out span.</summary>
-		private void a(BlockElement be, ReportComponent rc)
+		private void TakeColumnsFromSpan(BlockElement be, ReportComponent rc)
 		{
-			CellArray cells = this.a((object)rc, true);
+			CellArray cells = this.GetSpanArray((object)rc, true);
 			if (cells != null)
 			{
 				be.Left = CellArray.Resolve(cells, this.CurrentTopRow, this.CurrentLeftColumn, this.CurrentBorderWidth);
@@ -66,7 +66,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The span array recorded for the key: its start (true) or its end.</summary>
-		private CellArray a(object key, bool start)
+		private CellArray GetSpanArray(object key, bool start)
 		{
 			java.util.Hashtable map = start ? this.GetComponentSpans() : this.GetPendingSpans();
 			if (map == null || key == null)
@@ -80,9 +80,9 @@ namespace cytanor.report
 		/// Queues the border of a block as a border region over the columns and lines given;
 		/// primary content goes to band 1, the rest to band 2.
 		/// </summary>
-		private void a(BlockStyle style, int left, int right, CellBounds top, CellBounds bottom, bool deg, bool first, bool last, bool primary)
+		private void QueueBorderRegion(BlockStyle style, int left, int right, CellBounds top, CellBounds bottom, bool deg, bool first, bool last, bool primary)
 		{
-			if (BlockStyle.a(style) == 0 && BlockStyle.b(style) == 0 && BlockStyle.c(style) == 0 && BlockStyle.d(style) == 0)
+			if (BlockStyle.GetLeftStyle(style) == 0 && BlockStyle.GetRightStyle(style) == 0 && BlockStyle.GetTopStyle(style) == 0 && BlockStyle.GetBottomStyle(style) == 0)
 			{
 				return;
 			}
@@ -102,7 +102,7 @@ namespace cytanor.report
 			{
 				BlockStyle.SetBottomLine(copy, 0);
 			}
-			region.m(copy);
+			region.SetStyle(copy);
 			region.Ud = deg;
 			this.AddBlock(region, primary ? 1 : 2);
 		}
@@ -131,18 +131,18 @@ namespace cytanor.report
 		}
 
 		/// <summary>The last sheet column a cross tab reaches; kept on the main renderer.</summary>
-		internal virtual void cA(int column)
+		internal virtual void SetLastCrossTabColumn(int column)
 		{
 			if (this.GetParentRenderer() != null)
 			{
-				((CrossTabRenderer)this.GetParentRenderer()).cA(column);
+				((CrossTabRenderer)this.GetParentRenderer()).SetLastCrossTabColumn(column);
 				return;
 			}
 			this.LevelCount = column;
 		}
 
 		/// <summary>The vertical offset of the section being rendered.</summary>
-		internal virtual int ne()
+		internal virtual int GetSectionOffset()
 		{
 			return this.ActiveSectionIndex;
 		}
@@ -154,7 +154,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Whether each first-level group gets a sheet of its own.</summary>
-		internal virtual bool mS()
+		internal virtual bool IsGroupPerSheet()
 		{
 			return this.IsPaginated;
 		}
@@ -162,7 +162,7 @@ namespace cytanor.report
 		// ------------------------------------------------------------ sections and subreports
 
 		/// <summary>Gives the section's lines their rows when it drew lines of its own.</summary>
-		private void e(SectionRenderer renderer)
+		private void AssignSectionLineRows(SectionRenderer renderer)
 		{
 			Section section = renderer.GetSection();
 			this.GetOrCreateGridLine(this.ActiveSectionIndex, 1);
@@ -207,14 +207,14 @@ namespace cytanor.report
 				}
 				blocks.clear();
 			}
-			this.a(child, s);
+			this.CloseSubreportRegion(child, s);
 		}
 
 		/// <summary>
 		/// Closes the subreport's background region at the subreport's last line (also when the
 		/// subreport ends without rendering).
 		/// </summary>
-		private void a(CrossTabRenderer child, Subreport s)
+		private void CloseSubreportRegion(CrossTabRenderer child, Subreport s)
 		{
 			if (this.TopCellRegion == null)
 			{
@@ -239,11 +239,11 @@ namespace cytanor.report
 		/// Adds a line to the position-sorted list once and counts it as the start (+1) or end
 		/// (-1) of one more block.
 		/// </summary>
-		private void a(CellBounds bounds, java.util.Vector list, bool start)
+		private void AddLine(CellBounds bounds, java.util.Vector list, bool start)
 		{
 			if (!list.contains(bounds))
 			{
-				CellBounds.d(bounds, 0);
+				CellBounds.SetOpenCount(bounds, 0);
 				int index = list.size();
 				while (index > 0 && CellBounds.GetPosition((CellBounds)list.elementAt(index - 1)) > CellBounds.GetPosition(bounds))
 				{
@@ -258,7 +258,7 @@ namespace cytanor.report
 		/// Two close lines may be joined unless a block lies wholly between them, which would then
 		/// have no row.
 		/// </summary>
-		private bool a(CellBounds current, CellBounds previous)
+		private bool CanJoinLines(CellBounds current, CellBounds previous)
 		{
 			for (int i = 0; i < this.RowEntries.size(); i++)
 			{
@@ -331,13 +331,13 @@ namespace cytanor.report
 		}
 
 		/// <summary>Image cells are kept apart: they are anchored to a cell, not laid out.</summary>
-		private bool e(BlockElement be)
+		private bool IsImageCell(BlockElement be)
 		{
 			return BlockElement.GetKind(be) == 1 && ((CellBox)be).valueType == -1731;
 		}
 
 		/// <summary>The block's rows come from its lines; the grid covers all blocks' columns.</summary>
-		private void a(BlockElement be)
+		private void SetBlockRows(BlockElement be)
 		{
 			be.TU = (be.TopBound != null) ? CellBounds.GetIndex(be.TopBound) : 0;
 			be.TV = (be.BottomBound != null) ? CellBounds.GetIndex(be.BottomBound) : be.TU;
@@ -357,7 +357,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Stamps a block's border lines into the grids (lines and border regions).</summary>
-		private void b(BlockElement be)
+		private void StampBorderLines(BlockElement be)
 		{
 			int kind = BlockElement.GetKind(be);
 			if (be.Left < 0 || be.TU < 0)
@@ -375,14 +375,14 @@ namespace cytanor.report
 					// A vertical line is the left edge of its column over its rows.
 					for (int row = be.TU; row < be.TV && row < this.MergeGrid.Length; row++)
 					{
-						this.a(this.MergeGrid, row, firstColumn, style, be.color);
+						this.SetBorderEdge(this.MergeGrid, row, firstColumn, style, be.color);
 					}
 				}
 				else
 				{
 					for (int column = firstColumn; column < lastColumn; column++)
 					{
-						this.a(this.StyleGrid, be.TU, column, style, be.color);
+						this.SetBorderEdge(this.StyleGrid, be.TU, column, style, be.color);
 					}
 				}
 				return;
@@ -394,30 +394,30 @@ namespace cytanor.report
 			BlockStyle bs = be.style;
 			for (int column = firstColumn; column < lastColumn; column++)
 			{
-				if (BlockStyle.c(bs) != 0)
+				if (BlockStyle.GetTopStyle(bs) != 0)
 				{
-					this.a(this.StyleGrid, be.TU, column, BlockStyle.c(bs), BlockStyle.g(bs));
+					this.SetBorderEdge(this.StyleGrid, be.TU, column, BlockStyle.GetTopStyle(bs), BlockStyle.GetTopColor(bs));
 				}
-				if (BlockStyle.d(bs) != 0)
+				if (BlockStyle.GetBottomStyle(bs) != 0)
 				{
-					this.a(this.StyleGrid, be.TV, column, BlockStyle.d(bs), BlockStyle.h(bs));
+					this.SetBorderEdge(this.StyleGrid, be.TV, column, BlockStyle.GetBottomStyle(bs), BlockStyle.GetBottomColor(bs));
 				}
 			}
 			for (int row = be.TU; row < be.TV; row++)
 			{
-				if (BlockStyle.a(bs) != 0)
+				if (BlockStyle.GetLeftStyle(bs) != 0)
 				{
-					this.a(this.MergeGrid, row, firstColumn, BlockStyle.a(bs), BlockStyle.e(bs));
+					this.SetBorderEdge(this.MergeGrid, row, firstColumn, BlockStyle.GetLeftStyle(bs), BlockStyle.GetLeftColor(bs));
 				}
-				if (BlockStyle.b(bs) != 0)
+				if (BlockStyle.GetRightStyle(bs) != 0)
 				{
-					this.a(this.MergeGrid, row, lastColumn, BlockStyle.b(bs), BlockStyle.f(bs));
+					this.SetBorderEdge(this.MergeGrid, row, lastColumn, BlockStyle.GetRightStyle(bs), BlockStyle.GetRightColor(bs));
 				}
 			}
 		}
 
 		/// <summary>Sets one border edge: its line style, colour and weight.</summary>
-		private void a(BorderCache[][] grid, int row, int column, int style, int color)
+		private void SetBorderEdge(BorderCache[][] grid, int row, int column, int style, int color)
 		{
 			if (row < 0 || row >= grid.Length || column < 0 || column >= grid[row].Length)
 			{
@@ -433,7 +433,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Anchors an image to the grid cell at its top left.</summary>
-		private void c(BlockElement be)
+		private void AnchorImage(BlockElement be)
 		{
 			if (be.TU < 0 || be.TU >= this.CellGrid.Length || be.Left < 0)
 			{
@@ -444,12 +444,12 @@ namespace cytanor.report
 			{
 				return;
 			}
-			BlockElement.b(be, be.Left, Math.Max(be.Right, be.Left + 1), be.TU, Math.Max(be.TV, be.TU + 1));
+			BlockElement.SetPlacement(be, be.Left, Math.Max(be.Right, be.Left + 1), be.TU, Math.Max(be.TV, be.TU + 1));
 			CellGridEntry.AddImage(this.EntryAt(be.TU, column), (CellBox)be);
 		}
 
 		/// <summary>Gives the block the grid cells from (r0, c0) to (r1, c1), both inclusive.</summary>
-		private void a(BlockElement be, int r0, int c0, int r1, int c1, BorderCache[][] mergeGrid, BorderCache[][] styleGrid)
+		private void AssignCells(BlockElement be, int r0, int c0, int r1, int c1, BorderCache[][] mergeGrid, BorderCache[][] styleGrid)
 		{
 			if (r1 < r0)
 			{
@@ -480,7 +480,7 @@ namespace cytanor.report
 		/// Finds the free part of a block whose anchor cell is taken: the first free cell in its
 		/// range and the free cells right of and below it. Null when none is free.
 		/// </summary>
-		private java.awt.Rectangle a(BlockElement be, bool escape, bool extend, BorderCache[][] mergeGrid, BorderCache[][] styleGrid)
+		private java.awt.Rectangle FindFreePart(BlockElement be, bool escape, bool extend, BorderCache[][] mergeGrid, BorderCache[][] styleGrid)
 		{
 			int firstColumn = this.cE(be.Left);
 			int lastColumn = this.cE(be.Right);
@@ -500,7 +500,7 @@ namespace cytanor.report
 						{
 							endRow++;
 						}
-						this.a(be, row, column, endRow, endColumn, mergeGrid, styleGrid);
+						this.AssignCells(be, row, column, endRow, endColumn, mergeGrid, styleGrid);
 						// The rectangle is in sheet columns, like the block's own columns.
 						return new java.awt.Rectangle(column + this.DefaultShade, row, endColumn - column + 1, endRow - row + 1);
 					}
@@ -512,7 +512,7 @@ namespace cytanor.report
 		private bool IsFree(int row, int column)
 		{
 			CellGridEntry entry = this.CellGrid[row][column];
-			return entry == null || CellGridEntry.b(entry) == null;
+			return entry == null || CellGridEntry.GetElement(entry) == null;
 		}
 
 		private bool IsRowFree(int row, int firstColumn, int lastColumn)
@@ -528,7 +528,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The border edges of a spanning cell's columns on one row.</summary>
-		private SpanInfo g(int row, int column, int width, int height)
+		private SpanInfo GetSpanBorders(int row, int column, int width, int height)
 		{
 			SpanInfo info = new SpanInfo();
 			SpanInfo.Resize(info, width);
@@ -554,7 +554,7 @@ namespace cytanor.report
 		/// One cell format per column of a spanning cell: the block's font, number format and
 		/// alignment with the borders that lie on that column.
 		/// </summary>
-		private int[] a(SpanInfo info, BlockOwner owner, int fill)
+		private int[] GetColumnFormats(SpanInfo info, BlockOwner owner, int fill)
 		{
 			int width = SpanInfo.GetSize(info);
 			int[] result = new int[width];
@@ -576,13 +576,13 @@ namespace cytanor.report
 				int font = (owner != null) ? owner.fontIndex : 0;
 				int format = (owner != null) ? owner.formatIndex : 0;
 				int align = (owner != null) ? StyleRecord.ComputeLayoutFlags(owner.alignment, owner.verticalCenter ? 1 : 0, owner.rotation, owner.wrap) : 0;
-				result[i] = this.b(font, format, 1, align, 0, lines, lineColors, mask, fillIndex);
+				result[i] = this.GetExtendedFormatIndex(font, format, 1, align, 0, lines, lineColors, mask, fillIndex);
 			}
 			return result;
 		}
 
 		/// <summary>The index of the extended format with these settings, added when new.</summary>
-		private int b(int font, int format, int protect, int align, int attr, int lines, int lineColors, int flags, int fill)
+		private int GetExtendedFormatIndex(int font, int format, int protect, int align, int attr, int lines, int lineColors, int flags, int fill)
 		{
 			java.util.ArrayList styles = this.GetColumnList();
 			for (int i = 0; i < styles.size(); i++)
@@ -598,15 +598,15 @@ namespace cytanor.report
 		}
 
 		/// <summary>The format of a plain cell with a fill colour (-1 for none).</summary>
-		private int cw(int fill)
+		private int GetFillFormat(int fill)
 		{
 			int fillIndex = this.FontMetrics.GetXfIndex(fill, -1, false);
 			int mask = this.FontMetrics.BuildXfMask(-1, -1, -1, 0, (fill != -1) ? 1 : 0);
-			return this.b(0, 0, 1, 0, 0, 0, 0, mask, fillIndex);
+			return this.GetExtendedFormatIndex(0, 0, 1, 0, 0, 0, 0, mask, fillIndex);
 		}
 
 		/// <summary>Drops a row that stayed empty.</summary>
-		private void cC(int row)
+		private void DropEmptyRow(int row)
 		{
 			this.PendingCrossTabs.remove(row);
 		}
@@ -664,27 +664,27 @@ namespace cytanor.report
 		// ------------------------------------------------------------ text and values
 
 		/// <summary>Line ends become plain line feeds and tabs spaces; null when nothing changed.</summary>
-		private string aw(string text)
+		private string NormalizeLineEnds(string text)
 		{
 			if (text.IndexOf('\r') == -1 && text.IndexOf('\t') == -1)
 			{
 				return null;
 			}
-			return this.ay(text);
+			return this.ReplaceLineEndsAndTabs(text);
 		}
 
-		private string ay(string text)
+		private string ReplaceLineEndsAndTabs(string text)
 		{
 			return text.Replace("\r\n", "\n").Replace('\r', '\n').Replace('\t', ' ');
 		}
 
-		private int aC(string text)
+		private int GetTextHash(string text)
 		{
 			return java.lang.String.instancehelper_hashCode(text);
 		}
 
 		/// <summary>The shared string with this hash and these font runs, or -1.</summary>
-		private int b(int hash, IntList fonts)
+		private int FindSharedString(int hash, IntList fonts)
 		{
 			int[] runs = (fonts == null || fonts.size() == 0) ? null : fonts.toArray();
 			for (int i = 0; i < this.MergedRowList.size(); i++)
@@ -703,7 +703,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Writes count characters from start, two bytes each when wide.</summary>
-		private void a(cytanor.shared.utils.MemoryStream ms, java.lang.StringBuilder text, int start, int count, bool wide)
+		private void WriteChars(cytanor.shared.utils.MemoryStream ms, java.lang.StringBuilder text, int start, int count, bool wide)
 		{
 			for (int i = start; i < start + count; i++)
 			{
@@ -729,7 +729,7 @@ namespace cytanor.report
 		/// The number of text lines the element may show: -1 (no limit) when it grows freely,
 		/// its can-grow count when that limits it, otherwise the lines that fit its height.
 		/// </summary>
-		private int a(bool canGrow, int canGrowCount, cytanor.report.layout.LayoutList list, int height)
+		private int GetVisibleLineCount(bool canGrow, int canGrowCount, cytanor.report.layout.LayoutList list, int height)
 		{
 			if (canGrow && canGrowCount == 0)
 			{
@@ -758,7 +758,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Sheet names: at most 31 characters, none of : \ / ? * [ ].</summary>
-		private string aA(string title)
+		private string ToSheetName(string title)
 		{
 			java.lang.StringBuilder name = new java.lang.StringBuilder();
 			string text = java.lang.String.instancehelper_trim(title);
@@ -775,26 +775,26 @@ namespace cytanor.report
 		/// the lines of a text are merged into one cell, which the layout aligns left
 		/// (ForceLeftAlignment).
 		/// </summary>
-		private void aB(string mode)
+		private void SetCellDistribution(string mode)
 		{
 			this.IsMerged = java.lang.String.instancehelper_equals("mergecells", mode);
 		}
 
 		/// <summary>The workbook font of a text element.</summary>
-		private int b(AbstractFontElement afe)
+		private int GetFontIndex(AbstractFontElement afe)
 		{
 			cytanor.font.layout.FontMetrics font = this.CreateLayout(afe.getFontName(), afe.getFontStyle(), afe.getFontSize(), null);
 			return this.FindFontIndex(font, afe.getForeColor() & 16777215, afe.getFontStyle());
 		}
 
 		/// <summary>The number of header levels of a cross-tab axis.</summary>
-		private int b(CrossTabHeaderList headers)
+		private int GetHeaderLevelCount(CrossTabHeaderList headers)
 		{
 			return headers.size();
 		}
 
 		/// <summary>The sheet columns of the cross tab with the given index.</summary>
-		private int[] cB(int index)
+		private int[] GetCrossTabColumns(int index)
 		{
 			if (this.RowIndexList == null || index >= this.RowIndexList.size())
 			{
@@ -804,7 +804,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The mapped XLS family of a Java font name.</summary>
-		private string az(string name)
+		private string MapFontFamily(string name)
 		{
 			if (name == null)
 			{
@@ -834,7 +834,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The decimals a number shows.</summary>
-		private int a(java.lang.Number number)
+		private int GetDecimals(java.lang.Number number)
 		{
 			if (number is java.lang.Integer || number is java.lang.Long || number is java.lang.Short || number is java.lang.Byte)
 			{
@@ -848,14 +848,14 @@ namespace cytanor.report
 		/// <summary>Built-in number formats: 1 is "0", 2 is "0.00".</summary>
 		private int GetNumberFormatIndex(java.lang.Number number)
 		{
-			return this.a(number) == 0 ? 1 : 2;
+			return this.GetDecimals(number) == 0 ? 1 : 2;
 		}
 
 		/// <summary>
 		/// The cell value type of a value, as WriteField decides it: 6 number (also for a field of
 		/// value type 7), 9 date, 10 time, 15 date and time, 8 boolean, 11 text.
 		/// </summary>
-		private int b(Field field, object value)
+		private int GetCellValueType(Field field, object value)
 		{
 			if (value is java.lang.Number || (field != null && field.valueType == 7))
 			{
@@ -928,7 +928,7 @@ namespace cytanor.report
 		{
 			// y is a sheet position when absolute, else a position in the current section.
 			int top = absolute ? y : y + this.ActiveSectionIndex;
-			CellArray cells = this.a((object)element, true);
+			CellArray cells = this.GetSpanArray((object)element, true);
 			int left;
 			int right;
 			if (cells != null)
@@ -970,7 +970,7 @@ namespace cytanor.report
 			}
 			else
 			{
-				this.a(x1, y1 + this.ActiveSectionIndex, x2, y2 + this.ActiveSectionIndex, (BorderProperties)ale, first, last, inSection);
+				this.RenderBoxBorder(x1, y1 + this.ActiveSectionIndex, x2, y2 + this.ActiveSectionIndex, (BorderProperties)ale, first, last, inSection);
 			}
 		}
 	}

@@ -21,9 +21,9 @@ namespace cytanor.report
 					// The block below runs only when the element got a grid position. If its
 					// stored row or column differs from TU/Left, an error is logged but processing
 					// still goes on with TU/Left.
-					if (BlockElement.a(element, CellGrid, mergeGrid, StyleGrid))
+					if (BlockElement.RegisterOnGrid(element, CellGrid, mergeGrid, StyleGrid))
 					{
-						if (BlockElement.j(element) != element.TU || BlockElement.k(element) != element.Left)
+						if (BlockElement.GetPlacedRow(element) != element.TU || BlockElement.GetPlacedColumn(element) != element.Left)
 						{
 							BaseUtils.error("xls export : values are not initialised");
 						}
@@ -32,15 +32,15 @@ namespace cytanor.report
 						// The anchor cell already belongs to another element that is not an image
 						// box (-1731). This element is then moved to the rectangle returned by
 						// a(...), or keeps its old bounds if that is null.
-						if (element != CellGridEntry.b(entry) && (BlockElement.GetKind(CellGridEntry.b(entry)) != 1 || ((CellBox)CellGridEntry.b(entry)).valueType != -1731))
+						if (element != CellGridEntry.GetElement(entry) && (BlockElement.GetKind(CellGridEntry.GetElement(entry)) != 1 || ((CellBox)CellGridEntry.GetElement(entry)).valueType != -1731))
 						{
 							bool escape = false;
 							int extend = 1;
-							java.awt.Rectangle rectangle = a(element, escape, extend != 0, mergeGrid, StyleGrid);
-							BlockElement.l(element);
+							java.awt.Rectangle rectangle = FindFreePart(element, escape, extend != 0, mergeGrid, StyleGrid);
+							BlockElement.ClearPlacement(element);
 							if (rectangle != null)
 							{
-								BlockElement.b(element, rectangle.x, rectangle.x + rectangle.width, rectangle.y, rectangle.y + rectangle.height);
+								BlockElement.SetPlacement(element, rectangle.x, rectangle.x + rectangle.width, rectangle.y, rectangle.y + rectangle.height);
 							}
 						}
 						else
@@ -49,9 +49,9 @@ namespace cytanor.report
 							// element takes the full range from TU to TV-1 and from Left to
 							// Right-1. Its placed columns are sheet columns, as checked above.
 							int lastColumn = cE(element.Right);
-							a(element, element.TU, column, element.TV - 1, lastColumn - 1, mergeGrid, StyleGrid);
-							BlockElement.l(element);
-							BlockElement.b(element, element.Left, element.Left + PageWidth, element.TU, element.TU + PageHeight);
+							AssignCells(element, element.TU, column, element.TV - 1, lastColumn - 1, mergeGrid, StyleGrid);
+							BlockElement.ClearPlacement(element);
+							BlockElement.SetPlacement(element, element.Left, element.Left + PageWidth, element.TU, element.TU + PageHeight);
 						}
 					}
 				}
@@ -107,51 +107,51 @@ namespace cytanor.report
 					BorderCache mergeBorder = MergeGrid[j][gridColumn];
 					BorderCache styleBorder = StyleGrid[j][gridColumn];
 					cytanor.report.ExcelCell cell;
-					if (entry != null && CellGridEntry.b(entry) != null && CellGridEntry.d(entry))
+					if (entry != null && CellGridEntry.GetElement(entry) != null && CellGridEntry.IsOwned(entry))
 					{
 						// A spanning element is written once, at its left column. Its other
 						// columns are skipped.
-						if (column != BlockElement.k(CellGridEntry.b(entry)))
+						if (column != BlockElement.GetPlacedColumn(CellGridEntry.GetElement(entry)))
 						{
 							continue;
 						}
 						// The size is set only on the element's top row. Example: k=2, m=5, j=4,
 						// n=7 gives width 3 and height 3.
-						if (j == BlockElement.j(CellGridEntry.b(entry)))
+						if (j == BlockElement.GetPlacedRow(CellGridEntry.GetElement(entry)))
 						{
-							int width = BlockElement.m(CellGridEntry.b(entry)) - BlockElement.k(CellGridEntry.b(entry));
-							int height = BlockElement.n(CellGridEntry.b(entry)) - BlockElement.j(CellGridEntry.b(entry));
-							BlockElement.a(CellGridEntry.b(entry), g(j, gridColumn, width, height));
+							int width = BlockElement.GetPlacedEndColumn(CellGridEntry.GetElement(entry)) - BlockElement.GetPlacedColumn(CellGridEntry.GetElement(entry));
+							int height = BlockElement.GetPlacedEndRow(CellGridEntry.GetElement(entry)) - BlockElement.GetPlacedRow(CellGridEntry.GetElement(entry));
+							BlockElement.SetSpanInfo(CellGridEntry.GetElement(entry), GetSpanBorders(j, gridColumn, width, height));
 						}
 						// Only the element's bottom row is flagged as the last row of the span.
-						if (j == BlockElement.n(CellGridEntry.b(entry)) - 1)
+						if (j == BlockElement.GetPlacedEndRow(CellGridEntry.GetElement(entry)) - 1)
 						{
-							SpanInfo.SetLocked(BlockElement.o(CellGridEntry.b(entry)), true);
+							SpanInfo.SetLocked(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry)), true);
 						}
 						else
 						{
-							SpanInfo.SetLocked(BlockElement.o(CellGridEntry.b(entry)), false);
+							SpanInfo.SetLocked(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry)), false);
 						}
-						SpanInfo.SetCapacity(BlockElement.o(CellGridEntry.b(entry)), GetBorderWidth(j, gridColumn));
-						SpanInfo.SetHeadIndex(BlockElement.o(CellGridEntry.b(entry)), GetSpanOrigin(j, gridColumn));
+						SpanInfo.SetCapacity(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry)), GetBorderWidth(j, gridColumn));
+						SpanInfo.SetHeadIndex(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry)), GetSpanOrigin(j, gridColumn));
 						ClearMergeSpanFlag(j, gridColumn);
 						// The right-hand border comes from the column just past the span
 						// (gridColumn + span width), not from the next column.
-						SpanInfo.SetTailIndex(BlockElement.o(CellGridEntry.b(entry)), GetBorderWidth(j, gridColumn + SpanInfo.GetSize(BlockElement.o(CellGridEntry.b(entry)))));
-						SpanInfo.SetLastPosition(BlockElement.o(CellGridEntry.b(entry)), GetSpanOrigin(j, gridColumn + SpanInfo.GetSize(BlockElement.o(CellGridEntry.b(entry)))));
-						ClearMergeSpanFlag(j, gridColumn + SpanInfo.GetSize(BlockElement.o(CellGridEntry.b(entry))));
-						int[] sizes = a(BlockElement.o(CellGridEntry.b(entry)), BlockElement.p(CellGridEntry.b(entry)), CellGridEntry.e(entry));
+						SpanInfo.SetTailIndex(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry)), GetBorderWidth(j, gridColumn + SpanInfo.GetSize(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry)))));
+						SpanInfo.SetLastPosition(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry)), GetSpanOrigin(j, gridColumn + SpanInfo.GetSize(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry)))));
+						ClearMergeSpanFlag(j, gridColumn + SpanInfo.GetSize(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry))));
+						int[] sizes = GetColumnFormats(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry)), BlockElement.GetOwner(CellGridEntry.GetElement(entry)), CellGridEntry.GetStyle(entry));
 						int minFlags = 0;
 						// An entry with f(entry) false is written as a blank kind-2 cell, whatever
 						// the element's own kind.
-						switch (CellGridEntry.f(entry) ? BlockElement.GetKind(CellGridEntry.b(entry)) : 2)
+						switch (CellGridEntry.HasContent(entry) ? BlockElement.GetKind(CellGridEntry.GetElement(entry)) : 2)
 						{
 						case 1:
 						{
-							CellBox box = (CellBox)CellGridEntry.b(entry);
+							CellBox box = (CellBox)CellGridEntry.GetElement(entry);
 							int valueType = box.valueType;
 							cytanor.report.ExcelCell.Initialize();
-							cell = new cytanor.report.ExcelCell(rowStart, rowEnd, sizes, valueType, box.value, box.nk(), box.nl(), box.CK);
+							cell = new cytanor.report.ExcelCell(rowStart, rowEnd, sizes, valueType, box.value, box.GetUrl(), box.IsExpanded(), box.CK);
 							cell.NumericValue = box.UT;
 							// Images must not reach this pass. They are written in the image pass
 							// below, so the cell is dropped here.
@@ -166,23 +166,23 @@ namespace cytanor.report
 						{
 							int valueType = 21;
 							cytanor.report.ExcelCell.Initialize();
-							cell = new cytanor.report.ExcelCell(rowStart, rowEnd, sizes, valueType, null, CellGridEntry.b(entry).nk(), CellGridEntry.b(entry).nl(), false);
+							cell = new cytanor.report.ExcelCell(rowStart, rowEnd, sizes, valueType, null, CellGridEntry.GetElement(entry).GetUrl(), CellGridEntry.GetElement(entry).IsExpanded(), false);
 							break;
 						}
 						default:
 							continue;
 						}
-						if (CellGridEntry.b(entry) != null)
+						if (CellGridEntry.GetElement(entry) != null)
 						{
-							cell.IsComplete = CellGridEntry.b(entry).Ud;
-							cell.RepeatCount = SpanInfo.GetSize(BlockElement.o(CellGridEntry.b(entry))) - 1;
+							cell.IsComplete = CellGridEntry.GetElement(entry).Ud;
+							cell.RepeatCount = SpanInfo.GetSize(BlockElement.GetSpanInfo(CellGridEntry.GetElement(entry))) - 1;
 						}
 						cell.Column = column;
-						if (CellGridEntry.f(entry))
+						if (CellGridEntry.HasContent(entry))
 						{
 							// Rows merged below the first: a span of 1 gives 0. A negative result
 							// is raised to 0.
-							cell.Flags = BlockElement.n(CellGridEntry.b(entry)) - BlockElement.j(CellGridEntry.b(entry)) - 1;
+							cell.Flags = BlockElement.GetPlacedEndRow(CellGridEntry.GetElement(entry)) - BlockElement.GetPlacedRow(CellGridEntry.GetElement(entry)) - 1;
 							if (cell.Flags < 0 && minFlags == 0)
 							{
 								cell.Flags = 0;
@@ -210,7 +210,7 @@ namespace cytanor.report
 							BorderCache rightBorder = MergeGrid[j][gridColumn + 1];
 							edgeVisible = ((rightBorder != null && BorderCache.GetCursor(rightBorder) != 0 && BorderCache.GetLastIndex(rightBorder) != -1) ? 1 : 0);
 						}
-						int cellStyle = ((entry == null) ? (-1) : CellGridEntry.e(entry));
+						int cellStyle = ((entry == null) ? (-1) : CellGridEntry.GetStyle(entry));
 						// A cell with no style and no visible border produces no output.
 						if (cellStyle == -1 && mergeVisible == 0 && styleVisible == 0 && edgeVisible == 0)
 						{
@@ -253,14 +253,14 @@ namespace cytanor.report
 				{
 					int gridColumn = cE(l);
 					CellGridEntry entry = CellGrid[k][gridColumn];
-					if (entry == null || CellGridEntry.c(entry) == null)
+					if (entry == null || CellGridEntry.GetImages(entry) == null)
 					{
 						continue;
 					}
 					int index = 0;
-					while (index < CellGridEntry.c(entry).size())
+					while (index < CellGridEntry.GetImages(entry).size())
 					{
-						CellBox box = (CellBox)CellGridEntry.c(entry).get(index);
+						CellBox box = (CellBox)CellGridEntry.GetImages(entry).get(index);
 						int valueType = box.valueType;
 						// Only image boxes (-1731) may sit in an entry's c list. Anything else
 						// aborts the export.
@@ -270,8 +270,8 @@ namespace cytanor.report
 							throw new java.lang.RuntimeException(text);
 						}
 						// Spans are stored as extra cells. Example: k=3, m=6 gives columnSpan 2.
-						int columnSpan = BlockElement.m(box) - BlockElement.k(box) - 1;
-						int rowSpan = BlockElement.n(box) - BlockElement.j(box) - 1;
+						int columnSpan = BlockElement.GetPlacedEndColumn(box) - BlockElement.GetPlacedColumn(box) - 1;
+						int rowSpan = BlockElement.GetPlacedEndRow(box) - BlockElement.GetPlacedRow(box) - 1;
 						cytanor.report.ExcelCell imageCell = new cytanor.report.ExcelCell(rowStart, rowEnd, null, valueType, null);
 						imageCell.NumericValue = box.UT;
 						imageCell.SetAlignment(box.AdjustedHeight);
@@ -301,7 +301,7 @@ namespace cytanor.report
 								{
 									spanEnd = spanStart;
 								}
-								int styleIndex = cw(alignment);
+								int styleIndex = GetFillFormat(alignment);
 								int[] ialign = new int[1] { styleIndex };
 								cytanor.report.ExcelCell fillerCell = new cytanor.report.ExcelCell(spanStart, spanEnd, ialign, valueType, null);
 								InsertRowNode(m, fillerCell);
@@ -317,7 +317,7 @@ namespace cytanor.report
 			{
 				if (PendingCrossTabs.get(row) == null)
 				{
-					cC(row);
+					DropEmptyRow(row);
 				}
 			}
 		}
@@ -372,7 +372,7 @@ namespace cytanor.report
 					for (int j = 0; j < bandList.size(); j++)
 					{
 						BlockElement element = (BlockElement)bandList.get(j);
-						if (e(element))
+						if (IsImageCell(element))
 						{
 							SectionEntries.add((CellBox)element);
 						}
@@ -603,7 +603,7 @@ namespace cytanor.report
 							break;
 						}
 						CellBounds target = candidate;
-						CellBounds.e(target, CellBounds.c(target) | i2);
+						CellBounds.e(target, CellBounds.GetKind(target) | i2);
 						if (LeftRowBand == null || CellBounds.GetPosition(LeftRowBand) < CellBounds.GetPosition(candidate))
 						{
 							LeftRowBand = candidate;
@@ -628,7 +628,7 @@ namespace cytanor.report
 				else
 				{
 					CellBounds existing = bounds;
-					CellBounds.e(existing, CellBounds.c(existing) | i2);
+					CellBounds.e(existing, CellBounds.GetKind(existing) | i2);
 				}
 			}
 			if (LeftRowBand == null || CellBounds.GetPosition(bounds) > CellBounds.GetPosition(LeftRowBand))
@@ -696,10 +696,10 @@ namespace cytanor.report
 				// CellMode must be read before aB uses it. PageSetup is needed only while the
 				// layout is computed and is released right after.
 				ReadCellDistributionProperty();
-				aB(CellMode);
+				SetCellDistribution(CellMode);
 				PageSetup.ComputeLayout();
 				PageSetup = null;
-				cytanor.report.ElementValueHelper.hD();
+				cytanor.report.ElementValueHelper.OnExportStarted();
 				RowBandList = new java.util.ArrayList();
 				RowEntries = new java.util.ArrayList();
 				ClearCollections();
@@ -711,7 +711,7 @@ namespace cytanor.report
 					string reportTitle = getEngine().getReportTitle();
 					if (reportTitle != null && java.lang.String.instancehelper_length(java.lang.String.instancehelper_trim(reportTitle)) != 0)
 					{
-						Label = aA(reportTitle);
+						Label = ToSheetName(reportTitle);
 					}
 				}
 				catch (Exception e)

@@ -84,17 +84,17 @@ namespace cytanor.report
 				return cb.position;
 			}
 
-			internal static void a(CellBounds cb, int position)
+			internal static void SetPosition(CellBounds cb, int position)
 			{
 				cb.position = position;
 			}
 
-			internal static int c(CellBounds cb)
+			internal static int GetKind(CellBounds cb)
 			{
 				return cb.kind;
 			}
 
-			internal static void c(CellBounds cb, int kind)
+			internal static void SetKind(CellBounds cb, int kind)
 			{
 				cb.kind = kind;
 			}
@@ -119,7 +119,7 @@ namespace cytanor.report
 				cb.used = used;
 			}
 
-			internal static void d(CellBounds cb, int count)
+			internal static void SetOpenCount(CellBounds cb, int count)
 			{
 				cb.openCount = count;
 			}
@@ -141,7 +141,7 @@ namespace cytanor.report
 			}
 
 			/// <summary>Blocks starting here minus blocks ending here.</summary>
-			internal static int j(CellBounds cb)
+			internal static int GetOpenCount(CellBounds cb)
 			{
 				return cb.openCount;
 			}
@@ -151,12 +151,12 @@ namespace cytanor.report
 				cb.openCount += delta;
 			}
 
-			internal static object f(CellBounds cb)
+			internal static object GetAttached(CellBounds cb)
 			{
 				return cb.attached;
 			}
 
-			internal virtual CellBounds nr()
+			internal virtual CellBounds GetAnchor()
 			{
 				return this.anchor;
 			}
@@ -167,20 +167,20 @@ namespace cytanor.report
 			}
 
 			/// <summary>Attaches this pending line to the following line.</summary>
-			internal virtual void a(CellBounds next)
+			internal virtual void AttachTo(CellBounds next)
 			{
 				next.attached = this;
 			}
 
 			/// <summary>Marks the line as the start of a cross-tab grid.</summary>
-			internal virtual void nt()
+			internal virtual void MarkGridStart()
 			{
 				this.forcedStart = true;
 				this.kind |= 1;
 			}
 
 			/// <summary>Marks the line as the end of a cross-tab grid.</summary>
-			internal virtual void nv()
+			internal virtual void MarkGridEnd()
 			{
 				this.kind |= 2;
 			}
@@ -279,7 +279,7 @@ namespace cytanor.report
 				owner.wrap = wrap;
 			}
 
-			internal static void a(BlockOwner owner, bool center)
+			internal static void SetVerticalCenter(BlockOwner owner, bool center)
 			{
 				owner.verticalCenter = center;
 			}
@@ -349,17 +349,17 @@ namespace cytanor.report
 				}
 			}
 
-			internal virtual string nk()
+			internal virtual string GetUrl()
 			{
 				return this.url;
 			}
 
-			internal virtual bool nl()
+			internal virtual bool IsExpanded()
 			{
 				return this.expanded;
 			}
 
-			internal virtual void m(BlockStyle style)
+			internal virtual void SetStyle(BlockStyle style)
 			{
 				this.style = style;
 			}
@@ -369,42 +369,42 @@ namespace cytanor.report
 				return be.kind;
 			}
 
-			internal static int j(BlockElement be)
+			internal static int GetPlacedRow(BlockElement be)
 			{
 				return be.placedRow;
 			}
 
-			internal static int k(BlockElement be)
+			internal static int GetPlacedColumn(BlockElement be)
 			{
 				return be.placedColumn;
 			}
 
-			internal static int m(BlockElement be)
+			internal static int GetPlacedEndColumn(BlockElement be)
 			{
 				return be.placedEndColumn;
 			}
 
-			internal static int n(BlockElement be)
+			internal static int GetPlacedEndRow(BlockElement be)
 			{
 				return be.placedEndRow;
 			}
 
-			internal static SpanInfo o(BlockElement be)
+			internal static SpanInfo GetSpanInfo(BlockElement be)
 			{
 				return be.spanInfo;
 			}
 
-			internal static BlockOwner p(BlockElement be)
+			internal static BlockOwner GetOwner(BlockElement be)
 			{
 				return be.owner;
 			}
 
-			internal static void a(BlockElement be, SpanInfo si)
+			internal static void SetSpanInfo(BlockElement be, SpanInfo si)
 			{
 				be.spanInfo = si;
 			}
 
-			internal static void b(BlockElement be, int column, int endColumn, int row, int endRow)
+			internal static void SetPlacement(BlockElement be, int column, int endColumn, int row, int endRow)
 			{
 				be.placedColumn = column;
 				be.placedEndColumn = endColumn;
@@ -412,7 +412,7 @@ namespace cytanor.report
 				be.placedEndRow = endRow;
 			}
 
-			internal static void l(BlockElement be)
+			internal static void ClearPlacement(BlockElement be)
 			{
 				be.placedColumn = -1;
 				be.placedEndColumn = -1;
@@ -425,7 +425,7 @@ namespace cytanor.report
 			/// it covers at least one grid cell; a fill region stamps its fill style into the
 			/// entries it covers and is not placed itself.
 			/// </summary>
-			internal static bool a(BlockElement be, CellGridEntry[][] cells, BorderCache[][] mergeGrid, BorderCache[][] styleGrid)
+			internal static bool RegisterOnGrid(BlockElement be, CellGridEntry[][] cells, BorderCache[][] mergeGrid, BorderCache[][] styleGrid)
 			{
 				CrossTabRenderer ct = be.Renderer;
 				if (be.TU >= be.TV || be.Left >= be.Right || be.TU < 0)
@@ -452,9 +452,9 @@ namespace cytanor.report
 					}
 					return false;
 				}
-				b(be, be.Left, be.Right, be.TU, be.TV);
+				SetPlacement(be, be.Left, be.Right, be.TU, be.TV);
 				CellGridEntry anchor = ct.EntryAt(be.TU, firstColumn);
-				if (CellGridEntry.b(anchor) == null)
+				if (CellGridEntry.GetElement(anchor) == null)
 				{
 					CellGridEntry.SetElement(anchor, be, true);
 				}
@@ -662,42 +662,42 @@ namespace cytanor.report
 				bs.bottomStyle = style;
 			}
 
-			internal static int a(BlockStyle bs)
+			internal static int GetLeftStyle(BlockStyle bs)
 			{
 				return bs.leftStyle;
 			}
 
-			internal static int b(BlockStyle bs)
+			internal static int GetRightStyle(BlockStyle bs)
 			{
 				return bs.rightStyle;
 			}
 
-			internal static int c(BlockStyle bs)
+			internal static int GetTopStyle(BlockStyle bs)
 			{
 				return bs.topStyle;
 			}
 
-			internal static int d(BlockStyle bs)
+			internal static int GetBottomStyle(BlockStyle bs)
 			{
 				return bs.bottomStyle;
 			}
 
-			internal static int e(BlockStyle bs)
+			internal static int GetLeftColor(BlockStyle bs)
 			{
 				return bs.leftColor;
 			}
 
-			internal static int f(BlockStyle bs)
+			internal static int GetRightColor(BlockStyle bs)
 			{
 				return bs.rightColor;
 			}
 
-			internal static int g(BlockStyle bs)
+			internal static int GetTopColor(BlockStyle bs)
 			{
 				return bs.topColor;
 			}
 
-			internal static int h(BlockStyle bs)
+			internal static int GetBottomColor(BlockStyle bs)
 			{
 				return bs.bottomColor;
 			}
@@ -737,7 +737,7 @@ namespace cytanor.report
 
 			private bool hasContent;
 
-			internal static void a(CellGridEntry entry)
+			internal static void Clear(CellGridEntry entry)
 			{
 				entry.element = null;
 				entry.images = null;
@@ -746,27 +746,27 @@ namespace cytanor.report
 				entry.hasContent = false;
 			}
 
-			internal static BlockElement b(CellGridEntry entry)
+			internal static BlockElement GetElement(CellGridEntry entry)
 			{
 				return entry.element;
 			}
 
-			internal static java.util.ArrayList c(CellGridEntry entry)
+			internal static java.util.ArrayList GetImages(CellGridEntry entry)
 			{
 				return entry.images;
 			}
 
-			internal static bool d(CellGridEntry entry)
+			internal static bool IsOwned(CellGridEntry entry)
 			{
 				return entry.owned;
 			}
 
-			internal static int e(CellGridEntry entry)
+			internal static int GetStyle(CellGridEntry entry)
 			{
 				return entry.style;
 			}
 
-			internal static bool f(CellGridEntry entry)
+			internal static bool HasContent(CellGridEntry entry)
 			{
 				return entry.hasContent;
 			}
@@ -820,32 +820,32 @@ namespace cytanor.report
 				this.single = position;
 			}
 
-			internal static int a(CellArray ca)
+			internal static int GetColumnDepth(CellArray ca)
 			{
 				return ca.columnDepth;
 			}
 
-			internal static int b(CellArray ca)
+			internal static int GetCrossTabDepth(CellArray ca)
 			{
 				return ca.crossTabDepth;
 			}
 
-			internal static int c(CellArray ca)
+			internal static int GetSingle(CellArray ca)
 			{
 				return ca.single;
 			}
 
-			internal static int[] d(CellArray ca)
+			internal static int[] GetOne(CellArray ca)
 			{
 				return ca.one;
 			}
 
-			internal static int[][] e(CellArray ca)
+			internal static int[][] GetTwo(CellArray ca)
 			{
 				return ca.two;
 			}
 
-			internal static int[][][] f(CellArray ca)
+			internal static int[][][] GetThree(CellArray ca)
 			{
 				return ca.three;
 			}
@@ -856,7 +856,7 @@ namespace cytanor.report
 			}
 
 			/// <summary>A deep copy, so the positions can be rewritten as column indexes.</summary>
-			internal virtual CellArray np()
+			internal virtual CellArray DeepCopy()
 			{
 				CellArray copy = new CellArray(this.single);
 				copy.columnDepth = this.columnDepth;

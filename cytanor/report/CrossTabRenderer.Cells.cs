@@ -202,7 +202,7 @@ namespace cytanor.report
             this.CurrentColumn = ((LayoutState2)s.CustomData).GetGroupIndex();
             if (this.CurrentColumn == -1)
             {
-                this.CurrentColumn = s.my();
+                this.CurrentColumn = s.GetGroupNumber();
                 if (s.type == 32)
                 {
                     this.CurrentColumn++;

@@ -650,7 +650,7 @@ namespace cytanor.report
 				// the next duplicate check compares against this value.
 				fe.RenderState = fe.LayoutState;
 				fe.LayoutState = value;
-				CrossTabRenderer.CellArray cells = this.a((object)fe, true);
+				CrossTabRenderer.CellArray cells = this.GetSpanArray((object)fe, true);
 				int startCell;
 				if (cells != null)
 				{

@@ -24,8 +24,8 @@ namespace cytanor.report
             for (int i = 0; i < SectionEntries.size(); i++)
             {
                 CellBox box = (CellBox)SectionEntries.get(i);
-                a(box.TopBound, bounds, true);
-                a(box.BottomBound, bounds, false);
+                AddLine(box.TopBound, bounds, true);
+                AddLine(box.BottomBound, bounds, false);
             }
 
             CellBounds start = null;
@@ -42,13 +42,13 @@ namespace cytanor.report
                         throw new java.lang.RuntimeException("xls: invalid row count: " + count);
                     }
 
-                    count += CellBounds.j(current);
+                    count += CellBounds.GetOpenCount(current);
                     start = current;
                 }
                 else
                 {
                     pairs.add(new RowBand(start, current));
-                    count += CellBounds.j(current);
+                    count += CellBounds.GetOpenCount(current);
                     // A negative count means more spans were closed than opened, and the run
                     // cannot be paired.
                     if (count < 0)
@@ -265,8 +265,8 @@ namespace cytanor.report
                 BlockElement entry = (BlockElement)RowEntries.get(i);
                 if (BlockElement.GetKind(entry) == 1 && CellBox.GetMergedHeight((CellBox)entry) != 0)
                 {
-                    a(entry.TopBound, bounds, true);
-                    a(entry.BottomBound, bounds, false);
+                    AddLine(entry.TopBound, bounds, true);
+                    AddLine(entry.BottomBound, bounds, false);
                 }
             }
 
@@ -282,13 +282,13 @@ namespace cytanor.report
                         throw new java.lang.RuntimeException("xls: invalid row count: " + count);
                     }
 
-                    count += CellBounds.j(current);
+                    count += CellBounds.GetOpenCount(current);
                     start = current;
                 }
                 else
                 {
                     groups.add(new RowBand(start, current));
-                    count += CellBounds.j(current);
+                    count += CellBounds.GetOpenCount(current);
                     if (count < 0)
                     {
                         throw new java.lang.RuntimeException("invalid count " + count);
@@ -555,7 +555,7 @@ namespace cytanor.report
 
         private void CaptureCurrentSpan()
         {
-            CurrentBorderInfo = a((object)GetRootElement(), true);
+            CurrentBorderInfo = GetSpanArray((object)GetRootElement(), true);
         }
 
         private void ClearCollections()
@@ -612,11 +612,11 @@ namespace cytanor.report
                 // A start boundary (c==1) lying under 150 units below an end boundary (c==2) is
                 // merged into that end. It takes the previous position and the same index, and
                 // adds no row break.
-                if (i != 0 && CellBounds.c(previous) == 2 && CellBounds.c(current) == 1 &&
+                if (i != 0 && CellBounds.GetKind(previous) == 2 && CellBounds.GetKind(current) == 1 &&
                     CellBounds.GetPosition(current) > CellBounds.GetPosition(previous) &&
                     CellBounds.GetPosition(current) - CellBounds.GetPosition(previous) < 150)
                 {
-                    CellBounds.a(current, CellBounds.GetPosition(previous));
+                    CellBounds.SetPosition(current, CellBounds.GetPosition(previous));
                 }
                 else
                 {
@@ -631,7 +631,7 @@ namespace cytanor.report
             for (int i = 0; i < RowEntries.size(); i++)
             {
                 BlockElement entry = (BlockElement)RowEntries.get(i);
-                a(entry);
+                SetBlockRows(entry);
             }
 
             if (SectionEntries != null)
@@ -640,7 +640,7 @@ namespace cytanor.report
                 while (iterator.hasNext())
                 {
                     BlockElement entry = (BlockElement)iterator.next();
-                    a(entry);
+                    SetBlockRows(entry);
                 }
             }
 
@@ -674,7 +674,7 @@ namespace cytanor.report
                     {
                         if (CellGrid[row][column] != null)
                         {
-                            CellGridEntry.a(CellGrid[row][column]);
+                            CellGridEntry.Clear(CellGrid[row][column]);
                         }
                     }
                 }
@@ -719,7 +719,7 @@ namespace cytanor.report
             for (int i = 0; i < RowEntries.size(); i++)
             {
                 BlockElement entry = (BlockElement)RowEntries.get(i);
-                b(entry);
+                StampBorderLines(entry);
             }
 
             if (SectionEntries != null)
@@ -727,7 +727,7 @@ namespace cytanor.report
                 for (int i = 0; i < SectionEntries.size(); i++)
                 {
                     CellBox box = (CellBox)SectionEntries.get(i);
-                    c((BlockElement)box);
+                    AnchorImage((BlockElement)box);
                 }
             }
         }

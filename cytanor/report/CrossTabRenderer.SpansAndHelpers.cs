@@ -135,10 +135,10 @@ namespace cytanor.report
 			}
 			else
 			{
-				num = this.b(rows);
+				num = this.GetHeaderLevelCount(rows);
 			}
 			CrossTabHeaderList columns = ct.getColumns();
-			int num2 = this.b(columns);
+			int num2 = this.GetHeaderLevelCount(columns);
 			return new CrossTabCellRenderer(ct, cu, new XlsGridExporter(this, num, num2));
 		}
 
@@ -163,7 +163,7 @@ namespace cytanor.report
 				int num = this.CrossTabList.indexOf(this.CurrentCrossTab);
 				if (num != -1)
 				{
-					return this.cB(num);
+					return this.GetCrossTabColumns(num);
 				}
 			}
 			return null;
@@ -210,7 +210,7 @@ namespace cytanor.report
 
 		internal static int MeasureFont(CrossTabRenderer ct, AbstractFontElement afe)
 		{
-			return ct.b(afe);
+			return ct.GetFontIndex(afe);
 		}
 
 		internal static int MeasureValue(CrossTabRenderer ct, AbstractValueElement ave, int i1, int i2)

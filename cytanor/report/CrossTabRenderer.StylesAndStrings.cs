@@ -97,7 +97,7 @@ namespace cytanor.report {
 
 		private ExcelCell AppendNode(int val, int height, ExcelCell fmtr)
 		{
-			int value = cw(height);
+			int value = GetFillFormat(height);
 			ExcelCell cell = new ExcelCell(value);
 			cell.Column = val;
 			cell.RepeatCount = 1;
@@ -196,7 +196,7 @@ namespace cytanor.report {
 					text = text.Replace('\t', ' ');
 					flag = true;
 				}
-				string text2 = this.aw(text);
+				string text2 = this.NormalizeLineEnds(text);
 				if (text2 != null)
 				{
 					toString.setElementAt(text2, i);
@@ -262,7 +262,7 @@ namespace cytanor.report {
 			}
 			// The hash of the joined text is the lookup key for reuse; when the stream is still
 			// empty, a record is started instead and no lookup is done.
-			int hash = this.aC(this.BorderBuffer.toString());
+			int hash = this.GetTextHash(this.BorderBuffer.toString());
 			this.MergeDepth++;
 			if (this.recordStream.size() == 0)
 			{
@@ -270,7 +270,7 @@ namespace cytanor.report {
 			}
 			else
 			{
-				index = this.b(hash, il);
+				index = this.FindSharedString(hash, il);
 				if (index != -1)
 				{
 					return index;
@@ -347,7 +347,7 @@ namespace cytanor.report {
 				// characters fits, e.g. 100 free bytes hold 50 wide or 100 narrow characters.
 				int maxChars = wide ? (space / 2) : space;
 				int chunk = Math.Min(remaining, maxChars);
-				this.a(this.recordStream, this.BorderBuffer, written, chunk, wide);
+				this.WriteChars(this.recordStream, this.BorderBuffer, written, chunk, wide);
 				written += chunk;
 				remaining -= chunk;
 			}
@@ -528,7 +528,7 @@ namespace cytanor.report {
 					}
 					if (layoutList != null)
 					{
-						this.HeaderRows = this.a(canGrow, canGrowCount, layoutList, e.getHeight());
+						this.HeaderRows = this.GetVisibleLineCount(canGrow, canGrowCount, layoutList, e.getHeight());
 					}
 					e.setCanGrow(canGrow);
 					e.setCanGrowFormula(canGrowFormula);
@@ -669,11 +669,11 @@ namespace cytanor.report {
 			{
 				region = new CellRegionWriter(this, (BlockOwner)null, fillColor, -1, -1, ix, -1);
 				BlockStyle style = new BlockStyle(this, left, top, right, bottom, lineColor, lineWidth);
-				region.m(style);
+				region.SetStyle(style);
 			}
 			if (region != null)
 			{
-				this.a((BlockElement)region, rc);
+				this.TakeColumnsFromSpan((BlockElement)region, rc);
 				region.TopBound = this.GetOrCreateGridLine(ix, 1);
 				this.AddBlock((BlockElement)region, level);
 			}
@@ -709,15 +709,15 @@ namespace cytanor.report {
 		private int ComputeBlockStyleIndex(BlockStyle style, int color)
 		{
 			int xfIndex = this.FontMetrics.GetXfIndex(color, -1, false);
-			int lineStyles = StyleRecord.PackNibbles(BlockStyle.a(style), BlockStyle.b(style), BlockStyle.c(style), BlockStyle.d(style));
-			int alignment = this.FontMetrics.BuildAlignmentFlags(BlockStyle.e(style), BlockStyle.f(style), false, false);
-			int mask = this.FontMetrics.BuildXfMask(BlockStyle.g(style), BlockStyle.h(style), -1, 0, (color != -1) ? 1 : 0);
-			return this.b(0, 0, 1, 0, 0, lineStyles, alignment, mask, xfIndex);
+			int lineStyles = StyleRecord.PackNibbles(BlockStyle.GetLeftStyle(style), BlockStyle.GetRightStyle(style), BlockStyle.GetTopStyle(style), BlockStyle.GetBottomStyle(style));
+			int alignment = this.FontMetrics.BuildAlignmentFlags(BlockStyle.GetLeftColor(style), BlockStyle.GetRightColor(style), false, false);
+			int mask = this.FontMetrics.BuildXfMask(BlockStyle.GetTopColor(style), BlockStyle.GetBottomColor(style), -1, 0, (color != -1) ? 1 : 0);
+			return this.GetExtendedFormatIndex(0, 0, 1, 0, 0, lineStyles, alignment, mask, xfIndex);
 		}
 
 		private void WriteBlock(BlockStyle style, int column, int row, CellBounds from, CellBounds to, bool deg)
 		{
-			this.a(style, column, row, from, to, deg, true, true, false);
+			this.QueueBorderRegion(style, column, row, from, to, deg, true, true, false);
 		}
 	}
 

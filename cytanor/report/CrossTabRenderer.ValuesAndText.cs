@@ -29,7 +29,7 @@ namespace cytanor.report
                 {
                     backColor = defaultBackColor;
                 }
-                fontIndex = this.b(((AbstractFontElement) element));
+                fontIndex = this.GetFontIndex(((AbstractFontElement) element));
                 try
                 {
                     // Any formula error is reported to the engine and the value is cleared, so
@@ -64,7 +64,7 @@ namespace cytanor.report
                 if ((value != null))
                 {
                     alignment = GeneralPropertyFormulas.GetHorizontalAlign(element);
-                    valueType = this.b(element.getField(), value);
+                    valueType = this.GetCellValueType(element.getField(), value);
                     int decimals = 0;
                     switch (valueType)
                     {
@@ -73,7 +73,7 @@ namespace cytanor.report
                             bool isNumeric = this.IsNumberFormatted(element);
                             if ((isNumeric != false))
                             {
-                                decimals = this.a(((java.lang.Number) value));
+                                decimals = this.GetDecimals(((java.lang.Number) value));
                             }
                             // Numbers with no explicit alignment are given alignment 3. Other
                             // values keep alignment 0.
@@ -145,7 +145,7 @@ namespace cytanor.report
                                     }
                                     else
                                     {
-                                        string cleaned = this.aw(((string) value));
+                                        string cleaned = this.NormalizeLineEnds(((string) value));
                                         if ((cleaned != null))
                                         {
                                             value = cleaned;
@@ -164,7 +164,7 @@ namespace cytanor.report
                 backColor = defaultBackColor;
             }
             BlockOwner owner = new BlockOwner(this, alignment, rotation, fontIndex, formatIndex);
-            BlockOwner.a(owner, locked);
+            BlockOwner.SetVerticalCenter(owner, locked);
             int sharedIndex = -1;
             string url = "";
             bool visible = true;
@@ -266,7 +266,7 @@ namespace cytanor.report
                                 }
                                 firstInParagraph = false;
                                 this.CellTexts.addElement(label);
-                                fontIndex = this.b(part);
+                                fontIndex = this.GetFontIndex(part);
                                 cellBackColor = part.getBackColor();
                                 if ((cellBackColor == -1))
                                 {
@@ -291,7 +291,7 @@ namespace cytanor.report
             int sharedIndex = this.WriteSharedStrings(this.CellTexts, fonts, false);
             int formatIndex = ComputeLineWidth(this.CellTexts);
             BlockOwner owner = new BlockOwner(this, alignment, rotation, fontIndex, formatIndex);
-            BlockOwner.a(owner, locked);
+            BlockOwner.SetVerticalCenter(owner, locked);
             string url = "";
             bool visible = true;
             if ((text != null))
@@ -360,11 +360,11 @@ namespace cytanor.report
             // the original recorded array is not changed.
             if ((initial != false))
             {
-                copy = cells.np();
+                copy = cells.DeepCopy();
             }
             else
             {
-                copy = ((CellArray) this.GetComponentSpans().get(component)).np();
+                copy = ((CellArray) this.GetComponentSpans().get(component)).DeepCopy();
                 if ((copy == null))
                 {
                     BaseUtils.error((("xls export: not in array: el=" + component) + " el.type=" + component.type));
@@ -380,18 +380,18 @@ namespace cytanor.report
             // The two depth values of the array are summed to pick the case, and each case
             // rewrites positions to cell indexes in place on the copy. Depth 0 stores only an
             // offset and returns without recording the copy in either span map.
-            switch (((CellArray.a(copy) + CellArray.b(copy))))
+            switch (((CellArray.GetColumnDepth(copy) + CellArray.GetCrossTabDepth(copy))))
             {
                 
                 case 0:
                 {
                     if ((initial != false))
                     {
-                        ((LayoutState2) component.CustomData).SetLeftOffset(this.GetWidths().AddPosition((offset + CellArray.c(copy)), 160));
+                        ((LayoutState2) component.CustomData).SetLeftOffset(this.GetWidths().AddPosition((offset + CellArray.GetSingle(copy)), 160));
                     }
                     else
                     {
-                        ((LayoutState2) component.CustomData).SetTopOffset(this.GetWidths().AddPosition((offset + CellArray.c(copy)), 160));
+                        ((LayoutState2) component.CustomData).SetTopOffset(this.GetWidths().AddPosition((offset + CellArray.GetSingle(copy)), 160));
                     }
                     return;
                 }
@@ -401,48 +401,48 @@ namespace cytanor.report
                 {
                     // An empty array cannot supply the left offset taken from its first element,
                     // so it fails before the loop.
-                    if ((CellArray.d(copy).Length == 0))
+                    if ((CellArray.GetOne(copy).Length == 0))
                     {
                         string message = "array not defined";
                         throw new java.lang.RuntimeException(message);
                     }
-                    for (int i = 0; (i < CellArray.d(copy).Length); i++)
+                    for (int i = 0; (i < CellArray.GetOne(copy).Length); i++)
                     {
-                        CellArray.d(copy)[i] = this.GetWidths().AddPosition((offset + CellArray.d(copy)[i]), 160);
+                        CellArray.GetOne(copy)[i] = this.GetWidths().AddPosition((offset + CellArray.GetOne(copy)[i]), 160);
                     }
-                    ((LayoutState2) component.CustomData).SetLeftOffset(CellArray.d(copy)[0]);
+                    ((LayoutState2) component.CustomData).SetLeftOffset(CellArray.GetOne(copy)[0]);
                     break;
                 }
                 
                 
                 case 2:
                 {
-                    if (((CellArray.e(copy).Length == 0) || (CellArray.e(copy)[0].Length == 0)))
+                    if (((CellArray.GetTwo(copy).Length == 0) || (CellArray.GetTwo(copy)[0].Length == 0)))
                     {
                         string message = "array not defined";
                         throw new java.lang.RuntimeException(message);
                     }
-                    for (int i = 0; (i < CellArray.e(copy).Length); i++)
+                    for (int i = 0; (i < CellArray.GetTwo(copy).Length); i++)
                     {
-                        for (int j = 0; (j < CellArray.e(copy)[i].Length); j++)
+                        for (int j = 0; (j < CellArray.GetTwo(copy)[i].Length); j++)
                         {
-                            CellArray.e(copy)[i][j] = this.GetWidths().AddPosition((offset + CellArray.e(copy)[i][j]), 160);
+                            CellArray.GetTwo(copy)[i][j] = this.GetWidths().AddPosition((offset + CellArray.GetTwo(copy)[i][j]), 160);
                         }
                     }
-                    ((LayoutState2) component.CustomData).SetLeftOffset(CellArray.e(copy)[0][0]);
+                    ((LayoutState2) component.CustomData).SetLeftOffset(CellArray.GetTwo(copy)[0][0]);
                     break;
                 }
                 
                 
                 case 3:
                 {
-                    for (int i = 0; (i < CellArray.f(copy).Length); i++)
+                    for (int i = 0; (i < CellArray.GetThree(copy).Length); i++)
                     {
-                        for (int j = 0; (j < CellArray.f(copy)[i].Length); j++)
+                        for (int j = 0; (j < CellArray.GetThree(copy)[i].Length); j++)
                         {
-                            for (int k = 0; (k < CellArray.f(copy)[i][j].Length); k++)
+                            for (int k = 0; (k < CellArray.GetThree(copy)[i][j].Length); k++)
                             {
-                                CellArray.f(copy)[i][j][k] = this.GetWidths().AddPosition((offset + CellArray.f(copy)[i][j][k]), 160);
+                                CellArray.GetThree(copy)[i][j][k] = this.GetWidths().AddPosition((offset + CellArray.GetThree(copy)[i][j][k]), 160);
                             }
                         }
                     }
@@ -454,7 +454,7 @@ namespace cytanor.report
                 // array, not the sum.
                 default:
                 {
-                    string message = ("depth not supported: " + CellArray.a(cells));
+                    string message = ("depth not supported: " + CellArray.GetColumnDepth(cells));
                     throw new java.lang.RuntimeException(message);
                 }
                 
@@ -473,7 +473,7 @@ namespace cytanor.report
         {
             // Only the lowest two style bits are kept when the font is looked up.
             int fontStyle = style & 3;
-            string fontName = this.az(name);
+            string fontName = this.MapFontFamily(name);
             return cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetFontLayout(fontName, fontStyle, size, false);
         }
         
@@ -672,7 +672,7 @@ namespace cytanor.report
                     // the row buffer.
                     if (((text.IndexOf('\r') != -1) || (text.IndexOf('\n') != -1) || (text.IndexOf('\t') != -1)))
                     {
-                        text = this.ay(text);
+                        text = this.ReplaceLineEndsAndTabs(text);
                     }
                     this.RowBuffer.append(text);
                 }
@@ -709,7 +709,7 @@ namespace cytanor.report
         
         protected internal override void OnSubreportRendered(ReportRendererBase renderer, Subreport s)
         {
-            this.a(((CrossTabRenderer) renderer), s);
+            this.CloseSubreportRegion(((CrossTabRenderer) renderer), s);
             return;
         }
         
@@ -824,7 +824,7 @@ namespace cytanor.report
             // one line was drawn.
             if ((this.subreportId == 0) && (drawnLines > 0))
             {
-                this.e(renderer);
+                this.AssignSectionLineRows(renderer);
             }
             // The stored line states for this section are pruned after drawing, so lines are not
             // drawn twice.

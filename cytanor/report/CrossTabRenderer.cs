@@ -548,7 +548,7 @@ namespace cytanor.report
 				// this one has kind 1, and its position lies strictly below the previous one by
 				// less than 150 units. For example, 1000 followed by 1120 merges, but 1000
 				// followed by 1150 does not. The first band never merges.
-				bool merge = index != 0 && CellBounds.c(previous) == 2 && CellBounds.c(current) == 1 && CellBounds.GetPosition(current) > CellBounds.GetPosition(previous) && CellBounds.GetPosition(current) - CellBounds.GetPosition(previous) < 150 && a(current, previous);
+				bool merge = index != 0 && CellBounds.GetKind(previous) == 2 && CellBounds.GetKind(current) == 1 && CellBounds.GetPosition(current) > CellBounds.GetPosition(previous) && CellBounds.GetPosition(current) - CellBounds.GetPosition(previous) < 150 && CanJoinLines(current, previous);
 				if (merge)
 				{
 					// The index is decremented before index++ runs, so the element that slides
@@ -565,8 +565,8 @@ namespace cytanor.report
 					// Surviving bands are renumbered consecutively from 0; the index is the band
 					// number, while RowBreakList keeps the position.
 					CellBounds.SetIndex(current, bandIndex);
-					CellBounds.c(current, 0);
-					CellBounds.d(current, 0);
+					CellBounds.SetKind(current, 0);
+					CellBounds.SetOpenCount(current, 0);
 					previous = current;
 				}
 				index++;
@@ -604,7 +604,7 @@ namespace cytanor.report
 						for (int i = 0; i < PendingRowBands.size(); i++)
 						{
 							CellBounds pending = (CellBounds)PendingRowBands.get(i);
-							CellBounds anchor = pending.nr();
+							CellBounds anchor = pending.GetAnchor();
 							int position = RowBandList.indexOf(anchor);
 							bool hasNext = position < RowBandList.size() - 1;
 							if (hasNext)
@@ -613,14 +613,14 @@ namespace cytanor.report
 								// A pending band is inserted as its own band only when the next
 								// band starts more than 80 units below it and has no f value.
 								// Otherwise it is attached to the next band.
-								bool insert = CellBounds.GetPosition(next) > CellBounds.GetPosition(pending) + 80 && CellBounds.f(next) == null;
+								bool insert = CellBounds.GetPosition(next) > CellBounds.GetPosition(pending) + 80 && CellBounds.GetAttached(next) == null;
 								if (insert)
 								{
 									RowBandList.add(position + 1, pending);
 								}
 								else
 								{
-									pending.a(next);
+									pending.AttachTo(next);
 								}
 							}
 							else
@@ -717,21 +717,21 @@ namespace cytanor.report
 
 		// Stamps the given value and style into MergeGrid for rowCount rows starting at firstRow
 		// in one column. A zero value or a style of -1 writes nothing.
-		private void a(int value, int style, int firstRow, int column, int rowCount)
+		private void StampMergeColumn(int value, int style, int firstRow, int column, int rowCount)
 		{
 			bool skip = value == 0 || style == -1;
 			if (!skip)
 			{
 				for (int row = firstRow; row < firstRow + rowCount; row++)
 				{
-					a(MergeGrid, row, column, value, style);
+					SetBorderEdge(MergeGrid, row, column, value, style);
 				}
 			}
 		}
 
 		// Renders a box's border and its background or hyperlink region. A zero-width box (x1 ==
 		// x2) and a box with neither a line style nor a back colour produce nothing.
-		private void a(int x1, int y1, int x2, int y2, BorderProperties borderProperties, bool first, bool last, bool primary)
+		private void RenderBoxBorder(int x1, int y1, int x2, int y2, BorderProperties borderProperties, bool first, bool last, bool primary)
 		{
 			bool empty = x1 == x2;
 			if (!empty)
@@ -757,7 +757,7 @@ namespace cytanor.report
 						y1 += ColumnShift;
 						y2 += ColumnShift;
 					}
-					CellArray cells = a(borderProperties, true);
+					CellArray cells = GetSpanArray(borderProperties, true);
 					// Cell indices come from the span arrays when they exist. Otherwise they come
 					// from the layout data attached to the element.
 					int startIndex = (cells != null) ? CellArray.Resolve(cells, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth) : ((LayoutState2)((Element)borderProperties).CustomData).GetRightOffset();
@@ -777,7 +777,7 @@ namespace cytanor.report
 					if (drawBorder)
 					{
 						BlockStyle.ApplyBorder(BorderCellWriterState, lineStyle, lineStyle, lineStyle, lineStyle, foreColor, cytanor.report.renderer.BorderFormulas.GetLineWidth(borderProperties));
-						a(BorderCellWriterState, startIndex, endIndex, start, end, false, first, last, primary);
+						QueueBorderRegion(BorderCellWriterState, startIndex, endIndex, start, end, false, first, last, primary);
 					}
 
 					// A fill or hyperlink region is written only when the top and bottom resolve
@@ -843,7 +843,7 @@ namespace cytanor.report
 						return;
 					}
 				}
-				CellArray cells = a(line, true);
+				CellArray cells = GetSpanArray(line, true);
 				int startIndex = (cells != null) ? CellArray.Resolve(cells, CurrentTopRow, CurrentLeftColumn, CurrentBorderWidth) : ((LayoutState2)line.CustomData).GetRightOffset();
 				int endIndex;
 				if (cells != null)

@@ -515,7 +515,7 @@ namespace cytanor.report
 			}
 			bool isProcedure = false;
 			global::cytanor.report.Datasource datasource = ts.getDatasource();
-			string[] names = this.parseSourceName(ts.pf());
+			string[] names = this.parseSourceName(ts.GetSourceName());
 			// A catalog parsed from the name is replaced by the datasource catalog only when the
 			// name had one. The schema is always replaced when the datasource leaves it unset.
 			if (datasource.IsCatalogUnset() && names[0] != null)

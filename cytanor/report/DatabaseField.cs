@@ -103,7 +103,7 @@ namespace cytanor.report
 				});
 			}
 			this.tableSource = this.Definition.GetDatabaseTables().getTablesource(tableName);
-			int columnType = this.tableSource.aU(columnName);
+			int columnType = this.tableSource.GetColumnTypeByName(columnName);
 			// If the column is not found, the field is left unchanged, and the looked-up table
 			// source is kept.
 			if (columnType == -1)
@@ -130,9 +130,9 @@ namespace cytanor.report
 				DatabaseField databaseField = this.Definition.GetRecordList().GetFieldByName(newName);
 				this.Definition.GetRecordList().Remove(databaseField);
 				TableSource tableSource = databaseField.tableSource;
-				this.getTableSource().e(this);
-				tableSource.a(this);
-				tableSource.e(databaseField);
+				this.getTableSource().RemoveField(this);
+				tableSource.AdoptField(this);
+				tableSource.RemoveField(databaseField);
 				ReferenceHolder[] referenceHolders = databaseField.getReferenceHolders();
 				int num = referenceHolders.Length;
 				for (int i = 0; i < num; i++)

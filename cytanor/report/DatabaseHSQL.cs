@@ -20,7 +20,7 @@ namespace cytanor.report
         {
             // The alias replaces the column name only when the table source reports 3 and the
             // alias has non-blank text; otherwise the base naming applies.
-            return ts.pj() != 3 || alias == null || java.lang.String.instancehelper_trim(alias).Length <= 0 ? base.getColumnName(colName, alias, driverVersion, ts, colIdx) : alias;
+            return ts.GetKnownType() != 3 || alias == null || java.lang.String.instancehelper_trim(alias).Length <= 0 ? base.getColumnName(colName, alias, driverVersion, ts, colIdx) : alias;
         }
 
         /// <summary>

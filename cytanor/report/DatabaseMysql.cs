@@ -125,7 +125,7 @@ namespace cytanor.report
         {
             // A non-blank alias replaces the column name only for the two source kinds checked
             // here and driver versions of 5 or above.
-            if (((ts.pj() == 3) || (ts.pj() == 2)) && ((driverVersion >= 5) && ((alias != null) && (java.lang.String.instancehelper_length(java.lang.String.instancehelper_trim(alias)) > 0))))
+            if (((ts.GetKnownType() == 3) || (ts.GetKnownType() == 2)) && ((driverVersion >= 5) && ((alias != null) && (java.lang.String.instancehelper_length(java.lang.String.instancehelper_trim(alias)) > 0))))
             {
                 return alias;
             }

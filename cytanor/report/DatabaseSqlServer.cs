@@ -58,7 +58,7 @@ namespace cytanor.report
 		protected internal override bool scanSourceType(TableSource ts, ParameterList dataTypeScale, bool useMetaDataCache)
 		{
 			int u = useMetaDataCache ? 1 : 0;
-			return (!(base.scanSourceType(ts, dataTypeScale, u != 0) || java.lang.String.instancehelper_endsWith(ts.pf(), ";1")) ? 0 : 1) != 0;
+			return (!(base.scanSourceType(ts, dataTypeScale, u != 0) || java.lang.String.instancehelper_endsWith(ts.GetSourceName(), ";1")) ? 0 : 1) != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

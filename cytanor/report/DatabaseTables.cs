@@ -538,7 +538,7 @@ namespace cytanor.report
 						{
 							if (d.getTableSource(0).getType() == 2)
 							{
-								string asSql = d.getTableSource(0).@as(forceSyncSQL);
+								string asSql = d.getTableSource(0).GetReadAllStatement(forceSyncSQL);
 								executionDepth = 0;
 								return asSql;
 							}
@@ -1999,8 +1999,8 @@ namespace cytanor.report
 			{
 			}
 			TableSource createdTableSource = new TableSource(GetRenderer().getEngine(), (Datasource)null);
-			createdTableSource.aY(aDatabaseIdentifier);
-			createdTableSource.aW(anAliasName);
+			createdTableSource.SetDatabaseIdentifier(aDatabaseIdentifier);
+			createdTableSource.SetAlias(anAliasName);
 			return createdTableSource;
 		}
 

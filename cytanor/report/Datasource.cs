@@ -278,8 +278,8 @@ namespace cytanor.report {
             }
             TableSource.InitializeTableSourceStatics();
             TableSource ts = new TableSource(engine, this);
-            ts.aY(identifier);
-            ts.aW(@alias);
+            ts.SetDatabaseIdentifier(identifier);
+            ts.SetAlias(@alias);
             AddTableSource(ts);
             return ts;
         }
@@ -496,7 +496,7 @@ namespace cytanor.report {
                     }
                 }
                 for (int i = 0; i < tableSources.size(); i++) {
-                    ((TableSource)tableSources.get(i)).d(sb, indent);
+                    ((TableSource)tableSources.get(i)).AppendXml(sb, indent);
                 }
                 indent--;
                 sb.append(BaseUtils.getIndent(indent));
@@ -774,7 +774,7 @@ namespace cytanor.report {
             TableSource.InitializeTableSourceStatics();
             TableSource ts = new TableSource(engine, this);
             ts.setDatabaseIdentifierName(databaseIdentifier);
-            ts.aW(@alias);
+            ts.SetAlias(@alias);
             if (tableSources.contains((object)ts)) {
                 return getTableSource(@alias);
             }

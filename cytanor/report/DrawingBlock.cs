@@ -44,13 +44,13 @@ namespace cytanor.report
 		}
 
 		/// <summary>The property id; the OPT record lists its properties in ascending id order.</summary>
-		internal int pW()
+		internal int GetPropertyId()
 		{
 			return kind.id;
 		}
 
 		/// <summary>Whether the property carries complex data.</summary>
-		internal bool pV()
+		internal bool HasComplexData()
 		{
 			return complexData != null;
 		}
@@ -62,7 +62,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Writes id and value to the fixed part and any complex data to the complex part.</summary>
-		internal void b(MemoryStream fixedPart, MemoryStream complexPart)
+		internal void Write(MemoryStream fixedPart, MemoryStream complexPart)
 		{
 			if (complexData == null)
 			{

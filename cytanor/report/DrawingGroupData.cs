@@ -45,36 +45,36 @@ namespace cytanor.report
 		}
 
 		/// <summary>The shapes of the drawing so far, the group shape included (0 before the first picture).</summary>
-		internal int qH()
+		internal int GetShapeCount()
 		{
 			return shapeCount;
 		}
 
 		/// <summary>The index of the shape id reference the drawing uses, -1 before its first picture.</summary>
-		internal int qF()
+		internal int GetReferenceIndex()
 		{
 			return referenceIndex;
 		}
 
 		/// <summary>The drawing's id (its index plus one), the key of its shape id reference.</summary>
-		internal int qG()
+		internal int GetDrawingId()
 		{
 			return index + 1;
 		}
 
-		internal void dK(int reference)
+		internal void SetReferenceIndex(int reference)
 		{
 			referenceIndex = reference;
 		}
 
 		/// <summary>Sets the id of the drawing's group shape (the first id of the drawing).</summary>
-		internal void dL(int shapeId)
+		internal void SetGroupShapeId(int shapeId)
 		{
 			groupShapeId = shapeId;
 		}
 
 		/// <summary>Adds a picture shape; count is the drawing's shape count with this picture not yet in it.</summary>
-		internal void a(int count, int imageId, int shapeId, java.util.ArrayList options)
+		internal void AddPicture(int count, int imageId, int shapeId, java.util.ArrayList options)
 		{
 			shapes.add(new PictureShape(shapeId, imageId, options));
 			shapeCount = count + 1;

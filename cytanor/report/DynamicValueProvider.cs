@@ -41,7 +41,7 @@ namespace cytanor.report
 		/// The default method's body for an implementing class that overrides getDefaultValues()
 		/// and still wants the collected array: gathers the provider's values in call order.
 		/// </summary>
-		public static DefaultValue[] gfi(DynamicValueProvider provider)
+		public static DefaultValue[] CollectDefaultValues(DynamicValueProvider provider)
 		{
 			ArrayList arrayList = new ArrayList();
 			provider.getDefaultValues(new DefaultValueAdder(arrayList));

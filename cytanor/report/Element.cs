@@ -2081,20 +2081,20 @@ namespace cytanor.report
 			StringBuilder sb = new StringBuilder();
 			if (!defaults.MatchesBool(1001, Suppress))
 			{
-				XmlHelper.AppendProperty(sb, i, PropertyName.SuppressInstance.name(), XmlHelper.j(Suppress));
+				XmlHelper.AppendProperty(sb, i, PropertyName.SuppressInstance.name(), XmlHelper.BoolToString(Suppress));
 			}
 			WriteHorAlign(sb, i, defaults);
 			if (!defaults.MatchesBool(1006, KeepTogether))
 			{
-				XmlHelper.AppendProperty(sb, i, PropertyName.KeepTogetherInstance.name(), XmlHelper.j(KeepTogether));
+				XmlHelper.AppendProperty(sb, i, PropertyName.KeepTogetherInstance.name(), XmlHelper.BoolToString(KeepTogether));
 			}
 			if (!defaults.MatchesBool(1007, CloseBorderOnPageBreak))
 			{
-				XmlHelper.AppendProperty(sb, i, PropertyName.CloseBorderOnPageBreakInstance.name(), XmlHelper.j(CloseBorderOnPageBreak));
+				XmlHelper.AppendProperty(sb, i, PropertyName.CloseBorderOnPageBreakInstance.name(), XmlHelper.BoolToString(CloseBorderOnPageBreak));
 			}
 			if (!defaults.MatchesBool(1004, CanGrow))
 			{
-				XmlHelper.AppendProperty(sb, i, PropertyName.CanGrowInstance.name(), XmlHelper.j(CanGrow));
+				XmlHelper.AppendProperty(sb, i, PropertyName.CanGrowInstance.name(), XmlHelper.BoolToString(CanGrow));
 			}
 			// CanGrowCount is written only while CanGrow is true, so the count of a non-growing
 			// element is lost on a save and reload.
@@ -2110,7 +2110,7 @@ namespace cytanor.report
 			}
 			if (!defaults.MatchesBool(1002, SuppressIfDuplicated))
 			{
-				XmlHelper.AppendProperty(sb, i, PropertyName.SuppressIfDuplicatedInstance.name(), XmlHelper.j(SuppressIfDuplicated));
+				XmlHelper.AppendProperty(sb, i, PropertyName.SuppressIfDuplicatedInstance.name(), XmlHelper.BoolToString(SuppressIfDuplicated));
 			}
 			if (SuppressFormula != null)
 			{
@@ -2174,11 +2174,11 @@ namespace cytanor.report
 			}
 			if (!defaults.MatchesBool(1075, TightHorizontal))
 			{
-				XmlHelper.AppendProperty(sb, i, BorderProperty.TightHorizontalInstance.name(), XmlHelper.j(TightHorizontal));
+				XmlHelper.AppendProperty(sb, i, BorderProperty.TightHorizontalInstance.name(), XmlHelper.BoolToString(TightHorizontal));
 			}
 			if (!defaults.MatchesBool(1076, DropShadow))
 			{
-				XmlHelper.AppendProperty(sb, i, BorderProperty.DropShadowInstance.name(), XmlHelper.j(DropShadow));
+				XmlHelper.AppendProperty(sb, i, BorderProperty.DropShadowInstance.name(), XmlHelper.BoolToString(DropShadow));
 			}
 			if (!defaults.MatchesInt(1074, ForeColor))
 			{

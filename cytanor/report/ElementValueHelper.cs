@@ -28,12 +28,12 @@ namespace cytanor.report
 		}
 
 		/// <summary>Hook the renderer calls when an export starts; the formats live in the workbook, nothing is kept here.</summary>
-		internal static void hD()
+		internal static void OnExportStarted()
 		{
 		}
 
 		/// <summary>The workbook's default number format, "General" (index 0).</summary>
-		internal static ElementValueHelper hE()
+		internal static ElementValueHelper GetGeneralFormat()
 		{
 			return new ElementValueHelper(0, BuiltInCodes[0]);
 		}
@@ -114,7 +114,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Writes the FORMAT record (0x041E): index, then the code as uncompressed 16-bit characters.</summary>
-		internal void g(MemoryStream stream)
+		internal void WriteFormatRecord(MemoryStream stream)
 		{
 			stream.writeInversShort(0x041E);
 			stream.writeInversShort(5 + code.Length * 2);

@@ -226,7 +226,7 @@ namespace cytanor.report
 					{
 						this.ReportModel.getReportProperties().SetXmlMinorVersion(Integer.parseInt(minorXmlVersion));
 					}
-					this.ReportModel.getReportProperties().aj(true);
+					this.ReportModel.getReportProperties().SetLoadedFromXml(true);
 					break;
 				}
 				case 2:

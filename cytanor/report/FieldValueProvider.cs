@@ -139,7 +139,7 @@ namespace cytanor.report {
 			stringBuffer.append("SELECT ");
 			stringBuffer.append(stringBuilder.toString());
 			stringBuffer.append(" FROM ");
-			stringBuffer.append(tableSource.pe()).append(' ').append(tableSource.getAlias());
+			stringBuffer.append(tableSource.GetFromClauseSource()).append(' ').append(tableSource.getAlias());
 			// A null condition leaves out WHERE completely; the string is inserted as given.
 			if (str != null) {
 				stringBuffer.append(" WHERE ");

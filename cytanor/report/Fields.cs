@@ -468,7 +468,7 @@ namespace cytanor.report
 					{
 						for (int m = 0; m < this.renderer.GetGroups()[k].Header.Sections.Length; m++)
 						{
-							if (this.renderer.GetGroups()[k].Header.Sections[m].oD() == endSectionId)
+							if (this.renderer.GetGroups()[k].Header.Sections[m].GetSectionId() == endSectionId)
 							{
 								lineElement.setEndSection(this.renderer.GetGroups()[k].Header.Sections[m]);
 							}
@@ -478,7 +478,7 @@ namespace cytanor.report
 					{
 						for (int n = 0; n < this.renderer.GetGroups()[k].Footer.Sections.Length; n++)
 						{
-							if (this.renderer.GetGroups()[k].Footer.Sections[n].oD() == endSectionId)
+							if (this.renderer.GetGroups()[k].Footer.Sections[n].GetSectionId() == endSectionId)
 							{
 								lineElement.setEndSection(this.renderer.GetGroups()[k].Footer.Sections[n]);
 							}
@@ -1523,7 +1523,7 @@ namespace cytanor.report
 			}
 			XmlHelper.AppendProperty(stringBuilder, i, cytanor.report.formula.userfunctions.FormulaUserFunction.UserFunctionTag.BasicSyntaxTag.name(), XmlHelper.IntToString(uf.getSyntax()));
 			stringBuilder.append(BaseUtils.getIndent(i));
-			stringBuilder.append(XmlHelper.D(uf.getFormula()));
+			stringBuilder.append(XmlHelper.FormatTextElement(uf.getFormula()));
 			stringBuilder.append('\n');
 			pw.write(stringBuilder.toString());
 			pw.print(indent + "<" + "/" + "Field" + ">\n");
@@ -2023,7 +2023,7 @@ namespace cytanor.report
 								if (!fieldsToAdd.contains(existing) && existing.getReferenceHolderCount() == 0 && existing != databaseField)
 								{
 									fieldsToAdd.add(existing);
-									tableSource.a(databaseField);
+									tableSource.AdoptField(databaseField);
 								}
 								databaseField.setColumnLabel(existing.getColumnLabel());
 							}
@@ -2055,7 +2055,7 @@ namespace cytanor.report
 				while (it.hasNext())
 				{
 					DatabaseField fieldToAdd = (DatabaseField)it.next();
-					tableSource.b(fieldToAdd);
+					tableSource.DropReplacedField(fieldToAdd);
 				}
 			}
 			catch (ReportException)
@@ -2166,7 +2166,7 @@ namespace cytanor.report
 				{
 					return false;
 				}
-				if (tableSource.pj() == 3 || tableSource.pj() == 2)
+				if (tableSource.GetKnownType() == 3 || tableSource.GetKnownType() == 2)
 				{
 					return false;
 				}

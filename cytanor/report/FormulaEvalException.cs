@@ -48,7 +48,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Binds the element whose value is pending, with the place it was laid out at.</summary>
-		public virtual void D(Element element)
+		public virtual void SetElement(Element element)
 		{
 			this.element = element;
 			this.x = element.XPosition;
@@ -66,24 +66,24 @@ namespace cytanor.report
 		}
 
 		/// <summary>The page the pending item moves onto when its own page is already past.</summary>
-		public virtual void dm(int page)
+		public virtual void SetPage(int page)
 		{
 			this.page = page;
 		}
 
 		/// <summary>The page the parent report was on when the item came up (1-based, as its page store key + 1).</summary>
-		public virtual int pl()
+		public virtual int GetParentPage()
 		{
 			return this.parentPage;
 		}
 
 		/// <summary>The marker the renderer put in the page in place of the value.</summary>
-		public virtual void i(object marker)
+		public virtual void SetMarker(object marker)
 		{
 			this.marker = marker;
 		}
 
-		public virtual object pk()
+		public virtual object GetMarker()
 		{
 			return this.marker;
 		}

@@ -298,7 +298,7 @@ namespace cytanor.report
 				}
 				XmlHelper.AppendProperty(stringBuilder, n, FormulaField.FormulaFieldProperty.BasicSyntax.name(), XmlHelper.IntToString(this.getSyntax()));
 				XmlHelper.AppendProperty(stringBuilder, n, FormulaField.FormulaFieldProperty.NullBehavior.name(), XmlHelper.IntToString(this.getNullBehavior()));
-				stringBuilder.append(BaseUtils.getIndent(n) + XmlHelper.D(this.formulaText) + "\n");
+				stringBuilder.append(BaseUtils.getIndent(n) + XmlHelper.FormatTextElement(this.formulaText) + "\n");
 				stringBuilder.append(indent + "<" + "/" + "PropertyFormula" + ">" + "\n");
 			}
 		}
@@ -1262,7 +1262,7 @@ namespace cytanor.report
 			{
 				XmlHelper.AppendProperty(stringBuilder, i, FormulaField.FormulaFieldProperty.NullBehavior.name(), XmlHelper.IntToString(this.nullBehavior));
 			}
-			stringBuilder.append(indent + XmlHelper.D(this.formulaText) + "\n");
+			stringBuilder.append(indent + XmlHelper.FormatTextElement(this.formulaText) + "\n");
 			if (this.getGroup() != null && this.getGroup().Header == null && this.getGroup().Footer == null && this.IsCompact)
 			{
 				this.getGroup().writeAreaPair(printWriter, i, false);

@@ -949,11 +949,11 @@ namespace cytanor.report
 			}
 			if (!this.defaultValues.MatchesBool(264, this.repeatGroupHeader))
 			{
-				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.RepeatGroupHeader.name(), global::cytanor.report.XmlHelper.j(this.repeatGroupHeader));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.RepeatGroupHeader.name(), global::cytanor.report.XmlHelper.BoolToString(this.repeatGroupHeader));
 			}
 			if (!this.defaultValues.MatchesBool(5264, this.repeatGroupHeaderWithinFooter))
 			{
-				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.RepeatGroupHeaderInFooter.name(), global::cytanor.report.XmlHelper.j(this.repeatGroupHeaderWithinFooter));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.RepeatGroupHeaderInFooter.name(), global::cytanor.report.XmlHelper.BoolToString(this.repeatGroupHeaderWithinFooter));
 			}
 			if (!this.defaultValues.MatchesInt(265, this.keepGroupTogether))
 			{
@@ -979,7 +979,7 @@ namespace cytanor.report
 			}
 			if (!this.defaultValues.MatchesBool(260, this.hierarchicalGrouping))
 			{
-				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.HierarchicalGrouping.name(), global::cytanor.report.XmlHelper.j(this.hierarchicalGrouping));
+				global::cytanor.report.XmlHelper.AppendProperty(stringBuilder, i, global::cytanor.report.Group.GroupAttribute.HierarchicalGrouping.name(), global::cytanor.report.XmlHelper.BoolToString(this.hierarchicalGrouping));
 			}
 			if (!this.defaultValues.MatchesInt(261, this.indentation))
 			{

@@ -203,7 +203,7 @@ namespace cytanor.report
 			string indent = BaseUtils.getIndent(i);
 			pw.print(indent + "<" + "Element" + XmlHelper.FormatAttribute("type", getTypeAsString()) + BuildPositionProperties()
 				+ XmlHelper.FormatAttribute("classname", beanClassName)
-				+ XmlHelper.FormatAttribute("paintToImage", XmlHelper.j(paintToImage)) + ">\n");
+				+ XmlHelper.FormatAttribute("paintToImage", XmlHelper.BoolToString(paintToImage)) + ">\n");
 			WriteCommonProperties(pw, i + 1, Element.DefaultProperties);
 			WriteBorderProperties(pw, i + 1, Element.DefaultProperties);
 			string inner = BaseUtils.getIndent(i + 1);

@@ -344,7 +344,7 @@ namespace cytanor.report
             WriteStringProperties(pw, i);
             if (Label != null)
             {
-                pw.print(new StringBuilder().append(s).append(XmlHelper.D(Label)).append("\n").toString());
+                pw.print(new StringBuilder().append(s).append(XmlHelper.FormatTextElement(Label)).append("\n").toString());
             }
             if (Elements != null)
             {
@@ -711,7 +711,7 @@ namespace cytanor.report
                     {
                         FieldPart.InitStatics();
                         FieldPart fieldpart = new FieldPart(this, Renderer);
-                        fieldpart.eR();
+                        fieldpart.ResetFontCache();
                         InsertPart(getPartCount(), (AbstractFontElement)fieldpart);
                         return fieldpart;
                     }

@@ -105,7 +105,7 @@ namespace cytanor.report
             // at most one of the two spacing modes reaches the XML.
             if (!Element.ExtendedDefaults.MatchesDouble(121212, pp.getLineSpacingRelative()) && pp.getLineSpacingAbsolute() == int.MinValue)
             {
-                XmlHelper.AppendProperty(sb, i, ParagraphAttribute.LineSpacingRelative.name(), XmlHelper.f(pp.getLineSpacingRelative()));
+                XmlHelper.AppendProperty(sb, i, ParagraphAttribute.LineSpacingRelative.name(), XmlHelper.DoubleToString(pp.getLineSpacingRelative()));
             }
             // Absolute spacing is written only while relative spacing still holds the
             // double.MinValue marker; the tolerance compare stands in for an exact equality test.

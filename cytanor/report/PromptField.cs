@@ -1595,10 +1595,10 @@ namespace cytanor.report
 		{
 			string indent = BaseUtils.getIndent(i);
 			StringBuilder stringBuilder = new StringBuilder();
-			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.AllowMultipleValues.name(), XmlHelper.j(allowMultipleValues));
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.AllowMultipleValues.name(), XmlHelper.BoolToString(allowMultipleValues));
 			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.DiscreteOrRange.name(), XmlHelper.IntToString(discreteOrRangeType));
-			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.AllowEditing.name(), XmlHelper.j(editable));
-			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.DescriptionOnly.name(), XmlHelper.j(descOnly));
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.AllowEditing.name(), XmlHelper.BoolToString(editable));
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.DescriptionOnly.name(), XmlHelper.BoolToString(descOnly));
 			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.EditMask.name(), editMask);
 			if (range)
 			{
@@ -1608,7 +1608,7 @@ namespace cytanor.report
 				// and only when they are set.
 				if ((num == 6 || num == 7 || num == 11) && minRangeValue != null)
 				{
-					text = XmlHelper.f(((Number)minRangeValue).doubleValue());
+					text = XmlHelper.DoubleToString(((Number)minRangeValue).doubleValue());
 				}
 				else if ((num == 9 || num == 10 || num == 15) && minRangeValue != null)
 				{
@@ -1621,7 +1621,7 @@ namespace cytanor.report
 				string text2 = "";
 				if ((num == 6 || num == 7 || num == 11) && maxRangeValue != null)
 				{
-					text2 = XmlHelper.f(((Number)maxRangeValue).doubleValue());
+					text2 = XmlHelper.DoubleToString(((Number)maxRangeValue).doubleValue());
 				}
 				else if ((num == 9 || num == 10 || num == 15) && maxRangeValue != null)
 				{
@@ -1633,7 +1633,7 @@ namespace cytanor.report
 				}
 			}
 			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.PromptText.name(), promptText);
-			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.UseRange.name(), XmlHelper.j(range));
+			XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.UseRange.name(), XmlHelper.BoolToString(range));
 			if (linkId != null)
 			{
 				XmlHelper.AppendProperty(stringBuilder, i, PromptFieldAttribute.Id.name(), XmlHelper.IntToString(linkId.intValue()));
@@ -1747,7 +1747,7 @@ namespace cytanor.report
 						{
 							stringBuilder.append(">\n");
 							stringBuilder.append(new StringBuilder().append(indent).append(indent).append(indent)
-								.append(XmlHelper.D(((FormulaDefaultValue)defaultValue).getFormulaText()))
+								.append(XmlHelper.FormatTextElement(((FormulaDefaultValue)defaultValue).getFormulaText()))
 								.append("\n")
 								.toString());
 							stringBuilder.append(new StringBuilder().append(indent).append(indent).append(indent)

@@ -596,31 +596,31 @@ namespace cytanor.report
 			// TypedValueMap returns for them.
 			if (!defaultValues.MatchesBool(1092, suppressOnDrillDown))
 			{
-				XmlHelper.AppendProperty(sb, i, Area.AreaTag.DrillDownTag.name(), XmlHelper.j(suppressOnDrillDown));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.DrillDownTag.name(), XmlHelper.BoolToString(suppressOnDrillDown));
 			}
 			if (!defaultValues.MatchesBool(1001, Suppress))
 			{
-				XmlHelper.AppendProperty(sb, i, Area.AreaTag.SuppressTag.name(), XmlHelper.j(Suppress));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.SuppressTag.name(), XmlHelper.BoolToString(Suppress));
 			}
 			if (!defaultValues.MatchesBool(1091, atBottomOfPage))
 			{
-				XmlHelper.AppendProperty(sb, i, Area.AreaTag.PrintAtBottomOfPageTag.name(), XmlHelper.j(atBottomOfPage));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.PrintAtBottomOfPageTag.name(), XmlHelper.BoolToString(atBottomOfPage));
 			}
 			if (!defaultValues.MatchesBool(1088, newPageBefore))
 			{
-				XmlHelper.AppendProperty(sb, i, Area.AreaTag.NewPageBeforeTag.name(), XmlHelper.j(newPageBefore));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.NewPageBeforeTag.name(), XmlHelper.BoolToString(newPageBefore));
 			}
 			if (!defaultValues.MatchesBool(1089, newPageAfter))
 			{
-				XmlHelper.AppendProperty(sb, i, Area.AreaTag.NewPageAfterTag.name(), XmlHelper.j(newPageAfter));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.NewPageAfterTag.name(), XmlHelper.BoolToString(newPageAfter));
 			}
 			if (!defaultValues.MatchesBool(1090, resetPageNumber))
 			{
-				XmlHelper.AppendProperty(sb, i, Area.AreaTag.ResetPageNumberAfterTag.name(), XmlHelper.j(resetPageNumber));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.ResetPageNumberAfterTag.name(), XmlHelper.BoolToString(resetPageNumber));
 			}
 			if (!defaultValues.MatchesBool(1006, KeepTogether))
 			{
-				XmlHelper.AppendProperty(sb, i, Area.AreaTag.KeepTogetherTag.name(), XmlHelper.j(KeepTogether));
+				XmlHelper.AppendProperty(sb, i, Area.AreaTag.KeepTogetherTag.name(), XmlHelper.BoolToString(KeepTogether));
 			}
 			if (!defaultValues.MatchesInt(1073, getBackColor()))
 			{

@@ -420,7 +420,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
 
         // The saved flags and version are updated only after the write succeeds, because a failed
         // write throws before reaching here.
-        engine.getReportProperties().aj(true);
+        engine.getReportProperties().SetLoadedFromXml(true);
         engine.getReportProperties().SetXmlMajorVersion(Engine.getMajorVersion());
     }
 
@@ -442,14 +442,14 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
             throw ReportExceptionFactory.createReportExceptionWithCause(ex2);
         }
 
-        engine.getReportProperties().aj(true);
+        engine.getReportProperties().SetLoadedFromXml(true);
         engine.getReportProperties().SetXmlMajorVersion(Engine.getMajorVersion());
     }
 
     public static void saveEngine(java.io.OutputStream @out, Engine engine)
     {
         ReportPackageWriter.WritePackage(engine, @out, engine.getReportFile());
-        engine.getReportProperties().aj(true);
+        engine.getReportProperties().SetLoadedFromXml(true);
         engine.getReportProperties().SetXmlMajorVersion(Engine.getMajorVersion());
     }
 

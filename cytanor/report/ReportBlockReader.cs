@@ -500,7 +500,7 @@ namespace cytanor.report
 			offset[0]++;
 			chart.SetSeriesLabelsDisplayedFlag((int)((sbyte)barr[offset[0]++]) != 0);
 			chart.SetLegendPlacement((int)((sbyte)barr[offset[0]++]));
-			if (renderer.getReportProperties().oi() == 8 && !renderer.getReportProperties().isCCFormat())
+			if (renderer.getReportProperties().GetMajorVersion() == 8 && !renderer.getReportProperties().isCCFormat())
 			{
 				switch (chart.iW())
 				{
@@ -2141,7 +2141,7 @@ namespace cytanor.report
 		{
 			int[] offset = new int[1];
 			renderer.getReportProperties().SetMajorVersion(ReadInt16(barr, offset));
-			renderer.getReportProperties().aj(false);
+			renderer.getReportProperties().SetLoadedFromXml(false);
 			renderer.getReportProperties().XH = true;
 			offset[0]++;
 			renderer.getReportProperties().SetMinorVersion(ReadInt16(barr, offset));
@@ -2611,11 +2611,11 @@ namespace cytanor.report
 					int exists = (tableSource2.getDatabaseField(shortName) != null) ? 1 : 0;
 					if (exists == 0)
 					{
-						tableSource2.a(databaseField);
+						tableSource2.AdoptField(databaseField);
 					}
 					else
 					{
-						tableSource2.d(databaseField);
+						tableSource2.ReplaceField(databaseField);
 					}
 				}
 			}

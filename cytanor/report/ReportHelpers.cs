@@ -143,7 +143,7 @@ namespace cytanor.report
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(156)]
-        public static int getTypeIntern(TableSource ts) => ts.pj();
+        public static int getTypeIntern(TableSource ts) => ts.GetKnownType();
 
         /// <summary>
         /// The fields of the columns of a result set, in column order: for each column the table
@@ -188,7 +188,7 @@ namespace cytanor.report
         [MethodImpl(MethodImplOptions.NoInlining)]
         [ThrowsAttribute(new string[] { "cytanor.report.ReportException" })]
         [LineNumberTable(202)]
-        public static bool CanReadRows(TableSource tableSource) => tableSource.ph();
+        public static bool CanReadRows(TableSource tableSource) => tableSource.CanReadRows();
 
         /// <summary>
         /// True only when the SQL field array exists and is not empty; a null array counts as

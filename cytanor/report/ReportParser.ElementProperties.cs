@@ -319,7 +319,7 @@ namespace cytanor.report
 						// after it are counted but otherwise ignored.
 						if (this.boxCount == 0)
 						{
-							this.tableSource.pg()[this.lineCount] = text2;
+							this.tableSource.GetValueLines()[this.lineCount] = text2;
 						}
 						this.boxCount++;
 						break;

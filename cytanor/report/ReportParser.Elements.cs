@@ -909,7 +909,7 @@ namespace cytanor.report
 				this.currentElement = (fieldElement = new global::cytanor.report.FieldElement(global::cytanor.report.ReportParser.ReportContext.GetReport(this.Context), this.currentSection));
 				// eR is called once when the element opens and again when it closes, so both calls
 				// see the element before and after its own tags.
-				fieldElement.eR();
+				fieldElement.ResetFontCache();
 				this.ReadComponentBounds(fieldElement, p);
 				if (reportComponent is global::cytanor.report.Section)
 				{
@@ -957,7 +957,7 @@ namespace cytanor.report
 			else
 			{
 				global::cytanor.report.Element element = (global::cytanor.report.Element)this.componentStack.peek();
-				((global::cytanor.report.FieldElement)this.currentElement).eR();
+				((global::cytanor.report.FieldElement)this.currentElement).ResetFontCache();
 				// When the parent is a cross tab cell, closing the field element advances the
 				// summary-field cursor.
 				if (element.type == 50)

@@ -522,7 +522,7 @@ namespace cytanor.report
 				FieldPart.InitStatics();
 				FieldPart part = new FieldPart(text.paragraphs[fieldCount], ReportContext.GetReport(Context));
 				parts[index] = part;
-				part.eR();
+				part.ResetFontCache();
 				if (!suppressStack)
 				{
 					componentStack.push(part);

@@ -714,7 +714,7 @@ namespace cytanor.report
                                     int count = this.ReadIntProperty(p, "count", 0);
                                     if (count > 0 && this.tableSource != null)
                                     {
-                                        this.tableSource.b(new string[count]);
+                                        this.tableSource.SetValueLines(new string[count]);
                                     }
                                     if (!this.suppressStack)
                                     {

@@ -133,7 +133,7 @@ namespace cytanor.report
                             this.componentStack.push(this.currentSection);
                         }
                         this.ReadComponentBounds(this.currentSection, p);
-                        this.currentSection.cY(this.ReadIntProperty(p, "id", 0));
+                        this.currentSection.SetSectionId(this.ReadIntProperty(p, "id", 0));
                         // areaCount indexes into the current area's array. It is reset to 0 when
                         // the area closes, so each area counts its own sections.
                         if (this.areaCount >= this.currentArea.Sections.Length)

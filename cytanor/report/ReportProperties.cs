@@ -259,15 +259,15 @@ namespace cytanor.report
 		internal virtual void SetXmlMinorVersion(int version) => xmlMinorVersion = version;
 
 		/// <summary>The program version the report was saved with.</summary>
-		internal virtual int oi() => majorVersion;
-		internal virtual int oj() => minorVersion;
+		internal virtual int GetMajorVersion() => majorVersion;
+		internal virtual int GetMinorVersion() => minorVersion;
 
 		internal virtual void SetSubreport(bool b) => subreport = b;
 		internal virtual void SetReportFlag(bool b) => reportFlag = b;
 		internal virtual void SetTextFormat(bool b) => textFormat = b;
 
 		/// <summary>True when the report was read from the XML format (false for the binary one).</summary>
-		internal virtual void aj(bool b) => loadedFromXml = b;
+		internal virtual void SetLoadedFromXml(bool b) => loadedFromXml = b;
 
 		public virtual bool isCCFormat() => ccFormat;
 
@@ -368,30 +368,30 @@ namespace cytanor.report
 			XmlHelper.AppendProperty(sb, j, "MarginRight", XmlHelper.IntToString(marginRight));
 			XmlHelper.AppendProperty(sb, j, "MarginTop", XmlHelper.IntToString(marginTop));
 			XmlHelper.AppendProperty(sb, j, "MarginBottom", XmlHelper.IntToString(marginBottom));
-			XmlHelper.AppendProperty(sb, j, "MultiColumn", XmlHelper.j(MultiColumnEnabled));
-			XmlHelper.AppendProperty(sb, j, "FormatMultipleColumns", XmlHelper.j(FormatMultipleColumns));
+			XmlHelper.AppendProperty(sb, j, "MultiColumn", XmlHelper.BoolToString(MultiColumnEnabled));
+			XmlHelper.AppendProperty(sb, j, "FormatMultipleColumns", XmlHelper.BoolToString(FormatMultipleColumns));
 			XmlHelper.AppendProperty(sb, j, "ColumnCount", XmlHelper.IntToString(ColumnCount));
 			XmlHelper.AppendProperty(sb, j, "ColumnWidth", XmlHelper.IntToString(ColumnWidth));
 			XmlHelper.AppendProperty(sb, j, "ColumnGap", XmlHelper.IntToString(ColumnGap));
-			XmlHelper.AppendProperty(sb, j, "AcrossThenDown", XmlHelper.j(acrossThenDown));
+			XmlHelper.AppendProperty(sb, j, "AcrossThenDown", XmlHelper.BoolToString(acrossThenDown));
 			XmlHelper.AppendProperty(sb, j, "Horizontal", XmlHelper.IntToString(horizontal));
 			XmlHelper.AppendProperty(sb, j, "LabelWidth", XmlHelper.IntToString(Ou));
 			if (enabledFormats != null)
 			{
 				XmlHelper.AppendProperty(sb, j, "EnabledFormats", string.Join(",", enabledFormats));
 			}
-			XmlHelper.AppendProperty(sb, j, "PrintingEnabled", XmlHelper.j(printingEnabled));
-			XmlHelper.AppendProperty(sb, j, "ExportEnabled", XmlHelper.j(exportEnabled));
-			XmlHelper.AppendProperty(sb, j, "ClipboardEnabled", XmlHelper.j(clipboardEnabled));
-			XmlHelper.AppendProperty(sb, j, "GroupTreeVisible", XmlHelper.j(groupTreeVisible));
-			XmlHelper.AppendProperty(sb, j, "ShowSuppressedGroupTreeNodes", XmlHelper.j(showSuppressedGroupTreeNodes));
-			XmlHelper.AppendProperty(sb, j, "FormPrint", XmlHelper.j(formPrint));
-			XmlHelper.AppendProperty(sb, j, "SuppressIfNoRows", XmlHelper.j(suppressIfNoRows));
-			XmlHelper.AppendProperty(sb, j, "SaveDatasource", XmlHelper.j(saveDatasource));
-			XmlHelper.AppendProperty(sb, j, "Distinct", XmlHelper.j(distinct));
-			XmlHelper.AppendProperty(sb, j, "IgnoreSorting", XmlHelper.j(ignoreSorting));
-			XmlHelper.AppendProperty(sb, j, "IgnoreFiltering", XmlHelper.j(ignoreFiltering));
-			XmlHelper.AppendProperty(sb, j, "ConvertNullValuesToDefault", XmlHelper.j(convertNullValuesToDefault));
+			XmlHelper.AppendProperty(sb, j, "PrintingEnabled", XmlHelper.BoolToString(printingEnabled));
+			XmlHelper.AppendProperty(sb, j, "ExportEnabled", XmlHelper.BoolToString(exportEnabled));
+			XmlHelper.AppendProperty(sb, j, "ClipboardEnabled", XmlHelper.BoolToString(clipboardEnabled));
+			XmlHelper.AppendProperty(sb, j, "GroupTreeVisible", XmlHelper.BoolToString(groupTreeVisible));
+			XmlHelper.AppendProperty(sb, j, "ShowSuppressedGroupTreeNodes", XmlHelper.BoolToString(showSuppressedGroupTreeNodes));
+			XmlHelper.AppendProperty(sb, j, "FormPrint", XmlHelper.BoolToString(formPrint));
+			XmlHelper.AppendProperty(sb, j, "SuppressIfNoRows", XmlHelper.BoolToString(suppressIfNoRows));
+			XmlHelper.AppendProperty(sb, j, "SaveDatasource", XmlHelper.BoolToString(saveDatasource));
+			XmlHelper.AppendProperty(sb, j, "Distinct", XmlHelper.BoolToString(distinct));
+			XmlHelper.AppendProperty(sb, j, "IgnoreSorting", XmlHelper.BoolToString(ignoreSorting));
+			XmlHelper.AppendProperty(sb, j, "IgnoreFiltering", XmlHelper.BoolToString(ignoreFiltering));
+			XmlHelper.AppendProperty(sb, j, "ConvertNullValuesToDefault", XmlHelper.BoolToString(convertNullValuesToDefault));
 			XmlHelper.AppendProperty(sb, j, "RowBufferSize", XmlHelper.IntToString(rowBufferSize));
 			if (reportLocale != null)
 			{

@@ -117,7 +117,7 @@ namespace cytanor.report
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool HasStandardPaper()
         {
-            return getReportProperties().oi() != 8 || getReportProperties().oj() != 0;
+            return getReportProperties().GetMajorVersion() != 8 || getReportProperties().GetMinorVersion() != 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -421,7 +421,7 @@ namespace cytanor.report
         /// Whether the row reader cuts the timestamps it reads to dates. The report model keeps
         /// no such setting, so timestamps stay timestamps, as the prompt-value reader keeps them.
         /// </summary>
-        internal virtual bool ld()
+        internal virtual bool CutsTimestampsToDates()
         {
             return false;
         }

@@ -178,7 +178,7 @@ namespace cytanor.report
 									{
 										if (sectionRenderer.IsSuppressed())
 										{
-											section.a((ReportBase)this, sectionRenderer);
+											section.DiscardLayout((ReportBase)this, sectionRenderer);
 										}
 										// With a fixed bottom, the height is clipped to the
 										// remaining space. Example: bottom 1000, currentY 900,
@@ -420,7 +420,7 @@ namespace cytanor.report
 			}
 			else
 			{
-				ActiveSection.a((ReportBase)this, renderItem);
+				ActiveSection.DiscardLayout((ReportBase)this, renderItem);
 				layoutIndex = transaction.CurrentColumn;
 				dataCursor.SetRowCounter(transaction.LineHeight);
 				if (hasGroupTree())

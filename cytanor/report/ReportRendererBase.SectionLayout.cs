@@ -170,7 +170,7 @@ namespace cytanor.report
 			if (restoreFlag != 0)
 			{
 				Section section = renderer.GetSection();
-				section.a(this, renderer);
+				section.DiscardLayout(this, renderer);
 				hasPendingEnd = isLayoutPending;
 				java.util.ArrayList pendingItems = GetPendingItems();
 				if (pendingItems != null && currentPageIndex != -1)

@@ -567,7 +567,7 @@ namespace cytanor.report
 						}
 						else
 						{
-							item.dm(page);
+							item.SetPage(page);
 						}
 					}
 				}
@@ -620,7 +620,7 @@ namespace cytanor.report
 
 		private void PrintSection(SectionRenderer renderer)
 		{
-			renderer.GetSection().a((ReportBase)this, renderer);
+			renderer.GetSection().DiscardLayout((ReportBase)this, renderer);
 		}
 
 		private bool IsFormulaTrue(FormulaField ff)

@@ -218,7 +218,7 @@ namespace cytanor.report
 			catch (FormulaEvalException ex)
 			{
 				// A value known only later (the page count) is filled in by the renderer's pending items.
-				ex.D(element);
+				ex.SetElement(element);
 				renderer.GetElementValue(element, ex);
 				throw;
 			}

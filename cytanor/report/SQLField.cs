@@ -505,7 +505,7 @@ namespace cytanor.report
 			java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
 			// The expression is written as the element's text content, and parseText reads it back
 			// from there.
-			stringBuilder.append(indentString + XmlHelper.D(this.SqlExpression) + "\n");
+			stringBuilder.append(indentString + XmlHelper.FormatTextElement(this.SqlExpression) + "\n");
 			XmlHelper.AppendProperty(stringBuilder, indent, SQLField.SqlFieldElement.Datasource.name(), this.datasource.getDataSourceConfigurationName());
 			if (stringBuilder.length() > 0)
 			{

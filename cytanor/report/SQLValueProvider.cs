@@ -243,7 +243,7 @@ namespace cytanor.report
         public virtual DefaultValue[] getDefaultValues() {
             // The array form is built from the callback-based getDefaultValues by the interface
             // helper.
-            return DynamicValueProvider.gfi(this);
+            return DynamicValueProvider.CollectDefaultValues(this);
         }
 
         // Serialization is handed to the IKVM runtime, which writes and reads the Java-side

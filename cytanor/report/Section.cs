@@ -52,12 +52,12 @@ namespace cytanor.report
 			return container.GetElementList();
 		}
 
-		internal virtual int oD()
+		internal virtual int GetSectionId()
 		{
 			return sectionId;
 		}
 
-		internal virtual void cY(int id)
+		internal virtual void SetSectionId(int id)
 		{
 			sectionId = id;
 		}
@@ -96,7 +96,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The number of the group whose area holds this section, or -1 outside a group.</summary>
-		internal virtual int my()
+		internal virtual int GetGroupNumber()
 		{
 			Area area = getParent() as Area;
 			Group group = area == null ? null : area.getGroup();
@@ -108,7 +108,7 @@ namespace cytanor.report
 		/// back to retry it, or left over when rendering ends): each element renderer is reset and
 		/// the element's pending text layout is cleared, so the next layout starts afresh.
 		/// </summary>
-		internal virtual void a(ReportBase report, cytanor.report.renderer.@base.SectionRenderer sectionRenderer)
+		internal virtual void DiscardLayout(ReportBase report, cytanor.report.renderer.@base.SectionRenderer sectionRenderer)
 		{
 			for (int i = 0; i < sectionRenderer.GetRendererCount(); i++)
 			{
@@ -482,7 +482,7 @@ namespace cytanor.report
 		/// Writes the section: the Section element with its size, its print options in a
 		/// SectionProperties block, then its elements.
 		/// </summary>
-		internal virtual void k(PrintWriter pw, int i)
+		internal virtual void WriteSectionXml(PrintWriter pw, int i)
 		{
 			string indent = BaseUtils.getIndent(i);
 			pw.print(indent + "<" + XMLTag.Section.name()
@@ -492,11 +492,11 @@ namespace cytanor.report
 			WriteProperties(sb, i + 2);
 			if (suppressIfBlank)
 			{
-				XmlHelper.AppendProperty(sb, i + 2, Area.AreaTag.SuppressEmptySectionTag.name(), XmlHelper.j(true));
+				XmlHelper.AppendProperty(sb, i + 2, Area.AreaTag.SuppressEmptySectionTag.name(), XmlHelper.BoolToString(true));
 			}
 			if (underlayFollow)
 			{
-				XmlHelper.AppendProperty(sb, i + 2, Area.AreaTag.UnderlayFollowingSectionTag.name(), XmlHelper.j(true));
+				XmlHelper.AppendProperty(sb, i + 2, Area.AreaTag.UnderlayFollowingSectionTag.name(), XmlHelper.BoolToString(true));
 			}
 			if (suppressIfBlankFormula != null)
 			{

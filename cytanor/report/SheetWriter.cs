@@ -34,7 +34,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Opens the sheet: it starts without rows.</summary>
-		internal void qu()
+		internal void Open()
 		{
 			firstRow = -1;
 			closed = false;
@@ -45,7 +45,7 @@ namespace cytanor.report
 		/// of a sheet, later ones while the sheet stays within its row limit. The group-per-sheet
 		/// setting is the caller's to apply (it asks for a new sheet).
 		/// </summary>
-		internal bool a(bool groupPerSheet, int startRow, int endRow)
+		internal bool TakesRows(bool groupPerSheet, int startRow, int endRow)
 		{
 			if (closed)
 			{
@@ -60,13 +60,13 @@ namespace cytanor.report
 		}
 
 		/// <summary>Whether the row still fits on this sheet.</summary>
-		internal bool dJ(int row)
+		internal bool RowFits(int row)
 		{
 			return !closed && (firstRow < 0 || row - firstRow < MaxRows);
 		}
 
 		/// <summary>Closes the sheet and stores it as the next page of the document; a second call does nothing.</summary>
-		internal void hd()
+		internal void Close()
 		{
 			if (closed)
 			{

@@ -176,14 +176,14 @@ namespace cytanor.report
 			java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
 			// Each option is written under the enum's name() and read back through valueOf(tag) in
 			// ApplyAttribute. Renaming a key therefore breaks layouts that were saved earlier.
-			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.DivideFieldValue.name(), XmlHelper.j(getDivideField()));
-			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.ShowSubjectNameValue.name(), XmlHelper.j(getShowSubjectName()));
-			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateLabelsValue.name(), XmlHelper.j(getWriteCertificateLabels()));
-			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateSubjectNameValue.name(), XmlHelper.j(getWriteCertificateSubjectName()));
-			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteDistinguishedNameValue.name(), XmlHelper.j(getWriteCertificateDistinguishedName()));
-			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateLocationValue.name(), XmlHelper.j(getWriteCertificateLocation()));
-			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateReasonValue.name(), XmlHelper.j(getWriteCertificateReason()));
-			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateDateValue.name(), XmlHelper.j(getWriteCertificateDate()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.DivideFieldValue.name(), XmlHelper.BoolToString(getDivideField()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.ShowSubjectNameValue.name(), XmlHelper.BoolToString(getShowSubjectName()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateLabelsValue.name(), XmlHelper.BoolToString(getWriteCertificateLabels()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateSubjectNameValue.name(), XmlHelper.BoolToString(getWriteCertificateSubjectName()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteDistinguishedNameValue.name(), XmlHelper.BoolToString(getWriteCertificateDistinguishedName()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateLocationValue.name(), XmlHelper.BoolToString(getWriteCertificateLocation()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateReasonValue.name(), XmlHelper.BoolToString(getWriteCertificateReason()));
+			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.WriteCertificateDateValue.name(), XmlHelper.BoolToString(getWriteCertificateDate()));
 			XmlHelper.AppendProperty(stringBuilder, i, SignatureAttributeKey.TextPositionValue.name(), XmlHelper.IntToString(getTextPosition()));
 			// All nine options are always appended, so the block is written whenever XmlHelper.AppendProperty
 			// appends text for them.

@@ -259,7 +259,7 @@ namespace cytanor.report
             while (tableIterator.hasNext())
             {
                 TableSource item = (TableSource)tableIterator.next();
-                DatabaseFieldList fieldList = item.a(joins, false);
+                DatabaseFieldList fieldList = item.GetSelectedFields(joins, false);
                 for (int i = 0; i < fieldList.Size(); i++)
                 {
                     DatabaseField databaseField = fieldList.GetField(i);
@@ -390,7 +390,7 @@ namespace cytanor.report
         private string GetTableSourceSql(DatabaseTables dt, string str)
         {
             TableSource tablesource = dt.getTablesource(str);
-            return tablesource.pe();
+            return tablesource.GetFromClauseSource();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -428,7 +428,7 @@ namespace cytanor.report
                     stringBuilder.append(',');
                 }
 
-                stringBuilder.append(tableSource.pe()).append(' ').append(tableSource.getAlias());
+                stringBuilder.append(tableSource.GetFromClauseSource()).append(' ').append(tableSource.getAlias());
             }
 
             sb.append(" FROM ");
@@ -540,7 +540,7 @@ namespace cytanor.report
                     throw ReportExceptionFactory.createReportException(ReportErrorCode.fep, args);
             }
 
-            sb.append(j.getTargetTableSource().pe());
+            sb.append(j.getTargetTableSource().GetFromClauseSource());
             sb.append(' ').append(j.getTargetAlias());
             s.add(j.getTargetAlias());
             for (int i = 0; i < j.getConditionTargetColumns().Length; i++)

@@ -159,7 +159,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
       // the XML minimal.
       if (!Subreport.defaultValues.MatchesBool(1083, this.OnDemand))
       {
-        XmlHelper.AppendProperty(buffer1, i, PropertyKind.OnDemand.name(), XmlHelper.j(this.OnDemand));
+        XmlHelper.AppendProperty(buffer1, i, PropertyKind.OnDemand.name(), XmlHelper.BoolToString(this.OnDemand));
       }
       if (this.OnDemandLinkLabelFormula != null)
         this.OnDemandLinkLabelFormula.WriteXml(buffer1, i, "on demand link label");
@@ -167,7 +167,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
         this.OnDemandTabLabelFormula.WriteXml(buffer1, i, "on demand tab label");
       if (this.suppressIfBlank)
       {
-        XmlHelper.AppendProperty(buffer1, i, PropertyKind.SuppressIfBlank.name(), XmlHelper.j(this.suppressIfBlank));
+        XmlHelper.AppendProperty(buffer1, i, PropertyKind.SuppressIfBlank.name(), XmlHelper.BoolToString(this.suppressIfBlank));
       }
       // The Id entry is always appended, so in practice this early return does not skip the
       // SubreportProperties block.
@@ -318,7 +318,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
       this.WriteXml(pw, i);
       TextPropertiesCodec.WriteTextProperties(this, pw, i);
       if (this.Label != null)
-        pw.print(new StringBuilder().append(indent).append(XmlHelper.D(this.Label)).append("\n").toString());
+        pw.print(new StringBuilder().append(indent).append(XmlHelper.FormatTextElement(this.Label)).append("\n").toString());
       pw.print(new StringBuilder().append(indent).append("<").append("/").append("Element").append(">\n").toString());
     }
 

@@ -1284,7 +1284,7 @@ namespace cytanor.report
       }
 
       XmlHelper.AppendProperty(stringBuilder, i, Field.FieldAttributeKind.GroupNumberType.name(), XmlHelper.IntToString(FieldId));
-      XmlHelper.AppendProperty(stringBuilder, i, SummaryField.SummaryAttribute.ShowAsPercentValueInstance.name(), XmlHelper.j(showPercentValue));
+      XmlHelper.AppendProperty(stringBuilder, i, SummaryField.SummaryAttribute.ShowAsPercentValueInstance.name(), XmlHelper.BoolToString(showPercentValue));
      
       if (stringBuilder.length() > 0)
       {

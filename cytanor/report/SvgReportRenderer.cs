@@ -232,7 +232,7 @@ namespace cytanor.report
 		/// <summary>A pending value (the page count): the marker is the place its section was laid out at.</summary>
 		protected internal override object GetElementValue(global::cytanor.report.Element e, global::cytanor.report.FormulaEvalException ex)
 		{
-			ex.i(new global::java.awt.Point(GetRowIndex(), GetColumnIndex()));
+			ex.SetMarker(new global::java.awt.Point(GetRowIndex(), GetColumnIndex()));
 			return null;
 		}
 		
@@ -562,8 +562,8 @@ namespace cytanor.report
 					{
 						global::cytanor.report.FormulaEvalException dg = (global::cytanor.report.FormulaEvalException)dd.get(df);
 						// The element is written where its section was laid out.
-						SetRowIndex(((global::java.awt.Point)dg.pk()).x);
-						SetColumnIndex(((global::java.awt.Point)dg.pk()).y);
+						SetRowIndex(((global::java.awt.Point)dg.GetMarker()).x);
+						SetColumnIndex(((global::java.awt.Point)dg.GetMarker()).y);
 						dg.write(cv);
 					}
 					this.auxStream.write(de, de.Length - 13, 13);

@@ -69,7 +69,7 @@ namespace cytanor.report
 			return this.alias;
 		}
 
-		internal virtual void aW(string alias)
+		internal virtual void SetAlias(string alias)
 		{
 			this.alias = alias;
 		}
@@ -79,7 +79,7 @@ namespace cytanor.report
 			return this.databaseIdentifier;
 		}
 
-		internal virtual void aY(string databaseIdentifier)
+		internal virtual void SetDatabaseIdentifier(string databaseIdentifier)
 		{
 			this.databaseIdentifier = databaseIdentifier;
 		}
@@ -95,7 +95,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The source name as the data factory parses it into catalog, schema and name.</summary>
-		internal virtual string pf()
+		internal virtual string GetSourceName()
 		{
 			return this.databaseIdentifier;
 		}
@@ -129,7 +129,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The type as far as it is known, without asking the database (0: not known yet).</summary>
-		internal virtual int pj()
+		internal virtual int GetKnownType()
 		{
 			return this.type;
 		}
@@ -161,7 +161,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The source as it stands in a FROM clause: the command in brackets or the source name.</summary>
-		internal virtual string pe()
+		internal virtual string GetFromClauseSource()
 		{
 			if (this.sql != null)
 			{
@@ -174,7 +174,7 @@ namespace cytanor.report
 		/// The statement that reads the whole source: the command, the call of a procedure (its input parameters as
 		/// prompt placeholders) or a select of the table.
 		/// </summary>
-		internal virtual string @as(bool force)
+		internal virtual string GetReadAllStatement(bool force)
 		{
 			switch (this.getType())
 			{
@@ -211,7 +211,7 @@ namespace cytanor.report
 		{
 			java.sql.Connection connection = this.datasource.getConnection();
 			java.sql.Statement statement = connection.createStatement();
-			return cytanor.report.database.DatabaseUtils.executeQuery(statement, this.@as(false), null);
+			return cytanor.report.database.DatabaseUtils.executeQuery(statement, this.GetReadAllStatement(false), null);
 		}
 
 		/// <summary>The prompts that feed the input parameters of this stored procedure.</summary>
@@ -281,7 +281,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The type of the named column, -1 when the source has no such column.</summary>
-		internal virtual int aU(string columnName)
+		internal virtual int GetColumnTypeByName(string columnName)
 		{
 			int index = this.columnNames.indexOf(columnName);
 			return index < 0 ? -1 : this.getColumnType(index);
@@ -358,7 +358,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Takes a field over into this source (its column is added when missing).</summary>
-		internal virtual void a(DatabaseField field)
+		internal virtual void AdoptField(DatabaseField field)
 		{
 			if (!this.columnNames.contains(field.shortName))
 			{
@@ -369,18 +369,18 @@ namespace cytanor.report
 			}
 			else
 			{
-				this.d(field);
+				this.ReplaceField(field);
 			}
 			field.tableSource = this;
 		}
 
 		/// <summary>Puts the field in the place of the field of the same column.</summary>
-		internal virtual void d(DatabaseField field)
+		internal virtual void ReplaceField(DatabaseField field)
 		{
 			int index = this.fields.IndexOfShortName(field.shortName);
 			if (index < 0)
 			{
-				this.a(field);
+				this.AdoptField(field);
 				return;
 			}
 			this.fields.SetField(field, index);
@@ -388,13 +388,13 @@ namespace cytanor.report
 		}
 
 		/// <summary>Lets go of the field (its column stays).</summary>
-		internal virtual void e(DatabaseField field)
+		internal virtual void RemoveField(DatabaseField field)
 		{
 			this.fields.Remove(field);
 		}
 
 		/// <summary>Drops a field that a renamed field has replaced: from this source and from the report's field list.</summary>
-		internal virtual void b(DatabaseField field)
+		internal virtual void DropReplacedField(DatabaseField field)
 		{
 			this.fields.Remove(field);
 			if (this.zk.ReportModel.GetRecordList() != null)
@@ -407,7 +407,7 @@ namespace cytanor.report
 		/// The fields the select of this source reads: with all set every column, else the used ones and those the
 		/// joins name.
 		/// </summary>
-		internal virtual DatabaseFieldList a(java.util.List joins, bool all)
+		internal virtual DatabaseFieldList GetSelectedFields(java.util.List joins, bool all)
 		{
 			DatabaseFieldList result = new DatabaseFieldList();
 			for (int i = 0; i < this.fields.Size(); i++)
@@ -454,13 +454,13 @@ namespace cytanor.report
 			return false;
 		}
 
-		/// <summary>The value lines read with the source from an old report file (set by b(string[])).</summary>
-		internal virtual string[] pg()
+		/// <summary>The value lines read with the source from an old report file (set by SetValueLines).</summary>
+		internal virtual string[] GetValueLines()
 		{
 			return this.lines;
 		}
 
-		internal virtual void b(string[] lines)
+		internal virtual void SetValueLines(string[] lines)
 		{
 			this.lines = lines;
 		}
@@ -479,7 +479,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>Rows can be read when the source's columns are known.</summary>
-		internal virtual bool ph()
+		internal virtual bool CanReadRows()
 		{
 			return this.getColumnCount() > 0;
 		}
@@ -525,14 +525,14 @@ namespace cytanor.report
 		}
 
 		/// <summary>Writes the TableSource element: alias, identifier, the SQL command and the columns.</summary>
-		internal virtual void d(java.lang.StringBuilder sb, int indent)
+		internal virtual void AppendXml(java.lang.StringBuilder sb, int indent)
 		{
 			string pad = BaseUtils.getIndent(indent);
 			string inner = BaseUtils.getIndent(indent + 1);
 			sb.append(pad).append("<").append(XMLTag.TableSource.name()).append(XmlHelper.FormatAttribute("alias", this.alias)).append(XmlHelper.FormatAttribute("databaseIdentifier", this.databaseIdentifier)).append(">\n");
 			if (this.sql != null)
 			{
-				sb.append(inner).append("<Sql").append(XmlHelper.FormatAttribute("quoteStringPrompts", this.quoteStringPrompts ? "true" : "false")).append(">").append(XmlHelper.D(this.sql)).append("</Sql>\n");
+				sb.append(inner).append("<Sql").append(XmlHelper.FormatAttribute("quoteStringPrompts", this.quoteStringPrompts ? "true" : "false")).append(">").append(XmlHelper.FormatTextElement(this.sql)).append("</Sql>\n");
 			}
 			for (int i = 0; i < this.columnNames.size(); i++)
 			{

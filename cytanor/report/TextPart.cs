@@ -88,7 +88,7 @@ namespace cytanor.report
 				// output, so the text changes on save.
 				Label = java.lang.String.instancehelper_replaceAll(Label, "\r", "");
 				pw.print(new StringBuilder().append(indent).append(" ").append(" ")
-					.append(XmlHelper.D(Label))
+					.append(XmlHelper.FormatTextElement(Label))
 					.append("\n")
 					.toString());
 			}

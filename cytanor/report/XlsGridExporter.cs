@@ -63,22 +63,22 @@ namespace cytanor.report
             int num2 = this.renderer.GetSizeAt(columnWidths.Length - 1, this.columnSizes);
             if (num2 > num)
             {
-                this.renderer.cA(num2);
+                this.renderer.SetLastCrossTabColumn(num2);
             }
             // One more bound than there are rows, so that row r spans from rowBounds[r] to
             // rowBounds[r+1]. Three rows need four lines.
             this.rowBounds = new CrossTabRenderer.CellBounds[rowHeights.Length + 1];
             // Each line lies below the previous one by that row's height. With heights 10 and 20
             // starting at 0, the lines fall at 0, 10 and 30.
-            int num3 = y + this.renderer.ne();
+            int num3 = y + this.renderer.GetSectionOffset();
             this.rowBounds[0] = this.renderer.GetOrCreateGridLine(num3, 3);
             for (int i = 0; i < rowHeights.Length; i++)
             {
                 num3 += rowHeights[i];
                 this.rowBounds[i + 1] = this.renderer.GetOrCreateGridLine(num3, 3);
             }
-            this.rowBounds[0].nt();
-            this.rowBounds[this.rowBounds.Length - 1].nv();
+            this.rowBounds[0].MarkGridStart();
+            this.rowBounds[this.rowBounds.Length - 1].MarkGridEnd();
         }
 
         public virtual void PrepareCell()

@@ -60,8 +60,8 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
   {
     int imageId = this.RegisterImage(image, fileType);
     // The shape count is 0 until this group's first shape has been placed.
-    int shapeCount = cellRecord.qH();
-    int referenceIndex = cellRecord.qF();
+    int shapeCount = cellRecord.GetShapeCount();
+    int referenceIndex = cellRecord.GetReferenceIndex();
     int shapeId = -1;
     if (referenceIndex != -1)
     {
@@ -72,15 +72,15 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     // out of ids.
     if (shapeId < 0)
     {
-      XlsImageWriter.ImageReference newReference = this.CreateReference(cellRecord.qG());
+      XlsImageWriter.ImageReference newReference = this.CreateReference(cellRecord.GetDrawingId());
       referenceIndex = XlsImageWriter.ImageReference.GetIndex(newReference);
-      cellRecord.dK(referenceIndex);
+      cellRecord.SetReferenceIndex(referenceIndex);
       shapeId = XlsImageWriter.ImageReference.GetBlipId(newReference);
       // The first shape of a drawing group takes one id of its own, recorded through dL. The
       // picture then gets the next id.
       if (shapeCount == 0)
       {
-        cellRecord.dL(shapeId);
+        cellRecord.SetGroupShapeId(shapeId);
         ++shapeCount;
         ++shapeId;
         XlsImageWriter.ImageReference.Advance(newReference);
@@ -89,7 +89,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     // This keeps the id one past the last shape handed out. It is written as the first Dgg field,
     // so it must be updated before WriteImages.
     this.maxShapeId = shapeId + 1;
-    cellRecord.a(shapeCount, imageId, shapeId, blocks);
+    cellRecord.AddPicture(shapeCount, imageId, shapeId, blocks);
     XlsImageWriter.ImageReference currentReference = (XlsImageWriter.ImageReference) this.imageReferences.elementAt(referenceIndex);
     // The reference is advanced after use, so the next picture in this group gets the following
     // id.
@@ -194,7 +194,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     for (int index = 0; index < this.drawingGroups.size(); ++index)
     {
       DrawingGroupData group = (DrawingGroupData) this.drawingGroups.elementAt(index);
-      shapeCount += group.qH();
+      shapeCount += group.GetShapeCount();
     }
     output.writeInverseInt(shapeCount);
     output.writeInverseInt(this.drawingGroups.size());
@@ -258,13 +258,13 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
       this.drawingBlocks = new Vector();
     // Set when the block was inserted before a larger key; otherwise it is appended at the end.
     bool flag = false;
-    int key = block.pW();
+    int key = block.GetPropertyId();
     for (int index = 0; index < this.drawingBlocks.size(); ++index)
     {
       DrawingBlock existing = (DrawingBlock) this.drawingBlocks.elementAt(index);
       // The list stays sorted by pW. A block whose key equals an existing one goes after it, so
       // insertion order holds among equal keys.
-      if (key < existing.pW())
+      if (key < existing.GetPropertyId())
       {
         this.drawingBlocks.insertElementAt((object) block, index);
         flag = true;
@@ -356,7 +356,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
       DrawingBlock block = (DrawingBlock) iterator.next();
       // The header length is the sum of every block's length, fixed and complex parts together.
       totalLength += block.getLength();
-      if (block.pV())
+      if (block.HasComplexData())
         hasComplexData = 1;
     }
     new EscherRecordHeader(EscherRecordHeader.EscherRecordType.Opt, blockCount, totalLength).WriteHeader(memoryStream);
@@ -368,7 +368,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     for (int index = 0; index < blockCount; ++index)
     {
       DrawingBlock block = (DrawingBlock) this.drawingBlocks.elementAt(index);
-      block.b(memoryStream, complexStream);
+      block.Write(memoryStream, complexStream);
     }
     if (complexStream != null)
       complexStream.writeTo(memoryStream);

@@ -88,7 +88,7 @@ namespace cytanor.report
 				this.AddDefaultFonts();
 				StyleRecord.AddColorEntries(this.palette);
 				StyleRecord.AddStyleRecords(this);
-				this.defaultNames.add(ElementValueHelper.hE());
+				this.defaultNames.add(ElementValueHelper.GetGeneralFormat());
 			}
 		}
 
@@ -116,9 +116,9 @@ namespace cytanor.report
 			// When the sheet cannot take the row range, it is closed and the call repeats without
 			// forcing a new sheet. Because currentSheet is null, GetOrCreateSheet then makes a
 			// fresh one. This repeats until some sheet accepts the range.
-			if (!this.currentSheet.a(this.context.mS(), startRow, endRow))
+			if (!this.currentSheet.TakesRows(this.context.IsGroupPerSheet(), startRow, endRow))
 			{
-				this.currentSheet.hd();
+				this.currentSheet.Close();
 				short retryNew = 0;
 				this.currentSheet = null;
 				this.EnsureSheet(startRow, endRow, retryNew != 0, sheetName);
@@ -287,7 +287,7 @@ namespace cytanor.report
 				// when no sheet is open.
 				if (this.currentSheet != null)
 				{
-					this.currentSheet.hd();
+					this.currentSheet.Close();
 					index = this.sheetNames.size();
 				}
 				else
@@ -307,9 +307,9 @@ namespace cytanor.report
 		{
 			// When the current sheet cannot take the row, it is closed and a new sheet with a
 			// default name replaces it. Nothing happens while no sheet is open.
-			if (this.currentSheet != null && !this.currentSheet.dJ(row))
+			if (this.currentSheet != null && !this.currentSheet.RowFits(row))
 			{
-				this.currentSheet.hd();
+				this.currentSheet.Close();
 				short forceNew = 0;
 				this.currentSheet = null;
 				this.currentSheet = this.GetOrCreateSheet(forceNew != 0, null);
@@ -378,7 +378,7 @@ namespace cytanor.report
 				}
 				if (this.currentSheet != null)
 				{
-					this.currentSheet.hd();
+					this.currentSheet.Close();
 				}
 				this.WriteGlobals(stream);
 				int pageCount = this.context.GetDocumentOutput().getPageCount();
@@ -739,7 +739,7 @@ namespace cytanor.report
 			string uniqueName = this.MakeUniqueSheetName(sheetName);
 			SheetWriter sheet = new SheetWriter(this, uniqueName, index);
 			this.sheetNames.add(uniqueName);
-			sheet.qu();
+			sheet.Open();
 			return sheet;
 		}
 
@@ -920,7 +920,7 @@ namespace cytanor.report
 			for (int i = 0; i < count; i++)
 			{
 				ElementValueHelper format = (ElementValueHelper)this.formats.get(i);
-				format.g(stream);
+				format.WriteFormatRecord(stream);
 			}
 		}
 

@@ -52,7 +52,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The number of a symbol, or -1 when the name is none.</summary>
-		public static int C(string name)
+		public static int GetSymbol(string name)
 		{
 			return symbols.get(name);
 		}
@@ -67,12 +67,12 @@ namespace cytanor.report
 			return Long.toString(value);
 		}
 
-		public static string j(bool value)
+		public static string BoolToString(bool value)
 		{
 			return value ? "true" : "false";
 		}
 
-		public static string f(double value)
+		public static string DoubleToString(double value)
 		{
 			return Double.toString(value);
 		}
@@ -132,7 +132,7 @@ namespace cytanor.report
 		/// A text element holding the text. Text that XML cannot carry (control characters) is
 		/// written as Base64 of its UTF-8 bytes with base64="true", which the reader decodes.
 		/// </summary>
-		public static string D(string text)
+		public static string FormatTextElement(string text)
 		{
 			string tag = global::cytanor.report.parser.XMLTag.eqm.name();
 			if (text == null)
@@ -172,7 +172,7 @@ namespace cytanor.report
 		/// detail), as Engine.parseElement reads them back; each subreport's report goes into its Sub_&lt;id&gt; folder
 		/// beside it, under the id its element writes.
 		/// </summary>
-		public static void a(PrintWriter pw, Engine e)
+		public static void WriteReport(PrintWriter pw, Engine e)
 		{
 			pw.print("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n");
 			pw.print("<Report" + FormatAttribute("major_version", IntToString(Engine.getMajorVersion()))

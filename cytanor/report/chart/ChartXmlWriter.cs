@@ -366,7 +366,7 @@ namespace cytanor.report.chart {
             sb.append(BaseUtils.getIndent(i));
             // Text is passed through XmlHelper.D before it is written. Each call produces exactly
             // one indented line.
-            sb.append(XmlHelper.D(str));
+            sb.append(XmlHelper.FormatTextElement(str));
             sb.append("\n");
         }
 

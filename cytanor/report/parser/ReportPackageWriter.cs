@@ -642,7 +642,7 @@ namespace cytanor.report.parser
 		public static void WriteSubContent(Engine e, int i)
 		{
 			java.io.PrintWriter writer = writeContent(e.getParent(), i);
-			XmlHelper.a(writer, e);
+			XmlHelper.WriteReport(writer, e);
 			WriteSubMeta(e, i);
 			SubFormatsMetapropertiesData(e, i);
 		}
@@ -750,7 +750,7 @@ namespace cytanor.report.parser
 		private static void MarkupData(Engine e)
 		{
 			java.io.PrintWriter writer = CreateContentWriter(e);
-			XmlHelper.a(writer, e);
+			XmlHelper.WriteReport(writer, e);
 			GenerateMetaFile(e);
 			MetapropertiesData(e);
 		}

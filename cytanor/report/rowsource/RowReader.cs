@@ -139,7 +139,7 @@ namespace cytanor.report.rowsource
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public RowReader(java.sql.ResultSet rs, IReportDataView dataView, DatabaseFieldList requiredFields)
 		{
-			this.timestampAsDate = dataView.GetColumnMetadata().ld();
+			this.timestampAsDate = dataView.GetColumnMetadata().CutsTimestampsToDates();
 			java.sql.ResultSetMetaData metaData = rs.getMetaData();
 			this.columnCount = metaData.getColumnCount();
 			this.requiredColumns = null;

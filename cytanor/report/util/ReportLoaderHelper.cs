@@ -101,7 +101,7 @@ namespace cytanor.report.util
                 var value = attributes.getValue("type");
                 if (value != null)
                 {
-                    result = XmlHelper.C(value);
+                    result = XmlHelper.GetSymbol(value);
                 }
             }
             catch (System.Exception exception)

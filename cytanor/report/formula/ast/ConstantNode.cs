@@ -59,7 +59,7 @@ namespace cytanor.report.formula.ast
 		}
 
 		/// <summary>The type code of this constant.</summary>
-		public virtual int xi()
+		public virtual int GetConstantType()
 		{
 			return type;
 		}

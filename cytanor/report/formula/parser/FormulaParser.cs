@@ -34,7 +34,7 @@ namespace cytanor.report.formula.parser
 				return null;
 			}
 			Evaluable evaluable = k.GetEvaluable();
-			if (evaluable is cytanor.report.formula.ast.ConstantNode && ((cytanor.report.formula.ast.ConstantNode)evaluable).xi() == 2500)
+			if (evaluable is cytanor.report.formula.ast.ConstantNode && ((cytanor.report.formula.ast.ConstantNode)evaluable).GetConstantType() == 2500)
 			{
 				return null;
 			}

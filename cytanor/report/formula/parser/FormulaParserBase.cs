@@ -28,7 +28,7 @@ namespace cytanor.report.formula.parser
 					return null;
 				}
 				Evaluable evaluable = slot.GetEvaluable();
-				if (evaluable is ast.ConstantNode && ((ast.ConstantNode)evaluable).xi() == 2500)
+				if (evaluable is ast.ConstantNode && ((ast.ConstantNode)evaluable).GetConstantType() == 2500)
 				{
 					return null;
 				}

@@ -254,7 +254,7 @@ namespace cytanor.report.renderer.doc.controller
 			}
 			catch (FormulaEvalException ex)
 			{
-				ex.D(fieldElement);
+				ex.SetElement(fieldElement);
 				this.controller.GetElementValue(fieldElement, ex);
 				throw;
 			}

@@ -143,7 +143,7 @@ namespace cytanor.report.renderer.doc.controller
           ElementList target = pageItems ?? current;
           // The search starts at the last replaced position, because later placeholders on the
           // same page follow earlier ones.
-          int index = target.IndexOfFrom(placeholder.pk(), startIndex);
+          int index = target.IndexOfFrom(placeholder.GetMarker(), startIndex);
           if (index < 0)
           {
             // A subreport's placeholder may already sit on a page owned by the parent's page
@@ -153,10 +153,10 @@ namespace cytanor.report.renderer.doc.controller
             cytanor.cache.StoreMap parentStore = ((DocumentController) this.GetParentRenderer()).pageStore;
             if (parentStore == null)
               continue;
-            target = (ElementList) ((java.util.Map) parentStore).get(java.lang.Integer.valueOf(placeholder.pl() - 1));
+            target = (ElementList) ((java.util.Map) parentStore).get(java.lang.Integer.valueOf(placeholder.GetParentPage() - 1));
             if (target == null)
               continue;
-            index = target.IndexOfFrom(placeholder.pk(), startIndex);
+            index = target.IndexOfFrom(placeholder.GetMarker(), startIndex);
             if (index < 0)
               continue;
           }
@@ -672,7 +672,7 @@ namespace cytanor.report.renderer.doc.controller
       int id = owner.placeholderCounter++;
       ElementKindValue value = new ElementKindValue(id);
       this.items.add((object) value);
-      task.i(value);
+      task.SetMarker(value);
       return (object) null;
     }
 
