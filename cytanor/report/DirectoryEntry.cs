@@ -15,31 +15,31 @@ namespace cytanor.report
 		internal readonly char[] name;
 
 		/// <summary>The name's length in characters, with the terminator.</summary>
-		internal int agL;
+		internal int nameLength;
 
 		/// <summary>The entry type: 1 storage, 2 stream, 5 root storage.</summary>
-		internal int agE;
+		internal int type;
 
 		/// <summary>The id of the left sibling, -1 for none.</summary>
-		internal int agF;
+		internal int leftSibling;
 
 		/// <summary>The id of the right sibling, -1 for none.</summary>
-		internal int agG;
+		internal int rightSibling;
 
 		/// <summary>The id of the first child, -1 for none.</summary>
-		internal int agH;
+		internal int firstChild;
 
 		/// <summary>The size of the stream data in bytes.</summary>
-		internal int agI;
+		internal int size;
 
 		/// <summary>Where in the directory the start block field of this entry lies.</summary>
-		internal int agJ;
+		internal int startBlockOffset;
 
 		/// <summary>Where in the directory the size field of this entry lies.</summary>
-		internal int agK;
+		internal int sizeOffset;
 
 		/// <summary>The stream's data; the builder drops it once written.</summary>
-		internal MemoryStream agM;
+		internal MemoryStream data;
 
 		/// <summary>The entry's own id in the directory.</summary>
 		internal readonly int id;
@@ -48,14 +48,14 @@ namespace cytanor.report
 		public DirectoryEntry(string name, MemoryStream data, int id, int type)
 		{
 			this.name = name.ToCharArray();
-			this.agL = name.Length + 1;
-			this.agM = data;
-			this.agI = (data == null) ? 0 : data.size();
+			this.nameLength = name.Length + 1;
+			this.data = data;
+			this.size = (data == null) ? 0 : data.size();
 			this.id = id;
-			this.agE = type;
-			this.agF = -1;
-			this.agG = -1;
-			this.agH = -1;
+			this.type = type;
+			this.leftSibling = -1;
+			this.rightSibling = -1;
+			this.firstChild = -1;
 		}
 
 		/// <summary>The id of the first child entry (a storage's content), -1 for none.</summary>
@@ -63,11 +63,11 @@ namespace cytanor.report
 		{
 			get
 			{
-				return agH;
+				return firstChild;
 			}
 			set
 			{
-				agH = value;
+				firstChild = value;
 			}
 		}
 	}

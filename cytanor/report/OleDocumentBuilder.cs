@@ -64,7 +64,7 @@ namespace cytanor.report
                     break;
                 }
                 root = (DirectoryEntry)entries.get(index);
-                if (root.agE == 5)
+                if (root.type == 5)
                 {
                     break;
                 }
@@ -84,9 +84,9 @@ namespace cytanor.report
                 DirectoryEntry entry = (DirectoryEntry)entries.get(index2);
                 // Records are written in list order after the root. A stream record is followed at
                 // once by its data.
-                if (entry.agE != 5 && this.WriteDirectoryEntry(entry))
+                if (entry.type != 5 && this.WriteDirectoryEntry(entry))
                 {
-                    switch (entry.agE & 255)
+                    switch (entry.type & 255)
                     {
                         case 1:
                             break;
@@ -206,16 +206,16 @@ namespace cytanor.report
         /// </summary>
         private void WriteStreamData(DirectoryEntry u)
         {
-            if (u.agM.size() != u.agI)
+            if (u.data.size() != u.size)
             {
                 BaseUtils.error("err --->>> data.size()!=el.size");
             }
 
-            byte[] buffer = u.agM.getBuffer();
+            byte[] buffer = u.data.getBuffer();
             int index = 0;
             int reuse = 0;
             int startBlock;
-            if (u.agI < 4096)
+            if (u.size < 4096)
             {
                 if (this.smallBlockDepot == null)
                 {
@@ -233,7 +233,7 @@ namespace cytanor.report
                 startBlock = this.smallBlockIndex;
                 while (true)
                 {
-                    if (index >= u.agI)
+                    if (index >= u.size)
                     {
                         break;
                     }
@@ -249,7 +249,7 @@ namespace cytanor.report
                         this.smallBlocksInBlock = 0;
                     }
 
-                    int length = Math.Min(64, u.agI - index);
+                    int length = Math.Min(64, u.size - index);
                     int offset;
                     if (reuse != 0)
                     {
@@ -282,8 +282,8 @@ namespace cytanor.report
 
                 // The mini stream size is rounded up to whole 64-byte blocks: a 100-byte stream
                 // adds 128.
-                this.smallStreamSize += (u.agI + 64 - 1) / 64 * 64;
-                if (u.agI > 0)
+                this.smallStreamSize += (u.size + 64 - 1) / 64 * 64;
+                if (u.size > 0)
                 {
                     this.smallBlockDepot.writeInverseInt(-2);
                 }
@@ -294,22 +294,22 @@ namespace cytanor.report
                 startBlock = this.AllocateBlock(i2);
                 this.phase = 3;
                 int i3 = this.GetFillByte();
-                this.WriteBigBlocks(startBlock, i3, u.agM);
+                this.WriteBigBlocks(startBlock, i3, u.data);
             }
 
-            u.agM = null;
-            this.directoryStream.replaceDWord(startBlock, u.agJ);
-            this.directoryStream.replaceDWord(u.agI, u.agK);
+            u.data = null;
+            this.directoryStream.replaceDWord(startBlock, u.startBlockOffset);
+            this.directoryStream.replaceDWord(u.size, u.sizeOffset);
         }
 
         /// <summary>
         /// Appends one 128-byte directory record. It has 64 bytes of UTF-16 name, then the name
-        /// length in bytes including the terminator, the type, and three ints from agF, agG and
-        /// agH, then reserved fields. Entries with agL 0 are skipped.
+        /// length in bytes including the terminator, the type, and three ints from leftSibling, rightSibling and
+        /// firstChild, then reserved fields. Entries with nameLength 0 are skipped.
         /// </summary>
         private bool WriteDirectoryEntry(DirectoryEntry u)
         {
-            if (u.agL == 0)
+            if (u.nameLength == 0)
             {
                 return false;
             }
@@ -321,28 +321,28 @@ namespace cytanor.report
 
             // A name holds at most 31 characters plus the terminator, so the name field stays 64
             // bytes.
-            if (u.agL > 31)
+            if (u.nameLength > 31)
             {
-                u.agL = 31;
+                u.nameLength = 31;
             }
 
-            for (int i = 0; i < u.agL - 1; ++i)
+            for (int i = 0; i < u.nameLength - 1; ++i)
             {
                 int num = u.name[i];
                 this.directoryStream.writeInversShort(num);
             }
 
-            int num2 = 32 - u.agL + 1;
+            int num2 = 32 - u.nameLength + 1;
             for (int i = 0; i < num2; ++i)
             {
                 this.directoryStream.writeInversShort(0);
             }
 
-            this.directoryStream.writeInversShort((short)(u.agL * 2));
-            this.directoryStream.writeInversShort((int)u.agE);
-            this.directoryStream.writeInverseInt(u.agF);
-            this.directoryStream.writeInverseInt(u.agG);
-            this.directoryStream.writeInverseInt(u.agH);
+            this.directoryStream.writeInversShort((short)(u.nameLength * 2));
+            this.directoryStream.writeInversShort(u.type);
+            this.directoryStream.writeInverseInt(u.leftSibling);
+            this.directoryStream.writeInverseInt(u.rightSibling);
+            this.directoryStream.writeInverseInt(u.firstChild);
             this.directoryStream.writeInversShort(0);
             this.directoryStream.writeInversShort(0);
             this.directoryStream.writeInverseInt(0);
@@ -355,9 +355,9 @@ namespace cytanor.report
             this.directoryStream.writeInverseInt(0);
             // The offsets of the start-block and size fields are remembered so they can be patched
             // once the data is placed.
-            u.agJ = this.directoryStream.size();
+            u.startBlockOffset = this.directoryStream.size();
             this.directoryStream.writeInverseInt(-2);
-            u.agK = this.directoryStream.size();
+            u.sizeOffset = this.directoryStream.size();
             this.directoryStream.writeInverseInt(0);
             this.directoryStream.writeInverseInt(0);
 
