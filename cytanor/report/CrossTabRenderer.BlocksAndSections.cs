@@ -339,8 +339,8 @@ namespace cytanor.report
 		/// <summary>The block's rows come from its lines; the grid covers all blocks' columns.</summary>
 		private void SetBlockRows(BlockElement be)
 		{
-			be.TU = (be.TopBound != null) ? CellBounds.GetIndex(be.TopBound) : 0;
-			be.TV = (be.BottomBound != null) ? CellBounds.GetIndex(be.BottomBound) : be.TU;
+			be.TopRow = (be.TopBound != null) ? CellBounds.GetIndex(be.TopBound) : 0;
+			be.BottomRow = (be.BottomBound != null) ? CellBounds.GetIndex(be.BottomBound) : be.TopRow;
 			if (be.Left < 0)
 			{
 				return;
@@ -360,7 +360,7 @@ namespace cytanor.report
 		private void StampBorderLines(BlockElement be)
 		{
 			int kind = BlockElement.GetKind(be);
-			if (be.Left < 0 || be.TU < 0)
+			if (be.Left < 0 || be.TopRow < 0)
 			{
 				return;
 			}
@@ -373,7 +373,7 @@ namespace cytanor.report
 				if (LineWriteOperation.IsPinned(line))
 				{
 					// A vertical line is the left edge of its column over its rows.
-					for (int row = be.TU; row < be.TV && row < this.MergeGrid.Length; row++)
+					for (int row = be.TopRow; row < be.BottomRow && row < this.MergeGrid.Length; row++)
 					{
 						this.SetBorderEdge(this.MergeGrid, row, firstColumn, style, be.color);
 					}
@@ -382,7 +382,7 @@ namespace cytanor.report
 				{
 					for (int column = firstColumn; column < lastColumn; column++)
 					{
-						this.SetBorderEdge(this.StyleGrid, be.TU, column, style, be.color);
+						this.SetBorderEdge(this.StyleGrid, be.TopRow, column, style, be.color);
 					}
 				}
 				return;
@@ -396,14 +396,14 @@ namespace cytanor.report
 			{
 				if (BlockStyle.GetTopStyle(bs) != 0)
 				{
-					this.SetBorderEdge(this.StyleGrid, be.TU, column, BlockStyle.GetTopStyle(bs), BlockStyle.GetTopColor(bs));
+					this.SetBorderEdge(this.StyleGrid, be.TopRow, column, BlockStyle.GetTopStyle(bs), BlockStyle.GetTopColor(bs));
 				}
 				if (BlockStyle.GetBottomStyle(bs) != 0)
 				{
-					this.SetBorderEdge(this.StyleGrid, be.TV, column, BlockStyle.GetBottomStyle(bs), BlockStyle.GetBottomColor(bs));
+					this.SetBorderEdge(this.StyleGrid, be.BottomRow, column, BlockStyle.GetBottomStyle(bs), BlockStyle.GetBottomColor(bs));
 				}
 			}
-			for (int row = be.TU; row < be.TV; row++)
+			for (int row = be.TopRow; row < be.BottomRow; row++)
 			{
 				if (BlockStyle.GetLeftStyle(bs) != 0)
 				{
@@ -435,17 +435,17 @@ namespace cytanor.report
 		/// <summary>Anchors an image to the grid cell at its top left.</summary>
 		private void AnchorImage(BlockElement be)
 		{
-			if (be.TU < 0 || be.TU >= this.CellGrid.Length || be.Left < 0)
+			if (be.TopRow < 0 || be.TopRow >= this.CellGrid.Length || be.Left < 0)
 			{
 				return;
 			}
 			int column = this.cE(be.Left);
-			if (column < 0 || column >= this.CellGrid[be.TU].Length)
+			if (column < 0 || column >= this.CellGrid[be.TopRow].Length)
 			{
 				return;
 			}
-			BlockElement.SetPlacement(be, be.Left, Math.Max(be.Right, be.Left + 1), be.TU, Math.Max(be.TV, be.TU + 1));
-			CellGridEntry.AddImage(this.EntryAt(be.TU, column), (CellBox)be);
+			BlockElement.SetPlacement(be, be.Left, Math.Max(be.Right, be.Left + 1), be.TopRow, Math.Max(be.BottomRow, be.TopRow + 1));
+			CellGridEntry.AddImage(this.EntryAt(be.TopRow, column), (CellBox)be);
 		}
 
 		/// <summary>Gives the block the grid cells from (r0, c0) to (r1, c1), both inclusive.</summary>
@@ -484,7 +484,7 @@ namespace cytanor.report
 		{
 			int firstColumn = this.cE(be.Left);
 			int lastColumn = this.cE(be.Right);
-			for (int row = be.TU; row < be.TV && row < this.CellGrid.Length; row++)
+			for (int row = be.TopRow; row < be.BottomRow && row < this.CellGrid.Length; row++)
 			{
 				for (int column = firstColumn; column < lastColumn && column < this.CellGrid[row].Length; column++)
 				{
@@ -496,7 +496,7 @@ namespace cytanor.report
 							endColumn++;
 						}
 						int endRow = row;
-						while (extend && endRow + 1 < be.TV && endRow + 1 < this.CellGrid.Length && this.IsRowFree(endRow + 1, column, endColumn))
+						while (extend && endRow + 1 < be.BottomRow && endRow + 1 < this.CellGrid.Length && this.IsRowFree(endRow + 1, column, endColumn))
 						{
 							endRow++;
 						}

@@ -19,16 +19,16 @@ namespace cytanor.report
 				{
 					BorderCache[][] mergeGrid = ((BlockElement.GetKind(element) == 2) ? MergeGrid : null);
 					// The block below runs only when the element got a grid position. If its
-					// stored row or column differs from TU/Left, an error is logged but processing
-					// still goes on with TU/Left.
+					// stored row or column differs from TopRow/Left, an error is logged but processing
+					// still goes on with TopRow/Left.
 					if (BlockElement.RegisterOnGrid(element, CellGrid, mergeGrid, StyleGrid))
 					{
-						if (BlockElement.GetPlacedRow(element) != element.TU || BlockElement.GetPlacedColumn(element) != element.Left)
+						if (BlockElement.GetPlacedRow(element) != element.TopRow || BlockElement.GetPlacedColumn(element) != element.Left)
 						{
 							BaseUtils.error("xls export : values are not initialised");
 						}
 						int column = cE(element.Left);
-						CellGridEntry entry = CellGrid[element.TU][column];
+						CellGridEntry entry = CellGrid[element.TopRow][column];
 						// The anchor cell already belongs to another element that is not an image
 						// box (-1731). This element is then moved to the rectangle returned by
 						// a(...), or keeps its old bounds if that is null.
@@ -46,12 +46,12 @@ namespace cytanor.report
 						else
 						{
 							// The anchor cell is free or already this element's own, so the
-							// element takes the full range from TU to TV-1 and from Left to
+							// element takes the full range from TopRow to BottomRow-1 and from Left to
 							// Right-1. Its placed columns are sheet columns, as checked above.
 							int lastColumn = cE(element.Right);
-							AssignCells(element, element.TU, column, element.TV - 1, lastColumn - 1, mergeGrid, StyleGrid);
+							AssignCells(element, element.TopRow, column, element.BottomRow - 1, lastColumn - 1, mergeGrid, StyleGrid);
 							BlockElement.ClearPlacement(element);
-							BlockElement.SetPlacement(element, element.Left, element.Left + PageWidth, element.TU, element.TU + PageHeight);
+							BlockElement.SetPlacement(element, element.Left, element.Left + PageWidth, element.TopRow, element.TopRow + PageHeight);
 						}
 					}
 				}

@@ -305,9 +305,9 @@ namespace cytanor.report
 
 			internal CellBounds BottomBound;
 
-			internal int TU;
+			internal int TopRow;
 
-			internal int TV;
+			internal int BottomRow;
 
 			internal int Height;
 
@@ -428,13 +428,13 @@ namespace cytanor.report
 			internal static bool RegisterOnGrid(BlockElement be, CellGridEntry[][] cells, BorderCache[][] mergeGrid, BorderCache[][] styleGrid)
 			{
 				CrossTabRenderer ct = be.Renderer;
-				if (be.TU >= be.TV || be.Left >= be.Right || be.TU < 0)
+				if (be.TopRow >= be.BottomRow || be.Left >= be.Right || be.TopRow < 0)
 				{
 					return false;
 				}
 				int firstColumn = ct.cE(be.Left);
 				int lastColumn = ct.cE(be.Right);
-				if (firstColumn < 0 || be.TU >= cells.Length || lastColumn > cells[be.TU].Length)
+				if (firstColumn < 0 || be.TopRow >= cells.Length || lastColumn > cells[be.TopRow].Length)
 				{
 					return false;
 				}
@@ -442,7 +442,7 @@ namespace cytanor.report
 				{
 					if (be.color != -1)
 					{
-						for (int row = be.TU; row < be.TV && row < cells.Length; row++)
+						for (int row = be.TopRow; row < be.BottomRow && row < cells.Length; row++)
 						{
 							for (int column = firstColumn; column < lastColumn; column++)
 							{
@@ -452,8 +452,8 @@ namespace cytanor.report
 					}
 					return false;
 				}
-				SetPlacement(be, be.Left, be.Right, be.TU, be.TV);
-				CellGridEntry anchor = ct.EntryAt(be.TU, firstColumn);
+				SetPlacement(be, be.Left, be.Right, be.TopRow, be.BottomRow);
+				CellGridEntry anchor = ct.EntryAt(be.TopRow, firstColumn);
 				if (CellGridEntry.GetElement(anchor) == null)
 				{
 					CellGridEntry.SetElement(anchor, be, true);
