@@ -19,7 +19,7 @@ namespace cytanor.report
 
         [Signature("(Lcom/solrivik/report/TableSource;)Lcom/solrivik/report/bc<*>;")]
         [LineNumberTable(165)]
-        public static ReportRendererBase GetTableData(TableSource tableSource) => tableSource.zk.ReportModel;
+        public static ReportRendererBase GetTableData(TableSource tableSource) => tableSource.engine.ReportModel;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Signature("(Lcom/solrivik/report/bc<*>;)[Lcom/solrivik/report/PromptField;")]

@@ -17,7 +17,7 @@ namespace cytanor.report
 		public const int TYPE_COMMAND = 3;
 
 		/// <summary>The engine of the report the source belongs to.</summary>
-		internal Engine zk;
+		internal Engine engine;
 		internal Datasource datasource;
 		private string databaseIdentifier;
 		private string alias;
@@ -42,7 +42,7 @@ namespace cytanor.report
 
 		public TableSource(Engine engine, Datasource datasource)
 		{
-			this.zk = engine;
+			this.engine = engine;
 			this.datasource = datasource;
 			this.referenceTracker = new ReferenceTracker(this);
 		}
@@ -125,7 +125,7 @@ namespace cytanor.report
 				return null;
 			}
 			cytanor.report.database.sql.SqlSyntax syntax = ((Database)this.datasource.getDataFactory()).getSqlSyntax();
-			return new cytanor.report.database.sql.PromptPlaceholderReplacer(syntax).setQuoteStringPrompts(this.quoteStringPrompts).replace(this.sql, this.zk.getFields());
+			return new cytanor.report.database.sql.PromptPlaceholderReplacer(syntax).setQuoteStringPrompts(this.quoteStringPrompts).replace(this.sql, this.engine.getFields());
 		}
 
 		/// <summary>The type as far as it is known, without asking the database (0: not known yet).</summary>
@@ -199,7 +199,7 @@ namespace cytanor.report
 					}
 					string text = call.append("}").toString();
 					cytanor.report.database.sql.SqlSyntax syntax = ((Database)this.datasource.getDataFactory()).getSqlSyntax();
-					return new cytanor.report.database.sql.PromptPlaceholderReplacer(syntax).setQuoteStringPrompts(this.quoteStringPrompts).replace(text, this.zk.getFields());
+					return new cytanor.report.database.sql.PromptPlaceholderReplacer(syntax).setQuoteStringPrompts(this.quoteStringPrompts).replace(text, this.engine.getFields());
 				}
 				default:
 					return new java.lang.StringBuilder().append("SELECT * FROM ").append(this.databaseIdentifier).toString();
@@ -218,7 +218,7 @@ namespace cytanor.report
 		public virtual java.util.List getInputParameters()
 		{
 			java.util.ArrayList inputs = new java.util.ArrayList();
-			Fields reportFields = this.zk.getFields();
+			Fields reportFields = this.engine.getFields();
 			for (int i = 0; i < reportFields.getPromptFieldsCount(); i++)
 			{
 				PromptField prompt = reportFields.getPromptField(i);
@@ -299,7 +299,7 @@ namespace cytanor.report
 			{
 				return;
 			}
-			DatabaseField field = new DatabaseField(this.zk.ReportModel);
+			DatabaseField field = new DatabaseField(this.engine.ReportModel);
 			field.shortName = name;
 			field.name = new java.lang.StringBuilder().append(this.alias).append(".").append(name).toString();
 			field.valueType = columnType;
@@ -308,7 +308,7 @@ namespace cytanor.report
 			this.columnTypes.add(java.lang.Integer.valueOf(columnType));
 			this.columnDescriptions.add(description);
 			this.fields.Add(field);
-			this.zk.ReportModel.GetRecordList().Add(field);
+			this.engine.ReportModel.GetRecordList().Add(field);
 		}
 
 		/// <summary>Throws when a field of the column is still used in the report.</summary>
@@ -336,7 +336,7 @@ namespace cytanor.report
 			if (field != null)
 			{
 				this.fields.Remove(field);
-				this.zk.ReportModel.GetRecordList().Remove(field);
+				this.engine.ReportModel.GetRecordList().Remove(field);
 			}
 		}
 
@@ -397,9 +397,9 @@ namespace cytanor.report
 		internal virtual void DropReplacedField(DatabaseField field)
 		{
 			this.fields.Remove(field);
-			if (this.zk.ReportModel.GetRecordList() != null)
+			if (this.engine.ReportModel.GetRecordList() != null)
 			{
-				this.zk.ReportModel.GetRecordList().Remove(field);
+				this.engine.ReportModel.GetRecordList().Remove(field);
 			}
 		}
 
