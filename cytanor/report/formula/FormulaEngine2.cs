@@ -577,7 +577,7 @@ public class FormulaEngine2 :
 
 	private string GetSectionName(int i)
 	{
-		java.util.Iterator iterator = SignaturesAndMapping.ekp.entrySet().iterator();
+		java.util.Iterator iterator = SignaturesAndMapping.IdentifierSymbols.entrySet().iterator();
 		while (iterator.hasNext())
 		{
 			java.util.Map.Entry obj = (java.util.Map.Entry) iterator.next();

@@ -466,7 +466,7 @@ namespace cytanor.report.formula.parser
 
 		/// <summary>
 		/// Returns -1 when the node or its text is null. Otherwise the trimmed, lower-cased text
-		/// must be a key in the ekp table, or fhc is raised at the constant's position. For
+		/// must be a key in the IdentifierSymbols table, or fhc is raised at the constant's position. For
 		/// example, " Foo " is looked up as "foo".
 		/// </summary>
 		private static int GetConditionCode(ConstantNode t)
@@ -475,7 +475,7 @@ namespace cytanor.report.formula.parser
 			if (t != null && t.ToString() != null)
 			{
 				string key = t.ToString().ToLower().Trim();
-				object code = SignaturesAndMapping.ekp.get(key);
+				object code = SignaturesAndMapping.IdentifierSymbols.get(key);
 				if (code != null)
 				{
 					result = ((java.lang.Integer)code).intValue();

@@ -10,19 +10,19 @@ namespace cytanor.report.formula.parser
 	public static class SignaturesAndMapping
 	{
 		/// <summary>Identifier (lower case) to symbol, as java.lang.Integer.</summary>
-		public static readonly java.util.HashMap ekp = new java.util.HashMap();
+		public static readonly java.util.HashMap IdentifierSymbols = new java.util.HashMap();
 
 		private static readonly java.util.HashMap parameterCounts = new java.util.HashMap();
 
 		public static void addEntry(string name, int symbol)
 		{
-			ekp.put(name, java.lang.Integer.valueOf(symbol));
+			IdentifierSymbols.put(name, java.lang.Integer.valueOf(symbol));
 		}
 
 		/// <summary>The symbol of a lower-case identifier, or -1 when it names no built-in.</summary>
 		public static int getSymbolForIdentifier(string name)
 		{
-			object symbol = name == null ? null : ekp.get(name);
+			object symbol = name == null ? null : IdentifierSymbols.get(name);
 			return symbol == null ? -1 : ((java.lang.Integer)symbol).intValue();
 		}
 
