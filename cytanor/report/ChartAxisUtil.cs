@@ -3,7 +3,7 @@ namespace cytanor.report
 	/// <summary>
 	/// Helpers the chart model, the chart builder and the chart data share: localized chart texts,
 	/// the legend edge and plot orientation of a chart, line styles as strokes, values as doubles,
-	/// the percent styles and the tick units and formats of axes. (Only the members written so far; see the folder's report.)
+	/// the percent styles and the tick units and formats of axes.
 	/// </summary>
 	public static class ChartAxisUtil
 	{
