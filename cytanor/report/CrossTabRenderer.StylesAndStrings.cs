@@ -397,12 +397,12 @@ namespace cytanor.report {
 			switch (cellArea)
 			{
 			case 6:
-				result = ElementValueHelper.a(this, value, baseType);
+				result = ElementValueHelper.GetNumberFormatIndex(this, value, baseType);
 				break;
 			case 9:
 			case 10:
 			case 15:
-				result = ElementValueHelper.b(this, value, cellArea);
+				result = ElementValueHelper.GetDateFormatIndex(this, value, cellArea);
 				break;
 			case 8:
 				result = 0;

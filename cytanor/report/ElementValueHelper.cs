@@ -39,7 +39,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The format index of a number cell of the element, shown with the given decimals.</summary>
-		internal static int a(CrossTabRenderer renderer, AbstractValueElement element, int decimals)
+		internal static int GetNumberFormatIndex(CrossTabRenderer renderer, AbstractValueElement element, int decimals)
 		{
 			string number = FormulaEvaluator.EvaluateBool(element.getUseThousandsSeparatorFormula(), element.getUseThousandsSeparator(), element.getField()) ? "#,##0" : "0";
 			if (decimals > 0)
@@ -76,7 +76,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>The format index of a date (value type 9), date-time (10) or time (15) cell.</summary>
-		internal static int b(CrossTabRenderer renderer, AbstractValueElement element, int valueType)
+		internal static int GetDateFormatIndex(CrossTabRenderer renderer, AbstractValueElement element, int valueType)
 		{
 			switch (valueType)
 			{
