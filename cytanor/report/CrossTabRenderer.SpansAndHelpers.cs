@@ -285,40 +285,40 @@ namespace cytanor.report
 				return this.anchor;
 			}
 
-			internal static void AssignPosition(CrossTabRenderer.CellBox ct, int i)
+			internal static void AssignPosition(CrossTabRenderer.CellBox box, int i)
 			{
-				ct.SetPosition(i);
+				box.SetPosition(i);
 			}
 
-			internal static void AssignAnchor(CrossTabRenderer.CellBox ct, int i)
+			internal static void AssignAnchor(CrossTabRenderer.CellBox box, int i)
 			{
-				ct.SetAnchor(i);
+				box.SetAnchor(i);
 			}
 
 			/// <summary>
 			/// Returns the stored flag, so the call can be used inside an expression.
 			/// </summary>
-			internal static bool AssignSelected(CrossTabRenderer.CellBox ct, bool b)
+			internal static bool AssignSelected(CrossTabRenderer.CellBox box, bool b)
 			{
 				int num = b ? 1 : 0;
 				bool flag;
-				ct.selected = (flag = (num != 0));
+				box.selected = (flag = (num != 0));
 				return flag;
 			}
 
-			internal static int GetPosition(CrossTabRenderer.CellBox ct)
+			internal static int GetPosition(CrossTabRenderer.CellBox box)
 			{
-				return ct.position;
+				return box.position;
 			}
 
-			internal static bool IsSelected(CrossTabRenderer.CellBox ct)
+			internal static bool IsSelected(CrossTabRenderer.CellBox box)
 			{
-				return ct.selected;
+				return box.selected;
 			}
 
-			internal static int GetAnchorOf(CrossTabRenderer.CellBox ct)
+			internal static int GetAnchorOf(CrossTabRenderer.CellBox box)
 			{
-				return ct.GetAnchor();
+				return box.GetAnchor();
 			}
 		}
 
@@ -332,16 +332,16 @@ namespace cytanor.report
 
 			private bool done;
 
-			internal static int AssignCursor(CrossTabRenderer.BorderCache ct, int i)
+			internal static int AssignCursor(CrossTabRenderer.BorderCache cache, int i)
 			{
 				int result;
-				ct.cursor = (result = i);
+				cache.cursor = (result = i);
 				return result;
 			}
 
-			internal static bool HasMore(CrossTabRenderer.BorderCache ct)
+			internal static bool HasMore(CrossTabRenderer.BorderCache cache)
 			{
-				return ct.HasPending();
+				return cache.HasPending();
 			}
 
 			internal BorderCache()
@@ -352,44 +352,44 @@ namespace cytanor.report
 				this.done = false;
 			}
 
-			internal static void Reset(CrossTabRenderer.BorderCache ct)
+			internal static void Reset(CrossTabRenderer.BorderCache cache)
 			{
-				ct.Clear();
+				cache.Clear();
 			}
 
-			internal static bool AssignDone(CrossTabRenderer.BorderCache ct, bool b)
+			internal static bool AssignDone(CrossTabRenderer.BorderCache cache, bool b)
 			{
 				int num = b ? 1 : 0;
 				bool flag;
-				ct.done = (flag = (num != 0));
+				cache.done = (flag = (num != 0));
 				return flag;
 			}
 
-			internal static int AssignLastIndex(CrossTabRenderer.BorderCache ct, int i)
+			internal static int AssignLastIndex(CrossTabRenderer.BorderCache cache, int i)
 			{
 				int result;
-				ct.lastIndex = (result = i);
+				cache.lastIndex = (result = i);
 				return result;
 			}
 
-			internal static bool IsDone(CrossTabRenderer.BorderCache ct)
+			internal static bool IsDone(CrossTabRenderer.BorderCache cache)
 			{
-				return ct.done;
+				return cache.done;
 			}
 
-			internal static int GetCursor(CrossTabRenderer.BorderCache ct)
+			internal static int GetCursor(CrossTabRenderer.BorderCache cache)
 			{
-				return ct.cursor;
+				return cache.cursor;
 			}
 
-			internal static int GetLastIndex(CrossTabRenderer.BorderCache ct)
+			internal static int GetLastIndex(CrossTabRenderer.BorderCache cache)
 			{
-				return ct.lastIndex;
+				return cache.lastIndex;
 			}
 
-			internal static int GetStep(CrossTabRenderer.BorderCache ct)
+			internal static int GetStep(CrossTabRenderer.BorderCache cache)
 			{
-				return ct.step;
+				return cache.step;
 			}
 
 			/// <summary>
@@ -438,55 +438,55 @@ namespace cytanor.report
 				this.entries = new global::java.util.Vector();
 			}
 
-			internal static CrossTabRenderer.CellBounds GetStartBound(CrossTabRenderer.RowBand ct)
+			internal static CrossTabRenderer.CellBounds GetStartBound(CrossTabRenderer.RowBand band)
 			{
-				return ct.startBound;
+				return band.startBound;
 			}
 
-			internal static int AssignOffset(CrossTabRenderer.RowBand ct, int i)
+			internal static int AssignOffset(CrossTabRenderer.RowBand band, int i)
 			{
 				int result;
-				ct.offset = (result = i);
+				band.offset = (result = i);
 				return result;
 			}
 
-			internal static global::java.util.Vector AssignChildren(CrossTabRenderer.RowBand ct, global::java.util.Vector v)
+			internal static global::java.util.Vector AssignChildren(CrossTabRenderer.RowBand band, global::java.util.Vector v)
 			{
 				global::java.util.Vector result;
-				ct.children = (result = v);
+				band.children = (result = v);
 				return result;
 			}
 
-			internal static CrossTabRenderer.CellBounds GetEndBound(CrossTabRenderer.RowBand ct)
+			internal static CrossTabRenderer.CellBounds GetEndBound(CrossTabRenderer.RowBand band)
 			{
-				return ct.endBound;
+				return band.endBound;
 			}
 
-			internal static int AssignDepth(CrossTabRenderer.RowBand ct, int i)
+			internal static int AssignDepth(CrossTabRenderer.RowBand band, int i)
 			{
 				int result;
-				ct.depth = (result = i);
+				band.depth = (result = i);
 				return result;
 			}
 
-			internal static global::java.util.Vector GetChildren(CrossTabRenderer.RowBand ct)
+			internal static global::java.util.Vector GetChildren(CrossTabRenderer.RowBand band)
 			{
-				return ct.children;
+				return band.children;
 			}
 
-			internal static int GetOffset(CrossTabRenderer.RowBand ct)
+			internal static int GetOffset(CrossTabRenderer.RowBand band)
 			{
-				return ct.offset;
+				return band.offset;
 			}
 
-			internal static int GetDepth(CrossTabRenderer.RowBand ct)
+			internal static int GetDepth(CrossTabRenderer.RowBand band)
 			{
-				return ct.depth;
+				return band.depth;
 			}
 
-			internal static global::java.util.Vector GetEntries(CrossTabRenderer.RowBand ct)
+			internal static global::java.util.Vector GetEntries(CrossTabRenderer.RowBand band)
 			{
-				return ct.entries;
+				return band.entries;
 			}
 		}
 
@@ -520,115 +520,115 @@ namespace cytanor.report
 				this.locked = false;
 			}
 
-			internal static int GetSize(CrossTabRenderer.SpanInfo ct)
+			internal static int GetSize(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.size;
+				return span.size;
 			}
 
-			internal static int SetCapacity(CrossTabRenderer.SpanInfo ct, int i)
+			internal static int SetCapacity(CrossTabRenderer.SpanInfo span, int i)
 			{
 				int result;
-				ct.capacity = (result = i);
+				span.capacity = (result = i);
 				return result;
 			}
 
-			internal static bool SetLocked(CrossTabRenderer.SpanInfo ct, bool b)
+			internal static bool SetLocked(CrossTabRenderer.SpanInfo span, bool b)
 			{
 				int num = b ? 1 : 0;
 				bool flag;
-				ct.locked = (flag = (num != 0));
+				span.locked = (flag = (num != 0));
 				return flag;
 			}
 
-			internal static int[] GetFlags(CrossTabRenderer.SpanInfo ct)
+			internal static int[] GetFlags(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.flags;
+				return span.flags;
 			}
 
-			internal static int SetHeadIndex(CrossTabRenderer.SpanInfo ct, int i)
+			internal static int SetHeadIndex(CrossTabRenderer.SpanInfo span, int i)
 			{
 				int result;
-				ct.headIndex = (result = i);
+				span.headIndex = (result = i);
 				return result;
 			}
 
-			internal static bool SetReady(CrossTabRenderer.SpanInfo ct, bool b)
+			internal static bool SetReady(CrossTabRenderer.SpanInfo span, bool b)
 			{
 				int num = b ? 1 : 0;
 				bool flag;
-				ct.ready = (flag = (num != 0));
+				span.ready = (flag = (num != 0));
 				return flag;
 			}
 
-			internal static int[] GetRanks(CrossTabRenderer.SpanInfo ct)
+			internal static int[] GetRanks(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.ranks;
+				return span.ranks;
 			}
 
-			internal static int SetTailIndex(CrossTabRenderer.SpanInfo ct, int i)
+			internal static int SetTailIndex(CrossTabRenderer.SpanInfo span, int i)
 			{
 				int result;
-				ct.tailIndex = (result = i);
+				span.tailIndex = (result = i);
 				return result;
 			}
 
-			internal static int[] GetWeights(CrossTabRenderer.SpanInfo ct)
+			internal static int[] GetWeights(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.weights;
+				return span.weights;
 			}
 
-			internal static int SetLastPosition(CrossTabRenderer.SpanInfo ct, int i)
+			internal static int SetLastPosition(CrossTabRenderer.SpanInfo span, int i)
 			{
 				int result;
-				ct.lastPosition = (result = i);
+				span.lastPosition = (result = i);
 				return result;
 			}
 
-			internal static int[] GetTargets(CrossTabRenderer.SpanInfo ct)
+			internal static int[] GetTargets(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.targets;
+				return span.targets;
 			}
 
-			internal static void Resize(CrossTabRenderer.SpanInfo ct, int i)
+			internal static void Resize(CrossTabRenderer.SpanInfo span, int i)
 			{
-				ct.Initialize(i);
+				span.Initialize(i);
 			}
 
-			internal static int GetCapacity(CrossTabRenderer.SpanInfo ct)
+			internal static int GetCapacity(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.capacity;
+				return span.capacity;
 			}
 
-			internal static int SetSize(CrossTabRenderer.SpanInfo ct, int i)
+			internal static int SetSize(CrossTabRenderer.SpanInfo span, int i)
 			{
 				int result;
-				ct.size = (result = i);
+				span.size = (result = i);
 				return result;
 			}
 
-			internal static int GetHeadIndex(CrossTabRenderer.SpanInfo ct)
+			internal static int GetHeadIndex(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.headIndex;
+				return span.headIndex;
 			}
 
-			internal static int GetTailIndex(CrossTabRenderer.SpanInfo ct)
+			internal static int GetTailIndex(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.tailIndex;
+				return span.tailIndex;
 			}
 
-			internal static int GetLastPosition(CrossTabRenderer.SpanInfo ct)
+			internal static int GetLastPosition(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.lastPosition;
+				return span.lastPosition;
 			}
 
-			internal static bool IsReady(CrossTabRenderer.SpanInfo ct)
+			internal static bool IsReady(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.ready;
+				return span.ready;
 			}
 
-			internal static bool IsLocked(CrossTabRenderer.SpanInfo ct)
+			internal static bool IsLocked(CrossTabRenderer.SpanInfo span)
 			{
-				return ct.locked;
+				return span.locked;
 			}
 
 			/// <summary>
