@@ -393,9 +393,9 @@ namespace cytanor.report.formula
 					this.compileContext.SetFormulaField(this.formulaField);
 				}
 				FormulaParserBase formulaParser = this.compileContext.GetParser(this.isBasicSyntax());
-				IdentifierResolver args = new IdentifierResolver(this, this.nodeBuilder, this.profileChecker);
+				IdentifierResolver resolver = new IdentifierResolver(this, this.nodeBuilder, this.profileChecker);
 				// Bound data takes precedence over the text set with SetFormulaString.
-				Evaluable formulaTree2 = formulaParser.ParseText((this.formulaData == null) ? this.formulaText : this.formulaData.getFormula(), args);
+				Evaluable formulaTree2 = formulaParser.ParseText((this.formulaData == null) ? this.formulaText : this.formulaData.getFormula(), resolver);
 				this.setFormulaTree(formulaTree2);
 			}
 			catch (FormulaException ex)

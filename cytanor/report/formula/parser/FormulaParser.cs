@@ -25,37 +25,37 @@ namespace cytanor.report.formula.parser
 			159, 134, 66, 142, 108, 131, 232, 70, 105, 115,
 			163, 127, 18, 100, 137, 109
 		})]
-		private Evaluable BuildExpression(java.util.List l, IdentifierResolver j)
+		private Evaluable BuildExpression(java.util.List tokens, IdentifierResolver resolver)
 		{
 			// Parsing always starts at token 0 from the root rule.
-			EvaluableSlot k = rules.RuleRegistry.RootRule.Parse(0, j);
-			if (k == null || k.GetEvaluable() == null)
+			EvaluableSlot slot = rules.RuleRegistry.RootRule.Parse(0, resolver);
+			if (slot == null || slot.GetEvaluable() == null)
 			{
 				return null;
 			}
-			Evaluable evaluable = k.GetEvaluable();
+			Evaluable evaluable = slot.GetEvaluable();
 			if (evaluable is cytanor.report.formula.ast.ConstantNode && ((cytanor.report.formula.ast.ConstantNode)evaluable).GetConstantType() == 2500)
 			{
 				return null;
 			}
 			cytanor.report.formula.SourceSpan.InitializeStatics();
-			cytanor.report.formula.ast.ScopedExpression cil = new cytanor.report.formula.ast.ScopedExpression(new cytanor.report.formula.SourceSpan((Token)l.get(0), (Token)l.get(l.size() - 1)), (string)null);
-			cil.SetOperand(k.GetEvaluable());
-			return cil;
+			cytanor.report.formula.ast.ScopedExpression scope = new cytanor.report.formula.ast.ScopedExpression(new cytanor.report.formula.SourceSpan((Token)tokens.get(0), (Token)tokens.get(tokens.size() - 1)), (string)null);
+			scope.SetOperand(slot.GetEvaluable());
+			return scope;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "cytanor.report.formula.FormulaException" })]
 		[Signature("(Ljava/util/List<Lcom/solrivik/report/formula/parser/Token;>;Lcom/solrivik/report/formula/parser/h;)Lcom/solrivik/report/formula/Evaluable;")]
 		[LineNumberTable(new byte[] { 159, 122, 130, 108, 104, 104 })]
-		public virtual Evaluable ParseTokenList(java.util.List l, IdentifierResolver j)
+		public virtual Evaluable ParseTokenList(java.util.List tokens, IdentifierResolver resolver)
 		{
 			// A fresh 1001 tokenizer is made only to act as the resolver's listener; the tokens
 			// passed in are used unchanged.
 			FormulaTokenizer tokenizer = FormulaTokenizer.Create(1001);
-			j.SetListener(tokenizer);
-			j.SetTokens(l);
-			return BuildExpression(l, j);
+			resolver.SetListener(tokenizer);
+			resolver.SetTokens(tokens);
+			return BuildExpression(tokens, resolver);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -64,14 +64,14 @@ namespace cytanor.report.formula.parser
 		{
 			159, 127, 130, 108, 104, 105, 104
 		})]
-		public override Evaluable ParseText(string str, IdentifierResolver j)
+		public override Evaluable ParseText(string str, IdentifierResolver resolver)
 		{
 			FormulaTokenizer tokenizer = FormulaTokenizer.Create(1001);
-			j.SetListener(tokenizer);
+			resolver.SetListener(tokenizer);
 			// Tokenizing is not lenient here, so unterminated input throws FormulaParserException.
-			java.util.List l = tokenizer.Tokenize(str);
-			j.SetTokens(l);
-			return ParseTokenList(l, j);
+			java.util.List tokens = tokenizer.Tokenize(str);
+			resolver.SetTokens(tokens);
+			return ParseTokenList(tokens, resolver);
 		}
 	}
 }

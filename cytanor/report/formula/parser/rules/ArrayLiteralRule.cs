@@ -37,9 +37,9 @@ namespace cytanor.report.formula.parser.rules
 			159, 20, 133, 111, 133, 111, 127, 1, 139, 145,
 			108, 164
 		})]
-		public override EvaluableSlot Parse(int i, IdentifierResolver ar)
+		public override EvaluableSlot Parse(int i, IdentifierResolver resolver)
 		{
-			java.util.List list = ar.GetTokens();
+			java.util.List list = resolver.GetTokens();
 			Token token = (Token)list.get(i);
 			if (token.getType() == 91)
 			{
@@ -57,7 +57,7 @@ namespace cytanor.report.formula.parser.rules
 				{
 					// Elements are parsed from the bit-not rule, so each item is a full expression
 					// at that precedence.
-					i2 = RuleRegistry.BitNotRule.Parse(num, ar);
+					i2 = RuleRegistry.BitNotRule.Parse(num, resolver);
 					if (i2 == null)
 					{
 						throw FormulaParserException.create(ReportErrorCode.fib, true, (Token)list.get(num), new object[0]);
@@ -76,7 +76,7 @@ namespace cytanor.report.formula.parser.rules
 								throw FormulaParserException.create(ReportErrorCode.fia, false, (Token)list.get(num), new object[] { ")", "'" });
 							}
 							num++;
-							EvaluableSlot i3 = RuleRegistry.BitNotRule.Parse(num, ar);
+							EvaluableSlot i3 = RuleRegistry.BitNotRule.Parse(num, resolver);
 							if (i3 == null)
 							{
 								throw FormulaParserException.create(ReportErrorCode.fib, true, (Token)list.get(num), new object[0]);
@@ -105,7 +105,7 @@ namespace cytanor.report.formula.parser.rules
 				}
 				num++;
 				// Index accesses chain left to right, e.g. [1,2][0][1] applies [0] first.
-				for (EvaluableSlot i3 = RuleRegistry.IndexRule.Parse(num, ar); i3 != null; i3 = RuleRegistry.IndexRule.Parse(num, ar))
+				for (EvaluableSlot i3 = RuleRegistry.IndexRule.Parse(num, resolver); i3 != null; i3 = RuleRegistry.IndexRule.Parse(num, resolver))
 				{
 					Token token3 = (Token)list.get(num);
 					BinaryOperation.InitializeStatics();

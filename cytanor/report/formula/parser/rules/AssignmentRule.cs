@@ -30,9 +30,9 @@ namespace cytanor.report.formula.parser.rules
 		public AssignmentRule()
 		{
 		}
-		public override EvaluableSlot Parse(int i, IdentifierResolver ar)
+		public override EvaluableSlot Parse(int i, IdentifierResolver resolver)
 		{
-		    var list = ar.GetTokens();
+		    var list = resolver.GetTokens();
 		    int index = i;
 		    Token token = (Token)list.get(index);
 		    int num2 = 0;
@@ -48,7 +48,7 @@ namespace cytanor.report.formula.parser.rules
 		    {
 		        throw FormulaParserException.create(ReportErrorCode.fig, true, token, new object[0]);
 		    }
-		    EvaluableSlot i2 = ParserRules.FieldAccessRule.Parse(index, ar);
+		    EvaluableSlot i2 = ParserRules.FieldAccessRule.Parse(index, resolver);
 		    if (i2 == null)
 		    {
 		        if (num2 != 0)
@@ -93,7 +93,7 @@ namespace cytanor.report.formula.parser.rules
 		        evaluable = (IAstNode2)evaluable3;
 		    }
 		    // The value is parsed by this same rule, making a = b = c assign right to left.
-		    EvaluableSlot i3 = ParserRules.AssignmentRule.Parse(num3, ar);
+		    EvaluableSlot i3 = ParserRules.AssignmentRule.Parse(num3, resolver);
 		    if (i3 == null)
 		    {
 		        throw FormulaParserException.create(ReportErrorCode.fii, true, (Token)list.get(num3), new object[0]);

@@ -16,9 +16,9 @@ namespace cytanor.report.formula.parser.rules
 		public ComparisonRule2()
 		{
 		}
-		public override EvaluableSlot Parse(int i, IdentifierResolver ar)
+		public override EvaluableSlot Parse(int i, IdentifierResolver resolver)
 		{
-		    var list = ar.GetTokens();
+		    var list = resolver.GetTokens();
             var token = (Token)list.get(i);
             var type = token.getType();
             switch (type)
@@ -30,7 +30,7 @@ namespace cytanor.report.formula.parser.rules
                 case 506:
                 case 507:
                     {
-                        EvaluableSlot i2 = ParserRules.AdditiveRule.Parse(i + 1, ar);
+                        EvaluableSlot i2 = ParserRules.AdditiveRule.Parse(i + 1, resolver);
                         if (i2 == null)
                         {
                             throw FormulaParserException.create(ReportErrorCode.fgv, true, (Token)list.get(i + 1), new object[0]);
@@ -46,7 +46,7 @@ namespace cytanor.report.formula.parser.rules
                 // as a full assignment expression, not an additive one.
                 case 713:
                     {
-                        Token token2 = (Token)ar.GetTokens().get(i + 1);
+                        Token token2 = (Token)resolver.GetTokens().get(i + 1);
                         switch (token2.getType())
                         {
                             case 60:
@@ -58,10 +58,10 @@ namespace cytanor.report.formula.parser.rules
                             default:
                                 throw FormulaParserException.create(ReportErrorCode.fia, false, token2, new object[] { "<, >, <=, >=" });
                         }
-                        EvaluableSlot i3 = ParserRules.AssignmentRule.Parse(i + 2, ar);
+                        EvaluableSlot i3 = ParserRules.AssignmentRule.Parse(i + 2, resolver);
                         if (i3 == null)
                         {
-                            throw FormulaParserException.create(ReportErrorCode.fgv, true, (Token)ar.GetTokens().get(i + 2), new object[0]);
+                            throw FormulaParserException.create(ReportErrorCode.fgv, true, (Token)resolver.GetTokens().get(i + 2), new object[0]);
                         }
                         Evaluable expression2 = null;
                         // Each relational token maps to its own operator code here rather than
@@ -93,7 +93,7 @@ namespace cytanor.report.formula.parser.rules
                     {
                         // Without a leading operator, the left side must be an additive
                         // expression; null tells the caller this rule does not apply.
-                        EvaluableSlot i2 = ParserRules.AdditiveRule.Parse(i, ar);
+                        EvaluableSlot i2 = ParserRules.AdditiveRule.Parse(i, resolver);
                         if (i2 == null)
                         {
                             return null;
@@ -115,7 +115,7 @@ namespace cytanor.report.formula.parser.rules
                             default:
                                 return i2;
                         }
-                        EvaluableSlot i4 = ParserRules.AdditiveRule.Parse(position, ar);
+                        EvaluableSlot i4 = ParserRules.AdditiveRule.Parse(position, resolver);
                         if (i4 == null)
                         {
                             throw FormulaParserException.create(ReportErrorCode.fgv, true, (Token)list.get(position), new object[0]);

@@ -21,8 +21,8 @@ namespace cytanor.report.formula.parser.rules
         public ForLoopRule() {
         }
 
-        public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver ar) {
-            global::java.util.List @as = ar.GetTokens();
+        public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver resolver) {
+            global::java.util.List @as = resolver.GetTokens();
             int at = i;
             // The post-increments leave at one past each token read, so at always points at the
             // next unread token.
@@ -32,7 +32,7 @@ namespace cytanor.report.formula.parser.rules
                 if ((av.getType() != 301)) {
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, av, new object[0])));
                 }
-                global::cytanor.report.formula.ast.IAstNode2 aw = ar.ResolveIdentifier(av, false);
+                global::cytanor.report.formula.ast.IAstNode2 aw = resolver.ResolveIdentifier(av, false);
                 global::cytanor.report.formula.parser.Token ax = ((global::cytanor.report.formula.parser.Token)(@as.@get((at++))));
                 if ((ax.getType() != 61)) {
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, ax, new object[] {
@@ -40,7 +40,7 @@ namespace cytanor.report.formula.parser.rules
                 }
                 // The start uses the additive rule and the end and step the assignment rule, which
                 // decides where each expression stops.
-                global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.ParserRules.AdditiveRule.Parse(at, ar);
+                global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.ParserRules.AdditiveRule.Parse(at, resolver);
                 if ((ay == null)) {
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(at))), new object[0])));
                 }
@@ -50,7 +50,7 @@ namespace cytanor.report.formula.parser.rules
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ba, new object[] {
                                     "to"})));
                 }
-                global::cytanor.report.formula.parser.EvaluableSlot bb = global::cytanor.report.formula.parser.rules.ParserRules.AssignmentRule.Parse(az, ar);
+                global::cytanor.report.formula.parser.EvaluableSlot bb = global::cytanor.report.formula.parser.rules.ParserRules.AssignmentRule.Parse(az, resolver);
                 if ((bb == null)) {
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(az))), new object[0])));
                 }
@@ -59,15 +59,15 @@ namespace cytanor.report.formula.parser.rules
                 global::cytanor.report.formula.parser.EvaluableSlot be = null;
                 if ((bd.getType() == 421)) {
                     bc = (bc + 1);
-                    be = global::cytanor.report.formula.parser.rules.ParserRules.AssignmentRule.Parse(bc, ar);
+                    be = global::cytanor.report.formula.parser.rules.ParserRules.AssignmentRule.Parse(bc, resolver);
                     if ((be == null)) {
                         throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(bc))), new object[0])));
                     }
                     bc = (bc + be.GetIndex());
                 }
                 // The body begins where FindExpressionEnd says, not directly at bc.
-                int bf = this.FindExpressionEnd(bc, ar);
-                global::cytanor.report.formula.parser.EvaluableSlot bg = global::cytanor.report.formula.parser.rules.ParserRules.ListRule.Parse(bf, ar);
+                int bf = this.FindExpressionEnd(bc, resolver);
+                global::cytanor.report.formula.parser.EvaluableSlot bg = global::cytanor.report.formula.parser.rules.ParserRules.ListRule.Parse(bf, resolver);
                 if ((bg == null)) {
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, bd, new object[0])));
                 }
@@ -81,7 +81,7 @@ namespace cytanor.report.formula.parser.rules
                 global::cytanor.report.formula.parser.Token bi = ((global::cytanor.report.formula.parser.Token)(@as.@get(bh)));
                 global::cytanor.report.formula.ast.IAstNode2 bj;
                 if ((bi.getType() == 301)) {
-                    bj = ar.ResolveIdentifier(bi, false);
+                    bj = resolver.ResolveIdentifier(bi, false);
                     // A name after 424 must resolve to the same node as the counter, or to an
                     // equal SymbolNode.
                     if (((((object)(aw)) != ((object)(bj))) 
@@ -95,7 +95,7 @@ namespace cytanor.report.formula.parser.rules
                 }
                 global::cytanor.report.formula.parser.Token bk = ((global::cytanor.report.formula.parser.Token)(@as.@get(i)));
                 global::cytanor.report.formula.ast.LoopExpression bl = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.ForLoop, bk.getPosition());
-                ar.GetProfile().VisitOperator(bl);
+                resolver.GetProfile().VisitOperator(bl);
                 bl.SetCounter(aw);
                 bl.SetStart(ay.GetEvaluable());
                 bl.SetEnd(bb.GetEvaluable());

@@ -18,9 +18,9 @@ namespace cytanor.report.formula.parser.rules
 		public FunctionCallRule3()
 		{
 		}
-		public override EvaluableSlot Parse(int i, IdentifierResolver ar)
+		public override EvaluableSlot Parse(int i, IdentifierResolver resolver)
 		{
-		    var tokens = ar.GetTokens();
+		    var tokens = resolver.GetTokens();
 		    int index = i;
 		    i++;
 		    var token = (Token)tokens.get(index);
@@ -38,9 +38,9 @@ namespace cytanor.report.formula.parser.rules
 		                FunctionReference functionRef = null;
 		                // A name equal to the environment's vA value, ignoring case, is never
 		                // looked up as a function, so it falls through to identifier resolution.
-		                if (!string.Equals(token2.GetText(), ar.GetEnvironment().GetFormulaText(), StringComparison.OrdinalIgnoreCase))
+		                if (!string.Equals(token2.GetText(), resolver.GetEnvironment().GetFormulaText(), StringComparison.OrdinalIgnoreCase))
 		                {
-		                    functionRef = ar.GetFunctionFactory().ResolveReference(token2.GetText());
+		                    functionRef = resolver.GetFunctionFactory().ResolveReference(token2.GetText());
 		                }
 		                ArrayList list = null;
 		                Token token3 = (Token)tokens.get(i);
@@ -62,7 +62,7 @@ namespace cytanor.report.formula.parser.rules
 		                        {
 		                            break;
 		                        }
-		                        i2 = ParserRules.AssignmentRule.Parse(i, ar);
+		                        i2 = ParserRules.AssignmentRule.Parse(i, resolver);
 		                        if (i2 == null)
 		                        {
 		                            throw FormulaParserException.create(ReportErrorCode.fia, false, token4, new object[] { ")" });
@@ -90,7 +90,7 @@ namespace cytanor.report.formula.parser.rules
 		                    token4 = (Token)tokens.get(index);
 		                    try
 		                    {
-		                        obj2 = ar.GetFunctionFactory().CreateFunctionNode(functionRef, evaluableArray, token4);
+		                        obj2 = resolver.GetFunctionFactory().CreateFunctionNode(functionRef, evaluableArray, token4);
 		                        if ((obj2 as Evaluable) != null && obj2 is IAstNode)
 		                        {
 		                            ((IAstNode)obj2).setPosition(new global::cytanor.report.formula.SourceSpan((Token)tokens.get(index), (Token)tokens.get(i - 1)));
@@ -107,7 +107,7 @@ namespace cytanor.report.formula.parser.rules
 		                {
 		                    try
 		                    {
-		                        obj2 = ar.ResolveIdentifier(token2, false);
+		                        obj2 = resolver.ResolveIdentifier(token2, false);
 		                    }
 		                    catch (ReportException)
 		                    {
@@ -120,7 +120,7 @@ namespace cytanor.report.formula.parser.rules
 		                    {
 		                        if (list.size() == 1)
 		                        {
-		                            ar.GetProfile().Validate((Evaluable)obj2);
+		                            resolver.GetProfile().Validate((Evaluable)obj2);
 		                            obj2 = new BinaryOperation(134, (Evaluable)(list.get(0)), (Evaluable)(obj2), new global::cytanor.report.formula.SourceSpan(token, (Token)tokens.get(i)));
 		                        }
 		                        else
@@ -139,16 +139,16 @@ namespace cytanor.report.formula.parser.rules
 		                // 134 operation, outermost last.
 		                while (token3.getType() == 40)
 		                {
-		                    i2 = ParserRules.IndexRule.Parse(i, ar);
+		                    i2 = ParserRules.IndexRule.Parse(i, resolver);
 		                    if (i2 != null)
 		                    {
 		                        i += i2.GetIndex();
-		                        ar.GetProfile().Validate(obj2 as Evaluable);
+		                        resolver.GetProfile().Validate(obj2 as Evaluable);
 		                        obj2 = new BinaryOperation(134, (Evaluable)(i2.GetEvaluable()), (obj2 as Evaluable), new global::cytanor.report.formula.SourceSpan(token, (Token)tokens.get(i - 1)));
 		                    }
 		                    token3 = (Token)tokens.get(i);
 		                }
-		                ar.GetProfile().Validate(obj2 as Evaluable);
+		                resolver.GetProfile().Validate(obj2 as Evaluable);
 		                int num5 = i - index;
 		                EvaluableSlot i3 = new EvaluableSlot(num5, (obj2 as Evaluable));
 		                return i3;

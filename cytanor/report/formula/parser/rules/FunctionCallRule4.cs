@@ -28,9 +28,9 @@ namespace cytanor.report.formula.parser.rules
 			154, 108, 112, 108, 159, 3, 103, 127, 24, 110,
 			164, 185
 		})]
-		public override EvaluableSlot Parse(int num, IdentifierResolver rhVar)
+		public override EvaluableSlot Parse(int num, IdentifierResolver resolver)
 		{
-			List list = rhVar.GetTokens();
+			List list = resolver.GetTokens();
 			if (((Token)list.get(num)).getType() == 720)
 			{
 				int num2 = num + 1;
@@ -50,7 +50,7 @@ namespace cytanor.report.formula.parser.rules
 				{
 					// The identifier is resolved before the parentheses are checked, so a resolve
 					// error comes before syntax errors.
-					IAstNode2 n = rhVar.ResolveIdentifier(token, false);
+					IAstNode2 n = resolver.ResolveIdentifier(token, false);
 					List list2 = list;
 					num2++;
 					Token op = (Token)list2.get(num2);
@@ -59,7 +59,7 @@ namespace cytanor.report.formula.parser.rules
 						throw FormulaParserException.create(ReportErrorCode.fia, false, op, "(");
 					}
 					num2++;
-					EvaluableSlot i = ParserRules.AssignmentRule.Parse(num2, rhVar);
+					EvaluableSlot i = ParserRules.AssignmentRule.Parse(num2, resolver);
 					if (i == null)
 					{
 						throw FormulaParserException.create(ReportErrorCode.fgv, true, op);

@@ -21,8 +21,8 @@ namespace cytanor.report.formula.parser.rules
         public IndexAccessRule() {
         }
 
-        public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver ar) {
-            global::java.util.List @as = ar.GetTokens();
+        public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver resolver) {
+            global::java.util.List @as = resolver.GetTokens();
             if ((((global::cytanor.report.formula.parser.Token)(@as.@get(i))).getType() == 720)) {
                 int at = (i + 1);
                 int au = 0;
@@ -37,17 +37,17 @@ namespace cytanor.report.formula.parser.rules
                 if ((av.getType() == 301)) {
                     // The identifier is resolved before the bracket check, so resolution happens
                     // even when the bracket is missing and an error follows.
-                    global::cytanor.report.formula.ast.IAstNode2 aw = ar.ResolveIdentifier(av, false);
+                    global::cytanor.report.formula.ast.IAstNode2 aw = resolver.ResolveIdentifier(av, false);
                     at = (at + 1);
                     global::cytanor.report.formula.parser.Token ax = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
                     if ((ax.getType() != 91)) {
                         // The expected-token message names the bracket through the listener's text
                         // for token 91.
                         throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, ax, new object[] {
-                                        ar.GetListener().GetTokenName(91)})));
+                                        resolver.GetListener().GetTokenName(91)})));
                     }
                     at = (at + 1);
-                    global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, ar);
+                    global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
                     if ((ay == null)) {
                         // The error points at the opening bracket, not at the token where the
                         // expression failed.
@@ -57,7 +57,7 @@ namespace cytanor.report.formula.parser.rules
                     global::cytanor.report.formula.parser.Token ba = ((global::cytanor.report.formula.parser.Token)(@as.@get(az)));
                     if ((ba.getType() != 93)) {
                         throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, ba, new object[] {
-                                        ar.GetListener().GetTokenName(93)})));
+                                        resolver.GetListener().GetTokenName(93)})));
                     }
                     // az now points past the closing bracket 93, so az - 1 is that bracket and
                     // ends the span.

@@ -14,9 +14,9 @@ namespace cytanor.report.formula.parser.rules
 		public LoopRule()
 		{
 		}
-		public override EvaluableSlot Parse(int i, IdentifierResolver ar)
+		public override EvaluableSlot Parse(int i, IdentifierResolver resolver)
 		{
-			var list = ar.GetTokens();
+			var list = resolver.GetTokens();
 			var token = (Token) list.get(i);
 			int type = token.getType();
 			Token token2 = null;
@@ -40,8 +40,8 @@ namespace cytanor.report.formula.parser.rules
 			// identifier and the operator.
 			if (type == 301 && type2 == 708)
 			{
-				cytanor.report.formula.ast.IAstNode2 n = ar.ResolveIdentifier(token, false);
-				var i2 = RuleRegistry.ArrayRule.Parse(i + 2, ar);
+				cytanor.report.formula.ast.IAstNode2 n = resolver.ResolveIdentifier(token, false);
+				var i2 = RuleRegistry.ArrayRule.Parse(i + 2, resolver);
 				if (i2 != null)
 				{
 					var b = new cytanor.report.formula.ast.FormulaAssignment(n, i2.GetEvaluable(), new global::cytanor.report.formula.SourceSpan(token, (Token) list.get(i + 1 + i2.GetIndex())));
@@ -57,7 +57,7 @@ namespace cytanor.report.formula.parser.rules
 				// Identifier followed by 91: IndexRule starts at the 91 token, so j points there
 				// and not past it.
 				int j = i + 1;
-				var i3 = RuleRegistry.IndexRule.Parse(j, ar);
+				var i3 = RuleRegistry.IndexRule.Parse(j, resolver);
 				if (i3 != null)
 				{
 					int k = j + i3.GetIndex();
@@ -66,8 +66,8 @@ namespace cytanor.report.formula.parser.rules
 					var token3 = (Token) list.get(k++);
 					if (token3.getType() == 708)
 					{
-						cytanor.report.formula.ast.IAstNode2 n2 = ar.ResolveIdentifier(token, false);
-						var i4 = RuleRegistry.ArrayRule.Parse(k, ar);
+						cytanor.report.formula.ast.IAstNode2 n2 = resolver.ResolveIdentifier(token, false);
+						var i4 = RuleRegistry.ArrayRule.Parse(k, resolver);
 						if (i4 != null)
 						{
 							int m = k + i4.GetIndex();
@@ -85,7 +85,7 @@ namespace cytanor.report.formula.parser.rules
 			}
 			// Reached when neither identifier form applies, and also when the indexed form is not
 			// followed by 708.
-			var i5 = RuleRegistry.BitNotRule.Parse(i, ar);
+			var i5 = RuleRegistry.BitNotRule.Parse(i, resolver);
 			if (i5 != null)
 				return i5;
 			throw FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, token, new object[0]);

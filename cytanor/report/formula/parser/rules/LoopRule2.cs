@@ -21,15 +21,15 @@ namespace cytanor.report.formula.parser.rules
         public LoopRule2() {
         }
 
-        public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver ar) {
-            global::java.util.List @as = ar.GetTokens();
+        public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver resolver) {
+            global::java.util.List @as = resolver.GetTokens();
             int at = i;
             global::cytanor.report.formula.parser.Token au = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
             int av = au.getType();
             // Token 422 opens a do-first loop: body, then 430, then the condition.
             if ((av == 422)) {
                 at = (at + 1);
-                global::cytanor.report.formula.parser.EvaluableSlot aw = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, ar);
+                global::cytanor.report.formula.parser.EvaluableSlot aw = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
                 if ((aw == null)) {
                     // A missing body is reported at the token where the body should have started.
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(at))), new object[0])));
@@ -42,7 +42,7 @@ namespace cytanor.report.formula.parser.rules
                                     "while"})));
                 }
                 ax = (ax + 1);
-                global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(ax, ar);
+                global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(ax, resolver);
                 if ((ay == null)) {
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(ax))), new object[0])));
                 }
@@ -50,7 +50,7 @@ namespace cytanor.report.formula.parser.rules
                 // The node is registered with the profile before its parts are set, unlike the
                 // while-first branch, which registers it last.
                 global::cytanor.report.formula.ast.LoopExpression ba = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.DoLoop, au.getPosition());
-                ar.GetProfile().VisitOperator(ba);
+                resolver.GetProfile().VisitOperator(ba);
                 // Form 2 marks the body-then-condition order; the while-first branch uses form 0.
                 ba.SetLoopForm(2);
                 ba.SetCondition(ay.GetEvaluable());
@@ -67,7 +67,7 @@ namespace cytanor.report.formula.parser.rules
             // Token 430 opens a while-first loop: condition, then 422, then the body.
             if ((av == 430)) {
                 at = (at + 1);
-                global::cytanor.report.formula.parser.EvaluableSlot bb = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, ar);
+                global::cytanor.report.formula.parser.EvaluableSlot bb = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
                 if ((bb == null)) {
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(at))), new object[0])));
                 }
@@ -77,7 +77,7 @@ namespace cytanor.report.formula.parser.rules
                                     "do"})));
                 }
                 bc = (bc + 1);
-                global::cytanor.report.formula.parser.EvaluableSlot bd = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(bc, ar);
+                global::cytanor.report.formula.parser.EvaluableSlot bd = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(bc, resolver);
                 if ((bd == null)) {
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(bc))), new object[0])));
                 }
@@ -91,7 +91,7 @@ namespace cytanor.report.formula.parser.rules
                 bb.Update((be - i), bf);
                 global::cytanor.report.formula.SourceSpan.InitializeStatics();
                 bf.setPosition(new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(@as.@get(i))), ((global::cytanor.report.formula.parser.Token)(@as.@get((be - 1))))));
-                ar.GetProfile().VisitOperator(bf);
+                resolver.GetProfile().VisitOperator(bf);
                 return bb;
             }
             return null;

@@ -33,10 +33,10 @@ namespace cytanor.report.formula.parser.rules
 		{
 			159, 113, 162, 131, 136, 119, 115, 103, 159, 5
 		})]
-		protected internal virtual int FindExpressionEnd(int num, IdentifierResolver rhVar)
+		protected internal virtual int FindExpressionEnd(int num, IdentifierResolver resolver)
 		{
 			int num2 = num;
-			List list = rhVar.GetTokens();
+			List list = resolver.GetTokens();
 			int type;
 			do
 			{

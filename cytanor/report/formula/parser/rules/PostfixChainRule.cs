@@ -25,9 +25,9 @@ namespace cytanor.report.formula.parser.rules
 			159, 135, 66, 104, 110, 113, 127, 1, 99, 133,
 			117, 107, 127, 36, 108, 102, 131
 		})]
-		public override EvaluableSlot Parse(int num, IdentifierResolver rhVar)
+		public override EvaluableSlot Parse(int num, IdentifierResolver resolver)
 		{
-			List list = rhVar.GetTokens();
+			List list = resolver.GetTokens();
 			Token token = (Token)list.get(num);
 			if (token.getType() == 263)
 			{
@@ -37,7 +37,7 @@ namespace cytanor.report.formula.parser.rules
 				EvaluableSlot i = new EvaluableSlot(num2, new ConstantNode(token.GetText(), 11, token.getPosition()));
 				int num3 = num + 1;
 				EvaluableSlot j;
-				while ((object)(j = ParserRules.IndexRule.Parse(num3, rhVar)) != null)
+				while ((object)(j = ParserRules.IndexRule.Parse(num3, resolver)) != null)
 				{
 					num3 += j.GetIndex();
 					BinaryOperation.InitializeStatics();

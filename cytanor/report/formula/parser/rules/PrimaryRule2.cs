@@ -31,9 +31,9 @@ namespace cytanor.report.formula.parser.rules
 			101, 164, 111, 101, 164, 111, 101, 164, 111, 101,
 			196, 111, 101, 196
 		})]
-		public override EvaluableSlot Parse(int num, IdentifierResolver rhVar)
+		public override EvaluableSlot Parse(int num, IdentifierResolver resolver)
 		{
-			Token token = (Token)rhVar.GetTokens().get(num);
+			Token token = (Token)resolver.GetTokens().get(num);
 			int type = token.getType();
 			// Each handled token consumes exactly one token, so the slot index is 1.
 			if (type == 260)
@@ -51,7 +51,7 @@ namespace cytanor.report.formula.parser.rules
 				Evaluable evaluable;
 				try
 				{
-					fieldsResolver = rhVar.GetFunctionFactory();
+					fieldsResolver = resolver.GetFunctionFactory();
 					// The token text goes in as a single constant argument to the function built
 					// from TokenFunction.
 					FormulaNodeBuilder.FunctionReference expression = TokenFunction;
@@ -60,7 +60,7 @@ namespace cytanor.report.formula.parser.rules
 					evaluable = fieldsResolver.CreateFunctionNode(expression, availables, token);
 					// Registered with the profile only after the node is built, so a failed build
 					// never registers anything.
-					rhVar.GetProfile().Validate(evaluable);
+					resolver.GetProfile().Validate(evaluable);
 					return new EvaluableSlot(1, evaluable);
 				}
 				catch (ReportException ex)
@@ -78,23 +78,23 @@ namespace cytanor.report.formula.parser.rules
 			// Order matters: the first rule that returns non-null wins, so moving one earlier can
 			// shadow the ones after it.
 			EvaluableSlot result2;
-			if ((result2 = RuleRegistry.ForRule.Parse(num, rhVar)) != null)
+			if ((result2 = RuleRegistry.ForRule.Parse(num, resolver)) != null)
 			{
 				return result2;
 			}
-			if ((result2 = RuleRegistry.IfRule.Parse(num, rhVar)) != null)
+			if ((result2 = RuleRegistry.IfRule.Parse(num, resolver)) != null)
 			{
 				return result2;
 			}
-			if ((result2 = RuleRegistry.LiteralRule.Parse(num, rhVar)) != null)
+			if ((result2 = RuleRegistry.LiteralRule.Parse(num, resolver)) != null)
 			{
 				return result2;
 			}
-			if ((result2 = RuleRegistry.CallRule.Parse(num, rhVar)) != null)
+			if ((result2 = RuleRegistry.CallRule.Parse(num, resolver)) != null)
 			{
 				return result2;
 			}
-			if ((result2 = RuleRegistry.ReferenceRule.Parse(num, rhVar)) != null)
+			if ((result2 = RuleRegistry.ReferenceRule.Parse(num, resolver)) != null)
 			{
 				return result2;
 			}

@@ -22,8 +22,8 @@ namespace cytanor.report.formula.parser.rules
         public ReferenceRule() {
         }
 
-        public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver ar) {
-            global::java.util.List @as = ar.GetTokens();
+        public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver resolver) {
+            global::java.util.List @as = resolver.GetTokens();
             int at = i;
             global::cytanor.report.formula.parser.Token au = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
             int av = au.getType();
@@ -60,7 +60,7 @@ namespace cytanor.report.formula.parser.rules
                 if ((aw == null)) {
                     // Without a scope keyword a placeholder token is made, so aw.getType() below
                     // is the placeholder's type 0.
-                    aw = new global::cytanor.report.formula.parser.Token(ar.GetNestingLevel(), 0, 0, "", 0, 0);
+                    aw = new global::cytanor.report.formula.parser.Token(resolver.GetNestingLevel(), 0, 0, "", 0, 0);
                 }
                 if ((au.getType() == 621)) {
                     ay = 1;
@@ -85,14 +85,14 @@ namespace cytanor.report.formula.parser.rules
                     ba = au;
                     at = (at + 1);
                     bc = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
-                    bb = ar.CreateReference(aw.getType(), ax.getType(), (ay != 0), null, (az != 0), ba, false, false);
+                    bb = resolver.CreateReference(aw.getType(), ax.getType(), (ay != 0), null, (az != 0), ba, false, false);
                 }
                 else {
                     throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, au, new object[0])));
                 }
                 if ((bc.getType() == 708)) {
                     at = (at + 1);
-                    global::cytanor.report.formula.parser.EvaluableSlot bd = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, ar);
+                    global::cytanor.report.formula.parser.EvaluableSlot bd = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
                     if ((bd == null)) {
                         throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, bc, new object[0])));
                     }
@@ -109,7 +109,7 @@ namespace cytanor.report.formula.parser.rules
                     if ((bc.getType() == 91)) {
                         // bh is the identifier, which starts the span of an indexed assignment.
                         int bh = (at - 1);
-                        global::cytanor.report.formula.parser.EvaluableSlot bi = global::cytanor.report.formula.parser.rules.RuleRegistry.IndexRule.Parse(at, ar);
+                        global::cytanor.report.formula.parser.EvaluableSlot bi = global::cytanor.report.formula.parser.rules.RuleRegistry.IndexRule.Parse(at, resolver);
                         if ((bi == null)) {
                             throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fih, true, bc, new object[0])));
                         }
@@ -125,7 +125,7 @@ namespace cytanor.report.formula.parser.rules
                             return bi;
                         }
                         bj = (bj + 1);
-                        global::cytanor.report.formula.parser.EvaluableSlot bl = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(bj, ar);
+                        global::cytanor.report.formula.parser.EvaluableSlot bl = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(bj, resolver);
                         if ((bl == null)) {
                             throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, bc, new object[0])));
                         }

@@ -21,8 +21,8 @@ namespace cytanor.report.formula.parser.rules
         public StatementSequenceRule() {
         }
 
-        public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver ar) {
-            global::java.util.List @as = ar.GetTokens();
+        public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver resolver) {
+            global::java.util.List @as = resolver.GetTokens();
             int at = i;
             // Any number of leading 59 separators are skipped, including none.
             while ((((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() == 59)) {
@@ -38,11 +38,11 @@ namespace cytanor.report.formula.parser.rules
             // Token 350 starts declarations; the choice rule's slot must hold a
             // VariableDeclarations node or the cast throws.
             if ((((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() == 350)) {
-                global::cytanor.report.formula.parser.EvaluableSlot av = global::cytanor.report.formula.parser.rules.RuleRegistry.ChoiceRule.Parse(at, ar);
+                global::cytanor.report.formula.parser.EvaluableSlot av = global::cytanor.report.formula.parser.rules.RuleRegistry.ChoiceRule.Parse(at, resolver);
                 au = ((global::cytanor.report.formula.ast.VariableDeclarations)(av.GetEvaluable()));
                 at = (at + av.GetIndex());
             }
-            global::cytanor.report.formula.parser.EvaluableSlot aw = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, ar);
+            global::cytanor.report.formula.parser.EvaluableSlot aw = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
             if ((aw != null)) {
                 at = (at + aw.GetIndex());
                 global::cytanor.report.formula.ast.EvaluableSequence ax = null;
@@ -55,7 +55,7 @@ namespace cytanor.report.formula.parser.rules
                     at = (at + 1);
                     if (((((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() != 1000) 
                                 && (((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() != 59))) {
-                        global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, ar);
+                        global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
                         if ((ay == null)) {
                             // A statement that fails to parse ends the loop, leaving at on it so
                             // the end-of-input check below reports it.
