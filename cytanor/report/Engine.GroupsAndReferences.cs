@@ -11,19 +11,19 @@ namespace cytanor.report
 			BaseUtils.warning(new java.lang.StringBuilder().append("[Engine.setData] ReportID: ").append(ReportModel.subreportId).append(". Array of columns is null.").toString());
 			// Column names are the record list fields followed by the SQL fields, in that order.
 			// They are passed back with null data, which gives an empty row source.
-			string[] cq = new string[ReportModel.GetRecordList().Size() + ReportModel.sqlFields.Length];
-			int cr = 0;
-			for (int cs = 0; cs < ReportModel.GetRecordList().Size(); ++cs)
+			string[] names = new string[ReportModel.GetRecordList().Size() + ReportModel.sqlFields.Length];
+			int index = 0;
+			for (int i = 0; i < ReportModel.GetRecordList().Size(); ++i)
 			{
-				cq[cr] = ReportModel.GetRecordList().GetField(cs).getName();
-				cr++;
+				names[index] = ReportModel.GetRecordList().GetField(i).getName();
+				index++;
 			}
-			for (int ct = 0; ct < ReportModel.sqlFields.Length; ++ct)
+			for (int j = 0; j < ReportModel.sqlFields.Length; ++j)
 			{
-				cq[cr] = ReportModel.sqlFields[ct].getName();
-				cr++;
+				names[index] = ReportModel.sqlFields[j].getName();
+				index++;
 			}
-			setData(cq, null);
+			setData(names, null);
 		}
 
 		/// <summary>
@@ -33,87 +33,87 @@ namespace cytanor.report
 		/// </summary>
 		private string CreateUniqueTableAlias()
 		{
-			string cq = "Query";
-			string cr = cq;
-			int cs = 1;
-			bool ct = true;
-			DatabaseTables cu = getDatabaseTables();
-			if (null != cu)
+			string baseAlias = "Query";
+			string alias = baseAlias;
+			int suffix = 1;
+			bool searching = true;
+			DatabaseTables tables = getDatabaseTables();
+			if (null != tables)
 			{
-				while (ct)
+				while (searching)
 				{
-					cytanor.lib.list.StringList cv = new cytanor.lib.list.StringList();
-					int cw = cu.getDatasourceCount();
-					for (int cx = 0; cx < cw; ++cx)
+					cytanor.lib.list.StringList aliases = new cytanor.lib.list.StringList();
+					int datasourceCount = tables.getDatasourceCount();
+					for (int i = 0; i < datasourceCount; ++i)
 					{
-						Datasource cy = cu.getDatasource(cx);
-						for (int cz = 0; cz < cy.getTableSourceCount(); ++cz)
-							cv.addElement(cy.getTableSource(cz).getAlias());
+						Datasource datasource = tables.getDatasource(i);
+						for (int j = 0; j < datasource.getTableSourceCount(); ++j)
+							aliases.addElement(datasource.getTableSource(j).getAlias());
 					}
-					if (cv.containsIgnoreCase(cr))
+					if (aliases.containsIgnoreCase(alias))
 					{
-						java.lang.StringBuilder da = new java.lang.StringBuilder().append(cq).append("_");
-						int db = cs;
-						cs++;
-						cr = da.append(db).toString();
+						java.lang.StringBuilder builder = new java.lang.StringBuilder().append(baseAlias).append("_");
+						int number = suffix;
+						suffix++;
+						alias = builder.append(number).toString();
 					}
 					else
-						ct = false;
+						searching = false;
 				}
 			}
-			return cr;
+			return alias;
 		}
 
 		private void ValidateExportFormat()
 		{
 			// A null or empty list of enabled formats allows every export format, so no check is
 			// made.
-			string[] cq = getReportProperties().getEnabledFormats();
-			if (cq == null || cq.Length == 0)
+			string[] enabledFormats = getReportProperties().getEnabledFormats();
+			if (enabledFormats == null || enabledFormats.Length == 0)
 				return;
 			// Format names are normalized before matching: "data" is checked as "csv", and any
 			// name starting with "ps" or "htm" is checked as that prefix. The match is
 			// case-insensitive, and the exception reports the normalized name.
-			string cr = ExportFormat;
-			if (java.lang.String.instancehelper_equals(cr, "data"))
-				cr = "csv";
+			string format = ExportFormat;
+			if (java.lang.String.instancehelper_equals(format, "data"))
+				format = "csv";
 			else
-				if (java.lang.String.instancehelper_startsWith(cr, "ps"))
-					cr = "ps";
+				if (java.lang.String.instancehelper_startsWith(format, "ps"))
+					format = "ps";
 				else
-					if (java.lang.String.instancehelper_startsWith(cr, "htm"))
-						cr = "htm";
-			for (int cs = 0; cs < cq.Length; ++cs)
-				if (java.lang.String.instancehelper_equalsIgnoreCase(cq[cs], cr))
+					if (java.lang.String.instancehelper_startsWith(format, "htm"))
+						format = "htm";
+			for (int i = 0; i < enabledFormats.Length; ++i)
+				if (java.lang.String.instancehelper_equalsIgnoreCase(enabledFormats[i], format))
 					return;
-			throw ReportExceptionFactory.createReportException(ReportErrorCode.ExportFormatNotAllowed, new object[] { cr, ReportModel.reportUrl });
+			throw ReportExceptionFactory.createReportException(ReportErrorCode.ExportFormatNotAllowed, new object[] { format, ReportModel.reportUrl });
 		}
 
 		private void ResetSubreportFields()
 		{
-			java.util.ArrayList cq = ReportModel.GetSections();
-			for (int cr = 0; cr < cq.size(); ++cr)
+			java.util.ArrayList sections = ReportModel.GetSections();
+			for (int i = 0; i < sections.size(); ++i)
 			{
-				Section cs = (Section)cq.@get(cr);
-				Element[] ct = cs.getElements();
-				for (int cu = 0; cu < ct.Length; ++cu)
+				Section section = (Section)sections.@get(i);
+				Element[] elements = section.getElements();
+				for (int j = 0; j < elements.Length; ++j)
 				{
-					Element cv = ct[cu];
-					if (cv.type == 39)
+					Element element = elements[j];
+					if (element.type == 39)
 					{
-						SubreportLink[] cw = ((Subreport)cv).SubreportLinks;
-						for (int cx = 0; cx < cw.Length; ++cx)
+						SubreportLink[] links = ((Subreport)element).SubreportLinks;
+						for (int k = 0; k < links.Length; ++k)
 						{
-							SubreportLink cy = cw[cx];
+							SubreportLink link = links[k];
 							// The lookup is made for each link and any failure is only logged, so
 							// one broken link does not stop the others.
 							try
 							{
-								cy.getSubField();
+								link.getSubField();
 							}
-							catch (ReportException da)
+							catch (ReportException ex)
 							{
-								BaseUtils.printStackTrace(da);
+								BaseUtils.printStackTrace(ex);
 							}
 						}
 					}
@@ -123,15 +123,15 @@ namespace cytanor.report
 			// subreport without Fields gets a new Fields object first.
 			getFields().CompactFormulaFields();
 			if (ReportModel.subReports != null)
-				for (int db = 0; db < ReportModel.subReports.size(); ++db)
+				for (int i = 0; i < ReportModel.subReports.size(); ++i)
 				{
-					ReportRendererBase dc = (ReportRendererBase)ReportModel.subReports.@get(db);
-					if (dc == null)
+					ReportRendererBase subreport = (ReportRendererBase)ReportModel.subReports.@get(i);
+					if (subreport == null)
 						continue;
-					Fields dd = dc.getFields();
-					if (dd == null)
-						dd = new Fields(dc);
-					dd.CompactFormulaFields();
+					Fields fields = subreport.getFields();
+					if (fields == null)
+						fields = new Fields(subreport);
+					fields.CompactFormulaFields();
 				}
 		}
 
@@ -144,21 +144,21 @@ namespace cytanor.report
 		{
 			if (GetReferenceState() == 2)
 			{
-				string cq = "references already initialized";
-				throw new java.lang.IllegalStateException(cq);
+				string message = "references already initialized";
+				throw new java.lang.IllegalStateException(message);
 			}
 			this.SetCurrentIndex(1);
-			long cr = java.lang.System.currentTimeMillis();
-			for (int cs = 0; cs < getSubReportCount(); ++cs)
-				getSubReport(cs).resetReferences();
+			long start = java.lang.System.currentTimeMillis();
+			for (int i = 0; i < getSubReportCount(); ++i)
+				getSubReport(i).resetReferences();
 			resetReferences();
-			for (int ct = 0; ct < getSubReportCount(); ++ct)
-				getSubReport(ct).setReferences();
+			for (int i = 0; i < getSubReportCount(); ++i)
+				getSubReport(i).setReferences();
 			setReferences();
 			if (ReportModel.IsMainReport() && BaseUtils.isDebug())
 			{
-				java.lang.Long cu = java.lang.Long.valueOf(java.lang.System.currentTimeMillis() - cr);
-				BaseUtils.debug(Msg.getMsg("initRefCounter", new object[] { cu }));
+				java.lang.Long elapsed = java.lang.Long.valueOf(java.lang.System.currentTimeMillis() - start);
+				BaseUtils.debug(Msg.getMsg("initRefCounter", new object[] { elapsed }));
 			}
 			this.SetCurrentIndex(2);
 		}
@@ -176,17 +176,17 @@ namespace cytanor.report
 			// example, with i2 = 0, code 7 gives group 1's header and code 8 gives group 1's
 			// footer. The last group is never returned, because the index must stay at or below
 			// Length - 2.
-			int cq = i1 - 5;
-			if (cq < 0)
+			int code = i1 - 5;
+			if (code < 0)
 				return null;
-			int cr = cq % 2;
-			int cs = (cq - cr) / 2 + i2;
-			if (cs > ReportModel.GetGroups().Length - 2)
+			int side = code % 2;
+			int groupIndex = (code - side) / 2 + i2;
+			if (groupIndex > ReportModel.GetGroups().Length - 2)
 				return null;
-			Group cu = ReportModel.GetGroups()[cs];
-			if (cu == null || cu.getAreaPairType() != 30)
+			Group group = ReportModel.GetGroups()[groupIndex];
+			if (group == null || group.getAreaPairType() != 30)
 				return null;
-			return cq % 2 == 0 ? cu.Header : cu.Footer;
+			return code % 2 == 0 ? group.Header : group.Footer;
 		}
 
 		internal virtual void SetReportFlag(bool b)
@@ -196,9 +196,9 @@ namespace cytanor.report
 				int bR = b ? 1 : 0;
 				getReportProperties().SetReportFlag(bR != 0);
 			}
-			catch (ReportException cr)
+			catch (ReportException ex)
 			{
-				BaseUtils.printStackTrace(cr);
+				BaseUtils.printStackTrace(ex);
 			}
 		}
 
@@ -210,7 +210,7 @@ namespace cytanor.report
 				bool isFalse = (b ? 0 : 1) != 0;
 				getFields().SetReferencesEnabled(isFalse);
 			}
-			catch (ReportException cr)
+			catch (ReportException ex)
 			{
 				// A missing Fields object is not an error here, and it is reported only in
 				// paranoid mode.
@@ -226,72 +226,72 @@ namespace cytanor.report
 		public virtual void removeGroup(int grNum)
 		{
 			EnsureNotDisposed();
-			Group cq = getGroup(grNum);
-			if (cq == null)
+			Group group = getGroup(grNum);
+			if (group == null)
 				return;
 			if (ReportModel.summaryFields == null)
 				ReportModel.summaryFields = new SummaryField[0];
-			for (int cr = 0; cr < ReportModel.summaryFields.Length; ++cr)
+			for (int i = 0; i < ReportModel.summaryFields.Length; ++i)
 			{
-				int cs = 0;
-				SummaryField ct = ReportModel.summaryFields[cr];
-				if (ct.getGroup() == cq)
+				int changed = 0;
+				SummaryField summary = ReportModel.summaryFields[i];
+				if (summary.getGroup() == group)
 				{
-					ct.setChangeField(null);
-					cs = 1;
+					summary.setChangeField(null);
+					changed = 1;
 				}
-				if (ct.ResetGroup == cq)
+				if (summary.ResetGroup == group)
 				{
-					ct.setResetField(null);
-					cs = 1;
+					summary.setResetField(null);
+					changed = 1;
 				}
-				if (cs != 0)
+				if (changed != 0)
 				{
-					string cu;
-					cr += -1;
-					if (java.lang.String.instancehelper_indexOf(ct.name, cq.getField().name) > 0)
+					string secondName;
+					i += -1;
+					if (java.lang.String.instancehelper_indexOf(summary.name, group.getField().name) > 0)
 					{
-						cu = null;
-						if (ct.SecondField != null)
-							cu = ct.SecondField.name;
-						ct.name = SummaryField.generateName(ct.getField().name, null, ct.SummaryOperationCode, cu);
+						secondName = null;
+						if (summary.SecondField != null)
+							secondName = summary.SecondField.name;
+						summary.name = SummaryField.generateName(summary.getField().name, null, summary.SummaryOperationCode, secondName);
 					}
 				}
 			}
-			ReferencedObject[] cv = cq.getReferencedObjects();
-			for (int cw = 0; cw < cv.Length; ++cw)
-				if (cv[cw] is Field)
+			ReferencedObject[] referencedObjects = group.getReferencedObjects();
+			for (int i = 0; i < referencedObjects.Length; ++i)
+				if (referencedObjects[i] is Field)
 				{
-					Field cx = (Field)cv[cw];
-					if (java.lang.Object.instancehelper_equals(cq, cx.getGroup()))
-						cx.setGroup(null);
+					Field field = (Field)referencedObjects[i];
+					if (java.lang.Object.instancehelper_equals(group, field.getGroup()))
+						field.setGroup(null);
 				}
-			cq.refreshAreas();
-			cq.resetReferences();
-			if (cq.groupNameField != null)
-				cq.groupNameField.resetReferences();
-			cq.parentField = null;
-			int cy = -1;
-			if (cq.groupNameField != null)
-				cy = cq.groupNameField.indexOf();
-			if (cy > -1)
-				getFields().RemoveGroupNameFieldAt(cy);
-			if (cq.groupNameField != null)
-				cq.groupNameField.setGroup(null);
-			cq.groupNameField = null;
+			group.refreshAreas();
+			group.resetReferences();
+			if (group.groupNameField != null)
+				group.groupNameField.resetReferences();
+			group.parentField = null;
+			int nameFieldIndex = -1;
+			if (group.groupNameField != null)
+				nameFieldIndex = group.groupNameField.indexOf();
+			if (nameFieldIndex > -1)
+				getFields().RemoveGroupNameFieldAt(nameFieldIndex);
+			if (group.groupNameField != null)
+				group.groupNameField.setGroup(null);
+			group.groupNameField = null;
 			// The new array is one shorter, and the final group is always copied back into the
 			// last slot. In the main report (subreportId 0), the copy is offset by one, so grNum
 			// counts from the second entry.
-			Group[] cz = new Group[ReportModel.GetGroups().Length - 1];
-			int da = 0;
+			Group[] groups = new Group[ReportModel.GetGroups().Length - 1];
+			int offset = 0;
 			if (ReportModel.subreportId == 0)
-				da = 1;
-			for (int db = 0; db < grNum + da; ++db)
-				cz[db] = ReportModel.GetGroups()[db];
-			for (int dc = grNum + da + 1; dc < cz.Length; ++dc)
-				cz[dc - 1] = ReportModel.GetGroups()[dc];
-			cz[cz.Length - 1] = ReportModel.GetGroups()[ReportModel.GetGroups().Length - 1];
-			ReportModel.SetGroups(cz);
+				offset = 1;
+			for (int i = 0; i < grNum + offset; ++i)
+				groups[i] = ReportModel.GetGroups()[i];
+			for (int i = grNum + offset + 1; i < groups.Length; ++i)
+				groups[i - 1] = ReportModel.GetGroups()[i];
+			groups[groups.Length - 1] = ReportModel.GetGroups()[ReportModel.GetGroups().Length - 1];
+			ReportModel.SetGroups(groups);
 		}
 
 		/// <summary>
@@ -300,59 +300,59 @@ namespace cytanor.report
 		/// </summary>
 		internal virtual void resetReferences()
 		{
-			TablesourceList cq = ReportModel.GetDatabaseTables().GetTableSources();
-			for (int cr = 0; cr < cq.size(); ++cr)
-				((TableSource)cq.@get(cr)).resetReferences();
+			TablesourceList tableSources = ReportModel.GetDatabaseTables().GetTableSources();
+			for (int i = 0; i < tableSources.size(); ++i)
+				((TableSource)tableSources.@get(i)).resetReferences();
 			if (ReportModel.GetDatabaseTables().GetJoins() != null)
-				for (int cs = 0; cs < ReportModel.GetDatabaseTables().GetJoins().size(); ++cs)
-					((Join)ReportModel.GetDatabaseTables().GetJoins().@get(cs)).resetReferences();
-			FormulaField ct = getSFField();
-			if (ct != null)
-				ct.resetReferences();
-			FormulaField cu = getGFField();
-			if (cu != null)
-				cu.resetReferences();
-			Fields cv = getFields();
-			int cw = cv.getFormulaFieldsCount();
-			for (int cx = 0; cx < cw; ++cx)
-				cv.getFormulaField(cx).resetReferences();
-			int cy = cv.getGroupNameFieldsCount();
-			for (int cz = 0; cz < cy; ++cz)
-				cv.getGroupNameField(cz).resetReferences();
-			int da = 0;
+				for (int i = 0; i < ReportModel.GetDatabaseTables().GetJoins().size(); ++i)
+					((Join)ReportModel.GetDatabaseTables().GetJoins().@get(i)).resetReferences();
+			FormulaField sfField = getSFField();
+			if (sfField != null)
+				sfField.resetReferences();
+			FormulaField gfField = getGFField();
+			if (gfField != null)
+				gfField.resetReferences();
+			Fields fields = getFields();
+			int formulaCount = fields.getFormulaFieldsCount();
+			for (int i = 0; i < formulaCount; ++i)
+				fields.getFormulaField(i).resetReferences();
+			int groupNameCount = fields.getGroupNameFieldsCount();
+			for (int i = 0; i < groupNameCount; ++i)
+				fields.getGroupNameField(i).resetReferences();
+			int sqlIndex = 0;
 			while (true)
 			{
-				if (da >= cv.getSQLExpressionFieldsCount())
+				if (sqlIndex >= fields.getSQLExpressionFieldsCount())
 					break;
-				cv.getSQLExpressionField(da).resetReferences();
-				da++;
+				fields.getSQLExpressionField(sqlIndex).resetReferences();
+				sqlIndex++;
 			}
-			int db = 0;
+			int summaryIndex = 0;
 			while (true)
 			{
-				if (db >= cv.getSummaryFieldsCount())
+				if (summaryIndex >= fields.getSummaryFieldsCount())
 					break;
-				cv.getSummaryField(db).resetReferences();
-				db++;
+				fields.getSummaryField(summaryIndex).resetReferences();
+				summaryIndex++;
 			}
-			int dc = 0;
+			int sortIndex = 0;
 			while (true)
 			{
-				if (dc >= cv.getSortFieldsCount())
+				if (sortIndex >= fields.getSortFieldsCount())
 					break;
-				cv.getSortField(dc).resetReferences();
-				dc++;
+				fields.getSortField(sortIndex).resetReferences();
+				sortIndex++;
 			}
-			Group[] dd = ReportModel.GetGroups();
-			for (int de = 0; de < dd.Length; ++de)
-				dd[de].resetReferences();
-			int df = 0;
+			Group[] groups = ReportModel.GetGroups();
+			for (int i = 0; i < groups.Length; ++i)
+				groups[i].resetReferences();
+			int promptIndex = 0;
 			while (true)
 			{
-				if (df >= cv.getPromptFieldsCount())
+				if (promptIndex >= fields.getPromptFieldsCount())
 					break;
-				cv.getPromptField(df).resetReferences();
-				df++;
+				fields.getPromptField(promptIndex).resetReferences();
+				promptIndex++;
 			}
 		}
 
@@ -360,8 +360,8 @@ namespace cytanor.report
 		{
 			EnsureLoaded();
 			BaseUtils.info(new java.lang.StringBuilder().append("[Engine.setData] with array for id: ").append(ReportModel.subreportId).toString());
-			ReportRowProcessor cq = ReportModel.GetDataSource();
-			cq.SetFilterEnabled(true);
+			ReportRowProcessor dataSource = ReportModel.GetDataSource();
+			dataSource.SetFilterEnabled(true);
 			if (columns == null)
 				ApplyFieldNames();
 			else
@@ -375,26 +375,26 @@ namespace cytanor.report
 				{
 					if (BaseUtils.isDebug())
 					{
-						int cr = data.Length;
-						int cs = 0;
-						if (cr > 0 && data[0] != null)
-							cs = data[0].Length;
-						BaseUtils.debug(new java.lang.StringBuilder().append("[Engine.setData] data array with ").append(cs).append(" columns and ").append(cr).append(" rows.").toString());
+						int rowCount = data.Length;
+						int columnCount = 0;
+						if (rowCount > 0 && data[0] != null)
+							columnCount = data[0].Length;
+						BaseUtils.debug(new java.lang.StringBuilder().append("[Engine.setData] data array with ").append(columnCount).append(" columns and ").append(rowCount).append(" rows.").toString());
 					}
 					// On .NET, the values are converted in place before the row source is built.
 					if (cytanor.lib.util.DotNetUtils.isDotNet())
 						ConvertDataToJava(data);
 					// Only the outer array is cloned, so the rows themselves are still shared with
 					// the caller.
-					cq.SetRowSource2(new cytanor.report.rowsource.ArrayRowSource((object[][])data.Clone(), (IReportDataView)cq));
+					dataSource.SetRowSource2(new cytanor.report.rowsource.ArrayRowSource((object[][])data.Clone(), (IReportDataView)dataSource));
 				}
 				else
 				{
 					if (BaseUtils.isDebug())
 						BaseUtils.debug("[Engine.setData] array 'data' is null");
-					cq.SetRowSource2(new cytanor.report.rowsource.ArrayRowSource());
+					dataSource.SetRowSource2(new cytanor.report.rowsource.ArrayRowSource());
 				}
-				((GroupedRowSource)cq).SetRowSource(cq.GetRowSource2());
+				((GroupedRowSource)dataSource).SetRowSource(dataSource.GetRowSource2());
 			}
 		}
 
@@ -409,18 +409,18 @@ namespace cytanor.report
 				// Short column names, which contain no dot, are replaced by the first record field
 				// ending in "." plus that name. This writes into the caller's columns array. Names
 				// that match no field stay unchanged.
-				for (int cr = 0; cr < columns.Length; ++cr)
+				for (int i = 0; i < columns.Length; ++i)
 				{
-					string cs = columns[cr];
-					if (java.lang.String.instancehelper_indexOf(cs, ".") < 0)
+					string column = columns[i];
+					if (java.lang.String.instancehelper_indexOf(column, ".") < 0)
 					{
-						string ct = new java.lang.StringBuilder().append(".").append(cs).toString();
-						for (int cu = 0; cu < ReportModel.GetRecordList().Size(); ++cu)
+						string suffix = new java.lang.StringBuilder().append(".").append(column).toString();
+						for (int j = 0; j < ReportModel.GetRecordList().Size(); ++j)
 						{
-							string cv = ReportModel.GetRecordList().GetField(cu).name;
-							if (java.lang.String.instancehelper_endsWith(cv, ct))
+							string fieldName = ReportModel.GetRecordList().GetField(j).name;
+							if (java.lang.String.instancehelper_endsWith(fieldName, suffix))
 							{
-								columns[cr] = cv;
+								columns[i] = fieldName;
 								break;
 							}
 						}
@@ -440,8 +440,8 @@ namespace cytanor.report
 			// Null is rejected here so that MetaProperties always holds an object.
 			if (props == null)
 			{
-				string cq = "null not allowed";
-				throw new java.lang.IllegalArgumentException(cq);
+				string message = "null not allowed";
+				throw new java.lang.IllegalArgumentException(message);
 			}
 			MetaProperties = props;
 		}
@@ -461,89 +461,89 @@ namespace cytanor.report
 				BaseUtils.info("Prompt Index out of range");
 				return;
 			}
-			ReportRendererBase cq = ReportModel;
-			int cr = 0;
+			ReportRendererBase report = ReportModel;
+			int subreportIndex = 0;
 			while (true)
 			{
-				if (i < cq.GetPromptFields().Length || ReportModel.subReports == null)
+				if (i < report.GetPromptFields().Length || ReportModel.subReports == null)
 					break;
-				i -= cq.GetPromptFields().Length;
-				cq = null;
-				if (ReportModel.subReports.size() <= cr)
+				i -= report.GetPromptFields().Length;
+				report = null;
+				if (ReportModel.subReports.size() <= subreportIndex)
 					break;
-				java.util.ArrayList ct = ReportModel.subReports;
-				int cu = cr;
-				cr = cu + 1;
-				cq = (ReportRendererBase)ct.@get(cu);
+				java.util.ArrayList subReports = ReportModel.subReports;
+				int index = subreportIndex;
+				subreportIndex = index + 1;
+				report = (ReportRendererBase)subReports.@get(index);
 			}
-			if (cq == null || i >= cq.GetPromptFields().Length)
+			if (report == null || i >= report.GetPromptFields().Length)
 			{
 				BaseUtils.info("Prompt Index out of range");
 				return;
 			}
-			PromptField cv = cq.GetPromptFields()[i];
-			if (cv == null)
+			PromptField promptField = report.GetPromptFields()[i];
+			if (promptField == null)
 			{
-				string cw = new java.lang.StringBuilder().append("No PromptField for ").append(prompt).append(" at r.prompts[").append(i).append("]").toString();
-				throw new java.lang.IllegalStateException(cw);
+				string message = new java.lang.StringBuilder().append("No PromptField for ").append(prompt).append(" at r.prompts[").append(i).append("]").toString();
+				throw new java.lang.IllegalStateException(message);
 			}
-			ApplyPromptValue(cv, prompt);
+			ApplyPromptValue(promptField, prompt);
 		}
 
 		internal virtual void setReferences()
 		{
-			TablesourceList cq = ReportModel.GetDatabaseTables().GetTableSources();
-			for (int cr = 0; cr < cq.size(); ++cr)
-				((TableSource)cq.@get(cr)).setReferences();
+			TablesourceList tableSources = ReportModel.GetDatabaseTables().GetTableSources();
+			for (int i = 0; i < tableSources.size(); ++i)
+				((TableSource)tableSources.@get(i)).setReferences();
 			if (ReportModel.GetDatabaseTables().GetJoins() != null)
-				for (int cs = 0; cs < ReportModel.GetDatabaseTables().GetJoins().size(); ++cs)
-					((Join)ReportModel.GetDatabaseTables().GetJoins().@get(cs)).setReferences();
-			FormulaField ct = getSFField();
-			if (ct != null)
-				ct.setReferences();
-			FormulaField cu = getGFField();
-			if (cu != null)
-				cu.setReferences();
-			Fields cv = getFields();
-			for (int cw = 0; cw < cv.getFormulaFieldsCount(); ++cw)
-				cv.getFormulaField(cw).setReferences();
-			for (int cx = 0; cx < cv.getGroupNameFieldsCount(); ++cx)
-				cv.getGroupNameField(cx).setReferences();
-			int cy = 0;
+				for (int i = 0; i < ReportModel.GetDatabaseTables().GetJoins().size(); ++i)
+					((Join)ReportModel.GetDatabaseTables().GetJoins().@get(i)).setReferences();
+			FormulaField sfField = getSFField();
+			if (sfField != null)
+				sfField.setReferences();
+			FormulaField gfField = getGFField();
+			if (gfField != null)
+				gfField.setReferences();
+			Fields fields = getFields();
+			for (int i = 0; i < fields.getFormulaFieldsCount(); ++i)
+				fields.getFormulaField(i).setReferences();
+			for (int i = 0; i < fields.getGroupNameFieldsCount(); ++i)
+				fields.getGroupNameField(i).setReferences();
+			int sqlIndex = 0;
 			while (true)
 			{
-				if (cy >= cv.getSQLExpressionFieldsCount())
+				if (sqlIndex >= fields.getSQLExpressionFieldsCount())
 					break;
-				cv.getSQLExpressionField(cy).setReferences();
-				cy++;
+				fields.getSQLExpressionField(sqlIndex).setReferences();
+				sqlIndex++;
 			}
-			int cz = 0;
+			int summaryIndex = 0;
 			while (true)
 			{
-				if (cz >= cv.getSummaryFieldsCount())
+				if (summaryIndex >= fields.getSummaryFieldsCount())
 					break;
-				cv.getSummaryField(cz).setReferences();
-				cz++;
+				fields.getSummaryField(summaryIndex).setReferences();
+				summaryIndex++;
 			}
-			int da = 0;
+			int sortIndex = 0;
 			while (true)
 			{
-				if (da >= cv.getSortFieldsCount())
+				if (sortIndex >= fields.getSortFieldsCount())
 					break;
-				cv.getSortField(da).setReferences();
-				da++;
+				fields.getSortField(sortIndex).setReferences();
+				sortIndex++;
 			}
-			int db = 0;
+			int promptIndex = 0;
 			while (true)
 			{
-				if (db >= cv.getPromptFieldsCount())
+				if (promptIndex >= fields.getPromptFieldsCount())
 					break;
-				cv.getPromptField(db).setReferences();
-				db++;
+				fields.getPromptField(promptIndex).setReferences();
+				promptIndex++;
 			}
-			Group[] dc = ReportModel.GetGroups();
-			for (int dd = 0; dd < dc.Length; ++dd)
-				dc[dd].setReferences();
+			Group[] groups = ReportModel.GetGroups();
+			for (int i = 0; i < groups.Length; ++i)
+				groups[i].setReferences();
 		}
 	}
 }
