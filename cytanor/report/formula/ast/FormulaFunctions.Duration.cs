@@ -6,9 +6,9 @@ namespace cytanor.report.formula.ast
 	public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interface
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private object CreateDurationNode(SourceSpan ba)
+		private object CreateDurationNode(SourceSpan position)
 		{
-			return new RangeExpression(this.ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-60), GetCurrentDate())), this.ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-30), GetCurrentDate())), "d", true, false, ba);
+			return new RangeExpression(this.ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-60), GetCurrentDate())), this.ToSqlDate(DateAdd("w", java.lang.Integer.valueOf(-30), GetCurrentDate())), "d", true, false, position);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -8,11 +8,11 @@ namespace cytanor.report.formula.ast
 {
 	public partial class FormulaFunctions
 	{
-		private object RecentWeeksRange(SourceSpan ba)
+		private object RecentWeeksRange(SourceSpan position)
 		{
 			// Spans from six weeks before GetCurrentDate() up to, but not including, the day after it. This
 			// keeps GetCurrentDate()'s own day inside the range.
-			return new RangeExpression(ToSqlDate(DateAdd("w", Integer.valueOf(-6), GetCurrentDate())), NextDay((Date)ToSqlDate(GetCurrentDate())), "d", true, false, ba);
+			return new RangeExpression(ToSqlDate(DateAdd("w", Integer.valueOf(-6), GetCurrentDate())), NextDay((Date)ToSqlDate(GetCurrentDate())), "d", true, false, position);
 		}
 
 		private object Remainder(object obj1, object obj2)
@@ -123,7 +123,7 @@ namespace cytanor.report.formula.ast
 			return null;
 		}
 
-		private object PreviousWeekRange(SourceSpan ba)
+		private object PreviousWeekRange(SourceSpan position)
 		{
 			java.sql.Timestamp val = DateAdd("ww", Integer.valueOf(-1), GetCurrentDate());
 			Calendar val2 = FormatCache.GetCalendar(((ILocaleContext)context).GetLocale());
@@ -134,7 +134,7 @@ namespace cytanor.report.formula.ast
 			java.sql.Timestamp val3 = DateAdd("d", Integer.valueOf(-num + 1), val);
 			// The end is exclusive (last flag false), so the range covers exactly seven days.
 			java.sql.Timestamp val4 = DateAdd("d", Integer.valueOf(7), val3);
-			return new RangeExpression(val3, val4, "d", true, false, ba);
+			return new RangeExpression(val3, val4, "d", true, false, position);
 		}
 
 		private object PercentOf(object obj1, object obj2)
