@@ -728,8 +728,8 @@ namespace cytanor.chart3d {
         }
 
         [IKVM.Attributes.HideFromJava]
-        protected Plot3D(SerializationInfo d, StreamingContext e)
-            : base(d, e) {
+        protected Plot3D(SerializationInfo info, StreamingContext context)
+            : base(info, context) {
         }
     }
 }

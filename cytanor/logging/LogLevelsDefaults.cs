@@ -68,7 +68,7 @@ namespace cytanor.logging
     }
 
     [HideFromJava]
-    protected LogLevelsDefaults(SerializationInfo a, StreamingContext b) : base(a, b)
+    protected LogLevelsDefaults(SerializationInfo info, StreamingContext context) : base(info, context)
     {
     }
   }

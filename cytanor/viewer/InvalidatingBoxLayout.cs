@@ -86,7 +86,7 @@ namespace cytanor.viewer
 		}
 
 		[HideFromJava]
-		protected InvalidatingBoxLayout(SerializationInfo _param1, StreamingContext _param2) : base(_param1, _param2)
+		protected InvalidatingBoxLayout(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

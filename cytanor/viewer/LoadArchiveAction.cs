@@ -123,7 +123,7 @@ namespace cytanor.viewer
         }
 
         [HideFromJava]
-        protected LoadArchiveAction(System.Runtime.Serialization.SerializationInfo bi, System.Runtime.Serialization.StreamingContext bs) : base(bi, bs)
+        protected LoadArchiveAction(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
         {
         }
     }

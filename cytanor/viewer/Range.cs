@@ -208,24 +208,24 @@ namespace cytanor.viewer
 		}
 
 		[HideFromJava]
-		void System.Runtime.Serialization.ISerializable.GetObjectData(SerializationInfo _param1, StreamingContext _param2)
+		void System.Runtime.Serialization.ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			this.GetObjectData(_param1, _param2);
+			this.GetObjectData(info, context);
 		}
 
 		[HideFromJava]
 		[SecurityCritical]
-		protected virtual void GetObjectData(SerializationInfo _param1, StreamingContext _param2)
+		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			ikvm.@internal.Serialization.writeObject(this, _param1);
+			ikvm.@internal.Serialization.writeObject(this, info);
 		}
 
 		[HideFromJava]
-		protected Range(SerializationInfo _param1, StreamingContext _param2)
+		protected Range(SerializationInfo info, StreamingContext context)
 		{
 			// Deserialization is delegated to IKVM's Java serialization so fields are restored the
 			// same way Java would read them.
-			ikvm.@internal.Serialization.readObject(this, _param1);
+			ikvm.@internal.Serialization.readObject(this, info);
 		}
 
 		private object lower;

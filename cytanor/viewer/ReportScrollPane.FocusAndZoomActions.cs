@@ -121,7 +121,7 @@ namespace cytanor.viewer
 				}
 			}
 
-			protected HorizontalScrollAction(SerializationInfo A_0, StreamingContext A_1) : base(A_0, A_1)
+			protected HorizontalScrollAction(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 		}
@@ -148,7 +148,7 @@ namespace cytanor.viewer
 				}
 			}
 
-			protected ZoomOutAction2(SerializationInfo A_0, StreamingContext A_1) : base(A_0, A_1)
+			protected ZoomOutAction2(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 		}

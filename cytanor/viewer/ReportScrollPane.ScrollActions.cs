@@ -103,7 +103,7 @@ namespace cytanor.viewer
 			owner.UpdateVisibleRange();
 		}
 
-		protected ReportScrollPane(SerializationInfo info, StreamingContext c) : base(info, c)
+		protected ReportScrollPane(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

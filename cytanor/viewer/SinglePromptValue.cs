@@ -597,7 +597,7 @@ namespace cytanor.viewer
         static SinglePromptValue() => SinglePromptValue.ResetStatics();
 
         [HideFromJava]
-        protected SinglePromptValue(System.Runtime.Serialization.SerializationInfo bi, System.Runtime.Serialization.StreamingContext bs) : base(bi, bs)
+        protected SinglePromptValue(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
         {
         }
     }

@@ -291,8 +291,8 @@ namespace cytanor.viewer {
         }
 
         [HideFromJava]
-        protected SwingStatusBar(SerializationInfo p0, StreamingContext p1)
-            : base(p0, p1)
+        protected SwingStatusBar(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
 

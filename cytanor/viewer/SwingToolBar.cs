@@ -596,7 +596,7 @@ namespace cytanor.viewer
 		}
 
 		[HideFromJava]
-		protected SwingToolBar(SerializationInfo bi, StreamingContext bs) : base(bi, bs)
+		protected SwingToolBar(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

@@ -113,8 +113,8 @@ namespace cytanor.viewer
         }
 
 		[HideFromJava]
-		protected ViewModeAction(System.Runtime.Serialization.SerializationInfo bi, System.Runtime.Serialization.StreamingContext bs)
-			: base(bi, bs)
+		protected ViewModeAction(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

@@ -18,7 +18,7 @@ namespace cytanor.viewer
 	public class ViewerAction : AbstractAction
 	{
 		[HideFromJava]
-		protected ViewerAction(global::System.Runtime.Serialization.SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected ViewerAction(global::System.Runtime.Serialization.SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

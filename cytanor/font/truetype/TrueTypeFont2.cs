@@ -538,9 +538,9 @@ public class TrueTypeFont2 : global::java.lang.Object, IFont, global::java.io.Se
 		global::ikvm.@internal.Serialization.readObject(this, info);
 	}
 
-	void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo p0, global::System.Runtime.Serialization.StreamingContext p1)
+	void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 	{
-		this.GetObjectData(p0, p1);
+		this.GetObjectData(info, context);
 	}
 
 	private static char nameSeparator;

@@ -26,9 +26,9 @@ namespace cytanor.graphics.buffered
 		}
 
 		[HideFromJava]
-		protected PaintTransformingBufferedGraphics(SerializationInfo A_0, StreamingContext A_1) : this()
+		protected PaintTransformingBufferedGraphics(SerializationInfo info, StreamingContext context) : this()
 		{
-			Serialization.readObject(this, A_0);
+			Serialization.readObject(this, info);
 		}
 
 		[Signature("(Lcom/solrivik/graphics/buffered/FontMetricsProvider;Ljava/util/Set<Ljava/lang/Class<+Ljava/awt/Paint;>;>;)V")]
@@ -485,20 +485,20 @@ namespace cytanor.graphics.buffered
 
 			[SecurityCritical]
 			[HideFromJava]
-			protected virtual void GetObjectData(SerializationInfo A_1, StreamingContext A_2)
+			protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 			{
-				Serialization.writeObject(this, A_1);
+				Serialization.writeObject(this, info);
 			}
 
-			void ISerializable.GetObjectData(SerializationInfo P_0, StreamingContext P_1)
+			void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 			{
-				this.GetObjectData(P_0, P_1);
+				this.GetObjectData(info, context);
 			}
 
 			[HideFromJava]
-			protected CapturePaint(SerializationInfo A_1, StreamingContext A_2)
+			protected CapturePaint(SerializationInfo info, StreamingContext context)
 			{
-				Serialization.readObject(this, A_1);
+				Serialization.readObject(this, info);
 			}
 		}
 

@@ -128,7 +128,7 @@ namespace cytanor.report.beans
             return;
         }
 
-        protected Image(global::System.Runtime.Serialization.SerializationInfo A_0, global::System.Runtime.Serialization.StreamingContext A_1) : base(A_0, A_1)
+        protected Image(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
         {
         }
     }

@@ -388,9 +388,9 @@ namespace cytanor.report.chart
 
 		[HideFromJava]
 		[SecurityCritical]
-		protected virtual void GetObjectData(SerializationInfo A_1, StreamingContext A_2)
+		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			ikvm.@internal.Serialization.writeObject(this, A_1);
+			ikvm.@internal.Serialization.writeObject(this, info);
 		}
 
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
@@ -399,9 +399,9 @@ namespace cytanor.report.chart
 		}
 
 		[HideFromJava]
-		protected ChartTitle(SerializationInfo A_1, StreamingContext A_2)
+		protected ChartTitle(SerializationInfo info, StreamingContext context)
 		{
-			ikvm.@internal.Serialization.readObject(this, A_1);
+			ikvm.@internal.Serialization.readObject(this, info);
 		}
 		private bool showAutoTitle;
 		private string title;

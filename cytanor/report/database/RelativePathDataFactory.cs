@@ -178,7 +178,7 @@ namespace cytanor.report.database
 		}
 
 		[HideFromJava]
-		protected RelativePathDataFactory(SerializationInfo b, StreamingContext c) : base(b, c)
+		protected RelativePathDataFactory(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

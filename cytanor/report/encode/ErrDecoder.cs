@@ -143,7 +143,7 @@ namespace cytanor.report.encode {
 
         [HideFromJava]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected ErrDecoder(SerializationInfo g, StreamingContext h) : this() => ikvm.@internal.Serialization.readObject(this, g);
+        protected ErrDecoder(SerializationInfo info, StreamingContext context) : this() => ikvm.@internal.Serialization.readObject(this, info);
         #endregion
     }
 }

@@ -151,10 +151,10 @@ namespace cytanor.report.encode {
         
         [HideFromJava]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected OLEDecoder(SerializationInfo g, StreamingContext h)
+        protected OLEDecoder(SerializationInfo info, StreamingContext context)
           : this()
         {
-            Serialization.readObject(this, g);
+            Serialization.readObject(this, info);
         }
         #endregion
         

@@ -188,7 +188,7 @@ namespace cytanor.report.jsonrpc
 		}
 		
 		[HideFromJava]
-		protected JsonRpcServlet(SerializationInfo P_0, StreamingContext P_1) : base(P_0, P_1)
+		protected JsonRpcServlet(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 			
 		}

@@ -36,7 +36,7 @@ namespace cytanor.report.layout
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected RtfParseException(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected RtfParseException(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

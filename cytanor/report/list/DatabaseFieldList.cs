@@ -762,9 +762,9 @@ namespace cytanor.report.list
 
 		[HideFromJava]
 		[SecurityCritical]
-		void ISerializable.GetObjectData(SerializationInfo arg_00, StreamingContext arg_01)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			Serialization.writeObject(this, arg_00);
+			Serialization.writeObject(this, info);
 		}
 
 		private bool allowDuplicates;

@@ -365,9 +365,9 @@ namespace cytanor.report.prompt
 			global::ikvm.@internal.Serialization.writeObject(this, info);
 		}
 		[SecurityCritical]
-		void global::System.Runtime.Serialization.ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		void global::System.Runtime.Serialization.ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			GetObjectData(p0, p1);
+			GetObjectData(info, context);
 		}
 		
 		[HideFromJava]

@@ -555,6 +555,6 @@ namespace cytanor.report.rowsource {
             }
         }
 
-        protected FilteredRowSource(SerializationInfo v, StreamingContext w) : base(v, w) { }
+        protected FilteredRowSource(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 }

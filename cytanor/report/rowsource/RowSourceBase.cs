@@ -407,21 +407,21 @@ namespace cytanor.report.rowsource
 		}
 
 		[HideFromJava]
-		protected RowSourceBase(global::System.Runtime.Serialization.SerializationInfo A_1, global::System.Runtime.Serialization.StreamingContext A_2)
+		protected RowSourceBase(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 		{
-			ikvm.@internal.Serialization.readObject(this, A_1);
+			ikvm.@internal.Serialization.readObject(this, info);
 		}
 
 		[global::System.Security.SecurityCritical]
 		[HideFromJava]
-		protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo obj0, global::System.Runtime.Serialization.StreamingContext obj1)
+		protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 		{
-			ikvm.@internal.Serialization.writeObject(this, obj0);
+			ikvm.@internal.Serialization.writeObject(this, info);
 		}
 
-		void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo p0, global::System.Runtime.Serialization.StreamingContext p1)
+		void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 		{
-			this.GetObjectData(p0, p1);
+			this.GetObjectData(info, context);
 		}
 		[NonSerialized]
 		private CollatingComparer comparer;

@@ -351,7 +351,7 @@ namespace cytanor.report.util
 		}
 
 		[HideFromJava]
-		protected ReportDateFormat(SerializationInfo A_0, StreamingContext A_1) : base(A_0, A_1)
+		protected ReportDateFormat(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

@@ -439,19 +439,19 @@ namespace cytanor.report.cache.store
 			return cacheKey.hashCode() + page;
 		}
 
-		protected virtual void GetObjectData(SerializationInfo c, StreamingContext d)
+		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			ikvm.@internal.Serialization.writeObject(this, c);
+			ikvm.@internal.Serialization.writeObject(this, info);
 		}
 
-		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			GetObjectData(p0, p1);
+			GetObjectData(info, context);
 		}
 
-		protected PageKey(SerializationInfo c, StreamingContext d)
+		protected PageKey(SerializationInfo info, StreamingContext context)
 		{
-			ikvm.@internal.Serialization.readObject(this, c);
+			ikvm.@internal.Serialization.readObject(this, info);
 		}
 	}
 }
@@ -465,8 +465,8 @@ namespace cytanor.report.cache
 		{
 		}
 
-		protected KeyNotFoundException(SerializationInfo a, StreamingContext b)
-			: base(a, b)
+		protected KeyNotFoundException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

@@ -204,7 +204,7 @@ namespace cytanor.report.chart.axis
         private java.lang.Integer numberOfDivisions;
         private FormulaField numberOfDivisionsFormula;
 
-        protected DiscreteNumberAxis(SerializationInfo var1, StreamingContext var2) : base(var1, var2)
+        protected DiscreteNumberAxis(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

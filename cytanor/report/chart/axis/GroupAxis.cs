@@ -129,7 +129,7 @@ namespace cytanor.report.chart.axis
             this.showEachNthTickLabelFormula = showEachNthTickLabelFormula;
         }
 
-        protected GroupAxis(SerializationInfo var1, StreamingContext var2) : base(var1, var2)
+        protected GroupAxis(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
 

@@ -112,7 +112,7 @@ namespace cytanor.report.chart.axis
         private FormulaField valueFormula;
         private bool valueFormulaIsDate = false;
 
-        protected LineMarker(SerializationInfo var1, StreamingContext var2) : base(var1, var2)
+        protected LineMarker(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

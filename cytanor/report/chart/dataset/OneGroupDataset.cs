@@ -122,9 +122,9 @@ namespace cytanor.report.chart.dataset
 				ikvm.@internal.Serialization.writeObject(this, info);
 			}
 
-			void ISerializable.GetObjectData(SerializationInfo P_0, StreamingContext P_1)
+			void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 			{
-				this.GetObjectData(P_0, P_1);
+				this.GetObjectData(info, context);
 			}
 
 			[HideFromJava]

@@ -411,21 +411,21 @@ namespace cytanor.report.chart.dataset
 
 			[SecurityCritical]
 			[HideFromJava]
-			protected virtual void GetObjectData(SerializationInfo param_1, StreamingContext param_2)
+			protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 			{
-				Serialization.writeObject(this, param_1);
+				Serialization.writeObject(this, info);
 			}
 
 			[HideFromJava]
-			void ISerializable.GetObjectData(SerializationInfo value, StreamingContext value2)
+			void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 			{
-				GetObjectData(value, value2);
+				GetObjectData(info, context);
 			}
 
 			[HideFromJava]
-			protected StockLabelProvider(SerializationInfo param_2, StreamingContext param_3)
+			protected StockLabelProvider(SerializationInfo info, StreamingContext context)
 			{
-				Serialization.readObject(this, param_2);
+				Serialization.readObject(this, info);
 			}
 		}
 

@@ -164,9 +164,9 @@ public class Abbreviation : java.lang.Object, java.io.Serializable.__Interface, 
       return abbreviation;
     }
 
-    void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+    void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
     {
-      this.GetObjectData(p0, p1);
+      this.GetObjectData(info, context);
     }
 
     [System.Security.SecurityCritical]

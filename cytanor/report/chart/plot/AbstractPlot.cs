@@ -1212,20 +1212,20 @@ namespace cytanor.report.chart.plot
 
 		[SecurityCritical]
 		[HideFromJava]
-		protected virtual void GetObjectData(SerializationInfo p0, StreamingContext p1)
+		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			Serialization.writeObject(this, p0);
+			Serialization.writeObject(this, info);
 		}
 
-		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			GetObjectData(p0, p1);
+			GetObjectData(info, context);
 		}
 
 		[HideFromJava]
-		protected AbstractPlot(SerializationInfo p0, StreamingContext p1)
+		protected AbstractPlot(SerializationInfo info, StreamingContext context)
 		{
-			Serialization.readObject(this, p0);
+			Serialization.readObject(this, info);
 		}
 
 		[HideFromJava]

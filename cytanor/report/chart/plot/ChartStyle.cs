@@ -104,9 +104,9 @@ namespace cytanor.report.chart.plot
         [SecurityCritical]
         protected virtual void GetObjectData(SerializationInfo info, StreamingContext context) => global::ikvm.@internal.Serialization.writeObject((object)this, info);
 
-        void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+        void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            this.GetObjectData(p0, p1);
+            this.GetObjectData(info, context);
         }
 
         // Restores the fields through IKVM's Java serialization bridge; the subclass GetRealObject

@@ -117,7 +117,7 @@ namespace cytanor.report.chart.plot
 			defaultBarStyle = ContinuousBarStyle.BarNumberInstance;
 		}
 		
-		protected ContinuousBarPlot(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected ContinuousBarPlot(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

@@ -62,6 +62,6 @@ namespace cytanor.report.chart.plot
         }
 
         [HideFromJava]
-        protected ContinuousStyle(SerializationInfo age, StreamingContext ctx) : base(age, ctx) { }
+        protected ContinuousStyle(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 }

@@ -292,7 +292,7 @@ namespace cytanor.report.chart.plot
 			defaultStyle = GanttStyle.Gantt;
 		}
 		
-		protected GanttPlot(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected GanttPlot(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

@@ -282,9 +282,9 @@ namespace cytanor.report.chart.plot
 			Serialization.writeObject(this, info);
 		}
 
-		void ISerializable.GetObjectData(SerializationInfo param0, StreamingContext param1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			GetObjectData(param0, param1);
+			GetObjectData(info, context);
 		}
 
 		[HideFromJava]

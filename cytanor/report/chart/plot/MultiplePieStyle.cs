@@ -119,6 +119,6 @@ namespace cytanor.report.chart.plot
         }
 
         [HideFromJava]
-        protected MultiplePieStyle(SerializationInfo age, StreamingContext ctx) : base(age, ctx) { }
+        protected MultiplePieStyle(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 }

@@ -270,9 +270,9 @@ namespace cytanor.report.chart.plot
         }
 
         [HideFromJava]
-        protected PieLegendLayout(SerializationInfo age, StreamingContext ctx)
+        protected PieLegendLayout(SerializationInfo info, StreamingContext context)
         {
-            Serialization.readObject(this, age);
+            Serialization.readObject(this, info);
         }
     }
 }

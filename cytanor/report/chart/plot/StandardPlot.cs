@@ -286,6 +286,6 @@ namespace cytanor.report.chart.plot
         }
 
         [HideFromJava]
-        protected StandardPlot(SerializationInfo age, StreamingContext ctx) : base(age, ctx) { }
+        protected StandardPlot(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 }

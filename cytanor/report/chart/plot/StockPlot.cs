@@ -264,7 +264,7 @@ namespace cytanor.report.chart.plot
 			defaultStyle = StockStyle.StockHighLowInstance;
 		}
 		
-		protected StockPlot(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected StockPlot(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

@@ -25,8 +25,8 @@ namespace cytanor.report.database.fetch
 		{
 		}
 		
-		protected FetchException(global::System.Runtime.Serialization.SerializationInfo si, global::System.Runtime.Serialization.StreamingContext sc)
-			: base(si, sc)
+		protected FetchException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

@@ -216,9 +216,9 @@ namespace cytanor.report.config.datasource.swing
             }
 
             [global::IKVM.Attributes.HideFromJava]
-            protected DismissAction(global::System.Runtime.Serialization.SerializationInfo l, global::System.Runtime.Serialization.StreamingContext m)
+            protected DismissAction(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
                 :
-                base(l, m)
+                base(info, context)
             {
             }
         }

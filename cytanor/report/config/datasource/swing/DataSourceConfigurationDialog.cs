@@ -171,9 +171,9 @@ namespace cytanor.report.config.datasource.swing
         }
 
         [global::IKVM.Attributes.HideFromJava]
-        protected DataSourceConfigurationDialog(global::System.Runtime.Serialization.SerializationInfo l, global::System.Runtime.Serialization.StreamingContext m)
+        protected DataSourceConfigurationDialog(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
             :
-            base(l, m)
+            base(info, context)
         {
         }
 
@@ -203,9 +203,9 @@ namespace cytanor.report.config.datasource.swing
             }
 
             [global::IKVM.Attributes.HideFromJava]
-            protected CancelAction(global::System.Runtime.Serialization.SerializationInfo l, global::System.Runtime.Serialization.StreamingContext m)
+            protected CancelAction(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
                 :
-                base(l, m)
+                base(info, context)
             {
             }
         }

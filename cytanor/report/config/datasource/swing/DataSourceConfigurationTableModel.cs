@@ -269,7 +269,7 @@ namespace cytanor.report.config.datasource.swing
 		}
 
 		[HideFromJava]
-		protected DataSourceConfigurationTableModel(global::System.Runtime.Serialization.SerializationInfo A_1, global::System.Runtime.Serialization.StreamingContext A_2) : base(A_1, A_2)
+		protected DataSourceConfigurationTableModel(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
 		{
 		}
 

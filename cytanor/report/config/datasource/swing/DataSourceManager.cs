@@ -202,8 +202,8 @@ namespace cytanor.report.config.datasource.swing
 		}
 
 		[HideFromJava]
-		protected DataSourceManager(SerializationInfo P_0, StreamingContext P_1)
-            : base(P_0, P_1)
+		protected DataSourceManager(SerializationInfo info, StreamingContext context)
+            : base(info, context)
 		{
 		}
 	}

@@ -136,8 +136,8 @@ namespace cytanor.report.config.datasource.swing
 		}
 
 		[HideFromJava]
-		protected DataSourceManagerDialog(SerializationInfo arg_05, StreamingContext arg_1E)
-			: base(arg_05, arg_1E)
+		protected DataSourceManagerDialog(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 
@@ -167,8 +167,8 @@ namespace cytanor.report.config.datasource.swing
 			}
 
 			[HideFromJava]
-			protected CloseDialogAction(SerializationInfo arg_05, StreamingContext arg_1E)
-				: base(arg_05, arg_1E)
+			protected CloseDialogAction(SerializationInfo info, StreamingContext context)
+				: base(info, context)
 			{
 			}
 		}

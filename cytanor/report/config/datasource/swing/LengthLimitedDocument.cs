@@ -60,7 +60,7 @@ namespace cytanor.report.config.datasource.swing
 		}
 
 		[HideFromJava]
-        protected LengthLimitedDocument(SerializationInfo l, StreamingContext m) : base(l, m)
+        protected LengthLimitedDocument(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

@@ -55,8 +55,8 @@ namespace cytanor.report.config.datasource.swing
 		}
 
 		[HideFromJava]
-		protected NoSlashDocument(SerializationInfo arg_05, StreamingContext arg_1E)
-			: base(arg_05, arg_1E)
+		protected NoSlashDocument(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

@@ -157,8 +157,8 @@ namespace cytanor.report.config.datasource.swing
 		}
 
 		[HideFromJava]
-		protected PasswordDialog(SerializationInfo arg_05, StreamingContext arg_1E)
-			: base(arg_05, arg_1E)
+		protected PasswordDialog(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 
@@ -236,8 +236,8 @@ namespace cytanor.report.config.datasource.swing
 			}
 
 			[HideFromJava]
-			protected EnterKeyAction(SerializationInfo arg_05, StreamingContext arg_1E)
-				: base(arg_05, arg_1E)
+			protected EnterKeyAction(SerializationInfo info, StreamingContext context)
+				: base(info, context)
 			{
 			}
 		}

@@ -170,8 +170,8 @@ namespace cytanor.report.config.datasource.swing
 		#region constructors
 		
 		[HideFromJava]
-		protected ReportDataSourceDialog(SerializationInfo P_0, StreamingContext P_1)
-            : base(P_0, P_1)
+		protected ReportDataSourceDialog(SerializationInfo info, StreamingContext context)
+            : base(info, context)
 		{
 		}
 
@@ -228,8 +228,8 @@ namespace cytanor.report.config.datasource.swing
 			}
 			
 			[HideFromJava]
-			protected NextSelectionAction(SerializationInfo P_0, StreamingContext P_1)
-                : base(P_0, P_1)
+			protected NextSelectionAction(SerializationInfo info, StreamingContext context)
+                : base(info, context)
 			{
 			}
 		}
@@ -283,8 +283,8 @@ namespace cytanor.report.config.datasource.swing
 			}
 			
 			[HideFromJava]
-			protected PreviousSelectionAction(SerializationInfo P_0, StreamingContext P_1)
-                : base(P_0, P_1)
+			protected PreviousSelectionAction(SerializationInfo info, StreamingContext context)
+                : base(info, context)
 			{
 			}
 		}

@@ -33,8 +33,8 @@ namespace cytanor.report.config.datasource.swing
 		}
 		
 		[HideFromJava]
-		protected SelectionAwareCellRenderer(SerializationInfo P_0, StreamingContext P_1)
-            : base(P_0, P_1)
+		protected SelectionAwareCellRenderer(SerializationInfo info, StreamingContext context)
+            : base(info, context)
 		{
 		}
 	}
