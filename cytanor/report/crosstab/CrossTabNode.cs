@@ -251,8 +251,8 @@ namespace cytanor.report.crosstab
 				// of its own. Each pass consumes one level, and nextIndex moves with it.
 				while (true)
 				{
-					var header = m.GetAxis(o).GetGroupKey(nextIndex);
-					var suppress = (header == ICrossTabModel.SubtotalPosition.SuppressGroupLabel);
+					var position = m.GetAxis(o).GetSubtotalPosition(nextIndex);
+					var suppress = (position == ICrossTabModel.SubtotalPosition.SuppressGroupLabel);
 					if (!suppress)
 					{
 						break;
@@ -314,7 +314,7 @@ namespace cytanor.report.crosstab
 			// The switch map turns the enum ordinal into a case number: 1 appends the total after
 			// the groups, 2 puts it first. Suppress and SuppressGroupLabel fall through with no
 			// total.
-			var num = CrossTabNode.SortModeMap.switchMap[m.GetAxis(o).GetGroupKey(i).ordinal()];
+			var num = CrossTabNode.SortModeMap.switchMap[m.GetAxis(o).GetSubtotalPosition(i).ordinal()];
 			switch (num)
 			{
 				case 1:

@@ -81,12 +81,11 @@ namespace cytanor.report.crosstab
 		}
 
 		[LineNumberTable(98)]
-		public virtual ICrossTabModel.SubtotalPosition GetGroupKey(int levelIndex)
+		public virtual ICrossTabModel.SubtotalPosition GetSubtotalPosition(int levelIndex)
 		{
-			// Despite the name, this returns the subtotal placement computed in the constructor. A
-			// levelIndex outside the header count throws.
-			ICrossTabModel.SubtotalPosition prs = this.subtotalPositions[levelIndex];
-			return prs;
+			// Returns the subtotal placement computed in the constructor. A levelIndex outside the
+			// header count throws.
+			return this.subtotalPositions[levelIndex];
 		}
 	}
 }

@@ -10,6 +10,6 @@ namespace cytanor.report.crosstab {
 public interface ICrossTabLookup {
 FieldElement GetCell(int i1, int i2, int i3);
 CrossTabHeader GetHeader(int i);
-ICrossTabModel.SubtotalPosition GetGroupKey(int i);
+ICrossTabModel.SubtotalPosition GetSubtotalPosition(int i);
 }
 }
