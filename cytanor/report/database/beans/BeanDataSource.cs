@@ -72,10 +72,9 @@ namespace cytanor.report.database.beans
 			java.util.Iterator iterator = m.entrySet().iterator();
 			while (iterator.hasNext())
 			{
-				java.lang.StringBuilder expr_44 = stringBuilder;
 				int num2 = num;
 				num = num2 + 1;
-				expr_44.append((num2 == 0) ? '?' : '&');
+				stringBuilder.append((num2 == 0) ? '?' : '&');
 				java.util.Map.Entry entry = (java.util.Map.Entry)iterator.next();
 				string s = (string)entry.getKey();
 				string s2 = (string)entry.getValue();
@@ -136,12 +135,12 @@ namespace cytanor.report.database.beans
 				{
 					BaseUtils.debug(new java.lang.StringBuilder().append("[BeanDataSource] requesting bean class names directly from ").append(java.lang.Object.instancehelper_getClass(localManager).getName()).toString());
 				}
-				string[] expr_62 = localManager.getAllBeanClassNames(user, password);
-				if (expr_62 != null)
+				string[] classNames = localManager.getAllBeanClassNames(user, password);
+				if (classNames != null)
 				{
-					expr_62 = (string[])expr_62.Clone();
+					classNames = (string[])classNames.Clone();
 				}
-				return expr_62;
+				return classNames;
 			}
 			java.net.URL url = getURL();
 			if (BaseUtils.isDebug())
