@@ -100,9 +100,9 @@ namespace cytanor.font
 			return cytanor.font.cache.FontMetricsCache.getFontMetrics(font);
 		}
 
-		public static FontSubsetWriter LoadFontByStyle(string fileName, int index, IFontResource mode, FontResolver ttg)
+		public static FontSubsetWriter LoadFontByStyle(string fileName, int index, IFontResource mode, FontResolver resolver)
 		{
-			return (FontSubsetWriter)(object)cytanor.font.truetype.FontLoader.LoadFont(fileName, index, mode, true, ttg);
+			return (FontSubsetWriter)(object)cytanor.font.truetype.FontLoader.LoadFont(fileName, index, mode, true, resolver);
 		}
 
 		/// <summary>
@@ -154,14 +154,14 @@ namespace cytanor.font
 			FontManager.changeListeners.remove(listener);
 		}
 
-		public static FontSubsetWriter LoadFont(string fileName, int index, FontResolver ttg)
+		public static FontSubsetWriter LoadFont(string fileName, int index, FontResolver resolver)
 		{
-			return (FontSubsetWriter)(object)cytanor.font.truetype.FontLoader.LoadFont(fileName, index, null, true, ttg);
+			return (FontSubsetWriter)(object)cytanor.font.truetype.FontLoader.LoadFont(fileName, index, null, true, resolver);
 		}
 
-		public static TrueTypeFont LoadFontHandle(string fileName, int index, FontResolver ttg)
+		public static TrueTypeFont LoadFontHandle(string fileName, int index, FontResolver resolver)
 		{
-			return cytanor.font.truetype.FontLoader.LoadFont(fileName, index, null, false, ttg);
+			return cytanor.font.truetype.FontLoader.LoadFont(fileName, index, null, false, resolver);
 		}
 	}
 }

@@ -139,9 +139,9 @@ namespace cytanor.font.type1
 			return result;
 		}
 
-		public Type1FontProgram(TrueTypeFont2 ttg, FontResolver miFon) : base(ttg, miFon)
+		public Type1FontProgram(TrueTypeFont2 font, FontResolver resolver) : base(font, resolver)
 		{
-			if (miFon != null && miFon.GetFontSource() != null)
+			if (resolver != null && resolver.GetFontSource() != null)
 			{
 				this.hasFontSource = true;
 			}
