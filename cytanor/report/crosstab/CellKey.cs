@@ -39,22 +39,22 @@ namespace cytanor.report.crosstab
 			104, 104, 105
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public CellKey(System.IComparable c, bool b, [DynamicAnnotation(new object[]
+		public CellKey(System.IComparable sortValue, bool isTotal, [DynamicAnnotation(new object[]
 		{
 			(byte)64, "Ljavax/annotation/Nonnull;"
-		})] CrossTabHeader cth, int i)
+		})] CrossTabHeader header, int level)
 		{
 			// The header is needed later for the label, group and back colour, so null is refused
 			// at construction.
-			if (cth == null)
+			if (header == null)
 			{
 				throw new java.lang.IllegalArgumentException("Parameter \'header\' is null");
 			}
 
-			this.header = cth;
-			this.sortValue = c;
-			this.isTotal = b;
-			this.level = i;
+			this.header = header;
+			this.sortValue = sortValue;
+			this.isTotal = isTotal;
+			this.level = level;
 		}
 
 		[LineNumberTable(new byte[]

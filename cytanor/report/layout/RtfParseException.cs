@@ -29,10 +29,10 @@ namespace cytanor.report.layout
 		{
 			159, 137, 130, 105, 104
 		})]
-		public RtfParseException(TextLine ccx) : base()
+		public RtfParseException(TextLine parseState) : base()
 		{
 			// Stored as given and may be null.
-			this.parseState = ccx;
+			this.parseState = parseState;
 		}
 
 		[global::IKVM.Attributes.HideFromJava]

@@ -29,11 +29,11 @@ namespace cytanor.report.layout.richhtml {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.LineNumberTable(new byte[] {
             159, 134, 162, 106, 104, 104, 105})]
-        public HtmlBoxView(javax.swing.text.ViewFactory vf, cytanor.html.views.HtmlRootView hrv, javax.swing.text.Element e, int i) : 
+        public HtmlBoxView(javax.swing.text.ViewFactory vf, cytanor.html.views.HtmlRootView rootView, javax.swing.text.Element e, int width) : 
                 base(e) {
             this.viewFactory = vf;
-            this.rootView = hrv;
-            this.width = i;
+            this.rootView = rootView;
+            this.width = width;
         }
         
         [IKVM.Attributes.LineNumberTable(46)]
