@@ -179,9 +179,9 @@ namespace cytanor.chart3d
 		{
 			private CategoryDataset source;
 
-			public TransposedCategoryDataset(CategoryDataset cd)
+			public TransposedCategoryDataset(CategoryDataset source)
 			{
-				this.source = cd;
+				this.source = source;
 			}
 
 			public virtual void addChangeListener(DatasetChangeListener listener)
@@ -264,9 +264,9 @@ namespace cytanor.chart3d
 			internal InvertibleCategoryDataset owner;
 
 
-			internal ChangeForwarder(InvertibleCategoryDataset i)
+			internal ChangeForwarder(InvertibleCategoryDataset owner)
 			{
-				this.owner = i;
+				this.owner = owner;
 			}
 			/// <summary>
 			/// Keeps the owner's cached counts and reversed keys in step with the source.

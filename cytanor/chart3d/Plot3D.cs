@@ -211,8 +211,8 @@ namespace cytanor.chart3d {
         }
 
         [IKVM.Attributes.LineNumberTable(new byte[] {158, 242, 66, 104})]
-        public virtual void setSummaryValuesFont(Font f) {
-            this.summaryValuesFont = f;
+        public virtual void setSummaryValuesFont(Font summaryValuesFont) {
+            this.summaryValuesFont = summaryValuesFont;
         }
 
         [IKVM.Attributes.LineNumberTable(new byte[] {158, 233, 130, 104})]

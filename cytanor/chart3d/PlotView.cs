@@ -31,10 +31,10 @@ namespace cytanor.chart3d
 			104,
 			104
 		})]
-		public PlotView(Plot3D pd, Rectangle2D rd)
+		public PlotView(Plot3D plot, Rectangle2D bounds)
 		{
-			this.plot = pd;
-			this.bounds = rd;
+			this.plot = plot;
+			this.bounds = bounds;
 		}
 
 		[LineNumberTable(new byte[]
@@ -44,10 +44,10 @@ namespace cytanor.chart3d
 			162,
 			104
 		})]
-		public virtual void SetViewBounds(Rectangle2D rd)
+		public virtual void SetViewBounds(Rectangle2D viewBounds)
 		{
 			// Stored by reference; changes to the rectangle afterwards show through ViewBounds().
-			this.viewBounds = rd;
+			this.viewBounds = viewBounds;
 		}
 
 		[LineNumberTable(36)]

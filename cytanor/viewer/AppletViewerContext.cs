@@ -12,10 +12,10 @@ namespace cytanor.viewer
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.LineNumberTable(new byte[]{159, 135, 66, 105, 104, 104})]
-        internal AppletViewerContext(cytanor.viewer.ViewerContext vc, java.applet.Applet a)
+        internal AppletViewerContext(cytanor.viewer.ViewerContext vc, java.applet.Applet applet)
 		{
 			this.delegFieldToAvoidConflict = vc;
-			this.applet = a;
+			this.applet = applet;
 		}
 
         [IKVM.Attributes.Throws(new string[] { "java.net.MalformedURLException" })]

@@ -425,7 +425,7 @@ namespace cytanor.viewer
 		/// is applied before the range is calculated, and the controls are synced last. The glass
 		/// pane is installed at once, with the previous one kept for removeNotify.
 		/// </summary>
-		internal DateRangePanel(JDialog jd, PromptData pd, CalendarSource source)
+		internal DateRangePanel(JDialog dialog, PromptData promptData, CalendarSource source)
 		{
 			this.customValueCount = 0;
 			this.radioByControl = new HashMap();
@@ -448,14 +448,14 @@ namespace cytanor.viewer
 			this.rangePanel = new JPanel();
 			this.calendar = Calendar.getInstance();
 			this.controlListener = new ControlChangeListener(this);
-			this.dialog = jd;
+			this.dialog = dialog;
 			this.calendarSource = source;
 			this.glassPane = new ClickForwardPanel(this);
-			this.previousGlassPane = jd.getGlassPane();
-			jd.setGlassPane(this.glassPane);
-			this.promptData = pd;
+			this.previousGlassPane = dialog.getGlassPane();
+			dialog.setGlassPane(this.glassPane);
+			this.promptData = promptData;
 			// Only the type modulo 128 is used to choose the formats and the bound adjustments.
-			this.dateType = pd.getType() % 128;
+			this.dateType = promptData.getType() % 128;
 			if (this.dateType == 9)
 			{
 				this.displayFormat = DateFormat.getDateInstance(1);
@@ -470,7 +470,7 @@ namespace cytanor.viewer
 				((FormatChooser)PromptValue.DateTimeChoiceFormat).SetFallback(PromptValue.DateTimeNoSecondsFormat);
 			}
 			this.InitializeComponents();
-			this.ApplyRangeValue((RangePromptValue)pd.getPromptValueObject());
+			this.ApplyRangeValue((RangePromptValue)promptData.getPromptValueObject());
 			this.InitializeRange();
 			this.SyncControlsFromRange();
 			if (this.GetSelectedMode() != 2)

@@ -12,15 +12,15 @@ namespace cytanor.viewer
     [Serializable]
     public class FormatChooser : Format
     {
-		public virtual void SetFallback(Format f)
+		public virtual void SetFallback(Format fallback)
 		{
-			this.fallback = f;
+			this.fallback = fallback;
 		}
 
-		public FormatChooser(Format[] farr, Format f)
+		public FormatChooser(Format[] farr, Format fallback)
 		{
 			this.formats = new ArrayList();
-			if (farr == null || farr.Length == 0 || f == null)
+			if (farr == null || farr.Length == 0 || fallback == null)
 			{
 				string text = "formats may not be null or empty!";
 				throw new IllegalArgumentException(text);
@@ -49,7 +49,7 @@ namespace cytanor.viewer
 					}
 				}
 			}
-			this.fallback = f;
+			this.fallback = fallback;
 		}
 
 		public virtual Format GetPrimary()

@@ -19,9 +19,9 @@ namespace cytanor.viewer
 			107,
 			104
 		})]
-		public InvalidatingBoxLayout(global::java.awt.Container c, int i) : base(c, i)
+		public InvalidatingBoxLayout(global::java.awt.Container container, int i) : base(container, i)
 		{
-			this.container = c;
+			this.container = container;
 		}
 
 		[LineNumberTable(new byte[]

@@ -21,10 +21,10 @@ namespace cytanor.viewer
 
 		private readonly global::java.awt.Component content;
 
-		public NoValuePanel(global::javax.swing.text.JTextComponent jtc, global::java.awt.Component c)
+		public NoValuePanel(global::javax.swing.text.JTextComponent textComponent, global::java.awt.Component content)
 		{
-			this.textComponent = jtc;
-			this.content = c;
+			this.textComponent = textComponent;
+			this.content = content;
 			// InitComponents runs before noValueText is assigned, so it must not read the
 			// placeholder.
 			this.InitComponents();

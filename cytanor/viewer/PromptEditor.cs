@@ -330,10 +330,10 @@ namespace cytanor.viewer
 
 			internal readonly PromptEditor owner;
 
-			internal EnabledSyncListener(PromptEditor bi, JComboBox jcb)
+			internal EnabledSyncListener(PromptEditor owner, JComboBox comboBox)
 			{
-			    this.owner = bi;
-			    this.comboBox = jcb;
+			    this.owner = owner;
+			    this.comboBox = comboBox;
 			}
 		}
     }

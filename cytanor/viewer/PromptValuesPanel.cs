@@ -127,7 +127,7 @@ namespace cytanor.viewer
             return vector;
         }
 
-        public PromptValuesPanel(javax.swing.JDialog jd, PromptData pd)
+        public PromptValuesPanel(javax.swing.JDialog jd, PromptData promptData)
         {
             this.valueList = new javax.swing.JList();
             this.valueScrollPane = new javax.swing.JScrollPane((java.awt.Component)this.valueList);
@@ -136,7 +136,7 @@ namespace cytanor.viewer
             // A prototype cell fixes the list's cell size, so the width does not follow the
             // longest entry or jump as values are added.
             this.valueList.setPrototypeCellValue((object)"Blablablabalbalbalbalbalbalbalbalbla");
-            this.promptData = pd;
+            this.promptData = promptData;
             this.setLayout((java.awt.LayoutManager)new java.awt.GridBagLayout());
             var viewerAction1 = (ViewerAction)new AddSingleAction(this, "prompt.add_single_value", "next.gif");
             var viewerAction2 = (ViewerAction)new AddRangeAction(this, "prompt.add_range_value", "next.gif");
@@ -149,11 +149,11 @@ namespace cytanor.viewer
             var row = 0;
             // The discrete editor, when present, takes the first row. Row is then advanced so the
             // range editor goes below it.
-            if (pd.isDiscrete())
+            if (promptData.isDiscrete())
             {
-                var defaultValuesField = pd.getDefaultValuesField();
+                var defaultValuesField = promptData.getDefaultValuesField();
                 // The last argument tells the editor whether default values exist to choose from.
-                this.promptValueSource = ViewerHelpers.CreatePromptDialog(jd, pd, defaultValuesField != null && defaultValuesField.size() > 0);
+                this.promptValueSource = ViewerHelpers.CreatePromptDialog(jd, promptData, defaultValuesField != null && defaultValuesField.size() > 0);
                 var promptPanel = (PromptPanel)(object)this.promptValueSource;
                 this.inputPanel.add((java.awt.Component)promptPanel, new java.awt.GridBagConstraints(0, row, 1, 1, 1.0, 0.0, 18, 2, new java.awt.Insets(0, 0, 10, 5), 0, 0));
                 this.inputPanel.add((java.awt.Component)this.addSingleButton, new java.awt.GridBagConstraints(1, row++, 1, 1, 0.0, 0.0, 11, 0, new java.awt.Insets(0, 0, 0, 0), 0, 0));
@@ -164,16 +164,16 @@ namespace cytanor.viewer
 
                 // The header separating the two editors appears only when both the discrete and
                 // the range editor are shown.
-                if (pd.isRange())
+                if (promptData.isRange())
                 {
                     var header = new cytanor.viewer.widgets.SectionHeader();
                     this.inputPanel.add((java.awt.Component)header, new java.awt.GridBagConstraints(0, row++, 2, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(0, 0, 10, 0), 0, 0));
                 }
             }
 
-            if (pd.isRange())
+            if (promptData.isRange())
             {
-                this.rangePromptSource = (IRangePromptSource)new RangePromptPanel(jd, pd);
+                this.rangePromptSource = (IRangePromptSource)new RangePromptPanel(jd, promptData);
                 var component = (java.awt.Component)(RangePromptPanel)(object)this.rangePromptSource;
                 this.inputPanel.add(component, new java.awt.GridBagConstraints(0, row, 1, 1, 1.0, 0.0, 17, 2, new java.awt.Insets(0, 0, 5, 5), 0, 0));
                 this.inputPanel.add((java.awt.Component)this.addRangeButton, new java.awt.GridBagConstraints(1, row, 1, 1, 0.0, 0.0, 10, 0, new java.awt.Insets(0, 0, 5, 0), 0, 0));
@@ -193,7 +193,7 @@ namespace cytanor.viewer
             // when the dialog is resized.
             this.add((java.awt.Component)this.valueScrollPane, new java.awt.GridBagConstraints(0, 2, 1, 2, 1.0, 1.0, 10, 1, new java.awt.Insets(5, 0, 0, 0), 0, 0));
             var defaultListModel = new javax.swing.DefaultListModel();
-            var promptValueObject = pd.getPromptValueObject();
+            var promptValueObject = promptData.getPromptValueObject();
             // Rebuilds the list from the current value. A multi value is expanded, a null value
             // leaves the list empty, and any other value becomes a single entry.
             switch (promptValueObject)
@@ -206,7 +206,7 @@ namespace cytanor.viewer
                         // Single values are replaced by the matching entry from the default
                         // values, so list entries match what the discrete editor offers.
                         if (o is SinglePromptValue)
-                            o = (object)PromptPanel.FindMatchingValue(pd.getDefaultValuesField(), (SinglePromptValue)o, this.promptData.isChangeable());
+                            o = (object)PromptPanel.FindMatchingValue(promptData.getDefaultValuesField(), (SinglePromptValue)o, this.promptData.isChangeable());
 
                         defaultListModel.addElement(o);
                     }

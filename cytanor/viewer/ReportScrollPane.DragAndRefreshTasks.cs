@@ -139,10 +139,10 @@ namespace cytanor.viewer
 
 			internal ReportScrollPane Viewer;
 
-			internal ScrollToRectangleTask(ReportScrollPane viewer, Rectangle r)
+			internal ScrollToRectangleTask(ReportScrollPane viewer, Rectangle bounds)
 			{
 				this.Viewer = viewer;
-				this.Bounds = r;
+				this.Bounds = bounds;
 			}
 
 			public virtual void Run()
@@ -197,12 +197,12 @@ namespace cytanor.viewer
 
 			internal ReportScrollPane Viewer;
 
-			internal PromptOnRefreshTask(ReportScrollPane viewer, RenderData rd, bool b, string str)
+			internal PromptOnRefreshTask(ReportScrollPane viewer, RenderData data, bool promptOnRefresh, string promptValue)
 			{
 				this.Viewer = viewer;
-				this.Data = rd;
-				this.PromptOnRefresh = b;
-				this.PromptValue = str;
+				this.Data = data;
+				this.PromptOnRefresh = promptOnRefresh;
+				this.PromptValue = promptValue;
 			}
 
 			public virtual void Run()

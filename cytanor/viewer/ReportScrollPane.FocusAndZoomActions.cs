@@ -105,9 +105,9 @@ namespace cytanor.viewer
 		{
 			internal ReportScrollPane owner;
 
-			internal HorizontalScrollAction(ReportScrollPane b)
+			internal HorizontalScrollAction(ReportScrollPane owner)
 			{
-				this.owner = b;
+				this.owner = owner;
 			}
 
 			public override void actionPerformed(ActionEvent actionEvent)
@@ -131,9 +131,9 @@ namespace cytanor.viewer
 		{
 			internal ReportScrollPane owner;
 
-			internal ZoomOutAction2(ReportScrollPane a)
+			internal ZoomOutAction2(ReportScrollPane owner)
 			{
-				this.owner = a;
+				this.owner = owner;
 			}
 
 			public override void actionPerformed(ActionEvent e)
@@ -163,9 +163,9 @@ namespace cytanor.viewer
 
 			internal ReportScrollPane owner;
 
-			internal PageFocusHandler(ReportScrollPane d)
+			internal PageFocusHandler(ReportScrollPane owner)
 			{
-				this.owner = d;
+				this.owner = owner;
 			}
 
 			public virtual void adjustmentValueChanged(AdjustmentEvent e)
@@ -226,10 +226,10 @@ namespace cytanor.viewer
 
 				internal PageFocusHandler owner;
 
-				internal MouseDragDispatcher(PageFocusHandler handler, AdjustmentEvent ae)
+				internal MouseDragDispatcher(PageFocusHandler handler, AdjustmentEvent adjustmentEvent)
 				{
 					this.owner = handler;
-					this.adjustmentEvent = ae;
+					this.adjustmentEvent = adjustmentEvent;
 				}
 
 				public virtual void run()
@@ -256,9 +256,9 @@ namespace cytanor.viewer
 		{
 			internal ReportScrollPane owner;
 
-			internal CopyActionListener(ReportScrollPane i)
+			internal CopyActionListener(ReportScrollPane owner)
 			{
-				this.owner = i;
+				this.owner = owner;
 			}
 
 			public virtual void actionPerformed(ActionEvent e)
@@ -271,9 +271,9 @@ namespace cytanor.viewer
 		{
 			internal ReportScrollPane Owner;
 
-			internal PageLoader(ReportScrollPane h)
+			internal PageLoader(ReportScrollPane owner)
 			{
-				this.Owner = h;
+				this.Owner = owner;
 			}
 		}
 	}

@@ -35,7 +35,7 @@ namespace cytanor.viewer
 			96, 113, 241, 81, 104, 104, 104, 108, 100, 138,
 			140, 103, 109, 112
 		})]
-		internal ReportScrollPane(SwingReportView srv, ISettingResolver bi, ViewerContext vc)
+		internal ReportScrollPane(SwingReportView reportView, ISettingResolver viewerOptions, ViewerContext context)
 		{
 			this.PageComponents = new ArrayList();
 			this.PageLookup = new WeakHashMap();
@@ -103,9 +103,9 @@ namespace cytanor.viewer
 			this.IsMouseCaptured = true;
 			this.getHorizontalScrollBar().setCursor(Cursor.getDefaultCursor());
 			this.getVerticalScrollBar().setCursor(Cursor.getDefaultCursor());
-			this.ReportView = srv;
-			this.ViewerOptions = bi;
-			this.Context = vc;
+			this.ReportView = reportView;
+			this.ViewerOptions = viewerOptions;
+			this.Context = context;
 			// The look-and-feel colour wins when defined; otherwise the built-in BackgroundColor2
 			// is used.
 			Color color = UIManager.getColor("Viewer.scrollPaneBackground");

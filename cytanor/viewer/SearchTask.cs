@@ -8,12 +8,12 @@ namespace cytanor.viewer
 		internal int maxResults;
 		private bool canceled;
 
-		public SearchTask(INavigationPanel rt, string str, int i1, int i2)
+		public SearchTask(INavigationPanel navigationPanel, string query, int startIndex, int maxResults)
 		{
-			this.navigationPanel = rt;
-			this.query = str;
-			this.startIndex = i1;
-			this.maxResults = i2;
+			this.navigationPanel = navigationPanel;
+			this.query = query;
+			this.startIndex = startIndex;
+			this.maxResults = maxResults;
 		}
 
 		public override void run()

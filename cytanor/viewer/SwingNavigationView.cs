@@ -175,9 +175,9 @@ namespace cytanor.viewer
 		{
 			internal readonly SwingNavigationView owner;
 
-			internal TabRefreshTask(SwingNavigationView snv)
+			internal TabRefreshTask(SwingNavigationView owner)
 			{
-				this.owner = snv;
+				this.owner = owner;
 			}
 
 			public virtual void run()

@@ -1145,9 +1145,9 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)558)]
-			internal ExpandTreeRunner(SwingPromptDialog spd)
+			internal ExpandTreeRunner(SwingPromptDialog owner)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1182,9 +1182,9 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)117)]
-			internal OkAction(SwingPromptDialog spd)
+			internal OkAction(SwingPromptDialog owner)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1214,9 +1214,9 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)122)]
-			internal CancelAction(SwingPromptDialog spd)
+			internal CancelAction(SwingPromptDialog owner)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1246,9 +1246,9 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)147)]
-			internal DownAction(SwingPromptDialog spd)
+			internal DownAction(SwingPromptDialog owner)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1280,10 +1280,10 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)954)]
-			internal DefaultButtonUpdater(SwingPromptDialog spd, JButton jb)
+			internal DefaultButtonUpdater(SwingPromptDialog owner, JButton button)
 			{
-				this.Owner = spd;
-				this.button = jb;
+				this.Owner = owner;
+				this.button = button;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1312,9 +1312,9 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)531)]
-			internal WindowCloseHandler(SwingPromptDialog spd)
+			internal WindowCloseHandler(SwingPromptDialog owner)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1339,9 +1339,9 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)140)]
-			internal UpAction(SwingPromptDialog spd)
+			internal UpAction(SwingPromptDialog owner)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1381,9 +1381,9 @@ namespace cytanor.viewer
 			{
 				159, 101, 130, 112
 			})]
-			internal TreeSelectionHandler(SwingPromptDialog spd)
+			internal TreeSelectionHandler(SwingPromptDialog owner)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 				this.ignoreNextChange = false;
 			}
 
@@ -1529,9 +1529,9 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)111)]
-			internal EnterAction(SwingPromptDialog spd)
+			internal EnterAction(SwingPromptDialog owner)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1568,11 +1568,11 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)451)]
-			internal ShowDialogRunner(SwingPromptDialog spd, PromptData[] pdarr, Component c)
+			internal ShowDialogRunner(SwingPromptDialog owner, PromptData[] pdarr, Component parent)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 				this.prompts2 = pdarr;
-				this.parent = c;
+				this.parent = parent;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1639,9 +1639,9 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)128)]
-			internal NextPromptAction(SwingPromptDialog spd, string str, Icon i) : base(str, i)
+			internal NextPromptAction(SwingPromptDialog owner, string str, Icon i) : base(str, i)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1671,9 +1671,9 @@ namespace cytanor.viewer
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable((ushort)134)]
-			internal PreviousPromptAction(SwingPromptDialog spd, string str, Icon i) : base(str, i)
+			internal PreviousPromptAction(SwingPromptDialog owner, string str, Icon i) : base(str, i)
 			{
-				this.Owner = spd;
+				this.Owner = owner;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -293,9 +293,9 @@ namespace cytanor.viewer
             return parent;
         }
 
-        internal virtual void SetGroupTreeSetting(java.lang.Boolean b)
+        internal virtual void SetGroupTreeSetting(java.lang.Boolean groupTreeSetting)
         {
-            this.groupTreeSetting = b;
+            this.groupTreeSetting = groupTreeSetting;
         }
 
         /// <summary>
@@ -411,9 +411,9 @@ namespace cytanor.viewer
             return view;
         }
 
-        internal virtual void SetLastError(Exception t)
+        internal virtual void SetLastError(Exception lastError)
         {
-            this.lastError = t;
+            this.lastError = lastError;
         }
 
         /// <summary>
@@ -458,9 +458,9 @@ namespace cytanor.viewer
             return str;
         }
 
-        internal virtual void SetExportDirectory(string str)
+        internal virtual void SetExportDirectory(string exportDirectory)
         {
-            this.exportDirectory = str;
+            this.exportDirectory = exportDirectory;
         }
 
         public virtual ProgressPool getProgressPool() => 
@@ -859,9 +859,9 @@ namespace cytanor.viewer
         {
             internal SwingReportViewer viewer;
 
-            internal PreviousReportViewAction(SwingReportViewer srv)
+            internal PreviousReportViewAction(SwingReportViewer viewer)
             {
-                this.viewer = srv;
+                this.viewer = viewer;
             }
 
             public override void actionPerformed(ActionEvent actionEvent)
@@ -937,9 +937,9 @@ namespace cytanor.viewer
         {
             internal SwingReportViewer viewer;
 
-            internal TabChangeListener(SwingReportViewer srv)
+            internal TabChangeListener(SwingReportViewer viewer)
             {
-                this.viewer = srv;
+                this.viewer = viewer;
             }
 
             /// <summary>
@@ -963,9 +963,9 @@ namespace cytanor.viewer
         {
             internal SwingReportViewer viewer;
 
-            internal CloseReportViewAction(SwingReportViewer srv)
+            internal CloseReportViewAction(SwingReportViewer viewer)
             {
-                this.viewer = srv;
+                this.viewer = viewer;
             }
 
             /// <summary>
@@ -990,9 +990,9 @@ namespace cytanor.viewer
         {
             internal SwingReportViewer viewer;
 
-            internal NextReportViewAction(SwingReportViewer srv)
+            internal NextReportViewAction(SwingReportViewer viewer)
             {
-                this.viewer = srv;
+                this.viewer = viewer;
             }
 
             public override void actionPerformed(ActionEvent actionEvent)
@@ -1010,9 +1010,9 @@ namespace cytanor.viewer
         {
             internal SwingReportViewer viewer;
 
-            internal ToggleGroupTreeAction(SwingReportViewer srv)
+            internal ToggleGroupTreeAction(SwingReportViewer viewer)
             {
-                this.viewer = srv;
+                this.viewer = viewer;
             }
 
             /// <summary>
@@ -1042,9 +1042,9 @@ namespace cytanor.viewer
             private int index;
             internal SwingReportViewer viewer;
 
-            internal IconPreloader(SwingReportViewer srv)
+            internal IconPreloader(SwingReportViewer viewer)
             {
-                this.viewer = srv;
+                this.viewer = viewer;
                 this.iconNames = new string[] { "notfound.gif", "rootnode.gif", "groupnode_magnifier.gif", "groupnodeexp.gif", "groupnode.gif" };
             }
 

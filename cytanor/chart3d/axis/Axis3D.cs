@@ -225,10 +225,10 @@ namespace cytanor.chart3d.axis
 		/// <summary>
 		/// No type check is made here, and font and paint start as the shared static defaults.
 		/// </summary>
-		protected internal Axis3D(string str, java.lang.Integer i)
+		protected internal Axis3D(string str, java.lang.Integer axisType)
 		{
 			title = str;
-			this.axisType = i;
+			this.axisType = axisType;
 			visible = true;
 			titleVisible = true;
 			labelsVisible = true;

@@ -201,9 +201,9 @@ namespace cytanor.chart3d.geom
 			159, 129, 130, 105, 104, 108, 105
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public Chart3DRenderer(java.awt.Graphics2D gd)
+		public Chart3DRenderer(java.awt.Graphics2D graphics)
 		{
-			this.graphics = gd;
+			this.graphics = graphics;
 			this.parameters = new ViewParams();
 			this.InitTransforms();
 		}

@@ -125,12 +125,12 @@ namespace cytanor.chart3d.geom
 			106,
 			107
 		})]
-		private Point4D(double d1, double d2, double d3, double d4)
+		private Point4D(double x, double y, double z, double w)
 		{
-			this.x = d1;
-			this.y = d2;
-			this.z = d3;
-			this.w = d4;
+			this.x = x;
+			this.y = y;
+			this.z = z;
+			this.w = w;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -213,11 +213,11 @@ namespace cytanor.chart3d.geom
 			105,
 			104
 		})]
-		private Transform3D(double[] darr)
+		private Transform3D(double[] values)
 		{
 		    // Keeps the caller's array without copying, so changing it later changes this
 		    // transform.
-		    this.values = darr;
+		    this.values = values;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -32,11 +32,11 @@ namespace cytanor.chart3d.geom
 			159, 135, 130, 105, 106, 106, 106
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private Vector3(double d1, double d2, double d3)
+		private Vector3(double x, double y, double z)
 		{
-			this.x = d1;
-			this.y = d2;
-			this.z = d3;
+			this.x = x;
+			this.y = y;
+			this.z = z;
 		}
 
 		[LineNumberTable(53)]

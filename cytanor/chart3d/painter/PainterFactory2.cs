@@ -381,10 +381,10 @@ namespace cytanor.chart3d.painter
 
 			internal Chart3DRenderer projector;
 
-			internal BarDepthComparator(Plot3D pd, Chart3DRenderer s)
+			internal BarDepthComparator(Plot3D plot, Chart3DRenderer projector)
 			{
-				this.plot = pd;
-				this.projector = s;
+				this.plot = plot;
+				this.projector = projector;
 			}
 
 			public int compare(object o1, object o2)
@@ -442,9 +442,9 @@ namespace cytanor.chart3d.painter
 		{
 			internal Chart3DRenderer projector;
 
-			internal PolygonDepthComparator(Chart3DRenderer s)
+			internal PolygonDepthComparator(Chart3DRenderer projector)
 			{
-				this.projector = s;
+				this.projector = projector;
 			}
 
 			public int compare(object o1, object o2)

@@ -106,9 +106,9 @@ namespace cytanor.font.truetype
 			162,
 			104
 		})]
-		public virtual void SetName(string str)
+		public virtual void SetName(string fontName)
 		{
-			this.fontName = str;
+			this.fontName = fontName;
 		}
 		[LineNumberTable(340)]
 		public virtual int[] GetGlyphMap()
@@ -359,9 +359,9 @@ namespace cytanor.font.truetype
 			67,
 			104
 		})]
-		protected internal virtual void SetSubset(bool b)
+		protected internal virtual void SetSubset(bool subset)
 		{
-			this.subset = b;
+			this.subset = subset;
 		}
 		[LineNumberTable(98)]
 		protected internal virtual bool IsSubset()
@@ -711,9 +711,9 @@ namespace cytanor.font.truetype
 			162,
 			104
 		})]
-		protected internal virtual void SetBuffer(byte[] barr)
+		protected internal virtual void SetBuffer(byte[] outputBuffer)
 		{
-			this.outputBuffer = barr;
+			this.outputBuffer = outputBuffer;
 		}
 		[LineNumberTable(451)]
 		public virtual string GetFontName2()

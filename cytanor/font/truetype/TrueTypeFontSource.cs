@@ -145,9 +145,9 @@ namespace cytanor.font.truetype
 			67,
 			104
 		})]
-		internal virtual void SetEmbedded(bool b)
+		internal virtual void SetEmbedded(bool embedded)
 		{
-			this.embedded = b;
+			this.embedded = embedded;
 		}
 	}
 }

@@ -31,7 +31,7 @@ namespace cytanor.graphics.buffered
         /// <summary>
         /// A null command type is rejected. The parameter list is kept as passed, not copied.
         /// </summary>
-        public GraphicsCommand(int i, CommandType f, java.util.List l)
+        public GraphicsCommand(int id, CommandType f, java.util.List l)
         {
             commandType = null;
             parameters = null;
@@ -48,7 +48,7 @@ namespace cytanor.graphics.buffered
             }
 
             this.parameters = l;
-            this.id = i;
+            this.id = id;
         }
 
         /// <summary>

@@ -16,13 +16,13 @@ public class SignedData : java.lang.Object
 	/// The constructor's SignedAttribute and CRL arguments are not stored, so they never appear in
 	/// the encoding.
 	/// </summary>
-	internal SignedData(int i, AlgorithmIdentifier[] arr1, SignedAttribute c, X509Certificate[] xcarr, X509CRL[] xcrlarr, SignerInfo[] arr2)
+	internal SignedData(int version, AlgorithmIdentifier[] digestAlgorithms, SignedAttribute c, X509Certificate[] xcarr, X509CRL[] xcrlarr, SignerInfo[] signerInfos)
 	{
 		this.version = 1;
-		this.version = i;
-		this.digestAlgorithms = arr1;
+		this.version = version;
+		this.digestAlgorithms = digestAlgorithms;
 		this.certificates = xcarr;
-		this.signerInfos = arr2;
+		this.signerInfos = signerInfos;
 	}
 
 	/// <summary>

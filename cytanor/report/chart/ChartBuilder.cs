@@ -64,9 +64,9 @@ namespace cytanor.report.chart
     {
     }
 
-    public ChartBuilder(Chart2 c)
+    public ChartBuilder(Chart2 chart)
     {
-      this.chart = c;
+      this.chart = chart;
     }
 
     public virtual void SetData(

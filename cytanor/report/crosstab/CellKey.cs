@@ -180,18 +180,18 @@ namespace cytanor.report.crosstab
 		{
 			159, 108, 98, 104
 		})]
-		public virtual void SetPosition(int i)
+		public virtual void SetPosition(int position)
 		{
-			this.position = i;
+			this.position = position;
 		}
 
 		[LineNumberTable(new byte[]
 		{
 			159, 104, 98, 104
 		})]
-		public virtual void SetDepth(int i)
+		public virtual void SetDepth(int depth)
 		{
-			this.depth = i;
+			this.depth = depth;
 		}
 
 		[LineNumberTable(161)]

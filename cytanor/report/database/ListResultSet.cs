@@ -35,7 +35,7 @@ namespace cytanor.report.database
 			159, 127, 66, 105, 100, 104, 109, 104, 53, 167,
 			104
 		})]
-		public ListResultSet(string[] strarr, global::java.util.List l)
+		public ListResultSet(string[] strarr, global::java.util.List rows)
 		{
 			int num = strarr.Length;
 			// The array is kept as given; upperColumnNames is built alongside it, so both have the
@@ -48,7 +48,7 @@ namespace cytanor.report.database
 			}
 			// The caller's list is kept, not copied. next() overwrites its slots with null and
 			// addRow removes its consumed prefix, so the caller sees these changes.
-			this.rows = l;
+			this.rows = rows;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

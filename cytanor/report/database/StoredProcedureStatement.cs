@@ -7,14 +7,14 @@ namespace cytanor.report.database
 {
 	public class StoredProcedureStatement : java.lang.Object, java.lang.AutoCloseable
 	{
-		public StoredProcedureStatement(JdbcData jd, Connection c, TableSource ts)
+		public StoredProcedureStatement(JdbcData jdbcData, Connection connection, TableSource tableSource)
 		{
-			this.jdbcData = jd;
-			this.connection = c;
-			this.tableSource = ts;
+			this.jdbcData = jdbcData;
+			this.connection = connection;
+			this.tableSource = tableSource;
 			// Cursor handling applies only when the product name contains "oracle"; IsCursorType
 			// depends on this flag.
-			this.isOracle = c.getMetaData().getDatabaseProductName().ToLower().Contains("oracle");
+			this.isOracle = connection.getMetaData().getDatabaseProductName().ToLower().Contains("oracle");
 		}
 
 		public virtual StoredProcedureStatement SetPromptFields(PromptField[] pfarr)
@@ -61,9 +61,9 @@ namespace cytanor.report.database
 			}
 		}
 
-		public virtual void SetMaxRows(int i)
+		public virtual void SetMaxRows(int maxRows)
 		{
-			this.maxRows = i;
+			this.maxRows = maxRows;
 		}
 
 		/// <summary>

@@ -26,12 +26,12 @@ namespace cytanor.report.layout
 		/// <summary>
 		/// The layout width goes in the inherited width field.
 		/// </summary>
-		public ImageElement(java.awt.Image i, int x, int y)
+		public ImageElement(java.awt.Image picture, int width, int height)
 		{
 			this.offset = 6;
-			this.width = x;
-			this.Height = y;
-			this.Picture = i;
+			this.width = width;
+			this.Height = height;
+			this.Picture = picture;
 		}
 
 		public override string toString()

@@ -61,15 +61,15 @@ namespace cytanor.report.layout
         }
 
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 132, 161, 67, 104 })]
-        public virtual void SetLast(bool b)
+        public virtual void SetLast(bool last)
         {
-            this.last = b;
+            this.last = last;
         }
 
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 134, 65, 67, 104 })]
-        public virtual void SetFirst(bool b)
+        public virtual void SetFirst(bool first)
         {
-            this.first = b;
+            this.first = first;
         }
 
         [global::IKVM.Attributes.HideFromJava]

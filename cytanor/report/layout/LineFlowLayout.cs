@@ -6,7 +6,7 @@ namespace cytanor.report.layout
 	/// </summary>
 	public sealed class LineFlowLayout : ChunkFilter
 	{
-		public LineFlowLayout(int i, bool flag2, int j)
+		public LineFlowLayout(int elementHeight, bool flag2, int maxLines)
 		{
 			this.firstLine = true;
 			this.currentHeight = 0;
@@ -16,9 +16,9 @@ namespace cytanor.report.layout
 			this.rotation = 0;
 			this.span = 0;
 			this.lastLineGap = 0;
-			this.elementHeight = i;
+			this.elementHeight = elementHeight;
 			this.canGrow = (flag2 ? 1 : 0) != 0;
-			this.maxLines = j;
+			this.maxLines = maxLines;
 		}
 
 		/// <summary>
@@ -110,9 +110,9 @@ namespace cytanor.report.layout
 			return num != 0;
 		}
 
-		public void SetPendingHeight(int y)
+		public void SetPendingHeight(int pendingHeight)
 		{
-			this.pendingHeight = y;
+			this.pendingHeight = pendingHeight;
 		}
 
 		/// <summary>
@@ -208,10 +208,10 @@ namespace cytanor.report.layout
 			this.lineCount = 0;
 		}
 
-		public void SetSpan(int i, int j)
+		public void SetSpan(int i, int span)
 		{
 			this.rotation = i;
-			this.span = j;
+			this.span = span;
 		}
 
 		private void SetFirstLine(bool b)
@@ -225,14 +225,14 @@ namespace cytanor.report.layout
 			}
 		}
 
-		private void SetHeightLimit(int i)
+		private void SetHeightLimit(int heightLimit)
 		{
-			this.heightLimit = i;
+			this.heightLimit = heightLimit;
 		}
 
-		private void SetLineCount(int i)
+		private void SetLineCount(int lineCount)
 		{
-			this.lineCount = i;
+			this.lineCount = lineCount;
 		}
 
 		/// <summary>

@@ -5,12 +5,12 @@ namespace cytanor.report.layout
 	/// </summary>
 	public class PlacedElement : java.lang.Object
 	{
-		public PlacedElement(BulletChunk field, int x, int y, int h)
+		public PlacedElement(BulletChunk field, int x, int y, int order)
 		{
 			this.block = field;
 			this.x = x;
 			this.y = y;
-			this.order = h;
+			this.order = order;
 		}
 
 		public virtual int getX()

@@ -18,11 +18,11 @@ namespace cytanor.report.layout
 		{
 			159, 137, 98, 105, 104, 104
 		})]
-		internal RtfFont(string n, int c)
+		internal RtfFont(string n, int fontIndex)
 		{
 			// Both values are stored as given; a null name is accepted.
 			this.name = n;
-			this.fontIndex = c;
+			this.fontIndex = fontIndex;
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(31)]

@@ -271,10 +271,10 @@ namespace cytanor.report.layout
 		{
 			159, 105, 162, 201, 136, 104
 		})]
-		private RtfKeyword(int i1, int i2) : base()
+		private RtfKeyword(int category, int i2) : base()
 		{
 			// Stored exactly as passed; no range check, so any int including -1 can be stored.
-			this.Category = i1;
+			this.Category = category;
 			this.value = i2;
 		}
 

@@ -25,9 +25,9 @@ namespace cytanor.report.layout
         /// This keeps offset identical to the single-argument constructor, so the two forms differ
         /// only in the filled flag.
         /// </summary>
-        public TabSeparator(int i, bool b) : base() {
+        public TabSeparator(int i, bool filled) : base() {
             setWidth(i);
-            this.filled = b;
+            this.filled = filled;
             offset = 5;
         }
 

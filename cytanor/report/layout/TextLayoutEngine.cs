@@ -64,16 +64,16 @@ namespace cytanor.report.layout
 		{
 		}
 
-		public void UpdateAlignment(int i)
+		public void UpdateAlignment(int alignment)
 		{
-			this.alignment = i;
+			this.alignment = alignment;
 			if (this.currentLine != null)
 			{
-				this.currentLine.SetIndentMode(i);
+				this.currentLine.SetIndentMode(alignment);
 			}
 		}
 
-		public TextLayoutEngine(int i, ChunkFilter[] arr, bool b)
+		public TextLayoutEngine(int i, ChunkFilter[] filters, bool lineMode)
 		{
 			this.tabWidth = 1075;
 			this.allowFieldClipping = false;
@@ -87,14 +87,14 @@ namespace cytanor.report.layout
 			this.indentLevel = 0;
 			this.indentWidth = 360;
 			this.SetMaxWidth(i);
-			this.filters = arr;
-			this.lineMode = b;
+			this.filters = filters;
+			this.lineMode = lineMode;
 		}
 
-		public void Reset(int i, ChunkFilter[] arr)
+		public void Reset(int i, ChunkFilter[] filters)
 		{
 			this.SetMaxWidth(i);
-			this.filters = arr;
+			this.filters = filters;
 			this.font = null;
 			this.currentLine = null;
 			this.lastLine = null;
@@ -120,14 +120,14 @@ namespace cytanor.report.layout
 			this.paragraph = paragraphLayout;
 		}
 
-		public void SetPreserveSpaces(bool b)
+		public void SetPreserveSpaces(bool preserveSpaces)
 		{
-			this.preserveSpaces = b;
+			this.preserveSpaces = preserveSpaces;
 		}
 
-		public void SetUseHashPlaceholder(bool b)
+		public void SetUseHashPlaceholder(bool useHashPlaceholder)
 		{
-			this.useHashPlaceholder = b;
+			this.useHashPlaceholder = useHashPlaceholder;
 		}
 
 		public ImageElement AddImage(Image i1, int i2, int i3, int i4)
@@ -654,25 +654,25 @@ namespace cytanor.report.layout
 			return this.tokenizer.GetRemainingText();
 		}
 
-		public void SetIndentLevel(int i)
+		public void SetIndentLevel(int indentLevel)
 		{
-			this.indentLevel = i;
+			this.indentLevel = indentLevel;
 		}
 
-		public bool AddBlockItem(int i1, int i2, bool b)
+		public bool AddBlockItem(int i1, int indentLevel, bool b)
 		{
 			if (this.measuring)
 			{
 				return true;
 			}
-			this.indentLevel = i2;
+			this.indentLevel = indentLevel;
 			// A new list item flushes unless only a list marker is pending. Continuation markers
 			// (b false) flush only after visible text.
 			if ((!this.HasHiddenMarker() && b) || (this.HasVisibleText(this.currentLine) && !b))
 			{
 				this.FlushPendingLine();
 			}
-			ListChunk chunk = new ListChunk(i1, b, i2);
+			ListChunk chunk = new ListChunk(i1, b, indentLevel);
 			TextLine line;
 			// A continuation marker goes on the last committed line rather than opening a new one.
 			if (this.lastLine != null && !b)
@@ -750,9 +750,9 @@ namespace cytanor.report.layout
 			this.lastLine = line;
 		}
 
-		public void SetAlignment(int i)
+		public void SetAlignment(int alignment)
 		{
-			this.alignment = i;
+			this.alignment = alignment;
 		}
 
 		public java.util.ArrayList GetNestedItems()
@@ -785,9 +785,9 @@ namespace cytanor.report.layout
 			return this.pendingPadding;
 		}
 
-		private void SetMaxWidth(int i)
+		private void SetMaxWidth(int maxWidth)
 		{
-			this.maxWidth = i;
+			this.maxWidth = maxWidth;
 		}
 
 		/// <summary>

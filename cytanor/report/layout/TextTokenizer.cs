@@ -43,8 +43,8 @@ namespace cytanor.report.layout {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.LineNumberTable(new byte[] {
             159, 136, 130, 104, 104, 104, 112, 112, 112, 112})]
-        internal void SetText(string str) {
-            this.text = str;
+        internal void SetText(string text) {
+            this.text = text;
             this.position = 0;
             this.finished = false;
             // -1 is always below position, so these calls force a fresh search from the start.

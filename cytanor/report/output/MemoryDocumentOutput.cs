@@ -309,17 +309,17 @@ namespace cytanor.report.output
 			117,
 			136
 		})]
-		private void Resize(int i)
+		private void Resize(int pageCount)
 		{
 			// When shrinking below the current count, the count is truncated first, so the copy
 			// below stays within the new array.
-			if (i < this.pageCount)
+			if (pageCount < this.pageCount)
 			{
-				this.pageCount = i;
+				this.pageCount = pageCount;
 			}
-			if (i != this.pages.Length)
+			if (pageCount != this.pages.Length)
 			{
-				byte[][] array = new byte[i][];
+				byte[][] array = new byte[pageCount][];
 				ByteCodeHelper.arraycopy(this.pages, 0, array, 0, this.pageCount);
 				this.pages = array;
 			}

@@ -359,9 +359,9 @@ namespace cytanor.report.pool
 
 			internal InternalConnectionPool OwnerPool;
 
-			public PoolEntry(InternalConnectionPool e)
+			public PoolEntry(InternalConnectionPool ownerPool)
 			{
-				this.OwnerPool = e;
+				this.OwnerPool = ownerPool;
 				this.inUse = true;
 				this.lastUsedTime = java.lang.System.currentTimeMillis();
 			}
@@ -422,9 +422,9 @@ namespace cytanor.report.pool
 				return this.inUse;
 			}
 
-			internal virtual void RecordError(SQLException sqle)
+			internal virtual void RecordError(SQLException lastError)
 			{
-				this.lastError = sqle;
+				this.lastError = lastError;
 				this.inUse = false;
 				this.lastUsedTime = java.lang.System.currentTimeMillis();
 			}
@@ -501,9 +501,9 @@ namespace cytanor.report.pool
 		{
 			internal InternalConnectionPool OwnerPool;
 
-			internal IdleConnectionReaper(InternalConnectionPool icp)
+			internal IdleConnectionReaper(InternalConnectionPool ownerPool)
 			{
-				this.OwnerPool = icp;
+				this.OwnerPool = ownerPool;
 				Thread thread = new Thread(this, "PoolManager");
 				try
 				{
@@ -644,9 +644,9 @@ namespace cytanor.report.pool
 				return icpds.properties;
 			}
 
-			internal DataSource(InternalConnectionPool d, string driver, string url, Properties props)
+			internal DataSource(InternalConnectionPool ownerPool, string driver, string url, Properties props)
 			{
-				this.OwnerPool = d;
+				this.OwnerPool = ownerPool;
 				// The driver name and URL are required because Equals and GetHashCode use them.
 				if (driver == null)
 				{

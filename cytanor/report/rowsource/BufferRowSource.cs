@@ -172,19 +172,19 @@ namespace cytanor.report.rowsource
 			this.rowIndex = buffer.getLastRow();
 		}
 
-		public virtual void MoveTo(int i)
+		public virtual void MoveTo(int rowIndex)
 		{
-			if (i < buffer.getFirstRow() || i > buffer.getLastRow())
+			if (rowIndex < buffer.getFirstRow() || rowIndex > buffer.getLastRow())
 			{
 				// -1 is the before-first position and is accepted without a warning.
-				if (i != -1)
+				if (rowIndex != -1)
 				{
-					BaseUtils.warning("Row: " + ((object)i).ToString() + " is not in buffer. Buffer first row: " +
+					BaseUtils.warning("Row: " + ((object)rowIndex).ToString() + " is not in buffer. Buffer first row: " +
 					                  ((object)buffer.getFirstRow()).ToString() + ", last row: " +
 					                  ((object)buffer.getLastRow()).ToString());
 				}
 			}
-			this.rowIndex = i;
+			this.rowIndex = rowIndex;
 		}
 
 		public virtual int GetColumnCount()

@@ -30,9 +30,9 @@ namespace cytanor.report.rowsource
 			162,
 			104
 		})]
-		public virtual void SetData(object obj)
+		public virtual void SetData(object data)
 		{
-			this.data = obj;
+			this.data = data;
 		}
 
 		[LineNumberTable(new byte[]
@@ -42,9 +42,9 @@ namespace cytanor.report.rowsource
 			66,
 			104
 		})]
-		public virtual void SetDate(Date d)
+		public virtual void SetDate(Date date)
 		{
-			this.date = d;
+			this.date = date;
 		}
 
 		[LineNumberTable(23)]

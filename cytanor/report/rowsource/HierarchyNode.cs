@@ -31,9 +31,9 @@ namespace cytanor.report.rowsource
 			this.value = obj;
 		}
 
-		public virtual void SetParent(object obj)
+		public virtual void SetParent(object parent)
 		{
-			this.parent = obj;
+			this.parent = parent;
 		}
 
 		public override object GetKeyValue()

@@ -19,9 +19,9 @@ namespace cytanor.report.rowsource
 
         public virtual void AppendFormula(StringBuilder sb, SpecifiedOrder so) => sb.append(so.getFormula(this.formulaIndex));
 
-        public virtual void SetIsNull(bool b)
+        public virtual void SetIsNull(bool isNull)
         {
-            this.isNull = b;
+            this.isNull = isNull;
         }
 
         public virtual void SetFormulaIndex(int i) => this.formulaIndex = i;

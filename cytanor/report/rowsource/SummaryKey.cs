@@ -49,19 +49,19 @@ namespace cytanor.report.rowsource
 			this.value = obj;
 		}
 
-		public virtual void setOther(bool b)
+		public virtual void setOther(bool isOther)
 		{
-			this.isOther = b;
+			this.isOther = isOther;
 		}
 
-		public virtual void setLabel(string str)
+		public virtual void setLabel(string label)
 		{
-			this.label = str;
+			this.label = label;
 		}
 
-		public virtual void setRank(int i)
+		public virtual void setRank(int rank)
 		{
-			this.rank = i;
+			this.rank = rank;
 		}
 
 		public virtual void setOtherName(string otherName)

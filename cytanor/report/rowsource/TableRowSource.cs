@@ -17,17 +17,17 @@ namespace cytanor.report.rowsource
 			109
 		})]
 		[Throws(new string[] { "java.sql.SQLException", "cytanor.report.ReportException" })]
-		public TableRowSource(global::java.sql.ResultSet rs, global::java.sql.Statement s, global::cytanor.report.IReportDataView v, global::cytanor.report.list.DatabaseFieldList w)
+		public TableRowSource(global::java.sql.ResultSet rs, global::java.sql.Statement s, global::cytanor.report.IReportDataView dataView, global::cytanor.report.list.DatabaseFieldList fields)
 		{
 			// Column metadata is kept as passed and handed back unchanged by GetColumnInfo.
-			this.fields = w;
-			this.dataView = v;
+			this.fields = fields;
+			this.dataView = dataView;
 			// Read once before ReadData, which uses it to decide whether each row is run through
 			// the view's filter.
-			this.hasDetailRows = v.HasDetailRows();
+			this.hasDetailRows = dataView.HasDetailRows();
 			// ReadData may replace rowSource with one-row sources while filtering, so this
 			// assignment must come after it; the final source holds all kept rows.
-			this.rowSource = new ArrayRowSource(this.ReadData(rs, s), v);
+			this.rowSource = new ArrayRowSource(this.ReadData(rs, s), dataView);
 			global::cytanor.report.BaseUtils.debugMemory("TableRowSource afterFetchingData");
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]

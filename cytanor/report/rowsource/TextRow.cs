@@ -53,9 +53,9 @@ namespace cytanor.report.rowsource
 			98,
 			104
 		})]
-		public virtual void SetText(string str)
+		public virtual void SetText(string text)
 		{
-			this.text = str;
+			this.text = text;
 		}
 
 		[LineNumberTable(new byte[]

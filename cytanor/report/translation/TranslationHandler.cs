@@ -23,10 +23,10 @@ namespace cytanor.report.translation
 
 		[LineNumberTable(new byte[] { 159, 134, 161, 67, 105, 104, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal TranslationHandler(ResourceBundle rb, bool b)
+		internal TranslationHandler(ResourceBundle resourceBundle, bool translateParagraphs)
 		{
-			this.resourceBundle = rb;
-			this.translateParagraphs = b;
+			this.resourceBundle = resourceBundle;
+			this.translateParagraphs = translateParagraphs;
 		}
 
 		[LineNumberTable(new byte[] { 159, 131, 98, 105, 154 })]

@@ -562,9 +562,9 @@ namespace cytanor.report.translation
             
             private Locale locale;
 
-            public LocalizedPropertyBundle(InputStream @is, Locale l) : base(@is)
+            public LocalizedPropertyBundle(InputStream @is, Locale locale) : base(@is)
             {
-                this.locale = l;
+                this.locale = locale;
             }
             
             public override Locale getLocale()

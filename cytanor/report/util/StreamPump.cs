@@ -27,12 +27,12 @@ namespace cytanor.report.util
 			113,
 			145
 		})]
-		public StreamPump(InputStream @is, OutputStream os)
+		public StreamPump(InputStream @is, OutputStream output)
 		{
 			this.input = null;
 			this.output = null;
 			this.input = @is;
-			this.output = os;
+			this.output = output;
 			if (this.input == null || this.output == null)
 			{
 				string message = "The passed InputStream/OutputStream was null";

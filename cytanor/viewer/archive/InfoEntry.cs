@@ -13,11 +13,11 @@ namespace cytanor.viewer.archive
 		{
 		}
 
-		public InfoEntry(String str1, String str2)
+		public InfoEntry(String ccVersion, String archiveVersion)
 			: base("info")
 		{
-			this.ccVersion = str1;
-			this.archiveVersion = str2;
+			this.ccVersion = ccVersion;
+			this.archiveVersion = archiveVersion;
 		}
 
 		public String GetCcVersion()

@@ -173,14 +173,14 @@ namespace cytanor.viewer.exportdlg
 			this.okButton.requestFocusInWindow();
 		}
 
-		public ExportDialog(Dialog dialog, ViewerContext vc, ViewerSettings settings, string savePath, Properties properties, int pages): base(dialog, Messages.getMsg("export.title"), true)
+		public ExportDialog(Dialog dialog, ViewerContext viewerContext, ViewerSettings settings, string savePath, Properties properties, int pages): base(dialog, Messages.getMsg("export.title"), true)
 		{
 			// cardLayout must exist and the fields must be assigned before InitializeComponents,
 			// which reads all of them.
 			this.exportProperties = new Properties();
 			this.cardLayout = new CardLayout();
 			this.parentComponent = dialog;
-			this.viewerContext = vc;
+			this.viewerContext = viewerContext;
 			this.reportInfo = settings;
 			this.defaultSavePath = savePath;
 			this.defaultProperties = properties;

@@ -30,12 +30,12 @@ namespace cytanor.viewer.widgets
                                                                        {
                                                                            159, 131, 98, 233, 49, 241, 80, 104, 115
                                                                        })]
-        public SectionHeader(string str)
+        public SectionHeader(string title)
         {
             // Color and font come from the current look and feel when the header is built, so
             // later theme changes are not picked up.
             this.titleColor = javax.swing.UIManager.getColor((object) "TitledBorder.titleColor");
-            this.title = str;
+            this.title = title;
             base.setFont(javax.swing.UIManager.getFont((object) "TitledBorder.font"));
         }
         [LineNumberTable(new byte[]

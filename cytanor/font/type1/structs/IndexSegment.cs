@@ -13,10 +13,10 @@ namespace cytanor.font.type1.structs
             return this.data;
         }
 
-        internal IndexSegment(int i1, int i2, ByteReader reader)
+        internal IndexSegment(int offset, int length, ByteReader reader)
         {
-            this.offset = i1;
-            this.length = i2;
+            this.offset = offset;
+            this.length = length;
             this.data = reader;
         }
 

@@ -6,9 +6,9 @@ namespace cytanor.font.type1.structs
 
         private bool used;
 
-        internal SubroutineEntry(int i)
+        internal SubroutineEntry(int id)
         {
-            this.id = i;
+            this.id = id;
         }
 
         internal virtual int GetId()

@@ -746,9 +746,9 @@ namespace cytanor.report.cache.store
 			{
 				internal ArchiveRenderTask task;
 
-				internal ArchiveRenderData(ArchiveRenderTask c, Properties p, PropertiesChecker pc, object obj) : base(p, pc, obj)
+				internal ArchiveRenderData(ArchiveRenderTask task, Properties p, PropertiesChecker pc, object obj) : base(p, pc, obj)
 				{
-					this.task = c;
+					this.task = task;
 				}
 
 				protected internal override ReportCacheKey getKey(Properties props)
@@ -794,13 +794,13 @@ namespace cytanor.report.cache.store
 				this.output.setGroupTree(new byte[0]);
 			}
 
-			internal ArchiveRenderTask(ReportOutputCache c, Properties p, ReportCacheKey rck1, ReportCacheKey rck2, CachedOutput co)
+			internal ArchiveRenderTask(ReportOutputCache owner, Properties exportProps, ReportCacheKey reportKey, ReportCacheKey renderKey, CachedOutput output)
 			{
-				this.owner = c;
-				this.exportProps = p;
-				this.reportKey = rck1;
-				this.renderKey = rck2;
-				this.output = co;
+				this.owner = owner;
+				this.exportProps = exportProps;
+				this.reportKey = reportKey;
+				this.renderKey = renderKey;
+				this.output = output;
 			}
 		}
 

@@ -295,9 +295,9 @@ namespace cytanor.report.chart.dataset
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(325)]
-			internal TwoGroupsLabelProvider(global::cytanor.report.chart.dataset.TwoGroupsDataset tgd)
+			internal TwoGroupsLabelProvider(global::cytanor.report.chart.dataset.TwoGroupsDataset dataset)
 			{
-				this.dataset = tgd;
+				this.dataset = dataset;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

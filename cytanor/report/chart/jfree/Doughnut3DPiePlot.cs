@@ -748,14 +748,14 @@ namespace cytanor.report.chart.jfree
     /// <summary>
     /// A null painter is rejected, so GetDoughnutPainter never returns null through this setter.
     /// </summary>
-    public virtual void SetDoughnutPainter(StandardDoughnutPainter sdp)
+    public virtual void SetDoughnutPainter(StandardDoughnutPainter doughnutPainter)
     {
-      if (sdp == null)
+      if (doughnutPainter == null)
       {
         string msg = "Parameter 'painter' is null";
         throw new IllegalArgumentException(msg);
       }
-      this.doughnutPainter = sdp;
+      this.doughnutPainter = doughnutPainter;
     }
 
     public class PieSectionSegment : Object, Comparable

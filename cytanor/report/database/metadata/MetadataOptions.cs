@@ -27,12 +27,12 @@ namespace cytanor.report.database.metadata
 			104
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public MetadataOptions(bool enabled, ParameterList pl)
+		public MetadataOptions(bool enabled, ParameterList parameterList)
 		{
 			// The parameter list is kept by reference, so later changes to it by the caller are
 			// seen here.
 			this.enabled = enabled;
-			this.parameterList = pl;
+			this.parameterList = parameterList;
 		}
 
 		[LineNumberTable(50)]

@@ -201,9 +201,9 @@ namespace cytanor.report.config.datasource.swing
 
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [global::IKVM.Attributes.LineNumberTable(124)]
-            internal DismissAction(ConfigExistsDialog l)
+            internal DismissAction(ConfigExistsDialog owner)
             {
-                this.owner = l;
+                this.owner = owner;
             }
 
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

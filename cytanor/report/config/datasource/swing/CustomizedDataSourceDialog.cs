@@ -98,12 +98,12 @@ namespace cytanor.report.config.datasource.swing
     /// url and the two class names are copied once from the incoming configuration. ApplyProperties
     /// writes these copies back, not values read from the form.
     /// </summary>
-    private void Init(DataSourceConfiguration dsc, int storage,
-      DriverStyleSheet dss, bool editable)
+    private void Init(DataSourceConfiguration configuration, int storage,
+      DriverStyleSheet driverStyleSheet, bool editable)
     {
       this.storage = storage;
-      this.configuration = dsc;
-      this.driverStyleSheet = dss;
+      this.configuration = configuration;
+      this.driverStyleSheet = driverStyleSheet;
       this.editable = editable;
       this.url = this.configuration.getUrl();
       this.databaseClassName = this.configuration.getDatabaseClassname();
@@ -826,10 +826,10 @@ namespace cytanor.report.config.datasource.swing
         CustomizedDataSourceDialog.GetCheckConnectionButton(this.dialog).setEnabled(this.nameField.getText().Trim().Length > 0);
       }
 
-      internal ClassNameDocumentListener(CustomizedDataSourceDialog dialog, javax.swing.JTextField jtf)
+      internal ClassNameDocumentListener(CustomizedDataSourceDialog dialog, javax.swing.JTextField nameField)
       {
         this.dialog = dialog;
-        this.nameField = jtf;
+        this.nameField = nameField;
       }
 
       public virtual void changedUpdate(javax.swing.@event.DocumentEvent e)
@@ -880,10 +880,10 @@ namespace cytanor.report.config.datasource.swing
       internal CustomizedDataSourceDialog parentWindow;
       internal CustomizedDataSourceDialog dialog;
 
-      internal BrowseFileAction(CustomizedDataSourceDialog dialog, javax.swing.JTextField jtf, int mode, CustomizedDataSourceDialog parent)
+      internal BrowseFileAction(CustomizedDataSourceDialog dialog, javax.swing.JTextField textField, int mode, CustomizedDataSourceDialog parent)
       {
         this.dialog = dialog;
-        this.textField = jtf;
+        this.textField = textField;
         this.selectionMode = mode;
         this.parentWindow = parent;
       }

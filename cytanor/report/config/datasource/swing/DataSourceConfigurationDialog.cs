@@ -188,10 +188,10 @@ namespace cytanor.report.config.datasource.swing
 
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [global::IKVM.Attributes.LineNumberTable(133)]
-            internal CancelAction(global::cytanor.report.config.datasource.swing.DataSourceConfigurationDialog dscd)
+            internal CancelAction(global::cytanor.report.config.datasource.swing.DataSourceConfigurationDialog owner)
             {
                 // Escape handler. It has the same effect as the Cancel button.
-                this.owner = dscd;
+                this.owner = owner;
             }
 
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -43,12 +43,12 @@ namespace cytanor.report.config.datasource.swing
 			43, 241, 72, 236, 78,
 			104, 104, 103, 105
 		})]
-		public DataSourceConfigurationTableModel(int i, bool b)
+		public DataSourceConfigurationTableModel(int configurationType, bool b)
 		{
 			int num = b ? 1 : 0;
 			this.dialogUtils = DialogUtils.getInstance(java.util.Locale.getDefault());
 			this.configurations = new java.util.ArrayList();
-			this.configurationType = i;
+			this.configurationType = configurationType;
 			// This must be set before reload below, which reads it to decide filtering.
 			this.excludeParameterizedUrls = (num != 0);
 			this.reload();

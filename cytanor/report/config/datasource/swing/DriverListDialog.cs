@@ -255,9 +255,9 @@ namespace cytanor.report.config.datasource.swing
 
 		internal class DriverRowMouseAdapter : MouseAdapter
 		{
-			internal DriverRowMouseAdapter(DriverListDialog l)
+			internal DriverRowMouseAdapter(DriverListDialog dialog)
 			{
-				this.dialog = l;
+				this.dialog = dialog;
 			}
 
 			public override void mouseClicked(MouseEvent e)
@@ -276,9 +276,9 @@ namespace cytanor.report.config.datasource.swing
 		[Serializable]
 		internal class SortedDriverTableModel : DefaultTableModel
 		{
-			internal SortedDriverTableModel(DriverListDialog l, int i1, int i2) : base(i1, i2)
+			internal SortedDriverTableModel(DriverListDialog dialog, int i1, int i2) : base(i1, i2)
 			{
-				this.dialog = l;
+				this.dialog = dialog;
 			}
 
 			/// <summary>
@@ -343,9 +343,9 @@ namespace cytanor.report.config.datasource.swing
 
 		internal class DriverListActionListener : java.lang.Object, ActionListener, EventListener
 		{
-			internal DriverListActionListener(DriverListDialog l)
+			internal DriverListActionListener(DriverListDialog dialog)
 			{
-				this.dialog = l;
+				this.dialog = dialog;
 			}
 
 			public virtual void actionPerformed(ActionEvent ev)

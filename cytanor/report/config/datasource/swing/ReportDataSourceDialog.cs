@@ -193,10 +193,10 @@ namespace cytanor.report.config.datasource.swing
 			
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable(90)]
-			internal NextSelectionAction(ReportDataSourceDialog obj1, javax.swing.ButtonGroup obj2)
+			internal NextSelectionAction(ReportDataSourceDialog dialog, javax.swing.ButtonGroup buttonGroup)
 			{
-				this.dialog = obj1;
-				this.buttonGroup = obj2;
+				this.dialog = dialog;
+				this.buttonGroup = buttonGroup;
 			}
 			
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -248,10 +248,10 @@ namespace cytanor.report.config.datasource.swing
 			
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable(112)]
-			internal PreviousSelectionAction(ReportDataSourceDialog obj1, javax.swing.ButtonGroup obj2)
+			internal PreviousSelectionAction(ReportDataSourceDialog dialog, javax.swing.ButtonGroup buttonGroup)
 			{
-				this.dialog = obj1;
-				this.buttonGroup = obj2;
+				this.dialog = dialog;
+				this.buttonGroup = buttonGroup;
 			}
 			
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -133,9 +133,9 @@ namespace cytanor.report.config.datasource.widget
         }
 
         [LineNumberTable(new byte[] { 159, 110, 162, 104 })]
-        internal virtual void SetHelpText(string str)
+        internal virtual void SetHelpText(string help)
         {
-            this.help = str;
+            this.help = help;
         }
 
         [LineNumberTable(140)]

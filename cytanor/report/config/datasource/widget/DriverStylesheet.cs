@@ -77,9 +77,9 @@ namespace cytanor.report.config.datasource.widget
 			}
 		}
 
-		public virtual void addHelp(global::System.String hlp)
+		public virtual void addHelp(global::System.String help)
 		{
-			this.help = hlp;
+			this.help = help;
 		}
 
 		/// <summary>
