@@ -307,30 +307,30 @@ namespace cytanor.viewer
 				// coordinates, which are what the stored drag origin is compared against.
 				int x = e.getX() + this.Viewer.GetPagePanel().getLocation().x;
 				int y = e.getY() + this.Viewer.GetPagePanel().getLocation().y;
-				if (this.Viewer.GetAutomaticZoomType() == 1)
+				if (this.Viewer.GetMouseActionMode() == 1)
 				{
 					// The previous stored point is passed first, and then replaced with the
 					// current one. The next drag event then only moves by the new delta.
-					this.Viewer.DragViewport(e, this.Viewer.GetCurrentPageIndex(), this.Viewer.GetLastPageIndex());
-					this.Viewer.SetCurrentPageIndex(x);
-					this.Viewer.SetLastPageIndex(y);
+					this.Viewer.DragViewport(e, this.Viewer.GetScrollOriginX(), this.Viewer.GetScrollOriginY());
+					this.Viewer.SetScrollOriginX(x);
+					this.Viewer.SetScrollOriginY(y);
 					((Component)this.Viewer).repaint();
 				}
-				else if (this.Viewer.GetAutomaticZoomType() == 3)
+				else if (this.Viewer.GetMouseActionMode() == 3)
 				{
-					int startX = this.Viewer.GetCurrentPageIndex();
-					int startY = this.Viewer.GetLastPageIndex();
-					int width = x - this.Viewer.GetCurrentPageIndex();
-					int height = y - this.Viewer.GetLastPageIndex();
+					int startX = this.Viewer.GetScrollOriginX();
+					int startY = this.Viewer.GetScrollOriginY();
+					int width = x - this.Viewer.GetScrollOriginX();
+					int height = y - this.Viewer.GetScrollOriginY();
 					ReportScrollPane.SetLastBounds(this.Viewer, new Rectangle(startX, startY, width, height));
 					this.Viewer.GetPagePanel().repaint();
 				}
-				else if (this.Viewer.GetAutomaticZoomType() == 2)
+				else if (this.Viewer.GetMouseActionMode() == 2)
 				{
-					int selX = this.Viewer.GetCurrentPageIndex();
-					int selY = this.Viewer.GetLastPageIndex();
-					int selWidth = x - this.Viewer.GetCurrentPageIndex();
-					int selHeight = y - this.Viewer.GetLastPageIndex();
+					int selX = this.Viewer.GetScrollOriginX();
+					int selY = this.Viewer.GetScrollOriginY();
+					int selWidth = x - this.Viewer.GetScrollOriginX();
+					int selHeight = y - this.Viewer.GetScrollOriginY();
 					ReportScrollPane.SetLastBounds(this.Viewer, new Rectangle(selX, selY, selWidth, selHeight));
 					// A drag up or to the left gives negative sizes. The rectangle is normalized
 					// so that intersects works. SetLastBounds above still receives the raw, signed

@@ -243,7 +243,7 @@ namespace cytanor.viewer
 						MouseEvent me = new MouseEvent((Component)this.adjustmentEvent.getSource(), this.adjustmentEvent.getID(), 0L, 1024, ReportScrollPane.GetLastBoundsOf(this.owner.owner).x + ReportScrollPane.GetLastBoundsOf(this.owner.owner).width - this.owner.owner.GetPagePanel().getX(), ReportScrollPane.GetLastBoundsOf(this.owner.owner).y + ReportScrollPane.GetLastBoundsOf(this.owner.owner).height - this.owner.owner.GetPagePanel().getY(), 1, false);
 						// Shifts the stored index by the scroll distance since the last run, so
 						// the selection follows the content.
-						this.owner.owner.SetLastPageIndex(this.owner.owner.GetLastPageIndex() - num);
+						this.owner.owner.SetScrollOriginY(this.owner.owner.GetScrollOriginY() - num);
 						ReportScrollPane.GetMouseMotionAdapterOf(this.owner.owner).mouseDragged(me);
 					}
 					// Stores the current vertical value as the baseline for the next scroll delta.

@@ -102,8 +102,8 @@ namespace cytanor.viewer
                 }
                 if (e.getButton() == 1)
                 {
-                    // In zoom type 2, a left press drops the current pages before the drag starts.
-                    if (this.Owner.GetAutomaticZoomType() == 2)
+                    // In mouse action mode 2, a left press drops the current pages before the drag starts.
+                    if (this.Owner.GetMouseActionMode() == 2)
                     {
                         this.Owner.ClearPages();
                     }
@@ -111,8 +111,8 @@ namespace cytanor.viewer
                     this.pressY = e.getY();
                     // Stores the pointer position offset by the page panel's location, so later
                     // drag coordinates use the same origin.
-                    this.Owner.SetCurrentPageIndex(this.pressX + ((JComponent)this.Owner.GetPagePanel()).getX());
-                    this.Owner.SetLastPageIndex(this.pressY + ((JComponent)this.Owner.GetPagePanel()).getY());
+                    this.Owner.SetScrollOriginX(this.pressX + ((JComponent)this.Owner.GetPagePanel()).getX());
+                    this.Owner.SetScrollOriginY(this.pressY + ((JComponent)this.Owner.GetPagePanel()).getY());
                     this.Owner.SetScrollMode(true);
                 }
             }
@@ -126,7 +126,7 @@ namespace cytanor.viewer
                 }
                 if (e.getButton() == 1)
                 {
-                    if (this.Owner.GetAutomaticZoomType() == 3)
+                    if (this.Owner.GetMouseActionMode() == 3)
                     {
                         try
                         {
@@ -208,8 +208,8 @@ namespace cytanor.viewer
                     // The drag state is always reset after a left release, whether or not a
                     // capture was made.
                     this.pressX = (this.pressY = 0);
-                    this.Owner.SetCurrentPageIndex(0);
-                    this.Owner.SetLastPageIndex(0);
+                    this.Owner.SetScrollOriginX(0);
+                    this.Owner.SetScrollOriginY(0);
                     ((Component)this.Owner.GetPagePanel()).repaint();
                     ((Component)this.Owner).setCursor(this.Owner.GetViewerCursor());
                     this.Owner.SetScrollMode(false);

@@ -609,8 +609,8 @@ namespace cytanor.viewer
 			}
 			else
 			{
-				// For zoom type 3, only an outline is drawn, with no fill.
-				if (GetAutomaticZoomType() == 3)
+				// For mouse action mode 3, only an outline is drawn, with no fill.
+				if (GetMouseActionMode() == 3)
 				{
 					g.setColor(OutlineColor);
 					// Selection coordinates are converted into this graphics' space by subtracting

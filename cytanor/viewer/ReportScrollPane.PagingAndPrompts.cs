@@ -43,7 +43,7 @@ namespace cytanor.viewer
 			this.LastPage = int.MaxValue;
 			this.VisiblePageCount = 1;
 			this.ViewMode = 1;
-			this.AutomaticZoomType = 1;
+			this.MouseActionMode = 1;
 			this.PromptValues = null;
 			this.PageContainer = new ReportScrollPane.ContentPanel(this);
 			this.LayoutPanel = new JPanel();
@@ -654,9 +654,9 @@ namespace cytanor.viewer
 		{
 			156, 143, 98, 104
 		})]
-		internal virtual void SetPageColumns(int i)
+		internal virtual void SetMouseActionMode(int mode)
 		{
-			this.AutomaticZoomType = i;
+			this.MouseActionMode = mode;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -286,22 +286,22 @@ namespace cytanor.viewer
             }
         }
 
-        internal virtual void SetCurrentPageIndex(int i)
+        internal virtual void SetScrollOriginX(int x)
         {
-            this.ScrollOriginX = i;
+            this.ScrollOriginX = x;
         }
 
-        internal virtual int GetCurrentPageIndex()
+        internal virtual int GetScrollOriginX()
         {
             return this.ScrollOriginX;
         }
 
-        internal virtual void SetLastPageIndex(int i)
+        internal virtual void SetScrollOriginY(int y)
         {
-            this.ScrollOriginY = i;
+            this.ScrollOriginY = y;
         }
 
-        internal virtual int GetLastPageIndex()
+        internal virtual int GetScrollOriginY()
         {
             return this.ScrollOriginY;
         }
@@ -328,9 +328,9 @@ namespace cytanor.viewer
         internal virtual void SetScrollMode(bool b)
         {
             int bi = b ? 1 : 0;
-            // Zero increments stop scroll bar stepping in this mode unless the automatic zoom type
+            // Zero increments stop scroll bar stepping in this mode unless the mouse action mode
             // is 1.
-            if (bi != 0 && this.GetAutomaticZoomType() != 1)
+            if (bi != 0 && this.GetMouseActionMode() != 1)
             {
                 this.getVerticalScrollBar().setUnitIncrement(0);
                 this.getVerticalScrollBar().setBlockIncrement(0);

@@ -28,7 +28,7 @@ public partial class ReportScrollPane : JScrollPane, IPropertyNotifier
     private static int CacheLimit;
     private int VisiblePageCount;
     private int ViewMode;
-    private int AutomaticZoomType;
+    private int MouseActionMode;
     internal static readonly Dimension DefaultPageSize;
     private int ScrollOriginX;
     private int ScrollOriginY;
@@ -588,9 +588,9 @@ public partial class ReportScrollPane : JScrollPane, IPropertyNotifier
     }
 
     [LineNumberTable(3084)]
-    internal virtual int GetAutomaticZoomType()
+    internal virtual int GetMouseActionMode()
     {
-        return AutomaticZoomType;
+        return MouseActionMode;
     }
 
     [LineNumberTable(new byte[]
@@ -601,9 +601,9 @@ public partial class ReportScrollPane : JScrollPane, IPropertyNotifier
     })]
     protected internal virtual Cursor GetViewerCursor()
     {
-        // Cursor cache slots: 0 default, 1 for zoom type 2, 2 for zoom type 3, 3 the moving hand
+        // Cursor cache slots: 0 default, 1 for mouse action mode 2, 2 for mode 3, 3 the moving hand
         // while a layout is pending.
-        var cursorIndex = GetAutomaticZoomType() switch
+        var cursorIndex = GetMouseActionMode() switch
         {
             3 => 2,
             2 => 1,

@@ -1115,7 +1115,7 @@ namespace cytanor.viewer
 					return;
 				}
 				owner.requestFocusInWindow();
-				if (owner.GetReportView().GetAutomaticZoomType() == 2)
+				if (owner.GetReportView().GetMouseActionMode() == 2)
 				{
 					owner.GetReportView().ClearPages();
 				}
@@ -1127,8 +1127,8 @@ namespace cytanor.viewer
 				pressPoint = new Point2D.Double(x, y);
 				// The press x and y go into the current and last page indexes while the press
 				// lasts; release sets both back to 0.
-				owner.GetReportView().SetCurrentPageIndex(ByteCodeHelper.d2i(pressPoint.x));
-				owner.GetReportView().SetLastPageIndex(ByteCodeHelper.d2i(pressPoint.y));
+				owner.GetReportView().SetScrollOriginX(ByteCodeHelper.d2i(pressPoint.x));
+				owner.GetReportView().SetScrollOriginY(ByteCodeHelper.d2i(pressPoint.y));
 				owner.GetReportView().SetScrollMode(true);
 			}
 
@@ -1163,8 +1163,8 @@ namespace cytanor.viewer
 						}
 					}
 				}
-				owner.GetReportView().SetCurrentPageIndex(0);
-				owner.GetReportView().SetLastPageIndex(0);
+				owner.GetReportView().SetScrollOriginX(0);
+				owner.GetReportView().SetScrollOriginY(0);
 				owner.GetReportView().GetMouseHandler().mouseReleased(e);
 			}
 

@@ -646,7 +646,7 @@ namespace cytanor.viewer {
 		}
 
 		public virtual void setMouseActionMode(int hand) {
-			this.@rcv.SetPageColumns(hand);
+			this.@rcv.SetMouseActionMode(hand);
 		}
 
 		public virtual void setZoomFactor(float factor) {
@@ -697,7 +697,7 @@ namespace cytanor.viewer {
 		}
 
 		public virtual int getMouseActionMode() {
-			return this.@rcv.GetAutomaticZoomType();
+			return this.@rcv.GetMouseActionMode();
 		}
 
 		public virtual RenderData getReportData() {
