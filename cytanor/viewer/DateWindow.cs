@@ -125,7 +125,7 @@ public class DateWindow : JDialog
 			((Container)headerPanel).setLayout(new GridBagLayout());
 			((Component)headerPanel).setBounds(20, 20, 170, 20);
 			((Component)monthLabel).addMouseListener(new MonthLabelListener(this));
-			((JComponent)todayLabel).setFont(((Component)todayLabel).getFont().deriveFont(0));
+			((JComponent)todayLabel).setFont(((Component)todayLabel).getFont().deriveFont(java.awt.Font.PLAIN));
 			((Component)todayLabel).setName("datewindow.currentDate");
 			((Component)todayLabel).addMouseListener(new TodayLabelListener(this));
 			((Component)yearLabel).addMouseListener(new YearLabelListener(this));
@@ -230,7 +230,7 @@ public class DateWindow : JDialog
 			{
 				((Component)nowLabel).setBounds(0, timeRowY + 20, 210, 20);
 				((JLabel)nowLabel).setText(Messages.getMsg("prompt.now"));
-				((JComponent)nowLabel).setFont(((Component)nowLabel).getFont().deriveFont(0));
+				((JComponent)nowLabel).setFont(((Component)nowLabel).getFont().deriveFont(java.awt.Font.PLAIN));
 				((JComponent)nowLabel).setForeground(Color.RED);
 				((JLabel)nowLabel).setHorizontalAlignment(0);
 				((Component)nowLabel).setName("datewindow.currentTime");
@@ -262,10 +262,10 @@ public class DateWindow : JDialog
 		Calendar calendar = Calendar.getInstance();
 		calendar.setTime(viewDate);
 		((JComboBox)monthComboBox).setSelectedItem((object)FormatMonth(viewDate));
-		((JComponent)monthLabel).setFont(((Component)monthLabel).getFont().deriveFont(0));
+		((JComponent)monthLabel).setFont(((Component)monthLabel).getFont().deriveFont(java.awt.Font.PLAIN));
 		((JLabel)monthLabel).setText(FormatMonth(viewDate) + " ");
 		((JTextComponent)yearField).setText(FormatYear(viewDate));
-		((JComponent)yearLabel).setFont(((Component)yearLabel).getFont().deriveFont(0));
+		((JComponent)yearLabel).setFont(((Component)yearLabel).getFont().deriveFont(java.awt.Font.PLAIN));
 		((JLabel)yearLabel).setText(FormatYear(viewDate));
 		// Restores the plain month and year labels, undoing any combo box or year field swapped
 		// in.

@@ -237,7 +237,7 @@ namespace cytanor.viewer
             JTextArea localJTextArea1 = new JTextArea();
             // The details font is monospaced and two points smaller than the default text-area
             // font, so that stack trace columns line up.
-            localJTextArea1.setFont(new Font("MONOSPACED", 0, ((JComponent)localJTextArea1).getFont().getSize() - 2));
+            localJTextArea1.setFont(new Font("MONOSPACED", Font.PLAIN, ((JComponent)localJTextArea1).getFont().getSize() - 2));
             ((JTextComponent)localJTextArea1).setText(str2);
             ((JTextComponent)localJTextArea1).setEditable(false);
             ((JComponent)localJTextArea1).setBackground(null);

@@ -15,7 +15,7 @@ internal class MonthLabelListener : MouseAdapter
 
 	public override void mouseEntered(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetMonthLabel(owner)).setFont(((Component)DateWindow.GetMonthLabel(owner)).getFont().deriveFont(1));
+		((JComponent)DateWindow.GetMonthLabel(owner)).setFont(((Component)DateWindow.GetMonthLabel(owner)).getFont().deriveFont(java.awt.Font.BOLD));
 		((Component)DateWindow.GetMonthLabel(owner)).repaint();
 	}
 
@@ -30,7 +30,7 @@ internal class MonthLabelListener : MouseAdapter
 
 	public override void mouseExited(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetMonthLabel(owner)).setFont(((Component)DateWindow.GetMonthLabel(owner)).getFont().deriveFont(0));
+		((JComponent)DateWindow.GetMonthLabel(owner)).setFont(((Component)DateWindow.GetMonthLabel(owner)).getFont().deriveFont(java.awt.Font.PLAIN));
 		((Component)DateWindow.GetMonthLabel(owner)).repaint();
 	}
 }

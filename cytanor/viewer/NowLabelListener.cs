@@ -16,7 +16,7 @@ internal class NowLabelListener : MouseAdapter
 
 	public override void mouseEntered(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetNowLabel(owner)).setFont(((Component)DateWindow.GetNowLabel(owner)).getFont().deriveFont(1));
+		((JComponent)DateWindow.GetNowLabel(owner)).setFont(((Component)DateWindow.GetNowLabel(owner)).getFont().deriveFont(java.awt.Font.BOLD));
 		((Component)DateWindow.GetNowLabel(owner)).repaint();
 	}
 
@@ -35,7 +35,7 @@ internal class NowLabelListener : MouseAdapter
 
 	public override void mouseExited(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetNowLabel(owner)).setFont(((Component)DateWindow.GetNowLabel(owner)).getFont().deriveFont(0));
+		((JComponent)DateWindow.GetNowLabel(owner)).setFont(((Component)DateWindow.GetNowLabel(owner)).getFont().deriveFont(java.awt.Font.PLAIN));
 		((Component)DateWindow.GetNowLabel(owner)).repaint();
 	}
 }

@@ -214,7 +214,7 @@ namespace cytanor.viewer
             constraints.gridy = 2;
             inputPanel.add(optionsPanel, constraints);
             resultList = new ResultList(this);
-            resultList.setFont(resultList.getFont().deriveFont(0));
+            resultList.setFont(resultList.getFont().deriveFont(java.awt.Font.PLAIN));
             resultList.setName("Vli_resultList");
             // Mode 0 is single selection. The selection listener reads only the minimum selection
             // index.
@@ -516,7 +516,7 @@ namespace cytanor.viewer
         static SearchPanel()
         {
             searchHistory = new javax.swing.DefaultComboBoxModel();
-            DEFAULT_FONT = new java.awt.Font("Dialog", 0, 12);
+            DEFAULT_FONT = new java.awt.Font("Dialog", java.awt.Font.PLAIN, 12);
         }
 
         string NavigationTab.getName()

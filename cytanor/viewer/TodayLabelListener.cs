@@ -16,7 +16,7 @@ internal class TodayLabelListener : MouseAdapter
 
 	public override void mouseEntered(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetTodayLabel(owner)).setFont(((Component)DateWindow.GetTodayLabel(owner)).getFont().deriveFont(1));
+		((JComponent)DateWindow.GetTodayLabel(owner)).setFont(((Component)DateWindow.GetTodayLabel(owner)).getFont().deriveFont(java.awt.Font.BOLD));
 		((Component)DateWindow.GetTodayLabel(owner)).repaint();
 	}
 
@@ -34,7 +34,7 @@ internal class TodayLabelListener : MouseAdapter
 
 	public override void mouseExited(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetTodayLabel(owner)).setFont(((Component)DateWindow.GetTodayLabel(owner)).getFont().deriveFont(0));
+		((JComponent)DateWindow.GetTodayLabel(owner)).setFont(((Component)DateWindow.GetTodayLabel(owner)).getFont().deriveFont(java.awt.Font.PLAIN));
 		((Component)DateWindow.GetTodayLabel(owner)).repaint();
 	}
 }

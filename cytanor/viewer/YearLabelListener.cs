@@ -16,7 +16,7 @@ internal class YearLabelListener : MouseAdapter
 
 	public override void mouseEntered(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetYearLabel(owner)).setFont(((Component)DateWindow.GetYearLabel(owner)).getFont().deriveFont(1));
+		((JComponent)DateWindow.GetYearLabel(owner)).setFont(((Component)DateWindow.GetYearLabel(owner)).getFont().deriveFont(java.awt.Font.BOLD));
 		((Component)DateWindow.GetYearLabel(owner)).repaint();
 	}
 
@@ -33,7 +33,7 @@ internal class YearLabelListener : MouseAdapter
 
 	public override void mouseExited(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetYearLabel(owner)).setFont(((Component)DateWindow.GetYearLabel(owner)).getFont().deriveFont(0));
+		((JComponent)DateWindow.GetYearLabel(owner)).setFont(((Component)DateWindow.GetYearLabel(owner)).getFont().deriveFont(java.awt.Font.PLAIN));
 		((Component)DateWindow.GetYearLabel(owner)).repaint();
 	}
 }

@@ -297,9 +297,9 @@ namespace cytanor.chart3d.axis
 		static Axis3D()
 		{
 			DefaultPaintValue = Color.BLACK;
-			// Style 0 is Font.PLAIN. Titles default to 16 points and labels to 14.
-			DefaultFontValue = new Font("SansSerif", 0, 16);
-			DefaultSmallFontValue = new Font("SansSerif", 0, 14);
+			// Titles default to 16 points and labels to 14.
+			DefaultFontValue = new Font("SansSerif", Font.PLAIN, 16);
+			DefaultSmallFontValue = new Font("SansSerif", Font.PLAIN, 14);
 			// Each type is a separate instance, and the == checks elsewhere depend on these exact
 			// objects.
 			RowAxisTypeValue = new java.lang.Integer(0);

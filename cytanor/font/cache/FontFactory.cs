@@ -129,7 +129,7 @@ namespace cytanor.font.cache
 			// The map is also locked during getFont, so a load and its put happen atomically.
 			fonts = new java.util.concurrent.ConcurrentHashMap(128);
 			// Serves only as a failure marker compared by reference and is never returned.
-			missingFont = new java.awt.Font("NULL", 0, 0);
+			missingFont = new java.awt.Font("NULL", java.awt.Font.PLAIN, 0);
 		}
 	}
 }

@@ -236,7 +236,7 @@ namespace cytanor.report.chart
         }
         ((XYPlot) obj).setOrientation(xYPlot.getOrientation());
       }
-      JFreeChart jfreeChart = new JFreeChart("", new Font("SansSerif", 1, 12), obj, num != 0);
+      JFreeChart jfreeChart = new JFreeChart("", new Font("SansSerif", Font.BOLD, 12), obj, num != 0);
       jfreeChart.setBackgroundPaint(null);
       jfreeChart.setTitle(jfc.getTitle());
       java.util.List subtitles = jfc.getSubtitles();
@@ -944,7 +944,7 @@ namespace cytanor.report.chart
         multiplePiePlot.setBackgroundPaint(null);
         multiplePiePlot.setOutlineStroke(null);
         JFreeChart jFreeChart = new JFreeChart((Plot) new SolrivikPiePlot3D((PieDataset) null));
-        TextTitle textTitle = new TextTitle("Series Title", new Font("SansSerif", 1, 12));
+        TextTitle textTitle = new TextTitle("Series Title", new Font("SansSerif", Font.BOLD, 12));
         textTitle.setPosition(RectangleEdge.BOTTOM);
         jFreeChart.setTitle(textTitle);
         jFreeChart.removeLegend();

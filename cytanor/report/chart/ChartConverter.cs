@@ -802,7 +802,7 @@ namespace cytanor.report.chart
 			title.setTitle("");
 			title.setShowAutoTitle(false);
 			seriesAxis.setTitle(title);
-			Font tickLabelFont = new Font("SansSerif", 0, 12);
+			Font tickLabelFont = new Font("SansSerif", Font.PLAIN, 12);
 			seriesAxis.setTickLabelFont(tickLabelFont);
 			seriesAxis.setTickLabelColor(0);
 			seriesPlot.setSeriesAxis(seriesAxis);
@@ -810,7 +810,7 @@ namespace cytanor.report.chart
 			ChartTitle title2 = dataAxis.getTitle();
 			title2.setColor(0);
 			dataAxis.setTitle(title2);
-			Font tickLabelFont2 = new Font("SansSerif", 0, 12);
+			Font tickLabelFont2 = new Font("SansSerif", Font.PLAIN, 12);
 			dataAxis.setTickLabelFont(tickLabelFont2);
 			dataAxis.setTickLabelColor(0);
 			seriesPlot.setDataAxis(dataAxis);
@@ -1207,7 +1207,7 @@ namespace cytanor.report.chart
 		/// </summary>
 		private static void processSeriesAxisOptions(ChartElement od, BaseAxis valueAxis)
 		{
-			ChartTitle chartTitle = new ChartTitle(new Font("SansSerif", 1, 14), 0);
+			ChartTitle chartTitle = new ChartTitle(new Font("SansSerif", Font.BOLD, 14), 0);
 			chartTitle.setTitle(od.getSeriesValueAxisTitleText());
 			chartTitle.setShowAutoTitle(od.getSeriesValueAutoTitleFlag());
 			if (od.getSeriesValueAutoTitleFlag())
@@ -1225,7 +1225,7 @@ namespace cytanor.report.chart
 				chartTitle.setColor(seriesValueAxisTitleColor);
 			}
 			valueAxis.setTitle(chartTitle);
-			Font font = new Font("SansSerif", 0, 12);
+			Font font = new Font("SansSerif", Font.PLAIN, 12);
 			if (od.getTextFont() != null)
 			{
 				font = od.getTextFont();
@@ -1272,7 +1272,7 @@ namespace cytanor.report.chart
 
 		private static void processDateAxisOptions(ChartElement od, ContinuousDateAxis valueAxis)
 		{
-			ChartTitle chartTitle = new ChartTitle(new Font("SansSerif", 1, 14), 0);
+			ChartTitle chartTitle = new ChartTitle(new Font("SansSerif", Font.BOLD, 14), 0);
 			chartTitle.setTitle(od.getGroupAxisTitleText());
 			chartTitle.setShowAutoTitle(od.getGroupAutoTitleFlag());
 			if (od.getGroupAutoTitleFlag())
@@ -1290,7 +1290,7 @@ namespace cytanor.report.chart
 				chartTitle.setColor(groupAxisTitleColor);
 			}
 			valueAxis.setTitle(chartTitle);
-			Font font = new Font("SansSerif", 0, 12);
+			Font font = new Font("SansSerif", Font.PLAIN, 12);
 			if (od.getGroupAxisLabelFont() != null)
 			{
 				font = od.getGroupAxisLabelFont();
@@ -1323,7 +1323,7 @@ namespace cytanor.report.chart
 		/// </summary>
 		private static void processNumberAxisOptions(ChartElement od, DiscreteNumberAxis valueAxis)
 		{
-			ChartTitle chartTitle = new ChartTitle(new Font("SansSerif", 1, 14), 0);
+			ChartTitle chartTitle = new ChartTitle(new Font("SansSerif", Font.BOLD, 14), 0);
 			chartTitle.setTitle(od.getGroupAxisTitleText());
 			chartTitle.setShowAutoTitle(od.getGroupAutoTitleFlag());
 			if (od.getGroupAutoTitleFlag())
@@ -1341,7 +1341,7 @@ namespace cytanor.report.chart
 				chartTitle.setColor(groupAxisTitleColor);
 			}
 			valueAxis.setTitle(chartTitle);
-			Font font = new Font("SansSerif", 0, 12);
+			Font font = new Font("SansSerif", Font.PLAIN, 12);
 			if (od.getGroupAxisLabelFont() != null)
 			{
 				font = od.getGroupAxisLabelFont();
@@ -1571,7 +1571,7 @@ namespace cytanor.report.chart
 			ChartConverter.processPlotOptions(od, seriesPlot);
 			ChartConverter.applyXYDataset(od, nd, seriesPlot);
 			cytanor.report.chart.axis.ContinuousNumberAxis categoryAxis = seriesPlot.getCategoryAxis();
-			ChartTitle chartTitle = new ChartTitle(new Font("SansSerif", 1, 14), 0);
+			ChartTitle chartTitle = new ChartTitle(new Font("SansSerif", Font.BOLD, 14), 0);
 			chartTitle.setTitle(od.getSeriesValueAxisTitleText());
 			chartTitle.setShowAutoTitle(od.getSeriesValueAutoTitleFlag());
 			if (od.getSeriesValueAutoTitleFlag())
@@ -1589,7 +1589,7 @@ namespace cytanor.report.chart
 				chartTitle.setColor(seriesValueAxisTitleColor);
 			}
 			categoryAxis.setTitle(chartTitle);
-			Font font = new Font("SansSerif", 0, 12);
+			Font font = new Font("SansSerif", Font.PLAIN, 12);
 			if (od.getTextFont() != null)
 			{
 				font = od.getTextFont();

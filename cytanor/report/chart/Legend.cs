@@ -345,7 +345,7 @@ namespace cytanor.report.chart
         {
             // Style 0 is plain, so this is a plain 12-point SansSerif font; DEFAULT_FONT returns
             // this shared instance.
-            DefaultLegendFont = new Font("SansSerif", 0, 12);
+            DefaultLegendFont = new Font("SansSerif", Font.PLAIN, 12);
             // Placement names from XML are compared against these entries with toString, so every
             // placement that can be read back must be listed here.
             placementOrder = new LegendPlacement[] { LegendPlacement.NoneInstance, LegendPlacement.RightInstance, LegendPlacement.BottomInstance, LegendPlacement.LeftInstance };

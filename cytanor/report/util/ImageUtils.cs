@@ -93,7 +93,7 @@ namespace cytanor.report.util
                 // transparent pixels instead of painting in color c.
                 graphics2D.setComposite((Composite)AlphaComposite.getInstance(1));
                 string text = "α＃";
-                Font font = new Font("Sans Serif", 1, 12);
+                Font font = new Font("Sans Serif", Font.BOLD, 12);
                 Rectangle2D stringBounds = font.getStringBounds(text, graphics2D.getFontRenderContext());
                 // This scale makes the text at most half the image width and half the image
                 // height. For example, a 40x40 image with 12pt bounds of 20x10 gives min(1.0, 2.0)

@@ -69,10 +69,10 @@ namespace cytanor.report.chart.axis
 		static BaseAxis()
 		{
 			// Style 0 is plain and style 1 is bold in java.awt.Font.
-			BaseAxis.DefaultTickLabelFont = new Font("SansSerif", 0, 12);
+			BaseAxis.DefaultTickLabelFont = new Font("SansSerif", Font.PLAIN, 12);
 			BaseAxis.DefaultGridlineColor = ColorUtils.toCcColor(Color.lightGray);
 			BaseAxis.DefaultAxisLineColor = ColorUtils.toCcColor(new Color(221, 221, 221));
-			BaseAxis.DefaultTitle = new ChartTitle(new Font("SansSerif", 1, 14), 0);
+			BaseAxis.DefaultTitle = new ChartTitle(new Font("SansSerif", Font.BOLD, 14), 0);
 		}
 
 		// Empty body; calling it only forces the static constructor to run.

@@ -1205,7 +1205,7 @@ namespace cytanor.report.chart.plot
 		{
 			// The default color sequence is taken from the JFreeChart default paint sequence.
 			DefaultPaints = ChartUtil.GetColors(cytanor.jfree.chart.plot.DefaultDrawingSupplier.DEFAULT_PAINT_SEQUENCE);
-			DefaultLabelFont = new Font("SansSerif", 0, 12);
+			DefaultLabelFont = new Font("SansSerif", Font.PLAIN, 12);
 			// The default outline color is light gray in the report's integer color form.
 			DefaultOutlineColorValue = ColorUtils.toCcColor(Color.lightGray);
 		}

@@ -768,8 +768,7 @@ namespace cytanor.report.config.datasource.swing
         javax.swing.JScrollPane jscrollPane = new javax.swing.JScrollPane();
         javax.swing.JEditorPane jeditorPane = new javax.swing.JEditorPane();
         jeditorPane.setContentType("text/html");
-        // deriveFont(1) makes the font bold.
-        jeditorPane.setFont(jeditorPane.getFont().deriveFont(1));
+        jeditorPane.setFont(jeditorPane.getFont().deriveFont(java.awt.Font.BOLD));
         jeditorPane.setText(this.BuildHelpText());
         jeditorPane.setEditable(false);
         jeditorPane.setPreferredSize(new java.awt.Dimension(680, 600));
