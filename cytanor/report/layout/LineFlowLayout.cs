@@ -208,9 +208,9 @@ namespace cytanor.report.layout
 			this.lineCount = 0;
 		}
 
-		public void SetSpan(int i, int span)
+		public void SetSpan(int rotation, int span)
 		{
-			this.rotation = i;
+			this.rotation = rotation;
 			this.span = span;
 		}
 
