@@ -369,7 +369,7 @@ namespace cytanor.viewer
 				Cursor cursor = reportViewer.getComponent().getCursor();
 				// Shows predefined cursor 3 during printing; finally restores the earlier cursor
 				// even when printing fails.
-				reportViewer.getComponent().setCursor(Cursor.getPredefinedCursor(3));
+				reportViewer.getComponent().setCursor(Cursor.getPredefinedCursor(java.awt.Cursor.WAIT_CURSOR));
 				try
 				{
 					// CurrentView is read again on this thread, so a view switched after the click

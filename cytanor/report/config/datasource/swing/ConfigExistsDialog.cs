@@ -52,7 +52,7 @@ namespace cytanor.report.config.datasource.swing
             dialog.setModal(true);
             // The value 2 is WindowConstants.DISPOSE_ON_CLOSE. Closing by the title bar does not
             // touch result, so it stays at 0 (ignore).
-            dialog.setDefaultCloseOperation(2);
+            dialog.setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
             dialog.setTitle(dialogUtils.getMsg("dsc.configAlreadyExistsTitle"));
             global::javax.swing.JPanel jPanel = (global::javax.swing.JPanel)dialog.getContentPane();
             jPanel.setLayout((global::java.awt.LayoutManager)new global::java.awt.BorderLayout());

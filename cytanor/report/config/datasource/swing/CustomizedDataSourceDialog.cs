@@ -261,7 +261,7 @@ namespace cytanor.report.config.datasource.swing
       this.getRootPane().setDefaultButton(this.okButton);
       // Value 2 is DISPOSE_ON_CLOSE, so the window close box behaves like Cancel and leaves saved
       // false.
-      this.setDefaultCloseOperation(2);
+      this.setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
       LaF.center(this);
     }
 

@@ -108,7 +108,7 @@ namespace cytanor.report.config.datasource.swing
             inputMap.put(keyStroke, (object)"escape");
             ((global::javax.swing.JComponent)jPanel).getActionMap().put((object)"escape", (global::javax.swing.Action)new CancelAction(this));
             ((global::javax.swing.JDialog)this).getRootPane().setDefaultButton(okButton);
-            ((global::javax.swing.JDialog)this).setDefaultCloseOperation(2);
+            ((global::javax.swing.JDialog)this).setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
             // Closing the window without OK returns null, as Cancel does.
             configuration = null;
             global::cytanor.lib.swing.LaF.center((global::java.awt.Window)this);

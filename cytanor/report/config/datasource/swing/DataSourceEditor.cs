@@ -1028,12 +1028,12 @@ namespace cytanor.report.config.datasource.swing
 				}
 				else if (source == this.owner.removeButton)
 				{
-					this.owner.setCursor(Cursor.getPredefinedCursor(3));
+					this.owner.setCursor(Cursor.getPredefinedCursor(java.awt.Cursor.WAIT_CURSOR));
 					this.owner.removeConfigurations();
 				}
 				else if (source == this.owner.duplicateButton)
 				{
-					this.owner.setCursor(Cursor.getPredefinedCursor(3));
+					this.owner.setCursor(Cursor.getPredefinedCursor(java.awt.Cursor.WAIT_CURSOR));
 					this.owner.duplicateConfiguration();
 				}
 				else if (source == this.owner.editListButton)
@@ -1053,12 +1053,12 @@ namespace cytanor.report.config.datasource.swing
 				}
 				else if (source == this.owner.importButton)
 				{
-					this.owner.setCursor(Cursor.getPredefinedCursor(3));
+					this.owner.setCursor(Cursor.getPredefinedCursor(java.awt.Cursor.WAIT_CURSOR));
 					this.owner.importConfiguration();
 				}
 				else if (source == this.owner.exportButton)
 				{
-					this.owner.setCursor(Cursor.getPredefinedCursor(3));
+					this.owner.setCursor(Cursor.getPredefinedCursor(java.awt.Cursor.WAIT_CURSOR));
 					this.owner.export();
 				}
 				this.owner.setCursor(cursor);

@@ -98,7 +98,7 @@ namespace cytanor.report.config.datasource.swing
 			// Enter triggers Close, so Enter and Escape both dismiss the dialog.
 			this.getRootPane().setDefaultButton(closeButton);
 			// Value 2 disposes the dialog when the window is closed, the same as the Close button.
-			this.setDefaultCloseOperation(2);
+			this.setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
 			cytanor.lib.swing.LaF.center(this);
 		}
 

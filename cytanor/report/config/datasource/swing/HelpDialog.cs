@@ -75,7 +75,7 @@ namespace cytanor.report.config.datasource.swing
 			global::System.Object constraints = "South";
 			((global::java.awt.Container)aContainer).add((global::java.awt.Component)buttonsPanel, (global::System.Object
 				)constraints);
-			this.setDefaultCloseOperation(2);
+			this.setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
 			global::javax.swing.JEditorPane comp2 = this.editorPane;
 			global::java.awt.Dimension dimensionIn = new global::java.awt.Dimension(600, 500);
 			((javax.swing.JComponent)comp2).setPreferredSize(dimensionIn);

@@ -153,7 +153,7 @@ namespace cytanor.report.config.datasource.swing
 			this.pack();
 			this.setResizable(false);
 			// Closing the window leaves password at null, the same result as Cancel.
-			this.setDefaultCloseOperation(2);
+			this.setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
 		}
 
 		[HideFromJava]

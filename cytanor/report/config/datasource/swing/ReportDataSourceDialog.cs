@@ -115,7 +115,7 @@ namespace cytanor.report.config.datasource.swing
 			getRootPane().setDefaultButton(close);
 			// Mode 2 disposes the dialog when its window is closed. Closing this way bypasses
 			// actionPerformed, so nothing is saved.
-			setDefaultCloseOperation(2);
+			setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
 			cytanor.lib.swing.LaF.center(this);
 		}
 		
