@@ -56,7 +56,7 @@ namespace cytanor.config.@internal
 
 		[global::IKVM.Attributes.HideFromJava]
 		[global::IKVM.Attributes.NameSig("eventReceived", "(Lcytanor.config.internal.NodeRestarter$RestartNodeEvent;)V")]
-		public void dbo(object obj)
+		public void eventReceivedUntyped(object obj)
 		{
 			this.eventReceived((global::cytanor.config.@internal.NodeRestarter.RestartNodeEvent)obj);
 		}
