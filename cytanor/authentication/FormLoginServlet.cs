@@ -79,7 +79,7 @@ namespace cytanor.authentication
 
 		[SpecialName]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void adw()
+		public static void EnsureStaticInit()
 		{
 		}
 

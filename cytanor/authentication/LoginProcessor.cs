@@ -20,7 +20,7 @@ namespace cytanor.authentication {
 		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
 		[global::IKVM.Attributes.HideFromJava]
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public static void adz()
+		public static void EnsureStaticInit()
 		{
 		}
 

@@ -13,7 +13,7 @@ namespace cytanor.classloader
 			/// <summary>Runs this class's static initialisation (the trigger callers use).</summary>
 			[global::IKVM.Attributes.HideFromJava]
 			[global::System.Runtime.CompilerServices.SpecialName]
-			public static void aey()
+			public static void EnsureStaticInit()
 			{
 			}
 

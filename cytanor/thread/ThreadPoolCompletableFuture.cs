@@ -32,7 +32,7 @@ namespace cytanor.thread
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        public static void boo()
+        public static void EnsureStaticInit()
         {
         }
 

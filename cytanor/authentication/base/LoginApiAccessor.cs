@@ -73,7 +73,7 @@ namespace cytanor.authentication.@base
 
 		[SpecialName]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void adr()
+		public static void EnsureStaticInit()
 		{
 		}
 

@@ -18,7 +18,7 @@ namespace cytanor.authentication.@base
 
 		[SpecialName]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void adl()
+		public static void EnsureStaticInit()
 		{
 		}
 
@@ -94,7 +94,7 @@ namespace cytanor.authentication.@base
 		[HideFromJava]
 		static ServletLoginProcessor()
 		{
-			LoginProcessor.adz();
+			LoginProcessor.EnsureStaticInit();
 		}
 	}
 }

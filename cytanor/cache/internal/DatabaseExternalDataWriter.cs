@@ -246,7 +246,7 @@ namespace cytanor.cache.@internal
 					InputStream binaryStream = resultSet.getBinaryStream(1);
 					try
 					{
-						CacheObjectInputStream.aey();
+						CacheObjectInputStream.EnsureStaticInit();
 						CacheObjectInputStream objectInputStream = new CacheObjectInputStream(new FastBufferedInputStream(binaryStream));
 						try
 						{

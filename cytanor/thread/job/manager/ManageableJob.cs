@@ -9,7 +9,7 @@ namespace cytanor.thread.job.manager
 		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
 		[global::IKVM.Attributes.HideFromJava]
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public static void bpd()
+		public static void staticInit()
 		{
 		}
 

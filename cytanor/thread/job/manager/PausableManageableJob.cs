@@ -44,7 +44,7 @@ namespace cytanor.thread.job.manager
 		[HideFromJava]
 		static PausableManageableJob()
 		{
-			ManageableJob.bpd();
+			ManageableJob.staticInit();
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace cytanor.usersandgroups.groups.search
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public static void bnx()
+        public static void EnsureStaticInit()
         {
         }
 
@@ -24,7 +24,7 @@ namespace cytanor.usersandgroups.groups.search
         {
 			// The static constructor calls the base class's static setup first, so that setup runs
 			// before this type is used.
-			cytanor.usersandgroups.user.search.SearchTagUserPermissions.bhs();
+			cytanor.usersandgroups.user.search.SearchTagUserPermissions.EnsureStaticInit();
         }
     }
 }

@@ -38,7 +38,7 @@ namespace cytanor.usersandgroups.user.search
 
 		/// <summary>Runs this class's static initialisation (the trigger subclasses call).</summary>
 		[HideFromJava]
-		public static void bhs()
+		public static void EnsureStaticInit()
 		{
 		}
 
