@@ -225,12 +225,12 @@ namespace cytanor.config
 			{
 				// Type 0 re-reads every followed key from the named configuration, the same way
 				// init does. Other types except 2 are ignored.
-				if (ev.getType() == 0)
+				if (ev.getType() == global::cytanor.config.ConfigurationChangeEvent.TYPE_CHANGE)
 				{
 					global::cytanor.config.Configuration c = this.manager.get(ev.getChangedConfigurationScope(), ev.getChangedConfigurationName());
 					global::cytanor.config.ConfigValues.accessUpdate(this.owner, c);
 				}
-				else if (ev.getType() == 2)
+				else if (ev.getType() == global::cytanor.config.ConfigurationChangeEvent.TYPE_MODIFY)
 				{
 					// Modification events for a configuration that is not the current one are
 					// ignored, so values follow only the active configuration.

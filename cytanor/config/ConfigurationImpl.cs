@@ -250,7 +250,7 @@ namespace cytanor.config
             try
             {
                 this.handler.clear();
-                this.fireEvent(6);
+                this.fireEvent(ConfigurationChangeEvent.TYPE_CLEAR);
             }
             catch (BackingStoreException exception)
             {

@@ -375,7 +375,7 @@ namespace cytanor.config
 			{
 				suppressEvents = false;
 			}
-			fireConfigurationChangeEvent(configuration3, 5);
+			fireConfigurationChangeEvent(configuration3, ConfigurationChangeEvent.TYPE_COPY);
 		}
 
 		[Throws(new string[]
@@ -410,7 +410,7 @@ namespace cytanor.config
 			{
 				put(scope, name, config);
 			}
-			fireConfigurationChangeEvent(config, 1);
+			fireConfigurationChangeEvent(config, ConfigurationChangeEvent.TYPE_CREATE);
 			return config;
 		}
 
@@ -537,7 +537,7 @@ namespace cytanor.config
 			{
 				suppressEvents = false;
 			}
-			fireConfigurationChangeEvent(config, 4);
+			fireConfigurationChangeEvent(config, ConfigurationChangeEvent.TYPE_IMPORT);
 		}
 
 		/// <summary>
@@ -644,7 +644,7 @@ namespace cytanor.config
 			// call.
 			if (source == null && obj != null)
 			{
-				this.fireConfigurationChangeEvent(obj, 3);
+				this.fireConfigurationChangeEvent(obj, ConfigurationChangeEvent.TYPE_DELETE);
 			}
 		}
 
@@ -693,7 +693,7 @@ namespace cytanor.config
 			string name = config.getName();
 			LogManager.getConfigLogger().status(new StringBuilder().append("Setting current configuration to: ").append(ConfigurationManager.getScopeName(scope)).append("/").append(name).toString());
 			migrate(config);
-			fireConfigurationChangeEvent(config, 0);
+			fireConfigurationChangeEvent(config, ConfigurationChangeEvent.TYPE_CHANGE);
 		}
 
 		public override Configuration setTemporaryProperties(Properties props)
