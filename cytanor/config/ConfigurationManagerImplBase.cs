@@ -61,7 +61,7 @@ namespace cytanor.config
 
 		private static bool isUserScope(int i)
 		{
-			return (i & 2) != 0;
+			return (i & Configuration.SCOPE_USER) != 0;
 		}
 
 		private static void logConfigurationCreated(int i, string name)
@@ -196,7 +196,7 @@ namespace cytanor.config
 
 		private static bool isTempScope(int i)
 		{
-			return (i & 4) != 0;
+			return (i & Configuration.SCOPE_TEMP) != 0;
 		}
 
 		private bool isCurrent(Configuration config)
@@ -232,15 +232,15 @@ namespace cytanor.config
 				string text3 = String.instancehelper_toUpperCase(text);
 				if (String.instancehelper_startsWith(text3, "SYSTEM"))
 				{
-					num = 1;
+					num = Configuration.SCOPE_SYSTEM;
 				}
 				else if (String.instancehelper_startsWith(text3, "USER"))
 				{
-					num = 2;
+					num = Configuration.SCOPE_USER;
 				}
 				else if (String.instancehelper_startsWith(text3, "TEMP"))
 				{
-					num = 4;
+					num = Configuration.SCOPE_TEMP;
 				}
 				if (num != 0)
 				{
@@ -273,7 +273,7 @@ namespace cytanor.config
 							else
 							{
 								configLogger.error(new StringBuilder().append("The scope '").append(ConfigurationManager.getScopeName(num)).append("' not readable!!!").toString());
-								if (num == 2 && !Persistence.isFilePersistence())
+								if (num == Configuration.SCOPE_USER && !Persistence.isFilePersistence())
 								{
 									configLogger.error("If you does not use file based persistence then you must ever use SYSTEM scope.");
 								}
@@ -328,7 +328,7 @@ namespace cytanor.config
 
 		private static bool isSystemScope(int i)
 		{
-			return (i & 1) != 0;
+			return (i & Configuration.SCOPE_SYSTEM) != 0;
 		}
 
 		private static void flushDelayed(Configuration configuration)
@@ -754,11 +754,11 @@ namespace cytanor.config
 			{
 				if (isUserScope(scope))
 				{
-					Preferences rootForScope = getRootForScope(2);
+					Preferences rootForScope = getRootForScope(Configuration.SCOPE_USER);
 					string[] array = rootForScope.childrenNames();
 					foreach (string name in array)
 					{
-						arrayList.add(this.get(2, name));
+						arrayList.add(this.get(Configuration.SCOPE_USER, name));
 					}
 				}
 			}
@@ -773,11 +773,11 @@ namespace cytanor.config
 			{
 				if (isSystemScope(scope))
 				{
-					Preferences rootForScope2 = getRootForScope(1);
+					Preferences rootForScope2 = getRootForScope(Configuration.SCOPE_SYSTEM);
 					string[] array3 = rootForScope2.childrenNames();
 					foreach (string name2 in array3)
 					{
-						arrayList.add(this.get(1, name2));
+						arrayList.add(this.get(Configuration.SCOPE_SYSTEM, name2));
 					}
 				}
 			}

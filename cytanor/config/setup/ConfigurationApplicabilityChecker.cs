@@ -25,7 +25,7 @@ namespace cytanor.config.setup
         {
             // Scope 4 is never applicable, whatever the predicate says; the predicate is asked
             // only about other scopes.
-            return ((4 != ci.scope()) && ip.test(ci.scope()));
+            return ((cytanor.config.Configuration.SCOPE_TEMP != ci.scope()) && ip.test(ci.scope()));
         }
 
         [LineNumberTable(new byte[] {

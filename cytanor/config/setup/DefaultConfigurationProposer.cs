@@ -35,7 +35,7 @@ namespace cytanor.config.setup
         {
             int defaulConfigScope = this.getDefaulConfigScope(defaultConfigName);
             // A default scope of 4 means there is nothing to propose.
-            if (defaulConfigScope == 4)
+            if (defaulConfigScope == Configuration.SCOPE_TEMP)
             {
                 return java.util.Optional.empty();
             }
@@ -55,7 +55,7 @@ namespace cytanor.config.setup
         }), Signature("()Ljava/util/Optional<Lcom/solrivik/config/setup/ConfigInfo;>;"), MethodImpl(MethodImplOptions.NoInlining)]
         public virtual java.util.Optional proposeDefaultConfigurationToUninstall()
         {
-            int num = 1;
+            int num = Configuration.SCOPE_SYSTEM;
             // Only on Windows, and only when the system preferences node is writeable, is scope 1
             // proposed directly; every other case falls back to the normal proposal.
             if (!OS.isWindows() || !PreferencesUtils.isSystemWriteable("/com/solrivik/report/config/cc"))

@@ -59,20 +59,20 @@ namespace cytanor.config.setup
         {
             // Scope names are matched case-insensitively against the names ConfigurationManager
             // gives for scopes 1, 2 and 4; any other text gives empty.
-            string scope1Name = cytanor.config.ConfigurationManager.getScopeName(1);
-            string scope2Name = cytanor.config.ConfigurationManager.getScopeName(2);
-            string scope4Name = cytanor.config.ConfigurationManager.getScopeName(4);
+            string scope1Name = cytanor.config.ConfigurationManager.getScopeName(cytanor.config.Configuration.SCOPE_SYSTEM);
+            string scope2Name = cytanor.config.ConfigurationManager.getScopeName(cytanor.config.Configuration.SCOPE_USER);
+            string scope4Name = cytanor.config.ConfigurationManager.getScopeName(cytanor.config.Configuration.SCOPE_TEMP);
             if (java.lang.String.instancehelper_equalsIgnoreCase(scope1Name, str))
             {
-                return java.util.Optional.of(java.lang.Integer.valueOf(1));
+                return java.util.Optional.of(java.lang.Integer.valueOf(cytanor.config.Configuration.SCOPE_SYSTEM));
             }
             if (java.lang.String.instancehelper_equalsIgnoreCase(scope2Name, str))
             {
-                return java.util.Optional.of(java.lang.Integer.valueOf(2));
+                return java.util.Optional.of(java.lang.Integer.valueOf(cytanor.config.Configuration.SCOPE_USER));
             }
             if (java.lang.String.instancehelper_equalsIgnoreCase(scope4Name, str))
             {
-                return java.util.Optional.of(java.lang.Integer.valueOf(4));
+                return java.util.Optional.of(java.lang.Integer.valueOf(cytanor.config.Configuration.SCOPE_TEMP));
             }
             return java.util.Optional.empty();
         }
