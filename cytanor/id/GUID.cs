@@ -97,8 +97,8 @@ namespace cytanor.id
             GUID.checkID(id);
             // Shorter ids are padded with trailing '0's to 25 characters, so "abc" and
             // "abc0000000000000000000000" become the same GUID; longer ids are kept whole.
-            if (java.lang.String.instancehelper_length(id) < 25)
-                id = new java.lang.StringBuilder().append(id).append(java.lang.String.instancehelper_replace(java.lang.String.newhelper(new char[25 - java.lang.String.instancehelper_length(id)]), char.MinValue, '0')).toString();
+            if (java.lang.String.instancehelper_length(id) < MINIMUM_LENGTH)
+                id = new java.lang.StringBuilder().append(id).append(java.lang.String.instancehelper_replace(java.lang.String.newhelper(new char[MINIMUM_LENGTH - java.lang.String.instancehelper_length(id)]), char.MinValue, '0')).toString();
             this.id = id;
         }
 
@@ -147,8 +147,8 @@ namespace cytanor.id
             string str2 = new java.math.BigInteger(str1, num).toString(36);
             // Leading zeros are added here, unlike the constructor's trailing ones, so the numeric
             // value is preserved; for example a result of 24 digits gets one '0' in front.
-            if (java.lang.String.instancehelper_length(str2) < 25)
-                str2 = new java.lang.StringBuilder().append(java.lang.String.instancehelper_replace(java.lang.String.newhelper(new char[25 - java.lang.String.instancehelper_length(str2)]), char.MinValue, '0')).append(str2).toString();
+            if (java.lang.String.instancehelper_length(str2) < MINIMUM_LENGTH)
+                str2 = new java.lang.StringBuilder().append(java.lang.String.instancehelper_replace(java.lang.String.newhelper(new char[MINIMUM_LENGTH - java.lang.String.instancehelper_length(str2)]), char.MinValue, '0')).append(str2).toString();
             return GUID.valueOf(str2);
         }
 

@@ -77,7 +77,7 @@ namespace cytanor.shared.servlet
 			{
 				return false;
 			}
-			return num >= 1 && num <= 65535;
+			return num >= MIN_PORT && num <= MAX_PORT;
 		}
 	}
 }

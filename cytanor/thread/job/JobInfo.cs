@@ -74,7 +74,7 @@ namespace cytanor.thread.job
         {
             userId = null;
             // Same value as NOT_IN_QUEUE. A snapshot without queue data reads as not queued.
-            posInWaitingQueue = 100000;
+            posInWaitingQueue = NOT_IN_QUEUE;
         }
 
         [LineNumberTable(new byte[]
@@ -207,7 +207,7 @@ namespace cytanor.thread.job
             jobInfo.stackTraces = stackTracesAsStrings(stackTraces);
             // Maps 0 and negative inputs to the sentinel. For example, 0 or -1 becomes 100000 and
             // 3 stays 3.
-            jobInfo.posInWaitingQueue = ((posInWaitingQueue >= 1) ? posInWaitingQueue : 100000);
+            jobInfo.posInWaitingQueue = ((posInWaitingQueue >= 1) ? posInWaitingQueue : NOT_IN_QUEUE);
             return jobInfo;
         }
 

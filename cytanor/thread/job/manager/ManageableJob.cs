@@ -258,7 +258,7 @@ namespace cytanor.thread.job.manager
             {
                 throw new java.lang.IllegalArgumentException("weight must not be negative");
             }
-            if (weight > 1000)
+            if (weight > JobManager.MAX_WEIGHT)
             {
                 throw new java.lang.IllegalArgumentException("weight must not be greater than 1000");
             }
