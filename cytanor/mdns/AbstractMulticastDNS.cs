@@ -141,8 +141,7 @@ namespace cytanor.mdns
 						if (answers.size() > 0)
 						{
 							global::cytanor.mdns.Message response = new global::cytanor.mdns.Message();
-							// 33792 is FLAGS_RESPONSE | FLAGS_AUTHORATIVE (32768 + 1024).
-							response.setFlags(33792);
+							response.setFlags(global::cytanor.mdns.Message.FLAGS_RESPONSE | global::cytanor.mdns.Message.FLAGS_AUTHORATIVE);
 							response.addAnswers(answers);
 							this.send(response);
 							answers.clear();
@@ -338,15 +337,15 @@ namespace cytanor.mdns
 			this.publishedRecords.put(type, records);
 		}
 
-		// Registers the listener under serviceName as given, then multicasts a query. Class 255
-		// and the two-argument Question form are passed as shown; listeners are notified from the
-		// listener thread as replies arrive.
+		// Registers the listener under serviceName as given, then multicasts a query for records
+		// of any type (TYPE_ANY) in class CLASS_INTERNET; listeners are notified from the listener
+		// thread as replies arrive.
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.Throws(new string[] { "java.io.IOException" })]
 		public virtual void queryService(string serviceName, global::cytanor.mdns.ServiceListener listener)
 		{
 			global::cytanor.mdns.Message query = new global::cytanor.mdns.Message();
-			query.getQuestions().add(new global::cytanor.mdns.Question(global::cytanor.mdns.AbstractMulticastDNS.toFullName(serviceName), 255, 1));
+			query.getQuestions().add(new global::cytanor.mdns.Question(global::cytanor.mdns.AbstractMulticastDNS.toFullName(serviceName), global::cytanor.mdns.record.Record.TYPE_ANY, global::cytanor.mdns.record.Record.CLASS_INTERNET));
 			global::java.util.Map lockObject = this.serviceListeners;
 			// Lock on the map itself so registration and removal do not interleave.
 			global::System.Threading.Monitor.Enter((object)lockObject);
