@@ -70,14 +70,13 @@ namespace cytanor.mdns.record
                     } 
 
                 case Record.TYPE_AAAA:
-                    // TYPE_TXT is 16, which is also the IPv6 address length being checked here.
-                    if (j != Record.TYPE_TXT)
+                    if (j != 16)
                     { 
                         throw new java.io.IOException("IPv6 address length != 16");
                     } 
                     else 
                     { 
-                        return (new AAAARecord(s, (java.net.Inet6Address)java.net.InetAddress.getByAddress(@in.readBytes(Record.TYPE_TXT))));
+                        return (new AAAARecord(s, (java.net.Inet6Address)java.net.InetAddress.getByAddress(@in.readBytes(16))));
                     } 
 
                 case Record.TYPE_PTR:
