@@ -287,15 +287,15 @@ namespace cytanor.permissions.url
 			java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder();
 			// Order of the words is Write, Read, Execute, not bit order; e.g. 6 gives " Write
 			// Read ".
-			if ((level & 2) == 2)
+			if ((level & TYPE_WRITE) == TYPE_WRITE)
 			{
 				stringBuilder.append(" Write ");
 			}
-			if ((level & 4) == 4)
+			if ((level & TYPE_READ) == TYPE_READ)
 			{
 				stringBuilder.append(" Read ");
 			}
-			if ((level & 1) == 1)
+			if ((level & TYPE_EXECUTE) == TYPE_EXECUTE)
 			{
 				stringBuilder.append(" Execute ");
 			}

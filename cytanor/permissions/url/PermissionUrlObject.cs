@@ -47,7 +47,7 @@ namespace cytanor.permissions.url
 		})]
 		public virtual void addRolePermission(global::cytanor.id.GUID roleId, int permissionType)
 		{
-			this.addEntry(1, roleId, permissionType);
+			this.addEntry(ENTRY_TYPE_ROLE, roleId, permissionType);
 			return;
 		}
 
@@ -61,7 +61,7 @@ namespace cytanor.permissions.url
 		})]
 		public virtual void addUserPermission(global::cytanor.id.GUID userId, int permissionType)
 		{
-			this.addEntry(2, userId, permissionType);
+			this.addEntry(ENTRY_TYPE_USER, userId, permissionType);
 			return;
 		}
 
@@ -128,13 +128,13 @@ namespace cytanor.permissions.url
 		})]
 		internal virtual void addEntry(int entryType, cytanor.id.GUID guid, int permissionType)
 		{
-			if (entryType == 2)
+			if (entryType == ENTRY_TYPE_USER)
 			{
 				this.getPermissions().addUserPermission(guid, permissionType);
 			}
 			else
 			{
-				if (entryType == 1)
+				if (entryType == ENTRY_TYPE_ROLE)
 				{
 					this.getPermissions().addGroupPermission(guid, permissionType);
 				}
@@ -155,13 +155,13 @@ namespace cytanor.permissions.url
 		})]
 		internal virtual void removeEntry(int entryType, cytanor.id.GUID guid, int permissionType)
 		{
-			if (entryType == 2)
+			if (entryType == ENTRY_TYPE_USER)
 			{
 				this.getPermissions().removeUserPermission(guid, permissionType);
 			}
 			else
 			{
-				if (entryType == 1)
+				if (entryType == ENTRY_TYPE_ROLE)
 				{
 					this.getPermissions().removeGroupPermission(guid, permissionType);
 				}
@@ -205,7 +205,7 @@ namespace cytanor.permissions.url
 			// Administrators always get all three rights without looking at the entries.
 			if (currentUserAccount.getAccountType() == UserAccountType.Administrator)
 			{
-				return 7;
+				return cytanor.permissions.url.FilePermissions.TYPE_ALL;
 			}
 			int num = 0;
 			cytanor.id.GUID[] roleIds = this.getRoleIds();
@@ -216,7 +216,7 @@ namespace cytanor.permissions.url
 				num |= this.getRolePermission(global::cytanor.usersandgroups.UsersAndGroups.GROUPID_ALLUSERS);
 			}
 			// Stops early when everyone already has all rights, skipping the group lookup.
-			if (num == 7)
+			if (num == cytanor.permissions.url.FilePermissions.TYPE_ALL)
 			{
 				return num;
 			}
@@ -255,7 +255,7 @@ namespace cytanor.permissions.url
 		})]
 		public virtual void removeRolePermission(global::cytanor.id.GUID roleId, int permissionType)
 		{
-			this.removeEntry(1, roleId, permissionType);
+			this.removeEntry(ENTRY_TYPE_ROLE, roleId, permissionType);
 			return;
 		}
 
@@ -269,7 +269,7 @@ namespace cytanor.permissions.url
 		})]
 		public virtual void removeUserPermission(global::cytanor.id.GUID userId, int permissionType)
 		{
-			this.removeEntry(2, userId, permissionType);
+			this.removeEntry(ENTRY_TYPE_USER, userId, permissionType);
 			return;
 		}
 

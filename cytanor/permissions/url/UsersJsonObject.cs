@@ -81,15 +81,15 @@ namespace cytanor.permissions.url
 		{
 			// Only bits 4, 2 and 1 are looked at; higher bits are ignored. Rights are only added
 			// here, never removed, so calling with a smaller mask keeps earlier rights.
-			if ((mask & 4) == 4)
+			if ((mask & cytanor.permissions.url.FilePermissions.TYPE_READ) == cytanor.permissions.url.FilePermissions.TYPE_READ)
 			{
 				this.permissions.add(global::java.lang.String.instancehelper_toLowerCase(cytanor.permissions.url.PermissionJsonUtils.PERMISSION_TYPES.READ.name()));
 			}
-			if ((mask & 2) == 2)
+			if ((mask & cytanor.permissions.url.FilePermissions.TYPE_WRITE) == cytanor.permissions.url.FilePermissions.TYPE_WRITE)
 			{
 				this.permissions.add(global::java.lang.String.instancehelper_toLowerCase(cytanor.permissions.url.PermissionJsonUtils.PERMISSION_TYPES.WRITE.name()));
 			}
-			if ((mask & 1) == 1)
+			if ((mask & cytanor.permissions.url.FilePermissions.TYPE_EXECUTE) == cytanor.permissions.url.FilePermissions.TYPE_EXECUTE)
 			{
 				this.permissions.add(global::java.lang.String.instancehelper_toLowerCase(cytanor.permissions.url.PermissionJsonUtils.PERMISSION_TYPES.EXECUTE.name()));
 			}

@@ -110,12 +110,12 @@ namespace cytanor.permissions.url.legacy
                 entry = new OldPermissionUrlObject.PermissionEntry(null);
                 patternEntries.put(reportPattern, entry);
             }
-            if (entryType == 1)
+            if (entryType == ENTRY_TYPE_ROLE)
             {
                 entry.addRolePermission(name, permissionType);
                 return;
             }
-            if (entryType == 2)
+            if (entryType == ENTRY_TYPE_USER)
             {
                 entry.addUserPermission(name, permissionType);
             }
@@ -137,11 +137,11 @@ namespace cytanor.permissions.url.legacy
             {
                 return;
             }
-            if (entryType == 1)
+            if (entryType == ENTRY_TYPE_ROLE)
             {
                 entry.removeRolePermission(name, permissionType);
             }
-            else if (entryType == 2)
+            else if (entryType == ENTRY_TYPE_USER)
             {
                 entry.removeUserPermission(name, permissionType);
             }
@@ -215,7 +215,7 @@ namespace cytanor.permissions.url.legacy
 
             // 7 has the three low bits set (1|2|4). When the wildcard entries already grant all of
             // them, the per-user and per-role pass cannot add any of those bits, so it is skipped.
-            if (num == 7)
+            if (num == ReportPermissions.TYPE_ALL)
             {
                 return num;
             }
@@ -325,7 +325,7 @@ namespace cytanor.permissions.url.legacy
         })]
         public virtual void addRolePermission(string reportPattern, string roleName, int permissionType)
         {
-            addEntry(reportPattern, 1, roleName, permissionType);
+            addEntry(reportPattern, ENTRY_TYPE_ROLE, roleName, permissionType);
         }
 
         [LineNumberTable(new byte[]
@@ -334,7 +334,7 @@ namespace cytanor.permissions.url.legacy
         })]
         public virtual void addUserPermission(string reportPattern, string userName, int permissionType)
         {
-            addEntry(reportPattern, 2, userName, permissionType);
+            addEntry(reportPattern, ENTRY_TYPE_USER, userName, permissionType);
         }
 
         [LineNumberTable(new byte[]
@@ -343,7 +343,7 @@ namespace cytanor.permissions.url.legacy
         })]
         public virtual void removeRolePermission(string reportPattern, string roleName, int permissionType)
         {
-            removeEntry(reportPattern, 1, roleName, permissionType);
+            removeEntry(reportPattern, ENTRY_TYPE_ROLE, roleName, permissionType);
         }
 
         [LineNumberTable(new byte[]
@@ -352,7 +352,7 @@ namespace cytanor.permissions.url.legacy
         })]
         public virtual void removeUserPermission(string reportPattern, string userName, int permissionType)
         {
-            removeEntry(reportPattern, 2, userName, permissionType);
+            removeEntry(reportPattern, ENTRY_TYPE_USER, userName, permissionType);
         }
 
         /// <summary>
