@@ -60,7 +60,7 @@ namespace cytanor.usersandgroups.api
 		public virtual PersistenceEntry getBranchDirectory(GUID nodeID)
 		{
 			// For an ID whose string starts with "a1b", the branch is "_a1b".
-			string value = new StringBuilder().append('_').append(String.instancehelper_substring(nodeID.toString(), 0, 3)).toString();
+			string value = new StringBuilder().append(BRANCH_DIR_NAME_PREFIX).append(String.instancehelper_substring(nodeID.toString(), 0, BRANCH_DIR_NAME_LENGTH_WITHOUT_PREFIX)).toString();
 			return this.directory.resolve(value);
 		}
 
@@ -76,11 +76,11 @@ namespace cytanor.usersandgroups.api
 		public static bool isBranchDirectory(PersistenceEntry file)
 		{
 			string name = file.getName();
-			if (!String.instancehelper_startsWith(name, String.valueOf('_')))
+			if (!String.instancehelper_startsWith(name, String.valueOf(BRANCH_DIR_NAME_PREFIX)))
 			{
 				return false;
 			}
-			if (String.instancehelper_length(name) != 3 + String.instancehelper_length(String.valueOf('_')))
+			if (String.instancehelper_length(name) != BRANCH_DIR_NAME_LENGTH_WITHOUT_PREFIX + String.instancehelper_length(String.valueOf(BRANCH_DIR_NAME_PREFIX)))
 			{
 				return false;
 			}
