@@ -34,14 +34,12 @@ namespace cytanor.mail {
 			// A null list becomes an empty string rather than null. Without filtering, entries are
 			// joined exactly as given, including blanks and invalid strings.
 			int num = (filterOutInvalidEntries ? 1 : 0);
-			bool flag = emailAddresses == null;
-			if (flag)
+			if (emailAddresses == null)
 			{
 				return "";
 			}
 			Stream stream = ((Collection)emailAddresses).stream();
-			bool flag2 = num != 0;
-			if (flag2)
+			if (num != 0)
 			{
 				stream = stream.filter((Predicate)(object)new ValidEntryFilter());
 			}
@@ -78,8 +76,7 @@ namespace cytanor.mail {
 		public static string getFirstEmailAddress(string value)
 		{
 			List validEmailAddressesFrom = getValidEmailAddressesFrom(value);
-			bool flag = validEmailAddressesFrom.isEmpty();
-			if (flag)
+			if (validEmailAddressesFrom.isEmpty())
 			{
 				return null;
 			}
@@ -105,8 +102,7 @@ namespace cytanor.mail {
 			Runnable logEmailAddressesWithLengthFitting = (Runnable)(object)new IgnoredAddressesLogger(entryID, @field);
 			Runnable logTooManyEmailAddressesException = (Runnable)(object)new TooLongValueLogger(entryID, @field);
 			List emailAddresses = splitEmailAddresses(value);
-			bool flag = emailAddresses.isEmpty();
-			if (flag)
+			if (emailAddresses.isEmpty())
 			{
 				// A null, blank or separator-only value gives "" rather than the field default,
 				// because the default is reserved for values that contain entries but no valid
@@ -119,8 +115,7 @@ namespace cytanor.mail {
 			while (iterator.hasNext())
 			{
 				string text = (string)iterator.next();
-				bool flag2 = testEmailAddressString(text);
-				if (flag2)
+				if (testEmailAddressString(text))
 				{
 					((List)arrayList).add(text);
 				}
@@ -131,11 +126,9 @@ namespace cytanor.mail {
 			}
 			// Invalid entries are logged as ignored only when at least one valid entry survives;
 			// otherwise the whole value falls back to the default.
-			bool flag3 = !((List)arrayList2).isEmpty();
-			if (flag3)
+			if (!((List)arrayList2).isEmpty())
 			{
-				bool flag4 = ((List)arrayList).isEmpty();
-				if (flag4)
+				if (((List)arrayList).isEmpty())
 				{
 					logInvalidEmailAddressException.run();
 					// The default is returned as it is, without being checked against lengthLimit
@@ -150,11 +143,9 @@ namespace cytanor.mail {
 			while (iterator2.hasNext())
 			{
 				string text3 = (string)iterator2.next();
-				bool flag5 = stringBuilder.length() + String.instancehelper_length(text2) + String.instancehelper_length(text3) <= lengthLimit;
-				if (flag5)
+				if (stringBuilder.length() + String.instancehelper_length(text2) + String.instancehelper_length(text3) <= lengthLimit)
 				{
-					bool flag6 = stringBuilder.length() > 0;
-					if (flag6)
+					if (stringBuilder.length() > 0)
 					{
 						stringBuilder.append(text2);
 					}
@@ -182,8 +173,7 @@ namespace cytanor.mail {
 		public static void throwIfContainsInvalidEmailAddresses(string value)
 		{
 			List invalidEmailAddressesFrom = getInvalidEmailAddressesFrom(value);
-			bool flag = !((Collection)invalidEmailAddressesFrom).isEmpty();
-			if (flag)
+			if (!((Collection)invalidEmailAddressesFrom).isEmpty())
 			{
 				Stream stream = ((Collection)invalidEmailAddressesFrom).stream();
 				object text = ", ";
@@ -429,8 +419,7 @@ namespace cytanor.mail {
 		private static List splitEmailAddresses(string str)
 		{
 			ArrayList arrayList = new ArrayList();
-			bool flag = str == null;
-			if (flag)
+			if (str == null)
 			{
 				return arrayList;
 			}
@@ -440,8 +429,7 @@ namespace cytanor.mail {
 				// Entries are trimmed and blanks dropped, so a value with only separators or
 				// spaces yields an empty list and never null.
 				string text = String.instancehelper_trim(stringTokenizer.nextToken());
-				bool flag2 = !String.instancehelper_isEmpty(text);
-				if (flag2)
+				if (!String.instancehelper_isEmpty(text))
 				{
 					((List)arrayList).add(text);
 				}
@@ -513,11 +501,9 @@ namespace cytanor.mail {
 					// each is used.
 					int num = String.instancehelper_indexOf(addr, 60);
 					int num2 = String.instancehelper_indexOf(addr, 62);
-					bool flag3 = num > -1;
-					if (flag3)
+					if (num > -1)
 					{
-						bool flag4 = num2 > num;
-						if (flag4)
+						if (num2 > num)
 						{
 							addr = String.instancehelper_substring(addr, num + 1, num2);
 						}
@@ -528,8 +514,7 @@ namespace cytanor.mail {
 					}
 					else
 					{
-						bool flag5 = num2 > -1;
-						if (flag5)
+						if (num2 > -1)
 						{
 							addr = String.instancehelper_substring(addr, 0, num2);
 						}
@@ -546,16 +531,14 @@ namespace cytanor.mail {
 					// Only Java exceptions are handled here; a CLR exception that has no Java
 					// mapping is rethrown unchanged.
 					Exception e2 = ByteCodeHelper.MapException<Exception>(e, ByteCodeHelper.MapFlags.None);
-					bool flag6 = e2 == null;
-					if (flag6)
+					if (e2 == null)
 					{
 						throw;
 					}
 					Exception ex = e2;
 					// A null consumer is allowed, and then a parse failure silently results in
 					// null.
-					bool flag7 = exceptionConsumer != null;
-					if (flag7)
+					if (exceptionConsumer != null)
 					{
 						exceptionConsumer.accept(ex);
 					}

@@ -165,8 +165,7 @@ namespace cytanor.notification
 			// A null or empty key falls back to "system", so the grouping key set through this
 			// setter is never empty.
 			bool flag = StringFunctions.isEmpty(groupingKey);
-			bool flag2 = flag;
-			if (flag2)
+			if (flag)
 			{
 				groupingKey = "system";
 			}

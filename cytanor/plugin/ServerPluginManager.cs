@@ -399,8 +399,7 @@ namespace cytanor.plugin
                     // counts as active when it is flagged "core" or lacks the "optional" flag. So
                     // "optional" alone means off by default, and "core" forces it on even if it is
                     // also "optional".
-                    bool flag1 = active == null ? flags.contains("core") || !flags.contains("optional") : active.booleanValue();
-                    if (!flag1)
+                    if (!(active == null ? flags.contains("core") || !flags.contains("optional") : active.booleanValue()))
                     {
                         configLogger.info("Plugin '" + str + "' can not be used due to being deactivated.");
                         iterator.remove();

@@ -38,13 +38,11 @@ namespace cytanor.config.migrator
 				string text2 = c.get(ConfigKey.PERMISSION_LOGINURL.getKey());
 				string dbAuth = c.get("DB_Auth");
 				Boolean guest = (Boolean)c.getValue(ConfigKey.PERMISSION_GUEST_ACTIVATED);
-				bool flag3 = text == null;
-				if (flag3)
+				if (text == null)
 				{
 					// Without any old sign-in setting there is nothing to migrate and no type is
 					// written.
-					bool flag4 = text2 == null && StringFunctions.isEmpty(dbAuth) && !guest.booleanValue();
-					if (flag4)
+					if (text2 == null && StringFunctions.isEmpty(dbAuth) && !guest.booleanValue())
 					{
 						return;
 					}
@@ -52,26 +50,22 @@ namespace cytanor.config.migrator
 				}
 				// An empty or "automatic" method is inferred from the URL scheme, but only when
 				// the matching plugin is loaded; otherwise the value stays unchanged.
-				bool flag5 = text2 != null && (StringFunctions.isEmpty(text) || "automatic".Equals(text));
-				if (flag5)
+				if (text2 != null && (StringFunctions.isEmpty(text) || "automatic".Equals(text)))
 				{
 					ServerPluginManager instance = ServerPluginManager.getInstance();
-					bool flag6 = text2.StartsWith("jdbc", System.StringComparison.Ordinal) && instance.isPluginLoaded("authentication.database");
-					if (flag6)
+					if (text2.StartsWith("jdbc", System.StringComparison.Ordinal) && instance.isPluginLoaded("authentication.database"))
 					{
 						text = "database";
 					}
 					else
 					{
-						bool flag7 = text2.StartsWith("ldap", System.StringComparison.Ordinal) && instance.isPluginLoaded("authentication.ldap");
-						if (flag7)
+						if (text2.StartsWith("ldap", System.StringComparison.Ordinal) && instance.isPluginLoaded("authentication.ldap"))
 						{
 							text = "ldap";
 						}
 						else
 						{
-							bool flag8 = text2.StartsWith("http", System.StringComparison.Ordinal) && instance.isPluginLoaded("authentication.script");
-							if (flag8)
+							if (text2.StartsWith("http", System.StringComparison.Ordinal) && instance.isPluginLoaded("authentication.script"))
 							{
 								text = "external";
 							}
@@ -89,16 +83,14 @@ namespace cytanor.config.migrator
 					if (isLdap)
 					{
 						string text3 = c.get("permission.default_domain");
-						bool flag10 = text3 != null;
-						if (flag10)
+						if (text3 != null)
 						{
 							hashMap.put(new StringBuilder().append(text).append(".default_domain").toString(), text3);
 						}
 						ServerPluginManager instance2 = ServerPluginManager.getInstance();
 						// The ldap plugin is switched on only when this config is the current one
 						// and the plugin is not already loaded.
-						bool flag13 = !instance2.isPluginLoaded("authentication.ldap") && c.equals(ConfigurationManager.getInstance().getCurrent());
-						if (flag13)
+						if (!instance2.isPluginLoaded("authentication.ldap") && c.equals(ConfigurationManager.getInstance().getCurrent()))
 						{
 							Map plugins = (Map)c.getValue(ConfigKey.PLUGINS_ACTIVATED);
 							plugins.put("authentication.ldap", Boolean.TRUE);
@@ -108,8 +100,7 @@ namespace cytanor.config.migrator
 					if (isExternal)
 					{
 						string text4 = c.get(ConfigKey.PERMISSION_LOGINURL_TRUSTALL.getKey());
-						bool flag14 = text4 != null;
-						if (flag14)
+						if (text4 != null)
 						{
 							hashMap.put(new StringBuilder().append(text).append(".trustall").toString(), text4);
 						}
@@ -136,8 +127,7 @@ namespace cytanor.config.migrator
 				// The system or named entry always comes first; product and guest entries follow
 				// in that order.
 				arrayList.add(hashMap);
-				bool flag15 = !StringFunctions.isEmpty(dbAuth);
-				if (flag15)
+				if (!StringFunctions.isEmpty(dbAuth))
 				{
 					try
 					{
@@ -162,8 +152,7 @@ namespace cytanor.config.migrator
 						LogManager.getConfigLogger().error(ex);
 					}
 				}
-				bool flag16 = guest.booleanValue();
-				if (flag16)
+				if (guest.booleanValue())
 				{
 					HashMap hashMap4 = new HashMap();
 					hashMap4.put("provider", "guest");
@@ -182,12 +171,10 @@ namespace cytanor.config.migrator
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void migrateAuthenticationTrustAll(Configuration c) {
 			// Runs only when trust-all is unset, so an existing value is kept.
-			bool flag = !StringFunctions.isEmpty(c.get(ConfigKey.PERMISSION_LOGINURL_TRUSTALL.getKey()));
-			if (!flag)
+			if (StringFunctions.isEmpty(c.get(ConfigKey.PERMISSION_LOGINURL_TRUSTALL.getKey())))
 			{
 				string text = c.get("clientstartoption");
-				bool flag2 = StringFunctions.isEmpty(text);
-				if (!flag2)
+				if (!StringFunctions.isEmpty(text))
 				{
 					try
 					{

@@ -28,15 +28,12 @@ namespace cytanor.config.migrator
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void migrate(Configuration config) {
 			string plugins = config.get(ConfigKey.PLUGINS_ACTIVATED.getKey());
-			bool flag = plugins == null;
-			if (!flag)
+			if (plugins != null)
 			{
 				// A cheap text check skips parsing when the plugin names cannot be present.
-				bool flag2 = plugins.Contains("scheduler");
-				if (flag2)
+				if (plugins.Contains("scheduler"))
 				{
-					bool flag3 = !plugins.Contains("taskplanner");
-					if (flag3)
+					if (!plugins.Contains("taskplanner"))
 					{
 						Map map;
 						try
@@ -52,15 +49,13 @@ namespace cytanor.config.migrator
 						}
 						// Only an explicit true counts; a scheduler entry that is false or missing
 						// leaves the setting untouched.
-						bool flag4 = Boolean.TRUE.equals(map.get("scheduler"));
-						if (!flag4)
+						if (!Boolean.TRUE.equals(map.get("scheduler")))
 						{
 							return;
 						}
 						// Any existing taskplanner entry, even false, is kept, so a deliberate
 						// choice is never overridden.
-						bool flag5 = map.get("taskplanner") != null;
-						if (flag5)
+						if (map.get("taskplanner") != null)
 						{
 							return;
 						}

@@ -42,8 +42,7 @@ namespace cytanor.config.recovery
 		public override int read() {
 			// When the previous line has been fully read, -1 is returned once so the caller sees
 			// end of input for that line. The next read then waits for a new line.
-			bool flag = this.line != null && this.position == this.line.Length;
-			if (flag)
+			if (this.line != null && this.position == this.line.Length)
 			{
 				this.line = null;
 				return -1;
@@ -83,8 +82,7 @@ namespace cytanor.config.recovery
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void keyPressed(java.awt.@event.KeyEvent ev) {
 			// Key code 10 is Enter.
-			bool flag = ev.getKeyCode() == 10;
-			if (flag)
+			if (ev.getKeyCode() == 10)
 			{
 				int num = this.textArea.getCaret().getMark();
 				string text = this.textArea.getText();

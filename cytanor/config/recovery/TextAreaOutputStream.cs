@@ -21,8 +21,7 @@ namespace cytanor.config.recovery
 		public TextAreaOutputStream(JTextArea txtara, int maxlin) {
 			// Zero or negative limits are rejected, so the appender always has room for at least
 			// one line.
-			bool flag = maxlin < 1;
-			if (flag)
+			if (maxlin < 1)
 			{
 				throw new IllegalArgumentException(new StringBuilder().append("TextAreaOutputStream maximum lines must be positive (value=").append(maxlin).append(")").toString());
 			}
@@ -39,8 +38,7 @@ namespace cytanor.config.recovery
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
 		public override void write(byte[] ba, int str, int len) {
 			// After close() the appender is null and further writes are silently dropped.
-			bool flag = this.appender != null;
-			if (flag)
+			if (this.appender != null)
 			{
 				// Each chunk is decoded on its own, so a multi-byte UTF-8 character split across
 				// two writes decodes as replacement characters.
@@ -169,8 +167,7 @@ namespace cytanor.config.recovery
 				Iterator iterator = this.values.iterator();
 				for (;;)
 				{
-					bool flag = !iterator.hasNext();
-					if (flag)
+					if (!iterator.hasNext())
 					{
 						break;
 					}
@@ -179,14 +176,12 @@ namespace cytanor.config.recovery
 					// Characters accumulate across chunks until one ends with a line break, so a
 					// line written in pieces counts as one line.
 					this.currentLength += line.Length;
-					bool flag2 = line.EndsWith(Appender.EOL1, System.StringComparison.Ordinal) || line.EndsWith(Appender.EOL2, System.StringComparison.Ordinal);
-					if (flag2)
+					if (line.EndsWith(Appender.EOL1, System.StringComparison.Ordinal) || line.EndsWith(Appender.EOL2, System.StringComparison.Ordinal))
 					{
 						// Once the limit is reached, the oldest line's characters are cut from the
 						// start of the text area. With a limit of 1000, the 1001st completed line
 						// removes line 1.
-						bool flag3 = this.lengths.size() >= this.maxLines;
-						if (flag3)
+						if (this.lengths.size() >= this.maxLines)
 						{
 							// Trimming happens before the new text is appended, so offset 0 always
 							// marks the oldest tracked line.

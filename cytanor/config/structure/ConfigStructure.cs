@@ -66,8 +66,7 @@ namespace cytanor.config.structure
 		public virtual List getCategories(string groupKey)
 		{
 			List list = (List)categories.get(groupKey);
-			bool flag = list == null;
-			if (flag)
+			if (list == null)
 			{
 				list = loadCategories(groupKey);
 			}
@@ -108,8 +107,7 @@ namespace cytanor.config.structure
 				ConfigGroup configGroup = (ConfigGroup)iterator2.next();
 				// Calling loadCategories here also refills the category cache for every group,
 				// replacing any list that getCategories stored earlier.
-				bool flag = loadCategories(configGroup.getKey()).size() == 0;
-				if (!flag)
+				if (loadCategories(configGroup.getKey()).size() != 0)
 				{
 					// Groups whose categories are all vetoed, or that have none, are collected and
 					// dropped, so the screen never shows an empty group.
@@ -142,8 +140,7 @@ namespace cytanor.config.structure
 			while (iterator.hasNext())
 			{
 				URL url = ((ConfigStructureProvider)iterator.next()).getCategoryIcon(categoryKey);
-				bool flag = url == null;
-				if (!flag)
+				if (url != null)
 				{
 					return url;
 				}
@@ -153,8 +150,7 @@ namespace cytanor.config.structure
 			{
 				ConfigStructureProvider configStructureProvider = (ConfigStructureProvider)iterator2.next();
 				URL icon = configStructureProvider.getCategoryIcon(categoryKey);
-				bool flag2 = icon == null;
-				if (!flag2)
+				if (icon != null)
 				{
 					return icon;
 				}
@@ -270,15 +266,13 @@ namespace cytanor.config.structure
 					// Only a result ranked above NONE counts as handling the key; a NONE result
 					// lets the next provider try, and the first provider that handles the key ends
 					// the search for that key.
-					bool flag = saveState2.ordinal() > SaveState.NONE.ordinal();
-					if (!flag)
+					if (!(saveState2.ordinal() > SaveState.NONE.ordinal()))
 					{
 						continue;
 					}
 					// The overall result keeps the highest rank seen, so one RELOAD among many
 					// SAVE results makes the whole save report RELOAD.
-					bool flag2 = saveState2.ordinal() > saveState.ordinal();
-					if (flag2)
+					if (saveState2.ordinal() > saveState.ordinal())
 					{
 						saveState = saveState2;
 					}
@@ -305,8 +299,7 @@ namespace cytanor.config.structure
 			while (iterator.hasNext())
 			{
 				List selectValues = ((ConfigStructureProvider)iterator.next()).getSelectValues(key, filter, configStructureSettings);
-				bool flag = selectValues != null;
-				if (!flag)
+				if (selectValues == null)
 				{
 					continue;
 				}

@@ -53,8 +53,7 @@ namespace cytanor.http.security
 			{
 				global::java.security.KeyStoreSpi keyStoreSpi = (global::java.security.KeyStoreSpi)iterator.next();
 				global::java.security.cert.Certificate[] array = keyStoreSpi.engineGetCertificateChain(alias);
-				bool flag = array != null;
-				if (flag)
+				if (array != null)
 				{
 					return array;
 				}
@@ -72,8 +71,7 @@ namespace cytanor.http.security
 			{
 				global::java.security.KeyStoreSpi keyStoreSpi = (global::java.security.KeyStoreSpi)iterator.next();
 				global::java.security.cert.Certificate certificate = keyStoreSpi.engineGetCertificate(alias);
-				bool flag = null != (object)certificate;
-				if (flag)
+				if (null != (object)certificate)
 				{
 					return certificate;
 				}
@@ -134,8 +132,7 @@ namespace cytanor.http.security
 			while (iterator.hasNext())
 			{
 				global::java.security.KeyStoreSpi keyStoreSpi = (global::java.security.KeyStoreSpi)iterator.next();
-				bool flag = keyStoreSpi.engineContainsAlias(alias);
-				if (flag)
+				if (keyStoreSpi.engineContainsAlias(alias))
 				{
 					return true;
 				}
@@ -167,8 +164,7 @@ namespace cytanor.http.security
 			while (iterator.hasNext())
 			{
 				global::java.security.KeyStoreSpi keyStoreSpi = (global::java.security.KeyStoreSpi)iterator.next();
-				bool flag = keyStoreSpi.engineIsKeyEntry(alias);
-				if (flag)
+				if (keyStoreSpi.engineIsKeyEntry(alias))
 				{
 					return true;
 				}
@@ -185,8 +181,7 @@ namespace cytanor.http.security
 			while (iterator.hasNext())
 			{
 				global::java.security.KeyStoreSpi keyStoreSpi = (global::java.security.KeyStoreSpi)iterator.next();
-				bool flag = keyStoreSpi.engineIsCertificateEntry(alias);
-				if (flag)
+				if (keyStoreSpi.engineIsCertificateEntry(alias))
 				{
 					return true;
 				}
@@ -222,8 +217,7 @@ namespace cytanor.http.security
 				while (iterator.hasNext())
 				{
 					global::java.security.Provider.Service obj = (global::java.security.Provider.Service)iterator.next();
-					bool flag = "KeyStore".Equals(obj.getType());
-					if (flag)
+					if ("KeyStore".Equals(obj.getType()))
 					{
 						string algorithm = obj.getAlgorithm();
 						switch (algorithm)

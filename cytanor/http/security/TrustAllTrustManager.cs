@@ -50,8 +50,7 @@ namespace cytanor.http.security
 				catch (global::System.Exception caught)
 				{
 					global::java.lang.Exception ex = ByteCodeHelper.MapException<global::java.lang.Exception>(caught, ByteCodeHelper.MapFlags.None);
-					bool flag = ex == null;
-					if (flag)
+					if (ex == null)
 					{
 						throw;
 					}

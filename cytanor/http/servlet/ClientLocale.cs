@@ -40,26 +40,22 @@ namespace cytanor.http.servlet
 			string text = ((global::javax.servlet.ServletRequest)request).getParameter("locale");
 			global::java.util.Locale locale = null;
 			global::javax.servlet.http.HttpSession httpSession = request.getSession(false);
-			bool flag = text == null || global::java.lang.String.instancehelper_length(text) == 0;
-			if (flag)
+			if (text == null || global::java.lang.String.instancehelper_length(text) == 0)
 			{
 				if (null != (object)httpSession)
 				{
 					locale = (global::java.util.Locale)((global::javax.servlet.http.HttpSession)httpSession).getAttribute("RemoteGuiLocale");
 				}
-				bool flag2 = null == (object)locale;
-				if (flag2)
+				if (null == (object)locale)
 				{
 					locale = ((global::javax.servlet.ServletRequest)request).getLocale();
-					bool flag3 = global::cytanor.lib.util.StringFunctions.isEmpty(locale.getCountry());
-					if (flag3)
+					if (global::cytanor.lib.util.StringFunctions.isEmpty(locale.getCountry()))
 					{
 						global::java.util.Enumeration locales = ((global::javax.servlet.ServletRequest)request).getLocales();
 						while (locales.hasMoreElements())
 						{
 							global::java.util.Locale locale2 = (global::java.util.Locale)locales.nextElement();
-							bool flag4 = global::java.util.Objects.equals((object)locale.getLanguage(), (object)locale2.getLanguage()) && !global::cytanor.lib.util.StringFunctions.isEmpty(locale2.getCountry());
-							if (flag4)
+							if (global::java.util.Objects.equals((object)locale.getLanguage(), (object)locale2.getLanguage()) && !global::cytanor.lib.util.StringFunctions.isEmpty(locale2.getCountry()))
 							{
 								locale = locale2;
 								break;
@@ -71,8 +67,7 @@ namespace cytanor.http.servlet
 			else
 			{
 				locale = global::cytanor.lib.util.LocaleUtils.valueOf(text);
-				bool flag5 = null == (object)httpSession;
-				if (flag5)
+				if (null == (object)httpSession)
 				{
 					httpSession = request.getSession(true);
 				}

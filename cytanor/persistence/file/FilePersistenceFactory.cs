@@ -79,12 +79,10 @@ namespace cytanor.persistence.@file
 			{
 				// A null or empty parent, such as an unset environment variable, yields null so
 				// that the caller tries the next location.
-				bool flag = parent != null && !String.instancehelper_isEmpty(parent);
-				if (flag)
+				if (parent != null && !String.instancehelper_isEmpty(parent))
 				{
 					Path path = Paths.@get(parent, new string[0]);
-					bool flag2 = !FilePersistenceFactory.isWritableDirectory(path);
-					if (flag2)
+					if (!FilePersistenceFactory.isWritableDirectory(path))
 					{
 						result = null;
 					}
@@ -93,15 +91,13 @@ namespace cytanor.persistence.@file
 						result = path.resolve(child);
 						// Only one level is created. A missing parent was already rejected by the
 						// writable check, so no nested path is built here.
-						bool flag3 = !Files.isDirectory(result, new LinkOption[0]);
-						if (flag3)
+						if (!Files.isDirectory(result, new LinkOption[0]))
 						{
 							Files.createDirectory(result, new FileAttribute[0]);
 							// Only a folder newly created directly under ProgramData gets the
 							// grant; a folder that already existed, or one under any other base,
 							// is left with its current permissions.
-							bool flag4 = String.instancehelper_equals(parent, java.lang.System.getenv("ProgramData")) && Files.isDirectory(result, new LinkOption[0]);
-							if (flag4)
+							if (String.instancehelper_equals(parent, java.lang.System.getenv("ProgramData")) && Files.isDirectory(result, new LinkOption[0]))
 							{
 								try
 								{
@@ -127,8 +123,7 @@ namespace cytanor.persistence.@file
 						}
 						// A base is rejected when the app subfolder inside it exists but is not a
 						// writable directory, even though the base itself is writable.
-						bool flag5 = !this.isUsableBasePath(result);
-						if (flag5)
+						if (!this.isUsableBasePath(result))
 						{
 							result = null;
 						}
@@ -157,8 +152,7 @@ namespace cytanor.persistence.@file
 			if (FilePersistenceFactory.isWritableDirectory(p))
 			{
 				Path path = p.resolve(this.appName);
-				bool flag = !Files.exists(path, new LinkOption[0]);
-				if (flag)
+				if (!Files.exists(path, new LinkOption[0]))
 				{
 					result = true;
 				}
@@ -202,13 +196,11 @@ namespace cytanor.persistence.@file
 			// path, ProgramData, APPDATA, user.home, the web-app base, user.dir, then
 			// java.io.tmpdir. Each candidate except the configured path gets its own subfolder.
 			Path path = null;
-			bool flag = applyConfigSetting;
-			if (flag)
+			if (applyConfigSetting)
 			{
 				Configuration currentConfiguration = this.getCurrentConfiguration();
 				string text = (currentConfiguration == null) ? null : currentConfiguration.@get(ConfigKey.APP_DATA_PATH.getKey(), null);
-				bool flag2 = text != null && !String.instancehelper_isEmpty(String.instancehelper_trim(text));
-				if (flag2)
+				if (text != null && !String.instancehelper_isEmpty(String.instancehelper_trim(text)))
 				{
 					try
 					{
@@ -216,8 +208,7 @@ namespace cytanor.persistence.@file
 						// A configured path is used only if it already exists and is writable,
 						// because isUsableBasePath never creates it. An invalid path is logged,
 						// and the search falls through to the defaults.
-						bool flag3 = !this.isUsableBasePath(path);
-						if (flag3)
+						if (!this.isUsableBasePath(path))
 						{
 							path = null;
 						}
@@ -235,23 +226,19 @@ namespace cytanor.persistence.@file
 					}
 				}
 			}
-			bool flag4 = path == null;
-			if (flag4)
+			if (path == null)
 			{
 				path = this.getUsableFolder(java.lang.System.getenv("ProgramData"), "solrivik software");
 			}
-			bool flag5 = path == null;
-			if (flag5)
+			if (path == null)
 			{
 				path = this.getUsableFolder(java.lang.System.getenv("APPDATA"), "solrivik software");
 			}
-			bool flag6 = path == null;
-			if (flag6)
+			if (path == null)
 			{
 				path = this.getUsableFolder(java.lang.System.getProperty("user.home"), ".solrivik software");
 			}
-			bool flag7 = path == null;
-			if (flag7)
+			if (path == null)
 			{
 				try
 				{
@@ -260,13 +247,11 @@ namespace cytanor.persistence.@file
 					// When the base directory sits directly in a "webapps" folder, the data goes
 					// beside the web app rather than inside it. If that fails, it falls back to
 					// the base directory itself.
-					bool flag8 = String.instancehelper_equalsIgnoreCase("webapps", file.getParentFile().getName());
-					if (flag8)
+					if (String.instancehelper_equalsIgnoreCase("webapps", file.getParentFile().getName()))
 					{
 						path = this.getUsableFolder(file.getParent(), ".persistence");
 					}
-					bool flag9 = path == null;
-					if (flag9)
+					if (path == null)
 					{
 						path = this.getUsableFolder(file.toString(), ".persistence");
 					}
@@ -282,25 +267,21 @@ namespace cytanor.persistence.@file
 					Exception ex3 = ex;
 					// A base directory that cannot be resolved, including one with no parent, is
 					// only warned about, and the search continues.
-					bool flag10 = LogManager.getConfigLogger().isWarning();
-					if (flag10)
+					if (LogManager.getConfigLogger().isWarning())
 					{
 						LogManager.getConfigLogger().warn(ex3);
 					}
 				}
 			}
-			bool flag11 = path == null;
-			if (flag11)
+			if (path == null)
 			{
 				path = this.getUsableFolder(java.lang.System.getProperty("user.dir"), ".persistence");
 			}
-			bool flag12 = path == null;
-			if (flag12)
+			if (path == null)
 			{
 				path = this.getUsableFolder(java.lang.System.getProperty("java.io.tmpdir"), "solrivik-software");
 			}
-			bool flag13 = path == null;
-			if (flag13)
+			if (path == null)
 			{
 				throw new IllegalStateException("no usable directory found");
 			}
@@ -328,15 +309,13 @@ namespace cytanor.persistence.@file
 					|| num == 45
 					|| num == 95
 					|| num == 46;
-				bool flag2 = flag;
-				if (flag2)
+				if (flag)
 				{
 					stringBuilder.append((char)num);
 				}
 				else
 				{
-					bool flag3 = !stripSpecialChars;
-					if (flag3)
+					if (!stripSpecialChars)
 					{
 						stringBuilder.append('#');
 						// An encoded char becomes '#' plus its numeric value when it has one,
@@ -367,8 +346,7 @@ namespace cytanor.persistence.@file
 			// A static defaultAppName takes precedence over the core plugin id, and a null result
 			// aborts construction.
 			appName = ((FilePersistenceFactory.defaultAppName != null) ? FilePersistenceFactory.defaultAppName : ServerPluginManager.getInstance().getCorePluginId());
-			bool flag = appName == null;
-			if (flag)
+			if (appName == null)
 			{
 				throw new IllegalStateException("Core plugin is not set");
 			}
@@ -381,8 +359,7 @@ namespace cytanor.persistence.@file
 				// "a/b". The name is normalized, which turns the second '/' into "#47", but the
 				// scope is used unchanged.
 				int num = String.instancehelper_indexOf(recoveryConfiguration, 47);
-				bool flag2 = num < 0;
-				if (flag2)
+				if (num < 0)
 				{
 					throw new IllegalArgumentException(new StringBuilder().append("The configuration name must be in the format scope/name, e.g. User/myConfig: ").append(recoveryConfiguration).toString());
 				}
@@ -401,8 +378,7 @@ namespace cytanor.persistence.@file
 				// A temporary copy of a scope-4 configuration gets a folder named after the
 				// current time in milliseconds, so each run gets its own folder, and that folder
 				// is registered for deletion at shutdown.
-				bool flag3 = this.configuration.getScope() == Configuration.SCOPE_TEMP && Objects.equals(this.configuration.getName(), Configuration.NAME_TEMP);
-				if (flag3)
+				if (this.configuration.getScope() == Configuration.SCOPE_TEMP && Objects.equals(this.configuration.getName(), Configuration.NAME_TEMP))
 				{
 					isCurrentConfig = true;
 					normalizeName = new StringBuilder().append(property).append(java.lang.System.currentTimeMillis()).toString();
@@ -417,8 +393,7 @@ namespace cytanor.persistence.@file
 			// Runs only after appName carries the configuration suffix, so the folder created is
 			// specific to this app and configuration, for example "myapp_User_myConfig".
 			this.initFolder();
-			bool flag4 = isCurrentConfig;
-			if (flag4)
+			if (isCurrentConfig)
 			{
 				// Only the timestamped folder of a temporary configuration is deleted; folders of
 				// named configurations outlive the process.

@@ -74,8 +74,7 @@ namespace cytanor.plugin.help
 			this.visibleInToc = true;
 			this.needShowInTocCheck = true;
 			// Only the key is required. A null url or title is accepted and stored as is.
-			bool flag = !(key == null);
-			if (flag)
+			if (!(key == null))
 			{
 				this.key = key;
 				this.url = url;

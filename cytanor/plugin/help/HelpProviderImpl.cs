@@ -50,14 +50,12 @@ namespace cytanor.plugin.help
 			// missing. For example, "a/b" followed by "x.hs" becomes "/a/b/x.hs". A folder that
 			// already has both slashes is left unchanged. A null folder throws here.
 			bool flag = !str1.StartsWith("/", StringComparison.Ordinal);
-			bool flag8 = flag;
-			if (flag8)
+			if (flag)
 			{
 				str1 = new StringBuilder().append('/').append(str1).toString();
 			}
 			bool flag2 = !str1.EndsWith("/", StringComparison.Ordinal);
-			bool flag9 = flag2;
-			if (flag9)
+			if (flag2)
 			{
 				str1 = new StringBuilder().append(str1).append('/').toString();
 			}
@@ -174,8 +172,7 @@ namespace cytanor.plugin.help
 			// The lookup result is cached only when it is non-null, so a missing resource is
 			// searched for again on every call.
 			bool flag = this.helpSet == null;
-			bool flag8 = flag;
-			if (flag8)
+			if (flag)
 			{
 				this.helpSet = this.getClass().getResource(this.helpSetPath);
 			}

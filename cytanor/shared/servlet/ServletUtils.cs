@@ -216,8 +216,7 @@ namespace cytanor.shared.servlet
 					// Both times are compared in whole seconds because the HTTP date format
 					// carries no milliseconds. A strict equality check is used, so a client date
 					// later than the resource also counts as modified.
-					bool flag = date2.getTime() / 1000L == date.getTime() / 1000L;
-					if (flag)
+					if (date2.getTime() / 1000L == date.getTime() / 1000L)
 					{
 						try
 						{

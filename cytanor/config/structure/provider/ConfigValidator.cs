@@ -159,8 +159,7 @@ namespace cytanor.config.structure.provider
 		public virtual bool validateHttpURL(ConfigKey key)
 		{
 			string value = this.settings.getValue(key);
-			bool flag = value == null || String.instancehelper_isEmpty(value);
-			if (flag)
+			if (value == null || String.instancehelper_isEmpty(value))
 			{
 				return true;
 			}
@@ -170,8 +169,7 @@ namespace cytanor.config.structure.provider
 				string protocol = url.getProtocol();
 				// Only http and https are accepted here; an empty or null value is valid and
 				// returns true.
-				bool flag2 = String.instancehelper_equals(protocol, "http") || String.instancehelper_equals(protocol, "https");
-				if (flag2)
+				if (String.instancehelper_equals(protocol, "http") || String.instancehelper_equals(protocol, "https"))
 				{
 					return true;
 				}
@@ -288,8 +286,7 @@ namespace cytanor.config.structure.provider
 		{
 			try
 			{
-				bool flag = email == null || String.instancehelper_length(email) == 0;
-				if (flag)
+				if (email == null || String.instancehelper_length(email) == 0)
 				{
 					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.empty", new object[0]), configKey));
 					return;
@@ -342,12 +339,10 @@ namespace cytanor.config.structure.provider
 		public virtual void checkDirectoryExists(string key, string directory)
 		{
 			// Empty or null means the setting is unused, so no message is added.
-			bool flag = directory == null || String.instancehelper_isEmpty(directory);
-			if (!flag)
+			if (!(directory == null || String.instancehelper_isEmpty(directory)))
 			{
 				java.io.File file = new java.io.File(directory);
-				bool flag2 = !file.isDirectory();
-				if (flag2)
+				if (!file.isDirectory())
 				{
 					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "config.error.directorynotfound", new object[]
 					{
@@ -383,8 +378,7 @@ namespace cytanor.config.structure.provider
 			else
 			{
 				java.io.File file = new java.io.File(filename);
-				bool flag2 = !file.isFile();
-				if (flag2)
+				if (!file.isFile())
 				{
 					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "config.error.filenotfound", new object[]
 					{
@@ -424,8 +418,7 @@ namespace cytanor.config.structure.provider
 		{
 			// Objects.equals treats two nulls as equal, so clearing an unset value does not ask
 			// for a restart.
-			bool flag = !Objects.equals(currentValue, originalValue);
-			if (flag)
+			if (!Objects.equals(currentValue, originalValue))
 			{
 				// A restart message is only raised when the edited configuration is the running
 				// one, or in recovery mode; edits to other configurations never need a restart.
@@ -552,20 +545,17 @@ namespace cytanor.config.structure.provider
 					return result;
 				}
 				java.io.File file = new java.io.File(filename);
-				bool flag2 = file.isDirectory();
-				if (flag2)
+				if (file.isDirectory())
 				{
 					result = CoreSystemStructureProvider.INSTANCE.translate(locale, "config.error.shouldNotBeADirectory", new object[0]);
 				}
 				else
 				{
-					bool flag3 = file.isFile();
-					if (flag3)
+					if (file.isFile())
 					{
 						// An existing file must be writable; a new file is assumed creatable
 						// unless an ancestor is a regular file.
-						bool flag4 = !Files.isWritable(Paths.get(file.toURI()));
-						if (flag4)
+						if (!Files.isWritable(Paths.get(file.toURI())))
 						{
 							result = CoreSystemStructureProvider.INSTANCE.translate(locale, "config.error.fileNotWriteable", new object[0]);
 							return result;
@@ -577,8 +567,7 @@ namespace cytanor.config.structure.provider
 						// parent is an existing file, so the file could never be created.
 						for (java.io.File file2 = file.getParentFile(); file2 != null; file2 = file2.getParentFile())
 						{
-							bool flag5 = file2.exists() && file2.isFile();
-							if (flag5)
+							if (file2.exists() && file2.isFile())
 							{
 								result = CoreSystemStructureProvider.INSTANCE.translate(locale, "config.error.notAValidPath", new object[]
 								{
@@ -663,17 +652,14 @@ namespace cytanor.config.structure.provider
 			{
 				array = (string[][])this.settings.getChangedValue(key, ClassLiteral<string[][]>.Value);
 			}
-			bool flag2 = array == null;
-			if (flag2)
+			if (array == null)
 			{
 				string value = this.settings.getValue(key);
-				bool flag3 = value == null || String.instancehelper_isEmpty(String.instancehelper_trim(value));
-				if (flag3)
+				if (value == null || String.instancehelper_isEmpty(String.instancehelper_trim(value)))
 				{
 					return;
 				}
-				bool flag4 = flag;
-				if (flag4)
+				if (flag)
 				{
 					// The text form separates class names by comma or semicolon, so "a.B;c.D,e.F"
 					// yields three names; an empty piece between two separators becomes an empty
@@ -699,8 +685,7 @@ namespace cytanor.config.structure.provider
 					};
 				}
 			}
-			bool flag5 = array.Length == 0;
-			if (!flag5)
+			if (array.Length != 0)
 			{
 				StringBuilder stringBuilder = new StringBuilder();
 				// num counts the failed names so the message can choose the singular or plural
@@ -717,8 +702,7 @@ namespace cytanor.config.structure.provider
 						// With a null assignable the class only has to load; otherwise it must
 						// also be a subtype of assignable, which is reported as its own message
 						// per name.
-						bool flag6 = assignable != null && !assignable.isAssignableFrom(@class);
-						if (flag6)
+						if (assignable != null && !assignable.isAssignableFrom(@class))
 						{
 							this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.class.assignable", new object[]
 							{
@@ -730,8 +714,7 @@ namespace cytanor.config.structure.provider
 					catch (ClassNotFoundException ex)
 					{
 						ClassNotFoundException t = ByteCodeHelper.MapException<ClassNotFoundException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
-						bool flag7 = stringBuilder.length() > 0;
-						if (flag7)
+						if (stringBuilder.length() > 0)
 						{
 							stringBuilder.append(", ");
 						}
@@ -741,8 +724,7 @@ namespace cytanor.config.structure.provider
 					catch (System.Exception ex2)
 					{
 						System.Exception ex = ByteCodeHelper.MapException<System.Exception>(ex2, ByteCodeHelper.MapFlags.None);
-						bool flag8 = stringBuilder.length() > 0;
-						if (flag8)
+						if (stringBuilder.length() > 0)
 						{
 							stringBuilder.append(", ");
 						}
@@ -750,8 +732,7 @@ namespace cytanor.config.structure.provider
 						num++;
 					}
 				}
-				bool flag9 = num > 0;
-				if (flag9)
+				if (num > 0)
 				{
 					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, (num != 1) ? "error.validator.class.notfound.plural" : "error.validator.class.notfound", new object[]
 					{
@@ -801,8 +782,7 @@ namespace cytanor.config.structure.provider
 		public virtual void validateFileOrHttpURL(ConfigKey key, Path workingDir)
 		{
 			string value = this.settings.getValue(key);
-			bool flag = value == null || String.instancehelper_isEmpty(value);
-			if (!flag)
+			if (!(value == null || String.instancehelper_isEmpty(value)))
 			{
 				java.io.File file = null;
 				try
@@ -812,13 +792,11 @@ namespace cytanor.config.structure.provider
 					// Any protocol beginning with "http" is accepted without a further check,
 					// which covers both http and https; unlike validateHttpURL the value is not
 					// required to exist or respond.
-					bool flag2 = String.instancehelper_startsWith(protocol, "http");
-					if (flag2)
+					if (String.instancehelper_startsWith(protocol, "http"))
 					{
 						return;
 					}
-					bool flag3 = String.instancehelper_equals(protocol, "file");
-					if (flag3)
+					if (String.instancehelper_equals(protocol, "file"))
 					{
 						// A file URL is turned into a File and then checked below for being an
 						// existing regular file.
@@ -836,8 +814,7 @@ namespace cytanor.config.structure.provider
 					try
 					{
 						Path path = Paths.get(value, new string[0]);
-						bool flag4 = !path.isAbsolute();
-						if (flag4)
+						if (!path.isAbsolute())
 						{
 							file = workingDir.resolve(path).toFile();
 						}
@@ -853,12 +830,10 @@ namespace cytanor.config.structure.provider
 					// A relative path resolved against workingDir wins if it exists; otherwise the
 					// raw value as a File is used when it exists or when nothing was resolved, so
 					// an absolute path or an unparsable one falls back to new File(value).
-					bool flag5 = file == null || !file.exists();
-					if (flag5)
+					if (file == null || !file.exists())
 					{
 						java.io.File file2 = new java.io.File(value);
-						bool flag6 = file == null || file2.exists();
-						if (flag6)
+						if (file == null || file2.exists())
 						{
 							file = file2;
 						}
@@ -867,8 +842,7 @@ namespace cytanor.config.structure.provider
 				// When the value is neither a URL nor parseable as a path and no file exists for
 				// it, file stays as built from the raw value; after a malformed URL file is never
 				// null here, since the raw-value File replaces a null one.
-				bool flag7 = !file.isFile();
-				if (flag7)
+				if (!file.isFile())
 				{
 					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "config.error.filenotfound", new object[]
 					{
@@ -936,8 +910,7 @@ namespace cytanor.config.structure.provider
 			try
 			{
 				double num = java.lang.Double.parseDouble(value ?? "");
-				bool flag = num < min;
-				if (flag)
+				if (num < min)
 				{
 					// The unit is appended after a space, e.g. min 1.5 with unit "MB" shows "1.5
 					// MB".
@@ -948,8 +921,7 @@ namespace cytanor.config.structure.provider
 					}), key));
 					return;
 				}
-				bool flag2 = num > max;
-				if (flag2)
+				if (num > max)
 				{
 					string string3 = (unit != null) ? (this.numberFormat.format(max) + " " + unit) : this.numberFormat.format(max);
 					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.range.max", new object[]
@@ -998,8 +970,7 @@ namespace cytanor.config.structure.provider
 				// A null or non-numeric value, or one outside the long range, throws
 				// NumberFormatException and is reported as an error.
 				long num = java.lang.Long.parseLong(this.settings.getValue(key));
-				bool flag = num < min;
-				if (flag)
+				if (num < min)
 				{
 					// Whole-number bounds are shown without grouping or locale formatting, unlike
 					// the double variant.
@@ -1010,8 +981,7 @@ namespace cytanor.config.structure.provider
 					}), key));
 					return;
 				}
-				bool flag2 = num > max;
-				if (flag2)
+				if (num > max)
 				{
 					string string2 = (unit != null) ? (max + " " + unit) : java.lang.String.valueOf(max);
 					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.range.max", new object[]
@@ -1062,13 +1032,11 @@ namespace cytanor.config.structure.provider
 			string value = this.settings.getValue(key);
 			// A null value is accepted only when minLength is 0; with a higher minimum a null
 			// value is reported as too short.
-			bool flag = value == null && minLength == 0;
-			if (!flag)
+			if (!(value == null && minLength == 0))
 			{
 				// Only one message is added per value: a too-short value is never also checked
 				// against maxLength.
-				bool flag2 = value == null || String.instancehelper_length(value) < minLength;
-				if (flag2)
+				if (value == null || String.instancehelper_length(value) < minLength)
 				{
 					this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.stringlength.min", new object[]
 					{
@@ -1077,8 +1045,7 @@ namespace cytanor.config.structure.provider
 				}
 				else
 				{
-					bool flag3 = String.instancehelper_length(value) > maxLength;
-					if (flag3)
+					if (String.instancehelper_length(value) > maxLength)
 					{
 						this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, CoreSystemStructureProvider.INSTANCE.translate(this.settings, "error.validator.stringlength.max", new object[]
 						{
@@ -1135,8 +1102,7 @@ namespace cytanor.config.structure.provider
 			// A non-null result is the error text to show; null means the locale string is
 			// acceptable.
 			string text = LocaleUtils.checkLocaleString(value);
-			bool flag = text != null;
-			if (flag)
+			if (text != null)
 			{
 				this.messages.add(new ConfigValidationMsg(ConfigValidationMsg.Type.Invalid, text, key));
 			}
@@ -1157,8 +1123,7 @@ namespace cytanor.config.structure.provider
 		{
 			string value = this.settings.getValue(key);
 			// An empty or null URL counts as unset and is not validated.
-			bool flag = value == null || String.instancehelper_isEmpty(value);
-			if (!flag)
+			if (!(value == null || String.instancehelper_isEmpty(value)))
 			{
 				this.validateURL(value, key);
 			}

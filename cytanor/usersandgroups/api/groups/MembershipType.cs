@@ -26,20 +26,17 @@ namespace cytanor.usersandgroups.api.groups
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 137, 98, 105, 100, 145, 110, 145, 100, 145, 109, 104 })]
 		public MembershipType(global::System.String key, global::java.util.function.Supplier displayNameProvider)
 		{
-			bool flag = key == null;
-			if (flag)
+			if (key == null)
 			{
 				global::System.String text = "key must not be null";
 				throw new global::java.lang.IllegalArgumentException(text);
 			}
-			bool flag2 = global::java.lang.String.instancehelper_isEmpty(global::java.lang.String.instancehelper_trim(key));
-			if (flag2)
+			if (global::java.lang.String.instancehelper_isEmpty(global::java.lang.String.instancehelper_trim(key)))
 			{
 				global::System.String text = "key must not be empty after trim";
 				throw new global::java.lang.IllegalArgumentException(text);
 			}
-			bool flag3 = displayNameProvider == null;
-			if (flag3)
+			if (displayNameProvider == null)
 			{
 				global::System.String text = "display name provider must not be null";
 				throw new global::java.lang.IllegalArgumentException(text);

@@ -48,8 +48,7 @@ namespace cytanor.usersandgroups.api.groups
 					{
 						continue;
 					}
-					bool flag = list.isEmpty();
-					if (flag)
+					if (list.isEmpty())
 					{
 						continue;
 					}
@@ -82,8 +81,7 @@ namespace cytanor.usersandgroups.api.groups
 					{
 						continue;
 					}
-					bool flag = list.isEmpty();
-					if (flag)
+					if (list.isEmpty())
 					{
 						continue;
 					}
@@ -93,8 +91,7 @@ namespace cytanor.usersandgroups.api.groups
 				childrenList = tmpList;
 				treeLevel++;
 			}
-			bool flag2 = desc != 0;
-			if (flag2)
+			if (desc != 0)
 			{
 				global::java.util.Collections.reverse((global::java.util.List)descendants);
 			}

@@ -44,8 +44,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			this.properties = new global::java.util.HashMap();
 			// A root group has no parent, so the key is left out entirely; getParentID then
 			// returns null for it.
-			bool flag = parentID != null;
-			if (flag)
+			if (parentID != null)
 			{
 				this.properties.put((global::System.Object)global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_PARENTID, (global::System.Object)parentID.toString());
 			}

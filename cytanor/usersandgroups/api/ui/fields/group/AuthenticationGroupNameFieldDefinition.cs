@@ -120,8 +120,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		{
 			string text = "";
 			// With no group, the option has an empty value and an empty label.
-			bool flag = null != groupInfo;
-			if (flag)
+			if (null != groupInfo)
 			{
 				text = groupInfo.getName();
 			}
@@ -156,8 +155,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		{
 			List list = AuthGroupManager.getInstance().createDisplayValuesIterator(searchTerm);
 			ArrayList arrayList = new ArrayList();
-			bool flag = currentSize == 0 && chunkSize > 0;
-			if (flag)
+			if (currentSize == 0 && chunkSize > 0)
 			{
 				arrayList.add(new SelectOption(searchTerm, searchTerm));
 				currentSize++;

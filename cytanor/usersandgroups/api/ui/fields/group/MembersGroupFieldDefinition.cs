@@ -64,31 +64,26 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			Map membersToRemove = ugud.getMembersToRemove();
 			// With no existing group, nothing is current, so every wanted ID becomes an add.
 			Set set = Collections.emptySet();
-			bool flag = ugi != null;
-			if (flag)
+			if (ugi != null)
 			{
 				set = (mt == null) ? ugi.getMemberIDs() : ugi.getMemberIDs(mt);
 			}
 			// The add and remove maps are shared across calls. One GUID can therefore collect
 			// several membership types.
-			bool flag2 = al != null;
-			if (flag2)
+			if (al != null)
 			{
 				foreach (object obj in al)
 				{
 					GUID guid = (GUID)obj;
-					bool flag3 = !set.contains(guid);
-					if (flag3)
+					if (!set.contains(guid))
 					{
 						object obj2 = membersToAdd.get(guid);
-						bool flag4 = null == obj2;
-						if (flag4)
+						if (null == obj2)
 						{
 							obj2 = new HashSet();
 							membersToAdd.put(guid, obj2);
 						}
-						bool flag5 = null != mt;
-						if (flag5)
+						if (null != mt)
 						{
 							((Set)obj2).add(mt);
 						}
@@ -99,18 +94,15 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			foreach (object obj3 in set)
 			{
 				GUID guid2 = (GUID)obj3;
-				bool flag6 = al != null && al.contains(guid2);
-				if (!flag6)
+				if (!(al != null && al.contains(guid2)))
 				{
 					object obj4 = membersToRemove.get(guid2);
-					bool flag7 = null == obj4;
-					if (flag7)
+					if (null == obj4)
 					{
 						obj4 = new HashSet();
 						membersToRemove.put(guid2, obj4);
 					}
-					bool flag8 = null != mt;
-					if (flag8)
+					if (null != mt)
 					{
 						((Set)obj4).add(mt);
 					}
@@ -160,8 +152,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		public override MembershipFieldValue getFieldValue(UserGroupInfo groupInfo)
 		{
 			ArrayList arrayList = new ArrayList();
-			bool flag = null != groupInfo;
-			if (flag)
+			if (null != groupInfo)
 			{
 				Set memberIDs = groupInfo.getMemberIDs();
 				// Member IDs without a user account are skipped.
@@ -169,14 +160,12 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 				{
 					GUID guid = (GUID)obj;
 					UserAccount userAccount = UserManager.getRecoveryEnabledInstance().getUserAccount(guid);
-					bool flag2 = null == userAccount;
-					if (!flag2)
+					if (null != userAccount)
 					{
 						Set membershipTypes = groupInfo.getMembershipTypes(guid);
 						// A member with no types gets one untyped entry. Otherwise the member gets
 						// one entry per type, so the same user can appear several times.
-						bool flag3 = null == membershipTypes || membershipTypes.isEmpty();
-						if (flag3)
+						if (null == membershipTypes || membershipTypes.isEmpty())
 						{
 							arrayList.add(MemberEntry.ofGroupMember(userAccount, this.groupType));
 						}
@@ -260,12 +249,10 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			while (iterator.hasNext())
 			{
 				GroupTypeDef groupTypeDef = (GroupTypeDef)iterator.next();
-				bool flag = this.groupType.equals(groupTypeDef.getGroupType());
-				if (flag)
+				if (this.groupType.equals(groupTypeDef.getGroupType()))
 				{
 					Set membershipTypes = groupTypeDef.getMembershipTypes();
-					bool flag2 = membershipTypes == null;
-					if (flag2)
+					if (membershipTypes == null)
 					{
 						break;
 					}
@@ -307,8 +294,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 				Map.Entry entry = (Map.Entry)obj3;
 				this.updateMemberships(userGroup, userGroupUpdateData, (ArrayList)hashMap.get(entry.getKey()), (MembershipType)entry.getValue());
 			}
-			bool flag4 = hashMap2.isEmpty();
-			if (flag4)
+			if (hashMap2.isEmpty())
 			{
 				this.updateMemberships(userGroup, userGroupUpdateData, (ArrayList)hashMap.get(""), null);
 			}
