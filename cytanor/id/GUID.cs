@@ -143,8 +143,7 @@ namespace cytanor.id
         {
             // The UUID's 32 hex digits form one unsigned number, rendered in base 36.
             string str1 = uuid.toString().Replace("-", "");
-            int num = 16;
-            string str2 = new java.math.BigInteger(str1, num).toString(36);
+            string str2 = new java.math.BigInteger(str1, 16).toString(36);
             // Leading zeros are added here, unlike the constructor's trailing ones, so the numeric
             // value is preserved; for example a result of 24 digits gets one '0' in front.
             if (java.lang.String.instancehelper_length(str2) < MINIMUM_LENGTH)

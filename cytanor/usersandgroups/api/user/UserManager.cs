@@ -397,9 +397,7 @@ namespace cytanor.usersandgroups.api.user {
 					// Falls back to the base factory when no plugin provides one.
 					userManagerFactory = (UserManagerFactory) new BaseUserManagerFactory();
 				}
-				global::cytanor.search.veto.SearchIndexVeto sEARCH_VETO = UserManager.SEARCH_VETO;
-				bool flag2 = flag;
-				return userManagerFactory.createManager(flag2, (global::cytanor.search.veto.SearchIndexVeto) sEARCH_VETO);
+				return userManagerFactory.createManager(flag, UserManager.SEARCH_VETO);
 			}
 			
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
