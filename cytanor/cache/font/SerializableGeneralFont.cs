@@ -171,7 +171,7 @@ namespace cytanor.cache.font
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected SerializableGeneralFont(global::System.Runtime.Serialization.SerializationInfo arg0, global::System.Runtime.Serialization.StreamingContext arg1) : base(arg0, arg1)
+		protected SerializableGeneralFont(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
 		{
 		}
 		
@@ -249,17 +249,17 @@ namespace cytanor.cache.font
 			
 			[global::System.Security.SecurityCritical]
 			[global::IKVM.Attributes.HideFromJava]
-			protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo arg0, global::System.Runtime.Serialization.StreamingContext arg1)
+			protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			{
 				// The .NET serialization path delegates to IKVM's Java field writer, so both paths
 				// store the same two fields.
-				ikvm.@internal.Serialization.writeObject(this, arg0);
+				ikvm.@internal.Serialization.writeObject(this, info);
 			}
 			
 			[global::IKVM.Attributes.HideFromJava]
-			protected SerilazitationReplacement(global::System.Runtime.Serialization.SerializationInfo arg0, global::System.Runtime.Serialization.StreamingContext arg1)
+			protected SerilazitationReplacement(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			{
-				ikvm.@internal.Serialization.readObject(this, arg0);
+				ikvm.@internal.Serialization.readObject(this, info);
 			}
 			
 			void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)

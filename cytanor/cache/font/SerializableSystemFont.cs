@@ -75,7 +75,7 @@ namespace cytanor.cache.font
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected SerializableSystemFont(global::System.Runtime.Serialization.SerializationInfo arg0, global::System.Runtime.Serialization.StreamingContext arg1) : base(arg0, arg1)
+		protected SerializableSystemFont(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
 		{
 		}
 	}

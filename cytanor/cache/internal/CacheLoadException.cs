@@ -38,8 +38,8 @@ namespace cytanor.cache.@internal
         }
 
         [HideFromJava]
-        protected CacheLoadException(SerializationInfo a, StreamingContext i)
-            : base(a, i)
+        protected CacheLoadException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
     }

@@ -308,8 +308,8 @@ namespace cytanor.lib.search
         }
 
         [HideFromJava]
-        protected SearchPanel(SerializationInfo f, StreamingContext g)
-            : base(f, g)
+        protected SearchPanel(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
     }

@@ -59,8 +59,8 @@ namespace cytanor.lib.swing
         }
 
         [HideFromJava]
-        protected SolrivikTitleLine(SerializationInfo c, StreamingContext d)
-            : base(c, d)
+        protected SolrivikTitleLine(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
 
@@ -97,8 +97,8 @@ namespace cytanor.lib.swing
             }
 
             [HideFromJava]
-            protected TitleLabel(SerializationInfo c, StreamingContext d)
-                : base(c, d)
+            protected TitleLabel(SerializationInfo info, StreamingContext context)
+                : base(info, context)
             {
             }
         }
@@ -142,8 +142,8 @@ namespace cytanor.lib.swing
             }
 
             [HideFromJava]
-            protected LinePanel(SerializationInfo c, StreamingContext d)
-                : base(c, d)
+            protected LinePanel(SerializationInfo info, StreamingContext context)
+                : base(info, context)
             {
             }
         }

@@ -287,7 +287,7 @@ namespace cytanor.lib.swing
 		}
 
 		[HideFromJava]
-		protected SuggestionPopup(SerializationInfo g, StreamingContext h) : base(g, h)
+		protected SuggestionPopup(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

@@ -190,7 +190,7 @@ namespace cytanor.lib.swing.control
 			}
 		}
 
-		protected SideNavigationBar(SerializationInfo P_0, StreamingContext P_1) : base(P_0, P_1)
+		protected SideNavigationBar(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

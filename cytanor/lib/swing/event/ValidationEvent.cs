@@ -111,8 +111,8 @@ namespace cytanor.lib.swing.@event
 		/// Serializing constructor.
 		/// </summary>
 		[HideFromJava]
-		protected ValidationEvent(System.Runtime.Serialization.SerializationInfo context, System.Runtime.Serialization.StreamingContext state)
-			: base(context, state)
+		protected ValidationEvent(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

@@ -110,8 +110,8 @@ namespace cytanor.lib.swing.gradient
         }
 
         [HideFromJava]
-        protected ColorGradientPanel(System.Runtime.Serialization.SerializationInfo f, System.Runtime.Serialization.StreamingContext g)
-            : base(f, g)
+        protected ColorGradientPanel(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+            : base(info, context)
         {
         }
     }

@@ -22,8 +22,8 @@ namespace cytanor.lib.swing.widgets
 		}
 
 		[HideFromJava]
-		protected DropDownButton(global::System.Runtime.Serialization.SerializationInfo arg_1, global::System.Runtime.Serialization.StreamingContext arg_2)
-			: base(arg_1, arg_2)
+		protected DropDownButton(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
 		{
 		}
 

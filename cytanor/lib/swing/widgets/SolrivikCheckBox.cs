@@ -63,8 +63,8 @@ namespace cytanor.lib.swing.widgets
         }
 
         [HideFromJava]
-        protected SolrivikCheckBox(global::System.Runtime.Serialization.SerializationInfo arg_1, global::System.Runtime.Serialization.StreamingContext arg_2)
-            : base(arg_1, arg_2)
+        protected SolrivikCheckBox(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
+            : base(info, context)
         {
         }
     }

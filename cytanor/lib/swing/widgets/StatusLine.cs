@@ -26,8 +26,8 @@ namespace cytanor.lib.swing.widgets
 		}
 
 		[HideFromJava]
-		protected StatusLine(global::System.Runtime.Serialization.SerializationInfo arg_1, global::System.Runtime.Serialization.StreamingContext arg_2)
-			: base(arg_1, arg_2)
+		protected StatusLine(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
 		{
 		}
 
@@ -145,8 +145,8 @@ namespace cytanor.lib.swing.widgets
 			}
 			
 			[HideFromJava]
-			protected NotEmptyLabel(global::System.Runtime.Serialization.SerializationInfo c, global::System.Runtime.Serialization.StreamingContext d) 
-				: base(c, d)
+			protected NotEmptyLabel(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) 
+				: base(info, context)
 			{
 			}
 		}

@@ -148,8 +148,8 @@ namespace cytanor.lib.swing.widgets
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected TristateComboBox(global::System.Runtime.Serialization.SerializationInfo arg_1, global::System.Runtime.Serialization.StreamingContext arg_2)
-			: base(arg_1, arg_2)
+		protected TristateComboBox(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}
