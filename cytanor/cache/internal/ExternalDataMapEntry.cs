@@ -157,7 +157,7 @@ namespace cytanor.cache.@internal {
 
 		[LineNumberTable(255)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal virtual bool f() {
+		internal virtual bool staysInMemory() {
 			// Only entries that never expire qualify, and only when the map's own needMemory() agrees.
 			if (expireTime == long.MaxValue && dataMap.needMemory()) {
 				return true;

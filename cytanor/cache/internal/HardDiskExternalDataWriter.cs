@@ -167,8 +167,8 @@ namespace cytanor.cache.@internal
 			}
 			finally
 			{
-				// Start comes from output.a() in finally, including on failure.
-				start = output.a();
+				// Start comes from output.getStartAndUnlock() in finally, including on failure.
+				start = output.getStartAndUnlock();
 			}
 			// Length is end minus start cast to int; e.g. start 1000 and end 1500 give 500.
 			return new HardDiskExternalData(dataHandle, start, (int)(end - start));

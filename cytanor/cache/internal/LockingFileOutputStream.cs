@@ -27,7 +27,7 @@ namespace cytanor.cache.@internal
         }
 
         // Opens the file for writing, appending when append is set; writes are guarded by a
-        // per-stream lock (see write and a()).
+        // per-stream lock (see write and getStartAndUnlock()).
         [Throws(new string[] { "java.io.IOException" })]
         internal LockingFileOutputStream(File f, bool append)
             : base(new java.io.FileOutputStream(f, append))
@@ -51,7 +51,7 @@ namespace cytanor.cache.@internal
         public override void write(byte[] b, int off, int len)
         {
             // The first write on a thread takes the lock and keeps it across later writes; it is
-            // released only by a().
+            // released only by getStartAndUnlock().
             if (!fileLock.isHeldByCurrentThread())
             {
                 try
@@ -76,7 +76,7 @@ namespace cytanor.cache.@internal
 
         [LineNumberTable(new byte[] { 159, 122, 66, 104, 110, 140 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal virtual long a()
+        internal virtual long getStartAndUnlock()
         {
             // Returns the length recorded when the lock was taken, then releases the lock if this
             // thread holds it, so each write sequence must end with a call here.

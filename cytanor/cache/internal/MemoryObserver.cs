@@ -508,7 +508,7 @@ namespace cytanor.cache.@internal
         public static long getMaxMemory() => threshold.getMaxMemory();
 
         /// <summary>
-        /// Blocks first while memory is low, before the lock is taken. An entry for which f() is
+        /// Blocks first while memory is low, before the lock is taken. An entry for which staysInMemory() is
         /// true is not queued. Re-adding an entry already linked keeps the count steady: it is
         /// decremented, then incremented again.
         /// </summary>
@@ -520,7 +520,7 @@ namespace cytanor.cache.@internal
             Monitor.Enter(observer = instance);
             try
             {
-                if (entry.f())
+                if (entry.staysInMemory())
                 {
                     return;
                 }
