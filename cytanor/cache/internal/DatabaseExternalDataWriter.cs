@@ -187,7 +187,7 @@ namespace cytanor.cache.@internal
 		/// The key and then the value are serialized into one row. The reader depends on this
 		/// order.
 		/// </summary>
-		public virtual ExternalData write(object obj1, object obj2)
+		public virtual ExternalData write(object key, object value)
 		{
 			ConnectionHolder holder = this.getConnectionHolder();
 			PreparedStatement preparedStatement = holder.insertStatement;
@@ -200,8 +200,8 @@ namespace cytanor.cache.@internal
 				CacheObjectOutputStream objectOutputStream = new CacheObjectOutputStream(byteArrayOutputStream);
 				try
 				{
-					objectOutputStream.writeObject(obj1);
-					objectOutputStream.writeObject(obj2);
+					objectOutputStream.writeObject(key);
+					objectOutputStream.writeObject(value);
 					objectOutputStream.flush();
 					objectOutputStream.close();
 					data = byteArrayOutputStream.toByteArray();

@@ -71,14 +71,14 @@ namespace cytanor.cache.@internal
            (byte)64,
            "Ljavax/annotation/Nullable;"
         })]
-        internal override ExternalData write(object obj1, object obj2)
+        internal override ExternalData write(object key, object value)
         {
             // Writes share the read lock, so many can run at once while shutdown() waits for
             // them to finish.
             rwLock.readLock().@lock();
             try
             {
-                return store.write(obj1, obj2);
+                return store.write(key, value);
             }
             finally
             {

@@ -35,7 +35,7 @@ namespace cytanor.cache.@internal
 		[Throws(new string[] { "java.lang.Exception" })]
 		[DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nullable;" })]
 		[Signature("(TK;TV;)Lcom/solrivik/cache/internal/ExternalData<TK;TV;>;")]
-		internal virtual ExternalData write(object obj1, object obj2)
+		internal virtual ExternalData write(object key, object value)
 		{
 			throw new AbstractMethodError("cytanor.cache.internal.ExternalDataWriterFactory.write(Ljava.lang.Object;Ljava.lang.Object;)Lcytanor.cache.internal.ExternalData;");
 		}

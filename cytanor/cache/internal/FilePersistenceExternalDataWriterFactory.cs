@@ -65,10 +65,10 @@ namespace cytanor.cache.@internal
         [LineNumberTable(17)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         [DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nullable;" })]
-        internal override ExternalData write(object obj1, object obj2)
+        internal override ExternalData write(object key, object value)
         {
             // Bridge from the untyped form; arguments of other types fail with a cast exception.
-            return write((PersistenceKey)obj1, (SolrivikSerializable)obj2);
+            return write((PersistenceKey)key, (SolrivikSerializable)value);
         }
     }
 }

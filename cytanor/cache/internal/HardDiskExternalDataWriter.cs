@@ -144,7 +144,7 @@ namespace cytanor.cache.@internal
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.io.IOException" })]
 		[Signature("(Ljava/lang/Object;Ljava/lang/Object;)Lcom/solrivik/cache/internal/ExternalData<TK;TV;>;")]
-		public virtual ExternalData write(object obj1, object obj2)
+		public virtual ExternalData write(object key, object value)
 		{
 			long end;
 			long start;
@@ -153,8 +153,8 @@ namespace cytanor.cache.@internal
 				// Each pair is written through a new object stream with a 64 KB buffer, so records
 				// can be read back independently from their start offset.
 				CacheObjectOutputStream cacheObjectOutputStream = new CacheObjectOutputStream(new FastBufferedOutputStream(output, 65536));
-				cacheObjectOutputStream.writeObject(obj1);
-				cacheObjectOutputStream.writeObject(obj2);
+				cacheObjectOutputStream.writeObject(key);
+				cacheObjectOutputStream.writeObject(value);
 				cacheObjectOutputStream.flush();
 				// End offset is taken from the file length after flush, since only then do the
 				// bytes reach the file.
@@ -162,7 +162,7 @@ namespace cytanor.cache.@internal
 			}
 			catch (System.Exception)
 			{
-				MemoryObserver.logger.error(new StringBuilder().append("Failed to save harddisk cache value of key: ").append(obj1).toString());
+				MemoryObserver.logger.error(new StringBuilder().append("Failed to save harddisk cache value of key: ").append(key).toString());
 				throw;
 			}
 			finally

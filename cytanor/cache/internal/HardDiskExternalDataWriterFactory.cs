@@ -65,7 +65,7 @@ namespace cytanor.cache.@internal {
             }
         }
 
-        internal override ExternalData write(object obj1, object obj2) {
+        internal override ExternalData write(object key, object value) {
             // Lazy creation with a second null check under the write lock so concurrent first
             // calls create only one writer.
             if (writer == null) {
@@ -112,7 +112,7 @@ namespace cytanor.cache.@internal {
             // progress.
             rwLock.readLock().@lock();
             try {
-                return writer.write(obj1, obj2);
+                return writer.write(key, value);
             } finally {
                 rwLock.readLock().unlock();
             }

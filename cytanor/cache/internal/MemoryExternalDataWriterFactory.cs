@@ -26,7 +26,7 @@ namespace cytanor.cache.@internal
            (byte)64,
            "Ljavax/annotation/Nullable;"
         })]
-        internal override ExternalData write(object obj1, object obj2)
+        internal override ExternalData write(object key, object value)
         {
             // Always returns null, so no value is handed off to external storage.
             return null;

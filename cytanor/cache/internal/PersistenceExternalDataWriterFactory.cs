@@ -30,6 +30,6 @@ namespace cytanor.cache.@internal {
             }
         }
 
-        internal override ExternalData write(object obj1, object obj2) => create((PersistenceKey)obj1, (SolrivikSerializable)obj2);
+        internal override ExternalData write(object key, object value) => create((PersistenceKey)key, (SolrivikSerializable)value);
     }
 }
