@@ -73,9 +73,9 @@ namespace cytanor.lib.io
 		
 		public virtual object[] getMRUEntries()
 		{
-			object[] bvg = new object[entries.size()];
-			entries.toArray(bvg);
-			return bvg;
+			object[] mruEntries = new object[entries.size()];
+			entries.toArray(mruEntries);
+			return mruEntries;
 		}
 		
 		public virtual object  popEntry()

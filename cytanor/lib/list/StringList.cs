@@ -35,7 +35,7 @@ namespace cytanor.lib.list
         public StringList(int capacity,
                           int capacityIncrement)
         {
-            this.cpn = new global::java.lang.Object();
+            this.id = new global::java.lang.Object();
             this.stringArray = new String[capacity];
             this.incr = capacityIncrement;
         }
@@ -474,7 +474,7 @@ namespace cytanor.lib.list
         public sealed override object clone()
         {
             // The base clone copies fields shallowly, so the array is replaced. Otherwise both
-            // copies would share storage, and edits to one would show in the other. cpn is still
+            // copies would share storage, and edits to one would show in the other. id is still
             // shared.
             StringList stringlist;
             try
@@ -500,7 +500,7 @@ namespace cytanor.lib.list
         [LineNumberTable(298)]
         public object getID()
         {
-            return cpn;
+            return id;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -664,7 +664,7 @@ namespace cytanor.lib.list
         [HideFromJava]
         protected StringList(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
             : this() {
-               // Deserialization first runs the default constructor, so the array and cpn exist
+               // Deserialization first runs the default constructor, so the array and id exist
                // before the stored fields are read in.
                ikvm.@internal.Serialization.readObject(this, info);
         }
@@ -677,7 +677,7 @@ namespace cytanor.lib.list
         private const long serialVersionUID = 8534014732794122033L;
         
         [Modifiers(Modifiers.Private | Modifiers.Final)]
-        private object cpn;
+        private object id;
         
         private String[] stringArray;
         
