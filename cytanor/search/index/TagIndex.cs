@@ -101,14 +101,14 @@ namespace cytanor.search.index
         protected internal const string ID_DATATYPE = "iddatatype";
 
         [Modifiers(Modifiers.Private | Modifiers.Final)]
-        private SearchTag @object;
+        private SearchTag searchTag;
 
         [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
         [Signature("Lcom/solrivik/cache/MemoryStoreMap<Ljava/util/Map<+Ljava/lang/Object;Ljava/lang/String;>;Lcom/solrivik/search/index/TextTokenHolder;>;")]
-        private static MemoryStoreMap obj;
+        private static MemoryStoreMap tokenHolderCache;
 
         [Signature("Ljava/util/concurrent/CopyOnWriteArrayList<Lcom/solrivik/search/index/SearchResultListener<TID;>;>;")]
-        private CopyOnWriteArrayList objlist;
+        private CopyOnWriteArrayList resultListeners;
 
         [Signature("(TID;Ljava/lang/Comparable<*>;)V")]
         protected internal abstract void addToken(object id, IComparable token);
@@ -148,18 +148,18 @@ namespace cytanor.search.index
             // listener cannot each create a list and lose one of them.
             lock (this)
             {
-                if (objlist == null)
+                if (resultListeners == null)
                 {
-                    objlist = new CopyOnWriteArrayList();
+                    resultListeners = new CopyOnWriteArrayList();
                 }
 
                 if (add)
                 {
-                    objlist.add(listener);
+                    resultListeners.add(listener);
                 }
                 else
                 {
-                    objlist.remove(listener);
+                    resultListeners.remove(listener);
                 }
             }
         }
@@ -170,9 +170,9 @@ namespace cytanor.search.index
         /// </summary>
         private void fireIndexChanged()
         {
-            if (objlist != null)
+            if (resultListeners != null)
             {
-                Iterator listeners = objlist.iterator();
+                Iterator listeners = resultListeners.iterator();
                 while (listeners.hasNext())
                 {
                     SearchResultListener listener = (SearchResultListener)listeners.next();
@@ -214,7 +214,7 @@ namespace cytanor.search.index
         /// </summary>
         private string normalizeToken(string token)
         {
-            switch (@object.getDataType().ordinal())
+            switch (searchTag.getDataType().ordinal())
             {
                 case (int)SearchDataType.__Enum.String:
                 case (int)SearchDataType.__Enum.StringMap:
@@ -254,18 +254,18 @@ namespace cytanor.search.index
 
         internal virtual TextTokenHolder getSearchTokenHolder()
         {
-            Map mapData = @object.getMapData();
+            Map mapData = searchTag.getMapData();
             // The cache key is the field's value-to-text map itself, so every index whose tag
             // shares an equal map reuses one token holder; the first check avoids taking the
             // shared lock on the common hit path.
-            TextTokenHolder holder = (TextTokenHolder)obj.get(mapData);
+            TextTokenHolder holder = (TextTokenHolder)tokenHolderCache.get(mapData);
             if (holder == null)
             {
-                lock (obj)
+                lock (tokenHolderCache)
                 {
                     // Checked again under the lock because another thread may have built and
                     // stored the holder between the first lookup and acquiring the lock.
-                    holder = (TextTokenHolder)obj.get(mapData);
+                    holder = (TextTokenHolder)tokenHolderCache.get(mapData);
                     if (holder == null)
                     {
                         SearchTokenizer tokenizer = TextSearchTokenizer.DEFAULT;
@@ -288,7 +288,7 @@ namespace cytanor.search.index
                                 }
                             }
                         }
-                        obj.put(mapData, holder);
+                        tokenHolderCache.put(mapData, holder);
                     }
                 }
             }
@@ -302,15 +302,15 @@ namespace cytanor.search.index
         protected internal TagIndex(SearchTag searchTag)
             : base()
         {
-            this.@object = searchTag;
+            this.searchTag = searchTag;
         }
 
         static TagIndex()
         {
             // One cache serves all TagIndex instances; entries expire after 900 in the cache's
             // timeout unit and are rebuilt on the next lookup.
-            obj = new MemoryStoreMap();
-            obj.setTimeout(900, true);
+            tokenHolderCache = new MemoryStoreMap();
+            tokenHolderCache.setTimeout(900, true);
         }
 
         [Signature("(TID;Ljava/lang/Object;)V")]
@@ -318,13 +318,13 @@ namespace cytanor.search.index
         {
             try
             {
-                switch (@object.getDataType().ordinal())
+                switch (searchTag.getDataType().ordinal())
                 {
                     case (int)SearchDataType.__Enum.String:
                     case (int)SearchDataType.__Enum.StringMap:
                     case (int)SearchDataType.__Enum.ID:
                     {
-                        Iterator tokens = @object.getTokenizer().tokens(value, 3).iterator();
+                        Iterator tokens = searchTag.getTokenizer().tokens(value, 3).iterator();
                         while (tokens.hasNext())
                         {
                             string token = (string)tokens.next();
@@ -360,7 +360,7 @@ namespace cytanor.search.index
             }
             catch (System.Exception ex)
             {
-                string message = new StringBuilder().append("Invalid value for ").append(getTag()).append(", index type: ").append(@object.getDataType()).append(", id: ").append(id).append(", value: ").append(value).toString();
+                string message = new StringBuilder().append("Invalid value for ").append(getTag()).append(", index type: ").append(searchTag.getDataType()).append(", id: ").append(id).append(", value: ").append(value).toString();
                 throw new IllegalArgumentException(message, ex);
             }
         }
@@ -368,13 +368,13 @@ namespace cytanor.search.index
         [Signature("(TID;Ljava/lang/Object;)V")]
         internal virtual void removeValue(object id, object value)
         {
-            switch (@object.getDataType().ordinal())
+            switch (searchTag.getDataType().ordinal())
             {
                 case (int)SearchDataType.__Enum.String:
                 case (int)SearchDataType.__Enum.StringMap:
                 case (int)SearchDataType.__Enum.ID:
                 {
-                    Iterator tokens = @object.getTokenizer().tokens(value, 3).iterator();
+                    Iterator tokens = searchTag.getTokenizer().tokens(value, 3).iterator();
                     while (tokens.hasNext())
                     {
                         string token = (string)tokens.next();
@@ -410,14 +410,14 @@ namespace cytanor.search.index
             // Equal values change nothing, so neither tokens nor listeners are touched.
             if (!Objects.equals(oldValue, newValue))
             {
-                switch (@object.getDataType().ordinal())
+                switch (searchTag.getDataType().ordinal())
                 {
                     case (int)SearchDataType.__Enum.String:
                     case (int)SearchDataType.__Enum.StringMap:
                     case (int)SearchDataType.__Enum.ID:
                         {
-                            Set oldTokens = normalizeTokens(@object.getTokenizer().tokens(oldValue, 3));
-                            Set newTokens = normalizeTokens(@object.getTokenizer().tokens(newValue, 3));
+                            Set oldTokens = normalizeTokens(searchTag.getTokenizer().tokens(oldValue, 3));
+                            Set newTokens = normalizeTokens(searchTag.getTokenizer().tokens(newValue, 3));
                             // Only the difference is applied: tokens only in the old value are
                             // removed, tokens only in the new value added, and shared tokens keep
                             // their entry. The sets are compared after normalization, so two raw
@@ -494,11 +494,11 @@ namespace cytanor.search.index
 
         protected internal virtual SearchDataType getDataType()
         {
-            return @object.getDataType();
+            return searchTag.getDataType();
         }
         protected internal virtual string getTag()
         {
-            return @object.getTag();
+            return searchTag.getTag();
         }
     }
 }
