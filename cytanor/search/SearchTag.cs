@@ -43,7 +43,7 @@ public partial class SearchTag : java.lang.Object, SuggestedTag
                 {
                     java.util.Map map = this.getMapData();
                     java.lang.CharSequence charSequence = java.lang.CharSequence.Cast(", ");
-                    return (string)this.tokenizer.tokens(value, 1).stream().map(new MapLookupFunction(map)).filter(new NonNullPredicate()).collect(java.util.stream.Collectors.joining(charSequence));
+                    return (string)this.tokenizer.tokens(value, SearchTokenizer.SEARCH).stream().map(new MapLookupFunction(map)).filter(new NonNullPredicate()).collect(java.util.stream.Collectors.joining(charSequence));
                 }
             // KEYVALUE: the whole value is one key; a missing key shows as an empty string.
             case 4:

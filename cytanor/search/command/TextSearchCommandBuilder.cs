@@ -132,7 +132,7 @@ namespace cytanor.search.command
 				{
 					termOperator = SearchCondition.SearchTermOperator.StartsWith;
 				}
-				Set tokens = tokenizer.tokens(word, 1);
+				Set tokens = tokenizer.tokens(word, SearchTokenizer.SEARCH);
 				Iterator iterator = tokens.iterator();
 				while (iterator.hasNext())
 				{
@@ -141,7 +141,7 @@ namespace cytanor.search.command
 				}
 				// The first normalized form is added only when it differs from all raw tokens, so
 				// a word is never matched twice under the same value.
-				Set normalizedTokens = tokenizer.tokens(word, 2);
+				Set normalizedTokens = tokenizer.tokens(word, SearchTokenizer.BOOSTING);
 				if (normalizedTokens.size() > 0)
 				{
 					string normalizedToken = (string)normalizedTokens.iterator().next();

@@ -275,7 +275,7 @@ namespace cytanor.search.index
                         {
                             Map.Entry entry = (Map.Entry)entries.next();
                             IComparable key = (IComparable)entry.getKey();
-                            Iterator tokens = tokenizer.tokens(entry.getValue(), 3).iterator();
+                            Iterator tokens = tokenizer.tokens(entry.getValue(), SearchTokenizer.INDEXING).iterator();
                             while (tokens.hasNext())
                             {
                                 string token = (string)tokens.next();
@@ -324,7 +324,7 @@ namespace cytanor.search.index
                     case (int)SearchDataType.__Enum.StringMap:
                     case (int)SearchDataType.__Enum.ID:
                     {
-                        Iterator tokens = searchTag.getTokenizer().tokens(value, 3).iterator();
+                        Iterator tokens = searchTag.getTokenizer().tokens(value, SearchTokenizer.INDEXING).iterator();
                         while (tokens.hasNext())
                         {
                             string token = (string)tokens.next();
@@ -374,7 +374,7 @@ namespace cytanor.search.index
                 case (int)SearchDataType.__Enum.StringMap:
                 case (int)SearchDataType.__Enum.ID:
                 {
-                    Iterator tokens = searchTag.getTokenizer().tokens(value, 3).iterator();
+                    Iterator tokens = searchTag.getTokenizer().tokens(value, SearchTokenizer.INDEXING).iterator();
                     while (tokens.hasNext())
                     {
                         string token = (string)tokens.next();
@@ -416,8 +416,8 @@ namespace cytanor.search.index
                     case (int)SearchDataType.__Enum.StringMap:
                     case (int)SearchDataType.__Enum.ID:
                         {
-                            Set oldTokens = normalizeTokens(searchTag.getTokenizer().tokens(oldValue, 3));
-                            Set newTokens = normalizeTokens(searchTag.getTokenizer().tokens(newValue, 3));
+                            Set oldTokens = normalizeTokens(searchTag.getTokenizer().tokens(oldValue, SearchTokenizer.INDEXING));
+                            Set newTokens = normalizeTokens(searchTag.getTokenizer().tokens(newValue, SearchTokenizer.INDEXING));
                             // Only the difference is applied: tokens only in the old value are
                             // removed, tokens only in the new value added, and shared tokens keep
                             // their entry. The sets are compared after normalization, so two raw

@@ -24,7 +24,7 @@ public class EmailAddressTokenizer : java.lang.Object, SearchTokenizer
             string trimmedAddress = java.lang.String.instancehelper_trim(address);
             if (!java.lang.String.instancehelper_isEmpty(trimmedAddress))
             {
-                if ((type & 1) > 0)
+                if ((type & SearchTokenizer.SEARCH) > 0)
                 {
                     string[] addressParts = java.lang.String.instancehelper_split(trimmedAddress, "@");
                     foreach (string addressPart in addressParts)
@@ -43,7 +43,7 @@ public class EmailAddressTokenizer : java.lang.Object, SearchTokenizer
                     }
                 }
                 // Flag 2 alone keeps only full addresses, without the parts.
-                if ((type & 2) > 0)
+                if ((type & SearchTokenizer.BOOSTING) > 0)
                 {
                     hashSet.add(trimmedAddress);
                 }

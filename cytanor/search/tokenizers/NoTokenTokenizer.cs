@@ -38,7 +38,7 @@ namespace cytanor.search.tokenizers
             }
             HashSet hashSet = new HashSet();
             // When bit 1 is clear, the empty set passes through normalize and comes back empty.
-            if ((type & 1) > 0) {
+            if ((type & SearchTokenizer.SEARCH) > 0) {
                 string str = String.instancehelper_toLowerCase(Object.instancehelper_toString(value));
                 hashSet.add(str);
             }

@@ -37,7 +37,7 @@ namespace cytanor.search.tokenizers
                 return Collections.emptySet();
             }
             // Only bit 1 produces tokens. Any other type returns an empty set.
-            if ((type & 1) <= 0)
+            if ((type & SearchTokenizer.SEARCH) <= 0)
             {
                 return Collections.emptySet();
             }

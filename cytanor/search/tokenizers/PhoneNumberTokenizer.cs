@@ -196,12 +196,12 @@ namespace cytanor.search.tokenizers
                     string str1 = (string)iterator.next();
                     string str2 = this.digitsOnly(str1);
 
-                    if ((type & 1) > 0)
+                    if ((type & SearchTokenizer.SEARCH) > 0)
                     {
                         hashSet.add(str2);
                     }
 
-                    if ((type & 2) > 0)
+                    if ((type & SearchTokenizer.BOOSTING) > 0)
                     {
                         string str3 = this.normalizeNumber(str1);
                         int num = String.instancehelper_length(str2);

@@ -68,7 +68,7 @@ namespace cytanor.search.tokenizers
                 string str = strs1[num];
                 int num1 = String.instancehelper_length(str);
 
-                if ((type & 1) > 0)
+                if ((type & SearchTokenizer.SEARCH) > 0)
                 {
                     int num2 = 0;
                     for (int i = 0; i < num1; i++)
@@ -94,7 +94,7 @@ namespace cytanor.search.tokenizers
                     }
                 }
 
-                if ((type & 2) > 0)
+                if ((type & SearchTokenizer.BOOSTING) > 0)
                 {
                     // num1 is reused as the trimmed end, so this must run after the bit-1 block
                     // has read the full length.
