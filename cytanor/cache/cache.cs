@@ -89,7 +89,7 @@ namespace cytanor.cache
         {
             // Matching is by the exact name passed to the constructor, so "Normal" resolves but
             // "normal" does not; java.lang.Enum.valueOf throws for an unknown name and for null.
-            return (cytanor.cache.CacheStrategy)(object)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<cytanor.cache.CacheStrategy>.Value, name);
+            return (cytanor.cache.CacheStrategy)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<cytanor.cache.CacheStrategy>.Value, name);
         }
         
         /// <summary>

@@ -141,35 +141,35 @@ namespace cytanor.lib.swing
 		{
 			// The double cast through object is needed because configureIconButton returns
 			// AbstractButton; it returns the same instance it was given.
-			return (JButton)(object)configureIconButton(new JButton(action), tooltip);
+			return (JButton)configureIconButton(new JButton(action), tooltip);
 		}
 
 		[LineNumberTable(124)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static JButton createToolBarTextButton(Action action, string tooltip)
 		{
-			return (JButton)(object)configureTextButton(new JButton(action), tooltip);
+			return (JButton)configureTextButton(new JButton(action), tooltip);
 		}
 
 		[LineNumberTable(136)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static JButton createToolBarButton(string text, string tooltip)
 		{
-			return (JButton)(object)configureTextButton(new JButton(text), tooltip);
+			return (JButton)configureTextButton(new JButton(text), tooltip);
 		}
 
 		[LineNumberTable(147)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static JButton createToolBarButton(Icon icon, string tooltip)
 		{
-			return (JButton)(object)configureIconButton(new JButton(icon), tooltip);
+			return (JButton)configureIconButton(new JButton(icon), tooltip);
 		}
 
 		[LineNumberTable(162)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static JButton createToolBarButton(Action action, string tooltip, Insets insets, int w, int h)
 		{
-			return (JButton)(object)configureIconButton(new JButton(action), tooltip, insets, w, h);
+			return (JButton)configureIconButton(new JButton(action), tooltip, insets, w, h);
 		}
 
 		[LineNumberTable(227)]
@@ -177,7 +177,7 @@ namespace cytanor.lib.swing
 		public static JButton createSmallButton(Action action, string tooltip)
 		{
 			// Same as the toolbar button but fixed at 16x16.
-			return (JButton)(object)configureIconButton(new JButton(action), tooltip, new Insets(2, 2, 2, 2), 16, 16);
+			return (JButton)configureIconButton(new JButton(action), tooltip, new Insets(2, 2, 2, 2), 16, 16);
 		}
 
 		[LineNumberTable(new byte[] { 159, 83, 130, 232, 71 })]
@@ -185,7 +185,7 @@ namespace cytanor.lib.swing
 		public static JToggleButton createToggleButton(Action action, string tooltip)
 		{
 			BorderToggleButton toggleButton = new BorderToggleButton(action);
-			return (JToggleButton)(object)configureIconButton(toggleButton, tooltip);
+			return (JToggleButton)configureIconButton(toggleButton, tooltip);
 		}
 
 		[LineNumberTable(new byte[] { 159, 90, 66, 108, 136, 112, 104, 104, 140 })]

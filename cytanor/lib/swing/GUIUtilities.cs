@@ -465,7 +465,7 @@ namespace cytanor.lib.swing
 			}
 			else
 			{
-				global::javax.swing.JLabel[] old = (global::javax.swing.JLabel[]) (object) ((global::javax.swing.JLabel[]) clientProperty);
+				global::javax.swing.JLabel[] old = (global::javax.swing.JLabel[]) clientProperty;
 				global::javax.swing.JLabel[] array = new global::javax.swing.JLabel[old.Length + labels.Length];
 				global::java.lang.System.arraycopy(old, 0, array, 0, old.Length);
 				global::java.lang.System.arraycopy(labels, 0, array, old.Length, labels.Length);
@@ -501,7 +501,7 @@ namespace cytanor.lib.swing
 			}
 			else
 			{
-				global::javax.swing.JLabel[] old = (global::javax.swing.JLabel[]) (object) ((global::javax.swing.JLabel[]) clientProperty);
+				global::javax.swing.JLabel[] old = (global::javax.swing.JLabel[]) clientProperty;
 				global::javax.swing.JLabel[] array = new global::javax.swing.JLabel[old.Length + 1];
 				global::java.lang.System.arraycopy(old, 0, array, 0, old.Length);
 				array[old.Length] = label;

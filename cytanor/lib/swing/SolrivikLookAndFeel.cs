@@ -94,7 +94,7 @@ public sealed class SolrivikLookAndFeel : object
     /// </summary>
     public static void paintTitleGradient(Graphics g1, int x, int y, int width, int heigth)
     {
-        Graphics2D graphics2D = (Graphics2D)(object)g1;
+        Graphics2D graphics2D = (Graphics2D)g1;
         paintGradient(g1, SolrivikLookAndFeel.gradientColor, x, y, width, heigth);
         // The wash runs from 0.2*width left of x to 1.1*width right of x. With width 100 it goes
         // from x-20 to x+110, so the area never reaches fully white or fully clear.
@@ -115,7 +115,7 @@ public sealed class SolrivikLookAndFeel : object
 
     public static void paintGradient(Graphics g1, Color color1, int x, int y, int width, int heigth)
     {
-        Graphics2D graphics2D = (Graphics2D)(object)g1;
+        Graphics2D graphics2D = (Graphics2D)g1;
         // The first pass spans -0.1h to +1.2h, so the ends stay tinted. With h=100 the gradient
         // runs from y-10 to y+120 across the area y..y+100.
         graphics2D.setPaint(new GradientPaint(x, (int)(y - 0.1 * heigth), Color.WHITE, x, (int)(y + 1.2 * heigth), color1));
@@ -128,7 +128,7 @@ public sealed class SolrivikLookAndFeel : object
 
     public static void paintGradient(Graphics g1, Color color1, Color color2, int x, int y, int width, int heigth)
     {
-        Graphics2D graphics2D = (Graphics2D)(object)g1;
+        Graphics2D graphics2D = (Graphics2D)g1;
         graphics2D.setPaint(new GradientPaint(x, (int)(y - 0.1 * heigth), color2, x, (int)(y + 1.2 * heigth), color1));
         graphics2D.fillRect(x, y, width, heigth);
         graphics2D.setPaint(new GradientPaint(x, (int)(y + 0.65 * heigth), color1, x, (int)(y + 1.3 * heigth), color2));

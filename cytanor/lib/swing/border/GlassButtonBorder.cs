@@ -52,7 +52,7 @@ public class GlassButtonBorder : AbstractBorder
     /// </summary>
     public override void paintBorder(Component comp, Graphics graphics, int x, int y, int width, int height)
     {
-        AbstractButton abstractButton = (AbstractButton)(object)comp;
+        AbstractButton abstractButton = (AbstractButton)comp;
         ButtonModel buttonModel = abstractButton.getModel();
         if (buttonModel.isEnabled())
         {

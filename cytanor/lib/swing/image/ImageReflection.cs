@@ -192,7 +192,7 @@ namespace cytanor.lib.swing.image
 			// createReflection has set to the reflection strip.
 			Rectangle bounds = g2d.getClip().getBounds();
 			BufferedImage glowSource = new BufferedImage(bounds.width, bounds.height, 2);
-			Graphics2D glowGraphics = (Graphics2D)(object)glowSource.getGraphics();
+			Graphics2D glowGraphics = (Graphics2D)glowSource.getGraphics();
 			FontMetrics fontMetrics = g2d.getFontMetrics(font);
 			string shownText = text;
 			int length = String.instancehelper_length(text);
@@ -221,7 +221,7 @@ namespace cytanor.lib.swing.image
 				glowClip = new Rectangle(0, 0, bounds.width, bounds.height);
 			}
 			BufferedImage image = filterGlow(glowSource, glowRadius, glowClip);
-			Graphics2D imageGraphics = (Graphics2D)(object)image.getGraphics();
+			Graphics2D imageGraphics = (Graphics2D)image.getGraphics();
 			imageGraphics.setFont(font);
 			imageGraphics.setColor(color);
 			imageGraphics.setRenderingHint(RenderingHints.KEY_TEXT_ANTIALIASING, RenderingHints.VALUE_TEXT_ANTIALIAS_ON);
@@ -283,7 +283,7 @@ namespace cytanor.lib.swing.image
 			int reflectionHeight = !reflectionSizePercent ? reflectionSize : reflectionSize * targetSize.height / 100;
 			int totalHeight = targetSize.height + reflectionHeight;
 			BufferedImage result = new BufferedImage(targetSize.width, totalHeight, 2);
-			Graphics2D graphics2D = (Graphics2D)(object)result.getGraphics();
+			Graphics2D graphics2D = (Graphics2D)result.getGraphics();
 			graphics2D.setColor(backgroundColor);
 			graphics2D.fillRect(0, 0, targetSize.width, totalHeight);
 			graphics2D.drawImage(img, imageX, imageY, scaledSize.width, scaledSize.height, backgroundColor, null);

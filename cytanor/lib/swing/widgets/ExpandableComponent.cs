@@ -254,7 +254,7 @@ namespace cytanor.lib.swing.widgets
 		protected override void paintComponent(Graphics g)
 		{
 			base.paintComponent(g);
-			Graphics2D graphics2D = (Graphics2D)(object)g;
+			Graphics2D graphics2D = (Graphics2D)g;
 			// The measurer needs a FontRenderContext, which only a Graphics can give, so it is
 			// built on first use and then reused.
 			if (measurer == null)
@@ -283,7 +283,7 @@ namespace cytanor.lib.swing.widgets
 
 		public override Dimension getPreferredSize()
 		{
-			Graphics2D graphics2D = (Graphics2D)(object)getGraphics();
+			Graphics2D graphics2D = (Graphics2D)getGraphics();
 			// getGraphics is null until the panel is displayable, so the plain JPanel size is used
 			// until then.
 			if (graphics2D == null)
