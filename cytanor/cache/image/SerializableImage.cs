@@ -211,7 +211,7 @@ namespace cytanor.cache.image
                 {
                     // Images that are not RenderedImage, such as toolkit images, are drawn into an
                     // ARGB buffer so Image I/O can encode them.
-                    bufferedImage = new BufferedImage(this.srcImage.getWidth(null), this.srcImage.getHeight(null), 2);
+                    bufferedImage = new BufferedImage(this.srcImage.getWidth(null), this.srcImage.getHeight(null), BufferedImage.TYPE_INT_ARGB);
                     Graphics graphics = bufferedImage.getGraphics();
                     graphics.drawImage(this.srcImage, 0, 0, null);
                     graphics.dispose();
@@ -758,7 +758,7 @@ namespace cytanor.cache.image
                         return bufferedImage;
                     }
                 }
-                BufferedImage bufferedImage2 = new BufferedImage(this.srcImage.getWidth(null), this.srcImage.getHeight(null), 2);
+                BufferedImage bufferedImage2 = new BufferedImage(this.srcImage.getWidth(null), this.srcImage.getHeight(null), BufferedImage.TYPE_INT_ARGB);
                 Graphics graphics = bufferedImage2.getGraphics();
                 graphics.drawImage(this.srcImage, 0, 0, null);
                 graphics.dispose();

@@ -91,7 +91,7 @@ namespace cytanor.lib.swing
             this.setBackground(Color.white);
             this.add(this.gradientPanel, "Center");
             this.gradientPanel.setLayout(new GridBagLayout());
-            this.titleLabel.setFont(this.titleLabel.getFont().deriveFont(1));
+            this.titleLabel.setFont(this.titleLabel.getFont().deriveFont(Font.BOLD));
             this.descriptionLabel.setVerticalAlignment(1);
             // Title sits top-left, anchor 18 (NORTHWEST), and fills horizontally without taking
             // extra space.

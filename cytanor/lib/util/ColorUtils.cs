@@ -28,7 +28,7 @@ namespace cytanor.lib.util
 		{
 			// Type 1 is TYPE_INT_RGB, so the tile has no alpha. It repeats with r as its anchor
 			// and size.
-			BufferedImage bufferedImage = new BufferedImage(20, 20, 1);
+			BufferedImage bufferedImage = new BufferedImage(20, 20, BufferedImage.TYPE_INT_RGB);
 			Graphics2D graphics2D = bufferedImage.createGraphics();
 			graphics2D.setColor(c1);
 			graphics2D.fillRect(0, 0, 10, 10);
@@ -134,7 +134,7 @@ namespace cytanor.lib.util
 
 		public static TexturePaint getStripesPaint(Rectangle r, Color c1, Color c2)
 		{
-			BufferedImage bufferedImage = new BufferedImage(20, 20, 1);
+			BufferedImage bufferedImage = new BufferedImage(20, 20, BufferedImage.TYPE_INT_RGB);
 			Graphics2D graphics2D = bufferedImage.createGraphics();
 			graphics2D.setColor(c1);
 			graphics2D.fillRect(0, 0, 20, 20);

@@ -232,10 +232,10 @@ namespace cytanor.lib.swing.control
 			rootPane.setDefaultButton(this.okButton);
 			// Condition 2 makes the keys work while focus is anywhere in the window. Key codes 10,
 			// 27 and 112 are Enter, Escape and F1. Apply has no key binding.
-			InputMap inputMap = rootPane.getInputMap(2);
-			inputMap.put(KeyStroke.getKeyStroke(10, 0), "COMMIT");
-			inputMap.put(KeyStroke.getKeyStroke(27, 0), "ROLLBACK");
-			inputMap.put(KeyStroke.getKeyStroke(112, 0), "HELP");
+			InputMap inputMap = rootPane.getInputMap(JComponent.WHEN_IN_FOCUSED_WINDOW);
+			inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ENTER, 0), "COMMIT");
+			inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ESCAPE, 0), "ROLLBACK");
+			inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_F1, 0), "HELP");
 			ActionMap actionMap = rootPane.getActionMap();
 			actionMap.put("COMMIT", this.commitAction);
 			actionMap.put("ROLLBACK", this.rollbackAction);

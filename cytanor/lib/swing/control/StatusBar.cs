@@ -208,7 +208,7 @@ namespace cytanor.lib.swing.control
 					// A hand cursor (12) shows the message can be clicked, and it is set only when
 					// a click has a control to select.
 					base.putClientProperty("SELECT_CONTROL", message);
-					this.setCursor(global::java.awt.Cursor.getPredefinedCursor(12));
+					this.setCursor(global::java.awt.Cursor.getPredefinedCursor(global::java.awt.Cursor.HAND_CURSOR));
 				}
 				else
 				{

@@ -191,7 +191,7 @@ namespace cytanor.lib.swing.image
 			// The glow works on an offscreen image the size of the current clip, which
 			// createReflection has set to the reflection strip.
 			Rectangle bounds = g2d.getClip().getBounds();
-			BufferedImage glowSource = new BufferedImage(bounds.width, bounds.height, 2);
+			BufferedImage glowSource = new BufferedImage(bounds.width, bounds.height, BufferedImage.TYPE_INT_ARGB);
 			Graphics2D glowGraphics = (Graphics2D)glowSource.getGraphics();
 			FontMetrics fontMetrics = g2d.getFontMetrics(font);
 			string shownText = text;
@@ -282,7 +282,7 @@ namespace cytanor.lib.swing.image
 			// 34 pixels.
 			int reflectionHeight = !reflectionSizePercent ? reflectionSize : reflectionSize * targetSize.height / 100;
 			int totalHeight = targetSize.height + reflectionHeight;
-			BufferedImage result = new BufferedImage(targetSize.width, totalHeight, 2);
+			BufferedImage result = new BufferedImage(targetSize.width, totalHeight, BufferedImage.TYPE_INT_ARGB);
 			Graphics2D graphics2D = (Graphics2D)result.getGraphics();
 			graphics2D.setColor(backgroundColor);
 			graphics2D.fillRect(0, 0, targetSize.width, totalHeight);
@@ -531,7 +531,7 @@ namespace cytanor.lib.swing.image
 			jFrame.add(jLabel, "Center");
 			jFrame.pack();
 			jFrame.setVisible(true);
-			jFrame.setDefaultCloseOperation(3);
+			jFrame.setDefaultCloseOperation(JFrame.EXIT_ON_CLOSE);
 		}
 
 		private int reflectionSize;

@@ -107,7 +107,7 @@ namespace cytanor.lib.swing.widgets
 				JLabel textLabel = ((SolrivikTitleLine)comp).getTextLabel();
 				textLabel.addMouseListener(getMouseHandler());
 				// Cursor 12 is Cursor.HAND_CURSOR.
-				textLabel.setCursor(Cursor.getPredefinedCursor(12));
+				textLabel.setCursor(Cursor.getPredefinedCursor(Cursor.HAND_CURSOR));
 			}
 			add(comp, "North");
 		}
@@ -138,7 +138,7 @@ namespace cytanor.lib.swing.widgets
 			titlePanel.add(expandLabel, "West");
 			add(strut, "West");
 			expandLabel.addMouseListener(getMouseHandler());
-			expandLabel.setCursor(Cursor.getPredefinedCursor(12));
+			expandLabel.setCursor(Cursor.getPredefinedCursor(Cursor.HAND_CURSOR));
 		}
 
 		public override Dimension getMaximumSize()
