@@ -1,13 +1,13 @@
 using System;
 using System.Runtime.CompilerServices;
 
-using ili = cytanor.lib.log;
+using log = cytanor.lib.log;
 using ils = cytanor.lib.swing;
 using ilse = cytanor.lib.swing.@event;
 using j = java.lang;
 using rs = java.io;
 using rsc = System.Runtime.CompilerServices;
-using swe = cytanor.lib.swing.api;
+using api = cytanor.lib.swing.api;
 
 using IKVM.Attributes;
 using IKVM.Runtime;
@@ -32,7 +32,7 @@ namespace cytanor.lib.swing.@event
 		/// <summary>
 		/// Null means the editor content is valid; both isValid and the mediator rely on this rule.
 		/// </summary>
-		private ili.LogMessage message;
+		private log.LogMessage message;
 
 		/// <summary>
 		/// Returns a new Event. If msgo is null it is assumed that the editor was valid. (seedata is not checked)
@@ -46,7 +46,7 @@ namespace cytanor.lib.swing.@event
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
-		public static ValidationEvent create(swe.ValidatingEditor editor, ili.LogMessage msg)
+		public static ValidationEvent create(api.ValidatingEditor editor, log.LogMessage msg)
 		{
 			// The editor becomes the event source, so getValidatingEditor returns it; a null
 			// editor is passed to the base constructor unchecked.
@@ -63,7 +63,7 @@ namespace cytanor.lib.swing.@event
 		/// </summary>
 		/// <returns> a LogMessage with the information of the message. </returns>
 		[LineNumberTable(39)]
-		public virtual ili.LogMessage getMessage()
+		public virtual log.LogMessage getMessage()
 		{
 			return this.message;
 		}
@@ -77,7 +77,7 @@ namespace cytanor.lib.swing.@event
 		  159, 135, 130, 106
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private ValidationEvent(swe.ValidatingEditor editor)
+		private ValidationEvent(api.ValidatingEditor editor)
 			: base(editor)
 		{
 		}
@@ -100,11 +100,11 @@ namespace cytanor.lib.swing.@event
 		/// <returns> The editor. </returns>
 		[LineNumberTable(57)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual swe.ValidatingEditor getValidatingEditor()
+		public virtual api.ValidatingEditor getValidatingEditor()
 		{
 			// The cast holds only because create is the only public way in and always passes a
 			// ValidatingEditor as the source.
-			return (swe.ValidatingEditor)getSource();
+			return (api.ValidatingEditor)getSource();
 		}
 
 		/// <summary>
