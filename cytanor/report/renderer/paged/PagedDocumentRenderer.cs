@@ -118,7 +118,7 @@ namespace cytanor.report.renderer.paged
 				{
 					num3 |= 32;
 				}
-				if (CryptoUtils.MV())
+				if (CryptoUtils.IsAes256Supported())
 				{
 					num3 |= 128;
 				}

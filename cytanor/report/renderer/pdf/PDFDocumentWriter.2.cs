@@ -47,8 +47,8 @@ namespace cytanor.report.renderer.pdf
 					num = 0;
 				}
 			}
-			int num2 = CryptoUtils.l(this.clipboardEnabled, this.printingEnabled);
-			string[] array = CryptoUtils.m(this.userProperties);
+			int num2 = CryptoUtils.GetPermissions(this.clipboardEnabled, this.printingEnabled);
+			string[] array = CryptoUtils.GetEncryptionProperties(this.userProperties);
 			// When no algorithm is given but copying or printing is restricted, encryption is
 			// still forced, since access limits only take effect in an encrypted document.
 			if (array[0] == null)
@@ -68,11 +68,11 @@ namespace cytanor.report.renderer.pdf
 			{
 				// The seed depends on the creation date, so setMetaData must set creationDate
 				// before calling this method.
-				seed = CryptoUtils.g(this.creationDate.getTime());
+				seed = CryptoUtils.CreateFileId(this.creationDate.getTime());
 			}
 			if (this.encrypted)
 			{
-				this.encryptor = EncryptionFactory.a(array[0], array[1], array[2], num2, num != 0, this.creationDate, seed);
+				this.encryptor = EncryptionFactory.CreateEncryptor(array[0], array[1], array[2], num2, num != 0, this.creationDate, seed);
 			}
 			// Called even when not encrypted; then both encryptor and seed may be null.
 			this.documentWriter.SetEncryption(this.encryptor, seed);

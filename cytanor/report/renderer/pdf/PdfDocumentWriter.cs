@@ -126,7 +126,7 @@ namespace cytanor.report.renderer.pdf
                 catalog.SetMetadata(val);
                 if (fileId == null)
                 {
-                    fileId = global::cytanor.report.renderer.pdf.sec.CryptoUtils.g(
+                    fileId = global::cytanor.report.renderer.pdf.sec.CryptoUtils.CreateFileId(
                         global::java.lang.System.currentTimeMillis());
                 }
             }

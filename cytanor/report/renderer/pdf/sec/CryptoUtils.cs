@@ -7,14 +7,14 @@ namespace cytanor.report.renderer.pdf.sec
 	public static class CryptoUtils
 	{
 		/// <summary>The 32-byte padding string that passwords are filled up with.</summary>
-		public static readonly byte[] blH = new byte[]
+		public static readonly byte[] PasswordPadding = new byte[]
 		{
 			0x28, 0xBF, 0x4E, 0x5E, 0x4E, 0x75, 0x8A, 0x41, 0x64, 0x00, 0x4E, 0x56, 0xFF, 0xFA, 0x01, 0x08,
 			0x2E, 0x2E, 0x00, 0xB6, 0xD0, 0x68, 0x3E, 0x80, 0x2F, 0x0C, 0xA9, 0xFE, 0x64, 0x53, 0x69, 0x7A
 		};
 
 		/// <summary>The first <paramref name="length"/> bytes as an escaped pdf string, "(...)".</summary>
-		public static byte[] k(byte[] data, int length)
+		public static byte[] ToLiteralString(byte[] data, int length)
 		{
 			byte[] part = new byte[length];
 			System.Array.Copy(data, part, length);
@@ -24,7 +24,7 @@ namespace cytanor.report.renderer.pdf.sec
 		}
 
 		/// <summary>A password's bytes, one per character (an absent password gives none).</summary>
-		public static byte[] S(string password, string charset)
+		public static byte[] GetPasswordBytes(string password, string charset)
 		{
 			if (password == null)
 				return new byte[0];
@@ -37,12 +37,12 @@ namespace cytanor.report.renderer.pdf.sec
 		}
 
 		/// <summary>The password cut to 32 bytes, or filled up to 32 with the padding string.</summary>
-		public static byte[] aL(byte[] password)
+		public static byte[] PadPassword(byte[] password)
 		{
 			byte[] padded = new byte[32];
 			int n = System.Math.Min(password.Length, 32);
 			System.Array.Copy(password, padded, n);
-			System.Array.Copy(blH, 0, padded, n, 32 - n);
+			System.Array.Copy(PasswordPadding, 0, padded, n, 32 - n);
 			return padded;
 		}
 
@@ -57,7 +57,7 @@ namespace cytanor.report.renderer.pdf.sec
 		/// number and the low two of the generation (low byte first; with "sAlT" for AES), cut to
 		/// the document key's length plus 5, at most 16 bytes.
 		/// </summary>
-		public static byte[] dsu(byte[] key, global::java.security.MessageDigest md, int objectNum, int generation, bool aes)
+		public static byte[] ComputeObjectKey(byte[] key, global::java.security.MessageDigest md, int objectNum, int generation, bool aes)
 		{
 			md.reset();
 			md.update(key);
@@ -75,13 +75,13 @@ namespace cytanor.report.renderer.pdf.sec
 		/// The /P permission value: printing (both qualities) as the report allows it, copying
 		/// as the clipboard setting allows it; the other permissions stay granted.
 		/// </summary>
-		public static int l(bool clipboardEnabled, bool printingEnabled)
+		public static int GetPermissions(bool clipboardEnabled, bool printingEnabled)
 		{
 			return PermissionFlags.GetPermissionFlags(printingEnabled, clipboardEnabled, printingEnabled, true, true, true, true, true);
 		}
 
 		/// <summary>The user properties' algorithm, owner password and user password (each null when absent).</summary>
-		public static string[] m(global::java.util.Properties props)
+		public static string[] GetEncryptionProperties(global::java.util.Properties props)
 		{
 			string[] result = new string[3];
 			if (props != null)
@@ -98,13 +98,13 @@ namespace cytanor.report.renderer.pdf.sec
 		/// character (prepared as SASLprep does; the viewer's export dialog checks them so). The
 		/// writer's one encryptor is the 128-bit RC4 one, whose passwords are in PDFDocEncoding, so no.
 		/// </summary>
-		public static bool MV()
+		public static bool IsAes256Supported()
 		{
 			return false;
 		}
 
 		/// <summary>A 16-byte file identifier: the MD5 of the time.</summary>
-		public static byte[] g(long time)
+		public static byte[] CreateFileId(long time)
 		{
 			try
 			{

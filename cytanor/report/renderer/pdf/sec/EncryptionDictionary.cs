@@ -114,25 +114,25 @@ namespace cytanor.report.renderer.pdf.sec
 			ms.writeASCII("\n/O ");
 			// The owner and user hashes are required: WriteTo throws if either was never set,
 			// unlike the optional /Perms, /OE and /UE entries.
-			ms.write(CryptoUtils.k(this.ownerHash, this.ownerHash.Length));
+			ms.write(CryptoUtils.ToLiteralString(this.ownerHash, this.ownerHash.Length));
 			ms.write(cytanor.font.FontMapper.getBytes("\n/U "));
-			ms.write(CryptoUtils.k(this.userHash, this.userHash.Length));
+			ms.write(CryptoUtils.ToLiteralString(this.userHash, this.userHash.Length));
 			// Null means the entry is left out entirely, so the dictionary only carries /Perms,
 			// /OE and /UE when a caller supplied them.
 			if (this.encryptedPerms != null)
 			{
 				ms.writeASCII("\n/Perms ");
-				ms.write(CryptoUtils.k(this.encryptedPerms, this.encryptedPerms.Length));
+				ms.write(CryptoUtils.ToLiteralString(this.encryptedPerms, this.encryptedPerms.Length));
 			}
 			if (this.ownerEncryptedKey != null)
 			{
 				ms.writeASCII("\n/OE ");
-				ms.write(CryptoUtils.k(this.ownerEncryptedKey, this.ownerEncryptedKey.Length));
+				ms.write(CryptoUtils.ToLiteralString(this.ownerEncryptedKey, this.ownerEncryptedKey.Length));
 			}
 			if (this.userEncryptedKey != null)
 			{
 				ms.writeASCII("\n/UE ");
-				ms.write(CryptoUtils.k(this.userEncryptedKey, this.userEncryptedKey.Length));
+				ms.write(CryptoUtils.ToLiteralString(this.userEncryptedKey, this.userEncryptedKey.Length));
 			}
 			ms.writeASCII("\n/P ");
 			ms.writeIntAsString(this.permissions);

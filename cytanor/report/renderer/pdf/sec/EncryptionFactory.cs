@@ -8,7 +8,7 @@ namespace cytanor.report.renderer.pdf.sec
 		/// writer has; the algorithm name (from the "algtype" property, or "DEFAULT_ALG" when only
 		/// access limits force encryption) selects no other.
 		/// </summary>
-		public static IPdfEncryptor a(string algorithm, string ownerPassword, string userPassword, int permissions, bool encryptMetadata, global::java.util.Date creationDate, byte[] documentId)
+		public static IPdfEncryptor CreateEncryptor(string algorithm, string ownerPassword, string userPassword, int permissions, bool encryptMetadata, global::java.util.Date creationDate, byte[] documentId)
 		{
 			EncryptionDictionary dictionary = new EncryptionDictionary();
 			dictionary.SetVersion(2);

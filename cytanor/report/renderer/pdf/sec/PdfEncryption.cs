@@ -73,9 +73,9 @@ namespace cytanor.report.renderer.pdf.sec
 			}
 			else
 			{
-				ownerBytes = cytanor.report.renderer.pdf.sec.CryptoUtils.S(owner, null);
+				ownerBytes = cytanor.report.renderer.pdf.sec.CryptoUtils.GetPasswordBytes(owner, null);
 			}
-			byte[] paddedOwner = cytanor.report.renderer.pdf.sec.CryptoUtils.aL(ownerBytes);
+			byte[] paddedOwner = cytanor.report.renderer.pdf.sec.CryptoUtils.PadPassword(ownerBytes);
 			byte[] hash = md.digest(paddedOwner);
 			md.reset();
 			for (int round = 0; round < 50; round++)
@@ -102,7 +102,7 @@ namespace cytanor.report.renderer.pdf.sec
 		internal virtual void ComputeEncryptionKey(EncryptionDictionary dict, global::java.security.MessageDigest md, byte[] id, byte[] key)
 		{
 			md.reset();
-			md.update(cytanor.report.renderer.pdf.sec.CryptoUtils.blH);
+			md.update(cytanor.report.renderer.pdf.sec.CryptoUtils.PasswordPadding);
 			byte[] hash = md.digest(id);
 			byte[] userValue = new byte[32];
 			global::System.Array.Copy(hash, 0, userValue, 0, 16);
@@ -166,7 +166,7 @@ namespace cytanor.report.renderer.pdf.sec
 
 		private byte[] GetObjectKey(int objectNum, int generation)
 		{
-			return cytanor.report.renderer.pdf.sec.CryptoUtils.dsu(encryptionKey, GetMd5Digest(), objectNum, generation, false);
+			return cytanor.report.renderer.pdf.sec.CryptoUtils.ComputeObjectKey(encryptionKey, GetMd5Digest(), objectNum, generation, false);
 		}
 
 		internal virtual byte[] EncryptData(byte[] data, int length, int objectNum, int generation)
@@ -193,7 +193,7 @@ namespace cytanor.report.renderer.pdf.sec
 
 		public virtual void Initialize()
 		{
-			paddedUserPassword = cytanor.report.renderer.pdf.sec.CryptoUtils.aL(cytanor.report.renderer.pdf.sec.CryptoUtils.S(userPassword, null));
+			paddedUserPassword = cytanor.report.renderer.pdf.sec.CryptoUtils.PadPassword(cytanor.report.renderer.pdf.sec.CryptoUtils.GetPasswordBytes(userPassword, null));
 			ComputeOwnerValue(dictionary, GetMd5Digest(), paddedUserPassword, ownerPassword);
 			encryptionKey = DeriveObjectKey(dictionary, paddedUserPassword, GetMd5Digest(), documentId, false);
 			ComputeEncryptionKey(dictionary, GetMd5Digest(), documentId, encryptionKey);

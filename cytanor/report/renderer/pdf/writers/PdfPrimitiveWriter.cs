@@ -128,7 +128,7 @@ namespace cytanor.report.renderer.pdf.writers
             ms1.write(39);
             ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) num3)));
             // With encryption, the raw date bytes go through aM without parentheses; the result of
-            // CryptoUtils.k is what reaches the stream.
+            // CryptoUtils.ToLiteralString is what reaches the stream.
             if (j.GetEncryption() != null)
             {
                 int objNum = 0;
@@ -139,7 +139,7 @@ namespace cytanor.report.renderer.pdf.writers
                     j.GetEncryption()
                         .Encrypt(ms1.toByteArray())
                         .toByteArray();
-                var barr1 = cytanor.report.renderer.pdf.sec.CryptoUtils.k(bytes, bytes.Length);
+                var barr1 = cytanor.report.renderer.pdf.sec.CryptoUtils.ToLiteralString(bytes, bytes.Length);
                 ms.write(barr1);
             }
             else
@@ -165,7 +165,7 @@ namespace cytanor.report.renderer.pdf.writers
                 // matters.
                 j.GetEncryption().SetPermissions(i, 0);
                 var num = j.GetEncryption().Encrypt(barr).toByteArray();
-                var barr1 = cytanor.report.renderer.pdf.sec.CryptoUtils.k(num, num.Length);
+                var barr1 = cytanor.report.renderer.pdf.sec.CryptoUtils.ToLiteralString(num, num.Length);
                 ms.write(barr1);
             }
             else
