@@ -19,7 +19,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			// Object number 0 means no indirect object, so data is left unencrypted.
 			if (encryptor != null && objectNumber != 0)
 			{
-				encryptor.SetPermissions(objectNumber, 0);
+				encryptor.SetObjectId(objectNumber, 0);
 				data = encryptor.Encrypt(data).toByteArray();
 			}
 			ms.write(PdfSyntax.LengthKeyData);

@@ -73,7 +73,7 @@ namespace cytanor.report.renderer.pdf.model
 			// Encryption is skipped when LO() is 0, and then the bytes are written as they are.
 			if (((PdfObject)this).GetContext().GetEncryption() != null && GetObjectNumber() != 0)
 			{
-				((PdfObject)this).GetContext().GetEncryption().SetPermissions(GetObjectNumber(), 0);
+				((PdfObject)this).GetContext().GetEncryption().SetObjectId(GetObjectNumber(), 0);
 				array = ((PdfObject)this).GetContext().GetEncryption().Encrypt(array).toByteArray();
 			}
 			ms.write(cytanor.report.renderer.pdf.model.PdfSyntax.LengthKeyData);

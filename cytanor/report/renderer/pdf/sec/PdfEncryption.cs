@@ -99,7 +99,7 @@ namespace cytanor.report.renderer.pdf.sec
 			dict.SetOwnerHash(ownerValue);
 		}
 
-		internal virtual void ComputeEncryptionKey(EncryptionDictionary dict, global::java.security.MessageDigest md, byte[] id, byte[] key)
+		internal virtual void ComputeUserValue(EncryptionDictionary dict, global::java.security.MessageDigest md, byte[] id, byte[] key)
 		{
 			md.reset();
 			md.update(cytanor.report.renderer.pdf.sec.CryptoUtils.PasswordPadding);
@@ -123,7 +123,7 @@ namespace cytanor.report.renderer.pdf.sec
 			dict.SetUserHash(userValue);
 		}
 
-		internal virtual byte[] DeriveObjectKey(EncryptionDictionary dict, byte[] paddedUser, global::java.security.MessageDigest md, byte[] id, bool metadata)
+		internal virtual byte[] ComputeEncryptionKey(EncryptionDictionary dict, byte[] paddedUser, global::java.security.MessageDigest md, byte[] id, bool metadata)
 		{
 			byte[] key = new byte[16];
 			md.update(paddedUser);
@@ -195,8 +195,8 @@ namespace cytanor.report.renderer.pdf.sec
 		{
 			paddedUserPassword = cytanor.report.renderer.pdf.sec.CryptoUtils.PadPassword(cytanor.report.renderer.pdf.sec.CryptoUtils.GetPasswordBytes(userPassword, null));
 			ComputeOwnerValue(dictionary, GetMd5Digest(), paddedUserPassword, ownerPassword);
-			encryptionKey = DeriveObjectKey(dictionary, paddedUserPassword, GetMd5Digest(), documentId, false);
-			ComputeEncryptionKey(dictionary, GetMd5Digest(), documentId, encryptionKey);
+			encryptionKey = ComputeEncryptionKey(dictionary, paddedUserPassword, GetMd5Digest(), documentId, false);
+			ComputeUserValue(dictionary, GetMd5Digest(), documentId, encryptionKey);
 		}
 
 		public virtual global::cytanor.shared.utils.MemoryStream Encrypt(byte[] data)
@@ -207,7 +207,7 @@ namespace cytanor.report.renderer.pdf.sec
 			return stream;
 		}
 
-		public virtual void SetPermissions(int objectNum, int generation)
+		public virtual void SetObjectId(int objectNum, int generation)
 		{
 			objectNumber = objectNum;
 			generationNumber = generation;

@@ -127,14 +127,14 @@ namespace cytanor.report.renderer.pdf.writers
             ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) num2)));
             ms1.write(39);
             ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) num3)));
-            // With encryption, the raw date bytes go through aM without parentheses; the result of
+            // With encryption, the raw date bytes go through Encrypt without parentheses; the result of
             // CryptoUtils.ToLiteralString is what reaches the stream.
             if (j.GetEncryption() != null)
             {
-                int objNum = 0;
-                // bn must run before aM so the cipher is keyed for object i. The generation is
+                int generation = 0;
+                // SetObjectId must run before Encrypt so the cipher is keyed for object i. The generation is
                 // always 0 here.
-                j.GetEncryption().SetPermissions(i, objNum);
+                j.GetEncryption().SetObjectId(i, generation);
                 var bytes =
                     j.GetEncryption()
                         .Encrypt(ms1.toByteArray())
@@ -163,7 +163,7 @@ namespace cytanor.report.renderer.pdf.writers
             {
                 // Keys the cipher for object i, generation 0, before encrypting; the call order
                 // matters.
-                j.GetEncryption().SetPermissions(i, 0);
+                j.GetEncryption().SetObjectId(i, 0);
                 var num = j.GetEncryption().Encrypt(barr).toByteArray();
                 var barr1 = cytanor.report.renderer.pdf.sec.CryptoUtils.ToLiteralString(num, num.Length);
                 ms.write(barr1);
