@@ -430,11 +430,11 @@ namespace cytanor.report.renderer.rtf
                 // a colour.
                 if (hasBottom != 0 && foreColor != -1)
                 {
-                    memoryStream.write(RtfWriter2.bty);
+                    memoryStream.write(RtfWriter2.NoBorderSpacingToken);
                 }
                 if (adjustInset != 0)
                 {
-                    memoryStream.write(RtfWriter2.btw);
+                    memoryStream.write(RtfWriter2.ParagraphEndToken);
                 }
                 return true;
             }

@@ -100,21 +100,21 @@ namespace cytanor.report.renderer.rtf
 		internal virtual void WriteImage(Image i, byte[] barr, string str, int[] iarr, bool b)
 		{
 			int num = (b ? 1 : 0);
-			MemoryStream aa = new MemoryStream();
+			MemoryStream imageStream = new MemoryStream();
 			if (i != null)
 			{
 				if (num != 0)
 				{
-					aa.write(RtfWriter2.btx);
-					((RtfRenderer)writer.PageHandler()).GetPage().WriteShapePosition(aa, iarr[0], iarr[1], iarr[2], iarr[3], true, false);
+					imageStream.write(RtfWriter2.ParagraphResetToken);
+					((RtfRenderer)writer.PageHandler()).GetPage().WriteShapePosition(imageStream, iarr[0], iarr[1], iarr[2], iarr[3], true, false);
 					// Heights are in twips; dividing by 15 gives pixels, and an exact line height
 					// is emitted only below 48 pixels.
 					if (iarr[3] / 15 < 48)
 					{
-						aa.write(RtfWriter2.btn);
-						aa.writeIntAsString(iarr[3] / 15);
+						imageStream.write(RtfWriter2.FontSizeToken);
+						imageStream.writeIntAsString(iarr[3] / 15);
 					}
-					aa.write(10);
+					imageStream.write(10);
 				}
 				int num2 = 1;
 				byte[] array = null;
@@ -133,12 +133,12 @@ namespace cytanor.report.renderer.rtf
 				{
 					if (IsJpeg(array))
 					{
-						WriteBlip(JpegBlipTag, width, height, iarr[2], iarr[3], array, aa);
+						WriteBlip(JpegBlipTag, width, height, iarr[2], iarr[3], array, imageStream);
 						num2 = 0;
 					}
 					else if (IsPng(array))
 					{
-						WriteBlip(PngBlipTag, width, height, iarr[2], iarr[3], array, aa);
+						WriteBlip(PngBlipTag, width, height, iarr[2], iarr[3], array, imageStream);
 						num2 = 0;
 					}
 				}
@@ -149,7 +149,7 @@ namespace cytanor.report.renderer.rtf
 					array = PNGEncoder.getPNGImageData(i);
 					if (array != null)
 					{
-						WriteBlip(PngBlipTag, width, height, iarr[2], iarr[3], array, aa);
+						WriteBlip(PngBlipTag, width, height, iarr[2], iarr[3], array, imageStream);
 					}
 				}
 				// Only the first data seen for a key is cached, so later calls with the same key
@@ -343,9 +343,9 @@ namespace cytanor.report.renderer.rtf
 				else if (num == 0)
 				{
 					RtfWriter2.WriteFrameProperties(ms, writer.FileBuilder());
-					ms.write(RtfWriter2.btw);
+					ms.write(RtfWriter2.ParagraphEndToken);
 					ms.write(10);
-					ms.write(RtfWriter2.btx);
+					ms.write(RtfWriter2.ParagraphResetToken);
 					((RtfRenderer)writer.PageHandler()).GetPage().WriteShapePosition(ms, iarr[0], iarr[1], iarr[2], iarr[3], false, true);
 					ms.write(10);
 				}

@@ -1000,7 +1000,7 @@ namespace cytanor.report.renderer.rtf
                     // A spaced paragraph writes a spacing of 6 before the picture.
                     if (paragraphSpaced)
                     {
-                        stream.write(RtfWriter2.btn);
+                        stream.write(RtfWriter2.FontSizeToken);
                         stream.writeIntAsString(6);
                     }
 
@@ -1448,7 +1448,7 @@ namespace cytanor.report.renderer.rtf
             {
                 if (cellHasBookmark)
                 {
-                    crossTabWriter.GetRowBuffer().write(RtfWriter2.btB);
+                    crossTabWriter.GetRowBuffer().write(RtfWriter2.HyperlinkFieldEnd);
                 }
                 crossTabWriter.GetRowBuffer().write(RtfCrosstabWriter.CellEndCode);
                 crossTabWriter.GetRowBuffer().write(10);
@@ -1457,7 +1457,7 @@ namespace cytanor.report.renderer.rtf
             {
                 if (cellHasBookmark && cellBookmark != null && global::java.lang.String.instancehelper_length(cellBookmark) != 0)
                 {
-                    stream.write(RtfWriter2.btB);
+                    stream.write(RtfWriter2.HyperlinkFieldEnd);
                 }
                 stream.write(RtfTokens.ParagraphToken);
                 stream.write(125);

@@ -328,7 +328,7 @@ namespace cytanor.report.renderer.rtf
 							// a newline.
 							if (this.inListParagraph)
 							{
-								this.contentStream.write(RtfWriter2.btw);
+								this.contentStream.write(RtfWriter2.ParagraphEndToken);
 								this.contentStream.write(125);
 								this.contentStream.write(10);
 								this.inListParagraph = false;
@@ -472,7 +472,7 @@ namespace cytanor.report.renderer.rtf
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Flush()
 		{	unchecked {
-			this.contentStream.write(RtfWriter2.btw);
+			this.contentStream.write(RtfWriter2.ParagraphEndToken);
 			// Cross-tab rows are managed by the block methods, so only the line break is written
 			// here.
 			if (this.inCrossTab)
@@ -635,7 +635,7 @@ namespace cytanor.report.renderer.rtf
 			this.rowHeights = heights;
 			this.gridX = x;
 			this.gridY = y;
-			this.contentStream.write(RtfWriter2.btw);
+			this.contentStream.write(RtfWriter2.ParagraphEndToken);
 			this.crossTabWriter = new RtfCrosstabWriter(this.gridX, this.gridY, widths, heights, this.documentWriter, true);
 			this.inCrossTab = true;
 		}}

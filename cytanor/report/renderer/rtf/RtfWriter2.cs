@@ -15,19 +15,19 @@ namespace cytanor.report.renderer.rtf
 		internal static readonly byte[] LineSpacingToken = BaseUtils.getBytes("\\sl");
 
 		/// <summary>Font size in half points.</summary>
-		internal static readonly byte[] btn = BaseUtils.getBytes("\\fs");
+		internal static readonly byte[] FontSizeToken = BaseUtils.getBytes("\\fs");
 
 		/// <summary>Closes a hyperlink field opened by RtfTokens.WriteHyperlink: its inner group, the result and the field.</summary>
-		internal static readonly byte[] btB = BaseUtils.getBytes("}}}");
+		internal static readonly byte[] HyperlinkFieldEnd = BaseUtils.getBytes("}}}");
 
 		/// <summary>Ends a paragraph.</summary>
-		internal static readonly byte[] btw = BaseUtils.getBytes("\\par");
+		internal static readonly byte[] ParagraphEndToken = BaseUtils.getBytes("\\par");
 
 		/// <summary>Resets the paragraph format before a frame is placed.</summary>
-		internal static readonly byte[] btx = BaseUtils.getBytes("\\pard");
+		internal static readonly byte[] ParagraphResetToken = BaseUtils.getBytes("\\pard");
 
 		/// <summary>No extra space between a frame's bottom border and its text.</summary>
-		internal static readonly byte[] bty = BaseUtils.getBytes("\\brsp0");
+		internal static readonly byte[] NoBorderSpacingToken = BaseUtils.getBytes("\\brsp0");
 
 		/// <summary>Separates a frame's position from the picture group that follows it.</summary>
 		internal static readonly byte[] PictureGroupStart = BaseUtils.getBytes("\n");
@@ -232,8 +232,8 @@ namespace cytanor.report.renderer.rtf
 				ms.write(BaseUtils.getBytes("\\f"));
 				ms.writeIntAsString(fontId);
 				// The size is in twips, RTF wants half points.
-				ms.write(btn);
-				ms.writeIntAsString(metrics.GetSize() / 10);
+				ms.write(FontSizeToken);
+				ms.writeIntAsString(metrics.az() / 10);
 				int color = ColorTableWriter.ToRtfColor(font.getColor());
 				if (color != -1)
 				{
