@@ -17,22 +17,22 @@ namespace cytanor.report.renderer.pdf {
 		/**
 		 * Extension of the resource provider to use this one while running the PDF Export.
 		 */
-		private PdfFontManager bef;
-		private PdfPageRenderer beg;
+		private PdfFontManager fontManager;
+		private PdfPageRenderer pageRenderer;
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
-		private bool beh;
+		private bool addAlwaysFontName;
 
 		[LineNumberTable(new byte[] { 
         159, 133, 129, 67, 105, 104, 104, 104
         })]
 		public PdfRenderer(
 		  [param: Nonnull] PdfFontManager fontsFactory,
-		  PdfPageRenderer exportSettings,
+		  PdfPageRenderer pageRenderer,
 		  bool fAddAlwaysFontName)
 		{
-			this.beg = exportSettings;
-			this.bef = fontsFactory;
-			this.beh = fAddAlwaysFontName;
+			this.pageRenderer = pageRenderer;
+			this.fontManager = fontsFactory;
+			this.addAlwaysFontName = fAddAlwaysFontName;
 		}
 
         /// <summary>
@@ -46,13 +46,13 @@ namespace cytanor.report.renderer.pdf {
         [LineNumberTable(78)]
         [Throws(new string[] {
         "cytanor.report.ReportException"})]
-        public override SessionFontFlyweight CreateElement(string str1, int i1, int i2, string str2) => SessionFontFlyweight.GetOrCreate(this.bef.LayoutText(str1, i1, i2, str2, this.beg.GetCurrentPage()));
+        public override SessionFontFlyweight CreateElement(string str1, int i1, int i2, string str2) => SessionFontFlyweight.GetOrCreate(this.fontManager.LayoutText(str1, i1, i2, str2, this.pageRenderer.GetCurrentPage()));
 
         /// <summary>
         /// Shapes are supported only while the current page renderer reports no signature.
         /// </summary>
         [LineNumberTable(50)]
-        public override bool SupportsShapes() => this.beg.GetSignature() == null;
+        public override bool SupportsShapes() => this.pageRenderer.GetSignature() == null;
 
         [LineNumberTable(58)]
         public override bool SupportsAlpha() => true;
@@ -76,7 +76,7 @@ namespace cytanor.report.renderer.pdf {
 
         [return: Nonnull]
 
-		public override RotatedTextRenderer CreateTextRenderer() => this.bef.CreateDocumentHandle(this.beh);
+		public override RotatedTextRenderer CreateTextRenderer() => this.fontManager.CreateDocumentHandle(this.addAlwaysFontName);
 
 
  		[LineNumberTable(new byte[] {
