@@ -176,7 +176,7 @@ namespace cytanor.report.renderer.doc.controller
 		///            height of the gap </param>
 		/// <param name="i2">
 		///            height of the following line </param>
-		/// <param name="bn">
+		/// <param name="font">
 		///            font of the following line or null </param>
 		[LineNumberTable(new byte[]
 		{
@@ -186,7 +186,7 @@ namespace cytanor.report.renderer.doc.controller
 			114, 136, 104, 104
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void FillGap(int i1, int i2, cytanor.font.layout.FontMetrics bn)
+		private void FillGap(int i1, int i2, cytanor.font.layout.FontMetrics font)
 		{
 			if (lineHeight <= 0)
 			{
@@ -195,21 +195,21 @@ namespace cytanor.report.renderer.doc.controller
 
 			// The placeholder height is capped by the previous fill height. On the first call,
 			// with no height recorded, 240 is used.
-			int bo = java.lang.Math.min(i2, lineHeight);
-			if (bn == null)
+			int placeholderHeight = java.lang.Math.min(i2, lineHeight);
+			if (font == null)
 			{
-				bn = defaultFont == null ? new PlaceholderFont(bo) : defaultFont;
+				font = defaultFont == null ? new PlaceholderFont(placeholderHeight) : defaultFont;
 			}
 
 			/* height of text plus leading */
-			int bp = bn.getAscent() + bn.getDescent() + bn.getLeading();
+			int fontHeight = font.getAscent() + font.getDescent() + font.getLeading();
 			if (defaultFont != null)
 			{
-				int bq = defaultFont.getAscent() + defaultFont.getDescent() + defaultFont.getLeading();
-				if (bq < bp)
+				int defaultFontHeight = defaultFont.getAscent() + defaultFont.getDescent() + defaultFont.getLeading();
+				if (defaultFontHeight < fontHeight)
 				{
-					bn = defaultFont;
-					bp = bq;
+					font = defaultFont;
+					fontHeight = defaultFontHeight;
 				}
 			}
 
@@ -217,17 +217,17 @@ namespace cytanor.report.renderer.doc.controller
 			// gap of 500 and a line height of 240, empty lines are written at 500 and at 260. The
 			// loop stops at 20, giving two lines. A gap of 120 or less produces no line, and a
 			// zero or negative gap never produces one.
-			while (i1 > bp / 2)
+			while (i1 > fontHeight / 2)
 			{
-				elements.add(new PositionedElement(new cytanor.report.layout.TextRun("", new cytanor.font.layout.FontLayout(bn, 0, 0)), 0, 0, 0, -1));
+				elements.add(new PositionedElement(new cytanor.report.layout.TextRun("", new cytanor.font.layout.FontLayout(font, 0, 0)), 0, 0, 0, -1));
 				elements.add(EmptyMarker.Instance);
-				i1 -= bp;
+				i1 -= fontHeight;
 			}
 
 			// The following line's height and font become the defaults for the next gap. Because
 			// of this, the order in which lines are written matters.
 			lineHeight = i2;
-			defaultFont = bn;
+			defaultFont = font;
 		}
 
 		/// <exception cref="cytanor.report.ReportException">
@@ -247,7 +247,7 @@ namespace cytanor.report.renderer.doc.controller
 			"cytanor.report.ReportException"
 		})]
 		[Signature("(Lcom/solrivik/report/renderer/base/h<+Lcom/solrivik/report/Element;>;ILcom/solrivik/report/renderer/doc/controller/ax;)I")]
-		internal override int ProcessElements(cytanor.report.renderer.@base.ElementRenderer bn, int i, BoxCommand bo)
+		internal override int ProcessElements(cytanor.report.renderer.@base.ElementRenderer renderer, int i, BoxCommand box)
 		{
 			/* set the current Y-axis to null because the content is potentially added after this element */
 			if (currentLine != null)
@@ -259,62 +259,62 @@ namespace cytanor.report.renderer.doc.controller
 			}
 
 			/* open a sub-structure, otherwise it is not clear whether the background must be cleared or not */
-			if (bo != null)
+			if (box != null)
 			{
-				elements.add(bo);
+				elements.add(box);
 			}
 
-			Element bp = bn.GetElement();
-			int bq = layouter.LayoutElement(bp, i, true);
-			if (bq > 0)
+			Element element = renderer.GetElement();
+			int height = layouter.LayoutElement(element, i, true);
+			if (height > 0)
 			{
 				/* determine background of the element; a transparent element takes the background of its parent */
-				backColor = cytanor.report.renderer.BorderFormulas.GetBackColor((BorderProperties)bp);
+				backColor = cytanor.report.renderer.BorderFormulas.GetBackColor((BorderProperties)element);
 				// A parent with its own colour keeps backColor at -1. Only when the parent is also
 				// transparent, or when there is no parent box, is the page or subreport colour
 				// used.
-				int br = -1;
+				int parentBackColor = -1;
 				if (backColor == -1)
 				{
-					if (bo != null)
+					if (box != null)
 					{
-						br = bo.GetParent().getBackColor();
+						parentBackColor = box.GetParent().getBackColor();
 					}
 
-					if (br == -1)
+					if (parentBackColor == -1)
 					{
 						backColor = CurrentBackColor();
 					}
 				}
 
-				elementLeft = bp.getX();
-				elementRight = elementLeft + bp.getWidth();
-				int bs = elements.size();
-				layouter.WriteTextElement(bp);
+				elementLeft = element.getX();
+				elementRight = elementLeft + element.getWidth();
+				int countBefore = elements.size();
+				layouter.WriteTextElement(element);
 				/* only a single drawn element gets its background registered */
-				IRenderedPageInfo bt = bs != elements.size() - 1 ? null : (IRenderedPageInfo)elements.get(bs);
-				if (bt is ElementDrawCommand)
+				IRenderedPageInfo added = countBefore != elements.size() - 1 ? null : (IRenderedPageInfo)elements.get(countBefore);
+				if (added is ElementDrawCommand)
 				{
-					ElementDrawCommand bu = (ElementDrawCommand)bt;
-					DrawElement(bu, bp, bq);
+					ElementDrawCommand drawCommand = (ElementDrawCommand)added;
+					DrawElement(drawCommand, element, height);
 				}
 				/* reset for possible later cell reading */
 				backColor = -1;
 			}
 
 			/* if no sub-structure was opened, it is not necessary to close the structure */
-			if (bo != null)
+			if (box != null)
 			{
 				elements.add(EndCellCommand.Instance);
 			}
 
-			return bq;
+			return height;
 		}
 
 		/// <summary>
 		/// Draws the background for the element {@code e}.
 		/// </summary>
-		/// <param name="bn">
+		/// <param name="command">
 		///            background command </param>
 		/// <param name="e">
 		///            the element for which the background is to be drawn </param>
@@ -330,33 +330,33 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
-		})] ElementDrawCommand bn, [DynamicAnnotation(new object[]
+		})] ElementDrawCommand command, [DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
 		})] Element e, int i)
 		{
-			cytanor.report.renderer.doc.BoxStyle bo = documentController.GetBorderInfo((BorderProperties)e);
-			int bp;
+			cytanor.report.renderer.doc.BoxStyle boxStyle = documentController.GetBorderInfo((BorderProperties)e);
+			int rotation;
 			if (e is TextProperties)
 			{
-				bp = TextPropertiesCodec.ResolveTextRotation((TextProperties)e);
+				rotation = TextPropertiesCodec.ResolveTextRotation((TextProperties)e);
 			}
 			else
 			{
-				bp = 0;
+				rotation = 0;
 			}
 
 			// The key is the element's top plus 240 with height 240, so a line overlapping the
 			// element's first 240 units is matched or created. The y passed below is relative to that
 			// line's top.
-			TextLine bq = GetOrCreateTextLine(e.getY() + 240, 240);
-			bn.Reconfigure(e.getX() + offsetX, e.getY() - (bq.getY() - offsetY), e.getWidth(), i, bo, bp, null,
+			TextLine line = GetOrCreateTextLine(e.getY() + 240, 240);
+			command.Reconfigure(e.getX() + offsetX, e.getY() - (line.getY() - offsetY), e.getWidth(), i, boxStyle, rotation, null,
 				null);
 			// The command was just appended by WriteTextElement. It is taken out of the flow and
 			// anchored in its line instead, so it is not written twice.
 			elements.remove(elements.size() - 1);
-			bq.AddItem(bn);
+			line.AddItem(command);
 		}
 
 		/// <summary>
@@ -381,20 +381,20 @@ namespace cytanor.report.renderer.doc.controller
 		internal virtual TextLine CreateTextLine(int i1, int i2)
 		{
 			// Positions are stored in page coordinates, including the subreport offset.
-			int bn = i1 + offsetY;
-			int bo = FindOffsetIndex(textLines, bn);
-			if (bo < 0)
+			int pageY = i1 + offsetY;
+			int index = FindOffsetIndex(textLines, pageY);
+			if (index < 0)
 			{
 				// A line at the same offset is not replaced. The new line is inserted before it,
 				// so both are kept.
-				bo = -bo - 1;
+				index = -index - 1;
 			}
 
-			TextLine bp = new TextLine(bn, i2);
+			TextLine line = new TextLine(pageY, i2);
 			// A closed line takes no other elements by overlap, so a table never shares its line.
-			bp.MarkClosed();
-			textLines.add(bo, bp);
-			return bp;
+			line.MarkClosed();
+			textLines.add(index, line);
+			return line;
 		}
 
 		/// <summary>
@@ -425,22 +425,22 @@ namespace cytanor.report.renderer.doc.controller
 		})]
 		internal virtual TextLine GetOrCreateTextLine(int i1, int i2)
 		{
-			int bn = i1 + offsetY;
-			int bo = FindOffsetIndex(textLines, bn);
+			int pageY = i1 + offsetY;
+			int index = FindOffsetIndex(textLines, pageY);
 			// An exact bottom match is reused even when that line is closed.
-			if (bo >= 0)
+			if (index >= 0)
 			{
-				return (TextLine)textLines.get(bo);
+				return (TextLine)textLines.get(index);
 			}
 
-			int posInsert = -bo - 1;
+			int posInsert = -index - 1;
 			TextLine next = null;
 			TextLine prev = null;
 			float nextRet;
 			if (posInsert < textLines.size())
 			{
 				next = (TextLine)textLines.get(posInsert);
-				nextRet = next.GetOverlap(bn, i2);
+				nextRet = next.GetOverlap(pageY, i2);
 			}
 			else
 			{
@@ -451,7 +451,7 @@ namespace cytanor.report.renderer.doc.controller
 			if (posInsert > 0 && posInsert <= textLines.size())
 			{
 				prev = (TextLine)textLines.get(posInsert - 1);
-				prevRet = prev.GetOverlap(bn, i2);
+				prevRet = prev.GetOverlap(pageY, i2);
 			}
 			else
 			{
@@ -470,7 +470,7 @@ namespace cytanor.report.renderer.doc.controller
 				return prev;
 			}
 
-			TextLine newTrack = new TextLine(bn, i2);
+			TextLine newTrack = new TextLine(pageY, i2);
 			textLines.add(posInsert, newTrack);
 
 			return newTrack;
@@ -479,7 +479,7 @@ namespace cytanor.report.renderer.doc.controller
 		/// <summary>
 		/// Resets the text transformations of all sections of the report.
 		/// </summary>
-		/// <param name="bn">
+		/// <param name="report">
 		///            the report </param>
 		[LineNumberTable(new byte[]
 		{
@@ -487,15 +487,15 @@ namespace cytanor.report.renderer.doc.controller
 			167
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static void ResetTextTransformations(cytanor.report.ReportBase bn)
+		private static void ResetTextTransformations(cytanor.report.ReportBase report)
 		{
-			ArrayList bo = bn.GetSections();
-			int bp = 0;
-			int bq = bo.size();
-			while (bp < bq)
+			ArrayList sections = report.GetSections();
+			int index = 0;
+			int count = sections.size();
+			while (index < count)
 			{
-				ResetSection((Section)bo.get(bp));
-				bp++;
+				ResetSection((Section)sections.get(index));
+				index++;
 			}
 		}
 
@@ -524,31 +524,31 @@ namespace cytanor.report.renderer.doc.controller
 		[Modifiers(Modifiers.Static)]
 		internal static int FindOffsetIndex(java.util.List l, int i)
 		{
-			int bn = 0;
-			int bo = l.size() - 1;
-			while (bn <= bo)
+			int low = 0;
+			int high = l.size() - 1;
+			while (low <= high)
 			{
 				// The midpoint is computed with a shift. The sum would only overflow for lists of
 				// over a billion entries.
-				int bp = bn + bo >> 1;
-				int bq = ((javax.swing.text.Position)l.get(bp)).getOffset();
-				if (bq < i)
+				int mid = low + high >> 1;
+				int offset = ((javax.swing.text.Position)l.get(mid)).getOffset();
+				if (offset < i)
 				{
-					bn = bp + 1;
+					low = mid + 1;
 				}
-				else if (bq > i)
+				else if (offset > i)
 				{
-					bo = bp - 1;
+					high = mid - 1;
 				}
 				else
 				{
-					return bp;
+					return mid;
 				}
 			}
 
 			// The result is -(insert index + 1), so an insert at 0 returns -1 and can never be
 			// confused with a match.
-			return -(bn + 1);
+			return -(low + 1);
 		}
 
 		/// <summary>
@@ -588,28 +588,28 @@ namespace cytanor.report.renderer.doc.controller
 		[Modifiers(Modifiers.Static)]
 		private static void ResetSection(Section s)
 		{
-			int bn = 0;
-			int bo = s.getReportElementsCount();
-			while (bn < bo)
+			int index = 0;
+			int count = s.getReportElementsCount();
+			while (index < count)
 			{
-				Element bp = s.getReportElement(bn);
-				if (bp is TextProperties)
+				Element element = s.getReportElement(index);
+				if (element is TextProperties)
 				{
-					TextProperties bq = (TextProperties)bp;
-					bq.setTextRotation(0);
-					bq.setTextRotationFormula(null);
-					bq.setGlyphOrientation(0);
-					bq.setGlyphOrientationFormula(null);
+					TextProperties textProperties = (TextProperties)element;
+					textProperties.setTextRotation(0);
+					textProperties.setTextRotationFormula(null);
+					textProperties.setGlyphOrientation(0);
+					textProperties.setGlyphOrientationFormula(null);
 				}
 
 				// Type 39 is cast to Subreport. Its engine is reset recursively through the same
 				// path as the top report.
-				if (bp.getType() == 39)
+				if (element.getType() == 39)
 				{
-					ResetTextTransformations((cytanor.report.ReportBase)ReportRuntimeSupport.GetEngineHolder(((Subreport)bp).getEngine()));
+					ResetTextTransformations((cytanor.report.ReportBase)ReportRuntimeSupport.GetEngineHolder(((Subreport)element).getEngine()));
 				}
 
-				bn++;
+				index++;
 			}
 		}
 
@@ -618,20 +618,20 @@ namespace cytanor.report.renderer.doc.controller
 			159, 116, 66, 233, 12, 236, 117, 104, 148, 105
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal PageFlowController(DocumentController bn)
+		internal PageFlowController(DocumentController controller)
 			: base()
 		{
 			textLines = new ArrayList();
-			documentController = bn;
-			layouter = RichTextLayouter.Create(bn, new LineLayouter(false, false));
+			documentController = controller;
+			layouter = RichTextLayouter.Create(controller, new LineLayouter(false, false));
 			// Rotations are reset before any rendering. Coordinates here are taken as unrotated.
-			ResetTextTransformations((cytanor.report.ReportBase)bn);
+			ResetTextTransformations((cytanor.report.ReportBase)controller);
 		}
 
 		/// <summary>
 		/// Change assigned element list.
 		/// </summary>
-		/// <param name="bn">
+		/// <param name="list">
 		///            sub document </param>
 		[LineNumberTable(new byte[]
 		{
@@ -641,9 +641,9 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
-		})] ElementList bn)
+		})] ElementList list)
 		{
-			elements = bn;
+			elements = list;
 		}
 
 		[LineNumberTable(156)]
@@ -652,12 +652,12 @@ namespace cytanor.report.renderer.doc.controller
 		}
 
 		[LineNumberTable(164)]
-		internal override void ApplyCommand(ListCheckpoint bn)
+		internal override void ApplyCommand(ListCheckpoint checkpoint)
 		{
 		}
 
 		[LineNumberTable(172)]
-		internal override void RevertCommand(ListCheckpoint bn)
+		internal override void RevertCommand(ListCheckpoint checkpoint)
 		{
 		}
 
@@ -700,34 +700,34 @@ namespace cytanor.report.renderer.doc.controller
 			101, 143, 170, 136
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void VisitNode(cytanor.report.renderer.@base.SectionRenderer bn, int i)
+		internal override void VisitNode(cytanor.report.renderer.@base.SectionRenderer sectionRenderer, int i)
 		{
 			// This start index is what BeginRow and FinishDocument use to find and drop this
 			// section's elements.
 			sectionStartIndex = elements.size();
-			int bo = bn.GetSection().getBackColor();
+			int sectionBackColor = sectionRenderer.GetSection().getBackColor();
 			if (inSubreport)
 			{
 				// A transparent subreport section falls back to the subreport's own colour. That
 				// colour already falls back to the page colour.
-				if (bo == -1)
+				if (sectionBackColor == -1)
 				{
 					subreportBackColor = subreportBaseColor;
 					return;
 				}
 
-				subreportBackColor = bo;
+				subreportBackColor = sectionBackColor;
 				return;
 			}
 
-			pageBackColor = bo;
+			pageBackColor = sectionBackColor;
 		}
 
 		/// <summary>
 		/// Occurs after a section has been rendered.
 		/// </summary>
 		[LineNumberTable(230)]
-		internal override void VisitNodeRange(cytanor.report.renderer.@base.SectionRenderer bn, int i1, int i2)
+		internal override void VisitNodeRange(cytanor.report.renderer.@base.SectionRenderer sectionRenderer, int i1, int i2)
 		{
 		}
 
@@ -744,7 +744,7 @@ namespace cytanor.report.renderer.doc.controller
 			80, 111, 142
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void SkipNode(cytanor.report.renderer.@base.SectionRenderer bn, int i)
+		internal override void SkipNode(cytanor.report.renderer.@base.SectionRenderer sectionRenderer, int i)
 		{
 			if (currentLine != null)
 			{
@@ -762,29 +762,29 @@ namespace cytanor.report.renderer.doc.controller
 			{
 				// textLines is kept sorted by offset, so gaps are always filled top-down. The gap
 				// is measured from the previous line's bottom to this line's top.
-				int bo = 0;
-				while (bo < textLines.size())
+				int index = 0;
+				while (index < textLines.size())
 				{
 					/* positions are ordered ascending; fill the gap before each position */
-					TextLine bq = (TextLine)textLines.get(bo);
-					int bs = bq.getHeight();
-					FillGap(bq.getY() - lastY, bs, bq.GetFont());
+					TextLine line = (TextLine)textLines.get(index);
+					int height = line.getHeight();
+					FillGap(line.getY() - lastY, height, line.GetFont());
 					// Anchored items come before the text runs of the same line.
-					bq.CopyItems(elements);
-					ArrayList bt = bq.GetRuns();
-					java.util.Iterator bu = bt.iterator();
-					while (bu.hasNext())
+					line.CopyItems(elements);
+					ArrayList runs = line.GetRuns();
+					java.util.Iterator iterator = runs.iterator();
+					while (iterator.hasNext())
 					{
-						ElementRun bv = (ElementRun)bu.next();
-						elements.add(bv);
-						ArrayList bw = bv.GetItems();
-						elements.addAll(bw);
+						ElementRun run = (ElementRun)iterator.next();
+						elements.add(run);
+						ArrayList runItems = run.GetItems();
+						elements.addAll(runItems);
 					}
 
 					// Every tracked line ends with a marker, after its items and runs.
 					elements.add(EmptyMarker.Instance);
-					lastY = bq.getOffset();
-					bo++;
+					lastY = line.getOffset();
+					index++;
 				}
 
 				// The next section's positions start again from zero, so lastY is shifted up by
@@ -827,46 +827,46 @@ namespace cytanor.report.renderer.doc.controller
 			// Tables are handled from the last one backwards. Each pass cuts the elements from a
 			// table start to the end of the list, so the next lookup finds the previous table, and
 			// earlier indexes stay valid.
-			int bn = elements.LastIndexOfClass(ClassLiteral<TableStart>.Value);
+			int tableIndex = elements.LastIndexOfClass(ClassLiteral<TableStart>.Value);
 			// Only tables added since the current section started are moved. Older tables stay
 			// where they are.
-			while (bn >= sectionStartIndex)
+			while (tableIndex >= sectionStartIndex)
 			{
-				TableStart bo = (TableStart)elements.get(bn);
-				int bp = bo.getY();
-				int[] bq = bo.GetRowHeights();
-				int br = 0;
-				int[] bs = bq;
-				int bt = bs.Length;
-				int bu = 0;
-				int bv;
-				while (bu < bt)
+				TableStart table = (TableStart)elements.get(tableIndex);
+				int tableY = table.getY();
+				int[] rowHeights = table.GetRowHeights();
+				int totalHeight = 0;
+				int[] heights = rowHeights;
+				int rowCount = heights.Length;
+				int rowIndex = 0;
+				int rowHeight;
+				while (rowIndex < rowCount)
 				{
-					bv = bs[bu];
-					br += bv;
-					bu++;
+					rowHeight = heights[rowIndex];
+					totalHeight += rowHeight;
+					rowIndex++;
 				}
 
 				// The line bottom is the table's y plus the sum of its row heights, and its height
 				// is that sum. For example, at y 100 with rows 200 and 300, the bottom is 600 and
 				// the height 500. CreateTextLine throws if there are no rows or their sum is not
 				// positive.
-				TextLine bw = CreateTextLine(bp + br, br);
+				TextLine line = CreateTextLine(tableY + totalHeight, totalHeight);
 				// The table is now positioned relative to its line, so its own y is reset.
-				bo.setY(0);
+				table.setY(0);
 				/* copy all elements to Y-axis sub-structure; do not call getStructure().addAll(List, int, int) because
 				looked up positions become wrong  */
-				int bx = bn;
-				while (bx < elements.size())
+				int index = tableIndex;
+				while (index < elements.size())
 				{
-					bw.AddItem((IRenderedPageInfo)elements.get(bx));
-					bx++;
+					line.AddItem((IRenderedPageInfo)elements.get(index));
+					index++;
 				}
 
 				// Removal happens only after all elements have been copied, so the copy loop sees
 				// a list that does not change.
-				elements.RemoveFrom(bn);
-				bn = elements.LastIndexOfClass(ClassLiteral<TableStart>.Value);
+				elements.RemoveFrom(tableIndex);
+				tableIndex = elements.LastIndexOfClass(ClassLiteral<TableStart>.Value);
 			}
 		}
 
@@ -887,7 +887,7 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
-		})] cytanor.report.renderer.@base.LineElementState bn, int i1, int i2, int i3, int i4, [DynamicAnnotation(new object[]
+		})] cytanor.report.renderer.@base.LineElementState state, int i1, int i2, int i3, int i4, [DynamicAnnotation(new object[]
 		{
 			64,
 			"Ljavax/annotation/Nonnull;"
@@ -967,9 +967,9 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			"cytanor.report.ReportException"
 		})]
-		internal override int ProcessGroup(cytanor.report.renderer.@base.FieldFormatter bn, int i, BoxCommand bo)
+		internal override int ProcessGroup(cytanor.report.renderer.@base.FieldFormatter formatter, int i, BoxCommand box)
 		{
-			return ProcessElements((cytanor.report.renderer.@base.ElementRenderer)bn, i, bo);
+			return ProcessElements((cytanor.report.renderer.@base.ElementRenderer)formatter, i, box);
 		}
 
 		/// <exception cref="cytanor.report.ReportException">
@@ -1006,16 +1006,16 @@ namespace cytanor.report.renderer.doc.controller
 						return;
 					}
 
-					cytanor.report.layout.TextRun bo = (cytanor.report.layout.TextRun)element;
-					cytanor.font.layout.FontMetrics bp = bo.GetMetrics();
+					cytanor.report.layout.TextRun run = (cytanor.report.layout.TextRun)element;
+					cytanor.font.layout.FontMetrics metrics = run.GetMetrics();
 					// The font height sets both the line match range and the candidate line
 					// height.
-					int bq = bp.getAscent() + bp.getDescent() + bp.getLeading();
-					TextLine br = GetOrCreateTextLine(i2, bq);
-					br.SetFont(bq, bp);
+					int fontHeight = metrics.getAscent() + metrics.getDescent() + metrics.getLeading();
+					TextLine line = GetOrCreateTextLine(i2, fontHeight);
+					line.SetFont(fontHeight, metrics);
 					// Runs are grouped by the gap x and alignment last set by an offset-2 element.
-					ElementRun bs = br.GetOrCreateRun(gapX, gapAlignment);
-					bs.AddElement(new PositionedElement(bo, i1 + offsetX, i2 + offsetY, i3, backColor));
+					ElementRun elementRun = line.GetOrCreateRun(gapX, gapAlignment);
+					elementRun.AddElement(new PositionedElement(run, i1 + offsetX, i2 + offsetY, i3, backColor));
 					break;
 				}
 
@@ -1071,9 +1071,9 @@ namespace cytanor.report.renderer.doc.controller
 						if (element.GetOffset() == 4)
 						{
 							// i2 must be positive here, or creating the line throws.
-							int bt = java.lang.Math.min(i2, lineHeight > 0 ? lineHeight : 240);
+							int newLineHeight = java.lang.Math.min(i2, lineHeight > 0 ? lineHeight : 240);
 							// CreateTextLine adds offsetY itself, so i2 is passed without it.
-							currentLine = CreateTextLine(i2, bt);
+							currentLine = CreateTextLine(i2, newLineHeight);
 							currentLine.AddItem(new ElementRun(i1 + offsetX, i3));
 						}
 						else
@@ -1129,7 +1129,7 @@ namespace cytanor.report.renderer.doc.controller
 		/// the pixels of the image at the destination </param>
 		/// <param name="r2">
 		///            Position and size of the image on the destination. </param>
-		/// <param name="bn">
+		/// <param name="boxStyle">
 		///            the box style of the image </param>
 		/// <param name="str2">
 		///            Hyperlink </param>
@@ -1142,24 +1142,24 @@ namespace cytanor.report.renderer.doc.controller
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal override void DrawImageData(java.awt.Image i, byte[] barr, string str1, java.awt.Rectangle r1, java.awt.Rectangle r2,
-			cytanor.report.renderer.doc.BoxStyle bn, string str2, string str3)
+			cytanor.report.renderer.doc.BoxStyle boxStyle, string str2, string str3)
 		{
 			/* drawn elements must be added to open structure */
-			DrawImage bo = new DrawImage(i, barr, str1, r2, r2, bn, str2, str3);
+			DrawImage image = new DrawImage(i, barr, str1, r2, r2, boxStyle, str2, str3);
 			if (ignorePositions)
 			{
-				elements.add(bo);
+				elements.add(image);
 			}
 			else
 			{
 				// The key is the image top plus 240 with height 240, so a line overlapping the
 				// image's first 240 units is matched or created.
-				TextLine bp = GetOrCreateTextLine(r2.y + 240, 240);
+				TextLine line = GetOrCreateTextLine(r2.y + 240, 240);
 				r2.x += offsetX;
 				// r2 is changed in place and now holds a y relative to the line's top. The
 				// caller's rectangle no longer has page coordinates.
-				r2.y -= bp.getY() - offsetY;
-				bp.AddItem(bo);
+				r2.y -= line.getY() - offsetY;
+				line.AddItem(image);
 			}
 		}
 
@@ -1171,14 +1171,14 @@ namespace cytanor.report.renderer.doc.controller
 			104
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override ElementDrawCommand BeginTextBlock(int i1, int i2, int i3, int i4, cytanor.report.renderer.doc.BoxStyle bn, cytanor.graphics.buffered.BufferedGraphics2D bgd, string str1, string str2)
+		internal override ElementDrawCommand BeginTextBlock(int i1, int i2, int i3, int i4, cytanor.report.renderer.doc.BoxStyle boxStyle, cytanor.graphics.buffered.BufferedGraphics2D bgd, string str1, string str2)
 		{
 			/* drawn elements must be added to open structure */
-			TextLine bo = GetOrCreateTextLine(i2 + 240, 240);
-			int bp = i2 - (bo.getY() - offsetY);
-			ElementDrawCommand bq = new ElementDrawCommand(i1 + offsetX, bp, i3, i4, bn, bgd, str1, str2);
-			bo.AddItem(bq);
-			return bq;
+			TextLine line = GetOrCreateTextLine(i2 + 240, 240);
+			int relativeY = i2 - (line.getY() - offsetY);
+			ElementDrawCommand command = new ElementDrawCommand(i1 + offsetX, relativeY, i3, i4, boxStyle, bgd, str1, str2);
+			line.AddItem(command);
+			return command;
 		}
 
 		/// <summary>
@@ -1238,7 +1238,7 @@ namespace cytanor.report.renderer.doc.controller
 			/// </summary>
 			private int backColor;
 
-			/// <param name="bn">
+			/// <param name="layoutElement">
 			///            element to draw </param>
 			[LineNumberTable(new byte[]
 			{
@@ -1250,10 +1250,10 @@ namespace cytanor.report.renderer.doc.controller
 			{
 				64,
 				"Ljavax/annotation/Nonnull;"
-			})] cytanor.report.layout.LayoutElement bn, int i1, int i2, int i3, int i4)
+			})] cytanor.report.layout.LayoutElement layoutElement, int i1, int i2, int i3, int i4)
 				: base()
 			{
-				element = bn;
+				element = layoutElement;
 				x = i1;
 				y = i2;
 				padding = i3;
@@ -1288,9 +1288,9 @@ namespace cytanor.report.renderer.doc.controller
 			{
 				64,
 				"Ljavax/annotation/Nonnull;"
-			})] cytanor.report.renderer.doc.ILayoutRenderer bn)
+			})] cytanor.report.renderer.doc.ILayoutRenderer renderer)
 			{
-				bn.RenderLayout(element, padding, backColor);
+				renderer.RenderLayout(element, padding, backColor);
 			}
 
 			[LineNumberTable(719)]
@@ -1359,8 +1359,8 @@ namespace cytanor.report.renderer.doc.controller
 				// zero or negative height throws instead of creating an empty line.
 				if (i2 <= 0)
 				{
-					string bo = new java.lang.StringBuilder().append("height: ").append(i2).toString();
-					throw new java.lang.IllegalStateException(bo);
+					string message = new java.lang.StringBuilder().append("height: ").append(i2).toString();
+					throw new java.lang.IllegalStateException(message);
 				}
 			}
 
@@ -1377,34 +1377,34 @@ namespace cytanor.report.renderer.doc.controller
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal virtual void CloseLine()
 			{
-				int bn = 0;
-				java.util.Iterator bo = items.iterator();
-				while (bo.hasNext())
+				int lastElementY = 0;
+				java.util.Iterator iterator = items.iterator();
+				while (iterator.hasNext())
 				{
-					IRenderedPageInfo bp = (IRenderedPageInfo)bo.next();
-					if (bp is PositionedElement)
+					IRenderedPageInfo item = (IRenderedPageInfo)iterator.next();
+					if (item is PositionedElement)
 					{
-						PositionedElement bq = (PositionedElement)bp;
+						PositionedElement positioned = (PositionedElement)item;
 						// The first text run found fixes the font, unless SetFont already set one.
-						if (font == null && bq.GetElement().GetOffset() == 1)
+						if (font == null && positioned.GetElement().GetOffset() == 1)
 						{
-							cytanor.report.layout.TextRun br = (cytanor.report.layout.TextRun)bq.GetElement();
-							font = br.GetMetrics();
+							cytanor.report.layout.TextRun run = (cytanor.report.layout.TextRun)positioned.GetElement();
+							font = run.GetMetrics();
 						}
 
-						bn = bq.getY();
+						lastElementY = positioned.getY();
 					}
 				}
 
 				// 240 is the same default line height used by FillGap and the draw methods when no
 				// font is known.
-				int bs = font == null ? 240 : font.getAscent() + font.getDescent() + font.getLeading();
+				int fontHeight = font == null ? 240 : font.getAscent() + font.getDescent() + font.getLeading();
 				// The line is moved to the y of the last positioned element, and the font height
 				// is added below it. For example, with offset 1000, a last element y of 1100 and a
 				// font height of 200, height becomes 300 and offset becomes 1100. The top stays at
 				// 800.
-				height = bn - offset + bs;
-				offset = bn;
+				height = lastElementY - offset + fontHeight;
+				offset = lastElementY;
 			}
 
 			[LineNumberTable(new byte[]
@@ -1429,7 +1429,7 @@ namespace cytanor.report.renderer.doc.controller
 			/// </summary>
 			/// <param name="i">
 			///            height of the font </param>
-			/// <param name="bn">
+			/// <param name="metrics">
 			///            font </param>
 			[LineNumberTable(new byte[]
 			{
@@ -1439,18 +1439,18 @@ namespace cytanor.report.renderer.doc.controller
 			{
 				64,
 				"Ljavax/annotation/Nonnull;"
-			})] cytanor.font.layout.FontMetrics bn)
+			})] cytanor.font.layout.FontMetrics metrics)
 			{
 				// The font is replaced only by a taller one. That keeps the tallest font on a
 				// shared line, and its height becomes the line height.
 				if (font == null || i > height)
 				{
-					font = bn;
+					font = metrics;
 					height = i;
 				}
 			}
 
-			/// <param name="bn">
+			/// <param name="item">
 			///            element to draw </param>
 			[LineNumberTable(new byte[]
 			{
@@ -1461,14 +1461,14 @@ namespace cytanor.report.renderer.doc.controller
 			{
 				64,
 				"Ljavax/annotation/Nonnull;"
-			})] IRenderedPageInfo bn)
+			})] IRenderedPageInfo item)
 			{
 				if (items == null)
 				{
 					items = new ArrayList();
 				}
 
-				items.add(bn);
+				items.add(item);
 			}
 
 			/// <summary>
@@ -1493,14 +1493,14 @@ namespace cytanor.report.renderer.doc.controller
 				// offset]. For example, a line with offset 1000 and height 240 covers 760..1000.
 				// The query i1 = 900, i2 = 240 covers 660..900. Their overlap is 760..900, which
 				// is 140, and 140 / 240 is about 0.58.
-				int bn = java.lang.Math.max(i1 - i2, offset - height);
-				int bo = java.lang.Math.min(i1, offset);
-				int bp = bo - bn;
-				if (bp >= 0)
+				int overlapStart = java.lang.Math.max(i1 - i2, offset - height);
+				int overlapEnd = java.lang.Math.min(i1, offset);
+				int overlap = overlapEnd - overlapStart;
+				if (overlap >= 0)
 				{
 					// The result is measured against the queried height i2, not the line height. A
 					// short element inside a tall line therefore yields 1.0. i2 must be non-zero.
-					return (float)((float)bp / (float)i2);
+					return (float)((float)overlap / (float)i2);
 				}
 
 				return 0.0f;
@@ -1515,17 +1515,17 @@ namespace cytanor.report.renderer.doc.controller
 			internal virtual ElementRun GetOrCreateRun(int i1, int i2)
 			{
 				// runs must be ordered by ascending x for the binary search to work.
-				int bn = FindOffsetIndex(runs, i1);
-				if (bn >= 0)
+				int index = FindOffsetIndex(runs, i1);
+				if (index >= 0)
 				{
-					return (ElementRun)runs.get(bn);
+					return (ElementRun)runs.get(index);
 				}
 
-				ElementRun bo = new ElementRun(i1, i2);
+				ElementRun run = new ElementRun(i1, i2);
 				// runs stays sorted by x, so each x coordinate has exactly one run. A later
 				// alignment for the same x is ignored.
-				runs.add(-bn - 1, bo);
-				return bo;
+				runs.add(-index - 1, run);
+				return run;
 			}
 
 			/// <returns> default font or null </returns>
@@ -1543,18 +1543,18 @@ namespace cytanor.report.renderer.doc.controller
 			/// <summary>
 			/// Adds all anchored elements to the given list.
 			/// </summary>
-			/// <param name="bn">
+			/// <param name="target">
 			///            target list </param>
 			[LineNumberTable(new byte[]
 			{
 				158, 185, 130, 105, 142
 			})]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal virtual void CopyItems(ElementList bn)
+			internal virtual void CopyItems(ElementList target)
 			{
 				if (items != null)
 				{
-					bn.addAll(items);
+					target.addAll(items);
 				}
 			}
 
@@ -1604,9 +1604,9 @@ namespace cytanor.report.renderer.doc.controller
 			{
 				64,
 				"Ljavax/annotation/Nonnull;"
-			})] cytanor.report.renderer.doc.ILayoutRenderer bn)
+			})] cytanor.report.renderer.doc.ILayoutRenderer renderer)
 			{
-				bn.Flush();
+				renderer.Flush();
 			}
 
 			[LineNumberTable(965)]
@@ -1687,16 +1687,16 @@ namespace cytanor.report.renderer.doc.controller
 			/// <summary>
 			/// Adds a new child.
 			/// </summary>
-			/// <param name="bn">
+			/// <param name="element">
 			///            wrapper element </param>
 			[LineNumberTable(new byte[]
 			{
 				158, 205, 98, 110
 			})]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal virtual void AddElement(PositionedElement bn)
+			internal virtual void AddElement(PositionedElement element)
 			{
-				items.add(bn);
+				items.add(element);
 			}
 
 			[LineNumberTable(751)]
@@ -1720,11 +1720,11 @@ namespace cytanor.report.renderer.doc.controller
 			{
 				64,
 				"Ljavax/annotation/Nonnull;"
-			})] cytanor.report.renderer.doc.ILayoutRenderer bn)
+			})] cytanor.report.renderer.doc.ILayoutRenderer renderer)
 			{
 				// A run writes only its position. Its children are added separately by SkipNode
 				// right after it.
-				bn.MoveTo(x, padding);
+				renderer.MoveTo(x, padding);
 				return;
 			}
 
