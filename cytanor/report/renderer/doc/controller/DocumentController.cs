@@ -45,9 +45,9 @@ namespace cytanor.report.renderer.doc.controller
     /// <summary>
     /// CTOR, it is the first renderer for the report. This renderer must have the available Ouput
     /// </summary>
-    public DocumentController(DocumentFormat bn, cytanor.report.formula.FormulaScopes bo) : base(bo)
+    public DocumentController(DocumentFormat format, cytanor.report.formula.FormulaScopes scopes) : base(scopes)
     {
-      this.format = bn;
+      this.format = format;
     }
 
     /// <summary>
@@ -60,7 +60,7 @@ namespace cytanor.report.renderer.doc.controller
     /// <summary>
     /// Constructor for recursive renderer
     /// </summary>
-    private DocumentController(DocumentController bn) : base((ReportRendererBase) bn)
+    private DocumentController(DocumentController parent) : base((ReportRendererBase) parent)
     {
       this.format = ((DocumentController) GetParentRenderer()).format;
     }
@@ -303,28 +303,28 @@ namespace cytanor.report.renderer.doc.controller
       return new BoxStyle(top, left, bottom, right, lineWidth, foreColor, backColor, shadow, cornerWidth, cornerHeight, openEdges);
     }
 
-    internal virtual int RenderElement(@base.ElementRenderer bn, int i, BoxCommand box)
+    internal virtual int RenderElement(@base.ElementRenderer renderer, int i, BoxCommand box)
     {
-      return this.visitor.ProcessElements(bn, i, box);
+      return this.visitor.ProcessElements(renderer, i, box);
     }
 
-    internal virtual cytanor.font.layout.FontLayout ResolveFontLayout(@base.ElementRenderer bn, string str)
+    internal virtual cytanor.font.layout.FontLayout ResolveFontLayout(@base.ElementRenderer renderer, string str)
     {
-      cytanor.font.layout.FontLayout layout = bn.GetFontLayout();
+      cytanor.font.layout.FontLayout layout = renderer.GetFontLayout();
       if (layout == null)
       {
-        AbstractFontElement element = (AbstractFontElement) bn.GetElement();
+        AbstractFontElement element = (AbstractFontElement) renderer.GetElement();
         int style = FontFormulas.GetFontStyleFlags(element);
         SessionFontFlyweight font = this.capabilities.CreateElement(FontFormulas.GetFontName(element), style, FontFormulas.GetEffectiveFontSizeTwips(element), str);
         layout = new cytanor.font.layout.FontLayout((cytanor.font.layout.FontMetrics) font, FontFormulas.GetFontColor(element), style);
-        bn.SetFontLayout(layout);
+        renderer.SetFontLayout(layout);
       }
       return layout;
     }
 
-    internal virtual int RenderFieldElement(@base.FieldFormatter bn, int i, BoxCommand box)
+    internal virtual int RenderFieldElement(@base.FieldFormatter formatter, int i, BoxCommand box)
     {
-      return this.visitor.ProcessGroup(bn, i, box);
+      return this.visitor.ProcessGroup(formatter, i, box);
     }
 
     /// <summary>
@@ -332,7 +332,7 @@ namespace cytanor.report.renderer.doc.controller
     /// the decoder finishes, draws nothing, or the remaining height i can no longer hold another
     /// slice. An unfinished decoder is kept on the state, so drawing resumes on the next page.
     /// </summary>
-    private int DrawDecoderPicture(@base.PictureElementState bn, int i, AbstractPictureElement ape, Decoder2 d)
+    private int DrawDecoderPicture(@base.PictureElementState state, int i, AbstractPictureElement ape, Decoder2 d)
     {
       BoxStyle style = this.GetBorderInfo(ape);
       int x = ape.getX();
@@ -365,21 +365,21 @@ namespace cytanor.report.renderer.doc.controller
       ElementUtil.SetInverseFlag(ape, finished);
       if (finished)
       {
-        bn.SetDecoder(null);
+        state.SetDecoder(null);
         d.reset();
       }
       else
-        bn.SetDecoder(d);
+        state.SetDecoder(d);
       return y;
     }
 
-    private int DrawPicture(@base.PictureElementState bn, java.awt.Image image, IPictureData decoder, bool fromEncodedData)
+    private int DrawPicture(@base.PictureElementState state, java.awt.Image image, IPictureData decoder, bool fromEncodedData)
     {
-      AbstractPictureElement element = (AbstractPictureElement) bn.GetElement();
-      bn.SetDecoder(decoder);
+      AbstractPictureElement element = (AbstractPictureElement) state.GetElement();
+      state.SetDecoder(decoder);
       java.awt.Rectangle bounds = new java.awt.Rectangle(element.getX(), element.getY(), element.getWidth(), element.getHeight());
       java.awt.Image cropped = PictureImageHelper.CropPicture(image, element);
-      java.awt.Rectangle imageBounds = PictureImageHelper.CalculateImageBounds(bn, cropped, bounds);
+      java.awt.Rectangle imageBounds = PictureImageHelper.CalculateImageBounds(state, cropped, bounds);
       // The image bounds are clamped to the element bounds. The image never starts before the
       // element or grows larger than it.
       imageBounds.x = Math.Max(imageBounds.x, bounds.x);
@@ -399,8 +399,8 @@ namespace cytanor.report.renderer.doc.controller
         {
           // The viewport size is in pixels. For example, a width of 3000 twips with a rendering
           // factor of 1 gives round(3000 / 1 / 15) = 200.
-          int viewWidth = (int) java.lang.Math.round(bounds.width / bn.getWidthRenderingFactor() / 15d);
-          int viewHeight = (int) java.lang.Math.round(bounds.height / bn.getHeightRenderingFactor() / 15d);
+          int viewWidth = (int) java.lang.Math.round(bounds.width / state.getWidthRenderingFactor() / 15d);
+          int viewHeight = (int) java.lang.Math.round(bounds.height / state.getHeightRenderingFactor() / 15d);
           int horAlign = GeneralPropertyFormulas.GetHorizontalAlign(element);
           int verAlign = PictureImageHelper.GetVerticalAlign((PictureProperties) element);
           clipped = PictureImageHelper.FitImageToViewport(clipped, viewWidth, viewHeight, horAlign, verAlign);
@@ -416,18 +416,18 @@ namespace cytanor.report.renderer.doc.controller
       {
         this.visitor.DrawImageData(clipped, (byte[]) null, (string) null, bounds, imageBounds, style, url, toolTip);
       }
-      bn.SetDecoder(null);
+      state.SetDecoder(null);
       return this.ComputeBorderedHeight((BorderProperties) element, element.getY(), imageBounds.height);
     }
 
-    protected internal override int MeasureText(@base.TextRenderer bn, int i)
+    protected internal override int MeasureText(@base.TextRenderer renderer, int i)
     {
-      return this.RenderElement((@base.ElementRenderer) bn, i, (BoxCommand) null);
+      return this.RenderElement((@base.ElementRenderer) renderer, i, (BoxCommand) null);
     }
 
-    protected internal virtual void FinishSubreport(DocumentController bn, Subreport s)
+    protected internal virtual void FinishSubreport(DocumentController renderer, Subreport s)
     {
-      base.SetSubreportOffsets((ReportRendererBase) bn, s);
+      base.SetSubreportOffsets((ReportRendererBase) renderer, s);
       this.visitor.RenderSubreport(s);
     }
 
@@ -705,9 +705,9 @@ namespace cytanor.report.renderer.doc.controller
     /// walking backwards. The walk stops at the first marker whose instance is at or below that
     /// offset.
     /// </summary>
-    protected internal override void OnSectionClosed(@base.SectionRenderer bn, bool flag, cytanor.report.GroupNode2 ab)
+    protected internal override void OnSectionClosed(@base.SectionRenderer sectionRenderer, bool flag, cytanor.report.GroupNode2 ab)
     {
-      base.OnSectionClosed(bn, flag, ab);
+      base.OnSectionClosed(sectionRenderer, flag, ab);
       if (!this.sectionOpen)
         return;
       this.visitor.FinishDocument();
@@ -732,22 +732,22 @@ namespace cytanor.report.renderer.doc.controller
       this.sectionOpen = false;
     }
 
-    protected internal override void RenderSection(@base.SectionRenderer bn)
+    protected internal override void RenderSection(@base.SectionRenderer sectionRenderer)
     {
       this.visitor.BeginSection();
-      base.RenderSection(bn);
+      base.RenderSection(sectionRenderer);
     }
 
-    protected internal override void BeginSection(@base.SectionRenderer bn, int i)
+    protected internal override void BeginSection(@base.SectionRenderer sectionRenderer, int i)
     {
-      base.BeginSection(bn, i);
-      this.visitor.VisitNode(bn, i);
+      base.BeginSection(sectionRenderer, i);
+      this.visitor.VisitNode(sectionRenderer, i);
       this.sectionOpen = true;
     }
 
-    protected internal override void ArrangeSection(@base.SectionRenderer bn, int i1, int i2)
+    protected internal override void ArrangeSection(@base.SectionRenderer sectionRenderer, int i1, int i2)
     {
-      this.visitor.VisitNodeRange(bn, i1, i2);
+      this.visitor.VisitNodeRange(sectionRenderer, i1, i2);
     }
 
     protected internal override void OnLayoutMetricsChanged(int i1, int i2, int i3)
@@ -760,19 +760,19 @@ namespace cytanor.report.renderer.doc.controller
       this.visitor.Reset();
     }
 
-    protected internal override void FinishSection(@base.SectionRenderer bn, int i)
+    protected internal override void FinishSection(@base.SectionRenderer sectionRenderer, int i)
     {
-      this.visitor.SkipNode(bn, i);
+      this.visitor.SkipNode(sectionRenderer, i);
     }
 
-    protected internal override void ArrangeLayout(cytanor.report.layout.LayoutElement bn, int i1, int i2, int i3)
+    protected internal override void ArrangeLayout(cytanor.report.layout.LayoutElement element, int i1, int i2, int i3)
     {
-      this.visitor.DrawLayoutElement(bn, i1, i2, i3);
+      this.visitor.DrawLayoutElement(element, i1, i2, i3);
     }
 
-    public virtual void DrawElement(cytanor.report.layout.TextRun bn, int i1, int i2, int i3)
+    public virtual void DrawElement(cytanor.report.layout.TextRun run, int i1, int i2, int i3)
     {
-      this.items.add((object) new PositionedLayoutCommand((cytanor.report.layout.LayoutElement) bn, i1, i2, i3));
+      this.items.add((object) new PositionedLayoutCommand((cytanor.report.layout.LayoutElement) run, i1, i2, i3));
     }
 
     protected internal override void DrawLineElement(int i1, int i2, int i3, int i4, AbstractLineElement ale, bool b)
@@ -822,18 +822,18 @@ namespace cytanor.report.renderer.doc.controller
       return this.GetBorderedBottom(c);
     }
 
-    protected internal override int ComputeHeight(@base.CrossTabRenderer bn, int i)
+    protected internal override int ComputeHeight(@base.CrossTabRenderer renderer, int i)
     {
       if (this.IsMainReport())
       {
-        int backColor = ((CrossTab) bn.GetElement()).getBackColor();
+        int backColor = ((CrossTab) renderer.GetElement()).getBackColor();
         if (backColor != -1)
           this.visitor.ReportProgress(backColor);
       }
       this.visitor.EndSection();
       if (this.capabilities.SupportsTransparency())
-        ((CrossTab) bn.GetElement()).getOptions().setWrapEnabled(true);
-      int num = new cytanor.report.renderer.crosstab.CrossTabRenderer().RenderCrossTab(bn, i, this, this, new CrossTabHost(this));
+        ((CrossTab) renderer.GetElement()).getOptions().setWrapEnabled(true);
+      int num = new cytanor.report.renderer.crosstab.CrossTabRenderer().RenderCrossTab(renderer, i, this, this, new CrossTabHost(this));
       this.visitor.BeginRow();
       return num;
     }
@@ -841,11 +841,11 @@ namespace cytanor.report.renderer.doc.controller
     /// <summary>
     /// Creates a CrossTabLayout
     /// </summary>
-    public virtual cytanor.report.renderer.crosstab.CrossTabTableBuilder CreateLayout(CrossTab ct, cytanor.report.renderer.crosstab.CrossTabLayout2 bn, cytanor.report.renderer.crosstab.ICrossTabMetrics bo)
+    public virtual cytanor.report.renderer.crosstab.CrossTabTableBuilder CreateLayout(CrossTab ct, cytanor.report.renderer.crosstab.CrossTabLayout2 layout, cytanor.report.renderer.crosstab.ICrossTabMetrics metrics)
     {
       if (this.rendererController.Supports(ikvm.@internal.ClassLiteral<ITableRenderer>.Value))
-        return new cytanor.report.renderer.crosstab.CrossTabCellRenderer(ct, bn, new ElementRenderer(this, bo));
-      return new cytanor.report.renderer.crosstab.CrossTabGridRenderer(ct, bn, new CrossTabGridRenderer(this));
+        return new cytanor.report.renderer.crosstab.CrossTabCellRenderer(ct, layout, new ElementRenderer(this, metrics));
+      return new cytanor.report.renderer.crosstab.CrossTabGridRenderer(ct, layout, new CrossTabGridRenderer(this));
     }
 
     /// <summary>
@@ -921,16 +921,16 @@ namespace cytanor.report.renderer.doc.controller
     /// A sort link is emitted only when a base URL is available. The link is the base URL with the
     /// reorder key appended.
     /// </summary>
-    protected internal override int MeasureSpacer(@base.InteractiveSortRenderer bn)
+    protected internal override int MeasureSpacer(@base.InteractiveSortRenderer renderer)
     {
       this.BuildBaseUrl();
       if (this.baseUrl.Equals("no_base_url"))
         return 0;
-      string str = new java.lang.StringBuilder().append(this.baseUrl).append("&reorder=").append(bn.BuildSortKey(this)).toString();
-      InteractiveSorting interactiveSorting = (InteractiveSorting) bn.GetElement();
+      string str = new java.lang.StringBuilder().append(this.baseUrl).append("&reorder=").append(renderer.BuildSortKey(this)).toString();
+      InteractiveSorting interactiveSorting = (InteractiveSorting) renderer.GetElement();
       BoxStyle style = this.GetBorderInfo(interactiveSorting);
       string toolTip = GeneralPropertyFormulas.GetToolTipText(interactiveSorting);
-      LinkCommand link = new LinkCommand(interactiveSorting.getX(), interactiveSorting.getY(), interactiveSorting.getWidth(), interactiveSorting.getHeight(), style, str, toolTip, bn.IsAscending(), bn.IsReversed());
+      LinkCommand link = new LinkCommand(interactiveSorting.getX(), interactiveSorting.getY(), interactiveSorting.getWidth(), interactiveSorting.getHeight(), style, str, toolTip, renderer.IsAscending(), renderer.IsReversed());
       this.items.add((object) link);
       return interactiveSorting.getY() + interactiveSorting.getHeight();
     }
@@ -1020,7 +1020,7 @@ namespace cytanor.report.renderer.doc.controller
     /// an explanatory tooltip is shown. A tab name is added only when the label formula gives a
     /// non-empty string.
     /// </summary>
-    protected internal override void RenderSubreport(ReportRendererBase bn, Subreport s, int i, bool b, byte[] cache)
+    protected internal override void RenderSubreport(ReportRendererBase renderer, Subreport s, int i, bool b, byte[] cache)
     {
       if (s.isOnDemand())
       {
@@ -1051,7 +1051,7 @@ namespace cytanor.report.renderer.doc.controller
         this.visitor.SetPageNumber(i);
     }
 
-    protected internal override void OnSubreportRendered(ReportRendererBase bn, Subreport s)
+    protected internal override void OnSubreportRendered(ReportRendererBase renderer, Subreport s)
     {
       this.visitor.FlushRow();
     }
@@ -1078,9 +1078,9 @@ namespace cytanor.report.renderer.doc.controller
       return this.capabilities.SupportsGradients();
     }
 
-    protected internal override void OnBeginRender(cytanor.report.GroupNode2 bn)
+    protected internal override void OnBeginRender(cytanor.report.GroupNode2 node)
     {
-      this.items.add((object) new NamedInstanceCommand(bn));
+      this.items.add((object) new NamedInstanceCommand(node));
     }
 
     /// <summary>
@@ -1175,9 +1175,9 @@ namespace cytanor.report.renderer.doc.controller
       this.keepOpen = !flag2;
     }
 
-    protected internal override void SetSubreportOffsets(ReportRendererBase bn, Subreport s)
+    protected internal override void SetSubreportOffsets(ReportRendererBase renderer, Subreport s)
     {
-      this.FinishSubreport((DocumentController) bn, s);
+      this.FinishSubreport((DocumentController) renderer, s);
     }
 
     static DocumentController()
