@@ -23,24 +23,24 @@ namespace cytanor.report.renderer.doc.controller
 		private string toolTip;
 		private int rotation;
 
-		internal ElementDrawCommand(int i1, int i2, int i3, int i4, BoxStyle bn, BufferedGraphics2D bgd, string str1, string str2)
+		internal ElementDrawCommand(int i1, int i2, int i3, int i4, BoxStyle boxStyle, BufferedGraphics2D bgd, string str1, string str2)
 		{
 			x = i1;
 			y = i2;
 			width = i3;
 			height = i4;
-			style = bn;
+			style = boxStyle;
 			graphics = bgd;
 			url = str1;
 			toolTip = str2;
 		}
-		internal virtual void Reconfigure(int i1, int i2, int i3, int i4, BoxStyle bn, int i5, string str1, string str2)
+		internal virtual void Reconfigure(int i1, int i2, int i3, int i4, BoxStyle boxStyle, int i5, string str1, string str2)
 		{
 			x = i1;
 			y = i2;
 			width = i3;
 			height = i4;
-			style = bn;
+			style = boxStyle;
 			url = str1;
 			toolTip = str2;
 			rotation = i5;
@@ -81,14 +81,14 @@ namespace cytanor.report.renderer.doc.controller
 				gd.rotate(-java.lang.Math.toRadians(rotation), centerX, centerY);
 			}
 		}
-		internal override void Accept(IGraphicsSurface bn)
+		internal override void Accept(IGraphicsSurface surface)
 		{
 			// Kept outside the try so the catch can report the error onto the surface that was
 			// obtained.
 			java.awt.Graphics2D target = null;
 			try
 			{
-				target = bn.CreateGraphics(x, y, width, height, style, url, toolTip);
+				target = surface.CreateGraphics(x, y, width, height, style, url, toolTip);
 				if (target != null)
 				{
 					ApplyRotation(target);
@@ -113,7 +113,7 @@ namespace cytanor.report.renderer.doc.controller
 				}
 				if (target != null)
 				{
-					bn.DrawError(target, error);
+					surface.DrawError(target, error);
 				}
 			}
 			// Below 15 units the image would be zero pixels wide or high, so nothing is drawn.
@@ -137,10 +137,10 @@ namespace cytanor.report.renderer.doc.controller
 			graphics.drawTo(imageGraphics);
 			imageGraphics.dispose();
 			java.awt.Rectangle area = new java.awt.Rectangle(x, y, width, height);
-			bn.RenderImage(image, null, null, area, area, style, null, url, toolTip);
+			surface.RenderImage(image, null, null, area, area, style, null, url, toolTip);
 		}
-		protected ElementDrawCommand(SerializationInfo bn, StreamingContext bo)
-		  : base(bn, bo)
+		protected ElementDrawCommand(SerializationInfo info, StreamingContext context)
+		  : base(info, context)
 		{
 		}
 	}

@@ -12,10 +12,10 @@ namespace cytanor.report.renderer.doc.controller
 		private readonly DocumentController controller;
 		private readonly ICrossTabMetrics metrics;
 
-		public ElementRenderer(DocumentController bn, ICrossTabMetrics bo)
+		public ElementRenderer(DocumentController documentController, ICrossTabMetrics crossTabMetrics)
 		{
-			controller = bn;
-			metrics = bo;
+			controller = documentController;
+			metrics = crossTabMetrics;
 		}
 		internal static cytanor.report.renderer.@base.ElementRenderer getElementState(Element el)
 		{
@@ -31,12 +31,12 @@ namespace cytanor.report.renderer.doc.controller
 		/// Wraps a bordered text or field element in a box command and hands it to the controller
 		/// together with the element's render state.
 		/// </summary>
-		public virtual void WriteElement(Element e, int i1, int i2, int i3, int i4, Adornment bn, java.awt.Insets i5)
+		public virtual void WriteElement(Element e, int i1, int i2, int i3, int i4, Adornment adornment, java.awt.Insets i5)
 		{
 			BoxStyle style = controller.GetBorderInfo((BorderProperties)e);
 			int textRotation = TextPropertiesCodec.ResolveTextRotation((TextProperties)e);
 			int glyphOrientation = TextPropertiesCodec.ResolveGlyphOrientation((TextProperties)e);
-			BoxCommand box = new BoxCommand(i1, i2, i3, i4, bn, style, i5, textRotation, glyphOrientation, GeneralPropertyFormulas.GetHyperlinkUrl(e), GeneralPropertyFormulas.GetToolTipText(e));
+			BoxCommand box = new BoxCommand(i1, i2, i3, i4, adornment, style, i5, textRotation, glyphOrientation, GeneralPropertyFormulas.GetHyperlinkUrl(e), GeneralPropertyFormulas.GetToolTipText(e));
 			cytanor.report.renderer.@base.ElementRenderer state = getElementState(e);
 			if (e is FieldElement)
 			{
@@ -51,9 +51,9 @@ namespace cytanor.report.renderer.doc.controller
 		/// Lays out a cross-table description cell. The cell end goes before the content when row
 		/// totals exist and after it otherwise, so exactly one end is written either way.
 		/// </summary>
-		public virtual void WriteCrossTab(CrossTabDescriptionSection ctds, int i1, int i2, int i3, int i4, int i5, Adornment bn)
+		public virtual void WriteCrossTab(CrossTabDescriptionSection ctds, int i1, int i2, int i3, int i4, int i5, Adornment adornment)
 		{
-			BoxCommand box = new BoxCommand(i1, i2, i3, i4, bn, null, null, 0, 0, null, null);
+			BoxCommand box = new BoxCommand(i1, i2, i3, i4, adornment, null, null, 0, 0, null, null);
 			controller.AddCommand(box);
 			if (metrics.HasRowTotals())
 			{
@@ -141,9 +141,9 @@ namespace cytanor.report.renderer.doc.controller
 		/// These cell methods only queue table commands; the controller's writer gives them their
 		/// meaning.
 		/// </summary>
-		public virtual void LayoutGrid(int i1, int i2, int[] iarr1, int[] iarr2, BoxStyle bn, string str1, string str2)
+		public virtual void LayoutGrid(int i1, int i2, int[] iarr1, int[] iarr2, BoxStyle boxStyle, string str1, string str2)
 		{
-			controller.AddCommand(new TableStart(i1, i2, iarr1, iarr2, bn, str1, str2));
+			controller.AddCommand(new TableStart(i1, i2, iarr1, iarr2, boxStyle, str1, str2));
 		}
 		public virtual void PrepareCell()
 		{

@@ -13,12 +13,12 @@ namespace cytanor.report.renderer.doc.controller
 		public FlushCommand()
 		{
 		}
-		internal override void Execute(ITableRenderer bn)
+		internal override void Execute(ITableRenderer renderer)
 		{
-			bn.FlushBlock();
+			renderer.FlushBlock();
 		}
-		protected FlushCommand(SerializationInfo bn, StreamingContext bo)
-		  : base(bn, bo)
+		protected FlushCommand(SerializationInfo info, StreamingContext context)
+		  : base(info, context)
 		{
 		}
 	}

@@ -17,12 +17,12 @@ namespace cytanor.report.renderer.doc.controller
 		private string name;
 		private string urlParams;
 
-		internal NamedInstanceCommand(GroupNode2 bn)
+		internal NamedInstanceCommand(GroupNode2 group)
 		{
-			level = bn.GetLevel() + bn.GetKind();
-			name = bn.getName();
-			instance = bn.GetOffset();
-			urlParams = bn.GetUrlParams();
+			level = group.GetLevel() + group.GetKind();
+			name = group.getName();
+			instance = group.GetOffset();
+			urlParams = group.GetUrlParams();
 			// When URL parameters are present, the instance offset is put in front of them; empty
 			// parameters stay empty.
 			if (urlParams.Length != 0)
@@ -34,12 +34,12 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			return instance;
 		}
-		internal override void Execute(IDocumentPainter bn)
+		internal override void Execute(IDocumentPainter painter)
 		{
-			bn.AddBookmark(level, name, urlParams);
+			painter.AddBookmark(level, name, urlParams);
 		}
-		protected NamedInstanceCommand(SerializationInfo bn, StreamingContext bo)
-		  : base(bn, bo)
+		protected NamedInstanceCommand(SerializationInfo info, StreamingContext context)
+		  : base(info, context)
 		{
 		}
 	}

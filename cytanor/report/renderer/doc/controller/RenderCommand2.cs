@@ -24,13 +24,13 @@ namespace cytanor.report.renderer.doc.controller
 			return LayoutType.HtmlLayout;
 		}
 		[SecurityCritical]
-		protected virtual void GetObjectData(SerializationInfo bn, StreamingContext bo)
+		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			ikvm.@internal.Serialization.writeObject(this, bn);
+			ikvm.@internal.Serialization.writeObject(this, info);
 		}
-		protected RenderCommand2(SerializationInfo bn, StreamingContext bo)
+		protected RenderCommand2(SerializationInfo info, StreamingContext context)
 		{
-			ikvm.@internal.Serialization.readObject(this, bn);
+			ikvm.@internal.Serialization.readObject(this, info);
 		}
 		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
 		{

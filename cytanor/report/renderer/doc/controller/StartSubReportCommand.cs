@@ -35,12 +35,12 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			return y;
 		}
-		public StartSubReportCommand(int i1, int i2, int i3, BoxStyle bn, string str)
+		public StartSubReportCommand(int i1, int i2, int i3, BoxStyle boxStyle, string str)
 		{
 			x = i1;
 			y = i2;
 			width = i3;
-			style = bn;
+			style = boxStyle;
 			name = str;
 		}
 		public virtual void setHeight(int height)
@@ -50,16 +50,16 @@ namespace cytanor.report.renderer.doc.controller
 		/// <summary>
 		/// Draws through DrawText, using the subreport name as the text.
 		/// </summary>
-		internal override void Execute(IDocumentPainter bn)
+		internal override void Execute(IDocumentPainter painter)
 		{
-			bn.DrawText(x, y, width, height, style, name);
+			painter.DrawText(x, y, width, height, style, name);
 		}
 		public override string toString()
 		{
 			return "StartSubReport[x:" + x + "|y:" + y + "|width:" + width + "|height:" + height + "]";
 		}
-		protected StartSubReportCommand(SerializationInfo bn, StreamingContext bo)
-		  : base(bn, bo)
+		protected StartSubReportCommand(SerializationInfo info, StreamingContext context)
+		  : base(info, context)
 		{
 		}
 	}
