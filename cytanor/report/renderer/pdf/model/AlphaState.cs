@@ -18,8 +18,8 @@ namespace cytanor.report.renderer.pdf.model
     /// Direct kind, so the object is written inline and never takes an object number.
     /// </summary>
     [LineNumberTable(new byte[] {159, 138, 130, 111, 105})]
-    public AlphaState(PdfContext ai, float f)
-      : base(ai, PdfObject.ObjectKind.Direct)
+    public AlphaState(PdfContext context, float f)
+      : base(context, PdfObject.ObjectKind.Direct)
     {
       this.alpha = f;
     }

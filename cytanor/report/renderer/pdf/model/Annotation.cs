@@ -75,8 +75,8 @@ namespace cytanor.report.renderer.pdf.model
     }
 
     [LineNumberTable(new byte[] {159, 134, 66, 235, 50, 108, 232, 78, 106, 107, 107, 107})]
-    protected internal Annotation(PdfContext ai, PdfObject.ObjectKind ar, double d1, double d2, double d3, double d4)
-      : base(ai, ar)
+    protected internal Annotation(PdfContext context, PdfObject.ObjectKind kind, double d1, double d2, double d3, double d4)
+      : base(context, kind)
     {
       // The default state is "Off", and the flag value 4 is written as /F 4 unless changed with
       // SetFlags.
@@ -89,11 +89,11 @@ namespace cytanor.report.renderer.pdf.model
     }
 
     [LineNumberTable(new byte[] {159, 114, 98, 105, 140, 110})]
-    public virtual void AddAppearance(AppearanceStates ai)
+    public virtual void AddAppearance(AppearanceStates appearance)
     {
       if (this.appearances == null)
         this.appearances = (List) new ArrayList();
-      this.appearances.add((object) ai);
+      this.appearances.add((object) appearance);
     }
 
     [LineNumberTable(new byte[] {159, 111, 66, 106})]

@@ -53,9 +53,9 @@ namespace cytanor.report.renderer.pdf.model
     public virtual List GetChildren() => this.children;
 
     [LineNumberTable(new byte[] {159, 103, 98, 122, 110, 111, 110, 141, 125})]
-    public virtual void Paint(PdfPageRenderer ai, PdfFormField ar)
+    public virtual void Paint(PdfPageRenderer renderer, PdfFormField field)
     {
-      java.awt.Rectangle @as = new java.awt.Rectangle(0, 0, this.widthTwips, this.heightTwips);
+      java.awt.Rectangle area = new java.awt.Rectangle(0, 0, this.widthTwips, this.heightTwips);
       // This compares string references, not contents, so only the interned "On" and "Off"
       // literals switch selection; any other state name leaves the painter's selection as it was.
       if ((object) this.stateName == (object) "On")
@@ -64,25 +64,25 @@ namespace cytanor.report.renderer.pdf.model
         this.painter.SetSelected(false);
       // The painting rectangle starts at the origin and is sized in twips, derived from the size
       // in points.
-      this.painter.Paint(ai, @as, this.style, ar, this.fontLayout);
+      this.painter.Paint(renderer, area, this.style, field, this.fontLayout);
     }
 
     [LineNumberTable(new byte[] {159, 110, 162, 104})]
-    public virtual void SetOwner(PdfPageRenderer.SavedState ai) => this.owner = ai;
+    public virtual void SetOwner(PdfPageRenderer.SavedState owner) => this.owner = owner;
 
     [LineNumberTable(148)]
     public virtual int GetHeightTwips() => this.heightTwips;
 
     [LineNumberTable(new byte[] {159, 128, 162, 235, 49, 236, 80, 106, 107, 104, 105, 137, 120, 121})]
-    public FormXObject(PdfContext ai, string str, double d1, double d2, BoxStyle ar, FontLayout @as)
-      : base(ai, null)
+    public FormXObject(PdfContext context, string str, double d1, double d2, BoxStyle boxStyle, FontLayout layout)
+      : base(context, null)
     {
       this.children = (List) new ArrayList();
       this.width = d1;
       this.height = d2;
       this.stateName = str;
-      this.style = ar;
-      this.fontLayout = @as;
+      this.style = boxStyle;
+      this.fontLayout = layout;
       // Points to twips, truncated toward zero: 10.57 points gives 211 twips.
       this.widthTwips = (int) (d1 * 20.0);
       this.heightTwips = (int) (d2 * 20.0);
@@ -117,28 +117,28 @@ namespace cytanor.report.renderer.pdf.model
       }
       if (this.GetMediaBox() != null)
       {
-        MemoryStream ai = this.GetMediaBox().GetStream();
+        MemoryStream mediaBoxStream = this.GetMediaBox().GetStream();
         // The stream is encrypted with this object's number, so the object number must already be
         // assigned before this runs.
-        ContentStreamWriter.WriteStream(ms, ai.toByteArray(), this.GetContext().GetRenderer().IsFlagSixSet(), this.GetContext().GetEncryption(), this.GetObjectNumber());
+        ContentStreamWriter.WriteStream(ms, mediaBoxStream.toByteArray(), this.GetContext().GetRenderer().IsFlagSixSet(), this.GetContext().GetEncryption(), this.GetObjectNumber());
       }
       else
         ms.write(PdfSyntax.DictEndData);
     }
 
     [LineNumberTable(new byte[] {159, 116, 98, 117})]
-    public override void AddXObject(PdfImage ai) => this.GetXObjects().SetEntry(ai.getKey(), ai);
+    public override void AddXObject(PdfImage image) => this.GetXObjects().SetEntry(image.getKey(), image);
 
     [LineNumberTable(new byte[] {159, 114, 130, 115, 110})]
-    public virtual void AddChild(FormXObject ai)
+    public virtual void AddChild(FormXObject child)
     {
       // The child is registered under its state name, so two children with the same name share one
       // XObject entry; the later one wins, though both stay in the children list.
-      this.GetXObjects().SetEntry(ai.GetStateName(), ai);
-      this.children.add((object) ai);
+      this.GetXObjects().SetEntry(child.GetStateName(), child);
+      this.children.add((object) child);
     }
 
     [LineNumberTable(new byte[] {159, 100, 162, 104})]
-    public virtual void SetPainter(IInteractivePainter ai) => this.painter = ai;
+    public virtual void SetPainter(IInteractivePainter painter) => this.painter = painter;
   }
 }

@@ -21,19 +21,19 @@ namespace cytanor.report.renderer.pdf.model
     private PdfDocumentWriter.PageBounds bounds;
 
     [LineNumberTable(new byte[] {159, 117, 130, 116})]
-    public virtual void ReplaceStream(int i, PageObject ai)
+    public virtual void ReplaceStream(int i, PageObject page)
     {
       // The kid is stored as reference bytes, so the page must already have its object number; a
       // null reference would fail later when WriteBody writes it.
-      this.streams.set(i, (object) ai.GetReference());
+      this.streams.set(i, (object) page.GetReference());
     }
 
     [LineNumberTable(new byte[] {159, 132, 130, 116, 115})]
-    public virtual void AddStream(PageObject ai)
+    public virtual void AddStream(PageObject page)
     {
       // Order indices start at 1, so the first page added gets 1, not 0.
-      ai.SetOrderIndex(this.streams.size() + 1);
-      this.streams.add((object) ai.GetReference());
+      page.SetOrderIndex(this.streams.size() + 1);
+      this.streams.add((object) page.GetReference());
     }
 
     /// <summary>
@@ -41,13 +41,13 @@ namespace cytanor.report.renderer.pdf.model
     /// resources' j registration.
     /// </summary>
     [LineNumberTable(new byte[] {159, 135, 162, 239, 52, 237, 77, 104, 109, 109})]
-    protected internal ImageObject(PdfContext ai, PdfDocumentWriter.PageBounds ar)
-      : base(ai, PdfObject.ObjectKind.IndirectFoot)
+    protected internal ImageObject(PdfContext context, PdfDocumentWriter.PageBounds pageBounds)
+      : base(context, PdfObject.ObjectKind.IndirectFoot)
     {
       this.streams = (List) new ArrayList(1);
-      this.bounds = ar;
-      this.width = ar.getWidth();
-      this.height = ar.getHeight();
+      this.bounds = pageBounds;
+      this.width = pageBounds.getWidth();
+      this.height = pageBounds.getHeight();
     }
 
     [LineNumberTable(75)]
@@ -77,8 +77,8 @@ namespace cytanor.report.renderer.pdf.model
       Iterator iterator = this.streams.iterator();
       while (iterator.hasNext())
       {
-        byte[] ai = (byte[]) iterator.next();
-        ms.write(ai);
+        byte[] reference = (byte[]) iterator.next();
+        ms.write(reference);
       }
       // 93 is ']', which closes the Kids array.
       ms.write(93);

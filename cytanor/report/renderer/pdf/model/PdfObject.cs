@@ -51,17 +51,17 @@ namespace cytanor.report.renderer.pdf.model
 
     [Signature("(Ljava/util/Set<Lcom/solrivik/report/renderer/pdf/model/ad;>;Lcom/solrivik/report/renderer/pdf/model/ad;)V")]
     [LineNumberTable(new byte[] {159, 96, 162, 109, 105, 137, 138})]
-    public static void AddReference(Set s, [DynamicAnnotation(new object[] {(byte) 64, "Ljavax/annotation/Nullable;"})] PdfObject ai)
+    public static void AddReference(Set s, [DynamicAnnotation(new object[] {(byte) 64, "Ljavax/annotation/Nullable;"})] PdfObject obj)
     {
       // The set guards against cycles and duplicates: an object that is already present is neither
       // added nor walked again.
-      if (ai != null && !s.contains((object) ai))
+      if (obj != null && !s.contains((object) obj))
       {
         // Direct objects are not added, but their children are still walked, so indirect objects
         // nested inside inline ones are still collected.
-        if (ai.IsIndirect())
-          s.add((object) ai);
-        ai.CollectReferences(s);
+        if (obj.IsIndirect())
+          s.add((object) obj);
+        obj.CollectReferences(s);
       }
     }
 
@@ -78,21 +78,21 @@ namespace cytanor.report.renderer.pdf.model
     }
 
     [LineNumberTable(new byte[] {159, 127, 130, 105, 104, 104, 159, 3, 131, 109, 131, 207})]
-    protected internal PdfObject(PdfContext ai, ObjectKind ar)
+    protected internal PdfObject(PdfContext context, ObjectKind kind)
     {
-      this.context = ai;
-      this.kind = ar;
+      this.context = context;
+      this.kind = kind;
       // Registration depends on the kind: Direct objects are never registered, Indirect ones go to
       // i and IndirectFoot ones go to j on the shared resources.
-      switch (PdfObject.ObjectKindMap.kindCases[ar.ordinal()])
+      switch (PdfObject.ObjectKindMap.kindCases[kind.ordinal()])
       {
         case 1:
           break;
         case 2:
-          ai.GetResources().AddPrimaryItem(this);
+          context.GetResources().AddPrimaryItem(this);
           break;
         case 3:
-          ai.GetResources().AddSecondaryItem(this);
+          context.GetResources().AddSecondaryItem(this);
           break;
       }
     }
@@ -140,11 +140,11 @@ namespace cytanor.report.renderer.pdf.model
       Iterator iterator = c.iterator();
       while (iterator.hasNext())
       {
-        object ar = iterator.next();
+        object entry = iterator.next();
         // Entries that are not PdfObjects are skipped without raising an error.
-        if (ar is PdfObject && !s.contains(ar))
+        if (entry is PdfObject && !s.contains(entry))
         {
-          PdfObject pdfObject = (PdfObject) ar;
+          PdfObject pdfObject = (PdfObject) entry;
           if (pdfObject.IsIndirect())
             s.add((object) pdfObject);
           pdfObject.CollectReferences(s);
