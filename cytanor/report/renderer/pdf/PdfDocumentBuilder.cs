@@ -214,7 +214,7 @@ namespace cytanor.report.renderer.pdf
 	/// </summary>
 	private void NumberObjects()
 	{
-	  ImageObject pageSetup = this.writer.GetPageSetup();
+	  ImageObject pageTree = this.writer.GetPageTree();
 	  this.mainXref = new XrefSection(this.offsetTable);
 	  // 7 - content of the second and following pages
 	  for (int n = 1; n < this.pages.size(); n++)
@@ -227,7 +227,7 @@ namespace cytanor.report.renderer.pdf
 		  this.mainXref.AssignObjectNumber(pdfObject);
 		}
 		// The page index passed here matches the page's position in the pages list.
-		pageSetup.ReplaceStream(n, page.GetPage());
+		pageTree.ReplaceKid(n, page.GetPage());
 	  }
 
 	  // 8 - shared objects
@@ -267,7 +267,7 @@ namespace cytanor.report.renderer.pdf
 		PdfObject pdfObject = (PdfObject)objectIterator.next();
 		this.firstPageXref.AssignObjectNumber(pdfObject);
 	  }
-	  pageSetup.ReplaceStream(0, firstPage.GetPage());
+	  pageTree.ReplaceKid(0, firstPage.GetPage());
 	}
 
 	private int WriteHintStream()

@@ -9,7 +9,7 @@ namespace cytanor.report.renderer.pdf
     {
         private cytanor.report.renderer.pdf.model.DocumentCatalog catalog;
 
-        private cytanor.report.renderer.pdf.model.ImageObject pageSetup;
+        private cytanor.report.renderer.pdf.model.ImageObject pageTree;
 
         private cytanor.report.renderer.pdf.model.ContentObjectTable objectTable;
 
@@ -109,8 +109,8 @@ namespace cytanor.report.renderer.pdf
         public virtual void start()
         {
             catalog = context.GetResources().CreatePdfName();
-            pageSetup = context.GetResources().CreateReference(pageBounds);
-            catalog.SetPages(pageSetup);
+            pageTree = context.GetResources().CreatePageTreeNode(pageBounds);
+            catalog.SetPages(pageTree);
             catalog.SetPageMode(pageMode);
             if (context.GetRenderer().GetFlagOne())
             {
@@ -265,9 +265,9 @@ namespace cytanor.report.renderer.pdf
         }
 
         [LineNumberTable(268)]
-        public virtual cytanor.report.renderer.pdf.model.ImageObject GetPageSetup()
+        public virtual cytanor.report.renderer.pdf.model.ImageObject GetPageTree()
         {
-            return pageSetup;
+            return pageTree;
         }
     }
 }

@@ -71,9 +71,9 @@ namespace cytanor.report.renderer.pdf
 		public virtual PageObject BeginPage()
 		{
 			this.offsets.add(new PagePoint(0, 0));
-			ImageObject pageSetup = this.documentWriter.GetPageSetup();
-			this.currentPage = this.context.GetResources().CreateIndirectObject(pageSetup);
-			pageSetup.AddStream(this.currentPage);
+			ImageObject pageTree = this.documentWriter.GetPageTree();
+			this.currentPage = this.context.GetResources().CreatePage(pageTree);
+			pageTree.AddKid(this.currentPage);
 			this.baseCanvas = CreateCanvas();
 			this.canvas = this.baseCanvas;
 			this.canvas.SelectLayer(2);

@@ -14,37 +14,37 @@ namespace cytanor.report.renderer.pdf.model
   public class ImageObject : PdfDictionary
   {
     [Signature("Ljava/util/List<[B>;")]
-    private List streams;
+    private List kids;
     private int width;
     private int height;
     [Modifiers(Modifiers.Private | Modifiers.Final)]
     private PdfDocumentWriter.PageBounds bounds;
 
     [LineNumberTable(new byte[] {159, 117, 130, 116})]
-    public virtual void ReplaceStream(int i, PageObject page)
+    public virtual void ReplaceKid(int i, PageObject page)
     {
       // The kid is stored as reference bytes, so the page must already have its object number; a
       // null reference would fail later when WriteBody writes it.
-      this.streams.set(i, (object) page.GetReference());
+      this.kids.set(i, (object) page.GetReference());
     }
 
     [LineNumberTable(new byte[] {159, 132, 130, 116, 115})]
-    public virtual void AddStream(PageObject page)
+    public virtual void AddKid(PageObject page)
     {
       // Order indices start at 1, so the first page added gets 1, not 0.
-      page.SetOrderIndex(this.streams.size() + 1);
-      this.streams.add((object) page.GetReference());
+      page.SetOrderIndex(this.kids.size() + 1);
+      this.kids.add((object) page.GetReference());
     }
 
     /// <summary>
     /// Constructed as IndirectFoot, which makes the PdfObject constructor hand this object to the
-    /// resources' j registration.
+    /// resources' AddSecondaryItem.
     /// </summary>
     [LineNumberTable(new byte[] {159, 135, 162, 239, 52, 237, 77, 104, 109, 109})]
     protected internal ImageObject(PdfContext context, PdfDocumentWriter.PageBounds pageBounds)
       : base(context, PdfObject.ObjectKind.IndirectFoot)
     {
-      this.streams = (List) new ArrayList(1);
+      this.kids = (List) new ArrayList(1);
       this.bounds = pageBounds;
       this.width = pageBounds.getWidth();
       this.height = pageBounds.getHeight();
@@ -63,18 +63,18 @@ namespace cytanor.report.renderer.pdf.model
     }
 
     /// <summary>
-    /// This returns true when the sizes differ, even though the name says "matches".
+    /// This returns true when the sizes differ.
     /// </summary>
     [LineNumberTable(93)]
-    internal virtual bool MatchesSize(int i1, int i2) => i1 != this.width || i2 != this.height;
+    internal virtual bool SizeDiffers(int i1, int i2) => i1 != this.width || i2 != this.height;
 
     [LineNumberTable(new byte[] {159, 130, 162, 108, 146, 108, 127, 2, 104, 99, 169, 115, 108, 115, 105, 115, 139})]
     protected internal sealed override void WriteBody(MemoryStream ms)
     {
       ms.write(PdfSyntax.PagesCountKeyData);
-      ms.writeIntAsString(this.streams.size());
+      ms.writeIntAsString(this.kids.size());
       ms.write(PdfSyntax.KidsStartData);
-      Iterator iterator = this.streams.iterator();
+      Iterator iterator = this.kids.iterator();
       while (iterator.hasNext())
       {
         byte[] reference = (byte[]) iterator.next();

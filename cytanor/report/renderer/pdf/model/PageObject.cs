@@ -141,7 +141,7 @@ namespace cytanor.report.renderer.pdf.model
 				ms.writeASCII(" /S /Transparency ");
 				ms.writeASCII(" /CS /DeviceRGB  >>\n");
 			}
-			if (this.GetContext().GetRenderer().GetFlagTwo() || this.source.MatchesSize(this.width, this.height))
+			if (this.GetContext().GetRenderer().GetFlagTwo() || this.source.SizeDiffers(this.width, this.height))
 			{
 				ms.write(PdfSyntax.MediaBoxStartData);
 				ms.writeIntAsString((int)global::cytanor.report.util.UnitConverter.TwipsToPoints(this.width));

@@ -83,7 +83,7 @@ namespace cytanor.report.renderer.pdf.model
       this.context = context;
       this.kind = kind;
       // Registration depends on the kind: Direct objects are never registered, Indirect ones go to
-      // i and IndirectFoot ones go to j on the shared resources.
+      // AddPrimaryItem and IndirectFoot ones to AddSecondaryItem on the shared resources.
       switch (PdfObject.ObjectKindMap.kindCases[kind.ordinal()])
       {
         case 1:

@@ -98,7 +98,7 @@ namespace cytanor.report.renderer.pdf.model
 			130,
 			110
 		})]
-		public virtual ImageObject CreateReference(PdfDocumentWriter.PageBounds bounds)
+		public virtual ImageObject CreatePageTreeNode(PdfDocumentWriter.PageBounds bounds)
 		{
 			return new ImageObject(this.context, bounds);
 		}
@@ -271,9 +271,9 @@ namespace cytanor.report.renderer.pdf.model
 			98,
 			110
 		})]
-		public virtual PageObject CreateIndirectObject(ImageObject image)
+		public virtual PageObject CreatePage(ImageObject pageTree)
 		{
-			return new PageObject(this.context, image);
+			return new PageObject(this.context, pageTree);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
