@@ -152,12 +152,12 @@ namespace cytanor.report.renderer.pdf
             global::java.util.Iterator iterator = list.iterator();
             while (iterator.hasNext())
             {
-                cytanor.report.renderer.pdf.model.PdfObject cdm = (cytanor.report.renderer.pdf.model.PdfObject)iterator.next();
+                cytanor.report.renderer.pdf.model.PdfObject pdfObject = (cytanor.report.renderer.pdf.model.PdfObject)iterator.next();
 
                 int num = ms.size();
-                cdm.SetSignaturePage(pageIndex, pageCount);
-                cdm.WriteIndirect(ms);
-                objectTable.AddEntry(ms.size() - num, cdm.GetObjectNumber());
+                pdfObject.SetSignaturePage(pageIndex, pageCount);
+                pdfObject.WriteIndirect(ms);
+                objectTable.AddEntry(ms.size() - num, pdfObject.GetObjectNumber());
             }
 
             list.clear();

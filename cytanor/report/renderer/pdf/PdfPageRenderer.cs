@@ -470,12 +470,12 @@ namespace cytanor.report.renderer.pdf
 		private void DrawTextOutline(int i1, int i2, TextRun d)
 		{
 			PdfContentWriter writer = GetContentWriter();
-			java.awt.Font aB = d.GetMetrics().GetFont();
+			java.awt.Font font = d.GetMetrics().GetFont();
 			java.awt.font.FontRenderContext fontRenderContext = new java.awt.font.FontRenderContext(null, true, true);
 			AffineTransform translateInstance = AffineTransform.getTranslateInstance(this.canvas.ConvertX(i1), this.canvas.ConvertY(i2));
 			translateInstance.scale(0.75, -0.75);
 			translateInstance.rotate(-this.rotation);
-			java.awt.Shape outline = new java.awt.font.TextLayout(d.getText(), aB, fontRenderContext).getOutline(translateInstance);
+			java.awt.Shape outline = new java.awt.font.TextLayout(d.getText(), font, fontRenderContext).getOutline(translateInstance);
 			bool flag = writer.AppendShape(outline);
 			writer.FillPath(flag);
 		}

@@ -145,23 +145,23 @@ namespace cytanor.report.renderer.html.containers {
         /// <param name="border">border the width of the border</param>
         /// <param name="renderNow">if <code>true</code> render now.</param>
         public virtual void SetBounds(int x, int y, int width, int height, int border, bool renderNow) {
-            int j9 = FindColumnIndex(x);
+            int columnIndex = FindColumnIndex(x);
             // The last position marks the end of the last column, so an x matching it has no
             // column and is rejected like an unknown x.
-            if (j9 == -1 || j9 >= positions.Length - 1) {
+            if (columnIndex == -1 || columnIndex >= positions.Length - 1) {
                 string genericMessage = "column position " + x + " has not been found";
                 throw new global::java.lang.IllegalArgumentException(genericMessage);
             }
             // Content wider than its column is clipped to the column width.
-            int i6 = positions[j9 + 1] - positions[j9];
-            if (width > i6) {
-                width = i6;
+            int columnWidth = positions[columnIndex + 1] - positions[columnIndex];
+            if (width > columnWidth) {
+                width = columnWidth;
             }
-            LayoutBlock ml = next[j9];
-            if (ml == null) {
+            LayoutBlock block = next[columnIndex];
+            if (block == null) {
                 throw new global::java.lang.IllegalArgumentException("multi column area is not defined");
             }
-            lastColumnUsed = ml.GetColumn(j9);
+            lastColumnUsed = block.GetColumn(columnIndex);
             lastColumnUsed.SetBounds(x, y, width, height, border, renderNow);
             // The column's current y moves to the bottom of the new content so the next nested
             // area starts below it.
@@ -227,12 +227,12 @@ namespace cytanor.report.renderer.html.containers {
         /// <br>
         /// <b>Warning:</b> Not thread safe!
         /// </summary>
-        /// <param name="ml">the layout definition</param>
+        /// <param name="block">the layout definition</param>
         /// <param name="i">the index</param>
-        public virtual void SetLayout(LayoutBlock ml, int i) {
+        public virtual void SetLayout(LayoutBlock block, int i) {
             // Each column index can advance to a later block independently, letting columns
             // overflow at different times.
-            this.next[i] = ml;
+            this.next[i] = block;
         }
 
         /// <summary>

@@ -162,8 +162,8 @@ namespace cytanor.report.renderer.html.containers {
             // Only immediate rendering gets a new nested area; otherwise children are written into
             // this column directly.
             if (renderNow) {
-                HtmlRenderContext.CellSpec cet = new HtmlRenderContext.CellSpec(x, y, width, height, -1, null, this.output, false);
-                BufferedSectionWriter cew = new BufferedSectionWriter(cet, this.writer, position, true, this.output, new MemoryStream(), true);
+                HtmlRenderContext.CellSpec cellSpec = new HtmlRenderContext.CellSpec(x, y, width, height, -1, null, this.output, false);
+                BufferedSectionWriter cew = new BufferedSectionWriter(cellSpec, this.writer, position, true, this.output, new MemoryStream(), true);
                 return cew;
             }
             return this;

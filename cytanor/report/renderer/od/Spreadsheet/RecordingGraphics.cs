@@ -21,8 +21,8 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
 		private ParagraphStyle GetFillStyle()
 		{
-			ParagraphStyle bw = this.document.CreateFillStyle();
-			return this.document.CacheFillStyle(bw);
+			ParagraphStyle fillStyle = this.document.CreateFillStyle();
+			return this.document.CacheFillStyle(fillStyle);
 		}
 
 		private Rectangle2D GetStringBounds(Font font, String str, float x, float y)
@@ -107,7 +107,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
 		private void AddText(String str, float x, float y)
 		{
-			ParagraphStyle f = this.GetFillStyle();
+			ParagraphStyle fillStyle = this.GetFillStyle();
 			GraphicStyle stroke = this.GetStrokePaint((global::java.awt.Shape)null, PaintOperation.WriteText);
 			global::java.awt.Font iFont = this.getFont();
 			global::java.awt.geom.Rectangle2D stringBounds = this.GetStringBounds(iFont, str, x, y);
@@ -115,8 +115,8 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			// with the margin offset already applied.
 			global::java.awt.geom.AffineTransform at = this.getTransform();
 			at.preConcatenate(this.pageOffset);
-			TextStyle iShaFo = this.GetTextStyle(at);
-			TextBox textBox = this.document.CreateShape(stroke, f.getName(), iShaFo.getName(), str, stringBounds, at);
+			TextStyle textStyle = this.GetTextStyle(at);
+			TextBox textBox = this.document.CreateShape(stroke, fillStyle.getName(), textStyle.getName(), str, stringBounds, at);
 			this.page.AddChild(textBox);
 		}
 
@@ -131,12 +131,12 @@ namespace cytanor.report.renderer.od.Spreadsheet
 				this.fillRect(x, y, width, height);
 				this.setColor(oldColor);
 			}
-			ParagraphStyle vf = this.GetFillStyle();
+			ParagraphStyle fillStyle = this.GetFillStyle();
 			GraphicStyle iStrokePaint = this.GetStrokePaint((global::java.awt.Shape)null, PaintOperation.DrawImage);
 			global::java.awt.Rectangle iRect = new global::java.awt.Rectangle(x, y, width, height);
 			global::java.awt.geom.AffineTransform at = this.getTransform();
 			at.preConcatenate(this.pageOffset);
-			ImageElement imageElement = this.document.CreateBitmapShape(iStrokePaint, vf.getName(), imageData, iRect, at, null);
+			ImageElement imageElement = this.document.CreateBitmapShape(iStrokePaint, fillStyle.getName(), imageData, iRect, at, null);
 			this.page.AddChild(imageElement);
 			// Always returns false, whether or not the image was added.
 			return false;
@@ -324,8 +324,8 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			// enlarges the text beyond its narrower axis. For example, size 10 under scale 2 by
 			// 1.5 becomes 15 before point conversion.
 			float scale = (float)global::java.lang.Math.min(at.getScaleX(), at.getScaleY());
-			TextStyle iShaFo = this.document.CreateFontStyle(iFont.getName(), cytanor.report.renderer.od.OdFormatter.ToPointScaleFloat((float)(iFont.getSize2D() * scale)), cytanor.report.renderer.od.OdFormatter.ColorToRgbInt(iColor), iFont.isBold(), iFont.isItalic(), underline != 0, strikeOut != 0);
-			return this.document.CacheFontStyle(iShaFo);
+			TextStyle textStyle = this.document.CreateFontStyle(iFont.getName(), cytanor.report.renderer.od.OdFormatter.ToPointScaleFloat((float)(iFont.getSize2D() * scale)), cytanor.report.renderer.od.OdFormatter.ColorToRgbInt(iColor), iFont.isBold(), iFont.isItalic(), underline != 0, strikeOut != 0);
+			return this.document.CacheFontStyle(textStyle);
 		}
 
 		internal RecordingGraphics(OdsWriter iDoc, HyperlinkGroup iPage)
