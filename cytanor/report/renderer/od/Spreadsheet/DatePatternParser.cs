@@ -45,7 +45,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                     }
                 }
                 // While quoted, letters count as literal text even when they map to a field.
-                int num5 = cytanor.report.renderer.od.Spreadsheet.DatePatternParser.C((char)num4);
+                int num5 = cytanor.report.renderer.od.Spreadsheet.DatePatternParser.GetFieldKind((char)num4);
                 if (((num2 == 0) && (num5 >= 0)))
                 {
                     if ((token == null))
@@ -184,7 +184,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         /// Maps a pattern letter to its field kind, or returns -1 for a character that is not a
         /// field letter.
         /// </summary>
-        private static int C(char ch)
+        private static int GetFieldKind(char ch)
         {
             int num = (int)ch;
             switch (num)
