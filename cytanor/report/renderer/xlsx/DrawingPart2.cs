@@ -14,13 +14,13 @@ namespace cytanor.report.renderer.xlsx
 	public class DrawingPart2 : Object
 	{
 		/// <summary>Locale prefixes for format codes: none, and native (Arabic-Indic) digits.</summary>
-		internal static readonly string[] CX = new string[] { "", "[$-2000000]" };
+		internal static readonly string[] LocalePrefixes = new string[] { "", "[$-2000000]" };
 
 		/// <summary>Default date separators: prefix, first, second, suffix, day of week.</summary>
-		internal static readonly string[] Da = new string[] { "", "/", "/", "", ", " };
+		internal static readonly string[] DefaultDateSeparators = new string[] { "", "/", "/", "", ", " };
 
 		/// <summary>Default time separators: before the AM/PM marker, hour-minute, minute-second.</summary>
-		internal static readonly string[] CZ = new string[] { " ", ":", ":" };
+		internal static readonly string[] DefaultTimeSeparators = new string[] { " ", ":", ":" };
 
 		/// <summary>Custom number format ids start here; lower ids are built in.</summary>
 		private const int FirstCustomFormatId = 164;

@@ -119,7 +119,7 @@ namespace cytanor.report.renderer.xlsx
 
 		/// <summary>
 		/// Returns the date format id, or 0 for null settings. Built-in id 14 covers the default
-		/// types and a blank built code. The cached id is reused unless aN returns -1.
+		/// types and a blank built code. The cached id is reused unless GetFormatId returns -1.
 		/// </summary>
 		internal static int GetDateFormatId(DateFormatSettings dateFormat, DrawingPart2 part)
 		{
@@ -451,13 +451,13 @@ namespace cytanor.report.renderer.xlsx
 				return null;
 			}
 			string format = builder.toString();
-			// A locale marker of -1 adds nothing. Marker 1 prefixes the code with the entry CX[1].
+			// A locale marker of -1 adds nothing. Marker 1 prefixes the code with the entry LocalePrefixes[1].
 			if (localeMarker != -1)
 			{
 				string prefix = "";
 				if (localeMarker == 1)
 				{
-					prefix = DrawingPart2.CX[1];
+					prefix = DrawingPart2.LocalePrefixes[1];
 				}
 				format = new StringBuilder().append(prefix).append(format).toString();
 			}
@@ -573,7 +573,7 @@ namespace cytanor.report.renderer.xlsx
 
 		/// <summary>
 		/// Any separator that contains ')' or ';' is swapped for the default at the same index,
-		/// taken from Da for dates or CZ for times. Those characters would break the format code.
+		/// taken from DefaultDateSeparators for dates or DefaultTimeSeparators for times. Those characters would break the format code.
 		/// </summary>
 		private static void ReplaceInvalidSeparators(string[] array, bool isDate)
 		{
@@ -598,11 +598,11 @@ namespace cytanor.report.renderer.xlsx
 					}
 					if (num != 0)
 					{
-						array[i] = DrawingPart2.Da[i];
+						array[i] = DrawingPart2.DefaultDateSeparators[i];
 					}
 					else
 					{
-						array[i] = DrawingPart2.CZ[i];
+						array[i] = DrawingPart2.DefaultTimeSeparators[i];
 					}
 					if (BaseUtils.isDebug())
 					{

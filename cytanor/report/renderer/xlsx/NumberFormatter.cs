@@ -501,7 +501,7 @@ namespace cytanor.report.renderer.xlsx
 				string languagePrefix = "";
 				if (settings.getNumeralLanguage() == 1)
 				{
-					languagePrefix = DrawingPart2.CX[1];
+					languagePrefix = DrawingPart2.LocalePrefixes[1];
 				}
 				formatCode = languagePrefix + formatCode;
 			}
