@@ -529,7 +529,7 @@ namespace cytanor.report.renderer.rtf
                 buffer.write(RtfTokens.ParagraphDefaultToken);
                 shape = new RtfShapeWriter(left, top, width, height, style, document, buffer);
             }
-            // Zero Ej and Ek means a plain fill, shape type 1; otherwise type 2, or type 3 when
+            // Zero columns and rows (the arc width and height) mean a plain fill, shape type 1; otherwise type 2, or type 3 when
             // both spacings leave at most one row and one column.
             if (columns == 0 && rows == 0)
             {

@@ -351,7 +351,7 @@ namespace cytanor.report.renderer.xlsx
 
         /// <summary>
         /// Every call pushes its level, and EndRow pops it. A level-1 group starts a new sheet, but
-        /// only when the writer's JT() is true. The sheet name is added before EnterLevel, so the
+        /// only when the writer's IsAutoFilter() is true. The sheet name is added before EnterLevel, so the
         /// names list and the row stack stay index-aligned, which EndRow depends on.
         /// </summary>
         public virtual void AddBookmark(int level, string name, string description)
