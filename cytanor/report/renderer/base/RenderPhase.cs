@@ -55,7 +55,7 @@ namespace cytanor.report.renderer.@base
 		[LineNumberTable(28)]
 		public int ComputeOffset(float f)
 		{
-			return offset + ByteCodeHelper.f2i((float)((float)f * scale));
+			return offset + ByteCodeHelper.f2i(f * scale);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -237,8 +237,7 @@ namespace cytanor.report.renderer.@base
 				break;
 			default:
 			{
-				string str = new global::java.lang.StringBuilder().append("Unknown elment type: ").append(e.getType()).toString();
-				throw new IllegalStateException(str);
+				throw new IllegalStateException(new global::java.lang.StringBuilder().append("Unknown elment type: ").append(e.getType()).toString());
 			}
 			}
 			rs.putElementState(e, obj);

@@ -76,8 +76,7 @@ namespace cytanor.report.renderer.crosstab
 			this.index = index;
 			if (element == null)
 			{
-				string message = "Parameter \'element\' is null.";
-				throw new global::java.lang.IllegalArgumentException(message);
+				throw new global::java.lang.IllegalArgumentException("Parameter \'element\' is null.");
 			}
 			this.element = element;
 			this.value = value;

@@ -32,8 +32,7 @@ namespace cytanor.report.renderer.doc
 			bool flag = this.state != i;
 			if (flag)
 			{
-				string text = new StringBuilder().append("method is called in an invalid state: ").append(this.state).toString();
-				throw new IllegalStateException(text);
+				throw new IllegalStateException(new StringBuilder().append("method is called in an invalid state: ").append(this.state).toString());
 			}
 		}
 		[LineNumberTable(12)]
@@ -57,14 +56,12 @@ namespace cytanor.report.renderer.doc
 			bool flag = pages == null;
 			if (flag)
 			{
-				string text = "parameter pages is null";
-				throw new IllegalArgumentException(text);
+				throw new IllegalArgumentException("parameter pages is null");
 			}
 			flag = (this.output != null);
 			if (flag)
 			{
-				string text2 = "pages already set";
-				throw new IllegalStateException(text2);
+				throw new IllegalStateException("pages already set");
 			}
 			this.output = pages;
 			this.state = 1;

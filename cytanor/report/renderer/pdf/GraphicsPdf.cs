@@ -87,11 +87,11 @@ namespace cytanor.report.renderer.pdf
 			this.active = false;
 			this.stateWriter = source.stateWriter;
 			this.GetCurrentTransform().setTransform(source.GetCurrentTransform());
-			((GraphicsBase)this).setPaint(((GraphicsBase)source).getPaint());
-			this.setClip(((GraphicsBase)source).getClip());
-			((GraphicsBase)this).setStroke(((GraphicsBase)source).getStroke());
-			((GraphicsBase)this).setComposite(((GraphicsBase)source).getComposite());
-			((GraphicsBase)this).setFont(((GraphicsBase)source).getFont());
+			this.setPaint(source.getPaint());
+			this.setClip(source.getClip());
+			this.setStroke(source.getStroke());
+			this.setComposite(source.getComposite());
+			this.setFont(source.getFont());
 		}
 
 		/// <summary>
@@ -157,7 +157,7 @@ namespace cytanor.report.renderer.pdf
 		{
 			// Only a BasicStroke maps onto PDF line-width, join and dash settings. Any other
 			// stroke is turned into its outline and filled.
-			Stroke stroke = ((GraphicsBase)this).getStroke();
+			Stroke stroke = this.getStroke();
 			if (stroke is BasicStroke)
 			{
 				this.content.WriteComment(new StringBuilder().append("draw ").append(s).append(" [[")
@@ -190,10 +190,10 @@ namespace cytanor.report.renderer.pdf
 				.drawImage(img, 0, 0, width, height, sx1, sy1, sx2, sy2, observer);
 			if (bgcolor != null)
 			{
-				Color oldColor = ((GraphicsBase)this).getColor();
-				((GraphicsBase)this).setColor(bgcolor);
-				((GraphicsBase)this).fillRect(dx1, dy1, dx2 - dx1, dy2 - dy1);
-				((GraphicsBase)this).setColor(oldColor);
+				Color oldColor = this.getColor();
+				this.setColor(bgcolor);
+				this.fillRect(dx1, dy1, dx2 - dx1, dy2 - dy1);
+				this.setColor(oldColor);
 			}
 
 			return drawImage(buffer, dx1, dy1, dx2 - dx1, dy2 - dy1, null);
@@ -207,10 +207,10 @@ namespace cytanor.report.renderer.pdf
 		{
 			if (bgcolor != null)
 			{
-				Color oldColor = ((GraphicsBase)this).getColor();
-				((GraphicsBase)this).setColor(bgcolor);
-				((GraphicsBase)this).fillRect(x, y, width, height);
-				((GraphicsBase)this).setColor(oldColor);
+				Color oldColor = this.getColor();
+				this.setColor(bgcolor);
+				this.fillRect(x, y, width, height);
+				this.setColor(oldColor);
 			}
 			return drawImage(img, x, y, width, height, observer);
 		}
@@ -236,22 +236,22 @@ namespace cytanor.report.renderer.pdf
 		public override void drawString(string str, float x, float y)
 		{
 			java.awt.geom.Rectangle2D bounds =
-				((GraphicsBase)this).getFont()
-					.getStringBounds(str, ((GraphicsBase)this).getFontRenderContext());
+				this.getFont()
+					.getStringBounds(str, this.getFontRenderContext());
 			bounds.setRect(bounds.getX() + (float)x, bounds.getY() + (float)y, bounds.getWidth(), bounds.getHeight());
 			this.ApplyState(1, bounds, null);
 			// Text with Hindi characters is drawn through TextLayout, which calls back into this
 			// surface with glyph outlines. That path bypasses the PDF font resources.
 			if (BidiString.hasHindiCharacters(str))
 			{
-				TextLayout layout = new TextLayout(str, ((GraphicsBase)this).getFont(),
-						((GraphicsBase)this).getFontRenderContext());
+				TextLayout layout = new TextLayout(str, this.getFont(),
+						this.getFontRenderContext());
 				layout.draw(this, x, y);
 			}
 			else
 			{
 				this.content.BeginText();
-				Font font = ((GraphicsBase)this).getFont();
+				Font font = this.getFont();
 				// The font size is scaled by 20 before it is passed to both font lookup and
 				// SetFont, so the resource and the size operator must agree.
 				int fontSize = UnitConverter.ScaleBy20(font.getSize2D());

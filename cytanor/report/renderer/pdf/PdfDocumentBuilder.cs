@@ -534,8 +534,7 @@ namespace cytanor.report.renderer.pdf
 		int j = this.output.getPageData(this.page).Length;
 		if (j != d.Length)
 		{
-		  string str = (new java.lang.StringBuilder()).append("Length changed during update ").append(j).append(" != ").append(d.Length).append("\n").append(System.Text.Encoding.Default.GetString(this.output.getPageData(this.page))).append("\n***** vs. *****\n").append(System.Text.Encoding.Default.GetString(d)).ToString();
-		  throw new java.lang.IllegalStateException(str);
+		  throw new java.lang.IllegalStateException((new java.lang.StringBuilder()).append("Length changed during update ").append(j).append(" != ").append(d.Length).append("\n").append(System.Text.Encoding.Default.GetString(this.output.getPageData(this.page))).append("\n***** vs. *****\n").append(System.Text.Encoding.Default.GetString(d)).ToString());
 		}
 		this.output.setPageData(d, this.page);
 	  }

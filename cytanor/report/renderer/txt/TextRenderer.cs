@@ -81,8 +81,7 @@ namespace cytanor.report.renderer.txt
 			// cell array themselves.
 			int position = y + GetYPadding() + GetClipY();
 			int height = lineHeight;
-			int row = ((height != -1) ? (position / height) : (-position));
-			return row;
+			return ((height != -1) ? (position / height) : (-position));
 		}
 
 		internal virtual bool IsAbsolute()

@@ -56,8 +56,7 @@ namespace cytanor.report.renderer.doc.controller
             // comparison.
             if (this.format == null)
             {
-                string message = "Format is null";
-                throw new global::java.lang.NullPointerException(message);
+                throw new global::java.lang.NullPointerException("Format is null");
             }
             else
             {
@@ -117,8 +116,7 @@ namespace cytanor.report.renderer.doc.controller
                 else
                 {
                     // Matching is exact and case sensitive, so "PDF" or "Png" ends up here.
-                    string message = new global::java.lang.StringBuilder().append("Unknown format: ").append(format).toString();
-                    throw new global::java.lang.IllegalStateException(message);
+                    throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Unknown format: ").append(format).toString());
                 }
             }
         }

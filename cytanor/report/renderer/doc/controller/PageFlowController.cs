@@ -1359,8 +1359,7 @@ namespace cytanor.report.renderer.doc.controller
 				// zero or negative height throws instead of creating an empty line.
 				if (i2 <= 0)
 				{
-					string message = new java.lang.StringBuilder().append("height: ").append(i2).toString();
-					throw new java.lang.IllegalStateException(message);
+					throw new java.lang.IllegalStateException(new java.lang.StringBuilder().append("height: ").append(i2).toString());
 				}
 			}
 
@@ -1500,7 +1499,7 @@ namespace cytanor.report.renderer.doc.controller
 				{
 					// The result is measured against the queried height i2, not the line height. A
 					// short element inside a tall line therefore yields 1.0. i2 must be non-zero.
-					return (float)((float)overlap / (float)i2);
+					return (float)overlap / (float)i2;
 				}
 
 				return 0.0f;

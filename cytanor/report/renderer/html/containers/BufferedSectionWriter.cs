@@ -170,8 +170,7 @@ namespace cytanor.report.renderer.html.containers {
         public virtual IHtmlNestedContainer GetParent() {
             // The copy shares the position object but gets new empty streams and never writes its
             // opening.
-            BufferedSectionWriter area = new BufferedSectionWriter(areaPosition, writer, offset, false, new MemoryStream(), new MemoryStream(), renderNow);
-            return area;
+            return new BufferedSectionWriter(areaPosition, writer, offset, false, new MemoryStream(), new MemoryStream(), renderNow);
         }
 
         /// <summary>

@@ -149,8 +149,7 @@ namespace cytanor.report.renderer.html.containers {
             // The last position marks the end of the last column, so an x matching it has no
             // column and is rejected like an unknown x.
             if (columnIndex == -1 || columnIndex >= positions.Length - 1) {
-                string genericMessage = "column position " + x + " has not been found";
-                throw new global::java.lang.IllegalArgumentException(genericMessage);
+                throw new global::java.lang.IllegalArgumentException("column position " + x + " has not been found");
             }
             // Content wider than its column is clipped to the column width.
             int columnWidth = positions[columnIndex + 1] - positions[columnIndex];

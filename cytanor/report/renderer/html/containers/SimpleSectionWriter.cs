@@ -113,8 +113,7 @@ namespace cytanor.report.renderer.html.containers {
         public virtual IHtmlNestedContainer GetParent() {
             // Returns a fresh column at the same y with its own empty buffer, not the parent; no
             // content is shared.
-            SimpleSectionWriter multiColumnContainer = new SimpleSectionWriter(this.writer, this.areaPosition, new MemoryStream());
-            return multiColumnContainer;
+            return new SimpleSectionWriter(this.writer, this.areaPosition, new MemoryStream());
         }
 
         /// <summary>
@@ -163,8 +162,7 @@ namespace cytanor.report.renderer.html.containers {
             // this column directly.
             if (renderNow) {
                 HtmlRenderContext.CellSpec cellSpec = new HtmlRenderContext.CellSpec(x, y, width, height, -1, null, this.output, false);
-                BufferedSectionWriter cew = new BufferedSectionWriter(cellSpec, this.writer, position, true, this.output, new MemoryStream(), true);
-                return cew;
+                return new BufferedSectionWriter(cellSpec, this.writer, position, true, this.output, new MemoryStream(), true);
             }
             return this;
         }

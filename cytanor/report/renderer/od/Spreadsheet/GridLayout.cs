@@ -122,8 +122,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 					return index;
 				index++;
 			}
-			string text = new global::java.lang.StringBuilder().append(message).append(value).toString();
-			throw new IllegalArgumentException(text);
+			throw new IllegalArgumentException(new global::java.lang.StringBuilder().append(message).append(value).toString());
 		}
 
 		internal virtual RenderNode CellEndingAt(int x, int y)
@@ -194,24 +193,19 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		internal virtual global::java.util.List CellsInRegion(int x, int y, int width, int height)
 		{
 			if (width <= 0) {
-				string message = new global::java.lang.StringBuilder().append("The width must not be null or smaller (").append(width).append(")!").toString();
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException(new global::java.lang.StringBuilder().append("The width must not be null or smaller (").append(width).append(")!").toString());
 			}
 			if (height <= 0) {
-				string message = new global::java.lang.StringBuilder().append("The height must not be null or smaller (").append(height).append(")!").toString();
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException(new global::java.lang.StringBuilder().append("The height must not be null or smaller (").append(height).append(")!").toString());
 			}
 			if (x < 0 || y < 0) {
-				string message = new global::java.lang.StringBuilder().append("The position must not less than 0 (x:").append(x).append("|y:").append(y).append(")!").toString();
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException(new global::java.lang.StringBuilder().append("The position must not less than 0 (x:").append(x).append("|y:").append(y).append(")!").toString());
 			}
 			if (x + width > totalWidth) {
-				string message = new global::java.lang.StringBuilder().append("The width outside range! (exp:").append(totalWidth).append(";act:").append(x + width).append(")").toString();
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException(new global::java.lang.StringBuilder().append("The width outside range! (exp:").append(totalWidth).append(";act:").append(x + width).append(")").toString());
 			}
 			if (y + height > totalHeight) {
-				string message = new global::java.lang.StringBuilder().append("The height outside range! (exp:").append(totalHeight).append(";act:").append(y + height).append(")").toString();
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException(new global::java.lang.StringBuilder().append("The height outside range! (exp:").append(totalHeight).append(";act:").append(y + height).append(")").toString());
 			}
 			var result = new global::java.util.ArrayList();
 			var rowIterator = rows.iterator();
@@ -407,12 +401,10 @@ namespace cytanor.report.renderer.od.Spreadsheet
 				throw new IllegalArgumentException("Position must not less than 0!");
 			}
 			if (x + width > totalWidth) {
-				string message = new global::java.lang.StringBuilder().append("Element width outside range! (exp:").append(totalWidth).append(";act:").append(x + width).append(")").toString();
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException(new global::java.lang.StringBuilder().append("Element width outside range! (exp:").append(totalWidth).append(";act:").append(x + width).append(")").toString());
 			}
 			if (y + height > totalHeight) {
-				string message = new global::java.lang.StringBuilder().append("Element height outside range! (exp:").append(totalHeight).append(";act:").append(y + height).append(")").toString();
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException(new global::java.lang.StringBuilder().append("Element height outside range! (exp:").append(totalHeight).append(";act:").append(y + height).append(")").toString());
 			}
 			int startColumn = this.IndexOf(columnEdges, 0, x, "TextBox x1 not found: ");
 			// Searching from the start index means the end edge cannot fall before the start.

@@ -352,8 +352,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                 }
                 else
                 {
-                    string message = "Text box already started!";
-                    throw new IllegalStateException(message);
+                    throw new IllegalStateException("Text box already started!");
                 }
 
                 // The style is drawn at the absolute position stored above, so the rotation and

@@ -31,11 +31,11 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			// example, a 100-unit string gets a 110-unit box.
 			float f = 1.1f;
 			FontMetrics fm = this.getFontMetrics(font);
-			float num = (float)(fm.stringWidth(str) * f);
+			float num = fm.stringWidth(str) * f;
 			float h = font.getSize2D();
 			// The box sits on the baseline: its top is y - size + 1. For example, a 12pt font
 			// drawn at y = 50 gives a box from y = 39 to y = 51.
-			return new Rectangle2D.Float((float)x, (float)((float)y - h + 1f), (float)num, (float)h);
+			return new Rectangle2D.Float(x, y - h + 1f, num, h);
 		}
 
 		internal virtual bool DrawPngImage(Image image, int x, int y, int width, int height, Color bgColor, ImageObserver io)
@@ -203,8 +203,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 									else
 									{
 										// Any other Paint type fails the whole fill call.
-										String msg = new global::java.lang.StringBuilder().append("Paint ").append((object)iPaint).append(" is not implemented!").toString();
-										throw new global::java.lang.UnsupportedOperationException(msg);
+										throw new global::java.lang.UnsupportedOperationException(new global::java.lang.StringBuilder().append("Paint ").append((object)iPaint).append(" is not implemented!").toString());
 									}
 								}
 							}
@@ -287,8 +286,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
 		public override void drawString(AttributedCharacterIterator iterator, float x, float y)
 		{
-			String text = "Currently not supported!";
-			throw new global::java.lang.IllegalArgumentException(text);
+			throw new global::java.lang.IllegalArgumentException("Currently not supported!");
 		}
 
 		public override void fill(global::java.awt.Shape shape)
@@ -324,7 +322,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			// enlarges the text beyond its narrower axis. For example, size 10 under scale 2 by
 			// 1.5 becomes 15 before point conversion.
 			float scale = (float)global::java.lang.Math.min(at.getScaleX(), at.getScaleY());
-			TextStyle textStyle = this.document.CreateFontStyle(iFont.getName(), cytanor.report.renderer.od.OdFormatter.ToPointScaleFloat((float)(iFont.getSize2D() * scale)), cytanor.report.renderer.od.OdFormatter.ColorToRgbInt(iColor), iFont.isBold(), iFont.isItalic(), underline != 0, strikeOut != 0);
+			TextStyle textStyle = this.document.CreateFontStyle(iFont.getName(), cytanor.report.renderer.od.OdFormatter.ToPointScaleFloat(iFont.getSize2D() * scale), cytanor.report.renderer.od.OdFormatter.ColorToRgbInt(iColor), iFont.isBold(), iFont.isItalic(), underline != 0, strikeOut != 0);
 			return this.document.CacheFontStyle(textStyle);
 		}
 
@@ -360,8 +358,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 				{
 					throw;
 				}
-				String text = global::java.lang.Throwable.instancehelper_toString(e);
-				throw new global::java.lang.RuntimeException(text);
+				throw new global::java.lang.RuntimeException(global::java.lang.Throwable.instancehelper_toString(e));
 			}
 		}
 
@@ -469,8 +466,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
 		public override void copyArea(int x, int y, int width, int height, int dx, int dy)
 		{
-			String text = "Currently not supported!";
-			throw new global::java.lang.IllegalArgumentException(text);
+			throw new global::java.lang.IllegalArgumentException("Currently not supported!");
 		}
 
 		public override bool drawImage(Image image, int x, int y, Color bgcolor, ImageObserver observer)

@@ -29,8 +29,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			// Cell ranges need the column widths to size their cells.
 			if (columnWidths == null)
 			{
-				string message = "No columns given!";
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException("No columns given!");
 			}
 			OdsWriter writer = GetWriter();
 			SheetRenderer result = new SheetRenderer(writer, columnWidths, rowHeights, tableName, rowOffset);

@@ -40,8 +40,7 @@ namespace cytanor.report.renderer.pdf.font {
             // The first character must be '['. The tokenizer reads a character before checking the
             // length, so an empty text throws here rather than returning an all-default table.
             if ((tokenizer.NextToken() != -2)) {
-                string message = new global::java.lang.StringBuilder().append("Open bracket expected ").append(((object)(tokenizer))).toString();
-                throw new global::java.lang.IllegalStateException(message);
+                throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Open bracket expected ").append(((object)(tokenizer))).toString());
             }
             for (; ; ) {
                 // Checked before reading, because NextToken reads one character unconditionally
@@ -60,16 +59,14 @@ namespace cytanor.report.renderer.pdf.font {
                 // negative token here means a delimiter stood where a code belongs. A code such as
                 // -5 parses as negative and is rejected the same way.
                 if ((code < 0)) {
-                    string message = new global::java.lang.StringBuilder().append("Integer expected ").append(((object)(tokenizer))).toString();
-                    throw new global::java.lang.IllegalStateException(message);
+                    throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Integer expected ").append(((object)(tokenizer))).toString());
                 }
                 // The token after the code picks the form: '[' starts a width list, and a space
                 // starts a "first last width" range.
                 int separator = tokenizer.NextToken();
                 if (((separator != -2) 
                             && (separator != -1))) {
-                    string message = new global::java.lang.StringBuilder().append("Space or opening bracket expected ").append(((object)(tokenizer))).toString();
-                    throw new global::java.lang.IllegalStateException(message);
+                    throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Space or opening bracket expected ").append(((object)(tokenizer))).toString());
                 }
                 else {
                     if ((separator == -1)) {
@@ -77,8 +74,7 @@ namespace cytanor.report.renderer.pdf.font {
                         // negative marker and would make the fill loop below do nothing.
                         int lastCode = tokenizer.NextToken();
                         if ((tokenizer.NextToken() != -1)) {
-                            string message = new global::java.lang.StringBuilder().append("Space expected ").append(((object)(tokenizer))).toString();
-                            throw new global::java.lang.IllegalStateException(message);
+                            throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Space expected ").append(((object)(tokenizer))).toString());
                         }
                         int width = tokenizer.NextToken();
                         // After the range width, either a space must follow or the text must have
@@ -86,8 +82,7 @@ namespace cytanor.report.renderer.pdf.font {
                         // satisfies IsAtEnd.
                         if (((tokenizer.NextToken() != -1) 
                                     && !tokenizer.IsAtEnd())) {
-                            string message = new global::java.lang.StringBuilder().append("Space expected ").append(((object)(tokenizer))).toString();
-                            throw new global::java.lang.IllegalStateException(message);
+                            throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Space expected ").append(((object)(tokenizer))).toString());
                         }
                         int c = code;
                         // Inclusive on both ends: "65 70 600" writes six slots. If lastCode is

@@ -36,8 +36,7 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			if (this.entries == null)
 			{
-				string message = "The Content-objects have alreday been written!";
-				throw new IllegalStateException(message);
+				throw new IllegalStateException("The Content-objects have alreday been written!");
 			}
 			Iterator iterator = this.entries.iterator();
 			while (iterator.hasNext())
@@ -82,8 +81,7 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			if (this.entries == null)
 			{
-				string message = "The Content-objects have alreday been written!";
-				throw new IllegalStateException(message);
+				throw new IllegalStateException("The Content-objects have alreday been written!");
 			}
 			ContentObjectEntry entry = new ContentObjectEntry(this);
 			ContentObjectEntry.SetLength(entry, length);

@@ -198,8 +198,7 @@ namespace cytanor.report.renderer.pdf.model
 			int num = ((backgroundColor == -1) ? 0 : (red << 16 | green << 8 | blue));
 			if (db.getNumBanks() != 1)
 			{
-				string message = new global::java.lang.StringBuilder().append("bank number ").append(db.getNumBanks()).toString();
-				throw new global::java.lang.UnsupportedOperationException(message);
+				throw new global::java.lang.UnsupportedOperationException(new global::java.lang.StringBuilder().append("bank number ").append(db.getNumBanks()).toString());
 			}
 			for (int i = 0; i < count; i++)
 			{
@@ -276,8 +275,7 @@ namespace cytanor.report.renderer.pdf.model
 				break;
 			default:
 			{
-				string message = new global::java.lang.StringBuilder().append("colorType:").append(colorType).toString();
-				throw new global::java.lang.UnsupportedOperationException(message);
+				throw new global::java.lang.UnsupportedOperationException(new global::java.lang.StringBuilder().append("colorType:").append(colorType).toString());
 			}
 			}
 			if (num != 0)
@@ -303,8 +301,7 @@ namespace cytanor.report.renderer.pdf.model
 			{
 			default:
 			{
-				string message = new global::java.lang.StringBuilder().append("colorType:").append(colorType).toString();
-				throw new global::java.lang.UnsupportedOperationException(message);
+				throw new global::java.lang.UnsupportedOperationException(new global::java.lang.StringBuilder().append("colorType:").append(colorType).toString());
 			}
 			case 0:
 				return "/DeviceGray";

@@ -415,8 +415,7 @@ namespace cytanor.report.renderer.pdf.model
 					break;
 				default:
 				{
-					string value = new StringBuilder().append("SegmentType:").append(num3).toString();
-					throw new IllegalArgumentException(value);
+					throw new IllegalArgumentException(new StringBuilder().append("SegmentType:").append(num3).toString());
 				}
 				}
 				pathIterator.next();

@@ -29,7 +29,7 @@ namespace cytanor.report.renderer.pdf.model
 		[LineNumberTable(79)]
 		protected internal virtual bool IsCompressed()
 		{
-			return ((PdfObject)this).GetContext().GetRenderer().IsFlagSixSet();
+			return this.GetContext().GetRenderer().IsFlagSixSet();
 		}
 
 		[LineNumberTable(88)]
@@ -59,7 +59,7 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			// A stream needs the object's own context (Kv) for flags and encryption, so it is
 			// checked before anything is written.
-			if (!AssertionsDisabled && ((PdfObject)this).GetContext() == null)
+			if (!AssertionsDisabled && this.GetContext() == null)
 			{
 				throw new global::java.lang.AssertionError((object)"Stream muss immer indirekt sein!");
 			}
@@ -70,11 +70,11 @@ namespace cytanor.report.renderer.pdf.model
 				ms.write(cytanor.report.renderer.pdf.model.PdfSyntax.FlateFilterKeyData);
 				array = FlateCompressor.Compress(array);
 			}
-			// Encryption is skipped when LO() is 0, and then the bytes are written as they are.
-			if (((PdfObject)this).GetContext().GetEncryption() != null && GetObjectNumber() != 0)
+			// Encryption is skipped when GetObjectNumber() is 0, and then the bytes are written as they are.
+			if (this.GetContext().GetEncryption() != null && GetObjectNumber() != 0)
 			{
-				((PdfObject)this).GetContext().GetEncryption().SetObjectId(GetObjectNumber(), 0);
-				array = ((PdfObject)this).GetContext().GetEncryption().Encrypt(array).toByteArray();
+				this.GetContext().GetEncryption().SetObjectId(GetObjectNumber(), 0);
+				array = this.GetContext().GetEncryption().Encrypt(array).toByteArray();
 			}
 			ms.write(cytanor.report.renderer.pdf.model.PdfSyntax.LengthKeyData);
 			// An empty stream still writes the InUseFlagData bytes as its body, so /Length counts

@@ -52,8 +52,7 @@ namespace cytanor.report.renderer.pdf.sec
 				}
 				catch (global::System.Exception ex)
 				{
-					string message = new global::java.lang.StringBuilder().append("MD5 not available: ").append(global::java.lang.Throwable.instancehelper_getMessage(ex)).toString();
-					throw new global::java.lang.RuntimeException(message);
+					throw new global::java.lang.RuntimeException(new global::java.lang.StringBuilder().append("MD5 not available: ").append(global::java.lang.Throwable.instancehelper_getMessage(ex)).toString());
 				}
 			}
 			else

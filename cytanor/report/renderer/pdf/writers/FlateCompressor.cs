@@ -19,8 +19,7 @@ namespace cytanor.report.renderer.pdf.writers {
       {
         if (barr == null)
         {
-          string message = "Bytes to compress are null!";
-          throw new global::java.lang.NullPointerException(message);
+          throw new global::java.lang.NullPointerException("Bytes to compress are null!");
         }
         try
         {

@@ -85,8 +85,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 			// show up in the cross-reference table with a made-up offset.
 			if (!entries.containsKey(id))
 			{
-				string message = new StringBuilder().append("Not in offset table: ID=").append(id).toString();
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException(new StringBuilder().append("Not in offset table: ID=").append(id).toString());
 			}
 			return OffsetEntry.GetOffset((OffsetEntry)entries.get(id));
 		}
