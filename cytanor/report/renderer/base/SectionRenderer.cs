@@ -182,24 +182,24 @@ namespace cytanor.report.renderer.@base
 			global::cytanor.report.renderer.@base.ElementRenderer obj;
 			switch (e.getType())
 			{
-			case 36:
+			case Element.FIELD:
 				obj = new FieldFormatter(owner, (global::cytanor.report.FieldElement)(object)e);
 				MarkRendered(owner);
 				break;
-			case 49:
+			case Element.CROSSTAB:
 				obj = new CrossTabRenderer(owner, (global::cytanor.report.CrossTab)(object)e);
 				MarkRendered(owner);
 				break;
-			case 39:
-			case 42:
-			case 68:
+			case Element.SUBREPORT:
+			case Element.CHART:
+			case Element.JAVABEAN:
 				obj = new ElementRenderer(owner, e);
 				MarkRendered(owner);
 				break;
 			// A text element marks the owner only when some paragraph has a part of type 60; the
 			// inner break leaves only the current paragraph, so MarkRendered may run once per such
 			// paragraph, which is harmless.
-			case 35:
+			case Element.TEXT:
 			{
 				obj = new TextRenderer(owner, (global::cytanor.report.Text)(object)e);
 				global::cytanor.report.Text text = (global::cytanor.report.Text)(object)e;
@@ -208,7 +208,7 @@ namespace cytanor.report.renderer.@base
 					global::cytanor.report.Paragraph paragraph = text.getParagraph(i);
 					for (int j = 0; j < paragraph.getPartCount(); j++)
 					{
-						if (paragraph.getPart(j).getType() == 60)
+						if (paragraph.getPart(j).getType() == Element.FIELDPART)
 						{
 							MarkRendered(owner);
 							break;

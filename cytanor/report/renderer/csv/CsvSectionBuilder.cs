@@ -81,7 +81,7 @@ namespace cytanor.report.renderer.csv
 				Element element = elements[index];
 				// Type 36 elements are the field elements; suppressed ones still count when a
 				// suppress formula may show them at run time.
-				if ((!element.isSuppress() || element.getSuppressFormula() != null) && element.getType() == 36 && element.getField() != null)
+				if ((!element.isSuppress() || element.getSuppressFormula() != null) && element.getType() == Element.FIELD && element.getField() != null)
 				{
 					FieldElement fieldElement = (FieldElement)element;
 					Field field = fieldElement.getField();

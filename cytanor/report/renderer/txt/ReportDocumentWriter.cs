@@ -141,7 +141,7 @@ namespace cytanor.report.renderer.txt
 					Element reportElement = section.getReportElement(elementIndex);
 					switch (reportElement.getType())
 					{
-					case 35:
+					case Element.TEXT:
 					{
 						Text text = (Text)(object)reportElement;
 						text.setTextRotation(0);
@@ -156,18 +156,18 @@ namespace cytanor.report.renderer.txt
 						}
 						break;
 					}
-					case 39:
+					case Element.SUBREPORT:
 						((TextProperties)(object)reportElement).setTextRotation(0);
 						reportElement.setTopLineStyle(0);
 						break;
-					case 36:
+					case Element.FIELD:
 						NormalizeLineSpacing((FieldElement)(object)reportElement);
 						ResetFontFormulas((FieldElement)(object)reportElement);
 						((TextProperties)(object)reportElement).setTextRotation(0);
 						reportElement.setTopLineStyle(0);
 						break;
-					case 37:
-					case 38:
+					case Element.LINE:
+					case Element.BOX:
 					{
 						AbstractLineElement abstractLineElement = (AbstractLineElement)(object)reportElement;
 						abstractLineElement.setY2((abstractLineElement.getY2() + halfLine) / lineHeight * lineHeight);
@@ -176,7 +176,7 @@ namespace cytanor.report.renderer.txt
 						spansSections = ((abstractLineElement.getEndSection() != null && abstractLineElement.getParent() != abstractLineElement.getEndSection()) ? 1 : 0);
 						break;
 					}
-					case 49:
+					case Element.CROSSTAB:
 					{
 						CrossTab crossTab = (CrossTab)(object)reportElement;
 						CrossTabDescriptionSection descriptionSection = crossTab.getDescriptionSection();

@@ -193,12 +193,12 @@ namespace cytanor.report.renderer.doc.controller
               reportElement.setCanGrow(false);
               switch (reportElement.getType())
               {
-                case 37:
+                case Element.LINE:
                   int num1 = reportElement.getY() + offsetY + ((Section) reportElement.getParent()).getY();
                   int num2 = reportElement.getX() + offsetX;
                   this.controller.DrawLine(num2, num1, num2 + reportElement.getWidth(), num1 + reportElement.getHeight(), (Line) reportElement, false);
                   break;
-                case 38:
+                case Element.BOX:
                   int num3 = reportElement.getY() + offsetY + ((Section) reportElement.getParent()).getY();
                   int num4 = reportElement.getX() + offsetX;
                   this.controller.DrawLineElement(num4, num3, num4 + reportElement.getWidth(), num3 + reportElement.getHeight(), (AbstractLineElement) (Box) reportElement, false);
@@ -210,7 +210,7 @@ namespace cytanor.report.renderer.doc.controller
                     ReportHelpers.MoveVertical(reportElement, offsetY);
                     switch(reportElement.getType())
                     {
-                      case 35:
+                      case Element.TEXT:
                         Text text = (Text) reportElement;
                         // A text element with no paragraphs gets one empty part, so measuring has
                         // something to work on.
@@ -218,16 +218,16 @@ namespace cytanor.report.renderer.doc.controller
                           text.addParagraph().addTextPart("");
                         this.controller.MeasureText((cytanor.report.renderer.@base.TextRenderer) ElementRenderer.getElementState(text), sectionHeight);
                         break;
-                      case 36:
+                      case Element.FIELD:
                         this.controller.MeasureFieldElement((cytanor.report.renderer.@base.FieldFormatter) ElementRenderer.getElementState(reportElement), sectionHeight - reportElement.getY());
                         break;
-                      case 46:
+                      case Element.PICTURE:
                         this.controller.MeasureElement(new cytanor.report.renderer.@base.PictureElementState((cytanor.report.renderer.@base.SectionRenderer) null, (Picture) reportElement), sectionHeight - reportElement.getY());
                         break;
-                      case 48:
+                      case Element.DATABASE_PICTURE:
                         this.controller.ArrangeContent(new cytanor.report.renderer.@base.PictureElementState((cytanor.report.renderer.@base.SectionRenderer) null, (DatabasePicture) reportElement), sectionHeight - reportElement.getY());
                         break;
-                      case 68:
+                      case Element.JAVABEAN:
                          this.controller.PaintBean((JavaBean) reportElement);
                          break;
                     }

@@ -478,7 +478,7 @@ namespace cytanor.report.renderer.doc.controller
 					height = section.getHeight();
 					firstSection = false;
 				}
-				if (line.getType() == 37)
+				if (line.getType() == Element.LINE)
 				{
 					BoxStyle style = this.controller.GetBorderInfo(line);
 					if (ColorUtils.getAlpha(style.getForeColor()) == 0)
@@ -488,7 +488,7 @@ namespace cytanor.report.renderer.doc.controller
 					DrawLine value = new DrawLine(left, top, width, height, style);
 					list.add(value);
 				}
-				else if (line.getType() == 38)
+				else if (line.getType() == Element.BOX)
 				{
 					BoxStyle style = this.controller.CreateBoxStyle((BorderProperties)line, firstSection, false);
 					string hyperlink = GeneralPropertyFormulas.GetHyperlinkUrl(line);
@@ -865,7 +865,7 @@ namespace cytanor.report.renderer.doc.controller
 							// y2. For example, top=1000, height=500, y1=1200 and y2=3000 give
 							// offset 200 and part height 300.
 							int partHeight = global::java.lang.Math.min(height - offset, y2 - section.getY());
-							if (line.getType() == 37)
+							if (line.getType() == Element.LINE)
 							{
 								BoxStyle style = this.controller.GetBorderInfo(line);
 								this.elements.add(end, new DrawLine(x1, offset, x2 - x1, partHeight, style));
@@ -896,7 +896,7 @@ namespace cytanor.report.renderer.doc.controller
 				// gets its style updated to the closing border, and the controller is not called.
 				if (this.currentSection != null && y2 == this.currentSection.getY() + this.currentSection.getHeight() && this.elements.IsOrderedBefore(ClassLiteral<EndSectionCommand>.Value, ClassLiteral<StartSection>.Value))
 				{
-					if (line.getType() == 38)
+					if (line.getType() == Element.BOX)
 					{
 						StartBox startBox = state.GetController();
 						if (startBox != null)

@@ -561,7 +561,7 @@ namespace cytanor.report.renderer.doc.controller
             {
               Element element = section.getReportElement(n);
               // Elements of type 72 are removed from every section for this element kind.
-              if (element.getType() == 72)
+              if (element.getType() == Element.INTERACTIVE_SORTING)
                 section.remove(element);
             }
           }

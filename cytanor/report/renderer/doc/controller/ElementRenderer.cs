@@ -71,7 +71,7 @@ namespace cytanor.report.renderer.doc.controller
 				element.setCanGrow(false);
 				switch (element.getType())
 				{
-					case 35:
+					case Element.TEXT:
 						{
 							Text text = (Text)element;
 							// An empty text gets one empty paragraph so measuring still has a line
@@ -83,12 +83,12 @@ namespace cytanor.report.renderer.doc.controller
 							controller.MeasureText((cytanor.report.renderer.@base.TextRenderer)getElementState(text), i5);
 							break;
 						}
-					case 36:
+					case Element.FIELD:
 						// Passes the height left below the element's top edge.
 						controller.MeasureFieldElement((FieldFormatter)getElementState(element), i5 - element.getY());
 						break;
-					case 37:
-					case 38:
+					case Element.LINE:
+					case Element.BOX:
 						{
 							AbstractLineElement line = (AbstractLineElement)element;
 							int offsetY = 0;
@@ -111,7 +111,7 @@ namespace cytanor.report.renderer.doc.controller
 								}
 								parent = ((Element)parent).getParent();
 							}
-							if (line.getType() == 37)
+							if (line.getType() == Element.LINE)
 							{
 								controller.DrawLine(element.getX() + offsetX, element.getY() + offsetY, element.getX() + element.getWidth() + offsetX, element.getY() + element.getHeight() + offsetY, (Line)element, false);
 							}
@@ -121,13 +121,13 @@ namespace cytanor.report.renderer.doc.controller
 							}
 							break;
 						}
-					case 46:
+					case Element.PICTURE:
 						controller.MeasureElement(new PictureElementState(null, (Picture)element), i5 - element.getY());
 						break;
-					case 48:
+					case Element.DATABASE_PICTURE:
 						controller.ArrangeContent(new PictureElementState(null, (DatabasePicture)element), i5 - element.getY());
 						break;
-					case 68:
+					case Element.JAVABEAN:
 						controller.PaintBean((JavaBean)element);
 						break;
 				}

@@ -604,7 +604,7 @@ namespace cytanor.report.renderer.doc.controller
 
 				// Type 39 is cast to Subreport. Its engine is reset recursively through the same
 				// path as the top report.
-				if (element.getType() == 39)
+				if (element.getType() == Element.SUBREPORT)
 				{
 					ResetTextTransformations((cytanor.report.ReportBase)ReportRuntimeSupport.GetEngineHolder(((Subreport)element).getEngine()));
 				}
