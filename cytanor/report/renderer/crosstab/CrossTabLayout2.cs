@@ -52,7 +52,7 @@ namespace cytanor.report.renderer.crosstab
                     valueField.setValueType(fieldElement.getField().getValueType());
                     // Type 12 fields also get the outer group of their group, linked both ways
                     // with the new value field, and keep the original type.
-                    if (fieldElement.getField().getType() == 12)
+                    if (fieldElement.getField().getType() == Field.GROUP_NAME_FIELD)
                     {
                         Group outerGroup = ReportRuntimeSupport.GetOuterGroup(fieldElement.getField().getGroup());
                         valueField.setGroup(outerGroup);

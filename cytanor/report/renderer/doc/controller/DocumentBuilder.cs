@@ -994,7 +994,7 @@ namespace cytanor.report.renderer.doc.controller
 				{
 					FieldElement fieldElement = (FieldElement)formatter.GetElement();
 					// Dates from a field of type 12 always go through the general element path.
-					if (value is global::java.util.Date && fieldElement.getField().getType() == 12)
+					if (value is global::java.util.Date && fieldElement.getField().getType() == Field.GROUP_NAME_FIELD)
 					{
 						return this.ProcessElements(formatter, available, box);
 					}
