@@ -423,19 +423,19 @@ namespace cytanor.report.renderer.pdf
 	  /// Returns the number of bytes written. A null object writes nothing, adds no offset entry
 	  /// and returns 0.
 	  /// </summary>
-	  public int WriteObject(PdfObject d)
+	  public int WriteObject(PdfObject pdfObject)
 	  {
-		if (d == null)
+		if (pdfObject == null)
 		{
 		  return 0;
 		} // null = free space
 		int j = this.getOffset(); // update position during write()
 		// The chunk number is given before serialising, as the 1-based index of the chunk
 		// currently being filled, together with its starting file offset.
-		d.SetSignaturePage(this.output.getPageCount() + 1, this.flushedLength);
-		d.WriteIndirect(this.buffer);
+		pdfObject.SetSignaturePage(this.output.getPageCount() + 1, this.flushedLength);
+		pdfObject.WriteIndirect(this.buffer);
 		int j2 = this.getOffset() - j;
-		this.offsetTable.AddEntry(d, j, j2, this.output.getPageCount() + 1, this.flushedLength);
+		this.offsetTable.AddEntry(pdfObject, j, j2, this.output.getPageCount() + 1, this.flushedLength);
 		return j2;
 	  }
 
@@ -443,20 +443,20 @@ namespace cytanor.report.renderer.pdf
 	  /// Records a position and zero length without writing bytes. This reserves a slot whose size
 	  /// is fixed later.
 	  /// </summary>
-	  public void RegisterObject(PdfObject d)
+	  public void RegisterObject(PdfObject pdfObject)
 	  {
-		this.offsetTable.AddEntry(d, this.getOffset(), 0, this.output.getPageCount() + 1, this.flushedLength);
+		this.offsetTable.AddEntry(pdfObject, this.getOffset(), 0, this.output.getPageCount() + 1, this.flushedLength);
 	  }
 
 	  public void WriteComment(string str)
 	  {
 	  }
 
-	  public void WriteSection(XrefSection d, bool b)
+	  public void WriteSection(XrefSection section, bool b)
 	  {
-		d.SetFileOffset(this.getOffset());
-		d.WriteSection(this.buffer, b);
-		this.offsetTable.AddSection(d);
+		section.SetFileOffset(this.getOffset());
+		section.WriteSection(this.buffer, b);
+		this.offsetTable.AddSection(section);
 	  }
 	}
 
@@ -478,40 +478,40 @@ namespace cytanor.report.renderer.pdf
 	  private DocumentOutput output;
 	  private int page;
 
-	  private PagePartWriter(DocumentOutput @do, int i)
+	  private PagePartWriter(DocumentOutput output, int i)
 	  {
 		this.buffer = new MemoryStream();
-		this.output = @do;
+		this.output = output;
 		this.page = i;
 	  }
 
-	  internal PagePartWriter(DocumentOutput @do, int i, PrivateAccessTag d) : this(@do, i)
+	  internal PagePartWriter(DocumentOutput output, int i, PrivateAccessTag tag) : this(output, i)
 	  {
 	  }
 
-	  internal static void Commit(PagePartWriter d)
+	  internal static void Commit(PagePartWriter writer)
 	  {
-		d.StorePage();
+		writer.StorePage();
 	  }
 
-	  internal static int WriteObject(PagePartWriter d, PdfObject pdfObject)
+	  internal static int WriteObject(PagePartWriter writer, PdfObject pdfObject)
 	  {
-		return d.Write(pdfObject);
+		return writer.Write(pdfObject);
 	  }
 
-	  internal static void WriteSection(PagePartWriter d, XrefSection section)
+	  internal static void WriteSection(PagePartWriter writer, XrefSection section)
 	  {
-		d.Write(section);
+		writer.Write(section);
 	  }
 
-	  internal static void WriteComment(PagePartWriter d, string str)
+	  internal static void WriteComment(PagePartWriter writer, string str)
 	  {
-		d.Comment(str);
+		writer.Comment(str);
 	  }
 
-	  internal static void UpdatePage(PagePartWriter d)
+	  internal static void UpdatePage(PagePartWriter writer)
 	  {
-		d.ReplacePage();
+		writer.ReplacePage();
 	  }
 
 	  /// <summary>
@@ -520,8 +520,8 @@ namespace cytanor.report.renderer.pdf
 	  /// </summary>
 	  private void StorePage()
 	  {
-		byte[] d = this.buffer.toByteArray();
-		this.output.setPageData(d, this.page);
+		byte[] data = this.buffer.toByteArray();
+		this.output.setPageData(data, this.page);
 	  }
 
 	  /// <summary>
@@ -530,29 +530,29 @@ namespace cytanor.report.renderer.pdf
 	  /// </summary>
 	  private void ReplacePage()
 	  {
-		byte[] d = this.buffer.toByteArray();
+		byte[] data = this.buffer.toByteArray();
 		int j = this.output.getPageData(this.page).Length;
-		if (j != d.Length)
+		if (j != data.Length)
 		{
-		  throw new java.lang.IllegalStateException((new java.lang.StringBuilder()).append("Length changed during update ").append(j).append(" != ").append(d.Length).append("\n").append(System.Text.Encoding.Default.GetString(this.output.getPageData(this.page))).append("\n***** vs. *****\n").append(System.Text.Encoding.Default.GetString(d)).ToString());
+		  throw new java.lang.IllegalStateException((new java.lang.StringBuilder()).append("Length changed during update ").append(j).append(" != ").append(data.Length).append("\n").append(System.Text.Encoding.Default.GetString(this.output.getPageData(this.page))).append("\n***** vs. *****\n").append(System.Text.Encoding.Default.GetString(data)).ToString());
 		}
-		this.output.setPageData(d, this.page);
+		this.output.setPageData(data, this.page);
 	  }
 
-	  private int Write(PdfObject d)
+	  private int Write(PdfObject pdfObject)
 	  {
-		if (d == null)
+		if (pdfObject == null)
 		{
 		  return 0;
 		}
 		int j = this.buffer.size();
-		d.WriteIndirect(this.buffer);
+		pdfObject.WriteIndirect(this.buffer);
 		return this.buffer.size() - j;
 	  }
 
-	  private void Write(XrefSection d)
+	  private void Write(XrefSection section)
 	  {
-		d.WriteSection(this.buffer, false); // no XREF parameter
+		section.WriteSection(this.buffer, false); // no XREF parameter
 	  }
 
 	  private void Comment(string str)

@@ -53,14 +53,14 @@ namespace cytanor.report.renderer.pdf
 
 		private int backgroundColor;
 
-		public PdfPageRenderer(PdfDocumentWriter d, PdfContext n)
+		public PdfPageRenderer(PdfDocumentWriter writer, PdfContext pdfContext)
 		{
 			this.rootLevel = true;
 			this.rotation = 0.0;
 			this.textDirection = 0;
 			this.offsets = new Stack();
-			this.documentWriter = d;
-			this.context = n;
+			this.documentWriter = writer;
+			this.context = pdfContext;
 			SetRootLevel(true);
 		}
 
@@ -108,9 +108,9 @@ namespace cytanor.report.renderer.pdf
 			}
 		}
 
-		internal virtual void SetStructureWriter(StructureWriter d)
+		internal virtual void SetStructureWriter(StructureWriter structure)
 		{
-			this.structureWriter = d;
+			this.structureWriter = structure;
 		}
 
 		/// <summary>
@@ -130,32 +130,32 @@ namespace cytanor.report.renderer.pdf
 			return this.currentPage;
 		}
 
-		internal static PdfCanvas GetPageStream(PdfPageRenderer d)
+		internal static PdfCanvas GetPageStream(PdfPageRenderer renderer)
 		{
-			return d.canvas;
+			return renderer.canvas;
 		}
 
-		internal static PdfCanvas SetPageStream(PdfPageRenderer d, PdfCanvas n)
+		internal static PdfCanvas SetPageStream(PdfPageRenderer renderer, PdfCanvas newCanvas)
 		{
-			d.canvas = n;
-			return n;
+			renderer.canvas = newCanvas;
+			return newCanvas;
 		}
 
-		internal static PageObject SetCurrentPage(PdfPageRenderer d, PageObject n)
+		internal static PageObject SetCurrentPage(PdfPageRenderer renderer, PageObject page)
 		{
-			d.currentPage = n;
-			return n;
+			renderer.currentPage = page;
+			return page;
 		}
 
-		internal static PdfCanvas GetBaseStream(PdfPageRenderer d)
+		internal static PdfCanvas GetBaseStream(PdfPageRenderer renderer)
 		{
-			return d.baseCanvas;
+			return renderer.baseCanvas;
 		}
 
-		internal static PdfCanvas SetBaseStream(PdfPageRenderer d, PdfCanvas n)
+		internal static PdfCanvas SetBaseStream(PdfPageRenderer renderer, PdfCanvas newCanvas)
 		{
-			d.baseCanvas = n;
-			return n;
+			renderer.baseCanvas = newCanvas;
+			return newCanvas;
 		}
 
 		/// <summary>
@@ -204,53 +204,53 @@ namespace cytanor.report.renderer.pdf
 			return this.canvas.CurrentLayer();
 		}
 
-		private void CreateSignatureField(double d1, double d2, double d3, double d4, BoxStyle d)
+		private void CreateSignatureField(double d1, double d2, double d3, double d4, BoxStyle boxStyle)
 		{
 			CertificateInfo certificateInfo = this.documentWriter.GetMetaData().GetCertificate();
 			this.signature = new PdfSignatureObject(this.context, GetCurrentPage(), certificateInfo.getSignatureProcessor(null), this.documentWriter.GetMetaData().GetSaveDate());
 			FieldGroup acroForm = this.documentWriter.GetAcroForm();
 			WidgetAppearance appearance = new WidgetAppearance(this.context, d1, d2, d3, d4, null, null, 0);
 			this.signatureField = new global::cytanor.report.renderer.pdf.interactive.SignatureField(this.context, this.signature, appearance, acroForm, GetCurrentPage());
-			this.signatureField.Layout(d1, d2, d3, d4, d, null);
+			this.signatureField.Layout(d1, d2, d3, d4, boxStyle, null);
 			acroForm.AddChild(this.signatureField);
 			GetCurrentPage().AddAnnotation(this.signatureField);
 		}
 
-		public virtual void DrawCellText(int i1, int i2, int i3, int i4, BoxStyle d, string str1, string str2, bool b)
+		public virtual void DrawCellText(int i1, int i2, int i3, int i4, BoxStyle boxStyle, string str1, string str2, bool b)
 		{
 			// When the flag is set the box goes on layer 1 instead of 2, and layer 2 is always
 			// selected again afterwards.
 			int i = (b) ? 1 : 0;
 			this.canvas.SelectLayer((i != 0) ? 1 : 2);
-			this.canvas.DrawBox(i1, i2, i3, i4, d, str1, str2, false);
+			this.canvas.DrawBox(i1, i2, i3, i4, boxStyle, str1, str2, false);
 			this.canvas.SelectLayer(2);
 		}
 
-		private void DrawTextRun(int i1, int i2, TextRun d)
+		private void DrawTextRun(int i1, int i2, TextRun run)
 		{
 			PdfContentWriter writer = this.GetContentWriter();
-			FontMetrics font = d.GetMetrics();
-			string text = d.getText();
-			PdfFontResource fontResource = this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), font.GetSize(), text, this.currentPage);
+			FontMetrics font = run.GetMetrics();
+			string text = run.getText();
+			PdfFontResource fontResource = this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), font.az(), text, this.currentPage);
 			writer.WriteComment(new java.lang.StringBuilder().append("text ebold=").append(fontResource.GetPrimaryFlag()).append(" eita=").append(fontResource.GetSecondaryFlag()).append(" [[").toString());
 			// Hindi text in an embedded font is filled as glyph outlines from Java 2D instead of
 			// being shown as PDF text.
 			if (fontResource.isEmbedded() && BidiString.hasHindiCharacters(text))
 			{
-				DrawTextOutline(i1, i2, d);
+				DrawTextOutline(i1, i2, run);
 			}
 			else
 			{
 				writer.BeginText();
-				writer.SetFont(fontResource.getKey(), d.GetMetrics().GetSize());
-				this.canvas.SetColor(d.getColor());
+				writer.SetFont(fontResource.getKey(), run.GetMetrics().az());
+				this.canvas.SetColor(run.getColor());
 				// Render mode 2 fills and also strokes each glyph with a thin outline of the text
 				// colour. The mode is reset to 0 after the text so that later text is not stroked.
 				if (fontResource.GetPrimaryFlag())
 				{
 					writer.SetLineWidth(0.12);
 					writer.SetTextRenderMode(2);
-					writer.SetStrokeColor(d.getColor());
+					writer.SetStrokeColor(run.getColor());
 				}
 				else
 				{
@@ -280,14 +280,14 @@ namespace cytanor.report.renderer.pdf
 				}
 				else
 				{
-					this.DrawRotatedText(i1, i2, d);
+					this.DrawRotatedText(i1, i2, run);
 				}
 				if (fontResource.GetPrimaryFlag())
 				{
 					writer.SetTextRenderMode(0);
 				}
 				writer.EndText();
-				int ao = d.GetFont().GetStyle();
+				int ao = run.GetFont().GetStyle();
 				// Bit 4 of the font flags draws a rule under the text and bit 8 draws one through
 				// it. Both rules follow the rotated baseline, with a length equal to the run
 				// width.
@@ -295,13 +295,13 @@ namespace cytanor.report.renderer.pdf
 				{
 					double num4 = global::System.Math.Cos(-this.rotation);
 					double num5 = global::System.Math.Sin(-this.rotation);
-					int width = d.getWidth();
-					int az = font.GetSize();
+					int width = run.getWidth();
+					int az = font.az();
 					if ((ao & 4) != 0)
 					{
 						int num6 = (int)(az / 14f);
-						int num7 = (int)(az / ((!d.GetFont().isBold()) ? 12.525581f : 9.65334f));
-						BoxStyle d2 = new BoxStyle(1, 1, 1, 1, num7, d.getColor(), 0, 0, 0, 0, 0);
+						int num7 = (int)(az / ((!run.GetFont().isBold()) ? 12.525581f : 9.65334f));
+						BoxStyle d2 = new BoxStyle(1, 1, 1, 1, num7, run.getColor(), 0, 0, 0, 0, 0);
 						// Only unrotated-direction text moves the underline down by about one
 						// fourteenth of the font size. Other directions keep it on the baseline.
 						int num8 = (num != 0) ? (-num6) : 0;
@@ -309,7 +309,7 @@ namespace cytanor.report.renderer.pdf
 					}
 					if ((ao & 8) != 0)
 					{
-						BoxStyle d3 = new BoxStyle(1, 1, 1, 1, (int)(az / 20.078432f), d.getColor(), 0, 0, 0, 0, 0);
+						BoxStyle d3 = new BoxStyle(1, 1, 1, 1, (int)(az / 20.078432f), run.getColor(), 0, 0, 0, 0, 0);
 						// Horizontal text places the strike-through a third of the ascent above
 						// the baseline. Other directions use half of the ascent plus descent.
 						int num9 = (num != 0) ? (font.getAscent() / 3) : (font.getAscent() + font.getDescent()) / 2;
@@ -320,31 +320,31 @@ namespace cytanor.report.renderer.pdf
 			}
 		}
 
-		private void DrawBullet(int i1, int i2, BulletChunk d)
+		private void DrawBullet(int i1, int i2, BulletChunk bullet)
 		{
-			switch (d.GetOffset2())
+			switch (bullet.GetOffset2())
 			{
 			case 2:
 			{
-				int num3 = i2 - d.GetAscent();
+				int num3 = i2 - bullet.GetAscent();
 				this.canvas.StrokeEllipse(i1, num3, 90, 90, 0, 1.0);
 				break;
 			}
 			case 1:
 			{
-				int num2 = i2 - d.GetAscent();
+				int num2 = i2 - bullet.GetAscent();
 				this.canvas.FillRect(i1, num2, 75, 75, 0);
 				break;
 			}
 			case 0:
 			{
-				int num = i2 - d.GetAscent();
+				int num = i2 - bullet.GetAscent();
 				this.canvas.FillEllipse(i1, num, 90, 90, 0);
 				break;
 			}
 			default:
 			{
-				TextRun text = new TextRun(new java.lang.StringBuilder().append(ListChunk.FormatValue(d.getValue(), d.GetOffset2())).append(".").toString(), d.GetFont());
+				TextRun text = new TextRun(new java.lang.StringBuilder().append(ListChunk.FormatValue(bullet.getValue(), bullet.GetOffset2())).append(".").toString(), bullet.GetFont());
 				DrawTextRun(i1, i2, text);
 				break;
 			}
@@ -356,18 +356,18 @@ namespace cytanor.report.renderer.pdf
 		/// the chunk size in points. The top edge is lowered by the height because PDF places an
 		/// image by its lower-left corner.
 		/// </summary>
-		private void DrawImageChunk(int i1, int i2, ImageElement d)
+		private void DrawImageChunk(int i1, int i2, ImageElement chunk)
 		{
-			if (d.getWidth() > 0 && d.getHeight() > 0)
+			if (chunk.getWidth() > 0 && chunk.getHeight() > 0)
 			{
 				PdfImage.RunStaticInit();
-				PdfImage image = new PdfImage(this.context, d.getImage());
+				PdfImage image = new PdfImage(this.context, chunk.getImage());
 				this.GetCurrentPage().AddXObject(image);
 				PdfContentWriter writer = this.GetContentWriter();
 				writer.WriteComment("drawChunk ImageChunk  [[ ");
 				writer.SaveGraphicsState();
-				float num = PdfCanvas.PixelsToPoints(d.getWidth());
-				float num2 = PdfCanvas.PixelsToPoints(d.getHeight());
+				float num = PdfCanvas.PixelsToPoints(chunk.getWidth());
+				float num2 = PdfCanvas.PixelsToPoints(chunk.getHeight());
 				writer.SetTransformMatrix(num, 0.0, 0.0, num2, this.canvas.ConvertX(i1), this.canvas.ConvertY(i2) - num2);
 				writer.DrawXObject(image.getKey());
 				writer.RestoreGraphicsState();
@@ -375,21 +375,21 @@ namespace cytanor.report.renderer.pdf
 			}
 		}
 
-		public virtual void DrawLayoutElement(LayoutElement d, int i1, int i2, int i3)
+		public virtual void DrawLayoutElement(LayoutElement element, int i1, int i2, int i3)
 		{
-			this.canvas.CurrentLayer().WriteComment(new java.lang.StringBuilder().append("PDFPaintedLayout.drawChunk() ").append(d).toString());
-			switch (d.GetOffset())
+			this.canvas.CurrentLayer().WriteComment(new java.lang.StringBuilder().append("PDFPaintedLayout.drawChunk() ").append(element).toString());
+			switch (element.GetOffset())
 			{
 			case 1:
-				DrawTextRun(i1, i2, (TextRun)d);
+				DrawTextRun(i1, i2, (TextRun)element);
 				break;
 			case 6:
-				DrawImageChunk(i1, i2, (ImageElement)d);
+				DrawImageChunk(i1, i2, (ImageElement)element);
 				break;
 			case 2:
 				break;
 			case 3:
-				DrawBullet(i1, i2, (BulletChunk)d);
+				DrawBullet(i1, i2, (BulletChunk)element);
 				break;
 			}
 		}
@@ -398,17 +398,17 @@ namespace cytanor.report.renderer.pdf
 		/// A field with no kids is drawn as its own widget. Otherwise each kid is drawn inside one
 		/// structure field entry.
 		/// </summary>
-		private void DrawFormField(PdfFormField d)
+		private void DrawFormField(PdfFormField field)
 		{
-			java.util.List list = d.GetKids();
+			java.util.List list = field.GetKids();
 			if (list == null)
 			{
-				DrawWidget(d);
+				DrawWidget(field);
 				return;
 			}
 			if (this.structureWriter != null)
 			{
-				this.structureWriter.BeginAnnotationField(d);
+				this.structureWriter.BeginAnnotationField(field);
 			}
 			for (int i = 0; i < list.size(); i++)
 			{
@@ -417,7 +417,7 @@ namespace cytanor.report.renderer.pdf
 			}
 			if (this.structureWriter != null)
 			{
-				this.structureWriter.EndAnnotationField(d);
+				this.structureWriter.EndAnnotationField(field);
 			}
 		}
 
@@ -425,7 +425,7 @@ namespace cytanor.report.renderer.pdf
 		/// Paints each appearance stream into its own form object, then does the same, depth first,
 		/// for its children. A parent is always painted before its children.
 		/// </summary>
-		private void PaintAppearances(PdfFormField d, java.util.List l)
+		private void PaintAppearances(PdfFormField field, java.util.List l)
 		{
 			for (int i = 0; i < l.size(); i++)
 			{
@@ -433,22 +433,22 @@ namespace cytanor.report.renderer.pdf
 				if (s.GetChildren().isEmpty())
 				{
 					BeginXObject(s);
-					s.Paint(this, d);
+					s.Paint(this, field);
 					EndXObject(s);
 				}
 				else
 				{
 					BeginXObject(s);
-					s.Paint(this, d);
+					s.Paint(this, field);
 					EndXObject(s);
-					PaintAppearances(d, s.GetChildren());
+					PaintAppearances(field, s.GetChildren());
 				}
 			}
 		}
 
-		private void PushOffset(IPositioned d)
+		private void PushOffset(IPositioned positioned)
 		{
-			this.offsets.push(d);
+			this.offsets.push(positioned);
 			ApplyOffset();
 		}
 
@@ -457,25 +457,25 @@ namespace cytanor.report.renderer.pdf
 		/// restore them. The form becomes the current page and gets its own canvas sized to its
 		/// height.
 		/// </summary>
-		private void BeginXObject(FormXObject d)
+		private void BeginXObject(FormXObject form)
 		{
 			PdfPageRenderer.SavedState state = new PdfPageRenderer.SavedState(this);
 			PdfPageRenderer.SavedState.Capture(state);
-			d.SetOwner(state);
-			this.currentPage = d;
-			this.baseCanvas = (this.canvas = new PdfCanvas(this.currentPage, 3, 0, 0, 0, 0, d.GetHeightTwips()));
-			d.GetResources();
+			form.SetOwner(state);
+			this.currentPage = form;
+			this.baseCanvas = (this.canvas = new PdfCanvas(this.currentPage, 3, 0, 0, 0, 0, form.GetHeightTwips()));
+			form.GetResources();
 		}
 
-		private void DrawTextOutline(int i1, int i2, TextRun d)
+		private void DrawTextOutline(int i1, int i2, TextRun run)
 		{
 			PdfContentWriter writer = GetContentWriter();
-			java.awt.Font font = d.GetMetrics().GetFont();
+			java.awt.Font font = run.GetMetrics().GetFont();
 			java.awt.font.FontRenderContext fontRenderContext = new java.awt.font.FontRenderContext(null, true, true);
 			AffineTransform translateInstance = AffineTransform.getTranslateInstance(this.canvas.ConvertX(i1), this.canvas.ConvertY(i2));
 			translateInstance.scale(0.75, -0.75);
 			translateInstance.rotate(-this.rotation);
-			java.awt.Shape outline = new java.awt.font.TextLayout(d.getText(), font, fontRenderContext).getOutline(translateInstance);
+			java.awt.Shape outline = new java.awt.font.TextLayout(run.getText(), font, fontRenderContext).getOutline(translateInstance);
 			bool flag = writer.AppendShape(outline);
 			writer.FillPath(flag);
 		}
@@ -485,14 +485,14 @@ namespace cytanor.report.renderer.pdf
 		/// has a rectangle, the on-state text is drawn roughly at its vertical middle. A
 		/// ReportException is only logged, so the annotation is still closed.
 		/// </summary>
-		private void DrawWidget(PdfFormField d)
+		private void DrawWidget(PdfFormField field)
 		{
-			Annotation appearance = d.GetAppearance();
+			Annotation appearance = field.GetAppearance();
 			if (appearance != null)
 			{
 				if (this.structureWriter != null)
 				{
-					this.structureWriter.DispatchAnnotation(d);
+					this.structureWriter.DispatchAnnotation(field);
 				}
 				AppearanceStates states = appearance.GetAppearance();
 				if (states != null)
@@ -500,7 +500,7 @@ namespace cytanor.report.renderer.pdf
 					java.util.List list = states.GetStates();
 					if (list != null)
 					{
-						PaintAppearances(d, list);
+						PaintAppearances(field, list);
 						Rectangle2D rectangle2D = appearance.GetBounds();
 						if (rectangle2D != null)
 						{
@@ -532,15 +532,15 @@ namespace cytanor.report.renderer.pdf
 				}
 				if (this.structureWriter != null)
 				{
-					this.structureWriter.EndAnnotation(d);
+					this.structureWriter.EndAnnotation(field);
 				}
 			}
 		}
 
-		private void EndXObject(FormXObject d)
+		private void EndXObject(FormXObject form)
 		{
-			d.SetMediaBox(this.canvas.CurrentLayer());
-			PdfPageRenderer.SavedState state = d.GetOwner();
+			form.SetMediaBox(this.canvas.CurrentLayer());
+			PdfPageRenderer.SavedState state = form.GetOwner();
 			PdfPageRenderer.SavedState.Restore(state);
 		}
 
@@ -550,9 +550,9 @@ namespace cytanor.report.renderer.pdf
 		/// baseline by that glyph's advance. For example, at rotation 0 with an advance of 200, i1
 		/// grows by 200 and i2 stays the same.
 		/// </summary>
-		private void DrawRotatedText(int i1, int i2, TextRun d)
+		private void DrawRotatedText(int i1, int i2, TextRun run)
 		{
-			FontMetrics font = d.GetMetrics();
+			FontMetrics font = run.GetMetrics();
 			int num = font.getAscent();
 			int num2 = font.getDescent();
 			int num3 = num + num2 + font.getLeading();
@@ -565,9 +565,9 @@ namespace cytanor.report.renderer.pdf
 			double v3 = global::System.Math.Cos(-this.rotation + num4);
 			double v4 = global::System.Math.Sin(-this.rotation + num4);
 			PdfContentWriter writer = this.GetContentWriter();
-			string text = d.getText();
+			string text = run.getText();
 			int length = text.Length;
-			PdfFontResource fontResource = this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), font.GetSize(), d.getText(), this.currentPage);
+			PdfFontResource fontResource = this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), font.az(), run.getText(), this.currentPage);
 			FontMetrics innerFont = (!(font is FontModeWrapper)) ? null : ((FontModeWrapper)font).GetInnerFont();
 			AffineTransform affineTransform = new AffineTransform();
 			for (int i3 = 0; i3 < length; i3++)
@@ -693,12 +693,12 @@ namespace cytanor.report.renderer.pdf
 		/// The save before the clip is restored there, before the layers are merged back into the
 		/// base canvas.
 		/// </summary>
-		public virtual void DrawText(int i1, int i2, int i3, int i4, BoxStyle d, string str)
+		public virtual void DrawText(int i1, int i2, int i3, int i4, BoxStyle boxStyle, string str)
 		{
 			int x = ((IPositioned)this.offsets.peek()).getX();
 			int y = ((IPositioned)this.offsets.peek()).getY();
 			PushOffset(new PagePoint(x + i1, y + i2));
-			this.canvas.DrawBox(0, 0, i3, i4, d, null, str, true);
+			this.canvas.DrawBox(0, 0, i3, i4, boxStyle, null, str, true);
 			PdfContentWriter writer = GetContentWriter();
 			writer.SaveGraphicsState();
 			this.canvas.ClipRect(0, 0, i3, i4);
@@ -744,14 +744,14 @@ namespace cytanor.report.renderer.pdf
 		{
 		}
 
-		public virtual void DrawFormattedText(int i1, int i2, int i3, int i4, bool b1, BoxStyle d, int i5, int i6, string str1, string str2, bool b2)
+		public virtual void DrawFormattedText(int i1, int i2, int i3, int i4, bool b1, BoxStyle boxStyle, int i5, int i6, string str1, string str2, bool b2)
 		{
 			this.canvas.CurrentLayer().WriteComment(new java.lang.StringBuilder().append("PDFPaintedLayout.startTextBox() ").append(str1).toString());
 			// The angle is given in degrees and kept in radians, for example 90 becomes 1.5708.
 			this.rotation = (double)(i5 * 3.141592653589793 / 180.0);
 			// A direction of 0 is stored as 4, which is horizontal text drawn in one piece.
 			this.textDirection = ((i6 != 0) ? i6 : 4);
-			this.canvas.DrawBox(i1, i2, i3, i4, d, str1, str2, true);
+			this.canvas.DrawBox(i1, i2, i3, i4, boxStyle, str1, str2, true);
 			// This graphics state and clip are undone in BeginCell, so the two calls must be
 			// paired.
 			GetContentWriter().SaveGraphicsState();
@@ -772,12 +772,12 @@ namespace cytanor.report.renderer.pdf
 			GetContentWriter().RestoreGraphicsState();
 		}
 
-		public virtual void DrawCell(int i1, int i2, int i3, int i4, BoxStyle d)
+		public virtual void DrawCell(int i1, int i2, int i3, int i4, BoxStyle boxStyle)
 		{
-			this.canvas.DrawRule(i1, i2, i3, i4, d);
+			this.canvas.DrawRule(i1, i2, i3, i4, boxStyle);
 		}
 
-		public virtual byte[] RenderImage(java.awt.Image i, byte[] barr, string str1, java.awt.Rectangle r1, java.awt.Rectangle r2, BoxStyle d, string str2, string str3, string str4)
+		public virtual byte[] RenderImage(java.awt.Image i, byte[] barr, string str1, java.awt.Rectangle r1, java.awt.Rectangle r2, BoxStyle boxStyle, string str2, string str3, string str4)
 		{
 			// Named images are cached in the context, so the same name is encoded only once. A
 			// name seen before ignores the new image data. The return value is always null.
@@ -791,7 +791,7 @@ namespace cytanor.report.renderer.pdf
 					this.context.GetNamedObjects().put(str1, image);
 				}
 			}
-			this.canvas.DrawBox(r1.x, r1.y, r1.width, r1.height, d, str3, str4, true);
+			this.canvas.DrawBox(r1.x, r1.y, r1.width, r1.height, boxStyle, str3, str4, true);
 			if (image != null)
 			{
 				this.GetCurrentPage().AddXObject(image);
@@ -809,9 +809,9 @@ namespace cytanor.report.renderer.pdf
 			return null;
 		}
 
-		public virtual java.awt.Graphics2D CreateGraphics(int i1, int i2, int i3, int i4, BoxStyle d, string str1, string str2)
+		public virtual java.awt.Graphics2D CreateGraphics(int i1, int i2, int i3, int i4, BoxStyle boxStyle, string str1, string str2)
 		{
-			this.canvas.DrawBox(i1, i2, i3, i4, d, str1, str2, true);
+			this.canvas.DrawBox(i1, i2, i3, i4, boxStyle, str1, str2, true);
 			return this.canvas.CreateGraphics(i1, i2, i3, i4);
 		}
 
@@ -825,15 +825,15 @@ namespace cytanor.report.renderer.pdf
 		/// Starts a signature cell. Drawing is sent to the field's appearance stream until EndCell
 		/// restores the saved page and canvases and pops the offset pushed here.
 		/// </summary>
-		public virtual void DrawSignedCell(int i1, int i2, int i3, int i4, BoxStyle d, CertificateInfo ci)
+		public virtual void DrawSignedCell(int i1, int i2, int i3, int i4, BoxStyle boxStyle, CertificateInfo ci)
 		{
-			CreateSignatureField(this.canvas.ConvertX(i1), this.canvas.ConvertY(i2 + i4), (double)PdfCanvas.TwipsToPoints(i3), (double)PdfCanvas.TwipsToPoints(i4), d);
+			CreateSignatureField(this.canvas.ConvertX(i1), this.canvas.ConvertY(i2 + i4), (double)PdfCanvas.TwipsToPoints(i3), (double)PdfCanvas.TwipsToPoints(i4), boxStyle);
 			this.savedState = new PdfPageRenderer.SavedState(this);
 			PdfPageRenderer.SavedState.Capture(this.savedState);
 			this.currentPage = this.signatureField.GetStateTwoAppearance();
 			this.canvas = new PdfCanvas(this.currentPage, 3, 0, 0, 0, 0, i4);
 			PushOffset(new PagePoint(0, 0));
-			this.canvas.DrawBox(0, 0, i3, i4, d, null, null, false);
+			this.canvas.DrawBox(0, 0, i3, i4, boxStyle, null, null, false);
 		}
 
 		/// <summary>
@@ -849,16 +849,16 @@ namespace cytanor.report.renderer.pdf
 			PdfPageRenderer.SavedState.Restore(this.savedState);
 		}
 
-		public virtual void DrawList(int i1, int i2, int i3, int i4, BoxStyle d, int i5, string[] strarr, FontLayout n, string str)
+		public virtual void DrawList(int i1, int i2, int i3, int i4, BoxStyle boxStyle, int i5, string[] strarr, FontLayout fontLayout, string str)
 		{
 			double x = (double)this.canvas.ConvertX(i1);
 			double y = (double)this.canvas.ConvertY(i2);
 			double num = (double)PdfCanvas.TwipsToPoints(i3);
 			double num2 = (double)PdfCanvas.TwipsToPoints(i4);
-			PdfFormField field = this.context.GetResources().CreateField(x, y, num, num2, d, i5, strarr, n, GetCurrentPage(), this.documentWriter.GetAcroForm(), str);
+			PdfFormField field = this.context.GetResources().CreateField(x, y, num, num2, boxStyle, i5, strarr, fontLayout, GetCurrentPage(), this.documentWriter.GetAcroForm(), str);
 			if (field.IsTerminal())
 			{
-				DrawCellText(i1, i2, i3, i4, d, null, null, false);
+				DrawCellText(i1, i2, i3, i4, boxStyle, null, null, false);
 				this.canvas.CurrentLayer().SaveGraphicsState();
 				// Clips 60 units short on the right. This keeps list text out of the strip at the
 				// box's right edge.
@@ -871,7 +871,7 @@ namespace cytanor.report.renderer.pdf
 			}
 		}
 
-		public virtual void DrawFieldBox(int i1, int i2, int i3, int i4, BoxStyle d, string str1, string str2, bool b1, bool b2)
+		public virtual void DrawFieldBox(int i1, int i2, int i3, int i4, BoxStyle boxStyle, string str1, string str2, bool b1, bool b2)
 		{
 		}
 
@@ -904,19 +904,19 @@ namespace cytanor.report.renderer.pdf
 				PdfPageRenderer.SetBaseStream(this.owner, this.baseCanvas);
 			}
 
-			public SavedState(PdfPageRenderer d)
+			public SavedState(PdfPageRenderer renderer)
 			{
-				this.owner = d;
+				this.owner = renderer;
 			}
 
-			internal static void Capture(PdfPageRenderer.SavedState d)
+			internal static void Capture(PdfPageRenderer.SavedState state)
 			{
-				d.CaptureState();
+				state.CaptureState();
 			}
 
-			internal static void Restore(PdfPageRenderer.SavedState d)
+			internal static void Restore(PdfPageRenderer.SavedState state)
 			{
-				d.RestoreState();
+				state.RestoreState();
 			}
 		}
 	}
