@@ -26,11 +26,11 @@ namespace cytanor.report.renderer.pdf
 			}
 		}
 
-		public PatternPaintRenderer(Paint p, PageObject d, PdfContext n)
+		public PatternPaintRenderer(Paint pagePaint, PageObject targetPage, PdfContext pdfContext)
 		{
-			paint = p;
-			page = d;
-			context = n;
+			paint = pagePaint;
+			page = targetPage;
+			context = pdfContext;
 		}
 
 		public virtual string RenderToImage(Rectangle2D rd, AffineTransform at, Shape s)

@@ -60,14 +60,14 @@ namespace cytanor.report.renderer.pdf {
         [LineNumberTable(new byte[] { 
         159, 126, 130, 140, 147
         })]
-        public override int MeasureTextWidth(int i1, int i2, string[] strarr, FontLayout d)
+        public override int MeasureTextWidth(int i1, int i2, string[] strarr, FontLayout fontLayout)
         {
             // Only mode 3 is widened: the result is the larger of the given width and the height
             // scaled for as many entries as the array holds. Every other mode returns the given
             // width unchanged.
             if (i2 == 3)
             {
-                return java.lang.Math.max(i1, RadioGroup.ScaleToHeight(strarr.Length, d));
+                return java.lang.Math.max(i1, RadioGroup.ScaleToHeight(strarr.Length, fontLayout));
             }
             return i1;
         }

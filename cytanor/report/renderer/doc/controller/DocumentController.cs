@@ -332,7 +332,7 @@ namespace cytanor.report.renderer.doc.controller
     /// the decoder finishes, draws nothing, or the remaining height i can no longer hold another
     /// slice. An unfinished decoder is kept on the state, so drawing resumes on the next page.
     /// </summary>
-    private int DrawDecoderPicture(@base.PictureElementState state, int i, AbstractPictureElement ape, Decoder2 d)
+    private int DrawDecoderPicture(@base.PictureElementState state, int i, AbstractPictureElement ape, Decoder2 decoder)
     {
       BoxStyle style = this.GetBorderInfo(ape);
       int x = ape.getX();
@@ -347,7 +347,7 @@ namespace cytanor.report.renderer.doc.controller
       {
         BufferedGraphics2D graphics = this.CreateBufferedGraphics();
         graphics.setDeviceClip(new java.awt.Rectangle(width, height));
-        java.awt.Point size = d.draw(graphics, ape, ((Section) ape.getParent()).getWidth() - x, i);
+        java.awt.Point size = decoder.draw(graphics, ape, ((Section) ape.getParent()).getWidth() - x, i);
         int drawnWidth = size.x;
         drawnHeight = size.y;
         if (drawnWidth > 0 && drawnHeight > 0)
@@ -359,17 +359,17 @@ namespace cytanor.report.renderer.doc.controller
         // last slice.
         y += drawnHeight;
         i -= drawnHeight;
-        finished = d.isFinished();
+        finished = decoder.isFinished();
       }
       while (!finished && drawnHeight > 0 && drawnHeight < i);
       ElementUtil.SetInverseFlag(ape, finished);
       if (finished)
       {
         state.SetDecoder(null);
-        d.reset();
+        decoder.reset();
       }
       else
-        state.SetDecoder(d);
+        state.SetDecoder(decoder);
       return y;
     }
 

@@ -64,21 +64,21 @@ namespace cytanor.report.renderer.pdf.font.thai
 		/// Returns the row index of the glyph tables matching the font's shifted-mark encoding, or
 		/// 255 when the font has no Thai glyphs or none of the probed variant glyphs.
 		/// </summary>
-		public static byte DetectFontVariant(cytanor.font.truetype.FontSubsetWriter d)
+		public static byte DetectFontVariant(cytanor.font.truetype.FontSubsetWriter subset)
 		{
-			if (!d.HasGlyph('\u0E01'))
+			if (!subset.HasGlyph('\u0E01'))
 			{
 				return byte.MaxValue;
 			}
-			if (d.HasGlyph('\u0E64'))
+			if (subset.HasGlyph('\u0E64'))
 			{
 				return 0;
 			}
-			if (d.HasGlyph('\uF701'))
+			if (subset.HasGlyph('\uF701'))
 			{
 				return 1;
 			}
-			if (d.HasGlyph('\uF885'))
+			if (subset.HasGlyph('\uF885'))
 			{
 				return 2;
 			}
