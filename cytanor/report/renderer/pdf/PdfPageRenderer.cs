@@ -231,7 +231,7 @@ namespace cytanor.report.renderer.pdf
 			PdfContentWriter writer = this.GetContentWriter();
 			FontMetrics font = run.GetMetrics();
 			string text = run.getText();
-			PdfFontResource fontResource = this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), font.az(), text, this.currentPage);
+			PdfFontResource fontResource = this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), font.GetSize(), text, this.currentPage);
 			writer.WriteComment(new java.lang.StringBuilder().append("text ebold=").append(fontResource.GetPrimaryFlag()).append(" eita=").append(fontResource.GetSecondaryFlag()).append(" [[").toString());
 			// Hindi text in an embedded font is filled as glyph outlines from Java 2D instead of
 			// being shown as PDF text.
@@ -242,7 +242,7 @@ namespace cytanor.report.renderer.pdf
 			else
 			{
 				writer.BeginText();
-				writer.SetFont(fontResource.getKey(), run.GetMetrics().az());
+				writer.SetFont(fontResource.getKey(), run.GetMetrics().GetSize());
 				this.canvas.SetColor(run.getColor());
 				// Render mode 2 fills and also strokes each glyph with a thin outline of the text
 				// colour. The mode is reset to 0 after the text so that later text is not stroked.
@@ -296,7 +296,7 @@ namespace cytanor.report.renderer.pdf
 					double num4 = global::System.Math.Cos(-this.rotation);
 					double num5 = global::System.Math.Sin(-this.rotation);
 					int width = run.getWidth();
-					int az = font.az();
+					int az = font.GetSize();
 					if ((ao & 4) != 0)
 					{
 						int num6 = (int)(az / 14f);
@@ -567,7 +567,7 @@ namespace cytanor.report.renderer.pdf
 			PdfContentWriter writer = this.GetContentWriter();
 			string text = run.getText();
 			int length = text.Length;
-			PdfFontResource fontResource = this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), font.az(), run.getText(), this.currentPage);
+			PdfFontResource fontResource = this.context.GetWriterState().GetFontResource(font.getName(), font.getStyle(), font.GetSize(), run.getText(), this.currentPage);
 			FontMetrics innerFont = (!(font is FontModeWrapper)) ? null : ((FontModeWrapper)font).GetInnerFont();
 			AffineTransform affineTransform = new AffineTransform();
 			for (int i3 = 0; i3 < length; i3++)

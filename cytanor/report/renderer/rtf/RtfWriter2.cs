@@ -233,7 +233,7 @@ namespace cytanor.report.renderer.rtf
 				ms.writeIntAsString(fontId);
 				// The size is in twips, RTF wants half points.
 				ms.write(FontSizeToken);
-				ms.writeIntAsString(metrics.az() / 10);
+				ms.writeIntAsString(metrics.GetSize() / 10);
 				int color = ColorTableWriter.ToRtfColor(font.getColor());
 				if (color != -1)
 				{
