@@ -133,8 +133,8 @@ namespace cytanor.editor
 		}
 
 		[HideFromJava]
-		protected ColorButton(SerializationInfo P_0, StreamingContext P_1)
-			: base(P_0, P_1)
+		protected ColorButton(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 
@@ -150,10 +150,10 @@ namespace cytanor.editor
 
 			[LineNumberTable(39)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal ButtonBorder(ColorButton P_1, int P_2)
-				: base(P_2)
+			internal ButtonBorder(ColorButton button, int bevelType)
+				: base(bevelType)
 			{
-				button = P_1;
+				this.button = button;
 			}
 
 			[LineNumberTable(new byte[]
@@ -178,8 +178,8 @@ namespace cytanor.editor
 			}
 
 			[HideFromJava]
-			protected ButtonBorder(SerializationInfo P_0, StreamingContext P_1)
-				: base(P_0, P_1)
+			protected ButtonBorder(SerializationInfo info, StreamingContext context)
+				: base(info, context)
 			{
 			}
 		}
@@ -196,9 +196,9 @@ namespace cytanor.editor
 
 			[LineNumberTable(110)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal ArmedButtonModel(ColorButton P_1)
+			internal ArmedButtonModel(ColorButton button)
 			{
-				button = P_1;
+				this.button = button;
 			}
 
 			[LineNumberTable(new byte[]
@@ -215,8 +215,8 @@ namespace cytanor.editor
 			}
 
 			[HideFromJava]
-			protected ArmedButtonModel(SerializationInfo P_0, StreamingContext P_1)
-				: base(P_0, P_1)
+			protected ArmedButtonModel(SerializationInfo info, StreamingContext context)
+				: base(info, context)
 			{
 			}
 		}
@@ -230,9 +230,9 @@ namespace cytanor.editor
 
 			[LineNumberTable(58)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal BorderMouseListener(ColorButton P_1)
+			internal BorderMouseListener(ColorButton button)
 			{
-				button = P_1;
+				this.button = button;
 			}
 
 			[LineNumberTable(new byte[]

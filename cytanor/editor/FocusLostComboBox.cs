@@ -137,8 +137,8 @@ namespace cytanor.editor
 		}
 
 		[HideFromJava]
-		protected FocusLostComboBox(SerializationInfo P_0, StreamingContext P_1)
-			: base(P_0, P_1)
+		protected FocusLostComboBox(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

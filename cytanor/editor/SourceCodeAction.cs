@@ -130,8 +130,8 @@ namespace cytanor.editor
 		}
 
 		[HideFromJava]
-		protected SourceCodeAction(SerializationInfo P_0, StreamingContext P_1)
-			: base(P_0, P_1)
+		protected SourceCodeAction(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

@@ -450,8 +450,8 @@ namespace cytanor.html.utils
       }
 
       [HideFromJava]
-      private ClearAction(SerializationInfo a, StreamingContext b)
-        : base(a, b)
+      private ClearAction(SerializationInfo info, StreamingContext context)
+        : base(info, context)
       {
       }
     }
@@ -470,8 +470,8 @@ namespace cytanor.html.utils
       }
 
       [HideFromJava]
-      private ShowTimeAction(SerializationInfo a, StreamingContext b)
-        : base(a, b)
+      private ShowTimeAction(SerializationInfo info, StreamingContext context)
+        : base(info, context)
       {
       }
     }

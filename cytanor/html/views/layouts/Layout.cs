@@ -1128,8 +1128,8 @@ namespace cytanor.html.views.layouts
             {
             }
             
-            protected ViewPosition(SerializationInfo sI,StreamingContext context)
-                : base(sI,context)
+            protected ViewPosition(SerializationInfo info,StreamingContext context)
+                : base(info,context)
             {
             }
         }
@@ -1195,8 +1195,8 @@ namespace cytanor.html.views.layouts
                 }
             }
             
-            protected PositionInfo(SerializationInfo sI,StreamingContext context)
-                : base(sI,context)
+            protected PositionInfo(SerializationInfo info,StreamingContext context)
+                : base(info,context)
             {
             }
             
