@@ -20,9 +20,8 @@ namespace cytanor.editor
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 135, 161, 67, 105, 104, 104, 104, 105 })]
 		public ActionExecutor(int code, char chr, int modifiers, global::javax.swing.JComponent targetComponent)
 		{
-			int num = (int)chr;
 			this.code = code;
-			this.chr = (char)num;
+			this.chr = chr;
 			this.modifiers = modifiers;
 			this.targetComponent = targetComponent;
 		}

@@ -114,12 +114,9 @@ namespace cytanor.html.views
 
 		public virtual void factoryPreset(byte floatValue, byte display, byte position)
 		{
-			int num = (int)floatValue;
-			int num2 = (int)display;
-			int num3 = (int)position;
-			this.floatValue = (byte)num;
-			this.display = (byte)num2;
-			this.position = (byte)num3;
+			this.floatValue = floatValue;
+			this.display = display;
+			this.position = position;
 			this.preset = true;
 		}
 
@@ -130,8 +127,7 @@ namespace cytanor.html.views
 
 		public virtual void setMarker(bool isMarker)
 		{
-			int num = (int)(isMarker ? 1 : 0);
-			this.marker = (num != 0);
+			this.marker = isMarker;
 		}
 
 		public virtual float getFontSize()
@@ -634,8 +630,7 @@ namespace cytanor.html.views
 
 		public virtual void setJustification(byte justification)
 		{
-			int num = (int)justification;
-			this.justification = (byte)num;
+			this.justification = justification;
 		}
 
 		public virtual bool isWidthSet()
@@ -954,8 +949,7 @@ namespace cytanor.html.views
 
 		public virtual void setFirstLineBaseLine(short firstLineBaseLine)
 		{
-			int num = (int)firstLineBaseLine;
-			this.firstLineBaseLine = (short)num;
+			this.firstLineBaseLine = firstLineBaseLine;
 		}
 
 		public virtual bool isBreak()
@@ -1080,8 +1074,7 @@ namespace cytanor.html.views
 
 		protected internal virtual void setPosition(byte position)
 		{
-			int num = (int)position;
-			this.position = (byte)num;
+			this.position = position;
 		}
 
 		public virtual Rectangle getSpan()
@@ -1101,8 +1094,7 @@ namespace cytanor.html.views
 
 		public virtual void setIsNativeLTR(bool isLTR)
 		{
-			int num = (int)(isLTR ? 1 : 0);
-			this.nativeLTR = (num != 0);
+			this.nativeLTR = isLTR;
 		}
 
 		public virtual bool isNativeLTR()
