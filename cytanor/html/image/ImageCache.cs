@@ -390,8 +390,7 @@ namespace cytanor.html.image
 			{
 				// Using this constructor attaches the referrer-aware stream handler. If
 				// construction fails, the unwrapped URL is returned and the referrer is lost.
-				URL INSTANCE = new URL(url.getProtocol(), url.getHost(), url.getPort(), file, handler);
-				return INSTANCE;
+				return new URL(url.getProtocol(), url.getHost(), url.getPort(), file, handler);
 			}
 			catch (MalformedURLException)
 			{

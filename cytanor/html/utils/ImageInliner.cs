@@ -146,8 +146,7 @@ namespace cytanor.html.utils
 			{
 				// A relative reference is resolved against the document base; a malformed one
 				// yields null instead of an exception.
-				URL location = (@base != null) ? new URL(@base, @ref) : new URL(@ref);
-				return location;
+				return (@base != null) ? new URL(@base, @ref) : new URL(@ref);
 			}
 			catch (MalformedURLException)
 			{

@@ -261,8 +261,7 @@ namespace cytanor.html.views
 					}
 					// A MalformedURLException yields null, so the button is shown without an
 					// image.
-					var uRL = new URL(@base, value);
-					return uRL;
+					return new URL(@base, value);
 				}
 				catch (MalformedURLException)
 				{

@@ -287,8 +287,7 @@ namespace cytanor.html.views
 				}
 				// Without a layout span, the container's horizontal insets are taken off the
 				// inherited minimum. With a span, its right edge less 2 is used.
-				float minimum = (float)((this.span == null) ? ((float)(base.getMinimumSpan(axis) - insetsWidth)) : (this.span.getMaxX() - 2.0));
-				return minimum;
+				return (float)((this.span == null) ? ((float)(base.getMinimumSpan(axis) - insetsWidth)) : (this.span.getMaxX() - 2.0));
 			}
 			return (float)((this.span == null) ? this.getOuterHeight() : this.span.getMaxY());
 		}
