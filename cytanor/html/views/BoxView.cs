@@ -84,7 +84,7 @@ namespace cytanor.html.views
 
 		private byte overflow = 0;
 
-		private byte display = 3;
+		private byte display = DisplayValue.BLOCK;
 
 		private byte position = 0;
 
@@ -165,7 +165,7 @@ namespace cytanor.html.views
 			this.whiteSpace = 0;
 			this.autoMarginJustify = byte.MaxValue;
 			this.overflow = 0;
-			this.display = 3;
+			this.display = DisplayValue.BLOCK;
 			this.position = 0;
 			this.floatValue = 0;
 			this.direction = 0;
@@ -340,19 +340,19 @@ namespace cytanor.html.views
 			{
 				if (this.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) == (object)HTML.Tag.CONTENT)
 				{
-					this.display = 2;
+					this.display = DisplayValue.INLINE;
 				}
 				else
 				{
 					DisplayValue displayValue = (DisplayValue)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.DISPLAY);
-					this.display = (byte)((displayValue == null) ? 3 : displayValue.getDisplay());
+					this.display = (byte)((displayValue == null) ? DisplayValue.BLOCK : displayValue.getDisplay());
 				}
 				FloatValue floatValue = (FloatValue)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.FLOAT);
 				if (floatValue != null)
 				{
 					this.floatValue = (byte)floatValue.getFloat();
 				}
-				if (this.position == 0)
+				if (this.position == cytanor.html.parser.converter.Position.STATIC)
 				{
 					cytanor.html.parser.converter.Position position = (cytanor.html.parser.converter.Position)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.POSITION);
 					if (position != null)
@@ -485,7 +485,7 @@ namespace cytanor.html.views
 		public virtual bool isAbsolutePositioned()
 		{
 			// Every position code of 2 or higher counts as absolutely positioned.
-			return (int)this.position >= 2;
+			return (int)this.position >= cytanor.html.parser.converter.Position.ABSOLUTE;
 		}
 
 		public virtual int getStatus()
@@ -843,7 +843,7 @@ namespace cytanor.html.views
 		{
 			// Only visibility 0 is painted. Any other value skips the background and the border
 			// entirely.
-			if (this.getVisibility() != 0)
+			if (this.getVisibility() != VisibilityValue.VISIBLE)
 			{
 				return;
 			}
@@ -968,7 +968,7 @@ namespace cytanor.html.views
 			}
 			DisplayValue displayValue = (DisplayValue)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.DISPLAY);
 			FloatValue floatValue = (FloatValue)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.FLOAT);
-			if (displayValue != null && (int)displayValue.getDisplay() == DisplayValue.LIST_ITEM && (floatValue == null || (int)floatValue.getFloat() == 0))
+			if (displayValue != null && (int)displayValue.getDisplay() == DisplayValue.LIST_ITEM && (floatValue == null || (int)floatValue.getFloat() == FloatValue.NONE))
 			{
 				ListStyleType listStyleType = (ListStyleType)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.LIST_STYLE_TYPE);
 				UriValue uriValue = (UriValue)AttributeFinder.LIST_STYLE_IMAGE.getAttributeValue(this);

@@ -659,7 +659,7 @@ namespace cytanor.html.views
 		public override void paint(Graphics g, Shape allocation)
 		{
 			// Only visibility 0 is painted.
-			if (getVisibility() != 0)
+			if (getVisibility() != VisibilityValue.VISIBLE)
 			{
 				return;
 			}

@@ -910,7 +910,7 @@ namespace cytanor.html.views
 		130, 109, 109, 109, 110, 115, 105, 168, 107, 137, 110, 105, 106, 110, 109, 172 }), MethodImpl(MethodImplOptions.NoInlining)]
 		public override void paint(Graphics g, Shape allocation)
 		{
-			if (this.getVisibility() != 0)
+			if (this.getVisibility() != VisibilityValue.VISIBLE)
 			{
 				return;
 			}

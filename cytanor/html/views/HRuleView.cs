@@ -192,7 +192,7 @@ namespace cytanor.html.views
 		public override void paint(Graphics g, Shape allocation)
 		{
 			// Only visibility 0 is painted; any other value skips the rule entirely.
-			if (this.getVisibility() != 0)
+			if (this.getVisibility() != cytanor.html.parser.converter.VisibilityValue.VISIBLE)
 			{
 				return;
 			}

@@ -229,9 +229,9 @@ namespace cytanor.html.views
 		/// </summary>
 		private void checkForBidiContent()
 		{
-			if (this.getUnicodeBidi() == 2)
+			if (this.getUnicodeBidi() == cytanor.html.parser.converter.UnicodeBidi.OVERRIDE)
 			{
-				this.renderContext.notifiyBidi((this.getDirection() == 0) ? 0 : 1, true);
+				this.renderContext.notifiyBidi((this.getDirection() == cytanor.html.parser.converter.Direction.LTR) ? 0 : 1, true);
 			}
 			if (this.getViewCount() > 0)
 			{

@@ -715,7 +715,7 @@ namespace cytanor.html.views
             this.performLayoutWidth();
             cytanor.html.parser.converter.FloatValue floatValue = (cytanor.html.parser.converter.FloatValue)cytanor.html.css.StyleResolver.getAttributeValue(base.getElement(), cytanor.html.finder.AttributeFinder.FLOAT_ALIGN);
             // Float value 1 sets justification 1 on the box.
-            if (null != floatValue && (sbyte)floatValue.getFloat() == 1)
+            if (null != floatValue && (sbyte)floatValue.getFloat() == cytanor.html.parser.converter.FloatValue.CENTER)
             {
                 base.setJustification(1);
             }
@@ -877,7 +877,7 @@ namespace cytanor.html.views
                 141})]
         public override void paint(java.awt.Graphics g, java.awt.Shape allocation)
         {
-            if (base.getVisibility() != 0)
+            if (base.getVisibility() != cytanor.html.parser.converter.VisibilityValue.VISIBLE)
             {
                 return;
             }

@@ -313,12 +313,12 @@ namespace cytanor.html.views
 				// only they are descended into; a leaf never is.
 				switch (TableView.getDisplayType(elem))
 				{
-				case 8:
-				case 10:
-				case 13:
-				case 14:
-				case 15:
-				case 16:
+				case DisplayValue.TABLE:
+				case DisplayValue.TABLE_ROW:
+				case DisplayValue.TABLE_ROW_GROUP:
+				case DisplayValue.TABLE_HEADER_GROUP:
+				case DisplayValue.TABLE_FOOTER_GROUP:
+				case DisplayValue.TABLE_COLUMN_GROUP:
 					result = true;
 					break;
 				default:
@@ -421,7 +421,7 @@ namespace cytanor.html.views
 			FloatValue floatValue = (FloatValue)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.FLOAT_ALIGN);
 			if (floatValue != null)
 			{
-				if ((sbyte)floatValue.getFloat() == 1)
+				if ((sbyte)floatValue.getFloat() == FloatValue.CENTER)
 				{
 					this.setJustification(1);
 				}
@@ -645,7 +645,7 @@ namespace cytanor.html.views
 		{
 			if (this.layout != null)
 			{
-				if (this.getVisibility() == 0)
+				if (this.getVisibility() == VisibilityValue.VISIBLE)
 				{
 					// Painting runs in three passes over all cells: backgrounds first (column,
 					// then row, then the cell's own), then borders, then content. This order keeps
@@ -1042,7 +1042,7 @@ namespace cytanor.html.views
 			internal override TableView.Appendable appendHere(Element elem)
 			{
 				int display;
-				if ((display = TableView.getDisplayType(elem)) == 11)
+				if ((display = TableView.getDisplayType(elem)) == DisplayValue.TABLE_COLUMN)
 				{
 					TableView.TableColumnInfo value = new TableView.TableColumnInfo(this.outer, elem, this);
 					this.columns.add(value);
@@ -1097,31 +1097,31 @@ namespace cytanor.html.views
 				{
 				// Header, footer and body are created once; later groups of the same kind merge
 				// their rows into the first one.
-				case 15:
+				case DisplayValue.TABLE_FOOTER_GROUP:
 					if (this.footer == null)
 					{
 						this.footer = new TableView.TableRowGroup(this.outer, elem, this, display);
 					}
 					return this.footer;
-				case 17:
+				case DisplayValue.TABLE_CAPTION:
 					// A caption is created through the view factory and stored on the table. The
 					// container stays the insert position, and a later caption replaces an earlier
 					// one.
 					this.outer.caption = (BoxView)this.outer.getViewFactory().create(elem);
 					return this;
-				case 14:
+				case DisplayValue.TABLE_HEADER_GROUP:
 					if (this.header == null)
 					{
 						this.header = new TableView.TableRowGroup(this.outer, elem, this, display);
 					}
 					return this.header;
-				case 13:
+				case DisplayValue.TABLE_ROW_GROUP:
 					if (this.body == null)
 					{
 						this.body = new TableView.TableRowGroup(this.outer, elem, this, display);
 					}
 					return this.body;
-				case 10:
+				case DisplayValue.TABLE_ROW:
 					if (this.body == null)
 					{
 						this.body = new TableView.TableRowGroup(this.outer, elem, this, display);
@@ -1129,7 +1129,7 @@ namespace cytanor.html.views
 					// A row directly under the table goes into the implicit body and becomes the
 					// insert position.
 					return this.body.append(elem);
-				case 12:
+				case DisplayValue.TABLE_CELL:
 					if (this.body == null)
 					{
 						// A cell directly under the table gets a body with no source element. The
@@ -1138,7 +1138,7 @@ namespace cytanor.html.views
 					}
 					this.body.append(elem);
 					return this;
-				case 11:
+				case DisplayValue.TABLE_COLUMN:
 					if (this.colDescriptions == null)
 					{
 						this.colDescriptions = new ArrayList();
@@ -1149,7 +1149,7 @@ namespace cytanor.html.views
 					this.colDescriptions.add(tableColumnGroupInfo);
 					tableColumnGroupInfo.appendHere(elem);
 					return tableColumnGroupInfo;
-				case 16:
+				case DisplayValue.TABLE_COLUMN_GROUP:
 					if (this.colDescriptions == null)
 					{
 						this.colDescriptions = new ArrayList();
@@ -1361,11 +1361,11 @@ namespace cytanor.html.views
 			internal override TableView.Appendable appendHere(Element elem)
 			{
 				int display;
-				if ((display = TableView.getDisplayType(elem)) != 1)
+				if ((display = TableView.getDisplayType(elem)) != DisplayValue.NONE)
 				{
 					// A row accepts only cells (display 12); anything else climbs to the row
 					// group.
-					if (display == 12)
+					if (display == DisplayValue.TABLE_CELL)
 					{
 						TableView.TableCellInfo value = new TableView.TableCellInfo(this.outer, elem, this);
 						this.cells.add(value);
@@ -1429,7 +1429,7 @@ namespace cytanor.html.views
 				int display = TableView.getDisplayType(elem);
 				// The only display-1 element a row group accepts is one with this tag. It becomes
 				// a new row, like an element of display type 10.
-				if (display == 1)
+				if (display == DisplayValue.NONE)
 				{
 					object attribute = elem.getAttributes().getAttribute(StyleConstants.NameAttribute);
 					if (attribute != HTML.Tag.TR)
@@ -1437,7 +1437,7 @@ namespace cytanor.html.views
 						return null;
 					}
 				}
-				else if (display == 12)
+				else if (display == DisplayValue.TABLE_CELL)
 				{
 					TableView.TableRowInfo tableRowInfo;
 					// A cell without a row joins the group's last row, or a row created for it.
@@ -1452,7 +1452,7 @@ namespace cytanor.html.views
 					}
 					return tableRowInfo.append(elem);
 				}
-				else if (display != 10)
+				else if (display != DisplayValue.TABLE_ROW)
 				{
 					return null;
 				}

@@ -175,7 +175,7 @@ namespace cytanor.html.views.layouts
 					continue;
 				}
 				Rectangle childBounds = new Rectangle(bounds.x + info.x, bounds.y + info.y, info.view.getOuterWidth(), info.view.getOuterHeight());
-				if (childBounds.contains(position) && info.view.getVisibility() != 1)
+				if (childBounds.contains(position) && info.view.getVisibility() != cytanor.html.parser.converter.VisibilityValue.HIDDEN)
 				{
 					ViewPositionInfo inner = info.view.getViewForPosition(position, childBounds);
 					return inner ?? new ViewPositionInfo(childBounds, info.view, info.view.getViewCount() != 0);

@@ -738,11 +738,11 @@ namespace cytanor.html.views.layouts
             View view2=view.getParent();
             // num is 1 when the view's own position value is 2. In that case an ancestor with
             // position value 1 also ends the search, in addition to those with values 2 or 3.
-            int num=((view.getPosition()==2)?1:0);
+            int num=((view.getPosition()==cytanor.html.parser.converter.Position.ABSOLUTE)?1:0);
             while (view2 is BoxView)
             {
                 BoxView boxView=(BoxView)view2;
-                if (boxView.getPosition()==2 || boxView.getPosition()==3 || (num!=0 && boxView.getPosition()==1))
+                if (boxView.getPosition()==cytanor.html.parser.converter.Position.ABSOLUTE || boxView.getPosition()==cytanor.html.parser.converter.Position.FIXED || (num!=0 && boxView.getPosition()==cytanor.html.parser.converter.Position.RELATIVE))
                 {
                     return boxView;
                 }
@@ -951,7 +951,7 @@ namespace cytanor.html.views.layouts
             if (cssHeight==int.MinValue && view.getHeightUnit()!=null && view.getHeightUnit().getType()==1)
             {
                 BoxView heightParent=getHeightParent(view);
-                if (hasDefinedHeight(heightParent) || view.getPosition()==2)
+                if (hasDefinedHeight(heightParent) || view.getPosition()==cytanor.html.parser.converter.Position.ABSOLUTE)
                 {
                     int parentHeight=getHeight(view,heightParent,true);
                     if (parentHeight!=int.MinValue)

@@ -270,7 +270,7 @@ namespace cytanor.html.views.layouts
       }
       this.findLocation(f, leftUpperCorner, contentWidth);
       // Position 1 is relative positioning; the float is shifted after its normal place is fixed.
-      if (f.view.getPosition() == 1)
+      if (f.view.getPosition() == cytanor.html.parser.converter.Position.RELATIVE)
         Layout.offsetRelative((Layout.ViewPosition) f);
       Layout.union(this.spanFloated, f.x, f.y, f.width, f.height);
       this.floated.add((object) f);
@@ -647,7 +647,7 @@ namespace cytanor.html.views.layouts
     [LineNumberTable(new byte[] {158, 91, 98, (byte) 143, 146, 105, 116, 116, (byte) 130, 109, 114, (byte) 147, 115, (byte) 147, 121, 117, 117, (byte) 169, 115, 108, 108, 100, 106, 104, (byte) 125, 101, (byte) 150, 104, 191, 6, 127, 1, 104, (byte) 211, 115, 106, (byte) 191, 26, 105, (byte) 172, 113, (byte) 177, 109, 127, 1, 101, (byte) 145, 117, 110, (byte) 125, 109, 110, (byte) 142, (byte) 145, 103, (byte) 165, 105, 108, 108, 124})]
     private void placePositioned(StackManager.PositionInfo pos)
     {
-      if (pos.view.getPosition() == 1)
+      if (pos.view.getPosition() == cytanor.html.parser.converter.Position.RELATIVE)
       {
         BlockView relativeParent = (BlockView) pos.view.getParent();
         Point relativeCorner = relativeParent.getLeftUpperCorner((BoxView) relativeParent);
