@@ -17,7 +17,7 @@ namespace cytanor.html.parser.converter
 
         public BackgroundRepeat()
         {
-            this.type = 0;
+            this.type = REPEAT_BOTH;
         }
 
         public virtual int getRepeatType()
@@ -41,22 +41,22 @@ namespace cytanor.html.parser.converter
             }
             if (str.Equals("repeat"))
             {
-                size.type = 0;
+                size.type = REPEAT_BOTH;
                 return size;
             }
             if (str.StartsWith("repeat-x", StringComparison.Ordinal))
             {
-                size.type = 1;
+                size.type = REPEAT_X;
                 return size;
             }
             if (str.StartsWith("repeat-y", StringComparison.Ordinal))
             {
-                size.type = 2;
+                size.type = REPEAT_Y;
                 return size;
             }
             if (str.StartsWith("no-repeat", StringComparison.Ordinal))
             {
-                size.type = 3;
+                size.type = REPEAT_NONE;
                 return size;
             }
             return null;

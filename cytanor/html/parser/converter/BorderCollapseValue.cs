@@ -64,12 +64,12 @@ namespace cytanor.html.parser.converter
 			}
 			if (global::java.lang.String.instancehelper_equals(text, "collapse"))
 			{
-				result.type = 1;
+				result.type = COLLAPSE;
 				return result;
 			}
 			if (global::java.lang.String.instancehelper_equals(text, "separate"))
 			{
-				result.type = 0;
+				result.type = SEPARATE;
 				return result;
 			}
 			// Any other keyword returns null, which callers treat as no value.

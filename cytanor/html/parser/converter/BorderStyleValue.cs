@@ -95,17 +95,17 @@ namespace cytanor.html.parser.converter
 			SingleAttributeValue.staticInit();
 			// Code order is not the order of registration; each keyword sets its own constant.
 			BorderStyleValue.MAP_ = new Hashtable();
-			BorderStyleValue.factory("none", 0);
-			BorderStyleValue.factory("hidden", 9);
-			BorderStyleValue.factory("dotted", 5);
-			BorderStyleValue.factory("dashed", 6);
-			BorderStyleValue.factory("solid", 7);
-			BorderStyleValue.factory("double", 8);
-			BorderStyleValue.factory("groove", 2);
-			BorderStyleValue.factory("ridge", 4);
-			BorderStyleValue.factory("inset", 1);
-			BorderStyleValue.factory("outset", 3);
-			BorderStyleValue.factory("lnfdefault", 10);
+			BorderStyleValue.factory("none", NONE);
+			BorderStyleValue.factory("hidden", HIDDEN);
+			BorderStyleValue.factory("dotted", DOTTED);
+			BorderStyleValue.factory("dashed", DASHED);
+			BorderStyleValue.factory("solid", SOLID);
+			BorderStyleValue.factory("double", DOUBLE);
+			BorderStyleValue.factory("groove", GROOVE);
+			BorderStyleValue.factory("ridge", RIDGE);
+			BorderStyleValue.factory("inset", INSET);
+			BorderStyleValue.factory("outset", OUTSET);
+			BorderStyleValue.factory("lnfdefault", LNF_DEFAULT);
 			// PARSER is the shared "none" instance and must come after the map is filled.
 			BorderStyleValue.PARSER = (BorderStyleValue)BorderStyleValue.MAP_.get((Object)"none");
 		}

@@ -56,7 +56,7 @@ namespace cytanor.html.parser.converter
             VALUE_MAP.put("inline-block", Byte.valueOf(0x12));
             // Created after VALUE_MAP is filled, because the constructor reads the map to find its
             // keyword text.
-            inlineValue = new DisplayValue(2);
+            inlineValue = new DisplayValue(INLINE);
         }
 
         public virtual byte getDisplay()

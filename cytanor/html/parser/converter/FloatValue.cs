@@ -46,24 +46,24 @@ namespace cytanor.html.parser.converter
 			int num;
 			if (java.lang.String.instancehelper_equals("left", (Object)valueStr))
 			{
-				num = 3;
+				num = LEFT;
 			}
 			else
 			{
 				if (java.lang.String.instancehelper_equals("right", (Object)valueStr))
 				{
-					num = 2;
+					num = RIGHT;
 				}
 				else
 				{
 					if (java.lang.String.instancehelper_equals("none", (Object)valueStr))
 					{
-						num = 0;
+						num = NONE;
 					}
 					else
 					{
 						if (java.lang.String.instancehelper_equals("center", (Object)valueStr))
-							num = 1;
+							num = CENTER;
 						else
 							return (AttributeValue)null;
 					}

@@ -38,7 +38,7 @@ namespace cytanor.html.parser.converter
 			int num;
 			if ("outside".Equals(valueStr))
 			{
-				num = 0;
+				num = OUTSIDE;
 			}
 			else
 			{
@@ -47,7 +47,7 @@ namespace cytanor.html.parser.converter
 					// Null means the keyword was rejected.
 					return null;
 				}
-				num = 1;
+				num = INSIDE;
 			}
 			ListPositionValue listPositionValue = new ListPositionValue();
 			listPositionValue.type = num;
@@ -64,7 +64,7 @@ namespace cytanor.html.parser.converter
 			int num;
 			if ("outside".Equals(strValue))
 			{
-				num = 0;
+				num = OUTSIDE;
 			}
 			else
 			{
@@ -72,7 +72,7 @@ namespace cytanor.html.parser.converter
 				{
 					return null;
 				}
-				num = 1;
+				num = INSIDE;
 			}
 			ListPositionValue listPositionValue = new ListPositionValue();
 			listPositionValue.type = num;

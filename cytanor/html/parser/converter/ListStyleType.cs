@@ -70,35 +70,35 @@ namespace cytanor.html.parser.converter
 			// "disk" is accepted as a second spelling of disc.
 			if (string.Equals("disc", strValue, StringComparison.OrdinalIgnoreCase) || string.Equals("disk", strValue, StringComparison.OrdinalIgnoreCase))
 			{
-				num = 0;
+				num = DISC;
 			}
 			else if (string.Equals("circle", strValue, StringComparison.OrdinalIgnoreCase))
 			{
-				num = 1;
+				num = CIRCLE;
 			}
 			else if (string.Equals("square", strValue, StringComparison.OrdinalIgnoreCase))
 			{
-				num = 2;
+				num = SQUARE;
 			}
 			else if ("1" == strValue)
 			{
-				num = 3;
+				num = DECIMAL;
 			}
 			else if ("a" == strValue)
 			{
-				num = 15;
+				num = LOWER_LATIN;
 			}
 			else if ("A" == strValue)
 			{
-				num = 16;
+				num = UPPER_LATIN;
 			}
 			else if ("i" == strValue)
 			{
-				num = 5;
+				num = LOWER_ROMAN;
 			}
 			else if ("I" == strValue)
 			{
-				num = 6;
+				num = UPPER_ROMAN;
 			}
 			else
 			{

@@ -21,37 +21,37 @@ namespace cytanor.html.parser.converter
 		private string getCompleteString(int decoration)
 		{
 			// Zero yields the none keyword rather than an empty string.
-			if (decoration == 0)
+			if (decoration == NONE)
 			{
-				return (string)KEY_MAP.get(Integer.valueOf(0));
+				return (string)KEY_MAP.get(Integer.valueOf(NONE));
 			}
 			// Keywords are appended in fixed bit order, so 5 gives "underline line-through"
 			// whatever order the source used.
 			StringBuilder stringBuilder = new StringBuilder();
-			int num = decoration & 1;
+			int num = decoration & UNDERLINE;
 			if (num != 0)
 			{
-				stringBuilder.append((string)KEY_MAP.get(Integer.valueOf(1))).append(" ");
+				stringBuilder.append((string)KEY_MAP.get(Integer.valueOf(UNDERLINE))).append(" ");
 			}
-			num = decoration & 2;
+			num = decoration & OVERLINE;
 			if (num != 0)
 			{
-				stringBuilder.append((string)KEY_MAP.get(Integer.valueOf(2))).append(" ");
+				stringBuilder.append((string)KEY_MAP.get(Integer.valueOf(OVERLINE))).append(" ");
 			}
-			num = decoration & 4;
+			num = decoration & LINE_THROUGH;
 			if (num != 0)
 			{
-				stringBuilder.append((string)KEY_MAP.get(Integer.valueOf(4))).append(" ");
+				stringBuilder.append((string)KEY_MAP.get(Integer.valueOf(LINE_THROUGH))).append(" ");
 			}
 			// Bits above 4 add nothing, so a value like 8 falls back to none here.
-			return stringBuilder.length() <= 0 ? (string)KEY_MAP.get(Integer.valueOf(0)) : String.instancehelper_trim(stringBuilder.toString());
+			return stringBuilder.length() <= 0 ? (string)KEY_MAP.get(Integer.valueOf(NONE)) : String.instancehelper_trim(stringBuilder.toString());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] {159, 132, 130, 105, 126})]
 		public TextDecoration()
 		{
-			setString((string)KEY_MAP.get(Integer.valueOf(0)));
+			setString((string)KEY_MAP.get(Integer.valueOf(NONE)));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -121,10 +121,10 @@ namespace cytanor.html.parser.converter
 			// afterwards, so PARSER's string comes from an empty map.
 			KEY_MAP = new HashMap();
 			PARSER = new TextDecoration();
-			KEY_MAP.put(Integer.valueOf(0), "none");
-			KEY_MAP.put(Integer.valueOf(1), "underline");
-			KEY_MAP.put(Integer.valueOf(2), "overline");
-			KEY_MAP.put(Integer.valueOf(4), "line-through");
+			KEY_MAP.put(Integer.valueOf(NONE), "none");
+			KEY_MAP.put(Integer.valueOf(UNDERLINE), "underline");
+			KEY_MAP.put(Integer.valueOf(OVERLINE), "overline");
+			KEY_MAP.put(Integer.valueOf(LINE_THROUGH), "line-through");
 		}
 
 		public const int NONE = 0;
