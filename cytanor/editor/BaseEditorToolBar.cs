@@ -544,7 +544,7 @@ namespace cytanor.editor
 						object attribute5 = mutableAttributeSet.getAttribute(Attribute.FONT_STYLE);
 						owner.setItalicSelected(attribute5 is FontStyle && ((FontStyle)attribute5).isItalic());
 						object attribute6 = mutableAttributeSet.getAttribute(Attribute.TEXT_DECORATION);
-						owner.setUnderlineSelected(attribute6 is TextDecoration && ((TextDecoration)attribute6).getDecoration() != 0);
+						owner.setUnderlineSelected(attribute6 is TextDecoration && ((TextDecoration)attribute6).getDecoration() != TextDecoration.NONE);
 					}
 					AttributeSet paragraphAttributes = owner.text.getParagraphAttributes();
 					object obj = paragraphAttributes.getAttribute(Attribute.TEXT_ALIGN);

@@ -632,7 +632,7 @@ namespace cytanor.html
                     }
                     // Assumes every border-style value is a BorderStyleValue. Style 0 counts as
                     // not visible.
-                    if (BORDER_STYLES.contains(cssAttribute) && ((BorderStyleValue)value).getStyle() != 0)
+                    if (BORDER_STYLES.contains(cssAttribute) && ((BorderStyleValue)value).getStyle() != BorderStyleValue.NONE)
                     {
                         borderStyleWritten = true;
                     }

@@ -88,7 +88,7 @@ namespace cytanor.html.actions
                     object attribute = inputAttributes.getAttribute(CSS.Attribute.TEXT_DECORATION);
                     // The typing style flips on its own: no decoration, or a decoration value of
                     // 0, becomes underlined; anything else is cleared.
-                    int decoration = (attribute == null || (attribute is TextDecoration && ((TextDecoration)attribute).getDecoration() == 0)) ? 1 : 0;
+                    int decoration = (attribute == null || (attribute is TextDecoration && ((TextDecoration)attribute).getDecoration() == TextDecoration.NONE)) ? 1 : 0;
                     CSS.setTextDecoration(inputAttributes, (decoration != 0) ? 1 : 0);
                     // Listeners are notified by hand because changing input attributes fires no
                     // caret event.

@@ -62,7 +62,7 @@ namespace cytanor.html.css
         /// TEXT_DECORATION value at all, yields false.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool isUnderline(Element element) => StyleResolver.getAttributeValue(element, AttributeFinder.TEXT_DECORATION) is TextDecoration textDecoration && textDecoration.getDecoration() == 1;
+        public static bool isUnderline(Element element) => StyleResolver.getAttributeValue(element, AttributeFinder.TEXT_DECORATION) is TextDecoration textDecoration && textDecoration.getDecoration() == TextDecoration.UNDERLINE;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void setFontWeight(MutableAttributeSet attributeSet, bool bold)

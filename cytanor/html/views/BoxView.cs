@@ -299,16 +299,16 @@ namespace cytanor.html.views
 			// length belongs to this view's own element, the margin or padding is marked relative
 			// so that updateRelativeValues recomputes it against a new parent width. Type 2
 			// replaces the reference with the truncated font size, so 12.8 becomes 12.
-			if (lengthUnit == null || lengthUnit.getType() == -1)
+			if (lengthUnit == null || lengthUnit.getType() == LengthUnit.AUTO)
 			{
 				return 0;
 			}
-			if ((lengthUnit.getType() == 1 && elem == this.getElement()))
+			if ((lengthUnit.getType() == LengthUnit.REALTIVE && elem == this.getElement()))
 			{
 				this.relativeMargin = (this.hasRelativeMargin() || type == BoxView.MODE_MARGIN);
 				this.relativePadding = (this.hasRelativePadding() || type == BoxView.MODE_PADDING);
 			}
-			if ((lengthUnit.getType() == 2 && elem == this.getElement()))
+			if ((lengthUnit.getType() == LengthUnit.EM && elem == this.getElement()))
 			{
 				reference = (int)this.getFontSize();
 				this.relativeMargin = (this.hasRelativeMargin() || type == BoxView.MODE_MARGIN);
@@ -972,7 +972,7 @@ namespace cytanor.html.views
 			{
 				ListStyleType listStyleType = (ListStyleType)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.LIST_STYLE_TYPE);
 				UriValue uriValue = (UriValue)AttributeFinder.LIST_STYLE_IMAGE.getAttributeValue(this);
-				if ((listStyleType != null && listStyleType.getType() != 18) || (uriValue != null && !uriValue.isNone()))
+				if ((listStyleType != null && listStyleType.getType() != ListStyleType.NONE) || (uriValue != null && !uriValue.isNone()))
 				{
 					this.listItemWithMarker = Boolean.TRUE;
 					return true;

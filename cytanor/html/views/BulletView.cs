@@ -87,7 +87,7 @@ namespace cytanor.html.views
 			// Position type 1 adds one marker width of indent; offset is recomputed on each
 			// setParent call with a parent.
 			offset = 0;
-			if (posType != null && posType.getType() == 1)
+			if (posType != null && posType.getType() == ListPositionValue.INSIDE)
 			{
 				offset += width;
 			}

@@ -418,7 +418,7 @@ namespace cytanor.html.views
 					arrayList.add(boxPainter);
 				}
 				TextDecoration attributeValue = (TextDecoration)StyleResolver.getAttributeValue(elem, AttributeFinder.TEXT_DECORATION);
-				if (attributeValue == null || attributeValue.getDecoration() == 0)
+				if (attributeValue == null || attributeValue.getDecoration() == TextDecoration.NONE)
 				{
 					continue;
 				}
@@ -444,7 +444,7 @@ namespace cytanor.html.views
 			// The parent element's decoration is applied last, so it only fills in lines the inner
 			// elements left unset.
 			TextDecoration attributeValue2 = (TextDecoration)StyleResolver.getAttributeValue(parentElement, AttributeFinder.TEXT_DECORATION);
-			if (attributeValue2 != null && attributeValue2.getDecoration() != 0)
+			if (attributeValue2 != null && attributeValue2.getDecoration() != TextDecoration.NONE)
 			{
 				ColorValue colorValue2 = (ColorValue)StyleResolver.getAttributeValue(parentElement, AttributeFinder.COLOR);
 				Color color2 = (colorValue2 == null) ? null : colorValue2.getValue();

@@ -219,7 +219,7 @@ namespace cytanor.html.views
 			{
 				return fallback;
 			}
-			if (l.getType() == 0)
+			if (l.getType() == LengthUnit.ABSOLUTE)
 			{
 				return Math.round(l.getValue());
 			}

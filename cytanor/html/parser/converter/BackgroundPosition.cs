@@ -227,21 +227,21 @@ namespace cytanor.html.parser.converter
 			bool flag = percentX != null;
 			if (flag)
 			{
-				bool flag2 = percentX.getValue() == 0f && percentX.getType() == 1;
+				bool flag2 = percentX.getValue() == 0f && percentX.getType() == LengthUnit.REALTIVE;
 				if (flag2)
 				{
 					stringBuilder.append("left");
 				}
 				else
 				{
-					bool flag3 = percentX.getValue() == 0.5f && percentX.getType() == 1;
+					bool flag3 = percentX.getValue() == 0.5f && percentX.getType() == LengthUnit.REALTIVE;
 					if (flag3)
 					{
 						stringBuilder.append("center");
 					}
 					else
 					{
-						bool flag4 = percentX.getValue() == 1f && percentX.getType() == 1;
+						bool flag4 = percentX.getValue() == 1f && percentX.getType() == LengthUnit.REALTIVE;
 						if (flag4)
 						{
 							stringBuilder.append("right");
@@ -267,21 +267,21 @@ namespace cytanor.html.parser.converter
 			bool flag6 = percentY != null;
 			if (flag6)
 			{
-				bool flag7 = percentY.getValue() == 0f && percentY.getType() == 1;
+				bool flag7 = percentY.getValue() == 0f && percentY.getType() == LengthUnit.REALTIVE;
 				if (flag7)
 				{
 					stringBuilder.append("top");
 				}
 				else
 				{
-					bool flag8 = percentY.getValue() == 0.5f && percentY.getType() == 1;
+					bool flag8 = percentY.getValue() == 0.5f && percentY.getType() == LengthUnit.REALTIVE;
 					if (flag8)
 					{
 						stringBuilder.append("center");
 					}
 					else
 					{
-						bool flag9 = percentY.getValue() == 1f && percentY.getType() == 1;
+						bool flag9 = percentY.getValue() == 1f && percentY.getType() == LengthUnit.REALTIVE;
 						if (flag9)
 						{
 							stringBuilder.append("bottom");

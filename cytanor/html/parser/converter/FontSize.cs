@@ -91,7 +91,7 @@ namespace cytanor.html.parser.converter
                     return (float) convertTableSizeToPointSize(num2);
                 }
                 case 2:
-                    if (this.lengthUnit.getType() == 0)
+                    if (this.lengthUnit.getType() == LengthUnit.ABSOLUTE)
                     {
                         return this.lengthUnit.getValue();
                     }

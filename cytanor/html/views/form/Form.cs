@@ -326,7 +326,7 @@ public class Form : Object, ActionListener, EventListener, KeyListener
       ControlView controlView = (ControlView) control;
       JComponent control1 = controlView.getControl();
       // Type 3 is the only type passed to the radio grouping.
-      if (controlView.getType() == 3)
+      if (controlView.getType() == ControlView.TYPE_RADIOBUTTON)
         this.addRadioButton(control1, control.getElement());
       if (control1 != null)
       {

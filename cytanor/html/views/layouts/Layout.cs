@@ -667,7 +667,7 @@ namespace cytanor.html.views.layouts
             }
             // Type 1 is the only type resolved against a parent height below. Any other
             // non-absolute type is evaluated with the placeholder reference of 1.
-            if (heightUnit.getType()!=1)
+            if (heightUnit.getType()!=LengthUnit.REALTIVE)
             {
                 return Math.round(heightUnit.calculateValue(1f,view));
             }
@@ -948,7 +948,7 @@ namespace cytanor.html.views.layouts
             setCurrentHeight(calculatedHeight);
             // A relative height that adjustHeight could not resolve gets a second try after
             // layout, now measured against the parent height including its padding.
-            if (cssHeight==int.MinValue && view.getHeightUnit()!=null && view.getHeightUnit().getType()==1)
+            if (cssHeight==int.MinValue && view.getHeightUnit()!=null && view.getHeightUnit().getType()==LengthUnit.REALTIVE)
             {
                 BoxView heightParent=getHeightParent(view);
                 if (hasDefinedHeight(heightParent) || view.getPosition()==cytanor.html.parser.converter.Position.ABSOLUTE)
@@ -1001,21 +1001,21 @@ namespace cytanor.html.views.layouts
             // Type 1 lengths are skipped, and the offsets are evaluated against the view's font
             // size. When both right and left are set, only right applies, and likewise bottom wins
             // over top.
-            if (right!=null && right.getType()!=-1 && right.getType()!=1)
+            if (right!=null && right.getType()!=LengthUnit.AUTO && right.getType()!=LengthUnit.REALTIVE)
             {
                 info.x=(int)(info.x - right.calculateValue(info.view.getFontSize(),info.view));
             }
-            else if (left!=null && left.getType()!=-1 && left.getType()!=1)
+            else if (left!=null && left.getType()!=LengthUnit.AUTO && left.getType()!=LengthUnit.REALTIVE)
             {
                 info.x=(int)(info.x + left.calculateValue(info.view.getFontSize(),info.view));
             }
             LengthUnit top=(LengthUnit)StyleResolver.getAttributeValue(element,AttributeFinder.TOP);
             LengthUnit bottom=(LengthUnit)StyleResolver.getAttributeValue(element,AttributeFinder.BOTTOM);
-            if (bottom!=null && bottom.getType()!=-1 && bottom.getType()!=1)
+            if (bottom!=null && bottom.getType()!=LengthUnit.AUTO && bottom.getType()!=LengthUnit.REALTIVE)
             {
                 info.y=(int)(info.y - bottom.calculateValue(info.view.getFontSize(),info.view));
             }
-            else if (top!=null && top.getType()!=-1 && top.getType()!=1)
+            else if (top!=null && top.getType()!=LengthUnit.AUTO && top.getType()!=LengthUnit.REALTIVE)
             {
                 info.y=(int)(info.y + top.calculateValue(info.view.getFontSize(),info.view));
             }
