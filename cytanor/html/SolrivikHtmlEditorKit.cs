@@ -1360,9 +1360,9 @@ namespace cytanor.html
 				}
 			}
 
-			internal SolrivikHtmlAttributeTracker(SolrivikHtmlEditorKit ihek)
+			internal SolrivikHtmlAttributeTracker(SolrivikHtmlEditorKit editorKit)
 			{
-				editorKit = ihek;
+				this.editorKit = editorKit;
 			}
 
 			/// <summary>

@@ -43,10 +43,10 @@ namespace cytanor.html.actions
                 159, 111, 162, 104, 234, 56, 104, 232,
                 72, 100, 114, 146
             })]
-            public UpdateCaretEvent(SolrivikHtmlAction iha, JTextComponent target)
+            public UpdateCaretEvent(SolrivikHtmlAction owner, JTextComponent target)
                 : base(target)
             {
-                owner = iha;
+                this.owner = owner;
                 // Both stay -1 when no target is given, so listeners can tell there was no caret
                 // to read.
                 this.dot = (this.mark = -1);
