@@ -538,7 +538,7 @@ namespace cytanor.editor
 						owner.setSelectedFontName((text == null) ? "" : text);
 						// The size is held in pixels and shown in points, truncated to a whole
 						// number. A value of zero or less shows an empty field rather than "0".
-						owner.setSelectedFontSize((num3 > 0f) ? (object)java.lang.Integer.valueOf((int)LengthUnit.getPTforPX(num3)) : "");
+						owner.setSelectedFontSize((num3 > 0f) ? java.lang.Integer.valueOf((int)LengthUnit.getPTforPX(num3)) : "");
 						object attribute4 = mutableAttributeSet.getAttribute(Attribute.FONT_WEIGHT);
 						owner.setBoldSelected(attribute4 is FontWeight && ((FontWeight)attribute4).isBold());
 						object attribute5 = mutableAttributeSet.getAttribute(Attribute.FONT_STYLE);

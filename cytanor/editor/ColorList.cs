@@ -126,11 +126,11 @@ namespace cytanor.editor
 					// The action of rememberedItem is rewritten in place so its text, icon and
 					// stored value show the chosen colour.
 					javax.swing.Action action = rememberedItem.getAction();
-					action.putValue("ShortDescription", (object)getColorText(colorIKVM));
-					action.putValue("Name", (object)getColorText(colorIKVM));
-					action.putValue("obj", (object)colorIKVM);
+					action.putValue("ShortDescription", getColorText(colorIKVM));
+					action.putValue("Name", getColorText(colorIKVM));
+					action.putValue("obj", colorIKVM);
 					javax.swing.Action action2 = action;
-					action2.putValue("SmallIcon", (object)new ImageIcon(createImage(colorIKVM)));
+					action2.putValue("SmallIcon", new ImageIcon(createImage(colorIKVM)));
 					selectedColor = colorIKVM;
 				}
 			}
@@ -289,11 +289,11 @@ namespace cytanor.editor
 				// Each entry gets its own action, which keeps its value under "obj" so that
 				// selecting the entry copies that value into selectedColor.
 				javax.swing.Action action = new ColorAction(this);
-				action.putValue("ShortDescription", (object)getColorText(obj));
-				action.putValue("Name", (object)getColorText(obj));
+				action.putValue("ShortDescription", getColorText(obj));
+				action.putValue("Name", getColorText(obj));
 				action.putValue("obj", obj);
 				javax.swing.Action action2 = action;
-				action2.putValue("SmallIcon", (object)new ImageIcon(createImage(obj)));
+				action2.putValue("SmallIcon", new ImageIcon(createImage(obj)));
 				JMenuItem jMenuItem = new JMenuItem(action);
 				// rememberedItem ends up as the last entry that holds a Color, and
 				// mouseClickedCL() relabels that entry.
@@ -316,23 +316,23 @@ namespace cytanor.editor
 			COLOR_ITEMS = new ArrayList();
 			// Color.lightGray is labelled "Silver", Color.magenta "Fuchsia" and Color.green
 			// "Lime". new Color(COLOR_GREEN) is the entry labelled "Green".
-			COLOR_ITEMS.add((object)Color.black);
-			COLOR_ITEMS.add((object)Color.blue);
-			COLOR_ITEMS.add((object)Color.cyan);
-			COLOR_ITEMS.add((object)Color.green);
-			COLOR_ITEMS.add((object)Color.lightGray);
-			COLOR_ITEMS.add((object)Color.magenta);
-			COLOR_ITEMS.add((object)new Color(COLOR_ORANGE));
-			COLOR_ITEMS.add((object)Color.red);
-			COLOR_ITEMS.add((object)Color.white);
-			COLOR_ITEMS.add((object)Color.yellow);
-			COLOR_ITEMS.add((object)Color.gray);
-			COLOR_ITEMS.add((object)new Color(COLOR_GREEN));
-			COLOR_ITEMS.add((object)new Color(COLOR_MAROON));
-			COLOR_ITEMS.add((object)new Color(COLOR_PURPLE));
-			COLOR_ITEMS.add((object)new Color(COLOR_OLIVE));
-			COLOR_ITEMS.add((object)new Color(COLOR_NAVY));
-			COLOR_ITEMS.add((object)new Color(COLOR_TEAL));
+			COLOR_ITEMS.add(Color.black);
+			COLOR_ITEMS.add(Color.blue);
+			COLOR_ITEMS.add(Color.cyan);
+			COLOR_ITEMS.add(Color.green);
+			COLOR_ITEMS.add(Color.lightGray);
+			COLOR_ITEMS.add(Color.magenta);
+			COLOR_ITEMS.add(new Color(COLOR_ORANGE));
+			COLOR_ITEMS.add(Color.red);
+			COLOR_ITEMS.add(Color.white);
+			COLOR_ITEMS.add(Color.yellow);
+			COLOR_ITEMS.add(Color.gray);
+			COLOR_ITEMS.add(new Color(COLOR_GREEN));
+			COLOR_ITEMS.add(new Color(COLOR_MAROON));
+			COLOR_ITEMS.add(new Color(COLOR_PURPLE));
+			COLOR_ITEMS.add(new Color(COLOR_OLIVE));
+			COLOR_ITEMS.add(new Color(COLOR_NAVY));
+			COLOR_ITEMS.add(new Color(COLOR_TEAL));
 			// This entry must stay last, because mouseClickedCL() inserts custom colours just
 			// before the final element.
 			COLOR_ITEMS.add(HtmlEditorUtils.getTranslation("Custom"));

@@ -543,12 +543,12 @@ namespace cytanor.editor
 
 			public override void handleStartTag(HTML.Tag t, MutableAttributeSet a, int pos)
 			{
-				if ((object)t == HTML.Tag.BODY)
+				if (t == HTML.Tag.BODY)
 				{
 					bodyPos = pos;
 					recentBlockOpen = true;
 				}
-				if ((object)t == HTML.Tag.P || (object)t == HTML.Tag.DIV || (object)t == HTML.Tag.H1 || (object)t == HTML.Tag.H2 || (object)t == HTML.Tag.H3 || (object)t == HTML.Tag.H4 || (object)t == HTML.Tag.LI || (object)t == HTML.Tag.PRE || (object)t == HTML.Tag.UL || (object)t == HTML.Tag.BLOCKQUOTE)
+				if (t == HTML.Tag.P || t == HTML.Tag.DIV || t == HTML.Tag.H1 || t == HTML.Tag.H2 || t == HTML.Tag.H3 || t == HTML.Tag.H4 || t == HTML.Tag.LI || t == HTML.Tag.PRE || t == HTML.Tag.UL || t == HTML.Tag.BLOCKQUOTE)
 				{
 					// No newline is added before the first block, for a block directly after
 					// another block boundary, or for a block at or before the body start position.
@@ -558,19 +558,19 @@ namespace cytanor.editor
 					}
 					recentBlockOpen = true;
 				}
-				if ((object)t == HTML.Tag.LI && !dontWrite)
+				if (t == HTML.Tag.LI && !dontWrite)
 				{
 					text.append("* ");
 				}
-				if ((object)t == HTML.Tag.TABLE && !recentBlockOpen && pos > bodyPos)
+				if (t == HTML.Tag.TABLE && !recentBlockOpen && pos > bodyPos)
 				{
 					text.append('\n');
 				}
-				else if ((object)t == HTML.Tag.TITLE || (object)t == HTML.Tag.STYLE)
+				else if (t == HTML.Tag.TITLE || t == HTML.Tag.STYLE)
 				{
 					dontWrite = true;
 				}
-				else if ((object)t == HTML.Tag.TD || (object)t == HTML.Tag.TH)
+				else if (t == HTML.Tag.TD || t == HTML.Tag.TH)
 				{
 					cellCount++;
 				}
@@ -580,28 +580,28 @@ namespace cytanor.editor
 			public override void handleEndTag(HTML.Tag t, int pos)
 			{
 				int num = (recentBlockClose ? 1 : 0);
-				if ((object)t == HTML.Tag.P || (object)t == HTML.Tag.DIV || (object)t == HTML.Tag.H1 || (object)t == HTML.Tag.H2 || (object)t == HTML.Tag.H3 || (object)t == HTML.Tag.H4 || (object)t == HTML.Tag.TD || (object)t == HTML.Tag.TH || (object)t == HTML.Tag.LI || (object)t == HTML.Tag.PRE || (object)t == HTML.Tag.UL || (object)t == HTML.Tag.BLOCKQUOTE)
+				if (t == HTML.Tag.P || t == HTML.Tag.DIV || t == HTML.Tag.H1 || t == HTML.Tag.H2 || t == HTML.Tag.H3 || t == HTML.Tag.H4 || t == HTML.Tag.TD || t == HTML.Tag.TH || t == HTML.Tag.LI || t == HTML.Tag.PRE || t == HTML.Tag.UL || t == HTML.Tag.BLOCKQUOTE)
 				{
 					nbspPending = false;
 					num = 1;
 					recentBlockOpen = false;
 				}
 				// End tags of body and html change nothing except the block flags set above.
-				if ((object)t == HTML.Tag.BODY || (object)t == HTML.Tag.HTML)
+				if (t == HTML.Tag.BODY || t == HTML.Tag.HTML)
 				{
 					return;
 				}
 				// The end of a row or caption ensures the text ends with exactly one newline.
-				if ((object)t == HTML.Tag.TR || (object)t == HTML.Tag.CAPTION) { if (text.length() == 0 || text.charAt(text.length() - 1) != '\n') { text.append('\n'); } }
-				if ((object)t == HTML.Tag.P || (object)t == HTML.Tag.DIV || (object)t == HTML.Tag.H1 || (object)t == HTML.Tag.H2 || (object)t == HTML.Tag.H3 || (object)t == HTML.Tag.H4 || (object)t == HTML.Tag.LI)
+				if (t == HTML.Tag.TR || t == HTML.Tag.CAPTION) { if (text.length() == 0 || text.charAt(text.length() - 1) != '\n') { text.append('\n'); } }
+				if (t == HTML.Tag.P || t == HTML.Tag.DIV || t == HTML.Tag.H1 || t == HTML.Tag.H2 || t == HTML.Tag.H3 || t == HTML.Tag.H4 || t == HTML.Tag.LI)
 				{
 					if (!recentBlockClose)
 					{
 						text.append('\n');
 					}
 				}
-				else if ((object)t == HTML.Tag.TD
-					|| (object)t == HTML.Tag.TH)
+				else if (t == HTML.Tag.TD
+					|| t == HTML.Tag.TH)
 				{
 					// A cell that contained a <br> or a nested table ends with a newline.
 					// Otherwise cells on the same row are separated by a space.
@@ -617,11 +617,11 @@ namespace cytanor.editor
 					multiLineCell = false;
 					cellCount--;
 				}
-				else if ((object)t == HTML.Tag.TITLE || (object)t == HTML.Tag.STYLE)
+				else if (t == HTML.Tag.TITLE || t == HTML.Tag.STYLE)
 				{
 					dontWrite = false;
 				}
-				else if ((object)t == HTML.Tag.TABLE && cellCount > 0)
+				else if (t == HTML.Tag.TABLE && cellCount > 0)
 				{
 					multiLineCell = true;
 				}
@@ -630,7 +630,7 @@ namespace cytanor.editor
 
 			public override void handleSimpleTag(HTML.Tag t, MutableAttributeSet a, int pos)
 			{
-				if ((object)t == HTML.Tag.HR)
+				if (t == HTML.Tag.HR)
 				{
 					try
 					{
@@ -655,7 +655,7 @@ namespace cytanor.editor
 						}
 					}
 				}
-				else if ((object)t == HTML.Tag.BR)
+				else if (t == HTML.Tag.BR)
 				{
 					text.append('\n');
 					if (cellCount > 0)

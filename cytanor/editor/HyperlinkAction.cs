@@ -21,7 +21,7 @@ namespace cytanor.editor
 		{
 			// Key code 72 is the H key. The modifier is the editor kit's shortcut mask plus one,
 			// and 1 is the Shift mask in AWT's modifier flags.
-			this.putValue("AcceleratorKey", (object)global::javax.swing.KeyStroke.getKeyStroke(72, global::cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK + 1));
+			this.putValue("AcceleratorKey", global::javax.swing.KeyStroke.getKeyStroke(72, global::cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK + 1));
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -264,7 +264,7 @@ namespace cytanor.editor
 				}
 				// This is a reference comparison. It only matches the exact constant stored by
 				// requestAdresseAndName, so typed text "remove" is not treated as removal.
-				if ((object)text2 == (object)REMOVE_LINK)
+				if (text2 == (object)REMOVE_LINK)
 				{
 					num4 = 1;
 					break;
@@ -284,12 +284,12 @@ namespace cytanor.editor
 				// Setting i to 0 reopens the dialog, filled with the values just entered.
 				if ((num3 == 0 || anchorElement == null) && global::java.lang.String.instancehelper_length(global::java.lang.String.instancehelper_trim(text2)) == 0)
 				{
-					global::javax.swing.JOptionPane.showMessageDialog(component, (object)global::cytanor.editor.HtmlEditorUtils.getTranslation("HyperlinkInputDialog.error.emptyName"), global::cytanor.editor.HtmlEditorUtils.getTranslation("HyperlinkInputDialog.error.emptyName.title"), 0);
+					global::javax.swing.JOptionPane.showMessageDialog(component, global::cytanor.editor.HtmlEditorUtils.getTranslation("HyperlinkInputDialog.error.emptyName"), global::cytanor.editor.HtmlEditorUtils.getTranslation("HyperlinkInputDialog.error.emptyName.title"), 0);
 					i = 0;
 				}
 				else if (text3 == null || global::java.lang.String.instancehelper_length(text3) == 0 || global::java.lang.String.instancehelper_equals(text3, "http://"))
 				{
-					global::javax.swing.JOptionPane.showMessageDialog(component, (object)global::cytanor.editor.HtmlEditorUtils.getTranslation("HyperlinkInputDialog.error.emptyAdress"), global::cytanor.editor.HtmlEditorUtils.getTranslation("HyperlinkInputDialog.error.emptyAdress.title"), 0);
+					global::javax.swing.JOptionPane.showMessageDialog(component, global::cytanor.editor.HtmlEditorUtils.getTranslation("HyperlinkInputDialog.error.emptyAdress"), global::cytanor.editor.HtmlEditorUtils.getTranslation("HyperlinkInputDialog.error.emptyAdress.title"), 0);
 					i = 0;
 				}
 				text3 = global::cytanor.html.utils.URLUtils.safeEncode(text3);

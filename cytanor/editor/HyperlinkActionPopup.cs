@@ -22,10 +22,10 @@ namespace cytanor.editor {
         {
             this.editor = editor;
             // A null accelerator means this popup entry shows no key binding.
-            this.putValue("AcceleratorKey", (object) null);
-            this.putValue("Name", (object) HtmlEditorUtils.getTranslation("popup.hyperlinkpopup"));
-            this.putValue("ShortDescription", (object) HtmlEditorUtils.getTranslation("popup.hyperlinkpopupHelp"));
-            this.putValue("SmallIcon", (object) HtmlEditorUtils.getResourceImage("hyperlinkpopupimage.gif"));
+            this.putValue("AcceleratorKey", null);
+            this.putValue("Name", HtmlEditorUtils.getTranslation("popup.hyperlinkpopup"));
+            this.putValue("ShortDescription", HtmlEditorUtils.getTranslation("popup.hyperlinkpopupHelp"));
+            this.putValue("SmallIcon", HtmlEditorUtils.getResourceImage("hyperlinkpopupimage.gif"));
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace cytanor.editor {
         private Element findAnchorElement(SolrivikHtmlDocument doc, int offset)
         {
             Element elementAt = ElementUtils.getLeafAt(doc.getDefaultRootElement(), offset);
-            while (elementAt != null && elementAt.getAttributes().getAttribute((object) StyleConstants.NameAttribute) != (object) HTML.Tag.A)
+            while (elementAt != null && elementAt.getAttributes().getAttribute(StyleConstants.NameAttribute) != HTML.Tag.A)
                 elementAt = elementAt.getParentElement();
             return elementAt;
         }
@@ -56,7 +56,7 @@ namespace cytanor.editor {
                 // Both ends must resolve to the same anchor, so a selection spanning two links or
                 // leaving a link is rejected. An A without href, such as a named target, does not
                 // count.
-                if (anchorElement1 != null && anchorElement1 == anchorElement2 && anchorElement1.getAttributes().isDefined((object) HTML.Attribute.HREF))
+                if (anchorElement1 != null && anchorElement1 == anchorElement2 && anchorElement1.getAttributes().isDefined(HTML.Attribute.HREF))
                     return true;
             }
             return false;
@@ -66,7 +66,7 @@ namespace cytanor.editor {
         public override void actionPerformed(ActionEvent e)
         {
             // Does nothing when the editor has no "hyperlink" action registered.
-            javax.swing.Action action = this.editor.getActionMap().get((object) "hyperlink");
+            javax.swing.Action action = this.editor.getActionMap().get("hyperlink");
             if (action == null)
                 return;
             action.actionPerformed(e);

@@ -87,18 +87,18 @@ namespace cytanor.editor
       ActionMap actionMap = contentPane.getActionMap();
       // Key code 10 is Enter and 27 is Escape; Enter together with the menu shortcut mask also
       // confirms.
-      inputMap.put(KeyStroke.getKeyStroke(10, 0), (object) "okAction");
-      inputMap.put(KeyStroke.getKeyStroke(10, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), (object) "okAction");
-      inputMap.put(KeyStroke.getKeyStroke(27, 0), (object) "cancelAction");
+      inputMap.put(KeyStroke.getKeyStroke(10, 0), "okAction");
+      inputMap.put(KeyStroke.getKeyStroke(10, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "okAction");
+      inputMap.put(KeyStroke.getKeyStroke(27, 0), "cancelAction");
       actionMap.put((object) "okAction", (Action) okAction);
       actionMap.put((object) "cancelAction", (Action) cancelAction);
       actionMap.put((object) "removeLinkAction", (Action) removeLinkAction);
       JPanel jpanel1 = new JPanel((LayoutManager) new FlowLayout(2, 5, 0));
       contentPane.add((java.awt.Component) jpanel1, (object) "South");
       Locale locale = jpanel1.getLocale();
-      JButton jbutton1 = new JButton(UIManager.getString((object) "OptionPane.okButtonText", locale));
+      JButton jbutton1 = new JButton(UIManager.getString("OptionPane.okButtonText", locale));
       jbutton1.addActionListener((ActionListener) okAction);
-      JButton jbutton2 = new JButton(UIManager.getString((object) "OptionPane.cancelButtonText", locale));
+      JButton jbutton2 = new JButton(UIManager.getString("OptionPane.cancelButtonText", locale));
       jbutton2.addActionListener((ActionListener) cancelAction);
       JButton jbutton3 = new JButton(HtmlEditorUtils.getTranslation("HyperlinkInputDialog.remLink"), new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/com/solrivik/editor/images/delete_16.gif")));
       jbutton3.addActionListener((ActionListener) removeLinkAction);
@@ -115,7 +115,7 @@ namespace cytanor.editor
       jpanel1.add((java.awt.Component) jbutton2);
       JPanel jpanel2 = new JPanel((LayoutManager) new GridBagLayout());
       contentPane.add((java.awt.Component) jpanel2, (object) "Center");
-      Icon icon = UIManager.getIcon((object) "OptionPane.questionIcon");
+      Icon icon = UIManager.getIcon("OptionPane.questionIcon");
       JLabel jlabel1 = new JLabel(icon);
       jpanel2.add((java.awt.Component) jlabel1, (object) new GridBagConstraints(0, 0, 1, 2, 0.0, 0.0, 18, 1, new Insets(5, 5, 5, 5), 0, 0));
       JLabel jlabel2 = new JLabel(HtmlEditorUtils.getTranslation("HyperlinkInputDialog.Name"));

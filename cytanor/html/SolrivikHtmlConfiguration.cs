@@ -132,7 +132,7 @@ namespace cytanor.html
 			stringBuffer.append("Do always break on BR      : ").append(doAlwaysBreak).append("\n");
 			stringBuffer.append("Should be editable         : ").append(shouldBeEditable).append("\n");
 			// Appended as an object, so a null default block prints as "null".
-			stringBuffer.append("Default block element type : ").append((object)defaultBlock).append("\n");
+			stringBuffer.append("Default block element type : ").append(defaultBlock).append("\n");
 			return stringBuffer.toString();
 		}
 

@@ -83,7 +83,7 @@ namespace cytanor.html
 					{
 						for (int index = 0; index < newElements.Length; ++index)
 						{
-							this.children.add(start + index, (object)newElements[index]);
+							this.children.add(start + index, newElements[index]);
 						}
 					}
 				}
@@ -93,7 +93,7 @@ namespace cytanor.html
 					{
 						foreach (Element element in newElements)
 						{
-							this.children.add((object)element);
+							this.children.add(element);
 						}
 					}
 				}
@@ -149,7 +149,7 @@ namespace cytanor.html
 				{
 					foreach (Element removesElement in removes)
 					{
-						this.removed.add((object)removesElement);
+						this.removed.add(removesElement);
 					}
 				}
 				this.added = new ArrayList();
@@ -157,7 +157,7 @@ namespace cytanor.html
 				{
 					foreach (Element element in adds)
 					{
-						this.added.add((object)element);
+						this.added.add(element);
 					}
 				}
 				this.index = index;
@@ -189,11 +189,11 @@ namespace cytanor.html
 				// If the element was added in this same buffer, the add and the remove cancel out
 				// and true is returned. Otherwise the element is recorded as removed at most once
 				// and false is returned.
-				if (!this.added.remove((object)e))
+				if (!this.added.remove(e))
 				{
-					if (!this.removed.contains((object)e))
+					if (!this.removed.contains(e))
 					{
-						this.removed.add((object)e);
+						this.removed.add(e);
 					}
 					return false;
 				}
@@ -206,11 +206,11 @@ namespace cytanor.html
 			{
 				// Re-adding an element removed in this buffer cancels the removal. Otherwise the
 				// element is recorded as added at most once.
-				if (!this.removed.remove((object)e))
+				if (!this.removed.remove(e))
 				{
-					if (!this.added.contains((object)e))
+					if (!this.added.contains(e))
 					{
-						this.added.add((object)e);
+						this.added.add(e);
 					}
 				}
 			}
@@ -501,9 +501,9 @@ namespace cytanor.html
 				if (this.child != null)
 				{
 					elementEditBuffer = this.child.getEventFor(parent, index, removes, adds);
-					if (elementEditBuffer != null && !this.contains((object)elementEditBuffer))
+					if (elementEditBuffer != null && !this.contains(elementEditBuffer))
 					{
-						this.add((object)elementEditBuffer);
+						this.add(elementEditBuffer);
 					}
 				}
 				else
@@ -590,7 +590,7 @@ namespace cytanor.html
 										{
 											removedAgain = new ArrayList();
 										}
-										removedAgain.add((object)element);
+										removedAgain.add(element);
 									}
 								}
 							}
@@ -613,7 +613,7 @@ namespace cytanor.html
 					if (elementEditBuffer == null)
 					{
 						elementEditBuffer = new SolrivikHtmlDocument.ElementEditBuffer(parent, index, removes, adds);
-						this.add((object)elementEditBuffer);
+						this.add(elementEditBuffer);
 					}
 				}
 				// A buffer whose adds and removes cancelled out entirely yields null, even though

@@ -61,7 +61,7 @@ namespace cytanor.html
             // produced an event.
             if (documentEvent != null) {
                 fireInsertUpdate((DocumentEvent)documentEvent);
-                UndoableEditEvent undoableEditEvent = new UndoableEditEvent((object)this,
+                UndoableEditEvent undoableEditEvent = new UndoableEditEvent(this,
                     (UndoableEdit)documentEvent);
                 fireUndoableEditUpdate(undoableEditEvent);
             }
@@ -95,8 +95,8 @@ namespace cytanor.html
                 while (position < end)
                 {
                     Element paragraphElement = getParagraphElement(position);
-                    if ((object)paragraphElement.getAttributes().getAttribute(StyleConstants.NameAttribute) ==
-                        (object)HTML.Tag.IMPLIED)
+                    if (paragraphElement.getAttributes().getAttribute(StyleConstants.NameAttribute) ==
+                        HTML.Tag.IMPLIED)
                     {
                         try
                         {
@@ -123,7 +123,7 @@ namespace cytanor.html
                                 Element list = ElementUtils.findNextHigherBlock(listItem);
                                 object tag = list.getAttributes().getAttribute(StyleConstants.NameAttribute);
                                 // When the enclosing block is not a list, UL is the fallback tag.
-                                if (tag != (object)HTML.Tag.UL && tag != (object)HTML.Tag.OL)
+                                if (tag != HTML.Tag.UL && tag != HTML.Tag.OL)
                                     tag = HTML.Tag.UL;
                                 BranchElement branchElement = (BranchElement)listItem.getParentElement();
                                 listBox = createBranchElement((Element)branchElement, (HTML.Tag)tag);
@@ -162,8 +162,8 @@ namespace cytanor.html
                             Element outerList = ElementUtils.findNextHigherBlock(list);
                             object listTag = list.getAttributes().getAttribute(StyleConstants.NameAttribute);
                             object outerTag = outerList.getAttributes().getAttribute(StyleConstants.NameAttribute);
-                            if ((listTag == (object)HTML.Tag.UL || listTag == (object)HTML.Tag.OL) &&
-                                (outerTag == (object)HTML.Tag.UL || outerTag == (object)HTML.Tag.OL))
+                            if ((listTag == HTML.Tag.UL || listTag == HTML.Tag.OL) &&
+                                (outerTag == HTML.Tag.UL || outerTag == HTML.Tag.OL))
                             {
                                 int itemIndex = ElementUtils.getChildIndex(list, listItem);
                                 int listIndex = ElementUtils.getChildIndex(outerList, list);
@@ -222,8 +222,8 @@ namespace cytanor.html
                     {
                         Element element = paragraphElement;
                         while (element != null &&
-                            (object)element.getAttributes().getAttribute(StyleConstants.NameAttribute) !=
-                            (object)HTML.Tag.BLOCKQUOTE)
+                            element.getAttributes().getAttribute(StyleConstants.NameAttribute) !=
+                            HTML.Tag.BLOCKQUOTE)
                         {
                             element = element.getParentElement();
                         }
@@ -370,7 +370,7 @@ namespace cytanor.html
                     Element paragraphElement = getParagraphElement(position);
                     Element listItem = ElementUtils.findListItemParent(paragraphElement);
                     if (paragraphElement.getAttributes().getAttribute(StyleConstants.NameAttribute) ==
-                        (object)HTML.Tag.IMPLIED)
+                        HTML.Tag.IMPLIED)
                     {
                         int lowerContentBoundary = getLowerContentBoundary(position, paragraphElement);
                         int upperContentBoundary = getUpperContentBoundary(position, paragraphElement);
@@ -382,14 +382,14 @@ namespace cytanor.html
                             // along with its character instead of being wrapped, so no empty block
                             // is left behind.
                             if (upperContentBoundary - lowerContentBoundary == 1 && child.isLeaf() &&
-                                child.getAttributes().isDefined((object)"CR"))
+                                child.getAttributes().isDefined("CR"))
                             {
                                 // The content removal is skipped at the final position, because
                                 // the document's trailing character must not be deleted.
                                 if (upperContentBoundary <= this.getLength())
                                 {
                                     removeCompleteImpl(child, edits);
-                                    edits.add((object)this.getContent().remove(lowerContentBoundary, 1));
+                                    edits.add(this.getContent().remove(lowerContentBoundary, 1));
                                 }
                             }
 
@@ -414,7 +414,7 @@ namespace cytanor.html
                         if (parent != null)
                         {
                             object parentTag = parent.getAttributes().getAttribute(StyleConstants.NameAttribute);
-                            if (parentTag == (object)HTML.Tag.OL)
+                            if (parentTag == HTML.Tag.OL)
                             {
                                 hasOrderedList = true;
                             }
@@ -422,7 +422,7 @@ namespace cytanor.html
                             else
 
                             {
-                                if (parentTag == (object)HTML.Tag.UL)
+                                if (parentTag == HTML.Tag.UL)
                                     hasUnorderedList = true;
                             }
                         }
@@ -459,7 +459,7 @@ namespace cytanor.html
                             while (ElementUtils.findListContainer((Element)sharedParent) != null)
                                 sharedParent = (BranchElement)ElementUtils.findListContainer((Element)sharedParent);
                             object sharedTag = sharedParent.getAttributes().getAttribute(StyleConstants.NameAttribute);
-                            if (sharedTag != null && (sharedTag == (object)HTML.Tag.OL || sharedTag == (object)HTML.Tag.UL))
+                            if (sharedTag != null && (sharedTag == HTML.Tag.OL || sharedTag == HTML.Tag.UL))
                             {
                                 int startOffset = sharedParent.getStartOffset();
                                 int endOffset = sharedParent.getEndOffset();

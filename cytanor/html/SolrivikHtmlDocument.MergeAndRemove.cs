@@ -21,7 +21,7 @@ namespace cytanor.html
     protected internal virtual BoxElement createBranchElement(Element parent, object name)
     {
       // Only the root tag may be created without a parent.
-      if (parent == null && name != (object)HTML.Tag.HTML)
+      if (parent == null && name != HTML.Tag.HTML)
       {
         String message = "Cannot create an element without parent!";
         throw new java.lang.IllegalArgumentException(message);
@@ -337,7 +337,7 @@ namespace cytanor.html
           wlock = 1;
         }
         if (offs != fromElem.getStartOffset()
-            && first.getAttributes().getAttribute(StyleConstants.NameAttribute) != (object)HTML.Tag.HR)
+            && first.getAttributes().getAttribute(StyleConstants.NameAttribute) != HTML.Tag.HR)
         {//if in tag p at the start of the element (<p></p>) we dont need this, or if in tag p<b>text</b> first removes all tags and fills 
           int upper = this.getUpperContentBoundary(end, toElem);
           // The content of the right paragraph, from end up to the next paragraph start, is copied

@@ -71,7 +71,7 @@ namespace cytanor.html
                 if (endOffset == pos)
                 {
                     eventList.addEvent(base.getContent().insertString(endOffset, "\n"));
-                    cytanor.html.utils.Logger.debug(new StringBuilder().append("Split inconsistent in element : ").append((object)elem).toString());
+                    cytanor.html.utils.Logger.debug(new StringBuilder().append("Split inconsistent in element : ").append(elem).toString());
                     ++endOffset;
                 }
                 // createCopy returns null and copies nothing when its left limit is not below its
@@ -86,9 +86,9 @@ namespace cytanor.html
                     if (leafAt != null)
                     {
                         MutableAttributeSet attributes = (MutableAttributeSet)leafAt.getAttributes();
-                        attributes.removeAttribute((object)StyleConstants.IconAttribute);
-                        attributes.addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.CONTENT);
-                        attributes.addAttribute((object)"CR", (object)Boolean.TRUE);
+                        attributes.removeAttribute(StyleConstants.IconAttribute);
+                        attributes.addAttribute(StyleConstants.NameAttribute, HTML.Tag.CONTENT);
+                        attributes.addAttribute("CR", Boolean.TRUE);
                     }
                 }
             }
@@ -111,7 +111,7 @@ namespace cytanor.html
                 // never matches the newline test.
                 string str = pos <= 0 ? "" : base.getContent().getString(pos - 1, 1);
                 int notContent = ElementUtils.isContent(leftLeaf) ? 0 : 1;
-                int isBreak = leftLeaf.getAttributes().containsAttribute((object)"CR", (object)Boolean.TRUE) ? 1 : 0;
+                int isBreak = leftLeaf.getAttributes().containsAttribute("CR", Boolean.TRUE) ? 1 : 0;
                 // A break is skipped if the left side already ends in a CR break leaf, or in
                 // content whose last character is a newline. This stops two breaks being stacked.
                 if (notContent != 0 && isBreak != 0 || notContent == 0 && "\n".Equals(str))
@@ -123,15 +123,15 @@ namespace cytanor.html
                     // When the leaf sits inside an inline element of this tag, the inline parent
                     // is split too. Its right half gets a reduced attribute copy with the listed
                     // attributes and temp values removed.
-                    if (leafParent.getAttributes().getAttribute((object)StyleConstants.NameAttribute) == (object)HTML.Tag.A)
+                    if (leafParent.getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.A)
                     {
                         SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet(leafParent.getAttributes());
-                        ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.SPAN);
-                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.HREF);
-                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.NAME);
-                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.TITLE);
-                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.ALT);
-                        simpleAttributeSet.removeAttribute((object)HTML.Attribute.CLASS);
+                        ((MutableAttributeSet)simpleAttributeSet).addAttribute(StyleConstants.NameAttribute, HTML.Tag.SPAN);
+                        simpleAttributeSet.removeAttribute(HTML.Attribute.HREF);
+                        simpleAttributeSet.removeAttribute(HTML.Attribute.NAME);
+                        simpleAttributeSet.removeAttribute(HTML.Attribute.TITLE);
+                        simpleAttributeSet.removeAttribute(HTML.Attribute.ALT);
+                        simpleAttributeSet.removeAttribute(HTML.Attribute.CLASS);
                         ElementUtils.clearTemp((MutableAttributeSet)simpleAttributeSet);
                         this.splitElement(leafParent, pos, (AttributeSet)simpleAttributeSet, list, false, true);
                         // If only the name attribute is left, the right inline wrapper has no
@@ -152,9 +152,9 @@ namespace cytanor.html
                     leftLeaf = ElementUtils.getLeafAt((Element)leftElement, pos);
                     MutableAttributeSet attributes = (MutableAttributeSet)leftLeaf.getAttributes();
                     ElementUtils.clearTemp(attributes);
-                    attributes.removeAttribute((object)StyleConstants.IconAttribute);
-                    attributes.addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.CONTENT);
-                    attributes.addAttribute((object)"CR", (object)Boolean.TRUE);
+                    attributes.removeAttribute(StyleConstants.IconAttribute);
+                    attributes.addAttribute(StyleConstants.NameAttribute, HTML.Tag.CONTENT);
+                    attributes.addAttribute("CR", Boolean.TRUE);
                 }
             }
             // Attributes are filled only when asked. Callers that split repeatedly pass false and
@@ -229,10 +229,10 @@ namespace cytanor.html
         {
             // Only elements of this tag may be created without a parent. Any other tag with a null
             // parent is rejected.
-            if (parent == null && name != (object)HTML.Tag.HTML)
+            if (parent == null && name != HTML.Tag.HTML)
                 throw new IllegalArgumentException("Cannot create an element without parent!");
             SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
-            simpleAttributeSet.addAttribute((object)StyleConstants.NameAttribute, name);
+            simpleAttributeSet.addAttribute(StyleConstants.NameAttribute, name);
             return new SolrivikHtmlDocument.ContentElement(this, parent, (AttributeSet)simpleAttributeSet, startOffs, endOffs);
         }
 
@@ -269,7 +269,7 @@ namespace cytanor.html
             int position = offset;
             Element element = (Element)null;
             int end = offset + length;
-            int hasTag = s.containsAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.A) ? 1 : 0;
+            int hasTag = s.containsAttribute(StyleConstants.NameAttribute, HTML.Tag.A) ? 1 : 0;
             while (position < end)
             {
                 element = ElementUtils.getLeafAt(p, position);
@@ -379,7 +379,7 @@ namespace cytanor.html
                                 // The parent reaches past the range, so a new inline element is
                                 // made, covering only this leaf's span.
                                 SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
-                                ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.SPAN);
+                                ((MutableAttributeSet)simpleAttributeSet).addAttribute(StyleConstants.NameAttribute, HTML.Tag.SPAN);
                                 if (replaceAll != 0)
                                     ((MutableAttributeSet)simpleAttributeSet).removeAttributes((AttributeSet)simpleAttributeSet);
                                 ((MutableAttributeSet)simpleAttributeSet).addAttributes(s);
@@ -401,18 +401,18 @@ namespace cytanor.html
                             SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
                             if (replaceAll != 0)
                                 ((MutableAttributeSet)simpleAttributeSet).removeAttributes((AttributeSet)simpleAttributeSet);
-                            ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.SPAN);
+                            ((MutableAttributeSet)simpleAttributeSet).addAttribute(StyleConstants.NameAttribute, HTML.Tag.SPAN);
                             ((MutableAttributeSet)simpleAttributeSet).addAttributes(s);
                             // When a break leaf gets this tag, the listed attributes are removed
                             // from the new wrapper.
-                            if (hasTag != 0 && element.getAttributes().isDefined((object)"CR"))
+                            if (hasTag != 0 && element.getAttributes().isDefined("CR"))
                             {
-                                ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.SPAN);
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.HREF);
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.NAME);
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.TITLE);
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.ALT);
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute((object)HTML.Attribute.CLASS);
+                                ((MutableAttributeSet)simpleAttributeSet).addAttribute(StyleConstants.NameAttribute, HTML.Tag.SPAN);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute(HTML.Attribute.HREF);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute(HTML.Attribute.NAME);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute(HTML.Attribute.TITLE);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute(HTML.Attribute.ALT);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttribute(HTML.Attribute.CLASS);
                             }
                             SolrivikHtmlDocument.BoxElement branchElement = this.createBranchElement(p, (AttributeSet)simpleAttributeSet);
                             SolrivikHtmlDocument.ContentElement contentElement = this.createLeafElement((Element)branchElement, element.getAttributes().copyAttributes(), element.getStartOffset(), endOffset);
@@ -465,13 +465,13 @@ namespace cytanor.html
                 Element paragraphElement = this.getParagraphElement(pos);
                 int lowerContentBoundary = this.getLowerContentBoundary(pos, paragraphElement);
                 int upperContentBoundary = this.getUpperContentBoundary(pos, paragraphElement);
-                object attribute = paragraphElement.getAttributes().getAttribute((object)StyleConstants.NameAttribute);
+                object attribute = paragraphElement.getAttributes().getAttribute(StyleConstants.NameAttribute);
                 DisplayValue attributeValue = (DisplayValue)StyleResolver.getAttributeValue(paragraphElement, AttributeFinder.DISPLAY);
                 // The paragraph is used as it is only if the content fills it exactly and it is
                 // not this tag, not display value 4, and not part of a table.
-                if (lowerContentBoundary == paragraphElement.getStartOffset() && upperContentBoundary == paragraphElement.getEndOffset() && attribute != (object)HTML.Tag.BODY && (attributeValue == null || attributeValue.getDisplay() != DisplayValue.LIST_ITEM) && !ElementUtils.isTablePart(paragraphElement))
+                if (lowerContentBoundary == paragraphElement.getStartOffset() && upperContentBoundary == paragraphElement.getEndOffset() && attribute != HTML.Tag.BODY && (attributeValue == null || attributeValue.getDisplay() != DisplayValue.LIST_ITEM) && !ElementUtils.isTablePart(paragraphElement))
                     return paragraphElement;
-                SolrivikHtmlDocument.BoxElement boxElement = this.createBranchElement(paragraphElement, (object)this.configuration.getDefaultBlock());
+                SolrivikHtmlDocument.BoxElement boxElement = this.createBranchElement(paragraphElement, this.configuration.getDefaultBlock());
                 this.checkDefaultStyle(boxElement);
                 this.createCopy(paragraphElement, (Element)boxElement, lowerContentBoundary, upperContentBoundary);
                 int firstIndex = paragraphElement.getElementIndex(lowerContentBoundary);
@@ -496,10 +496,10 @@ namespace cytanor.html
                 ++lastIndex;
                 java.util.ArrayList arrayList = new java.util.ArrayList(3);
                 if (leftBranch != null)
-                    arrayList.add((object)leftBranch);
-                arrayList.add((object)boxElement);
+                    arrayList.add(leftBranch);
+                arrayList.add(boxElement);
                 if (rightBranch != null)
-                    arrayList.add((object)rightBranch);
+                    arrayList.add(rightBranch);
                 int count = lastIndex - firstIndex;
                 Element[] add = (Element[])arrayList.toArray(new Element[arrayList.size()]);
                 Element[] children = ElementUtils.getChildren(paragraphElement, firstIndex, count);
@@ -510,15 +510,15 @@ namespace cytanor.html
                 Element leafAt = ElementUtils.getLeafAt((Element)boxElement, endOffset - 1);
                 // A default block must end in a break. If its last leaf has no CR flag, a newline
                 // is added and turned into a CR break leaf.
-                if (leafAt != null && !leafAt.getAttributes().isDefined((object)"CR"))
+                if (leafAt != null && !leafAt.getAttributes().isDefined("CR"))
                 {
                     list.addEvent(base.getContent().insertString(endOffset, "\n"));
                     Element lastLeaf = ElementUtils.getLeafAt((Element)boxElement, endOffset);
                     Element parentElement = lastLeaf.getParentElement();
                     this.splitElement(lastLeaf, endOffset, (AttributeSet)null, list, false, false);
                     SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
-                    ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)StyleConstants.NameAttribute, (object)HTML.Tag.CONTENT);
-                    ((MutableAttributeSet)simpleAttributeSet).addAttribute((object)"CR", (object)Boolean.TRUE);
+                    ((MutableAttributeSet)simpleAttributeSet).addAttribute(StyleConstants.NameAttribute, HTML.Tag.CONTENT);
+                    ((MutableAttributeSet)simpleAttributeSet).addAttribute("CR", Boolean.TRUE);
                     Element breakElement = (Element)this.createLeafElement(parentElement, (AttributeSet)simpleAttributeSet, endOffset, endOffset + 1);
                     Element[] newElements = new Element[1] { breakElement };
                     Element[] oldElements = new Element[1] { parentElement.getElement(parentElement.getElementCount() - 1) };

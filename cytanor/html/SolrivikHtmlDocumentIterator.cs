@@ -78,8 +78,8 @@ namespace cytanor.html
 				object name = pointer.getAttributes().getAttribute(StyleConstants.NameAttribute);
 				// Both comparisons are by reference, which depends on tags being shared singleton
 				// instances.
-				bool equals = (tag != null && name == (object) tag);
-				if (equals || name == (object) secondary)
+				bool equals = (tag != null && name == tag);
+				if (equals || name == secondary)
 				{
 					return pointer;
 				}

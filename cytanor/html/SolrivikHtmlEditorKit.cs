@@ -87,18 +87,18 @@ namespace cytanor.html
 			{
 				// Adding the same handler instance again is ignored. If two handlers claim the
 				// same tag, the one added later owns that tag in handlerMap.
-				if (!handlerMap.containsValue((object)handler))
+				if (!handlerMap.containsValue(handler))
 				{
 					HTML.Tag[] handledTags = handler.getHandledTags();
 					int num = handledTags.Length;
 					for (int i = 0; i < num; i++)
 					{
 						HTML.Tag tag = handledTags[i];
-						handlerMap.put((object)tag, (object)handler);
+						handlerMap.put(tag, handler);
 					}
 					// Every handler starts inactive. The key set of handlerState is the list of
 					// all registered handlers.
-					handlerState.put((object)handler, (object)State.inactive);
+					handlerState.put(handler, State.inactive);
 				}
 			}
 
@@ -170,9 +170,9 @@ namespace cytanor.html
 				{
 					ElementEditor current2 = (ElementEditor)enumerator21.next();
 					current2.setEditor(editor);
-					if (handlerState.get((object)current2) == State.active)
+					if (handlerState.get(current2) == State.active)
 					{
-						handlerState.put((object)current2, (object)State.check_wasActive);
+						handlerState.put(current2, State.check_wasActive);
 					}
 				}
 				// Walk from the hovered element up through its ancestors; the first element whose
@@ -185,10 +185,10 @@ namespace cytanor.html
 					ElementEditor eeNew = (ElementEditor)handlerMap.get(tagObj);
 					if (eeNew != null)
 					{
-						State val = (State)handlerState.get((object)eeNew);
+						State val = (State)handlerState.get(eeNew);
 						if (val != State.active && eeNew.setSelectedView(mouseView, calc, element))
 						{
-							handlerState.put((object)eeNew, (object)State.active);
+							handlerState.put(eeNew, State.active);
 							activeCount++;
 							// Stop climbing once every registered editor is active; no further
 							// ancestor can change any state.
@@ -217,11 +217,11 @@ namespace cytanor.html
 					{
 						if (eeOld.setSelectedView(null, null, null))
 						{
-							handlerState.put((object)eeOld, (object)State.inactive);
+							handlerState.put(eeOld, State.inactive);
 						}
 						else
 						{
-							handlerState.put((object)eeOld, (object)State.active);
+							handlerState.put(eeOld, State.active);
 							eeOld.getMouseHandler().mouseMoved(e);
 						}
 					}
@@ -673,7 +673,7 @@ namespace cytanor.html
 					{
 						fontColor = elementColor;
 					}
-					else if (!fontColor.equals((object)elementColor))
+					else if (!fontColor.equals(elementColor))
 					{
 						fontColorBlend = 1;
 						fontColor = null;
@@ -686,7 +686,7 @@ namespace cytanor.html
 					{
 						fontFamily = elementFontFamily;
 					}
-					else if (!fontFamily.equals((object)elementFontFamily))
+					else if (!fontFamily.equals(elementFontFamily))
 					{
 						fontFamilyBleed = 1;
 						fontFamily = null;
@@ -696,7 +696,7 @@ namespace cytanor.html
 				{
 					// Leaves without a temporary font size neither set nor contradict the size. If
 					// no leaf has one, fontSize stays -1 and fontSizeBleed stays 0.
-					object fontSizeObj = element2.getAttributes().getAttribute((object)TemporaryStyle.Attribute.FONT_SIZE);
+					object fontSizeObj = element2.getAttributes().getAttribute(TemporaryStyle.Attribute.FONT_SIZE);
 					if (fontSizeObj != null)
 					{
 						float elementFontSize = ((Float)fontSizeObj).floatValue();
@@ -736,18 +736,18 @@ namespace cytanor.html
 			if (fontColorBlend == 0 && fontColor != null)
 			{
 				CSS.setTextColor(set, fontColor.getValue());
-				set.addAttribute((object)CSS.Attribute.COLOR, (object)fontColor);
+				set.addAttribute(CSS.Attribute.COLOR, fontColor);
 			}
 			// If no leaf produced a family, this stores a null font family value.
 			if (fontFamilyBleed == 0)
 			{
-				set.addAttribute((object)CSS.Attribute.FONT_FAMILY, (object)fontFamily);
+				set.addAttribute(CSS.Attribute.FONT_FAMILY, fontFamily);
 			}
 			// This branch runs only when a size was found and every leaf that has one agrees on it.
 			if (fontSizeBleed == 0 && fontSize >= 0f)
 			{
-				set.addAttribute((object)CSS.Attribute.FONT_SIZE, (object)new FontSize(ByteCodeHelper.f2i(LengthUnit.getPTforPX(fontSize))));
-				set.addAttribute((object)TemporaryStyle.Attribute.FONT_SIZE, java.lang.Float.valueOf(fontSize));
+				set.addAttribute(CSS.Attribute.FONT_SIZE, new FontSize(ByteCodeHelper.f2i(LengthUnit.getPTforPX(fontSize))));
+				set.addAttribute(TemporaryStyle.Attribute.FONT_SIZE, java.lang.Float.valueOf(fontSize));
 			}
 		}
 

@@ -81,20 +81,20 @@ namespace cytanor.html
     public virtual View create(Element elem)
     {
       AttributeSet attributes = elem.getAttributes();
-      object attribute1 = attributes.getAttribute((object) StyleConstants.NameAttribute);
+      object attribute1 = attributes.getAttribute(StyleConstants.NameAttribute);
       // Script elements get no view at all.
-      if (attribute1 == (object) HTML.Tag.SCRIPT)
+      if (attribute1 == HTML.Tag.SCRIPT)
         return null;
       // Defaults before CSS is consulted are display 2, float 0 and position 0; CONTENT elements
       // keep these defaults because they return before styles are resolved.
       sbyte display = 2;
       sbyte num1 = 0;
       sbyte num2 = 0;
-      if (attribute1 == (object) HTML.Tag.CONTENT)
+      if (attribute1 == HTML.Tag.CONTENT)
       {
         ContentView contentView;
         // Content carrying a "CR" attribute becomes a breakable space view rather than a text run.
-        if (elem.getAttributes().isDefined((object) "CR"))
+        if (elem.getAttributes().isDefined("CR"))
         {
           VariableSpaceView.ensureInitialized();
           contentView = new VariableSpaceView(elem, this.factory.createInstance());
@@ -132,7 +132,7 @@ namespace cytanor.html
       BoxView boxView;
       // Form controls are matched by tag before the inline check, so they get a control view even
       // when their display is 2.
-      if (attribute1 == (object) HTML.Tag.INPUT || attribute1 == (object) HTML.Tag.SELECT || attribute1 == (object) HTML.Tag.OPTION || attribute1 == (object) HTML.Tag.TEXTAREA)
+      if (attribute1 == HTML.Tag.INPUT || attribute1 == HTML.Tag.SELECT || attribute1 == HTML.Tag.OPTION || attribute1 == HTML.Tag.TEXTAREA)
       {
         boxView = this.createControl(elem);
       }
@@ -142,13 +142,13 @@ namespace cytanor.html
         // elements with display 2 fall through to the tag checks.
         if (display == DisplayValue.INLINE && elem.getElementCount() > 0)
           return new InlineView(elem);
-        if (attribute1 == (object) HTML.Tag.OBJECT || attribute1 == (object) HTML.Tag.EMBED)
+        if (attribute1 == HTML.Tag.OBJECT || attribute1 == HTML.Tag.EMBED)
         {
           boxView = this.createObject(elem);
         }
         else
         {
-          if (attribute1 == (object) HTML.Tag.FRAME)
+          if (attribute1 == HTML.Tag.FRAME)
           {
             VariableSpaceView.ensureInitialized();
             VariableSpaceView variableSpaceView = new VariableSpaceView(elem, this.factory.createInstance());
@@ -157,30 +157,30 @@ namespace cytanor.html
             variableSpaceView.setWidth(1);
             boxView = variableSpaceView;
           }
-          else if (attribute1 == (object) HTML.Tag.CONTENT)
+          else if (attribute1 == HTML.Tag.CONTENT)
           {
             ContentView.ensureInitialized();
             boxView = new ContentView(elem, this.factory.createInstance());
           }
-          else if (attribute1 == (object) HTML.Tag.TABLE || display == DisplayValue.TABLE)
+          else if (attribute1 == HTML.Tag.TABLE || display == DisplayValue.TABLE)
             boxView = this.createTable(elem);
-          else if (attribute1 == (object) HTML.Tag.HR)
+          else if (attribute1 == HTML.Tag.HR)
           {
             boxView = this.createHRule(elem);
           }
           else
           {
-            if (attribute1 == (object) HTML.Tag.IMG)
+            if (attribute1 == HTML.Tag.IMG)
             {
               boxView = this.createImage(elem);
             }
             else
             {
-              if (attribute1 == (object) HTML.Tag.SCRIPT || attribute1 == (object) HTML.Tag.HEAD)
+              if (attribute1 == HTML.Tag.SCRIPT || attribute1 == HTML.Tag.HEAD)
                 return null;
               // Only a parentless HTML element becomes the root view; it carries the font factory
               // and the anti-alias setting, so both must be set before the root is created.
-              if (attribute1 == (object) HTML.Tag.HTML && elem.getParentElement() == null)
+              if (attribute1 == HTML.Tag.HTML && elem.getParentElement() == null)
               {
                 HtmlRootView.ensureInitialized();
                 HtmlRootView htmlRootView = new HtmlRootView(elem, this.factory.createInstance(), this.fontFactory);

@@ -402,7 +402,7 @@ namespace cytanor.html.css
 				this.isSynthesized = isSynthesized;
 				// The display name is derived from the constant name: "H1" becomes "h1".
 				name = java.lang.String.instancehelper_toLowerCase(base.name(), Locale.US);
-				GC.KeepAlive((object)this);
+				GC.KeepAlive(this);
 			}
 
             [Signature("()V")]
@@ -411,7 +411,7 @@ namespace cytanor.html.css
 			private Tag(string str, int i)
 				: this(str, i, false)
 			{
-				GC.KeepAlive((object)this);
+				GC.KeepAlive(this);
 			}
 
             static Tag()
@@ -1900,7 +1900,7 @@ namespace cytanor.html.css
 				// Lower-case first, then replace '_' with '-'. For example, "UNICODE_BIDI" becomes
 				// "unicode-bidi". getAttributeKey applies the inverse rule.
 				name = java.lang.String.instancehelper_replace(java.lang.String.instancehelper_toLowerCase(base.name(), Locale.US), '_', '-');
-				GC.KeepAlive((object)this);
+				GC.KeepAlive(this);
 			}
 
             static Attribute()

@@ -183,7 +183,7 @@ namespace cytanor.html.css
 			}
 			object name = mutableAttributeSet.getAttribute(javax.swing.text.StyleConstants.NameAttribute);
 			HTML.Tag tag = name as HTML.Tag;
-			bool isContent = name == (object)HTML.Tag.CONTENT;
+			bool isContent = name == HTML.Tag.CONTENT;
 			bool skipInherited = true;
 			MutableAttributeSet defaultSet = defaultStyles.getDefaultSet(name);
 			mutableAttributeSet.addAttributes(defaultSet);
@@ -334,7 +334,7 @@ namespace cytanor.html.css
 			{
 				return true;
 			}
-			if (element.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute) == (object)HTML.Tag.CONTENT && !requirements.isDefined(javax.swing.text.StyleConstants.NameAttribute))
+			if (element.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute) == HTML.Tag.CONTENT && !requirements.isDefined(javax.swing.text.StyleConstants.NameAttribute))
 			{
 				element = element.getParentElement();
 			}
@@ -345,7 +345,7 @@ namespace cytanor.html.css
 				object required = requirements.getAttribute(key);
 				// A required FontSize is compared with the temporary FONT_SIZE value when the
 				// element's own style value is not a FontSize.
-				if (key == (object)CSS.Attribute.FONT_SIZE)
+				if (key == CSS.Attribute.FONT_SIZE)
 				{
 					cytanor.html.finder.AttributeFinder finder = cytanor.html.finder.GenericFinder.getFinder((CSS.Attribute)key);
 					object styleValue = finder.findStyleAttribute(element);
@@ -363,7 +363,7 @@ namespace cytanor.html.css
 				{
 					// The style attribute itself is never compared; its contents take part through
 					// the CSS attributes.
-					if (key == (object)HTML.Attribute.STYLE)
+					if (key == HTML.Attribute.STYLE)
 					{
 						continue;
 					}
@@ -455,7 +455,7 @@ namespace cytanor.html.css
 			AttributeSet parentAttributes = parentElement.getAttributes();
 			java.util.Enumeration attributeNames = attributes.getAttributeNames();
 			object attribute = element.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute);
-			if (attribute != (object)HTML.Tag.SPAN)
+			if (attribute != HTML.Tag.SPAN)
 			{
 				return true;
 			}
@@ -466,7 +466,7 @@ namespace cytanor.html.css
 				{
 					CSS.Attribute origAttrib = ((TemporaryStyle.Attribute)attribute).getOrigAttrib();
 					cytanor.html.finder.AttributeFinder finder = cytanor.html.finder.GenericFinder.getFinder(origAttrib);
-					if (finder.isInherited() || attribute == (object)TemporaryStyle.Attribute.FONT_SIZE || attribute == (object)TemporaryStyle.Attribute.BACKGROUND_COLOR)
+					if (finder.isInherited() || attribute == TemporaryStyle.Attribute.FONT_SIZE || attribute == TemporaryStyle.Attribute.BACKGROUND_COLOR)
 					{
 						object ownValue = attributes.getAttribute(attribute);
 						object parentValue = parentAttributes.getAttribute(attribute);
@@ -482,7 +482,7 @@ namespace cytanor.html.css
 								{
 									// A transparent background on a span does not count as a
 									// difference.
-									if (attribute != (object)TemporaryStyle.Attribute.BACKGROUND_COLOR || !((ColorValue)ownValue).isTransparent())
+									if (attribute != TemporaryStyle.Attribute.BACKGROUND_COLOR || !((ColorValue)ownValue).isTransparent())
 									{
 										return true;
 									}
@@ -497,7 +497,7 @@ namespace cytanor.html.css
 					{
 						if (attribute is HTML.Attribute)
 						{
-							if (attribute == (object)HTML.Attribute.ID
+							if (attribute == HTML.Attribute.ID
 								|| attribute == (object)HTML.Attribute.CLASS
 								|| attribute == (object)HTML.Attribute.DIR
 								|| attribute == (object)HTML.Attribute.TITLE
@@ -572,7 +572,7 @@ namespace cytanor.html.css
 				while (element != null && inherited)
 				{
 					object attribute = element.getAttributes().getAttribute(javax.swing.text.StyleConstants.NameAttribute);
-					if (attribute != (object)HTML.Tag.CONTENT && attribute != (object)HTML.Tag.IMPLIED)
+					if (attribute != HTML.Tag.CONTENT && attribute != HTML.Tag.IMPLIED)
 					{
 						break;
 					}
@@ -769,7 +769,7 @@ namespace cytanor.html.css
 
 		private bool isDefaultInline(object name)
 		{
-			return name == (object)HTML.Tag.SPAN || name == (object)HTML.Tag.FONT || name == (object)HTML.Tag.A;
+			return name == HTML.Tag.SPAN || name == HTML.Tag.FONT || name == HTML.Tag.A;
 		}
 
 		public static void setAttribute(AttributeSet attrs, object name, object value)

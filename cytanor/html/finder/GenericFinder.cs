@@ -66,7 +66,7 @@ namespace cytanor.html.finder
                 object obj = element.getAttributes().getAttribute(cssAttr);
                 // The ub marker is returned even though it is not of the expected type; any other
                 // value of the wrong type is ignored.
-                if (obj == (object)AttributeValue.INHERIT || type.isInstance(obj))
+                if (obj == AttributeValue.INHERIT || type.isInstance(obj))
                     return obj;
             }
             return null;
@@ -78,7 +78,7 @@ namespace cytanor.html.finder
             object obj;
             // Unlike the other lookups, cssAttr is not checked for null here before being passed
             // to the styles.
-            if ((obj = styles.getCssAttribute(element, cssAttr, i != 0)) == (object)AttributeValue.INHERIT || type.isInstance(obj))
+            if ((obj = styles.getCssAttribute(element, cssAttr, i != 0)) == AttributeValue.INHERIT || type.isInstance(obj))
                 return obj;
             return null;
         }
@@ -87,7 +87,7 @@ namespace cytanor.html.finder
         {
             int i = important ? 1 : 0;
             object obj;
-            if ((obj = styles.getCssAttribute(element, cssAttr, i != 0, matchList)) == (object)AttributeValue.INHERIT || type.isInstance(obj))
+            if ((obj = styles.getCssAttribute(element, cssAttr, i != 0, matchList)) == AttributeValue.INHERIT || type.isInstance(obj))
                 return obj;
             return null;
         }

@@ -81,7 +81,7 @@ namespace cytanor.html.image
             }
             finally
             {
-                Monitor.Exit((object)obj);
+                Monitor.Exit(obj);
             }
             checkAnimator();
         }
@@ -105,7 +105,7 @@ namespace cytanor.html.image
                     {
                         break;
                     }
-                    AnimationObserver animationObserver = (AnimationObserver)(object)iterator.next();
+                    AnimationObserver animationObserver = (AnimationObserver)iterator.next();
                     // getContent locks this while the observers lock is held. That keeps the
                     // observers-then-this order.
                     animationObserver.imageUpdate(getContent(), infoflags, x, y, width, height);
@@ -123,7 +123,7 @@ namespace cytanor.html.image
             }
             finally
             {
-                Monitor.Exit((object)obj);
+                Monitor.Exit(obj);
             }
         }
 
@@ -146,7 +146,7 @@ namespace cytanor.html.image
             }
             finally
             {
-                Monitor.Exit((object)remoteImage);
+                Monitor.Exit(remoteImage);
             }
         }
 
@@ -173,7 +173,7 @@ namespace cytanor.html.image
             }
             finally
             {
-                Monitor.Exit((object)remoteImage);
+                Monitor.Exit(remoteImage);
             }
             // This runs after the lock on this is released, because checkAnimator takes the
             // observers lock first.
@@ -309,7 +309,7 @@ namespace cytanor.html.image
                     {
                         break;
                     }
-                    AnimationObserver animationObserver = (AnimationObserver)(object)iterator.next();
+                    AnimationObserver animationObserver = (AnimationObserver)iterator.next();
                     if (animationObserver.doAnimate())
                     {
                         num++;
@@ -318,7 +318,7 @@ namespace cytanor.html.image
             }
             finally
             {
-                Monitor.Exit((object)obj);
+                Monitor.Exit(obj);
             }
             return num;
         }

@@ -76,7 +76,7 @@ namespace cytanor.html.utils {
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override string toString() => new j.lang.StringBuilder().append("Image(").append(image == null ? "remote" : "local").append("): Location=").append(url).append(" @ element=").append((object) elementToUpdate).toString();
+        public override string toString() => new j.lang.StringBuilder().append("Image(").append(image == null ? "remote" : "local").append("): Location=").append(url).append(" @ element=").append(elementToUpdate).toString();
         #endregion
     }
 }

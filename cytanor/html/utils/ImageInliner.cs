@@ -94,7 +94,7 @@ namespace cytanor.html.utils
 					// and re-added below only in its rewritten form.
 					SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet(attributes);
 					simpleAttributeSet.removeAttribute(current);
-					if (current == (object)TemporaryStyle.Attribute.LIST_STYLE_IMAGE)
+					if (current == TemporaryStyle.Attribute.LIST_STYLE_IMAGE)
 					{
 						// The CSS value is rebuilt as "url(data:...)" or "none", and the stored
 						// form is then copied back under the temporary style attribute so both
@@ -102,12 +102,12 @@ namespace cytanor.html.utils
 						AttributeValue.addCssAtrributes(simpleAttributeSet, CSS.Attribute.LIST_STYLE_IMAGE, (text != null) ? ("url(" + text + ")") : "none", true);
 						simpleAttributeSet.addAttribute(TemporaryStyle.Attribute.LIST_STYLE_IMAGE, simpleAttributeSet.getAttribute(CSS.Attribute.LIST_STYLE_IMAGE));
 					}
-					if (current == (object)TemporaryStyle.Attribute.BACKGROUND_IMAGE)
+					if (current == TemporaryStyle.Attribute.BACKGROUND_IMAGE)
 					{
 						AttributeValue.addCssAtrributes(simpleAttributeSet, CSS.Attribute.BACKGROUND_IMAGE, (text != null) ? ("url(" + text + ")") : "none", true);
 						simpleAttributeSet.addAttribute(TemporaryStyle.Attribute.BACKGROUND_IMAGE, simpleAttributeSet.getAttribute(CSS.Attribute.BACKGROUND_IMAGE));
 					}
-					if (current == (object)HTML.Attribute.SRC)
+					if (current == HTML.Attribute.SRC)
 					{
 						if (text == null)
 						{
@@ -303,19 +303,19 @@ namespace cytanor.html.utils
 		{
 			ImageInliner.MIME_TYPES = new HashMap();
 			ImageInliner.IMAGE_ATTRIBUTES = new ArrayList();
-			ImageInliner.MIME_TYPES.put((object)"gif", (object)"image/gif");
-			ImageInliner.MIME_TYPES.put((object)"jpeg", (object)"image/jpeg");
-			ImageInliner.MIME_TYPES.put((object)"jpg", (object)"image/jpeg");
-			ImageInliner.MIME_TYPES.put((object)"jpe", (object)"image/jpeg");
-			ImageInliner.MIME_TYPES.put((object)"png", (object)"image/png");
-			ImageInliner.MIME_TYPES.put((object)"tif", (object)"image/tiff");
-			ImageInliner.MIME_TYPES.put((object)"tiff", (object)"image/tiff");
-			ImageInliner.MIME_TYPES.put((object)"tif", (object)"image/tiff");
-			ImageInliner.MIME_TYPES.put((object)"bmp", (object)"image/bmp");
-			ImageInliner.MIME_TYPES.put((object)"ico", (object)"image/x-icon");
-			ImageInliner.IMAGE_ATTRIBUTES.add((object)HTML.Attribute.SRC);
-			ImageInliner.IMAGE_ATTRIBUTES.add((object)TemporaryStyle.Attribute.LIST_STYLE_IMAGE);
-			ImageInliner.IMAGE_ATTRIBUTES.add((object)TemporaryStyle.Attribute.BACKGROUND_IMAGE);
+			ImageInliner.MIME_TYPES.put("gif", "image/gif");
+			ImageInliner.MIME_TYPES.put("jpeg", "image/jpeg");
+			ImageInliner.MIME_TYPES.put("jpg", "image/jpeg");
+			ImageInliner.MIME_TYPES.put("jpe", "image/jpeg");
+			ImageInliner.MIME_TYPES.put("png", "image/png");
+			ImageInliner.MIME_TYPES.put("tif", "image/tiff");
+			ImageInliner.MIME_TYPES.put("tiff", "image/tiff");
+			ImageInliner.MIME_TYPES.put("tif", "image/tiff");
+			ImageInliner.MIME_TYPES.put("bmp", "image/bmp");
+			ImageInliner.MIME_TYPES.put("ico", "image/x-icon");
+			ImageInliner.IMAGE_ATTRIBUTES.add(HTML.Attribute.SRC);
+			ImageInliner.IMAGE_ATTRIBUTES.add(TemporaryStyle.Attribute.LIST_STYLE_IMAGE);
+			ImageInliner.IMAGE_ATTRIBUTES.add(TemporaryStyle.Attribute.BACKGROUND_IMAGE);
 		}
 	}
 }

@@ -57,10 +57,10 @@ namespace cytanor.html.utils
         str = java.lang.System.getProperty("jwebengine.debug");
         // Either property is honoured only when its value is "true", ignoring case; any other
         // value leaves the default.
-        if (str != null && String.instancehelper_equalsIgnoreCase("true", Object.instancehelper_toString((object) str)))
+        if (str != null && String.instancehelper_equalsIgnoreCase("true", Object.instancehelper_toString(str)))
           Logger.logLevel = 4;
         str = java.lang.System.getProperty("showLogFrame");
-        if (str != null && String.instancehelper_equalsIgnoreCase("true", Object.instancehelper_toString((object) str)))
+        if (str != null && String.instancehelper_equalsIgnoreCase("true", Object.instancehelper_toString(str)))
           Logger.showFrame = true;
       }
       catch (SecurityException)
@@ -199,7 +199,7 @@ namespace cytanor.html.utils
     {
       // Null is rejected before either stream is assigned, so a failure leaves both streams
       // unchanged.
-      Objects.requireNonNull((object) stream);
+      Objects.requireNonNull(stream);
       Logger.errStream = stream;
       Logger.outStream = stream;
     }
@@ -261,12 +261,12 @@ namespace cytanor.html.utils
         ((Container) jpanel).add((Component) jcheckBox);
         JComboBox jcomboBox = new JComboBox(new object[6]
         {
-          (object) "Silent",
-          (object) "Critical",
-          (object) "Error",
-          (object) "Warning",
-          (object) "Info",
-          (object) "Debug"
+           "Silent",
+           "Critical",
+           "Error",
+           "Warning",
+           "Info",
+           "Debug"
         });
         ((Container) jpanel).add((Component) jcomboBox);
         // The listener is attached before the initial selection is set, so the setSelectedIndex

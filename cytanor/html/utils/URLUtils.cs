@@ -41,7 +41,7 @@ namespace cytanor.html.utils {
                 } else {
                     // If decoding changes the text, the address already holds escapes and is
                     // returned as is, so it is not encoded a second time.
-                    if (!j.lang.String.instancehelper_equals(url, (object) decode(url))) {
+                    if (!j.lang.String.instancehelper_equals(url, decode(url))) {
                         result = url;
                     } else {
                         // Backslashes become slashes before encoding; if no URI can be built, the
@@ -56,25 +56,25 @@ namespace cytanor.html.utils {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static j.net.URL safeEncode(j.net.URL url) {
-            if ((object) url == null) {
+            if (url == null) {
                 return null;
             }
             string text = url.toString();
             string text2 = decode(text);
             // A URL with no backslash that decoding changes is taken as already encoded. A
             // backslash always forces re-encoding.
-            if (j.lang.String.instancehelper_indexOf(text, 92) < 0 && !j.lang.String.instancehelper_equals(text, (object) text2)) {
+            if (j.lang.String.instancehelper_indexOf(text, 92) < 0 && !j.lang.String.instancehelper_equals(text, text2)) {
                 return url;
             }
             j.net.URI uri = encode(j.lang.String.instancehelper_replace(text, '\\', '/'));
             // A new URL object is made only when encoding changed the text; otherwise the caller's
             // instance comes back.
-            if (uri != null && !j.lang.String.instancehelper_equals(text, (object) uri.toString())) {
+            if (uri != null && !j.lang.String.instancehelper_equals(text, uri.toString())) {
                 try {
                     return uri.toURL();
                 } catch (j.net.MalformedURLException) {
                     if (Logger.doesLog(2)) {
-                        Logger.warning(new j.lang.StringBuilder().append("Could not encode the URL '").append((object) url).append("'. This may lead to unresolved links or images!").toString());
+                        Logger.warning(new j.lang.StringBuilder().append("Could not encode the URL '").append(url).append("'. This may lead to unresolved links or images!").toString());
                     }
                 }
             }

@@ -181,7 +181,7 @@ namespace cytanor.html.views
 				return;
 			}
 			this.elementName = elem.getAttributes().getAttribute(StyleConstants.NameAttribute);
-			this.breakElement = (this.elementName == (object)HTML.Tag.BR);
+			this.breakElement = (this.elementName == HTML.Tag.BR);
 			Document document = elem.getDocument();
 			if (document is SolrivikHtmlDocument)
 			{
@@ -211,7 +211,7 @@ namespace cytanor.html.views
 			}
 			// For this tag, clear, visibility and the block properties are not read at all, so
 			// their earlier values remain.
-			if (this.elementName != (object)HTML.Tag.CONTENT)
+			if (this.elementName != HTML.Tag.CONTENT)
 			{
 				ClearValue clearValue = (ClearValue)StyleResolver.getAttributeValue(this.getElement(), AttributeFinder.CLEAR);
 				if (clearValue != null)
@@ -338,7 +338,7 @@ namespace cytanor.html.views
 			// again. Position is only read while it is still 0.
 			if (!this.preset)
 			{
-				if (this.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) == (object)HTML.Tag.CONTENT)
+				if (this.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.CONTENT)
 				{
 					this.display = DisplayValue.INLINE;
 				}
@@ -412,7 +412,7 @@ namespace cytanor.html.views
 		public virtual bool isBlock()
 		{
 			object attribute = this.getAttributes().getAttribute(StyleConstants.NameAttribute);
-			if (attribute == (object)HTML.Tag.IMPLIED)
+			if (attribute == HTML.Tag.IMPLIED)
 			{
 				return true;
 			}

@@ -95,7 +95,7 @@ namespace cytanor.html.views
             {
                 java.awt.Dimension imageSize = ImageView.getImageSizeOf(this.view);
                 ImageView.setImageOf(this.view, img);
-                if (!imageSize.equals((object)ImageView.getImageSizeOf(this.view)))
+                if (!imageSize.equals(ImageView.getImageSizeOf(this.view)))
                 {
                     this.view.repaint(true);
                 }

@@ -117,7 +117,7 @@ namespace cytanor.html.views
             this.displaySize = null;
             this.gifDeltaBounds = null;
             this.showZoomIcon = false;
-            this.imageObserver = new ImageHandler(this, (object)elem.getDocument().getProperty((object)SolrivikHtmlDocument.PROPERTY_MEDIA) != (object)"print");
+            this.imageObserver = new ImageHandler(this, elem.getDocument().getProperty(SolrivikHtmlDocument.PROPERTY_MEDIA) != (object)"print");
         }
 
 
@@ -386,7 +386,7 @@ namespace cytanor.html.views
             {
                 try
                 {
-                    ImageView.missingImage = (javax.swing.Icon)javax.swing.UIManager.getLookAndFeelDefaults().get((object)"html.missingImage");
+                    ImageView.missingImage = (javax.swing.Icon)javax.swing.UIManager.getLookAndFeelDefaults().get("html.missingImage");
                 }
                 catch (System.Exception)
                 {
@@ -403,7 +403,7 @@ namespace cytanor.html.views
             {
                 try
                 {
-                    ImageView.pendingImage = (javax.swing.Icon)javax.swing.UIManager.getLookAndFeelDefaults().get((object)"html.pendingImage");
+                    ImageView.pendingImage = (javax.swing.Icon)javax.swing.UIManager.getLookAndFeelDefaults().get("html.pendingImage");
                 }
                 catch (System.Exception) { }
             }
@@ -446,9 +446,9 @@ namespace cytanor.html.views
             string src = this.getImageSrc();
             src = (null == src) ? null : src.Trim();
             java.net.URL baseUrl = this.getBaseUrl();
-            if (this.getAttributes().isDefined((object)StyleConstants.IconAttribute))
+            if (this.getAttributes().isDefined(StyleConstants.IconAttribute))
             {
-                cytanor.html.utils.DocumentImage di = (cytanor.html.utils.DocumentImage)this.getAttributes().getAttribute((object)StyleConstants.IconAttribute);
+                cytanor.html.utils.DocumentImage di = (cytanor.html.utils.DocumentImage)this.getAttributes().getAttribute(StyleConstants.IconAttribute);
                 if (null != di && null != di.getImageData())
                 {
                     java.awt.Image image = di.getImageData().getImage();
@@ -741,7 +741,7 @@ namespace cytanor.html.views
             this.displaySize = null;
             this.gifDeltaBounds = null;
             this.showZoomIcon = false;
-            this.imageObserver = new ImageHandler(this, (object)elem.getDocument().getProperty((object)SolrivikHtmlDocument.PROPERTY_MEDIA) != (object)"print");
+            this.imageObserver = new ImageHandler(this, elem.getDocument().getProperty(SolrivikHtmlDocument.PROPERTY_MEDIA) != (object)"print");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

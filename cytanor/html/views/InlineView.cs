@@ -81,7 +81,7 @@ namespace cytanor.html.views
             // element, which is always null here.
             cytanor.html.parser.converter.Position position =
                 (cytanor.html.parser.converter.Position) StyleResolver.getAttributeValue(elem2, AttributeFinder.POSITION);
-            if ((object) position == null)
+            if (position == null)
             {
                 // An element with no positioning style reports 0.
                 return 0;

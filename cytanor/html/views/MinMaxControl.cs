@@ -215,7 +215,7 @@ namespace cytanor.html.views
 		{
 			// A height limit is ignored when the height parent has no explicit height. A null
 			// parent counts as defined.
-			if ((object)l == null || l.isAuto() || l.isAsterisk() || (isHeight && !hasDefinedHeight(Layout.getHeightParent(view))))
+			if (l == null || l.isAuto() || l.isAsterisk() || (isHeight && !hasDefinedHeight(Layout.getHeightParent(view))))
 			{
 				return fallback;
 			}
@@ -239,7 +239,7 @@ namespace cytanor.html.views
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool hasDefinedHeight(BoxView v)
 		{
-			if ((object)v != null)
+			if (v != null)
 			{
 				return v.getHeightUnit() != null && !v.getHeightUnit().isAuto();
 			}

@@ -746,7 +746,7 @@ namespace cytanor.html.views
             AtomicInteger counter = (AtomicInteger)this.pendingImages.get(img);
             if (counter == null)
             {
-                Logger.debug(new StringBuilder().append("LoadDone event for unregistered image ").append((object)img.getLocation()).toString());
+                Logger.debug(new StringBuilder().append("LoadDone event for unregistered image ").append(img.getLocation()).toString());
                 return;
             }
             // Each image keeps a count of its outstanding load notifications. It leaves the map

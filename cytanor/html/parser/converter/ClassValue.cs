@@ -78,7 +78,7 @@ namespace cytanor.html.parser.converter
 					string className = array2[i];
 					// Names pass through the document string cache before lower-casing, so
 					// matching is case-insensitive.
-					classNames.add((object)String.instancehelper_toLowerCase(SolrivikHtmlDocument.getCachedString(className)));
+					classNames.add(String.instancehelper_toLowerCase(SolrivikHtmlDocument.getCachedString(className)));
 				}
 			}
 		}

@@ -145,7 +145,7 @@ namespace cytanor.html.parser.converter
 			ListStyleType val = new ListStyleType();
 			val.type = intValue;
 			val.setString(strValue);
-			MAP.put(strValue, (object)val);
+			MAP.put(strValue, val);
 		}
 
 		static ListStyleType()

@@ -38,25 +38,25 @@ public class Form : Object, ActionListener, EventListener, KeyListener
   private void addRadioButton(JComponent comp, Element model)
   {
     // Only radio buttons that carry a name attribute get grouped; unnamed ones stay independent.
-    if (!(comp is JRadioButton) || !model.getAttributes().isDefined((object) HTML.Attribute.NAME))
+    if (!(comp is JRadioButton) || !model.getAttributes().isDefined(HTML.Attribute.NAME))
       return;
     // Group keys are lower-cased, so names differing only in case share one group.
-    string key = String.instancehelper_toLowerCase(Object.instancehelper_toString(model.getAttributes().getAttribute((object) HTML.Attribute.NAME)));
+    string key = String.instancehelper_toLowerCase(Object.instancehelper_toString(model.getAttributes().getAttribute(HTML.Attribute.NAME)));
     if (this.radios == null)
       this.radios = new HashMap();
-    ButtonGroup member = (ButtonGroup) this.radios.@get((object) key);
+    ButtonGroup member = (ButtonGroup) this.radios.@get(key);
     // The first button of a group starts selected, so a group always has a selection even when no
     // button is marked checked.
     if (member == null)
     {
       member = new ButtonGroup();
       ((JRadioButton) comp).setSelected(true);
-      this.radios.put((object) key, (object) member);
+      this.radios.put(key, member);
     }
     member.add((AbstractButton) comp);
     // A later checked button takes the selection over from the first one, because the group allows
     // only one selected button.
-    if (!model.getAttributes().isDefined((object) HTML.Attribute.CHECKED))
+    if (!model.getAttributes().isDefined(HTML.Attribute.CHECKED))
       return;
     ((JRadioButton) comp).setSelected(true);
   }
@@ -164,10 +164,10 @@ public class Form : Object, ActionListener, EventListener, KeyListener
           string name = controlView.getName();
           // Only the first successful control with a given name is sent; later controls with the
           // same name are dropped.
-          if (controlView.isSuccessful(activator) && !treeSet.contains((object) name))
+          if (controlView.isSuccessful(activator) && !treeSet.contains(name))
           {
-            treeSet.add((object) name);
-            arrayList1.add((object) name);
+            treeSet.add(name);
+            arrayList1.add(name);
             arrayList2.add(obj);
           }
         }
@@ -177,17 +177,17 @@ public class Form : Object, ActionListener, EventListener, KeyListener
       // so the address stays without a query.
       if (str != null && this.methodPOST)
       {
-        this.getDocument().putProperty((object) "javax.swing.JEditorPane.postdata", (object) str);
+        this.getDocument().putProperty("javax.swing.JEditorPane.postdata", str);
         str = (string) null;
       }
       string target = str == null ? "" : "?" + str;
       // A missing action or "_self" makes the target only the query suffix, which resolves against
       // the document base.
-      if (this.target == null || String.instancehelper_equals("_self", (object) Object.instancehelper_toString(this.target)))
+      if (this.target == null || String.instancehelper_equals("_self", Object.instancehelper_toString(this.target)))
       {
         // The result is stored back into the target field, so a second submit appends a second
         // query to the first one.
-        this.target = (object) target;
+        this.target = target;
       }
       else
       {
@@ -309,18 +309,18 @@ public class Form : Object, ActionListener, EventListener, KeyListener
     // A null element leaves the form as GET with no target.
     if (formElement == null)
       return;
-    if (formElement.getAttributes().isDefined((object) HTML.Attribute.METHOD) && String.instancehelper_equalsIgnoreCase("post", Object.instancehelper_toString(formElement.getAttributes().getAttribute((object) HTML.Attribute.METHOD))))
+    if (formElement.getAttributes().isDefined(HTML.Attribute.METHOD) && String.instancehelper_equalsIgnoreCase("post", Object.instancehelper_toString(formElement.getAttributes().getAttribute(HTML.Attribute.METHOD))))
       this.methodPOST = true;
     // Only the literal "post" in any letter case selects POST; any other method attribute means
     // GET.
-    this.target = formElement.getAttributes().getAttribute((object) HTML.Attribute.ACTION);
+    this.target = formElement.getAttributes().getAttribute(HTML.Attribute.ACTION);
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
   [LineNumberTable(new byte[] {159, 120, 98, 116, 108, 104, 104, 106, 142, 100, 105, 143, 105, 200, 113, 169})]
   public virtual void addControl(BoxView control)
   {
-    this.controls.put((object) control.getElement(), (object) control);
+    this.controls.put(control.getElement(), control);
     if (control is ControlView)
     {
       ControlView controlView = (ControlView) control;
@@ -350,7 +350,7 @@ public class Form : Object, ActionListener, EventListener, KeyListener
   {
     if (control == null || this.controls == null)
       return;
-    this.controls.remove((object) control.getElement());
+    this.controls.remove(control.getElement());
     if (control is ControlView)
     {
       ControlView controlView = (ControlView) control;
@@ -451,6 +451,6 @@ public class Form : Object, ActionListener, EventListener, KeyListener
       return this.compare((BoxView) obj1, (BoxView) obj2);
     }
 
-    bool Comparator.equals(object obj) => Object.instancehelper_equals((object) this, obj);
+    bool Comparator.equals(object obj) => Object.instancehelper_equals(this, obj);
   }
 }

@@ -36,14 +36,14 @@ public class FormRegistry : Object
     // A control outside any form element gets a null key, so all such controls share a single Form
     // built with a null element.
     Element key = this.getFormForControl(view.getElement());
-    Form form = (Form) this.forms.@get((object) key);
+    Form form = (Form) this.forms.@get(key);
     if (form == null)
     {
       form = new Form(key);
-      this.forms.put((object) key, (object) form);
+      this.forms.put(key, form);
     }
     form.addControl((BoxView) view);
-    this.viewToForm.put((object) view, (object) form);
+    this.viewToForm.put(view, form);
   }
 
   [LineNumberTable(new byte[] {159, 126, 66, 100, 130, 105, 142, 105, 130, 110, 115, 100, 104, 105, 142, 110, 169})]
@@ -53,17 +53,17 @@ public class FormRegistry : Object
     if (view == null)
       return;
     if (this.viewToForm != null)
-      this.viewToForm.remove((object) view);
+      this.viewToForm.remove(view);
     if (this.forms == null)
       return;
     Element key = this.getFormForControl(view.getElement());
-    Form form = (Form) this.forms.@get((object) key);
+    Form form = (Form) this.forms.@get(key);
     if (form == null)
       return;
     form.removeControl((BoxView) view);
     // A form is dropped once its last control is removed.
     if (form.isEmpty())
-      this.forms.remove((object) key);
+      this.forms.remove(key);
     // When no forms are left, both maps are released so they are created again on the next add.
     if (this.forms.size() != 0)
       return;

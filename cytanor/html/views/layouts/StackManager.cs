@@ -234,7 +234,7 @@ namespace cytanor.html.views.layouts
     {
       if (currentLineLength >= 0 && this.recentFloats != null && this.recentFloats.size() > 0)
       {
-        this.recentFloats.add((object) f);
+        this.recentFloats.add(f);
         return false;
       }
       BlockView parent = (BlockView) f.view.getParent();
@@ -264,7 +264,7 @@ namespace cytanor.html.views.layouts
         {
           if (this.recentFloats == null)
             this.recentFloats = (List) new ArrayList();
-          this.recentFloats.add((object) f);
+          this.recentFloats.add(f);
           return false;
         }
       }
@@ -273,7 +273,7 @@ namespace cytanor.html.views.layouts
       if (f.view.getPosition() == cytanor.html.parser.converter.Position.RELATIVE)
         Layout.offsetRelative((Layout.ViewPosition) f);
       Layout.union(this.spanFloated, f.x, f.y, f.width, f.height);
-      this.floated.add((object) f);
+      this.floated.add(f);
       return true;
     }
 
@@ -301,11 +301,11 @@ namespace cytanor.html.views.layouts
             this.positionedNegative = (SortedMap) new TreeMap();
           sortedMap = this.positionedNegative;
         }
-        positioned = (List) sortedMap.get((object) level);
+        positioned = (List) sortedMap.get(level);
         if (positioned == null)
         {
           positioned = (List) new ArrayList();
-          sortedMap.put((object) level, (object) positioned);
+          sortedMap.put(level, positioned);
         }
       }
       else
@@ -314,7 +314,7 @@ namespace cytanor.html.views.layouts
           this.positionedNeutral = (List) new ArrayList();
         positioned = this.positionedNeutral;
       }
-      positioned.add((object) view);
+      positioned.add(view);
     }
 
     /// <summary>
@@ -762,7 +762,7 @@ namespace cytanor.html.views.layouts
         {
           if (this.recentFloats == null)
             this.recentFloats = (List) new ArrayList();
-          this.recentFloats.add((object) f);
+          this.recentFloats.add(f);
         }
         else if (this.floatView((float) y, f, x))
           return new StackManager.FloatChange(f.typeLeft, f.width);
@@ -1034,7 +1034,7 @@ namespace cytanor.html.views.layouts
       {
         StackManager.PositionInfo positionInfo = (StackManager.PositionInfo) iterator.next();
         if (positionInfo.view.getParent() == parent)
-          this.floated.remove((object) positionInfo);
+          this.floated.remove(positionInfo);
       }
       if (this.floated.size() == 0 && (this.positionedNegative == null || this.positionedNegative.size() == 0) && ((this.positionedNeutral == null || this.positionedNeutral.size() == 0) && (this.positionedPositive == null || this.positionedPositive.size() == 0)))
         this.hasObjects = false;
@@ -1249,7 +1249,7 @@ namespace cytanor.html.views.layouts
           case 2:
             if (sm.positionedNeutral == null)
               break;
-            this.sortedList.add((object) sm.positionedNeutral);
+            this.sortedList.add(sm.positionedNeutral);
             break;
           case 3:
             if (sm.positionedPositive == null)
@@ -1261,9 +1261,9 @@ namespace cytanor.html.views.layouts
             if (mode == 4 && sm.positionedNegative != null)
               this.sortedList.addAll(sm.positionedNegative.values());
             if (sm.floated != null && sm.floated.size() > 0)
-              this.sortedList.add((object) sm.floated);
+              this.sortedList.add(sm.floated);
             if (sm.positionedNeutral != null && sm.positionedNeutral.size() > 0)
-              this.sortedList.add((object) sm.positionedNeutral);
+              this.sortedList.add(sm.positionedNeutral);
             if (sm.positionedPositive != null && sm.positionedPositive.size() > 0)
               this.sortedList.addAll(sm.positionedPositive.values());
             break;
