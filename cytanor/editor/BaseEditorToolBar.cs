@@ -420,7 +420,7 @@ namespace cytanor.editor
 							{
 							}
 							Point point2 = ((Component)owner.editor.getParent()).getLocationOnScreen();
-							owner.colorMenu.show((Component)owner.editor.getParent(), point.x - point2.x, point.y - point2.y);
+							owner.colorMenu.show(owner.editor.getParent(), point.x - point2.x, point.y - point2.y);
 						}
 					}
 				}
@@ -655,7 +655,7 @@ namespace cytanor.editor
 								// Text that does not parse is ignored without any message.
 								if (num < 1f || num > 999f)
 								{
-									JOptionPane.showMessageDialog((Component)owner.text, "Fontsize must be between 1 and 999.", "Fontsize", 0);
+									JOptionPane.showMessageDialog(owner.text, "Fontsize must be between 1 and 999.", "Fontsize", 0);
 									((JComponent)owner.getFontSizeComboBox()).requestFocus();
 									return;
 								}
@@ -704,7 +704,7 @@ namespace cytanor.editor
 						text4 = HtmlConverter.html2text(text3);
 						if (!owner.editor.isOnlyPlainText())
 						{
-							Container container = (Container)owner.editor;
+							Container container = owner.editor;
 							// The search climbs the parents until it reaches a scroll pane, a
 							// fully visible component or the root. The confirm dialog is then
 							// centred on that part of the window.
@@ -724,7 +724,7 @@ namespace cytanor.editor
 								}
 								container = (Container)((Component)container).getParent();
 							}
-							if (JOptionPane.showConfirmDialog((Component)container, HtmlEditorUtils.getTranslation("msgHtml2Text"), HtmlEditorUtils.getTranslation("titleHtml2Text"), 0, 2) != 0)
+							if (JOptionPane.showConfirmDialog(container, HtmlEditorUtils.getTranslation("msgHtml2Text"), HtmlEditorUtils.getTranslation("titleHtml2Text"), 0, 2) != 0)
 							{
 								return;
 							}

@@ -112,7 +112,7 @@ namespace cytanor.editor
 			{
 				// The dialog starts from the selection colour when one is set, otherwise from the
 				// last colour applied through a standard entry.
-				Color colorIKVM = JColorChooser.showDialog((Component)rememberedItem,
+				Color colorIKVM = JColorChooser.showDialog(rememberedItem,
 					(string)HtmlEditorUtils.getTranslation("Color_Dialog_Title"),
 					(Color)(((object)selectioncolor == null) ? currentColor : selectioncolor));
 				// A null result means the dialog was cancelled. The list is left unchanged and

@@ -361,7 +361,7 @@ namespace cytanor.editor
 
 		public static string getCompactHtmlText(SolrivikHtmlDocument doc, Map imageMap)
 		{
-			return getCompactHtmlText(doc, imageMap, (Map)null);
+			return getCompactHtmlText(doc, imageMap, null);
 		}
 
 		public HtmlConverter()
@@ -405,7 +405,7 @@ namespace cytanor.editor
 
 		public static string getCompactHtmlText(string htmlText, Map imageMap)
 		{
-			return getCompactHtmlText(htmlText, imageMap, (Map)null);
+			return getCompactHtmlText(htmlText, imageMap, null);
 		}
 
 		public static string getInlinedHtml(string htmlText)

@@ -79,8 +79,8 @@ namespace cytanor.editor
       HyperlinkInputDialog.CancelAction cancelAction = new HyperlinkInputDialog.CancelAction(this, "cancelAction", jdialog);
       HyperlinkInputDialog.RemoveLinkAction removeLinkAction = new HyperlinkInputDialog.RemoveLinkAction(this, "removeLinkAction", jdialog);
       JPanel contentPane = (JPanel) jdialog.getContentPane();
-      contentPane.setBorder((Border) new EmptyBorder(5, 5, 5, 5));
-      contentPane.setLayout((LayoutManager) new BorderLayout());
+      contentPane.setBorder(new EmptyBorder(5, 5, 5, 5));
+      contentPane.setLayout(new BorderLayout());
       // Condition 2 is WHEN_IN_FOCUSED_WINDOW, so Enter and Escape work while either text field
       // has focus.
       InputMap inputMap = contentPane.getInputMap(2);
@@ -90,18 +90,18 @@ namespace cytanor.editor
       inputMap.put(KeyStroke.getKeyStroke(10, 0), "okAction");
       inputMap.put(KeyStroke.getKeyStroke(10, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "okAction");
       inputMap.put(KeyStroke.getKeyStroke(27, 0), "cancelAction");
-      actionMap.put((object) "okAction", (Action) okAction);
-      actionMap.put((object) "cancelAction", (Action) cancelAction);
-      actionMap.put((object) "removeLinkAction", (Action) removeLinkAction);
-      JPanel jpanel1 = new JPanel((LayoutManager) new FlowLayout(2, 5, 0));
+      actionMap.put("okAction", okAction);
+      actionMap.put("cancelAction", cancelAction);
+      actionMap.put("removeLinkAction", removeLinkAction);
+      JPanel jpanel1 = new JPanel(new FlowLayout(2, 5, 0));
       contentPane.add((java.awt.Component) jpanel1, (object) "South");
       Locale locale = jpanel1.getLocale();
       JButton jbutton1 = new JButton(UIManager.getString("OptionPane.okButtonText", locale));
-      jbutton1.addActionListener((ActionListener) okAction);
+      jbutton1.addActionListener(okAction);
       JButton jbutton2 = new JButton(UIManager.getString("OptionPane.cancelButtonText", locale));
-      jbutton2.addActionListener((ActionListener) cancelAction);
+      jbutton2.addActionListener(cancelAction);
       JButton jbutton3 = new JButton(HtmlEditorUtils.getTranslation("HyperlinkInputDialog.remLink"), new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/com/solrivik/editor/images/delete_16.gif")));
-      jbutton3.addActionListener((ActionListener) removeLinkAction);
+      jbutton3.addActionListener(removeLinkAction);
       // The remove button takes the cancel button's height and keeps its own width, so its icon
       // does not make it taller than its neighbours.
       int height = jbutton2.getMinimumSize().height;
@@ -113,7 +113,7 @@ namespace cytanor.editor
         jpanel1.add((java.awt.Component) jbutton3);
       jpanel1.add((java.awt.Component) jbutton1);
       jpanel1.add((java.awt.Component) jbutton2);
-      JPanel jpanel2 = new JPanel((LayoutManager) new GridBagLayout());
+      JPanel jpanel2 = new JPanel(new GridBagLayout());
       contentPane.add((java.awt.Component) jpanel2, (object) "Center");
       Icon icon = UIManager.getIcon("OptionPane.questionIcon");
       JLabel jlabel1 = new JLabel(icon);
@@ -157,10 +157,10 @@ namespace cytanor.editor
         jdialog.setLocationRelativeTo(caller);
       // Queued so that focus is requested after the dialog is showing. setVisible blocks, so focus
       // cannot be requested after it.
-      SwingUtilities.invokeLater((Runnable) new HyperlinkInputDialog.FocusTextFieldRunnable(this));
+      SwingUtilities.invokeLater(new HyperlinkInputDialog.FocusTextFieldRunnable(this));
       // Brings the modal dialog back to the front whenever it loses focus while it is still on
       // screen.
-      jdialog.addWindowListener((WindowListener) new HyperlinkInputDialog.DialogFocusListener(this, jdialog));
+      jdialog.addWindowListener(new HyperlinkInputDialog.DialogFocusListener(this, jdialog));
       jdialog.setVisible(true);
       // Read after setVisible returns, so this is the value set by whichever action closed the
       // dialog.

@@ -24,7 +24,7 @@ namespace cytanor.editor
 
 		// ------------
 
-		internal InsertHRAction() : base("InsertHR", "<hr>", (HTML.Tag)null, HTML.Tag.HR, (HTML.Tag)null, (HTML.Tag)null)
+		internal InsertHRAction() : base("InsertHR", "<hr>", null, HTML.Tag.HR, null, null)
 		{
 		}
 

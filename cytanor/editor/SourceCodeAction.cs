@@ -100,7 +100,7 @@ namespace cytanor.editor
 				return;
 			}
 			SourceCodeDialog sourceCodeDialog = null;
-			Window windowAncestor = SwingUtilities.getWindowAncestor((Component)jTextComponent);
+			Window windowAncestor = SwingUtilities.getWindowAncestor(jTextComponent);
 			if (windowAncestor is JFrame)
 			{
 				JFrame parent = (JFrame)(object)windowAncestor;

@@ -478,7 +478,7 @@ namespace cytanor.html
 						// as undoable edits.
 						if (buffer.added.size() > 0 || buffer.removed.size() > 0)
 						{
-							docEvent.addEdit((UndoableEdit)buffer.getElementEdit());
+							docEvent.addEdit(buffer.getElementEdit());
 						}
 					}
 					else

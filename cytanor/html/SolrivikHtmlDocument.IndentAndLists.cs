@@ -60,9 +60,9 @@ namespace cytanor.html
             // Listeners are notified only after the lock is released, and only when parsing
             // produced an event.
             if (documentEvent != null) {
-                fireInsertUpdate((DocumentEvent)documentEvent);
+                fireInsertUpdate(documentEvent);
                 UndoableEditEvent undoableEditEvent = new UndoableEditEvent(this,
-                    (UndoableEdit)documentEvent);
+                    documentEvent);
                 fireUndoableEditUpdate(undoableEditEvent);
             }
         }
@@ -84,7 +84,7 @@ namespace cytanor.html
             bool changed = increase;
             if (!allowTableEdit && ElementUtils.crossesTable(offset, end, getDefaultRootElement()))
             {
-                UIManager.getLookAndFeel().provideErrorFeedback((Component)null);
+                UIManager.getLookAndFeel().provideErrorFeedback(null);
                 return;
             }
 
@@ -126,16 +126,16 @@ namespace cytanor.html
                                 if (tag != HTML.Tag.UL && tag != HTML.Tag.OL)
                                     tag = HTML.Tag.UL;
                                 BranchElement branchElement = (BranchElement)listItem.getParentElement();
-                                listBox = createBranchElement((Element)branchElement, (HTML.Tag)tag);
+                                listBox = createBranchElement(branchElement, (HTML.Tag)tag);
                                 checkDefaultStyle(listBox);
                                 Element[] addedElements = new Element[1] {
-                                    (Element)listBox
+                                    listBox
                                 };
                                 Element[] removedElements = new Element[1] {listItem};
-                                createCopy((Element)branchElement, (Element)listBox, listItem.getStartOffset(),
+                                createCopy(branchElement, listBox, listItem.getStartOffset(),
                                     listItem.getEndOffset(), 0);
                                 replaceElements(removedElements, addedElements, eventList);
-                                fillAttributes((Element)listBox);
+                                fillAttributes(listBox);
                                 paragraphElement = listBox.getElement(0);
                             }
 
@@ -143,12 +143,12 @@ namespace cytanor.html
                             {
                                 BranchElement branchElement = (BranchElement)listItem.getParentElement();
                                 int childCount = listBox.getElementCount();
-                                createCopy((Element)branchElement, (Element)listBox, listItem.getStartOffset(),
+                                createCopy(branchElement, listBox, listItem.getStartOffset(),
                                     listItem.getEndOffset(), childCount);
                                 Element[] elements = new Element[0];
                                 replaceElements(new Element[1] {listItem}, elements, eventList);
                                 Element copiedItem = listBox.getElement(childCount);
-                                fillAttributes((Element)listBox);
+                                fillAttributes(listBox);
                                 paragraphElement = copiedItem;
                             }
 
@@ -172,7 +172,7 @@ namespace cytanor.html
                                 // placed before or after the list in the outer list.
                                 if (itemIndex > 0 && itemIndex < list.getElementCount() - 1)
                                 {
-                                    splitElement(list, listItem.getStartOffset(), (AttributeSet)null, eventList,
+                                    splitElement(list, listItem.getStartOffset(), null, eventList,
                                         false, true);
                                     listItem = ElementUtils.findListItemParent(
                                         ElementUtils.getLeafAt(outerList, listItem.getStartOffset()));
@@ -233,7 +233,7 @@ namespace cytanor.html
                     if (blockquote != null)
                     {
                         BranchElement branchElement = (BranchElement)blockquote.getParentElement();
-                        int childIndex = ElementUtils.getChildIndex((Element)branchElement, blockquote);
+                        int childIndex = ElementUtils.getChildIndex(branchElement, blockquote);
                         if (childIndex >= 0)
                         {
                             // When the blockquote is its parent's only child, its children are
@@ -242,21 +242,21 @@ namespace cytanor.html
                             if (((Element)branchElement).getElementCount() == 1)
                             {
                                 int elementCount = blockquote.getElementCount();
-                                createCopy(blockquote, (Element)branchElement, blockquote.getStartOffset(), blockquote.getEndOffset(),
+                                createCopy(blockquote, branchElement, blockquote.getStartOffset(), blockquote.getEndOffset(),
                                     childIndex + 1);
                                 branchElement.replace(childIndex, 1, new Element[0]);
                                 Element[] children = ElementUtils.getChildren(branchElement, childIndex, elementCount);
-                                eventList.getEventFor((Element)branchElement, childIndex, new Element[1] {blockquote},
+                                eventList.getEventFor(branchElement, childIndex, new Element[1] {blockquote},
                                     children);
                             }
 
                             else
-                                moveElementTo(blockquote, configuration.getDefaultBlock(), (Element)branchElement,
+                                moveElementTo(blockquote, configuration.getDefaultBlock(), branchElement,
                                     childIndex, true, eventList, true);
 
                             // The loop resumes after the old blockquote's content, so the
                             // paragraphs just lifted out are not visited again.
-                            position = getUpperContentBoundary(blockquote.getEndOffset(), (Element)branchElement);
+                            position = getUpperContentBoundary(blockquote.getEndOffset(), branchElement);
                             changed = true;
                             continue;
                         }
@@ -274,10 +274,10 @@ namespace cytanor.html
                         margin = margin <= 0 ? 0 : margin;
                         CSS.setMarginLeft(simpleAttributeSet, margin);
                         MutableAttributeSet mutableAttributeSet = (MutableAttributeSet)paragraphElement.getAttributes();
-                        eventList.addEvent((UndoableEdit)new HtmlAttributeUndoableEdit(this, (Element)paragraphElement,
-                            (AttributeSet)simpleAttributeSet, false));
-                        mutableAttributeSet.addAttributes((AttributeSet)simpleAttributeSet);
-                        ElementUtils.clearTemp((MutableAttributeSet)mutableAttributeSet);
+                        eventList.addEvent(new HtmlAttributeUndoableEdit(this, paragraphElement,
+                            simpleAttributeSet, false));
+                        mutableAttributeSet.addAttributes(simpleAttributeSet);
+                        ElementUtils.clearTemp(mutableAttributeSet);
                         fillAttributes(paragraphElement);
                         changed = true;
                     }
@@ -308,13 +308,13 @@ namespace cytanor.html
                 int endOffset = eventList.getEndOffset();
                 int changeLength = Math.max(changeEnd, endOffset) - startOffset;
                 ExtendedDocuementEvent documentEvent = new ExtendedDocuementEvent(this, offset, length, startOffset,
-                    changeLength, DocumentEvent.EventType.CHANGE, (AbstractDocument)this);
-                eventList.fillEvent((AbstractDocument.DefaultDocumentEvent)documentEvent);
+                    changeLength, DocumentEvent.EventType.CHANGE, this);
+                eventList.fillEvent(documentEvent);
                 ((CompoundEdit)documentEvent).end();
                 if (changed)
                 {
-                    fireChangedUpdate((DocumentEvent)documentEvent);
-                    fireUndoableEditUpdate(new UndoableEditEvent((object)this, (UndoableEdit)documentEvent));
+                    fireChangedUpdate(documentEvent);
+                    fireUndoableEditUpdate(new UndoableEditEvent(this, documentEvent));
                 }
 
                 else
@@ -353,7 +353,7 @@ namespace cytanor.html
             HTML.Tag tag = numberedList ? HTML.Tag.OL : HTML.Tag.UL;
             if (!allowTableEdit && ElementUtils.crossesTable(offset, end, getDefaultRootElement()))
             {
-                UIManager.getLookAndFeel().provideErrorFeedback((Component)null);
+                UIManager.getLookAndFeel().provideErrorFeedback(null);
                 return;
             }
 
@@ -456,8 +456,8 @@ namespace cytanor.html
                             Element firstParagraph = getParagraphElement(position);
                             BranchElement sharedParent = (BranchElement)ElementUtils.findSharedParent(offset, length,
                                 getDefaultRootElement());
-                            while (ElementUtils.findListContainer((Element)sharedParent) != null)
-                                sharedParent = (BranchElement)ElementUtils.findListContainer((Element)sharedParent);
+                            while (ElementUtils.findListContainer(sharedParent) != null)
+                                sharedParent = (BranchElement)ElementUtils.findListContainer(sharedParent);
                             object sharedTag = sharedParent.getAttributes().getAttribute(StyleConstants.NameAttribute);
                             if (sharedTag != null && (sharedTag == HTML.Tag.OL || sharedTag == HTML.Tag.UL))
                             {
@@ -480,7 +480,7 @@ namespace cytanor.html
                             if (firstBlock.getStartOffset() != splitStart)
                             {
                                 int oldLength = getLength();
-                                splitElement(firstBlock, splitStart, (AttributeSet)null, events, false, true);
+                                splitElement(firstBlock, splitStart, null, events, false, true);
                                 // Splitting can insert a character; when the length grows, every
                                 // offset that refers to later text is moved forward by one to keep
                                 // pointing at the same content.
@@ -493,11 +493,11 @@ namespace cytanor.html
                                 }
                             }
 
-                            int splitEnd = getParagraphElement(offset + length - 1, (Element)sharedParent, true).getEndOffset();
+                            int splitEnd = getParagraphElement(offset + length - 1, sharedParent, true).getEndOffset();
                             Element lastBlock = sharedParent.getElement(sharedParent.getElementIndex(splitEnd));
                             if (lastBlock != null && lastBlock.getStartOffset() != splitEnd && lastBlock.getEndOffset() != splitEnd)
                             {
-                                splitElement(lastBlock, splitEnd, (AttributeSet)null, events, false, true);
+                                splitElement(lastBlock, splitEnd, null, events, false, true);
                             }
 
                             int index = sharedParent.getElementIndex(splitStart);
@@ -510,14 +510,14 @@ namespace cytanor.html
                                 // null.
                                 if (displayValue != null && displayValue.getDisplay() == DisplayValue.LIST_ITEM)
                                 {
-                                    moveElementTo(paragraph, configuration.getDefaultBlock(), (Element)sharedParent, index++, true,
+                                    moveElementTo(paragraph, configuration.getDefaultBlock(), sharedParent, index++, true,
                                         events, true);
                                 }
 
                                 else
 
                                 {
-                                    moveElementTo(paragraph, (HTML.Tag)null, (Element)sharedParent, index++, true, events, true);
+                                    moveElementTo(paragraph, null, sharedParent, index++, true, events, true);
                                 }
 
                                 position = getUpperContentBoundary(position, paragraph);
@@ -573,11 +573,11 @@ namespace cytanor.html
             int eventEnd = events.getEndOffset();
             int changeLength = Math.max(changeEnd, eventEnd) - changeStart;
             ExtendedDocuementEvent documentEvent = new ExtendedDocuementEvent(this, offset, length, changeStart, changeLength,
-                DocumentEvent.EventType.CHANGE, (AbstractDocument)this);
-            events.fillEvent((AbstractDocument.DefaultDocumentEvent)documentEvent);
+                DocumentEvent.EventType.CHANGE, this);
+            events.fillEvent(documentEvent);
             ((CompoundEdit)documentEvent).end();
-            this.fireChangedUpdate((DocumentEvent)documentEvent);
-            this.fireUndoableEditUpdate(new UndoableEditEvent((object)this, (UndoableEdit)documentEvent));
+            this.fireChangedUpdate(documentEvent);
+            this.fireUndoableEditUpdate(new UndoableEditEvent(this, documentEvent));
         }
     }
 }

@@ -76,13 +76,13 @@ namespace cytanor.html
                 }
                 // createCopy returns null and copies nothing when its left limit is not below its
                 // right limit. Both halves are non-empty by this point.
-                this.createCopy(elem, (Element)leftElement, startOffset, pos);
-                this.createCopy(elem, (Element)rightElement, pos, endOffset);
+                this.createCopy(elem, leftElement, startOffset, pos);
+                this.createCopy(elem, rightElement, pos, endOffset);
                 // After a split at the start, the left half holds only the inserted newline. Its
                 // leaf is marked as a break leaf, with any icon dropped and the CR flag set.
                 if (pos - startOffset == 1 && insertBreak == 0 && wasParagraph != 0)
                 {
-                    Element leafAt = ElementUtils.getLeafAt((Element)leftElement, startOffset);
+                    Element leafAt = ElementUtils.getLeafAt(leftElement, startOffset);
                     if (leafAt != null)
                     {
                         MutableAttributeSet attributes = (MutableAttributeSet)leafAt.getAttributes();
@@ -101,10 +101,10 @@ namespace cytanor.html
             // The index is looked up by pos in the parent, which still holds elem here, so it
             // points at elem's slot. replace swaps that one child for the two halves.
             int index = parentElement.getElementIndex(pos);
-            Element[] add = new Element[2] { (Element)leftElement, (Element)rightElement };
+            Element[] add = new Element[2] { leftElement, rightElement };
             parentElement.replace(index, 1, add);
             // The leaf just before the split point decides whether a break must still be inserted.
-            Element leftLeaf = ElementUtils.getLeafAt((Element)leftElement, pos - 1);
+            Element leftLeaf = ElementUtils.getLeafAt(leftElement, pos - 1);
             if (leftLeaf != null)
             {
                 // At offset 0 there is no previous character, so an empty string stands in and
@@ -132,16 +132,16 @@ namespace cytanor.html
                         simpleAttributeSet.removeAttribute(HTML.Attribute.TITLE);
                         simpleAttributeSet.removeAttribute(HTML.Attribute.ALT);
                         simpleAttributeSet.removeAttribute(HTML.Attribute.CLASS);
-                        ElementUtils.clearTemp((MutableAttributeSet)simpleAttributeSet);
-                        this.splitElement(leafParent, pos, (AttributeSet)simpleAttributeSet, list, false, true);
+                        ElementUtils.clearTemp(simpleAttributeSet);
+                        this.splitElement(leafParent, pos, simpleAttributeSet, list, false, true);
                         // If only the name attribute is left, the right inline wrapper has no
                         // styling to keep. Its leaf is lifted into the outer element in its place.
                         if (simpleAttributeSet.getAttributeCount() <= 1)
                         {
-                            Element rightLeaf = ElementUtils.getLeafAt((Element)parentElement, pos);
+                            Element rightLeaf = ElementUtils.getLeafAt(parentElement, pos);
                             Element inlineElement = rightLeaf.getParentElement();
                             Element outerElement = inlineElement.getParentElement();
-                            Element[] newElements = new Element[1] { (Element)new SolrivikHtmlDocument.ContentElement(this, outerElement, rightLeaf.getAttributes(), rightLeaf.getStartOffset(), rightLeaf.getEndOffset()) };
+                            Element[] newElements = new Element[1] { new SolrivikHtmlDocument.ContentElement(this, outerElement, rightLeaf.getAttributes(), rightLeaf.getStartOffset(), rightLeaf.getEndOffset()) };
                             this.replaceElements(new Element[1] { inlineElement }, newElements, list);
                         }
                     }
@@ -149,7 +149,7 @@ namespace cytanor.html
                         this.splitContentElement(leftLeaf, pos, list);
                     // The inserted newline sits at pos, so the leaf found there is the new break.
                     // It is turned into a CR break leaf.
-                    leftLeaf = ElementUtils.getLeafAt((Element)leftElement, pos);
+                    leftLeaf = ElementUtils.getLeafAt(leftElement, pos);
                     MutableAttributeSet attributes = (MutableAttributeSet)leftLeaf.getAttributes();
                     ElementUtils.clearTemp(attributes);
                     attributes.removeAttribute(StyleConstants.IconAttribute);
@@ -161,8 +161,8 @@ namespace cytanor.html
             // fill once afterwards.
             if (fill != 0)
             {
-                this.fillAttributes((Element)leftElement);
-                this.fillAttributes((Element)rightElement);
+                this.fillAttributes(leftElement);
+                this.fillAttributes(rightElement);
             }
             // The structural change is recorded against the parent as elem replaced by the two
             // halves.
@@ -172,7 +172,7 @@ namespace cytanor.html
             SolrivikHtmlDocument.ExtendedDocuementEvent dce = new SolrivikHtmlDocument.ExtendedDocuementEvent(this, originalPos, 1, DocumentEvent.EventType.INSERT, this);
             eventList.fillEvent(dce);
             dce.end();
-            return (AbstractDocument.DefaultDocumentEvent)dce;
+            return dce;
         }
 
         /// <summary>
@@ -199,11 +199,11 @@ namespace cytanor.html
                         if (element is AbstractDocument.BranchElement)
                         {
                             SolrivikHtmlDocument.BoxElement boxElement = this.createBranchElement(to, element.getAttributes());
-                            this.createCopy(element, (Element)boxElement, limitLeft, limitRight, 0);
+                            this.createCopy(element, boxElement, limitLeft, limitRight, 0);
                             // A branch is inserted only if its recursive copy got children. A
                             // branch with nothing in range is dropped and not left empty.
                             if (((Element)boxElement).getElementCount() > 0)
-                                ((AbstractDocument.BranchElement)to).replace(insertIndex + inserted, 0, new Element[1] { (Element)boxElement });
+                                ((AbstractDocument.BranchElement)to).replace(insertIndex + inserted, 0, new Element[1] { boxElement });
                         }
                         else
                         {
@@ -212,7 +212,7 @@ namespace cytanor.html
                             int left = startOffset < limitLeft ? limitLeft : startOffset;
                             int right = endOffset > limitRight ? limitRight : endOffset;
                             SolrivikHtmlDocument.ContentElement contentElement = this.createLeafElement(to, element.getAttributes().copyAttributes(), left, right);
-                            ((AbstractDocument.BranchElement)to).replace(insertIndex + inserted, 0, new Element[1] { (Element)contentElement });
+                            ((AbstractDocument.BranchElement)to).replace(insertIndex + inserted, 0, new Element[1] { contentElement });
                         }
                         // inserted counts only children that were visited. A dropped empty branch
                         // still advances it, so later children go in one slot further on.
@@ -221,7 +221,7 @@ namespace cytanor.html
                 }
             }
             else
-                return (Element)null;
+                return null;
             return to;
         }
 
@@ -233,7 +233,7 @@ namespace cytanor.html
                 throw new IllegalArgumentException("Cannot create an element without parent!");
             SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
             simpleAttributeSet.addAttribute(StyleConstants.NameAttribute, name);
-            return new SolrivikHtmlDocument.ContentElement(this, parent, (AttributeSet)simpleAttributeSet, startOffs, endOffs);
+            return new SolrivikHtmlDocument.ContentElement(this, parent, simpleAttributeSet, startOffs, endOffs);
         }
 
         /// <summary>
@@ -248,13 +248,13 @@ namespace cytanor.html
             events.fillEvent(dce);
             dce.end();
             if (type == DocumentEvent.EventType.INSERT)
-                this.fireInsertUpdate((DocumentEvent)dce);
+                this.fireInsertUpdate(dce);
             else if (type == DocumentEvent.EventType.REMOVE)
-                this.fireRemoveUpdate((DocumentEvent)dce);
+                this.fireRemoveUpdate(dce);
             else
-                this.fireChangedUpdate((DocumentEvent)dce);
+                this.fireChangedUpdate(dce);
             // The undoable edit is posted only after the document listeners have seen the change.
-            fireUndoableEditUpdate(new UndoableEditEvent((object)this, (UndoableEdit)dce));
+            fireUndoableEditUpdate(new UndoableEditEvent(this, dce));
         }
 
         /// <summary>
@@ -267,7 +267,7 @@ namespace cytanor.html
             int stacking = forceStacking ? 1 : 0;
             int replaceAll = replace ? 1 : 0;
             int position = offset;
-            Element element = (Element)null;
+            Element element = null;
             int end = offset + length;
             int hasTag = s.containsAttribute(StyleConstants.NameAttribute, HTML.Tag.A) ? 1 : 0;
             while (position < end)
@@ -302,12 +302,12 @@ namespace cytanor.html
                                 // was replaced.
                                 if (position > parentElement.getStartOffset())
                                 {
-                                    this.splitElement(parentElement, position, (AttributeSet)null, list, false, true);
+                                    this.splitElement(parentElement, position, null, list, false, true);
                                     Element leafAt = ElementUtils.getLeafAt(p, position);
                                     parentElement = leafAt.getParentElement();
                                 }
                                 if (parentElement.getEndOffset() > end)
-                                    this.splitElement(parentElement, end, (AttributeSet)null, list, false, true);
+                                    this.splitElement(parentElement, end, null, list, false, true);
                             }
                             catch (BadLocationException ex)
                             {
@@ -342,11 +342,11 @@ namespace cytanor.html
                             if (parent.getStartOffset() >= offset && parent.getEndOffset() <= end)
                             {
                                 SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet(parent.getAttributes());
-                                ElementUtils.clearTemp((MutableAttributeSet)simpleAttributeSet);
+                                ElementUtils.clearTemp(simpleAttributeSet);
                                 if (replaceAll != 0)
-                                    ((MutableAttributeSet)simpleAttributeSet).removeAttributes((AttributeSet)simpleAttributeSet);
+                                    ((MutableAttributeSet)simpleAttributeSet).removeAttributes(simpleAttributeSet);
                                 ((MutableAttributeSet)simpleAttributeSet).addAttributes(s);
-                                Element copy = this.createCopy(parent, (Element)this.createBranchElement(parent.getParentElement(), (AttributeSet)simpleAttributeSet), 0, this.getModelLength());
+                                Element copy = this.createCopy(parent, this.createBranchElement(parent.getParentElement(), simpleAttributeSet), 0, this.getModelLength());
                                 this.fillAttributes(copy);
                                 // If the merged element carries no relevant inline style, the
                                 // wrapper is dropped and its children are copied up one level.
@@ -361,9 +361,9 @@ namespace cytanor.html
                                     {
                                         Element child = parent.getElement(i);
                                         if (child.isLeaf())
-                                            newElements[i] = (Element)this.createLeafElement(parent.getParentElement(), child.getAttributes().copyAttributes(), child.getStartOffset(), child.getEndOffset());
+                                            newElements[i] = this.createLeafElement(parent.getParentElement(), child.getAttributes().copyAttributes(), child.getStartOffset(), child.getEndOffset());
                                         else
-                                            newElements[i] = this.createCopy(child, (Element)this.createBranchElement(parent.getParentElement(), child.getAttributes().copyAttributes()), 0, this.getModelLength());
+                                            newElements[i] = this.createCopy(child, this.createBranchElement(parent.getParentElement(), child.getAttributes().copyAttributes()), 0, this.getModelLength());
                                     }
                                     this.replaceElements(new Element[1] { parent }, newElements, list);
                                 }
@@ -381,17 +381,17 @@ namespace cytanor.html
                                 SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
                                 ((MutableAttributeSet)simpleAttributeSet).addAttribute(StyleConstants.NameAttribute, HTML.Tag.SPAN);
                                 if (replaceAll != 0)
-                                    ((MutableAttributeSet)simpleAttributeSet).removeAttributes((AttributeSet)simpleAttributeSet);
+                                    ((MutableAttributeSet)simpleAttributeSet).removeAttributes(simpleAttributeSet);
                                 ((MutableAttributeSet)simpleAttributeSet).addAttributes(s);
-                                SolrivikHtmlDocument.BoxElement branchElement = this.createBranchElement(parent, (AttributeSet)simpleAttributeSet);
+                                SolrivikHtmlDocument.BoxElement branchElement = this.createBranchElement(parent, simpleAttributeSet);
                                 Element[] oldElements = new Element[1] { element };
-                                this.createCopy(parent, (Element)branchElement, element.getStartOffset(), endOffset);
-                                this.fillAttributes((Element)branchElement);
+                                this.createCopy(parent, branchElement, element.getStartOffset(), endOffset);
+                                this.fillAttributes(branchElement);
                                 // The wrapper replaces the leaf only if it adds a relevant inline
                                 // style. Otherwise the leaf stays as it was and position still
                                 // moves past it.
-                                if (StyleResolver.hasRelevantInlineStyles((Element)branchElement))
-                                    this.replaceElements(oldElements, new Element[1] { (Element)branchElement }, list);
+                                if (StyleResolver.hasRelevantInlineStyles(branchElement))
+                                    this.replaceElements(oldElements, new Element[1] { branchElement }, list);
                                 this.splice(p, position, list, false);
                                 position = ((Element)branchElement).getEndOffset();
                             }
@@ -400,7 +400,7 @@ namespace cytanor.html
                         {
                             SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
                             if (replaceAll != 0)
-                                ((MutableAttributeSet)simpleAttributeSet).removeAttributes((AttributeSet)simpleAttributeSet);
+                                ((MutableAttributeSet)simpleAttributeSet).removeAttributes(simpleAttributeSet);
                             ((MutableAttributeSet)simpleAttributeSet).addAttribute(StyleConstants.NameAttribute, HTML.Tag.SPAN);
                             ((MutableAttributeSet)simpleAttributeSet).addAttributes(s);
                             // When a break leaf gets this tag, the listed attributes are removed
@@ -414,14 +414,14 @@ namespace cytanor.html
                                 ((MutableAttributeSet)simpleAttributeSet).removeAttribute(HTML.Attribute.ALT);
                                 ((MutableAttributeSet)simpleAttributeSet).removeAttribute(HTML.Attribute.CLASS);
                             }
-                            SolrivikHtmlDocument.BoxElement branchElement = this.createBranchElement(p, (AttributeSet)simpleAttributeSet);
-                            SolrivikHtmlDocument.ContentElement contentElement = this.createLeafElement((Element)branchElement, element.getAttributes().copyAttributes(), element.getStartOffset(), endOffset);
+                            SolrivikHtmlDocument.BoxElement branchElement = this.createBranchElement(p, simpleAttributeSet);
+                            SolrivikHtmlDocument.ContentElement contentElement = this.createLeafElement(branchElement, element.getAttributes().copyAttributes(), element.getStartOffset(), endOffset);
                             Element[] oldElements = new Element[1] { element };
                             ((AbstractDocument.BranchElement)branchElement).replace(0, 0, new Element[1] { (Element)contentElement });
-                            ElementUtils.clearTemp((MutableAttributeSet)branchElement);
-                            this.fillAttributes((Element)branchElement);
-                            if (StyleResolver.hasRelevantInlineStyles((Element)branchElement))
-                                this.replaceElements(oldElements, new Element[1] { (Element)branchElement }, list);
+                            ElementUtils.clearTemp(branchElement);
+                            this.fillAttributes(branchElement);
+                            if (StyleResolver.hasRelevantInlineStyles(branchElement))
+                                this.replaceElements(oldElements, new Element[1] { branchElement }, list);
                             this.splice(p, position, list, false);
                             position = ((Element)branchElement).getEndOffset();
                         }
@@ -437,12 +437,12 @@ namespace cytanor.html
         protected internal virtual Element createCopy(Element from, int limitLeft, int limitRight, Element newParent)
         {
             SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet(from.getAttributes());
-            ElementUtils.clearTemp((MutableAttributeSet)simpleAttributeSet);
+            ElementUtils.clearTemp(simpleAttributeSet);
             if (from.isLeaf())
-                return (Element)this.createLeafElement(newParent, (AttributeSet)simpleAttributeSet, limitLeft, limitRight);
-            SolrivikHtmlDocument.BoxElement boxElement = this.createBranchElement(newParent, (AttributeSet)simpleAttributeSet);
-            this.createCopy(from, (Element)boxElement, limitLeft, limitRight);
-            return (Element)boxElement;
+                return this.createLeafElement(newParent, simpleAttributeSet, limitLeft, limitRight);
+            SolrivikHtmlDocument.BoxElement boxElement = this.createBranchElement(newParent, simpleAttributeSet);
+            this.createCopy(from, boxElement, limitLeft, limitRight);
+            return boxElement;
         }
 
         /// <summary>
@@ -473,24 +473,24 @@ namespace cytanor.html
                     return paragraphElement;
                 SolrivikHtmlDocument.BoxElement boxElement = this.createBranchElement(paragraphElement, this.configuration.getDefaultBlock());
                 this.checkDefaultStyle(boxElement);
-                this.createCopy(paragraphElement, (Element)boxElement, lowerContentBoundary, upperContentBoundary);
+                this.createCopy(paragraphElement, boxElement, lowerContentBoundary, upperContentBoundary);
                 int firstIndex = paragraphElement.getElementIndex(lowerContentBoundary);
                 int lastIndex = paragraphElement.getElementIndex(upperContentBoundary - 1);
-                SolrivikHtmlDocument.BoxElement leftBranch = (SolrivikHtmlDocument.BoxElement)null;
-                SolrivikHtmlDocument.BoxElement rightBranch = (SolrivikHtmlDocument.BoxElement)null;
+                SolrivikHtmlDocument.BoxElement leftBranch = null;
+                SolrivikHtmlDocument.BoxElement rightBranch = null;
                 // A child that straddles the lower content boundary is split. Its part before the
                 // boundary is kept as a separate left branch.
                 if (lowerContentBoundary > paragraphElement.getStartOffset() && firstIndex == paragraphElement.getElementIndex(lowerContentBoundary - 1))
                 {
                     Element element = paragraphElement.getElement(paragraphElement.getElementIndex(lowerContentBoundary - 1));
                     leftBranch = this.createBranchElement(paragraphElement, element.getAttributes().copyAttributes());
-                    this.createCopy(element, (Element)leftBranch, element.getStartOffset(), lowerContentBoundary);
+                    this.createCopy(element, leftBranch, element.getStartOffset(), lowerContentBoundary);
                 }
                 if (upperContentBoundary < paragraphElement.getEndOffset() && lastIndex == paragraphElement.getElementIndex(upperContentBoundary))
                 {
                     Element element = paragraphElement.getElement(paragraphElement.getElementIndex(upperContentBoundary + 1));
                     rightBranch = this.createBranchElement(paragraphElement, element.getAttributes().copyAttributes());
-                    this.createCopy(element, (Element)rightBranch, upperContentBoundary, element.getEndOffset());
+                    this.createCopy(element, rightBranch, upperContentBoundary, element.getEndOffset());
                 }
                 // lastIndex is made exclusive, so count is the number of children being replaced.
                 ++lastIndex;
@@ -507,27 +507,27 @@ namespace cytanor.html
                 list.getEventFor(paragraphElement, firstIndex, children, add);
                 ((AbstractDocument.BranchElement)paragraphElement).replace(firstIndex, count, add);
                 int endOffset = ((Element)boxElement).getEndOffset();
-                Element leafAt = ElementUtils.getLeafAt((Element)boxElement, endOffset - 1);
+                Element leafAt = ElementUtils.getLeafAt(boxElement, endOffset - 1);
                 // A default block must end in a break. If its last leaf has no CR flag, a newline
                 // is added and turned into a CR break leaf.
                 if (leafAt != null && !leafAt.getAttributes().isDefined("CR"))
                 {
                     list.addEvent(base.getContent().insertString(endOffset, "\n"));
-                    Element lastLeaf = ElementUtils.getLeafAt((Element)boxElement, endOffset);
+                    Element lastLeaf = ElementUtils.getLeafAt(boxElement, endOffset);
                     Element parentElement = lastLeaf.getParentElement();
-                    this.splitElement(lastLeaf, endOffset, (AttributeSet)null, list, false, false);
+                    this.splitElement(lastLeaf, endOffset, null, list, false, false);
                     SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet();
                     ((MutableAttributeSet)simpleAttributeSet).addAttribute(StyleConstants.NameAttribute, HTML.Tag.CONTENT);
                     ((MutableAttributeSet)simpleAttributeSet).addAttribute("CR", Boolean.TRUE);
-                    Element breakElement = (Element)this.createLeafElement(parentElement, (AttributeSet)simpleAttributeSet, endOffset, endOffset + 1);
+                    Element breakElement = this.createLeafElement(parentElement, simpleAttributeSet, endOffset, endOffset + 1);
                     Element[] newElements = new Element[1] { breakElement };
                     Element[] oldElements = new Element[1] { parentElement.getElement(parentElement.getElementCount() - 1) };
                     this.replaceElements(oldElements, newElements, list);
                 }
                 // Fills attributes without locking, since the write lock is already held at this
                 // point.
-                this.styleResolver.fillAttributesNonLocked((Element)boxElement, null);
-                return (Element)boxElement;
+                this.styleResolver.fillAttributesNonLocked(boxElement, null);
+                return boxElement;
             }
             finally
             {

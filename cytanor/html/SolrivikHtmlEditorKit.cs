@@ -144,7 +144,7 @@ namespace cytanor.html
 				// view's coordinates rather than the component's.
 				if (border != null)
 				{
-					Insets insets = border.getBorderInsets((Component)editor);
+					Insets insets = border.getBorderInsets(editor);
 					if (insets != null)
 					{
 						mousePoint.x -= insets.left;
@@ -451,7 +451,7 @@ namespace cytanor.html
 				java.util.List li = eeditor.getMenuEntries();
 				if (li != null)
 				{
-					((Collection)list).addAll((Collection)li);
+					((Collection)list).addAll(li);
 				}
 			}
 			return list;
@@ -643,7 +643,7 @@ namespace cytanor.html
 			int endOffset = end.getEndOffset();
 			// Clear the set in place before filling it. The set is the shared input attribute
 			// object, so it must not be replaced.
-			set.removeAttributes((AttributeSet)set);
+			set.removeAttributes(set);
 			int fontBold = 0;
 			int fontItalic = 0;
 			int fontUnderline = 0;
@@ -811,7 +811,7 @@ namespace cytanor.html
 			}
 			catch (CloneNotSupportedException cnse)
 			{
-				Logger.error((System.Exception)cnse);
+				Logger.error(cnse);
 			}
 			return doc;
 		}
@@ -888,7 +888,7 @@ namespace cytanor.html
 			}
 			catch (BadLocationException e)
 			{
-				Logger.error((System.Exception)e);
+				Logger.error(e);
 				throw;
 			}
 		}
@@ -1534,7 +1534,7 @@ namespace cytanor.html
 					}
 					else
 					{
-						comp = ((Component)(Container)comp).getParent();
+						comp = ((Container)comp).getParent();
 					}
 				}
 				if (comp is JTextComponent)
@@ -1553,7 +1553,7 @@ namespace cytanor.html
 					}
 					// Switch the transfer handler to plain mode, then send a synthetic shortcut+V
 					// key press so that the pane's normal paste binding does the transfer.
-					tcomp.dispatchEvent((AWTEvent)new KeyEvent((Component)tcomp, 401, java.lang.System.currentTimeMillis(),
+					tcomp.dispatchEvent(new KeyEvent(tcomp, 401, java.lang.System.currentTimeMillis(),
 						SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK, 86, 'v'));
 				}
 			}
@@ -1676,7 +1676,7 @@ namespace cytanor.html
 				}
 				// Like paste plain: set plain mode, then send a synthetic shortcut+C key press so
 				// that the normal copy binding runs.
-				target.dispatchEvent((AWTEvent)new KeyEvent((Component)target, 401, java.lang.System.currentTimeMillis(),
+				target.dispatchEvent(new KeyEvent(target, 401, java.lang.System.currentTimeMillis(),
 					SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK, 67, 'c'));
 			}
 

@@ -31,8 +31,8 @@ namespace cytanor.html
       this.useTextAntiAlias = true;
       // A null painter factory falls back to DefaultPainterFactory, so createInstance can always
       // be called later; that default hands out a null painter.
-      this.factory = painterFactory == null ? (PainterFactory) new SolrivikHtmlFactory.DefaultPainterFactory(this) : painterFactory;
-      this.fontFactory = fontFactory == null ? (SolrivikHtmlFontFactory) null : fontFactory;
+      this.factory = painterFactory == null ? new SolrivikHtmlFactory.DefaultPainterFactory(this) : painterFactory;
+      this.fontFactory = fontFactory == null ? null : fontFactory;
     }
 
     public virtual BoxView createControl(Element elem)
@@ -47,7 +47,7 @@ namespace cytanor.html
     {
       ObjectView objectView = new ObjectView(elem);
       // An object or embed that cannot load is laid out as an ordinary block instead.
-      return !objectView.canLoad() ? this.createBlock(elem) : (BoxView) objectView;
+      return !objectView.canLoad() ? this.createBlock(elem) : objectView;
     }
 
     public virtual BoxView createTable(Element elem)
@@ -203,7 +203,7 @@ namespace cytanor.html
     {
       // List types 0 to 2 are drawn as bullet shapes; every other type becomes inserted marker
       // text.
-      int listType = ((ListStyleType) AttributeFinder.LIST_STYLE_TYPE.getAttributeValue((View) view)).getType();
+      int listType = ((ListStyleType) AttributeFinder.LIST_STYLE_TYPE.getAttributeValue(view)).getType();
       switch (listType)
       {
         case 0:
@@ -330,8 +330,8 @@ namespace cytanor.html
     public SolrivikHtmlFactory()
     {
       this.useTextAntiAlias = true;
-      this.factory = (PainterFactory) new SolrivikHtmlFactory.DefaultPainterFactory(this);
-      this.fontFactory = (SolrivikHtmlFontFactory) null;
+      this.factory = new SolrivikHtmlFactory.DefaultPainterFactory(this);
+      this.fontFactory = null;
     }
 
     public virtual void setFontFactory(SolrivikHtmlFontFactory fontFactory) => this.fontFactory = fontFactory;
@@ -371,7 +371,7 @@ namespace cytanor.html
     {
       // With a list-style image, the marker is an image view, and the text or bullet marker is
       // built as well and kept as its fallback.
-      UriValue attributeValue = (UriValue) AttributeFinder.LIST_STYLE_IMAGE.getAttributeValue((View) view);
+      UriValue attributeValue = (UriValue) AttributeFinder.LIST_STYLE_IMAGE.getAttributeValue(view);
       if (attributeValue == null)
         return this.createNonImageListItem(view, numericValue);
       ImageView instance = this.createImage(view.getElement());

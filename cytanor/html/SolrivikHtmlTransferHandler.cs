@@ -1047,7 +1047,7 @@ namespace cytanor.html
 						isExportToSystemClipboard = true;
 						// The flag makes createTransferable build a text-only transferable for
 						// this export; the finally block always clears it.
-						exportToClipboard((JComponent)editor, systemSelection, 1);
+						exportToClipboard(editor, systemSelection, 1);
 					}
 				}
 				catch (Exception)
@@ -1531,23 +1531,23 @@ namespace cytanor.html
 					bool written = false;
 					if (String.instancehelper_startsWith(flavor.getSubType(), "jpeg"))
 					{
-						written = ImageIO.write((RenderedImage)bufferedImage, "jpeg", (OutputStream)byteArrayOutputStream);
+						written = ImageIO.write(bufferedImage, "jpeg", byteArrayOutputStream);
 					}
 					if (String.instancehelper_startsWith(flavor.getSubType(), "tiff"))
 					{
-						written = ImageIO.write((RenderedImage)bufferedImage, "tiff", (OutputStream)byteArrayOutputStream);
+						written = ImageIO.write(bufferedImage, "tiff", byteArrayOutputStream);
 					}
 					if (String.instancehelper_startsWith(flavor.getSubType(), "png"))
 					{
-						written = ImageIO.write((RenderedImage)bufferedImage, "png", (OutputStream)byteArrayOutputStream);
+						written = ImageIO.write(bufferedImage, "png", byteArrayOutputStream);
 					}
 					if (String.instancehelper_startsWith(flavor.getSubType(), "gif"))
 					{
-						written = ImageIO.write((RenderedImage)bufferedImage, "gif", (OutputStream)byteArrayOutputStream);
+						written = ImageIO.write(bufferedImage, "gif", byteArrayOutputStream);
 					}
 					if (String.instancehelper_startsWith(flavor.getSubType(), "bmp"))
 					{
-						written = ImageIO.write((RenderedImage)bufferedImage, "bmp", (OutputStream)byteArrayOutputStream);
+						written = ImageIO.write(bufferedImage, "bmp", byteArrayOutputStream);
 					}
 					// A subtype no writer handles, or a failed write, yields null.
 					if (!written)

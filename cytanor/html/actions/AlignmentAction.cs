@@ -67,7 +67,7 @@ namespace cytanor.html.actions
 				SimpleAttributeSet attr = new SimpleAttributeSet();
 				// The cast keeps only the low 8 bits of the code.
 				attr.addAttribute(cytanor.html.css.CSS.Attribute.TEXT_ALIGN, new TextAlign((byte)txtAlign));
-				base.setParagraphAttributes(editor, (AttributeSet)attr, false);
+				base.setParagraphAttributes(editor, attr, false);
 				updateCaretListeners(editor);
 			}
 		}

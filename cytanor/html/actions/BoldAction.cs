@@ -74,7 +74,7 @@ namespace cytanor.html.actions
 					cytanor.html.css.CSS.setFontWeight(simpleAttributeSet, (num2 != 0) ? false : true);
 					int num3 = java.lang.Math.min(caret.getDot(), caret.getMark());
 					int num4 = java.lang.Math.max(caret.getDot(), caret.getMark());
-					((SolrivikHtmlDocument)document).setCharacterAttributes(num3, num4 - num3, (AttributeSet)simpleAttributeSet, false);
+					((SolrivikHtmlDocument)document).setCharacterAttributes(num3, num4 - num3, simpleAttributeSet, false);
 				}
 				if (htmlEditor is JTextPane)
 				{

@@ -73,7 +73,7 @@ namespace cytanor.html.actions
 					MutableAttributeSet inputAttributes = solrivikHtmlEditorKit.getInputAttributes();
 					// Copies the attributes before the break, since the break may change the live
 					// input set.
-					SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet((AttributeSet)inputAttributes);
+					SimpleAttributeSet simpleAttributeSet = new SimpleAttributeSet(inputAttributes);
 					// Samples the leaf just before the caret, clamped to 0 at the start of the
 					// document.
 					Element leafAt = ElementUtils.getLeafAt(document.getRootElements()[0], ((selectionStart <= 0) ? 0 : (selectionStart - 1)));
@@ -85,7 +85,7 @@ namespace cytanor.html.actions
 					((SolrivikHtmlDocument)document).performParagraphBreak(selectionStart);
 					if (num2 != 0)
 					{
-						inputAttributes.addAttributes((AttributeSet)simpleAttributeSet);
+						inputAttributes.addAttributes(simpleAttributeSet);
 					}
 					CaretListener[] caretListeners = ((JTextComponent)editor).getCaretListeners();
 					if (caretListeners != null)

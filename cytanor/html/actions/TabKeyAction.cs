@@ -51,7 +51,7 @@ namespace cytanor.html.actions
 					}
 					// Inserts at selectionStart, which stays valid after the removal because the
 					// removed range starts there.
-					document.insertString(selectionStart, text, (AttributeSet)((StyledEditorKit)htmlEditor.getEditorKit()).getInputAttributes());
+					document.insertString(selectionStart, text, ((StyledEditorKit)htmlEditor.getEditorKit()).getInputAttributes());
 					return;
 				}
 				catch (BadLocationException)

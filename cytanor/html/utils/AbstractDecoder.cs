@@ -48,7 +48,7 @@ namespace cytanor.html.utils
 			{
 				// Checked again inside the synchronized method so two threads racing past the
 				// unsynchronized check in getImage decode only once.
-				if ((Object)image == null)
+				if (image == null)
 				{
 					image = decodeImage(w, h);
 				}
@@ -73,7 +73,7 @@ namespace cytanor.html.utils
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual Image getImage(int w, int h)
 		{
-			if ((Object)image == null)
+			if (image == null)
 			{
 				decodeImageSynchronized(w, h);
 			}
@@ -247,7 +247,7 @@ namespace cytanor.html.utils
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		public Image getImage()
 		{
-			if ((Object)image == null)
+			if (image == null)
 			{
 				// Without a requested size, decoders receive 100x100 as the target.
 				decodeImageSynchronized(100, 100);

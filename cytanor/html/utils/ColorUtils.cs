@@ -23,9 +23,9 @@ namespace cytanor.html.utils
 		})]
 		public static Color get3DDark()
 		{
-			if ((Object)dark == null)
+			if (dark == null)
 			{
-				if ((Object)SystemColor.controlDkShadow != null)
+				if (SystemColor.controlDkShadow != null)
 				{
 					dark = new Color(SystemColor.controlDkShadow.getRGB());
 					// Pure black would hide the difference between dark border edges, so a gray is
@@ -50,9 +50,9 @@ namespace cytanor.html.utils
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		public static Color get3DLight()
 		{
-			if ((Object)light == null)
+			if (light == null)
 			{
-				if ((Object)SystemColor.controlHighlight != null)
+				if (SystemColor.controlHighlight != null)
 				{
 					light = new Color(SystemColor.controlHighlight.getRGB());
 					// Pure white is replaced with light gray so light edges still stand out

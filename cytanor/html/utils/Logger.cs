@@ -79,7 +79,7 @@ namespace cytanor.html.utils
     {
       Logger.checkFrame();
       if (Logger.logLevel >= 2)
-        Logger.outStream.println(new StringBuilder().append((string) "[WARNING ] ").append(msg).toString());
+        Logger.outStream.println(new StringBuilder().append("[WARNING ] ").append(msg).toString());
       // Counters go up even when the message is filtered out by the level.
       ++Logger.warnings;
     }
@@ -89,7 +89,7 @@ namespace cytanor.html.utils
       Logger.checkFrame();
       if (Logger.logLevel >= 1)
       {
-        Logger.outStream.println((string) "[ERROR   ] EXCEPTION");
+        Logger.outStream.println("[ERROR   ] EXCEPTION");
         Throwable.instancehelper_printStackTrace(t, Logger.outStream);
       }
       ++Logger.errors;
@@ -99,7 +99,7 @@ namespace cytanor.html.utils
     {
       Logger.checkFrame();
       if (Logger.logLevel >= 1)
-        Logger.outStream.println(new StringBuilder().append((string) "[ERROR   ] ").append(msg).toString());
+        Logger.outStream.println(new StringBuilder().append("[ERROR   ] ").append(msg).toString());
       ++Logger.errors;
     }
 
@@ -108,7 +108,7 @@ namespace cytanor.html.utils
       Logger.checkFrame();
       if (Logger.logLevel < 4)
         return;
-      Logger.outStream.println(new StringBuilder().append((string) "[debug   ] ").append(msg).toString());
+      Logger.outStream.println(new StringBuilder().append("[debug   ] ").append(msg).toString());
     }
 
     public static void info(string msg)
@@ -116,7 +116,7 @@ namespace cytanor.html.utils
       Logger.checkFrame();
       if (Logger.logLevel < 3)
         return;
-      Logger.outStream.println(new StringBuilder().append((string) "[info    ] ").append(msg).toString());
+      Logger.outStream.println(new StringBuilder().append("[info    ] ").append(msg).toString());
     }
 
     public static void warning(System.Exception t)
@@ -124,7 +124,7 @@ namespace cytanor.html.utils
       Logger.checkFrame();
       if (Logger.logLevel >= 2)
       {
-        Logger.outStream.println((string) "[WARNING ] EXCEPTION");
+        Logger.outStream.println("[WARNING ] EXCEPTION");
         Throwable.instancehelper_printStackTrace(t, Logger.outStream);
       }
       ++Logger.warnings;
@@ -146,7 +146,7 @@ namespace cytanor.html.utils
       // Only SILENT suppresses critical output.
       if (Logger.logLevel >= 0)
       {
-        Logger.outStream.println((string) "[CRITICAL] EXCEPTION");
+        Logger.outStream.println("[CRITICAL] EXCEPTION");
         // Unlike the string overload, which writes to errStream, the exception overload writes to
         // outStream.
         Throwable.instancehelper_printStackTrace(t, Logger.outStream);
@@ -160,7 +160,7 @@ namespace cytanor.html.utils
       // Critical string messages use errStream; both streams are the same object once setLogStream
       // or the console mode has run.
       if (Logger.logLevel >= 0)
-        Logger.errStream.println(new StringBuilder().append((string) "[CRITICAL] ").append(msg).toString());
+        Logger.errStream.println(new StringBuilder().append("[CRITICAL] ").append(msg).toString());
       ++Logger.criticals;
     }
 
@@ -248,13 +248,13 @@ namespace cytanor.html.utils
           ((Window) Logger.auxDisplay).setVisible(true);
           return;
         }
-        Logger.auxDisplay = new JFrame((string) "Logger AUX");
+        Logger.auxDisplay = new JFrame("Logger AUX");
         ((Container) Logger.auxDisplay).setLayout((LayoutManager) new BorderLayout());
         ((Window) Logger.auxDisplay).addWindowListener((WindowListener) new Logger.FrameCloseListener());
         Logger.console = new JTextPane();
         ((JTextComponent) Logger.console).setEditable(false);
         ((Container) Logger.auxDisplay).add((Component) new JScrollPane((Component) Logger.console), (object) "Center");
-        JPanel jpanel = new JPanel((LayoutManager) new FlowLayout(FlowLayout.RIGHT));
+        JPanel jpanel = new JPanel(new FlowLayout(FlowLayout.RIGHT));
         ((Container) Logger.auxDisplay).add((Component) jpanel, (object) "South");
         JCheckBox jcheckBox = new JCheckBox((javax.swing.Action) new Logger.ShowTimeAction((string) "Show Time"));
         ((AbstractButton) jcheckBox).setSelected(Logger.showTime);
@@ -271,7 +271,7 @@ namespace cytanor.html.utils
         ((Container) jpanel).add((Component) jcomboBox);
         // The listener is attached before the initial selection is set, so the setSelectedIndex
         // call below fires it once and writes the current level straight back.
-        jcomboBox.addActionListener((ActionListener) new Logger.LogLevelListener(jcomboBox));
+        jcomboBox.addActionListener(new Logger.LogLevelListener(jcomboBox));
         // The items line up with the level constants shifted by one, so index 0 is Silent (-1) and
         // index 5 is Debug (4); the listener subtracts the same 1.
         jcomboBox.setSelectedIndex(Logger.getLogLevel() + 1);
@@ -279,10 +279,10 @@ namespace cytanor.html.utils
         ((Container) panel).add((Component) new JButton((javax.swing.Action) new Logger.ClearAction((string) "Clear")));
         // From here on every level, including critical messages, goes to the window instead of the
         // standard streams; a stream set earlier through setLogStream is replaced.
-        Logger.errStream = new PrintStream((OutputStream) new Logger.FrameStream());
+        Logger.errStream = new PrintStream(new Logger.FrameStream());
         Logger.outStream = Logger.errStream;
         // Sizing and showing are deferred to the Swing event thread.
-        SwingUtilities.invokeLater((Runnable) new Logger.ShowFrameTask());
+        SwingUtilities.invokeLater(new Logger.ShowFrameTask());
       }
       else
       {
@@ -294,7 +294,7 @@ namespace cytanor.html.utils
         // disposed later on the event thread.
         Logger.errStream = java.lang.System.err;
         Logger.outStream = java.lang.System.@out;
-        SwingUtilities.invokeLater((Runnable) new Logger.CloseFrameTask());
+        SwingUtilities.invokeLater(new Logger.CloseFrameTask());
       }
     }
 
@@ -309,7 +309,7 @@ namespace cytanor.html.utils
         ((Window) Logger.getAuxDisplay()).setVisible(false);
         ((Window) Logger.getAuxDisplay()).dispose();
         // Clearing the reference lets a later activation build a new frame.
-        Logger.setAuxDisplay((JFrame) null);
+        Logger.setAuxDisplay(null);
       }
     }
 
@@ -325,40 +325,40 @@ namespace cytanor.html.utils
         try
         {
           string str = String.newhelper(b, off, len);
-          SimpleAttributeSet attributes = (SimpleAttributeSet) null;
+          SimpleAttributeSet attributes = null;
           // Each check overwrites the attributes, so at most one prefix applies; text without a
           // known prefix, including info lines and stack trace lines, is inserted with null
           // attributes and takes the default style.
           if (String.instancehelper_startsWith(str, "[CRITICAL] "))
           {
             attributes = new SimpleAttributeSet();
-            StyleConstants.setForeground((MutableAttributeSet) attributes, Color.RED);
-            StyleConstants.setBold((MutableAttributeSet) attributes, true);
+            StyleConstants.setForeground(attributes, Color.RED);
+            StyleConstants.setBold(attributes, true);
           }
           if (String.instancehelper_startsWith(str, "[ERROR   ] "))
           {
             attributes = new SimpleAttributeSet();
-            StyleConstants.setForeground((MutableAttributeSet) attributes, Color.RED);
+            StyleConstants.setForeground(attributes, Color.RED);
           }
           if (String.instancehelper_startsWith(str, "[WARNING ] "))
           {
             attributes = new SimpleAttributeSet();
-            StyleConstants.setForeground((MutableAttributeSet) attributes, Color.ORANGE);
+            StyleConstants.setForeground(attributes, Color.ORANGE);
           }
           if (String.instancehelper_startsWith(str, "[debug   ] "))
           {
             attributes = new SimpleAttributeSet();
-            StyleConstants.setForeground((MutableAttributeSet) attributes, Color.GRAY);
+            StyleConstants.setForeground(attributes, Color.GRAY);
           }
           // A timestamp is added only for writes longer than a level prefix, so short pieces such
           // as a lone line separator from println get none.
           if (Logger.isShowTime() && len > String.instancehelper_length("[CRITICAL] "))
-            document.insertString(document.getLength(), this.format.format((Date) new java.util.Date()), (AttributeSet) attributes);
-          document.insertString(document.getLength(), str, (AttributeSet) attributes);
+            document.insertString(document.getLength(), this.format.format(new java.util.Date()), attributes);
+          document.insertString(document.getLength(), str, attributes);
         }
         catch (BadLocationException ex)
         {
-          Throwable.instancehelper_printStackTrace((System.Exception) ex);
+          Throwable.instancehelper_printStackTrace(ex);
         }
       }
 
@@ -373,11 +373,11 @@ namespace cytanor.html.utils
           {
             (char) b
           });
-          document.insertString(document.getLength(), s, (AttributeSet) null);
+          document.insertString(document.getLength(), s, null);
         }
         catch (BadLocationException ex)
         {
-          Throwable.instancehelper_printStackTrace((System.Exception) ex);
+          Throwable.instancehelper_printStackTrace(ex);
         }
       }
 

@@ -234,7 +234,7 @@ namespace cytanor.html.views
 				painter = parent.getBoxPainter(descendant);
 				if (painter == null)
 				{
-					painter = new BoxPainter((BoxView)parent, descendant);
+					painter = new BoxPainter(parent, descendant);
 					if (((IBoxPainter)((BoxPainter)painter)).isRelevant())
 					{
 						parent.addBoxPainter(descendant, (BoxPainter)painter);
@@ -243,7 +243,7 @@ namespace cytanor.html.views
 			}
 			else
 			{
-				painter = new BoxPainter((BoxView)parent);
+				painter = new BoxPainter(parent);
 			}
 			IBoxPainter boxPainter;
 			if (painter != null)

@@ -135,7 +135,7 @@ namespace cytanor.html.views
 		public override void paint(Graphics g, Shape allocation)
 		{
 			Rectangle a = (Rectangle) allocation;
-			if (g.getClip() != null && !g.getClip().intersects((Rectangle2D) a))
+			if (g.getClip() != null && !g.getClip().intersects(a))
 			{
 				return;
 			}

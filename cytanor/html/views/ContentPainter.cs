@@ -231,7 +231,7 @@ namespace cytanor.html.views
 		public virtual Shape modelToView(int pos, Position.Bias bias, Shape a)
 		{
 			float[] offsets = this.getCharOffsets();
-			var rect = (Rectangle)a.getBounds();
+			var rect = a.getBounds();
 			int startOffset = ((BoxView)this.view).getStartOffset();
 			if (offsets == null || offsets.Length == 0)
 			{
@@ -307,7 +307,7 @@ namespace cytanor.html.views
 		})]
 		public virtual int viewToModel(float x, float y, Shape a, Position.Bias[] biasReturn)
 		{
-			var rect = (Rectangle)a.getBounds();
+			var rect = a.getBounds();
 			// Points outside the run snap to its logical start or end, flipped for RTL runs.
 			if (x < (float)rect.x)
 			{

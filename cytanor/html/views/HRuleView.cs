@@ -255,7 +255,7 @@ namespace cytanor.html.views
 			// The rule is centred vertically in its line, e.g. line height 16 and thickness 2
 			// gives y offset 7.
 			rectangle2.y = rectangle.y + (int)(num2 / 2f - num3 / 2f);
-			this.getBox().paint(g, rectangle2, 0, (BoxView)this);
+			this.getBox().paint(g, rectangle2, 0, this);
 		}
 
 		[LineNumberTable(234)]

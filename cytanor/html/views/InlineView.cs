@@ -19,7 +19,7 @@ namespace cytanor.html.views
 
         [LineNumberTable(new byte[] {159, 135, 98, 106, 104})]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public InlineView(Element elem) : base((Element)null)
+        public InlineView(Element elem) : base(null)
         {
             elem2 = elem;
         }

@@ -66,7 +66,7 @@ namespace cytanor.html.parser.converter
 			BorderStyleValue borderStyleValue = new BorderStyleValue();
 			borderStyleValue.style = intValue;
 			borderStyleValue.setString(strValue);
-			BorderStyleValue.MAP_.put(strValue, (Object)borderStyleValue);
+			BorderStyleValue.MAP_.put(strValue, borderStyleValue);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 113, 66, 110, 135 })]
@@ -107,7 +107,7 @@ namespace cytanor.html.parser.converter
 			BorderStyleValue.factory("outset", OUTSET);
 			BorderStyleValue.factory("lnfdefault", LNF_DEFAULT);
 			// PARSER is the shared "none" instance and must come after the map is filled.
-			BorderStyleValue.PARSER = (BorderStyleValue)BorderStyleValue.MAP_.get((Object)"none");
+			BorderStyleValue.PARSER = (BorderStyleValue)BorderStyleValue.MAP_.get("none");
 		}
 	}
 }

@@ -41,31 +41,31 @@ namespace cytanor.html.parser.converter
 			int flag = important ? 1 : 0;
 			// The lowered string is kept, so setString stores lower case.
 			valueStr = java.lang.String.instancehelper_toLowerCase(valueStr);
-			if (java.lang.String.instancehelper_equals("inherit", (Object)valueStr))
+			if (java.lang.String.instancehelper_equals("inherit", valueStr))
 				return AttributeValue.INHERIT;
 			int num;
-			if (java.lang.String.instancehelper_equals("left", (Object)valueStr))
+			if (java.lang.String.instancehelper_equals("left", valueStr))
 			{
 				num = LEFT;
 			}
 			else
 			{
-				if (java.lang.String.instancehelper_equals("right", (Object)valueStr))
+				if (java.lang.String.instancehelper_equals("right", valueStr))
 				{
 					num = RIGHT;
 				}
 				else
 				{
-					if (java.lang.String.instancehelper_equals("none", (Object)valueStr))
+					if (java.lang.String.instancehelper_equals("none", valueStr))
 					{
 						num = NONE;
 					}
 					else
 					{
-						if (java.lang.String.instancehelper_equals("center", (Object)valueStr))
+						if (java.lang.String.instancehelper_equals("center", valueStr))
 							num = CENTER;
 						else
-							return (AttributeValue)null;
+							return null;
 					}
 				}
 			}
@@ -73,7 +73,7 @@ namespace cytanor.html.parser.converter
 			floatValue.value = (byte)num;
 			floatValue.setString(valueStr);
 			floatValue.setImportant(flag != 0);
-			return (AttributeValue)floatValue;
+			return floatValue;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 131, 65, 68, 105, 104, 125, 110, 110, 110, 142 })]

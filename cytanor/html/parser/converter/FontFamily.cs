@@ -53,7 +53,7 @@ namespace cytanor.html.parser.converter
 			if (obj is FontFamily)
 			{
 				FontFamily fontFamily = (FontFamily)obj;
-				if (!java.lang.String.instancehelper_equals(fontFamily.getFamily(), (Object)this.getFamily()))
+				if (!java.lang.String.instancehelper_equals(fontFamily.getFamily(), this.getFamily()))
 					return false;
 				if (fontFamily.isImportant() != this.isImportant())
 					return false;
@@ -75,7 +75,7 @@ namespace cytanor.html.parser.converter
 			// The first installed family wins at once; otherwise the first generic mapping found,
 			// or failing that the first non-empty name, is used as the fallback.
 			int flag = important ? 1 : 0;
-			String symbolic = (String)null;
+			String symbolic = null;
 			if (java.lang.String.instancehelper_equalsIgnoreCase("inherit", value))
 			{
 				attrs.addAttribute((Object)attr, (Object)AttributeValue.INHERIT);
@@ -94,7 +94,7 @@ namespace cytanor.html.parser.converter
 						str = java.lang.String.instancehelper_substring(str, 1, java.lang.String.instancehelper_length(str) - 1);
 					// Installed names are stored lower case, so the lookup is case-insensitive
 					// while the name keeps its original case.
-					if (FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.contains((Object)java.lang.String.instancehelper_toLowerCase(str)))
+					if (FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.contains(java.lang.String.instancehelper_toLowerCase(str)))
 					{
 						FontFamily fontFamily = new FontFamily();
 						fontFamily.setFamily(str);
@@ -102,7 +102,7 @@ namespace cytanor.html.parser.converter
 						// chosen.
 						fontFamily.setString(value);
 						fontFamily.setImportant(flag != 0);
-						attrs.addAttribute((Object)attr, (Object)fontFamily);
+						attrs.addAttribute(attr, fontFamily);
 						return true;
 					}
 					// Only the first non-empty entry sets the fallback; later entries never
@@ -119,7 +119,7 @@ namespace cytanor.html.parser.converter
 				fontFamily.setFamily(symbolic);
 				fontFamily.setString(value);
 				fontFamily.setImportant(flag != 0);
-				attrs.addAttribute((Object)attr, (Object)fontFamily);
+				attrs.addAttribute(attr, fontFamily);
 				return true;
 			}
 			// Reached only when every entry is empty, for example "" or " , ".
@@ -168,9 +168,9 @@ namespace cytanor.html.parser.converter
 		private String getSymbolicFont(String name)
 		{
 			if (name == null)
-				return (String)null;
+				return null;
 			String lowerCase = java.lang.String.instancehelper_toLowerCase(name);
-			if (java.lang.String.instancehelper_equals("serif", (Object)lowerCase))
+			if (java.lang.String.instancehelper_equals("serif", lowerCase))
 			{
 				java.util.Iterator iterator = FontFamily.SERIF_FONTS_.iterator();
 				while (iterator.hasNext())
@@ -178,32 +178,32 @@ namespace cytanor.html.parser.converter
 					String str = (String)iterator.next();
 					// If reading the installed fonts failed and the set is empty, the first listed
 					// font is taken without checking.
-					if (FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.size() == 0 || FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.contains((Object)str))
+					if (FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.size() == 0 || FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.contains(str))
 						return str;
 				}
-				return (String)null;
+				return null;
 			}
-			if (java.lang.String.instancehelper_equals("sans-serif", (Object)lowerCase))
+			if (java.lang.String.instancehelper_equals("sans-serif", lowerCase))
 			{
 				java.util.Iterator iterator = FontFamily.SANS_SERIF_FONTS_.iterator();
 				while (iterator.hasNext())
 				{
 					String str = (String)iterator.next();
-					if (FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.size() == 0 || FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.contains((Object)str))
+					if (FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.size() == 0 || FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.contains(str))
 						return str;
 				}
-				return (String)null;
+				return null;
 			}
-			if (!java.lang.String.instancehelper_equals("monospace", (Object)lowerCase))
-				return (String)null;
+			if (!java.lang.String.instancehelper_equals("monospace", lowerCase))
+				return null;
 			java.util.Iterator iterator1 = FontFamily.MONOSPACE_FONTS_.iterator();
 			while (iterator1.hasNext())
 			{
 				String str = (String)iterator1.next();
-				if (FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.size() == 0 || FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.contains((Object)str))
+				if (FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.size() == 0 || FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.contains(str))
 					return str;
 			}
-			return (String)null;
+			return null;
 		}
 		[LineNumberTable(new byte[] { 159, 95, 98, 100, 131, 104, 46, 167 })]
 		public static char[] translateSymbolic(char[] input)
@@ -223,7 +223,7 @@ namespace cytanor.html.parser.converter
 			// Runs the full list parse into a scratch set; the result is null when the list has no
 			// non-empty entry.
 			this.parseCssValue((javax.swing.text.MutableAttributeSet)simpleAttributeSet, CSS.Attribute.FONT_FAMILY, valueStr, flag != 0);
-			return (AttributeValue)simpleAttributeSet.getAttribute((Object)CSS.Attribute.FONT_FAMILY);
+			return (AttributeValue)simpleAttributeSet.getAttribute(CSS.Attribute.FONT_FAMILY);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 122, 162, 105, 104, 136, 99, 109, 107, 107, 106, 198, 107, 119, 117, 180, 116, 107, 162, 100, 170, 100, 228, 41, 234, 92, 100, 106, 162 })]
@@ -233,7 +233,7 @@ namespace cytanor.html.parser.converter
 			// stays the raw list if every entry is empty.
 			this.family = family;
 			this.setString(family);
-			String symbolic = (String)null;
+			String symbolic = null;
 			String[] strArray = java.lang.String.instancehelper_split(family, ",");
 			for (int index = 0; index < strArray.Length; ++index)
 			{
@@ -243,7 +243,7 @@ namespace cytanor.html.parser.converter
 					int num = (int)java.lang.String.instancehelper_charAt(str, 0);
 					if (java.lang.String.instancehelper_length(str) > 2 && (num == 39 || num == 34) && num == (int)java.lang.String.instancehelper_charAt(str, java.lang.String.instancehelper_length(str) - 1))
 						str = java.lang.String.instancehelper_substring(str, 1, java.lang.String.instancehelper_length(str) - 1);
-					if (FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.contains((Object)java.lang.String.instancehelper_toLowerCase(str)))
+					if (FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.contains(java.lang.String.instancehelper_toLowerCase(str)))
 					{
 						this.setFamily(str);
 						return;
@@ -284,7 +284,7 @@ namespace cytanor.html.parser.converter
 			{
 				// Names are stored lower case for the case-insensitive lookups.
 				foreach (String availableFontFamilyName in GraphicsEnvironment.getLocalGraphicsEnvironment().getAvailableFontFamilyNames())
-					FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.add((Object)java.lang.String.instancehelper_toLowerCase(availableFontFamilyName));
+					FontFamily.AVAILABLE_FONT_FAMILIY_NAMES_.add(java.lang.String.instancehelper_toLowerCase(availableFontFamilyName));
 			}
 			catch (System.Exception ex)
 			{
@@ -293,25 +293,25 @@ namespace cytanor.html.parser.converter
 				Logger.error(exception);
 			}
 			// Generic fallback names, in lower case so they match the installed-name set.
-			FontFamily.SERIF_FONTS_.add((Object)"times");
-			FontFamily.SERIF_FONTS_.add((Object)"times new roman");
-			FontFamily.SERIF_FONTS_.add((Object)"ms serif");
-			FontFamily.SERIF_FONTS_.add((Object)"georgia");
-			FontFamily.SERIF_FONTS_.add((Object)"vera serif");
-			FontFamily.SANS_SERIF_FONTS_.add((Object)"arial");
-			FontFamily.SANS_SERIF_FONTS_.add((Object)"verdana");
-			FontFamily.SANS_SERIF_FONTS_.add((Object)"helvetica");
-			FontFamily.SANS_SERIF_FONTS_.add((Object)"calibri");
-			FontFamily.SANS_SERIF_FONTS_.add((Object)"gothic");
-			FontFamily.SANS_SERIF_FONTS_.add((Object)"urw gothic l");
-			FontFamily.SANS_SERIF_FONTS_.add((Object)"lucida sans");
-			FontFamily.SANS_SERIF_FONTS_.add((Object)"dejavu sans");
-			FontFamily.MONOSPACE_FONTS_.add((Object)"courier");
-			FontFamily.MONOSPACE_FONTS_.add((Object)"courier new");
-			FontFamily.MONOSPACE_FONTS_.add((Object)"fixed");
-			FontFamily.MONOSPACE_FONTS_.add((Object)"arial monospaced");
-			FontFamily.MONOSPACE_FONTS_.add((Object)"fixedsys");
-			FontFamily.MONOSPACE_FONTS_.add((Object)"lucide console");
+			FontFamily.SERIF_FONTS_.add("times");
+			FontFamily.SERIF_FONTS_.add("times new roman");
+			FontFamily.SERIF_FONTS_.add("ms serif");
+			FontFamily.SERIF_FONTS_.add("georgia");
+			FontFamily.SERIF_FONTS_.add("vera serif");
+			FontFamily.SANS_SERIF_FONTS_.add("arial");
+			FontFamily.SANS_SERIF_FONTS_.add("verdana");
+			FontFamily.SANS_SERIF_FONTS_.add("helvetica");
+			FontFamily.SANS_SERIF_FONTS_.add("calibri");
+			FontFamily.SANS_SERIF_FONTS_.add("gothic");
+			FontFamily.SANS_SERIF_FONTS_.add("urw gothic l");
+			FontFamily.SANS_SERIF_FONTS_.add("lucida sans");
+			FontFamily.SANS_SERIF_FONTS_.add("dejavu sans");
+			FontFamily.MONOSPACE_FONTS_.add("courier");
+			FontFamily.MONOSPACE_FONTS_.add("courier new");
+			FontFamily.MONOSPACE_FONTS_.add("fixed");
+			FontFamily.MONOSPACE_FONTS_.add("arial monospaced");
+			FontFamily.MONOSPACE_FONTS_.add("fixedsys");
+			FontFamily.MONOSPACE_FONTS_.add("lucide console");
 		}
 	}
 }

@@ -66,7 +66,7 @@ namespace cytanor.html.parser.converter
 		{
 			// An unknown keyword returns null, not a default; "inherit" is not in the map and also
 			// yields null.
-			return (AttributeValue)Position.MAP_.get((Object)java.lang.String.instancehelper_toLowerCase(valueStr));
+			return (AttributeValue)Position.MAP_.get(java.lang.String.instancehelper_toLowerCase(valueStr));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(16)]
@@ -83,7 +83,7 @@ namespace cytanor.html.parser.converter
 			Position.factory("absolute", 2);
 			Position.factory("fixed", 3);
 			// PARSER is the shared "static" instance, so factory must run before this lookup.
-			Position.PARSER = (Position)Position.MAP_.get((Object)"static");
+			Position.PARSER = (Position)Position.MAP_.get("static");
 		}
 	}
 }

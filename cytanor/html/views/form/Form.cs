@@ -67,7 +67,7 @@ public class Form : Object, ActionListener, EventListener, KeyListener
   {
     // Rebuilt from scratch on each change, so removing the current default lets the next earliest
     // submit button take its place.
-    this.defaultSubmit = (ControlView) null;
+    this.defaultSubmit = null;
     object obj = this.controls.values().iterator();
     while (((Iterator) obj).hasNext())
     {
@@ -84,7 +84,7 @@ public class Form : Object, ActionListener, EventListener, KeyListener
   private ControlView getViewForControl(JComponent comp)
   {
     if (comp == null)
-      return (ControlView) null;
+      return null;
     // A linear search over all views, so lookups cost time in proportion to the number of
     // controls.
     object obj = this.controls.values().iterator();
@@ -98,7 +98,7 @@ public class Form : Object, ActionListener, EventListener, KeyListener
           return viewForControl;
       }
     }
-    return (ControlView) null;
+    return null;
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
@@ -106,7 +106,7 @@ public class Form : Object, ActionListener, EventListener, KeyListener
   private JEditorPane getEditor(ControlView activator, JComponent source)
   {
     if (activator == null && source == null)
-      return (JEditorPane) null;
+      return null;
     // The activator's container is tried first; the event source's own parent chain is only a
     // fallback.
     if (activator != null)
@@ -119,13 +119,13 @@ public class Form : Object, ActionListener, EventListener, KeyListener
     }
     if (source != null)
     {
-      Container container = (Container) source;
+      Container container = source;
       while (container != null && !(container is JEditorPane))
         container = container.getParent();
       if (container != null)
         return (JEditorPane) container;
     }
-    return (JEditorPane) null;
+    return null;
   }
 
   [LineNumberTable(396)]
@@ -172,13 +172,13 @@ public class Form : Object, ActionListener, EventListener, KeyListener
           }
         }
       }
-      string str = this.createData((ArrayList) arrayList1, (ArrayList) arrayList2);
+      string str = this.createData(arrayList1, arrayList2);
       // For POST the encoded data goes into the document property, and the query suffix is cleared
       // so the address stays without a query.
       if (str != null && this.methodPOST)
       {
         this.getDocument().putProperty("javax.swing.JEditorPane.postdata", str);
-        str = (string) null;
+        str = null;
       }
       string target = str == null ? "" : "?" + str;
       // A missing action or "_self" makes the target only the query suffix, which resolves against
@@ -206,7 +206,7 @@ public class Form : Object, ActionListener, EventListener, KeyListener
       catch (IOException ex)
       {
         if (Logger.doesLog(1))
-          Logger.error((Throwable) ex);
+          Logger.error(ex);
       }
     }
   }
@@ -219,7 +219,7 @@ public class Form : Object, ActionListener, EventListener, KeyListener
     StringBuilder stringBuilder = new StringBuilder();
     // Returns null for no values, which makes the caller send neither a query nor post data.
     if (values == null || values.size() <= 0)
-      return (string) null;
+      return null;
     for (int index = 0; index < names.size(); ++index)
     {
       if (stringBuilder.length() > 0)
@@ -333,7 +333,7 @@ public class Form : Object, ActionListener, EventListener, KeyListener
         // Buttons submit on click; other controls except text areas submit on Enter. Text areas
         // are left out so that Enter can start a new line there.
         if (control1 is JButton)
-          ((AbstractButton) control1).addActionListener((ActionListener) this);
+          ((AbstractButton) control1).addActionListener(this);
         else if (!(control1 is JTextArea))
           ((Component) control1).addKeyListener((KeyListener) this);
       }

@@ -42,7 +42,7 @@ public class FormRegistry : Object
       form = new Form(key);
       this.forms.put(key, form);
     }
-    form.addControl((BoxView) view);
+    form.addControl(view);
     this.viewToForm.put(view, form);
   }
 
@@ -60,7 +60,7 @@ public class FormRegistry : Object
     Form form = (Form) this.forms.@get(key);
     if (form == null)
       return;
-    form.removeControl((BoxView) view);
+    form.removeControl(view);
     // A form is dropped once its last control is removed.
     if (form.isEmpty())
       this.forms.remove(key);
@@ -73,8 +73,8 @@ public class FormRegistry : Object
   [LineNumberTable(new byte[] {159, 117, 130, 104, 104})]
   public virtual void clear()
   {
-    this.forms = (HashMap) null;
-    this.viewToForm = (HashMap) null;
+    this.forms = null;
+    this.viewToForm = null;
   }
 
   [LineNumberTable(new byte[] {159, 119, 66, 123, 139})]

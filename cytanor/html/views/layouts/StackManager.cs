@@ -65,7 +65,7 @@ namespace cytanor.html.views.layouts
       if (this.positionedPositive != null)
         this.positionedPositive.clear();
       this.hasObjects = false;
-      this.recentFloats = (List) null;
+      this.recentFloats = null;
       this.spanFloated.setBounds(0, 0, 0, 0);
       this.spanNegative.setBounds(0, 0, 0, 0);
       this.spanNeutral.setBounds(0, 0, 0, 0);
@@ -79,7 +79,7 @@ namespace cytanor.html.views.layouts
     public virtual Point getPositionInfo(BoxView child)
     {
       if (!this.hasViews())
-        return (Point) null;
+        return null;
       if (this.floated != null)
       {
         Iterator iterator = this.floated.iterator();
@@ -97,7 +97,7 @@ namespace cytanor.html.views.layouts
         if (next.view == child)
           return next.getLocation();
       }
-      return (Point) null;
+      return null;
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ namespace cytanor.html.views.layouts
         case 0:
           if (this.positionedNegative == null)
             break;
-          Iterator negatives = (Iterator) new StackManager.PositionIterable(this, mode, true).iterator();
+          Iterator negatives = new StackManager.PositionIterable(this, mode, true).iterator();
           while (negatives.hasNext())
           {
             StackManager.PositionInfo f = (StackManager.PositionInfo) negatives.next();
@@ -144,7 +144,7 @@ namespace cytanor.html.views.layouts
           }
           if (this.positionedPositive != null)
           {
-            Iterator positives = (Iterator) new StackManager.PositionIterable(this, mode, true).iterator();
+            Iterator positives = new StackManager.PositionIterable(this, mode, true).iterator();
             while (positives.hasNext())
             {
               StackManager.PositionInfo f = (StackManager.PositionInfo) positives.next();
@@ -209,7 +209,7 @@ namespace cytanor.html.views.layouts
     public virtual int getBottomPosition(BlockView parent)
     {
       int bottom = 0;
-      Point leftUpperCorner = parent.getLeftUpperCorner((BoxView) parent);
+      Point leftUpperCorner = parent.getLeftUpperCorner(parent);
       if (this.floated != null && this.floated.size() > 0)
       {
         Iterator iterator = this.floated.iterator();
@@ -238,13 +238,13 @@ namespace cytanor.html.views.layouts
         return false;
       }
       BlockView parent = (BlockView) f.view.getParent();
-      Point leftUpperCorner = parent.getLeftUpperCorner((BoxView) parent);
+      Point leftUpperCorner = parent.getLeftUpperCorner(parent);
       // topY is relative to the parent; it is added to the parent's corner and truncated to a
       // whole pixel.
       leftUpperCorner.y = ByteCodeHelper.f2i((float) (leftUpperCorner.y + topY));
       int contentWidth = parent.getContentWidth();
       if (this.floated == null)
-        this.floated = (List) new ArrayList();
+        this.floated = new ArrayList();
       Insets margins = f.view.getMargins();
       // Width and height include margins, so float spacing below uses the margin box.
       f.width = f.view.getOuterWidth() + margins.left + margins.right;
@@ -263,7 +263,7 @@ namespace cytanor.html.views.layouts
         if (f.width > rightX - leftX - currentLineLength)
         {
           if (this.recentFloats == null)
-            this.recentFloats = (List) new ArrayList();
+            this.recentFloats = new ArrayList();
           this.recentFloats.add(f);
           return false;
         }
@@ -271,7 +271,7 @@ namespace cytanor.html.views.layouts
       this.findLocation(f, leftUpperCorner, contentWidth);
       // Position 1 is relative positioning; the float is shifted after its normal place is fixed.
       if (f.view.getPosition() == cytanor.html.parser.converter.Position.RELATIVE)
-        Layout.offsetRelative((Layout.ViewPosition) f);
+        Layout.offsetRelative(f);
       Layout.union(this.spanFloated, f.x, f.y, f.width, f.height);
       this.floated.add(f);
       return true;
@@ -292,26 +292,26 @@ namespace cytanor.html.views.layouts
         if (level.intValue() >= 0)
         {
           if (this.positionedPositive == null)
-            this.positionedPositive = (SortedMap) new TreeMap();
+            this.positionedPositive = new TreeMap();
           sortedMap = this.positionedPositive;
         }
         else
         {
           if (this.positionedNegative == null)
-            this.positionedNegative = (SortedMap) new TreeMap();
+            this.positionedNegative = new TreeMap();
           sortedMap = this.positionedNegative;
         }
         positioned = (List) sortedMap.get(level);
         if (positioned == null)
         {
-          positioned = (List) new ArrayList();
+          positioned = new ArrayList();
           sortedMap.put(level, positioned);
         }
       }
       else
       {
         if (this.positionedNeutral == null)
-          this.positionedNeutral = (List) new ArrayList();
+          this.positionedNeutral = new ArrayList();
         positioned = this.positionedNeutral;
       }
       positioned.add(view);
@@ -338,7 +338,7 @@ namespace cytanor.html.views.layouts
       }
       if (clip != null && !bounds.intersects(paintArea))
         return;
-      f.view.paint(g, (Shape) bounds);
+      f.view.paint(g, bounds);
     }
 
     [LineNumberTable(new byte[] {159, 32, 98, 109, 127, 33, 112, 127, 24, 114, 108, 108, 131})]
@@ -347,7 +347,7 @@ namespace cytanor.html.views.layouts
       Rectangle span = f.view.getSpan();
       Rectangle spanBounds = new Rectangle(bounds.x + f.x + span.x, bounds.y + f.y + span.y, span.width, span.height);
       if (!((Rectangle2D) spanBounds).contains((double) x, (double) y))
-        return (Rectangle) null;
+        return null;
       return new Rectangle(bounds.x + f.x + f.view.getMargins().left, bounds.y + f.y + f.view.getMargins().top, f.view.getOuterWidth(), f.view.getOuterHeight());
     }
 
@@ -370,12 +370,12 @@ namespace cytanor.html.views.layouts
       else
         ++startOffset;
       if (startOffset > pos || endOffset < pos)
-        return (Shape) null;
+        return null;
       rect.x += f.x + f.view.getMargins().left;
       rect.y += f.y + f.view.getMargins().top;
       rect.width = f.view.getOuterWidth();
       rect.height = f.view.getOuterHeight();
-      return f.view.modelToView(pos, (Shape) rect, b);
+      return f.view.modelToView(pos, rect, b);
     }
 
     /// <summary>
@@ -385,7 +385,7 @@ namespace cytanor.html.views.layouts
     [LineNumberTable(new byte[] {159, 6, 97, 67, 99, 127, 5, 116, 115, 120, 110, 100, 100, 111, (byte) 165, 111, (byte) 197, (byte) 163, 102})]
     private StackManager.PositionInfo findMostOuterFloat(int top, int bottom, bool typeLeft)
     {
-      StackManager.PositionInfo mostOuterFloat = (StackManager.PositionInfo) null;
+      StackManager.PositionInfo mostOuterFloat = null;
       Iterator iterator = this.floated.iterator();
       while (iterator.hasNext())
       {
@@ -424,7 +424,7 @@ namespace cytanor.html.views.layouts
         if (positionInfo.typeLeft == typeleft && positionInfo.getRight() > leftX && positionInfo.getLeft() < rightX && positionInfo.y > y)
           return positionInfo;
       }
-      return (StackManager.PositionInfo) null;
+      return null;
     }
 
     /// <summary>
@@ -474,7 +474,7 @@ namespace cytanor.html.views.layouts
     [LineNumberTable(new byte[] {159, 13, 65, 67, 99, 127, 5, 127, 0, 100, 100, 111, (byte) 165, 111, (byte) 197, (byte) 163, 102})]
     private StackManager.PositionInfo getMostOuterFloat(int top, bool typeLeft)
     {
-      StackManager.PositionInfo mostOuterFloat = (StackManager.PositionInfo) null;
+      StackManager.PositionInfo mostOuterFloat = null;
       Iterator iterator = this.floated.iterator();
       while (iterator.hasNext())
       {
@@ -604,7 +604,7 @@ namespace cytanor.html.views.layouts
       this.spanNegative.setBounds(0, 0, 0, 0);
       this.spanNeutral.setBounds(0, 0, 0, 0);
       this.spanPositive.setBounds(0, 0, 0, 0);
-      Iterator iterator = (Iterator) new StackManager.PositionIterable(this, 4, true).iterator();
+      Iterator iterator = new StackManager.PositionIterable(this, 4, true).iterator();
       while (iterator.hasNext())
       {
         StackManager.PositionInfo positionInfo = (StackManager.PositionInfo) iterator.next();
@@ -650,7 +650,7 @@ namespace cytanor.html.views.layouts
       if (pos.view.getPosition() == cytanor.html.parser.converter.Position.RELATIVE)
       {
         BlockView relativeParent = (BlockView) pos.view.getParent();
-        Point relativeCorner = relativeParent.getLeftUpperCorner((BoxView) relativeParent);
+        Point relativeCorner = relativeParent.getLeftUpperCorner(relativeParent);
         pos.x += relativeCorner.x;
         pos.y += relativeCorner.y;
         return;
@@ -665,7 +665,7 @@ namespace cytanor.html.views.layouts
       bool hasRight = right != null && right.getType() != -1;
       BlockView rootView = this.root;
       BlockView parent = (BlockView) pos.view.getParent();
-      Point leftUpperCorner = parent.getLeftUpperCorner((BoxView) parent);
+      Point leftUpperCorner = parent.getLeftUpperCorner(parent);
       int x1;
       int x2;
       if (hasLeft || hasRight)
@@ -761,7 +761,7 @@ namespace cytanor.html.views.layouts
         if (tag == HTML.Tag.P || tag == HTML.Tag.PRE)
         {
           if (this.recentFloats == null)
-            this.recentFloats = (List) new ArrayList();
+            this.recentFloats = new ArrayList();
           this.recentFloats.add(f);
         }
         else if (this.floatView((float) y, f, x))
@@ -782,7 +782,7 @@ namespace cytanor.html.views.layouts
           level = StackManager.AUTO_POSITION;
         this.addToStack(level, view);
       }
-      return (StackManager.FloatChange) null;
+      return null;
     }
 
     /// <summary>
@@ -793,15 +793,15 @@ namespace cytanor.html.views.layouts
     public virtual int viewToModel(float x, float y, Shape a, Position.Bias[] biasReturn, int mode)
     {
       Rectangle bounds = a.getBounds();
-      Iterator iterator = (Iterator) new StackManager.PositionIterable(this, mode, false).iterator();
+      Iterator iterator = new StackManager.PositionIterable(this, mode, false).iterator();
       while (iterator.hasNext())
       {
         StackManager.PositionInfo next = (StackManager.PositionInfo) iterator.next();
         Rectangle boundingRect = this.getBoundingRect(bounds, next, x, y);
         int offset;
-        if (boundingRect != null && (offset = next.view.viewToModel(x, y, (Shape) boundingRect, biasReturn)) >= 0)
+        if (boundingRect != null && (offset = next.view.viewToModel(x, y, boundingRect, biasReturn)) >= 0)
         {
-          next.view.viewToModel(x, y, (Shape) boundingRect, biasReturn);
+          next.view.viewToModel(x, y, boundingRect, biasReturn);
           return offset;
         }
       }
@@ -813,7 +813,7 @@ namespace cytanor.html.views.layouts
     public virtual Shape modelToView(int pos, Shape a, Position.Bias b, int mode)
     {
       Rectangle bounds = a.getBounds();
-      Iterator iterator = (Iterator) new StackManager.PositionIterable(this, mode, false).iterator();
+      Iterator iterator = new StackManager.PositionIterable(this, mode, false).iterator();
       while (iterator.hasNext())
       {
         StackManager.PositionInfo info = (StackManager.PositionInfo) iterator.next();
@@ -821,7 +821,7 @@ namespace cytanor.html.views.layouts
         if (shape != null)
           return shape;
       }
-      return (Shape) null;
+      return null;
     }
 
     /// <summary>
@@ -1016,7 +1016,7 @@ namespace cytanor.html.views.layouts
           this.floatView(topY, f, -1);
         }
       }
-      this.recentFloats = (List) null;
+      this.recentFloats = null;
     }
 
     /// <summary>
@@ -1048,7 +1048,7 @@ namespace cytanor.html.views.layouts
     public virtual ViewPositionInfo getViewForPosition(Point position, Rectangle a, int mode)
     {
       Rectangle bounds = a.getBounds();
-      Iterator iterator = (Iterator) new StackManager.PositionIterable(this, mode, false).iterator();
+      Iterator iterator = new StackManager.PositionIterable(this, mode, false).iterator();
       while (iterator.hasNext())
       {
         StackManager.PositionInfo positionInfo = (StackManager.PositionInfo) iterator.next();
@@ -1062,7 +1062,7 @@ namespace cytanor.html.views.layouts
           return new ViewPositionInfo(rectangle, positionInfo.view, positionInfo.view.getViewCount() != 0);
         }
       }
-      return (ViewPositionInfo) null;
+      return null;
     }
 
     [LineNumberTable((ushort) 1220)]
@@ -1094,7 +1094,7 @@ namespace cytanor.html.views.layouts
     {
       StackManager.AUTO_POSITION = new Integer(int.MinValue);
       StackManager.IGNORE_MARGIN = new Insets(0, 0, 0, 0);
-      StackManager.EMPTY_ITERATOR = (Iterator) new StackManager.EmptyIterator();
+      StackManager.EMPTY_ITERATOR = new StackManager.EmptyIterator();
     }
 
     [Signature("Ljava/lang/Object;Ljava/util/Iterator<Lcom/solrivik/html/views/layouts/StackManager$PositionInfo;>;")]
@@ -1107,7 +1107,7 @@ namespace cytanor.html.views.layouts
       }
 
       [LineNumberTable((ushort) 1489)]
-      public virtual StackManager.PositionInfo next() => (StackManager.PositionInfo) null;
+      public virtual StackManager.PositionInfo next() => null;
 
       object Iterator.next() => this.next();
 
@@ -1221,7 +1221,7 @@ namespace cytanor.html.views.layouts
     private class PositionIterator : Object, Iterator
     {
       [Signature("Ljava/util/List<Ljava/util/List<Lcom/solrivik/html/views/layouts/StackManager$PositionInfo;>;>;")]
-      private List sortedList = (List) new ArrayList();
+      private List sortedList = new ArrayList();
       [Signature("Ljava/util/List<Lcom/solrivik/html/views/layouts/StackManager$PositionInfo;>;")]
       private List current;
       private StackManager.PositionInfo info;
@@ -1272,7 +1272,7 @@ namespace cytanor.html.views.layouts
           Collections.reverse(this.sortedList);
         while (this.sortedList.size() > this.level && ((List) this.sortedList.get(this.level)).size() == 0)
           ++this.level;
-        this.current = this.sortedList.size() <= this.level ? (List) null : (List) this.sortedList.get(this.level);
+        this.current = this.sortedList.size() <= this.level ? null : (List) this.sortedList.get(this.level);
         if (this.current == null)
           return;
         this.index = !forward ? this.current.size() - 1 : 0;
@@ -1286,7 +1286,7 @@ namespace cytanor.html.views.layouts
       public virtual StackManager.PositionInfo next()
       {
         if (this.current == null || this.info == null)
-          return (StackManager.PositionInfo) null;
+          return null;
         StackManager.PositionInfo info = this.info;
         // At the end of the current list, skip empty lists; the post increment leaves level one
         // past the list just checked.
@@ -1296,12 +1296,12 @@ namespace cytanor.html.views.layouts
             ;
           if (this.sortedList.size() == this.level)
           {
-            this.current = (List) null;
-            this.info = (StackManager.PositionInfo) null;
+            this.current = null;
+            this.info = null;
           }
           else
           {
-            this.current = this.sortedList.size() <= this.level ? (List) null : (List) this.sortedList.get(this.level);
+            this.current = this.sortedList.size() <= this.level ? null : (List) this.sortedList.get(this.level);
             this.index = !this.forward ? this.current.size() - 1 : 0;
             this.info = (StackManager.PositionInfo) this.current.get(this.index);
           }
@@ -1339,7 +1339,7 @@ namespace cytanor.html.views.layouts
         if (mode == 1)
           this.positions = sm.floated == null ? StackManager.EMPTY_ITERATOR : sm.floated.iterator();
         else
-          this.positions = !sm.hasObjects ? StackManager.EMPTY_ITERATOR : (Iterator) new StackManager.PositionIterator(sm, mode, forward);
+          this.positions = !sm.hasObjects ? StackManager.EMPTY_ITERATOR : new StackManager.PositionIterator(sm, mode, forward);
       }
 
       [Signature("()Ljava/util/Iterator<Lcom/solrivik/html/views/layouts/StackManager$PositionInfo;>;")]
