@@ -93,35 +93,35 @@ namespace cytanor.editor
       actionMap.put("okAction", okAction);
       actionMap.put("cancelAction", cancelAction);
       actionMap.put("removeLinkAction", removeLinkAction);
-      JPanel jpanel1 = new JPanel(new FlowLayout(2, 5, 0));
-      contentPane.add((java.awt.Component) jpanel1, (object) "South");
-      Locale locale = jpanel1.getLocale();
-      JButton jbutton1 = new JButton(UIManager.getString("OptionPane.okButtonText", locale));
-      jbutton1.addActionListener(okAction);
-      JButton jbutton2 = new JButton(UIManager.getString("OptionPane.cancelButtonText", locale));
-      jbutton2.addActionListener(cancelAction);
-      JButton jbutton3 = new JButton(HtmlEditorUtils.getTranslation("HyperlinkInputDialog.remLink"), new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/com/solrivik/editor/images/delete_16.gif")));
-      jbutton3.addActionListener(removeLinkAction);
+      JPanel buttonPanel = new JPanel(new FlowLayout(2, 5, 0));
+      contentPane.add((java.awt.Component) buttonPanel, (object) "South");
+      Locale locale = buttonPanel.getLocale();
+      JButton okButton = new JButton(UIManager.getString("OptionPane.okButtonText", locale));
+      okButton.addActionListener(okAction);
+      JButton cancelButton = new JButton(UIManager.getString("OptionPane.cancelButtonText", locale));
+      cancelButton.addActionListener(cancelAction);
+      JButton removeLinkButton = new JButton(HtmlEditorUtils.getTranslation("HyperlinkInputDialog.remLink"), new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/com/solrivik/editor/images/delete_16.gif")));
+      removeLinkButton.addActionListener(removeLinkAction);
       // The remove button takes the cancel button's height and keeps its own width, so its icon
       // does not make it taller than its neighbours.
-      int height = jbutton2.getMinimumSize().height;
-      int width = jbutton3.getMinimumSize().width;
+      int height = cancelButton.getMinimumSize().height;
+      int width = removeLinkButton.getMinimumSize().width;
       Dimension dimension = new Dimension(width, height);
-      jbutton3.setMinimumSize(dimension);
-      jbutton3.setPreferredSize(dimension);
+      removeLinkButton.setMinimumSize(dimension);
+      removeLinkButton.setPreferredSize(dimension);
       if (this.url != null && !"".Equals((object) this.url) && !string.Equals("http://", this.url, System.StringComparison.OrdinalIgnoreCase))
-        jpanel1.add((java.awt.Component) jbutton3);
-      jpanel1.add((java.awt.Component) jbutton1);
-      jpanel1.add((java.awt.Component) jbutton2);
-      JPanel jpanel2 = new JPanel(new GridBagLayout());
-      contentPane.add((java.awt.Component) jpanel2, (object) "Center");
+        buttonPanel.add((java.awt.Component) removeLinkButton);
+      buttonPanel.add((java.awt.Component) okButton);
+      buttonPanel.add((java.awt.Component) cancelButton);
+      JPanel fieldPanel = new JPanel(new GridBagLayout());
+      contentPane.add((java.awt.Component) fieldPanel, (object) "Center");
       Icon icon = UIManager.getIcon("OptionPane.questionIcon");
       JLabel jlabel1 = new JLabel(icon);
-      jpanel2.add((java.awt.Component) jlabel1, (object) new GridBagConstraints(0, 0, 1, 2, 0.0, 0.0, 18, 1, new Insets(5, 5, 5, 5), 0, 0));
+      fieldPanel.add((java.awt.Component) jlabel1, (object) new GridBagConstraints(0, 0, 1, 2, 0.0, 0.0, 18, 1, new Insets(5, 5, 5, 5), 0, 0));
       JLabel jlabel2 = new JLabel(HtmlEditorUtils.getTranslation("HyperlinkInputDialog.Name"));
-      jpanel2.add((java.awt.Component) jlabel2, (object) new GridBagConstraints(1, 0, 1, 1, 0.0, 0.0, 18, 1, new Insets(5, 5, 5, 5), 0, 0));
+      fieldPanel.add((java.awt.Component) jlabel2, (object) new GridBagConstraints(1, 0, 1, 1, 0.0, 0.0, 18, 1, new Insets(5, 5, 5, 5), 0, 0));
       JLabel jlabel3 = new JLabel(HtmlEditorUtils.getTranslation("HyperlinkInputDialog.Link"));
-      jpanel2.add((java.awt.Component) jlabel3, (object) new GridBagConstraints(1, 1, 1, 1, 0.0, 0.0, 18, 1, new Insets(5, 5, 10, 5), 0, 0));
+      fieldPanel.add((java.awt.Component) jlabel3, (object) new GridBagConstraints(1, 1, 1, 1, 0.0, 0.0, 18, 1, new Insets(5, 5, 10, 5), 0, 0));
       // A display text that is given and not empty is locked, so only the address can change; null
       // or empty leaves the name editable.
       this.tfName = new JTextField(this.displaytext, 20);
@@ -130,10 +130,10 @@ namespace cytanor.editor
         if (this.displaytext.Length > 0)
           this.tfName.setEditable(false);
       }
-      jpanel2.add((java.awt.Component) this.tfName, (object) new GridBagConstraints(2, 0, 1, 1, 1.0, 0.0, 18, 1, new Insets(5, 0, 5, 5), 0, 0));
+      fieldPanel.add((java.awt.Component) this.tfName, (object) new GridBagConstraints(2, 0, 1, 1, 1.0, 0.0, 18, 1, new Insets(5, 0, 5, 5), 0, 0));
       this.tfUrl = new JTextField(this.url, 20);
-      jpanel2.add((java.awt.Component) this.tfUrl, (object) new GridBagConstraints(2, 1, 1, 1, 1.0, 0.0, 18, 1, new Insets(5, 0, 10, 5), 0, 0));
-      jdialog.getRootPane().setDefaultButton(jbutton1);
+      fieldPanel.add((java.awt.Component) this.tfUrl, (object) new GridBagConstraints(2, 1, 1, 1, 1.0, 0.0, 18, 1, new Insets(5, 0, 10, 5), 0, 0));
+      jdialog.getRootPane().setDefaultButton(okButton);
       // The dialog must be packed before it is centred below, since its width and height are zero
       // until then.
       jdialog.pack();
@@ -216,11 +216,11 @@ namespace cytanor.editor
       private const long serialVersionUID = 1;
 
       [LineNumberTable(94)]
-      internal OkAction(HyperlinkInputDialog a, string x0, JDialog obj1)
-        : base(x0)
+      internal OkAction(HyperlinkInputDialog owner, string name, JDialog dialog)
+        : base(name)
       {
-        this.owner = a;
-        this.dialog = obj1;
+        this.owner = owner;
+        this.dialog = dialog;
       }
 
       [LineNumberTable(new byte[] {159, 117, 66, 110, 125, 125, 110})]
@@ -243,10 +243,10 @@ namespace cytanor.editor
       internal HyperlinkInputDialog owner;
 
       [LineNumberTable(222)]
-      internal DialogFocusListener(HyperlinkInputDialog a, JDialog obj1)
+      internal DialogFocusListener(HyperlinkInputDialog owner, JDialog dialog)
       {
-        this.owner = a;
-        this.dialog = obj1;
+        this.owner = owner;
+        this.dialog = dialog;
       }
 
       [LineNumberTable(new byte[] {159, 86, 98, 110, 142})]
@@ -271,11 +271,11 @@ namespace cytanor.editor
       private const long serialVersionUID = 1;
 
       [LineNumberTable(120)]
-      internal RemoveLinkAction(HyperlinkInputDialog a, string x0, JDialog obj1)
-        : base(x0)
+      internal RemoveLinkAction(HyperlinkInputDialog owner, string name, JDialog dialog)
+        : base(name)
       {
-        this.owner = a;
-        this.dialog = obj1;
+        this.owner = owner;
+        this.dialog = dialog;
       }
 
       [LineNumberTable(new byte[] {159, 111, 130, 110, 110})]
@@ -299,11 +299,11 @@ namespace cytanor.editor
       private const long serialVersionUID = 1;
 
       [LineNumberTable(108)]
-      internal CancelAction(HyperlinkInputDialog a, string x0, JDialog obj1)
-        : base(x0)
+      internal CancelAction(HyperlinkInputDialog owner, string name, JDialog dialog)
+        : base(name)
       {
-        this.owner = a;
-        this.dialog = obj1;
+        this.owner = owner;
+        this.dialog = dialog;
       }
 
       [LineNumberTable(new byte[] {159, 114, 130, 110, 110})]
