@@ -1596,9 +1596,9 @@ namespace cytanor.editor
                 return outerInstance.fakeMousePosition ? null : base.getMousePosition();
             }
 
-            public override Point getMousePosition(bool arg0)
+            public override Point getMousePosition(bool allowChildren)
             {
-                return outerInstance.fakeMousePosition ? null : base.getMousePosition(arg0);
+                return outerInstance.fakeMousePosition ? null : base.getMousePosition(allowChildren);
             }
         }
 

@@ -371,7 +371,7 @@ namespace cytanor.editor
 		}
 
 		[global::IKVM.Attributes.HideFromJavaAttribute]
-		protected HyperlinkAction(global::System.Runtime.Serialization.SerializationInfo arg0, global::System.Runtime.Serialization.StreamingContext arg1) : base(arg0, arg1)
+		protected HyperlinkAction(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
 		{
 		}
 

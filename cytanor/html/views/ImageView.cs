@@ -1209,52 +1209,52 @@ namespace cytanor.html.views
 
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
         [LineNumberTable(64)]
-        internal static java.awt.Dimension getImageSizeOf(ImageView x0)
+        internal static java.awt.Dimension getImageSizeOf(ImageView view)
         {
-            return x0.imageSize;
+            return view.imageSize;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
         [LineNumberTable(64)]
-        internal static void setImageOf(ImageView x0, java.awt.Image x1)
+        internal static void setImageOf(ImageView view, java.awt.Image image)
         {
-            x0.setImage(x1);
+            view.setImage(image);
         }
 
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
         [LineNumberTable(64)]
-        internal static java.awt.Dimension setImageSizeOf(ImageView x0, java.awt.Dimension x1)
+        internal static java.awt.Dimension setImageSizeOf(ImageView view, java.awt.Dimension imageSize)
         {
-            return x0.imageSize = x1;
+            return view.imageSize = imageSize;
         }
 
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
         [LineNumberTable(new byte[]{159, 126, 65, 67})]
-        internal static bool setLoadCompleteOf(ImageView x0, bool x1)
+        internal static bool setLoadCompleteOf(ImageView view, bool loadComplete)
         {
-            return (x0.loadComplete = x1);
+            return (view.loadComplete = loadComplete);
         }
 
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
         [LineNumberTable(64)]
-        internal static RemoteImage getFetcherOf(ImageView x0)
+        internal static RemoteImage getFetcherOf(ImageView view)
         {
-            return x0.fetcher;
+            return view.fetcher;
         }
 
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
         [LineNumberTable(64)]
-        internal static java.awt.Rectangle setGifDeltaBoundsOf(ImageView x0, java.awt.Rectangle x1)
+        internal static java.awt.Rectangle setGifDeltaBoundsOf(ImageView view, java.awt.Rectangle gifDeltaBounds)
         {
-            return x0.gifDeltaBounds = x1;
+            return view.gifDeltaBounds = gifDeltaBounds;
         }
 
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
         [LineNumberTable(64)]
-        internal static java.awt.Rectangle getLastPaintOf(ImageView x0)
+        internal static java.awt.Rectangle getLastPaintOf(ImageView view)
         {
-            return x0.lastPaint;
+            return view.lastPaint;
         }
 
         /// <summary>

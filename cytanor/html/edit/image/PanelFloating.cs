@@ -24,10 +24,10 @@ namespace cytanor.html.edit.image
 		/// <summary>
 		/// Called by FloatingListener when a radio button is picked; returns the value it stored.
 		/// </summary>
-		internal static byte setFloating(PanelFloating x0, byte x1)
+		internal static byte setFloating(PanelFloating panel, byte floating)
 		{
-			byte result = x1;
-			x0.floating = x1;
+			byte result = floating;
+			panel.floating = floating;
 			return result;
 		}
 
