@@ -331,7 +331,7 @@ namespace cytanor.authentication.@base
 					((RemoteLoginProcessor)lp).requestLoginData(request, response);
 					return false;
 				}
-				response.setStatus(403);
+				response.setStatus(HttpServletResponse__Fields.SC_FORBIDDEN);
 				// Only reached when no login ID was produced and the processor cannot ask the
 				// client for credentials, so the 403 points at the login settings and names the
 				// processor class.
@@ -702,7 +702,7 @@ namespace cytanor.authentication.@base
 						{
 							errorResponse = (HttpServletResponse)((HttpServletResponseWrapper)errorResponse).getResponse();
 						}
-						errorResponse.setStatus(401);
+						errorResponse.setStatus(HttpServletResponse__Fields.SC_UNAUTHORIZED);
 						LoginManager.LoginDummyResponse loginDummyResponse = new LoginManager.LoginDummyResponse(errorResponse);
 						ServletErrorHandler.sendErrorPage(req, loginDummyResponse, ex);
 						return false;
@@ -727,7 +727,7 @@ namespace cytanor.authentication.@base
 			List authenticationDescriptions = LoginManager.getAuthenticationDescriptions(request);
 			if (authenticationDescriptions.isEmpty())
 			{
-				httpResponse.setStatus(403);
+				httpResponse.setStatus(HttpServletResponse__Fields.SC_FORBIDDEN);
 				return false;
 			}
 			// Only the first cookie with this port's name counts: a value matching a description
@@ -752,7 +752,7 @@ namespace cytanor.authentication.@base
 							return LoginManager.forceLogin(authenticationDescription, request, httpResponse);
 						}
 					}
-					httpResponse.setStatus(401);
+					httpResponse.setStatus(HttpServletResponse__Fields.SC_UNAUTHORIZED);
 					return false;
 				}
 			}

@@ -45,7 +45,7 @@ namespace cytanor.authentication.@base
 		public override void requestLoginData(HttpServletRequest request, HttpServletResponse response)
 		{
 			response.setHeader("WWW-Authenticate", "Basic realm=\"" + LoginProcessor.MASTER_LOGIN_ID + "\"");
-			response.sendError(401);
+			response.sendError(HttpServletResponse__Fields.SC_UNAUTHORIZED);
 		}
 
 		public override bool transferClientLoginData(HttpServletRequest request, HttpServletResponse response)

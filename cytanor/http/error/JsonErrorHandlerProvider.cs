@@ -56,7 +56,7 @@ namespace cytanor.http.error
 			if (error != null && ServletErrorHandler.isClientAbort(error)) return;
 			// A status already set by earlier code is kept; only the default 200 is replaced by
 			// one derived from the error.
-			if (response.getStatus() == 200)
+			if (response.getStatus() == HttpServletResponse__Fields.SC_OK)
 			{
 				var httpStatusCode = ErrorCodeHelper.getHttpStatusCode(error);
 				response.setStatus(httpStatusCode);

@@ -201,7 +201,7 @@ namespace cytanor.http.error
         {
             // Sets 401 up front. The wrapper then suppresses sendError(401) so that the login
             // handler cannot replace the response with a container error page.
-            response.setStatus(401);
+            response.setStatus(HttpServletResponse__Fields.SC_UNAUTHORIZED);
             // This is a one-element array so that the wrapper can record whether the output stream
             // was requested, and the result is seen here.
             bool[] outputRequested = new bool[1];
@@ -307,7 +307,7 @@ namespace cytanor.http.error
             public override void sendError(int sc)
             {
                 // Any status other than 401 is passed through unchanged.
-                if (sc != 401)
+                if (sc != HttpServletResponse__Fields.SC_UNAUTHORIZED)
                 {
                     base.sendError(sc);
                 }

@@ -229,7 +229,7 @@ namespace cytanor.http.websocket
 			try
 			{
 				response.setContentType("text/html");
-				response.setStatus(500);
+				response.setStatus(HttpServletResponse__Fields.SC_INTERNAL_SERVER_ERROR);
 			}
 			catch (IllegalStateException)
 			{

@@ -65,7 +65,7 @@ namespace cytanor.report.util
                     throw cause;
                 }
             }
-            res.setStatus(200);
+            res.setStatus(HttpServletResponse__Fields.SC_OK);
             res.setContentType(props.getProperty("content", "application/octet-stream"));
             byte[] buffer = new byte[8192];
             try

@@ -113,7 +113,7 @@ namespace cytanor.shared.servlet
 			try
 			{
 				((global::javax.servlet.ServletResponse)res).setContentType("text/html");
-				res.setStatus(404);
+				res.setStatus(global::javax.servlet.http.HttpServletResponse__Fields.SC_NOT_FOUND);
 			}
 			catch (global::java.lang.IllegalStateException)
 			{
@@ -223,7 +223,7 @@ namespace cytanor.shared.servlet
 							// The response may already be committed. In that case the failure is
 							// only logged, and true is still returned so the caller skips the
 							// body.
-							res.setStatus(304);
+							res.setStatus(global::javax.servlet.http.HttpServletResponse__Fields.SC_NOT_MODIFIED);
 						}
 						catch (global::java.lang.IllegalStateException e)
 						{
