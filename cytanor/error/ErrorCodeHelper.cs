@@ -93,28 +93,28 @@ namespace cytanor.error
 			int result;
 			if (unauthorized)
 			{
-				result = 401;
+				result = HttpServletResponse__Fields.SC_UNAUTHORIZED;
 			}
 			else
 			{
 				bool notFound = ErrorCodeHelper.isNotFoundCode(th);
 				if (notFound)
 				{
-					result = 404;
+					result = HttpServletResponse__Fields.SC_NOT_FOUND;
 				}
 				else
 				{
 					bool forbidden = ErrorCodeHelper.isForbiddenCode(th);
 					if (forbidden)
 					{
-						result = 403;
+						result = HttpServletResponse__Fields.SC_FORBIDDEN;
 					}
 					else
 					{
 						bool unavailable = ErrorCodeHelper.isServiceUnavailable(th);
 						if (unavailable)
 						{
-							result = 503;
+							result = HttpServletResponse__Fields.SC_SERVICE_UNAVAILABLE;
 						}
 						else
 						{
@@ -125,7 +125,7 @@ namespace cytanor.error
 							}
 							else
 							{
-								result = 500;
+								result = HttpServletResponse__Fields.SC_INTERNAL_SERVER_ERROR;
 							}
 						}
 					}

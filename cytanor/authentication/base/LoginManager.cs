@@ -335,7 +335,7 @@ namespace cytanor.authentication.@base
 				// Only reached when no login ID was produced and the processor cannot ask the
 				// client for credentials, so the 403 points at the login settings and names the
 				// processor class.
-				HttpFailedException ex = new HttpFailedException(403, "Authentication unsuccessful. There seems to be an error in the login settings: " + java.lang.Object.instancehelper_getClass(lp).getName());
+				HttpFailedException ex = new HttpFailedException(HttpServletResponse__Fields.SC_FORBIDDEN, "Authentication unsuccessful. There seems to be an error in the login settings: " + java.lang.Object.instancehelper_getClass(lp).getName());
 				ServletErrorHandler.sendErrorPage(request, response, ex);
 				return false;
 			}

@@ -203,7 +203,7 @@ namespace cytanor.report.util
             {
                 data = new byte[0];
             }
-            SetResponseHeaders(req, res, props, 200, data.Length, "application/crystalclear");
+            SetResponseHeaders(req, res, props, HttpServletResponse__Fields.SC_OK, data.Length, "application/crystalclear");
             WriteAndFlush(@out, data, 0, data.Length);
         }
 

@@ -30,7 +30,7 @@ public class DefaultHtmlViewer : java.lang.Object, cytanor.report.renderer.html.
 				// with status 200 and the body length, so the header and the body size stay in
 				// step.
 				response.setContentType("text/html; charset=utf-8");
-				cytanor.report.util.WebUtils.SetResponseHeaders(request, response, props, 200, htmlViewerData.Length, "text/html; charset=utf-8");
+				cytanor.report.util.WebUtils.SetResponseHeaders(request, response, props, javax.servlet.http.HttpServletResponse__Fields.SC_OK, htmlViewerData.Length, "text/html; charset=utf-8");
 				// Writes the whole page from offset 0 to its full length.
 				cytanor.report.util.WebUtils.WriteAndFlush(@out, htmlViewerData, 0, htmlViewerData.Length);
 			}
