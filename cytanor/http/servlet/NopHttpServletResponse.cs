@@ -21,7 +21,7 @@ namespace cytanor.http.servlet
         })]
         public NopHttpServletResponse() : base()
         {
-            this.status = 200;
+            this.status = javax.servlet.http.HttpServletResponse__Fields.SC_OK;
         }
 
         [global::IKVM.Attributes.Throws(new string[] { "java.io.IOException" })]
@@ -160,7 +160,7 @@ namespace cytanor.http.servlet
         })]
         public virtual void sendRedirect(string location)
         {
-            this.status = 302;
+            this.status = javax.servlet.http.HttpServletResponse__Fields.SC_FOUND;
             this.setHeader("Location", location);
         }
 
