@@ -606,7 +606,7 @@ namespace cytanor.viewer
 							int responseCode = httpURLConnection.getResponseCode();
 							// A 401 is rethrown. The outer IOException handler below then reads
 							// the error body and converts it.
-							if (responseCode == 401)
+							if (responseCode == global::java.net.HttpURLConnection.HTTP_UNAUTHORIZED)
 							{
 								throw;
 							}
@@ -679,7 +679,7 @@ namespace cytanor.viewer
 								(global::java.net.HttpURLConnection)ResponseReader.GetConnection(reader);
 							// A gateway timeout is treated like a socket timeout and the whole
 							// request is repeated.
-							if (httpURLConnection.getResponseCode() == 504)
+							if (httpURLConnection.getResponseCode() == global::java.net.HttpURLConnection.HTTP_GATEWAY_TIMEOUT)
 							{
 								ViewerUtils.debug(TimeoutIgnoredMessage);
 								continue;

@@ -1154,7 +1154,7 @@ namespace cytanor.lib.util
 			// This follows 3xx responses except 304, up to five times, each time opening a new
 			// connection to the Location header. After the fifth redirect the last response is
 			// returned as it is. Exactly 300 is not followed.
-			if (statusCode > 300 && statusCode < 400 && statusCode != 304 && redirectCount < 5)
+			if (statusCode > 300 && statusCode < 400 && statusCode != HttpURLConnection.HTTP_NOT_MODIFIED && redirectCount < 5)
 			{
 				string newUrl = urlConnection.getHeaderField("Location");
 				urlConnection = (HttpURLConnection) (new URL(newUrl)).openConnection();
