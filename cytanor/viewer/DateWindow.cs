@@ -95,7 +95,7 @@ public class DateWindow : JDialog
 		((Component)closeButton).addMouseListener(new CancelClickListener(this));
 		((JComponent)closeButton).setBackground(Color.LIGHT_GRAY);
 		((Component)closeButton).setBounds(194, 0, 20, 15);
-		((Container)titlePanel).setLayout(new FlowLayout(2));
+		((Container)titlePanel).setLayout(new FlowLayout(FlowLayout.RIGHT));
 		((Container)titlePanel).add((Component)closeButton);
 		((Component)closeButton).setName("DateWindow.closeButton");
 		((Container)getContentPane()).add((Component)titlePanel);

@@ -219,7 +219,7 @@ namespace cytanor.viewer
             localContainer.add(this.messageScrollPane, new GridBagConstraints(1, 4, 3, 1, 1.0D, 1.0D, 10, 1, localInsets, 0, 0));
 
             JPanel localJPanel1 = new JPanel();
-            ((Container)localJPanel1).setLayout(new FlowLayout(2, 8, 8));
+            ((Container)localJPanel1).setLayout(new FlowLayout(FlowLayout.RIGHT, 8, 8));
             localContainer.add(localJPanel1, new GridBagConstraints(1, 5, 3, 1, 0.0D, 0.0D, 13, 0, new Insets(0, 80, 0, 0), 0, 0));
 
             this.ok = new JButton(cytanor.viewer.i18n.Messages.getMsg("ok"));

@@ -117,7 +117,7 @@ namespace cytanor.viewer.exportdlg
 			jPanel2.setLayout(new BoxLayout(jPanel2, 1));
 			jPanel2.add(this.cardPanel);
 			jPanel2.add(jPanel);
-			JPanel jPanel3 = new JPanel(new FlowLayout(2, 10, 10));
+			JPanel jPanel3 = new JPanel(new FlowLayout(FlowLayout.RIGHT, 10, 10));
 			this.okButton = new JButton(Messages.getMsg("ok"));
 			this.okButton.addActionListener(this);
 			this.cancelButton = new JButton(Messages.getMsg("cancel"));
@@ -140,9 +140,9 @@ namespace cytanor.viewer.exportdlg
 			ViewerHelpers.SortButtons(array);
 			jPanel3.add(array[0]);
 			jPanel3.add(array[1]);
-			// FlowLayout 0 aligns left and 2 aligns right: help sits on the left and OK/Cancel on
+			// Help sits on the left and OK/Cancel on
 			// the right.
-			JPanel jPanel4 = new JPanel(new FlowLayout(0, 10, 10));
+			JPanel jPanel4 = new JPanel(new FlowLayout(FlowLayout.LEFT, 10, 10));
 			jPanel4.add(this.helpButton);
 			JPanel jPanel5 = new JPanel(new BorderLayout());
 			jPanel5.add(jPanel4, "West");

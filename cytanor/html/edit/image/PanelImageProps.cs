@@ -36,7 +36,7 @@ namespace cytanor.html.edit.image
 
 		private JPanel getSpinnerPanel(JSpinner spinner)
 		{
-			JPanel jpanel = new JPanel(new FlowLayout(1));
+			JPanel jpanel = new JPanel(new FlowLayout(FlowLayout.CENTER));
 			jpanel.@add(spinner);
 			jpanel.@add(new JComboBox(new string[]
 			{

@@ -94,10 +94,8 @@ namespace cytanor.lib.swing.control
 		})]
 		public ButtonBar(ControlManager manager)
 		{
-			// FlowLayout alignment 0 is left and 2 is right, both with 10-pixel gaps, matching the
-			// left and right sides of the bar.
-			this.customPanel = new JPanel(new FlowLayout(0, 10, 10));
-			this.standardPanel = new JPanel(new FlowLayout(2, 10, 10));
+			this.customPanel = new JPanel(new FlowLayout(FlowLayout.LEFT, 10, 10));
+			this.standardPanel = new JPanel(new FlowLayout(FlowLayout.RIGHT, 10, 10));
 			this.commitAction = new ButtonBar.CommitAction(this);
 			this.rollbackAction = new ButtonBar.RollbackAction(this);
 			this.helpAction = new ButtonBar.HelpAction(this);

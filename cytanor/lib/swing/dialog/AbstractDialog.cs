@@ -164,7 +164,7 @@ namespace cytanor.lib.swing.dialog
 			{
 				this.logger = LibBase.getInstance().getLogHandler();
 			}
-			JPanel jpanel = new JPanel(new FlowLayout(2, 4, 0));
+			JPanel jpanel = new JPanel(new FlowLayout(FlowLayout.RIGHT, 4, 0));
 			// The empty panel precedes the buttons in a right-aligned flow row.
 			jpanel.add(new JPanel());
 			jpanel.add(this.buttonPanel);
