@@ -197,9 +197,8 @@ namespace cytanor.viewer
                 localJEditorPane.addHyperlinkListener(new JErrorDialog.HyperlinkHandler(this));
                 ((JTextComponent)localJEditorPane).getDocument().putProperty("IgnoreCharsetDirective", java.lang.Boolean.TRUE);
                 localJEditorPane.setText(str1);
-                // 20 and 31 mean the vertical scroll bar appears as needed and there is never a
-                // horizontal one. Long lines wrap or are clipped instead of scrolling sideways.
-                this.messageScrollPane = new JScrollPane(localJEditorPane, 20, 31);
+                // Long lines wrap or are clipped instead of scrolling sideways.
+                this.messageScrollPane = new JScrollPane(localJEditorPane, ScrollPaneConstants.__Fields.VERTICAL_SCROLLBAR_AS_NEEDED, ScrollPaneConstants.__Fields.HORIZONTAL_SCROLLBAR_NEVER);
             }
             else
             {
@@ -212,7 +211,7 @@ namespace cytanor.viewer
                 localJTextArea.setRows(5);
                 localJTextArea.setColumns(45);
                 localJTextArea.setFont(UIManager.getFont("OptionPane.messageFont"));
-                this.messageScrollPane = new JScrollPane(localJTextArea, 20, 31);
+                this.messageScrollPane = new JScrollPane(localJTextArea, ScrollPaneConstants.__Fields.VERTICAL_SCROLLBAR_AS_NEEDED, ScrollPaneConstants.__Fields.HORIZONTAL_SCROLLBAR_NEVER);
                 ((JComponent)this.messageScrollPane).setBorder(null);
             }
 
@@ -248,9 +247,9 @@ namespace cytanor.viewer
             ((JComponent)this.detailsPanel).setVisible(false);
             localContainer.add(this.detailsPanel, new GridBagConstraints(1, 6, 3, 1, 1.0D, 1.0D, 10, 1, new Insets(0, 8, 8, 8), 0, 0));
 
-            // Unlike the message pane, horizontal scrolling is allowed here (30 means as needed),
+            // Unlike the message pane, horizontal scrolling is allowed here,
             // because stack trace lines are not wrapped.
-            JScrollPane localJScrollPane = new JScrollPane(localJTextArea1, 20, 30);
+            JScrollPane localJScrollPane = new JScrollPane(localJTextArea1, ScrollPaneConstants.__Fields.VERTICAL_SCROLLBAR_AS_NEEDED, ScrollPaneConstants.__Fields.HORIZONTAL_SCROLLBAR_AS_NEEDED);
             ((Container)this.detailsPanel).add(localJScrollPane, new GridBagConstraints(1, 1, 2, 1, 1.0D, 1.0D, 10, 1, new Insets(0, 0, 8, 0), 0, 0));
             // The support link is offered only when a non-empty support address is known. The
             // string-only showError path never sets one.

@@ -228,7 +228,7 @@ namespace cytanor.viewer
             // measuring every entry.
             resultList.setPrototypeCellValue("123-45-6789");
             resultScrollPane = new javax.swing.JScrollPane(resultList);
-            resultScrollPane.setHorizontalScrollBarPolicy(30);
+            resultScrollPane.setHorizontalScrollBarPolicy(javax.swing.ScrollPaneConstants.__Fields.HORIZONTAL_SCROLLBAR_AS_NEEDED);
             buttonPanel = new javax.swing.JPanel();
             nextButton = new javax.swing.JButton();
             nextButton.setHorizontalTextPosition(2);

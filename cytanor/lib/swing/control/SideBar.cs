@@ -39,10 +39,9 @@ namespace cytanor.lib.swing.control
   //MouseWheelListener
       this.listener = new WheelListener(this);
 			this.content = content;
-			// The 21 and 31 are the Swing policy constants VERTICAL_SCROLLBAR_NEVER and
-			// HORIZONTAL_SCROLLBAR_NEVER, so scrolling happens only through the buttons, the hover
+			// The scroll bars are never shown, so scrolling happens only through the buttons, the hover
 			// timer and the wheel listener.
-			this.scrollPanel = new ViewportScrollPane(this, this.content, 21, 31);
+			this.scrollPanel = new ViewportScrollPane(this, this.content, ScrollPaneConstants.__Fields.VERTICAL_SCROLLBAR_NEVER, ScrollPaneConstants.__Fields.HORIZONTAL_SCROLLBAR_NEVER);
 			this.setupGUI();
 		}
 
