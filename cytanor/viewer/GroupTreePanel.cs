@@ -582,8 +582,7 @@ namespace cytanor.viewer
                 GroupTreePanel.GetTree(this.owner).setShowsRootHandles(true);
                 GroupTreePanel.GetTree(this.owner).addKeyListener(new TreeKeyListener(this));
                 ((javax.swing.JComponent) GroupTreePanel.GetTree(this.owner)).setOpaque(true);
-                // Mode 1 is TreeSelectionModel.SINGLE_TREE_SELECTION.
-                GroupTreePanel.GetTree(this.owner).getSelectionModel().setSelectionMode(1);
+                GroupTreePanel.GetTree(this.owner).getSelectionModel().setSelectionMode(javax.swing.tree.TreeSelectionModel.__Fields.SINGLE_TREE_SELECTION);
                 javax.swing.ToolTipManager.sharedInstance().registerComponent(GroupTreePanel.GetTree(this.owner));
                 // The renderer is resolved through this class's class loader. It is given the
                 // highlighting renderer and the default one.

@@ -216,9 +216,9 @@ namespace cytanor.viewer
             resultList = new ResultList(this);
             resultList.setFont(resultList.getFont().deriveFont(java.awt.Font.PLAIN));
             resultList.setName("Vli_resultList");
-            // Mode 0 is single selection. The selection listener reads only the minimum selection
+            // The selection listener reads only the minimum selection
             // index.
-            resultList.setSelectionMode(0);
+            resultList.setSelectionMode(javax.swing.ListSelectionModel.__Fields.SINGLE_SELECTION);
             resultList.addListSelectionListener(resultSelectionListener);
             resultList.addKeyListener(navigationKeyListener);
             resultList.addMouseListener(resultMouseListener);

@@ -31,7 +31,7 @@ namespace cytanor.viewer
 			values = new ArrayList();
 			matches = new DefaultListModel();
 			matchList = new JList(matches);
-			matchList.setSelectionMode(0);
+			matchList.setSelectionMode(ListSelectionModel.__Fields.SINGLE_SELECTION);
 			matchList.addMouseListener(new ChoiceClickListener(this));
 			popup = new JPopupMenu();
 			popup.add(new JScrollPane(matchList));

@@ -431,9 +431,8 @@ namespace cytanor.html.views
 					}
 					jList.setSelectedIndices(array);
 				}
-				// Mode 2 is multiple-interval selection and 0 is single selection, chosen by
-				// whether the select element defines HTML.Attribute.MULTIPLE.
-				jList.setSelectionMode((!flag) ? 0 : 2);
+				// The mode is chosen by whether the select element defines HTML.Attribute.MULTIPLE.
+				jList.setSelectionMode((!flag) ? ListSelectionModel.__Fields.SINGLE_SELECTION : ListSelectionModel.__Fields.MULTIPLE_INTERVAL_SELECTION);
 				jComponent = new JScrollPane(jList);
 			}
 			this.persistSize(jComponent);

@@ -128,9 +128,9 @@ namespace cytanor.lib.swing
 			this.add(jscrollPane);
 			c = this.list;
 			jscrollPane.setViewportView(c);
-			// Selection mode 0 allows one entry at a time, which is what selectionUp and
+			// One entry is selected at a time, which is what selectionUp and
 			// selectionDown move.
-			this.list.setSelectionMode(0);
+			this.list.setSelectionMode(ListSelectionModel.__Fields.SINGLE_SELECTION);
 			this.list.setVisibleRowCount(12);
 			jscrollPane.setBorder(null);
 		}

@@ -66,9 +66,9 @@ namespace cytanor.viewer.exportdlg
 			this.LoadFormats();
 			this.formatList = new JList();
 			this.formatList.setName("Vlst_ExportFormats");
-			// 0 is single selection, so exactly one format drives the extension and the options
+			// Exactly one format drives the extension and the options
 			// card.
-			this.formatList.setSelectionMode(0);
+			this.formatList.setSelectionMode(ListSelectionModel.__Fields.SINGLE_SELECTION);
 			this.formatList.setVisibleRowCount(FormatNames.size() + 2);
 			// The list is first filled with FormatNames only to measure a viewport size, padded 30
 			// pixels wider. The labels that are actually shown replace that data on the next
