@@ -28,7 +28,7 @@ namespace cytanor.editor
 			putValue("ShortDescription", HtmlEditorUtils.getTranslation("addimage"));
 			putValue("Name", HtmlEditorUtils.getTranslation("addimage"));
 			putValue("SmallIcon", HtmlEditorUtils.getResourceImage("addimage.gif"));
-			putValue("AcceleratorKey", KeyStroke.getKeyStroke(71, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
+			putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_G, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
 		}
 
 		/// <summary>

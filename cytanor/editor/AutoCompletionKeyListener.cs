@@ -163,7 +163,7 @@ namespace cytanor.editor
 		{
 			// Skips releases with any modifier held and releases of the Ctrl, Alt and Shift keys
 			// themselves, so shortcuts do not trigger completion.
-			if (e.getModifiers() != 0 || e.getKeyCode() == 17 || e.getKeyCode() == 18 || e.getKeyCode() == 16)
+			if (e.getModifiers() != 0 || e.getKeyCode() == KeyEvent.VK_CONTROL || e.getKeyCode() == KeyEvent.VK_ALT || e.getKeyCode() == KeyEvent.VK_SHIFT)
 			{
 				return;
 			}

@@ -1519,12 +1519,12 @@ namespace cytanor.editor
 			javax.swing.Action action2 = addAction("undo", undoButton, GROUP_UNDOREDO);
 			if (action2 != null)
 			{
-				action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(90, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
+				action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_Z, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
 			}
 			action2 = addAction("redo", redoButton, GROUP_UNDOREDO);
 			if (action2 != null)
 			{
-				action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(89, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
+				action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_Y, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
 			}
 			action2 = addAction("search-init", search, GROUP_UNDOREDO);
 			// This enables the undo button even when no undo action was found.
@@ -1630,7 +1630,7 @@ namespace cytanor.editor
 			javax.swing.Action action = actionMap.get("paraIndentRight");
 			if (action != null)
 			{
-				action.putValue("AcceleratorKey", KeyStroke.getKeyStroke(9, 0));
+				action.putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_TAB, 0));
 			}
 			// The button named for the left block is bound to the indent-right action, and the
 			// right one to indent-left. This matches the DEFAULT_COMPONENTS ids given to these
@@ -1639,7 +1639,7 @@ namespace cytanor.editor
 			action = actionMap.get("paraIndentLeft");
 			if (action != null)
 			{
-				action.putValue("AcceleratorKey", KeyStroke.getKeyStroke(9, 1));
+				action.putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_TAB, InputEvent.SHIFT_MASK));
 			}
 			addAction("paraIndentLeft", blockRight, GROUP_HTMLFORMAT);
 			addAction("InsertHR", hr, GROUP_HTMLFORMAT);
@@ -2456,12 +2456,12 @@ namespace cytanor.editor
 			javax.swing.Action action = actionMap.get("paraIndentRight");
 			if (action != null)
 			{
-				action.putValue("AcceleratorKey", KeyStroke.getKeyStroke(9, 0));
+				action.putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_TAB, 0));
 			}
 			action = actionMap.get("paraIndentLeft");
 			if (action != null)
 			{
-				action.putValue("AcceleratorKey", KeyStroke.getKeyStroke(9, 1));
+				action.putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_TAB, InputEvent.SHIFT_MASK));
 			}
 			CaretListener[] caretListeners = ((JTextComponent)text).getCaretListeners();
 			if (caretListeners != null)

@@ -19,9 +19,7 @@ namespace cytanor.editor
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 130, 162, 110, 124 })]
 		public HyperlinkAction() : base("hyperlink")
 		{
-			// Key code 72 is the H key. The modifier is the editor kit's shortcut mask plus one,
-			// and 1 is the Shift mask in AWT's modifier flags.
-			this.putValue("AcceleratorKey", global::javax.swing.KeyStroke.getKeyStroke(72, global::cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK + 1));
+			this.putValue("AcceleratorKey", (object)global::javax.swing.KeyStroke.getKeyStroke(global::java.awt.@event.KeyEvent.VK_H, global::cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK + global::java.awt.@event.InputEvent.SHIFT_MASK));
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

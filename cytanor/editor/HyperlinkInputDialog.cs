@@ -85,11 +85,11 @@ namespace cytanor.editor
       // has focus.
       InputMap inputMap = contentPane.getInputMap(2);
       ActionMap actionMap = contentPane.getActionMap();
-      // Key code 10 is Enter and 27 is Escape; Enter together with the menu shortcut mask also
+      // Enter together with the menu shortcut mask also
       // confirms.
-      inputMap.put(KeyStroke.getKeyStroke(10, 0), (object) "okAction");
-      inputMap.put(KeyStroke.getKeyStroke(10, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), (object) "okAction");
-      inputMap.put(KeyStroke.getKeyStroke(27, 0), (object) "cancelAction");
+      inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ENTER, 0), (object) "okAction");
+      inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ENTER, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), (object) "okAction");
+      inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ESCAPE, 0), (object) "cancelAction");
       actionMap.put((object) "okAction", (Action) okAction);
       actionMap.put((object) "cancelAction", (Action) cancelAction);
       actionMap.put((object) "removeLinkAction", (Action) removeLinkAction);

@@ -285,9 +285,9 @@ public class LineNumTextPane : JTextPane
 	})]
 	private void init()
 	{
-		// Key code 76 with the modifier mask from SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK toggles the gutter
+		// The L key with the modifier mask from SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK toggles the gutter
 		// through the "lines" action.
-		KeyStroke keyStroke = KeyStroke.getKeyStroke(76, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK);
+		KeyStroke keyStroke = KeyStroke.getKeyStroke(KeyEvent.VK_L, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK);
 		ToggleLineNumbersAction action = new ToggleLineNumbersAction(this);
 		getInputMap().put(keyStroke, "lines");
 		getActionMap().put("lines", action);

@@ -118,10 +118,10 @@ namespace cytanor.editor
 					if ("paste-from-clipboard".Equals(action.getValue("Name")))
 					{
 						// Binds the kit's paste action to two extra keystrokes, each combining
-						// shortcutKeyMask with modifier bit 64. Only the first action named
+						// shortcutKeyMask with Shift. Only the first action named
 						// "paste-from-clipboard" is bound.
-						map.addActionForKeyStroke(global::javax.swing.KeyStroke.getKeyStroke((char)86, SolrivikTextPane.shortcutKeyMask | 64), action);
-						map.addActionForKeyStroke(global::javax.swing.KeyStroke.getKeyStroke((char)155, SolrivikTextPane.shortcutKeyMask | 64), action);
+						map.addActionForKeyStroke(global::javax.swing.KeyStroke.getKeyStroke((char)global::java.awt.@event.KeyEvent.VK_V, SolrivikTextPane.shortcutKeyMask | global::java.awt.@event.InputEvent.SHIFT_DOWN_MASK), action);
+						map.addActionForKeyStroke(global::javax.swing.KeyStroke.getKeyStroke((char)global::java.awt.@event.KeyEvent.VK_INSERT, SolrivikTextPane.shortcutKeyMask | global::java.awt.@event.InputEvent.SHIFT_DOWN_MASK), action);
 						break;
 					}
 				}
@@ -327,8 +327,8 @@ namespace cytanor.editor
 					global::javax.swing.Action action = dest[i];
 					if ("paste-from-clipboard".Equals(action.getValue("Name")))
 					{
-						keymap.addActionForKeyStroke(global::javax.swing.KeyStroke.getKeyStroke((char)86, SolrivikTextPane.shortcutKeyMask | 64), action);
-						keymap.addActionForKeyStroke(global::javax.swing.KeyStroke.getKeyStroke((char)155, SolrivikTextPane.shortcutKeyMask | 64), action);
+						keymap.addActionForKeyStroke(global::javax.swing.KeyStroke.getKeyStroke((char)global::java.awt.@event.KeyEvent.VK_V, SolrivikTextPane.shortcutKeyMask | global::java.awt.@event.InputEvent.SHIFT_DOWN_MASK), action);
+						keymap.addActionForKeyStroke(global::javax.swing.KeyStroke.getKeyStroke((char)global::java.awt.@event.KeyEvent.VK_INSERT, SolrivikTextPane.shortcutKeyMask | global::java.awt.@event.InputEvent.SHIFT_DOWN_MASK), action);
 						break;
 					}
 				}

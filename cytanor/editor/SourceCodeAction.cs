@@ -29,7 +29,7 @@ namespace cytanor.editor
 			putValue("ShortDescription", HtmlEditorUtils.getTranslation("sourcecode"));
 			putValue("Name", HtmlEditorUtils.getTranslation("sourcecode"));
 			putValue("SmallIcon", HtmlEditorUtils.getResourceImage("sourcecode.gif"));
-			putValue("AcceleratorKey", KeyStroke.getKeyStroke(85, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
+			putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_U, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
 		}
 
 		[LineNumberTable(new byte[]

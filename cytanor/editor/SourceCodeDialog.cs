@@ -100,8 +100,7 @@ namespace cytanor.editor {
             // text pane has focus.
             actionFromKeyevent.put(javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_Z, cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "undo");
             actionFromKeyevent.put(javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_Y, cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "redo");
-            // Key code 27 is the Escape key, with no modifiers.
-            actionFromKeyevent.put(javax.swing.KeyStroke.getKeyStroke(27, 0), "cancel");
+            actionFromKeyevent.put(javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_ESCAPE, 0), "cancel");
             javax.swing.ActionMap actionMap = this.textpane.getActionMap();
             // These names must match the keys put into the input map above, or the keystrokes do
             // nothing.

@@ -590,15 +590,15 @@ namespace cytanor.html
 			Keymap km = ((JTextComponent)c).getKeymap();
 			// Shortcut+Shift+F is bound to bold here and then rebound to searchClear a few lines
 			// below. The later binding replaces the earlier one in the keymap.
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(9, 0), new TabKeyAction());
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(70, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), boldAction);
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(75, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), italicAction);
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(85, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), underlineAction);
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_TAB, 0), new TabKeyAction());
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_F, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), boldAction);
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_K, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), italicAction);
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_U, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), underlineAction);
 			((JComponent)c).putClientProperty("searchController", new SearchControl(c));
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(70, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), searchInit);
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(70, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), searchClear);
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(114, 0), searchNext);
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(114, 64), searchPrev);
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_F, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), searchInit);
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_F, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), searchClear);
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_F3, 0), searchNext);
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_F3, InputEvent.SHIFT_DOWN_MASK), searchPrev);
 		}
 
 		private void setTransferHandler(JEditorPane c)
@@ -1020,13 +1020,13 @@ namespace cytanor.html
 			}
 			Keymap km = ((JTextComponent)c).getKeymap();
 			PastePlainAction paste_plain = new PastePlainAction();
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(86, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), paste_plain);
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(155, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), paste_plain);
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_V, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), paste_plain);
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_INSERT, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), paste_plain);
 			((JComponent)c).getActionMap().put(SolrivikHtmlEditorKit.PASTE_PLAIN_ACTION, paste_plain);
 			CopyPlainAction copy_plain = new CopyPlainAction();
 			((JTextComponent)c).addCaretListener((CaretListener)copy_plain);
 			((JComponent)c).getActionMap().put(SolrivikHtmlEditorKit.COPY_PLAIN_ACTION, copy_plain);
-			addActionForKeyStroke(km, KeyStroke.getKeyStroke(67, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), copy_plain);
+			addActionForKeyStroke(km, KeyStroke.getKeyStroke(KeyEvent.VK_C, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), copy_plain);
 			try
 			{
 				addActionsToEditor(c);
@@ -1064,13 +1064,13 @@ namespace cytanor.html
 			{
 				// Shift+Tab is unbound here, but install never binds it. The search and copy keys
 				// bound in install are not removed here.
-				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(9, 0));
-				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(9, 64));
-				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(86, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
-				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(155, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
-				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(70, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
-				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(75, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
-				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(85, 64 + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
+				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(KeyEvent.VK_TAB, 0));
+				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(KeyEvent.VK_TAB, InputEvent.SHIFT_DOWN_MASK));
+				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(KeyEvent.VK_V, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
+				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(KeyEvent.VK_INSERT, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
+				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(KeyEvent.VK_F, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
+				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(KeyEvent.VK_K, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
+				km.removeKeyStrokeBinding(KeyStroke.getKeyStroke(KeyEvent.VK_U, InputEvent.SHIFT_DOWN_MASK + SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK));
 			}
 			MouseListener[] mouseListeners = ((java.awt.Component)c).getMouseListeners();
 			int listenerCount = mouseListeners.Length;
@@ -1553,8 +1553,8 @@ namespace cytanor.html
 					}
 					// Switch the transfer handler to plain mode, then send a synthetic shortcut+V
 					// key press so that the pane's normal paste binding does the transfer.
-					tcomp.dispatchEvent(new KeyEvent(tcomp, 401, java.lang.System.currentTimeMillis(),
-						SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK, 86, 'v'));
+					tcomp.dispatchEvent((AWTEvent)new KeyEvent((Component)tcomp, 401, java.lang.System.currentTimeMillis(),
+						SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK, KeyEvent.VK_V, 'v'));
 				}
 			}
 		}
@@ -1676,8 +1676,8 @@ namespace cytanor.html
 				}
 				// Like paste plain: set plain mode, then send a synthetic shortcut+C key press so
 				// that the normal copy binding runs.
-				target.dispatchEvent(new KeyEvent(target, 401, java.lang.System.currentTimeMillis(),
-					SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK, 67, 'c'));
+				target.dispatchEvent((AWTEvent)new KeyEvent((Component)target, 401, java.lang.System.currentTimeMillis(),
+					SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK, KeyEvent.VK_C, 'c'));
 			}
 
 			/// <summary>

@@ -388,8 +388,7 @@ namespace cytanor.html
 			KeyEvent keyEvent = currentEvent as KeyEvent;
 			if (keyEvent != null)
 			{
-				// Key code 155 is the insert key in AWT.
-				return keyEvent.getKeyCode() == 155 && (((InputEvent)keyEvent).getModifiers() & SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK) == 0;
+				return keyEvent.getKeyCode() == KeyEvent.VK_INSERT && (((InputEvent)keyEvent).getModifiers() & SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK) == 0;
 			}
 			return false;
 		}

@@ -193,9 +193,9 @@ namespace cytanor.viewer
 			
 			public virtual bool dispatchKeyEvent(KeyEvent e)
 			{
-				// 27 is the AWT key code for Escape. Returning true consumes the event so no other
+				// Returning true consumes the event so no other
 				// component sees it; any other key returns false and passes on.
-				if (e.getKeyCode() == 27)
+				if (e.getKeyCode() == KeyEvent.VK_ESCAPE)
 				{
 					dialog.setVisible(false);
 					return true;

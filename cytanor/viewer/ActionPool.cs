@@ -96,9 +96,8 @@ namespace cytanor.viewer
 			this.actions[13] = new ViewerAction(this.reportViewer, "actions.print", "print.gif", 80, 4, 13, this);
 			this.actions[14] = new ViewerAction(this.reportViewer, "actions.export", "save.gif", 83, 4, 14, this);
 			this.actions[15] = new ViewerAction(this.reportViewer, "actions.search", "search.gif", 70, 4, 15, this);
-			// Refresh is the only action given a KeyStroke here; 116 with no modifiers is the AWT
-			// key code for F5.
-			this.actions[16] = new ViewerAction(this.reportViewer, "actions.refresh", "refresh.gif", global::javax.swing.KeyStroke.getKeyStroke(116, 0), 4, 16, this);
+			// Refresh is the only action given a KeyStroke here.
+			this.actions[16] = new ViewerAction(this.reportViewer, "actions.refresh", "refresh.gif", global::javax.swing.KeyStroke.getKeyStroke(global::java.awt.@event.KeyEvent.VK_F5, 0), 4, 16, this);
 			this.actions[17] = new ShowInfoAction(this.reportViewer, "actions.info", "info_16.png", 112, 4, 17, this);
 			this.actions[18] = new LoadArchiveAction(this.reportViewer, "actions.jra_load", "jra_load.gif", 0, this);
 			this.actions[19] = new SaveArchiveAction(this.reportViewer, "actions.jra_save", "jra_save.gif", 0, this);

@@ -244,9 +244,9 @@ public class DateWindow : JDialog
 		JRootPane rootPane = getRootPane();
 		InputMap inputMap = ((JComponent)rootPane).getInputMap(2);
 		ActionMap actionMap = ((JComponent)rootPane).getActionMap();
-		inputMap.put(KeyStroke.getKeyStroke(27, 0, false), "ESCAPE");
+		inputMap.put(KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_ESCAPE, 0, false), "ESCAPE");
 		actionMap.put("ESCAPE", (Action)new CancelAction(this));
-		KeyStroke keyStroke = KeyStroke.getKeyStroke(10, 0);
+		KeyStroke keyStroke = KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_ENTER, 0);
 		inputMap.put(keyStroke, "enter");
 		actionMap.put("enter", confirmAction);
 		((Dialog)this).setUndecorated(true);

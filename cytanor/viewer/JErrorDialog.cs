@@ -144,9 +144,9 @@ namespace cytanor.viewer
             // 2 is DISPOSE_ON_CLOSE. The window frame close button frees the dialog just as OK and
             // Escape do.
             this.setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
-            // Key code 27 is Escape. Input map 2 is WHEN_IN_FOCUSED_WINDOW, so Escape closes the
+            // Input map 2 is WHEN_IN_FOCUSED_WINDOW, so Escape closes the
             // dialog whichever child has focus.
-            javax.swing.KeyStroke localKeyStroke1 = javax.swing.KeyStroke.getKeyStroke(27, 0);
+            javax.swing.KeyStroke localKeyStroke1 = javax.swing.KeyStroke.getKeyStroke(KeyEvent.VK_ESCAPE, 0);
             ((javax.swing.JComponent)this.getRootPane()).getInputMap(2).put(localKeyStroke1, "escape");
             ((javax.swing.JComponent)this.getRootPane()).getActionMap().put("escape", new JErrorDialog.CloseAction(this));
             Container localContainer = this.getContentPane();

@@ -219,10 +219,10 @@ namespace cytanor.viewer
                     break;
             }
 
-            // Delete (key code 127, VK_DELETE) is bound on the list itself. It works only while
+            // Delete is bound on the list itself. It works only while
             // the list has focus and does the same as the remove button.
             this.valueList.setModel((javax.swing.ListModel)defaultListModel);
-            ((javax.swing.JComponent)this.valueList).getInputMap().put(javax.swing.KeyStroke.getKeyStroke(127, 0), (object)"delete");
+            ((javax.swing.JComponent)this.valueList).getInputMap().put(javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_DELETE, 0), (object)"delete");
             ((javax.swing.JComponent)this.valueList).getActionMap().put((object)"delete", (javax.swing.Action)new DeleteKeyAction(this));
             this.repaint();
         }
@@ -274,9 +274,9 @@ namespace cytanor.viewer
 
             public override void keyReleased(java.awt.@event.KeyEvent e)
             {
-                // Key code 10 is VK_ENTER. Modifiers of 0 limit this to a plain Enter with no
+                // Modifiers of 0 limit this to a plain Enter with no
                 // Shift, Ctrl or Alt.
-                if (e.getKeyCode() == 10 && e.getModifiers() == 0)
+                if (e.getKeyCode() == java.awt.@event.KeyEvent.VK_ENTER && e.getModifiers() == 0)
                 {
                     // This assumes the editor component sits directly inside a ValueEntryPanel. A
                     // different parent makes this cast throw.

@@ -54,10 +54,9 @@ namespace cytanor.viewer
 
         protected override void processKeyEvent(global::java.awt.@event.KeyEvent e)
         {
-            // Key codes are the AWT arrow keys (down, up, right, left) and page down/up; while a
-            // layout is pending they are consumed so the scroll pane does not move over stale
+            // While a layout is pending these keys are consumed so the scroll pane does not move over stale
             // geometry.
-            if ((e.getKeyCode() == 40 || e.getKeyCode() == 38 || e.getKeyCode() == 39 || e.getKeyCode() == 37 || e.getKeyCode() == 34 || e.getKeyCode() == 33) && this.IsLayoutPending())
+            if ((e.getKeyCode() == global::java.awt.@event.KeyEvent.VK_DOWN || e.getKeyCode() == global::java.awt.@event.KeyEvent.VK_UP || e.getKeyCode() == global::java.awt.@event.KeyEvent.VK_RIGHT || e.getKeyCode() == global::java.awt.@event.KeyEvent.VK_LEFT || e.getKeyCode() == global::java.awt.@event.KeyEvent.VK_PAGE_DOWN || e.getKeyCode() == global::java.awt.@event.KeyEvent.VK_PAGE_UP) && this.IsLayoutPending())
             {
                 e.consume();
             }

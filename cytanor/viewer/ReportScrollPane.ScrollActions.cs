@@ -40,23 +40,23 @@ namespace cytanor.viewer
 			};
 			// These strokes use the platform menu-shortcut modifier from ViewerUtils.GetMenuShortcutKeyMask(); the
 			// ones below take no modifier.
-			CopyKeyStroke = KeyStroke.getKeyStroke(67, ViewerUtils.GetMenuShortcutKeyMask());
+			CopyKeyStroke = KeyStroke.getKeyStroke(KeyEvent.VK_C, ViewerUtils.GetMenuShortcutKeyMask());
 			PreviousPageKey = KeyStroke.getKeyStroke(109, ViewerUtils.GetMenuShortcutKeyMask());
-			FirstPageKey = KeyStroke.getKeyStroke(45, ViewerUtils.GetMenuShortcutKeyMask());
+			FirstPageKey = KeyStroke.getKeyStroke(KeyEvent.VK_MINUS, ViewerUtils.GetMenuShortcutKeyMask());
 			LastPageKey = KeyStroke.getKeyStroke(107, ViewerUtils.GetMenuShortcutKeyMask());
 			ZoomInKey = KeyStroke.getKeyStroke(521, ViewerUtils.GetMenuShortcutKeyMask());
-			FirstPageKeyStroke = KeyStroke.getKeyStroke(36, ViewerUtils.GetMenuShortcutKeyMask());
-			ActualSizeKey = KeyStroke.getKeyStroke(35, ViewerUtils.GetMenuShortcutKeyMask());
-			FitWidthKey = KeyStroke.getKeyStroke(34, 0);
-			FitPageKey = KeyStroke.getKeyStroke(33, 0);
-			RotateKey = KeyStroke.getKeyStroke(40, 0);
-			PrintKey = KeyStroke.getKeyStroke(38, 0);
-			FindKey = KeyStroke.getKeyStroke(39, 0);
-			CopyKey = KeyStroke.getKeyStroke(37, 0);
+			FirstPageKeyStroke = KeyStroke.getKeyStroke(KeyEvent.VK_HOME, ViewerUtils.GetMenuShortcutKeyMask());
+			ActualSizeKey = KeyStroke.getKeyStroke(KeyEvent.VK_END, ViewerUtils.GetMenuShortcutKeyMask());
+			FitWidthKey = KeyStroke.getKeyStroke(KeyEvent.VK_PAGE_DOWN, 0);
+			FitPageKey = KeyStroke.getKeyStroke(KeyEvent.VK_PAGE_UP, 0);
+			RotateKey = KeyStroke.getKeyStroke(KeyEvent.VK_DOWN, 0);
+			PrintKey = KeyStroke.getKeyStroke(KeyEvent.VK_UP, 0);
+			FindKey = KeyStroke.getKeyStroke(KeyEvent.VK_RIGHT, 0);
+			CopyKey = KeyStroke.getKeyStroke(KeyEvent.VK_LEFT, 0);
 			ControlKeyStroke = KeyStroke.getKeyStroke("control pressed CONTROL");
-			// Matches the release of the Control key (code 17), paired with the press stroke above
+			// Matches the release of the Control key, paired with the press stroke above
 			// to track Ctrl state.
-			ControlReleaseKeyStroke = KeyStroke.getKeyStroke(17, 0, true);
+			ControlReleaseKeyStroke = KeyStroke.getKeyStroke(KeyEvent.VK_CONTROL, 0, true);
 			BackgroundColor2 = Color.LIGHT_GRAY;
 			OverlayColor = new Color(0f, 0f, 0f, 0.6f);
 			GrayscaleFilter = new CornerMaskFilter();
@@ -304,10 +304,10 @@ namespace cytanor.viewer
 				{
 					return;
 				}
-				// Modifier bit 2 is the Ctrl mask, so Ctrl plus wheel zooms instead of scrolling;
+				// Ctrl plus wheel zooms instead of scrolling;
 				// a negative unit count zooms in. Consuming the event stops the pane from
 				// scrolling as well.
-				if ((e.getModifiers() & 2) > 0)
+				if ((e.getModifiers() & InputEvent.CTRL_MASK) > 0)
 				{
 					OwnerViewer.ApplyZoomStep(e.getUnitsToScroll() < 0);
 					e.consume();

@@ -159,9 +159,9 @@ namespace cytanor.viewer
             // Keeps the search button enabled only while the text is non-empty.
             jTextComponent.getDocument().addDocumentListener((javax.swing.@event.DocumentListener)new SearchTextListener(this, jTextComponent));
             javax.swing.SwingUtilities.invokeLater(new ShowAndFocusSearch(this));
-            // Key code 10 is Enter. Input map 1 is WHEN_ANCESTOR_OF_FOCUSED_COMPONENT, so Enter
+            // Input map 1 is WHEN_ANCESTOR_OF_FOCUSED_COMPONENT, so Enter
             // anywhere inside the panel triggers the search.
-            javax.swing.KeyStroke keyStroke = javax.swing.KeyStroke.getKeyStroke(10, 0);
+            javax.swing.KeyStroke keyStroke = javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_ENTER, 0);
             javax.swing.InputMap inputMap = getInputMap(1);
             inputMap.put(keyStroke, "enter");
             getActionMap().put("enter", searchAction);
@@ -620,10 +620,10 @@ namespace cytanor.viewer
 
             public override void keyPressed(java.awt.@event.KeyEvent e)
             {
-                // Codes 34/33/40/38 are Page Down, Page Up, Down and Up. When the report panel
+                // When the report panel
                 // refuses these keys, the event is consumed so the list does not move its
                 // selection either.
-                if (e.getKeyCode() == 34 || e.getKeyCode() == 33 || e.getKeyCode() == 40 || e.getKeyCode() == 38)
+                if (e.getKeyCode() == java.awt.@event.KeyEvent.VK_PAGE_DOWN || e.getKeyCode() == java.awt.@event.KeyEvent.VK_PAGE_UP || e.getKeyCode() == java.awt.@event.KeyEvent.VK_DOWN || e.getKeyCode() == java.awt.@event.KeyEvent.VK_UP)
                 {
                     if (SearchPanel.GetNavigationView(Owner).GetReportView().GetReportPanel().IsLayoutPending())
                     {
@@ -764,7 +764,7 @@ namespace cytanor.viewer
             {
                 // Enter from the editor runs the search directly, because the combo box editor may
                 // consume the key before the panel's input map sees it.
-                if (e.getKeyCode() == 10)
+                if (e.getKeyCode() == java.awt.@event.KeyEvent.VK_ENTER)
                 {
                     var action = SearchPanel.GetSearchCommand(Owner);
                     ((java.awt.@event.ActionListener)action).actionPerformed(

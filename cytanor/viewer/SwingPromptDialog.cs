@@ -781,13 +781,13 @@ namespace cytanor.viewer
 			Dimension preferredSize = this.descriptionPanel.getPreferredSize();
 			// Example: editor 300x200 and description 250x60 give 320x280.
 			this.inputScrollPane.setPreferredSize(new Dimension(java.lang.Math.max(preferredSize.width, this.editorSize.width + 20), preferredSize.height + this.editorSize.height + 20));
-			KeyStroke keyStroke = KeyStroke.getKeyStroke(10, 0);
-			KeyStroke keyStroke2 = KeyStroke.getKeyStroke(10, ViewerUtils.GetMenuShortcutKeyMask());
-			KeyStroke keyStroke3 = KeyStroke.getKeyStroke(27, 0);
-			KeyStroke keyStroke4 = KeyStroke.getKeyStroke(38, 0);
-			KeyStroke keyStroke5 = KeyStroke.getKeyStroke(40, 0);
-			KeyStroke keyStroke6 = KeyStroke.getKeyStroke(80, 8 | ViewerUtils.GetMenuShortcutKeyMask());
-			KeyStroke keyStroke7 = KeyStroke.getKeyStroke(78, 8 | ViewerUtils.GetMenuShortcutKeyMask());
+			KeyStroke keyStroke = KeyStroke.getKeyStroke(KeyEvent.VK_ENTER, 0);
+			KeyStroke keyStroke2 = KeyStroke.getKeyStroke(KeyEvent.VK_ENTER, ViewerUtils.GetMenuShortcutKeyMask());
+			KeyStroke keyStroke3 = KeyStroke.getKeyStroke(KeyEvent.VK_ESCAPE, 0);
+			KeyStroke keyStroke4 = KeyStroke.getKeyStroke(KeyEvent.VK_UP, 0);
+			KeyStroke keyStroke5 = KeyStroke.getKeyStroke(KeyEvent.VK_DOWN, 0);
+			KeyStroke keyStroke6 = KeyStroke.getKeyStroke(KeyEvent.VK_P, InputEvent.ALT_MASK | ViewerUtils.GetMenuShortcutKeyMask());
+			KeyStroke keyStroke7 = KeyStroke.getKeyStroke(KeyEvent.VK_N, InputEvent.ALT_MASK | ViewerUtils.GetMenuShortcutKeyMask());
 			// Condition 1 binds the keys whenever focus is anywhere inside this panel, including
 			// the editors.
 			InputMap inputMap = this.getInputMap(1);

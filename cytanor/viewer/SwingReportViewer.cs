@@ -143,19 +143,18 @@ namespace cytanor.viewer
             this.add(this.toolBar, "North");
             this.setPreferredSize(defaultSize);
             NextReportViewAction action1 = new NextReportViewAction(this);
-            // The modifier comes from ViewerUtils.GetMenuShortcutKeyMask(). Key code 84 is VK_T, and 0x40 is
-            // SHIFT_DOWN_MASK, so the previous-tab binding is the same key with Shift added.
-            action1.putValue("AcceleratorKey", KeyStroke.getKeyStroke(84, ViewerUtils.GetMenuShortcutKeyMask()));
+            // The modifier comes from ViewerUtils.GetMenuShortcutKeyMask(), and the previous-tab binding
+            // is the same key with Shift added.
+            action1.putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_T, ViewerUtils.GetMenuShortcutKeyMask()));
             this.RegisterAction(action1);
             PreviousReportViewAction action2 = new PreviousReportViewAction(this);
-            action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(84, ViewerUtils.GetMenuShortcutKeyMask() | 0x40));
+            action2.putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_T, ViewerUtils.GetMenuShortcutKeyMask() | InputEvent.SHIFT_DOWN_MASK));
             this.RegisterAction(action2);
             ToggleGroupTreeAction action3 = new ToggleGroupTreeAction(this);
-            action3.putValue("AcceleratorKey", KeyStroke.getKeyStroke(0x4d, ViewerUtils.GetMenuShortcutKeyMask() | 0x40));
+            action3.putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_M, ViewerUtils.GetMenuShortcutKeyMask() | InputEvent.SHIFT_DOWN_MASK));
             this.RegisterAction(action3);
             CloseReportViewAction action4 = new CloseReportViewAction(this);
-            // 0x73 is VK_F4.
-            action4.putValue("AcceleratorKey", KeyStroke.getKeyStroke(0x73, ViewerUtils.GetMenuShortcutKeyMask()));
+            action4.putValue("AcceleratorKey", KeyStroke.getKeyStroke(KeyEvent.VK_F4, ViewerUtils.GetMenuShortcutKeyMask()));
             this.RegisterAction(action4);
             ActionPool actionPool = this.getActionPool();
             this.RegisterAction(actionPool.getViewerAction(0x11));

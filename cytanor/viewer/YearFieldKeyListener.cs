@@ -16,9 +16,9 @@ internal class YearFieldKeyListener : KeyAdapter
 
 	public override void keyPressed(KeyEvent e)
 	{
-		// Key code 10 is Enter. Text that is not a number leaves viewDate unchanged, but the
+		// Text that is not a number leaves viewDate unchanged, but the
 		// calendar still refreshes.
-		if (e.getKeyCode() == 10)
+		if (e.getKeyCode() == KeyEvent.VK_ENTER)
 		{
 			Calendar instance = Calendar.getInstance();
 			try

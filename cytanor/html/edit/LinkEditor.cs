@@ -249,7 +249,7 @@ namespace cytanor.html.edit
 						{
 							extendedHyperlinkEvent.setTarget("_newtab");
 						}
-						if ((((java.awt.@event.InputEvent)e).getModifiers() & 1) != 0)
+						if ((((java.awt.@event.InputEvent)e).getModifiers() & java.awt.@event.InputEvent.SHIFT_MASK) != 0)
 						{
 							extendedHyperlinkEvent.setTarget("_blank");
 						}

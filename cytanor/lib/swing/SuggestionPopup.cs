@@ -307,9 +307,8 @@ namespace cytanor.lib.swing
 				bool flag = this.popup.isVisible();
 				if (flag)
 				{
-					// Key codes: 38 is up, 40 is down, 10 is Enter and 27 is Escape. Each is
-					// consumed so the text field does not act on it as well.
-					bool flag2 = e.getKeyCode() == 38;
+					// Each key is consumed so the text field does not act on it as well.
+					bool flag2 = e.getKeyCode() == KeyEvent.VK_UP;
 					if (flag2)
 					{
 						this.popup.selectionUp();
@@ -317,7 +316,7 @@ namespace cytanor.lib.swing
 					}
 					else
 					{
-						flag2 = (e.getKeyCode() == 40);
+						flag2 = (e.getKeyCode() == KeyEvent.VK_DOWN);
 						if (flag2)
 						{
 							this.popup.selectionDown();
@@ -325,7 +324,7 @@ namespace cytanor.lib.swing
 						}
 						else
 						{
-							flag2 = (e.getKeyCode() == 10);
+							flag2 = (e.getKeyCode() == KeyEvent.VK_ENTER);
 							if (flag2)
 							{
 								// The suggestion is applied before the popup is hidden, while the
@@ -336,7 +335,7 @@ namespace cytanor.lib.swing
 							}
 							else
 							{
-								flag2 = (e.getKeyCode() == 27);
+								flag2 = (e.getKeyCode() == KeyEvent.VK_ESCAPE);
 								if (flag2)
 								{
 									e.consume();
@@ -424,7 +423,7 @@ namespace cytanor.lib.swing
 			{
 				// Only opens the popup. While it is showing, the down arrow goes to PopupListener
 				// and moves the selection instead.
-				bool flag = !this.popup.isVisible() && e.getKeyCode() == 40;
+				bool flag = !this.popup.isVisible() && e.getKeyCode() == KeyEvent.VK_DOWN;
 				if (flag)
 				{
 					this.popup.showPopup();

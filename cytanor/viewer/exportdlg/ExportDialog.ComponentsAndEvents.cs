@@ -125,9 +125,9 @@ namespace cytanor.viewer.exportdlg
 			this.helpButton = new JButton(Messages.getMsg("help"));
 			this.helpButton.addActionListener(this);
 			this.helpButton.setActionCommand("COMMAND_HELP");
-			// Key code 112 is F1. Input map 2 binds it while the window has focus, so F1 opens
+			// Input map 2 binds it while the window has focus, so F1 opens
 			// help from any field.
-			KeyStroke keyStroke = KeyStroke.getKeyStroke(112, 0);
+			KeyStroke keyStroke = KeyStroke.getKeyStroke(KeyEvent.VK_F1, 0);
 			this.helpButton.getInputMap(2).put(keyStroke, "help");
 			this.helpButton.getActionMap().put("help", new HelpAction(this));
 			JButton[] array = new JButton[]

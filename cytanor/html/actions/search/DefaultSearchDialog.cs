@@ -101,9 +101,9 @@ namespace cytanor.html.actions.search{
             this.search.addActionListener(this);
             this.closeButton = new global::javax.swing.JButton(global::cytanor.editor.HtmlEditorUtils.getTranslation("search.close"));
             this.closeButton.addActionListener(this);
-            // Keystroke 27 with no modifiers is Escape. Condition 2 makes it fire whenever the
+            // Condition 2 makes it fire whenever the
             // dialog window has focus, whichever child holds it.
-            this.dialog.getRootPane().registerKeyboardAction(this, global::javax.swing.KeyStroke.getKeyStroke(27, 0), 2);
+            this.dialog.getRootPane().registerKeyboardAction(this, global::javax.swing.KeyStroke.getKeyStroke(global::java.awt.@event.KeyEvent.VK_ESCAPE, 0), 2);
             global::javax.swing.JPanel h = new global::javax.swing.JPanel(new global::java.awt.FlowLayout(2));
             h.add(this.search);
             h.add(this.closeButton);

@@ -76,8 +76,8 @@ namespace cytanor.lib.swing.dialog
 		{
 			return new KeyStroke[]
 			{
-				KeyStroke.getKeyStroke(10, 64),
-				KeyStroke.getKeyStroke(27, 0)
+				KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_ENTER, java.awt.@event.InputEvent.SHIFT_DOWN_MASK),
+				KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_ESCAPE, 0)
 			};
 		}
 
