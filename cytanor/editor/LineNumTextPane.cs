@@ -162,7 +162,7 @@ public class LineNumTextPane : JTextPane
 			int lineNumber = getPreviousLineCount() + 1;
 			if (pane.isLineNumbersVisible())
 			{
-				g.setFont(g.getFont().deriveFont(0));
+				g.setFont(g.getFont().deriveFont(Font.PLAIN));
 				// Only the first row of a paragraph shows the number; later rows get a gray
 				// bracket line marking the continuation.
 				if (n == 0)

@@ -111,22 +111,22 @@ namespace cytanor.html.utils
 			unicodeFonts = new ArrayList();
 			// AWT falls back to the Dialog family when a named font is missing, so only fonts that
 			// really resolved are kept.
-			Font font = new Font("DejaVu Sans", 0, 1);
+			Font font = new Font("DejaVu Sans", Font.PLAIN, 1);
 			if (!"Dialog".Equals(font.getFamily()))
 			{
 				unicodeFonts.add(font);
 			}
-			font = new Font("Serif.plain", 0, 1);
+			font = new Font("Serif.plain", Font.PLAIN, 1);
 			if (!"Dialog".Equals(font.getFamily()))
 			{
 				unicodeFonts.add(font);
 			}
-			font = new Font("MS Gothic Sans", 0, 1);
+			font = new Font("MS Gothic Sans", Font.PLAIN, 1);
 			if (!"Dialog".Equals(font.getFamily()))
 			{
 				unicodeFonts.add(font);
 			}
-			font = new Font("Arial Unicode MS", 0, 1);
+			font = new Font("Arial Unicode MS", Font.PLAIN, 1);
 			if (!"Dialog".Equals(font.getFamily()))
 			{
 				unicodeFonts.add(font);

@@ -591,7 +591,7 @@ namespace cytanor.html.views
 
 		[LineNumberTable(38)]
 		static ContentPainter() {
-            ContentPainter.FALLBACK_FONT = new Font("Sans Serif", 0, 12);
+            ContentPainter.FALLBACK_FONT = new Font("Sans Serif", Font.PLAIN, 12);
 		}
 	}
 }

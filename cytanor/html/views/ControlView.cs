@@ -188,7 +188,7 @@ namespace cytanor.html.views
 				else if (attribute3.Equals("radio"))
 				{
 					jComponent = new JRadioButton();
-					((JComponent)jComponent).setFont(new Font("Arial", 0, 2));
+					((JComponent)jComponent).setFont(new Font("Arial", Font.PLAIN, 2));
 					((JComponent)jComponent).setOpaque(false);
 					((AbstractButton)jComponent).setBorderPainted(false);
 					// The radio button starts selected whenever its checked attribute is defined, whatever
@@ -203,7 +203,7 @@ namespace cytanor.html.views
 				else if (attribute3.Equals("checkbox"))
 				{
 					jComponent = new JCheckBox();
-					((JComponent)jComponent).setFont(new Font("Arial", 0, 2));
+					((JComponent)jComponent).setFont(new Font("Arial", Font.PLAIN, 2));
 					((JComponent)jComponent).setOpaque(false);
 					((AbstractButton)jComponent).setBorderPainted(false);
 					// The check box starts selected whenever the attribute is defined, whatever

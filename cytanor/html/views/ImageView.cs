@@ -1263,7 +1263,7 @@ namespace cytanor.html.views
         [LineNumberTable(99)]
         static ImageView()
         {
-            ImageView.ALT_TEXT_FONT = new java.awt.Font("Sans Serif", 0, 10);
+            ImageView.ALT_TEXT_FONT = new java.awt.Font("Sans Serif", java.awt.Font.PLAIN, 10);
         }
     }
 }

@@ -99,13 +99,12 @@ namespace cytanor.html.views
             object value = StyleResolver.getAttributeValue(view.getElement(), AttributeFinder.FONT_STYLE);
             if (value is FontStyle && ((FontStyle)value).isItalic())
             {
-                // Bit values match Font.ITALIC (2) and Font.BOLD (1), and they can combine to 3.
-                style |= 2;
+                style |= Font.ITALIC;
             }
             value = StyleResolver.getAttributeValue(view.getElement(), AttributeFinder.FONT_WEIGHT);
             if (value is FontWeight && ((FontWeight)value).isBold())
             {
-                style |= 1;
+                style |= Font.BOLD;
             }
             if (this.fontFactory != null)
             {

@@ -151,8 +151,8 @@ namespace cytanor.html.parser.converter
 		'5'
 			};
 			this.symbolic = false;
-			// Style 0 and size 1 are enough here, since only glyph coverage is tested.
-			Font font = new Font(fontName, 0, 1);
+			// Size 1 is enough here, since only glyph coverage is tested.
+			Font font = new Font(fontName, Font.PLAIN, 1);
 			// A symbol font is one that cannot draw the plain samples but can draw all of them
 			// after the shift into the 0xF000 range.
 			if (font.canDisplayUpTo(chArray, 0, chArray.Length) != -1)

@@ -26,7 +26,7 @@ namespace cytanor.html.views.layouts
         /// layouts as the list-marker offset.
         /// </summary>
         internal static int markerOffset=(int)new LengthUnit("7pt").getValue();
-        private static readonly Font FALLBACK_FONT=new Font("Sans Serif",0,12);
+        private static readonly Font FALLBACK_FONT=new Font("Sans Serif",Font.PLAIN,12);
 
         /// <summary>
         /// the offset of a list marker

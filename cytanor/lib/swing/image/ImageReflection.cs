@@ -523,7 +523,7 @@ namespace cytanor.lib.swing.image
 			imageReflection.setMargin(new Insets(200, 100, 200, 100));
 			imageReflection.setLabelBg(Color.WHITE, 5);
 			JFrame jFrame = new JFrame();
-			JLabel jLabel = new JLabel(new javax.swing.ImageIcon(imageReflection.createReflection(imageIcon.getImage(), "TestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabel", Color.BLACK, new java.awt.Font("SansSerif", 0, 11))));
+			JLabel jLabel = new JLabel(new javax.swing.ImageIcon(imageReflection.createReflection(imageIcon.getImage(), "TestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabelTestlabel", Color.BLACK, new java.awt.Font("SansSerif", java.awt.Font.PLAIN, 11))));
 			jFrame.setBackground(Color.GRAY);
 			jLabel.setBackground(Color.GRAY);
 			jLabel.setOpaque(false);

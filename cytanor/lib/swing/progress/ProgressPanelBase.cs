@@ -39,9 +39,9 @@ namespace cytanor.lib.swing.progress
 			// The handler goes through dispatchCancel to cancel(), so a subclass override of
 			// cancel is what runs on a click.
 			this.btnCancel.addActionListener(new global::cytanor.lib.swing.progress.ProgressPanelBase.CancelActionHandler(this));
-			// OR-ing 1 (bold) into the current style keeps any italic already set while making the
+			// OR-ing bold into the current style keeps any italic already set while making the
 			// message bold.
-			this.lblMessage.setFont(this.lblMessage.getFont().deriveFont(this.lblMessage.getFont().getStyle() | 1));
+			this.lblMessage.setFont(this.lblMessage.getFont().deriveFont(this.lblMessage.getFont().getStyle() | global::java.awt.Font.BOLD));
 			// A single space gives the label text to lay out before the first message arrives.
 			this.lblMessage.setText(" ");
 			javax.swing.GroupLayout layout = new javax.swing.GroupLayout(this.animation);
