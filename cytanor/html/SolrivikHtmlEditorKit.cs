@@ -470,8 +470,8 @@ namespace cytanor.html
 		public SolrivikHtmlEditorKit(bool useTextAntiAlias)
 			: base()
 		{
-			defaultCursor = new java.awt.Cursor(0);
-			linkCursor = new java.awt.Cursor(12);
+			defaultCursor = new java.awt.Cursor(java.awt.Cursor.DEFAULT_CURSOR);
+			linkCursor = new java.awt.Cursor(java.awt.Cursor.HAND_CURSOR);
 			defaultConfig = SolrivikHtmlConfiguration.getMailEditorConfig();
 			prevTransferHandler = null;
 			recentEditor = null;
@@ -776,8 +776,8 @@ namespace cytanor.html
 		public SolrivikHtmlEditorKit()
 			: base()
 		{
-			defaultCursor = new java.awt.Cursor(0);
-			linkCursor = new java.awt.Cursor(12);
+			defaultCursor = new java.awt.Cursor(java.awt.Cursor.DEFAULT_CURSOR);
+			linkCursor = new java.awt.Cursor(java.awt.Cursor.HAND_CURSOR);
 			defaultConfig = SolrivikHtmlConfiguration.getMailEditorConfig();
 			prevTransferHandler = null;
 			recentEditor = null;

@@ -638,7 +638,7 @@ public partial class ReportScrollPane : JScrollPane, IPropertyNotifier
             {
                 if (cursorIndex == 2)
                 {
-                    CursorCache[cursorIndex] = Cursor.getPredefinedCursor(1);
+                    CursorCache[cursorIndex] = Cursor.getPredefinedCursor(Cursor.CROSSHAIR_CURSOR);
                 }
                 else
                 {

@@ -200,9 +200,9 @@ namespace cytanor.html.actions
 				{
 					this.recentImage = new java.lang.@ref.WeakReference(image);
 					image.setZoomIconVisible(true);
-					// Predefined cursor 12 is HAND_CURSOR, which shows that the image can be
+					// The hand cursor shows that the image can be
 					// clicked.
-					this.editor.setCursor(Cursor.getPredefinedCursor(12));
+					this.editor.setCursor(Cursor.getPredefinedCursor(Cursor.HAND_CURSOR));
 					return;
 				}
 				// recentImage is reset when the pointer leaves an image, so coming back to the

@@ -93,18 +93,16 @@ namespace cytanor.html.edit
 			[LineNumberTable(new byte[] { 159, 128, 130, 114, 114, 114, 115, 115, 115, 114, 114, 115, 243, 53 })]
 			static BORDER()
 			{
-				// The third argument is an AWT predefined cursor type, returned through getCursor
-				// for that border.
-				N      = new BORDER("N", 0, 8);
-				NW     = new BORDER("NW", 1, 6);
-				NE     = new BORDER("NE", 2, 7);
-				E      = new BORDER("E", 3, 11);
-				W      = new BORDER("W", 4, 10);
-				S      = new BORDER("S", 5, 9);
-				SE     = new BORDER("SE", 6, 5);
-				SW     = new BORDER("SW", 7, 4);
-				INSIDE = new BORDER("INSIDE", 8, 13);
-				OUTSIDE = new BORDER("OUTSIDE", 9, 0);
+				N      = new BORDER("N", 0, Cursor.N_RESIZE_CURSOR);
+				NW     = new BORDER("NW", 1, Cursor.NW_RESIZE_CURSOR);
+				NE     = new BORDER("NE", 2, Cursor.NE_RESIZE_CURSOR);
+				E      = new BORDER("E", 3, Cursor.E_RESIZE_CURSOR);
+				W      = new BORDER("W", 4, Cursor.W_RESIZE_CURSOR);
+				S      = new BORDER("S", 5, Cursor.S_RESIZE_CURSOR);
+				SE     = new BORDER("SE", 6, Cursor.SE_RESIZE_CURSOR);
+				SW     = new BORDER("SW", 7, Cursor.SW_RESIZE_CURSOR);
+				INSIDE = new BORDER("INSIDE", 8, Cursor.MOVE_CURSOR);
+				OUTSIDE = new BORDER("OUTSIDE", 9, Cursor.DEFAULT_CURSOR);
 				enumValues = new BORDER[]
 				{
 					 N, NW, NE, E, W, S, SE, SW, INSIDE, OUTSIDE
