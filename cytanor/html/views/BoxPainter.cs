@@ -160,7 +160,7 @@ namespace cytanor.html.views
 						lineWidth,
 						gap
 					};
-					BasicStroke basicStroke = new BasicStroke(lineWidth, 0, 2, 10f, dash, 0f);
+					BasicStroke basicStroke = new BasicStroke(lineWidth, BasicStroke.CAP_BUTT, BasicStroke.JOIN_BEVEL, 10f, dash, 0f);
 					// The caller's stroke is restored after drawing so later painting on the same
 					// Graphics keeps its own stroke.
 					Stroke stroke = g.getStroke();
@@ -183,7 +183,7 @@ namespace cytanor.html.views
 						dashLength,
 						gap
 					};
-					BasicStroke basicStroke = new BasicStroke(lineWidth, 0, 2, 10f, dash, 0f);
+					BasicStroke basicStroke = new BasicStroke(lineWidth, BasicStroke.CAP_BUTT, BasicStroke.JOIN_BEVEL, 10f, dash, 0f);
 					Stroke stroke = g.getStroke();
 					g.setStroke(basicStroke);
 					g.draw(new Line2D.Float(x, y, endX, endY));
@@ -199,7 +199,7 @@ namespace cytanor.html.views
 				// calls this twice for style 8.
 				default:
 				{
-					BasicStroke basicStroke = new BasicStroke(lineWidth, 0, 2);
+					BasicStroke basicStroke = new BasicStroke(lineWidth, BasicStroke.CAP_BUTT, BasicStroke.JOIN_BEVEL);
 					Stroke stroke = g.getStroke();
 					g.setStroke(basicStroke);
 					g.draw(new Line2D.Float(x, y, endX, endY));

@@ -30,7 +30,7 @@ namespace cytanor.html.views
 	/// </summary>
 	public class BulletView : ContentView
 	{
-		private static readonly Stroke CIRCLE_STROKE = new BasicStroke(1.0F, 1, 1);
+		private static readonly Stroke CIRCLE_STROKE = new BasicStroke(1.0F, BasicStroke.CAP_ROUND, BasicStroke.JOIN_ROUND);
 		private int height = 16;
 		private int width = 8;
 		private int offset = 0;
