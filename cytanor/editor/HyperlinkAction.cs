@@ -19,7 +19,7 @@ namespace cytanor.editor
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 130, 162, 110, 124 })]
 		public HyperlinkAction() : base("hyperlink")
 		{
-			this.putValue("AcceleratorKey", (object)global::javax.swing.KeyStroke.getKeyStroke(global::java.awt.@event.KeyEvent.VK_H, global::cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK + global::java.awt.@event.InputEvent.SHIFT_MASK));
+			this.putValue("AcceleratorKey", global::javax.swing.KeyStroke.getKeyStroke(global::java.awt.@event.KeyEvent.VK_H, global::cytanor.html.SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK + global::java.awt.@event.InputEvent.SHIFT_MASK));
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -87,21 +87,21 @@ namespace cytanor.editor
       ActionMap actionMap = contentPane.getActionMap();
       // Enter together with the menu shortcut mask also
       // confirms.
-      inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ENTER, 0), (object) "okAction");
-      inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ENTER, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), (object) "okAction");
-      inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ESCAPE, 0), (object) "cancelAction");
-      actionMap.put((object) "okAction", (Action) okAction);
-      actionMap.put((object) "cancelAction", (Action) cancelAction);
-      actionMap.put((object) "removeLinkAction", (Action) removeLinkAction);
-      JPanel jpanel1 = new JPanel((LayoutManager) new FlowLayout(FlowLayout.RIGHT, 5, 0));
-      contentPane.add((java.awt.Component) jpanel1, (object) "South");
-      Locale locale = jpanel1.getLocale();
-      JButton jbutton1 = new JButton(UIManager.getString((object) "OptionPane.okButtonText", locale));
-      jbutton1.addActionListener((ActionListener) okAction);
-      JButton jbutton2 = new JButton(UIManager.getString((object) "OptionPane.cancelButtonText", locale));
-      jbutton2.addActionListener((ActionListener) cancelAction);
-      JButton jbutton3 = new JButton(HtmlEditorUtils.getTranslation("HyperlinkInputDialog.remLink"), new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/com/solrivik/editor/images/delete_16.gif")));
-      jbutton3.addActionListener((ActionListener) removeLinkAction);
+      inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ENTER, 0), "okAction");
+      inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ENTER, SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK), "okAction");
+      inputMap.put(KeyStroke.getKeyStroke(KeyEvent.VK_ESCAPE, 0), "cancelAction");
+      actionMap.put("okAction", okAction);
+      actionMap.put("cancelAction", cancelAction);
+      actionMap.put("removeLinkAction", removeLinkAction);
+      JPanel buttonPanel = new JPanel(new FlowLayout(FlowLayout.RIGHT, 5, 0));
+      contentPane.add((java.awt.Component) buttonPanel, (object) "South");
+      Locale locale = buttonPanel.getLocale();
+      JButton okButton = new JButton(UIManager.getString("OptionPane.okButtonText", locale));
+      okButton.addActionListener(okAction);
+      JButton cancelButton = new JButton(UIManager.getString("OptionPane.cancelButtonText", locale));
+      cancelButton.addActionListener(cancelAction);
+      JButton removeLinkButton = new JButton(HtmlEditorUtils.getTranslation("HyperlinkInputDialog.remLink"), new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/com/solrivik/editor/images/delete_16.gif")));
+      removeLinkButton.addActionListener(removeLinkAction);
       // The remove button takes the cancel button's height and keeps its own width, so its icon
       // does not make it taller than its neighbours.
       int height = cancelButton.getMinimumSize().height;

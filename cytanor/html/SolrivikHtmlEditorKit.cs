@@ -1553,7 +1553,7 @@ namespace cytanor.html
 					}
 					// Switch the transfer handler to plain mode, then send a synthetic shortcut+V
 					// key press so that the pane's normal paste binding does the transfer.
-					tcomp.dispatchEvent((AWTEvent)new KeyEvent((Component)tcomp, 401, java.lang.System.currentTimeMillis(),
+					tcomp.dispatchEvent(new KeyEvent(tcomp, 401, java.lang.System.currentTimeMillis(),
 						SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK, KeyEvent.VK_V, 'v'));
 				}
 			}
@@ -1676,7 +1676,7 @@ namespace cytanor.html
 				}
 				// Like paste plain: set plain mode, then send a synthetic shortcut+C key press so
 				// that the normal copy binding runs.
-				target.dispatchEvent((AWTEvent)new KeyEvent((Component)target, 401, java.lang.System.currentTimeMillis(),
+				target.dispatchEvent(new KeyEvent(target, 401, java.lang.System.currentTimeMillis(),
 					SolrivikHtmlEditorKit.SHORTCUT_KEY_MASK, KeyEvent.VK_C, 'c'));
 			}
 
