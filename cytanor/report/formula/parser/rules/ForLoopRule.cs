@@ -22,106 +22,106 @@ namespace cytanor.report.formula.parser.rules
         }
 
         public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver resolver) {
-            global::java.util.List @as = resolver.GetTokens();
-            int at = i;
-            // The post-increments leave at one past each token read, so at always points at the
+            global::java.util.List tokens = resolver.GetTokens();
+            int pos = i;
+            // The post-increments leave pos one past each token read, so pos always points at the
             // next unread token.
-            global::cytanor.report.formula.parser.Token au = ((global::cytanor.report.formula.parser.Token)(@as.@get((at++))));
-            if ((au.getType() == 420)) {
-                global::cytanor.report.formula.parser.Token av = ((global::cytanor.report.formula.parser.Token)(@as.@get((at++))));
-                if ((av.getType() != 301)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, av, new object[0])));
+            global::cytanor.report.formula.parser.Token token = ((global::cytanor.report.formula.parser.Token)(tokens.@get((pos++))));
+            if ((token.getType() == 420)) {
+                global::cytanor.report.formula.parser.Token counterToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get((pos++))));
+                if ((counterToken.getType() != 301)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, counterToken, new object[0])));
                 }
-                global::cytanor.report.formula.ast.IAstNode2 aw = resolver.ResolveIdentifier(av, false);
-                global::cytanor.report.formula.parser.Token ax = ((global::cytanor.report.formula.parser.Token)(@as.@get((at++))));
-                if ((ax.getType() != 61)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, ax, new object[] {
+                global::cytanor.report.formula.ast.IAstNode2 counter = resolver.ResolveIdentifier(counterToken, false);
+                global::cytanor.report.formula.parser.Token equalsToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get((pos++))));
+                if ((equalsToken.getType() != 61)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, equalsToken, new object[] {
                                     "="})));
                 }
                 // The start uses the additive rule and the end and step the assignment rule, which
                 // decides where each expression stops.
-                global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.ParserRules.AdditiveRule.Parse(at, resolver);
-                if ((ay == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(at))), new object[0])));
+                global::cytanor.report.formula.parser.EvaluableSlot startSlot = global::cytanor.report.formula.parser.rules.ParserRules.AdditiveRule.Parse(pos, resolver);
+                if ((startSlot == null)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0])));
                 }
-                int az = (at + ay.GetIndex());
-                global::cytanor.report.formula.parser.Token ba = ((global::cytanor.report.formula.parser.Token)(@as.@get((az++))));
-                if ((ba.getType() != 500)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ba, new object[] {
+                int toPos = (pos + startSlot.GetIndex());
+                global::cytanor.report.formula.parser.Token toToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get((toPos++))));
+                if ((toToken.getType() != 500)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, toToken, new object[] {
                                     "to"})));
                 }
-                global::cytanor.report.formula.parser.EvaluableSlot bb = global::cytanor.report.formula.parser.rules.ParserRules.AssignmentRule.Parse(az, resolver);
-                if ((bb == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(az))), new object[0])));
+                global::cytanor.report.formula.parser.EvaluableSlot endSlot = global::cytanor.report.formula.parser.rules.ParserRules.AssignmentRule.Parse(toPos, resolver);
+                if ((endSlot == null)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(toPos))), new object[0])));
                 }
-                int bc = (az + bb.GetIndex());
-                global::cytanor.report.formula.parser.Token bd = ((global::cytanor.report.formula.parser.Token)(@as.@get(bc)));
-                global::cytanor.report.formula.parser.EvaluableSlot be = null;
-                if ((bd.getType() == 421)) {
-                    bc = (bc + 1);
-                    be = global::cytanor.report.formula.parser.rules.ParserRules.AssignmentRule.Parse(bc, resolver);
-                    if ((be == null)) {
-                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(bc))), new object[0])));
+                int stepPos = (toPos + endSlot.GetIndex());
+                global::cytanor.report.formula.parser.Token stepToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get(stepPos)));
+                global::cytanor.report.formula.parser.EvaluableSlot stepSlot = null;
+                if ((stepToken.getType() == 421)) {
+                    stepPos = (stepPos + 1);
+                    stepSlot = global::cytanor.report.formula.parser.rules.ParserRules.AssignmentRule.Parse(stepPos, resolver);
+                    if ((stepSlot == null)) {
+                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(stepPos))), new object[0])));
                     }
-                    bc = (bc + be.GetIndex());
+                    stepPos = (stepPos + stepSlot.GetIndex());
                 }
-                // The body begins where FindExpressionEnd says, not directly at bc.
-                int bf = this.FindExpressionEnd(bc, resolver);
-                global::cytanor.report.formula.parser.EvaluableSlot bg = global::cytanor.report.formula.parser.rules.ParserRules.ListRule.Parse(bf, resolver);
-                if ((bg == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, bd, new object[0])));
+                // The body begins where FindExpressionEnd says, not directly at stepPos.
+                int bodyStart = this.FindExpressionEnd(stepPos, resolver);
+                global::cytanor.report.formula.parser.EvaluableSlot bodySlot = global::cytanor.report.formula.parser.rules.ParserRules.ListRule.Parse(bodyStart, resolver);
+                if ((bodySlot == null)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, stepToken, new object[0])));
                 }
-                int bh = (bf + bg.GetIndex());
-                if ((((global::cytanor.report.formula.parser.Token)(@as.@get((bh++)))).getType() != 424)) {
-                    // bh is moved back so the error names the token that should have been 424.
-                    bh = (bh - 1);
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(bh))), new object[] {
+                int end = (bodyStart + bodySlot.GetIndex());
+                if ((((global::cytanor.report.formula.parser.Token)(tokens.@get((end++)))).getType() != 424)) {
+                    // end is moved back so the error names the token that should have been 424.
+                    end = (end - 1);
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(end))), new object[] {
                                     "next"})));
                 }
-                global::cytanor.report.formula.parser.Token bi = ((global::cytanor.report.formula.parser.Token)(@as.@get(bh)));
-                global::cytanor.report.formula.ast.IAstNode2 bj;
-                if ((bi.getType() == 301)) {
-                    bj = resolver.ResolveIdentifier(bi, false);
+                global::cytanor.report.formula.parser.Token nameToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get(end)));
+                global::cytanor.report.formula.ast.IAstNode2 nextCounter;
+                if ((nameToken.getType() == 301)) {
+                    nextCounter = resolver.ResolveIdentifier(nameToken, false);
                     // A name after 424 must resolve to the same node as the counter, or to an
                     // equal SymbolNode.
-                    if (((((object)(aw)) != ((object)(bj))) 
-                                && (!(((((object)(aw)) is global::cytanor.report.formula.SymbolNode) 
-                                && (((object)(bj)) is global::cytanor.report.formula.SymbolNode)) 
-                                && ((object)(aw)).Equals(bj))))) {
-                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fip, false, bi, new object[] {
-                                        bi.GetText()})));
+                    if (((((object)(counter)) != ((object)(nextCounter))) 
+                                && (!(((((object)(counter)) is global::cytanor.report.formula.SymbolNode) 
+                                && (((object)(nextCounter)) is global::cytanor.report.formula.SymbolNode)) 
+                                && ((object)(counter)).Equals(nextCounter))))) {
+                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fip, false, nameToken, new object[] {
+                                        nameToken.GetText()})));
                     }
-                    bh = (bh + 1);
+                    end = (end + 1);
                 }
-                global::cytanor.report.formula.parser.Token bk = ((global::cytanor.report.formula.parser.Token)(@as.@get(i)));
-                global::cytanor.report.formula.ast.LoopExpression bl = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.ForLoop, bk.getPosition());
-                resolver.GetProfile().VisitOperator(bl);
-                bl.SetCounter(aw);
-                bl.SetStart(ay.GetEvaluable());
-                bl.SetEnd(bb.GetEvaluable());
-                if ((bg.GetEvaluable() != null)) {
-                    bl.SetBody(bg.GetEvaluable());
+                global::cytanor.report.formula.parser.Token forToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get(i)));
+                global::cytanor.report.formula.ast.LoopExpression loop = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.ForLoop, forToken.getPosition());
+                resolver.GetProfile().VisitOperator(loop);
+                loop.SetCounter(counter);
+                loop.SetStart(startSlot.GetEvaluable());
+                loop.SetEnd(endSlot.GetEvaluable());
+                if ((bodySlot.GetEvaluable() != null)) {
+                    loop.SetBody(bodySlot.GetEvaluable());
                 }
                 else {
                     global::cytanor.report.formula.ast.ConstantNode.InitializeStatics();
                     // An empty body gets constant 2400 at the for keyword's position.
-                    bl.SetBody(new global::cytanor.report.formula.ast.ConstantNode(2400, bk.getPosition()));
+                    loop.SetBody(new global::cytanor.report.formula.ast.ConstantNode(2400, forToken.getPosition()));
                 }
-                bl.SetCounter(aw);
-                if ((be != null)) {
-                    bl.SetStep(be.GetEvaluable());
+                loop.SetCounter(counter);
+                if ((stepSlot != null)) {
+                    loop.SetStep(stepSlot.GetEvaluable());
                 }
                 else {
                     global::cytanor.report.formula.ast.ConstantNode.InitializeStatics();
                     // Without 421 the step defaults to the integer 1 tagged with kind 6.
-                    bl.SetStep(new global::cytanor.report.formula.ast.ConstantNode(((object)(new global::java.lang.Integer(1))), 6, bk.getPosition()));
+                    loop.SetStep(new global::cytanor.report.formula.ast.ConstantNode(((object)(new global::java.lang.Integer(1))), 6, forToken.getPosition()));
                 }
                 global::cytanor.report.formula.SourceSpan.InitializeStatics();
-                // bh points past 424, or past the trailing name when present, so bh - 1 ends the
+                // end points past 424, or past the trailing name when present, so end - 1 ends the
                 // span.
-                bl.setPosition(new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(@as.@get(i))), ((global::cytanor.report.formula.parser.Token)(@as.@get((bh - 1))))));
-                bg.Update((bh - i), bl);
-                return bg;
+                loop.setPosition(new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(tokens.@get(i))), ((global::cytanor.report.formula.parser.Token)(tokens.@get((end - 1))))));
+                bodySlot.Update((end - i), loop);
+                return bodySlot;
             }
             return null;
         }

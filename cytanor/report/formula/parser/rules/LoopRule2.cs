@@ -22,77 +22,77 @@ namespace cytanor.report.formula.parser.rules
         }
 
         public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver resolver) {
-            global::java.util.List @as = resolver.GetTokens();
-            int at = i;
-            global::cytanor.report.formula.parser.Token au = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
-            int av = au.getType();
+            global::java.util.List tokens = resolver.GetTokens();
+            int pos = i;
+            global::cytanor.report.formula.parser.Token token = ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos)));
+            int type = token.getType();
             // Token 422 opens a do-first loop: body, then 430, then the condition.
-            if ((av == 422)) {
-                at = (at + 1);
-                global::cytanor.report.formula.parser.EvaluableSlot aw = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
-                if ((aw == null)) {
+            if ((type == 422)) {
+                pos = (pos + 1);
+                global::cytanor.report.formula.parser.EvaluableSlot bodySlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(pos, resolver);
+                if ((bodySlot == null)) {
                     // A missing body is reported at the token where the body should have started.
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(at))), new object[0])));
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0])));
                 }
-                // GetIndex is the number of tokens the sub-rule consumed, so at plus that count is
+                // GetIndex is the number of tokens the sub-rule consumed, so pos plus that count is
                 // the first token after the body.
-                int ax = (at + aw.GetIndex());
-                if ((((global::cytanor.report.formula.parser.Token)(@as.@get(ax))).getType() != 430)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(ax))), new object[] {
+                int conditionPos = (pos + bodySlot.GetIndex());
+                if ((((global::cytanor.report.formula.parser.Token)(tokens.@get(conditionPos))).getType() != 430)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(conditionPos))), new object[] {
                                     "while"})));
                 }
-                ax = (ax + 1);
-                global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(ax, resolver);
-                if ((ay == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(ax))), new object[0])));
+                conditionPos = (conditionPos + 1);
+                global::cytanor.report.formula.parser.EvaluableSlot conditionSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(conditionPos, resolver);
+                if ((conditionSlot == null)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(conditionPos))), new object[0])));
                 }
-                int az = (ax + ay.GetIndex());
+                int end = (conditionPos + conditionSlot.GetIndex());
                 // The node is registered with the profile before its parts are set, unlike the
                 // while-first branch, which registers it last.
-                global::cytanor.report.formula.ast.LoopExpression ba = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.DoLoop, au.getPosition());
-                resolver.GetProfile().VisitOperator(ba);
+                global::cytanor.report.formula.ast.LoopExpression loop = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.DoLoop, token.getPosition());
+                resolver.GetProfile().VisitOperator(loop);
                 // Form 2 marks the body-then-condition order; the while-first branch uses form 0.
-                ba.SetLoopForm(2);
-                ba.SetCondition(ay.GetEvaluable());
-                ba.SetBody(aw.GetEvaluable());
+                loop.SetLoopForm(2);
+                loop.SetCondition(conditionSlot.GetEvaluable());
+                loop.SetBody(bodySlot.GetEvaluable());
                 global::cytanor.report.formula.SourceSpan.InitializeStatics();
-                // The span runs from the opening keyword to the last token consumed, az - 1,
-                // because az already points past the condition.
-                ba.setPosition(new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(@as.@get(i))), ((global::cytanor.report.formula.parser.Token)(@as.@get((az - 1))))));
-                // The condition's slot is reused as the result, rewritten to cover all az - i
+                // The span runs from the opening keyword to the last token consumed, end - 1,
+                // because end already points past the condition.
+                loop.setPosition(new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(tokens.@get(i))), ((global::cytanor.report.formula.parser.Token)(tokens.@get((end - 1))))));
+                // The condition's slot is reused as the result, rewritten to cover all end - i
                 // tokens and to hold the loop node.
-                ay.Update((az - i), ba);
-                return ay;
+                conditionSlot.Update((end - i), loop);
+                return conditionSlot;
             }
             // Token 430 opens a while-first loop: condition, then 422, then the body.
-            if ((av == 430)) {
-                at = (at + 1);
-                global::cytanor.report.formula.parser.EvaluableSlot bb = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
-                if ((bb == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(at))), new object[0])));
+            if ((type == 430)) {
+                pos = (pos + 1);
+                global::cytanor.report.formula.parser.EvaluableSlot conditionSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(pos, resolver);
+                if ((conditionSlot == null)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0])));
                 }
-                int bc = (at + bb.GetIndex());
-                if ((((global::cytanor.report.formula.parser.Token)(@as.@get(bc))).getType() != 422)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(bc))), new object[] {
+                int bodyPos = (pos + conditionSlot.GetIndex());
+                if ((((global::cytanor.report.formula.parser.Token)(tokens.@get(bodyPos))).getType() != 422)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(bodyPos))), new object[] {
                                     "do"})));
                 }
-                bc = (bc + 1);
-                global::cytanor.report.formula.parser.EvaluableSlot bd = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(bc, resolver);
-                if ((bd == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(bc))), new object[0])));
+                bodyPos = (bodyPos + 1);
+                global::cytanor.report.formula.parser.EvaluableSlot bodySlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(bodyPos, resolver);
+                if ((bodySlot == null)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(bodyPos))), new object[0])));
                 }
-                int be = (bc + bd.GetIndex());
-                global::cytanor.report.formula.ast.LoopExpression bf = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.WhileLoop, au.getPosition());
-                bf.SetLoopForm(0);
-                bf.SetCondition(bb.GetEvaluable());
-                bf.SetBody(bd.GetEvaluable());
+                int end = (bodyPos + bodySlot.GetIndex());
+                global::cytanor.report.formula.ast.LoopExpression loop = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.WhileLoop, token.getPosition());
+                loop.SetLoopForm(0);
+                loop.SetCondition(conditionSlot.GetEvaluable());
+                loop.SetBody(bodySlot.GetEvaluable());
                 // Here the slot is updated before the span is set; both branches still return a
                 // slot covering the whole loop.
-                bb.Update((be - i), bf);
+                conditionSlot.Update((end - i), loop);
                 global::cytanor.report.formula.SourceSpan.InitializeStatics();
-                bf.setPosition(new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(@as.@get(i))), ((global::cytanor.report.formula.parser.Token)(@as.@get((be - 1))))));
-                resolver.GetProfile().VisitOperator(bf);
-                return bb;
+                loop.setPosition(new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(tokens.@get(i))), ((global::cytanor.report.formula.parser.Token)(tokens.@get((end - 1))))));
+                resolver.GetProfile().VisitOperator(loop);
+                return conditionSlot;
             }
             return null;
         }

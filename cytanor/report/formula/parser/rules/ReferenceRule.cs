@@ -23,25 +23,25 @@ namespace cytanor.report.formula.parser.rules
         }
 
         public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver resolver) {
-            global::java.util.List @as = resolver.GetTokens();
-            int at = i;
-            global::cytanor.report.formula.parser.Token au = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
-            int av = au.getType();
-            global::cytanor.report.formula.parser.Token aw = null;
-            global::cytanor.report.formula.parser.Token ax = null;
-            int ay = 0;
-            int az = 0;
-            switch (av) {
+            global::java.util.List tokens = resolver.GetTokens();
+            int pos = i;
+            global::cytanor.report.formula.parser.Token token = ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos)));
+            int type = token.getType();
+            global::cytanor.report.formula.parser.Token scopeToken = null;
+            global::cytanor.report.formula.parser.Token typeToken = null;
+            int isArray = 0;
+            int isRange = 0;
+            switch (type) {
                 case 600:
                 case 601:
                 case 602:
-                    aw = au;
-                    at = (at + 1);
-                    au = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
-                    av = au.getType();
+                    scopeToken = token;
+                    pos = (pos + 1);
+                    token = ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos)));
+                    type = token.getType();
                     break;
             }
-            switch (av) {
+            switch (type) {
                 case 610:
                 case 611:
                 case 612:
@@ -49,100 +49,100 @@ namespace cytanor.report.formula.parser.rules
                 case 614:
                 case 615:
                 case 616:
-                    ax = au;
-                    at = (at + 1);
-                    au = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
+                    typeToken = token;
+                    pos = (pos + 1);
+                    token = ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos)));
                     break;
             }
             // Without a type keyword the rule does not apply; a scope keyword alone is reported
             // below.
-            if ((ax != null)) {
-                if ((aw == null)) {
-                    // Without a scope keyword a placeholder token is made, so aw.getType() below
+            if ((typeToken != null)) {
+                if ((scopeToken == null)) {
+                    // Without a scope keyword a placeholder token is made, so scopeToken.getType() below
                     // is the placeholder's type 0.
-                    aw = new global::cytanor.report.formula.parser.Token(resolver.GetNestingLevel(), 0, 0, "", 0, 0);
+                    scopeToken = new global::cytanor.report.formula.parser.Token(resolver.GetNestingLevel(), 0, 0, "", 0, 0);
                 }
-                if ((au.getType() == 621)) {
-                    ay = 1;
-                    at = (at + 1);
-                    au = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
+                if ((token.getType() == 621)) {
+                    isArray = 1;
+                    pos = (pos + 1);
+                    token = ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos)));
                 }
-                if ((au.getType() == 620)) {
-                    az = 1;
-                    at = (at + 1);
-                    au = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
+                if ((token.getType() == 620)) {
+                    isRange = 1;
+                    pos = (pos + 1);
+                    token = ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos)));
                 }
                 // 621 is accepted either before or after 620, but only once.
-                if (((au.getType() == 621) && (ay == 0))) {
-                    ay = 1;
-                    at = (at + 1);
-                    au = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
+                if (((token.getType() == 621) && (isArray == 0))) {
+                    isArray = 1;
+                    pos = (pos + 1);
+                    token = ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos)));
                 }
-                global::cytanor.report.formula.parser.Token ba;
-                global::cytanor.report.formula.parser.Token bc;
-                global::cytanor.report.formula.ast.IAstNode2 bb;
-                if ((au.getType() == 301)) {
-                    ba = au;
-                    at = (at + 1);
-                    bc = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
-                    bb = resolver.CreateReference(aw.getType(), ax.getType(), (ay != 0), null, (az != 0), ba, false, false);
+                global::cytanor.report.formula.parser.Token identifier;
+                global::cytanor.report.formula.parser.Token next;
+                global::cytanor.report.formula.ast.IAstNode2 reference;
+                if ((token.getType() == 301)) {
+                    identifier = token;
+                    pos = (pos + 1);
+                    next = ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos)));
+                    reference = resolver.CreateReference(scopeToken.getType(), typeToken.getType(), (isArray != 0), null, (isRange != 0), identifier, false, false);
                 }
                 else {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, au, new object[0])));
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, token, new object[0])));
                 }
-                if ((bc.getType() == 708)) {
-                    at = (at + 1);
-                    global::cytanor.report.formula.parser.EvaluableSlot bd = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
-                    if ((bd == null)) {
-                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, bc, new object[0])));
+                if ((next.getType() == 708)) {
+                    pos = (pos + 1);
+                    global::cytanor.report.formula.parser.EvaluableSlot valueSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(pos, resolver);
+                    if ((valueSlot == null)) {
+                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, next, new object[0])));
                     }
                     global::cytanor.report.formula.SourceSpan.InitializeStatics();
-                    // at - 2 is the identifier, since at was advanced past both it and the 708
+                    // pos - 2 is the identifier, since pos was advanced past both it and the 708
                     // token.
-                    global::cytanor.report.formula.SourceSpan be = new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(@as.@get((at - 2)))), ((global::cytanor.report.formula.parser.Token)(@as.@get(((at + bd.GetIndex()) - 1)))));
-                    int bf = (at + bd.GetIndex());
-                    global::cytanor.report.formula.ast.FormulaAssignment bg = new global::cytanor.report.formula.ast.FormulaAssignment(bb, bd.GetEvaluable(), be);
-                    bd.Update((bf - i), bg);
-                    return bd;
+                    global::cytanor.report.formula.SourceSpan span = new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(tokens.@get((pos - 2)))), ((global::cytanor.report.formula.parser.Token)(tokens.@get(((pos + valueSlot.GetIndex()) - 1)))));
+                    int end = (pos + valueSlot.GetIndex());
+                    global::cytanor.report.formula.ast.FormulaAssignment assignment = new global::cytanor.report.formula.ast.FormulaAssignment(reference, valueSlot.GetEvaluable(), span);
+                    valueSlot.Update((end - i), assignment);
+                    return valueSlot;
                 }
                 else {
-                    if ((bc.getType() == 91)) {
-                        // bh is the identifier, which starts the span of an indexed assignment.
-                        int bh = (at - 1);
-                        global::cytanor.report.formula.parser.EvaluableSlot bi = global::cytanor.report.formula.parser.rules.RuleRegistry.IndexRule.Parse(at, resolver);
-                        if ((bi == null)) {
-                            throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fih, true, bc, new object[0])));
+                    if ((next.getType() == 91)) {
+                        // identifierPos is the identifier, which starts the span of an indexed assignment.
+                        int identifierPos = (pos - 1);
+                        global::cytanor.report.formula.parser.EvaluableSlot indexSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.IndexRule.Parse(pos, resolver);
+                        if ((indexSlot == null)) {
+                            throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fih, true, next, new object[0])));
                         }
-                        int bj = (at + bi.GetIndex());
-                        global::cytanor.report.formula.ast.BinaryOperation bk;
+                        int indexEnd = (pos + indexSlot.GetIndex());
+                        global::cytanor.report.formula.ast.BinaryOperation indexRead;
                         // With no 708 after the index, the node is an indexed read built as binary
                         // operation 134 on the index and the reference.
-                        if ((((global::cytanor.report.formula.parser.Token)(@as.@get(bj))).getType() != 708)) {
+                        if ((((global::cytanor.report.formula.parser.Token)(tokens.@get(indexEnd))).getType() != 708)) {
                             global::cytanor.report.formula.ast.BinaryOperation.InitializeStatics();
                             global::cytanor.report.formula.SourceSpan.InitializeStatics();
-                            bk = new global::cytanor.report.formula.ast.BinaryOperation(134, bi.GetEvaluable(), ((Evaluable)(bb)), new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(@as.@get(i))), ((global::cytanor.report.formula.parser.Token)(@as.@get((bj - 1))))));
-                            bi.Update((bj - i), bk);
-                            return bi;
+                            indexRead = new global::cytanor.report.formula.ast.BinaryOperation(134, indexSlot.GetEvaluable(), ((Evaluable)(reference)), new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(tokens.@get(i))), ((global::cytanor.report.formula.parser.Token)(tokens.@get((indexEnd - 1))))));
+                            indexSlot.Update((indexEnd - i), indexRead);
+                            return indexSlot;
                         }
-                        bj = (bj + 1);
-                        global::cytanor.report.formula.parser.EvaluableSlot bl = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(bj, resolver);
-                        if ((bl == null)) {
-                            throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, bc, new object[0])));
+                        indexEnd = (indexEnd + 1);
+                        global::cytanor.report.formula.parser.EvaluableSlot valueSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(indexEnd, resolver);
+                        if ((valueSlot == null)) {
+                            throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, next, new object[0])));
                         }
-                        int bm = (bj + bl.GetIndex());
+                        int end = (indexEnd + valueSlot.GetIndex());
                         global::cytanor.report.formula.SourceSpan.InitializeStatics();
-                        global::cytanor.report.formula.ast.FormulaAssignment bn = new global::cytanor.report.formula.ast.FormulaAssignment(bb, bl.GetEvaluable(), bi.GetEvaluable(), new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(@as.@get(bh))), ((global::cytanor.report.formula.parser.Token)(@as.@get((bm - 1))))));
-                        bl.Update((bm - i), bn);
-                        return bl;
+                        global::cytanor.report.formula.ast.FormulaAssignment assignment = new global::cytanor.report.formula.ast.FormulaAssignment(reference, valueSlot.GetEvaluable(), indexSlot.GetEvaluable(), new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(tokens.@get(identifierPos))), ((global::cytanor.report.formula.parser.Token)(tokens.@get((end - 1))))));
+                        valueSlot.Update((end - i), assignment);
+                        return valueSlot;
                     }
                     // A bare reference consumes everything from i up to, but not including, the
                     // token after the identifier.
-                    return new global::cytanor.report.formula.parser.EvaluableSlot((at - i), bb);
+                    return new global::cytanor.report.formula.parser.EvaluableSlot((pos - i), reference);
                 }
             }
             else {
-                if ((aw != null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fij, true, au, new object[0])));
+                if ((scopeToken != null)) {
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fij, true, token, new object[0])));
                 }
             }
             return null;

@@ -22,83 +22,83 @@ namespace cytanor.report.formula.parser.rules
         }
 
         public override global::cytanor.report.formula.parser.EvaluableSlot Parse(int i, global::cytanor.report.formula.parser.IdentifierResolver resolver) {
-            global::java.util.List @as = resolver.GetTokens();
-            int at = i;
+            global::java.util.List tokens = resolver.GetTokens();
+            int pos = i;
             // Any number of leading 59 separators are skipped, including none.
-            while ((((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() == 59)) {
-                at = (at + 1);
+            while ((((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))).getType() == 59)) {
+                pos = (pos + 1);
             }
             // A formula with nothing but separators yields a single constant 2500 that consumed
             // zero tokens.
-            if ((((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() == 1000)) {
+            if ((((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))).getType() == 1000)) {
                 global::cytanor.report.formula.ast.ConstantNode.InitializeStatics();
-                return new global::cytanor.report.formula.parser.EvaluableSlot(0, new global::cytanor.report.formula.ast.ConstantNode(2500, ((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getPosition()));
+                return new global::cytanor.report.formula.parser.EvaluableSlot(0, new global::cytanor.report.formula.ast.ConstantNode(2500, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))).getPosition()));
             }
-            global::cytanor.report.formula.ast.VariableDeclarations au = null;
+            global::cytanor.report.formula.ast.VariableDeclarations declarations = null;
             // Token 350 starts declarations; the choice rule's slot must hold a
             // VariableDeclarations node or the cast throws.
-            if ((((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() == 350)) {
-                global::cytanor.report.formula.parser.EvaluableSlot av = global::cytanor.report.formula.parser.rules.RuleRegistry.ChoiceRule.Parse(at, resolver);
-                au = ((global::cytanor.report.formula.ast.VariableDeclarations)(av.GetEvaluable()));
-                at = (at + av.GetIndex());
+            if ((((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))).getType() == 350)) {
+                global::cytanor.report.formula.parser.EvaluableSlot declarationSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ChoiceRule.Parse(pos, resolver);
+                declarations = ((global::cytanor.report.formula.ast.VariableDeclarations)(declarationSlot.GetEvaluable()));
+                pos = (pos + declarationSlot.GetIndex());
             }
-            global::cytanor.report.formula.parser.EvaluableSlot aw = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
-            if ((aw != null)) {
-                at = (at + aw.GetIndex());
-                global::cytanor.report.formula.ast.EvaluableSequence ax = null;
+            global::cytanor.report.formula.parser.EvaluableSlot slot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(pos, resolver);
+            if ((slot != null)) {
+                pos = (pos + slot.GetIndex());
+                global::cytanor.report.formula.ast.EvaluableSequence sequence = null;
                 // A separator followed by 1000 or another 59 is simply skipped, so trailing and
                 // repeated separators are allowed.
                 while (true) {
-                    if ((((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() != 59)) {
+                    if ((((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))).getType() != 59)) {
                         break;
                     }
-                    at = (at + 1);
-                    if (((((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() != 1000) 
-                                && (((global::cytanor.report.formula.parser.Token)(@as.@get(at))).getType() != 59))) {
-                        global::cytanor.report.formula.parser.EvaluableSlot ay = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(at, resolver);
-                        if ((ay == null)) {
-                            // A statement that fails to parse ends the loop, leaving at on it so
+                    pos = (pos + 1);
+                    if (((((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))).getType() != 1000) 
+                                && (((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))).getType() != 59))) {
+                        global::cytanor.report.formula.parser.EvaluableSlot nextSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(pos, resolver);
+                        if ((nextSlot == null)) {
+                            // A statement that fails to parse ends the loop, leaving pos on it so
                             // the end-of-input check below reports it.
                             break;
                         }
                         // The sequence is created lazily so a single statement without
                         // declarations stays unwrapped.
-                        if ((ax == null)) {
-                            ax = new global::cytanor.report.formula.ast.EvaluableSequence();
-                            if ((au != null)) {
-                                ax.Add(au);
+                        if ((sequence == null)) {
+                            sequence = new global::cytanor.report.formula.ast.EvaluableSequence();
+                            if ((declarations != null)) {
+                                sequence.Add(declarations);
                             }
-                            ax.Add(aw.GetEvaluable());
+                            sequence.Add(slot.GetEvaluable());
                         }
-                        ax.Add(ay.GetEvaluable());
-                        at = (at + ay.GetIndex());
+                        sequence.Add(nextSlot.GetEvaluable());
+                        pos = (pos + nextSlot.GetIndex());
                     }
                 }
                 // Declarations with one statement still need a sequence so the declarations are
                 // kept.
-                if (((au != null) && (ax == null))) {
-                    ax = new global::cytanor.report.formula.ast.EvaluableSequence();
-                    ax.Add(au);
-                    ax.Add(aw.GetEvaluable());
+                if (((declarations != null) && (sequence == null))) {
+                    sequence = new global::cytanor.report.formula.ast.EvaluableSequence();
+                    sequence.Add(declarations);
+                    sequence.Add(slot.GetEvaluable());
                 }
-                if ((ax != null)) {
-                    aw.Update((at - i), ax);
+                if ((sequence != null)) {
+                    slot.Update((pos - i), sequence);
                 }
             }
             else {
-                if ((au != null)) {
+                if ((declarations != null)) {
                     // Declarations with no statement after them are an error.
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(@as.@get(at))), new object[0])));
+                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0])));
                 }
             }
-            global::cytanor.report.formula.parser.Token az = ((global::cytanor.report.formula.parser.Token)(@as.@get(at)));
-            if ((az.getType() != 1000)) {
-                global::cytanor.report.formula.parser.FormulaParserException ba = global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fim, true, az, new object[0]);
+            global::cytanor.report.formula.parser.Token token = ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos)));
+            if ((token.getType() != 1000)) {
+                global::cytanor.report.formula.parser.FormulaParserException error = global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fim, true, token, new object[0]);
                 global::cytanor.report.formula.SourceSpan.InitializeStatics();
                 // The error span runs from the unexpected token to the last token in the list.
-                throw ((global::System.Exception)(global::cytanor.report.formula.FormulaComparer.WrapAsFormulaException(((global::cytanor.report.ReportException)(ba)), new global::cytanor.report.formula.SourceSpan(az, ((global::cytanor.report.formula.parser.Token)(@as.@get((@as.size() - 1))))))));
+                throw ((global::System.Exception)(global::cytanor.report.formula.FormulaComparer.WrapAsFormulaException(((global::cytanor.report.ReportException)(error)), new global::cytanor.report.formula.SourceSpan(token, ((global::cytanor.report.formula.parser.Token)(tokens.@get((tokens.size() - 1))))))));
             }
-            return aw;
+            return slot;
         }
         
         static StatementSequenceRule() {
