@@ -689,7 +689,7 @@ namespace cytanor.report
 				FontMetrics = new XlsWorkbookWriter(this, 8);
 				ActiveIndex = FontMetrics.AddStringEntry(GetReportTitle());
 				PageSetup = new ExcelColumnLayout(this);
-				if (!getReportProperties().XF)
+				if (!getReportProperties().labelAcrossThenDown)
 				{
 					getReportProperties().Xz = false;
 				}

@@ -103,8 +103,8 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
         {
             // If the configured paper size can't be read, only an info message is logged. The
             // report then keeps the paper size it was created with.
-            var paperWidth = ((java.lang.Integer)ReportProperties.Xr.get()).intValue();
-            var paperHeight = ((java.lang.Integer)ReportProperties.Xq.get()).intValue();
+            var paperWidth = ((java.lang.Integer)ReportProperties.DefaultPaperWidth.get()).intValue();
+            var paperHeight = ((java.lang.Integer)ReportProperties.DefaultPaperHeight.get()).intValue();
             model.getReportProperties().setPaperSize(paperWidth, paperHeight);
         }
         catch (System.Exception)
@@ -317,10 +317,10 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
     {
         var model = eng.ReportModel;
         var reportProperties = model.getReportProperties();
-        reportProperties.XF = acrossThenDown;
+        reportProperties.labelAcrossThenDown = acrossThenDown;
         reportProperties.Xz = true;
-        reportProperties.XA = "User-Defined Label";
-        reportProperties.XB = "User-Defined Label";
+        reportProperties.labelName = "User-Defined Label";
+        reportProperties.labelDescription = "User-Defined Label";
         reportProperties.XC = labelHeight;
         reportProperties.Ou = labelWidth;
         reportProperties.XD = labelHorizontalDistance;

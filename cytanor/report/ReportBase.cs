@@ -438,7 +438,7 @@ namespace cytanor {
                     // The engine is stored in the properties too. The constructor built the
                     // properties before any engine was assigned, so they only learn the engine
                     // here.
-                    getReportProperties().oV = e;
+                    getReportProperties().engine = e;
                 }
                 
                 [global::IKVM.Attributes.LineNumberTable(new byte[] {

@@ -1221,14 +1221,14 @@ namespace cytanor.report
 			int pos = 0;
 			int length = GetInt32(barr, pos);
 			pos += 4;
-			renderer.getReportProperties().XA = DecodeUtf8(barr, pos, length);
+			renderer.getReportProperties().labelName = DecodeUtf8(barr, pos, length);
 			int pos2 = pos + length;
 			int length2 = GetInt32(barr, pos2);
 			pos2 += 4;
-			renderer.getReportProperties().XB = DecodeUtf8(barr, pos2, length2);
-			if (renderer.getReportProperties().XA.Length == 0 && renderer.getReportProperties().XB.Length == 0)
+			renderer.getReportProperties().labelDescription = DecodeUtf8(barr, pos2, length2);
+			if (renderer.getReportProperties().labelName.Length == 0 && renderer.getReportProperties().labelDescription.Length == 0)
 			{
-				renderer.getReportProperties().XA = "User-Defined Label";
+				renderer.getReportProperties().labelName = "User-Defined Label";
 			}
 			int pos3 = pos2 + length2;
 			renderer.getReportProperties().Ou = GetInt32(barr, pos3);
@@ -1239,10 +1239,10 @@ namespace cytanor.report
 			pos3 += 4;
 			renderer.getReportProperties().XE = GetInt32(barr, pos3);
 			pos3 += 4;
-			renderer.getReportProperties().XF = false;
+			renderer.getReportProperties().labelAcrossThenDown = false;
 			if (GetInt16(barr, pos3) == 0)
 			{
-				renderer.getReportProperties().XF = true;
+				renderer.getReportProperties().labelAcrossThenDown = true;
 			}
 			pos3 += 2;
 			renderer.getReportProperties().XG = ((int)((sbyte)barr[pos3]) != 0);
@@ -2518,8 +2518,8 @@ namespace cytanor.report
 			{
 				try
 				{
-					int num = ((java.lang.Integer)ReportProperties.Xq.get()).intValue();
-					int num2 = ((java.lang.Integer)ReportProperties.Xr.get()).intValue();
+					int num = ((java.lang.Integer)ReportProperties.DefaultPaperHeight.get()).intValue();
+					int num2 = ((java.lang.Integer)ReportProperties.DefaultPaperWidth.get()).intValue();
 					try
 					{
 						renderer.getReportProperties().setPaperSize(num2, num);

@@ -36,9 +36,9 @@ namespace cytanor.report
 		public const int ORIENT_LANDSCAPE = 2;
 
 		/// <summary>Default paper width and height (twips) from the configured default paper format.</summary>
-		internal static readonly cytanor.config.ConfigValue Xr = new PaperSizeValue(true);
+		internal static readonly cytanor.config.ConfigValue DefaultPaperWidth = new PaperSizeValue(true);
 
-		internal static readonly cytanor.config.ConfigValue Xq = new PaperSizeValue(false);
+		internal static readonly cytanor.config.ConfigValue DefaultPaperHeight = new PaperSizeValue(false);
 
 		private sealed class PaperSizeValue : cytanor.config.ConfigValue
 		{
@@ -106,7 +106,7 @@ namespace cytanor.report
 		private readonly DatabaseTables databaseTables;
 
 		/// <summary>The engine of the report; set when the model gets its engine.</summary>
-		internal Engine oV;
+		internal Engine engine;
 
 		private int paperWidth;
 		private int paperHeight;
@@ -128,15 +128,15 @@ namespace cytanor.report
 		/// <summary>Label width of a mailing-label layout (0: no labels).</summary>
 		internal int Ou;
 		/// <summary>Name and description of the label template.</summary>
-		internal string XA;
-		internal string XB;
+		internal string labelName;
+		internal string labelDescription;
 		/// <summary>Label height, horizontal and vertical distance between labels.</summary>
 		internal int XC;
 		internal int XD;
 		internal int XE;
 
 		// Load flags set by the binary reader.
-		internal bool XF;
+		internal bool labelAcrossThenDown;
 		internal bool XG;
 		internal bool XH;
 		internal bool Xz = true;
@@ -170,9 +170,9 @@ namespace cytanor.report
 		internal ReportProperties(DatabaseTables databaseTables, Engine engine)
 		{
 			this.databaseTables = databaseTables;
-			oV = engine;
-			paperWidth = ((java.lang.Integer)Xr.get()).intValue();
-			paperHeight = ((java.lang.Integer)Xq.get()).intValue();
+			this.engine = engine;
+			paperWidth = ((java.lang.Integer)DefaultPaperWidth.get()).intValue();
+			paperHeight = ((java.lang.Integer)DefaultPaperHeight.get()).intValue();
 			paperFormat = findPaperFormat(paperWidth, paperHeight, false);
 		}
 

@@ -359,7 +359,7 @@ namespace cytanor.report
 					if (columnMode)
 					{
 						currentY += getReportProperties().XE;
-						if (getReportProperties().XF)
+						if (getReportProperties().labelAcrossThenDown)
 						{
 							LayoutAll(columnMode, false);
 						}

@@ -565,7 +565,7 @@ namespace cytanor.report
 					if (inColumns)
 					{
 						this.currentY += this.getReportProperties().XE;
-						if (this.getReportProperties().XF)
+						if (this.getReportProperties().labelAcrossThenDown)
 						{
 							this.LayoutAll(inColumns, false);
 						}

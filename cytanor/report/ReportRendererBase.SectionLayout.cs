@@ -384,9 +384,9 @@ namespace cytanor.report
 			int forceBreakFlag = forceBreak ? 1 : 0;
 			int firstPassFlag = firstPass ? 1 : 0;
 			int lastPassFlag = lastPass ? 1 : 0;
-			// A normal row, or a forced break when XF is set or the column has not moved down yet,
+			// A normal row, or a forced break when labelAcrossThenDown is set or the column has not moved down yet,
 			// finishes the pass here instead of moving to the next column.
-			if (multiColumnFlag == 0 || (forceBreakFlag != 0 && getReportProperties().XF) || (forceBreakFlag != 0 && columnStartY == currentY))
+			if (multiColumnFlag == 0 || (forceBreakFlag != 0 && getReportProperties().labelAcrossThenDown) || (forceBreakFlag != 0 && columnStartY == currentY))
 			{
 				if (needsFlush)
 				{
@@ -405,11 +405,11 @@ namespace cytanor.report
 				return;
 			}
 			columnOffset += clipWidth;
-			// When the next column would not fit, XF starts a new column row below the lowest
+			// When the next column would not fit, labelAcrossThenDown starts a new column row below the lowest
 			// bottom seen so far; otherwise a new pass begins.
 			if (currentX + clipWidth + columnWidth > availableHeight)
 			{
-				if (getReportProperties().XF)
+				if (getReportProperties().labelAcrossThenDown)
 				{
 					maxBottom = java.lang.Math.max(maxBottom, currentY);
 					currentY = (columnStartY = maxBottom);
