@@ -573,7 +573,7 @@ namespace cytanor.report
 			legendPlacement = placement;
 		}
 
-		internal virtual int iW()
+		internal virtual int GetLegendPlacement()
 		{
 			return legendPlacement;
 		}

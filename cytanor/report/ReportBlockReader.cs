@@ -502,7 +502,7 @@ namespace cytanor.report
 			chart.SetLegendPlacement((int)((sbyte)barr[offset[0]++]));
 			if (renderer.getReportProperties().GetMajorVersion() == 8 && !renderer.getReportProperties().isCCFormat())
 			{
-				switch (chart.iW())
+				switch (chart.GetLegendPlacement())
 				{
 				case 0:
 					chart.SetLegendPlacement(3);
