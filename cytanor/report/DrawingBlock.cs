@@ -13,13 +13,13 @@ namespace cytanor.report
 		internal sealed class BlockKind : java.lang.Object
 		{
 			/// <summary>Group shape booleans (0x00BF): fit text to shape.</summary>
-			internal static readonly BlockKind afs = new BlockKind(0x00BF);
+			internal static readonly BlockKind FitTextToShape = new BlockKind(0x00BF);
 
 			/// <summary>Fill colour (0x0181).</summary>
-			internal static readonly BlockKind afw = new BlockKind(0x0181);
+			internal static readonly BlockKind FillColor = new BlockKind(0x0181);
 
 			/// <summary>Line colour (0x01C0).</summary>
-			internal static readonly BlockKind afz = new BlockKind(0x01C0);
+			internal static readonly BlockKind LineColor = new BlockKind(0x01C0);
 
 			internal readonly int id;
 

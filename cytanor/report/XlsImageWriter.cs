@@ -316,7 +316,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     // added.
     try
     {
-      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.afs, firstValue, (int[]) null));
+      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.FitTextToShape, firstValue, (int[]) null));
     }
     catch (Exception ex)
     {
@@ -325,7 +325,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     int secondValue = 134217793;
     try
     {
-      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.afw, secondValue, (int[]) null));
+      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.FillColor, secondValue, (int[]) null));
     }
     catch (Exception ex)
     {
@@ -334,7 +334,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     int thirdValue = 134217792;
     try
     {
-      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.afz, thirdValue, (int[]) null));
+      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.LineColor, thirdValue, (int[]) null));
     }
     catch (Exception ex)
     {
