@@ -64,31 +64,31 @@ namespace cytanor.report.i18n
 				else
 				{
 					int len = java.lang.String.instancehelper_length(ts);
-					int bk = len / 3;
-					int ba = len % 3;
-					for (int i = bk; i >= 0; i--)
+					int groupCount = len / 3;
+					int groupSize = len % 3;
+					for (int i = groupCount; i >= 0; i--)
 					{
 						string ss = "";
-						if (ba == 0)
+						if (groupSize == 0)
 						{
 							i--;
-							ba = 3;
+							groupSize = 3;
 						}
 						if (i > 0)
 						{
-							java.lang.StringBuilder bi = new java.lang.StringBuilder("1000");
+							java.lang.StringBuilder scaleKey = new java.lang.StringBuilder("1000");
 							for (int j = 1; j < i; j++)
-								bi.append("000");
-							ss = (string)words.get(bi.toString()) + gap;
+								scaleKey.append("000");
+							ss = (string)words.get(scaleKey.toString()) + gap;
 						}
-						string sa = java.lang.String.instancehelper_substring(ts, len - 3 * i - ba, len - 3 * i);
+						string sa = java.lang.String.instancehelper_substring(ts, len - 3 * i - groupSize, len - 3 * i);
 						// An all-zero group is skipped together with its unit, so 1000000 omits
 						// "mille".
 						if (new java.lang.Integer(sa).intValue() == 0)
 							continue;
-						for (int j = ba; j > 0; j--)
+						for (int j = groupSize; j > 0; j--)
 						{
-							string sat = java.lang.String.instancehelper_substring(sa, ba - j, ba - j + 1);
+							string sat = java.lang.String.instancehelper_substring(sa, groupSize - j, groupSize - j + 1);
 							if (j > 2)
 							{
 								if (!java.lang.String.instancehelper_equals(sat, "0"))
@@ -110,7 +110,7 @@ namespace cytanor.report.i18n
 								{
 									// A tens digit of 1 reads the last two digits as one key ("10"
 									// to "19") and ends the group.
-									string tt = java.lang.String.instancehelper_substring(sa, ba - j);
+									string tt = java.lang.String.instancehelper_substring(sa, groupSize - j);
 									sb.append(((string)words.get(tt)));
 									break;
 								}
@@ -121,7 +121,7 @@ namespace cytanor.report.i18n
 								{
 									string sz = sat + "0";
 									sb.append(((string)words.get(sz)));
-									if (new java.lang.Integer(java.lang.String.instancehelper_substring(sa, ba - 2)).intValue() == 71)
+									if (new java.lang.Integer(java.lang.String.instancehelper_substring(sa, groupSize - 2)).intValue() == 71)
 									{
 										sb.append((gap + ((string)words.get("and")) + gap + ((string)words.get("11"))));
 										break;
@@ -130,7 +130,7 @@ namespace cytanor.report.i18n
 									string sy = "1";
 									// Prefixing "1" to the units digit makes the teen key. 79
 									// gives key "19", which is dix-neuf.
-									string x = sy + java.lang.String.instancehelper_substring(sa, ba - 1);
+									string x = sy + java.lang.String.instancehelper_substring(sa, groupSize - 1);
 									sb.append(((string)words.get(x)));
 									break;
 								}
@@ -144,7 +144,7 @@ namespace cytanor.report.i18n
 								// un.
 								if (new java.lang.Integer(sa).intValue() > 1)
 								{
-									if (java.lang.String.instancehelper_charAt(sa, 1) != '0' && java.lang.String.instancehelper_charAt(sa, ba - 2) != '8')
+									if (java.lang.String.instancehelper_charAt(sa, 1) != '0' && java.lang.String.instancehelper_charAt(sa, groupSize - 2) != '8')
 									{
 										sb.setLength(sb.length() - 1);
 										sb.append((gap + ((string)words.get("and")) + gap));
@@ -162,11 +162,11 @@ namespace cytanor.report.i18n
 								sb.append(((string)words.get(sat)));
 							// The hyphen is added only when a nonzero units digit follows, as in
 							// vingt-deux.
-							if (j == 2 && java.lang.String.instancehelper_charAt(sat, 0) >= '2' && !java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(sa, ba - 1), "0"))
+							if (j == 2 && java.lang.String.instancehelper_charAt(sat, 0) >= '2' && !java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(sa, groupSize - 1), "0"))
 								sb.append(bind);
 						}
 						sb.append((gap + ss));
-						ba = 3;
+						groupSize = 3;
 					}
 				}
 				if (tp != 0)

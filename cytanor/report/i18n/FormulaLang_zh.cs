@@ -56,7 +56,7 @@ namespace cytanor.report.i18n
 				if (v < 0)
 					sb.append(words.get("minus") + " ");
 				string gap = (string)words.get("gap");
-				int bf = 0;
+				int pendingZero = 0;
 				if (whole == 0)
 				{
 					sb.append(words.get("0") + gap);
@@ -72,53 +72,53 @@ namespace cytanor.report.i18n
 					else
 					{
 						int len = java.lang.String.instancehelper_length(ts);
-						// bk counts full 4-digit groups and ba holds the leftover leading digits.
-						// For 123456, len is 6, so bk = 1 and ba = 2.
-						int bk = len / 4;
-						int ba = len % 4;
-						for (int i = bk; i >= 0; i--)
+						// groupCount counts full 4-digit groups and groupSize holds the leftover leading digits.
+						// For 123456, len is 6, so groupCount = 1 and groupSize = 2.
+						int groupCount = len / 4;
+						int groupSize = len % 4;
+						for (int i = groupCount; i >= 0; i--)
 						{
 							string ss = "";
-							if (ba == 0)
+							if (groupSize == 0)
 							{
 								// An exact multiple of four has no short leading group, so the
 								// loop starts one group lower with a full group of four.
 								i--;
-								ba = 4;
+								groupSize = 4;
 							}
 							if (i > 0)
 							{
-								java.lang.StringBuilder bi = new java.lang.StringBuilder("10000");
+								java.lang.StringBuilder scaleKey = new java.lang.StringBuilder("10000");
 								for (int j = 1; j < i; j++)
-									bi.append("0000");
-								ss = words.get(bi.toString()) + gap;
+									scaleKey.append("0000");
+								ss = words.get(scaleKey.toString()) + gap;
 							}
 							// sa is group i counted from the right. For 123456 with i = 1 it is
 							// "12", and with i = 0 it is "3456".
-							string sa = java.lang.String.instancehelper_substring(ts, len - 4 * i - ba, len - 4 * i);
+							string sa = java.lang.String.instancehelper_substring(ts, len - 4 * i - groupSize, len - 4 * i);
 							int u = new java.lang.Integer(sa).intValue();
-							// An all-zero group adds neither digits nor its unit, but it sets bf
+							// An all-zero group adds neither digits nor its unit, but it sets pendingZero
 							// so the next nonzero digit is preceded by 〇.
 							if (u == 0)
 							{
-								bf = 1;
+								pendingZero = 1;
 								continue;
 							}
 							// A leading group from 10 to 19 drops the 一 before 十, so 12 0000 reads
 							// 十二万.
-							int bg = (i == bk && u >= 10 && u < 20) ? 1 : 0;
-							for (int j = ba; j > 0; j--)
+							int dropLeadingOne = (i == groupCount && u >= 10 && u < 20) ? 1 : 0;
+							for (int j = groupSize; j > 0; j--)
 							{
-								string sat = java.lang.String.instancehelper_substring(sa, ba - j, ba - j + 1);
+								string sat = java.lang.String.instancehelper_substring(sa, groupSize - j, groupSize - j + 1);
 								if (!java.lang.String.instancehelper_equals(sat, "0"))
 								{
-									if (bf != 0)
+									if (pendingZero != 0)
 										sb.append((((string)words.get("0"))));
 									if (j == 2)
 									{
 										if (java.lang.String.instancehelper_charAt(sat, 0) == '1')
 										{
-											if (whole < 20 || bg != 0)
+											if (whole < 20 || dropLeadingOne != 0)
 											{
 												// Appending "0" turns digit "1" into key "10", so
 												// the tens digit is written as 十 alone.
@@ -137,9 +137,9 @@ namespace cytanor.report.i18n
 											unit = (string)words.get("100");
 											break;
 										case 2:
-											if (bg != 0)
+											if (dropLeadingOne != 0)
 											{
-												bg = 0;
+												dropLeadingOne = 0;
 												// For a group equal to exactly 10, setting j = 0
 												// ends the digit loop so the trailing zero is not
 												// processed.
@@ -156,25 +156,25 @@ namespace cytanor.report.i18n
 											break;
 									}
 									sb.append((unit + gap));
-									bf = 0;
+									pendingZero = 0;
 								}
 								else
 								{
-									// Zeros set bf so that one 〇 is written before the next
+									// Zeros set pendingZero so that one 〇 is written before the next
 									// nonzero digit. A zero in the units place after a pending
-									// zero clears bf instead.
-									if (bf != 0 && j == 1)
+									// zero clears pendingZero instead.
+									if (pendingZero != 0 && j == 1)
 									{
-										bf = 0;
+										pendingZero = 0;
 									}
 									else
 									{
-										bf = 1;
+										pendingZero = 1;
 									}
 								}
 							}
 							sb.append((gap + ss));
-							ba = 4;
+							groupSize = 4;
 						}
 					}
 				}
