@@ -12,7 +12,7 @@ namespace cytanor.report.formula.ast
 	public class ConstantNode : AstNode
 	{
 		/// <summary>The marker a statement returns when it yields no value.</summary>
-		public static readonly object aAk = new java.lang.Object();
+		public static readonly object NoValue = new java.lang.Object();
 
 		internal object value;
 

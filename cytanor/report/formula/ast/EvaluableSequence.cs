@@ -12,7 +12,7 @@ namespace cytanor.report.formula.ast
 	
 	/// <summary>
 	/// Block of statements run in order. The result is the value of the last statement that
-	/// produced something other than the ConstantNode.aAk marker.
+	/// produced something other than the ConstantNode.NoValue marker.
 	/// </summary>
 	[System.Serializable]
 	public class EvaluableSequence:AstNode
@@ -69,7 +69,7 @@ namespace cytanor.report.formula.ast
 					return value;
 				// A result equal to the marker leaves the previous value in place. A null result
 				// still overwrites it.
-				if (obj != ConstantNode.aAk)
+				if (obj != ConstantNode.NoValue)
 					value = obj;
 			}
 			return value;

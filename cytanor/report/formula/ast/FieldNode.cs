@@ -105,9 +105,9 @@ namespace cytanor.report.formula.ast {
                     try {
                         object result = ((IFieldContext)formula).GetFieldValue(true, (Field)GetValue());
                         // With nullAsEmpty set, a null field value and a failed evaluation both
-                        // yield ConstantNode.aAk instead of null or an exception.
+                        // yield ConstantNode.NoValue instead of null or an exception.
                         if (nullAsEmpty && result == null) {
-                            result = ConstantNode.aAk;
+                            result = ConstantNode.NoValue;
                         }
                         return result;
                     } catch (ReportException ex) {
@@ -120,7 +120,7 @@ namespace cytanor.report.formula.ast {
                             }
                         }
                         if (nullAsEmpty) {
-                            return ConstantNode.aAk;
+                            return ConstantNode.NoValue;
                         }
                         throw;
                     }

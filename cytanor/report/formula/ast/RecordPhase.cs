@@ -41,9 +41,9 @@ namespace cytanor.report.formula.ast
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual object Evaluate(IFormulaRuntimeContext formula)
 		{
-			// Evaluating the marker always returns the shared ConstantNode.aAk rather than a
+			// Evaluating the marker always returns the shared ConstantNode.NoValue rather than a
 			// computed value.
-			return ConstantNode.aAk;
+			return ConstantNode.NoValue;
 		}
 
 		[Throws(new string[] { "cytanor.report.ReportException" })]

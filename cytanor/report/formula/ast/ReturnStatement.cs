@@ -72,8 +72,8 @@ namespace cytanor.report.formula.ast
 			{
 				throw FormulaBuiltins.CreateErrorException(ReportErrorCode.ffm, this);
 			}
-			// The ConstantNode.aAk marker, which ScopedExpression.Evaluate turns into null.
-			return ConstantNode.aAk;
+			// The ConstantNode.NoValue marker, which ScopedExpression.Evaluate turns into null.
+			return ConstantNode.NoValue;
 		}
 
 		[LineNumberTable((ushort)56)]

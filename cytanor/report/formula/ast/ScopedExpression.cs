@@ -263,7 +263,7 @@ namespace cytanor.report.formula.ast
 				}
 			}
 			// Internal empty and halt markers never escape; they become null.
-			if (obj == IAstNode.EmptyMarker || obj == (object)ConstantNode.aAk)
+			if (obj == IAstNode.EmptyMarker || obj == (object)ConstantNode.NoValue)
 			{
 				obj = null;
 			}

@@ -75,7 +75,7 @@ namespace cytanor.report.formula.ast
 		{
 			// Returns the shared marker that EvaluableSequence skips, so a declaration block never
 			// replaces the block's last result.
-			return ConstantNode.aAk;
+			return ConstantNode.NoValue;
 		}
 		public override int getValueType(Formula formula)
 		{
