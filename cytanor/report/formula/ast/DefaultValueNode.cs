@@ -43,7 +43,7 @@ namespace cytanor.report.formula.ast
 		internal static object ZeroCurrency;
 
 		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
-		private static object aAR;
+		private static object UnknownTypeDefault;
 
 		/// <summary>
 		/// Empty on purpose. Calling it forces the static constructor to run before the node is
@@ -114,7 +114,7 @@ namespace cytanor.report.formula.ast
 					break;
 				default:
 				{
-					result = aAR;
+					result = UnknownTypeDefault;
 					break;
 				}
 			}
@@ -214,7 +214,7 @@ namespace cytanor.report.formula.ast
 			ZeroCurrency = FormulaNumber.FromDouble(0.0, false);
 			// A fresh Object serves as the default for type codes not handled above. It compares
 			// equal only to itself.
-			aAR = new Object();
+			UnknownTypeDefault = new Object();
 		}
 
 		[HideFromJava]
