@@ -281,8 +281,7 @@ namespace cytanor.report
 			}
 			if (getEndSection() != null && !getEndSection().getElementsV().contains(this))
 			{
-				string message = "cannot set width of multisection " + GetDescription();
-				throw new java.lang.UnsupportedOperationException(message);
+				throw new java.lang.UnsupportedOperationException("cannot set width of multisection " + GetDescription());
 			}
 			setX2(XPosition + w);
 			width = 0;
@@ -296,8 +295,7 @@ namespace cytanor.report
 			}
 			if (getEndSection() != null && !getEndSection().getElementsV().contains(this))
 			{
-				string message = "cannot set height of multisection " + GetDescription();
-				throw new java.lang.UnsupportedOperationException(message);
+				throw new java.lang.UnsupportedOperationException("cannot set height of multisection " + GetDescription());
 			}
 			setY2(YPosition + h);
 			Height = 0;

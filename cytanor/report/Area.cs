@@ -233,8 +233,7 @@ namespace cytanor.report
 			int num = ((Sections != null) ? Sections.Length : 0);
 			if (idx < 0 || idx >= num)
 			{
-				string str = new java.lang.StringBuilder().append("Section index: ").append(idx).append(", Secion count: ").append(num).toString();
-				throw new java.lang.IndexOutOfBoundsException(str);
+				throw new java.lang.IndexOutOfBoundsException(new java.lang.StringBuilder().append("Section index: ").append(idx).append(", Secion count: ").append(num).toString());
 			}
 			return Sections[idx];
 		}
@@ -480,11 +479,9 @@ namespace cytanor.report
 					num++;
 					i++;
 				}
-				string text = "Area not found in parent engine.";
-				throw new java.lang.IllegalStateException(text);
+				throw new java.lang.IllegalStateException("Area not found in parent engine.");
 			}
-			string text2 = "Parent engine of area not found.";
-			throw new java.lang.IllegalStateException(text2);
+			throw new java.lang.IllegalStateException("Parent engine of area not found.");
 		}
 
 		internal virtual void WriteProperties(PrintWriter printWriter, int i)
@@ -648,14 +645,12 @@ namespace cytanor.report
 		{
 			if (Sections == null)
 			{
-				string text = "empty section set";
-				throw new java.lang.IllegalArgumentException(text);
+				throw new java.lang.IllegalArgumentException("empty section set");
 			}
 			// The last index is rejected because there is no section below it to merge.
 			if (idx < 0 || idx >= Sections.Length - 1)
 			{
-				string text2 = new java.lang.StringBuilder().append("Invalid argument. ").append(idx).append(" is the last section in set.").toString();
-				throw new java.lang.IllegalArgumentException(text2);
+				throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("Invalid argument. ").append(idx).append(" is the last section in set.").toString());
 			}
 			Section section = Sections[idx];
 			Section endSection = Sections[idx + 1];
@@ -729,19 +724,16 @@ namespace cytanor.report
 		{
 			if (Sections == null || Sections.Length == 0)
 			{
-				string text = "Empty section set.";
-				throw new java.lang.IndexOutOfBoundsException(text);
+				throw new java.lang.IndexOutOfBoundsException("Empty section set.");
 			}
 			// Only upper bounds are checked, and an index equal to Length passes this check.
 			if (srcIdx > Sections.Length)
 			{
-				string text2 = new java.lang.StringBuilder().append("indizes greater then section count: ").append(srcIdx).toString();
-				throw new java.lang.IndexOutOfBoundsException(text2);
+				throw new java.lang.IndexOutOfBoundsException(new java.lang.StringBuilder().append("indizes greater then section count: ").append(srcIdx).toString());
 			}
 			if (destIdx > Sections.Length)
 			{
-				string text3 = new java.lang.StringBuilder().append("indizes greater then section count: ").append(destIdx).toString();
-				throw new java.lang.IndexOutOfBoundsException(text3);
+				throw new java.lang.IndexOutOfBoundsException(new java.lang.StringBuilder().append("indizes greater then section count: ").append(destIdx).toString());
 			}
 			Section[] array = new Section[Sections.Length];
 			// srcIdx < destIdx: the sections between them move up one slot and the source lands at

@@ -175,8 +175,7 @@ namespace cytanor.report
 			// constructor or the XML reference has set them.
 			if (parent == null)
 			{
-				string message = "A cascading prompt must have a parent.";
-				throw new java.lang.IllegalArgumentException(message);
+				throw new java.lang.IllegalArgumentException("A cascading prompt must have a parent.");
 			}
 			this.parent = parent;
 		}
@@ -194,8 +193,7 @@ namespace cytanor.report
 		{
 			if (parentSource == null)
 			{
-				string message = "A cascading prompt must have a parent source, e.g. a FieldValueProvider.";
-				throw new java.lang.IllegalArgumentException(message);
+				throw new java.lang.IllegalArgumentException("A cascading prompt must have a parent source, e.g. a FieldValueProvider.");
 			}
 			this.parentSource = parentSource;
 		}

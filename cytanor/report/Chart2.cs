@@ -235,8 +235,7 @@ namespace cytanor.report
             }
             else
             {
-                string message = "Wrong plot orientation: " + plotOrientation;
-                throw new java.lang.IllegalArgumentException(message);
+                throw new java.lang.IllegalArgumentException("Wrong plot orientation: " + plotOrientation);
             }
         }
 
@@ -440,8 +439,7 @@ namespace cytanor.report
                             {
                                 // An empty style attribute is rejected here; the catch below logs
                                 // it and the remaining sibling nodes are still read.
-                                string message = "Chart style name missing.";
-                                throw new java.lang.IllegalArgumentException(message);
+                                throw new java.lang.IllegalArgumentException("Chart style name missing.");
                             }
                             getPlot().readProperties(element, this);
                         }

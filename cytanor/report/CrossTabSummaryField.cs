@@ -68,8 +68,7 @@ namespace cytanor.report
 			// Both null and "" are rejected, because names are used for lookups.
 			if (name == null || name.Length == 0)
 			{
-				string message = "The name of a sum field cannot be empty.";
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException("The name of a sum field cannot be empty.");
 			}
 			this.name = name;
 		}

@@ -398,8 +398,7 @@ namespace cytanor.report
 					{
 						BaseUtils.debug(mapped);
 					}
-					SQLException ex2 = new SQLException(Throwable.instancehelper_getMessage(mapped));
-					throw ex2;
+					throw new SQLException(Throwable.instancehelper_getMessage(mapped));
 				}
 			}
 
@@ -433,8 +432,7 @@ namespace cytanor.report
 					{
 						BaseUtils.debug(mapped);
 					}
-					SQLException ex2 = new SQLException(Throwable.instancehelper_getMessage(mapped));
-					throw ex2;
+					throw new SQLException(Throwable.instancehelper_getMessage(mapped));
 				}
 			}
 
@@ -447,8 +445,7 @@ namespace cytanor.report
 			{
 				if (currentRow == null)
 				{
-					SQLException ex = new SQLException("No current row");
-					throw ex;
+					throw new SQLException("No current row");
 				}
 				// Column indexes start at 1. A row with fewer fields than the header throws for
 				// the missing columns.
@@ -478,8 +475,7 @@ namespace cytanor.report
 					{
 						BaseUtils.debug(mapped);
 					}
-					SQLException ex2 = new SQLException(Throwable.instancehelper_getMessage(mapped));
-					throw ex2;
+					throw new SQLException(Throwable.instancehelper_getMessage(mapped));
 				}
 			}
 

@@ -144,8 +144,7 @@ namespace cytanor.report
 		{
 			if (GetReferenceState() == 2)
 			{
-				string message = "references already initialized";
-				throw new java.lang.IllegalStateException(message);
+				throw new java.lang.IllegalStateException("references already initialized");
 			}
 			this.SetCurrentIndex(1);
 			long start = java.lang.System.currentTimeMillis();
@@ -440,8 +439,7 @@ namespace cytanor.report
 			// Null is rejected here so that MetaProperties always holds an object.
 			if (props == null)
 			{
-				string message = "null not allowed";
-				throw new java.lang.IllegalArgumentException(message);
+				throw new java.lang.IllegalArgumentException("null not allowed");
 			}
 			MetaProperties = props;
 		}
@@ -484,8 +482,7 @@ namespace cytanor.report
 			PromptField promptField = report.GetPromptFields()[i];
 			if (promptField == null)
 			{
-				string message = new java.lang.StringBuilder().append("No PromptField for ").append(prompt).append(" at r.prompts[").append(i).append("]").toString();
-				throw new java.lang.IllegalStateException(message);
+				throw new java.lang.IllegalStateException(new java.lang.StringBuilder().append("No PromptField for ").append(prompt).append(" at r.prompts[").append(i).append("]").toString());
 			}
 			ApplyPromptValue(promptField, prompt);
 		}

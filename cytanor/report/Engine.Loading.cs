@@ -241,8 +241,7 @@ namespace cytanor.report
 			EnsureNotDisposed();
 			if (ReportModel.GetGroups() == null)
 			{
-				string text = "The report structure is corrupt. Please report this error.";
-				throw new IllegalStateException(text);
+				throw new IllegalStateException("The report structure is corrupt. Please report this error.");
 			}
 			Group group = new Group(groupField, ReportModel);
 			group.setRawSort(0);
@@ -259,16 +258,14 @@ namespace cytanor.report
 			{
 				if (ReportModel.GetGroups().Length < 3)
 				{
-					string text2 = "The report structure is corrupt. Please report this error.";
-					throw new IllegalStateException(text2);
+					throw new IllegalStateException("The report structure is corrupt. Please report this error.");
 				}
 				num = 2;
 				array[1] = ReportModel.GetGroups()[1];
 			}
 			else if (ReportModel.GetGroups().Length < 2)
 			{
-				string text3 = "The report structure is corrupt. Please report this error.";
-				throw new IllegalStateException(text3);
+				throw new IllegalStateException("The report structure is corrupt. Please report this error.");
 			}
 			for (; num < array.Length - 2; num++)
 			{

@@ -604,8 +604,7 @@ namespace cytanor.report
 
         public virtual void resetServerCacheTimeout()
         {
-            var text = "resetting does not work for EngineRenderData. You should not see this error.";
-            throw new ViewerException(text);
+            throw new ViewerException("resetting does not work for EngineRenderData. You should not see this error.");
         }
 
         /// <summary>

@@ -175,8 +175,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
         {
             if (limit > 1 || limit < 0)
             {
-                string message = "Number or Currency Fields can only have a 'can grow' limit of 0 or 1";
-                throw new java.lang.IllegalArgumentException(message);
+                throw new java.lang.IllegalArgumentException("Number or Currency Fields can only have a 'can grow' limit of 0 or 1");
             }
         }
         base.setCanGrowCount(limit);

@@ -39,8 +39,7 @@ namespace cytanor.report
 			bool condition = f == null && i != 3;
 			if (condition)
 			{
-				string message = "Field is null";
-				throw new RuntimeException(message);
+				throw new RuntimeException("Field is null");
 			}
 			bool condition2 = this.listenerList == null;
 			bool bl = condition2;
@@ -180,8 +179,7 @@ namespace cytanor.report
 				bool condition2 = name == null || name.Trim().Length == 0;
 				if (condition2)
 				{
-					string message = cytanor.report.i18n.Msg.getMsg(cytanor.report.i18n.ReportErrorCode.fpm.name(), new object[0]);
-					throw new IllegalArgumentException(message);
+					throw new IllegalArgumentException(cytanor.report.i18n.Msg.getMsg(cytanor.report.i18n.ReportErrorCode.fpm.name(), new object[0]));
 				}
 			}
 			switch (type)
@@ -211,8 +209,7 @@ namespace cytanor.report
 				return (FormulaField) formulaField;
 			}
 			}
-			string illegalType = "Illegal type of formula: " + Convert.ToString(type);
-			throw new IllegalArgumentException(illegalType);
+			throw new IllegalArgumentException("Illegal type of formula: " + Convert.ToString(type));
 		}
 
 		public virtual bool checkIfNameExists(int type, string name)
@@ -975,8 +972,7 @@ namespace cytanor.report
 				bool bl = condition;
 				if (bl)
 				{
-					string message = "Arrayindex out of Bounds:" + Convert.ToString(type);
-					throw new IndexOutOfBoundsException(message);
+					throw new IndexOutOfBoundsException("Arrayindex out of Bounds:" + Convert.ToString(type));
 				}
 				result = this.renderer.specialFields[type];
 			}
@@ -1346,8 +1342,7 @@ namespace cytanor.report
 			bool bl = condition;
 			if (bl)
 			{
-				string lessThanZero = "The access to a field with zero based index less than zero (" + Convert.ToString(i) + ") is impossible.";
-				throw new IndexOutOfBoundsException(lessThanZero);
+				throw new IndexOutOfBoundsException("The access to a field with zero based index less than zero (" + Convert.ToString(i) + ") is impossible.");
 			}
 			int num = (list != null) ? list.Size() : 0;
 			bool condition2 = i >= num;
@@ -1376,8 +1371,7 @@ namespace cytanor.report
 			bool bl = condition;
 			if (bl)
 			{
-				string lessThanZero = "The access to a field with zero based index less than zero (" + Convert.ToString(i) + ") is impossible.";
-				throw new IndexOutOfBoundsException(lessThanZero);
+				throw new IndexOutOfBoundsException("The access to a field with zero based index less than zero (" + Convert.ToString(i) + ") is impossible.");
 			}
 			int num = (farr != null) ? farr.Length : 0;
 			condition = (i >= num);
@@ -1719,8 +1713,7 @@ namespace cytanor.report
 			bool flag2 = flag;
 			if (flag2)
 			{
-				string message = "Fields.addSortField null is not a valid field";
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException("Fields.addSortField null is not a valid field");
 			}
 			Group group = field.getGroup();
 			bool flag3 = group == null;
@@ -2156,8 +2149,7 @@ namespace cytanor.report
 		{
 			if (d == null)
 			{
-				string message = "Parameter 'datasource' is null";
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException("Parameter 'datasource' is null");
 			}
 			for (int i = 0; i < d.getTableSourceCount(); i++)
 			{

@@ -77,8 +77,7 @@ namespace cytanor.report
                 return;
             }
             // Any non-formula value, null included, is rejected with IllegalArgumentException.
-            string message = new java.lang.StringBuilder().append("can not set anything but a formula field as a FormulaDefaultValue's value: ").append(value).toString();
-            throw new java.lang.IllegalArgumentException(message);
+            throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("can not set anything but a formula field as a FormulaDefaultValue's value: ").append(value).toString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -275,8 +275,7 @@ namespace cytanor.report
 			int num = this.formulaType;
 			if (num == 0 || num == 1 || num == 2)
 			{
-				string message = "internal error in FormulaField.save()";
-				throw new RuntimeException(message);
+				throw new RuntimeException("internal error in FormulaField.save()");
 			}
 			if (num == 3)
 			{
@@ -1704,8 +1703,7 @@ namespace cytanor.report
 			}
 			if (name == null || java.lang.String.instancehelper_length(java.lang.String.instancehelper_trim(name)) == 0)
 			{
-				string message = Msg.getMsg(ReportErrorCode.fpm.name(), new object[0]);
-				throw new IllegalArgumentException(message);
+				throw new IllegalArgumentException(Msg.getMsg(ReportErrorCode.fpm.name(), new object[0]));
 			}
 			if (java.lang.String.instancehelper_equals(name, this.name))
 			{

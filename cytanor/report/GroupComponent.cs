@@ -138,8 +138,7 @@ namespace cytanor.report
 				Group group2 = findGroup();
 				if (group2 != null && group2.getField() == null)
 				{
-					string message = "Warning: Group detected without a field!";
-					throw new java.lang.IllegalStateException(message);
+					throw new java.lang.IllegalStateException("Warning: Group detected without a field!");
 				}
 			}
 		}

@@ -405,18 +405,15 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 		this.summarySorted = false;
 		if (u == null)
 		{
-			string s = "Parameter 'renderer' is null";
-			throw new IllegalArgumentException(s);
+			throw new IllegalArgumentException("Parameter 'renderer' is null");
 		}
 		if (garr == null)
 		{
-			string s2 = "Parameter 'groups' is null";
-			throw new IllegalArgumentException(s2);
+			throw new IllegalArgumentException("Parameter 'groups' is null");
 		}
 		if (sfarr == null)
 		{
-			string s3 = "Parameter 'sums' is null";
-			throw new IllegalArgumentException(s3);
+			throw new IllegalArgumentException("Parameter 'sums' is null");
 		}
 		this.renderer = u;
 		this.groups = garr;
@@ -586,8 +583,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 	{
 		if (sfarr == null)
 		{
-			string s = "Parameter 'sums' is null";
-			throw new IllegalArgumentException(s);
+			throw new IllegalArgumentException("Parameter 'sums' is null");
 		}
 		summaryFields = sfarr;
 	}

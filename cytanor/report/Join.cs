@@ -308,13 +308,11 @@ namespace cytanor.report
 			// join as it was.
 			if (databaseField == null)
 			{
-				string text = new java.lang.StringBuilder().append("Could not find a DatabaseField for sourceColumn \"").append(sourceColumn).append("\"").toString();
-				throw new IllegalArgumentException(text);
+				throw new IllegalArgumentException(new java.lang.StringBuilder().append("Could not find a DatabaseField for sourceColumn \"").append(sourceColumn).append("\"").toString());
 			}
 			if (databaseField2 == null)
 			{
-				string text2 = new java.lang.StringBuilder().append("Could not find a DatabaseField for targetColumn \"").append(targetColumn).append("\"").toString();
-				throw new IllegalArgumentException(text2);
+				throw new IllegalArgumentException(new java.lang.StringBuilder().append("Could not find a DatabaseField for targetColumn \"").append(targetColumn).append("\"").toString());
 			}
 			this.addCondition(databaseField, databaseField2, linkType);
 		}

@@ -393,8 +393,7 @@ namespace cytanor.report
         {
             if (i < this.linksCount)
             {
-                string str = new java.lang.StringBuilder().append("excel export error: size<linksCount: ").append(i).append("<").append(this.linksCount).toString();
-                throw new java.lang.RuntimeException(str);
+                throw new java.lang.RuntimeException(new java.lang.StringBuilder().append("excel export error: size<linksCount: ").append(i).append("<").append(this.linksCount).toString());
             }
 
             int[] array = new int[i];
@@ -509,8 +508,7 @@ namespace cytanor.report
 
                     if (num3 < num2)
                     {
-                        string str = new java.lang.StringBuilder().append("p<last_p:").append(num3).append(" < ").append(num2).toString();
-                        throw new java.lang.RuntimeException(str);
+                        throw new java.lang.RuntimeException(new java.lang.StringBuilder().append("p<last_p:").append(num3).append(" < ").append(num2).toString());
                     }
 
                     num2 = num3;
@@ -537,8 +535,7 @@ namespace cytanor.report
 
                     if (num4 < num3)
                     {
-                        string str2 = new java.lang.StringBuilder().append("p<last_p:").append(num4).append(" < ").append(num3).toString();
-                        throw new java.lang.RuntimeException(str2);
+                        throw new java.lang.RuntimeException(new java.lang.StringBuilder().append("p<last_p:").append(num4).append(" < ").append(num3).toString());
                     }
 
                     num3 = num4;
@@ -624,8 +621,7 @@ namespace cytanor.report
                     ++num4;
                     if (num4 >= this.extendedDepotBlockCount)
                     {
-                        string str = new java.lang.StringBuilder().append("xbb_count>=numExtBBDBlocks: ").append(num4).append(" >= ").append(this.extendedDepotBlockCount).toString();
-                        throw new java.lang.RuntimeException(str);
+                        throw new java.lang.RuntimeException(new java.lang.StringBuilder().append("xbb_count>=numExtBBDBlocks: ").append(num4).append(" >= ").append(this.extendedDepotBlockCount).toString());
                     }
 
                     num5 = 0;

@@ -218,18 +218,15 @@ namespace cytanor.report
             }
             if (Renderer != dest.Renderer)
             {
-                string s = "Paragraphs come from different Engines.";
-                throw new IllegalArgumentException(s);
+                throw new IllegalArgumentException("Paragraphs come from different Engines.");
             }
             if (Elements == null || srcPos < 0 || srcPos > Elements.Length)
             {
-                string s1 = String.valueOf(srcPos);
-                throw new IndexOutOfBoundsException(s1);
+                throw new IndexOutOfBoundsException(String.valueOf(srcPos));
             }
             if (srcPos + length > Elements.Length || length < 0)
             {
-                string s2 = new StringBuilder().append("length: ").append(length).toString();
-                throw new IndexOutOfBoundsException(s2);
+                throw new IndexOutOfBoundsException(new StringBuilder().append("length: ").append(length).toString());
             }
             if (dest == this)
             {
@@ -310,8 +307,7 @@ namespace cytanor.report
         {
             if (Elements == null || idx < 0 || idx >= Elements.Length)
             {
-                string s = String.valueOf(idx);
-                throw new IndexOutOfBoundsException(s);
+                throw new IndexOutOfBoundsException(String.valueOf(idx));
             }
             AbstractFontElement part = Elements[idx];
             if (part is FieldPart)

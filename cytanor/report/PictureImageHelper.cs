@@ -44,15 +44,13 @@ namespace cytanor.report
 			{
 				string message = new StringBuilder().append("ViewportWidth must be greater than 0. viewportWidth: ")
 					.append(viewportWidth).toString();
-				Throwable t = new IllegalArgumentException(message);
-				throw t;
+				throw new IllegalArgumentException(message);
 			}
 			if (viewportHeight <= 0)
 			{
 				string message = new StringBuilder().append("ViewportHeight must be greater than 0. viewportHeight: ")
 					.append(viewportHeight).toString();
-				Throwable t = new IllegalArgumentException(message);
-				throw t;
+				throw new IllegalArgumentException(message);
 			}
 			// Alignment 2 centres and 3 pushes to the far edge; every other value, including
 			// unknown ones, keeps the near edge (factor 0).
@@ -96,8 +94,7 @@ namespace cytanor.report
 			{
 				string message = new StringBuilder().append("Illegal image dimension. Width: ").append(imageWidth)
 					.append(", Height: ").append(imageHeight).toString();
-				Throwable t = new IllegalArgumentException(message);
-				throw t;
+				throw new IllegalArgumentException(message);
 			}
 			int width = Math.min(viewportWidth, imageWidth);
 			int height = Math.min(viewportHeight, imageHeight);
@@ -446,8 +443,7 @@ namespace cytanor.report
 			if (width <= 0 || height <= 0)
 			{
 				string text = "Image Dimension < 0.";
-				Throwable ee = new IllegalArgumentException(text);
-				throw ee;
+				throw new IllegalArgumentException(text);
 			}
 			int width2 = width - left - right;
 			int height2 = height - top - bottom;

@@ -686,8 +686,7 @@ namespace cytanor.report
 					}
 					catch (ReportException)
 					{
-						string mMsg = new StringBuilder().append("The default value '").append(values[j].getValue()).append("' is not in the allowed value range.").toString();
-						throw new IllegalArgumentException(mMsg);
+						throw new IllegalArgumentException(new StringBuilder().append("The default value '").append(values[j].getValue()).append("' is not in the allowed value range.").toString());
 					}
 				}
 			}
@@ -722,8 +721,7 @@ namespace cytanor.report
 			int defaultValueCount = getDefaultValueCount();
 			if (defaultValueCount != descr.Length)
 			{
-				string mMsg = new StringBuilder().append("description array's length(").append(descr.Length).append(") does not match default value count (").append(defaultValueCount).append(")").toString();
-				throw new IllegalArgumentException(mMsg);
+				throw new IllegalArgumentException(new StringBuilder().append("description array's length(").append(descr.Length).append(") does not match default value count (").append(defaultValueCount).append(")").toString());
 			}
 			for (int i = 0; i < descr.Length; i++)
 			{
@@ -1095,8 +1093,7 @@ namespace cytanor.report
 				catch (ReportException ex)
 				{
 					BaseUtils.printStackTrace(ex);
-					string mMsg = new StringBuilder().append("could not set default value as prompt's value:").append(Throwable.instancehelper_getMessage(ex)).toString();
-					throw new IllegalArgumentException(mMsg);
+					throw new IllegalArgumentException(new StringBuilder().append("could not set default value as prompt's value:").append(Throwable.instancehelper_getMessage(ex)).toString());
 				}
 			}
 		}
@@ -1455,13 +1452,11 @@ namespace cytanor.report
 			}
 			catch (ReportException ex)
 			{
-				string mMsg = new StringBuilder().append("trying to set illegal default value: ").append(Throwable.instancehelper_getMessage(ex)).toString();
-				throw new IllegalArgumentException(mMsg);
+				throw new IllegalArgumentException(new StringBuilder().append("trying to set illegal default value: ").append(Throwable.instancehelper_getMessage(ex)).toString());
 			}
 			if (defaultValueList == null)
 			{
-				string mMsg = new StringBuilder().append("").append(index).append(" >= 0").toString();
-				throw new IndexOutOfBoundsException(mMsg);
+				throw new IndexOutOfBoundsException(new StringBuilder().append("").append(index).append(" >= 0").toString());
 			}
 			defaultValueList.set(index, defaultValue);
 			applyDefaultValues();

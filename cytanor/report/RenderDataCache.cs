@@ -44,8 +44,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
     {
         if (f == null || !f.isDirectory())
         {
-            var text = "parameter 'dir' is null or not a directory file";
-            throw new java.lang.IllegalArgumentException(text);
+            throw new java.lang.IllegalArgumentException("parameter 'dir' is null or not a directory file");
         }
         RFReader rFReader;
         try
@@ -464,8 +463,7 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
 
         if (@in == null)
         {
-            var text = "InputStream is null";
-            throw new java.lang.IllegalArgumentException(text);
+            throw new java.lang.IllegalArgumentException("InputStream is null");
         }
 
         // The stream is wrapped in a buffer so the zip check can look ahead without losing the

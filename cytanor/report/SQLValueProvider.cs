@@ -53,8 +53,7 @@ namespace cytanor.report
                 {
                     if (connection == null)
                     {
-                        string message = new java.lang.StringBuilder().append("Connection for datasource ").append(datasource.getDataSourceConfigurationName()).append(" could not be established").toString();
-                        throw new java.lang.IllegalStateException(message);
+                        throw new java.lang.IllegalStateException(new java.lang.StringBuilder().append("Connection for datasource ").append(datasource.getDataSourceConfigurationName()).append(" could not be established").toString());
                     }
                     string sQL = this.getSQL();
                     if (BaseUtils.isDebug())
@@ -76,8 +75,7 @@ namespace cytanor.report
                             // a single row is read.
                             if (columnCount == 0 || columnCount > 2)
                             {
-                                string message2 = "Query for default values returned either 0 columns or more than 2";
-                                throw new java.lang.IllegalStateException(message2);
+                                throw new java.lang.IllegalStateException("Query for default values returned either 0 columns or more than 2");
                             }
                             int num2 = 1;
                             int num3 = 2;
@@ -113,16 +111,14 @@ namespace cytanor.report
                                 // are.
                                 if (obj != null && java.lang.String.instancehelper_length(java.lang.Object.instancehelper_toString(obj)) > 10000)
                                 {
-                                    string message3 = "Query for default values returned a value which was longer than 10000 characters";
-                                    throw new java.lang.IllegalStateException(message3);
+                                    throw new java.lang.IllegalStateException("Query for default values returned a value which was longer than 10000 characters");
                                 }
                                 if (columnCount == 2)
                                 {
                                     text = resultSet.getString(num3);
                                     if (text != null && java.lang.String.instancehelper_length(text) > 10000)
                                     {
-                                        string message4 = "Query for default values returned a description which was longer than 10000 characters";
-                                        throw new java.lang.IllegalStateException(message4);
+                                        throw new java.lang.IllegalStateException("Query for default values returned a description which was longer than 10000 characters");
                                     }
                                 }
                                 // Rows are de-duplicated on the whole (value, description) pair,

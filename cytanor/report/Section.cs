@@ -604,8 +604,7 @@ namespace cytanor.report
 			if (type == Element.ElementType.FieldElementInstance)
 			{
 				FieldElement.EnsureTypeInitialized();
-				FieldElement fieldElement = new FieldElement(Renderer, this);
-				return fieldElement;
+				return new FieldElement(Renderer, this);
 			}
 			if (type == Element.ElementType.PictureInstance)
 			{

@@ -19,8 +19,7 @@ namespace cytanor.report
 			// rejected.
 			if (renderer.GetParentRenderer() != null)
 			{
-				string message = "can not add subreport to a subreport - subreports may only be added to the main report.";
-				throw new j.lang.IllegalStateException(message);
+				throw new j.lang.IllegalStateException("can not add subreport to a subreport - subreports may only be added to the main report.");
 			}
 			Subreport.InitSubreportStatics();
 			Subreport subreport = new Subreport(renderer, (Section) GetOwner(), true);
@@ -184,13 +183,11 @@ namespace cytanor.report
 		{
 			if (elem == null)
 			{
-				string message = "Argument element is null.";
-				throw new j.lang.IllegalArgumentException(message);
+				throw new j.lang.IllegalArgumentException("Argument element is null.");
 			}
 			if (dest == null)
 			{
-				string message = "Argument destination section is null.";
-				throw new j.lang.IllegalArgumentException(message);
+				throw new j.lang.IllegalArgumentException("Argument destination section is null.");
 			}
 			// An element that is not in this container is silently ignored, not moved.
 			bool contained = this.getElementsV().contains((object) elem);
@@ -204,8 +201,7 @@ namespace cytanor.report
 					// is detected, so after this exception it belongs to no container.
 					if (elem.Renderer != destination.GetDocument())
 					{
-						string message = "Engine of source and destination are different.";
-						throw new j.lang.IllegalArgumentException(message);
+						throw new j.lang.IllegalArgumentException("Engine of source and destination are different.");
 					}
 					destination.AttachElement(elem);
 					destination.OnElementAdded(destination.GetOwner(), elem.YPosition + elem.Height);
@@ -476,8 +472,7 @@ namespace cytanor.report
 				// elements have already been copied.
 				if (!(sourceOwner is Section))
 				{
-					string message = "only section can be used here";
-					throw new j.lang.IllegalArgumentException(message);
+					throw new j.lang.IllegalArgumentException("only section can be used here");
 				}
 				((Section) owner).copyProperties((Section) sourceOwner);
 			}

@@ -358,8 +358,7 @@ internal static int NextEmbeddingIndex(ReportRendererBase report)
 			// value type is read right away.
 			if (field == null)
 			{
-				string text = "field is null";
-				throw new NullPointerException(text);
+				throw new NullPointerException("field is null");
 			}
 			this.ValidateBounds(fieldX, fieldY, fieldWidth, fieldHeight);
 			int valueType = field.getValueType();
@@ -609,8 +608,7 @@ internal static int NextEmbeddingIndex(ReportRendererBase report)
 		{
 			if (elem == null)
 			{
-				string text = "Parameter 'elem' is null";
-				throw new IllegalArgumentException(text);
+				throw new IllegalArgumentException("Parameter 'elem' is null");
 			}
 			if (BaseUtils.isDebug())
 			{
@@ -623,8 +621,7 @@ internal static int NextEmbeddingIndex(ReportRendererBase report)
 			// remaining pictures and does not find the removed one itself.
 			if (!this.elements.remove(elem))
 			{
-				string text2 = "Element not found";
-				throw new IllegalArgumentException(text2);
+				throw new IllegalArgumentException("Element not found");
 			}
 			// An embedding entry is shared by every picture with the same ImageId. It is dropped
 			// only when no other picture left in this container uses it.

@@ -251,8 +251,7 @@ namespace cytanor.report
 				// name. Type 10 is exempt from this check.
 				if (field2 != field && type != 10)
 				{
-					string text = "The parameter field doesnt exist in main report!";
-					throw new IllegalArgumentException(text);
+					throw new IllegalArgumentException("The parameter field doesnt exist in main report!");
 				}
 			}
 			if (MainField != null)

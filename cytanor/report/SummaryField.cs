@@ -784,8 +784,7 @@ namespace cytanor.report
           return null;
       }
 
-      string str1 = new StringBuilder().append("Unknown resetType ").append(num).toString();
-      throw new IllegalStateException(str1);
+      throw new IllegalStateException(new StringBuilder().append("Unknown resetType ").append(num).toString());
     }
 
     [Modifiers(Modifiers.Public)]

@@ -241,8 +241,7 @@ namespace cytanor.report
             {
                 // Only an empty or null array reaches this branch, so the count in the message is
                 // always 0.
-                string msg = new java.lang.StringBuilder().append("remove Paragraph with Index ").append(idx).append(" from ").append(getParagraphCount()).append("is impossible").toString();
-                throw new java.lang.IndexOutOfBoundsException(msg);
+                throw new java.lang.IndexOutOfBoundsException(new java.lang.StringBuilder().append("remove Paragraph with Index ").append(idx).append(" from ").append(getParagraphCount()).append("is impossible").toString());
             }
         }
 

@@ -56,8 +56,7 @@ namespace cytanor.report
 			// getState never returns null.
 			if (state == null)
 			{
-				string u = "Argument state is null.";
-				throw new java.lang.IllegalArgumentException(u);
+				throw new java.lang.IllegalArgumentException("Argument state is null.");
 			}
 			this.state = state;
 			this.errorData = data;

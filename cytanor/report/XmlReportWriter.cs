@@ -645,8 +645,7 @@ namespace cytanor.report
 			// truncated, so the earlier state cannot be rebuilt.
 			if (s.QueryCount > auxStream.size())
 			{
-				string str = "restore impossible, data lost";
-				throw new java.lang.RuntimeException(str);
+				throw new java.lang.RuntimeException("restore impossible, data lost");
 			}
 			auxStream.setLength(s.QueryCount);
 		}

@@ -320,8 +320,7 @@ namespace cytanor.report.formula
 				default:
 				{
 					// Any code outside 0 to 11 throws.
-					string msg = "Unsupported sectionWillBePrinted: " + period;
-					throw new java.lang.UnsupportedOperationException(msg);
+					throw new java.lang.UnsupportedOperationException("Unsupported sectionWillBePrinted: " + period);
 				}
 			}
 			return new Date[]
@@ -654,8 +653,7 @@ namespace cytanor.report.formula
 				}
 				if (type2 != ClassLiteral<java.lang.String>.Value)
 				{
-					string msg = "can not compare string and " + type2.toString();
-					throw new java.lang.ClassCastException(msg);
+					throw new java.lang.ClassCastException("can not compare string and " + type2.toString());
 				}
 				string str2 = FormulaComparer.TrimTrailingSpaces((string)obj2);
 				try
@@ -760,8 +758,7 @@ namespace cytanor.report.formula
 				double num = ((java.lang.Number)obj1).doubleValue();
 				if (!(obj2 is java.lang.Number))
 				{
-					string msg2 = "Type error: trying to compare a number to a " + type2.toString() + ".";
-					throw new java.lang.ClassCastException(msg2);
+					throw new java.lang.ClassCastException("Type error: trying to compare a number to a " + type2.toString() + ".");
 				}
 				double num2 = ((java.lang.Number)obj2).doubleValue();
 				if (num < num2)
@@ -983,8 +980,7 @@ namespace cytanor.report.formula
 				}
 				return stringBuilder.toString();
 			}
-			string message = new java.lang.StringBuilder().append("Replace: Strings are required here: ").append(text).append(" ").append(search).append(" ").append(replacement).toString();
-			throw new java.lang.ArithmeticException(message);
+			throw new java.lang.ArithmeticException(new java.lang.StringBuilder().append("Replace: Strings are required here: ").append(text).append(" ").append(search).append(" ").append(replacement).toString());
 		}
 
 		[LineNumberTable(new byte[]
@@ -1027,8 +1023,7 @@ namespace cytanor.report.formula
 		{
 			if (d == null)
 			{
-				string msg = "Parameter 'x' is null";
-				throw new java.lang.NullPointerException(msg);
+				throw new java.lang.NullPointerException("Parameter 'x' is null");
 			}
 			Calendar calendar = Calendar.getInstance();
 			// Weeks are computed starting on Sunday (1) with a one-day first week, so week 1 is
@@ -1048,8 +1043,7 @@ namespace cytanor.report.formula
 		{
 			if (d == null)
 			{
-				string msg = "Parameter 'x' is null";
-				throw new java.lang.NullPointerException(msg);
+				throw new java.lang.NullPointerException("Parameter 'x' is null");
 			}
 			Calendar calendar = Calendar.getInstance();
 			calendar.setTime(d);

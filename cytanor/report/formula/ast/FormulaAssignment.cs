@@ -315,8 +315,7 @@ namespace cytanor.report.formula.ast
 						int num2 = ((Number)obj).intValue();
 						if (num2 < 0)
 						{
-							string text = new StringBuilder().append("array dimension negative").append(num2).toString();
-							throw new NumberFormatException(text);
+							throw new NumberFormatException(new StringBuilder().append("array dimension negative").append(num2).toString());
 						}
 						object[] array = new object[num2];
 						int valueType = target.getValueType(formula);

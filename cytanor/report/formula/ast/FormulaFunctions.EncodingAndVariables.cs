@@ -23,8 +23,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
 			Date date = (Date)obj;
 			long num = date.getTime();
 			java.sql.Time time2 = new java.sql.Time(num);
-			java.sql.Time time = new java.sql.Time(time2.getHours(), time2.getMinutes(), time2.getSeconds());
-			return time;
+			return new java.sql.Time(time2.getHours(), time2.getMinutes(), time2.getSeconds());
 		}
 		throw FormulaException.create(ReportErrorCode.ffu, location, new object[] { "dateTimeToTime", "datetime", obj });
 	}
@@ -171,8 +170,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
 			if (((Number)obj2).doubleValue() == 0.0)
 			{
 				string message = "Rounding base must not be zero";
-				ArithmeticException ex = new ArithmeticException(message);
-				throw ex;
+				throw new ArithmeticException(message);
 			}
 			if (((Number)obj2).doubleValue() < 0.0)
 			{

@@ -395,8 +395,7 @@ namespace cytanor.report.formula.ast
                 {
                     try
                     {
-                        string text13 = syntax.convertToDate(arguments[0].toSql(formula, syntax, flag, false));
-                        return text13;
+                        return syntax.convertToDate(arguments[0].toSql(formula, syntax, flag, false));
                     }
                     catch (ReportException)
                     {

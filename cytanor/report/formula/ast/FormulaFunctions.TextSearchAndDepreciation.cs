@@ -175,8 +175,7 @@ namespace cytanor.report.formula.ast
 			{
 				cytanor.report.i18n.FormulaLang formulaLang =
 					(cytanor.report.i18n.FormulaLang)(object)java.util.ResourceBundle.getBundle("cytanor.report.i18n.FormulaLang", locale, ikvm.@internal.ClassLiteral<FormulaFunctions>.Value.getClassLoader());
-				string words = formulaLang.toWords((java.lang.Number)obj1, (java.lang.Number)obj2);
-				return words;
+				return formulaLang.toWords((java.lang.Number)obj1, (java.lang.Number)obj2);
 			}
 			catch (java.util.MissingResourceException)
 			{

@@ -111,8 +111,7 @@ namespace cytanor.report.formula.parser
 			{
 				if (num != 1002)
 				{
-					string text = new java.lang.StringBuilder().append("Syntax:").append(i).toString();
-					throw new java.lang.IllegalArgumentException(text);
+					throw new java.lang.IllegalArgumentException(new java.lang.StringBuilder().append("Syntax:").append(i).toString());
 				}
 				return new FormulaLexer(flag);
 			}

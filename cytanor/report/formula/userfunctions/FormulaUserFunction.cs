@@ -602,8 +602,7 @@ namespace cytanor.report.formula.userfunctions
             try
             {
                 verify();
-                Validity result = new Validity(Validity.States.ValidState, null);
-                return result;
+                return new Validity(Validity.States.ValidState, null);
             }
             catch (FormulaParserException ex)
             {

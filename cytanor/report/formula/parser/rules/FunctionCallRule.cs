@@ -40,8 +40,7 @@ namespace cytanor.report.formula.parser.rules
 				SourceSpan span = new SourceSpan((Token)list.get(pos - slot.GetIndex() - 1), (Token)list.get(pos + valueSlot.GetIndex()));
 				FormulaAssignment evaluable = new FormulaAssignment((IAstNode2)slot.GetEvaluable(), valueSlot.GetEvaluable(), span);
 				// The count covers the parameter, the 61 token and the default value.
-				EvaluableSlot result = new EvaluableSlot(slot.GetIndex() + valueSlot.GetIndex() + 1, evaluable);
-				return result;
+				return new EvaluableSlot(slot.GetIndex() + valueSlot.GetIndex() + 1, evaluable);
 			}
 			return slot;
 		}

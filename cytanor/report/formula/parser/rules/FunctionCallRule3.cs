@@ -150,8 +150,7 @@ namespace cytanor.report.formula.parser.rules
 		                }
 		                resolver.GetProfile().Validate(obj2 as Evaluable);
 		                int num5 = i - index;
-		                EvaluableSlot i3 = new EvaluableSlot(num5, (obj2 as Evaluable));
-		                return i3;
+		                return new EvaluableSlot(num5, (obj2 as Evaluable));
 		            }
 		    }
 			return null;

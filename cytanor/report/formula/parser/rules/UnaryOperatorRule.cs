@@ -40,8 +40,7 @@ namespace cytanor.report.formula.parser.rules
 				// The span covers the operator through the operand's last token: start + 1 + index
 				// - 1.
 				BinaryOperation evaluable = new BinaryOperation(code, null, item, new SourceSpan(token, (Token)list.get(start + operand.GetIndex())));
-				EvaluableSlot result = new EvaluableSlot(operand.GetIndex() + 1, evaluable);
-				return result;
+				return new EvaluableSlot(operand.GetIndex() + 1, evaluable);
 			}
 			// Without the operator the rule passes through to the operand rule, so chained rules
 			// fall through to the tightest level.
