@@ -55,7 +55,7 @@ namespace cytanor.report.formula.parser.rules
 						case 422:
 							return new EvaluableSlot(2, new ReturnStatement(((Token)resolver.GetTokens().get(num)).getPosition(), false));
 						case 350:
-							// Accepted only when the environment's vA() is non-null; otherwise it
+							// Accepted only when the environment's GetFormulaText() is non-null; otherwise it
 							// is an error naming the token after 423.
 							if (resolver.GetEnvironment().GetFormulaText() != null)
 							{
@@ -65,7 +65,7 @@ namespace cytanor.report.formula.parser.rules
 							Token token2 = (Token)resolver.GetTokens().get(num + 1);
 							throw FormulaException.create(ReportErrorCode.fjq, token2.getPosition(), token2.GetText(), cytanor.lib.i18n.Msg.getMsg("FormulaDefault"));
 						default:
-							// The expected-token text adds "/ function" only when vA() is
+							// The expected-token text adds "/ function" only when GetFormulaText() is
 							// non-null, matching the case above.
 							throw FormulaParserException.create(ReportErrorCode.fif, true, (Token)resolver.GetTokens().get(num + 1), "for / do" + ((resolver.GetEnvironment().GetFormulaText() == null) ? "" : " / function"));
 					}

@@ -36,7 +36,7 @@ namespace cytanor.report.formula.parser.rules
 		                Evaluable[] evaluableArray = null;
 		                Token token2 = token;
 		                FunctionReference functionRef = null;
-		                // A name equal to the environment's vA value, ignoring case, is never
+		                // A name equal to the environment's GetFormulaText() value, ignoring case, is never
 		                // looked up as a function, so it falls through to identifier resolution.
 		                if (!string.Equals(token2.GetText(), resolver.GetEnvironment().GetFormulaText(), StringComparison.OrdinalIgnoreCase))
 		                {
