@@ -1540,7 +1540,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>
-		/// Writes farr wrapped in an element named str; fields listed in the formula context's vS()
+		/// Writes farr wrapped in an element named str; fields listed in the formula context's GetSummaryFields()
 		/// collection are left out. A null array writes nothing, not even the wrapper.
 		/// </summary>
 		internal static void WriteFieldArrayXml(PrintWriter pw, Engine e, int i, Field[] farr, string str)
@@ -2140,7 +2140,7 @@ namespace cytanor.report
 		}
 
 		/// <summary>
-		/// SQL fields need plain tables only: any table source with its own SQL, with pj() equal to
+		/// SQL fields need plain tables only: any table source with its own SQL, with GetKnownType() equal to
 		/// 2 or 3, or with a getType() other than 1 disqualifies the datasource, as does any prompt
 		/// field bound to a stored-procedure parameter. An exception from getType() is logged in
 		/// debug mode and does not disqualify.

@@ -35,7 +35,7 @@ namespace cytanor.report
 			{
 				// The first such value: the pages are held until the page count is known.
 				renderer.SetUsingTotalPage(true);
-				// A subreport's page is its parent's page: the parent holds its pages too (DocumentController.ResolvePendingItems, pl()).
+				// A subreport's page is its parent's page: the parent holds its pages too (DocumentController.ResolvePendingItems, GetParentPage()).
 				parent?.SetUsingTotalPage(true);
 				renderer.SetFields(pending = new java.util.ArrayList());
 			}

@@ -117,7 +117,7 @@ namespace cytanor.report.formula.ast
 									valueType = node.getValueType(context);
 								}
 								// The debug note about an untyped default is written for every
-								// node except a ConstantNode whose xi() is 2400.
+								// node except a ConstantNode whose GetConstantType() is 2400.
 								bool suppressDebugMessage = !(node is global::cytanor.report.formula.ast.ConstantNode && ((global::cytanor.report.formula.ast.ConstantNode)(object)node).GetConstantType() == 2400);
 								return GetDefaultValue(valueType, ResolvePosition(node, position), suppressDebugMessage, context);
 							}
