@@ -12,39 +12,39 @@ namespace cytanor.report.formula.ast
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected internal virtual string ReadTextFromUrl(object obj, object obj2)
+		protected internal virtual string ReadTextFromUrl(object location, object encoding)
 		{
-			string text = java.lang.Object.instancehelper_toString(obj);
+			string path = java.lang.Object.instancehelper_toString(location);
 			try
 			{
 				java.io.InputStream inputStream;
 				try
 				{
-					java.net.URL uRL = new java.net.URL(((IFieldContext)context).getReportFile(), text);
-					java.net.URLConnection uRLConnection = uRL.openConnection();
-					string text2 = ExtractCharset(uRLConnection.getContentType());
-					if (text2 != null && (obj2 == null || java.lang.String.instancehelper_equals("", obj2)))
+					java.net.URL url = new java.net.URL(((IFieldContext)context).getReportFile(), path);
+					java.net.URLConnection connection = url.openConnection();
+					string contentCharset = ExtractCharset(connection.getContentType());
+					if (contentCharset != null && (encoding == null || java.lang.String.instancehelper_equals("", encoding)))
 					{
-						obj2 = text2;
+						encoding = contentCharset;
 					}
-					if (uRLConnection is java.net.HttpURLConnection)
+					if (connection is java.net.HttpURLConnection)
 					{
-						uRLConnection.setAllowUserInteraction(false);
+						connection.setAllowUserInteraction(false);
 					}
-					inputStream = uRLConnection.getInputStream();
+					inputStream = connection.getInputStream();
 				}
 				catch (java.net.MalformedURLException)
 				{
-					inputStream = new java.io.FileInputStream(text);
+					inputStream = new java.io.FileInputStream(path);
 				}
-				string text3 = obj2 == null ? "" : java.lang.Object.instancehelper_toString(obj2);
-				java.io.BufferedReader bufferedReader = java.lang.String.instancehelper_equals(text3, "") ? new java.io.BufferedReader(new java.io.InputStreamReader(inputStream)) : new java.io.BufferedReader(new java.io.InputStreamReader(inputStream, text3));
+				string charset = encoding == null ? "" : java.lang.Object.instancehelper_toString(encoding);
+				java.io.BufferedReader bufferedReader = java.lang.String.instancehelper_equals(charset, "") ? new java.io.BufferedReader(new java.io.InputStreamReader(inputStream)) : new java.io.BufferedReader(new java.io.InputStreamReader(inputStream, charset));
 				java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
-				string text4;
+				string line;
 				while (true)
 				{
-					text4 = bufferedReader.readLine();
-					if (text4 == null)
+					line = bufferedReader.readLine();
+					if (line == null)
 					{
 						break;
 					}
@@ -52,18 +52,18 @@ namespace cytanor.report.formula.ast
 					{
 						stringBuilder.append('\n');
 					}
-					stringBuilder.append(text4);
+					stringBuilder.append(line);
 				}
 				bufferedReader.close();
 				return stringBuilder.toString();
 			}
-			catch (java.io.IOException ex2)
+			catch (java.io.IOException ex)
 			{
 				if (BaseUtils.isDebug())
 				{
-					BaseUtils.debug(java.lang.Throwable.instancehelper_toString(ex2));
+					BaseUtils.debug(java.lang.Throwable.instancehelper_toString(ex));
 				}
-				string userFriendlyErrorMessage = global::cytanor.lib.util.StringFunctions.getUserFriendlyErrorMessage(ex2);
+				string userFriendlyErrorMessage = global::cytanor.lib.util.StringFunctions.getUserFriendlyErrorMessage(ex);
 				int num = -1;
 				throw new ReportException(userFriendlyErrorMessage, num);
 			}
