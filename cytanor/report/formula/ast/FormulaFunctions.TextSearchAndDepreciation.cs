@@ -6,27 +6,27 @@ namespace cytanor.report.formula.ast
 		/// Straight-line depreciation per period. For example, cost 1000, salvage 100 and life 3
 		/// give 300.
 		/// </summary>
-		private object Sln(object obj1, object obj2, object obj3)
+		private object Sln(object costValue, object salvageValue, object lifeValue)
 		{
-			if (null == obj1 || null == obj2 || null == obj3)
+			if (null == costValue || null == salvageValue || null == lifeValue)
 			{
 				return null;
 			}
-			if (!(obj1 is java.lang.Number) || !(obj2 is java.lang.Number) || !(obj3 is java.lang.Number))
+			if (!(costValue is java.lang.Number) || !(salvageValue is java.lang.Number) || !(lifeValue is java.lang.Number))
 			{
 				throw FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, location, new object[]{
 								"SLN", "number",
-								new java.lang.StringBuilder().append(obj1).append(" ").append(obj2).append("  ").append(obj3).toString()});
+								new java.lang.StringBuilder().append(costValue).append(" ").append(salvageValue).append("  ").append(lifeValue).toString()});
 			}
-			double life = ((java.lang.Number)obj3).doubleValue();
+			double life = ((java.lang.Number)lifeValue).doubleValue();
 			// A non-positive life would divide by zero or give a negative figure, so the result is
 			// null.
 			if (life <= 0d)
 			{
 				return null;
 			}
-			double cost = ((java.lang.Number)obj1).doubleValue();
-			double salvage = ((java.lang.Number)obj2).doubleValue();
+			double cost = ((java.lang.Number)costValue).doubleValue();
+			double salvage = ((java.lang.Number)salvageValue).doubleValue();
 			return FutureValue(java.lang.Double.valueOf((cost - salvage) / life), java.lang.Integer.valueOf(2));
 		}
 
@@ -233,32 +233,32 @@ namespace cytanor.report.formula.ast
 		/// Sum-of-years depreciation for one period. For example, cost 1000, salvage 100, life 3
 		/// and period 1 give 900*3*2/(3*4) = 450.
 		/// </summary>
-		private object Syd(object obj1, object obj2, object obj3, object obj4)
+		private object Syd(object costValue, object salvageValue, object lifeValue, object periodValue)
 		{
-			if (null == obj1 || null == obj2 || null == obj3)
+			if (null == costValue || null == salvageValue || null == lifeValue)
 			{
 				return null;
 			}
-			if (!(obj1 is java.lang.Number) || !(obj2 is java.lang.Number) || !(obj3 is java.lang.Number) || !(obj4 is java.lang.Number))
+			if (!(costValue is java.lang.Number) || !(salvageValue is java.lang.Number) || !(lifeValue is java.lang.Number) || !(periodValue is java.lang.Number))
 			{
 				throw FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, location, new object[]{
 								"SYD", "number",
-								new java.lang.StringBuilder().append(obj1).append(" ").append(obj2).append("  ").append(obj3).append("  ").append(obj4).toString()});
+								new java.lang.StringBuilder().append(costValue).append(" ").append(salvageValue).append("  ").append(lifeValue).append("  ").append(periodValue).toString()});
 			}
-			double life = ((java.lang.Number)obj3).doubleValue();
+			double life = ((java.lang.Number)lifeValue).doubleValue();
 			// A life of zero or less would make the divisor meaningless, so the result is null.
 			if (life <= 0d)
 			{
 				return null;
 			}
-			double period = ((java.lang.Number)obj4).doubleValue();
+			double period = ((java.lang.Number)periodValue).doubleValue();
 			// A period beyond the asset's life has no depreciation and returns null.
 			if (period > life)
 			{
 				return null;
 			}
-			double cost = ((java.lang.Number)obj1).doubleValue();
-			double salvage = ((java.lang.Number)obj2).doubleValue();
+			double cost = ((java.lang.Number)costValue).doubleValue();
+			double salvage = ((java.lang.Number)salvageValue).doubleValue();
 			double numerator = (cost - salvage) * (life - period + 1d) * 2d;
 			double denominator = life * (life + 1d);
 			return FutureValue(java.lang.Double.valueOf(numerator / denominator), java.lang.Integer.valueOf(2));
