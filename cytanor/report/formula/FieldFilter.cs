@@ -40,7 +40,7 @@ namespace cytanor.report.formula
         {
             // A null list means no restriction, whereas an empty list rejects every database
             // field.
-            this.tables = ((allowedTables == null) ? null : new java.util.HashSet((java.util.Collection)allowedTables));
+            this.tables = ((allowedTables == null) ? null : new java.util.HashSet(allowedTables));
         }
 
         public virtual bool accepts(Field f)

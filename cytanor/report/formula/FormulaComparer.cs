@@ -67,15 +67,15 @@ namespace cytanor.report.formula
 			}
 			if (obj is java.sql.Date)
 			{
-				return ((java.text.Format)FormatCache.GetShortDateFormat(this.localeContext.GetFallbackLocale())).format(obj);
+				return (FormatCache.GetShortDateFormat(this.localeContext.GetFallbackLocale())).format(obj);
 			}
 			if (obj is java.sql.Time)
 			{
 				if (shortFormat)
 				{
-					return ((java.text.Format)FormatCache.GetShortTimeFormat(this.localeContext.GetFallbackLocale())).format(obj);
+					return (FormatCache.GetShortTimeFormat(this.localeContext.GetFallbackLocale())).format(obj);
 				}
-				return ((java.text.Format)FormatCache.GetMediumTimeFormat(this.localeContext.GetFallbackLocale())).format(obj);
+				return (FormatCache.GetMediumTimeFormat(this.localeContext.GetFallbackLocale())).format(obj);
 			}
 			else
 			{
@@ -83,19 +83,19 @@ namespace cytanor.report.formula
 				{
 					if (shortFormat)
 					{
-						return ((java.text.Format)FormatCache.GetShortDateTimeFormat(this.localeContext.GetFallbackLocale())).format(obj);
+						return (FormatCache.GetShortDateTimeFormat(this.localeContext.GetFallbackLocale())).format(obj);
 					}
-					return ((java.text.Format)FormatCache.GetShortDateMediumTimeFormat(this.localeContext.GetFallbackLocale())).format(obj);
+					return (FormatCache.GetShortDateMediumTimeFormat(this.localeContext.GetFallbackLocale())).format(obj);
 				}
 				else
 				{
 					if (FormulaNumber.IsCurrencyValue(obj))
 					{
-						return ((java.text.Format)FormatCache.GetCurrencyFormat(this.localeContext.GetFallbackLocale(), this.localeContext.GetCurrency())).format(obj);
+						return (FormatCache.GetCurrencyFormat(this.localeContext.GetFallbackLocale(), this.localeContext.GetCurrency())).format(obj);
 					}
 					if (obj is java.lang.Number)
 					{
-						return this.FormatNumber((java.lang.Number)obj, (java.lang.Number)java.lang.Integer.valueOf(2));
+						return this.FormatNumber((java.lang.Number)obj, java.lang.Integer.valueOf(2));
 					}
 					if (obj is FormulaRange)
 					{
@@ -585,7 +585,7 @@ namespace cytanor.report.formula
 			java.text.NumberFormat numberFormat = FormatCache.GetNumberFormat(this.localeContext.GetFallbackLocale());
 			numberFormat.setMaximumFractionDigits(digits);
 			numberFormat.setMinimumFractionDigits(digits);
-			return ((java.text.Format)numberFormat).format(n1);
+			return numberFormat.format(n1);
 		}
 
 		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
@@ -731,7 +731,7 @@ namespace cytanor.report.formula
 					// Times are compared by the sign of their difference in seconds, so times
 					// within the same second compare equal; if that fails the result is 1 after an
 					// optional warning.
-					return ByteCodeHelper.f2i(java.lang.Math.signum((float)BinaryOperation.DifferenceInSeconds((java.sql.Time)obj1, (java.sql.Time)obj2)));
+					return ByteCodeHelper.f2i(java.lang.Math.signum(BinaryOperation.DifferenceInSeconds((java.sql.Time)obj1, (java.sql.Time)obj2)));
 				}
 				catch (System.Exception ex3)
 				{

@@ -94,11 +94,11 @@ public class FormulaEngine2 :
 		return host;
 	}
 
-	public virtual FormulaReportData CreateContext(FormulaNodeBuilder t, object obj, Field f) => new FormulaReportData((IFormulaCompileContext) this, this.renderer, this.builtins, t, obj, f);
+	public virtual FormulaReportData CreateContext(FormulaNodeBuilder t, object obj, Field f) => new FormulaReportData(this, this.renderer, this.builtins, t, obj, f);
 
 	public FormulaEngine CreateFormula(string str, bool b, int i1, int i2, object obj, Field f)
 	{
-		FormulaReportData context = new FormulaReportData((IFormulaCompileContext) this, this.renderer, this.builtins, this.GetParserContext(), obj, f);
+		FormulaReportData context = new FormulaReportData(this, this.renderer, this.builtins, this.GetParserContext(), obj, f);
 		context.setFormulaType(i1);
 		context.SetBasicSyntax(b);
 		context.SetFormulaString(str);
@@ -132,7 +132,7 @@ public class FormulaEngine2 :
 		{
 			try
 			{
-				return e.getEvaluateTime((IFormulaRuntimeContext) null);
+				return e.getEvaluateTime(null);
 			}
 			catch (ReportException)
 			{
@@ -152,7 +152,7 @@ public class FormulaEngine2 :
 				{
 					try
 					{
-						return t.GetItems()[index].getEvaluateTime((IFormulaRuntimeContext) null);
+						return t.GetItems()[index].getEvaluateTime(null);
 					}
 					catch (ReportException)
 					{
@@ -176,17 +176,17 @@ public class FormulaEngine2 :
 		if (q1 != null)
 		{
 			for (java.util.Iterator iterator = q1.values().iterator(); iterator.hasNext(); )
-				((VariableNode) iterator.next()).GetFormulaFields().remove((object) ff);
+				((VariableNode) iterator.next()).GetFormulaFields().remove(ff);
 		}
 		if (q2 != null)
 		{
 			for (java.util.Iterator iterator = q2.values().iterator(); iterator.hasNext(); )
-				((VariableNode) iterator.next()).GetFormulaFields().remove((object) ff);
+				((VariableNode) iterator.next()).GetFormulaFields().remove(ff);
 		}
 		if (q3 == null)
 			return;
 		for (java.util.Iterator iterator = q3.values().iterator(); iterator.hasNext(); )
-			((VariableNode) iterator.next()).GetFormulaFields().remove((object) ff);
+			((VariableNode) iterator.next()).GetFormulaFields().remove(ff);
 	}
 
 	public virtual java.util.ArrayList GetSummaryFields() => this.summaryFields;
@@ -197,11 +197,11 @@ public class FormulaEngine2 :
 	{
 		java.util.ArrayList alCache = new java.util.ArrayList();
 		VariableMap globalScope = this.variableScopes.GetGlobalVariables();
-		VariableNode ast1 = globalScope != null ? (VariableNode) globalScope.get((object) varName) : null;
+		VariableNode ast1 = globalScope != null ? (VariableNode) globalScope.get(varName) : null;
 		if (ast1 != null)
-			alCache.addAll((java.util.Collection) ast1.GetFormulaFields());
+			alCache.addAll(ast1.GetFormulaFields());
 		VariableMap localScope = this.variableScopes.GetLocalScope();
-		VariableNode ast2 = localScope != null ? (VariableNode) localScope.get((object) varName) : null;
+		VariableNode ast2 = localScope != null ? (VariableNode) localScope.get(varName) : null;
 		if (ast2 != null)
 		{
 			for (java.util.Iterator iterator = ast2.GetFormulaFields().iterator(); iterator.hasNext(); )
@@ -211,14 +211,14 @@ public class FormulaEngine2 :
 				// A local-scope reference counts only when the renderer's field registered under
 				// that name is this exact instance; a stale or replaced field with the same name
 				// is skipped.
-				if ((object) ff2 == (object) ff)
-					alCache.add((object) ff);
+				if (ff2 == ff)
+					alCache.add(ff);
 			}
 		}
 		VariableMap sharedScope = this.variableScopes.GetSharedVariables();
-		VariableNode ast3 = sharedScope != null ? (VariableNode) sharedScope.get((object) varName) : null;
+		VariableNode ast3 = sharedScope != null ? (VariableNode) sharedScope.get(varName) : null;
 		if (ast3 != null)
-			alCache.addAll((java.util.Collection) ast3.GetFormulaFields());
+			alCache.addAll(ast3.GetFormulaFields());
 		java.util.ArrayList missingSections = null;
 		// The walk goes backwards so that removing an entry by index does not shift the entries
 		// still to be checked.
@@ -234,11 +234,11 @@ public class FormulaEngine2 :
 				ReportComponent rc = ff.getElementOfPropertyFormula();
 				// A field no longer registered by name is kept only when its owning component, or
 				// the element it belongs to, still sits in one of the report's sections.
-				if (missingSections.indexOf((object) rc) < 0 && (!(rc is Element) || !this.ContainsElement(missingSections, (Element) ff.getElementOfPropertyFormula())))
+				if (missingSections.indexOf(rc) < 0 && (!(rc is Element) || !this.ContainsElement(missingSections, (Element) ff.getElementOfPropertyFormula())))
 					alCache.remove(index);
 			}
 		}
-		return (FormulaField[]) alCache.toArray((object[]) new FormulaField[alCache.size()]);
+		return (FormulaField[]) alCache.toArray(new FormulaField[alCache.size()]);
 	}
 
 	public FormulaEngine2(ReportRendererBase t, IVariableScopes u)
@@ -246,7 +246,7 @@ public class FormulaEngine2 :
 		this.summaryFields = new java.util.ArrayList();
 		this.renderer = t;
 		this.variableScopes = u;
-		this.builtins = new FormulaBuiltins((ILocaleContext) this);
+		this.builtins = new FormulaBuiltins(this);
 		this.methodProvider = FormulaEngine2.CreateDefaultMethodProvider();
 	}
 
@@ -262,9 +262,9 @@ public class FormulaEngine2 :
 		this.renderer.SetMethodProvider(mp);
 		// Cached field references are reset only when the provider really changed and an engine
 		// exists to enumerate the fields.
-		if ((object) previousProvider == (object) this.methodProvider || this.renderer.getEngine() == null)
+		if (previousProvider == this.methodProvider || this.renderer.getEngine() == null)
 			return;
-		((java.lang.Iterable) new PropertyKeyGenerator(this.renderer.getEngine()).getAllFields()).forEach((java.util.function.Consumer) new ReferenceResetConsumer());
+		(new PropertyKeyGenerator(this.renderer.getEngine()).getAllFields()).forEach(new ReferenceResetConsumer());
 	}
 
 	public virtual void AddVariables(SerializableStore t)
@@ -285,7 +285,7 @@ public class FormulaEngine2 :
 	/// Global variables are resolved against a fresh context with no data object or field, at scope
 	/// level 1.
 	/// </summary>
-	public virtual void RegisterDefaultContext() => this.variableScopes.GetGlobalVariables().ResolveScope((IFormulaRuntimeContext) new FormulaReportData((IFormulaCompileContext) this, this.renderer, this.builtins, this.GetParserContext(), (object) null, (Field) null), 1);
+	public virtual void RegisterDefaultContext() => this.variableScopes.GetGlobalVariables().ResolveScope(new FormulaReportData(this, this.renderer, this.builtins, this.GetParserContext(), null, null), 1);
 
 	public virtual object EvaluateString(string str, bool b, Field f, object obj)
 	{
@@ -312,11 +312,11 @@ public class FormulaEngine2 :
 		catch (ReportException)
 		{
 		}
-		DebugReferences debugReferences = (DebugReferences) properties.get((object) "ReferencesTable");
-		BreakPointProvider breakPointProvider = (BreakPointProvider) properties.get((object) "BreakPointProvider");
-		DebugExecutionCallback debugExecutionCallback = (DebugExecutionCallback) p.get((object) "DebugExecutionCallback");
+		DebugReferences debugReferences = (DebugReferences) properties.get("ReferencesTable");
+		BreakPointProvider breakPointProvider = (BreakPointProvider) properties.get("BreakPointProvider");
+		DebugExecutionCallback debugExecutionCallback = (DebugExecutionCallback) p.get("DebugExecutionCallback");
 		if (debugExecutionCallback == null)
-			debugExecutionCallback = (DebugExecutionCallback) properties.get((object) "DebugExecutionCallback");
+			debugExecutionCallback = (DebugExecutionCallback) properties.get("DebugExecutionCallback");
 		// A debugger is created only when references, an active breakpoint provider and a callback
 		// are all present; otherwise evaluation runs without one.
 		if (debugReferences != null && breakPointProvider != null && breakPointProvider.isActive() && debugExecutionCallback != null)
@@ -472,8 +472,8 @@ public class FormulaEngine2 :
 		for (int index = 0; index < t.getGroupCount(); ++index)
 		{
 			Group group = t.getGroup(index);
-			if (group != null && group.getField() != null && group.getField().equals((object) f))
-				((java.util.List) alCache).add((object) group);
+			if (group != null && group.getField() != null && group.getField().equals(f))
+				((java.util.List) alCache).add(group);
 		}
 		return alCache;
 	}
@@ -486,10 +486,10 @@ public class FormulaEngine2 :
 			Field f = this.renderer.FindField(true, str);
 			if (f == null)
 				throw FormulaException.create(ReportErrorCode.fgd, t, new object[0]);
-			group = this.FindGroup((ReportBase) this.renderer, f, i);
+			group = this.FindGroup(this.renderer, f, i);
 			if (group == null)
 			{
-				java.util.List alCache = this.FindGroupsByField((ReportBase) this.renderer, f);
+				java.util.List alCache = this.FindGroupsByField(this.renderer, f);
 				// With no print section given, a single group on the field is used as-is; several
 				// groups are ambiguous and are rejected.
 				if (alCache.size() == 1 && i == -1)
@@ -497,21 +497,21 @@ public class FormulaEngine2 :
 				else if (alCache.size() > 1 && i == -1)
 					throw FormulaException.create(ReportErrorCode.ffe, t, new object[1]
 					{
-						(object) f.getName()
+						f.getName()
 					});
 				else if (i != -1)
 				{
 					string str1 = this.GetSectionName(i);
 					throw FormulaException.create(ReportErrorCode.fff, t, new object[2]
 					{
-						(object) f.getName(),
-						(object) str1
+						f.getName(),
+						str1
 					});
 				}
 				else
 					throw FormulaException.create(ReportErrorCode.fge, t, new object[1]
 					{
-						(object) f.getName()
+						f.getName()
 					});
 			}
 		}
@@ -542,7 +542,7 @@ public class FormulaEngine2 :
 		for (int index = 0; index < t.getGroupCount(); ++index)
 		{
 			Group group = t.getGroup(index);
-			if (group != null && group.getField() != null && group.getField().equals((object) f) && group.getSectionWillBePrinted() == i)
+			if (group != null && group.getField() != null && group.getField().equals(f) && group.getSectionWillBePrinted() == i)
 				return group;
 		}
 		return null;
@@ -550,9 +550,9 @@ public class FormulaEngine2 :
 
 	private void AddInternalSummaryField(SummaryField sf)
 	{
-		if (this.summaryFields.contains((object) sf))
+		if (this.summaryFields.contains(sf))
 			return;
-		this.summaryFields.add((object) sf);
+		this.summaryFields.add(sf);
 	}
 
 	/// <summary>
@@ -565,7 +565,7 @@ public class FormulaEngine2 :
 			return 0;
 		try
 		{
-			object local = e.Evaluate(new FormulaReportData((IFormulaCompileContext) this, this.renderer, this.builtins, this.GetParserContext(), (object) null, (Field) null));
+			object local = e.Evaluate(new FormulaReportData(this, this.renderer, this.builtins, this.GetParserContext(), null, null));
 			if (local is java.lang.Number)
 				return ((java.lang.Number) local).intValue();
 		}
@@ -602,7 +602,7 @@ public class FormulaEngine2 :
 	/// <returns>the MethodProvider that is configured in the config</returns>
 	public static ConfigBasedMethodProvider CreateDefaultMethodProvider() => (ConfigBasedMethodProvider) FormulaEngine2.methodProviderConfig.get();
 
-	protected internal virtual IFormulaRuntimeContext CreateEvaluationContext() => new FormulaReportData((IFormulaCompileContext) this, this.renderer, this.builtins, this.GetParserContext(), (object) null, (Field) null);
+	protected internal virtual IFormulaRuntimeContext CreateEvaluationContext() => new FormulaReportData(this, this.renderer, this.builtins, this.GetParserContext(), null, null);
 
 	public virtual FormulaNodeBuilder GetParserContext()
 	{
@@ -700,7 +700,7 @@ public class FormulaEngine2 :
 			// constant has been indexed.
 			if (this.translationKeys == null)
 				this.translationKeys = new java.util.HashSet();
-			this.translationKeys.add((object) (string) obj);
+			this.translationKeys.add((string) obj);
 		}
 		catch (ReportException)
 		{
@@ -716,7 +716,7 @@ public class FormulaEngine2 :
 	public virtual IFormulaRuntimeContext GetRuntimeContext()
 	{
 		if (this.runtimeContext == null)
-			this.runtimeContext = new FormulaReportData((IFormulaCompileContext) this, this.renderer, this.builtins, this.GetParserContext(), (object) null, (Field) null);
+			this.runtimeContext = new FormulaReportData(this, this.renderer, this.builtins, this.GetParserContext(), null, null);
 		return this.runtimeContext;
 	}
 
@@ -748,28 +748,28 @@ public class FormulaEngine2 :
 	public virtual void SetLocaleName(string str)
 	{
 		if (str == null || str.Length == 0)
-			throw ExceptionFactory.InvalidArgumentException((object) "null", "name", (ErrorCode) null);
+			throw ExceptionFactory.InvalidArgumentException("null", "name", null);
 		try
 		{
 			// The name must tokenize as exactly two tokens, the first of type 301, in both
 			// syntaxes, so it is valid wherever it is used.
 			java.util.List search1 = FormulaTokenizer.Create(1001).Tokenize(str);
 			if (search1.size() != 2 || ((Token) search1.get(0)).getType() != 301)
-				throw ExceptionFactory.InvalidArgumentException((object) str, "name", (ErrorCode) null);
+				throw ExceptionFactory.InvalidArgumentException(str, "name", null);
 			java.util.List search2 = FormulaTokenizer.Create(1002).Tokenize(str);
 			if (search2.size() != 2 || ((Token) search2.get(0)).getType() != 301)
-				throw ExceptionFactory.InvalidArgumentException((object) str, "name", (ErrorCode) null);
+				throw ExceptionFactory.InvalidArgumentException(str, "name", null);
 		}
 		catch (FormulaParserException)
 		{
-			throw ExceptionFactory.InvalidArgumentException((object) str, "name", (ErrorCode) null);
+			throw ExceptionFactory.InvalidArgumentException(str, "name", null);
 		}
 		// Names that already resolve as a reference or that match a built-in symbol are rejected
 		// to avoid shadowing.
 		if (this.GetParserContext().ResolveReference(str) != null)
-			throw ExceptionFactory.InvalidArgumentException((object) str, "name", (ErrorCode) null);
+			throw ExceptionFactory.InvalidArgumentException(str, "name", null);
 		if (SignaturesAndMapping.getSymbolForIdentifier(str) >= 0)
-			throw ExceptionFactory.InvalidArgumentException((object) str, "name", (ErrorCode) null);
+			throw ExceptionFactory.InvalidArgumentException(str, "name", null);
 	}
 
 	public virtual void RegisterReference(string str1, string str2, ReferencedObject ro)
@@ -779,7 +779,7 @@ public class FormulaEngine2 :
 			if (referenceHolder is IFormulaData)
 			{
 				IFormulaData ifd = (IFormulaData) referenceHolder;
-				java.util.List highlights = Highlighter.getHighlighter(this.renderer.getEngine()).getHighlights(ifd, (object) null);
+				java.util.List highlights = Highlighter.getHighlighter(this.renderer.getEngine()).getHighlights(ifd, null);
 				string str3 = ifd.getFormula();
 				// The length difference is added to every later highlight offset, because the
 				// highlights were computed on the formula text before any replacement.
@@ -823,11 +823,11 @@ public class FormulaEngine2 :
 		/// </summary>
 		internal ClassLiteralSet()
 		{
-			base.add((object) ClassLiteral<Engine>.Value);
+			base.add(ClassLiteral<Engine>.Value);
 			try
 			{
-				base.add((object) ClassLiteral<javax.servlet.http.HttpSession>.Value);
-				base.add((object) ClassLiteral<javax.servlet.http.HttpServletRequest>.Value);
+				base.add(ClassLiteral<javax.servlet.http.HttpSession>.Value);
+				base.add(ClassLiteral<javax.servlet.http.HttpServletRequest>.Value);
 			}
 			catch (Exception)
 			{

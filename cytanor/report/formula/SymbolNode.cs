@@ -18,7 +18,7 @@ namespace cytanor.report.formula
 
 		private readonly int scope;
 
-		public SymbolNode(int valueType, string name, int scope) : base((SourceSpan)null)
+		public SymbolNode(int valueType, string name, int scope) : base(null)
 		{
 			this.valueType = valueType;
 			this.name = name;

@@ -15,7 +15,7 @@ namespace cytanor.report.formula
 	[Signature("Ljava/util/HashMap<Ljava/lang/String;Lcom/solrivik/report/formula/ast/VariableNode;>;")]
 	public class VariableMap : HashMap
 	{
-		[LineNumberTable((ushort)15)]
+		[LineNumberTable(15)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public VariableMap()
 		{
@@ -100,7 +100,7 @@ namespace cytanor.report.formula
 			}
 		}
 
-		[LineNumberTable((ushort)25)]
+		[LineNumberTable(25)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual object AddVariable(global::cytanor.report.formula.ast.VariableNode variable)
 		{
@@ -131,7 +131,7 @@ namespace cytanor.report.formula
 
 		private VariableState next;
 
-		[LineNumberTable((ushort)5)]
+		[LineNumberTable(5)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal VariableState()
 		{
@@ -143,19 +143,19 @@ namespace cytanor.report.formula
 			this.next = next;
 		}
 
-		[LineNumberTable((ushort)26)]
+		[LineNumberTable(26)]
 		internal virtual string getName()
 		{
 			return name;
 		}
 
-		[LineNumberTable((ushort)54)]
+		[LineNumberTable(54)]
 		internal virtual object getValue()
 		{
 			return value;
 		}
 
-		[LineNumberTable((ushort)40)]
+		[LineNumberTable(40)]
 		internal virtual int getValueType()
 		{
 			return valueType;
@@ -179,7 +179,7 @@ namespace cytanor.report.formula
 			this.valueType = valueType;
 		}
 
-		[LineNumberTable((ushort)68)]
+		[LineNumberTable(68)]
 		internal virtual VariableState GetNext()
 		{
 			return next;
@@ -233,19 +233,19 @@ namespace cytanor.report.formula
 
 		private int length;
 
-		[LineNumberTable((ushort)166)]
+		[LineNumberTable(166)]
 		public virtual int getLength()
 		{
 			return length;
 		}
 
-		[LineNumberTable((ushort)94)]
+		[LineNumberTable(94)]
 		public virtual int getLine()
 		{
 			return line;
 		}
 
-		[LineNumberTable((ushort)130)]
+		[LineNumberTable(130)]
 		public virtual int getStartIndex()
 		{
 			return startIndex;
@@ -274,19 +274,19 @@ namespace cytanor.report.formula
 			startIndex = i4;
 		}
 
-		[LineNumberTable((ushort)103)]
+		[LineNumberTable(103)]
 		public virtual int getColumn()
 		{
 			return column;
 		}
 
-		[LineNumberTable((ushort)121)]
+		[LineNumberTable(121)]
 		public virtual int getEndColumn()
 		{
 			return endColumn;
 		}
 
-		[LineNumberTable((ushort)112)]
+		[LineNumberTable(112)]
 		public virtual int EndLine()
 		{
 			return endLine;
@@ -332,7 +332,7 @@ namespace cytanor.report.formula
 			length = i;
 		}
 
-		[LineNumberTable((ushort)73)]
+		[LineNumberTable(73)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string toString()
 		{
@@ -357,7 +357,7 @@ namespace cytanor.report.formula
 			return obj;
 		}
 
-		[LineNumberTable((ushort)13)]
+		[LineNumberTable(13)]
 		static SourceSpan()
 		{
 			// The shared empty span: line 0, column 0, length 0, start index 0, and end index -1.
@@ -403,20 +403,20 @@ namespace cytanor.report.formula
 
 		private Evaluable origAST;
 
-		[LineNumberTable((ushort)35)]
+		[LineNumberTable(35)]
 		[Signature("()Ljava/util/List<Lcom/solrivik/report/ReportException;>;")]
 		public virtual List getPartExceptions()
 		{
 			return partExceptions;
 		}
 
-		[LineNumberTable((ushort)55)]
+		[LineNumberTable(55)]
 		public virtual string getSqlResult()
 		{
 			return sqlResult;
 		}
 
-		[LineNumberTable((ushort)79)]
+		[LineNumberTable(79)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool hasNonDBPart()
 		{
@@ -425,7 +425,7 @@ namespace cytanor.report.formula
 			return partExceptions != null && partExceptions.size() > 0;
 		}
 
-		[LineNumberTable((ushort)71)]
+		[LineNumberTable(71)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool hasDBpart()
 		{
@@ -446,7 +446,7 @@ namespace cytanor.report.formula
 		{
 			if (partExceptions == null)
 			{
-				partExceptions = (List)new ArrayList();
+				partExceptions = new ArrayList();
 			}
 			partExceptions.add(e);
 		}
@@ -457,13 +457,13 @@ namespace cytanor.report.formula
 			this.sqlResult = sqlResult;
 		}
 
-		[LineNumberTable((ushort)87)]
+		[LineNumberTable(87)]
 		public virtual Evaluable getOrigAST()
 		{
 			return origAST;
 		}
 
-		[LineNumberTable((ushort)96)]
+		[LineNumberTable(96)]
 		public override string toString()
 		{
 			return sqlResult;
@@ -506,9 +506,9 @@ namespace cytanor.report.formula
 		[LineNumberTable(new byte[] { 159, 129, 162, 117, 105, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FormulaException(ReportException e, SourceSpan position)
-			: base(global::java.lang.Throwable.instancehelper_getMessage((System.Exception)e), e.getErrorCode())
+			: base(global::java.lang.Throwable.instancehelper_getMessage(e), e.getErrorCode())
 		{
-			base.initCause((System.Exception)e);
+			base.initCause(e);
 			this.position = position;
 		}
 
@@ -587,7 +587,7 @@ namespace cytanor.report.formula
 		{
 		}
 
-		[LineNumberTable((ushort)218)]
+		[LineNumberTable(218)]
 		protected internal virtual void OnPositionChanging()
 		{
 		}
@@ -653,7 +653,7 @@ namespace cytanor.report.formula
 		{
 			if (formula != null)
 			{
-				setFormulaField((IFormulaData)formula.GetFormulaField());
+				setFormulaField(formula.GetFormulaField());
 			}
 		}
 
@@ -668,13 +668,13 @@ namespace cytanor.report.formula
 			}
 		}
 
-		[LineNumberTable((ushort)226)]
+		[LineNumberTable(226)]
 		public virtual string getCausingFormulaName()
 		{
 			return formulaName;
 		}
 
-		[LineNumberTable((ushort)209)]
+		[LineNumberTable(209)]
 		public virtual SourceSpan getPosition()
 		{
 			return position;

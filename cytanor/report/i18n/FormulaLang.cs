@@ -92,7 +92,7 @@ namespace cytanor.report.i18n
 					{
 						// round fraction
 						var fraction = global::java.lang.Math.round(num * x);
-						if (((double)fraction) / num >= 1)
+						if ((fraction) / num >= 1)
 						{
 							rvalue++; // fraction rounds up to a whole number
 						}

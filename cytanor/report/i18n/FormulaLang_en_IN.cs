@@ -115,7 +115,7 @@ namespace cytanor.report.i18n
                         string digit = java.lang.String.instancehelper_substring(groupDigits, size - place, size - place + 1);
                         if (place > 2)
                         {
-                            if (!java.lang.String.instancehelper_equals(digit, (string)"0"))
+                            if (!java.lang.String.instancehelper_equals(digit, "0"))
                             {
                                 groupWords.append(new java.lang.StringBuilder().append((string)words.get(digit)).append(Gap).toString());
                                 string hundredWord = (string)words.get("100");
@@ -127,7 +127,7 @@ namespace cytanor.report.i18n
                             // A tens digit of 1 takes the two-digit key from the words table (for
                             // example "13" gives "Thirteen"), so the units digit must not be read
                             // again.
-                            if (place == 2 && java.lang.String.instancehelper_equals(digit, (string)"1"))
+                            if (place == 2 && java.lang.String.instancehelper_equals(digit, "1"))
                             {
                                 string teen = java.lang.String.instancehelper_substring(groupDigits, size - place);
                                 groupWords.append((string)words.get(teen));
@@ -141,14 +141,14 @@ namespace cytanor.report.i18n
                                 digit = new java.lang.StringBuilder().append(digit).append("0").toString();
                             }
 
-                            if (!java.lang.String.instancehelper_equals(digit, (string)"0"))
+                            if (!java.lang.String.instancehelper_equals(digit, "0"))
                             {
                                 groupWords.append((string)words.get(digit));
                             }
 
                             // Adds the hyphen only when a nonzero unit follows, so 42 gives
                             // "Forty-Two" and 40 gives "Forty".
-                            if (place == 2 && java.lang.String.instancehelper_charAt(digit, 0) >= '2' && !java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(groupDigits, size - 1), (string)"0"))
+                            if (place == 2 && java.lang.String.instancehelper_charAt(digit, 0) >= '2' && !java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(groupDigits, size - 1), "0"))
                             {
                                 groupWords.append(Hyphen);
                             }
@@ -194,7 +194,7 @@ namespace cytanor.report.i18n
                     // With decimals, the integer part is truncated, not rounded, so 2.999 gives
                     // integer 2 and fraction 0.999.
                     integerPart = java.lang.Math.abs((long)number);
-                    double fraction = java.lang.Math.abs(number) - (double)integerPart;
+                    double fraction = java.lang.Math.abs(number) - integerPart;
                     if (fraction > 0.0)
                     {
                         double scaledFraction = java.lang.Math.round(scale * fraction);

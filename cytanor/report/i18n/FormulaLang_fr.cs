@@ -26,7 +26,7 @@ namespace cytanor.report.i18n
 				long whole;
 				if (tp == 0)
 				{
-					whole = (long)java.lang.Math.abs(java.lang.Math.round(v));
+					whole = java.lang.Math.abs(java.lang.Math.round(v));
 				}
 				else
 				{
@@ -38,7 +38,7 @@ namespace cytanor.report.i18n
 					}
 					// The integer part is truncated, not rounded, when decimals are requested. tn
 					// carrying to m increments whole, so 1.999 with tp = 2 becomes 2.
-					whole = (long)java.lang.Math.abs((long)v);
+					whole = java.lang.Math.abs((long)v);
 					double t = (double)(java.lang.Math.abs(v) - whole);
 					if (t > 0)
 					{

@@ -139,7 +139,7 @@ namespace cytanor.report.i18n
 					// The whole part is truncated toward zero and made positive; the sign is
 					// written separately from the original value.
 					whole = global::java.lang.Math.abs(ByteCodeHelper.d2l(number));
-					double fraction = global::java.lang.Math.abs(number) - (double)whole;
+					double fraction = global::java.lang.Math.abs(number) - whole;
 					if (fraction > 0.0)
 					{
 						double scaled = global::java.lang.Math.round(scale * fraction);
@@ -191,26 +191,26 @@ namespace cytanor.report.i18n
 		{
 			FormulaLang.InitializeStatics();
 			words = new HashMap();
-			words.put((object)"minus", (object)"ลบ");
-			words.put((object)"and", (object)"และ");
-			words.put((object)"1_last", (object)"เอ็ด");
-			words.put((object)"0", (object)"ศูนย์");
-			words.put((object)"1", (object)"หนึ่ง");
-			words.put((object)"2", (object)"สอง");
-			words.put((object)"3", (object)"สาม");
-			words.put((object)"4", (object)"สี่");
-			words.put((object)"5", (object)"ห้า");
-			words.put((object)"6", (object)"หก");
-			words.put((object)"7", (object)"เจ็ด");
-			words.put((object)"8", (object)"แปด");
-			words.put((object)"9", (object)"เก้า");
-			words.put((object)"10", (object)"สิบ");
-			words.put((object)"20", (object)"ยี่สิบ");
-			words.put((object)"100", (object)"ร้อย");
-			words.put((object)"1000", (object)"พัน");
-			words.put((object)"10000", (object)"หมื่น");
-			words.put((object)"100000", (object)"แสน");
-			words.put((object)"1000000", (object)"ล้าน");
+			words.put("minus", "ลบ");
+			words.put("and", "และ");
+			words.put("1_last", "เอ็ด");
+			words.put("0", "ศูนย์");
+			words.put("1", "หนึ่ง");
+			words.put("2", "สอง");
+			words.put("3", "สาม");
+			words.put("4", "สี่");
+			words.put("5", "ห้า");
+			words.put("6", "หก");
+			words.put("7", "เจ็ด");
+			words.put("8", "แปด");
+			words.put("9", "เก้า");
+			words.put("10", "สิบ");
+			words.put("20", "ยี่สิบ");
+			words.put("100", "ร้อย");
+			words.put("1000", "พัน");
+			words.put("10000", "หมื่น");
+			words.put("100000", "แสน");
+			words.put("1000000", "ล้าน");
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace cytanor.report.i18n
                     }
 
                     integerPart = java.lang.Math.abs((long)number);
-                    double fraction = java.lang.Math.abs(number) - (double)integerPart;
+                    double fraction = java.lang.Math.abs(number) - integerPart;
                     if (fraction > 0.0)
                     {
                         double scaledFraction = java.lang.Math.round(scale * fraction);
@@ -110,11 +110,11 @@ namespace cytanor.report.i18n
                                 string digit = java.lang.String.instancehelper_substring(groupDigits, groupSize - place, groupSize - place + 1);
                                 if (place > 2)
                                 {
-                                    if (!java.lang.String.instancehelper_equals(digit, (string)"0"))
+                                    if (!java.lang.String.instancehelper_equals(digit, "0"))
                                     {
                                         // Skips "bir" before "yüz", so 100 reads "yüz" and not
                                         // "bir yüz".
-                                        if (place != 3 || !java.lang.String.instancehelper_equals(digit, (string)"1"))
+                                        if (place != 3 || !java.lang.String.instancehelper_equals(digit, "1"))
                                         {
                                             output.append(new java.lang.StringBuilder().append((string)words.get(digit)).append(gap).toString());
                                         }
@@ -125,7 +125,7 @@ namespace cytanor.report.i18n
                                 }
                                 else
                                 {
-                                    if (place == 2 && java.lang.String.instancehelper_equals(digit, (string)"1"))
+                                    if (place == 2 && java.lang.String.instancehelper_equals(digit, "1"))
                                     {
                                         string teen = java.lang.String.instancehelper_substring(groupDigits, groupSize - place);
                                         output.append((string)words.get(teen));
@@ -137,13 +137,13 @@ namespace cytanor.report.i18n
                                         digit = new java.lang.StringBuilder().append(digit).append("0").toString();
                                     }
 
-                                    if (!java.lang.String.instancehelper_equals(digit, (string)"0"))
+                                    if (!java.lang.String.instancehelper_equals(digit, "0"))
                                     {
                                         // Skips "bir" only when the leading group is the single
                                         // digit 1 directly above the last group, so 1000 reads
                                         // "bin". Numbers with more groups still say "bir" before
                                         // the scale word.
-                                        if (groupCount != 1 || groupSize != 1 || !java.lang.String.instancehelper_equals(digit, (string)"1"))
+                                        if (groupCount != 1 || groupSize != 1 || !java.lang.String.instancehelper_equals(digit, "1"))
                                         {
                                             output.append((string)words.get(digit));
                                         }
@@ -151,7 +151,7 @@ namespace cytanor.report.i18n
 
                                     // The bind word is empty here, so this append has no visible
                                     // effect unless the words table changes.
-                                    if (place == 2 && java.lang.String.instancehelper_charAt(digit, 0) >= '2' && !java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(groupDigits, groupSize - 1), (string)"0"))
+                                    if (place == 2 && java.lang.String.instancehelper_charAt(digit, 0) >= '2' && !java.lang.String.instancehelper_equals(java.lang.String.instancehelper_substring(groupDigits, groupSize - 1), "0"))
                                     {
                                         output.append(bind);
                                     }

@@ -26,7 +26,7 @@ namespace cytanor.report.i18n
 				{
 					// With no decimals the value is rounded, so 2.5 gives 3 and -2.5 gives 2,
 					// since Math.round rounds halves upward.
-					whole = (long)java.lang.Math.abs(java.lang.Math.round(v));
+					whole = java.lang.Math.abs(java.lang.Math.round(v));
 				}
 				else
 				{
@@ -38,7 +38,7 @@ namespace cytanor.report.i18n
 						s = s + "x";
 						m *= 10;
 					}
-					whole = (long)java.lang.Math.abs((long)v);
+					whole = java.lang.Math.abs((long)v);
 					double t = (double)(java.lang.Math.abs(v) - whole);
 					if (t > 0)
 					{
@@ -65,7 +65,7 @@ namespace cytanor.report.i18n
 				{
 					// Whole values up to 40 that are table keys are looked up directly. In this
 					// table only 0 to 10 qualify, so 10 becomes 十 rather than 一十.
-					if (((long)whole) <= 40 && words.containsKey(ts))
+					if ((whole) <= 40 && words.containsKey(ts))
 					{
 						sb.append((((string)words.get(ts))) + gap);
 					}
@@ -148,7 +148,7 @@ namespace cytanor.report.i18n
 											}
 											else
 											{
-												if (((long)whole) >= 20)
+												if ((whole) >= 20)
 												{
 													unit = (string)words.get("10");
 												}
@@ -244,7 +244,7 @@ namespace cytanor.report.i18n
 			words.put(@"1000000000000", @"兆");
 		}
 		[System.Security.SecurityCritical][IKVM.Attributes.HideFromJava]protected virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo p0, System.Runtime.Serialization.StreamingContext p1){
-			ikvm.@internal.Serialization.writeObject((object)this ,p0);
+			ikvm.@internal.Serialization.writeObject(this ,p0);
 		}
 		void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo p0, System.Runtime.Serialization.StreamingContext p1)
 		{

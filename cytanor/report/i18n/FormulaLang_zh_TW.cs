@@ -213,7 +213,7 @@ namespace cytanor.report.i18n
     [global::IKVM.Attributes.HideFromJava]
     protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo obj, global::System.Runtime.Serialization.StreamingContext obj1)
     {
-      ikvm.@internal.Serialization.writeObject((object) this, obj);
+      ikvm.@internal.Serialization.writeObject(this, obj);
     }
 
     void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo P_0, global::System.Runtime.Serialization.StreamingContext P_1)
@@ -224,7 +224,7 @@ namespace cytanor.report.i18n
     [global::IKVM.Attributes.HideFromJava]
     protected FormulaLang_zh_TW(global::System.Runtime.Serialization.SerializationInfo obj, global::System.Runtime.Serialization.StreamingContext obj1) : base()
     {
-      ikvm.@internal.Serialization.readObject((object) this, obj);
+      ikvm.@internal.Serialization.readObject(this, obj);
     }
     
     static FormulaLang_zh_TW()

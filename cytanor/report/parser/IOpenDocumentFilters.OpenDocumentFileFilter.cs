@@ -6,14 +6,14 @@ using java.lang;
 namespace cytanor.report.parser;
 
 public partial interface IOpenDocumentFilters {
-    [EnclosingMethod((string)null, (string)null, (string)null)]
+    [EnclosingMethod(null, null, null)]
     internal sealed class OpenDocumentFileFilter : Object, FileFilter {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [LineNumberTable((ushort)108)]
+        [LineNumberTable(108)]
         internal OpenDocumentFileFilter() {}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [LineNumberTable((ushort)118)]
+        [LineNumberTable(118)]
         private bool IsImageFile(string str) {
             // Matching is by case-sensitive suffix, so ".PNG" or ".JPG" names are rejected.
             return String.instancehelper_endsWith(str, ".png")
@@ -35,22 +35,22 @@ public partial interface IOpenDocumentFilters {
             // Entries that are neither a file nor a directory, such as missing paths, are always
             // rejected.
             if (f.isFile()) {
-                if (String.instancehelper_equals("manifest.xml", (object)name)
-                    || String.instancehelper_equals("content.xml", (object)name)
-                    || String.instancehelper_equals("meta.xml", (object)name)
-                    || String.instancehelper_equals("mimetype", (object)name)
-                    || String.instancehelper_equals("options.xml", (object)name)
-                    || String.instancehelper_equals("metaproperties.xml", (object)name) || IsImageFile(name)
+                if (String.instancehelper_equals("manifest.xml", name)
+                    || String.instancehelper_equals("content.xml", name)
+                    || String.instancehelper_equals("meta.xml", name)
+                    || String.instancehelper_equals("mimetype", name)
+                    || String.instancehelper_equals("options.xml", name)
+                    || String.instancehelper_equals("metaproperties.xml", name) || IsImageFile(name)
                     || String.instancehelper_startsWith(name, "translation")
                        && String.instancehelper_endsWith(name, ".properties")) {
                     return true;
                 }
             } else if (f.isDirectory()) {
                 string prefix = "Sub_";
-                if (String.instancehelper_equals("META-INF", (object)name)
-                    || String.instancehelper_equals("Thumbnails", (object)name)
-                    || String.instancehelper_equals("Pictures", (object)name)
-                    || String.instancehelper_equals("Resources", (object)name)) {
+                if (String.instancehelper_equals("META-INF", name)
+                    || String.instancehelper_equals("Thumbnails", name)
+                    || String.instancehelper_equals("Pictures", name)
+                    || String.instancehelper_equals("Resources", name)) {
                     return true;
                 }
 

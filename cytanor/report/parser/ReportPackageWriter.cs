@@ -16,11 +16,11 @@ namespace cytanor.report.parser
 
 			public int CompareFiles(java.io.File f1, java.io.File f2)
 			{
-				if (java.lang.String.instancehelper_equals("mimetype", (object)f1.getName()))
+				if (java.lang.String.instancehelper_equals("mimetype", f1.getName()))
 				{
 					return -1;
 				}
-				if (java.lang.String.instancehelper_equals("mimetype", (object)f2.getName()))
+				if (java.lang.String.instancehelper_equals("mimetype", f2.getName()))
 				{
 					return 1;
 				}
@@ -389,7 +389,7 @@ namespace cytanor.report.parser
 				java.io.ByteArrayOutputStream buffer = new java.io.ByteArrayOutputStream();
 				cytanor.lib.io.UTF8StreamWriter writer = new cytanor.lib.io.UTF8StreamWriter(buffer);
 				javax.xml.transform.dom.DOMSource source = new javax.xml.transform.dom.DOMSource(document);
-				javax.xml.transform.stream.StreamResult result = new javax.xml.transform.stream.StreamResult((java.io.Writer)writer);
+				javax.xml.transform.stream.StreamResult result = new javax.xml.transform.stream.StreamResult(writer);
 				transformer.transform(source, result);
 				string xml = buffer.toString("UTF8");
 				pw.write(xml);
@@ -417,7 +417,7 @@ namespace cytanor.report.parser
 			java.io.File[] files = f.listFiles();
 			// Sorting puts the file named "mimetype" ahead of every other file, so it becomes the
 			// first zip entry; any two other files compare equal and keep their listing order.
-			java.util.Arrays.sort((object[])files, new MimetypeFirstComparer());
+			java.util.Arrays.sort(files, new MimetypeFirstComparer());
 			for (int i = 0; i < files.Length; i++)
 			{
 				CompressRecursive(files[i], zip, "");
@@ -529,7 +529,7 @@ namespace cytanor.report.parser
 			// and CRC must be set before putNextEntry. The CRC is taken from the same constant
 			// that WriteMimetype writes, so the file's content must stay exactly that string for
 			// the CRC to match.
-			if (java.lang.String.instancehelper_equals("mimetype", (object)entry.getName()))
+			if (java.lang.String.instancehelper_equals("mimetype", entry.getName()))
 			{
 				entry.setMethod(0);
 				entry.setCompressedSize(f.length());
@@ -674,7 +674,7 @@ namespace cytanor.report.parser
 		private static java.io.PrintWriter BufferedStream(java.io.File f)
 		{
 			java.io.BufferedOutputStream @out = new java.io.BufferedOutputStream(new java.io.FileOutputStream(f));
-			return new java.io.PrintWriter((java.io.Writer)new cytanor.lib.io.UTF8StreamWriter(@out));
+			return new java.io.PrintWriter(new cytanor.lib.io.UTF8StreamWriter(@out));
 		}
 
 		/// <summary>

@@ -179,7 +179,7 @@ public class ReportXmlHandler : DefaultHandler
 	private void parse(byte[] barr) {
 		bool success = false;
 		try {
-			InputSource inputSource = new InputSource((InputStream) new ByteArrayInputStream(barr));
+			InputSource inputSource = new InputSource(new ByteArrayInputStream(barr));
 			SAXParser saxParser = this.CreateSaxParser();
 			ParserAdapter parserAdapter = new ParserAdapter(saxParser.getParser());
 			parserAdapter.setContentHandler(this);
@@ -341,7 +341,7 @@ public class ReportXmlHandler : DefaultHandler
 			
 			// Groups are only popped when the closing tag matches the top entry, so a stray end
 			// tag leaves openGroups untouched.
-			if(!openGroups.isEmpty() && (object)tag == openGroups.peek()){ // only remove from stack list if group-tag is on top
+			if(!openGroups.isEmpty() && tag == openGroups.peek()){ // only remove from stack list if group-tag is on top
 				openGroups.pop();
 			}
 			

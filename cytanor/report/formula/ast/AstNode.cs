@@ -14,7 +14,7 @@ namespace cytanor.report.formula.ast {
     [Implements(new String[]{"cytanor.report.formula.ast.e","java.io.Serializable"})]
     public abstract class AstNode : java.lang.Object, IAstNode, Evaluable, java.io.Serializable.__Interface, ISerializable {
         private SourceSpan position;
-        [IKVM.Attributes.LineNumberTable((ushort)37)]
+        [IKVM.Attributes.LineNumberTable(37)]
         public virtual SourceSpan getPosition() => position;
 
         [IKVM.Attributes.LineNumberTable(new byte[]{159, 131, 98, 104})]
@@ -74,7 +74,7 @@ namespace cytanor.report.formula.ast {
         // Reduce runs before CreateEvaluable, so compilation works on the simplified tree rather
         // than on this node; the result may be a different node or object than the one optimize
         // was called on.
-        [IKVM.Attributes.LineNumberTable((ushort)78)]
+        [IKVM.Attributes.LineNumberTable(78)]
         [IKVM.Attributes.Throws(new String[]{"cytanor.report.ReportException"})]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual Evaluable optimize(cytanor.report.formula.IFormulaRuntimeContext formula) => Reduce().CreateEvaluable(formula);

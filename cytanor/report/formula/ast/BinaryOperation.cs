@@ -90,8 +90,8 @@ namespace cytanor.report.formula.ast
           case 143:
           case 146:
             op = op == 143 ? 144 : 145;
-            ConstantNode unit = new ConstantNode((object) "d", 11, this.getPosition());
-            ConstantNode count = new ConstantNode((object) Integer.valueOf(1), 6, this.getPosition());
+            ConstantNode unit = new ConstantNode("d", 11, this.getPosition());
+            ConstantNode count = new ConstantNode(Integer.valueOf(1), 6, this.getPosition());
             unit.setConstant(true);
             count.setConstant(true);
             boundary = new FormulaFunctions(1124, new Evaluable[] { unit, count, boundary }, this.getPosition());
@@ -180,7 +180,7 @@ namespace cytanor.report.formula.ast
         return c;
       }
       if (obj is object[] && ((object[]) obj).Length == 0)
-        return new ConstantNode((object) Boolean.FALSE, 8, this.getPosition());
+        return new ConstantNode(Boolean.FALSE, 8, this.getPosition());
       return this;
     }
 
@@ -198,9 +198,9 @@ namespace cytanor.report.formula.ast
       Calendar calendar = FormatCache.GetCalendar(locale);
       calendar.setTime(date);
       calendar.add(5, wholeDays);
-      if (exactDays != (double) wholeDays)
+      if (exactDays != wholeDays)
       {
-        int seconds = (int) ((exactDays - (double) wholeDays) * 86400.0);
+        int seconds = (int) ((exactDays - wholeDays) * 86400.0);
         int hours = seconds / 3600;
         int minutes = seconds / 60 - hours * 60;
         calendar.add(10, hours);
@@ -489,7 +489,7 @@ namespace cytanor.report.formula.ast
           if (formulaRange.getFrom() != null)
           {
             int op = formulaRange.isLowLimitIncluded() ? 144 : 143;
-            string sql = new ConstantNode(formulaRange.getFrom(), formulaRange.getValueType(formula), (SourceSpan) null).toSql(formula, syntax, placeHolder, false);
+            string sql = new ConstantNode(formulaRange.getFrom(), formulaRange.getValueType(formula), null).toSql(formula, syntax, placeHolder, false);
             stringBuilder.append(str);
             stringBuilder.append(OperatorSymbols.get(op));
             stringBuilder.append(sql);
@@ -499,7 +499,7 @@ namespace cytanor.report.formula.ast
             if (formulaRange.getFrom() != null)
               stringBuilder.append(" AND ");
             int op = formulaRange.isHighLimitIncluded() ? 146 : 145;
-            string sql = new ConstantNode(formulaRange.getTo(), formulaRange.getValueType(formula), (SourceSpan) null).toSql(formula, syntax, placeHolder, false);
+            string sql = new ConstantNode(formulaRange.getTo(), formulaRange.getValueType(formula), null).toSql(formula, syntax, placeHolder, false);
             stringBuilder.append(str);
             stringBuilder.append(OperatorSymbols.get(op));
             stringBuilder.append(sql);
@@ -676,7 +676,7 @@ namespace cytanor.report.formula.ast
         case 135:
           if (left == null || right == null)
             return null;
-          this.value = BinaryOperation.MatchesValue(left, right, (FormulaComparer) formulaToEvaluate.GetAstRoot(), ((ILocaleContext) formulaToEvaluate).GetLocale());
+          this.value = BinaryOperation.MatchesValue(left, right, formulaToEvaluate.GetAstRoot(), formulaToEvaluate.GetLocale());
           return this.value;
         // Boolean OR. A non-boolean operand counts as false. Two Integers give a bitwise OR
         // instead. Any other pair gives FALSE.
@@ -751,15 +751,15 @@ namespace cytanor.report.formula.ast
           // An array on either side makes "=" mean membership, so "x = [1, 2]" is true when x is 1
           // or 2.
           if (right is object[])
-            this.value = BinaryOperation.compareValue(left, (object[]) right, (FormulaComparer) formulaToEvaluate.GetAstRoot(), ((ILocaleContext) formulaToEvaluate).GetLocale());
+            this.value = BinaryOperation.compareValue(left, (object[]) right, formulaToEvaluate.GetAstRoot(), formulaToEvaluate.GetLocale());
           else if (left is object[])
-            this.value = BinaryOperation.compareValue(right, (object[]) left, (FormulaComparer) formulaToEvaluate.GetAstRoot(), ((ILocaleContext) formulaToEvaluate).GetLocale());
+            this.value = BinaryOperation.compareValue(right, (object[]) left, formulaToEvaluate.GetAstRoot(), formulaToEvaluate.GetLocale());
           else
             this.value = formulaToEvaluate.GetAstRoot().compare(left, right) != 0 ? Boolean.FALSE : Boolean.TRUE;
           // Inverts by identity with Boolean.TRUE. compareValue and the branch above only produce
           // the canonical Boolean objects.
           if (notEqual && this.value != null)
-            this.value = this.value != (object) Boolean.TRUE ? Boolean.TRUE : Boolean.FALSE;
+            this.value = this.value != Boolean.TRUE ? Boolean.TRUE : Boolean.FALSE;
           return this.value;
         }
         case 143:
@@ -796,7 +796,7 @@ namespace cytanor.report.formula.ast
           if (left is java.sql.Time && right is Number)
           {
             int seconds = ((Number) right).intValue();
-            Calendar calendar = FormatCache.GetCalendar(((ILocaleContext) formulaToEvaluate).GetLocale());
+            Calendar calendar = FormatCache.GetCalendar(formulaToEvaluate.GetLocale());
             calendar.setTime((java.util.Date) left);
             // Seconds wrap within the day. 00:00:10 - 20 gives 23:59:50, and no date carry is
             // kept.
@@ -806,7 +806,7 @@ namespace cytanor.report.formula.ast
           if (left is java.sql.Time && right is java.sql.Time)
           {
             int difference = BinaryOperation.DifferenceInSeconds((java.sql.Time) left, (java.sql.Time) right);
-            this.value = new Double((double) difference);
+            this.value = new Double(difference);
             return this.value;
           }
           if (left is java.util.Date && right is java.util.Date)
@@ -816,14 +816,14 @@ namespace cytanor.report.formula.ast
             // Subtracts the change in the time-zone offset, so crossing a daylight-saving change
             // still gives whole days. Example: two midnights one day apart across a 1-hour shift
             // give 1.0 and not 0.958.
-            double millis = (double) (date1.getTime() - date2.getTime());
-            double offset = (double) ((date1.getTimezoneOffset() - date2.getTimezoneOffset()) * 60 * 1000);
+            double millis = (date1.getTime() - date2.getTime());
+            double offset = ((date1.getTimezoneOffset() - date2.getTimezoneOffset()) * 60 * 1000);
             return new Double((millis - offset) / 86400000.0);
           }
           if (left is java.util.Date && right is Number)
           {
             Double days = new Double(0.0 - ((Number) right).doubleValue());
-            this.value = this.combineIntDate(days, (java.util.Date) left, ((ILocaleContext) formulaToEvaluate).GetLocale());
+            this.value = this.combineIntDate(days, (java.util.Date) left, formulaToEvaluate.GetLocale());
             return this.value;
           }
           if (left is Number && right is java.sql.Time)
@@ -867,7 +867,7 @@ namespace cytanor.report.formula.ast
             if (right is java.sql.Time)
             {
               int seconds = ((Number) left).intValue();
-              Calendar calendar = FormatCache.GetCalendar(((ILocaleContext) formulaToEvaluate).GetLocale());
+              Calendar calendar = FormatCache.GetCalendar(formulaToEvaluate.GetLocale());
               calendar.setTime((java.util.Date) right);
               calendar.add(13, seconds);
               return new java.sql.Time(calendar.get(11), calendar.get(12), calendar.get(13));
@@ -877,13 +877,13 @@ namespace cytanor.report.formula.ast
             // the whole days.
             if (right is java.sql.Date)
             {
-              this.value = this.combineIntDate((Number) left, (java.util.Date) right, ((ILocaleContext) formulaToEvaluate).GetLocale());
+              this.value = this.combineIntDate((Number) left, (java.util.Date) right, formulaToEvaluate.GetLocale());
               return this.value;
             }
             if (right is java.util.Date)
             {
               Integer days = new Integer(((Number) left).intValue());
-              this.value = FormulaFunctions.DateAdd((object) "d", (object) days, right);
+              this.value = FormulaFunctions.DateAdd("d", days, right);
               return this.value;
             }
             string or = Msg.getMsg("or", new object[0]);
@@ -894,7 +894,7 @@ namespace cytanor.report.formula.ast
             if (right is Number)
             {
               int seconds = ((Number) right).intValue();
-              Calendar calendar = FormatCache.GetCalendar(((ILocaleContext) formulaToEvaluate).GetLocale());
+              Calendar calendar = FormatCache.GetCalendar(formulaToEvaluate.GetLocale());
               calendar.setTime((java.util.Date) left);
               calendar.add(13, seconds);
               return new java.sql.Time(calendar.get(11), calendar.get(12), calendar.get(13));
@@ -905,7 +905,7 @@ namespace cytanor.report.formula.ast
             // HOUR_OF_DAY, so the hours are taken in 24-hour form before they are added.
             if (right is java.sql.Date)
             {
-              Calendar calendar = FormatCache.GetCalendar(((ILocaleContext) formulaToEvaluate).GetLocale());
+              Calendar calendar = FormatCache.GetCalendar(formulaToEvaluate.GetLocale());
               calendar.setTime((java.util.Date) left);
               int hours = calendar.get(11);
               int minutes = calendar.get(12);
@@ -923,12 +923,12 @@ namespace cytanor.report.formula.ast
           {
             if (right is Number)
             {
-              this.value = this.combineIntDate((Number) right, (java.util.Date) left, ((ILocaleContext) formulaToEvaluate).GetLocale());
+              this.value = this.combineIntDate((Number) right, (java.util.Date) left, formulaToEvaluate.GetLocale());
               return this.value;
             }
             if (right is java.sql.Time)
             {
-              Calendar calendar = FormatCache.GetCalendar(((ILocaleContext) formulaToEvaluate).GetLocale());
+              Calendar calendar = FormatCache.GetCalendar(formulaToEvaluate.GetLocale());
               calendar.setTime((java.util.Date) right);
               int hours = calendar.get(11);
               int minutes = calendar.get(12);
@@ -1874,7 +1874,7 @@ namespace cytanor.report.formula.ast
           if (this.oprandType1 == 11 && this.oprandType2 == 11)
           {
             FormulaFunctions position = new FormulaFunctions(1083, new Evaluable[] { this.rightOperand, this.leftOperand }, this.getPosition());
-            ConstantNode zero = new ConstantNode((object) Long.valueOf(0L), 6, this.getPosition());
+            ConstantNode zero = new ConstantNode(Long.valueOf(0L), 6, this.getPosition());
             BinaryOperation comparison = new BinaryOperation(143, position, zero, this.getPosition());
             return comparison.toSql(formula, syntax, isPlaceholder, isTopLevel);
           }
@@ -2199,9 +2199,9 @@ namespace cytanor.report.formula.ast
         case 177:
         case 220:
         case 221:
-          return new StringBuilder().append("(").append(this.GetOperatorSymbol()).append(" ").append(java.lang.String.valueOf((object) this.rightOperand)).append(")").toString();
+          return new StringBuilder().append("(").append(this.GetOperatorSymbol()).append(" ").append(java.lang.String.valueOf(this.rightOperand)).append(")").toString();
         default:
-          return new StringBuilder().append("(").append(java.lang.String.valueOf((object) this.leftOperand)).append(" ").append(this.GetOperatorSymbol()).append(" ").append(java.lang.String.valueOf((object) this.rightOperand)).append(")").toString();
+          return new StringBuilder().append("(").append(java.lang.String.valueOf(this.leftOperand)).append(" ").append(this.GetOperatorSymbol()).append(" ").append(java.lang.String.valueOf(this.rightOperand)).append(")").toString();
       }
     }
 
@@ -2256,7 +2256,7 @@ namespace cytanor.report.formula.ast
               // Assumes a constant operand never evaluates to null here. A null constant would
               // throw, be caught below and leave the node unfolded.
               if (leftValue.Equals(Boolean.TRUE))
-                return new ConstantNode((object) Boolean.TRUE, this.getValueType(formulaToEvaluate), this.getPosition());
+                return new ConstantNode(Boolean.TRUE, this.getValueType(formulaToEvaluate), this.getPosition());
               if (leftValue.Equals(Boolean.FALSE))
                 return this.rightOperand;
               // Two Integer constants are folded into a bitwise OR, the same as Evaluate does.
@@ -2264,14 +2264,14 @@ namespace cytanor.report.formula.ast
               {
                 object rightValue = this.rightOperand.Evaluate(formulaToEvaluate);
                 if (rightValue is Integer)
-                  return new ConstantNode((object) new Integer(((Integer) leftValue).intValue() | ((Integer) rightValue).intValue()), this.getValueType(formulaToEvaluate), this.getPosition());
+                  return new ConstantNode(new Integer(((Integer) leftValue).intValue() | ((Integer) rightValue).intValue()), this.getValueType(formulaToEvaluate), this.getPosition());
               }
             }
             else if (this.rightOperand is ConstantNode)
             {
               object rightValue = this.rightOperand.Evaluate(formulaToEvaluate);
               if (rightValue.Equals(Boolean.TRUE))
-                return new ConstantNode((object) Boolean.TRUE, this.getValueType(formulaToEvaluate), this.getPosition());
+                return new ConstantNode(Boolean.TRUE, this.getValueType(formulaToEvaluate), this.getPosition());
               if (rightValue.Equals(Boolean.FALSE))
                 return this.leftOperand;
             }
@@ -2283,12 +2283,12 @@ namespace cytanor.report.formula.ast
               if (leftValue.Equals(Boolean.TRUE))
                 return this.rightOperand;
               if (leftValue.Equals(Boolean.FALSE))
-                return new ConstantNode((object) Boolean.FALSE, this.getValueType(formulaToEvaluate), this.getPosition());
+                return new ConstantNode(Boolean.FALSE, this.getValueType(formulaToEvaluate), this.getPosition());
               if (this.rightOperand is ConstantNode && leftValue is Integer)
               {
                 object rightValue = this.rightOperand.Evaluate(formulaToEvaluate);
                 if (rightValue is Integer)
-                  return new ConstantNode((object) new Integer(((Integer) leftValue).intValue() & ((Integer) rightValue).intValue()), this.getValueType(formulaToEvaluate), this.getPosition());
+                  return new ConstantNode(new Integer(((Integer) leftValue).intValue() & ((Integer) rightValue).intValue()), this.getValueType(formulaToEvaluate), this.getPosition());
               }
             }
             else if (this.rightOperand is ConstantNode)
@@ -2297,7 +2297,7 @@ namespace cytanor.report.formula.ast
               if (rightValue.Equals(Boolean.TRUE))
                 return this.leftOperand;
               if (rightValue.Equals(Boolean.FALSE))
-                return new ConstantNode((object) Boolean.FALSE, this.getValueType(formulaToEvaluate), this.getPosition());
+                return new ConstantNode(Boolean.FALSE, this.getValueType(formulaToEvaluate), this.getPosition());
             }
             return this;
           case 124:
@@ -2308,7 +2308,7 @@ namespace cytanor.report.formula.ast
           case 135:
             // IN against an empty array constant is always false.
             if (this.rightOperand is ConstantNode && ((ConstantNode) this.rightOperand).type >= 256 && ((object[]) ((ConstantNode) this.rightOperand).value).Length == 0)
-              return new ConstantNode((object) Boolean.FALSE, this.getValueType(formulaToEvaluate), this.getPosition());
+              return new ConstantNode(Boolean.FALSE, this.getValueType(formulaToEvaluate), this.getPosition());
             return this;
           case 141:
           case 142:
@@ -2360,10 +2360,10 @@ namespace cytanor.report.formula.ast
     public override IAstNode[] GetChildren()
     {
       ArrayList arrayList = new ArrayList();
-      this.CollectNodes((object) this.leftOperand, (List) arrayList);
-      this.CollectNodes((object) this.rightOperand, (List) arrayList);
+      this.CollectNodes(this.leftOperand, arrayList);
+      this.CollectNodes(this.rightOperand, arrayList);
       if (arrayList.size() > 0)
-        return (IAstNode[]) arrayList.toArray((object[]) new IAstNode[arrayList.size()]);
+        return (IAstNode[]) arrayList.toArray(new IAstNode[arrayList.size()]);
       return null;
     }
 

@@ -62,7 +62,7 @@ namespace cytanor.report.formula.ast
 		private int defaultValueType;
 
 		public ConditionalNode(ConditionalNode.ConditionalKind kind)
-			: base((SourceSpan)null)
+			: base(null)
 		{
 			this.conditionType = int.MinValue;
 			this.typesResolved = false;
@@ -341,7 +341,7 @@ namespace cytanor.report.formula.ast
 							{
 								position = new SourceSpan(0, 0, 0, 0);
 							}
-							if (new BinaryOperation(135, this.condition, this.caseValues[j], position).Evaluate(formula) == (object)Boolean.TRUE)
+							if (new BinaryOperation(135, this.condition, this.caseValues[j], position).Evaluate(formula) == Boolean.TRUE)
 							{
 								if (j < this.caseResults.Length)
 								{
@@ -378,7 +378,7 @@ namespace cytanor.report.formula.ast
 					// The cast fails if a case value yields a non-Boolean. A null result counts as
 					// no match.
 					Boolean matched = (Boolean)FormulaBuiltins.EvaluateWithDebug(this.caseValues[k], this.getPosition(), this.caseValueTypes[k], formula);
-					if ((object)matched != null && matched.booleanValue())
+					if (matched != null && matched.booleanValue())
 					{
 						if (k < this.caseResults.Length)
 						{
@@ -524,7 +524,7 @@ namespace cytanor.report.formula.ast
 			switch (KindOrdinalMap.OrdinalToCase[this.kind.ordinal()])
 			{
 			case 1:
-				return new StringBuilder().append("IF(").append(String.valueOf((object)this.condition)).append(",").append(String.valueOf((object)this.trueValue)).append(",").append(String.valueOf((object)this.falseValue)).append(")")
+				return new StringBuilder().append("IF(").append(String.valueOf(this.condition)).append(",").append(String.valueOf(this.trueValue)).append(",").append(String.valueOf(this.falseValue)).append(")")
 					.toString();
 			case 2:
 			{
@@ -532,7 +532,7 @@ namespace cytanor.report.formula.ast
 				// marker, not its contents.
 				int num = (this.caseValues == null) ? 0 : ((this.caseValues.Length > this.caseResults.Length) ? this.caseValues.Length : this.caseResults.Length);
 				StringBuilder stringBuilder = new StringBuilder();
-				stringBuilder.append("SELECT(").append(String.valueOf((object)this.condition));
+				stringBuilder.append("SELECT(").append(String.valueOf(this.condition));
 				for (int i = 0; i < num; i++)
 				{
 					if (i > 0)
@@ -541,7 +541,7 @@ namespace cytanor.report.formula.ast
 					}
 					if (i < this.caseValues.Length && this.caseValues[i] != null)
 					{
-						stringBuilder.append(String.valueOf((object)this.caseValues[i]));
+						stringBuilder.append(String.valueOf(this.caseValues[i]));
 					}
 					else
 					{
@@ -550,7 +550,7 @@ namespace cytanor.report.formula.ast
 					stringBuilder.append(',');
 					if (i < this.caseResults.Length && this.caseResults[i] != null)
 					{
-						stringBuilder.append(String.valueOf((object)this.caseResults[i]));
+						stringBuilder.append(String.valueOf(this.caseResults[i]));
 					}
 					else
 					{
@@ -577,7 +577,7 @@ namespace cytanor.report.formula.ast
 					}
 					if (j < this.caseValues.Length && this.caseValues[j] != null)
 					{
-						stringBuilder2.append(String.valueOf((object)this.caseValues[j]));
+						stringBuilder2.append(String.valueOf(this.caseValues[j]));
 					}
 					else
 					{
@@ -586,7 +586,7 @@ namespace cytanor.report.formula.ast
 					stringBuilder2.append(',');
 					if (j < this.caseResults.Length && this.caseResults[j] != null)
 					{
-						stringBuilder2.append(String.valueOf((object)this.caseResults[j]));
+						stringBuilder2.append(String.valueOf(this.caseResults[j]));
 					}
 					else
 					{
@@ -651,8 +651,8 @@ namespace cytanor.report.formula.ast
 		internal override AstNode Reduce()
 		{
 			ConditionalNode copy = new ConditionalNode(this.kind);
-			copy.caseResults = (this.caseResults == null) ? null : (Evaluable[])Arrays.copyOf((object[])this.caseResults, this.caseResults.Length);
-			copy.caseValues = (this.caseValues == null) ? null : (Evaluable[])Arrays.copyOf((object[])this.caseValues, this.caseValues.Length);
+			copy.caseResults = (this.caseResults == null) ? null : (Evaluable[])Arrays.copyOf(this.caseResults, this.caseResults.Length);
+			copy.caseValues = (this.caseValues == null) ? null : (Evaluable[])Arrays.copyOf(this.caseValues, this.caseValues.Length);
 			copy.caseResultTypes = ((this.caseResultTypes == null) ? null : Arrays.copyOf(this.caseResultTypes, this.caseResultTypes.Length));
 			copy.caseValueTypes = ((this.caseValueTypes == null) ? null : Arrays.copyOf(this.caseValueTypes, this.caseValueTypes.Length));
 			copy.condition = this.condition;
@@ -802,7 +802,7 @@ namespace cytanor.report.formula.ast
 							// Uses the root's comparer and the locale for range matching. This is
 							// the compile-time counterpart of the BinaryOperation 135 check in
 							// Evaluate.
-							if (BinaryOperation.MatchesValue(selector, caseValue, (FormulaComparer)context.GetAstRoot(), ((ILocaleContext)context).GetLocale()) != (object)Boolean.TRUE)
+							if (BinaryOperation.MatchesValue(selector, caseValue, context.GetAstRoot(), context.GetLocale()) != Boolean.TRUE)
 							{
 								continue;
 							}
@@ -940,12 +940,12 @@ namespace cytanor.report.formula.ast
 		public override IAstNode[] GetChildren()
 		{
 			ArrayList arrayList = new ArrayList();
-			this.CollectNodes((object)this.condition, (List)arrayList);
-			this.CollectNodes((object)this.trueValue, (List)arrayList);
-			this.CollectNodes((object)this.falseValue, (List)arrayList);
-			this.CollectNodes((object)this.defaultValue, (List)arrayList);
-			this.CollectNodes((object[])this.caseResults, (List)arrayList);
-			this.CollectNodes((object[])this.caseValues, (List)arrayList);
+			this.CollectNodes(this.condition, arrayList);
+			this.CollectNodes(this.trueValue, arrayList);
+			this.CollectNodes(this.falseValue, arrayList);
+			this.CollectNodes(this.defaultValue, arrayList);
+			this.CollectNodes(this.caseResults, arrayList);
+			this.CollectNodes(this.caseValues, arrayList);
 			if (((List)arrayList).size() > 0)
 			{
 				return (IAstNode[])((List)arrayList).toArray(new IAstNode[((List)arrayList).size()]);

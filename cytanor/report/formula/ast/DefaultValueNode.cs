@@ -61,7 +61,7 @@ namespace cytanor.report.formula.ast
 			159, 134, 162, 106,
 			104
 		})]
-		public DefaultValueNode(int valueType) : base((SourceSpan) null)
+		public DefaultValueNode(int valueType) : base(null)
 		{
 			this.valueType = valueType;
 		}

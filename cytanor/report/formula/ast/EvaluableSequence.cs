@@ -22,7 +22,7 @@ namespace cytanor.report.formula.ast
 			return items;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public EvaluableSequence():base((Position) null)
+		public EvaluableSequence():base(null)
 		{
 			this.valueType = int.MinValue;
 			this.items = new Evaluable[0];
@@ -270,7 +270,7 @@ namespace cytanor.report.formula.ast
 			// value are shared with the original. strictTypes is not copied.
 			AstNode copy = new EvaluableSequence();
 			((EvaluableSequence) copy).halted = this.halted;
-			((EvaluableSequence) copy).items = this.items == null?null:(Evaluable[]) (System.Object[]) java.util.Arrays.copyOf((System.Object[]) this.items, items.Length);
+			((EvaluableSequence) copy).items = this.items == null?null:(Evaluable[]) java.util.Arrays.copyOf(this.items, items.Length);
 			((EvaluableSequence) copy).valueType = this.valueType;
 			((EvaluableSequence) copy).valueTypes = this.valueTypes == null?null:java.util.Arrays.copyOf(this.valueTypes, valueTypes.Length);
 			((EvaluableSequence) copy).value = this.value;
@@ -280,10 +280,10 @@ namespace cytanor.report.formula.ast
 		public override IAstNode[] GetChildren()
 		{
 			java.util.ArrayList arrayList = new java.util.ArrayList();
-			this.CollectNodes((System.Object[]) items, arrayList);
+			this.CollectNodes(items, arrayList);
 			if (arrayList.size() > 0)
 			{
-				return (IAstNode[]) (System.Object[]) arrayList.toArray(new IAstNode[arrayList.size()]);
+				return (IAstNode[]) arrayList.toArray(new IAstNode[arrayList.size()]);
 			}
 			else
 				return null;

@@ -40,8 +40,8 @@ namespace cytanor.report.formula.ast {
             }
             // Re-entry on the same thread means the field's value type depends on itself, so a
             // recursion error is raised.
-            if (inValueType.@get() == (object)java.lang.Boolean.TRUE) {
-                throw FormulaException.create(ReportErrorCode.fhh, getPosition(), (object[])null);
+            if (inValueType.@get() == java.lang.Boolean.TRUE) {
+                throw FormulaException.create(ReportErrorCode.fhh, getPosition(), null);
             }
             inValueType.@set(java.lang.Boolean.TRUE);
             try {
@@ -61,9 +61,9 @@ namespace cytanor.report.formula.ast {
                     // A formula that references the formula currently being compiled is a direct
                     // self-reference. The error carries that formula so the caller can point at
                     // it.
-                    if (GetValue() == (object)formula.GetFormulaField()) {
-                        FormulaException recursion = FormulaException.create(ReportErrorCode.fhh, getPosition(), (object[])null);
-                        recursion.setFormulaField((IFormulaData)formula.GetFormulaField());
+                    if (GetValue() == formula.GetFormulaField()) {
+                        FormulaException recursion = FormulaException.create(ReportErrorCode.fhh, getPosition(), null);
+                        recursion.setFormulaField(formula.GetFormulaField());
                         throw recursion;
                     }
                     FormulaField formulaField = (FormulaField)GetValue();
@@ -103,7 +103,7 @@ namespace cytanor.report.formula.ast {
             try {
                 if (GetValue() is Field) {
                     try {
-                        object result = ((IFieldContext)formula).GetFieldValue(true, (Field)GetValue());
+                        object result = formula.GetFieldValue(true, (Field)GetValue());
                         // With nullAsEmpty set, a null field value and a failed evaluation both
                         // yield ConstantNode.NoValue instead of null or an exception.
                         if (nullAsEmpty && result == null) {
@@ -302,12 +302,12 @@ namespace cytanor.report.formula.ast {
                         BaseUtils.warning("Failed to determine 'nth' for " + this + " : " + ex.getMessage());
                     }
                 }
-                field = ((IFieldContext)context).CreateField(true, this.GetNth(), (string)this.GetValue(), this.name, this.group, this.ordinal, nthValue);
+                field = context.CreateField(true, this.GetNth(), (string)this.GetValue(), this.name, this.group, this.ordinal, nthValue);
             } else {
                 try {
                     // Plain lookups trim the name first, so surrounding whitespace in the formula
                     // text does not affect the match.
-                    field = ((IFieldContext)context).GetField(true, java.lang.String.instancehelper_trim((string)this.GetValue()), false);
+                    field = context.GetField(true, java.lang.String.instancehelper_trim((string)this.GetValue()), false);
                 } catch (ReportException ex) {
                     throw new FormulaException(ex, this.getPosition());
                 }
@@ -503,8 +503,8 @@ namespace cytanor.report.formula.ast {
             try {
                 // Same recursion guard as getValueType. Optimizing a formula that reaches this
                 // node again on the same thread is reported as recursion.
-                if (this.inValueType.@get() == (object)java.lang.Boolean.TRUE) {
-                    throw FormulaException.create(ReportErrorCode.fhh, this.getPosition(), (object[])null);
+                if (this.inValueType.@get() == java.lang.Boolean.TRUE) {
+                    throw FormulaException.create(ReportErrorCode.fhh, this.getPosition(), null);
                 }
                 this.inValueType.@set(java.lang.Boolean.TRUE);
                 // The optimization works on a copy, so the cached resolved tree on this node is
@@ -581,7 +581,7 @@ namespace cytanor.report.formula.ast {
                     try {
                         tree = tree.optimize(context);
                     } catch (FormulaException ex) {
-                        ex.setFormulaField((IFormulaData)formulaField);
+                        ex.setFormulaField(formulaField);
                         throw;
                     }
                     formulaField.setFormulaTree(tree);
@@ -621,7 +621,7 @@ namespace cytanor.report.formula.ast {
                     // non-compiled context, plus no outside variables and no default-value nodes.
                     // Any of these would make the value vary between runs.
                     if ((promptState == PromptState.None || (promptState == PromptState.PromptsSet && !context.IsCompiled())) && !usesVariables && !hasDefaults) {
-                        return new ConstantNode(((IFieldContext)context).GetFieldValue(true, (Field)formulaField), this.getValueType(context), this.getPosition());
+                        return new ConstantNode(context.GetFieldValue(true, formulaField), this.getValueType(context), this.getPosition());
                     }
                     return new PositionedFormula(this.resolved, this.getPosition());
                 }
@@ -650,7 +650,7 @@ namespace cytanor.report.formula.ast {
                 try {
                     // Lookup here is never trimmed. Its last argument is the inverse of the
                     // context's IsDeterminate flag.
-                    field = ((IFieldContext)formula).GetField(false, (string)this.GetValue(), !((IFieldContext)formula).IsDeterminate());
+                    field = formula.GetField(false, (string)this.GetValue(), !formula.IsDeterminate());
                 } catch (ReportException ex) {
                     throw new FormulaException(ex, this.getPosition());
                 }

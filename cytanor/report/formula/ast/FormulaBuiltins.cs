@@ -123,7 +123,7 @@ namespace cytanor.report.formula.ast
 							}
 							if (context.getNullBehavior() == 2)
 							{
-								throw (global::System.Exception)global::cytanor.report.formula.ast.FormulaErrorException.Create(global::cytanor.report.i18n.ReportErrorCode.fhe, ResolvePosition(node, position), new object[0]);
+								throw global::cytanor.report.formula.ast.FormulaErrorException.Create(global::cytanor.report.i18n.ReportErrorCode.fhe, ResolvePosition(node, position), new object[0]);
 							}
 						}
 						return value;
@@ -185,7 +185,7 @@ namespace cytanor.report.formula.ast
 				// formula error with a user-readable message.
 				if (!(failure is global::cytanor.report.ReportException) && !(failure is global::cytanor.permissions.AccessDeniedException))
 				{
-					throw (global::System.Exception)global::cytanor.report.formula.FormulaComparer.CreateFormulaError(global::cytanor.report.i18n.ReportErrorCode.fhj, failure, node, new object[] { global::cytanor.lib.util.StringFunctions.getUserFriendlyErrorMessage(failure) });
+					throw global::cytanor.report.formula.FormulaComparer.CreateFormulaError(global::cytanor.report.i18n.ReportErrorCode.fhj, failure, node, new object[] { global::cytanor.lib.util.StringFunctions.getUserFriendlyErrorMessage(failure) });
 				}
 				throw failure;
 			}
@@ -199,7 +199,7 @@ namespace cytanor.report.formula.ast
 			{
 				return (global::cytanor.report.formula.FormulaException)(object)exception;
 			}
-			return global::cytanor.report.formula.FormulaComparer.CreateFormulaErrorFromException(global::cytanor.report.i18n.ReportErrorCode.fhj, (global::System.Exception)exception, node);
+			return global::cytanor.report.formula.FormulaComparer.CreateFormulaErrorFromException(global::cytanor.report.i18n.ReportErrorCode.fhj, exception, node);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -219,7 +219,7 @@ namespace cytanor.report.formula.ast
 			}
 			// Both sides are upper-cased before the case-sensitive match, which makes LIKE
 			// case-insensitive.
-			string text = global::java.lang.String.instancehelper_toUpperCase(((global::cytanor.report.formula.FormulaComparer)this).FormatObject(value, false));
+			string text = global::java.lang.String.instancehelper_toUpperCase(this.FormatObject(value, false));
 			// An array pattern matches when any one element matches. Each element goes through
 			// LikeMatch again and is upper-cased there.
 			if (pattern is object[])
@@ -229,7 +229,7 @@ namespace cytanor.report.formula.ast
 			}
 			else
 			{
-				string patternText = global::java.lang.String.instancehelper_toUpperCase(((global::cytanor.report.formula.FormulaComparer)this).FormatObject(pattern, false));
+				string patternText = global::java.lang.String.instancehelper_toUpperCase(this.FormatObject(pattern, false));
 				return global::cytanor.lib.util.StringFunctions.likeCaseSensitive(text, patternText);
 			}
 		}
@@ -380,18 +380,18 @@ namespace cytanor.report.formula.ast
 		{
 			if (value == null)
 			{
-				return (string)null;
+				return null;
 			}
 			// A string, a number and a string in that order are read as pattern, decimals and
 			// separator. Any other shape shifts the arguments one place to the right, into the
 			// decimals/format, grouping/AM and decimal/PM slots.
 			if (arg2 is string && arg3 is global::java.lang.Number && arg4 is string)
 			{
-				return this.FormatNumberOrDate(value, arg2, arg3, arg4, (object)null);
+				return this.FormatNumberOrDate(value, arg2, arg3, arg4, null);
 			}
 			else
 			{
-				return this.FormatNumberOrDate(value, (object)null, arg2, arg3, arg4);
+				return this.FormatNumberOrDate(value, null, arg2, arg3, arg4);
 			}
 		}
 		
@@ -406,31 +406,31 @@ namespace cytanor.report.formula.ast
 			string lowerInterval = global::java.lang.String.instancehelper_toLowerCase(interval);
 			if (global::java.lang.String.instancehelper_equals(lowerInterval, "yyyy"))
 			{
-				return this.GetYear((object)date);
+				return this.GetYear(date);
 			}
 			if (global::java.lang.String.instancehelper_equals(lowerInterval, "m"))
 			{
-				return this.GetMonth((object)date);
+				return this.GetMonth(date);
 			}
 			if (global::java.lang.String.instancehelper_equals(lowerInterval, "d"))
 			{
-				return this.GetDay((object)date);
+				return this.GetDay(date);
 			}
 			if (global::java.lang.String.instancehelper_equals(lowerInterval, "h"))
 			{
-				return this.GetHour((object)date);
+				return this.GetHour(date);
 			}
 			if (global::java.lang.String.instancehelper_equals(lowerInterval, "n"))
 			{
-				return this.GetMinute((object)date);
+				return this.GetMinute(date);
 			}
 			if (global::java.lang.String.instancehelper_equals(lowerInterval, "s"))
 			{
-				return this.GetSecond((object)date);
+				return this.GetSecond(date);
 			}
 			if (global::java.lang.String.instancehelper_equals(lowerInterval, "ms"))
 			{
-				return this.GetTimeField((object)date, 14);
+				return this.GetTimeField(date, 14);
 			}
 			if (global::java.lang.String.instancehelper_equals(lowerInterval, "w"))
 			{
@@ -438,7 +438,7 @@ namespace cytanor.report.formula.ast
 			}
 			if (global::java.lang.String.instancehelper_equals(lowerInterval, "q"))
 			{
-				return global::java.lang.Integer.valueOf(GetQuarter(this.GetMonth((object)date).intValue()));
+				return global::java.lang.Integer.valueOf(GetQuarter(this.GetMonth(date).intValue()));
 			}
 			// Week and day-of-year use a fresh locale calendar. The week settings below change
 			// that calendar, which is why it cannot be shared.
@@ -498,7 +498,7 @@ namespace cytanor.report.formula.ast
 		{
 			for (int index = 0; index < patterns.Length; index++)
 			{
-				if (this.LikeMatch((object)text, patterns[index]).booleanValue())
+				if (this.LikeMatch(text, patterns[index]).booleanValue())
 				{
 					return global::java.lang.Boolean.TRUE;
 				}
@@ -563,8 +563,8 @@ namespace cytanor.report.formula.ast
 					// Subtracting the zone offset moves each instant onto local wall-clock time.
 					// Whole-unit differences below then count local calendar boundaries rather
 					// than UTC ones.
-					long startMillis = startDate.getTime() - (long)(startDate.getTimezoneOffset() * 60) * 1000L;
-					long endMillis = endDate.getTime() - (long)(endDate.getTimezoneOffset() * 60) * 1000L;
+					long startMillis = startDate.getTime() - (startDate.getTimezoneOffset() * 60) * 1000L;
+					long endMillis = endDate.getTime() - (endDate.getTimezoneOffset() * 60) * 1000L;
 					long milliseconds = endMillis - startMillis;
 					if (global::java.lang.Object.instancehelper_equals(interval, "ms"))
 					{
@@ -711,7 +711,7 @@ namespace cytanor.report.formula.ast
 		{
 			if (value == null)
 			{
-				return (string)null;
+				return null;
 			}
 			string currencySymbol = null;
 			if (global::cytanor.report.formula.number.FormulaNumber.IsCurrencyValue(value))
@@ -722,7 +722,7 @@ namespace cytanor.report.formula.ast
 				if (!(numberPattern is string) && !(decimalsOrFormat is global::java.lang.Number) && !(groupingOrAm is string) && !(decimalOrPm is string))
 				{
 					global::java.text.NumberFormat currencyFormat = global::cytanor.report.formula.FormatCache.GetCurrencyFormat(this.localeContext.GetFallbackLocale(), this.localeContext.GetCurrency());
-					return ((global::java.text.Format)currencyFormat).format(value);
+					return currencyFormat.format(value);
 				}
 				currencySymbol = this.localeContext.GetCurrency().getSymbol(this.localeContext.GetFallbackLocale());
 			}
@@ -732,7 +732,7 @@ namespace cytanor.report.formula.ast
 				// The cached format is cloned because the separators, digits and pattern are all
 				// changed below. Changing the shared instance would leak those settings into other
 				// calls.
-				global::java.text.NumberFormat format = (global::java.text.NumberFormat)(object)baseFormat.clone();
+				global::java.text.NumberFormat format = (global::java.text.NumberFormat)baseFormat.clone();
 				int decimalCount = -1;
 				if (decimalsOrFormat != null && decimalsOrFormat is global::java.lang.Number)
 				{
@@ -754,7 +754,7 @@ namespace cytanor.report.formula.ast
 					char[] decimalChars = global::java.lang.String.instancehelper_toCharArray((string)decimalOrPm);
 					if (decimalChars.Length != 0)
 					{
-						if ((object)symbols == null)
+						if (symbols == null)
 						{
 							symbols = new global::java.text.DecimalFormatSymbols(this.localeContext.GetLocale());
 						}
@@ -803,12 +803,12 @@ namespace cytanor.report.formula.ast
 					string formatted;
 					try
 					{
-						formatted = ((global::java.text.Format)format).format(value);
+						formatted = format.format(value);
 					}
 					catch (global::System.Exception caught)
 					{
 						global::java.lang.Exception error = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-						if ((object)error == null)
+						if (error == null)
 						{
 							throw;
 						}
@@ -881,7 +881,7 @@ namespace cytanor.report.formula.ast
 				}
 				// Custom separators turn on grouping in threes. Without them, grouping is off
 				// entirely, so the locale default never adds separators.
-				if ((object)symbols != null)
+				if (symbols != null)
 				{
 					((global::java.text.DecimalFormat)(object)format).setDecimalFormatSymbols(symbols);
 					((global::java.text.DecimalFormat)(object)format).setGroupingSize(3);
@@ -893,13 +893,13 @@ namespace cytanor.report.formula.ast
 				}
 				try
 				{
-					string plain = ((global::java.text.Format)format).format(value);
+					string plain = format.format(value);
 					return currencySymbol == null ? plain : new global::java.lang.StringBuilder().append(plain).append(" ").append(currencySymbol).toString();
 				}
 				catch (global::System.Exception caught)
 				{
 					global::java.lang.Exception error = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-					if ((object)error == null)
+					if (error == null)
 					{
 						throw;
 					}
@@ -928,11 +928,11 @@ namespace cytanor.report.formula.ast
 						// A 't' in the pattern is taken as the AM/PM marker and mapped to
 						// SimpleDateFormat's 'a'.
 						string datePattern = global::java.lang.String.instancehelper_replace((string)decimalsOrFormat, 't', 'a');
-						return ((global::java.text.DateFormat)new global::java.text.SimpleDateFormat(datePattern, dateSymbols)).format((global::java.util.Date)value);
+						return (new global::java.text.SimpleDateFormat(datePattern, dateSymbols)).format((global::java.util.Date)value);
 					}
 					else
 					{
-						return ((global::cytanor.report.formula.FormulaComparer)this).FormatObject(value, false);
+						return this.FormatObject(value, false);
 					}
 				}
 			}
@@ -1109,7 +1109,7 @@ namespace cytanor.report.formula.ast
 		{
 			if (value == null)
 			{
-				return (string)null;
+				return null;
 			}
 			return global::java.lang.Object.instancehelper_toString(value);
 		}
@@ -1118,14 +1118,14 @@ namespace cytanor.report.formula.ast
 		[global::IKVM.Attributes.LineNumberTable(397)]
 		internal object DatePartWithWeekStart(string interval, global::java.util.Date date, global::java.lang.Number firstDayOfWeek)
 		{
-			return this.DatePartByInterval(interval, date, firstDayOfWeek, (global::java.lang.Number)null);
+			return this.DatePartByInterval(interval, date, firstDayOfWeek, null);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(407)]
 		internal object DatePartDefault(string interval, global::java.util.Date date)
 		{
-			return this.DatePartByInterval(interval, date, (global::java.lang.Number)null, (global::java.lang.Number)null);
+			return this.DatePartByInterval(interval, date, null, null);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1136,11 +1136,11 @@ namespace cytanor.report.formula.ast
 			// Everything else goes through FormatValue's shape detection.
 			if (arg2 != null && arg2 is string && arg3 != null && arg3 is global::java.lang.Number)
 			{
-				return this.FormatNumberOrDate(value, arg2, arg3, (object)null, (object)null);
+				return this.FormatNumberOrDate(value, arg2, arg3, null, null);
 			}
 			else
 			{
-				return this.FormatValue(value, arg2, arg3, (object)null);
+				return this.FormatValue(value, arg2, arg3, null);
 			}
 		}
 		
@@ -1153,7 +1153,7 @@ namespace cytanor.report.formula.ast
 			// including 2, and no error is raised.
 			if (context.getNullBehavior() != 0 && value == null)
 			{
-				return GetDefaultValue(valueType, (cytanor.report.formula.SourceSpan)null, true, context);
+				return GetDefaultValue(valueType, null, true, context);
 			}
 			else
 			{
@@ -1166,7 +1166,7 @@ namespace cytanor.report.formula.ast
 		[global::IKVM.Attributes.LineNumberTable(1071)]
 		internal static object FormatSimple(object interval, object start, object end)
 		{
-			return DateDiff(interval, start, end, (object)null);
+			return DateDiff(interval, start, end, null);
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]

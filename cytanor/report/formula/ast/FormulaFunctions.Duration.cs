@@ -36,7 +36,7 @@ namespace cytanor.report.formula.ast
 				// Rebuilding from the first Time's fields keeps only the time of day, so
 				// overflowing input wraps. For example, 25, 0, 0 gives 01:00:00 and 0, 90, 0 gives
 				// 01:30:00.
-				return new java.sql.Time(((java.util.Date)time).getHours(), ((java.util.Date)time).getMinutes(), ((java.util.Date)time).getSeconds());
+				return new java.sql.Time(time.getHours(), time.getMinutes(), time.getSeconds());
 			}
 			throw FormulaException.create(ReportErrorCode.ffu, this.location, new object[]
 			{

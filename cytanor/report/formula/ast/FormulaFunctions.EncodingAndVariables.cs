@@ -39,7 +39,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
 			SimpleDateFormat simpleDateFormat = new SimpleDateFormat("k");
 			int num = ((Date)obj).getMinutes() * 60;
 			int seconds = ((Date)obj).getSeconds();
-			string s = ((Format)simpleDateFormat).format(obj);
+			string s = simpleDateFormat.format(obj);
 			int num2 = Integer.valueOf(s).intValue() * 3600;
 			if (String.instancehelper_equals(s, "24"))
 			{
@@ -137,7 +137,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
 		{
 			obj = new object[] { obj };
 		}
-		return ((FormulaComparer)context.GetAstRoot()).EvaluateSummaryDefault(summaryType, (object[])obj, null, num);
+		return (context.GetAstRoot()).EvaluateSummaryDefault(summaryType, (object[])obj, null, num);
 	}
 
 	private Number RoundToBase(object obj, object obj2, int num)
@@ -399,7 +399,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
 		URL url = null;
 		try
 		{
-			url = new URL(((IFieldContext)context).getReportFile(), str);
+			url = new URL(context.getReportFile(), str);
 		}
 		catch (MalformedURLException)
 		{
@@ -566,11 +566,11 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
 
 	private object WeekStart(SourceSpan position)
 	{
-		Calendar instance = FormatCache.GetCalendar(((ILocaleContext)context).GetLocale());
-		instance.setTime((Date)GetCurrentDate());
+		Calendar instance = FormatCache.GetCalendar(context.GetLocale());
+		instance.setTime(GetCurrentDate());
 		int num = instance.get(Calendar.DAY_OF_WEEK);
 		java.sql.Timestamp timestamp = DateAdd("d", Integer.valueOf(-num + 1), GetCurrentDate());
-		return new RangeExpression(timestamp, this.NextDay((Date)GetCurrentDate()), "d", true, false, position);
+		return new RangeExpression(timestamp, this.NextDay(GetCurrentDate()), "d", true, false, position);
 	}
 
 	private object WeekStartDefault(object obj1, object obj2, object obj3, object obj4)

@@ -12,7 +12,7 @@ namespace cytanor.report.formula.ast
 		{
 			// Spans from six weeks before GetCurrentDate() up to, but not including, the day after it. This
 			// keeps GetCurrentDate()'s own day inside the range.
-			return new RangeExpression(ToSqlDate(DateAdd("w", Integer.valueOf(-6), GetCurrentDate())), NextDay((Date)ToSqlDate(GetCurrentDate())), "d", true, false, position);
+			return new RangeExpression(ToSqlDate(DateAdd("w", Integer.valueOf(-6), GetCurrentDate())), NextDay(ToSqlDate(GetCurrentDate())), "d", true, false, position);
 		}
 
 		private object Remainder(object obj1, object obj2)
@@ -82,7 +82,7 @@ namespace cytanor.report.formula.ast
 				// Solves the periodic-rate annuity equation for the period count. num6 is 1 when
 				// payments fall at period start, else 0. Example: rate 0.1, payment -100, present
 				// value 500, no future value gives 100/(100-50)=2, so ln 2 / ln 1.1 is about 7.27.
-				double num7 = ((num2 * (1.0 + num * (double)num6) - num * num4) / (num2 * (1.0 + num * (double)num6) + num * num3));
+				double num7 = ((num2 * (1.0 + num * num6) - num * num4) / (num2 * (1.0 + num * num6) + num * num3));
 				// A zero rate makes the divisor ln 1 = 0; a non-positive ratio in num7 makes the
 				// log NaN. Neither case is trapped here.
 				double d = global::System.Math.Log(num7) / global::System.Math.Log(1.0 + num);
@@ -126,7 +126,7 @@ namespace cytanor.report.formula.ast
 		private object PreviousWeekRange(SourceSpan position)
 		{
 			java.sql.Timestamp val = DateAdd("ww", Integer.valueOf(-1), GetCurrentDate());
-			Calendar val2 = FormatCache.GetCalendar(((ILocaleContext)context).GetLocale());
+			Calendar val2 = FormatCache.GetCalendar(context.GetLocale());
 			val2.setTime(val);
 			// Field 7 is Calendar.DAY_OF_WEEK (1..7). Stepping back num-1 days lands on the first
 			// day of the week a week ago, as the locale's calendar numbers it.
@@ -200,15 +200,15 @@ namespace cytanor.report.formula.ast
 				// rate skips the formula and returns 0. Neither case divides by the rate.
 				if (num == 0.0)
 				{
-					num7 = (0.0 - num3 - num4) / (double)num2;
+					num7 = (0.0 - num3 - num4) / num2;
 				}
 				else if (num > 0.0)
 				{
 					// Standard payment formula, with num6 moving payments to period start.
 					// Example: rate 0.1, 2 periods, present value 100 gives -121 / 2.1, about
 					// -57.62.
-					double num8 = (0.0 - num3 * global::System.Math.Pow(1.0 + num, (double)num2));
-					double num9 = (1.0 + num * (double)num6) * ((global::System.Math.Pow(1.0 + num, (double)num2) - 1.0) / num);
+					double num8 = (0.0 - num3 * global::System.Math.Pow(1.0 + num, num2));
+					double num9 = (1.0 + num * num6) * ((global::System.Math.Pow(1.0 + num, num2) - 1.0) / num);
 					num7 = ((num8 - num4) / num9);
 				}
 				return FutureValue(Double.valueOf(num7), Integer.valueOf(2));

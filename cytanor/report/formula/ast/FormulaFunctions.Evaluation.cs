@@ -94,7 +94,7 @@ namespace cytanor.report.formula.ast
 			switch (functionCode)
 			{
 			case 1020:
-				return ((IFieldContext)formula).GetFieldValue(true, GetSummaryField(formula));
+				return formula.GetFieldValue(true, GetSummaryField(formula));
 			case 1183:
 				// A summary over array values: (values, parameter) or (values, values, parameter);
 				// the summary operation is the one the node was built for.
@@ -135,7 +135,7 @@ namespace cytanor.report.formula.ast
 		/// <summary>The value of one of the report's special fields (a SpecialField type).</summary>
 		private object GetSpecialValue(IFormulaRuntimeContext formula, int type)
 		{
-			return ((IFieldContext)formula).GetFieldValue(true, formula.getSpecialField(type));
+			return formula.GetFieldValue(true, formula.getSpecialField(type));
 		}
 
 		private object EvaluateArgument(int index, IFormulaRuntimeContext formula)
@@ -389,14 +389,14 @@ namespace cytanor.report.formula.ast
 			case 1225:
 			case 1514: return GetPageNumber();
 			case 1228: return GetSpecialValue(formula, SpecialField.RECORD_NUMBER);
-			case 1233: return java.lang.Boolean.valueOf(((IFieldContext)formula).GetFieldKind().GetRowSource().isFirst());
-			case 1234: return java.lang.Boolean.valueOf(((IFieldContext)formula).GetFieldKind().GetRowSource().isLast());
+			case 1233: return java.lang.Boolean.valueOf(formula.GetFieldKind().GetRowSource().isFirst());
+			case 1234: return java.lang.Boolean.valueOf(formula.GetFieldKind().GetRowSource().isLast());
 			case 1232: return GetBooleanFlag();
-			case 1236: return java.lang.Boolean.valueOf(((IFieldContext)formula).isAfterLast());
-			case 1251: return ((IFieldContext)formula).GetCurrentValue();
-			case 1253: return a == null ? null : ((IFieldContext)formula).GetSpecialFieldName(((java.lang.Number)a).intValue());
-			case 1336: return ((IFieldContext)formula).GetAliasName();
-			case 1510: return java.lang.Integer.valueOf(((IFieldContext)formula).GetRecordNumber());
+			case 1236: return java.lang.Boolean.valueOf(formula.isAfterLast());
+			case 1251: return formula.GetCurrentValue();
+			case 1253: return a == null ? null : formula.GetSpecialFieldName(((java.lang.Number)a).intValue());
+			case 1336: return formula.GetAliasName();
+			case 1510: return java.lang.Integer.valueOf(formula.GetRecordNumber());
 			case 1246: return GetReportTitle(formula);
 			case 1247: return GetComments(formula);
 			case 1249: return GetAuthor(formula);
@@ -407,7 +407,7 @@ namespace cytanor.report.formula.ast
 			case 1503: throw new FormulaStopSignal(getName());
 			case 1513: throw new cytanor.permissions.AccessDeniedException();
 			// A format formula's field value and its property's own value
-			case 1507: return ((IFieldContext)formula).GetFieldValue(true, formula.getCurrentField());
+			case 1507: return formula.GetFieldValue(true, formula.getCurrentField());
 			case 1508: return formula.getDefaultAttribute();
 			// The values of the report's special fields, by the table the debugger's references
 			// use.
@@ -619,7 +619,7 @@ namespace cytanor.report.formula.ast
 
 		private string MonthName(java.lang.Number month, bool abbreviate)
 		{
-			java.text.DateFormatSymbols symbols = new java.text.DateFormatSymbols(((ILocaleContext)context).GetFallbackLocale());
+			java.text.DateFormatSymbols symbols = new java.text.DateFormatSymbols(context.GetFallbackLocale());
 			string[] names = abbreviate ? symbols.getShortMonths() : symbols.getMonths();
 			int index = month.intValue() - 1;
 			return index < 0 || index >= 12 ? null : names[index];

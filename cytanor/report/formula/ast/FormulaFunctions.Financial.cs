@@ -264,7 +264,7 @@ namespace cytanor.report.formula.ast
 		/// </summary>
 		private object MonthStart(SourceSpan position)
 		{
-			return new RangeExpression(MakeDate(context.GetAstRoot().GetYear(GetCurrentTimestamp()), context.GetAstRoot().GetMonth(GetCurrentTimestamp()), Integer.valueOf(1)), NextDay((java.util.Date)ToSqlDate(GetCurrentTimestamp())), "d", true, false, position);
+			return new RangeExpression(MakeDate(context.GetAstRoot().GetYear(GetCurrentTimestamp()), context.GetAstRoot().GetMonth(GetCurrentTimestamp()), Integer.valueOf(1)), NextDay(ToSqlDate(GetCurrentTimestamp())), "d", true, false, position);
 		}
 
 		/// <summary>
@@ -498,7 +498,7 @@ namespace cytanor.report.formula.ast
 		/// </summary>
 		private object YearStart(SourceSpan position)
 		{
-			return new RangeExpression(MakeDate(context.GetAstRoot().GetYear(GetCurrentTimestamp()), Integer.valueOf(1), Integer.valueOf(1)), NextDay((java.util.Date)ToSqlDate(GetCurrentTimestamp())), "d", true, false, position);
+			return new RangeExpression(MakeDate(context.GetAstRoot().GetYear(GetCurrentTimestamp()), Integer.valueOf(1), Integer.valueOf(1)), NextDay(ToSqlDate(GetCurrentTimestamp())), "d", true, false, position);
 		}
 
 		private Number Truncate(object value, object digits)

@@ -46,7 +46,7 @@ namespace cytanor.report.formula.ast
             java.text.SimpleDateFormat format = new java.text.SimpleDateFormat((string)obj2);
             try
             {
-                return new java.sql.Timestamp(((java.text.DateFormat)format).parse((string)obj1).getTime());
+                return new java.sql.Timestamp(format.parse((string)obj1).getTime());
             }
             catch (java.text.ParseException)
             {
@@ -526,7 +526,7 @@ namespace cytanor.report.formula.ast
                 {
                     // Grouping separators and a locale's decimal comma are accepted here, from the
                     // fallback locale rather than the current one.
-                    java.text.NumberFormat numberFormat = FormatCache.GetNumberFormat(((ILocaleContext)context).GetFallbackLocale());
+                    java.text.NumberFormat numberFormat = FormatCache.GetNumberFormat(context.GetFallbackLocale());
                     java.text.ParsePosition parsePosition = new java.text.ParsePosition(0);
                     string text = ((string)obj).Trim();
                     // DecimalFormat only knows the exponent symbol "E", so a lowercase "1e5" would
@@ -584,7 +584,7 @@ namespace cytanor.report.formula.ast
                     }
                     // Parsing uses the context's current locale, so "1,5" is 1.5 in a
                     // comma-decimal locale and 15 where the comma groups digits.
-                    java.text.NumberFormat instance = java.text.NumberFormat.getInstance(((ILocaleContext)context).GetLocale());
+                    java.text.NumberFormat instance = java.text.NumberFormat.getInstance(context.GetLocale());
                     java.text.ParsePosition parsePo = new java.text.ParsePosition(0);
                     java.lang.Number @number;
                     if (instance != null && instance is java.text.DecimalFormat)

@@ -66,7 +66,7 @@ namespace cytanor.report.formula.ast
 					return "Ceiling ";
 				
 				case 1020: 
-					if (arguments != null && arguments.Length > 0 && (object)arguments[0] is global::cytanor.report.formula.ast.FieldNode)
+					if (arguments != null && arguments.Length > 0 && arguments[0] is global::cytanor.report.formula.ast.FieldNode)
 					{
 						switch (((global::cytanor.report.formula.ast.FieldNode)(object)arguments[0]).GetNth())
 						{
@@ -952,25 +952,25 @@ namespace cytanor.report.formula.ast
 		[global::IKVM.Attributes.Throws("cytanor.report.formula.FormulaException")]
 		private object ComputeWeekToDate(cytanor.report.formula.SourceSpan position)
 		{
-			java.util.Calendar calendar = global::cytanor.report.formula.FormatCache.GetCalendar(((global::cytanor.report.formula.ILocaleContext) this.context).GetLocale());
-			calendar.setTime((java.util.Date) GetCurrentDate());
+			java.util.Calendar calendar = global::cytanor.report.formula.FormatCache.GetCalendar(this.context.GetLocale());
+			calendar.setTime(GetCurrentDate());
 			int dayOfWeek = calendar.@get(java.util.Calendar.DAY_OF_WEEK);
-			java.sql.Timestamp weekStart = DateAdd((object) "d", (object) java.lang.Integer.valueOf(- dayOfWeek + 1), (object) GetCurrentDate());
-			java.sql.Timestamp fourWeeksBefore = DateAdd((object) "ww", (object) java.lang.Integer.valueOf(- 4), (object) weekStart);
-			java.sql.Timestamp rangeStart = DateAdd((object) "d", (object) java.lang.Integer.valueOf(1), (object) fourWeeksBefore);
-			return new global::cytanor.report.formula.ast.RangeExpression((object) rangeStart, (object) this.NextDay((java.util.Date) weekStart), "d", true, false, position);
+			java.sql.Timestamp weekStart = DateAdd("d", java.lang.Integer.valueOf(- dayOfWeek + 1), GetCurrentDate());
+			java.sql.Timestamp fourWeeksBefore = DateAdd("ww", java.lang.Integer.valueOf(- 4), weekStart);
+			java.sql.Timestamp rangeStart = DateAdd("d", java.lang.Integer.valueOf(1), fourWeeksBefore);
+			return new global::cytanor.report.formula.ast.RangeExpression(rangeStart, this.NextDay(weekStart), "d", true, false, position);
 		}
 		
 		[global::IKVM.Attributes.Throws("cytanor.report.formula.FormulaException")]
 		private object ComputeMonthToDate(cytanor.report.formula.SourceSpan position)
 		{
-			java.sql.Timestamp previousMonth = DateAdd((object) "m", (object) java.lang.Integer.valueOf(- 1), (object) GetCurrentDate());
-			java.util.Calendar calendar = global::cytanor.report.formula.FormatCache.GetCalendar(((global::cytanor.report.formula.ILocaleContext) this.context).GetLocale());
-			calendar.setTime((java.util.Date) previousMonth);
+			java.sql.Timestamp previousMonth = DateAdd("m", java.lang.Integer.valueOf(- 1), GetCurrentDate());
+			java.util.Calendar calendar = global::cytanor.report.formula.FormatCache.GetCalendar(this.context.GetLocale());
+			calendar.setTime(previousMonth);
 			int dayOfMonth = calendar.@get(java.util.Calendar.DAY_OF_MONTH);
-			java.sql.Timestamp monthStart = DateAdd((object) "d", (object) java.lang.Integer.valueOf(- dayOfMonth + 1), (object) previousMonth);
-			java.sql.Timestamp monthEnd = DateAdd((object) "m", (object) java.lang.Integer.valueOf(1), (object) monthStart);
-			return new global::cytanor.report.formula.ast.RangeExpression((object) monthStart, (object) monthEnd, "d", true, false, position);
+			java.sql.Timestamp monthStart = DateAdd("d", java.lang.Integer.valueOf(- dayOfMonth + 1), previousMonth);
+			java.sql.Timestamp monthEnd = DateAdd("m", java.lang.Integer.valueOf(1), monthStart);
+			return new global::cytanor.report.formula.ast.RangeExpression(monthStart, monthEnd, "d", true, false, position);
 		}
 		
 		private object RepeatString(object text, object count)
@@ -997,7 +997,7 @@ namespace cytanor.report.formula.ast
 		{
 			try
 			{
-				return (string) global::cytanor.report.formula.ast.FormulaBuiltins.ApplyNullBehavior((object) ((global::cytanor.report.formula.IFieldContext) runtimeContext).GetTableName(), 11, runtimeContext);
+				return (string) global::cytanor.report.formula.ast.FormulaBuiltins.ApplyNullBehavior(runtimeContext.GetTableName(), 11, runtimeContext);
 			}
 			catch (global::System.Exception thrown)
 			{
@@ -1017,25 +1017,25 @@ namespace cytanor.report.formula.ast
 		[global::IKVM.Attributes.Throws("cytanor.report.formula.FormulaException")]
 		protected internal virtual object InvokeBinary(object first, object second)
 		{
-			return this.ToWords(first, second, (object) null);
+			return this.ToWords(first, second, null);
 		}
 		
 		[global::IKVM.Attributes.Throws("cytanor.report.formula.FormulaException")]
 		protected internal virtual object InvokeTernary(object first, object second, object third)
 		{
-			return this.Rate(first, second, third, (object) null, (object) null, (object) null);
+			return this.Rate(first, second, third, null, null, null);
 		}
 
         [global::IKVM.Attributes.Throws("cytanor.report.formula.FormulaException")]
 		private object InvokeQuaternary(object first, object second, object third, object fourth)
 		{
-			return this.PrincipalPayment(first, second, third, fourth, (object) null, (object) null);
+			return this.PrincipalPayment(first, second, third, fourth, null, null);
 		}
 		
 		[global::IKVM.Attributes.Throws("cytanor.report.formula.FormulaException")]
 		private object InvokeQuinary(object first, object second, object third, object fourth, object fifth)
 		{
-			return this.PrincipalPayment(first, second, third, fourth, fifth, (object) null);
+			return this.PrincipalPayment(first, second, third, fourth, fifth, null);
 		}
 		
 		public static global::java.lang.Integer ReturnOne(object[] values)

@@ -17,7 +17,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             }
             return java.lang.String.valueOf(spaces);
         }
-        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Space", "Number", count}));
+        throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Space", "Number", count}));
     }
 
     /// <summary>
@@ -74,7 +74,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             string number = java.lang.String.newhelper(digits, 0, count);
             return java.lang.Double.valueOf(number);
         }
-        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Val", "String", value}));
+        throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Val", "String", value}));
     }
 
     /// <summary>
@@ -93,7 +93,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             }
             return java.lang.String.valueOf(java.lang.Character.toChars(code));
         }
-        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Chr", "number", value}));
+        throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Chr", "number", value}));
     }
 
     private object CodeOfFirstChar(object value){
@@ -114,19 +114,19 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             // An empty string gives code 0.
             return java.lang.Integer.valueOf(0);
         }
-        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Asc", "string", value}));
+        throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Asc", "string", value}));
     }
 
     private object EvaluateArrayFunction(int function, object first, object second, object mode){
         if (first != null && !(first is object[])){
-            throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{this.getName(), "array variable", first}));
+            throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{this.getName(), "array variable", first}));
         }
         if (second != null && !(second is object[])){
-            throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{this.getName(), "array variable", second}));
+            throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{this.getName(), "array variable", second}));
         }
         // Mode must be a non-null number; a null mode fails here.
         int modeValue = ((java.lang.Number) mode).intValue();
-        return ((cytanor.report.formula.FormulaComparer) this.context.GetAstRoot()).EvaluateSummaryDefault(function, (object[]) first, (object[]) second, modeValue);
+        return (this.context.GetAstRoot()).EvaluateSummaryDefault(function, (object[]) first, (object[]) second, modeValue);
     }
 
     /// <summary>
@@ -139,7 +139,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             int type = typeArray[index];
             if (type != expected){
                 int[] expectedTypes = new int[]{expected};
-                throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaBuiltins.BuildTypeMismatchError(position, expectedTypes, type, this.location, (Evaluable) this, cytanor.report.formula.FormulaComparer.TypeMismatchKind.FunctionMismatch));
+                throw java.lang.Throwable.__unmap__(FormulaBuiltins.BuildTypeMismatchError(position, expectedTypes, type, this.location, this, cytanor.report.formula.FormulaComparer.TypeMismatchKind.FunctionMismatch));
             }
             position++;
         }
@@ -150,20 +150,20 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
     /// are only logged, and the node's own value is then used as the name.
     /// </summary>
     private string ResolveGroupName(cytanor.report.formula.IFormulaRuntimeContext runtimeContext, FieldNode fieldNode){
-        IGroupedRows groupedRows = ((cytanor.report.formula.IFieldContext) runtimeContext).GetFieldKind();
+        IGroupedRows groupedRows = runtimeContext.GetFieldKind();
         if (groupedRows == null){
             return null;
         }
         for (int index = 0; index < groupedRows.getGroupCount(); index++){
             Group group = groupedRows.getGroup(index);
             Field field = group.getField();
-            if (fieldNode.GetValue() == (object) field){
+            if (fieldNode.GetValue() == field){
                 try{
-                    object groupName = ((cytanor.report.formula.IFieldContext) runtimeContext).GetFieldValue(false, group.getGroupNameField());
+                    object groupName = runtimeContext.GetFieldValue(false, group.getGroupNameField());
                     // Non-string names are formatted through the root comparer so the result is
                     // always a string or null.
                     if (groupName != null && !(groupName is string)){
-                        return ((cytanor.report.formula.FormulaComparer) this.context.GetAstRoot()).FormatObject(groupName, false);
+                        return (this.context.GetAstRoot()).FormatObject(groupName, false);
                     }
                     return (string) groupName;
                 }
@@ -175,7 +175,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
         try{
             object value = fieldNode.Evaluate(runtimeContext);
             if (value != null && !(value is string)){
-                return ((cytanor.report.formula.FormulaComparer) this.context.GetAstRoot()).FormatObject(value, false);
+                return (this.context.GetAstRoot()).FormatObject(value, false);
             }
             return (string) value;
         }
@@ -239,7 +239,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             }
             return decimalValue.setScale(places, 4);
         }
-        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Round", "number", new java.lang.StringBuilder().append(value).append(",").append(digits).append(" )").toString()}));
+        throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Round", "number", new java.lang.StringBuilder().append(value).append(",").append(digits).append(" )").toString()}));
     }
 
     private object RoundNumber(object first, object second, cytanor.report.formula.IFormulaRuntimeContext runtimeContext){
@@ -294,13 +294,13 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
                 }
                 return java.lang.Integer.valueOf(result);
             }
-            throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"StrCmp", "String", new java.lang.StringBuilder().append(first).append(",").append(second).toString()}));
+            throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"StrCmp", "String", new java.lang.StringBuilder().append(first).append(",").append(second).toString()}));
         }
-        throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.fgf, this.location, new object[]{"StrCmp", FormulaBuiltins.GetOrdinalName(3, false), cytanor.report.i18n.Msg.getMsg("ParamTypeErrorStrCmp", new object[0])}));
+        throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.fgf, this.location, new object[]{"StrCmp", FormulaBuiltins.GetOrdinalName(3, false), cytanor.report.i18n.Msg.getMsg("ParamTypeErrorStrCmp", new object[0])}));
     }
 
     private object CallFunction(object text, object search, object replacement, object start, object count){
-        return cytanor.report.formula.FormulaComparer.ReplaceSubstring(text, search, replacement, start, count, (object) null);
+        return cytanor.report.formula.FormulaComparer.ReplaceSubstring(text, search, replacement, start, count, null);
     }
 
     /// <summary>
@@ -323,7 +323,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
         double sum = 0.0;
         for (int index = 0; index < values.Length; index++){
             double amount = ((java.lang.Number) values[index]).doubleValue();
-            double divisor = java.lang.Math.pow(factor, (double) (index + 1));
+            double divisor = java.lang.Math.pow(factor, (index + 1));
             sum += amount / divisor;
         }
         return this.FutureValue(java.lang.Double.valueOf(sum), java.lang.Integer.valueOf(digits));
@@ -338,10 +338,10 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             return null;
         }
         cytanor.report.formula.VariableMap variables = this.context.GetSettings().GetSharedVariables();
-        VariableNode variable = (VariableNode) variables.@get((object) name);
+        VariableNode variable = (VariableNode) variables.@get(name);
         object value = variable == null ? null : variable.Evaluate(this.context);
         if (value == null || !expectedType.isInstance(value)){
-            throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.fga, this.location, new object[]{typeName, name}));
+            throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.fga, this.location, new object[]{typeName, name}));
         }
         return value;
     }
@@ -352,7 +352,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
     /// </summary>
     private object SetVariable(string name, object value, int type){
         cytanor.report.formula.VariableMap variables = this.context.GetSettings().GetSharedVariables();
-        VariableNode variable = (VariableNode) variables.@get((object) name);
+        VariableNode variable = (VariableNode) variables.@get(name);
         if (variable == null){
             variable = new VariableNode(type, name, false, 3);
         }
@@ -380,7 +380,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
         double tolerance = 0.005;
         // Net present value here is already rounded to two places, so the tolerance of 0.005 is
         // effectively "rounds to zero".
-        double presentValue = ((java.lang.Number) this.NetPresentValue((object) new java.lang.Double(rate), values)).doubleValue();
+        double presentValue = ((java.lang.Number) this.NetPresentValue(new java.lang.Double(rate), values)).doubleValue();
         double deviation = java.lang.Math.abs(presentValue);
         bool increased = false;
         while (deviation > tolerance){
@@ -395,7 +395,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
                 }
                 increased = false;
             }
-            double nextValue = ((java.lang.Number) this.NetPresentValue((object) new java.lang.Double(rate), values)).doubleValue();
+            double nextValue = ((java.lang.Number) this.NetPresentValue(new java.lang.Double(rate), values)).doubleValue();
             // Gives up with null when a step moves the value further from zero on the same side,
             // or leaves it unchanged, so a diverging or flat series cannot loop forever.
             if (!(java.lang.Math.signum(nextValue) == sign && java.lang.Math.abs(nextValue) > deviation || nextValue == presentValue)){
@@ -424,21 +424,21 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
         int incomeCount = 0;
         for (int index = 0; index < length; index++){
             if (!(values[index] is java.lang.Number)){
-                throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"MIRR", "number", values[index]}));
+                throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"MIRR", "number", values[index]}));
             }
             if (((java.lang.Number) values[index]).doubleValue() > 0.0){
-                incomes.add((object) (java.lang.Number) values[index]);
-                payments.add((object) zero);
+                incomes.add((java.lang.Number) values[index]);
+                payments.add(zero);
                 incomeCount++;
             } else{
-                payments.add((object) (java.lang.Number) values[index]);
-                incomes.add((object) zero);
+                payments.add((java.lang.Number) values[index]);
+                incomes.add(zero);
             }
         }
         // Both lists always receive one entry per value, so the count of real incomes decides
         // whether there is at least one income and at least one payment.
         if (incomeCount == 0 || incomeCount == length){
-            throw java.lang.Throwable.__unmap__((global::System.Exception) FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffx, this.location, new object[]{"MIRR"}));
+            throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffx, this.location, new object[]{"MIRR"}));
         }
         object[] incomeBuffer = new object[incomes.size()];
         object[] incomeArray = incomes.toArray(incomeBuffer);
@@ -448,14 +448,14 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
         // Income is discounted at the reinvest rate and then compounded by length periods, giving
         // its value at the end of the series; the sign is flipped so the ratio with the
         // non-positive payments is positive.
-        double futureIncome = -(((java.lang.Number) this.DiscountedSum(reinvestRate, incomeArray, 9)).doubleValue() * java.lang.Math.pow(1.0 + reinvest, (double) length));
+        double futureIncome = -(((java.lang.Number) this.DiscountedSum(reinvestRate, incomeArray, 9)).doubleValue() * java.lang.Math.pow(1.0 + reinvest, length));
         double finance = ((java.lang.Number) financeRate).doubleValue();
         // Multiplying by one plus the rate undoes the one-period discount on the first flow, so
         // payments are valued at time zero rather than one period earlier.
         double presentPayments = ((java.lang.Number) this.DiscountedSum(financeRate, paymentArray, 9)).doubleValue() * (1.0 + finance);
         // A single value gives length one and a division by zero here, yielding an infinite
         // exponent.
-        double exponent = 1.0 / (double) (length - 1);
+        double exponent = 1.0 / (length - 1);
         double result = java.lang.Math.pow(futureIncome / presentPayments, exponent) - 1.0;
         return this.FutureValue(java.lang.Double.valueOf(result), java.lang.Integer.valueOf(6));
     }

@@ -715,7 +715,7 @@ namespace cytanor.report.formula.ast
                 // The calendar comes from the context locale. The time of day and the other fields
                 // of the input carry over unchanged into the result; only field 1, the year, is
                 // replaced.
-                Calendar calendar = FormatCache.GetCalendar(((ILocaleContext)context).GetLocale());
+                Calendar calendar = FormatCache.GetCalendar(context.GetLocale());
                 calendar.setTime((Date)value);
                 int year = ((Number)windowYear).intValue();
                 // The cut-off is clamped to at most 99, so 150 acts like 99. A negative cut-off is

@@ -62,7 +62,7 @@ namespace cytanor.report.formula.ast
 
                 if (checkFields)
                 {
-                    java.util.Set fields = ((IFieldContext)formula).GetFieldIndexes();
+                    java.util.Set fields = formula.GetFieldIndexes();
                     // Using field index 11 or 12 with a function listed above is refused with the
                     // same error. A null set means there is nothing to refuse.
                     if (fields != null && (fields.contains(java.lang.Integer.valueOf(11)) || fields.contains(java.lang.Integer.valueOf(12))))

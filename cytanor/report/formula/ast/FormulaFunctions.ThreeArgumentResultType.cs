@@ -216,7 +216,7 @@ namespace cytanor.report.formula.ast
 					// These functions delegate all three argument checks to CheckIndexTypes
 					// against type 6. The AST root from the context is cast to FormulaComparer, so
 					// a root of another type throws an InvalidCastException here.
-					CheckIndexTypes((FormulaComparer)context.GetAstRoot(), 6, new int[] { argumentTypes[0], argumentTypes[1], argumentTypes[2] });
+					CheckIndexTypes(context.GetAstRoot(), 6, new int[] { argumentTypes[0], argumentTypes[1], argumentTypes[2] });
 					// The result type depends only on the function code, never on the argument
 					// types: 9 here, 10 for the next group and 15 for the one after.
 					return 9;
@@ -224,12 +224,12 @@ namespace cytanor.report.formula.ast
 				case 1104:
 				case 1107:
 				case 1110:
-					CheckIndexTypes((FormulaComparer)context.GetAstRoot(), 6, new int[] { argumentTypes[0], argumentTypes[1], argumentTypes[2] });
+					CheckIndexTypes(context.GetAstRoot(), 6, new int[] { argumentTypes[0], argumentTypes[1], argumentTypes[2] });
 					return 10;
 
 				case 1105:
 				case 1108:
-					CheckIndexTypes((FormulaComparer)context.GetAstRoot(), 6, new int[] { argumentTypes[0], argumentTypes[1], argumentTypes[2] });
+					CheckIndexTypes(context.GetAstRoot(), 6, new int[] { argumentTypes[0], argumentTypes[1], argumentTypes[2] });
 					return 15;
 
 				case 1122:
@@ -329,7 +329,7 @@ namespace cytanor.report.formula.ast
 				case 1292:
 				case 1330:
 					// Same shared check as the groups above, but with a numeric result of 6.
-					CheckIndexTypes((FormulaComparer)context.GetAstRoot(), 6, new int[] { argumentTypes[0], argumentTypes[1], argumentTypes[2] });
+					CheckIndexTypes(context.GetAstRoot(), 6, new int[] { argumentTypes[0], argumentTypes[1], argumentTypes[2] });
 					return 6;
 
 				case 1360:

@@ -170,7 +170,7 @@ namespace cytanor.report.formula.ast
 					{
 						obj.append(',');
 					}
-					obj.append((object) arguments[i]);
+					obj.append(arguments[i]);
 				}
 			}
 			obj.append(')');
@@ -287,7 +287,7 @@ namespace cytanor.report.formula.ast
 				var c = text3[i];
 				if (c != 'x')
 				{
-					array[i] = (char) c;
+					array[i] = c;
 				}
 				else
 				{
@@ -364,8 +364,8 @@ namespace cytanor.report.formula.ast
 					if (BaseUtils.isDebug())
 					{
 						BaseUtils.debug(new java.lang.StringBuilder().append("No LanguageResource found for the current locale (")
-							.append((object) context.GetFallbackLocale()).append(") or for the default locale(")
-							.append((object) java.util.Locale.getDefault()).append(")").toString());
+							.append(context.GetFallbackLocale()).append(") or for the default locale(")
+							.append(java.util.Locale.getDefault()).append(")").toString());
 					}
 					return text;
 				}
@@ -448,7 +448,7 @@ namespace cytanor.report.formula.ast
 			if (BaseUtils.isDebug())
 			{
 				BaseUtils.debug(
-					new java.lang.StringBuilder().append("pageNumber = ").append((object) val).append(" <<<<<<").toString());
+					new java.lang.StringBuilder().append("pageNumber = ").append(val).append(" <<<<<<").toString());
 			}
 			return val;
 		}
@@ -459,7 +459,7 @@ namespace cytanor.report.formula.ast
 			if (BaseUtils.isDebug())
 			{
 				BaseUtils.debug(
-					new java.lang.StringBuilder().append("actualPageNumber = ").append((object) val).append(" <<<<<<").toString());
+					new java.lang.StringBuilder().append("actualPageNumber = ").append(val).append(" <<<<<<").toString());
 			}
 			return val;
 		}

@@ -269,7 +269,7 @@ namespace cytanor.report.formula.ast
 				// Whole days count from an epoch built as java.util.Date(-1, 11, 30), year
 				// 1899-12-30 since the year is offset from 1900, and the fraction of a day becomes
 				// seconds. Example: 2.5 gives two days plus 43200 seconds, noon on 1900-01-01.
-				int num3 = ByteCodeHelper.d2i((num - (double) num2) * 86400.0);
+				int num3 = ByteCodeHelper.d2i((num - num2) * 86400.0);
 				return new java.sql.Timestamp(new java.util.Date(-1, 11, 30 + num2, 0, 0, num3).getTime());
 			}
 			if (!(value is string))

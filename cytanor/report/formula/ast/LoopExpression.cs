@@ -385,11 +385,11 @@ namespace cytanor.report.formula.ast
 			switch (LoopKindMap.KindIndex[kind.ordinal()])
 			{
 				case 3:
-					return "DO(" + java.lang.String.valueOf((object) condition) + "," + java.lang.String.valueOf((object) body) + ")";
+					return "DO(" + java.lang.String.valueOf(condition) + "," + java.lang.String.valueOf(body) + ")";
 				case 2:
-					return "WHILE(" + java.lang.String.valueOf((object) condition) + "," + java.lang.String.valueOf((object) body) + ")";
+					return "WHILE(" + java.lang.String.valueOf(condition) + "," + java.lang.String.valueOf(body) + ")";
 				case 1:
-					return "FOR(" + java.lang.String.valueOf((object) start) + "," + java.lang.String.valueOf((object) end) + "," + java.lang.String.valueOf((object) step) + "," + java.lang.String.valueOf((object) body) + ")";
+					return "FOR(" + java.lang.String.valueOf(start) + "," + java.lang.String.valueOf(end) + "," + java.lang.String.valueOf(step) + "," + java.lang.String.valueOf(body) + ")";
 			}
 
 			return base.toString();

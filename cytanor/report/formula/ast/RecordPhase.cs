@@ -109,7 +109,7 @@ namespace cytanor.report.formula.ast
 		[HideFromJava]
 		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			Serialization.writeObject((object)this, info);
+			Serialization.writeObject(this, info);
 		}
 
 		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
@@ -120,7 +120,7 @@ namespace cytanor.report.formula.ast
 		[HideFromJava]
 		protected RecordPhase(SerializationInfo info, StreamingContext context)
 		{
-			Serialization.readObject((object)this, info);
+			Serialization.readObject(this, info);
 		}
 	}
 }

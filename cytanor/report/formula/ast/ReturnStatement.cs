@@ -76,7 +76,7 @@ namespace cytanor.report.formula.ast
 			return ConstantNode.NoValue;
 		}
 
-		[LineNumberTable((ushort)56)]
+		[LineNumberTable(56)]
 		[Throws(new string[]
 		{
 			"cytanor.report.ReportException"
@@ -86,12 +86,12 @@ namespace cytanor.report.formula.ast
 			return 0;
 		}
 
-		[LineNumberTable((ushort)65)]
+		[LineNumberTable(65)]
 		public override void checkContext(IFormulaRuntimeContext formula, int formulaType)
 		{
 		}
 
-		[LineNumberTable((ushort)72)]
+		[LineNumberTable(72)]
 		public override int getEvaluateTime(IFormulaRuntimeContext formula)
 		{
 			return 0;
@@ -102,7 +102,7 @@ namespace cytanor.report.formula.ast
 		{
 			"cytanor.report.ReportException"
 		})]
-		[LineNumberTable((ushort)80)]
+		[LineNumberTable(80)]
 		public override string toSql(IFormulaRuntimeContext formula, SqlSyntax syntax, bool isPlaceholder, bool isTopLevel)
 		{
 			// A return statement has no SQL form, so translation always fails here.
@@ -113,24 +113,24 @@ namespace cytanor.report.formula.ast
 		{
 			"cytanor.report.ReportException"
 		})]
-		[LineNumberTable((ushort)88)]
+		[LineNumberTable(88)]
 		internal override Evaluable CreateEvaluable(IFormulaRuntimeContext formula)
 		{
 			return this;
 		}
 
-		[LineNumberTable((ushort)96)]
+		[LineNumberTable(96)]
 		internal override AstNode Reduce()
 		{
 			return this;
 		}
 
-		[LineNumberTable((ushort)105)]
+		[LineNumberTable(105)]
 		public override void setReferencing(IFormulaRuntimeContext formula)
 		{
 		}
 
-		[LineNumberTable((ushort)112)]
+		[LineNumberTable(112)]
 		public override IAstNode[] GetChildren()
 		{
 			// Leaf node with no children; callers receive null, not an empty array.

@@ -36,7 +36,7 @@ namespace cytanor.report.formula.ast
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
 		private string variableName;
 
-		[LineNumberTable((ushort)314)]
+		[LineNumberTable(314)]
 		public virtual Evaluable GetOperand()
 		{
 			return this.operand;
@@ -263,7 +263,7 @@ namespace cytanor.report.formula.ast
 				}
 			}
 			// Internal empty and halt markers never escape; they become null.
-			if (obj == IAstNode.EmptyMarker || obj == (object)ConstantNode.NoValue)
+			if (obj == IAstNode.EmptyMarker || obj == ConstantNode.NoValue)
 			{
 				obj = null;
 			}
@@ -494,7 +494,7 @@ namespace cytanor.report.formula.ast
 		{
 		}
 
-		[LineNumberTable((ushort)322)]
+		[LineNumberTable(322)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string toString()
 		{

@@ -295,7 +295,7 @@ namespace cytanor.report.formula.ast
                 }
                 if (type == ClassLiteral<Byte>.Value || type == Byte.TYPE)
                 {
-                    return new Byte((byte)number.byteValue());
+                    return new Byte(number.byteValue());
                 }
                 if (type == ClassLiteral<Long>.Value || type == Long.TYPE)
                 {
@@ -472,7 +472,7 @@ namespace cytanor.report.formula.ast
                 {
                     return;
                 }
-                throw cytanor.report.formula.parser.FormulaParserException.create(ReportErrorCode.fix, false, (cytanor.report.formula.parser.Token)null, new object[]
+                throw cytanor.report.formula.parser.FormulaParserException.create(ReportErrorCode.fix, false, null, new object[]
                 {
                     ((cytanor.report.formula.javafunctions.Signature)signatureList.get(0)).getName()
                 });
@@ -890,7 +890,7 @@ namespace cytanor.report.formula.ast
             copy.preferredSignature = this.preferredSignature;
             copy.preferredScore = this.preferredScore;
             copy.signatures = (this.signatures != null) ? new ArrayList(this.signatures) : null;
-            copy.arguments = (this.arguments != null) ? (Evaluable[])Arrays.copyOf((object[])this.arguments, this.arguments.Length) : null;
+            copy.arguments = (this.arguments != null) ? (Evaluable[])Arrays.copyOf(this.arguments, this.arguments.Length) : null;
             copy.argumentTypes = (this.argumentTypes != null) ? Arrays.copyOf(this.argumentTypes, this.argumentTypes.Length) : null;
             copy.argumentTypesResolved = this.argumentTypesResolved;
             return copy;
@@ -917,7 +917,7 @@ namespace cytanor.report.formula.ast
 
         public override string toString()
         {
-            string str = Arrays.toString((object[])this.arguments);
+            string str = Arrays.toString(this.arguments);
             // Arrays.toString wraps the list in brackets; the substring strips them. For example,
             // "[a, b]" becomes "a, b".
             return ((cytanor.report.formula.javafunctions.Signature)this.signatures.get(0)).getName() + "(" + String.instancehelper_substring(str, 1, String.instancehelper_length(str) - 1) + ")";
@@ -926,7 +926,7 @@ namespace cytanor.report.formula.ast
         public override IAstNode[] GetChildren()
         {
             ArrayList children = new ArrayList();
-            this.CollectNodes((object[])this.arguments, children);
+            this.CollectNodes(this.arguments, children);
             if (children.size() > 0)
             {
                 return (IAstNode[])children.toArray(new IAstNode[children.size()]);

@@ -413,7 +413,7 @@ namespace cytanor.report.formula.ast
 		{
 			// Only the arrays are copied. The copy shares the same argument nodes and function
 			// instance.
-			Evaluable[] argumentsClone = arguments == null? null: (Evaluable[]) (object) (object[]) java.util.Arrays.copyOf((object[]) arguments, arguments.Length);
+			Evaluable[] argumentsClone = arguments == null? null: (Evaluable[]) (object) java.util.Arrays.copyOf(arguments, arguments.Length);
 			UserFunctionCall fcall = new UserFunctionCall(function, argumentsClone, getPosition());
 			fcall.argTypes = argTypes == null? null: java.util.Arrays.copyOf(argTypes, argTypes.Length);
 			return fcall;
@@ -503,7 +503,7 @@ namespace cytanor.report.formula.ast
 						buf.append(',');
 					}
 					buf.append(' ');
-					buf.append((object) arguments[i]);
+					buf.append(arguments[i]);
 				}
 				buf.append(' ');
 			}
@@ -588,10 +588,10 @@ namespace cytanor.report.formula.ast
 		{
 			java.util.ArrayList children = new java.util.ArrayList();
 			// Returns null rather than an empty array when there are no child nodes.
-			CollectNodes((object[]) arguments, children);
+			CollectNodes(arguments, children);
 			if (children.size() > 0)
 			{
-				return (IAstNode[]) (object[]) children.toArray(new IAstNode[children.size()]);
+				return (IAstNode[]) children.toArray(new IAstNode[children.size()]);
 			}
 			return null;
 		}

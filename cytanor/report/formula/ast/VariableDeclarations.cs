@@ -112,7 +112,7 @@ namespace cytanor.report.formula.ast
 			this.CollectNodes(declarations.toArray(), arrayList);
 			if (arrayList.size() > 0)
 			{
-				return (IAstNode[]) (System.Object[]) arrayList.toArray(new IAstNode[arrayList.size()]);
+				return (IAstNode[]) arrayList.toArray(new IAstNode[arrayList.size()]);
 			}
 			else
 				return null;

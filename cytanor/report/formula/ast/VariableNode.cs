@@ -131,7 +131,7 @@ namespace cytanor.report.formula.ast
 				object obj = sizeExpression.Evaluate(formula);
 				// The cast throws when the size expression yields something other than a Number.
 				Number number = (Number)obj;
-				if ((object)number != null)
+				if (number != null)
 				{
 					size = number.intValue();
 				}
@@ -187,7 +187,7 @@ namespace cytanor.report.formula.ast
 			104, 104, 104, 105, 110, 105, 255, 45, 74, 99,
 			191, 17
 		})]
-		public VariableNode(int type, string variableName, bool arrayVariable, int variableScope) : base((SourceSpan)null)
+		public VariableNode(int type, string variableName, bool arrayVariable, int variableScope) : base(null)
 		{
 			isReferenced = false;
 			formulaFields = new ArrayList();

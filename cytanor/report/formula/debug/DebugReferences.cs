@@ -113,7 +113,7 @@ namespace cytanor.report.formula.debug {
 				else
 				{
 					this.value = obj;
-					if (f != null && (object) this.getRefType() == (object) global::cytanor.report.formula.debug.DebugReferences.REFERENCE_TYPE.VariableType)
+					if (f != null && this.getRefType() == global::cytanor.report.formula.debug.DebugReferences.REFERENCE_TYPE.VariableType)
 					{
 						global::cytanor.report.formula.VariableMap localVariables = f.getLocalVariables();
 						if (localVariables != null)
@@ -139,7 +139,7 @@ namespace cytanor.report.formula.debug {
 				}
 				else
 				{
-					if (f == null || (object) this.getRefType() != (object) global::cytanor.report.formula.debug.DebugReferences.REFERENCE_TYPE.VariableType)
+					if (f == null || this.getRefType() != global::cytanor.report.formula.debug.DebugReferences.REFERENCE_TYPE.VariableType)
 					{
 						// Only formula-local variables are looked up in the runtime context. All
 						// other kinds return the stored value once assigned, or the
@@ -233,7 +233,7 @@ namespace cytanor.report.formula.debug {
 			}
 
 			public override string toString() {
-				return new global::java.lang.StringBuilder().append((object) this.getRefType()).append(" \"").append(this.getName()).append("\", ").append(!this.isUsed() ? "unused" : "used").append(", value = ").append(this.getValue()).toString();
+				return new global::java.lang.StringBuilder().append(this.getRefType()).append(" \"").append(this.getName()).append("\", ").append(!this.isUsed() ? "unused" : "used").append(", value = ").append(this.getValue()).toString();
 			}
 
 			/// <summary>
@@ -577,9 +577,9 @@ namespace cytanor.report.formula.debug {
 			string str) {
 				if(b)
 				{
-					return new global::java.lang.StringBuilder().append((object) global::cytanor.report.formula.debug.DebugReferences.REFERENCE_TYPE.VariableType).append("_##_").append(str).append("_##_").append(c.getName()).toString();
+					return new global::java.lang.StringBuilder().append(global::cytanor.report.formula.debug.DebugReferences.REFERENCE_TYPE.VariableType).append("_##_").append(str).append("_##_").append(c.getName()).toString();
 				}
-				return new global::java.lang.StringBuilder().append((object) global::cytanor.report.formula.debug.DebugReferences.REFERENCE_TYPE.VariableType).append("_##_").append(c.getName()).toString();
+				return new global::java.lang.StringBuilder().append(global::cytanor.report.formula.debug.DebugReferences.REFERENCE_TYPE.VariableType).append("_##_").append(c.getName()).toString();
 		}
 
 		private bool UpdateNodeReference(
@@ -674,7 +674,7 @@ namespace cytanor.report.formula.debug {
 						{
 							continue;
 						}
-						changed |= this.UpdateNodeReference((global::cytanor.report.formula.ast.IAstNode2) symbol, true, str, f);
+						changed |= this.UpdateNodeReference(symbol, true, str, f);
 						set7.add(symbol);
 					}
 				}
@@ -886,7 +886,7 @@ namespace cytanor.report.formula.debug {
 					this.CollectReferences(c, str, ((global::cytanor.report.formula.FormulaEngine) c).getFormulaTree());
 					if (userFunction != null)
 					{
-						this.CollectReferences(c, str, ((IFormulaData) userFunction).getFormulaTree());
+						this.CollectReferences(c, str, userFunction.getFormulaTree());
 					}
 				}
 				catch (global::cytanor.report.ReportException ex)
@@ -926,7 +926,7 @@ namespace cytanor.report.formula.debug {
 			{
 				global::cytanor.report.formula.ast.VariableNode variable = (global::cytanor.report.formula.ast.VariableNode) node;
 				// Mirrors CollectReferences: only scope-0 variables use the formula-qualified key.
-				return (global::cytanor.report.formula.debug.DebugReferences.FormulaReference) this.references.get(this.BuildKey((global::cytanor.report.formula.ast.IAstNode2) variable, variable.getScope() == 0, formulaName));
+				return (global::cytanor.report.formula.debug.DebugReferences.FormulaReference) this.references.get(this.BuildKey(variable, variable.getScope() == 0, formulaName));
 			}
 			if (node is global::cytanor.report.formula.ast.FieldNode)
 			{

@@ -81,7 +81,7 @@ public class DefaultDebugger : java.lang.Object, IFormulaDebugger
 
         public virtual int getRecordNumber()
         {
-            return ((IFieldContext)runner).GetFieldKind().GetColumnCount();
+            return runner.GetFieldKind().GetColumnCount();
         }
 
         public virtual object inspectCurrentTerm()

@@ -172,7 +172,7 @@ namespace cytanor.report.formula.debug
 		public virtual bool isBreakPoint(IFormulaData formulaContainer, int line)
 		{
 			global::java.util.Set lines = (global::java.util.Set) breakPointLines.get(formulaContainer);
-			return lines != null && ((global::java.util.Set) lines).contains(java.lang.Integer.valueOf(line));
+			return lines != null && lines.contains(java.lang.Integer.valueOf(line));
 		}
 		
 		/// <summary>
@@ -185,7 +185,7 @@ namespace cytanor.report.formula.debug
 			while (itValues.hasNext())
 			{
 				global::java.util.Set lines = (global::java.util.Set) itValues.next();
-				if (lines != null && ((global::java.util.Set) lines).size() > 0)
+				if (lines != null && lines.size() > 0)
 					return true;
 			}
 			return false;
@@ -197,12 +197,12 @@ namespace cytanor.report.formula.debug
 		public virtual global::java.util.List getBreakPoints(IFormulaData formulaContainer)
 		{
 			global::java.util.Set lines = (global::java.util.Set) breakPointLines.get(formulaContainer);
-			if (lines == null || ((global::java.util.Set) lines).size() == 0)
+			if (lines == null || lines.size() == 0)
 				return null;
 			global::java.util.ArrayList list = new global::java.util.ArrayList();
-			((global::java.util.List) list).addAll((global::java.util.Collection) lines);
+			((global::java.util.List) list).addAll(lines);
 			// Lines are Integer values, so sorting orders them ascending.
-			global::java.util.Collections.sort((global::java.util.List) list);
+			global::java.util.Collections.sort(list);
 			return list;
 		}
 		
@@ -248,7 +248,7 @@ namespace cytanor.report.formula.debug
 		public virtual bool hasBreakPoint(IFormulaData formulaContainer)
 		{
 			global::java.util.Set lines = (global::java.util.Set) breakPointLines.get(formulaContainer);
-			if (lines != null && ((global::java.util.Set) lines).size() > 0)
+			if (lines != null && lines.size() > 0)
 				return true;
 			// A formula also counts as having a breakpoint when any user function it calls has
 			// one.
@@ -259,7 +259,7 @@ namespace cytanor.report.formula.debug
 				{
 					cytanor.report.formula.ast.UserFunctionCall fro = (cytanor.report.formula.ast.UserFunctionCall) it.NextNode();
 					global::java.util.Set refLines = (global::java.util.Set) breakPointLines.get(fro.GetFunction());
-					if (refLines != null && ((global::java.util.Set) refLines).size() > 0)
+					if (refLines != null && refLines.size() > 0)
 						return true;
 				}
 			}

@@ -46,7 +46,7 @@ namespace cytanor.report.formula.debug
 					  formulaField,
 					  new BreadCrumb[]
 					  	{
-					  		new BreadCrumb((Field)null, i, (AccessToken)null)
+					  		new BreadCrumb((Field)null, i, null)
 					  	});
 				}
 			}
@@ -60,7 +60,7 @@ namespace cytanor.report.formula.debug
 				// AddComponent walks their children.
 				for (int i = 0; i < e.getAreaCount(); i++)
 				{
-					AddComponent(new BreadCrumb((ReportComponent)e.getArea(i), i, (AccessToken)null),
+					AddComponent(new BreadCrumb(e.getArea(i), i, null),
 					  new BreadCrumb[0],
 					  Integer.toString(i));
 				}
@@ -80,7 +80,7 @@ namespace cytanor.report.formula.debug
 						  groupDirectionFormula,
 						  new BreadCrumb[]
 						  	{
-						  		new BreadCrumb(group, 0, (AccessToken)null)
+						  		new BreadCrumb(group, 0, null)
 						  	});
 					}
 					FormulaField groupNameFormula = group.getGroupNameFormula();
@@ -90,7 +90,7 @@ namespace cytanor.report.formula.debug
 						  groupNameFormula,
 						  new BreadCrumb[]
 						  	{
-						  		new BreadCrumb(group, 1, (AccessToken)null)
+						  		new BreadCrumb(group, 1, null)
 						  	});
 					}
 					if (group.getSpecifiedOrder() != null)
@@ -104,7 +104,7 @@ namespace cytanor.report.formula.debug
 							  specifiedOrder.getFormulaField(j),
 							  new BreadCrumb[]
 							  	{
-							  		new BreadCrumb(group, 2 + j, (AccessToken)null)
+							  		new BreadCrumb(group, 2 + j, null)
 							  	});
 						}
 					}
@@ -125,7 +125,7 @@ namespace cytanor.report.formula.debug
 							  underlyingFormulaField,
 							  new BreadCrumb[]
 							  	{
-							  		new BreadCrumb((Field)promptField, j, (AccessToken)null)
+							  		new BreadCrumb(promptField, j, null)
 							  	});
 						}
 					}
@@ -140,7 +140,7 @@ namespace cytanor.report.formula.debug
 						  sortField.getSortDirectionFormula(),
 						  new BreadCrumb[]
 						  	{
-						  		new BreadCrumb((Field)sortField, 0, (AccessToken)null)
+						  		new BreadCrumb(sortField, 0, null)
 						  	});
 					}
 				}
@@ -150,7 +150,7 @@ namespace cytanor.report.formula.debug
 					  e.getSFField(),
 					  new BreadCrumb[]
 					  	{
-					  		new BreadCrumb((Field)e.getSFField(), 0, (AccessToken)null)
+					  		new BreadCrumb(e.getSFField(), 0, null)
 					  	});
 				}
 				if (e.getGFField() != null)
@@ -159,7 +159,7 @@ namespace cytanor.report.formula.debug
 					  e.getGFField(),
 					  new BreadCrumb[]
 					  	{
-					  		new BreadCrumb((Field)e.getGFField(), 0, (AccessToken)null)
+					  		new BreadCrumb(e.getGFField(), 0, null)
 					  	});
 				}
 			}
@@ -204,7 +204,7 @@ namespace cytanor.report.formula.debug
 				{
 					string text = new global::java.lang.StringBuilder().append(str).append(",").append(i).toString();
 					ReportComponent reportComponent = (ReportComponent)subComponents.get(i);
-					AddComponent(new BreadCrumb(reportComponent, i, (AccessToken)null), array, text);
+					AddComponent(new BreadCrumb(reportComponent, i, null), array, text);
 				}
 			}
 		}
@@ -277,7 +277,7 @@ namespace cytanor.report.formula.debug
 		public virtual global::java.util.Set getAllFields()
 		{
 			// Returns a copy, so callers can change it without touching the maps.
-			return new global::java.util.HashSet((global::java.util.Collection)keysByField.keySet());
+			return new global::java.util.HashSet(keysByField.keySet());
 		}
 
 		public virtual string getKeyForField(FormulaField formulaField)

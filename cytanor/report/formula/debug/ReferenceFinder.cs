@@ -56,7 +56,7 @@ namespace cytanor.report.formula.debug {
                 }
             }
 
-            return new global::java.util.ArrayList((global::java.util.Collection)references);
+            return new global::java.util.ArrayList(references);
         }
 
         public virtual global::java.util.Set getReferences(string variable, SCOPE scope)
@@ -67,18 +67,18 @@ namespace cytanor.report.formula.debug {
             // A null scope means every scope is searched and the formula fields from all matching
             // variables are merged into one set, so a formula using the name in two scopes appears
             // once.
-            if ((object)scope == (object)SCOPE.GlobalScope || (object)scope == null)
+            if (scope == SCOPE.GlobalScope || scope == null)
             {
                 // A name that is absent from a scope's map yields null and that scope simply adds
                 // nothing; an unknown name therefore gives an empty set, never an error.
                 VariableNode globalVariable = (VariableNode)scopes.GetGlobalVariables().get(variable);
                 if (globalVariable != null)
                 {
-                    ((global::java.util.Set)result).addAll((global::java.util.Collection)globalVariable.GetFormulaFields());
+                    ((global::java.util.Set)result).addAll(globalVariable.GetFormulaFields());
                 }
             }
 
-            if ((object)scope == (object)SCOPE.SharedScope || (object)scope == null)
+            if (scope == SCOPE.SharedScope || scope == null)
             {
                 VariableNode sharedVariable = (VariableNode)scopes.GetLocalScope().get(variable);
                 if (sharedVariable != null)
@@ -91,7 +91,7 @@ namespace cytanor.report.formula.debug {
                         // formulas whose engine is this finder's engine are kept. Comparison is by
                         // reference, so another engine instance over the same report does not
                         // match.
-                        if ((object)cytanor.report.util.EngineUtils.getEngineForField(formula) == (object)engine)
+                        if (cytanor.report.util.EngineUtils.getEngineForField(formula) == engine)
                         {
                             ((global::java.util.Set)result).add(formula);
                         }
@@ -99,7 +99,7 @@ namespace cytanor.report.formula.debug {
                 }
             }
 
-            if ((object)scope == (object)SCOPE.StoreScope || (object)scope == null)
+            if (scope == SCOPE.StoreScope || scope == null)
             {
                 VariableNode storedVariable = (VariableNode)scopes.GetSharedVariables().get(variable);
                 if (storedVariable != null)
@@ -108,7 +108,7 @@ namespace cytanor.report.formula.debug {
                     while (fields.hasNext())
                     {
                         FormulaField formula = (FormulaField)fields.next();
-                        if ((object)cytanor.report.util.EngineUtils.getEngineForField(formula) == (object)engine)
+                        if (cytanor.report.util.EngineUtils.getEngineForField(formula) == engine)
                         {
                             ((global::java.util.Set)result).add(formula);
                         }
@@ -130,7 +130,7 @@ namespace cytanor.report.formula.debug {
                 this.scope = scope;
                 // The value type is read once, with no runtime context, and kept; later changes to
                 // the variable are not reflected in this reference.
-                valueType = variable.getValueType((IFormulaRuntimeContext)null);
+                valueType = variable.getValueType(null);
                 name = variable.getName();
             }
 
@@ -164,7 +164,7 @@ namespace cytanor.report.formula.debug {
                 VariableReference other = (VariableReference)obj;
                 // Scopes are compared by reference, which holds because SCOPE instances exist only
                 // as the four statics created in the static constructor.
-                return (object)scope == (object)other.scope
+                return scope == other.scope
                     && valueType == other.valueType
                     && global::java.lang.String.instancehelper_equals(name, other.name);
             }

@@ -76,7 +76,7 @@ namespace cytanor.report.formula.highlighter
             // Prints the type followed by a half-open range from start to start + length. For
             // example, a number token with start 4 and length 3 prints as "number(4:7)", and the
             // line is not shown.
-            return new global::java.lang.StringBuilder().append("").append((object)this.type).append("(").
+            return new global::java.lang.StringBuilder().append("").append(this.type).append("(").
             append(this.start).append(":").append(this.start + this.length).append(")").toString();
         }
 

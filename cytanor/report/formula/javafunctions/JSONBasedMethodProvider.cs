@@ -56,7 +56,7 @@ namespace cytanor.report.formula.javafunctions
 			while (iterator.hasNext())
 			{
 				object obj = (Signature)iterator.next();
-				if (!(((object)obj) is JSONBasedSignature))
+				if (!((obj) is JSONBasedSignature))
 				{
 					obj = new JSONBasedSignature((Signature)obj);
 				}

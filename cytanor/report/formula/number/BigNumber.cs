@@ -70,7 +70,7 @@ namespace cytanor.report.formula.number
 				{
 					double scaled = doublePowers[i] * value;
 					long unscaled = ByteCodeHelper.d2l(scaled);
-					if (scaled == (double)unscaled)
+					if (scaled == unscaled)
 					{
 						return new BigNumber(unscaled, i)
 						{
@@ -1058,7 +1058,7 @@ namespace cytanor.report.formula.number
 			}
 			// SelfConverter returns the argument itself, so this is copied and neither operand is
 			// changed. Other converters return a fresh object that can be mutated and returned.
-			if ((object)converted == (object)n)
+			if (converted == n)
 			{
 				return Copy().AddInPlace(converted);
 			}
@@ -1078,7 +1078,7 @@ namespace cytanor.report.formula.number
 				DoubleNumber.Touch();
 				return new DoubleNumber(doubleValue() - n.doubleValue(), currency);
 			}
-			if ((object)converted == (object)n)
+			if (converted == n)
 			{
 				return Copy().SubtractInPlace(converted);
 			}
@@ -1095,7 +1095,7 @@ namespace cytanor.report.formula.number
 				DoubleNumber.Touch();
 				return new DoubleNumber(doubleValue() * n.doubleValue(), currency);
 			}
-			if ((object)converted == (object)n)
+			if (converted == n)
 			{
 				return Copy().MultiplyInPlace(converted);
 			}
@@ -1198,7 +1198,7 @@ namespace cytanor.report.formula.number
 				{
 					double scaled = doublePowers[i] * quotient;
 					long unscaled = ByteCodeHelper.d2l(scaled);
-					if (scaled == (double)unscaled)
+					if (scaled == unscaled)
 					{
 						SetLong(unscaled);
 						scale = i;

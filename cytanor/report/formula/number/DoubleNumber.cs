@@ -162,7 +162,7 @@ namespace cytanor.report.formula.number
 			{
 				if (this.isCurrency)
 				{
-					throw (System.Exception)FormulaException.create(ReportErrorCode.fgy, null, new object[0]);
+					throw FormulaException.create(ReportErrorCode.fgy, null, new object[0]);
 				}
 				num = 1;
 			}
@@ -307,7 +307,7 @@ namespace cytanor.report.formula.number
 			{
 				if (this.isCurrency)
 				{
-					throw (System.Exception)FormulaException.create(ReportErrorCode.fgy, null, new object[0]);
+					throw FormulaException.create(ReportErrorCode.fgy, null, new object[0]);
 				}
 				this.isCurrency = true;
 			}

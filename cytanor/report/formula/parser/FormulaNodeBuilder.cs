@@ -105,7 +105,7 @@ namespace cytanor.report.formula.parser
 					// The summary is carried by a single FieldNode holding the name, group,
 					// operation, parameter and condition code. Function 1020 wraps it as its only
 					// argument.
-					summaryArgs[0] = new FieldNode((object)fieldName, (string)null, groupName, operation, fieldPosition, parameter, conditionCode);
+					summaryArgs[0] = new FieldNode(fieldName, null, groupName, operation, fieldPosition, parameter, conditionCode);
 					return new FormulaFunctions(1020, summaryArgs, position);
 				}
 				// Only field references can be grouped. A grouped summary of a computed expression
@@ -137,7 +137,7 @@ namespace cytanor.report.formula.parser
 					}
 				}
 				Evaluable[] summaryArgs = new Evaluable[1];
-				summaryArgs[0] = new FieldNode((object)firstName, secondName, groupName, operation, position, (Evaluable)null, conditionCode);
+				summaryArgs[0] = new FieldNode(firstName, secondName, groupName, operation, position, null, conditionCode);
 				return new FormulaFunctions(1020, summaryArgs, position);
 			}
 			if (group != null)
@@ -836,9 +836,9 @@ namespace cytanor.report.formula.parser
 					}
 					throw FormulaParserException.create(ReportErrorCode.fjb, false, token, new object[0]);
 				case 2506:
-					return new FormulaFunctions(1507, (Evaluable[])null, token.getPosition());
+					return new FormulaFunctions(1507, null, token.getPosition());
 				case 2507:
-					return new FormulaFunctions(1508, (Evaluable[])null, token.getPosition());
+					return new FormulaFunctions(1508, null, token.getPosition());
 				}
 				break;
 			}

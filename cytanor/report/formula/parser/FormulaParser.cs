@@ -39,7 +39,7 @@ namespace cytanor.report.formula.parser
 				return null;
 			}
 			cytanor.report.formula.SourceSpan.InitializeStatics();
-			cytanor.report.formula.ast.ScopedExpression scope = new cytanor.report.formula.ast.ScopedExpression(new cytanor.report.formula.SourceSpan((Token)tokens.get(0), (Token)tokens.get(tokens.size() - 1)), (string)null);
+			cytanor.report.formula.ast.ScopedExpression scope = new cytanor.report.formula.ast.ScopedExpression(new cytanor.report.formula.SourceSpan((Token)tokens.get(0), (Token)tokens.get(tokens.size() - 1)), null);
 			scope.SetOperand(slot.GetEvaluable());
 			return scope;
 		}

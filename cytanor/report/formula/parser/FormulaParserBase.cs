@@ -32,7 +32,7 @@ namespace cytanor.report.formula.parser
 				{
 					return null;
 				}
-				ast.ScopedExpression scope = new ast.ScopedExpression(new SourceSpan((Token)tokens.get(0), (Token)tokens.get(tokens.size() - 1)), (string)null);
+				ast.ScopedExpression scope = new ast.ScopedExpression(new SourceSpan((Token)tokens.get(0), (Token)tokens.get(tokens.size() - 1)), null);
 				scope.SetOperand(evaluable);
 				return scope;
 			}

@@ -51,7 +51,7 @@ namespace cytanor.report.formula.parser
 		protected internal void AddToken(int i1, int i2, int i3, string str)
 		{
 			int j = i3 - i2;
-			tokens.add((object)new Token(i1, i2, j, formulaText, row, GetColumn(i2), str));
+			tokens.add(new Token(i1, i2, j, formulaText, row, GetColumn(i2), str));
 		}
 
 		/// <summary>
@@ -94,7 +94,7 @@ namespace cytanor.report.formula.parser
 			}
 			int k = i3 - i2;
 			int l = GetColumn(i2);
-			tokens.add((object)new Token(i1, i2, k, formulaText, row, (l >= 0) ? l : 0));
+			tokens.add(new Token(i1, i2, k, formulaText, row, (l >= 0) ? l : 0));
 		}
 
 		/// <summary>
@@ -147,7 +147,7 @@ namespace cytanor.report.formula.parser
 		protected internal static void AddKeywordToTrie(string str, int i, TrieNode j, java.util.Hashtable h)
 		{
 			// Also records the reverse mapping from keyword id to its text.
-			h.put((object)new java.lang.Integer(i), (object)str);
+			h.put(new java.lang.Integer(i), str);
 			char[] k = java.lang.String.instancehelper_toCharArray(str);
 			if (j.Character == '\0')
 			{
@@ -212,7 +212,7 @@ namespace cytanor.report.formula.parser
 			}
 			int k = i3 - i2;
 			int l = GetColumn(i2);
-			tokens.add((object)new Token(i1, i2, k, formulaText, row, (l >= 0) ? l : 0));
+			tokens.add(new Token(i1, i2, k, formulaText, row, (l >= 0) ? l : 0));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -236,7 +236,7 @@ namespace cytanor.report.formula.parser
 			{
 				k = new Token(1000, 0, 0, formulaText, 0, 0);
 			}
-			tokens.add((object)k);
+			tokens.add(k);
 		}
 
 		/// <summary>

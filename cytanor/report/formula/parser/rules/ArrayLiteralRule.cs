@@ -67,7 +67,7 @@ namespace cytanor.report.formula.parser.rules
 					if (token2.getType() != 93)
 					{
 						java.util.ArrayList arrayList = new java.util.ArrayList(3);
-						arrayList.add((object)i2.GetEvaluable());
+						arrayList.add(i2.GetEvaluable());
 						do
 						{
 							// Anything other than ',' or ']' between items is an error.
@@ -81,13 +81,13 @@ namespace cytanor.report.formula.parser.rules
 							{
 								throw FormulaParserException.create(ReportErrorCode.fib, true, (Token)list.get(num), new object[0]);
 							}
-							arrayList.add((object)i3.GetEvaluable());
+							arrayList.add(i3.GetEvaluable());
 							num += i3.GetIndex();
 							token2 = (Token)list.get(num);
 						}
 						while (token2.getType() != 93);
 						cytanor.report.formula.ast.ConstantNode.InitializeStatics();
-						evaluable = new cytanor.report.formula.ast.ConstantNode((Evaluable[])arrayList.toArray((object[])new Evaluable[arrayList.size()]), token.getPosition());
+						evaluable = new cytanor.report.formula.ast.ConstantNode((Evaluable[])arrayList.toArray(new Evaluable[arrayList.size()]), token.getPosition());
 					}
 					else
 					{

@@ -36,7 +36,7 @@ namespace cytanor.report.formula.parser.rules
                             throw FormulaParserException.create(ReportErrorCode.fgv, true, (Token)list.get(i + 1), new object[0]);
                         }
                         var span = new global::cytanor.report.formula.SourceSpan((Token)list.get(i), (Token)list.get(i + i2.GetIndex()));
-                        Evaluable expression = new BinaryOperation(ParseRule.OperatorCodes[type], (Evaluable)null, i2.GetEvaluable(), span);
+                        Evaluable expression = new BinaryOperation(ParseRule.OperatorCodes[type], null, i2.GetEvaluable(), span);
                         // One extra token is counted for the operator itself.
                         i2.Update(i2.GetIndex() + 1, expression);
                         return i2;
@@ -69,19 +69,19 @@ namespace cytanor.report.formula.parser.rules
                         switch (token2.getType())
                         {
                             case 60:
-                                expression2 = new BinaryOperation(177, (Evaluable)null, i3.GetEvaluable(), token2.getPosition());
+                                expression2 = new BinaryOperation(177, null, i3.GetEvaluable(), token2.getPosition());
                                 break;
 
                             case 62:
-                                expression2 = new BinaryOperation(175, (Evaluable)null, i3.GetEvaluable(), token2.getPosition());
+                                expression2 = new BinaryOperation(175, null, i3.GetEvaluable(), token2.getPosition());
                                 break;
 
                             case 710:
-                                expression2 = new BinaryOperation(176, (Evaluable)null, i3.GetEvaluable(), token2.getPosition());
+                                expression2 = new BinaryOperation(176, null, i3.GetEvaluable(), token2.getPosition());
                                 break;
 
                             case 711:
-                                expression2 = new BinaryOperation(174, (Evaluable)null, i3.GetEvaluable(), token2.getPosition());
+                                expression2 = new BinaryOperation(174, null, i3.GetEvaluable(), token2.getPosition());
                                 break;
                         }
                         // Two extra tokens cover 713 and the relational token.

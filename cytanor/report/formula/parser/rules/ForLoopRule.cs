@@ -30,29 +30,29 @@ namespace cytanor.report.formula.parser.rules
             if ((token.getType() == 420)) {
                 global::cytanor.report.formula.parser.Token counterToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get((pos++))));
                 if ((counterToken.getType() != 301)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, counterToken, new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, counterToken, new object[0]));
                 }
                 global::cytanor.report.formula.ast.IAstNode2 counter = resolver.ResolveIdentifier(counterToken, false);
                 global::cytanor.report.formula.parser.Token equalsToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get((pos++))));
                 if ((equalsToken.getType() != 61)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, equalsToken, new object[] {
+                    throw ((global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, equalsToken, new object[] {
                                     "="})));
                 }
                 // The start uses the additive rule and the end and step the assignment rule, which
                 // decides where each expression stops.
                 global::cytanor.report.formula.parser.EvaluableSlot startSlot = global::cytanor.report.formula.parser.rules.ParserRules.AdditiveRule.Parse(pos, resolver);
                 if ((startSlot == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0]));
                 }
                 int toPos = (pos + startSlot.GetIndex());
                 global::cytanor.report.formula.parser.Token toToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get((toPos++))));
                 if ((toToken.getType() != 500)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, toToken, new object[] {
+                    throw ((global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, toToken, new object[] {
                                     "to"})));
                 }
                 global::cytanor.report.formula.parser.EvaluableSlot endSlot = global::cytanor.report.formula.parser.rules.ParserRules.AssignmentRule.Parse(toPos, resolver);
                 if ((endSlot == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(toPos))), new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(toPos))), new object[0]));
                 }
                 int stepPos = (toPos + endSlot.GetIndex());
                 global::cytanor.report.formula.parser.Token stepToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get(stepPos)));
@@ -61,7 +61,7 @@ namespace cytanor.report.formula.parser.rules
                     stepPos = (stepPos + 1);
                     stepSlot = global::cytanor.report.formula.parser.rules.ParserRules.AssignmentRule.Parse(stepPos, resolver);
                     if ((stepSlot == null)) {
-                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(stepPos))), new object[0])));
+                        throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fii, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(stepPos))), new object[0]));
                     }
                     stepPos = (stepPos + stepSlot.GetIndex());
                 }
@@ -69,13 +69,13 @@ namespace cytanor.report.formula.parser.rules
                 int bodyStart = this.FindExpressionEnd(stepPos, resolver);
                 global::cytanor.report.formula.parser.EvaluableSlot bodySlot = global::cytanor.report.formula.parser.rules.ParserRules.ListRule.Parse(bodyStart, resolver);
                 if ((bodySlot == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, stepToken, new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, stepToken, new object[0]));
                 }
                 int end = (bodyStart + bodySlot.GetIndex());
                 if ((((global::cytanor.report.formula.parser.Token)(tokens.@get((end++)))).getType() != 424)) {
                     // end is moved back so the error names the token that should have been 424.
                     end = (end - 1);
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(end))), new object[] {
+                    throw ((global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(end))), new object[] {
                                     "next"})));
                 }
                 global::cytanor.report.formula.parser.Token nameToken = ((global::cytanor.report.formula.parser.Token)(tokens.@get(end)));
@@ -84,11 +84,11 @@ namespace cytanor.report.formula.parser.rules
                     nextCounter = resolver.ResolveIdentifier(nameToken, false);
                     // A name after 424 must resolve to the same node as the counter, or to an
                     // equal SymbolNode.
-                    if (((((object)(counter)) != ((object)(nextCounter))) 
-                                && (!(((((object)(counter)) is global::cytanor.report.formula.SymbolNode) 
-                                && (((object)(nextCounter)) is global::cytanor.report.formula.SymbolNode)) 
-                                && ((object)(counter)).Equals(nextCounter))))) {
-                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fip, false, nameToken, new object[] {
+                    if ((((counter) != (nextCounter)) 
+                                && (!((((counter) is global::cytanor.report.formula.SymbolNode) 
+                                && ((nextCounter) is global::cytanor.report.formula.SymbolNode)) 
+                                && counter.Equals(nextCounter))))) {
+                        throw ((global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fip, false, nameToken, new object[] {
                                         nameToken.GetText()})));
                     }
                     end = (end + 1);
@@ -114,7 +114,7 @@ namespace cytanor.report.formula.parser.rules
                 else {
                     global::cytanor.report.formula.ast.ConstantNode.InitializeStatics();
                     // Without 421 the step defaults to the integer 1 tagged with kind 6.
-                    loop.SetStep(new global::cytanor.report.formula.ast.ConstantNode(((object)(new global::java.lang.Integer(1))), 6, forToken.getPosition()));
+                    loop.SetStep(new global::cytanor.report.formula.ast.ConstantNode(((new global::java.lang.Integer(1))), 6, forToken.getPosition()));
                 }
                 global::cytanor.report.formula.SourceSpan.InitializeStatics();
                 // end points past 424, or past the trailing name when present, so end - 1 ends the

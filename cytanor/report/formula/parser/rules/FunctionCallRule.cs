@@ -75,7 +75,7 @@ namespace cytanor.report.formula.parser.rules
 					resolver.GetListener().GetTokenName(40)
 				});
 			}
-			VariableDeclarations declarations = new VariableDeclarations((SourceSpan)null);
+			VariableDeclarations declarations = new VariableDeclarations(null);
 			bool optional = false;
 			Token token3 = (Token)list.get(pos);
 			if (token3.getType() != 41)

@@ -144,7 +144,7 @@ namespace cytanor.report.formula.parser.rules
 		                    {
 		                        i += i2.GetIndex();
 		                        resolver.GetProfile().Validate(obj2 as Evaluable);
-		                        obj2 = new BinaryOperation(134, (Evaluable)(i2.GetEvaluable()), (obj2 as Evaluable), new global::cytanor.report.formula.SourceSpan(token, (Token)tokens.get(i - 1)));
+		                        obj2 = new BinaryOperation(134, i2.GetEvaluable(), (obj2 as Evaluable), new global::cytanor.report.formula.SourceSpan(token, (Token)tokens.get(i - 1)));
 		                    }
 		                    token3 = (Token)tokens.get(i);
 		                }

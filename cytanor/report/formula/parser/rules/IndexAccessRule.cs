@@ -43,7 +43,7 @@ namespace cytanor.report.formula.parser.rules
                     if ((openBracket.getType() != 91)) {
                         // The expected-token message names the bracket through the listener's text
                         // for token 91.
-                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, openBracket, new object[] {
+                        throw ((global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, openBracket, new object[] {
                                         resolver.GetListener().GetTokenName(91)})));
                     }
                     pos = (pos + 1);
@@ -51,12 +51,12 @@ namespace cytanor.report.formula.parser.rules
                     if ((slot == null)) {
                         // The error points at the opening bracket, not at the token where the
                         // expression failed.
-                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, openBracket, new object[0])));
+                        throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, openBracket, new object[0]));
                     }
                     int end = (pos + slot.GetIndex());
                     global::cytanor.report.formula.parser.Token closeBracket = ((global::cytanor.report.formula.parser.Token)(tokens.@get(end)));
                     if ((closeBracket.getType() != 93)) {
-                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, closeBracket, new object[] {
+                        throw ((global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fia, false, closeBracket, new object[] {
                                         resolver.GetListener().GetTokenName(93)})));
                     }
                     // end now points past the closing bracket 93, so end - 1 is that bracket and
@@ -69,7 +69,7 @@ namespace cytanor.report.formula.parser.rules
                 }
                 // Token 720 commits to this rule, so any token other than an identifier after it
                 // is an error rather than null.
-                throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, token, new object[0])));
+                throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, token, new object[0]));
             }
             return null;
         }

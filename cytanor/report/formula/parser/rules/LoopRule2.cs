@@ -32,19 +32,19 @@ namespace cytanor.report.formula.parser.rules
                 global::cytanor.report.formula.parser.EvaluableSlot bodySlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(pos, resolver);
                 if ((bodySlot == null)) {
                     // A missing body is reported at the token where the body should have started.
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0]));
                 }
                 // GetIndex is the number of tokens the sub-rule consumed, so pos plus that count is
                 // the first token after the body.
                 int conditionPos = (pos + bodySlot.GetIndex());
                 if ((((global::cytanor.report.formula.parser.Token)(tokens.@get(conditionPos))).getType() != 430)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(conditionPos))), new object[] {
+                    throw ((global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(conditionPos))), new object[] {
                                     "while"})));
                 }
                 conditionPos = (conditionPos + 1);
                 global::cytanor.report.formula.parser.EvaluableSlot conditionSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(conditionPos, resolver);
                 if ((conditionSlot == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(conditionPos))), new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(conditionPos))), new object[0]));
                 }
                 int end = (conditionPos + conditionSlot.GetIndex());
                 // The node is registered with the profile before its parts are set, unlike the
@@ -69,17 +69,17 @@ namespace cytanor.report.formula.parser.rules
                 pos = (pos + 1);
                 global::cytanor.report.formula.parser.EvaluableSlot conditionSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(pos, resolver);
                 if ((conditionSlot == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0]));
                 }
                 int bodyPos = (pos + conditionSlot.GetIndex());
                 if ((((global::cytanor.report.formula.parser.Token)(tokens.@get(bodyPos))).getType() != 422)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(bodyPos))), new object[] {
+                    throw ((global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fif, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(bodyPos))), new object[] {
                                     "do"})));
                 }
                 bodyPos = (bodyPos + 1);
                 global::cytanor.report.formula.parser.EvaluableSlot bodySlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(bodyPos, resolver);
                 if ((bodySlot == null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(bodyPos))), new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(bodyPos))), new object[0]));
                 }
                 int end = (bodyPos + bodySlot.GetIndex());
                 global::cytanor.report.formula.ast.LoopExpression loop = new global::cytanor.report.formula.ast.LoopExpression(global::cytanor.report.formula.ast.LoopExpression.LoopKind.WhileLoop, token.getPosition());

@@ -37,7 +37,7 @@ namespace cytanor.report.formula.parser.rules
 				EvaluableSlot i = new EvaluableSlot(num2, new ConstantNode(token.GetText(), 11, token.getPosition()));
 				int num3 = num + 1;
 				EvaluableSlot j;
-				while ((object)(j = ParserRules.IndexRule.Parse(num3, resolver)) != null)
+				while ((j = ParserRules.IndexRule.Parse(num3, resolver)) != null)
 				{
 					num3 += j.GetIndex();
 					BinaryOperation.InitializeStatics();

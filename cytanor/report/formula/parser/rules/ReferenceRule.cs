@@ -88,13 +88,13 @@ namespace cytanor.report.formula.parser.rules
                     reference = resolver.CreateReference(scopeToken.getType(), typeToken.getType(), (isArray != 0), null, (isRange != 0), identifier, false, false);
                 }
                 else {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, token, new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fig, true, token, new object[0]));
                 }
                 if ((next.getType() == 708)) {
                     pos = (pos + 1);
                     global::cytanor.report.formula.parser.EvaluableSlot valueSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(pos, resolver);
                     if ((valueSlot == null)) {
-                        throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, next, new object[0])));
+                        throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, next, new object[0]));
                     }
                     global::cytanor.report.formula.SourceSpan.InitializeStatics();
                     // pos - 2 is the identifier, since pos was advanced past both it and the 708
@@ -111,7 +111,7 @@ namespace cytanor.report.formula.parser.rules
                         int identifierPos = (pos - 1);
                         global::cytanor.report.formula.parser.EvaluableSlot indexSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.IndexRule.Parse(pos, resolver);
                         if ((indexSlot == null)) {
-                            throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fih, true, next, new object[0])));
+                            throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fih, true, next, new object[0]));
                         }
                         int indexEnd = (pos + indexSlot.GetIndex());
                         global::cytanor.report.formula.ast.BinaryOperation indexRead;
@@ -120,14 +120,14 @@ namespace cytanor.report.formula.parser.rules
                         if ((((global::cytanor.report.formula.parser.Token)(tokens.@get(indexEnd))).getType() != 708)) {
                             global::cytanor.report.formula.ast.BinaryOperation.InitializeStatics();
                             global::cytanor.report.formula.SourceSpan.InitializeStatics();
-                            indexRead = new global::cytanor.report.formula.ast.BinaryOperation(134, indexSlot.GetEvaluable(), ((Evaluable)(reference)), new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(tokens.@get(i))), ((global::cytanor.report.formula.parser.Token)(tokens.@get((indexEnd - 1))))));
+                            indexRead = new global::cytanor.report.formula.ast.BinaryOperation(134, indexSlot.GetEvaluable(), (reference), new global::cytanor.report.formula.SourceSpan(((global::cytanor.report.formula.parser.Token)(tokens.@get(i))), ((global::cytanor.report.formula.parser.Token)(tokens.@get((indexEnd - 1))))));
                             indexSlot.Update((indexEnd - i), indexRead);
                             return indexSlot;
                         }
                         indexEnd = (indexEnd + 1);
                         global::cytanor.report.formula.parser.EvaluableSlot valueSlot = global::cytanor.report.formula.parser.rules.RuleRegistry.ArrayRule.Parse(indexEnd, resolver);
                         if ((valueSlot == null)) {
-                            throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, next, new object[0])));
+                            throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, next, new object[0]));
                         }
                         int end = (indexEnd + valueSlot.GetIndex());
                         global::cytanor.report.formula.SourceSpan.InitializeStatics();
@@ -142,7 +142,7 @@ namespace cytanor.report.formula.parser.rules
             }
             else {
                 if ((scopeToken != null)) {
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fij, true, token, new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fij, true, token, new object[0]));
                 }
             }
             return null;

@@ -88,7 +88,7 @@ namespace cytanor.report.formula.parser.rules
             else {
                 if ((declarations != null)) {
                     // Declarations with no statement after them are an error.
-                    throw ((global::System.Exception)(global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0])));
+                    throw (global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fib, true, ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos))), new object[0]));
                 }
             }
             global::cytanor.report.formula.parser.Token token = ((global::cytanor.report.formula.parser.Token)(tokens.@get(pos)));
@@ -96,7 +96,7 @@ namespace cytanor.report.formula.parser.rules
                 global::cytanor.report.formula.parser.FormulaParserException error = global::cytanor.report.formula.parser.FormulaParserException.create(global::cytanor.report.i18n.ReportErrorCode.fim, true, token, new object[0]);
                 global::cytanor.report.formula.SourceSpan.InitializeStatics();
                 // The error span runs from the unexpected token to the last token in the list.
-                throw ((global::System.Exception)(global::cytanor.report.formula.FormulaComparer.WrapAsFormulaException(((global::cytanor.report.ReportException)(error)), new global::cytanor.report.formula.SourceSpan(token, ((global::cytanor.report.formula.parser.Token)(tokens.@get((tokens.size() - 1))))))));
+                throw (global::cytanor.report.formula.FormulaComparer.WrapAsFormulaException((error), new global::cytanor.report.formula.SourceSpan(token, ((global::cytanor.report.formula.parser.Token)(tokens.@get((tokens.size() - 1)))))));
             }
             return slot;
         }
