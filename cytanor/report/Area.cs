@@ -602,7 +602,7 @@ namespace cytanor.report
 					{
 						stringBuilder.append(", ");
 					}
-					stringBuilder.append((object)Sections[i]);
+					stringBuilder.append(Sections[i]);
 					i++;
 				}
 			}
@@ -856,7 +856,7 @@ namespace cytanor.report
 
 		public override List getSubComponents()
 		{
-			return Arrays.asList((object[])Sections);
+			return Arrays.asList(Sections);
 		}
 
 		public override List getPropertyFormulas()

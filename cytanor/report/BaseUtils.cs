@@ -553,7 +553,7 @@ namespace cytanor.report
                         : part;
                     if (!String.instancehelper_isEmpty(trimmed))
                     {
-                        tokens.addAll(Arrays.asList((object[]) String.instancehelper_split(trimmed, separator)));
+                        tokens.addAll(Arrays.asList(String.instancehelper_split(trimmed, separator)));
                     }
                 }
                 else

@@ -106,7 +106,7 @@ namespace cytanor.report
 		{
 			try
 			{
-				return new TableRowSource(rs, u.rowSourceSettings, (IReportDataView)u.GetDataSource(), cq);
+				return new TableRowSource(rs, u.rowSourceSettings, u.GetDataSource(), cq);
 			}
 			catch (SQLException)
 			{

@@ -144,7 +144,7 @@ namespace cytanor.report
 		/// <summary>Gives the rows from..to-1 the entry of their group's key: its rank, or its label if it is the other group.</summary>
 		internal virtual void FillGroupIndexes(SummaryKey key, int from, int to)
 		{
-			object entry = key.IsOther() ? (object)key.getLabel() : java.lang.Integer.valueOf(key.getRank());
+			object entry = key.IsOther() ? key.getLabel() : java.lang.Integer.valueOf(key.getRank());
 			for (int row = from; row < to && row < this.groupIndexes.Length; row++)
 			{
 				this.groupIndexes[row] = entry;

@@ -105,7 +105,7 @@ namespace cytanor.report
 				// Decode failures are only logged; the raw parsed parameters stay in place and the
 				// location is still recorded.
 				System.Exception mapped = ByteCodeHelper.MapException<System.Exception>(ex, ByteCodeHelper.MapFlags.None);
-				BaseUtils.error(new StringBuilder().append("cannot decode props ").append((object)mapped).toString());
+				BaseUtils.error(new StringBuilder().append("cannot decode props ").append(mapped).toString());
 			}
 			this.url = name;
 		}

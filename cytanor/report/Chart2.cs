@@ -67,7 +67,7 @@ namespace cytanor.report
             }
             catch (ReportException)
             {
-                ((java.awt.Graphics)gd).dispose();
+                gd.dispose();
                 throw;
             }
             cytanor.report.chart.ChartBuilder builder = new cytanor.report.chart.ChartBuilder(this);
@@ -124,7 +124,7 @@ namespace cytanor.report
             try
             {
                 builder = factory.newDocumentBuilder();
-                document = builder.parse(new org.xml.sax.InputSource((java.io.Reader)contentReader.ReadUntilCloseTag(br)));
+                document = builder.parse(new org.xml.sax.InputSource(contentReader.ReadUntilCloseTag(br)));
             }
             catch (org.xml.sax.SAXException ex)
             {
@@ -144,7 +144,7 @@ namespace cytanor.report
                 BaseUtils.printStackTrace(ex);
                 return;
             }
-            ReadPropertyNodes((org.w3c.dom.Node)document.getDocumentElement());
+            ReadPropertyNodes(document.getDocumentElement());
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace cytanor.report
             }
             finally
             {
-                ((java.awt.Graphics)gd).dispose();
+                gd.dispose();
             }
         }
 
@@ -389,7 +389,7 @@ namespace cytanor.report
                     // the two constants is ignored.
                     try
                     {
-                        string nodeName = ((org.w3c.dom.Node)element).getNodeName();
+                        string nodeName = element.getNodeName();
                         if (string.Equals(nodeName, "Orientation"))
                         {
                             if (string.Equals(element.getAttribute("value"), PLOT_ORIENTATION_HORIZONTAL))
@@ -429,7 +429,7 @@ namespace cytanor.report
                                 // properties below are read into the existing plot; any other name
                                 // replaces the plot with that style's default plot before its
                                 // properties are read.
-                                if (!string.Equals(styleName, ((cytanor.report.chart.plot.ChartStyle)cytanor.report.chart.plot.BarPlot.DEFAULT_STYLE).toString()))
+                                if (!string.Equals(styleName, cytanor.report.chart.plot.BarPlot.DEFAULT_STYLE.toString()))
                                 {
                                     cytanor.report.chart.plot.AbstractPlot plot = cytanor.report.chart.ChartXmlWriter.GetChartStyle(styleName).getDefaultPlot();
                                     setPlot(plot);
@@ -471,9 +471,9 @@ namespace cytanor.report
                 transformer.setOutputProperty("omit-xml-declaration", "yes");
                 transformer.setOutputProperty("indent", "yes");
                 java.io.StringWriter writer = new java.io.StringWriter();
-                javax.xml.transform.stream.StreamResult result = new javax.xml.transform.stream.StreamResult((java.io.Writer)writer);
+                javax.xml.transform.stream.StreamResult result = new javax.xml.transform.stream.StreamResult(writer);
                 javax.xml.transform.dom.DOMSource source = new javax.xml.transform.dom.DOMSource(n);
-                transformer.transform((javax.xml.transform.Source)source, (javax.xml.transform.Result)result);
+                transformer.transform(source, result);
                 xml = writer.toString();
                 tagName = XMLTag.Element.name();
                 // When the node is the tag that the handler expects, its serialized start tag,
@@ -520,7 +520,7 @@ namespace cytanor.report
             }
             try
             {
-                cytanor.classloader.LoaderUtils.classForName("org.jfree.JCommon", (object)this);
+                cytanor.classloader.LoaderUtils.classForName("org.jfree.JCommon", this);
             }
             catch (java.lang.ClassNotFoundException ex)
             {
@@ -528,13 +528,13 @@ namespace cytanor.report
             }
             if (BaseUtils.isDebug())
             {
-                BaseUtils.debug("JCommon: " + ((org.jfree.@base.Library)org.jfree.JCommon.INFO).getName() + " " + ((org.jfree.@base.Library)org.jfree.JCommon.INFO).getVersion());
+                BaseUtils.debug("JCommon: " + org.jfree.JCommon.INFO.getName() + " " + org.jfree.JCommon.INFO.getVersion());
             }
             // Finding the plain library class only causes a warning; its absence is the normal
             // case and is ignored.
             try
             {
-                cytanor.classloader.LoaderUtils.classForName("org.jfree.chart.JFreeChart", (object)this);
+                cytanor.classloader.LoaderUtils.classForName("org.jfree.chart.JFreeChart", this);
                 BaseUtils.warning("Original version of JFreeChart found in the classpath, this may cause a problem.");
             }
             catch (java.lang.ClassNotFoundException)
@@ -542,13 +542,13 @@ namespace cytanor.report
             }
             try
             {
-                cytanor.classloader.LoaderUtils.classForName("cytanor.jfree.chart.JFreeChart", (object)this);
+                cytanor.classloader.LoaderUtils.classForName("cytanor.jfree.chart.JFreeChart", this);
             }
             catch (java.lang.ClassNotFoundException ex)
             {
                 throw ReportExceptionFactory.createReportException(ReportErrorCode.ftb, new object[] { ex });
             }
-            org.jfree.@base.Library chartLibrary = (org.jfree.@base.Library)cytanor.jfree.chart.JFreeChart.INFO;
+            org.jfree.@base.Library chartLibrary = cytanor.jfree.chart.JFreeChart.INFO;
             if (!string.Equals(chartLibrary.getName(), "JFreeChart for solrivik Clear Reports") || !string.Equals(chartLibrary.getVersion(), "1.0.13.3"))
             {
                 object[] arguments = new object[] { chartLibrary.getName(), chartLibrary.getVersion(), "JFreeChart for solrivik Clear Reports", "1.0.13.3" };
@@ -688,14 +688,14 @@ namespace cytanor.report
 
             // The legend and plot are always written, after the orientation and titles, inside the
             // properties tag.
-            cytanor.report.chart.ChartXmlWriter.WriteTagToWriter(@out, indent, "Chart2Properties", (java.lang.StringBuilder)null, false);
+            cytanor.report.chart.ChartXmlWriter.WriteTagToWriter(@out, indent, "Chart2Properties", null, false);
             if (properties.length() > 0)
             {
                 @out.print(properties.toString());
             }
             chartLegend.saveProperties(@out, depth);
             chartPlot.saveProperties(@out, depth);
-            cytanor.report.chart.ChartXmlWriter.WriteTagToWriter(@out, indent, "Chart2Properties", (java.lang.StringBuilder)null, true);
+            cytanor.report.chart.ChartXmlWriter.WriteTagToWriter(@out, indent, "Chart2Properties", null, true);
         }
 
         /// <summary>
@@ -746,7 +746,7 @@ namespace cytanor.report
             }
             catch (ReportException ex)
             {
-                ((java.awt.Graphics)gd).dispose();
+                gd.dispose();
                 BaseUtils.error(ex);
             }
             if (builder != null)
@@ -812,21 +812,21 @@ namespace cytanor.report
                 // this chart as its property element.
                 if (item is FormulaField && ((FormulaField)item).getFormulaType() == 3)
                 {
-                    formulas.@add((object)(FormulaField)item);
+                    formulas.@add((FormulaField)item);
                 }
                 else
                 {
                     if (item is Group)
                     {
                         Group group = (Group)item;
-                        formulas.@add((object)group.getGroupDirectionFormula());
-                        formulas.@add((object)group.getGroupNameFormula());
+                        formulas.@add(group.getGroupDirectionFormula());
+                        formulas.@add(group.getGroupNameFormula());
                         SpecifiedOrder order = group.getSpecifiedOrder();
                         if (order != null && order.getCount() > 0)
                         {
                             for (int index = 0; index < order.getCount(); index++)
                             {
-                                formulas.@add((object)order.getFormulaField(index));
+                                formulas.@add(order.getFormulaField(index));
                             }
                         }
                     }

@@ -137,7 +137,7 @@ namespace cytanor.report
 		/// <summary>The standard number tick units (1, 2.5, 5 times the powers of ten) formatted for the locale.</summary>
 		public static cytanor.jfree.chart.axis.TickUnitSource CreateNumberTickUnits(java.util.Locale locale)
 		{
-			return CreateNumberTickUnits(locale, (java.text.NumberFormat)null);
+			return CreateNumberTickUnits(locale, null);
 		}
 
 		/// <summary>The standard number tick units with the given format (the locale's number format when null).</summary>

@@ -151,13 +151,13 @@ namespace cytanor
 				public static void ReadSummaryFields(DomElement e, BaseDataset bd, Chart2 c)
 				{
 					Fields fields = c.Renderer.getFields();
-					NodeList childNodes = ((Node)e).getChildNodes();
+					NodeList childNodes = e.getChildNodes();
 					for (int i = 0; i < childNodes.getLength(); i++)
 					{
 						if (childNodes.item(i) is DomElement)
 						{
 							DomElement element = (DomElement)childNodes.item(i);
-							if (String.instancehelper_equals(((Node)element).getNodeName(), "Field"))
+							if (String.instancehelper_equals(element.getNodeName(), "Field"))
 							{
 								// valueType stays -1 when the attribute is absent, and the field
 								// then keeps its own value type. groupNumberType defaults to 3.
@@ -175,7 +175,7 @@ namespace cytanor
 								{
 									valueType = Integer.parseInt(valueTypeText);
 								}
-								NodeList childNodes2 = ((Node)element).getChildNodes();
+								NodeList childNodes2 = element.getChildNodes();
 								for (int n = 0; n < childNodes2.getLength(); n++)
 								{
 									Node node = childNodes2.item(n);
@@ -185,7 +185,7 @@ namespace cytanor
 										// Handles the name/value "Attribute" form. Each recognised
 										// name ends with continue, so the element tests further
 										// down are skipped for it.
-										if (String.instancehelper_equals(((Node)child).getNodeName(), "Attribute"))
+										if (String.instancehelper_equals(child.getNodeName(), "Attribute"))
 										{
 											string attributeName = child.getAttribute("name");
 											if (String.instancehelper_length(attributeName) > 0)
@@ -235,7 +235,7 @@ namespace cytanor
 												}
 											}
 										}
-										if (String.instancehelper_equals(((Node)child).getNodeName(), "Reference"))
+										if (String.instancehelper_equals(child.getNodeName(), "Reference"))
 										{
 											string referenceType = child.getAttribute("type");
 											string text = child.getAttribute("refname");
@@ -263,7 +263,7 @@ namespace cytanor
 										// Handles the newer form, where the element name itself is
 										// the attribute kind. Both forms may be mixed in one
 										// Field, and the last one read wins.
-										if (String.instancehelper_equals(((Node)child).getNodeName(), Field.FieldAttributeKind.Name.name()))
+										if (String.instancehelper_equals(child.getNodeName(), Field.FieldAttributeKind.Name.name()))
 										{
 											string nameValue = child.getAttribute("value");
 											if (String.instancehelper_length(nameValue) > 0)
@@ -273,7 +273,7 @@ namespace cytanor
 										}
 										else
 										{
-											if (String.instancehelper_equals(((Node)child).getNodeName(), SummaryField.SummaryAttribute.OperationInstance.name()))
+											if (String.instancehelper_equals(child.getNodeName(), SummaryField.SummaryAttribute.OperationInstance.name()))
 											{
 												string operationValue = child.getAttribute("value");
 												if (String.instancehelper_length(operationValue) > 0)
@@ -281,7 +281,7 @@ namespace cytanor
 													operation = Integer.parseInt(operationValue);
 												}
 											}
-											if (String.instancehelper_equals(((Node)child).getNodeName(), SummaryField.SummaryAttribute.SummaryNthInstance.name()))
+											if (String.instancehelper_equals(child.getNodeName(), SummaryField.SummaryAttribute.SummaryNthInstance.name()))
 											{
 												string nthValue = child.getAttribute("value");
 												if (String.instancehelper_length(nthValue) > 0)
@@ -289,7 +289,7 @@ namespace cytanor
 													summaryNth = Integer.parseInt(nthValue);
 												}
 											}
-											if (String.instancehelper_equals(((Node)child).getNodeName(), SummaryField.SummaryAttribute.SummaryTypeInstance.name()))
+											if (String.instancehelper_equals(child.getNodeName(), SummaryField.SummaryAttribute.SummaryTypeInstance.name()))
 											{
 												string typeValue = child.getAttribute("value");
 												if (String.instancehelper_length(typeValue) > 0)
@@ -297,7 +297,7 @@ namespace cytanor
 													summaryType = Integer.parseInt(typeValue);
 												}
 											}
-											if (String.instancehelper_equals(((Node)child).getNodeName(), Field.FieldAttributeKind.GroupNumberType.name()))
+											if (String.instancehelper_equals(child.getNodeName(), Field.FieldAttributeKind.GroupNumberType.name()))
 											{
 												string groupNumberTypeValue = child.getAttribute("value");
 												if (String.instancehelper_length(groupNumberTypeValue) > 0)
@@ -305,7 +305,7 @@ namespace cytanor
 													groupNumberType = Integer.parseInt(groupNumberTypeValue);
 												}
 											}
-											if (String.instancehelper_equals(((Node)child).getNodeName(), SummaryField.SummaryAttribute.ShowAsPercentValueInstance.name()))
+											if (String.instancehelper_equals(child.getNodeName(), SummaryField.SummaryAttribute.ShowAsPercentValueInstance.name()))
 											{
 												string percentValue = child.getAttribute("value");
 												if (String.instancehelper_length(percentValue) > 0)
@@ -388,13 +388,13 @@ namespace cytanor
 					// printSection is also declared outside the loop, so a value carries over to
 					// later groups that do not set it.
 					int printSection = -1;
-					NodeList childNodes = ((Node)e).getChildNodes();
+					NodeList childNodes = e.getChildNodes();
 					for (int i = 0; i < childNodes.getLength(); i++)
 					{
 						if (childNodes.item(i) is DomElement)
 						{
 							DomElement element = (DomElement)childNodes.item(i);
-							if (String.instancehelper_equals(((Node)element).getNodeName(), "CategoryGroup") || String.instancehelper_equals(((Node)element).getNodeName(), "SeriesGroup"))
+							if (String.instancehelper_equals(element.getNodeName(), "CategoryGroup") || String.instancehelper_equals(element.getNodeName(), "SeriesGroup"))
 							{
 								Field groupField = null;
 								int sortType = -1;
@@ -402,14 +402,14 @@ namespace cytanor
 								FormulaField formulaField = null;
 								BySummaryOrder bySummaryOrder = null;
 								SpecifiedOrder specifiedOrder = null;
-								string nodeName = ((Node)element).getNodeName();
-								NodeList childNodes2 = ((Node)element).getChildNodes();
+								string nodeName = element.getNodeName();
+								NodeList childNodes2 = element.getChildNodes();
 								for (int n = 0; n < childNodes2.getLength(); n++)
 								{
 									if (childNodes2.item(n) is DomElement)
 									{
 										DomElement child = (DomElement)childNodes2.item(n);
-										if (String.instancehelper_equals(((Node)child).getNodeName(), "Attribute"))
+										if (String.instancehelper_equals(child.getNodeName(), "Attribute"))
 										{
 											string attributeName = child.getAttribute("name");
 											// The old "Attribute" form. An empty value is skipped
@@ -445,14 +445,14 @@ namespace cytanor
 												continue;
 											}
 										}
-										if (String.instancehelper_equals(((Node)child).getNodeName(), "PropertyFormula"))
+										if (String.instancehelper_equals(child.getNodeName(), "PropertyFormula"))
 										{
 											// Read with an empty property name, so no property
 											// check rejects the formula. It is only used when
 											// customizeGroupName selects a formula name.
 											formulaField = ReadPropertyFormula(child, c, "");
 										}
-										else if (String.instancehelper_equals(((Node)child).getNodeName(), "Reference"))
+										else if (String.instancehelper_equals(child.getNodeName(), "Reference"))
 										{
 											string referenceType = child.getAttribute("type");
 											string text = child.getAttribute("refname");
@@ -465,10 +465,10 @@ namespace cytanor
 												groupField = ResolveField(c, fields, referenceType, text);
 											}
 										}
-										else if (String.instancehelper_equals(((Node)child).getNodeName(), "GroupBySummary"))
+										else if (String.instancehelper_equals(child.getNodeName(), "GroupBySummary"))
 										{
 											bySummaryOrder = new BySummaryOrder();
-											bySummaryOrder.SetRowSource((IReportDataView)c.Renderer.GetDataSource());
+											bySummaryOrder.SetRowSource(c.Renderer.GetDataSource());
 											string summaryName = bySummaryOrder.ReadReference(child);
 											// A leading '#' on the summary reference is stripped
 											// before the lookup, so "#Sum1" finds "Sum1". The
@@ -490,13 +490,13 @@ namespace cytanor
 												bySummaryOrder = null;
 											}
 										}
-										else if (String.instancehelper_equals(((Node)child).getNodeName(), "ValueRangeList"))
+										else if (String.instancehelper_equals(child.getNodeName(), "ValueRangeList"))
 										{
 											specifiedOrder = new SpecifiedOrder();
 											specifiedOrder.SetFieldSource(c.Renderer);
 											specifiedOrder.readProperties(child);
 										}
-										else if (String.instancehelper_equals(((Node)child).getNodeName(), Group.GroupAttribute.SortType.name()))
+										else if (String.instancehelper_equals(child.getNodeName(), Group.GroupAttribute.SortType.name()))
 										{
 											string sortValue = child.getAttribute("value");
 											if (String.instancehelper_length(sortValue) > 0)
@@ -504,7 +504,7 @@ namespace cytanor
 												sortType = Integer.parseInt(sortValue);
 											}
 										}
-										else if (String.instancehelper_equals(((Node)child).getNodeName(), Group.GroupAttribute.CustomizeGroupName.name()))
+										else if (String.instancehelper_equals(child.getNodeName(), Group.GroupAttribute.CustomizeGroupName.name()))
 										{
 											string customizeValue = child.getAttribute("value");
 											if (String.instancehelper_length(customizeValue) > 0)
@@ -512,7 +512,7 @@ namespace cytanor
 												customizeGroupName = Integer.parseInt(customizeValue);
 											}
 										}
-										else if (String.instancehelper_equals(((Node)child).getNodeName(), Group.GroupAttribute.PrintSection.name()))
+										else if (String.instancehelper_equals(child.getNodeName(), Group.GroupAttribute.PrintSection.name()))
 										{
 											string printValue = child.getAttribute("value");
 											if (String.instancehelper_length(printValue) > 0)
@@ -612,15 +612,15 @@ namespace cytanor
 				public static void ReadLabelField(DomElement e, BaseDataset bd, Chart2 c)
 				{
 					Fields fields = c.Renderer.getFields();
-					NodeList childNodes = ((Node)e).getChildNodes();
-					if (String.instancehelper_equals(((Node)e).getNodeName(), "LabelField"))
+					NodeList childNodes = e.getChildNodes();
+					if (String.instancehelper_equals(e.getNodeName(), "LabelField"))
 					{
 						for (int i = 0; i < childNodes.getLength(); i++)
 						{
 							if (childNodes.item(i) is DomElement)
 							{
 								DomElement element = (DomElement)childNodes.item(i);
-								if (String.instancehelper_equals(((Node)element).getNodeName(), "Reference"))
+								if (String.instancehelper_equals(element.getNodeName(), "Reference"))
 								{
 									string attribute = element.getAttribute("type");
 									string text = element.getAttribute("refname");
@@ -858,7 +858,7 @@ namespace cytanor
 				/// </summary>
 				public static FormulaField ReadPropertyFormula(DomElement e, Chart2 c, string str)
 				{
-					if (String.instancehelper_equals(((Node)e).getNodeName(), "PropertyFormula"))
+					if (String.instancehelper_equals(e.getNodeName(), "PropertyFormula"))
 					{
 						int valueType = -1;
 						int propertyToken = -1;
@@ -876,14 +876,14 @@ namespace cytanor
 						{
 							propertyToken = PropertyConstants.toToken(propertyType);
 						}
-						NodeList childNodes = ((Node)e).getChildNodes();
+						NodeList childNodes = e.getChildNodes();
 						for (int i = 0; i < childNodes.getLength(); i++)
 						{
 							Node node = childNodes.item(i);
 							if (node is DomElement)
 							{
 								DomElement element = (DomElement)node;
-								if (String.instancehelper_equals(((Node)element).getNodeName(), "Attribute"))
+								if (String.instancehelper_equals(element.getNodeName(), "Attribute"))
 								{
 									string attributeName = element.getAttribute("name");
 									if (String.instancehelper_length(attributeName) > 0 && String.instancehelper_equals(attributeName, "basic syntax"))
@@ -902,7 +902,7 @@ namespace cytanor
 										}
 									}
 								}
-								else if (String.instancehelper_equals(((Node)element).getNodeName(), FormulaField.FormulaFieldProperty.BasicSyntax.name()))
+								else if (String.instancehelper_equals(element.getNodeName(), FormulaField.FormulaFieldProperty.BasicSyntax.name()))
 								{
 									// The newer form stores a number. A non-numeric value is
 									// warned about and then read as a boolean, so "true" gives
@@ -926,9 +926,9 @@ namespace cytanor
 										}
 									}
 								}
-								else if (String.instancehelper_equals(((Node)element).getNodeName(), cytanor.report.parser.XMLTag.eqm.name()))
+								else if (String.instancehelper_equals(element.getNodeName(), cytanor.report.parser.XMLTag.eqm.name()))
 								{
-									NodeList childNodes2 = ((Node)element).getChildNodes();
+									NodeList childNodes2 = element.getChildNodes();
 									for (int n = 0; n < childNodes2.getLength(); n++)
 									{
 										Node node2 = childNodes2.item(n);

@@ -40,9 +40,9 @@ namespace cytanor.report
             if (datasource.hasValidConnection())
             {
                 connection = datasource.getConnection();
-                BaseUtils.info(new java.lang.StringBuilder().append("Using setConnection in Servlet: ").append((object) connection).toString());
+                BaseUtils.info(new java.lang.StringBuilder().append("Using setConnection in Servlet: ").append(connection).toString());
             }
-            if ((object) connection == null)
+            if (connection == null)
             {
                 try
                 {
@@ -59,7 +59,7 @@ namespace cytanor.report
                     // Only Java exceptions are logged and swallowed here; any other .NET exception
                     // is rethrown.
                     var javaException = ByteCodeHelper.MapException<java.lang.Exception>(exception, ByteCodeHelper.MapFlags.None);
-                    if ((object) javaException == null)
+                    if (javaException == null)
                         throw;
                     BaseUtils.info(new java.lang.StringBuilder().append("Warning: ").append(javaException.getMessage()).toString());
                     connection = null;
@@ -68,7 +68,7 @@ namespace cytanor.report
             Database database = null;
             // Without a connection the method returns before any data factory is created, leaving
             // the engine's own pool to serve the report.
-            if ((object) connection == null)
+            if (connection == null)
             {
                 BaseUtils.info("Warning: No application server connection obtained, continue anyway with normal solrivik Clear Reports database pool: ");
                 return;
@@ -86,7 +86,7 @@ namespace cytanor.report
                 }
                 catch (SQLException exception4)
                 {
-                    var sqlException1 = ByteCodeHelper.MapException<SQLException>((System.Exception) exception4, ByteCodeHelper.MapFlags.NoRemapping);
+                    var sqlException1 = ByteCodeHelper.MapException<SQLException>(exception4, ByteCodeHelper.MapFlags.NoRemapping);
                     reportInfo.reportName = java.lang.Throwable.instancehelper_toString(sqlException1);
                 }
                 try
@@ -96,7 +96,7 @@ namespace cytanor.report
                 }
                 catch (SQLException exception7)
                 {
-                    var sqlException = ByteCodeHelper.MapException<SQLException>((System.Exception) exception7, ByteCodeHelper.MapFlags.NoRemapping);
+                    var sqlException = ByteCodeHelper.MapException<SQLException>(exception7, ByteCodeHelper.MapFlags.NoRemapping);
                     reportInfo.reportComment = java.lang.Throwable.instancehelper_toString(sqlException);
                 }
                 BaseUtils.info("Database Info: " + reportInfo.reportComment + ", Version: " + reportInfo.reportName);
@@ -109,12 +109,12 @@ namespace cytanor.report
             }
             catch (SQLException exception6)
             {
-                var exception = ByteCodeHelper.MapException<SQLException>((System.Exception) exception6, ByteCodeHelper.MapFlags.NoRemapping);
+                var exception = ByteCodeHelper.MapException<SQLException>(exception6, ByteCodeHelper.MapFlags.NoRemapping);
                 BaseUtils.info("Warning: No application server connection obtained, continue anyway with normal solrivik Clear Reports database pool: " + exception.getMessage());
             }
             // If factory setup failed with an SQLException, a plain Database is installed so the
             // datasource still has a data factory.
-            if ((object) database == null)
+            if (database == null)
             {
                 BaseUtils.info("Warning: Using default database class for datasource name " + datasource.getDataSourceConfigurationName());
                 var database1 = new Database();
@@ -126,7 +126,7 @@ namespace cytanor.report
             {
                 return;
             }
-            BaseUtils.info(new java.lang.StringBuilder().append("creating connection:").append((object) connection).append(" for engine: ").append(reportInfo.subreportId).toString());
+            BaseUtils.info(new java.lang.StringBuilder().append("creating connection:").append(connection).append(" for engine: ").append(reportInfo.subreportId).toString());
         }
 
 		// Looks up a JNDI DataSource under three names in turn: "java:comp/env/jdbc/<name>", then
@@ -159,7 +159,7 @@ namespace cytanor.report
                 dataSource = (javax.sql.DataSource) JndiContext.lookup(name);
                 if (BaseUtils.isInfo())
                 {
-                    BaseUtils.info(new java.lang.StringBuilder().append("lookup of ds okay : ").append((object) dataSource)
+                    BaseUtils.info(new java.lang.StringBuilder().append("lookup of ds okay : ").append(dataSource)
                                  .toString());
                 }
                 connection = dataSource.getConnection();
@@ -184,13 +184,13 @@ namespace cytanor.report
             catch (System.Exception exception2)
             {
                 var javaException = ByteCodeHelper.MapException<java.lang.Exception>(exception2, ByteCodeHelper.MapFlags.None);
-                if ((object) javaException == null)
+                if (javaException == null)
                     throw;
                 BaseUtils.printStackTrace(javaException);
             }
             // The later lookups run only while no DataSource was found. If a DataSource was found
             // but getConnection failed, they are skipped and null is returned.
-            if ((object) dataSource == null)
+            if (dataSource == null)
             {
                 try
                 {
@@ -198,35 +198,35 @@ namespace cytanor.report
                     // the catch below logs it and the next lookup is still tried.
                     var context = (javax.naming.Context) JndiContext.lookup("java:comp/env");
                     dataSource = (javax.sql.DataSource) context.lookup("jdbc/" + dataSourceConfigurationName);
-                    BaseUtils.info(new java.lang.StringBuilder().append("lookup of ds okay : ").append((object) dataSource)
+                    BaseUtils.info(new java.lang.StringBuilder().append("lookup of ds okay : ").append(dataSource)
                                  .toString());
                     connection = dataSource.getConnection();
                 }
                 catch (System.Exception exception6)
                 {
                     var javaException = ByteCodeHelper.MapException<java.lang.Exception>(exception6, ByteCodeHelper.MapFlags.None);
-                    if ((object) javaException == null)
+                    if (javaException == null)
                         throw;
                     BaseUtils.info(new java.lang.StringBuilder().append("Could not find jdbc driver in environment:java:comp/env->jdbc/")
                                    .append(dataSourceConfigurationName).append(" ").append(javaException.getMessage())
                                    .toString());
                 }
             }
-            if ((object) dataSource == null)
+            if (dataSource == null)
             {
                 try
                 {
                     // This result goes into a local variable, so dataSource stays null; only the
                     // returned connection shows whether this lookup succeeded.
                     var datasource2 = (javax.sql.DataSource) JndiContext.lookup("java:jdbc/" + dataSourceConfigurationName);
-                    BaseUtils.info(new java.lang.StringBuilder().append("lookup of ds okay : ").append((object) datasource2)
+                    BaseUtils.info(new java.lang.StringBuilder().append("lookup of ds okay : ").append(datasource2)
                                  .toString());
                     connection = datasource2.getConnection();
                 }
                 catch (System.Exception exception8)
                 {
                     var javaException = ByteCodeHelper.MapException<java.lang.Exception>(exception8, ByteCodeHelper.MapFlags.None);
-                    if ((object) javaException == null)
+                    if (javaException == null)
                         throw;
                     BaseUtils.info(new java.lang.StringBuilder().append("Could not find jdbc driver in environment:java:jdbc/")
                                   .append(dataSourceConfigurationName).append(" ").append(javaException.getMessage())

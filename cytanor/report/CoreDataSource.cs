@@ -331,7 +331,7 @@ namespace cytanor.report
 				dataInputStream.close();
 				throw new IOException("Invalid Core File");
 			case 1:
-				LoadSerializedData(e, (InputStream)dataInputStream, ft, u);
+				LoadSerializedData(e, dataInputStream, ft, u);
 				break;
 			case 2:
 				LoadCoreTable(e, dataInputStream, ft, u);

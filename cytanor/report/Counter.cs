@@ -28,13 +28,13 @@ namespace cytanor.report
             this.value = initialValue;
         }
 
-        [LineNumberTable((ushort) 33)]
+        [LineNumberTable(33)]
         public virtual int getValue()
         {
             return this.value;
         }
 
-        [LineNumberTable((ushort) 40)]
+        [LineNumberTable(40)]
         public virtual int Increment()
         {
             // Unchecked int arithmetic: stepping past int.MaxValue wraps to int.MinValue, and
@@ -43,7 +43,7 @@ namespace cytanor.report
             return this.value;
         }
 
-        [LineNumberTable((ushort) 48)]
+        [LineNumberTable(48)]
         public virtual int Decrement()
         {
             this.value = this.value - 1;

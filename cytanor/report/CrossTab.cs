@@ -366,7 +366,7 @@ namespace cytanor.report
 		{
 			if (formulaState == null)
 			{
-				formulaState = new CrossTabFormulaState((CrossTabDeserializationValidator)null);
+				formulaState = new CrossTabFormulaState(null);
 			}
 			return formulaState;
 		}
@@ -491,8 +491,8 @@ namespace cytanor.report
 		internal CrossTab(ReportRendererBase renderer, Section parentSection, int xpos, int ypos, SummaryField field)
 			: this(renderer, parentSection)
 		{
-			columns.add((Field)null);
-			rows.add((Field)null);
+			columns.add(null);
+			rows.add(null);
 			if (field != null)
 			{
 				body.addSummaryField(field);

@@ -53,7 +53,7 @@ namespace cytanor.report
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[global::IKVM.Attributes.LineNumberTable((ushort)42)]
+		[global::IKVM.Attributes.LineNumberTable(42)]
 		public virtual int getCellCount()
 		{
 			return this.cells.size();
@@ -80,21 +80,21 @@ namespace cytanor.report
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[global::IKVM.Attributes.LineNumberTable((ushort)223)]
+		[global::IKVM.Attributes.LineNumberTable(223)]
 		public virtual global::cytanor.report.CrossTabBodyCell getCell(int idx)
 		{
 			return (global::cytanor.report.CrossTabBodyCell)this.cells.get(idx);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[global::IKVM.Attributes.LineNumberTable((ushort)116)]
+		[global::IKVM.Attributes.LineNumberTable(116)]
 		public virtual int getSummaryFieldsCount()
 		{
 			return this.summaryFields.size();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[global::IKVM.Attributes.LineNumberTable((ushort)263)]
+		[global::IKVM.Attributes.LineNumberTable(263)]
 		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })]
 		internal virtual global::cytanor.report.CrossTabBodyCell AddBlankCell()
 		{
@@ -179,7 +179,7 @@ namespace cytanor.report
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[global::IKVM.Attributes.LineNumberTable((ushort)107)]
+		[global::IKVM.Attributes.LineNumberTable(107)]
 		[global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })]
 		public virtual global::cytanor.report.SummaryField getSummaryField(int index)
 		{
@@ -467,7 +467,7 @@ namespace cytanor.report
 			
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Synthetic)]
-			[global::IKVM.Attributes.LineNumberTable((ushort)380)]
+			[global::IKVM.Attributes.LineNumberTable(380)]
 			public virtual int compare(object obj1, object obj2)
 			{
 				return this.CompareCells((global::cytanor.report.CrossTabBodyCell)obj1, (global::cytanor.report.CrossTabBodyCell)obj2);

@@ -204,7 +204,7 @@ namespace cytanor.report
 				element.setHeight(230);
 			}
 			// Edits to the element are reported to the cross-tab's change handler.
-			element.addPropertyChangeListener((PropertyChangeListener)crossTab.GetChangeHandler());
+			element.addPropertyChangeListener(crossTab.GetChangeHandler());
 			return element;
 		}
 
@@ -311,7 +311,7 @@ namespace cytanor.report
 			{
 				return;
 			}
-			fe.addPropertyChangeListener((PropertyChangeListener)crossTab.GetChangeHandler());
+			fe.addPropertyChangeListener(crossTab.GetChangeHandler());
 		}
 
 		public virtual bool isDOMParser()

@@ -59,7 +59,7 @@ namespace cytanor.report {
             // The veto listener is NonSerialized, so after deserialization it is null. It is
             // recreated here and attached to every element again, because the elements hold no
             // usable reference to it.
-            this.vetoListener = new MoveVetoListener(this, (CrossTabElementSection) null);
+            this.vetoListener = new MoveVetoListener(this, null);
             for (var index = 0; index < this.GetElementList().size(); ++index)
             {
                 ((Element) this.GetElementList().get(index)).addVetoableChangeListener(this.vetoListener);
@@ -81,11 +81,11 @@ namespace cytanor.report {
             // the list.
             e.OwnerElement = this.crossTab;
             e.addVetoableChangeListener(this.vetoListener);
-            this.GetElementList().add((object) e);
+            this.GetElementList().add(e);
             // Renderer listeners are told about a field only when the element is bound to one. The
             // code 2 is passed on unchanged.
             if (e.getField() != null)
-                Fields.NotifyRefreshSafely((ReportBase) this.Renderer, e.getField(), 2);
+                Fields.NotifyRefreshSafely(this.Renderer, e.getField(), 2);
         }
 
         [LineNumberTable(new byte[]{159, 127, 98, 113, 110, 109, 104, 250, 71})]
@@ -95,7 +95,7 @@ namespace cytanor.report {
         {
             // The listener must exist before the container is built, because elements attached
             // through CrossTabElementSection register this listener.
-            this.vetoListener = new MoveVetoListener(this, (CrossTabElementSection) null);
+            this.vetoListener = new MoveVetoListener(this, null);
             this.section = ct.ParentSection;
             this.crossTab = ct;
             // The container is always a CrossTabElementSection. GetElementList relies on this when
@@ -240,10 +240,10 @@ namespace cytanor.report {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal virtual void MoveElementTo(Element e, int i)
         {
-            if (this.GetElementList().contains((object) e))
+            if (this.GetElementList().contains(e))
             {
-                this.GetElementList().remove((object) e);
-                this.GetElementList().add(i, (object) e);
+                this.GetElementList().remove(e);
+                this.GetElementList().add(i, e);
             }
             else
             {
@@ -271,7 +271,7 @@ namespace cytanor.report {
             while (iterator.hasNext())
             {
                 var element = (Element) iterator.next();
-                result.add((object) element);
+                result.add(element);
             }
             return result;
         }
@@ -280,7 +280,7 @@ namespace cytanor.report {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool contains(Element el)
         {
-            return this.GetElementList().contains((object) el);
+            return this.GetElementList().contains(el);
         }
 
         // The position comes from the cross tab, so x and y setters are ignored on purpose.
@@ -392,7 +392,7 @@ namespace cytanor.report {
                         ((FieldElement) element).WriteElementXml(pw, i + 1);
                         break;
                     case 37:
-                        ((Line) element).setEndSection((Section) null);
+                        ((Line) element).setEndSection(null);
                         ((Line) element).WriteElementXml(pw, i + 1);
                         break;
                     case 38:
@@ -490,13 +490,13 @@ namespace cytanor.report {
                             }
                             catch (ReportException ex)
                             {
-                                ((ReportBase) this.Renderer).AddError(ex);
+                                this.Renderer.AddError(ex);
                                 try
                                 {
                                     bean.setBeanClassName(global::cytanor.report.beans.ErrorJavaBean.className);
                                     global::java.util.Properties properties = new global::java.util.Properties();
-                                    properties.put((object) "ErrorJavaBean.originalClassName", (object) beanClassName);
-                                    bean.setBeanProperty("properties", (object) properties);
+                                    properties.put("ErrorJavaBean.originalClassName", beanClassName);
+                                    bean.setBeanProperty("properties", properties);
                                 }
                                 catch (ReportException fallbackEx)
                                 {
@@ -539,7 +539,7 @@ namespace cytanor.report {
         {
             // This is a fixed-size list over a copy of the elements. Adding or removing through it
             // throws, and it does not follow later changes.
-            return global::java.util.Arrays.asList((object[]) this.GetContainer().getElements());
+            return global::java.util.Arrays.asList(this.GetContainer().getElements());
         }
 
         // Gives the nested container class access to the private listener.
@@ -631,7 +631,7 @@ namespace cytanor.report {
                 // The source is cast to Element, so this listener must only be registered on
                 // elements.
                 var element = (Element) evt.getSource();
-                if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), (object) "x_position"))
+                if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), "x_position"))
                 {
                     var newX = ((global::java.lang.Integer) evt.getNewValue()).intValue();
                     // Reject an x move unless the element stays within the section's horizontal
@@ -642,7 +642,7 @@ namespace cytanor.report {
                         throw new global::java.beans.PropertyVetoException("move outside forbidden", evt);
                     }
                 }
-                else if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), (object) "width"))
+                else if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), "width"))
                 {
                     var newWidth = ((global::java.lang.Integer) evt.getNewValue()).intValue();
                     // A width change is checked against the element's current x. An element that
@@ -652,7 +652,7 @@ namespace cytanor.report {
                         throw new global::java.beans.PropertyVetoException("move outside forbidden", evt);
                     }
                 }
-                else if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), (object) "y_position"))
+                else if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), "y_position"))
                 {
                     var newY = ((global::java.lang.Integer) evt.getNewValue()).intValue();
                     // Same rule vertically. Example: section y=20, height=80, element height 30
@@ -662,7 +662,7 @@ namespace cytanor.report {
                         throw new global::java.beans.PropertyVetoException("move outside forbidden", evt);
                     }
                 }
-                else if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), (object) "height"))
+                else if (global::java.lang.String.instancehelper_equals(evt.getPropertyName(), "height"))
                 {
                     var newHeight = ((global::java.lang.Integer) evt.getNewValue()).intValue();
                     // A height change keeps the current y and vetoes it if the element would end
@@ -676,12 +676,12 @@ namespace cytanor.report {
 
             [System.Security.SecurityCritical]
             [HideFromJava]
-            protected virtual void GetObjectData(SerializationInfo @__info, StreamingContext @__context) => global::ikvm.@internal.Serialization.writeObject((object) this, @__info);
+            protected virtual void GetObjectData(SerializationInfo @__info, StreamingContext @__context) => global::ikvm.@internal.Serialization.writeObject(this, @__info);
 
             void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1) => this.GetObjectData(p0, p1);
 
             [HideFromJava]
-            protected MoveVetoListener(SerializationInfo @__info, StreamingContext @__context) => global::ikvm.@internal.Serialization.readObject((object) this, @__info);
+            protected MoveVetoListener(SerializationInfo @__info, StreamingContext @__context) => global::ikvm.@internal.Serialization.readObject(this, @__info);
         }
 
         // Maps enum ordinals to the small case numbers used in the switches above. An ordinal that

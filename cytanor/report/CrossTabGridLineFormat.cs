@@ -147,7 +147,7 @@ namespace cytanor.report
 
         // Shallow copy; all fields are ints, so the copy shares no state with the original.
         [Throws(new string[] { "java.lang.CloneNotSupportedException" })]
-        [LineNumberTable((ushort)182)]
+        [LineNumberTable(182)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override object clone() => base.clone();
 
@@ -157,7 +157,7 @@ namespace cytanor.report
         {
             // Compares color, style and width, the same three fields hashCode mixes, so equal
             // objects share a hash.
-            if ((object)this == obj)
+            if (this == obj)
             {
                 return true;
             }
@@ -270,7 +270,7 @@ namespace cytanor.report
             }
         }
 
-        [LineNumberTable((ushort)253)]
+        [LineNumberTable(253)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string toString() => "GridLineFormat: width " + this.width + ", style " + this.style + ", color " + this.color;
 

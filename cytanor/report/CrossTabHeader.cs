@@ -221,7 +221,7 @@ namespace cytanor.report
 		internal virtual void SetText(Text t)
 		{
 			this.text = t;
-			t.addPropertyChangeListener((PropertyChangeListener)this.crossTab.GetChangeHandler());
+			t.addPropertyChangeListener(this.crossTab.GetChangeHandler());
 		}
 
 		[LineNumberTable(new byte[]
@@ -262,7 +262,7 @@ namespace cytanor.report
 			{
 				field.IsCompact = true;
 			}
-			fe.addPropertyChangeListener((PropertyChangeListener)this.crossTab.GetChangeHandler());
+			fe.addPropertyChangeListener(this.crossTab.GetChangeHandler());
 		}
 
 		[LineNumberTable(412)]
@@ -484,7 +484,7 @@ namespace cytanor.report
 		})]
 		internal virtual Element GetEffectiveElement()
 		{
-			return (this.fieldElement == null) ? this.text : ((this.headerList.getIndentLabel() || this.headerList.get(this.headerList.size() - 1) == this) ? (Element)this.fieldElement : this.text);
+			return (this.fieldElement == null) ? this.text : ((this.headerList.getIndentLabel() || this.headerList.get(this.headerList.size() - 1) == this) ? this.fieldElement : this.text);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -877,9 +877,9 @@ namespace cytanor.report
 				FieldElement.EnsureTypeInitialized();
 				this.fieldElement = new FieldElement(crossTab.Renderer, crossTab.ParentSection);
 				this.fieldElement.InCrossTab = true;
-				this.fieldElement.setField((Field)this.group.getGroupNameField());
+				this.fieldElement.setField(this.group.getGroupNameField());
 				this.group.setField(field);
-				this.fieldElement.addPropertyChangeListener((PropertyChangeListener)crossTab.GetChangeHandler());
+				this.fieldElement.addPropertyChangeListener(crossTab.GetChangeHandler());
 			}
 			this.SetText(this.CreateTotalText());
 		}
@@ -1026,7 +1026,7 @@ namespace cytanor.report
 									unknownField.setGroup(this.group);
 									this.ApplyBounds(this.fieldElement, array);
 									this.fieldElement.ResetFontCache();
-									this.fieldElement.addPropertyChangeListener((PropertyChangeListener)this.crossTab.GetChangeHandler());
+									this.fieldElement.addPropertyChangeListener(this.crossTab.GetChangeHandler());
 									FieldElement result = this.fieldElement;
 									return result;
 								}
@@ -1070,7 +1070,7 @@ namespace cytanor.report
 			XMLTag valueOf = XMLTag.getValueOf(tag);
 			if (valueOf == XMLTag.Element && this.fieldElement != null && this.fieldElement.BoundField != null)
 			{
-				this.fieldElement.setField((Field)this.group.getGroupNameField());
+				this.fieldElement.setField(this.group.getGroupNameField());
 			}
 		}
 
@@ -1143,7 +1143,7 @@ namespace cytanor.report
 							{
 								"Crosstab column/row field not readed."
 							});
-							((ReportBase)this.crossTab.Renderer).AddError(value);
+							this.crossTab.Renderer.AddError(value);
 						}
 						this.group.setField(field2);
 					}
@@ -1209,7 +1209,7 @@ namespace cytanor.report
 		[System.Security.SecurityCritical]
 		protected virtual void GetObjectData(SerializationInfo A_1, StreamingContext A_2)
 		{
-			Serialization.writeObject((object)this, A_1);
+			Serialization.writeObject(this, A_1);
 		}
 
 		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)

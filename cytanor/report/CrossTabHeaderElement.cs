@@ -239,9 +239,9 @@ internal class CrossTabHeaderElement : Element
   {
     List propertyFormulas = base.getPropertyFormulas();
     if (this.getSuppressTotalFormula() != null)
-      propertyFormulas.add((object) this.getSuppressTotalFormula());
+      propertyFormulas.add(this.getSuppressTotalFormula());
     if (this.getSuppressGroupLabelFormula() != null)
-      propertyFormulas.add((object) this.getSuppressGroupLabelFormula());
+      propertyFormulas.add(this.getSuppressGroupLabelFormula());
     return propertyFormulas;
   }
 
@@ -250,7 +250,7 @@ internal class CrossTabHeaderElement : Element
   /// </summary>
   [LineNumberTable(356)]
   [Signature("()Ljava/util/List<+Lcom/solrivik/report/ReportComponent;>;")]
-  public override List getSubComponents() => (List) null;
+  public override List getSubComponents() => null;
 
   /// <summary>
   /// Runs the shared Element static setup before this type is first used.

@@ -41,14 +41,14 @@ namespace cytanor.report
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal virtual void ApplyHorizontalLayout()
         {
-            this.LayoutHorizontal((Element) null, 0);
+            this.LayoutHorizontal(null, 0);
         }
 
         [LineNumberTable(new byte[] {159, 15, 130, 107})]
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal virtual void ApplyVerticalLayout()
         {
-            this.LayoutVertical((Element) null, 0);
+            this.LayoutVertical(null, 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -145,7 +145,7 @@ namespace cytanor.report
                         for (var cellIndex = 0; cellIndex < body.getCellCount(); ++cellIndex)
                         {
                             var cell = body.getCell(cellIndex);
-                            if ((object) source.GetCellColumn(cell) == (object) header)
+                            if (source.GetCellColumn(cell) == header)
                             {
                                 var fieldElement = cell.getFieldElement(part);
                                 leading = Math.max(leading, source.GetLeadingBorder(fieldElement));
@@ -365,7 +365,7 @@ namespace cytanor.report
                 for (var cellIndex = 0; cellIndex < body.getCellCount(); ++cellIndex)
                 {
                     var cell = body.getCell(cellIndex);
-                    if ((object) source.GetCellColumn(cell) == (object) header)
+                    if (source.GetCellColumn(cell) == header)
                     {
                         var cellOffset = 0;
                         source.SetCellPosition(cell, cellPosition);
@@ -490,7 +490,7 @@ namespace cytanor.report
             var offsets = LayoutArrays.GetOffsets(layout);
             // A change on the crosstab itself, or a call with no element, only reflows the layout
             // and enforces no element size.
-            if ((object) element == (object) this.crossTab || element == null)
+            if (element == this.crossTab || element == null)
                 return;
             var primary = source.GetPrimaryHeaders();
             var secondary = source.GetSecondaryHeaders();
@@ -620,7 +620,7 @@ namespace cytanor.report
         {
             if (!this.enabled)
                 return;
-            var source = (Element) ((EventObject) evt).getSource();
+            var source = (Element) evt.getSource();
             var propertyName = evt.getPropertyName();
             // Property names are compared with ==. Because of string overloading this is a value
             // comparison.
@@ -679,7 +679,7 @@ namespace cytanor.report
         [HideFromJava]
         [SecurityCritical]
         protected virtual void GetObjectData(SerializationInfo info, StreamingContext context) => Serialization.writeObject(
-            (object) this, info);
+            this, info);
 
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
@@ -688,7 +688,7 @@ namespace cytanor.report
 
         [HideFromJava]
         protected CrossTabResizer(SerializationInfo info, StreamingContext context) => Serialization.readObject(
-            (object) this, info);
+            this, info);
 
         [InnerClass(null, Modifiers.Private)]
         internal class HorizontalLayoutSource : Object, ICrossTabLayoutSource
@@ -859,7 +859,7 @@ namespace cytanor.report
                     var fieldElementCount = ctbc.getFieldElementCount();
                     for (var index = 0; index < fieldElementCount; ++index)
                     {
-                        if ((object) ctbc.getFieldElement(index) == (object) element)
+                        if (ctbc.getFieldElement(index) == element)
                             return index;
                     }
 
@@ -1153,7 +1153,7 @@ namespace cytanor.report
                 var fieldElementCount = ctbc.getFieldElementCount();
                 for (var index = 0; index < fieldElementCount; ++index)
                 {
-                    if ((object) ctbc.getFieldElement(index) == (object) element)
+                    if (ctbc.getFieldElement(index) == element)
                         return index;
                 }
 

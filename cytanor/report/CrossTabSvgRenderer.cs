@@ -43,7 +43,7 @@ namespace cytanor.report
         internal static global::java.awt.Color ToColor(int value)
         {
             global::java.awt.Color color = cytanor.lib.util.ColorUtils.toJavaColor(value);
-            if ((object)color == null)
+            if (color == null)
             {
                 return CrossTabSvgRenderer.transparentColor;
             }
@@ -126,11 +126,11 @@ namespace cytanor.report
             // becomes the x translation and the column index the y translation.
             int row = this.renderer.GetRowIndex();
             int column = this.renderer.GetColumnIndex();
-            this.graphics = (GraphicsSVG)(object)this.renderer.CreateGraphics(global::java.awt.geom.AffineTransform.getTranslateInstance((double)row, (double)column));
+            this.graphics = (GraphicsSVG)(object)this.renderer.CreateGraphics(global::java.awt.geom.AffineTransform.getTranslateInstance(row, column));
             // A clip of Integer.MAX_VALUE on each side leaves crosstab drawing effectively
             // unclipped.
             global::java.awt.geom.Rectangle2D.Double clip = new global::java.awt.geom.Rectangle2D.Double((double)0.0f, (double)0.0f, 2.147483647E+09, 2.147483647E+09);
-            this.graphics.setDeviceClip((global::java.awt.Shape)clip);
+            this.graphics.setDeviceClip(clip);
             return;
         }
 
@@ -148,7 +148,7 @@ namespace cytanor.report
         {
             // This can be called when no graphics exists. Clearing the field prevents a second
             // dispose.
-            if ((object)this.graphics != null)
+            if (this.graphics != null)
             {
                 this.graphics.dispose();
                 this.graphics = null;
@@ -180,7 +180,7 @@ namespace cytanor.report
 		})]
         public virtual void DrawShape(global::java.awt.Shape shape, int color)
         {
-            ((GraphicsBase)this.graphics).setColor(CrossTabSvgRenderer.ToColor(color));
+            this.graphics.setColor(CrossTabSvgRenderer.ToColor(color));
             // The fill colour stays set after the call; the next draw that needs a colour sets its
             // own.
             this.graphics.fill(shape);
@@ -242,9 +242,9 @@ namespace cytanor.report
             int style = format.style;
             int width = format.width;
             global::java.awt.Stroke stroke = CrossTabSvgRenderer.CreateStroke(format);
-            global::java.awt.Stroke oldStroke = ((GraphicsBase)this.graphics).getStroke();
-            ((GraphicsBase)this.graphics).setColor(CrossTabSvgRenderer.ToColor(format.color));
-            ((GraphicsBase)this.graphics).setStroke(stroke);
+            global::java.awt.Stroke oldStroke = this.graphics.getStroke();
+            this.graphics.setColor(CrossTabSvgRenderer.ToColor(format.color));
+            this.graphics.setStroke(stroke);
             bool horizontal = false;
             // Only exact equality of the two y values counts as horizontal; every other line,
             // diagonals included, is shifted in x.
@@ -257,13 +257,13 @@ namespace cytanor.report
             int half = (int)(0.5 * width);
             if (horizontal)
             {
-                line.setLine(line.getX1(), line.getY1() + (double)half, line.getX2(), line.getY2() + (double)half);
+                line.setLine(line.getX1(), line.getY1() + half, line.getX2(), line.getY2() + half);
             }
             else
             {
-                line.setLine(line.getX1() + (double)half, line.getY1(), line.getX2() + (double)half, line.getY2());
+                line.setLine(line.getX1() + half, line.getY1(), line.getX2() + half, line.getY2());
             }
-            this.graphics.draw((global::java.awt.Shape)line);
+            this.graphics.draw(line);
             if (style == 2)
             {
                 // The second line of a double border is drawn 2*width beyond the already shifted
@@ -271,15 +271,15 @@ namespace cytanor.report
                 int gap = 2 * width;
                 if (horizontal)
                 {
-                    line.setLine(line.getX1(), line.getY1() + (double)gap, line.getX2(), line.getY2() + (double)gap);
+                    line.setLine(line.getX1(), line.getY1() + gap, line.getX2(), line.getY2() + gap);
                 }
                 else
                 {
-                    line.setLine(line.getX1() + (double)gap, line.getY1(), line.getX2() + (double)gap, line.getY2());
+                    line.setLine(line.getX1() + gap, line.getY1(), line.getX2() + gap, line.getY2());
                 }
-                this.graphics.draw((global::java.awt.Shape)line);
+                this.graphics.draw(line);
             }
-            ((GraphicsBase)this.graphics).setStroke(oldStroke);
+            this.graphics.setStroke(oldStroke);
             return;
         }
 
@@ -397,15 +397,15 @@ namespace cytanor.report
                         }
                         else if (type == 38)
                         {
-                            this.renderer.DrawLineElement(element.getX(), element.getY() + column, element.getX() + element.getWidth(), element.getY() + element.getHeight() + column, (AbstractLineElement)(Box)(object)element, false);
+                            this.renderer.DrawLineElement(element.getX(), element.getY() + column, element.getX() + element.getWidth(), element.getY() + element.getHeight() + column, (Box)(object)element, false);
                         }
                         else if (type == 46)
                         {
-                            this.renderer.MeasureElement(new PictureElementState((SectionRenderer)null, (Picture)(object)element), element.getHeight());
+                            this.renderer.MeasureElement(new PictureElementState(null, (Picture)(object)element), element.getHeight());
                         }
                         else if (type == 48)
                         {
-                            this.renderer.ArrangeContent(new PictureElementState((SectionRenderer)null, (DatabasePicture)(object)element), height - element.getY());
+                            this.renderer.ArrangeContent(new PictureElementState(null, (DatabasePicture)(object)element), height - element.getY());
                         }
                         else if (type == 68)
                         {
@@ -437,8 +437,8 @@ namespace cytanor.report
         {
             // Border handling runs before the element is written. The returned bottom minus y1
             // gives the height used.
-            int bottom = ((ReportRendererBase)this.renderer).AdjustForBorder(x1, y1, x2, y2, (BorderProperties)crossTab, (global::cytanor.shared.utils.MemoryStream)null);
-            ((ReportRendererBase)this.renderer).WriteElement(x1, y1, x2, y2, (Element)crossTab, (global::cytanor.shared.utils.MemoryStream)null);
+            int bottom = this.renderer.AdjustForBorder(x1, y1, x2, y2, crossTab, null);
+            this.renderer.WriteElement(x1, y1, x2, y2, crossTab, null);
             return bottom - y1;
         }
 
@@ -510,7 +510,7 @@ namespace cytanor.report
         [IKVM.Attributes.LineNumberTable(23)]
         static CrossTabSvgRenderer()
         {
-            transparentColor = (global::java.awt.Color)new global::java.awt.Color(255, 255, 255, 0);
+            transparentColor = new global::java.awt.Color(255, 255, 255, 0);
         }
     }
 }

@@ -153,7 +153,7 @@ namespace cytanor.report
 					// subtitle is blank instead of an error.
 					try
 					{
-						name = engine.ReportModel.GetDataSource().GetFieldValue(false, (Field) @group.getGroupNameField());
+						name = engine.ReportModel.GetDataSource().GetFieldValue(false, @group.getGroupNameField());
 					}
 					catch (ReportException ex)
 					{

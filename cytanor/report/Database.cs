@@ -542,7 +542,7 @@ namespace cytanor.report
 			}
 			if (BaseUtils.isInfo())
 			{
-				BaseUtils.info(new global::java.lang.StringBuilder().append(names[0]).append(" ").append(names[1]).append(" ").append(names[2]).append("  ").append((object)global::java.lang.Object.instancehelper_getClass(this)).toString());
+				BaseUtils.info(new global::java.lang.StringBuilder().append(names[0]).append(" ").append(names[1]).append(" ").append(names[2]).append("  ").append(global::java.lang.Object.instancehelper_getClass(this)).toString());
 			}
 			global::cytanor.report.database.metadata.MetadataCacheKey cacheKey = null;
 			global::cytanor.report.database.metadata.MetadataOptions cachedOptions = null;
@@ -602,7 +602,7 @@ namespace cytanor.report
 				}
 				catch (global::java.sql.SQLException tablesError)
 				{
-					BaseUtils.warning(new global::java.lang.StringBuilder().append("metadata get tables failed: ").append((object)tablesError).toString());
+					BaseUtils.warning(new global::java.lang.StringBuilder().append("metadata get tables failed: ").append(tablesError).toString());
 					BaseUtils.printStackTrace(tablesError);
 				}
 				finally
@@ -649,7 +649,7 @@ namespace cytanor.report
 						{
 							isProcedure = false;
 						}
-						BaseUtils.warning(new global::java.lang.StringBuilder().append("metadata get procedure columns failed: ").append((object)columnsError).toString());
+						BaseUtils.warning(new global::java.lang.StringBuilder().append("metadata get procedure columns failed: ").append(columnsError).toString());
 						BaseUtils.printStackTrace(columnsError);
 					}
 				}
@@ -713,7 +713,7 @@ namespace cytanor.report
 				global::cytanor.report.SortField sortField = u.sortFields[j];
 				if (sortField.getField() is global::cytanor.report.FormulaField)
 				{
-					global::java.util.ArrayList arrayList = global::cytanor.report.ReportRuntimeSupport.FindReferencedObjects((global::cytanor.report.ReferenceHolder)(global::cytanor.report.FormulaField)sortField.getField(), global::ikvm.@internal.ClassLiteral<global::cytanor.report.DatabaseField>.Value, false);
+					global::java.util.ArrayList arrayList = global::cytanor.report.ReportRuntimeSupport.FindReferencedObjects((global::cytanor.report.FormulaField)sortField.getField(), global::ikvm.@internal.ClassLiteral<global::cytanor.report.DatabaseField>.Value, false);
 					for (int k = 0; k < arrayList.size(); k++)
 					{
 						if (df == arrayList.get(k))
@@ -917,7 +917,7 @@ namespace cytanor.report
 				global::cytanor.report.ReportRowProcessor rowProcessor = u.GetDataSource();
 				rowProcessor.SetFields(fields);
 				rowProcessor.SetSortEnabled(true);
-				((global::cytanor.report.GroupedRowSource)rowProcessor).SetRowSource((global::cytanor.report.rowsource.IRowSource)null);
+				rowProcessor.SetRowSource(null);
 				global::cytanor.report.BufferRowSources.ApplyFetchSize(u, rs);
 				// A negative reportFlags gives an empty array row source in place of reading the
 				// result set.
@@ -1528,7 +1528,7 @@ namespace cytanor.report
 			// synchronized map wrapping the same store whose timeout is set above.
 			global::cytanor.report.Database.MetadataCacheEnabled = new global::cytanor.report.Database.MetadataCacheEnabledValue(global::cytanor.config.ConfigKey.METADATACACHE_ENABLED);
 			global::cytanor.report.Database.metadataStore = new global::cytanor.cache.MemoryStoreMap();
-			global::cytanor.report.Database.metadataMap = global::java.util.Collections.synchronizedMap((global::java.util.Map)global::cytanor.report.Database.metadataStore);
+			global::cytanor.report.Database.metadataMap = global::java.util.Collections.synchronizedMap(global::cytanor.report.Database.metadataStore);
 			global::cytanor.report.Database.metadataCacheTimeout = new global::cytanor.report.Database.MetadataCacheTimeoutValue(global::cytanor.config.ConfigKey.METADATACACHE_TIMEOUT);
 		}
 		
@@ -1591,7 +1591,7 @@ namespace cytanor.report
 			{
 				base.setValue(strValue);
 				double num = (double)((global::java.lang.Double)this.get()).doubleValue();
-				((global::cytanor.cache.@internal.AbstractMap)global::cytanor.report.Database.GetMetadataCache()).setTimeout(global::IKVM.Runtime.ByteCodeHelper.d2i(num * 60.0), false);
+				(global::cytanor.report.Database.GetMetadataCache()).setTimeout(global::IKVM.Runtime.ByteCodeHelper.d2i(num * 60.0), false);
 			}
 		}
 	}

@@ -134,7 +134,7 @@ namespace cytanor.report
             // their own.
             ReportRendererBase parent = !renderer.isOnDemand() ? renderer.GetParentRenderer() : null;
 
-            return (CoreFileWriter)coreFileWriters.get(parent != null ? ((object)parent) : renderer);
+            return (CoreFileWriter)coreFileWriters.get(parent != null ? (parent) : renderer);
         }
 
         private static ITableReader GetTableReader(ReportRendererBase renderer)

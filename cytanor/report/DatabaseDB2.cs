@@ -161,7 +161,7 @@ namespace cytanor.report
             throw new java.lang.IllegalArgumentException("Internal error, please report.");
         }
 
-        internal override object getValue() => (object)null;
+        internal override object getValue() => null;
 
         private PlaceholderField(SerializationInfo u, StreamingContext cq)
           : base(u, cq)

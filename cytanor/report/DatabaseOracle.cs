@@ -238,7 +238,7 @@ namespace cytanor.report
 			if (((java.lang.Boolean)Database.MetadataCacheEnabled.@get()).booleanValue())
 			{
 				cacheKey = MetadataCacheKey.Create(ts.getDatasource(), names[0], names[1], names[2]);
-				cached = (MetadataOptions)Database.metadataMap.@get((object)cacheKey);
+				cached = (MetadataOptions)Database.metadataMap.@get(cacheKey);
 				if (cached != null && useMetaDataCache)
 				{
 					dataTypeScale.load(cached.GetParameterList());
@@ -398,7 +398,7 @@ namespace cytanor.report
 				// The cache holds a clone, so later changes to the caller's list don't change the
 				// cached entry.
 				MetadataOptions entry = new MetadataOptions(isProcedure, dataTypeScale.clone());
-				Database.metadataMap.put((object)cacheKey, (object)entry);
+				Database.metadataMap.put(cacheKey, entry);
 			}
 			return isProcedure;
 		}

@@ -56,7 +56,7 @@ namespace cytanor.report
 			{
 				StringBuilder sb = new StringBuilder();
 				XmlHelper.AppendProperty(sb, indent, BoundField, "field");
-				@out.print((object)sb);
+				@out.print(sb);
 			}
 			@out.print(new StringBuilder().append(value).append("<").append("/").append("Element").append(">\n").toString());
 		}

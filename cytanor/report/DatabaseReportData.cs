@@ -266,7 +266,7 @@ namespace cytanor.report
             // Rows are then delivered through the blocking result set.
             engine.execute();
             engine.getPageData(1);
-            return new TableData((java.sql.ResultSet)dataFactory.GetResultSet());
+            return new TableData(dataFactory.GetResultSet());
         }
     }
 }

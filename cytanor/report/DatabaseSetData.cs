@@ -23,7 +23,7 @@ namespace cytanor.report
         /// <summary>
         /// A second call with the same alias replaces the earlier result set.
         /// </summary>
-        public virtual void setData(string tableAlias, ResultSet rs) => this.resultSets.put((object)tableAlias, (object)rs);
+        public virtual void setData(string tableAlias, ResultSet rs) => this.resultSets.put(tableAlias, rs);
 
         /// <summary>
         /// Wraps caller-supplied rows in a ListResultSet under the given column names, then
@@ -33,8 +33,8 @@ namespace cytanor.report
         {
             ListResultSet u = new ListResultSet(columns);
             // Each element of rows becomes one row of the result set.
-            u.GetRows().addAll((Collection)Arrays.asList((object[])rows));
-            this.setData(tableAlias, (ResultSet)u);
+            u.GetRows().addAll(Arrays.asList(rows));
+            this.setData(tableAlias, u);
         }
 
         public override bool useJdbcDriver() => false;
@@ -57,12 +57,12 @@ namespace cytanor.report
         public override TableData getTableSourceData(TableSource ts)
         {
             string u = ts.getDatabaseIdentifier();
-            ResultSet cq = (ResultSet)this.resultSets.get((object)u);
+            ResultSet cq = (ResultSet)this.resultSets.get(u);
             if (cq != null)
                 return new TableData(cq);
             throw ReportExceptionFactory.createReportException(i18n.ReportErrorCode.fqv, new object[1]
             {
-                (object) u
+                u
             });
         }
 

@@ -1998,7 +1998,7 @@ namespace cytanor.report
 			catch (ReportException)
 			{
 			}
-			TableSource createdTableSource = new TableSource(GetRenderer().getEngine(), (Datasource)null);
+			TableSource createdTableSource = new TableSource(GetRenderer().getEngine(), null);
 			createdTableSource.SetDatabaseIdentifier(aDatabaseIdentifier);
 			createdTableSource.SetAlias(anAliasName);
 			return createdTableSource;

@@ -41,7 +41,7 @@ public class DatabaseVersant : Database
 	{
 		int escapeAll = (escapeEverything ? 1 : 0);
 		string quote = getConfiguration().getIdentifierQuoteString();
-		if (quote == null || String.instancehelper_length(quote) == 0 || String.instancehelper_equals(quote, (object)" "))
+		if (quote == null || String.instancehelper_length(quote) == 0 || String.instancehelper_equals(quote, " "))
 		{
 			return identifier;
 		}

@@ -252,16 +252,16 @@ namespace cytanor.report
 				// Backs a dynamic ResultSetMetaData proxy. Only these three methods work; any
 				// other call throws SQLException.
 				string name = method.getName();
-				if (String.instancehelper_equals("getColumnCount", (object)name))
+				if (String.instancehelper_equals("getColumnCount", name))
 				{
 					return new Integer(this.columnNames.Length);
 				}
-				if (String.instancehelper_equals("getColumnName", (object)name))
+				if (String.instancehelper_equals("getColumnName", name))
 				{
 					// JDBC column indexes start at 1, hence the minus one.
 					return this.columnNames[((Integer)args[0]).intValue() - 1];
 				}
-				if (String.instancehelper_equals("getColumnType", (object)name))
+				if (String.instancehelper_equals("getColumnType", name))
 				{
 					return new Integer(this.columnTypes[((Integer)args[0]).intValue() - 1]);
 				}

@@ -29,29 +29,29 @@ namespace cytanor.report {
                     return null;
                 }
                 ReportRendererBase parent = engine.ReportModel.GetParentRenderer();
-                if ((object)parent != null) {
+                if (parent != null) {
                     DatabaseTables tables = parent.GetDatabaseTables();
                     int count = tables.getDatasourceCount();
                     for (int i = 0; i < count; i++) {
                         Datasource other = tables.getDatasource(i);
-                        if ((object)other.connection != null && equals((object)other) && other.hasValidConnection()) {
+                        if (other.connection != null && equals(other) && other.hasValidConnection()) {
                             connection = other.connection;
                             other.connectionShared = true;
                             connection.incUseCount();
                         }
                     }
                 }
-                if ((object)connection == null) {
-                    if ((object)configuration == null) {
+                if (connection == null) {
+                    if (configuration == null) {
                         string name = getDataSourceConfigurationName();
                         if ((object)name != null && java.lang.String.instancehelper_length(name) > 0) {
                             ApplyConfigurationName(name, legacyConnectionInfo);
-                            if ((object)configuration == null) {
+                            if (configuration == null) {
                                 throw ReportExceptionFactory.createReportException(cytanor.report.i18n.ReportErrorCode.fqy, new object[] { name });
                             }
                         }
-                        if ((object)configuration == null) {
-                            string message = new java.lang.StringBuilder().append("No connection created for datasource: ").append((object)this).toString();
+                        if (configuration == null) {
+                            string message = new java.lang.StringBuilder().append("No connection created for datasource: ").append(this).toString();
                             throw new ReportException(message, 0);
                         }
                     }
@@ -59,7 +59,7 @@ namespace cytanor.report {
                     connection.incUseCount();
                 }
                 try {
-                    if (java.lang.String.instancehelper_length(getCatalog()) > 0 && !java.lang.String.instancehelper_equals(getCatalog(), (object)connection.getCatalog())) {
+                    if (java.lang.String.instancehelper_length(getCatalog()) > 0 && !java.lang.String.instancehelper_equals(getCatalog(), connection.getCatalog())) {
                         connection.setCatalog(getCatalog());
                     }
                 } catch (System.Exception e) {
@@ -87,7 +87,7 @@ namespace cytanor.report {
             }
             cytanor.report.pool.PoolConnection old = connection;
             connection = null;
-            if ((object)old != null) {
+            if (old != null) {
                 old.closeAll();
             }
         }
@@ -102,7 +102,7 @@ namespace cytanor.report {
                 return true;
             }
             cytanor.report.config.datasource.DataSourceConfiguration config = getDataSourceConfiguration();
-            return (object)config != null && java.lang.String.instancehelper_length(config.getProperty("datasource_schema")) > 0;
+            return config != null && java.lang.String.instancehelper_length(config.getProperty("datasource_schema")) > 0;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -111,13 +111,13 @@ namespace cytanor.report {
                 return true;
             }
             cytanor.report.config.datasource.DataSourceConfiguration config = getDataSourceConfiguration();
-            return (object)config != null && java.lang.String.instancehelper_length(config.getProperty("datasource_catalog")) > 0;
+            return config != null && java.lang.String.instancehelper_length(config.getProperty("datasource_catalog")) > 0;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual string getCatalog() {
             string catalog = connectionProperties.getProperty("datasource_catalog", "");
-            if (java.lang.String.instancehelper_length(catalog) == 0 && (object)configuration != null) {
+            if (java.lang.String.instancehelper_length(catalog) == 0 && configuration != null) {
                 catalog = configuration.getProperty("datasource_catalog");
                 if (java.lang.String.instancehelper_length(catalog) == 0) {
                     catalog = configuration.getCatalog();
@@ -140,7 +140,7 @@ namespace cytanor.report {
                 return connectionProperties.getProperty("datasource_schema", "");
             }
             cytanor.report.config.datasource.DataSourceConfiguration config = getDataSourceConfiguration();
-            if ((object)config != null) {
+            if (config != null) {
                 return config.getProperty("datasource_schema");
             }
             return connectionProperties.getProperty("datasource_schema", "");
@@ -177,7 +177,7 @@ namespace cytanor.report {
                 try {
                     if (engine.GetReferenceState() == 2 && IsDefaultFactory()) {
                         java.sql.Connection con = getConnection();
-                        if ((object)con != null) {
+                        if (con != null) {
                             con.close();
                         }
                     }
@@ -233,7 +233,7 @@ namespace cytanor.report {
         [IKVM.Attributes.Throws(new string[] { "cytanor.report.ReportException" })]
         public virtual TableSource getTableSource(string @alias) {
             TableSource ts = getTableSourceIfExist(@alias);
-            if ((object)ts == null) {
+            if (ts == null) {
                 string message = new java.lang.StringBuilder().append("There is no table source defined with alias \"").append(@alias).append("\"").toString();
                 throw new ReportException(message, -1058);
             }
@@ -244,7 +244,7 @@ namespace cytanor.report {
         public virtual TableSource getTableSourceIfExist(string @alias) {
             for (int i = 0; i < getTableSourceCount(); i++) {
                 TableSource ts = getTableSource(i);
-                if (java.lang.String.instancehelper_equals(ts.toString(), (object)@alias)) {
+                if (java.lang.String.instancehelper_equals(ts.toString(), @alias)) {
                     return ts;
                 }
             }
@@ -253,7 +253,7 @@ namespace cytanor.report {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual bool hasValidConnection() {
-            if ((object)connection != null) {
+            if (connection != null) {
                 if (connection.isClosed()) {
                     connection = null;
                     return false;
@@ -271,7 +271,7 @@ namespace cytanor.report {
         internal virtual TableSource GetOrCreateTableSource(string identifier, string @alias) {
             try {
                 TableSource existing = getTableSource(@alias);
-                if ((object)existing != null) {
+                if (existing != null) {
                     return existing;
                 }
             } catch (ReportException) {
@@ -296,7 +296,7 @@ namespace cytanor.report {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void setConnection([IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })] java.sql.Connection newConnection) {
             try {
-                if (hasValidConnection() && (object)connection != (object)newConnection && connection.unwrap(ikvm.@internal.ClassLiteral<java.sql.Connection>.Value) != (object)newConnection) {
+                if (hasValidConnection() && connection != newConnection && connection.unwrap(ikvm.@internal.ClassLiteral<java.sql.Connection>.Value) != newConnection) {
                     connection.close();
                 }
             } catch (java.sql.SQLException e) {
@@ -304,14 +304,14 @@ namespace cytanor.report {
                     BaseUtils.debug(e);
                 }
             }
-            if ((object)newConnection is cytanor.report.pool.PoolConnection) {
+            if (newConnection is cytanor.report.pool.PoolConnection) {
                 connection = (cytanor.report.pool.PoolConnection)(object)newConnection;
             } else {
                 connection = new cytanor.report.pool.PoolConnection(newConnection);
             }
             connection.incUseCount();
             if (BaseUtils.isDebug()) {
-                BaseUtils.debug(new java.lang.StringBuilder().append("[Datasource#").append(GetDatasourceIndex()).append("] Used connection ").append((object)connection).append("  is valid:").append(hasValidConnection()).toString());
+                BaseUtils.debug(new java.lang.StringBuilder().append("[Datasource#").append(GetDatasourceIndex()).append("] Used connection ").append(connection).append("  is valid:").append(hasValidConnection()).toString());
             }
             UpdateDataFactory();
             ScanIdentifierQuoteString();
@@ -325,7 +325,7 @@ namespace cytanor.report {
             dataFactory = newFactory;
             useDefaultFactory = false;
             if (BaseUtils.isDebug()) {
-                BaseUtils.debug(new java.lang.StringBuilder().append("[Datasource#").append(GetDatasourceIndex()).append("] used DataFactory ").append((object)newFactory).toString());
+                BaseUtils.debug(new java.lang.StringBuilder().append("[Datasource#").append(GetDatasourceIndex()).append("] used DataFactory ").append(newFactory).toString());
             }
         }
 
@@ -380,7 +380,7 @@ namespace cytanor.report {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual string getDataSourceConfigurationName() {
-            if ((object)configuration != null) {
+            if (configuration != null) {
                 string name = configuration.getConfigurationName();
                 if (!java.lang.String.instancehelper_isEmpty(name)) {
                     return name;
@@ -415,7 +415,7 @@ namespace cytanor.report {
             DatabaseTables tables = engine.ReportModel.GetDatabaseTables();
             int count = tables.getDatasourceCount();
             for (int i = 0; i < count; i++) {
-                if ((object)tables.getDatasource(i) == (object)this) {
+                if (tables.getDatasource(i) == this) {
                     return i;
                 }
             }
@@ -430,13 +430,13 @@ namespace cytanor.report {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual string getPassword() {
             string password = connectionProperties.getProperty("password");
-            if ((object)password == null && (object)getEngine() != null) {
+            if ((object)password == null && getEngine() != null) {
                 string stored = getEngine().getMetaProperties().getProperty(new java.lang.StringBuilder().append("designer.").append(getDataSourceConfigurationName()).toString());
                 if ((object)stored != null) {
                     password = DecryptPassword(stored);
                 }
             }
-            if ((object)password == null && (object)configuration != null) {
+            if ((object)password == null && configuration != null) {
                 return configuration.getPassword();
             }
             if ((object)password == null) {
@@ -470,7 +470,7 @@ namespace cytanor.report {
             }
             TableSource.InitializeTableSourceStatics();
             TableSource ts = new TableSource(databaseIdentifier, aliasName, engine, this);
-            if (tableSources.contains((object)ts)) {
+            if (tableSources.contains(ts)) {
                 return getTableSource(aliasName);
             }
             AddTableSource(ts);
@@ -479,12 +479,12 @@ namespace cytanor.report {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal virtual void WriteXml(java.lang.StringBuilder sb, int indent) {
-            if ((object)configuration != null || tableSources.size() > 0 || java.lang.String.instancehelper_length(getDataSourceConfigurationName()) > 0) {
+            if (configuration != null || tableSources.size() > 0 || java.lang.String.instancehelper_length(getDataSourceConfigurationName()) > 0) {
                 EnsureStoredConfiguration();
                 sb.append(BaseUtils.getIndent(indent));
                 sb.append("<").append("Datasource").append(">\n").append("\n");
                 indent++;
-                if ((object)configuration != null && engine.ReportModel.getReportProperties().isSaveDatasource()) {
+                if (configuration != null && engine.ReportModel.getReportProperties().isSaveDatasource()) {
                     cytanor.report.config.datasource.DataSourceConfigurationXMLFileStore.saveToReportXMLFile(configuration, sb, indent);
                 } else {
                     string name = getDataSourceConfigurationName();
@@ -534,7 +534,7 @@ namespace cytanor.report {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual string getUrl() {
             string url = connectionProperties.getProperty("datasource_url");
-            if ((object)url == null && (object)configuration != null) {
+            if ((object)url == null && configuration != null) {
                 return configuration.getUrl();
             }
             if ((object)url == null) {
@@ -546,7 +546,7 @@ namespace cytanor.report {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual string getUsername() {
             string user = connectionProperties.getProperty("user");
-            if ((object)user == null && (object)configuration != null) {
+            if ((object)user == null && configuration != null) {
                 return configuration.getUser();
             }
             if ((object)user == null) {
@@ -572,7 +572,7 @@ namespace cytanor.report {
                 byte[] data = HexToBytes(java.lang.String.instancehelper_substring(stored, 1));
                 javax.crypto.spec.SecretKeySpec key = new javax.crypto.spec.SecretKeySpec(java.lang.String.instancehelper_getBytes("REPLACE_WITH_KEY"), "AES");
                 javax.crypto.Cipher cipher = javax.crypto.Cipher.getInstance("AES");
-                cipher.init(javax.crypto.Cipher.DECRYPT_MODE, (java.security.Key)key);
+                cipher.init(javax.crypto.Cipher.DECRYPT_MODE, key);
                 return java.lang.String.newhelper(cipher.doFinal(data));
             } catch (System.Exception e) {
                 if (BaseUtils.isDebug()) {
@@ -620,7 +620,7 @@ namespace cytanor.report {
             string driverClass = dsc.getDriverClassname();
             try {
                 if ((object)driverClass != null && java.lang.String.instancehelper_length(java.lang.String.instancehelper_trim(driverClass)) > 0) {
-                    cytanor.classloader.LoaderUtils.classForName(driverClass, (object)this);
+                    cytanor.classloader.LoaderUtils.classForName(driverClass, this);
                 }
             } catch (System.Exception e) {
                 if (!(e is java.lang.ClassNotFoundException) || (object)java.lang.Throwable.instancehelper_getMessage(e) == null || !java.lang.String.instancehelper_endsWith(java.lang.Throwable.instancehelper_getMessage(e), "cytanor.designer.layout.jdbc.LayoutDriver")) {
@@ -640,14 +640,14 @@ namespace cytanor.report {
                     java.util.Iterator it = factories.iterator();
                     while (it.hasNext()) {
                         cytanor.report.database.DataFactory factory = (cytanor.report.database.DataFactory)it.next();
-                        if (java.lang.String.instancehelper_equals(java.lang.Object.instancehelper_getClass((object)factory).getName(), (object)databaseClass)) {
+                        if (java.lang.String.instancehelper_equals(java.lang.Object.instancehelper_getClass(factory).getName(), databaseClass)) {
                             dataFactory = factory;
                             useDefaultFactory = false;
                             break;
                         }
                     }
                     if (dataFactory == null) {
-                        java.lang.Class factoryClass = cytanor.classloader.LoaderUtils.classForName(databaseClass, (object)this);
+                        java.lang.Class factoryClass = cytanor.classloader.LoaderUtils.classForName(databaseClass, this);
                         dataFactory = (cytanor.report.database.DataFactory)factoryClass.newInstance(GetCallerId());
                         useDefaultFactory = false;
                     }
@@ -717,7 +717,7 @@ namespace cytanor.report {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal virtual void AddTableSource(TableSource ts) {
-            if (tableSources.contains((object)ts)) {
+            if (tableSources.contains(ts)) {
                 return;
             }
             ts.setDatasource(this);
@@ -737,13 +737,13 @@ namespace cytanor.report {
             java.util.List joins = engine.ReportModel.GetDatabaseTables().GetJoins();
             for (int i = joins.size() - 1; i >= 0; i--) {
                 Join join = (Join)joins.get(i);
-                if ((object)join.getSourceTableSource() == (object)ts || (object)join.getTargetTableSource() == (object)ts) {
+                if (join.getSourceTableSource() == ts || join.getTargetTableSource() == ts) {
                     joins.remove(i);
                 }
             }
             for (int i = 0; i < fields.getPromptFieldsCount(); i++) {
                 PromptField prompt = fields.getPromptField(i);
-                if ((object)prompt.tableSource == (object)ts) {
+                if (prompt.tableSource == ts) {
                     prompt.storedProcParameterName = null;
                     prompt.removeReferenceHolder(ts);
                     prompt.tableSource = null;
@@ -755,13 +755,13 @@ namespace cytanor.report {
             }
             for (int i = 0; i < fields.getDatabaseFieldsCount(); i++) {
                 DatabaseField field = fields.getDatabaseField(i);
-                if ((object)field.tableSource == (object)ts) {
+                if (field.tableSource == ts) {
                     fields.removeDatabaseField(i);
                     i--;
                 }
             }
             ts.resetReferences();
-            engine.ReportModel.getFields().RaiseRefreshEvent((Field)null, 3);
+            engine.ReportModel.getFields().RaiseRefreshEvent(null, 3);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -775,7 +775,7 @@ namespace cytanor.report {
             TableSource ts = new TableSource(engine, this);
             ts.setDatabaseIdentifierName(databaseIdentifier);
             ts.SetAlias(@alias);
-            if (tableSources.contains((object)ts)) {
+            if (tableSources.contains(ts)) {
                 return getTableSource(@alias);
             }
             AddTableSource(ts);
@@ -800,7 +800,7 @@ namespace cytanor.report {
                 ts.resetReferences();
                 throw;
             } catch (java.sql.SQLException e) {
-                throw ReportExceptionFactory.createReportExceptionWithCause((System.Exception)e);
+                throw ReportExceptionFactory.createReportExceptionWithCause(e);
             }
             AddTableSource(ts);
             return ts;
@@ -828,11 +828,11 @@ namespace cytanor.report {
                 return false;
             }
             Datasource other = (Datasource)obj;
-            if (connectionProperties.equals((object)other.connectionProperties)) {
-                if ((object)configuration == null) {
-                    return (object)other.configuration == null;
+            if (connectionProperties.equals(other.connectionProperties)) {
+                if (configuration == null) {
+                    return other.configuration == null;
                 }
-                return configuration.equals((object)other.configuration);
+                return configuration.equals(other.configuration);
             }
             return false;
         }
@@ -840,7 +840,7 @@ namespace cytanor.report {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ScanIdentifierQuoteString() {
             try {
-                if ((object)configuration == null || (object)configuration.getIdentifierQuoteString() == null || java.lang.String.instancehelper_length(configuration.getIdentifierQuoteString()) == 0) {
+                if (configuration == null || (object)configuration.getIdentifierQuoteString() == null || java.lang.String.instancehelper_length(configuration.getIdentifierQuoteString()) == 0) {
                     ((Database)dataFactory).scanIdentifierQuoteString(this);
                     BaseUtils.info(new java.lang.StringBuilder().append("IdentifierQuoteString: >").append(dataFactory.getConfiguration().getIdentifierQuoteString()).append("<").toString());
                 }
@@ -885,11 +885,11 @@ namespace cytanor.report {
                 BaseUtils.printStackTrace(new java.lang.Throwable("WARNING: connecting to the DB on the event dispatch thread!"));
             }
             engine.EnsureLoaded();
-            if (java.lang.Object.instancehelper_equals((object)cytanor.config.ConfigKey.PERMISSION_ALLOW_UNKNOWN_DATASOURCE.getCurrent(), (object)java.lang.Boolean.FALSE) && !cytanor.report.config.datasource.DataSourceConfigurationManager.exists(getDataSourceConfigurationName())) {
+            if (java.lang.Object.instancehelper_equals(cytanor.config.ConfigKey.PERMISSION_ALLOW_UNKNOWN_DATASOURCE.getCurrent(), java.lang.Boolean.FALSE) && !cytanor.report.config.datasource.DataSourceConfigurationManager.exists(getDataSourceConfigurationName())) {
                 throw ReportExceptionFactory.createReportException(cytanor.report.i18n.ReportErrorCode.frk, new object[] { getDataSourceConfigurationName() });
             }
             try {
-                if ((object)dataFactory is cytanor.report.database.JdbcConnectionFactory) {
+                if (dataFactory is cytanor.report.database.JdbcConnectionFactory) {
                     java.sql.Connection con = ((cytanor.report.database.JdbcConnectionFactory)(object)dataFactory).getConnection(this);
                     return new cytanor.report.pool.PoolConnection(con);
                 }
@@ -908,7 +908,7 @@ namespace cytanor.report {
                 props.remove("initSQL");
                 cytanor.report.pool.PoolConnection pooled = cytanor.report.pool.PoolManager.getDefault().getConnection(configuration.getDriverClassname(), resolvedUrl, props);
                 if (BaseUtils.isInfo()) {
-                    BaseUtils.info(new java.lang.StringBuilder().append("creating connection:").append((object)pooled).append(" for engine: ").append(engine.ReportModel.subreportId).toString());
+                    BaseUtils.info(new java.lang.StringBuilder().append("creating connection:").append(pooled).append(" for engine: ").append(engine.ReportModel.subreportId).toString());
                 }
                 string initSql = configuration.getProperty("initSQL");
                 string kind = "initSQL";
@@ -936,7 +936,7 @@ namespace cytanor.report {
                 }
                 return pooled;
             } catch (java.sql.SQLException e) {
-                throw ReportExceptionFactory.createReportExceptionWithCause((System.Exception)e);
+                throw ReportExceptionFactory.createReportExceptionWithCause(e);
             }
         }
 
@@ -965,21 +965,21 @@ namespace cytanor.report {
             bool savePassword = engine.ReportModel.GetDatabaseTables().isSavePassword();
             java.lang.StringBuilder nameBuilder = new java.lang.StringBuilder();
             string dll = getDataSourceConfigurationName();
-            if (java.lang.String.instancehelper_equals("pdsodbc.dll", (object)dll)) {
+            if (java.lang.String.instancehelper_equals("pdsodbc.dll", dll)) {
                 nameBuilder.append(host);
                 if (java.lang.String.instancehelper_length(user) > 0) {
                     nameBuilder.append('(').append(Capitalize(user)).append(')');
                 }
-            } else if (java.lang.String.instancehelper_equals("pdssql.dll", (object)dll)) {
+            } else if (java.lang.String.instancehelper_equals("pdssql.dll", dll)) {
                 nameBuilder.append("MS SQL(");
                 nameBuilder.append(host).append(',');
                 nameBuilder.append(Capitalize(catalog)).append(',');
                 nameBuilder.append(Capitalize(user)).append(')');
-            } else if (java.lang.String.instancehelper_equals("pdsora7.dll", (object)dll)) {
+            } else if (java.lang.String.instancehelper_equals("pdsora7.dll", dll)) {
                 nameBuilder.append("Oracle(");
                 nameBuilder.append(host).append(',');
                 nameBuilder.append(Capitalize(user)).append(')');
-            } else if (java.lang.String.instancehelper_equals("core.dll", (object)dll)) {
+            } else if (java.lang.String.instancehelper_equals("core.dll", dll)) {
                 nameBuilder.append("Core");
             } else {
                 if (java.lang.String.instancehelper_endsWith(dll, ".dll")) {
@@ -997,21 +997,21 @@ namespace cytanor.report {
             string configName = nameBuilder.toString();
             try {
                 cytanor.report.config.datasource.DataSourceConfiguration stored = cytanor.report.config.datasource.DataSourceConfigurationManager.getDataSourceConfiguration(configName, 3);
-                if ((object)stored == null) {
+                if (stored == null) {
                     stored = cytanor.report.config.datasource.DataSourceConfigurationManager.createDataSourceConfiguration(configName, 4);
                     stored.addProperties(configuration.getProperties());
                     java.util.Properties props = CreateConnectionProperties();
                     string url = getUrl();
                     string driver = configuration.getDriverClassname();
                     string newUrl;
-                    if (java.lang.String.instancehelper_equals("sun.jdbc.odbc.JdbcOdbcDriver", (object)driver) && java.lang.String.instancehelper_equals("jdbc:odbc:{0}", (object)url)) {
+                    if (java.lang.String.instancehelper_equals("sun.jdbc.odbc.JdbcOdbcDriver", driver) && java.lang.String.instancehelper_equals("jdbc:odbc:{0}", url)) {
                         newUrl = "jdbc:odbc:{datasource}";
                         stored.addProperty("datasource", host);
-                    } else if (java.lang.String.instancehelper_equals("cytanor.tds.TdsDriver", (object)driver) && java.lang.String.instancehelper_equals("jdbc:inetdae7:{0}?database={1}", (object)url)) {
+                    } else if (java.lang.String.instancehelper_equals("cytanor.tds.TdsDriver", driver) && java.lang.String.instancehelper_equals("jdbc:inetdae7:{0}?database={1}", url)) {
                         newUrl = "jdbc:inetdae7";
                         stored.addProperty("host", host);
                         stored.addProperty("database", catalog);
-                    } else if (java.lang.String.instancehelper_equals("cytanor.ora.OraDriver", (object)driver) && java.lang.String.instancehelper_equals("jdbc:inetora:{0}", (object)url)) {
+                    } else if (java.lang.String.instancehelper_equals("cytanor.ora.OraDriver", driver) && java.lang.String.instancehelper_equals("jdbc:inetora:{0}", url)) {
                         newUrl = "jdbc:inetora";
                         java.util.StringTokenizer tokens = new java.util.StringTokenizer(host, ":");
                         if (tokens.hasMoreTokens()) {
@@ -1023,7 +1023,7 @@ namespace cytanor.report {
                         if (tokens.hasMoreTokens()) {
                             stored.addProperty("sid", tokens.nextToken());
                         }
-                    } else if (java.lang.String.instancehelper_equals("com.mysql.jdbc.Driver", (object)driver) && java.lang.String.instancehelper_equals("jdbc:mysql://{0}/{1}", (object)url)) {
+                    } else if (java.lang.String.instancehelper_equals("com.mysql.jdbc.Driver", driver) && java.lang.String.instancehelper_equals("jdbc:mysql://{0}/{1}", url)) {
                         newUrl = "jdbc:mysql://{host}:{port}/{database}";
                         java.util.StringTokenizer tokens = new java.util.StringTokenizer(host, ":");
                         if (tokens.hasMoreTokens()) {
@@ -1033,7 +1033,7 @@ namespace cytanor.report {
                             stored.addProperty("port", tokens.nextToken());
                         }
                         stored.addProperty("database", catalog);
-                    } else if (java.lang.String.instancehelper_equals("org.postgresql.Driver", (object)driver) && java.lang.String.instancehelper_equals("jdbc:postgresql://{0}/{1}", (object)url)) {
+                    } else if (java.lang.String.instancehelper_equals("org.postgresql.Driver", driver) && java.lang.String.instancehelper_equals("jdbc:postgresql://{0}/{1}", url)) {
                         newUrl = "jdbc:postgresql://{host}:{port}/{database}";
                         java.util.StringTokenizer tokens = new java.util.StringTokenizer(host, ":");
                         if (tokens.hasMoreTokens()) {
@@ -1080,7 +1080,7 @@ namespace cytanor.report {
             int count = tables.getDatasourceCount();
             int index = -1;
             for (int i = 0; i < count; i++) {
-                if ((object)tables.getDatasource(i) == (object)this) {
+                if (tables.getDatasource(i) == this) {
                     index = i;
                     break;
                 }
@@ -1163,7 +1163,7 @@ namespace cytanor.report {
                 } catch (System.Exception) {
                     string entered = cytanor.report.config.datasource.swing.PasswordDialog.execute(owner, name);
                     if ((object)entered != null) {
-                        if ((object)config != null) {
+                        if (config != null) {
                             config.setPassword(entered);
                         }
                         setPassword(entered);
@@ -1188,7 +1188,7 @@ namespace cytanor.report {
             Fields fields = getEngine().getFields();
             for (int i = 0; i < fields.getSQLExpressionFieldsCount(); i++) {
                 SQLField sqlField = fields.getSQLExpressionField(i);
-                if ((object)sqlField.getDatasource() == (object)this) {
+                if (sqlField.getDatasource() == this) {
                     return true;
                 }
             }
@@ -1196,7 +1196,7 @@ namespace cytanor.report {
         }
 
         internal static ikvm.@internal.CallerID GetCallerId() {
-            if ((object)callerId == null) {
+            if (callerId == null) {
                 callerId = new Datasource.CallerIdentity();
             }
             return callerId;
@@ -1209,14 +1209,14 @@ namespace cytanor.report {
 
         [System.Security.SecurityCritical]
         [IKVM.Attributes.HideFromJava]
-        protected virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => ikvm.@internal.Serialization.writeObject((object)this, info);
+        protected virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => ikvm.@internal.Serialization.writeObject(this, info);
 
         void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo p0, System.Runtime.Serialization.StreamingContext p1) {
             this.GetObjectData(p0, p1);
         }
 
         [IKVM.Attributes.HideFromJava]
-        protected Datasource(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => ikvm.@internal.Serialization.readObject((object)this, info);
+        protected Datasource(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => ikvm.@internal.Serialization.readObject(this, info);
 
         private sealed class CallerIdentity : ikvm.@internal.CallerID {
             internal CallerIdentity() {

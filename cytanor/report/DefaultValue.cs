@@ -56,7 +56,7 @@ namespace cytanor.report
 			// Binary defaults arrive Base64-encoded and are stored as the decoded bytes under type
 			// 14.
 			byte[] data = global::java.util.Base64.getDecoder().decode(value);
-			return new DefaultValue((object)data, description, 14);
+			return new DefaultValue(data, description, 14);
 		}
 
 		public static DefaultValue createDefaultValueFromFormula(string value, string description, int valueType, Engine engine)

@@ -1307,7 +1307,7 @@ namespace cytanor.report
 		}
 
 		protected internal Element(int type, ReportRendererBase renderer)
-			: this(type, renderer, (Section)null)
+			: this(type, renderer, null)
 		{
 		}
 

@@ -22,9 +22,9 @@ namespace cytanor.report {
             var state = new global::cytanor.report.renderer.@base.LineElementState(ale);
             // Lookup relies on LineElementState equality, so a fresh wrapper of the same element
             // finds the existing state rather than adding a duplicate.
-            var index = elements.indexOf((object)state);
+            var index = elements.indexOf(state);
             if (index < 0) {
-                elements.add((object)state);
+                elements.add(state);
                 return state;
             }
 
@@ -100,7 +100,7 @@ namespace cytanor.report {
                 state.SetStartIndex(renderState.LineOffsetsX[i]);
                 state.SetEndIndex(renderState.LineOffsetsY[i]);
                 state.SetController(renderState.LineStyles[i]);
-                elements.add((object)state);
+                elements.add(state);
                 i++;
             }
         }
@@ -262,11 +262,11 @@ namespace cytanor.report {
         /// frames.
         /// </summary>
         public override void printStackTrace(global::java.io.PrintWriter s) {
-            s.println(new java.lang.StringBuilder().append((object)java.lang.Object.instancehelper_getClass(this)).append(":").append(toString()).toString());
+            s.println(new java.lang.StringBuilder().append(java.lang.Object.instancehelper_getClass(this)).append(":").append(toString()).toString());
         }
 
         public override void printStackTrace(global::java.io.PrintStream s) {
-            s.println(new java.lang.StringBuilder().append((object)java.lang.Object.instancehelper_getClass(this)).append(":").append(toString()).toString());
+            s.println(new java.lang.StringBuilder().append(java.lang.Object.instancehelper_getClass(this)).append(":").append(toString()).toString());
         }
 
         public virtual string getMissingPrompts() {

@@ -385,7 +385,7 @@ namespace cytanor.report
 						ConvertDataToJava(data);
 					// Only the outer array is cloned, so the rows themselves are still shared with
 					// the caller.
-					dataSource.SetRowSource2(new cytanor.report.rowsource.ArrayRowSource((object[][])data.Clone(), (IReportDataView)dataSource));
+					dataSource.SetRowSource2(new cytanor.report.rowsource.ArrayRowSource((object[][])data.Clone(), dataSource));
 				}
 				else
 				{
@@ -393,7 +393,7 @@ namespace cytanor.report
 						BaseUtils.debug("[Engine.setData] array 'data' is null");
 					dataSource.SetRowSource2(new cytanor.report.rowsource.ArrayRowSource());
 				}
-				((GroupedRowSource)dataSource).SetRowSource(dataSource.GetRowSource2());
+				dataSource.SetRowSource(dataSource.GetRowSource2());
 			}
 		}
 

@@ -119,7 +119,7 @@ namespace cytanor.report
 							getSummaryInfo().setThumbnailData(thumbnail);
 						}
 					}
-					((ReportBase)ReportModel).SetTranslations(cytanor.report.translation.TranslationFactory.Create(reader));
+					ReportModel.SetTranslations(cytanor.report.translation.TranslationFactory.Create(reader));
 					SetReportFlag(true);
 					if (reader != null && reader.isContainingCoreData())
 					{
@@ -132,7 +132,7 @@ namespace cytanor.report
 				{
 					RenderDataCache.InitializeReportLayout(this);
 					File file = cytanor.lib.util.IOFunctions.getFile(url);
-					RenderDataCache.LoadReportFile(this, file, (Properties)null);
+					RenderDataCache.LoadReportFile(this, file, null);
 					break;
 				}
 				default:
@@ -153,7 +153,7 @@ namespace cytanor.report
 
 		internal virtual void SetConnection(Connection c, Datasource d)
 		{
-			BaseUtils.info((object)new StringBuilder().append("set connection ").append((object)c).toString());
+			BaseUtils.info(new StringBuilder().append("set connection ").append(c).toString());
 			EnsureLoaded();
 			if (c != null)
 			{
@@ -273,7 +273,7 @@ namespace cytanor.report
 			}
 			array[array.Length - 2] = group;
 			array[array.Length - 1] = ReportModel.GetGroups()[ReportModel.GetGroups().Length - 1];
-			((ReportBase)ReportModel).SetGroups(array);
+			ReportModel.SetGroups(array);
 			Area.InitializeTypes();
 			group.Header = new Area(31, ReportModel);
 			Section section = group.Header.addSection();
@@ -504,7 +504,7 @@ namespace cytanor.report
 			URL url = ReportModel.reportUrl;
 			if (url != null)
 			{
-				BaseUtils.status((object)new StringBuilder().append("Rendered report ").append(url.getFile()).append(" in ").append(num)
+				BaseUtils.status(new StringBuilder().append("Rendered report ").append(url.getFile()).append(" in ").append(num)
 					.append("ms.")
 					.toString());
 			}
@@ -520,7 +520,7 @@ namespace cytanor.report
 			FireEngineFinished(url, num);
 			if (BaseUtils.isDebug())
 			{
-				BaseUtils.debug((object)EventHub);
+				BaseUtils.debug(EventHub);
 			}
 			// Removing the engine from the instance list comes last, after listeners have been
 			// told the engine finished.

@@ -75,15 +75,15 @@ namespace cytanor.report
 				// The map is built only after every constant exists. Filling it earlier would
 				// store null values under valid names.
 				global::cytanor.report.Engine.FieldType.byName = new global::java.util.HashMap();
-				global::cytanor.report.Engine.FieldType.byName.put((object)"FormulaField", (object)global::cytanor.report.Engine.FieldType.FormulaField);
-				global::cytanor.report.Engine.FieldType.byName.put((object)"RecordSelection", (object)global::cytanor.report.Engine.FieldType.RecordSelection);
-				global::cytanor.report.Engine.FieldType.byName.put((object)"GroupSelection", (object)global::cytanor.report.Engine.FieldType.GroupSelection);
-				global::cytanor.report.Engine.FieldType.byName.put((object)"PromptVarField", (object)global::cytanor.report.Engine.FieldType.PromptVarField);
-				global::cytanor.report.Engine.FieldType.byName.put((object)"SqlExprField", (object)global::cytanor.report.Engine.FieldType.SqlExprField);
-				global::cytanor.report.Engine.FieldType.byName.put((object)"SummaryField", (object)global::cytanor.report.Engine.FieldType.SummaryField);
-				global::cytanor.report.Engine.FieldType.byName.put((object)"SortField", (object)global::cytanor.report.Engine.FieldType.SortField);
-				global::cytanor.report.Engine.FieldType.byName.put((object)"GroupNameField", (object)global::cytanor.report.Engine.FieldType.GroupNameField);
-				global::cytanor.report.Engine.FieldType.byName.put((object)"UserFunction", (object)global::cytanor.report.Engine.FieldType.UserFunction);
+				global::cytanor.report.Engine.FieldType.byName.put("FormulaField", global::cytanor.report.Engine.FieldType.FormulaField);
+				global::cytanor.report.Engine.FieldType.byName.put("RecordSelection", global::cytanor.report.Engine.FieldType.RecordSelection);
+				global::cytanor.report.Engine.FieldType.byName.put("GroupSelection", global::cytanor.report.Engine.FieldType.GroupSelection);
+				global::cytanor.report.Engine.FieldType.byName.put("PromptVarField", global::cytanor.report.Engine.FieldType.PromptVarField);
+				global::cytanor.report.Engine.FieldType.byName.put("SqlExprField", global::cytanor.report.Engine.FieldType.SqlExprField);
+				global::cytanor.report.Engine.FieldType.byName.put("SummaryField", global::cytanor.report.Engine.FieldType.SummaryField);
+				global::cytanor.report.Engine.FieldType.byName.put("SortField", global::cytanor.report.Engine.FieldType.SortField);
+				global::cytanor.report.Engine.FieldType.byName.put("GroupNameField", global::cytanor.report.Engine.FieldType.GroupNameField);
+				global::cytanor.report.Engine.FieldType.byName.put("UserFunction", global::cytanor.report.Engine.FieldType.UserFunction);
 			}
 			
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -119,7 +119,7 @@ namespace cytanor.report
 			{
 				// HashMap.get gives null for an unknown name and for a null name alike, so callers
 				// must check the result. valueOf, by contrast, throws.
-				return (global::cytanor.report.Engine.FieldType) global::cytanor.report.Engine.FieldType.byName.@get((object) str);
+				return (global::cytanor.report.Engine.FieldType) global::cytanor.report.Engine.FieldType.byName.@get(str);
 			}
 			
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -578,7 +578,7 @@ namespace cytanor.report
 				// the owner's error list and logs one warning. The chunk itself is passed as the
 				// message argument, and whitespace-only or empty text is recorded the same way,
 				// with no filtering.
-				this.Owner.Errors.add((object)global::cytanor.report.ReportExceptionFactory.createReportException(global::cytanor.report.i18n.ReportErrorCode.fsl, new object[]{ (object)text}));
+				this.Owner.Errors.add(global::cytanor.report.ReportExceptionFactory.createReportException(global::cytanor.report.i18n.ReportErrorCode.fsl, new object[]{ text}));
 				global::cytanor.report.BaseUtils.warning(text);
 			}
 		}

@@ -101,7 +101,7 @@ namespace cytanor.report
 			}
 			// Set again if the stored stream differs from the one passed, so BaseUtils ends up
 			// holding this stream.
-			if ((object) BaseUtils.getLogStream() != stream)
+			if (BaseUtils.getLogStream() != stream)
 			{
 				BaseUtils.setLogStream(stream);
 			}

@@ -499,7 +499,7 @@ namespace cytanor.report
             }
             catch (java.lang.Exception t)
             {
-                throw this.CreateViewerException((Exception)t, this.props);
+                throw this.CreateViewerException(t, this.props);
             }
         }
 
@@ -553,7 +553,7 @@ namespace cytanor.report
             var engineRenderData = new EngineRenderData(this.url);
             engineRenderData.getProperties().putAll(this.getProperties());
             engineRenderData.isRefresh = this.isRefresh;
-            return (RenderData)engineRenderData;
+            return engineRenderData;
         }
 
         /// <summary>

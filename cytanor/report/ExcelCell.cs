@@ -85,7 +85,7 @@ namespace cytanor.report
 		{
 			if (java.lang.Math.abs(number) > 536870911L)
 			{
-				WriteNumber(ms, (double)number);
+				WriteNumber(ms, number);
 			}
 			else
 			{
@@ -370,7 +370,7 @@ namespace cytanor.report
 						int intValue = ((java.lang.Integer)cellValue).intValue();
 						if (java.lang.Math.abs(intValue) > 536870911)
 						{
-							WriteNumber(ms, (double)intValue);
+							WriteNumber(ms, intValue);
 						}
 						else
 						{
@@ -691,7 +691,7 @@ namespace cytanor.report
 
         [global::System.Security.SecurityCritical]
         [global::IKVM.Attributes.HideFromJava]
-        protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) => global::ikvm.@internal.Serialization.writeObject((object)this, info);
+        protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) => global::ikvm.@internal.Serialization.writeObject(this, info);
 
         void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo p0, global::System.Runtime.Serialization.StreamingContext p1)
         {
@@ -699,6 +699,6 @@ namespace cytanor.report
         }
 
         [global::IKVM.Attributes.HideFromJava]
-        protected ExcelCell(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) => global::ikvm.@internal.Serialization.readObject((object)this, info);
+        protected ExcelCell(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) => global::ikvm.@internal.Serialization.readObject(this, info);
 	}
 }

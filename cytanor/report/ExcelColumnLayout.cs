@@ -224,7 +224,7 @@ namespace cytanor.report
 				{
 					sortedElements.put(section, sorted);
 				}
-				if (((ReportRendererBase)sectionRenderer).IsRegionVisible(section))
+				if (sectionRenderer.IsRegionVisible(section))
 				{
 					// A subreport's available width is capped at the parent's width limit before
 					// its multi-column setup reads it.

@@ -730,17 +730,17 @@ namespace cytanor.report
 						throw;
 					}
 					valueType = -1;
-					((ReportBase)Definition).AddError(ex);
+					Definition.AddError(ex);
 				}
 			}
 			string typeName = getTypeAsString();
 			// The record and group selection formulas are written with their own type labels in
 			// place of the ordinary field type.
-			if ((object)Definition.GetPrimaryFormula() == this)
+			if (Definition.GetPrimaryFormula() == this)
 			{
 				typeName = "RecordSelection";
 			}
-			else if ((object)Definition.GetSecondaryFormula() == this)
+			else if (Definition.GetSecondaryFormula() == this)
 			{
 				typeName = "GroupSelection";
 			}
@@ -979,7 +979,7 @@ namespace cytanor.report
 						FormulaField formulaHolder = (FormulaField)holder;
 						// Both sides carry the type prefix, e.g. a formula field renamed from Tax
 						// to Vat replaces "@Tax" with "@Vat".
-						formulaHolder.RenameInFormula(GetPrefixedName(), PrefixName(type, newName), (Datasource)null);
+						formulaHolder.RenameInFormula(GetPrefixedName(), PrefixName(type, newName), null);
 					}
 					else if (holder is SQLField)
 					{

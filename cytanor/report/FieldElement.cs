@@ -374,7 +374,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
         }
         else
         {
-            builder.append(cytanor.report.i18n.Msg.getMsg("withField", new object[] { java.lang.String.valueOf((object)BoundField) }));
+            builder.append(cytanor.report.i18n.Msg.getMsg("withField", new object[] { java.lang.String.valueOf(BoundField) }));
         }
         return builder.toString();
     }
@@ -396,15 +396,15 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
     public override java.util.List getPropertyFormulas()
     {
         java.util.List formulas = base.getPropertyFormulas();
-        formulas.add((object)getBaseUrlFormula());
-        formulas.add((object)getFirstLineIndentFormula());
-        formulas.add((object)getGlyphOrientationFormula());
-        formulas.add((object)getLeftIndentFormula());
-        formulas.add((object)getLineSpacingAbsoluteFormula());
-        formulas.add((object)getLineSpacingRelativeFormula());
-        formulas.add((object)getRightIndentFormula());
-        formulas.add((object)getTextInterpretationFormula());
-        formulas.add((object)getTextRotationFormula());
+        formulas.add(getBaseUrlFormula());
+        formulas.add(getFirstLineIndentFormula());
+        formulas.add(getGlyphOrientationFormula());
+        formulas.add(getLeftIndentFormula());
+        formulas.add(getLineSpacingAbsoluteFormula());
+        formulas.add(getLineSpacingRelativeFormula());
+        formulas.add(getRightIndentFormula());
+        formulas.add(getTextInterpretationFormula());
+        formulas.add(getTextRotationFormula());
         return formulas;
     }
     
@@ -421,7 +421,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
         }
         else
         {
-            BaseUtils.warning(new java.lang.StringBuilder().append("Warning! ").append((object)this).append(" at ").append(getX()).append(", ").append(getY()).append(" has a null field!").toString());
+            BaseUtils.warning(new java.lang.StringBuilder().append("Warning! ").append(this).append(" at ").append(getX()).append(", ").append(getY()).append(" has a null field!").toString());
         }
     }
     

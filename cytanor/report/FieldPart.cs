@@ -60,7 +60,7 @@ namespace cytanor.report
         if (index >= OwnerParagraph.Elements.Length)
           break;
         // Elements are compared by reference, so an equal but different element does not match.
-        if ((object) OwnerParagraph.Elements[index] == this)
+        if (OwnerParagraph.Elements[index] == this)
           return index;
 
         ++index;

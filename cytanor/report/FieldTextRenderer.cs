@@ -56,7 +56,7 @@ namespace cytanor.report
 					{
 						BaseUtils.printStackTrace(throwable);
 						
-						text = java.lang.String.valueOf((System.Object) throwable.getMessage());
+						text = java.lang.String.valueOf(throwable.getMessage());
 						renderer.getEngine().setErrorMsg(text);
 					}
 				}
@@ -143,7 +143,7 @@ namespace cytanor.report
 									case 60: 
 										try
 										{
-											part = ElementUtil.ResolveValue((FieldPart) abstractfontelement, renderer, renderer.GetDataSource().GetFieldValue(false, ((AbstractFontElement) abstractfontelement).getField()));
+											part = ElementUtil.ResolveValue((FieldPart) abstractfontelement, renderer, renderer.GetDataSource().GetFieldValue(false, abstractfontelement.getField()));
 										}
 										catch (ReportException reportexception)
 										{

@@ -303,18 +303,18 @@ namespace cytanor.report {
 				FieldValueProvider.ValueMode.allValues = new global::cytanor.report.FieldValueProvider.ValueMode[]{FieldValueProvider.ValueMode.SortType,FieldValueProvider.ValueMode.Reference};
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			[global::IKVM.Attributes.LineNumberTableAttribute((ushort)298)]
+			[global::IKVM.Attributes.LineNumberTableAttribute(298)]
 			[global::IKVM.Attributes.SignatureAttribute("()V")]
 			 ValueMode(string str, int i) : base(str, i) {
 				global::System.GC.KeepAlive(this);
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			[global::IKVM.Attributes.LineNumberTableAttribute((ushort)298)]
+			[global::IKVM.Attributes.LineNumberTableAttribute(298)]
 			public new static global::cytanor.report.FieldValueProvider.ValueMode[] values() {
 				return (global::cytanor.report.FieldValueProvider.ValueMode[])global::cytanor.report.FieldValueProvider.ValueMode.allValues.Clone();
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			[global::IKVM.Attributes.LineNumberTableAttribute((ushort)298)]
+			[global::IKVM.Attributes.LineNumberTableAttribute(298)]
 			public new static global::cytanor.report.FieldValueProvider.ValueMode valueOf(string name) {
 				return (global::cytanor.report.FieldValueProvider.ValueMode)(object)global::java.lang.Enum.valueOf(global::ikvm.@internal.ClassLiteral<global::cytanor.report.FieldValueProvider.ValueMode>.Value, name);
 			}
@@ -326,7 +326,7 @@ namespace cytanor.report {
 		internal class EnumOrdinalMap : global::java.lang.Object {
 			[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Synthetic)]
 			internal static int[] Ordinals;
-			[global::IKVM.Attributes.LineNumberTableAttribute((ushort)310)]
+			[global::IKVM.Attributes.LineNumberTableAttribute(310)]
 			static EnumOrdinalMap() {
 				global::cytanor.report.FieldValueProvider.EnumOrdinalMap.Ordinals = new int[global::cytanor.report.FieldValueProvider.ValueMode.values().Length];
 				try

@@ -59,7 +59,7 @@ namespace cytanor.report
 					}
 					// Reference comparison on the class literal, as EventListenerList registers it
 					// in addListener.
-					condition = (listeners[index] == (object)ClassLiteral<RenderDataCache.FieldsRefreshListener>.Value);
+					condition = (listeners[index] == ClassLiteral<RenderDataCache.FieldsRefreshListener>.Value);
 					bool condition3 = condition;
 					if (condition3)
 					{
@@ -206,7 +206,7 @@ namespace cytanor.report
 				// excluded from that refresh.
 				this.RaiseRefreshEvent(formulaField, 0);
 				this.RefreshFormulaReferences(formulaField);
-				return (FormulaField) formulaField;
+				return formulaField;
 			}
 			}
 			throw new IllegalArgumentException("Illegal type of formula: " + Convert.ToString(type));
@@ -684,7 +684,7 @@ namespace cytanor.report
 						if (bl2)
 						{
 							CascadingValueProvider cascadingValueProvider2 = cascadingValueProvider;
-							condition = ((Field)cascadingValueProvider2.getParent()).equals(promptField);
+							condition = (cascadingValueProvider2.getParent()).equals(promptField);
 							bl2 = condition;
 							if (bl2)
 							{
@@ -2225,7 +2225,7 @@ namespace cytanor.report
 				{
 					break;
 				}
-				((ReferenceHolder)referenceHolders[i]).resetReferences();
+				(referenceHolders[i]).resetReferences();
 				flag = (referenceHolders[i] is Element);
 				bool flag5 = flag;
 				if (flag5)

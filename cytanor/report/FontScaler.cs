@@ -93,8 +93,8 @@ namespace cytanor.report
 		/// </summary>
 		internal virtual int EstimateTextHeight(global::java.util.List texts, int fontSize)
 		{
-			double factor = 1.0 * (double)fontSize / (double)baseFontSize;
-			int lineHeight = ByteCodeHelper.d2i(factor * (double)this.GetLineHeight(this.metrics));
+			double factor = 1.0 * fontSize / baseFontSize;
+			int lineHeight = ByteCodeHelper.d2i(factor * this.GetLineHeight(this.metrics));
 			int total = 0;
 			global::java.util.Iterator iterator = texts.iterator();
 			while (iterator.hasNext())
@@ -121,8 +121,8 @@ namespace cytanor.report
 			{
 				this.metrics = this.fontFactory.MetricsAt(baseFontSize);
 			}
-			float fontHeight = (float)this.GetLineHeight(this.metrics);
-			this.scale = 1.0 * (double)lineHeight / (double)fontHeight;
+			float fontHeight = this.GetLineHeight(this.metrics);
+			this.scale = 1.0 * lineHeight / (double)fontHeight;
 		}
 
 		/// <summary>
@@ -137,7 +137,7 @@ namespace cytanor.report
 				string text = (string)texts.get(i);
 				for (int j = 0; j < global::java.lang.String.instancehelper_length(text); j++)
 				{
-					int charWidth = this.metrics.GetCharWidth((int)global::java.lang.String.instancehelper_charAt(text, j));
+					int charWidth = this.metrics.GetCharWidth(global::java.lang.String.instancehelper_charAt(text, j));
 					if (widest < charWidth)
 					{
 						widest = charWidth;
@@ -147,7 +147,7 @@ namespace cytanor.report
 				// of 240 gives 2.08.
 				double widthScale = (double)this.width / widest;
 				this.scale = global::java.lang.Math.min(this.scale, widthScale);
-				this.maxFontSize = ByteCodeHelper.d2i((double)baseFontSize * this.scale);
+				this.maxFontSize = ByteCodeHelper.d2i(baseFontSize * this.scale);
 			}
 		}
 
@@ -225,8 +225,8 @@ namespace cytanor.report
 			// than the text being allowed to overflow.
 			if (this.minFontSize > 0)
 			{
-				float minHeight = (float)this.EstimateTextHeight(texts, this.minFontSize);
-				if (minHeight > (float)this.height)
+				float minHeight = this.EstimateTextHeight(texts, this.minFontSize);
+				if (minHeight > this.height)
 				{
 					string message = new global::java.lang.StringBuilder().append("The element is too small to contain the signature description: minimal height with the same width is ").append(minHeight).append(" twips").toString();
 					throw new global::java.lang.IllegalArgumentException(message);

@@ -117,7 +117,7 @@ namespace cytanor.report
 			// Only 0 to 5 are accepted, matching the six FormFieldKind ordinals.
 			if (formFieldType < 0 || formFieldType > 5)
 			{
-				throw ExceptionFactory.InvalidIntArgumentException(formFieldType, "FormFieldType", (cytanor.error.ErrorCode)null);
+				throw ExceptionFactory.InvalidIntArgumentException(formFieldType, "FormFieldType", null);
 			}
 			this.formFieldType = formFieldType;
 		}

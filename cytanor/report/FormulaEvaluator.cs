@@ -17,7 +17,7 @@ namespace cytanor.report
             {
                 if (ff != null && ff.getFormula() != null && java.lang.String.instancehelper_length(ff.getFormula()) > 0)
                 {
-                    object result = ff.EvaluateForField(f, (object)new java.lang.Integer(i));
+                    object result = ff.EvaluateForField(f, new java.lang.Integer(i));
                     // The tree is checked after evaluation, so a formula without a tree is still
                     // run but its result is discarded.
                     if (ff.getFormulaTree() == null)
@@ -28,12 +28,12 @@ namespace cytanor.report
                         return ((java.lang.Number)result).intValue();
                     // A result that is neither null nor a Number is logged and the default i is
                     // returned; a Double 2.7 becomes 2 through intValue.
-                    BaseUtils.info(Msg.getMsg("InvalidFormInteger", new object[2] {(object)ff, result}));
+                    BaseUtils.info(Msg.getMsg("InvalidFormInteger", new object[2] {ff, result}));
                 }
             }
             catch (java.lang.Exception ex)
             {
-                BaseUtils.printStackTrace((java.lang.Throwable)ex);
+                BaseUtils.printStackTrace(ex);
             }
             return i;
         }
@@ -48,7 +48,7 @@ namespace cytanor.report
             {
                 if (ff != null && ff.getFormula() != null && java.lang.String.instancehelper_length(ff.getFormula()) > 0)
                 {
-                    object obj = ff.EvaluateForField(f, (object)(num == 0 ? java.lang.Boolean.FALSE : java.lang.Boolean.TRUE));
+                    object obj = ff.EvaluateForField(f, (num == 0 ? java.lang.Boolean.FALSE : java.lang.Boolean.TRUE));
                     if (ff.getFormulaTree() == null)
                         return num != 0;
                     // Unlike the other helpers, a null result gives false here, not the default b.
@@ -60,12 +60,12 @@ namespace cytanor.report
                     // gives false.
                     if (obj is java.lang.Number)
                         return ((java.lang.Number)obj).intValue() != 0;
-                    BaseUtils.info(Msg.getMsg("InvalidFormBoolean", new object[2] {(object)ff, obj}));
+                    BaseUtils.info(Msg.getMsg("InvalidFormBoolean", new object[2] {ff, obj}));
                 }
             }
             catch (java.lang.Exception ex)
             {
-                BaseUtils.printStackTrace((java.lang.Throwable)ex);
+                BaseUtils.printStackTrace(ex);
             }
             return num != 0;
         }
@@ -76,18 +76,18 @@ namespace cytanor.report
             {
                 if (ff != null && ff.getFormula() != null && java.lang.String.instancehelper_length(ff.getFormula()) > 0)
                 {
-                    object result = ff.EvaluateForField(f, (object)str);
+                    object result = ff.EvaluateForField(f, str);
                     if (ff.getFormulaTree() == null)
                         return str;
                     // A null result also falls to the log line below and returns str.
                     if (result is string)
                         return (string)result;
-                    BaseUtils.info(Msg.getMsg("InvalidFormString", new object[2] {(object)ff, result}));
+                    BaseUtils.info(Msg.getMsg("InvalidFormString", new object[2] {ff, result}));
                 }
             }
             catch (java.lang.Exception ex)
             {
-                BaseUtils.printStackTrace((java.lang.Throwable)ex);
+                BaseUtils.printStackTrace(ex);
             }
             return str;
         }
@@ -106,7 +106,7 @@ namespace cytanor.report
             }
             catch (java.lang.Exception ex)
             {
-                BaseUtils.printStackTrace((java.lang.Throwable)ex);
+                BaseUtils.printStackTrace(ex);
             }
             return obj;
         }
@@ -117,19 +117,19 @@ namespace cytanor.report
             {
                 if (ff != null && ff.getFormula() != null && java.lang.String.instancehelper_length(ff.getFormula()) > 0)
                 {
-                    object result = ff.EvaluateForField(f, (object)new java.lang.Double(d));
+                    object result = ff.EvaluateForField(f, new java.lang.Double(d));
                     if (ff.getFormulaTree() == null)
                         return d;
                     if (result == null)
                         return d;
                     if (result is java.lang.Number)
                         return ((java.lang.Number)result).doubleValue();
-                    BaseUtils.info(Msg.getMsg("InvalidFormDouble", new object[2] {(object)ff, result}));
+                    BaseUtils.info(Msg.getMsg("InvalidFormDouble", new object[2] {ff, result}));
                 }
             }
             catch (java.lang.Exception ex)
             {
-                BaseUtils.printStackTrace((java.lang.Throwable)ex);
+                BaseUtils.printStackTrace(ex);
             }
             return d;
         }
@@ -150,7 +150,7 @@ namespace cytanor.report
             }
             catch (java.lang.Exception ex)
             {
-                BaseUtils.printStackTrace((java.lang.Throwable)ex);
+                BaseUtils.printStackTrace(ex);
             }
             return obj;
         }

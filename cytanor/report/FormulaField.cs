@@ -433,7 +433,7 @@ namespace cytanor.report
 				if (arrayList != null && arrayList.size() > 0)
 				{
 					ArrayList list = new ArrayList();
-					((List)list).addAll((Collection)arrayList);
+					((List)list).addAll(arrayList);
 					Iterator iterator = ((List)list).iterator();
 					while (iterator.hasNext())
 					{
@@ -814,7 +814,7 @@ namespace cytanor.report
 				// Values are cached by evaluate time. "Before reading" values are computed once
 				// per run. "While reading" values with group summaries are cached per column slot.
 				// Other values use a single-entry cache keyed by column count.
-				IGroupedRows rows = ((IFieldContext)(IFormulaRuntimeContext)expression).GetFieldKind();
+				IGroupedRows rows = ((IFormulaRuntimeContext)expression).GetFieldKind();
 				if (this.evaluateTime == 0 && !rows.IsGroupOrdered())
 				{
 					if (this.storedValue == null)

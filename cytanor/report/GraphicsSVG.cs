@@ -261,7 +261,7 @@ namespace cytanor.report
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void drawString(string @string, int x, int y)
 		{
-			drawString(@string, (float)x, (float)y);
+			drawString(@string, x, y);
 		}
 
 		[LineNumberTable(new byte[]

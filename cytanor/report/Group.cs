@@ -441,7 +441,7 @@ namespace cytanor.report
 		{
 			// Property index 11 names the default slot for this formula; a null field yields the
 			// default.
-			return global::cytanor.report.PropertyConstants.setPropertyDefault(this.groupNameFormula, (global::java.lang.Object)null, 11);
+			return global::cytanor.report.PropertyConstants.setPropertyDefault(this.groupNameFormula, null, 11);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -823,11 +823,11 @@ namespace cytanor.report
 			this.parentField = null;
 			this.cachedFlag = null;
 			this.defaultValues = new global::cytanor.report.list.TypedValueMap();
-			this.referencedObjectTracker = new global::cytanor.report.ReferencedObjectTracker((global::cytanor.report.ReferencedObject)this);
+			this.referencedObjectTracker = new global::cytanor.report.ReferencedObjectTracker(this);
 			this.groupType = 0;
 			this.renderer = renderer;
 			this.referenceHolder = this;
-			this.referenceTracker = new global::cytanor.report.ReferenceTracker((global::cytanor.report.ReferenceHolder)this);
+			this.referenceTracker = new global::cytanor.report.ReferenceTracker(this);
 			this.setAreaPairType(30);
 		}
 
@@ -1148,7 +1148,7 @@ namespace cytanor.report
 		[global::IKVM.Attributes.LineNumberTable(365)]
 		public virtual global::cytanor.report.FormulaField getGroupDirectionFormula()
 		{
-			return global::cytanor.report.PropertyConstants.setPropertyDefault(this.sortDirectionFormula, (global::java.lang.Object)null, 6);
+			return global::cytanor.report.PropertyConstants.setPropertyDefault(this.sortDirectionFormula, null, 6);
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(1091)]
@@ -1172,7 +1172,7 @@ namespace cytanor.report
 				try
 				{
 					// The cached value, still null here, is passed as the evaluation argument.
-					this.cachedSortDirection = global::java.lang.Integer.valueOf(((global::java.lang.Number)this.sortDirectionFormula.EvaluateForField((global::cytanor.report.Field)null, (global::java.lang.Object)this.cachedSortDirection))
+					this.cachedSortDirection = global::java.lang.Integer.valueOf(((global::java.lang.Number)this.sortDirectionFormula.EvaluateForField(null, this.cachedSortDirection))
 						.intValue());
 				}
 				catch (global::System.Exception ex)
@@ -1288,7 +1288,7 @@ namespace cytanor.report
 			if (order != null)
 			{
 				this.setSort(4);
-				this.bySummaryOrder.SetRowSource((global::cytanor.report.IReportDataView)this.renderer.GetDataSource());
+				this.bySummaryOrder.SetRowSource(this.renderer.GetDataSource());
 				this.bySummaryOrder.setGroup(this);
 			}
 			else
@@ -1351,7 +1351,7 @@ namespace cytanor.report
 			this.field.setGroup(this);
 			if (this.groupNameField != null)
 			{
-				global::cytanor.report.Fields.NotifyRefreshSafely((global::cytanor.report.ReportBase)this.renderer, this.groupNameField, 2);
+				global::cytanor.report.Fields.NotifyRefreshSafely(this.renderer, this.groupNameField, 2);
 			}
 		}
 
@@ -1425,7 +1425,7 @@ namespace cytanor.report
 			// PRINT_ON_EACH_CHANGE* constants share the 0..6 range.
 			if (value < 0 || value > 11)
 			{
-				throw global::cytanor.report.ExceptionFactory.InvalidPropertyException("value", value, (global::cytanor.error.ErrorCode)null);
+				throw global::cytanor.report.ExceptionFactory.InvalidPropertyException("value", value, null);
 			}
 			this.sectionWillBePrinted = value;
 		}
@@ -1440,7 +1440,7 @@ namespace cytanor.report
 				this.sortType = sortType;
 				return;
 			}
-			throw global::cytanor.report.ExceptionFactory.InvalidIntArgumentException(sortType, "sortType", (global::cytanor.error.ErrorCode)null);
+			throw global::cytanor.report.ExceptionFactory.InvalidIntArgumentException(sortType, "sortType", null);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1541,7 +1541,7 @@ namespace cytanor.report
 			this.parentField = null;
 			this.cachedFlag = null;
 			this.defaultValues = new global::cytanor.report.list.TypedValueMap();
-			this.referencedObjectTracker = new global::cytanor.report.ReferencedObjectTracker((global::cytanor.report.ReferencedObject)this);
+			this.referencedObjectTracker = new global::cytanor.report.ReferencedObjectTracker(this);
 			this.groupType = 0;
 			this.renderer = renderer;
 			this.referenceHolder = holder;
@@ -1622,7 +1622,7 @@ namespace cytanor.report
 				}
 				return;
 			}
-			throw global::cytanor.report.ExceptionFactory.InvalidPropertyException("value", value, (global::cytanor.error.ErrorCode)null);
+			throw global::cytanor.report.ExceptionFactory.InvalidPropertyException("value", value, null);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1759,7 +1759,7 @@ namespace cytanor.report
 			this.setReferences();
 			if (this.groupNameField != null)
 			{
-				global::cytanor.report.Fields.NotifyRefreshSafely((global::cytanor.report.ReportBase)this.renderer, this.groupNameField, 2);
+				global::cytanor.report.Fields.NotifyRefreshSafely(this.renderer, this.groupNameField, 2);
 			}
 		}
 
@@ -1769,7 +1769,7 @@ namespace cytanor.report
 		{
 			if (indentation < 0)
 			{
-				throw global::cytanor.report.ExceptionFactory.NegativeParameterException("indentation", indentation, (global::cytanor.error.ErrorCode)null);
+				throw global::cytanor.report.ExceptionFactory.NegativeParameterException("indentation", indentation, null);
 			}
 			this.indentation = indentation;
 		}
@@ -2072,7 +2072,7 @@ namespace cytanor.report
 				// setBySummaryOrder already sets the row source and sort type 4; the second
 				// SetRowSource call repeats that assignment on the same object.
 				this.setBySummaryOrder(new global::cytanor.report.BySummaryOrder());
-				this.bySummaryOrder.SetRowSource((global::cytanor.report.IReportDataView)this.renderer.GetDataSource());
+				this.bySummaryOrder.SetRowSource(this.renderer.GetDataSource());
 				obj = this.getBySummaryOrder();
 				break;
 			case 4:

@@ -77,7 +77,7 @@ namespace cytanor.report
 		{
 			// The tracker is created before the null check, so it exists even on the path that
 			// throws.
-			referenceTracker = new ReferenceTracker((ReferenceHolder)this);
+			referenceTracker = new ReferenceTracker(this);
 			if (ren == null)
 			{
 				throw new IllegalStateException("no renderer");
@@ -96,7 +96,7 @@ namespace cytanor.report
 		{
 			if (getGroup() != null)
 			{
-				   getGroup().addReferenceHolder((ReferenceHolder)this);
+				   getGroup().addReferenceHolder(this);
 			}
 			return;
 		}
@@ -108,7 +108,7 @@ namespace cytanor.report
 		/// </param>
 		internal GroupField(ReportRendererBase ren, Group group)
 		{
-			referenceTracker = new ReferenceTracker((ReferenceHolder)this);
+			referenceTracker = new ReferenceTracker(this);
 			if (ren == null)
 			{
 				throw new IllegalStateException("no renderer");

@@ -51,7 +51,7 @@ namespace cytanor.report
         [IKVM.Attributes.LineNumberTable(221)]
         public virtual byte GetLevel()
         {
-            return (byte)this.level;
+            return this.level;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -163,7 +163,7 @@ namespace cytanor.report
                 // Builds "&sf=<encoded path + outputName>&group=<index>", where the index is
                 // shifted by drillGroupOffset. Example: groupIndex 2 with an offset of 3 gives
                 // "&group=5".
-                this.urlParams = new global::java.lang.StringBuilder().append("&sf=").append(cytanor.lib.util.EncodingFunctions.encodeUrlParameter(global::java.lang.String.valueOf((object)new global::java.lang.StringBuilder().append((object)path).append(this.renderer.outputName).toString()))).append("&group=").append(global::java.lang.String.valueOf(groupIndex + this.renderer.drillGroupOffset)).toString();
+                this.urlParams = new global::java.lang.StringBuilder().append("&sf=").append(cytanor.lib.util.EncodingFunctions.encodeUrlParameter(global::java.lang.String.valueOf(new global::java.lang.StringBuilder().append((object)path).append(this.renderer.outputName).toString()))).append("&group=").append(global::java.lang.String.valueOf(groupIndex + this.renderer.drillGroupOffset)).toString();
             }
         }
 
@@ -215,12 +215,12 @@ namespace cytanor.report
                     {
                         // The decision is cached on the group as a Boolean, so the formula scan
                         // runs once per group and not once per node.
-                        if ((object)group.cachedFlag == null)
+                        if (group.cachedFlag == null)
                         {
                             // The name field is used only when the group-name formula references
                             // no SummaryField, and it is not a sort-4 group that has a custom name
                             // field.
-                            bool noSummary = !ReportRuntimeSupport.ContainsReferencedObject((cytanor.report.ReferenceHolder)group.getGroupNameFormula(), ClassLiteral<cytanor.report.SummaryField>.Value, true);
+                            bool noSummary = !ReportRuntimeSupport.ContainsReferencedObject(group.getGroupNameFormula(), ClassLiteral<cytanor.report.SummaryField>.Value, true);
                             bool nameFieldAllowed = group.getSort() != 4 || group.getCustomizeGroupNameField() == 0;
                             useNameField = noSummary & nameFieldAllowed;
                             group.cachedFlag = global::java.lang.Boolean.valueOf(useNameField);
@@ -234,7 +234,7 @@ namespace cytanor.report
                     // false, so a later call will try again.
                     if (useNameField)
                     {
-                        object value = this.renderer.GetDataSource().GetFieldValue(true, (cytanor.report.Field)group.getGroupNameField());
+                        object value = this.renderer.GetDataSource().GetFieldValue(true, group.getGroupNameField());
                         string text = this.renderer.GetFormulaContext().GetAstFactory().FormatObject(value, true);
                         this.name = text != null ? text : "";
                         this.nameResolved = true;
@@ -242,7 +242,7 @@ namespace cytanor.report
                 }
                 catch (global::System.Exception ex)
                 {
-                    BaseUtils.error((string)"problem in retrieving group value for tree node.");
+                    BaseUtils.error("problem in retrieving group value for tree node.");
                     BaseUtils.printStackTrace(ex);
                     // On failure the name is blanked but nameResolved is not set, so a later
                     // refresh retries.
@@ -344,7 +344,7 @@ namespace cytanor.report
         [IKVM.Attributes.LineNumberTable(229)]
         public virtual byte GetKind()
         {
-            return (byte)this.kind;
+            return this.kind;
         }
 
         [IKVM.Attributes.LineNumberTable(245)]

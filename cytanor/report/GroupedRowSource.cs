@@ -343,7 +343,7 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 		switch (group.getSortDirection())
 		{
 		case 3:
-			return renderer.GetDataSource().GetSpecifiedOrderValue(group, (IGroupedRows)this);
+			return renderer.GetDataSource().GetSpecifiedOrderValue(group, this);
 		case 4:
 			// Summary ordering applies only after ComputeSummaries has filled the cache and
 			// MarkSortedSummaries found a summary-sorted group. Otherwise the plain value is used.

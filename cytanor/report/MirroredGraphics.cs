@@ -34,7 +34,7 @@ namespace cytanor.report
 
 		public override void drawString(string str, int x, int y)
 		{
-			drawString(str, (float)x, (float)y);
+			drawString(str, x, y);
 		}
 	}
 }

@@ -47,9 +47,9 @@ namespace cytanor.report
 		public virtual void addColumn(string name)
 		{
 			// Duplicates are dropped by equality, so the first order of addition is kept.
-			if (!columns.contains((object)name))
+			if (!columns.contains(name))
 			{
-				columns.add((object)name);
+				columns.add(name);
 			}
 		}
 
@@ -59,7 +59,7 @@ namespace cytanor.report
 		public virtual List getColumns()
 		{
 			// Callers get a read-only view; adding goes only through addColumn.
-			return Collections.unmodifiableList((List)columns);
+			return Collections.unmodifiableList(columns);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

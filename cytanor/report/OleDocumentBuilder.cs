@@ -731,19 +731,19 @@ namespace cytanor.report
         static OleDocumentBuilder()
         {
             oleSignature = unchecked(new byte[] {
-                (byte)-48, (byte)-49, (byte)0x11, (byte)-32, (byte)-95, (byte)-79,
-                (byte)0x1A, (byte)-31
+                (byte)-48, (byte)-49, 0x11, (byte)-32, (byte)-95, (byte)-79,
+                0x1A, (byte)-31
             });
         }
 
         [System.Security.SecurityCritical]
-        protected virtual void GetObjectData(SerializationInfo p0, StreamingContext p1) => ikvm.@internal.Serialization.writeObject((object)this, p0);
+        protected virtual void GetObjectData(SerializationInfo p0, StreamingContext p1) => ikvm.@internal.Serialization.writeObject(this, p0);
 
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
             GetObjectData(info, context);
         }
 
-        protected OleDocumentBuilder(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.readObject((object)this, info);
+        protected OleDocumentBuilder(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.readObject(this, info);
     }
 }

@@ -173,7 +173,7 @@ namespace cytanor.report
                         TextPart nextTextPart = (TextPart)(Object)getPart(i + 1);
                         // A following part with null text is not merged; appending it would add
                         // the literal "null".
-                        if (FontFormulas.AreFontsEqual((FontProperties)firstTextPart, (FontProperties)nextTextPart) && nextTextPart.getText() != null)
+                        if (FontFormulas.AreFontsEqual(firstTextPart, nextTextPart) && nextTextPart.getText() != null)
                         {
                             firstTextPart.setText(new StringBuilder().append(firstTextPart.getText()).append(nextTextPart.getText()).toString());
                             removePart(i + 1);
@@ -201,7 +201,7 @@ namespace cytanor.report
                 newtext = "";
             }
             textpart.Label = newtext;
-            InsertPart(pos, (AbstractFontElement)textpart);
+            InsertPart(pos, textpart);
             return textpart;
         }
 
@@ -324,7 +324,7 @@ namespace cytanor.report
             {
                 // The refresh is sent only after the array is replaced, so it sees the paragraph
                 // without the removed field.
-                Fields.NotifyRefreshSafely((ReportBase)Renderer, ((FieldPart)(Object)part).getField(), 2);
+                Fields.NotifyRefreshSafely(Renderer, ((FieldPart)(Object)part).getField(), 2);
             }
         }
 
@@ -381,7 +381,7 @@ namespace cytanor.report
             {
                 for (int i = 0; i < Elements.Length; i++)
                 {
-                    ((Element)Elements[i]).setReferences();
+                    (Elements[i]).setReferences();
                 }
 
             }
@@ -442,8 +442,8 @@ namespace cytanor.report
             xrfp.setField(newfield);
             IsLocked = true;
             OwnerText.IsLocked = true;
-            InsertPart(pos, (AbstractFontElement)xrfp);
-            Fields.NotifyRefreshSafely((ReportBase)Renderer, newfield, 2);
+            InsertPart(pos, xrfp);
+            Fields.NotifyRefreshSafely(Renderer, newfield, 2);
             return xrfp;
         }
 
@@ -530,7 +530,7 @@ namespace cytanor.report
 
         internal override void AppendStringProperties(StringBuilder sb, int i)
         {
-            ParagraphPropertiesCodec.WriteParagraphAttributes((ParagraphProperties)this, sb, i);
+            ParagraphPropertiesCodec.WriteParagraphAttributes(this, sb, i);
         }
 
         public virtual int getFirstLineIndent()
@@ -683,7 +683,7 @@ namespace cytanor.report
                 case 3:
                     return base.parseElement(group, tag, atts, parserMap);
                 case 4:
-                    ParagraphPropertiesCodec.SetParagraphAttribute((ParagraphProperties)this, tag, atts.getValue("value"));
+                    ParagraphPropertiesCodec.SetParagraphAttribute(this, tag, atts.getValue("value"));
                     return null;
                 }
             }
@@ -700,7 +700,7 @@ namespace cytanor.report
                         TextPart textpart = new TextPart(this, Renderer);
                         // The text starts empty; the returned part's own parser fills it in.
                         textpart.setText("");
-                        InsertPart(getPartCount(), (AbstractFontElement)textpart);
+                        InsertPart(getPartCount(), textpart);
                         return textpart;
                     }
                     if (String.instancehelper_equals(attType, "FieldPart"))
@@ -708,7 +708,7 @@ namespace cytanor.report
                         FieldPart.InitStatics();
                         FieldPart fieldpart = new FieldPart(this, Renderer);
                         fieldpart.ResetFontCache();
-                        InsertPart(getPartCount(), (AbstractFontElement)fieldpart);
+                        InsertPart(getPartCount(), fieldpart);
                         return fieldpart;
                     }
                 }

@@ -38,7 +38,7 @@ namespace cytanor.report
         {
             // The null ConstructorTag argument only selects a constructor overload and carries no
             // value.
-            cytanor.report.ParameterList.ParameterEntry entry = new cytanor.report.ParameterList.ParameterEntry(name, kind, dataType, scale, returnsCursor, (cytanor.report.ParameterList.ConstructorTag)null);
+            cytanor.report.ParameterList.ParameterEntry entry = new cytanor.report.ParameterList.ParameterEntry(name, kind, dataType, scale, returnsCursor, null);
             // Entries of kind 5 never enter the list. Any kind other than 1, 2, 4 or 5 changes no
             // count and is dropped silently.
             switch (ParameterList.ParameterEntry.KindOf(entry))
@@ -57,7 +57,7 @@ namespace cytanor.report
 
                     // Kind 1 adds to exactly one of outputCount or inputCount, never to
                     // columnCount.
-                    entries.add((object)entry);
+                    entries.add(entry);
                     break;
                 case 2:
                     // Kind 2 always counts as a column, whichever way the flag points.
@@ -65,18 +65,18 @@ namespace cytanor.report
                     if (ParameterList.ParameterEntry.IsOutputOf(entry))
                     {
                         outputCount++;
-                        entries.add((object)entry);
+                        entries.add(entry);
                         break;
                     }
 
                     inputCount++;
-                    entries.add((object)entry);
+                    entries.add(entry);
                     break;
                 // Kind 4 counts as both output and column, whatever its flag says.
                 case 4:
                     outputCount++;
                     columnCount++;
-                    entries.add((object)entry);
+                    entries.add(entry);
                     break;
                 // A kind 5 entry only records that a cursor is returned. With the flag false it
                 // leaves no trace, and paramCount is unaffected either way.
@@ -110,7 +110,7 @@ namespace cytanor.report
             // Builds a fresh list and loads this one into it. The copy gets its own entry objects
             // and the same counter values.
             cytanor.report.ParameterList u = new global::cytanor.report.ParameterList();
-            u.load((cytanor.report.ParameterList)this);
+            u.load(this);
             return u;
         }
 
@@ -132,7 +132,7 @@ namespace cytanor.report
         public void load(cytanor.report.ParameterList parameters)
         {
             // A null source leaves this list unchanged rather than emptying it.
-            if ((object)parameters == null)
+            if (parameters == null)
             {
                 return;
             }
@@ -149,7 +149,7 @@ namespace cytanor.report
             for (int i = 0; i < parameters.paramCount(); i++)
             {
                 // Each entry is copied, so the two lists share no entry objects.
-                entries.add((object)parameters.elementAt(i).Copy());
+                entries.add(parameters.elementAt(i).Copy());
             }
         }
 
@@ -163,7 +163,7 @@ namespace cytanor.report
             for (int i = 0; i < paramCount(); i++)
             {
                 // Appending the entry as an object uses its own string form.
-                u.append((object)elementAt(i));
+                u.append(elementAt(i));
                 u.append('\n');
             }
             return u.toString();

@@ -101,8 +101,8 @@ namespace cytanor.report
 			// Offset is the part of the surplus image that falls before the viewport; e.g. image
 			// 200 wide, viewport 100, centred (0.5) gives 200*0.5 - 100*0.5 = 50, so 50 columns
 			// are cut from the left.
-			int offsetX = ByteCodeHelper.d2i((double)image.getWidth(null) * horFactor - (double)width * horFactor);
-			int offsetY = ByteCodeHelper.d2i((double)image.getHeight(null) * verFactor - (double)height * verFactor);
+			int offsetX = ByteCodeHelper.d2i(image.getWidth(null) * horFactor - width * horFactor);
+			int offsetY = ByteCodeHelper.d2i(image.getHeight(null) * verFactor - height * verFactor);
 			Image result = ImageUtils.CreateTransparentImage(width, height);
 			// Drawing at the negative offset shifts the wanted window onto the origin of the
 			// smaller transparent image; anything outside it is clipped.

@@ -996,7 +996,7 @@ namespace cytanor.report
 			case 11:
 				// For strings the bounds limit length, not content. Example: bounds 2 and 5 accept
 				// "abc" (length 3) and reject "a".
-				if (obj is string && (minRangeValue == null || (double)String.instancehelper_length((string)obj) >= ((Number)minRangeValue).doubleValue()) && (maxRangeValue == null || (double)String.instancehelper_length((string)obj) <= ((Number)maxRangeValue).doubleValue()))
+				if (obj is string && (minRangeValue == null || String.instancehelper_length((string)obj) >= ((Number)minRangeValue).doubleValue()) && (maxRangeValue == null || String.instancehelper_length((string)obj) <= ((Number)maxRangeValue).doubleValue()))
 				{
 					return;
 				}

@@ -42,7 +42,7 @@ namespace cytanor.report
             reports.add(report);
             if (report.subReports != null)
             {
-                reports.addAll((java.util.Collection)report.subReports);
+                reports.addAll(report.subReports);
             }
 
             Prompt[] prompts = null;

@@ -124,22 +124,22 @@ namespace cytanor.report
 
 		public static FormulaField setPropertyDefault(FormulaField ff, bool defaultValue)
 		{
-			return setPropertyDefault(ff, (object)java.lang.Boolean.valueOf(defaultValue));
+			return setPropertyDefault(ff, java.lang.Boolean.valueOf(defaultValue));
 		}
 
 		public static FormulaField setPropertyDefault(FormulaField ff, int defaultValue)
 		{
-			return setPropertyDefault(ff, (object)java.lang.Integer.valueOf(defaultValue));
+			return setPropertyDefault(ff, java.lang.Integer.valueOf(defaultValue));
 		}
 
 		public static FormulaField setPropertyDefault(FormulaField ff, long defaultValue)
 		{
-			return setPropertyDefault(ff, (object)java.lang.Long.valueOf(defaultValue));
+			return setPropertyDefault(ff, java.lang.Long.valueOf(defaultValue));
 		}
 
 		public static FormulaField setPropertyDefault(FormulaField ff, double defaultValue)
 		{
-			return setPropertyDefault(ff, (object)java.lang.Double.valueOf(defaultValue));
+			return setPropertyDefault(ff, java.lang.Double.valueOf(defaultValue));
 		}
 
 		/// <summary>As setPropertyDefault, for a property the table does not name: the value type comes with it.</summary>

@@ -26,7 +26,7 @@ namespace cytanor.report
         {
             // The reference cast makes this a plain null test, so no overloaded equality on
             // Datasource takes part.
-            if ((object) datasource == null)
+            if (datasource == null)
             {
                 throw new java.lang.IllegalArgumentException("datasource was null");
             }
@@ -56,7 +56,7 @@ namespace cytanor.report
             {
                 throw new java.lang.IllegalArgumentException("query was null");
             }
-            if ((object) datasource == null)
+            if (datasource == null)
             {
                 throw new java.lang.IllegalArgumentException("datasource was null");
             }
@@ -102,7 +102,7 @@ namespace cytanor.report
           org.xml.sax.Attributes atts,
           java.util.Map parserMap)
         {
-            cytanor.report.Engine engine = (cytanor.report.Engine)parserMap.get((object)PromptField.ParserKey.CurrentEngine.name());
+            cytanor.report.Engine engine = (cytanor.report.Engine)parserMap.get(PromptField.ParserKey.CurrentEngine.name());
             string value = atts.getValue("value");
             // Tag names are mapped through OrdinalMapHolder; a tag with no entry, such as
             // SortType, maps to 0, hits no case and is ignored. A name that is not a ParseTag
@@ -118,17 +118,17 @@ namespace cytanor.report
                         for (int i = 0; i < count; ++i)
                         {
                             cytanor.report.Datasource ds = engine.getDatabaseTables().getDatasource(i);
-                            if (java.lang.String.instancehelper_equals(ds.getDataSourceConfigurationName(), (object)value))
+                            if (java.lang.String.instancehelper_equals(ds.getDataSourceConfigurationName(), value))
                             {
                                 this.setDatasource(ds);
-                                return (parser.NodeParser)null;
+                                return null;
                             }
                         }
                         break;
                     }
                     catch (cytanor.report.ReportException ex)
                     {
-                        BaseUtils.printStackTrace((java.lang.Throwable)ex);
+                        BaseUtils.printStackTrace(ex);
                         break;
                     }
                 case 2:
@@ -142,7 +142,7 @@ namespace cytanor.report
                     string name = atts.getValue("name");
                     // Only a Reference named "cascading parent" is used; any other Reference name
                     // is skipped.
-                    if (java.lang.String.instancehelper_equals("cascading parent", (object)name))
+                    if (java.lang.String.instancehelper_equals("cascading parent", name))
                     {
                         try
                         {
@@ -161,7 +161,7 @@ namespace cytanor.report
                     }
                     break;
             }
-            return (parser.NodeParser)null;
+            return null;
         }
 
         public virtual cytanor.report.PromptField getParent() => this.parent;
@@ -209,7 +209,7 @@ namespace cytanor.report
             private ParseTag(string str, int i)
               : base(str, i)
             {
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             static ParseTag()

@@ -311,7 +311,7 @@ namespace cytanor {
                     // lookup, so main report and subreports always show the same currency.
                     if (subReports != null) {
                         for (global::java.util.Iterator i = subReports.iterator(); i.hasNext(); ) {
-                            global::cytanor.report.ReportBase subReport = (global::cytanor.report.ReportBase)(object)i.next();
+                            global::cytanor.report.ReportBase subReport = (global::cytanor.report.ReportBase)i.next();
                             // Only direct subreports are updated; nested subreports of a subreport
                             // are not visited here.
                             subReport.currentLocale = l;
@@ -371,7 +371,7 @@ namespace cytanor {
                                 if (index > 0 && subReports.size() >= index) {
                                     // The subreport does its own lookup, so a further "#n#" prefix
                                     // is resolved against that subreport's children.
-                                    return ((global::cytanor.report.ReportRendererBase)(object)subReports.get(index - 1)).FindPromptField(matcher.group(2));
+                                    return ((global::cytanor.report.ReportRendererBase)subReports.get(index - 1)).FindPromptField(matcher.group(2));
                                 }
                             } catch (global::java.lang.NumberFormatException ) {
                             }
@@ -420,7 +420,7 @@ namespace cytanor {
                         if (i < 0 || i >= count) {
                             throw ReportExceptionFactory.createReportException(global::cytanor.report.i18n.ReportErrorCode.flh, "getSubReport" , global::java.lang.String.valueOf(i));
                         }
-                        return (global::cytanor.report.ReportRendererBase)(object)subReports.get(i);
+                        return (global::cytanor.report.ReportRendererBase)subReports.get(i);
                     }
                     catch (global::System.Exception ex)
                     {
@@ -670,7 +670,7 @@ namespace cytanor {
                     // first call and keeps the registry's reference tracker tied to the current
                     // evaluator. The cast requires the evaluator to implement
                     // IFormulaCompileContext.
-                    userFunctions.SetReferenceTracker((global::cytanor.report.formula.IFormulaCompileContext)evaluator);
+                    userFunctions.SetReferenceTracker(evaluator);
                 }
                 
                 /// <summary>
@@ -930,7 +930,7 @@ namespace cytanor {
                         this.formulaContext = new global::cytanor.report.formula.FormulaScopes(parentScopes);
                     }
                     global::cytanor.report.formula.FormulaEngine2.InitializeClass();
-                    this.SetFormulaEvaluator(new global::cytanor.report.formula.FormulaEngine2((global::cytanor.report.ReportRendererBase) (object) this, (global::cytanor.report.formula.IVariableScopes) formulaContext));
+                    this.SetFormulaEvaluator(new global::cytanor.report.formula.FormulaEngine2((global::cytanor.report.ReportRendererBase) (object) this, formulaContext));
                     if (parent != null) {
                         // A subreport takes the parent's method provider at construction time.
                         // Later changes to the parent's provider are not copied over.
@@ -1073,13 +1073,13 @@ namespace cytanor {
                         global::cytanor.report.formula.FormulaEngine2.InitializeClass();
                         // A new evaluator is built on the deserialized formulaContext, so variable
                         // scopes survive the round trip while the evaluator itself is fresh.
-                        owner.SetFormulaEvaluator(new global::cytanor.report.formula.FormulaEngine2(renderer, (global::cytanor.report.formula.IVariableScopes) renderer.formulaContext));
+                        owner.SetFormulaEvaluator(new global::cytanor.report.formula.FormulaEngine2(renderer, renderer.formulaContext));
                         if (owner.subReports != null) {
                             for (int index = 0; index < owner.subReports.size(); ++ index) {
-                                global::cytanor.report.ReportRendererBase subReport = (global::cytanor.report.ReportRendererBase) (object) owner.subReports.get(index);
+                                global::cytanor.report.ReportRendererBase subReport = (global::cytanor.report.ReportRendererBase) owner.subReports.get(index);
                                 // Each subreport gets its own evaluator bound to its own scopes.
                                 global::cytanor.report.formula.FormulaEngine2.InitializeClass();
-                                ((global::cytanor.report.ReportBase) subReport).SetFormulaEvaluator(new global::cytanor.report.formula.FormulaEngine2((global::cytanor.report.ReportRendererBase) (object) owner.subReports.get(index), (global::cytanor.report.formula.IVariableScopes) ((global::cytanor.report.ReportRendererBase) (object) owner.subReports.get(index)).formulaContext));
+                                subReport.SetFormulaEvaluator(new global::cytanor.report.formula.FormulaEngine2((global::cytanor.report.ReportRendererBase) owner.subReports.get(index), ((global::cytanor.report.ReportRendererBase) owner.subReports.get(index)).formulaContext));
                             }
                         }
                         // The method provider is set last, on the owner's new evaluator.

@@ -78,7 +78,7 @@ namespace cytanor.report
 				}
 				index++;
 			}
-			((ReportBase)report).SetRecordList(list);
+			report.SetRecordList(list);
 		}
 
 		private object ReadSubreportLinks(byte[] barr)
@@ -195,7 +195,7 @@ namespace cytanor.report
 			}
 			if (barr.Length > 17)
 			{
-				int spacingType = (int)((sbyte)barr[17]);
+				int spacingType = (sbyte)barr[17];
 				if (spacingType == 1)
 				{
 					if (barr.Length > 20)
@@ -380,20 +380,20 @@ namespace cytanor.report
 					BaseUtils.warning(ex);
 				}
 				int dataType = 0;
-				if ((int)((sbyte)barr[barr.Length - 1]) == 1)
+				if (((sbyte)barr[barr.Length - 1]) == 1)
 				{
 					dataType = 0;
 				}
-				else if ((int)((sbyte)barr[9]) == 1)
+				else if (((sbyte)barr[9]) == 1)
 				{
 					dataType = 1;
 				}
-				else if ((int)((sbyte)barr[7]) == 1)
+				else if (((sbyte)barr[7]) == 1)
 				{
 					dataType = 2;
 				}
 				chart.SetGroupSelectionCriteria(dataType);
-				if (barr.Length > 17 && (int)((sbyte)barr[17 + 4 * index]) == 1)
+				if (barr.Length > 17 && ((sbyte)barr[17 + 4 * index]) == 1)
 				{
 					summaryField.SummaryOperationCode = 20;
 				}
@@ -414,7 +414,7 @@ namespace cytanor.report
 			offset[0] = 6;
 			chart.AddField(ReadFieldReference(barr, offset));
 			offset[0] += 3;
-			chart.SetHasSummaryFields((int)((sbyte)barr[offset[0]]) == 2);
+			chart.SetHasSummaryFields(((sbyte)barr[offset[0]]) == 2);
 			ReadBlocksUntil(14624);
 			return null;
 		}
@@ -431,7 +431,7 @@ namespace cytanor.report
 			if ((sbyte)barr[1] == -125 && (sbyte)barr[2] == -24)
 			{
 				legacy = 1;
-				style = (int)((sbyte)barr[0]);
+				style = (sbyte)barr[0];
 				switch (style)
 				{
 				case 0:
@@ -471,14 +471,14 @@ namespace cytanor.report
 					chart.SetStyle(266, false);
 					break;
 				}
-				if (((int)((sbyte)barr[1]) & 128) > 0)
+				if ((((sbyte)barr[1]) & 128) > 0)
 				{
 					offset[0]++;
 				}
 			}
 			else
 			{
-				style = (int)((sbyte)barr[0]);
+				style = (sbyte)barr[0];
 				chart.SetStyle(GetInt16(barr, 0), false);
 			}
 			chart.setTitle(ReadString(barr, offset));
@@ -498,8 +498,8 @@ namespace cytanor.report
 			chart.PutText(ReadString(barr, offset), 393);
 			ReadString(barr, offset);
 			offset[0]++;
-			chart.SetSeriesLabelsDisplayedFlag((int)((sbyte)barr[offset[0]++]) != 0);
-			chart.SetLegendPlacement((int)((sbyte)barr[offset[0]++]));
+			chart.SetSeriesLabelsDisplayedFlag(((sbyte)barr[offset[0]++]) != 0);
+			chart.SetLegendPlacement((sbyte)barr[offset[0]++]);
 			if (renderer.getReportProperties().GetMajorVersion() == 8 && !renderer.getReportProperties().isCCFormat())
 			{
 				switch (chart.GetLegendPlacement())
@@ -519,33 +519,33 @@ namespace cytanor.report
 				}
 			}
 			offset[0]++;
-			chart.SetSwapAxes((int)((sbyte)barr[offset[0]++]) == 0);
+			chart.SetSwapAxes(((sbyte)barr[offset[0]++]) == 0);
 			offset[0]++;
 			if (style == 3 || style == 4)
 			{
 				offset[0]++;
 				offset[0]++;
 			}
-			chart.SetTextDisplayType((int)((sbyte)barr[offset[0]++]));
-			chart.SetDataTextType(false, (int)((sbyte)barr[offset[0]++]));
-			chart.SetSeriesValueAxisGridLines((int)((sbyte)barr[offset[0]++]) != 0);
+			chart.SetTextDisplayType((sbyte)barr[offset[0]++]);
+			chart.SetDataTextType(false, (sbyte)barr[offset[0]++]);
+			chart.SetSeriesValueAxisGridLines(((sbyte)barr[offset[0]++]) != 0);
 			offset[0]++;
-			chart.SetGroupAxisGridLines((int)((sbyte)barr[offset[0]++]) != 0);
+			chart.SetGroupAxisGridLines(((sbyte)barr[offset[0]++]) != 0);
 			offset[0]++;
 			chart.SetRangeMin(BitConverter.Int64BitsToDouble(ReadInt64(barr, offset)));
 			chart.SetRangeMax(BitConverter.Int64BitsToDouble(ReadInt64(barr, offset)));
 			offset[0] += 32;
-			chart.SetNumberOfDivisions(false, (int)((sbyte)barr[offset[0]++]));
+			chart.SetNumberOfDivisions(false, (sbyte)barr[offset[0]++]);
 			offset[0] += 2;
-			chart.setAutoRange((int)((sbyte)barr[offset[0]++]) != 0);
+			chart.setAutoRange(((sbyte)barr[offset[0]++]) != 0);
 			offset[0] += 2;
-			chart.SetAutomaticScale((int)((sbyte)barr[offset[0]++]) != 0);
+			chart.SetAutomaticScale(((sbyte)barr[offset[0]++]) != 0);
 			offset[0] += 5;
-			chart.SetShapeChoice((int)((sbyte)barr[offset[0]++]));
+			chart.SetShapeChoice((sbyte)barr[offset[0]++]);
 			offset[0] += 8;
-			chart.SetColorSeriesTransparently((int)((sbyte)barr[offset[0]++]) != 0);
-			chart.SetShapeSize(false, (int)((sbyte)barr[offset[0]++]));
-			chart.SetPieLegendLayout(false, (int)((sbyte)barr[offset[0]++]));
+			chart.SetColorSeriesTransparently(((sbyte)barr[offset[0]++]) != 0);
+			chart.SetShapeSize(false, (sbyte)barr[offset[0]++]);
+			chart.SetPieLegendLayout(false, (sbyte)barr[offset[0]++]);
 			if (style == 5 || style == 6)
 			{
 				offset[0]++;
@@ -560,21 +560,21 @@ namespace cytanor.report
 			offset[0] += 73;
 			if (offset[0] < barr.Length)
 			{
-				chart.SetAutoTitleFlag((int)((sbyte)barr[offset[0]]) == 1);
-				chart.SetAutoSubtitleFlag((int)((sbyte)barr[offset[0] + 2]) == 1);
-				chart.SetAutoFootnoteFlag((int)((sbyte)barr[offset[0] + 4]) == 1);
-				chart.SetGroupAutoTitleFlag((int)((sbyte)barr[offset[0] + 10]) == 1);
-				chart.SetSeriesValueAutoTitleFlag((int)((sbyte)barr[offset[0] + 12]) == 1);
+				chart.SetAutoTitleFlag(((sbyte)barr[offset[0]]) == 1);
+				chart.SetAutoSubtitleFlag(((sbyte)barr[offset[0] + 2]) == 1);
+				chart.SetAutoFootnoteFlag(((sbyte)barr[offset[0] + 4]) == 1);
+				chart.SetGroupAutoTitleFlag(((sbyte)barr[offset[0] + 10]) == 1);
+				chart.SetSeriesValueAutoTitleFlag(((sbyte)barr[offset[0] + 12]) == 1);
 			}
 			offset[0] += 17;
 			if (offset[0] < barr.Length)
 			{
-				chart.SetLabelType(false, (int)((sbyte)barr[offset[0]++]));
+				chart.SetLabelType(false, (sbyte)barr[offset[0]++]);
 				offset[0] += 4;
 				if (offset[0] < barr.Length)
 				{
 					offset[0]++;
-					chart.SetDrawConnectedLines((int)((sbyte)barr[barr.Length - 5]) == 1);
+					chart.SetDrawConnectedLines(((sbyte)barr[barr.Length - 5]) == 1);
 				}
 			}
 			return null;
@@ -658,22 +658,22 @@ namespace cytanor.report
 			pos += 4;
 			fontElement.fontName = DecodeUtf8(fontData, pos, nameLength);
 			pos += nameLength;
-			int first = (int)((sbyte)fontData[pos++]);
+			int first = (sbyte)fontData[pos++];
 			int flags = first | (int)((sbyte)fontData[pos++]);
-			if (((int)((sbyte)fontData[pos]) & 128) > 0)
+			if ((((sbyte)fontData[pos]) & 128) > 0)
 			{
 				pos++;
 			}
-			int charset = flags | (int)((sbyte)fontData[pos++]) << 8;
+			int charset = flags | ((sbyte)fontData[pos++]) << 8;
 			int size = GetInt16(fontData, pos) & 65535;
 			fontElement.fontSizeTwips = size * 20;
 			pos += 2;
 			pos++;
-			fontElement.italic = ((int)((sbyte)fontData[pos++]) != 0);
+			fontElement.italic = (((sbyte)fontData[pos++]) != 0);
 			pos++;
-			fontElement.underline = ((int)((sbyte)fontData[pos++]) != 0);
+			fontElement.underline = (((sbyte)fontData[pos++]) != 0);
 			pos++;
-			fontElement.strikeout = ((int)((sbyte)fontData[pos++]) != 0);
+			fontElement.strikeout = (((sbyte)fontData[pos++]) != 0);
 			int weight = GetInt16(fontData, pos);
 			fontElement.bold = (weight / 700 != 0);
 			pos += 2;
@@ -723,14 +723,14 @@ namespace cytanor.report
 			else if (currentElement.type == 38)
 			{
 				Box box = (Box)currentElement;
-				box.setLineStyle((int)((sbyte)data[2]));
+				box.setLineStyle((sbyte)data[2]);
 			}
 			else
 			{
-				currentElement.LeftLineStyle = (int)((sbyte)data[0]);
-				currentElement.RightLineStyle = (int)((sbyte)data[1]);
-				currentElement.TopLineStyle = (int)((sbyte)data[2]);
-				currentElement.BottomLineStyle = (int)((sbyte)data[3]);
+				currentElement.LeftLineStyle = (sbyte)data[0];
+				currentElement.RightLineStyle = (sbyte)data[1];
+				currentElement.TopLineStyle = (sbyte)data[2];
+				currentElement.BottomLineStyle = (sbyte)data[3];
 			}
 			currentElement.TightHorizontal = ((GetInt16(data, 4) != 0) ? true : false);
 			currentElement.IsSpecial = ((GetInt16(data, 6) != 0) ? true : false);
@@ -791,13 +791,13 @@ namespace cytanor.report
 			crossTab.XPosition = ReadInt16(barr, offset);
 			crossTab.YPosition = ReadInt16(barr, offset);
 			offset[0] += 4;
-			options.setRepeatRowLabels((int)((sbyte)barr[offset[0]]) == 1);
+			options.setRepeatRowLabels(((sbyte)barr[offset[0]]) == 1);
 			offset[0] += 2;
 			CrossTabHeaderList columns = crossTab.getColumns();
-			columns.setSuppressEmptyLines((int)((sbyte)barr[offset[0]]) == 1);
+			columns.setSuppressEmptyLines(((sbyte)barr[offset[0]]) == 1);
 			offset[0] += 2;
 			CrossTabHeaderList rows = crossTab.getRows();
-			rows.setSuppressEmptyLines((int)((sbyte)barr[offset[0]]) == 1);
+			rows.setSuppressEmptyLines(((sbyte)barr[offset[0]]) == 1);
 			offset[0]++;
 			ReadInt16(barr, offset);
 			ReadInt16(barr, offset);
@@ -853,7 +853,7 @@ namespace cytanor.report
 
 		private byte[] DecodeBytes(int length, byte key)
 		{
-			int mask = (int)((sbyte)key);
+			int mask = (sbyte)key;
 			byte[] result = new byte[length];
 			int index = 0;
 			for (;;)
@@ -862,7 +862,7 @@ namespace cytanor.report
 				{
 					break;
 				}
-				result[index] = (byte)((int)((sbyte)buffer[position++]) ^ mask);
+				result[index] = (byte)(((sbyte)buffer[position++]) ^ mask);
 				index++;
 			}
 			return result;
@@ -915,7 +915,7 @@ namespace cytanor.report
 			{
 				return null;
 			}
-			if ((int)((sbyte)barr[start + length - 1]) == 0)
+			if (((sbyte)barr[start + length - 1]) == 0)
 			{
 				length--;
 			}
@@ -1009,14 +1009,14 @@ namespace cytanor.report
 				{
 					valueElement.setNumberFormatType(2);
 				}
-				valueElement.setNegativeType((int)((sbyte)format[2]));
-				valueElement.setUseThousandsSeparator(((int)((sbyte)format[4]) != 0) ? true : false);
-				valueElement.setUseLeadingZero(((int)((sbyte)format[6]) != 0) ? true : false);
-				valueElement.setNDecimalPlaces((int)((sbyte)format[8]));
-				valueElement.setRounding((int)((sbyte)format[9]) - 11);
-				valueElement.setCurrencySymbolType((int)((sbyte)format[10]));
-				valueElement.setUseOneCurrencySymbolPerPage(((int)((sbyte)format[12]) != 0) ? true : false);
-				valueElement.setCurrencyPosition((int)((sbyte)format[13]));
+				valueElement.setNegativeType((sbyte)format[2]);
+				valueElement.setUseThousandsSeparator((((sbyte)format[4]) != 0) ? true : false);
+				valueElement.setUseLeadingZero((((sbyte)format[6]) != 0) ? true : false);
+				valueElement.setNDecimalPlaces((sbyte)format[8]);
+				valueElement.setRounding(((sbyte)format[9]) - 11);
+				valueElement.setCurrencySymbolType((sbyte)format[10]);
+				valueElement.setUseOneCurrencySymbolPerPage((((sbyte)format[12]) != 0) ? true : false);
+				valueElement.setCurrencyPosition((sbyte)format[13]);
 				stringOffset[0] = 14;
 				valueElement.setThousandsSeparatorSymbol(ReadString(format, stringOffset));
 				valueElement.setDecimalSeparatorSymbol(ReadString(format, stringOffset));
@@ -1024,13 +1024,13 @@ namespace cytanor.report
 				stringOffset[0]++;
 				if (format.Length > stringOffset[0])
 				{
-					valueElement.setAllowFieldClipping(((int)((sbyte)format[stringOffset[0]]) != 0) ? true : false);
+					valueElement.setAllowFieldClipping((((sbyte)format[stringOffset[0]]) != 0) ? true : false);
 				}
 				stringOffset[0] += 4;
 				valueElement.setReverseSignForDisplay(false);
 				if (format.Length > stringOffset[0])
 				{
-					valueElement.setReverseSignForDisplay(((int)((sbyte)format[stringOffset[0]]) != 0) ? true : false);
+					valueElement.setReverseSignForDisplay((((sbyte)format[stringOffset[0]]) != 0) ? true : false);
 				}
 				stringOffset[0]++;
 				valueElement.setZeroValueString("<Default Format>");
@@ -1040,7 +1040,7 @@ namespace cytanor.report
 				}
 				if (valueElement.getZeroValueString().Equals("<Default Format>"))
 				{
-					valueElement.setZeroValueString((string)null);
+					valueElement.setZeroValueString(null);
 				}
 				valueElement.setSuppressIfZeroFormula((FormulaField)ReadFieldReference(formulas, formulaOffset));
 				valueElement.setNegativeTypeFormula((FormulaField)ReadFieldReference(formulas, formulaOffset));
@@ -1068,7 +1068,7 @@ namespace cytanor.report
 		private Field ReadFieldReference(byte[] barr, int[] iarr)
 		{
 			ReadString(barr, iarr);
-			int kind = (int)((sbyte)barr[iarr[0]++]);
+			int kind = (sbyte)barr[iarr[0]++];
 			int index = ReadInt16(barr, iarr);
 			return ResolveField(kind, index, renderer, summaryCount);
 		}
@@ -1245,7 +1245,7 @@ namespace cytanor.report
 				renderer.getReportProperties().labelAcrossThenDown = true;
 			}
 			pos3 += 2;
-			renderer.getReportProperties().XG = ((int)((sbyte)barr[pos3]) != 0);
+			renderer.getReportProperties().XG = (((sbyte)barr[pos3]) != 0);
 			return null;
 		}
 
@@ -1358,7 +1358,7 @@ namespace cytanor.report
 			int[] offset = new int[1];
 			offset[0] = 2;
 			gridLineFormat.width = java.lang.Math.max(ReadInt16(barr, offset), 10);
-			gridLineFormat.style = (int)((sbyte)barr[offset[0]]);
+			gridLineFormat.style = (sbyte)barr[offset[0]];
 			offset[0]++;
 			gridLineFormat.color = ReadInt32(barr, offset);
 			if (ReadInt16(barr, offset) != 1)
@@ -1405,7 +1405,7 @@ namespace cytanor.report
 				specifiedOrder = new SpecifiedOrder();
 			}
 			specifiedOrder.SetFieldSource(renderer);
-			specifiedOrder.setOtherType((int)((sbyte)barr[offset[0]]));
+			specifiedOrder.setOtherType((sbyte)barr[offset[0]]);
 			offset[0]++;
 			int count = ReadInt16(barr, offset);
 			for (int i = 0; i < count; i++)
@@ -1559,8 +1559,8 @@ namespace cytanor.report
 
 		private object ReadBlock(int[] iarr)
 		{
-			int first = (int)((sbyte)buffer[position++]);
-			int second = (int)((sbyte)buffer[position++]);
+			int first = (sbyte)buffer[position++];
+			int second = (sbyte)buffer[position++];
 			position += 2;
 			int length;
 			switch (first & 192)
@@ -1941,8 +1941,8 @@ namespace cytanor.report
 			int code;
 			do
 			{
-				int first = (int)((sbyte)buffer[position++]);
-				int second = (int)((sbyte)buffer[position++]);
+				int first = (sbyte)buffer[position++];
+				int second = (sbyte)buffer[position++];
 				position += 2;
 				int length = 0;
 				switch (first & 192)
@@ -2089,17 +2089,17 @@ namespace cytanor.report
 			byte[] formatBlock = (byte[])ReadNextBlock();
 			int[] offset = new int[1];
 			byte[] flags = (byte[])ReadNested(formatBlock, 0, offset);
-			int suppressFlag = ((int)((sbyte)flags[6]) != 0) ? 0 : 1;
-			int drillDownFlag = ((int)((sbyte)flags[8]) != 0) ? 0 : 1;
-			((Region)section).UpdateSuppressOnDrillDown(suppressFlag != 0, drillDownFlag != 0);
+			int suppressFlag = (((sbyte)flags[6]) != 0) ? 0 : 1;
+			int drillDownFlag = (((sbyte)flags[8]) != 0) ? 0 : 1;
+			section.UpdateSuppressOnDrillDown(suppressFlag != 0, drillDownFlag != 0);
 			section.SetKeepTogetherFlag(suppressFlag != 0, drillDownFlag != 0);
-			section.setNewPageBefore(((int)((sbyte)flags[10]) != 0) ? true : false);
-			section.setNewPageAfter(((int)((sbyte)flags[12]) != 0) ? true : false);
-			section.KeepTogether = (((int)((sbyte)flags[14]) != 0) ? true : false);
-			section.setSuppressIfBlank(((int)((sbyte)flags[16]) != 0) ? true : false);
-			section.setResetPageNumber(((int)((sbyte)flags[18]) != 0) ? true : false);
-			section.setAtBottomOfPage(((int)((sbyte)flags[20]) != 0) ? true : false);
-			section.setUnderlayFollow(((int)((sbyte)flags[22]) != 0) ? true : false);
+			section.setNewPageBefore((((sbyte)flags[10]) != 0) ? true : false);
+			section.setNewPageAfter((((sbyte)flags[12]) != 0) ? true : false);
+			section.KeepTogether = ((((sbyte)flags[14]) != 0) ? true : false);
+			section.setSuppressIfBlank((((sbyte)flags[16]) != 0) ? true : false);
+			section.setResetPageNumber((((sbyte)flags[18]) != 0) ? true : false);
+			section.setAtBottomOfPage((((sbyte)flags[20]) != 0) ? true : false);
+			section.setUnderlayFollow((((sbyte)flags[22]) != 0) ? true : false);
 			section.setBackColor(GetInt32(flags, 23));
 			section.SuppressFormula = (FormulaField)ReadFieldReference(formatBlock, offset);
 			ReportRuntimeSupport.SetDrillDownFormula(section, renderer.getEngine());
@@ -2169,7 +2169,7 @@ namespace cytanor.report
 			{
 				return null;
 			}
-			if ((int)((sbyte)barr[start + length - 1]) == 0)
+			if (((sbyte)barr[start + length - 1]) == 0)
 			{
 				length--;
 			}
@@ -2203,12 +2203,12 @@ namespace cytanor.report
 		{
 			try
 			{
-				renderer.getReportProperties().Xz = ((int)((sbyte)barr[0]) != 0);
+				renderer.getReportProperties().Xz = (((sbyte)barr[0]) != 0);
 				int left = GetInt32(barr, 3);
 				int right = GetInt32(barr, 7);
 				int top = GetInt32(barr, 11);
 				int bottom = GetInt32(barr, 15);
-				renderer.getReportProperties().setSuppressIfNoRows(((int)((sbyte)barr[46]) != 0) ? true : false);
+				renderer.getReportProperties().setSuppressIfNoRows((((sbyte)barr[46]) != 0) ? true : false);
 				if (renderer.subreportId == 0)
 				{
 					renderer.getReportProperties().setMarginLeft((left >= 0) ? left : 360);
@@ -2268,7 +2268,7 @@ namespace cytanor.report
 					}
 				}
 				formulaField.name = "Record_Selection";
-				((ReportBase)renderer).SetPrimaryFormula(formulaField);
+				renderer.SetPrimaryFormula(formulaField);
 				FormulaField formulaField2 = (FormulaField)ReadNextBlock();
 				string text2 = formulaField2.getFormula();
 				if (text2 != null)
@@ -2303,7 +2303,7 @@ namespace cytanor.report
 				{
 					summarySorts[j] = (SortField)ReadBlock(null);
 				}
-				((ReportBase)renderer).SetGroups(new Group[GetInt16(barr, 41)]);
+				renderer.SetGroups(new Group[GetInt16(barr, 41)]);
 				for (int k = 0; k < renderer.GetGroups().Length; k++)
 				{
 					Group group = (Group)ReadBlock(null);
@@ -2539,7 +2539,7 @@ namespace cytanor.report
 					{
 						BaseUtils.info(java.lang.Throwable.instancehelper_getMessage(ex3));
 					}
-					BaseUtils.info("printer properties in Fabrikam Clear Reports configuration misconfigured:" + java.lang.String.valueOf((object)ex2));
+					BaseUtils.info("printer properties in Fabrikam Clear Reports configuration misconfigured:" + java.lang.String.valueOf(ex2));
 					BaseUtils.printStackTrace(ex2);
 				}
 			}
@@ -2629,7 +2629,7 @@ namespace cytanor.report
 						fieldList.Add(databaseField3);
 					}
 				}
-				((ReportBase)renderer).SetRecordList(fieldList);
+				renderer.SetRecordList(fieldList);
 			}
 			int formulaCount = counts[2];
 			renderer.formulaFields = new FormulaField[formulaCount];
@@ -2668,7 +2668,7 @@ namespace cytanor.report
 			}
 			int promptCount = counts[6];
 			PromptField[] previousPrompts = renderer.GetPromptFields();
-			((ReportBase)renderer).SetPromptFields(new PromptField[promptCount]);
+			renderer.SetPromptFields(new PromptField[promptCount]);
 			for (int i2 = 0; i2 < promptCount; i2++)
 			{
 				PromptField promptField = (PromptField)ReadNextBlock();
@@ -2772,21 +2772,21 @@ namespace cytanor.report
 					break;
 				case 14579:
 				{
-					if ((int)((sbyte)buf[0]) == 0 && (int)((sbyte)buf[1]) == 0 && (int)((sbyte)buf[2]) == 0 && (int)((sbyte)buf[3]) == 0)
+					if (((sbyte)buf[0]) == 0 && ((sbyte)buf[1]) == 0 && ((sbyte)buf[2]) == 0 && ((sbyte)buf[3]) == 0)
 					{
 						break;
 					}
-					valueElement.setDateOrder((int)((sbyte)buf[0]));
-					valueElement.setYearType((int)((sbyte)buf[1]));
-					valueElement.setMonthType((int)((sbyte)buf[2]));
-					valueElement.setDayType((int)((sbyte)buf[3]));
-					valueElement.setDayOfWeekType((int)((sbyte)buf[4]));
+					valueElement.setDateOrder((sbyte)buf[0]);
+					valueElement.setYearType((sbyte)buf[1]);
+					valueElement.setMonthType((sbyte)buf[2]);
+					valueElement.setDayType((sbyte)buf[3]);
+					valueElement.setDayOfWeekType((sbyte)buf[4]);
 					if (dateFormatFlag != 0)
 					{
-						valueElement.setDateFormatType((int)((sbyte)buf[5]));
+						valueElement.setDateFormatType((sbyte)buf[5]);
 					}
-					valueElement.setDateEraType((int)((sbyte)buf[6]));
-					valueElement.setDateCalendarType((int)((sbyte)buf[7]));
+					valueElement.setDateEraType((sbyte)buf[6]);
+					valueElement.setDateCalendarType((sbyte)buf[7]);
 					stringOffset[0] = 8;
 					valueElement.setDatePrefixSeparator(ReadString(buf, stringOffset));
 					valueElement.setDateFirstSeparator(ReadString(buf, stringOffset));
@@ -2798,10 +2798,10 @@ namespace cytanor.report
 					{
 						stringOffset[0] += 2;
 					}
-					valueElement.setDayOfWeekPosition((int)((sbyte)buf[stringOffset[0]++]));
+					valueElement.setDayOfWeekPosition((sbyte)buf[stringOffset[0]++]);
 					if (remaining > 1)
 					{
-						valueElement.setDayOfWeekEnclosure((int)((sbyte)buf[stringOffset[0]]));
+						valueElement.setDayOfWeekEnclosure((sbyte)buf[stringOffset[0]]);
 					}
 					valueElement.setDateOrderFormula((FormulaField)ReadFieldReference(block, formulaOffset));
 					valueElement.setYearTypeFormula((FormulaField)ReadFieldReference(block, formulaOffset));
@@ -2828,18 +2828,18 @@ namespace cytanor.report
 					ReadNested(block, 0, formulaOffset);
 					valueElement.setDateTimeOrderFormula((FormulaField)ReadFieldReference(block, formulaOffset));
 					valueElement.setDateTimeSeparatorFormula((FormulaField)ReadFieldReference(block, formulaOffset));
-					valueElement.setDateTimeOrder((int)((sbyte)buf[0]));
+					valueElement.setDateTimeOrder((sbyte)buf[0]);
 					int separatorLength = GetInt32(buf, 1);
 					valueElement.setDateTimeSeparator(DecodeUtf8(buf, 5, separatorLength));
 					break;
 				}
 				case 14583:
 				{
-					valueElement.setTimeBase((int)((sbyte)buf[0]));
-					valueElement.setAmPmOrder((int)((sbyte)buf[1]));
-					valueElement.setHourType((int)((sbyte)buf[2]));
-					valueElement.setMinuteType((int)((sbyte)buf[3]));
-					valueElement.setSecondType((int)((sbyte)buf[4]));
+					valueElement.setTimeBase((sbyte)buf[0]);
+					valueElement.setAmPmOrder((sbyte)buf[1]);
+					valueElement.setHourType((sbyte)buf[2]);
+					valueElement.setMinuteType((sbyte)buf[3]);
+					valueElement.setSecondType((sbyte)buf[4]);
 					stringOffset[0] = 5;
 					valueElement.setAmString(ReadString(buf, stringOffset));
 					valueElement.setPmString(ReadString(buf, stringOffset));
@@ -2873,10 +2873,10 @@ namespace cytanor.report
 					valueElement.CanGrowCount = GetInt16(buf, 13);
 					if (buf.Length > 15)
 					{
-						valueElement.ColumnIndex = (int)((sbyte)buf[15]);
+						valueElement.ColumnIndex = (sbyte)buf[15];
 						if (buf.Length > 16)
 						{
-							int spacingType = (int)((sbyte)buf[16]);
+							int spacingType = (sbyte)buf[16];
 							if (spacingType == 1)
 							{
 								int lineSpacingAbsolute = GetInt16(buf, 19);
@@ -2907,7 +2907,7 @@ namespace cytanor.report
 					break;
 				}
 				case 14575:
-					valueElement.setBooleanFormatOutputType((int)((sbyte)buf[0]));
+					valueElement.setBooleanFormatOutputType((sbyte)buf[0]);
 					ReadNested(block, 0, formulaOffset);
 					valueElement.setBooleanFormatOutputTypeFormula((FormulaField)ReadFieldReference(block, formulaOffset));
 					break;
@@ -2933,12 +2933,12 @@ namespace cytanor.report
 				ReadInt16(data, offset);
 			}
 			formulaField.SetFormulaText(ReadString(data, offset));
-			int type = (int)((sbyte)data[offset[0]]);
+			int type = (sbyte)data[offset[0]];
 			formulaField.formulaType = ((type < 3) ? type : 3);
 			int syntaxIndex = offset[0] + 16;
 			if (data.Length > syntaxIndex)
 			{
-				formulaField.setSyntax(((int)((sbyte)data[syntaxIndex]) != 1) ? 1001 : 1002);
+				formulaField.setSyntax((((sbyte)data[syntaxIndex]) != 1) ? 1001 : 1002);
 			}
 			else
 			{
@@ -3026,7 +3026,7 @@ namespace cytanor.report
 			SpecialField specialField = new SpecialField(renderer);
 			currentField = specialField;
 			ReadNested(barr, 0, offset);
-			specialField.SpecialType = (int)((sbyte)barr[barr.Length - 1]);
+			specialField.SpecialType = (sbyte)barr[barr.Length - 1];
 			return specialField;
 		}
 
@@ -3036,8 +3036,8 @@ namespace cytanor.report
 			currentField = groupField;
 			int[] offset = new int[1];
 			ReadNested(barr, 0, offset);
-			groupField.FieldId = (int)((sbyte)barr[offset[0]]);
-			groupField.SetGroupIndex((int)((sbyte)barr[offset[0] + 2]));
+			groupField.FieldId = (sbyte)barr[offset[0]];
+			groupField.SetGroupIndex((sbyte)barr[offset[0] + 2]);
 			return groupField;
 		}
 
@@ -3053,7 +3053,7 @@ namespace cytanor.report
 			offset[0] += 2;
 			ReadString(barr, offset);
 			offset[0] += 3;
-			promptField.valueType = cytanor.report.util.ReportLoaderHelper.NormalizeCode((int)((sbyte)barr[offset[0]]));
+			promptField.valueType = cytanor.report.util.ReportLoaderHelper.NormalizeCode((sbyte)barr[offset[0]]);
 			offset[0]++;
 			int count = ReadInt16(barr, offset);
 			if (count > 0)
@@ -3168,7 +3168,7 @@ namespace cytanor.report
 					promptField.discreteOrRangeType = 2;
 				}
 				offset[0] += 2;
-				promptField.isDirty = ((int)((sbyte)barr[offset[0]]) == 1);
+				promptField.isDirty = (((sbyte)barr[offset[0]]) == 1);
 				offset[0] += 4;
 				string[] descriptions = new string[count];
 				for (int k = 0; k < count; k++)
@@ -3198,7 +3198,7 @@ namespace cytanor.report
 			int[] offset = new int[1];
 			Field field = ReadFieldReference(barr, offset);
 			sortField.setField(field);
-			sortField.SortOrder = (int)((sbyte)barr[offset[0]]);
+			sortField.SortOrder = (sbyte)barr[offset[0]];
 			int direction = ((sortField.SortOrder != 0) ? 2 : 1);
 			if (currentContainer != null && currentContainer is ChartElement)
 			{
@@ -3253,7 +3253,7 @@ namespace cytanor.report
 			currentField = summaryField;
 			int[] offset = new int[1];
 			byte[] data = (byte[])ReadNested(barr, 0, offset);
-			int resetMode = (int)((sbyte)barr[offset[0]++]);
+			int resetMode = (sbyte)barr[offset[0]++];
 			switch (resetMode)
 			{
 			case 0:
@@ -3278,7 +3278,7 @@ namespace cytanor.report
 				summaryField.ResetField = FormulaField.MakeNameUnique(ReadFieldReference(barr, offset));
 				break;
 			}
-			int changeMode = (int)((sbyte)barr[offset[0]++]);
+			int changeMode = (sbyte)barr[offset[0]++];
 			summaryField.PackedModes = (resetMode << 8 | changeMode);
 			switch (changeMode)
 			{
@@ -3312,7 +3312,7 @@ namespace cytanor.report
 			}
 			else
 			{
-				Fields.AppendField((Field[])renderer.summaryFields, (Field)summaryField);
+				Fields.AppendField(renderer.summaryFields, summaryField);
 			}
 			if (summaryField.name == null || summaryField.name.Length == 0)
 			{
@@ -3320,15 +3320,15 @@ namespace cytanor.report
 			}
 			summaryField.SummaryOperationCode = ReadInt16(data, offset) >> 8;
 			summaryField.SummaryNthValue = ReadInt16(data, offset);
-			summaryField.setField((Field)ReadPlaceholderField(data, offset));
+			summaryField.setField(ReadPlaceholderField(data, offset));
 			summaryField.SecondField = ReadFieldReference(data, offset);
 			if (offset[0] < data.Length)
 			{
-				summaryField.setShowPercentVal((int)((sbyte)data[offset[0]]) == 1);
+				summaryField.setShowPercentVal(((sbyte)data[offset[0]]) == 1);
 			}
 			if (data.Length - 4 > 0)
 			{
-				summaryField.setShowPercentVal((int)((sbyte)data[data.Length - 4]) == 1);
+				summaryField.setShowPercentVal(((sbyte)data[data.Length - 4]) == 1);
 			}
 			return summaryField;
 		}
@@ -3358,17 +3358,17 @@ namespace cytanor.report
 				{
 					if (group.getAreaPairType() == 30)
 					{
-						((ReportBase)renderer).AddError((java.lang.Exception)ReportExceptionFactory.createReportException(cytanor.report.i18n.ReportErrorCode.fsl, new object[]
+						renderer.AddError(ReportExceptionFactory.createReportException(cytanor.report.i18n.ReportErrorCode.fsl, new object[]
 						{
 							"Group without grupping field."
 						}));
 					}
 					return null;
 				}
-				group.setSectionWillBePrinted((int)((sbyte)barr[offset[0]]));
+				group.setSectionWillBePrinted((sbyte)barr[offset[0]]);
 				group.getField().setGroup(group);
 				offset[0]++;
-				group.setRawSort((int)((sbyte)barr[offset[0]]));
+				group.setRawSort((sbyte)barr[offset[0]]);
 				offset[0] += 2;
 				string otherName = ReadString(barr, offset);
 				if (group.getSort() == 3)
@@ -3408,7 +3408,7 @@ namespace cytanor.report
 					group.hierarchicalGrouping = ((ReadInt16(barr, offset) != 0) ? true : false);
 					group.parentField = ReadFieldReference(barr, offset);
 					ReadFieldReference(barr, offset);
-					group.customizeGroupNameField = (int)((sbyte)barr[barr.Length - 1]);
+					group.customizeGroupNameField = (sbyte)barr[barr.Length - 1];
 				}
 			}
 			else if (currentContainer is ChartElement)
@@ -3424,10 +3424,10 @@ namespace cytanor.report
 					{
 						if (group2.isDate())
 						{
-							group2.setSectionWillBePrinted((int)((sbyte)barr[offset[0]]));
+							group2.setSectionWillBePrinted((sbyte)barr[offset[0]]);
 						}
 						offset[0]++;
-						group2.setRawSort((int)((sbyte)barr[offset[0]]));
+						group2.setRawSort((sbyte)barr[offset[0]]);
 						offset[0] += 2;
 						string otherName2 = ReadString(barr, offset);
 						if (group2.getSort() == 3)
@@ -3469,13 +3469,13 @@ namespace cytanor.report
 				switch (((Element)currentContainer).type)
 				{
 				case 51:
-					((CrossTabHeaderElement2)currentContainer).setSuppressGroupLabel((int)((sbyte)barr[barr.Length - 30]) == 1);
-					((CrossTabHeaderElement2)currentContainer).SetSuppressTotal((int)((sbyte)barr[barr.Length - 34]) == 1);
+					((CrossTabHeaderElement2)currentContainer).setSuppressGroupLabel(((sbyte)barr[barr.Length - 30]) == 1);
+					((CrossTabHeaderElement2)currentContainer).SetSuppressTotal(((sbyte)barr[barr.Length - 34]) == 1);
 					group3 = ((CrossTabHeaderElement2)currentContainer).getGroup();
 					break;
 				case 52:
-					((CrossTabHeaderElement)currentContainer).setSuppressGroupLabel((int)((sbyte)barr[barr.Length - 30]) == 1);
-					((CrossTabHeaderElement)currentContainer).SetSuppressTotal((int)((sbyte)barr[barr.Length - 34]) == 1);
+					((CrossTabHeaderElement)currentContainer).setSuppressGroupLabel(((sbyte)barr[barr.Length - 30]) == 1);
+					((CrossTabHeaderElement)currentContainer).SetSuppressTotal(((sbyte)barr[barr.Length - 34]) == 1);
 					group3 = ((CrossTabHeaderElement)currentContainer).getGroup();
 					break;
 				}
@@ -3487,9 +3487,9 @@ namespace cytanor.report
 				{
 					((Element)currentContainer).getField().setGroup(group3);
 				}
-				group3.setSectionWillBePrinted((int)((sbyte)barr[offset[0]]));
+				group3.setSectionWillBePrinted((sbyte)barr[offset[0]]);
 				offset[0]++;
-				group3.setRawSort((int)((sbyte)barr[offset[0]]));
+				group3.setRawSort((sbyte)barr[offset[0]]);
 				offset[0] += 2;
 				ReadString(barr, offset);
 				offset[0] += 4;
@@ -3503,26 +3503,26 @@ namespace cytanor.report
 				offset[0] += 5;
 				if (((Element)currentContainer).type == 52)
 				{
-					((CrossTabHeaderElement)currentContainer).SetSuppressTotal((int)((sbyte)barr[offset[0]]) == 1);
+					((CrossTabHeaderElement)currentContainer).SetSuppressTotal(((sbyte)barr[offset[0]]) == 1);
 				}
 				if (((Element)currentContainer).type == 51)
 				{
-					((CrossTabHeaderElement2)currentContainer).SetSuppressTotal((int)((sbyte)barr[offset[0]]) == 1);
+					((CrossTabHeaderElement2)currentContainer).SetSuppressTotal(((sbyte)barr[offset[0]]) == 1);
 				}
 				offset[0] += 4;
 				if (((Element)currentContainer).type == 52)
 				{
-					((CrossTabHeaderElement)currentContainer).setSuppressGroupLabel((int)((sbyte)barr[offset[0]]) == 1);
+					((CrossTabHeaderElement)currentContainer).setSuppressGroupLabel(((sbyte)barr[offset[0]]) == 1);
 				}
 				if (((Element)currentContainer).type == 51)
 				{
-					((CrossTabHeaderElement2)currentContainer).setSuppressGroupLabel((int)((sbyte)barr[offset[0]]) == 1);
+					((CrossTabHeaderElement2)currentContainer).setSuppressGroupLabel(((sbyte)barr[offset[0]]) == 1);
 				}
 				offset[0] += 3;
 				if ((sbyte)barr[barr.Length - 1] > 0 && barr.Length > offset[0])
 				{
 					group3.setGroupNameFormula((FormulaField)ReadFieldReference(barr, offset));
-					group3.customizeGroupNameField = (int)((sbyte)barr[barr.Length - 1]);
+					group3.customizeGroupNameField = (sbyte)barr[barr.Length - 1];
 				}
 			}
 			ReadBlocksUntil(14566);

@@ -99,16 +99,16 @@ namespace cytanor.report
       {
         // Element 0 is the first and element 1 the last row index of the range. Both ends are
         // inclusive, as the rowCount computation below shows.
-        int[] range = ChartAxisUtil.GetDataRange((Element) this.chart);
+        int[] range = ChartAxisUtil.GetDataRange(this.chart);
         // Summaries must be bound to their group before the row source is wrapped and summarized.
         this.MarkSortedSummaries();
-        this.SetRowSource(FilteredRowSource.WrapRange(processor.GetRowSource(), (IReportDataView) this, range[0], range[1]));
+        this.SetRowSource(FilteredRowSource.WrapRange(processor.GetRowSource(), this, range[0], range[1]));
         // An empty or missing range yields a null dataset, and no colors are computed in that
         // case.
         if (this.GetRowSource() == null || this.GetRowSource().getRowCount() == 0)
         {
           BaseUtils.info("[ChartData] The data source is empty");
-          return (Dataset) null;
+          return null;
         }
         // Record mode (dataMode 1) always computes its own values, even when the report's values
         // could otherwise be reused.
@@ -131,7 +131,7 @@ namespace cytanor.report
                 // appends its copy at the end. After count passes every original order field has
                 // been replaced once, in its original order.
                 SummaryField orderField = order.getSummaryField(0);
-                SummaryField copy = ChartAxisUtil.CopySummaryField(this.GetColumnMetadata(), (ReferenceHolder) this.chart, orderField, "Temporary");
+                SummaryField copy = ChartAxisUtil.CopySummaryField(this.GetColumnMetadata(), this.chart, orderField, "Temporary");
                 copy.setGroup(this.getGroup(0));
                 order.removeSummaryField(0);
                 order.addSummaryField(copy);
@@ -262,7 +262,7 @@ namespace cytanor.report
       {
         // Any report failure is wrapped in a single chart-data error code, and the cause is
         // preserved.
-        throw ReportExceptionFactory.createReportExceptionWithCause(ex, (ErrorCode) ReportErrorCode.fsz, new object[0]);
+        throw ReportExceptionFactory.createReportExceptionWithCause(ex, ReportErrorCode.fsz, new object[0]);
       }
       finally
       {
@@ -285,12 +285,12 @@ namespace cytanor.report
     /// </summary>
     private static void AddStockValues(int row, SummaryFieldBase[] values, java.util.ArrayList secondValues, java.util.ArrayList firstValues, java.util.ArrayList thirdValues, java.util.ArrayList fourthValues)
     {
-      firstValues.@add((object) (java.lang.Number) values[0].GetValue(row));
-      secondValues.@add((object) (java.lang.Number) values[1].GetValue(row));
+      firstValues.@add((java.lang.Number) values[0].GetValue(row));
+      secondValues.@add((java.lang.Number) values[1].GetValue(row));
       if (thirdValues != null)
-        thirdValues.@add((object) (java.lang.Number) values[2].GetValue(row));
+        thirdValues.@add((java.lang.Number) values[2].GetValue(row));
       if (fourthValues != null)
-        fourthValues.@add((object) (java.lang.Number) values[3].GetValue(row));
+        fourthValues.@add((java.lang.Number) values[3].GetValue(row));
     }
 
     /// <summary>
@@ -301,9 +301,9 @@ namespace cytanor.report
     private SolrivikCategoryDataset ReorderCategories(SolrivikCategoryDataset source, java.util.ArrayList columnKeys, java.util.ArrayList rowValues)
     {
       SolrivikCategoryDataset result;
-      if (this.style.Equals((object) LineStyle.LinePercentInstance) || this.style.Equals((object) LineStyle.LineMarkerPercentInstance))
+      if (this.style.Equals(LineStyle.LinePercentInstance) || this.style.Equals(LineStyle.LineMarkerPercentInstance))
         result = new StackedCategoryDataset(true);
-      else if (this.style.Equals((object) LineStyle.LineStackedInstance) || this.style.Equals((object) LineStyle.LineMarkerStackedInstance))
+      else if (this.style.Equals(LineStyle.LineStackedInstance) || this.style.Equals(LineStyle.LineMarkerStackedInstance))
         result = new StackedCategoryDataset(false);
       else
         result = new SolrivikCategoryDataset();
@@ -320,7 +320,7 @@ namespace cytanor.report
           java.lang.Number value = null;
           if (rowIndex != -1 && columnIndex != -1)
             value = source.getValue(rowIndex, columnIndex);
-          ((DefaultCategoryDataset) result).addValue(value, (IComparable) rowKeys.@get(row), (IComparable) columnKeys.@get(column));
+          result.addValue(value, (IComparable) rowKeys.@get(row), (IComparable) columnKeys.@get(column));
         }
       }
       return result;
@@ -339,7 +339,7 @@ namespace cytanor.report
       {
         java.util.Date date1 = !start.before(end) ? end : start;
         java.util.Date date2 = !start.before(end) ? start : end;
-        Task task = new Task(str, (TimePeriod) new SimpleTimePeriod(date1, date2));
+        Task task = new Task(str, new SimpleTimePeriod(date1, date2));
         if (arr.Length > 2)
           task.setPercentComplete(ChartAxisUtil.ToDouble(arr[2].GetValue(i)));
         ts.@add(task);
@@ -369,33 +369,33 @@ namespace cytanor.report
             if (item > 0)
             {
               RegularTimePeriod previous = period.previous();
-              if (((IComparable) ttxyd.getTimePeriod(item - 1)).CompareTo(previous) < 0)
+              if ((ttxyd.getTimePeriod(item - 1)).CompareTo(previous) < 0)
               {
                 // The item counter is advanced only when this zero point adds a new period. A
                 // period already present in the result does not create a new item.
                 if (!previous.Equals(result.getTimePeriod(result.getItemCount() - 1)))
                   ++itemIndex;
-                result.@add((TimePeriod) previous, (java.lang.Number) java.lang.Double.valueOf(0.0), seriesKey, true);
+                result.@add(previous, java.lang.Double.valueOf(0.0), seriesKey, true);
               }
             }
             java.lang.Integer key = java.lang.Integer.valueOf(item);
-            if (names.containsKey((object) key))
+            if (names.containsKey(key))
             {
-              string name = (string) names.@get((object) key);
+              string name = (string) names.@get(key);
               if (shiftedNames == null)
                 shiftedNames = new java.util.HashMap();
-              shiftedNames.put((object) java.lang.Integer.valueOf(itemIndex), (object) name);
+              shiftedNames.put(java.lang.Integer.valueOf(itemIndex), name);
             }
             result.@add(ttxyd.getTimePeriod(item), ttxyd.getY(seriesIndex, item), seriesKey, true);
             ++itemIndex;
             if (item < ttxyd.getItemCount() - 1)
             {
               RegularTimePeriod next = period.next();
-              if (((IComparable) ttxyd.getTimePeriod(item + 1)).CompareTo(next) > 0)
+              if ((ttxyd.getTimePeriod(item + 1)).CompareTo(next) > 0)
               {
                 if (!next.Equals(result.getTimePeriod(result.getItemCount() - 1)))
                   ++itemIndex;
-                result.@add((TimePeriod) next, (java.lang.Number) java.lang.Double.valueOf(0.0), seriesKey, true);
+                result.@add(next, java.lang.Double.valueOf(0.0), seriesKey, true);
               }
             }
           }
@@ -409,7 +409,7 @@ namespace cytanor.report
           // The renumbered names replace the old keys in the same map, so later readers of the
           // group names see the shifted indexes.
           names.keySet().clear();
-          names.putAll((java.util.Map) shiftedNames);
+          names.putAll(shiftedNames);
         }
       }
       return result;
@@ -430,10 +430,10 @@ namespace cytanor.report
       {
         if (ff.getFormula() != null && ff.getFormula().Length > 0)
         {
-          FormulaHost host = new FormulaHost((IGroupedRows) rows, renderer, ff.getCurrentField(), (object) number);
-          host.SetFormulaData((IFormulaData) ff);
+          FormulaHost host = new FormulaHost(rows, renderer, ff.getCurrentField(), number);
+          host.SetFormulaData(ff);
           host.Prepare();
-          object obj = ff.EvaluateValue(ff.getCurrentField(), (object) number, (IFormulaExpression) host);
+          object obj = ff.EvaluateValue(ff.getCurrentField(), number, host);
           if (ff.getFormulaTree() == null)
             return num1;
           if (obj == null)
@@ -470,7 +470,7 @@ namespace cytanor.report
       // The value passed here is one past the last row index reached by the loop.
       tracker.AccumulateValue(rows.GetColumnCount() + 1);
       this.SetCurrentRow(0);
-      return (SummaryFieldBase) tracker.GetStoresByField().@get((object) sf);
+      return (SummaryFieldBase) tracker.GetStoresByField().@get(sf);
     }
 
     private static ReportRendererBase GetRenderer(AbstractPlot ap)
@@ -508,7 +508,7 @@ namespace cytanor.report
           if (level == 0 || level > i)
             continue;
         }
-        result.Update((object) new java.lang.Double(ChartAxisUtil.ToDouble(u.GetValue(index)) / total * 100.0), index);
+        result.Update(new java.lang.Double(ChartAxisUtil.ToDouble(u.GetValue(index)) / total * 100.0), index);
       }
       return result;
     }
@@ -524,13 +524,13 @@ namespace cytanor.report
     /// </summary>
     private static XYSeries GetOrAddSeries(IComparable c, PolarXYDataset pxyd)
     {
-      for (int index = 0; index < ((XYSeriesCollection) pxyd).getSeriesCount(); ++index)
+      for (int index = 0; index < pxyd.getSeriesCount(); ++index)
       {
-        if (((Series) ((XYSeriesCollection) pxyd).getSeries(index)).getKey().Equals((object) c))
-          return ((XYSeriesCollection) pxyd).getSeries(index);
+        if ((pxyd.getSeries(index)).getKey().Equals(c))
+          return pxyd.getSeries(index);
       }
       XYSeries s = new XYSeries(c);
-      ((XYSeriesCollection) pxyd).addSeries(s);
+      pxyd.addSeries(s);
       return s;
     }
 
@@ -560,18 +560,18 @@ namespace cytanor.report
     private java.util.ArrayList SortGroupKeys(java.util.ArrayList values, bool ascending)
     {
       object[] sorted = values.toArray();
-      java.util.Arrays.sort(sorted, (java.util.Comparator) new CollatingComparer());
+      java.util.Arrays.sort(sorted, new CollatingComparer());
       java.util.ArrayList keys = new java.util.ArrayList(sorted.Length);
       if (ascending)
       {
         for (int index = 0; index < sorted.Length; ++index)
-          keys.@add((object) ChartAxisUtil.GetGroupValueText(sorted[index], 1, (IReportDataView) this));
+          keys.@add(ChartAxisUtil.GetGroupValueText(sorted[index], 1, this));
       }
       else
       {
         int last = sorted.Length - 1;
         for (int index = 0; index < sorted.Length; ++index)
-          keys.@add((object) ChartAxisUtil.GetGroupValueText(sorted[last - index], 1, (IReportDataView) this));
+          keys.@add(ChartAxisUtil.GetGroupValueText(sorted[last - index], 1, this));
       }
       return keys;
     }
@@ -586,31 +586,31 @@ namespace cytanor.report
       switch (i)
       {
         case 0:
-          return (RegularTimePeriod) new Day(d, formatingProperties.getTimeZone());
+          return new Day(d, formatingProperties.getTimeZone());
         case 1:
-          return (RegularTimePeriod) new Week(d, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
+          return new Week(d, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
         case 2:
-          return (RegularTimePeriod) new Week(d, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
+          return new Week(d, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
         case 3:
-          return (RegularTimePeriod) new Week(d, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
+          return new Week(d, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
         case 4:
-          return (RegularTimePeriod) new Month(d, formatingProperties.getTimeZone(), formatingProperties.getLocale());
+          return new Month(d, formatingProperties.getTimeZone(), formatingProperties.getLocale());
         case 5:
-          return (RegularTimePeriod) new Quarter(d, formatingProperties.getTimeZone(), formatingProperties.getLocale());
+          return new Quarter(d, formatingProperties.getTimeZone(), formatingProperties.getLocale());
         case 6:
-          return (RegularTimePeriod) new Month(d, formatingProperties.getTimeZone(), formatingProperties.getLocale());
+          return new Month(d, formatingProperties.getTimeZone(), formatingProperties.getLocale());
         case 7:
-          return (RegularTimePeriod) new Year(d, formatingProperties.getTimeZone(), formatingProperties.getLocale());
+          return new Year(d, formatingProperties.getTimeZone(), formatingProperties.getLocale());
         case 8:
-          return (RegularTimePeriod) new Second(d, formatingProperties.getTimeZone());
+          return new Second(d, formatingProperties.getTimeZone());
         case 9:
-          return (RegularTimePeriod) new Minute(d, formatingProperties.getTimeZone());
+          return new Minute(d, formatingProperties.getTimeZone());
         case 10:
-          return (RegularTimePeriod) new Hour(d, formatingProperties.getTimeZone());
+          return new Hour(d, formatingProperties.getTimeZone());
         case 11:
-          return (RegularTimePeriod) new Hour(d, formatingProperties.getTimeZone());
+          return new Hour(d, formatingProperties.getTimeZone());
         default:
-          return (RegularTimePeriod) new Day(d, formatingProperties.getTimeZone());
+          return new Day(d, formatingProperties.getTimeZone());
       }
     }
 
@@ -633,21 +633,21 @@ namespace cytanor.report
             continue;
         }
         IComparable field = (IComparable) this.GetValueAt(false, this.getGroupCount() - 1);
-        if (hm != null && hm.containsKey((object) field))
+        if (hm != null && hm.containsKey(field))
         {
-          this.AddColor((java.awt.Color) hm.@get((object) field), field);
+          this.AddColor((java.awt.Color) hm.@get(field), field);
         }
         else if (colorFormula)
         {
           int color = this.EvaluateColor(colorIndex);
           this.AddColor(ColorUtils.toJavaColor(color), field);
           if (hm != null)
-            hm.put((object) field, (object) ColorUtils.toJavaColor(color));
+            hm.put(field, ColorUtils.toJavaColor(color));
         }
         else if (hm != null)
         {
           java.awt.Color color = this.GetPaletteColor(this.chart.NextSequence());
-          hm.put((object) field, (object) color);
+          hm.put(field, color);
           this.AddColor(color, field);
         }
         ++colorIndex;
@@ -671,10 +671,10 @@ namespace cytanor.report
       }
       java.lang.Number xPoint = (java.lang.Number) arr[0].GetValue(i);
       if (xPoint == null)
-        xPoint = (java.lang.Number) new java.lang.Double(0.0);
+        xPoint = new java.lang.Double(0.0);
       java.lang.Number yPoint = (java.lang.Number) arr[yIndex].GetValue(i);
       if (yPoint == null)
-        yPoint = (java.lang.Number) new java.lang.Double(0.0);
+        yPoint = new java.lang.Double(0.0);
       if (pie)
       {
         xys.@add(xPoint, yPoint);
@@ -683,7 +683,7 @@ namespace cytanor.report
       {
         java.lang.Number zPoint = (java.lang.Number) arr[zIndex].GetValue(i);
         if (zPoint == null)
-          zPoint = (java.lang.Number) new java.lang.Double(0.0);
+          zPoint = new java.lang.Double(0.0);
         ((XYZSeries) xys).@add(xPoint, yPoint, zPoint);
       }
     }
@@ -712,7 +712,7 @@ namespace cytanor.report
 
     private IComparable GetGroupKey(int i)
     {
-      return ChartAxisUtil.GetGroupValueText(this.GetFormattedGroupValue(false, i), i, (IReportDataView) this);
+      return ChartAxisUtil.GetGroupValueText(this.GetFormattedGroupValue(false, i), i, this);
     }
 
     /// <summary>
@@ -738,10 +738,10 @@ namespace cytanor.report
         java.lang.Throwable mapped = ikvm.runtime.Util.mapException(ex) as java.lang.Throwable;
         if (!(mapped is java.lang.Exception))
           throw;
-        throw ReportExceptionFactory.createReportExceptionWithCause((System.Exception) mapped);
+        throw ReportExceptionFactory.createReportExceptionWithCause(mapped);
       }
       int defaultColor = ColorUtils.toCcColor(this.GetPaletteColor(i));
-      this.colorFormula.SetDefaultAttribute((object) java.lang.Integer.valueOf(defaultColor));
+      this.colorFormula.SetDefaultAttribute(java.lang.Integer.valueOf(defaultColor));
       this.colorFormula.setCurrentField(promptField);
       int color = this.EvaluateColorFormula(this.colorFormula, this, this.GetColumnMetadata());
       if (color < 0)
@@ -777,24 +777,24 @@ namespace cytanor.report
             continue;
         }
         IComparable field = (IComparable) this.GetValueAt(false, this.getGroupCount() - 1);
-        if (hm != null && hm.containsKey((object) field) && !arrayList.contains((object) field))
+        if (hm != null && hm.containsKey(field) && !arrayList.contains(field))
         {
-          this.AddColor((java.awt.Color) hm.@get((object) field), field);
-          arrayList.@add((object) field);
+          this.AddColor((java.awt.Color) hm.@get(field), field);
+          arrayList.@add(field);
         }
         else
         {
           java.awt.Color color = null;
           if (colorFormula)
             color = ColorUtils.toJavaColor(this.EvaluateColor(colorIndex));
-          else if (hm != null && !hm.containsKey((object) field))
+          else if (hm != null && !hm.containsKey(field))
             color = this.GetPaletteColor(this.chart.NextSequence());
-          if (!arrayList.contains((object) field))
+          if (!arrayList.contains(field))
           {
             this.AddColor(color, field);
-            arrayList.@add((object) field);
+            arrayList.@add(field);
             if (hm != null)
-              hm.put((object) field, (object) color);
+              hm.put(field, color);
           }
         }
         ++colorIndex;
@@ -823,7 +823,7 @@ namespace cytanor.report
     private SummaryFieldBase CollectFieldValues(Field f)
     {
       this.SetCurrentRow(0);
-      DefaultValueList valueList = new DefaultValueList((object) null);
+      DefaultValueList valueList = new DefaultValueList(null);
       IRowSource rows = this.GetRowSource();
       while (rows.next())
         valueList.Update(this.GetFieldValue(false, f), rows.GetColumnCount());
@@ -863,13 +863,13 @@ namespace cytanor.report
           case 8:
           case 11:
             ValueStore zeroStore = new ValueStore(null);
-            zeroStore.Update((object) java.lang.Integer.valueOf(0), 0);
+            zeroStore.Update(java.lang.Integer.valueOf(0), 0);
             this.GetSummaryValues()[index] = zeroStore;
             break;
           case 6:
           case 9:
             ValueStore oneStore = new ValueStore(null);
-            oneStore.Update((object) java.lang.Integer.valueOf(1), 0);
+            oneStore.Update(java.lang.Integer.valueOf(1), 0);
             this.GetSummaryValues()[index] = oneStore;
             break;
           default:
@@ -888,7 +888,7 @@ namespace cytanor.report
     protected internal override void MarkSortedSummaries()
     {
       base.MarkSortedSummaries();
-      Group group = (Group) null;
+      Group group = null;
       if (this.getGroupCount() == 2)
         group = this.getGroup(1);
       else if (this.getGroupCount() == 1)
@@ -909,7 +909,7 @@ namespace cytanor.report
     private TimeSeries CreateTimeSeries(string str, int i)
     {
       RegularTimePeriod period = this.CreateTimePeriod(new java.util.Date(), i);
-      return new TimeSeries((IComparable) str, period.getClass());
+      return new TimeSeries(str, period.getClass());
     }
 
     private Dataset CreateTimeTableDataset()
@@ -923,7 +923,7 @@ namespace cytanor.report
         for (int index = 0; index < values.Length; ++index)
         {
           Day day = new Day(new java.util.Date(0L));
-          timeTableXyDataset.@add((TimePeriod) day, (java.lang.Number) values[index].GetValue(0), this.GetSummaryFields()[index].getName(), true);
+          timeTableXyDataset.@add(day, (java.lang.Number) values[index].GetValue(0), this.GetSummaryFields()[index].getName(), true);
         }
       }
       else if (this.dataMode == 1)
@@ -935,7 +935,7 @@ namespace cytanor.report
           {
             // Row 3 maps to 3 × 86,400,000 ms, which is day 3 after the epoch.
             Day day = new Day(new java.util.Date(row * 86400000L));
-            timeTableXyDataset.@add((TimePeriod) day, (java.lang.Number) values[index].GetValue(row), this.GetSummaryFields()[index].getName(), true);
+            timeTableXyDataset.@add(day, (java.lang.Number) values[index].GetValue(row), this.GetSummaryFields()[index].getName(), true);
           }
         }
       }
@@ -957,7 +957,7 @@ namespace cytanor.report
               for (int index = 0; index < values.Length; ++index)
               {
                 RegularTimePeriod period = this.CreateTimePeriod(date, group.getSectionWillBePrinted());
-                timeTableXyDataset.@add((TimePeriod) period, (java.lang.Number) values[index].GetValue(rows.GetColumnCount()), this.GetSummaryFields()[index].getName(), true);
+                timeTableXyDataset.@add(period, (java.lang.Number) values[index].GetValue(rows.GetColumnCount()), this.GetSummaryFields()[index].getName(), true);
                 this.groupNameValues.@add(index, groupIndex, this.GetGroupKey(0).ToString());
               }
               ++groupIndex;
@@ -966,7 +966,7 @@ namespace cytanor.report
         }
         else if (this.getGroupCount() == 2)
         {
-          RegularTimePeriod period = (RegularTimePeriod) null;
+          RegularTimePeriod period = null;
           int groupIndex = 0;
           while (rows.next())
           {
@@ -984,12 +984,12 @@ namespace cytanor.report
             if (period == null)
               continue;
             string seriesName = this.GetGroupKey(1).ToString();
-            timeTableXyDataset.@add((TimePeriod) period, (java.lang.Number) values[0].GetValue(rows.GetColumnCount()), seriesName, true);
+            timeTableXyDataset.@add(period, (java.lang.Number) values[0].GetValue(rows.GetColumnCount()), seriesName, true);
             int seriesIndex = 0;
             for (int index = 0; index < timeTableXyDataset.getSeriesCount(); ++index)
             {
               IComparable seriesKey = timeTableXyDataset.getSeriesKey(index);
-              if (seriesKey.Equals((object) seriesName))
+              if (seriesKey.Equals(seriesName))
               {
                 seriesIndex = index;
                 break;
@@ -1001,7 +1001,7 @@ namespace cytanor.report
         }
         timeTableXyDataset = this.FillGaps(timeTableXyDataset);
       }
-      return (Dataset) timeTableXyDataset;
+      return timeTableXyDataset;
     }
 
     /// <summary>
@@ -1010,7 +1010,7 @@ namespace cytanor.report
     /// </summary>
     private Dataset CreatePolarDataset()
     {
-      PolarXYDataset pxyd = new PolarXYDataset(this.style.Equals((object) PolarStyle.PolarStackedInstance));
+      PolarXYDataset pxyd = new PolarXYDataset(this.style.Equals(PolarStyle.PolarStackedInstance));
       this.SetCurrentRow(0);
       IRowSource rows = this.GetRowSource();
       SummaryFieldBase[] values = this.GetSummaryValues();
@@ -1018,24 +1018,24 @@ namespace cytanor.report
       {
         for (int index = 0; index < values.Length; ++index)
         {
-          XYSeries series = new XYSeries((IComparable) this.GetSummaryFields()[index].getName());
-          series.@add((java.lang.Number) values[index].GetValue(0), (java.lang.Number) new java.lang.Double(0.0));
-          ((XYSeriesCollection) pxyd).addSeries(series);
+          XYSeries series = new XYSeries(this.GetSummaryFields()[index].getName());
+          series.@add((java.lang.Number) values[index].GetValue(0), new java.lang.Double(0.0));
+          pxyd.addSeries(series);
         }
       }
       else if (this.dataMode == 1)
       {
         for (int index = 0; index < values.Length; ++index)
         {
-          XYSeries xySeries = new XYSeries((IComparable) this.GetSummaryFields()[index].getName());
-          double count = (double) rows.getRowCount();
+          XYSeries xySeries = new XYSeries(this.GetSummaryFields()[index].getName());
+          double count = rows.getRowCount();
           this.SetCurrentRow(0);
           while (rows.next())
           {
             int row = rows.GetColumnCount();
-            xySeries.@add((java.lang.Number) ChartAxisUtil.GetPolarAngle(row, count), (java.lang.Number) values[index].GetValue(row));
+            xySeries.@add(ChartAxisUtil.GetPolarAngle(row, count), (java.lang.Number) values[index].GetValue(row));
           }
-          ((XYSeriesCollection) pxyd).addSeries(xySeries);
+          pxyd.addSeries(xySeries);
         }
         // In record mode, the categories are the row numbers as strings.
         string[] categories = new string[rows.getRowCount()];
@@ -1054,19 +1054,19 @@ namespace cytanor.report
             stringList.addElement(field.ToString());
           }
         }
-        double count = (double) stringList.size();
+        double count = stringList.size();
         for (int index = 0; index < values.Length; ++index)
         {
-          XYSeries xySeries = new XYSeries((IComparable) this.GetSummaryFields()[index].getName());
+          XYSeries xySeries = new XYSeries(this.GetSummaryFields()[index].getName());
           this.SetCurrentRow(0);
           int position = 0;
           while (rows.next())
           {
             int row = rows.GetColumnCount();
             if ((sbyte) rows.GetCellFlag(rows.GetColumnCount()) == 1)
-              xySeries.@add((java.lang.Number) ChartAxisUtil.GetPolarAngle(position++, count), (java.lang.Number) values[index].GetValue(row));
+              xySeries.@add(ChartAxisUtil.GetPolarAngle(position++, count), (java.lang.Number) values[index].GetValue(row));
           }
-          ((XYSeriesCollection) pxyd).addSeries(xySeries);
+          pxyd.addSeries(xySeries);
         }
         pxyd.setCategories(stringList.toArray());
       }
@@ -1092,33 +1092,33 @@ namespace cytanor.report
             ++categoryIndex;
           }
           IComparable field2 = this.GetGroupKey(1);
-          arrayList.@add((object) field2);
+          arrayList.@add(field2);
           intList1.addElement(row);
           intList2.addElement(categoryIndex);
         }
         this.SetCurrentRow(0);
-        double count = (double) stringList.size();
+        double count = stringList.size();
         for (int index1 = 0; index1 < arrayList.size(); ++index1)
         {
           XYSeries series = GetOrAddSeries((IComparable) arrayList.@get(index1), pxyd);
           int index2 = intList1.elementAt(index1);
-          series.@add((java.lang.Number) ChartAxisUtil.GetPolarAngle(intList2.elementAt(index1), count), (java.lang.Number) values[0].GetValue(index2));
+          series.@add(ChartAxisUtil.GetPolarAngle(intList2.elementAt(index1), count), (java.lang.Number) values[0].GetValue(index2));
         }
         java.lang.Double[] doubleArray = new java.lang.Double[stringList.size()];
-        for (int index = 0; (double) index < count; ++index)
+        for (int index = 0; index < count; ++index)
           doubleArray[index] = ChartAxisUtil.GetPolarAngle(index, count);
-        for (int index1 = 0; index1 < ((XYSeriesCollection) pxyd).getSeriesCount(); ++index1)
+        for (int index1 = 0; index1 < pxyd.getSeriesCount(); ++index1)
         {
-          XYSeries series = ((XYSeriesCollection) pxyd).getSeries(index1);
+          XYSeries series = pxyd.getSeries(index1);
           for (int index2 = 0; index2 < doubleArray.Length; ++index2)
           {
             if (!ChartAxisUtil.HasItemAt(series, doubleArray[index2]))
-              series.@add((java.lang.Number) doubleArray[index2], (java.lang.Number) new java.lang.Double(0.0));
+              series.@add(doubleArray[index2], new java.lang.Double(0.0));
           }
         }
         pxyd.setCategories(stringList.toArray());
       }
-      return (Dataset) pxyd;
+      return pxyd;
     }
 
     /// <summary>
@@ -1127,7 +1127,7 @@ namespace cytanor.report
     /// </summary>
     private Dataset CreateXYDataset()
     {
-      bool scatter = this.style.Equals((object) XYStyle.ScatterInstance);
+      bool scatter = this.style.Equals(XYStyle.ScatterInstance);
       AbstractXYDataset xyDataset;
       if (scatter)
         xyDataset = new ScatterXYDataset();
@@ -1137,7 +1137,7 @@ namespace cytanor.report
       IRowSource rows = this.GetRowSource();
       if (this.dataMode == 0)
       {
-        XYSeries series = ChartAxisUtil.CreateXYSeries(scatter, (IComparable) ChartBuilder.ResolveTitle(this.chart.getHeaderTitle()));
+        XYSeries series = ChartAxisUtil.CreateXYSeries(scatter, ChartBuilder.ResolveTitle(this.chart.getHeaderTitle()));
         AddXYValues(scatter, series, this.GetSummaryValues(), 0);
         ((SolrivikSeriesDataset) xyDataset).addSeries(series);
       }
@@ -1146,7 +1146,7 @@ namespace cytanor.report
         while (rows.next())
         {
           int row = rows.GetColumnCount();
-          XYSeries series = ChartAxisUtil.CreateXYSeries(scatter, (IComparable) new java.lang.Integer(row));
+          XYSeries series = ChartAxisUtil.CreateXYSeries(scatter, new java.lang.Integer(row));
           AddXYValues(scatter, series, this.GetSummaryValues(), row);
           ((SolrivikSeriesDataset) xyDataset).addSeries(series);
         }
@@ -1157,13 +1157,13 @@ namespace cytanor.report
         {
           if ((sbyte) rows.GetCellFlag(rows.GetColumnCount()) == 1)
           {
-            XYSeries series = ChartAxisUtil.CreateXYSeries(scatter, (IComparable) this.GetGroupKey(0).ToString());
+            XYSeries series = ChartAxisUtil.CreateXYSeries(scatter, this.GetGroupKey(0).ToString());
             AddXYValues(scatter, series, this.GetSummaryValues(), rows.GetColumnCount());
             ((SolrivikSeriesDataset) xyDataset).addSeries(series);
           }
         }
       }
-      return (Dataset) xyDataset;
+      return xyDataset;
     }
 
     /// <summary>
@@ -1203,7 +1203,7 @@ namespace cytanor.report
       }
       else if (this.getGroupCount() == 2)
       {
-        TaskSeries ts = (TaskSeries) null;
+        TaskSeries ts = null;
         while (rows.next())
         {
           if ((sbyte) rows.GetCellFlag(rows.GetColumnCount()) == 1)
@@ -1221,7 +1221,7 @@ namespace cytanor.report
         for (int index1 = taskSeriesCollection.getSeriesCount() - 1; index1 >= 0; --index1)
         {
           TaskSeries series = taskSeriesCollection.getSeries(index1);
-          TaskSeries reversedSeries = new TaskSeries((string) (object) ((Series) series).getKey());
+          TaskSeries reversedSeries = new TaskSeries((string) (object) series.getKey());
           java.util.List tasks = series.getTasks();
           for (int index2 = tasks.size() - 1; index2 >= 0; --index2)
             reversedSeries.@add((Task) tasks.@get(index2));
@@ -1229,7 +1229,7 @@ namespace cytanor.report
         }
         taskSeriesCollection = reversedCollection;
       }
-      return (Dataset) taskSeriesCollection;
+      return taskSeriesCollection;
     }
 
     /// <summary>
@@ -1238,7 +1238,7 @@ namespace cytanor.report
     /// </summary>
     private Dataset CreateStockDataset()
     {
-      bool highLow = this.style.Equals((object) StockStyle.StockHighLowInstance);
+      bool highLow = this.style.Equals(StockStyle.StockHighLowInstance);
       java.util.ArrayList secondValues = new java.util.ArrayList();
       java.util.ArrayList firstValues = new java.util.ArrayList();
       java.util.ArrayList thirdValues = null;
@@ -1253,7 +1253,7 @@ namespace cytanor.report
       IRowSource rows = this.GetRowSource();
       if (this.dataMode == 0)
       {
-        categories.@add((object) "");
+        categories.@add("");
         AddStockValues(0, this.GetSummaryValues(), secondValues, firstValues, thirdValues, fourthValues);
       }
       else if (this.dataMode == 1)
@@ -1261,7 +1261,7 @@ namespace cytanor.report
         while (rows.next())
         {
           int row = rows.GetColumnCount();
-          categories.@add((object) new java.lang.Integer(row));
+          categories.@add(new java.lang.Integer(row));
           AddStockValues(row, this.GetSummaryValues(), secondValues, firstValues, thirdValues, fourthValues);
         }
       }
@@ -1272,7 +1272,7 @@ namespace cytanor.report
           int row = rows.GetColumnCount();
           if ((sbyte) rows.GetCellFlag(row) == 1)
           {
-            categories.@add((object) this.GetGroupKey(0));
+            categories.@add(this.GetGroupKey(0));
             AddStockValues(row, this.GetSummaryValues(), secondValues, firstValues, thirdValues, fourthValues);
           }
         }
@@ -1308,8 +1308,8 @@ namespace cytanor.report
       }
       java.lang.Number[][] secondSeries = new java.lang.Number[1][];
       java.lang.Number[][] firstSeries = new java.lang.Number[1][];
-      secondSeries[0] = (java.lang.Number[]) secondValues.toArray((object[]) new java.lang.Number[secondValues.size()]);
-      firstSeries[0] = (java.lang.Number[]) firstValues.toArray((object[]) new java.lang.Number[firstValues.size()]);
+      secondSeries[0] = (java.lang.Number[]) secondValues.toArray(new java.lang.Number[secondValues.size()]);
+      firstSeries[0] = (java.lang.Number[]) firstValues.toArray(new java.lang.Number[firstValues.size()]);
       StockCategoryDataset stockDataset;
       if (highLow)
       {
@@ -1319,13 +1319,13 @@ namespace cytanor.report
       {
         java.lang.Number[][] thirdSeries = new java.lang.Number[1][];
         java.lang.Number[][] fourthSeries = new java.lang.Number[1][];
-        thirdSeries[0] = (java.lang.Number[]) thirdValues.toArray((object[]) new java.lang.Number[thirdValues.size()]);
-        fourthSeries[0] = (java.lang.Number[]) fourthValues.toArray((object[]) new java.lang.Number[fourthValues.size()]);
+        thirdSeries[0] = (java.lang.Number[]) thirdValues.toArray(new java.lang.Number[thirdValues.size()]);
+        fourthSeries[0] = (java.lang.Number[]) fourthValues.toArray(new java.lang.Number[fourthValues.size()]);
         stockDataset = new StockCategoryDataset(secondSeries, firstSeries, thirdSeries, fourthSeries);
       }
-      stockDataset.setCategoryKeys((IComparable[]) categories.toArray((object[]) new IComparable[categories.size()]));
-      stockDataset.setSeriesKeys((IComparable[]) new string[] { this.GetSummaryFields()[0].getName() });
-      return (Dataset) stockDataset;
+      stockDataset.setCategoryKeys((IComparable[]) categories.toArray(new IComparable[categories.size()]));
+      stockDataset.setSeriesKeys(new string[] { this.GetSummaryFields()[0].getName() });
+      return stockDataset;
     }
 
     /// <summary>
@@ -1342,21 +1342,21 @@ namespace cytanor.report
       if (this.dataMode == 0)
       {
         for (int index = 0; index < values.Length; ++index)
-          defaultPieDataset.setValue((IComparable) this.GetSummaryFields()[index].getName(), (java.lang.Number) values[index].GetValue(0));
+          defaultPieDataset.setValue(this.GetSummaryFields()[index].getName(), (java.lang.Number) values[index].GetValue(0));
       }
       else if (this.dataMode == 1)
       {
         if (this.GetSummaryFields().Length > 1)
         {
           for (int index = 0; index < values.Length; ++index)
-            defaultPieDataset.setValue((IComparable) this.GetSummaryFields()[index].getName(), (java.lang.Number) values[index].GetValue(0));
+            defaultPieDataset.setValue(this.GetSummaryFields()[index].getName(), (java.lang.Number) values[index].GetValue(0));
         }
         else
         {
           while (rows.next())
           {
             int row = rows.GetColumnCount();
-            defaultPieDataset.setValue((IComparable) new java.lang.Integer(row), (java.lang.Number) values[0].GetValue(row));
+            defaultPieDataset.setValue(new java.lang.Integer(row), (java.lang.Number) values[0].GetValue(row));
           }
         }
       }
@@ -1372,7 +1372,7 @@ namespace cytanor.report
               if (values[index].GetValue(i) != null)
                 num += ((java.lang.Number) values[index].GetValue(i)).doubleValue();
             }
-            defaultPieDataset.setValue((IComparable) this.GetSummaryFields()[index].getName(), num);
+            defaultPieDataset.setValue(this.GetSummaryFields()[index].getName(), num);
           }
         }
         else
@@ -1385,7 +1385,7 @@ namespace cytanor.report
           }
         }
       }
-      return (Dataset) defaultPieDataset;
+      return defaultPieDataset;
     }
 
     /// <summary>
@@ -1396,7 +1396,7 @@ namespace cytanor.report
     {
       if (this.colorFormula == null && !this.sameColorsForSameGroups)
         return;
-      java.util.HashMap seriesNames = (java.util.HashMap) null;
+      java.util.HashMap seriesNames = null;
       if (this.sameColorsForSameGroups && this.getGroupCount() != 0)
         seriesNames = this.chart.GetColorMap();
       bool isFormula = true;
@@ -1406,7 +1406,7 @@ namespace cytanor.report
       }
       else
       {
-        this.colorFormula.SetDefaultAttribute((object) java.lang.Integer.valueOf(1));
+        this.colorFormula.SetDefaultAttribute(java.lang.Integer.valueOf(1));
         this.colorFormula.setCurrentField(this.GetSummaryFields()[0]);
         if (this.colorFormula.isEmpty() || this.colorFormula.getValueType() != 6)
           isFormula = false;
@@ -1445,7 +1445,7 @@ namespace cytanor.report
         return this.CreateGanttDataset();
       if (this.chartDataset is cytanor.report.chart.dataset.StockDataset)
         return this.CreateStockDataset();
-      return (Dataset) null;
+      return null;
     }
 
     /// <summary>
@@ -1455,9 +1455,9 @@ namespace cytanor.report
     private Dataset CreateCategoryDataset()
     {
       SolrivikCategoryDataset solrivikCategoryDataset1;
-      if (this.style.Equals((object) LineStyle.LinePercentInstance) || this.style.Equals((object) LineStyle.LineMarkerPercentInstance))
+      if (this.style.Equals(LineStyle.LinePercentInstance) || this.style.Equals(LineStyle.LineMarkerPercentInstance))
         solrivikCategoryDataset1 = new StackedCategoryDataset(true);
-      else if (this.style.Equals((object) LineStyle.LineStackedInstance) || this.style.Equals((object) LineStyle.LineMarkerStackedInstance))
+      else if (this.style.Equals(LineStyle.LineStackedInstance) || this.style.Equals(LineStyle.LineMarkerStackedInstance))
         solrivikCategoryDataset1 = new StackedCategoryDataset(false);
       else
         solrivikCategoryDataset1 = new SolrivikCategoryDataset();
@@ -1467,7 +1467,7 @@ namespace cytanor.report
       if (this.dataMode == 0)
       {
         for (int index = 0; index < values.Length; ++index)
-          ((DefaultCategoryDataset) solrivikCategoryDataset1).addValue((java.lang.Number) values[index].GetValue(0), (IComparable) this.GetSummaryFields()[index].getName(), (IComparable) "");
+          solrivikCategoryDataset1.addValue((java.lang.Number) values[index].GetValue(0), this.GetSummaryFields()[index].getName(), "");
       }
       else if (this.dataMode == 1)
       {
@@ -1478,16 +1478,16 @@ namespace cytanor.report
           object columnKey;
           if (labelField != null)
           {
-            GroupSortKey sortKey = new GroupSortKey(this, (object) new java.lang.Integer(row), 0);
+            GroupSortKey sortKey = new GroupSortKey(this, new java.lang.Integer(row), 0);
             sortKey.SetDisplayValue(true, this.GetColumnMetadata().GetDataSource().GetFieldValue(false, labelField));
-            columnKey = (object) sortKey;
+            columnKey = sortKey;
           }
           else
           {
-            columnKey = (object) new java.lang.Integer(row);
+            columnKey = new java.lang.Integer(row);
           }
           for (int index = 0; index < values.Length; ++index)
-            ((DefaultCategoryDataset) solrivikCategoryDataset1).addValue((java.lang.Number) values[index].GetValue(row), (IComparable) this.GetSummaryFields()[index].getName(), (IComparable) columnKey);
+            solrivikCategoryDataset1.addValue((java.lang.Number) values[index].GetValue(row), this.GetSummaryFields()[index].getName(), (IComparable) columnKey);
         }
       }
       else if (this.getGroupCount() == 1)
@@ -1497,13 +1497,13 @@ namespace cytanor.report
           if ((sbyte) rows.GetCellFlag(rows.GetColumnCount()) == 1)
           {
             for (int index = 0; index < values.Length; ++index)
-              ((DefaultCategoryDataset) solrivikCategoryDataset1).addValue((java.lang.Number) values[index].GetValue(rows.GetColumnCount()), (IComparable) this.GetSummaryFields()[index].getName(), this.GetGroupKey(0));
+              solrivikCategoryDataset1.addValue((java.lang.Number) values[index].GetValue(rows.GetColumnCount()), this.GetSummaryFields()[index].getName(), this.GetGroupKey(0));
           }
         }
       }
       else if (this.getGroupCount() == 2)
       {
-        IComparable rowkey = (IComparable) null;
+        IComparable rowkey = null;
         int ecm = this.getGroup(1).getSort();
         // Sort types 0 and 1 trigger reordering of the categories after filling.
         bool flag = ecm == 1 || ecm == 0;
@@ -1518,10 +1518,10 @@ namespace cytanor.report
           {
             rowkey = this.GetGroupKey(0);
             if (flag)
-              arrayList1.@add((object) rowkey);
+              arrayList1.@add(rowkey);
           }
           for (int index = 0; index < values.Length; ++index)
-            ((DefaultCategoryDataset) solrivikCategoryDataset1).addValue((java.lang.Number) values[index].GetValue(rows.GetColumnCount()), this.GetGroupKey(1), rowkey);
+            solrivikCategoryDataset1.addValue((java.lang.Number) values[index].GetValue(rows.GetColumnCount()), this.GetGroupKey(1), rowkey);
           if (flag)
           {
             object field = this.GetFormattedGroupValue(false, 1);
@@ -1535,7 +1535,7 @@ namespace cytanor.report
       // Sort types not listed in the switch leave a null comparator.
       if (this.getGroupCount() == 2)
       {
-        java.util.Comparator comparator = (java.util.Comparator) null;
+        java.util.Comparator comparator = null;
         Group group = this.getGroup(1);
         int sort = group.getSort();
         switch (sort)
@@ -1544,20 +1544,20 @@ namespace cytanor.report
           case 1:
           case 16:
           case 17:
-            comparator = (java.util.Comparator) new SortOrderComparator(sort);
+            comparator = new SortOrderComparator(sort);
             break;
           case 3:
             SpecifiedOrder specifiedOrder = group.getSpecifiedOrder();
             int count = specifiedOrder.getCount();
             java.util.ArrayList arrayList = new java.util.ArrayList();
             for (int index = 0; index < count; ++index)
-              arrayList.@add((object) specifiedOrder.getName(index));
-            comparator = (java.util.Comparator) new ListOrderComparator(arrayList);
+              arrayList.@add(specifiedOrder.getName(index));
+            comparator = new ListOrderComparator(arrayList);
             break;
         }
         solrivikCategoryDataset1.setRowComparator(comparator);
       }
-      return (Dataset) solrivikCategoryDataset1;
+      return solrivikCategoryDataset1;
     }
 
     private Dataset CreateNumberDataset()
@@ -1581,8 +1581,8 @@ namespace cytanor.report
       {
         for (int index = 0; index < values.Length; ++index)
         {
-          XYSeries series = new XYSeries((IComparable) this.GetSummaryFields()[index].getName());
-          series.@add((java.lang.Number) new java.lang.Double(0.0), (java.lang.Number) values[index].GetValue(0), false);
+          XYSeries series = new XYSeries(this.GetSummaryFields()[index].getName());
+          series.@add(new java.lang.Double(0.0), (java.lang.Number) values[index].GetValue(0), false);
           xySeriesCollection.addSeries(series);
         }
       }
@@ -1595,9 +1595,9 @@ namespace cytanor.report
           for (int index = 0; index < values.Length; ++index)
           {
             if (xySeriesCollection.getSeriesCount() <= index)
-              xySeriesCollection.addSeries(new XYSeries((IComparable) this.GetSummaryFields()[index].getName()));
+              xySeriesCollection.addSeries(new XYSeries(this.GetSummaryFields()[index].getName()));
             XYSeries series = xySeriesCollection.getSeries(index);
-            series.@add((java.lang.Number) integer, (java.lang.Number) values[index].GetValue(row), false);
+            series.@add(integer, (java.lang.Number) values[index].GetValue(row), false);
           }
         }
       }
@@ -1614,7 +1614,7 @@ namespace cytanor.report
               for (int index = 0; index < values.Length; ++index)
               {
                 if (xySeriesCollection.getSeriesCount() <= index)
-                  xySeriesCollection.addSeries(new XYSeries((IComparable) this.GetSummaryFields()[index].getName()));
+                  xySeriesCollection.addSeries(new XYSeries(this.GetSummaryFields()[index].getName()));
                 XYSeries series = xySeriesCollection.getSeries(index);
                 java.lang.Number xPoint = this.GetNumberKey(0, groupIndex);
                 if (xPoint != null)
@@ -1629,7 +1629,7 @@ namespace cytanor.report
         }
         else if (this.getGroupCount() == 2)
         {
-          java.lang.Number xPoint = (java.lang.Number) null;
+          java.lang.Number xPoint = null;
           int groupIndex = 0;
           while (rows.next())
           {
@@ -1641,11 +1641,11 @@ namespace cytanor.report
             if (xPoint == null)
               continue;
             int seriesIndex = xySeriesCollection.getSeriesCount();
-            XYSeries seriesByKey = (XYSeries) null;
+            XYSeries seriesByKey = null;
             IComparable field = this.GetGroupKey(1);
             for (int index = 0; index < xySeriesCollection.getSeriesCount(); ++index)
             {
-              if (field.Equals((object) xySeriesCollection.getSeriesKey(index)))
+              if (field.Equals(xySeriesCollection.getSeriesKey(index)))
               {
                 seriesByKey = xySeriesCollection.getSeries(index);
                 seriesIndex = index;
@@ -1663,7 +1663,7 @@ namespace cytanor.report
           }
         }
       }
-      return (Dataset) xySeriesCollection;
+      return xySeriesCollection;
     }
 
     /// <summary>
@@ -1680,8 +1680,8 @@ namespace cytanor.report
       {
         for (int index = 0; index < values.Length; ++index)
         {
-          XYSeries series = new XYSeries((IComparable) this.GetSummaryFields()[index].getName(), true, false);
-          series.@add((java.lang.Number) new java.lang.Double(0.0), (java.lang.Number) values[index].GetValue(0), false);
+          XYSeries series = new XYSeries(this.GetSummaryFields()[index].getName(), true, false);
+          series.@add(new java.lang.Double(0.0), (java.lang.Number) values[index].GetValue(0), false);
           tableXyDataset.addSeries(series);
         }
       }
@@ -1694,11 +1694,11 @@ namespace cytanor.report
           java.lang.Integer integer = new java.lang.Integer(row);
           for (int index1 = 0; index1 < values.Length; ++index1)
           {
-            XYSeries xySeries = (XYSeries) null;
+            XYSeries xySeries = null;
             string name = this.GetSummaryFields()[index1].getName();
             for (int index2 = 0; index2 < arrayList.size(); ++index2)
             {
-              if (name.Equals((object) ((Series) arrayList.@get(index2)).getKey()))
+              if (name.Equals(((Series) arrayList.@get(index2)).getKey()))
               {
                 xySeries = (XYSeries) arrayList.@get(index2);
                 break;
@@ -1706,10 +1706,10 @@ namespace cytanor.report
             }
             if (xySeries == null)
             {
-              xySeries = new XYSeries((IComparable) name, true, false);
-              arrayList.@add((object) xySeries);
+              xySeries = new XYSeries(name, true, false);
+              arrayList.@add(xySeries);
             }
-            xySeries.@add((java.lang.Number) integer, (java.lang.Number) values[index1].GetValue(row), false);
+            xySeries.@add(integer, (java.lang.Number) values[index1].GetValue(row), false);
           }
         }
         java.util.Iterator iterator = arrayList.iterator();
@@ -1732,11 +1732,11 @@ namespace cytanor.report
             {
               for (int index1 = 0; index1 < values.Length; ++index1)
               {
-                XYSeries xySeries = (XYSeries) null;
+                XYSeries xySeries = null;
                 string name = this.GetSummaryFields()[index1].getName();
                 for (int index2 = 0; index2 < arrayList.size(); ++index2)
                 {
-                  if (name.Equals((object) ((Series) arrayList.@get(index2)).getKey()))
+                  if (name.Equals(((Series) arrayList.@get(index2)).getKey()))
                   {
                     xySeries = (XYSeries) arrayList.@get(index2);
                     break;
@@ -1744,8 +1744,8 @@ namespace cytanor.report
                 }
                 if (xySeries == null)
                 {
-                  xySeries = new XYSeries((IComparable) name, true, false);
-                  arrayList.@add((object) xySeries);
+                  xySeries = new XYSeries(name, true, false);
+                  arrayList.@add(xySeries);
                 }
                 java.lang.Number xPoint = this.GetNumberKey(0, groupIndex);
                 if (xPoint != null)
@@ -1766,7 +1766,7 @@ namespace cytanor.report
         }
         else if (this.getGroupCount() == 2)
         {
-          java.lang.Number xPoint = (java.lang.Number) null;
+          java.lang.Number xPoint = null;
           int groupIndex = 0;
           java.util.ArrayList arrayList = new java.util.ArrayList();
           java.util.HashMap seriesNames = new java.util.HashMap();
@@ -1779,15 +1779,15 @@ namespace cytanor.report
             {
               xPoint = this.GetNumberKey(0, groupIndex);
               if (xPoint != null)
-                seriesNames.put((object) java.lang.Integer.valueOf(seriesNames.size()), (object) this.GetGroupKey(0).ToString());
+                seriesNames.put(java.lang.Integer.valueOf(seriesNames.size()), this.GetGroupKey(0).ToString());
             }
             if (xPoint == null)
               continue;
-            XYSeries xySeries = (XYSeries) null;
+            XYSeries xySeries = null;
             IComparable name = this.GetGroupKey(1);
             for (int index = 0; index < arrayList.size(); ++index)
             {
-              if (name.Equals((object) ((Series) arrayList.@get(index)).getKey()))
+              if (name.Equals(((Series) arrayList.@get(index)).getKey()))
               {
                 xySeries = (XYSeries) arrayList.@get(index);
                 break;
@@ -1796,7 +1796,7 @@ namespace cytanor.report
             if (xySeries == null)
             {
               xySeries = new XYSeries(name, true, false);
-              arrayList.@add((object) xySeries);
+              arrayList.@add(xySeries);
             }
             // In the two-group mode, all series share one outer-name map, keyed by outer group
             // position.
@@ -1814,7 +1814,7 @@ namespace cytanor.report
         }
       }
       tableXyDataset.updateXPoints();
-      return (Dataset) tableXyDataset;
+      return tableXyDataset;
     }
 
     private Dataset CreateDateDataset()
@@ -1827,7 +1827,7 @@ namespace cytanor.report
     private Dataset CreateTimeSeriesDataset()
     {
       FormatingProperties formatingProperties = ChartAxisUtil.GetFormatingProperties(this.chart);
-      TimeSeriesCollection tsc = new TimeSeriesCollection((TimeSeries) null, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
+      TimeSeriesCollection tsc = new TimeSeriesCollection(null, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
       this.SetCurrentRow(0);
       IRowSource rows = this.GetRowSource();
       SummaryFieldBase[] values = this.GetSummaryValues();
@@ -1837,7 +1837,7 @@ namespace cytanor.report
         {
           TimeSeries timeSeries = this.CreateTimeSeries(this.GetSummaryFields()[index].getName(), 0);
           Day day = new Day(new java.util.Date(0L));
-          timeSeries.@add((RegularTimePeriod) day, (java.lang.Number) values[index].GetValue(0), false);
+          timeSeries.@add(day, (java.lang.Number) values[index].GetValue(0), false);
           tsc.addSeries(timeSeries);
         }
       }
@@ -1852,7 +1852,7 @@ namespace cytanor.report
               tsc.addSeries(this.CreateTimeSeries(this.GetSummaryFields()[index].getName(), 0));
             TimeSeries series = tsc.getSeries(index);
             Day day = new Day(new java.util.Date(row * 86400000L));
-            series.@add((RegularTimePeriod) day, (java.lang.Number) values[index].GetValue(row), false);
+            series.@add(day, (java.lang.Number) values[index].GetValue(row), false);
           }
         }
       }
@@ -1885,7 +1885,7 @@ namespace cytanor.report
         }
         else if (this.getGroupCount() == 2)
         {
-          RegularTimePeriod period = (RegularTimePeriod) null;
+          RegularTimePeriod period = null;
           int groupIndex = 0;
           while (rows.next())
           {
@@ -1901,11 +1901,11 @@ namespace cytanor.report
             if (period == null)
               continue;
             int seriesIndex = tsc.getSeriesCount();
-            TimeSeries seriesByKey = (TimeSeries) null;
+            TimeSeries seriesByKey = null;
             IComparable field = this.GetGroupKey(1);
             for (int index = 0; index < tsc.getSeriesCount(); ++index)
             {
-              if (field.Equals((object) tsc.getSeriesKey(index)))
+              if (field.Equals(tsc.getSeriesKey(index)))
               {
                 seriesByKey = tsc.getSeries(index);
                 seriesIndex = index;
@@ -1925,18 +1925,18 @@ namespace cytanor.report
         // Only the date line style wraps histogram-type series, so that they step between periods.
         if (this.style == ContinuousLineStyle.LineDate)
         {
-          TimeSeriesCollection timeSeriesCollection = new TimeSeriesCollection((TimeSeries) null, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
+          TimeSeriesCollection timeSeriesCollection = new TimeSeriesCollection(null, formatingProperties.getTimeZone(), formatingProperties.getLocale(), formatingProperties.getFirstDayOfWeek());
           for (int index = 0; index < tsc.getSeriesCount(); ++index)
           {
             if (this.IsHistogramOperation(index))
-              timeSeriesCollection.addSeries((TimeSeries) new HistogramTimeSeries(tsc.getSeries(index), this.groupNameValues.getSeries(index)));
+              timeSeriesCollection.addSeries(new HistogramTimeSeries(tsc.getSeries(index), this.groupNameValues.getSeries(index)));
             else
               timeSeriesCollection.addSeries(tsc.getSeries(index));
           }
           tsc = timeSeriesCollection;
         }
       }
-      return (Dataset) tsc;
+      return tsc;
     }
 
     private void AssignRecordColors(bool colorFormula)
@@ -1968,17 +1968,17 @@ namespace cytanor.report
       {
         SummaryKey summaryKey = (SummaryKey) value;
         if (summaryKey.IsOther())
-          value = (object) new java.lang.Double(0.0);
+          value = new java.lang.Double(0.0);
         else
           value = summaryKey.GetKeyValue();
       }
       if (value is OriginalSortKey)
         value = ((OriginalSortKey) value).GetKeyValue();
       if (value == null)
-        return (java.lang.Number) null;
+        return null;
       if (value is java.lang.Number)
         return (java.lang.Number) value;
-      return (java.lang.Number) new java.lang.Double((double) index);
+      return new java.lang.Double(index);
     }
 
     /// <summary>
@@ -2002,7 +2002,7 @@ namespace cytanor.report
       if (value is DateRow)
         value = ((DateRow) value).GetKeyValue();
       if (value == null)
-        return (java.util.Date) null;
+        return null;
       if (value is java.util.Date)
         return (java.util.Date) value;
       long second = 1000L;

@@ -16,7 +16,7 @@ namespace cytanor.report
 		{
             // Keeps the IOException as the cause; its message becomes this error's message, always
             // with error code 0.
-            base.initCause((Exception)ioe);
+            base.initCause(ioe);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -174,7 +174,7 @@ namespace cytanor.report
         public static void decodeProps(Properties props)
         {
             var hashtable = new HashMap();
-            Iterator iterator = ((Hashtable)props).entrySet().iterator();
+            Iterator iterator = props.entrySet().iterator();
             while (true)
             {
                 if (!iterator.hasNext())
@@ -201,8 +201,8 @@ namespace cytanor.report
                 hashtable.put(text3, str2);
             }
 
-            ((Hashtable)props).clear();
-            ((Hashtable)props).putAll((Map)hashtable);
+            props.clear();
+            props.putAll(hashtable);
         }
 
         [LineNumberTable(new byte[] { 159, 83, 130, 105, 153 })]
@@ -265,7 +265,7 @@ namespace cytanor.report
             var stringBuilder = new StringBuilder();
             // The array is sized for every entry, but only the first num slots are filled and
             // sorted, since the password and excluded names are skipped.
-            var array = new string[((Hashtable)props).size()];
+            var array = new string[props.size()];
             int num = 0;
             Iterator iterator = props.stringPropertyNames().iterator();
             string text;
@@ -294,7 +294,7 @@ namespace cytanor.report
 
             // Sorting the names makes the key independent of hash order, so the same parameters
             // always give the same string.
-            Arrays.sort((object[])array, 0, num);
+            Arrays.sort(array, 0, num);
             int num3 = 0;
             while (true)
             {
@@ -305,7 +305,7 @@ namespace cytanor.report
 
                 // Name and value are joined with no separator, so a=bc and ab=c produce the same
                 // text.
-                stringBuilder.append(array[num3]).append((object)((Hashtable)props).get((object)array[num3]));
+                stringBuilder.append(array[num3]).append(props.get(array[num3]));
                 num3++;
             }
 

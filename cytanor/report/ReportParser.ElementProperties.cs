@@ -107,7 +107,7 @@ namespace cytanor.report
 				if (this.isLoaded)
 				{
 					this.currentField.name = "Record_Selection";
-					((ReportBase)ReportContext.GetReport(this.Context)).SetPrimaryFormula((FormulaField)this.currentField);
+					(ReportContext.GetReport(this.Context)).SetPrimaryFormula((FormulaField)this.currentField);
 					return;
 				}
 				if (this.isGlobalFormula)

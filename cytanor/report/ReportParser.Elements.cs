@@ -72,7 +72,7 @@ namespace cytanor.report
 						// Each space-separated token is one signed byte, from -128 to 127. A token
 						// that fails to parse is passed to AddError and skipped, and the write
 						// position does not advance.
-						this.embeddedData[num] = (byte)global::java.lang.Byte.parseByte(text);
+						this.embeddedData[num] = global::java.lang.Byte.parseByte(text);
 						num++;
 					}
 					catch (global::System.Exception ex)
@@ -396,7 +396,7 @@ namespace cytanor.report
 		private bool IsSpace(char ch)
 		{
 			// Only the plain space counts; tabs and other whitespace do not.
-			int num = (int)ch;
+			int num = ch;
 			return num == 32;
 		}
 
@@ -451,7 +451,7 @@ namespace cytanor.report
 		})]
 		private bool IsDigit(char ch)
 		{
-			int num = (int)ch;
+			int num = ch;
 			// This accepts any Unicode digit, not only ASCII 0 to 9.
 			return global::java.lang.Character.isDigit((char)num);
 		}

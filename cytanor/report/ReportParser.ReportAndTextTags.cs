@@ -43,7 +43,7 @@ namespace cytanor.report
                 ReportComponent parent = (ReportComponent)componentStack.peek();
                 Text text = new Text(ReportContext.GetReport(Context), currentSection);
                 currentElement = text;
-                ReadComponentBounds((ReportComponent)currentElement, p);
+                ReadComponentBounds(currentElement, p);
                 // The paragraph array is sized from "count" up front (0 when absent), and the
                 // field counter restarts for this text.
                 text.paragraphs = new Paragraph[ReadIntProperty(p, "count", 0)];
@@ -137,7 +137,7 @@ namespace cytanor.report
                 // Boolean.valueOf gives false for a missing or non-"true" value, so painting to an
                 // image is off unless it is stated.
                 bean.setPaintToImage(java.lang.Boolean.valueOf(p.getProperty("paintToImage")).booleanValue());
-                ReadComponentBounds((ReportComponent)currentElement, p);
+                ReadComponentBounds(currentElement, p);
                 if (parent is Section)
                 {
                     AddToSection();
@@ -214,7 +214,7 @@ namespace cytanor.report
                 FieldCollection.groupFields = new ArrayList();
                 int count = ReadIntProperty(p, "count", 0);
                 Group[] groups = new Group[count];
-                ((ReportBase)report).SetGroups(groups);
+                report.SetGroups(groups);
                 report.subreportId = ReadIntProperty(p, "id", 0);
                 report.getReportProperties().SetSubreport(report.subreportId != 0);
                 report.getReportProperties().SetMajorVersion(ReadIntProperty(p, "major_version", 0));
@@ -391,7 +391,7 @@ namespace cytanor.report
                 RenderDataCache.EnsureSpecialFields(report.getEngine());
                 if (report.specialFields != null)
                 {
-                    Collections.addAll(ExtraFields, (object[])report.specialFields);
+                    Collections.addAll(ExtraFields, report.specialFields);
                 }
             }
 
@@ -408,13 +408,13 @@ namespace cytanor.report
                 // The arrays are rebuilt at their exact current sizes, so calling this again
                 // replaces any earlier arrays with the latest lists.
                 report.groupFields = new GroupField[GroupFields.size()];
-                GroupFields.toArray((object[])report.groupFields);
+                GroupFields.toArray(report.groupFields);
                 report.summaryFields = new SummaryField[SummaryFields.size()];
-                SummaryFields.toArray((object[])report.summaryFields);
+                SummaryFields.toArray(report.summaryFields);
                 report.sqlFields = new SQLField[SqlFields.size()];
-                SqlFields.toArray((object[])report.sqlFields);
+                SqlFields.toArray(report.sqlFields);
                 report.sortFields = new SortField[SortFields.size()];
-                SortFields.toArray((object[])report.sortFields);
+                SortFields.toArray(report.sortFields);
             }
 
             internal virtual ArrayList GetErrors()

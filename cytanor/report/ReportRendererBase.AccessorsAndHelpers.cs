@@ -69,7 +69,7 @@ namespace cytanor.report
             }
             else
             {
-                target = (Graphics2D)graphics;
+                target = graphics;
             }
             if (element is TextProperties)
             {
@@ -107,7 +107,7 @@ namespace cytanor.report
                     }
                     // The angle is negated because Java2D rotates clockwise for positive angles,
                     // while the rotation value counts counter-clockwise.
-                    target.rotate(-java.lang.Math.toRadians((double)textRotation), (double)centerX, (double)centerY);
+                    target.rotate(-java.lang.Math.toRadians(textRotation), centerX, centerY);
                 }
             }
             return target;
@@ -147,7 +147,7 @@ namespace cytanor.report
             {
                 str = "";
             }
-            Text text = new Text(this, (Section)null);
+            Text text = new Text(this, null);
             text.addParagraph();
             Paragraph paragraph = text.paragraphs[0];
             paragraph.addTextPart(str);
@@ -171,7 +171,7 @@ namespace cytanor.report
             text.setTextRotation(subreport.getTextRotation());
             text.setGlyphOrientation(subreport.getGlyphOrientation());
             textPart.fontColor = subreport.ResolveFontColor(this);
-            textPart.fontName = FontFormulas.GetFontName((FontProperties)subreport);
+            textPart.fontName = FontFormulas.GetFontName(subreport);
             textPart.bold = subreport.isBold();
             textPart.italic = subreport.isItalic();
             textPart.underline = subreport.ResolveUnderline(this);
@@ -193,7 +193,7 @@ namespace cytanor.report
                     // A copy is edited so that removing the export format does not change the
                     // engine's own user properties.
                     Properties properties = (Properties)userProperties.clone();
-                    ((Hashtable)properties).remove("export_fmt");
+                    properties.remove("export_fmt");
                     // The link is built as port, application context, context (default "/"), then
                     // the relevant parameters, the on-demand subreport id and the engine id. This
                     // lets the server resume this engine and fill in the subreport.

@@ -10,7 +10,7 @@ namespace cytanor.report
 			Area area = band.GetArea();
 			SetFormulaFields(formulaFields, 0);
 			area.ResetResolvedCache();
-			bool visible = IsRegionVisible((Region)area);
+			bool visible = IsRegionVisible(area);
 			if (band.IsNewPageBefore() && currentY > pageNumber && area.type != 25)
 			{
 				forceSectionBreak = true;
@@ -18,7 +18,7 @@ namespace cytanor.report
 			RenderPageSections(band, visible);
 			if (isIndentedLayout)
 			{
-				switch (((Region)area).getType())
+				switch (area.getType())
 				{
 				case 2:
 				case 5:
@@ -34,7 +34,7 @@ namespace cytanor.report
 			if (visible)
 			{
 				SnapToLocation(band);
-				bool columnMode = IsMultiColumnRegion((Region)area);
+				bool columnMode = IsMultiColumnRegion(area);
 				int bottom = recordCount;
 				bool fixedBottom = false;
 				bool nested = false;
@@ -122,7 +122,7 @@ namespace cytanor.report
 							// A pending break is consumed by the first section reached, whether or
 							// not it actually broke.
 							forceSectionBreak = false;
-							if (IsRegionVisible((Region)section))
+							if (IsRegionVisible(section))
 							{
 								if (layoutDeferred)
 								{
@@ -178,7 +178,7 @@ namespace cytanor.report
 									{
 										if (sectionRenderer.IsSuppressed())
 										{
-											section.DiscardLayout((ReportBase)this, sectionRenderer);
+											section.DiscardLayout(this, sectionRenderer);
 										}
 										// With a fixed bottom, the height is clipped to the
 										// remaining space. Example: bottom 1000, currentY 900,
@@ -209,7 +209,7 @@ namespace cytanor.report
 											bottom = recordCount;
 										}
 										section.ResetResolvedCache();
-										if (!IsRegionVisible((Region)section))
+										if (!IsRegionVisible(section))
 										{
 											continue;
 										}
@@ -330,7 +330,7 @@ namespace cytanor.report
 							{
 								RunPass();
 							}
-							if (((Region)area).getType() == 5 && hasGroupTree())
+							if (area.getType() == 5 && hasGroupTree())
 							{
 								ExtendGroupTree(groupLevel);
 							}
@@ -420,7 +420,7 @@ namespace cytanor.report
 			}
 			else
 			{
-				ActiveSection.DiscardLayout((ReportBase)this, renderItem);
+				ActiveSection.DiscardLayout(this, renderItem);
 				layoutIndex = transaction.CurrentColumn;
 				dataCursor.SetRowCounter(transaction.LineHeight);
 				if (hasGroupTree())

@@ -32,20 +32,20 @@ namespace cytanor.report
             return new cytanor.report.renderer.@base.AreaBand(this.pageLayout.GetOwner(), area);
         }
         
-        [LineNumberTable((ushort)5392)]
+        [LineNumberTable(5392)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetEngineId()
         {
             return this.getEngine().ExportFormat;
         }
         
-        [LineNumberTable((ushort)5597)]
+        [LineNumberTable(5597)]
         internal virtual bool HasDocumentOutput()
         {
             return this.documentOutput != null;
         }
         
-        [LineNumberTable((ushort)5613)]
+        [LineNumberTable(5613)]
         internal virtual bool HasPageNumbering()
         {
             return this.isPagingEnabled;
@@ -55,13 +55,13 @@ namespace cytanor.report
         /// The page count set by SetPageLimit: 1 on one endless page, else the pending item's page count while
         /// its element is written (FormulaEvalException.write).
         /// </summary>
-        [LineNumberTable((ushort)5621)]
+        [LineNumberTable(5621)]
         internal virtual int GetTotalPages()
         {
             return this.pageLimit;
         }
         
-        [LineNumberTable((ushort)5654)]
+        [LineNumberTable(5654)]
         [Signature("()Ljava/util/ArrayList<Lcom/solrivik/report/FormulaEvalException;>;")]
         protected internal virtual java.util.ArrayList GetPendingItems()
         {
@@ -146,7 +146,7 @@ namespace cytanor.report
             this.currentElement = e;
         }
         
-        [LineNumberTable((ushort)5084)]
+        [LineNumberTable(5084)]
         protected internal virtual Graphics2D CreateGraphics()
         {
             return null;
@@ -227,7 +227,7 @@ namespace cytanor.report
             this.isReady = true;
             this.isBusy = false;
             this.isLayoutPending = false;
-            this.currentPageIndex = (int)(-1);
+            this.currentPageIndex = (-1);
             this.isEnabled = true;
             this.contentStream = new cytanor.shared.utils.MemoryStream();
             this.auxStream = new cytanor.shared.utils.MemoryStream();
@@ -239,7 +239,7 @@ namespace cytanor.report
             // after the field defaults above are set.
             this.dataCursor = new ReportRowProcessor(this);
             this.layoutState = new cytanor.report.renderer.@base.EngineTimer();
-            this.baseIndex = (int)1;
+            this.baseIndex = 1;
             // The parent is recorded so that a child renderer can reach the renderer that created
             // it.
             this.parentRenderer = ct;
@@ -258,7 +258,7 @@ namespace cytanor.report
             cytanor.thread.ThreadPool.DEFAULT.shutdown();
         }
         
-        [LineNumberTable((ushort)413)]
+        [LineNumberTable(413)]
         public virtual bool IsProcessing()
         {
             return this.isProcessing;
@@ -266,13 +266,13 @@ namespace cytanor.report
         
         [ThrowsAttribute(new string[] {
                 "cytanor.report.ReportException"})]
-        [LineNumberTable((ushort)435)]
+        [LineNumberTable(435)]
         protected internal virtual object GetElementValue(Element e, FormulaEvalException ct)
         {
             return null;
         }
         
-        [LineNumberTable((ushort)575)]
+        [LineNumberTable(575)]
         public virtual int GetCurrentPage()
         {
             return this.currentPage;
@@ -305,7 +305,7 @@ namespace cytanor.report
             return flag;
         }
         
-        [LineNumberTable((ushort)689)]
+        [LineNumberTable(689)]
         public virtual bool isAfterLast()
         {
             return this.isAtEnd;
@@ -372,8 +372,8 @@ namespace cytanor.report
             cytanor.report.util.FormatFactory.setZeroDigit(numberInstance, this.currentLocale, this.getNumeralLanguage());
             return cytanor.report.i18n.Msg.getMsg(this.currentLocale, "PageOf", new object[]
             {
-                numberInstance.format((long)(this.printWidth - this.printHeight)),
-                numberInstance.format((long)this.GetTotalPages())
+                numberInstance.format((this.printWidth - this.printHeight)),
+                numberInstance.format(this.GetTotalPages())
             });
         }
         
@@ -456,7 +456,7 @@ namespace cytanor.report
             Field nativeField = this.FindField(num != 0, num2, str1);
             if (((num2 == 16 && nativeField != null) && !((cytanor.report.PromptField) nativeField).allowMultipleValues))
             {
-                return this.FindField(num != 0, (int) num2, str1);
+                return this.FindField(num != 0, num2, str1);
             }
             // Kind stays 0 when no second field name is given; the summary loop then skips the
             // second-field check because str2 is null.
@@ -466,14 +466,14 @@ namespace cytanor.report
                 num3 = GetFieldKind(str2);
                 if (num3 != 14)
                 {
-                    str2 = str2.Substring((int) 1);
+                    str2 = str2.Substring(1);
                 }
                 // The same single-value prompt shortcut applies to the second field, and it wins
                 // over any summary match.
-                Field field = this.FindField(num != 0, (int) num3, (string) str2);
+                Field field = this.FindField(num != 0, num3, str2);
                 if (((num3 == 16 && field != null) && !((cytanor.report.PromptField) field).allowMultipleValues))
                 {
-                    return this.FindField(num != 0, (int) num3, (string) str2);
+                    return this.FindField(num != 0, num3, str2);
                 }
             }
             // The group field name is only normalized here; it is matched later, against each
@@ -484,7 +484,7 @@ namespace cytanor.report
                 num4 = GetFieldKind(str3);
                 if (num4 != 14)
                 {
-                    str3 = str3.Substring((int) 1);
+                    str3 = str3.Substring(1);
                 }
             }
             // A summary matches when its operation code equals i1, its nth value equals i3, and

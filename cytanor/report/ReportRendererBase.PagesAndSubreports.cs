@@ -245,7 +245,7 @@ namespace cytanor.report
 								{
 									rowProcessor.SetFields(new global::java.util.ArrayList());
 								}
-								((GroupedRowSource)rowProcessor).SetRowSource(FilteredRowSource.Wrap(rowProcessor.GetRowSource2(), (IReportDataView)rowProcessor));
+								rowProcessor.SetRowSource(FilteredRowSource.Wrap(rowProcessor.GetRowSource2(), rowProcessor));
 								filtered = true;
 							}
 							subRenderer.ReleaseRenderers();
@@ -401,7 +401,7 @@ namespace cytanor.report
 			}
 			// A keep-together sub-report that would split is pushed to the next page whole, unless
 			// it is already being continued.
-			if (hasMorePages && !wasPending && this.currentY > this.pageNumber && ((Element)s).EvaluateKeepTogether(this))
+			if (hasMorePages && !wasPending && this.currentY > this.pageNumber && s.EvaluateKeepTogether(this))
 			{
 				s.NeedsRefresh = true;
 				s.SavedIndex = -1;

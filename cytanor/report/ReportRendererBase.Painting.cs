@@ -10,7 +10,7 @@ namespace cytanor.report
 	{
 		[Throws(new[] { "cytanor.report.ReportException" })]
 		protected internal ReportRendererBase(FormulaScopes ct)
-			: base((ReportRendererBase)null, ct)
+			: base(null, ct)
 		{
 			isReady = true;
 			isBusy = false;
@@ -118,7 +118,7 @@ namespace cytanor.report
 		internal void PaintJavaBean(JavaBean jb, int i)
 		{
 			AdjustForBorder(jb.getX(), jb.getY(), jb.getWidth(), jb.getHeight(), (BorderProperties)jb, auxStream);
-			WriteElement(jb.XPosition, jb.YPosition, jb.getWidth(), jb.getHeight(), (Element)jb, auxStream);
+			WriteElement(jb.XPosition, jb.YPosition, jb.getWidth(), jb.getHeight(), jb, auxStream);
 			OnDocumentClosed();
 			// The flag is read before painting because the fallback sets it to true.
 			bool paintToImage = jb.isPaintToImage();

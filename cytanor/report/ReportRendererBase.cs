@@ -498,7 +498,7 @@ namespace cytanor.report
 		internal virtual object GetFormulaValue(FormulaField ff, Field f)
 		{
 			int num = ff.ResolveEvaluateTimeQuietly(true);
-			if (num == 0 && ff.GetEvaluationContext() != (object)ff)
+			if (num == 0 && ff.GetEvaluationContext() != ff)
 			{
 				return ff.GetEvaluationContext();
 			}
@@ -703,7 +703,7 @@ namespace cytanor.report
 			finally
 			{
 				subReports = null;
-				((GroupedRowSource)dataCursor).SetRowSource(null);
+				dataCursor.SetRowSource(null);
 				dataCursor.SetRowSource2(null);
 				dataCursor.SetFields(null);
 				Database.CloseDatasources(GetDatabaseTables());

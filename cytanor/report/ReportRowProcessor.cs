@@ -294,7 +294,7 @@ namespace cytanor.report
 							mustSort = true;
 							if (group.getBySummaryOrder() != null)
 							{
-								group.getBySummaryOrder().SetGroupIndexes((object[])null);
+								group.getBySummaryOrder().SetGroupIndexes(null);
 							}
 						}
 					}
@@ -534,7 +534,7 @@ namespace cytanor.report
 			{
 				// The array is cleared but kept, so its length still matches the summary field
 				// count.
-				java.util.Arrays.fill((object[])GetSummaryValues(), null);
+				java.util.Arrays.fill(GetSummaryValues(), null);
 			}
 		}
 
@@ -906,9 +906,9 @@ namespace cytanor.report
 					continue;
 				}
 				FormulaHost host = new FormulaHost(rows, GetColumnMetadata(), formula);
-				((cytanor.report.formula.FormulaReportData)host).SetFormulaData(formula);
+				host.SetFormulaData(formula);
 				host.Prepare();
-				object result = formula.EvaluateValue(group.getField(), null, (cytanor.report.formula.IFormulaExpression)host);
+				object result = formula.EvaluateValue(group.getField(), null, host);
 				if (result is java.lang.Boolean && ((java.lang.Boolean)result).booleanValue())
 				{
 					entry.setName(order.getName(i));
@@ -1278,7 +1278,7 @@ namespace cytanor.report
 					continue;
 				}
 				// Formulas used only by the primary formula are skipped.
-				if (holders.Length == 1 && (object)holders[0] == (object)GetColumnMetadata().GetPrimaryFormula())
+				if (holders.Length == 1 && holders[0] == GetColumnMetadata().GetPrimaryFormula())
 				{
 					continue;
 				}
@@ -1416,7 +1416,7 @@ namespace cytanor.report
 					DateRow row = new DateRow();
 					cytanor.report.formula.FormulaComparer comparer = GetColumnMetadata().GetFormulaContext().GetAstFactory();
 					row.SetKey(comparer.GetSectionBounds(group.getSectionWillBePrinted(), raw)[0]);
-					row.SetData(GetFieldValue(throwErrors, (Field)group.getGroupNameField()));
+					row.SetData(GetFieldValue(throwErrors, group.getGroupNameField()));
 					if (raw is java.lang.Number || raw is string)
 					{
 						raw = comparer.ToDate(raw);

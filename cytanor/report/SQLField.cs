@@ -383,7 +383,7 @@ namespace cytanor.report
 			{
 				return;
 			}
-			if (Fields.ContainsFieldName((Field[])this.Definition.sqlFields, name))
+			if (Fields.ContainsFieldName(this.Definition.sqlFields, name))
 			{
 				throw ExceptionFactory.NameAlreadyExistsException("SQLField", name, null);
 			}
@@ -459,7 +459,7 @@ namespace cytanor.report
 						formulaField.setFormula(formulaField.getFormula());
 					}
 				}
-				Fields.NotifyRefreshSafely((ReportBase)this.Definition, this, 3);
+				Fields.NotifyRefreshSafely(this.Definition, this, 3);
 			}
 		}
 

@@ -68,7 +68,7 @@ namespace cytanor.report
 			Area[] areas = GetAreas();
 			for (int i = 0; i < areas.Length; i++)
 			{
-				if (areas[i] != null && areas[i].Sections != null && java.util.Arrays.asList((object[])areas[i].Sections).contains(this))
+				if (areas[i] != null && areas[i].Sections != null && java.util.Arrays.asList(areas[i].Sections).contains(this))
 				{
 					return areas[i];
 				}
@@ -155,7 +155,7 @@ namespace cytanor.report
 
 		public override List getSubComponents()
 		{
-			return Arrays.asList((object[])getElements());
+			return Arrays.asList(getElements());
 		}
 
 		// Print options of a section.
@@ -629,7 +629,7 @@ namespace cytanor.report
 				}
 				catch (ReportException ex)
 				{
-					((ReportBase)Renderer).AddError(ex);
+					Renderer.AddError(ex);
 				}
 				return bean;
 			}

@@ -67,7 +67,7 @@ namespace cytanor.report
 				document.subReports = new j.util.ArrayList();
 			}
 			subRenderer.subreportId = subreport.SubreportId;
-			document.subReports.add((object) subRenderer);
+			document.subReports.add(subRenderer);
 			return subRenderer;
 		}
 
@@ -122,7 +122,7 @@ namespace cytanor.report
 			// entry, otherwise the array length would be negative.
 			Group[] groups = new Group[document.GetGroups().Length - 1];
 			Array.Copy(document.GetGroups(), 1, groups, 0, groups.Length);
-			((ReportBase) document).SetGroups(groups);
+			document.SetGroups(groups);
 			Area pageHeader = document.pageHeaderArea;
 			if (pageHeader != null)
 			{
@@ -190,10 +190,10 @@ namespace cytanor.report
 				throw new j.lang.IllegalArgumentException("Argument destination section is null.");
 			}
 			// An element that is not in this container is silently ignored, not moved.
-			bool contained = this.getElementsV().contains((object) elem);
+			bool contained = this.getElementsV().contains(elem);
 			if (contained)
 			{
-				GetElementList().remove((object) elem);
+				GetElementList().remove(elem);
 				if (dest is SectionElementBuilder)
 				{
 					SectionElementBuilder destination = (SectionElementBuilder) dest;
@@ -315,7 +315,7 @@ namespace cytanor.report
 			this.OnElementAdded(GetOwner(), ypos + objheight);
 			// Adding a chart or cross table notifies field listeners so that field lists depending
 			// on these elements are refreshed.
-			Fields.NotifyRefreshSafely((ReportBase) GetDocument(), (Field) null, 3);
+			Fields.NotifyRefreshSafely(GetDocument(), null, 3);
 			return chart;
 		}
 
@@ -329,7 +329,7 @@ namespace cytanor.report
 			CrossTab crossTab = new CrossTab(GetDocument(), (Section) GetOwner(), xpos, ypos, field);
 			this.AttachElement(crossTab);
 			this.OnElementAdded(GetOwner(), ypos + crossTab.Height);
-			Fields.NotifyRefreshSafely((ReportBase) GetDocument(), (Field) null, 3);
+			Fields.NotifyRefreshSafely(GetDocument(), null, 3);
 			return crossTab;
 		}
 
@@ -376,7 +376,7 @@ namespace cytanor.report
 				this.remove(subreport);
 				throw e;
 			}
-			GetDocument().subReports.add((object) subRenderer);
+			GetDocument().subReports.add(subRenderer);
 			subRenderer.subreportId = subreport.SubreportId;
 			// A subreport has no page areas or groups of its own here: the first group is dropped
 			// and page header and footer sections are appended to the report header and footer

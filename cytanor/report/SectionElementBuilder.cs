@@ -115,8 +115,8 @@ internal static int NextEmbeddingIndex(ReportRendererBase report)
 				// toward zero by d2i.
 				if (width < 0 || height < 0)
 				{
-					width = ByteCodeHelper.d2i((double)((PictureMetaData)decoder).getWidth() * num);
-					height = ByteCodeHelper.d2i((double)((PictureMetaData)decoder).getHeight() * num2);
+					width = ByteCodeHelper.d2i(decoder.getWidth() * num);
+					height = ByteCodeHelper.d2i(decoder.getHeight() * num2);
 				}
 				Map map = this.report.GetEncoders();
 				// Identical images are looked up only while the report holds fewer than 100

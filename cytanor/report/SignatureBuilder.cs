@@ -123,7 +123,7 @@ namespace cytanor.report
 				// positive height.
 				if (detailsText.getWidth() > 0)
 				{
-					arrayList.add((object)new TextRenderer(null, detailsText));
+					arrayList.add(new TextRenderer(null, detailsText));
 				}
 				else if (BaseUtils.isDebug())
 				{
@@ -148,7 +148,7 @@ namespace cytanor.report
 				}
 				if (subjectText.getWidth() > 0 && subjectText.getHeight() > 0)
 				{
-					arrayList.add((object)new TextRenderer(null, subjectText));
+					arrayList.add(new TextRenderer(null, subjectText));
 				}
 				else if (BaseUtils.isDebug())
 				{

@@ -608,7 +608,7 @@ namespace cytanor.report
 
 		
 		[global::IKVM.Attributes.Signature("Ljava/lang/Enum<Lcom/solrivik/report/SpecialField$a;>;")]
-		[global::IKVM.Attributes.InnerClass((string)null, global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
+		[global::IKVM.Attributes.InnerClass(null, global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Super | global::IKVM.Attributes.Modifiers.Enum)]
 		[global::System.Serializable]
 		public sealed class SpecialFieldType : global::java.lang.Enum
@@ -705,7 +705,7 @@ namespace cytanor.report
 			{
 			}
 
-			[global::IKVM.Attributes.LineNumberTable((ushort)205)]
+			[global::IKVM.Attributes.LineNumberTable(205)]
 			internal int GetCode()
 			{
 				return code;
@@ -714,7 +714,7 @@ namespace cytanor.report
 			/// <param name="name"> name </param>
 			/// <returns> the value </returns>
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			[global::IKVM.Attributes.LineNumberTable((ushort)162)]
+			[global::IKVM.Attributes.LineNumberTable(162)]
 			public static global::cytanor.report.SpecialField.SpecialFieldType valueOf(string name)
 			{
 				// The name must match the enum constant exactly, for example "PageNOfM" or
@@ -740,7 +740,7 @@ namespace cytanor.report
 
 			/// <returns> the array </returns>
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			[global::IKVM.Attributes.LineNumberTable((ushort)162)]
+			[global::IKVM.Attributes.LineNumberTable(162)]
 			public static global::cytanor.report.SpecialField.SpecialFieldType[] values()
 			{
 				// A copy is returned so that callers cannot reorder or replace the shared constant

@@ -359,7 +359,7 @@ namespace cytanor.report
 			result.append("{");
 			for (int i = 0; i < count; i++)
 			{
-				result.append("{\"").append(names[i]).append("\",\"").append((object)formulas[i]).append("\"}");
+				result.append("{\"").append(names[i]).append("\",\"").append(formulas[i]).append("\"}");
 				if (i < count - 1)
 				{
 					result.append(",");

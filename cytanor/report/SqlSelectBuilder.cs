@@ -223,7 +223,7 @@ namespace cytanor.report
             bool cachingRetrievedValues = fields.HasGroupSummary();
             fields.SetSelectionActive(false);
             StringList tableColumnNames = new StringList();
-            ((GroupedRowSource)fields).SetRowSource((IRowSource)null);
+            fields.SetRowSource(null);
             java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
             try
             {
@@ -408,7 +408,7 @@ namespace cytanor.report
             {
                 // The table list is copied before tables covered by joins are removed, so the
                 // caller's list is left unchanged; this field keeps the reduced copy afterwards.
-                this.tableSources = new java.util.ArrayList((java.util.Collection)tableSources);
+                this.tableSources = new java.util.ArrayList(tableSources);
                 for (int i = 0; i < joins.size(); i++)
                 {
                     Join join = (Join)joins.get(i);
@@ -1009,7 +1009,7 @@ namespace cytanor.report
                     }
 
                     formulaTreeCache.RestoreFormula(selection);
-                    FormulaEngine engine = renderer.GetFormulaContext().EvaluateFormula((IFormulaData)selection, (object)null, (Field)null);
+                    FormulaEngine engine = renderer.GetFormulaContext().EvaluateFormula(selection, null, null);
                     // For default SQL the formula is only translated, not evaluated, unless
                     // placeholders are being skipped.
                     if (defaultSql && !skipPlaceholders)
@@ -1022,7 +1022,7 @@ namespace cytanor.report
                     ((IFormulaExpression)engine).Finish();
                     // A formula with errors that still evaluates to TRUE filters nothing, so no
                     // WHERE part is emitted.
-                    if (((IFormulaExpression)engine).HasErrors() && ((IFormulaExpression)engine).GetValue() == (object)java.lang.Boolean.TRUE)
+                    if (((IFormulaExpression)engine).HasErrors() && ((IFormulaExpression)engine).GetValue() == java.lang.Boolean.TRUE)
                     {
                         return;
                     }
@@ -1060,12 +1060,12 @@ namespace cytanor.report
                     SetAvailability(DatabaseTables.DataAvailability.Cannot);
                     if (!((java.lang.Boolean)executeSqlWithoutFormulaOnError.get()).booleanValue())
                     {
-                        throw ReportExceptionFactory.createReportExceptionWithCause(ex, (ErrorCode)ReportErrorCode.fhr, new object[0]);
+                        throw ReportExceptionFactory.createReportExceptionWithCause(ex, ReportErrorCode.fhr, new object[0]);
                     }
 
                     if (BaseUtils.isWarning())
                     {
-                        BaseUtils.warning(new java.lang.StringBuilder().append("Could not optimize SF to run in the database.  Reason: ").append(java.lang.String.valueOf((object)java.lang.Throwable.instancehelper_getMessage(ex))).toString());
+                        BaseUtils.warning(new java.lang.StringBuilder().append("Could not optimize SF to run in the database.  Reason: ").append(java.lang.String.valueOf(java.lang.Throwable.instancehelper_getMessage(ex))).toString());
                     }
 
                     if (BaseUtils.isDebug())

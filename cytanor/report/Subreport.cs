@@ -360,8 +360,8 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
         // archiving throws, so later saves write the plain Id form.
         this.copyMode = 1;
         var byteArrayOutputStream = new ByteArrayOutputStream();
-        var writer = new UTF8StreamWriter((OutputStream) byteArrayOutputStream);
-        var printWriter = new PrintWriter((Writer) writer);
+        var writer = new UTF8StreamWriter(byteArrayOutputStream);
+        var printWriter = new PrintWriter(writer);
         this.WriteElementXml(printWriter, 0);
         printWriter.flush();
         Engine engine = this.getEngine();
@@ -622,7 +622,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
     static Subreport()
     {
       global::cytanor.report.Subreport.defaultValues = new TypedValueMap();
-      global::cytanor.report.Subreport.defaultValues.put((IntObjectMap) global::cytanor.report.Element.DefaultProperties);
+      global::cytanor.report.Subreport.defaultValues.put(global::cytanor.report.Element.DefaultProperties);
       global::cytanor.report.Subreport.defaultValues.put(1004, Boolean.TRUE);
       global::cytanor.report.Subreport.defaultValues.put(1069, new Integer(1));
       global::cytanor.report.Subreport.defaultValues.put(1070, new Integer(1));

@@ -415,14 +415,14 @@ namespace cytanor.report
 			{
 				SubreportPrompt.removeReferenceHolder(this);
 				SubreportPrompt.subreportLinkCount--;
-				Fields.NotifyRefreshSafely((ReportBase)getSubEngine().ReportModel, SubreportPrompt, 2);
+				Fields.NotifyRefreshSafely(getSubEngine().ReportModel, SubreportPrompt, 2);
 			}
 			SubreportPrompt = p;
 			// An explicitly set prompt overrides any pending index from loading.
 			pendingPromptIndex = null;
 			if (p != null)
 			{
-				Fields.NotifyRefreshSafely((ReportBase)getSubEngine().ReportModel, p, 2);
+				Fields.NotifyRefreshSafely(getSubEngine().ReportModel, p, 2);
 				p.addReferenceHolder(this);
 				p.subreportLinkCount++;
 			}
@@ -474,7 +474,7 @@ namespace cytanor.report
 		{
 			if (SubField != null)
 			{
-				Fields.NotifyRefreshSafely((ReportBase)getSubEngine().ReportModel, SubField, 2);
+				Fields.NotifyRefreshSafely(getSubEngine().ReportModel, SubField, 2);
 				SubField.removeReferenceHolder(this);
 			}
 			SubField = field;
@@ -484,7 +484,7 @@ namespace cytanor.report
 			pendingFieldType = -1;
 			if (SubField != null)
 			{
-				Fields.NotifyRefreshSafely((ReportBase)getSubEngine().ReportModel, SubField, 2);
+				Fields.NotifyRefreshSafely(getSubEngine().ReportModel, SubField, 2);
 				SubField.addReferenceHolder(this);
 			}
 		}
@@ -734,27 +734,27 @@ namespace cytanor.report
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[LineNumberTable((ushort)571)]
+		[LineNumberTable(571)]
 		public int getRealReferencedObjectCount()
 		{
 			return referenceTracker.getRealReferencedObjectCount();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[LineNumberTable((ushort)578)]
+		[LineNumberTable(578)]
 		public int getReferencedObjectCount()
 		{
 			return referenceTracker.getReferencedObjectCount();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[LineNumberTable((ushort)586)]
+		[LineNumberTable(586)]
 		public ReferencedObject[] getReferencedObjects()
 		{
 			return referenceTracker.getReferencedObjects();
 		}
 
-		[LineNumberTable((ushort)657)]
+		[LineNumberTable(657)]
 		public virtual bool isDOMParser()
 		{
 			return false;
@@ -762,7 +762,7 @@ namespace cytanor.report
 
 		[Throws(new string[] { "cytanor.report.parser.FatalParserException" })]
 		[Signature("(Lorg/w3c/dom/Node;Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;)V")]
-		[LineNumberTable((ushort)669)]
+		[LineNumberTable(669)]
 		public virtual void parseDOM(Node node, Map parserMap)
 		{
 		}
@@ -841,13 +841,13 @@ namespace cytanor.report
 
 		[Throws(new string[] { "cytanor.report.parser.FatalParserException" })]
 		[Signature("(Lcom/solrivik/report/parser/XMLTag;Ljava/lang/String;Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;)V")]
-		[LineNumberTable((ushort)725)]
+		[LineNumberTable(725)]
 		public virtual void parseEndElement(cytanor.report.parser.XMLTag group, string tag, Map parserMap)
 		{
 		}
 
 		[Signature("(Ljava/lang/String;Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;)V")]
-		[LineNumberTable((ushort)737)]
+		[LineNumberTable(737)]
 		public virtual void parseText(string text, Map parserMap)
 		{
 		}
@@ -926,7 +926,7 @@ namespace cytanor.report
 			private static SubreportLinkTag[] allValues;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)623)]
+			[LineNumberTable(623)]
 			public static SubreportLinkTag[] values()
 			{
 				return (SubreportLinkTag[])allValues.Clone();
@@ -934,7 +934,7 @@ namespace cytanor.report
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
-			[LineNumberTable((ushort)623)]
+			[LineNumberTable(623)]
 			internal static SubreportLinkTag ParseTag(string str)
 			{
 				return Lookup(str);
@@ -942,7 +942,7 @@ namespace cytanor.report
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[Signature("()V")]
-			[LineNumberTable((ushort)623)]
+			[LineNumberTable(623)]
 			private SubreportLinkTag(string str, int i)
 				: base(str, i)
 			{
@@ -967,7 +967,7 @@ namespace cytanor.report
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)623)]
+			[LineNumberTable(623)]
 			public static SubreportLinkTag valueOf(string name)
 			{
 				return (SubreportLinkTag)Enum.valueOf(ikvm.@internal.ClassLiteral<SubreportLinkTag>.Value, name);

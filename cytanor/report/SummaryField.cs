@@ -168,7 +168,7 @@ namespace cytanor.report
       
       internalField = false;
       
-      References = new ReferenceTracker((ReferenceHolder) this);
+      References = new ReferenceTracker(this);
       
       type = 11;
       
@@ -220,7 +220,7 @@ namespace cytanor.report
       // to 0, "for each record". If it is not, ChangeField is left untouched.
       if (changeField == null)
       {
-        setGroup((Group) null);
+        setGroup(null);
         if (!getRunningTotal())
         {
           CheckModes();
@@ -241,7 +241,7 @@ namespace cytanor.report
           if (changeField.type == 14)
           {
             SetChangeMode(1);
-            setGroup((Group) null);
+            setGroup(null);
           }
           else if (changeField.type == 12)
           {
@@ -252,7 +252,7 @@ namespace cytanor.report
         else
         {
           SetChangeMode(3);
-          setGroup((Group) null);
+          setGroup(null);
         }
       }
       // The field is stored under a unique formula name, and references are then rebuilt so that
@@ -381,14 +381,14 @@ namespace cytanor.report
     {
       if (getGroup() != null && getGroup().getGroupNameField() != null)
       {
-        Fields.NotifyRefreshSafely((ReportBase) Definition, (Field) getGroup().getGroupNameField(), 2);
+        Fields.NotifyRefreshSafely(Definition, getGroup().getGroupNameField(), 2);
       }
       base.setGroup(group);
       updateReferences();
       if (group != null && group.getGroupNameField() != null)
       {
         
-        Fields.NotifyRefreshSafely((ReportBase) Definition, (Field) group.getGroupNameField(), 2);
+        Fields.NotifyRefreshSafely(Definition, group.getGroupNameField(), 2);
       }
       // ChangeField == this is the marker left by ReadFieldReference when "change_field" had an
       // empty value. Once a group is known, that marker is replaced by the group's name field.
@@ -496,9 +496,9 @@ namespace cytanor.report
       {       
         return;
       }
-      if (Fields.ContainsFieldName((Field[]) this.Definition.summaryFields, name))
+      if (Fields.ContainsFieldName(this.Definition.summaryFields, name))
       { 
-        throw ExceptionFactory.NameAlreadyExistsException("SummaryField", name, (ErrorCode) null);
+        throw ExceptionFactory.NameAlreadyExistsException("SummaryField", name, null);
       }
       try
       {
@@ -830,7 +830,7 @@ namespace cytanor.report
           {
             str2 = str1;
           }
-          if (!( Fields.ContainsFieldName((Field[]) Definition.summaryFields, str2) ))
+          if (!( Fields.ContainsFieldName(Definition.summaryFields, str2) ))
           {
             return str2;
           }
@@ -840,7 +840,7 @@ namespace cytanor.report
       for (int i = 0; i < 50; i++)
       {
         string str3 = new StringBuilder().append("sum Field id ").append(java.lang.Object.instancehelper_hashCode(this) + i).toString();
-        if (!Fields.ContainsFieldName((Field[]) Definition.summaryFields, str3))
+        if (!Fields.ContainsFieldName(Definition.summaryFields, str3))
         {
            
           return str3;
@@ -1207,7 +1207,7 @@ namespace cytanor.report
                 && summaryField.NumericOption == this.NumericOption
                 && (summaryField.AuxiliaryIndex == this.AuxiliaryIndex)
                 && (summaryField.showPercentValue == this.showPercentValue))
-            && (object.ReferenceEquals((object) this.name, (object) summaryField.name) || this.name != null
+            && (object.ReferenceEquals(this.name, summaryField.name) || this.name != null
                 && (name
                   .Equals(summaryField.name))))
         {        
@@ -1287,7 +1287,7 @@ namespace cytanor.report
      
       if (stringBuilder.length() > 0)
       {
-        pw.print((object) stringBuilder);
+        pw.print(stringBuilder);
       }
     }
  
@@ -1333,13 +1333,13 @@ namespace cytanor.report
       Validity validity;
       if (getField() == null)
       {
-        validity = new Validity(Validity.States.ErrorState, (object) null);
+        validity = new Validity(Validity.States.ErrorState, null);
       }
       else
       {
         validity = ReportRuntimeSupport.ValidateField(getField());
       }
-      if (!validity.getState().equals((object) Validity.States.ValidState))
+      if (!validity.getState().equals(Validity.States.ValidState))
       {       
         return validity;
       }
@@ -1350,9 +1350,9 @@ namespace cytanor.report
       catch (ReportException ex)
       {        
         ReportException reportException = ex;
-        validity = new Validity(Validity.States.ErrorState, (object) reportException);
+        validity = new Validity(Validity.States.ErrorState, reportException);
       }
-      if (!validity.getState().equals((object) Validity.States.ValidState) )
+      if (!validity.getState().equals(Validity.States.ValidState) )
       {    
         return validity;
       }
@@ -1425,7 +1425,7 @@ namespace cytanor.report
     public virtual bool isInternalField()
     {
       java.util.ArrayList list = Definition.GetFormulaContext().GetSummaryFields();
-      return internalField || list != null && list.contains((object) this);
+      return internalField || list != null && list.contains(this);
     }
     
     [LineNumberTable(new byte[] {159, 93, 130, 255, 13, 81})]
@@ -1533,11 +1533,11 @@ namespace cytanor.report
       {
         code = i2;
         name = str2;
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
-      [LineNumberTable((ushort) 367)]
+      [LineNumberTable(367)]
       [ApplicableJavaVersion(15)]
       [Modifiers(Modifiers.Public | Modifiers.Static)]
       [Signature("()[Lcom/solrivik/report/SummaryField$b;")]
@@ -1548,17 +1548,17 @@ namespace cytanor.report
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
-      [LineNumberTable((ushort) 367)]
+      [LineNumberTable(367)]
       [ApplicableJavaVersion(15)]
       [Signature("(Ljava/lang/String;)Lcom/solrivik/report/SummaryField$b;")]
       [Modifiers(Modifiers.Public | Modifiers.Static)]
       public static SummaryField.SummaryOperation valueOf(string name)
       {
-        return (SummaryField.SummaryOperation) java.lang.Enum.valueOf((java.lang.Class) ClassLiteral<SummaryField.SummaryOperation>.Value, name);
+        return (SummaryField.SummaryOperation) java.lang.Enum.valueOf(ClassLiteral<SummaryField.SummaryOperation>.Value, name);
       }
 
       [Signature("(Lcom/solrivik/report/SummaryField$b;)Ljava/lang/String;")]
-      [LineNumberTable((ushort) 367)]
+      [LineNumberTable(367)]
       [Modifiers(Modifiers.Static)]
       [ApplicableJavaVersion(15)]
       internal static string GetDisplayName(SummaryField.SummaryOperation sf)
@@ -1566,7 +1566,7 @@ namespace cytanor.report
         return sf.name;
       }
 
-      [LineNumberTable((ushort) 367)]
+      [LineNumberTable(367)]
       [Signature("(Lcom/solrivik/report/SummaryField$b;)I")]
       [ApplicableJavaVersion(15)]
       [Modifiers(Modifiers.Static)]
@@ -1995,17 +1995,17 @@ namespace cytanor.report
       private static SummaryField.SummaryAttribute[] allValues;
 
       [MethodImpl(MethodImplOptions.NoInlining)]
-      [LineNumberTable((ushort) 1366)]
+      [LineNumberTable(1366)]
       [ApplicableJavaVersion(15)]
       [Modifiers(Modifiers.Public | Modifiers.Static)]
       [Signature("(Ljava/lang/String;)Lcom/solrivik/report/SummaryField$a;")]
       public static SummaryField.SummaryAttribute valueOf(string name)
       {
-        return (SummaryField.SummaryAttribute) java.lang.Enum.valueOf((java.lang.Class) ClassLiteral<SummaryField.SummaryAttribute>.Value, name);
+        return (SummaryField.SummaryAttribute) java.lang.Enum.valueOf(ClassLiteral<SummaryField.SummaryAttribute>.Value, name);
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
-      [LineNumberTable((ushort) 1366)]
+      [LineNumberTable(1366)]
       [ApplicableJavaVersion(15)]
       [Modifiers(Modifiers.Public | Modifiers.Static)]
       [Signature("()[Lcom/solrivik/report/SummaryField$a;")]
@@ -2015,14 +2015,14 @@ namespace cytanor.report
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
-      [LineNumberTable((ushort) 1366)]
+      [LineNumberTable(1366)]
       [Modifiers(Modifiers.Private)]
       [Signature("()V")]
       [ApplicableJavaVersion(15)]
       private SummaryAttribute(string str, int i)
         : base(str, i)
       {
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
 
       [LineNumberTable(new byte[] {158, 57, 162, 113, 127, 18, 255, 34, 61})]

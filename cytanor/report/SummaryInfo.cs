@@ -135,15 +135,15 @@ namespace cytanor.report
 				int width;
 				if (num > num2)
 				{
-					double num3 = (double)num / 96.0;
+					double num3 = num / 96.0;
 					width = 96;
-					num4 = (int)((double)num2 / num3);
+					num4 = (int)(num2 / num3);
 				}
 				else
 				{
-					double num5 = (double)num2 / 96.0;
+					double num5 = num2 / 96.0;
 					num4 = 96;
-					width = (int)((double)num / num5);
+					width = (int)(num / num5);
 				}
 				img = img.getScaledInstance(width, num4, 4);
 				BufferedImage bufferedImage = new BufferedImage(width, num4, 6);

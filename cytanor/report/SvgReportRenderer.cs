@@ -140,8 +140,8 @@ namespace cytanor.report
 			{
 				double cw = -GetLeftOffset();
 				double cx = -GetTopOffset();
-				double cy = (double)15;
-				double cz = (double)15;
+				double cy = 15;
+				double cz = 15;
 				cv = new global::java.awt.geom.AffineTransform(cy, 0.0, 0.0, cz, cw, cx);
 			}
 			global::cytanor.report.GraphicsSVG da;
@@ -259,7 +259,7 @@ namespace cytanor.report
 		}
 		
 		private SvgReportRenderer(global::cytanor.report.SvgReportRenderer ct)
-			: base((global::cytanor.report.ReportRendererBase)ct)
+			: base(ct)
 		{
 			pendingBullets = null;
 		}
@@ -366,7 +366,7 @@ namespace cytanor.report
 			byte[] cy;
 			try
 			{
-				cy = global::cytanor.graphics.encode.PNGEncoder.getPNGImageData(cv, cx, cw, (global::java.awt.image.ImageObserver)null);
+				cy = global::cytanor.graphics.encode.PNGEncoder.getPNGImageData(cv, cx, cw, null);
 			}
 			catch (global::System.Exception da)
 			{
@@ -436,7 +436,7 @@ namespace cytanor.report
 						int dl = (int)global::java.lang.Math.round(cy.getWidth() / ct.getWidthRenderingFactor() / 15.0);
 						int dm = (int)global::java.lang.Math.round(cy.getHeight() / ct.getHeightRenderingFactor() / 15.0);
 						int dn = global::cytanor.report.renderer.GeneralPropertyFormulas.GetHorizontalAlign(cu);
-						int @do = global::cytanor.report.PictureImageHelper.GetVerticalAlign((global::cytanor.report.PictureProperties)cu);
+						int @do = global::cytanor.report.PictureImageHelper.GetVerticalAlign(cu);
 						da = global::cytanor.report.PictureImageHelper.FitImageToViewport(da, dl, dm, dn, @do);
 					}
 				}
@@ -451,14 +451,14 @@ namespace cytanor.report
 						byte[] dt = global::cytanor.graphics.encode.PNGEncoder.getPNGImageData(da);
 						if (dt != null)
 						{
-							global::cytanor.report.svg.SVGUtils.writeImage(cv, dt, ds, (global::java.awt.geom.Rectangle2D)cz);
+							global::cytanor.report.svg.SVGUtils.writeImage(cv, dt, ds, cz);
 						}
 						else
 						{
 							string du = "Encoding Error";
 							global::java.awt.Image dv = global::cytanor.report.encode.DecoderFactory.getErrorImage(du, dq, dr);
-							byte[] dw = global::cytanor.graphics.encode.PNGEncoder.getPNGImageData(dv, dq, dr, (global::java.awt.image.ImageObserver)dp);
-							global::cytanor.report.svg.SVGUtils.writeImage(cv, dw, ds, (global::java.awt.geom.Rectangle2D)cy);
+							byte[] dw = global::cytanor.graphics.encode.PNGEncoder.getPNGImageData(dv, dq, dr, dp);
+							global::cytanor.report.svg.SVGUtils.writeImage(cv, dw, ds, cy);
 						}
 					}
 					catch (global::System.Exception ea)
@@ -467,7 +467,7 @@ namespace cytanor.report
 						{
 							global::cytanor.report.BaseUtils.debug(ea);
 						}
-						global::cytanor.report.svg.SVGUtils.writeImage(cv, (byte[])null, ds, cu.getX(), cu.getY(), dq, dr);
+						global::cytanor.report.svg.SVGUtils.writeImage(cv, null, ds, cu.getX(), cu.getY(), dq, dr);
 					}
 				}
 			}
@@ -815,7 +815,7 @@ namespace cytanor.report
 			int cv = s.getX();
 			int cw = s.getY();
 			int cx = s.getWidth();
-			DrawBorder(cv, cw, cx, i, (global::cytanor.report.BorderProperties)s);
+			DrawBorder(cv, cw, cx, i, s);
 			// fillRect reads this field, so it must be set before the call.
 			this.subreportBackColor = global::cytanor.report.renderer.BorderFormulas.GetBackColor(s);
 			this.fillRect(cv, cw, cx, i);

@@ -222,7 +222,7 @@ namespace cytanor.report
 			for (int i = 0; i < reportFields.getPromptFieldsCount(); i++)
 			{
 				PromptField prompt = reportFields.getPromptField(i);
-				if ((object)prompt.tableSource == (object)this)
+				if (prompt.tableSource == this)
 				{
 					inputs.add(prompt);
 				}

@@ -26,10 +26,10 @@ namespace cytanor.report
         [LineNumberTable(new byte[] {159, 138, 98, 105, 117})]
         public virtual void addWithRefreshEvent(TableSource table)
         {
-            @add((object) table);
+            @add(table);
             // The refresh goes to the engine of the added table's datasource, so table.datasource
             // and its engine must be set before the call.
-            Fields.NotifyRefreshSafely((ReportBase) table.datasource.getEngine().ReportModel, (Field) null, 3);
+            Fields.NotifyRefreshSafely(table.datasource.getEngine().ReportModel, null, 3);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[]
@@ -39,18 +39,18 @@ namespace cytanor.report
                                               })]
         public virtual void removeWithRefreshEvent(TableSource table)
         {
-            var i = indexOf((object) table);
+            var i = indexOf(table);
             // Removing a table that is not in the list is a silent no-op: no reset and no refresh
             // event.
             if (i < 0)
             {
                 return;
             }
-            var t = (TableSource) (object) @remove(i);
+            var t = (TableSource) @remove(i);
             // References are reset only after the table has left the list, and before listeners
             // are told to refresh.
             t.resetReferences();
-            Fields.NotifyRefreshSafely((ReportBase) t.datasource.getEngine().ReportModel, (Field) null, 3);
+            Fields.NotifyRefreshSafely(t.datasource.getEngine().ReportModel, null, 3);
         }
         [HideFromJava]
         protected TablesourceList(SerializationInfo arg_0, StreamingContext arg_1) : base(arg_0, arg_1)

@@ -357,7 +357,7 @@ namespace cytanor.report
         {
             // The returned list is backed by the current array. It reflects later in-place changes
             // but not a later replacement of the array. A null array gives an empty list.
-            return Arrays.asList(this.paragraphs != null ? (object[])this.paragraphs : new object[0]);
+            return Arrays.asList(this.paragraphs != null ? this.paragraphs : new object[0]);
         }
 
         protected Text(SerializationInfo SerializationInfo_2, StreamingContext StreamingContext_3)

@@ -119,7 +119,7 @@ namespace cytanor.report
 			int num = 0;
 			while (num < parentParagraph.Elements.Length)
 			{
-				if ((object)parentParagraph.Elements[num] == this)
+				if (parentParagraph.Elements[num] == this)
 				{
 					return num;
 				}
@@ -134,7 +134,7 @@ namespace cytanor.report
 			159, 132, 98, 108
 		})]
 		internal TextPart()
-			: base(59, (ReportRendererBase)null)
+			: base(59, null)
 		{
 		}
 

@@ -99,7 +99,7 @@ namespace cytanor.report
         private void ApplyConfiguration(global::java.util.Properties p)
         {
             // A null or empty set of properties leaves the current configuration untouched.
-            if (p != null && ((global::java.util.Hashtable)p).size() > 0)
+            if (p != null && p.size() > 0)
             {
                 global::cytanor.config.ConfigurationManager configurationManager = global::cytanor.config.ConfigurationManager.getInstance();
                 // The time suffix gives each temporary configuration a distinct name, for example
@@ -156,7 +156,7 @@ namespace cytanor.report
             try
             {
                 global::java.util.Properties sysProps = global::java.lang.System.getProperties();
-                global::java.util.Set entrySs = ((global::java.util.Hashtable)sysProps).entrySet();
+                global::java.util.Set entrySs = sysProps.entrySet();
                 global::java.util.Properties others = new global::java.util.Properties();
                 
                 global::java.util.Iterator entrySsIt = entrySs.iterator();
@@ -169,19 +169,19 @@ namespace cytanor.report
                         // The prefix length is taken from the literal, so it also fits upper-case
                         // keys, since lower-casing keeps the length of these characters.
                         global::System.String propName = global::java.lang.String.instancehelper_substring((global::System.String)entryKey, "cc:".Length);
-                        ((global::java.util.Hashtable)others).put(propName, entry.getValue());
+                        others.put(propName, entry.getValue());
                     }
                 }
                 
                 // When there are prefixed values they are merged over the current configuration's
                 // properties, so the temporary configuration keeps every existing setting and only
                 // overrides the ones given.
-                if (((global::java.util.Hashtable)others).size() > 0)
+                if (others.size() > 0)
                 {
                     global::cytanor.config.ConfigurationManager useProps = global::cytanor.config.ConfigurationManager.getInstance();
                     global::cytanor.config.Configuration configuration = useProps.getCurrent();
                     global::java.util.Properties p = configuration.getProperties();
-                    ((global::java.util.Hashtable)p).putAll(others);
+                    p.putAll(others);
                     others = p;
                 }
                 // With no prefixed values the empty set is passed on, and ApplyConfiguration then

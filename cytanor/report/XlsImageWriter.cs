@@ -107,7 +107,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     // groups.
     int index = this.drawingGroups.size();
     DrawingGroupData group = new DrawingGroupData(index, this.groupSettings);
-    this.drawingGroups.add((object) group);
+    this.drawingGroups.add(group);
     return group;
   }
 
@@ -118,7 +118,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     MemoryStream memoryStream = new MemoryStream();
     // Each char is written as one 16-bit value, followed by a 16-bit zero terminator.
     for (int index = 0; index < str.Length; ++index)
-      memoryStream.writeInversShort((int) (short) str[index]);
+      memoryStream.writeInversShort((short) str[index]);
     memoryStream.writeInversShort(0);
     byte[] byteArray = memoryStream.toByteArray();
     // A failure on close is ignored, because the bytes have already been copied out.
@@ -140,7 +140,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     int total = 0;
     for (int index = 0; index < count; ++index)
     {
-      XlsImageWriter.CachedImage image = (XlsImageWriter.CachedImage) null;
+      XlsImageWriter.CachedImage image = null;
       Iterator iterator = images.iterator();
       while (iterator.hasNext())
       {
@@ -209,7 +209,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     new EscherRecordHeader(EscherRecordHeader.EscherRecordType.BstoreContainer, count, blipStoreSize).WriteHeader(output);
     for (int index1 = 0; index1 < count; ++index1)
     {
-      XlsImageWriter.CachedImage image = (XlsImageWriter.CachedImage) null;
+      XlsImageWriter.CachedImage image = null;
       Iterator iterator = images.iterator();
       while (iterator.hasNext())
       {
@@ -225,7 +225,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
       output.write(XlsImageWriter.ImageFormat.CodeOf(XlsImageWriter.CachedImage.GetFormat(image)));
       // The same 16-byte checksum goes in the entry and again at the start of the blip.
       output.write(XlsImageWriter.CachedImage.GetChecksum(image));
-      output.writeInversShort((int) byte.MaxValue);
+      output.writeInversShort(byte.MaxValue);
       // This length covers the blip body plus its 8-byte header.
       output.writeInverseInt(blipSizes[index1] + 8);
       output.writeInverseInt(XlsImageWriter.CachedImage.GetUseCount(image));
@@ -236,11 +236,11 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
       output.write(0);
       new EscherRecordHeader(EscherRecordHeader.EscherRecordType.BlipPng, blipSizes[index1]).WriteHeader(output);
       output.write(XlsImageWriter.CachedImage.GetChecksum(image));
-      output.write((int) byte.MaxValue);
+      output.write(byte.MaxValue);
       output.write(XlsImageWriter.CachedImage.GetData(image));
       // The PNG bytes are released once written. A second WriteImages would find no data for these
       // images.
-      XlsImageWriter.CachedImage.SetData(image, (byte[]) null);
+      XlsImageWriter.CachedImage.SetData(image, null);
     }
     // The shape options record follows the picture store, and the split menu colours come last.
     optRecord.writeTo(output);
@@ -266,14 +266,14 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
       // insertion order holds among equal keys.
       if (key < existing.GetPropertyId())
       {
-        this.drawingBlocks.insertElementAt((object) block, index);
+        this.drawingBlocks.insertElementAt(block, index);
         flag = true;
         break;
       }
     }
     if (flag)
       return;
-    this.drawingBlocks.addElement((object) block);
+    this.drawingBlocks.addElement(block);
   }
 
   [LineNumberTable(new byte[] {159, 118, 162, 115, 100, 104, 109, 107, 143, 131, 135})]
@@ -281,15 +281,15 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
   private int RegisterImage(java.awt.Image image, XlsImageWriter.ImageFormat fileType)
   {
     // Lookup goes by the Image as a HashMap key, so only an equal key counts as already stored.
-    XlsImageWriter.CachedImage cached = (XlsImageWriter.CachedImage) this.imageCache.get((object) image);
+    XlsImageWriter.CachedImage cached = (XlsImageWriter.CachedImage) this.imageCache.get(image);
     if (cached == null)
     {
       byte[] pngImageData = PNGEncoder.getPNGImageData(image);
       // The id is the cache size before the insert, so ids run 0, 1, 2... in first-seen order. The
       // same Image key reuses its entry and only raises the use count.
       int size = this.imageCache.size();
-      cached = new XlsImageWriter.CachedImage(fileType, size, pngImageData, (XlsImageWriter.ImageCachePrivateAccess) null);
-      this.imageCache.put((object) image, (object) cached);
+      cached = new XlsImageWriter.CachedImage(fileType, size, pngImageData, null);
+      this.imageCache.put(image, cached);
     }
     else
       XlsImageWriter.CachedImage.RegisterUse(cached);
@@ -303,7 +303,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     if (this.imageReferences == null)
       this.imageReferences = new Vector();
     XlsImageWriter.ImageReference reference = new XlsImageWriter.ImageReference(this.imageReferences.size(), key);
-    this.imageReferences.add((object) reference);
+    this.imageReferences.add(reference);
     return reference;
   }
 
@@ -316,7 +316,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     // added.
     try
     {
-      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.FitTextToShape, firstValue, (int[]) null));
+      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.FitTextToShape, firstValue, null));
     }
     catch (Exception ex)
     {
@@ -325,7 +325,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     int secondValue = 134217793;
     try
     {
-      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.FillColor, secondValue, (int[]) null));
+      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.FillColor, secondValue, null));
     }
     catch (Exception ex)
     {
@@ -334,7 +334,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
     int thirdValue = 134217792;
     try
     {
-      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.LineColor, thirdValue, (int[]) null));
+      this.AddBlock(new DrawingBlock(DrawingBlock.BlockKind.LineColor, thirdValue, null));
     }
     catch (Exception ex)
     {
@@ -360,7 +360,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
         hasComplexData = 1;
     }
     new EscherRecordHeader(EscherRecordHeader.EscherRecordType.Opt, blockCount, totalLength).WriteHeader(memoryStream);
-    MemoryStream complexStream = (MemoryStream) null;
+    MemoryStream complexStream = null;
     // The complex parts are collected separately and appended after all fixed-size parts, in block
     // order.
     if (hasComplexData != 0)
@@ -432,7 +432,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
   [HideFromJava]
   protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
   {
-    Serialization.writeObject((object) this, info);
+    Serialization.writeObject(this, info);
   }
 
   void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
@@ -443,7 +443,7 @@ public class XlsImageWriter : java.lang.Object, java.io.Serializable.__Interface
   [HideFromJava]
   protected XlsImageWriter(SerializationInfo info, StreamingContext ctx)
   {
-    Serialization.readObject((object) this, info);
+    Serialization.readObject(this, info);
   }
 
   [Serializable]

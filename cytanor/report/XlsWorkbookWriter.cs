@@ -324,7 +324,7 @@ namespace cytanor.report
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual int FindPaletteIndex(int color, bool approximate)
 		{
-			int useApproximation = (int)(approximate ? 1 : 0);
+			int useApproximation = (approximate ? 1 : 0);
 			int count = this.palette.size();
 			for (int i = 0; i < count; i++)
 			{
@@ -696,10 +696,10 @@ namespace cytanor.report
 		{
 			// The masks drop the sign extension of each byte before combining. The low byte is
 			// OR-ed in without a mask, so it must not be negative.
-			int value = (int)data[offset + 3] << 24 & -16777216;
-			int value2 = value | ((int)data[offset + 2] << 16 & 16711680);
-			int value3 = value2 | ((int)data[offset + 1] << 8 & 65280);
-			return value3 | (int)data[offset];
+			int value = data[offset + 3] << 24 & -16777216;
+			int value2 = value | (data[offset + 2] << 16 & 16711680);
+			int value3 = value2 | (data[offset + 1] << 8 & 65280);
+			return value3 | data[offset];
 		}
 
 		[LineNumberTable(new byte[]

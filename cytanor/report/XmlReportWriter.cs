@@ -398,7 +398,7 @@ namespace cytanor.report
 			return count;
 		}
 
-		[LineNumberTable((ushort)84)]
+		[LineNumberTable(84)]
 		protected internal override void ArrangeSection(SectionRenderer ct, int i1, int i2)
 		{
 		}
@@ -488,7 +488,7 @@ namespace cytanor.report
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[LineNumberTable((ushort)151)]
+		[LineNumberTable(151)]
 		protected internal override ReportRendererBase CloneRenderer()
 		{
 			return new XmlReportWriter(this);
@@ -573,19 +573,19 @@ namespace cytanor.report
 			}
 		}
 
-		[LineNumberTable((ushort)211)]
+		[LineNumberTable(211)]
 		protected internal override int MeasureElement(PictureElementState ct, int i)
 		{
 			return 1;
 		}
 
-		[LineNumberTable((ushort)219)]
+		[LineNumberTable(219)]
 		protected internal override int MeasureChart(Chart2 c)
 		{
 			return 1;
 		}
 
-		[LineNumberTable((ushort)227)]
+		[LineNumberTable(227)]
 		protected internal override int ArrangeContent(PictureElementState ct, int i)
 		{
 			return 1;
@@ -593,7 +593,7 @@ namespace cytanor.report
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "cytanor.report.ReportException" })]
-		[LineNumberTable((ushort)266)]
+		[LineNumberTable(266)]
 		protected internal override int WriteLabel(Text t, int i)
 		{
 			return WriteElement(t);
@@ -601,20 +601,20 @@ namespace cytanor.report
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "cytanor.report.ReportException" })]
-		[LineNumberTable((ushort)274)]
+		[LineNumberTable(274)]
 		protected internal override int WriteField(FieldElement fe, int i)
 		{
 			return WriteElement(fe);
 		}
 
-		[LineNumberTable((ushort)423)]
+		[LineNumberTable(423)]
 		internal override bool CanRender(AbstractValueElement ave)
 		{
 			return true;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[LineNumberTable((ushort)434)]
+		[LineNumberTable(434)]
 		protected internal override LineRenderState CreatePageStyle()
 		{
 			return new SerializableState();
@@ -650,25 +650,25 @@ namespace cytanor.report
 			auxStream.setLength(s.QueryCount);
 		}
 
-		[LineNumberTable((ushort)463)]
+		[LineNumberTable(463)]
 		protected internal override bool CanRestore()
 		{
 			return false;
 		}
 
-		[LineNumberTable((ushort)469)]
+		[LineNumberTable(469)]
 		public override bool hasGroupTree()
 		{
 			return false;
 		}
 
-		[LineNumberTable((ushort)476)]
+		[LineNumberTable(476)]
 		protected internal override bool AllowsPageBreak()
 		{
 			return false;
 		}
 
-		[LineNumberTable((ushort)484)]
+		[LineNumberTable(484)]
 		protected internal override int ComputeHeight(global::cytanor.report.renderer.@base.CrossTabRenderer ct, int i)
 		{
 			return 0;
@@ -721,7 +721,7 @@ namespace cytanor.report
 			}
 		}
 
-		[LineNumberTable((ushort)532)]
+		[LineNumberTable(532)]
 		protected internal override bool CanMergeRows()
 		{
 			return false;
