@@ -23,7 +23,7 @@ namespace cytanor.report
 		{
 		}
 
-		internal Box(ReportRendererBase report, Section parentSection) : base(38, report, parentSection)
+		internal Box(ReportRendererBase report, Section parentSection) : base(Element.BOX, report, parentSection)
 		{
 		}
 

@@ -274,7 +274,7 @@ namespace cytanor.report
         /// <param name="style"> the ChartStyle </param>
         /// <param name="parentSection"> the parent section </param>
         internal Chart2(cytanor.report.chart.plot.ChartStyle style, Section parentSection, Engine engine)
-            : base(42, engine.ReportModel, parentSection)
+            : base(Element.CHART, engine.ReportModel, parentSection)
         {
             // The orientation starts as vertical. Titles are cloned from the static templates so
             // that a change to one chart does not alter the templates or other charts.

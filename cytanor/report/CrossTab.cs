@@ -65,7 +65,7 @@ namespace cytanor.report
 		/// take this element and may reach the resizer.
 		/// </summary>
 		internal CrossTab(ReportRendererBase renderer, Section parentSection)
-			: base(49, renderer, parentSection)
+			: base(Element.CROSSTAB, renderer, parentSection)
 		{
 			resizer = new CrossTabResizer(this);
 			descriptionSection = new CrossTabDescriptionSection(this);

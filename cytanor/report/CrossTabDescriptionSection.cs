@@ -91,7 +91,7 @@ namespace cytanor.report {
         [LineNumberTable(new byte[]{159, 127, 98, 113, 110, 109, 104, 250, 71})]
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal CrossTabDescriptionSection(CrossTab ct)
-          : base(69, ct.Renderer)
+          : base(Element.CROSSTABSECTION, ct.Renderer)
         {
             // The listener must exist before the container is built, because elements attached
             // through CrossTabElementSection register this listener.

@@ -26,7 +26,7 @@ namespace cytanor.report
 		}
 
 		internal DatabasePicture(ReportRendererBase reportBC, Section parentSection)
-			: base(48, reportBC, parentSection)
+			: base(Element.DATABASE_PICTURE, reportBC, parentSection)
 		{
 		}
 

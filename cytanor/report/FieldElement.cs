@@ -322,7 +322,7 @@ public class FieldElement : AbstractValueElement, BorderProperties, HyperlinkPro
         }
     }
 
-    internal FieldElement(ReportRendererBase renderer, Section parentSection) : base(36, renderer, parentSection)
+    internal FieldElement(ReportRendererBase renderer, Section parentSection) : base(Element.FIELD, renderer, parentSection)
     {
         glyphOrientation = 0;
         glyphOrientationFormula = null;

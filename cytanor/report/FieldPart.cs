@@ -31,7 +31,7 @@ namespace cytanor.report
     {
       159, 133, 98, 114, 104, 104
     })]
-    internal FieldPart(Paragraph parent, ReportRendererBase renderer) : base(60, renderer, parent.ParentSection)
+    internal FieldPart(Paragraph parent, ReportRendererBase renderer) : base(Element.FIELDPART, renderer, parent.ParentSection)
     {
       // The part is locked on creation and lives in the parent paragraph's section.
       IsLocked = true;

@@ -108,7 +108,7 @@ namespace cytanor.report
 			}
 		}
 
-		internal FormFieldElement(ReportRendererBase report, Section parentSection) : base(71, report, parentSection)
+		internal FormFieldElement(ReportRendererBase report, Section parentSection) : base(Element.FORMFIELD, report, parentSection)
 		{
 		}
 

@@ -20,7 +20,7 @@ namespace cytanor.report
 		{
 		}
 
-		internal InteractiveSorting(ReportRendererBase report, Section parentSection) : base(72, report, parentSection)
+		internal InteractiveSorting(ReportRendererBase report, Section parentSection) : base(Element.INTERACTIVE_SORTING, report, parentSection)
 		{
 		}
 

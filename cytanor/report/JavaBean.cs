@@ -30,7 +30,7 @@ namespace cytanor.report
 		{
 		}
 
-		internal JavaBean(ReportRendererBase report, Section parentSection) : base(68, report, parentSection)
+		internal JavaBean(ReportRendererBase report, Section parentSection) : base(Element.JAVABEAN, report, parentSection)
 		{
 		}
 

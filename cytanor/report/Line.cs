@@ -30,7 +30,7 @@ namespace cytanor.report
 		{
 		}
 
-		internal Line(ReportRendererBase report, Section parentSection) : base(37, report, parentSection)
+		internal Line(ReportRendererBase report, Section parentSection) : base(Element.LINE, report, parentSection)
 		{
 		}
 

@@ -76,7 +76,7 @@ namespace cytanor.report
         }
 
         internal Paragraph(Text parent)
-            : base(58, parent.Renderer)
+            : base(Element.PARAGRAPH, parent.Renderer)
         {
             childList = null;
             // Integer.MIN_VALUE marks absolute line spacing as unset, so a new paragraph starts at

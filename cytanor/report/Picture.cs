@@ -21,7 +21,7 @@ namespace cytanor.report
         [System.NonSerialized]
         private int copyState = 0;
 
-        internal Picture(ReportRendererBase ren, Section parentSection) : base(46, ren, parentSection)
+        internal Picture(ReportRendererBase ren, Section parentSection) : base(Element.PICTURE, ren, parentSection)
         {
         }
 

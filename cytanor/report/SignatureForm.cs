@@ -205,7 +205,7 @@ namespace cytanor.report
 		/// Labels are resolved once, at construction time, in the current message locale.
 		/// </summary>
 		internal SignatureForm(Engine engine, Section parentSection)
-			: base(70, engine.GetReportDocument(), parentSection)
+			: base(Element.SIGNATURE, engine.GetReportDocument(), parentSection)
 		{
 			this.InitializeLabels();
 		}

@@ -77,7 +77,7 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
 
     [LineNumberTable(new byte[] {159, 117, 161, 67, 237, 30, 232, 90, 232, 74, 132, 104, 104, 104, 104, 136, 104})]
     internal Subreport(ReportRendererBase mainReport, global::cytanor.report.Section parentSection, bool defaultProperties)
-      : base(39, mainReport, parentSection)
+      : base(Element.SUBREPORT, mainReport, parentSection)
     {
       // With defaultProperties the element starts growable with style 1 on all four borders,
       // matching the entries put into defaultValues for tokens 1004 and 1069 to 1072.

@@ -48,7 +48,7 @@ namespace cytanor.report
         /// orientation starts at 0 and both formulas start unset.
         /// </summary>
         internal Text(ReportRendererBase renderer, Section parentSection)
-            : base(35, renderer, parentSection)
+            : base(Element.TEXT, renderer, parentSection)
         {
             this.glyphOrientation = 0;
             this.glyphOrientationFormula = null;

@@ -35,7 +35,7 @@ namespace cytanor.report
 			109, 104
 		})]
 		internal TextPart(Paragraph parent, ReportRendererBase renderer)
-			: base(59, renderer)
+			: base(Element.TEXTPART, renderer)
 		{
 			// A run uses its paragraph's section; parent must not be null here.
 			ParentSection = parent.ParentSection;
@@ -134,7 +134,7 @@ namespace cytanor.report
 			159, 132, 98, 108
 		})]
 		internal TextPart()
-			: base(59, null)
+			: base(Element.TEXTPART, null)
 		{
 		}
 
