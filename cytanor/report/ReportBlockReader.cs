@@ -2549,7 +2549,7 @@ namespace cytanor.report
 		{
 			java.util.Calendar calendar = java.util.Calendar.getInstance(java.util.TimeZone.getTimeZone("GMT"));
 			calendar.setTime(new java.util.Date((ReadInt32(barr, iarr) - 2440587L) * 86400000L));
-			return new java.sql.Date(calendar.get(1) - 1900, calendar.get(2), calendar.get(5));
+			return new java.sql.Date(calendar.get(java.util.Calendar.YEAR) - 1900, calendar.get(java.util.Calendar.MONTH), calendar.get(java.util.Calendar.DAY_OF_MONTH));
 		}
 
 		private object ReadFieldDefinitions(byte[] barr)
@@ -2720,7 +2720,7 @@ namespace cytanor.report
 		{
 			java.util.Calendar calendar = java.util.Calendar.getInstance(java.util.TimeZone.getTimeZone("GMT"));
 			calendar.setTime(new java.util.Date(ReadInt32(barr, iarr) * 1000L));
-			return new java.sql.Time(calendar.get(11), calendar.get(12), calendar.get(13));
+			return new java.sql.Time(calendar.get(java.util.Calendar.HOUR_OF_DAY), calendar.get(java.util.Calendar.MINUTE), calendar.get(java.util.Calendar.SECOND));
 		}
 
 		private object ReadFieldCounts(byte[] barr)

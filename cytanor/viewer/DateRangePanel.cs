@@ -490,7 +490,7 @@ namespace cytanor.viewer
 			new RealtimeValidationPopup(this.toField, (JComboBox)null, this.dateType, false);
 			new RealtimeValidationPopup(this.fromField, (JComboBox)null, this.dateType, false);
 			this.RegisterControlMappings();
-			int year = this.calendar.@get(1);
+			int year = this.calendar.@get(Calendar.YEAR);
 			this.weekCombo.setModel(new DefaultComboBoxModel((object[])DatePromptFactory.GetWeeksInYear(year)));
 			this.weekCombo.setEditable(false);
 			this.monthCombo.setModel(new DefaultComboBoxModel((object[])DateRangePanel.MonthNames));
@@ -638,7 +638,7 @@ namespace cytanor.viewer
 
 		private void SelectDefaultWeek()
 		{
-			int weekIndex = this.calendarSource.GetCalendar().@get(3) - 2;
+			int weekIndex = this.calendarSource.GetCalendar().@get(Calendar.WEEK_OF_YEAR) - 2;
 			ControlChangeListener.SetUpdating(this.controlListener, true);
 			try
 			{
@@ -686,14 +686,14 @@ namespace cytanor.viewer
 			try
 			{
 				this.calendar.setTime(this.fromDate);
-				int year = this.calendar.@get(1);
-				int month = this.calendar.@get(2);
+				int year = this.calendar.@get(Calendar.YEAR);
+				int month = this.calendar.@get(Calendar.MONTH);
 				int quarter = month / 3;
-				int week = this.calendar.@get(3) - 1;
+				int week = this.calendar.@get(Calendar.WEEK_OF_YEAR) - 1;
 				this.calendar.setTime(this.toDate);
 				// Week index 0 is week 1, which can start in the previous year, so the year is
 				// taken from toDate then.
-				int selectedYear = (week != 0) ? year : this.calendar.@get(1);
+				int selectedYear = (week != 0) ? year : this.calendar.@get(Calendar.YEAR);
 				this.yearCombo.setSelectedItem(new Integer(selectedYear));
 				this.quarterCombo.setSelectedIndex(quarter);
 				this.monthCombo.setSelectedIndex(month);
@@ -739,7 +739,7 @@ namespace cytanor.viewer
 					this.calendar.setTime(this.toDate);
 					if (this.dateType == 9)
 					{
-						this.calendar.@add(6, -1);
+						this.calendar.@add(Calendar.DAY_OF_YEAR, -1);
 						date = this.calendar.getTime();
 					}
 					string toEditText = this.editFormat.format(date);
@@ -845,48 +845,48 @@ namespace cytanor.viewer
 				case 0:
 				{
 					int year = this.GetSelectedYear();
-					this.calendar.@set(1, year);
+					this.calendar.@set(Calendar.YEAR, year);
 					// The week list depends on the year. It is rebuilt later on the event thread,
 					// because this can run inside a combo listener.
 					this.RefreshWeekComboLater(year);
 					int quarterIndex = this.quarterCombo.getSelectedIndex();
 					// Day 1 is set before the month. Otherwise a day such as 31 could roll into
 					// the following month when the month is changed.
-					this.calendar.@set(5, 1);
-					this.calendar.@set(2, quarterIndex * 3);
+					this.calendar.@set(Calendar.DAY_OF_MONTH, 1);
+					this.calendar.@set(Calendar.MONTH, quarterIndex * 3);
 					this.fromDate = this.calendar.getTime();
 					// The end is the first day of the quarter after the selected one. Example: Q2
 					// gives 1 April to 1 July.
-					this.calendar.@add(2, 3);
-					this.calendar.@set(5, 1);
+					this.calendar.@add(Calendar.MONTH, 3);
+					this.calendar.@set(Calendar.DAY_OF_MONTH, 1);
 					this.toDate = this.calendar.getTime();
 					break;
 				}
 				case 1:
 				{
 					int year = this.GetSelectedYear();
-					this.calendar.@set(1, year);
+					this.calendar.@set(Calendar.YEAR, year);
 					this.RefreshWeekComboLater(year);
 					int monthIndex = this.monthCombo.getSelectedIndex();
-					this.calendar.@set(5, 1);
-					this.calendar.@set(2, monthIndex);
+					this.calendar.@set(Calendar.DAY_OF_MONTH, 1);
+					this.calendar.@set(Calendar.MONTH, monthIndex);
 					this.fromDate = this.calendar.getTime();
-					this.calendar.@add(2, 1);
+					this.calendar.@add(Calendar.MONTH, 1);
 					this.toDate = this.calendar.getTime();
 					break;
 				}
 				case 2:
 				{
 					int year = this.GetSelectedYear();
-					this.calendar.@set(1, year);
+					this.calendar.@set(Calendar.YEAR, year);
 					this.RefreshWeekComboLater(year);
 					int week = this.weekCombo.getSelectedIndex() + 1;
 					// The day of week is fixed to the locale's first day before the week is set,
 					// so fromDate is the start of that week and toDate is 7 days later.
-					this.calendar.@set(7, this.calendar.getFirstDayOfWeek());
-					this.calendar.@set(3, week);
+					this.calendar.@set(Calendar.DAY_OF_WEEK, this.calendar.getFirstDayOfWeek());
+					this.calendar.@set(Calendar.WEEK_OF_YEAR, week);
 					this.fromDate = this.calendar.getTime();
-					this.calendar.@add(6, 7);
+					this.calendar.@add(Calendar.DAY_OF_YEAR, 7);
 					this.toDate = this.calendar.getTime();
 					break;
 				}
@@ -902,7 +902,7 @@ namespace cytanor.viewer
 					if (this.dateType == 9)
 					{
 						this.calendar.setTime(this.toDate);
-						this.calendar.@add(6, 1);
+						this.calendar.@add(Calendar.DAY_OF_YEAR, 1);
 						this.toDate = this.calendar.getTime();
 					}
 					break;
@@ -918,7 +918,7 @@ namespace cytanor.viewer
 						this.calendar.setTime(date);
 						if (date != null && this.dateType == 9)
 						{
-							this.calendar.@add(6, 1);
+							this.calendar.@add(Calendar.DAY_OF_YEAR, 1);
 						}
 						this.toDate = this.calendar.getTime();
 					}
@@ -975,7 +975,7 @@ namespace cytanor.viewer
 			}
 			long timeInMillis = this.calendar.getTimeInMillis();
 			this.calendar.setTime(this.fromDate);
-			int fallbackYear = this.calendar.@get(1);
+			int fallbackYear = this.calendar.@get(Calendar.YEAR);
 			this.yearCombo.setSelectedItem(new Integer(fallbackYear));
 			this.calendar.setTimeInMillis(timeInMillis);
 			return fallbackYear;
@@ -1040,17 +1040,17 @@ namespace cytanor.viewer
 			// fields below are read from the last instant that is still inside it.
 			if (this.dateType == 15)
 			{
-				end.@add(14, -1);
+				end.@add(Calendar.MILLISECOND, -1);
 			}
-			int startDay = start.@get(5);
-			int startDayOfWeek = start.@get(7);
-			int startWeek = start.@get(3);
-			int startMonth = start.@get(2);
-			int startYear = start.@get(1);
-			int endWeek = end.@get(3);
-			int endMonth = end.@get(2);
-			int endYear = end.@get(1);
-			int endDay = end.@get(5);
+			int startDay = start.@get(Calendar.DAY_OF_MONTH);
+			int startDayOfWeek = start.@get(Calendar.DAY_OF_WEEK);
+			int startWeek = start.@get(Calendar.WEEK_OF_YEAR);
+			int startMonth = start.@get(Calendar.MONTH);
+			int startYear = start.@get(Calendar.YEAR);
+			int endWeek = end.@get(Calendar.WEEK_OF_YEAR);
+			int endMonth = end.@get(Calendar.MONTH);
+			int endYear = end.@get(Calendar.YEAR);
+			int endDay = end.@get(Calendar.DAY_OF_MONTH);
 			this.weekCombo.setModel(new DefaultComboBoxModel((object[])DatePromptFactory.GetWeeksInYear(endYear)));
 			// A month matches when the start is day 1 and the day after the end is day 1 of the
 			// same month and year. Example: start 1 March, end 31 March; the next day is 1 April,
@@ -1058,15 +1058,15 @@ namespace cytanor.viewer
 			// original end.
 			if (startDay == 1)
 			{
-				end.@add(5, 1);
-				if (end.@get(5) == 1 && startMonth == endMonth && startYear == endYear)
+				end.@add(Calendar.DAY_OF_MONTH, 1);
+				if (end.@get(Calendar.DAY_OF_MONTH) == 1 && startMonth == endMonth && startYear == endYear)
 				{
-					if (endMonth == today.@get(2) && endYear == today.@get(1))
+					if (endMonth == today.@get(Calendar.MONTH) && endYear == today.@get(Calendar.YEAR))
 					{
 						this.predefinedRadio.doClick();
 						this.predefinedCombo.setSelectedIndex(3 + this.customValueCount);
 					}
-					else if (endMonth == (today.@get(2) + 11) % 12 && (endYear == today.@get(1) || (today.@get(2) == 0 && endYear == today.@get(1) - 1)))
+					else if (endMonth == (today.@get(Calendar.MONTH) + 11) % 12 && (endYear == today.@get(Calendar.YEAR) || (today.@get(Calendar.MONTH) == Calendar.JANUARY && endYear == today.@get(Calendar.YEAR) - 1)))
 					{
 						this.predefinedRadio.doClick();
 						this.predefinedCombo.setSelectedIndex(4 + this.customValueCount);
@@ -1084,17 +1084,17 @@ namespace cytanor.viewer
 					this.UpdateDateTexts();
 					return;
 				}
-				end.@add(5, -1);
+				end.@add(Calendar.DAY_OF_MONTH, -1);
 			}
 			if (startDay == 1)
 			{
 				if (startMonth % 3 == 0)
 				{
-					end.@add(5, 1);
+					end.@add(Calendar.DAY_OF_MONTH, 1);
 					// A quarter matches when the start month is 0, 3, 6 or 9 and the end falls on
 					// the last day of the month two later. Example: 1 April to 30 June gives
 					// startMonth 3 and endMonth 5.
-					if (end.@get(5) == 1 && startMonth + 2 == endMonth && startYear == endYear)
+					if (end.@get(Calendar.DAY_OF_MONTH) == 1 && startMonth + 2 == endMonth && startYear == endYear)
 					{
 						int selectedIndex = startMonth / 3;
 						this.quarterRadio.doClick();
@@ -1102,29 +1102,29 @@ namespace cytanor.viewer
 						this.yearCombo.setSelectedItem(new Integer(startYear));
 						return;
 					}
-					end.@add(5, -1);
+					end.@add(Calendar.DAY_OF_MONTH, -1);
 				}
 			}
 			if (startDayOfWeek == start.getFirstDayOfWeek())
 			{
-				end.@add(5, 1);
+				end.@add(Calendar.DAY_OF_MONTH, 1);
 				// A week matches when the day after the end is again the first day of the week and
 				// the end lies in the same week of year as the start. Moving back 7 days puts the
 				// end at the week's first day for the year check below.
-				if (end.@get(7) == start.getFirstDayOfWeek() && startWeek == endWeek)
+				if (end.@get(Calendar.DAY_OF_WEEK) == start.getFirstDayOfWeek() && startWeek == endWeek)
 				{
-					end.@add(5, -7);
+					end.@add(Calendar.DAY_OF_MONTH, -7);
 					// Week 1 can begin in the previous calendar year, so its year is taken from
 					// the end date.
 					int weekYear = (startWeek != 1) ? startYear : endYear;
-					if (weekYear == today.@get(1))
+					if (weekYear == today.@get(Calendar.YEAR))
 					{
-						if (startWeek == today.@get(3))
+						if (startWeek == today.@get(Calendar.WEEK_OF_YEAR))
 						{
 							this.predefinedRadio.doClick();
 							this.predefinedCombo.setSelectedIndex(5 + this.customValueCount);
 						}
-						else if (startWeek == (today.@get(3) + today.getActualMaximum(3) - 1) % today.getActualMaximum(3))
+						else if (startWeek == (today.@get(Calendar.WEEK_OF_YEAR) + today.getActualMaximum(Calendar.WEEK_OF_YEAR) - 1) % today.getActualMaximum(Calendar.WEEK_OF_YEAR))
 						{
 							this.predefinedRadio.doClick();
 							this.predefinedCombo.setSelectedIndex(6 + this.customValueCount);
@@ -1139,7 +1139,7 @@ namespace cytanor.viewer
 					}
 					else
 					{
-						if (end.@get(1) == startYear)
+						if (end.@get(Calendar.YEAR) == startYear)
 						{
 							this.calWeekRadio.doClick();
 							this.weekCombo.setSelectedIndex(startWeek - 1);
@@ -1148,27 +1148,27 @@ namespace cytanor.viewer
 						}
 					}
 				}
-				end.@add(5, -1);
+				end.@add(Calendar.DAY_OF_MONTH, -1);
 			}
 			// These whole-year and year-to-date checks have no early return, so they can override
 			// a selection made above.
 			if (startDay == 1 && startMonth == 0 && endDay == 31 && endMonth == 11)
 			{
-				if (startYear == endYear && startYear == today.@get(1))
+				if (startYear == endYear && startYear == today.@get(Calendar.YEAR))
 				{
 					this.predefinedRadio.doClick();
 					this.predefinedCombo.setSelectedIndex(1 + this.customValueCount);
 				}
 				else
 				{
-					if (startYear == endYear && startYear == today.@get(1) - 1)
+					if (startYear == endYear && startYear == today.@get(Calendar.YEAR) - 1)
 					{
 						this.predefinedRadio.doClick();
 						this.predefinedCombo.setSelectedIndex(2 + this.customValueCount);
 					}
 				}
 			}
-			if (startDay == 1 && startMonth == 0 && endDay == today.@get(5) && endMonth == today.@get(2) && startYear == endYear && startYear == today.@get(1))
+			if (startDay == 1 && startMonth == 0 && endDay == today.@get(Calendar.DAY_OF_MONTH) && endMonth == today.@get(Calendar.MONTH) && startYear == endYear && startYear == today.@get(Calendar.YEAR))
 			{
 				this.predefinedRadio.doClick();
 				this.predefinedCombo.setSelectedIndex(0 + this.customValueCount);
@@ -1232,13 +1232,13 @@ namespace cytanor.viewer
 						Calendar start = (Calendar)startValue.getValue();
 						if (this.dateType == 9)
 						{
-							start.@add(6, 1);
+							start.@add(Calendar.DAY_OF_YEAR, 1);
 						}
 						else
 						{
 							if (this.dateType == 15)
 							{
-								start.@add(14, 1);
+								start.@add(Calendar.MILLISECOND, 1);
 							}
 						}
 						rangePromptValue.setIncludeLow(true);
@@ -1249,13 +1249,13 @@ namespace cytanor.viewer
 						Calendar end = (Calendar)endValue.getValue();
 						if (this.dateType == 9)
 						{
-							end.@add(6, -1);
+							end.@add(Calendar.DAY_OF_YEAR, -1);
 						}
 						else
 						{
 							if (this.dateType == 15)
 							{
-								end.@add(14, -1);
+								end.@add(Calendar.MILLISECOND, -1);
 							}
 						}
 						rangePromptValue.setIncludeHigh(true);
@@ -1279,7 +1279,7 @@ namespace cytanor.viewer
 		{
 			Calendar value = this.calendarSource.GetCalendar();
 			value.setTime(d);
-			if (value.@get(13) > 0)
+			if (value.@get(Calendar.SECOND) > 0)
 			{
 				this.displayFormat = this.secondsDisplayFormat;
 				((FormatChooser)PromptValue.DateTimeChoiceFormat).SetFallback(PromptValue.DateTimeWithSecondsFormat);
@@ -1307,7 +1307,7 @@ namespace cytanor.viewer
 					if (this.dateType == 9)
 					{
 						Calendar calendar = (Calendar)value.getEndValue().getValue();
-						calendar.@add(6, -1);
+						calendar.@add(Calendar.DAY_OF_YEAR, -1);
 					}
 					this.promptData.currentValue = value;
 				}

@@ -150,7 +150,7 @@ public class DateWindow : JDialog
 				weekdayLabels[j] = new JLabel();
 				// Maps column j to a DAY_OF_WEEK value 1 to 7 starting at the locale's first
 				// weekday; with a Monday start (2), column 6 gives (2-1+6)%7+1 = 1, Sunday.
-				weekdayCalendar.set(7, (firstDayOfWeek - 1 + j) % 7 + 1);
+				weekdayCalendar.set(Calendar.DAY_OF_WEEK, (firstDayOfWeek - 1 + j) % 7 + 1);
 				((JLabel)weekdayLabels[j]).setText(((DateFormat)weekdayFormat).format(weekdayCalendar.getTime()));
 				((Component)weekdayLabels[j]).setBounds(j * 30, 40, 30, 20);
 				((JLabel)weekdayLabels[j]).setHorizontalAlignment(0);
@@ -203,15 +203,15 @@ public class DateWindow : JDialog
 			timeDate = new Date(initialDate.getTime());
 			Calendar timeCalendar = Calendar.getInstance();
 			timeCalendar.setTime(timeDate);
-			timeCalendar.set(1, 1970);
-			timeCalendar.set(2, 0);
-			timeCalendar.set(5, 1);
-			((Calendar)timeCalendar).set(14, 0);
+			timeCalendar.set(Calendar.YEAR, 1970);
+			timeCalendar.set(Calendar.MONTH, 0);
+			timeCalendar.set(Calendar.DAY_OF_MONTH, 1);
+			((Calendar)timeCalendar).set(Calendar.MILLISECOND, 0);
 			java.sql.Time time = new java.sql.Time(((Calendar)timeCalendar).getTime().getTime());
 			java.sql.Time minTime = java.sql.Time.valueOf("00:00:00");
 			java.sql.Time maxTime = java.sql.Time.valueOf("23:59:59");
 			// Field 13 is Calendar.SECOND, the step used by the spinner arrows.
-			SpinnerDateModel spinnerModel = new SpinnerDateModel(time, minTime, maxTime, 13);
+			SpinnerDateModel spinnerModel = new SpinnerDateModel(time, minTime, maxTime, Calendar.SECOND);
 			timeSpinner = new JSpinner((SpinnerModel)spinnerModel);
 			SimpleDateFormat timeFormat = (SimpleDateFormat)DateFormat.getTimeInstance(2);
 			JSpinner.DateEditor editor = new JSpinner.DateEditor(timeSpinner, ((SimpleDateFormat)timeFormat).toPattern());
@@ -270,28 +270,28 @@ public class DateWindow : JDialog
 		// Restores the plain month and year labels, undoing any combo box or year field swapped
 		// in.
 		ReplaceHeaderComponents((Component)monthLabel, (Component)yearLabel);
-		calendar.set(5, 1);
+		calendar.set(Calendar.DAY_OF_MONTH, 1);
 		monthStart = calendar.getTime();
 		// First day plus one month minus one day gives the last day; 1 February becomes 1 March,
 		// then 28 or 29 February.
-		calendar.add(2, 1);
-		calendar.add(5, -1);
+		calendar.add(Calendar.MONTH, 1);
+		calendar.add(Calendar.DAY_OF_MONTH, -1);
 		monthEnd = calendar.getTime();
-		calendar.set(5, 1);
+		calendar.set(Calendar.DAY_OF_MONTH, 1);
 		Calendar firstCell = (Calendar)calendar.clone();
-		int weekday = calendar.get(7);
+		int weekday = calendar.get(Calendar.DAY_OF_WEEK);
 		int firstDayOfWeek = calendar.getFirstDayOfWeek();
 		if (weekday != firstDayOfWeek)
 		{
 			// Days to step back to reach the week start; a Wednesday (4) with a Sunday start (1)
 			// steps back 3 days.
 			int offset = (weekday - firstDayOfWeek + 7) % 7;
-			firstCell.add(5, -1 * offset);
+			firstCell.add(Calendar.DAY_OF_MONTH, -1 * offset);
 		}
 		for (int i = 0; i < 42; i++)
 		{
 			calendarDates[i] = firstCell.getTime();
-			firstCell.add(5, 1);
+			firstCell.add(Calendar.DAY_OF_MONTH, 1);
 		}
 		Calendar dayCalendar = Calendar.getInstance();
 		for (int j = 0; j < 42; j++)
@@ -323,7 +323,7 @@ public class DateWindow : JDialog
 				((JComponent)dayLabels[j]).setForeground(dayColor);
 			}
 			dayCalendar.setTime(calendarDates[j]);
-			int day = dayCalendar.get(5);
+			int day = dayCalendar.get(Calendar.DAY_OF_MONTH);
 			((JLabel)dayLabels[j]).setText(java.lang.String.valueOf(day));
 		}
 	}
@@ -372,38 +372,38 @@ public class DateWindow : JDialog
 	{
 		if ((mode & 1) == 0)
 		{
-			calendar1.set(1, 0);
-			calendar2.set(1, 0);
+			calendar1.set(Calendar.YEAR, 0);
+			calendar2.set(Calendar.YEAR, 0);
 		}
 		if ((mode & 2) == 0)
 		{
-			calendar1.set(2, 0);
-			calendar2.set(2, 0);
+			calendar1.set(Calendar.MONTH, 0);
+			calendar2.set(Calendar.MONTH, 0);
 		}
 		if ((mode & 4) == 0)
 		{
-			calendar1.set(5, 0);
-			calendar2.set(5, 0);
+			calendar1.set(Calendar.DAY_OF_MONTH, 0);
+			calendar2.set(Calendar.DAY_OF_MONTH, 0);
 		}
 		if ((mode & 8) == 0)
 		{
-			calendar1.set(11, 0);
-			calendar2.set(11, 0);
+			calendar1.set(Calendar.HOUR_OF_DAY, 0);
+			calendar2.set(Calendar.HOUR_OF_DAY, 0);
 		}
 		if ((mode & 0x10) == 0)
 		{
-			calendar1.set(12, 0);
-			calendar2.set(12, 0);
+			calendar1.set(Calendar.MINUTE, 0);
+			calendar2.set(Calendar.MINUTE, 0);
 		}
 		if ((mode & 0x20) == 0)
 		{
-			calendar1.set(13, 0);
-			calendar2.set(13, 0);
+			calendar1.set(Calendar.SECOND, 0);
+			calendar2.set(Calendar.SECOND, 0);
 		}
 		if ((mode & 0x40) == 0)
 		{
-			calendar1.set(14, 0);
-			calendar2.set(14, 0);
+			calendar1.set(Calendar.MILLISECOND, 0);
+			calendar2.set(Calendar.MILLISECOND, 0);
 		}
 		return calendar1.getTimeInMillis() - calendar2.getTimeInMillis();
 	}
@@ -523,9 +523,9 @@ public class DateWindow : JDialog
 				}
 				Calendar time = Calendar.getInstance();
 				time.setTime((Date)timeSpinner.getValue());
-				result.set(11, time.get(11));
-				result.set(12, time.get(12));
-				result.set(13, time.get(13));
+				result.set(Calendar.HOUR_OF_DAY, time.get(Calendar.HOUR_OF_DAY));
+				result.set(Calendar.MINUTE, time.get(Calendar.MINUTE));
+				result.set(Calendar.SECOND, time.get(Calendar.SECOND));
 				return new java.sql.Timestamp(result.getTime().getTime());
 			}
 			return calendarDates[selectedIndex];

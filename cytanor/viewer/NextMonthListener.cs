@@ -17,7 +17,7 @@ internal class NextMonthListener : object, ActionListener, EventListener
 		Calendar instance = Calendar.getInstance();
 		instance.setTime(DateWindow.GetViewDate(owner));
 		// Calendar.add clamps the day, so 31 January moves to 28 or 29 February.
-		instance.add(2, 1);
+		instance.add(Calendar.MONTH, 1);
 		DateWindow.SetViewDate(owner, instance.getTime());
 		owner.RefreshCalendar();
 	}

@@ -17,7 +17,7 @@ internal class PreviousMonthListener : object, ActionListener, EventListener
 		Calendar instance = Calendar.getInstance();
 		instance.setTime(DateWindow.GetViewDate(owner));
 		// add clamps the day to the target month's length, the same as for the next month.
-		instance.add(2, -1);
+		instance.add(Calendar.MONTH, -1);
 		DateWindow.SetViewDate(owner, instance.getTime());
 		owner.RefreshCalendar();
 	}

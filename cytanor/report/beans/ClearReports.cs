@@ -113,10 +113,10 @@ namespace cytanor.report.beans {
 			// Calendar field 5 is DAY_OF_MONTH; the clone is moved to the 1st so field 7
 			// (DAY_OF_WEEK) gives the weekday the month starts on, while this.calendar keeps the
 			// chosen day.
-			calendar.set(5, 1);
-			int actualMaximum = calendar.getActualMaximum(5);
-			int num3 = calendar.get(7);
-			int num4 = this.calendar.get(5);
+			calendar.set(java.util.Calendar.DAY_OF_MONTH, 1);
+			int actualMaximum = calendar.getActualMaximum(java.util.Calendar.DAY_OF_MONTH);
+			int num3 = calendar.get(java.util.Calendar.DAY_OF_WEEK);
+			int num4 = this.calendar.get(java.util.Calendar.DAY_OF_MONTH);
 			int num5 = 0;
 			int index1 = 0;
 			// Finds the column of the 1st by searching dayOfWeekOrder, which getDayNames fills on
@@ -210,7 +210,7 @@ namespace cytanor.report.beans {
 			string[] strArray = new string[7];
 			int firstDayOfWeek = this.calendar.getFirstDayOfWeek();
 			java.util.Calendar calendar = (java.util.Calendar)this.calendar.clone();
-			calendar.set(7, firstDayOfWeek);
+			calendar.set(java.util.Calendar.DAY_OF_WEEK, firstDayOfWeek);
 			for (int index = 0; index < 7; ++index) {
 				// The pattern is reapplied because the shared dateFormat is also switched to other
 				// patterns while painting.
@@ -218,8 +218,8 @@ namespace cytanor.report.beans {
 				strArray[index] = this.dateFormat.format(calendar.getTime());
 				// Records which weekday constant sits in each column so paintCalendar can place
 				// the 1st; the order follows the locale's first day of the week.
-				this.dayOfWeekOrder[index] = calendar.get(7);
-				calendar.add(7, 1);
+				this.dayOfWeekOrder[index] = calendar.get(java.util.Calendar.DAY_OF_WEEK);
+				calendar.add(java.util.Calendar.DAY_OF_WEEK, 1);
 			}
 			return strArray;
 		}

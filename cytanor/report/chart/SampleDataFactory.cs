@@ -40,7 +40,7 @@ namespace cytanor.report.chart {
       calendar.setTime(GetReportDate());
       // Field 1 of java.util.Calendar is YEAR; with a current year of 2000 the labels below run
       // from "1995" to "2000".
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       DefaultCategoryDataset dataset = new DefaultCategoryDataset();
       // Ascending: oldest year first. Both branches hold the same value for each year, so only the
       // category order differs.
@@ -72,7 +72,7 @@ namespace cytanor.report.chart {
       string series2 = "Serie 2";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       DefaultCategoryDataset dataset = new DefaultCategoryDataset();
       if (order == 0) {
         dataset.addValue(87d, series1, java.lang.String.valueOf(year - 5));
@@ -115,7 +115,7 @@ namespace cytanor.report.chart {
       string series2 = "Serie 2";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       DefaultCategoryDataset dataset = new DefaultCategoryDataset();
       if (order == 0) {
         // The two series alternate within each year, so both series and years are registered in
@@ -162,7 +162,7 @@ namespace cytanor.report.chart {
       string series3 = "Serie 3";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus2 = java.lang.String.valueOf(year - 2);
       string yearMinus1 = java.lang.String.valueOf(year - 1);
       string currentYear = java.lang.String.valueOf(year);
@@ -204,7 +204,7 @@ namespace cytanor.report.chart {
       string series3 = "Serie 3";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus4 = java.lang.String.valueOf(year - 4);
       string yearMinus3 = java.lang.String.valueOf(year - 3);
       string yearMinus2 = java.lang.String.valueOf(year - 2);
@@ -239,7 +239,7 @@ namespace cytanor.report.chart {
       string series3 = "Serie 3";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus2 = java.lang.String.valueOf(year - 2);
       string yearMinus1 = java.lang.String.valueOf(year - 1);
       string currentYear = java.lang.String.valueOf(year);
@@ -279,7 +279,7 @@ namespace cytanor.report.chart {
       string category = "sum per year";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       DefaultCategoryDataset dataset = new DefaultCategoryDataset();
       // Ascending adds the oldest year series first; both orders give each year the same value.
       if (order == 0) {
@@ -307,7 +307,7 @@ namespace cytanor.report.chart {
       string category2 = "category 2";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       DefaultCategoryDataset dataset = new DefaultCategoryDataset();
       dataset.addValue(12d, java.lang.String.valueOf(year - 5), category1);
       dataset.addValue(25d, java.lang.String.valueOf(year - 4), category1);
@@ -335,7 +335,7 @@ namespace cytanor.report.chart {
       string emptyCategory = "";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       DefaultCategoryDataset dataset = new DefaultCategoryDataset();
       if (order == 0) {
         // The earlier year is 0.52 against 1.0 for the current year, so the current year is the
@@ -363,7 +363,7 @@ namespace cytanor.report.chart {
       string series3 = "Serie 3";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus9 = java.lang.String.valueOf(year - 9);
       string yearMinus8 = java.lang.String.valueOf(year - 8);
       string yearMinus7 = java.lang.String.valueOf(year - 7);
@@ -453,7 +453,7 @@ namespace cytanor.report.chart {
       string series3 = "Serie 3";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus9 = java.lang.String.valueOf(year - 9);
       string yearMinus8 = java.lang.String.valueOf(year - 8);
       string yearMinus7 = java.lang.String.valueOf(year - 7);
@@ -543,7 +543,7 @@ namespace cytanor.report.chart {
       string series3 = "Serie 3";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus6 = java.lang.String.valueOf(year - 6);
       string yearMinus5 = java.lang.String.valueOf(year - 5);
       string yearMinus4 = java.lang.String.valueOf(year - 4);
@@ -612,7 +612,7 @@ namespace cytanor.report.chart {
       string series3 = "Serie 3";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus6 = java.lang.String.valueOf(year - 6);
       string yearMinus5 = java.lang.String.valueOf(year - 5);
       string yearMinus4 = java.lang.String.valueOf(year - 4);
@@ -682,7 +682,7 @@ namespace cytanor.report.chart {
       string series2 = "Serie 2";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus6 = java.lang.String.valueOf(year - 6);
       string yearMinus5 = java.lang.String.valueOf(year - 5);
       string yearMinus4 = java.lang.String.valueOf(year - 4);
@@ -735,7 +735,7 @@ namespace cytanor.report.chart {
       string series2 = "Serie 2";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus6 = java.lang.String.valueOf(year - 6);
       string yearMinus5 = java.lang.String.valueOf(year - 5);
       string yearMinus4 = java.lang.String.valueOf(year - 4);
@@ -790,7 +790,7 @@ namespace cytanor.report.chart {
       string series3 = "Serie 3";
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus4 = java.lang.String.valueOf(year - 4);
       string yearMinus3 = java.lang.String.valueOf(year - 3);
       string yearMinus2 = java.lang.String.valueOf(year - 2);
@@ -820,7 +820,7 @@ namespace cytanor.report.chart {
     public static PieDataset CreatePieDataset() {
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string yearMinus4 = java.lang.String.valueOf(year - 4);
       string yearMinus3 = java.lang.String.valueOf(year - 3);
       string yearMinus2 = java.lang.String.valueOf(year - 2);
@@ -840,7 +840,7 @@ namespace cytanor.report.chart {
     public static XYZDataset CreateBubbleDataset() {
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       BubbleXYZDataset dataset = new BubbleXYZDataset();
       // Index 0 holds x, 1 holds y and 2 holds z (bubble size) for the single point; all three
       // inner arrays must keep equal lengths because the loops index them together.
@@ -963,7 +963,7 @@ namespace cytanor.report.chart {
     public static PolarXYDataset CreatePolarDataset() {
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string[] categories = new string[5]
         {
           java.lang.String.valueOf(year),
@@ -1008,7 +1008,7 @@ namespace cytanor.report.chart {
     public static PolarXYDataset CreateRotatedPolarDataset() {
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       string[] categories = new string[5]
         {
           java.lang.String.valueOf(year),
@@ -1050,7 +1050,7 @@ namespace cytanor.report.chart {
       int order = (descending ? 1 : 0);
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       // The four arrays share the category order; for a given year each one holds the same number
       // in both branches, e.g. the oldest year has 10, 20, 12, 18.
       if (order == 0) {
@@ -1138,7 +1138,7 @@ namespace cytanor.report.chart {
       int order = (descending ? 1 : 0);
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       // These values equal the first five of the ten-year dataset, which start nine years back
       // there but four years back here.
       if (order == 0) {
@@ -1375,7 +1375,7 @@ namespace cytanor.report.chart {
     public static Dataset CreateScatterDataset() {
       Calendar calendar = Calendar.getInstance();
       calendar.setTime(GetReportDate());
-      int year = calendar.get(1);
+      int year = calendar.get(Calendar.YEAR);
       ScatterXYDataset dataset = new ScatterXYDataset();
       XYSeries series = new XYSeries(java.lang.String.valueOf(year));
       // The fixed seed makes the noise, and so the scatter, the same on every call.

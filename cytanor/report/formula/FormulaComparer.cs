@@ -164,7 +164,7 @@ namespace cytanor.report.formula
 				calendar.setTime(this.ToDate(value));
 			}
 			// Clearing milliseconds first means every bound below falls on a whole second.
-			calendar.set(14, 0);
+			calendar.set(Calendar.MILLISECOND, 0);
 			Date start;
 			Date end;
 			// Period codes: 0 day, 1 week, 2 two weeks, 3 half month, 4 month, 5 quarter, 6 half
@@ -174,9 +174,9 @@ namespace cytanor.report.formula
 			{
 				case 0:
 				{
-					calendar.set(calendar.get(1), calendar.get(2), calendar.get(5), 0, 0, 0);
+					calendar.set(calendar.get(Calendar.YEAR), calendar.get(Calendar.MONTH), calendar.get(Calendar.DAY_OF_MONTH), 0, 0, 0);
 					start = calendar.getTime();
-					calendar.add(5, 1);
+					calendar.add(Calendar.DAY_OF_MONTH, 1);
 					end = calendar.getTime();
 					break;
 				}
@@ -184,10 +184,10 @@ namespace cytanor.report.formula
 				{
 					// Steps back to the first day of the week; day may drop to zero or below,
 					// which the lenient calendar rolls into the previous month.
-					int day = calendar.get(5) - FormulaComparer.GetDayOfWeek(calendar.getTime()) + 1;
-					calendar.set(calendar.get(1), calendar.get(2), day, 0, 0, 0);
+					int day = calendar.get(Calendar.DAY_OF_MONTH) - FormulaComparer.GetDayOfWeek(calendar.getTime()) + 1;
+					calendar.set(calendar.get(Calendar.YEAR), calendar.get(Calendar.MONTH), day, 0, 0, 0);
 					start = calendar.getTime();
-					calendar.add(4, 1);
+					calendar.add(Calendar.WEEK_OF_MONTH, 1);
 					end = calendar.getTime();
 					break;
 				}
@@ -202,10 +202,10 @@ namespace cytanor.report.formula
 					{
 						dayOfWeek += 7;
 					}
-					int day = calendar.get(5) - dayOfWeek + 1;
-					calendar.set(calendar.get(1), calendar.get(2), day, 0, 0, 0);
+					int day = calendar.get(Calendar.DAY_OF_MONTH) - dayOfWeek + 1;
+					calendar.set(calendar.get(Calendar.YEAR), calendar.get(Calendar.MONTH), day, 0, 0, 0);
 					start = calendar.getTime();
-					calendar.add(4, 2);
+					calendar.add(Calendar.WEEK_OF_MONTH, 2);
 					end = calendar.getTime();
 					break;
 				}
@@ -213,31 +213,31 @@ namespace cytanor.report.formula
 				{
 					// Half months run 1 to 15 and 16 to month end; the end is the 16th for the
 					// first half and the next month's 1st for the second half.
-					calendar.set(calendar.get(1), calendar.get(2), (calendar.get(5) >= 16) ? 16 : 1, 0, 0, 0);
+					calendar.set(calendar.get(Calendar.YEAR), calendar.get(Calendar.MONTH), (calendar.get(Calendar.DAY_OF_MONTH) >= 16) ? 16 : 1, 0, 0, 0);
 					start = calendar.getTime();
-					if (calendar.get(5) == 16)
+					if (calendar.get(Calendar.DAY_OF_MONTH) == 16)
 					{
-						calendar.set(5, 1);
-						calendar.add(2, 1);
+						calendar.set(Calendar.DAY_OF_MONTH, 1);
+						calendar.add(Calendar.MONTH, 1);
 					}
 					else
 					{
-						calendar.add(6, 15);
+						calendar.add(Calendar.DAY_OF_YEAR, 15);
 					}
 					end = calendar.getTime();
 					break;
 				}
 				case 4:
 				{
-					calendar.set(calendar.get(1), calendar.get(2), 1, 0, 0, 0);
+					calendar.set(calendar.get(Calendar.YEAR), calendar.get(Calendar.MONTH), 1, 0, 0, 0);
 					start = calendar.getTime();
-					calendar.add(2, 1);
+					calendar.add(Calendar.MONTH, 1);
 					end = calendar.getTime();
 					break;
 				}
 				case 5:
 				{
-					int month = calendar.get(2);
+					int month = calendar.get(Calendar.MONTH);
 					int quarterStart;
 					// Maps month 0 to 11 onto its quarter's first month: 0, 3, 6 or 9.
 					if (month < 3)
@@ -262,58 +262,58 @@ namespace cytanor.report.formula
 							}
 						}
 					}
-					calendar.set(calendar.get(1), quarterStart, 1, 0, 0, 0);
+					calendar.set(calendar.get(Calendar.YEAR), quarterStart, 1, 0, 0, 0);
 					start = calendar.getTime();
-					calendar.add(2, 3);
+					calendar.add(Calendar.MONTH, 3);
 					end = calendar.getTime();
 					break;
 				}
 				case 6:
 				{
-					calendar.set(calendar.get(1), (calendar.get(2) >= 6) ? 6 : 0, 1, 0, 0, 0);
+					calendar.set(calendar.get(Calendar.YEAR), (calendar.get(Calendar.MONTH) >= 6) ? 6 : 0, 1, 0, 0, 0);
 					start = calendar.getTime();
-					calendar.add(2, 6);
+					calendar.add(Calendar.MONTH, 6);
 					end = calendar.getTime();
 					break;
 				}
 				case 7:
 				{
-					calendar.set(calendar.get(1), 0, 1, 0, 0, 0);
+					calendar.set(calendar.get(Calendar.YEAR), 0, 1, 0, 0, 0);
 					start = calendar.getTime();
-					calendar.add(1, 1);
+					calendar.add(Calendar.YEAR, 1);
 					end = calendar.getTime();
 					break;
 				}
 				case 8:
 				{
-					calendar.set(14, 0);
+					calendar.set(Calendar.MILLISECOND, 0);
 					start = calendar.getTime();
-					calendar.add(13, 1);
+					calendar.add(Calendar.SECOND, 1);
 					end = calendar.getTime();
 					break;
 				}
 				case 9:
 				{
-					calendar.set(calendar.get(1), calendar.get(2), calendar.get(5), calendar.get(11), calendar.get(12), 0);
+					calendar.set(calendar.get(Calendar.YEAR), calendar.get(Calendar.MONTH), calendar.get(Calendar.DAY_OF_MONTH), calendar.get(Calendar.HOUR_OF_DAY), calendar.get(Calendar.MINUTE), 0);
 					start = calendar.getTime();
-					calendar.add(12, 1);
+					calendar.add(Calendar.MINUTE, 1);
 					end = calendar.getTime();
 					break;
 				}
 				case 10:
 				{
-					calendar.set(calendar.get(1), calendar.get(2), calendar.get(5), calendar.get(11), 0, 0);
+					calendar.set(calendar.get(Calendar.YEAR), calendar.get(Calendar.MONTH), calendar.get(Calendar.DAY_OF_MONTH), calendar.get(Calendar.HOUR_OF_DAY), 0, 0);
 					start = calendar.getTime();
-					calendar.add(11, 1);
+					calendar.add(Calendar.HOUR_OF_DAY, 1);
 					end = calendar.getTime();
 					break;
 				}
 				case 11:
 				{
 					// Field 9 is AM_PM; the half day starts at hour 0 or 12.
-					calendar.set(calendar.get(1), calendar.get(2), calendar.get(5), (calendar.get(9) == 0) ? 0 : 12, 0, 0);
+					calendar.set(calendar.get(Calendar.YEAR), calendar.get(Calendar.MONTH), calendar.get(Calendar.DAY_OF_MONTH), (calendar.get(Calendar.AM_PM) == Calendar.AM) ? 0 : 12, 0, 0);
 					start = calendar.getTime();
-					calendar.add(9, 1);
+					calendar.add(Calendar.AM_PM, 1);
 					end = calendar.getTime();
 					break;
 				}
@@ -373,7 +373,7 @@ namespace cytanor.report.formula
 				// forward, the end one day back.
 				if (!fr.isLowLimitIncluded())
 				{
-					calendar.add(5, 1);
+					calendar.add(Calendar.DAY_OF_MONTH, 1);
 				}
 				// The end calendar uses the default locale while the start uses the context
 				// locale, so week fields may follow different first-day rules.
@@ -381,33 +381,33 @@ namespace cytanor.report.formula
 				end.setTimeInMillis(toTime);
 				if (!fr.isHighLimitIncluded())
 				{
-					end.add(5, -1);
+					end.add(Calendar.DAY_OF_MONTH, -1);
 				}
-				int startDay = calendar.get(5);
-				int startWeekday = calendar.get(7);
-				int startWeek = calendar.get(3);
-				int startMonth = calendar.get(2);
-				int startYear = calendar.get(1);
-				int endWeek = end.get(3);
-				int endMonth = end.get(2);
-				int endYear = end.get(1);
+				int startDay = calendar.get(Calendar.DAY_OF_MONTH);
+				int startWeekday = calendar.get(Calendar.DAY_OF_WEEK);
+				int startWeek = calendar.get(Calendar.WEEK_OF_YEAR);
+				int startMonth = calendar.get(Calendar.MONTH);
+				int startYear = calendar.get(Calendar.YEAR);
+				int endWeek = end.get(Calendar.WEEK_OF_YEAR);
+				int endMonth = end.get(Calendar.MONTH);
+				int endYear = end.get(Calendar.YEAR);
 				if (startDay == 1)
 				{
 					// Each test advances the end by a day to check it lands on the 1st of the next
 					// period, then undoes the step so later tests see the inclusive end.
-					end.add(5, 1);
-					if (end.get(5) == 1 && startMonth == endMonth && startYear == endYear)
+					end.add(Calendar.DAY_OF_MONTH, 1);
+					if (end.get(Calendar.DAY_OF_MONTH) == 1 && startMonth == endMonth && startYear == endYear)
 					{
 						return FormatCache.GetNamedDateFormat("MMMM yyyy", this.localeContext.GetFallbackLocale()).format(calendar.getTime());
 					}
-					end.add(5, -1);
+					end.add(Calendar.DAY_OF_MONTH, -1);
 				}
 				if (startDay == 1)
 				{
 					if (startMonth % 3 == 0)
 					{
-						end.add(5, 1);
-						if (end.get(5) == 1 && startMonth + 2 == endMonth && startYear == endYear)
+						end.add(Calendar.DAY_OF_MONTH, 1);
+						if (end.get(Calendar.DAY_OF_MONTH) == 1 && startMonth + 2 == endMonth && startYear == endYear)
 						{
 							// Month 0 gives quarter 1 and month 9 gives quarter 4.
 							int quarter = startMonth / 3 + 1;
@@ -432,18 +432,18 @@ namespace cytanor.report.formula
 								java.lang.Integer.toString(startYear)
 							});
 						}
-						end.add(5, -1);
+						end.add(Calendar.DAY_OF_MONTH, -1);
 					}
 				}
 				if (startWeekday == calendar.getFirstDayOfWeek())
 				{
-					end.add(5, 1);
-					if (end.get(7) == calendar.getFirstDayOfWeek() && startWeek == endWeek)
+					end.add(Calendar.DAY_OF_MONTH, 1);
+					if (end.get(Calendar.DAY_OF_WEEK) == calendar.getFirstDayOfWeek() && startWeek == endWeek)
 					{
 						// A full week passes only if the day before its inclusive end falls in the
 						// start year, which excludes weeks that cross the new year.
-						end.add(5, -7);
-						if (end.get(1) == startYear)
+						end.add(Calendar.DAY_OF_MONTH, -7);
+						if (end.get(Calendar.YEAR) == startYear)
 						{
 							int year;
 							// Week 1 may begin in the prior December, so its label takes the end
@@ -463,19 +463,19 @@ namespace cytanor.report.formula
 							});
 						}
 					}
-					end.add(5, -1);
+					end.add(Calendar.DAY_OF_MONTH, -1);
 				}
 				if (startDay == 1 && startMonth == 0 && endMonth == 11 && endYear == startYear)
 				{
-					end.add(5, 1);
-					if (end.get(5) == 1)
+					end.add(Calendar.DAY_OF_MONTH, 1);
+					if (end.get(Calendar.DAY_OF_MONTH) == 1)
 					{
 						return Msg.getMsg("RangeYear", new object[]
 						{
 							FormatCache.GetNamedDateFormat("yyyy", this.localeContext.GetFallbackLocale()).format(calendar.getTime())
 						});
 					}
-					end.add(5, -1);
+					end.add(Calendar.DAY_OF_MONTH, -1);
 				}
 			}
 			return null;
@@ -1030,7 +1030,7 @@ namespace cytanor.report.formula
 			// the week containing January 1.
 			calendar.setFirstDayOfWeek(FormulaComparer.getFirstDayOfWeek());
 			calendar.setTime(d);
-			return calendar.get(7);
+			return calendar.get(Calendar.DAY_OF_WEEK);
 		}
 
 		[LineNumberTable(new byte[]
@@ -1047,13 +1047,13 @@ namespace cytanor.report.formula
 			}
 			Calendar calendar = Calendar.getInstance();
 			calendar.setTime(d);
-			calendar.clear(10);
-			calendar.clear(11);
-			calendar.clear(12);
-			calendar.clear(13);
+			calendar.clear(Calendar.HOUR);
+			calendar.clear(Calendar.HOUR_OF_DAY);
+			calendar.clear(Calendar.MINUTE);
+			calendar.clear(Calendar.SECOND);
 			calendar.setFirstDayOfWeek(FormulaComparer.getFirstDayOfWeek());
 			calendar.setMinimalDaysInFirstWeek(1);
-			return calendar.get(3);
+			return calendar.get(Calendar.WEEK_OF_YEAR);
 		}
 
 		[LineNumberTable(1054)]

@@ -366,95 +366,95 @@ namespace cytanor.report.rowsource
 			switch (period)
 			{
 				case 4:
-					calendar.set(5, 1);
+					calendar.set(java.util.Calendar.DAY_OF_MONTH, 1);
 					goto case 0;
 				case 0:
-					calendar.set(11, 0);
+					calendar.set(java.util.Calendar.HOUR_OF_DAY, 0);
 					goto case 10;
 				case 10:
-					calendar.set(12, 0);
+					calendar.set(java.util.Calendar.MINUTE, 0);
 					goto case 9;
 				case 9:
-					calendar.set(13, 0);
+					calendar.set(java.util.Calendar.SECOND, 0);
 					break;
 
 				case 11:
 				{
 					// Field 10 is the 12-hour clock, so both branches set it to 0. The period
 					// starts at either midnight or noon, depending on AM/PM.
-					if (calendar.get(10) < 12)
+					if (calendar.get(java.util.Calendar.HOUR) < 12)
 					{
-						calendar.set(10, 0);
+						calendar.set(java.util.Calendar.HOUR, 0);
 						break;
 					}
-					calendar.set(10, 12);
+					calendar.set(java.util.Calendar.HOUR, 12);
 					break;
 				}
 				case 1:
 				{
 					// Steps back to the first day of the week. Example: Thursday(5) with a
 					// Sunday(1) start gives (5-1+7)%7 = 4 days back.
-					calendar.add(7, -((calendar.get(7) - calendar.getFirstDayOfWeek() + 7) % 7));
+					calendar.add(java.util.Calendar.DAY_OF_WEEK, -((calendar.get(java.util.Calendar.DAY_OF_WEEK) - calendar.getFirstDayOfWeek() + 7) % 7));
 					break;
 				}
 				case 2:
 				{
-					calendar.add(7, -((calendar.get(7) - calendar.getFirstDayOfWeek() + 7) % 7));
-					int weekOfYear = calendar.get(3);
+					calendar.add(java.util.Calendar.DAY_OF_WEEK, -((calendar.get(java.util.Calendar.DAY_OF_WEEK) - calendar.getFirstDayOfWeek() + 7) % 7));
+					int weekOfYear = calendar.get(java.util.Calendar.WEEK_OF_YEAR);
 					// Two-week periods start on odd weeks of the year, so an even week moves back
 					// 7 days.
 					if (weekOfYear % 2 != 0)
 						break;
-					calendar.add(6, -7);
+					calendar.add(java.util.Calendar.DAY_OF_YEAR, -7);
 					break;
 				}
 				case 3:
 				{
 					// Days 1-15 start at the 1st and days 16 onward start at the 16th.
-					if (calendar.get(5) < 16)
+					if (calendar.get(java.util.Calendar.DAY_OF_MONTH) < 16)
 					{
-						calendar.set(5, 1);
+						calendar.set(java.util.Calendar.DAY_OF_MONTH, 1);
 						break;
 					}
-					calendar.set(5, 16);
+					calendar.set(java.util.Calendar.DAY_OF_MONTH, 16);
 					break;
 				}
 				case 5:
 				{
-					calendar.set(5, 1);
-					int month = calendar.get(2);
+					calendar.set(java.util.Calendar.DAY_OF_MONTH, 1);
+					int month = calendar.get(java.util.Calendar.MONTH);
 					if (month < 3)
 					{
-						calendar.set(2, 0);
+						calendar.set(java.util.Calendar.MONTH, 0);
 						break;
 					}
 					if (month < 6)
 					{
-						calendar.set(2, 3);
+						calendar.set(java.util.Calendar.MONTH, 3);
 						break;
 					}
 					if (month < 9)
 					{
-						calendar.set(2, 6);
+						calendar.set(java.util.Calendar.MONTH, 6);
 						break;
 					}
-					calendar.set(2, 9);
+					calendar.set(java.util.Calendar.MONTH, 9);
 					break;
 				}
 				case 6:
 				{
-					calendar.set(5, 1);
-					if (calendar.get(2) < 6)
+					calendar.set(java.util.Calendar.DAY_OF_MONTH, 1);
+					if (calendar.get(java.util.Calendar.MONTH) < 6)
 					{
-						calendar.set(2, 0);
+						calendar.set(java.util.Calendar.MONTH, 0);
 						break;
 					}
-					calendar.set(2, 6);
+					calendar.set(java.util.Calendar.MONTH, 6);
 					break;
 				}
 				case 7:
 				{
-					calendar.set(2, 0);
+					calendar.set(java.util.Calendar.MONTH, 0);
 					goto case 4;
 				}
 			}

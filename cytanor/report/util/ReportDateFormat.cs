@@ -66,10 +66,10 @@ namespace cytanor.report.util
 			switch (this.yearType)
 			{
 			case 0:
-				FormatFactory.AppendPadded(sb, c.get(1), 2, this.padChar);
+				FormatFactory.AppendPadded(sb, c.get(Calendar.YEAR), 2, this.padChar);
 				break;
 			case 1:
-				FormatFactory.AppendPadded(sb, c.get(1), 4, this.padChar);
+				FormatFactory.AppendPadded(sb, c.get(Calendar.YEAR), 4, this.padChar);
 				break;
 			}
 			return sb;
@@ -157,10 +157,10 @@ namespace cytanor.report.util
 			case 0:
 				// Calendar months count from 0, so 1 is added. January prints "1" with code 0 and
 				// "01" with code 1, and codes 2 and 3 print the short or full locale name.
-				FormatFactory.AppendPadded(sb, c.get(2) + 1, 0, this.padChar);
+				FormatFactory.AppendPadded(sb, c.get(Calendar.MONTH) + 1, 0, this.padChar);
 				break;
 			case 1:
-				FormatFactory.AppendPadded(sb, c.get(2) + 1, 2, this.padChar);
+				FormatFactory.AppendPadded(sb, c.get(Calendar.MONTH) + 1, 2, this.padChar);
 				break;
 			case 2:
 				new SimpleDateFormat("MMM", this.locale).format(c.getTime(), sb, ReportDateFormat.IgnoredPosition);
@@ -181,10 +181,10 @@ namespace cytanor.report.util
 			case 0:
 				// Code 0 prints the day of month unpadded, for example "5". Code 1 pads it to two
 				// places, for example "05".
-				FormatFactory.AppendPadded(sb, c.get(5), 0, this.padChar);
+				FormatFactory.AppendPadded(sb, c.get(Calendar.DAY_OF_MONTH), 0, this.padChar);
 				break;
 			case 1:
-				FormatFactory.AppendPadded(sb, c.get(5), 2, this.padChar);
+				FormatFactory.AppendPadded(sb, c.get(Calendar.DAY_OF_MONTH), 2, this.padChar);
 				break;
 			}
 			return sb;

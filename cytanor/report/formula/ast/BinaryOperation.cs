@@ -197,15 +197,15 @@ namespace cytanor.report.formula.ast
       double exactDays = days.doubleValue();
       Calendar calendar = FormatCache.GetCalendar(locale);
       calendar.setTime(date);
-      calendar.add(5, wholeDays);
+      calendar.add(Calendar.DAY_OF_MONTH, wholeDays);
       if (exactDays != wholeDays)
       {
         int seconds = (int) ((exactDays - wholeDays) * 86400.0);
         int hours = seconds / 3600;
         int minutes = seconds / 60 - hours * 60;
-        calendar.add(10, hours);
-        calendar.add(12, minutes);
-        calendar.add(13, seconds - hours * 3600 - minutes * 60);
+        calendar.add(Calendar.HOUR, hours);
+        calendar.add(Calendar.MINUTE, minutes);
+        calendar.add(Calendar.SECOND, seconds - hours * 3600 - minutes * 60);
       }
       // The result is always a Timestamp, even when the input was a plain Date or an sql Date.
       return new java.sql.Timestamp(calendar.getTimeInMillis());
@@ -237,14 +237,14 @@ namespace cytanor.report.formula.ast
           {
             Calendar calendar = FormatCache.GetCalendar(locale);
             calendar.setTime((java.util.Date) from);
-            calendar.add(5, 1);
+            calendar.add(Calendar.DAY_OF_MONTH, 1);
             // Field 11 is HOUR_OF_DAY, so the bound moves to midnight at the start of the next
             // day.
-            calendar.set(11, 0);
-            calendar.set(12, 0);
-            calendar.set(13, 0);
-            calendar.set(14, 0);
-            calendar.add(14, -1);
+            calendar.set(Calendar.HOUR_OF_DAY, 0);
+            calendar.set(Calendar.MINUTE, 0);
+            calendar.set(Calendar.SECOND, 0);
+            calendar.set(Calendar.MILLISECOND, 0);
+            calendar.add(Calendar.MILLISECOND, -1);
             lowOk = calendar.getTime().before((java.util.Date) obj);
           }
           else
@@ -261,7 +261,7 @@ namespace cytanor.report.formula.ast
             {
               Calendar calendar = FormatCache.GetCalendar(locale);
               calendar.setTime((java.util.Date) to);
-              calendar.add(5, 1);
+              calendar.add(Calendar.DAY_OF_MONTH, 1);
               highOk = calendar.getTime().after((java.util.Date) obj);
             }
             else
@@ -800,8 +800,8 @@ namespace cytanor.report.formula.ast
             calendar.setTime((java.util.Date) left);
             // Seconds wrap within the day. 00:00:10 - 20 gives 23:59:50, and no date carry is
             // kept.
-            calendar.add(13, 0 - seconds);
-            return new java.sql.Time(calendar.get(11), calendar.get(12), calendar.get(13));
+            calendar.add(Calendar.SECOND, 0 - seconds);
+            return new java.sql.Time(calendar.get(Calendar.HOUR_OF_DAY), calendar.get(Calendar.MINUTE), calendar.get(Calendar.SECOND));
           }
           if (left is java.sql.Time && right is java.sql.Time)
           {
@@ -869,8 +869,8 @@ namespace cytanor.report.formula.ast
               int seconds = ((Number) left).intValue();
               Calendar calendar = FormatCache.GetCalendar(formulaToEvaluate.GetLocale());
               calendar.setTime((java.util.Date) right);
-              calendar.add(13, seconds);
-              return new java.sql.Time(calendar.get(11), calendar.get(12), calendar.get(13));
+              calendar.add(Calendar.SECOND, seconds);
+              return new java.sql.Time(calendar.get(Calendar.HOUR_OF_DAY), calendar.get(Calendar.MINUTE), calendar.get(Calendar.SECOND));
             }
             // java.sql.Date must be tested before java.util.Date because it is a subclass. A pure
             // date gets fractional days through combineIntDate. Other dates use DateAdd with only
@@ -896,8 +896,8 @@ namespace cytanor.report.formula.ast
               int seconds = ((Number) right).intValue();
               Calendar calendar = FormatCache.GetCalendar(formulaToEvaluate.GetLocale());
               calendar.setTime((java.util.Date) left);
-              calendar.add(13, seconds);
-              return new java.sql.Time(calendar.get(11), calendar.get(12), calendar.get(13));
+              calendar.add(Calendar.SECOND, seconds);
+              return new java.sql.Time(calendar.get(Calendar.HOUR_OF_DAY), calendar.get(Calendar.MINUTE), calendar.get(Calendar.SECOND));
             }
             if (right is java.sql.Time)
               throw FormulaException.create(ReportErrorCode.TypeMismatch, this.getPosition(), new object[] { "add", "TIME", new StringBuilder().append("NUMBER ").append(Msg.getMsg("or", new object[0])).append(" DATE").toString() });
@@ -907,13 +907,13 @@ namespace cytanor.report.formula.ast
             {
               Calendar calendar = FormatCache.GetCalendar(formulaToEvaluate.GetLocale());
               calendar.setTime((java.util.Date) left);
-              int hours = calendar.get(11);
-              int minutes = calendar.get(12);
-              int seconds = calendar.get(13);
+              int hours = calendar.get(Calendar.HOUR_OF_DAY);
+              int minutes = calendar.get(Calendar.MINUTE);
+              int seconds = calendar.get(Calendar.SECOND);
               calendar.setTime((java.util.Date) right);
-              calendar.add(10, hours);
-              calendar.add(12, minutes);
-              calendar.add(13, seconds);
+              calendar.add(Calendar.HOUR, hours);
+              calendar.add(Calendar.MINUTE, minutes);
+              calendar.add(Calendar.SECOND, seconds);
               return new java.sql.Timestamp(calendar.getTimeInMillis());
             }
             string or = Msg.getMsg("or", new object[0]);
@@ -930,13 +930,13 @@ namespace cytanor.report.formula.ast
             {
               Calendar calendar = FormatCache.GetCalendar(formulaToEvaluate.GetLocale());
               calendar.setTime((java.util.Date) right);
-              int hours = calendar.get(11);
-              int minutes = calendar.get(12);
-              int seconds = calendar.get(13);
+              int hours = calendar.get(Calendar.HOUR_OF_DAY);
+              int minutes = calendar.get(Calendar.MINUTE);
+              int seconds = calendar.get(Calendar.SECOND);
               calendar.setTime((java.util.Date) left);
-              calendar.add(10, hours);
-              calendar.add(12, minutes);
-              calendar.add(13, seconds);
+              calendar.add(Calendar.HOUR, hours);
+              calendar.add(Calendar.MINUTE, minutes);
+              calendar.add(Calendar.SECOND, seconds);
               return new java.sql.Timestamp(calendar.getTimeInMillis());
             }
             string or = Msg.getMsg("or", new object[0]);

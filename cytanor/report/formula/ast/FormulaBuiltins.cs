@@ -444,10 +444,10 @@ namespace cytanor.report.formula.ast
 			// that calendar, which is why it cannot be shared.
 			global::java.util.Calendar calendar = global::java.util.Calendar.getInstance(this.localeContext.GetLocale());
 			calendar.setTime(date);
-			calendar.clear(10);
-			calendar.clear(11);
-			calendar.clear(12);
-			calendar.clear(13);
+			calendar.clear(global::java.util.Calendar.HOUR);
+			calendar.clear(global::java.util.Calendar.HOUR_OF_DAY);
+			calendar.clear(global::java.util.Calendar.MINUTE);
+			calendar.clear(global::java.util.Calendar.SECOND);
 			if (firstDayOfWeek != null)
 			{
 				calendar.setFirstDayOfWeek(firstDayOfWeek.intValue());
@@ -477,15 +477,14 @@ namespace cytanor.report.formula.ast
 			}
 			if (global::java.lang.String.instancehelper_equals(lowerInterval, "ww"))
 			{
-				// Field 3 is WEEK_OF_YEAR and field 6 is DAY_OF_YEAR.
-				int week = calendar.@get(3);
+				int week = calendar.@get(global::java.util.Calendar.WEEK_OF_YEAR);
 				return global::java.lang.Integer.valueOf(week);
 			}
 			else
 			{
 				if (global::java.lang.String.instancehelper_equals(lowerInterval, "y"))
 				{
-					return global::java.lang.Integer.valueOf(calendar.@get(6));
+					return global::java.lang.Integer.valueOf(calendar.@get(global::java.util.Calendar.DAY_OF_YEAR));
 				}
 			}
 			// Any interval not listed yields null instead of an error.
@@ -524,12 +523,12 @@ namespace cytanor.report.formula.ast
 			{
 				calendar.setTime((global::java.util.Date)value);
 				// Calendar months run 0-11, so one is added for field 2 (MONTH) to give 1-12.
-				return global::java.lang.Integer.valueOf(calendar.@get(field) + (field == 2 ? 1 : 0));
+				return global::java.lang.Integer.valueOf(calendar.@get(field) + (field == global::java.util.Calendar.MONTH ? 1 : 0));
 			}
 			try
 			{
 				calendar.setTime(this.ToDate(value));
-				return global::java.lang.Integer.valueOf(calendar.@get(field) + (field == 2 ? 1 : 0));
+				return global::java.lang.Integer.valueOf(calendar.@get(field) + (field == global::java.util.Calendar.MONTH ? 1 : 0));
 			}
 			catch (global::System.Exception)
 			{
@@ -1051,21 +1050,21 @@ namespace cytanor.report.formula.ast
 		[global::IKVM.Attributes.LineNumberTable(211)]
 		internal global::java.lang.Integer GetYear(object value)
 		{
-			return this.GetDateField(value, 1);
+			return this.GetDateField(value, global::java.util.Calendar.YEAR);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(220)]
 		internal global::java.lang.Integer GetMonth(object value)
 		{
-			return this.GetDateField(value, 2);
+			return this.GetDateField(value, global::java.util.Calendar.MONTH);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(229)]
 		internal global::java.lang.Integer GetDay(object value)
 		{
-			return this.GetDateField(value, 5);
+			return this.GetDateField(value, global::java.util.Calendar.DAY_OF_MONTH);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -130,7 +130,7 @@ namespace cytanor.report.formula.ast
 			val2.setTime(val);
 			// Field 7 is Calendar.DAY_OF_WEEK (1..7). Stepping back num-1 days lands on the first
 			// day of the week a week ago, as the locale's calendar numbers it.
-			int num = val2.get(7);
+			int num = val2.get(Calendar.DAY_OF_WEEK);
 			java.sql.Timestamp val3 = DateAdd("d", Integer.valueOf(-num + 1), val);
 			// The end is exclusive (last flag false), so the range covers exactly seven days.
 			java.sql.Timestamp val4 = DateAdd("d", Integer.valueOf(7), val3);

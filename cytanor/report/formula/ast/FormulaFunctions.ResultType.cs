@@ -725,7 +725,7 @@ namespace cytanor.report.formula.ast
                 {
                     year = 99;
                 }
-                int yearOfDate = calendar.get(1);
+                int yearOfDate = calendar.get(Calendar.YEAR);
                 // Years 100 to 1899 are left alone, and the original object is returned, not a
                 // Timestamp.
                 if (yearOfDate >= 100 && yearOfDate <= 1899)
@@ -766,7 +766,7 @@ namespace cytanor.report.formula.ast
                         }
                     }
                 }
-                calendar.set(1, yearOfDate);
+                calendar.set(Calendar.YEAR, yearOfDate);
                 return new java.sql.Timestamp(calendar.getTimeInMillis());
             }
             throw FormulaException.create(ReportErrorCode.ffu, location, new object[3]

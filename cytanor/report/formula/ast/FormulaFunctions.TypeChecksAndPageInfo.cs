@@ -428,9 +428,9 @@ namespace cytanor.report.formula.ast
 				java.lang.System.currentTimeMillis());
 			// Calendar fields 11, 12 and 13 are hour of day, minute and second. The sum is seconds
 			// since local midnight, so 01:02:03 gives 3723.
-			var hours = 0 + calendar.get(11) * 1 * 60 * 60;
-			var minutes = hours + calendar.get(12) * 1 * 60;
-			var seconds = minutes + calendar.get(13) * 1;
+			var hours = 0 + calendar.get(java.util.Calendar.HOUR_OF_DAY) * 1 * 60 * 60;
+			var minutes = hours + calendar.get(java.util.Calendar.MINUTE) * 1 * 60;
+			var seconds = minutes + calendar.get(java.util.Calendar.SECOND) * 1;
 			return java.lang.Integer.valueOf(seconds);
 		}
 

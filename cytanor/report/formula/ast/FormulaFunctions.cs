@@ -137,40 +137,40 @@ namespace cytanor.report.formula.ast
 			calendar.setTime((java.util.Date) date);
 			if (java.lang.String.instancehelper_equals(s, "yyyy"))
 			{
-				calendar.add(1, i);
+				calendar.add(java.util.Calendar.YEAR, i);
 			}
 			if (java.lang.String.instancehelper_equals(s, "q"))
 			{
-				calendar.add(2, 3 * i);
+				calendar.add(java.util.Calendar.MONTH, 3 * i);
 			}
 			if (java.lang.String.instancehelper_equals(s, "m"))
 			{
-				calendar.add(2, i);
+				calendar.add(java.util.Calendar.MONTH, i);
 			}
 			if (java.lang.String.instancehelper_equals(s, "ww"))
 			{
-				calendar.add(5, 7 * i);
+				calendar.add(java.util.Calendar.DAY_OF_MONTH, 7 * i);
 			}
 			// "w", "y" and "d" all add single days.
 			if (java.lang.String.instancehelper_equals(s, "w") || (java.lang.String.instancehelper_equals(s, "y") || java.lang.String.instancehelper_equals(s, "d")))
 			{
-				calendar.add(5, i);
+				calendar.add(java.util.Calendar.DAY_OF_MONTH, i);
 			}
 			if (java.lang.String.instancehelper_equals(s, "h"))
 			{
-				calendar.add(10, i);
+				calendar.add(java.util.Calendar.HOUR, i);
 			}
 			if (java.lang.String.instancehelper_equals(s, "n"))
 			{
-				calendar.add(12, i);
+				calendar.add(java.util.Calendar.MINUTE, i);
 			}
 			if (java.lang.String.instancehelper_equals(s, "s"))
 			{
-				calendar.add(13, i);
+				calendar.add(java.util.Calendar.SECOND, i);
 			}
 			if (java.lang.String.instancehelper_equals(s, "ms"))
 			{
-				calendar.add(14, i);
+				calendar.add(java.util.Calendar.MILLISECOND, i);
 			}
 			return new java.sql.Timestamp(calendar.getTimeInMillis());
 		}

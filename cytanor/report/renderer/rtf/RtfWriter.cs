@@ -186,17 +186,17 @@ namespace cytanor.report.renderer.rtf
 			GregorianCalendar gregorianCalendar = new GregorianCalendar();
 			((Calendar)gregorianCalendar).setTime(date);
 			this.infoStream.write(Year);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(1));
+			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.YEAR));
 			this.infoStream.write(Month);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(2) + 1);
+			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.MONTH) + 1);
 			this.infoStream.write(Day);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(5));
+			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.DAY_OF_MONTH));
 			this.infoStream.write(Hour);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(11));
+			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.HOUR_OF_DAY));
 			this.infoStream.write(Minute);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(12));
+			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.MINUTE));
 			this.infoStream.write(Second);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(13));
+			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.SECOND));
 			this.infoStream.write(125);
 		}
 

@@ -231,17 +231,17 @@ namespace cytanor.report.renderer.xlsx
 				instance.setTimeZone(timeZone);
 			}
 			instance.setTimeInMillis(date.getTime());
-			int @field = instance.get(1);
-			int @field2 = instance.get(2);
-			int @field3 = instance.get(5);
-			int @field4 = instance.get(11);
-			int @field5 = instance.get(12);
-			int @field6 = instance.get(13);
+			int @field = instance.get(Calendar.YEAR);
+			int @field2 = instance.get(Calendar.MONTH);
+			int @field3 = instance.get(Calendar.DAY_OF_MONTH);
+			int @field4 = instance.get(Calendar.HOUR_OF_DAY);
+			int @field5 = instance.get(Calendar.MINUTE);
+			int @field6 = instance.get(Calendar.SECOND);
 			instance.setTimeZone(gmtTimeZone);
 			instance.set(@field, @field2, @field3, @field4, @field5, @field6);
 			// Only a Timestamp carries sub-second precision, so its nanoseconds are cut down to
 			// milliseconds. Any other Date gets 0 ms.
-			instance.set(14, !(date is java.sql.Timestamp) ? 0 : ((java.sql.Timestamp) date).getNanos() / 1000000);
+			instance.set(Calendar.MILLISECOND, !(date is java.sql.Timestamp) ? 0 : ((java.sql.Timestamp) date).getNanos() / 1000000);
 			long time = instance.getTime().getTime();
 			return (double)((time + 2209161600000L) / 86400000.0);
 		}
@@ -258,12 +258,12 @@ namespace cytanor.report.renderer.xlsx
 				instance.setTimeZone(timeZone);
 			}
 			instance.setTimeInMillis(date.getTime());
-			int field = instance.get(11);
-			int field2 = instance.get(12);
-			int field3 = instance.get(13);
+			int field = instance.get(Calendar.HOUR_OF_DAY);
+			int field2 = instance.get(Calendar.MINUTE);
+			int field3 = instance.get(Calendar.SECOND);
 			instance.setTimeZone(gmtTimeZone);
 			instance.set(1970, 0, 1, field, field2, field3);
-			instance.set(14, (!(date is java.sql.Timestamp)) ? 0 : ((java.sql.Timestamp)date).getNanos() / 1000000);
+			instance.set(Calendar.MILLISECOND, (!(date is java.sql.Timestamp)) ? 0 : ((java.sql.Timestamp)date).getNanos() / 1000000);
 			long time = instance.getTime().getTime();
 			return (time / 86400000.0);
 		}

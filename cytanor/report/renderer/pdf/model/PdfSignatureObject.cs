@@ -102,41 +102,41 @@ namespace cytanor.report.renderer.pdf.model
 			{
 				stringBuffer.append("D:");
 			}
-			int i2 = ((global::java.util.Calendar)calendar).@get(1);
+			int i2 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.YEAR);
 			AppendPadded(stringBuffer, i2, 4);
 			if (n != 0)
 			{
 				stringBuffer.append(".");
 			}
 			// Calendar months start at zero, hence the +1.
-			int i3 = ((global::java.util.Calendar)calendar).@get(2) + 1;
+			int i3 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.MONTH) + 1;
 			AppendPadded(stringBuffer, i3, 2);
 			if (n != 0)
 			{
 				stringBuffer.append(".");
 			}
-			int i4 = ((global::java.util.Calendar)calendar).@get(5);
+			int i4 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.DAY_OF_MONTH);
 			AppendPadded(stringBuffer, i4, 2);
-			int i5 = ((global::java.util.Calendar)calendar).@get(11);
+			int i5 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.HOUR_OF_DAY);
 			if (n != 0)
 			{
 				stringBuffer.append(" ");
 			}
 			AppendPadded(stringBuffer, i5, 2);
-			i2 = ((global::java.util.Calendar)calendar).@get(12);
+			i2 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.MINUTE);
 			if (n != 0)
 			{
 				stringBuffer.append(":");
 			}
 			AppendPadded(stringBuffer, i2, 2);
-			int i8 = ((global::java.util.Calendar)calendar).@get(13);
+			int i8 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.SECOND);
 			if (n != 0)
 			{
 				stringBuffer.append(":");
 			}
 			AppendPadded(stringBuffer, i8, 2);
 			// The raw zone offset plus the daylight saving offset gives the suffix.
-			int num = ((global::java.util.Calendar)calendar).@get(15) + ((global::java.util.Calendar)calendar).@get(16);
+			int num = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.ZONE_OFFSET) + ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.DST_OFFSET);
 			if (num == 0)
 			{
 				stringBuffer.append("Z");

@@ -98,17 +98,17 @@ namespace cytanor.report.renderer.pdf.writers
             var decimalFormat = new java.text.DecimalFormat("00");
             var ms1 = new cytanor.shared.utils.MemoryStream();
             ms1.write(cytanor.font.FontMapper.getBytes("D:"));
-            ms1.writeIntAsString(calendar1.get(1));
+            ms1.writeIntAsString(calendar1.get(java.util.Calendar.YEAR));
             // Calendar month (field 2) is zero based, so January, stored as 0, is written as "01".
-            var local1 =  decimalFormat.format((long) (calendar1.get(2) + 1));
+            var local1 =  decimalFormat.format((long) (calendar1.get(java.util.Calendar.MONTH) + 1));
             ms1.write(cytanor.font.FontMapper.getBytes(local1));
-            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(5))));
-            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(11))));
-            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(12))));
-            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(13))));
+            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(java.util.Calendar.DAY_OF_MONTH))));
+            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(java.util.Calendar.HOUR_OF_DAY))));
+            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(java.util.Calendar.MINUTE))));
+            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(java.util.Calendar.SECOND))));
             // Zone offset (field 15) plus daylight offset (field 16), in milliseconds. For
             // example, 5400000 ms gives hours 1 and minutes 30, written as +01'30.
-            int num1 = calendar1.get(15) + calendar1.get(16);
+            int num1 = calendar1.get(java.util.Calendar.ZONE_OFFSET) + calendar1.get(java.util.Calendar.DST_OFFSET);
             int num2 = global::System.Math.Abs(num1) / 3600000;
             int num3 = global::System.Math.Abs(num1) % 3600000 / 60000;
             if (num1 > 0)
