@@ -23,7 +23,7 @@ namespace cytanor.report
 		public override bool isCursor(int sqlType)
 		{
 			// Both -10 and the JDBC OTHER code (1111) count as cursor types.
-			return ((sqlType == -10 || sqlType == 1111) ? 1 : 0) != 0;
+			return ((sqlType == -10 || sqlType == Types.OTHER) ? 1 : 0) != 0;
 		}
 
 		[LineNumberTable(18)]

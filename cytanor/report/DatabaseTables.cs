@@ -294,69 +294,69 @@ namespace cytanor.report
 			switch (sqlType)
 			{
 				case -150:
-				case -4:
-				case -3:
-				case -2:
-				case 0:
-				case 70:
-				case 1111:
-				case 2000:
-				case 2001:
-				case 2002:
-				case 2003:
-				case 2004:
-				case 2006:
+				case java.sql.Types.LONGVARBINARY:
+				case java.sql.Types.VARBINARY:
+				case java.sql.Types.BINARY:
+				case java.sql.Types.NULL:
+				case java.sql.Types.DATALINK:
+				case java.sql.Types.OTHER:
+				case java.sql.Types.JAVA_OBJECT:
+				case java.sql.Types.DISTINCT:
+				case java.sql.Types.STRUCT:
+				case java.sql.Types.ARRAY:
+				case java.sql.Types.BLOB:
+				case java.sql.Types.REF:
 				{
 					return 14;
 				}
 
 				case -102:
 				case -101:
-				case 93:
+				case java.sql.Types.TIMESTAMP:
 				{
 					return 15;
 				}
 
-				case -16:
-				case -15:
+				case java.sql.Types.LONGNVARCHAR:
+				case java.sql.Types.NCHAR:
 				case -11:
 				case -10:
-				case -9:
-				case -8:
-				case -1:
-				case 1:
-				case 12:
-				case 2005:
-				case 2011:
+				case java.sql.Types.NVARCHAR:
+				case java.sql.Types.ROWID:
+				case java.sql.Types.LONGVARCHAR:
+				case java.sql.Types.CHAR:
+				case java.sql.Types.VARCHAR:
+				case java.sql.Types.CLOB:
+				case java.sql.Types.NCLOB:
 				{
 					return 11;
 				}
 
-				case -7:
-				case 16:
+				case java.sql.Types.BIT:
+				case java.sql.Types.BOOLEAN:
 				{
 					return 8;
 				}
 
-				case -6:
-				case -5:
-				case 2:
-				case 3:
-				case 4:
-				case 5:
-				case 6:
-				case 7:
-				case 8:
+				case java.sql.Types.TINYINT:
+				case java.sql.Types.BIGINT:
+				case java.sql.Types.NUMERIC:
+				case java.sql.Types.DECIMAL:
+				case java.sql.Types.INTEGER:
+				case java.sql.Types.SMALLINT:
+				case java.sql.Types.FLOAT:
+				case java.sql.Types.REAL:
+				case java.sql.Types.DOUBLE:
 				{
 					return 6;
 				}
 
-				case 91:
+				case java.sql.Types.DATE:
 				{
 					return 9;
 				}
 
-				case 92:
+				case java.sql.Types.TIME:
 				{
 					return 10;
 				}

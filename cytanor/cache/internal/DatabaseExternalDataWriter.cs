@@ -64,7 +64,7 @@ namespace cytanor.cache.@internal
 					}
 					// -4 is java.sql.Types.LONGVARBINARY. Of all such types the driver reports,
 					// the one with the largest precision is used so the biggest entries fit.
-					if (dataType == -4)
+					if (dataType == Types.LONGVARBINARY)
 					{
 						int precision = typeInfo.getInt("PRECISION");
 						if (precision > maxPrecision)

@@ -177,7 +177,7 @@ namespace cytanor.report.database
 			}
 			switch (sqlType)
 			{
-			case -6:
+			case Types.TINYINT:
 				if (value is string)
 				{
 					this.statement.setByte(index, java.lang.Byte.parseByte((string)value));
@@ -187,7 +187,7 @@ namespace cytanor.report.database
 					this.statement.setByte(index, ((java.lang.Number)value).byteValue());
 				}
 				break;
-			case -7:
+			case Types.BIT:
 				if (value is string)
 				{
 					this.statement.setBoolean(index, java.lang.Boolean.valueOf((string)value).booleanValue());
@@ -197,7 +197,7 @@ namespace cytanor.report.database
 					this.statement.setBoolean(index, ((java.lang.Boolean)value).booleanValue());
 				}
 				break;
-			case -5:
+			case Types.BIGINT:
 				if (value is string)
 				{
 					this.statement.setLong(index, java.lang.Long.parseLong((string)value));
@@ -207,8 +207,8 @@ namespace cytanor.report.database
 					this.statement.setLong(index, ((java.lang.Number)value).longValue());
 				}
 				break;
-			case 2:
-			case 3:
+			case Types.NUMERIC:
+			case Types.DECIMAL:
 				if (value is string)
 				{
 					this.statement.setBigDecimal(index, new java.math.BigDecimal((string)value));
@@ -221,7 +221,7 @@ namespace cytanor.report.database
 					this.statement.setBigDecimal(index, new java.math.BigDecimal(((java.lang.Number)value).doubleValue()).setScale(scale, java.math.BigDecimal.ROUND_HALF_UP));
 				}
 				break;
-			case 4:
+			case Types.INTEGER:
 				if (value is string)
 				{
 					this.statement.setInt(index, java.lang.Integer.parseInt((string)value));
@@ -231,7 +231,7 @@ namespace cytanor.report.database
 					this.statement.setInt(index, ((java.lang.Number)value).intValue());
 				}
 				break;
-			case 5:
+			case Types.SMALLINT:
 				if (value is string)
 				{
 					this.statement.setShort(index, java.lang.Short.parseShort((string)value));
@@ -241,8 +241,8 @@ namespace cytanor.report.database
 					this.statement.setShort(index, ((java.lang.Number)value).shortValue());
 				}
 				break;
-			case 6:
-			case 7:
+			case Types.FLOAT:
+			case Types.REAL:
 				if (value is string)
 				{
 					this.statement.setFloat(index, java.lang.Float.parseFloat((string)value));
@@ -252,7 +252,7 @@ namespace cytanor.report.database
 					this.statement.setFloat(index, ((java.lang.Number)value).floatValue());
 				}
 				break;
-			case 8:
+			case Types.DOUBLE:
 				if (value is string)
 				{
 					this.statement.setDouble(index, java.lang.Double.parseDouble((string)value));
@@ -264,9 +264,9 @@ namespace cytanor.report.database
 				break;
 			case -102:
 			case -101:
-			case 91:
-			case 92:
-			case 93:
+			case Types.DATE:
+			case Types.TIME:
+			case Types.TIMESTAMP:
 				if (value is Timestamp)
 				{
 					this.statement.setTimestamp(index, (Timestamp)value);
@@ -289,7 +289,7 @@ namespace cytanor.report.database
 				{
 					// Only SQL types 93 and 92 get their own name in the error; every other
 					// date-like type is reported as DATE.
-					string typeName = (sqlType != 93) ? ((sqlType != 92) ? " DATE " : " TIME ") : " TIMESTAMP ";
+					string typeName = (sqlType != Types.TIMESTAMP) ? ((sqlType != Types.TIME) ? " DATE " : " TIME ") : " TIMESTAMP ";
 					string format = value + "/" + ikvm.runtime.Util.getClassFromObject(value);
 					throw ReportExceptionFactory.createReportException(ReportErrorCode.frb, new object[] { typeName, format });
 				}
@@ -451,7 +451,7 @@ namespace cytanor.report.database
 				int sqlType = columnInfo.getSqlType();
 				// Types 1111 and -10 are always registered as -10 and count as found, so these
 				// parameters never need a prompt value and never raise the missing-value error.
-				if (sqlType == 1111 || sqlType == -10)
+				if (sqlType == Types.OTHER || sqlType == -10)
 				{
 					sqlType = -10;
 					found = true;

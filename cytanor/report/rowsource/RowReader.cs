@@ -22,7 +22,7 @@ namespace cytanor.report.rowsource
 		public static object ReadColumnValue(int i1, java.sql.ResultSet rs, int i2, bool flag)
 		{
 			object @object;
-			if (i1 == 2004)
+			if (i1 == java.sql.Types.BLOB)
 			{
 				try
 				{
@@ -39,7 +39,7 @@ namespace cytanor.report.rowsource
 					}
 				}
 			}
-			else if (i1 == 2005 || i1 == 2011)
+			else if (i1 == java.sql.Types.CLOB || i1 == java.sql.Types.NCLOB)
 			{
 				java.sql.Clob clob = rs.getClob(i2);
 				@object = (clob != null) ? clob.getSubString(1L, (int)clob.length()) : null;
@@ -55,19 +55,19 @@ namespace cytanor.report.rowsource
 						// typed getter is used instead.
 						case -102:
 						case -101:
-						case 93:
+						case java.sql.Types.TIMESTAMP:
 							if (!(@object is java.util.Date))
 							{
 								@object = rs.getTimestamp(i2);
 							}
 							break;
-						case 91:
+						case java.sql.Types.DATE:
 							if (!(@object is java.util.Date))
 							{
 								@object = rs.getDate(i2);
 							}
 							break;
-						case 92:
+						case java.sql.Types.TIME:
 							if (!(@object is java.util.Date))
 							{
 								@object = rs.getTime(i2);
@@ -75,8 +75,8 @@ namespace cytanor.report.rowsource
 							break;
 						// CHAR and NCHAR are padded, so trailing whitespace is removed. An
 						// all-whitespace value becomes an empty string.
-						case -15:
-						case 1:
+						case java.sql.Types.NCHAR:
+						case java.sql.Types.CHAR:
 							if (@object is string)
 							{
 								string text = (string)@object;
@@ -97,7 +97,7 @@ namespace cytanor.report.rowsource
 					}
 				}
 				// 1111 is OTHER. Raw bytes are tried when the object read came back null.
-				if (@object == null && i1 == 1111)
+				if (@object == null && i1 == java.sql.Types.OTHER)
 				{
 					@object = rs.getBytes(i2);
 				}
@@ -123,7 +123,7 @@ namespace cytanor.report.rowsource
 						}
 					}
 				}
-				if (@object == null && (i1 == -10 || i1 == -9 || i1 == -8))
+				if (@object == null && (i1 == -10 || i1 == java.sql.Types.NVARCHAR || i1 == java.sql.Types.ROWID))
 				{
 					@object = rs.getString(i2);
 				}
