@@ -233,11 +233,11 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
             if (places < 0){
                 java.math.BigDecimal shifted = decimalValue.movePointLeft(java.lang.Math.abs(places));
                 // Rounding mode 4 is half-up, so 0.5 goes away from zero.
-                java.math.BigDecimal rounded = shifted.setScale(0, 4);
+                java.math.BigDecimal rounded = shifted.setScale(0, java.math.BigDecimal.ROUND_HALF_UP);
                 java.math.BigDecimal result = rounded.movePointRight(java.lang.Math.abs(places));
                 return result;
             }
-            return decimalValue.setScale(places, 4);
+            return decimalValue.setScale(places, java.math.BigDecimal.ROUND_HALF_UP);
         }
         throw java.lang.Throwable.__unmap__(FormulaException.create(cytanor.report.i18n.ReportErrorCode.ffu, this.location, new object[]{"Round", "number", new java.lang.StringBuilder().append(value).append(",").append(digits).append(" )").toString()}));
     }
