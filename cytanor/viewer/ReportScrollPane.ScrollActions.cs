@@ -41,18 +41,18 @@ namespace cytanor.viewer
 			// These strokes use the platform menu-shortcut modifier from ViewerUtils.GetMenuShortcutKeyMask(); the
 			// ones below take no modifier.
 			CopyKeyStroke = KeyStroke.getKeyStroke(KeyEvent.VK_C, ViewerUtils.GetMenuShortcutKeyMask());
-			PreviousPageKey = KeyStroke.getKeyStroke(109, ViewerUtils.GetMenuShortcutKeyMask());
-			FirstPageKey = KeyStroke.getKeyStroke(KeyEvent.VK_MINUS, ViewerUtils.GetMenuShortcutKeyMask());
-			LastPageKey = KeyStroke.getKeyStroke(107, ViewerUtils.GetMenuShortcutKeyMask());
-			ZoomInKey = KeyStroke.getKeyStroke(521, ViewerUtils.GetMenuShortcutKeyMask());
-			FirstPageKeyStroke = KeyStroke.getKeyStroke(KeyEvent.VK_HOME, ViewerUtils.GetMenuShortcutKeyMask());
-			ActualSizeKey = KeyStroke.getKeyStroke(KeyEvent.VK_END, ViewerUtils.GetMenuShortcutKeyMask());
-			FitWidthKey = KeyStroke.getKeyStroke(KeyEvent.VK_PAGE_DOWN, 0);
-			FitPageKey = KeyStroke.getKeyStroke(KeyEvent.VK_PAGE_UP, 0);
-			RotateKey = KeyStroke.getKeyStroke(KeyEvent.VK_DOWN, 0);
-			PrintKey = KeyStroke.getKeyStroke(KeyEvent.VK_UP, 0);
-			FindKey = KeyStroke.getKeyStroke(KeyEvent.VK_RIGHT, 0);
-			CopyKey = KeyStroke.getKeyStroke(KeyEvent.VK_LEFT, 0);
+			ZoomOutSubtractKey = KeyStroke.getKeyStroke(109, ViewerUtils.GetMenuShortcutKeyMask());
+			ZoomOutMinusKey = KeyStroke.getKeyStroke(KeyEvent.VK_MINUS, ViewerUtils.GetMenuShortcutKeyMask());
+			ZoomInAddKey = KeyStroke.getKeyStroke(107, ViewerUtils.GetMenuShortcutKeyMask());
+			ZoomInPlusKey = KeyStroke.getKeyStroke(521, ViewerUtils.GetMenuShortcutKeyMask());
+			GoToFirstKey = KeyStroke.getKeyStroke(KeyEvent.VK_HOME, ViewerUtils.GetMenuShortcutKeyMask());
+			GoToEndKey = KeyStroke.getKeyStroke(KeyEvent.VK_END, ViewerUtils.GetMenuShortcutKeyMask());
+			PageDownKey = KeyStroke.getKeyStroke(KeyEvent.VK_PAGE_DOWN, 0);
+			PageUpKey = KeyStroke.getKeyStroke(KeyEvent.VK_PAGE_UP, 0);
+			DownKey = KeyStroke.getKeyStroke(KeyEvent.VK_DOWN, 0);
+			UpKey = KeyStroke.getKeyStroke(KeyEvent.VK_UP, 0);
+			RightKey = KeyStroke.getKeyStroke(KeyEvent.VK_RIGHT, 0);
+			LeftKey = KeyStroke.getKeyStroke(KeyEvent.VK_LEFT, 0);
 			ControlKeyStroke = KeyStroke.getKeyStroke("control pressed CONTROL");
 			// Matches the release of the Control key, paired with the press stroke above
 			// to track Ctrl state.
