@@ -1207,20 +1207,20 @@ namespace cytanor.report
 
 		[HideFromJava]
 		[System.Security.SecurityCritical]
-		protected virtual void GetObjectData(SerializationInfo A_1, StreamingContext A_2)
+		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			Serialization.writeObject(this, A_1);
+			Serialization.writeObject(this, info);
 		}
 
-		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			this.GetObjectData(p0, p1);
+			this.GetObjectData(info, context);
 		}
 
 		[HideFromJava]
-		protected CrossTabHeader(SerializationInfo A_1, StreamingContext A_2)
+		protected CrossTabHeader(SerializationInfo info, StreamingContext context)
 		{
-			Serialization.readObject(this, A_1);
+			Serialization.readObject(this, info);
 		}
 	}
 }

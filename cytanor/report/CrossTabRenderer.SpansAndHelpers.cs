@@ -240,7 +240,7 @@ namespace cytanor.report
 			CrossTabRenderer.LoadCellDistributionSetting();
 		}
 
-		protected CrossTabRenderer(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected CrossTabRenderer(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 
@@ -674,7 +674,7 @@ namespace cytanor.report
 			{
 			}
 
-			protected RenderState(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+			protected RenderState(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 		}

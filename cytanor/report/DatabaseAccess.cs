@@ -183,8 +183,8 @@ namespace cytanor.report
 		}
 
 		[HideFromJava]
-		protected DatabaseAccess(SerializationInfo P_0, StreamingContext P_1)
-			: base(P_0, P_1)
+		protected DatabaseAccess(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

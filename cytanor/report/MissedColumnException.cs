@@ -89,8 +89,8 @@ namespace cytanor.report
 		}
 
 		[HideFromJava]
-		protected MissedColumnException(SerializationInfo P_0, StreamingContext P_1)
-			: base(P_0, P_1)
+		protected MissedColumnException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

@@ -797,7 +797,7 @@ namespace cytanor.report
 		}
 
 		[HideFromJava]
-		protected Region(SerializationInfo A_0, StreamingContext A_1): base(A_0, A_1)
+		protected Region(SerializationInfo info, StreamingContext context): base(info, context)
 		{
 		}
 	}

@@ -777,7 +777,7 @@ namespace cytanor.report
 		}
 
 		[HideFromJava]
-		protected SQLField(SerializationInfo A_1, StreamingContext A_2) : base(A_1, A_2)
+		protected SQLField(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

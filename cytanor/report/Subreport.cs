@@ -631,8 +631,8 @@ public class Subreport : cytanor.report.AbstractFontElement, cytanor.report.Bord
     }
 
     [HideFromJava]
-    protected Subreport(SerializationInfo A_1, StreamingContext A_2)
-      : base(A_1, A_2)
+    protected Subreport(SerializationInfo info, StreamingContext context)
+      : base(info, context)
     {
     }
 

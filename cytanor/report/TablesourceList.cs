@@ -53,7 +53,7 @@ namespace cytanor.report
             Fields.NotifyRefreshSafely(t.datasource.getEngine().ReportModel, null, 3);
         }
         [HideFromJava]
-        protected TablesourceList(SerializationInfo arg_0, StreamingContext arg_1) : base(arg_0, arg_1)
+        protected TablesourceList(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

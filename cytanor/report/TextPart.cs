@@ -230,8 +230,8 @@ namespace cytanor.report
 		}
 
 		[HideFromJava]
-		protected TextPart(SerializationInfo P_0, StreamingContext P_1)
-			: base(P_0, P_1)
+		protected TextPart(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

@@ -211,20 +211,20 @@ namespace cytanor.report.i18n
 
     [global::System.Security.SecurityCritical]
     [global::IKVM.Attributes.HideFromJava]
-    protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo obj, global::System.Runtime.Serialization.StreamingContext obj1)
+    protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
     {
-      ikvm.@internal.Serialization.writeObject(this, obj);
+      ikvm.@internal.Serialization.writeObject(this, info);
     }
 
-    void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo P_0, global::System.Runtime.Serialization.StreamingContext P_1)
+    void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
     {
-      this.GetObjectData(P_0, P_1);
+      this.GetObjectData(info, context);
     }
 
     [global::IKVM.Attributes.HideFromJava]
-    protected FormulaLang_zh_TW(global::System.Runtime.Serialization.SerializationInfo obj, global::System.Runtime.Serialization.StreamingContext obj1) : base()
+    protected FormulaLang_zh_TW(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base()
     {
-      ikvm.@internal.Serialization.readObject(this, obj);
+      ikvm.@internal.Serialization.readObject(this, info);
     }
     
     static FormulaLang_zh_TW()

@@ -20,7 +20,7 @@ namespace cytanor.thread.job
 		}
 
 		[HideFromJava]
-		protected TerminatedByPausing(SerializationInfo A_0, StreamingContext A_1) : base(A_0, A_1)
+		protected TerminatedByPausing(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

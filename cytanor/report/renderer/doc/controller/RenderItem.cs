@@ -46,8 +46,8 @@ namespace cytanor.report.renderer.doc.controller {
         }
         
         [HideFromJava]
-        protected RenderItem(SerializationInfo a, StreamingContext A_1) {
-            global::ikvm.@internal.Serialization.readObject(this, a);
+        protected RenderItem(SerializationInfo info, StreamingContext context) {
+            global::ikvm.@internal.Serialization.readObject(this, info);
         }
     }
 }
