@@ -257,9 +257,9 @@ namespace cytanor.persistence
 			global::cytanor.persistence.MaintenanceMode.sendAndNotify(global::cytanor.persistence.MaintenanceMode.valueNone);
 		}
 
-		internal static global::cytanor.persistence.MaintenanceMode updateState(global::cytanor.persistence.MaintenanceMode x0)
+		internal static global::cytanor.persistence.MaintenanceMode updateState(global::cytanor.persistence.MaintenanceMode state)
 		{
-			return MaintenanceMode.state = x0;
+			return MaintenanceMode.state = state;
 		}
 
 		internal static global::cytanor.persistence.MaintenanceModeListener[] currentListeners()

@@ -129,12 +129,12 @@ namespace cytanor.report
 					// This placeholder is built by hand, while setReferences asks the prompt field
 					// for getPlaceholderName(). If the two strings differ, a registration made
 					// there is not removed here.
-					string in_Renamed = "{?" + promptingFields[i].name + "}";
+					string placeholder = "{?" + promptingFields[i].name + "}";
 					int j = -1;
 					// The holder is removed once for each occurrence, matching setReferences,
 					// which adds it once for each occurrence. Searching is case-sensitive and
 					// ordinal.
-					while ((j = SqlExpression.IndexOf(in_Renamed, j + 1, System.StringComparison.Ordinal)) != -1)
+					while ((j = SqlExpression.IndexOf(placeholder, j + 1, System.StringComparison.Ordinal)) != -1)
 					{
 						promptingFields[i].removeReferenceHolder(this);
 					}
@@ -165,11 +165,11 @@ namespace cytanor.report
 			{
 				for (int i = 0; i < promptingFields.Length; i++)
 				{
-					string in_Renamed = promptingFields[i].getPlaceholderName();
+					string placeholder = promptingFields[i].getPlaceholderName();
 					int j = -1;
 					// A prompt used three times is registered three times. resetReferences relies
 					// on the same count to undo it.
-					while ((j = SqlExpression.IndexOf(in_Renamed, j + 1, System.StringComparison.Ordinal)) != -1)
+					while ((j = SqlExpression.IndexOf(placeholder, j + 1, System.StringComparison.Ordinal)) != -1)
 					{
 						promptingFields[i].addReferenceHolder(this);
 					}
@@ -884,7 +884,7 @@ namespace cytanor.report
 
 			[LineNumberTable(348)]
 			[MethodImpl(MethodImplOptions.NoInlining), Signature("()V")]
-			private SqlFieldElement(string A_1, int A_2) : base(A_1, A_2)
+			private SqlFieldElement(string name, int ordinal) : base(name, ordinal)
 			{
 				System.GC.KeepAlive(this);
 			}

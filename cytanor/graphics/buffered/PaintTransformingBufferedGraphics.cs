@@ -461,7 +461,7 @@ namespace cytanor.graphics.buffered
 		internal class CapturePaint : java.lang.Object, Paint, Transparency, java.io.Serializable.__Interface, ISerializable
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal CapturePaint(PaintTransformingBufferedGraphics.PlaceholderToken A_0) : this()
+			internal CapturePaint(PaintTransformingBufferedGraphics.PlaceholderToken token) : this()
 			{
 			}
 
@@ -478,9 +478,9 @@ namespace cytanor.graphics.buffered
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public virtual PaintContext createContext(ColorModel A_1, Rectangle A_2, Rectangle2D A_3, AffineTransform A_4, RenderingHints A_5)
+			public virtual PaintContext createContext(ColorModel cm, Rectangle deviceBounds, Rectangle2D userBounds, AffineTransform xform, RenderingHints hints)
 			{
-				return Color.WHITE.createContext(A_1, A_2, A_3, A_4, A_5);
+				return Color.WHITE.createContext(cm, deviceBounds, userBounds, xform, hints);
 			}
 
 			[SecurityCritical]

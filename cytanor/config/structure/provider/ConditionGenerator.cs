@@ -135,8 +135,8 @@ namespace cytanor.config.structure.provider
 			/// </summary>
 			[Modifiers(Modifiers.Synthetic)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal ConditionBuilderLeft(string x0, AccessMarker x1)
-				: this(x0)
+			internal ConditionBuilderLeft(string key, AccessMarker marker)
+				: this(key)
 			{
 			}
 		}
@@ -253,8 +253,8 @@ namespace cytanor.config.structure.provider
 
 			[Modifiers(Modifiers.Synthetic)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal ConditionBuilderNeedsRight(string x0, ConfigCondition.Operation x1, AccessMarker x2)
-				: this(x0, x1)
+			internal ConditionBuilderNeedsRight(string key, ConfigCondition.Operation op, AccessMarker marker)
+				: this(key, op)
 			{
 			}
 

@@ -98,8 +98,8 @@ namespace cytanor.usersandgroups.api.groups
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Synthetic)]
 		[global::IKVM.Attributes.LineNumberTable(8)]
-		internal MemberToTypeCardinality(string x0, int x1, global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.ZeroCardinality x2)
-			: this(x0, x1)
+		internal MemberToTypeCardinality(string name, int ordinal, global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.ZeroCardinality marker)
+			: this(name, ordinal)
 		{
 			global::System.GC.KeepAlive(this);
 		}
