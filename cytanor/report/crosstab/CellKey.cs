@@ -204,9 +204,9 @@ namespace cytanor.report.crosstab
 		[Modifiers(Modifiers.Public | Modifiers.Synthetic)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public virtual int compareTo(Object arg_0)
+		public virtual int compareTo(Object other)
 		{
-			var result = this.CompareKeys((CellKey)arg_0);
+			var result = this.CompareKeys((CellKey)other);
 			return result;
 		}
 

@@ -523,9 +523,9 @@ namespace cytanor.report.crosstab
 			})]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
-			public virtual int compare(Object arg_0, Object arg_1)
+			public virtual int compare(Object first, Object second)
 			{
-				var result = this.CompareCells((CellKey)arg_0, (CellKey)arg_1);
+				var result = this.CompareCells((CellKey)first, (CellKey)second);
 				return result;
 			}
 
@@ -538,9 +538,9 @@ namespace cytanor.report.crosstab
 
 			[HideFromJava]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public virtual Comparator thenComparing(Comparator arg_0)
+			public virtual Comparator thenComparing(Comparator other)
 			{
-				var result = Comparator.__n992a14a2cb15bee3f22bad92(this, arg_0);
+				var result = Comparator.__n992a14a2cb15bee3f22bad92(this, other);
 				return result;
 			}
 
@@ -561,42 +561,42 @@ namespace cytanor.report.crosstab
 
 			[HideFromJava]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public virtual Comparator thenComparing(java.util.function.Function arg_0)
+			public virtual Comparator thenComparing(java.util.function.Function keyExtractor)
 			{
-				var result = Comparator.__n992a14a2cb15bee3f22bad92(this, arg_0);
+				var result = Comparator.__n992a14a2cb15bee3f22bad92(this, keyExtractor);
 				return result;
 			}
 
 			[HideFromJava]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public virtual Comparator thenComparingInt(java.util.function.ToIntFunction arg_0)
+			public virtual Comparator thenComparingInt(java.util.function.ToIntFunction keyExtractor)
 			{
 				var result = Comparator.__nb04b953c84fde04b7646fdaf(this,
-					arg_0);
+					keyExtractor);
 				return result;
 			}
 
 			[HideFromJava]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public virtual Comparator thenComparingLong(java.util.function.ToLongFunction arg_0)
+			public virtual Comparator thenComparingLong(java.util.function.ToLongFunction keyExtractor)
 			{
-				var result = Comparator.__na9863834c1fecd6e3862a9ac(this, arg_0);
+				var result = Comparator.__na9863834c1fecd6e3862a9ac(this, keyExtractor);
 				return result;
 			}
 
 			[HideFromJava]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public virtual Comparator thenComparingDouble(java.util.function.ToDoubleFunction arg_0)
+			public virtual Comparator thenComparingDouble(java.util.function.ToDoubleFunction keyExtractor)
 			{
 				var result = Comparator.__nf585929e0bbd59de4c59f838(this,
-					arg_0);
+					keyExtractor);
 				return result;
 			}
 
 			[HideFromJava]
-			bool java.util.Comparator.equals(Object arg_0)
+			bool java.util.Comparator.equals(Object obj)
 			{
-				return equals(arg_0);
+				return equals(obj);
 			}
 		}
 

@@ -281,9 +281,9 @@ namespace cytanor.report.formula
 		}
 
 		[HideFromJava]
-		public virtual void forEach(Consumer A_1)
+		public virtual void forEach(Consumer action)
 		{
-			Iterable.__ne59e9dd628fffef8b27c7139(this, A_1);
+			Iterable.__ne59e9dd628fffef8b27c7139(this, action);
 		}
 
 		[HideFromJava]
@@ -293,9 +293,9 @@ namespace cytanor.report.formula
 		}
 
 		[HideFromJava]
-		public virtual void forEachRemaining(Consumer A_1)
+		public virtual void forEachRemaining(Consumer action)
 		{
-			Iterator.__n8279145ba2c93ffdad0b098d(this, A_1);
+			Iterator.__n8279145ba2c93ffdad0b098d(this, action);
 		}
 
 		[HideFromJava]

@@ -20,16 +20,16 @@ namespace cytanor.report.rowsource
 
 		[Throws(new string[] { "cytanor.report.ReportException", "cytanor.report.rowsource.m" })]
 		[Signature("(Ljava/util/HashMap<Ljava/lang/Object;Ljava/lang/Object;>;)V")]
-		protected internal abstract void LoadGroupIndex(global::java.util.HashMap A_1);
+		protected internal abstract void LoadGroupIndex(global::java.util.HashMap groups);
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
-		public abstract void MoveTo(int A_1);
+		public abstract void MoveTo(int row);
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public abstract int GetVisibleRowCount();
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
-		public abstract void SetSortOrder(int[] A_1);
+		public abstract void SetSortOrder(int[] sortColumns);
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
 		public abstract int getRowCount();
@@ -50,7 +50,7 @@ namespace cytanor.report.rowsource
 		public abstract global::cytanor.report.list.DatabaseFieldList GetColumnInfo();
 
 		[HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
-		public abstract object getObject(int A_1);
+		public abstract object getObject(int column);
 
 		[LineNumberTable(new byte[]
 		{

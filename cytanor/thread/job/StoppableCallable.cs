@@ -488,10 +488,10 @@ namespace cytanor.thread.job
 		}
 
 		[HideFromJava]
-		public static implicit operator Serializable(StoppableCallable A_0)
+		public static implicit operator Serializable(StoppableCallable callable)
 		{
 			Serializable result = default(Serializable);
-			result.__ref__ = A_0;
+			result.__ref__ = callable;
 			return result;
 		}
 
