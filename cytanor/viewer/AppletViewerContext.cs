@@ -169,9 +169,9 @@ namespace cytanor.viewer
 				url = new java.net.URL(docbase, "../help/#/" + helpPageKey);
 				this.showUrl(url.toString(), null);
 			}
-			catch (java.net.MalformedURLException e_Renamed)
+			catch (java.net.MalformedURLException e)
 			{
-				showError(e_Renamed, comp);
+				showError(e, comp);
 			}
 		}
 	}

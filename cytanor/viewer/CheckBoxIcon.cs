@@ -56,7 +56,7 @@ namespace cytanor.viewer
 			x1 = x;
 			y1 = y;
 			// save color
-			java.awt.Color color_Renamed = g.getColor();
+			java.awt.Color color = g.getColor();
 			// The box and check start 2 pixels below the given y.
 			y = y + 2;
 			// draw box
@@ -99,7 +99,7 @@ namespace cytanor.viewer
 			else if (state == 0)
 			{
 				// unchecked
-				g.setColor(color_Renamed);
+				g.setColor(color);
 				// Restores the caller's color before leaving early, as the normal path does at the
 				// end.
 				return ;
@@ -116,7 +116,7 @@ namespace cytanor.viewer
 			g.drawLine(x + 9, y + 3, x + 3, y + 9);
 			g.drawRect(x + 9, y + 3, 1, 1);
 			// restore color
-			g.setColor(color_Renamed);
+			g.setColor(color);
 			
 			if (icon != null)
 			{

@@ -116,8 +116,8 @@ namespace cytanor.persistence.@file
 								{
 									IOException ex = ByteCodeHelper.MapException<IOException>(x, ByteCodeHelper.MapFlags.NoRemapping);
 
-									IOException x2 = ex;
-									LogManager.getConfigLogger().error(x2);
+									IOException grantError = ex;
+									LogManager.getConfigLogger().error(grantError);
 								}
 							}
 						}
@@ -130,11 +130,11 @@ namespace cytanor.persistence.@file
 					}
 				}
 			}
-			catch (IOException x3)
+			catch (IOException thrown)
 			{
 				// Any I/O failure, including losing a race to create the directory, makes this
 				// candidate unusable instead of aborting the search.
-				IOException ex = ByteCodeHelper.MapException<IOException>(x3, ByteCodeHelper.MapFlags.NoRemapping);
+				IOException ex = ByteCodeHelper.MapException<IOException>(thrown, ByteCodeHelper.MapFlags.NoRemapping);
 
 				return null;
 			}
@@ -256,9 +256,9 @@ namespace cytanor.persistence.@file
 						path = this.getUsableFolder(file.toString(), ".persistence");
 					}
 				}
-				catch (System.Exception x2)
+				catch (System.Exception thrown)
 				{
-					Exception ex = ByteCodeHelper.MapException<Exception>(x2, ByteCodeHelper.MapFlags.None);
+					Exception ex = ByteCodeHelper.MapException<Exception>(thrown, ByteCodeHelper.MapFlags.None);
 					if (ex == null)
 					{
 						throw;

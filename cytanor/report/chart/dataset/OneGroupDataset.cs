@@ -237,22 +237,22 @@ namespace cytanor.report.chart.dataset
 		[LineNumberTable(new byte[] { 159, 107, 162, 136, 108, 111, 110, 115, 110, 227,
 			59, 231, 73 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void LoadFromNodes(NodeList A_1)
+		internal override void LoadFromNodes(NodeList nl)
 		{
 			// Base state is loaded first; the group is read after it.
-			base.LoadFromNodes(A_1);
+			base.LoadFromNodes(nl);
 			int num = 0;
 			int length;
 			while (true)
 			{
-				length = A_1.getLength();
+				length = nl.getLength();
 				if (num >= length)
 				{
 					break;
 				}
-				if (A_1.item(num) is org.w3c.dom.Element)
+				if (nl.item(num) is org.w3c.dom.Element)
 				{
-					org.w3c.dom.Element element = (org.w3c.dom.Element)A_1.item(num);
+					org.w3c.dom.Element element = (org.w3c.dom.Element)nl.item(num);
 					if (java.lang.String.instancehelper_equals(((org.w3c.dom.Node)element).getNodeName(), "Groups"))
 					{
 						// Only the first "Groups" element is read; any later ones are ignored.

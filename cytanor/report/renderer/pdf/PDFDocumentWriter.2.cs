@@ -88,9 +88,9 @@ namespace cytanor.report.renderer.pdf
 		{
 			"cytanor.report.ReportException"
 		})]
-		private void FinishPage(bool A_1)
+		private void FinishPage(bool lastPage)
 		{
-			int num = A_1 ? 1 : 0;
+			int num = lastPage ? 1 : 0;
 			if (num != 0)
 			{
 				this.pageRenderer.EnsureSignatureField();
@@ -120,11 +120,11 @@ namespace cytanor.report.renderer.pdf
 			141, 99, 104, 173
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ApplyNavigation(global::java.util.Properties A_1)
+		private void ApplyNavigation(global::java.util.Properties props)
 		{
-			if (A_1 != null)
+			if (props != null)
 			{
-				string property = A_1.getProperty("navview", "");
+				string property = props.getProperty("navview", "");
 				// Only the two known navigation values are applied; anything else, including
 				// empty, leaves the default.
 				if (global::java.lang.String.instancehelper_equals("bookmarks", (object)property) || global::java.lang.String.instancehelper_equals("pages", (object)property))

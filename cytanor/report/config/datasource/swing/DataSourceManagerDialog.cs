@@ -154,7 +154,7 @@ namespace cytanor.report.config.datasource.swing
 
 			[LineNumberTable(new byte[] {159, 110, 162, 110})]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public override void actionPerformed(ActionEvent arg_08)
+			public override void actionPerformed(ActionEvent e)
 			{
 				ownerDialog.dispose();
 			}

@@ -223,7 +223,7 @@ namespace cytanor.report.config.datasource.swing
 
 			[LineNumberTable(new byte[] {159, 118, 130, 115})]
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public override void actionPerformed(ActionEvent arg_08)
+			public override void actionPerformed(ActionEvent e)
 			{
 				PasswordDialog.GetOkButton(dialog).doClick();
 			}
