@@ -38,7 +38,7 @@ namespace cytanor.editor
 			}
 
 			[HideFromJava]
-			protected ExpandButtonAction(SerializationInfo p0, StreamingContext p1) : base(p0, p1)
+			protected ExpandButtonAction(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 		}
@@ -473,7 +473,7 @@ namespace cytanor.editor
 			}
 
 			[HideFromJava]
-			protected OverflowItemAction(SerializationInfo p0, StreamingContext p1) : base(p0, p1)
+			protected OverflowItemAction(SerializationInfo info, StreamingContext context) : base(info, context)
 			{
 			}
 		}
@@ -931,7 +931,7 @@ namespace cytanor.editor
 		}
 
 		[HideFromJava]
-		protected SolrivikToolBar(SerializationInfo p0, StreamingContext p1) : base(p0, p1)
+		protected SolrivikToolBar(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

@@ -70,11 +70,11 @@ namespace cytanor.mail
 
         [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::System.Security.SecurityCritical]
-		void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo p0, global::System.Runtime.Serialization.StreamingContext p1)
+		void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 		{
 			// Explicit interface entry point; forwards to the protected virtual method so
 			// subclasses can override what gets written.
-			GetObjectData(p0, p1);
+			GetObjectData(info, context);
 		}
 		
         // Deserialization constructor paired with GetObjectData; removing it would leave

@@ -68,9 +68,9 @@ namespace cytanor.report
         }
 
         [HideFromJava]
-        void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+        void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            GetObjectData(p0, p1);
+            GetObjectData(info, context);
         }
 
         // Restores value by reading it back from the stored SerializationInfo.

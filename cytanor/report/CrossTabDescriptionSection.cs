@@ -678,7 +678,7 @@ namespace cytanor.report {
             [HideFromJava]
             protected virtual void GetObjectData(SerializationInfo @__info, StreamingContext @__context) => global::ikvm.@internal.Serialization.writeObject(this, @__info);
 
-            void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1) => this.GetObjectData(p0, p1);
+            void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context) => this.GetObjectData(info, context);
 
             [HideFromJava]
             protected MoveVetoListener(SerializationInfo @__info, StreamingContext @__context) => global::ikvm.@internal.Serialization.readObject(this, @__info);

@@ -290,7 +290,7 @@ namespace cytanor.report
         protected virtual void GetObjectData(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.writeObject(this, info);
 
         [HideFromJava]
-        void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1) => this.GetObjectData(p0, p1);
+        void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context) => this.GetObjectData(info, context);
 
         [HideFromJava]
         protected CrossTabGridLineFormat(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.readObject(this, info);

@@ -1211,8 +1211,8 @@ namespace cytanor.report {
         [IKVM.Attributes.HideFromJava]
         protected virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => ikvm.@internal.Serialization.writeObject(this, info);
 
-        void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo p0, System.Runtime.Serialization.StreamingContext p1) {
-            this.GetObjectData(p0, p1);
+        void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) {
+            this.GetObjectData(info, context);
         }
 
         [IKVM.Attributes.HideFromJava]

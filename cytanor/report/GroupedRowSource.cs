@@ -644,9 +644,9 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 		Serialization.writeObject(this, s);
 	}
 
-	void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+	void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 	{
-		this.GetObjectData(p0, p1);
+		this.GetObjectData(info, context);
 	}
 
 	[HideFromJava]

@@ -737,7 +737,7 @@ namespace cytanor.report
         }
 
         [System.Security.SecurityCritical]
-        protected virtual void GetObjectData(SerializationInfo p0, StreamingContext p1) => ikvm.@internal.Serialization.writeObject(this, p0);
+        protected virtual void GetObjectData(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.writeObject(this, info);
 
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {

@@ -641,9 +641,9 @@ public class RenderDataCache : java.lang.Object, java.io.Serializable.__Interfac
         signPdfConfig = new SignPdfConfigValue(cytanor.config.ConfigKey.SIGN_PDF_ENABLED);
     }
 
-    void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo p0, System.Runtime.Serialization.StreamingContext p1)
+    void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
     {
-        GetObjectData(p0, p1);
+        GetObjectData(info, context);
     }
 
     [System.Security.SecurityCritical]

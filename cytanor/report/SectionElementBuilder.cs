@@ -701,9 +701,9 @@ internal static int NextEmbeddingIndex(ReportRendererBase report)
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			this.GetObjectData(p0, p1);
+			this.GetObjectData(info, context);
 		}
 
 		private Section section;

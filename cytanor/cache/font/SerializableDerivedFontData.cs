@@ -285,11 +285,11 @@ namespace cytanor.cache.font
         }
 
         void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo
-                                                                          p0,
+                                                                          info,
                                                                       System.Runtime.Serialization.StreamingContext
-                                                                          p1)
+                                                                          context)
         {
-            GetObjectData(p0, p1);
+            GetObjectData(info, context);
         }
 
         [System.Runtime.CompilerServices.SpecialName]

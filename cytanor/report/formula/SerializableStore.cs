@@ -25,9 +25,9 @@ namespace cytanor.report.formula
         /// The explicit interface member forwards to the virtual method so subclasses can override
         /// the data written.
         /// </summary>
-        void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo p0, global::System.Runtime.Serialization.StreamingContext p1)
+        void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
         {
-            this.GetObjectData(p0, p1);
+            this.GetObjectData(info, context);
         }
 
         /// <summary>

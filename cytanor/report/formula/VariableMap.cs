@@ -198,9 +198,9 @@ namespace cytanor.report.formula
 			Serialization.readObject(this, info);
 		}
 
-		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			GetObjectData(p0, p1);
+			GetObjectData(info, context);
 		}
 	}
 	[Implements(new string[] { "java.io.Serializable" })]
@@ -384,9 +384,9 @@ namespace cytanor.report.formula
 			Serialization.readObject(this, info);
 		}
 
-		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			GetObjectData(p0, p1);
+			GetObjectData(info, context);
 		}
 	}
 	/// <summary>

@@ -243,15 +243,15 @@ namespace cytanor.report.i18n
 			words.put(@"100000000", @"亿");
 			words.put(@"1000000000000", @"兆");
 		}
-		[System.Security.SecurityCritical][IKVM.Attributes.HideFromJava]protected virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo p0, System.Runtime.Serialization.StreamingContext p1){
-			ikvm.@internal.Serialization.writeObject(this ,p0);
+		[System.Security.SecurityCritical][IKVM.Attributes.HideFromJava]protected virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context){
+			ikvm.@internal.Serialization.writeObject(this ,info);
 		}
-		void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo p0, System.Runtime.Serialization.StreamingContext p1)
+		void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{
-			GetObjectData(p0, p1);
+			GetObjectData(info, context);
 		}
-		[IKVM.Attributes.HideFromJava]protected FormulaLang_zh(System.Runtime.Serialization.SerializationInfo p0, System.Runtime.Serialization.StreamingContext p1){
-			ikvm.@internal.Serialization.readObject(this ,p0);
+		[IKVM.Attributes.HideFromJava]protected FormulaLang_zh(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context){
+			ikvm.@internal.Serialization.readObject(this ,info);
 		}
 	}
 }

@@ -366,8 +366,8 @@ namespace cytanor.thread.job
         [HideFromJava]
         protected virtual void GetObjectData(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.writeObject(this, info);
 
-        void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1) {
-            this.GetObjectData(p0, p1);
+        void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context) {
+            this.GetObjectData(info, context);
         }
 
         [HideFromJava]

@@ -86,15 +86,15 @@ namespace cytanor.report.formula.ast {
         // this must keep it paired with the deserializing constructor.
         [IKVM.Attributes.HideFromJava()]
         [System.Security.SecurityCritical()]
-        protected virtual void GetObjectData(SerializationInfo p0, StreamingContext p1) => ikvm.@internal.Serialization.writeObject(this, p0);
+        protected virtual void GetObjectData(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.writeObject(this, info);
 
         [IKVM.Attributes.HideFromJava()]
-        void System.Runtime.Serialization.ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1) { GetObjectData(p0,p1); }
+        void System.Runtime.Serialization.ISerializable.GetObjectData(SerializationInfo info, StreamingContext context) { GetObjectData(info,context); }
 
         // Restores fields through the Java readObject path; it must stay in step with
         // GetObjectData.
         [IKVM.Attributes.HideFromJava()]
-        protected AstNode(SerializationInfo p0, StreamingContext p1) => ikvm.@internal.Serialization.readObject(this, p0);
+        protected AstNode(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.readObject(this, info);
 
         [IKVM.Attributes.LineNumberTable(new byte[]{159, 137, 98, 105})]
         public AstNode(){}

@@ -51,11 +51,11 @@ namespace cytanor.report.renderer.doc.controller
 		protected virtual void GetObjectData(SerializationInfo si, StreamingContext ctx) =>
 			Serialization.writeObject(this, si);
 
-		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			// Explicit interface route into the overridable method so subclasses can extend
 			// serialization.
-			GetObjectData(p0, p1);
+			GetObjectData(info, context);
 		}
 
 		[HideFromJava]

@@ -47,9 +47,9 @@ namespace cytanor.report.renderer.doc.controller
 			Serialization.writeObject(this, si);
 		}
 
-		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			GetObjectData(p0, p1);
+			GetObjectData(info, context);
 		}
 
 		[HideFromJava]

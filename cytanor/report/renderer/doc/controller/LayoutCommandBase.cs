@@ -68,9 +68,9 @@ namespace cytanor.report.renderer.doc.controller
             Serialization.writeObject(this, si);
         }
 
-        void global::System.Runtime.Serialization.ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+        void global::System.Runtime.Serialization.ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            GetObjectData(p0, p1);
+            GetObjectData(info, context);
         }
 
         [HideFromJava]

@@ -32,9 +32,9 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			ikvm.@internal.Serialization.readObject(this, info);
 		}
-		void ISerializable.GetObjectData(SerializationInfo p0, StreamingContext p1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			this.GetObjectData(p0, p1);
+			this.GetObjectData(info, context);
 		}
 	}
 }

@@ -39,9 +39,9 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			ikvm.@internal.Serialization.writeObject(this, info);
 		}
-		void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo p0, System.Runtime.Serialization.StreamingContext p1)
+		void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{
-			this.GetObjectData(p0, p1);
+			this.GetObjectData(info, context);
 		}
 		[HideFromJava]
 		protected RenderCommandBase(SerializationInfo info, StreamingContext context)

@@ -87,9 +87,9 @@ namespace cytanor.report.renderer.pdf.font {
 
 		[HideFromJava]
 		protected PdfFontMetrics(
-		  SerializationInfo p0,
-		  StreamingContext p1)
-		  : base(p0, p1)
+		  SerializationInfo info,
+		  StreamingContext context)
+		  : base(info, context)
 		{
 		}
 	}
