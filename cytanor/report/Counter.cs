@@ -62,9 +62,9 @@ namespace cytanor.report
 
         [HideFromJava]
         [SecurityCritical]
-        protected virtual void GetObjectData(SerializationInfo obj0, StreamingContext obj1)
+        protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            Serialization.writeObject(this, obj0);
+            Serialization.writeObject(this, info);
         }
 
         [HideFromJava]
@@ -75,9 +75,9 @@ namespace cytanor.report
 
         // Restores value by reading it back from the stored SerializationInfo.
         [HideFromJava]
-        protected Counter(SerializationInfo obj0, StreamingContext obj1)
+        protected Counter(SerializationInfo info, StreamingContext context)
         {
-            Serialization.readObject(this, obj0);
+            Serialization.readObject(this, info);
         }
     }
 }

@@ -579,9 +579,9 @@ namespace cytanor.report
 			global::ikvm.@internal.Serialization.writeObject(this, context);
 		}
 
-		void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo _param1, global::System.Runtime.Serialization.StreamingContext _param2)
+		void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 		{
-			GetObjectData(_param1, _param2);
+			GetObjectData(info, context);
 		}
 
 		[global::IKVM.Attributes.HideFromJava]

@@ -128,8 +128,8 @@ namespace cytanor.report
         }
         
         [IKVM.Attributes.HideFromJava]
-        protected DatabaseInterbase(global::System.Runtime.Serialization.SerializationInfo arg1, global::System.Runtime.Serialization.StreamingContext arg2) : 
-                base(arg1, arg2)
+        protected DatabaseInterbase(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
+                base(info, context)
         {
         }
         

@@ -282,7 +282,7 @@ namespace cytanor.report {
 			return null;
 		}
 		[global::IKVM.Attributes.HideFromJavaAttribute]
-		protected FieldValueProvider(global::System.Runtime.Serialization.SerializationInfo L_0, global::System.Runtime.Serialization.StreamingContext L_1) : base(L_0, L_1) {
+		protected FieldValueProvider(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context) {
 		}
 		#pragma warning disable 1591
 		[global::System.Serializable]

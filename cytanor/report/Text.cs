@@ -360,8 +360,8 @@ namespace cytanor.report
             return Arrays.asList(this.paragraphs != null ? this.paragraphs : new object[0]);
         }
 
-        protected Text(SerializationInfo SerializationInfo_2, StreamingContext StreamingContext_3)
-            : base(SerializationInfo_2, StreamingContext_3)
+        protected Text(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
 

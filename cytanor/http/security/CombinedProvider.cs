@@ -10,7 +10,7 @@ namespace cytanor.http.security
 	public class CombinedProvider : global::java.security.Provider
 	{
 		[HideFromJava]
-		protected CombinedProvider(SerializationInfo param1, StreamingContext param2) : base(param1, param2)
+		protected CombinedProvider(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

@@ -459,20 +459,20 @@ namespace cytanor.report.formula.javafunctions
 		}
 
 		[System.Security.SecurityCritical, HideFromJava]
-		protected virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo _param1, System.Runtime.Serialization.StreamingContext _param2)
+		protected virtual void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{
-			ikvm.@internal.Serialization.writeObject(this, _param1);
+			ikvm.@internal.Serialization.writeObject(this, info);
 		}
 
-		void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo _param1, System.Runtime.Serialization.StreamingContext _param2)
+		void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{
-			this.GetObjectData(_param1, _param2);
+			this.GetObjectData(info, context);
 		}
 
 		[HideFromJava]
-		protected ConfigBasedMethodProvider(System.Runtime.Serialization.SerializationInfo _param1, System.Runtime.Serialization.StreamingContext _param2)
+		protected ConfigBasedMethodProvider(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{
-			ikvm.@internal.Serialization.readObject(this, _param1);
+			ikvm.@internal.Serialization.readObject(this, info);
 		}
 
 		private sealed class DefaultCallerId : ikvm.@internal.CallerID

@@ -1277,8 +1277,8 @@ namespace cytanor.report.formula.number
 			converters = CreateConverterMap();
 		}
 
-		protected BigNumber(SerializationInfo paramSerializationInfo, StreamingContext paramStreamingContext)
-			: base(paramSerializationInfo, paramStreamingContext)
+		protected BigNumber(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 

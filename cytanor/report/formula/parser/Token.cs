@@ -136,9 +136,9 @@ namespace cytanor.report.formula.parser
 			ikvm.@internal.Serialization.writeObject(this, info);
 		}
 
-		void ISerializable.GetObjectData(SerializationInfo _0, StreamingContext _1)
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			this.GetObjectData(_0, _1);
+			this.GetObjectData(info, context);
 		}
 
 		[HideFromJava]

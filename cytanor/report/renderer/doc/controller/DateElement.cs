@@ -44,7 +44,7 @@ namespace cytanor.report.renderer.doc.controller
         }
     
         [HideFromJava]
-        protected DateElement(SerializationInfo _param1, StreamingContext _param2) : base(_param1, _param2)
+        protected DateElement(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

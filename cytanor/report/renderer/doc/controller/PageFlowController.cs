@@ -1299,8 +1299,8 @@ namespace cytanor.report.renderer.doc.controller
 				return y;
 			}
 
-			protected PositionedElement(SerializationInfo i1, StreamingContext i2)
-				: base(i1, i2)
+			protected PositionedElement(SerializationInfo info, StreamingContext context)
+				: base(info, context)
 			{
 			}
 		}
@@ -1615,8 +1615,8 @@ namespace cytanor.report.renderer.doc.controller
 			{
 			}
 
-			protected EmptyMarker(SerializationInfo i1, StreamingContext i2)
-				: base(i1, i2)
+			protected EmptyMarker(SerializationInfo info, StreamingContext context)
+				: base(info, context)
 			{
 			}
 
@@ -1727,8 +1727,8 @@ namespace cytanor.report.renderer.doc.controller
 				return;
 			}
 
-			protected ElementRun(SerializationInfo i1, StreamingContext i2)
-				: base(i1, i2)
+			protected ElementRun(SerializationInfo info, StreamingContext context)
+				: base(info, context)
 			{
 			}
 		}
@@ -1781,8 +1781,8 @@ namespace cytanor.report.renderer.doc.controller
 				return 0;
 			}
 
-			protected PlaceholderFont(SerializationInfo i1, StreamingContext i2)
-				: base(i1, i2)
+			protected PlaceholderFont(SerializationInfo info, StreamingContext context)
+				: base(info, context)
 			{
 			}
 		}

@@ -40,7 +40,7 @@ namespace cytanor.report.renderer.doc.controller
         }
     
         [HideFromJava]
-        protected SpacerBand(SerializationInfo _param1, StreamingContext _param2) : base(_param1, _param2)
+        protected SpacerBand(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

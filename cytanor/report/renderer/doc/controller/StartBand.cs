@@ -119,7 +119,7 @@ namespace cytanor.report.renderer.doc.controller
         }
     
         [HideFromJava]
-        protected StartBand(SerializationInfo _param1, StreamingContext _param2) : base(_param1, _param2)
+        protected StartBand(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

@@ -126,7 +126,7 @@ namespace cytanor.report.renderer.doc.controller
         }
     
         [HideFromJava]
-        protected StartBox(SerializationInfo _param1, StreamingContext _param2) : base(_param1, _param2)
+        protected StartBox(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

@@ -54,7 +54,7 @@ namespace cytanor.report.renderer.doc.controller
         }
     
         [HideFromJava]
-        protected TextBase(SerializationInfo _param1, StreamingContext _param2) : base(_param1, _param2)
+        protected TextBase(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }
