@@ -243,8 +243,8 @@ namespace cytanor.authentication
 		}
 
 		[HideFromJava]
-		protected FormLoginServlet(SerializationInfo b, StreamingContext c)
-			: base(b, c)
+		protected FormLoginServlet(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

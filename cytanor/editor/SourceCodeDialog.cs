@@ -327,8 +327,8 @@ namespace cytanor.editor {
         }
         
         [IKVM.Attributes.HideFromJava()]
-        protected SourceCodeDialog(System.Runtime.Serialization.SerializationInfo a, System.Runtime.Serialization.StreamingContext b) : 
-                base(a, b) {
+        protected SourceCodeDialog(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : 
+                base(info, context) {
         }
         
         /// <summary>
@@ -367,8 +367,8 @@ namespace cytanor.editor {
             }
             
             [IKVM.Attributes.HideFromJava()]
-            protected RedoAction(System.Runtime.Serialization.SerializationInfo a, System.Runtime.Serialization.StreamingContext b) : 
-                    base(a, b) {
+            protected RedoAction(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
             }
         }
         
@@ -408,8 +408,8 @@ namespace cytanor.editor {
             }
             
             [IKVM.Attributes.HideFromJava()]
-            protected UndoAction(System.Runtime.Serialization.SerializationInfo a, System.Runtime.Serialization.StreamingContext b) : 
-                    base(a, b) {
+            protected UndoAction(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
             }
         }
         
@@ -501,8 +501,8 @@ namespace cytanor.editor {
             }
             
             [IKVM.Attributes.HideFromJava()]
-            protected CancelAction(System.Runtime.Serialization.SerializationInfo a, System.Runtime.Serialization.StreamingContext b) : 
-                    base(a, b) {
+            protected CancelAction(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
             }
         }
         
@@ -544,8 +544,8 @@ namespace cytanor.editor {
             }
             
             [IKVM.Attributes.HideFromJava()]
-            protected ConvertAction(System.Runtime.Serialization.SerializationInfo a, System.Runtime.Serialization.StreamingContext b) : 
-                    base(a, b) {
+            protected ConvertAction(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
             }
         }
         
@@ -610,8 +610,8 @@ namespace cytanor.editor {
             }
             
             [IKVM.Attributes.HideFromJava()]
-            protected WordwrapAction(System.Runtime.Serialization.SerializationInfo a, System.Runtime.Serialization.StreamingContext b) : 
-                    base(a, b) {
+            protected WordwrapAction(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
             }
         }
 
@@ -706,8 +706,8 @@ namespace cytanor.editor {
             }
             
             [IKVM.Attributes.HideFromJava()]
-            protected SourceTextPane(System.Runtime.Serialization.SerializationInfo a, System.Runtime.Serialization.StreamingContext b) : 
-                    base(a, b) {
+            protected SourceTextPane(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
             }
         }
         
@@ -755,8 +755,8 @@ namespace cytanor.editor {
             }
             
             [IKVM.Attributes.HideFromJava()]
-            protected SourceUndoManager(System.Runtime.Serialization.SerializationInfo a, System.Runtime.Serialization.StreamingContext b) : 
-                    base(a, b) {
+            protected SourceUndoManager(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : 
+                    base(info, context) {
             }
         }
     }

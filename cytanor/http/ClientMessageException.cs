@@ -19,7 +19,7 @@ namespace cytanor.http
         }
 
         [HideFromJava]
-        protected ClientMessageException(SerializationInfo a, StreamingContext b) : base(a, b)
+        protected ClientMessageException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

@@ -134,8 +134,8 @@ namespace cytanor.report
 
         static DatabaseDB2() => Database.EnsureLoaded();
 
-        protected DatabaseDB2(SerializationInfo u, StreamingContext cq)
-          : base(u, cq)
+        protected DatabaseDB2(SerializationInfo info, StreamingContext context)
+          : base(info, context)
         {
         }
     }
@@ -163,8 +163,8 @@ namespace cytanor.report
 
         internal override object getValue() => null;
 
-        private PlaceholderField(SerializationInfo u, StreamingContext cq)
-          : base(u, cq)
+        private PlaceholderField(SerializationInfo info, StreamingContext context)
+          : base(info, context)
         {
         }
     }

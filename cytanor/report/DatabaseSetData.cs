@@ -68,8 +68,8 @@ namespace cytanor.report
 
         static DatabaseSetData() => Database.EnsureLoaded();
 
-        protected DatabaseSetData(SerializationInfo u, StreamingContext cq)
-          : base(u, cq)
+        protected DatabaseSetData(SerializationInfo info, StreamingContext context)
+          : base(info, context)
         {
         }
     }

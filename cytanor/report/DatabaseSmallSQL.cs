@@ -28,7 +28,7 @@ namespace cytanor.report
 		}
 
 		[HideFromJava]
-		protected DatabaseSmallSQL(SerializationInfo u, StreamingContext cq) : base(u, cq)
+		protected DatabaseSmallSQL(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

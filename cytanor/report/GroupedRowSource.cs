@@ -639,9 +639,9 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 
 	[HideFromJava]
 	[SecurityCritical]
-	protected virtual void GetObjectData(SerializationInfo s, StreamingContext c)
+	protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 	{
-		Serialization.writeObject(this, s);
+		Serialization.writeObject(this, info);
 	}
 
 	void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
@@ -650,8 +650,8 @@ public abstract class GroupedRowSource : java.lang.Object, IGroupedRows, ISummar
 	}
 
 	[HideFromJava]
-	protected GroupedRowSource(SerializationInfo s, StreamingContext c)
+	protected GroupedRowSource(SerializationInfo info, StreamingContext context)
 	{
-		Serialization.readObject(this, s);
+		Serialization.readObject(this, info);
 	}
 }

@@ -64,7 +64,7 @@ namespace cytanor.report
 		}
 
 		[HideFromJava]
-		protected ValueField(SerializationInfo u, StreamingContext cq) : base(u, cq)
+		protected ValueField(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

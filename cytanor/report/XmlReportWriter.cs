@@ -782,8 +782,8 @@ namespace cytanor.report
 		}
 
 		[HideFromJava]
-		protected XmlReportWriter(SerializationInfo ct, StreamingContext cu)
-			: base(ct, cu)
+		protected XmlReportWriter(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

@@ -38,7 +38,7 @@ namespace cytanor.http.error
         /// here.
         /// </summary>
         [HideFromJava]
-        protected HttpFailedException(SerializationInfo b, StreamingContext c) : base(b, c)
+        protected HttpFailedException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

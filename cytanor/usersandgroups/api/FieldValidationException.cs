@@ -13,7 +13,7 @@ namespace cytanor.usersandgroups.api
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected FieldValidationException(global::System.Runtime.Serialization.SerializationInfo a, global::System.Runtime.Serialization.StreamingContext b) : base(a, b)
+		protected FieldValidationException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context)
 		{
 		}
 	}

@@ -298,7 +298,7 @@ namespace cytanor.report.formula.ast
 		protected internal int[] valueTypes;
 		protected internal int valueType;
 		protected internal bool strictTypes;
-		protected EvaluableSequence(System.Runtime.Serialization.SerializationInfo l, System.Runtime.Serialization.StreamingContext m):base(l, m)
+		protected EvaluableSequence(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context):base(info, context)
 		{
 		}
 	}

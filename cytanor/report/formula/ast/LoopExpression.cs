@@ -657,8 +657,8 @@ namespace cytanor.report.formula.ast
 
 		#region Serialization
 
-		protected LoopExpression(SerializationInfo i, StreamingContext context)
-			: base(i, context)
+		protected LoopExpression(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 

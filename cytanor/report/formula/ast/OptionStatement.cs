@@ -77,7 +77,7 @@ namespace cytanor.report.formula.ast
 		}
 		protected internal Token option;
 		protected internal object value;
-		protected OptionStatement(System.Runtime.Serialization.SerializationInfo l, System.Runtime.Serialization.StreamingContext m):base(l, m)
+		protected OptionStatement(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context):base(info, context)
 		{
 		}
 	}

@@ -72,8 +72,8 @@ namespace cytanor.report.formula.ast
 			_pos = position;
 		}
 
-		protected RangeExpression(SerializationInfo a, StreamingContext l)
-			: base(a, l)
+		protected RangeExpression(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

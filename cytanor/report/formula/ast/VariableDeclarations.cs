@@ -123,7 +123,7 @@ namespace cytanor.report.formula.ast
 		}
 		protected internal java.util.List declarations;
 		protected internal int bufferSize;
-		protected VariableDeclarations(System.Runtime.Serialization.SerializationInfo l, System.Runtime.Serialization.StreamingContext m):base(l, m)
+		protected VariableDeclarations(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context):base(info, context)
 		{
 		}
 		/// <summary>

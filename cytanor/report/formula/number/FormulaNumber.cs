@@ -250,7 +250,7 @@ namespace cytanor.report.formula.number
 		}
 
 		[HideFromJava]
-		protected FormulaNumber(System.Runtime.Serialization.SerializationInfo k, System.Runtime.Serialization.StreamingContext l) : base(k, l)
+		protected FormulaNumber(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
 		{
 		}
 

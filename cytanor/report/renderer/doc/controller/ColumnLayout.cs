@@ -60,7 +60,7 @@ namespace cytanor.report.renderer.doc.controller
 		}
 
 		[HideFromJava]
-		protected ColumnLayout(SerializationInfo a, StreamingContext acc) : base(a, acc)
+		protected ColumnLayout(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

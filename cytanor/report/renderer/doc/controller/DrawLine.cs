@@ -42,7 +42,7 @@ namespace cytanor.report.renderer.doc.controller
 		}
 
 		[HideFromJava]
-		protected DrawLine(SerializationInfo a, StreamingContext acc) : base(a, acc)
+		protected DrawLine(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

@@ -73,7 +73,7 @@ namespace cytanor.report.renderer.doc.controller
 		}
 
 		[HideFromJava]
-		protected EndTable(SerializationInfo a, StreamingContext acc) : base(a, acc)
+		protected EndTable(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 

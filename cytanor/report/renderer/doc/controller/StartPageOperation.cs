@@ -65,7 +65,7 @@ namespace cytanor.report.renderer.doc.controller
 		}
 
 		[HideFromJava]
-		protected StartPageOperation(SerializationInfo a, StreamingContext acc) : base(a, acc)
+		protected StartPageOperation(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

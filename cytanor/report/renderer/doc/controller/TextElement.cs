@@ -58,7 +58,7 @@ namespace cytanor.report.renderer.doc.controller
 		}
 
 		[HideFromJava]
-		protected TextElement(SerializationInfo a, StreamingContext acc) : base(a, acc)
+		protected TextElement(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 
