@@ -877,8 +877,8 @@ namespace cytanor.report
 			typedValueMap = new cytanor.report.list.TypedValueMap();
 		}
 
-		protected Area(SerializationInfo context, StreamingContext streamingContext)
-		: base(context, streamingContext)
+		protected Area(SerializationInfo info, StreamingContext context)
+		: base(info, context)
 		{
 		}
 	}

@@ -572,11 +572,11 @@ namespace cytanor.report
 
 		[global::System.Security.SecurityCritical]
 		[global::IKVM.Attributes.HideFromJava]
-		protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo context, global::System.Runtime.Serialization.StreamingContext _param2)
+		protected virtual void GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 		{
 			// Delegates to IKVM's Java-style serialization, so every field, including the by-user
 			// flags and quiet mode, goes through the Java serialization path.
-			global::ikvm.@internal.Serialization.writeObject(this, context);
+			global::ikvm.@internal.Serialization.writeObject(this, info);
 		}
 
 		void global::System.Runtime.Serialization.ISerializable.GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
@@ -585,11 +585,11 @@ namespace cytanor.report
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected DatabaseConfiguration(global::System.Runtime.Serialization.SerializationInfo context, global::System.Runtime.Serialization.StreamingContext _param2)
+		protected DatabaseConfiguration(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 		{
 			// Restores the fields through IKVM and not through the public constructor, so the
 			// constructor's defaults do not run here.
-			global::ikvm.@internal.Serialization.readObject(this, context);
+			global::ikvm.@internal.Serialization.readObject(this, info);
 		}
 	}
 }

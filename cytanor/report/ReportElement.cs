@@ -226,9 +226,9 @@ internal class ReportElement : Object, java.io.Serializable.__Interface, ISerial
 
 	[HideFromJava]
 	[SecurityCritical]
-	protected virtual void GetObjectData(SerializationInfo user_info, StreamingContext contex)
+	protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 	{
-		ikvm.@internal.Serialization.writeObject(this, user_info);
+		ikvm.@internal.Serialization.writeObject(this, info);
 	}
 
 	void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)

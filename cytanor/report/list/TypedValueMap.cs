@@ -154,9 +154,9 @@ namespace cytanor.report.list
 		}
 
 		[HideFromJava]
-		protected TypedValueMap(SerializationInfo serializationInfo, StreamingContext ___context) : this()
+		protected TypedValueMap(SerializationInfo info, StreamingContext context) : this()
 		{
-			Serialization.readObject(this, serializationInfo);
+			Serialization.readObject(this, info);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

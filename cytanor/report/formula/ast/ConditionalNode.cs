@@ -953,7 +953,7 @@ namespace cytanor.report.formula.ast
 			return null;
 		}
 
-		protected ConditionalNode(SerializationInfo thisArg, StreamingContext baseArg) : base(thisArg, baseArg)
+		protected ConditionalNode(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 
