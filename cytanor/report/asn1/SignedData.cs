@@ -52,7 +52,7 @@ public class SignedData : java.lang.Object
 			X509Certificate x509Certificate = certificates[j];
 			try
 			{
-				byte[] array = ((Certificate)x509Certificate).getEncoded();
+				byte[] array = x509Certificate.getEncoded();
 				Asn1Node.FromBytes(b7, array);
 			}
 			catch (System.Exception ex2)
