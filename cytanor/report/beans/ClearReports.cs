@@ -180,7 +180,7 @@ namespace cytanor.report.beans {
 		}
 		
 		private void init() {
-			java.util.Locale locale = (java.util.Locale)null;
+			java.util.Locale locale = null;
 			
 			try {
 				locale = this.getLocale();
@@ -332,9 +332,9 @@ namespace cytanor.report.beans {
 		
 		public override java.beans.BeanDescriptor getBeanDescriptor() {
 			java.beans.BeanDescriptor beanDescriptor = new java.beans.BeanDescriptor(HtmlBeanInfo.beanClass);
-			((java.beans.FeatureDescriptor)beanDescriptor).setName("cytanor.report.beans.Html");
-			((java.beans.FeatureDescriptor)beanDescriptor).setDisplayName("Example bean for html content");
-			((java.beans.FeatureDescriptor)beanDescriptor).setShortDescription("A simple element for showing html files, text or URLs");
+			beanDescriptor.setName("cytanor.report.beans.Html");
+			beanDescriptor.setDisplayName("Example bean for html content");
+			beanDescriptor.setShortDescription("A simple element for showing html files, text or URLs");
 			return beanDescriptor;
 		}
 		
@@ -348,10 +348,10 @@ namespace cytanor.report.beans {
 				int num1 = 2;
 				java.beans.PropertyDescriptor propertyDescriptor1 = new java.beans.PropertyDescriptor("page", HtmlBeanInfo.beanClass);
 				string str = "URL to the html file";
-				((java.beans.FeatureDescriptor)propertyDescriptor1).setDisplayName(str);
+				propertyDescriptor1.setDisplayName(str);
 				java.beans.PropertyDescriptor propertyDescriptor2 = new java.beans.PropertyDescriptor("text", HtmlBeanInfo.beanClass);
 				string str1 = "The html text";
-				((java.beans.FeatureDescriptor)propertyDescriptor2).setDisplayName(str1);
+				propertyDescriptor2.setDisplayName(str1);
 				java.beans.PropertyDescriptor[] propertyDescriptorArray = new java.beans.PropertyDescriptor[num1];
 
 				propertyDescriptorArray[0] = propertyDescriptor1;
@@ -367,7 +367,7 @@ namespace cytanor.report.beans {
 		
 		public override java.awt.Image getIcon(int iconKind) {
 			// No icon is supplied for any icon kind.
-			return (java.awt.Image)null;
+			return null;
 		}
 	}
 }
@@ -380,7 +380,7 @@ namespace cytanor.report.beans {
 		public Html() {
 			// The custom editor kit must be registered before setContentType so that the html
 			// content type uses it.
-			this.setEditorKitForContentType("text/html", (javax.swing.text.EditorKit)new cytanor.report.beans.HtmlDocumentEditorKit());
+			this.setEditorKitForContentType("text/html", new cytanor.report.beans.HtmlDocumentEditorKit());
 			this.setContentType("text/html");
 			// Shows a hint text until a page is set, so an empty pane is still visible in a
 			// layout.
@@ -444,7 +444,7 @@ namespace cytanor.report.beans {
 			java.awt.Image errorImage = cytanor.report.encode.DecoderFactory.getErrorImage(text, this.getWidth(), this.getHeight());
 			// The error image is rebuilt at the current size on every paint and copied one to one
 			// into the component.
-			g.drawImage(errorImage, 0, 0, this.getWidth(), this.getHeight(), 0, 0, this.getWidth(), this.getHeight(), (java.awt.image.ImageObserver)this);
+			g.drawImage(errorImage, 0, 0, this.getWidth(), this.getHeight(), 0, 0, this.getWidth(), this.getHeight(), this);
 		}
 		
 		static ErrorJavaBean() {

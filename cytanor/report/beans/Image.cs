@@ -30,8 +30,8 @@ namespace cytanor.report.beans
                         // Fits the width first; if the resulting height overflows, fits the height
                         // instead. For a 400x200 image in a 100x100 component num is 4, giving 50
                         // high and 100 wide.
-                        double num = (double)width / (double)getWidth();
-                        double num2 = (double)height / (double)getHeight();
+                        double num = width / (double)getWidth();
+                        double num2 = height / (double)getHeight();
                         int num3 = global::IKVM.Runtime.ByteCodeHelper.d2i((double)(height / num));
                         int num4 = getWidth();
                         if (num3 > getHeight())

@@ -23,8 +23,8 @@ namespace cytanor.report.beans
         {
             var beanDescriptor = new BeanDescriptor(ClassLiteral<SVG>.Value);
             beanDescriptor.setName("cytanor.report.beans.SVG");
-            ((FeatureDescriptor)beanDescriptor).setDisplayName("Example bean for rendering an SVG from an URL");
-            ((FeatureDescriptor)beanDescriptor).setShortDescription("An element for rendering an SVG from an URL");
+            beanDescriptor.setDisplayName("Example bean for rendering an SVG from an URL");
+            beanDescriptor.setShortDescription("An element for rendering an SVG from an URL");
             return beanDescriptor;
         }
 
@@ -39,14 +39,14 @@ namespace cytanor.report.beans
             try
             {
                 var propertyDescriptor = new PropertyDescriptor("pathOrUrlToSVG", ClassLiteral<SVG>.Value);
-                ((FeatureDescriptor)propertyDescriptor).setDisplayName(
+                propertyDescriptor.setDisplayName(
                     "URL to SVG or a path to the SVG (e.g. 'file:c:/picture.svg' or 'C:/picture.svg')");
                 var propertyDescriptor2 = new PropertyDescriptor("drawAntialiased", ClassLiteral<SVG>.Value);
-                ((FeatureDescriptor)propertyDescriptor2).setDisplayName("Sets the property for antialiased drawing.");
+                propertyDescriptor2.setDisplayName("Sets the property for antialiased drawing.");
                 var propertyDescriptor3 = new PropertyDescriptor("originalSize", ClassLiteral<SVG>.Value);
-                ((FeatureDescriptor)propertyDescriptor3).setDisplayName("Drawing in original size.");
+                propertyDescriptor3.setDisplayName("Drawing in original size.");
                 var propertyDescriptor4 = new PropertyDescriptor("keepRatio", ClassLiteral<SVG>.Value);
-                ((FeatureDescriptor)propertyDescriptor4).setDisplayName("Keep aspect ratio.");
+                propertyDescriptor4.setDisplayName("Keep aspect ratio.");
                 PropertyDescriptor[] array = new[]
                 {
                     propertyDescriptor,

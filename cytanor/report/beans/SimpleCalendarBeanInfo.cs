@@ -23,8 +23,8 @@ namespace cytanor.report.beans
         {
             var beanDescriptor = new BeanDescriptor(ClassLiteral<SimpleCalendar>.Value);
             beanDescriptor.setName("cytanor.report.beans.SimpleCalendar");
-            ((FeatureDescriptor)beanDescriptor).setDisplayName("Example calendar bean");
-            ((FeatureDescriptor)beanDescriptor).setShortDescription("A simple calendar showing one month with highlighted date");
+            beanDescriptor.setDisplayName("Example calendar bean");
+            beanDescriptor.setShortDescription("A simple calendar showing one month with highlighted date");
             return beanDescriptor;
         }
 
@@ -40,19 +40,19 @@ namespace cytanor.report.beans
             try
             {
                 var propertyDescriptor = new PropertyDescriptor("date", ClassLiteral<SimpleCalendar>.Value);
-                ((FeatureDescriptor)propertyDescriptor).setDisplayName("Date to show");
+                propertyDescriptor.setDisplayName("Date to show");
                 var propertyDescriptor2 = new PropertyDescriptor("titleBackground", ClassLiteral<SimpleCalendar>.Value);
-                ((FeatureDescriptor)propertyDescriptor2).setDisplayName("Background color of title");
+                propertyDescriptor2.setDisplayName("Background color of title");
                 var propertyDescriptor3 = new PropertyDescriptor("titleFontColor", ClassLiteral<SimpleCalendar>.Value);
-                ((FeatureDescriptor)propertyDescriptor3).setDisplayName("Font color of title");
+                propertyDescriptor3.setDisplayName("Font color of title");
                 var propertyDescriptor4 = new PropertyDescriptor("selectedFontColor", ClassLiteral<SimpleCalendar>.Value);
-                ((FeatureDescriptor)propertyDescriptor4).setDisplayName("Font color of the highlighted day");
+                propertyDescriptor4.setDisplayName("Font color of the highlighted day");
                 var propertyDescriptor5 = new PropertyDescriptor("selectedBackground", ClassLiteral<SimpleCalendar>.Value);
-                ((FeatureDescriptor)propertyDescriptor5).setDisplayName("Background color of the highlighted day");
+                propertyDescriptor5.setDisplayName("Background color of the highlighted day");
                 var propertyDescriptor6 = new PropertyDescriptor("cellFontSize", ClassLiteral<SimpleCalendar>.Value);
-                ((FeatureDescriptor)propertyDescriptor6).setDisplayName("Font size in pixels of the cells (days)");
+                propertyDescriptor6.setDisplayName("Font size in pixels of the cells (days)");
                 var propertyDescriptor7 = new PropertyDescriptor("drawGrid", ClassLiteral<SimpleCalendar>.Value);
-                ((FeatureDescriptor)propertyDescriptor7).setDisplayName("Draw the grid");
+                propertyDescriptor7.setDisplayName("Draw the grid");
                 PropertyDescriptor[] array = new[]
                 {
                     propertyDescriptor,
