@@ -74,7 +74,7 @@ namespace cytanor.report.cache.store
 					// known.
 					if (!usingTotalPage || state != 0)
 					{
-						byte[] array = (byte[])((Map)ReportOutputCache.pageStore).get(pageKey);
+						byte[] array = (byte[])ReportOutputCache.pageStore.get(pageKey);
 						if (array != null)
 						{
 							return array;
@@ -85,7 +85,7 @@ namespace cytanor.report.cache.store
 							// request gets that error data instead of an out-of-range error.
 							if (state == 3 && idx != 1)
 							{
-								array = (byte[])((Map)ReportOutputCache.pageStore).get(new PageKey(cacheKey, 1));
+								array = (byte[])ReportOutputCache.pageStore.get(new PageKey(cacheKey, 1));
 								if (array != null)
 								{
 									return array;
@@ -207,7 +207,7 @@ namespace cytanor.report.cache.store
 		{
 			if (state == 3)
 			{
-				byte[] array = (byte[])((Map)ReportOutputCache.pageStore).get(new PageKey(cacheKey, 1));
+				byte[] array = (byte[])ReportOutputCache.pageStore.get(new PageKey(cacheKey, 1));
 				if (array != null)
 				{
 					System.Exception error = null;
@@ -258,7 +258,7 @@ namespace cytanor.report.cache.store
 					// counts only the size change: a 300-byte page over a 100-byte one adds 200.
 					if (idx != 0)
 					{
-						byte[] array = (byte[])((Map)ReportOutputCache.pageStore).get(pageKey);
+						byte[] array = (byte[])ReportOutputCache.pageStore.get(pageKey);
 						dataSize += data.Length;
 						if (array != null)
 						{
@@ -317,7 +317,7 @@ namespace cytanor.report.cache.store
 
 		public virtual byte[] getPageData(int idx)
 		{
-			byte[] array = (byte[])((Map)ReportOutputCache.pageStore).get(new PageKey(cacheKey, idx));
+			byte[] array = (byte[])ReportOutputCache.pageStore.get(new PageKey(cacheKey, idx));
 			if (array == null)
 			{
 				ThrowPageError(idx, pageCount);
@@ -327,7 +327,7 @@ namespace cytanor.report.cache.store
 
 		public virtual byte[] getGroupTree()
 		{
-			return (byte[])((Map)ReportOutputCache.pageStore).get(new PageKey(cacheKey, 0));
+			return (byte[])ReportOutputCache.pageStore.get(new PageKey(cacheKey, 0));
 		}
 
 		public virtual void setPageData(byte[] page, int idx)
@@ -355,7 +355,7 @@ namespace cytanor.report.cache.store
 
 		public virtual byte[] getFontData(int idx)
 		{
-			byte[] array = (byte[])((Map)ReportOutputCache.pageStore).get(new PageKey(cacheKey, -1 - idx));
+			byte[] array = (byte[])ReportOutputCache.pageStore.get(new PageKey(cacheKey, -1 - idx));
 			if (array == null)
 			{
 				ThrowPageError(idx, fontCount);
