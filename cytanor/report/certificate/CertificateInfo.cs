@@ -164,7 +164,7 @@ namespace cytanor.report.certificate
 			java.security.PrivateKey privateKey = signatureData.GetPrivateKey();
 			try
 			{
-				string algorithm = ((java.security.Key)privateKey).getAlgorithm();
+				string algorithm = privateKey.getAlgorithm();
 				int keySize = 0;
 				// Only RSA and DSA keys are accepted. For RSA the size is the modulus bit length,
 				// for example 2048 for a 2048-bit key. For DSA it is the bit length of the prime
