@@ -636,7 +636,7 @@ namespace cytanor.report.chart
         return this.createPolarPlot((cytanor.report.chart.plot.PolarPlot) ap, d);
       if (ap is StockPlot)
         return this.createStockPlot((StockPlot) ap, d);
-      return ap is cytanor.report.chart.plot.XYPlot ? this.createXYPlot((cytanor.report.chart.plot.XYPlot) ap, d) : (JFreeChart) null;
+      return ap is cytanor.report.chart.plot.XYPlot ? this.createXYPlot((cytanor.report.chart.plot.XYPlot) ap, d) : null;
     }
 
     /// create an area plot chart with the standard configuration
@@ -651,14 +651,14 @@ namespace cytanor.report.chart
       string title2 = ChartBuilder.ResolveTitle(ap.getDataAxis().getTitle());
       AreaStyle style = (AreaStyle) ap.getStyle();
       JFreeChart jfreeChart;
-      if (style.Equals((object) AreaStyle.Area2DStackedInstance))
+      if (style.Equals(AreaStyle.Area2DStackedInstance))
       {
         NumberAxis valueAxis = new NumberAxis(title2);
         CategoryAxis domainAxis = new CategoryAxis(title1);
         StackedAreaRenderer2D stackedAreaRenderer2D = new StackedAreaRenderer2D();
-        CategoryPlot catPlot = new CategoryPlot((CategoryDataset) d, domainAxis, valueAxis, (CategoryItemRenderer) stackedAreaRenderer2D);
+        CategoryPlot catPlot = new CategoryPlot((CategoryDataset) d, domainAxis, valueAxis, stackedAreaRenderer2D);
         catPlot.setOrientation(plotOrientation);
-        jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) catPlot, num != 0);
+        jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, catPlot, num != 0);
         // A logarithmic data axis replaces the linear range axis. Negative values are allowed so
         // they do not make the axis fail.
         if (((ContinuousNumberAxis) ap.getDataAxis()).isLogarithmicScale())
@@ -670,12 +670,12 @@ namespace cytanor.report.chart
       }
       else
       {
-        if (style.Equals((object) AreaStyle.Area3DStackedInstance))
+        if (style.Equals(AreaStyle.Area3DStackedInstance))
         {
           CategoryAxis3D categoryAxis3D = new CategoryAxis3D(title1);
           NumberAxis3D numberAxis3D = new NumberAxis3D(title2);
           StackedAreaRenderer3D stackedAreaRenderer3D = new StackedAreaRenderer3D();
-          CategoryPlot catPlot = new CategoryPlot((CategoryDataset) d, (CategoryAxis) categoryAxis3D, (ValueAxis) numberAxis3D, (CategoryItemRenderer) stackedAreaRenderer3D);
+          CategoryPlot catPlot = new CategoryPlot((CategoryDataset) d, categoryAxis3D, numberAxis3D, stackedAreaRenderer3D);
           // Horizontal 3D stacks draw columns in descending order and vertical ones in ascending
           // order, so nearer columns are drawn over farther ones.
           if (plotOrientation == PlotOrientation.HORIZONTAL)
@@ -683,7 +683,7 @@ namespace cytanor.report.chart
           else
             catPlot.setColumnRenderingOrder(SortOrder.ASCENDING);
           catPlot.setOrientation(plotOrientation);
-          jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) catPlot, num != 0);
+          jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, catPlot, num != 0);
           if (((ContinuousNumberAxis) ap.getDataAxis()).isLogarithmicScale())
           {
             LogarithmicAxis logarithmicAxis = new LogarithmicAxis(title2);
@@ -691,26 +691,26 @@ namespace cytanor.report.chart
             catPlot.setRangeAxis(logarithmicAxis);
           }
         }
-        else if (style.Equals((object) AreaStyle.Area2DPercentInstance))
+        else if (style.Equals(AreaStyle.Area2DPercentInstance))
         {
           CategoryAxis domainAxis = new CategoryAxis(title1);
           NumberAxis valueAxis = new NumberAxis(title2);
           StackedAreaRenderer2D stackedAreaRenderer2D = new StackedAreaRenderer2D(true);
-          CategoryPlot catPlot = new CategoryPlot((CategoryDataset) d, domainAxis, (ValueAxis) valueAxis, (CategoryItemRenderer) stackedAreaRenderer2D);
+          CategoryPlot catPlot = new CategoryPlot((CategoryDataset) d, domainAxis, valueAxis, stackedAreaRenderer2D);
           catPlot.setOrientation(plotOrientation);
           // Percent stacking fills the axis, so zero margins keep 100% at the top edge.
           NumberAxis rangeAxis = (NumberAxis) catPlot.getRangeAxis();
           rangeAxis.setLowerMargin(0.0f);
           rangeAxis.setUpperMargin(0.0f);
           catPlot.setRangeAxis(rangeAxis);
-          jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) catPlot, num != 0);
+          jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, catPlot, num != 0);
         }
-        else if (style.Equals((object) AreaStyle.Area3DPercentInstance))
+        else if (style.Equals(AreaStyle.Area3DPercentInstance))
         {
           CategoryAxis3D catAxis = new CategoryAxis3D(title1);
           NumberAxis3D valueAxis = new NumberAxis3D(title2);
           StackedAreaRenderer3D stackedAreaRenderer3D = new StackedAreaRenderer3D(true);
-          CategoryPlot catPlot = new CategoryPlot((CategoryDataset) d, (CategoryAxis) catAxis, (ValueAxis) valueAxis, (CategoryItemRenderer) stackedAreaRenderer3D);
+          CategoryPlot catPlot = new CategoryPlot((CategoryDataset) d, catAxis, valueAxis, stackedAreaRenderer3D);
           NumberAxis rangeAxis = (NumberAxis) catPlot.getRangeAxis();
           rangeAxis.setLowerMargin(0.0f);
           rangeAxis.setUpperMargin(0.0f);
@@ -720,7 +720,7 @@ namespace cytanor.report.chart
           else
             catPlot.setColumnRenderingOrder(SortOrder.ASCENDING);
           catPlot.setOrientation(plotOrientation);
-          jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) catPlot, num != 0);
+          jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, catPlot, num != 0);
         }
         else
         {
@@ -751,21 +751,21 @@ namespace cytanor.report.chart
       string title2 = ChartBuilder.ResolveTitle(bp.getDataAxis().getTitle());
       BarStyle style = (BarStyle) bp.getStyle();
       JFreeChart jfreeChart;
-      if (style.Equals((object) BarStyle.Bar2D))
+      if (style.Equals(BarStyle.Bar2D))
         jfreeChart = ChartFactory.createBarChart("", title1, title2, (CategoryDataset) d, plotOrientation, num != 0, false, false);
-      else if (style.Equals((object) BarStyle.Bar2DStacked))
+      else if (style.Equals(BarStyle.Bar2DStacked))
         jfreeChart = ChartFactory.createStackedBarChart("", title1, title2, (CategoryDataset) d, plotOrientation, num != 0, false, false);
-      else if (style.Equals((object) BarStyle.Bar2DPercent))
+      else if (style.Equals(BarStyle.Bar2DPercent))
         jfreeChart = this.createStackedBarChart("", title1, title2, (CategoryDataset) d, plotOrientation, num != 0);
-      else if (style.Equals((object) BarStyle.Bar3D))
+      else if (style.Equals(BarStyle.Bar3D))
         jfreeChart = ChartFactory.createBarChart3D("", title1, title2, (CategoryDataset) d, plotOrientation, num != 0, false, false);
-      else if (style.Equals((object) BarStyle.Bar3DStacked))
+      else if (style.Equals(BarStyle.Bar3DStacked))
       {
         jfreeChart = ChartFactory.createStackedBarChart3D("", title1, title2, (CategoryDataset) d, plotOrientation, num != 0, false, false);
       }
       else
       {
-        if (!style.Equals((object) BarStyle.Bar3DPercent))
+        if (!style.Equals(BarStyle.Bar3DPercent))
         {
           string s = "Unknown chart style";
           throw new java.lang.IllegalStateException(s);
@@ -773,7 +773,7 @@ namespace cytanor.report.chart
         jfreeChart = this.createStackedBarChart3D("", title1, title2, (CategoryDataset) d, plotOrientation, num != 0);
       }
       // Percent styles ignore the logarithmic setting and keep their linear axis.
-      if (!style.Equals((object) BarStyle.Bar2DPercent) && !style.Equals((object) BarStyle.Bar3DPercent) && ((ContinuousNumberAxis) bp.getDataAxis()).isLogarithmicScale())
+      if (!style.Equals(BarStyle.Bar2DPercent) && !style.Equals(BarStyle.Bar3DPercent) && ((ContinuousNumberAxis) bp.getDataAxis()).isLogarithmicScale())
       {
         LogarithmicAxis logarithmicAxis = new LogarithmicAxis(title2);
         logarithmicAxis.setAllowNegativesFlag(true);
@@ -799,7 +799,7 @@ namespace cytanor.report.chart
       string title3 = ChartBuilder.ResolveTitle(cdp.getDataAxis().getTitle());
       chart.setAxis(new TickLabelAxis(title3, Axis3D.SummaryLeftAxisType));
       chart.setAxis(new TickLabelAxis(title3, Axis3D.SummaryRightAxisType));
-      return new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) chart, false);
+      return new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, chart, false);
     }
 
     /// create a continuous area plot chart with the standard configuration
@@ -823,7 +823,7 @@ namespace cytanor.report.chart
         plot.setDomainAxis(dateAxis);
       }
       StackedXYAreaRenderer2D renderer = (StackedXYAreaRenderer2D) plot.getRenderer();
-      ((StackedXYAreaRenderer2) renderer).setRoundXCoordinates(true);
+      renderer.setRoundXCoordinates(true);
       if (((ContinuousNumberAxis) cap.getDataAxis()).isLogarithmicScale())
       {
         LogarithmicAxis logarithmicAxis = new LogarithmicAxis(title2);
@@ -916,7 +916,7 @@ namespace cytanor.report.chart
         renderer.setBaseShapesVisible(true);
         renderer.setBaseShapesFilled(true);
       }
-      if (style.Equals((object) LineStyle.LinePercentInstance) || style.Equals((object) LineStyle.LineMarkerPercentInstance))
+      if (style.Equals(LineStyle.LinePercentInstance) || style.Equals(LineStyle.LineMarkerPercentInstance))
       {
         NumberAxis rangeAxis = (NumberAxis) categoryPlot.getRangeAxis();
         rangeAxis.setRange(0.0, 1.0);
@@ -937,45 +937,45 @@ namespace cytanor.report.chart
       JFreeChart plotChart;
       // Each pie of a multiple pie chart is drawn from a template chart whose own dataset is null.
       // The pies are taken by column, and the "Series Title" text is replaced for every pie.
-      if (style.Equals((object) MultiplePieStyle.Pie3DMultipleInstance))
+      if (style.Equals(MultiplePieStyle.Pie3DMultipleInstance))
       {
         cytanor.jfree.chart.plot.MultiplePiePlot multiplePiePlot = new cytanor.jfree.chart.plot.MultiplePiePlot((CategoryDataset) d);
         multiplePiePlot.setDataExtractOrder(TableOrder.BY_COLUMN);
         multiplePiePlot.setBackgroundPaint(null);
         multiplePiePlot.setOutlineStroke(null);
-        JFreeChart jFreeChart = new JFreeChart((Plot) new SolrivikPiePlot3D((PieDataset) null));
+        JFreeChart jFreeChart = new JFreeChart(new SolrivikPiePlot3D(null));
         TextTitle textTitle = new TextTitle("Series Title", new Font("SansSerif", Font.BOLD, 12));
         textTitle.setPosition(RectangleEdge.BOTTOM);
         jFreeChart.setTitle(textTitle);
         jFreeChart.removeLegend();
         jFreeChart.setBackgroundPaint(null);
         multiplePiePlot.setPieChart(jFreeChart);
-        plotChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) multiplePiePlot, num != 0);
+        plotChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, multiplePiePlot, num != 0);
       }
-      else if (style.Equals((object) PieStyle.Pie2D))
+      else if (style.Equals(PieStyle.Pie2D))
       {
         SolrivikPiePlot plot = new SolrivikPiePlot((PieDataset) d);
         plot.setInsets(new RectangleInsets(0.0, 5.0, 5.0, 5.0));
-        plotChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) plot, num != 0);
+        plotChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, plot, num != 0);
       }
-      else if (style.Equals((object) PieStyle.Pie3D))
+      else if (style.Equals(PieStyle.Pie3D))
       {
         SolrivikPiePlot3D plot = new SolrivikPiePlot3D((PieDataset) d);
         plot.setInsets(new RectangleInsets(0.0, 5.0, 5.0, 5.0));
-        plotChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) plot, num != 0);
+        plotChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, plot, num != 0);
       }
-      else if (style.Equals((object) PieStyle.Ring2D))
+      else if (style.Equals(PieStyle.Ring2D))
       {
         SolrivikRingPlot plot = new SolrivikRingPlot((PieDataset) d);
         plot.setInsets(new RectangleInsets(0.0, 5.0, 5.0, 5.0));
-        plotChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) plot, num != 0);
+        plotChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, plot, num != 0);
       }
-      else if (style.Equals((object) PieStyle.Ring3D))
+      else if (style.Equals(PieStyle.Ring3D))
       {
         Doughnut3DPiePlot plot = new Doughnut3DPiePlot((PieDataset) d);
         plot.setInteriorGap(0.2);
-        plot.setBaseSectionOutlineStroke((Stroke) new BasicStroke(0.5f, 0, 1));
-        plotChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) plot, num != 0);
+        plot.setBaseSectionOutlineStroke(new BasicStroke(0.5f, 0, 1));
+        plotChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, plot, num != 0);
       }
       else
       {
@@ -989,7 +989,7 @@ namespace cytanor.report.chart
       {
         MultiColumnLegendTitle itsLegend = new MultiColumnLegendTitle(plotChart.getLegend());
         plotChart.removeLegend();
-        plotChart.addLegend((LegendTitle) itsLegend);
+        plotChart.addLegend(itsLegend);
       }
       cytanor.jfree.chart.plot.PiePlot plot2;
       // For multiple pies, the shared settings below are applied to the template pie, so every
@@ -1023,21 +1023,21 @@ namespace cytanor.report.chart
       numberAxis.setAxisLineVisible(false);
       numberAxis.setTickMarksVisible(false);
       numberAxis.setTickLabelInsets(new RectangleInsets(0.0, 0.0, 0.0, 0.0));
-      solrivikPolarPlot.setAxis((ValueAxis) numberAxis);
+      solrivikPolarPlot.setAxis(numberAxis);
       PolarStyle style = (PolarStyle) pp.getStyle();
       JFreeChart jfreeChart;
-      if (style.Equals((object) PolarStyle.PolarInstance))
+      if (style.Equals(PolarStyle.PolarInstance))
       {
-        solrivikPolarPlot.setRenderer((PolarItemRenderer) new DefaultPolarItemRenderer());
-        jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) solrivikPolarPlot, num != 0);
+        solrivikPolarPlot.setRenderer(new DefaultPolarItemRenderer());
+        jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, solrivikPolarPlot, num != 0);
       }
-      else if (style.Equals((object) PolarStyle.PolarStackedInstance))
+      else if (style.Equals(PolarStyle.PolarStackedInstance))
       {
         StackedPolarItemRenderer polarItemRenderer = new StackedPolarItemRenderer();
         java.lang.Boolean allseriesfilled = java.lang.Boolean.TRUE;
         polarItemRenderer.setAllSeriesFilled(allseriesfilled);
-        solrivikPolarPlot.setRenderer((PolarItemRenderer) polarItemRenderer);
-        jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) solrivikPolarPlot, num != 0);
+        solrivikPolarPlot.setRenderer(polarItemRenderer);
+        jfreeChart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, solrivikPolarPlot, num != 0);
       }
       else
       {
@@ -1062,9 +1062,9 @@ namespace cytanor.report.chart
       CategoryAxis domainAxis = new CategoryAxis(title1);
       NumberAxis valueAxis = new NumberAxis(title2);
       // True selects high-low-open-close drawing. Any other stock style passes false.
-      StockChartRenderer stockChartRenderer = new StockChartRenderer(sp.getStyle().Equals((object) StockStyle.StockHighLowOpenCloseInstance));
-      CategoryPlot catPlot = new CategoryPlot((CategoryDataset) dataset, domainAxis, (ValueAxis) valueAxis, (CategoryItemRenderer) stockChartRenderer);
-      JFreeChart chart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) catPlot, num != 0);
+      StockChartRenderer stockChartRenderer = new StockChartRenderer(sp.getStyle().Equals(StockStyle.StockHighLowOpenCloseInstance));
+      CategoryPlot catPlot = new CategoryPlot(dataset, domainAxis, valueAxis, stockChartRenderer);
+      JFreeChart chart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, catPlot, num != 0);
       if (sp.getDataAxis().isLogarithmicScale())
       {
         LogarithmicAxis logarithmicAxis = new LogarithmicAxis(title2);
@@ -1086,13 +1086,13 @@ namespace cytanor.report.chart
       string title1 = ChartBuilder.ResolveTitle(xyp.getCategoryAxis().getTitle());
       string title2 = ChartBuilder.ResolveTitle(xyp.getDataAxis().getTitle());
       JFreeChart chart;
-      if (xyp.getStyle().Equals((object) XYStyle.ScatterInstance))
+      if (xyp.getStyle().Equals(XYStyle.ScatterInstance))
       {
         chart = ChartFactory.createScatterPlot("", title1, title2, (XYDataset) (ScatterXYDataset) d, orientation, num != 0, false, false);
       }
       else
       {
-        if (!xyp.getStyle().Equals((object) XYStyle.BubbleInstance))
+        if (!xyp.getStyle().Equals(XYStyle.BubbleInstance))
         {
           string s = "Unknown chart style";
           throw new java.lang.IllegalStateException(s);
@@ -1124,9 +1124,9 @@ namespace cytanor.report.chart
         // Bubble axes are not forced to include zero, so clustered values fill the plot.
         numberAxis1.setAutoRangeIncludesZero(false);
         numberAxis2.setAutoRangeIncludesZero(false);
-        XYPlot xyPlot = new XYPlot((XYDataset) data, (ValueAxis) numberAxis1, (ValueAxis) numberAxis2, (XYItemRenderer) bubbleItemRenderer);
+        XYPlot xyPlot = new XYPlot(data, numberAxis1, numberAxis2, bubbleItemRenderer);
         xyPlot.setOrientation(orientation);
-        chart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, (Plot) xyPlot, num != 0);
+        chart = new JFreeChart("", JFreeChart.DEFAULT_TITLE_FONT, xyPlot, num != 0);
       }
       if (xyp.getCategoryAxis().isLogarithmicScale())
       {
@@ -1261,12 +1261,12 @@ namespace cytanor.report.chart
       CategoryAxis domainAxis = new CategoryAxis(categoryAxisLabel);
       NumberAxis valueAxis = new NumberAxis(valueAxisLabel);
       StackedBarRenderer stackedBarRenderer = new StackedBarRenderer(true);
-      CategoryPlot catPlot = new CategoryPlot(dataset, domainAxis, (ValueAxis) valueAxis, (CategoryItemRenderer) stackedBarRenderer);
+      CategoryPlot catPlot = new CategoryPlot(dataset, domainAxis, valueAxis, stackedBarRenderer);
       catPlot.setOrientation(orientation);
       NumberAxis rangeAxis = (NumberAxis) catPlot.getRangeAxis();
       rangeAxis.setLowerMargin(0.0f);
       rangeAxis.setUpperMargin(0.0f);
-      JFreeChart chart = new JFreeChart(title, JFreeChart.DEFAULT_TITLE_FONT, (Plot) catPlot, num != 0);
+      JFreeChart chart = new JFreeChart(title, JFreeChart.DEFAULT_TITLE_FONT, catPlot, num != 0);
       ChartFactory.getChartTheme().apply(chart);
       return chart;
     }
@@ -1301,17 +1301,17 @@ namespace cytanor.report.chart
       valueAxis1.setLowerMargin(0.0f);
       valueAxis1.setUpperMargin(0.0f);
       NumberAxis numberAxis = new NumberAxis(yAxisLabel);
-      StandardXYToolTipGenerator toolTipGenerator = (StandardXYToolTipGenerator) null;
+      StandardXYToolTipGenerator toolTipGenerator = null;
       if (num1 != 0)
         toolTipGenerator = new StandardXYToolTipGenerator();
-      StandardXYURLGenerator urlGenerator = (StandardXYURLGenerator) null;
+      StandardXYURLGenerator urlGenerator = null;
       if (num2 != 0)
         urlGenerator = new StandardXYURLGenerator();
-      StackedXYAreaRenderer2D xyAreaRenderer2D = new StackedXYAreaRenderer2D((XYToolTipGenerator) toolTipGenerator, (XYURLGenerator) urlGenerator);
-      XYPlot plot = new XYPlot((XYDataset) data, (ValueAxis) valueAxis1, (ValueAxis) numberAxis, (XYItemRenderer) xyAreaRenderer2D);
+      StackedXYAreaRenderer2D xyAreaRenderer2D = new StackedXYAreaRenderer2D(toolTipGenerator, urlGenerator);
+      XYPlot plot = new XYPlot(data, valueAxis1, numberAxis, xyAreaRenderer2D);
       plot.setOrientation(orientation);
       plot.setRangeAxis(numberAxis);
-      return new JFreeChart(title, JFreeChart.DEFAULT_TITLE_FONT, (Plot) plot, num3 != 0);
+      return new JFreeChart(title, JFreeChart.DEFAULT_TITLE_FONT, plot, num3 != 0);
     }
 
     /// Copy in the header and footer from the report chart
@@ -1368,7 +1368,7 @@ namespace cytanor.report.chart
       CategoryAxis3D categoryAxis = new CategoryAxis3D(categoryAxisLabel);
       NumberAxis3D valueAxis = new NumberAxis3D(valueAxisLabel);
       StackedBarRenderer3D stackedBarRenderer3D = new StackedBarRenderer3D(true);
-      CategoryPlot catPlot = new CategoryPlot(dataset, (CategoryAxis) categoryAxis, (ValueAxis) valueAxis, (CategoryItemRenderer) stackedBarRenderer3D);
+      CategoryPlot catPlot = new CategoryPlot(dataset, categoryAxis, valueAxis, stackedBarRenderer3D);
       catPlot.setOrientation(orientation);
       // Only horizontal orientation reverses the column order. Vertical orientation keeps the
       // plot's default order.
@@ -1377,7 +1377,7 @@ namespace cytanor.report.chart
       NumberAxis rangeAxis = (NumberAxis) catPlot.getRangeAxis();
       rangeAxis.setLowerMargin(0.0f);
       rangeAxis.setUpperMargin(0.0f);
-      JFreeChart chart = new JFreeChart(title, JFreeChart.DEFAULT_TITLE_FONT, (Plot) catPlot, num != 0);
+      JFreeChart chart = new JFreeChart(title, JFreeChart.DEFAULT_TITLE_FONT, catPlot, num != 0);
       ChartFactory.getChartTheme().apply(chart);
       return chart;
     }
@@ -1390,7 +1390,7 @@ namespace cytanor.report.chart
     [Throws(new string[] {"cytanor.report.ReportException"})]
     private JFreeChart createPlot(cytanor.report.chart.plot.AbstractPlot ap, int index)
     {
-      cytanor.jfree.data.general.Dataset d = (cytanor.jfree.data.general.Dataset) null;
+      cytanor.jfree.data.general.Dataset d = null;
       // A non-null flag means datasets were supplied through SetData. True takes the dataset at
       // the plot index, so the array needs an entry for every plot index used. False reports an
       // error and leaves the dataset null.

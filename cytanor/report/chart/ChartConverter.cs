@@ -96,7 +96,7 @@ namespace cytanor.report.chart
 					// PatternNumberFormat with its default pattern.
 					try
 					{
-						((PatternNumberFormat)numberFormat).setPattern(ChartConverter.convertToPattern((ValueProperties)underlyingFormat, chart.getEngine().getLocale()));
+						((PatternNumberFormat)numberFormat).setPattern(ChartConverter.convertToPattern(underlyingFormat, chart.getEngine().getLocale()));
 					}
 					catch (System.Exception)
 					{
@@ -640,13 +640,13 @@ namespace cytanor.report.chart
 								Group group = ((SummaryField)od.getDBField(0)).getGroup();
 								oneGroupDataset.setCategoryGroup(group.getField());
 								Group categoryGroup = oneGroupDataset.getCategoryGroup();
-								ChartConverter.copyGroup(group, categoryGroup, nd.getEngine(), (BaseDataset)oneGroupDataset);
+								ChartConverter.copyGroup(group, categoryGroup, nd.getEngine(), oneGroupDataset);
 							}
 							else
 							{
 								oneGroupDataset.setCategoryGroup(od.getDBField(0));
 								Group categoryGroup = oneGroupDataset.getCategoryGroup();
-								ChartConverter.copyGroup(od.getGroup(0), categoryGroup, nd.getEngine(), (BaseDataset)oneGroupDataset);
+								ChartConverter.copyGroup(od.getGroup(0), categoryGroup, nd.getEngine(), oneGroupDataset);
 							}
 							if (seriesPlot.getStyle() is BarStyle && fieldCount == 1)
 							{
@@ -724,7 +724,7 @@ namespace cytanor.report.chart
 										fallbackDataset.getDataField(0).setShowPercentVal(summaryField.getShowPercentVal());
 										fallbackDataset.setCategoryGroup(seriesSource.getField());
 										Group fallbackCategoryGroup = fallbackDataset.getCategoryGroup();
-										ChartConverter.copyGroup(seriesSource, fallbackCategoryGroup, nd.getEngine(), (BaseDataset)fallbackDataset);
+										ChartConverter.copyGroup(seriesSource, fallbackCategoryGroup, nd.getEngine(), fallbackDataset);
 									}
 								}
 								else
@@ -895,12 +895,12 @@ namespace cytanor.report.chart
 					{
 						((cytanor.report.chart.dataset.GanttOneGroupDataset)ganttForEachRecordDataset).setCategoryGroup(od.getDBField(0));
 						Group categoryGroup = ((cytanor.report.chart.dataset.GanttOneGroupDataset)ganttForEachRecordDataset).getCategoryGroup();
-						ChartConverter.copyGroup(od.getGroup(0), categoryGroup, nd.getEngine(), (BaseDataset)ganttForEachRecordDataset);
+						ChartConverter.copyGroup(od.getGroup(0), categoryGroup, nd.getEngine(), ganttForEachRecordDataset);
 						if (groupCount == 2)
 						{
 							((GanttTwoGroupsDataset)ganttForEachRecordDataset).setSeriesGroup(od.getDBField(1));
 							Group seriesGroup = ((GanttTwoGroupsDataset)ganttForEachRecordDataset).getSeriesGroup();
-							ChartConverter.copyGroup(od.getGroup(1), seriesGroup, nd.getEngine(), (BaseDataset)ganttForEachRecordDataset);
+							ChartConverter.copyGroup(od.getGroup(1), seriesGroup, nd.getEngine(), ganttForEachRecordDataset);
 						}
 					}
 				}
@@ -1053,13 +1053,13 @@ namespace cytanor.report.chart
 						{
 							((cytanor.report.chart.dataset.StockOneGroupDataset)stockForAllRecordsDataset).setCategoryGroup(od.getDBField(0));
 							Group categoryGroup = ((cytanor.report.chart.dataset.StockOneGroupDataset)stockForAllRecordsDataset).getCategoryGroup();
-							ChartConverter.copyGroup(od.getGroup(0), categoryGroup, nd.getEngine(), (BaseDataset)stockForAllRecordsDataset);
+							ChartConverter.copyGroup(od.getGroup(0), categoryGroup, nd.getEngine(), stockForAllRecordsDataset);
 						}
 						else if (groupCount == 2)
 						{
 							((cytanor.report.chart.dataset.StockOneGroupDataset)stockForAllRecordsDataset).setCategoryGroup(od.getDBField(1));
 							Group categoryGroup2 = ((cytanor.report.chart.dataset.StockOneGroupDataset)stockForAllRecordsDataset).getCategoryGroup();
-							ChartConverter.copyGroup(od.getGroup(1), categoryGroup2, nd.getEngine(), (BaseDataset)stockForAllRecordsDataset);
+							ChartConverter.copyGroup(od.getGroup(1), categoryGroup2, nd.getEngine(), stockForAllRecordsDataset);
 						}
 					}
 				}
@@ -1157,13 +1157,13 @@ namespace cytanor.report.chart
 						{
 							((cytanor.report.chart.dataset.XYOneGroupDataset)xYForAllRecordsDataset).setCategoryGroup(od.getDBField(0));
 							Group categoryGroup = ((cytanor.report.chart.dataset.XYOneGroupDataset)xYForAllRecordsDataset).getCategoryGroup();
-							ChartConverter.copyGroup(od.getGroup(0), categoryGroup, nd.getEngine(), (BaseDataset)xYForAllRecordsDataset);
+							ChartConverter.copyGroup(od.getGroup(0), categoryGroup, nd.getEngine(), xYForAllRecordsDataset);
 						}
 						else if (groupCount == 2)
 						{
 							((cytanor.report.chart.dataset.XYOneGroupDataset)xYForAllRecordsDataset).setCategoryGroup(od.getDBField(1));
 							Group categoryGroup2 = ((cytanor.report.chart.dataset.XYOneGroupDataset)xYForAllRecordsDataset).getCategoryGroup();
-							ChartConverter.copyGroup(od.getGroup(1), categoryGroup2, nd.getEngine(), (BaseDataset)xYForAllRecordsDataset);
+							ChartConverter.copyGroup(od.getGroup(1), categoryGroup2, nd.getEngine(), xYForAllRecordsDataset);
 						}
 					}
 				}

@@ -382,142 +382,142 @@ namespace cytanor.report.chart {
             java.util.HashMap styles = new java.util.HashMap();
             styles.put(
                 AreaStyle.Area2DPercentInstance.toString(),
-                (java.lang.Object)AreaStyle.Area2DPercentInstance);
+                AreaStyle.Area2DPercentInstance);
             styles.put(
                 AreaStyle.Area2DStackedInstance.toString(),
-                (java.lang.Object)AreaStyle.Area2DStackedInstance);
+                AreaStyle.Area2DStackedInstance);
             styles.put(
                 AreaStyle.Area3DPercentInstance.toString(),
-                (java.lang.Object)AreaStyle.Area3DPercentInstance);
+                AreaStyle.Area3DPercentInstance);
             styles.put(
                 AreaStyle.Area3DStackedInstance.toString(),
-                (java.lang.Object)AreaStyle.Area3DStackedInstance);
+                AreaStyle.Area3DStackedInstance);
             styles.put(
                 BarStyle.Bar2D.toString(),
-                (java.lang.Object)BarStyle.Bar2D);
+                BarStyle.Bar2D);
             styles.put(
                 BarStyle.Bar2DPercent.toString(),
-                (java.lang.Object)BarStyle.Bar2DPercent);
+                BarStyle.Bar2DPercent);
             styles.put(
                 BarStyle.Bar2DStacked.toString(),
-                (java.lang.Object)BarStyle.Bar2DStacked);
+                BarStyle.Bar2DStacked);
             styles.put(
                 BarStyle.Bar3D.toString(),
-                (java.lang.Object)BarStyle.Bar3D);
+                BarStyle.Bar3D);
             styles.put(
                 BarStyle.Bar3DPercent.toString(),
-                (java.lang.Object)BarStyle.Bar3DPercent);
+                BarStyle.Bar3DPercent);
             styles.put(
                 BarStyle.Bar3DStacked.toString(),
-                (java.lang.Object)BarStyle.Bar3DStacked);
+                BarStyle.Bar3DStacked);
             styles.put(
                 Chart3DStyle.AreaConnectedGroupsInstance.toString(),
-                (java.lang.Object)Chart3DStyle.AreaConnectedGroupsInstance);
+                Chart3DStyle.AreaConnectedGroupsInstance);
             styles.put(
                 Chart3DStyle.AreaConnectedSeriesInstance.toString(),
-                (java.lang.Object)Chart3DStyle.AreaConnectedSeriesInstance);
+                Chart3DStyle.AreaConnectedSeriesInstance);
             styles.put(
                 Chart3DStyle.BarInstance.toString(),
-                (java.lang.Object)Chart3DStyle.BarInstance);
+                Chart3DStyle.BarInstance);
             styles.put(
                 Chart3DStyle.ConeInstance.toString(),
-                (java.lang.Object)Chart3DStyle.ConeInstance);
+                Chart3DStyle.ConeInstance);
             styles.put(
                 Chart3DStyle.CutCornerInstance.toString(),
-                (java.lang.Object)Chart3DStyle.CutCornerInstance);
+                Chart3DStyle.CutCornerInstance);
             styles.put(
                 Chart3DStyle.CylinderInstance.toString(),
-                (java.lang.Object)Chart3DStyle.CylinderInstance);
+                Chart3DStyle.CylinderInstance);
             styles.put(
                 Chart3DStyle.FloatingCubesInstance.toString(),
-                (java.lang.Object)Chart3DStyle.FloatingCubesInstance);
+                Chart3DStyle.FloatingCubesInstance);
             styles.put(
                 Chart3DStyle.OctagonInstance.toString(),
-                (java.lang.Object)Chart3DStyle.OctagonInstance);
+                Chart3DStyle.OctagonInstance);
             styles.put(
                 Chart3DStyle.PyramidInstance.toString(),
-                (java.lang.Object)Chart3DStyle.PyramidInstance);
+                Chart3DStyle.PyramidInstance);
             styles.put(
                 Chart3DStyle.SurfaceInstance.toString(),
-                (java.lang.Object)Chart3DStyle.SurfaceInstance);
+                Chart3DStyle.SurfaceInstance);
             styles.put(
                 Chart3DStyle.SurfaceHoneycombInstance.toString(),
-                (java.lang.Object)Chart3DStyle.SurfaceHoneycombInstance);
+                Chart3DStyle.SurfaceHoneycombInstance);
             styles.put(
                 Chart3DStyle.SurfaceSolidInstance.toString(),
-                (java.lang.Object)Chart3DStyle.SurfaceSolidInstance);
+                Chart3DStyle.SurfaceSolidInstance);
             styles.put(
                 ContinuousAreaStyle.DateAreaStyle.toString(),
-                (java.lang.Object)ContinuousAreaStyle.DateAreaStyle);
+                ContinuousAreaStyle.DateAreaStyle);
             styles.put(
                 ContinuousAreaStyle.NumberAreaStyle.toString(),
-                (java.lang.Object)ContinuousAreaStyle.NumberAreaStyle);
+                ContinuousAreaStyle.NumberAreaStyle);
             styles.put(
                 ContinuousBarStyle.BarDateInstance.toString(),
-                (java.lang.Object)ContinuousBarStyle.BarDateInstance);
+                ContinuousBarStyle.BarDateInstance);
             styles.put(
                 ContinuousBarStyle.BarNumberInstance.toString(),
-                (java.lang.Object)ContinuousBarStyle.BarNumberInstance);
+                ContinuousBarStyle.BarNumberInstance);
             styles.put(
                 ContinuousLineStyle.LineDate.toString(),
-                (java.lang.Object)ContinuousLineStyle.LineDate);
+                ContinuousLineStyle.LineDate);
             styles.put(
                 ContinuousLineStyle.LineNumber.toString(),
-                (java.lang.Object)ContinuousLineStyle.LineNumber);
+                ContinuousLineStyle.LineNumber);
             styles.put(
                 GanttStyle.Gantt.toString(),
-                (java.lang.Object)GanttStyle.Gantt);
+                GanttStyle.Gantt);
             styles.put(
                 LineStyle.LineInstance.toString(),
-                (java.lang.Object)LineStyle.LineInstance);
+                LineStyle.LineInstance);
             styles.put(
                 LineStyle.LineMarkerInstance.toString(),
-                (java.lang.Object)LineStyle.LineMarkerInstance);
+                LineStyle.LineMarkerInstance);
             styles.put(
                 LineStyle.LineMarkerPercentInstance.toString(),
-                (java.lang.Object)LineStyle.LineMarkerPercentInstance);
+                LineStyle.LineMarkerPercentInstance);
             styles.put(
                 LineStyle.LineMarkerStackedInstance.toString(),
-                (java.lang.Object)LineStyle.LineMarkerStackedInstance);
+                LineStyle.LineMarkerStackedInstance);
             styles.put(
                 LineStyle.LinePercentInstance.toString(),
-                (java.lang.Object)LineStyle.LinePercentInstance);
+                LineStyle.LinePercentInstance);
             styles.put(
                 LineStyle.LineStackedInstance.toString(),
-                (java.lang.Object)LineStyle.LineStackedInstance);
+                LineStyle.LineStackedInstance);
             styles.put(
                 MultiplePieStyle.Pie3DMultipleInstance.toString(),
-                (java.lang.Object)MultiplePieStyle.Pie3DMultipleInstance);
+                MultiplePieStyle.Pie3DMultipleInstance);
             styles.put(
                 PieStyle.Pie2D.toString(),
-                (java.lang.Object)PieStyle.Pie2D);
+                PieStyle.Pie2D);
             styles.put(
                 PieStyle.Pie3D.toString(),
-                (java.lang.Object)PieStyle.Pie3D);
+                PieStyle.Pie3D);
             styles.put(
                 PieStyle.Ring2D.toString(),
-                (java.lang.Object)PieStyle.Ring2D);
+                PieStyle.Ring2D);
             styles.put(
                 PieStyle.Ring3D.toString(),
-                (java.lang.Object)PieStyle.Ring3D);
+                PieStyle.Ring3D);
             styles.put(
                 PolarStyle.PolarInstance.toString(),
-                (java.lang.Object)PolarStyle.PolarInstance);
+                PolarStyle.PolarInstance);
             styles.put(
                 PolarStyle.PolarStackedInstance.toString(),
-                (java.lang.Object)PolarStyle.PolarStackedInstance);
+                PolarStyle.PolarStackedInstance);
             styles.put(
                 StockStyle.StockHighLowInstance.toString(),
-                (java.lang.Object)StockStyle.StockHighLowInstance);
+                StockStyle.StockHighLowInstance);
             styles.put(
                 StockStyle.StockHighLowOpenCloseInstance.toString(),
-                (java.lang.Object)StockStyle.StockHighLowOpenCloseInstance);
+                StockStyle.StockHighLowOpenCloseInstance);
             styles.put(
                 XYStyle.BubbleInstance.toString(),
-                (java.lang.Object)XYStyle.BubbleInstance);
+                XYStyle.BubbleInstance);
             styles.put(
                 XYStyle.ScatterInstance.toString(),
-                (java.lang.Object)XYStyle.ScatterInstance);
+                XYStyle.ScatterInstance);
             // The field is assigned only after the map is fully filled, so a non-null chartStyles
             // is always complete.
             chartStyles = styles;
@@ -573,7 +573,7 @@ namespace cytanor.report.chart {
         private java.util.ArrayList paints;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [LineNumberTable((ushort)43)]
+        [LineNumberTable(43)]
         public virtual bool ContainsIndex(int i) => this.keys.size() > 0 + i;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -598,7 +598,7 @@ namespace cytanor.report.chart {
             java.util.ArrayList arrayList = this.keys;
             // Keys must be mutually comparable, or the sort throws after the key has been added
             // but before its paint is added.
-            java.util.Collections.sort((java.util.List)arrayList);
+            java.util.Collections.sort(arrayList);
             // keys is re-sorted after every add. The paint is inserted at the key's new sorted
             // position so that paints[n] always belongs to keys[n]. For example, with keys {1, 3},
             // adding 2 puts its color at index 1 and shifts the color for 3 to index 2.
@@ -627,7 +627,7 @@ namespace cytanor.report.chart {
             // Only paints is replaced and keys is left as is, so alignment holds only while the
             // gradient returns one paint per input color.
             this.paints = new java.util.ArrayList(gradientPaints.Length);
-            java.util.Collections.addAll((java.util.Collection)this.paints, gradientPaints);
+            java.util.Collections.addAll(this.paints, gradientPaints);
         }
     }
 }

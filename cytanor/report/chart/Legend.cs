@@ -225,7 +225,7 @@ namespace cytanor.report.chart
                 if (childNodes.item(k) is Element)
                 {
                     Element element2 = (Element)(object)childNodes.item(k);
-                    if (String.instancehelper_equals(((Node)element2).getNodeName(), "Background"))
+                    if (String.instancehelper_equals(element2.getNodeName(), "Background"))
                     {
                         // An empty color attribute is ignored; any other value goes to
                         // Integer.parseInt, so a non-numeric value throws NumberFormatException
@@ -239,9 +239,9 @@ namespace cytanor.report.chart
                             }
                         }
                     }
-                    else if (String.instancehelper_equals(((Node)element2).getNodeName(), "Outline"))
+                    else if (String.instancehelper_equals(element2.getNodeName(), "Outline"))
                     {
-                        NamedNodeMap attributes2 = ((Node)element2).getAttributes();
+                        NamedNodeMap attributes2 = element2.getAttributes();
                         for (int l = 0; l < attributes2.getLength(); l++)
                         {
                             Node node2 = attributes2.item(l);
@@ -287,9 +287,9 @@ namespace cytanor.report.chart
                             }
                         }
                     }
-                    else if (String.instancehelper_equals(((Node)element2).getNodeName(), "Label"))
+                    else if (String.instancehelper_equals(element2.getNodeName(), "Label"))
                     {
-                        NodeList childNodes2 = ((Node)element2).getChildNodes();
+                        NodeList childNodes2 = element2.getChildNodes();
                         // A Label with child nodes takes font and colour from its first child;
                         // otherwise they come from the Label's font and color attributes.
                         if (childNodes2.getLength() > 0)
@@ -299,7 +299,7 @@ namespace cytanor.report.chart
                         }
                         else
                         {
-                            NamedNodeMap attributes3 = ((Node)element2).getAttributes();
+                            NamedNodeMap attributes3 = element2.getAttributes();
                             for (int m = 0; m < attributes3.getLength(); m++)
                             {
                                 Node node3 = attributes3.item(m);
@@ -327,7 +327,7 @@ namespace cytanor.report.chart
                             }
                         }
                     }
-                    else if (String.instancehelper_equals(((Node)element2).getNodeName(), "DrawOutline"))
+                    else if (String.instancehelper_equals(element2.getNodeName(), "DrawOutline"))
                     {
                         string attribute = element2.getAttribute("value");
                         // An empty value keeps the current setting; any other text that is not
@@ -377,7 +377,7 @@ namespace cytanor.report.chart
 
         [SecurityCritical]
         [HideFromJava]
-        protected virtual void GetObjectData(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.writeObject((object)this, info);
+        protected virtual void GetObjectData(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.writeObject(this, info);
 
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
@@ -385,7 +385,7 @@ namespace cytanor.report.chart
         }
 
         [HideFromJava]
-        protected Legend(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.readObject((object)this, info);
+        protected Legend(SerializationInfo info, StreamingContext context) => ikvm.@internal.Serialization.readObject(this, info);
 
         [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
         public static Font DEFAULT_FONT

@@ -195,7 +195,7 @@ namespace cytanor.report.chart
 			// onto the shared instances.
 			if (legendPlacement.GetType() != typeof(LegendPlacement))
 			{
-				return (object)this;
+				return this;
 			}
 			// Deserialized copies are swapped for the matching shared instance so that reference
 			// comparison keeps working; a name matching none of the four gives null.

@@ -38,7 +38,7 @@ namespace cytanor.report.chart
                         barRenderer.setShadowVisible(false);
                         // Clearing the transformer together with using a standard painter leaves
                         // bars filled with a single flat paint.
-                        barRenderer.setGradientPaintTransformer((org.jfree.ui.GradientPaintTransformer)null);
+                        barRenderer.setGradientPaintTransformer(null);
                         barRenderer.setBarPainter(new cytanor.jfree.chart.renderer.category.StandardBarPainter());
                         // The 3D check comes after the plain painter is set, so a BarRenderer3D
                         // ends with StandardBarPainter3D. If the plain painter were set after this
@@ -70,7 +70,7 @@ namespace cytanor.report.chart
                         {
                             cytanor.jfree.chart.renderer.xy.XYBarRenderer xyBarRenderer = (cytanor.jfree.chart.renderer.xy.XYBarRenderer)renderer;
                             xyBarRenderer.setShadowVisible(false);
-                            xyBarRenderer.setGradientPaintTransformer((org.jfree.ui.GradientPaintTransformer)null);
+                            xyBarRenderer.setGradientPaintTransformer(null);
                             xyBarRenderer.setBarPainter(new cytanor.jfree.chart.renderer.xy.StandardXYBarPainter());
                         }
                         index++;

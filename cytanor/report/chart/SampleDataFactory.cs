@@ -59,7 +59,7 @@ namespace cytanor.report.chart {
         dataset.addValue(60d, series, java.lang.String.valueOf(year - 4));
         dataset.addValue(87d, series, java.lang.String.valueOf(year - 5));
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
 
@@ -103,7 +103,7 @@ namespace cytanor.report.chart {
         dataset.addValue(60d, series1, java.lang.String.valueOf(year - 4));
         dataset.addValue(87d, series1, java.lang.String.valueOf(year - 5));
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -149,7 +149,7 @@ namespace cytanor.report.chart {
         dataset.addValue(111d, series1, java.lang.String.valueOf(year - 5));
         dataset.addValue(39d, series2, java.lang.String.valueOf(year - 5));
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -193,7 +193,7 @@ namespace cytanor.report.chart {
         dataset.addValue(42d, series1, yearMinus1);
         dataset.addValue(60d, series1, yearMinus2);
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -226,7 +226,7 @@ namespace cytanor.report.chart {
       dataset.addValue(7d, series1, yearMinus2);
       dataset.addValue(10d, series1, yearMinus1);
       dataset.addValue(11d, series1, currentYear);
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -267,7 +267,7 @@ namespace cytanor.report.chart {
         dataset.addValue(73d, series2, yearMinus2);
         dataset.addValue(101d, series3, yearMinus2);
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -297,7 +297,7 @@ namespace cytanor.report.chart {
         dataset.addValue(60d, java.lang.String.valueOf(year - 4), category);
         dataset.addValue(87d, java.lang.String.valueOf(year - 5), category);
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -321,7 +321,7 @@ namespace cytanor.report.chart {
       dataset.addValue(48d, java.lang.String.valueOf(year - 2), category2);
       dataset.addValue(25d, java.lang.String.valueOf(year - 1), category2);
       dataset.addValue(67d, java.lang.String.valueOf(year), category2);
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -350,7 +350,7 @@ namespace cytanor.report.chart {
         dataset.addValue(1.0, java.lang.String.valueOf(year), blankCategory);
         dataset.addValue(0.52, java.lang.String.valueOf(year - 1), blankCategory);
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -440,7 +440,7 @@ namespace cytanor.report.chart {
         dataset.addValue(52d, series3, yearMinus8);
         dataset.addValue(87d, series3, yearMinus9);
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -530,7 +530,7 @@ namespace cytanor.report.chart {
         dataset.addValue(52d, series3, yearMinus8);
         dataset.addValue(87d, series3, yearMinus9);
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -599,7 +599,7 @@ namespace cytanor.report.chart {
         dataset.addValue(12d, series3, yearMinus5);
         dataset.addValue(27d, series3, yearMinus6);
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -670,7 +670,7 @@ namespace cytanor.report.chart {
         dataset.addValue(0.24, series3, yearMinus5);
         dataset.addValue(0.54, series3, yearMinus6);
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -723,7 +723,7 @@ namespace cytanor.report.chart {
         dataset.addValue(12d, series2, yearMinus5);
         dataset.addValue(27d, series2, yearMinus6);
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -779,7 +779,7 @@ namespace cytanor.report.chart {
         dataset.addValue(0.44, series2, yearMinus5);
         dataset.addValue(0.74, series2, yearMinus6);
       }
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -812,7 +812,7 @@ namespace cytanor.report.chart {
       dataset.addValue(65d, series3, yearMinus2);
       dataset.addValue(57d, series3, yearMinus1);
       dataset.addValue(48d, series3, currentYear);
-      return (CategoryDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -832,7 +832,7 @@ namespace cytanor.report.chart {
       dataset.setValue(yearMinus2, 50d);
       dataset.setValue(yearMinus1, 110d);
       dataset.setValue(currentYear, 55d);
-      return (PieDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -895,7 +895,7 @@ namespace cytanor.report.chart {
       for (int index = 0; index < currentYearValues[0].Length; index++)
         currentYearSeries.add(currentYearValues[0][index], currentYearValues[1][index], currentYearValues[2][index]);
       dataset.addSeries(currentYearSeries);
-      return (XYZDataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -955,7 +955,7 @@ namespace cytanor.report.chart {
       collection.add(scheduled);
       collection.add(actual);
       collection.add(optimal);
-      return (GanttCategoryDataset)collection;
+      return collection;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -994,9 +994,9 @@ namespace cytanor.report.chart {
       olderSeries.add(216d, 11.0);
       olderSeries.add(288d, 3.0);
       olderSeries.add(360d, 5.0);
-      ((XYSeriesCollection)dataset).addSeries(olderSeries);
-      ((XYSeriesCollection)dataset).addSeries(previousSeries);
-      ((XYSeriesCollection)dataset).addSeries(currentSeries);
+      dataset.addSeries(olderSeries);
+      dataset.addSeries(previousSeries);
+      dataset.addSeries(currentSeries);
       // Only three series exist, but five year labels are set, and categories[0] is the current
       // year.
       dataset.setCategories(categories);
@@ -1037,9 +1037,9 @@ namespace cytanor.report.chart {
       olderSeries.add(216d, 7.0);
       olderSeries.add(288d, 3.0);
       olderSeries.add(360d, 5.0);
-      ((XYSeriesCollection)dataset).addSeries(olderSeries);
-      ((XYSeriesCollection)dataset).addSeries(previousSeries);
-      ((XYSeriesCollection)dataset).addSeries(currentSeries);
+      dataset.addSeries(olderSeries);
+      dataset.addSeries(previousSeries);
+      dataset.addSeries(currentSeries);
       dataset.setCategories(categories);
       return dataset;
     }
@@ -1090,7 +1090,7 @@ namespace cytanor.report.chart {
         // StockCategoryDataset receives fourthValues before thirdValues, so the third and fourth
         // arrays are swapped relative to their declaration order; keep this argument order if the
         // arrays are renamed or reordered.
-        return (IntervalCategoryDataset)new StockCategoryDataset((IComparable[])seriesKeys, (IComparable[])categories, firstValues, secondValues, fourthValues, thirdValues);
+        return new StockCategoryDataset(seriesKeys, categories, firstValues, secondValues, fourthValues, thirdValues);
       } else {
         string[] seriesKeys = new string[1]
           {
@@ -1128,7 +1128,7 @@ namespace cytanor.report.chart {
         // The third and fourth arrays are passed swapped here as well, matching the ascending
         // branch; both branches must keep the same argument order or the two orders would render
         // different candles.
-        return (IntervalCategoryDataset)new StockCategoryDataset((IComparable[])seriesKeys, (IComparable[])categories, firstValues, secondValues, fourthValues, thirdValues);
+        return new StockCategoryDataset(seriesKeys, categories, firstValues, secondValues, fourthValues, thirdValues);
       }
     }
 
@@ -1171,7 +1171,7 @@ namespace cytanor.report.chart {
             new double[5] { 18.0, 11.0, 20.0, 18.0, 6.0 }
           };
         // The fourth array goes in before the third, matching the ten-year stock dataset.
-        return (IntervalCategoryDataset)new StockCategoryDataset((IComparable[])seriesKeys, (IComparable[])categories, firstValues, secondValues, fourthValues, thirdValues);
+        return new StockCategoryDataset(seriesKeys, categories, firstValues, secondValues, fourthValues, thirdValues);
       } else {
         string[] seriesKeys = new string[1]
           {
@@ -1202,7 +1202,7 @@ namespace cytanor.report.chart {
             new double[5] { 6.0, 18.0, 20.0, 11.0, 18.0 }
           };
         // Same swapped order of the third and fourth arrays as in the ascending branch.
-        return (IntervalCategoryDataset)new StockCategoryDataset((IComparable[])seriesKeys, (IComparable[])categories, firstValues, secondValues, fourthValues, thirdValues);
+        return new StockCategoryDataset(seriesKeys, categories, firstValues, secondValues, fourthValues, thirdValues);
       }
     }
 
@@ -1223,7 +1223,7 @@ namespace cytanor.report.chart {
         x += 0.10471975511965977;
       }
       dataset.addSeries(sine);
-      return (Dataset)dataset;
+      return dataset;
     }
 
 
@@ -1245,7 +1245,7 @@ namespace cytanor.report.chart {
       }
       dataset.addSeries(sine);
       dataset.addSeries(cosine);
-      return (Dataset)dataset;
+      return dataset;
     }
 
 
@@ -1263,11 +1263,11 @@ namespace cytanor.report.chart {
         // Adding a duplicate Day to a TimeSeries fails, so the day must move on every iteration.
         sine.add(day, y);
         // Advancing the day in step with x keeps one point per day.
-        day = (Day)((RegularTimePeriod)day).next();
+        day = (Day)day.next();
         x += 0.10471975511965977;
       }
       dataset.addSeries(sine);
-      return (Dataset)dataset;
+      return dataset;
     }
 
 
@@ -1285,12 +1285,12 @@ namespace cytanor.report.chart {
         sine.add(day, sineValue);
         double cosineValue = (double)java.lang.Math.cos(x);
         cosine.add(day, cosineValue);
-        day = (Day)((RegularTimePeriod)day).next();
+        day = (Day)day.next();
         x += 0.10471975511965977;
       }
       dataset.addSeries(sine);
       dataset.addSeries(cosine);
-      return (Dataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -1315,7 +1315,7 @@ namespace cytanor.report.chart {
       dataset.addSeries(cosine);
       // Synchronises the x values across series after they have been added.
       dataset.updateXPoints();
-      return (Dataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -1332,7 +1332,7 @@ namespace cytanor.report.chart {
       }
       dataset.addSeries(sine);
       dataset.updateXPoints();
-      return (Dataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -1346,12 +1346,12 @@ namespace cytanor.report.chart {
         double sineValue = (double)(java.lang.Math.sin(x) + 1.0);
         double cosineValue = (double)(java.lang.Math.cos(x) + 1.0);
         // Both values use the same day, so sine and cosine form one table row per day.
-        dataset.add((TimePeriod)day, sineValue, "sin(x)+1");
-        dataset.add((TimePeriod)day, cosineValue, "cos(x)+1");
-        day = (Day)((RegularTimePeriod)day).next();
+        dataset.add(day, sineValue, "sin(x)+1");
+        dataset.add(day, cosineValue, "cos(x)+1");
+        day = (Day)day.next();
         x += 0.10471975511965977;
       }
-      return (Dataset)dataset;
+      return dataset;
     }
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
@@ -1362,11 +1362,11 @@ namespace cytanor.report.chart {
       double x = 0.0;
       while (x < 6.283185307179586) {
         double y = (double)(java.lang.Math.sin(x) + 1.0);
-        dataset.add((TimePeriod)day, y, "sin(x)+1");
-        day = (Day)((RegularTimePeriod)day).next();
+        dataset.add(day, y, "sin(x)+1");
+        day = (Day)day.next();
         x += 0.10471975511965977;
       }
-      return (Dataset)dataset;
+      return dataset;
     }
 
 
@@ -1395,8 +1395,8 @@ namespace cytanor.report.chart {
         series.add(x, y);
         x += 0.015;
       }
-      ((XYSeriesCollection)dataset).addSeries(series);
-      return (Dataset)dataset;
+      dataset.addSeries(series);
+      return dataset;
     }
   }
 }

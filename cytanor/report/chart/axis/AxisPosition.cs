@@ -41,7 +41,7 @@ namespace cytanor.report.chart.axis
 		})]
 		public override bool equals(object obj)
 		{
-			if ((object)this == obj)
+			if (this == obj)
 			{
 				return true;
 			}
@@ -52,7 +52,7 @@ namespace cytanor.report.chart.axis
 			AxisPosition axisPosition = (AxisPosition)obj;
 			// Equality rests only on the name string, so a deserialized copy equals its shared
 			// constant even before readResolve replaces it.
-			if (global::java.lang.String.instancehelper_equals(this.name, (object)axisPosition.toString()))
+			if (global::java.lang.String.instancehelper_equals(this.name, axisPosition.toString()))
 			{
 				return true;
 			}
@@ -76,7 +76,7 @@ namespace cytanor.report.chart.axis
 				{
 					// The attribute must match the full name exactly, for example
 					// "AxisPosition.ON_MIN", not just "ON_MIN".
-					if (global::java.lang.String.instancehelper_equals(AxisPosition.allPositions[i].toString(), (object)attribute))
+					if (global::java.lang.String.instancehelper_equals(AxisPosition.allPositions[i].toString(), attribute))
 					{
 						result = AxisPosition.allPositions[i];
 						break;
@@ -205,7 +205,7 @@ namespace cytanor.report.chart.axis
 			AxisPosition axisPosition = this;
 			// Subclasses are returned unchanged; only exact AxisPosition instances are replaced by
 			// the shared constant.
-			if ((object)axisPosition.GetType() != (object)typeof(AxisPosition)) return this;
+			if (axisPosition.GetType() != (object)typeof(AxisPosition)) return this;
 			return readResolve();
 		}
 

@@ -28,7 +28,7 @@ namespace cytanor.report.chart.axis
 			int showEachNth = groupAxis.getShowEachNthTickLabel();
 			if (groupAxis.getShowEachNthTickLabelFormula() != null)
 			{
-				java.lang.Number formulaValue = (java.lang.Number)FormulaEvaluator.EvaluateObject(groupAxis.getShowEachNthTickLabelFormula(), java.lang.Integer.valueOf(showEachNth), (Field)null);
+				java.lang.Number formulaValue = (java.lang.Number)FormulaEvaluator.EvaluateObject(groupAxis.getShowEachNthTickLabelFormula(), java.lang.Integer.valueOf(showEachNth), null);
 				// A formula result that is null or not positive is ignored and the stored value is
 				// kept, so every Nth label never drops below 1 through the formula.
 				if (formulaValue != null && formulaValue.intValue() > 0)
@@ -133,7 +133,7 @@ namespace cytanor.report.chart.axis
 			cytanor.report.chart.format.ChartFormat tickLabelFormat = continuousDateAxis.getTickLabelFormat();
 			// A date tick label format overrides every tick; without one, the standard date tick
 			// units built from the formatting properties choose the units.
-			if ((object)tickLabelFormat is java.text.DateFormat)
+			if (tickLabelFormat is java.text.DateFormat)
 			{
 				dateAxis.setDateFormatOverride(ChartAxisUtil.WithTimeZone((java.text.DateFormat)(object)tickLabelFormat, formatingProperties));
 			}
@@ -152,7 +152,7 @@ namespace cytanor.report.chart.axis
 					steps = continuousDateAxis.getNumberOfDateSteps().intValue();
 				}
 				java.text.DateFormat dateFormat;
-				if ((object)tickLabelFormat is java.text.DateFormat)
+				if (tickLabelFormat is java.text.DateFormat)
 				{
 					dateFormat = ChartAxisUtil.WithTimeZone((java.text.DateFormat)(object)tickLabelFormat, formatingProperties);
 				}
@@ -183,7 +183,7 @@ namespace cytanor.report.chart.axis
 			}
 			// A numeric tick label format takes precedence over the default number format and is
 			// bound to the default time zone and the given locale before use.
-			if ((object)discreteAxis.getTickLabelFormat() is java.text.NumberFormat)
+			if (discreteAxis.getTickLabelFormat() is java.text.NumberFormat)
 			{
 				cytanor.report.chart.format.ChartFormat tickLabelFormat = discreteAxis.getTickLabelFormat();
 				tickLabelFormat.setFormatingProperties(new cytanor.report.chart.format.FormatingProperties(java.util.TimeZone.getDefault(), locale, -1));
@@ -194,7 +194,7 @@ namespace cytanor.report.chart.axis
 			java.lang.Number divisions = discreteAxis.getNumberOfDivisions();
 			if (discreteAxis.getStepWidthFormula() != null)
 			{
-				java.lang.Number number = (java.lang.Number)FormulaEvaluator.EvaluateObject(discreteAxis.getStepWidthFormula(), stepWidth, (Field)null);
+				java.lang.Number number = (java.lang.Number)FormulaEvaluator.EvaluateObject(discreteAxis.getStepWidthFormula(), stepWidth, null);
 				if (number != null && number.doubleValue() > 0.0)
 				{
 					stepWidth = java.lang.Double.valueOf(number.doubleValue());
@@ -204,13 +204,13 @@ namespace cytanor.report.chart.axis
 			{
 				// The divisions value is cast to an Integer to act as the formula default, so it
 				// needs to hold an Integer when a divisions formula is set.
-				java.lang.Number number2 = (java.lang.Number)FormulaEvaluator.EvaluateObject(discreteAxis.getNumberOfDivisionsFormula(), (java.lang.Integer)(object)divisions, (Field)null);
+				java.lang.Number number2 = (java.lang.Number)FormulaEvaluator.EvaluateObject(discreteAxis.getNumberOfDivisionsFormula(), (java.lang.Integer)(object)divisions, null);
 				if (number2 != null && number2.intValue() > 0)
 				{
 					divisions = java.lang.Double.valueOf(number2.doubleValue());
 				}
 			}
-			if ((object)discreteAxis.getTickLabelFormat() is java.text.NumberFormat || isPercent)
+			if (discreteAxis.getTickLabelFormat() is java.text.NumberFormat || isPercent)
 			{
 				numberAxis.setNumberFormatOverride(numberFormat);
 				// Format-based standard tick units are used only when neither a step width nor a
@@ -400,12 +400,12 @@ namespace cytanor.report.chart.axis
 					{
 						if (lineMarker.isValueFormulaDate())
 						{
-							java.sql.Timestamp timestamp = (java.sql.Timestamp)FormulaEvaluator.EvaluateObject(lineMarker.getValueFormula(), new java.sql.Timestamp(ByteCodeHelper.d2l(lineMarker.getValue())), (Field)null);
+							java.sql.Timestamp timestamp = (java.sql.Timestamp)FormulaEvaluator.EvaluateObject(lineMarker.getValueFormula(), new java.sql.Timestamp(ByteCodeHelper.d2l(lineMarker.getValue())), null);
 							value = timestamp.getTime();
 						}
 						else
 						{
-							value = (double)FormulaEvaluator.EvaluateDouble(lineMarker.getValueFormula(), lineMarker.getValue(), (Field)null);
+							value = (double)FormulaEvaluator.EvaluateDouble(lineMarker.getValueFormula(), lineMarker.getValue(), null);
 						}
 					}
 					else
@@ -422,12 +422,12 @@ namespace cytanor.report.chart.axis
 					{
 						if (intervalMarker.isFirstValueFormulaDate())
 						{
-							java.sql.Timestamp timestamp2 = (java.sql.Timestamp)FormulaEvaluator.EvaluateObject(intervalMarker.getFirstValueFormula(), new java.sql.Timestamp(ByteCodeHelper.d2l(intervalMarker.getFirstValue())), (Field)null);
+							java.sql.Timestamp timestamp2 = (java.sql.Timestamp)FormulaEvaluator.EvaluateObject(intervalMarker.getFirstValueFormula(), new java.sql.Timestamp(ByteCodeHelper.d2l(intervalMarker.getFirstValue())), null);
 							firstValue = timestamp2.getTime();
 						}
 						else
 						{
-							firstValue = (double)FormulaEvaluator.EvaluateDouble(intervalMarker.getFirstValueFormula(), intervalMarker.getFirstValue(), (Field)null);
+							firstValue = (double)FormulaEvaluator.EvaluateDouble(intervalMarker.getFirstValueFormula(), intervalMarker.getFirstValue(), null);
 						}
 					}
 					else
@@ -441,12 +441,12 @@ namespace cytanor.report.chart.axis
 						// date flag.
 						if (intervalMarker.isFirstValueFormulaDate())
 						{
-							java.sql.Timestamp timestamp3 = (java.sql.Timestamp)FormulaEvaluator.EvaluateObject(intervalMarker.getSecondValueFormula(), new java.sql.Timestamp(ByteCodeHelper.d2l(intervalMarker.getSecondValue())), (Field)null);
+							java.sql.Timestamp timestamp3 = (java.sql.Timestamp)FormulaEvaluator.EvaluateObject(intervalMarker.getSecondValueFormula(), new java.sql.Timestamp(ByteCodeHelper.d2l(intervalMarker.getSecondValue())), null);
 							secondValue = timestamp3.getTime();
 						}
 						else
 						{
-							secondValue = (double)FormulaEvaluator.EvaluateDouble(intervalMarker.getSecondValueFormula(), intervalMarker.getSecondValue(), (Field)null);
+							secondValue = (double)FormulaEvaluator.EvaluateDouble(intervalMarker.getSecondValueFormula(), intervalMarker.getSecondValue(), null);
 						}
 					}
 					else

@@ -290,7 +290,7 @@ namespace cytanor.report.chart.axis
 		public override void readProperties(global::org.w3c.dom.Element element, global::cytanor.report.Chart2 chart)
 		{
 			base.readProperties(element, chart);
-			global::org.w3c.dom.NodeList childNodes = ((global::org.w3c.dom.Node)element).getChildNodes();
+			global::org.w3c.dom.NodeList childNodes = element.getChildNodes();
 			int i = 0;
 			// Unknown child elements and non-element nodes are skipped, so unrecognized entries in
 			// the XML are ignored.
@@ -299,11 +299,11 @@ namespace cytanor.report.chart.axis
 				if (childNodes.item(i) is global::org.w3c.dom.Element)
 				{
 					global::org.w3c.dom.Element el = (global::org.w3c.dom.Element)childNodes.item(i);
-					if (global::java.lang.String.instancehelper_equals(((global::org.w3c.dom.Node)el).getNodeName(), "RangeDate"))
+					if (global::java.lang.String.instancehelper_equals(el.getNodeName(), "RangeDate"))
 					{
 						getDateRange().readProperties(el);
 					}
-					else if (global::java.lang.String.instancehelper_equals(((global::org.w3c.dom.Node)el).getNodeName(), "AutomaticScale"))
+					else if (global::java.lang.String.instancehelper_equals(el.getNodeName(), "AutomaticScale"))
 					{
 						string attribute = el.getAttribute("value");
 						// An empty value attribute, which getAttribute also returns when the
@@ -313,7 +313,7 @@ namespace cytanor.report.chart.axis
 							setAutomaticScale(global::java.lang.Boolean.valueOf(attribute).booleanValue());
 						}
 					}
-					else if (global::java.lang.String.instancehelper_equals(((global::org.w3c.dom.Node)el).getNodeName(), "LabelVertical"))
+					else if (global::java.lang.String.instancehelper_equals(el.getNodeName(), "LabelVertical"))
 					{
 						string attribute2 = el.getAttribute("value");
 						if (global::java.lang.String.instancehelper_length(attribute2) > 0)
@@ -321,7 +321,7 @@ namespace cytanor.report.chart.axis
 							setRotateLabels(global::java.lang.Boolean.valueOf(attribute2).booleanValue());
 						}
 					}
-					else if (global::java.lang.String.instancehelper_equals(((global::org.w3c.dom.Node)el).getNodeName(), "NumberOfDivisions"))
+					else if (global::java.lang.String.instancehelper_equals(el.getNodeName(), "NumberOfDivisions"))
 					{
 						string attribute3 = el.getAttribute("value");
 						if (global::java.lang.String.instancehelper_length(attribute3) > 0)
@@ -336,7 +336,7 @@ namespace cytanor.report.chart.axis
 							}
 						}
 					}
-					else if (global::java.lang.String.instancehelper_equals(((global::org.w3c.dom.Node)el).getNodeName(), "StepWidth"))
+					else if (global::java.lang.String.instancehelper_equals(el.getNodeName(), "StepWidth"))
 					{
 						string attribute4 = el.getAttribute("value");
 						if (global::java.lang.String.instancehelper_length(attribute4) > 0)
@@ -362,7 +362,7 @@ namespace cytanor.report.chart.axis
 							}
 						}
 					}
-					else if (global::java.lang.String.instancehelper_equals(((global::org.w3c.dom.Node)el).getNodeName(), "Markers"))
+					else if (global::java.lang.String.instancehelper_equals(el.getNodeName(), "Markers"))
 					{
 						// Replaces the whole marker list rather than adding to it, so markers
 						// added before reading are dropped.

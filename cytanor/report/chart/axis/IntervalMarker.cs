@@ -211,7 +211,7 @@ namespace cytanor.report.chart.axis
 				if (childNodes.item(i) is org.w3c.dom.Element)
 				{
 					org.w3c.dom.Element element2 = (org.w3c.dom.Element)childNodes.item(i);
-					if (global::java.lang.String.instancehelper_equals(element2.getNodeName(), (object)"FirstValue"))
+					if (global::java.lang.String.instancehelper_equals(element2.getNodeName(), "FirstValue"))
 					{
 						string attribute = element2.getAttribute("value");
 						if (global::java.lang.String.instancehelper_length(attribute) > 0)
@@ -224,7 +224,7 @@ namespace cytanor.report.chart.axis
 					}
 					else
 					{
-						if (global::java.lang.String.instancehelper_equals(element2.getNodeName(), (object)"SecondValue"))
+						if (global::java.lang.String.instancehelper_equals(element2.getNodeName(), "SecondValue"))
 						{
 							string attribute2 = element2.getAttribute("value");
 							if (global::java.lang.String.instancehelper_length(attribute2) > 0)

@@ -57,7 +57,7 @@ namespace cytanor.report.chart.dataset
 					// category group from the one-group kind.
 					array = new Group[2]
 					{
-					((GanttOneGroupDataset)ganttTwoGroupsDataset).getCategoryGroup(),
+					ganttTwoGroupsDataset.getCategoryGroup(),
 					ganttTwoGroupsDataset.getSeriesGroup()
 					};
 				}
@@ -207,7 +207,7 @@ namespace cytanor.report.chart.dataset
 				if (nl.item(i) is org.w3c.dom.Element)
 				{
 					org.w3c.dom.Element element = (org.w3c.dom.Element)nl.item(i);
-					if (java.lang.String.instancehelper_equals(((org.w3c.dom.Node)element).getNodeName(), "Sums"))
+					if (java.lang.String.instancehelper_equals(element.getNodeName(), "Sums"))
 					{
 						ChartXmlReader.ReadSummaryFields(element, bd, c);
 					}

@@ -47,13 +47,13 @@ public class ForEachRecordDataset : ForAllRecordsDataset, PieDataset, StandardDa
 			}
 		}}
 		
-		[LineNumberTable((ushort)46)]
+		[LineNumberTable(46)]
 		public virtual Field getLabelField()
 		{
 			return labelSourceField;
 		}
 		
-		[LineNumberTable((ushort)130)]
+		[LineNumberTable(130)]
 		protected internal override string getName()
 		{
 			return "ForEachRecordDataset";
@@ -109,7 +109,7 @@ public class ForEachRecordDataset : ForAllRecordsDataset, PieDataset, StandardDa
 				if (nl.item(index) is org.w3c.dom.Element)
 				{
 						org.w3c.dom.Element element = (org.w3c.dom.Element)nl.item(index);
-					if (java.lang.String.instancehelper_equals(((org.w3c.dom.Node)element).getNodeName(), "LabelField"))
+					if (java.lang.String.instancehelper_equals(element.getNodeName(), "LabelField"))
 					{
 						ChartXmlReader.ReadLabelField(element, this, getChart());
 						break;
@@ -118,13 +118,13 @@ public class ForEachRecordDataset : ForAllRecordsDataset, PieDataset, StandardDa
 			}
 		}}
 		
-		[LineNumberTable((ushort)138)]
+		[LineNumberTable(138)]
 		public override LabelProvider getLabelProvider()
 		{
 			return labelProvider;
 		}
 	
-		[InnerClass((string) null, Modifiers.Static | Modifiers.Synthetic)]
+		[InnerClass(null, Modifiers.Static | Modifiers.Synthetic)]
 		[EnclosingMethod((string) null, (string) null, (string) null)]
 		[Modifiers(Modifiers.Synthetic | Modifiers.Super)]
 		internal class ForEachRecordConstructorTag
@@ -145,13 +145,13 @@ public class ForEachRecordDataset : ForAllRecordsDataset, PieDataset, StandardDa
 		internal ForEachRecordDataset owner;
 		
 		[Modifiers(Modifiers.Synthetic)]
-		[LineNumberTable((ushort)144)]
+		[LineNumberTable(144)]
 		internal RecordLabelProvider(ForEachRecordDataset ferd1, ForEachRecordConstructorTag ferd2)
 			: this(ferd1)
 		{
 		}
 		
-		[LineNumberTable((ushort)144)]
+		[LineNumberTable(144)]
 		private RecordLabelProvider(ForEachRecordDataset ferd)
 		{
 			owner = ferd;

@@ -253,7 +253,7 @@ namespace cytanor.report.chart.dataset
 				if (nl.item(num) is org.w3c.dom.Element)
 				{
 					org.w3c.dom.Element element = (org.w3c.dom.Element)nl.item(num);
-					if (java.lang.String.instancehelper_equals(((org.w3c.dom.Node)element).getNodeName(), "Groups"))
+					if (java.lang.String.instancehelper_equals(element.getNodeName(), "Groups"))
 					{
 						// Only the first "Groups" element is read; any later ones are ignored.
 						ChartXmlReader.ReadGroups(element, this, this.getChart());

@@ -25,13 +25,13 @@ public class StockForEachRecordDataset : StockForAllRecordsDataset
 		/// This name is used as the saved type of the dataset, so changing it changes how saved
 		/// settings are identified.
 		/// </summary>
-		[LineNumberTable((ushort)32)]
+		[LineNumberTable(32)]
 		protected internal override string getName()
 		{
 			return "StockForEachRecordDataset";
 		}
 		
-		[LineNumberTable((ushort)40)]
+		[LineNumberTable(40)]
 		public override LabelProvider getLabelProvider()
 		{
 			return labelProvider;
@@ -51,13 +51,13 @@ public class StockForEachRecordDataset : StockForAllRecordsDataset
 		internal StockForEachRecordDataset owner;
 		
 		[Modifiers(Modifiers.Synthetic)]
-		[LineNumberTable((ushort)46)]
+		[LineNumberTable(46)]
 		internal StockLabelProvider(StockForEachRecordDataset stockForEachRecordDataset1, StockForEachRecordDataset.StockForEachRecordConstructorTag stockForEachRecordDataset2)
 			: this(stockForEachRecordDataset1)
 		{
 		}
 		
-		[LineNumberTable((ushort)46)]
+		[LineNumberTable(46)]
 		private StockLabelProvider(StockForEachRecordDataset stockForEachRecordDataset)
 		{
 			owner = stockForEachRecordDataset;
@@ -78,7 +78,7 @@ public class StockForEachRecordDataset : StockForAllRecordsDataset
 		
 		// Category, series, data and footnote are ignored, so the label depends only on the label
 		// type.
-		[LineNumberTable((ushort)66)]
+		[LineNumberTable(66)]
 		public virtual string getLabel(int labelType, string category, string series, string data, string footnote)
 		{
 			return getLabel(labelType);
@@ -97,7 +97,7 @@ public class StockForEachRecordDataset : StockForAllRecordsDataset
 		protected StockLabelProvider(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => ikvm.@internal.Serialization.readObject(this, info);
 	}
 
-	[InnerClass((string) null, Modifiers.Static | Modifiers.Synthetic)]
+	[InnerClass(null, Modifiers.Static | Modifiers.Synthetic)]
 	[EnclosingMethod((string) null, (string) null, (string) null)]
 	[Modifiers(Modifiers.Synthetic | Modifiers.Super)]
 	internal class StockForEachRecordConstructorTag : java.lang.Object

@@ -36,19 +36,19 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 			dataFields = new SummaryField[3];
 		}}
 		
-		[LineNumberTable((ushort)101)]
+		[LineNumberTable(101)]
 		public virtual SummaryField getSizeField()
 		{
 			return getDataField(2);
 		}
 		
-		[LineNumberTable((ushort)117)]
+		[LineNumberTable(117)]
 		public virtual SummaryField getXField()
 		{
 			return getDataField(0);
 		}
 		
-		[LineNumberTable((ushort)133)]
+		[LineNumberTable(133)]
 		public virtual SummaryField getYField()
 		{
 			return getDataField(1);
@@ -74,7 +74,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 		
 		// Returns null here, so fields set by setDataField get no category group unless a subclass
 		// overrides this.
-		[LineNumberTable((ushort)93)]
+		[LineNumberTable(93)]
 		protected internal virtual Group getCategoryGroup()
 		{
 			return null;
@@ -94,7 +94,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 		}}
 		
 		// There is no range check. An index outside 0..2 throws from the array access.
-		[LineNumberTable((ushort)169)]
+		[LineNumberTable(169)]
 		protected internal virtual SummaryField getDataField(int index)
 		{
 			return dataFields[index];
@@ -108,7 +108,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 			reportChart.updateReferences();
 		}
 		
-		[LineNumberTable((ushort)56)]
+		[LineNumberTable(56)]
 		public virtual Chart2 getChart()
 		{
 			return reportChart;
@@ -130,7 +130,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 				{
 					if (getDataField(index).getName() != null && 
 						java.lang.String.instancehelper_equals(getDataField(index).getName(),
-						(object)(name)))
+						name))
 					{
 						return getDataField(index);
 					}
@@ -143,10 +143,10 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 		
 		// The list is backed by the array and always has three entries. Unset slots appear as
 		// nulls, so the list can be read but not resized.
-		[LineNumberTable((ushort)83)]
+		[LineNumberTable(83)]
 		public virtual java.util.List getDataFields()
 		{
-			return java.util.Arrays.asList((object[])dataFields);
+			return java.util.Arrays.asList(dataFields);
 		}
 		
 // Returns an empty string when the settings are complete, otherwise one message per missing field.
@@ -172,7 +172,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 			return stringBuilder.toString();
 		}
 		
-		[LineNumberTable((ushort)195)]
+		[LineNumberTable(195)]
 		public virtual LabelProvider getLabelProvider()
 		{
 			return labelProvider;
@@ -181,10 +181,10 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 [LineNumberTable(new byte[] {159, 83, 130, 112})]
 		internal override void LoadFromNodes(org.w3c.dom.NodeList nl)
 		{
-				DatasetHelper.ReadSums(nl, (BaseDataset)this, reportChart);
+				DatasetHelper.ReadSums(nl, this, reportChart);
 		}
 		
-		[LineNumberTable((ushort)246)]
+		[LineNumberTable(246)]
 		protected internal override string getName()
 		{
 			return "XYForAllRecordsDataset";
@@ -202,7 +202,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 		[HideFromJava]
 		protected XYForAllRecordsDataset(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => ikvm.@internal.Serialization.readObject(this, info);
 
-	[InnerClass((string) null, Modifiers.Static | Modifiers.Synthetic)]
+	[InnerClass(null, Modifiers.Static | Modifiers.Synthetic)]
 	[EnclosingMethod((string) null, (string) null, (string) null)]
 	[Modifiers(Modifiers.Synthetic | Modifiers.Super)]
 	internal class AllRecordsConstructorTag : java.lang.Object
@@ -223,13 +223,13 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 		internal XYForAllRecordsDataset owner;
 		
 		[Modifiers(Modifiers.Synthetic)]
-		[LineNumberTable((ushort)201)]
+		[LineNumberTable(201)]
 		internal GrandTotalLabelProvider(XYForAllRecordsDataset dataset, AllRecordsConstructorTag tag)
 			: this(dataset)
 		{
 		}
 		
-		[LineNumberTable((ushort)201)]
+		[LineNumberTable(201)]
 		private GrandTotalLabelProvider(XYForAllRecordsDataset dataset)
 		{
 			owner = dataset;
@@ -248,7 +248,7 @@ public class XYForAllRecordsDataset : AbstractDataset, XYDataset, System.Runtime
 		
 		// Category, series, data and footnote are ignored, so this gives the same label as the
 		// one-argument form.
-		[LineNumberTable((ushort)221)]
+		[LineNumberTable(221)]
 		public virtual string getLabel(int labelType, string category, string series, string data, string footnote)
 		{
 			return getLabel(labelType);

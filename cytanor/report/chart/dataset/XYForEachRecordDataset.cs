@@ -22,13 +22,13 @@ public class XYForEachRecordDataset : XYForAllRecordsDataset
 			labelProvider = new XYLabelProvider(this, null);
 		}}
 		
-		[LineNumberTable((ushort)33)]
+		[LineNumberTable(33)]
 		protected internal override string getName()
 		{
 			return "XYForEachRecordDataset";
 		}
 		
-		[LineNumberTable((ushort)41)]
+		[LineNumberTable(41)]
 		public override LabelProvider getLabelProvider()
 		{
 			return labelProvider;
@@ -39,7 +39,7 @@ public class XYForEachRecordDataset : XYForAllRecordsDataset
 		{ unchecked {
 		}}
 		
-		[InnerClass((string) null, Modifiers.Static | Modifiers.Synthetic)]
+		[InnerClass(null, Modifiers.Static | Modifiers.Synthetic)]
 		[EnclosingMethod((string) null, (string) null, (string) null)]
 		[Modifiers(Modifiers.Synthetic | Modifiers.Super)]
 		internal class XYForEachRecordConstructorTag
@@ -60,13 +60,13 @@ public class XYForEachRecordDataset : XYForAllRecordsDataset
 		internal XYForEachRecordDataset owner;
 		
 		[Modifiers(Modifiers.Synthetic)]
-		[LineNumberTable((ushort)47)]
+		[LineNumberTable(47)]
 		internal XYLabelProvider(XYForEachRecordDataset xyForEachRecordDataset1, XYForEachRecordDataset.XYForEachRecordConstructorTag xyForEachRecordDataset2)
 			: this(xyForEachRecordDataset1)
 		{
 		}
 		
-		[LineNumberTable((ushort)47)]
+		[LineNumberTable(47)]
 		private XYLabelProvider(XYForEachRecordDataset xyForEachRecordDataset)
 		{
 			owner = xyForEachRecordDataset;

@@ -58,7 +58,7 @@ public class Abbreviation : java.lang.Object, java.io.Serializable.__Interface, 
 
     public override bool equals(object @object)
     {
-        if (@object == (object) this)
+        if (@object == this)
             return true;
         if (@object is Abbreviation)
         {

@@ -58,19 +58,19 @@ namespace cytanor.report.chart.format
 			{
 				return -1;
 			}
-			if (java.lang.String.instancehelper_equals(str, (object)"DateTimeFormat.PATTERN_FULL"))
+			if (java.lang.String.instancehelper_equals(str, "DateTimeFormat.PATTERN_FULL"))
 			{
 				return 0;
 			}
-			if (java.lang.String.instancehelper_equals(str, (object)"DateTimeFormat.PATTERN_LONG"))
+			if (java.lang.String.instancehelper_equals(str, "DateTimeFormat.PATTERN_LONG"))
 			{
 				return 1;
 			}
-			if (java.lang.String.instancehelper_equals(str, (object)"DateTimeFormat.PATTERN_MEDIUM"))
+			if (java.lang.String.instancehelper_equals(str, "DateTimeFormat.PATTERN_MEDIUM"))
 			{
 				return 2;
 			}
-			if (java.lang.String.instancehelper_equals(str, (object)"DateTimeFormat.PATTERN_SHORT"))
+			if (java.lang.String.instancehelper_equals(str, "DateTimeFormat.PATTERN_SHORT"))
 			{
 				return 3;
 			}
@@ -218,7 +218,7 @@ namespace cytanor.report.chart.format
 				if (childNodes.item(i) is org.w3c.dom.Element)
 				{
 					org.w3c.dom.Element element2 = (org.w3c.dom.Element)childNodes.item(i);
-					if (java.lang.String.instancehelper_equals(element2.getNodeName(), (object)"DatePatternConstant"))
+					if (java.lang.String.instancehelper_equals(element2.getNodeName(), "DatePatternConstant"))
 					{
 						string attribute = element2.getAttribute("value");
 						if (java.lang.String.instancehelper_length(attribute) > 0)
@@ -226,7 +226,7 @@ namespace cytanor.report.chart.format
 							datePatternConstant = attribute;
 						}
 					}
-					else if (java.lang.String.instancehelper_equals(element2.getNodeName(), (object)"TimePatternConstant"))
+					else if (java.lang.String.instancehelper_equals(element2.getNodeName(), "TimePatternConstant"))
 					{
 						string attribute2 = element2.getAttribute("value");
 						if (java.lang.String.instancehelper_length(attribute2) > 0)

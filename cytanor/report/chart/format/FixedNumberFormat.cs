@@ -327,7 +327,7 @@ namespace cytanor.report.chart.format
             if (getMinusSymbol() != 4) ChartXmlWriter.WriteValueElement(buffer, depth + 1, "NegativeType", String.valueOf(getMinusSymbol()));
             // The abbreviation writes nothing when it equals the none instance.
             if (getAbbreviation() != null) getAbbreviation().WriteProperties(buffer, depth + 1);
-            ChartXmlWriter.WriteElementTag(buffer, depth, "Format", (StringBuilder) null, true);
+            ChartXmlWriter.WriteElementTag(buffer, depth, "Format", null, true);
         }
 
         public virtual void readProperties(Element element)

@@ -54,7 +54,7 @@ namespace cytanor.report.chart.format
 		/// language default.
 		/// </summary>
 		public FormatingProperties()
-			: this((java.util.TimeZone)null, (java.util.Locale)null, -1)
+			: this(null, null, -1)
 		{
 		}
 

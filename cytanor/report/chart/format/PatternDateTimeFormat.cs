@@ -54,7 +54,7 @@ namespace cytanor.report.chart.format
 		{
 			if (pattern == null)
 			{
-				throw (Exception)cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("pattern");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("pattern");
 			}
 			this.pattern = pattern;
 			// Drop the cached formatter so the next format call uses the new pattern.

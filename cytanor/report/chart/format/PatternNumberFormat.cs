@@ -30,7 +30,7 @@ namespace cytanor.report.chart.format
 		{
 			if (pattern == null)
 			{
-				throw (Exception)cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("pattern");
+				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("pattern");
 			}
 			this.pattern = pattern;
 			decimalFormat = null;

@@ -40,7 +40,7 @@ namespace cytanor.report.chart.jfree
       double num1 = (double) (pieDistortion.getMinY() - pieArea.getMinY()) * (double) shift;
       double num2 = (double) (num1 * java.lang.Math.cos(java.lang.Math.toRadians((double) angle)));
       double num3 = (double) (num1 * java.lang.Math.sin(java.lang.Math.toRadians((double) angle)));
-      return (Point2D) new Point2D.Double(num2, -num3);
+      return new Point2D.Double(num2, -num3);
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ namespace cytanor.report.chart.jfree
     {
       int num = cut ? 1 : 0;
       Point2D[] corners = new Point2D[4];
-      Point2D point2D1 = this.PointOnBounds((RectangularShape) ellipseArea, ang);
+      Point2D point2D1 = this.PointOnBounds(ellipseArea, ang);
       Point2D point2D2 = this.ClipToEdge(ellipseArea, ellipseDistortion, point2D1);
       // The depth is the vertical offset from the top ellipse to its lower copy; drawPie builds
       // both with the same offset i.
@@ -93,14 +93,14 @@ namespace cytanor.report.chart.jfree
     /// </summary>
     private ArrayList CreateSections(PieDataset pd, double total)
     {
-      int itemCount = ((Values) pd).getItemCount();
+      int itemCount = pd.getItemCount();
       ArrayList arrayList = new ArrayList(itemCount);
       double mod = (double) (this.getStartAngle() % 360.0);
       double num = 0.0;
       for (int index = 0; index < itemCount; ++index)
       {
         Number number = ((Values) pd).getValue(index);
-        double num1 = (object) number != null ? number.doubleValue() : -1.0;
+        double num1 = number != null ? number.doubleValue() : -1.0;
         if (num1 > 0.0)
         {
           // Example: values 1 and 3 with total 4 give 25% and then 75%; at 3.6 degrees per percent
@@ -112,12 +112,12 @@ namespace cytanor.report.chart.jfree
           double num3 = (double) (360.0 - num * 3.6);
           double from = (double) (num2 + mod);
           double to = (double) (num3 + mod);
-          System.IComparable key = ((KeyedValues) pd).getKey(index);
+          System.IComparable key = pd.getKey(index);
           PieSectionSegment segment = new PieSectionSegment(from, to, key);
           // The result is discarded; the call is made so that each key has a paint assigned before
           // drawing.
           this.lookupSectionPaint(key, true);
-          arrayList.add((object) segment);
+          arrayList.add(segment);
           num = (double) (num + p1);
         }
       }
@@ -145,10 +145,10 @@ namespace cytanor.report.chart.jfree
       double from = (double) slice.GetStartAngle();
       double to = (double) slice.GetEndAngle();
       double explodePercent = (double) this.getExplodePercent(key);
-      Point2D pd1 = (Point2D) null;
+      Point2D pd1 = null;
       if (explodePercent != 0.0)
       {
-        pd1 = this.ExplodeOffset(slice.GetParentSection().GetMidAngle(), explodePercent, (Ellipse2D) ellipseArea, (Ellipse2D) ellipseDistortion);
+        pd1 = this.ExplodeOffset(slice.GetParentSection().GetMidAngle(), explodePercent, ellipseArea, ellipseDistortion);
         g2.translate(pd1.getX(), pd1.getY());
       }
       Point2D[] pointsFrom = this.SectionCorners(from, true, ellipseArea, ellipseDistortion, pieArea, pieDistortion);
@@ -159,65 +159,65 @@ namespace cytanor.report.chart.jfree
       Point2D[] pdarr2 = new Point2D[4]{pointsFrom[0], pointsFrom[1], pointsFrom[2], pointsFrom[3]};
       Shape s2 = this.CreatePolygon(pdarr2);
       Arc2D.Double double1 = new Arc2D.Double(Arc2D.PIE);
-      ((RectangularShape) double1).setFrame(((Ellipse2D) ellipseArea).getBounds2D());
-      ((Arc2D) double1).setAngles(pointsFrom[2], pointsTo[2]);
-      Area area1 = new Area((Shape) double1);
-      area1.subtract(new Area((Shape) ellipseDistortion));
-      Area area2 = new Area((Shape) ellipseDistortion);
+      double1.setFrame(ellipseArea.getBounds2D());
+      double1.setAngles(pointsFrom[2], pointsTo[2]);
+      Area area1 = new Area(double1);
+      area1.subtract(new Area(ellipseDistortion));
+      Area area2 = new Area(ellipseDistortion);
       Rectangle2D.Double s3 = new Rectangle2D.Double(((RectangularShape) ellipseDistortion).getMinX(), ((RectangularShape) ellipseDistortion).getCenterY(), ((Ellipse2D) ellipseDistortion).getWidth(), num1);
-      area2.add(new Area((Shape) s3));
-      area2.subtract(new Area((Shape) pieDistortion));
+      area2.add(new Area(s3));
+      area2.subtract(new Area(pieDistortion));
       double x1 = (double) pointsTo[0].getX();
-      double minY1 = (double) ((RectangularShape) ellipseArea).getMinY();
+      double minY1 = (double) ellipseArea.getMinY();
       double num2 = (double) (pointsFrom[0].getX() - x1);
-      double num3 = (double) (((RectangularShape) pieDistortion).getCenterY() - ((RectangularShape) ellipseArea).getMinY());
+      double num3 = (double) (pieDistortion.getCenterY() - ellipseArea.getMinY());
       // The 0.1 trimmed from the height keeps the inner wall clip just above the centre line of
       // the lower ellipse, so it does not bleed into the front half.
       Rectangle2D.Double s4 = new Rectangle2D.Double(x1, minY1, num2, num3 - 0.1);
-      area2.intersect(new Area((Shape) s4));
+      area2.intersect(new Area(s4));
       Area s5 = (Area) area1.clone();
       AffineTransform affineTransform = new AffineTransform();
       affineTransform.translate(affineTransform.getTranslateX(), affineTransform.getTranslateY() + num1);
       s5.transform(affineTransform);
-      Area s6 = new Area((Shape) ellipseArea);
+      Area s6 = new Area(ellipseArea);
       Rectangle2D.Double s7 = new Rectangle2D.Double(((RectangularShape) ellipseArea).getMinX(), ((RectangularShape) ellipseArea).getCenterY(), ((Ellipse2D) ellipseArea).getWidth() + 1f, num1);
-      s6.add(new Area((Shape) s7));
+      s6.add(new Area(s7));
       Rectangle2D bounds2D = ellipseArea.getBounds2D();
       Ellipse2D.Double s8 = new Ellipse2D.Double(((RectangularShape) bounds2D).getX(), ((RectangularShape) bounds2D).getY() + num1, ((RectangularShape) bounds2D).getWidth(), ((RectangularShape) bounds2D).getHeight());
-      s6.subtract(new Area((Shape) s8));
+      s6.subtract(new Area(s8));
       double x2 = (double) pointsTo[2].getX();
-      double minY2 = (double) ((RectangularShape) ellipseArea).getMinY();
+      double minY2 = (double) ellipseArea.getMinY();
       double num4 = (double) (pointsFrom[2].getX() - x2);
-      double num5 = (double) (((RectangularShape) pieDistortion).getCenterY() - ((RectangularShape) ellipseArea).getMinY());
+      double num5 = (double) (pieDistortion.getCenterY() - ellipseArea.getMinY());
       Area other = s6;
-      other.intersect(new Area((Shape) new Rectangle2D.Double(x2, minY2, num4, num5)));
+      other.intersect(new Area(new Rectangle2D.Double(x2, minY2, num4, num5)));
       Point2D startPoint = double1.getStartPoint();
       Point2D endPoint = double1.getEndPoint();
-      this.PaintFace(g2, (Shape) s6, key, Face.Back, startPoint, endPoint);
+      this.PaintFace(g2, s6, key, Face.Back, startPoint, endPoint);
       if (num != 0)
       {
         g2.setPaint(nextOutlinePaint);
         g2.setStroke(outlineStroke);
         if (!slice.HasStartDivider())
-          g2.draw((Shape) new Line2D.Double(pointsFrom[2], pointsFrom[3]));
+          g2.draw(new Line2D.Double(pointsFrom[2], pointsFrom[3]));
         if (!slice.HasEndDivider())
-          g2.draw((Shape) new Line2D.Double(pointsTo[2], pointsTo[3]));
+          g2.draw(new Line2D.Double(pointsTo[2], pointsTo[3]));
         g2.setStroke(stroke);
       }
-      this.PaintFace(g2, (Shape) s5, key, Face.Bottom, startPoint, endPoint);
+      this.PaintFace(g2, s5, key, Face.Bottom, startPoint, endPoint);
       if (num != 0)
       {
         g2.setPaint(nextOutlinePaint);
         g2.setStroke(outlineStroke);
         if (!slice.HasStartDivider())
-          g2.draw((Shape) new Line2D.Double(pointsFrom[3], pointsFrom[0]));
+          g2.draw(new Line2D.Double(pointsFrom[3], pointsFrom[0]));
         if (!slice.HasEndDivider())
-          g2.draw((Shape) new Line2D.Double(pointsTo[3], pointsTo[0]));
+          g2.draw(new Line2D.Double(pointsTo[3], pointsTo[0]));
         Arc2D.Double double2 = new Arc2D.Double(Arc2D.OPEN);
-        Rectangle2D frame = ((RectangularShape) ellipseArea).getFrame();
-        ((RectangularShape) double2).setFrame((Rectangle2D) new Rectangle2D.Double(((RectangularShape) frame).getX(), ((RectangularShape) frame).getY() + num1, ((RectangularShape) frame).getWidth(), ((RectangularShape) frame).getHeight()));
-        ((Arc2D) double2).setAngles(pointsFrom[3], pointsTo[3]);
-        g2.draw((Shape) double2);
+        Rectangle2D frame = ellipseArea.getFrame();
+        double2.setFrame(new Rectangle2D.Double(frame.getX(), frame.getY() + num1, frame.getWidth(), frame.getHeight()));
+        double2.setAngles(pointsFrom[3], pointsTo[3]);
+        g2.draw(double2);
         g2.setStroke(stroke);
       }
       // The side wall nearer the viewer must be painted last; for right-hand pieces that is the
@@ -225,30 +225,30 @@ namespace cytanor.report.chart.jfree
       if (slice.IsRightHalf())
       {
         if (!slice.HasEndDivider())
-          this.PaintFace(g2, s1, key, Face.Left, (Point2D) null, (Point2D) null);
+          this.PaintFace(g2, s1, key, Face.Left, null, null);
         if (!slice.HasStartDivider())
-          this.PaintFace(g2, s2, key, Face.Right, (Point2D) null, (Point2D) null);
+          this.PaintFace(g2, s2, key, Face.Right, null, null);
       }
       else
       {
         if (!slice.HasStartDivider())
-          this.PaintFace(g2, s2, key, Face.Right, (Point2D) null, (Point2D) null);
+          this.PaintFace(g2, s2, key, Face.Right, null, null);
         if (!slice.HasEndDivider())
-          this.PaintFace(g2, s1, key, Face.Left, (Point2D) null, (Point2D) null);
+          this.PaintFace(g2, s1, key, Face.Left, null, null);
       }
-      this.PaintFace(g2, (Shape) area2, key, Face.Front, startPoint, endPoint);
+      this.PaintFace(g2, area2, key, Face.Front, startPoint, endPoint);
       if (num != 0)
       {
         g2.setPaint(nextOutlinePaint);
         g2.setStroke(outlineStroke);
         if (!slice.HasStartDivider())
-          g2.draw((Shape) new Line2D.Double(pointsFrom[1], pointsFrom[0]));
+          g2.draw(new Line2D.Double(pointsFrom[1], pointsFrom[0]));
         if (!slice.HasEndDivider())
-          g2.draw((Shape) new Line2D.Double(pointsTo[1], pointsTo[0]));
+          g2.draw(new Line2D.Double(pointsTo[1], pointsTo[0]));
         Arc2D.Double double3 = new Arc2D.Double(Arc2D.OPEN);
-        ((RectangularShape) double3).setFrame(((RectangularShape) pieDistortion).getFrame());
-        ((Arc2D) double3).setAngles(pointsFrom[0], pointsTo[0]);
-        g2.draw((Shape) double3);
+        double3.setFrame(pieDistortion.getFrame());
+        double3.setAngles(pointsFrom[0], pointsTo[0]);
+        g2.draw(double3);
         g2.setStroke(stroke);
       }
       // Split pieces shade their top across the whole parent slice, so the gradient does not
@@ -261,23 +261,23 @@ namespace cytanor.report.chart.jfree
         startPoint = pointsFrom1[2];
         endPoint = pointsTo1[2];
       }
-      this.PaintFace(g2, (Shape) area1, key, Face.Top, startPoint, endPoint);
+      this.PaintFace(g2, area1, key, Face.Top, startPoint, endPoint);
       if (num != 0)
       {
         g2.setPaint(nextOutlinePaint);
         g2.setStroke(outlineStroke);
         Arc2D.Double double4 = new Arc2D.Double(Arc2D.OPEN);
-        ((RectangularShape) double4).setFrame(((RectangularShape) ellipseDistortion).getFrame());
-        ((Arc2D) double4).setAngles(pointsFrom[1], pointsTo[1]);
+        double4.setFrame(ellipseDistortion.getFrame());
+        double4.setAngles(pointsFrom[1], pointsTo[1]);
         Arc2D.Double double5 = new Arc2D.Double(Arc2D.OPEN);
-        ((RectangularShape) double5).setFrame(((RectangularShape) ellipseArea).getFrame());
-        ((Arc2D) double5).setAngles(pointsFrom[2], pointsTo[2]);
-        g2.draw((Shape) double4);
-        g2.draw((Shape) double5);
+        double5.setFrame(ellipseArea.getFrame());
+        double5.setAngles(pointsFrom[2], pointsTo[2]);
+        g2.draw(double4);
+        g2.draw(double5);
         if (!slice.HasStartDivider())
-          g2.draw((Shape) new Line2D.Double(pointsFrom[1], pointsFrom[2]));
+          g2.draw(new Line2D.Double(pointsFrom[1], pointsFrom[2]));
         if (!slice.HasEndDivider())
-          g2.draw((Shape) new Line2D.Double(pointsTo[1], pointsTo[2]));
+          g2.draw(new Line2D.Double(pointsTo[1], pointsTo[2]));
         g2.setStroke(stroke);
       }
       // If this translation is not undone, later slices and labels would be drawn shifted.
@@ -294,7 +294,7 @@ namespace cytanor.report.chart.jfree
       Point2D startPoint,
       Point2D endPoint)
     {
-      this.GetDoughnutPainter().paintSection(g2, (PiePlot) this, key, s, face, startPoint, endPoint);
+      this.GetDoughnutPainter().paintSection(g2, this, key, s, face, startPoint, endPoint);
     }
 
     /// <summary>
@@ -322,20 +322,20 @@ namespace cytanor.report.chart.jfree
         {
           PieSectionSegment segment = (PieSectionSegment) arrayList4.get(index2);
           if (segment.IsBackHalf())
-            arrayList1.add((object) segment);
+            arrayList1.add(segment);
           else
-            arrayList2.add((object) segment);
+            arrayList2.add(segment);
         }
       }
-      Collections.sort((java.util.List) arrayList1);
-      Collections.sort((java.util.List) arrayList2);
+      Collections.sort(arrayList1);
+      Collections.sort(arrayList2);
       for (int index = 0; index < arrayList1.size(); ++index)
         this.DrawSectionSurface((PieSectionSegment) arrayList1.get(index), g2, ellipseArea, ellipseDistortion, pieArea, pieDistortion);
       for (int index = 0; index < arrayList2.size(); ++index)
         this.DrawMirroredSection((PieSectionSegment) arrayList2.get(index), g2, ellipseArea, ellipseDistortion, pieArea, pieDistortion);
       // Resets the composite to plain SRC_OVER so face painting cannot leave transparency on the
       // labels.
-      g2.setComposite((Composite) AlphaComposite.getInstance(AlphaComposite.SRC_OVER));
+      g2.setComposite(AlphaComposite.getInstance(AlphaComposite.SRC_OVER));
       this.DrawLabels(arrayList3, total, g2, ellipseArea, ellipseDistortion, pieArea, pieDistortion, pieInnerDistortion);
     }
 
@@ -354,12 +354,12 @@ namespace cytanor.report.chart.jfree
       // Despite the variable name, this value is in degrees. Because of the absolute y it is never
       // -90, so the second special case is never reached.
       double radians = (double) java.lang.Math.toDegrees(java.lang.Math.atan2(java.lang.Math.abs(y1), x1));
-      double num1 = (double) (((Ellipse2D) ellipseDistortion).getWidth() / 2.0);
-      double num2 = (double) (((Ellipse2D) ellipseDistortion).getHeight() / 2.0);
+      double num1 = (double) (ellipseDistortion.getWidth() / 2.0);
+      double num2 = (double) (ellipseDistortion.getHeight() / 2.0);
       if (radians == 90.0)
-        return (Point2D) new Point2D.Double(0.0, -num2);
+        return new Point2D.Double(0.0, -num2);
       if (radians == -90.0)
-        return (Point2D) new Point2D.Double(0.0, num2);
+        return new Point2D.Double(0.0, num2);
       double num3 = (double) java.lang.Math.tan(java.lang.Math.toRadians(radians));
       double num4 = num3 * num3;
       // This is the ellipse x-intercept along slope t: x = a / sqrt(1 + a^2 t^2 / b^2). For
@@ -371,7 +371,7 @@ namespace cytanor.report.chart.jfree
       double y2 = (double) java.lang.Math.abs(d);
       if (y1 < 0.0)
         y2 = -y2;
-      return (Point2D) new Point2D.Double(x2, y2);
+      return new Point2D.Double(x2, y2);
     }
 
     /// <summary>
@@ -382,9 +382,9 @@ namespace cytanor.report.chart.jfree
     {
       Rectangle2D bounds2D = rs.getBounds2D();
       double radians = (double) java.lang.Math.toRadians(absPercent);
-      double x = (double) (((RectangularShape) bounds2D).getCenterX() + java.lang.Math.cos(radians) * 0.5 * ((RectangularShape) bounds2D).getWidth());
-      double y = (double) (((RectangularShape) bounds2D).getCenterY() - java.lang.Math.sin(radians) * 0.5 * ((RectangularShape) bounds2D).getHeight());
-      return (Point2D) new Point2D.Double(x, y);
+      double x = (double) (bounds2D.getCenterX() + java.lang.Math.cos(radians) * 0.5 * bounds2D.getWidth());
+      double y = (double) (bounds2D.getCenterY() - java.lang.Math.sin(radians) * 0.5 * bounds2D.getHeight());
+      return new Point2D.Double(x, y);
     }
 
     /// <summary>
@@ -404,15 +404,15 @@ namespace cytanor.report.chart.jfree
       g2.setPaint(this.getLabelPaint());
       if (this.IsCenterLabelVisible())
       {
-        ((Graphics) g2).setFont(this.getLabelFont().deriveFont(Font.BOLD, 16f));
+        g2.setFont(this.getLabelFont().deriveFont(Font.BOLD, 16f));
         string str = java.lang.String.valueOf(total);
-        int num = SwingUtilities.computeStringWidth(((Graphics) g2).getFontMetrics(), str);
-        g2.drawString(str, ByteCodeHelper.d2i((((RectangularShape) ellipseDistortion).getCenterX() - (double) num / 2.0)), ByteCodeHelper.d2i((((RectangularShape) ellipseDistortion).getCenterY() + (double) ((Graphics) g2).getFontMetrics().getHeight() / 2.0)));
+        int num = SwingUtilities.computeStringWidth(g2.getFontMetrics(), str);
+        g2.drawString(str, ByteCodeHelper.d2i((ellipseDistortion.getCenterX() - num / 2.0)), ByteCodeHelper.d2i((ellipseDistortion.getCenterY() + g2.getFontMetrics().getHeight() / 2.0)));
       }
       if (this.getLabelGenerator() == null)
         return;
-      ((Graphics) g2).setFont(this.getLabelFont());
-      float maximumLabelWidth = (float) (this.getMaximumLabelWidth() * ((RectangularShape) pieInnerDistortion).getWidth());
+      g2.setFont(this.getLabelFont());
+      float maximumLabelWidth = (float) (this.getMaximumLabelWidth() * pieInnerDistortion.getWidth());
       DefaultKeyedValues kv1 = new DefaultKeyedValues();
       DefaultKeyedValues kv2 = new DefaultKeyedValues();
       for (int index = 0; index < mutableModelIndices.size(); ++index)
@@ -422,17 +422,17 @@ namespace cytanor.report.chart.jfree
         {
           DefaultKeyedValues defaultKeyedValues = kv1;
           System.IComparable comparable = segment.GetKey();
-          defaultKeyedValues.addValue(comparable, (Number) new java.lang.Double(segment.GetMidAngle()));
+          defaultKeyedValues.addValue(comparable, new java.lang.Double(segment.GetMidAngle()));
         }
         else
         {
           DefaultKeyedValues defaultKeyedValues = kv2;
           System.IComparable comparable = segment.GetKey();
-          defaultKeyedValues.addValue(comparable, (Number) new java.lang.Double(segment.GetMidAngle()));
+          defaultKeyedValues.addValue(comparable, new java.lang.Double(segment.GetMidAngle()));
         }
       }
-      this.DrawLabelGroup(true, (KeyedValues) kv1, maximumLabelWidth, total, g2, ellipseArea, pieArea, pieInnerDistortion);
-      this.DrawLabelGroup(false, (KeyedValues) kv2, maximumLabelWidth, total, g2, ellipseArea, pieArea, pieInnerDistortion);
+      this.DrawLabelGroup(true, kv1, maximumLabelWidth, total, g2, ellipseArea, pieArea, pieInnerDistortion);
+      this.DrawLabelGroup(false, kv2, maximumLabelWidth, total, g2, ellipseArea, pieArea, pieInnerDistortion);
     }
 
     /// <summary>
@@ -452,23 +452,23 @@ namespace cytanor.report.chart.jfree
       Rectangle2D pieInnerDistortion)
     {
       int num = left ? 1 : 0;
-      PieLabelDistributor pieLabelDistributor = new PieLabelDistributor(((Values) kv).getItemCount());
-      for (int index = 0; index < ((Values) kv).getItemCount(); ++index)
+      PieLabelDistributor pieLabelDistributor = new PieLabelDistributor(kv.getItemCount());
+      for (int index = 0; index < kv.getItemCount(); ++index)
       {
         System.IComparable key = kv.getKey(index);
         double radians = (double) java.lang.Math.toRadians((double) ((Values) kv).getValue(index).doubleValue());
-        double num1 = (double) (((RectangularShape) pieInnerDistortion).getWidth() * this.getLabelGap());
-        double num2 = (double) (((Ellipse2D) ellipseArea).getHeight() / 2.0);
+        double num1 = (double) (pieInnerDistortion.getWidth() * this.getLabelGap());
+        double num2 = (double) (ellipseArea.getHeight() / 2.0);
         string str = this.getLabelGenerator().generateSectionLabel(this.getDataset(), kv.getKey(index));
         if (str != null)
         {
-          TextBlock textBlock = TextUtilities.createTextBlock(str, this.getLabelFont(), this.getLabelPaint(), (float) (this.getMaximumLabelWidth() * ((RectangularShape) pieInnerDistortion).getWidth()), (TextMeasurer) new G2TextMeasurer(g2));
+          TextBlock textBlock = TextUtilities.createTextBlock(str, this.getLabelFont(), this.getLabelPaint(), (float) (this.getMaximumLabelWidth() * pieInnerDistortion.getWidth()), new G2TextMeasurer(g2));
           TextBox label = new TextBox(textBlock);
           label.setBackgroundPaint(this.getLabelBackgroundPaint());
           label.setOutlinePaint(this.getLabelOutlinePaint());
           label.setOutlineStroke(this.getLabelOutlineStroke());
           label.setShadowPaint(this.getLabelShadowPaint());
-          double allocatedY = (double) (((RectangularShape) ellipseArea).getCenterY() - java.lang.Math.sin(radians) * num2);
+          double allocatedY = (double) (ellipseArea.getCenterY() - java.lang.Math.sin(radians) * num2);
           double height = (double) label.getHeight(g2);
           double num3 = (double) (num != 0 ? -java.lang.Math.cos(radians) : java.lang.Math.cos(radians));
           pieLabelDistributor.addPieLabelRecord(new PieLabelRecord(key, radians, allocatedY, label, height, (num1 / 2.0 + num1 / 2.0 * num3), 0.0));
@@ -480,24 +480,24 @@ namespace cytanor.report.chart.jfree
       for (int labelIndex = 0; labelIndex < pieLabelDistributor.getItemCount(); ++labelIndex)
       {
         PieLabelRecord pieLabelRecord = pieLabelDistributor.getPieLabelRecord(labelIndex);
-        double x = (double) (num != 0 ? ((RectangularShape) ellipseArea).getMinX() : ((RectangularShape) ellipseArea).getMaxX());
+        double x = (double) (num != 0 ? ellipseArea.getMinX() : ellipseArea.getMaxX());
         double lx = (double) (x + (num != 0 ? -pieLabelRecord.getGap() : pieLabelRecord.getGap()));
         double allocatedY = (double) pieLabelRecord.getAllocatedY();
         if (this.getLabelLinksVisible())
         {
           double angle = (double) pieLabelRecord.getAngle();
-          double num1 = (double) (((RectangularShape) ellipseArea).getCenterX() + java.lang.Math.cos(angle) * ((Ellipse2D) ellipseArea).getWidth() / 2.0);
-          double num2 = (double) (((RectangularShape) ellipseArea).getCenterY() - java.lang.Math.sin(angle) * ((Ellipse2D) ellipseArea).getHeight() / 2.0);
+          double num1 = (double) (ellipseArea.getCenterX() + java.lang.Math.cos(angle) * ellipseArea.getWidth() / 2.0);
+          double num2 = (double) (ellipseArea.getCenterY() - java.lang.Math.sin(angle) * ellipseArea.getHeight() / 2.0);
           // Both link segments start at the column edge x at the anchor's own height; one goes to
           // the ellipse point and the other to the label.
           double angle1 = num2;
           g2.setPaint(this.getLabelLinkPaint());
           g2.setStroke(this.getLabelLinkStroke());
-          g2.draw((Shape) new Line2D.Double(x, angle1, num1, num2));
-          g2.draw((Shape) new Line2D.Double(x, angle1, lx, allocatedY));
+          g2.draw(new Line2D.Double(x, angle1, num1, num2));
+          g2.draw(new Line2D.Double(x, angle1, lx, allocatedY));
         }
         TextBox label = pieLabelRecord.getLabel();
-        label.draw((Graphics2D) g2, (float) lx, (float) allocatedY, num != 0 ? RectangleAnchor.RIGHT : RectangleAnchor.LEFT);
+        label.draw(g2, (float) lx, (float) allocatedY, num != 0 ? RectangleAnchor.RIGHT : RectangleAnchor.LEFT);
       }
     }
 
@@ -505,14 +505,14 @@ namespace cytanor.report.chart.jfree
     {
       GeneralPath generalPath = new GeneralPath();
       Point2D point2D = pdarr[0];
-      ((Path2D.Float) generalPath).moveTo((float) point2D.getX(), (float) point2D.getY());
+      generalPath.moveTo((float) point2D.getX(), (float) point2D.getY());
       for (int index = 1; index < pdarr.Length; ++index)
       {
         Point2D point = pdarr[index];
-        ((Path2D.Float) generalPath).lineTo((float) point.getX(), (float) point.getY());
+        generalPath.lineTo((float) point.getX(), (float) point.getY());
       }
-      ((Path2D) generalPath).closePath();
-      return (Shape) generalPath;
+      generalPath.closePath();
+      return generalPath;
     }
 
     /// <summary>
@@ -536,34 +536,34 @@ namespace cytanor.report.chart.jfree
       double from = (double) slice.GetStartAngle();
       double to = (double) slice.GetEndAngle();
       double explodePercent = (double) this.getExplodePercent(key);
-      Point2D pd1 = (Point2D) null;
+      Point2D pd1 = null;
       if (explodePercent != 0.0)
       {
-        pd1 = this.ExplodeOffset(slice.GetParentSection().GetMidAngle(), explodePercent, (Ellipse2D) ellipseArea, (Ellipse2D) ellipseDistortion);
+        pd1 = this.ExplodeOffset(slice.GetParentSection().GetMidAngle(), explodePercent, ellipseArea, ellipseDistortion);
         g2.translate(pd1.getX(), pd1.getY());
       }
       Point2D[] pointsFrom = this.SectionCorners(from, false, ellipseArea, ellipseDistortion, pieArea, pieDistortion);
       Point2D[] pointsTo = this.SectionCorners(to, false, ellipseArea, ellipseDistortion, pieArea, pieDistortion);
-      double num1 = (double) (((RectangularShape) pieArea).getMaxY() - ((RectangularShape) ellipseArea).getMaxY());
+      double num1 = (double) (pieArea.getMaxY() - ellipseArea.getMaxY());
       Point2D[] pdarr1 = new Point2D[4]{pointsFrom[0], pointsFrom[1], pointsFrom[2], pointsFrom[3]};
       Shape s1 = this.CreatePolygon(pdarr1);
       Point2D[] pdarr2 = new Point2D[4]{pointsTo[0], pointsTo[1], pointsTo[2], pointsTo[3]};
       Shape s2 = this.CreatePolygon(pdarr2);
       Arc2D.Double double1 = new Arc2D.Double(Arc2D.PIE);
-      ((RectangularShape) double1).setFrame(((Ellipse2D) ellipseArea).getBounds2D());
-      ((Arc2D) double1).setAngles(pointsFrom[1], pointsTo[1]);
-      Area area1 = new Area((Shape) double1);
-      area1.subtract(new Area((Shape) ellipseDistortion));
-      Area area2 = new Area((Shape) pieArea);
+      double1.setFrame(ellipseArea.getBounds2D());
+      double1.setAngles(pointsFrom[1], pointsTo[1]);
+      Area area1 = new Area(double1);
+      area1.subtract(new Area(ellipseDistortion));
+      Area area2 = new Area(pieArea);
       Rectangle2D.Double s3 = new Rectangle2D.Double(((RectangularShape) ellipseArea).getMinX(), ((RectangularShape) ellipseArea).getCenterY(), ((Ellipse2D) ellipseArea).getWidth() + 1f, num1);
-      area2.add(new Area((Shape) s3));
-      area2.subtract(new Area((Shape) ellipseArea));
+      area2.add(new Area(s3));
+      area2.subtract(new Area(ellipseArea));
       double x1 = (double) pointsFrom[1].getX();
-      double centerY1 = (double) ((RectangularShape) ellipseArea).getCenterY();
+      double centerY1 = (double) ellipseArea.getCenterY();
       double num2 = (double) (pointsTo[1].getX() - x1);
-      double num3 = (double) (((RectangularShape) pieArea).getMaxY() - ((RectangularShape) ellipseArea).getCenterY());
+      double num3 = (double) (pieArea.getMaxY() - ellipseArea.getCenterY());
       Rectangle2D.Double s4 = new Rectangle2D.Double(x1, centerY1, num2, num3);
-      area2.intersect(new Area((Shape) s4));
+      area2.intersect(new Area(s4));
       Area s5 = (Area) area1.clone();
       AffineTransform affineTransform = new AffineTransform();
       affineTransform.translate(affineTransform.getTranslateX(), affineTransform.getTranslateY() + num1);
@@ -571,46 +571,46 @@ namespace cytanor.report.chart.jfree
       Rectangle2D bounds2D = ellipseDistortion.getBounds2D();
       Ellipse2D.Double s6 = new Ellipse2D.Double(((RectangularShape) bounds2D).getX(), ((RectangularShape) bounds2D).getY() + num1, ((RectangularShape) bounds2D).getWidth(), ((RectangularShape) bounds2D).getHeight());
       double x2 = (double) pointsFrom[0].getX();
-      double centerY2 = (double) ((RectangularShape) ellipseArea).getCenterY();
+      double centerY2 = (double) ellipseArea.getCenterY();
       double num4 = (double) (pointsTo[0].getX() - x2);
-      double num5 = (double) (((RectangularShape) pieArea).getMaxY() - ((RectangularShape) ellipseArea).getCenterY());
-      Area s7 = new Area((Shape) s6);
+      double num5 = (double) (pieArea.getMaxY() - ellipseArea.getCenterY());
+      Area s7 = new Area(s6);
       Rectangle2D.Double s8 = new Rectangle2D.Double(((RectangularShape) ellipseDistortion).getMinX(), ((RectangularShape) ellipseDistortion).getCenterY(), ((Ellipse2D) ellipseDistortion).getWidth(), num1);
-      s7.add(new Area((Shape) s8));
-      s7.subtract(new Area((Shape) ellipseDistortion));
+      s7.add(new Area(s8));
+      s7.subtract(new Area(ellipseDistortion));
       Area s9 = s7;
-      s9.intersect(new Area((Shape) new Rectangle2D.Double(x2, centerY2, num4, num5)));
+      s9.intersect(new Area(new Rectangle2D.Double(x2, centerY2, num4, num5)));
       Point2D startPoint = double1.getStartPoint();
       Point2D endPoint = double1.getEndPoint();
-      this.PaintFace(g2, (Shape) s7, key, Face.Back, startPoint, endPoint);
+      this.PaintFace(g2, s7, key, Face.Back, startPoint, endPoint);
       if (num != 0)
       {
         g2.setPaint(nextOutlinePaint);
         g2.setStroke(outlineStroke);
         if (!slice.HasStartDivider())
-          g2.draw((Shape) new Line2D.Double(pointsFrom[0], pointsFrom[3]));
+          g2.draw(new Line2D.Double(pointsFrom[0], pointsFrom[3]));
         if (!slice.HasEndDivider())
-          g2.draw((Shape) new Line2D.Double(pointsTo[0], pointsTo[3]));
+          g2.draw(new Line2D.Double(pointsTo[0], pointsTo[3]));
         if ((double) slice.GetStartAngle() == 180.0)
           g2.draw((Shape) new Line2D.Double(((RectangularShape) ellipseDistortion).getMinX(), ((RectangularShape) ellipseDistortion).getCenterY(), ((RectangularShape) ellipseDistortion).getMinX(), ((RectangularShape) ellipseDistortion).getCenterY() + num1));
         if ((double) slice.GetEndAngle() == 360.0)
           g2.draw((Shape) new Line2D.Double(((RectangularShape) ellipseDistortion).getMaxX(), ((RectangularShape) ellipseDistortion).getCenterY(), ((RectangularShape) ellipseDistortion).getMaxX(), ((RectangularShape) ellipseDistortion).getCenterY() + num1));
         g2.setStroke(stroke);
       }
-      this.PaintFace(g2, (Shape) s5, key, Face.Bottom, startPoint, endPoint);
+      this.PaintFace(g2, s5, key, Face.Bottom, startPoint, endPoint);
       if (num != 0)
       {
         g2.setPaint(nextOutlinePaint);
         g2.setStroke(outlineStroke);
         if (!slice.HasStartDivider())
-          g2.draw((Shape) new Line2D.Double(pointsFrom[3], pointsFrom[2]));
+          g2.draw(new Line2D.Double(pointsFrom[3], pointsFrom[2]));
         if (!slice.HasEndDivider())
-          g2.draw((Shape) new Line2D.Double(pointsTo[3], pointsTo[2]));
+          g2.draw(new Line2D.Double(pointsTo[3], pointsTo[2]));
         Arc2D.Double double2 = new Arc2D.Double(Arc2D.OPEN);
-        Rectangle2D frame = ((RectangularShape) ellipseDistortion).getFrame();
-        ((RectangularShape) double2).setFrame((Rectangle2D) new Rectangle2D.Double(((RectangularShape) frame).getX(), ((RectangularShape) frame).getY() + num1, ((RectangularShape) frame).getWidth(), ((RectangularShape) frame).getHeight()));
-        ((Arc2D) double2).setAngles(pointsFrom[3], pointsTo[3]);
-        g2.draw((Shape) double2);
+        Rectangle2D frame = ellipseDistortion.getFrame();
+        double2.setFrame(new Rectangle2D.Double(frame.getX(), frame.getY() + num1, frame.getWidth(), frame.getHeight()));
+        double2.setAngles(pointsFrom[3], pointsTo[3]);
+        g2.draw(double2);
         g2.setStroke(stroke);
       }
       // Side wall order is reversed compared with the back half, since the nearer edge swaps
@@ -618,30 +618,30 @@ namespace cytanor.report.chart.jfree
       if (slice.IsLeftHalf())
       {
         if (!slice.HasStartDivider())
-          this.PaintFace(g2, s1, key, Face.Left, (Point2D) null, (Point2D) null);
+          this.PaintFace(g2, s1, key, Face.Left, null, null);
         if (!slice.HasEndDivider())
-          this.PaintFace(g2, s2, key, Face.Right, (Point2D) null, (Point2D) null);
+          this.PaintFace(g2, s2, key, Face.Right, null, null);
       }
       else
       {
         if (!slice.HasEndDivider())
-          this.PaintFace(g2, s2, key, Face.Right, (Point2D) null, (Point2D) null);
+          this.PaintFace(g2, s2, key, Face.Right, null, null);
         if (!slice.HasStartDivider())
-          this.PaintFace(g2, s1, key, Face.Left, (Point2D) null, (Point2D) null);
+          this.PaintFace(g2, s1, key, Face.Left, null, null);
       }
-      this.PaintFace(g2, (Shape) area2, key, Face.Front, startPoint, endPoint);
+      this.PaintFace(g2, area2, key, Face.Front, startPoint, endPoint);
       if (num != 0)
       {
         g2.setPaint(nextOutlinePaint);
         g2.setStroke(outlineStroke);
         if (!slice.HasStartDivider())
-          g2.draw((Shape) new Line2D.Double(pointsFrom[1], pointsFrom[2]));
+          g2.draw(new Line2D.Double(pointsFrom[1], pointsFrom[2]));
         if (!slice.HasEndDivider())
-          g2.draw((Shape) new Line2D.Double(pointsTo[1], pointsTo[2]));
+          g2.draw(new Line2D.Double(pointsTo[1], pointsTo[2]));
         Arc2D.Double double3 = new Arc2D.Double(Arc2D.OPEN);
-        ((RectangularShape) double3).setFrame(((RectangularShape) pieArea).getFrame());
-        ((Arc2D) double3).setAngles(pointsFrom[2], pointsTo[2]);
-        g2.draw((Shape) double3);
+        double3.setFrame(pieArea.getFrame());
+        double3.setAngles(pointsFrom[2], pointsTo[2]);
+        g2.draw(double3);
         if ((double) slice.GetStartAngle() == 180.0)
           g2.draw((Shape) new Line2D.Double(((RectangularShape) ellipseArea).getMinX(), ((RectangularShape) ellipseArea).getCenterY(), ((RectangularShape) ellipseArea).getMinX(), ((RectangularShape) ellipseArea).getCenterY() + num1));
         if ((double) slice.GetEndAngle() == 360.0)
@@ -656,23 +656,23 @@ namespace cytanor.report.chart.jfree
         startPoint = pointsFrom1[2];
         endPoint = pointsTo1[2];
       }
-      this.PaintFace(g2, (Shape) area1, key, Face.Top, startPoint, endPoint);
+      this.PaintFace(g2, area1, key, Face.Top, startPoint, endPoint);
       if (num != 0)
       {
         g2.setPaint(nextOutlinePaint);
         g2.setStroke(outlineStroke);
         Arc2D.Double double4 = new Arc2D.Double(Arc2D.OPEN);
-        ((RectangularShape) double4).setFrame(((RectangularShape) ellipseDistortion).getFrame());
-        ((Arc2D) double4).setAngles(pointsFrom[0], pointsTo[0]);
+        double4.setFrame(ellipseDistortion.getFrame());
+        double4.setAngles(pointsFrom[0], pointsTo[0]);
         Arc2D.Double double5 = new Arc2D.Double(Arc2D.OPEN);
-        ((RectangularShape) double5).setFrame(((RectangularShape) ellipseArea).getFrame());
-        ((Arc2D) double5).setAngles(pointsFrom[1], pointsTo[1]);
-        g2.draw((Shape) double4);
-        g2.draw((Shape) double5);
+        double5.setFrame(ellipseArea.getFrame());
+        double5.setAngles(pointsFrom[1], pointsTo[1]);
+        g2.draw(double4);
+        g2.draw(double5);
         if (!slice.HasStartDivider())
-          g2.draw((Shape) new Line2D.Double(pointsFrom[0], pointsFrom[1]));
+          g2.draw(new Line2D.Double(pointsFrom[0], pointsFrom[1]));
         if (!slice.HasEndDivider())
-          g2.draw((Shape) new Line2D.Double(pointsTo[0], pointsTo[1]));
+          g2.draw(new Line2D.Double(pointsTo[0], pointsTo[1]));
         g2.setStroke(stroke);
       }
       if (pd1 == null)
@@ -706,20 +706,20 @@ namespace cytanor.report.chart.jfree
       Rectangle2D area,
       PlotRenderingInfo info)
     {
-      if (java.lang.Math.min(((RectangularShape) area).getWidth(), ((RectangularShape) area).getHeight()) < 50.0)
+      if (java.lang.Math.min(area.getWidth(), area.getHeight()) < 50.0)
         return;
       double num1 = this.getLabelGenerator() != null ? this.getLabelGap() + this.getMaximumLabelWidth() + this.getLabelLinkMargin() : 0.0;
-      int num2 = ByteCodeHelper.d2i((((RectangularShape) area).getWidth() * (1.0 - (double) this.getInteriorGap() - num1)));
-      int num3 = ByteCodeHelper.d2i((((RectangularShape) area).getHeight() * (1.0 - (double) this.getInteriorGap())));
-      int num4 = ByteCodeHelper.d2i(((RectangularShape) area).getCenterX());
-      int num5 = ByteCodeHelper.d2i(((RectangularShape) area).getCenterY());
+      int num2 = ByteCodeHelper.d2i((area.getWidth() * (1.0 - (double) this.getInteriorGap() - num1)));
+      int num3 = ByteCodeHelper.d2i((area.getHeight() * (1.0 - (double) this.getInteriorGap())));
+      int num4 = ByteCodeHelper.d2i(area.getCenterX());
+      int num5 = ByteCodeHelper.d2i(area.getCenterY());
       int num6 = num2;
-      if ((double) num3 < (double) num6 * 0.65)
-        num6 = ByteCodeHelper.d2i((double) num3 / 0.65);
-      int s1 = ByteCodeHelper.d2i(this.Percent((double) num6, 60.0));
-      int s2 = ByteCodeHelper.d2i(this.Percent((double) num6, 70.0));
-      int s3 = ByteCodeHelper.d2i(this.Percent((double) s1, 70.0));
-      int s4 = ByteCodeHelper.d2i(this.Percent((double) (s1 - s3), 34.0));
+      if (num3 < num6 * 0.65)
+        num6 = ByteCodeHelper.d2i(num3 / 0.65);
+      int s1 = ByteCodeHelper.d2i(this.Percent(num6, 60.0));
+      int s2 = ByteCodeHelper.d2i(this.Percent(num6, 70.0));
+      int s3 = ByteCodeHelper.d2i(this.Percent(s1, 70.0));
+      int s4 = ByteCodeHelper.d2i(this.Percent(s1 - s3, 34.0));
       int i1 = this.RoundUpToEven(num4);
       int i2 = this.RoundUpToEven(num5);
       int Width1 = this.RoundUpToEven(num6);
@@ -731,18 +731,18 @@ namespace cytanor.report.chart.jfree
       Rectangle2D bounds2D = area.getBounds2D();
       // The area is moved into the translated coordinates because the label code uses it as
       // pieInnerDistortion.
-      area.setFrame(-((RectangularShape) bounds2D).getWidth() / 2.0, ((double) -((RectangularShape) bounds2D).getHeight() + (double) i) / 2.0, ((RectangularShape) bounds2D).getWidth(), ((RectangularShape) bounds2D).getHeight());
-      Ellipse2D.Double pieArea = new Ellipse2D.Double((double) (-Width1 / 2), (double) (-Height1 / 2), (double) Width1, (double) Height1);
-      Ellipse2D.Double pieDistortion = new Ellipse2D.Double((double) (-Width2 / 2), (double) (-Height2 / 2), (double) Width2, (double) Height2);
-      Rectangle2D.Double rectangle2D1 = new Rectangle2D.Double((double) (-Width1 / 2), (double) (-Height1 / 2 + i), (double) Width1, (double) Height1);
-      Rectangle2D.Double rectangle2D2 = new Rectangle2D.Double((double) (-Width2 / 2), (double) (-Height2 / 2 + i), (double) Width2, (double) Height2);
+      area.setFrame(-bounds2D.getWidth() / 2.0, ((double) -bounds2D.getHeight() + i) / 2.0, bounds2D.getWidth(), bounds2D.getHeight());
+      Ellipse2D.Double pieArea = new Ellipse2D.Double(-Width1 / 2, -Height1 / 2, Width1, Height1);
+      Ellipse2D.Double pieDistortion = new Ellipse2D.Double(-Width2 / 2, -Height2 / 2, Width2, Height2);
+      Rectangle2D.Double rectangle2D1 = new Rectangle2D.Double(-Width1 / 2, -Height1 / 2 + i, Width1, Height1);
+      Rectangle2D.Double rectangle2D2 = new Rectangle2D.Double(-Width2 / 2, -Height2 / 2 + i, Width2, Height2);
       // These lower half-ellipse arcs are shifted down by the depth; they serve as the pieArea and
       // pieDistortion outlines of the base.
-      Arc2D.Double double1 = new Arc2D.Double((Rectangle2D) rectangle2D1, 180.0, 180.0, Arc2D.OPEN);
-      Arc2D.Double double2 = new Arc2D.Double((Rectangle2D) rectangle2D2, 0.0, 180.0, Arc2D.OPEN);
-      this.DrawSections(g, pieArea, pieDistortion, (Arc2D) double1, (Arc2D) double2, area);
+      Arc2D.Double double1 = new Arc2D.Double(rectangle2D1, 180.0, 180.0, Arc2D.OPEN);
+      Arc2D.Double double2 = new Arc2D.Double(rectangle2D2, 0.0, 180.0, Arc2D.OPEN);
+      this.DrawSections(g, pieArea, pieDistortion, double1, double2, area);
       g.translate(-i1, -i2 + i / 2);
-      ((RectangularShape) area).setFrame(bounds2D);
+      area.setFrame(bounds2D);
     }
 
     /// <summary>
@@ -791,18 +791,18 @@ namespace cytanor.report.chart.jfree
         {
           if (num2 <= 180.0)
           {
-            arrayList.add((object) new PieSectionSegment(num1, num2, 1, slice, key));
+            arrayList.add(new PieSectionSegment(num1, num2, 1, slice, key));
           }
           else
           {
             PieSectionSegment segment1 = new PieSectionSegment(num1, 180.0, 1, slice, key);
             segment1.AddDivider(2);
-            arrayList.add((object) segment1);
+            arrayList.add(segment1);
             if (num2 <= 360.0)
             {
               PieSectionSegment segment2 = new PieSectionSegment(180.0, num2, 2, slice, key);
               segment2.AddDivider(1);
-              arrayList.add((object) segment2);
+              arrayList.add(segment2);
             }
             else
             {
@@ -810,20 +810,20 @@ namespace cytanor.report.chart.jfree
               segment2.AddDivider(3);
               PieSectionSegment segment3 = new PieSectionSegment(0.0, num2 - 360.0, 1, slice, key);
               segment3.AddDivider(1);
-              arrayList.add((object) segment2);
-              arrayList.add((object) segment3);
+              arrayList.add(segment2);
+              arrayList.add(segment3);
             }
           }
         }
         else if (num2 <= 360.0)
         {
-          arrayList.add((object) new PieSectionSegment(num1, num2, 2, slice, key));
+          arrayList.add(new PieSectionSegment(num1, num2, 2, slice, key));
         }
         else
         {
           PieSectionSegment segment1 = new PieSectionSegment(num1, 360.0, 2, slice, key);
           segment1.AddDivider(2);
-          arrayList.add((object) segment1);
+          arrayList.add(segment1);
           // A slice that starts at or above 180 and ends at or below 540 wraps past 360 only into
           // the back half; a slice ending above 540 crosses 360 and then 540, so it needs three
           // pieces.
@@ -831,7 +831,7 @@ namespace cytanor.report.chart.jfree
           {
             PieSectionSegment segment2 = new PieSectionSegment(0.0, num2 - 360.0, 1, slice, key);
             segment2.AddDivider(1);
-            arrayList.add((object) segment2);
+            arrayList.add(segment2);
           }
           else
           {
@@ -839,8 +839,8 @@ namespace cytanor.report.chart.jfree
             segment2.AddDivider(3);
             PieSectionSegment segment3 = new PieSectionSegment(180.0, num2 - 360.0, 2, slice, key);
             segment3.AddDivider(1);
-            arrayList.add((object) segment2);
-            arrayList.add((object) segment3);
+            arrayList.add(segment2);
+            arrayList.add(segment3);
           }
         }
         return arrayList;

@@ -79,7 +79,7 @@ namespace cytanor.report.chart.jfree
 		public override string toString()
 		{
 			object obj = (hasDisplayValue ? displayValue : keyValue);
-			string text = (string)ChartAxisUtil.GetGroupValueText(obj, groupIndex, dataView);
+			string text = ChartAxisUtil.GetGroupValueText(obj, groupIndex, dataView);
 			// Names longer than 100 characters are cut to the first 100.
 			if (java.lang.String.instancehelper_length(text) > 100)
 			{

@@ -87,7 +87,7 @@ namespace cytanor.report.chart.plot
 		public override void readProperties(org.w3c.dom.Element element, Chart2 chart)
 		{
 			base.readProperties(element, chart);
-			NodeList childNodes = ((Node)element).getChildNodes();
+			NodeList childNodes = element.getChildNodes();
 			// Only direct child elements are scanned. If a name appears twice, the later element
 			// overrides the earlier one.
 			for (int i = 0; i < childNodes.getLength(); i++)
@@ -97,7 +97,7 @@ namespace cytanor.report.chart.plot
 					continue;
 				}
 				org.w3c.dom.Element element2 = (org.w3c.dom.Element)childNodes.item(i);
-				if (java.lang.String.instancehelper_equals(((Node)element2).getNodeName(), (object)"DrawConnectedLines"))
+				if (java.lang.String.instancehelper_equals(element2.getNodeName(), "DrawConnectedLines"))
 				{
 					string attribute = element2.getAttribute("value");
 					// A missing or empty value attribute keeps the current setting.
@@ -110,7 +110,7 @@ namespace cytanor.report.chart.plot
 				}
 				// An element named DrawConnectedLines also reaches this check and then fails it,
 				// so both names are handled in a single pass.
-				if (!java.lang.String.instancehelper_equals(((Node)element2).getNodeName(), (object)"DrawOutOfScale"))
+				if (!java.lang.String.instancehelper_equals(element2.getNodeName(), "DrawOutOfScale"))
 				{
 					continue;
 				}

@@ -416,7 +416,7 @@ namespace cytanor.report.chart.plot
 				if (childNodes.item(i) is org.w3c.dom.Element)
 				{
 					org.w3c.dom.Element element2 = (org.w3c.dom.Element) childNodes.item(i);
-					if (String.instancehelper_equals(((Node) element2).getNodeName(), "Background"))
+					if (String.instancehelper_equals(element2.getNodeName(), "Background"))
 					{
 						// An empty color attribute keeps the current background color, since
 						// Integer.parseInt would throw on an empty string.
@@ -427,7 +427,7 @@ namespace cytanor.report.chart.plot
 						int num = Integer.parseInt(element2.getAttribute("color"));
 						setBackColor(num);
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "ColorBySeries"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "ColorBySeries"))
 					{
 						string attribute = element2.getAttribute("value");
 						if (String.instancehelper_length(attribute) > 0)
@@ -435,7 +435,7 @@ namespace cytanor.report.chart.plot
 							setColorBySeries(Boolean.valueOf(attribute).booleanValue());
 						}
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "ColorSequence"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "ColorSequence"))
 					{
 						string attribute2 = element2.getAttribute("value");
 						IntList intList = new IntList();
@@ -461,7 +461,7 @@ namespace cytanor.report.chart.plot
 						}
 						setColorSequence(array2);
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "Alpha"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "Alpha"))
 					{
 						string attribute3 = element2.getAttribute("value");
 						if (String.instancehelper_length(attribute3) > 0)
@@ -475,7 +475,7 @@ namespace cytanor.report.chart.plot
 							}
 						}
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "SameColors"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "SameColors"))
 					{
 						string attribute4 = element2.getAttribute("value");
 						if (String.instancehelper_length(attribute4) > 0)
@@ -483,7 +483,7 @@ namespace cytanor.report.chart.plot
 							setSameColorsForSameGroups(Boolean.valueOf(attribute4).booleanValue());
 						}
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "ShowLabel"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "ShowLabel"))
 					{
 						string attribute5 = element2.getAttribute("value");
 						if (String.instancehelper_length(attribute5) > 0)
@@ -491,7 +491,7 @@ namespace cytanor.report.chart.plot
 							setShowLabel(Boolean.valueOf(attribute5).booleanValue());
 						}
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "ShowValue"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "ShowValue"))
 					{
 						string attribute6 = element2.getAttribute("value");
 						if (String.instancehelper_length(attribute6) > 0)
@@ -499,7 +499,7 @@ namespace cytanor.report.chart.plot
 							setShowValue(Boolean.valueOf(attribute6).booleanValue());
 						}
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "Format"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "Format"))
 					{
 						// The format is assigned even when parsing returns null, which clears any
 						// earlier format.
@@ -510,11 +510,11 @@ namespace cytanor.report.chart.plot
 						}
 						setItemLabelFormat(chartFormat);
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "ItemShape"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "ItemShape"))
 					{
 						setItemShape(ItemShape.FromElement(element2));
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "DrawOutline"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "DrawOutline"))
 					{
 						string attribute7 = element2.getAttribute("value");
 						if (String.instancehelper_length(attribute7) > 0)
@@ -522,9 +522,9 @@ namespace cytanor.report.chart.plot
 							setDrawOutline(Boolean.valueOf(attribute7).booleanValue());
 						}
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "Label"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "Label"))
 					{
-						NodeList childNodes2 = ((Node) element2).getChildNodes();
+						NodeList childNodes2 = element2.getChildNodes();
 						// The nested form takes color and font from the first child node; without
 						// children the attributes on the element itself are read instead.
 						if (childNodes2.getLength() > 0)
@@ -534,7 +534,7 @@ namespace cytanor.report.chart.plot
 						}
 						else
 						{
-							NamedNodeMap attributes = ((Node) element2).getAttributes();
+							NamedNodeMap attributes = element2.getAttributes();
 							for (int k = 0; k < attributes.getLength(); k++)
 							{
 								Node item = attributes.item(k);
@@ -558,9 +558,9 @@ namespace cytanor.report.chart.plot
 							}
 						}
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "Outline"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "Outline"))
 					{
-						NamedNodeMap attributes2 = ((Node) element2).getAttributes();
+						NamedNodeMap attributes2 = element2.getAttributes();
 						for (int l = 0; l < attributes2.getLength(); l++)
 						{
 							Node item2 = attributes2.item(l);
@@ -603,7 +603,7 @@ namespace cytanor.report.chart.plot
 							}
 						}
 					}
-					else if (String.instancehelper_equals(((Node) element2).getNodeName(), "GradientSetting"))
+					else if (String.instancehelper_equals(element2.getNodeName(), "GradientSetting"))
 					{
 						string attribute8 = element2.getAttribute("value");
 						if (String.instancehelper_length(attribute8) > 0)

@@ -36,7 +36,7 @@ namespace cytanor.report.chart.plot
 		{
 		}
 
-		[LineNumberTable((ushort)77)]
+		[LineNumberTable(77)]
 		public override ChartStyle getStyle()
 		{
 			return amo;

@@ -37,7 +37,7 @@ namespace cytanor.report.chart.plot
 		{
 			// Only the two percent variants are true here, so each of the four styles is either
 			// percent or stacked.
-			return equals((object)Area2DPercentInstance) || equals((object)Area3DPercentInstance);
+			return equals(Area2DPercentInstance) || equals(Area3DPercentInstance);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -63,7 +63,7 @@ namespace cytanor.report.chart.plot
 			AreaStyle areaStyle = (AreaStyle)obj;
 			// Equality rests on the name returned by toString, not on identity. This keeps a
 			// deserialized copy equal to its static instance.
-			if (!java.lang.String.instancehelper_equals(toString(), (object)areaStyle.toString()))
+			if (!java.lang.String.instancehelper_equals(toString(), areaStyle.toString()))
 			{
 				return false;
 			}
@@ -84,10 +84,10 @@ namespace cytanor.report.chart.plot
 			// A new list is built on each call, so a caller may change it without affecting other
 			// charts. All four dataset layouts are allowed for every area style.
 			ArrayList arrayList = new ArrayList(4);
-			arrayList.add((object)new ForAllRecordsDataset(chart));
-			arrayList.add((object)new ForEachRecordDataset(chart));
-			arrayList.add((object)new OneGroupDataset(chart));
-			arrayList.add((object)new TwoGroupsDataset(chart));
+			arrayList.add(new ForAllRecordsDataset(chart));
+			arrayList.add(new ForEachRecordDataset(chart));
+			arrayList.add(new OneGroupDataset(chart));
+			arrayList.add(new TwoGroupsDataset(chart));
 			return arrayList;
 		}
 
@@ -110,19 +110,19 @@ namespace cytanor.report.chart.plot
 			// identity still work. The result is null when the name matches none of the four
 			// styles.
 			AreaStyle result = null;
-			if (equals((object)Area2DPercentInstance))
+			if (equals(Area2DPercentInstance))
 			{
 				result = Area2DPercentInstance;
 			}
-			else if (equals((object)Area2DStackedInstance))
+			else if (equals(Area2DStackedInstance))
 			{
 				result = Area2DStackedInstance;
 			}
-			else if (equals((object)Area3DPercentInstance))
+			else if (equals(Area3DPercentInstance))
 			{
 				result = Area3DPercentInstance;
 			}
-			else if (equals((object)Area3DStackedInstance))
+			else if (equals(Area3DStackedInstance))
 			{
 				result = Area3DStackedInstance;
 			}

@@ -106,7 +106,7 @@ namespace cytanor.report.chart.plot
 			{
 				// Labels are taken by fixed index: 0 for the header, then 2, 3 and 4 for the
 				// category, series and data axes.
-				LabelProvider labelProvider = ((BaseDataset)getDataset()).getLabelProvider();
+				LabelProvider labelProvider = getDataset().getLabelProvider();
 				cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
 				cytanor.report.DChartUtilities.setAutoTitle(getCategoryAxis().getTitle(), labelProvider.getLabel(2));
 				cytanor.report.DChartUtilities.setAutoTitle(getSeriesAxis().getTitle(), labelProvider.getLabel(3));

@@ -215,7 +215,7 @@ namespace cytanor.report.chart.plot
                 return false;
             }
             var other = (Chart3DStyle)obj;
-            if (!global::java.lang.String.instancehelper_equals(((ChartStyle)this).toString(), (object)((ChartStyle)other).toString()))
+            if (!global::java.lang.String.instancehelper_equals(this.toString(), other.toString()))
             {
                 return false;
             }
@@ -234,10 +234,10 @@ namespace cytanor.report.chart.plot
         public override List getAllowedDatasets(Chart2 chart)
         {
             var datasets = new ArrayList(4);
-            datasets.add((object)((AbstractDataset)new ForAllRecordsDataset(chart)));
-            datasets.add((object)((AbstractDataset)new ForEachRecordDataset(chart)));
-            datasets.add((object)((AbstractDataset)new OneGroupDataset(chart)));
-            datasets.add((object)((AbstractDataset)new TwoGroupsDataset(chart)));
+            datasets.add((AbstractDataset)new ForAllRecordsDataset(chart));
+            datasets.add((AbstractDataset)new ForEachRecordDataset(chart));
+            datasets.add((AbstractDataset)new OneGroupDataset(chart));
+            datasets.add((AbstractDataset)new TwoGroupsDataset(chart));
             return datasets;
         }
 
@@ -255,7 +255,7 @@ namespace cytanor.report.chart.plot
         {
             // The comparison goes by name through equals, so a deserialized copy that has not been
             // resolved is still classed correctly.
-            if (!this.equals((object)SurfaceInstance) && !this.equals((object)SurfaceSolidInstance) && !this.equals((object)SurfaceHoneycombInstance) && !this.equals((object)AreaConnectedSeriesInstance) && !this.equals((object)AreaConnectedGroupsInstance))
+            if (!this.equals(SurfaceInstance) && !this.equals(SurfaceSolidInstance) && !this.equals(SurfaceHoneycombInstance) && !this.equals(AreaConnectedSeriesInstance) && !this.equals(AreaConnectedGroupsInstance))
             {
                 return false;
             }
@@ -281,51 +281,51 @@ namespace cytanor.report.chart.plot
         private object readResolve()
         {
             Chart3DStyle resolved = null;
-            if (this.equals((object)BarInstance))
+            if (this.equals(BarInstance))
             {
                 resolved = BarInstance;
             }
-            else if (this.equals((object)PyramidInstance))
+            else if (this.equals(PyramidInstance))
             {
                 resolved = PyramidInstance;
             }
-            else if (this.equals((object)ConeInstance))
+            else if (this.equals(ConeInstance))
             {
                 resolved = ConeInstance;
             }
-            else if (this.equals((object)CylinderInstance))
+            else if (this.equals(CylinderInstance))
             {
                 resolved = CylinderInstance;
             }
-            else if (this.equals((object)OctagonInstance))
+            else if (this.equals(OctagonInstance))
             {
                 resolved = OctagonInstance;
             }
-            else if (this.equals((object)CutCornerInstance))
+            else if (this.equals(CutCornerInstance))
             {
                 resolved = CutCornerInstance;
             }
-            else if (this.equals((object)SurfaceInstance))
+            else if (this.equals(SurfaceInstance))
             {
                 resolved = SurfaceInstance;
             }
-            else if (this.equals((object)SurfaceSolidInstance))
+            else if (this.equals(SurfaceSolidInstance))
             {
                 resolved = SurfaceSolidInstance;
             }
-            else if (this.equals((object)SurfaceHoneycombInstance))
+            else if (this.equals(SurfaceHoneycombInstance))
             {
                 resolved = SurfaceHoneycombInstance;
             }
-            else if (this.equals((object)AreaConnectedSeriesInstance))
+            else if (this.equals(AreaConnectedSeriesInstance))
             {
                 resolved = AreaConnectedSeriesInstance;
             }
-            else if (this.equals((object)AreaConnectedGroupsInstance))
+            else if (this.equals(AreaConnectedGroupsInstance))
             {
                 resolved = AreaConnectedGroupsInstance;
             }
-            else if (this.equals((object)FloatingCubesInstance))
+            else if (this.equals(FloatingCubesInstance))
             {
                 resolved = FloatingCubesInstance;
             }
@@ -372,6 +372,6 @@ namespace cytanor.report.chart.plot
         object global::System.Runtime.Serialization.IObjectReference.GetRealObject(global::System.Runtime.Serialization.StreamingContext context)
         {
             Chart3DStyle self = this;
-            if ((object)((object)self).GetType() != (object)typeof(Chart3DStyle)) return this; return readResolve(); }
+            if (self.GetType() != (object)typeof(Chart3DStyle)) return this; return readResolve(); }
     }
 }

@@ -102,7 +102,7 @@ namespace cytanor.report.chart.plot
 
         [HideFromJava]
         [SecurityCritical]
-        protected virtual void GetObjectData(SerializationInfo info, StreamingContext context) => global::ikvm.@internal.Serialization.writeObject((object)this, info);
+        protected virtual void GetObjectData(SerializationInfo info, StreamingContext context) => global::ikvm.@internal.Serialization.writeObject(this, info);
 
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
@@ -112,6 +112,6 @@ namespace cytanor.report.chart.plot
         // Restores the fields through IKVM's Java serialization bridge; the subclass GetRealObject
         // then maps the result to the shared instance.
         [HideFromJava]
-        protected ChartStyle(SerializationInfo info, StreamingContext context) => global::ikvm.@internal.Serialization.readObject((object)this, info);
+        protected ChartStyle(SerializationInfo info, StreamingContext context) => global::ikvm.@internal.Serialization.readObject(this, info);
     }
 }

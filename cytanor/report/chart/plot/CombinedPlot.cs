@@ -48,21 +48,21 @@ namespace cytanor.report.chart.plot
         private int combineType;
 
         // Throws if index is outside 0 to size() - 1.
-        [LineNumberTable((ushort) 168)]
+        [LineNumberTable(168)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual AbstractPlot getPlot(int index)
         {
             return (AbstractPlot) this.plots.@get(index);
         }
 
-        [LineNumberTable((ushort) 180)]
+        [LineNumberTable(180)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int size()
         {
             return this.plots.size();
         }
 
-        [LineNumberTable((ushort) 194)]
+        [LineNumberTable(194)]
         public virtual int getCombineType()
         {
             return this.combineType;
@@ -238,7 +238,7 @@ namespace cytanor.report.chart.plot
 
         // Returns the removed plot. Removing the first plot lets the next one define the family
         // checked by later addPlot calls.
-        [LineNumberTable((ushort) 152)]
+        [LineNumberTable(152)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual AbstractPlot removePlot(int index)
         {
@@ -408,7 +408,7 @@ namespace cytanor.report.chart.plot
         }
 
         // A combined plot has no dataset of its own; each sub-plot carries its own.
-        [LineNumberTable((ushort) 306)]
+        [LineNumberTable(306)]
         public virtual BaseDataset getDataset()
         {
             return null;

@@ -35,7 +35,7 @@ namespace cytanor.report.chart.plot
 		{
 		}
 
-		[LineNumberTable((ushort)94)]
+		[LineNumberTable(94)]
 		public override ChartStyle getStyle()
 		{
 			return amz;
@@ -63,7 +63,7 @@ namespace cytanor.report.chart.plot
 			// Date area style accepts only a ContinuousDateAxis and number area style only a
 			// ContinuousNumberAxis; a mismatch throws IllegalArgumentException and leaves the
 			// current axis unchanged.
-			if (getStyle().equals((object)ContinuousAreaStyle.DateAreaStyle))
+			if (getStyle().equals(ContinuousAreaStyle.DateAreaStyle))
 			{
 				if (!(categoryAxis is ContinuousDateAxis))
 				{
@@ -71,7 +71,7 @@ namespace cytanor.report.chart.plot
 					throw new IllegalArgumentException(reason);
 				}
 			}
-			else if (getStyle().equals((object)ContinuousAreaStyle.NumberAreaStyle) && !(categoryAxis is ContinuousNumberAxis))
+			else if (getStyle().equals(ContinuousAreaStyle.NumberAreaStyle) && !(categoryAxis is ContinuousNumberAxis))
 			{
 				string reason2 = "This chart type supports only ContinuousNumberAxis";
 				throw new IllegalArgumentException(reason2);
@@ -116,7 +116,7 @@ namespace cytanor.report.chart.plot
 			// On a real style change the old axis settings are copied onto the new style's default
 			// axis, so that the axis type matches. The check runs against the current style, so the
 			// new style must be stored before the axis swap.
-			if (!getStyle().equals((object)style))
+			if (!getStyle().equals(style))
 			{
 				ChartAxis axis = style.getDefaultAxis();
 				getCategoryAxis().copyTo((BaseAxis)(object)axis);

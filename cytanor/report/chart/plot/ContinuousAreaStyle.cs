@@ -67,14 +67,14 @@ namespace cytanor.report.chart.plot
 				return false;
 			}
 			ContinuousAreaStyle continuousAreaStyle = (ContinuousAreaStyle)obj;
-			if (!((ChartStyle)this).toString().Equals(((ChartStyle)continuousAreaStyle).toString()))
+			if (!this.toString().Equals(continuousAreaStyle.toString()))
 			{
 				return false;
 			}
 			return true;
 		}
 
-		[LineNumberTable((ushort)64)]
+		[LineNumberTable(64)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override AbstractPlot getDefaultPlot()
 		{

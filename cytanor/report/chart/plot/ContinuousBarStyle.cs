@@ -77,7 +77,7 @@ namespace cytanor.report.chart.plot
                 return false;
             }
             var other = (ContinuousBarStyle)obj;
-            if (!global::java.lang.String.instancehelper_equals(((ChartStyle)this).toString(), (object)((ChartStyle)other).toString()))
+            if (!global::java.lang.String.instancehelper_equals(this.toString(), other.toString()))
             {
                 return false;
             }
@@ -106,10 +106,10 @@ namespace cytanor.report.chart.plot
         public override List getAllowedDatasets(Chart2 chart)
         {
             var datasets = new ArrayList(4);
-            datasets.add((object)((AbstractDataset)new ForAllRecordsDataset(chart)));
-            datasets.add((object)((AbstractDataset)new ForEachRecordDataset(chart)));
-            datasets.add((object)((AbstractDataset)new OneGroupDataset(chart)));
-            datasets.add((object)((AbstractDataset)new TwoGroupsDataset(chart)));
+            datasets.add((AbstractDataset)new ForAllRecordsDataset(chart));
+            datasets.add((AbstractDataset)new ForEachRecordDataset(chart));
+            datasets.add((AbstractDataset)new OneGroupDataset(chart));
+            datasets.add((AbstractDataset)new TwoGroupsDataset(chart));
             return datasets;
         }
         
@@ -130,11 +130,11 @@ namespace cytanor.report.chart.plot
         private object readResolve()
         {
             ContinuousBarStyle resolved = null;
-            if (this.equals((object)BarDateInstance))
+            if (this.equals(BarDateInstance))
             {
                 resolved = BarDateInstance;
             }
-            else if (this.equals((object)BarNumberInstance))
+            else if (this.equals(BarNumberInstance))
             {
                 resolved = BarNumberInstance;
             }
@@ -169,6 +169,6 @@ namespace cytanor.report.chart.plot
         object global::System.Runtime.Serialization.IObjectReference.GetRealObject(global::System.Runtime.Serialization.StreamingContext context)
         {
             ContinuousBarStyle self = this;
-            if ((object)((object)self).GetType() != (object)typeof(ContinuousBarStyle)) return this; return readResolve(); }
+            if (self.GetType() != (object)typeof(ContinuousBarStyle)) return this; return readResolve(); }
     }
 }

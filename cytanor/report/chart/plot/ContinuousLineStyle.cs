@@ -58,7 +58,7 @@ namespace cytanor.report.chart.plot
 				return false;
 			}
 			ContinuousLineStyle chartStyle = (ContinuousLineStyle)obj;
-			if (!String.instancehelper_equals(((ChartStyle)this).toString(), ((ChartStyle)chartStyle).toString()))
+			if (!String.instancehelper_equals(this.toString(), chartStyle.toString()))
 			{
 				return false;
 			}
@@ -83,10 +83,10 @@ namespace cytanor.report.chart.plot
 		public override List getAllowedDatasets(Chart2 chart)
 		{
 			ArrayList arrayList = new ArrayList(4);
-			arrayList.add((object)new ForAllRecordsDataset(chart));
-			arrayList.add((object)new ForEachRecordDataset(chart));
-			arrayList.add((object)new OneGroupDataset(chart));
-			arrayList.add((object)new TwoGroupsDataset(chart));
+			arrayList.add(new ForAllRecordsDataset(chart));
+			arrayList.add(new ForEachRecordDataset(chart));
+			arrayList.add(new OneGroupDataset(chart));
+			arrayList.add(new TwoGroupsDataset(chart));
 			return arrayList;
 		}
 

@@ -25,7 +25,7 @@ namespace cytanor.report.chart.plot
         [LineNumberTable(66)]
         public virtual bool isDate()
         {
-            return java.lang.String.instancehelper_endsWith(((ChartStyle)this).toString(), "_DATE");
+            return java.lang.String.instancehelper_endsWith(this.toString(), "_DATE");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -43,11 +43,11 @@ namespace cytanor.report.chart.plot
         [LineNumberTable(new byte[] { 159, 131, 66, 115, 105, 115, 137 })]
         public virtual ChartAxis getDefaultAxis()
         {
-            if (java.lang.String.instancehelper_endsWith(((ChartStyle)this).toString(), "_DATE"))
+            if (java.lang.String.instancehelper_endsWith(this.toString(), "_DATE"))
             {
                 return new ContinuousDateAxis();
             }
-            if (java.lang.String.instancehelper_endsWith(((ChartStyle)this).toString(), "_NUMBER"))
+            if (java.lang.String.instancehelper_endsWith(this.toString(), "_NUMBER"))
             {
                 return new ContinuousNumberAxis();
             }
@@ -58,7 +58,7 @@ namespace cytanor.report.chart.plot
         [LineNumberTable(58)]
         public virtual bool isNumber()
         {
-            return java.lang.String.instancehelper_endsWith(((ChartStyle)this).toString(), "_NUMBER");
+            return java.lang.String.instancehelper_endsWith(this.toString(), "_NUMBER");
         }
 
         [HideFromJava]

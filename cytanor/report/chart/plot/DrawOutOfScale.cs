@@ -49,7 +49,7 @@ namespace cytanor.report.chart.plot
 			{
 				for (int i = 0; i < values.Length; i++)
 				{
-					if (java.lang.String.instancehelper_equals(values[i].toString(), (object)attribute))
+					if (java.lang.String.instancehelper_equals(values[i].toString(), attribute))
 					{
 						result = values[i];
 						break;
@@ -71,11 +71,11 @@ namespace cytanor.report.chart.plot
 		{
 			// Three-state result. DRAW_ON_MAX gives TRUE, DO_NOT_DRAW gives FALSE, and
 			// DRAW_OUT_OF_SCALE gives null, so callers must check for null before unboxing.
-			if (equals((object)DrawOnMaxInstance))
+			if (equals(DrawOnMaxInstance))
 			{
 				return java.lang.Boolean.TRUE;
 			}
-			if (equals((object)DoNotDrawInstance))
+			if (equals(DoNotDrawInstance))
 			{
 				return java.lang.Boolean.FALSE;
 			}
@@ -94,7 +94,7 @@ namespace cytanor.report.chart.plot
 			131 })]
 		public override bool equals(object obj)
 		{
-			if ((object)this == obj)
+			if (this == obj)
 			{
 				return true;
 			}
@@ -105,7 +105,7 @@ namespace cytanor.report.chart.plot
 			DrawOutOfScale drawOutOfScale = (DrawOutOfScale)obj;
 			// Equal names mean equal constants, and hashCode uses the same name, so the two stay
 			// consistent in hashed collections.
-			if (!java.lang.String.instancehelper_equals(name, (object)drawOutOfScale.toString()))
+			if (!java.lang.String.instancehelper_equals(name, drawOutOfScale.toString()))
 			{
 				return false;
 			}
@@ -127,15 +127,15 @@ namespace cytanor.report.chart.plot
 			// Returns the shared instance for a deserialized copy, so reference checks keep
 			// working. The result is null if the name is unknown.
 			DrawOutOfScale result = null;
-			if (equals((object)DoNotDrawInstance))
+			if (equals(DoNotDrawInstance))
 			{
 				result = DoNotDrawInstance;
 			}
-			else if (equals((object)DrawOnMaxInstance))
+			else if (equals(DrawOnMaxInstance))
 			{
 				result = DrawOnMaxInstance;
 			}
-			else if (equals((object)DrawOutOfScaleInstance))
+			else if (equals(DrawOutOfScaleInstance))
 			{
 				result = DrawOutOfScaleInstance;
 			}

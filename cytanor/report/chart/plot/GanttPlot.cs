@@ -172,7 +172,7 @@ namespace cytanor.report.chart.plot
 			// itself a DateFormat.
 			java.text.DateFormat dateFormat = java.text.DateFormat.getDateInstance(3, fp.getLocale());
 			ChartFormat chartFormat;
-			if ((object)getItemLabelFormat() is java.text.DateFormat)
+			if (getItemLabelFormat() is java.text.DateFormat)
 			{
 				chartFormat = getItemLabelFormat();
 				// Gives the shared format object the current formatting properties before it is

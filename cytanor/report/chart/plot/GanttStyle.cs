@@ -61,7 +61,7 @@ namespace cytanor.report.chart.plot
 				return false;
 			}
 			GanttStyle chartStyle = (GanttStyle)obj;
-			if (!String.instancehelper_equals(((ChartStyle)this).toString(), ((ChartStyle)chartStyle).toString()))
+			if (!String.instancehelper_equals(this.toString(), chartStyle.toString()))
 			{
 				return false;
 			}
@@ -80,9 +80,9 @@ namespace cytanor.report.chart.plot
 		public override List getAllowedDatasets(Chart2 chart)
 		{
 			ArrayList arrayList = new ArrayList(3);
-			arrayList.add((object)new GanttForEachRecordDataset(chart));
-			arrayList.add((object)new GanttOneGroupDataset(chart));
-			arrayList.add((object)new GanttTwoGroupsDataset(chart));
+			arrayList.add(new GanttForEachRecordDataset(chart));
+			arrayList.add(new GanttOneGroupDataset(chart));
+			arrayList.add(new GanttTwoGroupsDataset(chart));
 			return arrayList;
 		}
 

@@ -91,7 +91,7 @@ namespace cytanor.report.chart.plot
 		{
 			string indentString = BaseUtils.getIndent(indent);
 			// The capacity is only a starting size; StringBuilder grows if the text runs longer.
-			StringBuilder sb = new StringBuilder(16 + String.instancehelper_length(indentString) + String.instancehelper_length("ItemShape") + String.instancehelper_length("style") + String.instancehelper_length("size") + String.instancehelper_length(Object.instancehelper_toString((Object)this)));
+			StringBuilder sb = new StringBuilder(16 + String.instancehelper_length(indentString) + String.instancehelper_length("ItemShape") + String.instancehelper_length("style") + String.instancehelper_length("size") + String.instancehelper_length(Object.instancehelper_toString(this)));
 			sb.append(indentString);
 			sb.append("<");
 			sb.append("ItemShape");
@@ -117,7 +117,7 @@ namespace cytanor.report.chart.plot
 		{
 			int type = 0;
 			double size = 1.0;
-			NamedNodeMap attribute = ((org.w3c.dom.Node)element).getAttributes();
+			NamedNodeMap attribute = element.getAttributes();
 			// Attributes are matched by name, so their order in the XML does not matter and any
 			// others are ignored.
 			for (int i = 0; i < attribute.getLength(); i++)
@@ -193,7 +193,7 @@ namespace cytanor.report.chart.plot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool equals(object obj)
 		{
-			if ((object)this == obj)
+			if (this == obj)
 			{
 				return true;
 			}

@@ -40,7 +40,7 @@ namespace cytanor.report.chart.plot
 		public virtual bool isPercentLine()
 		{
 			// The percent test covers both the plain and the marker percent variant.
-			return equals((object)LinePercentInstance) || equals((object)LineMarkerPercentInstance);
+			return equals(LinePercentInstance) || equals(LineMarkerPercentInstance);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -65,7 +65,7 @@ namespace cytanor.report.chart.plot
 			}
 			LineStyle lineStyle = (LineStyle)obj;
 			// Equality by name lets deserialized copies compare equal to the static constants.
-			if (!java.lang.String.instancehelper_equals(toString(), (object)lineStyle.toString()))
+			if (!java.lang.String.instancehelper_equals(toString(), lineStyle.toString()))
 			{
 				return false;
 			}
@@ -79,7 +79,7 @@ namespace cytanor.report.chart.plot
 			// True for the three marker variants. Marker-ness is independent of the simple,
 			// stacked and percent grouping, so LINE_MARKER_STACKED is both a marker line and a
 			// stacked line.
-			if (equals((object)LineMarkerInstance) || equals((object)LineMarkerPercentInstance) || equals((object)LineMarkerStackedInstance))
+			if (equals(LineMarkerInstance) || equals(LineMarkerPercentInstance) || equals(LineMarkerStackedInstance))
 			{
 				return true;
 			}
@@ -92,7 +92,7 @@ namespace cytanor.report.chart.plot
 		{
 			// "Simple" means neither stacked nor percent. Each of the six styles is exactly one of
 			// simple, stacked or percent.
-			return equals((object)LineInstance) || equals((object)LineMarkerInstance);
+			return equals(LineInstance) || equals(LineMarkerInstance);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -109,10 +109,10 @@ namespace cytanor.report.chart.plot
 			// A new list is built on every call, with the same four dataset layouts allowed for
 			// every line style.
 			ArrayList arrayList = new ArrayList(4);
-			arrayList.add((object)new ForAllRecordsDataset(chart));
-			arrayList.add((object)new ForEachRecordDataset(chart));
-			arrayList.add((object)new OneGroupDataset(chart));
-			arrayList.add((object)new TwoGroupsDataset(chart));
+			arrayList.add(new ForAllRecordsDataset(chart));
+			arrayList.add(new ForEachRecordDataset(chart));
+			arrayList.add(new OneGroupDataset(chart));
+			arrayList.add(new TwoGroupsDataset(chart));
 			return arrayList;
 		}
 
@@ -122,7 +122,7 @@ namespace cytanor.report.chart.plot
 		{
 			// Along with isSimpleLine and isPercentLine, this splits the six styles into three
 			// groups of two.
-			return equals((object)LineStackedInstance) || equals((object)LineMarkerStackedInstance);
+			return equals(LineStackedInstance) || equals(LineMarkerStackedInstance);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -135,27 +135,27 @@ namespace cytanor.report.chart.plot
 			// does not matter because the names are unique, and the result is null for an unknown
 			// name.
 			LineStyle result = null;
-			if (equals((object)LineInstance))
+			if (equals(LineInstance))
 			{
 				result = LineInstance;
 			}
-			else if (equals((object)LineMarkerInstance))
+			else if (equals(LineMarkerInstance))
 			{
 				result = LineMarkerInstance;
 			}
-			else if (equals((object)LineMarkerPercentInstance))
+			else if (equals(LineMarkerPercentInstance))
 			{
 				result = LineMarkerPercentInstance;
 			}
-			else if (equals((object)LineMarkerStackedInstance))
+			else if (equals(LineMarkerStackedInstance))
 			{
 				result = LineMarkerStackedInstance;
 			}
-			else if (equals((object)LinePercentInstance))
+			else if (equals(LinePercentInstance))
 			{
 				result = LinePercentInstance;
 			}
-			else if (equals((object)LineStackedInstance))
+			else if (equals(LineStackedInstance))
 			{
 				result = LineStackedInstance;
 			}

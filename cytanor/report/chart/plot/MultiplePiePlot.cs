@@ -22,7 +22,7 @@ namespace cytanor.report.chart.plot
         {
             if (dataset == null)
                 throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
-            this.dataset = (cytanor.report.chart.dataset.BaseDataset) dataset;
+            this.dataset = dataset;
             // References are refreshed after every assignment, whichever overload is used, so a
             // newly set dataset is never left with stale references.
             this.dataset.updateReferences();
@@ -42,7 +42,7 @@ namespace cytanor.report.chart.plot
         {
             if (dataset == null)
                 throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
-            this.dataset = (cytanor.report.chart.dataset.BaseDataset) dataset;
+            this.dataset = dataset;
             this.dataset.updateReferences();
         }
 
@@ -51,7 +51,7 @@ namespace cytanor.report.chart.plot
         {
         }
 
-        public override cytanor.report.chart.plot.ChartStyle getStyle() => (cytanor.report.chart.plot.ChartStyle) this.style;
+        public override cytanor.report.chart.plot.ChartStyle getStyle() => this.style;
 
         /// <summary>
         /// Always throws: the style is fixed at construction, so no PieStyle can replace it after

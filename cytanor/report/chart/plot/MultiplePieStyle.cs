@@ -58,7 +58,7 @@ namespace cytanor.report.chart.plot
                 return false;
             }
             MultiplePieStyle multiplePieStyle = (MultiplePieStyle)obj;
-            if (!java.lang.String.instancehelper_equals(((ChartStyle)this).toString(), multiplePieStyle.toString()))
+            if (!java.lang.String.instancehelper_equals(this.toString(), multiplePieStyle.toString()))
             {
                 return false;
             }

@@ -243,7 +243,7 @@ namespace cytanor.report.chart.plot
 			}
 			// updateReferences runs on every dataset set here, including the one read from XML.
 			this.pieDataset = dataset;
-			((BaseDataset)this.pieDataset).updateReferences();
+			this.pieDataset.updateReferences();
 		}
 
 		/// <summary>
@@ -696,7 +696,7 @@ namespace cytanor.report.chart.plot
 			}
 			// The legend layout writes its own XML through BuildDumpText; ShowLabelOnly is the
 			// default and is omitted.
-			if (!this.getLegendLayout().equals((object)PieLegendLayout.ShowLabelOnly))
+			if (!this.getLegendLayout().equals(PieLegendLayout.ShowLabelOnly))
 			{
 				object legendText = this.getLegendLayout().BuildDumpText(indent);
 				stringBuilder.append(legendText);

@@ -70,7 +70,7 @@ namespace cytanor.report.chart.plot
 				return false;
 			}
 			PieStyle chartStyle = (PieStyle)obj;
-			if (!String.instancehelper_equals(((ChartStyle)this).toString(), ((ChartStyle)chartStyle).toString()))
+			if (!String.instancehelper_equals(this.toString(), chartStyle.toString()))
 			{
 				return false;
 			}
@@ -88,9 +88,9 @@ namespace cytanor.report.chart.plot
 		public override List getAllowedDatasets(Chart2 chart)
 		{
 			ArrayList arrayList = new ArrayList(3);
-			arrayList.add((object)new ForAllRecordsDataset(chart));
-			arrayList.add((object)new ForEachRecordDataset(chart));
-			arrayList.add((object)new OneGroupDataset(chart));
+			arrayList.add(new ForAllRecordsDataset(chart));
+			arrayList.add(new ForEachRecordDataset(chart));
+			arrayList.add(new OneGroupDataset(chart));
 			return arrayList;
 		}
 

@@ -163,14 +163,14 @@ namespace cytanor.report.chart.plot
             if (plot is CategoryPlot) {
                 CategoryPlot categoryPlot = (CategoryPlot) plot;
                 java.util.Collection
-                    markers = categoryPlot.getRangeMarkers((Layer) Layer.BACKGROUND);
+                    markers = categoryPlot.getRangeMarkers(Layer.BACKGROUND);
                 if (markers != null) ChartUtil.MakeMarkersOpaque(markers);
             }
 
             if (plot is JFreeXYPlot) {
                 JFreeXYPlot xyPlot = (JFreeXYPlot) plot;
                 java.util.Collection
-                    markers = xyPlot.getRangeMarkers((Layer) Layer.BACKGROUND);
+                    markers = xyPlot.getRangeMarkers(Layer.BACKGROUND);
                 if (markers != null) ChartUtil.MakeMarkersOpaque(markers);
             }
         }
@@ -197,7 +197,7 @@ namespace cytanor.report.chart.plot
                 this.ApplyDrawingSupplier(piePlot, keepSeriesPaints);
             }
 
-            plot.setDrawingSupplier((cytanor.jfree.chart.plot.DrawingSupplier) supplier);
+            plot.setDrawingSupplier(supplier);
             ApplyLegendItemShape(plot, this.abstractPlot);
             // For color-by-series renderers, each series paint is looked up once here so the
             // colours are fixed in series order before drawing begins.
@@ -300,7 +300,7 @@ namespace cytanor.report.chart.plot
             cytanor.jfree.chart.renderer.category.CategoryItemRenderer renderer = categoryPlot.getRenderer();
             renderer.setBaseItemLabelFont(this.abstractPlot.getItemLabelFont());
             renderer.setBaseItemLabelPaint(
-                (java.awt.Paint)
+                
                 cytanor.lib.util.ColorUtils.toJavaColor(this.abstractPlot.getItemLabelColor()));
             // The label font and colour are set even when labels are hidden; a generator and
             // positions are installed only when a label or a value is to be shown.
@@ -433,8 +433,8 @@ namespace cytanor.report.chart.plot
             if (renderer is BarRenderer) {
                 BarRenderer barRenderer = (BarRenderer) renderer;
                 barRenderer.setDrawBarOutline(this.abstractPlot.isDrawOutline());
-                ((cytanor.jfree.chart.renderer.category.AbstractCategoryItemRenderer) barRenderer)
-                    .setLegendItemLabelGenerator((CategorySeriesLabelGenerator) legendLabelGenerator);
+                barRenderer
+                    .setLegendItemLabelGenerator(legendLabelGenerator);
                 // A gradient setting swaps in a gradient bar painter, 3D or flat, which matches
                 // the bar renderer type; the direction comes from the horizontal flag.
                 if (this.abstractPlot.getGradientSetting() != null) {
@@ -522,8 +522,8 @@ namespace cytanor.report.chart.plot
                     else {
                         if (renderer is GanttRenderer) {
                             GanttRenderer ganttRenderer = (GanttRenderer) renderer;
-                            ((cytanor.jfree.chart.renderer.category.AbstractCategoryItemRenderer) ganttRenderer)
-                                .setLegendItemLabelGenerator((CategorySeriesLabelGenerator) legendLabelGenerator);
+                            ganttRenderer
+                                .setLegendItemLabelGenerator(legendLabelGenerator);
                         }
                     }
                 }
@@ -577,7 +577,7 @@ namespace cytanor.report.chart.plot
             PiePlot piePlot = (PiePlot) this.abstractPlot;
             title.setFont(piePlot.getItemLabelFont());
             title.setPaint(
-                (java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(piePlot.getItemLabelColor()));
+                cytanor.lib.util.ColorUtils.toJavaColor(piePlot.getItemLabelColor()));
             JFreePlot pieChartPlot = multiplePiePlot.getPieChart().getPlot();
             // The gradient painter is set after ApplyStyle, which already installs one on a
             // SolrivikPiePlot inner plot, so here it is set a second time.
@@ -614,7 +614,7 @@ namespace cytanor.report.chart.plot
                 // the outline settings.
                 ringPlot.setSeparatorsVisible(false);
                 ringPlot.setSeparatorPaint(
-                    (java.awt.Paint)
+                    
                     cytanor.lib.util.ColorUtils.toJavaColor(this.abstractPlot.getOutlineColor()));
                 ringPlot.setSeparatorStroke(
                     ChartAxisUtil.GetLineStroke(this.abstractPlot.getOutlineStyle(), this.abstractPlot.getOutlineWidth()));
@@ -640,7 +640,7 @@ namespace cytanor.report.chart.plot
             piePlot.setLabelGap(settings.getItemLabelGap());
             java.awt.Color labelBackColor =
                 cytanor.lib.util.ColorUtils.toJavaColor(settings.getItemLabelBackColor());
-            piePlot.setLabelBackgroundPaint((java.awt.Paint) labelBackColor);
+            piePlot.setLabelBackgroundPaint(labelBackColor);
             // With no label background the shadow is removed too, so no shadow is drawn without a
             // label box behind it.
             if (labelBackColor == null) {
@@ -649,7 +649,7 @@ namespace cytanor.report.chart.plot
 
             piePlot.setLabelFont(settings.getItemLabelFont());
             piePlot.setLabelPaint(
-                (java.awt.Paint)
+                
                 cytanor.lib.util.ColorUtils.toJavaColor(settings.getItemLabelColor()));
             java.awt.Color outlineColor =
                 cytanor.lib.util.ColorUtils.toJavaColor(settings.getItemLabelOutlineColor());
@@ -666,9 +666,9 @@ namespace cytanor.report.chart.plot
                 // The label links and the label outline share one paint and one stroke, so both
                 // always look the same.
                 java.awt.Stroke stroke = ChartAxisUtil.GetLineStroke(outlineStyle, outlineWidth);
-                piePlot.setLabelLinkPaint((java.awt.Paint) outlineColor);
+                piePlot.setLabelLinkPaint(outlineColor);
                 piePlot.setLabelLinkStroke(stroke);
-                piePlot.setLabelOutlinePaint((java.awt.Paint) outlineColor);
+                piePlot.setLabelOutlinePaint(outlineColor);
                 piePlot.setLabelOutlineStroke(stroke);
             }
 
@@ -742,7 +742,7 @@ namespace cytanor.report.chart.plot
             plot.setNoDataMessage(ChartAxisUtil.getMsg("NoDataAvailable", resources));
             plot.setForegroundAlpha(settings.getForegroundAlpha());
             java.awt.Color backColor = cytanor.lib.util.ColorUtils.toJavaColor(settings.getBackColor());
-            plot.setBackgroundPaint((java.awt.Paint) backColor);
+            plot.setBackgroundPaint(backColor);
         }
 
         /// <summary>
@@ -766,7 +766,7 @@ namespace cytanor.report.chart.plot
                 XYItemLabelGenerator generator = ((XYPlot) this.abstractPlot).CreateItemLabelGenerator(this.formatingProperties.getLocale());
                 renderer.setBaseItemLabelFont(this.abstractPlot.getItemLabelFont());
                 renderer.setBaseItemLabelPaint(
-                    (java.awt.Paint)
+                    
                     cytanor.lib.util.ColorUtils.toJavaColor(this.abstractPlot.getItemLabelColor()));
                 if (generator != null) {
                     renderer.setBaseItemLabelsVisible(true);
@@ -839,12 +839,12 @@ namespace cytanor.report.chart.plot
 
                     renderer.setBaseItemLabelFont(this.abstractPlot.getItemLabelFont());
                     renderer.setBaseItemLabelPaint(
-                        (java.awt.Paint)
+                        
                         cytanor.lib.util.ColorUtils.toJavaColor(
                             this.abstractPlot.getItemLabelColor()));
                     if (generator != null) {
                         renderer.setBaseItemLabelsVisible(true);
-                        renderer.setBaseItemLabelGenerator((XYItemLabelGenerator) generator);
+                        renderer.setBaseItemLabelGenerator(generator);
                     }
                 }
             }
@@ -1043,10 +1043,10 @@ namespace cytanor.report.chart.plot
             java.awt.Font categoryTitleFont = categoryTitle.getFont();
             java.awt.Color categoryTitleColor = cytanor.lib.util.ColorUtils.toJavaColor(categoryTitle.getColor());
             plot3D.getAxis(Axis3D.ColumnAxisType).SetTitleFont(categoryTitleFont);
-            plot3D.getAxis(Axis3D.ColumnAxisType).SetTitlePaint((java.awt.Paint) categoryTitleColor);
+            plot3D.getAxis(Axis3D.ColumnAxisType).SetTitlePaint(categoryTitleColor);
             plot3D.getAxis(Axis3D.ColumnAxisType).SetLabelFont(categoryAxis.getTickLabelFont());
             plot3D.getAxis(Axis3D.ColumnAxisType)
-                .SetLabelPaint((java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
+                .SetLabelPaint(cytanor.lib.util.ColorUtils.toJavaColor(
                         categoryAxis.getTickLabelColor()));
             // Axis inversion is only set when a dataset is present.
             if (plot3D.getDataset() != null) {
@@ -1064,10 +1064,10 @@ namespace cytanor.report.chart.plot
             java.awt.Font seriesTitleFont = seriesTitle.getFont();
             java.awt.Color seriesTitleColor = cytanor.lib.util.ColorUtils.toJavaColor(seriesTitle.getColor());
             plot3D.getAxis(Axis3D.RowAxisType).SetTitleFont(seriesTitleFont);
-            plot3D.getAxis(Axis3D.RowAxisType).SetTitlePaint((java.awt.Paint) seriesTitleColor);
+            plot3D.getAxis(Axis3D.RowAxisType).SetTitlePaint(seriesTitleColor);
             plot3D.getAxis(Axis3D.RowAxisType).SetLabelFont(seriesAxis.getTickLabelFont());
             plot3D.getAxis(Axis3D.RowAxisType)
-                .SetLabelPaint((java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
+                .SetLabelPaint(cytanor.lib.util.ColorUtils.toJavaColor(
                         seriesAxis.getTickLabelColor()));
             if (plot3D.getDataset() != null) {
                 plot3D.setRowInverted(seriesAxis.isInverseOrder());
@@ -1085,18 +1085,18 @@ namespace cytanor.report.chart.plot
             java.awt.Font dataTitleFont = dataTitle.getFont();
             java.awt.Color dataTitleColor = cytanor.lib.util.ColorUtils.toJavaColor(dataTitle.getColor());
             plot3D.getAxis(Axis3D.SummaryLeftAxisType).SetTitleFont(dataTitleFont);
-            plot3D.getAxis(Axis3D.SummaryLeftAxisType).SetTitlePaint((java.awt.Paint) dataTitleColor);
+            plot3D.getAxis(Axis3D.SummaryLeftAxisType).SetTitlePaint(dataTitleColor);
             // Axes gtz and gua both show the data axis, so they share the title, tick settings and
             // visibility.
             plot3D.getAxis(Axis3D.SummaryRightAxisType).SetTitleFont(dataTitleFont);
-            plot3D.getAxis(Axis3D.SummaryRightAxisType).SetTitlePaint((java.awt.Paint) dataTitleColor);
+            plot3D.getAxis(Axis3D.SummaryRightAxisType).SetTitlePaint(dataTitleColor);
             plot3D.getAxis(Axis3D.SummaryLeftAxisType).SetLabelFont(dataAxis.getTickLabelFont());
             plot3D.getAxis(Axis3D.SummaryLeftAxisType)
-                .SetLabelPaint((java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
+                .SetLabelPaint(cytanor.lib.util.ColorUtils.toJavaColor(
                         dataAxis.getTickLabelColor()));
             plot3D.getAxis(Axis3D.SummaryRightAxisType).SetLabelFont(dataAxis.getTickLabelFont());
             plot3D.getAxis(Axis3D.SummaryRightAxisType)
-                .SetLabelPaint((java.awt.Paint) cytanor.lib.util.ColorUtils.toJavaColor(
+                .SetLabelPaint(cytanor.lib.util.ColorUtils.toJavaColor(
                         dataAxis.getTickLabelColor()));
             plot3D.setInverted(dataAxis.isInverseOrder());
             plot3D.setGridLinesVisible(dataAxis.isGridlinesVisible());

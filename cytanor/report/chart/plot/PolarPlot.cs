@@ -35,7 +35,7 @@ namespace cytanor.report.chart.plot
 		{
 		}
 
-		[LineNumberTable((ushort)56)]
+		[LineNumberTable(56)]
 		public override ChartStyle getStyle()
 		{
 			return anf;
@@ -87,7 +87,7 @@ namespace cytanor.report.chart.plot
 		{
 			if (getDataset() != null)
 			{
-				LabelProvider labelProvider = ((BaseDataset)getDataset()).getLabelProvider();
+				LabelProvider labelProvider = getDataset().getLabelProvider();
 				cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), labelProvider.getLabel(0));
 			}
 		}

@@ -50,7 +50,7 @@ namespace cytanor.report.chart.plot
 			}
 			PolarStyle polarStyle = (PolarStyle)obj;
 			// Comparing by name keeps deserialized copies equal to the static constants.
-			if (!java.lang.String.instancehelper_equals(toString(), (object)polarStyle.toString()))
+			if (!java.lang.String.instancehelper_equals(toString(), polarStyle.toString()))
 			{
 				return false;
 			}
@@ -72,11 +72,11 @@ namespace cytanor.report.chart.plot
 			// Maps a deserialized copy back to its shared instance. The result is null if the name
 			// matches neither polar style.
 			PolarStyle result = null;
-			if (equals((object)PolarInstance))
+			if (equals(PolarInstance))
 			{
 				result = PolarInstance;
 			}
-			else if (equals((object)PolarStackedInstance))
+			else if (equals(PolarStackedInstance))
 			{
 				result = PolarStackedInstance;
 			}
@@ -90,10 +90,10 @@ namespace cytanor.report.chart.plot
 			// A fresh list of all four dataset layouts is built per call, so callers may modify
 			// it.
 			ArrayList arrayList = new ArrayList(4);
-			arrayList.add((object)new ForAllRecordsDataset(chart));
-			arrayList.add((object)new ForEachRecordDataset(chart));
-			arrayList.add((object)new OneGroupDataset(chart));
-			arrayList.add((object)new TwoGroupsDataset(chart));
+			arrayList.add(new ForAllRecordsDataset(chart));
+			arrayList.add(new ForEachRecordDataset(chart));
+			arrayList.add(new OneGroupDataset(chart));
+			arrayList.add(new TwoGroupsDataset(chart));
 			return arrayList;
 		}
 

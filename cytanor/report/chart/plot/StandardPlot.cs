@@ -64,7 +64,7 @@ namespace cytanor.report.chart.plot
         {
             if (categoryAxis == null)
             {
-                throw (System.Exception)cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("categoryAxis");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("categoryAxis");
             }
             anh = categoryAxis;
         }
@@ -75,7 +75,7 @@ namespace cytanor.report.chart.plot
         {
             if (dataAxis == null)
             {
-                throw (System.Exception)cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataAxis");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataAxis");
             }
             ani = dataAxis;
         }
@@ -89,7 +89,7 @@ namespace cytanor.report.chart.plot
         {
             if (dataset == null)
             {
-                throw (System.Exception)cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
+                throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
             }
             ang = dataset;
             ang.updateReferences();
@@ -171,7 +171,7 @@ namespace cytanor.report.chart.plot
             base.SaveExtraProperties(pw, i);
             if (ang != null)
             {
-                DatasetHelper.SaveProperties((BaseDataset)ang, pw, i);
+                DatasetHelper.SaveProperties(ang, pw, i);
             }
             anh.saveProperties(pw, i, "CategoryAxis");
             ani.saveProperties(pw, i, "DataAxis");

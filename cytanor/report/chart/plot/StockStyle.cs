@@ -86,7 +86,7 @@ namespace cytanor.report.chart.plot
                 return false;
             }
             var other = (StockStyle)obj;
-            if (!global::java.lang.String.instancehelper_equals(((ChartStyle)this).toString(), (object)((ChartStyle)other).toString()))
+            if (!global::java.lang.String.instancehelper_equals(this.toString(), other.toString()))
             {
                 return false;
             }
@@ -104,9 +104,9 @@ namespace cytanor.report.chart.plot
         public override List getAllowedDatasets(Chart2 chart)
         {
             var datasets = new ArrayList(3);
-            datasets.add((object)((AbstractDataset)new StockForAllRecordsDataset(chart)));
-            datasets.add((object)((AbstractDataset)new StockForEachRecordDataset(chart)));
-            datasets.add((object)((AbstractDataset)new StockOneGroupDataset(chart)));
+            datasets.add((AbstractDataset)new StockForAllRecordsDataset(chart));
+            datasets.add((AbstractDataset)new StockForEachRecordDataset(chart));
+            datasets.add((AbstractDataset)new StockOneGroupDataset(chart));
             return datasets;
         }
 		
@@ -126,11 +126,11 @@ namespace cytanor.report.chart.plot
         private object readResolve()
         {
             StockStyle resolved = null;
-            if (this.equals((object)StockHighLowInstance))
+            if (this.equals(StockHighLowInstance))
             {
                 resolved = StockHighLowInstance;
             }
-            else if (this.equals((object)StockHighLowOpenCloseInstance))
+            else if (this.equals(StockHighLowOpenCloseInstance))
             {
                 resolved = StockHighLowOpenCloseInstance;
             }
@@ -164,6 +164,6 @@ namespace cytanor.report.chart.plot
         object global::System.Runtime.Serialization.IObjectReference.GetRealObject(global::System.Runtime.Serialization.StreamingContext context)
         {
             StockStyle self = this;
-            if ((object)((object)self).GetType() != (object)typeof(StockStyle)) return this; return readResolve(); }
+            if (self.GetType() != (object)typeof(StockStyle)) return this; return readResolve(); }
     }
 }

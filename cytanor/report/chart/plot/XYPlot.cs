@@ -45,19 +45,19 @@ namespace cytanor.report.chart.plot
 		{
 		}
 
-		[LineNumberTable((ushort)122)]
+		[LineNumberTable(122)]
 		public virtual ContinuousNumberAxis getCategoryAxis()
 		{
 			return anp;
 		}
 
-		[LineNumberTable((ushort)147)]
+		[LineNumberTable(147)]
 		public virtual ContinuousNumberAxis getDataAxis()
 		{
 			return anm;
 		}
 
-		[LineNumberTable((ushort)169)]
+		[LineNumberTable(169)]
 		public override ChartStyle getStyle()
 		{
 			return ann;
@@ -94,7 +94,7 @@ namespace cytanor.report.chart.plot
 				throw cytanor.report.chart.axis.ArgumentChecks.CreateNullArgumentException("dataset");
 			}
 			this.ano = dataset;
-			((BaseDataset)ano).updateReferences();
+			ano.updateReferences();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -110,7 +110,7 @@ namespace cytanor.report.chart.plot
 			this.anq = sizeCoefficient;
 		}
 
-		[LineNumberTable((ushort)193)]
+		[LineNumberTable(193)]
 		public virtual double getSizeCoefficient()
 		{
 			return anq;
@@ -130,7 +130,7 @@ namespace cytanor.report.chart.plot
 				userFormat.setFormatingProperties(new FormatingProperties(TimeZone.getDefault(), locale, -1));
 				format = (NumberFormat)userFormat;
 			}
-			if (getStyle().equals((object)XYStyle.ScatterInstance))
+			if (getStyle().equals(XYStyle.ScatterInstance))
 			{
 				// Scatter pattern: {0} is the series label, {1} and {2} are x and y. With both
 				// flags the result is "{0}  ({1}, {2})".
@@ -152,7 +152,7 @@ namespace cytanor.report.chart.plot
 					generator = new StandardXYItemLabelGenerator(pattern.toString(), format, format);
 				}
 			}
-			else if (getStyle().equals((object)XYStyle.BubbleInstance))
+			else if (getStyle().equals(XYStyle.BubbleInstance))
 			{
 				// Bubble pattern adds {3}, the bubble size, so both flags give "{0}  ({1}, {2},
 				// {3})".
@@ -195,7 +195,7 @@ namespace cytanor.report.chart.plot
 			anq = DEFAULT_SIZE_COEFFICIENT;
 		}
 
-		[LineNumberTable((ushort)93)]
+		[LineNumberTable(93)]
 		public override XYDataset getDataset()
 		{
 			return ano;
@@ -229,14 +229,14 @@ namespace cytanor.report.chart.plot
 		{
 			if (ano != null)
 			{
-				LabelProvider labelProvider = ((BaseDataset)ano).getLabelProvider();
+				LabelProvider labelProvider = ano.getLabelProvider();
 				// Compared by reference, unlike the equals check used for labels.
-				if ((object)getStyle() == XYStyle.ScatterInstance)
+				if (getStyle() == XYStyle.ScatterInstance)
 				{
 					cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), ChartAxisUtil.getMsg("ScatterChart", chart.getLocalizationResources()));
 					cytanor.report.DChartUtilities.setAutoTitle(chart.getFootnote(), labelProvider.getLabel(1));
 				}
-				else if ((object)getStyle() == XYStyle.BubbleInstance)
+				else if (getStyle() == XYStyle.BubbleInstance)
 				{
 					cytanor.report.DChartUtilities.setAutoTitle(chart.getHeaderTitle(), ChartAxisUtil.getMsg("BubbleChart", chart.getLocalizationResources()));
 					cytanor.report.DChartUtilities.setAutoTitle(chart.getFootnote(), new StringBuilder().append(ChartAxisUtil.getMsg("BubbleSize", chart.getLocalizationResources())).append(" ").append(labelProvider.getLabel(1)).toString());
@@ -265,7 +265,7 @@ namespace cytanor.report.chart.plot
 			depth++;
 			if (ano != null)
 			{
-				DatasetHelper.SaveProperties((BaseDataset)ano, @out, depth);
+				DatasetHelper.SaveProperties(ano, @out, depth);
 			}
 			anp.saveProperties(@out, depth, "CategoryAxis");
 			anm.saveProperties(@out, depth, "DataAxis");
@@ -281,7 +281,7 @@ namespace cytanor.report.chart.plot
 		public override void readProperties(org.w3c.dom.Element element, Chart2 chart)
 		{
 			base.readProperties(element, chart);
-			NodeList list = ((Node)element).getChildNodes();
+			NodeList list = element.getChildNodes();
 			int i = 0;
 			while (true)
 			{
@@ -291,15 +291,15 @@ namespace cytanor.report.chart.plot
 					{
 						org.w3c.dom.Element el = (org.w3c.dom.Element)list.item(i);
 						string configValue;
-						if (String.instancehelper_equals(((Node)el).getNodeName(), (object)"CategoryAxis"))
+						if (String.instancehelper_equals(el.getNodeName(), "CategoryAxis"))
 						{
 							anp.readProperties(el, chart);
 						}
-						else if (String.instancehelper_equals(((Node)el).getNodeName(), (object)"DataAxis"))
+						else if (String.instancehelper_equals(el.getNodeName(), "DataAxis"))
 						{
 							anm.readProperties(el, chart);
 						}
-						else if (String.instancehelper_equals(((Node)el).getNodeName(), (object)"SizeCoefficient"))
+						else if (String.instancehelper_equals(el.getNodeName(), "SizeCoefficient"))
 						{
 							configValue = el.getAttribute("value");
 							if (String.instancehelper_length(configValue) > 0)
@@ -311,7 +311,7 @@ namespace cytanor.report.chart.plot
 								}
 							}
 						}
-						else if (String.instancehelper_equals(((Node)el).getNodeName(), (object)"Dataset"))
+						else if (String.instancehelper_equals(el.getNodeName(), "Dataset"))
 						{
 							// setDataset also runs updateReferences on the new dataset.
 							setDataset((XYDataset)DatasetHelper.ReadDataset(el, chart));
@@ -330,21 +330,21 @@ namespace cytanor.report.chart.plot
 		{
 			List coll = base.getReferencedObject();
 			// Adds the objects referenced by both axes to those collected by the base class.
-			coll.addAll((Collection)((DiscreteNumberAxis)anp).getReferencedObjects());
-			coll.addAll((Collection)((DiscreteNumberAxis)anm).getReferencedObjects());
+			coll.addAll(anp.getReferencedObjects());
+			coll.addAll(anm.getReferencedObjects());
 			return coll;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		[LineNumberTable((ushort)37)]
+		[LineNumberTable(37)]
 		public virtual BaseDataset GetBaseDataset()
 		{
-			return (BaseDataset)getDataset();
+			return getDataset();
 		}
 
-		[LineNumberTable((ushort)43)]
+		[LineNumberTable(43)]
 		static XYPlot()
 		{
 			AbstractPlot.InitializeDefaults();

@@ -84,7 +84,7 @@ namespace cytanor.report.chart.plot
                 return false;
             }
             var other = (XYStyle)obj;
-            if (!global::java.lang.String.instancehelper_equals(((ChartStyle)this).toString(), (object)((ChartStyle)other).toString()))
+            if (!global::java.lang.String.instancehelper_equals(this.toString(), other.toString()))
             {
                 return false;
             }
@@ -103,9 +103,9 @@ namespace cytanor.report.chart.plot
         public override List getAllowedDatasets(Chart2 chart)
         {
             var datasets = new ArrayList(3);
-            datasets.add((object)((AbstractDataset)new XYForAllRecordsDataset(chart)));
-            datasets.add((object)((AbstractDataset)new XYForEachRecordDataset(chart)));
-            datasets.add((object)((AbstractDataset)new XYOneGroupDataset(chart)));
+            datasets.add((AbstractDataset)new XYForAllRecordsDataset(chart));
+            datasets.add((AbstractDataset)new XYForEachRecordDataset(chart));
+            datasets.add((AbstractDataset)new XYOneGroupDataset(chart));
             return datasets;
         }
         
@@ -125,11 +125,11 @@ namespace cytanor.report.chart.plot
         private object readResolve()
         {
             XYStyle resolved = null;
-            if (this.equals((object)ScatterInstance))
+            if (this.equals(ScatterInstance))
             {
                 resolved = ScatterInstance;
             }
-            else if (this.equals((object)BubbleInstance))
+            else if (this.equals(BubbleInstance))
             {
                 resolved = BubbleInstance;
             }
@@ -163,6 +163,6 @@ namespace cytanor.report.chart.plot
         object global::System.Runtime.Serialization.IObjectReference.GetRealObject(global::System.Runtime.Serialization.StreamingContext context)
         {
             XYStyle self = this;
-            if ((object)((object)self).GetType() != (object)typeof(XYStyle)) return this; return readResolve(); }
+            if (self.GetType() != (object)typeof(XYStyle)) return this; return readResolve(); }
     }
 }
