@@ -36,10 +36,10 @@ namespace cytanor.report.config.datasource
 			// gives "<Datasource name=db1 >"; attribute order follows the hash table, not the
 			// source, and children and text are left out.
 			string text = new global::java.lang.StringBuilder().append("<").append(name).append(" ").toString();
-			object[] array = ((global::java.util.Hashtable)properties).keySet().toArray();
+			object[] array = properties.keySet().toArray();
 			for (int i = 0; i < array.Length; i++)
 			{
-				text = new global::java.lang.StringBuilder().append(text).append(array[i]).append("=").append((object)((global::java.util.Hashtable)properties).get(array[i])).append(" ")
+				text = new global::java.lang.StringBuilder().append(text).append(array[i]).append("=").append(properties.get(array[i])).append(" ")
 					.toString();
 			}
 			return new global::java.lang.StringBuilder().append(text).append(">").toString();
@@ -82,7 +82,7 @@ namespace cytanor.report.config.datasource
 		[LineNumberTable(new byte[] { 159, 125, 98, 111 })]
 		internal virtual void SetAttribute(string key, string value)
 		{
-			((global::java.util.Hashtable)properties).put(key, (object)value);
+			properties.put(key, value);
 		}
 
 		/// <summary>

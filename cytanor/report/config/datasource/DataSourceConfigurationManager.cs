@@ -516,7 +516,7 @@ namespace cytanor.report.config.datasource
                 global::java.util.List list = global::java.util.Arrays.asList(array);
                 // The predicate keeps every element whose UID differs from dsc, so the new array
                 // holds all the others.
-                global::cytanor.report.config.datasource.DataSourceConfiguration[] array2 = (global::cytanor.report.config.datasource.DataSourceConfiguration[])((global::java.util.Collection)list).stream().filter(new global::cytanor.report.config.datasource.DataSourceConfigurationManager.UidMatchPredicate(dsc)).toArray(new global::cytanor.report.config.datasource.DataSourceConfigurationManager.ConfigurationArrayFactory());
+                global::cytanor.report.config.datasource.DataSourceConfiguration[] array2 = (global::cytanor.report.config.datasource.DataSourceConfiguration[])list.stream().filter(new global::cytanor.report.config.datasource.DataSourceConfigurationManager.UidMatchPredicate(dsc)).toArray(new global::cytanor.report.config.datasource.DataSourceConfigurationManager.ConfigurationArrayFactory());
                 global::cytanor.report.config.datasource.DataSourceConfigurationManager.applicationConfigurations.put(configurationName, array2);
             }
             global::cytanor.persistence.Persistence.getRecoveryEnabledInstance().resolve("datasources").resolve(dsc.getUID().toString()).deleteValue();

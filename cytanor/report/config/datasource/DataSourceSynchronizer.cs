@@ -53,7 +53,7 @@ namespace cytanor.report.config.datasource
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SendReloadEvent()
 		{
-			global::cytanor.persistence.Persistence.getInstance().sendEvent((object)new global::cytanor.report.config.datasource.DataSourceSynchronizer.DataSourceReloadEvent());
+			global::cytanor.persistence.Persistence.getInstance().sendEvent(new global::cytanor.report.config.datasource.DataSourceSynchronizer.DataSourceReloadEvent());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -15,7 +15,7 @@ namespace cytanor.report.config.datasource
 
 		public virtual void Add(ConfigNode node)
 		{
-			elements.add((object) node);
+			elements.add(node);
 		}
 
 		public virtual ConfigNode GetElement(int index)

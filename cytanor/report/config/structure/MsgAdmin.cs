@@ -40,7 +40,7 @@ namespace cytanor.report.config.structure
 			global::java.util.Iterator iterator = this.providers.iterator();
 			while (iterator.hasNext())
 			{
-				cytanor.report.config.structure.model.MessageProvider messageProvider = (cytanor.report.config.structure.model.MessageProvider)(object)iterator.next();
+				cytanor.report.config.structure.model.MessageProvider messageProvider = (cytanor.report.config.structure.model.MessageProvider)iterator.next();
 				string msg = messageProvider.getMessage(key, locale, @params);
 				if (msg != null)
 				{
@@ -76,7 +76,7 @@ namespace cytanor.report.config.structure
 				string text = "MessageProvider cannot be null!";
 				throw new global::java.lang.NullPointerException(text);
 			}
-			this.providers.add((object)provider);
+			this.providers.add(provider);
 		}
 		
 		/// <summary>
@@ -88,7 +88,7 @@ namespace cytanor.report.config.structure
 			global::java.util.Iterator iterator = this.providers.iterator();
 			while (iterator.hasNext())
 			{
-				cytanor.report.config.structure.model.MessageProvider messageProvider = (cytanor.report.config.structure.model.MessageProvider)(object)iterator.next();
+				cytanor.report.config.structure.model.MessageProvider messageProvider = (cytanor.report.config.structure.model.MessageProvider)iterator.next();
 				string msg = messageProvider.getMessage(key, global::java.util.Locale.getDefault(), @params);
 				if (msg != null)
 				{
@@ -104,7 +104,7 @@ namespace cytanor.report.config.structure
 			global::java.util.Iterator iterator = this.providers.iterator();
 			while (iterator.hasNext())
 			{
-				cytanor.report.config.structure.model.MessageProvider messageProvider = (cytanor.report.config.structure.model.MessageProvider)(object)iterator.next();
+				cytanor.report.config.structure.model.MessageProvider messageProvider = (cytanor.report.config.structure.model.MessageProvider)iterator.next();
 				string msg = messageProvider.getMessage(key, locale, control, @params);
 				if (msg != null)
 				{
@@ -125,7 +125,7 @@ namespace cytanor.report.config.structure
 				string text = "MessageProvider cannot be null!";
 				throw new global::java.lang.NullPointerException(text);
 			}
-			this.providers.remove((object)provider);
+			this.providers.remove(provider);
 		}
 		
 		public static string getMsgSL(string key, params object[] @params)

@@ -27,8 +27,8 @@ namespace cytanor.report.config.datasource.swing
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 124, 66, 109, 105, 104, 141, 105, 104, 141, 105, 130, 109, 109, 159, 3, 114, 108, 144, 114, 106, 159, 23, 114, 155, 127, 8, 105, 179, 117, 127, 8, 109, 111, 127, 8, 109, 111, 127, 8, 109, 143, 143, 110, 142, 106, 137, 117, 243, 75, 151, 108, 114, 111 })]
         private void CreateDialog()
         {
-            global::javax.swing.JDialog jDialog = (global::javax.swing.JDialog)null;
-            global::javax.swing.JFrame jFrame = (global::javax.swing.JFrame)null;
+            global::javax.swing.JDialog jDialog = null;
+            global::javax.swing.JFrame jFrame = null;
             // The new dialog must be owned by the enclosing window so it stays on top of it and
             // blocks it. Only a JDialog or JFrame ancestor is handled; anything else leaves dialog
             // null.
@@ -55,14 +55,14 @@ namespace cytanor.report.config.datasource.swing
             dialog.setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
             dialog.setTitle(dialogUtils.getMsg("dsc.configAlreadyExistsTitle"));
             global::javax.swing.JPanel jPanel = (global::javax.swing.JPanel)dialog.getContentPane();
-            jPanel.setLayout((global::java.awt.LayoutManager)new global::java.awt.BorderLayout());
+            jPanel.setLayout(new global::java.awt.BorderLayout());
             global::javax.swing.border.Border border = global::javax.swing.BorderFactory.createEmptyBorder(10, 10, 10, 10);
-            global::javax.swing.JPanel jPanel2 = new global::javax.swing.JPanel((global::java.awt.LayoutManager)new global::java.awt.BorderLayout());
+            global::javax.swing.JPanel jPanel2 = new global::javax.swing.JPanel(new global::java.awt.BorderLayout());
             jPanel2.setBorder(border);
             global::javax.swing.JPanel jPanel3 = jPanel2;
             global::javax.swing.JLabel jLabel = new global::javax.swing.JLabel(dialogUtils.getMsg("dsc.configAlreadyExists", new object[] { configName }));
-            jPanel3.add((global::java.awt.Component)jLabel, (object)"Center");
-            global::javax.swing.JPanel jPanel4 = new global::javax.swing.JPanel((global::java.awt.LayoutManager)new global::java.awt.BorderLayout());
+            jPanel3.add(jLabel, "Center");
+            global::javax.swing.JPanel jPanel4 = new global::javax.swing.JPanel(new global::java.awt.BorderLayout());
             jPanel4.setBorder(global::cytanor.lib.swing.LaF.getBorder(1, new global::java.awt.Insets(10, 10, 10, 10)));
             // The checkbox is always created, even when it is not added to the panel, because
             // actionPerformed and DismissAction read its state unconditionally. When hidden it
@@ -70,28 +70,28 @@ namespace cytanor.report.config.datasource.swing
             rememberCheckBox = new global::javax.swing.JCheckBox(dialogUtils.getMsg("dsc.rememberDecision"));
             if (showRememberOption)
             {
-                jPanel4.add((global::java.awt.Component)rememberCheckBox, (object)"West");
+                jPanel4.add(rememberCheckBox, "West");
             }
             // FlowLayout alignment 2 is RIGHT, with 5 px horizontal gaps and no vertical gap.
-            global::javax.swing.JPanel jPanel5 = new global::javax.swing.JPanel((global::java.awt.LayoutManager)new global::java.awt.FlowLayout(2, 5, 0));
+            global::javax.swing.JPanel jPanel5 = new global::javax.swing.JPanel(new global::java.awt.FlowLayout(2, 5, 0));
             ignoreButton = new global::javax.swing.JButton(dialogUtils.getMsg("dsc.ignore"));
-            ((global::javax.swing.AbstractButton)ignoreButton).addActionListener((global::java.awt.@event.ActionListener)this);
-            jPanel5.add((global::java.awt.Component)ignoreButton);
+            ignoreButton.addActionListener(this);
+            jPanel5.add(ignoreButton);
             renameButton = new global::javax.swing.JButton(dialogUtils.getMsg("dsc.rename"));
-            ((global::javax.swing.AbstractButton)renameButton).addActionListener((global::java.awt.@event.ActionListener)this);
-            jPanel5.add((global::java.awt.Component)renameButton);
+            renameButton.addActionListener(this);
+            jPanel5.add(renameButton);
             overwriteButton = new global::javax.swing.JButton(dialogUtils.getMsg("dsc.overwrite"));
-            ((global::javax.swing.AbstractButton)overwriteButton).addActionListener((global::java.awt.@event.ActionListener)this);
-            jPanel5.add((global::java.awt.Component)overwriteButton);
-            jPanel4.add((global::java.awt.Component)jPanel5, (object)"East");
-            jPanel.add((global::java.awt.Component)jPanel2, (object)"Center");
-            jPanel.add((global::java.awt.Component)jPanel4, (object)"South");
+            overwriteButton.addActionListener(this);
+            jPanel5.add(overwriteButton);
+            jPanel4.add(jPanel5, "East");
+            jPanel.add(jPanel2, "Center");
+            jPanel.add(jPanel4, "South");
             // Condition 2 is WHEN_IN_FOCUSED_WINDOW, so Escape works whichever button has focus.
             // Key code 27 is VK_ESCAPE.
-            global::javax.swing.InputMap inputMap = ((global::javax.swing.JComponent)jPanel).getInputMap(2);
-            global::javax.swing.ActionMap actionMap = ((global::javax.swing.JComponent)jPanel).getActionMap();
-            inputMap.put(global::javax.swing.KeyStroke.getKeyStroke(27, 0), (object)"escape");
-            actionMap.put((object)"escape", (global::javax.swing.Action)new DismissAction(this));
+            global::javax.swing.InputMap inputMap = jPanel.getInputMap(2);
+            global::javax.swing.ActionMap actionMap = jPanel.getActionMap();
+            inputMap.put(global::javax.swing.KeyStroke.getKeyStroke(27, 0), "escape");
+            actionMap.put("escape", new DismissAction(this));
             // Enter triggers rename, the choice that leaves the existing configuration in place.
             dialog.getRootPane().setDefaultButton(renameButton);
             dialog.pack();
@@ -136,26 +136,26 @@ namespace cytanor.report.config.datasource.swing
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 100, 66, 116, 106, 116, 106, 116, 136, 114, 110 })]
         public virtual void actionPerformed(global::java.awt.@event.ActionEvent e)
         {
-            if (global::java.lang.Object.instancehelper_equals((object)e.getSource(), (object)ignoreButton))
+            if (global::java.lang.Object.instancehelper_equals(e.getSource(), ignoreButton))
             {
                 result = 0;
             }
             else
             {
-                if (global::java.lang.Object.instancehelper_equals((object)e.getSource(), (object)overwriteButton))
+                if (global::java.lang.Object.instancehelper_equals(e.getSource(), overwriteButton))
                 {
                     result = 1;
                 }
                 else
                 {
-                    if (global::java.lang.Object.instancehelper_equals((object)e.getSource(), (object)renameButton))
+                    if (global::java.lang.Object.instancehelper_equals(e.getSource(), renameButton))
                     {
                         result = 2;
                     }
                 }
             }
             // The checkbox must be read before dispose, while the components are still intact.
-            rememberDecision = ((global::javax.swing.AbstractButton)rememberCheckBox).isSelected();
+            rememberDecision = rememberCheckBox.isSelected();
             dialog.dispose();
         }
 

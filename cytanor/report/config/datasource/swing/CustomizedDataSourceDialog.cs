@@ -52,7 +52,7 @@ namespace cytanor.report.config.datasource.swing
       // it with a newly created configuration.
       if (dialog.saved)
         return dialog.configuration;
-      return (DataSourceConfiguration) null;
+      return null;
     }
 
     internal static javax.swing.JButton GetCheckConnectionButton(CustomizedDataSourceDialog dialog)
@@ -357,7 +357,7 @@ namespace cytanor.report.config.datasource.swing
           }
         }
       }
-      return (string) null;
+      return null;
     }
 
     /// <summary>
@@ -389,25 +389,25 @@ namespace cytanor.report.config.datasource.swing
         {
           if (BaseUtils.isDebug())
             BaseUtils.debug("CustomizedDataSourceDialog#getConnection() - Can't locate driver: " + java.lang.Throwable.instancehelper_toString(ex));
-          return (java.sql.Connection) null;
+          return null;
         }
         catch (java.lang.IllegalAccessException ex)
         {
           if (BaseUtils.isDebug())
             BaseUtils.debug("CustomizedDataSourceDialog#getConnection() - Can't locate driver: " + java.lang.Throwable.instancehelper_toString(ex));
-          return (java.sql.Connection) null;
+          return null;
         }
         catch (java.lang.InstantiationException ex)
         {
           if (BaseUtils.isDebug())
             BaseUtils.debug("CustomizedDataSourceDialog#getConnection() - Can't locate driver: " + java.lang.Throwable.instancehelper_toString(ex));
-          return (java.sql.Connection) null;
+          return null;
         }
         catch (java.lang.ClassNotFoundException ex)
         {
           if (BaseUtils.isDebug())
             BaseUtils.debug("CustomizedDataSourceDialog#getConnection() - Can't locate driver: " + java.lang.Throwable.instancehelper_toString(ex));
-          return (java.sql.Connection) null;
+          return null;
         }
         java.util.Properties pi = dsc.getProperties();
         // The URL is adapted from the full property set before empty values are removed below.
@@ -431,7 +431,7 @@ namespace cytanor.report.config.datasource.swing
           {
             if (BaseUtils.isDebug())
               BaseUtils.debug("CustomizedDataSourceDialog#getConnection() - Can't establish the database connection: " + java.lang.Throwable.instancehelper_toString(ex));
-            return (java.sql.Connection) null;
+            return null;
           }
         }
       }
@@ -448,22 +448,22 @@ namespace cytanor.report.config.datasource.swing
         {
           if (BaseUtils.isDebug())
             BaseUtils.debug("CustomizedDataSourceDialog#getConnection() - Can't find database class: " + java.lang.Throwable.instancehelper_toString(ex));
-          return (java.sql.Connection) null;
+          return null;
         }
         catch (java.lang.IllegalAccessException ex)
         {
           if (BaseUtils.isDebug())
             BaseUtils.debug("CustomizedDataSourceDialog#getConnection() - Can't find database class: " + java.lang.Throwable.instancehelper_toString(ex));
-          return (java.sql.Connection) null;
+          return null;
         }
         catch (java.lang.ClassNotFoundException ex)
         {
           if (BaseUtils.isDebug())
             BaseUtils.debug("CustomizedDataSourceDialog#getConnection() - Can't find database class: " + java.lang.Throwable.instancehelper_toString(ex));
-          return (java.sql.Connection) null;
+          return null;
         }
       }
-      return (java.sql.Connection) null;
+      return null;
     }
 
     /// <summary>
@@ -540,7 +540,7 @@ namespace cytanor.report.config.datasource.swing
           jpanel1.add(jcheckBox, "South");
           return jpanel1;
         case 9:
-          return (java.awt.Component) null;
+          return null;
         default:
           return new javax.swing.JTextField(this.configuration.getProperty(name));
       }
@@ -577,7 +577,7 @@ namespace cytanor.report.config.datasource.swing
         {
           this.messages.showInfo(this, "dsc.databaseClassNotFound", new object[1]
           {
-            (object) databaseClass
+            databaseClass
           });
         }
       }
@@ -658,7 +658,7 @@ namespace cytanor.report.config.datasource.swing
     {
       // Temporary configurations always live in storage 4, matching CreateTempConfiguration.
       DataSourceConfigurationManager.removeDatasourceConfiguration(this.tempConfiguration.getConfigurationName(), 4);
-      this.tempConfiguration = (DataSourceConfiguration) null;
+      this.tempConfiguration = null;
     }
 
     /// <summary>
@@ -695,7 +695,7 @@ namespace cytanor.report.config.datasource.swing
           while (resultSet.next())
             stringList.addElement(resultSet.getString(1));
           this.connection.close();
-          this.connection = (java.sql.Connection) null;
+          this.connection = null;
         }
       }
       catch (java.sql.SQLException ex)
@@ -733,7 +733,7 @@ namespace cytanor.report.config.datasource.swing
           displayName = this.messages.getMsg(name, new object[0]);
         // This is a reference comparison, so a new group header appears wherever the group object
         // changes between consecutive properties.
-        if ((object) group != (object) driverProperty.getGroup())
+        if (group != (object) driverProperty.getGroup())
         {
           // A spacer row separates groups but is not placed before the first group.
           if (group != null)
@@ -756,14 +756,14 @@ namespace cytanor.report.config.datasource.swing
     public virtual void actionPerformed(java.awt.@event.ActionEvent ev)
     {
       object source = ev.getSource();
-      if (source == (object) this.cancelButton)
+      if (source == this.cancelButton)
         this.dispose();
-      else if (source == (object) this.okButton)
+      else if (source == this.okButton)
         this.OnOk();
-      else if (source == (object) this.helpButton)
+      else if (source == this.helpButton)
       {
         // The help window is modeless and owned by this dialog, so it can stay open while editing.
-        javax.swing.JDialog jdialog = new javax.swing.JDialog((java.awt.Dialog) this, this.messages.getMsg("help", new object[0]) + " - " + this.driverStyleSheet.getDisplayName());
+        javax.swing.JDialog jdialog = new javax.swing.JDialog(this, this.messages.getMsg("help", new object[0]) + " - " + this.driverStyleSheet.getDisplayName());
         jdialog.getContentPane().setLayout(new java.awt.BorderLayout());
         javax.swing.JScrollPane jscrollPane = new javax.swing.JScrollPane();
         javax.swing.JEditorPane jeditorPane = new javax.swing.JEditorPane();
@@ -781,7 +781,7 @@ namespace cytanor.report.config.datasource.swing
       }
       else
       {
-        if (source != (object) this.checkConnectionButton)
+        if (source != this.checkConnectionButton)
           return;
         this.CheckConnection();
       }
@@ -936,7 +936,7 @@ namespace cytanor.report.config.datasource.swing
           return;
         javax.swing.JComboBox jComboBox = (javax.swing.JComboBox) ev.getSource();
         object selectedItem = jComboBox.getSelectedItem();
-        jComboBox.setModel(new javax.swing.DefaultComboBoxModel((object[]) CustomizedDataSourceDialog.GetCatalogs(this.sourceDialog).toArray()));
+        jComboBox.setModel(new javax.swing.DefaultComboBoxModel(CustomizedDataSourceDialog.GetCatalogs(this.sourceDialog).toArray()));
         // Replacing the model would lose the selection, so the previous item is selected again in
         // the new model.
         jComboBox.setSelectedItem(selectedItem);

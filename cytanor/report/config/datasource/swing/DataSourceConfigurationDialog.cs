@@ -49,7 +49,7 @@ namespace cytanor.report.config.datasource.swing
         private void InitComponents()
         {
             global::java.awt.Container contentPane = getContentPane();
-            contentPane.setLayout((global::java.awt.LayoutManager)new global::java.awt.BorderLayout());
+            contentPane.setLayout(new global::java.awt.BorderLayout());
             global::cytanor.report.config.datasource.swing.DialogUtils instance = global::cytanor.report.config.datasource.swing.DialogUtils.getInstance(global::java.util.Locale.getDefault());
             string text = instance.getMsg("dscd.title");
             // The suffix is added directly, with no separator, so any spacing must be part of it.
@@ -58,11 +58,11 @@ namespace cytanor.report.config.datasource.swing
             {
                 text = text + titleSuffix;
             }
-            ((global::java.awt.Dialog)this).setTitle(text);
-            global::javax.swing.JPanel jPanel = new global::javax.swing.JPanel((global::java.awt.LayoutManager)new global::java.awt.BorderLayout());
+            this.setTitle(text);
+            global::javax.swing.JPanel jPanel = new global::javax.swing.JPanel(new global::java.awt.BorderLayout());
             global::javax.swing.Icon icon = instance.getIcon("defaultDriver.png");
             global::cytanor.lib.swing.SolrivikTitlePanel solrivikTitlePanel = global::cytanor.lib.swing.LaF.createNorthPanel(instance.getMsg("dscd.subtitle"), instance.getMsg("dscd.description"), icon);
-            jPanel.add((global::java.awt.Component)solrivikTitlePanel, (object)"North");
+            jPanel.add(solrivikTitlePanel, "North");
             editor = new global::cytanor.report.config.datasource.swing.DataSourceEditor(true);
             // Preselects the configuration passed in. With null the editor keeps its own default
             // selection.
@@ -70,48 +70,48 @@ namespace cytanor.report.config.datasource.swing
             {
                 editor.selectConfiguration(configuration);
             }
-            ((global::javax.swing.JComponent)editor).setBorder(global::javax.swing.BorderFactory.createEmptyBorder(10, 10, 10, 10));
-            jPanel.add((global::java.awt.Component)editor, (object)"Center");
+            editor.setBorder(global::javax.swing.BorderFactory.createEmptyBorder(10, 10, 10, 10));
+            jPanel.add(editor, "Center");
             global::javax.swing.JPanel jPanel2 = new global::javax.swing.JPanel();
-            ((global::javax.swing.JComponent)jPanel2).setBorder(global::cytanor.lib.swing.LaF.getBorder(1));
+            jPanel2.setBorder(global::cytanor.lib.swing.LaF.getBorder(1));
             // FlowLayout alignment 2 is RIGHT, with 10 px gaps both ways.
-            jPanel2.setLayout((global::java.awt.LayoutManager)new global::java.awt.FlowLayout(2, 10, 10));
+            jPanel2.setLayout(new global::java.awt.FlowLayout(2, 10, 10));
             // On macOS, or when the look and feel asks for "yes last", Cancel is placed before OK
             // so that OK sits on the right. Without the property the check falls back to an empty
             // string and fails.
             int num = (global::java.lang.String.instancehelper_startsWith(global::java.lang.String.instancehelper_toLowerCase(global::java.lang.System.getProperty("os.name", "")), "mac") ? 1 : 0);
-            int num2 = ((num != 0 || global::javax.swing.UIManager.getBoolean((object)"OptionPane.isYesLast")) ? 1 : 0);
+            int num2 = ((num != 0 || global::javax.swing.UIManager.getBoolean("OptionPane.isYesLast")) ? 1 : 0);
             okButton = new global::javax.swing.JButton(instance.getMsg("ok"));
-            ((global::java.awt.Component)okButton).setName("config.datasource.ok");
+            okButton.setName("config.datasource.ok");
             cancelButton = new global::javax.swing.JButton(instance.getMsg("cancel"));
             if (num2 != 0)
             {
-                jPanel2.add((global::java.awt.Component)cancelButton);
-                jPanel2.add((global::java.awt.Component)okButton);
+                jPanel2.add(cancelButton);
+                jPanel2.add(okButton);
             }
             else
             {
-                jPanel2.add((global::java.awt.Component)okButton);
-                jPanel2.add((global::java.awt.Component)cancelButton);
+                jPanel2.add(okButton);
+                jPanel2.add(cancelButton);
             }
-            jPanel.add((global::java.awt.Component)jPanel2, (object)"South");
-            contentPane.add((global::java.awt.Component)jPanel, (object)"Center");
-            ((global::javax.swing.AbstractButton)okButton).addActionListener((global::java.awt.@event.ActionListener)this);
-            ((global::javax.swing.AbstractButton)cancelButton).addActionListener((global::java.awt.@event.ActionListener)this);
+            jPanel.add(jPanel2, "South");
+            contentPane.add(jPanel, "Center");
+            okButton.addActionListener(this);
+            cancelButton.addActionListener(this);
             // The editor also fires actions, and these are treated exactly like OK. An editor
             // event therefore confirms the current selection and closes the dialog.
-            editor.addActionListener((global::java.awt.@event.ActionListener)this);
+            editor.addActionListener(this);
             global::javax.swing.KeyStroke keyStroke = global::javax.swing.KeyStroke.getKeyStroke(27, 0);
             // Condition 1 is WHEN_ANCESTOR_OF_FOCUSED_COMPONENT, so Escape only works while focus
             // is inside this panel. Key code 27 is VK_ESCAPE.
-            global::javax.swing.InputMap inputMap = ((global::javax.swing.JComponent)jPanel).getInputMap(1);
-            inputMap.put(keyStroke, (object)"escape");
-            ((global::javax.swing.JComponent)jPanel).getActionMap().put((object)"escape", (global::javax.swing.Action)new CancelAction(this));
-            ((global::javax.swing.JDialog)this).getRootPane().setDefaultButton(okButton);
-            ((global::javax.swing.JDialog)this).setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
+            global::javax.swing.InputMap inputMap = jPanel.getInputMap(1);
+            inputMap.put(keyStroke, "escape");
+            jPanel.getActionMap().put("escape", new CancelAction(this));
+            this.getRootPane().setDefaultButton(okButton);
+            this.setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
             // Closing the window without OK returns null, as Cancel does.
             configuration = null;
-            global::cytanor.lib.swing.LaF.center((global::java.awt.Window)this);
+            global::cytanor.lib.swing.LaF.center(this);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -121,7 +121,7 @@ namespace cytanor.report.config.datasource.swing
             // The dialog is modal, so setVisible blocks until one of the handlers disposes it.
             // Only then is configuration read.
             global::cytanor.report.config.datasource.swing.DataSourceConfigurationDialog dataSourceConfigurationDialog = new global::cytanor.report.config.datasource.swing.DataSourceConfigurationDialog(owner, dsc, suffix);
-            ((global::java.awt.Dialog)dataSourceConfigurationDialog).setVisible(true);
+            dataSourceConfigurationDialog.setVisible(true);
             return dataSourceConfigurationDialog.configuration;
         }
 
@@ -131,7 +131,7 @@ namespace cytanor.report.config.datasource.swing
             object source = @event.getSource();
             // A null selection is passed straight through and returned as null, which looks the
             // same to the caller as cancelling.
-            if (source == (object)okButton || source == (object)editor)
+            if (source == okButton || source == editor)
             {
                 global::cytanor.report.config.datasource.DataSourceConfiguration selectedConfiguration = editor.getSelectedConfiguration();
                 if (selectedConfiguration != null)
@@ -158,14 +158,14 @@ namespace cytanor.report.config.datasource.swing
                     }
                 }
                 configuration = selectedConfiguration;
-                ((global::java.awt.Window)this).dispose();
+                this.dispose();
             }
             else
             {
-                if (source == (object)cancelButton)
+                if (source == cancelButton)
                 {
                     configuration = null;
-                    ((global::java.awt.Window)this).dispose();
+                    this.dispose();
                 }
             }
         }
@@ -199,7 +199,7 @@ namespace cytanor.report.config.datasource.swing
             public override void actionPerformed(global::java.awt.@event.ActionEvent e)
             {
                 global::cytanor.report.config.datasource.swing.DataSourceConfigurationDialog.SetConfiguration(owner, null);
-                ((global::java.awt.Window)owner).dispose();
+                owner.dispose();
             }
 
             [global::IKVM.Attributes.HideFromJava]

@@ -68,7 +68,7 @@ namespace cytanor.report.config.datasource.swing
 			{
 				// Matching is by reference, so an equal but distinct configuration object is not
 				// found.
-				if (this.configurations.get(num) == (object)dsc)
+				if (this.configurations.get(num) == dsc)
 				{
 					return num;
 				}
@@ -80,7 +80,7 @@ namespace cytanor.report.config.datasource.swing
 		[LineNumberTable(115)]
 		internal virtual DataSourceConfiguration[] GetConfigurationArray()
 		{
-			return (DataSourceConfiguration[])this.configurations.toArray((object[])new DataSourceConfiguration[this.configurations.size()]);
+			return (DataSourceConfiguration[])this.configurations.toArray(new DataSourceConfiguration[this.configurations.size()]);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -96,7 +96,7 @@ namespace cytanor.report.config.datasource.swing
 			DataSourceConfiguration[] dataSourceConfigurations = DataSourceConfigurationManager.getDataSourceConfigurations(this.configurationType);
 			// Arrays.sort uses the configurations' natural ordering, so row order follows that
 			// ordering and not the manager's order.
-			java.util.Arrays.sort((object[])dataSourceConfigurations);
+			java.util.Arrays.sort(dataSourceConfigurations);
 			this.configurations.clear();
 			for (int num = 0; num < dataSourceConfigurations.Length; num++)
 			{
@@ -227,7 +227,7 @@ namespace cytanor.report.config.datasource.swing
 			if (num >= 0)
 			{
 				this.reload();
-				((javax.swing.table.AbstractTableModel)this).fireTableDataChanged();
+				this.fireTableDataChanged();
 			}
 		}
 
@@ -245,7 +245,7 @@ namespace cytanor.report.config.datasource.swing
 			int num = this.IndexOf(dsc);
 			if (num >= 0)
 			{
-				((javax.swing.table.AbstractTableModel)this).fireTableRowsInserted(num, num);
+				this.fireTableRowsInserted(num, num);
 			}
 		}
 
@@ -264,7 +264,7 @@ namespace cytanor.report.config.datasource.swing
 			this.reload();
 			if (num >= 0)
 			{
-				((javax.swing.table.AbstractTableModel)this).fireTableRowsDeleted(num, num);
+				this.fireTableRowsDeleted(num, num);
 			}
 		}
 

@@ -74,10 +74,10 @@ namespace cytanor.report.config.datasource.swing
 			if (num != -1)
 			{
 				this.table.setRowSelectionInterval(num, num);
-				((JComponent)this.table).scrollRectToVisible(((JTable)this.table).getCellRect(num, 0, true));
+				this.table.scrollRectToVisible(this.table.getCellRect(num, 0, true));
 				return true;
 			}
-			((JTable)this.table).clearSelection();
+			this.table.clearSelection();
 			return false;
 		}
 
@@ -88,19 +88,19 @@ namespace cytanor.report.config.datasource.swing
 			object[] array = this.actionListeners.toArray();
 			// Delivery is deferred to a later turn of the Swing event queue instead of happening
 			// inside the table's own event handling.
-			SwingUtilities.invokeLater((Runnable)new DataSourceEditor.ActionEventDispatcher(this, array, ae));
+			SwingUtilities.invokeLater(new DataSourceEditor.ActionEventDispatcher(this, array, ae));
 		}
 
 		private void fireListSelectionEvent(ListSelectionEvent lse)
 		{
 			object[] array = this.listSelectionListeners.toArray();
-			SwingUtilities.invokeLater((Runnable)new DataSourceEditor.SelectionEventDispatcher(this, array, lse));
+			SwingUtilities.invokeLater(new DataSourceEditor.SelectionEventDispatcher(this, array, lse));
 		}
 
 		private void scrollRowToVisible(int num)
 		{
-			int rowHeight = ((JTable)this.table).getRowHeight();
-			((JComponent)this.table).scrollRectToVisible(new Rectangle(0, this.table.getViewRow(num) * rowHeight, 1, rowHeight));
+			int rowHeight = this.table.getRowHeight();
+			this.table.scrollRectToVisible(new Rectangle(0, this.table.getViewRow(num) * rowHeight, 1, rowHeight));
 		}
 
 		private void initialize()
@@ -115,21 +115,21 @@ namespace cytanor.report.config.datasource.swing
 
 		private void makeComponents()
 		{
-			this.table = new JSortedTable((TableModel)this.model);
-			((Component)this.table).setName("config.datasource.configtable");
+			this.table = new JSortedTable(this.model);
+			this.table.setName("config.datasource.configtable");
 			// Starts sorted on column 0; the sort status value is defined by JSortedTable's
 			// sorter.
 			this.table.getSorter().setSortingStatus(0, 1);
-			((JTable)this.table).setShowGrid(false);
-			((JTable)this.table).setIntercellSpacing(new Dimension(0, 0));
-			((JTable)this.table).setDefaultRenderer(ClassLiteral<Object>.Value, (TableCellRenderer)new SelectionAwareCellRenderer());
-			((JTable)this.table).setPreferredScrollableViewportSize(new Dimension(300, 200));
-			((Component)this.table).addKeyListener((KeyListener)new DataSourceEditor.TableKeyListener(this));
+			this.table.setShowGrid(false);
+			this.table.setIntercellSpacing(new Dimension(0, 0));
+			this.table.setDefaultRenderer(ClassLiteral<Object>.Value, new SelectionAwareCellRenderer());
+			this.table.setPreferredScrollableViewportSize(new Dimension(300, 200));
+			this.table.addKeyListener(new DataSourceEditor.TableKeyListener(this));
 			// Scope 3 is the read-only list mode: it has no copy/move popup, no Delete key binding
 			// and no edit buttons, only the "edit list" button.
 			if (this.preferenceScope != 3)
 			{
-				((Component)this.table).addMouseListener((MouseListener)new DataSourceEditor.PopupMouseAdapter(this));
+				this.table.addMouseListener(new DataSourceEditor.PopupMouseAdapter(this));
 			}
 			this.srcMenu = new JPopupMenu();
 			// Possible target scopes, matched by position with the labels in array2.
@@ -151,7 +151,7 @@ namespace cytanor.report.config.datasource.swing
 			{
 				if (i > 0)
 				{
-					((Container)this.srcMenu).add((Component)new JSeparator());
+					this.srcMenu.add(new JSeparator());
 				}
 				for (int j = 0; j < array.Length; j++)
 				{
@@ -175,21 +175,21 @@ namespace cytanor.report.config.datasource.swing
 					}
 				}
 			}
-			((Container)this.table).add((Component)this.srcMenu);
-			InputMap inputMap = ((JComponent)this.table).getInputMap(0);
+			this.table.add(this.srcMenu);
+			InputMap inputMap = this.table.getInputMap(0);
 			// Tab (key code 9) and Shift+Tab move focus out of the table, replacing JTable's
 			// default of moving between cells.
 			KeyStroke keyStroke = KeyStroke.getKeyStroke(9, 0);
 			inputMap.put(keyStroke, "tab");
-			((JComponent)this.table).getActionMap().put("tab", (Action)new DataSourceEditor.FocusNextAction(this));
+			this.table.getActionMap().put("tab", new DataSourceEditor.FocusNextAction(this));
 			KeyStroke keyStroke2 = KeyStroke.getKeyStroke(9, 1);
 			inputMap.put(keyStroke2, "tab_shift");
-			((JComponent)this.table).getActionMap().put("tab_shift", (Action)new DataSourceEditor.FocusPreviousAction(this));
+			this.table.getActionMap().put("tab_shift", new DataSourceEditor.FocusPreviousAction(this));
 			// Enter (key code 10) clicks the root pane's default button instead of moving to the
 			// next row.
 			KeyStroke keyStroke3 = KeyStroke.getKeyStroke(10, 0);
 			inputMap.put(keyStroke3, "enter");
-			((JComponent)this.table).getActionMap().put("enter", (Action)new DataSourceEditor.DefaultButtonAction(this));
+			this.table.getActionMap().put("enter", new DataSourceEditor.DefaultButtonAction(this));
 			if (this.preferenceScope != 3)
 			{
 				// Delete (key code 127) is bound on the whole panel while any child has focus
@@ -197,7 +197,7 @@ namespace cytanor.report.config.datasource.swing
 				InputMap inputMap2 = base.getInputMap(1);
 				KeyStroke keyStroke4 = KeyStroke.getKeyStroke(127, 0);
 				inputMap2.put(keyStroke4, "remove");
-				base.getActionMap().put("remove", (Action)new DataSourceEditor.RemoveAction(this));
+				base.getActionMap().put("remove", new DataSourceEditor.RemoveAction(this));
 			}
 			JPanel jPanel;
 			if (this.preferenceScope != 3)
@@ -210,53 +210,53 @@ namespace cytanor.report.config.datasource.swing
 				this.duplicateButton = new JButton(this.resource.getMsg("duplicate", new object[0]));
 				this.importButton = new JButton(this.resource.getMsg("import", new object[0]));
 				this.exportButton = new JButton(this.resource.getMsg("export", new object[0]));
-				((AbstractButton)this.addButton).setEnabled(this.listCommandAndEdit);
-				((AbstractButton)this.editButton).setEnabled(false);
-				((AbstractButton)this.removeButton).setEnabled(false);
-				((AbstractButton)this.duplicateButton).setEnabled(false);
-				((AbstractButton)this.importButton).setEnabled(this.listCommandAndEdit);
-				((AbstractButton)this.exportButton).setEnabled(false);
-				((AbstractButton)this.addButton).addActionListener((ActionListener)this.internalListener);
-				((AbstractButton)this.editButton).addActionListener((ActionListener)this.internalListener);
-				((AbstractButton)this.removeButton).addActionListener((ActionListener)this.internalListener);
-				((AbstractButton)this.duplicateButton).addActionListener((ActionListener)this.internalListener);
-				((AbstractButton)this.importButton).addActionListener((ActionListener)this.internalListener);
-				((AbstractButton)this.exportButton).addActionListener((ActionListener)this.internalListener);
-				((Component)this.addButton).setName("dseditor.button.add");
-				((Component)this.editButton).setName("dseditor.button.edit");
-				((Component)this.removeButton).setName("dseditor.button.remove");
-				((Component)this.duplicateButton).setName("dseditor.button.duplicate");
-				((Component)this.importButton).setName("dseditor.button.import");
-				((Component)this.exportButton).setName("dseditor.button.export");
-				jPanel = new JPanel((LayoutManager)new GridLayout(6, 1, 3, 10));
-				((JComponent)jPanel).setBorder(BorderFactory.createEmptyBorder(0, 0, 0, 0));
-				((Container)jPanel).add((Component)this.addButton);
-				((Container)jPanel).add((Component)this.editButton);
-				((Container)jPanel).add((Component)this.removeButton);
-				((Container)jPanel).add((Component)this.duplicateButton);
-				((Container)jPanel).add((Component)this.importButton);
-				((Container)jPanel).add((Component)this.exportButton);
-				((JTable)this.table).setSelectionMode(2);
+				this.addButton.setEnabled(this.listCommandAndEdit);
+				this.editButton.setEnabled(false);
+				this.removeButton.setEnabled(false);
+				this.duplicateButton.setEnabled(false);
+				this.importButton.setEnabled(this.listCommandAndEdit);
+				this.exportButton.setEnabled(false);
+				this.addButton.addActionListener(this.internalListener);
+				this.editButton.addActionListener(this.internalListener);
+				this.removeButton.addActionListener(this.internalListener);
+				this.duplicateButton.addActionListener(this.internalListener);
+				this.importButton.addActionListener(this.internalListener);
+				this.exportButton.addActionListener(this.internalListener);
+				this.addButton.setName("dseditor.button.add");
+				this.editButton.setName("dseditor.button.edit");
+				this.removeButton.setName("dseditor.button.remove");
+				this.duplicateButton.setName("dseditor.button.duplicate");
+				this.importButton.setName("dseditor.button.import");
+				this.exportButton.setName("dseditor.button.export");
+				jPanel = new JPanel(new GridLayout(6, 1, 3, 10));
+				jPanel.setBorder(BorderFactory.createEmptyBorder(0, 0, 0, 0));
+				jPanel.add(this.addButton);
+				jPanel.add(this.editButton);
+				jPanel.add(this.removeButton);
+				jPanel.add(this.duplicateButton);
+				jPanel.add(this.importButton);
+				jPanel.add(this.exportButton);
+				this.table.setSelectionMode(2);
 			}
 			else
 			{
 				this.editListButton = new JButton(this.resource.getMsg("editlist", new object[0]));
-				((AbstractButton)this.editListButton).addActionListener((ActionListener)this.internalListener);
-				((Component)this.editListButton).setName("dseditor.button.editlist");
-				jPanel = new JPanel((LayoutManager)new GridLayout(1, 1, 3, 10));
-				((Container)jPanel).add((Component)this.editListButton);
-				((JTable)this.table).setSelectionMode(0);
+				this.editListButton.addActionListener(this.internalListener);
+				this.editListButton.setName("dseditor.button.editlist");
+				jPanel = new JPanel(new GridLayout(1, 1, 3, 10));
+				jPanel.add(this.editListButton);
+				this.table.setSelectionMode(0);
 			}
-			JPanel jPanel2 = new JPanel((LayoutManager)new BorderLayout(0, 0));
-			((Container)jPanel2).add((Component)jPanel, "North");
-			((Container)jPanel2).add((Component)new JPanel(), "Center");
-			JScrollPane jScrollPane = new JScrollPane((Component)this.table);
-			((JComponent)jScrollPane.getViewport()).setBackground(((Component)this.table).getBackground());
-			this.add((Component)jScrollPane, "Center");
-			this.add((Component)jPanel2, "East");
-			((Component)this.table).addMouseListener((MouseListener)this.internalListener);
-			((JTable)this.table).getSelectionModel().addListSelectionListener((ListSelectionListener)this.internalListener);
-			((Component)jScrollPane.getViewport()).addMouseListener((MouseListener)this.internalListener);
+			JPanel jPanel2 = new JPanel(new BorderLayout(0, 0));
+			jPanel2.add(jPanel, "North");
+			jPanel2.add(new JPanel(), "Center");
+			JScrollPane jScrollPane = new JScrollPane(this.table);
+			jScrollPane.getViewport().setBackground(this.table.getBackground());
+			this.add(jScrollPane, "Center");
+			this.add(jPanel2, "East");
+			this.table.addMouseListener(this.internalListener);
+			this.table.getSelectionModel().addListSelectionListener(this.internalListener);
+			jScrollPane.getViewport().addMouseListener(this.internalListener);
 		}
 
 		private void addConfiguration()
@@ -286,7 +286,7 @@ namespace cytanor.report.config.datasource.swing
 			{
 				array[i] = this.model.GetConfiguration(selectedRows[i]);
 			}
-			int num2 = JOptionPane.showConfirmDialog((Component)this, this.resource.getMsg("dsm.remove.text", new object[0]), this.resource.getMsg("dsm.remove", new object[0]), 0);
+			int num2 = JOptionPane.showConfirmDialog(this, this.resource.getMsg("dsm.remove.text", new object[0]), this.resource.getMsg("dsm.remove", new object[0]), 0);
 			// 0 is the "yes" answer of the confirm dialog; any other answer removes nothing.
 			if (num2 == 0)
 			{
@@ -344,7 +344,7 @@ namespace cytanor.report.config.datasource.swing
 				File file = new File(text2.ToLower().EndsWith(".xml", System.StringComparison.Ordinal) ? text2 : (text2 + ".xml"));
 				if (file.exists())
 				{
-					int num2 = JOptionPane.showConfirmDialog((Component)this, this.resource.getMsg("emi.file_exists_overwrite", new object[0]), this.resource.getMsg("export", new object[0]), 1);//YESNOCANCEL_OPTION
+					int num2 = JOptionPane.showConfirmDialog(this, this.resource.getMsg("emi.file_exists_overwrite", new object[0]), this.resource.getMsg("export", new object[0]), 1);//YESNOCANCEL_OPTION
 					// With yes/no/cancel, 1 (no) reopens the chooser, 2 (cancel) ends the export,
 					// and 0 (yes) falls through and overwrites the file.
 					switch (num2)
@@ -476,12 +476,12 @@ namespace cytanor.report.config.datasource.swing
 
 		private Window getRootWindow()
 		{
-			return (Window)SwingUtilities.getAncestorOfClass(ClassLiteral<Window>.Value, (Component)this);
+			return (Window)SwingUtilities.getAncestorOfClass(ClassLiteral<Window>.Value, this);
 		}
 
 		public override bool requestFocusInWindow()
 		{
-			return ((JComponent)this.table).requestFocusInWindow();
+			return this.table.requestFocusInWindow();
 		}
 
 		public virtual void setActionCommand(string newcommand)
@@ -584,8 +584,8 @@ namespace cytanor.report.config.datasource.swing
 				if (e.getSource() is JMenuItem)
 				{
 					JMenuItem jMenuItem = (JMenuItem)e.getSource();
-					string name = ((Component)jMenuItem).getName();
-					string actionCommand = ((AbstractButton)jMenuItem).getActionCommand();
+					string name = jMenuItem.getName();
+					string actionCommand = jMenuItem.getActionCommand();
 					// The target scope comes from the menu item's action command, which
 					// makeComponents set to the scope number.
 					int num = Integer.parseInt(actionCommand);
@@ -703,7 +703,7 @@ namespace cytanor.report.config.datasource.swing
 				{
 					// The copy/move menu opens only when rows are selected; both press and release
 					// are checked because platforms differ in which one is the popup trigger.
-					if (((JTable)this.owner.table).getSelectedRowCount() > 0)
+					if (this.owner.table.getSelectedRowCount() > 0)
 					{
 						this.owner.srcMenu.show((Component)e.getSource(), e.getX(), e.getY());
 					}
@@ -718,7 +718,7 @@ namespace cytanor.report.config.datasource.swing
 			{
 				if (e.isPopupTrigger())
 				{
-					if (((JTable)this.owner.table).getSelectedRowCount() > 0)
+					if (this.owner.table.getSelectedRowCount() > 0)
 					{
 						this.owner.srcMenu.show((Component)e.getSource(), e.getX(), e.getY());
 					}
@@ -742,7 +742,7 @@ namespace cytanor.report.config.datasource.swing
 
 			public override void actionPerformed(ActionEvent e)
 			{
-				this.owner.focusManager.focusPreviousComponent((Component)this.owner.table);
+				this.owner.focusManager.focusPreviousComponent(this.owner.table);
 			}
 
 			protected FocusPreviousAction(SerializationInfo info, StreamingContext context) : base(info, context)
@@ -840,7 +840,7 @@ namespace cytanor.report.config.datasource.swing
 
 			public override void actionPerformed(ActionEvent e)
 			{
-				this.owner.focusManager.focusNextComponent((Component)this.owner.table);
+				this.owner.focusManager.focusNextComponent(this.owner.table);
 			}
 
 			protected FocusNextAction(SerializationInfo info, StreamingContext context) : base(info, context)
@@ -911,18 +911,18 @@ namespace cytanor.report.config.datasource.swing
 				// rows, so setSelectionInterval(0, 0) always has a row to select.
 				if (e.getKeyCode() == 8 && this.owner.model.getRowCount() > 0)
 				{
-					((JTable)this.owner.table).getSelectionModel().setSelectionInterval(0, 0);
-					((JComponent)this.owner.table).scrollRectToVisible(((JTable)this.owner.table).getCellRect(0, 0, true));
+					this.owner.table.getSelectionModel().setSelectionInterval(0, 0);
+					this.owner.table.scrollRectToVisible(this.owner.table.getCellRect(0, 0, true));
 				}
 				// Type-ahead search: the typed character is matched, ignoring case, against the
 				// start of column 0 of each row in view order, and the first match is selected and
 				// scrolled into view.
-				int num = (int)e.getKeyChar();
+				int num = e.getKeyChar();
 				int num2 = 0;
 				// With exactly one row selected whose text already starts with the typed
 				// character, the search starts just after that row, so pressing the same key again
 				// steps through the matching rows.
-				if (((JTable)this.owner.table).getSelectedRowCount() == 1)
+				if (this.owner.table.getSelectedRowCount() == 1)
 				{
 					int selectedRow = this.owner.table.getSelectedRow();
 					string text = Object.instancehelper_toString(this.owner.model.getValueAt(selectedRow, 0));
@@ -954,8 +954,8 @@ namespace cytanor.report.config.datasource.swing
 					string text4 = Object.instancehelper_toString(this.owner.model.getValueAt(this.owner.table.getModelRow(num2), 0));
 					if (text4.ToLower().StartsWith(((char)num).ToString().ToLower(), System.StringComparison.Ordinal))
 					{
-						((JTable)this.owner.table).getSelectionModel().setSelectionInterval(num2, num2);
-						((JComponent)this.owner.table).scrollRectToVisible(((JTable)this.owner.table).getCellRect(num2, 0, true));
+						this.owner.table.getSelectionModel().setSelectionInterval(num2, num2);
+						this.owner.table.scrollRectToVisible(this.owner.table.getCellRect(num2, 0, true));
 						break;
 					}
 					num2++;
@@ -979,15 +979,15 @@ namespace cytanor.report.config.datasource.swing
 				{
 					// A press below the last row (rowAtPoint returns -1) or on the viewport clears
 					// the selection.
-					int num = ((JTable)this.owner.table).rowAtPoint(evt.getPoint());
+					int num = this.owner.table.rowAtPoint(evt.getPoint());
 					if (num == -1)
 					{
-						((JTable)this.owner.table).getSelectionModel().clearSelection();
+						this.owner.table.getSelectionModel().clearSelection();
 					}
 				}
 				else
 				{
-					((JTable)this.owner.table).getSelectionModel().clearSelection();
+					this.owner.table.getSelectionModel().clearSelection();
 				}
 			}
 
@@ -997,7 +997,7 @@ namespace cytanor.report.config.datasource.swing
 				// listeners.
 				if (evt.getButton() == 1 && evt.getClickCount() > 1)
 				{
-					int num = ((JTable)this.owner.table).rowAtPoint(evt.getPoint());
+					int num = this.owner.table.rowAtPoint(evt.getPoint());
 					if (num != -1)
 					{
 						this.owner.fireActionPerformed(new ActionEvent(this.owner, 1001, this.owner.getActionCommand()));
@@ -1074,24 +1074,24 @@ namespace cytanor.report.config.datasource.swing
 					// also need editing to be allowed.
 					if (num == 1)
 					{
-						((AbstractButton)this.owner.editButton).setEnabled(true);
-						((AbstractButton)this.owner.duplicateButton).setEnabled(this.owner.listCommandAndEdit);
-						((AbstractButton)this.owner.removeButton).setEnabled(this.owner.listCommandAndEdit);
-						((AbstractButton)this.owner.exportButton).setEnabled(true);
+						this.owner.editButton.setEnabled(true);
+						this.owner.duplicateButton.setEnabled(this.owner.listCommandAndEdit);
+						this.owner.removeButton.setEnabled(this.owner.listCommandAndEdit);
+						this.owner.exportButton.setEnabled(true);
 					}
 					else if (num > 1)
 					{
-						((AbstractButton)this.owner.removeButton).setEnabled(this.owner.listCommandAndEdit);
-						((AbstractButton)this.owner.exportButton).setEnabled(true);
-						((AbstractButton)this.owner.editButton).setEnabled(false);
-						((AbstractButton)this.owner.duplicateButton).setEnabled(false);
+						this.owner.removeButton.setEnabled(this.owner.listCommandAndEdit);
+						this.owner.exportButton.setEnabled(true);
+						this.owner.editButton.setEnabled(false);
+						this.owner.duplicateButton.setEnabled(false);
 					}
 					else
 					{
-						((AbstractButton)this.owner.removeButton).setEnabled(false);
-						((AbstractButton)this.owner.exportButton).setEnabled(false);
-						((AbstractButton)this.owner.editButton).setEnabled(false);
-						((AbstractButton)this.owner.duplicateButton).setEnabled(false);
+						this.owner.removeButton.setEnabled(false);
+						this.owner.exportButton.setEnabled(false);
+						this.owner.editButton.setEnabled(false);
+						this.owner.duplicateButton.setEnabled(false);
 					}
 				}
 				// The event is sent again with this panel as its source, with the same range and
@@ -1112,7 +1112,7 @@ namespace cytanor.report.config.datasource.swing
 
 			public override void actionPerformed(ActionEvent e)
 			{
-				((AbstractButton)((JComponent)this.owner).getRootPane().getDefaultButton()).doClick();
+				this.owner.getRootPane().getDefaultButton().doClick();
 			}
 
 			protected DefaultButtonAction(SerializationInfo info, StreamingContext context) : base(info, context)

@@ -52,10 +52,10 @@ namespace cytanor.report.config.datasource.swing
 				return;
 			}
 			DataSourceEditor dataSourceEditor = new DataSourceEditor(i, false);
-			((java.awt.Component)dataSourceEditor).setName(str);
-			((javax.swing.JComponent)dataSourceEditor).setBorder(javax.swing.BorderFactory.createEmptyBorder((int)10, (int)10, (int)10, (int)10));
+			dataSourceEditor.setName(str);
+			dataSourceEditor.setBorder(javax.swing.BorderFactory.createEmptyBorder(10, 10, 10, 10));
 			// The user tab title adds the current OS user name. Example: "User (alice)".
-			tabs.add(dialogUtils.getMsg(str, new object[]{}) + ((i != 2) ? "" : (" (" + java.lang.System.getProperty("user.name") + ")")), (java.awt.Component)dataSourceEditor);
+			tabs.add(dialogUtils.getMsg(str, new object[]{}) + ((i != 2) ? "" : (" (" + java.lang.System.getProperty("user.name") + ")")), dataSourceEditor);
 			// Editors report their actions here, and each action opens the editor's selected
 			// configuration for editing.
 			dataSourceEditor.addActionListener(this);
@@ -67,11 +67,11 @@ namespace cytanor.report.config.datasource.swing
 		{
 			this.setLayout(new java.awt.BorderLayout());
 			tabs = new javax.swing.JTabbedPane();
-			((java.awt.Component)tabs).setName("dsm.tabs");
+			tabs.setName("dsm.tabs");
 			addEditorTab("dsm.systemtab", 1);
 			addEditorTab("dsm.usertab", 2);
 			addEditorTab("dsm.temptab", 4);
-			((javax.swing.JComponent)tabs).setBorder(javax.swing.BorderFactory.createEmptyBorder((int)10, (int)10, (int)10, (int)10));
+			tabs.setBorder(javax.swing.BorderFactory.createEmptyBorder(10, 10, 10, 10));
 			add(tabs, "Center");
 			// Selects the first tab, scanning from the last one, whose editor accepts the
 			// preselected configuration. If no editor accepts it, the default tab stays selected.
@@ -140,7 +140,7 @@ namespace cytanor.report.config.datasource.swing
 		public override javax.swing.Icon getIcon()
 		{
 			java.net.URL resource = java.lang.Object.instancehelper_getClass(this).getResource("/com/solrivik/report/config/icons/datasource_32.png");
-			return (object)resource == null ? null : new javax.swing.ImageIcon(resource);
+			return resource == null ? null : new javax.swing.ImageIcon(resource);
 		}
 		
 		// The panel has nothing to validate or commit, because editors apply their changes

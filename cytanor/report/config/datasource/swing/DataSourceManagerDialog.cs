@@ -125,11 +125,11 @@ namespace cytanor.report.config.datasource.swing
 		{
 			Object source = e.getSource();
 			// Buttons are matched by reference, because this one listener serves both of them.
-			if (source == (object)closeButton)
+			if (source == closeButton)
 			{
 				this.dispose();
 			}
-			else if (source == (object)helpButton)
+			else if (source == helpButton)
 			{
 				HelpDialog.ShowHelp(this, "DataSourceManager");
 			}

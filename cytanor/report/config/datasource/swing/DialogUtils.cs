@@ -79,7 +79,7 @@ namespace cytanor.report.config.datasource.swing
 		public virtual void showInfo(java.awt.Component parent, string msgID, params object[] msgParameter)
 		{
 			// Message type 1 shows the standard information icon.
-			javax.swing.JOptionPane.showMessageDialog(parent, (object)getMsg(msgID, msgParameter), "Information", 1);
+			javax.swing.JOptionPane.showMessageDialog(parent, getMsg(msgID, msgParameter), "Information", 1);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -89,7 +89,7 @@ namespace cytanor.report.config.datasource.swing
 			// The path is relative to this class's package, so images must lie in an images folder
 			// beside it.
 			java.net.URL resource = java.lang.Object.instancehelper_getClass(this).getResource("images/" + image);
-			return (object)resource == null ? null : new javax.swing.ImageIcon(resource);
+			return resource == null ? null : new javax.swing.ImageIcon(resource);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]

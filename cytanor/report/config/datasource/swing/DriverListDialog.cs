@@ -29,7 +29,7 @@ namespace cytanor.report.config.datasource.swing
 			{
 				dialogUI = new DriverListDialog((Frame)w, i);
 			}
-			((Component)dialogUI).setVisible(true);
+			dialogUI.setVisible(true);
 			// This stays null when the dialog is cancelled, closed with Escape, or closed without
 			// choosing a driver.
 			return dialogUI.configuration;
@@ -79,7 +79,7 @@ namespace cytanor.report.config.datasource.swing
 				DataSourceConfiguration configuration = new DataSourceConfiguration("", 0);
 				configuration.setDriverClassname(driverStylesheet.getDriverClassName());
 				configuration.putStylesheetDefaultValues(driverStylesheet);
-				this.configuration = CustomizedDataSourceDialog.ShowDialog((Window)getOwner(), configuration, mode, driverStylesheet, true);
+				this.configuration = CustomizedDataSourceDialog.ShowDialog(getOwner(), configuration, mode, driverStylesheet, true);
 			}
 			else
 			{
@@ -103,10 +103,10 @@ namespace cytanor.report.config.datasource.swing
 			helpButton.addActionListener(en);
 			okButton.addActionListener(en);
 			searchButton.addActionListener(en);
-			((Component)cancelButton).setName("solrivik.lib.cancel");
-			((Component)helpButton).setName("solrivik.lib.help");
-			((Component)okButton).setName("solrivik.lib.ok");
-			((Component)searchButton).setName("dldialog.search");
+			cancelButton.setName("solrivik.lib.cancel");
+			helpButton.setName("solrivik.lib.help");
+			okButton.setName("solrivik.lib.ok");
+			searchButton.setName("dldialog.search");
 			driverMap.clear();
 			ArrayList arrayList = new ArrayList();
 			HashMap hashMap = new HashMap();
@@ -122,8 +122,8 @@ namespace cytanor.report.config.datasource.swing
 			// One renderer is used for every cell type, since all columns are registered under
 			// Object.
 			table.setDefaultRenderer(ClassLiteral<java.lang.Object>.Value, new SelectionAwareCellRenderer());
-			((Component)table).addMouseListener(new DriverRowMouseAdapter(this));
-			((Component)table).setName("dldialog.table");
+			table.addMouseListener(new DriverRowMouseAdapter(this));
+			table.setName("dldialog.table");
 			table.setShowVerticalLines(false);
 			table.setShowHorizontalLines(false);
 			table.setIntercellSpacing(new Dimension(0, 0));
@@ -148,19 +148,19 @@ namespace cytanor.report.config.datasource.swing
 			Component northPanel = LaF.createNorthPanel(messages.getMsg("dl.subtitle", new object[0]), messages.getMsg("dl.description", new object[0]), messages.getIcon("defaultDriver.png"));
 			// Grid row 0 is the header, which takes no extra height.
 			contentPane.add(northPanel, new GridBagConstraints(0, 0, 1, 1, 1.0, 0.0, GridBagConstraints.NORTH, GridBagConstraints.HORIZONTAL, new Insets(0, 0, 0, 0), 0, 0));
-			((JComponent)scrollPane.getViewport()).setBackground(((Component)table).getBackground());
-			((JComponent)scrollPane).setMinimumSize(new Dimension(300, 200));
+			scrollPane.getViewport().setBackground(table.getBackground());
+			scrollPane.setMinimumSize(new Dimension(300, 200));
 			// The table is the only part with vertical weight, so it alone grows when the dialog
 			// is resized.
 			contentPane.add(scrollPane, new GridBagConstraints(0, 1, 1, 1, 1.0, 1.0, GridBagConstraints.CENTER, GridBagConstraints.BOTH, new Insets(10, 10, 10, 10), 0, 0));
 			JPanel jpanel = new JPanel(new FlowLayout(FlowLayout.RIGHT, 10, 10));
-			((JComponent)jpanel).setBorder(LaF.getBorder(1));
-			((Container)jpanel).add(searchButton);
-			((Container)jpanel).add(okButton);
-			((Container)jpanel).add(cancelButton);
-			((Container)jpanel).add(helpButton);
+			jpanel.setBorder(LaF.getBorder(1));
+			jpanel.add(searchButton);
+			jpanel.add(okButton);
+			jpanel.add(cancelButton);
+			jpanel.add(helpButton);
 			contentPane.add(jpanel, new GridBagConstraints(0, 2, 1, 1, 1.0, 0.0, GridBagConstraints.NORTH, GridBagConstraints.HORIZONTAL, new Insets(0, 0, 0, 0), 0, 0));
-			((JComponent)jpanel).registerKeyboardAction(this, "escape", KeyStroke.getKeyStroke(KeyEvent.VK_ESCAPE, 0), JComponent.WHEN_IN_FOCUSED_WINDOW);
+			jpanel.registerKeyboardAction(this, "escape", KeyStroke.getKeyStroke(KeyEvent.VK_ESCAPE, 0), JComponent.WHEN_IN_FOCUSED_WINDOW);
 			LaF.center(this);
 		}
 
@@ -168,7 +168,7 @@ namespace cytanor.report.config.datasource.swing
 		{
 			// The class path is searched again behind a progress dialog before the driver list is
 			// read.
-			ProgressDialog.Show((Window)getParent(), (ClassFinderProvider)ClassFinder.getClassFinderForDriverAndDatabaseClasses());
+			ProgressDialog.Show((Window)getParent(), ClassFinder.getClassFinderForDriverAndDatabaseClasses());
 			driverMap.clear();
 			// The rows are emptied first, because addRow skips class names it already finds in the
 			// table. Without this, a new search could not replace stale rows.
@@ -350,7 +350,7 @@ namespace cytanor.report.config.datasource.swing
 
 			public virtual void actionPerformed(ActionEvent ev)
 			{
-				object source = ((EventObject)ev).getSource();
+				object source = ev.getSource();
 				if (source == DriverListDialog.GetOkButton(this.dialog))
 				{
 					this.dialog.EditSelectedDriver();
@@ -359,7 +359,7 @@ namespace cytanor.report.config.datasource.swing
 				{
 					if (source == DriverListDialog.GetCancelButton(this.dialog))
 					{
-						((Window)this.dialog).dispose();
+						this.dialog.dispose();
 					}
 					else
 					{

@@ -21,7 +21,7 @@ namespace cytanor.report.config.datasource.swing
 		/// <summary>
 		/// Modal to the given dialog; the close label is looked up in the default locale.
 		/// </summary>
-		public HelpDialog(javax.swing.JDialog jd) : base((global::java.awt.Dialog)jd, true)
+		public HelpDialog(javax.swing.JDialog jd) : base(jd, true)
 		{
 			this.utils = cytanor.report.config.datasource.swing.DialogUtils.getInstance(java.util.Locale.getDefault());
 			this.editorPane = new global::javax.swing.JEditorPane();
@@ -44,7 +44,7 @@ namespace cytanor.report.config.datasource.swing
 			{
 				global::cytanor.report.BaseUtils.printStackTrace(iex);
 				global::javax.swing.JOptionPane.showMessageDialog(this.getOwner(), iex.getMessage(), java.lang.String
-					.valueOf((object)url), 0);
+					.valueOf(url), 0);
 				this.dispose();
 				return;
 			}
@@ -58,19 +58,19 @@ namespace cytanor.report.config.datasource.swing
 		private void initComponents()
 		{
 			this.editorPane.setEditable(false);
-			global::javax.swing.JScrollPane cenScpanel = new global::javax.swing.JScrollPane((global::java.awt.Component)this.editorPane);
+			global::javax.swing.JScrollPane cenScpanel = new global::javax.swing.JScrollPane(this.editorPane);
 			global::java.awt.Container aContainer2 = this.getContentPane();
 			global::System.String text = "Center";
-			aContainer2.@add((global::java.awt.Component)cenScpanel, (object)text);
+			aContainer2.@add(cenScpanel, text);
 			int alignment = 2;
 			int hgapIn = 10;
 			int vgapIn = 10;
 			global::System.Object context = new global::java.awt.FlowLayout(alignment, hgapIn, vgapIn);
 			global::System.Object buttonsPanel = new global::javax.swing.JPanel((global::java.awt.LayoutManager)context);
 			cytanor.report.config.datasource.swing.HelpDialog.CloseActionListener aListener = new cytanor.report.config.datasource.swing.HelpDialog.CloseActionListener(this);
-			this.closeButton.addActionListener((global::java.awt.@event.ActionListener)aListener);
+			this.closeButton.addActionListener(aListener);
 			global::java.awt.Component comp = (global::java.awt.Component)buttonsPanel;
-			((javax.swing.JPanel)comp).add((global::java.awt.Component)this.closeButton);
+			((javax.swing.JPanel)comp).add(this.closeButton);
 			global::java.awt.Container aContainer = this.getContentPane();
 			global::System.Object constraints = "South";
 			((global::java.awt.Container)aContainer).add((global::java.awt.Component)buttonsPanel, (global::System.Object
@@ -78,11 +78,11 @@ namespace cytanor.report.config.datasource.swing
 			this.setDefaultCloseOperation(javax.swing.WindowConstants.DISPOSE_ON_CLOSE);
 			global::javax.swing.JEditorPane comp2 = this.editorPane;
 			global::java.awt.Dimension dimensionIn = new global::java.awt.Dimension(600, 500);
-			((javax.swing.JComponent)comp2).setPreferredSize(dimensionIn);
+			comp2.setPreferredSize(dimensionIn);
 			// The preferred size is set before centering.
 			cytanor.lib.swing.LaF.center((global::java.awt.Window)(object)this);
 			// Registered last so the title is updated each time setPage loads a document.
-			this.editorPane.addPropertyChangeListener("page", (global::java.beans.PropertyChangeListener)this);
+			this.editorPane.addPropertyChangeListener("page", this);
 		}
 
 		/// <summary>
@@ -92,20 +92,20 @@ namespace cytanor.report.config.datasource.swing
 		public static void ShowHelp(javax.swing.JDialog jd, global::System.String chapter)
 		{
 			global::cytanor.report.config.datasource.swing.HelpDialog cclHelpDialog = new global::cytanor.report.config.datasource.swing.HelpDialog(jd);
-			global::java.lang.Class class2 = global::java.lang.Object.instancehelper_getClass((java.lang.Object)cclHelpDialog);
+			global::java.lang.Class class2 = global::java.lang.Object.instancehelper_getClass(cclHelpDialog);
 			global::java.util.Locale locale = global::java.util.Locale.getDefault();
-			global::System.String url = (global::System.String)new global::java.lang.StringBuilder().append(chapter).append("_").append(locale.getLanguage
+			global::System.String url = new global::java.lang.StringBuilder().append(chapter).append("_").append(locale.getLanguage
 				()).append("_").append(locale.getCountry()).append(".html").toString();
 			global::java.net.URL page = class2.getResource(url);
 			if (null == page)
 			{
-				url = (global::System.String)new global::java.lang.StringBuilder().append(chapter).append("_").append(locale.getLanguage
+				url = new global::java.lang.StringBuilder().append(chapter).append("_").append(locale.getLanguage
 					()).append(".html").toString();
 				page = class2.getResource(url);
 			}
 			if (null == page)
 			{
-				url = (global::System.String)new global::java.lang.StringBuilder().append(chapter).append(".html").toString
+				url = new global::java.lang.StringBuilder().append(chapter).append(".html").toString
 					();
 				page = class2.getResource(url);
 			}
@@ -113,7 +113,7 @@ namespace cytanor.report.config.datasource.swing
 			if (null == page)
 			{
 				cytanor.report.config.datasource.swing.DialogUtils.getInstance(java.util.Locale.getDefault()).showInfo
-					((global::java.awt.Component)jd, (global::System.String)new global::java.lang.StringBuilder().append("Topic '"
+					(jd, new global::java.lang.StringBuilder().append("Topic '"
 					).append(chapter).append("' not found.").toString(), new object[0]);
 				cclHelpDialog.dispose();
 			}
@@ -133,7 +133,7 @@ namespace cytanor.report.config.datasource.swing
 			{
 				javax.swing.text.Document aDocument = this.editorPane.getDocument();
 				global::System.Object str = ((javax.swing.text.AbstractDocument)aDocument).getProperty("title");
-				global::System.String value = (global::System.String)new global::java.lang.StringBuilder().append(this.utils
+				global::System.String value = new global::java.lang.StringBuilder().append(this.utils
 					.getMsg("help", new object[] { })).append(": ").append(str).toString();
 				this.setTitle(value);
 			}
@@ -153,7 +153,7 @@ namespace cytanor.report.config.datasource.swing
 
 			public virtual void actionPerformed(global::java.awt.@event.ActionEvent e)
 			{
-				((global::java.awt.Window)this.dialog).dispose();
+				this.dialog.dispose();
 			}
 		}
 	}

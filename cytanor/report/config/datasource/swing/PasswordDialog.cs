@@ -176,14 +176,14 @@ namespace cytanor.report.config.datasource.swing
 			public virtual void actionPerformed(ActionEvent ev)
 			{
 				Object source = ev.getSource();
-				if (source == (object)PasswordDialog.GetOkButton(dialog))
+				if (source == PasswordDialog.GetOkButton(dialog))
 				{
 					// An empty field gives an empty string, not null, so OK with no input is told
 					// apart from Cancel.
 					PasswordDialog.SetPassword(dialog, PasswordDialog.GetPasswordField(dialog).getText());
 					dialog.dispose();
 				}
-				else if (source == (object)PasswordDialog.GetCancelButton(dialog))
+				else if (source == PasswordDialog.GetCancelButton(dialog))
 				{
 					PasswordDialog.SetPassword(dialog, null);
 					dialog.dispose();

@@ -79,12 +79,12 @@ namespace cytanor.report.config.datasource.swing
 			temp_save.getActionMap().put("previousSelection", v2);
 			// Key code 40 is the Down arrow and 38 is Up, with no modifiers. The input maps bind
 			// them to the actions registered above.
-			javax.swing.KeyStroke keyStroke = javax.swing.KeyStroke.getKeyStroke((int)40, (int)0);
+			javax.swing.KeyStroke keyStroke = javax.swing.KeyStroke.getKeyStroke(40, 0);
 			run_once.getInputMap().put(keyStroke, "nextSelection");
 			system_save.getInputMap().put(keyStroke, "nextSelection");
 			user_save.getInputMap().put(keyStroke, "nextSelection");
 			temp_save.getInputMap().put(keyStroke, "nextSelection");
-			javax.swing.KeyStroke keyStroke2 = javax.swing.KeyStroke.getKeyStroke((int)38, (int)0);
+			javax.swing.KeyStroke keyStroke2 = javax.swing.KeyStroke.getKeyStroke(38, 0);
 			run_once.getInputMap().put(keyStroke2, "previousSelection");
 			system_save.getInputMap().put(keyStroke2, "previousSelection");
 			user_save.getInputMap().put(keyStroke2, "previousSelection");
@@ -97,7 +97,7 @@ namespace cytanor.report.config.datasource.swing
 			cytanor.lib.swing.SolrivikTitlePanel north = cytanor.lib.swing.LaF.createNorthPanel(dialogUtils.getMsg("rds.subtitle", new object[]{}), dialogUtils.getMsg("rds.description", new object[]{conf.getConfigurationName()}), icon);
 			javax.swing.Box center = javax.swing.Box.createVerticalBox();
 			javax.swing.JPanel south = new javax.swing.JPanel();
-			center.setBorder(javax.swing.BorderFactory.createEmptyBorder((int)10, (int)10, (int)10, (int)10));
+			center.setBorder(javax.swing.BorderFactory.createEmptyBorder(10, 10, 10, 10));
 			center.add(run_once);
 			center.add(system_save);
 			center.add(user_save);
@@ -211,7 +211,7 @@ namespace cytanor.report.config.datasource.swing
 					{
 						break;
 					}
-					javax.swing.AbstractButton abstractButton = (javax.swing.AbstractButton)(object)enumeration.nextElement();
+					javax.swing.AbstractButton abstractButton = (javax.swing.AbstractButton)enumeration.nextElement();
 					// Disabled buttons after the selected one are skipped. Example: with system
 					// selected and user disabled, Down selects temporary.
 					if (flag && abstractButton.isEnabled())
@@ -266,7 +266,7 @@ namespace cytanor.report.config.datasource.swing
 					{
 						break;
 					}
-					javax.swing.AbstractButton abstractButton2 = (javax.swing.AbstractButton)(object)enumeration.nextElement();
+					javax.swing.AbstractButton abstractButton2 = (javax.swing.AbstractButton)enumeration.nextElement();
 					// abstractButton holds the last enabled button seen before the selected one,
 					// so disabled buttons in between are skipped.
 					if (abstractButton2.isSelected() && abstractButton != null)

@@ -34,43 +34,43 @@ namespace cytanor.report.config.datasource.widget
         {
             // The match is exact and case-sensitive, so "integer" or a null string falls through
             // to type 1, the plain text kind.
-            if (String.instancehelper_equals("Integer", (object)str))
+            if (String.instancehelper_equals("Integer", str))
             {
                 type = 2;
             }
             else
             {
-                if (String.instancehelper_equals("Boolean", (object)str))
+                if (String.instancehelper_equals("Boolean", str))
                 {
                     type = 3;
                 }
                 else
                 {
-                    if (String.instancehelper_equals("File", (object)str))
+                    if (String.instancehelper_equals("File", str))
                     {
                         type = 4;
                     }
                     else
                     {
-                        if (String.instancehelper_equals("SearchCatalog", (object)str))
+                        if (String.instancehelper_equals("SearchCatalog", str))
                         {
                             type = 6;
                         }
                         else
                         {
-                            if (String.instancehelper_equals("Password", (object)str))
+                            if (String.instancehelper_equals("Password", str))
                             {
                                 type = 7;
                             }
                             else
                             {
-                                if (String.instancehelper_equals("Folder", (object)str))
+                                if (String.instancehelper_equals("Folder", str))
                                 {
                                     type = 8;
                                 }
                                 else
                                 {
-                                    if (String.instancehelper_equals("Hidden", (object)str))
+                                    if (String.instancehelper_equals("Hidden", str))
                                     {
                                         type = 9;
                                     }

@@ -137,7 +137,7 @@ namespace cytanor.report.config.structure.model.client
 		[LineNumberTable(50)]
 		public int getTwips(double units)
 		{
-			return java.lang.Double.valueOf((double)java.lang.Math.round(units * twipsPerUnit)).intValue();
+			return java.lang.Double.valueOf(java.lang.Math.round(units * twipsPerUnit)).intValue();
 		}
 
 		[LineNumberTable(58)]
@@ -149,7 +149,7 @@ namespace cytanor.report.config.structure.model.client
 		[LineNumberTable(67)]
 		public double convertTwipsToUnit(int twips)
 		{
-			return (double)twips / twipsPerUnit;
+			return twips / twipsPerUnit;
 		}
 
 		[LineNumberTable(75)]
