@@ -152,7 +152,7 @@ namespace cytanor.report.crosstab
 					// header 1.
 					CrossTabHeader crossTabHeader = context.GetAxis(this.axisKind).GetHeader(level + 1);
 					CellKey mapKey = new CellKey(o, false, crossTabHeader, level + 1);
-					if (!((ICrossTabCell)node).GetChildMap().containsKey(mapKey))
+					if (!node.GetChildMap().containsKey(mapKey))
 					{
 						object child;
 						// Only the last field creates leaves. With fields 2 to 5 (end exclusive),
@@ -166,13 +166,13 @@ namespace cytanor.report.crosstab
 						{
 							child = new CrossTabNode();
 						}
-						((ICrossTabCell)node).GetChildMap().put(mapKey, child);
+						node.GetChildMap().put(mapKey, child);
 					}
-					node = (ICrossTabCell)((ICrossTabCell)node).GetChildMap().get(mapKey);
+					node = (ICrossTabCell)node.GetChildMap().get(mapKey);
 				}
 				// After the walk, node is a leaf whenever the range is non-empty. Then the row
 				// index is recorded in that leaf.
-				if (((ICrossTabCell)node).isLast())
+				if (node.isLast())
 				{
 					List list = ((LeafRowGroup)node).RowIndexList();
 					list.add(Integer.valueOf(row));

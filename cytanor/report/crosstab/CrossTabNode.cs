@@ -48,7 +48,7 @@ namespace cytanor.report.crosstab
 			// Adds one total entry for grouping level i to the given map; the caller decides
 			// whether it lands before or after the groups by choosing which map and when.
 			LeafRowGroup leaf = new LeafRowGroup();
-			bool flag = ((HashMap)this.children).isEmpty();
+			bool flag = this.children.isEmpty();
 			// A node with no children has no rows of its own to sum, so the total covers every row
 			// of the data grid instead.
 			if (flag)
@@ -133,7 +133,7 @@ namespace cytanor.report.crosstab
 						return q2.getOtherName();
 					}
 
-					var value = this.ResolveDisplayValue((Object)q2.GetKeyValue());
+					var value = this.ResolveDisplayValue(q2.GetKeyValue());
 					return value;
 				}
 
@@ -173,11 +173,11 @@ namespace cytanor.report.crosstab
 				var entry = (Map.Entry)entryIterator.next();
 				if (!((CellKey)entry.getKey()).IsTotal())
 				{
-					((ArrayList)arrayList).addAll((Collection)((ICrossTabCell)entry.getValue()).GetCellIndexes());
+					arrayList.addAll(((ICrossTabCell)entry.getValue()).GetCellIndexes());
 				}
 			}
 
-			return (List)arrayList;
+			return arrayList;
 		}
 
 		[Signature("()Ljava/util/Map<Lcom/solrivik/report/crosstab/e;Lcom/solrivik/report/crosstab/i;>;")]
@@ -243,7 +243,7 @@ namespace cytanor.report.crosstab
 			// Walks the tree for axis o starting at grouping level i; children sit one level
 			// deeper.
 			var nextIndex = i + 1;
-			bool isEmpty = ((HashMap)this.children).isEmpty();
+			bool isEmpty = this.children.isEmpty();
 			if (!isEmpty)
 			{
 				// While the next level's label is suppressed, the grandchildren are lifted up here
@@ -269,7 +269,7 @@ namespace cytanor.report.crosstab
 						}
 
 						var entry = (Map.Entry)entrySet.next();
-						var map = ((ICrossTabCell)((Map.Entry)entry).getValue()).GetChildMap();
+						var map = ((ICrossTabCell)entry.getValue()).GetChildMap();
 						var iterator2 = map.entrySet().iterator();
 						while (true)
 						{
@@ -280,7 +280,7 @@ namespace cytanor.report.crosstab
 							}
 
 							var entry2 = (Map.Entry)iterator2.next();
-							((HashMap)linkedHashMap).put(new CompositeKey((CellKey)((Map.Entry)entry).getKey(), (CellKey)((Map.Entry)entry2).getKey()), ((Map.Entry)entry2).getValue());
+							linkedHashMap.put(new CompositeKey((CellKey)entry.getKey(), (CellKey)entry2.getKey()), entry2.getValue());
 						}
 					}
 
@@ -319,7 +319,7 @@ namespace cytanor.report.crosstab
 			{
 				case 1:
 				{
-					this.AddTotal((Map)this.children, m, i, o);
+					this.AddTotal(this.children, m, i, o);
 					break;
 				}
 
@@ -328,8 +328,8 @@ namespace cytanor.report.crosstab
 					// A new map gets the total first and then the existing children, because
 					// LinkedHashMap cannot insert at the front.
 					var linkedHashMap = new LinkedHashMap();
-					this.AddTotal((Map)linkedHashMap, m, i, o);
-					((HashMap)linkedHashMap).putAll((Map)this.children);
+					this.AddTotal(linkedHashMap, m, i, o);
+					linkedHashMap.putAll(this.children);
 					this.children = linkedHashMap;
 					break;
 				}
@@ -390,11 +390,11 @@ namespace cytanor.report.crosstab
 
 				crossTabCellGroup.setBackColor(value2);
 				crossTabCellGroup.SetSortOrder(value2);
-				crossTabCellGroup.GetSubCells().addAll((Collection)value.Expand(crossTabCellGroup));
-				((ArrayList)arrayList).add((Object)crossTabCellGroup);
+				crossTabCellGroup.GetSubCells().addAll(value.Expand(crossTabCellGroup));
+				arrayList.add(crossTabCellGroup);
 			}
 
-			return (List)arrayList;
+			return arrayList;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -424,11 +424,11 @@ namespace cytanor.report.crosstab
 				var last = child.isLast();
 				if (last)
 				{
-					((HashSet)hashSet).add(entry);
+					hashSet.add(entry);
 				}
 				else
 				{
-					((HashSet)hashSet).addAll((Collection)child.GetChildEntries());
+					hashSet.addAll(child.GetChildEntries());
 				}
 			}
 
@@ -476,13 +476,13 @@ namespace cytanor.report.crosstab
 			// Sorts the keys at this level and then resets each child recursively. The sort weight
 			// comes from the first key's group, so every key here is expected to share that group.
 			var sortedHashMap = new LinkedHashMap();
-			var headerArray = (CellKey[])this.children.keySet().toArray((Object[])new CellKey[0]);
+			var headerArray = (CellKey[])this.children.keySet().toArray(new CellKey[0]);
 			var headerArrayLength = headerArray.Length;
 			// An empty node is left as it is, since there is no key to read the sort weight from.
 			if (headerArrayLength != 0)
 			{
 				var num = headerArray[0].GetHeader().getGroup().getSort();
-				Arrays.sort((Object[])headerArray, new CellComparer(this, num));
+				Arrays.sort(headerArray, new CellComparer(this, num));
 				var array2 = headerArray;
 				var headerArray2Length = array2.Length;
 				for (int i = 0; i < headerArray2Length; i++)

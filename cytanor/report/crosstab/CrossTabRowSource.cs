@@ -40,7 +40,7 @@ namespace cytanor.report.crosstab
 				this.MarkSortedSummaries();
 				// Only the rows between range[0] and range[1] of the underlying row source are
 				// grouped.
-				base.SetRowSource(FilteredRowSource.WrapRange(dataSource.GetRowSource(), (IReportDataView)this, range[0], range[1]));
+				base.SetRowSource(FilteredRowSource.WrapRange(dataSource.GetRowSource(), this, range[0], range[1]));
 				SummaryField[] summaryFields = this.GetSummaryFields();
 				ArrayList temporaryFields = new ArrayList();
 				for (int i = 0; i < summaryFields.Length; i++)
