@@ -116,7 +116,7 @@ namespace cytanor.report.database
 					// never fetched.
 					if (databaseField.getReferenceHolderCount() > 0)
 					{
-						arrayList.add((object)databaseField);
+						arrayList.add(databaseField);
 					}
 
 					num++;

@@ -348,7 +348,7 @@ namespace cytanor.report.database
 							procedure.SetMaxRows(1);
 							// Columns supplied by the procedure statement come first. ReadColumns
 							// appends the result set columns after them.
-							columns = (global::java.util.List)procedure.GetColumns();
+							columns = procedure.GetColumns();
 							try
 							{
 								global::java.sql.ResultSet procedureColumns = procedure.Execute();

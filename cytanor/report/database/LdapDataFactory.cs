@@ -114,7 +114,7 @@ namespace cytanor.report.database
 				}
 				// Only the requested short names are returned as attributes, and they give the
 				// column order of each row.
-				namingEnumeration = dirContext.search(array2[2], (javax.naming.directory.Attributes)null, array);
+				namingEnumeration = dirContext.search(array2[2], null, array);
 				global::java.util.ArrayList arrayList = new global::java.util.ArrayList();
 				while (namingEnumeration.hasMoreElements())
 				{
@@ -169,7 +169,7 @@ namespace cytanor.report.database
 				{
 					dirContext = (javax.naming.directory.DirContext)dirContext.lookup(schema);
 				}
-				namingEnumeration = dirContext.search(name, (javax.naming.directory.Attributes)null);
+				namingEnumeration = dirContext.search(name, null);
 				// Columns come from the first matching entry only, so attributes that entry lacks
 				// are not offered.
 				if (namingEnumeration.hasMoreElements())

@@ -117,7 +117,7 @@ namespace cytanor.report.database.ResultSets
 		/// </summary>
 		public virtual string getTableName(int column)
 		{
-			return (string)null;
+			return null;
 		}
 
 		public virtual string getCatalogName(int column)

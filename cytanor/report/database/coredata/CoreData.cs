@@ -256,7 +256,7 @@ namespace cytanor.report.database.coredata
 			// The exponent goes in the high 32 bits and the low 32 bits of the rounded mantissa in
 			// the low half, so values that agree to `precision` digits map to the same long. A
 			// negative mantissa keeps only its low 32 bits here.
-			return num3 << 32 | 0xFFFFFFFFL & global::java.lang.Math.round(v / global::java.lang.Math.exp(global::java.lang.Math.log(10.0) * (double)num3));
+			return num3 << 32 | 0xFFFFFFFFL & global::java.lang.Math.round(v / global::java.lang.Math.exp(global::java.lang.Math.log(10.0) * num3));
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -342,7 +342,7 @@ namespace cytanor.report.database.coredata
 				// When saving over the source file itself, the new contents go to targetFile. The
 				// data is then read from tempFile, which this check takes to hold the original
 				// contents.
-				if (tempFile != null && uRI.equals((object)targetFile.toURI()))
+				if (tempFile != null && uRI.equals(targetFile.toURI()))
 				{
 					uRI = tempFile.toURI();
 				}

@@ -265,7 +265,7 @@ namespace cytanor.report.database.coredata
 		public virtual void fetchData(Engine engine, FetchTables fetchTables, DataCollector collector)
 		{
 			ReportRendererBase renderer = ReportRuntimeSupport.GetEngineHolder(engine);
-			((ReportBase)renderer).SetPrimaryFormula((FormulaField)null);
+			renderer.SetPrimaryFormula(null);
 			try
 			{
 				string key = CoreData.getCoreFileKey(renderer);

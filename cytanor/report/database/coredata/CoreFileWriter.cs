@@ -155,7 +155,7 @@ namespace cytanor.report.database.coredata
 			if (obj is java.sql.Time)
 			{
 				ms.write(9);
-				ms.writeLong(((java.util.Date)(java.sql.Time)obj).getTime());
+				ms.writeLong(((java.sql.Time)obj).getTime());
 				return;
 			}
 			if (obj is java.sql.Timestamp)

@@ -71,7 +71,7 @@ namespace cytanor.report.database.csvdata
 			this.length = java.lang.String.instancehelper_length(value);
 			for (int i = 0; i < this.length; i++)
 			{
-				int ch = (int) java.lang.String.instancehelper_charAt(value, i);
+				int ch = java.lang.String.instancehelper_charAt(value, i);
 				this.ScanChar((char) ch, i);
 			}
 			this.FinishValue();
@@ -124,7 +124,7 @@ namespace cytanor.report.database.csvdata
 
 		private void ScanChar(char ch, int i)
 		{
-			int c = (int) ch;
+			int c = ch;
 			switch (c)
 			{
 				// A leading '-' may be a sign, so only a '-' after the first character rules out a

@@ -33,7 +33,7 @@ namespace cytanor.report.database.csvdata
 		{
 			if (value == null || java.lang.String.instancehelper_isEmpty(value))
 				return null;
-			java.util.Date date1 = ((java.text.DateFormat) this.dateFormat).parse(value);
+			java.util.Date date1 = this.dateFormat.parse(value);
 			java.util.Date date2;
 			if (this.dateTime)
 			{

@@ -73,7 +73,7 @@ namespace cytanor.report.database.csvdata {
 				DateToken token = (DateToken)tokens.get(tokenIndex);
 				object piece = pieces[pieceIndex];
 				// A token already set to this field (Year, Month or AmPm) fits it straight away.
-				if (piece == (object)DateToken.GetKind(token)) {
+				if (piece == DateToken.GetKind(token)) {
 					pieceIndex++;
 				} else if (piece is string) {
 					string literal = (string)piece;
@@ -256,7 +256,7 @@ namespace cytanor.report.database.csvdata {
 							tokens.add(this.CreateToken(text));
 						}
 
-						DateToken word = new DateToken((FieldMap)null);
+						DateToken word = new DateToken(null);
 						DateToken.SetText(word, str.Substring(start, pos - start));
 						tokens.add(word);
 						start = pos;
@@ -274,7 +274,7 @@ namespace cytanor.report.database.csvdata {
 						tokens.add(this.CreateToken(text));
 					}
 
-					DateToken word = new DateToken((FieldMap)null);
+					DateToken word = new DateToken(null);
 					DateToken.SetText(word, str.Substring(start, length - start));
 					tokens.add(word);
 					break;
@@ -296,7 +296,7 @@ namespace cytanor.report.database.csvdata {
 		/// keeps the value -1.
 		/// </summary>
 		private DateToken CreateToken(global::java.lang.StringBuilder text) {
-			DateToken token = new DateToken((FieldMap)null);
+			DateToken token = new DateToken(null);
 			DateToken.SetText(token, text.toString());
 
 			try {
@@ -361,7 +361,7 @@ namespace cytanor.report.database.csvdata {
 				global::java.lang.reflect.Method getBundle = localeData.getMethod("getBundle", new global::java.lang.Class[] {
 					global::ikvm.@internal.ClassLiteral<global::java.lang.String>.Value,
 					global::ikvm.@internal.ClassLiteral<global::java.util.Locale>.Value}, GetCallerId());
-				global::java.util.ResourceBundle bundle = (global::java.util.ResourceBundle)getBundle.invoke((object)null, new object[] {
+				global::java.util.ResourceBundle bundle = (global::java.util.ResourceBundle)getBundle.invoke(null, new object[] {
 					"sun.text.resources.FormatData",
 					locale}, GetCallerId());
 				string dateTimePattern = bundle.getStringArray("DateTimePatterns")[0];
@@ -386,7 +386,7 @@ namespace cytanor.report.database.csvdata {
 				global::java.lang.Class localeData = global::java.lang.Class.forName("sun.util.resources.LocaleData", GetCallerId());
 				global::java.lang.reflect.Method getDateFormatData = localeData.getMethod("getDateFormatData", new global::java.lang.Class[] {
 					global::ikvm.@internal.ClassLiteral<global::java.util.Locale>.Value}, GetCallerId());
-				global::java.util.ResourceBundle bundle = (global::java.util.ResourceBundle)getDateFormatData.invoke((object)null, new object[] {
+				global::java.util.ResourceBundle bundle = (global::java.util.ResourceBundle)getDateFormatData.invoke(null, new object[] {
 					locale}, GetCallerId());
 				string[] dateTimePatterns = bundle.getStringArray("DateTimePatterns");
 				// Index 8 holds the combining pattern, 4 to 7 the date styles and 0 to 3 the time
@@ -444,7 +444,7 @@ namespace cytanor.report.database.csvdata {
 		/// which is what DayInWeek requires.
 		/// </summary>
 		public LocaleDateParser(params global::java.util.Locale[] locales) {
-			this.patternTrie = new PatternTrieNode((FieldMap)null);
+			this.patternTrie = new PatternTrieNode(null);
 			this.nameIndex = new global::java.util.HashMap();
 			this.patterns = new global::java.util.ArrayList();
 			foreach (global::java.util.Locale locale in locales) {

@@ -38,7 +38,7 @@ namespace cytanor.report.database.csvdata
 		public virtual java.lang.Number convert(string value)
 		{
 			// Empty text and a lone "-" both mean no value and become null.
-			if (value == null || java.lang.String.instancehelper_isEmpty(value) || java.lang.String.instancehelper_equals(value, (object) "-"))
+			if (value == null || java.lang.String.instancehelper_isEmpty(value) || java.lang.String.instancehelper_equals(value, "-"))
 				return null;
 			return this.nf.parse(value);
 		}

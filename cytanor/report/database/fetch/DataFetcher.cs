@@ -74,7 +74,7 @@ namespace cytanor.report.database.fetch
 				// still has rows to iterate.
 				global::cytanor.report.ReportRowProcessor processor = renderer.GetDataSource();
 				global::cytanor.report.rowsource.ArrayRowSource emptyRows = new global::cytanor.report.rowsource.ArrayRowSource();
-				((global::cytanor.report.GroupedRowSource)processor).SetRowSource(emptyRows);
+				processor.SetRowSource(emptyRows);
 				processor.SetRowSource2(emptyRows);
 			}
 			else
@@ -116,7 +116,7 @@ namespace cytanor.report.database.fetch
 					string message = new global::java.lang.StringBuilder().append("Joining failure. Data was not fully delivered by data factory: ").append(root.GetChildren()).toString();
 					throw new global::java.lang.IllegalStateException(message);
 				}
-				((global::cytanor.report.GroupedRowSource)renderer.GetDataSource()).SetRowSource(rowSource);
+				renderer.GetDataSource().SetRowSource(rowSource);
 				renderer.GetDataSource().SetRowSource2(rowSource);
 				renderer.GetDataSource().SetFields(joiner.GetJoinedFields());
 			}

@@ -21,7 +21,7 @@ namespace cytanor.report.database.fetch
 		}
 		
 		internal FetchException(global::cytanor.report.ReportException re)
-			: base((global::System.Exception)re)
+			: base(re)
 		{
 		}
 		

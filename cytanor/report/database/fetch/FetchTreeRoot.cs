@@ -34,7 +34,7 @@ namespace cytanor.report.database.fetch
 		}
 		
 		internal FetchTreeRoot(global::cytanor.report.TableSource ts)
-			: base(ts, (global::cytanor.report.Join)null)
+			: base(ts, null)
 		{
 			cycleJoins = new global::java.util.HashSet();
 		}

@@ -39,11 +39,11 @@ namespace cytanor.report.database.fetch {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] { 159, 134, 130, 108, 143, 103, 109, 169, 104, 170 })]
         public virtual void RestoreFormula(FormulaField ff) {
-            if (formulaTree != null && (object)ff != null) {
+            if (formulaTree != null && ff != null) {
                 // Reference comparison: the tree is reused only when the field returns the very
                 // same string instance, and a different instance with equal text counts as a
                 // mismatch.
-                if ((object)formula == (object)ff.getFormula()) {
+                if (formula == (object)ff.getFormula()) {
                     ff.resetReferences();
                     ff.setFormulaTree(formulaTree);
                     ff.setReferences();
@@ -52,7 +52,7 @@ namespace cytanor.report.database.fetch {
                 // On a mismatch the cache is dropped and the field's tree is cleared, so the field
                 // has to parse again.
                 formulaTree = null;
-                ff.setFormulaTree((Evaluable)null);
+                ff.setFormulaTree(null);
             }
         }
     }

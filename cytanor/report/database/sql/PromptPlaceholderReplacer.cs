@@ -87,7 +87,7 @@ namespace cytanor.report.database.sql
 					}
 					else
 					{
-						replacement = ConstantNode.toSqlValue(PlaceholderValue.GetValue(placeholderValue), (IFormulaRuntimeContext)null, this.sqlSyntax);
+						replacement = ConstantNode.toSqlValue(PlaceholderValue.GetValue(placeholderValue), null, this.sqlSyntax);
 					}
 					text = text.Substring(0, position - 1) + replacement + text.Substring(end + 1);
 					position += replacement.Length - 1;

@@ -35,7 +35,7 @@ namespace cytanor.report.database.xml
 			(byte)64, "Ljavax/annotation/Nonnull;"
 		})] string str)
 		{
-			var child = (ColumnNode)(object)this.children.get((object)str);
+			var child = (ColumnNode)this.children.get(str);
 			if (object.ReferenceEquals(child, null))
 			{
 				// Only nested fields (a parent that itself has a parent) get the alias, and only
@@ -43,11 +43,11 @@ namespace cytanor.report.database.xml
 				if (this.children.size() == 0 && !object.ReferenceEquals(this.parent, null) && !object.ReferenceEquals(this.parent.GetParent(), null))
 				{
 					var alias = new AliasedData(this.parent, this.parent.GetOrCreateIdColumn(), this.dataTypes.getLocale());
-					this.children.put((object)alias.getName(), (object)alias);
+					this.children.put(alias.getName(), alias);
 				}
 
 				child = new ColumnNode(this, str, this.dataTypes.getLocale());
-				this.children.put((object)str, (object)child);
+				this.children.put(str, child);
 			}
 
 			return child;
@@ -82,7 +82,7 @@ namespace cytanor.report.database.xml
 					this.dataTypes.scanValue("'");
 				}
 
-				this.scannedValues.add((object)str);
+				this.scannedValues.add(str);
 			}
 		}
 
@@ -111,7 +111,7 @@ namespace cytanor.report.database.xml
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual int GetChildCount()
 		{
-			return (int)this.children.size();
+			return this.children.size();
 		}
 
 		/// <summary>
@@ -160,7 +160,7 @@ namespace cytanor.report.database.xml
 		{
 			// The keys are copied into an array first, because the map is changed while the loop
 			// runs and iterating its key set directly would fail.
-			var obj = (string[])this.children.keySet().toArray((object[])new string[this.children.size()]);
+			var obj = (string[])this.children.keySet().toArray(new string[this.children.size()]);
 			var array = obj;
 			int length = array.Length;
 			int num = 0;
@@ -169,13 +169,13 @@ namespace cytanor.report.database.xml
 				if (num < length)
 				{
 					var key = array[num];
-					var child = (ColumnNode)this.children.get((object)key);
+					var child = (ColumnNode)this.children.get(key);
 					// Subclassed entries such as the alias and counter columns are removed and put
 					// back so the insertion-ordered map moves them behind the plain subfields.
 					if (child.GetType() != typeof(ColumnNode))
 					{
-						this.children.remove((object)key);
-						this.children.put((object)key, (object)child);
+						this.children.remove(key);
+						this.children.put(key, child);
 					}
 
 					num++;
@@ -339,7 +339,7 @@ namespace cytanor.report.database.xml
 				// field named "Order", and is attached to this field's parent.
 				var str = new global::java.lang.StringBuilder().append(this.name).append("_Id").toString();
 				this.idColumn = new CounterData(this.parent, str, this.dataTypes.getLocale());
-				this.children.put((object)str, (object)this.idColumn);
+				this.children.put(str, this.idColumn);
 			}
 
 			return this.idColumn;
@@ -444,7 +444,7 @@ namespace cytanor.report.database.xml
 			}
 
 			// The path is built recursively from the root, for example "root/order/item".
-			return new global::java.lang.StringBuilder().append((object)this.parent).append("/").append(this.name).toString();
+			return new global::java.lang.StringBuilder().append(this.parent).append("/").append(this.name).toString();
 		}
 
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
