@@ -30,7 +30,7 @@ namespace cytanor.report.encode
 				colors[4 * index + 2] = this.buffer[this.ReadPosition++];
 				colors[4 * index + 1] = this.buffer[this.ReadPosition++];
 				colors[4 * index] = this.buffer[this.ReadPosition++];
-				colors[4 * index + 3] = (byte) 255;
+				colors[4 * index + 3] = 255;
 				this.ReadPosition++;
 			}
 			return new global::java.awt.image.IndexColorModel(bits, count, colors, 0, true);
@@ -84,8 +84,8 @@ namespace cytanor.report.encode
 			}
 			int compression = this.readInt();
 			this.ReadPosition += 4;
-			this.HorizontalResolution = (float) this.readInt();
-			this.VerticalResolution = (float) this.readInt();
+			this.HorizontalResolution = this.readInt();
+			this.VerticalResolution = this.readInt();
 			// A zero or missing resolution falls back to 3780 pixels per metre, which is the
 			// scale-1 reference used by the getters.
 			if (this.HorizontalResolution < 0.1)
@@ -129,7 +129,7 @@ namespace cytanor.report.encode
 						// the row never accumulates.
 						this.ReadPosition = rowStart;
 					}
-					source = new global::java.awt.image.MemoryImageSource(width, height, (global::java.awt.image.ColorModel) palette, pixels, 0, width);
+					source = new global::java.awt.image.MemoryImageSource(width, height, palette, pixels, 0, width);
 					break;
 				}
 				
@@ -160,7 +160,7 @@ namespace cytanor.report.encode
 						}
 						this.ReadPosition += padding;
 					}
-					source = new global::java.awt.image.MemoryImageSource(width, height, (global::java.awt.image.ColorModel) palette, pixels, 0, width);
+					source = new global::java.awt.image.MemoryImageSource(width, height, palette, pixels, 0, width);
 					break;
 				}
 				
@@ -179,7 +179,7 @@ namespace cytanor.report.encode
 						}
 						this.ReadPosition += padding;
 					}
-					source = new global::java.awt.image.MemoryImageSource(width, height, (global::java.awt.image.ColorModel) palette, pixels, 0, width);
+					source = new global::java.awt.image.MemoryImageSource(width, height, palette, pixels, 0, width);
 					break;
 				}
 				
@@ -242,7 +242,7 @@ namespace cytanor.report.encode
 						}
 						this.ReadPosition += padding;
 					}
-					source = new global::java.awt.image.MemoryImageSource(width, height, (global::java.awt.image.ColorModel) colorModel, pixels, 0, width);
+					source = new global::java.awt.image.MemoryImageSource(width, height, colorModel, pixels, 0, width);
 					break;
 				}
 				
@@ -291,7 +291,7 @@ namespace cytanor.report.encode
 					return null;
 				}
 			}
-			global::java.awt.Image image = global::java.awt.Toolkit.getDefaultToolkit().createImage((global::java.awt.image.ImageProducer) source);
+			global::java.awt.Image image = global::java.awt.Toolkit.getDefaultToolkit().createImage(source);
 			global::java.awt.MediaTracker tracker = new global::java.awt.MediaTracker(cytanor.report.util.ImageUtils.HostPanel);
 			tracker.addImage(image, 0);
 			try

@@ -55,21 +55,21 @@ namespace cytanor.report.encode {
             switch (blob.getScalingOption()) {
             // Option 5 fits height and keeps the aspect ratio.
             case 5:
-                scaleY = height / (double) docHeight;
+                scaleY = height / docHeight;
                 scaleX = scaleY;
                 break;
             case 0:
-                scaleX = width / (double) docWidth;
-                scaleY = height / (double) docHeight;
+                scaleX = width / docWidth;
+                scaleY = height / docHeight;
                 break;
             // Options 2 and 3 fit one axis and take the stored rendering factor for the other.
             case 2:
-                scaleX = width / (double) docWidth;
+                scaleX = width / docWidth;
                 scaleY = blob.getHeightRenderingFactor();
                 break;
             case 3:
                 scaleX = blob.getWidthRenderingFactor();
-                scaleY = height / (double) docHeight;
+                scaleY = height / docHeight;
                 break;
             case 1:
                 scaleX = blob.getWidthRenderingFactor();
@@ -78,8 +78,8 @@ namespace cytanor.report.encode {
             // Option 6 uses the smaller factor so the whole picture fits with its aspect kept:
             // 2000x1000 into 1000x1000 gives 0.5 on both axes.
             case 6:
-                scaleX = width / (double) docWidth;
-                scaleY = height / (double) docHeight;
+                scaleX = width / docWidth;
+                scaleY = height / docHeight;
                 if (scaleX < scaleY) {
                     scaleY = scaleX;
                 } else {
@@ -88,7 +88,7 @@ namespace cytanor.report.encode {
                 break;
             // Option 4 fits width and keeps the aspect ratio.
             case 4:
-                scaleX = scaleY = width / (double) docWidth;
+                scaleX = scaleY = width / docWidth;
                 break;
             }
             return new Point2D.Double(scaleX, scaleY);

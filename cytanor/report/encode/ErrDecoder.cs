@@ -105,7 +105,7 @@ namespace cytanor.report.encode {
                 ByteArrayOutputStream byteArrayOutputStream = new ByteArrayOutputStream();
                 try
                 {
-                    ImageIO.write((RenderedImage) image, "PNG", (OutputStream) byteArrayOutputStream);
+                    ImageIO.write((RenderedImage) image, "PNG", byteArrayOutputStream);
                     this.buffer = byteArrayOutputStream.toByteArray();
                 }
                 catch (IOException ex)

@@ -305,7 +305,7 @@ namespace cytanor.report.encode
 			for (int i = 0; i < parameterCount; i++)
 			{
 				unsupportedRecords.append(' ');
-				unsupportedRecords.append((int)ReadShort());
+				unsupportedRecords.append(ReadShort());
 			}
 		}
 

@@ -319,9 +319,9 @@ namespace cytanor.report.encode
                                 alpha = red = green = blue = 255;
                             }
                         }
-                        ms.write((int)(sbyte)blue);
-                        ms.write((int)(sbyte)green);
-                        ms.write((int)(sbyte)red);
+                        ms.write((sbyte)blue);
+                        ms.write((sbyte)green);
+                        ms.write((sbyte)red);
                         if (withAlpha)
                         {
                             ms.write(alpha);
@@ -369,7 +369,7 @@ namespace cytanor.report.encode
                             }
                             for (int k = start; k < outputBytes + start; k++)
                             {
-                                ms.write((int)(sbyte)pixel[k]);
+                                ms.write((sbyte)pixel[k]);
                             }
                         }
                         else
@@ -378,9 +378,9 @@ namespace cytanor.report.encode
                             // byte ends up last.
                             for (int k = 1; k < outputBytes; k++)
                             {
-                                ms.write((int)(sbyte)pixel[k]);
+                                ms.write((sbyte)pixel[k]);
                             }
-                            ms.write((int)(sbyte)pixel[0]);
+                            ms.write((sbyte)pixel[0]);
                         }
                     }
                     for (int i = 0; i < padding; i++)
@@ -395,8 +395,8 @@ namespace cytanor.report.encode
 
         public bool WriteImageOptions(Image image, int x, int y, bool scale)
         {
-            int width = image.getWidth((ImageObserver)ImageUtils.HostPanel);
-            int height = image.getHeight((ImageObserver)ImageUtils.HostPanel);
+            int width = image.getWidth(ImageUtils.HostPanel);
+            int height = image.getHeight(ImageUtils.HostPanel);
             int[] pixels = new int[width * height];
             byte[] palette = null;
             int colorsUsed = 0;

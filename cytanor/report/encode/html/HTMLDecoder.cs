@@ -104,16 +104,16 @@ namespace cytanor.report.encode.html
 			// height of 1 lets the view compute its own preferred height.
 			int viewWidth = ByteCodeHelper.d2i(Unit.PixelUnit.convertTwipsToUnit(blob.getWidth()));
 			javax.swing.text.View rootView = this.editorPane.getUI().getRootView(this.editorPane);
-			rootView.setSize((float)viewWidth, 1f);
+			rootView.setSize(viewWidth, 1f);
 			int prefHeight = ByteCodeHelper.f2i(rootView.getPreferredSpan(1));
 			int prefWidth = ByteCodeHelper.f2i(rootView.getPreferredSpan(0));
-			java.awt.geom.Point2D.Double scaling = base.getScaling(blob, Unit.PixelUnit.getTwips((double)prefWidth), Unit.PixelUnit.getTwips((double)prefHeight));
+			java.awt.geom.Point2D.Double scaling = base.getScaling(blob, Unit.PixelUnit.getTwips(prefWidth), Unit.PixelUnit.getTwips(prefHeight));
 			// Only the part not yet printed counts: with prefHeight 1000, pageOffset 400 and scale
 			// 0.5, 600 pixels scale to 300 before conversion to twips.
 			int scaledHeight = ByteCodeHelper.d2i(global::System.Math.Ceiling((double)Unit.PixelUnit.getTwips((double)(prefHeight - this.pageOffset) * scaling.y)));
 			int usedHeight = base.getUsedHeight(blob, scaledHeight, maxHeight);
 			int drawHeight = ByteCodeHelper.d2i(global::System.Math.Ceiling((double)Unit.PixelUnit.convertTwipsToUnit(usedHeight)));
-			int scaledWidth = ByteCodeHelper.d2i(Unit.PixelUnit.getTwips((double)prefWidth) * scaling.x);
+			int scaledWidth = ByteCodeHelper.d2i(Unit.PixelUnit.getTwips(prefWidth) * scaling.x);
 			int usedWidth = base.getUsedWidth(blob, scaledWidth, maxWidth);
 			int drawWidth = ByteCodeHelper.d2i(Unit.PixelUnit.convertTwipsToUnit(usedWidth));
 			java.awt.Point drawPosition = base.getDrawPosition(blob, scaledWidth, global::System.Math.Min(usedHeight, scaledHeight), maxWidth, maxHeight);
@@ -122,7 +122,7 @@ namespace cytanor.report.encode.html
 			this.editorPane.setSize(prefWidth, prefHeight);
 			// Moving the origin up by pageOffset times scale brings the not yet printed part to
 			// the top of the drawing area.
-			java.awt.Graphics2D graphics2D = (java.awt.Graphics2D)g.create(x, y + ByteCodeHelper.d2i((double)this.pageOffset * -scaling.y), drawWidth - x, ByteCodeHelper.d2i((double)this.pageOffset * scaling.y + (double)drawHeight));
+			java.awt.Graphics2D graphics2D = (java.awt.Graphics2D)g.create(x, y + ByteCodeHelper.d2i(this.pageOffset * -scaling.y), drawWidth - x, ByteCodeHelper.d2i(this.pageOffset * scaling.y + drawHeight));
 			graphics2D.transform(java.awt.geom.AffineTransform.getScaleInstance(scaling.x, scaling.y));
 			// The clip is in unscaled document pixels and starts at pageOffset, so the painters
 			// compare view bounds against the part for this page.
@@ -169,7 +169,7 @@ namespace cytanor.report.encode.html
 			// A 1 by 1 size yields the preferred width of the content without a width limit.
 			rootView.setSize(1f, 1f);
 			this.preferredWidth = rootView.getPreferredSpan(0);
-			return Unit.PixelUnit.getTwips((double)this.preferredWidth);
+			return Unit.PixelUnit.getTwips(this.preferredWidth);
 		}
 
 		[LineNumberTable(244)]
