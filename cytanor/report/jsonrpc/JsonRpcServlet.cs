@@ -42,10 +42,10 @@ namespace cytanor.report.jsonrpc
 		})]
 		private static void WriteError(HttpServletResponse hsr, string str)
 		{
-			((ServletResponse)hsr).setContentType("application/error-json");
+			hsr.setContentType("application/error-json");
 			// Error bodies are always JSON with a zero error code and no request id, as the
 			// request may not have been parsed yet.
-			ServletOutputStream outputStream = ((ServletResponse)hsr).getOutputStream();
+			ServletOutputStream outputStream = hsr.getOutputStream();
 			UTF8StreamWriter uTF8StreamWriter = new UTF8StreamWriter(outputStream);
 			JsonRpcResultError @value = new JsonRpcResultError(null, 0, str);
 			JsonRpcPacketHandler.JSON.toJson(@value, uTF8StreamWriter);
@@ -136,8 +136,8 @@ namespace cytanor.report.jsonrpc
 					JsonRpcPacketHandler jsonRpcPacketHandler = (JsonRpcPacketHandler)handlers.get(text);
 					if (jsonRpcPacketHandler != null)
 					{
-						((ServletResponse)res).setContentType("application/binary-json");
-						ServletOutputStream outputStream = ((ServletResponse)res).getOutputStream();
+						res.setContentType("application/binary-json");
+						ServletOutputStream outputStream = res.getOutputStream();
 						LazyEncodedWriter lazyEncodedWriter = new LazyEncodedWriter(encodedReader, outputStream);
 						jsonRpcPacketHandler.handle(req, encodedReader, lazyEncodedWriter);
 						lazyEncodedWriter.close();
