@@ -25,11 +25,11 @@ namespace cytanor.report.layout
 			this.widthCache = new cytanor.lib.list.CharIntMapCE(63, -1);
 			this.baseFont = font;
 			this.singleWidth = this.MeasureChar(32);
-			this.singleMin = java.lang.Math.round(0.9f * (float)this.singleWidth);
-			this.singleMax = java.lang.Math.round(1.1f * (float)this.singleWidth);
+			this.singleMin = java.lang.Math.round(0.9f * this.singleWidth);
+			this.singleMax = java.lang.Math.round(1.1f * this.singleWidth);
 			this.doubleWidth = 2 * this.singleWidth;
-			this.doubleMin = java.lang.Math.round(0.9f * (float)this.doubleWidth);
-			this.doubleMax = java.lang.Math.round(1.1f * (float)this.doubleWidth);
+			this.doubleMin = java.lang.Math.round(0.9f * this.doubleWidth);
+			this.doubleMax = java.lang.Math.round(1.1f * this.doubleWidth);
 		}
 
 		private int MeasureChar(int i)

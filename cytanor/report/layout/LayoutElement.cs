@@ -77,7 +77,7 @@ namespace cytanor.report.layout
         {
             // Restores fields through the IKVM bridge to Java serialization, so the field set must
             // stay compatible with the Java form.
-            Serialization.readObject((object)this, info);
+            Serialization.readObject(this, info);
         }
 
         [global::System.Security.SecurityCritical]
@@ -86,7 +86,7 @@ namespace cytanor.report.layout
         {
             // Writes the Java serialized form into the .NET SerializationInfo. The .NET and Java
             // paths therefore share one format.
-            Serialization.writeObject((object)this, info);
+            Serialization.writeObject(this, info);
         }
 
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)

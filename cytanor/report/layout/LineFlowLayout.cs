@@ -315,7 +315,7 @@ namespace cytanor.report.layout
 				{
 					// A fixed-height field takes a line that overflows by no more than half its
 					// height and then marks itself full. Larger overflows are refused.
-					bool flag11 = this.lineCount > 1 && (double)(this.currentHeight - this.elementHeight) > (double)checkObj.getHeight() * 0.5;
+					bool flag11 = this.lineCount > 1 && this.currentHeight - this.elementHeight > checkObj.getHeight() * 0.5;
 					if (flag11)
 					{
 						this.currentHeight = this.elementHeight;

@@ -20,7 +20,7 @@ namespace cytanor.report.layout
         [global::IKVM.Attributes.LineNumberTable(71)]
         private bool StartsWithSpace(string str)
         {
-            return str != null && String.instancehelper_length(str) > 0 && (int)String.instancehelper_charAt(str, 0) == 32;
+            return str != null && String.instancehelper_length(str) > 0 && String.instancehelper_charAt(str, 0) == 32;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -80,11 +80,11 @@ namespace cytanor.report.layout
                 int leadingWidth = 0;
                 int lastWidth = 0;
                 int spaceCount = 0;
-                int count = ((AbstractCollection)elements).size();
+                int count = elements.size();
                 LayoutElement lastElement;
                 if (count > 0)
                 {
-                    lastElement = (LayoutElement)((AbstractList)elements).get(((AbstractCollection)elements).size() - 1);
+                    lastElement = (LayoutElement)elements.get(elements.size() - 1);
                     // A trailing run that is only whitespace is left out. Its width then does not
                     // count toward the line, and it never receives extra space.
                     if (lastElement is TextRun && String.instancehelper_length(String.instancehelper_trim(((TextRun)lastElement).getText())) == 0)
@@ -96,7 +96,7 @@ namespace cytanor.report.layout
                 {
                     if (index < count)
                     {
-                        element = (LayoutElement)((AbstractList)elements).get(index);
+                        element = (LayoutElement)elements.get(index);
                         // The last counted element's width is kept apart from the rest. Both are
                         // subtracted, so freeSpace is the maximum minus all counted widths.
                         if (index < count - 1)
@@ -116,12 +116,12 @@ namespace cytanor.report.layout
                 }
                 // Example: a maximum of 100 with widths 30, 20 and 30 leaves 20 free. With two
                 // runs starting with a space, each element before such a run is widened by 10.
-                float freeSpace = (float)(line.GetMaxWidth() - leadingWidth - lastWidth);
+                float freeSpace = line.GetMaxWidth() - leadingWidth - lastWidth;
                 float carry = 0f;
                 for (int index1 = 1; index1 < count; ++index1)
                 {
-                    LayoutElement current = (LayoutElement)((AbstractList)elements).get(index1);
-                    LayoutElement previous = (LayoutElement)((AbstractList)elements).get(index1 - 1);
+                    LayoutElement current = (LayoutElement)elements.get(index1);
+                    LayoutElement previous = (LayoutElement)elements.get(index1 - 1);
                     // Space goes onto the element before a space-led run, which widens the gap in
                     // front of that run.
                     if (current is TextRun && this.StartsWithSpace(((TextRun)current).getText()))
@@ -136,10 +136,10 @@ namespace cytanor.report.layout
                         // Whole units lost to integer truncation build up in carry. Once carry
                         // reaches 1, its whole part is added to one element and removed, so
                         // rounding error is spread along the line.
-                        carry = (float)(previousCarry + (float)((float)remainder / (float)spaceCount));
-                        previous.setWidth(ByteCodeHelper.f2i((float)((float)previous.getWidth() + (float)(freeSpace / (float)spaceCount))) + (carry >= 1f ? ByteCodeHelper.f2i(carry) : 0));
+                        carry = (float)(previousCarry + (float)(remainder / (float)spaceCount));
+                        previous.setWidth(ByteCodeHelper.f2i((float)(previous.getWidth() + (float)(freeSpace / spaceCount))) + (carry >= 1f ? ByteCodeHelper.f2i(carry) : 0));
                         if (carry >= 0f)
-                            carry -= (float)ByteCodeHelper.f2i(carry);
+                            carry -= ByteCodeHelper.f2i(carry);
                     }
                 }
             }

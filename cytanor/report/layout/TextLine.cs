@@ -30,7 +30,7 @@ namespace cytanor.report.layout
 					break;
 				}
 
-				var element = (LayoutElement)(object)iterator.next();
+				var element = (LayoutElement)iterator.next();
 				if (element.GetOffset() == 1)
 				{
 					stringBuilder.append(((TextRun)(object)element).getText() + "\n");
@@ -61,7 +61,7 @@ namespace cytanor.report.layout
 					// For right-to-left lines the index is mirrored, so this walk runs from the
 					// start of the list.
 					var index = ((i == 0) ? i2 : elements.size() - 1 - i2);
-					var entry = (LayoutElement)(object)elements.get(index);
+					var entry = (LayoutElement)elements.get(index);
 					if (entry.GetOffset() == 1)
 					{
 						var text = (TextRun)(object)entry;
@@ -84,7 +84,7 @@ namespace cytanor.report.layout
 						else if (text2.Length == 1)
 						{
 							var num = text2[0];
-							if (!this.IsBreakingWhitespace((char)num))
+							if (!this.IsBreakingWhitespace(num))
 							{
 								break;
 							}
@@ -98,7 +98,7 @@ namespace cytanor.report.layout
 						}
 						else if (text2.Length == 0)
 						{
-							elements.remove((int)(index));
+							elements.remove(index);
 						}
 					}
 				}
@@ -150,23 +150,23 @@ namespace cytanor.report.layout
 
 			lastTextRun = null;
 			this.width += e.getWidth();
-			return elements.add((object)e);
+			return elements.add(e);
 		}
 
 		public ImageElement AddImage(global::java.awt.Image image, int x, int y)
 		{
 			lastTextRun = null;
 			var imageContent = new ImageElement(image, x, y);
-			elements.add((object)imageContent);
+			elements.add(imageContent);
 			if (this.isEmpty())
 			{
 				// The image's y value, times 15, becomes the ascent, measured in the same units as
 				// the font metrics.
-				ascent = ((int)(y * 15));
+				ascent = y * 15;
 			}
 			else
 			{
-				ascent = global::System.Math.Max((int)(ascent), (int)(y * 15));
+				ascent = global::System.Math.Max(ascent, y * 15);
 			}
 
 			empty = false;
@@ -184,7 +184,7 @@ namespace cytanor.report.layout
 			var length = str.Length;
 			var textWidth = 0;
 			var lineFull = 1;
-			var remainingWidth = ((int)(this.GetRemainingWidth()));
+			var remainingWidth = this.GetRemainingWidth();
 			var fontDescriptor = font.GetMetrics().GetTarget();
 			var nextCharIndex = 0;
 			while (true)
@@ -209,7 +209,7 @@ namespace cytanor.report.layout
 							var attributeMap = new global::java.util.HashMap();
 							attributeMap.put((object)global::java.awt.font.TextAttribute.SIZE, (object)new global::java.lang.Float((float)(fontDescriptor.GetSize() / 15.0f)));
 							attributeMap.put((object)global::java.awt.font.TextAttribute.FAMILY, (object)fontDescriptor.getName());
-							var attributedString = new global::java.text.AttributedString(str, (global::java.util.Map)attributeMap);
+							var attributedString = new global::java.text.AttributedString(str, attributeMap);
 							var charsInLine = 0;
 							if (fontDescriptor is FontModeWrapper)
 							{
@@ -221,7 +221,7 @@ namespace cytanor.report.layout
 										break;
 									}
 
-									var n = fontDescriptor.GetCharWidth((int)(str[charsInLine]));
+									var n = fontDescriptor.GetCharWidth(str[charsInLine]);
 									if (i3 + n > remainingWidth)
 									{
 										break;
@@ -235,7 +235,7 @@ namespace cytanor.report.layout
 							}
 							else
 							{
-								var layoutMeasurer = new global::java.awt.font.LineBreakMeasurer(attributedString.getIterator(), new global::java.awt.font.FontRenderContext((global::java.awt.geom.AffineTransform)null, false, true));
+								var layoutMeasurer = new global::java.awt.font.LineBreakMeasurer(attributedString.getIterator(), new global::java.awt.font.FontRenderContext(null, false, true));
 								// The Java text measurer works in points while line widths are in
 								// units 15 times smaller, so 300 units of room become 20 points
 								// here.
@@ -283,7 +283,7 @@ namespace cytanor.report.layout
 					// BreakWidth holds the width before the current character, so after an
 					// overflow it is the width of the prefix that did fit.
 					BreakWidth = textWidth;
-					textWidth += fontDescriptor.GetCharWidth((int)(ch));
+					textWidth += fontDescriptor.GetCharWidth(ch);
 					BreakIndex++;
 					lineFull = (((lineFull != 0) && (remainingWidth >= textWidth)) ? 1 : 0);
 					// BreakIndex is 0 only when the first character of the string overflows the
@@ -346,7 +346,7 @@ namespace cytanor.report.layout
 		public bool AddWidthElement(LayoutElement e)
 		{
 			this.AddWidth(e.getWidth());
-			return elements.add((object)e);
+			return elements.add(e);
 		}
 
 		public int GetFitLength(string str)
@@ -398,7 +398,7 @@ namespace cytanor.report.layout
 			}
 
 			var b = (str.Length <= 0) ? '0' : str[str.Length - 1];
-			endsWithSpace = this.IsBreakingWhitespace((char)b);
+			endsWithSpace = this.IsBreakingWhitespace(b);
 			// Indent modes 3 and 4 reserve extra room on the right, taken from the font, once per
 			// line when the first element is added. It shrinks maxWidth and counts toward
 			// getRightIndent.
@@ -426,7 +426,7 @@ namespace cytanor.report.layout
 
 			if (elements.size() == 0)
 			{
-				elements.add((object)(text2));
+				elements.add(text2);
 			}
 			else
 			{
@@ -435,7 +435,7 @@ namespace cytanor.report.layout
 					var num = ((lastTextRun.getText().Trim().Length != 0) ? 1 : 0) << 0;
 					// Text in the same font joins the previous run. Under no-wrap it joins only if
 					// the previous run holds nothing but whitespace.
-					if (text2.GetFont().Equals((object)lastTextRun.GetFont()) && (!this.IsNoWrap() || num == 0))
+					if (text2.GetFont().Equals(lastTextRun.GetFont()) && (!this.IsNoWrap() || num == 0))
 					{
 						lastTextRun.Append(text2);
 						return;
@@ -452,11 +452,11 @@ namespace cytanor.report.layout
 					}
 
 					var index = ((((LayoutElement)(object)elements.get(0)).GetOffset() == 2) ? 1 : 0) << 0;
-					elements.add(index, (object)text2);
+					elements.add(index, text2);
 				}
 				else
 				{
-					elements.add((object)text2);
+					elements.add(text2);
 				}
 			}
 
@@ -466,7 +466,7 @@ namespace cytanor.report.layout
 		public LineBreak AddSpacer()
 		{
 			var lineBreak = new LineBreak(format);
-			elements.add((object)lineBreak);
+			elements.add(lineBreak);
 			lastTextRun = null;
 			return lineBreak;
 		}
@@ -598,7 +598,7 @@ namespace cytanor.report.layout
 			// Tab is left out, so tabs are never trimmed as hanging spaces and never allow a
 			// hanging overflow.
 			var i = ch;
-			return i != 9 && global::java.lang.Character.isWhitespace((char)i);
+			return i != 9 && global::java.lang.Character.isWhitespace(i);
 		}
 
 		/// <summary>
@@ -643,7 +643,7 @@ namespace cytanor.report.layout
 
 		public int GetRemainingWidth()
 		{
-			return (int)(maxWidth - width);
+			return maxWidth - width;
 		}
 
 		public int GetIndentMode()
@@ -682,7 +682,7 @@ namespace cytanor.report.layout
 					break;
 				}
 
-				var element = (LayoutElement)(object)iterator.next();
+				var element = (LayoutElement)iterator.next();
 				stringBuilder.append(element.toString() + "\n");
 			}
 

@@ -24,12 +24,12 @@ namespace cytanor.report.layout
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 99, 97, 67, 106, 200, 105, 115 })]
         internal TextStyle FindByKey(short s)
         {
-            int searchKey = (int)s;
-            if ((int)this.key == searchKey)
+            int searchKey = s;
+            if (this.key == searchKey)
                 return this.parent;
             if (this.parent != null)
                 this.parent = this.parent.FindByKey((short)searchKey);
-            return (TextStyle)this;
+            return this;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -54,8 +54,8 @@ namespace cytanor.report.layout
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 129, 130, 106, 104 })]
         internal int getFontSize()
         {
-            if ((int)this.fontSize > 0)
-                return (int)this.fontSize;
+            if (this.fontSize > 0)
+                return this.fontSize;
             return this.parent.getFontSize();
         }
 
@@ -65,8 +65,8 @@ namespace cytanor.report.layout
         {
             // Any positive value is an explicit setting, and only 2 means true. A value of 0
             // defers to the parent, so this is only safe while the chain ends at a root.
-            if ((int)(sbyte)this.bold > 0)
-                return (int)(sbyte)this.bold == 2;
+            if ((sbyte)this.bold > 0)
+                return (sbyte)this.bold == 2;
             return this.parent.isBold();
         }
 
@@ -74,8 +74,8 @@ namespace cytanor.report.layout
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 124, 162, 107, 108 })]
         internal bool isItalic()
         {
-            if ((int)(sbyte)this.italic > 0)
-                return (int)(sbyte)this.italic == 2;
+            if ((sbyte)this.italic > 0)
+                return (sbyte)this.italic == 2;
             return this.parent.isItalic();
         }
 
@@ -83,8 +83,8 @@ namespace cytanor.report.layout
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 119, 98, 107, 108 })]
         internal bool isStrikeout()
         {
-            if ((int)(sbyte)this.strikeout > 0)
-                return (int)(sbyte)this.strikeout == 2;
+            if ((sbyte)this.strikeout > 0)
+                return (sbyte)this.strikeout == 2;
             return this.parent.isStrikeout();
         }
 
@@ -92,8 +92,8 @@ namespace cytanor.report.layout
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 121, 130, 107, 108 })]
         internal bool isUnderline()
         {
-            if ((int)(sbyte)this.underline > 0)
-                return (int)(sbyte)this.underline == 2;
+            if ((sbyte)this.underline > 0)
+                return (sbyte)this.underline == 2;
             return this.parent.isUnderline();
         }
 
@@ -101,8 +101,8 @@ namespace cytanor.report.layout
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 117, 66, 107, 108 })]
         internal bool IsOutlined()
         {
-            if ((int)(sbyte)this.outlined > 0)
-                return (int)(sbyte)this.outlined == 2;
+            if ((sbyte)this.outlined > 0)
+                return (sbyte)this.outlined == 2;
             return this.parent.IsOutlined();
         }
 
@@ -112,8 +112,8 @@ namespace cytanor.report.layout
         {
             // The byte is read as signed. A weight above 127 passed to SetWeight wraps negative
             // here and falls through to the parent's weight.
-            if ((int)(sbyte)this.weight > 0)
-                return (int)(sbyte)this.weight;
+            if ((sbyte)this.weight > 0)
+                return (sbyte)this.weight;
             return this.parent.GetWeight();
         }
 
@@ -146,7 +146,7 @@ namespace cytanor.report.layout
             // A parent chain always ends at a style built with no parent, and only that root gets
             // concrete defaults here. Every getter below stops there, so a child can leave any
             // field unset.
-            int num = (int)styleKey;
+            int num = styleKey;
             // -1 means "inherit colour from the parent". The root overrides it with 0 below, so
             // getColor() never recurses past the root.
             this.color = -1;
@@ -158,15 +158,15 @@ namespace cytanor.report.layout
             this.color = 0;
             // This matches LayoutConfig.defaultFontSize. A fontSize of 0 on a child means
             // "inherit", so only the root needs a value.
-            this.fontSize = (short)240;
+            this.fontSize = 240;
             // The emphasis bytes are tri-state: 0 inherits from the parent, 1 means off and 2
             // means on. The root stores 1 so every inherited flag resolves to false.
-            this.bold = (byte)1;
-            this.italic = (byte)1;
-            this.underline = (byte)1;
-            this.strikeout = (byte)1;
-            this.outlined = (byte)1;
-            this.weight = (byte)1;
+            this.bold = 1;
+            this.italic = 1;
+            this.underline = 1;
+            this.strikeout = 1;
+            this.outlined = 1;
+            this.weight = 1;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -215,9 +215,9 @@ namespace cytanor.report.layout
             // Storing 1 rather than 0 for false keeps the value explicit, so it overrides a parent
             // that is bold.
             if (value)
-                this.bold = (byte)2;
+                this.bold = 2;
             else
-                this.bold = (byte)1;
+                this.bold = 1;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -234,9 +234,9 @@ namespace cytanor.report.layout
         internal void setItalic(bool value)
         {
             if (value)
-                this.italic = (byte)2;
+                this.italic = 2;
             else
-                this.italic = (byte)1;
+                this.italic = 1;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -253,9 +253,9 @@ namespace cytanor.report.layout
         internal void setUnderline(bool value)
         {
             if (value)
-                this.underline = (byte)2;
+                this.underline = 2;
             else
-                this.underline = (byte)1;
+                this.underline = 1;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -272,9 +272,9 @@ namespace cytanor.report.layout
         internal void setStrikeout(bool value)
         {
             if (value)
-                this.strikeout = (byte)2;
+                this.strikeout = 2;
             else
-                this.strikeout = (byte)1;
+                this.strikeout = 1;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -291,9 +291,9 @@ namespace cytanor.report.layout
         internal void SetOutlined(bool b)
         {
             if (b)
-                this.outlined = (byte)2;
+                this.outlined = 2;
             else
-                this.outlined = (byte)1;
+                this.outlined = 1;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -98,7 +98,7 @@ namespace cytanor.report.layout.richhtml {
                         if ((positioninfo.view == null)) {
                             continue;
                         }
-                        hashset.add((object)positioninfo.view);
+                        hashset.add(positioninfo.view);
                         int j = this.ComputeMinPaintY(positioninfo.view);
                         val = java.lang.Math.min(val, j);
                     }

@@ -242,7 +242,7 @@ namespace cytanor.report.layout.richhtml
 				rootView = CreateRootView(viewFactory, view, defaultRootElement, fe.getWidth());
 				view.getRenderContext().setFraction(renderer.CanStretch());
 				view.getRenderContext().setTextContainer(new LayoutEditorPane(this, renderer));
-				view.setParent((View)rootView);
+				view.setParent(rootView);
 				startOffset = 0;
 				int width = fe.getWidth() / 15;
 				int textRotation = fe.getTextRotation();
@@ -255,7 +255,7 @@ namespace cytanor.report.layout.richhtml
 				}
 				// The view height is at least 1 so that layout still works when the offered height
 				// is below one point.
-				view.setSize((float)width, (float)java.lang.Math.max(1, height / 15));
+				view.setSize(width, java.lang.Math.max(1, height / 15));
 				int firstLineBaseLine = ((cytanor.html.views.BoxView)view).getFirstLineBaseLine();
 				int preferredHeight = (int)view.getPreferredSpan(1);
 				totalHeight = preferredHeight * 15;
@@ -269,7 +269,7 @@ namespace cytanor.report.layout.richhtml
 				// 30 units; a 14pt line with a limit of 3 gives 12*15*3+30 = 570.
 				if (fe.getCanGrowCount() > 0 && canGrow)
 				{
-					java.awt.FontMetrics fontMetrics = renderer.GetFontMetrics((AbstractFontElement)fe);
+					java.awt.FontMetrics fontMetrics = renderer.GetFontMetrics(fe);
 					double lineHeight = (fontMetrics.getHeight() - 2) * 15;
 					int maxHeight = (int)(lineHeight * fe.getCanGrowCount() + 30.0);
 					if (totalHeight > maxHeight)
@@ -303,7 +303,7 @@ namespace cytanor.report.layout.richhtml
 				return baseStyles;
 			}
 			baseStyles = new Styles("CC_BASE");
-			CssParser cssParser = new CssParser(new cytanor.html.parser.PushReader(new java.io.StringReader("BODY {margin:0px;};")), baseStyles, null, (URL)null, true, true, false);
+			CssParser cssParser = new CssParser(new cytanor.html.parser.PushReader(new java.io.StringReader("BODY {margin:0px;};")), baseStyles, null, null, true, true, false);
 			try
 			{
 				cssParser.parse();
@@ -330,7 +330,7 @@ namespace cytanor.report.layout.richhtml
 		public virtual SolrivikHtmlDocument LoadDocument(FieldElement fe, string html)
 		{
 			baseUrl = TextInterpretationHelper.GetBaseUrlValue(fe);
-			SolrivikHtmlDocument solrivikHtmlDocument = CreateDocument(baseUrl, (AbstractFontElement)fe);
+			SolrivikHtmlDocument solrivikHtmlDocument = CreateDocument(baseUrl, fe);
 			solrivikHtmlDocument.setDocumentProperty(SolrivikHtmlDocument.PROPERTY_CONFIGURATION, SolrivikHtmlConfiguration.getBrowserConfig());
 			solrivikHtmlDocument.setDocumentProperty(SolrivikHtmlDocument.PROPERTY_BREAK_MODE, SolrivikHtmlDocument.BREAK_MODE_WORDBREAK);
 			try
@@ -346,7 +346,7 @@ namespace cytanor.report.layout.richhtml
 				}
 				// After a parse failure an empty document is returned in place of one filled only
 				// part of the way.
-				solrivikHtmlDocument = CreateDocument(baseUrl, (AbstractFontElement)fe);
+				solrivikHtmlDocument = CreateDocument(baseUrl, fe);
 			}
 			return solrivikHtmlDocument;
 		}
@@ -365,14 +365,14 @@ namespace cytanor.report.layout.richhtml
 		internal virtual SolrivikHtmlDocument CreateDocument(string url, AbstractFontElement fontElement)
 		{
 			SolrivikHtmlDocument solrivikHtmlDocument = new SolrivikHtmlDocument();
-			((AbstractDocument)solrivikHtmlDocument).setAsynchronousLoadPriority(-1);
-			((javax.swing.text.html.HTMLDocument)solrivikHtmlDocument).setPreservesUnknownTags(false);
-			((javax.swing.text.html.HTMLDocument)solrivikHtmlDocument).setTokenThreshold(100000);
-			((AbstractDocument)solrivikHtmlDocument).putProperty("IgnoreCharsetDirective", java.lang.Boolean.TRUE);
+			solrivikHtmlDocument.setAsynchronousLoadPriority(-1);
+			solrivikHtmlDocument.setPreservesUnknownTags(false);
+			solrivikHtmlDocument.setTokenThreshold(100000);
+			solrivikHtmlDocument.putProperty("IgnoreCharsetDirective", java.lang.Boolean.TRUE);
 			SimpleAttributeSet defaultFont = new SimpleAttributeSet();
 			int fontSize = FontFormulas.GetFontSizePoints(fontElement);
 			((MutableAttributeSet)defaultFont).addAttribute(CSS.Attribute.FONT_SIZE, new FontSize(fontSize));
-			CSS.setFontFamily(defaultFont, FontFormulas.GetFontName((FontProperties)fontElement));
+			CSS.setFontFamily(defaultFont, FontFormulas.GetFontName(fontElement));
 			int fontStyle = FontFormulas.GetFontStyleFlags(fontElement);
 			CSS.setFontWeight(defaultFont, (fontStyle & 1) != 0);
 			CSS.setFontStyle(defaultFont, (fontStyle & 2) != 0);
@@ -392,16 +392,16 @@ namespace cytanor.report.layout.richhtml
 			}
 			int color = FontFormulas.GetFontColor(fontElement);
 			CSS.setTextColor(defaultFont, new java.awt.Color(ColorUtils.getRed(color), ColorUtils.getGreen(color), ColorUtils.getBlue(color)));
-			((AbstractDocument)solrivikHtmlDocument).putProperty(SolrivikHtmlDocument.PROPERTY_DEFAULT_FONT, defaultFont);
-			((AbstractDocument)solrivikHtmlDocument).putProperty(SolrivikHtmlDocument.PROPERTY_PERSISTENT_STYLES, GetBaseStyles());
-			((AbstractDocument)solrivikHtmlDocument).putProperty(SolrivikHtmlDocument.PROPERTY_MEDIA, "print");
+			solrivikHtmlDocument.putProperty(SolrivikHtmlDocument.PROPERTY_DEFAULT_FONT, defaultFont);
+			solrivikHtmlDocument.putProperty(SolrivikHtmlDocument.PROPERTY_PERSISTENT_STYLES, GetBaseStyles());
+			solrivikHtmlDocument.putProperty(SolrivikHtmlDocument.PROPERTY_MEDIA, "print");
 			// Relative links and images resolve against the base URL only when it contains
 			// something other than whitespace.
 			if (url != null && java.lang.String.instancehelper_length(java.lang.String.instancehelper_trim(url)) > 0)
 			{
 				try
 				{
-					((AbstractDocument)solrivikHtmlDocument).putProperty("stream", new URL(url));
+					solrivikHtmlDocument.putProperty("stream", new URL(url));
 				}
 				catch (MalformedURLException exception)
 				{
@@ -430,7 +430,7 @@ namespace cytanor.report.layout.richhtml
 				AddHyperlink(view, renderer, graphics, element.getParentElement());
 			}
 			AttributeSet attributes = element.getAttributes();
-			if ((object)attributes.getAttribute(StyleConstants.NameAttribute) == (object)HTML.Tag.A && attributes.getAttribute(HTML.Attribute.HREF) != null)
+			if (attributes.getAttribute(StyleConstants.NameAttribute) == HTML.Tag.A && attributes.getAttribute(HTML.Attribute.HREF) != null)
 			{
 				string hyperlinkString = attributes.getAttribute(HTML.Attribute.HREF).ToString();
 				// A "blocked:" prefix, matched in any case, is removed before the link is
@@ -521,11 +521,11 @@ namespace cytanor.report.layout.richhtml
 			// Shifting the graphics up by the start offset draws only the slice of the document
 			// belonging to this page.
 			graphics.translate(0, -startOffset / 15);
-			((Graphics)graphics).setClip(0, startOffset / 15, width, height);
-			rootView.paint((Graphics)graphics, new java.awt.Rectangle(0, startOffset / 15, width, height));
-			AddHyperlinks(renderer, graphics, (View)rootView.GetRootView());
+			graphics.setClip(0, startOffset / 15, width, height);
+			rootView.paint(graphics, new java.awt.Rectangle(0, startOffset / 15, width, height));
+			AddHyperlinks(renderer, graphics, rootView.GetRootView());
 			int paintedY = rootView.GetMinPaintY() * 15;
-			((Graphics)graphics).dispose();
+			graphics.dispose();
 			// Keep the painted position only when it lies strictly inside this page's slice and
 			// the text does not end on this page; otherwise the next page resumes exactly where
 			// this slice ends, so no band is painted twice or skipped.
