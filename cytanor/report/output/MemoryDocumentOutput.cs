@@ -64,7 +64,7 @@ namespace cytanor.report.output
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void writeExternal(java.io.ObjectOutput @out)
 		{
-			((java.io.DataOutput)@out).writeInt(this.pageCount);
+			@out.writeInt(this.pageCount);
 			// All pageCount slots are written, including the group tree in slot 0. Fonts are not
 			// serialized by this path.
 			for (int i = 0; i < this.pageCount; i++)
@@ -93,7 +93,7 @@ namespace cytanor.report.output
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void readExternal(java.io.ObjectInput @in)
 		{
-			this.pageCount = ((java.io.DataInput)@in).readInt();
+			this.pageCount = @in.readInt();
 			// The array is only grown, never shrunk. Entries beyond the new pageCount keep their
 			// old contents.
 			if (this.pages.Length < this.pageCount)
