@@ -84,7 +84,7 @@ namespace cytanor.report.permissions
         {
             // Administrators skip every check, including the report location check.
             UserAccount userAccount = UserManager.getInstance().getCurrentUserAccount();
-            if ((object) userAccount != null && (object) userAccount.getAccountType() == (object) UserAccountType.Administrator)
+            if (userAccount != null && userAccount.getAccountType() == UserAccountType.Administrator)
             {
                 return;
             }
@@ -162,12 +162,12 @@ namespace cytanor.report.permissions
             catch (System.Exception exception)
             {
                 var exception1 = ByteCodeHelper.MapException<java.lang.Exception>(exception, ByteCodeHelper.MapFlags.None);
-                if ((object) exception1 == null)
+                if (exception1 == null)
                     throw;
                 BaseUtils.printStackTrace(exception1);
             }
             // Access value 1 is the right asked of the folder permission to allow execution.
-            if ((object) permissionUrlObject1 != null && permissionUrlObject1.checkAccess(1))
+            if (permissionUrlObject1 != null && permissionUrlObject1.checkAccess(1))
             {
                 return;
             }
@@ -177,12 +177,12 @@ namespace cytanor.report.permissions
             }
             // A missing user gets UserNotLoggedIn; a logged-in user gets the same error whether
             // access was refused or the file does not exist.
-            var errorCode = ((object) userAccount != null) ? BaseErrorCode.AccessDeniedOrFileNotExists : BaseErrorCode.UserNotLoggedIn;
+            var errorCode = (userAccount != null) ? BaseErrorCode.AccessDeniedOrFileNotExists : BaseErrorCode.UserNotLoggedIn;
             var textArray1 = new object[]
             {
                 url
             };
-            throw new AccessDeniedException((ErrorCode) errorCode, textArray1);
+            throw new AccessDeniedException(errorCode, textArray1);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Throws(new string[]
@@ -198,7 +198,7 @@ namespace cytanor.report.permissions
             UserAccount userAccount = UserManager.getInstance().getCurrentUserAccount();
             // The administrator bypass is repeated here because this method can be called on its
             // own, not just from checkExecutePermission.
-            if ((object) userAccount != null && (object) userAccount.getAccountType() == (object) UserAccountType.Administrator)
+            if (userAccount != null && userAccount.getAccountType() == UserAccountType.Administrator)
             {
                 return;
             }
