@@ -483,7 +483,7 @@ namespace cytanor.report.pool
 				long num = (long)(((Double)this.get()).doubleValue() * 60000.0);
 				if (num < 0L)
 				{
-					LogManager.getConfigLogger().error((object)new IllegalArgumentException("[Pool Manager] Negative timeout value"));
+					LogManager.getConfigLogger().error(new IllegalArgumentException("[Pool Manager] Negative timeout value"));
 					return;
 				}
 				long num2 = InternalConnectionPool.GetIdleTimeout(this.OwnerPool);
@@ -617,7 +617,7 @@ namespace cytanor.report.pool
 				long num = ((Integer)this.get()).intValue() * 1000;
 				if (num < 0L)
 				{
-					LogManager.getConfigLogger().error((object)new IllegalArgumentException("[Pool Manager] Negative login timeout value"));
+					LogManager.getConfigLogger().error(new IllegalArgumentException("[Pool Manager] Negative login timeout value"));
 					return;
 				}
 				InternalConnectionPool.SetLoginTimeout(this.OwnerPool, num);
@@ -717,7 +717,7 @@ namespace cytanor.report.pool
 				int num = ((Integer)this.get()).intValue();
 				if (num < 0)
 				{
-					LogManager.getConfigLogger().error((object)new IllegalArgumentException("[Pool Manager] Negative maximum connection count value"));
+					LogManager.getConfigLogger().error(new IllegalArgumentException("[Pool Manager] Negative maximum connection count value"));
 				}
 				InternalConnectionPool.SetMaxConnections(this.OwnerPool, num);
 			}
