@@ -235,7 +235,7 @@ namespace cytanor.report.prompt
 			{
 				return;
 			}
-			this.textNormalizer = (Function)new LowerCaseFunction();
+			this.textNormalizer = new LowerCaseFunction();
 			this.lowerCaseFilter = (string)this.textNormalizer.apply(str);
 			// In description-only mode the raw value is never matched; only the lowercase label
 			// check applies.
@@ -274,7 +274,7 @@ namespace cytanor.report.prompt
 						return;
 					}
 				}
-				this.valueNormalizer = (Function)new DigitsFunction();
+				this.valueNormalizer = new DigitsFunction();
 				this.normalizedFilter = (string)this.valueNormalizer.apply(str);
 				if (this.normalizedFilter.Length == 0)
 				{

@@ -87,14 +87,14 @@ namespace cytanor.report.prompt
 			this.descs = new string[0];
 		}
 		
-		[LineNumberTable((ushort)235)]
+		[LineNumberTable(235)]
 		public virtual string[] getDescs()
 		{
 			// Returns the stored array itself, so changes by the caller reach this prompt.
 			return this.descs;
 		}
 		
-		[LineNumberTable((ushort)75)]
+		[LineNumberTable(75)]
 		public virtual string getPromptText()
 		{
 			return this.promptText;
@@ -234,117 +234,117 @@ namespace cytanor.report.prompt
 			this.valueTypeNewProt = valueTypeNewProt;
 		}
 		
-		[LineNumberTable((ushort)91)]
+		[LineNumberTable(91)]
 		public virtual string getValue()
 		{
 			return this.value;
 		}
 		
-		[LineNumberTable((ushort)107)]
+		[LineNumberTable(107)]
 		public virtual string[] getDefaultValues()
 		{
 			// May be null when setDefaultValues was never called, unlike getDescs.
 			return this.defaultValues;
 		}
 		
-		[LineNumberTable((ushort)123)]
+		[LineNumberTable(123)]
 		public virtual int getValueType()
 		{
 			return this.valueType;
 		}
 		
-		[LineNumberTable((ushort)139)]
+		[LineNumberTable(139)]
 		public virtual int getValueTypeNewProt()
 		{
 			return this.valueTypeNewProt;
 		}
 		
-		[LineNumberTable((ushort)155)]
+		[LineNumberTable(155)]
 		public virtual bool isEditable()
 		{
 			// Defaults to true; see the constructor.
 			return this.djb;
 		}
 		
-		[LineNumberTable((ushort)171)]
+		[LineNumberTable(171)]
 		public virtual bool isOnlyDescs()
 		{
 			return this.onlyDescs;
 		}
 		
-		[LineNumberTable((ushort)187)]
+		[LineNumberTable(187)]
 		public virtual string getEditMask()
 		{
 			return this.editMask;
 		}
 		
-		[LineNumberTable((ushort)203)]
+		[LineNumberTable(203)]
 		public virtual string getMinValue()
 		{
 			return this.minValue;
 		}
 		
-		[LineNumberTable((ushort)219)]
+		[LineNumberTable(219)]
 		public virtual string getMaxValue()
 		{
 			return this.maxValue;
 		}
 		
-		[LineNumberTable((ushort)251)]
+		[LineNumberTable(251)]
 		public virtual bool isDiscrete()
 		{
 			return this.discrete;
 		}
 		
-		[LineNumberTable((ushort)267)]
+		[LineNumberTable(267)]
 		public virtual bool isRange()
 		{
 			return this.range;
 		}
 		
-		[LineNumberTable((ushort)283)]
+		[LineNumberTable(283)]
 		public virtual bool isMulti()
 		{
 			return this.multi;
 		}
 		
-		[LineNumberTable((ushort)299)]
+		[LineNumberTable(299)]
 		public virtual bool isNotUsed()
 		{
 			return this.notUsed;
 		}
 		
-		[LineNumberTable((ushort)315)]
+		[LineNumberTable(315)]
 		public virtual bool isInformixPrompt()
 		{
 			return this.informixPrompt;
 		}
 		
-		[LineNumberTable((ushort)331)]
+		[LineNumberTable(331)]
 		public virtual string getCascadingParent()
 		{
 			return this.cascadingParent;
 		}
 		
-		[LineNumberTable((ushort)347)]
+		[LineNumberTable(347)]
 		public virtual string getDisplayName()
 		{
 			return this.displayName;
 		}
 		
-		[LineNumberTable((ushort)363)]
+		[LineNumberTable(363)]
 		public virtual string getName()
 		{
 			return this.name;
 		}
 		
-		[LineNumberTable((ushort)379)]
+		[LineNumberTable(379)]
 		public virtual string getSubreportName()
 		{
 			return this.subreportName;
 		}
 		
-		[LineNumberTable((ushort)395)]
+		[LineNumberTable(395)]
 		public virtual bool isValueSet()
 		{
 			return this.valueSet;

@@ -55,7 +55,7 @@ namespace cytanor.report.prompt
 		public PromptManager()
 		{
 			this.generators = new cytanor.cache.MemoryStoreMap();
-			((cytanor.cache.@internal.AbstractMap)this.generators).setTimeout(60, true);
+			this.generators.setTimeout(60, true);
 		}
 
 		/// <summary>
@@ -96,11 +96,11 @@ namespace cytanor.report.prompt
 			HttpServletRequest httpServletRequest = SessionStore.getHttpServletRequest();
 			PropertiesChecker propertiesChecker = Cache.getPropertiesChecker();
 			ReportCacheKey key = Cache.getCache().createKey(properties, propertiesChecker, engineFactory, httpServletRequest);
-			ReportGenerator reportGenerator = (ReportGenerator)((cytanor.cache.@internal.AbstractMap)this.generators).get(key);
+			ReportGenerator reportGenerator = (ReportGenerator)this.generators.get(key);
 			if (reportGenerator == null)
 			{
 				reportGenerator = EngineUtils.createReportGenerator(properties, propertiesChecker, engineFactory, httpServletRequest);
-				((cytanor.cache.@internal.AbstractMap)this.generators).put(key, reportGenerator);
+				this.generators.put(key, reportGenerator);
 			}
 			return reportGenerator;
 		}
@@ -112,7 +112,7 @@ namespace cytanor.report.prompt
 		private Properties CreateProperties(Map m)
 		{
 			Properties properties = new Properties();
-			((Hashtable)properties).put("locale", ClientLocale.getThreadLocale().toString());
+			properties.put("locale", ClientLocale.getThreadLocale().toString());
 			Iterator iterator = m.entrySet().iterator();
 			while (iterator.hasNext())
 			{
@@ -122,7 +122,7 @@ namespace cytanor.report.prompt
 					properties.setProperty((string)entry.getKey(), (string)entry.getValue());
 				}
 			}
-			((Hashtable)properties).put("export_fmt", "htm");
+			properties.put("export_fmt", "htm");
 			return properties;
 		}
 
@@ -169,7 +169,7 @@ namespace cytanor.report.prompt
 			PropertiesChecker propertiesChecker = Cache.getPropertiesChecker();
 			EngineFactory engineFactory = this.GetEngineFactory(properties);
 			HttpServletRequest httpServletRequest = SessionStore.getHttpServletRequest();
-			((cytanor.cache.@internal.AbstractMap)this.generators).remove(Cache.getCache().createKey(properties, propertiesChecker, engineFactory, httpServletRequest));
+			this.generators.remove(Cache.getCache().createKey(properties, propertiesChecker, engineFactory, httpServletRequest));
 		}
 
 		/// <summary>
