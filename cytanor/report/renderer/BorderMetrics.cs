@@ -28,12 +28,12 @@ namespace cytanor.report.renderer
 
 		public static bool HasSuppressTotal(CrossTabHeader cth)
 		{
-			return FormulaEvaluator.EvaluateBool(cth.getSuppressTotalFormula(), cth.getSuppressTotal(), (Field)null);
+			return FormulaEvaluator.EvaluateBool(cth.getSuppressTotalFormula(), cth.getSuppressTotal(), null);
 		}
 
 		public static bool HasSuppressGroupLabel(CrossTabHeader cth)
 		{
-			return FormulaEvaluator.EvaluateBool(cth.getSuppressGroupLabelFormula(), cth.getSuppressGroupLabel(), (Field)null);
+			return FormulaEvaluator.EvaluateBool(cth.getSuppressGroupLabelFormula(), cth.getSuppressGroupLabel(), null);
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace cytanor.report.renderer
 
 		public static bool HasTotalOnStart(CrossTabHeaderList cthl)
 		{
-			return FormulaEvaluator.EvaluateBool(cthl.getTotalOnStartFormula(), cthl.getTotalOnStart(), (Field)null);
+			return FormulaEvaluator.EvaluateBool(cthl.getTotalOnStartFormula(), cthl.getTotalOnStart(), null);
 		}
 	}
 }

@@ -97,7 +97,7 @@ namespace cytanor.report.renderer
 			for (; k < l; k++)
 			{
 				char p;
-				j = p = (char)global::java.lang.String.instancehelper_charAt(str, k);
+				j = p = global::java.lang.String.instancehelper_charAt(str, k);
 				if (p != 32)
 					break;
 			}
@@ -112,7 +112,7 @@ namespace cytanor.report.renderer
 			for (; k < l; k++)
 			{
 				char q;
-				j = q = (char)global::java.lang.String.instancehelper_charAt(str, k);
+				j = q = global::java.lang.String.instancehelper_charAt(str, k);
 				if (q != 47)
 					break;
 				h++;

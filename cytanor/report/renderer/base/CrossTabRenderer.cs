@@ -66,7 +66,7 @@ namespace cytanor.report.renderer.@base
         public virtual void SetCrossTabCellRenderer(global::cytanor.report.renderer.crosstab.CrossTabTableBuilder y)
         {
             ctout = y;
-            if ((object)y == null)
+            if (y == null)
             {
                 // A new model is created on the next GetCrossTabModel call, so output and model
                 // are cleared together.
@@ -130,7 +130,7 @@ namespace cytanor.report.renderer.@base
         {
             // Created only once per renderer; any later call returns this model until
             // SetCrossTabCellRenderer(null) clears it.
-            if ((object)ctdc == null)
+            if (ctdc == null)
             {
                 global::cytanor.report.crosstab.CrossTabAccessor y =
                     new global::cytanor.report.crosstab.CrossTabAccessor(this);
@@ -138,7 +138,7 @@ namespace cytanor.report.renderer.@base
                 // Statics are set up before the first model is built.
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::cytanor.report.crosstab.CrossTabRowSource).TypeHandle);
                 ctdc = new global::cytanor.report.crosstab.CrossTabRowSource(z.getRendererBase(),
-                    (global::cytanor.report.crosstab.ICrossTabModel)y, (CrossTab)GetElement());
+                    y, (CrossTab)GetElement());
             }
             return ctdc;
         }
@@ -157,7 +157,7 @@ namespace cytanor.report.renderer.@base
         public override void reset()
         {
             base.reset();
-            if ((object)ctout != null)
+            if (ctout != null)
             {
                 // Clearing through the setter also drops the model.
                 SetCrossTabCellRenderer(null);

@@ -133,7 +133,7 @@ e.setSuppressFormula(CurrencyFormulas.GetSuppressFormula(formulas));}}
 /// </summary>
 private cytanor.font.layout.FontMetrics GetFontMetrics(FieldElement fe,string str){
 int fontSize=cytanor.report.renderer.FontFormulas.GetFontSizePoints(fe)*20;
-string fontName=cytanor.report.renderer.FontFormulas.GetFontName((FontProperties)fe);
+string fontName=cytanor.report.renderer.FontFormulas.GetFontName(fe);
 int fontStyle=cytanor.report.renderer.FontFormulas.GetFontStyleFlags(fe);
 try{
 return(layoutProvider.CreateLayout(fontName,fontStyle,fontSize,str));}catch(ReportException){

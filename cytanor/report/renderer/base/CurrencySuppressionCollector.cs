@@ -42,7 +42,7 @@ namespace cytanor.report.renderer.@base
 		})]
 		internal CurrencySuppressionCollector(global::cytanor.report.renderer.@base.CurrencyFieldConverter converter)
 		{
-			this.renderers = (global::java.util.List)new global::java.util.ArrayList();
+			this.renderers = new global::java.util.ArrayList();
 			this.converter = converter;
 		}
 
@@ -68,11 +68,11 @@ namespace cytanor.report.renderer.@base
 					{
 						// A currency symbol only applies under number format type 2 or a format
 						// formula, so other formats need no split.
-						if (((global::cytanor.report.FieldElement)(object)e).getNumberFormatType() != 2 && (object)((global::cytanor.report.FieldElement)(object)e).getNumberFormatTypeFormula() == null)
+						if (((global::cytanor.report.FieldElement)(object)e).getNumberFormatType() != 2 && ((global::cytanor.report.FieldElement)(object)e).getNumberFormatTypeFormula() == null)
 						{
 							return false;
 						}
-						if (((global::cytanor.report.FieldElement)(object)e).getCurrencySymbolType() == 1 || (object)((global::cytanor.report.FieldElement)(object)e).getCurrencySymbolTypeFormula() != null && (object)((global::cytanor.report.FieldElement)(object)e).getCurrencySymbolTypeFormula().getFormula() != null && global::java.lang.String.instancehelper_length(((global::cytanor.report.FieldElement)(object)e).getCurrencySymbolTypeFormula().getFormula()) > 0)
+						if (((global::cytanor.report.FieldElement)(object)e).getCurrencySymbolType() == 1 || ((global::cytanor.report.FieldElement)(object)e).getCurrencySymbolTypeFormula() != null && (object)((global::cytanor.report.FieldElement)(object)e).getCurrencySymbolTypeFormula().getFormula() != null && global::java.lang.String.instancehelper_length(((global::cytanor.report.FieldElement)(object)e).getCurrencySymbolTypeFormula().getFormula()) > 0)
 						{
 							return true;
 						}
@@ -97,7 +97,7 @@ namespace cytanor.report.renderer.@base
 			while (iterator.hasNext())
 			{
 				global::cytanor.report.renderer.@base.CurrencyFieldRenderer renderer = (global::cytanor.report.renderer.@base.CurrencyFieldRenderer)iterator.next();
-				if ((object)renderer.GetSourceField() == (object)fe)
+				if (renderer.GetSourceField() == fe)
 				{
 					return renderer;
 				}
@@ -158,7 +158,7 @@ namespace cytanor.report.renderer.@base
 				if (NeedsCurrencyFormat(e))
 				{
 					global::cytanor.report.renderer.@base.CurrencyFieldRenderer value = converter.CreateRule((global::cytanor.report.FieldElement)(object)e, s);
-					renderers.add((object)value);
+					renderers.add(value);
 				}
 				i++;
 			}

@@ -101,7 +101,7 @@ namespace cytanor.report.renderer.@base
         protected internal virtual bool HasFormula(FormulaField ff)
         {
             // True when the formula is null or empty, the reverse of what the name suggests.
-            return !((object)ff != null && !ff.isEmpty());
+            return !(ff != null && !ff.isEmpty());
         }
 
         /// <summary>

@@ -79,7 +79,7 @@ namespace cytanor.report.renderer.@base
                 return sortInfo;
             }
             Field field = ((InteractiveSorting)GetElement()).getField();
-            if ((object)field == null)
+            if (field == null)
             {
                 // Without a field there is nothing to sort, so no key is built or cached and the
                 // next call tries again.
@@ -130,7 +130,7 @@ namespace cytanor.report.renderer.@base
                 Group group = report.getGroup(i);
                 int sort = group.getSort();
                 GroupField groupNameField = group.getGroupNameField();
-                if ((object)groupNameField == (object)field)
+                if (groupNameField == field)
                 {
                     // For the clicked group the key holds the toggled order: 1 becomes ascending
                     // 'a', and any other value becomes descending 'd'.
@@ -157,7 +157,7 @@ namespace cytanor.report.renderer.@base
             {
                 SortField sortField = fields.getSortField(i);
                 int sort = sortField.getSort();
-                if ((object)sortField == (object)field)
+                if (sortField == field)
                 {
                     // Flips the order of the clicked sort field and keeps its 16 bit: 0 becomes 1,
                     // 1 becomes 0, 16 becomes 17, 17 becomes 16. The flags describe the order

@@ -142,7 +142,7 @@ namespace cytanor.report.renderer.@base
 
 		public override int hashCode()
 		{
-			return global::java.lang.Object.instancehelper_hashCode((object)GetLineElement());
+			return global::java.lang.Object.instancehelper_hashCode(GetLineElement());
 		}
 
 		public virtual StartBox GetController()

@@ -41,7 +41,7 @@ namespace cytanor.report.renderer.@base
 			if (!(current is RenderSession))
 			{
 				// Message names the active session's type to help find the wrong caller.
-				throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("There is no current RenderSession! The active session is of type '").append((object)global::java.lang.Object.instancehelper_getClass((object)current))
+				throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("There is no current RenderSession! The active session is of type '").append(global::java.lang.Object.instancehelper_getClass(current))
 					.append("'").toString());
 			}
 			return (RenderSession)current;
@@ -54,7 +54,7 @@ namespace cytanor.report.renderer.@base
 
 		public virtual ElementRenderer getElementState(Element el)
 		{
-			return (ElementRenderer)elementStates.get((object)el);
+			return (ElementRenderer)elementStates.get(el);
 		}
 
 		public virtual IGroupedRows getDataProvider(IRowSourceHolder renderer)
@@ -66,7 +66,7 @@ namespace cytanor.report.renderer.@base
 		{
 			// Passing the renderer's own data source clears the override, so getDataProvider goes
 			// back to the holder's grouped rows.
-			currentDataProvider = (((object)dataProvider == (object)renderer.GetDataSource()) ? null : dataProvider);
+			currentDataProvider = ((dataProvider == renderer.GetDataSource()) ? null : dataProvider);
 		}
 
 		protected internal override void copyThreadLocal()
@@ -102,7 +102,7 @@ namespace cytanor.report.renderer.@base
 
 		public virtual void putElementState(Element el, ElementRenderer state)
 		{
-			elementStates.put((object)el, (object)state);
+			elementStates.put(el, state);
 		}
 	}
 }

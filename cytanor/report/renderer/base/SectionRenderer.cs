@@ -303,7 +303,7 @@ namespace cytanor.report.renderer.@base
 				{
 					global::cytanor.report.Text text = (global::cytanor.report.Text)(object)left;
 					global::cytanor.report.FormulaField suppressIfDuplicatedFormula = text.getSuppressIfDuplicatedFormula();
-					int num2 = (((global::cytanor.report.Text)(object)left).isSuppressIfDuplicated() || (object)suppressIfDuplicatedFormula != null && !suppressIfDuplicatedFormula.isEmpty()) ? 1 : 0;
+					int num2 = (((global::cytanor.report.Text)(object)left).isSuppressIfDuplicated() || suppressIfDuplicatedFormula != null && !suppressIfDuplicatedFormula.isEmpty()) ? 1 : 0;
 					for (int j = 0; j < text.getParagraphCount(); j++)
 					{
 						global::cytanor.report.Paragraph paragraph = text.getParagraph(j);
@@ -338,7 +338,7 @@ namespace cytanor.report.renderer.@base
 			"Ljavax/annotation/Nullable;"
 		})] global::cytanor.report.renderer.@base.SectionRenderer owner)
 		{
-			if ((object)owner != null)
+			if (owner != null)
 			{
 				owner.hasRenderedElements = true;
 			}

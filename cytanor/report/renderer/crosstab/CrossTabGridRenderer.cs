@@ -87,7 +87,7 @@ namespace cytanor.report.renderer.crosstab
 				list = new global::java.util.ArrayList();
 				lines.put(format, list);
 			}
-			global::java.awt.geom.Line2D.Float line = new global::java.awt.geom.Line2D.Float((float)x1, (float)y1, (float)x2, (float)y2);
+			global::java.awt.geom.Line2D.Float line = new global::java.awt.geom.Line2D.Float(x1, y1, x2, y2);
 			global::java.util.Iterator iterator = list.iterator();
 			while (iterator.hasNext())
 			{
@@ -387,7 +387,7 @@ namespace cytanor.report.renderer.crosstab
 				return;
 			}
 			global::java.lang.Integer key = global::java.lang.Integer.valueOf(color);
-			global::java.awt.geom.Rectangle2D.Float rectangle = new global::java.awt.geom.Rectangle2D.Float((float)x, (float)y, (float)width, (float)height);
+			global::java.awt.geom.Rectangle2D.Float rectangle = new global::java.awt.geom.Rectangle2D.Float(x, y, width, height);
 			global::cytanor.report.renderer.crosstab.CrossTabGridRenderer.BackgroundRegion region = (global::cytanor.report.renderer.crosstab.CrossTabGridRenderer.BackgroundRegion)this.backgrounds.get(key);
 			if (region == null)
 			{
@@ -455,7 +455,7 @@ namespace cytanor.report.renderer.crosstab
 			})]
 			internal BackgroundRegion(global::java.awt.geom.Rectangle2D rectangle, int color)
 			{
-				this.path = new global::java.awt.geom.GeneralPath((global::java.awt.Shape)rectangle);
+				this.path = new global::java.awt.geom.GeneralPath(rectangle);
 				this.color = color;
 			}
 
@@ -468,8 +468,8 @@ namespace cytanor.report.renderer.crosstab
 			{
 				// A rectangle is joined to the current path only when it intersects it. Otherwise
 				// it is added as a separate subpath.
-				bool connect = ((global::java.awt.geom.Path2D)this.path).intersects(rectangle);
-				((global::java.awt.geom.Path2D)this.path).append((global::java.awt.Shape)rectangle, connect);
+				bool connect = this.path.intersects(rectangle);
+				this.path.append(rectangle, connect);
 			}
 
 			[global::IKVM.Attributes.LineNumberTable(461)]

@@ -56,7 +56,7 @@ namespace cytanor.report.renderer.crosstab
                     {
                         Group outerGroup = ReportRuntimeSupport.GetOuterGroup(fieldElement.getField().getGroup());
                         valueField.setGroup(outerGroup);
-                        outerGroup.setField((Field)valueField);
+                        outerGroup.setField(valueField);
                         valueField.SetType(fieldElement.getField().getType());
                     }
                     valueElement.setField(valueField);
@@ -249,7 +249,7 @@ namespace cytanor.report.renderer.crosstab
         }
         public CrossTabLayout2(CrossTabDescriptionSection section, List columnHeaders, List rowHeaders, CrossTabCell2[][] cells, int dataFieldCount, CrossTabStyle style, IRowSource rowSource, ICrossTabMetrics metrics)
         {
-            this.fieldElementCache = (Map)new HashMap();
+            this.fieldElementCache = new HashMap();
             this.style = style;
             this.rowSource = rowSource;
             this.metrics = metrics;

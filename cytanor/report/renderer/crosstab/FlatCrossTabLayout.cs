@@ -67,9 +67,9 @@ namespace cytanor.report.renderer.crosstab
 				cell.setIndentation(indentation);
 				if (transposed)
 				{
-					int backColor = ((global::cytanor.report.renderer.crosstab.CrossTabCell3)cell).getBackColor();
+					int backColor = cell.getBackColor();
 					int blendedColor = global::cytanor.report.renderer.od.OdFormatter.BlendArgbColors(dataLevel, backColor);
-					((global::cytanor.report.renderer.crosstab.CrossTabCell3)cell).setBackColor(blendedColor);
+					cell.setBackColor(blendedColor);
 				}
 				int column = 0;
 				int row = 0;

@@ -141,9 +141,9 @@ namespace cytanor.report.renderer.crosstab
 				cell.SetIndentLeft(alignTitlesToAxis);
 				if (transposed)
 				{
-					int backColor = ((global::cytanor.report.renderer.crosstab.CrossTabCell3)cell).getBackColor();
+					int backColor = cell.getBackColor();
 					int blendedColor = global::cytanor.report.renderer.od.OdFormatter.BlendArgbColors(dataLevel, backColor);
-					((global::cytanor.report.renderer.crosstab.CrossTabCell3)cell).setBackColor(blendedColor);
+					cell.setBackColor(blendedColor);
 				}
 				global::java.util.List subCells = cell.GetSubCells();
 				int subWidth = 0;

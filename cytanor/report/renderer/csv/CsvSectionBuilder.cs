@@ -121,7 +121,7 @@ namespace cytanor.report.renderer.csv
 						{
 							name = global::java.lang.String.instancehelper_substring(name, global::java.lang.String.instancehelper_length("Groupname:"));
 						}
-						global::java.lang.Integer value = (global::java.lang.Integer)fieldIndexes.get((object)name);
+						global::java.lang.Integer value = (global::java.lang.Integer)fieldIndexes.get(name);
 						int fieldIndex;
 						CsvField csvField;
 						if (value == null)
@@ -130,8 +130,8 @@ namespace cytanor.report.renderer.csv
 							// position in the fields list.
 							fieldIndex = fieldIndexes.size();
 							csvField = new CsvField(name, type, valueType);
-							fieldIndexes.put((object)name, (object)global::java.lang.Integer.valueOf(fieldIndex));
-							fields.add((object)csvField);
+							fieldIndexes.put(name, global::java.lang.Integer.valueOf(fieldIndex));
+							fields.add(csvField);
 						}
 						else
 						{
@@ -144,7 +144,7 @@ namespace cytanor.report.renderer.csv
 						if (customData == null)
 						{
 							CsvSortKey sortKey = new CsvSortKey(fieldIndex, level);
-							fieldElement.setCustomData((object)sortKey);
+							fieldElement.setCustomData(sortKey);
 						}
 						csvField.InsertSorted(fieldElement);
 					}
@@ -153,7 +153,7 @@ namespace cytanor.report.renderer.csv
 			}
 			// Records how many columns exist once this section is done; later sections can only
 			// add more.
-			sectionEndIndexes.put((object)section, (object)global::java.lang.Integer.valueOf(fields.size()));
+			sectionEndIndexes.put(section, global::java.lang.Integer.valueOf(fields.size()));
 		}
 
 		private void CollectSections(Area area)
@@ -206,7 +206,7 @@ namespace cytanor.report.renderer.csv
 					}
 					if (visible != 0)
 					{
-						sections.add((object)section);
+						sections.add(section);
 					}
 					index++;
 				}
@@ -257,7 +257,7 @@ namespace cytanor.report.renderer.csv
 
 		public virtual int GetSectionEndIndex(Section s)
 		{
-			global::java.lang.Integer endIndex = (global::java.lang.Integer)sectionEndIndexes.get((object)s);
+			global::java.lang.Integer endIndex = (global::java.lang.Integer)sectionEndIndexes.get(s);
 			// Returns -1 for a section that was never registered.
 			return (endIndex == null) ? (-1) : endIndex.intValue();
 		}
@@ -268,7 +268,7 @@ namespace cytanor.report.renderer.csv
 			while (index < area.getSectionCount())
 			{
 				Section section = area.getSection(index);
-				if (sections.contains((object)section))
+				if (sections.contains(section))
 				{
 					RegisterSectionFields(section, group, level);
 				}
@@ -295,7 +295,7 @@ namespace cytanor.report.renderer.csv
 					CsvField csvField = (CsvField)fields.get(index);
 					int valueType = csvField.getValueType();
 					int width = CsvExportRenderer.GetDefaultColumnWidth(valueType);
-					columnWidths.add((object)global::java.lang.Integer.valueOf(width));
+					columnWidths.add(global::java.lang.Integer.valueOf(width));
 					index++;
 				}
 			}

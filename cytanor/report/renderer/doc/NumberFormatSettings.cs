@@ -55,7 +55,7 @@ namespace cytanor.report.renderer.doc {
         /// </summary>
         private global::java.text.Format CreateFormat(int digits, int roundingValue, int roundingModeValue)
         {
-            return global::cytanor.report.util.FormatFactory.createNumberFormat(global::java.util.Locale.ENGLISH, (global::java.util.Currency) null, 2, false, 1, false, false, digits, roundingValue, roundingModeValue, 0, false, 0, null, ".", null, null, 0, (string) null, false, 0);
+            return global::cytanor.report.util.FormatFactory.createNumberFormat(global::java.util.Locale.ENGLISH, null, 2, false, 1, false, false, digits, roundingValue, roundingModeValue, 0, false, 0, null, ".", null, null, 0, null, false, 0);
         }
 
         public NumberFormatSettings(int numberFormatType, bool groupingEnabled, int negativeType, bool negativeInParens, bool decimalPointShown, int decimalDigits, int rounding, int roundingMode, int currencySymbolType, bool currencyFlag, int currencyPosition, string thousandsSeparatorSymbol, string decimalSeparatorSymbol, string currencySymbol, bool allowFieldClipping, bool reverseSignForDisplay, string zeroValueString, int numeralLanguage, string currencySeparator)
@@ -101,7 +101,7 @@ namespace cytanor.report.renderer.doc {
         public virtual global::java.lang.Number RoundTripNumber(global::java.lang.Number number)
         {
             global::java.lang.StringBuffer buffer = new global::java.lang.StringBuffer();
-            global::java.lang.StringBuffer formatted = this.format.format((object) number, buffer, (global::java.text.FieldPosition) null);
+            global::java.lang.StringBuffer formatted = this.format.format(number, buffer, null);
             global::java.lang.Number parsed = null;
             try
             {
@@ -222,7 +222,7 @@ namespace cytanor.report.renderer.doc {
 
         public override bool equals(object obj)
         {
-            if ((object) this == obj)
+            if (this == obj)
             {
                 return true;
             }
@@ -253,7 +253,7 @@ namespace cytanor.report.renderer.doc {
                     return false;
                 }
             }
-            else if (!global::java.lang.String.instancehelper_equals(this.currencySeparator, (object) other.currencySeparator))
+            else if (!global::java.lang.String.instancehelper_equals(this.currencySeparator, other.currencySeparator))
             {
                 return false;
             }
@@ -264,7 +264,7 @@ namespace cytanor.report.renderer.doc {
                     return false;
                 }
             }
-            else if (!global::java.lang.String.instancehelper_equals(this.currencySymbol, (object) other.currencySymbol))
+            else if (!global::java.lang.String.instancehelper_equals(this.currencySymbol, other.currencySymbol))
             {
                 return false;
             }
@@ -279,7 +279,7 @@ namespace cytanor.report.renderer.doc {
                     return false;
                 }
             }
-            else if (!global::java.lang.String.instancehelper_equals(this.decimalSeparatorSymbol, (object) other.decimalSeparatorSymbol))
+            else if (!global::java.lang.String.instancehelper_equals(this.decimalSeparatorSymbol, other.decimalSeparatorSymbol))
             {
                 return false;
             }
@@ -322,7 +322,7 @@ namespace cytanor.report.renderer.doc {
                     return false;
                 }
             }
-            else if (!global::java.lang.String.instancehelper_equals(this.thousandsSeparatorSymbol, (object) other.thousandsSeparatorSymbol))
+            else if (!global::java.lang.String.instancehelper_equals(this.thousandsSeparatorSymbol, other.thousandsSeparatorSymbol))
             {
                 return false;
             }
@@ -345,7 +345,7 @@ namespace cytanor.report.renderer.doc {
                     return false;
                 }
             }
-            else if (!global::java.lang.String.instancehelper_equals(this.zeroValueString, (object) other.zeroValueString))
+            else if (!global::java.lang.String.instancehelper_equals(this.zeroValueString, other.zeroValueString))
             {
                 return false;
             }

@@ -194,7 +194,7 @@ namespace cytanor.report.renderer.doc
 							{
 								fallbackLayouts = new HashMap();
 							}
-							fallbackLayouts.put(Integer.valueOf((int)text[i4]), eudcLayout);
+							fallbackLayouts.put(Integer.valueOf(text[i4]), eudcLayout);
 						}
 						i4++;
 					}
@@ -225,11 +225,11 @@ namespace cytanor.report.renderer.doc
 							i4++;
 							char c2 = text[i4];
 							codePoint = Character.toCodePoint(c, c2);
-							lowSurrogate = (int)c2;
+							lowSurrogate = c2;
 						}
 						else
 						{
-							codePoint = (int)c;
+							codePoint = c;
 							lowSurrogate = 0;
 						}
 						GlyphLayout charLayout = (GlyphLayout)fallbackLayouts.@get(Integer.valueOf(codePoint));

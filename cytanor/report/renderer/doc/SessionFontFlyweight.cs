@@ -111,7 +111,7 @@ namespace cytanor.report.renderer.doc
 		/// </summary>
 		public override bool equals(object obj)
 		{
-			if (obj == (object)this)
+			if (obj == this)
 			{
 				return true;
 			}
@@ -227,7 +227,7 @@ namespace cytanor.report.renderer.doc
 
 		public override bool equals(object obj)
 		{
-			if ((object)this == obj)
+			if (this == obj)
 			{
 				return true;
 			}
@@ -368,7 +368,7 @@ namespace cytanor.report.renderer.doc
 
 		public override bool equals(object obj)
 		{
-			if ((object)this == obj)
+			if (this == obj)
 			{
 				return true;
 			}

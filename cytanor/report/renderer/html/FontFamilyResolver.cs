@@ -180,7 +180,7 @@ namespace cytanor.report.renderer.html
 				}
 				searchFrom = pos + matchLength;
 			}
-			return (List)arrayList;
+			return arrayList;
 		}
 
 		[LineNumberTable(new byte[]

@@ -313,7 +313,7 @@ namespace cytanor.report.renderer.html
 
         public override IGraphicsSurface getLayout()
         {
-            return (IGraphicsSurface)this.renderContext;
+            return this.renderContext;
         }
 
         public override void startPage()

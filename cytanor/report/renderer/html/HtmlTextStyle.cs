@@ -24,7 +24,7 @@ namespace cytanor.report.renderer.html
 			this.fixedWidth = num != 0;
 		}
 
-		[global::IKVM.Attributes.LineNumberTable((ushort)30)]
+		[global::IKVM.Attributes.LineNumberTable(30)]
 		public override bool IsBoldSupported()
 		{
 			return false;

@@ -827,7 +827,7 @@ namespace cytanor.report.renderer.paged
                 {
                     BufferedImage rgbImage = new BufferedImage(image.getWidth(), image.getHeight(), BufferedImage.TYPE_INT_RGB);
                     Graphics graphics = rgbImage.createGraphics();
-                    graphics.drawImage(image, 0, 0, (ImageObserver)null);
+                    graphics.drawImage(image, 0, 0, null);
                     image = rgbImage;
                 }
 

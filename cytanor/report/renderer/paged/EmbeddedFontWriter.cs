@@ -72,7 +72,7 @@ namespace cytanor.report.renderer.paged
             int num3 = memoryStream.size();
             // Compression is read from configuration on each build, and the flag is written ahead
             // of the data so a reader knows how to decode it.
-            bool compress = ((global::java.lang.Boolean)(object)compressFonts.get()).booleanValue();
+            bool compress = ((global::java.lang.Boolean)compressFonts.get()).booleanValue();
             memoryStream.writeUTF8Boolean(compress);
             byte[] array = font.subset.BuildBytes(compress, false);
             memoryStream.writeUTF8Int(array.Length);
@@ -93,10 +93,10 @@ namespace cytanor.report.renderer.paged
         {
             // A font is found by its name-and-style key first, then by its subset, so two keys
             // that share a subset reuse one embedded font.
-            global::cytanor.font.layout.EmbeddedFont t = (global::cytanor.font.layout.EmbeddedFont)(object)fontsByKey.get(key);
+            global::cytanor.font.layout.EmbeddedFont t = (global::cytanor.font.layout.EmbeddedFont)fontsByKey.get(key);
             if (t == null)
             {
-                t = (global::cytanor.font.layout.EmbeddedFont)(object)fontsBySubset.get(subset);
+                t = (global::cytanor.font.layout.EmbeddedFont)fontsBySubset.get(subset);
             }
             if (t == null)
             {
@@ -259,7 +259,7 @@ namespace cytanor.report.renderer.paged
                     return i;
                 }
             }
-            lineStyles.add((object)lineStyle);
+            lineStyles.add(lineStyle);
             return lineStyles.size() - 1;
         }
 
@@ -281,7 +281,7 @@ namespace cytanor.report.renderer.paged
             }
             // The text argument is not used, so null is passed.
             cytanor.font.layout.FontMetrics metrics = this.GetLayoutFont(fontName, style, size, null);
-            this.runs.add((object)new cytanor.font.layout.FontLayout(metrics, 0, style));
+            this.runs.add(new cytanor.font.layout.FontLayout(metrics, 0, style));
             int num = this.runs.size() - 1;
             this.runIndexes.put(key, global::java.lang.Integer.valueOf(num));
             return num;

@@ -24,7 +24,7 @@ namespace cytanor.report.renderer.paged
 		{
             // The resolver runs in Java output mode with its own layout cache and an empty font
             // table.
-            this.fontEngine = new cytanor.font.truetype.FontResolver(new cytanor.font.layout.LayoutCache(), (global::java.util.Map)new global::java.util.Hashtable(), (cytanor.font.IFontResource)null, cytanor.font.truetype.FontResolver.OutputMode.JavaMode);
+            this.fontEngine = new cytanor.font.truetype.FontResolver(new cytanor.font.layout.LayoutCache(), new global::java.util.Hashtable(), null, cytanor.font.truetype.FontResolver.OutputMode.JavaMode);
 			this.textMeasurer = new cytanor.report.renderer.UniqueStringList();
 		}
 

@@ -121,7 +121,7 @@ namespace cytanor.report.renderer.paged
 					graphics.fillRect(0, 0, width, height);
 				}
 				HashPrintRequestAttributeSet printParameter = new HashPrintRequestAttributeSet();
-				((HashAttributeSet)printParameter).add(new cytanor.viewer.print.Transparency());
+				printParameter.add(new cytanor.viewer.print.Transparency());
 				DocumentRenderData renderData = new DocumentRenderData(this.output);
 				ImagePrintProgress progress = new ImagePrintProgress(this, null, null, printParameter, renderData);
 				int pageNumber = this.pageIndex++;
@@ -192,23 +192,23 @@ namespace cytanor.report.renderer.paged
 						{
 							divisor = 1;
 						}
-						zoom = Double.parseDouble(text) / (double)divisor;
+						zoom = Double.parseDouble(text) / divisor;
 					}
 					else
 					{
 						string widthProperty = this.userProperties.getProperty("width");
 						if (widthProperty != null)
 						{
-							double requestedWidth = (double)Integer.parseInt(widthProperty);
-							zoom = requestedWidth / (double)width;
+							double requestedWidth = Integer.parseInt(widthProperty);
+							zoom = requestedWidth / width;
 						}
 						else
 						{
 							string heightProperty = this.userProperties.getProperty("height");
 							if (heightProperty != null)
 							{
-								double requestedHeight = (double)Integer.parseInt(heightProperty);
-								zoom = requestedHeight / (double)height;
+								double requestedHeight = Integer.parseInt(heightProperty);
+								zoom = requestedHeight / height;
 							}
 						}
 					}
@@ -225,12 +225,12 @@ namespace cytanor.report.renderer.paged
 					{
 						throw ReportExceptionFactory.createReportException(ReportErrorCode.fnn, new object[] { "zoom", String.valueOf(zoom) });
 					}
-					width = ByteCodeHelper.d2i((double)width * zoom);
-					height = ByteCodeHelper.d2i((double)height * zoom);
-					leftMargin = ByteCodeHelper.d2i((double)leftMargin * zoom);
-					topMargin = ByteCodeHelper.d2i((double)topMargin * zoom);
-					rightMargin = ByteCodeHelper.d2i((double)rightMargin * zoom);
-					bottomMargin = ByteCodeHelper.d2i((double)bottomMargin * zoom);
+					width = ByteCodeHelper.d2i(width * zoom);
+					height = ByteCodeHelper.d2i(height * zoom);
+					leftMargin = ByteCodeHelper.d2i(leftMargin * zoom);
+					topMargin = ByteCodeHelper.d2i(topMargin * zoom);
+					rightMargin = ByteCodeHelper.d2i(rightMargin * zoom);
+					bottomMargin = ByteCodeHelper.d2i(bottomMargin * zoom);
 				}
 			}
 			if (width <= 0)
@@ -243,7 +243,7 @@ namespace cytanor.report.renderer.paged
 			}
 			// Multiplying as long keeps the area from overflowing int before the 16,777,216-pixel
 			// limit is checked.
-			long pixelCount = (long)width * (long)height;
+			long pixelCount = width * (long)height;
 			if (pixelCount > 16777216L)
 			{
 				throw ReportExceptionFactory.createReportException(ReportErrorCode.fey, new object[] { String.valueOf(16777216), String.valueOf(pixelCount) });
@@ -263,8 +263,8 @@ namespace cytanor.report.renderer.paged
 				rightMargin = bottomMargin;
 				bottomMargin = swapMargin;
 			}
-			paper.setSize((double)width, (double)height);
-			paper.setImageableArea((double)leftMargin, (double)topMargin, (double)(width - leftMargin - rightMargin), (double)(height - topMargin - bottomMargin));
+			paper.setSize(width, height);
+			paper.setImageableArea(leftMargin, topMargin, width - leftMargin - rightMargin, height - topMargin - bottomMargin);
 			this.pageFormat.setPaper(paper);
 		}
 

@@ -785,7 +785,7 @@ namespace cytanor.report.renderer.paged
         [MethodImpl(MethodImplOptions.NoInlining)]
         public sealed override void drawString(string str, int x, int y)
         {
-            drawString(str, (float)x, (float)y);
+            drawString(str, x, y);
         }
 
         [LineNumberTable(new byte[]

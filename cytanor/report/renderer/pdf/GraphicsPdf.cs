@@ -101,8 +101,8 @@ namespace cytanor.report.renderer.pdf
 		/// 50).
 		/// </summary>
 		private static AffineTransform CreateImageTransform(int x, int y, int width, int height) =>
-			new AffineTransform((float)width, 0.0f, 0.0f, (float)-height,
-				(float)x, (float)(y + height));
+			new AffineTransform(width, 0.0f, 0.0f, -height,
+				x, y + height);
 
 		private void ApplyState(int mode, java.awt.geom.Rectangle2D bounds, Shape shape)
 		{
@@ -162,7 +162,7 @@ namespace cytanor.report.renderer.pdf
 			{
 				this.content.WriteComment(new StringBuilder().append("draw ").append(s).append(" [[")
 					.toString());
-				this.ApplyState(3, (java.awt.geom.Rectangle2D)s.getBounds(), s);
+				this.ApplyState(3, s.getBounds(), s);
 				this.content.AppendShape(s);
 				this.content.Stroke();
 				this.content.WriteComment("]] draw");
@@ -230,7 +230,7 @@ namespace cytanor.report.renderer.pdf
 		{
 			AffineTransform transform = new AffineTransform(xform);
 			transform.concatenate(CreateImageTransform(0, 0, img.getWidth(), img.getHeight()));
-			this.DrawImageInternal((Image)PdfImage.RenderToBufferedImage(img), transform);
+			this.DrawImageInternal(PdfImage.RenderToBufferedImage(img), transform);
 		}
 
 		public override void drawString(string str, float x, float y)
@@ -306,7 +306,7 @@ namespace cytanor.report.renderer.pdf
 		{
 			this.content.WriteComment(new StringBuilder().append("fill ").append(s).append(" [[")
 				.toString());
-			this.ApplyState(1, (java.awt.geom.Rectangle2D)s.getBounds(), s);
+			this.ApplyState(1, s.getBounds(), s);
 			// AppendShape reports the shape's winding rule, so fills keep Java's even-odd or
 			// non-zero behaviour.
 			bool evenOdd = this.content.AppendShape(s);
@@ -375,12 +375,12 @@ namespace cytanor.report.renderer.pdf
 
 		public override void drawString(string str, int x, int y)
 		{
-			this.drawString(str, (float)x, (float)y);
+			this.drawString(str, x, y);
 		}
 
 		public override void drawString(AttributedCharacterIterator iterator, int x, int y)
 		{
-			this.drawString(iterator, (float)x, (float)y);
+			this.drawString(iterator, x, y);
 		}
 
 		public override void drawGlyphVector(GlyphVector g, float x, float y)
@@ -450,9 +450,9 @@ namespace cytanor.report.renderer.pdf
 		public override void drawPolyline(int[] xPoints, int[] yPoints, int nPoints)
 		{
 			java.awt.geom.GeneralPath path = new java.awt.geom.GeneralPath();
-			((Path2D.Float)path).moveTo(xPoints[0], yPoints[0]);
+			path.moveTo(xPoints[0], yPoints[0]);
 			for (int index = 1; index < nPoints; index++)
-				((Path2D.Float)path).lineTo(xPoints[index], yPoints[index]);
+				path.lineTo(xPoints[index], yPoints[index]);
 			this.draw(path);
 		}
 

@@ -62,13 +62,13 @@ namespace cytanor.report.renderer.pdf
 			bool indexed = true;
 			global::cytanor.report.renderer.pdf.model.PdfImage result = null;
 			preferredFormat = "PNG";
-			global::java.awt.image.RenderedImage rendered = (object) image is global::java.awt.image.RenderedImage ? (global::java.awt.image.RenderedImage) (object) image : null;
+			global::java.awt.image.RenderedImage rendered = image is global::java.awt.image.RenderedImage ? (global::java.awt.image.RenderedImage) (object) image : null;
 			if (rendered != null)
 			{
 				colorModel = rendered.getColorModel();
 				hasAlpha = colorModel.hasAlpha();
 				indexed = colorModel is global::java.awt.image.IndexColorModel;
-				if ((object) rendered is global::cytanor.cache.image.SerializableImage)
+				if (rendered is global::cytanor.cache.image.SerializableImage)
 					preferredFormat = "JPG";
 			}
 			if (!hasAlpha && !indexed)
@@ -88,7 +88,7 @@ namespace cytanor.report.renderer.pdf
 						string format = formats[i];
 						try
 						{
-							global::javax.imageio.ImageIO.write(rendered, format, (global::java.io.OutputStream) output);
+							global::javax.imageio.ImageIO.write(rendered, format, output);
 							byte[] bytes = output.toByteArray();
 							result = DecodeImageModel(context, bytes, width, height, format);
 							if (result != null)

@@ -127,7 +127,7 @@ namespace cytanor.report.renderer.pdf
 				string property = props.getProperty("navview", "");
 				// Only the two known navigation values are applied; anything else, including
 				// empty, leaves the default.
-				if (global::java.lang.String.instancehelper_equals("bookmarks", (object)property) || global::java.lang.String.instancehelper_equals("pages", (object)property))
+				if (global::java.lang.String.instancehelper_equals("bookmarks", property) || global::java.lang.String.instancehelper_equals("pages", property))
 				{
 					BaseUtils.info(new global::java.lang.StringBuilder().append("PDF Export navigation type: ").append(property).toString());
 					this.documentWriter.SetTitle(property);
@@ -140,13 +140,13 @@ namespace cytanor.report.renderer.pdf
 			}
 		}
 
-		[LineNumberTable((ushort)81)]
+		[LineNumberTable(81)]
 		public override IGraphicsSurface getLayout()
 		{
 			return this.pageRenderer;
 		}
 
-		[LineNumberTable((ushort)89)]
+		[LineNumberTable(89)]
 		public override IRendererCapabilities getCapabilities()
 		{
 			return this.renderer;
@@ -178,11 +178,11 @@ namespace cytanor.report.renderer.pdf
 					this.documentBuilder = new PdfDocumentBuilder(this.context);
 				}
 				string property = props.getProperty("pdftags");
-				if (global::java.lang.String.instancehelper_equals("true", (object)property))
+				if (global::java.lang.String.instancehelper_equals("true", property))
 				{
 					flag = true;
 				}
-				else if (global::java.lang.String.instancehelper_equals("false", (object)property))
+				else if (global::java.lang.String.instancehelper_equals("false", property))
 				{
 					flag = false;
 				}

@@ -411,7 +411,7 @@ namespace cytanor.report.renderer.pdf
 	  public PagePartWriter CreatePartSnapshot()
 	  {
 		flush();
-		return new PagePartWriter(this.output, this.output.getPageCount(), (PrivateAccessTag) null);
+		return new PagePartWriter(this.output, this.output.getPageCount(), null);
 	  }
 
 	  public MemoryStream GetBuffer()

@@ -319,10 +319,10 @@ namespace cytanor.report.renderer.pdf
 				else if (paint is LinearGradientPaint)
 				{
 					LinearGradientPaint linearGradientPaint = (LinearGradientPaint)paint;
-					float[] fractions = ((MultipleGradientPaint)linearGradientPaint).getFractions();
+					float[] fractions = linearGradientPaint.getFractions();
 					Point2D startPoint = linearGradientPaint.getStartPoint();
 					Point2D endPoint = linearGradientPaint.getEndPoint();
-					Color[] colors = ((MultipleGradientPaint)linearGradientPaint).getColors();
+					Color[] colors = linearGradientPaint.getColors();
 					WarnOnAlpha(colors);
 					// N stop fractions give N-1 two-color ramps and N-2 interior boundaries. For
 					// example, fractions {0, 0.5, 1} give 2 ramps and the boundary {0.5}. With
@@ -344,8 +344,8 @@ namespace cytanor.report.renderer.pdf
 				else if (paint is RadialGradientPaint)
 				{
 					RadialGradientPaint radialGradientPaint = (RadialGradientPaint)paint;
-					float[] fractions2 = ((MultipleGradientPaint)radialGradientPaint).getFractions();
-					Color[] colors2 = ((MultipleGradientPaint)radialGradientPaint).getColors();
+					float[] fractions2 = radialGradientPaint.getFractions();
+					Color[] colors2 = radialGradientPaint.getColors();
 					WarnOnAlpha(colors2);
 					cytanor.report.renderer.pdf.model.FunctionBase[] array3 = new cytanor.report.renderer.pdf.model.FunctionBase[fractions2.Length - 1];
 					float[] array4 = new float[fractions2.Length - 2];
@@ -378,7 +378,7 @@ namespace cytanor.report.renderer.pdf
 				{
 					TexturePaint texturePaint = (TexturePaint)paint;
 					cytanor.report.renderer.pdf.model.PdfImage.RunStaticInit();
-					cytanor.report.renderer.pdf.model.PdfImage pattern = new cytanor.report.renderer.pdf.model.PdfImage(pdfContext, (Image)texturePaint.getImage());
+					cytanor.report.renderer.pdf.model.PdfImage pattern = new cytanor.report.renderer.pdf.model.PdfImage(pdfContext, texturePaint.getImage());
 					page.AddXObject(pattern);
 					Rectangle2D anchorRect = texturePaint.getAnchorRect();
 					// The anchor rectangle is mapped to device space, and its bounding box sets

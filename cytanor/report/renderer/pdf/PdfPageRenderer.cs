@@ -305,7 +305,7 @@ namespace cytanor.report.renderer.pdf
 						// Only unrotated-direction text moves the underline down by about one
 						// fourteenth of the font size. Other directions keep it on the baseline.
 						int num8 = (num != 0) ? (-num6) : 0;
-						this.canvas.DrawRule(i1 + (int)(num5 * (double)num8), i2 - (int)(num4 * (double)num8), (int)(num4 * (double)width), (int)(num5 * (double)width), d2);
+						this.canvas.DrawRule(i1 + (int)(num5 * num8), i2 - (int)(num4 * num8), (int)(num4 * width), (int)(num5 * width), d2);
 					}
 					if ((ao & 8) != 0)
 					{
@@ -313,7 +313,7 @@ namespace cytanor.report.renderer.pdf
 						// Horizontal text places the strike-through a third of the ascent above
 						// the baseline. Other directions use half of the ascent plus descent.
 						int num9 = (num != 0) ? (font.getAscent() / 3) : (font.getAscent() + font.getDescent()) / 2;
-						this.canvas.DrawRule(i1 + (int)(num5 * (double)num9), i2 - (int)(num4 * (double)num9), (int)(num4 * (double)width), (int)(num5 * (double)width), d3);
+						this.canvas.DrawRule(i1 + (int)(num5 * num9), i2 - (int)(num4 * num9), (int)(num4 * width), (int)(num5 * width), d3);
 					}
 				}
 				writer.WriteComment("]] text");

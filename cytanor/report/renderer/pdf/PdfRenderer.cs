@@ -90,7 +90,7 @@ namespace cytanor.report.renderer.pdf {
 				// The AWT size is converted with UnitConverter.ScaleBy15 before the lookup, and an
 				// empty string is passed as the last argument.
 				SessionFontFlyweight fontMetrics = this.CreateElement(font.getName(), font.getStyle(), UnitConverter.ScaleBy15(font.getSize()), "");
-				return new LayoutFontMetrics((cytanor.font.layout.FontMetrics)fontMetrics, font);
+				return new LayoutFontMetrics(fontMetrics, font);
 			}
 
             catch (ReportException ex)

@@ -30,7 +30,7 @@ namespace cytanor.report.renderer.postscript
 		{
 			// Binds the given name to the current file wrapped in an ASCII85 decode filter, so the
 			// image reads its data from the bytes that follow in the stream.
-			ms.writeString(((global::java.lang.StringBuilder)new global::java.lang.StringBuilder().append("/").append(name).append(" currentfile /ASCII85Decode filter def").append("\n")).toString());
+			ms.writeString(new global::java.lang.StringBuilder().append("/").append(name).append(" currentfile /ASCII85Decode filter def").append("\n").toString());
 			ms.writeString("q\n");
 			ms.writeString("{  \n");
 			if (gray)
@@ -42,8 +42,8 @@ namespace cytanor.report.renderer.postscript
 				ms.writeString(" /DeviceRGB setcolorspace\n");
 			}
 			ms.writeString("  << /ImageType 1\n");
-			ms.writeString(((global::java.lang.StringBuilder)new global::java.lang.StringBuilder().append("     /Width ").append(ByteCodeHelper.d2i(width)).append("\n")).toString());
-			ms.writeString(((global::java.lang.StringBuilder)new global::java.lang.StringBuilder().append("     /Height ").append(ByteCodeHelper.d2i(height)).append("\n")).toString());
+			ms.writeString(new global::java.lang.StringBuilder().append("     /Width ").append(ByteCodeHelper.d2i(width)).append("\n").toString());
+			ms.writeString(new global::java.lang.StringBuilder().append("     /Height ").append(ByteCodeHelper.d2i(height)).append("\n").toString());
 			ms.writeString("     /BitsPerComponent 8\n");
 			if (gray)
 			{
@@ -57,7 +57,7 @@ namespace cytanor.report.renderer.postscript
 			// the earlier scale command then sizes.
 			ms.writeString(((global::java.lang.StringBuilder)new global::java.lang.StringBuilder().append("     /ImageMatrix [ ").append((double)width).append(" 0 0 ").append((double)height).append(" 0 0 ]")
 				.append("\n")).toString());
-			ms.writeString(((global::java.lang.StringBuilder)new global::java.lang.StringBuilder().append("     /DataSource ").append(name).append("\n")).toString());
+			ms.writeString(new global::java.lang.StringBuilder().append("     /DataSource ").append(name).append("\n").toString());
 			ms.writeString("  >> image\n");
 			ms.writeString("} exec\n");
 		}
@@ -85,7 +85,7 @@ namespace cytanor.report.renderer.postscript
 			}
 			// Packs four bytes big-endian into an unsigned 32-bit value; the mask keeps bytes with
 			// the top bit set from giving a negative number. Example: bytes 1,2,3,4 give 16909060.
-			long value = (long)((inputTuple[0] << 24 | inputTuple[1] << 16 | inputTuple[2] << 8 | inputTuple[3]) & uint.MaxValue);
+			long value = (inputTuple[0] << 24 | inputTuple[1] << 16 | inputTuple[2] << 8 | inputTuple[3]) & uint.MaxValue;
 			// Divisors are powers of 85 (85^4 = 52200625, 85^3 = 614125, 85^2 = 7225), so each
 			// output digit lies in 0..84 and is offset by 33 into the printable range.
 			outputTuple[0] = (int)(value / 52200625L + 33L);
@@ -289,15 +289,15 @@ namespace cytanor.report.renderer.postscript
 				if (!skipTranslate)
 				{
 					PostScriptWriter2.WriteSaveState(ms);
-					ms.writeString(((global::java.lang.StringBuilder)new global::java.lang.StringBuilder().append(translation[0]).append(" ").append(translation[1]).append(" translate ").append("\n")).toString());
+					ms.writeString(new global::java.lang.StringBuilder().append(translation[0]).append(" ").append(translation[1]).append(" translate ").append("\n").toString());
 				}
-				ms.writeString(((global::java.lang.StringBuilder)new global::java.lang.StringBuilder().append(scaleX).append(" ").append(scaleY).append(" scale").append("\n")).toString());
-				WriteImageHeader((double)width, (double)height, "dictionaryName", ms, true);
+				ms.writeString(new global::java.lang.StringBuilder().append(scaleX).append(" ").append(scaleY).append(" scale").append("\n").toString());
+				WriteImageHeader(width, height, "dictionaryName", ms, true);
 				// Only one channel per pixel is written, matching the single-component gray colour
 				// space in the header.
 				for (int i = 0; i < rgb.Length - 1; i += 3)
 				{
-					WriteByte((int)rgb[i], ms);
+					WriteByte(rgb[i], ms);
 				}
 				FinishStream(ms);
 				// Pairs with the save state written above the translate, so translate and scale do

@@ -32,13 +32,13 @@ namespace cytanor.report.renderer.postscript
 		/// PostScript output here has no gradient support, so callers must fall back to flat
 		/// colors.
 		/// </summary>
-		[LineNumberTable((ushort)47)]
+		[LineNumberTable(47)]
 		public override bool SupportsGradients()
 		{
 			return false;
 		}
 
-		[LineNumberTable((ushort)56)]
+		[LineNumberTable(56)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })]
 		public override global::cytanor.report.renderer.doc.RotatedTextRenderer CreateTextRenderer()
@@ -56,7 +56,7 @@ namespace cytanor.report.renderer.postscript
 			// Tries the resolver-backed lookup first and falls back to the second lookup when it
 			// returns null; flyweights are reused for equal metrics.
 			global::cytanor.font.layout.FontMetrics metrics = global::cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetTrueTypeLayout(fontName, style, size, fontResolver);
-			if ((object)metrics == null)
+			if (metrics == null)
 			{
 				metrics = global::cytanor.font.cache.FontProvider2.GetInstance().CreateFontCache().GetOrCreateFontLayout(fontName, style, size, false, true);
 			}
@@ -77,13 +77,13 @@ namespace cytanor.report.renderer.postscript
 				Owner = owner;
 			}
 
-			[LineNumberTable((ushort)31)]
+			[LineNumberTable(31)]
 			public virtual object[] GetEntries()
 			{
 				return null;
 			}
 
-			[LineNumberTable((ushort)37)]
+			[LineNumberTable(37)]
 			public virtual void Load(string name)
 			{
 			}

@@ -130,7 +130,7 @@ namespace cytanor.report.renderer.postscript
             @out.writeInt(this.count);
             for (int i = 0; i < this.count; i++)
             {
-                ((global::java.io.ObjectOutput)@out).writeObject(this.items[i]);
+                @out.writeObject(this.items[i]);
             }
         }
 

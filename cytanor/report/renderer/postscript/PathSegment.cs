@@ -252,8 +252,8 @@ namespace cytanor.report.renderer.postscript
 			// offset is d2i(20 * pi/6) = 10; with radiusY 20 the y offset is d2i(10.47) * 3 / 4 =
 			// 7.
 			double factor = global::System.Math.PI / 6.0;
-			int controlOffsetX = ByteCodeHelper.d2i((double)radiusX * factor);
-			int controlOffsetY = ByteCodeHelper.d2i((double)radiusY * factor) * 3 / 4;
+			int controlOffsetX = ByteCodeHelper.d2i(radiusX * factor);
+			int controlOffsetY = ByteCodeHelper.d2i(radiusY * factor) * 3 / 4;
 			int[] controlX1 = new int[4];
 			int[] controlY1 = new int[4];
 			int[] controlX2 = new int[4];
@@ -383,13 +383,13 @@ namespace cytanor.report.renderer.postscript
 					{
 						segment.Kind = 1;
 					}
-					segment.PointX = coords[0] + (float)offsetX;
-					segment.PointY = coords[1] + (float)offsetY;
+					segment.PointX = coords[0] + offsetX;
+					segment.PointY = coords[1] + offsetY;
 					break;
 				case 1:
 					segment.Kind = 3;
-					segment.PointX = coords[0] + (float)offsetX;
-					segment.PointY = coords[1] + (float)offsetY;
+					segment.PointX = coords[0] + offsetX;
+					segment.PointY = coords[1] + offsetY;
 					break;
 				case 2:
 				{
@@ -404,10 +404,10 @@ namespace cytanor.report.renderer.postscript
 					}
 					double previousX = path.ElementAt(last).PointX;
 					double previousY = path.ElementAt(last).PointY;
-					double quadX = coords[0] + (float)offsetX;
-					double quadY = coords[1] + (float)offsetY;
-					segment.PointX = coords[2] + (float)offsetX;
-					segment.PointY = coords[3] + (float)offsetY;
+					double quadX = coords[0] + offsetX;
+					double quadY = coords[1] + offsetY;
+					segment.PointX = coords[2] + offsetX;
+					segment.PointY = coords[3] + offsetY;
 					segment.ControlX1 = previousX + 2.0 * (quadX - previousX) / 3.0;
 					segment.ControlY1 = previousY + 2.0 * (quadY - previousY) / 3.0;
 					segment.ControlX2 = segment.PointX + 2.0 * (quadX - segment.PointX) / 3.0;
@@ -416,12 +416,12 @@ namespace cytanor.report.renderer.postscript
 				}
 				case 3:
 					segment.Kind = 2;
-					segment.ControlX1 = coords[0] + (float)offsetX;
-					segment.ControlY1 = coords[1] + (float)offsetY;
-					segment.ControlX2 = coords[2] + (float)offsetX;
-					segment.ControlY2 = coords[3] + (float)offsetY;
-					segment.PointX = coords[4] + (float)offsetX;
-					segment.PointY = coords[5] + (float)offsetY;
+					segment.ControlX1 = coords[0] + offsetX;
+					segment.ControlY1 = coords[1] + offsetY;
+					segment.ControlX2 = coords[2] + offsetX;
+					segment.ControlY2 = coords[3] + offsetY;
+					segment.PointX = coords[4] + offsetX;
+					segment.PointY = coords[5] + offsetY;
 					break;
 				// Only a final SEG_CLOSE adds the end marker and marks the first subpath as
 				// closed; a close in mid-path is skipped.
@@ -501,13 +501,13 @@ namespace cytanor.report.renderer.postscript
 					{
 						segment.Kind = 1;
 					}
-					segment.PointX = (coords[0] * 15f) + (float)offsetX;
-					segment.PointY = (coords[1] * 15f) + (float)offsetY;
+					segment.PointX = (coords[0] * 15f) + offsetX;
+					segment.PointY = (coords[1] * 15f) + offsetY;
 					break;
 				case 1:
 					segment.Kind = 3;
-					segment.PointX = (coords[0] * 15f) + (float)offsetX;
-					segment.PointY = (coords[1] * 15f) + (float)offsetY;
+					segment.PointX = (coords[0] * 15f) + offsetX;
+					segment.PointY = (coords[1] * 15f) + offsetY;
 					break;
 				case 2:
 				{
@@ -519,10 +519,10 @@ namespace cytanor.report.renderer.postscript
 					}
 					double previousX = path.ElementAt(last).PointX;
 					double previousY = path.ElementAt(last).PointY;
-					double quadX = (coords[0] * 15f) + (float)offsetX;
-					double quadY = (coords[1] * 15f) + (float)offsetY;
-					segment.PointX = (coords[2] * 15f) + (float)offsetX;
-					segment.PointY = (coords[3] * 15f) + (float)offsetY;
+					double quadX = (coords[0] * 15f) + offsetX;
+					double quadY = (coords[1] * 15f) + offsetY;
+					segment.PointX = (coords[2] * 15f) + offsetX;
+					segment.PointY = (coords[3] * 15f) + offsetY;
 					segment.ControlX1 = previousX + 2.0 * (quadX - previousX) / 3.0;
 					segment.ControlY1 = previousY + 2.0 * (quadY - previousY) / 3.0;
 					segment.ControlX2 = segment.PointX + 2.0 * (quadX - segment.PointX) / 3.0;
@@ -531,12 +531,12 @@ namespace cytanor.report.renderer.postscript
 				}
 				case 3:
 					segment.Kind = 2;
-					segment.ControlX1 = (coords[0] * 15f) + (float)offsetX;
-					segment.ControlY1 = (coords[1] * 15f) + (float)offsetY;
-					segment.ControlX2 = (coords[2] * 15f) + (float)offsetX;
-					segment.ControlY2 = (coords[3] * 15f) + (float)offsetY;
-					segment.PointX = (coords[4] * 15f) + (float)offsetX;
-					segment.PointY = (coords[5] * 15f) + (float)offsetY;
+					segment.ControlX1 = (coords[0] * 15f) + offsetX;
+					segment.ControlY1 = (coords[1] * 15f) + offsetY;
+					segment.ControlX2 = (coords[2] * 15f) + offsetX;
+					segment.ControlY2 = (coords[3] * 15f) + offsetY;
+					segment.PointX = (coords[4] * 15f) + offsetX;
+					segment.PointY = (coords[5] * 15f) + offsetY;
 					break;
 				case 4:
 					pathIterator.next();

@@ -157,7 +157,7 @@ namespace cytanor.report.renderer.postscript
 			int channel = i & 255;
 			// Moves a channel toward white by the factor: 0 keeps it, 1 gives 255. Example:
 			// channel 100 with factor 0.5 gives 100 + 155*0.5 = 177.
-			return (byte)ByteCodeHelper.d2i((double)channel + (double)(255 - channel) * factor);
+			return (byte)ByteCodeHelper.d2i(channel + (255 - channel) * factor);
 		}
 	}
 }

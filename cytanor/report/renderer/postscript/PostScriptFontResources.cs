@@ -346,7 +346,7 @@ namespace cytanor.report.renderer.postscript
 			{
 				// Loaded here only to test whether the font can be embedded; no resource sink is
 				// passed, so no PostScript text is produced yet.
-				FontSubsetWriter fontWriter = FontManager.LoadFontByStyle(str, i, (IFontResource)null, fontResolver);
+				FontSubsetWriter fontWriter = FontManager.LoadFontByStyle(str, i, null, fontResolver);
 				if (fontWriter == null || !fontWriter.isEmbedded())
 				{
 					if (BaseUtils.isWarning())
@@ -385,7 +385,7 @@ namespace cytanor.report.renderer.postscript
 
 		internal PostScriptFontResources(int i)
 		{
-			fontResolver = new FontResolver(new LayoutCache(), new Hashtable(), (IFontResource)null, FontResolver.OutputMode.PsMode);
+			fontResolver = new FontResolver(new LayoutCache(), new Hashtable(), null, FontResolver.OutputMode.PsMode);
 			fontResource = "";
 			psLevel = 1;
 			psLevel = i;

@@ -62,8 +62,8 @@ namespace cytanor.report.renderer.postscript {
         private bool DrawImageAt(global::java.awt.Image image, int x, int y, int width, int height, global::java.awt.Color background) {
             // The save written here has no matching restore in this method.
             PostScriptWriter2.WriteSaveState(buffer);
-            global::java.awt.geom.Point2D.Double origin = new global::java.awt.geom.Point2D.Double((double)x, (double)y);
-            global::java.awt.geom.Point2D position = getTransform().transform((global::java.awt.geom.Point2D)origin, (global::java.awt.geom.Point2D)null);
+            global::java.awt.geom.Point2D.Double origin = new global::java.awt.geom.Point2D.Double(x, y);
+            global::java.awt.geom.Point2D position = getTransform().transform(origin, null);
             double[] matrix = new double[]{1f, 0f, 0f, 1f, 0f, 0f};
             getTransform().getMatrix(matrix);
             matrix[4] = position.getX() * 15d + context.GetOriginX() + offsetX;
@@ -78,18 +78,18 @@ namespace cytanor.report.renderer.postscript {
         private global::java.awt.Shape CreatePolyShape(int[] xPoints, int[] yPoints, int count, bool close) {
             global::java.awt.geom.GeneralPath path = new global::java.awt.geom.GeneralPath();
             if (count == 1) {
-                path.moveTo((float)xPoints[0], (float)yPoints[0]);
+                path.moveTo(xPoints[0], yPoints[0]);
             } else {
                 for (int i = 0; i < count; i++) {
                     if (i < count - 1) {
-                        path.append((global::java.awt.Shape)new global::java.awt.geom.Line2D.Double((double)xPoints[i], (double)yPoints[i], (double)xPoints[i + 1], (double)yPoints[i + 1]), true);
+                        path.append(new global::java.awt.geom.Line2D.Double(xPoints[i], yPoints[i], xPoints[i + 1], yPoints[i + 1]), true);
                     }
                 }
                 if (close) {
                     path.closePath();
                 }
             }
-            return (global::java.awt.Shape)path;
+            return path;
         }
         /// <summary>
         /// Decrements clipDepth before checking clipActive, so a call with an inactive clip still
@@ -120,14 +120,14 @@ namespace cytanor.report.renderer.postscript {
                 global::java.awt.Shape stroked = stroke.createStrokedShape(s);
                 global::java.awt.geom.GeneralPath outline = new global::java.awt.geom.GeneralPath(stroked);
                 outline.setWindingRule(global::java.awt.geom.Path2D.WIND_NON_ZERO);
-                fill((global::java.awt.Shape)outline);
+                fill(outline);
             } else {
                 // Black is passed explicitly only when no color is set; with a color set, null is
                 // passed, which leaves the current PostScript color in effect.
                 if (getColor() == null) {
-                    PostScriptBorderPainter.DrawStrokedPath(buffer, path, global::java.awt.Color.black, 10d, (float[])null, 1f);
+                    PostScriptBorderPainter.DrawStrokedPath(buffer, path, global::java.awt.Color.black, 10d, null, 1f);
                 } else {
-                    PostScriptBorderPainter.DrawStrokedPath(buffer, path, (global::java.awt.Color)null, 10d, (float[])null, 1f);
+                    PostScriptBorderPainter.DrawStrokedPath(buffer, path, null, 10d, null, 1f);
                 }
             }
         }
@@ -144,7 +144,7 @@ namespace cytanor.report.renderer.postscript {
                 }
             }
             if (bgcolor != null) {
-                setPaint((global::java.awt.Paint)bgcolor);
+                setPaint(bgcolor);
                 fillRect(x, y, width, height);
             }
             bool drawn = DrawImageAt(img, x, y, width, height, bgcolor);
@@ -157,7 +157,7 @@ namespace cytanor.report.renderer.postscript {
             return drawn;
         }
         public override bool drawImage(global::java.awt.Image img, int x, int y, int width, int height, global::java.awt.image.ImageObserver observer) {
-            return drawImage(img, x, y, width, height, (global::java.awt.Color)null, observer);
+            return drawImage(img, x, y, width, height, null, observer);
         }
         public override bool drawImage(global::java.awt.Image img, global::java.awt.geom.AffineTransform xform, global::java.awt.image.ImageObserver obs) {
             PostScriptWriter2.WriteSaveState(buffer);
@@ -178,9 +178,9 @@ namespace cytanor.report.renderer.postscript {
             // Copied into a 4-byte ABGR image so any rendered image can be passed to the common
             // Image path with alpha intact.
             global::java.awt.image.BufferedImage copy = new global::java.awt.image.BufferedImage(img.getWidth(), img.getHeight(), global::java.awt.image.BufferedImage.TYPE_4BYTE_ABGR);
-            copy.getGraphics().drawImage((global::java.awt.Image)(object)img, 0, 0, img.getWidth(), img.getHeight(), (global::java.awt.image.ImageObserver)null);
+            copy.getGraphics().drawImage((global::java.awt.Image)(object)img, 0, 0, img.getWidth(), img.getHeight(), null);
             copy.flush();
-            drawImage((global::java.awt.Image)copy, 0, 0, img.getWidth(), img.getHeight(), (global::java.awt.Color)null, (global::java.awt.image.ImageObserver)null);
+            drawImage(copy, 0, 0, img.getWidth(), img.getHeight(), null, null);
             // Restores the transform changed by transform(xform) so the image's placement does not
             // affect later drawing.
             setTransform(savedTransform);
@@ -188,7 +188,7 @@ namespace cytanor.report.renderer.postscript {
         public override void drawString(string str, float x, float y) {
             PostScriptWriter2.WriteSaveState(buffer);
             global::java.awt.geom.Point2D.Double origin = new global::java.awt.geom.Point2D.Double((double)x, (double)y);
-            global::java.awt.geom.Point2D position = getTransform().transform((global::java.awt.geom.Point2D)origin, (global::java.awt.geom.Point2D)null);
+            global::java.awt.geom.Point2D position = getTransform().transform(origin, null);
             double[] matrix = new double[]{1f, 0f, 0f, 1f, 0f, 0f};
             getTransform().getMatrix(matrix);
             matrix[4] = position.getX() * 15d + context.GetOriginX() + offsetX;
@@ -206,7 +206,7 @@ namespace cytanor.report.renderer.postscript {
             ItemList path = PathSegment.FromShapeScaled(transformed, context.GetOriginX() + offsetX, context.GetOriginY() + offsetY, true);
             // The winding rule comes from the untransformed shape, since transforming does not
             // change it.
-            global::java.awt.geom.PathIterator iterator = s.getPathIterator((global::java.awt.geom.AffineTransform)null);
+            global::java.awt.geom.PathIterator iterator = s.getPathIterator(null);
             int windingRule = iterator.getWindingRule();
             global::java.awt.Paint paint = getPaint();
             int color = 0;
@@ -218,10 +218,10 @@ namespace cytanor.report.renderer.postscript {
                 } else if (paint is global::java.awt.GradientPaint) {
                     global::java.awt.GradientPaint gradient = (global::java.awt.GradientPaint)(object)paint;
                     bool cyclic = gradient.isCyclic();
-                    float[] startColor = gradient.getColor1().getRGBColorComponents((float[])null);
-                    float[] endColor = gradient.getColor2().getRGBColorComponents((float[])null);
-                    global::java.awt.geom.Point2D start = getTransform().transform(gradient.getPoint1(), (global::java.awt.geom.Point2D)null);
-                    global::java.awt.geom.Point2D end = getTransform().transform(gradient.getPoint2(), (global::java.awt.geom.Point2D)null);
+                    float[] startColor = gradient.getColor1().getRGBColorComponents(null);
+                    float[] endColor = gradient.getColor2().getRGBColorComponents(null);
+                    global::java.awt.geom.Point2D start = getTransform().transform(gradient.getPoint1(), null);
+                    global::java.awt.geom.Point2D end = getTransform().transform(gradient.getPoint2(), null);
                     double startX = start.getX() * 15d + context.GetOriginX() + offsetX;
                     double startY = start.getY() * 15d + context.GetOriginY() + offsetY;
                     double endX = end.getX() * 15d + context.GetOriginX() + offsetX;
@@ -257,7 +257,7 @@ namespace cytanor.report.renderer.postscript {
             PathSegment.WriteColoredFill(buffer, path, windingRule, color);
         }
         public override void fillRect(int x, int y, int width, int height) {
-            fill((global::java.awt.Shape)new global::java.awt.geom.Rectangle2D.Double((double)x, (double)y, (double)width, (double)height));
+            fill(new global::java.awt.geom.Rectangle2D.Double(x, y, width, height));
         }
         /// <summary>
         /// Every clip change replaces the previous clip: the old save level is restored first, then
@@ -314,7 +314,7 @@ namespace cytanor.report.renderer.postscript {
                 copy.released = false;
                 copy.clipDepth = 0;
                 copy.level = level + 1;
-                renderer.GetClipList().@add((object)copy);
+                renderer.GetClipList().@add(copy);
                 return copy;
             } catch (global::java.lang.Exception ex) {
                 // Checked clone failures are rethrown unchecked because create() declares no
@@ -366,7 +366,7 @@ namespace cytanor.report.renderer.postscript {
             if (level == 0 && clipDepth == 0) {
                 int count = renderer.GetClipList().size();
                 for (int i = 0; i < count; i++) {
-                    PostScriptGraphics child = (PostScriptGraphics)(object)renderer.GetClipList().@get(i);
+                    PostScriptGraphics child = (PostScriptGraphics)renderer.GetClipList().@get(i);
                     if (child.level == 1 && child.clipDepth > 0) {
                         int depth = child.clipDepth;
                         // clipActive and released are forced each pass because RestoreClip clears
@@ -404,10 +404,10 @@ namespace cytanor.report.renderer.postscript {
             tx.getMatrix(matrix);
         }
         public override void drawString(string str, int x, int y) {
-            drawString(str, (float)x, (float)y);
+            drawString(str, x, y);
         }
         public override void drawString(global::java.text.AttributedCharacterIterator iterator, int x, int y) {
-            drawString(iterator, (float)x, (float)y);
+            drawString(iterator, x, y);
         }
         public override void drawGlyphVector(global::java.awt.font.GlyphVector g, float x, float y) {
             fill(g.getOutline(x, y));
@@ -416,35 +416,35 @@ namespace cytanor.report.renderer.postscript {
             cytanor.graphics.GraphicsBase.ThrowUnsupported("copyArea(int x, int y, int width, int height, int dx, int dy)");
         }
         public override void drawLine(int x1, int y1, int x2, int y2) {
-            draw((global::java.awt.Shape)new global::java.awt.geom.Line2D.Double((double)x1, (double)y1, (double)x2, (double)y2));
+            draw(new global::java.awt.geom.Line2D.Double(x1, y1, x2, y2));
         }
         public override void drawRoundRect(int x, int y, int width, int height, int arcWidth, int arcHeight) {
             // A rounded shape is used when either arc size is positive; otherwise a plain
             // rectangle is drawn.
             if ((arcWidth | arcHeight) > 0) {
-                draw((global::java.awt.Shape)new global::java.awt.geom.RoundRectangle2D.Double((double)x, (double)y, (double)width, (double)height, (double)arcWidth, (double)arcHeight));
+                draw(new global::java.awt.geom.RoundRectangle2D.Double(x, y, width, height, arcWidth, arcHeight));
             } else {
-                ((global::java.awt.Graphics)this).drawRect(x, y, width, height);
+                this.drawRect(x, y, width, height);
             }
         }
         public override void fillRoundRect(int x, int y, int width, int height, int arcWidth, int arcHeight) {
             if ((arcWidth | arcHeight) > 0) {
-                fill((global::java.awt.Shape)new global::java.awt.geom.RoundRectangle2D.Double((double)x, (double)y, (double)width, (double)height, (double)arcWidth, (double)arcHeight));
+                fill(new global::java.awt.geom.RoundRectangle2D.Double(x, y, width, height, arcWidth, arcHeight));
             } else {
                 fillRect(x, y, width, height);
             }
         }
         public override void drawOval(int x, int y, int width, int height) {
-            draw((global::java.awt.Shape)new global::java.awt.geom.Ellipse2D.Double((double)x, (double)y, (double)width, (double)height));
+            draw(new global::java.awt.geom.Ellipse2D.Double(x, y, width, height));
         }
         public override void fillOval(int x, int y, int width, int height) {
-            fill((global::java.awt.Shape)new global::java.awt.geom.Ellipse2D.Double((double)x, (double)y, (double)width, (double)height));
+            fill(new global::java.awt.geom.Ellipse2D.Double(x, y, width, height));
         }
         public override void drawArc(int x, int y, int width, int height, int startAngle, int arcAngle) {
-            draw((global::java.awt.Shape)new global::java.awt.geom.Arc2D.Double((double)x, (double)y, (double)width, (double)height, (double)startAngle, (double)arcAngle, global::java.awt.geom.Arc2D.OPEN));
+            draw(new global::java.awt.geom.Arc2D.Double(x, y, width, height, startAngle, arcAngle, global::java.awt.geom.Arc2D.OPEN));
         }
         public override void fillArc(int x, int y, int width, int height, int startAngle, int arcAngle) {
-            fill((global::java.awt.Shape)new global::java.awt.geom.Arc2D.Double((double)x, (double)y, (double)width, (double)height, (double)startAngle, (double)arcAngle, global::java.awt.geom.Arc2D.PIE));
+            fill(new global::java.awt.geom.Arc2D.Double(x, y, width, height, startAngle, arcAngle, global::java.awt.geom.Arc2D.PIE));
         }
         public override void drawPolyline(int[] xPoints, int[] yPoints, int nPoints) {
             if (xPoints == null || yPoints == null) {
@@ -485,8 +485,8 @@ namespace cytanor.report.renderer.postscript {
             fill(CreatePolyShape(xPoints, yPoints, nPoints, true));
         }
         public override void drawImage(global::java.awt.image.BufferedImage img, global::java.awt.image.BufferedImageOp op, int x, int y) {
-            global::java.awt.image.BufferedImage filtered = op.filter(img, (global::java.awt.image.BufferedImage)null);
-            drawImage((global::java.awt.Image)filtered, new global::java.awt.geom.AffineTransform(1f, 0f, 0f, 1f, (float)x, (float)y), (global::java.awt.image.ImageObserver)null);
+            global::java.awt.image.BufferedImage filtered = op.filter(img, null);
+            drawImage(filtered, new global::java.awt.geom.AffineTransform(1f, 0f, 0f, 1f, x, y), null);
         }
         public override void drawRenderableImage(global::java.awt.image.renderable.RenderableImage img, global::java.awt.geom.AffineTransform xform) {
             drawRenderedImage(img.createDefaultRendering(), xform);
@@ -512,7 +512,7 @@ namespace cytanor.report.renderer.postscript {
             global::java.awt.Paint savedPaint = getPaint();
             global::java.awt.Color savedColor = getColor();
             if (bgcolor != null) {
-                setPaint((global::java.awt.Paint)bgcolor);
+                setPaint(bgcolor);
                 fillRect(dx1, dy1, dx2 - dx1, dy2 - dy1);
             }
             img = PictureImageHelper.CropImage(img, sx1, sy1, img.getWidth(observer) - sx2, img.getHeight(observer) - sy2);

@@ -45,7 +45,7 @@ namespace cytanor.report.renderer.postscript
 					memoryStream.writeString(new StringBuilder().append(position[0]).append(" ").append(position[1]).append(" translate ").append("\n").toString());
 				}
 				memoryStream.writeString(new StringBuilder().append(scaleX).append(" ").append(scaleY).append(" scale").append("\n").toString());
-				this.WriteImageHeader((double)width, (double)height, "dictionaryNameF", memoryStream);
+				this.WriteImageHeader(width, height, "dictionaryNameF", memoryStream);
 				if (colorModel is ComponentColorModel)
 				{
 					// Type 5 (3BYTE_BGR) has 3 bytes per pixel and type 10 (BYTE_GRAY) 1; the others are

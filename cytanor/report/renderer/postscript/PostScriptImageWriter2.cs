@@ -174,7 +174,7 @@ namespace cytanor.report.renderer.postscript
 					this.WriteImageData(bufferedImage, colorModel, pixels, dataName, buffer, true);
 					// Only the low 24 bits are passed, because the mask is an RGB triple and alpha
 					// has no place in it.
-					imageProcedure = this.WriteMaskedImageProcedure((double)width, (double)height, this.maskColor & 16777215, dataName, buffer);
+					imageProcedure = this.WriteMaskedImageProcedure(width, height, this.maskColor & 16777215, dataName, buffer);
 				}
 				else
 				{
@@ -401,9 +401,9 @@ namespace cytanor.report.renderer.postscript
 						if (blendAlpha && alpha != -1)
 						{
 							double weight = 1f - (alpha & 255) / 255d;
-							rgb[position++] = (byte)PostScriptColorWriter.BlendChannel((sbyte)bytes[index + 3], weight);
-							rgb[position++] = (byte)PostScriptColorWriter.BlendChannel((sbyte)bytes[index + 2], weight);
-							rgb[position++] = (byte)PostScriptColorWriter.BlendChannel((sbyte)bytes[index + 1], weight);
+							rgb[position++] = PostScriptColorWriter.BlendChannel((sbyte)bytes[index + 3], weight);
+							rgb[position++] = PostScriptColorWriter.BlendChannel((sbyte)bytes[index + 2], weight);
+							rgb[position++] = PostScriptColorWriter.BlendChannel((sbyte)bytes[index + 1], weight);
 						}
 						else
 						{
@@ -655,9 +655,9 @@ namespace cytanor.report.renderer.postscript
 						if (this.languageLevel <= 2 && alpha >= 0 && alpha < 255)
 						{
 							double weight = 1f - colorModel.getAlpha(pixel) / 255d;
-							rgb[position++] = (byte)PostScriptColorWriter.BlendChannel(pixel >> 16, weight);
-							rgb[position++] = (byte)PostScriptColorWriter.BlendChannel(pixel >> 8, weight);
-							rgb[position++] = (byte)PostScriptColorWriter.BlendChannel(pixel, weight);
+							rgb[position++] = PostScriptColorWriter.BlendChannel(pixel >> 16, weight);
+							rgb[position++] = PostScriptColorWriter.BlendChannel(pixel >> 8, weight);
+							rgb[position++] = PostScriptColorWriter.BlendChannel(pixel, weight);
 						}
 						else
 						{
@@ -761,9 +761,9 @@ namespace cytanor.report.renderer.postscript
 							if (alpha != 255)
 							{
 								double weight = 1f - alpha / 255d;
-								rgbBytes[position++] = (byte)PostScriptColorWriter.BlendChannel(rgb >> 16, weight);
-								rgbBytes[position++] = (byte)PostScriptColorWriter.BlendChannel(rgb >> 8, weight);
-								rgbBytes[position++] = (byte)PostScriptColorWriter.BlendChannel(rgb, weight);
+								rgbBytes[position++] = PostScriptColorWriter.BlendChannel(rgb >> 16, weight);
+								rgbBytes[position++] = PostScriptColorWriter.BlendChannel(rgb >> 8, weight);
+								rgbBytes[position++] = PostScriptColorWriter.BlendChannel(rgb, weight);
 							}
 							else
 							{

@@ -470,7 +470,7 @@ namespace cytanor.report.renderer.postscript
 				{
 					// Width and height are divided by 15 with integer division before the
 					// conversion to double, so a width of 20 yields a 1.0 clip.
-					Rectangle2D.Double shape = new Rectangle2D.Double(0.0, 0.0, (double)(width / 15), (double)(height / 15));
+					Rectangle2D.Double shape = new Rectangle2D.Double(0.0, 0.0, width / 15, height / 15);
 					graphics.setClip(shape);
 				}
 			}

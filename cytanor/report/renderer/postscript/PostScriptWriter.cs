@@ -97,7 +97,7 @@ namespace cytanor.report.renderer.postscript
 			string text = textRun.getText();
 			if (BidiString.hasRightToLeftChars(text))
 			{
-				text = BidiString.getOrderedString(text, (StringBuffer)null, true);
+				text = BidiString.getOrderedString(text, null, true);
 			}
 
 			string fontName = textRun.GetMetrics().getName();
@@ -188,7 +188,7 @@ namespace cytanor.report.renderer.postscript
 					}
 
 					style = fontLayout.GetStyle();
-					fontResources.WriteTextDecorations((LayoutElement)bullet, alignment, ResetFontBuffer());
+					fontResources.WriteTextDecorations(bullet, alignment, ResetFontBuffer());
 					UpdateColor(fontLayout.getColor());
 				}
 				else
@@ -339,7 +339,7 @@ namespace cytanor.report.renderer.postscript
 
 			if (flush)
 			{
-				DrawDecorationLines(4, Math.min((float)underlineLeft, (float)underlineRight), Math.min((float)underlineTop, (float)underlineBottom), 0, 0, Math.abs(underlineRight - underlineLeft), Math.abs(underlineBottom - underlineTop), ms);
+				DrawDecorationLines(4, Math.min(underlineLeft, (float)underlineRight), Math.min(underlineTop, (float)underlineBottom), 0, 0, Math.abs(underlineRight - underlineLeft), Math.abs(underlineBottom - underlineTop), ms);
 				underlineMetrics = null;
 				underlineLeft = -1;
 				underlineTop = -1;
@@ -364,10 +364,10 @@ namespace cytanor.report.renderer.postscript
 			// Grows the open box to cover this element. The min/max pairs accept a negative width
 			// or height, which the rotated modes produce. For example, x=100 and width=-40 widen
 			// the box to cover 60 to 100.
-			underlineLeft = (int)Math.min((float)underlineLeft, Math.min((float)underlineRight, x));
-			underlineRight = (int)Math.max((float)underlineRight, Math.max(x + width, x));
-			underlineTop = (int)Math.min((float)underlineTop, Math.min((float)underlineBottom, y));
-			underlineBottom = (int)Math.max((float)underlineBottom, Math.max(y + height, y));
+			underlineLeft = (int)Math.min(underlineLeft, Math.min(underlineRight, x));
+			underlineRight = (int)Math.max(underlineRight, Math.max(x + width, x));
+			underlineTop = (int)Math.min(underlineTop, Math.min(underlineBottom, y));
+			underlineBottom = (int)Math.max(underlineBottom, Math.max(y + height, y));
 			underlineMetrics = currentMetrics;
 			// The last element of a line always draws the run and closes it, so a run never
 			// carries over into the next line.
@@ -378,7 +378,7 @@ namespace cytanor.report.renderer.postscript
 
 			if (flush)
 			{
-				DrawDecorationLines(4, Math.min((float)underlineLeft, (float)underlineRight), Math.min((float)underlineTop, (float)underlineBottom), 0, 0, Math.abs(underlineRight - underlineLeft), Math.abs(underlineBottom - underlineTop), ms);
+				DrawDecorationLines(4, Math.min(underlineLeft, (float)underlineRight), Math.min(underlineTop, (float)underlineBottom), 0, 0, Math.abs(underlineRight - underlineLeft), Math.abs(underlineBottom - underlineTop), ms);
 				underlineLeft = -1;
 				underlineTop = -1;
 				underlineMetrics = null;
@@ -404,8 +404,8 @@ namespace cytanor.report.renderer.postscript
 
 			if ((style & 8) > 0)
 			{
-				ms.writeString((new StringBuilder().append(" [ ] 0 d 15 w newpath ").append((float)(x + (float)strikeOffsetX)).append(" ")
-					.append((float)(y + (float)strikeOffsetY))
+				ms.writeString((new StringBuilder().append(" [ ] 0 d 15 w newpath ").append((float)(x + strikeOffsetX)).append(" ")
+					.append((float)(y + strikeOffsetY))
 					.append(" moveto ")
 					.append(dx)
 					.append(" ")
@@ -464,7 +464,7 @@ namespace cytanor.report.renderer.postscript
 			case 1:
 				if (rotationValue == 180)
 				{
-					x -= (float)lineHeight;
+					x -= lineHeight;
 				}
 
 				if (rotationValue == 270)
@@ -504,12 +504,12 @@ namespace cytanor.report.renderer.postscript
 			case 2:
 				if (rotationValue == 0)
 				{
-					x -= (float)descent;
+					x -= descent;
 				}
 
 				if (rotationValue == 180)
 				{
-					x -= (float)lineHeight;
+					x -= lineHeight;
 				}
 
 				if (rotationValue == 270)
@@ -588,7 +588,7 @@ namespace cytanor.report.renderer.postscript
 			case 4:
 				if (rotationValue == 270)
 				{
-					y += (float)(descent / 2);
+					y += descent / 2;
 				}
 
 				if (rotationValue == 0)
@@ -646,7 +646,7 @@ namespace cytanor.report.renderer.postscript
 						string hexText = "";
 						for (int i = 0; i < chars.Length; i++)
 						{
-							string glyph = PostScriptFontResources.RegisterFontIndex((int)chars[i], glyphIndexes, glyphNames);
+							string glyph = PostScriptFontResources.RegisterFontIndex(chars[i], glyphIndexes, glyphNames);
 							if (glyph == null)
 							{
 								glyph = "0000";
@@ -665,7 +665,7 @@ namespace cytanor.report.renderer.postscript
 					}
 				}
 
-				ms.writeString((new StringBuilder().append((float)(x + (float)textOffsetX)).append(" ").append((float)(y + (float)textOffsetY))
+				ms.writeString((new StringBuilder().append((float)(x + textOffsetX)).append(" ").append((float)(y + textOffsetY))
 					.append(" m ")
 					.toString()) ?? "");
 				// The 1 -1 scale undoes the flipped y axis of the page, so glyphs come out upright
@@ -716,7 +716,7 @@ namespace cytanor.report.renderer.postscript
 					int fontIndex = fontResources.GetFontKeys().indexOf(fontKey);
 					ArrayList glyphIndexes = (ArrayList)fontResources.GetGlyphIndexLists().get(fontIndex);
 					ArrayList glyphNames = (ArrayList)fontResources.GetGlyphNameLists().get(fontIndex);
-					string glyph = PostScriptFontResources.RegisterFontIndex((int)chars[i], glyphIndexes, glyphNames);
+					string glyph = PostScriptFontResources.RegisterFontIndex(chars[i], glyphIndexes, glyphNames);
 					if (glyph == null)
 					{
 						glyph = "0000";
@@ -739,7 +739,7 @@ namespace cytanor.report.renderer.postscript
 					if (rotationValue == 0)
 					{
 						charOffsetX = descent;
-						charOffsetY -= currentMetrics.GetCharWidth((int)chars[i]) / 2 + ascent / 2;
+						charOffsetY -= currentMetrics.GetCharWidth(chars[i]) / 2 + ascent / 2;
 					}
 					else
 					{
@@ -748,7 +748,7 @@ namespace cytanor.report.renderer.postscript
 							charOffsetY -= descent;
 							if (chars.Length > 0)
 							{
-								charOffsetX -= currentMetrics.GetCharWidth((int)chars[i]) / 2 + ascent / 2;
+								charOffsetX -= currentMetrics.GetCharWidth(chars[i]) / 2 + ascent / 2;
 							}
 						}
 						else
@@ -758,7 +758,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetX = lineHeight - descent;
 								if (chars.Length > 0)
 								{
-									charOffsetY = currentMetrics.GetCharWidth((int)chars[i]) / 2 + ascent / 2;
+									charOffsetY = currentMetrics.GetCharWidth(chars[i]) / 2 + ascent / 2;
 								}
 							}
 							else
@@ -766,7 +766,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetY = descent;
 								if (chars.Length > 0)
 								{
-									charOffsetX = currentMetrics.GetCharWidth((int)chars[i]) / 2 + ascent / 2;
+									charOffsetX = currentMetrics.GetCharWidth(chars[i]) / 2 + ascent / 2;
 								}
 							}
 						}
@@ -779,7 +779,7 @@ namespace cytanor.report.renderer.postscript
 						charOffsetX += lineHeight;
 						if (chars.Length > 0)
 						{
-							charOffsetY = currentMetrics.GetCharWidth((int)chars[i]) / 2 - lineHeight / 2;
+							charOffsetY = currentMetrics.GetCharWidth(chars[i]) / 2 - lineHeight / 2;
 						}
 					}
 					else
@@ -789,7 +789,7 @@ namespace cytanor.report.renderer.postscript
 							charOffsetY -= lineHeight - descent;
 							if (chars.Length > 0)
 							{
-								charOffsetX = currentMetrics.GetCharWidth((int)chars[i]) / 2 - lineHeight / 2;
+								charOffsetX = currentMetrics.GetCharWidth(chars[i]) / 2 - lineHeight / 2;
 							}
 						}
 						else
@@ -799,7 +799,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetX = descent;
 								if (chars.Length > 0)
 								{
-									charOffsetY -= currentMetrics.GetCharWidth((int)chars[i]) / 2 - lineHeight / 2;
+									charOffsetY -= currentMetrics.GetCharWidth(chars[i]) / 2 - lineHeight / 2;
 								}
 							}
 							else
@@ -807,7 +807,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetY = lineHeight - descent;
 								if (chars.Length > 0)
 								{
-									charOffsetX -= currentMetrics.GetCharWidth((int)chars[i]) / 2 - lineHeight / 2;
+									charOffsetX -= currentMetrics.GetCharWidth(chars[i]) / 2 - lineHeight / 2;
 								}
 							}
 						}
@@ -820,7 +820,7 @@ namespace cytanor.report.renderer.postscript
 						charOffsetY -= lineHeight / 2;
 						if (chars.Length > 0)
 						{
-							charOffsetX = currentMetrics.GetCharWidth((int)chars[i]);
+							charOffsetX = currentMetrics.GetCharWidth(chars[i]);
 						}
 					}
 					else
@@ -830,7 +830,7 @@ namespace cytanor.report.renderer.postscript
 							charOffsetX -= lineHeight / 2;
 							if (chars.Length > 0)
 							{
-								charOffsetY -= currentMetrics.GetCharWidth((int)chars[i]);
+								charOffsetY -= currentMetrics.GetCharWidth(chars[i]);
 							}
 						}
 						else
@@ -840,7 +840,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetY = lineHeight / 2;
 								if (chars.Length > 0)
 								{
-									charOffsetX -= currentMetrics.GetCharWidth((int)chars[i]);
+									charOffsetX -= currentMetrics.GetCharWidth(chars[i]);
 								}
 							}
 							else
@@ -848,7 +848,7 @@ namespace cytanor.report.renderer.postscript
 								charOffsetX = lineHeight / 2;
 								if (chars.Length > 0)
 								{
-									charOffsetY = currentMetrics.GetCharWidth((int)chars[i]);
+									charOffsetY = currentMetrics.GetCharWidth(chars[i]);
 								}
 							}
 						}
@@ -856,7 +856,7 @@ namespace cytanor.report.renderer.postscript
 
 					break;
 				}
-				ms.writeString((new StringBuilder().append((float)(x + (float)charOffsetX)).append(" ").append((float)(y + (float)charOffsetY))
+				ms.writeString((new StringBuilder().append((float)(x + charOffsetX)).append(" ").append((float)(y + charOffsetY))
 					.append(" m ")
 					.toString()) ?? "");
 				ms.writeString(" 1 -1 scale ");
@@ -869,23 +869,23 @@ namespace cytanor.report.renderer.postscript
 				case 2:
 					if (rotationValue == 0)
 					{
-						x += (float)lineHeight;
+						x += lineHeight;
 					}
 					else
 					{
 						if (rotationValue == 90)
 						{
-							y -= (float)lineHeight;
+							y -= lineHeight;
 						}
 						else
 						{
 							if (rotationValue == 180)
 							{
-								x -= (float)lineHeight;
+								x -= lineHeight;
 							}
 							else
 							{
-								y += (float)lineHeight;
+								y += lineHeight;
 							}
 						}
 					}
@@ -894,23 +894,23 @@ namespace cytanor.report.renderer.postscript
 				case 3:
 					if (rotationValue == 0)
 					{
-						x += currentMetrics.GetCharWidth((int)chars[i]);
+						x += currentMetrics.GetCharWidth(chars[i]);
 					}
 					else
 					{
 						if (rotationValue == 90)
 						{
-							y -= currentMetrics.GetCharWidth((int)chars[i]);
+							y -= currentMetrics.GetCharWidth(chars[i]);
 						}
 						else
 						{
 							if (rotationValue == 180)
 							{
-								x -= currentMetrics.GetCharWidth((int)chars[i]);
+								x -= currentMetrics.GetCharWidth(chars[i]);
 							}
 							else
 							{
-								y += currentMetrics.GetCharWidth((int)chars[i]);
+								y += currentMetrics.GetCharWidth(chars[i]);
 							}
 						}
 					}
@@ -1023,7 +1023,7 @@ namespace cytanor.report.renderer.postscript
 					char[] chars = text.ToCharArray();
 					for (int i = 0; i < chars.Length; i++)
 					{
-						string glyph = PostScriptFontResources.RegisterFontIndex((int)chars[i], glyphIndexes, glyphNames);
+						string glyph = PostScriptFontResources.RegisterFontIndex(chars[i], glyphIndexes, glyphNames);
 						if (glyph == null)
 						{
 							glyph = "0000";
@@ -1100,7 +1100,7 @@ namespace cytanor.report.renderer.postscript
 			int rotationValue = rotation;
 			int left = x + (context.GetOriginX() + renderer.GetOffsetX() + renderer.GetClipOffsetX() + renderer.GetTextOffsetX());
 			int top = y + (context.GetOriginY() + renderer.GetOffsetY() + renderer.GetClipOffsetY() + renderer.GetTextOffsetY());
-			WriteString(text, (float)left, (float)top, (byte)alignmentValue, textMode, (short)rotationValue, fontName, style, ms, false);
+			WriteString(text, left, top, (byte)alignmentValue, textMode, (short)rotationValue, fontName, style, ms, false);
 		}
 
 		private void ApplyShear(MemoryStream ms)
@@ -1137,7 +1137,7 @@ namespace cytanor.report.renderer.postscript
 
 			if (flush)
 			{
-				DrawDecorationLines(8, Math.min((float)strikeLeft, (float)strikeRight), Math.min((float)strikeTop, (float)strikeBottom), 0, 0, Math.abs(strikeRight - strikeLeft), Math.abs(strikeBottom - strikeTop), ms);
+				DrawDecorationLines(8, Math.min(strikeLeft, (float)strikeRight), Math.min(strikeTop, (float)strikeBottom), 0, 0, Math.abs(strikeRight - strikeLeft), Math.abs(strikeBottom - strikeTop), ms);
 				strikeMetrics = null;
 				strikeLeft = -1;
 				strikeTop = -1;
@@ -1157,10 +1157,10 @@ namespace cytanor.report.renderer.postscript
 				strikeBottom = (int)y + height;
 			}
 
-			strikeLeft = (int)Math.min((float)strikeLeft, Math.min((float)strikeRight, x));
-			strikeRight = (int)Math.max((float)strikeRight, Math.max(x + width, x));
-			strikeTop = (int)Math.min((float)strikeTop, Math.min((float)strikeBottom, y));
-			strikeBottom = (int)Math.max((float)strikeBottom, Math.max(y + height, y));
+			strikeLeft = (int)Math.min(strikeLeft, Math.min(strikeRight, x));
+			strikeRight = (int)Math.max(strikeRight, Math.max(x + width, x));
+			strikeTop = (int)Math.min(strikeTop, Math.min(strikeBottom, y));
+			strikeBottom = (int)Math.max(strikeBottom, Math.max(y + height, y));
 			strikeMetrics = currentMetrics;
 			if (isLast && strikeLeft != -1 && strikeTop != -1)
 			{
@@ -1169,7 +1169,7 @@ namespace cytanor.report.renderer.postscript
 
 			if (flush)
 			{
-				DrawDecorationLines(8, Math.min((float)strikeLeft, (float)strikeRight), Math.min((float)strikeTop, (float)strikeBottom), 0, 0, Math.abs(strikeRight - strikeLeft), Math.abs(strikeBottom - strikeTop), ms);
+				DrawDecorationLines(8, Math.min(strikeLeft, (float)strikeRight), Math.min(strikeTop, (float)strikeBottom), 0, 0, Math.abs(strikeRight - strikeLeft), Math.abs(strikeBottom - strikeTop), ms);
 				strikeLeft = -1;
 				strikeTop = -1;
 				strikeMetrics = null;
@@ -1202,7 +1202,7 @@ namespace cytanor.report.renderer.postscript
 						.append(" ")
 						.append(90.0)
 						.append(" ")
-						.append(360.0 - (double)angle2)
+						.append(360.0 - angle2)
 						.append(" ellipse S")
 						.append("\n")
 						.toString()) ?? "");
@@ -1218,7 +1218,7 @@ namespace cytanor.report.renderer.postscript
 						.append(" ")
 						.append(45.0)
 						.append(" ")
-						.append(360.0 - (double)angle2)
+						.append(360.0 - angle2)
 						.append(" ellipse S")
 						.append("\n")
 						.toString()) ?? "");
@@ -1232,9 +1232,9 @@ namespace cytanor.report.renderer.postscript
 				.append(" ")
 				.append(radiusY)
 				.append(" ")
-				.append(360.0 - (double)angle2)
+				.append(360.0 - angle2)
 				.append(" ")
-				.append(360.0 - (double)angle1)
+				.append(360.0 - angle1)
 				.append(" ellipse S")
 				.append("\n")
 				.toString()) ?? "");
@@ -1254,9 +1254,9 @@ namespace cytanor.report.renderer.postscript
 				.append(" ")
 				.append(radiusY)
 				.append(" ")
-				.append(360.0 - (double)angle2)
+				.append(360.0 - angle2)
 				.append(" ")
-				.append(360.0 - (double)angle1)
+				.append(360.0 - angle1)
 				.append(" ellipse f")
 				.append("\n")
 				.toString()) ?? "");
@@ -1303,7 +1303,7 @@ namespace cytanor.report.renderer.postscript
 			UpdateColor(colorWriter.GetFillColor().getRGB());
 			// Alignment 1 and text mode 0 give plain left-aligned horizontal output. In absolute
 			// mode no "q" is written before the closing "Q".
-			WriteString(text, x, y, (byte)1, (short)0, font.getName(), font.getStyle(), context.GetDrawingBuffer(), absolute);
+			WriteString(text, x, y, 1, 0, font.getName(), font.getStyle(), context.GetDrawingBuffer(), absolute);
 		}
 	}
 }

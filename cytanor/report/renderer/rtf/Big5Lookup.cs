@@ -77,7 +77,7 @@ namespace cytanor.report.renderer.rtf
         })]
         public override int Lookup(char c)
         {
-            int n = (int)c;
+            int n = c;
             // Built lazily on first use; with no lock, concurrent first calls may each build the
             // table.
             if (this.codeTable == null)

@@ -29,9 +29,9 @@ namespace cytanor.report.renderer.rtf
 
 		static FontCharsetRegistry()
 		{
-			global::cytanor.report.renderer.rtf.FontCharsetRegistry.fonts = (global::java.util.List) new global::java.util.ArrayList();
+			global::cytanor.report.renderer.rtf.FontCharsetRegistry.fonts = new global::java.util.ArrayList();
 			RtfNameMatch match = new RtfNameMatch("DFKai-SB", RtfCharset.Big5);
-			global::cytanor.report.renderer.rtf.FontCharsetRegistry.fonts.add((object) match);
+			global::cytanor.report.renderer.rtf.FontCharsetRegistry.fonts.add(match);
 		}
 	}
 }

@@ -163,7 +163,7 @@ namespace cytanor.report.renderer.rtf
 				// finds ShiftJis while "SHIFT_JIS" does not. If two entries ever shared a display
 				// name, HashMap.put would keep only the later one, and lookup would silently
 				// return that one.
-				global::cytanor.report.renderer.rtf.RtfCharset.charsetsByName.put((global::System.Object) charset.GetDisplayName(), (global::System.Object) charset);
+				global::cytanor.report.renderer.rtf.RtfCharset.charsetsByName.put(charset.GetDisplayName(), charset);
 				index++;
 			}
 		}

@@ -210,7 +210,7 @@ public class RtfDocumentWriter : doc.PageRendererBase
 		this.capabilities.setUserProperties(props);
 		// "editable" set to true picks the flowing renderer; missing or any other value picks the
 		// positioned renderer.
-		if (props != null && java.lang.Boolean.parseBoolean((string) props.getProperty("editable")))
+		if (props != null && java.lang.Boolean.parseBoolean(props.getProperty("editable")))
 		{
 			this.pageHandler = new RtfTableRenderer(this);
 		}

@@ -45,7 +45,7 @@ namespace cytanor.report.renderer.rtf
             {
                 // The page size is divided by 15 to match the offsets and device clip set in the
                 // constructor.
-                deviceClip = new java.awt.geom.Rectangle2D.Float(0f, 0f, (float)(document.GetPageWidth() / 15), (float)(document.GetPageHeight() / 15));
+                deviceClip = new java.awt.geom.Rectangle2D.Float(0f, 0f, document.GetPageWidth() / 15, document.GetPageHeight() / 15);
             }
             return deviceClip;
         }
@@ -205,7 +205,7 @@ namespace cytanor.report.renderer.rtf
 
         public override bool drawImage(java.awt.Image image, int x, int y, java.awt.image.ImageObserver observer)
         {
-            return drawImage(image, x, y, (java.awt.Color)null, observer);
+            return drawImage(image, x, y, null, observer);
         }
 
         // The image transform is combined with the current one for the duration of a single draw,
@@ -230,7 +230,7 @@ namespace cytanor.report.renderer.rtf
                     setTransform(transform);
                 }
             }
-            drawImage(img, num, num2, (java.awt.Color)null, observer);
+            drawImage(img, num, num2, null, observer);
             if (unchanged == 0)
             {
                 setTransform(affineTransform);
@@ -265,8 +265,8 @@ namespace cytanor.report.renderer.rtf
             {
                 double[] array = new double[6];
                 transform.getMatrix(array);
-                float num3 = (float)(array[0] * (double)num + array[1] * (double)num2);
-                float num4 = (float)(array[2] * (double)num + array[3] * (double)num2);
+                float num3 = (float)(array[0] * num + array[1] * num2);
+                float num4 = (float)(array[2] * num + array[3] * num2);
                 // With a transform active, the offsets and the ascent shift, mapped through the
                 // matrix, are folded into the encoder transform instead of into the coordinates.
                 transform.preConcatenate(AffineTransform.getTranslateInstance((double)(-offsetX - num4), (double)(-offsetY - num3)));
@@ -358,7 +358,7 @@ namespace cytanor.report.renderer.rtf
 
         public override void fillRect(int x, int y, int width, int height)
         {
-            fill(new Rectangle2D.Double((double)x, (double)y, (double)width, (double)height));
+            fill(new Rectangle2D.Double(x, y, width, height));
         }
 
         private void WritePath(java.awt.Shape shape)
@@ -528,17 +528,17 @@ namespace cytanor.report.renderer.rtf
             this.disposed = false;
             // Integer division by 15 happens before the cast, so fractions are dropped: x = 310
             // gives offsetX = 20, the same as x = 300.
-            this.offsetX = (float)(x / 15);
-            this.offsetY = (float)(y / 15);
+            this.offsetX = x / 15;
+            this.offsetY = y / 15;
             // Drawing coordinates are shifted by the offset through the user transform, and
             // WritePath subtracts the same offset again, so records are written relative to this
             // graphics' own origin.
             java.awt.geom.AffineTransform affineTransform = new java.awt.geom.AffineTransform();
-            affineTransform.translate((double)this.offsetX, (double)this.offsetY);
+            affineTransform.translate(this.offsetX, this.offsetY);
             base.setTransform(affineTransform);
             // The device clip covers the area at the offset, sized by width and height divided by
             // 15 as doubles, so the size keeps its fraction while the origin does not.
-            base.setDeviceClip(new Rectangle2D.Double((double)this.offsetX, (double)this.offsetY, width / 15d, height / 15d));
+            base.setDeviceClip(new Rectangle2D.Double(this.offsetX, this.offsetY, width / 15d, height / 15d));
             GC.KeepAlive(this);
         }
 
@@ -592,22 +592,22 @@ namespace cytanor.report.renderer.rtf
             {
                 java.awt.image.BufferedImage bufferedImage = op.createCompatibleDestImage(image, image.getColorModel());
                 java.awt.image.BufferedImage bufferedImage2 = op.filter(image, bufferedImage);
-                drawImage(bufferedImage2, x, y, (java.awt.image.ImageObserver)null);
+                drawImage(bufferedImage2, x, y, null);
             }
             else
             {
-                drawImage(image, x, y, (java.awt.image.ImageObserver)null);
+                drawImage(image, x, y, null);
             }
         }
 
         public override bool drawImage(java.awt.Image img, int x, int y, int width, int height, java.awt.image.ImageObserver observer)
         {
-            return drawImage(img, x, y, width, height, (java.awt.Color)null, observer);
+            return drawImage(img, x, y, width, height, null, observer);
         }
 
         public override bool drawImage(java.awt.Image img, int dx1, int dy1, int dx2, int dy2, int sx1, int sy1, int sx2, int sy2, java.awt.image.ImageObserver observer)
         {
-            return drawImage(img, dx1, dy1, dx2, dy2, sx1, sy1, sx2, sy2, (java.awt.Color)null, observer);
+            return drawImage(img, dx1, dy1, dx2, dy2, sx1, sy1, sx2, sy2, null, observer);
         }
 
         public override void drawRenderableImage(java.awt.image.renderable.RenderableImage img, java.awt.geom.AffineTransform xform)
@@ -620,7 +620,7 @@ namespace cytanor.report.renderer.rtf
         public override void drawLine(int x1, int y1, int x2, int y2)
         {
             ApplyPaintAndStroke(0);
-            draw(new java.awt.geom.Line2D.Float((float)x1, (float)y1, (float)x2, (float)y2));
+            draw(new java.awt.geom.Line2D.Float(x1, y1, x2, y2));
         }
 
         // Null arrays, fewer than two points or arrays shorter than nPoints draw nothing and raise
@@ -640,11 +640,11 @@ namespace cytanor.report.renderer.rtf
                 return;
             }
             java.awt.geom.GeneralPath generalPath = new java.awt.geom.GeneralPath();
-            generalPath.moveTo((float)xPoints[0], (float)yPoints[0]);
+            generalPath.moveTo(xPoints[0], yPoints[0]);
             int num = 1;
             while (num < nPoints)
             {
-                generalPath.lineTo((float)xPoints[num], (float)yPoints[num]);
+                generalPath.lineTo(xPoints[num], yPoints[num]);
                 num++;
             }
             draw(generalPath);
@@ -692,41 +692,41 @@ namespace cytanor.report.renderer.rtf
 
         public override void drawRect(int arg0, int arg1, int arg2, int arg3)
         {
-            java.awt.geom.Rectangle2D.Float rectangle = new java.awt.geom.Rectangle2D.Float((float)arg0, (float)arg1, (float)arg2, (float)arg3);
+            java.awt.geom.Rectangle2D.Float rectangle = new java.awt.geom.Rectangle2D.Float(arg0, arg1, arg2, arg3);
             draw(rectangle);
         }
 
         public override void fillRoundRect(int x, int y, int w, int h, int arcw, int arch)
         {
-            FillRoundRectShape((float)x, (float)y, (float)w, (float)h, (float)arcw, (float)arch);
+            FillRoundRectShape(x, y, w, h, arcw, arch);
         }
 
         public override void drawRoundRect(int x, int y, int w, int h, int arcw, int arch)
         {
-            DrawRoundRectShape((float)x, (float)y, (float)w, (float)h, (float)arcw, (float)arch);
+            DrawRoundRectShape(x, y, w, h, arcw, arch);
         }
 
         public override void drawArc(int x, int y, int width, int height, int startAngle, int arcAngle)
         {
-            java.awt.geom.Arc2D.Float @float = new java.awt.geom.Arc2D.Float((float)x, (float)y, (float)width, (float)height, (float)startAngle, (float)arcAngle, java.awt.geom.Arc2D.OPEN);
+            java.awt.geom.Arc2D.Float @float = new java.awt.geom.Arc2D.Float(x, y, width, height, startAngle, arcAngle, java.awt.geom.Arc2D.OPEN);
             draw(@float);
         }
 
         public override void fillArc(int x, int y, int width, int height, int startAngle, int arcAngle)
         {
-            java.awt.geom.Arc2D.Float @float = new java.awt.geom.Arc2D.Float((float)x, (float)y, (float)width, (float)height, (float)startAngle, (float)arcAngle, java.awt.geom.Arc2D.PIE);
+            java.awt.geom.Arc2D.Float @float = new java.awt.geom.Arc2D.Float(x, y, width, height, startAngle, arcAngle, java.awt.geom.Arc2D.PIE);
             fill(@float);
         }
 
         public override void drawOval(int x1_pixels, int y1_pixels, int width_pixels, int height_pixels)
         {
-            java.awt.geom.Ellipse2D.Float @float = new java.awt.geom.Ellipse2D.Float((float)x1_pixels, (float)y1_pixels, (float)width_pixels, (float)height_pixels);
+            java.awt.geom.Ellipse2D.Float @float = new java.awt.geom.Ellipse2D.Float(x1_pixels, y1_pixels, width_pixels, height_pixels);
             draw(@float);
         }
 
         public override void fillOval(int x, int y, int width, int height)
         {
-            java.awt.geom.Ellipse2D.Float @float = new java.awt.geom.Ellipse2D.Float((float)x, (float)y, (float)width, (float)height);
+            java.awt.geom.Ellipse2D.Float @float = new java.awt.geom.Ellipse2D.Float(x, y, width, height);
             fill(@float);
         }
 
@@ -740,12 +740,12 @@ namespace cytanor.report.renderer.rtf
 
         public override void drawString(string text, int x, int y)
         {
-            drawString(text, (float)x, (float)y);
+            drawString(text, x, y);
         }
 
         public override void drawString(java.text.AttributedCharacterIterator iterator, int x, int y)
         {
-            drawString(iterator, (float)x, (float)y);
+            drawString(iterator, x, y);
         }
     }
 }

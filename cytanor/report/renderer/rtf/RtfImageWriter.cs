@@ -66,7 +66,7 @@ namespace cytanor.report.renderer.rtf
 				{
 					EmfEncoder encoder = new EmfEncoder(i2, i3, num2 != 0);
 					// Target size is passed in twips; dividing by 15 draws the image in pixels.
-					encoder.DrawImage(i1, 0, 0, i2 / 15, i3 / 15, 0, 0, -1, -1, (Color)null, (ImageObserver)ImageUtils.HostPanel, false, false);
+					encoder.DrawImage(i1, 0, 0, i2 / 15, i3 / 15, 0, 0, -1, -1, null, ImageUtils.HostPanel, false, false);
 					data = encoder.ToBytes();
 				}
 				catch (Exception ex)
@@ -118,8 +118,8 @@ namespace cytanor.report.renderer.rtf
 				}
 				int num2 = 1;
 				byte[] array = null;
-				int width = i.getWidth((ImageObserver)ImageUtils.HostPanel);
-				int height = i.getHeight((ImageObserver)ImageUtils.HostPanel);
+				int width = i.getWidth(ImageUtils.HostPanel);
+				int height = i.getHeight(ImageUtils.HostPanel);
 				if (str != null)
 				{
 					array = (byte[])imageCache.get(str);
@@ -230,7 +230,7 @@ namespace cytanor.report.renderer.rtf
 			int num = 0;
 			for (int j = 0; j < i; j++)
 			{
-				int num2 = ((int)barr[j] >> 4) & 15;
+				int num2 = (barr[j] >> 4) & 15;
 				int num3 = barr[j] & 15;
 				byte[] array2 = array;
 				int num4 = num++;
@@ -349,8 +349,8 @@ namespace cytanor.report.renderer.rtf
 					((RtfRenderer)writer.PageHandler()).GetPage().WriteShapePosition(ms, iarr[0], iarr[1], iarr[2], iarr[3], false, true);
 					ms.write(10);
 				}
-				int width = i.getWidth((ImageObserver)ImageUtils.HostPanel);
-				int height = i.getHeight((ImageObserver)ImageUtils.HostPanel);
+				int width = i.getWidth(ImageUtils.HostPanel);
+				int height = i.getHeight(ImageUtils.HostPanel);
 				ms.write(PictStart);
 				// Converts pixels at 72 dpi to hundredths of a millimetre (2540/72 = 127/72); 72
 				// pixels give 127.

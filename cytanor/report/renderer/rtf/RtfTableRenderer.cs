@@ -409,9 +409,9 @@ namespace cytanor.report.renderer.rtf
 			global::java.lang.Integer con = new global::java.lang.Integer(x);
 			// Each x becomes one tab stop per line; 2 adds centred alignment, 3 right alignment,
 			// anything else stays left.
-			if (!this.tabPositions.contains((object)con))
+			if (!this.tabPositions.contains(con))
 			{
-				this.tabPositions.add((object)con);
+				this.tabPositions.add(con);
 				switch (alignment)
 				{
 				case 2:

@@ -184,19 +184,19 @@ namespace cytanor.report.renderer.rtf
 		private void WriteDate(Date date)
 		{
 			GregorianCalendar gregorianCalendar = new GregorianCalendar();
-			((Calendar)gregorianCalendar).setTime(date);
+			gregorianCalendar.setTime(date);
 			this.infoStream.write(Year);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.YEAR));
+			this.infoStream.writeIntAsString(gregorianCalendar.get(Calendar.YEAR));
 			this.infoStream.write(Month);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.MONTH) + 1);
+			this.infoStream.writeIntAsString(gregorianCalendar.get(Calendar.MONTH) + 1);
 			this.infoStream.write(Day);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.DAY_OF_MONTH));
+			this.infoStream.writeIntAsString(gregorianCalendar.get(Calendar.DAY_OF_MONTH));
 			this.infoStream.write(Hour);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.HOUR_OF_DAY));
+			this.infoStream.writeIntAsString(gregorianCalendar.get(Calendar.HOUR_OF_DAY));
 			this.infoStream.write(Minute);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.MINUTE));
+			this.infoStream.writeIntAsString(gregorianCalendar.get(Calendar.MINUTE));
 			this.infoStream.write(Second);
-			this.infoStream.writeIntAsString(((Calendar)gregorianCalendar).get(Calendar.SECOND));
+			this.infoStream.writeIntAsString(gregorianCalendar.get(Calendar.SECOND));
 			this.infoStream.write(125);
 		}
 

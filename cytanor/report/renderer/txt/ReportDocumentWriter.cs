@@ -218,14 +218,14 @@ namespace cytanor.report.renderer.txt
 						CrossTabHeaderList rows = crossTab.getRows();
 						for (int i = 0; i < rows.size(); i++)
 						{
-							CrossTabHeader rowHeader = (CrossTabHeader)rows.get(i);
+							CrossTabHeader rowHeader = rows.get(i);
 							ResetBorders(rowHeader.getFieldElement());
 							ResetBorders(rowHeader.getText());
 						}
 						CrossTabHeaderList columns = crossTab.getColumns();
 						for (int i = 0; i < columns.size(); i++)
 						{
-							CrossTabHeader columnHeader = (CrossTabHeader)columns.get(i);
+							CrossTabHeader columnHeader = columns.get(i);
 							ResetBorders(columnHeader.getFieldElement());
 							ResetBorders(columnHeader.getText());
 						}
@@ -243,7 +243,7 @@ namespace cytanor.report.renderer.txt
 						// Headers are snapped from the last one back to the first.
 						for (int i = rows.size() - 1; i >= 0; i += -1)
 						{
-							CrossTabHeader rowHeader = (CrossTabHeader)rows.get(i);
+							CrossTabHeader rowHeader = rows.get(i);
 							SnapToGrid(rowHeader.getFieldElement());
 							// With indented labels, only the first row header's text is resized.
 							if (i == 0 || !rows.getIndentLabel())
@@ -253,7 +253,7 @@ namespace cytanor.report.renderer.txt
 						}
 						for (int i = columns.size() - 1; i >= 0; i += -1)
 						{
-							CrossTabHeader columnHeader = (CrossTabHeader)columns.get(i);
+							CrossTabHeader columnHeader = columns.get(i);
 							SnapToGrid(columnHeader.getFieldElement());
 							SnapToGrid(columnHeader.getText());
 						}
@@ -368,7 +368,7 @@ namespace cytanor.report.renderer.txt
 			// converted into a ratio instead.
 			if (spacing == double.MinValue)
 			{
-				spacing = (double)pp.getLineSpacingAbsolute() / (double)fontMetrics.GetSize();
+				spacing = pp.getLineSpacingAbsolute() / (double)fontMetrics.GetSize();
 			}
 			double rounded;
 			// Spacing below 1 becomes single spacing and anything else rounds down to a whole line

@@ -41,7 +41,7 @@ namespace cytanor.report.renderer.txt
 		{
 			// The new line is merged into the first listed line it touches. Only one merge is
 			// done, so two existing lines that it bridges stay separate.
-			Line2D.Float value = new Line2D.Float((float)x1, (float)y1, (float)x2, (float)y2);
+			Line2D.Float value = new Line2D.Float(x1, y1, x2, y2);
 			Iterator iterator = lines.iterator();
 			while (iterator.hasNext())
 			{

@@ -44,7 +44,7 @@ namespace cytanor.report.renderer.txt
 		/// <exception cref="T:System.IndexOutOfRangeException"><code>y</code> is negative or not a line of the page</exception>
 		internal virtual void SetCell(int x, int y, char ch)
 		{
-			int j = (int)ch;
+			int j = ch;
 			int[] k = cells[y];
 			k[x] = j;
 		}

@@ -189,7 +189,7 @@ namespace cytanor.report.renderer.txt
 			if (BaseUtils.isDebug())
 			{
 				BaseUtils.debug("TXTDocumentWriter.setUserProperties");
-				global::java.util.Iterator iterator = ((global::java.util.Hashtable)props).entrySet().iterator();
+				global::java.util.Iterator iterator = props.entrySet().iterator();
 				while (iterator.hasNext())
 				{
 					global::java.util.Map.Entry entry = (global::java.util.Map.Entry)iterator.next();

@@ -156,7 +156,7 @@ namespace cytanor.report.renderer.xlsx
         return;
       // Padding is divided by 105 and then trimmed by 2, or by 4 on the left; a top of 525 becomes
       // 3. Small paddings can go negative.
-      this.insets = new Insets((int) ((double) padding.top / 105.0) - 2, (int) ((double) padding.left / 105.0) - 4, (int) ((double) padding.bottom / 105.0) - 2, (int) ((double) padding.right / 105.0) - 2);
+      this.insets = new Insets((int) (padding.top / 105.0) - 2, (int) (padding.left / 105.0) - 4, (int) (padding.bottom / 105.0) - 2, (int) (padding.right / 105.0) - 2);
     }
 
     public virtual int GetStyleIndex() => this.styleIndex;

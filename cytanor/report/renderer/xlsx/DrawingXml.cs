@@ -84,7 +84,7 @@ namespace cytanor.report.renderer.xlsx
             if (alpha != 255)
             {
                 writer.EmptyElement("a:alpha");
-                writer.WriteAttribute("val", String.valueOf(ByteCodeHelper.d2i((double)alpha / 255.0 * 100.0) * 1000));
+                writer.WriteAttribute("val", String.valueOf(ByteCodeHelper.d2i(alpha / 255.0 * 100.0) * 1000));
             }
             writer.EndElement();
             writer.EndElement();

@@ -117,8 +117,8 @@ namespace cytanor.report.renderer.xlsx
 			}
 			// Each ratio divides the overlap by the size of the box that starts later. Example:
 			// overlap 40 over width 140 gives about 0.29.
-			float ratioX = (float)overlapX / (float)((left >= otherLeft) ? this.width : other.width);
-			float ratioY = (float)overlapY / (float)((top >= otherTop) ? this.height : other.height);
+			float ratioX = overlapX / (float)((left >= otherLeft) ? this.width : other.width);
+			float ratioY = overlapY / (float)((top >= otherTop) ? this.height : other.height);
 			// When the horizontal share is at most twice the vertical one, the earlier box is cut
 			// in width. Otherwise, or when the left edges are equal, its height is cut instead.
 			if (ratioX <= 2f * ratioY)
@@ -230,7 +230,7 @@ namespace cytanor.report.renderer.xlsx
 				// the double.
 				if (this.format.getValueType() == 9 || this.format.getValueType() == 8)
 				{
-					return (double)this.intValue;
+					return this.intValue;
 				}
 			}
 			return this.numericValue;

@@ -29,7 +29,7 @@ namespace cytanor.report.renderer.xlsx
 			{
 				return 0;
 			}
-			if (global::java.lang.String.instancehelper_equals(".", (object)separator) || global::java.lang.String.instancehelper_equals(",", (object)separator))
+			if (global::java.lang.String.instancehelper_equals(".", separator) || global::java.lang.String.instancehelper_equals(",", separator))
 			{
 				return 0;
 			}
@@ -159,7 +159,7 @@ namespace cytanor.report.renderer.xlsx
 					symbolQuoting = 0;
 					break;
 				case 2:
-					if (currencySymbolType == 0 && settings.getNegativeType() == 1 && global::java.lang.String.instancehelper_equals("0", (object)settings.getZeroValueString()) && settings.IsDecimalPointShown())
+					if (currencySymbolType == 0 && settings.getNegativeType() == 1 && global::java.lang.String.instancehelper_equals("0", settings.getZeroValueString()) && settings.IsDecimalPointShown())
 					{
 						int builtInId = GetBuiltInFormatId(settings.GetDecimalDigits(), settings.IsNegativeInParens());
 						if (builtInId != -1)
@@ -448,11 +448,11 @@ namespace cytanor.report.renderer.xlsx
 			}
 			else if (zeroValueString != null)
 			{
-				if (global::java.lang.String.instancehelper_equals(zeroValueString, (object)"0"))
+				if (global::java.lang.String.instancehelper_equals(zeroValueString, "0"))
 				{
 					sections[2].append('0');
 				}
-				else if (global::java.lang.String.instancehelper_equals(zeroValueString, (object)"-"))
+				else if (global::java.lang.String.instancehelper_equals(zeroValueString, "-"))
 				{
 					sections[2].append('-');
 				}

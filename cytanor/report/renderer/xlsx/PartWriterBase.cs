@@ -43,7 +43,7 @@ namespace cytanor.report.renderer.xlsx
         })]
         protected internal PartWriterBase(XlsxWriter writer, string entryName, string rootElement)
         {
-            properties = (global::java.util.Map)new HashMap();
+            properties = new HashMap();
             this.writer = writer;
             this.entryName = entryName;
             this.rootElement = rootElement;

@@ -127,7 +127,7 @@ namespace cytanor.report.renderer.xlsx
 			// Measures with a 10-point Arial font on a 1x1 ARGB image, used only to size each
 			// hidden note shape.
 			Font font = new Font("Arial", 0, 10);
-			FontMetrics fontMetrics = ((Graphics)new BufferedImage(1, 1, 2).createGraphics()).getFontMetrics(font);
+			FontMetrics fontMetrics = new BufferedImage(1, 1, 2).createGraphics().getFontMetrics(font);
 			int height = fontMetrics.getHeight();
 
 			enumerator = list.iterator();

@@ -278,7 +278,7 @@ namespace cytanor.report.renderer.xlsx
 						}
 						spacer.SetWidth(this.columnCount);
 						spacer.SetHeight(1);
-						spacer.AddElement(new global::cytanor.report.layout.TextRun(" ", (global::cytanor.font.layout.FontLayout)null));
+						spacer.AddElement(new global::cytanor.report.layout.TextRun(" ", null));
 						this.table.ApplyBorders(spacer, format, this.firstRow, this.lastRow - 1, this.columnCount, 1);
 						this.table.AddMergeCell(spacer);
 						row++;

@@ -71,7 +71,7 @@ namespace cytanor.report.renderer.xlsx
           writer.EmptyElement("col");
           // Divides by 15 then 7; 1050 becomes width 10. The floor of 0.01 keeps zero-width
           // columns valid.
-          double excelWidth = (double) width / 15.0 / 7.0;
+          double excelWidth = width / 15.0 / 7.0;
           if (excelWidth < 0.01)
             excelWidth = 0.01;
           writer.WriteAttribute("min", String.valueOf(min));

@@ -168,7 +168,7 @@ namespace cytanor.report.renderer.xlsx
 			if (BaseUtils.isDebug())
 			{
 				BaseUtils.debug("XlsxDocumentWriter.setUserProperties");
-				Iterator iterator = ((Hashtable)props).entrySet().iterator();
+				Iterator iterator = props.entrySet().iterator();
 				while (iterator.hasNext())
 				{
 					Map.Entry entry = (Map.Entry)iterator.next();

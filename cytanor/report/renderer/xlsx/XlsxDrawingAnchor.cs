@@ -124,7 +124,7 @@ namespace cytanor.report.renderer.xlsx {
             int cropLeft;
             int cropRight;
             int cropBottom;
-            if (!picture.AnchorArea().equals((object)picture.DisplayArea()) && (object)textBody != null && textBody.IsInTextBox()) {
+            if (!picture.AnchorArea().equals(picture.DisplayArea()) && textBody != null && textBody.IsInTextBox()) {
                 anchorArea = picture.AnchorArea();
                 displayArea = picture.DisplayArea();
                 if (displayArea.x < anchorArea.x || displayArea.width > anchorArea.width || displayArea.height > anchorArea.height) {
@@ -168,7 +168,7 @@ namespace cytanor.report.renderer.xlsx {
             writer.EmptyElement("a:fillRect");
             global::java.awt.Rectangle anchor = picture.AnchorArea();
             global::java.awt.Rectangle display = picture.DisplayArea();
-            if (!anchor.equals((object)display) && (object)textBody == null) {
+            if (!anchor.equals(display) && textBody == null) {
                 int scaledFillLeft = (display.x - anchor.x) * 100 * 1000;
                 int fillLeftBase = anchor.width;
                 int fillLeftRatio;
@@ -287,7 +287,7 @@ namespace cytanor.report.renderer.xlsx {
             this.y = top;
             this.width = boxWidth;
             this.height = boxHeight;
-            if ((object)style != null) {
+            if (style != null) {
                 this.lineColor = style.getForeColor();
                 this.backColor = style.getBackColor();
                 this.alpha = cytanor.lib.util.ColorUtils.getAlpha(this.backColor);
@@ -330,11 +330,11 @@ namespace cytanor.report.renderer.xlsx {
         internal static bool HasOverlap(global::java.util.ArrayList anchors) {
             int count = anchors.size();
             if (count >= 2) {
-                XlsxDrawingAnchor last = (XlsxDrawingAnchor)(object)anchors.@get(count - 1);
+                XlsxDrawingAnchor last = (XlsxDrawingAnchor)anchors.@get(count - 1);
                 global::java.awt.Rectangle lastBounds = last.GetBounds();
                 int index = count - 2;
                 while (index >= 0) {
-                    XlsxDrawingAnchor anchor = (XlsxDrawingAnchor)(object)anchors.@get(index);
+                    XlsxDrawingAnchor anchor = (XlsxDrawingAnchor)anchors.@get(index);
                     if (anchor.alpha != 0)
                         if (anchor.shapeType == ShapeType.RectShape || anchor.shapeType == ShapeType.EllipseShape || anchor.shapeType == ShapeType.RoundRectShape) {
                             global::java.awt.Rectangle bounds = anchor.GetBounds();
@@ -456,7 +456,7 @@ namespace cytanor.report.renderer.xlsx {
 
         private void ResolveAnchorPosition(int row) {
             XlsxTable table = writer.GetRow(row - 1);
-            if ((object)table == null) {
+            if (table == null) {
                 return;
             }
             int band;
@@ -470,7 +470,7 @@ namespace cytanor.report.renderer.xlsx {
                 column = table.ColumnIndexOfOffset(this.customBounds[0]);
             }
             LayoutBox cell = table.GetCell(band, column);
-            if ((object)cell == null) {
+            if (cell == null) {
                 return;
             }
             this.x = cell.GetAnchorRow();
@@ -482,7 +482,7 @@ namespace cytanor.report.renderer.xlsx {
                 return;
             }
             XlsxTable table = writer.GetRow(row - 1);
-            if ((object)table == null) {
+            if (table == null) {
                 return;
             }
             int firstBand = table.FindBandIndex(this.boundsY);
@@ -543,18 +543,18 @@ namespace cytanor.report.renderer.xlsx {
                 if (this.shapeType == ShapeType.LineShape && this.height == 0 && firstColumn != lastColumn && this.boundsX + this.boundsWidth > endCell.GetAnchorRow()) {
                     columnOffset = (this.boundsX + this.boundsWidth - endCell.GetAnchorRow()) * 635;
                 }
-                if (firstBand == lastBand && (object)startCell != null && (object)endCell != null) {
+                if (firstBand == lastBand && startCell != null && endCell != null) {
                     rowOffset = (endCell.GetSpan() - startCell.GetAnchorSpan()) * 635;
                 }
                 if (this.shapeType == ShapeType.LineShape || this.shapeType == ShapeType.RectShape || this.shapeType == ShapeType.RoundRectShape || this.shapeType == ShapeType.EllipseShape) {
                     if (this.height == 0 || this.width == 0 && lastBand < table.GetBands().size() - 1) {
                         rowOffset = 0;
                     }
-                    if (this.width == 0 && firstBand != lastBand && (object)endCell != null && this.boundsY + this.boundsHeight > endCell.GetAnchorSpan()) {
+                    if (this.width == 0 && firstBand != lastBand && endCell != null && this.boundsY + this.boundsHeight > endCell.GetAnchorSpan()) {
                         rowOffset = (this.boundsY + this.boundsHeight - endCell.GetAnchorSpan()) * 635;
                     }
                 }
-                if ((object)endCell != null && this.customBounds != null) {
+                if (endCell != null && this.customBounds != null) {
                     columnOffset = global::java.lang.Math.abs(endCell.GetAnchorRow() - (this.customBounds[0] + this.customBounds[2])) * 635;
                     rowOffset = global::java.lang.Math.abs(endCell.GetAnchorSpan() - (this.customBounds[1] + this.customBounds[3])) * 635;
                 }
@@ -626,7 +626,7 @@ namespace cytanor.report.renderer.xlsx {
                 target.WriteInteger(this.toRowOffset);
                 target.EndElement();
                 target.EndElement();
-                if (this.isImage && (object)this.picture != null) {
+                if (this.isImage && this.picture != null) {
                     target.StartElement("xdr:pic");
                     WritePicture();
                 }
@@ -674,7 +674,7 @@ namespace cytanor.report.renderer.xlsx {
             if (this.alpha == 0) {
                 return false;
             }
-            if ((object)table == null) {
+            if (table == null) {
                 return false;
             }
             switch (ShapeTypeSwitchMap.ordinalToCase[this.shapeType.ordinal()]) {
@@ -702,11 +702,11 @@ namespace cytanor.report.renderer.xlsx {
                 for (int band = firstBand; band < lastBand; band++) {
                     for (int column = firstColumn; column < lastColumn; column++) {
                         LayoutBox cell = table.GetCell(band, column);
-                        if ((object)cell == null) {
+                        if (cell == null) {
                             continue;
                         }
                         CellFormat format = cell.GetFormat();
-                        if ((object)format != null && format.getValueType() != -1) {
+                        if (format != null && format.getValueType() != -1) {
                             this.alpha = 90;
                             if (global::cytanor.report.BaseUtils.isDebug()) {
                                 global::cytanor.report.BaseUtils.debug("XlsxShape design error: box-cell overlapping -> transparent color");
@@ -727,8 +727,8 @@ namespace cytanor.report.renderer.xlsx {
             if (this.boundsX != left || this.boundsY + this.height != top || this.boundsWidth != boxWidth) {
                 return false;
             }
-            if ((object)this.style == null || (object)other == null) {
-                return (object)this.style == null && (object)other == null;
+            if (this.style == null || other == null) {
+                return this.style == null && other == null;
             }
             return this.style.getBackColor() == other.getBackColor() && this.style.GetLineStyle(false) == other.GetLineStyle(false);
         }

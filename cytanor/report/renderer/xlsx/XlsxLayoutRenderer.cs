@@ -321,7 +321,7 @@ namespace cytanor.report.renderer.xlsx
             // The frame's own fill is cleared on the style, so the color only reaches the cells
             // through the inherited band colors.
             style.setBackColor(-1);
-            XlsxDrawingAnchor anchor = new XlsxDrawingAnchor(left, top, width, height, style, (string)null, toolTip);
+            XlsxDrawingAnchor anchor = new XlsxDrawingAnchor(left, top, width, height, style, null, toolTip);
             anchor.SetShapeKind(ShapeType.FrameShape);
             this.bounds[0] = left;
             this.bounds[1] = top;
@@ -789,7 +789,7 @@ namespace cytanor.report.renderer.xlsx
 
             int left = x + offsetX + this.GetRowOffsetX() + this.GetFrameOffsetX() + this.GetInnerOffsetX() + this.gridOffsetX;
             int top = y + offsetY + this.GetRowOffsetY() + this.GetFrameOffsetY() + this.GetInnerOffsetY() + this.gridOffsetY;
-            XlsxDrawingAnchor anchor = new XlsxDrawingAnchor(left, top, width, height, style, (string)null, (string)null);
+            XlsxDrawingAnchor anchor = new XlsxDrawingAnchor(left, top, width, height, style, null, null);
             anchor.SetShapeKind(ShapeType.LineShape);
             anchor.SetShapeId(++this.shapeIdCounter);
             anchor.SetUseAbsoluteAnchor(false);
@@ -804,7 +804,7 @@ namespace cytanor.report.renderer.xlsx
         {
             if (BaseUtils.isDebug())
             {
-                BaseUtils.debug(new global::java.lang.StringBuilder().append("XLSX: drawImage borderRect[").append((object)borderRect).append("|imageRect[").append((object)imageRect).append("|text:").append(text).append("]").toString());
+                BaseUtils.debug(new global::java.lang.StringBuilder().append("XLSX: drawImage borderRect[").append(borderRect).append("|imageRect[").append(imageRect).append("|text:").append(text).append("]").toString());
             }
 
             int offsetX = this.GetRowOffsetX() + this.GetFrameOffsetX() + this.GetInnerOffsetX() + this.gridOffsetX;
@@ -1085,7 +1085,7 @@ namespace cytanor.report.renderer.xlsx
 
                 if (this.currentBox != null)
                 {
-                    this.currentBox.SetIntValue(!global::java.lang.Boolean.TRUE.equals((object)value) ? 0 : 1, text);
+                    this.currentBox.SetIntValue(!global::java.lang.Boolean.TRUE.equals(value) ? 0 : 1, text);
                 }
             }
             else

@@ -490,7 +490,7 @@ namespace cytanor.report.renderer.xlsx
 					{
 						lastColumn = this.columnWidths.Length - 1;
 					}
-					CellFormat fillFormat = new CellFormat(styles, (Adornment)null, fillColor, 0, 0);
+					CellFormat fillFormat = new CellFormat(styles, null, fillColor, 0, 0);
 					int fillStyleIndex = styles.GetStyleIndex(fillFormat);
 					fillFormat.SetStyleIndex(fillStyleIndex);
 					bool applyFill = false;

@@ -52,14 +52,14 @@ namespace cytanor.report.renderer.doc.controller
                 5 * ctglf.width,
                 5 * ctglf.width
               };
-              return new BasicStroke((float) ctglf.width, 0, 0, 10f, dashes, 0.0f);
+              return new BasicStroke(ctglf.width, 0, 0, 10f, dashes, 0.0f);
             case 4:
               float[] dots = new float[1]{ ctglf.width };
-              return new BasicStroke((float) ctglf.width, 0, 0, 10f, dots, 0.0f);
+              return new BasicStroke(ctglf.width, 0, 0, 10f, dots, 0.0f);
             case 2:
-              return new BasicStroke((float) ctglf.width, 0, 0);
+              return new BasicStroke(ctglf.width, 0, 0);
             default:
-              return new BasicStroke((float) ctglf.width, 0, 0);
+              return new BasicStroke(ctglf.width, 0, 0);
           }
         }
 
@@ -88,7 +88,7 @@ namespace cytanor.report.renderer.doc.controller
         [LineNumberTable(new byte[] { 159, 124, 162, 122 })]
         public virtual void RenderElement([DynamicAnnotation(new object[] { (byte) 64, "Ljavax/annotation/Nonnull;" })] Element e) /*throws ReportException*/
         {
-            controller.RenderElement(ElementRenderer.getElementState(e), e.getHeight(), (BoxCommand) null);
+            controller.RenderElement(ElementRenderer.getElementState(e), e.getHeight(), null);
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace cytanor.report.renderer.doc.controller
           int halfWidth;
           if (filled == 0)
           {
-            double num = 0.5 * (double) width;
+            double num = 0.5 * width;
             halfWidth = ByteCodeHelper.d2i(num);
           }
           else
@@ -122,16 +122,16 @@ namespace cytanor.report.renderer.doc.controller
           // Only an exactly horizontal segment (equal y values) counts as horizontal. Every other
           // line is treated as vertical.
           if (horizontal != 0)
-            ld.setLine(ld.getX1() + (double) shiftX, ld.getY1() + (double) halfWidth + (double) shiftY, ld.getX2() + (double) shiftX, ld.getY2() + (double) halfWidth + (double) shiftY);
+            ld.setLine(ld.getX1() + shiftX, ld.getY1() + halfWidth + shiftY, ld.getX2() + shiftX, ld.getY2() + halfWidth + shiftY);
           else
-            ld.setLine(ld.getX1() + (double) shiftX + (double) halfWidth, ld.getY1() + (double) shiftY, ld.getX2() + (double) halfWidth + (double) shiftX, ld.getY2() + (double) shiftY);
+            ld.setLine(ld.getX1() + shiftX + halfWidth, ld.getY1() + shiftY, ld.getX2() + halfWidth + shiftX, ld.getY2() + shiftY);
           // CrossTabGridLineFormat is the map key, so its equality decides which lines share a
           // path and a color.
-          GeneralPath path = (GeneralPath) this.paths.get((object) ctglf);
+          GeneralPath path = (GeneralPath) this.paths.get(ctglf);
           if (path == null)
           {
             path = new GeneralPath();
-            this.paths.put((object) ctglf, (object) path);
+            this.paths.put(ctglf, path);
           }
           if (filled != 0)
           {
@@ -141,31 +141,31 @@ namespace cytanor.report.renderer.doc.controller
               double x1 = ld.getX1();
               double y1 = ld.getY1();
               double num1 = ld.getX2() - ld.getX1();
-              double num2 = (double) width;
+              double num2 = width;
               rect = new Rectangle2D.Double(x1, y1, num1, num2);
             }
             else
             {
               double x1 = ld.getX1();
               double y1 = ld.getY1();
-              double num1 = (double) width;
+              double num1 = width;
               double num2 = ld.getY2() - ld.getY1();
               rect = new Rectangle2D.Double(x1, y1, num1, num2);
             }
-            path.append((Shape) rect, false);
+            path.append(rect, false);
           }
           else
-            path.append((Shape) ld, false);
+            path.append(ld, false);
           // Style 2 adds a second rectangle two widths further along. With width 1, the bands are
           // at offsets 0 and 2.
           if (style != 2)
             return;
           int gap = 2 * width;
           if (horizontal != 0)
-            path.append((Shape) new Rectangle2D.Double(ld.getX1(), ld.getY1() + (double) gap, ld.getX2() - ld.getX1(), (double) width), false);
+            path.append(new Rectangle2D.Double(ld.getX1(), ld.getY1() + gap, ld.getX2() - ld.getX1(), width), false);
           else
-            path.append((Shape) new Rectangle2D.Double(ld.getX1() + (double) gap, ld.getY1(), (double) width, ld.getY2() - ld.getY1()), false);
-          path.append((Shape) ld, false);
+            path.append(new Rectangle2D.Double(ld.getX1() + gap, ld.getY1(), width, ld.getY2() - ld.getY1()), false);
+          path.append(ld, false);
         }
 
         /// <summary>
@@ -222,10 +222,10 @@ namespace cytanor.report.renderer.doc.controller
                         this.controller.MeasureFieldElement((cytanor.report.renderer.@base.FieldFormatter) ElementRenderer.getElementState(reportElement), sectionHeight - reportElement.getY());
                         break;
                       case Element.PICTURE:
-                        this.controller.MeasureElement(new cytanor.report.renderer.@base.PictureElementState((cytanor.report.renderer.@base.SectionRenderer) null, (Picture) reportElement), sectionHeight - reportElement.getY());
+                        this.controller.MeasureElement(new cytanor.report.renderer.@base.PictureElementState(null, (Picture) reportElement), sectionHeight - reportElement.getY());
                         break;
                       case Element.DATABASE_PICTURE:
-                        this.controller.ArrangeContent(new cytanor.report.renderer.@base.PictureElementState((cytanor.report.renderer.@base.SectionRenderer) null, (DatabasePicture) reportElement), sectionHeight - reportElement.getY());
+                        this.controller.ArrangeContent(new cytanor.report.renderer.@base.PictureElementState(null, (DatabasePicture) reportElement), sectionHeight - reportElement.getY());
                         break;
                       case Element.JAVABEAN:
                          this.controller.PaintBean((JavaBean) reportElement);
@@ -279,7 +279,7 @@ namespace cytanor.report.renderer.doc.controller
         public virtual void BeginCrosstab()
         {
           BufferedGraphics2D.EnsureStaticInit();
-          graphics = new BufferedGraphics2D((cytanor.graphics.buffered.FontMetricsProvider) controller.getCapabilities());
+          graphics = new BufferedGraphics2D(controller.getCapabilities());
         }
 
         [LineNumberTable(247)]

@@ -131,11 +131,11 @@ namespace cytanor.report.renderer.doc.controller
 			Element element = renderer.GetElement();
 			int height;
 			HtmlTextBlock htmlBlock;
-			if (this.isTextLayoutWriter && element is FieldElement && TextInterpretationHelper.GetTextInterpretationType((FieldElement)element, (ReportRendererBase)this.controller) == 3)
+			if (this.isTextLayoutWriter && element is FieldElement && TextInterpretationHelper.GetTextInterpretationType((FieldElement)element, this.controller) == 3)
 			{
 				FieldFormatter formatter = (FieldFormatter)renderer;
 				string text = (string)this.EvaluateFieldValue(formatter);
-				htmlBlock = HtmlTextBlock.GetOrCreate((ReportRendererBase)this.controller, text, this.capabilities, formatter, available);
+				htmlBlock = HtmlTextBlock.GetOrCreate(this.controller, text, this.capabilities, formatter, available);
 				height = htmlBlock.ReserveLength(available);
 			}
 			else
@@ -224,7 +224,7 @@ namespace cytanor.report.renderer.doc.controller
 				}
 				else
 				{
-					this.elements.add((box != null) ? (object)EndCellCommand.Instance : EndTextboxCommand.Instance);
+					this.elements.add((box != null) ? EndCellCommand.Instance : EndTextboxCommand.Instance);
 				}
 				// Returns the height including borders, computed before the text was written, so
 				// the caller advances by the element's frame and not by how many commands were
@@ -282,7 +282,7 @@ namespace cytanor.report.renderer.doc.controller
 			FieldElement fieldElement = (FieldElement)formatter.GetElement();
 			formatter.ClearElementValue();
 			formatter.SetElementValue(value);
-			string text = ElementUtil.ResolveValue((AbstractValueElement)fieldElement, (ReportRendererBase)this.controller, value);
+			string text = ElementUtil.ResolveValue(fieldElement, this.controller, value);
 			bool canGrow = GeneralPropertyFormulas.CanGrow(fieldElement);
 			int height = fieldElement.getHeight();
 			if (canGrow)
@@ -290,11 +290,11 @@ namespace cytanor.report.renderer.doc.controller
 				// A growable field is at least one font size tall, in twips.
 				height = global::java.lang.Math.max(height, fieldElement.getFontSizeTwips());
 			}
-			int result = this.controller.ComputeBorderedHeight((BorderProperties)fieldElement, fieldElement.getY(), height);
+			int result = this.controller.ComputeBorderedHeight(fieldElement, fieldElement.getY(), height);
 			int alignment = GeneralPropertyFormulas.GetHorizontalAlign(fieldElement);
-			int rotation = TextPropertiesCodec.ResolveTextRotation((TextProperties)fieldElement);
-			int glyphOrientation = TextPropertiesCodec.ResolveGlyphOrientation((TextProperties)fieldElement);
-			cytanor.font.layout.FontLayout lines = this.controller.ResolveFontLayout((@base.ElementRenderer)formatter, text);
+			int rotation = TextPropertiesCodec.ResolveTextRotation(fieldElement);
+			int glyphOrientation = TextPropertiesCodec.ResolveGlyphOrientation(fieldElement);
+			cytanor.font.layout.FontLayout lines = this.controller.ResolveFontLayout(formatter, text);
 			TextBase command = null;
 			if (value is global::java.lang.Number)
 			{
@@ -347,7 +347,7 @@ namespace cytanor.report.renderer.doc.controller
 			}
 			else if (value is global::java.lang.Boolean)
 			{
-				command = new TextElement((global::java.lang.Boolean)value, text, new IntKey(FormatFormulaResolver.GetBooleanFormatOutputType((ValueProperties)fieldElement)), lines, alignment);
+				command = new TextElement((global::java.lang.Boolean)value, text, new IntKey(FormatFormulaResolver.GetBooleanFormatOutputType(fieldElement)), lines, alignment);
 			}
 			if (command != null && box == null)
 			{
@@ -490,7 +490,7 @@ namespace cytanor.report.renderer.doc.controller
 				}
 				else if (line.getType() == Element.BOX)
 				{
-					BoxStyle style = this.controller.CreateBoxStyle((BorderProperties)line, firstSection, false);
+					BoxStyle style = this.controller.CreateBoxStyle(line, firstSection, false);
 					string hyperlink = GeneralPropertyFormulas.GetHyperlinkUrl(line);
 					string toolTip = GeneralPropertyFormulas.GetToolTipText(line);
 					StartBox startBox = new StartBox(left, top, width, height, style, hyperlink, toolTip, true);
@@ -593,7 +593,7 @@ namespace cytanor.report.renderer.doc.controller
 				this.layoutMode = null;
 			}
 			this.parent = parent;
-			this.textLayouter = RichTextLayouter.Create((ReportRendererBase)controller, new LineLayouter(capabilities.SupportsRotatedText(), false));
+			this.textLayouter = RichTextLayouter.Create(controller, new LineLayouter(capabilities.SupportsRotatedText(), false));
 			if (parent == null)
 			{
 				this.rotatedTextRenderer = capabilities.CreateTextRenderer();
@@ -776,7 +776,7 @@ namespace cytanor.report.renderer.doc.controller
 				// section's top.
 				height = y2 - top;
 				bool firstSection = y1 == top;
-				style = this.controller.CreateBoxStyle((BorderProperties)line, firstSection, true);
+				style = this.controller.CreateBoxStyle(line, firstSection, true);
 			}
 			string hyperlink = GeneralPropertyFormulas.GetHyperlinkUrl(line);
 			string toolTip = GeneralPropertyFormulas.GetToolTipText(line);
@@ -817,7 +817,7 @@ namespace cytanor.report.renderer.doc.controller
 								return;
 							}
 							object item = this.elements.get(end);
-							if (item == (object)EndSectionCommand.Instance)
+							if (item == EndSectionCommand.Instance)
 							{
 								break;
 							}
@@ -876,7 +876,7 @@ namespace cytanor.report.renderer.doc.controller
 								// A box segment that reaches y2 inside this section is the last
 								// one and gets the closing border. Nothing further is searched.
 								bool lastPart = y2 <= bottom;
-								BoxStyle style = this.controller.CreateBoxStyle((BorderProperties)line, y1 >= top, lastPart);
+								BoxStyle style = this.controller.CreateBoxStyle(line, y1 >= top, lastPart);
 								string hyperlink = GeneralPropertyFormulas.GetHyperlinkUrl(line);
 								string toolTip = GeneralPropertyFormulas.GetToolTipText(line);
 								StartBox value = new StartBox(x1, offset, x2 - x1, partHeight, style, hyperlink, toolTip, true);
@@ -902,7 +902,7 @@ namespace cytanor.report.renderer.doc.controller
 						if (startBox != null)
 						{
 							state.SetController(null);
-							BoxStyle style = this.controller.CreateBoxStyle((BorderProperties)line, true, true);
+							BoxStyle style = this.controller.CreateBoxStyle(line, true, true);
 							startBox.GetStyle().SetBottomStyle(style.getBottomStyle());
 						}
 					}
@@ -978,7 +978,7 @@ namespace cytanor.report.renderer.doc.controller
 		internal override void FlushRow()
 		{
 			// Discards the current subreport's command and everything emitted after it.
-			this.elements.RemoveElementAndAfter((IRenderedPageInfo)this.currentSubreport);
+			this.elements.RemoveElementAndAfter(this.currentSubreport);
 		}
 
 		internal override int ProcessGroup(FieldFormatter formatter, int available, BoxCommand box)
@@ -1019,7 +1019,7 @@ namespace cytanor.report.renderer.doc.controller
 			}
 			if (layoutElement is TextRun)
 			{
-				this.rotatedTextRenderer.DrawLayoutText((TextRun)layoutElement, i1, i2, i3, (RotatedTextRenderer.ITextElementSink)this.controller);
+				this.rotatedTextRenderer.DrawLayoutText((TextRun)layoutElement, i1, i2, i3, this.controller);
 				return;
 			}
 			this.elements.add(new PositionedLayoutCommand(layoutElement, i1, i2, i3));

@@ -53,14 +53,14 @@ namespace cytanor.report.renderer.doc.controller
     /// <summary>
     /// CTOR, it is the first renderer for the report. This renderer must have the available Ouput
     /// </summary>
-    public DocumentController(string str) : this(new DocumentFormat(str), (cytanor.report.formula.FormulaScopes) null)
+    public DocumentController(string str) : this(new DocumentFormat(str), null)
     {
     }
 
     /// <summary>
     /// Constructor for recursive renderer
     /// </summary>
-    private DocumentController(DocumentController parent) : base((ReportRendererBase) parent)
+    private DocumentController(DocumentController parent) : base(parent)
     {
       this.format = ((DocumentController) GetParentRenderer()).format;
     }
@@ -84,7 +84,7 @@ namespace cytanor.report.renderer.doc.controller
     /// </summary>
     private void TrimAfterLastEndPage()
     {
-      int lastEndPage = this.items.lastIndexOf((object) EndPage.instance);
+      int lastEndPage = this.items.lastIndexOf(EndPage.instance);
       if (lastEndPage < 0)
         this.items.clear();
       else
@@ -134,7 +134,7 @@ namespace cytanor.report.renderer.doc.controller
             if (pageItems != null)
               this.rendererController.Register(pageItems);
             java.lang.Integer key = java.lang.Integer.valueOf(page++);
-            pageItems = (ElementList) ((java.util.Map) this.pageStore).get(key);
+            pageItems = (ElementList)this.pageStore.get(key);
             startIndex = 0;
             this.pageStore.remove(key);
           }
@@ -153,7 +153,7 @@ namespace cytanor.report.renderer.doc.controller
             cytanor.cache.StoreMap parentStore = ((DocumentController) this.GetParentRenderer()).pageStore;
             if (parentStore == null)
               continue;
-            target = (ElementList) ((java.util.Map) parentStore).get(java.lang.Integer.valueOf(placeholder.GetParentPage() - 1));
+            target = (ElementList) parentStore.get(java.lang.Integer.valueOf(placeholder.GetParentPage() - 1));
             if (target == null)
               continue;
             index = target.IndexOfFrom(placeholder.GetMarker(), startIndex);
@@ -165,7 +165,7 @@ namespace cytanor.report.renderer.doc.controller
           // list above. That content is then spliced in place of the placeholder marker.
           placeholder.write(offset);
           target.remove(index);
-          target.addAll(index, (java.util.Collection) this.items);
+          target.addAll(index, this.items);
           this.items.clear();
           // When clipping is supported, the nearest StartBand before the splice is reset, so the
           // band is measured again with the inserted content.
@@ -188,12 +188,12 @@ namespace cytanor.report.renderer.doc.controller
       }
       // Any stored pages left after the last placeholder are registered in key order. The loop
       // stops at the first missing key once the store is empty.
-      while (pageItems != null || this.pageStore != null && !((java.util.Map) this.pageStore).isEmpty())
+      while (pageItems != null || this.pageStore != null && !this.pageStore.isEmpty())
       {
         if (pageItems != null)
           this.rendererController.Register(pageItems);
         java.lang.Integer key = java.lang.Integer.valueOf(page++);
-        pageItems = (ElementList) ((java.util.Map) this.pageStore).get(key);
+        pageItems = (ElementList)this.pageStore.get(key);
         this.pageStore.remove(key);
       }
       this.items = current;
@@ -207,10 +207,10 @@ namespace cytanor.report.renderer.doc.controller
       if (modifiers == null)
       {
         BufferedGraphics2D.EnsureStaticInit();
-        return new BufferedGraphics2D((FontMetricsProvider) this.capabilities);
+        return new BufferedGraphics2D(this.capabilities);
       }
       PaintTransformingBufferedGraphics.InitializeClassData();
-      return new PaintTransformingBufferedGraphics((FontMetricsProvider) this.capabilities, modifiers);
+      return new PaintTransformingBufferedGraphics(this.capabilities, modifiers);
     }
 
     /// <summary>
@@ -230,7 +230,7 @@ namespace cytanor.report.renderer.doc.controller
       else
       {
         string property = userProperties.getProperty("http_server_port");
-        if (string.Equals("export", userProperties.get((object) "cmd")))
+        if (string.Equals("export", userProperties.get("cmd")))
         {
           this.baseUrl = "no_base_url";
         }
@@ -250,8 +250,8 @@ namespace cytanor.report.renderer.doc.controller
           // Works on a cloned property set, so removing the export format and reorder keys does
           // not change the engine's own properties.
           java.util.Properties properties = (java.util.Properties) userProperties.clone();
-          properties.remove((object) "export_fmt");
-          properties.remove((object) "reorder");
+          properties.remove("export_fmt");
+          properties.remove("reorder");
           java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
           this.baseUrl = stringBuilder.append(this.baseUrl).append("?init=").append(this.format.getFormat()).append("&").append(ReportKeyFactory.getRelevantParamsNoSort(properties)).toString();
         }
@@ -316,7 +316,7 @@ namespace cytanor.report.renderer.doc.controller
         AbstractFontElement element = (AbstractFontElement) renderer.GetElement();
         int style = FontFormulas.GetFontStyleFlags(element);
         SessionFontFlyweight font = this.capabilities.CreateElement(FontFormulas.GetFontName(element), style, FontFormulas.GetEffectiveFontSizeTwips(element), str);
-        layout = new cytanor.font.layout.FontLayout((cytanor.font.layout.FontMetrics) font, FontFormulas.GetFontColor(element), style);
+        layout = new cytanor.font.layout.FontLayout(font, FontFormulas.GetFontColor(element), style);
         renderer.SetFontLayout(layout);
       }
       return layout;
@@ -402,32 +402,32 @@ namespace cytanor.report.renderer.doc.controller
           int viewWidth = (int) java.lang.Math.round(bounds.width / state.getWidthRenderingFactor() / 15d);
           int viewHeight = (int) java.lang.Math.round(bounds.height / state.getHeightRenderingFactor() / 15d);
           int horAlign = GeneralPropertyFormulas.GetHorizontalAlign(element);
-          int verAlign = PictureImageHelper.GetVerticalAlign((PictureProperties) element);
+          int verAlign = PictureImageHelper.GetVerticalAlign(element);
           clipped = PictureImageHelper.FitImageToViewport(clipped, viewWidth, viewHeight, horAlign, verAlign);
         }
         // The original encoded bytes are passed on only for GIF/JPEG data whose image was not
         // cropped or fitted, and that did not come from encoded data. In every other case the
         // writer has to encode the image itself.
-        byte[] buffer = decoder is GifJpegDecoder && (object) clipped == (object) image && !fromEncodedData ? decoder.getBuffer() : null;
+        byte[] buffer = decoder is GifJpegDecoder && clipped == image && !fromEncodedData ? decoder.getBuffer() : null;
         string imageKey = PictureImageHelper.GetImageKey(element);
         this.visitor.DrawImageData(clipped, buffer, imageKey, bounds, imageBounds, style, url, toolTip);
       }
       else if (style.getBackColor() != -1 && style.getForeColor() != -1)
       {
-        this.visitor.DrawImageData(clipped, (byte[]) null, (string) null, bounds, imageBounds, style, url, toolTip);
+        this.visitor.DrawImageData(clipped, null, null, bounds, imageBounds, style, url, toolTip);
       }
       state.SetDecoder(null);
-      return this.ComputeBorderedHeight((BorderProperties) element, element.getY(), imageBounds.height);
+      return this.ComputeBorderedHeight(element, element.getY(), imageBounds.height);
     }
 
     protected internal override int MeasureText(@base.TextRenderer renderer, int i)
     {
-      return this.RenderElement((@base.ElementRenderer) renderer, i, (BoxCommand) null);
+      return this.RenderElement(renderer, i, null);
     }
 
     protected internal virtual void FinishSubreport(DocumentController renderer, Subreport s)
     {
-      base.SetSubreportOffsets((ReportRendererBase) renderer, s);
+      base.SetSubreportOffsets(renderer, s);
       this.visitor.RenderSubreport(s);
     }
 
@@ -456,8 +456,8 @@ namespace cytanor.report.renderer.doc.controller
       if (!this.AllowsPageBreak())
         return null;
       BufferedGraphics2D graphics = this.CreateBufferedGraphics();
-      this.graphicsCommand = new ElementDrawCommand(-1, -1, -1, -1, (BoxStyle) null, graphics, (string) null, (string) null);
-      this.items.add((object) this.graphicsCommand);
+      this.graphicsCommand = new ElementDrawCommand(-1, -1, -1, -1, null, graphics, null, null);
+      this.items.add(this.graphicsCommand);
       return graphics;
     }
 
@@ -493,9 +493,9 @@ namespace cytanor.report.renderer.doc.controller
         }
         this.capabilities = this.session.getCapabilities();
         this.rendererController = this.format.CreateController(this.session);
-        this.visitor = this.format.CreateVisitor(this, this.session, (RenderVisitor) null);
+        this.visitor = this.format.CreateVisitor(this, this.session, null);
         // Each render starts with a fresh map in the session-local storage.
-        sessionMaps.set((object) new java.util.HashMap());
+        sessionMaps.set(new java.util.HashMap());
         this.items = new ElementList();
         this.visitor.ApplyElements(this.items);
         java.util.Properties userProperties = this.getEngine().getUserProperties();
@@ -598,7 +598,7 @@ namespace cytanor.report.renderer.doc.controller
     {
       if (this.IsMainReport())
       {
-        this.items.add((object) StartPageOperation.Instance);
+        this.items.add(StartPageOperation.Instance);
       }
       else
       {
@@ -617,11 +617,11 @@ namespace cytanor.report.renderer.doc.controller
       this.visitor.BeginDocument();
       if (this.IsMainReport())
       {
-        this.items.add((object) EndPage.instance);
+        this.items.add(EndPage.instance);
         if (!this.IsPaged())
           this.rendererController.Register(this.items);
         else if (this.EnsureStoreMap())
-          this.pageStore.put((object) java.lang.Integer.valueOf(printWidth - 1), (object) this.items);
+          this.pageStore.put(java.lang.Integer.valueOf(printWidth - 1), this.items);
         else
           return;
         this.items = new ElementList();
@@ -646,7 +646,7 @@ namespace cytanor.report.renderer.doc.controller
         // document is kept open, and placeholders are resolved before the list is registered.
         this.TrimAfterLastEndPage();
         if (!this.keepOpen)
-          this.items.add((object) EndDocument.Instance);
+          this.items.add(EndDocument.Instance);
         this.ResolvePendingItems();
         try
         {
@@ -654,8 +654,8 @@ namespace cytanor.report.renderer.doc.controller
         }
         finally
         {
-          this.items = (ElementList) null;
-          this.visitor = (RenderVisitor) null;
+          this.items = null;
+          this.visitor = null;
         }
       }
       else
@@ -671,9 +671,9 @@ namespace cytanor.report.renderer.doc.controller
       DocumentController owner = this.IsMainReport() ? this : (DocumentController) this.GetParentRenderer();
       int id = owner.placeholderCounter++;
       ElementKindValue value = new ElementKindValue(id);
-      this.items.add((object) value);
+      this.items.add(value);
       task.SetMarker(value);
-      return (object) null;
+      return null;
     }
 
     protected internal override @base.LineRenderState CreatePageStyle()
@@ -772,7 +772,7 @@ namespace cytanor.report.renderer.doc.controller
 
     public virtual void DrawElement(cytanor.report.layout.TextRun run, int i1, int i2, int i3)
     {
-      this.items.add((object) new PositionedLayoutCommand((cytanor.report.layout.LayoutElement) run, i1, i2, i3));
+      this.items.add(new PositionedLayoutCommand(run, i1, i2, i3));
     }
 
     protected internal override void DrawLineElement(int i1, int i2, int i3, int i4, AbstractLineElement ale, bool b)
@@ -797,8 +797,8 @@ namespace cytanor.report.renderer.doc.controller
       try
       {
         BufferedGraphics2D.EnsureStaticInit();
-        BufferedGraphics2D bufferedGraphics2D = new BufferedGraphics2D((FontMetricsProvider) this.capabilities);
-        ReportRuntimeSupport.RenderChart(c, (java.awt.Graphics2D) bufferedGraphics2D);
+        BufferedGraphics2D bufferedGraphics2D = new BufferedGraphics2D(this.capabilities);
+        ReportRuntimeSupport.RenderChart(c, bufferedGraphics2D);
         this.visitor.BeginTextBlock(c.getX(), c.getY(), c.getWidth(), c.getHeight(), style, bufferedGraphics2D, url, toolTip);
       }
       catch (Exception ex)
@@ -812,7 +812,7 @@ namespace cytanor.report.renderer.doc.controller
           ReportRuntimeSupport.RenderChart(c, graphics);
           graphics.dispose();
           java.awt.Rectangle rectangle = new java.awt.Rectangle(c.getX(), c.getY(), c.getWidth(), c.getHeight());
-          this.visitor.DrawImageData((java.awt.Image) bufferedImage, (byte[]) null, (string) null, rectangle, rectangle, style, url, toolTip);
+          this.visitor.DrawImageData(bufferedImage, null, null, rectangle, rectangle, style, url, toolTip);
         }
         catch (ReportException ex2)
         {
@@ -865,7 +865,7 @@ namespace cytanor.report.renderer.doc.controller
         BaseUtils.error("There is no certificate in configuration or the configured certificate is invalid.");
         return 0;
       }
-      this.items.add((object) new SignatureCommand(form.getX(), form.getY(), form.getWidth(), form.getHeight(), style, certificateFactory.getCertificateInfo(this.getEngine())));
+      this.items.add(new SignatureCommand(form.getX(), form.getY(), form.getWidth(), form.getHeight(), style, certificateFactory.getCertificateInfo(this.getEngine())));
       java.util.List blocks = SignatureBuilder.BuildSignatureBlocks(form, this);
       java.util.Iterator iterator = blocks.iterator();
       while (iterator.hasNext())
@@ -873,9 +873,9 @@ namespace cytanor.report.renderer.doc.controller
         @base.TextRenderer current = (@base.TextRenderer) iterator.next();
         Element element = current.GetElement();
         SignatureBuilder.ScaleTextFonts(element, this);
-        this.visitor.ProcessElements((@base.ElementRenderer) current, element.getHeight(), (BoxCommand) null);
+        this.visitor.ProcessElements(current, element.getHeight(), null);
       }
-      this.items.add((object) EndOfPage.Instance);
+      this.items.add(EndOfPage.Instance);
       return form.getY() + form.getHeight();
     }
 
@@ -890,7 +890,7 @@ namespace cytanor.report.renderer.doc.controller
       // The result is always normalized to string[] or null, and array elements become their
       // ToString(), with nulls kept as null.
       string[] labels = itemLabels != null ? (string[]) itemLabels.toArray(new string[itemLabels.size()]) : null;
-      object obj = FormulaEvaluator.EvaluateObject(field.getItemLabelsFormula(), (object) labels, (Field) null);
+      object obj = FormulaEvaluator.EvaluateObject(field.getItemLabelsFormula(), labels, null);
       string[] strArray;
       if (obj == null || obj is string[])
       {
@@ -913,7 +913,7 @@ namespace cytanor.report.renderer.doc.controller
       // A growable form field takes its height from the capabilities' measurement of its labels.
       if (canGrow)
         height = this.capabilities.MeasureTextWidth(height, formFieldType, strArray, font);
-      this.items.add((object) new cytanor.report.renderer.doc.controller.DrawText(field.getX(), field.getY(), field.getWidth(), height, style, formFieldType, strArray, font, field.getName()));
+      this.items.add(new cytanor.report.renderer.doc.controller.DrawText(field.getX(), field.getY(), field.getWidth(), height, style, formFieldType, strArray, font, field.getName()));
       return field.getY() + height;
     }
 
@@ -931,13 +931,13 @@ namespace cytanor.report.renderer.doc.controller
       BoxStyle style = this.GetBorderInfo(interactiveSorting);
       string toolTip = GeneralPropertyFormulas.GetToolTipText(interactiveSorting);
       LinkCommand link = new LinkCommand(interactiveSorting.getX(), interactiveSorting.getY(), interactiveSorting.getWidth(), interactiveSorting.getHeight(), style, str, toolTip, renderer.IsAscending(), renderer.IsReversed());
-      this.items.add((object) link);
+      this.items.add(link);
       return interactiveSorting.getY() + interactiveSorting.getHeight();
     }
 
     protected internal override int MeasureFieldElement(@base.FieldFormatter b, int i)
     {
-      return this.RenderFieldElement(b, i, (BoxCommand) null);
+      return this.RenderFieldElement(b, i, null);
     }
 
     /// <summary>A pending field element (FormulaEvalException.write), laid out again now that its value is known.</summary>
@@ -999,8 +999,8 @@ namespace cytanor.report.renderer.doc.controller
       if (decoder == null)
       {
         if (BaseUtils.isWarning())
-          BaseUtils.warning(new java.lang.StringBuilder().append("Could not create decoder for picture ").append((object) b.GetElement()).toString());
-        decoder = new ErrDecoder((byte[]) null, 0, 0, (cytanor.error.ErrorCode) ReportErrorCode.fkf);
+          BaseUtils.warning(new java.lang.StringBuilder().append("Could not create decoder for picture ").append(b.GetElement()).toString());
+        decoder = new ErrDecoder(null, 0, 0, ReportErrorCode.fkf);
       }
       if (decoder is Decoder2)
         return this.DrawDecoderPicture(b, i, element, (Decoder2) decoder);
@@ -1028,7 +1028,7 @@ namespace cytanor.report.renderer.doc.controller
         this.BuildBaseUrl();
         if (this.baseUrl.Equals("no_base_url"))
         {
-          textElement.setHyperlinkUrl((string) null);
+          textElement.setHyperlinkUrl(null);
           textElement.setToolTipsText(Msg.getMsg("NoSubReportLink", new object[0]));
         }
         else
@@ -1037,7 +1037,7 @@ namespace cytanor.report.renderer.doc.controller
           if (s.getOnDemandTabLabel() != null)
           {
             FormulaField onDemandTabLabel = s.getOnDemandTabLabel();
-            string s1 = FormulaEvaluator.EvaluateString(onDemandTabLabel, (string) null, (Field) null);
+            string s1 = FormulaEvaluator.EvaluateString(onDemandTabLabel, null, null);
             str = s1 == null || s1.Length == 0 ? "" : "&tabname=" + s1;
           }
           else
@@ -1045,7 +1045,7 @@ namespace cytanor.report.renderer.doc.controller
           textElement.setHyperlinkUrl(new java.lang.StringBuilder().append(this.baseUrl).append("&subreport_ondemand=").append(s.getHyperlinkUrl()).append(str).toString());
           textElement.setToolTipsText(GeneralPropertyFormulas.GetToolTipText(s));
         }
-        this.MeasureText(new @base.TextRenderer((@base.SectionRenderer) null, textElement), s.getHeight());
+        this.MeasureText(new @base.TextRenderer(null, textElement), s.getHeight());
       }
       else
         this.visitor.SetPageNumber(i);
@@ -1064,8 +1064,8 @@ namespace cytanor.report.renderer.doc.controller
       if (!this.AllowsPageBreak())
         return;
       base.PaintBean(jb);
-      this.visitor.DrawElement(this.graphicsCommand, (Element) jb, jb.getHeight());
-      this.graphicsCommand = (ElementDrawCommand) null;
+      this.visitor.DrawElement(this.graphicsCommand, jb, jb.getHeight());
+      this.graphicsCommand = null;
     }
 
     protected internal override bool CanMergeRows()
@@ -1080,7 +1080,7 @@ namespace cytanor.report.renderer.doc.controller
 
     protected internal override void OnBeginRender(cytanor.report.GroupNode2 node)
     {
-      this.items.add((object) new NamedInstanceCommand(node));
+      this.items.add(new NamedInstanceCommand(node));
     }
 
     /// <summary>
@@ -1089,9 +1089,9 @@ namespace cytanor.report.renderer.doc.controller
     protected internal override void OnPagePrepared()
     {
       int index = this.items.size();
-      if (index > 0 && this.items.get(index - 1) == (object) EndPage.instance)
+      if (index > 0 && this.items.get(index - 1) == EndPage.instance)
         index--;
-      this.items.add(index, (object) SpacerBand.Instance);
+      this.items.add(index, SpacerBand.Instance);
     }
 
     public virtual LayoutMode GetDistribution()
@@ -1101,7 +1101,7 @@ namespace cytanor.report.renderer.doc.controller
 
     internal virtual void AddCommand(IRenderedPageInfo g)
     {
-      this.items.add((object) g);
+      this.items.add(g);
     }
 
     /// <summary>
@@ -1142,7 +1142,7 @@ namespace cytanor.report.renderer.doc.controller
       base.PaintRange(x, y, b);
       if (!this.rendererController.Supports(ikvm.@internal.ClassLiteral<IDocumentPageRenderer>.Value))
         return;
-      this.items.add((object) new EndRowCommand());
+      this.items.add(new EndRowCommand());
     }
 
     protected internal override int GetRowIndex()
@@ -1264,7 +1264,7 @@ namespace cytanor.report.renderer.doc.controller
 
       protected internal override object convert(string str)
       {
-        return (object) this.ParseDistribution(str);
+        return this.ParseDistribution(str);
       }
     }
 

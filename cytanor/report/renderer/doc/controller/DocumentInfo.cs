@@ -117,7 +117,7 @@ namespace cytanor.report.renderer.doc.controller
             // missing certificate.
             if (certInfoFac == null)
             {
-                return (CertificateInfo) null;
+                return null;
             }
             else
             {

@@ -43,7 +43,7 @@ namespace cytanor.report.renderer.doc.controller
 		{
 			// An exact type match is required, so a subclass instance with the same number is
 			// never equal to a base instance; this keeps equals symmetric.
-			return o != null && ((object)o.GetType() == (object)base.GetType() && value == ((ElementKindValue)o).value);
+			return o != null && (o.GetType() == (object)base.GetType() && value == ((ElementKindValue)o).value);
 		}
 
 		[LineNumberTable(new byte[]

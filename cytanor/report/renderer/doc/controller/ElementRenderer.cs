@@ -159,7 +159,7 @@ namespace cytanor.report.renderer.doc.controller
 		}
 		public virtual int CountSections(CrossTab ct)
 		{
-			return controller.ComputeBorderedHeight((BorderProperties)ct, 0, 0);
+			return controller.ComputeBorderedHeight(ct, 0, 0);
 		}
 	}
 }

@@ -95,11 +95,11 @@ namespace cytanor.report.renderer.doc.controller
             totalLength = layout.GetRenderedHeight();
             SolrivikHtmlDocument document = layout.GetDocument();
             html = ExtractBodyHtml(document, source);
-            string fontName = FontFormulas.GetFontName((FontProperties) field);
+            string fontName = FontFormulas.GetFontName(field);
             int fontStyle = FontFormulas.GetFontStyleFlags(field);
             int fontSize = FontFormulas.GetEffectiveFontSizeTwips(field);
             SessionFontFlyweight font = capabilities.CreateElement(fontName, fontStyle, fontSize, "");
-            fontLayout = new FontLayout((FontMetrics) font, FontFormulas.GetFontColor(field), fontStyle);
+            fontLayout = new FontLayout(font, FontFormulas.GetFontColor(field), fontStyle);
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace cytanor.report.renderer.doc.controller
                 // This is a static setting, so it applies to the writer globally and not just to
                 // this call.
                 SolrivikHtmlWriter.setSorted(true);
-                SolrivikHtmlWriter solrivikHtmlWriter = new SolrivikHtmlWriter((Writer) stringWriter, body);
+                SolrivikHtmlWriter solrivikHtmlWriter = new SolrivikHtmlWriter(stringWriter, body);
                 solrivikHtmlWriter.setInlineMode(true);
                 solrivikHtmlWriter.setLineSeparator("");
                 solrivikHtmlWriter.write();

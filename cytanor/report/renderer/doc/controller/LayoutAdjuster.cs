@@ -44,7 +44,7 @@ namespace cytanor.report.renderer.doc.controller
             }
             else
             {
-                BaseUtils.error(new java.lang.StringBuilder().append("Element y < 0: ").append(y2).append(" - ").append((object) element).toString());
+                BaseUtils.error(new java.lang.StringBuilder().append("Element y < 0: ").append(y2).append(" - ").append(element).toString());
             }
             return y2;
         }
@@ -171,7 +171,7 @@ namespace cytanor.report.renderer.doc.controller
                     }
                     else
                     {
-                        BaseUtils.error(new java.lang.StringBuilder().append("Element height < 0: ").append(height2).append(" - ").append((object) reportElement).toString());
+                        BaseUtils.error(new java.lang.StringBuilder().append("Element height < 0: ").append(height2).append(" - ").append(reportElement).toString());
                     }
                 }
                 int height3 = ReportRuntimeSupport.GetRowIndex(reportElement);

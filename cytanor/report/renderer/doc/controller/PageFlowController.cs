@@ -606,7 +606,7 @@ namespace cytanor.report.renderer.doc.controller
 				// path as the top report.
 				if (element.getType() == Element.SUBREPORT)
 				{
-					ResetTextTransformations((cytanor.report.ReportBase)ReportRuntimeSupport.GetEngineHolder(((Subreport)element).getEngine()));
+					ResetTextTransformations(ReportRuntimeSupport.GetEngineHolder(((Subreport)element).getEngine()));
 				}
 
 				index++;
@@ -625,7 +625,7 @@ namespace cytanor.report.renderer.doc.controller
 			documentController = controller;
 			layouter = RichTextLayouter.Create(controller, new LineLayouter(false, false));
 			// Rotations are reset before any rendering. Coordinates here are taken as unrotated.
-			ResetTextTransformations((cytanor.report.ReportBase)controller);
+			ResetTextTransformations(controller);
 		}
 
 		/// <summary>
@@ -969,7 +969,7 @@ namespace cytanor.report.renderer.doc.controller
 		})]
 		internal override int ProcessGroup(cytanor.report.renderer.@base.FieldFormatter formatter, int i, BoxCommand box)
 		{
-			return ProcessElements((cytanor.report.renderer.@base.ElementRenderer)formatter, i, box);
+			return ProcessElements(formatter, i, box);
 		}
 
 		/// <exception cref="cytanor.report.ReportException">
@@ -1499,7 +1499,7 @@ namespace cytanor.report.renderer.doc.controller
 				{
 					// The result is measured against the queried height i2, not the line height. A
 					// short element inside a tall line therefore yields 1.0. i2 must be non-zero.
-					return (float)overlap / (float)i2;
+					return overlap / (float)i2;
 				}
 
 				return 0.0f;

@@ -230,7 +230,7 @@ namespace cytanor.report.renderer.doc.layout
 		public override bool equals(object obj)
 		{
 			// Only the position is compared; member shapes are ignored.
-			if ((object)this == obj)
+			if (this == obj)
 			{
 				return true;
 			}

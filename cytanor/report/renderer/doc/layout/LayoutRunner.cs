@@ -66,7 +66,7 @@ namespace cytanor.report.renderer.doc.layout
 			}
 			// Sorting sets which candidate is tried first, so this ordering decides which merge
 			// wins in each pass.
-			global::java.util.Collections.sort((global::java.util.List) candidates);
+			global::java.util.Collections.sort(candidates);
 			global::java.util.Iterator iterator = candidates.iterator();
 			while (true)
 			{

@@ -25,11 +25,11 @@ namespace cytanor.report.renderer.doc.layout
         /// </summary>
         public virtual global::cytanor.report.renderer.doc.layout.EdgeGroup GetOrAddCoordinate(global::java.util.NavigableMap map, int position)
         {
-            global::cytanor.report.renderer.doc.layout.EdgeGroup group = (global::cytanor.report.renderer.doc.layout.EdgeGroup) map.get((object) global::java.lang.Integer.valueOf(position));
+            global::cytanor.report.renderer.doc.layout.EdgeGroup group = (global::cytanor.report.renderer.doc.layout.EdgeGroup) map.get(global::java.lang.Integer.valueOf(position));
             if (group == null)
             {
                 group = new global::cytanor.report.renderer.doc.layout.EdgeGroup(position);
-                map.put((object) global::java.lang.Integer.valueOf(position), (object) group);
+                map.put(global::java.lang.Integer.valueOf(position), group);
             }
             return group;
         }
@@ -71,7 +71,7 @@ namespace cytanor.report.renderer.doc.layout
             }
             // higherEntry gives the next strictly greater position, so the group itself is never
             // returned.
-            global::java.util.Map.Entry entry = this.coordinates.higherEntry((object) global::java.lang.Integer.valueOf(group.GetPosition()));
+            global::java.util.Map.Entry entry = this.coordinates.higherEntry(global::java.lang.Integer.valueOf(group.GetPosition()));
             if (entry != null)
             {
                 return (global::cytanor.report.renderer.doc.layout.EdgeGroup) entry.getValue();
@@ -170,13 +170,13 @@ namespace cytanor.report.renderer.doc.layout
             {
                 return false;
             }
-            double distance = (double) global::java.lang.Math.abs(next.GetPosition() - group.GetPosition());
+            double distance = global::java.lang.Math.abs(next.GetPosition() - group.GetPosition());
             int length = global::java.lang.Math.min(this.GetLength(group), this.GetLength(next));
             // The 500 added keeps short or zero length groups from making the ratio huge. For
             // distance 30 and lengths 100 and 400: 30 / 600 = 0.05, not below 0.05, so no merge
             // outside SingleCellValue mode.
             length += 500;
-            return distance / (double) length < this.tolerance;
+            return distance / length < this.tolerance;
         }
 
         internal virtual bool TryMerge(global::cytanor.report.renderer.doc.layout.EdgeGroup group)
@@ -193,13 +193,13 @@ namespace cytanor.report.renderer.doc.layout
                 // combined group at the same position as a source replaces it and is not dropped.
                 if (group.isEmpty())
                 {
-                    this.coordinates.remove((object) global::java.lang.Integer.valueOf(group.GetPosition()));
+                    this.coordinates.remove(global::java.lang.Integer.valueOf(group.GetPosition()));
                 }
                 if (next.isEmpty())
                 {
-                    this.coordinates.remove((object) global::java.lang.Integer.valueOf(next.GetPosition()));
+                    this.coordinates.remove(global::java.lang.Integer.valueOf(next.GetPosition()));
                 }
-                this.coordinates.put((object) global::java.lang.Integer.valueOf(combined.GetPosition()), (object) combined);
+                this.coordinates.put(global::java.lang.Integer.valueOf(combined.GetPosition()), combined);
                 return true;
             }
             return false;
@@ -209,7 +209,7 @@ namespace cytanor.report.renderer.doc.layout
         {
             if (group.isEmpty())
             {
-                this.coordinates.remove((object) global::java.lang.Integer.valueOf(group.GetPosition()));
+                this.coordinates.remove(global::java.lang.Integer.valueOf(group.GetPosition()));
                 return true;
             }
             return false;

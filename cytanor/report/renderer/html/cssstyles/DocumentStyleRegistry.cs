@@ -52,7 +52,7 @@ namespace cytanor.report.renderer.html.cssstyles
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void WriteStyles(MemoryStream ms)
 		{
-			global::java.util.Set entries = ((global::java.util.HashMap)this.names).entrySet();
+			global::java.util.Set entries = this.names.entrySet();
 			global::java.util.Iterator iterator = entries.iterator();
 			while (true)
 			{
@@ -99,8 +99,8 @@ namespace cytanor.report.renderer.html.cssstyles
 			if (text == null)
 			{
 				// The new index is size plus offset, e.g. two entries and offset 5 give "cas7".
-				text = StylePrefix.CellAdornmentStylePrefix.BuildName(((global::java.util.HashMap)this.names).size() + this.GetOffset());
-				((global::java.util.HashMap)this.names).put(it, text);
+				text = StylePrefix.CellAdornmentStylePrefix.BuildName(this.names.size() + this.GetOffset());
+				this.names.put(it, text);
 			}
 			return text;
 		}
@@ -117,7 +117,7 @@ namespace cytanor.report.renderer.html.cssstyles
 		public override void Reset()
 		{
 			// Adding the size before clearing keeps numbering unique across resets.
-			this.AddOffset(((global::java.util.HashMap)this.names).size());
+			this.AddOffset(this.names.size());
 			this.names.clear();
 		}
 	}

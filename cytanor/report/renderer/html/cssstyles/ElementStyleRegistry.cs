@@ -52,7 +52,7 @@ namespace cytanor.report.renderer.html.cssstyles
 		public virtual void WriteStyles(MemoryStream ms)
 		{
 			HtmlDocumentWriter.WriteNewLine(ms);
-			global::java.util.Set entries = ((global::java.util.HashMap)this.names).entrySet();
+			global::java.util.Set entries = this.names.entrySet();
 			global::java.util.Iterator iterator = entries.iterator();
 			while (true)
 			{
@@ -95,8 +95,8 @@ namespace cytanor.report.renderer.html.cssstyles
 				{
 					// With four boxes registered since the last reset and offset 10, the next name
 					// is "sz14".
-					text = StylePrefix.ElemSizeStylePrefix.BuildName(((global::java.util.HashMap)this.names).size() + this.GetOffset());
-					((global::java.util.HashMap)this.names).put(box, text);
+					text = StylePrefix.ElemSizeStylePrefix.BuildName(this.names.size() + this.GetOffset());
+					this.names.put(box, text);
 				}
 				box.SetText(text);
 			}
@@ -116,7 +116,7 @@ namespace cytanor.report.renderer.html.cssstyles
 		{
 			// Offset must be advanced before clearing, or names from earlier pages would be handed
 			// out again.
-			this.AddOffset(((global::java.util.HashMap)this.names).size());
+			this.AddOffset(this.names.size());
 			this.names.clear();
 		}
 	}

@@ -53,7 +53,7 @@ namespace cytanor.report.renderer.html.cssstyles
 		public virtual void WriteStyles(MemoryStream ms)
 		{
 			HtmlDocumentWriter.WriteNewLine(ms);
-			global::java.util.Set entries = ((global::java.util.HashMap)this.names).entrySet();
+			global::java.util.Set entries = this.names.entrySet();
 			global::java.util.Iterator iterator = entries.iterator();
 			while (true)
 			{
@@ -84,7 +84,7 @@ namespace cytanor.report.renderer.html.cssstyles
 		public override void Reset()
 		{
 			// Advance the offset before clearing so names are not repeated after a reset.
-			this.AddOffset(((global::java.util.HashMap)this.names).size());
+			this.AddOffset(this.names.size());
 			this.names.clear();
 		}
 	}

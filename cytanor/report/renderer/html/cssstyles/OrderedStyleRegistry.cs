@@ -51,7 +51,7 @@ namespace cytanor.report.renderer.html.cssstyles
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void WriteStyles(MemoryStream ms)
 		{
-			global::java.util.Set entries = ((global::java.util.HashMap)this.names).entrySet();
+			global::java.util.Set entries = this.names.entrySet();
 			global::java.util.Iterator iterator = entries.iterator();
 			while (true)
 			{
@@ -97,8 +97,8 @@ namespace cytanor.report.renderer.html.cssstyles
 			if (text == null)
 			{
 				// The index is count plus offset, e.g. one entry and offset 0 give "as1".
-				text = StylePrefix.AdornmentStylePrefix.BuildName(((global::java.util.HashMap)this.names).size() + this.GetOffset());
-				((global::java.util.HashMap)this.names).put(it, text);
+				text = StylePrefix.AdornmentStylePrefix.BuildName(this.names.size() + this.GetOffset());
+				this.names.put(it, text);
 			}
 			return text;
 		}
@@ -115,7 +115,7 @@ namespace cytanor.report.renderer.html.cssstyles
 		public override void Reset()
 		{
 			// Advance the offset before clearing so later names stay unique.
-			this.AddOffset(((global::java.util.HashMap)this.names).size());
+			this.AddOffset(this.names.size());
 			this.names.clear();
 		}
 	}

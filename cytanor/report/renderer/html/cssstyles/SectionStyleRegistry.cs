@@ -106,8 +106,8 @@ namespace cytanor.report.renderer.html.cssstyles
 				{
 					// Names count on from the offset, so after a reset with offset 3 the first new
 					// name is "sec3", not "sec0".
-					text = StylePrefix.MainSectionStylePrefix.BuildName(((global::java.util.HashMap)this.names).size() + this.GetOffset());
-					((global::java.util.HashMap)this.names).put(it, text);
+					text = StylePrefix.MainSectionStylePrefix.BuildName(this.names.size() + this.GetOffset());
+					this.names.put(it, text);
 				}
 				// The label is cached on the key so later lookups avoid hashing.
 				it.SetLabel(text);
@@ -128,7 +128,7 @@ namespace cytanor.report.renderer.html.cssstyles
 		{
 			// The offset must grow before the clear, since size() reads zero afterwards and names
 			// would then repeat across pages.
-			this.AddOffset(((global::java.util.HashMap)this.names).size());
+			this.AddOffset(this.names.size());
 			this.names.clear();
 		}
 	}

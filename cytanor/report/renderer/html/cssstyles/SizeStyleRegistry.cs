@@ -197,21 +197,21 @@ namespace cytanor.report.renderer.html.cssstyles
 			}
 
 			[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
-			[LineNumberTable((ushort)65)]
+			[LineNumberTable(65)]
 			internal static int GetWidth(SizeKey key)
             {
 				return key.width;
             }
 
 			[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
-			[LineNumberTable((ushort)65)]
+			[LineNumberTable(65)]
 			internal static int GetHeight(SizeKey key)
             {
 				return key.height;
             }
 
 			[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
-			[LineNumberTable((ushort)65)]
+			[LineNumberTable(65)]
 			internal static int GetPadding(SizeKey key)
             {
 				return key.padding;

@@ -20,14 +20,14 @@ namespace cytanor.report.renderer.html.cssstyles
         /// </summary>
         private int offset;
 
-		[LineNumberTable((ushort)9)]
+		[LineNumberTable(9)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public StyleRegistryBase()
         {
 			return;
         }
 
-		[LineNumberTable((ushort)19)]
+		[LineNumberTable(19)]
 		internal int GetOffset()
         {
 			return this.offset;

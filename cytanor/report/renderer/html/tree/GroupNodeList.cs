@@ -24,7 +24,7 @@ namespace cytanor.report.renderer.html.tree {
             groupNode.setRequestUrl(requestUrl);
             // The node is added before it is returned, so the list and the caller hold the same
             // node.
-            this.add((object)groupNode);
+            this.add(groupNode);
             return groupNode;
         }
     }

@@ -79,7 +79,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool equals(object obj)
 		{
-			if ((object)this == obj)
+			if (this == obj)
 			{
 				return true;
 			}

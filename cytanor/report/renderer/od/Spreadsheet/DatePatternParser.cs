@@ -28,7 +28,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                 // characters, including the closing quote, stay in one token.
                 if (((num != 0) && (num4 != num)) && (num2 == 0))
                 {
-                    list.add((object)token);
+                    list.add(token);
                     token = null;
                 }
                 // Code 39 is the apostrophe. It toggles the quote state, and the quote itself is
@@ -70,7 +70,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
             // The last run is never closed inside the loop. For an empty pattern this adds a null
             // token, and GetCode on it then fails.
-            list.add((object)token);
+            list.add(token);
             global::java.util.List list2 = new global::java.util.ArrayList();
             for (
             global::java.util.Iterator iterator = list.iterator(); iterator.hasNext(); 
@@ -186,7 +186,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         /// </summary>
         private static int GetFieldKind(char ch)
         {
-            int num = (int)ch;
+            int num = ch;
             switch (num)
             {
                 case 68:
@@ -258,7 +258,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
             public override bool equals(object obj)
             {
-                if ((object)this == obj)
+                if (this == obj)
                 {
                     return true;
                 }
@@ -266,7 +266,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                 {
                     return false;
                 }
-                if ((object)GetType() != (object)obj.GetType())
+                if (GetType() != (object)obj.GetType())
                 {
                     return false;
                 }
@@ -282,7 +282,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                 {
                     return false;
                 }
-                else if (!global::java.lang.String.instancehelper_equals(builder.toString(), (object)other.builder.toString()))
+                else if (!global::java.lang.String.instancehelper_equals(builder.toString(), other.builder.toString()))
                 {
                     return false;
                 }
@@ -291,7 +291,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
             internal virtual void Append(char ch)
             {
-                int num = (int)ch;
+                int num = ch;
                 builder.append((char)num);
             }
 

@@ -25,7 +25,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		/// The ellipse's bounding frame is passed as the shape, so position and size come from that
 		/// rectangle.
 		/// </summary>
-		internal EllipseShape(OdsWriter writer, GraphicStyle style, global::java.awt.geom.Ellipse2D ed, global::java.awt.geom.Rectangle2D rd, global::java.awt.geom.AffineTransform at) : base(writer, style, ((global::java.awt.geom.RectangularShape)ed).getFrame(), rd, at)
+		internal EllipseShape(OdsWriter writer, GraphicStyle style, global::java.awt.geom.Ellipse2D ed, global::java.awt.geom.Rectangle2D rd, global::java.awt.geom.AffineTransform at) : base(writer, style, ed.getFrame(), rd, at)
 		{
 		}
 

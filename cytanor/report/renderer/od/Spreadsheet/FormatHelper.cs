@@ -11,7 +11,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             // Pattern yields a plain ISO date such as 2024-03-05, using the default time zone of
             // the running JVM.
             global::java.text.SimpleDateFormat simpleDateFormat = new global::java.text.SimpleDateFormat("yyyy-MM-dd");
-            return ((global::java.text.DateFormat)simpleDateFormat).format(d);
+            return simpleDateFormat.format(d);
         }
         
         internal static string FormatDuration(global::java.util.Date d)
@@ -19,13 +19,13 @@ namespace cytanor.report.renderer.od.Spreadsheet
             // The Date is read as hours, minutes and seconds of the day, so 01:02:03 becomes
             // PT01H02M03S. Spans of 24 hours or more wrap around.
             global::java.text.SimpleDateFormat simpleDateFormat = new global::java.text.SimpleDateFormat("\'PT\'HH\'H\'mm\'M\'ss\'S\'");
-            return ((global::java.text.DateFormat)simpleDateFormat).format(d);
+            return simpleDateFormat.format(d);
         }
         
         internal static string FormatIsoDateTime(global::java.util.Date d)
         {
             global::java.text.SimpleDateFormat simpleDateFormat = new global::java.text.SimpleDateFormat("yyyy-MM-dd\'T\'HH:mm:ss");
-            return ((global::java.text.DateFormat)simpleDateFormat).format(d);
+            return simpleDateFormat.format(d);
         }
         
         /// <summary>
@@ -45,7 +45,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             {
                 // Digits come out least significant first, hence the reverse afterwards.
                 int num = (i % 26);
-                int num2 = (int)(ushort)(num + 65);
+                int num2 = (ushort)(num + 65);
                 stringBuilder.append((char)num2);
                 // Subtracting one makes the scheme bijective (no zero digit). For 27 the first
                 // pass gives B, then i becomes 0 and gives A.

@@ -28,7 +28,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		{
 			global::java.awt.image.BufferedImage image = tp.getImage();
 			// The image is encoded once, here; equality and hashing depend only on this href.
-			imageHref = writer.EncodeImagePng((global::java.awt.Image)image);
+			imageHref = writer.EncodeImagePng(image);
 		}
 
 		internal override void SetNumberedName(int i)

@@ -30,7 +30,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			{
 				if (p is LinearGradientPaint)
 				{
-					Color[] colors = ((MultipleGradientPaint)((LinearGradientPaint)p)).getColors();
+					Color[] colors = ((LinearGradientPaint)p).getColors();
 					// Only two-stop gradients fit the start/end colour pair; other counts are
 					// rejected.
 					if (colors.Length != 2)
@@ -85,7 +85,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		public override int hashCode()
 		{
 			int num2 = 1;
-			int num3 = 31 * num2 + global::java.lang.Float.floatToIntBits((float)angle);
+			int num3 = 31 * num2 + global::java.lang.Float.floatToIntBits(angle);
 			int num4 = 31 * num3 + border;
 			int num5 = 31 * num4 + endColor;
 			int num6 = 31 * num5 + endIntensity;
@@ -110,7 +110,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			LinearGradientStyle other = (LinearGradientStyle)obj;
 			// Field set must stay in step with hashCode; equal styles can then be found and reused
 			// when they are collected.
-			return global::java.lang.Float.floatToIntBits((float)angle) == global::java.lang.Float.floatToIntBits((float)other.angle) && border == other.border && endColor == other.endColor && endIntensity == other.endIntensity && startColor == other.startColor && startIntensity == other.startIntensity;
+			return global::java.lang.Float.floatToIntBits(angle) == global::java.lang.Float.floatToIntBits(other.angle) && border == other.border && endColor == other.endColor && endIntensity == other.endIntensity && startColor == other.startColor && startIntensity == other.startIntensity;
 		}
 
 		private readonly int startColor;

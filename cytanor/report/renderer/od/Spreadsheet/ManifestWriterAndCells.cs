@@ -278,7 +278,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         /// cell has no style or text and is marked hidden from construction.
         /// </summary>
         internal CoveredTableCell(OdsWriter writer, int i)
-            : base(writer, (IStyleOwner)null, null)
+            : base(writer, null, null)
         {
             this.repeatCount = i;
             this.SetHidden(true);

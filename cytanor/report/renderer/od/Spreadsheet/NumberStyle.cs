@@ -394,7 +394,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		public override bool equals(object obj)
 		{
 			// The base comparison runs before the type check, so it sees obj before any cast.
-			if ((object)this == obj)
+			if (this == obj)
 			{
 				return true;
 			}

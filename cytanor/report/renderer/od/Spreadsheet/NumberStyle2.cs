@@ -53,7 +53,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         public override int hashCode()
         {
             int baseHash = base.hashCode();
-            int localeHash = (31 * baseHash) + (((object) this.locale != null) ? this.locale.hashCode() : 0);
+            int localeHash = (31 * baseHash) + ((this.locale != null) ? this.locale.hashCode() : 0);
             return (31 * localeHash) + (((object) this.baseName != null) ? java.lang.String.instancehelper_hashCode(this.baseName) : 0);
         }
 

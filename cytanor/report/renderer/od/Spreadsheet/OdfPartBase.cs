@@ -92,7 +92,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             OdsWriter boVar = GetWriter();
             IStyleOwner lVar = GetStyle();
             boVar.StartElement("text:span");
-            if ((object)lVar != null)
+            if (lVar != null)
             {
                 boVar.WriteAttribute("text:style-name", lVar.getName());
             }
@@ -162,7 +162,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
         internal TimeField(OdsWriter writer, Locale locale, cytanor.report.renderer.doc.TimeFormatInfo format) : base(writer, "time", locale)
         {
-            if ((object)format != null)
+            if (format != null)
             {
                 int num = format.getTimeFormatType();
                 if (num == 2)
@@ -340,12 +340,12 @@ namespace cytanor.report.renderer.od.Spreadsheet
             global::java.util.Iterator iterator = map.entrySet().iterator();
             while (true)
             {
-                if (!((Iterator)iterator).hasNext())
+                if (!iterator.hasNext())
                 {
                     break;
                 }
-                global::java.util.Map.Entry entry = (global::java.util.Map.Entry)(object)((Iterator)iterator).next();
-                writer.WriteAttribute((string)(object)entry.getKey(), (string)(object)entry.getValue());
+                global::java.util.Map.Entry entry = (global::java.util.Map.Entry)iterator.next();
+                writer.WriteAttribute((string)entry.getKey(), (string)entry.getValue());
             }
             // The version and GRDDL transformation attributes are written on every call, not taken
             // from the attribute map.
@@ -399,9 +399,9 @@ namespace cytanor.report.renderer.od.Spreadsheet
             writer.StartElement("meta:document-statistic");
             // Counts default to zero when never set and are written as plain decimal strings, e.g.
             // 3 becomes "3".
-            writer.WriteAttribute("meta:table-count", ((object)new Integer(tableCount)).ToString());
-            writer.WriteAttribute("meta:cell-count", ((object)new Integer(cellCount)).ToString());
-            writer.WriteAttribute("meta:object-count", ((object)new Integer(objectCount)).ToString());
+            writer.WriteAttribute("meta:table-count", new Integer(tableCount).ToString());
+            writer.WriteAttribute("meta:cell-count", new Integer(cellCount).ToString());
+            writer.WriteAttribute("meta:object-count", new Integer(objectCount).ToString());
             writer.EndElement();
             // The version string is appended directly after the name with no separator.
             string item3 = new StringBuilder().append("Contoso Clear Report").append(BaseUtils.getVersion()).ToString();
@@ -421,7 +421,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
     {
         internal DateField2(OdsWriter writer, Locale locale, cytanor.report.renderer.doc.DateFormatSettings format) : base(writer, "date", locale)
         {
-            if ((object)format != null)
+            if (format != null)
             {
                 int num = format.getDateFormatType();
                 if (num == 2)

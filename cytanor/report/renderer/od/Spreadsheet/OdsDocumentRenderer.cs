@@ -167,7 +167,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         [LineNumberTable(new byte[] { 158, 4, 98, 105, 168, 99, 131, 127, 2, 112, 112, 131, 112 })]
         private Point2D GetOffset()
         {
-            if ((object)this.cachedOffset != null)
+            if (this.cachedOffset != null)
             {
                 return this.cachedOffset;
             }
@@ -176,7 +176,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             int offsetY = 0;
             // Iterates the stack from bottom to top. The order does not change the sum, but each
             // addition is truncated separately.
-            Iterator iterator = ((Vector)this.offsets).iterator();
+            Iterator iterator = this.offsets.iterator();
             while (iterator.hasNext())
             {
                 Point2D point = (Point2D)iterator.next();
@@ -184,7 +184,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                 offsetY = ByteCodeHelper.d2i(offsetY + point.getY());
             }
 
-            this.cachedOffset = new Point2D.Float((float)offsetX, (float)offsetY);
+            this.cachedOffset = new Point2D.Float(offsetX, offsetY);
             return this.cachedOffset;
         }
 
@@ -413,7 +413,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         private void CheckTransition(OdsDocumentRenderer.RenderState newState)
         {
             Set allowed = (Set)allowedTransitions.get(this.state);
-            if ((object)allowed != null && !allowed.contains(newState))
+            if (allowed != null && !allowed.contains(newState))
             {
                 string text = new StringBuilder().append("After state '")
                     .append(this.state).append("' must not follow '")
@@ -565,11 +565,11 @@ namespace cytanor.report.renderer.od.Spreadsheet
         private TextPropertiesStyle CreateTextStyle(cytanor.font.layout.FontLayout font)
         {
             TextPropertiesStyle textStyle = null;
-            if ((object)font != null)
+            if (font != null)
             {
                 cytanor.font.layout.FontMetrics metrics = font.GetMetrics();
                 textStyle = new TextPropertiesStyle(this.writer);
-                if ((object)metrics != null)
+                if (metrics != null)
                 {
                     // The font face is registered with the writer, and the name it returns is what
                     // the style refers to.
@@ -728,7 +728,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             // Makes later y values band-relative. With a band at y=500, an element at y=520 lands
             // on sheet row position 20. EndTable pops this entry, so bands must be closed in
             // order.
-            PushOffset(new Point2D.Float(0f, (float)(-y)));
+            PushOffset(new Point2D.Float(0f, -y));
             // Every band gets a fresh sheet range. The previous range is replaced, not kept open.
             this.sheet = this.table.CreateCellRange(rowHeights);
         }
@@ -804,7 +804,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
             this.containerBottom = top + height;
             // Pushes the relative x and y. BeginTable pops it, so every container must be closed.
-            PushOffset(new Point2D.Float((float)x, (float)y));
+            PushOffset(new Point2D.Float(x, y));
             this.state = newState;
         }
 
@@ -847,7 +847,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
 
             this.ApplyBoxStyle(x + GetOffsetX(), y + GetOffsetY(), width, height, style, 0);
-            this.PushOffset(new Point2D.Float((float)x, (float)y));
+            this.PushOffset(new Point2D.Float(x, y));
             this.state = newState;
         }
 
@@ -990,7 +990,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                     TextStyle cachedDefaultStyle = this.writer.CacheFontStyle(defaultStyle);
                     // The list indent goes before the first run of a line, and the bullet after
                     // it. Each is written in the default font style, not the run's style.
-                    if (textRun2.isFirst() && (object)this.listIndent != null)
+                    if (textRun2.isFirst() && this.listIndent != null)
                     {
                         textCell.AddItem(this.listIndent.toString(), cachedDefaultStyle);
                     }
@@ -1060,12 +1060,12 @@ namespace cytanor.report.renderer.od.Spreadsheet
                     else if (bulletType == 6)
                     {
                         this.bulletText = cytanor.lib.util.StringFunctions.numberToRomanNumerals(
-                            (long)bulletChunk.getValue());
+                            bulletChunk.getValue());
                     }
                     else if (bulletType == 7)
                     {
                         this.bulletText = cytanor.lib.util.StringFunctions.numberToRomanNumerals(
-                            (long)bulletChunk.getValue())
+                            bulletChunk.getValue())
                             .ToLower();
                     }
 
@@ -1082,7 +1082,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                     this.listIndent = ((this.listIndent != null) ? this.listIndent : new StringBuilder());
                     if (((ListChunk)element).IsBeginning())
                     {
-                        if ((object)this.listIndent != null)
+                        if (this.listIndent != null)
                         {
                             this.listIndent.append("\u2003");
                         }
@@ -1280,7 +1280,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             ApplyBoxStyle(left, top, totalWidth, totalHeight, style, 0);
             // Pushes the relative x and y, not left and top, because GetOffset already sums the
             // parent entries. EndBlock pops this entry.
-            PushOffset(new Point2D.Float((float)x, (float)y));
+            PushOffset(new Point2D.Float(x, y));
             this.state = newState;
         }
 
@@ -1317,7 +1317,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             this.textBoxHeight = this.rowPositions[row + rowSpan] - this.textBoxY;
             // With a parent style, the cell's own back color is replaced by the blend with the
             // parent's. This changes the passed cellStyle object itself.
-            if ((object)parentStyle != null)
+            if (parentStyle != null)
             {
                 int color = cytanor.report.renderer.od.OdFormatter.BlendArgbColors(cellStyle.getBackColor(), parentStyle.getBackColor());
                 cellStyle.setBackColor(color);
@@ -1627,7 +1627,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                         .append(text).append("]").ToString());
             }
 
-            if ((object)state != OdsDocumentRenderer.RenderState.StartTextBox && (object)state != OdsDocumentRenderer.RenderState.StartCell)
+            if (state != OdsDocumentRenderer.RenderState.StartTextBox && state != OdsDocumentRenderer.RenderState.StartCell)
             {
                 StartTextBox(pendingX, pendingY, pendingWidth, pendingHeight, pendingFlag, pendingStyle, pendingRotation, pendingOption, pendingUrl, pendingName);
             }
@@ -1671,7 +1671,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
                         .append(text).append("]").ToString());
             }
 
-            if ((object)state != OdsDocumentRenderer.RenderState.StartTextBox && (object)state != OdsDocumentRenderer.RenderState.StartCell)
+            if (state != OdsDocumentRenderer.RenderState.StartTextBox && state != OdsDocumentRenderer.RenderState.StartCell)
             {
                 StartTextBox(pendingX, pendingY, pendingWidth, pendingHeight, pendingFlag, pendingStyle, pendingRotation, pendingOption, pendingUrl, pendingName);
             }
@@ -1824,8 +1824,8 @@ namespace cytanor.report.renderer.od.Spreadsheet
         /// Maps LayoutMode ordinals to small switch keys. Modes not listed keep key 0 and take the
         /// default branch in startDocument.
         /// </summary>
-        [InnerClass((string)null, Modifiers.Static | Modifiers.Synthetic)]
-        [EnclosingMethod((string)null, (string)null, (string)null)]
+        [InnerClass(null, Modifiers.Static | Modifiers.Synthetic)]
+        [EnclosingMethod(null, null, null)]
         [Modifiers(Modifiers.Final | Modifiers.Synthetic)]
         internal class RenderFormatMap : java.lang.Object
         {
@@ -1893,7 +1893,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         }
 
         [System.Serializable]
-        [InnerClass((string)null, Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+        [InnerClass(null, Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
         [Signature("Ljava/lang/Enum<Lcom/solrivik/report/renderer/od/ods/av$a;>;")]
         [Modifiers(Modifiers.Final | Modifiers.Synthetic | Modifiers.Enum)]
         internal sealed class RenderState : java.lang.Enum

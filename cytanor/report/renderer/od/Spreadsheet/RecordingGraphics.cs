@@ -92,7 +92,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 							// Any other shape, such as an Arc2D from drawArc or fillArc, a Polygon
 							// or a glyph outline, becomes a path. The shape has already been
 							// transformed, so the iterator takes no further transform.
-							PathIterator pi = s.getPathIterator((global::java.awt.geom.AffineTransform)null);
+							PathIterator pi = s.getPathIterator(null);
 							bool filled = false;
 							if (iMode == PaintOperation.Fill)
 							{
@@ -108,7 +108,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 		private void AddText(String str, float x, float y)
 		{
 			ParagraphStyle fillStyle = this.GetFillStyle();
-			GraphicStyle stroke = this.GetStrokePaint((global::java.awt.Shape)null, PaintOperation.WriteText);
+			GraphicStyle stroke = this.GetStrokePaint(null, PaintOperation.WriteText);
 			global::java.awt.Font iFont = this.getFont();
 			global::java.awt.geom.Rectangle2D stringBounds = this.GetStringBounds(iFont, str, x, y);
 			// The transform is passed both to the text style (for size scaling) and to the shape,
@@ -132,7 +132,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 				this.setColor(oldColor);
 			}
 			ParagraphStyle fillStyle = this.GetFillStyle();
-			GraphicStyle iStrokePaint = this.GetStrokePaint((global::java.awt.Shape)null, PaintOperation.DrawImage);
+			GraphicStyle iStrokePaint = this.GetStrokePaint(null, PaintOperation.DrawImage);
 			global::java.awt.Rectangle iRect = new global::java.awt.Rectangle(x, y, width, height);
 			global::java.awt.geom.AffineTransform at = this.getTransform();
 			at.preConcatenate(this.pageOffset);
@@ -203,7 +203,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 									else
 									{
 										// Any other Paint type fails the whole fill call.
-										throw new global::java.lang.UnsupportedOperationException(new global::java.lang.StringBuilder().append("Paint ").append((object)iPaint).append(" is not implemented!").toString());
+										throw new global::java.lang.UnsupportedOperationException(new global::java.lang.StringBuilder().append("Paint ").append(iPaint).append(" is not implemented!").toString());
 									}
 								}
 							}
@@ -296,7 +296,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
 		public override void fillRect(int x, int y, int width, int height)
 		{
-			this.fill(new global::java.awt.geom.Rectangle2D.Float((float)x, (float)y, (float)width, (float)height));
+			this.fill(new global::java.awt.geom.Rectangle2D.Float(x, y, width, height));
 		}
 
 		private TextStyle GetTextStyle(global::java.awt.geom.AffineTransform at)
@@ -371,42 +371,42 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
 		public override void drawString(String str, int x, int y)
 		{
-			this.drawString(str, (float)x, (float)y);
+			this.drawString(str, x, y);
 		}
 
 		public override void drawString(AttributedCharacterIterator iterator, int x, int y)
 		{
-			this.drawString(iterator, (float)x, (float)y);
+			this.drawString(iterator, x, y);
 		}
 
 		public override void drawLine(int x1, int y1, int x2, int y2)
 		{
-			this.draw(new global::java.awt.geom.Line2D.Float((float)x1, (float)y1, (float)x2, (float)y2));
+			this.draw(new global::java.awt.geom.Line2D.Float(x1, y1, x2, y2));
 		}
 
 		public override void drawOval(int x, int y, int width, int height)
 		{
-			this.draw(new global::java.awt.geom.Ellipse2D.Float((float)x, (float)y, (float)width, (float)height));
+			this.draw(new global::java.awt.geom.Ellipse2D.Float(x, y, width, height));
 		}
 
 		public override void fillOval(int x, int y, int width, int height)
 		{
-			this.fill(new global::java.awt.geom.Ellipse2D.Float((float)x, (float)y, (float)width, (float)height));
+			this.fill(new global::java.awt.geom.Ellipse2D.Float(x, y, width, height));
 		}
 
 		public override void drawRect(int x, int y, int width, int height)
 		{
-			this.draw(new global::java.awt.geom.Rectangle2D.Float((float)x, (float)y, (float)width, (float)height));
+			this.draw(new global::java.awt.geom.Rectangle2D.Float(x, y, width, height));
 		}
 
 		public override void drawArc(int x, int y, int width, int height, int startAngle, int arcAngle)
 		{
-			this.draw(new Arc2D.Float((float)x, (float)y, (float)width, (float)height, (float)startAngle, (float)arcAngle, Arc2D.OPEN));
+			this.draw(new Arc2D.Float(x, y, width, height, startAngle, arcAngle, Arc2D.OPEN));
 		}
 
 		public override void fillArc(int x, int y, int width, int height, int startAngle, int arcAngle)
 		{
-			this.fill(new Arc2D.Float((float)x, (float)y, (float)width, (float)height, (float)startAngle, (float)arcAngle, Arc2D.PIE));
+			this.fill(new Arc2D.Float(x, y, width, height, startAngle, arcAngle, Arc2D.PIE));
 		}
 
 		public override void drawPolygon(int[] xPoints, int[] yPoints, int nPoints)
@@ -425,10 +425,10 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			if (nPoints >= 2)
 			{
 				global::java.awt.geom.GeneralPath path = new global::java.awt.geom.GeneralPath();
-				path.moveTo((float)xPoints[0], (float)yPoints[0]);
+				path.moveTo(xPoints[0], yPoints[0]);
 				for (int i = 1; i < nPoints; i++)
 				{
-					path.lineTo((float)xPoints[i], (float)yPoints[i]);
+					path.lineTo(xPoints[i], yPoints[i]);
 				}
 				this.draw(path);
 			}
@@ -436,12 +436,12 @@ namespace cytanor.report.renderer.od.Spreadsheet
 
 		public override void drawRoundRect(int x, int y, int width, int height, int arcWidth, int arcHeight)
 		{
-			this.draw(new global::java.awt.geom.RoundRectangle2D.Float((float)x, (float)y, (float)width, (float)height, (float)arcWidth, (float)arcHeight));
+			this.draw(new global::java.awt.geom.RoundRectangle2D.Float(x, y, width, height, arcWidth, arcHeight));
 		}
 
 		public override void fillRoundRect(int x, int y, int width, int height, int arcWidth, int arcHeight)
 		{
-			this.fill(new global::java.awt.geom.RoundRectangle2D.Float((float)x, (float)y, (float)width, (float)height, (float)arcWidth, (float)arcHeight));
+			this.fill(new global::java.awt.geom.RoundRectangle2D.Float(x, y, width, height, arcWidth, arcHeight));
 		}
 
 		/// <summary>

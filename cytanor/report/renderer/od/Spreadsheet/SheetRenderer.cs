@@ -138,8 +138,8 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			HyperlinkGroup group = CreateBorderedGroup(ByteCodeHelper.d2i(borderRect.getX()), ByteCodeHelper.d2i(borderRect.getY()), ByteCodeHelper.d2i(borderRect.getWidth()), ByteCodeHelper.d2i(borderRect.getHeight()), background, borders, link);
 			if (BaseUtils.isDebug())
 			{
-				BaseUtils.debug(new global::java.lang.StringBuilder().append("addImage borderRect[").append((object)borderRect).append("|imageRect[")
-					.append((object)imageRect)
+				BaseUtils.debug(new global::java.lang.StringBuilder().append("addImage borderRect[").append(borderRect).append("|imageRect[")
+					.append(imageRect)
 					.append("]")
 					.toString());
 			}
@@ -502,7 +502,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			}
 			else
 			{
-				style = writer.CreateTableCellStyle((NumberStyle2)null);
+				style = writer.CreateTableCellStyle(null);
 			}
 			// Explicit borders win over the node's own borders.
 			if (borders != null)
@@ -552,10 +552,10 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			OdsWriter writer = GetWriter();
 			// The line width and every coordinate pass through ScaleFromFifteen, the same as the
 			// other shapes in this group.
-			GraphicStyle lineStyle = writer.CreateBorderedElement(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen((float)side.getLineWidth()), side.getColor());
+			GraphicStyle lineStyle = writer.CreateBorderedElement(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(side.getLineWidth()), side.getColor());
 			GraphicStyle cachedStyle = writer.CacheElement(lineStyle);
 			global::java.awt.geom.Line2D.Float line = new global::java.awt.geom.Line2D.Float(cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(x1), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(y1), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(x2), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(y2));
-			LineElement element = new LineElement(writer, cachedStyle, line, ((global::java.awt.geom.Line2D)line).getBounds(), null);
+			LineElement element = new LineElement(writer, cachedStyle, line, line.getBounds(), null);
 			group.AddChild(element);
 		}
 
@@ -595,7 +595,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			// is what gets used.
 			GraphicStyle fillStyle = writer.CreateIndexElement(background);
 			GraphicStyle cachedStyle = writer.CacheElement(fillStyle);
-			RectangleElement element = new RectangleElement(writer, cachedStyle, rect, ((global::java.awt.geom.RectangularShape)rect).getBounds(), null);
+			RectangleElement element = new RectangleElement(writer, cachedStyle, rect, rect.getBounds(), null);
 			group.AddChild(element);
 		}
 
@@ -649,7 +649,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			global::java.awt.geom.Rectangle2D.Float rect = new global::java.awt.geom.Rectangle2D.Float(cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(x), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(y), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(width), cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(height));
 			GraphicStyle lineStyle = writer.CreateBorderedElement(style, cytanor.report.renderer.od.OdFormatter.ScaleFromFifteen(side.getLineWidth()), side.getColor());
 			GraphicStyle cachedStyle = writer.CacheElement(lineStyle);
-			RectangleElement element = new RectangleElement(writer, cachedStyle, rect, ((global::java.awt.geom.RectangularShape)rect).getBounds(), null);
+			RectangleElement element = new RectangleElement(writer, cachedStyle, rect, rect.getBounds(), null);
 			group.AddChild(element);
 		}
 
@@ -1116,7 +1116,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 						{
 							borders = grid.ComputeFormat(node.GetSpan(), node.GetSheetEndRow(), columnSpan - 1, rowSpan - 1);
 							style = BuildCellStyle(writer, node, borders, cell);
-							((StyledElement)cell).SetStyle(style);
+							cell.SetStyle(style);
 						}
 					}
 					else if (node.GetParentElement() == null)

@@ -79,7 +79,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			}
 			// Exact type match is required, so a subclass never equals a plain TableColumnStyle
 			// even with the same width.
-			if ((object)GetType() != (object)obj.GetType())
+			if (GetType() != (object)obj.GetType())
 			{
 				return false;
 			}

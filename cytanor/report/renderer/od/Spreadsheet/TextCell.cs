@@ -21,7 +21,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         internal virtual void CreateGroup()
         {
             this.currentParagraph = new java.util.ArrayList();
-            this.paragraphs.add((object)this.currentParagraph);
+            this.paragraphs.add(this.currentParagraph);
         }
 
         [LineNumberTable(new byte[] { 159, 132, 162, 105, 135, 104, 112, 110 })]
@@ -34,7 +34,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             }
             OdsWriter writer = this.GetWriter();
             TextSpan span = new TextSpan(writer, text, style, this.url);
-            this.currentParagraph.add((object)span);
+            this.currentParagraph.add(span);
         }
 
         [LineNumberTable(new byte[] { 159, 136, 130, 236, 54, 236, 75 })]

@@ -120,7 +120,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
 			{
 				return false;
 			}
-			if ((object)GetType() != (object)obj.GetType())
+			if (GetType() != (object)obj.GetType())
 			{
 				return false;
 			}

@@ -16,7 +16,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
         {
             // A null or identity transform writes no draw:transform attribute at all, so
             // untransformed shapes keep only their plain position and size.
-            if (((object) this.transform != null) && !this.transform.isIdentity())
+            if ((this.transform != null) && !this.transform.isIdentity())
             {
                 writer.WriteAttribute("draw:transform", cytanor.report.renderer.od.OdFormatter.FormatTransformMatrix(this.transform));
             }

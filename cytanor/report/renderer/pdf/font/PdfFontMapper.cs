@@ -32,7 +32,7 @@ namespace cytanor.report.renderer.pdf.font
 			// The exact, case-sensitive name "Symbol" takes the symbol path. Any other name,
 			// including "symbol", is scored as ordinary text. The text path calls length on the
 			// string, so its text must not be null.
-			if (String.instancehelper_equals("Symbol", (object) fontName))
+			if (String.instancehelper_equals("Symbol", fontName))
 			{
 				return GetSymbolEncodingFlags(text);
 			}
@@ -241,7 +241,7 @@ namespace cytanor.report.renderer.pdf.font
 				int ch = String.instancehelper_charAt(str, index);
 				if (ch == EnSpace || ch == EmSpace || ch == ThinSpace)
 				{
-					if ((object) buffer == null)
+					if (buffer == null)
 					{
 						buffer = new java.lang.StringBuffer(str);
 					}
@@ -251,7 +251,7 @@ namespace cytanor.report.renderer.pdf.font
 				{
 					if (ch == MinusSign)
 					{
-						if ((object) buffer == null)
+						if (buffer == null)
 						{
 							buffer = new java.lang.StringBuffer(str);
 						}
@@ -261,7 +261,7 @@ namespace cytanor.report.renderer.pdf.font
 					{
 						if (ch == FractionSlash)
 						{
-							if ((object) buffer == null)
+							if (buffer == null)
 							{
 								buffer = new java.lang.StringBuffer(str);
 							}
@@ -271,7 +271,7 @@ namespace cytanor.report.renderer.pdf.font
 				}
 				index++;
 			}
-			if ((object) buffer != null)
+			if (buffer != null)
 			{
 				str = buffer.toString();
 			}

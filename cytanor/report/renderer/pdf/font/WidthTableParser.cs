@@ -29,7 +29,7 @@ namespace cytanor.report.renderer.pdf.font {
         public static short[] ParseWidths(string widthsText, short missingWidth) {
             // Every code the text does not mention keeps this width, so callers can read any char
             // code without a separate presence check.
-            int defaultWidth = ((int)(missingWidth));
+            int defaultWidth = missingWidth;
             // One slot per code from 0 to 65534. A code or a range end above 65534 reaches past
             // the array and throws.
             short[] widths = new short[65535];
@@ -40,7 +40,7 @@ namespace cytanor.report.renderer.pdf.font {
             // The first character must be '['. The tokenizer reads a character before checking the
             // length, so an empty text throws here rather than returning an all-default table.
             if ((tokenizer.NextToken() != -2)) {
-                throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Open bracket expected ").append(((object)(tokenizer))).toString());
+                throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Open bracket expected ").append(tokenizer).toString());
             }
             for (; ; ) {
                 // Checked before reading, because NextToken reads one character unconditionally
@@ -59,14 +59,14 @@ namespace cytanor.report.renderer.pdf.font {
                 // negative token here means a delimiter stood where a code belongs. A code such as
                 // -5 parses as negative and is rejected the same way.
                 if ((code < 0)) {
-                    throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Integer expected ").append(((object)(tokenizer))).toString());
+                    throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Integer expected ").append(tokenizer).toString());
                 }
                 // The token after the code picks the form: '[' starts a width list, and a space
                 // starts a "first last width" range.
                 int separator = tokenizer.NextToken();
                 if (((separator != -2) 
                             && (separator != -1))) {
-                    throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Space or opening bracket expected ").append(((object)(tokenizer))).toString());
+                    throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Space or opening bracket expected ").append(tokenizer).toString());
                 }
                 else {
                     if ((separator == -1)) {
@@ -74,7 +74,7 @@ namespace cytanor.report.renderer.pdf.font {
                         // negative marker and would make the fill loop below do nothing.
                         int lastCode = tokenizer.NextToken();
                         if ((tokenizer.NextToken() != -1)) {
-                            throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Space expected ").append(((object)(tokenizer))).toString());
+                            throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Space expected ").append(tokenizer).toString());
                         }
                         int width = tokenizer.NextToken();
                         // After the range width, either a space must follow or the text must have
@@ -82,7 +82,7 @@ namespace cytanor.report.renderer.pdf.font {
                         // satisfies IsAtEnd.
                         if (((tokenizer.NextToken() != -1) 
                                     && !tokenizer.IsAtEnd())) {
-                            throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Space expected ").append(((object)(tokenizer))).toString());
+                            throw new global::java.lang.IllegalStateException(new global::java.lang.StringBuilder().append("Space expected ").append(tokenizer).toString());
                         }
                         int c = code;
                         // Inclusive on both ends: "65 70 600" writes six slots. If lastCode is

@@ -25,9 +25,9 @@ namespace cytanor.report.renderer.pdf.interactive
 			double num2 = height;
 			global::cytanor.report.renderer.pdf.model.Annotation annotation = GetContext().GetResources().CreateRectangleObject(x, y - num2, num, num2, c, layoutFont);
 			// A single normal state is used, drawn by the caption painter.
-			AppearanceStates states = GetContext().GetResources().CreateNamedField((string)null, 1, "N");
+			AppearanceStates states = GetContext().GetResources().CreateNamedField(null, 1, "N");
 			global::cytanor.report.renderer.pdf.model.FormXObject appearance = GetContext().GetResources().CreateTextObject("Off", num, num2, c, layoutFont);
-			appearance.SetPainter((global::cytanor.report.renderer.pdf.interactive.painters.IInteractivePainter)new global::cytanor.report.renderer.pdf.interactive.painters.SubmitLabelPainter());
+			appearance.SetPainter(new global::cytanor.report.renderer.pdf.interactive.painters.SubmitLabelPainter());
 			states.AddState(appearance);
 			annotation.AddAppearance(states);
 			SetAppearance(annotation);

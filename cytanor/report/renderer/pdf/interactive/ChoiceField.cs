@@ -30,7 +30,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			}
 			for (int i = 0; i < array.Length; i++)
 			{
-				if (global::java.lang.String.instancehelper_equals(selectedValue, (object)array[i]))
+				if (global::java.lang.String.instancehelper_equals(selectedValue, array[i]))
 				{
 					return true;
 				}
@@ -81,7 +81,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			// Requires Layout to have run first, since fontLayout is set only there.
 			string fontName = fontLayout.GetMetrics().getName();
 			string resourceName = fontName + "_NOT_EMB_";
-			global::cytanor.report.renderer.pdf.model.PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(resourceName, 0, 240, "", (global::cytanor.report.renderer.pdf.model.PageObject)null);
+			global::cytanor.report.renderer.pdf.model.PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(resourceName, 0, 240, "", null);
 			byte[] fontReference = fontResource.GetReference();
 			// Spaces are stripped because a PDF name cannot hold a raw space. /DA uses size 0,
 			// which lets the viewer auto-size the text.

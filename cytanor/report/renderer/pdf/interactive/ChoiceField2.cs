@@ -96,7 +96,7 @@ public class ChoiceField2 : WidgetAnnotation
 		// Needs fontLayout, which only Layout sets; if it hasn't run, this throws a
 		// NullPointerException.
 		string text = fontLayout.GetMetrics().getName();
-		PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(text, 0, 240, "", (PageObject)null);
+		PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(text, 0, 240, "", null);
 		byte[] fontReference = fontResource.GetReference();
 		// Spaces are removed so the font name is a single PDF name token.
 		string text2 = text.Replace(" ", "");

@@ -7,7 +7,7 @@ namespace cytanor.report.renderer.pdf.interactive
 		public virtual void AddChild(PdfFormField g)
 		{
 			// Order is kept, and the written /Fields or /Kids list follows insertion order.
-			kids.add((object)g);
+			kids.add(g);
 		}
 
 		protected internal virtual string GetChildrenKey()

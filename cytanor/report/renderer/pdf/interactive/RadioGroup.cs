@@ -51,14 +51,14 @@ namespace cytanor.report.renderer.pdf.interactive
 						onAppearance = GetContext().GetResources().CreateTextObject("On", boxWidth, boxHeight, c, layoutFont);
 						appearanceStates.SetNormalAppearance(onAppearance);
 					}
-					onAppearance.SetPainter((global::cytanor.report.renderer.pdf.interactive.painters.IInteractivePainter)new global::cytanor.report.renderer.pdf.interactive.painters.CheckPainter());
+					onAppearance.SetPainter(new global::cytanor.report.renderer.pdf.interactive.painters.CheckPainter());
 					global::cytanor.report.renderer.pdf.model.FormXObject offAppearance = appearanceStates.GetDownAppearance();
 					if (offAppearance == null)
 					{
 						offAppearance = GetContext().GetResources().CreateTextObject("Off", boxWidth, boxHeight, c, layoutFont);
 						appearanceStates.SetDownAppearance(offAppearance);
 					}
-					offAppearance.SetPainter((global::cytanor.report.renderer.pdf.interactive.painters.IInteractivePainter)new global::cytanor.report.renderer.pdf.interactive.painters.CheckPainter());
+					offAppearance.SetPainter(new global::cytanor.report.renderer.pdf.interactive.painters.CheckPainter());
 					states.AddState(onAppearance);
 					states.AddState(offAppearance);
 					annotation.AddAppearance(states);

@@ -34,7 +34,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			// The widget rectangle is anchored at y - height, so y is taken as the top edge.
 			Annotation annotation = GetContext().GetResources().CreateRectangleObject(x, y - height, width, height, style, font);
 			// A text field has a single normal appearance, so no on-state name is needed.
-			AppearanceStates states = GetContext().GetResources().CreateNamedField((string)null, 1, "N");
+			AppearanceStates states = GetContext().GetResources().CreateNamedField(null, 1, "N");
 			FormXObject appearance = GetContext().GetResources().CreateTextObject("", width, height, style, font);
 			appearance.SetPainter(new BackgroundPainter());
 			states.AddState(appearance);
@@ -67,7 +67,7 @@ namespace cytanor.report.renderer.pdf.interactive
 			// Layout must run before this, since font is set only there.
 			string fontName = font.GetMetrics().getName();
 			string resourceName = fontName + "_NOT_EMB_";
-			PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(resourceName, 0, 240, "", (PageObject)null);
+			PdfFontResource fontResource = GetContext().GetWriterState().GetFontResource(resourceName, 0, 240, "", null);
 			byte[] fontReference = fontResource.GetReference();
 			// The font key in /DA must match the /DR font entry; both drop spaces from the font
 			// name.

@@ -28,7 +28,7 @@ namespace cytanor.report.renderer.pdf.model
 
     // Only the first appearance is returned; null when none has been added.
     [LineNumberTable(93)]
-    public virtual AppearanceStates GetAppearance() => this.appearances != null && this.appearances.size() != 0 ? (AppearanceStates) this.appearances.@get(0) : (AppearanceStates) null;
+    public virtual AppearanceStates GetAppearance() => this.appearances != null && this.appearances.size() != 0 ? (AppearanceStates) this.appearances.@get(0) : null;
 
     [LineNumberTable(132)]
     public virtual Rectangle2D GetBounds() => this.bounds;
@@ -58,7 +58,7 @@ namespace cytanor.report.renderer.pdf.model
           // If any appearance has no on state, /AS is dropped, and it stays dropped for later
           // writes because the field is cleared.
           if (str == null && this.appearanceState != null)
-            this.appearanceState = (string) null;
+            this.appearanceState = null;
         }
         ms.write(10);
         ms.writeASCII(">>");
@@ -92,8 +92,8 @@ namespace cytanor.report.renderer.pdf.model
     public virtual void AddAppearance(AppearanceStates appearance)
     {
       if (this.appearances == null)
-        this.appearances = (List) new ArrayList();
-      this.appearances.add((object) appearance);
+        this.appearances = new ArrayList();
+      this.appearances.add(appearance);
     }
 
     [LineNumberTable(new byte[] {159, 111, 66, 106})]

@@ -57,7 +57,7 @@ namespace cytanor.report.renderer.pdf.model
 				ContentObjectEntry entry = (ContentObjectEntry)sorted.next();
 				// Anything already written by AdvanceOffset stays ahead of these sorted lines, so
 				// mixing both calls keeps object-number order only if those objects come first.
-				this.offsetTable.write(FontMapper.getBytes(((DecimalFormat)PdfSyntax.PaddedNumberFormatData.@get()).format((long)ContentObjectEntry.GetOffset(entry))));
+				this.offsetTable.write(FontMapper.getBytes(((DecimalFormat)PdfSyntax.PaddedNumberFormatData.@get()).format(ContentObjectEntry.GetOffset(entry))));
 				this.offsetTable.write(PdfSyntax.XrefInUseEntryData);
 			}
 			// Clearing the list marks the table as finished; any further AddEntry or
@@ -100,7 +100,7 @@ namespace cytanor.report.renderer.pdf.model
 		/// </summary>
 		public virtual void AdvanceOffset(int length)
 		{
-			this.offsetTable.write(FontMapper.getBytes(((DecimalFormat)PdfSyntax.PaddedNumberFormatData.@get()).format((long)this.currentOffset)));
+			this.offsetTable.write(FontMapper.getBytes(((DecimalFormat)PdfSyntax.PaddedNumberFormatData.@get()).format(this.currentOffset)));
 			this.offsetTable.write(PdfSyntax.XrefInUseEntryData);
 			this.currentOffset += length;
 		}

@@ -6,7 +6,7 @@ namespace cytanor.report.renderer.pdf.model {
 			}
 			string text2 = new global::java.lang.StringBuilder().append("a").append(i).toString();
 			if (this.GetEntry(text2) == null) {
-				this.SetEntry(text2, new AlphaState(this.GetContext(), (float)i / 255f));
+				this.SetEntry(text2, new AlphaState(this.GetContext(), i / 255f));
 			}
 			return text2;
 		}

@@ -28,11 +28,11 @@ namespace cytanor.report.renderer.pdf.model
 			int num = width * height;
 			global::java.awt.image.BufferedImage bufferedImage2 = new global::java.awt.image.BufferedImage(width, height, 1);
 			global::java.awt.Graphics2D graphics2D = bufferedImage2.createGraphics();
-			((global::java.awt.Graphics)graphics2D).setColor(global::java.awt.Color.WHITE);
-			((global::java.awt.Graphics)graphics2D).fillRect(0, 0, width, height);
+			graphics2D.setColor(global::java.awt.Color.WHITE);
+			graphics2D.fillRect(0, 0, width, height);
 			graphics2D.setComposite((global::java.awt.Composite)global::java.awt.AlphaComposite.Src);
-			((global::java.awt.Graphics)graphics2D).drawImage((global::java.awt.Image)bufferedImage, 0, 0, (global::java.awt.image.ImageObserver)null);
-			global::java.awt.image.DataBuffer dataBuffer = ((global::java.awt.image.Raster)bufferedImage.getRaster()).getDataBuffer();
+			graphics2D.drawImage(bufferedImage, 0, 0, null);
+			global::java.awt.image.DataBuffer dataBuffer = bufferedImage.getRaster().getDataBuffer();
 			int num2 = 0;
 			for (int i = 0; i < num; i++)
 			{
@@ -51,7 +51,7 @@ namespace cytanor.report.renderer.pdf.model
 				return new PdfImage(context, bufferedImage, false);
 			}
 			global::java.io.ByteArrayOutputStream byteArrayOutputStream = new global::java.io.ByteArrayOutputStream();
-			javax.imageio.ImageIO.write((global::java.awt.image.RenderedImage)bufferedImage2, "PNG", (global::java.io.OutputStream)byteArrayOutputStream);
+			javax.imageio.ImageIO.write(bufferedImage2, "PNG", byteArrayOutputStream);
 			PdfImage pdfImage = null;
 			// Only RenderedImage input takes the PNG path; any other input gives null.
 			if (image is global::java.awt.image.RenderedImage)
@@ -105,7 +105,7 @@ namespace cytanor.report.renderer.pdf.model
 				}
 				if (pdfImage == null)
 				{
-					cytanor.logging.LogManager.getApplicationLogger().debug((object)new global::java.lang.StringBuilder().append("pdf image of this type can not be built direct: ").append(info.getColorType()).toString());
+					cytanor.logging.LogManager.getApplicationLogger().debug(new global::java.lang.StringBuilder().append("pdf image of this type can not be built direct: ").append(info.getColorType()).toString());
 				}
 			}
 			return pdfImage;
@@ -144,13 +144,13 @@ namespace cytanor.report.renderer.pdf.model
 			int num = info.getColorType();
 			if (num != 3)
 			{
-				cytanor.logging.LogManager.getApplicationLogger().error((object)"iNDEXED image is supported for TRUE_COLOR type only");
+				cytanor.logging.LogManager.getApplicationLogger().error("iNDEXED image is supported for TRUE_COLOR type only");
 				throw new PdfImage.ImageException();
 			}
 			int num2 = info.getBitDepth();
 			if (num2 != 8)
 			{
-				cytanor.logging.LogManager.getApplicationLogger().error((object)"iNDEXED image is supported for 8 bits per component only");
+				cytanor.logging.LogManager.getApplicationLogger().error("iNDEXED image is supported for 8 bits per component only");
 				throw new PdfImage.ImageException();
 			}
 			byte[] array = info.getPalette();
@@ -159,11 +159,11 @@ namespace cytanor.report.renderer.pdf.model
 			int num4 = array.Length;
 			if (num4 % 3 != 0)
 			{
-				cytanor.logging.LogManager.getApplicationLogger().warn((object)"lookup array size must be multiple of 3 for RGB ColorSpace");
+				cytanor.logging.LogManager.getApplicationLogger().warn("lookup array size must be multiple of 3 for RGB ColorSpace");
 			}
 			if (num3 > 255)
 			{
-				cytanor.logging.LogManager.getApplicationLogger().warn((object)"lookup array size must be not greater than 255");
+				cytanor.logging.LogManager.getApplicationLogger().warn("lookup array size must be not greater than 255");
 				num3 = 255;
 			}
 			try

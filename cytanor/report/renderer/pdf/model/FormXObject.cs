@@ -58,9 +58,9 @@ namespace cytanor.report.renderer.pdf.model
       java.awt.Rectangle area = new java.awt.Rectangle(0, 0, this.widthTwips, this.heightTwips);
       // This compares string references, not contents, so only the interned "On" and "Off"
       // literals switch selection; any other state name leaves the painter's selection as it was.
-      if ((object) this.stateName == (object) "On")
+      if (this.stateName == (object) "On")
         this.painter.SetSelected(true);
-      else if ((object) this.stateName == (object) "Off")
+      else if (this.stateName == (object) "Off")
         this.painter.SetSelected(false);
       // The painting rectangle starts at the origin and is sized in twips, derived from the size
       // in points.
@@ -77,7 +77,7 @@ namespace cytanor.report.renderer.pdf.model
     public FormXObject(PdfContext context, string str, double d1, double d2, BoxStyle boxStyle, FontLayout layout)
       : base(context, null)
     {
-      this.children = (List) new ArrayList();
+      this.children = new ArrayList();
       this.width = d1;
       this.height = d2;
       this.stateName = str;
@@ -135,7 +135,7 @@ namespace cytanor.report.renderer.pdf.model
       // The child is registered under its state name, so two children with the same name share one
       // XObject entry; the later one wins, though both stay in the children list.
       this.GetXObjects().SetEntry(child.GetStateName(), child);
-      this.children.add((object) child);
+      this.children.add(child);
     }
 
     [LineNumberTable(new byte[] {159, 100, 162, 104})]

@@ -25,7 +25,7 @@ namespace cytanor.report.renderer.pdf.model
     {
       // The kid is stored as reference bytes, so the page must already have its object number; a
       // null reference would fail later when WriteBody writes it.
-      this.kids.set(i, (object) page.GetReference());
+      this.kids.set(i, page.GetReference());
     }
 
     [LineNumberTable(new byte[] {159, 132, 130, 116, 115})]
@@ -33,7 +33,7 @@ namespace cytanor.report.renderer.pdf.model
     {
       // Order indices start at 1, so the first page added gets 1, not 0.
       page.SetOrderIndex(this.kids.size() + 1);
-      this.kids.add((object) page.GetReference());
+      this.kids.add(page.GetReference());
     }
 
     /// <summary>
@@ -44,7 +44,7 @@ namespace cytanor.report.renderer.pdf.model
     protected internal ImageObject(PdfContext context, PdfDocumentWriter.PageBounds pageBounds)
       : base(context, PdfObject.ObjectKind.IndirectFoot)
     {
-      this.kids = (List) new ArrayList(1);
+      this.kids = new ArrayList(1);
       this.bounds = pageBounds;
       this.width = pageBounds.getWidth();
       this.height = pageBounds.getHeight();

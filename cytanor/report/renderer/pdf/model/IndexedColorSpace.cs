@@ -42,7 +42,7 @@ public class IndexedColorSpace : FlateImage
 		}
 		if (lookupTable.Length > num)
 		{
-			LogManager.getApplicationLogger().warn((object)new StringBuilder().append("number of values in lookup table ").append(lookupTable.Length).append(" will be trunkate to 3*( hival+1 )=")
+			LogManager.getApplicationLogger().warn(new StringBuilder().append("number of values in lookup table ").append(lookupTable.Length).append(" will be trunkate to 3*( hival+1 )=")
 				.append(num)
 				.toString());
 			this.lookupTable = Arrays.copyOf(lookupTable, num);
@@ -86,7 +86,7 @@ public class IndexedColorSpace : FlateImage
 				{
 					num7++;
 				}
-				array2[i] = (byte)array[num7++];
+				array2[i] = array[num7++];
 			}
 		}
 		image.setData(FlateCompressor.Compress(array2));

@@ -50,7 +50,7 @@ namespace cytanor.report.renderer.pdf.model
 			// literal string.
 			for (int i = 0; i < num; i++)
 			{
-				int num2 = (int)charArray[i];
+				int num2 = charArray[i];
 				sbyte b = (sbyte)num2;
 				if (b == 40 || b == 41 || b == 92)
 				{

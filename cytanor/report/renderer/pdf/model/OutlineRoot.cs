@@ -69,11 +69,11 @@ namespace cytanor.report.renderer.pdf.model
 		internal virtual byte[] GetBytesForLevel(int i)
 		{
 			OutlineItem item = (OutlineItem)this.nodes.get(this.GetNodeCount() - 1);
-			int num = (int)(sbyte)item.GetLevel();
+			int num = (sbyte)item.GetLevel();
 			while (num > i)
 			{
 				item = (OutlineItem)(object)item.GetParent();
-				num = (int)(sbyte)item.GetLevel();
+				num = (sbyte)item.GetLevel();
 			}
 			return item.GetReference();
 		}

@@ -613,11 +613,11 @@ namespace cytanor.report.renderer.pdf.model
 		/// </summary>
 		private void WriteColor(int i)
 		{
-			stream.writeDoubleAsString((double)ColorUtils.getRed(i) / 255.0, 6);
+			stream.writeDoubleAsString(ColorUtils.getRed(i) / 255.0, 6);
 			stream.write(32);
-			stream.writeDoubleAsString((double)ColorUtils.getGreen(i) / 255.0, 6);
+			stream.writeDoubleAsString(ColorUtils.getGreen(i) / 255.0, 6);
 			stream.write(32);
-			stream.writeDoubleAsString((double)ColorUtils.getBlue(i) / 255.0, 6);
+			stream.writeDoubleAsString(ColorUtils.getBlue(i) / 255.0, 6);
 			stream.write(32);
 		}
 

@@ -91,7 +91,7 @@ public abstract class PdfFontResource : ResourceMap
 	{
 		// Aliases are lowercased on entry so that HasAlias can compare them case-insensitively.
 		// The set ignores duplicates, and a null name fails at the toLowerCase call.
-		aliases.add((object)java.lang.String.instancehelper_toLowerCase(str));
+		aliases.add(java.lang.String.instancehelper_toLowerCase(str));
 	}
 
 	[LineNumberTable(new byte[] { 159, 107, 98, 104 })]

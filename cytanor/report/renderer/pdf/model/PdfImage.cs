@@ -59,9 +59,9 @@ namespace cytanor.report.renderer.pdf.model
 				// Waits for asynchronous loading, since the width and height queries below may
 				// otherwise be unavailable.
 				ImageUtils.WaitForImage(image);
-				BufferedImage converted = (BufferedImage)ImageUtils.CreateTransparentImage(image.getWidth((ImageObserver)null), image.getHeight((ImageObserver)null));
+				BufferedImage converted = (BufferedImage)ImageUtils.CreateTransparentImage(image.getWidth(null), image.getHeight(null));
 				Graphics graphics = converted.createGraphics();
-				graphics.drawImage(image, 0, 0, (ImageObserver)null);
+				graphics.drawImage(image, 0, 0, null);
 				return converted;
 			}
 			return (BufferedImage)image;

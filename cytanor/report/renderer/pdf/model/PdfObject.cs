@@ -28,7 +28,7 @@ namespace cytanor.report.renderer.pdf.model
       // Reference stays null until SetObjectNumber runs, so this also fails for an indirect object
       // that has not been numbered yet.
       if (this.reference == null)
-        throw new IllegalStateException(new StringBuilder().append("Object of type ").append(Object.instancehelper_getClass((Object) this).getName()).append(" cannot be written indirectly because it is a direct object!").toString());
+        throw new IllegalStateException(new StringBuilder().append("Object of type ").append(Object.instancehelper_getClass(this).getName()).append(" cannot be written indirectly because it is a direct object!").toString());
       int length = ms.getLength();
       ms.writeIntAsString(this.objectNumber);
       ms.write(PdfSyntax.ObjectStartData);
@@ -55,12 +55,12 @@ namespace cytanor.report.renderer.pdf.model
     {
       // The set guards against cycles and duplicates: an object that is already present is neither
       // added nor walked again.
-      if (obj != null && !s.contains((object) obj))
+      if (obj != null && !s.contains(obj))
       {
         // Direct objects are not added, but their children are still walked, so indirect objects
         // nested inside inline ones are still collected.
         if (obj.IsIndirect())
-          s.add((object) obj);
+          s.add(obj);
         obj.CollectReferences(s);
       }
     }
@@ -146,7 +146,7 @@ namespace cytanor.report.renderer.pdf.model
         {
           PdfObject pdfObject = (PdfObject) entry;
           if (pdfObject.IsIndirect())
-            s.add((object) pdfObject);
+            s.add(pdfObject);
           pdfObject.CollectReferences(s);
         }
       }

@@ -96,47 +96,47 @@ namespace cytanor.report.renderer.pdf.model
 		{
 			int n = (extraformat ? 1 : 0);
 			global::java.util.GregorianCalendar calendar = new global::java.util.GregorianCalendar();
-			((global::java.util.Calendar)calendar).setTime(date);
+			calendar.setTime(date);
 			global::java.lang.StringBuffer stringBuffer = new global::java.lang.StringBuffer();
 			if (n == 0)
 			{
 				stringBuffer.append("D:");
 			}
-			int i2 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.YEAR);
+			int i2 = calendar.@get(global::java.util.Calendar.YEAR);
 			AppendPadded(stringBuffer, i2, 4);
 			if (n != 0)
 			{
 				stringBuffer.append(".");
 			}
 			// Calendar months start at zero, hence the +1.
-			int i3 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.MONTH) + 1;
+			int i3 = calendar.@get(global::java.util.Calendar.MONTH) + 1;
 			AppendPadded(stringBuffer, i3, 2);
 			if (n != 0)
 			{
 				stringBuffer.append(".");
 			}
-			int i4 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.DAY_OF_MONTH);
+			int i4 = calendar.@get(global::java.util.Calendar.DAY_OF_MONTH);
 			AppendPadded(stringBuffer, i4, 2);
-			int i5 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.HOUR_OF_DAY);
+			int i5 = calendar.@get(global::java.util.Calendar.HOUR_OF_DAY);
 			if (n != 0)
 			{
 				stringBuffer.append(" ");
 			}
 			AppendPadded(stringBuffer, i5, 2);
-			i2 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.MINUTE);
+			i2 = calendar.@get(global::java.util.Calendar.MINUTE);
 			if (n != 0)
 			{
 				stringBuffer.append(":");
 			}
 			AppendPadded(stringBuffer, i2, 2);
-			int i8 = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.SECOND);
+			int i8 = calendar.@get(global::java.util.Calendar.SECOND);
 			if (n != 0)
 			{
 				stringBuffer.append(":");
 			}
 			AppendPadded(stringBuffer, i8, 2);
 			// The raw zone offset plus the daylight saving offset gives the suffix.
-			int num = ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.ZONE_OFFSET) + ((global::java.util.Calendar)calendar).@get(global::java.util.Calendar.DST_OFFSET);
+			int num = calendar.@get(global::java.util.Calendar.ZONE_OFFSET) + calendar.@get(global::java.util.Calendar.DST_OFFSET);
 			if (num == 0)
 			{
 				stringBuffer.append("Z");

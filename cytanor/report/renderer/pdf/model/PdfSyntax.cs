@@ -860,14 +860,14 @@ public class PdfSyntax : java.lang.Object
 		{
 		}
 
-		[LineNumberTable((ushort)85)]
+		[LineNumberTable(85)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal ZeroPadFormatThreadLocal()
 		{
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[LineNumberTable((ushort)87)]
+		[LineNumberTable(87)]
 		protected internal DecimalFormat CreateZeroPadFormat()
 		{
 			// Ten zero digits force left padding to a fixed width of ten, which is the width of an
@@ -877,7 +877,7 @@ public class PdfSyntax : java.lang.Object
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Modifiers(Modifiers.Protected | Modifiers.Synthetic)]
-		[LineNumberTable((ushort)85)]
+		[LineNumberTable(85)]
 		protected override object initialValue()
 		{
 			// ThreadLocal calls this once per thread on first get, so each thread receives its own

@@ -24,16 +24,16 @@ namespace cytanor.report.renderer.pdf.model {
 			DecimalFormat decimalFormat = new DecimalFormat("00");
 			ms.writeIntAsString(calendar.get(Calendar.YEAR));
 			ms.write(45);
-			string month = decimalFormat.format((long)(calendar.get(Calendar.MONTH) + 1));
+			string month = decimalFormat.format(calendar.get(Calendar.MONTH) + 1);
 			ms.write(FontMapper.getBytes(month));
 			ms.write(45);
-			ms.write(FontMapper.getBytes(decimalFormat.format((long)calendar.get(Calendar.DAY_OF_MONTH))));
+			ms.write(FontMapper.getBytes(decimalFormat.format(calendar.get(Calendar.DAY_OF_MONTH))));
 			ms.write(84);
-			ms.write(FontMapper.getBytes(decimalFormat.format((long)calendar.get(Calendar.HOUR_OF_DAY))));
+			ms.write(FontMapper.getBytes(decimalFormat.format(calendar.get(Calendar.HOUR_OF_DAY))));
 			ms.write(58);
-			ms.write(FontMapper.getBytes(decimalFormat.format((long)calendar.get(Calendar.MINUTE))));
+			ms.write(FontMapper.getBytes(decimalFormat.format(calendar.get(Calendar.MINUTE))));
 			ms.write(58);
-			ms.write(FontMapper.getBytes(decimalFormat.format((long)calendar.get(Calendar.SECOND))));
+			ms.write(FontMapper.getBytes(decimalFormat.format(calendar.get(Calendar.SECOND))));
 			int offset = calendar.get(Calendar.ZONE_OFFSET) + calendar.get(Calendar.DST_OFFSET);
 			int absoluteOffset = Math.Abs(offset);
 			int hours = absoluteOffset / 3600000;
@@ -46,9 +46,9 @@ namespace cytanor.report.renderer.pdf.model {
 				ms.write(90);
 				return;
 			}
-			ms.write(FontMapper.getBytes(decimalFormat.format((long)hours)));
+			ms.write(FontMapper.getBytes(decimalFormat.format(hours)));
 			ms.write(58);
-			ms.write(FontMapper.getBytes(decimalFormat.format((long)minutes)));
+			ms.write(FontMapper.getBytes(decimalFormat.format(minutes)));
 		}
 
 		public static string EscapeXml(string str) {
@@ -59,7 +59,7 @@ namespace cytanor.report.renderer.pdf.model {
 			int length = str.Length;
 			global::java.lang.StringBuffer stringBuffer = new global::java.lang.StringBuffer();
 			for (int i = 0; i < length; i++) {
-				int ch = (int)str[i];
+				int ch = str[i];
 				if (ch < 32 || ch > 126 || ch == 60 || ch == 38 || ch == 62) {
 					stringBuffer.append("&#" + ch + ";");
 					escaped = true;

@@ -38,13 +38,13 @@ namespace cytanor.report.renderer.pdf.sec
 			this.documentId = documentId;
 		}
 
-		internal PdfEncryption(global::java.util.Date creationDate) : this((EncryptionDictionary)null, (string)null, (string)null, creationDate, (byte[])null)
+		internal PdfEncryption(global::java.util.Date creationDate) : this(null, null, null, creationDate, null)
 		{
 		}
 
 		internal virtual global::java.security.MessageDigest GetMd5Digest()
 		{
-			if ((object)md5 == null)
+			if (md5 == null)
 			{
 				try
 				{

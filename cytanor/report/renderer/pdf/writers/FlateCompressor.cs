@@ -25,7 +25,7 @@ namespace cytanor.report.renderer.pdf.writers {
         {
           var memoryStream = new cytanor.shared.utils.MemoryStream();
           var deflater = new global::java.util.zip.Deflater();
-          var deflaterOutputStream = new global::java.util.zip.DeflaterOutputStream((global::java.io.OutputStream) memoryStream, deflater);
+          var deflaterOutputStream = new global::java.util.zip.DeflaterOutputStream(memoryStream, deflater);
           deflaterOutputStream.write(barr);
 
           // close must come before toByteArray so the final compressed block is flushed into
@@ -42,8 +42,8 @@ namespace cytanor.report.renderer.pdf.writers {
           var throwable = exceptionMapping;
           // Failures are logged and null is returned instead of thrown, so callers must check the
           // result for null.
-          BaseUtils.error(global::java.lang.Throwable.instancehelper_getMessage((global::System.Exception) throwable));
-          return (byte[]) null;
+          BaseUtils.error(global::java.lang.Throwable.instancehelper_getMessage(throwable));
+          return null;
         }
       }
 }

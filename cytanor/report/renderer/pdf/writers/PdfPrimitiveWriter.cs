@@ -100,12 +100,12 @@ namespace cytanor.report.renderer.pdf.writers
             ms1.write(cytanor.font.FontMapper.getBytes("D:"));
             ms1.writeIntAsString(calendar1.get(java.util.Calendar.YEAR));
             // Calendar month (field 2) is zero based, so January, stored as 0, is written as "01".
-            var local1 =  decimalFormat.format((long) (calendar1.get(java.util.Calendar.MONTH) + 1));
+            var local1 =  decimalFormat.format(calendar1.get(java.util.Calendar.MONTH) + 1);
             ms1.write(cytanor.font.FontMapper.getBytes(local1));
-            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(java.util.Calendar.DAY_OF_MONTH))));
-            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(java.util.Calendar.HOUR_OF_DAY))));
-            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(java.util.Calendar.MINUTE))));
-            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) calendar1.get(java.util.Calendar.SECOND))));
+            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format(calendar1.get(java.util.Calendar.DAY_OF_MONTH))));
+            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format(calendar1.get(java.util.Calendar.HOUR_OF_DAY))));
+            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format(calendar1.get(java.util.Calendar.MINUTE))));
+            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format(calendar1.get(java.util.Calendar.SECOND))));
             // Zone offset (field 15) plus daylight offset (field 16), in milliseconds. For
             // example, 5400000 ms gives hours 1 and minutes 30, written as +01'30.
             int num1 = calendar1.get(java.util.Calendar.ZONE_OFFSET) + calendar1.get(java.util.Calendar.DST_OFFSET);
@@ -124,9 +124,9 @@ namespace cytanor.report.renderer.pdf.writers
                 // A zero offset writes Z in place of a sign and is still followed by 00'00.
                 ms1.write(90);
             }
-            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) num2)));
+            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format(num2)));
             ms1.write(39);
-            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format((long) num3)));
+            ms1.write(cytanor.font.FontMapper.getBytes(decimalFormat.format(num3)));
             // With encryption, the raw date bytes go through Encrypt without parentheses; the result of
             // CryptoUtils.ToLiteralString is what reaches the stream.
             if (j.GetEncryption() != null)
@@ -224,7 +224,7 @@ namespace cytanor.report.renderer.pdf.writers
             // always exactly ten bytes, for example 42 gives 0000000042.
             var df = new java.text.DecimalFormat("0000000000");
 
-            ms.write(java.lang.String.instancehelper_getBytes(df.format((long)i)));
+            ms.write(java.lang.String.instancehelper_getBytes(df.format(i)));
         }
     }
 }

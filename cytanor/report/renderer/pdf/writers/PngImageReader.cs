@@ -156,8 +156,8 @@ namespace cytanor.report.renderer.pdf.writers
 			if (existing != null && existing.Length != 0)
 			{
 				byte[] combined = new byte[existing.Length + chunk.Length];
-				IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((Array) existing, 0, (Array) combined, 0, existing.Length);
-				IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((Array) chunk, 0, (Array) combined, existing.Length, chunk.Length);
+				IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(existing, 0, combined, 0, existing.Length);
+				IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(chunk, 0, combined, existing.Length, chunk.Length);
 				chunk = combined;
 			}
 			info.setData(chunk);

@@ -28,18 +28,18 @@ namespace cytanor.report.renderer.rtf.crosstab
 			{
 				if (!((ContinuationCell) this.pendingCells.get(index)).IsBefore(row, column))
 				{
-					this.pendingCells.add(index, (object) cell);
+					this.pendingCells.add(index, cell);
 					return;
 				}
 			}
-			this.pendingCells.add((object) cell);
+			this.pendingCells.add(cell);
 		}
 
 		public CellQueue(RtfDocumentWriter document, RtfCrosstabWriter crosstabWriter)
 		{
 			this.document = document;
 			this.crosstabWriter = crosstabWriter;
-			this.pendingCells = (global::java.util.List) new global::java.util.LinkedList();
+			this.pendingCells = new global::java.util.LinkedList();
 		}
 
 		/// <summary>

@@ -146,7 +146,7 @@ namespace cytanor.report.renderer.pdf.font.thai {
         public static global::cytanor.report.renderer.pdf.font.thai.ThaiCharClass ForChar(char ch) {
             // The bounds are inclusive: 3584 (U+0E00) maps to entry 0, and 3675 (U+0E5B) maps to
             // entry 91, the last slot.
-            int code = ((int)(ch));
+            int code = ch;
             // This bounds check keeps the lookup inside the 92-entry table. Any char outside it,
             // including Latin text and digits, gets NonClass without touching the table.
             if (((code >= 3584) 

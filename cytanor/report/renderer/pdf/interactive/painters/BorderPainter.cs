@@ -19,7 +19,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			if (c.getForeColor() != -1)
 			{
 				global::cytanor.report.renderer.doc.BoxStyle c2 = new global::cytanor.report.renderer.doc.BoxStyle(1, 1, 1, 1, c.getLineWidth(), lineColor, -1, 0, 0, 0, 0);
-				k.GetCurrentStream().DrawBox(0, 0, r.width, r.height, c2, (string)null, (string)null, false);
+				k.GetCurrentStream().DrawBox(0, 0, r.width, r.height, c2, null, null, false);
 			}
 		}
 

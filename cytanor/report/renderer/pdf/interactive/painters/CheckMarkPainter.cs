@@ -14,11 +14,11 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 
 		public virtual void Paint(global::cytanor.report.renderer.pdf.PdfPageRenderer k, global::java.awt.Rectangle r, global::cytanor.report.renderer.doc.BoxStyle c, PdfFormField g, global::cytanor.font.layout.FontLayout layoutFont)
 		{
-			k.GetCurrentStream().DrawBox(0, 0, r.width, r.height, c, (string)null, (string)null, false);
+			k.GetCurrentStream().DrawBox(0, 0, r.width, r.height, c, null, null, false);
 			// A grey one-unit frame of 320 twentieths, which is 16 points, drawn at the origin
 			// whatever the field size.
 			global::cytanor.report.renderer.doc.BoxStyle frame = new global::cytanor.report.renderer.doc.BoxStyle(1, 1, 1, 1, 20, 0, 12566463, 0, 0, 0, 0);
-			k.GetCurrentStream().DrawBox(0, 0, 320, 320, frame, (string)null, (string)null, false);
+			k.GetCurrentStream().DrawBox(0, 0, 320, 320, frame, null, null, false);
 			if (!selected)
 			{
 				return;
@@ -31,7 +31,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			// Centres the glyph's ascent vertically inside the 320-unit box, then lifts it by one
 			// point.
 			int y = metrics.getAscent() + (320 - metrics.getAscent()) / 2 - 20;
-			global::java.awt.font.FontRenderContext fontRenderContext = new global::java.awt.font.FontRenderContext((global::java.awt.geom.AffineTransform)null, true, true);
+			global::java.awt.font.FontRenderContext fontRenderContext = new global::java.awt.font.FontRenderContext(null, true, true);
 			global::java.awt.geom.Rectangle2D stringBounds = font.getStringBounds(s, fontRenderContext);
 			// The AWT string width is in points, so it is multiplied by 20 before centring. The
 			// extra 80 shifts the glyph four points to the left.
@@ -40,7 +40,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			global::cytanor.report.layout.TextRun run = new global::cytanor.report.layout.TextRun(s, markFont);
 			try
 			{
-				k.DrawLayoutElement((global::cytanor.report.layout.LayoutElement)run, x, y, 0);
+				k.DrawLayoutElement(run, x, y, 0);
 			}
 			catch (global::cytanor.report.ReportException e)
 			{

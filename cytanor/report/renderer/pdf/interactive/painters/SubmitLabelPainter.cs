@@ -25,7 +25,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			}
 			if (c.getForeColor() != -1)
 			{
-				k.GetCurrentStream().DrawBox(0, 0, r.width, r.height, c, (string)null, (string)null, false);
+				k.GetCurrentStream().DrawBox(0, 0, r.width, r.height, c, null, null, false);
 			}
 			global::cytanor.font.layout.FontMetrics metrics = layoutFont.GetMetrics();
 			// Widths and heights are in twentieths of a point here, so 40 leaves a two-point
@@ -37,7 +37,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			// becomes 6.
 			if (width > r.width || height > r.height)
 			{
-				float scale = global::java.lang.Math.min((float)r.width / (float)width, (float)r.height / (float)height);
+				float scale = global::java.lang.Math.min(r.width / (float)width, r.height / (float)height);
 				float size = scale * metrics.GetPointSize();
 				global::java.awt.Font font = metrics.GetFont().deriveFont(size);
 				global::cytanor.font.layout.FallbackLayout.EnsureStaticInit();
@@ -62,7 +62,7 @@ namespace cytanor.report.renderer.pdf.interactive.painters
 			global::cytanor.report.layout.TextRun run = new global::cytanor.report.layout.TextRun(text, layoutFont);
 			try
 			{
-				k.DrawLayoutElement((global::cytanor.report.layout.LayoutElement)run, x, y, 0);
+				k.DrawLayoutElement(run, x, y, 0);
 			}
 			catch (global::cytanor.report.ReportException e)
 			{

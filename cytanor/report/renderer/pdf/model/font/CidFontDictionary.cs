@@ -58,7 +58,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			MemoryStream nameStream = new MemoryStream(global::java.lang.String.instancehelper_length(fontName) + 10);
 			PdfPrimitiveWriter.WriteName(fontName, nameStream);
 			byte[] nameBytes = nameStream.toByteArray();
-			descriptor = new PdfFontDescriptor(context, nameBytes, (IFont2)writer);
+			descriptor = new PdfFontDescriptor(context, nameBytes, writer);
 			descriptor.SetFontFile(fontFile);
 			// The same flag makes WriteBody emit /CIDToGIDMap /Identity, so that entry and this
 			// char set stream appear together.

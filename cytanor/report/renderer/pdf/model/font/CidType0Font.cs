@@ -33,7 +33,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			: base(context, number, index, name)
 		{
 			encoding = fontEncoding;
-			descriptor = new PdfFontDescriptor(GetContext(), global::cytanor.font.FontMapper.getBytes(fontEncoding.getName()), (IFont2)fontEncoding);
+			descriptor = new PdfFontDescriptor(GetContext(), global::cytanor.font.FontMapper.getBytes(fontEncoding.getName()), fontEncoding);
 			this.SetEntry("FontDescriptor", descriptor);
 			// Style bit 1 adds ",Bold" to the BaseFont name.
 			this.SetEntry("BaseFont", new cytanor.report.renderer.pdf.PdfName(new StringBuilder().append(fontEncoding.getName()).append(((getStyle() & 1) != 0) ? ",Bold" : "").toString()));

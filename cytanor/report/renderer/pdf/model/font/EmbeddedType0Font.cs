@@ -195,7 +195,7 @@ namespace cytanor.report.renderer.pdf.model.font
 				// point, and the loop index steps past the low surrogate.
 				if (i < String.instancehelper_length(str) - 1 && Character.isHighSurrogate(String.instancehelper_charAt(str, i)))
 				{
-					int num3 = (int)String.instancehelper_charAt(str, i);
+					int num3 = String.instancehelper_charAt(str, i);
 					string text = str;
 					i++;
 					num2 = Character.toCodePoint((char)num3, String.instancehelper_charAt(text, i));
@@ -203,7 +203,7 @@ namespace cytanor.report.renderer.pdf.model.font
 				}
 				else
 				{
-					int num3 = (int)String.instancehelper_charAt(str, i);
+					int num3 = String.instancehelper_charAt(str, i);
 					// A tab is drawn as a space, and CR and LF are dropped, because the font has
 					// no glyph to show for them.
 					if (num3 == 9)

@@ -20,21 +20,21 @@ namespace cytanor.report.renderer.pdf.model.font
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FontCoverageMap()
 		{
-			families = (Map)new HashMap();
+			families = new HashMap();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 134, 162, 111 })]
 		public virtual void AddFamily(UnicodeBlock block, FontFamily family)
 		{
-			families.put((object)block, (object)family);
+			families.put(block, family);
 		}
 
 		[LineNumberTable(26)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual FontFamily GetFamily(UnicodeBlock block)
 		{
-			return (FontFamily)families.@get((object)block);
+			return (FontFamily)families.@get(block);
 		}
 	}
 }

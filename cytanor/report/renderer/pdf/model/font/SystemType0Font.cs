@@ -63,7 +63,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			ms.write(60);
 			for (int i = 0; i < String.instancehelper_length(str); i++)
 			{
-				int num = (int)String.instancehelper_charAt(str, i);
+				int num = String.instancehelper_charAt(str, i);
 				// A tab becomes a space and CR and LF are dropped, the same as in the embedded
 				// font.
 				if (num == 9)

@@ -152,7 +152,7 @@ namespace cytanor.report.renderer.pdf.model.font
 			}
 			try
 			{
-				((global::java.io.OutputStream)ranges).close();
+				ranges.close();
 			}
 			catch (global::System.Exception ex) when (ByteCodeHelper.MapException<global::System.Exception>(ex, ByteCodeHelper.MapFlags.None) != null)
 			{

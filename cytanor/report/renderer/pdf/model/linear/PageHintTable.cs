@@ -84,10 +84,10 @@ namespace cytanor.report.renderer.pdf.model.linear
 			// Bit width is round(log2(range) + 1). Range 1000 gives round(10.97) = 11 bits, which
 			// fits 0..1000. Range 0 gives log of 0, which is negative infinity, and rounds to
 			// int.MinValue.
-			offsetBits = (int)global::java.lang.Math.round(global::java.lang.Math.log((double)(maxOffset - minOffset)) / global::java.lang.Math.log(2d) + 1f);
-			lengthBits = (int)global::java.lang.Math.round(global::java.lang.Math.log((double)(maxLength - minLength)) / global::java.lang.Math.log(2d) + 1f);
-			sharedCountBits = (int)global::java.lang.Math.round(global::java.lang.Math.log((double)maxSharedCount) / global::java.lang.Math.log(2d) + 1f);
-			sharedIndexBits = (int)global::java.lang.Math.round(global::java.lang.Math.log((double)maxSharedIndex) / global::java.lang.Math.log(2d) + 1f);
+			offsetBits = (int)global::java.lang.Math.round(global::java.lang.Math.log(maxOffset - minOffset) / global::java.lang.Math.log(2d) + 1f);
+			lengthBits = (int)global::java.lang.Math.round(global::java.lang.Math.log(maxLength - minLength) / global::java.lang.Math.log(2d) + 1f);
+			sharedCountBits = (int)global::java.lang.Math.round(global::java.lang.Math.log(maxSharedCount) / global::java.lang.Math.log(2d) + 1f);
+			sharedIndexBits = (int)global::java.lang.Math.round(global::java.lang.Math.log(maxSharedIndex) / global::java.lang.Math.log(2d) + 1f);
 		}
 
 		/// <summary>

@@ -80,7 +80,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 				}
 			}
 			// Same bit-width formula as the page table: round(log2(max - min) + 1).
-			lengthBits = (int)global::java.lang.Math.round(global::java.lang.Math.log((double)(maxLength - minLength)) / global::java.lang.Math.log(2d) + 1f);
+			lengthBits = (int)global::java.lang.Math.round(global::java.lang.Math.log(maxLength - minLength) / global::java.lang.Math.log(2d) + 1f);
 		}
 
 		public virtual void Write(BitWriter writer)

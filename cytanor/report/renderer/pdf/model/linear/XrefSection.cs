@@ -68,7 +68,7 @@ namespace cytanor.report.renderer.pdf.model.linear
 				// the section keeps its size and can be written again once the real offsets are
 				// known.
 				int offset = (reset ? 0 : offsetTable.GetOffsetById(i));
-				string value = ((DecimalFormat)PdfSyntax.PaddedNumberFormatData.get()).format((long)offset);
+				string value = ((DecimalFormat)PdfSyntax.PaddedNumberFormatData.get()).format(offset);
 				ms.write(FontMapper.getBytes(value));
 				ms.write(PdfSyntax.XrefInUseEntryData);
 			}
