@@ -52,7 +52,7 @@ namespace cytanor.report.rowsource
 			// Each block is a third of the buffer, e.g. a size of 300 gives blocks of 100 rows.
 			reader = new ResultSetReader(num / 3, a, s, rs);
 			columnCount = reader.getColumnCount();
-			a.GetColumnMetadata().StartBackgroundTask((Runnable)reader);
+			a.GetColumnMetadata().StartBackgroundTask(reader);
 			buffer = new cytanor.lib.list.ObjectArrayBuffer(num);
 			if (BaseUtils.isDebug())
 			{
@@ -214,7 +214,7 @@ namespace cytanor.report.rowsource
 			{
 				return null;
 			}
-			return ((object[])buffer.elementAt(rowIndex))[i];
+			return buffer.elementAt(rowIndex)[i];
 		}
 
 		public virtual bool TryAdvance()

@@ -117,7 +117,7 @@ namespace cytanor.report.rowsource
 				}
 				// String.valueOf turns a null strength into "null", so a missing setting falls
 				// through to PRIMARY like any unknown name.
-				string strength = global::java.lang.String.valueOf((object) strengthName);
+				string strength = global::java.lang.String.valueOf(strengthName);
 				int collatorStrength;
 				switch (strength)
 				{
@@ -146,7 +146,7 @@ namespace cytanor.report.rowsource
 					}
 				
 				}
-				global::cytanor.report.rowsource.CollatingComparer.CollatorState.SetCollator(state, (global::java.text.Collator) global::cytanor.report.formula.FormulaComparer.GetCollator(global::cytanor.report.rowsource.CollatingComparer.CollatorState.GetLocale(state)));
+				global::cytanor.report.rowsource.CollatingComparer.CollatorState.SetCollator(state, global::cytanor.report.formula.FormulaComparer.GetCollator(global::cytanor.report.rowsource.CollatingComparer.CollatorState.GetLocale(state)));
 				// The strength must be set after the collator is stored, because it is applied to
 				// that stored instance.
 				global::cytanor.report.rowsource.CollatingComparer.CollatorState.GetCollator(state).setStrength(collatorStrength);
@@ -155,7 +155,7 @@ namespace cytanor.report.rowsource
 			// Reached when no locale is configured or the default collation is requested.
 			// Comparison is then case-insensitive in the default locale.
 			global::cytanor.report.rowsource.CollatingComparer.CollatorState.SetLocale(state, global::java.util.Locale.getDefault());
-			global::cytanor.report.rowsource.CollatingComparer.CollatorState.SetCollator(state, (global::java.text.Collator) global::cytanor.report.formula.FormulaComparer.GetCaseInsensitiveCollator());
+			global::cytanor.report.rowsource.CollatingComparer.CollatorState.SetCollator(state, global::cytanor.report.formula.FormulaComparer.GetCaseInsensitiveCollator());
 			return state;
 		}
 		
@@ -177,7 +177,7 @@ namespace cytanor.report.rowsource
 				return new global::cytanor.report.rowsource.CollatingComparer.SortKey("");
 			global::cytanor.report.rowsource.CollatingComparer.SortKey key = new global::cytanor.report.rowsource.CollatingComparer.SortKey(str);
 			global::java.util.Map target = cache == null?new global::java.util.HashMap():cache;
-			((global::java.util.Map) target).put((global::System.Object) str, (object) key);
+			target.put(str, key);
 			return key;
 		}
 		
@@ -332,18 +332,18 @@ namespace cytanor.report.rowsource
 						position.setIndex(index);
 						// parse() moves the position only when it reads a number. An unchanged
 						// index means the character stays part of the surrounding text.
-						global::java.lang.Number number = (global::java.lang.Number) format.parse(str, position);
+						global::java.lang.Number number = format.parse(str, position);
 						if (position.getIndex() != index)
 						{
-							((global::java.util.List) textParts).add((object) global::java.lang.String.instancehelper_substring(str, textStart, index));
-							((global::java.util.List) numberParts).add((object) number);
+							((global::java.util.List) textParts).add(global::java.lang.String.instancehelper_substring(str, textStart, index));
+							((global::java.util.List) numberParts).add(number);
 							textStart = position.getIndex();
 							index = textStart;
 						}
 					}
 				}
 				if (textStart < global::java.lang.String.instancehelper_length(str))
-					((global::java.util.List) textParts).add((object) global::java.lang.String.instancehelper_substring(str, textStart, global::java.lang.String.instancehelper_length(str)));
+					((global::java.util.List) textParts).add(global::java.lang.String.instancehelper_substring(str, textStart, global::java.lang.String.instancehelper_length(str)));
 				this.texts = (string[]) ((global::java.util.List) textParts).toArray(new string[((global::java.util.List) textParts).size()]);
 				this.numbers = new double[((global::java.util.List) numberParts).size()];
 				int i;
@@ -372,7 +372,7 @@ namespace cytanor.report.rowsource
 							// here.
 							return text != null?1:(otherText != null?-1:0);
 						}
-						int result = ((global::java.util.Comparator) collator).compare((object) text, (object) otherText);
+						int result = ((global::java.util.Comparator) collator).compare(text, otherText);
 						if (result != 0)
 						{
 							return result;

@@ -38,12 +38,12 @@ namespace cytanor.report.rowsource
 
 		public virtual string FormatField(cytanor.report.Field field, int period, java.util.Date date)
 		{
-			if ((object) field == null)
+			if (field == null)
 			{
 				string message = "Parameter 'field' is null";
 				throw new java.lang.IllegalArgumentException(message);
 			}
-			if ((object) date == null)
+			if (date == null)
 				return null;
 			// The format is rebuilt only when the period or field name changes (the other methods
 			// clear the name when they replace the format), so a field whose value type changes
@@ -98,7 +98,7 @@ namespace cytanor.report.rowsource
 				lastFormatInfo = null;
 				lastFieldName = null;
 			}
-			if ((object) dateFormat != null)
+			if (dateFormat != null)
 			{
 				java.util.Date truncated = TruncateDate(period, date);
 				return dateFormat.format(truncated);
@@ -124,23 +124,23 @@ namespace cytanor.report.rowsource
 			}
 			// A null formatInfo, or one of another type, leaves dateFormat as it was, so an
 			// earlier format can still be used.
-			if ((object) dateFormat == null || !java.lang.Object.instancehelper_equals(formatInfo, lastFormatInfo))
+			if (dateFormat == null || !java.lang.Object.instancehelper_equals(formatInfo, lastFormatInfo))
 			{
-				if ((object) formatInfo is cytanor.report.renderer.doc.DateFormatSettings)
+				if (formatInfo is cytanor.report.renderer.doc.DateFormatSettings)
 				{
 					cytanor.report.util.ReportDateFormat.EnsureInitialized();
 					dateFormat = new cytanor.report.util.ReportDateFormat((cytanor.report.renderer.doc.DateFormatSettings) formatInfo, properties.getLocale(), cytanor.report.util.FormatFactory.getZeroDigit(properties.getLocale(), properties.getNumeralLanguage()));
 				}
 				else
 				{
-					if ((object) formatInfo is cytanor.report.renderer.doc.TimeFormatInfo)
+					if (formatInfo is cytanor.report.renderer.doc.TimeFormatInfo)
 						dateFormat = new cytanor.report.util.ReportTimeFormat((cytanor.report.renderer.doc.TimeFormatInfo) formatInfo, cytanor.report.util.FormatFactory.getZeroDigit(properties.getLocale(), properties.getNumeralLanguage()));
 				}
 				lastFormatInfo = formatInfo;
 				lastFormatStyle = int.MinValue;
 				lastFieldName = null;
 			}
-			if ((object) dateFormat != null)
+			if (dateFormat != null)
 			{
 				// Settings are reapplied on every call because the renderer format is built
 				// without them.

@@ -237,7 +237,7 @@ namespace cytanor.report.rowsource
 		[LineNumberTable(221)]
 		public virtual byte GetCellFlag(int i)
 		{
-			return (byte)this.rowSource.GetCellFlag(i);
+			return this.rowSource.GetCellFlag(i);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(229)]
