@@ -93,7 +93,7 @@ namespace cytanor.report.statistic
 
 		public static void incPageCount(int pages)
 		{
-			global::cytanor.report.statistic.Accumulator.totalPageCount += (double)pages;
+			global::cytanor.report.statistic.Accumulator.totalPageCount += pages;
 			global::cytanor.report.statistic.Accumulator.pageCountReports++;
 			global::cytanor.report.statistic.Accumulator.maxPageCount = global::java.lang.Math.max(global::cytanor.report.statistic.Accumulator.maxPageCount, pages);
 		}
@@ -147,8 +147,8 @@ namespace cytanor.report.statistic
 
 		public static void countRecords(int fetchedRecord, int discardedRecords)
 		{
-			global::cytanor.report.statistic.Accumulator.totalFetchedRecords += (double)fetchedRecord;
-			global::cytanor.report.statistic.Accumulator.totalDiscardedRecords += (double)discardedRecords;
+			global::cytanor.report.statistic.Accumulator.totalFetchedRecords += fetchedRecord;
+			global::cytanor.report.statistic.Accumulator.totalDiscardedRecords += discardedRecords;
 			global::cytanor.report.statistic.Accumulator.maxFetchedRecords = global::java.lang.Math.max(global::cytanor.report.statistic.Accumulator.maxFetchedRecords, fetchedRecord);
 			global::cytanor.report.statistic.Accumulator.maxDiscardedRecords = global::java.lang.Math.max(global::cytanor.report.statistic.Accumulator.maxDiscardedRecords, discardedRecords);
 		}
@@ -354,7 +354,7 @@ namespace cytanor.report.statistic
 			// through toString, an empty string when the key is absent.
 			if (obj is global::java.lang.Number && !global::java.lang.Double.isNaN(((global::java.lang.Number)obj).doubleValue()))
 			{
-				obj = ((global::java.text.Format)df).format(obj);
+				obj = df.format(obj);
 			}
 			// Message keys are derived from the entry name, so "Total Requests" looks up
 			// Accumulator_Total_Requests and Accumulator_Total_Requests_description.
@@ -383,13 +383,13 @@ namespace cytanor.report.statistic
 				// the averages.
 				if (global::java.lang.String.instancehelper_length(str) == 0)
 				{
-					global::cytanor.report.statistic.Accumulator.Accumulate((double)global::cytanor.report.statistic.Accumulator.reportTemplates.size(), h, "Report Templates");
-					global::cytanor.report.statistic.Accumulator.Accumulate((double)global::cytanor.report.statistic.Accumulator.clientLanguages.size(), h, "Client Languages");
+					global::cytanor.report.statistic.Accumulator.Accumulate(global::cytanor.report.statistic.Accumulator.reportTemplates.size(), h, "Report Templates");
+					global::cytanor.report.statistic.Accumulator.Accumulate(global::cytanor.report.statistic.Accumulator.clientLanguages.size(), h, "Client Languages");
 					// Stores a reference to the live set; the daily reset clears it right after
 					// saving, so in memory this entry empties too until the next day's values
 					// arrive.
 					h.put("Last used Client Languages", global::cytanor.report.statistic.Accumulator.clientLanguages);
-					global::cytanor.report.statistic.Accumulator.Accumulate((double)global::cytanor.report.statistic.Accumulator.reportFormats.size(), h, "Report Formats");
+					global::cytanor.report.statistic.Accumulator.Accumulate(global::cytanor.report.statistic.Accumulator.reportFormats.size(), h, "Report Formats");
 					h.put("Last used Report Formats", global::cytanor.report.statistic.Accumulator.reportFormats);
 					// pageCountReports may be zero here; the resulting NaN is turned into zero by
 					// Accumulate.
