@@ -499,7 +499,7 @@ namespace cytanor.report.summary
         public ConstantCollector(int i)
             : base()
         {
-            value = java.lang.Double.valueOf((double)i);
+            value = java.lang.Double.valueOf(i);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

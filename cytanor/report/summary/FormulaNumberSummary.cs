@@ -28,7 +28,7 @@ namespace cytanor.report.summary
 			{
 				return;
 			}
-			if ((object)this.accumulated == null)
+			if (this.accumulated == null)
 			{
 				if (value is FormulaNumber)
 				{

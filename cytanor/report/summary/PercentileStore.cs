@@ -46,42 +46,42 @@ namespace cytanor.report.summary
 			else
 			{
 				int i = values.size();
-				Collections.sort((List)values, comparator);
+				Collections.sort(values, comparator);
 				// Each sorted value stands for a band of 100/(n+1) percent; with 4 values the band
 				// is 20.
-				double d = (double)(((double)100) / ((double)(i + ((int)1))));
+				double d = (double)(100 / ((double)(i + 1)));
 				// Percentiles within one band of either end return the minimum or maximum, e.g.
 				// with 4 values p <= 20 gives the first and p >= 80 the last.
-				if ((double)percentile <= d)
+				if (percentile <= d)
 				{
-					return values.get(((int)0));
+					return values.get(0);
 				}
-				if ((double)percentile >= ((double)100) - d)
+				if (percentile >= 100 - d)
 				{
-					return values.get(((int)(i - ((int)1))));
+					return values.get(i - 1);
 				}
 				// Maps the percentile to a zero-based position: with 4 values, p=50 gives 50/20-1
 				// = 1.5, so j = 1.
-				double d1 = (double)((double)percentile / d - (double)(((int)1)));
+				double d1 = (double)(percentile / d - 1);
 				int j = (int)d1;
-				if ((double)j != d1)
+				if (j != d1)
 				{
 					// A fractional position averages its two neighbours, e.g. 1.5 averages
 					// elements 1 and 2; past the end the maximum is returned.
 					if (j + 1 >= i)
 					{
-						return values.get(((int)(i - ((int)1))));
+						return values.get(i - 1);
 					}
 					else
 					{
-						double d3 = (double)((Number)values.get(((int)j))).doubleValue();
-						double d4 = (double)((Number)values.get(((int)(j + ((int)1))))).doubleValue();
-						return Double.valueOf((d3 + d4) / ((double)2));
+						double d3 = (double)((Number)values.get(j)).doubleValue();
+						double d4 = (double)((Number)values.get(j + 1)).doubleValue();
+						return Double.valueOf((d3 + d4) / 2);
 					}
 				}
 				else
 				{
-					return values.get(((int)j));
+					return values.get(j);
 				}
 			}
 		}

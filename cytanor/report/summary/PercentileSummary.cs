@@ -57,14 +57,14 @@ namespace cytanor.report.summary
 				int num = this.values.size();
 				// Each of the n + 1 gaps covers this many percent, e.g. n = 4 gives 20.
 				double num2 = 100.0 / (double)(num + 1);
-				bool flag2 = (double)this.percentile <= num2;
+				bool flag2 = this.percentile <= num2;
 				if (flag2)
 				{
 					result = this.values.get(0);
 				}
 				else
 				{
-					bool flag3 = (double)this.percentile >= 100.0 - num2;
+					bool flag3 = this.percentile >= 100.0 - num2;
 					if (flag3)
 					{
 						result = this.values.get(num - 1);
@@ -75,7 +75,7 @@ namespace cytanor.report.summary
 						// and 2 are averaged.
 						double num3 = this.percentile / num2 - 1.0;
 						int num4 = (int)num3;
-						bool flag4 = (double)num4 != num3;
+						bool flag4 = num4 != num3;
 						if (flag4)
 						{
 							// Guards against rounding pushing the upper neighbour past the end.

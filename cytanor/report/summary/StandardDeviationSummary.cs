@@ -45,7 +45,7 @@ namespace cytanor.report.summary
 				return null;
 			}
 			double num2 = 0.0;
-			double num3 = this.sum / (double)num;
+			double num3 = this.sum / num;
 			for (int i = 0; i < num; i++)
 			{
 				double num4 = ((Number)this.values.get(i)).doubleValue();
@@ -53,7 +53,7 @@ namespace cytanor.report.summary
 				num2 += num5 * num5;
 			}
 			// Divides by n, not n - 1; for 2, 4, 6 the deviation is sqrt(8/3) ≈ 1.633.
-			return Double.valueOf((!this.squareRoot) ? (num2 / (double)num) : Math.sqrt(num2 / (double)num));
+			return Double.valueOf((!this.squareRoot) ? (num2 / num) : Math.sqrt(num2 / num));
 		}
 		
 		internal override void reset()

@@ -107,7 +107,7 @@ namespace cytanor.report.summary
 
 		public virtual SummaryFieldBase GetStore(SummaryField sf) // throws ReportException
 		{
-			SummaryState state = (SummaryState)states.@get((Object)sf);
+			SummaryState state = (SummaryState)states.@get(sf);
 			if (state != null)
 			{
 				SummaryFieldBase result = state.GetResult();
@@ -250,10 +250,10 @@ namespace cytanor.report.summary
 				{
 					BaseUtils.paranoid(new StringBuilder().append("### Created Summary State Machine for field '").append(sf.getName()).append("' ###").toString());
 					BaseUtils.paranoid(new StringBuilder().append("State type is   : ").append(Object.instancehelper_getClass(state).getSimpleName()).toString());
-					BaseUtils.paranoid(new StringBuilder().append("ResetEvaluator  : ").append((object)state.resetEvaluator).toString());
-					BaseUtils.paranoid(new StringBuilder().append("ChangeEvaluator : ").append((object)state.changeEvaluator).toString());
-					BaseUtils.paranoid(new StringBuilder().append("Using Store type: ").append((object)state.store == null ? null : Object.instancehelper_getClass(state.store).getSimpleName()).toString());
-					BaseUtils.paranoid(new StringBuilder().append("Function type is: ").append((object)state.function == null ? null : Object.instancehelper_getClass(state.function).getSimpleName()).toString());
+					BaseUtils.paranoid(new StringBuilder().append("ResetEvaluator  : ").append(state.resetEvaluator).toString());
+					BaseUtils.paranoid(new StringBuilder().append("ChangeEvaluator : ").append(state.changeEvaluator).toString());
+					BaseUtils.paranoid(new StringBuilder().append("Using Store type: ").append(state.store == null ? null : Object.instancehelper_getClass(state.store).getSimpleName()).toString());
+					BaseUtils.paranoid(new StringBuilder().append("Function type is: ").append(state.function == null ? null : Object.instancehelper_getClass(state.function).getSimpleName()).toString());
 				}
 				// Seeds the store at position 0 with the empty function's result so a value exists
 				// before any record is applied.
