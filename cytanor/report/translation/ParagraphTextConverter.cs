@@ -29,9 +29,9 @@ namespace cytanor.report.translation
 			for (int i = 0; i < partCount; i++)
 			{
 				FontProperties part = (FontProperties)(object)paragraph.getPart(i);
-				if ((object)part is TextPart)
+				if (part is TextPart)
 				{
-					if ((object)textPart == null)
+					if (textPart == null)
 					{
 						textPart = (TextPart)part;
 					}
@@ -48,7 +48,7 @@ namespace cytanor.report.translation
 			for (int j = 0; j < partCount; j++)
 			{
 				Element part2 = paragraph.getPart(j);
-				if ((object)part2 is TextPart)
+				if (part2 is TextPart)
 				{
 					TextPart textPart2 = (TextPart)part2;
 					stringBuffer.Append(textPart2.getText());
@@ -89,7 +89,7 @@ namespace cytanor.report.translation
 						for (int i3 = 0; i3 < partCount; i3++)
 						{
 							part = paragraph.getPart(i3);
-							if ((object)part is TextPart)
+							if (part is TextPart)
 							{
 								textPart = (TextPart)part;
 								break;
@@ -103,7 +103,7 @@ namespace cytanor.report.translation
 					break;
 				}
 				part = paragraph.getPart(i2);
-				if ((object)part is TextPart)
+				if (part is TextPart)
 				{
 					TextPart textPart3 = (TextPart)part;
 					if (textPart == null || FontFormulas.AreFontsEqual(textPart3, textPart))
@@ -137,7 +137,7 @@ namespace cytanor.report.translation
 				for (int i = 0; i < partCount; i++)
 				{
 					Element part = paragraph.getPart(i);
-					if ((object)part is FieldPart)
+					if (part is FieldPart)
 					{
 						fieldParts.add((FieldPart)part);
 					}
@@ -166,7 +166,7 @@ namespace cytanor.report.translation
 			for (int i = 0; i < partCount; i++)
 			{
 				Element part = p.getPart(i);
-				if ((object)part is TextPart)
+				if (part is TextPart)
 				{
 					TextPart textPart = (TextPart)part;
 					int fontIndex = GetFontIndex(textPart);

@@ -10,7 +10,7 @@ public class TranslationFactory {
     /// creates a new Translations without a reader.
     /// </summary>
     /// <returns> the new Translations </returns>
-    public static Translations CreateEmpty() => new((RFReader)null);
+    public static Translations CreateEmpty() => new(null);
 
     /// <summary>
     /// creates a new Translations that reads its translations from the given reader.

@@ -65,7 +65,7 @@ namespace cytanor.report.translation
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string toString()
 		{
-			return new java.lang.StringBuilder().append("TranslateHandler:").append((object)this.resourceBundle).toString();
+			return new java.lang.StringBuilder().append("TranslateHandler:").append(this.resourceBundle).toString();
 		}
 
 		[LineNumberTable(85)]
@@ -121,7 +121,7 @@ namespace cytanor.report.translation
 			}
 			catch (ReportException)
 			{
-				BaseUtils.error(new java.lang.StringBuilder().append("Cannot rename field ").append((object)summaryField).append(" to '").append(text).append("'").toString());
+				BaseUtils.error(new java.lang.StringBuilder().append("Cannot rename field ").append(summaryField).append(" to '").append(text).append("'").toString());
 			}
 		}
 	}
