@@ -119,7 +119,7 @@ namespace cytanor.report.util
                 return (Format)(object)new PatternNumberFormat2(((DecimalFormat)numberFormat_).toPattern(), ((DecimalFormat)numberFormat_).getDecimalFormatSymbols(), currencySymbol);
             }
             PatternNumberFormat2.ClassInit();
-            return (Format)(object)new PatternNumberFormat2(b, negativeType, b2, b3, nDecimalPlaces, roundingDigits, roundingMode, currencySymbolType, currencyPosition, thousandSeperatorsSymbol, decimalSeperatorsSymbol, currencySymbol, currencySeparator, showZeroAs, b4, (int)getZeroDigit(locale, numeralLanguage));
+            return (Format)(object)new PatternNumberFormat2(b, negativeType, b2, b3, nDecimalPlaces, roundingDigits, roundingMode, currencySymbolType, currencyPosition, thousandSeperatorsSymbol, decimalSeperatorsSymbol, currencySymbol, currencySeparator, showZeroAs, b4, getZeroDigit(locale, numeralLanguage));
         }
 
         public static DateFormat createDateFormat(Locale locale, int dateOrder, int yearType, int monthType, int dayType, int dayOfWeekType, int dateWindowsDefaultType, int eraType, int calendarType, string datePrefix, string dateFirstSeparator, string dateSecondSeparator, string dateSufix, string weekSep, int dayOfWeekPosition, int dayOfWeekEnclosure, int numeralLanguage, TimeZone timezone)
@@ -140,7 +140,7 @@ namespace cytanor.report.util
                     break;
                 default:
                     ReportDateFormat.EnsureInitialized();
-                    instance = (DateFormat)new ReportDateFormat(dateOrder, yearType, monthType, dayType, dayOfWeekType, eraType, calendarType, datePrefix, dateFirstSeparator, dateSecondSeparator, dateSufix, weekSep, dayOfWeekPosition, dayOfWeekEnclosure, locale, getZeroDigit(locale, numeralLanguage));
+                    instance = new ReportDateFormat(dateOrder, yearType, monthType, dayType, dayOfWeekType, eraType, calendarType, datePrefix, dateFirstSeparator, dateSecondSeparator, dateSufix, weekSep, dayOfWeekPosition, dayOfWeekEnclosure, locale, getZeroDigit(locale, numeralLanguage));
                     break;
             }
             // This is applied after construction, so the locale default formats also render native
@@ -176,7 +176,7 @@ namespace cytanor.report.util
             }
             else
             {
-                instance = (DateFormat)new ReportTimeFormat(timeBase, amPmOrder, hourType, minuteType, secondType, hourMinuteSeperator, minuteSecondSeperator, amString, pmString, getZeroDigit(locale, numeralLanguage));
+                instance = new ReportTimeFormat(timeBase, amPmOrder, hourType, minuteType, secondType, hourMinuteSeperator, minuteSecondSeperator, amString, pmString, getZeroDigit(locale, numeralLanguage));
             }
             setZeroDigit(instance.getNumberFormat(), locale, numeralLanguage);
             if (timezone != null)
@@ -196,11 +196,11 @@ namespace cytanor.report.util
             {
                 return ZeroDigits[i];
             }
-            Character ch = (Character)ZeroDigitCache.get((object)l);
+            Character ch = (Character)ZeroDigitCache.get(l);
             if (ch == null)
             {
                 ch = Character.valueOf(((DecimalFormat)NumberFormat.getNumberInstance(l)).getDecimalFormatSymbols().getZeroDigit());
-                ((HashMap)ZeroDigitCache).put((object)l, (object)ch);
+                ZeroDigitCache.put(l, ch);
             }
             return ch.charValue();
         }
@@ -259,37 +259,37 @@ namespace cytanor.report.util
             // Getter method names kept in a set and exposed through EXCLUDED_GETTER. Lookups match
             // the exact method name.
             ExcludedGetters = new HashSet();
-            ExcludedGetters.add((object)"getDateWindowsDefaultType");
-            ExcludedGetters.add((object)"getReverseSignForDisplay");
-            ExcludedGetters.add((object)"getLineSpacing");
-            ExcludedGetters.add((object)"getUseSystemDefaultFormat");
-            ExcludedGetters.add((object)"getUnderline");
-            ExcludedGetters.add((object)"getEndSection");
-            ExcludedGetters.add((object)"getX2");
-            ExcludedGetters.add((object)"getY2");
-            ExcludedGetters.add((object)"getX");
-            ExcludedGetters.add((object)"getY");
-            ExcludedGetters.add((object)"getWidth");
-            ExcludedGetters.add((object)"getHeight");
-            ExcludedGetters.add((object)"getText");
-            ExcludedGetters.add((object)"getField");
-            ExcludedGetters.add((object)"getImageKeyFormula");
-            ExcludedGetters.add((object)"getImageLocationFormula");
-            ExcludedGetters.add((object)"getRealReferencedObjectCount");
-            ExcludedGetters.add((object)"getReferencedObjectCount");
-            ExcludedGetters.add((object)"getReferencedObjects");
-            ExcludedGetters.add((object)"getType");
-            ExcludedGetters.add((object)"getTypeAsString");
-            ExcludedGetters.add((object)"isInCrossTab");
-            ExcludedGetters.add((object)"getHyperlinkType");
-            ExcludedGetters.add((object)"getPropertyFormulas");
-            ExcludedGetters.add((object)"getEngine");
-            ExcludedGetters.add((object)"getParent");
-            ExcludedGetters.add((object)"getParentParagraph");
-            ExcludedGetters.add((object)"getPartCount");
-            ExcludedGetters.add((object)"getPart");
-            ExcludedGetters.add((object)"getClass");
-            ExcludedGetters.add((object)"isDOMParser");
+            ExcludedGetters.add("getDateWindowsDefaultType");
+            ExcludedGetters.add("getReverseSignForDisplay");
+            ExcludedGetters.add("getLineSpacing");
+            ExcludedGetters.add("getUseSystemDefaultFormat");
+            ExcludedGetters.add("getUnderline");
+            ExcludedGetters.add("getEndSection");
+            ExcludedGetters.add("getX2");
+            ExcludedGetters.add("getY2");
+            ExcludedGetters.add("getX");
+            ExcludedGetters.add("getY");
+            ExcludedGetters.add("getWidth");
+            ExcludedGetters.add("getHeight");
+            ExcludedGetters.add("getText");
+            ExcludedGetters.add("getField");
+            ExcludedGetters.add("getImageKeyFormula");
+            ExcludedGetters.add("getImageLocationFormula");
+            ExcludedGetters.add("getRealReferencedObjectCount");
+            ExcludedGetters.add("getReferencedObjectCount");
+            ExcludedGetters.add("getReferencedObjects");
+            ExcludedGetters.add("getType");
+            ExcludedGetters.add("getTypeAsString");
+            ExcludedGetters.add("isInCrossTab");
+            ExcludedGetters.add("getHyperlinkType");
+            ExcludedGetters.add("getPropertyFormulas");
+            ExcludedGetters.add("getEngine");
+            ExcludedGetters.add("getParent");
+            ExcludedGetters.add("getParentParagraph");
+            ExcludedGetters.add("getPartCount");
+            ExcludedGetters.add("getPart");
+            ExcludedGetters.add("getClass");
+            ExcludedGetters.add("isDOMParser");
         }
 
         public static HashSet EXCLUDED_GETTER

@@ -53,9 +53,9 @@ namespace cytanor.report.util
             // every pixel fully transparent.
             BufferedImage bufferedImage = new BufferedImage(i1, i2, 2);
             Graphics2D graphics2D = (Graphics2D)bufferedImage.getGraphics();
-            ((Graphics)graphics2D).setColor(new Color(1f, 1f, 1f, 0f));
-            ((Graphics)graphics2D).fillRect(0, 0, i1, i2);
-            ((Graphics)graphics2D).dispose();
+            graphics2D.setColor(new Color(1f, 1f, 1f, 0f));
+            graphics2D.fillRect(0, 0, i1, i2);
+            graphics2D.dispose();
             return bufferedImage;
         }
 
@@ -73,25 +73,25 @@ namespace cytanor.report.util
             GeneralPath generalPath = new GeneralPath();
             if (num != 0)
             {
-                ((Path2D.Float)generalPath).moveTo(2f, 2f);
-                ((Path2D.Float)generalPath).lineTo((float)(i1 - 2), 2f);
-                ((Path2D.Float)generalPath).lineTo((float)(i1 / 2f), (float)(i2 - 2));
+                generalPath.moveTo(2f, 2f);
+                generalPath.lineTo(i1 - 2, 2f);
+                generalPath.lineTo((float)(i1 / 2f), i2 - 2);
             }
             else
             {
-                ((Path2D.Float)generalPath).moveTo(2f, (float)(i2 - 2));
-                ((Path2D.Float)generalPath).lineTo((float)(i1 - 2), (float)(i2 - 2));
-                ((Path2D.Float)generalPath).lineTo((float)(i1 / 2f), 2f);
+                generalPath.moveTo(2f, i2 - 2);
+                generalPath.lineTo(i1 - 2, i2 - 2);
+                generalPath.lineTo((float)(i1 / 2f), 2f);
             }
-            ((Path2D)generalPath).closePath();
-            graphics2D.setRenderingHint(RenderingHints.KEY_ANTIALIASING, (object)RenderingHints.VALUE_ANTIALIAS_ON);
-            ((Graphics)graphics2D).setColor(color);
-            graphics2D.fill((Shape)generalPath);
+            generalPath.closePath();
+            graphics2D.setRenderingHint(RenderingHints.KEY_ANTIALIASING, RenderingHints.VALUE_ANTIALIAS_ON);
+            graphics2D.setColor(color);
+            graphics2D.fill(generalPath);
             if (flag)
             {
                 // Rule 1 is AlphaComposite.CLEAR. The glyphs therefore erase the fill to
                 // transparent pixels instead of painting in color c.
-                graphics2D.setComposite((Composite)AlphaComposite.getInstance(1));
+                graphics2D.setComposite(AlphaComposite.getInstance(1));
                 string text = "α＃";
                 Font font = new Font("Sans Serif", Font.BOLD, 12);
                 Rectangle2D stringBounds = font.getStringBounds(text, graphics2D.getFontRenderContext());
@@ -99,22 +99,22 @@ namespace cytanor.report.util
                 // height. For example, a 40x40 image with 12pt bounds of 20x10 gives min(1.0, 2.0)
                 // = 1.0, so the font stays 12pt.
                 double n = Math.min(i1 /
-                                    (2.0 * ((RectangularShape)stringBounds).getWidth()),
-                    i2 / (2.0 * ((RectangularShape)stringBounds).getHeight()));
+                                    (2.0 * stringBounds.getWidth()),
+                    i2 / (2.0 * stringBounds.getHeight()));
                 Font font2 = font.deriveFont((float)(n * font.getSize2D()));
                 Rectangle2D stringBounds2 = font2.getStringBounds(text, graphics2D.getFontRenderContext());
-                ((Graphics)graphics2D).setFont(font2);
-                int n2 = (int)(i1 - ((RectangularShape)stringBounds2).getWidth()) / 2;
+                graphics2D.setFont(font2);
+                int n2 = (int)(i1 - stringBounds2.getWidth()) / 2;
                 // getY is the negative ascent, so n3 is the distance from the baseline up to the
                 // top of the text. n4 is the descent below the baseline.
-                int n3 = (int)Math.round(Math.abs(((RectangularShape)stringBounds2).getY()));
-                int n4 = (int)Math.ceil(((RectangularShape)stringBounds2).getHeight() + ((RectangularShape)stringBounds2).getY());
+                int n3 = (int)Math.round(Math.abs(stringBounds2.getY()));
+                int n4 = (int)Math.ceil(stringBounds2.getHeight() + stringBounds2.getY());
                 // The text sits against the wide edge: near the top when the triangle points down,
                 // and near the bottom when it points up.
                 int n5 = ((num != 0) ? (1 + n3) : (i2 - 1 - n4));
                 graphics2D.drawString(text, n2, n5);
             }
-            ((Graphics)graphics2D).dispose();
+            graphics2D.dispose();
             return bufferedImage;
         }
 
@@ -125,9 +125,9 @@ namespace cytanor.report.util
         public static byte[] ToPngBase64Bytes(BufferedImage bi)
         {
             ByteArrayOutputStream byteArrayOutputStream = new ByteArrayOutputStream();
-            ((OutputStream)byteArrayOutputStream).write(PngDataPrefix);
-            OutputStream outputStream = java.util.Base64.getMimeEncoder().wrap((OutputStream)byteArrayOutputStream);
-            ImageIO.write((RenderedImage)bi, "png", outputStream);
+            byteArrayOutputStream.write(PngDataPrefix);
+            OutputStream outputStream = java.util.Base64.getMimeEncoder().wrap(byteArrayOutputStream);
+            ImageIO.write(bi, "png", outputStream);
             // Closing the encoder writes the final Base64 padding. It must happen before
             // toByteArray, or the output is truncated.
             outputStream.close();

@@ -458,7 +458,7 @@ namespace cytanor.report.util
                 // Scaling happens before splitting, so a percent value 0.125 is formatted as 12.5.
                 if (multiplier != 1)
                 {
-                    value = value.multiply(java.math.BigDecimal.valueOf((long)multiplier));
+                    value = value.multiply(java.math.BigDecimal.valueOf(multiplier));
                 }
                 return this.AppendFormatted(result, this.SplitDecimal(value));
             }
@@ -490,7 +490,7 @@ namespace cytanor.report.util
             {
                 if (multiplier != 1)
                 {
-                    value = value.multiply(java.math.BigInteger.valueOf((long)multiplier));
+                    value = value.multiply(java.math.BigInteger.valueOf(multiplier));
                 }
                 return this.AppendFormatted(result, this.SplitBigInteger(value));
             }

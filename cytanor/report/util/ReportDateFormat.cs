@@ -77,7 +77,7 @@ namespace cytanor.report.util
 
 		[LineNumberTable(new byte[] { 159, 94, 129, 67, 106, 163, 100, 238, 70, 159,
 			1, 106, 131, 106, 163, 106, 163, 152, 127, 9, 131,
-			127, 9, 195, 159, 1, 106, 131, 106, 163, 106, 195, 100, (byte)174 })]
+			127, 9, 195, 159, 1, 106, 131, 106, 163, 106, 195, 100, 174 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private StringBuffer AppendDayOfWeek(Calendar c, StringBuffer sb, bool separatorFirst)
 		{
@@ -190,11 +190,11 @@ namespace cytanor.report.util
 			return sb;
 		}
 
-		[LineNumberTable(new byte[] { 159, 75, 66, 105, 171, (byte)238, 71, 159, 2, (byte)114,
-			106, 159, 5, (byte)174, (byte)115, 106, (byte)114, (byte)174, 106, (byte)134, (byte)114, 106,
-			159, 5, (byte)174, (byte)115, 106, (byte)114, (byte)174, 106, (byte)134, (byte)115, 106, 159,
-			4, (byte)174, (byte)114, 106, (byte)114, (byte)174, 106, (byte)131, 106, (byte)110, (byte)170,
-			(byte)142, 106, (byte)171 })]
+		[LineNumberTable(new byte[] { 159, 75, 66, 105, 171, 238, 71, 159, 2, 114,
+			106, 159, 5, 174, 115, 106, 114, 174, 106, 134, 114, 106,
+			159, 5, 174, 115, 106, 114, 174, 106, 134, 115, 106, 159,
+			4, 174, 114, 106, 114, 174, 106, 131, 106, 110, 170,
+			142, 106, 171 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private StringBuffer AppendDate(Calendar c, StringBuffer sb)
 		{
@@ -331,7 +331,7 @@ namespace cytanor.report.util
 				{
 					throw;
 				}
-				return @out.append(new StringBuilder().append("(").append((object)ex).append(")").toString());
+				return @out.append(new StringBuilder().append("(").append(ex).append(")").toString());
 			}
 		}
 

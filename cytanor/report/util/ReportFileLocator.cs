@@ -58,7 +58,7 @@ namespace cytanor.report.util
             if (resource != null)
             {
                 // The URL path is decoded because it may contain escapes such as %20.
-                file = new File(ServerUtils.decode(resource.getFile(), (string)null, false));
+                file = new File(ServerUtils.decode(resource.getFile(), null, false));
                 if (file.exists() && file.isFile())
                 {
                     if (BaseUtils.isDebug())

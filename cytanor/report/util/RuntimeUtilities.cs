@@ -92,7 +92,7 @@ namespace cytanor.report.util
 					UTF8StreamWriter writer = new UTF8StreamWriter(byteArrayOutputStream);
 					writer.write("var groupTreeJson=");
 					Json json = new Json();
-					json.toJson((object)stringUTF, (Appendable)writer);
+					json.toJson(stringUTF, writer);
 					writer.close();
 					byte[] result = byteArrayOutputStream.toByteArray();
 					return result;

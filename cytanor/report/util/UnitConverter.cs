@@ -7,7 +7,7 @@ namespace cytanor.report.util
         /// </summary>
         public static double TwipsToPoints(int i)
         {
-            return (double)i / 20.0;
+            return i / 20.0;
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace cytanor.report.util
             }
             catch (global::cytanor.error.WrappedRuntimeException e)
             {
-                throw (System.Exception)java.lang.Throwable.instancehelper_getCause(e);
+                throw java.lang.Throwable.instancehelper_getCause(e);
             }
             if (cache.isFailedReport(key))
             {
@@ -86,7 +86,7 @@ namespace cytanor.report.util
             }
             catch (global::cytanor.error.WrappedRuntimeException e)
             {
-                throw (System.Exception)java.lang.Throwable.instancehelper_getCause(e);
+                throw java.lang.Throwable.instancehelper_getCause(e);
             }
             finally
             {
