@@ -251,14 +251,14 @@ namespace cytanor.viewer
 				{
 					SwingReportView oldView = (SwingReportView)ActionPool.GetCurrentReportView(this.pool);
 					oldView.GetViewerBase().removePropertyChangeListener(this);
-					((global::java.awt.Component)oldView).removePropertyChangeListener((global::java.beans.PropertyChangeListener)this);
+					oldView.removePropertyChangeListener(this);
 				}
 				ActionPool.SetCurrentReportView(this.pool, rv);
 				if (ActionPool.GetCurrentReportView(this.pool) != null)
 				{
 					SwingReportView newView = (SwingReportView)ActionPool.GetCurrentReportView(this.pool);
 					newView.GetViewerBase().addPropertyChangeListener(this);
-					((global::java.awt.Component)newView).addPropertyChangeListener((global::java.beans.PropertyChangeListener)this);
+					newView.addPropertyChangeListener(this);
 				}
 				// Built-in actions are notified before user actions; a null view is passed through
 				// to all of them.

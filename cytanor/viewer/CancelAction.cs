@@ -20,7 +20,7 @@ internal class CancelAction : AbstractAction
 	public override void actionPerformed(ActionEvent e)
 	{
 		DateWindow.SetSelectedIndex(owner, -1);
-		((Dialog)owner).setVisible(false);
-		((Window)owner).dispose();
+		owner.setVisible(false);
+		owner.dispose();
 	}
 }

@@ -16,6 +16,6 @@ internal class CancelClickListener : MouseAdapter
 	{
 		// Clears the selection so getSelected returns null.
 		DateWindow.SetSelectedIndex(owner, -1);
-		((Dialog)owner).setVisible(false);
+		owner.setVisible(false);
 	}
 }

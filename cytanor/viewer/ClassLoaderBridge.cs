@@ -39,7 +39,7 @@ namespace cytanor.viewer
 					string text3 = java.lang.Object.instancehelper_getClass(obj1).getSuperclass().getName().Replace('.', '/');
 					// Reads this class's own compiled bytes through this loader's class, so the
 					// resource must be reachable from it.
-					java.io.InputStream resourceAsStream = java.lang.Object.instancehelper_getClass((object)this).getResourceAsStream("/" + text + ".class");
+					java.io.InputStream resourceAsStream = java.lang.Object.instancehelper_getClass(this).getResourceAsStream("/" + text + ".class");
 					byte[] array2 = new byte[resourceAsStream.available()];
 					new java.io.DataInputStream(resourceAsStream).readFully(array2);
 					resourceAsStream.close();

@@ -24,7 +24,7 @@ internal class ConfirmAction : AbstractAction
 		{
 			DateWindow.SetSelectedIndex(owner, 0);
 		}
-		((Dialog)owner).setVisible(false);
-		((Window)owner).dispose();
+		owner.setVisible(false);
+		owner.dispose();
 	}
 }

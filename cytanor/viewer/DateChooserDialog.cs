@@ -109,7 +109,7 @@ namespace cytanor.viewer
 				DateWindow.InitializeClass();
 				// The picker opens just below the button; type 10 turns off its date part and type
 				// 9 turns off its time part.
-				DateChooserDialog.SetDateWindow(dialog, new DateWindow(OwnerDialog, (int)DateChooserDialog.GetDateButton(Owner).getLocationOnScreen().getX(), (int)DateChooserDialog.GetDateButton(Owner).getLocationOnScreen().getY() + (int)DateChooserDialog.GetDateButton(Owner).getHeight(), instance.getTime(), TypeCode != 10, TypeCode != 9));
+				DateChooserDialog.SetDateWindow(dialog, new DateWindow(OwnerDialog, (int)DateChooserDialog.GetDateButton(Owner).getLocationOnScreen().getX(), (int)DateChooserDialog.GetDateButton(Owner).getLocationOnScreen().getY() + DateChooserDialog.GetDateButton(Owner).getHeight(), instance.getTime(), TypeCode != 10, TypeCode != 9));
 				if (value != 0)
 				{
 					javax.swing.JDialog.setDefaultLookAndFeelDecorated(true);

@@ -27,8 +27,8 @@ namespace cytanor.viewer
 			start.setTime(d1);
 			Calendar end = Calendar.getInstance();
 			end.setTime(d2);
-			prompt.setStartValue(new SinglePromptValue(start, (string)null, i));
-			prompt.setEndValue(new SinglePromptValue(end, (string)null, i));
+			prompt.setStartValue(new SinglePromptValue(start, null, i));
+			prompt.setEndValue(new SinglePromptValue(end, null, i));
 			return prompt;
 		}
 

@@ -52,7 +52,7 @@ namespace cytanor.viewer
 				{
 					int selectedIndex = DateRangePanel.GetWeekCombo(this.owner).getSelectedIndex();
 					bool popupVisible = DateRangePanel.GetWeekCombo(this.owner).isPopupVisible();
-					DateRangePanel.GetWeekCombo(this.owner).setModel(new DefaultComboBoxModel((object[])DatePromptFactory.GetWeeksInYear(this.targetYear)));
+					DateRangePanel.GetWeekCombo(this.owner).setModel(new DefaultComboBoxModel(DatePromptFactory.GetWeeksInYear(this.targetYear)));
 					DateRangePanel.GetWeekCombo(this.owner).setSelectedIndex(Math.min(selectedIndex, DateRangePanel.GetWeekCombo(this.owner).getItemCount() - 1));
 					DateRangePanel.GetWeekCombo(this.owner).setPopupVisible(popupVisible);
 					DateRangePanel.GetWeekCombo(this.owner).repaint();
@@ -487,18 +487,18 @@ namespace cytanor.viewer
 			this.toField.setName("daterange.dfTo");
 			this.toField.setFocusLostBehavior(3);
 			this.fromField.setFocusLostBehavior(3);
-			new RealtimeValidationPopup(this.toField, (JComboBox)null, this.dateType, false);
-			new RealtimeValidationPopup(this.fromField, (JComboBox)null, this.dateType, false);
+			new RealtimeValidationPopup(this.toField, null, this.dateType, false);
+			new RealtimeValidationPopup(this.fromField, null, this.dateType, false);
 			this.RegisterControlMappings();
 			int year = this.calendar.@get(Calendar.YEAR);
-			this.weekCombo.setModel(new DefaultComboBoxModel((object[])DatePromptFactory.GetWeeksInYear(year)));
+			this.weekCombo.setModel(new DefaultComboBoxModel(DatePromptFactory.GetWeeksInYear(year)));
 			this.weekCombo.setEditable(false);
-			this.monthCombo.setModel(new DefaultComboBoxModel((object[])DateRangePanel.MonthNames));
+			this.monthCombo.setModel(new DefaultComboBoxModel(DateRangePanel.MonthNames));
 			this.monthCombo.setEditable(false);
-			this.quarterCombo.setModel(new DefaultComboBoxModel((object[])DateRangePanel.QuarterNumbers));
+			this.quarterCombo.setModel(new DefaultComboBoxModel(DateRangePanel.QuarterNumbers));
 			this.quarterCombo.setEditable(false);
 			this.yearCombo.setName("cmbYear");
-			this.yearCombo.setModel(new DefaultComboBoxModel((object[])DatePromptFactory.GetRecentYears(8)));
+			this.yearCombo.setModel(new DefaultComboBoxModel(DatePromptFactory.GetRecentYears(8)));
 			this.yearCombo.setEditable(true);
 			Vector vector = new Vector();
 			// Custom values come first in the predefined list, so their count offsets every fixed
@@ -506,7 +506,7 @@ namespace cytanor.viewer
 			this.CollectCustomValues(vector);
 			bool hasCustomValues = vector.size() > 0;
 			this.customValueCount = vector.size();
-			vector.addAll((Collection)DatePromptFactory.BuildDatePrompts(this.dateType));
+			vector.addAll(DatePromptFactory.BuildDatePrompts(this.dateType));
 			this.predefinedCombo.setModel(new DefaultComboBoxModel(vector));
 			this.predefinedCombo.setName("cmbPredefined");
 			this.predefinedCombo.setEditable(false);
@@ -697,7 +697,7 @@ namespace cytanor.viewer
 				this.yearCombo.setSelectedItem(new Integer(selectedYear));
 				this.quarterCombo.setSelectedIndex(quarter);
 				this.monthCombo.setSelectedIndex(month);
-				this.weekCombo.setModel(new DefaultComboBoxModel((object[])DatePromptFactory.GetWeeksInYear(selectedYear)));
+				this.weekCombo.setModel(new DefaultComboBoxModel(DatePromptFactory.GetWeeksInYear(selectedYear)));
 				// A week beyond the rebuilt list falls back to the first entry, so
 				// setSelectedIndex always gets a valid index.
 				if (week >= this.weekCombo.getModel().getSize())
@@ -1051,7 +1051,7 @@ namespace cytanor.viewer
 			int endMonth = end.@get(Calendar.MONTH);
 			int endYear = end.@get(Calendar.YEAR);
 			int endDay = end.@get(Calendar.DAY_OF_MONTH);
-			this.weekCombo.setModel(new DefaultComboBoxModel((object[])DatePromptFactory.GetWeeksInYear(endYear)));
+			this.weekCombo.setModel(new DefaultComboBoxModel(DatePromptFactory.GetWeeksInYear(endYear)));
 			// A month matches when the start is day 1 and the day after the end is day 1 of the
 			// same month and year. Example: start 1 March, end 31 March; the next day is 1 April,
 			// so day-of-month is 1. The end is moved back afterwards so the later checks see the

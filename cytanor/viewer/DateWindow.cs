@@ -85,20 +85,20 @@ public class DateWindow : JDialog
 
 	private void InitializeComponents()
 	{
-		((JComponent)getRootPane()).setBorder(BorderFactory.createLineBorder(Color.BLACK));
-		((Container)getContentPane()).setLayout(null);
-		((Component)getContentPane()).setBackground(Color.WHITE);
-		((JComponent)titlePanel).setBackground(Color.BLUE);
-		((Component)titlePanel).setBounds(0, 0, 210, 20);
+		getRootPane().setBorder(BorderFactory.createLineBorder(Color.BLACK));
+		getContentPane().setLayout(null);
+		getContentPane().setBackground(Color.WHITE);
+		titlePanel.setBackground(Color.BLUE);
+		titlePanel.setBounds(0, 0, 210, 20);
 		// The close box cancels: its click listener clears the selection and hides the dialog.
 		closeButton = new CloseButtonPanel(this);
-		((Component)closeButton).addMouseListener(new CancelClickListener(this));
-		((JComponent)closeButton).setBackground(Color.LIGHT_GRAY);
-		((Component)closeButton).setBounds(194, 0, 20, 15);
-		((Container)titlePanel).setLayout(new FlowLayout(FlowLayout.RIGHT));
-		((Container)titlePanel).add((Component)closeButton);
-		((Component)closeButton).setName("DateWindow.closeButton");
-		((Container)getContentPane()).add((Component)titlePanel);
+		closeButton.addMouseListener(new CancelClickListener(this));
+		closeButton.setBackground(Color.LIGHT_GRAY);
+		closeButton.setBounds(194, 0, 20, 15);
+		titlePanel.setLayout(new FlowLayout(FlowLayout.RIGHT));
+		titlePanel.add(closeButton);
+		closeButton.setName("DateWindow.closeButton");
+		getContentPane().add(titlePanel);
 		// Window height grows per section: 20 for the title bar, 185 for the calendar, 35 for the
 		// time row, and 20 more for the "now" link when the calendar is absent.
 		int height = 20;
@@ -106,12 +106,12 @@ public class DateWindow : JDialog
 		if (showCalendar)
 		{
 			height += 185;
-			((Component)previousButton).setBounds(0, 20, 20, 20);
-			((Component)nextButton).setBounds(190, 20, 20, 20);
-			((AbstractButton)previousButton).setMargin(new Insets(0, 0, 0, 0));
-			((AbstractButton)previousButton).addActionListener(new PreviousMonthListener(this));
-			((AbstractButton)nextButton).setMargin(new Insets(0, 0, 0, 0));
-			((AbstractButton)nextButton).addActionListener(new NextMonthListener(this));
+			previousButton.setBounds(0, 20, 20, 20);
+			nextButton.setBounds(190, 20, 20, 20);
+			previousButton.setMargin(new Insets(0, 0, 0, 0));
+			previousButton.addActionListener(new PreviousMonthListener(this));
+			nextButton.setMargin(new Insets(0, 0, 0, 0));
+			nextButton.addActionListener(new NextMonthListener(this));
 			// Month names come from day 1 of each month in 2000, so the combo box index matches
 			// the Calendar month number 0 to 11.
 			string[] monthNames = new string[12];
@@ -122,26 +122,26 @@ public class DateWindow : JDialog
 				monthNames[i] = FormatMonth(monthCalendar.getTime());
 			}
 			monthComboBox = new JComboBox(monthNames);
-			((Container)headerPanel).setLayout(new GridBagLayout());
-			((Component)headerPanel).setBounds(20, 20, 170, 20);
-			((Component)monthLabel).addMouseListener(new MonthLabelListener(this));
-			((JComponent)todayLabel).setFont(((Component)todayLabel).getFont().deriveFont(java.awt.Font.PLAIN));
-			((Component)todayLabel).setName("datewindow.currentDate");
-			((Component)todayLabel).addMouseListener(new TodayLabelListener(this));
-			((Component)yearLabel).addMouseListener(new YearLabelListener(this));
+			headerPanel.setLayout(new GridBagLayout());
+			headerPanel.setBounds(20, 20, 170, 20);
+			monthLabel.addMouseListener(new MonthLabelListener(this));
+			todayLabel.setFont(todayLabel.getFont().deriveFont(java.awt.Font.PLAIN));
+			todayLabel.setName("datewindow.currentDate");
+			todayLabel.addMouseListener(new TodayLabelListener(this));
+			yearLabel.addMouseListener(new YearLabelListener(this));
 			// The combo is not added yet; clicking the month label swaps it into the header.
 			monthComboBox.addActionListener(new MonthComboListener(this));
-			((Component)yearField).addKeyListener(new YearFieldKeyListener(this));
-			((JLabel)monthLabel).setHorizontalAlignment(4);
-			((JComponent)monthComboBox).setPreferredSize(new Dimension(85, 20));
-			((JComponent)monthLabel).setPreferredSize(new Dimension(85, 20));
-			((JComponent)yearField).setPreferredSize(new Dimension(85, 20));
-			((JComponent)yearLabel).setPreferredSize(new Dimension(85, 20));
-			((Container)headerPanel).add((Component)monthLabel, leftConstraints);
-			((Container)headerPanel).add((Component)yearLabel, rightConstraints);
-			((Container)getContentPane()).add((Component)previousButton);
-			((Container)getContentPane()).add((Component)nextButton);
-			((Container)getContentPane()).add((Component)headerPanel);
+			yearField.addKeyListener(new YearFieldKeyListener(this));
+			monthLabel.setHorizontalAlignment(4);
+			monthComboBox.setPreferredSize(new Dimension(85, 20));
+			monthLabel.setPreferredSize(new Dimension(85, 20));
+			yearField.setPreferredSize(new Dimension(85, 20));
+			yearLabel.setPreferredSize(new Dimension(85, 20));
+			headerPanel.add(monthLabel, leftConstraints);
+			headerPanel.add(yearLabel, rightConstraints);
+			getContentPane().add(previousButton);
+			getContentPane().add(nextButton);
+			getContentPane().add(headerPanel);
 			SimpleDateFormat weekdayFormat = new SimpleDateFormat("EE");
 			Calendar weekdayCalendar = Calendar.getInstance();
 			int firstDayOfWeek = weekdayCalendar.getFirstDayOfWeek();
@@ -151,10 +151,10 @@ public class DateWindow : JDialog
 				// Maps column j to a DAY_OF_WEEK value 1 to 7 starting at the locale's first
 				// weekday; with a Monday start (2), column 6 gives (2-1+6)%7+1 = 1, Sunday.
 				weekdayCalendar.set(Calendar.DAY_OF_WEEK, (firstDayOfWeek - 1 + j) % 7 + 1);
-				((JLabel)weekdayLabels[j]).setText(((DateFormat)weekdayFormat).format(weekdayCalendar.getTime()));
-				((Component)weekdayLabels[j]).setBounds(j * 30, 40, 30, 20);
-				((JLabel)weekdayLabels[j]).setHorizontalAlignment(0);
-				((Container)getContentPane()).add((Component)weekdayLabels[j]);
+				weekdayLabels[j].setText(weekdayFormat.format(weekdayCalendar.getTime()));
+				weekdayLabels[j].setBounds(j * 30, 40, 30, 20);
+				weekdayLabels[j].setHorizontalAlignment(0);
+				getContentPane().add(weekdayLabels[j]);
 			}
 			// Six rows of seven cells cover any month, including a 31-day month that starts on the
 			// last weekday column.
@@ -163,19 +163,19 @@ public class DateWindow : JDialog
 				int column = k % 7;
 				int row = k / 7;
 				dayLabels[k] = new JLabel(java.lang.String.valueOf(k));
-				((Component)dayLabels[k]).setName("calDate" + java.lang.String.valueOf(k));
-				((Component)dayLabels[k]).setBounds(column * 30, 60 + row * 20, 30, 20);
-				((JLabel)dayLabels[k]).setHorizontalAlignment(0);
-				((JComponent)dayLabels[k]).setOpaque(true);
-				((JComponent)dayLabels[k]).setBackground(Color.WHITE);
-				((Component)dayLabels[k]).addMouseListener(new DayLabelListener(this, k));
-				((Container)getContentPane()).add((Component)dayLabels[k]);
+				dayLabels[k].setName("calDate" + java.lang.String.valueOf(k));
+				dayLabels[k].setBounds(column * 30, 60 + row * 20, 30, 20);
+				dayLabels[k].setHorizontalAlignment(0);
+				dayLabels[k].setOpaque(true);
+				dayLabels[k].setBackground(Color.WHITE);
+				dayLabels[k].addMouseListener(new DayLabelListener(this, k));
+				getContentPane().add(dayLabels[k]);
 			}
-			((Component)todayLabel).setBounds(0, 180, 210, 20);
-			((JLabel)todayLabel).setText(Messages.getMsg("prompt.today") + " " + ((Format)DateFormat.getDateInstance(3)).format(today));
-			((JComponent)todayLabel).setForeground(Color.RED);
-			((JLabel)todayLabel).setHorizontalAlignment(0);
-			((Container)getContentPane()).add((Component)todayLabel);
+			todayLabel.setBounds(0, 180, 210, 20);
+			todayLabel.setText(Messages.getMsg("prompt.today") + " " + ((Format)DateFormat.getDateInstance(3)).format(today));
+			todayLabel.setForeground(Color.RED);
+			todayLabel.setHorizontalAlignment(0);
+			getContentPane().add(todayLabel);
 			// Fills calendarDates, which getSelected reads by index, so it must run before the
 			// dialog is shown.
 			RefreshCalendar();
@@ -188,16 +188,16 @@ public class DateWindow : JDialog
 			if (showCalendar)
 			{
 				JPanel separator = new JPanel();
-				((Component)separator).setBounds(0, timeRowY + 3, 210, 2);
-				((JComponent)separator).setBackground(Color.LIGHT_GRAY);
-				((Container)getContentPane()).add((Component)separator);
+				separator.setBounds(0, timeRowY + 3, 210, 2);
+				separator.setBackground(Color.LIGHT_GRAY);
+				getContentPane().add(separator);
 				timeRowY += 10;
 			}
 			else
 			{
 				timeRowY += 7;
 			}
-			((Component)nowLabel).addMouseListener(new NowLabelListener(this));
+			nowLabel.addMouseListener(new NowLabelListener(this));
 			// The time is copied onto 1 January 1970 so the spinner value stays inside the
 			// 00:00:00 to 23:59:59 bounds, which carry the same date.
 			timeDate = new Date(initialDate.getTime());
@@ -206,51 +206,51 @@ public class DateWindow : JDialog
 			timeCalendar.set(Calendar.YEAR, 1970);
 			timeCalendar.set(Calendar.MONTH, 0);
 			timeCalendar.set(Calendar.DAY_OF_MONTH, 1);
-			((Calendar)timeCalendar).set(Calendar.MILLISECOND, 0);
-			java.sql.Time time = new java.sql.Time(((Calendar)timeCalendar).getTime().getTime());
+			timeCalendar.set(Calendar.MILLISECOND, 0);
+			java.sql.Time time = new java.sql.Time(timeCalendar.getTime().getTime());
 			java.sql.Time minTime = java.sql.Time.valueOf("00:00:00");
 			java.sql.Time maxTime = java.sql.Time.valueOf("23:59:59");
 			// Field 13 is Calendar.SECOND, the step used by the spinner arrows.
 			SpinnerDateModel spinnerModel = new SpinnerDateModel(time, minTime, maxTime, Calendar.SECOND);
-			timeSpinner = new JSpinner((SpinnerModel)spinnerModel);
+			timeSpinner = new JSpinner(spinnerModel);
 			SimpleDateFormat timeFormat = (SimpleDateFormat)DateFormat.getTimeInstance(2);
-			JSpinner.DateEditor editor = new JSpinner.DateEditor(timeSpinner, ((SimpleDateFormat)timeFormat).toPattern());
-			timeSpinner.setEditor((JComponent)editor);
-			((Component)timeSpinner).setName("datewindow.timeSpinner");
-			((Component)timeSpinner).setBounds(25, timeRowY, 110, 20);
-			((Container)getContentPane()).add((Component)timeSpinner);
-			((Component)okButton).setBounds(145, timeRowY, 40, 20);
-			((Container)getContentPane()).add((Component)okButton);
-			((AbstractButton)okButton).setMargin(new Insets(0, 0, 0, 0));
-			((AbstractButton)okButton).addActionListener(confirmAction);
-			((Component)okButton).setName("datewindow.OK");
+			JSpinner.DateEditor editor = new JSpinner.DateEditor(timeSpinner, timeFormat.toPattern());
+			timeSpinner.setEditor(editor);
+			timeSpinner.setName("datewindow.timeSpinner");
+			timeSpinner.setBounds(25, timeRowY, 110, 20);
+			getContentPane().add(timeSpinner);
+			okButton.setBounds(145, timeRowY, 40, 20);
+			getContentPane().add(okButton);
+			okButton.setMargin(new Insets(0, 0, 0, 0));
+			okButton.addActionListener(confirmAction);
+			okButton.setName("datewindow.OK");
 			// With the calendar shown, the "today" link serves instead, so "now" is added only for
 			// a time-only picker.
 			if (!showCalendar)
 			{
-				((Component)nowLabel).setBounds(0, timeRowY + 20, 210, 20);
-				((JLabel)nowLabel).setText(Messages.getMsg("prompt.now"));
-				((JComponent)nowLabel).setFont(((Component)nowLabel).getFont().deriveFont(java.awt.Font.PLAIN));
-				((JComponent)nowLabel).setForeground(Color.RED);
-				((JLabel)nowLabel).setHorizontalAlignment(0);
-				((Component)nowLabel).setName("datewindow.currentTime");
-				((Container)getContentPane()).add((Component)nowLabel);
+				nowLabel.setBounds(0, timeRowY + 20, 210, 20);
+				nowLabel.setText(Messages.getMsg("prompt.now"));
+				nowLabel.setFont(nowLabel.getFont().deriveFont(java.awt.Font.PLAIN));
+				nowLabel.setForeground(Color.RED);
+				nowLabel.setHorizontalAlignment(0);
+				nowLabel.setName("datewindow.currentTime");
+				getContentPane().add(nowLabel);
 				height += 20;
 			}
 		}
-		((Window)this).setSize(212, height);
+		this.setSize(212, height);
 		// Bindings sit on the root pane with WHEN_IN_FOCUSED_WINDOW, so Escape and Enter work
 		// whichever child has focus.
 		JRootPane rootPane = getRootPane();
-		InputMap inputMap = ((JComponent)rootPane).getInputMap(2);
-		ActionMap actionMap = ((JComponent)rootPane).getActionMap();
+		InputMap inputMap = rootPane.getInputMap(2);
+		ActionMap actionMap = rootPane.getActionMap();
 		inputMap.put(KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_ESCAPE, 0, false), "ESCAPE");
-		actionMap.put("ESCAPE", (Action)new CancelAction(this));
+		actionMap.put("ESCAPE", new CancelAction(this));
 		KeyStroke keyStroke = KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_ENTER, 0);
 		inputMap.put(keyStroke, "enter");
 		actionMap.put("enter", confirmAction);
-		((Dialog)this).setUndecorated(true);
-		((Dialog)this).setVisible(true);
+		this.setUndecorated(true);
+		this.setVisible(true);
 	}
 
 	/// <summary>
@@ -261,15 +261,15 @@ public class DateWindow : JDialog
 	{
 		Calendar calendar = Calendar.getInstance();
 		calendar.setTime(viewDate);
-		((JComboBox)monthComboBox).setSelectedItem((object)FormatMonth(viewDate));
-		((JComponent)monthLabel).setFont(((Component)monthLabel).getFont().deriveFont(java.awt.Font.PLAIN));
-		((JLabel)monthLabel).setText(FormatMonth(viewDate) + " ");
-		((JTextComponent)yearField).setText(FormatYear(viewDate));
-		((JComponent)yearLabel).setFont(((Component)yearLabel).getFont().deriveFont(java.awt.Font.PLAIN));
-		((JLabel)yearLabel).setText(FormatYear(viewDate));
+		monthComboBox.setSelectedItem(FormatMonth(viewDate));
+		monthLabel.setFont(monthLabel.getFont().deriveFont(java.awt.Font.PLAIN));
+		monthLabel.setText(FormatMonth(viewDate) + " ");
+		yearField.setText(FormatYear(viewDate));
+		yearLabel.setFont(yearLabel.getFont().deriveFont(java.awt.Font.PLAIN));
+		yearLabel.setText(FormatYear(viewDate));
 		// Restores the plain month and year labels, undoing any combo box or year field swapped
 		// in.
-		ReplaceHeaderComponents((Component)monthLabel, (Component)yearLabel);
+		ReplaceHeaderComponents(monthLabel, yearLabel);
 		calendar.set(Calendar.DAY_OF_MONTH, 1);
 		monthStart = calendar.getTime();
 		// First day plus one month minus one day gives the last day; 1 February becomes 1 March,
@@ -300,7 +300,7 @@ public class DateWindow : JDialog
 			// leading or trailing cell.
 			if (initialDate != null && equalsDay(calendarDates[j], initialDate))
 			{
-				((JComponent)dayLabels[j]).setForeground(selectedColor);
+				dayLabels[j].setForeground(selectedColor);
 				if (selectedIndex == -1)
 				{
 					selectedIndex = j;
@@ -308,23 +308,23 @@ public class DateWindow : JDialog
 			}
 			else if (compareDay(calendarDates[j], monthStart) < 0)
 			{
-				((JComponent)dayLabels[j]).setForeground(otherMonthColor);
+				dayLabels[j].setForeground(otherMonthColor);
 			}
 			else if (compareDay(calendarDates[j], monthEnd) > 0)
 			{
-				((JComponent)dayLabels[j]).setForeground(otherMonthColor);
+				dayLabels[j].setForeground(otherMonthColor);
 			}
 			else if (equalsDay(calendarDates[j], today))
 			{
-				((JComponent)dayLabels[j]).setForeground(todayColor);
+				dayLabels[j].setForeground(todayColor);
 			}
 			else
 			{
-				((JComponent)dayLabels[j]).setForeground(dayColor);
+				dayLabels[j].setForeground(dayColor);
 			}
 			dayCalendar.setTime(calendarDates[j]);
 			int day = dayCalendar.get(Calendar.DAY_OF_MONTH);
-			((JLabel)dayLabels[j]).setText(java.lang.String.valueOf(day));
+			dayLabels[j].setText(java.lang.String.valueOf(day));
 		}
 	}
 
@@ -333,7 +333,7 @@ public class DateWindow : JDialog
 	/// </summary>
 	private void Initialize(int x, int y, Date current)
 	{
-		((Component)this).setName("DateWindow");
+		this.setName("DateWindow");
 		if (current == null)
 		{
 			initialDate = today;
@@ -345,7 +345,7 @@ public class DateWindow : JDialog
 		// Construction errors are only printed, so the dialog may appear partly built.
 		try
 		{
-			((Component)this).setLocation(x, y);
+			this.setLocation(x, y);
 			InitializeComponents();
 		}
 		catch (java.lang.Exception ex)
@@ -356,11 +356,11 @@ public class DateWindow : JDialog
 
 	private void ReplaceHeaderComponents(Component c1, Component c2)
 	{
-		((Container)headerPanel).removeAll();
-		((Container)headerPanel).add(c1, leftConstraints);
-		((Container)headerPanel).add(c2, rightConstraints);
-		((Container)headerPanel).validate();
-		((Component)headerPanel).repaint();
+		headerPanel.removeAll();
+		headerPanel.add(c1, leftConstraints);
+		headerPanel.add(c2, rightConstraints);
+		headerPanel.validate();
+		headerPanel.repaint();
 	}
 
 	/// <summary>
@@ -434,13 +434,13 @@ public class DateWindow : JDialog
 	private string FormatMonth(Date d)
 	{
 		SimpleDateFormat simpleDateFormat = new SimpleDateFormat("MMMM");
-		return ((DateFormat)simpleDateFormat).format(d);
+		return simpleDateFormat.format(d);
 	}
 
 	private string FormatYear(Date d)
 	{
 		SimpleDateFormat simpleDateFormat = new SimpleDateFormat("yyyy");
-		return ((DateFormat)simpleDateFormat).format(d);
+		return simpleDateFormat.format(d);
 	}
 
 	public DateWindow(Dialog owner, int x, int y, Date current, bool showCalendar, bool showTimeField)

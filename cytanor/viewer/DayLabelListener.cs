@@ -21,7 +21,7 @@ internal class DayLabelListener : MouseAdapter
 		// The index is always 0 to 41 here; the -1 check is a guard only.
 		if (index != -1)
 		{
-			((JComponent)DateWindow.GetDayLabels(owner)[index]).setBackground(new Color(80, 120, 255));
+			DateWindow.GetDayLabels(owner)[index].setBackground(new Color(80, 120, 255));
 		}
 	}
 
@@ -29,7 +29,7 @@ internal class DayLabelListener : MouseAdapter
 	{
 		if (index != -1)
 		{
-			((JComponent)DateWindow.GetDayLabels(owner)[index]).setBackground(Color.WHITE);
+			DateWindow.GetDayLabels(owner)[index].setBackground(Color.WHITE);
 		}
 	}
 
@@ -41,8 +41,8 @@ internal class DayLabelListener : MouseAdapter
 		if (index != -1)
 		{
 			DateWindow.SetSelectedIndex(owner, index);
-			((Dialog)owner).setVisible(false);
-			((Window)owner).dispose();
+			owner.setVisible(false);
+			owner.dispose();
 		}
 	}
 }

@@ -142,7 +142,7 @@ namespace cytanor.viewer
 				}
 				if (num3 > 512)
 				{
-					throw new ViewerException(0, Messages.getMsg("error.export.data_wrong"), str1, (string)null, (string)null, (string)null, 0, Encoding.Default.GetString(buffer, 0, bufferLength));
+					throw new ViewerException(0, Messages.getMsg("error.export.data_wrong"), str1, null, null, null, 0, Encoding.Default.GetString(buffer, 0, bufferLength));
 				}
 				bufferOffset += 4;
 				EnsureAvailable(num3, true);

@@ -202,7 +202,7 @@ namespace cytanor.viewer
 			// The shadow ring is offset by 75 units, which is 5 pixels at zoom 1, down and to the
 			// right. The original shape is subtracted from it, so only the part outside the box is
 			// painted. drawPaint must be a Color here, or the cast fails.
-			var outer = new RoundRectangle2D.Double(shape.getX() - (double)width / 2.0 + 75.0, shape.getY() - (double)width / 2.0 + 75.0,
+			var outer = new RoundRectangle2D.Double(shape.getX() - width / 2.0 + 75.0, shape.getY() - width / 2.0 + 75.0,
 				shape.getWidth() + width, shape.getHeight() + width, shape.getArcWidth(), shape.getArcHeight());
 			var area = new Area(outer);
 			area.subtract(new Area(shape));

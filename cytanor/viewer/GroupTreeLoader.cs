@@ -90,7 +90,7 @@ namespace cytanor.viewer
 			int height = readInt();
 			ViewState node = new ViewState();
 			node.SetHeader((byte)level, (byte)kind, number, name, title);
-			node.SetBounds((float)x, (float)y, width, height);
+			node.SetBounds(x, y, width, height);
 			nodes[index] = node;
 		}
 		

@@ -177,7 +177,7 @@ namespace cytanor.viewer
                 drillDownItem.addActionListener(new DrillDownActionListener(this));
                 popupMenu.add(drillDownItem);
                 TreeMouseListener mouseListener = new TreeMouseListener(this, popupMenu);
-                ((java.awt.Component) this.tree).addMouseListener(mouseListener);
+                this.tree.addMouseListener(mouseListener);
             }
 
             this.tree.addTreeSelectionListener(this);
@@ -335,10 +335,10 @@ namespace cytanor.viewer
                 }
                 else
                 {
-                    this.ShowNode((ViewState) null);
+                    this.ShowNode(null);
                     javax.swing.tree.TreePath noPath = null;
                     this.tree.setSelectionPath(noPath);
-                    this.selectedNode = (ViewState) null;
+                    this.selectedNode = null;
                 }
 
                 ((java.beans.PropertyChangeListener) this.tree.getCellRenderer()).propertyChange(
@@ -441,7 +441,7 @@ namespace cytanor.viewer
                             // This forces a selection event even when the same row is clicked a
                             // second time, without first showing an empty view.
                             GroupTreePanel.SetSuppressSelection(this.owner, true);
-                            this.owner.tree.setSelectionPath((javax.swing.tree.TreePath) null);
+                            this.owner.tree.setSelectionPath(null);
                             GroupTreePanel.SetSuppressSelection(this.owner, false);
                             this.owner.tree.setSelectionPath(path);
                             if (me.getClickCount() == 2)
@@ -463,10 +463,10 @@ namespace cytanor.viewer
                         else
                         {
                             GroupTreePanel.SetSuppressSelection(this.owner, true);
-                            this.owner.tree.setSelectionPath((javax.swing.tree.TreePath) null);
+                            this.owner.tree.setSelectionPath(null);
                             GroupTreePanel.SetSuppressSelection(this.owner, false);
-                            GroupTreePanel.SetSelectedNode(this.owner, (ViewState) null);
-                            this.owner.ShowNode((ViewState) null);
+                            GroupTreePanel.SetSelectedNode(this.owner, null);
+                            this.owner.ShowNode(null);
                             this.owner.repaint();
                         }
                     }
@@ -508,7 +508,7 @@ namespace cytanor.viewer
                                 GroupTreePanel.GetSelectedNode(this.owner).GetName() != null &&
                                 !java.lang.String.instancehelper_isEmpty(GroupTreePanel.GetSelectedNode(this.owner).GetName()))
                             {
-                                this.popupMenu.show(((java.awt.@event.ComponentEvent)me).getComponent(), me.getX(), me.getY());
+                                this.popupMenu.show(me.getComponent(), me.getX(), me.getY());
                             }
                         }
                     }
@@ -581,7 +581,7 @@ namespace cytanor.viewer
                 GroupTreePanel.GetTree(this.owner).setRootVisible(false);
                 GroupTreePanel.GetTree(this.owner).setShowsRootHandles(true);
                 GroupTreePanel.GetTree(this.owner).addKeyListener(new TreeKeyListener(this));
-                ((javax.swing.JComponent) GroupTreePanel.GetTree(this.owner)).setOpaque(true);
+                GroupTreePanel.GetTree(this.owner).setOpaque(true);
                 GroupTreePanel.GetTree(this.owner).getSelectionModel().setSelectionMode(javax.swing.tree.TreeSelectionModel.__Fields.SINGLE_TREE_SELECTION);
                 javax.swing.ToolTipManager.sharedInstance().registerComponent(GroupTreePanel.GetTree(this.owner));
                 // The renderer is resolved through this class's class loader. It is given the
@@ -594,7 +594,7 @@ namespace cytanor.viewer
                 GroupTreePanel.AttachListenersOf(this.owner);
                 javax.swing.JScrollPane scrollPane = new javax.swing.JScrollPane(GroupTreePanel.GetTree(this.owner));
                 this.owner.add(scrollPane);
-                this.owner.ShowNode((ViewState) null);
+                this.owner.ShowNode(null);
                 this.owner.invalidate();
                 // The pending size is used once and then cleared. Without a pending size, the
                 // report view is asked to update instead.
@@ -602,14 +602,14 @@ namespace cytanor.viewer
                 {
                     this.owner.setPreferredSize(GroupTreePanel.GetPreferredSize(this.owner));
                     this.owner.setSize(GroupTreePanel.GetPreferredSize(this.owner));
-                    GroupTreePanel.SetPreferredSize(this.owner, (java.awt.Dimension) null);
+                    GroupTreePanel.SetPreferredSize(this.owner, null);
                 }
                 else
                 {
                     GroupTreePanel.GetNavigationView(this.owner).GetReportView().UpdateDividerLocation();
                 }
 
-                ((java.awt.Component) GroupTreePanel.GetNavigationView(this.owner)).repaint();
+                GroupTreePanel.GetNavigationView(this.owner).repaint();
             }
 
             internal static ikvm.@internal.CallerID GetCallerId()

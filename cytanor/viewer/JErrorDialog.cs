@@ -147,8 +147,8 @@ namespace cytanor.viewer
             // Input map 2 is WHEN_IN_FOCUSED_WINDOW, so Escape closes the
             // dialog whichever child has focus.
             javax.swing.KeyStroke localKeyStroke1 = javax.swing.KeyStroke.getKeyStroke(KeyEvent.VK_ESCAPE, 0);
-            ((javax.swing.JComponent)this.getRootPane()).getInputMap(2).put(localKeyStroke1, "escape");
-            ((javax.swing.JComponent)this.getRootPane()).getActionMap().put("escape", new JErrorDialog.CloseAction(this));
+            this.getRootPane().getInputMap(2).put(localKeyStroke1, "escape");
+            this.getRootPane().getActionMap().put("escape", new JErrorDialog.CloseAction(this));
             Container localContainer = this.getContentPane();
             localContainer.setLayout(new GridBagLayout());
             Insets localInsets = new Insets(8, 8, 0, 8);
@@ -191,11 +191,11 @@ namespace cytanor.viewer
             if (str1.StartsWith("<html>"))
             {
                 JEditorPane localJEditorPane = new JEditorPane();
-                ((JTextComponent)localJEditorPane).setEditable(false);
+                localJEditorPane.setEditable(false);
                 localJEditorPane.setContentType("text/html");
-                ((JComponent)localJEditorPane).setPreferredSize(new Dimension(500, 180));
+                localJEditorPane.setPreferredSize(new Dimension(500, 180));
                 localJEditorPane.addHyperlinkListener(new JErrorDialog.HyperlinkHandler(this));
-                ((JTextComponent)localJEditorPane).getDocument().putProperty("IgnoreCharsetDirective", java.lang.Boolean.TRUE);
+                localJEditorPane.getDocument().putProperty("IgnoreCharsetDirective", java.lang.Boolean.TRUE);
                 localJEditorPane.setText(str1);
                 // Long lines wrap or are clipped instead of scrolling sideways.
                 this.messageScrollPane = new JScrollPane(localJEditorPane, ScrollPaneConstants.__Fields.VERTICAL_SCROLLBAR_AS_NEEDED, ScrollPaneConstants.__Fields.HORIZONTAL_SCROLLBAR_NEVER);
@@ -205,64 +205,64 @@ namespace cytanor.viewer
                 JTextArea localJTextArea = new JTextArea();
                 localJTextArea.setLineWrap(true);
                 localJTextArea.setWrapStyleWord(true);
-                ((JTextComponent)localJTextArea).setText(str1);
-                ((JTextComponent)localJTextArea).setEditable(false);
-                ((JComponent)localJTextArea).setBackground(((JComponent)localJLabel).getBackground());
+                localJTextArea.setText(str1);
+                localJTextArea.setEditable(false);
+                localJTextArea.setBackground(localJLabel.getBackground());
                 localJTextArea.setRows(5);
                 localJTextArea.setColumns(45);
                 localJTextArea.setFont(UIManager.getFont("OptionPane.messageFont"));
                 this.messageScrollPane = new JScrollPane(localJTextArea, ScrollPaneConstants.__Fields.VERTICAL_SCROLLBAR_AS_NEEDED, ScrollPaneConstants.__Fields.HORIZONTAL_SCROLLBAR_NEVER);
-                ((JComponent)this.messageScrollPane).setBorder(null);
+                this.messageScrollPane.setBorder(null);
             }
 
             localContainer.add(this.messageScrollPane, new GridBagConstraints(1, 4, 3, 1, 1.0D, 1.0D, 10, 1, localInsets, 0, 0));
 
             JPanel localJPanel1 = new JPanel();
-            ((Container)localJPanel1).setLayout(new FlowLayout(FlowLayout.RIGHT, 8, 8));
+            localJPanel1.setLayout(new FlowLayout(FlowLayout.RIGHT, 8, 8));
             localContainer.add(localJPanel1, new GridBagConstraints(1, 5, 3, 1, 0.0D, 0.0D, 13, 0, new Insets(0, 80, 0, 0), 0, 0));
 
             this.ok = new JButton(cytanor.viewer.i18n.Messages.getMsg("ok"));
-            ((AbstractButton)this.ok).addActionListener(this);
-            ((JComponent)this.ok).setRequestFocusEnabled(true);
-            ((Component)this.ok).setName("lib.solrivik.ok");
-            ((Container)localJPanel1).add(this.ok);
+            this.ok.addActionListener(this);
+            this.ok.setRequestFocusEnabled(true);
+            this.ok.setName("lib.solrivik.ok");
+            localJPanel1.add(this.ok);
             // The OK button becomes the default button, so Enter also closes the dialog.
             this.getRootPane().setDefaultButton(this.ok);
 
             this.detailsButton = new JButton(cytanor.viewer.i18n.Messages.getMsg("errordialog.details") + " >>");
-            ((AbstractButton)this.detailsButton).addActionListener(this);
-            ((AbstractButton)this.detailsButton).setEnabled(str2.Trim().Length > 0);
-            ((Container)localJPanel1).add(this.detailsButton);
+            this.detailsButton.addActionListener(this);
+            this.detailsButton.setEnabled(str2.Trim().Length > 0);
+            localJPanel1.add(this.detailsButton);
             JTextArea localJTextArea1 = new JTextArea();
             // The details font is monospaced and two points smaller than the default text-area
             // font, so that stack trace columns line up.
-            localJTextArea1.setFont(new Font("MONOSPACED", Font.PLAIN, ((JComponent)localJTextArea1).getFont().getSize() - 2));
-            ((JTextComponent)localJTextArea1).setText(str2);
-            ((JTextComponent)localJTextArea1).setEditable(false);
-            ((JComponent)localJTextArea1).setBackground(null);
+            localJTextArea1.setFont(new Font("MONOSPACED", Font.PLAIN, localJTextArea1.getFont().getSize() - 2));
+            localJTextArea1.setText(str2);
+            localJTextArea1.setEditable(false);
+            localJTextArea1.setBackground(null);
             localJTextArea1.setRows(7);
             localJTextArea1.setColumns(45);
             this.detailsPanel = new JPanel();
-            ((Container)this.detailsPanel).setLayout(new GridBagLayout());
-            ((JComponent)this.detailsPanel).setVisible(false);
+            this.detailsPanel.setLayout(new GridBagLayout());
+            this.detailsPanel.setVisible(false);
             localContainer.add(this.detailsPanel, new GridBagConstraints(1, 6, 3, 1, 1.0D, 1.0D, 10, 1, new Insets(0, 8, 8, 8), 0, 0));
 
             // Unlike the message pane, horizontal scrolling is allowed here,
             // because stack trace lines are not wrapped.
             JScrollPane localJScrollPane = new JScrollPane(localJTextArea1, ScrollPaneConstants.__Fields.VERTICAL_SCROLLBAR_AS_NEEDED, ScrollPaneConstants.__Fields.HORIZONTAL_SCROLLBAR_AS_NEEDED);
-            ((Container)this.detailsPanel).add(localJScrollPane, new GridBagConstraints(1, 1, 2, 1, 1.0D, 1.0D, 10, 1, new Insets(0, 0, 8, 0), 0, 0));
+            this.detailsPanel.add(localJScrollPane, new GridBagConstraints(1, 1, 2, 1, 1.0D, 1.0D, 10, 1, new Insets(0, 0, 8, 0), 0, 0));
             // The support link is offered only when a non-empty support address is known. The
             // string-only showError path never sets one.
             if ((this.supportEmail != null) && (this.supportEmail.Length > 0))
             {
                 this.supportLink = new ClickableLabel(cytanor.viewer.i18n.Messages.getMsg("errordialog.support"));
                 this.supportLink.addActionListener(this);
-                ((Container)this.detailsPanel).add(this.supportLink, new GridBagConstraints(1, 2, 1, 1, 0.0D, 0.0D, 17, 0, new Insets(0, 0, 0, 0), 0, 0));
+                this.detailsPanel.add(this.supportLink, new GridBagConstraints(1, 2, 1, 1, 0.0D, 0.0D, 17, 0, new Insets(0, 0, 0, 0), 0, 0));
             }
 
             this.moreInfoLink = new ClickableLabel(cytanor.viewer.i18n.Messages.getMsg("errordialog.more_info"));
             this.moreInfoLink.addActionListener(this);
-            ((Container)this.detailsPanel).add(this.moreInfoLink, new GridBagConstraints(2, 2, 1, 1, 0.0D, 0.0D, 13, 0, new Insets(0, 0, 0, 0), 0, 0));
+            this.detailsPanel.add(this.moreInfoLink, new GridBagConstraints(2, 2, 1, 1, 0.0D, 0.0D, 13, 0, new Insets(0, 0, 0, 0), 0, 0));
 
             this.pack();
             this.setLocationRelativeTo(this.parentComponent);
@@ -403,17 +403,17 @@ namespace cytanor.viewer
                     // Expanding sets it to 0 so the details panel, which has weight 1, takes that
                     // height instead. The changed constraints must be stored again with
                     // setConstraints, because getConstraints returns a copy.
-                    if (((Component)this.detailsPanel).isVisible())
+                    if (this.detailsPanel.isVisible())
                     {
-                        ((AbstractButton)this.detailsButton).setText(cytanor.viewer.i18n.Messages.getMsg("errordialog.details") + " >>");
+                        this.detailsButton.setText(cytanor.viewer.i18n.Messages.getMsg("errordialog.details") + " >>");
                         localGridBagConstraints.weighty = 1.0D;
-                        ((JComponent)this.detailsPanel).setVisible(false);
+                        this.detailsPanel.setVisible(false);
                     }
                     else
                     {
-                        ((AbstractButton)this.detailsButton).setText(cytanor.viewer.i18n.Messages.getMsg("errordialog.details") + " <<");
+                        this.detailsButton.setText(cytanor.viewer.i18n.Messages.getMsg("errordialog.details") + " <<");
                         localGridBagConstraints.weighty = 0.0D;
-                        ((JComponent)this.detailsPanel).setVisible(true);
+                        this.detailsPanel.setVisible(true);
                     }
 
                     localGridBagLayout.setConstraints(this.messageScrollPane, localGridBagConstraints);
@@ -493,7 +493,7 @@ namespace cytanor.viewer
 
             public virtual void run()
             {
-                ((JComponent)JErrorDialog.GetOkButton(this.owner)).requestFocusInWindow();
+                JErrorDialog.GetOkButton(this.owner).requestFocusInWindow();
                 JErrorDialog.GetMessageScroll(this.owner).getVerticalScrollBar().setValue(0);
                 this.scrollPane.getVerticalScrollBar().setValue(0);
                 return;

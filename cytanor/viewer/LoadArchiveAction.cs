@@ -37,7 +37,7 @@ namespace cytanor.viewer
         [LineNumberTable(new byte[]{159, 119, 130, 114, 103, 109, 100, 168, 254, 71, 227, 58, 130, 191, 6, 3, 99, 227, 69})]
         internal static string ResolveSaveDirectory(ReportViewer rv)
         {
-            string stringPref = ViewerUtils.getStringPref("paths", "savePath", (string) null);
+            string stringPref = ViewerUtils.getStringPref("paths", "savePath", null);
             if (stringPref == null)
             {
                 string exportDirectory = ((SwingReportViewer) rv).getDefaultExportDirectory();
@@ -58,7 +58,7 @@ namespace cytanor.viewer
                         }
                         catch (IOException)
                         {
-                            return (string) null;
+                            return null;
                         }
                     }
                 }
@@ -89,8 +89,8 @@ namespace cytanor.viewer
             ExtensionFileFilter fileFilter = new ExtensionFileFilter(new string[] { "jra", "jar" }, " java report archive (*.jra,*.jar)");
             // The accept-all filter is removed so only archive files can be picked.
             jfileChooser.removeChoosableFileFilter(jfileChooser.getAcceptAllFileFilter());
-            jfileChooser.addChoosableFileFilter((javax.swing.filechooser.FileFilter) fileFilter);
-            jfileChooser.setFileFilter((javax.swing.filechooser.FileFilter) fileFilter);
+            jfileChooser.addChoosableFileFilter(fileFilter);
+            jfileChooser.setFileFilter(fileFilter);
             // 0 is files-only selection, and 0 from showOpenDialog is the approve option.
             jfileChooser.setFileSelectionMode(0);
             if (jfileChooser.showOpenDialog((Component) this.reportViewer) == 0)

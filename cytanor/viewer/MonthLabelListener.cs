@@ -15,8 +15,8 @@ internal class MonthLabelListener : MouseAdapter
 
 	public override void mouseEntered(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetMonthLabel(owner)).setFont(((Component)DateWindow.GetMonthLabel(owner)).getFont().deriveFont(java.awt.Font.BOLD));
-		((Component)DateWindow.GetMonthLabel(owner)).repaint();
+		DateWindow.GetMonthLabel(owner).setFont(DateWindow.GetMonthLabel(owner).getFont().deriveFont(java.awt.Font.BOLD));
+		DateWindow.GetMonthLabel(owner).repaint();
 	}
 
 	/// <summary>
@@ -24,13 +24,13 @@ internal class MonthLabelListener : MouseAdapter
 	/// </summary>
 	public override void mouseClicked(MouseEvent e)
 	{
-		DateWindow.SetHeaderComponents(owner, (Component)DateWindow.GetMonthComboBox(owner), (Component)DateWindow.GetYearLabel(owner));
+		DateWindow.SetHeaderComponents(owner, DateWindow.GetMonthComboBox(owner), DateWindow.GetYearLabel(owner));
 		DateWindow.GetMonthComboBox(owner).setPopupVisible(true);
 	}
 
 	public override void mouseExited(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetMonthLabel(owner)).setFont(((Component)DateWindow.GetMonthLabel(owner)).getFont().deriveFont(java.awt.Font.PLAIN));
-		((Component)DateWindow.GetMonthLabel(owner)).repaint();
+		DateWindow.GetMonthLabel(owner).setFont(DateWindow.GetMonthLabel(owner).getFont().deriveFont(java.awt.Font.PLAIN));
+		DateWindow.GetMonthLabel(owner).repaint();
 	}
 }

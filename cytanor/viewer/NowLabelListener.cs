@@ -16,8 +16,8 @@ internal class NowLabelListener : MouseAdapter
 
 	public override void mouseEntered(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetNowLabel(owner)).setFont(((Component)DateWindow.GetNowLabel(owner)).getFont().deriveFont(java.awt.Font.BOLD));
-		((Component)DateWindow.GetNowLabel(owner)).repaint();
+		DateWindow.GetNowLabel(owner).setFont(DateWindow.GetNowLabel(owner).getFont().deriveFont(java.awt.Font.BOLD));
+		DateWindow.GetNowLabel(owner).repaint();
 	}
 
 	/// <summary>
@@ -29,13 +29,13 @@ internal class NowLabelListener : MouseAdapter
 		DateWindow.SetViewDate(owner, DateWindow.SetInitialDate(owner, Calendar.getInstance().getTime()));
 		DateWindow.SetCalendarDates(owner, new Date[1] { Calendar.getInstance().getTime() });
 		DateWindow.SetSelectedIndex(owner, 0);
-		((JSpinner)DateWindow.GetTimeSpinner(owner)).setValue((object)DateWindow.GetViewDate(owner));
-		((Dialog)owner).setVisible(false);
+		DateWindow.GetTimeSpinner(owner).setValue(DateWindow.GetViewDate(owner));
+		owner.setVisible(false);
 	}
 
 	public override void mouseExited(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetNowLabel(owner)).setFont(((Component)DateWindow.GetNowLabel(owner)).getFont().deriveFont(java.awt.Font.PLAIN));
-		((Component)DateWindow.GetNowLabel(owner)).repaint();
+		DateWindow.GetNowLabel(owner).setFont(DateWindow.GetNowLabel(owner).getFont().deriveFont(java.awt.Font.PLAIN));
+		DateWindow.GetNowLabel(owner).repaint();
 	}
 }

@@ -446,7 +446,7 @@ namespace cytanor.viewer
 					{
 						break;
 					}
-					TextRun textRun = this.surface.MeasureText(text, (float)x, (float)y, alignment, style);
+					TextRun textRun = this.surface.MeasureText(text, x, y, alignment, style);
 					this.AddTextRun(textRun);
 				}
 				break;

@@ -61,7 +61,7 @@ namespace cytanor.viewer
                     var graphics2D = (java.awt.Graphics2D)g.create();
                     graphics2D.setClip(0, 0, (int)currentPageFormat.getWidth(), (int)currentPageFormat.getHeight());
                     ApplySheetTransform(graphics2D, i);
-                    renderer.BeginPaint((java.awt.Graphics)graphics2D);
+                    renderer.BeginPaint(graphics2D);
                     var renderTask = new PageRenderTask(renderer, pageHost, false, true);
                     try
                     {

@@ -183,7 +183,7 @@ namespace cytanor.viewer
 						Vector vector = new Vector();
 						vector.addAll(Arrays.asList(array));
 						MultiPromptValue.InitializeStatics();
-						return new MultiPromptValue(vector, (string)null, this.promptType);
+						return new MultiPromptValue(vector, null, this.promptType);
 					}
 				case 1:
 					if (this.textField != null)
@@ -235,7 +235,7 @@ namespace cytanor.viewer
 					this.textField = panel.getTextField();
 					this.inputComponent = panel;
 					RealtimeValidationPopup.Noop();
-					new RealtimeValidationPopup(this.textField, (JComboBox)null, this.promptType, false);
+					new RealtimeValidationPopup(this.textField, null, this.promptType, false);
 					this.type = 3;
 				}
 				else
@@ -256,7 +256,7 @@ namespace cytanor.viewer
 			{
 				this.textField = new JTextField();
 				RealtimeValidationPopup.Noop();
-				new RealtimeValidationPopup(this.textField, (JComboBox)null, this.promptType, false);
+				new RealtimeValidationPopup(this.textField, null, this.promptType, false);
 				this.inputComponent = this.textField;
 				this.type = 1;
 			}

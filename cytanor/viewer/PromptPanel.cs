@@ -183,11 +183,11 @@ namespace cytanor.viewer
 			// true and false.
 			ApplyValues(Prompt.getDefaultValuesField() != null ? Prompt.getDefaultValuesField() : new Vector());
 			Editor.SetVisibleColumns(15);
-			((JComponent) this.Editor).setToolTipText(i18n.Messages.getMsg("prompt.enter_prompt"));
+			this.Editor.setToolTipText(i18n.Messages.getMsg("prompt.enter_prompt"));
 			@add(this.Editor, BorderLayout.CENTER);
 			Editor.setEditable(Prompt.isChangeable());
 			Editor.GetTextField().setFocusable(true);
-			((JComponent) this.Editor.GetTextField()).requestFocusInWindow();
+			this.Editor.GetTextField().requestFocusInWindow();
 			// Focus is asked for again after layout, since the direct request above may fail
 			// before the panel is shown.
 			SwingUtilities.invokeLater(new PromptPanel.FocusRequester(this));
@@ -231,7 +231,7 @@ namespace cytanor.viewer
 				}
 				else
 				{
-					Editor.SetValue((SinglePromptValue) null);
+					Editor.SetValue(null);
 					return;
 				}
 			}

@@ -54,20 +54,20 @@ namespace cytanor.viewer
 
                 // Limits are checked only after the range itself has passed checkRange, so a
                 // malformed range reports its own error rather than a limits message.
-                if (!this.promptData.withinLimits((PromptValue)rangePromptValue))
+                if (!this.promptData.withinLimits(rangePromptValue))
                 {
                     var msg = cytanor.viewer.i18n.Messages.getMsg("prompt.isnt_within_limits");
                     var message = msg + "\n" + cytanor.viewer.i18n.Messages.getMsg("min") + ": " + PromptValue.getValueString(this.promptData.minValue) + "  " + cytanor.viewer.i18n.Messages.getMsg("max") + ": " + PromptValue.getValueString(this.promptData.maxValue);
                     throw new global::java.lang.Exception(message);
                 }
 
-                this.AddValue((object)rangePromptValue);
+                this.AddValue(rangePromptValue);
             }
             catch (global::java.lang.Exception ex)
             {
                 // Message type 0 is JOptionPane.ERROR_MESSAGE. The value is not added, and the
                 // input stays in the editor for correction.
-                javax.swing.JOptionPane.showMessageDialog((java.awt.Component)this, (object)ex.getMessage(), cytanor.viewer.i18n.Messages.getMsg("prompt.invalid_value"), 0);
+                javax.swing.JOptionPane.showMessageDialog(this, ex.getMessage(), cytanor.viewer.i18n.Messages.getMsg("prompt.invalid_value"), 0);
             }
         }
 
@@ -86,13 +86,13 @@ namespace cytanor.viewer
                 // A multi value is split into separate list entries so each one can be removed on
                 // its own. A value of any other type passes the limits check but is not added.
                 if (promptValue is SinglePromptValue)
-                    this.AddValue((object)promptValue);
+                    this.AddValue(promptValue);
                 else if (promptValue is MultiPromptValue)
                     this.AddValues((MultiPromptValue)promptValue);
             }
             catch (global::java.lang.Exception ex)
             {
-                javax.swing.JOptionPane.showMessageDialog((java.awt.Component)this, (object)ex.getMessage(), cytanor.viewer.i18n.Messages.getMsg("prompt.invalid_value"), 0);
+                javax.swing.JOptionPane.showMessageDialog(this, ex.getMessage(), cytanor.viewer.i18n.Messages.getMsg("prompt.invalid_value"), 0);
             }
         }
 
@@ -104,7 +104,7 @@ namespace cytanor.viewer
             var values = mpv.getValues();
             for (var iterator = values.iterator(); iterator.hasNext();)
             {
-                var obj = (object)iterator.next();
+                var obj = iterator.next();
                 this.AddValue(obj);
             }
         }
@@ -130,14 +130,14 @@ namespace cytanor.viewer
         public PromptValuesPanel(javax.swing.JDialog jd, PromptData promptData)
         {
             this.valueList = new javax.swing.JList();
-            this.valueScrollPane = new javax.swing.JScrollPane((java.awt.Component)this.valueList);
+            this.valueScrollPane = new javax.swing.JScrollPane(this.valueList);
             this.inputPanel = new javax.swing.JPanel();
-            this.removeAction = (ViewerAction)new RemoveAction(this, "prompt.remove_value", "delete.gif");
+            this.removeAction = new RemoveAction(this, "prompt.remove_value", "delete.gif");
             // A prototype cell fixes the list's cell size, so the width does not follow the
             // longest entry or jump as values are added.
-            this.valueList.setPrototypeCellValue((object)"Blablablabalbalbalbalbalbalbalbalbla");
+            this.valueList.setPrototypeCellValue("Blablablabalbalbalbalbalbalbalbalbla");
             this.promptData = promptData;
-            this.setLayout((java.awt.LayoutManager)new java.awt.GridBagLayout());
+            this.setLayout(new java.awt.GridBagLayout());
             var viewerAction1 = (ViewerAction)new AddSingleAction(this, "prompt.add_single_value", "next.gif");
             var viewerAction2 = (ViewerAction)new AddRangeAction(this, "prompt.add_range_value", "next.gif");
             this.removeButton = ViewerHelpers.CreateButton(this.removeAction);
@@ -145,7 +145,7 @@ namespace cytanor.viewer
             this.addSingleButton.setName("btnAddSingleValue");
             this.addRangeButton = ViewerHelpers.CreateButton(viewerAction2);
             this.addRangeButton.setName("btnAddRangeValue");
-            this.inputPanel.setLayout((java.awt.LayoutManager)new java.awt.GridBagLayout());
+            this.inputPanel.setLayout(new java.awt.GridBagLayout());
             var row = 0;
             // The discrete editor, when present, takes the first row. Row is then advanced so the
             // range editor goes below it.
@@ -155,43 +155,43 @@ namespace cytanor.viewer
                 // The last argument tells the editor whether default values exist to choose from.
                 this.promptValueSource = ViewerHelpers.CreatePromptDialog(jd, promptData, defaultValuesField != null && defaultValuesField.size() > 0);
                 var promptPanel = (PromptPanel)(object)this.promptValueSource;
-                this.inputPanel.add((java.awt.Component)promptPanel, new java.awt.GridBagConstraints(0, row, 1, 1, 1.0, 0.0, 18, 2, new java.awt.Insets(0, 0, 10, 5), 0, 0));
-                this.inputPanel.add((java.awt.Component)this.addSingleButton, new java.awt.GridBagConstraints(1, row++, 1, 1, 0.0, 0.0, 11, 0, new java.awt.Insets(0, 0, 0, 0), 0, 0));
+                this.inputPanel.add(promptPanel, new java.awt.GridBagConstraints(0, row, 1, 1, 1.0, 0.0, 18, 2, new java.awt.Insets(0, 0, 10, 5), 0, 0));
+                this.inputPanel.add(this.addSingleButton, new java.awt.GridBagConstraints(1, row++, 1, 1, 0.0, 0.0, 11, 0, new java.awt.Insets(0, 0, 0, 0), 0, 0));
                 // The Enter listener goes on the editor's inner component only when the editor
                 // edits richly (a ValueEntryPanel).
                 if (promptPanel.GetEditor().IsRichEditing())
-                    ((java.awt.Component)promptPanel.GetEditor().GetTextField()).addKeyListener((java.awt.@event.KeyListener)new EnterKeyListener(this));
+                    promptPanel.GetEditor().GetTextField().addKeyListener(new EnterKeyListener(this));
 
                 // The header separating the two editors appears only when both the discrete and
                 // the range editor are shown.
                 if (promptData.isRange())
                 {
                     var header = new cytanor.viewer.widgets.SectionHeader();
-                    this.inputPanel.add((java.awt.Component)header, new java.awt.GridBagConstraints(0, row++, 2, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(0, 0, 10, 0), 0, 0));
+                    this.inputPanel.add(header, new java.awt.GridBagConstraints(0, row++, 2, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(0, 0, 10, 0), 0, 0));
                 }
             }
 
             if (promptData.isRange())
             {
-                this.rangePromptSource = (IRangePromptSource)new RangePromptPanel(jd, promptData);
+                this.rangePromptSource = new RangePromptPanel(jd, promptData);
                 var component = (java.awt.Component)(RangePromptPanel)(object)this.rangePromptSource;
                 this.inputPanel.add(component, new java.awt.GridBagConstraints(0, row, 1, 1, 1.0, 0.0, 17, 2, new java.awt.Insets(0, 0, 5, 5), 0, 0));
-                this.inputPanel.add((java.awt.Component)this.addRangeButton, new java.awt.GridBagConstraints(1, row, 1, 1, 0.0, 0.0, 10, 0, new java.awt.Insets(0, 0, 5, 0), 0, 0));
+                this.inputPanel.add(this.addRangeButton, new java.awt.GridBagConstraints(1, row, 1, 1, 0.0, 0.0, 10, 0, new java.awt.Insets(0, 0, 5, 0), 0, 0));
             }
 
             // Starts disabled because nothing is selected yet. SelectionChangeListener enables it
             // whenever an index is selected.
             this.removeAction.setEnabled(false);
-            this.valueList.addListSelectionListener((javax.swing.@event.ListSelectionListener)new SelectionChangeListener(this));
-            var jpanel = new javax.swing.JPanel((java.awt.LayoutManager)new java.awt.GridBagLayout());
-            jpanel.add((java.awt.Component)new javax.swing.JLabel(cytanor.viewer.i18n.Messages.getMsg("prompt.values")), new java.awt.GridBagConstraints(0, 0, 1, 1, 0.0, 0.0, 16, 0, new java.awt.Insets(0, 0, 0, 0), 0, 0));
-            jpanel.add((java.awt.Component)new javax.swing.JPanel(), new java.awt.GridBagConstraints(1, 0, 1, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(0, 0, 0, 0), 0, 0));
-            jpanel.add((java.awt.Component)this.removeButton, new java.awt.GridBagConstraints(2, 0, 1, 1, 0.0, 0.0, 14, 0, new java.awt.Insets(0, 0, 0, 0), 0, 0));
-            this.add((java.awt.Component)this.inputPanel, new java.awt.GridBagConstraints(0, 0, 1, 1, 1.0, 0.0, 11, 2, new java.awt.Insets(0, 0, 10, 0), 0, 0));
-            this.add((java.awt.Component)jpanel, new java.awt.GridBagConstraints(0, 1, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(0, 0, 0, 0), 0, 0));
+            this.valueList.addListSelectionListener(new SelectionChangeListener(this));
+            var jpanel = new javax.swing.JPanel(new java.awt.GridBagLayout());
+            jpanel.add(new javax.swing.JLabel(cytanor.viewer.i18n.Messages.getMsg("prompt.values")), new java.awt.GridBagConstraints(0, 0, 1, 1, 0.0, 0.0, 16, 0, new java.awt.Insets(0, 0, 0, 0), 0, 0));
+            jpanel.add(new javax.swing.JPanel(), new java.awt.GridBagConstraints(1, 0, 1, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(0, 0, 0, 0), 0, 0));
+            jpanel.add(this.removeButton, new java.awt.GridBagConstraints(2, 0, 1, 1, 0.0, 0.0, 14, 0, new java.awt.Insets(0, 0, 0, 0), 0, 0));
+            this.add(this.inputPanel, new java.awt.GridBagConstraints(0, 0, 1, 1, 1.0, 0.0, 11, 2, new java.awt.Insets(0, 0, 10, 0), 0, 0));
+            this.add(jpanel, new java.awt.GridBagConstraints(0, 1, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(0, 0, 0, 0), 0, 0));
             // The list is the only component with vertical weight, so it takes all extra height
             // when the dialog is resized.
-            this.add((java.awt.Component)this.valueScrollPane, new java.awt.GridBagConstraints(0, 2, 1, 2, 1.0, 1.0, 10, 1, new java.awt.Insets(5, 0, 0, 0), 0, 0));
+            this.add(this.valueScrollPane, new java.awt.GridBagConstraints(0, 2, 1, 2, 1.0, 1.0, 10, 1, new java.awt.Insets(5, 0, 0, 0), 0, 0));
             var defaultListModel = new javax.swing.DefaultListModel();
             var promptValueObject = promptData.getPromptValueObject();
             // Rebuilds the list from the current value. A multi value is expanded, a null value
@@ -202,11 +202,11 @@ namespace cytanor.viewer
                     var values = ((MultiPromptValue)promptValueObject).getValues();
                     for (var iterator = values.iterator(); iterator.hasNext();)
                     {
-                        var o = (object)iterator.next();
+                        var o = iterator.next();
                         // Single values are replaced by the matching entry from the default
                         // values, so list entries match what the discrete editor offers.
                         if (o is SinglePromptValue)
-                            o = (object)PromptPanel.FindMatchingValue(promptData.getDefaultValuesField(), (SinglePromptValue)o, this.promptData.isChangeable());
+                            o = PromptPanel.FindMatchingValue(promptData.getDefaultValuesField(), (SinglePromptValue)o, this.promptData.isChangeable());
 
                         defaultListModel.addElement(o);
                     }
@@ -215,15 +215,15 @@ namespace cytanor.viewer
                 case null:
                     break;
                 default:
-                    defaultListModel.addElement((object)promptValueObject);
+                    defaultListModel.addElement(promptValueObject);
                     break;
             }
 
             // Delete is bound on the list itself. It works only while
             // the list has focus and does the same as the remove button.
-            this.valueList.setModel((javax.swing.ListModel)defaultListModel);
-            ((javax.swing.JComponent)this.valueList).getInputMap().put(javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_DELETE, 0), (object)"delete");
-            ((javax.swing.JComponent)this.valueList).getActionMap().put((object)"delete", (javax.swing.Action)new DeleteKeyAction(this));
+            this.valueList.setModel(defaultListModel);
+            this.valueList.getInputMap().put(javax.swing.KeyStroke.getKeyStroke(java.awt.@event.KeyEvent.VK_DELETE, 0), "delete");
+            this.valueList.getActionMap().put("delete", new DeleteKeyAction(this));
             this.repaint();
         }
 
@@ -246,12 +246,12 @@ namespace cytanor.viewer
             }
 
             // This is saved only after the loop has found no value outside the limits.
-            this.promptData.setValues((PromptValue)new MultiPromptValue(this.getValues(), "", this.promptData.getType()));
+            this.promptData.setValues(new MultiPromptValue(this.getValues(), "", this.promptData.getType()));
 
             return null;
         }
 
-        public virtual javax.swing.JPanel GetPanel() => (javax.swing.JPanel)this;
+        public virtual javax.swing.JPanel GetPanel() => this;
 
         internal static void RemoveSelectedValues(PromptValuesPanel panel) => panel.RemoveSelected();
 

@@ -196,7 +196,7 @@ namespace cytanor.viewer
 		[LineNumberTable(new byte[] { 159, 92, 66, 127, 47 })]
 		public override int hashCode()
 		{
-			string str = new StringBuilder().append(getDescription()).append(isOnlyDescription()).append((object)getStartValue()).append((object)getEndValue()).append(isIncludeLow()).append(isIncludeHigh()).toString();
+			string str = new StringBuilder().append(getDescription()).append(isOnlyDescription()).append(getStartValue()).append(getEndValue()).append(isIncludeLow()).append(isIncludeHigh()).toString();
 			return String.instancehelper_hashCode(str);
 		}
 		

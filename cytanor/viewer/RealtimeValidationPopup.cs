@@ -133,13 +133,13 @@ namespace cytanor.viewer
 			currentPromptType = promptType;
 			messageLabel = new global::javax.swing.JLabel();
 			popupPanel = new global::javax.swing.JPanel();
-			((global::javax.swing.JComponent) popupPanel).setOpaque(true);
-			((global::java.awt.Container) popupPanel).add((global::java.awt.Component) messageLabel);
-			((global::java.awt.Component) popupPanel).addMouseListener((global::java.awt.@event.MouseListener) new global::cytanor.viewer.RealtimeValidationPopup.PopupMouseListener(this));
-			((global::javax.swing.JComponent) popupPanel).setBorder(global::javax.swing.BorderFactory.createBevelBorder(0, global::java.awt.Color.GRAY, global::java.awt.Color.BLACK));
+			popupPanel.setOpaque(true);
+			popupPanel.add(messageLabel);
+			popupPanel.addMouseListener(new global::cytanor.viewer.RealtimeValidationPopup.PopupMouseListener(this));
+			popupPanel.setBorder(global::javax.swing.BorderFactory.createBevelBorder(0, global::java.awt.Color.GRAY, global::java.awt.Color.BLACK));
 			// The timer calls actionPerformed on this object, whose non-combo branch hides the
 			// popup 5 seconds after the last show.
-			hideTimer = new global::javax.swing.Timer(5000, (global::java.awt.@event.ActionListener) this);
+			hideTimer = new global::javax.swing.Timer(5000, this);
 		}
 		
 		// Hint appended to the error and incomplete messages. Date and time types whose format is
@@ -168,7 +168,7 @@ namespace cytanor.viewer
 			}
 			if (expectedFormat is global::java.text.SimpleDateFormat)
 			{
-				return global::cytanor.viewer.i18n.Messages.getMsg("prompt.format_must_be", (object) ((global::java.text.SimpleDateFormat) expectedFormat).toPattern());
+				return global::cytanor.viewer.i18n.Messages.getMsg("prompt.format_must_be", ((global::java.text.SimpleDateFormat) expectedFormat).toPattern());
 			}
 			
 			if (currentPromptType == 6 || currentPromptType == 7)
@@ -186,7 +186,7 @@ namespace cytanor.viewer
 		{
 			string text = FormatPopupText(str);
 			messageLabel.setText(text);
-			((global::javax.swing.JComponent) popupPanel).setBackground(c);
+			popupPanel.setBackground(c);
 			// While a popup is showing it keeps its first location, so it does not jump between
 			// keystrokes.
 			if (!popupShown)
@@ -202,7 +202,7 @@ namespace cytanor.viewer
 				// hidePopup also clears popupShown and stops the timer; both are set again below.
 				hidePopup();
 			}
-			popup = global::javax.swing.PopupFactory.getSharedInstance().getPopup((global::java.awt.Component) component, (global::java.awt.Component) popupPanel, p.x, p.y);
+			popup = global::javax.swing.PopupFactory.getSharedInstance().getPopup(component, popupPanel, p.x, p.y);
 			popup.show();
 			popupShown = true;
 			// Restarting makes the 5 seconds count from the latest message.
@@ -256,7 +256,7 @@ namespace cytanor.viewer
 							// matches a formatted "05".
 							string strippedInput = global::java.lang.String.instancehelper_replaceAll(str, "0", "");
 							string strippedFormatted = global::java.lang.String.instancehelper_replaceAll(formatted, "0", "");
-							if (global::java.lang.String.instancehelper_equals(str, (object) formatted) || global::java.lang.String.instancehelper_equals(strippedInput, (object) formatted) || global::java.lang.String.instancehelper_equals(str, (object) strippedFormatted) || global::java.lang.String.instancehelper_equals(strippedInput, (object) strippedFormatted))
+							if (global::java.lang.String.instancehelper_equals(str, formatted) || global::java.lang.String.instancehelper_equals(strippedInput, formatted) || global::java.lang.String.instancehelper_equals(str, strippedFormatted) || global::java.lang.String.instancehelper_equals(strippedInput, strippedFormatted))
 							{
 								incomplete = 1;
 								break;
@@ -293,7 +293,7 @@ namespace cytanor.viewer
 			{
 				return new global::java.lang.StringBuilder().append("<html>").append(str).append("</html>").toString();
 			}
-			return global::cytanor.viewer.i18n.Messages.getMsg("prompt.interpreted_as", (object) str);
+			return global::cytanor.viewer.i18n.Messages.getMsg("prompt.interpreted_as", str);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -326,7 +326,7 @@ namespace cytanor.viewer
 				if (component != null && comboBox.isEditable() && selected != null)
 				{
 					var selectedText = global::java.lang.Object.instancehelper_toString(selected);
-					if (!global::java.lang.String.instancehelper_equals(selectedText, (object) text))
+					if (!global::java.lang.String.instancehelper_equals(selectedText, text))
 					{
 						return text;
 					}
@@ -407,7 +407,7 @@ namespace cytanor.viewer
 					int baseType = currentPromptType % 128;
 					// For number types a lone "-" is taken as the start of a negative number, not
 					// an error.
-					needsCheck = (baseType != 6 && baseType != 7) || !global::java.lang.String.instancehelper_equals(text, (object) "-");
+					needsCheck = (baseType != 6 && baseType != 7) || !global::java.lang.String.instancehelper_equals(text, "-");
 				}
 			}
 			if (!needsCheck)
@@ -416,7 +416,7 @@ namespace cytanor.viewer
 				// NormalPopupColor, not the background it had at construction.
 				if (!component.isEnabled())
 				{
-					component.setBackground(global::javax.swing.UIManager.getDefaults().getColor((object) "TextField.disabledBackground"));
+					component.setBackground(global::javax.swing.UIManager.getDefaults().getColor("TextField.disabledBackground"));
 				}
 				else
 				{
@@ -462,7 +462,7 @@ namespace cytanor.viewer
 				popupError = false;
 				// Text that formats back unchanged needs no explanation. Example: under a US
 				// number format "1234" shows a popup with "1,234", while typing "1,234" hides it.
-				if (global::java.lang.String.instancehelper_equals(formatted, (object) text))
+				if (global::java.lang.String.instancehelper_equals(formatted, text))
 				{
 					hidePopup();
 				}
@@ -472,7 +472,7 @@ namespace cytanor.viewer
 					location.y += component.getHeight();
 					ShowPopup(formatted, NormalPopupColor, location);
 				}
-				((global::java.awt.Container) component).invalidate();
+				component.invalidate();
 				component.setBackground(NormalPopupColor);
 			}
 			catch (global::System.Exception ex)
@@ -511,7 +511,7 @@ namespace cytanor.viewer
 			string text = new global::java.lang.StringBuilder().append(message).append(GetFormatHint()).toString();
 			ShowPopup(text, ErrorPopupColor, location);
 			component.setBackground(LayoutErrorColor);
-			((global::java.awt.Container) component).invalidate();
+			component.invalidate();
 		}
 		
 		// Works like showErrorPopup but uses the incomplete message, and the field takes the
@@ -527,7 +527,7 @@ namespace cytanor.viewer
 			string text = new global::java.lang.StringBuilder().append(message).append(GetFormatHint()).toString();
 			ShowPopup(text, IncompletePopupColor, location);
 			component.setBackground(IncompletePopupColor);
-			((global::java.awt.Container) component).invalidate();
+			component.invalidate();
 		}
 		
 		// Takes effect on the next validation. A null class turns the check off.
@@ -560,21 +560,21 @@ namespace cytanor.viewer
 			}
 			if (component is global::javax.swing.JTextField)
 			{
-				((global::javax.swing.text.JTextComponent) ((global::javax.swing.JTextField) component)).getDocument().removeDocumentListener((global::javax.swing.@event.DocumentListener) this);
+				((global::javax.swing.JTextField)component).getDocument().removeDocumentListener(this);
 			}
 			else
 			{
 				if (component is global::javax.swing.JComboBox)
 				{
-					((global::javax.swing.JComboBox) component).removeActionListener((global::java.awt.@event.ActionListener) this);
-					((global::javax.swing.JComboBox) component).removePopupMenuListener((global::javax.swing.@event.PopupMenuListener) this);
+					((global::javax.swing.JComboBox) component).removeActionListener(this);
+					((global::javax.swing.JComboBox) component).removePopupMenuListener(this);
 				}
 			}
-			component.removeFocusListener((global::java.awt.@event.FocusListener) this);
+			component.removeFocusListener(this);
 			if (comboBox != null)
 			{
-				comboBox.removeActionListener((global::java.awt.@event.ActionListener) this);
-				comboBox.removePopupMenuListener((global::javax.swing.@event.PopupMenuListener) this);
+				comboBox.removeActionListener(this);
+				comboBox.removePopupMenuListener(this);
 			}
 			component.setBackground(defaultBackground);
 		}
@@ -686,7 +686,7 @@ namespace cytanor.viewer
 		// this class as the caller.
 		internal static global::ikvm.@internal.CallerID GetCallerId()
 		{
-			if (callerId == null) callerId = (global::ikvm.@internal.CallerID) new global::cytanor.viewer.RealtimeValidationPopup.CallerMarker();
+			if (callerId == null) callerId = new global::cytanor.viewer.RealtimeValidationPopup.CallerMarker();
 			return callerId;
 		}
 		

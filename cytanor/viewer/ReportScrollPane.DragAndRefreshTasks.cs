@@ -84,7 +84,7 @@ namespace cytanor.viewer
 				// stored flag is updated after listeners see the old value.
 				if (wasAtEnd != isAtEnd)
 				{
-					((JComponent)this.Viewer.GetReportViewer()).firePropertyChange("ViewIsAtEndOfReport", wasAtEnd, isAtEnd);
+					this.Viewer.GetReportViewer().firePropertyChange("ViewIsAtEndOfReport", wasAtEnd, isAtEnd);
 					ReportScrollPane.SetAtEndFlagOf(this.Viewer, isAtEnd);
 				}
 			}
@@ -152,13 +152,13 @@ namespace cytanor.viewer
 				// after the position is set, and then the view repaints.
 				this.Viewer.SetViewRect(this.Bounds);
 				this.Viewer.LayoutPages(true);
-				((JComponent)this.Viewer.GetPagePanel()).scrollRectToVisible(this.Bounds);
+				this.Viewer.GetPagePanel().scrollRectToVisible(this.Bounds);
 				Point point = ReportScrollPane.ToViewPoint(this.Viewer, this.Bounds);
 				this.Viewer.getViewport().setViewPosition(point);
 				ReportScrollPane.SetPendingRefreshOf(this.Viewer, false);
 				this.Viewer.SetPendingRepaint(false);
 				this.Viewer.SetViewportBusy(false);
-				((Component)this.Viewer).repaint();
+				this.Viewer.repaint();
 			}
 
 			void java.lang.Runnable.run()
@@ -240,7 +240,7 @@ namespace cytanor.viewer
 					ReportScrollPane.SetPendingRefreshOf(this.Viewer, true);
 					int oldPage = ReportScrollPane.GetPageLimitOf(this.Viewer);
 					ReportScrollPane.SetPageLimitOf(this.Viewer, visiblePage);
-					((JComponent)this.Viewer.GetReportViewer()).firePropertyChange("CurrentPage", oldPage, ReportScrollPane.GetPageLimitOf(this.Viewer));
+					this.Viewer.GetReportViewer().firePropertyChange("CurrentPage", oldPage, ReportScrollPane.GetPageLimitOf(this.Viewer));
 					ReportScrollPane.SetPendingRefreshOf(this.Viewer, false);
 					this.Viewer.UpdateEnabledState();
 				}
@@ -314,7 +314,7 @@ namespace cytanor.viewer
 					this.Viewer.DragViewport(e, this.Viewer.GetScrollOriginX(), this.Viewer.GetScrollOriginY());
 					this.Viewer.SetScrollOriginX(x);
 					this.Viewer.SetScrollOriginY(y);
-					((Component)this.Viewer).repaint();
+					this.Viewer.repaint();
 				}
 				else if (this.Viewer.GetMouseActionMode() == 3)
 				{

@@ -92,7 +92,7 @@ namespace cytanor.viewer
 
             public override void mousePressed(MouseEvent e)
             {
-                ((JComponent)this.Owner).requestFocusInWindow();
+                this.Owner.requestFocusInWindow();
                 // Popup triggers are checked on both press and release because Swing platforms
                 // differ on which event carries the trigger.
                 if (e.isPopupTrigger())
@@ -111,8 +111,8 @@ namespace cytanor.viewer
                     this.pressY = e.getY();
                     // Stores the pointer position offset by the page panel's location, so later
                     // drag coordinates use the same origin.
-                    this.Owner.SetScrollOriginX(this.pressX + ((JComponent)this.Owner.GetPagePanel()).getX());
-                    this.Owner.SetScrollOriginY(this.pressY + ((JComponent)this.Owner.GetPagePanel()).getY());
+                    this.Owner.SetScrollOriginX(this.pressX + this.Owner.GetPagePanel().getX());
+                    this.Owner.SetScrollOriginY(this.pressY + this.Owner.GetPagePanel().getY());
                     this.Owner.SetScrollMode(true);
                 }
             }
@@ -152,8 +152,8 @@ namespace cytanor.viewer
                                 // Converts the selection to screen coordinates, then moves it 3
                                 // pixels inward and trims it by 2 when it is large enough. This
                                 // keeps the capture inside the drawn selection outline.
-                                rectangle.x += ((Component)this.Owner).getLocationOnScreen().x + numAnts;
-                                rectangle.y += ((Component)this.Owner).getLocationOnScreen().y + numAnts;
+                                rectangle.x += this.Owner.getLocationOnScreen().x + numAnts;
+                                rectangle.y += this.Owner.getLocationOnScreen().y + numAnts;
                                 if (rectangle.width > 2)
                                 {
                                     rectangle.width -= 2;
@@ -165,15 +165,15 @@ namespace cytanor.viewer
                                 // Clips the capture to the visible area on screen, so any part of
                                 // the selection that is scrolled out of view or under a scroll bar
                                 // is not grabbed.
-                                Rectangle rectangle2 = ((JComponent)this.Owner).getVisibleRect();
-                                rectangle2.translate(((Component)this.Owner).getLocationOnScreen().x + 1, ((Component)this.Owner).getLocationOnScreen().y + 1);
-                                if (((Component)this.Owner.getHorizontalScrollBar()).isVisible())
+                                Rectangle rectangle2 = this.Owner.getVisibleRect();
+                                rectangle2.translate(this.Owner.getLocationOnScreen().x + 1, this.Owner.getLocationOnScreen().y + 1);
+                                if (this.Owner.getHorizontalScrollBar().isVisible())
                                 {
-                                    rectangle2.width -= ((JComponent)this.Owner.getHorizontalScrollBar()).getHeight();
+                                    rectangle2.width -= this.Owner.getHorizontalScrollBar().getHeight();
                                 }
-                                if (((Component)this.Owner.getVerticalScrollBar()).isVisible())
+                                if (this.Owner.getVerticalScrollBar().isVisible())
                                 {
-                                    rectangle2.height -= ((JComponent)this.Owner.getVerticalScrollBar()).getWidth();
+                                    rectangle2.height -= this.Owner.getVerticalScrollBar().getWidth();
                                 }
                                 Rectangle intersection = rectangle.intersection(rectangle2);
                                 // Rendering is marked active before the repaint thread starts.
@@ -210,8 +210,8 @@ namespace cytanor.viewer
                     this.pressX = (this.pressY = 0);
                     this.Owner.SetScrollOriginX(0);
                     this.Owner.SetScrollOriginY(0);
-                    ((Component)this.Owner.GetPagePanel()).repaint();
-                    ((Component)this.Owner).setCursor(this.Owner.GetViewerCursor());
+                    this.Owner.GetPagePanel().repaint();
+                    this.Owner.setCursor(this.Owner.GetViewerCursor());
                     this.Owner.SetScrollMode(false);
                 }
             }
@@ -219,12 +219,12 @@ namespace cytanor.viewer
             public override void mouseClicked(MouseEvent e)
             {
                 this.Owner.ClearPages();
-                ((Component)this.Owner).repaint();
+                this.Owner.repaint();
             }
 
             public override void mouseEntered(MouseEvent e)
             {
-                ((Component)this.Owner).setCursor(this.Owner.GetViewerCursor());
+                this.Owner.setCursor(this.Owner.GetViewerCursor());
             }
 
             internal PageLayoutHandler(ReportScrollPane _enclosing)
@@ -251,7 +251,7 @@ namespace cytanor.viewer
                     {
                         ReportScrollPane.SetRenderingActive(this.Owner.Owner, false);
                         ReportScrollPane.SetLastBounds(this.Owner.Owner, new Rectangle());
-                        ((Component)this.Owner.Owner).repaint();
+                        this.Owner.Owner.repaint();
                     }
                 }
 
@@ -266,7 +266,7 @@ namespace cytanor.viewer
 
                     public virtual void run()
                     {
-                        ((Component)this.Owner.Owner.Owner).repaint();
+                        this.Owner.Owner.Owner.repaint();
                     }
 
                     internal RepaintTask(ReportScrollPane.PageLayoutHandler.DelayedRepaintTask _enclosing)
@@ -364,7 +364,7 @@ namespace cytanor.viewer
                 }
                 lock (ReportScrollPane.GetReportViewOf(this.Owner).GetSwingViewer())
                 {
-                    ((JComponent)this.Owner.GetReportViewer()).firePropertyChange("CurrentPage", -1, ReportScrollPane.GetPageLimitOf(this.Owner));
+                    this.Owner.GetReportViewer().firePropertyChange("CurrentPage", -1, ReportScrollPane.GetPageLimitOf(this.Owner));
                 }
                 this.Owner.SetTimestamp(0L);
                 ArrayList arrayList = this.Owner.GetPageList2();
@@ -402,7 +402,7 @@ namespace cytanor.viewer
                 int loadingStatus = this.Owner.getLoadingStatus();
                 ReportScrollPane.SetCancelledOf(this.Owner, true);
                 this.Owner.SetRefreshing(false);
-                ((JComponent)this.Owner.GetReportViewer()).firePropertyChange("LoadingStatus", loadingStatus, this.Owner.getLoadingStatus());
+                this.Owner.GetReportViewer().firePropertyChange("LoadingStatus", loadingStatus, this.Owner.getLoadingStatus());
                 SwingPageView targetPage;
                 if (ReportScrollPane.GetPageLimitOf(this.Owner) > 1)
                 {
@@ -488,7 +488,7 @@ namespace cytanor.viewer
                     {
                         int loadingStatus = this.Loader.Owner.getLoadingStatus();
                         ReportScrollPane.SetRenderingCompleteOf(this.Loader.Owner, false);
-                        ((JComponent)this.Loader.Owner.GetReportViewer()).firePropertyChange("LoadingStatus", loadingStatus, this.Loader.Owner.getLoadingStatus());
+                        this.Loader.Owner.GetReportViewer().firePropertyChange("LoadingStatus", loadingStatus, this.Loader.Owner.getLoadingStatus());
                     }
                     // The after-render action runs on its own thread. The after-refresh action is
                     // queued on the page task, behind work already queued.

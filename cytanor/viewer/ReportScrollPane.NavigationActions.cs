@@ -15,7 +15,7 @@ namespace cytanor.viewer
 		/// Runnable that refreshes the tracked page of the owning scroll pane and announces a
 		/// change to the report viewer.
 		/// </summary>
-		[InnerClass(null, (Modifiers)0)]
+		[InnerClass(null, 0)]
 		[Implements(new string[] { "java.lang.Runnable" })]
 		[EnclosingMethod(null, null, null)]
 		[SourceFile("SourceFile")]
@@ -54,7 +54,7 @@ namespace cytanor.viewer
 		/// Resize listener: re-applies the automatic zoom type stored on the owner, then refreshes
 		/// which controls are enabled.
 		/// </summary>
-		[InnerClass(null, (Modifiers)0)]
+		[InnerClass(null, 0)]
 		[EnclosingMethod(null, null, null)]
 		[SourceFile("SourceFile")]
 		internal class PageCopyAction : ComponentAdapter
@@ -88,7 +88,7 @@ namespace cytanor.viewer
 		}
 
 		[Serializable]
-		[InnerClass(null, (Modifiers)0)]
+		[InnerClass(null, 0)]
 		[EnclosingMethod(null, null, null)]
 		[SourceFile("SourceFile")]
 		internal class FirstPageAction2 : AbstractAction
@@ -120,7 +120,7 @@ namespace cytanor.viewer
 		}
 
 		[Serializable]
-		[InnerClass(null, (Modifiers)0)]
+		[InnerClass(null, 0)]
 		[EnclosingMethod(null, null, null)]
 		[SourceFile("SourceFile")]
 		internal class LeftAction : AbstractAction
@@ -159,7 +159,7 @@ namespace cytanor.viewer
 		}
 
 		[Serializable]
-		[InnerClass(null, (Modifiers)0)]
+		[InnerClass(null, 0)]
 		[EnclosingMethod(null, null, null)]
 		[SourceFile("SourceFile")]
 		internal class CtrlUpAction : AbstractAction

@@ -115,7 +115,7 @@ namespace cytanor.viewer
 
 		internal virtual bool IsPaintTaskQueued()
 		{
-			java.util.List list = ((TaskQueueWorker)EventDispatcher).GetTaskQueue();
+			java.util.List list = EventDispatcher.GetTaskQueue();
 			// The reload task counts as queued while it is running as well as while it is waiting
 			// in the queue.
 			return EventDispatcher.currentTask == ReloadTask || list.contains(ReloadTask);
@@ -179,7 +179,7 @@ namespace cytanor.viewer
 		internal virtual HashMap ExtractPromptValues(RenderData rd)
 		{
 			Properties properties = rd.getProperties();
-			Iterator iterator = ((Hashtable)properties).keySet().iterator();
+			Iterator iterator = properties.keySet().iterator();
 			while (true)
 			{
 				if (!iterator.hasNext())
@@ -193,7 +193,7 @@ namespace cytanor.viewer
 					object existing = PromptValues.get(String.instancehelper_toLowerCase(name));
 					if (existing != null && existing is PromptValue)
 					{
-						string current = (string)((Hashtable)properties).get(key);
+						string current = (string)properties.get(key);
 						if (current != null && String.instancehelper_endsWith(current, ((PromptValue)existing).getValueString()))
 						{
 							// Leaves the existing PromptValue in place rather than replacing it
@@ -202,7 +202,7 @@ namespace cytanor.viewer
 						}
 					}
 					string promptName = String.instancehelper_toLowerCase(String.instancehelper_substring(key, String.instancehelper_length("prompt")));
-					PromptValues.put(promptName, ((Hashtable)properties).get(key));
+					PromptValues.put(promptName, properties.get(key));
 				}
 			}
 			return PromptValues;
@@ -416,7 +416,7 @@ namespace cytanor.viewer
 		/// </summary>
 		internal virtual int ComputeVisiblePage(int x, int y)
 		{
-			double centerX = x + ((JComponent)viewport).getWidth() / 2;
+			double centerX = x + viewport.getWidth() / 2;
 			int page;
 			if (IsMultiPageView())
 			{
@@ -432,7 +432,7 @@ namespace cytanor.viewer
 					int top = java.lang.Math.max(offset, y);
 					// The visible part of a row is its page height plus half the gap, clipped to
 					// the viewport's vertical span.
-					int bottom = java.lang.Math.min(offset + PageGap + ByteCodeHelper.d2i(PageGap2 / 2.0), y + ((JComponent)viewport).getHeight());
+					int bottom = java.lang.Math.min(offset + PageGap + ByteCodeHelper.d2i(PageGap2 / 2.0), y + viewport.getHeight());
 					int visible = bottom - top;
 					if (visible == PageGap)
 					{
@@ -698,7 +698,7 @@ namespace cytanor.viewer
 				{
 					// Shifts right by the page's left margin, which is divided by 15 and then
 					// scaled by zoom.
-					scrollX = ByteCodeHelper.f2i((float)((float)scrollX + (float)((float)(page.GetPageMargins().left / 15f) * getZoomFactor())));
+					scrollX = ByteCodeHelper.f2i((float)(scrollX + (float)((float)(page.GetPageMargins().left / 15f) * getZoomFactor())));
 				}
 				int scrollY;
 				if (IsMultiPageView())

@@ -150,7 +150,7 @@ namespace cytanor.viewer
 				// The earlier level in the table is the target, so the index moves back one.
 				i--;
 			}
-			else if (java.lang.Math.abs((float)((float)(this.PageZoom * 100f) - (float)ZoomLevels[i])) < 0.0001f)
+			else if (java.lang.Math.abs((float)((float)(this.PageZoom * 100f) - ZoomLevels[i])) < 0.0001f)
 			{
 				// The level matched exactly (within 0.0001), so the index moves forward one to
 				// change the zoom. Otherwise the matched level is already the next step, as with
@@ -246,7 +246,7 @@ namespace cytanor.viewer
 			// them.
 			this.reload();
 			this.PageContainer.setBackground(this.BackgroundColor);
-			this.PageContainer.setLayout(new InvalidatingBoxLayout((Container)this.PageContainer, 3));
+			this.PageContainer.setLayout(new InvalidatingBoxLayout(this.PageContainer, 3));
 			this.GetPagePanel().setLayout(new BorderLayout());
 			this.GetPagePanel().add(this.PageContainer, "Center");
 			this.getVerticalScrollBar().setUnitIncrement(11);
@@ -387,7 +387,7 @@ namespace cytanor.viewer
 		{
 			// When the viewport is narrower than a full row in two-page mode, paging moves a
 			// single page at a time.
-			if (this.IsTwoPageMode() && ((JComponent)this.viewport).getWidth() < this.CurrentPageSize.width * this.GetPagesPerRow())
+			if (this.IsTwoPageMode() && this.viewport.getWidth() < this.CurrentPageSize.width * this.GetPagesPerRow())
 			{
 				this.goToPage(this.CurrentPage - 1);
 				return;
@@ -444,7 +444,7 @@ namespace cytanor.viewer
 			// pages. The move happens only if the row after the current row's first page still
 			// starts at or before LastPage.
 			int num = this.GetPagesPerRow();
-			if (this.IsTwoPageMode() && ((JComponent)this.viewport).getWidth() < this.CurrentPageSize.width * this.GetPagesPerRow())
+			if (this.IsTwoPageMode() && this.viewport.getWidth() < this.CurrentPageSize.width * this.GetPagesPerRow())
 			{
 				this.goToPage(this.CurrentPage + 1);
 				return;
@@ -676,8 +676,8 @@ namespace cytanor.viewer
 				this.SetMinSize(d);
 				// The content size is the page size times the zoom, truncated and at least 1
 				// pixel. For example, 600x800 at zoom 0.5 gives 300x400, and the cell is 303x403.
-				int num2 = ByteCodeHelper.f2i((float)((float)d.width * this.PageZoom));
-				int num3 = ByteCodeHelper.f2i((float)((float)d.height * this.PageZoom));
+				int num2 = ByteCodeHelper.f2i((float)(d.width * this.PageZoom));
+				int num3 = ByteCodeHelper.f2i((float)(d.height * this.PageZoom));
 				if (num2 < 1)
 				{
 					num2 = 1;
@@ -695,9 +695,9 @@ namespace cytanor.viewer
 				while (enumerator.hasNext())
 				{
 					SwingPageView anObject = (SwingPageView)enumerator.next();
-					((JComponent)anObject).setPreferredSize(this.GetCellSize());
-					((JComponent)anObject).setMaximumSize(this.GetCellSize());
-					((JComponent)anObject).setMinimumSize(this.GetCellSize());
+					anObject.setPreferredSize(this.GetCellSize());
+					anObject.setMaximumSize(this.GetCellSize());
+					anObject.setMinimumSize(this.GetCellSize());
 					anObject.setSize(this.GetCellSize());
 					// Cached images were rendered at the old size, so they are discarded.
 					anObject.ClearImages();

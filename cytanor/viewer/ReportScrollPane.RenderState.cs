@@ -19,7 +19,7 @@ namespace cytanor.viewer
         public override void addNotify()
         {
             this.GetPagePanel().addMouseListener(this.MouseHandler);
-            ((global::java.awt.Component)this.GetPagePanel()).addMouseMotionListener((global::java.awt.@event.MouseMotionListener)this.MouseMotionHandler);
+            this.GetPagePanel().addMouseMotionListener(this.MouseMotionHandler);
             // The existing first wheel listener is taken out and re-added after MouseWheelHandler,
             // so MouseWheelHandler is notified first; this assumes at least one wheel listener is
             // already installed, or indexing [0] throws.
@@ -27,8 +27,8 @@ namespace cytanor.viewer
             this.removeMouseWheelListener(wheelListener);
             this.addMouseWheelListener(this.MouseWheelHandler);
             this.addMouseWheelListener(wheelListener);
-            this.addComponentListener((global::java.awt.@event.ComponentListener)this.ResizeHandler);
-            this.GetPagePanel().addComponentListener((global::java.awt.@event.ComponentListener)this.ResizeHandler);
+            this.addComponentListener(this.ResizeHandler);
+            this.GetPagePanel().addComponentListener(this.ResizeHandler);
             this.getVerticalScrollBar().addAdjustmentListener(this.VerticalScrollListener);
             this.getHorizontalScrollBar().addAdjustmentListener(this.ScrollBarListener);
             base.addNotify();
@@ -37,10 +37,10 @@ namespace cytanor.viewer
         public override void removeNotify()
         {
             this.GetPagePanel().removeMouseListener(this.MouseHandler);
-            ((global::java.awt.Component)this.GetPagePanel()).removeMouseMotionListener((global::java.awt.@event.MouseMotionListener)this.MouseMotionHandler);
+            this.GetPagePanel().removeMouseMotionListener(this.MouseMotionHandler);
             this.removeMouseWheelListener(this.MouseWheelHandler);
-            this.removeComponentListener((global::java.awt.@event.ComponentListener)this.ResizeHandler);
-            this.GetPagePanel().removeComponentListener((global::java.awt.@event.ComponentListener)this.ResizeHandler);
+            this.removeComponentListener(this.ResizeHandler);
+            this.GetPagePanel().removeComponentListener(this.ResizeHandler);
             this.getVerticalScrollBar().removeAdjustmentListener(this.VerticalScrollListener);
             this.getHorizontalScrollBar().removeAdjustmentListener(this.ScrollBarListener);
             base.removeNotify();
@@ -90,7 +90,7 @@ namespace cytanor.viewer
             // unregister, which checks for it.
             if (this.GetActiveWorker().isFinished())
             {
-                this.SetActiveWorker(CreatePainterWorker((global::cytanor.viewer.ReportView)this.GetReportViewer(), this.GetActiveWorker().ownerComponent));
+                this.SetActiveWorker(CreatePainterWorker(this.GetReportViewer(), this.GetActiveWorker().ownerComponent));
             }
             // Timers are only started when stopped, so repeated calls do not restart them.
             if (!this.RefreshTimer.isRunning())
@@ -136,7 +136,7 @@ namespace cytanor.viewer
                     this.SetCurrentPage(page, true);
                     this.EnsurePagesCreated(1, page);
                     this.SetPendingRepaint(false);
-                    ((global::java.awt.Component)this.GetPagePanel()).repaint();
+                    this.GetPagePanel().repaint();
                 }
             }
             global::cytanor.viewer.SelectionHighlightTask p = new global::cytanor.viewer.SelectionHighlightTask(this, otherSel, newThumb);
@@ -174,12 +174,12 @@ namespace cytanor.viewer
                     global::java.util.ArrayList list = new global::java.util.ArrayList();
                     if (bi.Items.size() > 0)
                     {
-                        list.addAll((global::java.util.Collection)bi.Items);
+                        list.addAll(bi.Items);
                         // ArrayList.remove(Object) drops only the first match, so a repeated
                         // "java" entry would survive and keep export enabled.
-                        list.remove((object)"java");
-                        list.remove((object)"jra");
-                        list.remove((object)"jar");
+                        list.remove("java");
+                        list.remove("jra");
+                        list.remove("jar");
                         if (list.size() == 0)
                         {
                             sw.setExportEnabled(false);
@@ -217,7 +217,7 @@ namespace cytanor.viewer
                 this.ReportView.SetNavigationVisible(this.GetDocument().IsOptionG);
                 // Deferred to the event dispatch thread so the rest of the state update runs after
                 // this method releases SelectionState.
-                global::javax.swing.SwingUtilities.invokeLater((global::java.lang.Runnable)new ApplyStateRunnable(this));
+                global::javax.swing.SwingUtilities.invokeLater(new ApplyStateRunnable(this));
             }
             finally
             {
@@ -341,10 +341,10 @@ namespace cytanor.viewer
                 this.getVerticalScrollBar().setUnitIncrement(11);
                 // Block increment equals one viewport of height (and width below), so a page step
                 // moves by a full visible screen.
-                int y = ((global::javax.swing.JComponent)this.viewport).getHeight();
+                int y = this.viewport.getHeight();
                 this.getVerticalScrollBar().setBlockIncrement(y);
                 this.getHorizontalScrollBar().setUnitIncrement(11);
-                int x = ((global::javax.swing.JComponent)this.viewport).getWidth();
+                int x = this.viewport.getWidth();
                 this.getHorizontalScrollBar().setBlockIncrement(x);
                 // Wheel scrolling is only turned back on when no layout is dirty; otherwise the
                 // current wheel setting is kept.
@@ -384,7 +384,7 @@ namespace cytanor.viewer
             this.IsScrolling = (this.IsScrolling && (!this.getHorizontalScrollBar().isVisible() || this.CurrentPage == this.GetLastPage2() || this.getHorizontalScrollBar().getValue() >= this.getHorizontalScrollBar().getMaximum() - this.getHorizontalScrollBar().getVisibleAmount()));
             if (isAtEnd != (this.IsScrolling ? 1 : 0))
             {
-                ((global::javax.swing.JComponent)this.GetReportViewer()).firePropertyChange("ViewIsAtEndOfReport", isAtEnd != 0, this.IsScrolling);
+                this.GetReportViewer().firePropertyChange("ViewIsAtEndOfReport", isAtEnd != 0, this.IsScrolling);
             }
             return this.IsScrolling;
         }
@@ -449,7 +449,7 @@ namespace cytanor.viewer
             }
             else
             {
-                this.PageAreas.put((object)global::java.lang.Integer.valueOf(i), (object)a);
+                this.PageAreas.put(global::java.lang.Integer.valueOf(i), a);
             }
         }
 

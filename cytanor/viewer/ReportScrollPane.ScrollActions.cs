@@ -251,7 +251,7 @@ namespace cytanor.viewer
 				{
 					try
 					{
-						var list = ((TaskQueueWorker)ReportScrollPane.GetPageTaskOf(OwnerViewer)).GetTaskQueue();
+						var list = ReportScrollPane.GetPageTaskOf(OwnerViewer).GetTaskQueue();
 						// With an empty queue, waits up to one second before checking whether the
 						// page is ready. An interrupt during the wait ends the task without
 						// queuing anything.

@@ -94,7 +94,7 @@ public partial class ReportScrollPane
 		{
 			usedHeight += PageGap;
 			javax.swing.JPanel rowPanel = new javax.swing.JPanel();
-			rowPanel.setLayout(new InvalidatingBoxLayout((java.awt.Container) rowPanel, 2));
+			rowPanel.setLayout(new InvalidatingBoxLayout(rowPanel, 2));
 			rowPanel.setBackground(BackgroundColor);
 			BuildRow(rowPanel, row, flag && !IsReady());
 			PageContainer.add(rowPanel);
@@ -121,7 +121,7 @@ public partial class ReportScrollPane
 
 	private float ComputeFitWidthZoom(bool flag)
 	{
-		float width = ((javax.swing.JComponent) GetPagePanel()).getVisibleRect().width;
+		float width = GetPagePanel().getVisibleRect().width;
 		if (!flag)
 		{
 			// When the vertical bar is not showing, its width is reserved anyway. For example,
@@ -141,7 +141,7 @@ public partial class ReportScrollPane
 
 	private float ComputeFitHeightZoom(bool flag)
 	{
-		float height = ((javax.swing.JComponent) GetPagePanel()).getVisibleRect().height;
+		float height = GetPagePanel().getVisibleRect().height;
 		if (!flag)
 		{
 			// When the horizontal bar is not showing, its height is reserved, matching the width
@@ -177,7 +177,7 @@ public partial class ReportScrollPane
 		{
 			int oldStatus = getLoadingStatus();
 			LoadingActive = flag;
-			((javax.swing.JComponent) GetReportViewer()).firePropertyChange("LoadingStatus", oldStatus, getLoadingStatus());
+			GetReportViewer().firePropertyChange("LoadingStatus", oldStatus, getLoadingStatus());
 		}
 		if (!flag)
 		{
@@ -286,7 +286,7 @@ public partial class ReportScrollPane
 
 	internal virtual void SetTimestamp(long timestamp)
 	{
-		((javax.swing.JComponent) GetReportViewer()).firePropertyChange("Timestamp", LastSelectionTicks, timestamp);
+		GetReportViewer().firePropertyChange("Timestamp", LastSelectionTicks, timestamp);
 		LastSelectionTicks = timestamp;
 	}
 
@@ -380,15 +380,15 @@ public partial class ReportScrollPane
 		SetLoading(false);
 		GetReportViewer().getStatusBar().clearStatusMessage();
 		ApplyLayout(null);
-		java.util.List taskQueue = ((TaskQueueWorker) EventDispatcher).GetTaskQueue();
+		java.util.List taskQueue = EventDispatcher.GetTaskQueue();
 		bool queued = taskQueue.contains(ReloadTask);
 		// The reload task is enqueued only if it is neither queued nor currently running, so
 		// repeated reloads don't stack.
-		if (!queued && (object) EventDispatcher.worker != ReloadTask)
+		if (!queued && EventDispatcher.worker != ReloadTask)
 		{
 			NotifyListeners();
 			int oldStatus = getLoadingStatus();
-			((javax.swing.JComponent) GetReportViewer()).firePropertyChange("LoadingStatus", oldStatus, 1);
+			GetReportViewer().firePropertyChange("LoadingStatus", oldStatus, 1);
 			EventDispatcher.Enqueue(ReloadTask);
 		}
 		return;
@@ -445,21 +445,21 @@ public partial class ReportScrollPane
 		{
 			return;
 		}
-		java.awt.Rectangle visible = ((javax.swing.JComponent) GetPagePanel()).getVisibleRect();
+		java.awt.Rectangle visible = GetPagePanel().getVisibleRect();
 		if (IsMultiPageView())
 		{
 			visible.translate(0, -GetScrollOffset());
 		}
 		// The vertical position is kept in units of PageGap, so it can be rebuilt with the new
 		// layout at line 434.
-		float relativeY = (float) visible.y / (float) PageGap;
+		float relativeY = visible.y / (float) PageGap;
 		bool wasTwoPageMode = IsTwoPageMode();
 		int oldMode = ViewMode;
 		ViewMode = i;
 		int page = getCurrentPage();
 		setAutomaticZoomType(getAutomaticZoomType());
 		SetCurrentPage(page, false);
-		((javax.swing.JComponent) GetReportViewer()).firePropertyChange("ViewMode", oldMode, i);
+		GetReportViewer().firePropertyChange("ViewMode", oldMode, i);
 		if (IsTwoPageMode() != wasTwoPageMode && LastPage != int.MaxValue)
 		{
 			UpdateScrollExtent();
@@ -540,7 +540,7 @@ public partial class ReportScrollPane
 				TransformPage(transform, index);
 				pageView.SetVisible(false);
 			}
-			java.awt.Rectangle visible = (java.awt.Rectangle) ((javax.swing.JComponent) GetPagePanel()).getVisibleRect().clone();
+			java.awt.Rectangle visible = (java.awt.Rectangle)GetPagePanel().getVisibleRect().clone();
 			SwingPageView firstPage = GetFirstPage();
 			double centerX = visible.getCenterX();
 			bool centered = firstPage != null && firstPage.getX() > 0;
@@ -565,7 +565,7 @@ public partial class ReportScrollPane
 			IsDirty = true;
 			try
 			{
-				((javax.swing.JComponent) GetReportViewer()).firePropertyChange("ZoomFactor", oldZoom, PageZoom);
+				GetReportViewer().firePropertyChange("ZoomFactor", oldZoom, PageZoom);
 			}
 			finally
 			{

@@ -40,7 +40,7 @@ namespace cytanor.viewer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void AddTab(string title, Component component, bool closable)
 		{
-			AddTab(title, component, (Icon)null, closable);
+			AddTab(title, component, null, closable);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

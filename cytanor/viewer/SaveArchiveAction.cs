@@ -75,7 +75,7 @@ namespace cytanor.viewer {
 					selectedFile = selectedFilter.AppendExtension(selectedFile);
 				}
 				if (selectedFile.exists()) {
-					int answer = JOptionPane.showConfirmDialog((SwingReportViewer)viewer, Messages.getMsg("export.File_exists_overwrite", (object)selectedFile.getName()), 
+					int answer = JOptionPane.showConfirmDialog((SwingReportViewer)viewer, Messages.getMsg("export.File_exists_overwrite", selectedFile.getName()),
 						Messages.getMsg("export.File_exists_Title"), 0);
 					// Any answer but "yes" (0), including closing the dialog, leaves the existing
 					// file untouched.

@@ -157,7 +157,7 @@ namespace cytanor.viewer
             javax.swing.text.JTextComponent jTextComponent = (javax.swing.text.JTextComponent)searchComboBox.getEditor().getEditorComponent();
             jTextComponent.addKeyListener(new EnterKeyAdapter(this));
             // Keeps the search button enabled only while the text is non-empty.
-            jTextComponent.getDocument().addDocumentListener((javax.swing.@event.DocumentListener)new SearchTextListener(this, jTextComponent));
+            jTextComponent.getDocument().addDocumentListener(new SearchTextListener(this, jTextComponent));
             javax.swing.SwingUtilities.invokeLater(new ShowAndFocusSearch(this));
             // Input map 1 is WHEN_ANCESTOR_OF_FOCUSED_COMPONENT, so Enter
             // anywhere inside the panel triggers the search.
@@ -307,7 +307,7 @@ namespace cytanor.viewer
             {
                 selecting = false;
             }
-            results.addAll((java.util.Collection)pendingResults);
+            results.addAll(pendingResults);
             // The status text and the list refresh run on the event thread.
             javax.swing.SwingUtilities.invokeLater(new SearchStatusUpdater(this, stoppedPage));
         }
@@ -767,7 +767,7 @@ namespace cytanor.viewer
                 if (e.getKeyCode() == java.awt.@event.KeyEvent.VK_ENTER)
                 {
                     var action = SearchPanel.GetSearchCommand(Owner);
-                    ((java.awt.@event.ActionListener)action).actionPerformed(
+                    action.actionPerformed(
                         new java.awt.@event.ActionEvent(e.getSource(), 0, "enter")
                     );
                 }
@@ -918,7 +918,7 @@ namespace cytanor.viewer
             /// </summary>
             public override void actionPerformed(java.awt.@event.ActionEvent e)
             {
-                SearchPanel.GetNavigationView(Owner).removeNavigationTab(SearchPanel.GetNavigationView(Owner).getNavigationTabIndex(((java.awt.Component)Owner).getName()));
+                SearchPanel.GetNavigationView(Owner).removeNavigationTab(SearchPanel.GetNavigationView(Owner).getNavigationTabIndex(Owner.getName()));
                 SearchPanel.GetNavigationView(Owner).GetReportView().removePropertyChangeListener(Owner.timestampListener);
                 if (SearchPanel.GetNavigationView(Owner).getNavigationTabsCount() == 0)
                 {
@@ -930,8 +930,8 @@ namespace cytanor.viewer
                     SearchPanel.GetCurrentSearch(Owner).cancel();
                 }
 
-                ((javax.swing.AbstractListModel)SearchPanel.GetSearchHistory()).removeListDataListener(
-                    (javax.swing.@event.ListDataListener)SearchPanel.GetSearchComboBox(Owner)
+                SearchPanel.GetSearchHistory().removeListDataListener(
+                    SearchPanel.GetSearchComboBox(Owner)
                 );
                 Owner.removeAll();
             }

@@ -163,7 +163,7 @@ namespace cytanor.viewer
 										// half the visible height, plus half the match height.
 										// E.g. top 300, view 400, match 20 gives 300-200+10 = 110.
 										int offsetY = area.getBounds().y / 15
-										              - ((JComponent)scrollPane.GetPagePanel()).getVisibleRect().height / 2
+										              - scrollPane.GetPagePanel().getVisibleRect().height / 2
 										              + area.getBounds().height / 15 / 2;
 										if (scrollPane.IsMultiPageView())
 										{
@@ -192,7 +192,7 @@ namespace cytanor.viewer
 										}
 
 										scrollX = left + column * scrollPane.GetCellSize().width
-										          - ((JComponent)scrollPane.GetPagePanel()).getVisibleRect().width / 2
+										          - scrollPane.GetPagePanel().getVisibleRect().width / 2
 										          + area.getBounds().width / 15 / 2;
 									}
 
@@ -203,7 +203,7 @@ namespace cytanor.viewer
 
 							if (scrollY != int.MaxValue)
 							{
-								Rectangle visible = ((JComponent)scrollPane.GetPagePanel()).getVisibleRect();
+								Rectangle visible = scrollPane.GetPagePanel().getVisibleRect();
 								// The visible rectangle is shifted by the difference to the
 								// current scrollbar values, then handed to the view.
 								visible.translate(scrollX - horizontalBar.getValue(), scrollY - verticalBar.getValue());

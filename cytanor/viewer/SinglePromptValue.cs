@@ -318,7 +318,7 @@ namespace cytanor.viewer
                 case 9:
                     {
                         java.text.Format format = SinglePromptValue.DateChoiceFormat;
-                        return format.format((object)((java.util.Calendar)this.getValue()).getTime());
+                        return format.format(((java.util.Calendar)this.getValue()).getTime());
                     }
                 case 15:
                     {
@@ -337,7 +337,7 @@ namespace cytanor.viewer
                         }
                         // format2 is the same object as DateTimeChoiceFormat, so it uses the
                         // pattern chosen just above.
-                        return format2.format((object)((java.util.Calendar)this.getValue()).getTime());
+                        return format2.format(((java.util.Calendar)this.getValue()).getTime());
                     }
                 case 10:
                     {
@@ -362,7 +362,7 @@ namespace cytanor.viewer
                 default:
                     return java.lang.Object.instancehelper_toString(this.value);
             }
-            return ((java.text.Format)numberFormat).format(this.getValue());
+            return numberFormat.format(this.getValue());
         }
 
 
@@ -456,14 +456,14 @@ namespace cytanor.viewer
                             // DateChoiceFormat parses into a Date, which is wrapped in a Calendar
                             // in the default time zone, because the date and date-time branches
                             // elsewhere cast the value to Calendar.
-                            calendar.setTime((java.util.Date)(object)SinglePromptValue.DateChoiceFormat.parseObject(valueString));
+                            calendar.setTime((java.util.Date)SinglePromptValue.DateChoiceFormat.parseObject(valueString));
                             this.setValue(calendar);
                             break;
                         }
                     case 10:
                         {
                             text = Messages.getMsg("prompt.type_time");
-                            java.util.Date date = (java.util.Date)(object)SinglePromptValue.TimeChoiceFormat.parseObject(valueString);
+                            java.util.Date date = (java.util.Date)SinglePromptValue.TimeChoiceFormat.parseObject(valueString);
                             // The parsed Date is stored as a java.sql.Time, because the time
                             // branches elsewhere cast the value to that type.
                             java.sql.Time time = new java.sql.Time(date.getTime());
@@ -474,7 +474,7 @@ namespace cytanor.viewer
                         {
                             text = Messages.getMsg("prompt.type_datetime");
                             java.util.Calendar calendar2 = java.util.Calendar.getInstance();
-                            calendar2.setTime((java.util.Date)(object)SinglePromptValue.DateTimeChoiceFormat.parseObject(valueString));
+                            calendar2.setTime((java.util.Date)SinglePromptValue.DateTimeChoiceFormat.parseObject(valueString));
                             this.setValue(calendar2);
                             break;
                         }
@@ -489,7 +489,7 @@ namespace cytanor.viewer
                 {
                     throw;
                 }
-                string message = new java.lang.StringBuilder().append(Messages.getMsg("prompt.invalid_value")).append(". ").append(Messages.getMsg("prompt.expected_type", (object)text)).toString();
+                string message = new java.lang.StringBuilder().append(Messages.getMsg("prompt.invalid_value")).append(". ").append(Messages.getMsg("prompt.expected_type", text)).toString();
                 // The ViewerException message joins the invalid-value text and the expected type
                 // with ". ", and it keeps the parse error as its cause.
                 throw new ViewerException(message, ex2);

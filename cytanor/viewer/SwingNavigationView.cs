@@ -132,7 +132,7 @@ namespace cytanor.viewer
 		private void InsertNamedTab(string str, NavigationTab nt, int i)
 		{
 			((Component)nt).setName(str);
-			base.insertTab(str, (Icon)null, (Component)(object)nt, (string)null, i);
+			base.insertTab(str, null, (Component)(object)nt, null, i);
 		}
 
 		public override bool isVisible()
@@ -200,7 +200,7 @@ namespace cytanor.viewer
 					resultTabIdx = 0;
 					resultTabIdx_insAt++;
 				}
-				SwingNavigationView.SetCurrentTab(owner, (NavigationTab)new GroupTreePanel(owner, oldtabDim, SwingNavigationView.ReportViewOf(owner).isDrilldownEnabled()));
+				SwingNavigationView.SetCurrentTab(owner, new GroupTreePanel(owner, oldtabDim, SwingNavigationView.ReportViewOf(owner).isDrilldownEnabled()));
 				SwingNavigationView.InsertTabFor(owner, IReportPage.Title, SwingNavigationView.CurrentTabOf(owner), resultTabIdx);
 				SwingNavigationView.SetKeepVisible(owner, false);
 				for (int i = 0; i < owner.getNavigationTabsCount(); i++)

@@ -446,7 +446,7 @@ namespace cytanor.viewer
 			// one.
 			if (renderer.GetGraphics() != null)
 			{
-				((Graphics)renderer.GetGraphics()).dispose();
+				renderer.GetGraphics().dispose();
 			}
 			renderer.BeginPaint(gd);
 		}
@@ -731,7 +731,7 @@ namespace cytanor.viewer
 			// old transform is put back afterwards.
 			AffineTransform scaleInstance = AffineTransform.getScaleInstance(1.0 / 15.0, 1.0 / 15.0);
 			gd.transform(scaleInstance);
-			gd.fill((Shape)reportView.GetPageArea(getPage()));
+			gd.fill(reportView.GetPageArea(getPage()));
 			gd.setTransform(transform);
 		}
 
@@ -1390,7 +1390,7 @@ namespace cytanor.viewer
 					owner.scaledBounds = null;
 					if (owner.renderer != null && owner.renderer.GetGraphics() != null)
 					{
-						((Graphics)owner.renderer.GetGraphics()).dispose();
+						owner.renderer.GetGraphics().dispose();
 						owner.renderer.Detach();
 					}
 					owner.repaint();

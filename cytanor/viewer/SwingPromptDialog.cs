@@ -146,7 +146,7 @@ namespace cytanor.viewer
 			}
 		}
 
-		[LineNumberTable((ushort)493)]
+		[LineNumberTable(493)]
 		public virtual bool wasCanceled()
 		{
 			return this.canceled;
@@ -1144,7 +1144,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)558)]
+			[LineNumberTable(558)]
 			internal ExpandTreeRunner(SwingPromptDialog owner)
 			{
 				this.Owner = owner;
@@ -1181,7 +1181,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)117)]
+			[LineNumberTable(117)]
 			internal OkAction(SwingPromptDialog owner)
 			{
 				this.Owner = owner;
@@ -1213,7 +1213,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)122)]
+			[LineNumberTable(122)]
 			internal CancelAction(SwingPromptDialog owner)
 			{
 				this.Owner = owner;
@@ -1245,7 +1245,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)147)]
+			[LineNumberTable(147)]
 			internal DownAction(SwingPromptDialog owner)
 			{
 				this.Owner = owner;
@@ -1279,7 +1279,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)954)]
+			[LineNumberTable(954)]
 			internal DefaultButtonUpdater(SwingPromptDialog owner, JButton button)
 			{
 				this.Owner = owner;
@@ -1311,7 +1311,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)531)]
+			[LineNumberTable(531)]
 			internal WindowCloseHandler(SwingPromptDialog owner)
 			{
 				this.Owner = owner;
@@ -1338,7 +1338,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)140)]
+			[LineNumberTable(140)]
 			internal UpAction(SwingPromptDialog owner)
 			{
 				this.Owner = owner;
@@ -1528,7 +1528,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)111)]
+			[LineNumberTable(111)]
 			internal EnterAction(SwingPromptDialog owner)
 			{
 				this.Owner = owner;
@@ -1567,7 +1567,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)451)]
+			[LineNumberTable(451)]
 			internal ShowDialogRunner(SwingPromptDialog owner, PromptData[] pdarr, Component parent)
 			{
 				this.Owner = owner;
@@ -1638,7 +1638,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)128)]
+			[LineNumberTable(128)]
 			internal NextPromptAction(SwingPromptDialog owner, string str, Icon i) : base(str, i)
 			{
 				this.Owner = owner;
@@ -1670,7 +1670,7 @@ namespace cytanor.viewer
 			internal SwingPromptDialog Owner;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)134)]
+			[LineNumberTable(134)]
 			internal PreviousPromptAction(SwingPromptDialog owner, string str, Icon i) : base(str, i)
 			{
 				this.Owner = owner;

@@ -76,17 +76,17 @@ namespace cytanor.viewer {
 			this.@autoRefreshListener = new AutoRefreshListener(this);
 			this.@autoRefreshTimer = new javax.swing.Timer(0, this.@autoRefreshListener);
 			this.@reportViewer = viewer;
-			this.@drilldownEnabled = (Object)defaultSettings.GetSetting(DefaultSetting.DrilldownEnabledKey)
-				!= (Object)DefaultSetting.DrilldownDisabledValue;
+			this.@drilldownEnabled = defaultSettings.GetSetting(DefaultSetting.DrilldownEnabledKey)
+				!= DefaultSetting.DrilldownDisabledValue;
 			this.setLayout(new GridBagLayout());
 			this.setPreferredSize(SwingReportViewer.defaultSize);
 			this.@nav = new SwingNavigationView(this);
 			this.@rcv = new ReportScrollPane(this, defaultSettings, viewerContext);
-			this.@statusBar = new SwingStatusBar((ReportView)this);
+			this.@statusBar = new SwingStatusBar(this);
 			this.rebuildViewer(this.@nav, this.@rcv);
-			this.add((Component)this.@rcv, this.@reportContentConstraints);
+			this.add(this.@rcv, this.@reportContentConstraints);
 			if (this.@reportViewer.hasStatusBar())
-				this.add((Component)this.@statusBar, this.@statusBarConstraints);
+				this.add(this.@statusBar, this.@statusBarConstraints);
 			PrintDialogHelper.Initialize();
 		}
 
@@ -170,24 +170,24 @@ namespace cytanor.viewer {
 			// A padding value of 2 selects landscape; every other value, including zero, is
 			// treated as portrait.
 			bool portrait = metrics.GetPadding() != 2;
-			if (((AttributeSet)attributeSet).get(ClassLiteral<OrientationRequested>.Value) == null) {
-				attributeSet.add((Attribute)(portrait ? OrientationRequested.PORTRAIT : OrientationRequested.LANDSCAPE));
+			if (attributeSet.get(ClassLiteral<OrientationRequested>.Value) == null) {
+				attributeSet.add(portrait ? OrientationRequested.PORTRAIT : OrientationRequested.LANDSCAPE);
 			}
-			if (((AttributeSet)attributeSet).get(ClassLiteral<MediaPrintableArea>.Value) == null) {
+			if (attributeSet.get(ClassLiteral<MediaPrintableArea>.Value) == null) {
 				if (portrait) {
 					// Layout values are in twips (1440 per inch) and MediaPrintableArea takes
 					// inches with unit 25400, so 2880 twips becomes 2.0 inches.
-					attributeSet.add((Attribute)new MediaPrintableArea(metrics.GetRight() / 1440f,
+					attributeSet.add(new MediaPrintableArea(metrics.GetRight() / 1440f,
 						metrics.GetBottom() / 1440f, metrics.GetLeft() / 1440f, metrics.GetTop() / 1440f, 25400));
 				}
 				else {
 					// In landscape the getters map to other edges of the printable area, because
 					// the paper is rotated relative to the layout.
-					attributeSet.add((Attribute)new MediaPrintableArea(metrics.GetBottom() / 1440f,
+					attributeSet.add(new MediaPrintableArea(metrics.GetBottom() / 1440f,
 						metrics.GetMargin() / 1440f, metrics.GetTop() / 1440f, metrics.GetLeft() / 1440f, 25400));
 				}
 			}
-			if (((AttributeSet)attributeSet).get(ClassLiteral<Media>.Value) == null) {
+			if (attributeSet.get(ClassLiteral<Media>.Value) == null) {
 				// The page size is the sum of the two edge values and the middle value; for
 				// example 1440 + 8640 + 2160 = 12240 twips, which is 8.5 inches.
 				float pageWidth = (metrics.GetRight() + metrics.GetMargin() + metrics.GetLeft()) / 1440f;
@@ -206,18 +206,18 @@ namespace cytanor.viewer {
 				MediaSize lookup = MediaSize.getMediaSizeForName(media);
 				if (media == null || lookup == null || !isSameSize(pageWidth, pageHeight, lookup))
 					media = new CustomMediaSize(pageWidth, pageHeight, 25400);
-				attributeSet.add((Attribute)media);
+				attributeSet.add(media);
 			}
 		}
 
 		internal static void ApplyJobAttributes(ViewerSettings settings, PrintRequestAttributeSet attributeSet) {
 			if (settings == null)
 				return;
-			if (((AttributeSet)attributeSet).get(ClassLiteral<JobName>.Value) == null) {
-				attributeSet.add((Attribute)new JobName(String.valueOf((object)settings.Caption), (Locale)null));
+			if (attributeSet.get(ClassLiteral<JobName>.Value) == null) {
+				attributeSet.add(new JobName(String.valueOf(settings.Caption), null));
 			}
 			if (settings.IsOptionC)
-				attributeSet.add((Attribute)new FormPrint());
+				attributeSet.add(new FormPrint());
 		}
 
 		public virtual NavigationView getNavigationView() {
@@ -453,7 +453,7 @@ namespace cytanor.viewer {
 				this.showError(new ViewerException(Messages.getMsg("export.ExportFormat_not_enabled")));
 				return null;
 			}
-			ExportProgress exportProgress = new ExportProgress((ReportView)this, this.@rcv.getReportData(), exportProperties);
+			ExportProgress exportProgress = new ExportProgress(this, this.@rcv.getReportData(), exportProperties);
 			exportProgress.startProgress();
 			return exportProgress;
 		}
@@ -491,7 +491,7 @@ namespace cytanor.viewer {
 			if (toPage <= 0 || toPage == int.MaxValue)
 				toPage = this.getTotalPages();
 			if (toPage >= fromPage)
-				((HashAttributeSet)attributeSet).add((Attribute)new PageRanges(fromPage, toPage));
+				attributeSet.add(new PageRanges(fromPage, toPage));
 			ApplyJobAttributes(reportData, attributeSet);
 			ApplyPageAttributes(metrics, attributeSet);
 			return attributeSet;
@@ -525,11 +525,11 @@ namespace cytanor.viewer {
 			int defaultFormatHandling = 0;
 			// Walks every ancestor up to the top container. The outermost SwingReportViewer found
 			// decides the format handling, which stays 0 when there is none.
-			while (((Object)_parent is Container)) {
-				if (((Object)_parent is SwingReportViewer)) {
+			while ((_parent is Container)) {
+				if ((_parent is SwingReportViewer)) {
 					defaultFormatHandling = ((SwingReportViewer)_parent).getPrinterDefaultFormatHandling();
 				}
-				_parent = ((Component)((Container)_parent)).getParent();
+				_parent = ((Container)_parent).getParent();
 			}
 			PrintDialogHelper dialog = PrintDialogHelper.showDialog(parentComponent, printerJob, attributeSet,
 				defaultFormatHandling);
@@ -599,7 +599,7 @@ namespace cytanor.viewer {
 						printerJob.setPrintService(SwingReportView.@lastPrinter);
 					}
 					catch (PrinterException e) {
-						ViewerUtils.debug("PrintService: '" + String.valueOf((object)SwingReportView.@lastPrinter) + "'");
+						ViewerUtils.debug("PrintService: '" + String.valueOf(SwingReportView.@lastPrinter) + "'");
 						ViewerUtils.printStackTrace(e);
 					}
 				}
@@ -621,7 +621,7 @@ namespace cytanor.viewer {
 				return null;
 			}
 			ExportDialog dialog;
-			if (((Object)parent is Frame)) {
+			if ((parent is Frame)) {
 				dialog = new ExportDialog((Frame)parent, this.GetSwingViewer().getViewerContext(),
 					reportData, this.GetSwingViewer().ReadExportDirectory(), this.@exportDefaultSettings,
 					this.getTotalPages());
@@ -680,7 +680,7 @@ namespace cytanor.viewer {
 				this.remove(this.@rcv);
 			this.rebuildViewer(component, this.@rcv);
 			this.@useNavigationView = true;
-			if ((Object)component == (Object)this.@nav)
+			if (component == this.@nav)
 				this.@extracted = false;
 			this.add(this.@splitPane, this.@reportContentConstraints);
 			SwingUtilities.invokeLater(this.@calculateDividerLocationRunnable);

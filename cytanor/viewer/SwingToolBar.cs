@@ -502,8 +502,8 @@ namespace cytanor.viewer
 			{
 				((SwingReportView)currentView).GetViewerBase().removePropertyChangeListener(this);
 				((SwingReportView)currentView).GetViewerBase().removePropertyChangeListener(zoomBox);
-				((JComponent)(SwingReportView)currentView).removePropertyChangeListener(this);
-				((JComponent)(SwingReportView)currentView).removePropertyChangeListener(zoomBox);
+				((SwingReportView)currentView).removePropertyChangeListener(this);
+				((SwingReportView)currentView).removePropertyChangeListener(zoomBox);
 			}
 			currentView = rv;
 			if (currentView != null)
@@ -512,8 +512,8 @@ namespace cytanor.viewer
 				var scrollPane = (ReportScrollPane)((SwingReportView)currentView).GetViewerBase();
 				scrollPane.addPropertyChangeListener(this);
 				scrollPane.addPropertyChangeListener(zoomBox);
-				((JComponent)(SwingReportView)currentView).addPropertyChangeListener(this);
-				((JComponent)(SwingReportView)currentView).addPropertyChangeListener(zoomBox);
+				((SwingReportView)currentView).addPropertyChangeListener(this);
+				((SwingReportView)currentView).addPropertyChangeListener(zoomBox);
 				UpdateViewMode();
 				ViewerAction action;
 				// Mouse modes 2 and 3 select actions 1 and 2; every other mode falls back to

@@ -72,7 +72,7 @@ namespace cytanor.viewer
 		[LineNumberTable(new byte[] { 159, 104, 162, 135, 191, 0, 136, 110, 163, 136, 151, 110, 105, 110, 135, 174, 172, 100, 169, 104 })]
 		public virtual ExportProgress export(Component parent, RenderData data, PropertyChangeListener changeListener)
 		{
-			ExportDialog exportDialog = new ExportDialog((Frame)parent, this, (ViewerSettings)null, (string)null, new Properties(), int.MaxValue);
+			ExportDialog exportDialog = new ExportDialog((Frame)parent, this, null, null, new Properties(), int.MaxValue);
 			exportDialog.setVisible(true);
 			// Status 200 from the dialog means nothing is exported and the caller receives null.
 			if (exportDialog.getStatus() == 200)
@@ -82,7 +82,7 @@ namespace cytanor.viewer
 			Properties exportProperties = exportDialog.GetProperties();
 			// Format names are lowercased. "data" is mapped to "csv" and every "ps…" variant is
 			// mapped to "ps" before the properties go to ExportProgress.
-			string format = ((string)((Hashtable)exportProperties).get("export_fmt")).ToLower();
+			string format = ((string)exportProperties.get("export_fmt")).ToLower();
 			if (format == "data")
 			{
 				format = "csv";
@@ -91,10 +91,10 @@ namespace cytanor.viewer
 			{
 				format = "ps";
 			}
-			((Hashtable)exportProperties).put("export_fmt", format);
+			exportProperties.put("export_fmt", format);
 			// The progress is created with no parent component. A listener is attached before
 			// startProgress so it cannot miss early change events.
-			ExportProgress exportProgress = new ExportProgress((Component)null, this, data, exportProperties);
+			ExportProgress exportProgress = new ExportProgress(null, this, data, exportProperties);
 			if (changeListener != null)
 			{
 				exportProgress.addPropertyChangeListener(changeListener);
@@ -159,14 +159,14 @@ namespace cytanor.viewer
 		{
 			StringBuilder stringBuilder = new StringBuilder();
 			stringBuilder.append(url);
-			if (props != null && ((Hashtable)props).size() > 0)
+			if (props != null && props.size() > 0)
 			{
 				// The stack trace is removed from props before the other keys are listed and is
 				// always appended last. Putting the longest value at the end means truncation eats
 				// it first. The removal also changes the caller's Properties object.
-				string value = (string)((Hashtable)props).@remove((object)"stacktrace");
+				string value = (string)props.@remove("stacktrace");
 				stringBuilder.append('?');
-				Enumeration enumeration = ((Hashtable)props).keys();
+				Enumeration enumeration = props.keys();
 				if (enumeration.hasMoreElements())
 				{
 					AppendParameter(stringBuilder, props, enumeration);
@@ -178,7 +178,7 @@ namespace cytanor.viewer
 				}
 				if (value != null)
 				{
-					stringBuilder.append((((Hashtable)props).size() > 0) ? "&stacktrace=" : "stacktrace=");
+					stringBuilder.append((props.size() > 0) ? "&stacktrace=" : "stacktrace=");
 					try
 					{
 						stringBuilder.append(URLEncoder.encode(value, "UTF-8"));
@@ -210,7 +210,7 @@ namespace cytanor.viewer
 				URISyntaxException ex3 = ex2;
 				// A bad URI is rethrown as MalformedURLException to keep the declared throws
 				// contract, with the original set as its cause.
-				throw ((MalformedURLException)((Throwable)new MalformedURLException(((Throwable)ex3).getMessage())).initCause((Throwable)ex3));
+				throw ((MalformedURLException)new MalformedURLException(ex3.getMessage()).initCause(ex3));
 			}
 		}
 
@@ -235,7 +235,7 @@ namespace cytanor.viewer
 		{
 			// The About dialog needs a Frame or Dialog owner. Any owner window that is not a Frame
 			// is cast to Dialog.
-			Window window = ViewerHelpers.GetOwnerWindow((Component)getViewer());
+			Window window = ViewerHelpers.GetOwnerWindow(getViewer());
 			AboutDialog dialog;
 			if (window is Frame)
 			{
@@ -306,16 +306,16 @@ namespace cytanor.viewer
 				// Help files are found relative to a known bundled image. From inside a jar the
 				// jar file URL is used as the base. Otherwise the base is four directory levels
 				// above the image.
-				url = ((!("jar".Equals(resource.getProtocol()))) ? new URL(resource, "../../../../") : ((URL)((JarURLConnection)resource.openConnection()).getJarFileURL()));
+				url = ((!("jar".Equals(resource.getProtocol()))) ? new URL(resource, "../../../../") : ((JarURLConnection)resource.openConnection()).getJarFileURL());
 				URL url2 = new URL(url, new StringBuilder().append("../help/#/").append(helpPageKey).toString());
-				showUrl(url2.toString(), (Properties)null);
+				showUrl(url2.toString(), null);
 			}
 			catch (IOException ex)
 			{
 				IOException e = ex;
 				// Help lookup failures go through the normal error path with this context as the
 				// source.
-				showError((System.Exception)e, (object)this);
+				showError(e, this);
 			}
 		}
 

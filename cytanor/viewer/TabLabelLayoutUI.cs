@@ -64,12 +64,12 @@ namespace cytanor.viewer
 			View textViewForTab = getTextViewForTab(tabIndex);
 			if (textViewForTab != null)
 			{
-				((JComponent)tabPane).putClientProperty("html", textViewForTab);
+				tabPane.putClientProperty("html", textViewForTab);
 			}
 			// Alignment and position constants are passed straight through; the text and icon gap
 			// comes from the base class.
-			SwingUtilities.layoutCompoundLabel((JComponent)tabPane, metrics, title, icon, 0, 0, 0, 10, tabRect, iconRect, textRect, textIconGap);
-			((JComponent)tabPane).putClientProperty("html", null);
+			SwingUtilities.layoutCompoundLabel(tabPane, metrics, title, icon, 0, 0, 0, 10, tabRect, iconRect, textRect, textIconGap);
+			tabPane.putClientProperty("html", null);
 			// Selected and unselected tabs may get different offsets; the same shift moves icon
 			// and text so they stay aligned.
 			int tabLabelShiftX = getTabLabelShiftX(tabPlacement, tabIndex, num != 0);

@@ -46,7 +46,7 @@ namespace cytanor.viewer
 		{
 			// Sentinel run with indices of -1 and no layout; calling any measuring method on it
 			// fails because layout is null.
-			Empty = new TextRun((TextLayout) null, (AffineTransform) null, -1, -1, -1, (string) null, 0, 0);
+			Empty = new TextRun((TextLayout) null, null, -1, -1, -1, null, 0, 0);
 		}
 
 		internal TextRun(TextLayout tl, AffineTransform at, int startIndex, int endIndex, int flags, string text, int spacing, int glyphOrientation)

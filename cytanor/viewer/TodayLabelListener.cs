@@ -16,8 +16,8 @@ internal class TodayLabelListener : MouseAdapter
 
 	public override void mouseEntered(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetTodayLabel(owner)).setFont(((Component)DateWindow.GetTodayLabel(owner)).getFont().deriveFont(java.awt.Font.BOLD));
-		((Component)DateWindow.GetTodayLabel(owner)).repaint();
+		DateWindow.GetTodayLabel(owner).setFont(DateWindow.GetTodayLabel(owner).getFont().deriveFont(java.awt.Font.BOLD));
+		DateWindow.GetTodayLabel(owner).repaint();
 	}
 
 	/// <summary>
@@ -29,12 +29,12 @@ internal class TodayLabelListener : MouseAdapter
 		DateWindow.SetViewDate(owner, DateWindow.SetInitialDate(owner, Calendar.getInstance().getTime()));
 		DateWindow.SetCalendarDates(owner, new Date[1] { Calendar.getInstance().getTime() });
 		DateWindow.SetSelectedIndex(owner, 0);
-		((Dialog)owner).setVisible(false);
+		owner.setVisible(false);
 	}
 
 	public override void mouseExited(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetTodayLabel(owner)).setFont(((Component)DateWindow.GetTodayLabel(owner)).getFont().deriveFont(java.awt.Font.PLAIN));
-		((Component)DateWindow.GetTodayLabel(owner)).repaint();
+		DateWindow.GetTodayLabel(owner).setFont(DateWindow.GetTodayLabel(owner).getFont().deriveFont(java.awt.Font.PLAIN));
+		DateWindow.GetTodayLabel(owner).repaint();
 	}
 }

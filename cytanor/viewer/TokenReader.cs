@@ -30,16 +30,16 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
 	[LineNumberTable(new byte[]{159, 26, 65, 68, 108, 102, 138, 191, 1, 102, 102, 159, 1, 157})]
 	internal static string ByteToHex(byte b)
 	{
-        int value = (int) b;
+        int value = b;
 		// The upper nibble goes to a digit or a capital letter. 55 + 10 is 'A', so 0xAF gives
 		// "AF".
-		int high = ((int) value & 240) / 16;
+		int high = (value & 240) / 16;
 		string str;
 		if (high < 10)
 			str = java.lang.String.valueOf(high);
 		else
 			str = new StringBuilder().append("").append((char) (55 + high)).toString();
-		int low = (int) value & 15;
+		int low = value & 15;
 		if (low < 10)
 			return new StringBuilder().append(str).append(java.lang.String.valueOf(low)).toString();
 		return new StringBuilder().append(str).append((char) (55 + low)).toString();
@@ -56,8 +56,8 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
 		while (index < i1 + i2)
 		{
 			sb.append(TokenReader.ByteToHex((byte) (sbyte) barr[index])).append(' ');
-			if ((int) (sbyte) barr[index] < 32)
-				barr[index] = (byte) 46;
+			if ((sbyte)barr[index] < 32)
+				barr[index] = 46;
             index++;
 		}
 		// Pads each missing byte of a short row with three spaces, keeping the text column
@@ -140,10 +140,10 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
 	[LineNumberTable(270)]
 	protected internal int read4ByteInt()
 	{
-        int byte1 = (int) (sbyte) this.data[this.offset++] << 24;
-        int byte2 = (int) this.data[this.offset++] << 16;
-        int byte3 = (int) this.data[this.offset++] << 8;
-        int byte4 = (int) this.data[this.offset++];
+        int byte1 = (sbyte) this.data[this.offset++] << 24;
+        int byte2 = this.data[this.offset++] << 16;
+        int byte3 = this.data[this.offset++] << 8;
+        int byte4 = this.data[this.offset++];
         return byte1 + byte2 + byte3 + byte4;
 	}
 
@@ -152,7 +152,7 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
 	protected internal long read8ByteLong()
 	{
         // The low word is masked to 32 bits so its sign does not smear into the high word.
-        return (long) this.read4ByteInt() << 32 | (long) this.read4ByteInt() & 4294967295L;
+        return (long) this.read4ByteInt() << 32 | this.read4ByteInt() & 4294967295L;
 	}
 	
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -184,10 +184,10 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
         string text5 = this.readString();
         int number = this.readInt();
         string text6 = this.readString();
-        string text7 = this.offset >= this.oldOffset + this.tokenSize ? (string) null : this.readString();
+        string text7 = this.offset >= this.oldOffset + this.tokenSize ? null : this.readString();
         if (errorCode >= 0)
             return new ViewerException(errorCode, text1, text2, text3, text4, text5, number, text6, text7);
-        return (ViewerException) null;
+        return null;
 	}
 	
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -205,7 +205,7 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
 	[LineNumberTable(new byte[]{159, 86, 98, 156, 100, 195, 135, 105, 103, 131, 229, 60, 233, 71, 134, 104, 102, 137, 166, 106, 63, 3, 201})]
 	protected internal int readInt()
 	{
-        int first = (int) this.data[this.offset++];
+        int first = this.data[this.offset++];
         if (first == 0)
             return -1;
         int mask = 128;
@@ -225,7 +225,7 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
             value = first ^ mask;
         for (int index = 1; index < length; ++index)
         {
-            value = value << 8 | (int) this.data[this.offset++];
+            value = value << 8 | this.data[this.offset++];
         }
         return value;
 	}
@@ -236,7 +236,7 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
 	{
 		int length = readInt();
 		if (length == 0)
-			return (PromptData[]) null;
+			return null;
 		checkArrayLength(length, 1);
 		PromptData[] promptDataArray = new PromptData[length];
 		for (int index = 0; index < length; ++index)
@@ -264,13 +264,13 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
 	{
         int length = this.readInt();
         if (length < 0)
-            return (string)null;
+            return null;
         this.checkArrayLength(length, 2);
 		char[] chArray = new char[length];
         for (int index = 0; index < length; ++index)
         {
-            int high = (int) this.data[this.offset++] << 8;
-            int low = (int) this.data[this.offset++];
+            int high = this.data[this.offset++] << 8;
+            int low = this.data[this.offset++];
             chArray[index] = (char) (high | low);
         }
         return new string(chArray);
@@ -366,7 +366,7 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
 	{
         int length = this.readInt();
         if (length < 0)
-            return (float[]) null;
+            return null;
         this.checkArrayLength(length, 4);
         float[] singleArray = new float[length];
         for (int index = 0; index < singleArray.Length; ++index)
@@ -402,7 +402,7 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
             switch (this.readInt())
             {
                 case -1:
-                    return (Shape) generalPath;
+                    return generalPath;
                 case 0:
                     generalPath.moveTo(this.readFloat(), this.readFloat());
                     break;
@@ -449,10 +449,10 @@ public class TokenReader : java.lang.Object, ByteConstants, Runnable
         if (length < 1 || length > this.data.Length - this.offset)
         {
             ViewerUtils.printStackTrace(new java.lang.Exception(new StringBuilder().append("Invalid byte array size: ").append(length).append(". Amount of available bytes: ").append(this.data.Length - this.offset).toString()));
-            return (byte[])null;
+            return null;
         }
         byte[] numArray = new byte[length];
-        IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((Array)this.data, this.offset, (Array)numArray, 0, length);
+        IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(this.data, this.offset, numArray, 0, length);
         this.offset += length;
         return numArray;
 	}

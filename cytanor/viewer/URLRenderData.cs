@@ -97,7 +97,7 @@ namespace cytanor.viewer
 			properties.put("viewer", "java2");
 			// vgen is the construction time in whole seconds.
 			properties.put("vgen", global::java.lang.String.valueOf(viewerGeneration));
-			properties.put("timezone", global::java.lang.String.valueOf((object)timeZoneId));
+			properties.put("timezone", global::java.lang.String.valueOf(timeZoneId));
 			return properties;
 		}
 
@@ -1009,7 +1009,7 @@ namespace cytanor.viewer
 			TokenReader tokenReader = new TokenReader();
 			tokenReader.data = data;
 			tokenReader.readTokens();
-			string msg = new global::java.lang.StringBuilder().append("unknown data from the server: ").append((object)data).toString();
+			string msg = new global::java.lang.StringBuilder().append("unknown data from the server: ").append(data).toString();
 			throw new ViewerException(msg);
 		}
 
@@ -1108,7 +1108,7 @@ namespace cytanor.viewer
 			// Content-Length is -1 when unknown, including every gzip reply, and ceil(-1/4096.0)
 			// is 0. Such exports report 0 chunks and must be read until getNextExportChunk returns
 			// null.
-			return ByteCodeHelper.d2i(global::java.lang.Math.ceil((double)ResponseReader.GetRemaining(exportReader) / 4096.0));
+			return ByteCodeHelper.d2i(global::java.lang.Math.ceil(ResponseReader.GetRemaining(exportReader) / 4096.0));
 		}
 
 		public virtual byte[] getGroupTree()

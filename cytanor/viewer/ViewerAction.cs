@@ -324,13 +324,13 @@ namespace cytanor.viewer
 			}
 		}
 
-		[LineNumberTable((ushort)361)]
+		[LineNumberTable(361)]
 		internal virtual int GetActionId()
 		{
 			return this.intAction;
 		}
 
-		[LineNumberTable((ushort)371)]
+		[LineNumberTable(371)]
 		internal virtual int getType()
 		{
 			return this.type;
@@ -349,7 +349,7 @@ namespace cytanor.viewer
 			[Modifiers(Modifiers.Synthetic | Modifiers.Final)]
 			internal ViewerAction Owner;
 
-			[LineNumberTable((ushort)187)]
+			[LineNumberTable(187)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal PrintTask(ViewerAction va)
 			{

@@ -195,19 +195,19 @@ namespace cytanor.viewer
 			initCause(cause);
 		}
 
-		[LineNumberTable((ushort)208)]
+		[LineNumberTable(208)]
 		public virtual int getErrorCode()
 		{
 			return this.errorCode;
 		}
 
-		[LineNumberTable((ushort)289)]
+		[LineNumberTable(289)]
 		public virtual PromptData[] getPrompts()
 		{
 			return this.prompts;
 		}
 
-		[LineNumberTable((ushort)311)]
+		[LineNumberTable(311)]
 		public virtual bool isNeedPrompts()
 		{
 			return this.needPrompts;
@@ -240,7 +240,7 @@ namespace cytanor.viewer
 		{
 		}
 
-		[LineNumberTable((ushort)320)]
+		[LineNumberTable(320)]
 		internal virtual string getSupportEmail()
 		{
 			return this.supportEmail;

@@ -80,7 +80,7 @@ namespace cytanor.viewer
 				jDialog = new JDialog((Dialog)window, @string, true);
 			}
 			JDialog jDialog2 = jDialog;
-			((Dialog)jDialog2).setModal(true);
+			jDialog2.setModal(true);
 			return jDialog2;
 		}
 
@@ -142,9 +142,9 @@ namespace cytanor.viewer
 			JToolBar jToolBar = new JToolBar();
 			jToolBar.setFloatable(false);
 			jToolBar.setRollover(true);
-			((JComponent)jToolBar).setOpaque(false);
+			jToolBar.setOpaque(false);
 			jToolBar.setBorderPainted(false);
-			((JComponent)jToolBar).setBorder(null);
+			jToolBar.setBorder(null);
 			return jToolBar;
 		}
 
@@ -162,12 +162,12 @@ namespace cytanor.viewer
 
 		private static void ConfigureButton(AbstractButton abstractButton, javax.swing.Action action)
 		{
-			((Component)abstractButton).setName((string)action.getValue("ActionCommandKey"));
+			abstractButton.setName((string)action.getValue("ActionCommandKey"));
 			abstractButton.setText("");
 			abstractButton.setRolloverEnabled(true);
-			((JComponent)abstractButton).setPreferredSize(new Dimension(26, 26));
-			((JComponent)abstractButton).setMinimumSize(new Dimension(26, 26));
-			((JComponent)abstractButton).setMaximumSize(new Dimension(26, 26));
+			abstractButton.setPreferredSize(new Dimension(26, 26));
+			abstractButton.setMinimumSize(new Dimension(26, 26));
+			abstractButton.setMaximumSize(new Dimension(26, 26));
 		}
 
 		private static string ToHex(byte[] array)
@@ -253,7 +253,7 @@ namespace cytanor.viewer
 
 			private int GetOrder(JButton jButton)
 			{
-				string text = ((AbstractButton)jButton).getText();
+				string text = jButton.getText();
 				if (this.okText.Equals(text))
 				{
 					return (!this.yesLast) ? 3 : 4;
@@ -262,11 +262,11 @@ namespace cytanor.viewer
 				{
 					return (!this.yesLast) ? 4 : 3;
 				}
-				if ("NextPrompt".Equals(((Component)jButton).getName()))
+				if ("NextPrompt".Equals(jButton.getName()))
 				{
 					return 2;
 				}
-				if ("PrevPrompt".Equals(((Component)jButton).getName()))
+				if ("PrevPrompt".Equals(jButton.getName()))
 				{
 					return 1;
 				}

@@ -25,7 +25,7 @@ internal class YearFieldKeyListener : KeyAdapter
 			{
 				// The day is limited to the length of the month in the typed year, so 29 February
 				// does not roll over into March.
-				instance.set(new Integer(((JTextComponent)DateWindow.GetYearField(owner)).getText()).intValue(), DateWindow.GetViewDate(owner).getMonth(), 1);
+				instance.set(new Integer(DateWindow.GetYearField(owner).getText()).intValue(), DateWindow.GetViewDate(owner).getMonth(), 1);
 				instance.set(Calendar.DAY_OF_MONTH, System.Math.Min(DateWindow.GetViewDate(owner).getDate(), instance.getActualMaximum(Calendar.DAY_OF_MONTH)));
 				DateWindow.SetViewDate(owner, instance.getTime());
 			}

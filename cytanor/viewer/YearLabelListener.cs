@@ -16,8 +16,8 @@ internal class YearLabelListener : MouseAdapter
 
 	public override void mouseEntered(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetYearLabel(owner)).setFont(((Component)DateWindow.GetYearLabel(owner)).getFont().deriveFont(java.awt.Font.BOLD));
-		((Component)DateWindow.GetYearLabel(owner)).repaint();
+		DateWindow.GetYearLabel(owner).setFont(DateWindow.GetYearLabel(owner).getFont().deriveFont(java.awt.Font.BOLD));
+		DateWindow.GetYearLabel(owner).repaint();
 	}
 
 	/// <summary>
@@ -26,14 +26,14 @@ internal class YearLabelListener : MouseAdapter
 	/// </summary>
 	public override void mouseClicked(MouseEvent e)
 	{
-		DateWindow.SetHeaderComponents(owner, (Component)DateWindow.GetMonthLabel(owner), (Component)DateWindow.GetYearField(owner));
-		((JComponent)DateWindow.GetYearField(owner)).requestFocus();
-		((JTextComponent)DateWindow.GetYearField(owner)).selectAll();
+		DateWindow.SetHeaderComponents(owner, DateWindow.GetMonthLabel(owner), DateWindow.GetYearField(owner));
+		DateWindow.GetYearField(owner).requestFocus();
+		DateWindow.GetYearField(owner).selectAll();
 	}
 
 	public override void mouseExited(MouseEvent e)
 	{
-		((JComponent)DateWindow.GetYearLabel(owner)).setFont(((Component)DateWindow.GetYearLabel(owner)).getFont().deriveFont(java.awt.Font.PLAIN));
-		((Component)DateWindow.GetYearLabel(owner)).repaint();
+		DateWindow.GetYearLabel(owner).setFont(DateWindow.GetYearLabel(owner).getFont().deriveFont(java.awt.Font.PLAIN));
+		DateWindow.GetYearLabel(owner).repaint();
 	}
 }

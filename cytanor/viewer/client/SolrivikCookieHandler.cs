@@ -28,7 +28,7 @@ namespace cytanor.viewer.client
             /// </summary>
             public virtual bool IsExpired()
             {
-                if ((object)expires == null)
+                if (expires == null)
                 {
                     return false;
                 }
@@ -228,7 +228,7 @@ namespace cytanor.viewer.client
                     }
 
                     f = (SolrivikCookieHandler.CookieEntry)e.next();
-                    if ((object)f == null)
+                    if (f == null)
                     {
                         continue;
                     }

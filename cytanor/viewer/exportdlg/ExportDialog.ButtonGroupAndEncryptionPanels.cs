@@ -22,23 +22,23 @@ namespace cytanor.viewer.exportdlg {
                 : base() {
                 this.owner = exportDialog;
                 this.setLayout(new GridBagLayout());
-                this.setBorder((javax.swing.border.Border)ExportDialog.GetEmptyBorder());
+                this.setBorder(ExportDialog.GetEmptyBorder());
                 var jRadioButton1 = new JRadioButton(Messages.getMsg("export.zoom_"));
                 exportDialog.FormatRadio4 = jRadioButton1;
-                ((Component)exportDialog.FormatRadio4).setName("Vrb_Zoom");
+                exportDialog.FormatRadio4.setName("Vrb_Zoom");
                 exportDialog.FormatRadio4.addActionListener(actionListener);
                 var jRadioButton2 = new JRadioButton(Messages.getMsg("export.imagewidth_"));
                 exportDialog.FormatRadio5 = jRadioButton2;
-                ((Component)exportDialog.FormatRadio5).setName("Vrb_ImageWidth");
+                exportDialog.FormatRadio5.setName("Vrb_ImageWidth");
                 exportDialog.FormatRadio5.addActionListener(actionListener);
                 var jRadioButton3 = new JRadioButton(Messages.getMsg("export.imageheight_"));
                 exportDialog.FormatRadio6 = jRadioButton3;
-                ((Component)exportDialog.FormatRadio6).setName("Vrb_ImageHeight");
+                exportDialog.FormatRadio6.setName("Vrb_ImageHeight");
                 exportDialog.FormatRadio6.addActionListener(actionListener);
                 this.buttonGroup = new ButtonGroup();
-                this.buttonGroup.add((AbstractButton)exportDialog.FormatRadio4);
-                this.buttonGroup.add((AbstractButton)exportDialog.FormatRadio5);
-                this.buttonGroup.add((AbstractButton)exportDialog.FormatRadio6);
+                this.buttonGroup.add(exportDialog.FormatRadio4);
+                this.buttonGroup.add(exportDialog.FormatRadio5);
+                this.buttonGroup.add(exportDialog.FormatRadio6);
                 // The entries are display strings with a trailing percent sign, so any reader of
                 // the selected zoom must strip the "%" before parsing.
                 string[] array = new string[7] {
@@ -52,26 +52,26 @@ namespace cytanor.viewer.exportdlg {
                 };
                 var jComboBox = new JComboBox(array);
                 exportDialog.ScalingCombo = jComboBox;
-                ((Component)exportDialog.ScalingCombo).setName("Vcb_Zoom");
-                ((JComponent)exportDialog.ScalingCombo).setToolTipText(Messages.getMsg("export.zoomToolTip"));
+                exportDialog.ScalingCombo.setName("Vcb_Zoom");
+                exportDialog.ScalingCombo.setToolTipText(Messages.getMsg("export.zoomToolTip"));
                 // Starts disabled; only the control for the selected size mode is enabled by the
                 // switch below, so the other two stay locked.
                 exportDialog.ScalingCombo.setEnabled(false);
                 var jTextField1 = new JTextField();
                 exportDialog.RangeToField = jTextField1;
-                ((Component)exportDialog.RangeToField).setName("Vtf_Width");
-                ((JComponent)exportDialog.RangeToField).setToolTipText(Messages.getMsg("export.imagewidthToolTip"));
-                ((JComponent)exportDialog.RangeToField).setEnabled(false);
-                ((JComponent)exportDialog.RangeToField).setMinimumSize(((JComponent)exportDialog.ScalingCombo).getPreferredSize());
+                exportDialog.RangeToField.setName("Vtf_Width");
+                exportDialog.RangeToField.setToolTipText(Messages.getMsg("export.imagewidthToolTip"));
+                exportDialog.RangeToField.setEnabled(false);
+                exportDialog.RangeToField.setMinimumSize(exportDialog.ScalingCombo.getPreferredSize());
                 var jTextField2 = new JTextField();
                 exportDialog.MarginLeftField = jTextField2;
-                ((Component)exportDialog.MarginLeftField).setName("Vtf_Height");
-                ((JComponent)exportDialog.MarginLeftField).setToolTipText(Messages.getMsg("export.imageheightToolTip"));
+                exportDialog.MarginLeftField.setName("Vtf_Height");
+                exportDialog.MarginLeftField.setToolTipText(Messages.getMsg("export.imageheightToolTip"));
                 // Sets a width of 10 columns so the preferred size read in the next lines gives
                 // the field a usable minimum size.
                 exportDialog.MarginLeftField.setColumns(10);
-                ((JComponent)exportDialog.MarginLeftField).setEnabled(false);
-                ((JComponent)exportDialog.MarginLeftField).setMinimumSize(exportDialog.MarginLeftField.getPreferredSize());
+                exportDialog.MarginLeftField.setEnabled(false);
+                exportDialog.MarginLeftField.setMinimumSize(exportDialog.MarginLeftField.getPreferredSize());
                 int imageSize;
                 try {
                     // An empty or non-numeric "imagesize" throws NumberFormatException, which is
@@ -87,47 +87,47 @@ namespace cytanor.viewer.exportdlg {
                 switch (imageSize) {
                     case 1:
                         exportDialog.FormatRadio5.setSelected(true);
-                        ((javax.swing.text.JTextComponent)exportDialog.RangeToField).setText(exportDialog.defaultProperties.getProperty("width", ""));
-                        ((JComponent)exportDialog.RangeToField).setEnabled(true);
+                        exportDialog.RangeToField.setText(exportDialog.defaultProperties.getProperty("width", ""));
+                        exportDialog.RangeToField.setEnabled(true);
                         break;
                     case 2:
                         exportDialog.FormatRadio6.setSelected(true);
-                        ((javax.swing.text.JTextComponent)exportDialog.MarginLeftField).setText(exportDialog.defaultProperties.getProperty("height", ""));
-                        ((JComponent)exportDialog.MarginLeftField).setEnabled(true);
+                        exportDialog.MarginLeftField.setText(exportDialog.defaultProperties.getProperty("height", ""));
+                        exportDialog.MarginLeftField.setEnabled(true);
                         break;
                     default:
                         exportDialog.FormatRadio4.setSelected(true);
                         // If the saved "zoom" string is not one of the seven listed entries, the
                         // combo box keeps its current selection; the default "100%" matches an
                         // entry.
-                        exportDialog.ScalingCombo.setSelectedItem((object)exportDialog.defaultProperties.getProperty("zoom", "100%"));
+                        exportDialog.ScalingCombo.setSelectedItem(exportDialog.defaultProperties.getProperty("zoom", "100%"));
                         exportDialog.ScalingCombo.setEnabled(true);
                         break;
                 }
                 var jTextField3 = new JTextField();
                 exportDialog.MarginRightField = jTextField3;
-                ((Component)exportDialog.MarginRightField).setName("Vtf_Background");
-                ((JComponent)exportDialog.MarginRightField).setToolTipText(Messages.getMsg("export.backgroundToolTip"));
+                exportDialog.MarginRightField.setName("Vtf_Background");
+                exportDialog.MarginRightField.setToolTipText(Messages.getMsg("export.backgroundToolTip"));
                 exportDialog.MarginRightField.setColumns(10);
-                ((javax.swing.text.JTextComponent)exportDialog.MarginRightField).setText(exportDialog.defaultProperties.getProperty("background"));
-                ((JComponent)exportDialog.MarginRightField).setMinimumSize(exportDialog.MarginRightField.getPreferredSize());
+                exportDialog.MarginRightField.setText(exportDialog.defaultProperties.getProperty("background"));
+                exportDialog.MarginRightField.setMinimumSize(exportDialog.MarginRightField.getPreferredSize());
                 // Called before each SectionHeader is created, so its static setup is in place
                 // even if this panel is built first.
                 SectionHeader.StaticInitialize();
-                this.add((Component)new SectionHeader(Messages.getMsg("export.imagesize")), (object)new GridBagConstraints(0, 0, 3, 1, 1.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.FormatRadio4, (object)new GridBagConstraints(0, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
-                this.add((Component)exportDialog.ScalingCombo, (object)new GridBagConstraints(1, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.FormatRadio5, (object)new GridBagConstraints(0, 2, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
-                this.add((Component)exportDialog.RangeToField, (object)new GridBagConstraints(1, 2, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.FormatRadio6, (object)new GridBagConstraints(0, 3, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
-                this.add((Component)exportDialog.MarginLeftField, (object)new GridBagConstraints(1, 3, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.imagesize")), new GridBagConstraints(0, 0, 3, 1, 1.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
+                this.add(exportDialog.FormatRadio4, new GridBagConstraints(0, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
+                this.add(exportDialog.ScalingCombo, new GridBagConstraints(1, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
+                this.add(exportDialog.FormatRadio5, new GridBagConstraints(0, 2, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
+                this.add(exportDialog.RangeToField, new GridBagConstraints(1, 2, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
+                this.add(exportDialog.FormatRadio6, new GridBagConstraints(0, 3, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 10, 0, 0), 0, 0));
+                this.add(exportDialog.MarginLeftField, new GridBagConstraints(1, 3, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
                 // Empty label in column 2 fills the third column that both section headers span.
-                this.add((Component)new JLabel(), (object)new GridBagConstraints(2, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
+                this.add(new JLabel(), new GridBagConstraints(2, 1, 1, 1, 0.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
                 SectionHeader.StaticInitialize();
-                this.add((Component)new SectionHeader(Messages.getMsg("export.background")), (object)new GridBagConstraints(0, 4, 3, 1, 1.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.background")), new GridBagConstraints(0, 4, 3, 1, 1.0, 0.0, 18, 2, new Insets(10, 0, 0, 0), 0, 0));
                 // Weight y of 1.0 on the last row takes the spare vertical space, keeping the rows
                 // above packed at the top.
-                this.add((Component)exportDialog.MarginRightField, (object)new GridBagConstraints(0, 5, 2, 1, 0.0, 1.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
+                this.add(exportDialog.MarginRightField, new GridBagConstraints(0, 5, 2, 1, 0.0, 1.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
             }
 
             protected ButtonGroupPanel(SerializationInfo info, StreamingContext context)
@@ -194,43 +194,43 @@ namespace cytanor.viewer.exportdlg {
                     Messages.getMsg("export.serverdefault")
                 };
                 this.setLayout(new GridBagLayout());
-                this.setBorder((javax.swing.border.Border)ExportDialog.GetEmptyBorder());
+                this.setBorder(ExportDialog.GetEmptyBorder());
                 var jComboBox = new JComboBox(this.navigationOptions);
                 exportDialog.comboOption1 = jComboBox;
-                ((JComponent)exportDialog.comboOption1).setToolTipText(Messages.getMsg("export.pdfNavigationToolTip"));
-                ((JComponent)exportDialog.comboOption1).setMinimumSize(((JComponent)exportDialog.comboOption1).getPreferredSize());
+                exportDialog.comboOption1.setToolTipText(Messages.getMsg("export.pdfNavigationToolTip"));
+                exportDialog.comboOption1.setMinimumSize(exportDialog.comboOption1.getPreferredSize());
                 this.navigationLabel = new JLabel(Messages.getMsg("export.pdfNavigationDescription"));
                 var jCheckBox1 = new JCheckBox(Messages.getMsg("export.pdfA"));
                 exportDialog.checkBoxOption1 = jCheckBox1;
-                ((Component)exportDialog.checkBoxOption1).setName("Vcb_PdfA");
+                exportDialog.checkBoxOption1.setName("Vcb_PdfA");
                 // This panel listens to the three PDF checkboxes so it can enable or disable the
                 // others when one changes.
-                exportDialog.checkBoxOption1.addItemListener((ItemListener)this);
+                exportDialog.checkBoxOption1.addItemListener(this);
                 var jCheckBox2 = new JCheckBox(Messages.getMsg("export.pdfFastWebView"));
                 exportDialog.checkBoxOption2 = jCheckBox2;
-                ((Component)exportDialog.checkBoxOption2).setName("Vcb_PdfFastWebView");
-                exportDialog.checkBoxOption2.addItemListener((ItemListener)this);
+                exportDialog.checkBoxOption2.setName("Vcb_PdfFastWebView");
+                exportDialog.checkBoxOption2.addItemListener(this);
                 var jCheckBox3 = new JCheckBox(Messages.getMsg("export.pdfEncryption"));
                 exportDialog.checkBoxOption3 = jCheckBox3;
-                ((Component)exportDialog.checkBoxOption3).setName("Vcb_PdfEncryption");
-                exportDialog.checkBoxOption3.addItemListener((ItemListener)this);
+                exportDialog.checkBoxOption3.setName("Vcb_PdfEncryption");
+                exportDialog.checkBoxOption3.addItemListener(this);
                 this.userPasswordLabel = new JLabel(Messages.getMsg("export.pdfEncryption.UserPassword"));
-                ((JComponent)this.userPasswordLabel).setToolTipText(Messages.getMsg("export.pdfEncryption.UserPassword.ToolTip"));
+                this.userPasswordLabel.setToolTipText(Messages.getMsg("export.pdfEncryption.UserPassword.ToolTip"));
                 var jPasswordField1 = new JPasswordField();
                 exportDialog.passwordField1 = jPasswordField1;
-                ((Component)exportDialog.passwordField1).setName("Vpf_UserPassword");
-                ((JComponent)exportDialog.passwordField1).setToolTipText(Messages.getMsg("export.pdfEncryption.UserPassword.ToolTip"));
+                exportDialog.passwordField1.setName("Vpf_UserPassword");
+                exportDialog.passwordField1.setToolTipText(Messages.getMsg("export.pdfEncryption.UserPassword.ToolTip"));
                 this.ownerPasswordLabel = new JLabel(Messages.getMsg("export.pdfEncryption.OwnerPassword"));
-                ((JComponent)this.ownerPasswordLabel).setToolTipText(Messages.getMsg("export.pdfEncryption.OwnerPassword.ToolTip"));
+                this.ownerPasswordLabel.setToolTipText(Messages.getMsg("export.pdfEncryption.OwnerPassword.ToolTip"));
                 var jPasswordField2 = new JPasswordField();
                 exportDialog.passwordField2 = jPasswordField2;
-                ((Component)exportDialog.passwordField2).setName("Vpf_OwnerPassword");
-                ((JComponent)exportDialog.passwordField2).setToolTipText(Messages.getMsg("export.pdfEncryption.OwnerPassword.ToolTip"));
+                exportDialog.passwordField2.setName("Vpf_OwnerPassword");
+                exportDialog.passwordField2.setToolTipText(Messages.getMsg("export.pdfEncryption.OwnerPassword.ToolTip"));
                 this.tagsLabel = new JLabel(Messages.getMsg("export.pdfTagsDescription"));
                 var jComboBox2 = new JComboBox(this.tagOptions);
                 exportDialog.comboOption2 = jComboBox2;
-                ((JComponent)exportDialog.comboOption2).setToolTipText(Messages.getMsg("export.pdfTagsToolTip"));
-                ((JComponent)exportDialog.comboOption2).setMinimumSize(((JComponent)exportDialog.comboOption2).getPreferredSize());
+                exportDialog.comboOption2.setToolTipText(Messages.getMsg("export.pdfTagsToolTip"));
+                exportDialog.comboOption2.setMinimumSize(exportDialog.comboOption2.getPreferredSize());
                 int navview;
                 try {
                     // getProperty without a default can return null; Integer.parseInt throws
@@ -287,42 +287,42 @@ namespace cytanor.viewer.exportdlg {
                 }
                 // Password labels and fields are enabled only when encryption is on.
                 this.userPasswordLabel.setEnabled(pdfencryption);
-                ((javax.swing.JComponent)exportDialog.passwordField1).setEnabled(pdfencryption);
+                exportDialog.passwordField1.setEnabled(pdfencryption);
                 // Saved passwords are loaded only when encryption is on; otherwise the fields stay
                 // empty.
                 if (pdfencryption) {
-                    ((javax.swing.text.JTextComponent)exportDialog.passwordField1).setText(exportDialog.defaultProperties.getProperty("upass"));
+                    exportDialog.passwordField1.setText(exportDialog.defaultProperties.getProperty("upass"));
                 }
                 this.ownerPasswordLabel.setEnabled(pdfencryption);
-                ((javax.swing.JComponent)exportDialog.passwordField2).setEnabled(pdfencryption);
+                exportDialog.passwordField2.setEnabled(pdfencryption);
                 if (pdfencryption) {
-                    ((javax.swing.text.JTextComponent)exportDialog.passwordField2).setText(exportDialog.defaultProperties.getProperty("opass"));
+                    exportDialog.passwordField2.setText(exportDialog.defaultProperties.getProperty("opass"));
                 }
                 SectionHeader.StaticInitialize();
-                this.add((Component)new SectionHeader(Messages.getMsg("export.pdfNavigation")), (object)new GridBagConstraints(0, 0, 4, 1, 1.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.comboOption1, (object)new GridBagConstraints(0, 1, 4, 1, 0.0, 0.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.pdfNavigation")), new GridBagConstraints(0, 0, 4, 1, 1.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
+                this.add(exportDialog.comboOption1, new GridBagConstraints(0, 1, 4, 1, 0.0, 0.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
                 // The description label starts in column 1 on the same row as the combo box, which
                 // also spans from column 0, so the two overlap in the grid.
-                this.add((Component)this.navigationLabel, (object)new GridBagConstraints(1, 1, 4, 1, 0.0, 0.0, 18, 0, new Insets(14, 10, 0, 0), 0, 0));
+                this.add(this.navigationLabel, new GridBagConstraints(1, 1, 4, 1, 0.0, 0.0, 18, 0, new Insets(14, 10, 0, 0), 0, 0));
                 SectionHeader.StaticInitialize();
-                this.add((Component)new SectionHeader(Messages.getMsg("export.pdfa-titel")), (object)new GridBagConstraints(0, 2, 4, 1, 0.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.checkBoxOption1, (object)new GridBagConstraints(0, 3, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.pdfa-titel")), new GridBagConstraints(0, 2, 4, 1, 0.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
+                this.add(exportDialog.checkBoxOption1, new GridBagConstraints(0, 3, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
                 SectionHeader.StaticInitialize();
-                this.add((Component)new SectionHeader(Messages.getMsg("export.pdfFastWebView-titel")), (object)new GridBagConstraints(0, 4, 4, 1, 0.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.checkBoxOption2, (object)new GridBagConstraints(0, 5, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.pdfFastWebView-titel")), new GridBagConstraints(0, 4, 4, 1, 0.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
+                this.add(exportDialog.checkBoxOption2, new GridBagConstraints(0, 5, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
                 SectionHeader.StaticInitialize();
-                this.add((Component)new SectionHeader(Messages.getMsg("export.pdfEncryption.Titel")), (object)new GridBagConstraints(0, 6, 4, 1, 1.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.checkBoxOption3, (object)new GridBagConstraints(0, 7, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
-                this.add((Component)this.userPasswordLabel, (object)new GridBagConstraints(0, 8, 1, 1, 0.0, 0.0, 17, 2, new Insets(10, 21, 0, 0), 0, 0));
-                this.add((Component)exportDialog.passwordField1, (object)new GridBagConstraints(2, 8, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.pdfEncryption.Titel")), new GridBagConstraints(0, 6, 4, 1, 1.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
+                this.add(exportDialog.checkBoxOption3, new GridBagConstraints(0, 7, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
+                this.add(this.userPasswordLabel, new GridBagConstraints(0, 8, 1, 1, 0.0, 0.0, 17, 2, new Insets(10, 21, 0, 0), 0, 0));
+                this.add(exportDialog.passwordField1, new GridBagConstraints(2, 8, 4, 1, 0.0, 0.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
                 // Weight y of 1.0 on the owner password row takes the spare vertical space for the
                 // panel.
-                this.add((Component)this.ownerPasswordLabel, (object)new GridBagConstraints(0, 9, 1, 1, 0.0, 1.0, 18, 2, new Insets(12, 21, 0, 0), 0, 0));
-                this.add((Component)exportDialog.passwordField2, (object)new GridBagConstraints(2, 9, 4, 1, 0.0, 1.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
+                this.add(this.ownerPasswordLabel, new GridBagConstraints(0, 9, 1, 1, 0.0, 1.0, 18, 2, new Insets(12, 21, 0, 0), 0, 0));
+                this.add(exportDialog.passwordField2, new GridBagConstraints(2, 9, 4, 1, 0.0, 1.0, 18, 2, new Insets(10, 11, 0, 0), 0, 0));
                 SectionHeader.StaticInitialize();
-                this.add((Component)new SectionHeader(Messages.getMsg("export.pdfTags")), (object)new GridBagConstraints(0, 10, 4, 1, 0.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
-                this.add((Component)exportDialog.comboOption2, (object)new GridBagConstraints(0, 11, 4, 1, 0.0, 0.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
-                this.add((Component)this.tagsLabel, (object)new GridBagConstraints(1, 11, 4, 1, 0.0, 0.0, 18, 0, new Insets(14, 10, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.pdfTags")), new GridBagConstraints(0, 10, 4, 1, 0.0, 0.0, 18, 2, new Insets(7, 0, 0, 0), 0, 0));
+                this.add(exportDialog.comboOption2, new GridBagConstraints(0, 11, 4, 1, 0.0, 0.0, 18, 0, new Insets(10, 14, 0, 0), 0, 0));
+                this.add(this.tagsLabel, new GridBagConstraints(1, 11, 4, 1, 0.0, 0.0, 18, 0, new Insets(14, 10, 0, 0), 0, 0));
             }
         }
     }

@@ -149,7 +149,7 @@ namespace cytanor.viewer.exportdlg
 			jPanel5.add(jPanel3, "Center");
 			this.getContentPane().add(jScrollPane, new GridBagConstraints(0, 1, 1, 1, 0.0, 1.0, 12, 1, new Insets(10, 10, 10, 10), 0, 0));
 			this.getContentPane().add(jPanel2, new GridBagConstraints(1, 0, 1, 2, 0.0, 0.0, 12, 1, new Insets(0, 0, 0, 0), 0, 0));
-			this.getContentPane().add(new SectionHeader((string)null), new GridBagConstraints(0, 2, 2, 1, 1.0, 0.0, 11, 2, new Insets(0, 10, 0, 10), 0, 0));
+			this.getContentPane().add(new SectionHeader(null), new GridBagConstraints(0, 2, 2, 1, 1.0, 0.0, 11, 2, new Insets(0, 10, 0, 10), 0, 0));
 			this.getContentPane().add(jPanel5, new GridBagConstraints(0, 3, 2, 1, 1.0, 0.0, 15, 2, new Insets(0, 0, 0, 0), 0, 0));
 			// The remembered format index defaults to 0, and an index at or past the list length
 			// falls back to the first format.

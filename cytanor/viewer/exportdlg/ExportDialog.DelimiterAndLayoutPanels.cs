@@ -16,19 +16,19 @@ namespace cytanor.viewer.exportdlg
             public OptionGroupPanel(ExportDialog owner, java.awt.@event.ActionListener actionListener)
             {
                 this.Owner = owner;
-                ((JPanel)this).setLayout(new java.awt.GridBagLayout());
-                ((JPanel)this).setBorder(ExportDialog.GetEmptyBorder());
+                this.setLayout(new java.awt.GridBagLayout());
+                this.setBorder(ExportDialog.GetEmptyBorder());
                 {
                     ExportDialog.SetRangeAllRadio(new JRadioButton(Messages.getMsg("export.psLevel1")));
-                    ((java.awt.Component)ExportDialog.GetRangeAllRadio()).setName("Vrb_PsLevel1");
+                    ExportDialog.GetRangeAllRadio().setName("Vrb_PsLevel1");
                 }
                 {
                     ExportDialog.SetRangeCurrentRadio(new JRadioButton(Messages.getMsg("export.psLevel2")));
-                    ((java.awt.Component)ExportDialog.GetRangeCurrentRadio()).setName("Vrb_PsLevel2");
+                    ExportDialog.GetRangeCurrentRadio().setName("Vrb_PsLevel2");
                 }
                 {
                     ExportDialog.SetRangeSelectionRadio(new JRadioButton(Messages.getMsg("export.psLevel3")));
-                    ((java.awt.Component)ExportDialog.GetRangeSelectionRadio()).setName("Vrb_PsLevel3");
+                    ExportDialog.GetRangeSelectionRadio().setName("Vrb_PsLevel3");
                 }
                 int level;
                 try
@@ -44,15 +44,15 @@ namespace cytanor.viewer.exportdlg
                 }
                 if (level == 1)
                 {
-                    ((AbstractButton)ExportDialog.GetRangeAllRadio()).setSelected(true);
+                    ExportDialog.GetRangeAllRadio().setSelected(true);
                 }
                 else if (level == 2)
                 {
-                    ((AbstractButton)ExportDialog.GetRangeCurrentRadio()).setSelected(true);
+                    ExportDialog.GetRangeCurrentRadio().setSelected(true);
                 }
                 else
                 {
-                    ((AbstractButton)ExportDialog.GetRangeSelectionRadio()).setSelected(true);
+                    ExportDialog.GetRangeSelectionRadio().setSelected(true);
                 }
                 // Buttons are selected before they join the group. Each is selected at most once
                 // here, so the group ends up with exactly one button selected.
@@ -60,10 +60,10 @@ namespace cytanor.viewer.exportdlg
                 this.optionGroup.add(ExportDialog.GetRangeAllRadio());
                 this.optionGroup.add(ExportDialog.GetRangeCurrentRadio());
                 this.optionGroup.add(ExportDialog.GetRangeSelectionRadio());
-                ((JPanel)this).add(new SectionHeader(Messages.getMsg("export.psLevel")), new java.awt.GridBagConstraints(0, 0, 1, 1, 1.0, 0.0, 18, 2, new java.awt.Insets(7, 0, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetRangeAllRadio(), new java.awt.GridBagConstraints(0, 1, 1, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetRangeCurrentRadio(), new java.awt.GridBagConstraints(0, 2, 1, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetRangeSelectionRadio(), new java.awt.GridBagConstraints(0, 3, 1, 1, 0.0, 1.0, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.psLevel")), new java.awt.GridBagConstraints(0, 0, 1, 1, 1.0, 0.0, 18, 2, new java.awt.Insets(7, 0, 0, 0), 0, 0));
+                this.add(ExportDialog.GetRangeAllRadio(), new java.awt.GridBagConstraints(0, 1, 1, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
+                this.add(ExportDialog.GetRangeCurrentRadio(), new java.awt.GridBagConstraints(0, 2, 1, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
+                this.add(ExportDialog.GetRangeSelectionRadio(), new java.awt.GridBagConstraints(0, 3, 1, 1, 0.0, 1.0, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
             }
         }
 
@@ -82,33 +82,33 @@ namespace cytanor.viewer.exportdlg
             public DelimiterPanel(ExportDialog owner, java.awt.@event.ActionListener actionListener)
             {
                 this.owner = owner;
-                ((JPanel)this).setLayout(new java.awt.GridBagLayout());
-                ((JPanel)this).setBorder(ExportDialog.GetEmptyBorder());
+                this.setLayout(new java.awt.GridBagLayout());
+                this.setBorder(ExportDialog.GetEmptyBorder());
                 {
                     ExportDialog.SetThirdRadioButton(owner, new JRadioButton(Messages.getMsg("export.comma")));
-                    ((java.awt.Component)ExportDialog.GetThirdRadioButton(owner)).setName("Vrb_DelimiterComma");
-                    ((AbstractButton)ExportDialog.GetThirdRadioButton(owner)).setSelected(true);
-                    ((AbstractButton)ExportDialog.GetThirdRadioButton(owner)).addActionListener(actionListener);
+                    ExportDialog.GetThirdRadioButton(owner).setName("Vrb_DelimiterComma");
+                    ExportDialog.GetThirdRadioButton(owner).setSelected(true);
+                    ExportDialog.GetThirdRadioButton(owner).addActionListener(actionListener);
                 }
                 {
                     ExportDialog.SetFourthRadioButton(owner, new JRadioButton(Messages.getMsg("export.semicolon")));
-                    ((java.awt.Component)ExportDialog.GetFourthRadioButton(owner)).setName("Vrb_DelimiterSemicolon");
-                    ((AbstractButton)ExportDialog.GetFourthRadioButton(owner)).addActionListener(actionListener);
+                    ExportDialog.GetFourthRadioButton(owner).setName("Vrb_DelimiterSemicolon");
+                    ExportDialog.GetFourthRadioButton(owner).addActionListener(actionListener);
                 }
                 {
                     ExportDialog.SetSecondRadioButton(owner, new JRadioButton(Messages.getMsg("export.tab")));
-                    ((java.awt.Component)ExportDialog.GetSecondRadioButton(owner)).setName("Vrb_DelimiterTab");
-                    ((AbstractButton)ExportDialog.GetSecondRadioButton(owner)).addActionListener(actionListener);
+                    ExportDialog.GetSecondRadioButton(owner).setName("Vrb_DelimiterTab");
+                    ExportDialog.GetSecondRadioButton(owner).addActionListener(actionListener);
                 }
                 {
                     ExportDialog.SetFirstRadioButton(owner, new JRadioButton(Messages.getMsg("export.other")));
-                    ((java.awt.Component)ExportDialog.GetFirstRadioButton(owner)).setName("Vrb_DelimiterOther");
-                    ((AbstractButton)ExportDialog.GetFirstRadioButton(owner)).addActionListener(actionListener);
+                    ExportDialog.GetFirstRadioButton(owner).setName("Vrb_DelimiterOther");
+                    ExportDialog.GetFirstRadioButton(owner).addActionListener(actionListener);
                 }
                 {
                     ExportDialog.SetFifthRadioButton(owner, new JRadioButton(Messages.getMsg("export.colswidth")));
-                    ((java.awt.Component)ExportDialog.GetFifthRadioButton(owner)).setName("Vrb_DelimiterFixedWidth");
-                    ((AbstractButton)ExportDialog.GetFifthRadioButton(owner)).addActionListener(actionListener);
+                    ExportDialog.GetFifthRadioButton(owner).setName("Vrb_DelimiterFixedWidth");
+                    ExportDialog.GetFifthRadioButton(owner).addActionListener(actionListener);
                 }
                 // The comma button was already selected when it was created. Adding it to the
                 // group first keeps that choice until the saved delimiter selects another button,
@@ -124,37 +124,37 @@ namespace cytanor.viewer.exportdlg
                     // "other" branch below turns it on. Two columns is room for a single delimiter
                     // character.
                     ExportDialog.SetFirstTextField(owner, new JTextField());
-                    ((java.awt.Component)ExportDialog.GetFirstTextField(owner)).setName("Vtf_DelimiterOther");
+                    ExportDialog.GetFirstTextField(owner).setName("Vtf_DelimiterOther");
                     // Column counts set the preferred width, and the minimum size below is pinned
                     // to it so GridBagLayout does not collapse the field when space is short.
                     ExportDialog.GetFirstTextField(owner).setColumns(2);
-                    ((javax.swing.text.JTextComponent)ExportDialog.GetFirstTextField(owner)).setEditable(false);
-                    ((JComponent)ExportDialog.GetFirstTextField(owner)).setEnabled(false);
+                    ExportDialog.GetFirstTextField(owner).setEditable(false);
+                    ExportDialog.GetFirstTextField(owner).setEnabled(false);
                 }
                 {
                     // The quote character defaults to a single double-quote when the properties
                     // hold no "quotechar" entry.
                     ExportDialog.SetSecondTextField(owner, new JTextField(ExportDialog.GetSettings(owner).getProperty("quotechar", "\"")));
-                    ((java.awt.Component)ExportDialog.GetSecondTextField(owner)).setName("Vtf_TextDelimiter");
+                    ExportDialog.GetSecondTextField(owner).setName("Vtf_TextDelimiter");
                     ExportDialog.GetSecondTextField(owner).setColumns(2);
-                    ((JComponent)ExportDialog.GetSecondTextField(owner)).setMinimumSize(ExportDialog.GetSecondTextField(owner).getPreferredSize());
+                    ExportDialog.GetSecondTextField(owner).setMinimumSize(ExportDialog.GetSecondTextField(owner).getPreferredSize());
                 }
                 {
                     ExportDialog.SetOutputFolderField(owner, new JTextField());
-                    ((java.awt.Component)ExportDialog.GetOutputFolderField(owner)).setName("Vtf_CodepageCsv");
+                    ExportDialog.GetOutputFolderField(owner).setName("Vtf_CodepageCsv");
                     ExportDialog.GetOutputFolderField(owner).setColumns(8);
-                    ((javax.swing.text.JTextComponent)ExportDialog.GetOutputFolderField(owner)).setText(ExportDialog.GetSettings(owner).getProperty("encoding", new java.io.OutputStreamWriter(java.lang.System.@out).getEncoding()));
-                    ((JComponent)ExportDialog.GetOutputFolderField(owner)).setMinimumSize(ExportDialog.GetOutputFolderField(owner).getPreferredSize());
+                    ExportDialog.GetOutputFolderField(owner).setText(ExportDialog.GetSettings(owner).getProperty("encoding", new java.io.OutputStreamWriter(java.lang.System.@out).getEncoding()));
+                    ExportDialog.GetOutputFolderField(owner).setMinimumSize(ExportDialog.GetOutputFolderField(owner).getPreferredSize());
                 }
                 {
                     // The column-widths field starts read-only and disabled, and only the
                     // fixed-width branch below turns it on and fills it from "colswidth".
                     ExportDialog.SetFileNameField(owner, new JTextField());
-                    ((java.awt.Component)ExportDialog.GetFileNameField(owner)).setName("Vtf_ColsWidthCsv");
+                    ExportDialog.GetFileNameField(owner).setName("Vtf_ColsWidthCsv");
                     ExportDialog.GetFileNameField(owner).setColumns(18);
-                    ((JComponent)ExportDialog.GetFileNameField(owner)).setMinimumSize(ExportDialog.GetFileNameField(owner).getPreferredSize());
-                    ((javax.swing.text.JTextComponent)ExportDialog.GetFileNameField(owner)).setEditable(false);
-                    ((JComponent)ExportDialog.GetFileNameField(owner)).setEnabled(false);
+                    ExportDialog.GetFileNameField(owner).setMinimumSize(ExportDialog.GetFileNameField(owner).getPreferredSize());
+                    ExportDialog.GetFileNameField(owner).setEditable(false);
+                    ExportDialog.GetFileNameField(owner).setEnabled(false);
                 }
                 // The saved delimiter is stored as the radio button's component name. Any value
                 // other than the four named ones, including an unrecognised name, falls through to
@@ -162,19 +162,19 @@ namespace cytanor.viewer.exportdlg
                 string delimiter = ExportDialog.GetSettings(owner).getProperty("delimiter", "Vrb_DelimiterComma");
                 if (string.Equals(delimiter, "Vrb_DelimiterComma"))
                 {
-                    ((AbstractButton)ExportDialog.GetThirdRadioButton(owner)).setSelected(true);
+                    ExportDialog.GetThirdRadioButton(owner).setSelected(true);
                 }
                 else
                 {
                     if (string.Equals(delimiter, "Vrb_DelimiterSemicolon"))
                     {
-                        ((AbstractButton)ExportDialog.GetFourthRadioButton(owner)).setSelected(true);
+                        ExportDialog.GetFourthRadioButton(owner).setSelected(true);
                     }
                     else
                     {
                         if (string.Equals(delimiter, "Vrb_DelimiterTab"))
                         {
-                            ((AbstractButton)ExportDialog.GetSecondRadioButton(owner)).setSelected(true);
+                            ExportDialog.GetSecondRadioButton(owner).setSelected(true);
                         }
                         else
                         {
@@ -183,54 +183,54 @@ namespace cytanor.viewer.exportdlg
                             // created, editable and enabled.
                             if (string.Equals(delimiter, "Vrb_DelimiterFixedWidth"))
                             {
-                                ((AbstractButton)ExportDialog.GetFifthRadioButton(owner)).setSelected(true);
-                                ((javax.swing.text.JTextComponent)ExportDialog.GetFileNameField(owner)).setText(ExportDialog.GetSettings(owner).getProperty("colswidth"));
-                                ((javax.swing.text.JTextComponent)ExportDialog.GetFileNameField(owner)).setEditable(true);
-                                ((JComponent)ExportDialog.GetFileNameField(owner)).setEnabled(true);
-                                ((javax.swing.text.JTextComponent)ExportDialog.GetSecondTextField(owner)).setEditable(false);
-                                ((JComponent)ExportDialog.GetSecondTextField(owner)).setEnabled(false);
+                                ExportDialog.GetFifthRadioButton(owner).setSelected(true);
+                                ExportDialog.GetFileNameField(owner).setText(ExportDialog.GetSettings(owner).getProperty("colswidth"));
+                                ExportDialog.GetFileNameField(owner).setEditable(true);
+                                ExportDialog.GetFileNameField(owner).setEnabled(true);
+                                ExportDialog.GetSecondTextField(owner).setEditable(false);
+                                ExportDialog.GetSecondTextField(owner).setEnabled(false);
                             }
                             else
                             {
-                                ((AbstractButton)ExportDialog.GetFirstRadioButton(owner)).setSelected(true);
-                                ((javax.swing.text.JTextComponent)ExportDialog.GetFirstTextField(owner)).setText(ExportDialog.GetSettings(owner).getProperty("delimiter_other"));
-                                ((javax.swing.text.JTextComponent)ExportDialog.GetFirstTextField(owner)).setEditable(true);
-                                ((JComponent)ExportDialog.GetFirstTextField(owner)).setEnabled(true);
+                                ExportDialog.GetFirstRadioButton(owner).setSelected(true);
+                                ExportDialog.GetFirstTextField(owner).setText(ExportDialog.GetSettings(owner).getProperty("delimiter_other"));
+                                ExportDialog.GetFirstTextField(owner).setEditable(true);
+                                ExportDialog.GetFirstTextField(owner).setEnabled(true);
                             }
                         }
                     }
                 }
-                ((JComponent)ExportDialog.GetFirstTextField(owner)).setMinimumSize(ExportDialog.GetFirstTextField(owner).getPreferredSize());
+                ExportDialog.GetFirstTextField(owner).setMinimumSize(ExportDialog.GetFirstTextField(owner).getPreferredSize());
                 // java.lang.Boolean parses case-insensitively and treats anything but "true" as
                 // false, so a malformed "data_only" value reads as false rather than throwing.
                 bool dataOnly = new java.lang.Boolean(ExportDialog.GetSettings(owner).getProperty("data_only", "false")).booleanValue();
                 {
                     ExportDialog.SetIncludeHeaderBox(owner, new JCheckBox(Messages.getMsg("export.csvDataOnly")));
-                    ((java.awt.Component)ExportDialog.GetIncludeHeaderBox(owner)).setName("Vcb_CsvDataOnly");
-                    ((AbstractButton)ExportDialog.GetIncludeHeaderBox(owner)).setSelected(dataOnly);
-                    ((AbstractButton)ExportDialog.GetIncludeHeaderBox(owner)).addItemListener(this);
+                    ExportDialog.GetIncludeHeaderBox(owner).setName("Vcb_CsvDataOnly");
+                    ExportDialog.GetIncludeHeaderBox(owner).setSelected(dataOnly);
+                    ExportDialog.GetIncludeHeaderBox(owner).addItemListener(this);
                 }
                 {
                     ExportDialog.SetIncludeFooterBox(owner, new JCheckBox(Messages.getMsg("export.csvDataColumnNames")));
-                    ((java.awt.Component)ExportDialog.GetIncludeFooterBox(owner)).setName("Vcb_CsvData_ColumnNames");
-                    ((AbstractButton)ExportDialog.GetIncludeFooterBox(owner)).setSelected(new java.lang.Boolean(ExportDialog.GetSettings(owner).getProperty("data_with_columnNames", "true")).booleanValue());
-                    ((AbstractButton)ExportDialog.GetIncludeFooterBox(owner)).setEnabled(dataOnly);
+                    ExportDialog.GetIncludeFooterBox(owner).setName("Vcb_CsvData_ColumnNames");
+                    ExportDialog.GetIncludeFooterBox(owner).setSelected(new java.lang.Boolean(ExportDialog.GetSettings(owner).getProperty("data_with_columnNames", "true")).booleanValue());
+                    ExportDialog.GetIncludeFooterBox(owner).setEnabled(dataOnly);
                 }
-                ((JPanel)this).add(new SectionHeader(Messages.getMsg("export.delimiter")), new java.awt.GridBagConstraints(0, 0, 5, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetThirdRadioButton(owner), new java.awt.GridBagConstraints(0, 1, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(10, 10, 0, 10), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetFourthRadioButton(owner), new java.awt.GridBagConstraints(1, 1, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 10), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetSecondRadioButton(owner), new java.awt.GridBagConstraints(2, 1, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 10), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetFirstRadioButton(owner), new java.awt.GridBagConstraints(3, 1, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetFirstTextField(owner), new java.awt.GridBagConstraints(4, 1, 1, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetFifthRadioButton(owner), new java.awt.GridBagConstraints(0, 2, 4, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(10, 10, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetFileNameField(owner), new java.awt.GridBagConstraints(4, 2, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
-                ((JPanel)this).add(new SectionHeader(Messages.getMsg("export.quotechar")), new java.awt.GridBagConstraints(0, 3, 5, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetSecondTextField(owner), new java.awt.GridBagConstraints(0, 4, 5, 1, 0.0, 0.0, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
-                ((JPanel)this).add(new SectionHeader(Messages.getMsg("export.codepage")), new java.awt.GridBagConstraints(0, 5, 5, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetOutputFolderField(owner), new java.awt.GridBagConstraints(0, 6, 5, 1, 0.0, 0.0, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
-                ((JPanel)this).add(new SectionHeader(Messages.getMsg("export.data_only")), new java.awt.GridBagConstraints(0, 7, 5, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetIncludeHeaderBox(owner), new java.awt.GridBagConstraints(0, 8, 5, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(10, 11, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetIncludeFooterBox(owner), new java.awt.GridBagConstraints(0, 9, 5, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(5, 21, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.delimiter")), new java.awt.GridBagConstraints(0, 0, 5, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
+                this.add(ExportDialog.GetThirdRadioButton(owner), new java.awt.GridBagConstraints(0, 1, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(10, 10, 0, 10), 0, 0));
+                this.add(ExportDialog.GetFourthRadioButton(owner), new java.awt.GridBagConstraints(1, 1, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 10), 0, 0));
+                this.add(ExportDialog.GetSecondRadioButton(owner), new java.awt.GridBagConstraints(2, 1, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 10), 0, 0));
+                this.add(ExportDialog.GetFirstRadioButton(owner), new java.awt.GridBagConstraints(3, 1, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
+                this.add(ExportDialog.GetFirstTextField(owner), new java.awt.GridBagConstraints(4, 1, 1, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
+                this.add(ExportDialog.GetFifthRadioButton(owner), new java.awt.GridBagConstraints(0, 2, 4, 1, 1.0, 0.0, 10, 2, new java.awt.Insets(10, 10, 0, 0), 0, 0));
+                this.add(ExportDialog.GetFileNameField(owner), new java.awt.GridBagConstraints(4, 2, 1, 1, 0.0, 0.0, 10, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.quotechar")), new java.awt.GridBagConstraints(0, 3, 5, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
+                this.add(ExportDialog.GetSecondTextField(owner), new java.awt.GridBagConstraints(0, 4, 5, 1, 0.0, 0.0, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.codepage")), new java.awt.GridBagConstraints(0, 5, 5, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
+                this.add(ExportDialog.GetOutputFolderField(owner), new java.awt.GridBagConstraints(0, 6, 5, 1, 0.0, 0.0, 18, 0, new java.awt.Insets(10, 14, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.data_only")), new java.awt.GridBagConstraints(0, 7, 5, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(10, 0, 0, 0), 0, 0));
+                this.add(ExportDialog.GetIncludeHeaderBox(owner), new java.awt.GridBagConstraints(0, 8, 5, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(10, 11, 0, 0), 0, 0));
+                this.add(ExportDialog.GetIncludeFooterBox(owner), new java.awt.GridBagConstraints(0, 9, 5, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(5, 21, 0, 0), 0, 0));
             }
 
             /// <summary>
@@ -240,15 +240,15 @@ namespace cytanor.viewer.exportdlg
             {
                 // Only the data-only box registers this listener, so the source check just guards
                 // against other registrations.
-                if (((java.util.EventObject)e).getSource() == (object)ExportDialog.GetIncludeHeaderBox(this.owner))
+                if (e.getSource() == ExportDialog.GetIncludeHeaderBox(this.owner))
                 {
                     if (e.getStateChange() == java.awt.@event.ItemEvent.SELECTED)
                     {
-                        ((AbstractButton)ExportDialog.GetIncludeFooterBox(this.owner)).setEnabled(true);
+                        ExportDialog.GetIncludeFooterBox(this.owner).setEnabled(true);
                     }
                     else
                     {
-                        ((AbstractButton)ExportDialog.GetIncludeFooterBox(this.owner)).setEnabled(false);
+                        ExportDialog.GetIncludeFooterBox(this.owner).setEnabled(false);
                     }
                 }
             }
@@ -266,28 +266,28 @@ namespace cytanor.viewer.exportdlg
             public LayoutPanel(ExportDialog owner, java.awt.@event.ActionListener actionListener)
             {
                 this.owner = owner;
-                ((JPanel)this).setLayout(new java.awt.GridBagLayout());
-                ((JPanel)this).setBorder(ExportDialog.GetEmptyBorder());
+                this.setLayout(new java.awt.GridBagLayout());
+                this.setBorder(ExportDialog.GetEmptyBorder());
                 {
                     // This panel listens for item changes so the concat box can follow this box.
                     ExportDialog.SetCompressBox(owner, new JCheckBox(Messages.getMsg("export.multiplePages")));
-                    ((java.awt.Component)ExportDialog.GetCompressBox(owner)).setName("Vcb_MultiplePages");
-                    ((AbstractButton)ExportDialog.GetCompressBox(owner)).addItemListener(this);
+                    ExportDialog.GetCompressBox(owner).setName("Vcb_MultiplePages");
+                    ExportDialog.GetCompressBox(owner).addItemListener(this);
                 }
                 {
                     ExportDialog.SetEmbedFontsBox(owner, new JCheckBox(Messages.getMsg("export.concatHeaderFooter")));
-                    ((java.awt.Component)ExportDialog.GetEmbedFontsBox(owner)).setName("Vcb_ConcatHF");
+                    ExportDialog.GetEmbedFontsBox(owner).setName("Vcb_ConcatHF");
                 }
-                ((JPanel)this).add(new SectionHeader(Messages.getMsg("export.layout")), new java.awt.GridBagConstraints(0, 0, 2, 1, 1.0, 0.0, 18, 2, new java.awt.Insets(7, 0, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetCompressBox(owner), new java.awt.GridBagConstraints(0, 1, 2, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
-                ((JPanel)this).add(ExportDialog.GetEmbedFontsBox(owner), new java.awt.GridBagConstraints(0, 2, 2, 1, 0.0, 1.0, 18, 2, new java.awt.Insets(5, 20, 0, 0), 0, 0));
+                this.add(new SectionHeader(Messages.getMsg("export.layout")), new java.awt.GridBagConstraints(0, 0, 2, 1, 1.0, 0.0, 18, 2, new java.awt.Insets(7, 0, 0, 0), 0, 0));
+                this.add(ExportDialog.GetCompressBox(owner), new java.awt.GridBagConstraints(0, 1, 2, 1, 0.0, 0.0, 18, 2, new java.awt.Insets(5, 10, 0, 0), 0, 0));
+                this.add(ExportDialog.GetEmbedFontsBox(owner), new java.awt.GridBagConstraints(0, 2, 2, 1, 0.0, 1.0, 18, 2, new java.awt.Insets(5, 20, 0, 0), 0, 0));
                 // The concat-headers/footers box is enabled only while multiple pages is off, so a
                 // saved concatHF of true is kept but greyed out when multiplePages is true (the
                 // default).
                 bool multiplePages = new java.lang.Boolean(ExportDialog.GetSettings(owner).getProperty("multiplePages", "true")).booleanValue();
-                ((AbstractButton)ExportDialog.GetCompressBox(owner)).setSelected(multiplePages);
-                ((AbstractButton)ExportDialog.GetEmbedFontsBox(owner)).setSelected(new java.lang.Boolean(ExportDialog.GetSettings(owner).getProperty("concatHF", "false")).booleanValue());
-                ((AbstractButton)ExportDialog.GetEmbedFontsBox(owner)).setEnabled(!multiplePages);
+                ExportDialog.GetCompressBox(owner).setSelected(multiplePages);
+                ExportDialog.GetEmbedFontsBox(owner).setSelected(new java.lang.Boolean(ExportDialog.GetSettings(owner).getProperty("concatHF", "false")).booleanValue());
+                ExportDialog.GetEmbedFontsBox(owner).setEnabled(!multiplePages);
             }
 
             /// <summary>
@@ -295,19 +295,19 @@ namespace cytanor.viewer.exportdlg
             /// </summary>
             public virtual void itemStateChanged(java.awt.@event.ItemEvent e)
             {
-                if (((java.util.EventObject)e).getSource() == (object)ExportDialog.GetCompressBox(this.owner))
+                if (e.getSource() == ExportDialog.GetCompressBox(this.owner))
                 {
                     // Turning multiple pages on also clears the concat box, so a hidden true
                     // cannot survive; turning it off only re-enables the box and leaves it
                     // unchecked until the user chooses.
                     if (e.getStateChange() == java.awt.@event.ItemEvent.SELECTED)
                     {
-                        ((AbstractButton)ExportDialog.GetEmbedFontsBox(this.owner)).setSelected(false);
-                        ((AbstractButton)ExportDialog.GetEmbedFontsBox(this.owner)).setEnabled(false);
+                        ExportDialog.GetEmbedFontsBox(this.owner).setSelected(false);
+                        ExportDialog.GetEmbedFontsBox(this.owner).setEnabled(false);
                     }
                     else
                     {
-                        ((AbstractButton)ExportDialog.GetEmbedFontsBox(this.owner)).setEnabled(true);
+                        ExportDialog.GetEmbedFontsBox(this.owner).setEnabled(true);
                     }
                 }
             }

@@ -38,52 +38,52 @@ namespace cytanor.viewer.exportdlg
 			{
 				// Toggling the encryption checkbox enables or disables both password fields with
 				// their labels, and sets the other option (b) to the opposite state.
-				if ((object)e.getSource() == (object)ExportDialog.GetThirdCheckBox(dialog))
+				if (e.getSource() == ExportDialog.GetThirdCheckBox(dialog))
 				{
 					// ItemEvent state 1 is SELECTED; any other value is treated as deselected.
 					if (e.getStateChange() == 1)
 					{
 						ownerPasswordLabel.setEnabled(true);
-						((JComponent)ExportDialog.GetSecondaryPasswordField(dialog)).setEnabled(true);
+						ExportDialog.GetSecondaryPasswordField(dialog).setEnabled(true);
 						userPasswordLabel.setEnabled(true);
-						((JComponent)ExportDialog.GetPrimaryPasswordField(dialog)).setEnabled(true);
-						((AbstractButton)ExportDialog.GetFirstCheckBox(dialog)).setEnabled(false);
+						ExportDialog.GetPrimaryPasswordField(dialog).setEnabled(true);
+						ExportDialog.GetFirstCheckBox(dialog).setEnabled(false);
 					}
 					else
 					{
 						ownerPasswordLabel.setEnabled(false);
-						((JComponent)ExportDialog.GetSecondaryPasswordField(dialog)).setEnabled(false);
+						ExportDialog.GetSecondaryPasswordField(dialog).setEnabled(false);
 						userPasswordLabel.setEnabled(false);
-						((JComponent)ExportDialog.GetPrimaryPasswordField(dialog)).setEnabled(false);
-						((AbstractButton)ExportDialog.GetFirstCheckBox(dialog)).setEnabled(true);
+						ExportDialog.GetPrimaryPasswordField(dialog).setEnabled(false);
+						ExportDialog.GetFirstCheckBox(dialog).setEnabled(true);
 					}
 				}
-				else if ((object)e.getSource() == (object)ExportDialog.GetFirstCheckBox(dialog))
+				else if (e.getSource() == ExportDialog.GetFirstCheckBox(dialog))
 				{
 					// While b is selected, both the encryption checkbox and gjv are disabled, so
 					// the two option groups exclude each other.
 					if (e.getStateChange() == 1)
 					{
-						((AbstractButton)ExportDialog.GetThirdCheckBox(dialog)).setEnabled(false);
-						((AbstractButton)ExportDialog.GetSecondCheckBox(dialog)).setEnabled(false);
+						ExportDialog.GetThirdCheckBox(dialog).setEnabled(false);
+						ExportDialog.GetSecondCheckBox(dialog).setEnabled(false);
 					}
 					else
 					{
-						((AbstractButton)ExportDialog.GetThirdCheckBox(dialog)).setEnabled(true);
-						((AbstractButton)ExportDialog.GetSecondCheckBox(dialog)).setEnabled(true);
+						ExportDialog.GetThirdCheckBox(dialog).setEnabled(true);
+						ExportDialog.GetSecondCheckBox(dialog).setEnabled(true);
 					}
 				}
-				else if ((object)e.getSource() == (object)ExportDialog.GetSecondCheckBox(dialog))
+				else if (e.getSource() == ExportDialog.GetSecondCheckBox(dialog))
 				{
 					// b is re-enabled only when the encryption checkbox is also unselected,
 					// because either one being on keeps b off.
 					if (e.getStateChange() == 1)
 					{
-						((AbstractButton)ExportDialog.GetFirstCheckBox(dialog)).setEnabled(false);
+						ExportDialog.GetFirstCheckBox(dialog).setEnabled(false);
 					}
-					else if (!((AbstractButton)ExportDialog.GetThirdCheckBox(dialog)).isSelected())
+					else if (!ExportDialog.GetThirdCheckBox(dialog).isSelected())
 					{
-						((AbstractButton)ExportDialog.GetFirstCheckBox(dialog)).setEnabled(true);
+						ExportDialog.GetFirstCheckBox(dialog).setEnabled(true);
 					}
 				}
 			}
@@ -108,8 +108,8 @@ namespace cytanor.viewer.exportdlg
 				// instance.
 				this.dialog = dialog;
 				// Removing both the outer and viewport borders leaves the preview without a frame.
-				setBorder((Border)null);
-				setViewportBorder((Border)null);
+				setBorder(null);
+				setViewportBorder(null);
 			}
 
 			[HideFromJava]

@@ -181,23 +181,23 @@ namespace cytanor.viewer.exportdlg
 
         public virtual void actionPerformed(ActionEvent e)
         {
-            object source = ((global::java.util.EventObject)e).getSource();
+            object source = e.getSource();
             string command = e.getActionCommand();
             // Cancel and OK both end through ConfirmExport; the flag marks which button was used.
-            if (source == ((object)cancelButton))
+            if (source == cancelButton)
             {
                 ConfirmExport(true);
             }
             else
             {
-                if (source == ((object)browseButton))
+                if (source == browseButton)
                 {
                     int selectedIndex = formatList.getSelectedIndex();
-                    global::java.io.File currentFile = new global::java.io.File(((JTextComponent)pathField).getText());
+                    global::java.io.File currentFile = new global::java.io.File(pathField.getText());
                     JFileChooser chooser = this.GetFileChooser(currentFile);
                     ExportFileFilter filter;
                     // SVG output ends in ".svg.htm", so the chooser filters on htm.
-                    if (global::java.lang.Object.instancehelper_equals(formatExtensions[selectedIndex], ((object)"svg")))
+                    if (global::java.lang.Object.instancehelper_equals(formatExtensions[selectedIndex], "svg"))
                     {
                         filter = new ExportFileFilter("htm", "SVG");
                     }
@@ -206,26 +206,26 @@ namespace cytanor.viewer.exportdlg
                         filter = new ExportFileFilter((string)formatExtensions[selectedIndex], (string)formatLabels[selectedIndex]);
                     }
                     chooser.resetChoosableFileFilters();
-                    chooser.setFileFilter((global::javax.swing.filechooser.FileFilter)filter);
+                    chooser.setFileFilter(filter);
                     int result = chooser.showSaveDialog(parentComponent);
                     if (result == JFileChooser.APPROVE_OPTION)
                     {
                         string selectedPath = String.instancehelper_trim(chooser.getSelectedFile().getPath());
                         // replaceExtension is false, so an extension the user typed is kept.
                         string outputPath = this.BuildOutputPath(selectedPath, (string)formatExtensions[selectedIndex], false);
-                        ((JTextComponent)pathField).setText(outputPath);
+                        pathField.setText(outputPath);
                     }
                 }
                 else
                 {
-                    if (source == ((object)okButton))
+                    if (source == okButton)
                     {
                         ConfirmExport(false);
                     }
                     else
                     {
                         // Help can also come from any source carrying the "COMMAND_HELP" command.
-                        if (source == ((object)helpButton) || String.instancehelper_equals("COMMAND_HELP", ((object)command)))
+                        if (source == helpButton || String.instancehelper_equals("COMMAND_HELP", command))
                         {
                             int helpIndex = formatList.getSelectedIndex();
                             string extension = (string)formatExtensions[helpIndex];
@@ -263,88 +263,88 @@ namespace cytanor.viewer.exportdlg
                             }
                             viewerContext.showHelp("java-viewer-export-formats" + topic, parentComponent);
                         }
-                        else if (source == ((object)radioCustomName))
+                        else if (source == radioCustomName)
                         {
                             // Editable and enabled are set together, so an inactive field neither
                             // takes typing nor looks active; the groups below follow the same
                             // pattern.
                             customNameField.setEditable(true);
-                            ((global::java.awt.Component)customNameField).setEnabled(true);
+                            customNameField.setEnabled(true);
                             FileNameField.setEditable(false);
-                            ((global::java.awt.Component)FileNameField).setEnabled(false);
+                            FileNameField.setEnabled(false);
                             customSuffixField.setEditable(true);
-                            ((global::java.awt.Component)customSuffixField).setEnabled(true);
+                            customSuffixField.setEnabled(true);
                         }
                         else
                         {
                             // These three modes keep only the suffix field active.
-                            if (source == ((object)radioSingleFile) || source == ((object)radioMultiFile) || source == ((object)radioPerPageFile))
+                            if (source == radioSingleFile || source == radioMultiFile || source == radioPerPageFile)
                             {
                                 customNameField.setEditable(false);
-                                ((global::java.awt.Component)customNameField).setEnabled(false);
+                                customNameField.setEnabled(false);
                                 FileNameField.setEditable(false);
-                                ((global::java.awt.Component)FileNameField).setEnabled(false);
+                                FileNameField.setEnabled(false);
                                 customSuffixField.setEditable(true);
-                                ((global::java.awt.Component)customSuffixField).setEnabled(true);
+                                customSuffixField.setEnabled(true);
                             }
                             else
                             {
                                 // This mode keeps only the file name field active.
-                                if (source == ((object)radioSeparateFolder))
+                                if (source == radioSeparateFolder)
                                 {
                                     FileNameField.setEditable(true);
-                                    ((global::java.awt.Component)FileNameField).setEnabled(true);
+                                    FileNameField.setEnabled(true);
                                     customNameField.setEditable(false);
-                                    ((global::java.awt.Component)customNameField).setEnabled(false);
+                                    customNameField.setEnabled(false);
                                     customSuffixField.setEditable(false);
-                                    ((global::java.awt.Component)customSuffixField).setEnabled(false);
+                                    customSuffixField.setEnabled(false);
                                 }
                                 else
                                 {
-                                    if (source == ((object)FormatRadio3))
+                                    if (source == FormatRadio3)
                                     {
                                         RangeFromField.setEditable(true);
-                                        ((global::java.awt.Component)RangeFromField).setEnabled(true);
+                                        RangeFromField.setEnabled(true);
                                     }
                                     else
                                     {
-                                        if (source == ((object)FormatRadio1) || source == ((object)FormatRadio2))
+                                        if (source == FormatRadio1 || source == FormatRadio2)
                                         {
                                             RangeFromField.setEditable(false);
-                                            ((global::java.awt.Component)RangeFromField).setEnabled(false);
+                                            RangeFromField.setEnabled(false);
                                         }
                                         else
                                         {
                                             // FormatRadio4 to FormatRadio6 each turn on exactly
                                             // one of ScalingCombo, RangeToField and
                                             // MarginLeftField and turn the other two off.
-                                            if (source == ((object)FormatRadio4))
+                                            if (source == FormatRadio4)
                                             {
                                                 ScalingCombo.setEnabled(true);
                                                 RangeToField.setEditable(false);
-                                                ((global::java.awt.Component)RangeToField).setEnabled(false);
+                                                RangeToField.setEnabled(false);
                                                 MarginLeftField.setEditable(false);
-                                                ((global::java.awt.Component)MarginLeftField).setEnabled(false);
+                                                MarginLeftField.setEnabled(false);
                                             }
                                             else
                                             {
-                                                if (source == ((object)FormatRadio5))
+                                                if (source == FormatRadio5)
                                                 {
                                                     ScalingCombo.setEnabled(false);
                                                     RangeToField.setEditable(true);
-                                                    ((global::java.awt.Component)RangeToField).setEnabled(true);
+                                                    RangeToField.setEnabled(true);
                                                     MarginLeftField.setEditable(false);
-                                                    ((global::java.awt.Component)MarginLeftField).setEnabled(false);
+                                                    MarginLeftField.setEnabled(false);
                                                 }
                                                 else
                                                 {
-                                                    if (source == ((object)FormatRadio6))
+                                                    if (source == FormatRadio6)
                                                     {
                                                         ScalingCombo.setEnabled(false);
                                                         RangeToField.setEditable(false);
-                                                        ((global::java.awt.Component)RangeToField).setEnabled(false);
+                                                        RangeToField.setEnabled(false);
                                                         MarginLeftField.setEditable(true);
-                                                        ((global::java.awt.Component)MarginLeftField).setEnabled(true);
+                                                        MarginLeftField.setEnabled(true);
                                                     }
                                                 }
                                             }
@@ -363,12 +363,12 @@ namespace cytanor.viewer.exportdlg
             CancelKeyAction action = new CancelKeyAction(this);
             KeyStroke keyStroke = KeyStroke.getKeyStroke(KeyEvent.VK_ESCAPE, 0);
             // WHEN_IN_FOCUSED_WINDOW lets Escape work whatever component has focus.
-            InputMap inputMap = ((JComponent)cancelButton).getInputMap(JComponent.WHEN_IN_FOCUSED_WINDOW);
-            ActionMap actionMap = ((JComponent)cancelButton).getActionMap();
+            InputMap inputMap = cancelButton.getInputMap(JComponent.WHEN_IN_FOCUSED_WINDOW);
+            ActionMap actionMap = cancelButton.getActionMap();
             if (inputMap != null && actionMap != null)
             {
-                inputMap.put(keyStroke, ((object)"cancel"));
-                actionMap.put(((object)"cancel"), (Action)action);
+                inputMap.put(keyStroke, "cancel");
+                actionMap.put("cancel", action);
             }
         }
 
@@ -377,12 +377,12 @@ namespace cytanor.viewer.exportdlg
             SizeToggleAction action = new SizeToggleAction(this);
             KeyStroke keyStroke = KeyStroke.getKeyStroke(KeyEvent.VK_ENTER, 0);
             // Enter is bound window-wide the same way, under the key "ok".
-            InputMap inputMap = ((JComponent)okButton).getInputMap(JComponent.WHEN_IN_FOCUSED_WINDOW);
-            ActionMap actionMap = ((JComponent)okButton).getActionMap();
+            InputMap inputMap = okButton.getInputMap(JComponent.WHEN_IN_FOCUSED_WINDOW);
+            ActionMap actionMap = okButton.getActionMap();
             if (inputMap != null && actionMap != null)
             {
-                inputMap.put(keyStroke, ((object)"ok"));
-                actionMap.put(((object)"ok"), (Action)action);
+                inputMap.put(keyStroke, "ok");
+                actionMap.put("ok", action);
             }
         }
 
@@ -419,7 +419,7 @@ namespace cytanor.viewer.exportdlg
                             catch (global::java.lang.SecurityException securityException)
                             {
                                 ViewerUtils.printStackTrace(securityException);
-                                ((JTextComponent)pathField).setText(BuildDefaultFileName());
+                                pathField.setText(BuildDefaultFileName());
                                 return;
                             }
                         }
@@ -446,7 +446,7 @@ namespace cytanor.viewer.exportdlg
                 ViewerUtils.printStackTrace(ioException);
                 outputPath = BuildDefaultFileName();
             }
-            ((JTextComponent)pathField).setText(outputPath);
+            pathField.setText(outputPath);
         }
         
         /// <summary>
@@ -512,7 +512,7 @@ namespace cytanor.viewer.exportdlg
                 // The array size assumes "java" is not in SupportedExtensions and every other
                 // Items entry appears there exactly once; any other entry leaves a null slot at
                 // the end.
-                if (reportInfo.Items.contains(((object)"java")))
+                if (reportInfo.Items.contains("java"))
                 {
                     count--;
                 }
@@ -588,12 +588,12 @@ namespace cytanor.viewer.exportdlg
                     // A ".svg.htm" path is stripped even when format is "htm", so "Sales.svg.htm"
                     // becomes "Sales.htm" rather than keeping the inner ".svg". An unknown
                     // extension such as the one in "my.report" stays part of the name.
-                    if (SupportedExtensions.contains(((object)extension)) && (!String.instancehelper_equalsIgnoreCase(extension, format) || String.instancehelper_endsWith(path, ".svg.htm")))
+                    if (SupportedExtensions.contains(extension) && (!String.instancehelper_equalsIgnoreCase(extension, format) || String.instancehelper_endsWith(path, ".svg.htm")))
                     {
                         path = String.instancehelper_substring(path, 0, dotIndex);
                         // SVG output carries two extensions and both go, so "Sales.svg.htm"
                         // becomes "Sales" before the new one is added.
-                        if (String.instancehelper_startsWith(extension, "htm") && String.instancehelper_equals(String.instancehelper_substring(path, String.instancehelper_lastIndexOf(path, 46) + 1), ((object)"svg")))
+                        if (String.instancehelper_startsWith(extension, "htm") && String.instancehelper_equals(String.instancehelper_substring(path, String.instancehelper_lastIndexOf(path, 46) + 1), "svg"))
                         {
                             path = String.instancehelper_substring(path, 0, String.instancehelper_lastIndexOf(path, 46));
                         }
@@ -601,7 +601,7 @@ namespace cytanor.viewer.exportdlg
                         {
                             // Multi-page image exports carry names like ".png.zip"; the image part
                             // is dropped along with the zip.
-                            if (String.instancehelper_startsWith(extension, "zip") && (String.instancehelper_equals(String.instancehelper_substring(path, String.instancehelper_lastIndexOf(path, 46) + 1), ((object)"bmp")) || String.instancehelper_equals(String.instancehelper_substring(path, String.instancehelper_lastIndexOf(path, 46) + 1), ((object)"gif")) || String.instancehelper_equals(String.instancehelper_substring(path, String.instancehelper_lastIndexOf(path, 46) + 1), ((object)"jpg")) || String.instancehelper_equals(String.instancehelper_substring(path, String.instancehelper_lastIndexOf(path, 46) + 1), ((object)"png"))))
+                            if (String.instancehelper_startsWith(extension, "zip") && (String.instancehelper_equals(String.instancehelper_substring(path, String.instancehelper_lastIndexOf(path, 46) + 1), "bmp") || String.instancehelper_equals(String.instancehelper_substring(path, String.instancehelper_lastIndexOf(path, 46) + 1), "gif") || String.instancehelper_equals(String.instancehelper_substring(path, String.instancehelper_lastIndexOf(path, 46) + 1), "jpg") || String.instancehelper_equals(String.instancehelper_substring(path, String.instancehelper_lastIndexOf(path, 46) + 1), "png")))
                             {
                                 path = String.instancehelper_substring(path, 0, String.instancehelper_lastIndexOf(path, 46));
                             }
@@ -619,20 +619,20 @@ namespace cytanor.viewer.exportdlg
                     }
                 }
             }
-            if (String.instancehelper_equals(format, ((object)"svg")))
+            if (String.instancehelper_equals(format, "svg"))
             {
                 // SVG is written as an htm file, so "Sales" becomes "Sales.svg.htm".
                 return (path + ".svg" + '.' + "htm");
             }
             else
             {
-                if (String.instancehelper_equals(format, ((object)"htm")))
+                if (String.instancehelper_equals(format, "htm"))
                 {
                     return (path + '.' + "htm");
                 }
                 else
                 {
-                    if (String.instancehelper_equals(format, ((object)"bmp")) || String.instancehelper_equals(format, ((object)"gif")) || String.instancehelper_equals(format, ((object)"jpg")) || String.instancehelper_equals(format, ((object)"png")))
+                    if (String.instancehelper_equals(format, "bmp") || String.instancehelper_equals(format, "gif") || String.instancehelper_equals(format, "jpg") || String.instancehelper_equals(format, "png"))
                     {
                         // With more than one page the images are zipped: "Sales.png.zip" for 3
                         // pages, "Sales.png" for 1.

@@ -127,7 +127,7 @@ namespace cytanor.viewer.exportdlg
 				string text = GetExtension(f);
 				// Assumes extensions is non-null, which holds only when the constructor got an
 				// extension.
-				if (text != null && extensions.get((object)GetExtension(f)) != null)
+				if (text != null && extensions.get(GetExtension(f)) != null)
 				{
 					return true;
 				}

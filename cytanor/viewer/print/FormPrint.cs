@@ -25,7 +25,7 @@ namespace cytanor.viewer.print
 		[global::IKVM.Attributes.LineNumberTable(35)]
 		public virtual global::java.lang.Class getCategory()
 		{
-			return global::java.lang.Object.instancehelper_getClass((object) this);
+			return global::java.lang.Object.instancehelper_getClass(this);
 		}
 		
 		[global::IKVM.Attributes.LineNumberTable(53)]

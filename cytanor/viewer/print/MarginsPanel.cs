@@ -62,8 +62,8 @@ namespace cytanor.viewer.print
 			constraints.weightx = 1f;
 			constraints.weighty = 0f;
 			constraints.insets = PrintDialogHelper.ControlInsets;
-			setLayout((LayoutManager)layout);
-			setBorder((Border)BorderFactory.createTitledBorder(this.helper.getMsg("border.margins")));
+			setLayout(layout);
+			setBorder(BorderFactory.createTitledBorder(this.helper.getMsg("border.margins")));
 			units = PrintDialogHelper.GetDefaultMarginUnit();
 			DecimalFormat format;
 			string unitLabel;
@@ -89,71 +89,71 @@ namespace cytanor.viewer.print
 			// One formatter is shared by all four fields. Values range from 0 to 999. Invalid
 			// partial input is allowed while typing, and valid edits commit at once, so getValue
 			// reflects them.
-			NumberFormatter formatter = new NumberFormatter((NumberFormat)format);
-			((InternationalFormatter)formatter).setMinimum((System.IComparable)new Float(0f));
-			((InternationalFormatter)formatter).setMaximum((System.IComparable)new Float(999f));
-			((DefaultFormatter)formatter).setAllowsInvalid(true);
-			((DefaultFormatter)formatter).setCommitsOnValidEdit(true);
-			formPrintCheckBox = PrintDialogHelper.CreateCheckBox("checkbox.formprint", this.helper.getMsg("checkbox.formprint"), this.helper.getMnemonic("checkbox.formprint.mnemonic"), (ActionListener)this);
-			((Component)formPrintCheckBox).setName("Vcb_formprint");
-			leftMarginField = new JFormattedTextField((JFormattedTextField.AbstractFormatter)formatter);
-			((Component)leftMarginField).setName("Vtf_leftMarginField");
-			((Component)leftMarginField).addFocusListener((FocusListener)this);
-			((JTextField)leftMarginField).addActionListener((ActionListener)this);
-			((JTextField)leftMarginField).getAccessibleContext().setAccessibleName(this.helper.getMsg("label.leftmargin"));
-			rightMarginField = new JFormattedTextField((JFormattedTextField.AbstractFormatter)formatter);
-			((Component)rightMarginField).setName("Vtf_rightMarginField");
-			((Component)rightMarginField).addFocusListener((FocusListener)this);
-			((JTextField)rightMarginField).addActionListener((ActionListener)this);
-			((JTextField)rightMarginField).getAccessibleContext().setAccessibleName(this.helper.getMsg("label.rightmargin"));
-			topMarginField = new JFormattedTextField((JFormattedTextField.AbstractFormatter)formatter);
-			((Component)topMarginField).setName("Vtf_topMarginField");
-			((Component)topMarginField).addFocusListener((FocusListener)this);
-			((JTextField)topMarginField).addActionListener((ActionListener)this);
-			((JTextField)topMarginField).getAccessibleContext().setAccessibleName(this.helper.getMsg("label.topmargin"));
-			bottomMarginField = new JFormattedTextField((JFormattedTextField.AbstractFormatter)formatter);
-			((Component)bottomMarginField).setName("Vtf_bottomMarginField");
-			((Component)bottomMarginField).addFocusListener((FocusListener)this);
-			((JTextField)bottomMarginField).addActionListener((ActionListener)this);
-			((JTextField)bottomMarginField).getAccessibleContext().setAccessibleName(this.helper.getMsg("label.bottommargin"));
+			NumberFormatter formatter = new NumberFormatter(format);
+			formatter.setMinimum((System.IComparable)new Float(0f));
+			formatter.setMaximum((System.IComparable)new Float(999f));
+			formatter.setAllowsInvalid(true);
+			formatter.setCommitsOnValidEdit(true);
+			formPrintCheckBox = PrintDialogHelper.CreateCheckBox("checkbox.formprint", this.helper.getMsg("checkbox.formprint"), this.helper.getMnemonic("checkbox.formprint.mnemonic"), this);
+			formPrintCheckBox.setName("Vcb_formprint");
+			leftMarginField = new JFormattedTextField(formatter);
+			leftMarginField.setName("Vtf_leftMarginField");
+			leftMarginField.addFocusListener(this);
+			leftMarginField.addActionListener(this);
+			leftMarginField.getAccessibleContext().setAccessibleName(this.helper.getMsg("label.leftmargin"));
+			rightMarginField = new JFormattedTextField(formatter);
+			rightMarginField.setName("Vtf_rightMarginField");
+			rightMarginField.addFocusListener(this);
+			rightMarginField.addActionListener(this);
+			rightMarginField.getAccessibleContext().setAccessibleName(this.helper.getMsg("label.rightmargin"));
+			topMarginField = new JFormattedTextField(formatter);
+			topMarginField.setName("Vtf_topMarginField");
+			topMarginField.addFocusListener(this);
+			topMarginField.addActionListener(this);
+			topMarginField.getAccessibleContext().setAccessibleName(this.helper.getMsg("label.topmargin"));
+			bottomMarginField = new JFormattedTextField(formatter);
+			bottomMarginField.setName("Vtf_bottomMarginField");
+			bottomMarginField.addFocusListener(this);
+			bottomMarginField.addActionListener(this);
+			bottomMarginField.getAccessibleContext().setAccessibleName(this.helper.getMsg("label.bottommargin"));
 			// A gridwidth of REMAINDER (0) ends a row, and RELATIVE (-1) makes the cell
 			// next-to-last. Empty JPanels act as spacer rows.
 			constraints.gridwidth = 0;
-			PrintDialogHelper.AddComponent((Component)formPrintCheckBox, (Container)this, layout, constraints);
-			PrintDialogHelper.AddComponent((Component)new JPanel(), (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent(formPrintCheckBox, this, layout, constraints);
+			PrintDialogHelper.AddComponent(new JPanel(), this, layout, constraints);
 			constraints.gridwidth = -1;
 			JLabel.__clinit__();
 			JLabel leftLabel = new JLabel(this.helper.getMsg("label.leftmargin") + " " + unitLabel, 10);
 			leftLabel.setDisplayedMnemonic(this.helper.getMnemonic("label.leftmargin.mnemonic"));
-			leftLabel.setLabelFor((Component)leftMarginField);
-			PrintDialogHelper.AddComponent((Component)leftLabel, (Container)this, layout, constraints);
+			leftLabel.setLabelFor(leftMarginField);
+			PrintDialogHelper.AddComponent(leftLabel, this, layout, constraints);
 			constraints.gridwidth = 0;
 			JLabel.__clinit__();
 			JLabel rightLabel = new JLabel(this.helper.getMsg("label.rightmargin") + " " + unitLabel, 10);
 			rightLabel.setDisplayedMnemonic(this.helper.getMnemonic("label.rightmargin.mnemonic"));
-			rightLabel.setLabelFor((Component)rightMarginField);
-			PrintDialogHelper.AddComponent((Component)rightLabel, (Container)this, layout, constraints);
+			rightLabel.setLabelFor(rightMarginField);
+			PrintDialogHelper.AddComponent(rightLabel, this, layout, constraints);
 			constraints.gridwidth = -1;
-			PrintDialogHelper.AddComponent((Component)leftMarginField, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent(leftMarginField, this, layout, constraints);
 			constraints.gridwidth = 0;
-			PrintDialogHelper.AddComponent((Component)rightMarginField, (Container)this, layout, constraints);
-			PrintDialogHelper.AddComponent((Component)new JPanel(), (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent(rightMarginField, this, layout, constraints);
+			PrintDialogHelper.AddComponent(new JPanel(), this, layout, constraints);
 			constraints.gridwidth = -1;
 			JLabel.__clinit__();
 			JLabel topLabel = new JLabel(this.helper.getMsg("label.topmargin") + " " + unitLabel, 10);
 			topLabel.setDisplayedMnemonic(this.helper.getMnemonic("label.topmargin.mnemonic"));
-			topLabel.setLabelFor((Component)topMarginField);
-			PrintDialogHelper.AddComponent((Component)topLabel, (Container)this, layout, constraints);
+			topLabel.setLabelFor(topMarginField);
+			PrintDialogHelper.AddComponent(topLabel, this, layout, constraints);
 			constraints.gridwidth = 0;
 			JLabel.__clinit__();
 			JLabel bottomLabel = new JLabel(this.helper.getMsg("label.bottommargin") + " " + unitLabel, 10);
 			bottomLabel.setDisplayedMnemonic(this.helper.getMnemonic("label.bottommargin.mnemonic"));
-			bottomLabel.setLabelFor((Component)bottomMarginField);
-			PrintDialogHelper.AddComponent((Component)bottomLabel, (Container)this, layout, constraints);
+			bottomLabel.setLabelFor(bottomMarginField);
+			PrintDialogHelper.AddComponent(bottomLabel, this, layout, constraints);
 			constraints.gridwidth = -1;
-			PrintDialogHelper.AddComponent((Component)topMarginField, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent(topMarginField, this, layout, constraints);
 			constraints.gridwidth = 0;
-			PrintDialogHelper.AddComponent((Component)bottomMarginField, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent(bottomMarginField, this, layout, constraints);
 		}
 
 		[LineNumberTable(new byte[]
@@ -164,7 +164,7 @@ namespace cytanor.viewer.print
 		{
 			// The checkbox is synced before ApplyFormPrintToggle and SetMargins, because both read
 			// the form-print state.
-			formPrintCheckBox.setSelected(helper.requestAttributes.get((Class)ClassLiteral<FormPrint>.Value) != null);
+			formPrintCheckBox.setSelected(helper.requestAttributes.get(ClassLiteral<FormPrint>.Value) != null);
 			ApplyFormPrintToggle();
 			SetMargins(-1f, -1f, -1f, -1f);
 			ShowMargins(GetOrientation());
@@ -181,15 +181,15 @@ namespace cytanor.viewer.print
 			// SetMargins sees the same state.
 			if (formPrintCheckBox.isSelected())
 			{
-				helper.requestAttributes.add((Attribute)new FormPrint());
-				((JComponent)rightMarginField).setEnabled(false);
-				((JComponent)bottomMarginField).setEnabled(false);
+				helper.requestAttributes.add(new FormPrint());
+				rightMarginField.setEnabled(false);
+				bottomMarginField.setEnabled(false);
 			}
 			else
 			{
-				helper.requestAttributes.remove((Attribute)new FormPrint());
-				((JComponent)rightMarginField).setEnabled(true);
-				((JComponent)bottomMarginField).setEnabled(true);
+				helper.requestAttributes.remove(new FormPrint());
+				rightMarginField.setEnabled(true);
+				bottomMarginField.setEnabled(true);
 			}
 		}
 
@@ -286,29 +286,29 @@ namespace cytanor.viewer.print
 			Media media = (Media)helper.requestAttributes.get(ClassLiteral<Media>.Value);
 			// Only a MediaSizeName gives a paper size. Other media, such as a tray, fall back to
 			// the service default.
-			if ((object)media == null || (!(media is MediaSizeName)))
+			if (media == null || (!(media is MediaSizeName)))
 			{
 				media = (Media)helper.printService.getDefaultAttributeValue(ClassLiteral<Media>.Value);
 			}
-			if ((object)media != null && media is MediaSizeName)
+			if (media != null && media is MediaSizeName)
 			{
 				MediaSizeName sizeName = (MediaSizeName)media;
 				mediaSize = MediaSize.getMediaSizeForName(sizeName);
 			}
-			if ((object)mediaSize == null)
+			if (mediaSize == null)
 			{
 				// When no named size is found, the fallback is 8.5 x 11 inches, given in
 				// micrometre units (25400 per inch).
 				mediaSize = new MediaSize(8.5f, 11f, 25400);
 			}
-			if ((object)media != null)
+			if (media != null)
 			{
 				// A copy of the request with the chosen media is used, so the printer reports the
 				// printable area for that paper without the request being changed. Only the first
 				// supported area is used.
-				HashPrintRequestAttributeSet attributes = new HashPrintRequestAttributeSet((PrintRequestAttributeSet)helper.requestAttributes);
-				attributes.add((Attribute)media);
-				object supportedValues = helper.printService.getSupportedAttributeValues(areaClass, helper.flavor, (javax.print.attribute.AttributeSet)attributes);
+				HashPrintRequestAttributeSet attributes = new HashPrintRequestAttributeSet(helper.requestAttributes);
+				attributes.add(media);
+				object supportedValues = helper.printService.getSupportedAttributeValues(areaClass, helper.flavor, attributes);
 				if (supportedValues is MediaPrintableArea[] && ((MediaPrintableArea[])supportedValues).Length > 0)
 				{
 					supportedArea = ((MediaPrintableArea[])supportedValues)[0];
@@ -318,11 +318,11 @@ namespace cytanor.viewer.print
 			{
 				// When the printer reports no limits, the whole sheet counts as printable, so the
 				// minimum margins become zero.
-				supportedArea = new MediaPrintableArea(0f, 0f, ((Size2DSyntax)mediaSize).getX(units), ((Size2DSyntax)mediaSize).getY(units), units);
+				supportedArea = new MediaPrintableArea(0f, 0f, mediaSize.getX(units), mediaSize.getY(units), units);
 			}
-			float paperWidth = ((Size2DSyntax)mediaSize).getX(units);
-			float paperHeight = ((Size2DSyntax)mediaSize).getY(units);
-			int formPrint = ((helper.requestAttributes.get((Class)ClassLiteral<FormPrint>.Value) != null) ? 1 : 0);
+			float paperWidth = mediaSize.getX(units);
+			float paperHeight = mediaSize.getY(units);
+			int formPrint = ((helper.requestAttributes.get(ClassLiteral<FormPrint>.Value) != null) ? 1 : 0);
 			// Any negative argument means no new values. RefreshFromAttributes passes -1 for all
 			// four, so stored margins are reused, or else derived from the current area.
 			if (left < 0f || right < 0f || top < 0f || bottom < 0f)
@@ -418,7 +418,7 @@ namespace cytanor.viewer.print
 			rightMargin = new Float(right);
 			topMargin = new Float(top);
 			bottomMargin = new Float(bottom);
-			helper.requestAttributes.add((Attribute)new MediaPrintableArea(left, top, printableWidth, printableHeight, units));
+			helper.requestAttributes.add(new MediaPrintableArea(left, top, printableWidth, printableHeight, units));
 		}
 
 		[LineNumberTable(new byte[]
@@ -433,31 +433,31 @@ namespace cytanor.viewer.print
 			// outside these four leaves the fields unchanged.
 			if (orientationRequested == OrientationRequested.PORTRAIT)
 			{
-				leftMarginField.setValue((object)leftMargin);
-				rightMarginField.setValue((object)rightMargin);
-				topMarginField.setValue((object)topMargin);
-				bottomMarginField.setValue((object)bottomMargin);
+				leftMarginField.setValue(leftMargin);
+				rightMarginField.setValue(rightMargin);
+				topMarginField.setValue(topMargin);
+				bottomMarginField.setValue(bottomMargin);
 			}
 			else if (orientationRequested == OrientationRequested.REVERSE_PORTRAIT)
 			{
-				leftMarginField.setValue((object)rightMargin);
-				rightMarginField.setValue((object)leftMargin);
-				topMarginField.setValue((object)bottomMargin);
-				bottomMarginField.setValue((object)topMargin);
+				leftMarginField.setValue(rightMargin);
+				rightMarginField.setValue(leftMargin);
+				topMarginField.setValue(bottomMargin);
+				bottomMarginField.setValue(topMargin);
 			}
 			else if (orientationRequested == OrientationRequested.LANDSCAPE)
 			{
-				leftMarginField.setValue((object)bottomMargin);
-				rightMarginField.setValue((object)topMargin);
-				topMarginField.setValue((object)leftMargin);
-				bottomMarginField.setValue((object)rightMargin);
+				leftMarginField.setValue(bottomMargin);
+				rightMarginField.setValue(topMargin);
+				topMarginField.setValue(leftMargin);
+				bottomMarginField.setValue(rightMargin);
 			}
 			else if (orientationRequested == OrientationRequested.REVERSE_LANDSCAPE)
 			{
-				leftMarginField.setValue((object)topMargin);
-				rightMarginField.setValue((object)bottomMargin);
-				topMarginField.setValue((object)rightMargin);
-				bottomMarginField.setValue((object)leftMargin);
+				leftMarginField.setValue(topMargin);
+				rightMarginField.setValue(bottomMargin);
+				topMarginField.setValue(rightMargin);
+				bottomMarginField.setValue(leftMargin);
 			}
 		}
 
@@ -467,8 +467,8 @@ namespace cytanor.viewer.print
 		})]
 		public virtual void actionPerformed(ActionEvent actionEvent)
 		{
-			object source = ((EventObject)actionEvent).getSource();
-			if (source == (object)formPrintCheckBox)
+			object source = actionEvent.getSource();
+			if (source == formPrintCheckBox)
 			{
 				ApplyFormPrintToggle();
 			}

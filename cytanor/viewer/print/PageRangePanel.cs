@@ -35,8 +35,8 @@ namespace cytanor.viewer.print
 
 		private void UpdateRangeFieldEnabled()
 		{
-			bool flag = (((JToggleButton)pageRangeButton).isSelected() && rangeSupported) ? true : false;
-			((JComponent)rangeField).setEnabled(flag);
+			bool flag = (pageRangeButton.isSelected() && rangeSupported) ? true : false;
+			rangeField.setEnabled(flag);
 		}
 
 		private void ApplyPageRange()
@@ -66,32 +66,32 @@ namespace cytanor.viewer.print
 			title = dialogHelper.getMsg("border.printrange");
 			GridBagLayout layout = new GridBagLayout();
 			GridBagConstraints constraints = new GridBagConstraints();
-			setLayout((LayoutManager)layout);
-			setBorder((Border)BorderFactory.createTitledBorder(title));
+			setLayout(layout);
+			setBorder(BorderFactory.createTitledBorder(title));
 			constraints.fill = GridBagConstraints.BOTH;
 			constraints.insets = PrintDialogHelper.ControlInsets;
 			constraints.gridwidth = GridBagConstraints.REMAINDER;
 			ButtonGroup group = new ButtonGroup();
 			allPagesButton = PrintDialogHelper.CreateRadioButton("radiobutton.rangeall", helper.getMsg("radiobutton.rangeall"), helper.getMnemonic("radiobutton.rangeall.mnemonic"), this);
-			((Component)allPagesButton).setName("Vrb_All");
-			((JToggleButton)allPagesButton).setSelected(true);
-			group.add((AbstractButton)allPagesButton);
-			PrintDialogHelper.AddComponent((Component)allPagesButton, (Container)this, layout, constraints);
+			allPagesButton.setName("Vrb_All");
+			allPagesButton.setSelected(true);
+			group.add(allPagesButton);
+			PrintDialogHelper.AddComponent(allPagesButton, this, layout, constraints);
 			pageRangeButton = PrintDialogHelper.CreateRadioButton("radiobutton.rangepages", helper.getMsg("radiobutton.rangepages"), helper.getMnemonic("radiobutton.rangepages.mnemonic"), this);
-			((Component)pageRangeButton).setName("Vrb_Pages");
-			group.add((AbstractButton)pageRangeButton);
+			pageRangeButton.setName("Vrb_Pages");
+			group.add(pageRangeButton);
 			constraints.gridwidth = GridBagConstraints.RELATIVE;
-			PrintDialogHelper.AddComponent((Component)pageRangeButton, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent(pageRangeButton, this, layout, constraints);
 			rangeField = new JTextField();
-			((Component)rangeField).setName("Vtf_RangeFrom");
+			rangeField.setName("Vtf_RangeFrom");
 			rangeField.setColumns(12);
-			((JComponent)rangeField).setEnabled(false);
+			rangeField.setEnabled(false);
 			rangeField.addActionListener(this);
-			((Component)rangeField).addFocusListener(this);
+			rangeField.addFocusListener(this);
 			rangeField.getAccessibleContext().setAccessibleName(helper.getMsg("radiobutton.rangepages"));
 			constraints.gridwidth = GridBagConstraints.REMAINDER;
 			constraints.weightx = 1.0;
-			PrintDialogHelper.AddComponent((Component)rangeField, (Container)this, layout, constraints);
+			PrintDialogHelper.AddComponent(rangeField, this, layout, constraints);
 		}
 
 		public virtual void actionPerformed(ActionEvent e)
@@ -100,11 +100,11 @@ namespace cytanor.viewer.print
 			// The enabled state is updated before the source is handled so that selecting a button
 			// also enables or disables the field.
 			UpdateRangeFieldEnabled();
-			if (source == (object)allPagesButton)
+			if (source == allPagesButton)
 			{
 				helper.requestAttributes.add(allPages);
 			}
-			else if (source == (object)pageRangeButton || source == (object)rangeField)
+			else if (source == pageRangeButton || source == rangeField)
 			{
 				ApplyPageRange();
 			}
@@ -113,7 +113,7 @@ namespace cytanor.viewer.print
 		public virtual void focusLost(FocusEvent e)
 		{
 			object source = e.getSource();
-			if (source == (object)rangeField)
+			if (source == rangeField)
 			{
 				ApplyPageRange();
 			}
@@ -130,13 +130,13 @@ namespace cytanor.viewer.print
 			PageRanges pageRanges = (PageRanges)helper.requestAttributes.get(value);
 			// The field is only filled for an explicit range, so choosing all pages leaves any
 			// text the user typed earlier.
-			if ((object)pageRanges != null && !pageRanges.equals((object)allPages))
+			if (pageRanges != null && !pageRanges.equals(allPages))
 			{
-				rangeField.setText(((SetOfIntegerSyntax)pageRanges).toString());
-				((JToggleButton)pageRangeButton).setSelected(true);
+				rangeField.setText(pageRanges.toString());
+				pageRangeButton.setSelected(true);
 			}
-			((AbstractButton)allPagesButton).setEnabled(rangeSupported);
-			((AbstractButton)pageRangeButton).setEnabled(rangeSupported);
+			allPagesButton.setEnabled(rangeSupported);
+			pageRangeButton.setEnabled(rangeSupported);
 			// This runs after rangeSupported is refreshed so that the field is disabled when the
 			// print service cannot handle ranges.
 			UpdateRangeFieldEnabled();

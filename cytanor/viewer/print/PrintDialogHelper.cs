@@ -119,7 +119,7 @@ namespace cytanor.viewer.print
 
 		public virtual void actionPerformed(ActionEvent e)
 		{
-			if (e.getSource() == (object)printButton)
+			if (e.getSource() == printButton)
 			{
 				chosenJob = printerJob;
 			}

@@ -14,7 +14,7 @@ namespace cytanor.viewer.print
 
 		public virtual global::java.lang.Class getCategory()
 		{
-			return global::java.lang.Object.instancehelper_getClass((object)this);
+			return global::java.lang.Object.instancehelper_getClass(this);
 		}
 
 		public virtual string getName()

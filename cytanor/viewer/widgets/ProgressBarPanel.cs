@@ -144,7 +144,7 @@ namespace cytanor.viewer.widgets
 				width -= 5;
 				long elapsed = java.lang.System.currentTimeMillis() % animationPeriod;
 				// Phase runs 0 to 1 across one period.
-				double phase = (float)elapsed / (float)animationPeriod;
+				double phase = elapsed / (float)animationPeriod;
 				int step = ByteCodeHelper.d2i(phase * 2.0 * width) / 10;
 				offset = java.lang.Math.abs(step * 10 - width - 5);
 				break;

@@ -22,7 +22,7 @@ namespace cytanor.viewer.widgets
                                                                        {
                                                                            159, 133, 130, 106
                                                                        })]
-        public SectionHeader() : this((string) null)
+        public SectionHeader() : this(null)
         {
         }
 
@@ -34,9 +34,9 @@ namespace cytanor.viewer.widgets
         {
             // Color and font come from the current look and feel when the header is built, so
             // later theme changes are not picked up.
-            this.titleColor = javax.swing.UIManager.getColor((object) "TitledBorder.titleColor");
+            this.titleColor = javax.swing.UIManager.getColor("TitledBorder.titleColor");
             this.title = title;
-            base.setFont(javax.swing.UIManager.getFont((object) "TitledBorder.font"));
+            base.setFont(javax.swing.UIManager.getFont("TitledBorder.font"));
         }
         [LineNumberTable(new byte[]
                              {

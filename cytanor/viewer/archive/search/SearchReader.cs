@@ -186,7 +186,7 @@ namespace cytanor.viewer.archive.search
 			bool flag = false;
 			while (array.Length > num && charStream.Length > num2)
 			{
-				int num4 = (int)array[num++];
+				int num4 = array[num++];
 				switch (num4)
 				{
 				case 42:
@@ -223,7 +223,7 @@ namespace cytanor.viewer.archive.search
 						bool restart = false;
 						while (array.Length > num && charStream.Length > num2)
 						{
-							int num6 = (int)array[num++];
+							int num6 = array[num++];
 							if (charStream[num2] != (char)num6)
 							{
 								if (num6 != 42 && num6 != 63)
@@ -776,7 +776,7 @@ namespace cytanor.viewer.archive.search
 				int num3 = 0;
 				while (this.index < this.charArray.Length)
 				{
-					int num4 = (int)this.charArray[this.index];
+					int num4 = this.charArray[this.index];
 					if (char.IsLetterOrDigit((char)num4) || num4 == 42 || num4 == 63)
 					{
 						if (num2 != 0)

@@ -365,7 +365,7 @@ namespace cytanor.viewer.exportdlg.check
 		private static void ThrowCharCombinationError()
 		{
 			string helpLink = Messages.getMsg("export.pdfEncryption.linkToHelp");
-			string message = Messages.getMsg("export.pdfEncryption.errorCharCombination", (object)helpLink);
+			string message = Messages.getMsg("export.pdfEncryption.errorCharCombination", helpLink);
 			throw new IllegalArgumentException(message);
 		}
 
