@@ -50,7 +50,7 @@ namespace cytanor.font
 		/// <summary>The font folder changed: the caches are read again and the listeners told.</summary>
 		public virtual void stateChanged(ChangeEvent e)
 		{
-			FontManager.NotifyChangeListeners(e == null ? (object)this : e.getSource());
+			FontManager.NotifyChangeListeners(e == null ? this : e.getSource());
 			this.availableFonts = FontManager.GetFontFamilies();
 		}
 

@@ -62,7 +62,7 @@ namespace cytanor.font
 		public static byte[] getBytes(string @string)
 		{
 			byte[] array = new byte[@string.Length];
-			int num = (int)array.Length;
+			int num = array.Length;
 			for (int i = 0; i < num; i++)
 			{
 				array[i] = (byte)@string[i];
@@ -284,7 +284,7 @@ namespace cytanor.font
 			int num3 = num & 3;
 			Hashtable hashtable = new Hashtable();
 			// The size is num2 divided by 15, so 150 gives a 10.0-point font.
-			hashtable.put(TextAttribute.SIZE, new Float((double)num2 / 15.0));
+			hashtable.put(TextAttribute.SIZE, new Float(num2 / 15.0));
 			hashtable.put(TextAttribute.FAMILY, text);
 			if ((num3 & 1) > 0)
 			{

@@ -255,7 +255,7 @@ namespace cytanor.font.cache
 			styledLayouts = new LayoutCache();
 			// Probed once here so that GetEudcLayout needs no file lookup per call.
 			hasEudcFont = false;
-			FontSubsetWriter eudcFont = FontManager.LoadFontByStyle("EUDC", 0, (IFontResource)null, (FontResolver)null);
+			FontSubsetWriter eudcFont = FontManager.LoadFontByStyle("EUDC", 0, null, null);
 			if (eudcFont != null)
 			{
 				hasEudcFont = true;

@@ -50,7 +50,7 @@ namespace cytanor.font.cache
 					string key = new java.lang.StringBuilder().append(normalizedName).append('~').append(size).append('~').append(fontFile).toString();
 					font = (java.awt.Font)fonts.get(key);
 					// A file that failed before is marked missingFont and is not read again.
-					if ((object)font != missingFont && font == null)
+					if (font != missingFont && font == null)
 					{
 						java.io.FileInputStream input = null;
 						try
@@ -98,7 +98,7 @@ namespace cytanor.font.cache
 					}
 				}
 
-				if (font == null || (object)font == missingFont)
+				if (font == null || font == missingFont)
 				{
 					java.lang.StringBuffer keyBuffer = new java.lang.StringBuffer(name);
 					// Style and size are appended as single chars, making a compact key distinct

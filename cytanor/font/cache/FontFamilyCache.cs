@@ -24,14 +24,14 @@ namespace cytanor.font.cache
             global::java.util.Iterator iter = fonts.iterator();
             while (iter.hasNext())
             {
-                global::cytanor.font.FontFamily ff = (global::cytanor.font.FontFamily)(object)iter.next();
+                global::cytanor.font.FontFamily ff = (global::cytanor.font.FontFamily)iter.next();
                 if (ff.isPlain())
                 {
                     if (!ff.isEmbedded())
                     {
                         if (global::cytanor.logging.LogManager.getApplicationLogger().isDebug())
                         {
-                            global::cytanor.logging.LogManager.getApplicationLogger().debug((object)new global::java.lang.StringBuilder().append((object)"Not emb"
+                            global::cytanor.logging.LogManager.getApplicationLogger().debug(new global::java.lang.StringBuilder().append((object)"Not emb"
                             + "edded font family object found: ").append(ff.getName())
                             .toString());
                         }
@@ -59,7 +59,7 @@ namespace cytanor.font.cache
                         while (true)
                         {
                             faceFF.switchToFaceName();
-                            collectedToBeAdded.add((object)faceFF);
+                            collectedToBeAdded.add(faceFF);
                             global::cytanor.font.FontFamily next = faceFF.getNext();
                             faceFF = next;
                             if (next == null)
@@ -81,18 +81,18 @@ namespace cytanor.font.cache
             // it would fail.
             if (collectedToBeAdded != null)
             {
-                fonts.addAll((global::java.util.Collection)collectedToBeAdded);
+                fonts.addAll(collectedToBeAdded);
             }
             // Every next link is cleared so that no merge chain outlives the rebuild.
             global::java.util.Iterator iter2 = fonts.iterator();
             while (iter2.hasNext())
             {
-                global::cytanor.font.FontFamily ff = (global::cytanor.font.FontFamily)(object)iter2.next();
+                global::cytanor.font.FontFamily ff = (global::cytanor.font.FontFamily)iter2.next();
                 ff.setNext(null);
             }
             // The sort is by raw name comparison, so it is case-sensitive. Problematic families
             // are filtered out here and will not be in the list until they are registered again.
-            global::java.util.List sortedFonts = (global::java.util.List)(object)((global::java.util.Collection)fonts).stream().filter((global::java.util.function.Predicate)(object)new global::cytanor.font.cache.FontFamilyCache.UsablePredicate()).sorted((global::java.util.Comparator)(object)new global::cytanor.font.cache.FontFamilyCache.NameComparer()).collect(global::java.util.stream.Collectors.toList());
+            global::java.util.List sortedFonts = (global::java.util.List)fonts.stream().filter((global::java.util.function.Predicate)(object)new global::cytanor.font.cache.FontFamilyCache.UsablePredicate()).sorted((global::java.util.Comparator)(object)new global::cytanor.font.cache.FontFamilyCache.NameComparer()).collect(global::java.util.stream.Collectors.toList());
             fonts = sortedFonts;
             LEVEL = 0;
         }
@@ -100,7 +100,7 @@ namespace cytanor.font.cache
         public static global::java.util.List GetFamilies()
         {
             // Returns a copy, so callers cannot change the cache through it.
-            return (global::java.util.List)(object)new global::java.util.ArrayList((global::java.util.Collection)fonts);
+            return (global::java.util.List)(object)new global::java.util.ArrayList(fonts);
         }
 
         /// <summary>
@@ -123,8 +123,8 @@ namespace cytanor.font.cache
             LEVEL++;
             for (int i = 0; i < fonts.size(); i++)
             {
-                global::cytanor.font.FontFamily cachedFF = (global::cytanor.font.FontFamily)(object)fonts.get(i);
-                if (cachedFF.equals((object)ff))
+                global::cytanor.font.FontFamily cachedFF = (global::cytanor.font.FontFamily)fonts.get(i);
+                if (cachedFF.equals(ff))
                 {
                     if (ff.isPlain())
                     {
@@ -136,7 +136,7 @@ namespace cytanor.font.cache
                         {
                             ff.setNext(cachedFF);
                         }
-                        fonts.set(i, (object)ff);
+                        fonts.set(i, ff);
                     }
                     else
                     {
@@ -149,7 +149,7 @@ namespace cytanor.font.cache
                             if (ff.getStyle() == cachedFF.getStyle())
                             {
                                 ff.setNext(cachedFF.getNext());
-                                fonts.set(i, (object)ff);
+                                fonts.set(i, ff);
                             }
                             else
                             {
@@ -160,7 +160,7 @@ namespace cytanor.font.cache
                     return;
                 }
             }
-            fonts.add((object)ff);
+            fonts.add(ff);
         }
 
         private static int CompareByName(global::cytanor.font.FontFamily ff1, global::cytanor.font.FontFamily ff2)

@@ -9,7 +9,7 @@ namespace cytanor.font.cache
         public static global::java.awt.FontMetrics getFontMetrics(global::java.awt.Font font)
         {
             // The first lookup takes no lock, because the map is a ConcurrentHashMap.
-            global::java.awt.FontMetrics metrics = (global::java.awt.FontMetrics)(object)_fonts.get((object)font);
+            global::java.awt.FontMetrics metrics = (global::java.awt.FontMetrics)_fonts.get(font);
             if (metrics == null)
             {
                 global::java.util.Map obj;
@@ -18,11 +18,11 @@ namespace cytanor.font.cache
                 {
                     // The lookup is repeated under the lock so that two threads that miss together
                     // compute the metrics only once.
-                    metrics = (global::java.awt.FontMetrics)(object)_fonts.get((object)font);
+                    metrics = (global::java.awt.FontMetrics)_fonts.get(font);
                     if (metrics == null)
                     {
                         metrics = global::java.awt.Toolkit.getDefaultToolkit().getFontMetrics(font);
-                        _fonts.put((object)font, (object)metrics);
+                        _fonts.put(font, metrics);
                     }
                 }
                 finally

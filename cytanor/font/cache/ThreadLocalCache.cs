@@ -16,7 +16,7 @@ namespace cytanor.font.cache
         {
             // On the first call from a thread, initialValue creates that thread's cache. Later
             // calls on the same thread return the same instance.
-            return (global::cytanor.font.cache.FontCache)(object)_threadLocal.get();
+            return (global::cytanor.font.cache.FontCache)_threadLocal.get();
         }
 
         internal class PerThreadStore : global::java.lang.ThreadLocal
@@ -38,7 +38,7 @@ namespace cytanor.font.cache
 
             protected override object initialValue()
             {
-                return (object)CreateState();
+                return CreateState();
             }
         }
     }

@@ -61,7 +61,7 @@ namespace cytanor.font.layout
 
 		public override bool equals(object obj)
 		{
-			if (obj == (object)this)
+			if (obj == this)
 			{
 				return true;
 			}

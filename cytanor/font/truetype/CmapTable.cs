@@ -41,25 +41,25 @@ public class CmapTable : global::java.lang.Object
     {
         // The cached record is returned only when set; the searches below never assign it, so each
         // call that finds nothing repeats the full search.
-        if ((object)this.best != null)
+        if (this.best != null)
         {
             return this.best;
         }
         TableRecord subtable = this.Find(3, 10);
-        if ((object)subtable == null)
+        if (subtable == null)
         {
             subtable = this.Find(3, 1);
-            if ((object)subtable == null)
+            if (subtable == null)
             {
                 subtable = this.Find(3, 0);
-                if ((object)subtable == null)
+                if (subtable == null)
                 {
                     subtable = this.Find(1, 0);
-                    if ((object)subtable == null)
+                    if (subtable == null)
                     {
                         // Encoding -1 tells Find to accept any encoding for platform 0.
                         subtable = this.Find(0, -1);
-                        if ((object)subtable == null)
+                        if (subtable == null)
                         {
                             // Nothing matched, so every record is logged as unsupported and null
                             // is returned.
@@ -71,7 +71,7 @@ public class CmapTable : global::java.lang.Object
                                     break;
                                 }
                                 TableRecord record = (TableRecord)iterator.next();
-                                global::cytanor.logging.LogManager.getApplicationLogger().error((object)new global::java.lang.StringBuilder().append((object)"character mapping with platformID ").append(record.Start()).append((object)", and specific encoding ").append(record.Length()).append((object)" is not supported").toString());
+                                global::cytanor.logging.LogManager.getApplicationLogger().error(new global::java.lang.StringBuilder().append((object)"character mapping with platformID ").append(record.Start()).append((object)", and specific encoding ").append(record.Length()).append((object)" is not supported").toString());
                             }
                         }
                     }
@@ -92,7 +92,7 @@ public class CmapTable : global::java.lang.Object
 	})]
     internal virtual void AddSubtable(int platformId, int encodingId, int offset)
     {
-        this.subtables.add((object)new TableRecord(platformId, encodingId, offset));
+        this.subtables.add(new TableRecord(platformId, encodingId, offset));
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ namespace cytanor.font.truetype
         [global::IKVM.Attributes.LineNumberTableAttribute(122)]
         public static bool IsInitialized()
         {
-            return (object)fonts != null;
+            return fonts != null;
         }
         
         /// <summary>
@@ -35,7 +35,7 @@ namespace cytanor.font.truetype
             {
                 if (global::cytanor.logging.LogManager.getApplicationLogger().isDebug())
                 {
-                    global::cytanor.logging.LogManager.getApplicationLogger().debug((object)"font name not defined");
+                    global::cytanor.logging.LogManager.getApplicationLogger().debug("font name not defined");
                 }
                 return null;
             }
@@ -43,14 +43,14 @@ namespace cytanor.font.truetype
             {
                 if (global::cytanor.logging.LogManager.getApplicationLogger().isDebug())
                 {
-                    global::cytanor.logging.LogManager.getApplicationLogger().debug((object)"font factories list is not initiated");
+                    global::cytanor.logging.LogManager.getApplicationLogger().debug("font factories list is not initiated");
                 }
                 return null;
             }
             // The key must be built exactly as RegisterFonts builds it, or registered fonts will
             // never be found.
             string key = global::cytanor.font.cache.FontNameNormalizer.NormalizeFontName(name, style);
-            return (global::cytanor.font.truetype.TrueTypeFontSource)fonts.@get((object)key);
+            return (global::cytanor.font.truetype.TrueTypeFontSource)fonts.@get(key);
         }
         
         /// <summary>
@@ -77,7 +77,7 @@ namespace cytanor.font.truetype
                 {
                     if (logger.isDebug())
                     {
-                        logger.debug((object)new global::java.lang.StringBuilder().append("can't read the font from '").append(path).append("'").toString());
+                        logger.debug(new global::java.lang.StringBuilder().append("can't read the font from '").append(path).append("'").toString());
                     }
                     // An unreadable file is not an error here; the caller just gets its index
                     // back.
@@ -90,13 +90,13 @@ namespace cytanor.font.truetype
                     // Sources without name tables are skipped and do not advance the index.
                     if (names == null || names.Length == 0)
                     {
-                        logger.info((object)new global::java.lang.StringBuilder().append("font names not found in file '").append(path).append("'").toString());
+                        logger.info(new global::java.lang.StringBuilder().append("font names not found in file '").append(path).append("'").toString());
                     }
                     else
                     {
                         if (logger.isDebug())
                         {
-                            logger.debug((object)new global::java.lang.StringBuilder().append("installed font [").append(index).append("]:").toString());
+                            logger.debug(new global::java.lang.StringBuilder().append("installed font [").append(index).append("]:").toString());
                         }
                         // Incremented once per source, not once per name, so several names of one
                         // face count as one font.
@@ -111,7 +111,7 @@ namespace cytanor.font.truetype
                             }
                             if (logger.isDebug())
                             {
-                                logger.debug((object)new global::java.lang.StringBuilder().append("font name: ").append(names[nameIndex]).toString());
+                                logger.debug(new global::java.lang.StringBuilder().append("font name: ").append(names[nameIndex]).toString());
                             }
                             // Only names the source itself claims get its style; others are
                             // registered as style 0 (plain), so a foreign name never shadows a
@@ -121,27 +121,27 @@ namespace cytanor.font.truetype
                             global::cytanor.font.cache.FontAliasTable.AddAlias(key, path);
                             // Later registrations with the same key overwrite earlier ones, so the
                             // last file loaded wins.
-                            fonts.put((object)key, (object)source);
+                            fonts.put(key, source);
                         }
                         global::cytanor.font.FontFamily family = source.GetFontFamily();
                         // Without a family name the face stays reachable only by its own names and
                         // is not passed to FontFamilyCache.
                         if ((object)family.getName() == null)
                         {
-                            logger.warn((object)"font family name not found");
+                            logger.warn("font family name not found");
                         }
                         else
                         {
                             string familyKey = global::cytanor.font.cache.FontNameNormalizer.NormalizeFontName(family.getName(), source.getStyle());
                             global::cytanor.font.cache.FontAliasTable.AddAlias(familyKey, path);
-                            fonts.put((object)familyKey, (object)source);
+                            fonts.put(familyKey, source);
                             if (family.hasLocalizedName())
                             {
                                 string localizedKey = global::cytanor.font.cache.FontNameNormalizer.NormalizeFontName(family.toString(), source.getStyle());
                                 global::cytanor.font.cache.FontAliasTable.AddAlias(localizedKey, path);
                                 // The localized family string gets a separate key so lookups by
                                 // either spelling resolve to the same source.
-                                fonts.put((object)localizedKey, (object)source);
+                                fonts.put(localizedKey, source);
                             }
                             // The path is attached before registration so the cached family can
                             // reopen the file.
@@ -161,12 +161,12 @@ namespace cytanor.font.truetype
             catch (global::System.Exception ex)
             {
                 global::java.lang.Exception error = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                if ((object)error == null)
+                if (error == null)
                 {
                     throw;
                 }
-                logger.error((object)new global::java.lang.StringBuilder().append("Error by creating font factories from path: ").append(path).toString());
-                logger.error((object)error);
+                logger.error(new global::java.lang.StringBuilder().append("Error by creating font factories from path: ").append(path).toString());
+                logger.error(error);
             }
             return index;
         }
@@ -176,8 +176,8 @@ namespace cytanor.font.truetype
                 159, 114, 98, 114, 110})]
         public static void AddAlias(string name, string alias)
         {
-            global::cytanor.font.truetype.TrueTypeFontSource source = (global::cytanor.font.truetype.TrueTypeFontSource)fonts.@get((object)name);
-            fonts.put((object)alias, (object)source);
+            global::cytanor.font.truetype.TrueTypeFontSource source = (global::cytanor.font.truetype.TrueTypeFontSource)fonts.@get(name);
+            fonts.put(alias, source);
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -197,13 +197,13 @@ namespace cytanor.font.truetype
             // Masks off any bits above the two style bits, so extra flags never affect the key.
             int baseStyle = (style & 3);
             global::cytanor.font.truetype.TrueTypeFontSource source = GetFontByStyle(name, baseStyle);
-            if (((object)source == null) && baseStyle != 0)
+            if ((source == null) && baseStyle != 0)
             {
                 source = GetFontByStyle(name, 0);
-                if (((object)source == null) && baseStyle == 3)
+                if ((source == null) && baseStyle == 3)
                 {
                     source = GetFontByStyle(name, 1);
-                    if ((object)source == null)
+                    if (source == null)
                     {
                         source = GetFontByStyle(name, 2);
                     }

@@ -64,7 +64,7 @@ namespace cytanor.font.truetype
 					{
 						// A Type 1 font gets a Type1FontProgram; any other font gets a
 						// TrueTypeFontSubsetter.
-						writer = font.GetFontData().isType1() ? (FontSubsetWriter)new Type1FontProgram(font, resolver) : new TrueTypeFontSubsetter(font, resolver);
+						writer = font.GetFontData().isType1() ? new Type1FontProgram(font, resolver) : new TrueTypeFontSubsetter(font, resolver);
 						if (resolver != null)
 						{
 							resolver.GetFontCache().put(font, writer);

@@ -42,7 +42,7 @@ namespace cytanor.font.truetype
 		public virtual FontFamily FindFontFamily(IUnicodeRange range, string fontType, int style, int codePoint)
 		{
 			// The public overload excludes no family name.
-			return this.FindFontFamily(range, fontType, (string)null, style, codePoint);
+			return this.FindFontFamily(range, fontType, null, style, codePoint);
 		}
 
 		[LineNumberTable(new byte[] { 159, 85, 98, 105, 115, 100, 113, 100, 175 })]
@@ -53,7 +53,7 @@ namespace cytanor.font.truetype
 			// The name and style are normalized into one key, so each style of a name is cached
 			// separately.
 			string key = FontNameNormalizer.NormalizeFontName(name, style);
-			TrueTypeFont font = (TrueTypeFont) fontCache.get((object) key);
+			TrueTypeFont font = (TrueTypeFont) fontCache.get(key);
 			if (font == null)
 			{
 				font = FontLoader.LoadFont(name, style, fontSource, true, this);
@@ -61,7 +61,7 @@ namespace cytanor.font.truetype
 				// to load it again.
 				if (font != null)
 				{
-					fontCache.put((object) key, (object) font);
+					fontCache.put(key, font);
 				}
 			}
 			return font;
@@ -125,11 +125,11 @@ namespace cytanor.font.truetype
 			if (family != null)
 			{
 				string key = FontNameNormalizer.NormalizeFontName(family.getName(), style);
-				result = (TrueTypeFont) fontCache.get((object) key);
+				result = (TrueTypeFont) fontCache.get(key);
 				if (result == null)
 				{
 					result = FontLoader.LoadFont(family.getName(), style, fontSource, true, this);
-					fontCache.put((object) key, (object) result);
+					fontCache.put(key, result);
 				}
 			}
 			return result;
@@ -159,7 +159,7 @@ namespace cytanor.font.truetype
 				{
 					families.remove(index);
 				}
-				else if (excludedName != null && String.instancehelper_equals(excludedName, (object) family.getName()))
+				else if (excludedName != null && String.instancehelper_equals(excludedName, family.getName()))
 				{
 					families.remove(index);
 				}
@@ -167,7 +167,7 @@ namespace cytanor.font.truetype
 				{
 					List blocks = family.getUnicodeCharBlocks();
 					// A family with no block list counts as not covering the range.
-					if (blocks == null || !blocks.contains((object) range))
+					if (blocks == null || !blocks.contains(range))
 					{
 						families.remove(index);
 					}
@@ -187,7 +187,7 @@ namespace cytanor.font.truetype
 				if (codePoint >= 0)
 				{
 					string key = FontNameNormalizer.NormalizeFontName(candidate.getName(), style);
-					TrueTypeFont font = (TrueTypeFont) fontCache.get((object) key);
+					TrueTypeFont font = (TrueTypeFont) fontCache.get(key);
 					if (font == null)
 					{
 						font = FontLoader.LoadFont(candidate.getName(), style, fontSource, true, this);
@@ -200,7 +200,7 @@ namespace cytanor.font.truetype
 					}
 					// Only a font that proved to hold the glyph goes into the cache. Fonts loaded
 					// and rejected here are not kept.
-					fontCache.put((object) key, (object) font);
+					fontCache.put(key, font);
 				}
 				return candidate;
 			}
@@ -213,7 +213,7 @@ namespace cytanor.font.truetype
 		[Signature("(Ljava/lang/String;ILjava/util/Map;[Lcom/solrivik/font/truetype/FontResolver$SortCriterion;)Ljava/util/Comparator<Lcom/solrivik/font/FontFamily;>;")]
 		private static Comparator CreateComparator(string fontType, int style, Map fontCache, params FontResolver.SortCriterion[] criteria)
 		{
-			return new FontResolver.FontFamilyComparer(fontType, style, fontCache, criteria, (FontResolver.SortCriterionMap) null);
+			return new FontResolver.FontFamilyComparer(fontType, style, fontCache, criteria, null);
 		}
 
 		[LineNumberTable(83)]
@@ -244,7 +244,7 @@ namespace cytanor.font.truetype
 		{
 			// Serialization is delegated to the Java-style writeObject/readObject pair, so the
 			// rules for transient fields apply.
-			Serialization.writeObject((object) this, info);
+			Serialization.writeObject(this, info);
 		}
 
 		[HideFromJava]
@@ -258,7 +258,7 @@ namespace cytanor.font.truetype
 		[HideFromJava]
 		protected FontResolver(SerializationInfo info, StreamingContext context)
 		{
-			Serialization.readObject((object) this, info);
+			Serialization.readObject(this, info);
 		}
 
 		// Orders candidate families for FindFontFamily by applying the criteria in turn. The first
@@ -330,9 +330,9 @@ namespace cytanor.font.truetype
 							// A family already loaded in this style sorts ahead of one that is
 							// not, so earlier loads are reused before new ones are made.
 							string firstKey = FontNameNormalizer.NormalizeFontName(first.getName(), fontStyle);
-							object firstCached = fontCache.get((object) firstKey);
+							object firstCached = fontCache.get(firstKey);
 							string secondKey = FontNameNormalizer.NormalizeFontName(second.getName(), fontStyle);
-							object secondCached = fontCache.get((object) secondKey);
+							object secondCached = fontCache.get(secondKey);
 							if (firstCached != null)
 							{
 								if (secondCached != null)
@@ -369,15 +369,15 @@ namespace cytanor.font.truetype
 						{
 							// This compares references, so a family only counts as matching when
 							// getFontType returns the same string instance as fontFamilyClass.
-							if ((object) first.getFontType() == (object) fontFamilyClass)
+							if (first.getFontType() == (object) fontFamilyClass)
 							{
-								if ((object) second.getFontType() == (object) fontFamilyClass)
+								if (second.getFontType() == (object) fontFamilyClass)
 								{
 									break;
 								}
 								return -1;
 							}
-							if ((object) second.getFontType() == (object) fontFamilyClass)
+							if (second.getFontType() == (object) fontFamilyClass)
 							{
 								return 1;
 							}
@@ -449,7 +449,7 @@ namespace cytanor.font.truetype
 
 			bool Comparator.equals(object other)
 			{
-				return Object.instancehelper_equals((object) this, other);
+				return Object.instancehelper_equals(this, other);
 			}
 
 			private FontResolver.SortCriterion[] criteria;

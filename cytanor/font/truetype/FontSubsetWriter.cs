@@ -198,7 +198,7 @@ namespace cytanor.font.truetype
 		})]
 		public virtual int GetGlyph(char ch)
 		{
-			int i = (int)ch;
+			int i = ch;
 			return this.GetFontData().GetGlyphIndex((char)i);
 		}
 		[LineNumberTable(new byte[]
@@ -254,7 +254,7 @@ namespace cytanor.font.truetype
 		{
 			// A single read call may return fewer than i2 bytes. Any bytes not read stay as they
 			// were in barr.
-			raf.seek((long)i1);
+			raf.seek(i1);
 			raf.read(barr, i3, i2);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -292,8 +292,8 @@ namespace cytanor.font.truetype
 			}
 			catch (System.Exception ex)
 			{
-				LogManager.getApplicationLogger().error((object)"font compress failed because of exception:");
-				LogManager.getApplicationLogger().error((object)ex);
+				LogManager.getApplicationLogger().error("font compress failed because of exception:");
+				LogManager.getApplicationLogger().error(ex);
 				// On failure the uncompressed input is returned, so callers cannot tell from the
 				// result whether compression happened.
 				result = barr;
@@ -561,10 +561,10 @@ namespace cytanor.font.truetype
 			int pos = 0;
 			for (int i = 0; i < count; i++)
 			{
-				sum3 += (int)barr[pos++];
-				sum2 += (int)barr[pos++];
-				sum1 += (int)barr[pos++];
-				sum0 += (int)barr[pos++];
+				sum3 += barr[pos++];
+				sum2 += barr[pos++];
+				sum1 += barr[pos++];
+				sum0 += barr[pos++];
 			}
 			return sum0 + (sum1 << 8) + (sum2 << 16) + (sum3 << 24);
 		}
@@ -654,14 +654,14 @@ namespace cytanor.font.truetype
 				}
 				// Each table is padded to a 4-byte boundary. For example, a length of 13 reserves
 				// 16 bytes, computed in long so the sum cannot overflow.
-				dataLength += ((long)length + 3L) & -4L;
+				dataLength += (length + 3L) & -4L;
 			}
 			// The header is 12 bytes, followed by a 16-byte directory record per table. For
 			// example, 10 tables put the first table's data at offset 172.
 			int offset = 16 * tableCount + 12;
-			long totalLength = dataLength + (long)offset;
+			long totalLength = dataLength + offset;
 			// A Java array cannot be larger than int.MaxValue.
-			if (totalLength > (long)int.MaxValue)
+			if (totalLength > int.MaxValue)
 			{
 				throw new IOException(new StringBuilder().append("Invalid font data length ").append(totalLength).toString());
 			}

@@ -135,7 +135,7 @@ namespace cytanor.font.truetype
 				throw new global::java.lang.RuntimeException(message);
 			}
 			int position = glyfOffset + glyphOffset;
-			file.seek((long)position);
+			file.seek(position);
 			int contourCount = file.readShort();
 			if (contourCount >= 0)
 			{
@@ -323,7 +323,7 @@ namespace cytanor.font.truetype
 			{
 				return;
 			}
-			file.seek((long)(headOffset + 51));
+			file.seek(headOffset + 51);
 			int locaFormat = file.readUnsignedShort();
 			shortLocaFormat = locaFormat == 0;
 			int tableIndex = font.tableIndex;
@@ -332,10 +332,10 @@ namespace cytanor.font.truetype
 			int maxpOffset;
 			if (maxpIndex >= 0 && (maxpOffset = fontReader.getTableOffsets()[tableIndex][maxpIndex]) >= 0)
 			{
-				file.seek((long)(maxpOffset + 4));
+				file.seek(maxpOffset + 4);
 				numGlyphs = file.readUnsignedShort();
 			}
-			file.seek((long)locaOffset);
+			file.seek(locaOffset);
 			glyphOffsets = new int[numGlyphs + 1];
 			int glyph = 0;
 			while (true)
@@ -364,7 +364,7 @@ namespace cytanor.font.truetype
 			int maxpOffset;
 			if (maxpIndex >= 0 && (maxpOffset = fontReader.getTableOffsets()[tableIndex][maxpIndex]) >= 0)
 			{
-				file.seek((long)(maxpOffset + 4));
+				file.seek(maxpOffset + 4);
 				numGlyphs = file.readUnsignedShort();
 			}
 			glyphIds = MapGlyphIds(numGlyphs, codePoints);
@@ -604,15 +604,15 @@ namespace cytanor.font.truetype
 			byte[] data = new byte[size];
 			if (shortLocaFormat)
 			{
-				data[0] = (byte)0;
-				data[1] = (byte)0;
+				data[0] = 0;
+				data[1] = 0;
 			}
 			else
 			{
-				data[0] = (byte)0;
-				data[3] = (byte)0;
-				data[2] = (byte)0;
-				data[1] = (byte)0;
+				data[0] = 0;
+				data[3] = 0;
+				data[2] = 0;
+				data[1] = 0;
 			}
 			int offset = 0;
 			int glyph = 1;
@@ -674,7 +674,7 @@ namespace cytanor.font.truetype
 					int offset = fontReader.getTableOffsets()[tableIndex][tag];
 					if (offset != -1)
 					{
-						byte[] data = ReadBytes((long)offset, length);
+						byte[] data = ReadBytes(offset, length);
 						int checksum = CalcChecksum(data, length);
 						int slot = 0;
 						while (true)
@@ -782,7 +782,7 @@ namespace cytanor.font.truetype
 				return;
 			}
 			byte[] data = new byte[54];
-			file.seek((long)headOffset);
+			file.seek(headOffset);
 			file.read(data);
 			data[11] = 0;
 			data[10] = 0;

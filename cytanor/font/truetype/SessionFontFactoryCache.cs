@@ -380,11 +380,11 @@ namespace cytanor.font.truetype
 			FileOutputStream fileOutputStream = new FileOutputStream(file);
 			try
 			{
-				((OutputStream)fileOutputStream).write(fontFile);
+				fileOutputStream.write(fontFile);
 			}
 			finally
 			{
-				((OutputStream)fileOutputStream).close();
+				fileOutputStream.close();
 			}
 			// A second safeguard that deletes the file at shutdown if reference counting never
 			// reaches zero.

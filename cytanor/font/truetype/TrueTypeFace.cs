@@ -97,10 +97,10 @@ namespace cytanor.font.truetype
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReadPostTable(int offset)
 		{
-			file.seek((long)(offset + 4));
+			file.seek(offset + 4);
 			int mantissa = file.readShort();
 			int fraction = file.readUnsignedShort();
-			italicAngle = mantissa + (double)fraction / 65536.0;
+			italicAngle = mantissa + fraction / 65536.0;
 			file.skipBytes(4);
 			fixedPitch = ((file.readInt() == 0) ? 0 : 1) != 0;
 		}
@@ -116,7 +116,7 @@ namespace cytanor.font.truetype
 		[ThrowsAttribute(new[] { "java.io.IOException" })]
 		private void ReadOs2Table(int offset)
 		{
-			file.seek((long)offset);
+			file.seek(offset);
 			os2Version = file.readUnsignedShort();
 			file.skipBytes(60);
 			int selection = file.readUnsignedShort();
@@ -167,7 +167,7 @@ namespace cytanor.font.truetype
 		[ThrowsAttribute(new[] { "java.io.IOException" })]
 		private void ReadHheaTable(int offset)
 		{
-			file.seek((long)(offset + 4));
+			file.seek(offset + 4);
 			ascender = file.readShort();
 			descender = file.readShort();
 			lineGap = file.readShort();
@@ -183,7 +183,7 @@ namespace cytanor.font.truetype
 		[ThrowsAttribute(new[] { "java.io.IOException" })]
 		private void ReadHeadTable(int offset)
 		{
-			file.seek((long)(offset + 16));
+			file.seek(offset + 16);
 			headFlags = file.readUnsignedShort();
 			unitsPerEm = file.readUnsignedShort();
 			file.skipBytes(16);
@@ -398,10 +398,10 @@ namespace cytanor.font.truetype
 		private void ReadCmap()
 		{
 			int cmapOffset = GetTableOffset(reader.getCmapIndex()[faceIndex], "cmap");
-			file.seek((long)cmapOffset);
+			file.seek(cmapOffset);
 			TableRecord encodingRecord = reader.getCmapMapping(faceIndex);
 			int subtableOffset = cmapOffset + encodingRecord.getOffset();
-			file.seek((long)subtableOffset);
+			file.seek(subtableOffset);
 			int symbolic = 0;
 			switch (encodingRecord.Start())
 			{
@@ -697,7 +697,7 @@ namespace cytanor.font.truetype
 			int os2Offset = GetTableOffset(reader.getOs2Index()[faceIndex], "OS/2");
 			ReadOs2Table(os2Offset);
 			int maxpOffset = GetTableOffset(reader.getMaxpIndex()[faceIndex], "maxp");
-			file.seek((long)(maxpOffset + 4));
+			file.seek(maxpOffset + 4);
 			glyphCount = file.readUnsignedShort();
 			try
 			{
@@ -720,7 +720,7 @@ namespace cytanor.font.truetype
 		private void ReadAdvances()
 		{
 			int hmtxOffset = GetTableOffset(reader.getHmtxIndex()[faceIndex], "hmtx");
-			file.seek((long)hmtxOffset);
+			file.seek(hmtxOffset);
 			advances = new int[numberOfHMetrics];
 			int rounding = unitsPerEm / 2;
 			for (int i = 0; i < numberOfHMetrics; i++)
@@ -779,7 +779,7 @@ namespace cytanor.font.truetype
 		{
 			int isSymbol = 0;
 			int cmapOffset = GetTableOffset(fontReader, i, fontReader.getCmapIndex()[i], "cmap");
-			raf.seek((long)cmapOffset);
+			raf.seek(cmapOffset);
 			int version = raf.readUnsignedShort();
 			if (version != 0)
 			{
@@ -816,7 +816,7 @@ namespace cytanor.font.truetype
 			if (subtableOffset > 0)
 			{
 				int position = cmapOffset + subtableOffset;
-				raf.seek((long)position);
+				raf.seek(position);
 				int format = raf.readUnsignedShort();
 				switch (format)
 				{

@@ -135,7 +135,7 @@ namespace cytanor.font.truetype
                         // Substituting fonts always take this path, even when the glyph exists.
                         if (IsSubstituting() || glyph == 65535)
                         {
-                            if ((object)missingChars == null)
+                            if (missingChars == null)
                             {
                                 missingChars = new global::cytanor.lib.list.IntList();
                             }
@@ -143,16 +143,16 @@ namespace cytanor.font.truetype
                             // characters.
                             if ((missingChars.size() < 100 && !missingChars.contains(ch)))
                             {
-                                global::cytanor.logging.LogManager.getApplicationLogger().info((object)new global::java.lang.StringBuilder().append("character ").append(ch).append("=").append(ch).append(" not found in font ").append(GetFontData().GetFontData().getEmbeddableNames()[GetFontData().tableIndex][0]).toString());
+                                global::cytanor.logging.LogManager.getApplicationLogger().info(new global::java.lang.StringBuilder().append("character ").append(ch).append("=").append(ch).append(" not found in font ").append(GetFontData().GetFontData().getEmbeddableNames()[GetFontData().tableIndex][0]).toString());
                                 missingChars.addElement(ch);
                             }
                             if (isEmbedded())
                             {
-                                if ((object)layoutsByChar != null)
+                                if (layoutsByChar != null)
                                 {
                                     // Reuses the previous fallback when it covers this character
                                     // in the same style, resizing it if the size changed.
-                                    if (((object)lastLayout != null && lastLayout.GetTrueTypeFont().HasGlyph(ch)) && lastLayout.getStyle() == style)
+                                    if ((lastLayout != null && lastLayout.GetTrueTypeFont().HasGlyph(ch)) && lastLayout.getStyle() == style)
                                     {
                                         if (lastLayout.GetSize() != size)
                                         {
@@ -161,13 +161,13 @@ namespace cytanor.font.truetype
                                         SetLayout(ch, lastLayout, style);
                                         return lastLayout.GetTrueTypeFont().GetCharWidth(ch, style, size);
                                     }
-                                    global::cytanor.font.truetype.TrueTypeFont.StyleLayouts layouts = (global::cytanor.font.truetype.TrueTypeFont.StyleLayouts)layoutsByChar.@get((object)global::java.lang.Integer.valueOf(ch));
-                                    if ((object)layouts != null)
+                                    global::cytanor.font.truetype.TrueTypeFont.StyleLayouts layouts = (global::cytanor.font.truetype.TrueTypeFont.StyleLayouts)layoutsByChar.@get(global::java.lang.Integer.valueOf(ch));
+                                    if (layouts != null)
                                     {
                                         global::cytanor.font.layout.GlyphLayout layout = layouts.GetLayout(style);
                                         // A layout pointing back at this font is ignored, which
                                         // prevents endless recursion into this same method.
-                                        if (((object)layout != null && (object)layout.GetTrueTypeFont() != (object)this))
+                                        if ((layout != null && layout.GetTrueTypeFont() != this))
                                         {
                                             if (layout.GetSize() != size)
                                             {
@@ -183,16 +183,16 @@ namespace cytanor.font.truetype
                                         }
                                     }
                                 }
-                                if ((object)resolver != null)
+                                if (resolver != null)
                                 {
                                     // Asks the resolver for another font covering the character;
                                     // the result is cached via SetLayout so the resolver runs once
                                     // per character and style.
                                     global::cytanor.font.layout.GlyphLayout fallback = resolver.GetLayout(ch, this, style, size);
-                                    if ((object)fallback != null)
+                                    if (fallback != null)
                                     {
                                         global::cytanor.font.truetype.TrueTypeFont fallbackFont = fallback.GetTrueTypeFont();
-                                        if ((object)fallbackFont != (object)this)
+                                        if (fallbackFont != this)
                                         {
                                             int fallbackGlyph = fallbackFont.font.GetChar(ch);
                                             SetLayout(ch, fallback, style);
@@ -215,11 +215,11 @@ namespace cytanor.font.truetype
                             {
                                 // Non-embedded fonts only use layouts already stored; they never
                                 // query the resolver.
-                                if ((object)layoutsByChar != null)
+                                if (layoutsByChar != null)
                                 {
-                                    global::cytanor.font.truetype.TrueTypeFont.StyleLayouts layouts = (global::cytanor.font.truetype.TrueTypeFont.StyleLayouts)layoutsByChar.@get((object)global::java.lang.Integer.valueOf(ch));
-                                    global::cytanor.font.layout.GlyphLayout layout = (object)layouts == null ? null : layouts.GetLayout(style);
-                                    if ((object)layout != null)
+                                    global::cytanor.font.truetype.TrueTypeFont.StyleLayouts layouts = (global::cytanor.font.truetype.TrueTypeFont.StyleLayouts)layoutsByChar.@get(global::java.lang.Integer.valueOf(ch));
+                                    global::cytanor.font.layout.GlyphLayout layout = layouts == null ? null : layouts.GetLayout(style);
+                                    if (layout != null)
                                     {
                                         global::cytanor.font.truetype.TrueTypeFont layoutFont = layout.GetTrueTypeFont();
                                         int layoutGlyph = layoutFont.font.GetChar(ch);
@@ -243,7 +243,7 @@ namespace cytanor.font.truetype
                             width = font.GetGlyphIndex((char)glyph);
                             if (width == 0)
                             {
-                                global::cytanor.logging.LogManager.getApplicationLogger().info((object)new global::java.lang.StringBuilder().append("character ").append(ch).append("(").append(ch).append(") has width=0").toString());
+                                global::cytanor.logging.LogManager.getApplicationLogger().info(new global::java.lang.StringBuilder().append("character ").append(ch).append("(").append(ch).append(") has width=0").toString());
                             }
                             // For embedded data the glyph is recorded, and for the Thai characters
                             // below related presentation forms are recorded too so the subset
@@ -436,20 +436,20 @@ namespace cytanor.font.truetype
         public virtual void SetLayout(int ch, global::cytanor.font.layout.GlyphLayout layout, int style)
         {
             global::cytanor.font.truetype.TrueTypeFont.StyleLayouts layouts = null;
-            if ((object)layoutsByChar == null)
+            if (layoutsByChar == null)
             {
                 layoutsByChar = new global::java.util.HashMap();
             }
             else
             {
-                layouts = (global::cytanor.font.truetype.TrueTypeFont.StyleLayouts)layoutsByChar.@get((object)global::java.lang.Integer.valueOf(ch));
+                layouts = (global::cytanor.font.truetype.TrueTypeFont.StyleLayouts)layoutsByChar.@get(global::java.lang.Integer.valueOf(ch));
             }
-            if ((object)layouts == null)
+            if (layouts == null)
             {
                 layouts = new global::cytanor.font.truetype.TrueTypeFont.StyleLayouts();
-                layoutsByChar.put((object)global::java.lang.Integer.valueOf(ch), (object)layouts);
+                layoutsByChar.put(global::java.lang.Integer.valueOf(ch), layouts);
             }
-            if ((object)layouts.GetLayout(style) == null)
+            if (layouts.GetLayout(style) == null)
             {
                 layouts.SetLayout(layout, style);
             }
@@ -500,7 +500,7 @@ namespace cytanor.font.truetype
             lineGap = font.GetLeading();
             // The EUDC face is recognized by exact name, which keeps GetAdvance from redirecting
             // EUDC characters to itself.
-            isEudc = global::java.lang.String.instancehelper_equals("EUDC", (object)font.FontName);
+            isEudc = global::java.lang.String.instancehelper_equals("EUDC", font.FontName);
             this.resolver = resolver;
         }
         
@@ -598,7 +598,7 @@ namespace cytanor.font.truetype
         [global::IKVM.Attributes.LineNumberTableAttribute(579)]
         public virtual int GetGlyphCount()
         {
-            return ((object)GetFontData() == null ? 0 : GetFontData().GetMappedCount());
+            return (GetFontData() == null ? 0 : GetFontData().GetMappedCount());
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -619,7 +619,7 @@ namespace cytanor.font.truetype
                 158, 244, 66, 101, 131, 100, 131, 111, 131})]
         public override bool equals(object obj)
         {
-            if ((obj == (object)this))
+            if ((obj == this))
             {
                 return true;
             }
@@ -627,11 +627,11 @@ namespace cytanor.font.truetype
             {
                 return false;
             }
-            if ((object)this.GetType() != (object)obj.GetType())
+            if (this.GetType() != (object)obj.GetType())
             {
                 return false;
             }
-            return (object)font == (object)((global::cytanor.font.truetype.TrueTypeFont)obj).font;
+            return font == ((global::cytanor.font.truetype.TrueTypeFont)obj).font;
         }
         
     
@@ -662,7 +662,7 @@ namespace cytanor.font.truetype
             public virtual void SetLayout(global::cytanor.font.layout.GlyphLayout layout, int index)
             {
                 // First assignment wins; later layouts for the same slot are dropped.
-                if ((object)layouts[index] == null)
+                if (layouts[index] == null)
                 {
                     layouts[index] = layout;
                 }

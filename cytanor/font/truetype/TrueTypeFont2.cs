@@ -186,7 +186,7 @@ public class TrueTypeFont2 : global::java.lang.Object, IFont, global::java.io.Se
 	})]
 	internal virtual int GetGlyphIndex(char ch)
 	{
-		int code = (int)ch;
+		int code = ch;
 		return this.face.GetAdvanceWidth(code);
 	}
 
@@ -278,13 +278,13 @@ public class TrueTypeFont2 : global::java.lang.Object, IFont, global::java.io.Se
 		int logFlag = log ? 1 : 0;
 		for (int index = 0; index < tag.Length; index++)
 		{
-			if ((int)data[index + offset] != (int)tag[index])
+			if (data[index + offset] != tag[index])
 			{
 				if (logFlag != 0)
 				{
 					byte[] found = new byte[tag.Length];
 					global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(data, offset, found, 0, tag.Length);
-					global::cytanor.logging.LogManager.getApplicationLogger().info((object)new global::java.lang.StringBuilder().append((object)"tag ").append(global::java.lang.String.newhelper(tag)).append((object)" : ").append(global::java.lang.String.newhelper(found)).toString());
+					global::cytanor.logging.LogManager.getApplicationLogger().info(new global::java.lang.StringBuilder().append((object)"tag ").append(global::java.lang.String.newhelper(tag)).append((object)" : ").append(global::java.lang.String.newhelper(found)).toString());
 				}
 				return false;
 			}
@@ -422,7 +422,7 @@ public class TrueTypeFont2 : global::java.lang.Object, IFont, global::java.io.Se
 			global::java.lang.StringBuffer builder = new global::java.lang.StringBuffer();
 			for (int index = 0; index < familyLength; index++)
 			{
-				int ch = (int)global::java.lang.String.instancehelper_charAt(familyName, index);
+				int ch = global::java.lang.String.instancehelper_charAt(familyName, index);
 				if (!global::java.lang.Character.isWhitespace((char)ch))
 				{
 					builder.append((char)ch);
@@ -433,7 +433,7 @@ public class TrueTypeFont2 : global::java.lang.Object, IFont, global::java.io.Se
 				int start = familyLength;
 				// A separator of 65535 turns separator insertion off. Otherwise one space right
 				// after the family is replaced by the separator.
-				if ((int)TrueTypeFont2.nameSeparator != 65535 && global::java.lang.String.instancehelper_charAt(fontName, familyLength) == ' ')
+				if (TrueTypeFont2.nameSeparator != 65535 && global::java.lang.String.instancehelper_charAt(fontName, familyLength) == ' ')
 				{
 					builder.append(TrueTypeFont2.nameSeparator);
 					start++;
@@ -478,7 +478,7 @@ public class TrueTypeFont2 : global::java.lang.Object, IFont, global::java.io.Se
 			catch (global::System.Exception exception)
 			{
 				global::System.Exception mapped = global::IKVM.Runtime.ByteCodeHelper.MapException<global::System.Exception>(exception, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-				global::cytanor.logging.LogManager.getApplicationLogger().error((object)new global::java.lang.StringBuilder().append((object)"can't generate postscript ").append(global::java.lang.Throwable.instancehelper_getMessage(mapped)).toString());
+				global::cytanor.logging.LogManager.getApplicationLogger().error(new global::java.lang.StringBuilder().append((object)"can't generate postscript ").append(global::java.lang.Throwable.instancehelper_getMessage(mapped)).toString());
 			}
 		}
 		this.ComputeFallbackMetrics();
@@ -503,7 +503,7 @@ public class TrueTypeFont2 : global::java.lang.Object, IFont, global::java.io.Se
 	})]
 	public virtual int GetCharWidth(char ch)
 	{
-		int code = (int)ch;
+		int code = ch;
 		return this.GetGlyphWidth(code);
 	}
 
@@ -514,7 +514,7 @@ public class TrueTypeFont2 : global::java.lang.Object, IFont, global::java.io.Se
 	})]
 	public virtual bool canDisplay(char ch)
 	{
-		int code = (int)ch;
+		int code = ch;
 		return this.face.canDisplay((char)code);
 	}
 

@@ -280,7 +280,7 @@ namespace cytanor.font.truetype
 		{
 			int num = 0;
 			int num2 = this.GetTableOffset(i, "cmap");
-			this.file.seek((long)num2);
+			this.file.seek(num2);
 			int num3 = this.file.readUnsignedShort();
 			if (num3 != 0)
 			{
@@ -318,7 +318,7 @@ namespace cytanor.font.truetype
 		private bool IsSymbolCodePage(int i)
 		{
 			int i2 = this.GetTableOffset(i, "OS/2");
-			this.file.seek((long)i2);
+			this.file.seek(i2);
 			int num = this.file.readUnsignedShort();
 			// With the 2-byte version already read this lands on the first code-page field at
 			// offset 78; its top bit is the symbol character-set bit. A version 0 table has no
@@ -461,7 +461,7 @@ namespace cytanor.font.truetype
 			try
 			{
 				int num = this.getTableOffsets()[i][this.getCmapIndex()[i]];
-				this.file.seek((long)num);
+				this.file.seek(num);
 				int i2 = this.file.readUnsignedShort();
 				if (i2 != 0)
 				{
@@ -485,7 +485,7 @@ namespace cytanor.font.truetype
 					if (num4 == 3 && num5 == 10)
 					{
 						long filePointer = this.file.getFilePointer();
-						this.file.seek((long)(num + num6));
+						this.file.seek(num + num6);
 						int num7 = this.file.readUnsignedShort();
 						if (num7 == 12)
 						{
@@ -984,7 +984,7 @@ namespace cytanor.font.truetype
 			string result;
 			try
 			{
-				this.file.seek((long)i1);
+				this.file.seek(i1);
 				int num = this.file.read(array, 0, i2);
 				if (num < i2)
 				{
@@ -1057,8 +1057,8 @@ namespace cytanor.font.truetype
 			{
 				// Offset 8 holds the embedding type; only the value 2 forbids embedding. If it
 				// cannot be read the face stays not embeddable.
-				this.file.seek((long)(num2 + 8));
-				int num3 = (int)this.file.readShort();
+				this.file.seek(num2 + 8);
+				int num3 = this.file.readShort();
 				if (num3 != 2)
 				{
 					this.embeddingAllowed[i] = true;
@@ -1079,8 +1079,8 @@ namespace cytanor.font.truetype
 				// Offset 30 is the family class, followed by the PANOSE bytes; the reads take the
 				// second and fourth PANOSE bytes and skip the rest up to the four Unicode range
 				// words at offset 42.
-				this.file.seek((long)(num2 + 30));
-				num4 = (int)this.file.readShort();
+				this.file.seek(num2 + 30);
+				num4 = this.file.readShort();
 				this.file.read();
 				num5 = this.file.read();
 				this.file.read();
@@ -1108,7 +1108,7 @@ namespace cytanor.font.truetype
 				{
 					// Offset 12 in post is the fixed-pitch flag; num7 records that it was actually
 					// read.
-					this.file.seek((long)(num11 + 12));
+					this.file.seek(num11 + 12);
 					num8 = ((this.file.readInt() == 0) ? 0 : 1);
 					num7 = 1;
 				}
@@ -1135,7 +1135,7 @@ namespace cytanor.font.truetype
 			this.ResetNameLists(0);
 			try
 			{
-				this.file.seek((long)(num + 2));
+				this.file.seek(num + 2);
 				int num6 = this.file.readUnsignedShort();
 				int num5 = this.file.readUnsignedShort();
 				// More than 1000 records or none is treated as damaged, and the face gets one
@@ -1223,7 +1223,7 @@ namespace cytanor.font.truetype
 		{
 			try
 			{
-				this.file.seek((long)i);
+				this.file.seek(i);
 				return this.file.readInt();
 			}
 			catch (System.Exception exception)
@@ -1237,7 +1237,7 @@ namespace cytanor.font.truetype
 		{
 			try
 			{
-				this.file.seek((long)i);
+				this.file.seek(i);
 				return this.file.readUnsignedShort();
 			}
 			catch (System.Exception exception)
@@ -1251,7 +1251,7 @@ namespace cytanor.font.truetype
 		{
 			try
 			{
-				this.file.seek((long)i);
+				this.file.seek(i);
 				return this.file.readChar();
 			}
 			catch (System.Exception exception)
@@ -1288,7 +1288,7 @@ namespace cytanor.font.truetype
 				// Offset 2 plus 60 reaches fsSelection at 62: bit 0 italic, bit 5 bold, bit 6
 				// regular. A font marking regular together with italic or bold is treated as
 				// neither.
-				this.file.seek((long)(num + 2));
+				this.file.seek(num + 2);
 				this.SkipBytes(60);
 				int num2 = this.file.readUnsignedShort();
 				int num3 = ((num2 & 1) > 0) ? 1 : 0;

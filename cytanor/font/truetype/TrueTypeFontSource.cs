@@ -82,7 +82,7 @@ namespace cytanor.font.truetype
 		[LineNumberTable(113)]
 		internal virtual int getStyle()
 		{
-			return (int)this.style;
+			return this.style;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[]
@@ -105,7 +105,7 @@ namespace cytanor.font.truetype
 				int i = 0;
 				while (i < this.aliases.Length)
 				{
-					if (global::java.lang.String.instancehelper_equals(str, (object)this.aliases[i]))
+					if (global::java.lang.String.instancehelper_equals(str, this.aliases[i]))
 					{
 						return true;
 					}

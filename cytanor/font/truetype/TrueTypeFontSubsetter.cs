@@ -44,7 +44,7 @@ namespace cytanor.font.truetype
                 throw new global::java.io.IOException("Table glyph not found");
             }
             int position = glyfOffset + start;
-            fontFile.seek((long) position);
+            fontFile.seek(position);
             int contours = fontFile.readShort();
             if (contours >= 0)
             {
@@ -63,7 +63,7 @@ namespace cytanor.font.truetype
                 }
                 catch (global::System.Exception)
                 {
-                    cytanor.logging.LogManager.getApplicationLogger().info((object) new java.lang.StringBuilder().append("cGlyph= ").append(component).append(" lenght=").append(used.Length).toString());
+                    cytanor.logging.LogManager.getApplicationLogger().info(new java.lang.StringBuilder().append("cGlyph= ").append(component).append(" lenght=").append(used.Length).toString());
                 }
                 // Bit 32 (MORE_COMPONENTS) clear means this was the last component record.
                 if ((flags & 32) == 0)
@@ -118,7 +118,7 @@ namespace cytanor.font.truetype
                 int index = indexes[i];
                 if (index == -1)
                 {
-                    cytanor.logging.LogManager.getApplicationLogger().info((object) new java.lang.StringBuilder().append("table ").append(tag).append(" not found").toString());
+                    cytanor.logging.LogManager.getApplicationLogger().info(new java.lang.StringBuilder().append("table ").append(tag).append(" not found").toString());
                     continue;
                 }
                 if (GetFontData().subset)
@@ -130,7 +130,7 @@ namespace cytanor.font.truetype
                             tableLengths[index] = glyfData.Length;
                             if (i != 3)
                             {
-                                cytanor.logging.LogManager.getApplicationLogger().info((object) new java.lang.StringBuilder().append("error in table order i=").append(i).toString());
+                                cytanor.logging.LogManager.getApplicationLogger().info(new java.lang.StringBuilder().append("error in table order i=").append(i).toString());
                             }
                             break;
                         }
@@ -140,7 +140,7 @@ namespace cytanor.font.truetype
                             tableLengths[index] = locaData.Length;
                             if (i != 7)
                             {
-                                cytanor.logging.LogManager.getApplicationLogger().info((object) new java.lang.StringBuilder().append("error in table order i=").append(i).toString());
+                                cytanor.logging.LogManager.getApplicationLogger().info(new java.lang.StringBuilder().append("error in table order i=").append(i).toString());
                             }
                             break;
                         }
@@ -149,7 +149,7 @@ namespace cytanor.font.truetype
                         {
                             if (i != 10)
                             {
-                                cytanor.logging.LogManager.getApplicationLogger().info((object) new java.lang.StringBuilder().append("error in table order i=").append(i).toString());
+                                cytanor.logging.LogManager.getApplicationLogger().info(new java.lang.StringBuilder().append("error in table order i=").append(i).toString());
                             }
                             tableLengths[index] = nameData.Length;
                             break;
@@ -239,7 +239,7 @@ namespace cytanor.font.truetype
                 {
                     int tableOffset = GetFontData().GetFontData().getTableOffsets()[GetFontData().tableIndex][index];
                     length = GetFontData().GetFontData().getTableLengths()[GetFontData().tableIndex][index];
-                    fontFile.seek((long) tableOffset);
+                    fontFile.seek(tableOffset);
                     // When fallback metrics are set, ascender, descender and lineGap in hhea are
                     // overwritten at byte offsets 4, 6 and 8 as big-endian 16-bit values. The
                     // checksum is then recomputed so the directory written above matches. That
@@ -338,7 +338,7 @@ namespace cytanor.font.truetype
                         }
                         int position = glyfOffset + start;
                         byte[] data = new byte[size];
-                        fontFile.seek((long) position);
+                        fontFile.seek(position);
                         fontFile.read(data);
                         stream.write(data);
                         length += size;
@@ -389,7 +389,7 @@ namespace cytanor.font.truetype
             bool[] used = GetMappedFlags();
             if (used == null)
             {
-                cytanor.logging.LogManager.getApplicationLogger().error((object) "can not create glyph used");
+                cytanor.logging.LogManager.getApplicationLogger().error("can not create glyph used");
                 return;
             }
             MarkUsedGlyphs(used);
@@ -415,7 +415,7 @@ namespace cytanor.font.truetype
                 throw new global::java.io.IOException("Table head not found");
             }
             int formatPosition = headOffset + 51;
-            fontFile.seek((long) formatPosition);
+            fontFile.seek(formatPosition);
             int format = fontFile.readUnsignedShort();
             shortLocaFormat = format == 0;
             int locaIndex = GetFontData().GetFontData().getLocaIndex()[GetFontData().tableIndex];
@@ -424,7 +424,7 @@ namespace cytanor.font.truetype
             {
                 throw new global::java.io.IOException("Table loca not found");
             }
-            fontFile.seek((long) locaOffset);
+            fontFile.seek(locaOffset);
             int length = GetTableLength(locaIndex);
             int glyphCount = GetFontData().GetGlyphFormat();
             // Entries beyond glyph count + 1 are cut off, because loca has one more entry than
@@ -434,7 +434,7 @@ namespace cytanor.font.truetype
                 int entries = length / 2;
                 if (entries > glyphCount + 1)
                 {
-                    cytanor.logging.LogManager.getApplicationLogger().info((object) new java.lang.StringBuilder().append("entries number ").append(entries).append(" corrected through ").append(glyphCount + 1).toString());
+                    cytanor.logging.LogManager.getApplicationLogger().info(new java.lang.StringBuilder().append("entries number ").append(entries).append(" corrected through ").append(glyphCount + 1).toString());
                     entries = glyphCount + 1;
                 }
                 glyphOffsets = new int[entries];
@@ -449,7 +449,7 @@ namespace cytanor.font.truetype
                 int entries = length / 4;
                 if (entries > glyphCount + 1)
                 {
-                    cytanor.logging.LogManager.getApplicationLogger().info((object) new java.lang.StringBuilder().append("entries number ").append(entries).append(" corrected through ").append(glyphCount + 1).toString());
+                    cytanor.logging.LogManager.getApplicationLogger().info(new java.lang.StringBuilder().append("entries number ").append(entries).append(" corrected through ").append(glyphCount + 1).toString());
                     entries = glyphCount + 1;
                 }
                 glyphOffsets = new int[entries];

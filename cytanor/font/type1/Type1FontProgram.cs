@@ -80,7 +80,7 @@ namespace cytanor.font.type1
 			{
 				randomAccessFile = new RandomAccessFile(str, "r");
 				result = new byte[i2];
-				randomAccessFile.seek((long)i);
+				randomAccessFile.seek(i);
 				// A single read may fill fewer than i2 bytes, leaving the tail zero.
 				randomAccessFile.read(result);
 			}

@@ -146,7 +146,7 @@ namespace cytanor.font.type1.structs
 					break;
 				}
 			}
-			return (negative == 0 ? 1 : -1) * value * java.lang.Math.pow(10.0, (double)(exponent * exponentSign));
+			return (negative == 0 ? 1 : -1) * value * java.lang.Math.pow(10.0, exponent * exponentSign);
 		}
 	}
 }

@@ -32,8 +32,8 @@ namespace cytanor.font.type1.structs
 			reader.Skip(entryOffSize * index);
 			int start = reader.ReadUnsigned(entryOffSize);
 			int end = reader.ReadUnsigned(entryOffSize);
-			long dataStart = (long)this.getOffset() + 2L + (long)entryOffSize * (long)(entryCount + 1) + (long)start;
-			if (start < 0 || end < start || dataStart + (long)(end - start) > (long)reader.getBuffer().Length)
+			long dataStart = this.getOffset() + 2L + entryOffSize * (long)(entryCount + 1) + start;
+			if (start < 0 || end < start || dataStart + (end - start) > reader.getBuffer().Length)
 			{
 				reader.Seek(position);
 				throw new IllegalArgumentException("invalid CFF index entry");

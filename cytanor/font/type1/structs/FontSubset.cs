@@ -94,7 +94,7 @@ public class FontSubset : java.lang.Object {
 				// A referenced glyph is added only once, even when several accented characters
 				// share it.
 				if (!chars.contains(Character.valueOf((char)glyph))) {
-					chars.add((object)Character.valueOf((char)glyph));
+					chars.add(Character.valueOf((char)glyph));
 				}
 			}
 			int total = chars.size();
@@ -193,7 +193,7 @@ public class FontSubset : java.lang.Object {
 		int index = 0;
 		while (index < used.Length) {
 			if (used[index]) {
-				selectedChars.add((object)Character.valueOf((char)index));
+				selectedChars.add(Character.valueOf((char)index));
 			}
 
 			index = (ushort)(index + 1);
