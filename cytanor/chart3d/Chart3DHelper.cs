@@ -360,7 +360,7 @@ public class Chart3DHelper : global::java.lang.Object
 		geom.Point4D endPoint = d.TransformPoint(end);
 		double length = global::System.Math.Abs(endPoint.Y() - startPoint.Y());
 		int height = d.GetGraphics().getFontMetrics(dh.GetLabelFont()).getHeight();
-		return global::IKVM.Runtime.ByteCodeHelper.d2i(global::System.Math.Ceiling(length / (double)height)) + 1;
+		return global::IKVM.Runtime.ByteCodeHelper.d2i(global::System.Math.Ceiling(length / height)) + 1;
 	}
 
 	/// <summary>
@@ -407,8 +407,8 @@ public class Chart3DHelper : global::java.lang.Object
 	/// </summary>
 	public static global::java.awt.geom.Line2D GetTickLine(geom.Chart3DRenderer d, axis.Axis3D dh, int index, int count)
 	{
-		double startOffset = 2.0 / (double)count * (double)index;
-		double endOffset = 2.0 / (double)count + startOffset;
+		double startOffset = 2.0 / count * index;
+		double endOffset = 2.0 / count + startOffset;
 		geom.Point4D start = null;
 		geom.Point4D end = null;
 		if (dh.IsColumnAxis())

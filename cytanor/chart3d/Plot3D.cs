@@ -83,7 +83,7 @@ namespace cytanor.chart3d {
             this.inverted = false;
             // This must run after the paints table is created. setDrawingSupplier clears that
             // table, and getPaint later casts the supplier to CustomDrawingSupplier.
-            this.setDrawingSupplier((DrawingSupplier) new report.chart.jfree.CustomDrawingSupplier());
+            this.setDrawingSupplier(new report.chart.jfree.CustomDrawingSupplier());
         }
 
         [IKVM.Attributes.LineNumberTable(new byte[] {159, 15, 162, 104, 116})]
@@ -91,7 +91,7 @@ namespace cytanor.chart3d {
             // The axis is told its owning plot before it is stored. It is keyed by the value
             // axis.l() returns, so adding a second axis with the same key replaces the first.
             axis.SetPlot(this);
-            ((Map) this.axes).put((object) axis.GetAxisType(), (object) axis);
+            ((Map) this.axes).put(axis.GetAxisType(), axis);
         }
 
 
@@ -102,7 +102,7 @@ namespace cytanor.chart3d {
 
         [IKVM.Attributes.LineNumberTable(528)]
         public virtual axis.Axis3D getAxis(Integer type) {
-            return (axis.Axis3D) ((Map) this.axes).get((object) type);
+            return (axis.Axis3D) ((Map) this.axes).get(type);
         }
 
 
@@ -142,7 +142,7 @@ namespace cytanor.chart3d {
             // A division count and a step width are mutually exclusive. Setting a non-null count
             // drops the step width, but setting null leaves the step width untouched.
             if (integer != null) {
-                this.stepWidth = (Double) null;
+                this.stepWidth = null;
             }
         }
 
@@ -201,7 +201,7 @@ namespace cytanor.chart3d {
             // This is the mirror of setDivisionsCount. A non-null step width clears the division
             // count, so the grid uses the step-width branch.
             if (@double != null) {
-                this.divisionsCount = (Integer) null;
+                this.divisionsCount = null;
             }
         }
 
@@ -372,7 +372,7 @@ namespace cytanor.chart3d {
             this.renderer.setPaint(Color.BLACK);
             cytanor.chart3d.PlotView view = new cytanor.chart3d.PlotView(this, area);
             // Cloned so that trimming the insets leaves the caller's rectangle unchanged.
-            Rectangle2D rectangle2D = (Rectangle2D) ((RectangularShape) area).clone();
+            Rectangle2D rectangle2D = (Rectangle2D)area.clone();
             RectangleInsets rectangleInsets = cytanor.chart3d.Chart3DHelper.ComputeInsets(this.renderer, view);
             rectangleInsets.trim(rectangle2D);
             view.SetViewBounds(rectangle2D);
@@ -447,7 +447,7 @@ namespace cytanor.chart3d {
             int flag = this.isSummaryValuesVisible() ? 1 : 0;
             int flag2 = this.isSummaryValuesLabelsVisible() ? 1 : 0;
             if (m is painter.ILinePainter) {
-                List list = (List) cytanor.chart3d.painter.PainterFactory2.BuildBarShapes(this.renderer, plot3D);
+                List list = cytanor.chart3d.painter.PainterFactory2.BuildBarShapes(this.renderer, plot3D);
 
                 for (int i = 0; i < list.size(); i++) {
                     geom.Bar3D f = (geom.Bar3D) list.get(i);
@@ -459,7 +459,7 @@ namespace cytanor.chart3d {
                 }
             } else if (m is painter.IPolygonPainter) {
                 List list2 =
-                    (List) cytanor.chart3d.painter.PainterFactory2.BuildSurfaceShapes(this.renderer, plot3D);
+                    cytanor.chart3d.painter.PainterFactory2.BuildSurfaceShapes(this.renderer, plot3D);
                 for (int j = 0; j < list2.size(); j++)
                     ((painter.IPolygonPainter) m).Paint((geom.SurfacePatch) list2.get(j), this.renderer, view);
             }
@@ -537,7 +537,7 @@ namespace cytanor.chart3d {
             // Null stays null. Any other dataset is wrapped, so getDataset never returns the
             // caller's instance.
             this.dataset = dataset != null ? new InvertibleCategoryDataset(dataset) : (CategoryDataset) null;
-            this.range = (Range) null;
+            this.range = null;
         }
 
 
@@ -551,7 +551,7 @@ namespace cytanor.chart3d {
 
         [IKVM.Attributes.LineNumberTable(new byte[] {159, 108, 98, 106})]
         public Plot3D()
-            : this((CategoryDataset) null) {
+            : this(null) {
         }
 
         [IKVM.Attributes.LineNumberTable(186)]
@@ -567,32 +567,32 @@ namespace cytanor.chart3d {
             PlotRenderingInfo info) {
             // Areas of 100 pixels or less in width or height are skipped silently. The no-data
             // message is shown only when the dataset is empty or null.
-            bool flag = ((RectangularShape) area).getWidth() <= 100.0;
-            bool flag2 = ((RectangularShape) area).getHeight() <= 100.0;
+            bool flag = area.getWidth() <= 100.0;
+            bool flag2 = area.getHeight() <= 100.0;
             bool flag3 = cytanor.jfree.data.general.DatasetUtilities.isEmptyOrNull(this.getDataset());
             if (flag || flag2 || flag3) {
                 if (flag3)
-                    this.drawNoDataMessage((Graphics2D) g2, (Rectangle2D) area);
+                    this.drawNoDataMessage(g2, area);
             } else {
                 // A 1-pixel butt stroke is set for all plot drawing and is not restored
                 // afterwards.
-                g2.setStroke((Stroke) new BasicStroke(1f, BasicStroke.CAP_BUTT, BasicStroke.JOIN_ROUND));
+                g2.setStroke(new BasicStroke(1f, BasicStroke.CAP_BUTT, BasicStroke.JOIN_ROUND));
 
                 RectangleInsets rectangleInsets = this.getInsets();
                 // The insets trim the caller's area rectangle in place.
-                rectangleInsets.trim((Rectangle2D) area);
-                this.drawBackground(g2, (Rectangle2D) area);
+                rectangleInsets.trim(area);
+                this.drawBackground(g2, area);
                 // Clip, composite and transform are saved here, because DrawPlot changes all
                 // three. They are restored after drawing.
-                Shape shape = ((Graphics) g2).getClip();
+                Shape shape = g2.getClip();
                 
                 Composite composite = g2.getComposite();
                 
                 AffineTransform affineTransform = g2.getTransform();
                 
-                g2.clip((Shape) area);
-                this.DrawPlot(g2, (Rectangle2D) area);
-                ((Graphics) g2).setClip(shape);
+                g2.clip(area);
+                this.DrawPlot(g2, area);
+                g2.setClip(shape);
                 g2.setComposite(composite);
                 g2.setTransform(affineTransform);
             }
@@ -615,7 +615,7 @@ namespace cytanor.chart3d {
                 for (int index = 0; index < num; index++) {
                     string string1 = java.lang.String.valueOf(index);
                     Paint paint = supplier.getNextPaint();
-                    ((Map) this.paints).put((object) string1, (object) paint);
+                    ((Map) this.paints).put(string1, paint);
                 }
 
                 // Key "-1" gets its own colour. If the supplier has no more paints than indexes,
@@ -624,28 +624,28 @@ namespace cytanor.chart3d {
                 string str = java.lang.String.valueOf(-1);
                 int paintCount = supplier.GetPaintCount();
                 if (paintCount <= num)
-                    ((Map) this.paints).put((object) str,
-                        (object) ((Map) this.paints).get((object) java.lang.String.valueOf(paintCount - 1)));
+                    ((Map) this.paints).put(str,
+                        ((Map)this.paints).get(java.lang.String.valueOf(paintCount - 1)));
                 else
-                    ((Map) this.paints).put((object) str, (object) supplier.getNextPaint());
+                    ((Map) this.paints).put(str, supplier.getNextPaint());
             }
 
             // Colours follow the row index by default, or the column index when colouring by
             // columns.
             string str2 = java.lang.String.valueOf(!this.isColorByRows() ? column : row);
-            Paint result = (Paint) ((Map) this.paints).get((object) str2);
+            Paint result = (Paint) ((Map) this.paints).get(str2);
             // An index outside the built palette takes the supplier's next paint and caches it, so
             // it stays the same on later calls.
             if (result == null) {
                 result = this.getDrawingSupplier().getNextPaint();
-                ((Map) this.paints).put((object) str2, (object) result);
+                ((Map) this.paints).put(str2, result);
             }
             return result;
         }
 
         [IKVM.Attributes.LineNumberTable(new byte[] {159, 8, 98, 110})]
         public virtual void removeAxis(Integer type) {
-            ((Map) this.axes).remove((object) type);
+            ((Map) this.axes).remove(type);
         }
 
         [IKVM.Attributes.LineNumberTable(615)]

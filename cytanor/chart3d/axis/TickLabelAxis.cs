@@ -21,7 +21,7 @@ public class TickLabelAxis : Axis3D
 		: base(str, i)
 	{
 		// The constructor only accepts the two value axis types; the check is by reference.
-		if ((object)i != Axis3D.SummaryLeftAxisType && (object)i != Axis3D.SummaryRightAxisType)
+		if (i != Axis3D.SummaryLeftAxisType && i != Axis3D.SummaryRightAxisType)
 		{
 			throw new global::java.lang.IllegalArgumentException("'type' is not legal argument!");
 		}
@@ -46,7 +46,7 @@ public class TickLabelAxis : Axis3D
 			return numberFormat;
 		}
 		global::cytanor.jfree.data.Range range = plot3D.getRange();
-		global::cytanor.jfree.chart.axis.NumberTickUnit numberTickUnit = (global::cytanor.jfree.chart.axis.NumberTickUnit)StandardTickUnits.getCeilingTickUnit(range.getLength() / (double)divisions);
+		global::cytanor.jfree.chart.axis.NumberTickUnit numberTickUnit = (global::cytanor.jfree.chart.axis.NumberTickUnit)StandardTickUnits.getCeilingTickUnit(range.getLength() / divisions);
 		return numberTickUnit.getNumberFormatter();
 	}
 
@@ -94,7 +94,7 @@ public class TickLabelAxis : Axis3D
 				global::java.awt.geom.Line2D line2D = global::cytanor.chart3d.Chart3DHelper.GetTickLine(d, this, i, divisions);
 				OffsetLine(line2D);
 				global::java.awt.geom.Point2D point2D = GetLineStart(line2D);
-				double value = lowerBound + (double)i * (upperBound - lowerBound) / (double)divisions;
+				double value = lowerBound + i * (upperBound - lowerBound) / divisions;
 				string message = GetTickFormat(divisions).format(value);
 				org.jfree.ui.TextAnchor textAnchor = ((GetAnchor() != "TICK_LABELS_ANCHOR_LEFT") ? org.jfree.ui.TextAnchor.HALF_ASCENT_RIGHT : org.jfree.ui.TextAnchor.HALF_ASCENT_LEFT);
 				global::org.jfree.text.TextUtilities.drawAlignedString(message, d.GetGraphics(), (float)point2D.getX(), (float)point2D.getY(), textAnchor);

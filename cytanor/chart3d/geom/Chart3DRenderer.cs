@@ -59,7 +59,7 @@ namespace cytanor.chart3d.geom
 		[LineNumberTable(new byte[] { 159, 131, 162, 106 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Chart3DRenderer()
-			: this((java.awt.Graphics2D)null)
+			: this(null)
 		{
 		}
 
@@ -79,7 +79,7 @@ namespace cytanor.chart3d.geom
 			int y1 = (int)java.lang.Math.round(p1.Y());
 			int x2 = (int)java.lang.Math.round(p2.X());
 			int y2 = (int)java.lang.Math.round(p2.Y());
-			((java.awt.Graphics)graphics).drawLine(x1, y1, x2, y2);
+			graphics.drawLine(x1, y1, x2, y2);
 		}
 
 		[LineNumberTable(new byte[] { 159, 126, 66, 104 })]
@@ -192,7 +192,7 @@ namespace cytanor.chart3d.geom
 		{
 			if (graphics != null)
 			{
-				((java.awt.Graphics)graphics).setFont(font);
+				graphics.setFont(font);
 			}
 		}
 

@@ -19,7 +19,7 @@ namespace cytanor.chart3d.geom
 		/// GetItems fails.
 		/// </summary>
 		public Polygon3D(params Point4D[] points)
-			: this(Arrays.asList(points), (Paint)null)
+			: this(Arrays.asList(points), null)
 		{
 		}
 
@@ -35,7 +35,7 @@ namespace cytanor.chart3d.geom
 		}
 
 		public Polygon3D(List points)
-			: this(points, (Paint)null)
+			: this(points, null)
 		{
 		}
 

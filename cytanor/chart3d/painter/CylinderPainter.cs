@@ -85,12 +85,12 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 			}
 		}
 		global::java.awt.geom.GeneralPath generalPath = new global::java.awt.geom.GeneralPath();
-		((global::java.awt.geom.Path2D.Float)generalPath).moveTo((float)((global::java.awt.geom.Line2D)double2).getX1(), (float)((global::java.awt.geom.Line2D)double2).getY1());
-		((global::java.awt.geom.Path2D.Float)generalPath).lineTo((float)((global::java.awt.geom.Line2D)double2).getX2(), (float)((global::java.awt.geom.Line2D)double2).getY2());
-		((global::java.awt.geom.Path2D.Float)generalPath).lineTo((float)((global::java.awt.geom.Line2D)double3).getX2(), (float)((global::java.awt.geom.Line2D)double3).getY2());
-		((global::java.awt.geom.Path2D.Float)generalPath).lineTo((float)((global::java.awt.geom.Line2D)double3).getX1(), (float)((global::java.awt.geom.Line2D)double3).getY1());
-		((global::java.awt.geom.Path2D)generalPath).closePath();
-		return (global::java.awt.Shape)generalPath;
+		generalPath.moveTo((float)double2.getX1(), (float)double2.getY1());
+		generalPath.lineTo((float)double2.getX2(), (float)double2.getY2());
+		generalPath.lineTo((float)double3.getX2(), (float)double3.getY2());
+		generalPath.lineTo((float)double3.getX1(), (float)double3.getY1());
+		generalPath.closePath();
+		return generalPath;
 	}
 
 	/// <summary>
@@ -103,7 +103,7 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 		geom.Point4D d = ((num != 0) ? bar.GetCorner(1) : bar.GetCorner(5));
 		double value = d.Y();
 		global::java.awt.geom.Ellipse2D.Double shape = new global::java.awt.geom.Ellipse2D.Double(d.X(), d.Z(), bar.GetWidth(), bar.GetDepth());
-		global::java.awt.geom.PathIterator pathIterator = ((global::java.awt.geom.Ellipse2D)shape).getPathIterator((global::java.awt.geom.AffineTransform)null);
+		global::java.awt.geom.PathIterator pathIterator = shape.getPathIterator(null);
 		global::java.awt.geom.GeneralPath generalPath = new global::java.awt.geom.GeneralPath(pathIterator.getWindingRule());
 		float[] array = new float[6];
 		while (!pathIterator.isDone())
@@ -115,13 +115,13 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 			case 0:
 			{
 				geom.Point4D d4 = renderer.TransformPoint(geom.Point4D.FromCoords(array[0], value, array[1]));
-				((global::java.awt.geom.Path2D.Float)generalPath).moveTo((float)d4.X(), (float)d4.Y());
+				generalPath.moveTo((float)d4.X(), (float)d4.Y());
 				break;
 			}
 			case 1:
 			{
 				geom.Point4D d5 = renderer.TransformPoint(geom.Point4D.FromCoords(array[0], value, array[1]));
-				((global::java.awt.geom.Path2D.Float)generalPath).lineTo((float)d5.X(), (float)d5.Y());
+				generalPath.lineTo((float)d5.X(), (float)d5.Y());
 				break;
 			}
 			case 3:
@@ -129,23 +129,23 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 				geom.Point4D d2 = renderer.TransformPoint(geom.Point4D.FromCoords(array[0], value, array[1]));
 				geom.Point4D d3 = renderer.TransformPoint(geom.Point4D.FromCoords(array[2], value, array[3]));
 				geom.Point4D d6 = renderer.TransformPoint(geom.Point4D.FromCoords(array[4], value, array[5]));
-				((global::java.awt.geom.Path2D.Float)generalPath).curveTo((float)d2.X(), (float)d2.Y(), (float)d3.X(), (float)d3.Y(), (float)d6.X(), (float)d6.Y());
+				generalPath.curveTo((float)d2.X(), (float)d2.Y(), (float)d3.X(), (float)d3.Y(), (float)d6.X(), (float)d6.Y());
 				break;
 			}
 			case 2:
 			{
 				geom.Point4D d7 = renderer.TransformPoint(geom.Point4D.FromCoords(array[0], value, array[1]));
 				geom.Point4D d8 = renderer.TransformPoint(geom.Point4D.FromCoords(array[2], value, array[3]));
-				((global::java.awt.geom.Path2D.Float)generalPath).quadTo((float)d7.X(), (float)d7.Y(), (float)d8.X(), (float)d8.Y());
+				generalPath.quadTo((float)d7.X(), (float)d7.Y(), (float)d8.X(), (float)d8.Y());
 				break;
 			}
 			case 4:
-				((global::java.awt.geom.Path2D)generalPath).closePath();
+				generalPath.closePath();
 				break;
 			}
 			pathIterator.next();
 		}
-		return (global::java.awt.Shape)generalPath;
+		return generalPath;
 	}
 
 	/// <summary>
@@ -168,9 +168,9 @@ internal class CylinderPainter : object, ILinePainter, IFacePainter
 		if (paint is global::java.awt.Color)
 		{
 			global::java.awt.geom.Rectangle2D bounds2D = shape.getBounds2D();
-			global::java.awt.geom.Point2D.Double point = new global::java.awt.geom.Point2D.Double(((global::java.awt.geom.RectangularShape)bounds2D).getMinX(), ((global::java.awt.geom.RectangularShape)bounds2D).getMinY());
-			global::java.awt.geom.Point2D.Double x = new global::java.awt.geom.Point2D.Double(((global::java.awt.geom.RectangularShape)bounds2D).getMaxX(), ((global::java.awt.geom.RectangularShape)bounds2D).getMinY());
-			bodyPaint = new global::java.awt.GradientPaint((global::java.awt.geom.Point2D)point, (global::java.awt.Color)paint, (global::java.awt.geom.Point2D)x, (global::java.awt.Color)global::cytanor.jfree.chart.plot.PlotUtilities.getDarker(paint), false);
+			global::java.awt.geom.Point2D.Double point = new global::java.awt.geom.Point2D.Double(bounds2D.getMinX(), bounds2D.getMinY());
+			global::java.awt.geom.Point2D.Double x = new global::java.awt.geom.Point2D.Double(bounds2D.getMaxX(), bounds2D.getMinY());
+			bodyPaint = new global::java.awt.GradientPaint(point, (global::java.awt.Color)paint, x, (global::java.awt.Color)global::cytanor.jfree.chart.plot.PlotUtilities.getDarker(paint), false);
 		}
 		renderer.setPaint(global::cytanor.jfree.chart.plot.PlotUtilities.getDarker(paint));
 		renderer.fill(shape2);

@@ -74,8 +74,8 @@ namespace cytanor.chart3d.painter
 		{
 			ArrayList arrayList = new ArrayList();
 			CategoryDataset dataset = pd.getDataset();
-			int rowCount = ((Values2D)dataset).getRowCount();
-			int columnCount = ((Values2D)dataset).getColumnCount();
+			int rowCount = dataset.getRowCount();
+			int columnCount = dataset.getColumnCount();
 			double upperBound = (double)pd.getRange().getUpperBound();
 			double lowerBound = (double)pd.getRange().getLowerBound();
 			double num = 2;
@@ -118,11 +118,11 @@ namespace cytanor.chart3d.painter
 					double num6;
 					if (num5 > 0)
 					{
-						num6 = (double)(num5 - Math.max((double)0, lowerBound));
+						num6 = (double)(num5 - Math.max(0, lowerBound));
 					}
 					else
 					{
-						num6 = (double)(Math.min((double)0, upperBound) - num5);
+						num6 = (double)(Math.min(0, upperBound) - num5);
 					}
 					// Bar height maps the value span onto the 2-unit cube. Example: range 0..10,
 					// value 5 gives num6 = 5 and height 2*5/10 = 1. A zero-width range (upper
@@ -143,7 +143,7 @@ namespace cytanor.chart3d.painter
 						// range is all negative), so its base is raised to the zero line's height
 						// less its own height. Example: range -10..10, value -4 gives height 0.4
 						// and base offset 2*(0-(-10)-4)/20 = 0.6.
-						d = d.OffsetY(num * (Math.min((double)0, upperBound) - lowerBound - num6) / (upperBound - lowerBound));
+						d = d.OffsetY(num * (Math.min(0, upperBound) - lowerBound - num6) / (upperBound - lowerBound));
 					}
 					Bar3D f = styleGap.CreateBar(i, j, d, num2, num3, b);
 					// ShadedBlock draws a short block at the bar's end in place of the full bar,
@@ -207,8 +207,8 @@ namespace cytanor.chart3d.painter
 		{
 			ArrayList arrayList = new ArrayList();
 			CategoryDataset dataset = pd.getDataset();
-			int rowCount = ((Values2D)dataset).getRowCount();
-			int columnCount = ((Values2D)dataset).getColumnCount();
+			int rowCount = dataset.getRowCount();
+			int columnCount = dataset.getColumnCount();
 			double upperBound = (double)pd.getRange().getUpperBound();
 			double lowerBound = (double)pd.getRange().getLowerBound();
 			double num = 2;

@@ -32,7 +32,7 @@ public class ShapePainter
 		}
 		// Width is measured with the summary font before that font is set on the renderer, so the
 		// centring uses the right metrics whatever font was active.
-		int num3 = ((java.awt.Graphics)renderer.GetGraphics()).getFontMetrics(plot3D.getSummaryValuesFont()).stringWidth(text);
+		int num3 = renderer.GetGraphics().getFontMetrics(plot3D.getSummaryValuesFont()).stringWidth(text);
 		geom.Point4D d = renderer.TransformPoint(bar.GetTopCenter());
 		int x = IKVM.Runtime.ByteCodeHelper.d2i(d.X()) - num3 / 2;
 		// The 3 pixel lift keeps the baseline just clear of the bar's top face.
@@ -45,7 +45,7 @@ public class ShapePainter
 	private static void SortByDepth(geom.Chart3DRenderer renderer, geom.Polygon3D[] arr)
 	{
 		// Sorting is in place, so the caller's array order changes.
-		java.util.Arrays.sort((object[])arr, new DepthComparator(renderer));
+		java.util.Arrays.sort(arr, new DepthComparator(renderer));
 	}
 
 	/// <summary>
@@ -108,37 +108,37 @@ public class ShapePainter
 
 		public java.util.Comparator thenComparing(java.util.Comparator other)
 		{
-			return java.util.Comparator.__n992a14a2cb15bee3f22bad92((java.util.Comparator)this, other);
+			return java.util.Comparator.__n992a14a2cb15bee3f22bad92(this, other);
 		}
 
 		public java.util.Comparator reversed()
 		{
-			return java.util.Comparator.__n0fc25931f46fc65a052dbe47((java.util.Comparator)this);
+			return java.util.Comparator.__n0fc25931f46fc65a052dbe47(this);
 		}
 
 		public java.util.Comparator thenComparing(java.util.function.Function keyExtractor, java.util.Comparator keyComparator)
 		{
-			return java.util.Comparator.__n992a14a2cb15bee3f22bad92((java.util.Comparator)this, keyExtractor, keyComparator);
+			return java.util.Comparator.__n992a14a2cb15bee3f22bad92(this, keyExtractor, keyComparator);
 		}
 
 		public java.util.Comparator thenComparing(java.util.function.Function keyExtractor)
 		{
-			return java.util.Comparator.__n992a14a2cb15bee3f22bad92((java.util.Comparator)this, keyExtractor);
+			return java.util.Comparator.__n992a14a2cb15bee3f22bad92(this, keyExtractor);
 		}
 
 		public java.util.Comparator thenComparingInt(java.util.function.ToIntFunction keyExtractor)
 		{
-			return java.util.Comparator.__nb04b953c84fde04b7646fdaf((java.util.Comparator)this, keyExtractor);
+			return java.util.Comparator.__nb04b953c84fde04b7646fdaf(this, keyExtractor);
 		}
 
 		public java.util.Comparator thenComparingLong(java.util.function.ToLongFunction keyExtractor)
 		{
-			return java.util.Comparator.__na9863834c1fecd6e3862a9ac((java.util.Comparator)this, keyExtractor);
+			return java.util.Comparator.__na9863834c1fecd6e3862a9ac(this, keyExtractor);
 		}
 
 		public java.util.Comparator thenComparingDouble(java.util.function.ToDoubleFunction keyExtractor)
 		{
-			return java.util.Comparator.__nf585929e0bbd59de4c59f838((java.util.Comparator)this, keyExtractor);
+			return java.util.Comparator.__nf585929e0bbd59de4c59f838(this, keyExtractor);
 		}
 
 		bool java.util.Comparator.equals(object other)
