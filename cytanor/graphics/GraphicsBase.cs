@@ -199,7 +199,7 @@ namespace cytanor.graphics
             Shape @new = clip;
             if (clip != null)
             {
-                clip = currentTransform.createTransformedShape((Shape) clip);
+                clip = currentTransform.createTransformedShape(clip);
             }
 
             transformedClip = clip;
@@ -240,7 +240,7 @@ namespace cytanor.graphics
             currentComposite = AlphaComposite.SrcOver;
             currentPaint = DefaultColor;
             // The map is null, so the hints start out empty.
-            renderingHints = new RenderingHints((Map) null);
+            renderingHints = new RenderingHints(null);
             currentFont = DEFAULT_FONT;
             currentStroke = new BasicStroke(1f);
             currentTransform = new AffineTransform();
@@ -360,7 +360,7 @@ namespace cytanor.graphics
             GraphicsBase obj = (GraphicsBase) base.clone();
             GraphicsBase obj2 = obj;
             obj2.currentTransform = new AffineTransform(currentTransform);
-            ((GraphicsBase) obj).renderingHints = (RenderingHints) renderingHints.clone();
+            obj.renderingHints = (RenderingHints) renderingHints.clone();
             return obj;
         }
 

@@ -86,7 +86,7 @@ namespace cytanor.graphics.buffered
 						graphics.drawImage(ReadImage(input), input.readInt(), input.readInt(), ReadColor(input), null);
 						break;
 					case 14:
-						graphics.drawImage((java.awt.image.BufferedImage)ReadImage(input), (java.awt.image.BufferedImageOp)null, input.readInt(), input.readInt());
+						graphics.drawImage((java.awt.image.BufferedImage)ReadImage(input), null, input.readInt(), input.readInt());
 						break;
 					case 15:
 						graphics.drawImage(ReadImage(input), input.readInt(), input.readInt(), input.readInt(), input.readInt(), input.readInt(), input.readInt(), input.readInt(), input.readInt(), null);
@@ -167,7 +167,7 @@ namespace cytanor.graphics.buffered
 						graphics.scale(input.readDouble(), input.readDouble());
 						break;
 					case 41:
-						graphics.setPaint((java.awt.Paint)ReadColor(input));
+						graphics.setPaint(ReadColor(input));
 						break;
 					case 42:
 						graphics.setPaint(new java.awt.GradientPaint(input.readFloat(), input.readFloat(), ReadColor(input), input.readFloat(), input.readFloat(), ReadColor(input), input.readBoolean()));

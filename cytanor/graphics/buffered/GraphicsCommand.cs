@@ -43,7 +43,7 @@ namespace cytanor.graphics.buffered
             {
                 string message = new java.lang.StringBuilder()
                     .append("Keine Methode mit diesem Namen vorhanden:")
-                    .append((object)f).toString();
+                    .append(f).toString();
                 throw new java.lang.IllegalArgumentException(message);
             }
 
@@ -102,7 +102,7 @@ namespace cytanor.graphics.buffered
                             // that ScaleDownImage changed.
                             if (resampleHigherImages != 0 && currentTransform != null)
                             {
-                                xformImage = this.ScaleDownImage((Graphics2D)lgd, currentTransform, xformImage);
+                                xformImage = this.ScaleDownImage(lgd, currentTransform, xformImage);
                             }
 
                             AffineTransform imageTransform = (AffineTransform)args[1];
@@ -305,7 +305,7 @@ namespace cytanor.graphics.buffered
                             bool sunGraphics = IsSunGraphics(lgd);
                             if (resampleHigherImages != 0 && currentTransform != null && sunGraphics)
                             {
-                                image = this.ScaleDownImage((Graphics2D)lgd, currentTransform, image);
+                                image = this.ScaleDownImage(lgd, currentTransform, image);
                             }
 
                             lgd.drawImage(image, ((java.lang.Integer)args[1]).intValue(), ((java.lang.Integer)args[2])
@@ -324,7 +324,7 @@ namespace cytanor.graphics.buffered
                             bool sunGraphics = IsSunGraphics(lgd);
                             if (resampleHigherImages != 0 && currentTransform != null && sunGraphics)
                             {
-                                image = this.ScaleDownImage((Graphics2D)lgd, currentTransform, image);
+                                image = this.ScaleDownImage(lgd, currentTransform, image);
                             }
 
                             lgd.drawImage(image, ((java.lang.Integer)args[1]).intValue(), ((java.lang.Integer)args[2])
@@ -396,8 +396,8 @@ namespace cytanor.graphics.buffered
                             {
                                 java.awt.Image scaled = this.ScaleImageToSize(java.lang.Integer.valueOf(targetWidth), java.lang.Integer
                                     .valueOf(targetHeight), image);
-                                sx2 = sx1 + xDirection * scaled.getWidth((ImageObserver)null);
-                                sy2 = sy1 + yDirection * scaled.getHeight((ImageObserver)null);
+                                sx2 = sx1 + xDirection * scaled.getWidth(null);
+                                sy2 = sy1 + yDirection * scaled.getHeight(null);
                                 image = scaled;
                             }
 
@@ -426,8 +426,8 @@ namespace cytanor.graphics.buffered
                             {
                                 java.awt.Image scaled = this.ScaleImageToSize(java.lang.Integer.valueOf(targetWidth), java.lang.Integer
                                     .valueOf(targetHeight), image);
-                                sx2 = sx1 + xDirection * scaled.getWidth((ImageObserver)null);
-                                sy2 = sy1 + yDirection * scaled.getHeight((ImageObserver)null);
+                                sx2 = sx1 + xDirection * scaled.getWidth(null);
+                                sy2 = sy1 + yDirection * scaled.getHeight(null);
                                 image = scaled;
                             }
 
@@ -584,7 +584,7 @@ namespace cytanor.graphics.buffered
                 {
                     string message = new java.lang.StringBuilder()
                         .append("Falsche Parameter-Typen übergeben für ")
-                        .append((object)commandType)
+                        .append(commandType)
                         .toString();
                     throw new java.lang.IllegalStateException(message, ex);
                 }
@@ -770,9 +770,9 @@ namespace cytanor.graphics.buffered
                             java.awt.geom.Point2D focus = radial.getFocusPoint();
                             @out.writeFloat((float)focus.getX());
                             @out.writeFloat((float)focus.getY());
-                            this.WriteFloats(@out, ((java.awt.MultipleGradientPaint)radial).getFractions());
-                            this.WriteColors(@out, ((java.awt.MultipleGradientPaint)radial).getColors());
-                            @out.writeInt(((java.lang.Enum)((java.awt.MultipleGradientPaint)radial).getCycleMethod())
+                            this.WriteFloats(@out, radial.getFractions());
+                            this.WriteColors(@out, radial.getColors());
+                            @out.writeInt(radial.getCycleMethod()
                                 .ordinal());
                             break;
 
@@ -784,13 +784,13 @@ namespace cytanor.graphics.buffered
                             java.awt.geom.Point2D endPoint = linear.getEndPoint();
                             @out.writeFloat((float)endPoint.getX());
                             @out.writeFloat((float)endPoint.getY());
-                            this.WriteFloats(@out, ((java.awt.MultipleGradientPaint)linear).getFractions());
-                            this.WriteColors(@out, ((java.awt.MultipleGradientPaint)linear).getColors());
-                            @out.writeInt(((java.lang.Enum)((java.awt.MultipleGradientPaint)linear).getCycleMethod())
+                            this.WriteFloats(@out, linear.getFractions());
+                            this.WriteColors(@out, linear.getColors());
+                            @out.writeInt(linear.getCycleMethod()
                                 .ordinal());
-                            @out.writeInt(((java.lang.Enum)((java.awt.MultipleGradientPaint)linear).getColorSpace())
+                            @out.writeInt(linear.getColorSpace()
                                 .ordinal());
-                            this.WriteTransform(@out, ((java.awt.MultipleGradientPaint)linear).getTransform());
+                            this.WriteTransform(@out, linear.getTransform());
                             break;
 
                         case 32:
@@ -1000,7 +1000,7 @@ namespace cytanor.graphics.buffered
                 // a zero-size BufferedImage. In that case the transform can stay below 0.5.
                 while ((java.lang.Math.abs(afftranNew.getScaleX()) < 0.5 ||
                             java.lang.Math.abs(afftranNew.getScaleY()) < 0.5) &&
-                       (i.getWidth((ImageObserver)null) > 1 && i.getHeight((ImageObserver)null) > 1))
+                       (i.getWidth(null) > 1 && i.getHeight(null) > 1))
                 {
                     try
                     {
@@ -1016,18 +1016,18 @@ namespace cytanor.graphics.buffered
                             type = 1;
                         }
 
-                        BufferedImage resizedImage = new BufferedImage(i.getWidth((ImageObserver)null) / 2,
-                            i.getHeight((ImageObserver)null) / 2, type);
+                        BufferedImage resizedImage = new BufferedImage(i.getWidth(null) / 2,
+                            i.getHeight(null) / 2, type);
                         Graphics2D g = (Graphics2D)resizedImage.getGraphics();
                         g.setRenderingHint(RenderingHints.KEY_INTERPOLATION,
                             RenderingHints.VALUE_INTERPOLATION_BILINEAR);
-                        g.drawImage(i, 0, 0, resizedImage.getWidth(), resizedImage.getHeight(), (ImageObserver)null);
+                        g.drawImage(i, 0, 0, resizedImage.getWidth(), resizedImage.getHeight(), null);
                         i = resizedImage;
                     }
                     catch (System.Exception ex) when (ex is System.OutOfMemoryException || ex is java.lang.OutOfMemoryError)
                     {
-                        i = i.getScaledInstance(i.getWidth((ImageObserver)null) / 2,
-                            i.getHeight((ImageObserver)null) / 2, java.awt.Image.SCALE_SMOOTH);
+                        i = i.getScaledInstance(i.getWidth(null) / 2,
+                            i.getHeight(null) / 2, java.awt.Image.SCALE_SMOOTH);
                     }
 
                     afftranNew.scale(2.0, 2.0);
@@ -1046,7 +1046,7 @@ namespace cytanor.graphics.buffered
         {
             RenderingHints.Key ky = (RenderingHints.Key)parameters.get(0);
             object value = parameters.get(1);
-            this.WriteRenderingHints(@do, (Map)Collections.singletonMap(ky, value));
+            this.WriteRenderingHints(@do, Collections.singletonMap(ky, value));
         }
 
         /// <summary>
@@ -1070,7 +1070,7 @@ namespace cytanor.graphics.buffered
                 @do.writeByte(1);
                 @do.writeInt(0);
                 @do.writeFloat(bc.getAlpha());
-                @do.writeByte((int)(sbyte)bc.getMode().getId());
+                @do.writeByte((sbyte)bc.getMode().getId());
                 int hasMask = bc.getMask() == null ? 0 : 1;
                 @do.writeBoolean(hasMask != 0);
                 if (hasMask != 0)
@@ -1422,25 +1422,25 @@ namespace cytanor.graphics.buffered
         {
             // The loop also stops once either side reaches 1 px, because halving further would
             // give a zero-size BufferedImage.
-            while ((i3.getWidth((ImageObserver)null) > i1.intValue() * 2 ||
-                    i3.getHeight((ImageObserver)null) > i2.intValue() * 2) &&
-                   (i3.getWidth((ImageObserver)null) > 1 && i3.getHeight((ImageObserver)null) > 1))
+            while ((i3.getWidth(null) > i1.intValue() * 2 ||
+                    i3.getHeight(null) > i2.intValue() * 2) &&
+                   (i3.getWidth(null) > 1 && i3.getHeight(null) > 1))
             {
                 try
                 {
-                    BufferedImage resizedImage = new BufferedImage(i3.getWidth((ImageObserver)null) / 2,
-                        i3.getHeight((ImageObserver)null) / 2,
+                    BufferedImage resizedImage = new BufferedImage(i3.getWidth(null) / 2,
+                        i3.getHeight(null) / 2,
                         !(i3 is BufferedImage) || ((BufferedImage)i3).getType() == 0 ? 2 : ((BufferedImage)i3).getType());
                     Graphics2D g = (Graphics2D)resizedImage.getGraphics();
                     g.setRenderingHint(RenderingHints.KEY_INTERPOLATION,
                         RenderingHints.VALUE_INTERPOLATION_BILINEAR);
-                    g.drawImage(i3, 0, 0, resizedImage.getWidth(), resizedImage.getHeight(), (ImageObserver)null);
+                    g.drawImage(i3, 0, 0, resizedImage.getWidth(), resizedImage.getHeight(), null);
                     i3 = resizedImage;
                 }
                 catch (System.Exception ex) when (ex is System.OutOfMemoryException || ex is java.lang.OutOfMemoryError)
                 {
-                    i3 = i3.getScaledInstance(i3.getWidth((ImageObserver)null) / 2,
-                        i3.getHeight((ImageObserver)null) / 2, java.awt.Image.SCALE_SMOOTH);
+                    i3 = i3.getScaledInstance(i3.getWidth(null) / 2,
+                        i3.getHeight(null) / 2, java.awt.Image.SCALE_SMOOTH);
                 }
             }
 
@@ -1476,7 +1476,7 @@ namespace cytanor.graphics.buffered
             else
             {
                 // A null transform yields the shape's own untransformed coordinates.
-                java.awt.geom.PathIterator path = shape.getPathIterator((AffineTransform)null);
+                java.awt.geom.PathIterator path = shape.getPathIterator(null);
                 int windingRule = path.getWindingRule();
                 @do.writeInt(windingRule);
                 float[] curData = new float[6];
@@ -1541,7 +1541,7 @@ namespace cytanor.graphics.buffered
         /// </summary>
         public virtual object[] GetParameters()
         {
-            return this.parameters != null ? (object[])this.parameters.toArray() : null;
+            return this.parameters != null ? this.parameters.toArray() : null;
         }
 
         public override string toString()
@@ -1572,7 +1572,7 @@ namespace cytanor.graphics.buffered
                     else if (param is java.awt.geom.GeneralPath)
                     {
                         java.awt.geom.GeneralPath path = (java.awt.geom.GeneralPath)param;
-                        java.awt.geom.PathIterator pi = path.getPathIterator((AffineTransform)null);
+                        java.awt.geom.PathIterator pi = path.getPathIterator(null);
                         int windingRule = pi.getWindingRule();
                         sb.append("windingRule=")
                             .append(windingRule);

@@ -187,7 +187,7 @@ namespace cytanor.graphics.buffered
 			if (this.currentBounds != null)
 			{
 				// Arc type 2 is a pie, matching the filled area of fillArc.
-				this.currentBounds.add(new Arc2D.Float((float)x, (float)y, (float)width, (float)height, (float)startAngle, (float)arcAngle, 2).getBounds());
+				this.currentBounds.add(new Arc2D.Float(x, y, width, height, startAngle, arcAngle, 2).getBounds());
 			}
 		}
 
@@ -221,7 +221,7 @@ namespace cytanor.graphics.buffered
 			if (this.currentBounds != null)
 			{
 				// Arc type 0 is an open arc, matching the outline drawn by drawArc.
-				this.addStrokedBounds(new Arc2D.Float((float)x, (float)y, (float)width, (float)height, (float)startAngle, (float)arcAngle, 0));
+				this.addStrokedBounds(new Arc2D.Float(x, y, width, height, startAngle, arcAngle, 0));
 			}
 		}
 
@@ -231,7 +231,7 @@ namespace cytanor.graphics.buffered
 			base.drawLine(x1, y1, x2, y2);
 			if (this.currentBounds != null)
 			{
-				this.addStrokedBounds(new Line2D.Float((float)x1, (float)y1, (float)x2, (float)y2));
+				this.addStrokedBounds(new Line2D.Float(x1, y1, x2, y2));
 			}
 		}
 
@@ -251,7 +251,7 @@ namespace cytanor.graphics.buffered
 			base.drawOval(x, y, width, height);
 			if (this.currentBounds != null)
 			{
-				this.addStrokedBounds(new Ellipse2D.Double((double)x, (double)y, (double)width, (double)height));
+				this.addStrokedBounds(new Ellipse2D.Double(x, y, width, height));
 			}
 		}
 
@@ -347,13 +347,13 @@ namespace cytanor.graphics.buffered
 					// times scaleFactor; for example, maxScale 2 and scaleFactor 4 give 8 texture
 					// pixels per user unit.
 					double num = PaintTransformingBufferedGraphics.PaintEntry.GetMaxScale(paintEntry) * this.scaleFactor;
-					double num2 = java.lang.Math.max(num * (double)rectangle.width, num * (double)rectangle.height);
+					double num2 = java.lang.Math.max(num * rectangle.width, num * rectangle.height);
 					// Shrinks the scale so the longer side fits maxTextureSize: a 200x100 area at
 					// scale 8 is 1600 pixels wide, so the scale becomes 8*512/1600 = 2.56, giving
 					// a 512x256 texture.
-					if (num2 > (double)this.maxTextureSize)
+					if (num2 > this.maxTextureSize)
 					{
-						num *= (double)this.maxTextureSize / num2;
+						num *= this.maxTextureSize / num2;
 					}
 					AffineTransform scaleInstance = AffineTransform.getScaleInstance(num, num);
 					Rectangle bounds = scaleInstance.createTransformedShape(rectangle).getBounds();

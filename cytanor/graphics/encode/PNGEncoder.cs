@@ -32,7 +32,7 @@ namespace cytanor.graphics.encode
 			byte[] retVal;
 			// Fast path only when the requested size matches the source and the image is already a
 			// RenderedImage; otherwise it is redrawn.
-			if (imageHeight == img.getHeight(_observer) && imageWidth == img.getWidth(_observer) && ((System.Object) img is RenderedImage))
+			if (imageHeight == img.getHeight(_observer) && imageWidth == img.getWidth(_observer) && (img is RenderedImage))
 			{
 				retVal = PNGEncoder.getPNGImageData((RenderedImage) img);
 				// A null result from direct encoding falls through to the redraw path instead of
