@@ -238,10 +238,10 @@ namespace cytanor.problemfinder.i18n
 					// Every paragraph part is assumed to be an AbstractFontElement; other part
 					// types make the cast throw.
 					AbstractFontElement abstractFontElement = (AbstractFontElement) paragraph.getPart(j);
-					if (((System.Object) abstractFontElement is FieldPart)) {
+					if ((abstractFontElement is FieldPart)) {
 						stringBuilder.append(abstractFontElement.getField().getPlaceholderName());
 					}
-					if (((System.Object) abstractFontElement is TextPart)) {
+					if ((abstractFontElement is TextPart)) {
 						stringBuilder.append(((TextPart) abstractFontElement).getText());
 					}
 				}
@@ -265,7 +265,7 @@ namespace cytanor.problemfinder.i18n
 				string totalText = getTotalText(text);
 				// Texts over 13 characters are cut to 10 plus "...", so the result is never longer
 				// than 13; e.g. 20 characters become 10 plus three dots.
-				if (((string) totalText).Length > 13)
+				if (totalText.Length > 13)
 				{
 					totalText = totalText.Substring(0, 10) + "...";
 				}

@@ -32,7 +32,7 @@ namespace cytanor.problemfinder.rules
 						// Pictures are scaled in height by the same ratio to keep their aspect.
 						// For example, a limit of 500 and a width of 800 give 0.625, so a height
 						// of 400 becomes 250.
-						double d = (double)MaxWidth / (double)TargetElement.getWidth();
+						double d = MaxWidth / (double)TargetElement.getWidth();
 						ls.setHeight((int)java.lang.Math.floor(ls.getHeight() * d));
 					}
 					if (TargetElement is global::cytanor.report.AbstractLineElement)

@@ -58,7 +58,7 @@ namespace cytanor.problemfinder.rules
 					// A non-negative error code counts as an error; a negative one only as a
 					// warning.
 					ProblemFinderWarning.Type type = ((ex3.getErrorCode() >= 0) ? ProblemFinderWarning.Type.ErrorInstance : ProblemFinderWarning.Type.WarningInstance);
-					string info = ((ex3.getErrorCode() >= 0) ? i18n.Msg.getMsg("ProblemFinder.Rule.FieldValid.warn", (object)text) : i18n.Msg.getMsg("ProblemFinder.Rule.FieldValid.warning", (object)text));
+					string info = ((ex3.getErrorCode() >= 0) ? i18n.Msg.getMsg("ProblemFinder.Rule.FieldValid.warn", text) : i18n.Msg.getMsg("ProblemFinder.Rule.FieldValid.warning", text));
 					result = new ProblemFinderWarningImpl(f, type, this, info, text, new AbstractAction[0]);
 				}
 				return result;
@@ -137,7 +137,7 @@ namespace cytanor.problemfinder.rules
 				{
 					Validity.States state = validity.getState();
 					string fieldDisplayName = i18n.Msg.getFieldDisplayName(f);
-					string info = i18n.Msg.getMsg("ProblemFinder.Rule.FieldValid.warn", (object)fieldDisplayName);
+					string info = i18n.Msg.getMsg("ProblemFinder.Rule.FieldValid.warn", fieldDisplayName);
 					if (validity.getErrorData() is ReportException)
 					{
 						ReportException er = (ReportException)validity.getErrorData();

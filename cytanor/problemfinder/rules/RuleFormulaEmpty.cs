@@ -27,7 +27,7 @@ namespace cytanor.problemfinder.rules
 			if (formulaField.isEmpty())
 			{
 				string name = formulaField.getName();
-				string msg = i18n.Msg.getMsg("ProblemFinder.Rule.FormulaEmpty.warn", (object)name);
+				string msg = i18n.Msg.getMsg("ProblemFinder.Rule.FormulaEmpty.warn", name);
 				result = new ProblemFinderWarningImpl(formulaField, ProblemFinderWarning.Type.WarningInstance, this, msg, name, new AbstractAction[0]);
 			}
 			return result;

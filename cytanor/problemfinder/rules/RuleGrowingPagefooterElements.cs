@@ -38,7 +38,7 @@ namespace cytanor.problemfinder.rules
 					warningType = ProblemFinderWarning.Type.InfoInstance;
 				}
 				string elementDisplayName = i18n.Msg.getElementDisplayName(element);
-				string msg = i18n.Msg.getMsg("ProblemFinder.Rule.PageFooterCanGrow.warn", (object)elementDisplayName);
+				string msg = i18n.Msg.getMsg("ProblemFinder.Rule.PageFooterCanGrow.warn", elementDisplayName);
 				return new ProblemFinderWarningImpl(element, warningType, this, msg, elementDisplayName, new AbstractAction[]
 				{
 					disableCanGrowAction

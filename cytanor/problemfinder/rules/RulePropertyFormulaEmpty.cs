@@ -31,7 +31,7 @@ namespace cytanor.problemfinder.rules
 				ClearFormulaAction clearFormulaAction = new ClearFormulaAction(this, i18n.Msg.getMsg("ProblemFinder.Rule.PropertyFormulaEmpty.AutofixDetail"), ff);
 				string name = ff.getName();
 				// Reported only as a hint, since such a formula has no effect.
-				return new ProblemFinderWarningImpl(ff, ProblemFinderWarning.Type.InfoInstance, this, i18n.Msg.getMsg("ProblemFinder.Rule.FormulaEmpty.warn", (object)name), name, new AbstractAction[]
+				return new ProblemFinderWarningImpl(ff, ProblemFinderWarning.Type.InfoInstance, this, i18n.Msg.getMsg("ProblemFinder.Rule.FormulaEmpty.warn", name), name, new AbstractAction[]
 				{
 					clearFormulaAction
 				});
