@@ -32,7 +32,7 @@ namespace cytanor.logging{
         public static void addLoggers(params string[] loggers) {
             // addAll returns true only when at least one name was not already present. Duplicates
             // or an empty array therefore skip the refresh of all loggers.
-            if (CoreLoggers.coreLoggers.addAll((global::java.util.Collection)global::java.util.Arrays.asList((object[])loggers))) {
+            if (CoreLoggers.coreLoggers.addAll(global::java.util.Arrays.asList(loggers))) {
                 global::cytanor.logging.DefaultLogger.updateAllLoggers();
             }
         }
@@ -49,7 +49,7 @@ namespace cytanor.logging{
         static CoreLoggers() {
             // The set is backed by ConcurrentHashMap, so callers on several threads can add names
             // without a shared lock. A null name is rejected with NullPointerException.
-            global::cytanor.logging.CoreLoggers.coreLoggers = global::java.util.Collections.newSetFromMap((global::java.util.Map)((global::java.util.Map)(new global::java.util.concurrent.ConcurrentHashMap())));
+            global::cytanor.logging.CoreLoggers.coreLoggers = global::java.util.Collections.newSetFromMap((global::java.util.Map)(new global::java.util.concurrent.ConcurrentHashMap()));
             global::cytanor.logging.LogManager.getConfigLogger();
             global::cytanor.logging.CoreLoggers.addLoggers(new string[] {
                         "Config"});

@@ -117,7 +117,7 @@ namespace cytanor.logging{
             130, 247, 
             90})]
         static DefaultLogger() {
-            ((global::java.util.concurrent.ForkJoinPool)global::java.util.concurrent.ForkJoinPool.commonPool()).execute(((global::java.lang.Runnable)(new global::cytanor.logging.DefaultLogger.InitRunnable())));
+            global::java.util.concurrent.ForkJoinPool.commonPool().execute(new global::cytanor.logging.DefaultLogger.InitRunnable());
         }
         
         /// <summary>
@@ -149,7 +149,7 @@ namespace cytanor.logging{
                 // field is published, then all loggers re-read it. If base.setValue throws
                 // IllegalArgumentException, nothing is published or refreshed.
                 base.setValue(strValue);
-                cytanor.logging.DefaultLogger.setLogLevelsValue(((global::cytanor.config.ConfigValue)(this)));
+                cytanor.logging.DefaultLogger.setLogLevelsValue(this);
                 cytanor.logging.DefaultLogger.updateAllLoggers();
             }
         }
@@ -182,7 +182,7 @@ namespace cytanor.logging{
                 // Same order as for the level defaults: store, publish, then refresh. A rejected
                 // value leaves the loggers untouched.
                 base.setValue(strValue);
-                cytanor.logging.DefaultLogger.setLogEnabledValue(((global::cytanor.config.ConfigValue)(this)));
+                cytanor.logging.DefaultLogger.setLogEnabledValue(this);
                 cytanor.logging.DefaultLogger.updateAllLoggers();
             }
         }

@@ -137,7 +137,7 @@ namespace cytanor.logging
             {
                 throw new IllegalStateException(new StringBuilder().append("Duplicate event log: ").append(name).toString());
             }
-            EventLog.eventLogs.add((object)eventLog);
+            EventLog.eventLogs.add(eventLog);
             return eventLog;
         }
 
@@ -176,7 +176,7 @@ namespace cytanor.logging
         {
             this.dispatcher = new EventDispatcher(false);
             // Rejects a null name before it is stored, since hashCode and equals dereference it.
-            Objects.requireNonNull((object)name);
+            Objects.requireNonNull(name);
             this.name = name;
             // Each log listens only to its own dispatcher, so dispatched write actions receive
             // this instance as their argument.

@@ -181,8 +181,8 @@ namespace cytanor.logging
                 IOFunctions.copyData(fastBufferedInputStream, zipOutputStream);
                 zipOutputStream.closeEntry();
                 zipOutputStream.finish();
-                ((DeflaterOutputStream)zipOutputStream).flush();
-                ((global::java.io.OutputStream)fileOutputStream).flush();
+                zipOutputStream.flush();
+                fileOutputStream.flush();
                 fastBufferedInputStream.close();
             }
             finally
@@ -302,27 +302,27 @@ namespace cytanor.logging
             }
 
             [HideFromJava]
-            public Comparator thenComparing(Comparator obj) => Comparator.__DefaultMethods.thenComparing((Comparator)this, obj);
+            public Comparator thenComparing(Comparator obj) => Comparator.__DefaultMethods.thenComparing(this, obj);
 
             [HideFromJava]
-            public Comparator reversed() => Comparator.__DefaultMethods.reversed((Comparator)this);
+            public Comparator reversed() => Comparator.__DefaultMethods.reversed(this);
 
             [HideFromJava]
-            public Comparator thenComparing(Function function, Comparator obj) => Comparator.__DefaultMethods.thenComparing((Comparator)this, function, obj);
+            public Comparator thenComparing(Function function, Comparator obj) => Comparator.__DefaultMethods.thenComparing(this, function, obj);
 
             [HideFromJava]
-            public Comparator thenComparing(Function function) => Comparator.__DefaultMethods.thenComparing((Comparator)this, function);
+            public Comparator thenComparing(Function function) => Comparator.__DefaultMethods.thenComparing(this, function);
 
             [HideFromJava]
-            public Comparator thenComparingInt(ToIntFunction obj) => Comparator.__DefaultMethods.thenComparingInt((Comparator)this, obj);
+            public Comparator thenComparingInt(ToIntFunction obj) => Comparator.__DefaultMethods.thenComparingInt(this, obj);
 
             [HideFromJava]
-            public Comparator thenComparingLong(ToLongFunction obj) => Comparator.__DefaultMethods.thenComparingLong((Comparator)this, obj);
+            public Comparator thenComparingLong(ToLongFunction obj) => Comparator.__DefaultMethods.thenComparingLong(this, obj);
 
             [HideFromJava]
-            public Comparator thenComparingDouble(ToDoubleFunction obj) => Comparator.__DefaultMethods.thenComparingDouble((Comparator)this, obj);
+            public Comparator thenComparingDouble(ToDoubleFunction obj) => Comparator.__DefaultMethods.thenComparingDouble(this, obj);
 
-            bool Comparator.equals(object obj) => global::java.lang.Object.instancehelper_equals((object)this, obj);
+            bool Comparator.equals(object obj) => global::java.lang.Object.instancehelper_equals(this, obj);
         }
 
         [SpecialName]

@@ -53,7 +53,7 @@ namespace cytanor.logging
             {
                 stamp = df.format(new java.util.Date());
             }
-            string text0 = new StringBuilder().append('[').append(module).append(',').append((object)level).append(',').append(stamp).append(',').append(logID).append("] ").toString();
+            string text0 = new StringBuilder().append('[').append(module).append(',').append(level).append(',').append(stamp).append(',').append(logID).append("] ").toString();
             StringTokenizer tokenizer = new StringTokenizer(message, "\n\r");
             while (tokenizer.hasMoreTokens())
             {
@@ -74,7 +74,7 @@ namespace cytanor.logging
             if (!traceCounter.traceLimitExceeded(le))
             {
                 StringWriter stringWriter0 = new StringWriter();
-                Throwable.instancehelper_printStackTrace(throwable, new PrintWriter((Writer)stringWriter0));
+                Throwable.instancehelper_printStackTrace(throwable, new PrintWriter(stringWriter0));
                 // SQLExceptions can chain further exceptions that printStackTrace does not show,
                 // so each one is appended.
                 if (throwable is SQLException sqlException)
@@ -86,7 +86,7 @@ namespace cytanor.logging
                         {
                             break;
                         }
-                        stringWriter0.write(new StringBuilder().append("\n\t").append((object)sqlException).toString());
+                        stringWriter0.write(new StringBuilder().append("\n\t").append(sqlException).toString());
                     }
                 }
                 string text0 = stringWriter0.toString();
@@ -193,7 +193,7 @@ namespace cytanor.logging
                     strValue = ConfigKey.LOG_DATEFORMAT.getDefault();
                 }
                 // Converting the value also installs it as the live formatter.
-                return FormattedLogStream.setDateFormat((DateFormat)new SimpleDateFormat(strValue));
+                return FormattedLogStream.setDateFormat(new SimpleDateFormat(strValue));
             }
 
             [System.Runtime.CompilerServices.SpecialName]

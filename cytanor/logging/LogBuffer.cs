@@ -45,7 +45,7 @@ namespace cytanor.logging{
                     catch (global::java.lang.InterruptedException ie) {
                         // When interrupted while waiting, the event is dropped, the exception is
                         // printed to standard output, and add returns without storing anything.
-                        global::java.lang.System.@out.println(((object)(ie)));
+                        global::java.lang.System.@out.println(ie);
                         return;
                     }
                 }

@@ -69,13 +69,13 @@ namespace cytanor.logging
       // installed by other code is left alone.
       if (!flag1 && LogFileArchiver.jdbcLogStream != null && DriverManager.getLogStream() == LogFileArchiver.jdbcLogStream)
       {
-        DriverManager.setLogStream((PrintStream) null);
-        LogFileArchiver.jdbcLogStream = (PrintStream) null;
+        DriverManager.setLogStream(null);
+        LogFileArchiver.jdbcLogStream = null;
       }
       // The old file stream is kept until the new stream is installed, so output never points at a
       // closed stream while switching.
       FileOutputStream fileOutputStream = LogFileArchiver.logFileStream;
-      java.lang.Exception ex = (java.lang.Exception) null;
+      java.lang.Exception ex = null;
       PrintStream printStream;
       // A file is opened only when a path is set and at least one output is enabled; otherwise
       // output goes to System.out.
@@ -93,7 +93,7 @@ namespace cytanor.logging
             LogFileArchiver.logFileStream.write(bytes);
           }
           // Autoflush is off; output is buffered in the PrintStream.
-          printStream = new PrintStream((OutputStream) LogFileArchiver.logFileStream, false, "UTF8");
+          printStream = new PrintStream(LogFileArchiver.logFileStream, false, "UTF8");
         }
         catch (System.Exception ex1)
         {
@@ -115,7 +115,7 @@ namespace cytanor.logging
       }
       // Logger output is detached when its setting is off, even if driver output still goes to the
       // file.
-      LogManager.setLogStream(!flag2 ? (PrintStream) null : printStream);
+      LogManager.setLogStream(!flag2 ? null : printStream);
       // Closing the old stream after the swap; a close error is reported like an open error.
       if (fileOutputStream != null)
       {
@@ -125,7 +125,7 @@ namespace cytanor.logging
         }
         catch (IOException ex1)
         {
-          ex = ByteCodeHelper.MapException<IOException>((System.Exception) ex1, ByteCodeHelper.MapFlags.NoRemapping);
+          ex = ByteCodeHelper.MapException<IOException>(ex1, ByteCodeHelper.MapFlags.NoRemapping);
         }
       }
       // Errors are reported only after the new streams are in place, so these messages reach the
@@ -133,8 +133,8 @@ namespace cytanor.logging
       if (ex == null)
         return;
       Logger configLogger = LogManager.getConfigLogger();
-      configLogger.error((object) new StringBuilder().append("Could not create log stream to file: ").append((object) file).toString());
-      configLogger.error((object) ex);
+      configLogger.error(new StringBuilder().append("Could not create log stream to file: ").append(file).toString());
+      configLogger.error(ex);
     }
 
     [LineNumberTable(19)]
@@ -168,11 +168,11 @@ namespace cytanor.logging
       // Base archiver setup runs before any config value is created.
       FileArchiver.EnsureStaticInit();
       LogFileArchiver.JdbcLogConfigValue.EnsureInitialized();
-      LogFileArchiver.jdbcLogEnabled = (ConfigValue) new LogFileArchiver.JdbcLogConfigValue(ConfigKey.LOG_DRIVER);
+      LogFileArchiver.jdbcLogEnabled = new LogFileArchiver.JdbcLogConfigValue(ConfigKey.LOG_DRIVER);
       LogFileArchiver.LoggerStreamConfigValue.EnsureInitialized();
-      LogFileArchiver.loggerStreamEnabled = (ConfigValue) new LogFileArchiver.LoggerStreamConfigValue(ConfigKey.LOG_ENGINE);
+      LogFileArchiver.loggerStreamEnabled = new LogFileArchiver.LoggerStreamConfigValue(ConfigKey.LOG_ENGINE);
       LogFileArchiver.LogFileConfigValue.EnsureInitialized();
-      LogFileArchiver.logFile = (ConfigValue) new LogFileArchiver.LogFileConfigValue(ConfigKey.LOG_FILE);
+      LogFileArchiver.logFile = new LogFileArchiver.LogFileConfigValue(ConfigKey.LOG_FILE);
       ConfigValue.ans();
       LogFileArchiver.intConfigA = new ConfigValue(ConfigKey.LOG_MAXSIZE);
       ConfigValue.ans();
@@ -235,7 +235,7 @@ namespace cytanor.logging
       {
         // An empty path means no log file; a null result makes updateLogStreams use System.out.
         if (strValue.Length <= 0)
-          return (File) null;
+          return null;
         File file;
         (file = new File(strValue).getAbsoluteFile()).getParentFile().mkdirs();
         return file;
@@ -249,7 +249,7 @@ namespace cytanor.logging
         // The setting is registered before the rebuild so updateLogStreams reads this value, even
         // during static setup.
         base.setValue(strValue);
-        LogFileArchiver.setLogFileConfig((ConfigValue) this);
+        LogFileArchiver.setLogFileConfig(this);
         LogFileArchiver.updateLogStreams();
       }
 
@@ -259,7 +259,7 @@ namespace cytanor.logging
       [LineNumberTable(41)]
       protected internal override object convert([DynamicAnnotation(new object[] { (byte) 64, "Ljavax/annotation/Nonnull;" })] string str)
       {
-        return (object) this.toFile(str);
+        return this.toFile(str);
       }
 
       [HideFromJava]

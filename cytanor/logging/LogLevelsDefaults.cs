@@ -31,7 +31,7 @@ namespace cytanor.logging
       Integer integer = (Integer) base.get(key);
       if (integer == null)
       {
-        Integer obj = (Integer) base.get((object) "Config");
+        Integer obj = (Integer) base.get("Config");
         // Loggers in CoreLoggers.CORE_LOGGERS inherit the "Config" level unchanged; other loggers get at
         // most level 1, or 0 when "Config" is set below 1.
         switch (CoreLoggers.CORE_LOGGERS.contains(key))
@@ -64,7 +64,7 @@ namespace cytanor.logging
     public virtual object __ncd2833f1648ea169d246a9ca(object obj)
     {
       // Bridge that routes an untyped lookup through get so the defaults and the cap still apply.
-      return (object) this.get(obj);
+      return this.get(obj);
     }
 
     [HideFromJava]

@@ -342,7 +342,7 @@ namespace cytanor.logging
                 appenders.add(appender);
                 // A new array is published on each change, so readers iterate a snapshot without
                 // taking the lock.
-                appenderArray = (cytanor.logging.LoggingAppender[])(object[])appenders.toArray(appenderArray);
+                appenderArray = (cytanor.logging.LoggingAppender[])appenders.toArray(appenderArray);
             }
         }
 
@@ -396,7 +396,7 @@ namespace cytanor.logging
             lock (preparers)
             {
                 preparers.remove(preparer);
-                preparerArray = (cytanor.logging.LoggingAppender[])(object[])preparers.toArray(preparerArray);
+                preparerArray = (cytanor.logging.LoggingAppender[])preparers.toArray(preparerArray);
             }
         }
 
@@ -410,7 +410,7 @@ namespace cytanor.logging
             lock (preparers)
             {
                 preparers.add(preparer);
-                preparerArray = (cytanor.logging.LoggingAppender[])(object[])preparers.toArray(preparerArray);
+                preparerArray = (cytanor.logging.LoggingAppender[])preparers.toArray(preparerArray);
             }
         }
 
@@ -419,7 +419,7 @@ namespace cytanor.logging
             lock (appenders)
             {
                 appenders.remove(appender);
-                appenderArray = (cytanor.logging.LoggingAppender[])(object[])appenders.toArray(appenderArray);
+                appenderArray = (cytanor.logging.LoggingAppender[])appenders.toArray(appenderArray);
             }
         }
 

@@ -72,7 +72,7 @@ namespace cytanor.logging{
             string s = global::cytanor.logging.SystemEventLog.MSG.getMsg(java.util.Locale.getDefault(), "eventlog." + this.name(), @params);
             // The caller's params only fill the message text. The remote address is always passed
             // as the single extra argument, and it may be null.
-            global::cytanor.logging.SecurityEventLog.eventLog.log(this, s, ((string)null), new object[] {
+            global::cytanor.logging.SecurityEventLog.eventLog.log(this, s, null, new object[] {
                         global::cytanor.logging.SecurityEventLog.getRemoteAddr()});
         }
         

@@ -54,7 +54,7 @@ namespace cytanor.logging{
                 int i = 0;
                 while (i < len) {
                     global::java.util.function.BiPredicate filter = arr[i];
-                    if (filter.test(((object)(level)), message)) {
+                    if (filter.test(level, message)) {
                         return;
                     }
                     i++;
@@ -65,7 +65,7 @@ namespace cytanor.logging{
             if (level.getValue() > this.logLevel) {
                 return;
             }
-            global::cytanor.logging.LogManager.logMessage(this.module, ((global::cytanor.logging.LogLevel)(level)), message);
+            global::cytanor.logging.LogManager.logMessage(this.module, level, message);
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -94,7 +94,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void status(object message) {
-            this.log(cytanor.logging.LogLevel.STATUS, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.STATUS, message);
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -102,7 +102,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void debug(object message) {
-            this.log(cytanor.logging.LogLevel.DEBUG, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.DEBUG, message);
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -110,7 +110,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void error(object message) {
-            this.log(cytanor.logging.LogLevel.ERROR, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.ERROR, message);
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -118,7 +118,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void fatal(object message) {
-            this.log(cytanor.logging.LogLevel.FATAL, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.FATAL, message);
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -126,7 +126,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void info(object message) {
-            this.log(cytanor.logging.LogLevel.INFO, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.INFO, message);
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -134,7 +134,7 @@ namespace cytanor.logging{
             162, 111})]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void warn(object message) {
-            this.log(cytanor.logging.LogLevel.WARN, ((object)(message)));
+            this.log(cytanor.logging.LogLevel.WARN, message);
         }
         
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -199,12 +199,12 @@ namespace cytanor.logging{
                 // A null filter throws NullPointerException before the field is assigned, so the
                 // existing filters stay unchanged.
                 arr = new java.util.function.BiPredicate[] {
-                        ((global::java.util.function.BiPredicate)(global::java.util.Objects.requireNonNull(((object)(filter)))))};
+                        ((global::java.util.function.BiPredicate)(global::java.util.Objects.requireNonNull(filter)))};
             }
             else {
                 int oldLength = oldFilters.Length;
-                arr = ((global::java.util.function.BiPredicate[])(global::java.util.Arrays.copyOf(((object[])(oldFilters)), oldLength + 1)));
-                arr[oldLength] = ((global::java.util.function.BiPredicate)(global::java.util.Objects.requireNonNull(((object)(filter)))));
+                arr = ((global::java.util.function.BiPredicate[])(global::java.util.Arrays.copyOf(oldFilters, oldLength + 1)));
+                arr[oldLength] = ((global::java.util.function.BiPredicate)(global::java.util.Objects.requireNonNull(filter)));
             }
             this.filters = arr;
         }

@@ -55,7 +55,7 @@ namespace cytanor.logging
       // "eventlog.ServerStarted", looked up for the default locale with the given parameters.
       string msg = SystemEventLog.messages.getMsg(Locale.getDefault(), new StringBuilder().append("eventlog.").append(this.name()).toString(), @params);
       // The text is already localized, so no further parameters are passed on.
-      SystemEventLog.eventLog.log((java.lang.Enum) this, msg, (string) null, new object[0]);
+      SystemEventLog.eventLog.log(this, msg, null, new object[0]);
     }
 
     [Signature("()V")]
@@ -64,7 +64,7 @@ namespace cytanor.logging
     private SystemEventLog(string str, int i)
       : base(str, i)
     {
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     [LineNumberTable(11)]
