@@ -71,7 +71,7 @@ namespace cytanor.usersandgroups.api
 					return userGroupManager;
 				}
 			}
-			((java.lang.Iterable)serverPluginManager.get(ikvm.@internal.ClassLiteral<UserGroupEventListener>.Value)).forEach(new RegisterListenerConsumer(userGroupManager));
+			serverPluginManager.get(ikvm.@internal.ClassLiteral<UserGroupEventListener>.Value).forEach(new RegisterListenerConsumer(userGroupManager));
 			return userGroupManager;
 		}
 

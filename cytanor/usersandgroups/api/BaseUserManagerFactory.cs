@@ -66,7 +66,7 @@ namespace cytanor.usersandgroups.api
 					return baseUserManager;
 				}
 			}
-			((Iterable)instance.get(ClassLiteral<UserEventListener>.Value)).forEach(new BaseUserManagerFactory.ListenerRegistration(baseUserManager));
+			instance.get(ClassLiteral<UserEventListener>.Value).forEach(new BaseUserManagerFactory.ListenerRegistration(baseUserManager));
 			return baseUserManager;
 		}
 

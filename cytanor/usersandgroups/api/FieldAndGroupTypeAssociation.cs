@@ -43,7 +43,7 @@ namespace cytanor.usersandgroups.api
 			{
 				throw new IllegalArgumentException("list of field keys must not be null");
 			}
-			((Iterable)fieldKeys).forEach(new KeyValidator());
+			fieldKeys.forEach(new KeyValidator());
 			this.grouptype = groupType;
 			// The keys are copied, so later changes to the caller's set do not show through, and
 			// duplicates collapse.

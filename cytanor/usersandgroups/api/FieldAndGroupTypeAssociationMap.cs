@@ -47,7 +47,7 @@ namespace cytanor.usersandgroups.api
 		{
 			// Key-to-field lookup; if two fields share a key, the later one in groupFields wins.
 			HashMap hashMap = new HashMap();
-			((Iterable)groupFields).forEach(new FieldCollector(hashMap));
+			groupFields.forEach(new FieldCollector(hashMap));
 			this.fieldsPerGroupType = new HashMap();
 			Iterator associationIterator = associations.iterator();
 			while (associationIterator.hasNext())

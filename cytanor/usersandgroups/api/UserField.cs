@@ -15,11 +15,11 @@ namespace cytanor.usersandgroups.api
 		{
 		}
 
-		public UserField(string key) : this(key, (object)null)
+		public UserField(string key) : this(key, null)
 		{
 		}
 
-		public UserField(SearchTag searchTag) : this(searchTag, (object)null)
+		public UserField(SearchTag searchTag) : this(searchTag, null)
 		{
 		}
 	}

@@ -117,22 +117,22 @@ namespace cytanor.usersandgroups.api.groups
             UsersAndGroups.throwIfNullOrContainsNull(predefinedGroups, "list \"predefinedGroups\"");
             if (!predefinedGroups.isEmpty())
             {
-                List missingTypes = (List)((Collection)predefinedGroups).stream().map(new PredefinedGroupTypeGetter()).collect(Collectors.toList());
+                List missingTypes = (List)predefinedGroups.stream().map(new PredefinedGroupTypeGetter()).collect(Collectors.toList());
                 // The missing types are those of the predefined groups minus those of the type
                 // definitions. Example: predefined types {A, B}, definitions {A} leaves {B}, and
                 // init fails.
-                missingTypes.removeAll((Collection)((Collection)groupTypes).stream().map(new TypeDefGroupTypeGetter()).collect(Collectors.toList()));
+                missingTypes.removeAll((Collection)groupTypes.stream().map(new TypeDefGroupTypeGetter()).collect(Collectors.toList()));
                 if (!missingTypes.isEmpty())
                 {
-                    string typeNames = (string)((Collection)missingTypes).stream().map(new GroupTypeNameGetter()).reduce(new CommaJoiner()).get();
+                    string typeNames = (string)missingTypes.stream().map(new GroupTypeNameGetter()).reduce(new CommaJoiner()).get();
                     throw new IllegalArgumentException(new StringBuilder().append("given group types must contain all types of predefined groups, non-included types: ").append(typeNames).toString());
                 }
                 // Duplicates are found by comparing the list size with the distinct key count.
                 // Example: three predefined groups with two distinct keys give 3 != 2.
-                if (predefinedGroups.size() != ((Collection)predefinedGroups).stream().map(new PredefinedGroupKeyGetter()).distinct().count())
+                if (predefinedGroups.size() != predefinedGroups.stream().map(new PredefinedGroupKeyGetter()).distinct().count())
                 {
-                    List groupKeys = (List)((Collection)predefinedGroups).stream().map(new PredefinedGroupKeyTextGetter()).collect(Collectors.toList());
-                    throw new IllegalArgumentException(new StringBuilder().append("given list of predefined groups must not contain duplicates: ").append((object)groupKeys).toString());
+                    List groupKeys = (List)predefinedGroups.stream().map(new PredefinedGroupKeyTextGetter()).collect(Collectors.toList());
+                    throw new IllegalArgumentException(new StringBuilder().append("given list of predefined groups must not contain duplicates: ").append(groupKeys).toString());
                 }
             }
             try
@@ -145,11 +145,11 @@ namespace cytanor.usersandgroups.api.groups
                     throw new IllegalStateException("user group manager is already initialized");
                 }
                 HashMap hashMap = new HashMap();
-                ((Iterable)groupTypes).forEach(new TypeDefRegistrar(hashMap));
+                groupTypes.forEach(new TypeDefRegistrar(hashMap));
                 groupTypeDefs = Collections.unmodifiableMap(hashMap);
                 // The copy is unmodifiable, so getAllFields hands callers a list they cannot
                 // change.
-                this.groupFields = Collections.unmodifiableList(new ArrayList((Collection)groupFields));
+                this.groupFields = Collections.unmodifiableList(new ArrayList(groupFields));
                 persistence.init(new HashSet(groupTypeDefs.values()), fieldAssociations);
                 searchDataCache = new UserGroupSearchDataCache(cache, groupFields);
             }
@@ -281,7 +281,7 @@ namespace cytanor.usersandgroups.api.groups
                 // are merged with direct memberships.
                 Set authGroupNames = authGroupMembersProvider.getAuthGroupsForUser(userAccountID);
                 Set authGroupIDs = getIDsOfAuthGroups(authGroupNames);
-                groupIDs.addAll((Collection)authGroupIDs);
+                groupIDs.addAll(authGroupIDs);
                 HashSet groups = new HashSet();
                 Iterator iterator = groupIDs.iterator();
                 while (iterator.hasNext())
@@ -416,7 +416,7 @@ namespace cytanor.usersandgroups.api.groups
             }
             GroupTypeDef typeDef = getTypeDef(group.getType());
             string typeName = typeDef.getGroupType().getName();
-            Set allGroups = (Set)((Collection)cache.entrySetFromGlobalMap()).stream().map(new EntryValueGetter()).collect(Collectors.toSet());
+            Set allGroups = (Set)cache.entrySetFromGlobalMap().stream().map(new EntryValueGetter()).collect(Collectors.toSet());
             // The depth of the subtree below the moved group is passed on. Its descendants move
             // with it and must also stay within the level limit.
             int subtreeDepth = UserGroupTreeUtils.checkTreeLevel(group.getID(), allGroups) - 1;
@@ -563,7 +563,7 @@ namespace cytanor.usersandgroups.api.groups
 
         private static void notifyAllDeactivated(List groups, UserGroupEventListener listener)
         {
-            ((Iterable)groups).forEach(new DeactivatedNotifier(listener));
+            groups.forEach(new DeactivatedNotifier(listener));
         }
 
         private void deleteSingleGroup(List deletedGroups, UserGroupInfo group)
@@ -614,8 +614,8 @@ namespace cytanor.usersandgroups.api.groups
                 }
                 if (allowedTypes != null)
                 {
-                    HashSet invalidTypes = new HashSet((Collection)membershipTypes);
-                    invalidTypes.removeAll((Collection)allowedTypes);
+                    HashSet invalidTypes = new HashSet(membershipTypes);
+                    invalidTypes.removeAll(allowedTypes);
                     if (!invalidTypes.isEmpty())
                     {
                         string text3 = java.lang.String.format("%s must not contain elements with invalid membership types: key=\"%s\", value=\"%s\", invalid=\"%s\"", new object[]
@@ -633,7 +633,7 @@ namespace cytanor.usersandgroups.api.groups
 
         private Set getIDsOfAuthGroups(Set authGroupNames)
         {
-            Set groupKeys = (Set)((Collection)authGroupNames).stream().map(new AuthGroupKeyFactory()).collect(Collectors.toSet());
+            Set groupKeys = (Set)authGroupNames.stream().map(new AuthGroupKeyFactory()).collect(Collectors.toSet());
             HashSet hashSet = new HashSet();
             forEachGroup(new KeyMatchCollector(groupKeys, hashSet));
             return hashSet;
@@ -845,7 +845,7 @@ namespace cytanor.usersandgroups.api.groups
 
         private static void notifyAllDeleted(List groups, UserGroupEventListener listener)
         {
-            ((Iterable)groups).forEach(new DeletedNotifier(listener));
+            groups.forEach(new DeletedNotifier(listener));
         }
 
         private void ensurePredefinedGroupsIndexed()
@@ -1017,7 +1017,7 @@ namespace cytanor.usersandgroups.api.groups
                 throw new IllegalArgumentException("membership types must not be null");
             }
             HashMap hashMap = new HashMap();
-            hashMap.put(userAccountID, new HashSet((Collection)Arrays.asList((object[])membershipTypes)));
+            hashMap.put(userAccountID, new HashSet(Arrays.asList(membershipTypes)));
             // This goes through updateGroupMembers, so every membership type in the array is
             // checked against the type definition. Duplicates in the array collapse into the set.
             updateGroupMembers(groupID, Collections.emptyMap(), hashMap);
@@ -1094,7 +1094,7 @@ namespace cytanor.usersandgroups.api.groups
 
         public override GUID createGroup(string groupName, GroupType groupType, MutableUserGroupData groupData)
         {
-            return createGroup((GUID)null, groupName, groupType, groupData);
+            return createGroup(null, groupName, groupType, groupData);
         }
 
         public override void setParentGroup(GUID groupID, GUID parentID)
@@ -1165,14 +1165,14 @@ namespace cytanor.usersandgroups.api.groups
                 List groupsToDelete = new ArrayList();
                 if (groupTypeDef.getMaxTreeLevel() > 1)
                 {
-                    Set allGroups = (Set)((Collection)cache.entrySetFromGlobalMap()).stream().map(new EntryValueGetter()).collect(Collectors.toSet());
+                    Set allGroups = (Set)cache.entrySetFromGlobalMap().stream().map(new EntryValueGetter()).collect(Collectors.toSet());
                     // Descendants are gathered only for types that allow nesting. A flat type (max
                     // level 1) cannot have children.
-                    groupsToDelete = (List)UserGroupTreeUtils.findDescendantGroups(userGroupInfo, allGroups).getDescendantGroups();
+                    groupsToDelete = UserGroupTreeUtils.findDescendantGroups(userGroupInfo, allGroups).getDescendantGroups();
                 }
                 // The group itself is appended after its descendants, so it is processed last.
                 groupsToDelete.add(userGroupInfo);
-                ((Iterable)groupsToDelete).forEach(new GroupDeleter(this, deletedGroups));
+                groupsToDelete.forEach(new GroupDeleter(this, deletedGroups));
             }
             finally
             {
@@ -1226,11 +1226,11 @@ namespace cytanor.usersandgroups.api.groups
                 List groupsToDeactivate = new ArrayList();
                 if (groupTypeDef.getMaxTreeLevel() > 1)
                 {
-                    Set allGroups = (Set)((Collection)cache.entrySetFromGlobalMap()).stream().map(new EntryValueGetter()).collect(Collectors.toSet());
-                    groupsToDeactivate = (List)UserGroupTreeUtils.findDescendantGroups(userGroupInfo, allGroups).getDescendantGroups();
+                    Set allGroups = (Set)cache.entrySetFromGlobalMap().stream().map(new EntryValueGetter()).collect(Collectors.toSet());
+                    groupsToDeactivate = UserGroupTreeUtils.findDescendantGroups(userGroupInfo, allGroups).getDescendantGroups();
                 }
                 groupsToDeactivate.add(userGroupInfo);
-                ((Iterable)groupsToDeactivate).forEach(new GroupDeactivator(this, removeMembershipData, deactivatedGroups));
+                groupsToDeactivate.forEach(new GroupDeactivator(this, removeMembershipData, deactivatedGroups));
             }
             finally
             {
@@ -1309,7 +1309,7 @@ namespace cytanor.usersandgroups.api.groups
                 throw new IllegalArgumentException("membership types must not be null");
             }
             HashMap hashMap = new HashMap();
-            hashMap.put(userAccountID, new HashSet((Collection)Arrays.asList((object[])membershipTypes)));
+            hashMap.put(userAccountID, new HashSet(Arrays.asList(membershipTypes)));
             updateGroupMembers(groupID, hashMap, Collections.emptyMap());
         }
 
@@ -1396,8 +1396,8 @@ namespace cytanor.usersandgroups.api.groups
                     GUID gUID = (GUID)iterator.next();
                     checkNotDeactivated(gUID);
                 }
-                HashSet hashSet = new HashSet((Collection)groupsToAddUserTo.keySet());
-                hashSet.addAll((Collection)groupsToRemoveUserFrom.keySet());
+                HashSet hashSet = new HashSet(groupsToAddUserTo.keySet());
+                hashSet.addAll(groupsToRemoveUserFrom.keySet());
                 // A group listed in both maps gets a single update carrying both its additions and
                 // its removals.
                 Iterator iterator2 = hashSet.iterator();
@@ -1434,8 +1434,8 @@ namespace cytanor.usersandgroups.api.groups
             Predicate predicate = new KnownPermissionFilter();
             // Permissions that Permission.valueOf does not recognise are dropped silently, after
             // the null checks. The audit log and persistence see only the filtered sets.
-            permissionsToAdd = (Set)((Collection)permissionsToAdd).stream().filter(predicate).collect(Collectors.toSet());
-            permissionsToRemove = (Set)((Collection)permissionsToRemove).stream().filter(predicate).collect(Collectors.toSet());
+            permissionsToAdd = (Set)permissionsToAdd.stream().filter(predicate).collect(Collectors.toSet());
+            permissionsToRemove = (Set)permissionsToRemove.stream().filter(predicate).collect(Collectors.toSet());
             awaitInitialization();
             UserGroupInfo updatedGroup;
             try
@@ -1453,9 +1453,9 @@ namespace cytanor.usersandgroups.api.groups
                     });
                     throw new IllegalArgumentException(text);
                 }
-                HashSet newPermissions = new HashSet((Collection)userGroupInfo.getPermissions());
-                newPermissions.addAll((Collection)permissionsToAdd);
-                newPermissions.removeAll((Collection)permissionsToRemove);
+                HashSet newPermissions = new HashSet(userGroupInfo.getPermissions());
+                newPermissions.addAll(permissionsToAdd);
+                newPermissions.removeAll(permissionsToRemove);
                 // The result is computed locally only to detect a no-op. If nothing changes, the
                 // method returns with no write, event or log entry.
                 if (newPermissions.equals(userGroupInfo.getPermissions()))
@@ -1464,8 +1464,8 @@ namespace cytanor.usersandgroups.api.groups
                 }
                 // Persistence receives the requested additions and removals as keys, not the
                 // computed set.
-                Set set = (Set)((Collection)permissionsToAdd).stream().map(new PermissionKeyGetter()).collect(Collectors.toSet());
-                Set set2 = (Set)((Collection)permissionsToRemove).stream().map(new PermissionKeyGetter()).collect(Collectors.toSet());
+                Set set = (Set)permissionsToAdd.stream().map(new PermissionKeyGetter()).collect(Collectors.toSet());
+                Set set2 = (Set)permissionsToRemove.stream().map(new PermissionKeyGetter()).collect(Collectors.toSet());
                 updatedGroup = persistence.updatePermissions(groupID, java.lang.System.currentTimeMillis(), set, set2);
                 cache.put(groupID, updatedGroup);
                 searchDataCache.groupUpdated(userGroupInfo, updatedGroup);
@@ -1708,7 +1708,7 @@ namespace cytanor.usersandgroups.api.groups
 
         static BaseUserGroupManager()
         {
-            reservedFieldKeys = Collections.unmodifiableList(Arrays.asList((object[])new string[]
+            reservedFieldKeys = Collections.unmodifiableList(Arrays.asList(new string[]
             {
                 "groupname",
                 "grouptype",

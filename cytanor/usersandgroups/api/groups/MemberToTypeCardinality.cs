@@ -110,11 +110,11 @@ namespace cytanor.usersandgroups.api.groups
 		/// </summary>
 		static MemberToTypeCardinality()
 		{
-			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.zero = (global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality)new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.ZeroCardinality("Zero", 0);
-			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.one = (global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality)new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.OneCardinality("One", 1);
-			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.zeroOrOne = (global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality)new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.ZeroOrOneCardinality("ZeroOrOne", 2);
-			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.zeroOrMany = (global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality)new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.ZeroOrManyCardinality("ZeroOrMany", 3);
-			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.oneOrMany = (global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality)new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.OneOrManyCardinality("OneOrMany", 4);
+			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.zero = new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.ZeroCardinality("Zero", 0);
+			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.one = new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.OneCardinality("One", 1);
+			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.zeroOrOne = new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.ZeroOrOneCardinality("ZeroOrOne", 2);
+			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.zeroOrMany = new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.ZeroOrManyCardinality("ZeroOrMany", 3);
+			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.oneOrMany = new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.OneOrManyCardinality("OneOrMany", 4);
 			// The order must stay Zero, One, ZeroOrOne, ZeroOrMany, OneOrMany so that
 			// allValues[i].ordinal() == i.
 			global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.allValues = new global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality[5]

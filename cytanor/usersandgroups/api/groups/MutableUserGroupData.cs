@@ -93,7 +93,7 @@ namespace cytanor.usersandgroups.api.groups {
 		/// Returns a new set, so changing it does not change this container.
 		/// </summary>
 		public virtual Set getIncludedFields() {
-		    return new HashSet((Collection)map.keySet());
+		    return new HashSet(map.keySet());
 		}
 	}
 }

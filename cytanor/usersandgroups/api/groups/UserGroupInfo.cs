@@ -91,7 +91,7 @@ namespace cytanor.usersandgroups.api.groups
 			if (UserGroupInfo.predefinedGroups == null)
 			{
 				HashMap hashMap = new HashMap();
-				((Iterable)ServerPluginManager.getInstance().@get(ClassLiteral<PredefinedUserGroup>.Value)).forEach(new UserGroupInfo.PredefinedGroupCollector(hashMap));
+				ServerPluginManager.getInstance().@get(ClassLiteral<PredefinedUserGroup>.Value).forEach(new UserGroupInfo.PredefinedGroupCollector(hashMap));
 				// The field is assigned only after the map is fully populated, so any reader that
 				// sees the new map also sees its complete contents.
 				UserGroupInfo.predefinedGroups = hashMap;

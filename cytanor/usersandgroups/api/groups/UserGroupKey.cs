@@ -40,7 +40,7 @@ namespace cytanor.usersandgroups.api.groups {
 		}
 
 		public override bool equals(object obj) {
-		    if ((object)this == obj) {
+		    if (this == obj) {
 		        return true;
 		    }
 		    if (obj == null || GetType() != obj.GetType()) {

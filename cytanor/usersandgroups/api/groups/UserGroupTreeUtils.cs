@@ -33,7 +33,7 @@ namespace cytanor.usersandgroups.api.groups
 		private static int checkTreeLevel(global::cytanor.id.GUID guid, global::java.util.Map m)
 		{
 			int num = 1;
-			global::java.util.List childrenList = (global::java.util.List)m.getOrDefault((global::System.Object)guid, (global::System.Object)global::java.util.Collections.emptyList());
+			global::java.util.List childrenList = (global::java.util.List)m.getOrDefault(guid, global::java.util.Collections.emptyList());
 			while (!childrenList.isEmpty())
 			{
 				global::java.util.ArrayList tmpList = new global::java.util.ArrayList();
@@ -43,7 +43,7 @@ namespace cytanor.usersandgroups.api.groups
 					global::cytanor.usersandgroups.api.groups.UserGroupInfo child = (global::cytanor.usersandgroups.api.groups.UserGroupInfo)iterator.next();
 					// A child with no entry in the map is a leaf and adds nothing to the next
 					// level.
-					global::java.util.List list = (global::java.util.List)m.get((global::System.Object)child.getID());
+					global::java.util.List list = (global::java.util.List)m.get(child.getID());
 					if (list == null)
 					{
 						continue;
@@ -52,7 +52,7 @@ namespace cytanor.usersandgroups.api.groups
 					{
 						continue;
 					}
-					tmpList.addAll((global::java.util.Collection)list);
+					tmpList.addAll(list);
 				}
 				childrenList = tmpList;
 				num++;
@@ -68,7 +68,7 @@ namespace cytanor.usersandgroups.api.groups
 			int desc = b ? 1 : 0;
 			global::java.util.ArrayList descendants = new global::java.util.ArrayList();
 			int treeLevel = 1;
-			global::java.util.List childrenList = (global::java.util.List)m.getOrDefault((global::System.Object)ugi.getID(), (global::System.Object)global::java.util.Collections.emptyList());
+			global::java.util.List childrenList = (global::java.util.List)m.getOrDefault(ugi.getID(), global::java.util.Collections.emptyList());
 			while (!childrenList.isEmpty())
 			{
 				global::java.util.ArrayList tmpList = new global::java.util.ArrayList();
@@ -76,7 +76,7 @@ namespace cytanor.usersandgroups.api.groups
 				while (iterator.hasNext())
 				{
 					global::cytanor.usersandgroups.api.groups.UserGroupInfo child = (global::cytanor.usersandgroups.api.groups.UserGroupInfo)iterator.next();
-					global::java.util.List list = (global::java.util.List)m.get((global::System.Object)child.getID());
+					global::java.util.List list = (global::java.util.List)m.get(child.getID());
 					if (list == null)
 					{
 						continue;
@@ -85,15 +85,15 @@ namespace cytanor.usersandgroups.api.groups
 					{
 						continue;
 					}
-					tmpList.addAll((global::java.util.Collection)list);
+					tmpList.addAll(list);
 				}
-				((global::java.util.List)descendants).addAll((global::java.util.Collection)childrenList);
+				((global::java.util.List)descendants).addAll(childrenList);
 				childrenList = tmpList;
 				treeLevel++;
 			}
 			if (desc != 0)
 			{
-				global::java.util.Collections.reverse((global::java.util.List)descendants);
+				global::java.util.Collections.reverse(descendants);
 			}
 			return new global::cytanor.usersandgroups.api.groups.UserGroupTreeUtils.DescendantGroups(ugi, descendants, treeLevel);
 		}
@@ -122,11 +122,11 @@ namespace cytanor.usersandgroups.api.groups
 				{
 					continue;
 				}
-				global::java.util.List list = (global::java.util.List)((global::java.util.Map)ret).get((global::System.Object)parentID);
+				global::java.util.List list = (global::java.util.List)((global::java.util.Map)ret).get(parentID);
 				if (list == null)
 				{
 					object obj = new global::java.util.ArrayList();
-					((global::java.util.Map)ret).put((global::System.Object)parentID, (global::System.Object)(global::java.util.ArrayList)obj);
+					((global::java.util.Map)ret).put(parentID, (global::java.util.ArrayList)obj);
 					list = (global::java.util.List)obj;
 				}
 				list.add(ugi);
@@ -147,7 +147,7 @@ namespace cytanor.usersandgroups.api.groups
 		{
 			int x = sortGroups ? 1 : 0;
 			global::java.util.Map parentIDToChildrenMap = global::cytanor.usersandgroups.api.groups.UserGroupTreeUtils.buildParentIDToChildrenMap(allGroups);
-			return (global::java.util.Set)((global::java.util.Collection)rootGroups).stream().map((global::java.util.function.Function)new global::cytanor.usersandgroups.api.groups.UserGroupTreeUtils.DescendantGroupsFunction(parentIDToChildrenMap, x != 0)).collect(global::java.util.stream.Collectors.toSet());
+			return (global::java.util.Set)rootGroups.stream().map(new global::cytanor.usersandgroups.api.groups.UserGroupTreeUtils.DescendantGroupsFunction(parentIDToChildrenMap, x != 0)).collect(global::java.util.stream.Collectors.toSet());
 		}
 
 		/// <summary>
@@ -219,13 +219,13 @@ namespace cytanor.usersandgroups.api.groups
 			[global::System.Runtime.CompilerServices.SpecialName]
 			public global::java.util.function.Function compose(global::java.util.function.Function b)
 			{
-				return global::java.util.function.Function.__DefaultMethods.compose((global::java.util.function.Function)this, b);
+				return global::java.util.function.Function.__DefaultMethods.compose(this, b);
 			}
 
 			[global::System.Runtime.CompilerServices.SpecialName]
 			public global::java.util.function.Function andThen(global::java.util.function.Function b)
 			{
-				return global::java.util.function.Function.__DefaultMethods.andThen((global::java.util.function.Function)this, b);
+				return global::java.util.function.Function.__DefaultMethods.andThen(this, b);
 			}
 		}
 	}

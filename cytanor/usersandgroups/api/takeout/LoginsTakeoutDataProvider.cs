@@ -69,7 +69,7 @@ namespace cytanor.usersandgroups.api.takeout
 				{
 					break;
 				}
-				LoginSettings loginSettings2 = (LoginSettings)(object)iterator.next();
+				LoginSettings loginSettings2 = (LoginSettings)iterator.next();
 				string loginSource = loginSettings2.getLoginSource();
 				string text = null;
 				// The list of descriptions is fetched again for every login setting.
@@ -81,10 +81,10 @@ namespace cytanor.usersandgroups.api.takeout
 					{
 						break;
 					}
-					AuthenticationDescription authenticationDescription = (AuthenticationDescription)(object)iterator2.next();
+					AuthenticationDescription authenticationDescription = (AuthenticationDescription)iterator2.next();
 					// The login source "system" matches the description whose provider is a
 					// SystemAuthenticationProvider, whatever that description's name.
-					if ("system".Equals(loginSource) && (object)authenticationDescription.getProvider() is SystemAuthenticationProvider)
+					if ("system".Equals(loginSource) && authenticationDescription.getProvider() is SystemAuthenticationProvider)
 					{
 						text = authenticationDescription.getDisplayName();
 						break;
@@ -105,7 +105,7 @@ namespace cytanor.usersandgroups.api.takeout
                     // Calling the empty __clinit__ runs the static constructor first, so the
                     // entry's type is set before the entry is built.
                     TextTakeoutDataEntry.__clinit__();
-                    ((global::java.util.List)data).add((global::java.lang.Object)new TextTakeoutDataEntry(text, new string[]
+                    ((global::java.util.List)data).add(new TextTakeoutDataEntry(text, new string[]
                     {
                     loginID
                     }));
@@ -113,7 +113,7 @@ namespace cytanor.usersandgroups.api.takeout
 			}
 			// Always one section with no icon and priority 41, even when the list of entries is
 			// empty.
-			return Collections.singletonList((global::java.lang.Object)new TakeoutData(global::cytanor.usersandgroups.UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.logins.name", new object[0]), (string)null, (global::java.util.List)arrayList, 41));
+			return Collections.singletonList(new TakeoutData(global::cytanor.usersandgroups.UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.logins.name", new object[0]), null, arrayList, 41));
 		}
 
         /// <inheritdoc />

@@ -89,7 +89,7 @@ namespace cytanor.usersandgroups.api.takeout
 		/// Returns the same array as getData, typed as object[] for callers using the interface.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[LineNumberTable((ushort)8), Modifiers(Modifiers.Public | Modifiers.Synthetic | Modifiers.Bridge), EditorBrowsable(EditorBrowsableState.Never)]
+		[LineNumberTable(8), Modifiers(Modifiers.Public | Modifiers.Synthetic | Modifiers.Bridge), EditorBrowsable(EditorBrowsableState.Never)]
 		public virtual object[] __n33a9eacbfdfa776d261b968e()
 		{
 			return this.getData();

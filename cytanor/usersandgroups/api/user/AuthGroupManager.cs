@@ -35,7 +35,7 @@ namespace cytanor.usersandgroups.api.user
 				cytanor.search.command.SearchCondition.SearchTermOperator.StartsWith, searchTerm);
 			cytanor.search.SearchResult result = authGroupNameSearchEngine.search(searchCommand);
 
-			var arrayList = (java.util.List) ((java.util.Collection) result.getEntries()).stream()
+			var arrayList = (java.util.List)result.getEntries().stream()
 				.map(new SearchResultEntryIdFunction())
 				.collect(java.util.stream.Collectors.toList());
 			java.util.Collections.sort(arrayList, java.lang.String.CASE_INSENSITIVE_ORDER);
@@ -259,8 +259,8 @@ namespace cytanor.usersandgroups.api.user
 				while (iteratorOverUserAccountIDs.hasNext())
 				{
 					var userAccountID = (cytanor.id.GUID) iteratorOverUserAccountIDs.next();
-					((java.util.AbstractCollection) hashSet).addAll(
-						(java.util.Collection) impl.getAuthGroupsForUser(userAccountID));
+					hashSet.addAll(
+						impl.getAuthGroupsForUser(userAccountID));
 				}
 
 				return hashSet.iterator();

@@ -37,7 +37,7 @@ namespace cytanor.usersandgroups.api.user
 
         private static bool isEntryOfAccount(cytanor.id.GUID guid, cytanor.search.SearchResultEntry entry)
         {
-            return java.util.Objects.equals(entry.getId(), (object)guid);
+            return java.util.Objects.equals(entry.getId(), guid);
         }
 
         private void throwIfLoginSettingsConflict(cytanor.id.GUID guid, java.util.List settings)
@@ -55,7 +55,7 @@ namespace cytanor.usersandgroups.api.user
                 while (iterator.hasNext())
                 {
                     cytanor.authentication.AuthenticationDescription authenticationDescription = (cytanor.authentication.AuthenticationDescription)iterator.next();
-                    if (java.util.Objects.equals((object)authenticationDescription.getSettings().get((object)"provider"), (object)text))
+                    if (java.util.Objects.equals(authenticationDescription.getSettings().get("provider"), text))
                     {
                         text = authenticationDescription.getDisplayName();
                         break;
@@ -101,9 +101,9 @@ namespace cytanor.usersandgroups.api.user
             else
             {
                 eventLog.log(UsersAndGroupsEventLog.UserDeactivated, guid, userAccount2.getDisplayName(), new object[0]);
-                cytanor.authentication.stayloggedin.StayLoggedInHandler.deleteSessions(guid, cytanor.authentication.stayloggedin.StayLoggedInHandler.getSessions(guid, (UserManager)this), (UserManager)this);
+                cytanor.authentication.stayloggedin.StayLoggedInHandler.deleteSessions(guid, cytanor.authentication.stayloggedin.StayLoggedInHandler.getSessions(guid, this), this);
             }
-            eventDispatcher.dispatchEvent((java.util.function.Consumer)new ActiveStateNotifier(active, userAccount2));
+            eventDispatcher.dispatchEvent(new ActiveStateNotifier(active, userAccount2));
         }
 
         private static bool isKnownPermission(cytanor.permissions.Permission permission)
@@ -179,7 +179,7 @@ namespace cytanor.usersandgroups.api.user
                     {
                         return new java.util.HashMap();
                     }
-                    return (java.util.Map)new cytanor.lib.json.Json().fromJson((java.io.Reader)new cytanor.lib.io.UTF8StreamReader(inputStream), (java.lang.reflect.Type)new cytanor.lib.json.JsonParameterizedType(ikvm.@internal.ClassLiteral<java.util.Map>.Value, new java.lang.reflect.Type[]
+                    return (java.util.Map)new cytanor.lib.json.Json().fromJson(new cytanor.lib.io.UTF8StreamReader(inputStream), new cytanor.lib.json.JsonParameterizedType(ikvm.@internal.ClassLiteral<java.util.Map>.Value, new java.lang.reflect.Type[]
                     {
                         ikvm.@internal.ClassLiteral<java.lang.String>.Value,
                         new cytanor.lib.json.JsonParameterizedType(ikvm.@internal.ClassLiteral<java.util.Set>.Value, new java.lang.reflect.Type[] { ikvm.@internal.ClassLiteral<java.lang.String>.Value })
@@ -214,12 +214,12 @@ namespace cytanor.usersandgroups.api.user
         private static bool matchesToken(string token, LoginSettings loginSettings)
         {
             string settingsToken = cytanor.usersandgroups.user.search.SearchTagLoginSettings.settingsAsToken(loginSettings.getLoginSource(), loginSettings.getLoginID());
-            return java.lang.String.instancehelper_equals(settingsToken, (object)token);
+            return java.lang.String.instancehelper_equals(settingsToken, token);
         }
 
         private static bool hasMatchingLoginSettings(string loginSource, string token, UserAccount userAccount)
         {
-            return ((java.util.Collection)userAccount.getLoginSettingsFor(loginSource)).stream().anyMatch((java.util.function.Predicate)new TokenMatcher(token));
+            return userAccount.getLoginSettingsFor(loginSource).stream().anyMatch(new TokenMatcher(token));
         }
 
         private static void notifyActiveStateChanged(bool active, UserAccount userAccount, UserEventListener listener)
@@ -266,7 +266,7 @@ namespace cytanor.usersandgroups.api.user
 
         private static void throwIfPrivilegedID(cytanor.id.GUID guid)
         {
-            if (UserManager.PRIVILEGED_ACCOUNT_ID.equals((object)guid))
+            if (UserManager.PRIVILEGED_ACCOUNT_ID.equals(guid))
             {
                 throw new java.lang.IllegalArgumentException("operation is not allowed in case of ID which is reserved for privileged background processing");
             }
@@ -281,10 +281,10 @@ namespace cytanor.usersandgroups.api.user
             {
                 LoginSettings loginSettings = (LoginSettings)iterator.next();
                 cytanor.search.SearchResult searchResult = userSearchEngine.findActiveUserAccount(loginSettings.getLoginSource(), loginSettings.getLoginID());
-                bool conflicting = !((java.util.Collection)searchResult.getEntries()).stream().allMatch((java.util.function.Predicate)new EntryOfAccountMatcher(guid));
+                bool conflicting = !searchResult.getEntries().stream().allMatch(new EntryOfAccountMatcher(guid));
                 if (conflicting)
                 {
-                    arrayList.add((object)loginSettings);
+                    arrayList.add(loginSettings);
                 }
             }
             return arrayList;
@@ -382,12 +382,12 @@ namespace cytanor.usersandgroups.api.user
 
         public override UserAccount getUserAccount(cytanor.id.GUID accountID, bool fromSessionCache)
         {
-            if (UserManager.PRIVILEGED_ACCOUNT_ID.equals((object)accountID))
+            if (UserManager.PRIVILEGED_ACCOUNT_ID.equals(accountID))
             {
                 return privilegedAccount;
             }
             throwIfNull(accountID, "accountID");
-            cytanor.usersandgroups.api.user.persistence.UserPersistence userPersistence = fromSessionCache ? (cytanor.usersandgroups.api.user.persistence.UserPersistence)cachedPersistence : persistence;
+            cytanor.usersandgroups.api.user.persistence.UserPersistence userPersistence = fromSessionCache ? cachedPersistence : persistence;
             return userPersistence.load(accountID);
         }
 
@@ -398,7 +398,7 @@ namespace cytanor.usersandgroups.api.user
             while (iterator.hasNext())
             {
                 java.util.Set set = (java.util.Set)iterator.next();
-                hashSet.addAll((java.util.Collection)set);
+                hashSet.addAll(set);
             }
             return hashSet;
         }
@@ -422,12 +422,12 @@ namespace cytanor.usersandgroups.api.user
                     throwIfAccountMissing(userAccount, accountID);
                     userData = userData.copyWithSpecifiedFieldsOnly(registeredFields, false);
                     cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult userDataCheckResult = cytanor.usersandgroups.user.UserDataDifferenceChecker.check(userAccount, userData);
-                    if ((object)userDataCheckResult == (object)cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult.NO_DIFFERENCES)
+                    if (userDataCheckResult == cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult.NO_DIFFERENCES)
                     {
                         return;
                     }
                     userAccount2 = cachedPersistence.updateData(accountID, java.lang.System.currentTimeMillis(), userData);
-                    if ((object)userDataCheckResult == (object)cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult.DIFFERENT_INDEXED_DATA)
+                    if (userDataCheckResult == cytanor.usersandgroups.user.UserDataDifferenceChecker.UserDataCheckResult.DIFFERENT_INDEXED_DATA)
                     {
                         searchDataCache.userUpdated(userAccount, userAccount2);
                     }
@@ -440,7 +440,7 @@ namespace cytanor.usersandgroups.api.user
                     semaphore.close();
                 }
             }
-            eventDispatcher.dispatchEvent((java.util.function.Consumer)new DataUpdatedNotifier(userAccount, userAccount2));
+            eventDispatcher.dispatchEvent(new DataUpdatedNotifier(userAccount, userAccount2));
             java.util.Iterator iterator = registeredFields.iterator();
             while (iterator.hasNext())
             {
@@ -451,7 +451,7 @@ namespace cytanor.usersandgroups.api.user
                     object value2 = userData.get(userField);
                     if (userField.isValueChangeLoggable() && !java.util.Objects.equals(value, value2))
                     {
-                        if (java.lang.String.instancehelper_equals(userField.getKey(), (object)UsersAndGroups.FIELD_USER_LOCKED.getKey()))
+                        if (java.lang.String.instancehelper_equals(userField.getKey(), UsersAndGroups.FIELD_USER_LOCKED.getKey()))
                         {
                             if (value2 != null)
                             {
@@ -509,15 +509,15 @@ namespace cytanor.usersandgroups.api.user
             {
                 throw new java.lang.IllegalStateException("user manager is already initialized");
             }
-            registeredFields = java.util.Collections.unmodifiableList(new java.util.ArrayList((java.util.Collection)fields));
+            registeredFields = java.util.Collections.unmodifiableList(new java.util.ArrayList(fields));
             cachedPersistence.init(registeredFields);
             searchDataCache = new cytanor.usersandgroups.api.user.search.UserSearchDataCache(persistence, registeredFields);
             MutableUserData mutableUserData = new MutableUserData();
-            ((java.lang.Iterable)registeredFields).forEach((java.util.function.Consumer)new PrivilegedValueFiller(mutableUserData));
+            registeredFields.forEach(new PrivilegedValueFiller(mutableUserData));
             cytanor.plugin.help.ConfigViewConfig configViewConfig = new cytanor.plugin.help.ConfigViewConfig();
             configViewConfig.setAdvanced(true);
             mutableUserData.put(UsersAndGroups.FIELD_FIRSTNAME, "PrivilegedAccount");
-            mutableUserData.put(UsersAndGroups.USERFIELD_CONFIG_VIEWCONFIG, new cytanor.lib.json.Json().toJson((object)configViewConfig));
+            mutableUserData.put(UsersAndGroups.USERFIELD_CONFIG_VIEWCONFIG, new cytanor.lib.json.Json().toJson(configViewConfig));
             privilegedAccount = UserAccount.createForActiveUser(UserManager.PRIVILEGED_ACCOUNT_ID, UserAccountType.Administrator, 0L, 0L, mutableUserData, java.util.Collections.emptyList(), java.util.Collections.emptySet());
             new SearchEngineInitThread(this, "User Search Engine Init").start();
         }
@@ -533,12 +533,12 @@ namespace cytanor.usersandgroups.api.user
                 throw new java.lang.IllegalArgumentException("user data must not be null");
             }
             userData = userData.copyWithSpecifiedFieldsOnly(registeredFields, true);
-            cytanor.id.GUID iD = (!UserAccountType.Administrator.equals((object)accountType)) ? cytanor.id.GUID.generateNew() : UserManager.MASTER_ACCOUNT_ID;
+            cytanor.id.GUID iD = (!UserAccountType.Administrator.equals(accountType)) ? cytanor.id.GUID.generateNew() : UserManager.MASTER_ACCOUNT_ID;
             long lastAccess = 0L;
             UserAccount userAccount = cachedPersistence.saveNew(iD, accountType, java.lang.System.currentTimeMillis(), lastAccess, true, userData);
             searchDataCache.userCreated(userAccount);
             eventLog.log(UsersAndGroupsEventLog.UserCreated, userAccount.getID(), userAccount.getDisplayName(), new object[0]);
-            eventDispatcher.dispatchEvent((java.util.function.Consumer)new CreatedNotifier(userAccount));
+            eventDispatcher.dispatchEvent(new CreatedNotifier(userAccount));
             return userAccount;
         }
 
@@ -591,7 +591,7 @@ namespace cytanor.usersandgroups.api.user
             {
                 writeLock.unlock();
             }
-            eventDispatcher.dispatchEvent((java.util.function.Consumer)new LoginSettingsUpdatedNotifier(userAccount, userAccount2));
+            eventDispatcher.dispatchEvent(new LoginSettingsUpdatedNotifier(userAccount, userAccount2));
             java.util.Iterator iterator = settingsToAdd.iterator();
             while (iterator.hasNext())
             {
@@ -621,10 +621,10 @@ namespace cytanor.usersandgroups.api.user
             UsersAndGroups.throwIfNullOrContainsNull(permissionsToAdd, "set \"permissionsToAdd\"");
             UsersAndGroups.throwIfNullOrContainsNull(permissionsToRemove, "set \"permissionsToRemove\"");
             java.util.function.Predicate predicate = new KnownPermissionFilter();
-            permissionsToAdd = (java.util.Set)((java.util.Collection)permissionsToAdd).stream().filter(predicate).collect(java.util.stream.Collectors.toSet());
-            permissionsToRemove = (java.util.Set)((java.util.Collection)permissionsToRemove).stream().filter(predicate).collect(java.util.stream.Collectors.toSet());
-            java.util.Set set = (java.util.Set)((java.util.Collection)permissionsToAdd).stream().map((java.util.function.Function)new PermissionKeyMapper()).collect(java.util.stream.Collectors.toSet());
-            java.util.Set set2 = (java.util.Set)((java.util.Collection)permissionsToRemove).stream().map((java.util.function.Function)new PermissionKeyMapper()).collect(java.util.stream.Collectors.toSet());
+            permissionsToAdd = (java.util.Set)permissionsToAdd.stream().filter(predicate).collect(java.util.stream.Collectors.toSet());
+            permissionsToRemove = (java.util.Set)permissionsToRemove.stream().filter(predicate).collect(java.util.stream.Collectors.toSet());
+            java.util.Set set = (java.util.Set)permissionsToAdd.stream().map(new PermissionKeyMapper()).collect(java.util.stream.Collectors.toSet());
+            java.util.Set set2 = (java.util.Set)permissionsToRemove.stream().map(new PermissionKeyMapper()).collect(java.util.stream.Collectors.toSet());
             cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
             UserAccount userAccount;
             UserAccount userAccount2;
@@ -634,10 +634,10 @@ namespace cytanor.usersandgroups.api.user
                 {
                     userAccount = getUserAccount(accountID);
                     throwIfAccountMissing(userAccount, accountID);
-                    java.util.HashSet hashSet = new java.util.HashSet((java.util.Collection)userAccount.getPermissions());
-                    ((java.util.Set)hashSet).addAll((java.util.Collection)permissionsToAdd);
-                    ((java.util.Set)hashSet).removeAll((java.util.Collection)permissionsToRemove);
-                    if (((java.util.Set)hashSet).equals((object)userAccount.getPermissions()))
+                    java.util.HashSet hashSet = new java.util.HashSet(userAccount.getPermissions());
+                    ((java.util.Set)hashSet).addAll(permissionsToAdd);
+                    ((java.util.Set)hashSet).removeAll(permissionsToRemove);
+                    if (((java.util.Set)hashSet).equals(userAccount.getPermissions()))
                     {
                         return;
                     }
@@ -660,7 +660,7 @@ namespace cytanor.usersandgroups.api.user
             {
                 eventLog.log(UsersAndGroupsEventLog.UserPermissionsRemoved, accountID, userAccount.getDisplayName(), new object[] { set2 });
             }
-            eventDispatcher.dispatchEvent((java.util.function.Consumer)new PermissionsUpdatedNotifier(userAccount, userAccount2));
+            eventDispatcher.dispatchEvent(new PermissionsUpdatedNotifier(userAccount, userAccount2));
         }
 
         public override void deleteUserAccount(cytanor.id.GUID accountID)
@@ -679,7 +679,7 @@ namespace cytanor.usersandgroups.api.user
                     .toString();
                 throw new java.lang.IllegalArgumentException(msg);
             }
-            eventDispatcher.dispatchEventAndWait((java.util.function.Consumer)new BeforeDeletedNotifier(userAccount));
+            eventDispatcher.dispatchEventAndWait(new BeforeDeletedNotifier(userAccount));
             cytanor.thread.ThreadUtils.Semaphore semaphore = getSemaphore(accountID);
             java.util.Set authGroupNames;
             try
@@ -687,7 +687,7 @@ namespace cytanor.usersandgroups.api.user
                 lock (semaphore)
                 {
                     authGroupNames = loadAuthGroupNames(cachedPersistence, accountID);
-                    authGroupsCache.remove((object)accountID);
+                    authGroupsCache.remove(accountID);
                     cachedPersistence.delete(accountID);
                     searchDataCache.userDeleted(userAccount, authGroupNames);
                 }
@@ -701,7 +701,7 @@ namespace cytanor.usersandgroups.api.user
             }
             AuthGroupManager.getInstance().handleCorruptedSearchindexEntries(authGroupNames, java.util.Collections.emptySet());
             eventLog.log(UsersAndGroupsEventLog.UserDeleted, accountID, userAccount.getDisplayName(), new object[0]);
-            eventDispatcher.dispatchEvent((java.util.function.Consumer)new DeletedNotifier(userAccount));
+            eventDispatcher.dispatchEvent(new DeletedNotifier(userAccount));
         }
 
         public override void setUserAccountActive(cytanor.id.GUID accountID)
@@ -711,7 +711,7 @@ namespace cytanor.usersandgroups.api.user
 
         public override void setUserAccountInactive(cytanor.id.GUID accountID)
         {
-            if (UserManager.MASTER_ACCOUNT_ID.equals((object)accountID))
+            if (UserManager.MASTER_ACCOUNT_ID.equals(accountID))
             {
                 throw new java.lang.IllegalArgumentException("Master Account can not be deactivated.");
             }
@@ -887,7 +887,7 @@ namespace cytanor.usersandgroups.api.user
 
         public override UserAccount findActiveUserAccount(string loginSource, string loginID)
         {
-            if (java.lang.String.instancehelper_equals("master", (object)loginSource) && java.lang.String.instancehelper_equals("Master", (object)loginID))
+            if (java.lang.String.instancehelper_equals("master", loginSource) && java.lang.String.instancehelper_equals("Master", loginID))
             {
                 return getUserAccount(UserManager.MASTER_ACCOUNT_ID);
             }
@@ -903,7 +903,7 @@ namespace cytanor.usersandgroups.api.user
             {
                 cytanor.search.SearchResultEntry searchResultEntry = (cytanor.search.SearchResultEntry)iterator.next();
                 UserAccount userAccount2 = getUserAccount((cytanor.id.GUID)searchResultEntry.getId());
-                if (userAccount2 != null && userAccount2.isActive() && predicate.test((object)userAccount2))
+                if (userAccount2 != null && userAccount2.isActive() && predicate.test(userAccount2))
                 {
                     if (userAccount == null)
                     {
@@ -913,7 +913,7 @@ namespace cytanor.usersandgroups.api.user
                     {
                         duplicate = true;
                     }
-                    arrayList.add((object)userAccount2.getID());
+                    arrayList.add(userAccount2.getID());
                 }
                 else
                 {
@@ -927,13 +927,13 @@ namespace cytanor.usersandgroups.api.user
                 {
                     loginSource,
                     loginID,
-                    java.lang.Object.instancehelper_toString((object)arrayList)
+                    java.lang.Object.instancehelper_toString(arrayList)
                 });
                 UsersAndGroups.LOGGER.error(str);
                 cytanor.notification.Notification notification = new cytanor.notification.Notification("Duplicate Logins Error", str);
                 notification.setCritical(true);
                 notification.setTargetUrl("usersandgroups/");
-                notificationDispatcher.dispatchEvent((java.lang.Runnable)new NotificationSender(this, notification));
+                notificationDispatcher.dispatchEvent(new NotificationSender(this, notification));
             }
             if (reindex)
             {
@@ -951,7 +951,7 @@ namespace cytanor.usersandgroups.api.user
         public virtual void userLoggedIn(UserAccount userAccount, cytanor.authentication.LoginProcessor login)
         {
             java.util.HashSet hashSet = new java.util.HashSet();
-            if ((object)login is cytanor.authentication.LoginRoles)
+            if (login is cytanor.authentication.LoginRoles)
             {
                 java.util.Set roles = ((cytanor.authentication.LoginRoles)(object)login).getRoles();
                 java.util.Iterator iterator = roles.iterator();
@@ -960,7 +960,7 @@ namespace cytanor.usersandgroups.api.user
                     string text = (string)iterator.next();
                     if (cytanor.usersandgroups.api.groups.UserGroupKey.isValidGroupName(text))
                     {
-                        ((java.util.Set)hashSet).add((object)text);
+                        ((java.util.Set)hashSet).add(text);
                     }
                 }
             }
@@ -974,7 +974,7 @@ namespace cytanor.usersandgroups.api.user
                     string name = userGroupInfo.getName();
                     if (login.isWebUserInRole(name))
                     {
-                        ((java.util.Set)hashSet).add((object)name);
+                        ((java.util.Set)hashSet).add(name);
                     }
                 }
             }
@@ -992,15 +992,15 @@ namespace cytanor.usersandgroups.api.user
                     cachedPersistence.setLastAccess(value, now);
                     searchDataCache.userAccountLastAccessUpdated(value, lastAccess, now);
                     java.util.Map map = loadAuthGroupsBySource(cachedPersistence, value);
-                    set = (java.util.Set)map.getOrDefault((object)text2, (object)java.util.Collections.emptySet());
-                    if (((java.util.Set)hashSet).equals((object)set))
+                    set = (java.util.Set)map.getOrDefault(text2, java.util.Collections.emptySet());
+                    if (((java.util.Set)hashSet).equals(set))
                     {
                         return;
                     }
-                    map.put((object)text2, (object)hashSet);
-                    string json = new cytanor.lib.json.Json().toJson((object)map);
+                    map.put(text2, hashSet);
+                    string json = new cytanor.lib.json.Json().toJson(map);
                     byte[] bytes = java.lang.String.instancehelper_getBytes(json, java.nio.charset.StandardCharsets.UTF_8);
-                    authGroupsCache.remove((object)value);
+                    authGroupsCache.remove(value);
                     cachedPersistence.saveBinaryData(value, rolesKey.getKey(), new cytanor.lib.io.FastByteArrayInputStream(bytes), -1);
                     searchDataCache.userAuthGroupNamesUpdated(value, set, hashSet);
                 }
@@ -1012,7 +1012,7 @@ namespace cytanor.usersandgroups.api.user
                     semaphore.close();
                 }
             }
-            AuthGroupManager.getInstance().handleCorruptedSearchindexEntries(set, (java.util.Set)hashSet);
+            AuthGroupManager.getInstance().handleCorruptedSearchindexEntries(set, hashSet);
             eventLog.log(UsersAndGroupsEventLog.UserDataChanged, value, userAccount.getDisplayName(), new object[] { rolesKey.getKey() });
         }
 
@@ -1072,7 +1072,7 @@ namespace cytanor.usersandgroups.api.user
         static BaseUserManager()
         {
             notificationDispatcher = new cytanor.thread.EventDispatcher();
-            reservedFieldKeys = java.util.Collections.unmodifiableList(java.util.Arrays.asList((object[])new string[]
+            reservedFieldKeys = java.util.Collections.unmodifiableList(java.util.Arrays.asList(new string[]
             {
                 "useraccountid", "active", "loginsettings", "loginid", "authgroupname", "permissions", "useraccounttype", "lastaccess"
             }));
@@ -1142,11 +1142,11 @@ namespace cytanor.usersandgroups.api.user
                     while (iterator.hasNext())
                     {
                         string text = (string)iterator.next();
-                        ((java.util.Set)hashSet).add((object)java.lang.String.instancehelper_toLowerCase(text));
+                        ((java.util.Set)hashSet).add(java.lang.String.instancehelper_toLowerCase(text));
                     }
                     lowerCaseRoles = hashSet;
                 }
-                return lowerCaseRoles.contains((object)java.lang.String.instancehelper_toLowerCase(role));
+                return lowerCaseRoles.contains(java.lang.String.instancehelper_toLowerCase(role));
             }
 
             public override string getLoginSource()
@@ -1235,7 +1235,7 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Consumer andThen(java.util.function.Consumer m)
             {
-                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a(this, m);
             }
         }
 
@@ -1255,7 +1255,7 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Consumer andThen(java.util.function.Consumer m)
             {
-                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a(this, m);
             }
         }
 
@@ -1278,7 +1278,7 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Consumer andThen(java.util.function.Consumer m)
             {
-                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a(this, m);
             }
         }
 
@@ -1301,7 +1301,7 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Consumer andThen(java.util.function.Consumer m)
             {
-                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a(this, m);
             }
         }
 
@@ -1318,17 +1318,17 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Predicate @and(java.util.function.Predicate m)
             {
-                return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, m);
+                return java.util.function.Predicate.__n25bf7eae7cd432260432898c(this, m);
             }
 
             public java.util.function.Predicate negate()
             {
-                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495(this);
             }
 
             public java.util.function.Predicate @or(java.util.function.Predicate m)
             {
-                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, m);
+                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, m);
             }
         }
 
@@ -1345,12 +1345,12 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Function compose(java.util.function.Function m)
             {
-                return java.util.function.Function.__n67dba47f1395bfb0dcac5b18((java.util.function.Function)this, m);
+                return java.util.function.Function.__n67dba47f1395bfb0dcac5b18(this, m);
             }
 
             public java.util.function.Function andThen(java.util.function.Function m)
             {
-                return java.util.function.Function.__n371e0bbe69d3da72c8a9571a((java.util.function.Function)this, m);
+                return java.util.function.Function.__n371e0bbe69d3da72c8a9571a(this, m);
             }
         }
 
@@ -1373,7 +1373,7 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Consumer andThen(java.util.function.Consumer m)
             {
-                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a(this, m);
             }
         }
 
@@ -1393,7 +1393,7 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Consumer andThen(java.util.function.Consumer m)
             {
-                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a(this, m);
             }
         }
 
@@ -1413,7 +1413,7 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Consumer andThen(java.util.function.Consumer m)
             {
-                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a(this, m);
             }
         }
 
@@ -1436,7 +1436,7 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Consumer andThen(java.util.function.Consumer m)
             {
-                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, m);
+                return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a(this, m);
             }
         }
 
@@ -1459,17 +1459,17 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Predicate @and(java.util.function.Predicate m)
             {
-                return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, m);
+                return java.util.function.Predicate.__n25bf7eae7cd432260432898c(this, m);
             }
 
             public java.util.function.Predicate negate()
             {
-                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495(this);
             }
 
             public java.util.function.Predicate @or(java.util.function.Predicate m)
             {
-                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, m);
+                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, m);
             }
         }
 
@@ -1489,17 +1489,17 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Predicate @and(java.util.function.Predicate m)
             {
-                return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, m);
+                return java.util.function.Predicate.__n25bf7eae7cd432260432898c(this, m);
             }
 
             public java.util.function.Predicate negate()
             {
-                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495(this);
             }
 
             public java.util.function.Predicate @or(java.util.function.Predicate m)
             {
-                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, m);
+                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, m);
             }
         }
 
@@ -1519,17 +1519,17 @@ namespace cytanor.usersandgroups.api.user
 
             public java.util.function.Predicate @and(java.util.function.Predicate m)
             {
-                return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, m);
+                return java.util.function.Predicate.__n25bf7eae7cd432260432898c(this, m);
             }
 
             public java.util.function.Predicate negate()
             {
-                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+                return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495(this);
             }
 
             public java.util.function.Predicate @or(java.util.function.Predicate m)
             {
-                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, m);
+                return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, m);
             }
         }
     }

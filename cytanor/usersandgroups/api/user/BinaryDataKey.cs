@@ -66,7 +66,7 @@ namespace cytanor.usersandgroups.api.user
 			99, 111, 99 })]
         public override bool equals([In] object obj)
         {
-            if ((object)this == obj)
+            if (this == obj)
             {
                 return true;
             }

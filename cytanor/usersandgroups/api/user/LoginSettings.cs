@@ -134,7 +134,7 @@ namespace cytanor.usersandgroups.api.user
 			116, 131, 105, 105, 131, 116, 163 })]
         public override bool equals([In] object obj)
         {
-            if ((object)this == obj)
+            if (this == obj)
             {
                 return true;
             }

@@ -102,7 +102,7 @@ namespace cytanor.usersandgroups.api.user
 		/// </summary>
 		public virtual global::java.util.List getLoginSettingsFor(string loginSource)
 		{
-			return (global::java.util.List)((global::java.util.Collection)this.loginSettings).stream().filter(new UserAccount.LoginSourcePredicate(loginSource)).collect(global::java.util.stream.Collectors.toList());
+			return (global::java.util.List)this.loginSettings.stream().filter(new UserAccount.LoginSourcePredicate(loginSource)).collect(global::java.util.stream.Collectors.toList());
 		}
 
 		/// <summary>
@@ -128,7 +128,7 @@ namespace cytanor.usersandgroups.api.user
 
 		private static bool matchesLoginSource(string loginSource, LoginSettings settings)
 		{
-			return String.instancehelper_equals(settings.getLoginSource(), (object)loginSource);
+			return String.instancehelper_equals(settings.getLoginSource(), loginSource);
 		}
 
 		public static UserAccount createForActiveUser(GUID accountID, UserAccountType accountType, long lastModified, long lastAccess, MutableUserData userData, global::java.util.List loginSettings, global::java.util.Set permissions)
@@ -189,8 +189,8 @@ namespace cytanor.usersandgroups.api.user
 			this.lastAccess = lastAccess;
 			// The copy keeps this account independent of the caller's MutableUserData.
 			this.userData = userData.copy();
-			this.loginSettings = global::java.util.Collections.unmodifiableList((global::java.util.List)new global::java.util.ArrayList(loginSettings));
-			this.permissions = global::java.util.Collections.unmodifiableSet((global::java.util.Set)new global::java.util.HashSet(permissions));
+			this.loginSettings = global::java.util.Collections.unmodifiableList(new global::java.util.ArrayList(loginSettings));
+			this.permissions = global::java.util.Collections.unmodifiableSet(new global::java.util.HashSet(permissions));
 			this.active = active;
 		}
 

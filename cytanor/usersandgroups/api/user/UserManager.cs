@@ -138,8 +138,8 @@ namespace cytanor.usersandgroups.api.user {
 			try
 			{
 				global::java.util.ArrayList arrayList = new global::java.util.ArrayList();
-				arrayList.add((object) settings);
-				this.updateLoginSettings(userAccount.getID(), (global::java.util.List) arrayList, global::java.util.Collections.emptyList());
+				arrayList.add(settings);
+				this.updateLoginSettings(userAccount.getID(), arrayList, global::java.util.Collections.emptyList());
 			}
 			catch (global::System.Exception ex)
 			{
@@ -245,7 +245,7 @@ namespace cytanor.usersandgroups.api.user {
 		[global::IKVM.Attributes.LineNumberTable(339)]
 		public virtual global::java.util.Iterator getIteratorOverUserAccountIDs()
 		{
-			return this.getIteratorOverUserAccountIDs((global::cytanor.usersandgroups.api.user.BinaryDataKey) null);
+			return this.getIteratorOverUserAccountIDs(null);
 		}
 		
 		/// <summary>
@@ -267,8 +267,8 @@ namespace cytanor.usersandgroups.api.user {
 		public virtual int getActiveIndexCount()
 		{
 			global::cytanor.search.index.IndexSearchEngine searchEngine = this.getSearchEngine();
-			global::cytanor.search.command.SearchCommand searchCommand = new global::cytanor.search.command.SearchCommand("active", cytanor.search.command.SearchCondition.SearchTermOperator.Equals, (object) global::cytanor.usersandgroups.user.search.SearchTagActive.valueAsString(true));
-			return searchEngine.simpleSearch((global::cytanor.search.command.SearchCommand) searchCommand).size();
+			global::cytanor.search.command.SearchCommand searchCommand = new global::cytanor.search.command.SearchCommand("active", cytanor.search.command.SearchCondition.SearchTermOperator.Equals, global::cytanor.usersandgroups.user.search.SearchTagActive.valueAsString(true));
+			return searchEngine.simpleSearch(searchCommand).size();
 		}
 		
 		/// <summary>
@@ -313,7 +313,7 @@ namespace cytanor.usersandgroups.api.user {
 				}
 				// This also resets the recovery flag, so later calls in this session no longer
 				// pass inactive accounts.
-				this.setCurrentUserAccountID((global::cytanor.id.GUID) null);
+				this.setCurrentUserAccountID(null);
 				if (@boolean == null || !@boolean.booleanValue())
 				{
 					global::cytanor.authentication.@base.LoginManager.userLoggedOut(null, null);
@@ -395,7 +395,7 @@ namespace cytanor.usersandgroups.api.user {
 				if (userManagerFactory == null)
 				{
 					// Falls back to the base factory when no plugin provides one.
-					userManagerFactory = (UserManagerFactory) new BaseUserManagerFactory();
+					userManagerFactory = new BaseUserManagerFactory();
 				}
 				return userManagerFactory.createManager(flag, UserManager.SEARCH_VETO);
 			}
@@ -406,7 +406,7 @@ namespace cytanor.usersandgroups.api.user {
 			{
 				BaseUserManagerFactory baseUserManagerFactory = new BaseUserManagerFactory();
 				// The default instance is built without a search veto.
-				return baseUserManagerFactory.createManager(false, (global::cytanor.search.veto.SearchIndexVeto) null);
+				return baseUserManagerFactory.createManager(false, null);
 			}
 			
 			[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 129, 130, 108 })]

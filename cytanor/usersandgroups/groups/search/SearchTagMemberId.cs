@@ -47,7 +47,7 @@ namespace cytanor.usersandgroups.groups.search
             // obj must be a Set of GUID. Any other collection type or element type causes a
             // ClassCastException, and a null obj throws. Duplicate strings collapse into one
             // token, and an empty set gives no tokens at all.
-            return (java.util.Set)((java.util.Collection)(java.util.Set)obj).stream().map(new GuidToString()).collect(java.util.stream.Collectors.toSet());
+            return (java.util.Set)((java.util.Set)obj).stream().map(new GuidToString()).collect(java.util.stream.Collectors.toSet());
         }
 
         /// <summary>

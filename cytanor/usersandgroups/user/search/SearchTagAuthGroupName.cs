@@ -34,7 +34,7 @@ namespace cytanor.usersandgroups.user.search
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		
 		[LineNumberTable(new byte[] {159, 138, 130, 255, 1, 70})]
-		public SearchTagAuthGroupName() : base("authgroupname", (SearchTokenizer) new SearchTagAuthGroupName.AuthGroupNameTokenizer(), 100, "authgroupname", false)
+		public SearchTagAuthGroupName() : base("authgroupname", new SearchTagAuthGroupName.AuthGroupNameTokenizer(), 100, "authgroupname", false)
 		{
 
 		}

@@ -18,7 +18,7 @@ namespace cytanor.usersandgroups.user.search
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] {159, 138, 162, 123})]
-		public SearchTagLoginId() : base("loginid", (SearchTokenizer) TextSearchTokenizer.DEFAULT, 100, "loginid", true)
+		public SearchTagLoginId() : base("loginid", TextSearchTokenizer.DEFAULT, 100, "loginid", true)
 		{
 
 		}

@@ -35,7 +35,7 @@ namespace cytanor.usersandgroups.user.search
 		[LineNumberTable(46)]
 		private static SearchTokenizer createTokenizer()
 		{
-			return (SearchTokenizer) new SearchTagLoginSettings.LoginSettingsTokenizer();
+			return new SearchTagLoginSettings.LoginSettingsTokenizer();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -57,7 +57,7 @@ namespace cytanor.usersandgroups.user.search
 			if (num == 1)
 			{
 				LoginSettings loginSettings = (LoginSettings) list.@get(0);
-				return Collections.singleton((object) settingsAsToken(loginSettings.getLoginSource(), loginSettings.getLoginID()));
+				return Collections.singleton(settingsAsToken(loginSettings.getLoginSource(), loginSettings.getLoginID()));
 			}
 
 			// A set drops duplicates, so two entries with the same source and id differing only in
@@ -73,7 +73,7 @@ namespace cytanor.usersandgroups.user.search
 				}
 
 				LoginSettings loginSettings2 = (LoginSettings) iterator.next();
-				hashSet.add((object) settingsAsToken(loginSettings2.getLoginSource(), loginSettings2.getLoginID()));
+				hashSet.add(settingsAsToken(loginSettings2.getLoginSource(), loginSettings2.getLoginID()));
 			}
 
 			return hashSet;

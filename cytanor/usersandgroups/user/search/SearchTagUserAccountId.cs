@@ -23,12 +23,12 @@ namespace cytanor.usersandgroups.user.search
 		private static Set toTokens(object obj, int option)
 		{
 			// A null id ends in a call on null rather than an empty set.
-			return Collections.singleton((object) Object.instancehelper_toString(obj));
+			return Collections.singleton(Object.instancehelper_toString(obj));
 		}
 		
 		[LineNumberTable(new byte[] {159, 138, 98, 127, 6})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public SearchTagUserAccountId() : base("useraccountid", SearchDataType.ID, (SearchTokenizer) new SearchTagUserAccountId.UserAccountIdTokenizer(), 100, "useraccountid", false)
+		public SearchTagUserAccountId() : base("useraccountid", SearchDataType.ID, new SearchTagUserAccountId.UserAccountIdTokenizer(), 100, "useraccountid", false)
 		{
 
 		}

@@ -17,7 +17,7 @@ namespace cytanor.usersandgroups.user.search
 		/// </summary>
 		[LineNumberTable(new byte[] {159, 137, 66, 117 })]	
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public SearchTagUserAccountType() : base("useraccounttype", (SearchTokenizer) TextSearchTokenizer.DEFAULT, 0, false)
+		public SearchTagUserAccountType() : base("useraccounttype", TextSearchTokenizer.DEFAULT, 0, false)
 		{
 
 		}

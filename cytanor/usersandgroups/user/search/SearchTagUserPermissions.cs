@@ -57,7 +57,7 @@ namespace cytanor.usersandgroups.user.search
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] {159, 133, 66, 127, 0})]
-		public SearchTagUserPermissions() : base("permissions", SearchDataType.StringMap, (SearchTokenizer) new PermissionsTokenizer(), 0, "permissions", true)
+		public SearchTagUserPermissions() : base("permissions", SearchDataType.StringMap, new PermissionsTokenizer(), 0, "permissions", true)
 		{
 	
 		}

@@ -48,7 +48,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			// Only the ID is sent; receivers read the current state from persistence instead of
 			// trusting event content.
 			UserGroupNodeEvent.setID(theEvent, theGroupID);
-			Persistence.getInstance().sendEvent((java.lang.Object)theEvent);
+			Persistence.getInstance().sendEvent(theEvent);
 			return;
 		}
 
@@ -64,13 +64,13 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			UserGroupInfo theUpdatedUgi = this.persistence.load(UserGroupNodeEvent.getID(@event));
 			if (theUpdatedUgi != null)
 			{
-				this.groupInfoCache.put((object)UserGroupNodeEvent.getID(@event), (object)theUpdatedUgi);
+				this.groupInfoCache.put(UserGroupNodeEvent.getID(@event), theUpdatedUgi);
 			}
 			else
 			{
 				// A null load means the group no longer exists, so its cache entry is dropped
 				// rather than left stale.
-				this.groupInfoCache.remove((object)UserGroupNodeEvent.getID(@event));
+				this.groupInfoCache.remove(UserGroupNodeEvent.getID(@event));
 			}
 		}
 

@@ -46,14 +46,14 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			// returns null for it.
 			if (parentID != null)
 			{
-				this.properties.put((global::System.Object)global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_PARENTID, (global::System.Object)parentID.toString());
+				this.properties.put(global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_PARENTID, parentID.toString());
 			}
-			this.properties.put((global::System.Object)global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_GROUPNAME, (global::System.Object)groupName);
-			this.properties.put((global::System.Object)global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_GROUPTYPE, (global::System.Object)groupType);
-			this.properties.put((global::System.Object)global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_LASTMODIFIED, (global::System.Object)global::java.lang.String.valueOf(lastModified));
-			this.properties.put((global::System.Object)global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_ACTIVE, (global::System.Object)global::java.lang.String.valueOf(num != 0));
-			this.properties.put((global::System.Object)global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_MEMBERS, (global::System.Object)new global::cytanor.lib.json.Json().toJson((global::System.Object)members));
-			this.properties.put((global::System.Object)global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_PERMISSIONS, (global::System.Object)new global::cytanor.lib.json.Json().toJson((global::System.Object)permissions));
+			this.properties.put(global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_GROUPNAME, groupName);
+			this.properties.put(global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_GROUPTYPE, groupType);
+			this.properties.put(global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_LASTMODIFIED, global::java.lang.String.valueOf(lastModified));
+			this.properties.put(global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_ACTIVE, global::java.lang.String.valueOf(num != 0));
+			this.properties.put(global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_MEMBERS, new global::cytanor.lib.json.Json().toJson(members));
+			this.properties.put(global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_PERMISSIONS, new global::cytanor.lib.json.Json().toJson(permissions));
 			// The caller's map is stored as is, not copied, so later changes to it show up here.
 			this.fields = fields;
 		}
@@ -63,7 +63,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 		[global::IKVM.Attributes.LineNumberTable(188)]
 		public virtual global::java.util.HashMap getFields()
 		{
-			return ((object)this.fields != null) ? this.fields : new global::java.util.HashMap();
+			return (this.fields != null) ? this.fields : new global::java.util.HashMap();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -103,7 +103,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			try
 			{
 				global::System.String value = this.getProperty(global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_MEMBERS);
-				return (global::java.util.HashMap)new global::cytanor.lib.json.Json().fromJson(value, (global::java.lang.reflect.Type)new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<global::java.util.Map>.Value, new global::java.lang.reflect.Type[] { global::ikvm.@internal.ClassLiteral<global::cytanor.id.GUID>.Value, new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<global::java.util.Set>.Value, new global::java.lang.reflect.Type[] { global::ikvm.@internal.ClassLiteral<global::java.lang.String>.Value }) }));
+				return (global::java.util.HashMap)new global::cytanor.lib.json.Json().fromJson(value, new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<global::java.util.Map>.Value, new global::java.lang.reflect.Type[] { global::ikvm.@internal.ClassLiteral<global::cytanor.id.GUID>.Value, new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<global::java.util.Set>.Value, new global::java.lang.reflect.Type[] { global::ikvm.@internal.ClassLiteral<global::java.lang.String>.Value }) }));
 			}
 			catch (global::cytanor.lib.json.JsonException)
 			{
@@ -134,7 +134,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			try
 			{
 				global::System.String value = this.getProperty(global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_PERMISSIONS);
-				return (global::java.util.Set)new global::cytanor.lib.json.Json().fromJson(value, (global::java.lang.reflect.Type)new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<global::java.util.Set>.Value, new global::java.lang.reflect.Type[] { global::ikvm.@internal.ClassLiteral<global::java.lang.String>.Value }));
+				return (global::java.util.Set)new global::cytanor.lib.json.Json().fromJson(value, new global::cytanor.lib.json.JsonParameterizedType(global::ikvm.@internal.ClassLiteral<global::java.util.Set>.Value, new global::java.lang.reflect.Type[] { global::ikvm.@internal.ClassLiteral<global::java.lang.String>.Value }));
 			}
 			catch (global::cytanor.lib.json.JsonException)
 			{
@@ -178,7 +178,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 					global::cytanor.usersandgroups.api.UserGroupField userField = (global::cytanor.usersandgroups.api.UserGroupField)iterator.next();
 					global::System.Object value = groupData.get(userField);
 					global::System.String valueString = new global::cytanor.lib.json.Json().toJson(value);
-					fieldMap.put((global::System.Object)userField.getKey(), (global::System.Object)valueString);
+					fieldMap.put(userField.getKey(), valueString);
 				}
 				global::java.util.HashMap membersMap = global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.convertToMembersMap(membership);
 				global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit persistenceUnit = new global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit(parentID, groupName, groupType, lastModified, activeNum != 0, membersMap, fieldMap, permissions);
@@ -215,8 +215,8 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			while (iterator.hasNext())
 			{
 				global::cytanor.id.GUID memberID = (global::cytanor.id.GUID)iterator.next();
-				global::java.util.Set membershipTypeKeys = (global::java.util.Set)((global::java.util.Collection)membership.getMembershipTypes(memberID)).stream().map((global::java.util.function.Function)new global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.MembershipTypeKeyFunction()).collect(global::java.util.stream.Collectors.toSet());
-				membersMap.put((global::System.Object)memberID, (global::System.Object)membershipTypeKeys);
+				global::java.util.Set membershipTypeKeys = (global::java.util.Set)membership.getMembershipTypes(memberID).stream().map(new global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.MembershipTypeKeyFunction()).collect(global::java.util.stream.Collectors.toSet());
+				membersMap.put(memberID, membershipTypeKeys);
 			}
 			return membersMap;
 		}
@@ -225,7 +225,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 		[global::IKVM.Attributes.LineNumberTable(208)]
 		private global::System.String getProperty(global::System.String key)
 		{
-			return ((object)this.properties != null) ? ((global::System.String)this.properties.get((global::System.Object)key)) : null;
+			return (this.properties != null) ? ((global::System.String)this.properties.get(key)) : null;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -234,7 +234,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 		{
 			global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit persistenceUnit = new global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit();
 			persistenceUnit.properties = new global::java.util.HashMap();
-			persistenceUnit.properties.put((global::System.Object)global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_ACTIVE, (global::System.Object)global::java.lang.String.valueOf(false));
+			persistenceUnit.properties.put(global::cytanor.usersandgroups.api.groups.persistence.UserGroupPersistenceUnit.PROPERTY_ACTIVE, global::java.lang.String.valueOf(false));
 			return persistenceUnit;
 		}
 
@@ -255,13 +255,13 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			[global::System.Runtime.CompilerServices.SpecialName]
 			public global::java.util.function.Function compose(global::java.util.function.Function a)
 			{
-				return global::java.util.function.Function.__DefaultMethods.compose((global::java.util.function.Function)this, a);
+				return global::java.util.function.Function.__DefaultMethods.compose(this, a);
 			}
 
 			[global::System.Runtime.CompilerServices.SpecialName]
 			public global::java.util.function.Function andThen(global::java.util.function.Function a)
 			{
-				return global::java.util.function.Function.__DefaultMethods.andThen((global::java.util.function.Function)this, a);
+				return global::java.util.function.Function.__DefaultMethods.andThen(this, a);
 			}
 		}
 	}

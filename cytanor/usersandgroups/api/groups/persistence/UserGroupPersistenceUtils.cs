@@ -41,7 +41,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
                 // permission; catching it per key keeps one bad key from failing the whole
                 // conversion.
                 try {
-                    ((Set)permissions).add((object)Permission.valueOf(theKey));
+                    ((Set)permissions).add(Permission.valueOf(theKey));
                 } catch (java.lang.IllegalArgumentException) {
                     // keys without a matching permission are skipped
                 }
@@ -72,20 +72,20 @@ namespace cytanor.usersandgroups.api.groups.persistence
                 }
                 UserGroupField field = (UserGroupField)iterator.next();
                 string key = field.getKey();
-                if (actualData.containsKey((object)key))
+                if (actualData.containsKey(key))
                 {
                     try
                     {
-                        object theValue = (object)new Json().fromJson((string)actualData.get((object)key),
+                        object theValue = new Json().fromJson((string)actualData.get(key),
                             field.getValueType());
-                        ((Map)resultData).put((object)field, theValue);
+                        ((Map)resultData).put(field, theValue);
                     }
                     catch (JsonException exception)
                     {
                         string msg = java.lang.String.format(
                             "Could not deserialize value of field \"%s\" defined for group with ID \"%s\". " +
-                            "Default value will be used instead.", (object)key, (object)groupID);
-                        UsersAndGroups.LOGGER.warn((object)msg);
+                            "Default value will be used instead.", key, groupID);
+                        UsersAndGroups.LOGGER.warn(msg);
                         UsersAndGroups.LOGGER.warn(exception);
                     }
                 }
@@ -108,16 +108,16 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			GroupTypeDef groupTypeDef,
 			Map membersMap)
 		{
-			Map theMap = convertToMembershipTypesMap(groupID, groupTypeDef, (Map)membersMap);
+			Map theMap = convertToMembershipTypesMap(groupID, groupTypeDef, membersMap);
 			UserGroupMembership membership = new UserGroupMembership(groupTypeDef.getMembershipTypes(),
-				groupTypeDef.getMemberToTypeCardinality(), (Map)theMap);
-			Optional error = ((UserGroupMembership)membership).validate();
-			if (((Optional)error).isPresent())
+				groupTypeDef.getMemberToTypeCardinality(), theMap);
+			Optional error = membership.validate();
+			if (error.isPresent())
 			{
 				// The validation message is wrapped twice so callers see a PersistenceException
 				// whose cause carries the reason.
 				java.lang.IllegalStateException exception = new java.lang.IllegalStateException((string)error.get());
-				throw new PersistenceException((Exception)exception);
+				throw new PersistenceException(exception);
 			}
 
 			return membership;
@@ -140,9 +140,9 @@ namespace cytanor.usersandgroups.api.groups.persistence
                     break;
                 }
                 string theKey = (string)iterator.next();
-                object theValueBeforeUpdate = persistedData.get((object)theKey);
-                object theValueAfterUpdate = updatedData.get((object)theKey);
-                if (!Objects.equals(theValueBeforeUpdate, (object)theValueAfterUpdate)) {
+                object theValueBeforeUpdate = persistedData.get(theKey);
+                object theValueAfterUpdate = updatedData.get(theKey);
+                if (!Objects.equals(theValueBeforeUpdate, theValueAfterUpdate)) {
 	                return true;
                 }
             }
@@ -172,8 +172,8 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			removeMembershipTypes(membersMap, membersToRemove, isRemovalOfNonexistingMembersAllowed != 0);
 			// Only members touched by this edit are checked; untouched members keep whatever count
 			// they already had.
-			HashSet setOfUsedMemberIDs = new HashSet((java.util.Collection)membersToAdd.keySet());
-			((Set)setOfUsedMemberIDs).addAll((java.util.Collection)membersToRemove.keySet());
+			HashSet setOfUsedMemberIDs = new HashSet(membersToAdd.keySet());
+			((Set)setOfUsedMemberIDs).addAll(membersToRemove.keySet());
 			java.util.Iterator iterator = ((Set)setOfUsedMemberIDs).iterator();
 			while (true)
 			{
@@ -182,7 +182,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
                     break;
                 }
                 GUID memberID = (GUID)iterator.next();
-                Set membershipTypesOfMember = (Set) membersMap.get((object)memberID);
+                Set membershipTypesOfMember = (Set) membersMap.get(memberID);
                 // A member removed from the map has no types left to count and is skipped.
                 if (membershipTypesOfMember == null)
                 {
@@ -193,7 +193,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
                     string errorMsg = java.lang.String.format(
 	                    "membership data of group with ID %s can not be edited " +
                         "because number of membership types assigned to member with ID %s would be incorrect",
-	                    (object)groupID, (object)memberID);
+	                    groupID, memberID);
                     throw new java.lang.IllegalArgumentException(errorMsg);
                 }
             }
@@ -212,8 +212,8 @@ namespace cytanor.usersandgroups.api.groups.persistence
 		{
             HashMap hashMap = new HashMap();
             // Collectors.toMap throws IllegalStateException if two membership types share a key.
-            Map keyBasedMapOfValidMembershipTypes = (Map)((java.util.Collection)gtd.getMembershipTypes()).stream()
-	            .collect(Collectors.toMap((Function) new UserGroupPersistenceUtils.MembershipTypeKeyFunction(),
+            Map keyBasedMapOfValidMembershipTypes = (Map)gtd.getMembershipTypes().stream()
+	            .collect(Collectors.toMap(new UserGroupPersistenceUtils.MembershipTypeKeyFunction(),
 		            Function.identity()));
             java.util.Iterator iterator = m.keySet().iterator();
             while (true)
@@ -223,12 +223,12 @@ namespace cytanor.usersandgroups.api.groups.persistence
                     break;
                 }
                 GUID memberID = (GUID)iterator.next();
-                Set keysOfMembershipTypesAssignedToMember = (Set) m.get((object)memberID);
+                Set keysOfMembershipTypesAssignedToMember = (Set) m.get(memberID);
                 // An empty key set is kept as an entry, so the member stays in the group with no
                 // types.
                 if (keysOfMembershipTypesAssignedToMember.isEmpty())
                 {
-                    ((Map)hashMap).put((object)memberID, (object)Collections.emptySet());
+                    ((Map)hashMap).put(memberID, Collections.emptySet());
                 }
                 else
                 {
@@ -245,26 +245,26 @@ namespace cytanor.usersandgroups.api.groups.persistence
                         // instancehelper_toLowerCase uses the default locale, as Java's
                         // toLowerCase() does.
                         string keyOfMembershipTypeToLowercase = java.lang.String.instancehelper_toLowerCase(keyOfMembershipType);
-                        MembershipType membershipType = (MembershipType)keyBasedMapOfValidMembershipTypes.get((object)keyOfMembershipTypeToLowercase);
+                        MembershipType membershipType = (MembershipType)keyBasedMapOfValidMembershipTypes.get(keyOfMembershipTypeToLowercase);
                         // Unknown keys are logged and skipped rather than thrown, so a stale type
                         // key does not block loading the group.
                         if (membershipType == null)
                         {
                             java.lang.StringBuilder message = new java.lang.StringBuilder();
                             message.append("Found that invalid membership type is assigned to group member: ");
-                            message.append("UserAccountID=\"").append((object)memberID).append("\", ");
-                            message.append("GroupID=\"").append((object)guid).append("\", ");
+                            message.append("UserAccountID=\"").append(memberID).append("\", ");
+                            message.append("GroupID=\"").append(guid).append("\", ");
                             message.append("KeyOfInvalidMembershipType=\"").append(keyOfMembershipTypeToLowercase).append("\", ");
-                            message.append("KeysOfValidMembershipTypes=\"").append((object)keyBasedMapOfValidMembershipTypes.keySet()).append("\"");
+                            message.append("KeysOfValidMembershipTypes=\"").append(keyBasedMapOfValidMembershipTypes.keySet()).append("\"");
                             UsersAndGroups.LOGGER.error(message.toString());
                         }
                         else
                         {
-                            ((Set)setOfMembershipTypesAssignedToMember).add((object)membershipType);
+                            ((Set)setOfMembershipTypesAssignedToMember).add(membershipType);
                         }
                     }
 
-                    ((Map)hashMap).put((object)memberID, (object)setOfMembershipTypesAssignedToMember);
+                    ((Map)hashMap).put(memberID, setOfMembershipTypesAssignedToMember);
                 }
             }
 
@@ -288,11 +288,11 @@ namespace cytanor.usersandgroups.api.groups.persistence
                     break;
                 }
                 GUID memberID = (GUID)iterator.next();
-                if (!m1.containsKey((object)memberID)) {
-                    m1.put((object)memberID, (object)new HashSet());
+                if (!m1.containsKey(memberID)) {
+                    m1.put(memberID, new HashSet());
                 }
-                Set keysOfMembershipTypes = (Set) m1.get((object)memberID);
-                ((java.lang.Iterable)(Set)m2.get((object)memberID)).forEach((Consumer)new UserGroupPersistenceUtils.MembershipTypeKeyAdder(keysOfMembershipTypes));
+                Set keysOfMembershipTypes = (Set) m1.get(memberID);
+                ((Set)m2.get(memberID)).forEach(new UserGroupPersistenceUtils.MembershipTypeKeyAdder(keysOfMembershipTypes));
             }
 		}
 
@@ -315,25 +315,25 @@ namespace cytanor.usersandgroups.api.groups.persistence
                 }
 
                 GUID memberID = (GUID)iterator.next();
-                if (!m1.containsKey((object)memberID))
+                if (!m1.containsKey(memberID))
                 {
                     continue;
                 }
 
-                Set toRemove = (Set) m2.get((object)memberID);
+                Set toRemove = (Set) m2.get(memberID);
                 if (toRemove.isEmpty())
                 {
-                    m1.remove((object)memberID);
+                    m1.remove(memberID);
                 }
                 else
                 {
-                    Set keysOfMembershipTypes = (Set) m1.get((object)memberID);
-                    ((java.lang.Iterable)toRemove).forEach((Consumer)new UserGroupPersistenceUtils.MembershipTypeKeyRemover(keysOfMembershipTypes));
+                    Set keysOfMembershipTypes = (Set) m1.get(memberID);
+                    toRemove.forEach(new UserGroupPersistenceUtils.MembershipTypeKeyRemover(keysOfMembershipTypes));
                     // A member emptied by removing types is dropped only when the flag is set;
                     // otherwise an empty set is kept.
                     if (value != 0 && keysOfMembershipTypes.isEmpty())
                     {
-                        m1.remove((object)memberID);
+                        m1.remove(memberID);
                     }
                 }
             }
@@ -342,13 +342,13 @@ namespace cytanor.usersandgroups.api.groups.persistence
 		[LineNumberTable(216)]
 		static void removeKey(Set set, MembershipType mt)
 		{
-			set.remove((object)mt.getKey());
+			set.remove(mt.getKey());
 		}
 
 		[LineNumberTable(197)]
 		static void addKey(Set set, MembershipType mt)
 		{
-			set.add((object)mt.getKey());
+			set.add(mt.getKey());
 		}
 
 		/// <summary>
@@ -358,9 +358,9 @@ namespace cytanor.usersandgroups.api.groups.persistence
 		{
 			public object apply(object c) => ((MembershipType) c).getKey();
 
-			public Function compose(Function c) => Function.__DefaultMethods.compose((Function) this, c);
+			public Function compose(Function c) => Function.__DefaultMethods.compose(this, c);
 
-			public Function andThen(Function c) => Function.__DefaultMethods.andThen((Function) this, c);
+			public Function andThen(Function c) => Function.__DefaultMethods.andThen(this, c);
 		}
 
 		/// <summary>
@@ -373,7 +373,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			internal MembershipTypeKeyAdder(Set c) => this.keys = c;
 			public void accept(object c) => UserGroupPersistenceUtils.addKey(this.keys, (MembershipType) c);
 
-			public Consumer andThen(Consumer c) => Consumer.__DefaultMethods.andThen((Consumer) this, c);
+			public Consumer andThen(Consumer c) => Consumer.__DefaultMethods.andThen(this, c);
 		}
 
 		/// <summary>
@@ -386,7 +386,7 @@ namespace cytanor.usersandgroups.api.groups.persistence
 			internal MembershipTypeKeyRemover(Set c) => this.keys = c;
 			public void accept(object c) => UserGroupPersistenceUtils.removeKey(this.keys, (MembershipType) c);
 
-			public Consumer andThen(Consumer c) => Consumer.__DefaultMethods.andThen((Consumer) this, c);
+			public Consumer andThen(Consumer c) => Consumer.__DefaultMethods.andThen(this, c);
 		}
 	}
 }

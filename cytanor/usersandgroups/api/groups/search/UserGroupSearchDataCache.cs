@@ -51,14 +51,14 @@ namespace cytanor.usersandgroups.api.groups.search
 			this.groupInfoCache = groupInfoCache;
 			// Filtering here means createCacheEntry needs no tag check per group. The list is
 			// wrapped as unmodifiable, so later changes to userGroupFields are not seen.
-			this.fields = global::java.util.Collections.unmodifiableList((global::java.util.List)((global::java.util.Collection)userGroupFields).stream().filter((global::java.util.function.Predicate)(object)new global::cytanor.usersandgroups.api.groups.search.UserGroupSearchDataCache.HasSearchTagFilter()).collect(global::java.util.stream.Collectors.toList()));
+			this.fields = global::java.util.Collections.unmodifiableList((global::java.util.List)userGroupFields.stream().filter((global::java.util.function.Predicate)(object)new global::cytanor.usersandgroups.api.groups.search.UserGroupSearchDataCache.HasSearchTagFilter()).collect(global::java.util.stream.Collectors.toList()));
 			// This list is built with a mutable collector because the fixed tags are appended to
 			// it before it is wrapped.
-			global::java.util.List list = (global::java.util.List)((global::java.util.Collection)this.fields).stream().map((global::java.util.function.Function)(object)new global::cytanor.usersandgroups.api.groups.search.UserGroupSearchDataCache.SearchTagMapper()).collect(global::java.util.stream.Collectors.toList());
-			list.@add((object)new global::cytanor.usersandgroups.groups.search.SearchTagGroupName());
-			list.@add((object)new global::cytanor.usersandgroups.groups.search.SearchTagGroupType());
-			list.@add((object)new global::cytanor.usersandgroups.groups.search.SearchTagMemberId());
-			list.@add((object)new global::cytanor.usersandgroups.groups.search.SearchTagGroupPermissions());
+			global::java.util.List list = (global::java.util.List)this.fields.stream().map((global::java.util.function.Function)(object)new global::cytanor.usersandgroups.api.groups.search.UserGroupSearchDataCache.SearchTagMapper()).collect(global::java.util.stream.Collectors.toList());
+			list.@add(new global::cytanor.usersandgroups.groups.search.SearchTagGroupName());
+			list.@add(new global::cytanor.usersandgroups.groups.search.SearchTagGroupType());
+			list.@add(new global::cytanor.usersandgroups.groups.search.SearchTagMemberId());
+			list.@add(new global::cytanor.usersandgroups.groups.search.SearchTagGroupPermissions());
 			// Callers get a read-only view. An add on it throws UnsupportedOperationException.
 			this.searchTags = global::java.util.Collections.unmodifiableList(list);
 		}
@@ -156,15 +156,15 @@ namespace cytanor.usersandgroups.api.groups.search
 		private global::java.util.Map createCacheEntry(global::cytanor.usersandgroups.api.groups.UserGroupInfo ugi)
 		{
 			global::java.util.HashMap hashMap = new global::java.util.HashMap();
-			((global::java.util.Map)hashMap).put((object)"groupname", (object)ugi.getID().toString());
-			((global::java.util.Map)hashMap).put((object)"grouptype", (object)ugi.getType().getName());
-			((global::java.util.Map)hashMap).put((object)"memberid", (object)ugi.getMemberIDs());
+			((global::java.util.Map)hashMap).put("groupname", ugi.getID().toString());
+			((global::java.util.Map)hashMap).put("grouptype", ugi.getType().getName());
+			((global::java.util.Map)hashMap).put("memberid", ugi.getMemberIDs());
 			global::java.util.Set set;
 			// For the group whose ID equals UsersAndGroups.GROUPID_ADMIN, every Permission value is listed,
 			// whatever the group's own permission set holds.
-			if (global::cytanor.usersandgroups.UsersAndGroups.GROUPID_ADMIN.equals((object)ugi.getID()))
+			if (global::cytanor.usersandgroups.UsersAndGroups.GROUPID_ADMIN.equals(ugi.getID()))
 			{
-				set = new global::java.util.HashSet((global::java.util.Collection)global::java.util.Arrays.asList((object[])global::cytanor.permissions.Permission.values()));
+				set = new global::java.util.HashSet(global::java.util.Arrays.asList(global::cytanor.permissions.Permission.values()));
 			}
 			else
 			{
@@ -173,14 +173,14 @@ namespace cytanor.usersandgroups.api.groups.search
 				set = global::cytanor.permissions.Permission.filterOutPermissionsWithoutGrantedAncestorPermissions(ugi.getPermissions());
 			}
 			global::java.util.Set set2 = set;
-			((global::java.util.Map)hashMap).put((object)"permissions", (object)set2);
+			((global::java.util.Map)hashMap).put("permissions", set2);
 			// One entry per kept field, in field order. When two fields share a key, the later one
 			// wins.
-			global::java.util.Iterator iterator = ((global::java.util.Collection)this.fields).iterator();
+			global::java.util.Iterator iterator = this.fields.iterator();
 			while (iterator.hasNext())
 			{
 				global::cytanor.usersandgroups.api.UserGroupField userGroupField = (global::cytanor.usersandgroups.api.UserGroupField)iterator.next();
-				((global::java.util.Map)hashMap).put((object)userGroupField.getKey(), (object)ugi.getValue(userGroupField));
+				((global::java.util.Map)hashMap).put(userGroupField.getKey(), ugi.getValue(userGroupField));
 			}
 			return hashMap;
 		}
@@ -233,7 +233,7 @@ namespace cytanor.usersandgroups.api.groups.search
 				global::cytanor.usersandgroups.api.groups.UserGroupInfo userGroupInfo = (global::cytanor.usersandgroups.api.groups.UserGroupInfo)this.groupInfoCache.getFromGlobalMap(guid);
 				if (userGroupInfo != null)
 				{
-					((global::java.util.Map)hashMap).put((object)userGroupInfo.getID(), (object)this.createCacheEntry(userGroupInfo));
+					((global::java.util.Map)hashMap).put(userGroupInfo.getID(), this.createCacheEntry(userGroupInfo));
 				}
 			}
 			return hashMap;
@@ -248,7 +248,7 @@ namespace cytanor.usersandgroups.api.groups.search
 		[global::IKVM.Attributes.LineNumberTable(109)]
 		public override global::java.util.Iterator iterator()
 		{
-			return ((global::java.util.Collection)this.groupInfoCache.keySetFromGlobalMap()).stream().filter((global::java.util.function.Predicate)(object)new global::cytanor.usersandgroups.api.groups.search.UserGroupSearchDataCache.ActiveGroupFilter(this)).iterator();
+			return this.groupInfoCache.keySetFromGlobalMap().stream().filter((global::java.util.function.Predicate)(object)new global::cytanor.usersandgroups.api.groups.search.UserGroupSearchDataCache.ActiveGroupFilter(this)).iterator();
 		}
 
 		/// <summary>

@@ -95,11 +95,11 @@ namespace cytanor.usersandgroups.api.groups.search
 			// Take a copy of the phrase expressions before the extra filter expressions are added
 			// on the next line. The adjuster built below gets only this copy, so entries are
 			// adjusted by what the user typed and not by the added filter terms.
-			andSearchExpression.addAll((global::java.util.Collection)searchCommand.getSearchExpression());
+			andSearchExpression.addAll(searchCommand.getSearchExpression());
 			// This changes the command's own expression list, so the added expressions take part
 			// in the search itself. They are added after the copy above so that the copy does not
 			// hold them.
-			searchCommand.getSearchExpression().addAll((global::java.util.Collection)additionalExpressions);
+			searchCommand.getSearchExpression().addAll(additionalExpressions);
 			// Boosting expressions only raise relevance and never filter out results. The list
 			// must not be null because it is iterated without a check.
 			global::java.util.Iterator iterator = boostingExpressions.iterator();
@@ -114,7 +114,7 @@ namespace cytanor.usersandgroups.api.groups.search
 			}
 			global::cytanor.search.SearchResult searchResult = this.searchEngine.search(searchCommand);
 			global::java.util.List entries = searchResult.getEntries();
-			global::java.util.List list = (global::java.util.List)((global::java.util.Collection)entries).stream().map(new EntryIdFunction()).collect(global::java.util.stream.Collectors.toList());
+			global::java.util.List list = (global::java.util.List)entries.stream().map(new EntryIdFunction()).collect(global::java.util.stream.Collectors.toList());
 			// The cache gets the IDs in the engine's result order and the limit maxResults.
 			// Entries whose ID has no map in the returned cache data are left out below. This is
 			// how the limit and the cache contents reduce the engine's raw hit list.
@@ -131,18 +131,18 @@ namespace cytanor.usersandgroups.api.groups.search
 					break;
 				}
 				global::cytanor.search.SearchResultEntry searchResultEntry = (global::cytanor.search.SearchResultEntry)iterator2.next();
-				global::java.util.Map map = (global::java.util.Map)cacheEntries.get((object)searchResultEntry.getId());
+				global::java.util.Map map = (global::java.util.Map)cacheEntries.get(searchResultEntry.getId());
 				// An entry with no cache data is skipped and not shown. A skipped entry makes the
 				// result count as partial below.
-				if ((object)map != null)
+				if (map != null)
 				{
 					searchResultEntryAdjuster.processEntry(searchResultEntry, map);
-					((global::java.util.List)arrayList).add((object)searchResultEntry);
+					((global::java.util.List)arrayList).add(searchResultEntry);
 				}
 			}
 			// Sort only after the filtering, by the entries' natural ordering. This ordering may
 			// differ from the engine's relevance order used for the cache lookup.
-			global::java.util.Collections.sort((global::java.util.List)arrayList);
+			global::java.util.Collections.sort(arrayList);
 			// The result counts as partial when the engine reports a partial result or when any
 			// entry was dropped for missing cache data. For example, 12 engine hits of which 10
 			// have cache data give a partial result with 10 entries.
@@ -159,14 +159,14 @@ namespace cytanor.usersandgroups.api.groups.search
 		/// <exception cref="java.io.IOException">Problem while creating the index.</exception>
 		public virtual void init(global::cytanor.usersandgroups.api.groups.search.UserGroupSearchDataCache cache)
 		{
-			if ((object)cache == null)
+			if (cache == null)
 			{
 				string phrase = "search data cache must not be null";
 				throw new global::java.lang.IllegalArgumentException(phrase);
 			}
 			// The cache can be set only once, so a second call to init fails here before any tag
 			// is added or the index is touched.
-			if ((object)this.searchDataCache != null)
+			if (this.searchDataCache != null)
 			{
 				string phrase2 = "search data cache is already set";
 				throw new global::java.lang.IllegalStateException(phrase2);
@@ -189,19 +189,19 @@ namespace cytanor.usersandgroups.api.groups.search
 				}
 				// The veto is optional. When it is set, it is told that init starts before
 				// setData, that it finished after setData, or that it failed on an IOException.
-				if ((object)this.searchIndexVeto != null)
+				if (this.searchIndexVeto != null)
 				{
 					this.searchIndexVeto.setStatusToStartingInitOfIndex(this.searchEngine);
 				}
 				this.searchEngine.setData(cache);
-				if ((object)this.searchIndexVeto != null)
+				if (this.searchIndexVeto != null)
 				{
 					this.searchIndexVeto.setStatusToFinishedInitOfIndex();
 				}
 			}
 			catch (global::java.io.IOException)
 			{
-				if ((object)this.searchIndexVeto != null)
+				if (this.searchIndexVeto != null)
 				{
 					this.searchIndexVeto.setStatusToFailedInitOfIndex();
 				}
@@ -257,7 +257,7 @@ namespace cytanor.usersandgroups.api.groups.search
 		public virtual bool hasTag(string key)
 		{
 			// A tag counts as present when the engine returns a non-null tag for the key.
-			return (object)this.searchEngine.getTag(key) != null;
+			return this.searchEngine.getTag(key) != null;
 		}
 
 		/// <summary>
@@ -316,20 +316,20 @@ namespace cytanor.usersandgroups.api.groups.search
 		{
 			// The display name comes only from the "groupname" tag.
 			global::cytanor.search.SearchTag tag = searchTagProvider.getTag("groupname");
-			if ((object)tag == null)
+			if (tag == null)
 			{
 				// When the engine has no "groupname" tag, the display name is an empty string and
 				// no fields are listed as included.
 				return new global::cytanor.search.DisplayNameWithListOfIncludedFields("", global::java.util.Collections.emptyList());
 			}
 			global::java.util.ArrayList arrayList = new global::java.util.ArrayList();
-			((global::java.util.List)arrayList).add((object)tag.getTag());
+			((global::java.util.List)arrayList).add(tag.getTag());
 			// The cache entry must hold a value under the tag's key, because toString is called on
 			// it without a null check. The raw value is then passed through the tag's display
 			// formatting.
-			string str = cacheEntry.get((object)tag.getTag()).ToString();
+			string str = cacheEntry.get(tag.getTag()).ToString();
 			string displayValue = tag.getDisplayValue(str);
-			return new global::cytanor.search.DisplayNameWithListOfIncludedFields(displayValue, (global::java.util.List)arrayList);
+			return new global::cytanor.search.DisplayNameWithListOfIncludedFields(displayValue, arrayList);
 		}
 	}
 }
@@ -366,7 +366,7 @@ namespace cytanor.usersandgroups.api.groups
 			this.allMembershipTypes = global::java.util.Collections.emptySet();
 			this.cardinality = global::cytanor.usersandgroups.api.groups.MemberToTypeCardinality.Zero;
 			this.memberships = new global::java.util.HashMap();
-			((global::java.lang.Iterable)memberIDs).forEach(new AddMemberConsumer(this));
+			memberIDs.forEach(new AddMemberConsumer(this));
 		}
 
 		/// <summary>
@@ -377,7 +377,7 @@ namespace cytanor.usersandgroups.api.groups
 		{
 			// Every member added here maps to the shared empty set. A duplicate ID in the given
 			// set is kept only once as a map key.
-			this.memberships.put((object)memberID, (object)global::java.util.Collections.emptySet());
+			this.memberships.put(memberID, global::java.util.Collections.emptySet());
 		}
 
 		/// <summary>
@@ -387,7 +387,7 @@ namespace cytanor.usersandgroups.api.groups
 		/// <returns>{@code true} if the type is not allowed.</returns>
 		private bool isNotAllowed(global::cytanor.usersandgroups.api.groups.MembershipType membershipType)
 		{
-			return !this.allMembershipTypes.contains((object)membershipType);
+			return !this.allMembershipTypes.contains(membershipType);
 		}
 
 		/// <summary>
@@ -398,7 +398,7 @@ namespace cytanor.usersandgroups.api.groups
 		private static global::java.util.Set toKeys(global::java.util.Set membershipTypes)
 		{
 			// Collects into a set, so types that share a key appear only once.
-			return (global::java.util.Set)((global::java.util.Collection)membershipTypes).stream().map(new MembershipTypeKeyFunction()).collect(global::java.util.stream.Collectors.toSet());
+			return (global::java.util.Set)membershipTypes.stream().map(new MembershipTypeKeyFunction()).collect(global::java.util.stream.Collectors.toSet());
 		}
 
 		/// <summary>
@@ -417,9 +417,9 @@ namespace cytanor.usersandgroups.api.groups
 			// A null argument is kept as null and is not replaced by an empty set, so that
 			// validate can report it. Otherwise a private unmodifiable copy is stored, so later
 			// changes to the caller's set do not affect this object.
-			this.allMembershipTypes = (object)membershipTypes != null ? global::java.util.Collections.unmodifiableSet(new global::java.util.HashSet((global::java.util.Collection)membershipTypes)) : null;
+			this.allMembershipTypes = membershipTypes != null ? global::java.util.Collections.unmodifiableSet(new global::java.util.HashSet(membershipTypes)) : null;
 			this.cardinality = cardinality;
-			if ((object)members == null)
+			if (members == null)
 			{
 				this.memberships = null;
 			}
@@ -430,24 +430,24 @@ namespace cytanor.usersandgroups.api.groups
 				while (iterator.hasNext())
 				{
 					global::cytanor.id.GUID gUID = (global::cytanor.id.GUID)iterator.next();
-					global::java.util.Set set = (global::java.util.Set)members.get((object)gUID);
+					global::java.util.Set set = (global::java.util.Set)members.get(gUID);
 					// A null type set is stored as it is so that validate reports it for that
 					// member.
-					if ((object)set == null)
+					if (set == null)
 					{
-						((global::java.util.Map)hashMap).put((object)gUID, (object)set);
+						((global::java.util.Map)hashMap).put(gUID, set);
 					}
 					else
 					{
 						// Each non-empty set is copied into its own unmodifiable set. An empty set
 						// becomes the shared empty set, which is also unmodifiable.
-						global::java.util.Set copy = !set.isEmpty() ? global::java.util.Collections.unmodifiableSet(new global::java.util.HashSet((global::java.util.Collection)set)) : global::java.util.Collections.emptySet();
-						((global::java.util.Map)hashMap).put((object)gUID, (object)copy);
+						global::java.util.Set copy = !set.isEmpty() ? global::java.util.Collections.unmodifiableSet(new global::java.util.HashSet(set)) : global::java.util.Collections.emptySet();
+						((global::java.util.Map)hashMap).put(gUID, copy);
 					}
 				}
 				// The outer map is also wrapped as unmodifiable, so neither members nor their type
 				// sets can be changed through the getters.
-				this.memberships = global::java.util.Collections.unmodifiableMap((global::java.util.Map)hashMap);
+				this.memberships = global::java.util.Collections.unmodifiableMap(hashMap);
 			}
 		}
 
@@ -465,21 +465,21 @@ namespace cytanor.usersandgroups.api.groups
 		{
 			// The checks run in a fixed order and the first failure is returned. Type set, then
 			// cardinality, then membership map are checked before any member.
-			if ((object)this.allMembershipTypes == null)
+			if (this.allMembershipTypes == null)
 			{
-				return global::java.util.Optional.of((object)"set of membership types must not be null");
+				return global::java.util.Optional.of("set of membership types must not be null");
 			}
-			if (this.allMembershipTypes.contains((object)null))
+			if (this.allMembershipTypes.contains(null))
 			{
-				return global::java.util.Optional.of((object)"set of membership types must not contain null");
+				return global::java.util.Optional.of("set of membership types must not contain null");
 			}
-			if ((object)this.cardinality == null)
+			if (this.cardinality == null)
 			{
-				return global::java.util.Optional.of((object)"cardinality must not be null");
+				return global::java.util.Optional.of("cardinality must not be null");
 			}
-			if ((object)this.memberships == null)
+			if (this.memberships == null)
 			{
-				return global::java.util.Optional.of((object)"membership data must not be null");
+				return global::java.util.Optional.of("membership data must not be null");
 			}
 			global::java.util.function.Function function = new MembershipTypeKeysFunction();
 			// Members are visited in hash map order, so when several members are invalid, which
@@ -490,40 +490,40 @@ namespace cytanor.usersandgroups.api.groups
 				if (iterator.hasNext())
 				{
 					global::java.util.Map.Entry entry = (global::java.util.Map.Entry)iterator.next();
-					if ((object)entry == null || entry.getKey() == null)
+					if (entry == null || entry.getKey() == null)
 					{
-						return global::java.util.Optional.of((object)"map with membership data must not contain null as key which represents member ID");
+						return global::java.util.Optional.of("map with membership data must not contain null as key which represents member ID");
 					}
 					global::cytanor.id.GUID gUID = (global::cytanor.id.GUID)entry.getKey();
 					global::java.util.Set set = (global::java.util.Set)entry.getValue();
-					if ((object)set == null)
+					if (set == null)
 					{
 						string fstring = "set of membership types assigned to user with ID %s must not be null";
-						return global::java.util.Optional.of((object)global::java.lang.String.format(fstring, new object[]
+						return global::java.util.Optional.of(global::java.lang.String.format(fstring, new object[]
 						{
 							gUID
 						}));
 					}
-					if (set.contains((object)null))
+					if (set.contains(null))
 					{
 						string fstring2 = "set of membership types assigned to user with ID %s must not contain null";
-						return global::java.util.Optional.of((object)global::java.lang.String.format(fstring2, new object[]
+						return global::java.util.Optional.of(global::java.lang.String.format(fstring2, new object[]
 						{
 							gUID
 						}));
 					}
 					// Any type outside allMembershipTypes fails the check. With the first
 					// constructor every type fails, because that set is empty.
-					if (((global::java.util.Collection)set).stream().anyMatch(new NotAllowedTypePredicate(this)))
+					if (set.stream().anyMatch(new NotAllowedTypePredicate(this)))
 					{
 						string fstring3 = "set of membership types assigned to user with ID %s contains invalid element(s): allowed=\"%s\", actual=\"%s\"";
 						// The message lists the keys of the allowed types and of the member's
 						// types, not the type objects.
-						return global::java.util.Optional.of((object)global::java.lang.String.format(fstring3, new object[]
+						return global::java.util.Optional.of(global::java.lang.String.format(fstring3, new object[]
 						{
 							gUID,
-							function.apply((object)this.allMembershipTypes),
-							function.apply((object)set)
+							function.apply(this.allMembershipTypes),
+							function.apply(set)
 						}));
 					}
 					// The size check runs after the null and allowed-type checks, so the count
@@ -531,11 +531,11 @@ namespace cytanor.usersandgroups.api.groups
 					if (!this.cardinality.isAcceptableNumberOfTypes(set.size()))
 					{
 						string fstring4 = "set of membership types assigned to user with ID %s contains incorrect number of elements: cardinality=\"%s\", elements=\"%s\"";
-						return global::java.util.Optional.of((object)global::java.lang.String.format(fstring4, new object[]
+						return global::java.util.Optional.of(global::java.lang.String.format(fstring4, new object[]
 						{
 							gUID,
 							this.cardinality.name(),
-							function.apply((object)set)
+							function.apply(set)
 						}));
 					}
 					continue;
@@ -566,7 +566,7 @@ namespace cytanor.usersandgroups.api.groups
 		/// Otherwise {@code false}.</returns>
 		public virtual bool contains(global::cytanor.id.GUID userID)
 		{
-			return this.memberships.containsKey((object)userID);
+			return this.memberships.containsKey(userID);
 		}
 
 		/// <summary>
@@ -606,7 +606,7 @@ namespace cytanor.usersandgroups.api.groups
 		{
 			// Returns null for an unknown ID. For a known member it returns the set stored for it,
 			// which may be empty.
-			return (global::java.util.Set)this.memberships.get((object)userID);
+			return (global::java.util.Set)this.memberships.get(userID);
 		}
 
 		/// <summary>
@@ -622,9 +622,9 @@ namespace cytanor.usersandgroups.api.groups
 			while (iterator.hasNext())
 			{
 				global::cytanor.id.GUID gUID = (global::cytanor.id.GUID)iterator.next();
-				if (((global::java.util.Set)this.memberships.get((object)gUID)).contains((object)membershipType))
+				if (((global::java.util.Set)this.memberships.get(gUID)).contains(membershipType))
 				{
-					((global::java.util.Set)hashSet).add((object)gUID);
+					((global::java.util.Set)hashSet).add(gUID);
 				}
 			}
 			return hashSet;

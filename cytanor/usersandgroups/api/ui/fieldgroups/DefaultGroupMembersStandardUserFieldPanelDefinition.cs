@@ -22,20 +22,20 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[IKVM.Attributes.LineNumberTable((ushort)26)]
+		[IKVM.Attributes.LineNumberTable(26)]
 		public override string getEmptyHint()
 		{
 			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.user.defaultgroupmembers.emptyHint", new object[0]);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[IKVM.Attributes.LineNumberTable((ushort)34)]
+		[IKVM.Attributes.LineNumberTable(34)]
 		public override string getDisplayName()
 		{
 			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.user.defaultgroupmembers.name", new object[0]);
 		}
 
-		[IKVM.Attributes.LineNumberTable((ushort)42)]
+		[IKVM.Attributes.LineNumberTable(42)]
 		public override string getHelpKey()
 		{
 			return "group.members";

@@ -23,14 +23,14 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[IKVM.Attributes.LineNumberTable((ushort)30)]
+		[IKVM.Attributes.LineNumberTable(30)]
 		public override string getEmptyHint()
 		{
 			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.logins.emptyHint", new object[0]);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[IKVM.Attributes.LineNumberTable((ushort)38)]
+		[IKVM.Attributes.LineNumberTable(38)]
 		public override string getDisplayName()
 		{
 			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.logins.name", new object[0]);
@@ -50,9 +50,9 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 			java.util.Iterator iterator = allAuthenticationDescriptions.iterator();
 			while (true)
 			{
-				if (((java.util.Iterator)iterator).hasNext())
+				if (iterator.hasNext())
 				{
-					AuthenticationDescription authenticationDescription = (AuthenticationDescription)((java.util.Iterator)iterator).next();
+					AuthenticationDescription authenticationDescription = (AuthenticationDescription)iterator.next();
 					if (String.instancehelper_equalsIgnoreCase("master", authenticationDescription.getName()))
 					{
 						continue;

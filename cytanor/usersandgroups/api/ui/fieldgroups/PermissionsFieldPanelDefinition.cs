@@ -21,14 +21,14 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[IKVM.Attributes.LineNumberTable((ushort)28)]
+		[IKVM.Attributes.LineNumberTable(28)]
 		public override string getEmptyHint()
 		{
 			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.permissions.emptyHint", new object[0]);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[IKVM.Attributes.LineNumberTable((ushort)36)]
+		[IKVM.Attributes.LineNumberTable(36)]
 		public override string getDisplayName()
 		{
 			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.permissions.name", new object[0]);
@@ -39,7 +39,7 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 		/// each call rather than being fixed when the panel is built.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[IKVM.Attributes.LineNumberTable((ushort)44)]
+		[IKVM.Attributes.LineNumberTable(44)]
 		public override bool isAvailable()
 		{
 			return cytanor.permissions.SystemPermissionChecker.isSystemPermissionsEnabled();

@@ -25,14 +25,14 @@ namespace cytanor.usersandgroups.api.ui.fieldgroups
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[IKVM.Attributes.LineNumberTable((ushort)27)]
+		[IKVM.Attributes.LineNumberTable(27)]
 		public override string getEmptyHint()
 		{
 			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.sessions.emptyHint", new object[0]);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[IKVM.Attributes.LineNumberTable((ushort)35)]
+		[IKVM.Attributes.LineNumberTable(35)]
 		public override string getDisplayName()
 		{
 			return UsersAndGroups.MSG.getMsg("usersandgroupsmanager.fieldPanelDefinition.sessions.name", new object[0]);

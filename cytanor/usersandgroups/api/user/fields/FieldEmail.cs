@@ -97,7 +97,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		[LineNumberTable((ushort)20)]
+		[LineNumberTable(20)]
 		public override void validate(object obj)
 		{
 			// Untyped entry point. It casts and forwards to the string overload, so a non-string
@@ -106,7 +106,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		[LineNumberTable((ushort)20)]
+		[LineNumberTable(20)]
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override object getValidOrDefaultValue(object obj, [global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nullable;" })] GUID guid)
@@ -124,7 +124,7 @@ namespace cytanor.usersandgroups.api.user.fields
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			[LineNumberTable((ushort)39)]
+			[LineNumberTable(39)]
 			public override string getDisplayName()
 			{
 				return UsersAndGroups.getFieldDisplayName(FieldEmail.KEY);

@@ -60,7 +60,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		[LineNumberTable((ushort)13)]
+		[LineNumberTable(13)]
 		public override void validate(object obj)
 		{
 			// Untyped entry point. It casts and forwards to the string overload, so a non-string
@@ -68,7 +68,7 @@ namespace cytanor.usersandgroups.api.user.fields
 			validate((string)obj);
 		}
 
-		[LineNumberTable((ushort)13)]
+		[LineNumberTable(13)]
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[EditorBrowsable(EditorBrowsableState.Never)]

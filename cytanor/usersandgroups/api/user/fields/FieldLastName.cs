@@ -57,7 +57,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[LineNumberTable((ushort)13)]
+		[LineNumberTable(13)]
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public override void validate(object obj)
@@ -68,7 +68,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[LineNumberTable((ushort)13)]
+		[LineNumberTable(13)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		public override object getValidOrDefaultValue(object obj, GUID guid)

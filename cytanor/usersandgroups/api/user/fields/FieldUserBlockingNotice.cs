@@ -21,7 +21,7 @@ namespace cytanor.usersandgroups.api.user.fields
 
 		[LineNumberTable(new byte[] { 159, 138, 162, 111 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public FieldUserBlockingNotice() : base(createSearchTag(), (object)null)
+		public FieldUserBlockingNotice() : base(createSearchTag(), null)
 		{
 		}
 
@@ -48,7 +48,7 @@ namespace cytanor.usersandgroups.api.user.fields
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		[LineNumberTable((ushort)11)]
+		[LineNumberTable(11)]
 		public override void validate(object obj)
 		{
 			// Untyped entry point. It casts and forwards to the string overload, so a non-string

@@ -80,7 +80,7 @@ namespace cytanor.usersandgroups.api.user.persistence
     public static class __DefaultMethods
     {
       // The default lists every account: no filter.
-      public static Iterator getUserAccountIdIterator(UserPersistence self) => self.getUserAccountIdIterator((string) null);
+      public static Iterator getUserAccountIdIterator(UserPersistence self) => self.getUserAccountIdIterator(null);
     }
   }
 }

@@ -72,7 +72,7 @@ namespace cytanor.usersandgroups.api.user.search
 						// ancestor permissions.
 						if (UserManager.MASTER_ACCOUNT_ID.equals(this.userAccount.getID()))
 						{
-							permissions = new global::java.util.HashSet(global::java.util.Arrays.asList((object[])Permission.values()));
+							permissions = new global::java.util.HashSet(global::java.util.Arrays.asList(Permission.values()));
 						}
 						else
 						{

@@ -77,14 +77,14 @@ namespace cytanor.usersandgroups.api.user.search
         /// 
         /// </summary>
         /// <param name="persistence"/><param name="userFields"/>
-        [LineNumberTable(new byte[] {159, 133, 162, 233, 57, 236, 72, 100, 145, 100, 145, 104, 159, 17, 124, 116, 131, 127, 12, 109, (byte) 109, (byte) 109, (byte) 109, (byte) 109, (byte) 109, (byte) 109, (byte) 109, (byte) 109, (byte) 109, (byte) 109})]
+        [LineNumberTable(new byte[] {159, 133, 162, 233, 57, 236, 72, 100, 145, 100, 145, 104, 159, 17, 124, 116, 131, 127, 12, 109, 109, 109, 109, 109, 109, 109, 109, 109, 109, 109})]
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Signature("(Lcom/solrivik/usersandgroups/api/user/persistence/UserPersistence;Ljava/util/List<Lcom/solrivik/usersandgroups/api/UserField<Ljava/lang/Object;>;>;)V")]
         public UserSearchDataCache(UserPersistence persistence, List userFields)
         {
             // Created before the argument checks, so the map is never null, even when the
             // constructor throws.
-            this.fieldsByKey = (Map) new HashMap();
+            this.fieldsByKey = new HashMap();
             // Both arguments are checked before any field is assigned. A null argument throws
             // IllegalArgumentException, not NullPointerException.
             if (persistence == null)
@@ -100,7 +100,7 @@ namespace cytanor.usersandgroups.api.user.search
                 this.persistence = persistence;
                 // Only fields whose search tag is non-null become searchable; the result is a
                 // read-only snapshot, so later changes to the caller's list do not reach it.
-                this.searchableFields = Collections.unmodifiableList((List)userFields.stream().filter((Predicate)new UserSearchDataCache.HasSearchTagPredicate()).collect((Collector)Collectors.toList()));
+                this.searchableFields = Collections.unmodifiableList((List)userFields.stream().filter(new UserSearchDataCache.HasSearchTagPredicate()).collect(Collectors.toList()));
                 Iterator fieldIterator = userFields.iterator();
                 UserField userField;
                 while (fieldIterator.hasNext())
@@ -108,21 +108,21 @@ namespace cytanor.usersandgroups.api.user.search
                     userField = (UserField)fieldIterator.next();
                     // Every field is indexed by key, including fields without a search tag. If two
                     // fields share a key, the later one in the list replaces the earlier.
-                    this.fieldsByKey.put((object)userField.getKey(), userField);
+                    this.fieldsByKey.put(userField.getKey(), userField);
                 }
                 // The fixed account tags are appended after the field tags, so the field tags keep
                 // the order of the incoming list and the fixed tags always come last. With three
                 // tagged fields the list holds twelve tags.
-                List tags = (List)this.searchableFields.stream().map((Function)new UserSearchDataCache.SearchTagFunction()).collect((Collector)Collectors.toList());
-                tags.add((object)new SearchTagUserAccountId());
-                tags.add((object)new SearchTagActive());
-                tags.add((object)new SearchTagLocked());
-                tags.add((object)new SearchTagLoginSettings());
-                tags.add((object)new SearchTagLoginId());
-                tags.add((object)new SearchTagAuthGroupName());
-                tags.add((object)new SearchTagUserAccountType());
-                tags.add((object)new SearchTagUserPermissions());
-                tags.add((object)new SearchTagLastAccess());
+                List tags = (List)this.searchableFields.stream().map(new UserSearchDataCache.SearchTagFunction()).collect(Collectors.toList());
+                tags.add(new SearchTagUserAccountId());
+                tags.add(new SearchTagActive());
+                tags.add(new SearchTagLocked());
+                tags.add(new SearchTagLoginSettings());
+                tags.add(new SearchTagLoginId());
+                tags.add(new SearchTagAuthGroupName());
+                tags.add(new SearchTagUserAccountType());
+                tags.add(new SearchTagUserPermissions());
+                tags.add(new SearchTagLastAccess());
                 // Wrapped as read-only so callers of getSearchTags cannot add or remove tags after
                 // construction.
                 this.searchTags = Collections.unmodifiableList(tags);
@@ -135,8 +135,8 @@ namespace cytanor.usersandgroups.api.user.search
         {
             // Only the "lastaccess" key goes to listeners, so they treat this as a change to one
             // attribute and not to the whole entry. The timestamps are boxed as Long.
-            Map singletonMap1 = Collections.singletonMap((object)"lastaccess", (object)Long.valueOf(oldValue));
-            Map singletonMap2 = Collections.singletonMap((object)"lastaccess", (object)Long.valueOf(newValue));
+            Map singletonMap1 = Collections.singletonMap("lastaccess", Long.valueOf(oldValue));
+            Map singletonMap2 = Collections.singletonMap("lastaccess", Long.valueOf(newValue));
             // The listener array is read once, so a listener added or removed during this loop
             // does not change who is told about this event. The same holds in the other
             // notification methods.
@@ -146,7 +146,7 @@ namespace cytanor.usersandgroups.api.user.search
             for (int index = 0; index < length; ++index)
             {
                 SearchDataCacheChangeListener cacheChangeListener = changeListenerArray[index];
-                cacheChangeListener.entryChanged((object) accountID, (Map) singletonMap1, (Map) singletonMap2);
+                cacheChangeListener.entryChanged(accountID, singletonMap1, singletonMap2);
             }
         }
 
@@ -157,15 +157,15 @@ namespace cytanor.usersandgroups.api.user.search
         {
             // The old and new group name sets are passed as given, with no copy and no comparison,
             // so listeners get a change even when both sets are equal.
-            Map singletonMap1 = Collections.singletonMap((object)"authgroupname", (object)oldAuthGroupNames);
-            Map singletonMap2 = Collections.singletonMap((object)"authgroupname", (object)newAuthGroupNames);
+            Map singletonMap1 = Collections.singletonMap("authgroupname", oldAuthGroupNames);
+            Map singletonMap2 = Collections.singletonMap("authgroupname", newAuthGroupNames);
             SearchDataCacheChangeListener[] listeners = this.getListeners();
             SearchDataCacheChangeListener[] changeListenerArray = listeners;
             int length = changeListenerArray.Length;
             for (int index = 0; index < length; ++index)
             {
                 SearchDataCacheChangeListener cacheChangeListener = changeListenerArray[index];
-                cacheChangeListener.entryChanged((object) accountID, (Map) singletonMap1, (Map) singletonMap2);
+                cacheChangeListener.entryChanged(accountID, singletonMap1, singletonMap2);
             }
         }
 
@@ -175,14 +175,14 @@ namespace cytanor.usersandgroups.api.user.search
         {
             GUID id = userAccount.getID();
             // One entry is built for the account and shared by every listener.
-            Map searchTempItem = this.getSearchTempItem((UserAccount) userAccount, false);
+            Map searchTempItem = this.getSearchTempItem(userAccount, false);
             SearchDataCacheChangeListener[] listeners = this.getListeners();
             SearchDataCacheChangeListener[] changeListenerArray = listeners;
             int length = changeListenerArray.Length;
             for (int index = 0; index < length; ++index)
             {
                 SearchDataCacheChangeListener cacheChangeListener = changeListenerArray[index];
-                cacheChangeListener.entryAdded((object) id, (Map) searchTempItem);
+                cacheChangeListener.entryAdded(id, searchTempItem);
             }
         }
 
@@ -192,18 +192,18 @@ namespace cytanor.usersandgroups.api.user.search
         public virtual void userDeleted(UserAccount userAccount, Set authGroupNames)
         {
             GUID id = userAccount.getID();
-            Map searchTempItem = this.getSearchTempItem((UserAccount) userAccount, false);
+            Map searchTempItem = this.getSearchTempItem(userAccount, false);
             SearchDataCacheChangeListener[] listeners = this.getListeners();
             SearchDataCacheChangeListener[] changeListenerArray = listeners;
             int length = changeListenerArray.Length;
             for (int index = 0; index < length; ++index)
             {
                 SearchDataCacheChangeListener cacheChangeListener = changeListenerArray[index];
-                cacheChangeListener.entryRemoved((object) id, (Map) searchTempItem);
+                cacheChangeListener.entryRemoved(id, searchTempItem);
                 // Each listener gets two removals for the same id: first the account entry, then a
                 // separate one holding only the "authgroupname" set passed in by the caller,
                 // because the account entry built here holds no group names.
-                cacheChangeListener.entryRemoved((object) id, (Map) Collections.singletonMap((object) "authgroupname", (object) authGroupNames));
+                cacheChangeListener.entryRemoved(id, Collections.singletonMap("authgroupname", authGroupNames));
             }
         }
 
@@ -216,15 +216,15 @@ namespace cytanor.usersandgroups.api.user.search
             GUID id = oldUserAccount.getID();
             // Both entries are built before any listener is called, so every listener sees the
             // same old and new pair.
-            Map searchTempItem1 = this.getSearchTempItem((UserAccount) oldUserAccount, false);
-            Map searchTempItem2 = this.getSearchTempItem((UserAccount) newUserAccount, false);
+            Map searchTempItem1 = this.getSearchTempItem(oldUserAccount, false);
+            Map searchTempItem2 = this.getSearchTempItem(newUserAccount, false);
             SearchDataCacheChangeListener[] listeners = this.getListeners();
             SearchDataCacheChangeListener[] changeListenerArray = listeners;
             int length = changeListenerArray.Length;
             for (int index = 0; index < length; ++index)
             {
                 SearchDataCacheChangeListener cacheChangeListener = changeListenerArray[index];
-                cacheChangeListener.entryChanged((object) id, (Map) searchTempItem1, (Map) searchTempItem2);
+                cacheChangeListener.entryChanged(id, searchTempItem1, searchTempItem2);
             }
         }
 
@@ -249,8 +249,8 @@ namespace cytanor.usersandgroups.api.user.search
             // The persistence is passed only when the caller asks for it (true from getCacheEntry,
             // false from the change notifications), so the entries built for listener events get
             // null instead.
-            UserPersistence up = num1 == 0 ? (UserPersistence) null : this.persistence;
-            return (Map) new UserAccountSearchMap(ua, this.fieldsByKey, up);
+            UserPersistence up = num1 == 0 ? null : this.persistence;
+            return new UserAccountSearchMap(ua, this.fieldsByKey, up);
         }
 
         [Signature("(Lcom/solrivik/id/GUID;)Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;")]
@@ -260,7 +260,7 @@ namespace cytanor.usersandgroups.api.user.search
         {
             // An id that the persistence cannot load gives null, not an empty map.
             UserAccount userAccount = this.persistence.load(accountID);
-            return userAccount == null ? (Map) null : this.getSearchTempItem(userAccount, true);
+            return userAccount == null ? null : this.getSearchTempItem(userAccount, true);
         }
 
         [Signature("()Ljava/util/List<Lcom/solrivik/search/SearchTag;>;")]

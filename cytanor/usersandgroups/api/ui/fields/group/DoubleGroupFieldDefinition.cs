@@ -30,7 +30,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			}
 			catch (NumberFormatException value2)
 			{
-				NumberFormatException ex = ByteCodeHelper.MapException<NumberFormatException>((global::System.Exception)value2, ByteCodeHelper.MapFlags.NoRemapping);
+				NumberFormatException ex = ByteCodeHelper.MapException<NumberFormatException>(value2, ByteCodeHelper.MapFlags.NoRemapping);
 				result = global::java.lang.Double.valueOf(0.0);
 			}
 			return result;

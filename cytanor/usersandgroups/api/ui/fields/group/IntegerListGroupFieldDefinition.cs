@@ -47,7 +47,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 					}
 					catch (NumberFormatException value2)
 					{
-						NumberFormatException ex = ByteCodeHelper.MapException<NumberFormatException>((global::System.Exception)value2, ByteCodeHelper.MapFlags.NoRemapping);
+						NumberFormatException ex = ByteCodeHelper.MapException<NumberFormatException>(value2, ByteCodeHelper.MapFlags.NoRemapping);
 						UsersAndGroups.LOGGER.error(ex);
 					}
 				}
@@ -81,7 +81,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 				text = (string)groupInfo.getValue(cytanor.usersandgroups.api.groups.UserGroupManager.getRecoveryEnabledInstance().getField(getFieldKey()));
 			}
 			global::java.util.List list = convertFromString(text);
-			global::cytanor.usersandgroups.api.ui.fields.values.FieldValue fieldValue = new cytanor.usersandgroups.api.ui.fields.values.FieldValue(new Json().toJson((object)list));
+			global::cytanor.usersandgroups.api.ui.fields.values.FieldValue fieldValue = new cytanor.usersandgroups.api.ui.fields.values.FieldValue(new Json().toJson(list));
 			// Shown in the preview only when at least one number was parsed.
 			fieldValue.setVisibleInPreview(list != null && list.size() > 0);
 			return fieldValue;

@@ -171,7 +171,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 						}
 						else
 						{
-							((Collection)membershipTypes).stream().forEach(new MembersGroupFieldDefinition.MemberEntryConsumer(this, arrayList, userAccount));
+							membershipTypes.stream().forEach(new MembersGroupFieldDefinition.MemberEntryConsumer(this, arrayList, userAccount));
 						}
 					}
 				}

@@ -128,18 +128,18 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 				// A permission is reported only when its membership differs between the stored set
 				// and the submitted keys; permissions present in both or in neither produce no
 				// entry, so saving an unchanged list records nothing.
-				if ((set as java.util.Set).contains(permission) && !hashSet.contains(permission))
+				if (set.contains(permission) && !hashSet.contains(permission))
 				{
 					userGroupUpdateData.addRemovedPermission(permission);
 				}
-				if (!(set as java.util.Set).contains(permission) && hashSet.contains(permission))
+				if (!set.contains(permission) && hashSet.contains(permission))
 				{
 					userGroupUpdateData.addAddedPermission(permission);
 				}
 				num3 = i;
 			}
 		}
-        [LineNumberTable((ushort)128)]
+        [LineNumberTable(128)]
         public override string getLabel()
         {
             // No label is returned, so the field has no caption of its own.
@@ -147,7 +147,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [LineNumberTable((ushort)136)]
+        [LineNumberTable(136)]
         public override bool isAvailable(UserGroupInfo userGroup)
         {
             // The field is offered only when the current user passes this system permission check;
@@ -156,7 +156,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [LineNumberTable((ushort)25)]
+        [LineNumberTable(25)]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
         public virtual FieldValue __na4cab722c7fc3095fb0cd52c(UserGroupInfo ugi)
@@ -167,7 +167,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 		}
 
         [SpecialName]
-        [InnerClass(null, (Modifiers)0)]
+        [InnerClass(null, 0)]
         [Signature("Ljava/lang/Object;Ljava/util/Comparator<Lcom/solrivik/usersandgroups/api/ui/fields/PermissionDescription;>;")]
         [EnclosingMethod(null, "getFieldValue", "(Lcytanor.usersandgroups.api.groups.UserGroupInfo;)Lcytanor.usersandgroups.api.ui.fields.values.PermissionFieldValue;")]
         internal class PermissionDescriptionComparator : Object, Comparator
@@ -198,14 +198,14 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            [LineNumberTable((ushort)66)]
+            [LineNumberTable(66)]
             internal PermissionDescriptionComparator(PermissionGroupFieldDefinition pgfd)
 			{
 				this.fieldDefinition = pgfd;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            [LineNumberTable((ushort)66)]
+            [LineNumberTable(66)]
             [Modifiers(Modifiers.Synthetic | Modifiers.Public)]
 			public virtual int compare(object obj1, object obj2)
 			{

@@ -52,7 +52,7 @@ namespace cytanor.usersandgroups.api.ui.fields.group
 				text = (string)userGroup.getValue(cytanor.usersandgroups.api.groups.UserGroupManager.getRecoveryEnabledInstance().getField(getFieldKey()));
 			}
 			global::java.util.List list = convertFromString(text);
-			global::cytanor.usersandgroups.api.ui.fields.values.FieldValue fieldValue = new cytanor.usersandgroups.api.ui.fields.values.FieldValue(new Json().toJson((object)list));
+			global::cytanor.usersandgroups.api.ui.fields.values.FieldValue fieldValue = new cytanor.usersandgroups.api.ui.fields.values.FieldValue(new Json().toJson(list));
 			// Preview shows the field only when the parsed list has at least one entry; a null
 			// result from the parser is also hidden.
 			fieldValue.setVisibleInPreview(list != null && list.size() > 0);

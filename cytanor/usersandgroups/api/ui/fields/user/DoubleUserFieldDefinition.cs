@@ -76,7 +76,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 
             // A null stored value gives null text rather than 0.
             cytanor.usersandgroups.api.ui.fields.values.FieldValue fieldValue =
-                new cytanor.usersandgroups.api.ui.fields.values.FieldValue(@double == null ? (string) null : @double.toString());
+                new cytanor.usersandgroups.api.ui.fields.values.FieldValue(@double == null ? null : @double.toString());
             // Visibility uses the truncated int, so 0.5 gives 0 and stays hidden, while 1.2 gives
             // 1 and is shown.
             fieldValue.setVisibleInPreview(@double != null && @double.intValue() > 0);

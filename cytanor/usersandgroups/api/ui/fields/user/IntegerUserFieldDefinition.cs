@@ -54,7 +54,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 
             // A null value gives null text, not "0".
             cytanor.usersandgroups.api.ui.fields.values.FieldValue fieldValue =
-                new cytanor.usersandgroups.api.ui.fields.values.FieldValue(@int == null ? (string) null : @int.toString());
+                new cytanor.usersandgroups.api.ui.fields.values.FieldValue(@int == null ? null : @int.toString());
             // Only values above zero are previewed; 0 and negatives stay hidden.
             fieldValue.setVisibleInPreview(@int != null && @int.intValue() > 0);
             return fieldValue;

@@ -27,7 +27,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 			{
 				loginSettingsList = userAccount.getLoginSettings();
 			}
-			ArrayList allAuthenticationDescriptions = new ArrayList((java.util.Collection)LoginManager.getAllAuthenticationDescriptions());
+			ArrayList allAuthenticationDescriptions = new ArrayList(LoginManager.getAllAuthenticationDescriptions());
 			ArrayList loginDescriptions = new ArrayList();
 			global::java.util.Iterator iterator = ((java.util.List)loginSettingsList).iterator();
 			while (iterator.hasNext())
@@ -69,7 +69,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 					string name = authenticationDescription.getName();
 					string displayName2 = authenticationDescription.getDisplayName();
 					string color = authenticationDescription.getColor();
-					loginDescriptions.@add((object)new LoginDescription(providerName, name, displayName2, color, loginID, displayName, deletable));
+					loginDescriptions.@add(new LoginDescription(providerName, name, displayName2, color, loginID, displayName, deletable));
 				}
 			}
 			string systemminimalloginlabel = null;
@@ -78,7 +78,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 			if (SystemPermissionChecker.checkAccess(UsersAndGroups.PERMISSION_USERS_AND_GROUPS_MANAGER))
 			{
 				global::java.util.List allAuthenticationDescriptions2 = LoginManager.getAllAuthenticationDescriptions();
-				global::java.util.Iterator iterator3 = ((java.util.List)allAuthenticationDescriptions2).iterator();
+				global::java.util.Iterator iterator3 = allAuthenticationDescriptions2.iterator();
 				while (iterator3.hasNext())
 				{
 					AuthenticationDescription authenticationDescription3 = (AuthenticationDescription)iterator3.next();
@@ -114,7 +114,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 				LoginDescription loginDescription = (LoginDescription)iterator.next();
 				if (hashMap != null)
 				{
-					LoginSettings loginSettings = (LoginSettings)hashMap.@get((object)loginDescription.getUid());
+					LoginSettings loginSettings = (LoginSettings)hashMap.@get(loginDescription.getUid());
 					if (loginSettings != null)
 					{
 						userUpdateData.addAddedLoginSettings(loginSettings);
@@ -140,8 +140,8 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 		/// </summary>
 		public static void putLoginInSession(string uid, LoginSettings login)
 		{
-            java.util.Objects.requireNonNull((object)uid);
-            java.util.Objects.requireNonNull((object)login);
+            java.util.Objects.requireNonNull(uid);
+            java.util.Objects.requireNonNull(login);
 
             HttpSession httpSession = SessionStore.getHttpSession();
 			java.util.HashMap hashMap = (java.util.HashMap)httpSession.getAttribute(SESSION_KEY);
@@ -149,9 +149,9 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 			if (hashMap == null)
 			{
 				hashMap = new java.util.HashMap();
-				httpSession.setAttribute(SESSION_KEY, (object)hashMap);
+				httpSession.setAttribute(SESSION_KEY, hashMap);
 			}
-			hashMap.put((object)uid, (object)login);
+			hashMap.put(uid, login);
 		}
 
 		private bool containsLogin(global::java.util.List l, LoginSettings ls)
@@ -172,7 +172,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 
 		private bool isKnownLoginSource(string loginSource)
 		{
-			global::java.util.Iterator iterator = ((java.util.List)LoginManager.getAllAuthenticationDescriptions()).iterator();
+			global::java.util.Iterator iterator = LoginManager.getAllAuthenticationDescriptions().iterator();
 			while (iterator.hasNext())
 			{
 				AuthenticationDescription description = (AuthenticationDescription)iterator.next();
@@ -197,7 +197,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 			{
 				return (LoginSettingsDescription)new Json().fromJson(value, ClassLiteral<LoginSettingsDescription>.Value);
 			}
-			return new LoginSettingsDescription((java.util.List)new ArrayList(), (string)null);
+			return new LoginSettingsDescription(new ArrayList(), null);
 		}
 
 		public override string getLabel()

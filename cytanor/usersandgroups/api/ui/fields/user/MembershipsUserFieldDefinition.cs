@@ -21,7 +21,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 		/// Catch-all field: no fixed group type, filter "allOtherGroups", and it registers the
 		/// matching search filter for the group picker.
 		/// </summary>
-		public MembershipsUserFieldDefinition(string groupKey, string fieldKey, int prio, cytanor.plugin.ServerPluginManager spm) : this(groupKey, fieldKey, (cytanor.usersandgroups.api.groups.GroupType)null, ALL_OTHER_GROUPS, prio) {
+		public MembershipsUserFieldDefinition(string groupKey, string fieldKey, int prio, cytanor.plugin.ServerPluginManager spm) : this(groupKey, fieldKey, null, ALL_OTHER_GROUPS, prio) {
 			this.groupTypes = null;
 			spm.register(ikvm.@internal.ClassLiteral<cytanor.usersandgroups.api.ui.filter.UserOrGroupFilter>.Value, new AllOtherGroupsFilter(this));
 		}
@@ -31,11 +31,11 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			this.groupTypes = new java.util.ArrayList();
 			cytanor.plugin.ServerPluginManager pluginManager = cytanor.plugin.ServerPluginManager.getInstance();
 			java.util.List fieldDefinitions = cytanor.plugin.DynamicExtensionManager.getInstance().get(ikvm.@internal.ClassLiteral<cytanor.usersandgroups.api.ui.fields.FieldDefinition>.Value);
-			((java.util.Collection)fieldDefinitions).removeIf(new NotMembershipFieldPredicate());
-			((java.util.Collection)fieldDefinitions).removeIf(new AllOtherGroupsFieldPredicate());
-			java.util.ArrayList typeDefs = new java.util.ArrayList((java.util.Collection)pluginManager.get(ikvm.@internal.ClassLiteral<cytanor.usersandgroups.api.groups.GroupTypeDef>.Value));
+			fieldDefinitions.removeIf(new NotMembershipFieldPredicate());
+			fieldDefinitions.removeIf(new AllOtherGroupsFieldPredicate());
+			java.util.ArrayList typeDefs = new java.util.ArrayList(pluginManager.get(ikvm.@internal.ClassLiteral<cytanor.usersandgroups.api.groups.GroupTypeDef>.Value));
 			// A field bound to one group type keeps only that type's definition.
-			if ((object)this.groupType != null) {
+			if (this.groupType != null) {
 				((java.util.Collection)typeDefs).removeIf(new OtherGroupTypePredicate(this));
 			} else {
 				// The catch-all field keeps every group type that no other membership field
@@ -69,12 +69,12 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 					java.util.Set membershipTypes = group.getMembershipTypes(userId);
 					// A null set means the user has no entry in this group, so the group counts as
 					// not yet joined.
-					if ((object)membershipTypes == null) {
+					if (membershipTypes == null) {
 						break;
 					}
 					// An empty set matches only a request without a membership type; a request
 					// with a type falls through to contains and fails.
-					if (membershipTypes.isEmpty() && (object)membershipType == null) {
+					if (membershipTypes.isEmpty() && membershipType == null) {
 						return true;
 					}
 					if (!membershipTypes.contains(membershipType)) {
@@ -109,9 +109,9 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			while (groupIterator.hasNext()) {
 				cytanor.usersandgroups.api.groups.UserGroupInfo group = (cytanor.usersandgroups.api.groups.UserGroupInfo)groupIterator.next();
 				cytanor.id.GUID parentId = group.getParentID();
-				if ((object)parentId != null) {
+				if (parentId != null) {
 					java.util.List childIds = (java.util.List)childMap.get(parentId);
-					if ((object)childIds == null) {
+					if (childIds == null) {
 						childIds = new java.util.ArrayList();
 						childMap.put(parentId, childIds);
 					}
@@ -129,11 +129,11 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			java.util.ArrayList parents = new java.util.ArrayList();
 			cytanor.id.GUID parentId = group.getParentID();
 			while (true) {
-				if ((object)parentId == null) {
+				if (parentId == null) {
 					break;
 				}
 				cytanor.usersandgroups.api.groups.UserGroupInfo parent = manager.getGroup(parentId);
-				if ((object)parent == null) {
+				if (parent == null) {
 					break;
 				}
 				parents.add(0, new cytanor.usersandgroups.api.ui.fields.values.MemberParent(parentId, parent.getDisplayName()));
@@ -154,29 +154,29 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			java.util.Map groupsToAdd = updateData.getGroupsToAddUserTo();
 			java.util.Map groupsToRemove = updateData.getGroupsToRemoveUserFrom();
 			java.util.Set currentGroups = java.util.Collections.emptySet();
-			if ((object)userAccount != null) {
+			if (userAccount != null) {
 				// Only the user's groups of this group type are compared, so groups of other types
 				// are never scheduled for removal by this call.
 				currentGroups = cytanor.usersandgroups.api.groups.UserGroupManager.getRecoveryEnabledInstance().getGroupsForUser(userAccount.getID());
-				((java.util.Collection)currentGroups).removeIf(new OtherGroupTypeNamePredicate(groupTypeName));
+				currentGroups.removeIf(new OtherGroupTypeNamePredicate(groupTypeName));
 			}
-			if ((object)groupIds != null) {
+			if (groupIds != null) {
 				java.util.Iterator idIterator = groupIds.iterator();
 				while (idIterator.hasNext()) {
 					cytanor.id.GUID groupId = (cytanor.id.GUID)idIterator.next();
 					// Groups the user already holds with the same membership type are skipped, so
 					// only new memberships reach groupsToAdd.
-					if ((object)userAccount != null && this.isAlreadyMember(userAccount.getID(), currentGroups, membershipType, groupId)) {
+					if (userAccount != null && this.isAlreadyMember(userAccount.getID(), currentGroups, membershipType, groupId)) {
 						continue;
 					}
 					java.util.Set addTypes = (java.util.Set)groupsToAdd.get(groupId);
-					if ((object)addTypes == null) {
+					if (addTypes == null) {
 						addTypes = new java.util.HashSet();
 						groupsToAdd.put(groupId, addTypes);
 					}
 					// With no membership type the group is still put in the map with an empty set,
 					// which marks it to add without a role.
-					if ((object)membershipType != null) {
+					if (membershipType != null) {
 						addTypes.add(membershipType);
 					}
 				}
@@ -186,15 +186,15 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 				cytanor.usersandgroups.api.groups.UserGroupInfo group = (cytanor.usersandgroups.api.groups.UserGroupInfo)groupIterator.next();
 				// Any current group of this type that is missing from groupIds is scheduled for
 				// removal; a null groupIds therefore removes every current group of the type.
-				if ((object)groupIds != null && groupIds.contains(group.getID())) {
+				if (groupIds != null && groupIds.contains(group.getID())) {
 					continue;
 				}
 				java.util.Set removeTypes = (java.util.Set)groupsToRemove.get(group.getID());
-				if ((object)removeTypes == null) {
+				if (removeTypes == null) {
 					removeTypes = new java.util.HashSet();
 					groupsToRemove.put(group.getID(), removeTypes);
 				}
-				if ((object)membershipType != null) {
+				if (membershipType != null) {
 					removeTypes.add(membershipType);
 				}
 			}
@@ -210,12 +210,12 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 		/// </summary>
 		private java.util.ArrayList getChildren(java.util.HashMap childMap, cytanor.usersandgroups.api.groups.UserGroupInfo group) {
 			java.util.ArrayList children = new java.util.ArrayList();
-			if ((object)group != null) {
-				if ((object)childMap == null) {
+			if (group != null) {
+				if (childMap == null) {
 					childMap = this.buildChildMap(cytanor.usersandgroups.api.groups.UserGroupManager.getRecoveryEnabledInstance());
 				}
 				java.util.List childIds = (java.util.List)childMap.get(group.getID());
-				if ((object)childIds != null) {
+				if (childIds != null) {
 					this.addChildren(childMap, children, childIds);
 				}
 			}
@@ -235,7 +235,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			while (idIterator.hasNext()) {
 				cytanor.id.GUID childId = (cytanor.id.GUID)idIterator.next();
 				cytanor.usersandgroups.api.groups.UserGroupInfo child = manager.getGroup(childId);
-				if ((object)child != null) {
+				if (child != null) {
 					cytanor.usersandgroups.api.ui.fields.values.MemberChild memberChild = new cytanor.usersandgroups.api.ui.fields.values.MemberChild(childId, child.getDisplayName());
 					children.add(memberChild);
 					memberChild.setChildren(this.getChildren(childMap, child));
@@ -248,7 +248,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 		}
 
 		private static bool isNotMembershipField(cytanor.usersandgroups.api.ui.fields.FieldDefinition fieldDefinition) {
-			return !((object)fieldDefinition is MembershipsUserFieldDefinition);
+			return !(fieldDefinition is MembershipsUserFieldDefinition);
 		}
 
 		/// <summary>
@@ -256,11 +256,11 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 		/// value.
 		/// </summary>
 		public override java.util.List convertFromString(string value) {
-			return (java.util.List)new cytanor.lib.json.Json().fromJson(value, (java.lang.reflect.Type)new cytanor.lib.json.JsonParameterizedType(ikvm.@internal.ClassLiteral<java.util.ArrayList>.Value, new java.lang.reflect.Type[] { ikvm.@internal.ClassLiteral<cytanor.usersandgroups.api.ui.fields.values.MemberEntry>.Value }));
+			return (java.util.List)new cytanor.lib.json.Json().fromJson(value, new cytanor.lib.json.JsonParameterizedType(ikvm.@internal.ClassLiteral<java.util.ArrayList>.Value, new java.lang.reflect.Type[] { ikvm.@internal.ClassLiteral<cytanor.usersandgroups.api.ui.fields.values.MemberEntry>.Value }));
 		}
 
 		public override cytanor.usersandgroups.api.ui.fields.values.MembershipFieldValue getFieldValue(cytanor.usersandgroups.api.user.UserAccount userAccount) {
-			if ((object)this.groupTypes == null) {
+			if (this.groupTypes == null) {
 				this.initGroupTypes();
 			}
 			java.util.HashMap typeDefsByType = new java.util.HashMap();
@@ -280,7 +280,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 				restrictionApplier.accept(allUsersEntry, allUsersGroup.getType());
 				entries.add(allUsersEntry);
 			}
-			if ((object)userAccount != null) {
+			if (userAccount != null) {
 				java.util.HashMap childMap = this.buildChildMap(manager);
 				java.util.Set userGroups = manager.getGroupsForUser(userAccount.getID());
 				java.util.Iterator groupIterator = userGroups.iterator();
@@ -300,10 +300,10 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 					java.util.Set membershipTypes = group.getMembershipTypes(userAccount.getID());
 					// A membership without types yields one entry with a null type; otherwise one
 					// entry per membership type, all sharing the same parent and child lists.
-					if ((object)membershipTypes == null || membershipTypes.isEmpty()) {
+					if (membershipTypes == null || membershipTypes.isEmpty()) {
 						entryAdder.accept(null);
 					} else {
-						((java.util.Collection)membershipTypes).stream().forEach(new MembershipTypeConsumer(entryAdder));
+						membershipTypes.stream().forEach(new MembershipTypeConsumer(entryAdder));
 					}
 				}
 			}
@@ -319,14 +319,14 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 		}
 
 		public virtual java.util.ArrayList getGroupTypes() {
-			if ((object)this.groupTypes == null) {
+			if (this.groupTypes == null) {
 				this.initGroupTypes();
 			}
 			return this.groupTypes;
 		}
 
 		public override void save(cytanor.usersandgroups.api.user.UserAccount userAccount, cytanor.usersandgroups.api.ui.fields.UserUpdateData userGroupUpdateData, object value) {
-			if ((object)this.groupTypes == null) {
+			if (this.groupTypes == null) {
 				this.initGroupTypes();
 			}
 			java.util.List memberEntries = (java.util.List)value;
@@ -379,7 +379,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 				}
 				java.util.ArrayList membershipTypeList = new java.util.ArrayList();
 				cytanor.usersandgroups.api.groups.GroupTypeDef typeDef = (cytanor.usersandgroups.api.groups.GroupTypeDef)typeDefsByName.get(typeName);
-				membershipTypeList.addAll((java.util.Collection)typeDef.getMembershipTypes());
+				membershipTypeList.addAll(typeDef.getMembershipTypes());
 				java.util.Iterator membershipIterator = membershipTypeList.iterator();
 				while (membershipIterator.hasNext()) {
 					cytanor.usersandgroups.api.groups.MembershipType membershipType = (cytanor.usersandgroups.api.groups.MembershipType)membershipIterator.next();
@@ -389,7 +389,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 					this.updateMemberships(userAccount, (string)groupTypeEntry.getKey(), userGroupUpdateData, (java.util.ArrayList)((java.util.Map)groupTypeEntry.getValue()).get(membershipType.getKey()), membershipType);
 				}
 				if (membershipTypeList.isEmpty()) {
-					this.updateMemberships(userAccount, (string)groupTypeEntry.getKey(), userGroupUpdateData, (java.util.ArrayList)((java.util.Map)groupTypeEntry.getValue()).get(""), (cytanor.usersandgroups.api.groups.MembershipType)null);
+					this.updateMemberships(userAccount, (string)groupTypeEntry.getKey(), userGroupUpdateData, (java.util.ArrayList)((java.util.Map)groupTypeEntry.getValue()).get(""), null);
 				}
 			}
 		}
@@ -439,15 +439,15 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			/// removed.
 			/// </summary>
 			public virtual void filterEntries(java.util.Iterator iterator, cytanor.usersandgroups.api.ui.Type type) {
-				if ((object)this.owner.groupTypes == null) {
+				if (this.owner.groupTypes == null) {
 					this.owner.initGroupTypes();
 				}
 				cytanor.usersandgroups.api.groups.UserGroupManager manager = cytanor.usersandgroups.api.groups.UserGroupManager.getRecoveryEnabledInstance();
 				while (iterator.hasNext()) {
 					cytanor.search.SearchResultEntry entry = (cytanor.search.SearchResultEntry)iterator.next();
-					if ((object)type == (object)cytanor.usersandgroups.api.ui.Type.group) {
+					if (type == cytanor.usersandgroups.api.ui.Type.group) {
 						cytanor.usersandgroups.api.groups.UserGroupInfo group = manager.getGroup((cytanor.id.GUID)entry.getId());
-						if ((object)group != null && group.isActive()) {
+						if (group != null && group.isActive()) {
 							bool restricted = false;
 							java.util.Iterator typeDefIterator = this.owner.groupTypeDefs.iterator();
 							while (typeDefIterator.hasNext()) {
@@ -469,7 +469,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			public virtual java.util.Set getSupportedSearchTags() {
 				// The tag set is built once on first use and then reused, so field definitions
 				// added later are not reflected.
-				if ((object)this.supportedTags == null) {
+				if (this.supportedTags == null) {
 					cytanor.search.index.IndexSearchEngine searchEngine = cytanor.usersandgroups.api.groups.UserGroupManager.getRecoveryEnabledInstance().getSearchEngine();
 					java.util.HashSet tags = new java.util.HashSet();
 					java.util.List fieldDefinitions = cytanor.plugin.DynamicExtensionManager.getInstance().get(ikvm.@internal.ClassLiteral<cytanor.usersandgroups.api.ui.fields.FieldDefinition>.Value);
@@ -480,7 +480,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 						// tags, and only when the search engine knows a tag for their field key.
 						if ("group.standard.general".Equals(fieldDefinition.getGroupKey())) {
 							cytanor.search.SearchTag tag = searchEngine.getTag(fieldDefinition.getFieldKey());
-							if ((object)tag != null) {
+							if (tag != null) {
 								((java.util.Set)tags).add(tag);
 							}
 						}
@@ -500,15 +500,15 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			}
 
 			public java.util.function.Predicate and(java.util.function.Predicate f) {
-				return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, f);
+				return java.util.function.Predicate.__n25bf7eae7cd432260432898c(this, f);
 			}
 
 			public java.util.function.Predicate negate() {
-				return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+				return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495(this);
 			}
 
 			public java.util.function.Predicate or(java.util.function.Predicate f) {
-				return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, f);
+				return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, f);
 			}
 		}
 
@@ -521,15 +521,15 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			}
 
 			public java.util.function.Predicate and(java.util.function.Predicate f) {
-				return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, f);
+				return java.util.function.Predicate.__n25bf7eae7cd432260432898c(this, f);
 			}
 
 			public java.util.function.Predicate negate() {
-				return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+				return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495(this);
 			}
 
 			public java.util.function.Predicate or(java.util.function.Predicate f) {
-				return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, f);
+				return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, f);
 			}
 		}
 
@@ -545,15 +545,15 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			}
 
 			public java.util.function.Predicate and(java.util.function.Predicate f) {
-				return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, f);
+				return java.util.function.Predicate.__n25bf7eae7cd432260432898c(this, f);
 			}
 
 			public java.util.function.Predicate negate() {
-				return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+				return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495(this);
 			}
 
 			public java.util.function.Predicate or(java.util.function.Predicate f) {
-				return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, f);
+				return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, f);
 			}
 		}
 
@@ -569,15 +569,15 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			}
 
 			public java.util.function.Predicate and(java.util.function.Predicate f) {
-				return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, f);
+				return java.util.function.Predicate.__n25bf7eae7cd432260432898c(this, f);
 			}
 
 			public java.util.function.Predicate negate() {
-				return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+				return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495(this);
 			}
 
 			public java.util.function.Predicate or(java.util.function.Predicate f) {
-				return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, f);
+				return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, f);
 			}
 		}
 
@@ -593,7 +593,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			}
 
 			public java.util.function.BiConsumer andThen(java.util.function.BiConsumer f) {
-				return java.util.function.BiConsumer.__n371e0bbe69d3da72c8a9571a((java.util.function.BiConsumer)this, f);
+				return java.util.function.BiConsumer.__n371e0bbe69d3da72c8a9571a(this, f);
 			}
 		}
 
@@ -617,7 +617,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			}
 
 			public java.util.function.Consumer andThen(java.util.function.Consumer f) {
-				return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, f);
+				return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a(this, f);
 			}
 		}
 
@@ -633,7 +633,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			}
 
 			public java.util.function.Consumer andThen(java.util.function.Consumer f) {
-				return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a((java.util.function.Consumer)this, f);
+				return java.util.function.Consumer.__n371e0bbe69d3da72c8a9571a(this, f);
 			}
 		}
 
@@ -646,11 +646,11 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			}
 
 			public java.util.function.Function compose(java.util.function.Function f) {
-				return java.util.function.Function.__n67dba47f1395bfb0dcac5b18((java.util.function.Function)this, f);
+				return java.util.function.Function.__n67dba47f1395bfb0dcac5b18(this, f);
 			}
 
 			public java.util.function.Function andThen(java.util.function.Function f) {
-				return java.util.function.Function.__n371e0bbe69d3da72c8a9571a((java.util.function.Function)this, f);
+				return java.util.function.Function.__n371e0bbe69d3da72c8a9571a(this, f);
 			}
 		}
 
@@ -666,15 +666,15 @@ namespace cytanor.usersandgroups.api.ui.fields.user {
 			}
 
 			public java.util.function.Predicate and(java.util.function.Predicate f) {
-				return java.util.function.Predicate.__n25bf7eae7cd432260432898c((java.util.function.Predicate)this, f);
+				return java.util.function.Predicate.__n25bf7eae7cd432260432898c(this, f);
 			}
 
 			public java.util.function.Predicate negate() {
-				return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495((java.util.function.Predicate)this);
+				return java.util.function.Predicate.__nb80c15481f5b7b3aabb3d495(this);
 			}
 
 			public java.util.function.Predicate or(java.util.function.Predicate f) {
-				return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff((java.util.function.Predicate)this, f);
+				return java.util.function.Predicate.__n5ac97d0c1e6e613eb5ff74ff(this, f);
 			}
 		}
 	}

@@ -35,7 +35,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
       PermissionDefinitionHelper.createPermissionDefinition(permissions, this.getGroupKey(), descriptions, selectedPermissions);
       // Filled in place by the helper, then handed over as the selection plus an array of
       // descriptions.
-      return new PermissionFieldValue(selectedPermissions, (PermissionDescription[]) descriptions.toArray((object[]) new PermissionDescription[descriptions.size()]));
+      return new PermissionFieldValue(selectedPermissions, (PermissionDescription[]) descriptions.toArray(new PermissionDescription[descriptions.size()]));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
     {
       // A null account counts as having no permissions, so every selected permission is recorded
       // as added.
-      Set oldPermissions = userAccount == null ? (Set) new HashSet() : userAccount.getPermissions();
+      Set oldPermissions = userAccount == null ? new HashSet() : userAccount.getPermissions();
       HashSet hashSet = new HashSet();
       ArrayList selectedPermissions = (ArrayList) value;
       // Patchers run before the names are parsed, so they may add names to the list or take names
@@ -98,7 +98,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
     [LineNumberTable(91)]
     public override string getLabel()
     {
-      return (string) null;
+      return null;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

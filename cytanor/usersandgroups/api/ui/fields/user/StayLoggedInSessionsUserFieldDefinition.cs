@@ -28,7 +28,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 				sessions = StayLoggedInHandler.getSessions(userAccount.getID());
 			}
 			StayLoggedInSession activeSession = StayLoggedInHandler.getActiveSession((java.util.List)sessions);
-			ArrayList allAuthenticationDescriptions = new ArrayList((java.util.Collection)LoginManager.getAllAuthenticationDescriptions());
+			ArrayList allAuthenticationDescriptions = new ArrayList(LoginManager.getAllAuthenticationDescriptions());
 			ArrayList sessionDescriptions = new ArrayList();
 			global::java.util.Iterator iterator = ((java.util.List)sessions).iterator();
 			while (iterator.hasNext())
@@ -83,7 +83,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 						provider = authenticationDescription.getDisplayName();
 					}
 				}
-				sessionDescriptions.@add((object)new StayLoggedInSessionDescription(hashToken, clientID, provider, displayName, java.lang.String.instancehelper_toLowerCase(stayLoggedInSession.getOS().name()), browserName, stayLoggedInSession.getBrowser().name(), lastUse, activeInBrowser, activeOnDevice));
+				sessionDescriptions.@add(new StayLoggedInSessionDescription(hashToken, clientID, provider, displayName, java.lang.String.instancehelper_toLowerCase(stayLoggedInSession.getOS().name()), browserName, stayLoggedInSession.getBrowser().name(), lastUse, activeInBrowser, activeOnDevice));
 			}
 			FieldValue fieldValue = new FieldValue(new Json().toJson(new StayLoggedInSessionDefinition(sessionDescriptions)));
 			// Shown in the preview only when at least one session exists; a null account yields an
@@ -104,7 +104,7 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 				while (iterator.hasNext())
 				{
 					StayLoggedInSessionDescription stayLoggedInSessionDescription = (StayLoggedInSessionDescription)iterator.next();
-					global::java.util.Iterator iterator2 = ((java.util.List)sessions).iterator();
+					global::java.util.Iterator iterator2 = sessions.iterator();
 					while (iterator2.hasNext())
 					{
 						StayLoggedInSession stayLoggedInSession = (StayLoggedInSession)iterator2.next();
@@ -112,14 +112,14 @@ namespace cytanor.usersandgroups.api.ui.fields.user
 						// the same client ID and hash token; entries with no match are dropped.
 						if (java.util.Objects.equals(stayLoggedInSession.getClientID(), stayLoggedInSessionDescription.getClientID()) && java.util.Objects.equals(stayLoggedInSession.getHashToken(), stayLoggedInSessionDescription.getHashToken()))
 						{
-							((java.util.List)sessionsToDelete).@add((object)stayLoggedInSession);
+							((java.util.List)sessionsToDelete).@add(stayLoggedInSession);
 							break;
 						}
 					}
 				}
 				// Nothing is deleted for a null account, and the client's list is never used
 				// directly, only the server's matching sessions.
-				StayLoggedInHandler.deleteSessions(userAccount.getID(), (java.util.List)sessionsToDelete);
+				StayLoggedInHandler.deleteSessions(userAccount.getID(), sessionsToDelete);
 			}
 		}
 

@@ -54,7 +54,7 @@ namespace cytanor.usersandgroups.api.ui.fields.values
 		public static MemberEntry ofUserGroup(UserGroupInfo group, MembershipType membershipType)
 		{
 			// A missing membership type becomes an empty key, never null.
-			string text = (object)membershipType != null ? membershipType.getKey() : "";
+			string text = membershipType != null ? membershipType.getKey() : "";
 			// For groups the membership group key and entry type key are both the group type name.
 			return new MemberEntry(group.getID(), text, group.getType().getName(), Type.group, group.getType().getName(), group.getDisplayName());
 		}
@@ -118,7 +118,7 @@ namespace cytanor.usersandgroups.api.ui.fields.values
 		/// <returns> {@link MemberEntry} </returns>
 		public static MemberEntry ofGroupMember(UserAccount member, cytanor.usersandgroups.api.groups.GroupType groupType, MembershipType membershipType)
 		{
-			string text = (object)membershipType != null ? membershipType.getKey() : "";
+			string text = membershipType != null ? membershipType.getKey() : "";
 			// For users the entry type key is the account type name, while the group key comes
 			// from the given group type.
 			return new MemberEntry(member.getID(), text, groupType.getName(), Type.user, member.getAccountType().name(), member.getDisplayName());
@@ -126,7 +126,7 @@ namespace cytanor.usersandgroups.api.ui.fields.values
 
 		public static MemberEntry ofGroupMember(UserAccount member, cytanor.usersandgroups.api.groups.GroupType groupType)
 		{
-			return ofGroupMember(member, groupType, (MembershipType)null);
+			return ofGroupMember(member, groupType, null);
 		}
 
 		public static MemberEntry ofGuid(GUID guid, Type entryType, string entryTypeKey, string displayName)
