@@ -195,7 +195,7 @@ namespace cytanor.authentication
 			AuthenticationDescription authenticationDescription = rlp.getAuthenticationDescription();
 			// The description's name is preferred; the login source is used only when the
 			// processor has no description.
-			string name = (object)authenticationDescription == null ? rlp.getLoginSource() : authenticationDescription.getName();
+			string name = authenticationDescription == null ? rlp.getLoginSource() : authenticationDescription.getName();
 			// With no name there is no key for the cookie, so none is set.
 			if (name != null)
 			{

@@ -742,7 +742,7 @@ namespace cytanor.classloader
                 {
                     // The target type is passed as the caller, so its loader is the second place
                     // searched.
-                    java.lang.Class cl = classForName( name, (object)clazz );
+                    java.lang.Class cl = classForName( name, clazz);
                     if( clazz.isAssignableFrom( cl ) )
                     {
                         // Each class is built with its no-argument constructor. A class that fails

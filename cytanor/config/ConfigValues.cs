@@ -166,7 +166,7 @@ namespace cytanor.config
 			return cv.updateValue(ck, c);
 		}
 
-		[InnerClass((string)null, default(Modifiers))]
+		[InnerClass(null, default(Modifiers))]
 		[EnclosingMethod(null, "init", "([Lcytanor.config.ConfigKey;)V")]
 		internal class ChangeListener : global::java.lang.Object, global::cytanor.config.ConfigurationChangeListener
 		{

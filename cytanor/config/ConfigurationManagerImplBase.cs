@@ -40,7 +40,7 @@ namespace cytanor.config
 				object[] args = new object[1];
 				// A single changed key is logged quoted, as in "host"; two or more keys log the
 				// list as is.
-				args[0] = ((list.size() == 1) ? new StringBuilder().append('"').append((string)list.get(0)).append('"').toString() : (object)list);
+				args[0] = ((list.size() == 1) ? new StringBuilder().append('"').append((string)list.get(0)).append('"').toString() : list);
 				SystemEventLog.ConfigurationChanged.log(args);
 				// Only the current, non-temporary configuration is flushed, on the common pool
 				// after a short sleep, so the caller returns without waiting on the backing store.
@@ -519,7 +519,7 @@ namespace cytanor.config
 				// Keys containing '/' are dropped because '/' is the preferences path separator.
 				if (String.instancehelper_indexOf(text, 47) != -1)
 				{
-					((Hashtable)properties).remove(text);
+					properties.remove(text);
 				}
 			}
 			// Events are suppressed while the imported configuration is built and stored, so
@@ -657,7 +657,7 @@ namespace cytanor.config
 			// Clearing first makes the node hold exactly the given properties afterwards.
 			configNode.clear();
 			ConfigurationHandler handler = createPreferencesAccessor(configNode);
-			Iterator iterator = ((Hashtable)properties).keySet().iterator();
+			Iterator iterator = properties.keySet().iterator();
 			while (iterator.hasNext())
 			{
 				object obj = iterator.next();

@@ -9,7 +9,7 @@ namespace cytanor.config
 	public class SystemID : java.lang.Object
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		[LineNumberTable((ushort)19)]
+		[LineNumberTable(19)]
 		public SystemID()
 		{
 		}
@@ -35,7 +35,7 @@ namespace cytanor.config
 				ids = cytanor.config.SystemID.collectIds();
 			}
 			// A copy is returned so callers cannot change the cached list.
-			return new java.util.ArrayList((java.util.Collection)ids);
+			return new java.util.ArrayList(ids);
 		}
 
 		[LineNumberTable(new byte[]
@@ -50,7 +50,7 @@ namespace cytanor.config
 			java.util.ArrayList arrayList = new java.util.ArrayList();
 			if (cytanor.lib.core.OS.isWindows())
 			{
-				cytanor.config.SystemID.collectWindowsIds((java.util.List)arrayList);
+				cytanor.config.SystemID.collectWindowsIds(arrayList);
 			}
 			else if (cytanor.lib.core.OS.isMac())
 			{

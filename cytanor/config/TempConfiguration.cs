@@ -150,7 +150,7 @@ namespace cytanor.config
             }
             // The timestamp is cleared too, but it is dropped from the reported keys because
             // listeners are told only about real settings.
-            keys.remove((object)TIMESTAMP);
+            keys.remove(TIMESTAMP);
             properties.clear();
             fireModificationEvent(keys);
         }

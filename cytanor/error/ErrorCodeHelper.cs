@@ -298,14 +298,14 @@ namespace cytanor.error
 		})]
 		public static void register(java.lang.Class clazz)
 		{
-			ErrorCode[] enumConstants = (ErrorCode[])(object[])clazz.getEnumConstants();
+			ErrorCode[] enumConstants = (ErrorCode[])clazz.getEnumConstants();
 			ErrorCode[] array = enumConstants;
 			int num = array.Length;
 			int i = 0;
 			while (i < num)
 			{
 				ErrorCode errorCode = array[i];
-				ErrorCode errorCode2 = (ErrorCode)((global::java.util.HashMap)ErrorCodeHelper.registeredCodes).put(Integer.valueOf(errorCode.getErrorCodeNumber()), errorCode);
+				ErrorCode errorCode2 = (ErrorCode)ErrorCodeHelper.registeredCodes.put(Integer.valueOf(errorCode.getErrorCodeNumber()), errorCode);
 				bool duplicate = errorCode2 != null;
 				if (duplicate)
 				{

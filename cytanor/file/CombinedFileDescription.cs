@@ -88,7 +88,7 @@ namespace cytanor.file
         {
             159, 128, 130, 110
         })]
-        public CombinedFileDescription(string appKey, string ressourceName, FileCombiner.CombinedFile combinedFile) : this(appKey, 0, (string) null, ressourceName, combinedFile)
+        public CombinedFileDescription(string appKey, string ressourceName, FileCombiner.CombinedFile combinedFile) : this(appKey, 0, null, ressourceName, combinedFile)
         {
         }
 

@@ -33,7 +33,7 @@ namespace cytanor.@file
             // Descriptions are sorted by ascending priority before merging, so the lowest priority
             // contributes first and its URLs come first in each combined file. The sort reorders
             // the caller's list in place.
-            Collections.sort(combinedFileDescriptions, (Comparator)new PriorityComparator(this));
+            Collections.sort(combinedFileDescriptions, new PriorityComparator(this));
             Iterator iterator = combinedFileDescriptions.iterator();
             while (true)
             {
@@ -43,19 +43,19 @@ namespace cytanor.@file
                     (CombinedFileDescription)iterator.next();
                 // Descriptions registered for a different application are skipped entirely, so one
                 // combiner only ever holds resources of its own appKey.
-                if (!String.instancehelper_equals(appKey, (object)combinedFileDescription.getAppKey()))
+                if (!String.instancehelper_equals(appKey, combinedFileDescription.getAppKey()))
                     continue;
                 // A resource name seen for the first time is stored as the description's own
                 // CombinedFile object. Later descriptions with the same name are appended to that
                 // first object, so it accumulates URLs, messages and runtime data from every later
                 // description.
-                if (combinedFiles.containsKey((object)combinedFileDescription.getResourceName()))
+                if (combinedFiles.containsKey(combinedFileDescription.getResourceName()))
                 {
                     CombinedFile combinedFile =
-                        (CombinedFile)combinedFiles.get((object)combinedFileDescription.getResourceName());
+                        (CombinedFile)combinedFiles.get(combinedFileDescription.getResourceName());
                     // addAll routes each element through add(Object), so a null URL in a later
                     // description throws NullPointerException here.
-                    combinedFile.addAll((Collection)combinedFileDescription.getCombinedFile());
+                    combinedFile.addAll(combinedFileDescription.getCombinedFile());
                     ArrayList messages = combinedFileDescription.getCombinedFile().getMessages();
                     if (messages != null)
                     {
@@ -87,8 +87,8 @@ namespace cytanor.@file
 
                 // The first description's CombinedFile is stored by reference, and later merges
                 // mutate it.
-                combinedFiles.put((object)combinedFileDescription.getResourceName(),
-                    (object)combinedFileDescription.getCombinedFile());
+                combinedFiles.put(combinedFileDescription.getResourceName(),
+                    combinedFileDescription.getCombinedFile());
             }
         }
 
@@ -110,7 +110,7 @@ namespace cytanor.@file
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual CombinedFile getCombinedFile(string name)
         {
-            return (CombinedFile)combinedFiles.get((object)name);
+            return (CombinedFile)combinedFiles.get(name);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace cytanor.@file
                 // missing URL.
                 if (url == null)
                     throw new NullPointerException("URL is NULL");
-                return base.add((object)url);
+                return base.add(url);
             }
 
             [LineNumberTable(211)]
@@ -178,7 +178,7 @@ namespace cytanor.@file
                         try
                         {
                             if (dataStream != null)
-                                IOFunctions.copyData(dataStream, (OutputStream)arrayOutputStream);
+                                IOFunctions.copyData(dataStream, arrayOutputStream);
                         }
                         catch (System.Exception ex)
                         {
@@ -217,7 +217,7 @@ namespace cytanor.@file
                     System.Exception throwable = null;
                     try
                     {
-                        IOFunctions.copyData(inputStream, (OutputStream)arrayOutputStream);
+                        IOFunctions.copyData(inputStream, arrayOutputStream);
                     }
                     catch (System.Exception ex)
                     {
@@ -257,7 +257,7 @@ namespace cytanor.@file
                             break;
                         I18nMessages i18nMessages = (I18nMessages)iterator1.next();
                         // A null locale falls back to each bundle's default lookup.
-                        ResourceBundle resourceBundle = (object)locale == null ? i18nMessages.getBundle() :
+                        ResourceBundle resourceBundle = locale == null ? i18nMessages.getBundle() :
                             i18nMessages.getBundle(locale);
                         Enumeration keys = resourceBundle.getKeys();
                         while (true)
@@ -265,16 +265,16 @@ namespace cytanor.@file
                             if (!keys.hasMoreElements())
                                 break;
                             string key = (string)keys.nextElement();
-                            hashMap.put((object)key, (object)resourceBundle.getString(key));
+                            hashMap.put(key, resourceBundle.getString(key));
                         }
                     }
 
                     // Produces output such as addI18n({"k":"v"});\n written as UTF-8. The messages
                     // come after the scripts, so addI18n must already be defined by one of the
                     // earlier parts.
-                    UTF8StreamWriter utF8StreamWriter = new UTF8StreamWriter((OutputStream)arrayOutputStream);
+                    UTF8StreamWriter utF8StreamWriter = new UTF8StreamWriter(arrayOutputStream);
                     utF8StreamWriter.append(CharSequence.Cast("addI18n("));
-                    new Json().toJson((object)hashMap, Appendable.Cast(utF8StreamWriter));
+                    new Json().toJson(hashMap, Appendable.Cast(utF8StreamWriter));
                     utF8StreamWriter.append(CharSequence.Cast(");\n"));
                 }
 
@@ -369,7 +369,7 @@ namespace cytanor.@file
                 // is added.
                 if (this.messages == null)
                     this.messages = new ArrayList();
-                this.messages.add((object)msg);
+                this.messages.add(msg);
             }
 
             [LineNumberTable(182)]
@@ -387,7 +387,7 @@ namespace cytanor.@file
                 // entry is added.
                 if (this.runtimeDatas == null)
                     this.runtimeDatas = new ArrayList();
-                this.runtimeDatas.add((object)runtimeData);
+                this.runtimeDatas.add(runtimeData);
             }
 
             [LineNumberTable(202)]
@@ -439,14 +439,14 @@ namespace cytanor.@file
             [Modifiers(Modifiers.Final | Modifiers.Synthetic)]
             internal FileCombiner outer;
 
-            [LineNumberTable((ushort)53)]
+            [LineNumberTable(53)]
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal PriorityComparator(FileCombiner fc)
             {
                 this.outer = fc;
             }
 
-            [LineNumberTable((ushort)57)]
+            [LineNumberTable(57)]
             [MethodImpl(MethodImplOptions.NoInlining)]
             public virtual int comparePrio(CombinedFileDescription cfd1, CombinedFileDescription cfd2)
             {
@@ -456,7 +456,7 @@ namespace cytanor.@file
             }
 
             [Modifiers(Modifiers.Public | Modifiers.Synthetic)]
-            [LineNumberTable((ushort)53)]
+            [LineNumberTable(53)]
             [MethodImpl(MethodImplOptions.NoInlining)]
             public virtual int compare(object obj1, object obj2)
             {
@@ -465,32 +465,32 @@ namespace cytanor.@file
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparing(Comparator b) =>
-                Comparator.__DefaultMethods.thenComparing((Comparator)this, b);
+                Comparator.__DefaultMethods.thenComparing(this, b);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
-            public virtual Comparator reversed() => Comparator.__DefaultMethods.reversed((Comparator)this);
+            public virtual Comparator reversed() => Comparator.__DefaultMethods.reversed(this);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparing(Function b, Comparator c) =>
-                Comparator.__DefaultMethods.thenComparing((Comparator)this, b, c);
+                Comparator.__DefaultMethods.thenComparing(this, b, c);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparing(Function b) =>
-                Comparator.__DefaultMethods.thenComparing((Comparator)this, b);
+                Comparator.__DefaultMethods.thenComparing(this, b);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparingInt(ToIntFunction b) =>
-                Comparator.__DefaultMethods.thenComparingInt((Comparator)this, b);
+                Comparator.__DefaultMethods.thenComparingInt(this, b);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparingLong(ToLongFunction b) =>
-                Comparator.__DefaultMethods.thenComparingLong((Comparator)this, b);
+                Comparator.__DefaultMethods.thenComparingLong(this, b);
 
             [HideFromJava(HideFromJavaFlags.Reflection | HideFromJavaFlags.StackWalk | HideFromJavaFlags.StackTrace)]
             public virtual Comparator thenComparingDouble(ToDoubleFunction b) =>
-                Comparator.__DefaultMethods.thenComparingDouble((Comparator)this, b);
+                Comparator.__DefaultMethods.thenComparingDouble(this, b);
 
-            bool java.util.Comparator.equals(object b) => Object.instancehelper_equals((object)this, b);
+            bool java.util.Comparator.equals(object b) => Object.instancehelper_equals(this, b);
         }
 
         /// <summary>

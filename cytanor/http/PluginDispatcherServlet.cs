@@ -100,7 +100,7 @@ namespace cytanor.http
                     return;
                 }
             }
-            cytanor.http.error.ServletErrorHandler.sendErrorPage(request, response, new ServletNotFoundException((cytanor.error.ErrorCode)cytanor.error.BaseErrorCode.AccessDeniedOrFileNotExists, null, new object[] { path }));
+            cytanor.http.error.ServletErrorHandler.sendErrorPage(request, response, new ServletNotFoundException(cytanor.error.BaseErrorCode.AccessDeniedOrFileNotExists, null, new object[] { path }));
         }
 
         private static void sendFavicon(HttpServletRequest request, HttpServletResponse response, bool icns)
@@ -418,15 +418,15 @@ namespace cytanor.http
             public override java.util.Enumeration getParameterNames()
             {
                 java.util.ArrayList names = java.util.Collections.list(base.getParameterNames());
-                names.remove((object)"context");
-                names.remove((object)"application_context");
+                names.remove("context");
+                names.remove("application_context");
                 if (pathInfo != null)
                 {
-                    names.add((object)"context");
+                    names.add("context");
                 }
                 if (contextPath != null)
                 {
-                    names.add((object)"application_context");
+                    names.add("application_context");
                 }
                 return java.util.Collections.enumeration(names);
             }

@@ -111,7 +111,7 @@ namespace cytanor.http
             "Ljavax/annotation/Nonnull;"
         })] PluginServlet ps)
         {
-            return (object)ps == (object)this.defaultServlet;
+            return ps == this.defaultServlet;
         }
 
         [LineNumberTable(new byte[]

@@ -70,7 +70,7 @@ namespace cytanor.id
                 return false;
             if (this.GetType() != obj.GetType())
                 return false;
-            return java.util.Objects.equals((object) this.id, (object) ((GUID) obj).id);
+            return java.util.Objects.equals(this.id, ((GUID) obj).id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -120,7 +120,7 @@ namespace cytanor.id
             int length = charArray.Length;
             for (int index = 0; index < length; ++index)
             {
-                int num = (int) charArray[index];
+                int num = charArray[index];
                 if (num < 48 || num > 57)
                 {
                     if (num < 97 || num > 122)
@@ -161,10 +161,10 @@ namespace cytanor.id
         {
             java.util.ArrayList arrayList = new java.util.ArrayList();
             for (int index = 48; index <= 57; ++index)
-                arrayList.add((object) java.lang.Character.valueOf((char) index));
+                arrayList.add(java.lang.Character.valueOf((char)index));
             for (int index = 97; index <= 122; ++index)
-                arrayList.add((object) java.lang.Character.valueOf((char) index));
-            return (java.util.List) arrayList;
+                arrayList.add(java.lang.Character.valueOf((char)index));
+            return arrayList;
         }
 
         // Deterministic: the same int always yields the same GUID, via a name-based UUID of its
@@ -197,14 +197,14 @@ namespace cytanor.id
         [HideFromJava]
         public static implicit operator java.io.Serializable(GUID guid)
         {
-            return java.io.Serializable.Cast((object) guid);
+            return java.io.Serializable.Cast(guid);
         }
 
         [HideFromJava]
         [SecurityCritical]
         protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            Serialization.writeObject((object) this, info);
+            Serialization.writeObject(this, info);
         }
 
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
@@ -215,7 +215,7 @@ namespace cytanor.id
         [HideFromJava]
         protected GUID(SerializationInfo info, StreamingContext context)
         {
-            Serialization.readObject((object) this, info);
+            Serialization.readObject(this, info);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace cytanor.mail {
 			{
 				return "";
 			}
-			Stream stream = ((Collection)emailAddresses).stream();
+			Stream stream = emailAddresses.stream();
 			if (num != 0)
 			{
 				stream = stream.filter((Predicate)(object)new ValidEntryFilter());
@@ -64,7 +64,7 @@ namespace cytanor.mail {
 		public static List getValidEmailAddressesFrom(string value)
 		{
 			// Order is kept from the input, and duplicate addresses are not merged.
-			return (List)((Collection)splitEmailAddresses(value)).stream().filter((Predicate)(object)new ValidAddressFilter()).collect(Collectors.toList());
+			return (List)splitEmailAddresses(value).stream().filter((Predicate)(object)new ValidAddressFilter()).collect(Collectors.toList());
 		}
 
 		/// <summary>
@@ -173,9 +173,9 @@ namespace cytanor.mail {
 		public static void throwIfContainsInvalidEmailAddresses(string value)
 		{
 			List invalidEmailAddressesFrom = getInvalidEmailAddressesFrom(value);
-			if (!((Collection)invalidEmailAddressesFrom).isEmpty())
+			if (!invalidEmailAddressesFrom.isEmpty())
 			{
-				Stream stream = ((Collection)invalidEmailAddressesFrom).stream();
+				Stream stream = invalidEmailAddressesFrom.stream();
 				object text = ", ";
 				CharSequence delimiter;
 				delimiter.__ref__ = text;
@@ -434,7 +434,7 @@ namespace cytanor.mail {
 					((List)arrayList).add(text);
 				}
 			}
-			return (List)arrayList;
+			return arrayList;
 		}
 
 		/// <summary>
@@ -555,7 +555,7 @@ namespace cytanor.mail {
 		/// <returns>List of the invalid email addresses</returns>
 		public static List getInvalidEmailAddressesFrom(string value)
 		{
-			return (List)((Collection)splitEmailAddresses(value)).stream().filter((Predicate)(object)new InvalidAddressFilter()).collect(Collectors.toList());
+			return (List)splitEmailAddresses(value).stream().filter((Predicate)(object)new InvalidAddressFilter()).collect(Collectors.toList());
 		}
 
 		/// <summary>

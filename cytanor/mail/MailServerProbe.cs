@@ -85,7 +85,7 @@ namespace cytanor.mail
 				// stay ahead of the general one.
 				if (BaseEmail.mailLogger.isDebug())
 				{
-					BaseEmail.mailLogger.debug(new StringBuilder().append("Mail probe failure: ").append((object)ex).toString());
+					BaseEmail.mailLogger.debug(new StringBuilder().append("Mail probe failure: ").append(ex).toString());
 				}
 				return new MailServerProbeResult(MailServerProbeResult.Status.INTERNAL_FAILURE, StringFunctions.getUserFriendlyErrorMessage(ex));
 			}
@@ -93,7 +93,7 @@ namespace cytanor.mail
 			{
 				if (BaseEmail.mailLogger.isDebug())
 				{
-					BaseEmail.mailLogger.debug(new StringBuilder().append("Mail probe failure: ").append((object)ex2).toString());
+					BaseEmail.mailLogger.debug(new StringBuilder().append("Mail probe failure: ").append(ex2).toString());
 				}
 				try
 				{
@@ -111,7 +111,7 @@ namespace cytanor.mail
 			{
 				if (BaseEmail.mailLogger.isDebug())
 				{
-					BaseEmail.mailLogger.debug(new StringBuilder().append("Mail probe failure: ").append((object)ex3).toString());
+					BaseEmail.mailLogger.debug(new StringBuilder().append("Mail probe failure: ").append(ex3).toString());
 				}
 				return new MailServerProbeResult(MailServerProbeResult.Status.INTERNAL_FAILURE, StringFunctions.getUserFriendlyErrorMessage(ex3));
 			}

@@ -131,7 +131,7 @@ namespace cytanor.mail
 			starttlsRequired = new global::cytanor.mail.MailServerProbeResult.Status("STARTTLS_REQUIRED", 7);
 			// Array length and order must match the ordinals; values() returns constants in this
 			// order, e.g. index 7 is STARTTLS_REQUIRED.
-			allValues = (global::cytanor.mail.MailServerProbeResult.Status[])new global::cytanor.mail.MailServerProbeResult.Status[8]
+			allValues = new global::cytanor.mail.MailServerProbeResult.Status[8]
 				{
 					ok,
 					unknownHostPop3,

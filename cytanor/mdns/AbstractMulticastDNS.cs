@@ -38,7 +38,7 @@ namespace cytanor.mdns
 						((global::java.nio.channels.DatagramChannel)key.channel()).receive(byteBuffer);
 						// position() after receive() is the datagram length, so only received
 						// bytes are parsed.
-						global::cytanor.mdns.Message message = global::cytanor.mdns.Message.fromByteArray(buffer, ((global::java.nio.Buffer)byteBuffer).position());
+						global::cytanor.mdns.Message message = global::cytanor.mdns.Message.fromByteArray(buffer, byteBuffer.position());
 						global::java.util.Iterator questions = message.getQuestions().iterator();
 						while (questions.hasNext())
 						{
@@ -97,7 +97,7 @@ namespace cytanor.mdns
 									// serviceListeners is read here under the lock taken by
 									// queryService and removeServiceListener, and a copy is iterated.
 									global::java.util.Collection listeners;
-									global::System.Threading.Monitor.Enter((object)this.serviceListeners);
+									global::System.Threading.Monitor.Enter(this.serviceListeners);
 									try
 									{
 										listeners = (global::java.util.Collection)this.serviceListeners.get(serviceType);
@@ -108,7 +108,7 @@ namespace cytanor.mdns
 									}
 									finally
 									{
-										global::System.Threading.Monitor.Exit((object)this.serviceListeners);
+										global::System.Threading.Monitor.Exit(this.serviceListeners);
 									}
 									if (listeners != null)
 									{
@@ -284,10 +284,10 @@ namespace cytanor.mdns
 							channel.setOption(global::java.net.StandardSocketOptions.IP_MULTICAST_IF, networkInterface);
 							// TTL 255 follows the multicast DNS convention for sent packets.
 							channel.setOption(global::java.net.StandardSocketOptions.IP_MULTICAST_TTL, global::java.lang.Integer.valueOf(255));
-							((global::java.nio.channels.SelectableChannel)channel).configureBlocking(false);
+							channel.configureBlocking(false);
 							channel.join(group, networkInterface);
 							channel.bind(new global::java.net.InetSocketAddress(global::cytanor.mdns.AbstractMulticastDNS.PORT));
-							((global::java.nio.channels.SelectableChannel)channel).register(this.selector, global::java.nio.channels.SelectionKey.OP_READ);
+							channel.register(this.selector, global::java.nio.channels.SelectionKey.OP_READ);
 							this.channels.add(channel);
 						}
 						catch (global::System.Exception ex)
@@ -348,7 +348,7 @@ namespace cytanor.mdns
 			query.getQuestions().add(new global::cytanor.mdns.Question(global::cytanor.mdns.AbstractMulticastDNS.toFullName(serviceName), global::cytanor.mdns.record.Record.TYPE_ANY, global::cytanor.mdns.record.Record.CLASS_INTERNET));
 			global::java.util.Map lockObject = this.serviceListeners;
 			// Lock on the map itself so registration and removal do not interleave.
-			global::System.Threading.Monitor.Enter((object)lockObject);
+			global::System.Threading.Monitor.Enter(lockObject);
 			try
 			{
 				global::java.util.Collection listeners = (global::java.util.Collection)this.serviceListeners.get(serviceName);
@@ -361,7 +361,7 @@ namespace cytanor.mdns
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit((object)lockObject);
+				global::System.Threading.Monitor.Exit(lockObject);
 			}
 			// Sent after registration so a fast reply cannot arrive before the listener is in
 			// place.
@@ -372,7 +372,7 @@ namespace cytanor.mdns
 		public virtual void removeServiceListener(string serviceName, global::cytanor.mdns.ServiceListener listener)
 		{
 			global::java.util.Map lockObject = this.serviceListeners;
-			global::System.Threading.Monitor.Enter((object)lockObject);
+			global::System.Threading.Monitor.Enter(lockObject);
 			try
 			{
 				global::java.util.Collection listeners = (global::java.util.Collection)this.serviceListeners.get(serviceName);
@@ -383,7 +383,7 @@ namespace cytanor.mdns
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit((object)lockObject);
+				global::System.Threading.Monitor.Exit(lockObject);
 			}
 		}
 
@@ -400,7 +400,7 @@ namespace cytanor.mdns
 				while (channelIterator.hasNext())
 				{
 					global::java.nio.channels.DatagramChannel channel = (global::java.nio.channels.DatagramChannel)channelIterator.next();
-					((global::java.nio.channels.spi.AbstractInterruptibleChannel)channel).close();
+					channel.close();
 				}
 			}
 			catch (global::java.io.IOException ex)

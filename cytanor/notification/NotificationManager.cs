@@ -315,7 +315,7 @@ namespace cytanor.notification
 			string text = (string)userAccount.getValue(UsersAndGroups.FIELD_NOTIFICATIONSETTINGS);
 			// These are the defaults when the user has no saved settings or the saved JSON cannot
 			// be parsed. Per-channel fallbacks below then decide.
-			NotificationSettings notificationSettings = new NotificationSettings((Map)null, true);
+			NotificationSettings notificationSettings = new NotificationSettings(null, true);
 			if (!StringFunctions.isEmpty(text))
 			{
 				try

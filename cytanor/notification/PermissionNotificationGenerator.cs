@@ -57,12 +57,12 @@ namespace cytanor.notification
                 for (int index = 0; index < array.Length; ++index)
                 {
                     Permission permission = array[index];
-                    orSearchExpression.@add((object) new SearchCondition("permissions",
-                        SearchCondition.SearchTermOperator.KeyEquals, (object) permission.getKey()));
+                    orSearchExpression.@add(new SearchCondition("permissions",
+                        SearchCondition.SearchTermOperator.KeyEquals, permission.getKey()));
                 }
 
-                orSearchExpression.@add((object) new SearchCondition("grouptype",
-                    SearchCondition.SearchTermOperator.Equals, (object) UsersAndGroups.GROUPTYPE_ADMIN.getName()));
+                orSearchExpression.@add(new SearchCondition("grouptype",
+                    SearchCondition.SearchTermOperator.Equals, UsersAndGroups.GROUPTYPE_ADMIN.getName()));
             }
             else
             {
@@ -70,15 +70,15 @@ namespace cytanor.notification
                 for (int index = 0; index < array.Length; ++index)
                 {
                     Permission permission = array[index];
-                    orSearchExpression.@add((object) new SearchCondition("permissions",
-                        SearchCondition.SearchTermOperator.KeyEquals, (object) permission.getKey()));
+                    orSearchExpression.@add(new SearchCondition("permissions",
+                        SearchCondition.SearchTermOperator.KeyEquals, permission.getKey()));
                 }
 
-                orSearchExpression.@add((object) new SearchCondition("useraccounttype",
-                    SearchCondition.SearchTermOperator.Equals, (object) UserAccountType.Administrator.name()));
+                orSearchExpression.@add(new SearchCondition("useraccounttype",
+                    SearchCondition.SearchTermOperator.Equals, UserAccountType.Administrator.name()));
             }
 
-            return new SearchCommand((SearchExpression) orSearchExpression);
+            return new SearchCommand(orSearchExpression);
         }
 
         /// <summary>
@@ -134,12 +134,12 @@ namespace cytanor.notification
             // matching groups plus matching users.
             UserGroupManager instance1 = UserGroupManager.getInstance();
             UserGroupInfo group = instance1.getGroup(UsersAndGroups.GROUP_ALLUSERS);
-            List l = Arrays.asList((object[]) this.permissions);
+            List l = Arrays.asList(this.permissions);
             // num is 1, meaning notify everyone prefiltered, when the flag is false or when a
             // permission of that group is in the list.
             int num = !((Boolean) SystemPermissionChecker.systemPermissionEnabled.@get()).booleanValue() ||
-                        ((Collection) group.getPermissions()).stream()
-                        .anyMatch((Predicate) new PermissionNotificationGenerator.ContainsPermissionPredicate(l))
+                        group.getPermissions().stream()
+                        .anyMatch(new PermissionNotificationGenerator.ContainsPermissionPredicate(l))
                         ? 1
                         : 0;
 
@@ -156,17 +156,17 @@ namespace cytanor.notification
                 UserGroupInfo group1 = instance1.getGroup(guid);
                 // A group found by the search may be missing or inactive; its members are skipped.
                 if (group1 != null && group1.isActive())
-                    ((Set) hashSet1).addAll((Collection) group1.getMemberIDs());
+                    ((Set) hashSet1).addAll(group1.getMemberIDs());
             }
 
-            ((Set) hashSet1).retainAll((Collection) preFilteredUserIds);
+            ((Set) hashSet1).retainAll(preFilteredUserIds);
             UserManager instance2 = UserManager.getInstance();
             SearchCommand userSearch = this.createSearchCommand(false);
             // User search hits are cut down to the prefiltered ids, like the group members above.
             Set simpleSearch2 = instance2.getSearchEngine().simpleSearch(userSearch);
-            HashSet hashSet2 = new HashSet((Collection) simpleSearch2);
-            ((Set) hashSet2).retainAll((Collection) preFilteredUserIds);
-            ((Set) hashSet1).addAll((Collection) hashSet2);
+            HashSet hashSet2 = new HashSet(simpleSearch2);
+            ((Set) hashSet2).retainAll(preFilteredUserIds);
+            ((Set) hashSet1).addAll(hashSet2);
             return hashSet1;
         }
 
@@ -191,19 +191,19 @@ namespace cytanor.notification
             [method: SpecialName]
             public Predicate @and(Predicate b)
             {
-                return Predicate.__DefaultMethods.and((Predicate) this, b);
+                return Predicate.__DefaultMethods.and(this, b);
             }
 
             [method: SpecialName]
             public Predicate negate()
             {
-                return Predicate.__DefaultMethods.negate((Predicate) this);
+                return Predicate.__DefaultMethods.negate(this);
             }
 
             [method: SpecialName]
             public Predicate or(Predicate b)
             {
-                return Predicate.__DefaultMethods.or((Predicate) this, b);
+                return Predicate.__DefaultMethods.or(this, b);
             }
         }
     }

@@ -21,7 +21,7 @@ namespace cytanor.notification
         public const string GROUPINGKEY = "system";
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [LineNumberTable((ushort) 12)]
+        [LineNumberTable(12)]
         public SystemNotificationGroup()
         {
         }
@@ -44,7 +44,7 @@ namespace cytanor.notification
         public virtual LocalizedKey getParentGroup()
         {
             // Null places this group at the top level.
-            return (LocalizedKey) null;
+            return null;
         }
 
         /// <summary>Gets the group name to show it to the user.
@@ -89,7 +89,7 @@ namespace cytanor.notification
         public virtual bool canBeConfiguredByUser()
         {
             // Defers to the interface's default rule.
-            return NotificationGroup.__DefaultMethods.canBeConfiguredByUser((NotificationGroup) this);
+            return NotificationGroup.__DefaultMethods.canBeConfiguredByUser(this);
         }
     }
 }

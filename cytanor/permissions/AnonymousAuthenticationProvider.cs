@@ -40,7 +40,7 @@ namespace cytanor.permissions
         public virtual LoginProcessor create(AuthenticationDescription description)
         {
             // Returning null means this provider supplies no login processor for a description.
-            return (LoginProcessor)null;
+            return null;
         }
 
         [LineNumberTable(55)]
@@ -52,7 +52,7 @@ namespace cytanor.permissions
             bool isApplication)
         {
             // Returns null for every request, whatever authorization header is supplied.
-            return (LoginProcessor)null;
+            return null;
         }
 
         [LineNumberTable(new byte[] { 159, 124, 98, 127, 3, 114 })]
@@ -67,14 +67,14 @@ namespace cytanor.permissions
             // This writes into the caller's settings map. getResource returns null when guest.png
             // is not on the classpath, and the toString call would then throw
             // NullPointerException.
-            settings.put((object)"icon",
-                (object)Object.instancehelper_getClass((object)this).getResource("/com/solrivik/permissions/guest.png").toString());
-            settings.put((object)"color", (object)"#a4a6ad");
-            return new AuthenticationDescription((AuthenticationProvider)this, (Map)settings, this.name(),
+            settings.put("icon",
+                Object.instancehelper_getClass(this).getResource("/com/solrivik/permissions/guest.png").toString());
+            settings.put("color", "#a4a6ad");
+            return new AuthenticationDescription(this, settings, this.name(),
                 AuthenticationDescription.BasicSupport.acu);
         }
 
-        [LineNumberTable((ushort)64)]
+        [LineNumberTable(64)]
         [DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })]
         [Signature("(Ljava/util/HashMap<Ljava/lang/String;Ljava/lang/String;>;)Ljava/lang/String;")]
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -88,7 +88,7 @@ namespace cytanor.permissions
                 "guest.account");
         }
 
-        [LineNumberTable((ushort)84)]
+        [LineNumberTable(84)]
         [DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nonnull;" })]
         [Signature("(Ljava/util/Map<Ljava/lang/String;Ljava/lang/String;>;Lcom/solrivik/config/Configuration;)Ljava/util/Map<Ljava/lang/String;Ljava/lang/String;>;")]
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -130,7 +130,7 @@ namespace cytanor.plugin
 			// The lock covers the lookup, the creation of the list and the add as one step.
 			// Without it, two concurrent first registrations could each create a list, and the
 			// second put would drop the first instance.
-			Monitor.Enter((object) concurrentHashMap);
+			Monitor.Enter(concurrentHashMap);
 			try
 			{
 				CopyOnWriteArrayList copyOnWriteArrayList = (CopyOnWriteArrayList) extensions.get(interfaceClass);
@@ -146,7 +146,7 @@ namespace cytanor.plugin
 			}
 			finally
 			{
-				Monitor.Exit((object) concurrentHashMap);
+				Monitor.Exit(concurrentHashMap);
 			}
 
 			string name = interfaceClass.getName();
@@ -208,7 +208,7 @@ namespace cytanor.plugin
 
 			bool removed = false;
 			ConcurrentHashMap concurrentHashMap = extensions;
-			Monitor.Enter((object) concurrentHashMap);
+			Monitor.Enter(concurrentHashMap);
 			try
 			{
 				List list = (List) extensions.get(interfaceClass);
@@ -220,7 +220,7 @@ namespace cytanor.plugin
 			}
 			finally
 			{
-				Monitor.Exit((object) concurrentHashMap);
+				Monitor.Exit(concurrentHashMap);
 			}
 
 			string name = interfaceClass.getName();

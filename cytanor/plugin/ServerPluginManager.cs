@@ -194,7 +194,7 @@ namespace cytanor.plugin
 
         public virtual string[] getLoadedPlugins()
         {
-            return (string[])pluginOrder.toArray((object[])new string[pluginOrder.size()]);
+            return (string[])pluginOrder.toArray(new string[pluginOrder.size()]);
         }
 
         public virtual ServerPluginDescription getPluginDescription(string id)
@@ -230,7 +230,7 @@ namespace cytanor.plugin
 
         public virtual string[] getAvailablePlugins()
         {
-            return (string[])pluginDesc.keySet().toArray((object[])new string[pluginDesc.size()]);
+            return (string[])pluginDesc.keySet().toArray(new string[pluginDesc.size()]);
         }
 
         public virtual object getPluginLoadError(string id)
@@ -269,7 +269,7 @@ namespace cytanor.plugin
 
         public virtual void init(ServerPluginDescription core)
         {
-            init(core, (string)null);
+            init(core, null);
         }
 
         /// <summary>
@@ -329,7 +329,7 @@ namespace cytanor.plugin
 
         public virtual void init(string corePluginId)
         {
-            init((ServerPluginDescription)null, corePluginId);
+            init(null, corePluginId);
         }
 
         protected internal ServerPluginManager()
@@ -805,12 +805,12 @@ namespace cytanor.plugin
                 {
                     object obj = iterator.next();
                     stringBuilder.append("\n\t");
-                    stringBuilder.append((object)java.lang.Object.instancehelper_getClass(obj));
+                    stringBuilder.append(java.lang.Object.instancehelper_getClass(obj));
                     java.security.CodeSource codeSource = java.lang.Object.instancehelper_getClass(obj).getProtectionDomain().getCodeSource();
                     if (codeSource != null)
                     {
                         stringBuilder.append(" -> ");
-                        stringBuilder.append((object)codeSource.getLocation());
+                        stringBuilder.append(codeSource.getLocation());
                     }
                 }
             }
@@ -1235,7 +1235,7 @@ namespace cytanor.plugin
             java.io.File tempDir = this.getTempDir();
             // Archives are read in case-insensitive name order, so the order of duplicate handling
             // below does not depend on how the file system lists them.
-            java.util.Arrays.sort((object[])archives, new PluginFileComparator());
+            java.util.Arrays.sort(archives, new PluginFileComparator());
             foreach (cytanor.plugin.fs.ResourceFile resourceFile in archives)
             {
                 // Only .zip names are taken, matched without regard to case. Other files in the
@@ -1390,7 +1390,7 @@ namespace cytanor.plugin
 
         public virtual void setPluginDir(string pluginDir)
         {
-            this.setPluginDir((cytanor.plugin.fs.ResourceFile)new cytanor.plugin.fs.FileResourceFile(pluginDir));
+            this.setPluginDir(new cytanor.plugin.fs.FileResourceFile(pluginDir));
         }
 
         public virtual cytanor.plugin.fs.ResourceFile getTranslationsDir()
@@ -1510,19 +1510,19 @@ namespace cytanor.plugin
                 return this.compareNames((cytanor.plugin.fs.ResourceFile)obj1, (cytanor.plugin.fs.ResourceFile)obj2);
             }
 
-            public virtual java.util.Comparator thenComparing(java.util.Comparator o) => java.util.Comparator.__DefaultMethods.thenComparing((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparing(java.util.Comparator o) => java.util.Comparator.__DefaultMethods.thenComparing(this, o);
 
-            public virtual java.util.Comparator reversed() => java.util.Comparator.__DefaultMethods.reversed((java.util.Comparator)this);
+            public virtual java.util.Comparator reversed() => java.util.Comparator.__DefaultMethods.reversed(this);
 
-            public virtual java.util.Comparator thenComparing(java.util.function.Function o, java.util.Comparator p) => java.util.Comparator.__DefaultMethods.thenComparing((java.util.Comparator)this, o, p);
+            public virtual java.util.Comparator thenComparing(java.util.function.Function o, java.util.Comparator p) => java.util.Comparator.__DefaultMethods.thenComparing(this, o, p);
 
-            public virtual java.util.Comparator thenComparing(java.util.function.Function o) => java.util.Comparator.__DefaultMethods.thenComparing((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparing(java.util.function.Function o) => java.util.Comparator.__DefaultMethods.thenComparing(this, o);
 
-            public virtual java.util.Comparator thenComparingInt(java.util.function.ToIntFunction o) => java.util.Comparator.__DefaultMethods.thenComparingInt((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparingInt(java.util.function.ToIntFunction o) => java.util.Comparator.__DefaultMethods.thenComparingInt(this, o);
 
-            public virtual java.util.Comparator thenComparingLong(java.util.function.ToLongFunction o) => java.util.Comparator.__DefaultMethods.thenComparingLong((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparingLong(java.util.function.ToLongFunction o) => java.util.Comparator.__DefaultMethods.thenComparingLong(this, o);
 
-            public virtual java.util.Comparator thenComparingDouble(java.util.function.ToDoubleFunction o) => java.util.Comparator.__DefaultMethods.thenComparingDouble((java.util.Comparator)this, o);
+            public virtual java.util.Comparator thenComparingDouble(java.util.function.ToDoubleFunction o) => java.util.Comparator.__DefaultMethods.thenComparingDouble(this, o);
 
             bool java.util.Comparator.equals(object o) => java.lang.Object.instancehelper_equals(this, o);
         }
@@ -1618,11 +1618,11 @@ namespace cytanor.plugin
 
             public bool test(object o) => isSameExtensionName(name, o);
 
-            public java.util.function.Predicate and(java.util.function.Predicate o) => java.util.function.Predicate.__DefaultMethods.and((java.util.function.Predicate)this, o);
+            public java.util.function.Predicate and(java.util.function.Predicate o) => java.util.function.Predicate.__DefaultMethods.and(this, o);
 
-            public java.util.function.Predicate negate() => java.util.function.Predicate.__DefaultMethods.negate((java.util.function.Predicate)this);
+            public java.util.function.Predicate negate() => java.util.function.Predicate.__DefaultMethods.negate(this);
 
-            public java.util.function.Predicate or(java.util.function.Predicate o) => java.util.function.Predicate.__DefaultMethods.or((java.util.function.Predicate)this, o);
+            public java.util.function.Predicate or(java.util.function.Predicate o) => java.util.function.Predicate.__DefaultMethods.or(this, o);
         }
 
         private sealed class CallerIdentity : ikvm.@internal.CallerID

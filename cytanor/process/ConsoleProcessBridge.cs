@@ -79,7 +79,7 @@ namespace cytanor.process
 
 		internal static CallerID GetCallerID()
 		{
-			if ((object)ConsoleProcessBridge.callerId == null)
+			if (ConsoleProcessBridge.callerId == null)
 			{
 				ConsoleProcessBridge.callerId = new CallerIdImpl();
 			}

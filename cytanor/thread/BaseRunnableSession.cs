@@ -54,7 +54,7 @@ namespace cytanor.thread
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 131, 98, 103, 108, 108, 110 })]
         public virtual void setThreadLocal()
         {
-            global::cytanor.thread.SessionLocator.put((global::cytanor.thread.RunnableSession)this);
+            global::cytanor.thread.SessionLocator.put(this);
             global::cytanor.http.servlet.ClientLocale.setThreadLocale(this.locale);
             global::cytanor.logging.LogID.setID(this.logID);
             global::cytanor.thread.SessionLocal.restore(this.sessionValues);

@@ -88,7 +88,7 @@ namespace cytanor.thread
                     // The entry is created on first use, so even a failed attempt can leave an
                     // entry for an idle key.
                     readWriteLock = new CountedReadWriteLock(key);
-                    CountedReadWriteLock.locks.put(key, (object) readWriteLock);
+                    CountedReadWriteLock.locks.put(key, readWriteLock);
                 }
                 if (write)
                 {

@@ -29,7 +29,7 @@ namespace cytanor.thread
             // The back end, not this object, is registered with ShutdownManager. That keeps it
             // reachable for draining after this wrapper is gone.
             ShutdownManager.add(this.backEnd);
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -65,7 +65,7 @@ namespace cytanor.thread
         [IKVM.Attributes.LineNumberTable(new byte[]{159, 132, 66, 104})]
         public EventDispatcher() : this(true)
         {
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -226,7 +226,7 @@ namespace cytanor.thread
                     JobManager.LOGGER.error(new java.lang.StringBuilder().append("Exception in Event: ").append(java.lang.Throwable.instancehelper_getMessage(ex)).toString());
                     JobManager.LOGGER.error(ex);
                 }
-                return (object) null;
+                return null;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -272,9 +272,9 @@ namespace cytanor.thread
                 System.Threading.Monitor.Enter(monitor = this.queue);
                 try
                 {
-                    java.util.ArrayList list = new java.util.ArrayList((java.util.Collection) java.util.Arrays.asList(this.listeners));
+                    java.util.ArrayList list = new java.util.ArrayList(java.util.Arrays.asList(this.listeners));
                     list.add(obj);
-                    this.listeners = (object[]) list.toArray();
+                    this.listeners = list.toArray();
                 }
                 finally
                 {
@@ -291,11 +291,11 @@ namespace cytanor.thread
                 System.Threading.Monitor.Enter(monitor = this.queue);
                 try
                 {
-                    java.util.ArrayList list = new java.util.ArrayList((java.util.Collection) java.util.Arrays.asList(this.listeners));
+                    java.util.ArrayList list = new java.util.ArrayList(java.util.Arrays.asList(this.listeners));
                     // Removes only the first match by equals. Removing a listener that was never
                     // registered does nothing.
                     list.remove(obj);
-                    this.listeners = (object[]) list.toArray();
+                    this.listeners = list.toArray();
                 }
                 finally
                 {

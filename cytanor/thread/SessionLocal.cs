@@ -30,7 +30,7 @@ namespace cytanor.thread
             threadValues = new global::java.lang.ThreadLocal();
             // Registration happens in the constructor. A SessionLocal is therefore included in
             // every later snapshot for the rest of the process lifetime.
-            global::cytanor.thread.SessionLocal.allLocals.add((object)this);
+            global::cytanor.thread.SessionLocal.allLocals.add(this);
         }
         
         /// <summary>
@@ -53,7 +53,7 @@ namespace cytanor.thread
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 126, 98, 111 })]
         public virtual void removeThreadFromSession()
         {
-            threadValues.set((object)null);
+            threadValues.set(null);
         }
         
         /// <summary>
@@ -107,7 +107,7 @@ namespace cytanor.thread
             global::cytanor.thread.SessionLocal.Holder _ = (global::cytanor.thread.SessionLocal.Holder)this.threadValues.get();
             if (_ == null)
             {
-                threadValues.set((object)(_ = new global::cytanor.thread.SessionLocal.Holder()));
+                threadValues.set(_ = new global::cytanor.thread.SessionLocal.Holder());
             }
             return _;
         }
@@ -138,9 +138,9 @@ namespace cytanor.thread
                     holder = new global::cytanor.thread.SessionLocal.Holder();
                     global::cytanor.thread.SessionLocal.Holder.setValue(holder, value);
                 }
-                hashMap_0.put((object)sessionLocal_0, (object)holder);
+                hashMap_0.put(sessionLocal_0, holder);
             }
-            return new global::cytanor.thread.SessionLocal.Snapshot((global::java.util.Map)hashMap_0, (global::cytanor.thread.SessionLocal.SnapshotMarker)null);
+            return new global::cytanor.thread.SessionLocal.Snapshot(hashMap_0, null);
         }
         
         /// <summary>
@@ -156,7 +156,7 @@ namespace cytanor.thread
             global::java.util.Iterator iterator_0;
             // SessionLocals created after the snapshot are absent from the map and keep whatever
             // value this thread already has.
-            global::java.util.Iterator iterator = iterator_0 = ((global::java.util.Map)global::cytanor.thread.SessionLocal.Snapshot.getValues(sl)).entrySet().iterator();
+            global::java.util.Iterator iterator = iterator_0 = global::cytanor.thread.SessionLocal.Snapshot.getValues(sl).entrySet().iterator();
             while (iterator_0.hasNext())
             {
                 global::java.util.Map.Entry entry_0 = (global::java.util.Map.Entry)iterator.next();
@@ -171,8 +171,8 @@ namespace cytanor.thread
         }
         
         [global::System.Runtime.CompilerServices.SpecialName]
-        [global::IKVM.Attributes.InnerClass((string)null, global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Synthetic)]
-        [global::IKVM.Attributes.EnclosingMethod((string)null, (string)null, (string)null)]
+        [global::IKVM.Attributes.InnerClass(null, global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Synthetic)]
+        [global::IKVM.Attributes.EnclosingMethod(null, null, null)]
         [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Super | global::IKVM.Attributes.Modifiers.Synthetic)]
         internal class SnapshotMarker : global::java.lang.Object
         {
@@ -197,7 +197,7 @@ namespace cytanor.thread
             [global::IKVM.Attributes.DynamicAnnotation(new object[] { (byte)64, "Ljavax/annotation/Nullable;" })]
             internal virtual object getValue(global::cytanor.thread.SessionLocal sl)
             {
-                global::cytanor.thread.SessionLocal.Holder _ = (global::cytanor.thread.SessionLocal.Holder)this.values.get((object)sl);
+                global::cytanor.thread.SessionLocal.Holder _ = (global::cytanor.thread.SessionLocal.Holder)this.values.get(sl);
                 return _ != null ? global::cytanor.thread.SessionLocal.Holder.getValue(_) : null;
             }
 
@@ -266,7 +266,7 @@ namespace cytanor.thread
             [global::IKVM.Attributes.LineNumberTable(165)]
             public override string toString()
             {
-                return this.value == null ? "<null>" : global::java.lang.Object.instancehelper_toString((object)this.value);
+                return this.value == null ? "<null>" : global::java.lang.Object.instancehelper_toString(this.value);
             }
         }
     }

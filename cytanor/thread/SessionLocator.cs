@@ -33,7 +33,7 @@ namespace cytanor.thread
         [global::IKVM.Attributes.LineNumberTable(42)]
         public static bool exists()
         {
-            return ((object)instance.sessions.get() != null);
+            return (instance.sessions.get() != null);
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

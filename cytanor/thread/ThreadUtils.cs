@@ -462,7 +462,7 @@ namespace cytanor.thread
 				}
 				sb.append(new StringBuilder().append(" prio=").append(thread.getPriority()).toString());
 			}
-			sb.append(' ').append((object)info.getThreadState());
+			sb.append(' ').append(info.getThreadState());
 			if (info.getLockName() != null)
 			{
 				sb.append(new StringBuilder().append(" on ").append(info.getLockName()).toString());
@@ -492,17 +492,17 @@ namespace cytanor.thread
 					Thread.State state = info.getThreadState();
 					if (state == Thread.State.BLOCKED)
 					{
-						sb.append(new StringBuilder().append("\t-  blocked on ").append((object)info.getLockInfo()).toString());
+						sb.append(new StringBuilder().append("\t-  blocked on ").append(info.getLockInfo()).toString());
 						sb.append('\n');
 					}
 					else if (state == Thread.State.WAITING)
 					{
-						sb.append(new StringBuilder().append("\t-  waiting on ").append((object)info.getLockInfo()).toString());
+						sb.append(new StringBuilder().append("\t-  waiting on ").append(info.getLockInfo()).toString());
 						sb.append('\n');
 					}
 					else if (state == Thread.State.TIMED_WAITING)
 					{
-						sb.append(new StringBuilder().append("\t-  timed waiting on ").append((object)info.getLockInfo()).toString());
+						sb.append(new StringBuilder().append("\t-  timed waiting on ").append(info.getLockInfo()).toString());
 						sb.append('\n');
 					}
 				}
@@ -511,7 +511,7 @@ namespace cytanor.thread
 					// A monitor is printed under the frame at the depth where it was taken.
 					if (monitor.getLockedStackDepth() == i)
 					{
-						sb.append(new StringBuilder().append("\t-  locked ").append((object)monitor).toString());
+						sb.append(new StringBuilder().append("\t-  locked ").append(monitor).toString());
 						sb.append('\n');
 					}
 				}
@@ -523,7 +523,7 @@ namespace cytanor.thread
 				sb.append('\n');
 				foreach (LockInfo synchronizer in synchronizers)
 				{
-					sb.append(new StringBuilder().append("\t- ").append((object)synchronizer).toString());
+					sb.append(new StringBuilder().append("\t- ").append(synchronizer).toString());
 					sb.append('\n');
 				}
 			}
@@ -575,7 +575,7 @@ namespace cytanor.thread
 				int num2 = threadGroup.enumerate(array, true);
 				if (num2 != num)
 				{
-					return (Thread[])Arrays.copyOf((object[])array, num2);
+					return (Thread[])Arrays.copyOf(array, num2);
 				}
 			}
 		}
@@ -644,7 +644,7 @@ namespace cytanor.thread
 		public static void threadDump(OutputStream @out)
 		{
 			// The stream is written as UTF-8.
-			threadDump((Writer)new UTF8StreamWriter(@out));
+			threadDump(new UTF8StreamWriter(@out));
 		}
 
 		internal static CallerID GetCallerID()

@@ -322,7 +322,7 @@ namespace cytanor.authentication.@base
 				// Reference comparison against the interned literal: only a processor whose login
 				// source is that exact "master" instance bypasses the veto check; an equal but
 				// distinct string does not.
-				if ((object)"master" != (object)lp.getLoginSource() && VetoManager.getInstance().isCurrentlyVetoed() && UserManager.getVetoPower().checkForVeto() != null)
+				if ("master" != (object)lp.getLoginSource() && VetoManager.getInstance().isCurrentlyVetoed() && UserManager.getVetoPower().checkForVeto() != null)
 				{
 					throw new ServiceUnavailableException();
 				}

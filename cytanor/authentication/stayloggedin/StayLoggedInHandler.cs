@@ -565,7 +565,7 @@ namespace cytanor.authentication.stayloggedin
 				cookieValues[0] = null;
 				return;
 			}
-			userManager.updateUserData(accountID, (UserField)FieldStayLoggedIn.INSTANCE, new SessionListUpdater(loginProvider, addNewSession, cookieValues, userAccount, accountID, request));
+			userManager.updateUserData(accountID, FieldStayLoggedIn.INSTANCE, new SessionListUpdater(loginProvider, addNewSession, cookieValues, userAccount, accountID, request));
 			// A non-empty account ID here means the cookie was accepted; with no provider this is
 			// a cookie-only sign-in, so the request gets the account's non-session login
 			// processor.
@@ -685,7 +685,7 @@ namespace cytanor.authentication.stayloggedin
 		{
 			// The stored list is updated first; ending local HTTP sessions and telling other nodes
 			// through the persistence event follows.
-			userManager.updateUserData(accountID, (UserField)FieldStayLoggedIn.INSTANCE, new SessionListRemover(toDelete));
+			userManager.updateUserData(accountID, FieldStayLoggedIn.INSTANCE, new SessionListRemover(toDelete));
 			try
 			{
 				invalidateHttpSessions(toDelete);

@@ -43,10 +43,10 @@ namespace cytanor.authentication.stayloggedin
       this.hashToken = PasswordHashing.hash(token.ToCharArray());
       // Fails fast if the user agent yields no OS or browser, or if provider or client id is
       // missing.
-      Objects.requireNonNull((object) this.os);
-      Objects.requireNonNull((object) this.browser);
-      Objects.requireNonNull((object) this.provider);
-      Objects.requireNonNull((object) this.clientID);
+      Objects.requireNonNull(this.os);
+      Objects.requireNonNull(this.browser);
+      Objects.requireNonNull(this.provider);
+      Objects.requireNonNull(this.clientID);
     }
 
     [DynamicAnnotation(new object[] {(byte) 64, "Ljavax/annotation/Nonnull;"})]
@@ -86,13 +86,13 @@ namespace cytanor.authentication.stayloggedin
     [LineNumberTable(new byte[] {159, 110, 98, 101, 131, 114, 131, 104})]
     public override bool equals(object obj)
     {
-      if (obj == (object) this)
+      if (obj == this)
         return true;
       if (obj == null || this.GetType() != obj.GetType())
         return false;
       StayLoggedInSession loggedInSession1 = (StayLoggedInSession) obj;
       // Two sessions are equal only when both the client id and the token hash match.
-      return Objects.equals((object) this.clientID, (object) loggedInSession1.clientID) && Objects.equals((object) this.hashToken, (object) loggedInSession1.hashToken);
+      return Objects.equals(this.clientID, loggedInSession1.clientID) && Objects.equals(this.hashToken, loggedInSession1.hashToken);
     }
   }
 }

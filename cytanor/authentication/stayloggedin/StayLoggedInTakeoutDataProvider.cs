@@ -46,7 +46,7 @@ namespace cytanor.authentication.stayloggedin
         while (descriptionIterator.hasNext())
         {
           AuthenticationDescription description = (AuthenticationDescription) descriptionIterator.next();
-          if (Objects.equals((object) provider, (object) description.getName()))
+          if (Objects.equals(provider, description.getName()))
             provider = description.getDisplayName();
         }
         // Line text is "last use, provider, browser", for example "1/2/24 3:04 PM, Google,
@@ -56,11 +56,11 @@ namespace cytanor.authentication.stayloggedin
         {
           str
         });
-        arrayList.add((object) textTakeoutDataEntry);
+        arrayList.add(textTakeoutDataEntry);
       }
       // Returns null rather than an empty list when the user has no sessions, so no empty section
       // appears in the export.
-      return !((List) arrayList).isEmpty() ? Collections.singletonList((object) new TakeoutData(LoginApiAccessor.I18N.getMsg("takeout.sessions", new object[0]), (string) null, (List) arrayList, 42)) : (List) null;
+      return !((List) arrayList).isEmpty() ? Collections.singletonList(new TakeoutData(LoginApiAccessor.I18N.getMsg("takeout.sessions", new object[0]), null, arrayList, 42)) : null;
     }
 
     /// <summary>

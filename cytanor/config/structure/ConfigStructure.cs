@@ -53,7 +53,7 @@ namespace cytanor.config.structure
 					iterator3.remove();
 				}
 			}
-			ArrayList arrayList2 = new ArrayList((Collection)hashSet);
+			ArrayList arrayList2 = new ArrayList(hashSet);
 			Collections.sort(arrayList2);
 			categories.put(groupKey, arrayList2);
 			return arrayList2;
@@ -115,8 +115,8 @@ namespace cytanor.config.structure
 				}
 				((List)arrayList).add(configGroup);
 			}
-			((Set)hashSet).removeAll((Collection)arrayList);
-			ArrayList arrayList2 = new ArrayList((Collection)hashSet);
+			((Set)hashSet).removeAll(arrayList);
+			ArrayList arrayList2 = new ArrayList(hashSet);
 			Collections.sort(arrayList2);
 			return arrayList2;
 		}
@@ -167,7 +167,7 @@ namespace cytanor.config.structure
 			{
 				((ConfigStructureProvider)iterator.next()).addPropertyGroupsTo(hashSet, categoryKey, advanced, configStructureSettings);
 			}
-			ArrayList arrayList = new ArrayList((Collection)hashSet);
+			ArrayList arrayList = new ArrayList(hashSet);
 			Collections.sort(arrayList);
 			return arrayList;
 		}
@@ -180,7 +180,7 @@ namespace cytanor.config.structure
 			{
 				((ConfigStructureProvider)iterator.next()).addPropertiesTo(hashSet, propertyGroupKey, advanced, configStructureSettings);
 			}
-			ArrayList arrayList = new ArrayList((Collection)hashSet);
+			ArrayList arrayList = new ArrayList(hashSet);
 			Collections.sort(arrayList);
 			return arrayList;
 		}
@@ -206,7 +206,7 @@ namespace cytanor.config.structure
 				while (iterator2.hasNext())
 				{
 					ConfigCategory configCategory = (ConfigCategory)iterator2.next();
-					((ArrayList)arrayList2).addAll((Collection)getConditions(configCategory.getKey()));
+					arrayList2.addAll(getConditions(configCategory.getKey()));
 				}
 			}
 			Iterator iterator3 = configProvider.getStructureProviders().iterator();
@@ -252,7 +252,7 @@ namespace cytanor.config.structure
 			// The overall result starts at SAVE, never NONE, so an empty value set or one where no
 			// provider takes a key still reports SAVE.
 			SaveState saveState = SaveState.SAVE;
-			Iterator iterator = ((Hashtable)configStructureSettings.getValues()).entrySet().iterator();
+			Iterator iterator = configStructureSettings.getValues().entrySet().iterator();
 			while (iterator.hasNext())
 			{
 				Map.Entry entry = (Map.Entry)iterator.next();

@@ -214,7 +214,7 @@ namespace cytanor.http.error
                 GUID currentUserAccountID2 = UserManager.getInstance().getCurrentUserAccountID();
                 // The redirect happens only when a user is now logged in and differs from the one
                 // before. Re-authenticating as the same user does not redirect.
-                if (currentUserAccountID2 != null && !Objects.equals((object)currentUserAccountID, (object)currentUserAccountID2))
+                if (currentUserAccountID2 != null && !Objects.equals(currentUserAccountID, currentUserAccountID2))
                 {
                     string parameter = request.getParameter("RequestPage");
                     if (parameter != null)

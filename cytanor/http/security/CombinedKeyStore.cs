@@ -71,7 +71,7 @@ namespace cytanor.http.security
 			{
 				global::java.security.KeyStoreSpi keyStoreSpi = (global::java.security.KeyStoreSpi)iterator.next();
 				global::java.security.cert.Certificate certificate = keyStoreSpi.engineGetCertificate(alias);
-				if (null != (object)certificate)
+				if (null != certificate)
 				{
 					return certificate;
 				}

@@ -26,7 +26,7 @@ namespace cytanor.http.security
 		})]
 		private CombinedProvider() : base("CombinedKeystore", 1.0, "Combined keystore provider")
 		{
-			((global::java.security.Provider)this).put("KeyStore.Combined", global::ikvm.@internal.ClassLiteral<CombinedKeyStore>.Value.getName());
+			this.put("KeyStore.Combined", global::ikvm.@internal.ClassLiteral<CombinedKeyStore>.Value.getName());
 		}
 
 		[LineNumberTable(new byte[] { 

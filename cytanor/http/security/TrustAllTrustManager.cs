@@ -16,7 +16,7 @@ namespace cytanor.http.security
 		}), Throws(new string[] { "java.security.NoSuchAlgorithmException", "java.security.KeyManagementException" })]
 		public static global::javax.net.ssl.SSLSocketFactory getSSLSocketFactory()
 		{
-			if (null == (object)global::cytanor.http.security.TrustAllTrustManager.socketFactory)
+			if (null == global::cytanor.http.security.TrustAllTrustManager.socketFactory)
 			{
 				global::javax.net.ssl.SSLContext instance = global::javax.net.ssl.SSLContext.getInstance("TLS");
 				global::javax.net.ssl.X509TrustManager[] array = new global::javax.net.ssl.X509TrustManager[]

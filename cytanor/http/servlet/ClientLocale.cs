@@ -14,7 +14,7 @@ namespace cytanor.http.servlet
 		public static global::java.util.Locale getThreadLocale()
 		{
 			global::java.util.Locale locale = (global::java.util.Locale)ClientLocale.threadLocale.get();
-			if (null == (object)locale)
+			if (null == locale)
 			{
 				locale = global::java.util.Locale.getDefault();
 			}
@@ -37,25 +37,25 @@ namespace cytanor.http.servlet
 		public static void setThreadLocale(global::javax.servlet.http.HttpServletRequest request)
 		{
 			global::cytanor.logging.LogID.reset();
-			string text = ((global::javax.servlet.ServletRequest)request).getParameter("locale");
+			string text = request.getParameter("locale");
 			global::java.util.Locale locale = null;
 			global::javax.servlet.http.HttpSession httpSession = request.getSession(false);
 			if (text == null || global::java.lang.String.instancehelper_length(text) == 0)
 			{
-				if (null != (object)httpSession)
+				if (null != httpSession)
 				{
-					locale = (global::java.util.Locale)((global::javax.servlet.http.HttpSession)httpSession).getAttribute("RemoteGuiLocale");
+					locale = (global::java.util.Locale)httpSession.getAttribute("RemoteGuiLocale");
 				}
-				if (null == (object)locale)
+				if (null == locale)
 				{
-					locale = ((global::javax.servlet.ServletRequest)request).getLocale();
+					locale = request.getLocale();
 					if (global::cytanor.lib.util.StringFunctions.isEmpty(locale.getCountry()))
 					{
-						global::java.util.Enumeration locales = ((global::javax.servlet.ServletRequest)request).getLocales();
+						global::java.util.Enumeration locales = request.getLocales();
 						while (locales.hasMoreElements())
 						{
 							global::java.util.Locale locale2 = (global::java.util.Locale)locales.nextElement();
-							if (global::java.util.Objects.equals((object)locale.getLanguage(), (object)locale2.getLanguage()) && !global::cytanor.lib.util.StringFunctions.isEmpty(locale2.getCountry()))
+							if (global::java.util.Objects.equals(locale.getLanguage(), locale2.getLanguage()) && !global::cytanor.lib.util.StringFunctions.isEmpty(locale2.getCountry()))
 							{
 								locale = locale2;
 								break;
@@ -67,11 +67,11 @@ namespace cytanor.http.servlet
 			else
 			{
 				locale = global::cytanor.lib.util.LocaleUtils.valueOf(text);
-				if (null == (object)httpSession)
+				if (null == httpSession)
 				{
 					httpSession = request.getSession(true);
 				}
-				((global::javax.servlet.http.HttpSession)httpSession).setAttribute("RemoteGuiLocale", (object)locale);
+				httpSession.setAttribute("RemoteGuiLocale", locale);
 			}
 			ClientLocale.threadLocale.set(locale);
 		}

@@ -133,18 +133,18 @@ namespace cytanor.http.servlet
             {
                 this.firstFilter = new global::cytanor.http.servlet.UploadLimitFilter();
                 this.chain = this.servletChain;
-                list.@add(0, (object)new global::cytanor.http.servlet.multipart.MultiPartFilter());
-                list.@add(0, (object)this.firstFilter);
+                list.@add(0, new global::cytanor.http.servlet.multipart.MultiPartFilter());
+                list.@add(0, this.firstFilter);
                 string names = (string)this.filterNames.@get();
                 if (names != null && !global::java.lang.String.instancehelper_isEmpty(names))
                 {
-                    list.addAll((global::java.util.Collection)cytanor.classloader.LoaderUtils.objectsForNames(names, global::ikvm.@internal.ClassLiteral<global::javax.servlet.Filter>.Value));
+                    list.addAll(cytanor.classloader.LoaderUtils.objectsForNames(names, global::ikvm.@internal.ClassLiteral<global::javax.servlet.Filter>.Value));
                 }
                 for (int i = 0; i < list.size(); i++)
                 {
                     try
                     {
-                        ((global::javax.servlet.Filter)list.@get(i)).init((global::javax.servlet.FilterConfig)cytanor.http.servlet.FilterLoader.FILTER_CONFIG);
+                        ((global::javax.servlet.Filter)list.@get(i)).init(cytanor.http.servlet.FilterLoader.FILTER_CONFIG);
                     }
                     catch (global::System.Exception exception)
                     {
@@ -211,7 +211,7 @@ namespace cytanor.http.servlet
             [global::IKVM.Attributes.LineNumberTable(175)]
             public virtual global::java.util.Enumeration getInitParameterNames()
             {
-                return global::java.util.Collections.enumeration((global::java.util.Collection)global::java.util.Collections.EMPTY_LIST);
+                return global::java.util.Collections.enumeration(global::java.util.Collections.EMPTY_LIST);
             }
 
             [global::IKVM.Attributes.LineNumberTable(183)]

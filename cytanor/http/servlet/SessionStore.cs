@@ -60,7 +60,7 @@ namespace cytanor.http.servlet
         {
             cytanor.http.servlet.SessionStore.RequestData data = (cytanor.http.servlet.SessionStore.RequestData)cytanor.http.servlet.SessionStore.sessionData.@get();
             if (data != null) {
-                cytanor.http.servlet.SessionStore.RequestData.setRequest(data, (javax.servlet.http.HttpServletRequest)null);
+                cytanor.http.servlet.SessionStore.RequestData.setRequest(data, null);
             }
             cytanor.http.servlet.SessionStore.sessionData.removeThreadFromSession();
         }
@@ -78,7 +78,7 @@ namespace cytanor.http.servlet
         })]
         public static void setHttpServletRequest(javax.servlet.http.HttpServletRequest request)
         {
-            cytanor.http.servlet.SessionStore.RequestData data = new cytanor.http.servlet.SessionStore.RequestData((cytanor.http.servlet.SessionStore.AccessTag)null);
+            cytanor.http.servlet.SessionStore.RequestData data = new cytanor.http.servlet.SessionStore.RequestData(null);
             cytanor.http.servlet.SessionStore.RequestData.setRequest(data, request);
             cytanor.http.servlet.SessionStore.RequestData.resolveRemoteAddr(data);
             cytanor.http.servlet.SessionStore.sessionData.@set(data);
@@ -105,8 +105,8 @@ namespace cytanor.http.servlet
         })]
         public static void setWebSocketSession(javax.websocket.Session session)
         {
-            cytanor.http.servlet.SessionStore.RequestData data = new cytanor.http.servlet.SessionStore.RequestData((cytanor.http.servlet.SessionStore.AccessTag)null);
-            cytanor.http.servlet.SessionStore.RequestData.setSession(data, (javax.servlet.http.HttpSession)session.getUserProperties().@get((object)global::ikvm.@internal.ClassLiteral<javax.servlet.http.HttpSession>.Value.getName()));
+            cytanor.http.servlet.SessionStore.RequestData data = new cytanor.http.servlet.SessionStore.RequestData(null);
+            cytanor.http.servlet.SessionStore.RequestData.setSession(data, (javax.servlet.http.HttpSession)session.getUserProperties().@get(global::ikvm.@internal.ClassLiteral<javax.servlet.http.HttpSession>.Value.getName()));
             cytanor.http.servlet.SessionStore.RequestData.setWebSocketSession(data, session);
             cytanor.http.servlet.SessionStore.RequestData.resolveRemoteAddr(data);
             cytanor.http.servlet.SessionStore.sessionData.@set(data);
@@ -270,7 +270,7 @@ namespace cytanor.http.servlet
                 {
                     string address = this.request.getHeader("X-Forwarded-For");
                     if (address == null) {
-                        address = ((global::javax.servlet.ServletRequest)this.request).getRemoteAddr();
+                        address = this.request.getRemoteAddr();
                     }
                     this.remoteAddr = address;
                 }

@@ -37,7 +37,7 @@ namespace cytanor.http.servlet
             UploadLimitFilter.UploadLimitRequest wrapper = new UploadLimitFilter.UploadLimitRequest(this, (HttpServletRequest)(object)request);
             // The downstream chain sees only the wrapper, so every body read through
             // getInputStream is counted.
-            chain.doFilter((ServletRequest)wrapper, response);
+            chain.doFilter(wrapper, response);
         }
 
         [IKVM.Attributes.LineNumberTable(62)]
@@ -79,7 +79,7 @@ namespace cytanor.http.servlet
                 // be passed by reading through several streams.
                 if (inputStream == null)
                 {
-                    inputStream = new UploadLimitFilter.LimitedInputStream(base.getInputStream(), (UploadLimitFilter.UploadLimitRequest)null);
+                    inputStream = new UploadLimitFilter.LimitedInputStream(base.getInputStream(), null);
                 }
 
                 return inputStream;

@@ -399,7 +399,7 @@ namespace cytanor.http.websocket {
                     // A handler that takes an InputStream receives the live stream positioned just
                     // after the name line and reads the rest itself; no reader is opened or closed
                     // around it here.
-                    if ((Object)type != (Object)(java.lang.Class)typeof(InputStream)) {
+                    if (type != (java.lang.Class)typeof(InputStream)) {
                         EncodedReader encodedReader = new EncodedReader(input);
                         try {
                             payload = new Json().fromJson(encodedReader, type);

@@ -62,7 +62,7 @@ namespace cytanor.mdns.record
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string toString()
         { 
-            return ((((new java.lang.StringBuilder()).append(base.toString()).append(" ").append((object)this.address))
+            return ((((new java.lang.StringBuilder()).append(base.toString()).append(" ").append(this.address))
                 .toString()));
         } 
 

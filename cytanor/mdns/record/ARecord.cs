@@ -45,7 +45,7 @@ namespace cytanor.mdns.record
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string toString()
         { 
-            return ((((new java.lang.StringBuilder()).append(base.toString()).append(" ").append((object)this.getAddress()))
+            return ((((new java.lang.StringBuilder()).append(base.toString()).append(" ").append(this.getAddress()))
                 .toString()));
         } 
 

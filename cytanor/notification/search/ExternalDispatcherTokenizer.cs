@@ -44,7 +44,7 @@ namespace cytanor.notification.search
         [LineNumberTable(new byte[] {159, 136, 66, 137})]
         public ExternalDispatcherTokenizer()
         {
-            this.webDispatcherNames = (List) null;
+            this.webDispatcherNames = null;
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace cytanor.notification.search
                 HashSet hashSet = new HashSet();
                 // Default settings are used when the JSON cannot be parsed, which gives no tokens
                 // because their map is null.
-                NotificationSettings notificationSettings = new NotificationSettings((Map) null, true);
+                NotificationSettings notificationSettings = new NotificationSettings(null, true);
                 try
                 {
                     notificationSettings =
@@ -90,30 +90,30 @@ namespace cytanor.notification.search
                 if (this.webDispatcherNames == null)
                 {
                     List list = ServerPluginManager.getInstance().@get(ClassLiteral<NotificationDispatcher>.Value);
-                    this.webDispatcherNames = (List) ((Collection) list).stream()
-                        .filter((Predicate) new ExternalDispatcherTokenizer.WebDispatcherPredicate())
-                        .map((Function) new ExternalDispatcherTokenizer.ExtensionNameFunction())
+                    this.webDispatcherNames = (List)list.stream()
+                        .filter(new ExternalDispatcherTokenizer.WebDispatcherPredicate())
+                        .map(new ExternalDispatcherTokenizer.ExtensionNameFunction())
                         .collect(Collectors.toList());
                 }
 
                 // A null map, or a null inner map, counts as empty instead of throwing.
-                Map activeStatesMap = notificationSettings.getActiveStatesMap() ?? (Map) new HashMap();
+                Map activeStatesMap = notificationSettings.getActiveStatesMap() ?? new HashMap();
                 for (Iterator iterator1 = activeStatesMap.entrySet().iterator(); iterator1.hasNext();)
                 {
                     Map.Entry entry1 = (Map.Entry) iterator1.next();
                     string str = (string) entry1.getKey();
-                    Map map = (Map) entry1.getValue() ?? (Map) new HashMap();
+                    Map map = (Map) entry1.getValue() ?? new HashMap();
                     for (Iterator iterator2 = map.entrySet().iterator(); iterator2.hasNext();)
                     {
                         Map.Entry entry2 = (Map.Entry) iterator2.next();
                         // A group key becomes a token when any non-web dispatcher is active for
                         // it. The Boolean is unboxed directly, so a null value throws.
                         if (!this.webDispatcherNames.contains(entry2.getKey()) && ((Boolean) entry2.getValue()).booleanValue())
-                            hashSet.@add((object) str);
+                            hashSet.@add(str);
                     }
                 }
 
-                return (Set) hashSet;
+                return hashSet;
             }
 
             return Collections.emptySet();
@@ -136,19 +136,19 @@ namespace cytanor.notification.search
             [method: SpecialName]
             public Predicate @and(Predicate b)
             {
-                return Predicate.__DefaultMethods.and((Predicate) this, b);
+                return Predicate.__DefaultMethods.and(this, b);
             }
 
             [method: SpecialName]
             public Predicate negate()
             {
-                return Predicate.__DefaultMethods.negate((Predicate) this);
+                return Predicate.__DefaultMethods.negate(this);
             }
 
             [method: SpecialName]
             public Predicate or(Predicate b)
             {
-                return Predicate.__DefaultMethods.or((Predicate) this, b);
+                return Predicate.__DefaultMethods.or(this, b);
             }
         }
 
@@ -170,13 +170,13 @@ namespace cytanor.notification.search
             [method: SpecialName]
             public Function compose(Function b)
             {
-                return Function.__DefaultMethods.compose((Function) this, b);
+                return Function.__DefaultMethods.compose(this, b);
             }
 
             [method: SpecialName]
             public Function andThen(Function b)
             {
-                return Function.__DefaultMethods.andThen((Function) this, b);
+                return Function.__DefaultMethods.andThen(this, b);
             }
         }
     }

@@ -22,7 +22,7 @@ namespace cytanor.notification.search
         [LineNumberTable(new byte[] {159, 138, 98, 127, 4})]
         public SearchTagExternalDispatcher()
             : base(SearchTagExternalDispatcher.KEY, SearchDataType.String,
-                (SearchTokenizer) new ExternalDispatcherTokenizer(), 200, SearchTagExternalDispatcher.KEY, false)
+                new ExternalDispatcherTokenizer(), 200, SearchTagExternalDispatcher.KEY, false)
         {
         }
     }

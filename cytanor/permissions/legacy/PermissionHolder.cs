@@ -133,7 +133,7 @@ namespace cytanor.permissions.legacy
 
 		public override string toString()
 		{
-			return new StringBuilder().append((object)this.type).append(" ").append(this.name).toString();
+			return new StringBuilder().append(this.type).append(" ").append(this.name).toString();
 		}
 
 		public virtual int compareTo(object obj)

@@ -116,8 +116,8 @@ namespace cytanor.permissions.legacy
             params Permission[] permissions)
         {
             Set ownHolder = getHolder(role);
-            List listPermission = Arrays.asList((object[])permissions);
-            return (Set)((Collection)ownHolder).stream()
+            List listPermission = Arrays.asList(permissions);
+            return (Set)ownHolder.stream()
                 .filter(new HolderFilter(this, listPermission))
                 .collect(Collectors.toSet());
         }

@@ -92,7 +92,7 @@ namespace cytanor.permissions.url{
 	        {
 	            global::java.lang.Integer value = (global::java.lang.Integer)this.groupPermissions.get(groupId);
 	            // An unknown GUID reads as 0, the same as having no rights.
-	            return ((object)value == null) ? 0 : value.intValue();
+	            return (value == null) ? 0 : value.intValue();
 	        }
 	    }
 	
@@ -110,7 +110,7 @@ namespace cytanor.permissions.url{
 	    {
 	        {
 	            global::java.lang.Integer value = (global::java.lang.Integer)this.userPermissions.get(userId);
-	            return ((object)value == null) ? 0 : value.intValue();
+	            return (value == null) ? 0 : value.intValue();
 	        }
 	    }
 	

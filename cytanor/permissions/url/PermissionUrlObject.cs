@@ -388,7 +388,7 @@ namespace cytanor.permissions.url
 					{
 						// Looks up this object's own id set, so with equal counts it checks per id
 						// that both sides give the same rights.
-						if (!permissions.userPermissions.containsKey((object)userIds2[num]))
+						if (!permissions.userPermissions.containsKey(userIds2[num]))
 						{
 							return false;
 						}
@@ -412,7 +412,7 @@ namespace cytanor.permissions.url
 				{
 					if (num2 < roleIds2.Length)
 					{
-						if (!permissions.groupPermissions.containsKey((object)roleIds2[num2]))
+						if (!permissions.groupPermissions.containsKey(roleIds2[num2]))
 						{
 							return false;
 						}

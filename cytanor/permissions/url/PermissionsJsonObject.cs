@@ -13,14 +13,14 @@ namespace cytanor.permissions.url
 		private global::java.util.Set groups;
 
 		[global::IKVM.Attributes.SignatureAttribute("()Ljava/util/Set<Lcom/solrivik/permissions/url/GroupsJsonObject;>;")]
-		[global::IKVM.Attributes.LineNumberTableAttribute((ushort)49)]
+		[global::IKVM.Attributes.LineNumberTableAttribute(49)]
 		public virtual global::java.util.Set getGroups()
 		{
 			return groups;
 		}
 
 		[global::IKVM.Attributes.SignatureAttribute("()Ljava/util/Set<Lcom/solrivik/permissions/url/UsersJsonObject;>;")]
-		[global::IKVM.Attributes.LineNumberTableAttribute((ushort)41)]
+		[global::IKVM.Attributes.LineNumberTableAttribute(41)]
 		public virtual global::java.util.Set getUsers()
 		{
 			// Returns the live set, not a copy, so callers' changes alter this object.

@@ -51,7 +51,7 @@ namespace cytanor.permissions.url{
 	    {
 	        // Built lazily, only once; the null check is not synchronized. If a lookup fails, the
 	        // names added before the failure are kept and no retry happens.
-	        if ((object)localHostNames == null)
+	        if (localHostNames == null)
 	        {
 	            try
 	            {
@@ -141,7 +141,7 @@ namespace cytanor.permissions.url{
 	        }
 	        catch (global::System.Exception exception)
 	        {
-	            global::cytanor.logging.LogManager.getApplicationLogger().error(new global::java.lang.StringBuilder().append(global::java.lang.Throwable.instancehelper_getMessage(exception)).append("- while checking Report Location of ").append((object)url).ToString());
+	            global::cytanor.logging.LogManager.getApplicationLogger().error(new global::java.lang.StringBuilder().append(global::java.lang.Throwable.instancehelper_getMessage(exception)).append("- while checking Report Location of ").append(url).ToString());
 	            global::cytanor.logging.LogManager.getApplicationLogger().error(exception);
 	        }
 	        global::System.String protocol = url.getProtocol();

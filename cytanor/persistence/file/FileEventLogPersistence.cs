@@ -186,8 +186,8 @@ namespace cytanor.persistence.file {
                 this.outer = fileEventLogPersistence;
                 this.columnCount = columnCount;
                 this.nextElement = new string[this.columnCount];
-                this.fileIn = new UTF8StreamReader(new FastBufferedInputStream((InputStream)new FileInputStream(fileEventLogPersistence.file)));
-                this.inReader = new BufferedReader((Reader)this.fileIn);
+                this.fileIn = new UTF8StreamReader(new FastBufferedInputStream(new FileInputStream(fileEventLogPersistence.file)));
+                this.inReader = new BufferedReader(this.fileIn);
             }
 
             public virtual object next()

@@ -91,7 +91,7 @@ namespace cytanor.persistence.file
 				current = current.getParentFile();
 			}
 			// The reference check skips mkdirs when the direct parent already was a folder.
-			if ((object)current != (object)parent)
+			if (current != parent)
 			{
 				parent.mkdirs();
 			}
@@ -107,7 +107,7 @@ namespace cytanor.persistence.file
 			while (true)
 			{
 				FilePersistenceEntry parent = entry.parentEntry();
-				if ((object)parent == null)
+				if (parent == null)
 				{
 					break;
 				}
@@ -375,17 +375,17 @@ namespace cytanor.persistence.file
 
 			public virtual bool hasNext()
 			{
-				if ((object)nextEntryValue == null)
+				if (nextEntryValue == null)
 				{
 					while (true)
 					{
 						ArrayDeque arrayDeque = (ArrayDeque)pending.peekLast();
-						if ((object)arrayDeque == null)
+						if (arrayDeque == null)
 						{
 							return false;
 						}
 						File current = (File)arrayDeque.pollLast();
-						if ((object)current == null)
+						if (current == null)
 						{
 							pending.removeLast();
 							continue;

@@ -299,7 +299,7 @@ namespace cytanor.persistence.@file
 			StringBuilder stringBuilder = new StringBuilder();
 			for (int i = 0; i < String.instancehelper_length(name); i++)
 			{
-				int num = (int)String.instancehelper_charAt(name, i);
+				int num = String.instancehelper_charAt(name, i);
 				// Keeps ASCII digits, letters, space, '-', '_' and '.'; anything else is dropped
 				// or encoded.
 				bool flag = (num >= 48 && num <= 57)

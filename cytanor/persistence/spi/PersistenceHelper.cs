@@ -96,7 +96,7 @@ namespace cytanor.persistence.spi
 			builder.append('"');
 			for (int i = 0; i < value.Length; i++)
 			{
-				int num = (int)value[i];
+				int num = value[i];
 				if (num == 34)
 				{
 					builder.append('"');
@@ -179,7 +179,7 @@ namespace cytanor.persistence.spi
 			int length = pattern.Length;
 			for (int i = 0; i < length; i++)
 			{
-				int num = (int)pattern[i];
+				int num = pattern[i];
 				switch (num)
 				{
 				case 42:
@@ -219,7 +219,7 @@ namespace cytanor.persistence.spi
 						// throws.
 						while (num != 93)
 						{
-							num = (int)pattern[++i];
+							num = pattern[++i];
 							stringBuilder.append((char)num);
 						}
 					}
@@ -305,7 +305,7 @@ namespace cytanor.persistence.spi
 			StringBuilder stringBuilder = new StringBuilder();
 			for (int i = 0; i < length; i++)
 			{
-				int num2 = (int)line[i];
+				int num2 = line[i];
 				switch (num2)
 				{
 				case 34:

@@ -107,7 +107,7 @@ namespace cytanor.persistence.spi
 			// Evicts this path and every descendant path before the store is deleted; otherwise a
 			// later timeout or shutdown write-back could bring deleted data back. The "/" suffix
 			// keeps a sibling such as "/ab" from matching "/a".
-			nodeCache.remove((object)text);
+			nodeCache.remove(text);
 			string text2 = new java.lang.StringBuilder().append(text).append('/').toString();
 			java.util.Iterator iterator = nodeCache.keySet().iterator();
 			while (iterator.hasNext())
@@ -163,7 +163,7 @@ namespace cytanor.persistence.spi
 				// store.
 				kg.save();
 			}
-			nodeCache.remove((object)absolutePath());
+			nodeCache.remove(absolutePath());
 		}
 
 		[Throws(new string[] { "java.util.prefs.BackingStoreException" })]

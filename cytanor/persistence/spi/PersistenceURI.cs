@@ -57,7 +57,7 @@ namespace cytanor.persistence.spi
 		{
 			// Builds the path as the base directory + "/plugins/persistence", so "/opt/app" gives
 			// "/opt/app/plugins/persistence".
-			return new java.lang.StringBuilder().append((object)cytanor.classloader.BaseLocator.getBaseDirectory(new ConsoleLogger("Config"))).append("/plugins/persistence").toString();
+			return new java.lang.StringBuilder().append(cytanor.classloader.BaseLocator.getBaseDirectory(new ConsoleLogger("Config"))).append("/plugins/persistence").toString();
 		}
 
 		internal sealed class ConsoleLogger : cytanor.logging.StaticLogger

@@ -99,7 +99,7 @@ namespace cytanor.plugin.help
 				}
 				// Parses the stored JSON each time this is called. Any value other than advanced
 				// maps to Normal.
-				ConfigViewConfig viewConfig = (ConfigViewConfig)new Json().fromJson(config, (java.lang.reflect.Type)ClassLiteral<ConfigViewConfig>.Value, (Map)new HashMap());
+				ConfigViewConfig viewConfig = (ConfigViewConfig)new Json().fromJson(config, ClassLiteral<ConfigViewConfig>.Value, new HashMap());
 				return viewConfig.isAdvanced() ? ConfigMode.advanced : ConfigMode.normal;
 			}
 
@@ -116,7 +116,7 @@ namespace cytanor.plugin.help
 			public static ConfigMode[] values()
 			{
 				// Returns a clone so callers cannot reorder or replace the shared constant array.
-				return (ConfigMode[])(object)ConfigMode.enumValues.Clone();
+				return (ConfigMode[])ConfigMode.enumValues.Clone();
 			}
 
 			[LineNumberTable(25)]

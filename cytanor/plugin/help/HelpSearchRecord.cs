@@ -95,7 +95,7 @@ namespace cytanor.plugin.help
 })]
         public override bool equals(object obj)
         {
-            if ((object)this == obj)
+            if (this == obj)
             {
                 return true;
             }
@@ -105,7 +105,7 @@ namespace cytanor.plugin.help
             }
             // Checks for the exact same type, so a subclass is never equal to a base instance.
             // This keeps equality symmetric.
-            if ((object)this.GetType() != (object)obj.GetType())
+            if (this.GetType() != (object)obj.GetType())
             {
                 return false;
             }

@@ -97,7 +97,7 @@ namespace cytanor.plugin.image {
 							}
 							// Icon width keeps the source aspect ratio at the inner height, e.g. a
 							// 200x100 source at targetHeight 40 gives innerheight 30 and iw 60.
-							iw = (int) java.lang.Math.round((double) originIcon.getWidth() / (double) originIcon.getHeight() * innerheight);
+							iw = (int) java.lang.Math.round(originIcon.getWidth() / (double) originIcon.getHeight() * innerheight);
 							image2 = originIcon.getScaledInstance(iw, innerheight, java.awt.Image.SCALE_SMOOTH);
 						}
 						int border = (targetHeight - innerheight) / 2;
@@ -105,7 +105,7 @@ namespace cytanor.plugin.image {
 						java.awt.image.BufferedImage res = createImage(rw, targetHeight);
 						java.awt.Graphics2D gd = (java.awt.Graphics2D) res.getGraphics();
 						applyRenderingHints(gd);
-						gd.drawImage(image2, border, border, iw, innerheight, (java.awt.image.ImageObserver) null);
+						gd.drawImage(image2, border, border, iw, innerheight, null);
 						java.io.ByteArrayOutputStream stream = new java.io.ByteArrayOutputStream();
 						javax.imageio.ImageIO.write(res, "PNG", stream);
 						data2 = stream.toByteArray();
@@ -155,7 +155,7 @@ namespace cytanor.plugin.image {
 					if (logo == null) {
 						throw new java.io.FileNotFoundException(logoURL.toString());
 					}
-					int iw2 = (int) java.lang.Math.round((double) logo.getWidth() / (double) logo.getHeight() * innerheight);
+					int iw2 = (int) java.lang.Math.round(logo.getWidth() / (double) logo.getHeight() * innerheight);
 					java.awt.Image image = logo.getScaledInstance(iw2, innerheight, java.awt.Image.SCALE_SMOOTH);
 					int border2 = (targetHeight - innerheight) / 2;
 					// Dividing by 0.95 gives back the margin that the fit test left out, so the
@@ -164,11 +164,11 @@ namespace cytanor.plugin.image {
 					java.awt.image.BufferedImage res2 = createImage(rw2, targetHeight);
 					java.awt.Graphics2D gd3 = (java.awt.Graphics2D) res2.getGraphics();
 					applyRenderingHints(gd3);
-					gd3.drawImage(image, border2, border2, iw2, innerheight, (java.awt.image.ImageObserver) null);
+					gd3.drawImage(image, border2, border2, iw2, innerheight, null);
 					gd3.setFont(boldfont);
 					// Centres the text box vertically and then moves from its bottom edge up to
 					// the baseline that drawString expects.
-					int ty = ByteCodeHelper.d2i(res2.getHeight((java.awt.image.ImageObserver) null) / 2 + th / 2.0 - (double) layout.getDescent() - (double) (layout.getLeading() * 2.0F));
+					int ty = ByteCodeHelper.d2i(res2.getHeight(null) / 2 + th / 2.0 - (double) layout.getDescent() - (double) (layout.getLeading() * 2.0F));
 					// Inverse text colour means black text; the default is white.
 					gd3.setColor(inverseTextColor ? global::java.awt.Color.BLACK : global::java.awt.Color.WHITE);
 					gd3.drawString(title, iw2 + border2 * 2, ty);

@@ -21,7 +21,7 @@ namespace cytanor.plugin.uninstall
 
         public virtual void uninstall(ServerPlugin corePlugin, java.net.URL extraImage, object owner)
         {
-            bool full = java.util.Arrays.asList((object[])args).contains("-full");
+            bool full = java.util.Arrays.asList(args).contains("-full");
             cytanor.logging.LogManager.getConfigLogger().info("Uninstalling " + appName + (full ? " with its data" : ""));
             manager.uninstall(ServerPluginDescription.create(corePlugin, java.lang.Object.instancehelper_getClass(corePlugin).getClassLoader()), full);
             removeAllFilesFromInstallDir();

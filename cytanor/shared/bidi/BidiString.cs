@@ -31,7 +31,7 @@ namespace cytanor.shared.bidi
 
 		public static bool isArabicOptionalCharacter(char ch)
 		{
-					int c = (int)ch;
+					int c = ch;
 					if ((c >= 0x064B && c <= 0x0652) || (c >= 0xFC5E && c <= 0xFC62) || ch == '\uE818' || ch == '\u200C' || ch == '\u200D')
 					return true;
 					return false;
@@ -39,7 +39,7 @@ namespace cytanor.shared.bidi
 
 		public static bool isNeutralType(char ch)
 		{
-				int c = (int) ch;
+				int c = ch;
 					// Digits count as neutral here, so the left-character count leaves them out.
 					if (java.lang.Character.isWhitespace(c) || java.lang.Character.isDigit(c) || java.lang.Character.isISOControl(c) || isNeutralTypeCharacter((char) c))
 					return true;
@@ -48,7 +48,7 @@ namespace cytanor.shared.bidi
 
 		public static bool isRightToLeftChar(char ch)
 		{
-			int c = (int) ch;
+			int c = ch;
 			// Hebrew and Arabic blocks plus the Arabic presentation forms. U+0600 to U+06FF also
 			// matches isArabic, but U+0590 to U+05FF is right-to-left without being Arabic.
 			if ((c >= 0x0590 && c <= 0x06ff) || (c >= 0xfb50 && c <= 0xfdff) || (c >= 0xFE70 && c <= 0xFEFC))
@@ -58,7 +58,7 @@ namespace cytanor.shared.bidi
 
 		private static bool isArabic(char ch)
 		{
-				int c = (int) ch;
+				int c = ch;
 			// Unlike isRightToLeftChar, this leaves out Hebrew but includes U+FEFD to U+FEFF and
 			// U+E818.
 			if ((c >= 0x0600 && c <= 0x06ff) || (c >= 0xfb50 && c <= 0xfdff) || (c >= 0xFE70 && c <= 0xFEFF) || c == 0xE818)
@@ -68,14 +68,14 @@ namespace cytanor.shared.bidi
 
 		private static bool isHindi(char ch)
 		{
-				int c = (int) ch;
+				int c = ch;
 
 			if (c >= 0x0900 && c <= 0x097F /*Devanagari*/) return true;
 			return false;
 		}
 		private static bool isNeutralTypeCharacter(char ch)
 		{
-				int c = (int) ch;
+				int c = ch;
 				switch (c)
 				{
 						case '!':

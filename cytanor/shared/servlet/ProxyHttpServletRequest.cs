@@ -117,7 +117,7 @@ namespace cytanor.shared.servlet
             return proxyContext;
         }
 
-        [LineNumberTable((ushort)277)]
+        [LineNumberTable(277)]
         public static bool isProxyRequest(HttpServletRequest request)
         {
             return request.getHeader("X-Forwarded-Host") != null || request.getHeader("X-Forwarded-Server") != null;

@@ -49,7 +49,7 @@ namespace cytanor.shared.servlet
 			if (queryString != null)
 			{
 				global::java.util.LinkedHashMap linkedHashMap = parseQuery(queryString);
-				if (((global::java.util.HashMap)linkedHashMap).size() > 0)
+				if (linkedHashMap.size() > 0)
 				{
 					// Parameters already in the redirect target's own query are merged over the
 					// request's, so for a key present in both the target's value wins while the
@@ -66,7 +66,7 @@ namespace cytanor.shared.servlet
 						// Keys and values are copied as they stand, without decoding or
 						// re-encoding, so escapes in the original query pass through unchanged.
 						value = global::java.lang.String.instancehelper_substring(redirectURL, 0, num2);
-						((global::java.util.HashMap)linkedHashMap).putAll((global::java.util.Map)parseQuery(global::java.lang.String.instancehelper_substring(redirectURL, num2 + 1)));
+						linkedHashMap.putAll(parseQuery(global::java.lang.String.instancehelper_substring(redirectURL, num2 + 1)));
 					}
 					global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder(value);
 					stringBuilder.append('?');
@@ -77,8 +77,8 @@ namespace cytanor.shared.servlet
 						{
 							break;
 						}
-						global::java.util.Map.Entry entry = (global::java.util.Map.Entry)(object)iterator.next();
-						stringBuilder.append((string)(object)entry.getKey()).append('=').append((string)(object)entry.getValue()).append('&');
+						global::java.util.Map.Entry entry = (global::java.util.Map.Entry)iterator.next();
+						stringBuilder.append((string)entry.getKey()).append('=').append((string)entry.getValue()).append('&');
 					}
 					// Drops the trailing '&'. The map is known to be non-empty here, so at least
 					// one '&' was appended and the builder never ends on the '?'.
@@ -112,13 +112,13 @@ namespace cytanor.shared.servlet
 			// page body is still written.
 			try
 			{
-				((global::javax.servlet.ServletResponse)res).setContentType("text/html");
+				res.setContentType("text/html");
 				res.setStatus(global::javax.servlet.http.HttpServletResponse__Fields.SC_NOT_FOUND);
 			}
 			catch (global::java.lang.IllegalStateException)
 			{
 			}
-			((global::java.io.OutputStream)((global::javax.servlet.ServletResponse)res).getOutputStream()).write(global::java.lang.String.instancehelper_getBytes(text3, global::java.nio.charset.StandardCharsets.UTF_8));
+			res.getOutputStream().write(global::java.lang.String.instancehelper_getBytes(text3, global::java.nio.charset.StandardCharsets.UTF_8));
 		}
 
 		public static void sendStaticContent(global::java.net.URL url, global::javax.servlet.http.HttpServletRequest req, global::javax.servlet.http.HttpServletResponse res)
@@ -173,7 +173,7 @@ namespace cytanor.shared.servlet
 				// query, so they are never carried into a redirect address.
 				for (int i = 0; i < ServletUtils.ignoredParameters.Length; i++)
 				{
-					if (global::java.lang.String.instancehelper_equals(text2, (object)ServletUtils.ignoredParameters[i]))
+					if (global::java.lang.String.instancehelper_equals(text2, ServletUtils.ignoredParameters[i]))
 					{
 						ignored = true;
 						break;
@@ -181,7 +181,7 @@ namespace cytanor.shared.servlet
 				}
 				if (!ignored)
 				{
-					((global::java.util.HashMap)linkedHashMap).put(text2, value);
+					linkedHashMap.put(text2, value);
 				}
 			}
 			return linkedHashMap;
@@ -197,7 +197,7 @@ namespace cytanor.shared.servlet
 		{
 			global::java.text.SimpleDateFormat formatter = global::cytanor.shared.servlet.ServletUtils.getFormatter();
 			global::java.util.Date date = new global::java.util.Date(lastModifiedMillis);
-			res.setHeader(global::cytanor.shared.servlet.ServletUtils.LAST_MODIFIED, ((global::java.text.DateFormat)formatter).format(date));
+			res.setHeader(global::cytanor.shared.servlet.ServletUtils.LAST_MODIFIED, formatter.format(date));
 			// With a zero or negative cache time only Last-Modified is set and no Expires header
 			// is sent.
 			if (cacheTime > 0)
@@ -205,14 +205,14 @@ namespace cytanor.shared.servlet
 				global::javax.servlet.http.HttpServletResponse httpServletResponse = res;
 				string text = global::cytanor.shared.servlet.ServletUtils.EXPIRES;
 				global::java.text.SimpleDateFormat simpleDateFormat = formatter;
-				httpServletResponse.setHeader(text, ((global::java.text.DateFormat)simpleDateFormat).format(new global::java.util.Date(global::java.lang.System.currentTimeMillis() + (long)cacheTime)));
+				httpServletResponse.setHeader(text, simpleDateFormat.format(new global::java.util.Date(global::java.lang.System.currentTimeMillis() + cacheTime)));
 			}
 			string header = req.getHeader(global::cytanor.shared.servlet.ServletUtils.IF_MODIFIED_SINCE);
 			if (header != null)
 			{
 				try
 				{
-					global::java.util.Date date2 = ((global::java.text.DateFormat)formatter).parse(header);
+					global::java.util.Date date2 = formatter.parse(header);
 					// Both times are compared in whole seconds because the HTTP date format
 					// carries no milliseconds. A strict equality check is used, so a client date
 					// later than the resource also counts as modified.
@@ -244,11 +244,11 @@ namespace cytanor.shared.servlet
 			// SimpleDateFormat is not thread-safe, so each thread keeps its own instance. The
 			// pattern and GMT zone follow the HTTP date format, and Locale.US keeps day and month
 			// names in English.
-			global::java.text.SimpleDateFormat simpleDateFormat = (global::java.text.SimpleDateFormat)(object)global::cytanor.shared.servlet.ServletUtils.formatterHolder.get();
+			global::java.text.SimpleDateFormat simpleDateFormat = (global::java.text.SimpleDateFormat)global::cytanor.shared.servlet.ServletUtils.formatterHolder.get();
 			if (simpleDateFormat == null)
 			{
 				simpleDateFormat = new global::java.text.SimpleDateFormat("EEE, dd MMM yyyy HH:mm:ss 'GMT'", global::java.util.Locale.US);
-				((global::java.text.DateFormat)simpleDateFormat).setTimeZone(global::java.util.TimeZone.getTimeZone("GMT"));
+				simpleDateFormat.setTimeZone(global::java.util.TimeZone.getTimeZone("GMT"));
 				global::cytanor.shared.servlet.ServletUtils.formatterHolder.set(simpleDateFormat);
 			}
 			return simpleDateFormat;
@@ -306,27 +306,27 @@ namespace cytanor.shared.servlet
 
 		public static void sendStaticContent(string mimeType, long lastModifiedMillis, int contentLength, global::java.io.InputStream input, global::javax.servlet.http.HttpServletRequest req, global::javax.servlet.http.HttpServletResponse res)
 		{
-			global::cytanor.shared.servlet.ServletUtils.sendStaticContent(mimeType, lastModifiedMillis, contentLength, input, req, res, (global::java.io.OutputStream)((global::javax.servlet.ServletResponse)res).getOutputStream());
+			global::cytanor.shared.servlet.ServletUtils.sendStaticContent(mimeType, lastModifiedMillis, contentLength, input, req, res, res.getOutputStream());
 		}
 
 		public static void sendStaticContent(string mimeType, long lastModifiedMillis, int contentLength, global::java.io.InputStream input, global::javax.servlet.http.HttpServletRequest req, global::javax.servlet.http.HttpServletResponse res, global::java.io.OutputStream outputStream)
 		{
 			if (mimeType != null)
 			{
-				((global::javax.servlet.ServletResponse)res).setContentType(mimeType);
+				res.setContentType(mimeType);
 			}
 			// When checkLastModified has already answered 304, neither a body nor a Content-Length
 			// is sent.
 			if (!global::cytanor.shared.servlet.ServletUtils.checkLastModified(req, res, lastModifiedMillis))
 			{
 				// A HEAD request gets the headers only, and the input stream is not read.
-				if (!global::java.lang.String.instancehelper_equals("HEAD", (object)req.getMethod()))
+				if (!global::java.lang.String.instancehelper_equals("HEAD", req.getMethod()))
 				{
 					// A length of zero or less, for example -1 for unknown, sends no
 					// Content-Length.
 					if (contentLength > 0)
 					{
-						((global::javax.servlet.ServletResponse)res).setContentLength(contentLength);
+						res.setContentLength(contentLength);
 					}
 					global::cytanor.shared.servlet.ServletUtils.sendBinaryData(input, outputStream);
 					outputStream.flush();
@@ -342,7 +342,7 @@ namespace cytanor.shared.servlet
 			global::java.io.InputStream inputStream = conn.getInputStream();
 			try
 			{
-				global::cytanor.shared.servlet.ServletUtils.sendStaticContent(mimeType, (long)conn.getLastModified(), conn.getContentLength(), inputStream, req, res);
+				global::cytanor.shared.servlet.ServletUtils.sendStaticContent(mimeType, conn.getLastModified(), conn.getContentLength(), inputStream, req, res);
 			}
 			finally
 			{
@@ -502,7 +502,7 @@ namespace cytanor.shared.servlet
 		{
 			if (mimeType != null)
 			{
-				((global::javax.servlet.ServletResponse)res).setContentType(mimeType);
+				res.setContentType(mimeType);
 			}
 			// These three headers together disable caching for HTTP/1.1 clients, HTTP/1.0 clients
 			// and proxies. An Expires value of "0" is an invalid date and so counts as already
@@ -510,15 +510,15 @@ namespace cytanor.shared.servlet
 			res.setHeader("Cache-Control", "no-cache, no-store, must-revalidate");
 			res.setHeader("Pragma", "no-cache");
 			res.setHeader(global::cytanor.shared.servlet.ServletUtils.EXPIRES, "0");
-			if (!global::java.lang.String.instancehelper_equals("HEAD", (object)req.getMethod()))
+			if (!global::java.lang.String.instancehelper_equals("HEAD", req.getMethod()))
 			{
 				if (contentLength > 0)
 				{
-					((global::javax.servlet.ServletResponse)res).setContentLength(contentLength);
+					res.setContentLength(contentLength);
 				}
-				global::javax.servlet.ServletOutputStream outputStream = ((global::javax.servlet.ServletResponse)res).getOutputStream();
-				global::cytanor.shared.servlet.ServletUtils.sendBinaryData(input, (global::java.io.OutputStream)outputStream);
-				((global::java.io.OutputStream)outputStream).flush();
+				global::javax.servlet.ServletOutputStream outputStream = res.getOutputStream();
+				global::cytanor.shared.servlet.ServletUtils.sendBinaryData(input, outputStream);
+				outputStream.flush();
 			}
 		}
 
@@ -548,20 +548,20 @@ namespace cytanor.shared.servlet
 		{
 			global::cytanor.logging.Logger applicationLogger = global::cytanor.logging.LogManager.getApplicationLogger();
 			global::java.util.Properties properties = new global::java.util.Properties();
-			global::java.util.Enumeration parameterNames = ((global::javax.servlet.ServletRequest)req).getParameterNames();
+			global::java.util.Enumeration parameterNames = req.getParameterNames();
 			while (parameterNames.hasMoreElements())
 			{
-				string text = (string)(object)parameterNames.nextElement();
+				string text = (string)parameterNames.nextElement();
 				// Only the first value of a repeated parameter is kept. The null check is needed
 				// because Properties, being a Hashtable, rejects null values.
-				string parameter = ((global::javax.servlet.ServletRequest)req).getParameter(text);
+				string parameter = req.getParameter(text);
 				if (applicationLogger.isDebug())
 				{
 					applicationLogger.debug(new global::java.lang.StringBuilder().append("Property:").append(text).append("=").append(parameter).toString());
 				}
 				if (parameter != null)
 				{
-					((global::java.util.Hashtable)properties).put(text, parameter);
+					properties.put(text, parameter);
 				}
 			}
 			return properties;

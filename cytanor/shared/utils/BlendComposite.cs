@@ -56,7 +56,7 @@ namespace cytanor.shared.utils
         {
             context = null;
             this.mode = mode;
-            if (alpha < ((float)0) || alpha > ((float)1))
+            if (alpha < 0 || alpha > 1)
             {
                 throw new IllegalArgumentException("alpha must be comprised between 0.0f and 1.0f");
             }
@@ -137,7 +137,7 @@ namespace cytanor.shared.utils
             BlendComposite composite = new BlendComposite(getMode(), alpha);
             composite.setMaskImage(
                 new SerializableImage(
-                    ((Image)mask).getScaledInstance(maskWidth, maskHeight, Image.SCALE_SMOOTH), (byte[])null));
+                    mask.getScaledInstance(maskWidth, maskHeight, Image.SCALE_SMOOTH), null));
             return composite;
         }
 
@@ -192,7 +192,7 @@ namespace cytanor.shared.utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string toString()
         {
-            return new StringBuilder().append("BlendComposite{alpha=").append(alpha).append(", mode=").append((object)mode).append(", mask=").append((object)mask).append('}').toString();
+            return new StringBuilder().append("BlendComposite{alpha=").append(alpha).append(", mode=").append(mode).append(", mask=").append(mask).append('}').toString();
         }
 
         /// <summary>
@@ -367,8 +367,8 @@ namespace cytanor.shared.utils
                         // gives a 140 x 60 image, read from (40, 10).
                         BufferedImage padded = new BufferedImage(width + backdropX, height + backdropY, BufferedImage.TYPE_INT_ARGB);
                         Graphics2D graphics = padded.createGraphics();
-                        ((Graphics)graphics).drawImage((Image)backdropImage, 0, 0, (ImageObserver)null);
-                        ((Graphics)graphics).dispose();
+                        graphics.drawImage(backdropImage, 0, 0, null);
+                        graphics.dispose();
                         backdropRaster = padded.getSubimage(backdropX, backdropY, width, height).getRaster();
                     }
                 }
@@ -392,7 +392,7 @@ namespace cytanor.shared.utils
                     // unpacked but not used.
                     if (backdropRaster != null)
                     {
-                        ((Raster)backdropRaster).getDataElements(0, y, width, 1, backdropRow);
+                        backdropRaster.getDataElements(0, y, width, 1, backdropRow);
                     }
 
                     for (int x = 0; x < width; x++)
@@ -435,7 +435,7 @@ namespace cytanor.shared.utils
                         blender.blend(srcPixel, dstPixel, blended);
                         if (maskRaster != null)
                         {
-                            ((Raster)maskRaster).getPixel(x, y, maskPixel);
+                            maskRaster.getPixel(x, y, maskPixel);
                             srcPixel[3] = maskPixel[3];
                         }
 

@@ -89,7 +89,7 @@ namespace cytanor.shared.utils
                     }
                     int last = this.buckets.Length - 1;
                     this.total += andSet - this.buckets[0];
-                    global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_4((global::System.Array) this.buckets, 1, (global::System.Array) this.buckets, 0, last);
+                    global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_4(this.buckets, 1, this.buckets, 0, last);
                     this.buckets[last] = andSet;
                     this.windowStart += step;
                 }
@@ -143,8 +143,8 @@ namespace cytanor.shared.utils
             long now = FrequencyCounter.currentTime();
             this.advance(now);
             long num1 = now - this.windowStart - this.intervalMillis;
-            double num2 = (double)(num1 * (long)this.buckets.Length) / (double)this.intervalMillis;
-            int num3 = global::IKVM.Runtime.ByteCodeHelper.d2i((double)this.buckets[0] * num2);
+            double num2 = num1 * this.buckets.Length / (double)this.intervalMillis;
+            int num3 = global::IKVM.Runtime.ByteCodeHelper.d2i(this.buckets[0] * num2);
             return this.total + this.currentCount.get() - num3;
         }
     }

@@ -25,7 +25,7 @@ namespace cytanor.shared.utils
         public TrustAllSSLSocketFactory()
         {
             javax.net.ssl.SSLContext instance = javax.net.ssl.SSLContext.getInstance("TLS");
-            instance.init((javax.net.ssl.KeyManager[])null, this.getTrustManagers(), (java.security.SecureRandom)null);
+            instance.init(null, this.getTrustManagers(), null);
             this.socketFactory = instance.getSocketFactory();
         }
 
@@ -97,7 +97,7 @@ namespace cytanor.shared.utils
             "java.net.UnknownHostException"
         })]
         [global::IKVM.Attributes.LineNumberTable(90)]
-        public override java.net.Socket createSocket(string host, int port) => ((javax.net.SocketFactory)this.socketFactory).createSocket(host, port);
+        public override java.net.Socket createSocket(string host, int port) => this.socketFactory.createSocket(host, port);
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.Throws(new string[] { "java.io.IOException" })]
@@ -106,7 +106,7 @@ namespace cytanor.shared.utils
           java.net.InetAddress host,
           int port)
         {
-            return ((javax.net.SocketFactory)this.socketFactory).createSocket(host, port);
+            return this.socketFactory.createSocket(host, port);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -122,7 +122,7 @@ namespace cytanor.shared.utils
           java.net.InetAddress localHost,
           int localPort)
         {
-            return ((javax.net.SocketFactory)this.socketFactory).createSocket(host, port, localHost, localPort);
+            return this.socketFactory.createSocket(host, port, localHost, localPort);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -134,12 +134,12 @@ namespace cytanor.shared.utils
           java.net.InetAddress localAddress,
           int localPort)
         {
-            return ((javax.net.SocketFactory)this.socketFactory).createSocket(address, port, localAddress, localPort);
+            return this.socketFactory.createSocket(address, port, localAddress, localPort);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.Throws(new string[] { "java.io.IOException" })]
         [global::IKVM.Attributes.LineNumberTable(122)]
-        public override java.net.Socket createSocket() => ((javax.net.SocketFactory)this.socketFactory).createSocket();
+        public override java.net.Socket createSocket() => this.socketFactory.createSocket();
     }
 }

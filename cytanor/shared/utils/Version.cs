@@ -24,7 +24,7 @@ namespace cytanor.shared.utils
 			// A null input keeps the text "null", and all four numbers stay 0.
 			if (version == null)
 			{
-				this.text = java.lang.String.valueOf((object)version);
+				this.text = java.lang.String.valueOf(version);
 				return;
 			}
 			this.text = version;
@@ -35,7 +35,7 @@ namespace cytanor.shared.utils
 			int start = 0;
 			for (int index = 0; index < java.lang.String.instancehelper_length(version); index++)
 			{
-				int character = (int)java.lang.String.instancehelper_charAt(version, index);
+				int character = java.lang.String.instancehelper_charAt(version, index);
 				if (java.lang.Character.isDigit((char)character))
 				{
 					continue;

@@ -31,7 +31,7 @@ namespace cytanor.shared.utils
 			if (valueReference != null)
 			{
 				object key2 = valueReference.getKey();
-				object obj = ((Reference)valueReference).get();
+				object obj = valueReference.get();
 				if (obj != null)
 				{
 					return new WeakEntry(this, key2, obj);
@@ -62,7 +62,7 @@ namespace cytanor.shared.utils
 				object key = valueReference.getKey();
 				// Removes only when the key still maps to this same reference; a newer put for
 				// that key must survive.
-				if ((object)valueReference == backingMap.get(key))
+				if (valueReference == backingMap.get(key))
 				{
 					backingMap.remove(key);
 				}
@@ -89,13 +89,13 @@ namespace cytanor.shared.utils
 		{
 			WeakReference weakReference = (WeakReference)backingMap.get(key);
 			// Null both when the key is absent and when its value was collected.
-			return (weakReference == null) ? null : ((Reference)weakReference).get();
+			return (weakReference == null) ? null : weakReference.get();
 		}
 
 		public override object remove(object key)
 		{
 			WeakReference weakReference = (WeakReference)backingMap.remove(key);
-			return (weakReference == null) ? null : ((Reference)weakReference).get();
+			return (weakReference == null) ? null : weakReference.get();
 		}
 
 		public override int size()
@@ -151,7 +151,7 @@ namespace cytanor.shared.utils
 				public virtual object getValue()
 				{
 					WeakReference weakReference = (WeakReference)entry.getValue();
-					return (weakReference == null) ? null : ((Reference)weakReference).get();
+					return (weakReference == null) ? null : weakReference.get();
 				}
 
 				internal IteratorEntry(EntryIterator entryIterator, Map.Entry next)

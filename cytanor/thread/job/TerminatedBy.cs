@@ -247,7 +247,7 @@ namespace cytanor.thread.job
 		{
 			// Equal only for the exact same runtime class with the same type and username. Two
 			// null usernames count as equal.
-			if ((object)this == obj)
+			if (this == obj)
 			{
 				return true;
 			}

@@ -34,7 +34,7 @@ namespace cytanor.thread.timer
         public virtual void schedule(DefaultTimerTask task, long delay, long period)
         {
             // A long-running task delays every other task on this shared timer.
-            this.timer.schedule((java.util.TimerTask) task, delay, period);
+            this.timer.schedule(task, delay, period);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ namespace cytanor.thread.timer
         })]
         public virtual void schedule(DefaultTimerTask task, java.util.Date time)
         {
-            this.timer.schedule((java.util.TimerTask) task, time);
+            this.timer.schedule(task, time);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace cytanor.thread.timer
         })]
         public virtual void scheduleAtFixedRate(DefaultTimerTask task, long delay, long period)
         {
-            this.timer.scheduleAtFixedRate((java.util.TimerTask) task, delay, period);
+            this.timer.scheduleAtFixedRate(task, delay, period);
         }
 
         [LineNumberTable(14)]

@@ -214,7 +214,7 @@ namespace cytanor.config.structure.model
 			return string.CompareOrdinal(n1, n2);
 		}
 
-		private TreeConfigPropertyNode() : base((string)null, (string)null)
+		private TreeConfigPropertyNode() : base(null, null)
 		{
 		}
 

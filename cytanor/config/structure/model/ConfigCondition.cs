@@ -47,14 +47,14 @@ namespace cytanor.config.structure.model
             this.@params = @params;
         }
 
-        [global::IKVM.Attributes.LineNumberTable((ushort) 85)]
+        [global::IKVM.Attributes.LineNumberTable(85)]
         public virtual object[] getParams()
         {
             // Returns the stored array itself rather than a copy.
             return @params;
         }
 
-        [global::IKVM.Attributes.LineNumberTable((ushort) 77)]
+        [global::IKVM.Attributes.LineNumberTable(77)]
         public virtual global::cytanor.config.structure.model.ConfigCondition.Operation getOp()
         {
             return op;
@@ -141,7 +141,7 @@ namespace cytanor.config.structure.model
             }
 
             [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            [global::IKVM.Attributes.LineNumberTable((ushort) 29)]
+            [global::IKVM.Attributes.LineNumberTable(29)]
             public static global::cytanor.config.structure.model.ConfigCondition.Operation[] values()
             {
                 // Hands out a clone so that callers cannot reorder or overwrite the shared table.
@@ -150,7 +150,7 @@ namespace cytanor.config.structure.model
 
             [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [global::IKVM.Attributes.Signature("()V")]
-            [global::IKVM.Attributes.LineNumberTable((ushort) 29)]
+            [global::IKVM.Attributes.LineNumberTable(29)]
             private Operation(string str, int i) : base(str, i)
             {
                 // This only keeps the new instance reachable until the constructor returns and has
@@ -159,7 +159,7 @@ namespace cytanor.config.structure.model
             }
 
             [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            [global::IKVM.Attributes.LineNumberTable((ushort) 29)]
+            [global::IKVM.Attributes.LineNumberTable(29)]
             public static global::cytanor.config.structure.model.ConfigCondition.Operation valueOf(
                 string name)
             {

@@ -34,7 +34,7 @@ namespace cytanor.config.structure.model
                 (byte) 64,
                 "Ljavax/annotation/Nonnull;"
             })]
-            string key) : this(sortid, key, (string) null)
+            string key) : this(sortid, key, null)
         {
         }
 
@@ -55,7 +55,7 @@ namespace cytanor.config.structure.model
                 (byte) 64,
                 "Ljavax/annotation/Nullable;"
             })]
-            string label) : this(sortid, key, label, (cytanor.config.structure.model.ConfigAction) null)
+            string label) : this(sortid, key, label, null)
         {
         }
 
@@ -107,7 +107,7 @@ namespace cytanor.config.structure.model
             (byte) 64,
             "Ljavax/annotation/Nullable;"
         })]
-        [global::IKVM.Attributes.LineNumberTable((ushort) 64)]
+        [global::IKVM.Attributes.LineNumberTable(64)]
         public virtual global::cytanor.config.structure.model.ConfigAction getAction()
         {
             return action;
@@ -168,14 +168,14 @@ namespace cytanor.config.structure.model
 
             [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [global::IKVM.Attributes.Signature("()V")]
-            [global::IKVM.Attributes.LineNumberTable((ushort) 18)]
+            [global::IKVM.Attributes.LineNumberTable(18)]
             private COLUMN_SET(string str, int i) : base(str, i)
             {
                 global::System.GC.KeepAlive(this);
             }
 
             [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            [global::IKVM.Attributes.LineNumberTable((ushort) 18)]
+            [global::IKVM.Attributes.LineNumberTable(18)]
             public static global::cytanor.config.structure.model.ConfigPropertyGroup.COLUMN_SET[] values()
             {
                 // Returns a copy so that the shared table cannot be changed by callers.
@@ -183,7 +183,7 @@ namespace cytanor.config.structure.model
             }
 
             [global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            [global::IKVM.Attributes.LineNumberTable((ushort) 18)]
+            [global::IKVM.Attributes.LineNumberTable(18)]
             public static global::cytanor.config.structure.model.ConfigPropertyGroup.COLUMN_SET valueOf(
                 string name)
             {

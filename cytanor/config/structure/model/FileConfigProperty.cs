@@ -27,19 +27,19 @@ namespace cytanor.config.structure.model
             this.defaultPath = defaultPath;
             this.basePath = basePath;
         }
-        [global::IKVM.Attributes.LineNumberTable((ushort) 44)]
+        [global::IKVM.Attributes.LineNumberTable(44)]
         public virtual string getBasePath()
         {
             return basePath;
         }
 
-        [global::IKVM.Attributes.LineNumberTable((ushort) 52)]
+        [global::IKVM.Attributes.LineNumberTable(52)]
         public virtual string getDefaultPath()
         {
             return defaultPath;
         }
 
-        [global::IKVM.Attributes.LineNumberTable((ushort) 60)]
+        [global::IKVM.Attributes.LineNumberTable(60)]
         public virtual string[] getFilter()
         {
             return filter;

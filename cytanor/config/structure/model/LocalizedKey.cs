@@ -80,7 +80,7 @@ namespace cytanor.config.structure.model
 		{
 			// Checking for null first means equals(null) returns false without dereferencing
 			// anything.
-			if (obj == null || (object)obj.GetType() != (object)GetType())
+			if (obj == null || obj.GetType() != (object)GetType())
 			{
 				return false;
 			}

@@ -57,7 +57,7 @@ namespace cytanor.config.structure.model
         }
 
         [global::IKVM.Attributes.Signature("()Ljava/util/List<Lcom/solrivik/config/structure/model/LocalizedKey;>;")]
-        [global::IKVM.Attributes.LineNumberTable((ushort) 39)]
+        [global::IKVM.Attributes.LineNumberTable(39)]
         public virtual global::java.util.List getOptions()
         {
             // Returns the stored list itself, and callers that change it change this property.

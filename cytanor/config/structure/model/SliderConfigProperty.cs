@@ -70,19 +70,19 @@ namespace cytanor.config.structure.model
             this.showValue = showValue;
         }
 
-        [global::IKVM.Attributes.LineNumberTable((ushort) 61)]
+        [global::IKVM.Attributes.LineNumberTable(61)]
         public virtual global::cytanor.config.structure.model.SliderConfigProperty.SliderBound getLowerBound()
         {
             return lowerBound;
         }
 
-        [global::IKVM.Attributes.LineNumberTable((ushort) 69)]
+        [global::IKVM.Attributes.LineNumberTable(69)]
         public virtual global::cytanor.config.structure.model.SliderConfigProperty.SliderBound getUpperBound()
         {
             return upperBound;
         }
 
-        [global::IKVM.Attributes.LineNumberTable((ushort) 77)]
+        [global::IKVM.Attributes.LineNumberTable(77)]
         public virtual bool isShowValue()
         {
             return showValue;
@@ -116,19 +116,19 @@ namespace cytanor.config.structure.model
                 this.label = label;
             }
 
-            [global::IKVM.Attributes.LineNumberTable((ushort) 147)]
+            [global::IKVM.Attributes.LineNumberTable(147)]
             public virtual string getLabel()
             {
                 return label;
             }
 
-            [global::IKVM.Attributes.LineNumberTable((ushort) 155)]
+            [global::IKVM.Attributes.LineNumberTable(155)]
             public virtual global::java.lang.Number getValue()
             {
                 return value;
             }
 
-            [global::IKVM.Attributes.LineNumberTable((ushort) 163)]
+            [global::IKVM.Attributes.LineNumberTable(163)]
             public override string toString()
             {
                 return label;
@@ -161,13 +161,13 @@ namespace cytanor.config.structure.model
                 this.secondValue = secondValue;
             }
 
-            [global::IKVM.Attributes.LineNumberTable((ushort) 104)]
+            [global::IKVM.Attributes.LineNumberTable(104)]
             public virtual string getFirstValue()
             {
                 return firstValue;
             }
 
-            [global::IKVM.Attributes.LineNumberTable((ushort) 112)]
+            [global::IKVM.Attributes.LineNumberTable(112)]
             public virtual string getSecondValue()
             {
                 return secondValue;

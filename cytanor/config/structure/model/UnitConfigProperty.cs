@@ -62,7 +62,7 @@ namespace cytanor.config.structure.model
         }
 
         [global::IKVM.Attributes.Signature("()Ljava/util/List<Lcom/solrivik/config/structure/model/UnitConfigProperty$Unit;>;")]
-        [global::IKVM.Attributes.LineNumberTable((ushort) 39)]
+        [global::IKVM.Attributes.LineNumberTable(39)]
         public virtual global::java.util.List getUnits()
         {
             return units;
@@ -95,19 +95,19 @@ namespace cytanor.config.structure.model
                 this.label = label;
             }
 
-            [global::IKVM.Attributes.LineNumberTable((ushort) 71)]
+            [global::IKVM.Attributes.LineNumberTable(71)]
             public virtual string getLabel()
             {
                 return label;
             }
 
-            [global::IKVM.Attributes.LineNumberTable((ushort) 79)]
+            [global::IKVM.Attributes.LineNumberTable(79)]
             public virtual double getFactor()
             {
                 return factor;
             }
 
-            [global::IKVM.Attributes.LineNumberTable((ushort) 87)]
+            [global::IKVM.Attributes.LineNumberTable(87)]
             public override string toString()
             {
                 return label;

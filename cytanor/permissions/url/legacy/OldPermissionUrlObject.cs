@@ -193,7 +193,7 @@ namespace cytanor.permissions.url.legacy
                 string text = patterns[i];
                 // A pattern containing '/' (char code 47) is matched against the lower-cased path;
                 // any other pattern is matched against the lower-cased name.
-                int flag = (java.lang.String.instancehelper_indexOf((string)text, 47) >= 0) ? 1 : 0;
+                int flag = (java.lang.String.instancehelper_indexOf(text, 47) >= 0) ? 1 : 0;
                 // Both sides are lower-cased before a case-sensitive like match, so the match
                 // ignores case in effect.
                 int flag2 = ((flag == 0)
@@ -225,7 +225,7 @@ namespace cytanor.permissions.url.legacy
             for (int j = 0; j < patterns.Length; j++)
             {
                 string text2 = patterns[j];
-                int flag3 = (java.lang.String.instancehelper_indexOf((string)text2, 47) >= 0) ? 1 : 0;
+                int flag3 = (java.lang.String.instancehelper_indexOf(text2, 47) >= 0) ? 1 : 0;
                 int flag4 = ((flag3 == 0)
                     ? StringFunctions.likeCaseSensitive(reportName, java.lang.String.instancehelper_toLowerCase(text2)).booleanValue()
                     : StringFunctions.likeCaseSensitive(reportPath, java.lang.String.instancehelper_toLowerCase(text2)).booleanValue()) ? 1 : 0;
@@ -489,7 +489,7 @@ namespace cytanor.permissions.url.legacy
         /// <summary>
         /// An empty path means patterns containing '/' are matched against "".
         /// </summary>
-        [LineNumberTable((ushort)519)]
+        [LineNumberTable(519)]
         public virtual int getAccess(string reportName)
         {
             return getAccess(reportName, "");

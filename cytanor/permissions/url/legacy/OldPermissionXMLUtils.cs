@@ -127,8 +127,8 @@ namespace cytanor.permissions.url.legacy
 			// The parser is wrapped as an old SAX1 parser and adapted back to SAX2; through this
 			// adapter localName is filled for unprefixed elements, which startElement and
 			// endElement compare against.
-			global::org.xml.sax.helpers.ParserAdapter parserAdapter = new global::org.xml.sax.helpers.ParserAdapter((global::org.xml.sax.Parser) sAXParser.getParser());
-            parserAdapter.setContentHandler((global::org.xml.sax.ContentHandler) utils);
+			global::org.xml.sax.helpers.ParserAdapter parserAdapter = new global::org.xml.sax.helpers.ParserAdapter(sAXParser.getParser());
+            parserAdapter.setContentHandler(utils);
 			parserAdapter.parse(inputSource);
             // The stream is closed only when parsing succeeds; on an exception it stays open for
             // the caller.
@@ -234,7 +234,7 @@ namespace cytanor.permissions.url.legacy
 			global::java.lang.StringBuilder stringBuilder = null;
 			for (int i = 0; i < global::java.lang.String.instancehelper_length(str); i++)
 			{
-				char c = (char)global::java.lang.String.instancehelper_charAt(str, i);
+				char c = global::java.lang.String.instancehelper_charAt(str, i);
 				// Control characters, the markup characters < > & and the double quote, and
 				// everything above '~' become numeric character references, for example "a<b"
 				// becomes "a&#60;b" and 'é' becomes "&#233;". This keeps the output pure ASCII,
@@ -306,7 +306,7 @@ namespace cytanor.permissions.url.legacy
 
 				javax.xml.parsers.SAXParser sAXParser = xmlParserFactory.newSAXParser();
 				global::org.xml.sax.helpers.ParserAdapter parserAdapter = new global::org.xml.sax.helpers.ParserAdapter(sAXParser.getParser());
-                parserAdapter.setContentHandler((global::org.xml.sax.ContentHandler)pxmlUtils);
+                parserAdapter.setContentHandler(pxmlUtils);
 				parserAdapter.parse(inputSource);
 				stringReader.close();
 			}
@@ -335,17 +335,17 @@ namespace cytanor.permissions.url.legacy
 			142 })]
 		public virtual void startElement(string namespaceURI, string localName, string qName, global::org.xml.sax.Attributes atts)
 		{
-			if (global::java.lang.String.instancehelper_equals(localName, (object) global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_TAG_REPORTS_SYMBOL))
+			if (global::java.lang.String.instancehelper_equals(localName, global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_TAG_REPORTS_SYMBOL))
 			{
 				// The pattern persists for all following entry elements until the next reports
 				// element starts; entries appearing before any reports element use the constructor
 				// default "*". A missing pattern attribute sets it to null.
 				perPattern = atts.getValue(global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_REPORTS_ATTRIBUTE_PATTERN);
 			}
-			if (global::java.lang.String.instancehelper_equals(localName, (object) global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_TAG_ENTRY_SYMBOL))
+			if (global::java.lang.String.instancehelper_equals(localName, global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_TAG_ENTRY_SYMBOL))
 			{
 				string type = atts.getValue(global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_ENTRY_ATTRIBUTE_TYPE);
-				if (global::java.lang.String.instancehelper_equals(type, (object) global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_ENTRY_TYPE_ROLE))
+				if (global::java.lang.String.instancehelper_equals(type, global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_ENTRY_TYPE_ROLE))
 				{
 					perType = 1;
 				}
@@ -367,13 +367,13 @@ namespace cytanor.permissions.url.legacy
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 51, 130, 110, 146, 110, 159, 7 })]
 		public virtual void endElement(string namespaceURI, string localName, string qName)
 		{
-			if (global::java.lang.String.instancehelper_equals(localName, (object) global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_TAG_REPORTS_SYMBOL))
+			if (global::java.lang.String.instancehelper_equals(localName, global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_TAG_REPORTS_SYMBOL))
 			{
                 // The pattern is added on the closing tag, after its entries have already been
                 // added with addPermission on their own closing tags.
                 cachedobj.addReportPattern(perPattern);
 			}
-			if (global::java.lang.String.instancehelper_equals(localName, (object) global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_TAG_ENTRY_SYMBOL))
+			if (global::java.lang.String.instancehelper_equals(localName, global::cytanor.permissions.url.legacy.OldPermissionXMLUtils.XML_TAG_ENTRY_SYMBOL))
 			{
                 // The entry is recorded on its end tag using the values captured by startElement,
                 // so an entry element must close before the next one opens or the earlier values

@@ -86,7 +86,7 @@ namespace cytanor.thread.job.manager
                     {
                         // An interrupt ends the sleep early; shutdown sets the flag before
                         // interrupting, so the loop exits at the next check.
-                        java.lang.Thread.sleep((long)checkInterval);
+                        java.lang.Thread.sleep(checkInterval);
                     }
                     catch (java.lang.InterruptedException)
                     {

@@ -210,7 +210,7 @@ namespace cytanor.thread.job.manager
 
         private void dispatchJobDone()
         {
-            dispatchJobDone((Exception)null);
+            dispatchJobDone(null);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
