@@ -55,7 +55,7 @@ namespace cytanor.lib.search
 
         public virtual void setBackgroundTransparentcy(float bgTranparency)
         {
-            this.backgroundTransparency = bgTranparency;
+            this.backgroundTransparency = (float) bgTranparency;
         }
 
         public virtual void setHightlightArea(JComponent component)
