@@ -746,7 +746,7 @@ namespace cytanor.report
 			}
 			pw.print(new StringBuilder().append(indent).append("<").append("Field")
 				.append(XmlHelper.FormatAttribute("type", typeName))
-				.append(!(Definition != null && indexOf() < 0) ? "" : XmlHelper.FormatAttribute("id", XmlHelper.IntToString(indexOf())))
+				.append((Definition == null || indexOf() < 0) ? "" : XmlHelper.FormatAttribute("id", XmlHelper.IntToString(indexOf())))
 				.append(XmlHelper.FormatAttribute("valueType", XmlHelper.IntToString(valueType)))
 				.append(">\n")
 				.toString());

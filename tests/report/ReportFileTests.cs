@@ -190,6 +190,25 @@ namespace tests.report
             }
         }
 
+        // The fields of the report's list are written with their place in it as id: the second formula has id 1.
+        [Fact]
+        public void SavedFieldsCarryTheirIndexAsId()
+        {
+            var engine = RenderDataCache.createEmptyEngine("java");
+            engine.getFields().addFormulaField("first", "1", 0);
+            engine.getFields().addFormulaField("second", "2", 0);
+            var file = new java.io.File(System.IO.Path.GetTempFileName());
+            try
+            {
+                RenderDataCache.saveEngine(file, engine);
+                Assert.Contains("<Field type=\"FormulaField\" id=\"1\"", Content(file));
+            }
+            finally
+            {
+                file.delete();
+            }
+        }
+
         private static Chart2 SavedAndLoadedChart(cytanor.report.chart.plot.ChartStyle style, System.Action<Chart2> setUp)
         {
             var engine = RenderDataCache.createEmptyEngine("java");
