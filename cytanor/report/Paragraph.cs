@@ -238,7 +238,7 @@ namespace cytanor.report
                     ByteCodeHelper.arraycopy(Elements, srcPos, abstractfontelement, 0, length);
                     if (destPos > srcPos)
                     {
-                        ByteCodeHelper.arraycopy(Elements, srcPos + length, Elements, srcPos, destPos - srcPos);
+                        ByteCodeHelper.arraycopy(Elements, srcPos + length, Elements, srcPos, destPos - srcPos - length);
                         ByteCodeHelper.arraycopy(abstractfontelement, 0, Elements, destPos - length, length);
                     }
                     else
