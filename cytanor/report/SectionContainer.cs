@@ -193,16 +193,21 @@ namespace cytanor.report
 			bool contained = this.getElementsV().contains(elem);
 			if (contained)
 			{
-				GetElementList().remove(elem);
+				// A section holds its elements through its container, which takes the element.
+				if (dest is Section)
+				{
+					dest = ((Section) dest).GetContainer();
+				}
 				if (dest is SectionElementBuilder)
 				{
 					SectionElementBuilder destination = (SectionElementBuilder) dest;
-					// The element is already removed from this container when a renderer mismatch
-					// is detected, so after this exception it belongs to no container.
+					// A renderer mismatch is detected before the element is removed, so after this
+					// exception it stays in this container.
 					if (elem.Renderer != destination.GetDocument())
 					{
 						throw new j.lang.IllegalArgumentException("Engine of source and destination are different.");
 					}
+					GetElementList().remove(elem);
 					destination.AttachElement(elem);
 					destination.OnElementAdded(destination.GetOwner(), elem.YPosition + elem.Height);
 				}
