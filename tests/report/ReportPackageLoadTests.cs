@@ -85,6 +85,17 @@ namespace tests.report
             }, log);
         }
 
+        // The parameters the caller hands the handler (here the package reader) are still there after a parse.
+        [Fact]
+        public void CallersParametersOutlastTheParse()
+        {
+            var reader = new RFReader(new java.io.ByteArrayInputStream(Package("<Report/>")));
+            var parameters = new java.util.HashMap();
+            parameters.put("KEY_RF_READER", reader);
+            new ReportXmlHandler(parameters).Parse(new Recorder("root", new List<string>()), XMLTag.Report, reader.getContent());
+            Assert.Same(reader, parameters.get("KEY_RF_READER"));
+        }
+
         [Fact]
         public void MissingContentIsAFatalParserError()
         {

@@ -220,9 +220,8 @@ public class ReportXmlHandler : DefaultHandler
 		domBuilder.clear();
 		openGroups.clear();
         etvData.setLength(0);
-        // The shared properties map is emptied as well, so values a node parser stored there are
-        // gone once Parse returns.
-        properties.clear();
+        // The shared properties map belongs to the caller and is kept, with what the node parsers
+        // stored there.
     }
 
 	private void internalErrorString(string str) {
