@@ -397,9 +397,9 @@ namespace cytanor.report
 									SummaryField summaryField = chart.GetSummarySlot(num10);
 									Group group = new Group(ReportContext.GetReport(this.Context));
 									group.setField(chart.GetGroupField(this.groupIndex));
-									summaryField.setGroup(group);
 									if (summaryField != null)
 									{
+										summaryField.setGroup(group);
 										summaryOrder.addSummaryField(summaryField);
 									}
 								}
