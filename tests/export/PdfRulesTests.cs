@@ -45,5 +45,18 @@ namespace tests.export
             javax.imageio.ImageIO.write(image, "png", png);
             Assert.Null(new JpegDecoder(png.toByteArray(), 7, 5).ReadImageInfo());
         }
+
+        // Pieces of a signature's signer info, written as the pdf signature writes them: the SHA-1 digest algorithm and
+        // the issuer (an empty name, already DER) with serial number 1000, in one sequence.
+        [Fact]
+        public void SignerInfoPiecesEncodeAsDer()
+        {
+            var writer = new cytanor.report.asn1.DerWriter();
+            var sequence = writer.BeginSequence(null);
+            new cytanor.report.asn1.AlgorithmIdentifier("1.3.14.3.2.26", null).Encode(writer, sequence);
+            new cytanor.report.asn1.IssuerAndSerial(new byte[] { 0x30, 0x00 }, java.math.BigInteger.valueOf(1000)).Encode(writer, sequence);
+            Assert.Equal(new byte[] { 0x30, 0x13, 0x30, 0x09, 0x06, 0x05, 0x2B, 0x0E, 0x03, 0x02, 0x1A, 0x05, 0x00, 0x30, 0x06, 0x30, 0x00, 0x02, 0x02, 0x03, 0xE8 },
+                writer.GetEncoded().toByteArray());
+        }
     }
 }

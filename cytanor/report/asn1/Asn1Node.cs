@@ -17,7 +17,7 @@ namespace cytanor.report.asn1
 
 		private int tag;
 
-		private MemoryStream stream;
+		private MemoryStream stream = new MemoryStream();
 
 		private java.util.Vector children = new java.util.Vector();
 
