@@ -111,6 +111,59 @@ namespace tests.fonts
             Assert.Null(TrueTypeFontReader.Load("/etc/hostname"));
         }
 
+        // A font collection of two faces (DejaVu Sans, then DejaVu Serif): the second face, built with the resource the
+        // PostScript export hands in, writes the PostScript font the Serif file alone writes.
+        [Fact]
+        public void CollectionFaceWritesItsOwnPostScriptFont()
+        {
+            string serif = Path.Combine(Folder, "DejaVuSerif.ttf");
+            string collection = Path.Combine(Path.GetTempPath(), "collection-" + System.Guid.NewGuid() + ".ttc");
+            File.WriteAllBytes(collection, Collection(File.ReadAllBytes(Path.Combine(Folder, "DejaVuSans.ttf")), File.ReadAllBytes(serif)));
+            TrueTypeFontSource[] faces = TrueTypeFontReader.Load(collection);
+            Assert.Equal(2, faces.Length);
+            var fromCollection = new PostScriptResource();
+            faces[1].CreateFont(fromCollection);
+            var alone = new PostScriptResource();
+            TrueTypeFontReader.Load(serif)[0].CreateFont(alone);
+            File.Delete(collection);
+            Assert.Contains("/FontType 42 def", alone.text);
+            Assert.Equal(alone.text, fromCollection.text);
+        }
+
+        sealed class PostScriptResource : IFontResource
+        {
+            internal string text;
+            public object[] GetEntries() => new object[] { java.lang.Integer.valueOf('H'), java.lang.Integer.valueOf('g') };
+            public void Load(string name) => text = name;
+        }
+
+        // A 'ttcf' file of the given fonts, each table record's offset moved by where its font now starts.
+        static byte[] Collection(params byte[][] fonts)
+        {
+            var file = new List<byte>();
+            int at = 12 + 4 * fonts.Length;
+            var header = new byte[at];
+            System.Text.Encoding.ASCII.GetBytes("ttcf").CopyTo(header, 0);
+            BinaryPrimitives.WriteUInt32BigEndian(header.AsSpan(4), 0x00010000);
+            BinaryPrimitives.WriteUInt32BigEndian(header.AsSpan(8), (uint)fonts.Length);
+            file.AddRange(header);
+            for (int f = 0; f < fonts.Length; f++)
+            {
+                byte[] font = (byte[])fonts[f].Clone();
+                BinaryPrimitives.WriteUInt32BigEndian(header.AsSpan(12 + 4 * f), (uint)file.Count);
+                for (int i = 0; i < BinaryPrimitives.ReadUInt16BigEndian(font.AsSpan(4)); i++)
+                {
+                    var offset = font.AsSpan(12 + 16 * i + 8);
+                    BinaryPrimitives.WriteUInt32BigEndian(offset, BinaryPrimitives.ReadUInt32BigEndian(offset) + (uint)file.Count);
+                }
+                file.AddRange(font);
+                while (file.Count % 4 != 0) file.Add(0);
+            }
+            byte[] bytes = file.ToArray();
+            header.AsSpan(12).CopyTo(bytes.AsSpan(12));
+            return bytes;
+        }
+
         static SortedDictionary<string, (int offset, int length, uint checksum)> ReadTables(byte[] font)
         {
             var tables = new SortedDictionary<string, (int, int, uint)>(System.StringComparer.Ordinal);

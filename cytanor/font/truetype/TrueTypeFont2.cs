@@ -458,10 +458,13 @@ public class TrueTypeFont2 : global::java.lang.Object, IFont, global::java.io.Se
 		159, 122, 130, 233, 38, 233, 91, 104, 104, 104, 
 		109, 103, 133, 187, 3, 98, 191, 11, 103, 105
 	})]
-	internal TrueTypeFont2(TrueTypeFontReader reader, TrueTypeFace face, int style, IFontResource resource, string[] aliases)
+	internal TrueTypeFont2(TrueTypeFontReader reader, TrueTypeFace face, int tableIndex, int style, IFontResource resource, string[] aliases)
 	{
 		this.defaultSize = 80;
 		this.reader = reader;
+		// The index selects this font's row in the reader's per-font table arrays, such as the
+		// offsets and lengths the PostScript output below and subsetting read.
+		this.tableIndex = tableIndex;
 		this.face = face;
 		this.style = style;
 		this.FontName = face.GetFaceName();

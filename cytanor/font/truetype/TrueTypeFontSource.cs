@@ -52,15 +52,12 @@ namespace cytanor.font.truetype
 				{
 					this.face = new TrueTypeFace(this.reader, this.fontIndex, this.GetTableNames()[0]);
 				}
-				this.font = new TrueTypeFont2(this.reader, this.face, this.style, resource, this.GetTableNames());
+				this.font = new TrueTypeFont2(this.reader, this.face, this.fontIndex, this.style, resource, this.GetTableNames());
 				// Embedding comes from the family flag, not from this source's own embedded field.
 				if (this.GetFontFamily().isEmbedded())
 				{
 					this.font.MarkEmbedded();
 				}
-				// The index selects this font's row in the reader's per-font table arrays, such as
-				// the offsets and lengths read during subsetting.
-				this.font.tableIndex = this.fontIndex;
 			}
 			return this.font;
 		}
