@@ -25,5 +25,16 @@ namespace tests.charts
             Assert.Equal(ContinuousAreaStyle.AREA_DATE, area.getStyle());
             Assert.IsType<ContinuousDateAxis>(area.getCategoryAxis());
         }
+
+        // A chart's date pattern format, given the chart's formatting properties (as the plot styler gives them) in a
+        // time zone five hours east of UTC, writes the time of that zone.
+        [Fact]
+        public void DatePatternFormatWritesTheTimeOfThePropertiesZone()
+        {
+            var format = new cytanor.report.chart.format.PatternDateTimeFormat();
+            format.setPattern("dd.MM.yy HH:mm");
+            format.setFormatingProperties(new cytanor.report.chart.format.FormatingProperties(java.util.TimeZone.getTimeZone("GMT+05:00"), java.util.Locale.US, -1));
+            Assert.Equal("01.01.70 05:00", format.format(new java.util.Date(0)));
+        }
     }
 }

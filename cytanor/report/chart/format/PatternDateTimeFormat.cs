@@ -10,7 +10,7 @@ namespace cytanor.report.chart.format
 	public class PatternDateTimeFormat : java.text.DateFormat, ChartFormat, java.io.Serializable.__Interface
 	{
 		/// <summary>
-		/// Cache built on first format call from pattern and locale; null means it must be rebuilt.
+		/// Cache built on first format call from pattern, locale and time zone; null means it must be rebuilt.
 		/// </summary>
 		private java.text.SimpleDateFormat dateFormat;
 
@@ -78,6 +78,7 @@ namespace cytanor.report.chart.format
 			if (dateFormat == null)
 			{
 				dateFormat = new java.text.SimpleDateFormat(pattern, formatingProperties.getLocale());
+				dateFormat.setTimeZone(formatingProperties.getTimeZone());
 			}
 			return dateFormat.format(date, toAppendTo, fieldPosition);
 		}
