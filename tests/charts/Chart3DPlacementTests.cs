@@ -86,5 +86,33 @@ namespace tests.charts
             Assert.Equal(-50.0, range.getLowerBound());
             Assert.Equal(0.0, range.getUpperBound());
         }
+
+        [Fact]
+        public void OctagonCapsStandAtTheCentresOfTheBarEnds()
+        {
+            // One series of three categories: each bar is narrower (X) than deep (Z), as the octagon style builds it.
+            var data = new cytanor.jfree.data.category.DefaultCategoryDataset();
+            foreach (var (region, amount) in new[] { ("East", 40.0), ("West", 25.0), ("North", 8.0) })
+                data.addValue(amount, "Sum Orders.amount", region);
+            var plot = new cytanor.chart3d.Plot3D(data);
+            plot.setChartStyle(cytanor.chart3d.ChartStyle.Cylinder2);
+            var renderer = new cytanor.chart3d.geom.Chart3DRenderer();
+            var view = new cytanor.chart3d.PlotView(plot, new java.awt.geom.Rectangle2D.Double(0, 0, 400, 300));
+            var painter = (cytanor.chart3d.painter.SurfacePainterBase)cytanor.chart3d.painter.PainterFactory2.CreatePainter(plot.getChartStyle());
+            var bars = cytanor.chart3d.painter.PainterFactory2.BuildBarShapes(renderer, plot);
+            Assert.Equal(3, bars.size());
+            for (int i = 0; i < bars.size(); i++)
+            {
+                var bar = (cytanor.chart3d.geom.Bar3D)bars.get(i);
+                var faces = painter.BuildFaces(bar, renderer, view);
+                // The eight sides, then the cap at the bar's base and the cap at its top.
+                foreach (var (cap, centre) in new[] { (faces[8], bar.GetBottomCenter()), (faces[9], bar.GetTopCenter()) })
+                {
+                    Assert.Equal(centre.X(), cap.GetPosition().X(), 9);
+                    Assert.Equal(centre.Y(), cap.GetPosition().Y(), 9);
+                    Assert.Equal(centre.Z(), cap.GetPosition().Z(), 9);
+                }
+            }
+        }
     }
 }

@@ -36,13 +36,13 @@ namespace cytanor.chart3d.painter
 			// the second, and each side quad joins matching vertices.
 			geom.Point4D[] firstOutline = this.CreateOctagon(bar, true);
 			geom.Polygon3D firstCap = new geom.Polygon3D(firstOutline);
-			// The cap's reference point is vertex 2 moved forward by half of G, the same
-			// half-depth that CreateOctagon adds to reach the centre Z.
-			firstCap.SetPosition(firstOutline[2].OffsetZ((double)bar.GetHeight() / 2.0));
+			// The cap's reference point is vertex 2 moved forward by half of E, the radius that
+			// CreateOctagon puts vertex 2 before the centre Z.
+			firstCap.SetPosition(firstOutline[2].OffsetZ((double)bar.GetWidth() / 2.0));
 			firstCap.setPaint(lessDarker);
 			geom.Point4D[] secondOutline = this.CreateOctagon(bar, false);
 			geom.Polygon3D secondCap = new geom.Polygon3D(secondOutline);
-			secondCap.SetPosition(secondOutline[2].OffsetZ((double)bar.GetHeight() / 2.0));
+			secondCap.SetPosition(secondOutline[2].OffsetZ((double)bar.GetWidth() / 2.0));
 			secondCap.setPaint(brighter);
 			geom.Polygon3D[] sides = new geom.Polygon3D[firstOutline.Length];
 			int index = 0;
