@@ -26,15 +26,21 @@ namespace tests.charts
             Assert.IsType<ContinuousDateAxis>(area.getCategoryAxis());
         }
 
-        // A chart's date pattern format, given the chart's formatting properties (as the plot styler gives them) in a
-        // time zone five hours east of UTC, writes the time of that zone.
+        // A chart's date formats (pattern, and date/time constants), given the chart's formatting properties (as the plot
+        // styler gives them) in a time zone five hours east of UTC, write the time of that zone.
         [Fact]
-        public void DatePatternFormatWritesTheTimeOfThePropertiesZone()
+        public void DateFormatsWriteTheTimeOfThePropertiesZone()
         {
+            var properties = new cytanor.report.chart.format.FormatingProperties(java.util.TimeZone.getTimeZone("GMT+05:00"), java.util.Locale.US, -1);
             var format = new cytanor.report.chart.format.PatternDateTimeFormat();
             format.setPattern("dd.MM.yy HH:mm");
-            format.setFormatingProperties(new cytanor.report.chart.format.FormatingProperties(java.util.TimeZone.getTimeZone("GMT+05:00"), java.util.Locale.US, -1));
+            format.setFormatingProperties(properties);
             Assert.Equal("01.01.70 05:00", format.format(new java.util.Date(0)));
+            var constants = new cytanor.report.chart.format.DateTimeFormat();
+            constants.setDatePatternConstant("dd.MM.yy");
+            constants.setTimePatternConstant("HH:mm");
+            constants.setFormatingProperties(properties);
+            Assert.Equal("01.01.70 05:00", constants.format(new java.util.Date(0)));
         }
     }
 }

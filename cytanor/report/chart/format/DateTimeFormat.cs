@@ -177,6 +177,7 @@ namespace cytanor.report.chart.format
 				// The pattern is resolved once here, so later changes to the locale inside the
 				// same properties object are not picked up.
 				dateFormat = new java.text.SimpleDateFormat(getPattern(), formatingProperties.getLocale());
+				dateFormat.setTimeZone(formatingProperties.getTimeZone());
 			}
 			return dateFormat.format(date, toAppendTo, fieldPosition);
 		}
