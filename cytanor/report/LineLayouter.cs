@@ -346,6 +346,13 @@ namespace cytanor.report
                 }
                 else
                 {
+                    // Reversed bullets and tabs move the cursor before placement, as text runs do;
+                    // an image is shifted left by its own width below.
+                    if (reverse != 0 && type != 6)
+                    {
+                        cursorX -= element.getWidth();
+                    }
+
                     int num6 = 0;
                     int num7 = 0;
                     FontMetrics metrics = fontMetrics;
@@ -417,7 +424,10 @@ namespace cytanor.report
                     }
 
                     renderer.ArrangeLayout(element, num6, num7, alignment);
-                    cursorX += element.getWidth();
+                    if (reverse == 0)
+                    {
+                        cursorX += element.getWidth();
+                    }
                 }
 
                 // The overflow flag only affects the first element processed; it is cleared after
