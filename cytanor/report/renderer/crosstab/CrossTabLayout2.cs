@@ -115,14 +115,14 @@ namespace cytanor.report.renderer.crosstab
             }
             int baseColor = -1;
             // When column totals exist, the document back colour is taken into the cell blend and
-            // cleared on the style. This dereferences documentStyle even when it is null.
+            // cleared on the style, if there is one.
             if (this.metrics.HasColumnTotals())
             {
                 if (this.documentStyle != null)
                 {
                     baseColor = this.documentStyle.getBackColor();
+                    this.documentStyle.setBackColor(-1);
                 }
-                this.documentStyle.setBackColor(-1);
             }
             int columnHeadersFirst = this.style.GetShowColumnHeaders() ? 1 : 0;
             int rowHeadersFirst = this.style.GetShowRowHeaders() ? 1 : 0;
