@@ -329,14 +329,14 @@ namespace cytanor.report
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual string getOutputFormat()
         {
-            return TrimAfterLastColon(parameters.getProperty("export_fmt"));
+            return TrimAfterLastColon(parameters.getProperty("export_fmt", ""));
         }
 
         [LineNumberTable(291)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual string getExportFormat()
         {
-            return TrimAfterLastColon(parameters.getProperty("export_fmt"));
+            return TrimAfterLastColon(parameters.getProperty("export_fmt", ""));
         }
 
         [LineNumberTable(new byte[] { 159, 62, 162, 104 })]

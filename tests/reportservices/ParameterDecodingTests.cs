@@ -28,5 +28,16 @@ namespace tests.reportservices
             Assert.Equal(1, props.size());
             Assert.Equal("sales.rpt", props.getProperty("report"));
         }
+
+        // A request's parameters as the report key reads them: a format such as pdf:a4 gives pdf; a request that names
+        // no export format gives the empty format, as the other readers of export_fmt default it.
+        [Fact]
+        public void ReportKeyGivesTheExportFormatOrNone()
+        {
+            Assert.Equal("pdf", new cytanor.report.ReportKeyFactory("report=sales.rpt&export_fmt=pdf:a4").getExportFormat());
+            var key = new cytanor.report.ReportKeyFactory("report=sales.rpt");
+            Assert.Equal("", key.getExportFormat());
+            Assert.Equal("", key.getOutputFormat());
+        }
     }
 }
