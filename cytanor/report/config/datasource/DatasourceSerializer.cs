@@ -140,8 +140,7 @@ namespace cytanor.report.config.datasource
 			try
 			{
 				global::javax.xml.transform.Transformer transformer = transformerFactory.newTransformer();
-				// Output goes through a UTF-8 writer, while readListFromInputStream decodes its
-				// input as ISO-8859-1; non-ASCII names can change on a round trip.
+				// Output goes through a UTF-8 writer, as readListFromInputStream decodes its input.
 				global::cytanor.lib.io.UTF8StreamWriter uTF8StreamWriter = new global::cytanor.lib.io.UTF8StreamWriter(outputStream0);
 				global::javax.xml.transform.dom.DOMSource source = new global::javax.xml.transform.dom.DOMSource(document);
 				global::javax.xml.transform.stream.StreamResult result = new global::javax.xml.transform.stream.StreamResult(uTF8StreamWriter);
@@ -232,7 +231,7 @@ namespace cytanor.report.config.datasource
 				documentBuilderFactory.setFeature("http://xml.org/sax/features/external-parameter-entities", false);
 				documentBuilderFactory.setExpandEntityReferences(false);
 				DocumentBuilder documentBuilder = documentBuilderFactory.newDocumentBuilder();
-				global::org.w3c.dom.Document document = documentBuilder.parse(new InputSource(new global::java.io.InputStreamReader(input, "ISO-8859-1")));
+				global::org.w3c.dom.Document document = documentBuilder.parse(new InputSource(new global::java.io.InputStreamReader(input, "UTF-8")));
 				global::org.w3c.dom.NodeList childNodes = document.getDocumentElement().getChildNodes();
 				for (int i = 0; i < childNodes.getLength(); i++)
 				{
