@@ -42,6 +42,23 @@ namespace tests.server
             }
         }
 
+        // A page of this server opens the websocket with the server's own Origin; a page of another site, whose
+        // websocket would carry the user's session cookie, is refused.
+        [Fact]
+        public void TheWebSocketOpensForThisServersPageButNotForAnotherSites()
+        {
+            ServerSetup.Start();
+            string server = "127.0.0.1:" + ServerSetup.Port;
+            using var own = new ClientWebSocket();
+            own.Options.SetRequestHeader("Origin", "http://" + server);
+            own.ConnectAsync(new System.Uri("ws://" + server + "/websocket"), default).Wait();
+            Assert.Equal(WebSocketState.Open, own.State);
+            using var foreign = new ClientWebSocket();
+            foreign.Options.SetRequestHeader("Origin", "http://other.example");
+            Assert.ThrowsAny<System.Exception>(() => foreign.ConnectAsync(new System.Uri("ws://" + server + "/websocket"), default).Wait());
+            Assert.NotEqual(WebSocketState.Open, foreign.State);
+        }
+
         // The error page a request for a missing report gets (as the servlets send it) shows the request's values as
         // text: the format, and the report's name in the stack trace.
         [Fact]

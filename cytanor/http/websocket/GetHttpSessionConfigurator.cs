@@ -33,6 +33,21 @@ namespace cytanor.http.websocket
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void modifyHandshake(ServerEndpointConfig config, HandshakeRequest request, HandshakeResponse response)
 		{
+			// A browser sends the Origin of the page that opens the websocket; it must name the host the request went
+			// to (or the one a proxy forwarded), else a page of another site would use the user's session. Clients
+			// that send no Origin are not browsers and pass.
+			global::java.util.List origin = (global::java.util.List)request.getHeaders().get("Origin");
+			if (origin != null && !origin.isEmpty())
+			{
+				string authority = (string)origin.get(0);
+				authority = global::java.lang.String.instancehelper_substring(authority, global::java.lang.String.instancehelper_indexOf(authority, "://") + 3);
+				global::java.util.List host = (global::java.util.List)request.getHeaders().get("Host");
+				global::java.util.List forwardedHost = (global::java.util.List)request.getHeaders().get("X-Forwarded-Host");
+				if ((host == null || !global::java.lang.String.instancehelper_equalsIgnoreCase(authority, (string)host.get(0))) && (forwardedHost == null || !global::java.lang.String.instancehelper_equalsIgnoreCase(authority, (string)forwardedHost.get(0))))
+				{
+					throw new global::java.lang.SecurityException(new global::java.lang.StringBuilder().append("Websocket refused for the origin ").append((string)origin.get(0)).toString());
+				}
+			}
 			base.modifyHandshake(config, request, response);
 			HttpSession httpSession = (HttpSession)request.getHttpSession();
 			global::java.util.Map userProperties = config.getUserProperties();
@@ -47,6 +62,7 @@ namespace cytanor.http.websocket
 			global::java.lang.Thread.currentThread().setContextClassLoader(Object.instancehelper_getClass(this).getClassLoader(GetHttpSessionConfigurator.callerID()));
 		}
 		
+		// The Origin alone does not tell whether it is this server's: modifyHandshake compares it with the request's host.
 		[LineNumberTable(47)]
 		public override bool checkOrigin(string originHeaderValue)
 		{
