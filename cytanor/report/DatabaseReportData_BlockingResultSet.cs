@@ -26,8 +26,8 @@ namespace cytanor.report
                 lock (this)
                 {
                     // Waiting inside a loop re-checks the condition after every wake-up. It ends
-                    // only when a row is present or the set is complete.
-                    while (GetRows().size() == 0 && !this.complete)
+                    // only when an unread row is present or the set is complete.
+                    while (getRowCount() == 0 && !this.complete)
                     {
                         try
                         {
