@@ -40,9 +40,10 @@ namespace cytanor.report
                             return false;
                         }
                     }
+                    // Reading a row happens under the lock, as addRow in FlushRows does, since
+                    // addRow drops the rows already read from the same list.
+                    return base.next();
                 }
-                // Reading a row happens outside the lock. This relies on a single reader.
-                return base.next();
             }
         }
     }

@@ -92,6 +92,26 @@ namespace tests.reportservices
             Assert.Equal("1|6|Pen;2|8|Ink", ReadTable(engine, ds, "json.order"));
         }
 
+        // A report as a data source (the database_report_data format): while the report renders, each detail row it
+        // flushes is handed to the reader of the blocking result set, which reads every row in order until the end.
+        [Fact]
+        public void ReportDataGivesEveryRowWhileTheReportRenders()
+        {
+            var engine = RenderDataCache.createEmptyEngine("database_report_data");
+            var table = engine.getDatabaseTables().getDatasource(0).createTableSource("Sales", "Sales");
+            table.addColumn("n", Field.NUMBER, null);
+            engine.getArea(Engine.DETAILS).getSection(0).addFieldElement(table.getDatabaseField("n"), 0, 0, 2000, 300);
+            engine.setData(new[] { "Sales.n" }, Enumerable.Range(1, 20000).Select(i => new object[] { java.lang.Integer.valueOf(i) }).ToArray());
+            var model = (DatabaseReportData.ReportDataEngine)engine.ReportModel;
+            var render = System.Threading.Tasks.Task.Run(() => ReportRun.Render(engine));
+            while (model.GetRows().size() == 0 && !render.IsCompleted) System.Threading.Thread.Sleep(1);
+            var rs = model.GetResultSet();
+            var read = new System.Collections.Generic.List<string>();
+            while (rs.next()) read.Add(java.lang.String.valueOf(rs.getObject(1)));
+            render.Wait();
+            Assert.Equal(string.Join("|", Enumerable.Range(1, 20000)), string.Join("|", read));
+        }
+
         // CSV data: the analyser finds the delimiter, the headers, each column's type, and reads the
         // records (quoted cells may hold the delimiter) as typed values.
         [Fact]
