@@ -142,12 +142,12 @@ namespace cytanor.report
       try
       {
         var databaseMetaData = connection.getMetaData();
-        // The configured value and the fallback quote are assigned to a local only and never
-        // stored.
-        string configuration = getConfiguration().getIdentifierQuoteString();
+        // The driver's quote, or a double quote when it gives none, is stored in the configuration.
+        DatabaseConfiguration configuration = getConfiguration();
         var str = databaseMetaData.getIdentifierQuoteString();
         if (str == null || String.instancehelper_length(String.instancehelper_trim(str)) == 0)
-          configuration = "\"";
+          str = "\"";
+        configuration.setIdentifierQuoteString(str, true);
         Database.LogDriverInfo(databaseMetaData, true, true);
       }
       catch (System.Exception ex)

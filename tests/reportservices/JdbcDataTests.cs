@@ -51,5 +51,24 @@ namespace tests.reportservices
             while (rs.next()) lines.Add(java.lang.String.valueOf(rs.getObject(1)) + "|" + java.lang.String.valueOf(rs.getObject(2)));
             Assert.Equal("1|Pen;2|Ink", string.Join(";", lines));
         }
+
+        // An Informix data factory scans the identifier quote string when its data source connects, and keeps the
+        // driver's quote (here PostgreSQL's ") in its configuration, which quoteIdentifier then uses.
+        [Fact]
+        public void InformixFactoryKeepsTheScannedQuoteString()
+        {
+            var engine = RenderDataCache.createEmptyEngine("pdf");
+            var ds = engine.getDatabaseTables().createDatasource(null);
+            var dsc = new DataSourceConfiguration("w3-informix-test");
+            dsc.setDriverClassname("org.postgresql.Driver");
+            dsc.setUrl(Url);
+            dsc.setUser("postgres");
+            ds.setDataSourceConfiguration(dsc);
+            var informix = new DatabaseInformix();
+            informix.setConfiguration(dsc.getDatabaseConfiguration());
+            ds.setDataFactory(informix);
+            ds.getConnection().close();
+            Assert.Equal("\"", informix.getIdentifierQuoteString());
+        }
     }
 }
