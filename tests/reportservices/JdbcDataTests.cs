@@ -1,3 +1,4 @@
+using System.Linq;
 using cytanor.report;
 using cytanor.report.config.datasource;
 using cytanor.report.database;
@@ -50,6 +51,29 @@ namespace tests.reportservices
             var lines = new System.Collections.Generic.List<string>();
             while (rs.next()) lines.Add(java.lang.String.valueOf(rs.getObject(1)) + "|" + java.lang.String.valueOf(rs.getObject(2)));
             Assert.Equal("1|Pen;2|Ink", string.Join(";", lines));
+        }
+
+        // Several report threads ask the pool at once for a data source whose driver refuses its URL (connect gives no
+        // connection): each is refused with fkk (2160), and the pool's list for it keeps whole entries.
+        [Fact]
+        public void PoolRefusesEveryCallForAnUnacceptedUrlFromManyThreads()
+        {
+            var pool = new cytanor.report.pool.InternalConnectionPool();
+            cytanor.report.pool.InternalConnectionPool.SetMaxConnections(pool, 0); // the MaxConnections setting 0: no limit
+            var props = new java.util.Properties();
+            props.setProperty("user", "w3-pool-test");
+            var codes = new System.Collections.Concurrent.ConcurrentBag<string>();
+            System.Threading.Tasks.Parallel.For(0, 8, new System.Threading.Tasks.ParallelOptions { MaxDegreeOfParallelism = 8 }, t =>
+            {
+                for (int i = 0; i < 500; i++)
+                {
+                    try { pool.getConnection("org.postgresql.Driver", "jdbc:w3pool://nowhere", props); codes.Add("connected"); }
+                    catch (System.Exception e) { codes.Add(e is ReportException re ? re.getErrorCode().ToString() : e.GetType().Name); }
+                }
+            });
+            Assert.Equal("2160", string.Join(",", codes.Distinct()));
+            var entries = (java.util.ArrayList)pool.getPoolDS().get(new cytanor.report.pool.InternalConnectionPool.DataSource(pool, "org.postgresql.Driver", "jdbc:w3pool://nowhere", props));
+            Assert.DoesNotContain(null, entries.toArray());
         }
 
         // An Informix data factory scans the identifier quote string when its data source connects, and keeps the

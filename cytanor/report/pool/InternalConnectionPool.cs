@@ -50,7 +50,16 @@ namespace cytanor.report.pool
 		{
 			for (int index = 0; index < entries.size(); index++)
 			{
-				InternalConnectionPool.PoolEntry entry = (InternalConnectionPool.PoolEntry)entries.get(index);
+				InternalConnectionPool.PoolEntry entry;
+				// Read under the pool lock, since other callers and the reaper remove entries.
+				lock (this)
+				{
+					if (index >= entries.size())
+					{
+						break;
+					}
+					entry = (InternalConnectionPool.PoolEntry)entries.get(index);
+				}
 				if (InternalConnectionPool.PoolEntry.IsInUse(entry))
 				{
 					continue;
@@ -80,7 +89,10 @@ namespace cytanor.report.pool
 				// dropped from the list rather than reused.
 				if (InternalConnectionPool.PoolEntry.GetJdbcConnection(entry) == null)
 				{
-					entries.remove(entry);
+					lock (this)
+					{
+						entries.remove(entry);
+					}
 				}
 				else
 				{
@@ -114,7 +126,10 @@ namespace cytanor.report.pool
 						}
 						// Removing the entry lowers the list size, which is what the
 						// max-connections wait in getConnection counts.
-						entries.remove(entry);
+						lock (this)
+						{
+							entries.remove(entry);
+						}
 					}
 					else
 					{
@@ -267,8 +282,12 @@ namespace cytanor.report.pool
 			try
 			{
 				// The entry goes into the list before connecting, starting in use, so concurrent
-				// callers count it toward the limit while the connect is in progress.
-				arrayList.add(poolEntry);
+				// callers count it toward the limit while the connect is in progress. The list is
+				// changed only under the pool lock, as FindIdleConnection and the reaper do.
+				lock (this)
+				{
+					arrayList.add(poolEntry);
+				}
 				return poolEntry.Connect(dataSource, value);
 			}
 			catch (SQLException sqlException)
@@ -537,7 +556,15 @@ namespace cytanor.report.pool
 						int i = 0;
 						while (i < arrayList.size())
 						{
-							InternalConnectionPool.PoolEntry poolEntry = (InternalConnectionPool.PoolEntry)arrayList.get(i);
+							InternalConnectionPool.PoolEntry poolEntry;
+							lock (this.OwnerPool)
+							{
+								if (i >= arrayList.size())
+								{
+									break;
+								}
+								poolEntry = (InternalConnectionPool.PoolEntry)arrayList.get(i);
+							}
 							if (!InternalConnectionPool.PoolEntry.IsInUse(poolEntry) && InternalConnectionPool.GetIdleTimeout(this.OwnerPool) > 0L && InternalConnectionPool.PoolEntry.GetLastUsedTime(poolEntry) + InternalConnectionPool.GetIdleTimeout(this.OwnerPool) < java.lang.System.currentTimeMillis())
 							{
 								int num = 0;
