@@ -13,6 +13,18 @@ namespace tests.reportservices
     {
         private const string Url = "jdbc:postgresql://127.0.0.1:55432/postgres";
 
+        // A data source of the report that reads the test cluster through the PostgreSQL driver.
+        private static Datasource PostgreSqlDatasource(Engine engine, string name)
+        {
+            var ds = engine.getDatabaseTables().createDatasource(null);
+            var dsc = new DataSourceConfiguration(name);
+            dsc.setDriverClassname("org.postgresql.Driver");
+            dsc.setUrl(Url);
+            dsc.setUser("postgres");
+            ds.setDataSourceConfiguration(dsc);
+            return ds;
+        }
+
         [Fact]
         public void PostgreSqlTableGivesTablesColumnsAndRows()
         {
@@ -24,12 +36,7 @@ namespace tests.reportservices
             con.close();
 
             var engine = RenderDataCache.createEmptyEngine("pdf");
-            var ds = engine.getDatabaseTables().createDatasource(null);
-            var dsc = new DataSourceConfiguration("w3-jdbc-test");
-            dsc.setDriverClassname("org.postgresql.Driver");
-            dsc.setUrl(Url);
-            dsc.setUser("postgres");
-            ds.setDataSourceConfiguration(dsc);
+            var ds = PostgreSqlDatasource(engine, "w3-jdbc-test");
 
             var factory = ds.getDataFactory();
             Assert.IsType<DatabasePostgreSql>(factory);
@@ -81,15 +88,9 @@ namespace tests.reportservices
         [Fact]
         public void InformixFactoryKeepsTheScannedQuoteString()
         {
-            var engine = RenderDataCache.createEmptyEngine("pdf");
-            var ds = engine.getDatabaseTables().createDatasource(null);
-            var dsc = new DataSourceConfiguration("w3-informix-test");
-            dsc.setDriverClassname("org.postgresql.Driver");
-            dsc.setUrl(Url);
-            dsc.setUser("postgres");
-            ds.setDataSourceConfiguration(dsc);
+            var ds = PostgreSqlDatasource(RenderDataCache.createEmptyEngine("pdf"), "w3-informix-test");
             var informix = new DatabaseInformix();
-            informix.setConfiguration(dsc.getDatabaseConfiguration());
+            informix.setConfiguration(ds.getDataSourceConfiguration().getDatabaseConfiguration());
             ds.setDataFactory(informix);
             ds.getConnection().close();
             Assert.Equal("\"", informix.getIdentifierQuoteString());
