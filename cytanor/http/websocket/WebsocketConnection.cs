@@ -64,7 +64,7 @@ namespace cytanor.http.websocket
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void sendEvent(string eventName, object data)
 		{
-			if (WebSocketServlet.LOGGER.isInfo())
+			if (session != null && WebSocketServlet.LOGGER.isInfo())
 			{
 				URI requestURI = getSession().getRequestURI();
 				HttpSession activeHttpSession = getActiveHttpSession();
@@ -121,14 +121,14 @@ namespace cytanor.http.websocket
 				sendEvent("error", StringFunctions.getUserFriendlyErrorMessage(ex3));
 				return;
 			}
-			if (session.isOpen())
+			if (session != null && session.isOpen())
 			{
 				session.getAsyncRemote().sendBinary(ByteBuffer.wrap(fastByteArrayOutputStream.toByteArray()));
 				return;
 			}
-			HttpSession sessionOfSocket = (HttpSession)session.getUserProperties().get(ClassLiteral<HttpSession>.Value.getName());
+			HttpSession sessionOfSocket = getActiveHttpSession();
 			HashMap hashMap = WebSocketServlet.getEventCache(sessionOfSocket);
-			string pollingIDFromSession = WebSocketEndpoint.getPollingIDFromSession(session);
+			string pollingIDFromSession = session != null ? WebSocketEndpoint.getPollingIDFromSession(session) : pollingID;
 			if (pollingIDFromSession != null && hashMap != null)
 			{
 				ArrayList arrayList = (ArrayList)hashMap.get(pollingIDFromSession);
