@@ -111,6 +111,27 @@ namespace tests.fonts
             Assert.Null(TrueTypeFontReader.Load("/etc/hostname"));
         }
 
+        // The viewer export embeds a font whose file is gone since it was read: the failed font leaves nothing behind,
+        // so it fails again when asked for, and the next font takes id 1, the index of its data record + 1.
+        [Fact]
+        public void ViewerFontThatFailsToEmbedLeavesNoIdBehind()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "gone-" + System.Guid.NewGuid() + ".ttf");
+            File.Copy(Path.Combine(Folder, "DejaVuSans.ttf"), path);
+            var gone = new TrueTypeFontSubsetter(TrueTypeFontReader.Load(path)[0].CreateFont(null),
+                new FontResolver(new LayoutCache(), new java.util.Hashtable(), null, FontResolver.OutputMode.JavaMode));
+            FontSubsetWriter serif = LoadForPdf("DejaVu Serif");
+            gone.GetCharWidth('H', 0, 0);
+            serif.GetCharWidth('H', 0, 0);
+            File.Delete(path);
+            var fonts = new cytanor.report.renderer.paged.EmbeddedFontWriter(new cytanor.report.renderer.paged.FontTextRenderer());
+            var output = new cytanor.report.output.MemoryDocumentOutput();
+            Assert.ThrowsAny<java.io.IOException>(() => fonts.GetOrAddFont(gone, "DejaVu Sans0", 1, output));
+            Assert.ThrowsAny<java.io.IOException>(() => fonts.GetOrAddFont(gone, "DejaVu Sans0", 1, output));
+            Assert.Equal(1, fonts.GetOrAddFont(serif, "DejaVu Serif0", 1, output).id);
+            Assert.Equal(1, output.getFontCount());
+        }
+
         // A font collection of two faces (DejaVu Sans, then DejaVu Serif): the second face, built with the resource the
         // PostScript export hands in, writes the PostScript font the Serif file alone writes.
         [Fact]

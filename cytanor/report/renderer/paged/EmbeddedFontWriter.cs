@@ -104,10 +104,10 @@ namespace cytanor.report.renderer.paged
                 // font gets a new key, and the output must receive font data in the same order.
                 int count = fontsByKey.size() + 1;
                 t = new global::cytanor.font.layout.EmbeddedFont(subset, count, glyphCount);
-                fontsByKey.put(key, t);
                 output.addFontData(this.BuildFontData(t));
-                // The subset is stored after addFontData, so a failed build leaves only the key
-                // entry behind.
+                // Key and subset are stored after addFontData, so a failed build leaves no entry
+                // behind and the next new font takes the same id.
+                fontsByKey.put(key, t);
                 fontsBySubset.put(subset, t);
             }
             else
