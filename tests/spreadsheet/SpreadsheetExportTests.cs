@@ -53,6 +53,18 @@ namespace tests.spreadsheet
             Assert.Equal(Amounts, cells.Where(c => (string)c.Attribute(office + "value-type") == "float").Select(c => (double)c.Attribute(office + "value")));
         }
 
+        // styles.xml: each master page holds its header, left header, footer and left footer side by side.
+        [Fact]
+        public void OdsMasterPagesHoldTheirHeadersAndFooters()
+        {
+            using var zip = new ZipArchive(new MemoryStream(Export("ods")));
+            XNamespace style = "urn:oasis:names:tc:opendocument:xmlns:style:1.0";
+            var pages = XDocument.Load(zip.GetEntry("styles.xml").Open()).Descendants(style + "master-page").ToList();
+            Assert.Equal(new[] { "Default", "Report" }, pages.Select(p => (string)p.Attribute(style + "name")));
+            foreach (var page in pages)
+                Assert.Equal(new[] { "header", "header-left", "footer", "footer-left" }, page.Elements().Select(e => e.Name.LocalName));
+        }
+
         // A cell distribution that places text boxes late (linebreak) still exports a field whose value is blank.
         [Fact]
         public void OdsWithLateTextBoxesTakesABlankField()

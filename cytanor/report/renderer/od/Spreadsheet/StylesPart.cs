@@ -289,6 +289,7 @@ namespace cytanor.report.renderer.od.Spreadsheet
             writer.WriteText(")");
             writer.EndElement();
             writer.EndElement();
+            writer.EndElement();
             writer.StartElement("style:header-left");
             writer.WriteAttribute("style:display", "false");
             writer.EndElement();
