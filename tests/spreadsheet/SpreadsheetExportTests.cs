@@ -129,6 +129,23 @@ namespace tests.spreadsheet
             Assert.Equal(expected.Select(a => a.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)), floats.Select(c => c.Value));
         }
 
+        // A custom format with a fixed currency symbol (minus-sign negatives, zero shown as 0, leading zero, 2 places)
+        // gives the xlsx amount cells a format code of their own that shows the "$".
+        [Fact]
+        public void XlsxCurrencyFormatKeepsTheSymbol()
+        {
+            var engine = tests.render.NumberTextTests.AmountsReport("xlsx", 3, true);
+            var amount = (cytanor.report.FieldElement)engine.getArea(cytanor.report.Engine.DETAILS).getSection(0).getElements()[1];
+            amount.setCurrencySymbolType(cytanor.report.ValueProperties.FIXED_SYMBOL);
+            amount.setZeroValueString("0");
+            using var zip = new ZipArchive(new MemoryStream(System.Text.Encoding.Latin1.GetBytes(ReportRun.File(ReportRun.Render(engine)))));
+            XNamespace m = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+            var styles = XDocument.Load(zip.GetEntry("xl/styles.xml").Open());
+            var cell = XDocument.Load(zip.GetEntry("xl/worksheets/sheet1.xml").Open()).Descendants(m + "c").First(c => c.HasElements && c.Attribute("t") == null);
+            var format = (string)styles.Descendants(m + "cellXfs").Elements(m + "xf").ElementAt((int)cell.Attribute("s")).Attribute("numFmtId");
+            Assert.Contains("\"$\"", (string)styles.Descendants(m + "numFmt").FirstOrDefault(f => (string)f.Attribute("numFmtId") == format)?.Attribute("formatCode"));
+        }
+
         // A workbook stream shorter than 4096 bytes, in the directory as the xls export builds it (root, then
         // "Workbook"), goes into the mini stream and reads back whole through the file's tables.
         [Fact]

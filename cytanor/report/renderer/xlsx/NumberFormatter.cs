@@ -159,7 +159,7 @@ namespace cytanor.report.renderer.xlsx
 					symbolQuoting = 0;
 					break;
 				case 2:
-					if (currencySymbolType == 0 && settings.getNegativeType() == 1 && global::java.lang.String.instancehelper_equals("0", settings.getZeroValueString()) && settings.IsDecimalPointShown())
+					if (settings.getCurrencySymbolType() == 0 && settings.getNegativeType() == 1 && global::java.lang.String.instancehelper_equals("0", settings.getZeroValueString()) && settings.IsDecimalPointShown())
 					{
 						int builtInId = GetBuiltInFormatId(settings.GetDecimalDigits(), settings.IsNegativeInParens());
 						if (builtInId != -1)
