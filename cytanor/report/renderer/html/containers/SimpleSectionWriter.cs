@@ -87,6 +87,7 @@ namespace cytanor.report.renderer.html.containers {
                 BufferedSectionWriter area1 = new BufferedSectionWriter(area, this.writer, this.areaPosition, true, this.output, new MemoryStream(), true);
                 this.writer.GetSectionState().GetContainer().SetInnerContainer(area1);
                 area1.AppendSection(x, y, width, height, border, renderNow);
+                this.areaPosition = y + height;
                 return;
             }
             if (this.writer.GetSectionState().GetNode() == null && this.writer.HasOpenGroups()) {
