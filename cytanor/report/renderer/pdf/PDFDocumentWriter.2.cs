@@ -253,7 +253,7 @@ namespace cytanor.report.renderer.pdf
 			int num = landscape ? 1 : 0;
 			base.setPageLayout(width, height, num != 0, topMargin, leftMargin, bottomMargin, rightMargin);
 			// Only the top and left margins reach the PDF writer.
-			this.documentWriter.SetBounds(width, height, topMargin, leftMargin);
+			this.documentWriter.SetBounds(width, height, leftMargin, topMargin);
 		}
 
 		[LineNumberTable(new byte[]
