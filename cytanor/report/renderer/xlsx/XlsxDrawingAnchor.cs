@@ -626,47 +626,47 @@ namespace cytanor.report.renderer.xlsx {
                 target.WriteInteger(this.toRowOffset);
                 target.EndElement();
                 target.EndElement();
-                if (this.isImage && this.picture != null) {
-                    target.StartElement("xdr:pic");
-                    WritePicture();
-                }
-                if (this.isTextBox) {
-                    if (this.textBody.IsInTextBox()) {
-                        target.StartElement("xdr:grpSp");
-                        WriteGroupProperties();
-                    }
-                    target.StartElement("xdr:sp");
-                    WriteTextBoxProperties();
-                }
-                if (!this.isImage && !this.isTextBox) {
-                    target.StartElement("xdr:sp");
-                    WriteShapeProperties();
-                }
-                target.StartElement("xdr:spPr");
-                target.StartElement("a:xfrm");
-                target.EmptyElement("a:off");
-                target.WriteAttribute("x", this.emuX);
-                target.WriteAttribute("y", this.emuY);
-                target.EmptyElement("a:ext");
-                target.WriteAttribute("cx", this.emuWidth);
-                target.WriteAttribute("cy", this.emuHeight);
-                target.EndElement();
-                target.StartElement("a:prstGeom");
-                target.WriteAttribute("prst", this.shapePreset);
-                target.EmptyElement("a:avLst");
-                target.EndElement();
-                DrawingXml.WriteFill(this.backColor, this.alpha, target);
-                DrawingXml.WriteLine(this.borderStyles[0], this.lineColor, this.style, target);
-                if (this.hasShadow) {
-                    DrawingXml.WriteShadow(this.lineColor, target);
-                }
-                target.EndElement();
-                if (this.isTextBox) {
-                    this.textBody.WriteTextBody(this.x + this.width, this.y + this.height);
-                }
-                target.EndElement();
-                target.EmptyElement("xdr:clientData");
             }
+            if (this.isImage && this.picture != null) {
+                target.StartElement("xdr:pic");
+                WritePicture();
+            }
+            if (this.isTextBox) {
+                if (this.textBody.IsInTextBox()) {
+                    target.StartElement("xdr:grpSp");
+                    WriteGroupProperties();
+                }
+                target.StartElement("xdr:sp");
+                WriteTextBoxProperties();
+            }
+            if (!this.isImage && !this.isTextBox) {
+                target.StartElement("xdr:sp");
+                WriteShapeProperties();
+            }
+            target.StartElement("xdr:spPr");
+            target.StartElement("a:xfrm");
+            target.EmptyElement("a:off");
+            target.WriteAttribute("x", this.emuX);
+            target.WriteAttribute("y", this.emuY);
+            target.EmptyElement("a:ext");
+            target.WriteAttribute("cx", this.emuWidth);
+            target.WriteAttribute("cy", this.emuHeight);
+            target.EndElement();
+            target.StartElement("a:prstGeom");
+            target.WriteAttribute("prst", this.shapePreset);
+            target.EmptyElement("a:avLst");
+            target.EndElement();
+            DrawingXml.WriteFill(this.backColor, this.alpha, target);
+            DrawingXml.WriteLine(this.borderStyles[0], this.lineColor, this.style, target);
+            if (this.hasShadow) {
+                DrawingXml.WriteShadow(this.lineColor, target);
+            }
+            target.EndElement();
+            if (this.isTextBox) {
+                this.textBody.WriteTextBody(this.x + this.width, this.y + this.height);
+            }
+            target.EndElement();
+            target.EmptyElement("xdr:clientData");
             target.EndElement();
         }
 
