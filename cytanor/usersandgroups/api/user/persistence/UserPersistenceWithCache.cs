@@ -382,8 +382,7 @@ namespace cytanor.usersandgroups.api.user.persistence
 				ServerLock serverLock = ThreadUtils.getLock(BinaryDataSyncObject.of(accountID, key));
 				try
 				{
-					// The caller's length is not passed on; -1 is sent in its place.
-					persistence.saveBinaryData(accountID, key, @in, -1);
+					persistence.saveBinaryData(accountID, key, @in, length);
 				}
 				finally
 				{
