@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using cytanor.report;
+using cytanor.report.chart.dataset;
+using cytanor.report.chart.plot;
 using Xunit;
 
 namespace tests.render
@@ -110,6 +112,33 @@ namespace tests.render
             var engine = RenderTests.SalesReport(format);
             engine.getArea(Engine.REPORT_HEADER).getSection(0).addText(0, 400, 6000, 400).addParagraph().addTextPart("Grüße Ørsted café");
             Assert.Contains("(Grüße Ørsted café)", ReportRun.File(ReportRun.Render(engine)));
+        }
+
+        // The sales report with a 3-D bar chart of the amounts by name in its report footer.
+        private static (Engine engine, StandardPlot plot) ChartReport(string format)
+        {
+            var engine = RenderTests.SalesReport(format);
+            var table = engine.getDatabaseTables().getDatasource(0).getTableSource(0);
+            var chart = engine.getArea(Engine.REPORT_FOOTER).getSection(0).addChart2(Chart3DStyle.BAR, 0, 0, 6000, 4000);
+            var dataset = new OneGroupDataset(chart);
+            dataset.addDataField(0, table.getDatabaseField("amount"), null, 0);
+            dataset.setCategoryGroup(table.getDatabaseField("name"));
+            var plot = (StandardPlot)chart.getPlot();
+            plot.setDataset(dataset);
+            return (engine, plot);
+        }
+
+        // A chart's category labels in bold Arial, a font not embedded: each level shows them (at 0 0 of their own matrix)
+        // in the bold standard font that the prolog defines.
+        [Theory]
+        [InlineData("ps")]
+        [InlineData("ps3")]
+        public void PostScriptChartShowsBoldLabelsOfAFontNotEmbeddedInBold(string format)
+        {
+            var (engine, plot) = ChartReport(format);
+            plot.getCategoryAxis().setTickLabelFont(new java.awt.Font("Arial", java.awt.Font.BOLD, 16));
+            var ps = ReportRun.File(ReportRun.Render(engine));
+            Assert.Equal("fHelvetica-Bold", Regex.Match(ps, @"\(Beta\) 0\.0 0\.0 m[^\n]* /(\S+) FF 240 F").Groups[1].Value);
         }
 
         // 20-pt struck-through text: the line lies about 0.28 of the size above the baseline, as the viewer draws it.

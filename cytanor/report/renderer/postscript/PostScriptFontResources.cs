@@ -242,12 +242,11 @@ namespace cytanor.report.renderer.postscript
 			else
 			{
 				// When the font is embedded (4) the style stays part of the key; otherwise the
-				// style is reset to plain before choosing the standard base font.
+				// standard base font of that style is chosen, as the text output selects it.
 				int num2 = RegisterEmbeddedFont(fontnameJava, javaStyle);
 				if (num2 != 4)
 				{
 					num = num2;
-					javaStyle = 0;
 				}
 				else
 				{

@@ -1287,10 +1287,10 @@ namespace cytanor.report.renderer.postscript
 			Font font = fontResources.getFont();
 			string name = font.getName();
 			string fontName;
-			if (languageLevel >= 3)
+			if (languageLevel >= 3 && fontResources.GetFontKeys().contains(name + PostScriptFontResources.styleSuffixes[font.getStyle()]))
 			{
-				// Level 3 font names include the style suffix, so they match the font keys used
-				// for embedded glyph lookup.
+				// Embedded font names include the style suffix, so they match the font keys used
+				// for embedded glyph lookup; a standard font's name already carries its style.
 				string styledName = name + PostScriptFontResources.styleSuffixes[font.getStyle()];
 				fontName = PostScriptFontResources.StripFontNameSpaces(styledName);
 			}
