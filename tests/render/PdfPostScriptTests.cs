@@ -141,6 +141,20 @@ namespace tests.render
             Assert.Equal("fHelvetica-Bold", Regex.Match(ps, @"\(Beta\) 0\.0 0\.0 m[^\n]* /(\S+) FF 240 F").Groups[1].Value);
         }
 
+        // A list item (HTML text) below a chart whose outline, drawn last, is orange: the bullet is filled black and
+        // the orange set before it is set again after it.
+        [Fact]
+        public void PostScriptSetsTheColourInEffectBeforeTheBulletsAgainAfterThem()
+        {
+            var (engine, plot) = ChartReport("ps");
+            plot.setOutlineColor(cytanor.lib.util.ColorUtils.toCcColor(new java.awt.Color(200, 100, 0)));
+            var list = engine.getArea(Engine.REPORT_FOOTER).getSection(0)
+                .addFieldElement(engine.getFields().addFormulaField("list", "\"<ul><li>Item</li></ul>\"", 0), 0, 4200, 3000, 300);
+            list.setTextInterpretation(2);
+            var ps = ReportRun.File(ReportRun.Render(engine));
+            Assert.Matches(@"0\.0 0\.0 0\.0 rg n [^\n]* ellipse f\n0\.78\d* 0\.39\d* 0\.0 rg ", ps);
+        }
+
         // 20-pt struck-through text: the line lies about 0.28 of the size above the baseline, as the viewer draws it.
         [Fact]
         public void PdfStrikesHorizontalTextThroughItsLowerHalf()

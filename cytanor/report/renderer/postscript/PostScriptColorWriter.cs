@@ -56,6 +56,7 @@ namespace cytanor.report.renderer.postscript
 		{
 			// Transparent or null colours are stored but write no operator, so the previous
 			// PostScript fill colour stays in effect.
+			currentColor = color;
 			if (color != null && color.getAlpha() != 0)
 			{
 				int blue = (color.getBlue() & 255) << 16;
@@ -64,7 +65,6 @@ namespace cytanor.report.renderer.postscript
 				int swapped = blue | green | red;
 				color = new global::java.awt.Color(swapped);
 			}
-			currentColor = color;
 			if (color != null && color.getAlpha() != 0)
 			{
 				int rgb = color.getRGB();

@@ -1300,7 +1300,7 @@ namespace cytanor.report.renderer.postscript
 			}
 
 			PostScriptFontResources.WriteFontDefinition(ResetFontBuffer(), fontName, font.getSize());
-			UpdateColor(colorWriter.GetFillColor().getRGB());
+			UpdateColor(cytanor.lib.util.ColorUtils.toCcColor(colorWriter.GetFillColor()));
 			// Alignment 1 and text mode 0 give plain left-aligned horizontal output. In absolute
 			// mode no "q" is written before the closing "Q".
 			WriteString(text, x, y, 1, 0, font.getName(), font.getStyle(), context.GetDrawingBuffer(), absolute);
