@@ -517,9 +517,9 @@ namespace cytanor.viewer
 				byte[] imageData = this.readByteArray();
 				if (imageData != null)
 				{
-					// The first two insets reduce width and the last two reduce height, while only
-					// the first two shift the origin.
-					this.surface.DrawImage(imageData, x + inset1, y + inset2, width - inset1 - inset2, height - inset3 - inset4, 0, mode);
+					// The insets are left, top, right and bottom: the first and third reduce width,
+					// the second and fourth reduce height, and only the first two shift the origin.
+					this.surface.DrawImage(imageData, x + inset1, y + inset2, width - inset1 - inset3, height - inset2 - inset4, 0, mode);
 				}
 				break;
 			}

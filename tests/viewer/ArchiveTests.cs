@@ -111,6 +111,37 @@ namespace tests.viewer
             }
         }
 
+        // An archive's page printed (as the image exports print theirs): an image of 6000 x 4500 twips at 1500, 1500 is
+        // drawn inside its insets, left 150, top 300, right 600 and bottom 900 (15 twips a pixel).
+        [Fact]
+        public void PrintedImageKeepsInsideItsInsets()
+        {
+            var red = new java.awt.image.BufferedImage(4, 4, java.awt.image.BufferedImage.TYPE_INT_RGB);
+            var graphics = red.createGraphics();
+            graphics.setColor(java.awt.Color.RED);
+            graphics.fillRect(0, 0, 4, 4);
+            var png = new java.io.ByteArrayOutputStream();
+            javax.imageio.ImageIO.write(red, "png", png);
+            var image = new List<byte>();
+            foreach (int v in new[] { 1500, 1500, 6000, 4500, 150, 300, 600, 900, 0 }) Int(image, v);
+            Int(image, png.size());
+            image.AddRange(png.toByteArray());
+            var report = new Rendered { pages = new[] { Packet((0, Version()), (36, image)) } };
+
+            var page = new java.awt.image.BufferedImage(612, 792, java.awt.image.BufferedImage.TYPE_INT_ARGB);
+            var printing = new PrinterJobProgress(null, null, new javax.print.attribute.HashPrintRequestAttributeSet(), report);
+            Assert.Equal(0, printing.print(page.getGraphics(), new java.awt.print.PageFormat(), 0));
+            int left = 612, top = 792, right = 0, bottom = 0;
+            for (int y = 0; y < 792; y++)
+                for (int x = 0; x < 612; x++)
+                    if (page.getRGB(x, y) == unchecked((int)0xffff0000))
+                    {
+                        left = System.Math.Min(left, x); top = System.Math.Min(top, y);
+                        right = System.Math.Max(right, x + 1); bottom = System.Math.Max(bottom, y + 1);
+                    }
+            Assert.Equal((1650 / 15, 1800 / 15, 6900 / 15, 5100 / 15), (left, top, right, bottom));
+        }
+
         [Fact]
         public void ReportsThatCannotBeArchivedAreRefused()
         {
