@@ -9,15 +9,20 @@ namespace tests.viewer
     // with the last page searched.
     public class SearchTests
     {
-        // Token 10 (the font list, size 10), 16 (select it) and 31 (one text run at x, y).
-        static byte[] Page(string text)
+        // Token 10 (the font list, size 10), 16 (select it) and 31 (a text run at x, y) for each text, on one line.
+        static byte[] Page(params string[] texts)
         {
             var select = new List<byte>();
             ArchiveTests.Int(select, 0);
-            var run = new List<byte>();
-            ArchiveTests.Int(run, 100); ArchiveTests.Int(run, 200); ArchiveTests.Int(run, 0); ArchiveTests.Int(run, 0);
-            ArchiveTests.Int(run, 0); ArchiveTests.Int(run, 0); ArchiveTests.Str(run, text);
-            return ArchiveTests.Packet((0, ArchiveTests.Version()), (10, ArchiveTests.Runs(1)), (16, select), (31, run));
+            var tokens = new List<(int, List<byte>)> { (0, ArchiveTests.Version()), (10, ArchiveTests.Runs(1)), (16, select) };
+            for (int i = 0; i < texts.Length; i++)
+            {
+                var run = new List<byte>();
+                ArchiveTests.Int(run, 100 + 2000 * i); ArchiveTests.Int(run, 200); ArchiveTests.Int(run, 0); ArchiveTests.Int(run, 0);
+                ArchiveTests.Int(run, 0); ArchiveTests.Int(run, 0); ArchiveTests.Str(run, texts[i]);
+                tokens.Add((31, run));
+            }
+            return ArchiveTests.Packet(tokens.ToArray());
         }
 
         static int ReadInt(byte[] b, ref int at)
@@ -57,6 +62,15 @@ namespace tests.viewer
 
             (hits, _) = Read(new SearchHandler(report).search("PROFIT", 1, 0));
             Assert.Empty(hits);
+        }
+
+        // A phrase found across runs, then again from the middle of its last run to the next: two hits.
+        [Fact]
+        public void FindsEachPhraseOnceAcrossRuns()
+        {
+            var report = new ArchiveTests.Rendered { pages = new[] { Page("Total", "sales and total", "sales") } };
+            var (hits, _) = Read(new SearchHandler(report).search("total sales", 1, 0));
+            Assert.Equal(new[] { 1, 1 }, hits);
         }
     }
 }

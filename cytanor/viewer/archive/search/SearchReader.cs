@@ -94,14 +94,15 @@ namespace cytanor.viewer.archive.search
 						// After a completed or broken phrase attempt, scanning resumes from the
 						// run where the attempt began, so words that followed a failed first word
 						// are tried again as a new start.
+						int num5 = j;
 						j = this.rectIndex;
 						searchText2 = this.searchRectArray[j];
 						num4 = SearchReader.MatchSpan.GetWordIndex(searchText2);
-						int num5 = this.rectIndex;
-						for (int k = num5; k <= j; k++)
+						for (int k = j; k <= num5; k++)
 						{
-							// Resetting charStart to -1 marks these runs as free, so the next
-							// match records a fresh start offset instead of extending an old one.
+							// Resetting charStart to -1 marks every run the attempt touched as free,
+							// so the next match records a fresh start offset instead of extending an
+							// old one.
 							SearchReader.MatchSpan.SetCharStart(this.searchRectArray[k], -1);
 						}
 					}
