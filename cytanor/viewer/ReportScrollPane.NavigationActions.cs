@@ -42,10 +42,8 @@ namespace cytanor.viewer
 				ReportScrollPane.SetPageLimitOf(owner, owner.ComputeVisiblePage(owner.getHorizontalScrollBar().getValue(), owner.getVerticalScrollBar().getValue()));
 				if (ReportScrollPane.GetPageLimitOf(owner) != num)
 				{
-                    // Fired only when the page actually changed. The arguments go new value first
-                    // and old value second, which is the reverse of the usual old-then-new order,
-                    // so listeners must read them accordingly.
-                    owner.GetReportViewer().firePropertyChange("CurrentPage", ReportScrollPane.GetPageLimitOf(owner), num);
+                    // Fired only when the page actually changed, old value first and new second.
+                    owner.GetReportViewer().firePropertyChange("CurrentPage", num, ReportScrollPane.GetPageLimitOf(owner));
 				}
 			}
 		}

@@ -156,6 +156,36 @@ namespace tests.viewer
             Assert.Empty(host.errors);
         }
 
+        sealed class OnChange : java.lang.Object, java.beans.PropertyChangeListener
+        {
+            readonly Action<java.beans.PropertyChangeEvent> action;
+            internal OnChange(Action<java.beans.PropertyChangeEvent> action) { this.action = action; }
+            public void propertyChange(java.beans.PropertyChangeEvent e) => action(e);
+        }
+
+        // A host listening to the view's current page gets each change as the page left, then the page now shown: on
+        // paging, and when the continuous view's new layout shows another page (page 1: the stand-in Swing keeps the
+        // scroll bars at the top).
+        [Fact]
+        public void PageChangesReachTheHostAsOldThenNew()
+        {
+            var viewer = new SwingReportViewer(new Host());
+            var view = viewer.addNewReportView(new Rendered(new Dictionary<string, Engine>()));
+            var changes = new List<(int old, int now, int shown)>();
+            ((java.awt.Component)view.getComponent()).addPropertyChangeListener("CurrentPage", new OnChange(e =>
+            {
+                lock (changes) changes.Add((((java.lang.Integer)e.getOldValue()).intValue(), ((java.lang.Integer)e.getNewValue()).intValue(), view.getCurrentPage()));
+            }));
+            Until(() => view.getTotalPages() == 2);
+            view.nextPage();
+            Until(() => view.getCurrentPage() == 2);
+            int paged;
+            lock (changes) paged = changes.Count;
+            javax.swing.SwingUtilities.invokeAndWait(new OnEventThread(() => view.setViewMode(4)));
+            Until(() => { lock (changes) return changes.Skip(paged).Any(c => c.shown == 1); });
+            lock (changes) Assert.All(changes, c => Assert.Equal(c.shown, c.now));
+        }
+
         // A report server's side of the viewer's requests: it keeps each request's command and answers with an error,
         // as the report server does for a viewer command it does not know.
         sealed class RefusingServer : javax.servlet.http.HttpServlet
