@@ -102,15 +102,15 @@ namespace cytanor.viewer
                 }
                 catch (System.Exception ex)
                 {
-                    // An exception from a canceled task is not shown to the user, but the status
-                    // is still set to 4 with its message.
+                    // An exception from a canceled task is not shown to the user, and the status 3
+                    // set by cancel stays.
                     if (!searchTask.isCanceled())
                     {
                         navigationPanel.showError(ex);
                         navigationPanel.Show();
+                        setErrorMessage(Throwable.instancehelper_getMessage(ex));
+                        setStatus(STATUS_ERROR);
                     }
-                    setErrorMessage(Throwable.instancehelper_getMessage(ex));
-                    setStatus(STATUS_ERROR);
                     return;
                 }
                 // Status 2 is only set when the search was not canceled; cancel has already set 3.

@@ -29,7 +29,7 @@ namespace tests.viewer
 
         // EngineRenderData whose engines (one per format: java for the pages, csv and txt for the exports) are
         // rendered by the test helper instead of Engine.execute, which refuses without a licence.
-        sealed class Rendered : EngineRenderData
+        class Rendered : EngineRenderData
         {
             readonly Dictionary<string, Engine> engines;
             internal Rendered(Dictionary<string, Engine> engines) : base("report=rows60") { this.engines = engines; }
@@ -42,6 +42,17 @@ namespace tests.viewer
                     if (!engines.TryGetValue(format, out var engine)) engines[format] = engine = Rows60(format);
                     return engine;
                 }
+            }
+        }
+
+        // The report as a server still rendering it serves it: a search waits for the pages until it is stopped.
+        sealed class StillRendering : Rendered
+        {
+            internal StillRendering() : base(new Dictionary<string, Engine>()) { }
+            public override byte[] search(string phrase, int startPage, int flags)
+            {
+                java.lang.Thread.sleep(60000);
+                return null;
             }
         }
 
@@ -153,6 +164,28 @@ namespace tests.viewer
 
             viewer.closeReportView(view);
             Assert.Equal(0, viewer.getReportViewCount());
+            Assert.Empty(host.errors);
+        }
+
+        // Cancelling a running search stops it as canceled, not failed, though the interrupt makes the report's search
+        // throw.
+        [Fact]
+        public void CanceledSearchEndsAsCanceled()
+        {
+            var host = new Host();
+            var viewer = new SwingReportViewer(host);
+            var view = viewer.addNewReportView(new StillRendering());
+            Until(() => view.getTotalPages() == 2);
+            viewer.getActionPool().getViewerAction(15).actionPerformed(null); // the search tab
+            var nav = (SwingNavigationView)view.getNavigationView();
+            var search = (SearchPanel)nav.getNavigationTab(nav.getNavigationTabIndex(ActionPool.SearchLabel)).getComponent();
+            ((javax.swing.JComboBox)Named(search, "Vtf_SearchInput")).getEditor().setItem("Row 57");
+            SearchPanel.GetSearchButtonControl(search).doClick();
+            Progress running = SearchPanel.GetCurrentSearch(search);
+            running.cancel();
+            running.worker.join(10000);
+            Assert.Equal(Progress.STATUS_CANCELED, running.getStatus());
+            Assert.Null(running.getErrorMessage());
             Assert.Empty(host.errors);
         }
 
