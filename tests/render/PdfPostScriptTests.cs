@@ -44,6 +44,14 @@ namespace tests.render
             foreach (var text in Expected) Assert.Contains(text, texts);
         }
 
+        // The pdf's first stream (the first page's content), inflated.
+        private static string FirstStream(string pdf)
+        {
+            int start = pdf.IndexOf("stream\n") + 7;
+            using var inflater = new System.IO.Compression.ZLibStream(new System.IO.MemoryStream(System.Text.Encoding.Latin1.GetBytes(pdf.Substring(start))), System.IO.Compression.CompressionMode.Decompress);
+            return new System.IO.StreamReader(inflater, System.Text.Encoding.Latin1).ReadToEnd();
+        }
+
         // A page with a 1-inch left and a 2-inch top margin: the text of the report header's top-left corner starts
         // 72 pt from the left edge and its first line lies just under 144 pt from the top of the 792-pt page.
         [Fact]
@@ -54,9 +62,7 @@ namespace tests.render
             engine.getReportProperties().setMarginTop(2880);
             engine.getArea(Engine.REPORT_HEADER).getSection(0).addText(0, 0, 6000, 400).addParagraph().addTextPart("Corner");
             var pdf = ReportRun.File(ReportRun.Render(engine));
-            int start = pdf.IndexOf("stream\n") + 7;
-            using var inflater = new System.IO.Compression.ZLibStream(new System.IO.MemoryStream(System.Text.Encoding.Latin1.GetBytes(pdf.Substring(start))), System.IO.Compression.CompressionMode.Decompress);
-            var content = new System.IO.StreamReader(inflater, System.Text.Encoding.Latin1).ReadToEnd();
+            var content = FirstStream(pdf);
             var at = Regex.Match(content, @"([\d.]+) ([\d.]+) Tm\n\(Corner\) Tj");
             Assert.InRange(double.Parse(at.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 72, 76);
             Assert.InRange(double.Parse(at.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture), 792 - 144 - 20, 792 - 144);
@@ -164,9 +170,7 @@ namespace tests.render
             part.setStrikeout(true);
             part.setFontSize(20);
             var pdf = ReportRun.File(ReportRun.Render(engine));
-            int start = pdf.IndexOf("stream\n") + 7;
-            using var inflater = new System.IO.Compression.ZLibStream(new System.IO.MemoryStream(System.Text.Encoding.Latin1.GetBytes(pdf.Substring(start))), System.IO.Compression.CompressionMode.Decompress);
-            var content = new System.IO.StreamReader(inflater, System.Text.Encoding.Latin1).ReadToEnd();
+            var content = FirstStream(pdf);
             double Y(string pattern) => double.Parse(Regex.Match(content, pattern).Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
             double above = Y(@"\S+ m\n\S+ ([\d.]+) l\nS") - Y(@"([\d.]+) Tm\n\(Struck\) Tj");
             Assert.InRange(above / 20, 0.25, 0.32);
