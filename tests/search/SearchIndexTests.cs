@@ -35,6 +35,18 @@ namespace tests.search
             Assert.Equal(new object[] { java.lang.Integer.valueOf(5), java.lang.Integer.valueOf(7) }, new[] { index.getMinToken(), index.getMaxToken() });
         }
 
+        // 512 values split the root; the key that now separates the halves gets a second id.
+        [Fact]
+        public void AnIdAddedUnderASeparatorKeyIsFound()
+        {
+            var index = new BinaryTagIndex(null, null, new SearchTag("rooms", SearchDataType.Integer, 1, "rooms", false));
+            for (int i = 0; i < 512; i++) index.addValue("" + i, java.lang.Integer.valueOf(i));
+            index.addValue("x", java.lang.Integer.valueOf(256));
+            var found = new IdResultHolder();
+            index.search(java.lang.Integer.valueOf(256), new SearchCondition(null, SearchCondition.SearchTermOperator.Equals, "256"), found, null);
+            Assert.True(((java.util.HashSet)found.workingContainer).contains("x"));
+        }
+
         [Fact]
         public void TextAfterAnUnknownTagNameIsNotTaggedAgain()
         {

@@ -184,9 +184,14 @@ namespace cytanor.search.index
 		})] System.IComparable c)
 		{
 			// A negative result from the key search is decoded as -index - 1. That gives the child
-			// whose range the key falls in. For example, -3 selects child 2.
+			// whose range the key falls in. For example, -3 selects child 2. An exact key match
+			// selects the right child (index+1), where remove and search look for equal keys.
 			int index = indexOf(c);
-			if (index < 0)
+			if (index >= 0)
+			{
+				index++;
+			}
+			else
 			{
 				index = -index - 1;
 			}
