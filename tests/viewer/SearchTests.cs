@@ -72,5 +72,23 @@ namespace tests.viewer
             var (hits, _) = Read(new SearchHandler(report).search("total sales", 1, 0));
             Assert.Equal(new[] { 1, 1 }, hits);
         }
+
+        // The context after a hit runs on into the next run, one space between words.
+        [Fact]
+        public void ContextAfterAHitReadsOnIntoTheNextRun()
+        {
+            var report = new ArchiveTests.Rendered { pages = new[] { Page("Total", "sales and costs") } };
+            byte[] answer = new SearchHandler(report).search("total", 1, 0);
+            int at = 8;
+            for (int i = 0; i < 3; i++) ReadInt(answer, ref at);
+            string text = null;
+            for (int i = 0; i < 3; i++)
+            {
+                int n = ReadInt(answer, ref at);
+                text = System.Text.Encoding.BigEndianUnicode.GetString(answer, at, 2 * n);
+                at += 2 * n;
+            }
+            Assert.Equal("sales and costs", text);
+        }
     }
 }

@@ -389,7 +389,7 @@ namespace cytanor.viewer.archive.search
 									// Context that runs past the current run moves i3 forward.
 									// This also ends the outer loop, so no run is drawn twice.
 									i3 = num2 + 1;
-									searchableText = array[num2];
+									searchableText = array[i3];
 								}
 								after.Append((string)this.tokens.get(tokenIndex));
 								tokenIndex++;
