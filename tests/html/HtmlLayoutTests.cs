@@ -99,6 +99,16 @@ namespace tests.html
         }
 
         [Fact]
+        public void ACachedValueIsReadFromTheAncestorThatHoldsIt()
+        {
+            SolrivikHtmlDocument doc = Parse("<div style=\"background-color: #ff0000\"><p style=\"background-color: inherit\">x</p></div>");
+            new cytanor.html.css.NewStyleResolver().fillAttributesNonLocked(doc.getDefaultRootElement());
+            Element p = doc.getDefaultRootElement().getElement(0).getElement(0).getElement(0);
+            var color = (cytanor.html.parser.converter.ColorValue)cytanor.html.css.NewStyleResolver.getAttributeValue(p, cytanor.html.finder.AttributeFinder.BACKGROUND_COLOR);
+            Assert.Equal(0xff0000, color.getValue().getRGB() & 0xffffff);
+        }
+
+        [Fact]
         public void RgbColourComponentsOutOfRangeAreClamped()
         {
             SolrivikHtmlDocument doc = Parse("<p style=\"color: rgb(300, 0, -20)\">x</p>");

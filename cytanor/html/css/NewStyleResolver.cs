@@ -281,7 +281,7 @@ namespace cytanor.html.css
 					}
 					if (attributes.isDefined(attribute))
 					{
-						object value = elem.getAttributes().getAttribute(attribute);
+						object value = attributes.getAttribute(attribute);
 						if (value == AttributeValue.INHERIT)
 						{
 							element = element.getParentElement();
