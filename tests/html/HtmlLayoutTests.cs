@@ -109,6 +109,15 @@ namespace tests.html
         }
 
         [Fact]
+        public void AnImportantOverflowKeepsItsFlagWhenTheSameKeywordIsUsedWithoutIt()
+        {
+            SolrivikHtmlDocument doc = Parse("<div style=\"overflow: hidden !important\">a</div><div style=\"overflow: hidden\">b</div>");
+            Element first = doc.getDefaultRootElement().getElement(0).getElement(0);
+            var overflow = (cytanor.html.parser.converter.AttributeValue)cytanor.html.css.StyleResolver.getAttributeValue(first, cytanor.html.finder.AttributeFinder.OVERFLOW);
+            Assert.True(overflow.isImportant());
+        }
+
+        [Fact]
         public void RgbColourComponentsOutOfRangeAreClamped()
         {
             SolrivikHtmlDocument doc = Parse("<p style=\"color: rgb(300, 0, -20)\">x</p>");

@@ -13,7 +13,7 @@ namespace cytanor.html.parser.converter
 {
 	/// <summary>
 	/// Maps CSS position keywords to shared instances; parsing never builds a new object, so every
-	/// parsed value of one keyword is the same cached instance.
+	/// parsed value of one keyword is the same cached instance (an important one is stored as a copy).
 	/// </summary>
 	public class Position : SingleAttributeValue
 	{

@@ -35,6 +35,12 @@ namespace cytanor.html.parser.converter
 			AttributeValue attributeValue = parseCssValue(valueStr, num != 0);
 			if (attributeValue != null)
 			{
+				// Keyword parsers such as Overflow and Position hand out one shared instance per
+				// keyword, so an important value is marked on a copy and the shared one stays as is.
+				if (num != 0 && attributeValue is SingleAttributeValue)
+				{
+					attributeValue = (AttributeValue)((SingleAttributeValue)attributeValue).MemberwiseClone();
+				}
 				// Importance is set again here because some subclasses, such as WhiteSpace, do not
 				// record it when parsing.
 				attributeValue.setImportant(num != 0);
