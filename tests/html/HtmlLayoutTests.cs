@@ -118,6 +118,15 @@ namespace tests.html
         }
 
         [Fact]
+        public void AMissingFirstFontFallsBackToTheGenericFamilyAfterIt()
+        {
+            SolrivikHtmlDocument doc = Parse("<p style=\"font-family: NoSuchFont, sans-serif\">x</p>");
+            Element p = doc.getDefaultRootElement().getElement(0).getElement(0);
+            var family = (cytanor.html.parser.converter.FontFamily)cytanor.html.css.StyleResolver.getAttributeValue(p, cytanor.html.finder.AttributeFinder.FONT_FAMILY);
+            Assert.Contains(family.getFamily(), java.awt.GraphicsEnvironment.getLocalGraphicsEnvironment().getAvailableFontFamilyNames(), System.StringComparer.OrdinalIgnoreCase);
+        }
+
+        [Fact]
         public void RgbColourComponentsOutOfRangeAreClamped()
         {
             SolrivikHtmlDocument doc = Parse("<p style=\"color: rgb(300, 0, -20)\">x</p>");

@@ -76,6 +76,7 @@ namespace cytanor.html.parser.converter
 			// or failing that the first non-empty name, is used as the fallback.
 			int flag = important ? 1 : 0;
 			String symbolic = null;
+			String first = null;
 			if (java.lang.String.instancehelper_equalsIgnoreCase("inherit", value))
 			{
 				attrs.addAttribute((Object)attr, (Object)AttributeValue.INHERIT);
@@ -105,14 +106,16 @@ namespace cytanor.html.parser.converter
 						attrs.addAttribute(attr, fontFamily);
 						return true;
 					}
-					// Only the first non-empty entry sets the fallback; later entries never
-					// replace it.
+					// The first generic mapping found is the fallback; the first non-empty entry
+					// is kept for a list without one.
 					if (symbolic == null)
 						symbolic = this.getSymbolicFont(str);
-					if (symbolic == null)
-						symbolic = str;
+					if (first == null)
+						first = str;
 				}
 			}
+			if (symbolic == null)
+				symbolic = first;
 			if (symbolic != null)
 			{
 				FontFamily fontFamily = new FontFamily();
