@@ -237,6 +237,7 @@ namespace cytanor.html.parser.converter
 			this.family = family;
 			this.setString(family);
 			String symbolic = null;
+			String first = null;
 			String[] strArray = java.lang.String.instancehelper_split(family, ",");
 			for (int index = 0; index < strArray.Length; ++index)
 			{
@@ -255,11 +256,13 @@ namespace cytanor.html.parser.converter
 					{
 						if (symbolic == null)
 							symbolic = this.getSymbolicFont(str);
-						if (symbolic == null)
-							symbolic = str;
+						if (first == null)
+							first = str;
 					}
 				}
 			}
+			if (symbolic == null)
+				symbolic = first;
 			if (symbolic == null)
 				return;
 			this.setFamily(symbolic);
