@@ -67,7 +67,7 @@ namespace cytanor.report
 			// RK encoding of the value times 100: the upper 30 bits of the double, with bit 0 set
 			// to tell Excel to divide by 100. Only the high 32 bits of the double are kept, so the
 			// value must have few mantissa bits. The caller only passes values that were already
-			// scaled by 100 and are whole, for example 12.5 becomes 1250.
+			// scaled by 100, are whole and lose no bits here, for example 12.5 becomes 1250.
 			int rkValue = (int)(bits >> 32 & -4L) | 1;
 			ms.writeInversShort(638);
 			ms.writeInversShort(10);
@@ -388,10 +388,11 @@ namespace cytanor.report
 						try
 						{
 							// A float with at most two decimals is sent as a compact RK value
-							// scaled by 100. Anything else goes out as a full double.
+							// scaled by 100 when the scaled double fits the RK's 30 high bits (its
+							// low 34 bits are zero). Anything else goes out as a full double.
 							float scaled = floatValue * 100f;
 							int truncated = (int)scaled;
-							if (java.lang.Math.abs(scaled - truncated) < 1e-06)
+							if (java.lang.Math.abs(scaled - truncated) < 1e-06 && (java.lang.Double.doubleToLongBits(scaled) & 0x3FFFFFFFFL) == 0)
 							{
 								WriteFloat(ms, scaled);
 								written = true;

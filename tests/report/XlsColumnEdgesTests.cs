@@ -3,7 +3,7 @@ using Xunit;
 namespace tests.report
 {
     // Column edges of the XLS export's sheet layout: an edge near an existing one shares its column, and an element's
-    // right edge never snaps onto the edge it must stay apart from (its own left edge).
+    // right edge never snaps onto the edge it must stay apart from (its own left edge). A float cell keeps its cents.
     public class XlsColumnEdgesTests
     {
         [Fact]
@@ -20,6 +20,19 @@ namespace tests.report
             Assert.Equal(1, columns.IndexOf(1080));
             Assert.Equal(0, columns.IndexAtOrBefore(1050));
             Assert.Equal(-1, columns.IndexAtOrBefore(999));
+        }
+
+        // A float amount whose cents need more bits than an RK record keeps (12345678 hundredths) keeps its cents.
+        [Fact]
+        public void FloatCellKeepsTheCentsOfASixDigitAmount()
+        {
+            var ms = new cytanor.shared.utils.MemoryStream();
+            new cytanor.report.ExcelCell(1, 1, new[] { 15 }, 6, java.lang.Float.valueOf(123456.78f)).WriteCell(ms);
+            byte[] record = ms.toByteArray();
+            double value = System.BitConverter.ToUInt16(record, 0) == 0x27E
+                ? System.BitConverter.Int64BitsToDouble((long)(System.BitConverter.ToInt32(record, 10) & ~3) << 32) / 100
+                : System.BitConverter.ToDouble(record, 10);
+            Assert.Equal(123456.78, value, 2);
         }
     }
 }
