@@ -313,7 +313,7 @@ internal static int NextEmbeddingIndex(ReportRendererBase report)
 			box.setX2(boxX + boxWidth);
 			box.setY2(boxY + boxHeight);
 			this.AttachElement(box);
-			this.OnElementAdded(this.owner, boxY);
+			this.OnElementAdded(this.owner, boxY + boxHeight);
 			return box;
 		}
 
@@ -424,7 +424,7 @@ internal static int NextEmbeddingIndex(ReportRendererBase report)
 			line.LeftLineStyle = 1;
 			line.TopLineStyle = 0;
 			this.AttachElement(line);
-			this.OnElementAdded(this.owner, ypos);
+			this.OnElementAdded(this.owner, ypos + length);
 			return line;
 		}
 

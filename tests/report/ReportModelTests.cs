@@ -4,7 +4,8 @@ using Xunit;
 
 namespace tests.report
 {
-    // Editing a report through the API: moving the parts of a text's paragraph and the elements of a section.
+    // Editing a report through the API: moving the parts of a text's paragraph and the elements of a section, and
+    // the section growing to hold what is added.
     public class ReportModelTests
     {
         // Parts a, b, c: the first moved before the end (position 3) of its own paragraph gives b, c, a.
@@ -35,6 +36,17 @@ namespace tests.report
             header.moveElement(text, details);
             Assert.Empty(header.getElements());
             Assert.Equal(new Element[] { text }, details.getElements());
+        }
+
+        // A box 3000 high at y 100 grows its section to 3100, and a vertical line 3500 long at y 200 to 3700.
+        [Fact]
+        public void BoxAndVerticalLineGrowTheirSectionToTheirBottom()
+        {
+            var section = RenderDataCache.createEmptyEngine("java").getArea(Engine.REPORT_HEADER).getSection(0);
+            section.addBox(0, 100, 4000, 3000);
+            Assert.Equal(3100, section.getHeight());
+            section.addVerticalLine(0, 200, 3500);
+            Assert.Equal(3700, section.getHeight());
         }
     }
 }
