@@ -149,6 +149,30 @@ namespace tests.html
             }
         }
 
+        // A pane that notes the addresses a form submit loads instead of loading them.
+        private sealed class Pages : javax.swing.JEditorPane
+        {
+            internal readonly System.Collections.Generic.List<string> Loaded = new System.Collections.Generic.List<string>();
+            public override void setPage(java.net.URL page) => Loaded.Add(page.toString());
+        }
+
+        // Submitting a form twice in the same view loads its action with that submit's query each time.
+        [Fact]
+        public void FormSubmittedTwiceLoadsItsActionWithOneQueryEachTime()
+        {
+            WithDisplay(() => OnEdt.Run(() =>
+            {
+                var pane = new Pages();
+                pane.setEditorKit(new cytanor.html.SolrivikHtmlEditorKit());
+                pane.setDocument(HtmlLayoutTests.Parse("<form action=\"http://localhost/find\"><input name=\"q\" value=\"a\" style=\"width:50px\"><input type=\"submit\" style=\"width:50px\"></form>"));
+                pane.getUI().getRootView(pane).setSize(400, 200);
+                var button = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<javax.swing.JButton>(pane.getComponents()));
+                button.doClick();
+                button.doClick();
+                Assert.Equal(new[] { "http://localhost/find?q=a", "http://localhost/find?q=a" }, pane.Loaded);
+            }));
+        }
+
         // The toolbar moves to another HTML pane, whether it was made for an editor or for a text pane.
         [Fact]
         public void ToolBarSwitchesToAnotherHtmlPane()

@@ -181,26 +181,27 @@ public class Form : Object, ActionListener, EventListener, KeyListener
         str = null;
       }
       string target = str == null ? "" : "?" + str;
+      object address;
       // A missing action or "_self" makes the target only the query suffix, which resolves against
       // the document base.
       if (this.target == null || String.instancehelper_equals("_self", Object.instancehelper_toString(this.target)))
       {
-        // The result is stored back into the target field, so a second submit appends a second
-        // query to the first one.
-        this.target = target;
+        // The address is kept apart from the target field, so a second submit adds its query to
+        // the action again, not to the first query.
+        address = target;
       }
       else
       {
         if (this.target is UrlValue)
-          this.target = (object) (((UrlValue) this.target).getUrl() + target);
+          address = (object) (((UrlValue) this.target).getUrl() + target);
         else
-          this.target = (object) (Object.instancehelper_toString(this.target) + target);
+          address = (object) (Object.instancehelper_toString(this.target) + target);
       }
       try
       {
         // Relative targets are resolved against the document base; a bad address or load failure
         // is only logged.
-        URL url = new URL(this.getDocument().getBase(), Object.instancehelper_toString(this.target));
+        URL url = new URL(this.getDocument().getBase(), Object.instancehelper_toString(address));
         editor.setPage(url);
       }
       catch (IOException ex)
