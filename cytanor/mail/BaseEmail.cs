@@ -415,15 +415,21 @@ namespace cytanor.mail
 				authenticationFailedHook(e2, transport, session, p);
 			}
 			// Every message returned by willSend goes out over the one open transport, each to the
-			// recipients stored in that message.
-			java.util.Collection collection = willSend(m, session);
-			java.util.Iterator iterator = collection.iterator();
-			while (iterator.hasNext())
+			// recipients stored in that message. The transport is closed even when a send fails.
+			try
 			{
-				MimeMessage mimeMessage = (MimeMessage)iterator.next();
-				transport.sendMessage(mimeMessage, mimeMessage.getAllRecipients());
+				java.util.Collection collection = willSend(m, session);
+				java.util.Iterator iterator = collection.iterator();
+				while (iterator.hasNext())
+				{
+					MimeMessage mimeMessage = (MimeMessage)iterator.next();
+					transport.sendMessage(mimeMessage, mimeMessage.getAllRecipients());
+				}
 			}
-			transport.close();
+			finally
+			{
+				transport.close();
+			}
 			return null;
 		}
 

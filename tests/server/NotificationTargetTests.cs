@@ -39,6 +39,32 @@ namespace tests.server
             }
         }
 
+        // A test mail whose recipient the mail server refuses still ends its SMTP connection (QUIT or close).
+        [Fact]
+        public void ATestMailToARefusedRecipientReleasesTheConnection()
+        {
+            ServerSetup.Start();
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var released = System.Threading.Tasks.Task.Run(() =>
+            {
+                using var client = listener.AcceptTcpClient();
+                client.ReceiveTimeout = 10000;
+                var reader = new System.IO.StreamReader(client.GetStream());
+                var writer = new System.IO.StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                writer.WriteLine("220 test");
+                string line;
+                while ((line = reader.ReadLine()) != null && !line.StartsWith("QUIT"))
+                    writer.WriteLine(line.StartsWith("RCPT") ? "550 no such user" : "250 ok");
+                return true;
+            });
+            var probe = new cytanor.mail.MailServerProbe("s", "m").setSmtpHost("127.0.0.1").setSmtpPort(((System.Net.IPEndPoint)listener.LocalEndpoint).Port)
+                .setAuthenticationMethod(cytanor.mail.MailAuthenticationMethod.NONE).setSender("a@example.com").setEmailRecipient("b@example.com");
+            Assert.Equal(cytanor.mail.MailServerProbeResult.Status.LOGIN_FAILURE_SMTP, probe.probe().getStatus());
+            Assert.True(released.Wait(5000));
+            listener.Stop();
+        }
+
         private static bool WaitUntil(Func<bool> condition)
         {
             for (int i = 0; i < 100 && !condition(); i++)
