@@ -411,8 +411,8 @@ namespace cytanor.mail
 			catch (AuthenticationFailedException e2)
 			{
 				// The default hook rethrows, which ends the send. An override that returns instead
-				// lets sending go on with the same transport, session and properties.
-				authenticationFailedHook(e2, transport, session, p);
+				// ends the send with the hook's result, and no message is sent.
+				return authenticationFailedHook(e2, transport, session, p);
 			}
 			// Every message returned by willSend goes out over the one open transport, each to the
 			// recipients stored in that message. The transport is closed even when a send fails.

@@ -65,6 +65,34 @@ namespace tests.server
             listener.Stop();
         }
 
+        // A test mail to a server that refuses the login without STARTTLS but takes it when the retry asks for it
+        // reports that STARTTLS is required.
+        [Fact]
+        public void ATestMailWhoseLoginNeedsStartTlsSaysSo()
+        {
+            ServerSetup.Start();
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    using var client = listener.AcceptTcpClient();
+                    client.ReceiveTimeout = 10000;
+                    var reader = new System.IO.StreamReader(client.GetStream());
+                    var writer = new System.IO.StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                    writer.WriteLine("220 test");
+                    string line;
+                    while ((line = reader.ReadLine()) != null && !line.StartsWith("QUIT"))
+                        writer.WriteLine(line.StartsWith("EHLO") ? "250-test\r\n250 AUTH PLAIN" : !line.StartsWith("AUTH") ? "250 ok" : i == 0 ? "535 refused" : "235 ok");
+                }
+            });
+            var probe = new cytanor.mail.MailServerProbe("s", "m").setSmtpHost("127.0.0.1").setSmtpPort(((System.Net.IPEndPoint)listener.LocalEndpoint).Port)
+                .setAuthenticationMethod(cytanor.mail.MailAuthenticationMethod.SMTP).setUser("u").setPassword("p").setSender("a@example.com").setEmailRecipient("b@example.com");
+            Assert.Equal(cytanor.mail.MailServerProbeResult.Status.STARTTLS_REQUIRED, probe.probe().getStatus());
+            listener.Stop();
+        }
+
         private static bool WaitUntil(Func<bool> condition)
         {
             for (int i = 0; i < 100 && !condition(); i++)
