@@ -536,11 +536,11 @@ namespace cytanor.report.renderer.xlsx {
                 int columnOffset = 0;
                 int rowOffset = 0;
                 if (this.shapeType != ShapeType.LineShape || this.shapeType == ShapeType.LineShape && this.height == 0) {
-                    if (firstColumn == lastColumn) {
+                    if (firstColumn == lastColumn && startCell != null && endCell != null) {
                         columnOffset = (endCell.GetAnchorColumn() - startCell.GetAnchorRow()) * 635;
                     }
                 }
-                if (this.shapeType == ShapeType.LineShape && this.height == 0 && firstColumn != lastColumn && this.boundsX + this.boundsWidth > endCell.GetAnchorRow()) {
+                if (this.shapeType == ShapeType.LineShape && this.height == 0 && firstColumn != lastColumn && endCell != null && this.boundsX + this.boundsWidth > endCell.GetAnchorRow()) {
                     columnOffset = (this.boundsX + this.boundsWidth - endCell.GetAnchorRow()) * 635;
                 }
                 if (firstBand == lastBand && startCell != null && endCell != null) {
