@@ -120,6 +120,19 @@ namespace tests.render
             Assert.Contains("(Grüße Ørsted café)", ReportRun.File(ReportRun.Render(engine)));
         }
 
+        // Text stacked one character under the other (glyphs turned right) shows each character in a literal of its
+        // own, the parentheses with their escape.
+        [Fact]
+        public void PostScriptStacksParenthesesInWellFormedLiterals()
+        {
+            var engine = RenderDataCache.createEmptyEngine("ps");
+            var text = engine.getArea(Engine.REPORT_HEADER).getSection(0).addText(0, 0, 400, 3000);
+            text.addParagraph().addTextPart("f(x)");
+            text.setGlyphOrientation(1);
+            var ps = ReportRun.File(ReportRun.Render(engine));
+            Assert.Equal(new[] { "f", @"\(", "x", @"\)" }, Regex.Matches(ps, @"q  \(((?:\\.|[^\\)])*)\) ").Select(m => m.Groups[1].Value));
+        }
+
         // The sales report with a 3-D bar chart of the amounts by name in its report footer.
         private static (Engine engine, StandardPlot plot) ChartReport(string format)
         {

@@ -727,7 +727,7 @@ namespace cytanor.report.renderer.postscript
 				}
 				else
 				{
-					ms.writeString((new StringBuilder().append(" (").append(chars[i]).append(") ")
+					ms.writeString((new StringBuilder().append(" (").append(chars[i] == '(' || chars[i] == ')' || chars[i] == '\\' ? "\\" : "").append(chars[i]).append(") ")
 						.toString()) ?? "");
 				}
 
@@ -954,7 +954,8 @@ namespace cytanor.report.renderer.postscript
 			string fontKey = stringBuilder.toString();
 			// Text drawn in a font that is not embedded is sent as a literal string. The euro sign
 			// becomes 'E', any other character above 255 becomes 0, and '(', ')' and '\' get a
-			// backslash so the PostScript string stays well formed.
+			// backslash so the PostScript string stays well formed (in the stacked modes, which show
+			// each character in a literal of its own, WriteRotatedText adds it there).
 			if (fontResources.GetFontNames() == null || fontResources.GetFontNames() != null && !fontResources.GetFontKeys().contains(fontKey))
 			{
 				StringBuilder escaped = new StringBuilder();
@@ -976,7 +977,10 @@ namespace cytanor.report.renderer.postscript
 					case 41:
 					case 40:
 					case 92:
-						escaped.append("\\");
+						if (textMode == 4)
+						{
+							escaped.append("\\");
+						}
 						break;
 					}
 
