@@ -56,6 +56,7 @@ namespace tests.formula
         [InlineData("ToText(PV(0, 10, -100), \"0.00\")", "report", "1000.00")]
         [InlineData("ToText(PPmt(0.1, 1, 3, 1000, 0, 1), \"0.00\")", "report", "-365.56")]
         [InlineData("ToText(Pmt(0, 4, 1000), \"0.00\")", "report", "-250.00")]
+        [InlineData("ToText(IsNull(Pmt(0.1, 2, Pmt(0.1, 0, 1000))) and IsNull(IPmt(0.1, 1, 2, Pmt(0.1, 0, 1000))) and IsNull(PPmt(0.1, 1, 2, Pmt(0.1, 0, 1000))))", "report", "true")]
         [InlineData("ToText(DDB(1000, 500, 5, 2), \"0.00\")", "report", "100.00")]
         public void FunctionsPrintTheirValues(string formula, string section, string expected)
         {

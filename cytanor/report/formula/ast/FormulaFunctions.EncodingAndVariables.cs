@@ -232,7 +232,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
 
 	private object InterestPayment(object obj, object obj2, object obj3, object obj4, object obj5, object obj6)
 	{
-		if (obj == null || obj2 == null || obj3 == null)
+		if (obj == null || obj2 == null || obj3 == null || obj4 == null)
 		{
 			return null;
 		}

@@ -166,7 +166,7 @@ namespace cytanor.report.formula.ast
 
 		private object Payment(object obj1, object obj2, object obj3, object obj4, object obj5)
 		{
-			if (obj1 == null || obj2 == null)
+			if (obj1 == null || obj2 == null || obj3 == null)
 			{
 				return null;
 			}

@@ -62,7 +62,7 @@ namespace cytanor.report.formula.ast
 		/// </summary>
 		private object PrincipalPayment(object rateValue, object periodValue, object periodsValue, object presentValue, object futureValue, object typeValue)
 		{
-			if (rateValue == null || periodValue == null || periodsValue == null)
+			if (rateValue == null || periodValue == null || periodsValue == null || presentValue == null)
 			{
 				return null;
 			}
