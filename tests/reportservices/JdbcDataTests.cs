@@ -83,6 +83,29 @@ namespace tests.reportservices
             Assert.DoesNotContain(null, entries.toArray());
         }
 
+        // At the pool's limit of one, a connection given back while another caller is on its way to the wait (held
+        // here at the wait lock) notifies no one: the caller takes that idle connection instead of waiting out the 30 s.
+        [Fact]
+        public void PoolHandsOutAConnectionGivenBackJustBeforeTheCallerWaits()
+        {
+            var pool = new cytanor.report.pool.InternalConnectionPool();
+            cytanor.report.pool.InternalConnectionPool.SetMaxConnections(pool, 1);
+            cytanor.report.pool.InternalConnectionPool.SetLoginTimeout(pool, 30000);
+            var props = new java.util.Properties();
+            props.setProperty("user", "postgres");
+            var first = pool.getConnection("org.postgresql.Driver", Url, props);
+            cytanor.report.pool.PoolConnection second = null;
+            var caller = new System.Threading.Thread(() => second = pool.getConnection("org.postgresql.Driver", Url, props)) { IsBackground = true };
+            lock (cytanor.report.pool.InternalConnectionPool.GetWaitLock(pool))
+            {
+                caller.Start();
+                while ((caller.ThreadState & System.Threading.ThreadState.WaitSleepJoin) == 0) System.Threading.Thread.Sleep(10);
+                first.close();
+            }
+            Assert.True(caller.Join(10000));
+            second.closeNativeConnection();
+        }
+
         // An Informix data factory scans the identifier quote string when its data source connects, and keeps the
         // driver's quote (here PostgreSQL's ") in its configuration, which quoteIdentifier then uses.
         [Fact]

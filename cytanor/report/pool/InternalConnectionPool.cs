@@ -243,6 +243,13 @@ namespace cytanor.report.pool
 					long num3 = 0L;
 					lock (this.waitLock)
 					{
+						// An entry released between the search above and taking this lock sent its notify
+						// before anyone waited, so the search is repeated under the lock first.
+						poolConnection = this.FindIdleConnection(arrayList);
+						if (poolConnection != null)
+						{
+							return poolConnection;
+						}
 						// Waits while the data source is at its limit. A login timeout of 0 waits
 						// with no time limit. A max of 0 set meanwhile ends the wait. For example,
 						// with a 10000 ms timeout, a wake-up after 4000 ms waits again for at most
