@@ -24,5 +24,19 @@ namespace tests.viewer
             name.setValues(new SinglePromptValue("Smith", "", 11));
             Assert.Equal("Smith", ((PromptPanel)ViewerHelpers.CreatePrompt(null, name)).getText());
         }
+
+        // The check of entered parameter values: text a number parameter cannot take becomes that parameter's error.
+        [Fact]
+        public void AValueTheReportRefusesIsThatParametersError()
+        {
+            string report = System.IO.Path.GetTempFileName();
+            var engine = cytanor.report.RenderDataCache.createEmptyEngine("java");
+            engine.getFields().addPromptField("amount", "Amount", cytanor.report.Field.NUMBER);
+            cytanor.report.RenderDataCache.saveEngine(new java.io.File(report), engine);
+            var query = new cytanor.report.prompt.DefaultValuesQuery { reportProps = new java.util.HashMap(), promptValues = new java.util.HashMap() };
+            query.reportProps.put("report", new java.io.File(report).toURI().toString());
+            query.promptValues.put("amount", "abc");
+            Assert.True(new cytanor.report.prompt.PromptManager().validate(query).containsKey("amount"));
+        }
     }
 }

@@ -315,11 +315,10 @@ namespace cytanor.report.prompt
 					{
 						continue;
 					}
-					// Outside the try, so a failure to set a value leaves this method instead of
-					// becoming a map entry.
-					reportGenerator.setPrompt(text, (string)e.getValue());
 					try
 					{
+						// A value the generator refuses to set becomes this prompt's map entry.
+						reportGenerator.setPrompt(text, (string)e.getValue());
 						object value = promptField.getValue();
 						promptField.setPromptValue(value);
 						int defaultValueCount = promptField.getDefaultValueCount();
