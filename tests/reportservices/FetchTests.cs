@@ -60,5 +60,19 @@ namespace tests.reportservices
             Assert.False(CycleDetector.containsUnidirectionalCycle(new JoinGraph().Add("A", "B", false).Add("B", "C", false).Add("C", "A", false)));
             Assert.True(CycleDetector.containsUnidirectionalCycle(new JoinGraph().Add("A", "B", false).Add("B", "C", true).Add("C", "A", false)));
         }
+
+        // The render's timer credits the CPU time gathered so far to the sub execution total once: a second switch
+        // before the next slice adds nothing.
+        [Fact]
+        public void SubExecutionTimeIsCreditedOnce()
+        {
+            var timer = new cytanor.report.renderer.@base.EngineTimer();
+            for (var spin = System.Diagnostics.Stopwatch.StartNew(); spin.ElapsedMilliseconds < 50;) { }
+            timer.SwitchExecutionPhase(false);
+            long once = timer.getSubExecutionCpuTime();
+            timer.SwitchExecutionPhase(false);
+            Assert.True(once > 0);
+            Assert.Equal(once, timer.getSubExecutionCpuTime());
+        }
     }
 }

@@ -46,7 +46,7 @@ namespace cytanor.report.renderer.@base
 		private static java.lang.management.ThreadMXBean threadBean;
 
 		// CPU time gathered from threads whose timer was stopped; drained into a phase total by
-		// TakeCpuSlice or added by SwitchExecutionPhase.
+		// TakeCpuSlice or SwitchExecutionPhase.
 		private long accumulatedCpuTime;
 
 		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
@@ -154,8 +154,6 @@ namespace cytanor.report.renderer.@base
 			StopThreadTimer();
 			if (mainExecution)
 			{
-				// The accumulator is read, not reset, so CPU time already credited stays in it
-				// until the next TakeCpuSlice.
 				mainExecutionCpuTime += ByteCodeHelper.VolatileRead(ref accumulatedCpuTime);
 				// Execution wall time is measured only on the main path and covers everything
 				// since the previous boundary.
@@ -165,6 +163,8 @@ namespace cytanor.report.renderer.@base
 			{
 				subExecutionCpuTime += ByteCodeHelper.VolatileRead(ref accumulatedCpuTime);
 			}
+			// Emptied once credited, so a second switch before the next slice credits nothing twice.
+			ByteCodeHelper.VolatileWrite(ref accumulatedCpuTime, 0L);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
