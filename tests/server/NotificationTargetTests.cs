@@ -39,43 +39,15 @@ namespace tests.server
             }
         }
 
-        // A test mail whose recipient the mail server refuses still ends its SMTP connection (QUIT or close).
-        [Fact]
-        public void ATestMailToARefusedRecipientReleasesTheConnection()
+        // A mail server on a free local port for the given number of connections: it greets, answers each command
+        // line with reply(connection, line) until QUIT or the end of the connection, and its task then ends.
+        private static (int port, System.Threading.Tasks.Task done) MailServer(int connections, Func<int, string, string> reply)
         {
-            ServerSetup.Start();
             var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             listener.Start();
-            var released = System.Threading.Tasks.Task.Run(() =>
+            var done = System.Threading.Tasks.Task.Run(() =>
             {
-                using var client = listener.AcceptTcpClient();
-                client.ReceiveTimeout = 10000;
-                var reader = new System.IO.StreamReader(client.GetStream());
-                var writer = new System.IO.StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
-                writer.WriteLine("220 test");
-                string line;
-                while ((line = reader.ReadLine()) != null && !line.StartsWith("QUIT"))
-                    writer.WriteLine(line.StartsWith("RCPT") ? "550 no such user" : "250 ok");
-                return true;
-            });
-            var probe = new cytanor.mail.MailServerProbe("s", "m").setSmtpHost("127.0.0.1").setSmtpPort(((System.Net.IPEndPoint)listener.LocalEndpoint).Port)
-                .setAuthenticationMethod(cytanor.mail.MailAuthenticationMethod.NONE).setSender("a@example.com").setEmailRecipient("b@example.com");
-            Assert.Equal(cytanor.mail.MailServerProbeResult.Status.LOGIN_FAILURE_SMTP, probe.probe().getStatus());
-            Assert.True(released.Wait(5000));
-            listener.Stop();
-        }
-
-        // A test mail to a server that refuses the login without STARTTLS but takes it when the retry asks for it
-        // reports that STARTTLS is required.
-        [Fact]
-        public void ATestMailWhoseLoginNeedsStartTlsSaysSo()
-        {
-            ServerSetup.Start();
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            System.Threading.Tasks.Task.Run(() =>
-            {
-                for (int i = 0; i < 2; i++)
+                for (int i = 0; i < connections; i++)
                 {
                     using var client = listener.AcceptTcpClient();
                     client.ReceiveTimeout = 10000;
@@ -84,13 +56,35 @@ namespace tests.server
                     writer.WriteLine("220 test");
                     string line;
                     while ((line = reader.ReadLine()) != null && !line.StartsWith("QUIT"))
-                        writer.WriteLine(line.StartsWith("EHLO") ? "250-test\r\n250 AUTH PLAIN" : !line.StartsWith("AUTH") ? "250 ok" : i == 0 ? "535 refused" : "235 ok");
+                        writer.WriteLine(reply(i, line));
                 }
+                listener.Stop();
             });
-            var probe = new cytanor.mail.MailServerProbe("s", "m").setSmtpHost("127.0.0.1").setSmtpPort(((System.Net.IPEndPoint)listener.LocalEndpoint).Port)
+            return (((System.Net.IPEndPoint)listener.LocalEndpoint).Port, done);
+        }
+
+        // A test mail whose recipient the mail server refuses still ends its SMTP connection (QUIT or close).
+        [Fact]
+        public void ATestMailToARefusedRecipientReleasesTheConnection()
+        {
+            ServerSetup.Start();
+            var (port, released) = MailServer(1, (_, line) => line.StartsWith("RCPT") ? "550 no such user" : "250 ok");
+            var probe = new cytanor.mail.MailServerProbe("s", "m").setSmtpHost("127.0.0.1").setSmtpPort(port)
+                .setAuthenticationMethod(cytanor.mail.MailAuthenticationMethod.NONE).setSender("a@example.com").setEmailRecipient("b@example.com");
+            Assert.Equal(cytanor.mail.MailServerProbeResult.Status.LOGIN_FAILURE_SMTP, probe.probe().getStatus());
+            Assert.True(released.Wait(5000));
+        }
+
+        // A test mail to a server that refuses the login without STARTTLS but takes it when the retry asks for it
+        // reports that STARTTLS is required.
+        [Fact]
+        public void ATestMailWhoseLoginNeedsStartTlsSaysSo()
+        {
+            ServerSetup.Start();
+            var (port, _) = MailServer(2, (i, line) => line.StartsWith("EHLO") ? "250-test\r\n250 AUTH PLAIN" : !line.StartsWith("AUTH") ? "250 ok" : i == 0 ? "535 refused" : "235 ok");
+            var probe = new cytanor.mail.MailServerProbe("s", "m").setSmtpHost("127.0.0.1").setSmtpPort(port)
                 .setAuthenticationMethod(cytanor.mail.MailAuthenticationMethod.SMTP).setUser("u").setPassword("p").setSender("a@example.com").setEmailRecipient("b@example.com");
             Assert.Equal(cytanor.mail.MailServerProbeResult.Status.STARTTLS_REQUIRED, probe.probe().getStatus());
-            listener.Stop();
         }
 
         private static bool WaitUntil(Func<bool> condition)
