@@ -190,6 +190,13 @@ namespace tests.html
         }
 
         [Fact]
+        public void ATransformedBoxThatClipsLeavesTheBoxesAfterItUnclipped()
+        {
+            HtmlRootView root = Layout(Parse("<body style=\"margin:0\"><div style=\"overflow:hidden; transform:translateX(1px); height:10px\"></div><div style=\"height:10px; background-color:#0000ff\"></div></body>"), 100);
+            Assert.Equal(0x0000ff, Paint(root, 100, 40).getRGB(50, 15) & 0xffffff);
+        }
+
+        [Fact]
         public void RepeatedBackgroundAlsoFillsTheBoxLeftOfAndAboveItsPositionedOrigin()
         {
             // A red 4x4 tile placed 3px into a 10x10 box repeats both ways, so it covers the whole box.

@@ -2089,7 +2089,8 @@ namespace cytanor.html.views
 		/// <summary>
 		/// Painting order: own box and background, floats at level 0, in-flow children, then floats
 		/// at levels 1 and 3. Overflow 2 clips to the box. A transform paints through a copied
-		/// Graphics, which is disposed at the end. The original clip is restored last.
+		/// Graphics, which is disposed at the end. The original clip is restored last, on the
+		/// caller's Graphics.
 		/// </summary>
 		public override void paint(Graphics g, Shape allocation)
 		{
@@ -2119,6 +2120,7 @@ namespace cytanor.html.views
 				}
 			}
 			AffineTransform transform = this.getTransform(bounds, false, false);
+			Graphics original = g;
 			if (transform != null)
 			{
 				Graphics2D graphics2D = (Graphics2D)g.create();
@@ -2209,7 +2211,7 @@ namespace cytanor.html.views
 			}
 			if (clipped)
 			{
-				g.setClip(oldClip);
+				original.setClip(oldClip);
 			}
 		}
 
