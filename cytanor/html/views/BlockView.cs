@@ -1686,7 +1686,7 @@ namespace cytanor.html.views
 			for (int i = 0; i < this.getViewCount(); i++)
 			{
 				BoxView boxView = (BoxView)this.getView(i);
-				if (boxView.isBlock() && boxView.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) != HTML.Tag.IMPLIED)
+				if (boxView.isBlock() && boxView.getElement().getAttributes().getAttribute(StyleConstants.NameAttribute) == HTML.Tag.IMPLIED)
 				{
 					View[] children = ViewUtils.getChildren(boxView);
 					this.replace(i, 1, children);
