@@ -1538,7 +1538,7 @@ namespace cytanor.html.views
 				}
 				while (ancestor != parentViewElement && ancestor != null)
 				{
-					List ancestorChanges = this.getChangesForElement(e, this.getElement());
+					List ancestorChanges = this.getChangesForElement(e, ancestor);
 					if (changes == null)
 					{
 						changes = ancestorChanges;
