@@ -197,6 +197,14 @@ namespace tests.html
         }
 
         [Fact]
+        public void ARuleWithAPercentageWidthIsPaintedThatShareOfTheWidth()
+        {
+            // Half of 100px covers x 30 whether the rule sits left or centred; a quarter does not.
+            java.awt.image.BufferedImage image = Paint(Layout(Parse("<body style=\"margin:0\"><hr style=\"width:50%; height:4px; margin:0; background-color:#0000ff\"></body>"), 100), 100, 40);
+            Assert.Contains(System.Linq.Enumerable.Range(0, 40), y => (image.getRGB(30, y) & 0xffffff) == 0x0000ff);
+        }
+
+        [Fact]
         public void RepeatedBackgroundAlsoFillsTheBoxLeftOfAndAboveItsPositionedOrigin()
         {
             // A red 4x4 tile placed 3px into a 10x10 box repeats both ways, so it covers the whole box.

@@ -208,11 +208,10 @@ namespace cytanor.html.views
 			}
 			int num = (int)this.getPreferredSpan(0);
 			cytanor.html.parser.converter.LengthUnit widthUnit = this.getWidthUnit();
-			// A width unit is applied again here on top of the preferred span, which already holds
-			// the resolved width.
+			// A width unit is taken against the parent's content width, as the rule is placed in it.
 			if (widthUnit != null && widthUnit.getType() != -1)
 			{
-				num = (int)widthUnit.calculateValue(num, this);
+				num = (int)widthUnit.calculateValue(((BoxView)this.getParent()).getContentWidth(), this);
 			}
 			int contentWidth = ((BoxView)this.getParent()).getContentWidth();
 			int num2 = (int)this.getPreferredSpan(1);
