@@ -876,14 +876,13 @@ namespace cytanor.html
 			StringBuilder stringBuilder = new StringBuilder();
 			try
 			{
-				FileInputStream fileInputStream = new FileInputStream(f);
+				InputStreamReader reader = new InputStreamReader(new FileInputStream(f), "UTF-8");
 				int read = 0;
-				// Each byte becomes one char, so only single-byte encodings are read correctly.
-				while ((read = ((InputStream)fileInputStream).read()) >= 0)
+				while ((read = ((Reader)reader).read()) >= 0)
 				{
 					stringBuilder.append((char)read);
 				}
-				((InputStream)fileInputStream).close();
+				((Reader)reader).close();
 			}
 			catch (FileNotFoundException)
 			{

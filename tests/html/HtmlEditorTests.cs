@@ -278,6 +278,28 @@ namespace tests.html
             }
         }
 
+        // A pasted UTF-8 text file goes in as the text it holds.
+        [Fact]
+        public void APastedTextFileGoesInWithItsNonAsciiCharacters()
+        {
+            string dir = System.IO.Directory.CreateTempSubdirectory().FullName;
+            try
+            {
+                string file = System.IO.Path.Combine(dir, "note.txt");
+                System.IO.File.WriteAllText(file, "Grüße");
+                OnLoadedEditor("<p>ab</p>", pane =>
+                {
+                    var doc = pane.getDocument();
+                    Assert.True(((cytanor.html.SolrivikHtmlTransferHandler)pane.getTransferHandler()).insertDataIntoDocument(new FileList(file), doc, 1, 1, true));
+                    Assert.Equal("aGrüßeb", doc.getText(0, doc.getLength()));
+                });
+            }
+            finally
+            {
+                System.IO.Directory.Delete(dir, true);
+            }
+        }
+
         private sealed class Dialog : java.lang.Object, cytanor.html.actions.search.ISearchDialog
         {
             internal int Matches = -1;
