@@ -388,6 +388,7 @@ namespace cytanor.mail
 					{
 						Store store = session.getStore("pop3");
 						store.connect(user, password);
+						store.close();
 					}
 				}
 				catch (System.Exception e)

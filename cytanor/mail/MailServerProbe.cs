@@ -216,8 +216,8 @@ namespace cytanor.mail
 
 		protected internal override object authenticationFailedHook(AuthenticationFailedException afe, Transport transport, Session session, Properties props)
 		{
-			// The STARTTLS retry happens only under the default encryption. Success returns after
-			// connecting, without sending a message. If the retry fails, the original
+			// The STARTTLS retry happens only under the default encryption. Success closes the
+			// connection and returns, without sending a message. If the retry fails, the original
 			// authentication failure is rethrown.
 			if (this.encryption == MailEncryption.NONE)
 			{
@@ -229,6 +229,7 @@ namespace cytanor.mail
 					Session instance = Session.getInstance(props, null);
 					transport = instance.getTransport("smtp");
 					transport.connect(this.smtpHost, this.smtpPort, this.user, this.password);
+					transport.close();
 					return new MailServerProbeResult(MailServerProbeResult.Status.STARTTLS_REQUIRED);
 				}
 				catch (MessagingException)

@@ -39,9 +39,10 @@ namespace tests.server
             }
         }
 
-        // A mail server on a free local port for the given number of connections: it greets, answers each command
-        // line with reply(connection, line) until QUIT or the end of the connection, and its task then ends.
-        private static (int port, System.Threading.Tasks.Task done) MailServer(int connections, Func<int, string, string> reply)
+        // A mail server on a free local port for the given number of connections: it greets (SMTP's 220 unless
+        // another greeting is given), answers each command line with reply(connection, line) until QUIT or the end
+        // of the connection, and its task then ends.
+        private static (int port, System.Threading.Tasks.Task done) MailServer(int connections, Func<int, string, string> reply, string greeting = "220 test")
         {
             var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             listener.Start();
@@ -53,7 +54,7 @@ namespace tests.server
                     client.ReceiveTimeout = 10000;
                     var reader = new System.IO.StreamReader(client.GetStream());
                     var writer = new System.IO.StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
-                    writer.WriteLine("220 test");
+                    writer.WriteLine(greeting);
                     string line;
                     while ((line = reader.ReadLine()) != null && !line.StartsWith("QUIT"))
                         writer.WriteLine(reply(i, line));
@@ -75,16 +76,30 @@ namespace tests.server
             Assert.True(released.Wait(5000));
         }
 
+        // A test mail sent after a POP3 login (POP before SMTP) ends the POP3 connection too; the mail server
+        // refuses the recipient, so no message goes out.
+        [Fact]
+        public void ATestMailAfterAPop3LoginReleasesThePop3Connection()
+        {
+            ServerSetup.Start();
+            var (pop3Port, released) = MailServer(1, (_, line) => line.StartsWith("CAPA") ? "-ERR" : line.StartsWith("STAT") ? "+OK 0 0" : "+OK", "+OK test");
+            var (port, _) = MailServer(1, (_, line) => line.StartsWith("RCPT") ? "550 no such user" : "250 ok");
+            new cytanor.mail.MailServerProbe("s", "m").setSmtpHost("127.0.0.1").setSmtpPort(port).setPop3Host("127.0.0.1").setPop3Port(pop3Port)
+                .setAuthenticationMethod(cytanor.mail.MailAuthenticationMethod.POP3).setUser("u").setPassword("p").setSender("a@example.com").setEmailRecipient("b@example.com").probe();
+            Assert.True(released.Wait(5000));
+        }
+
         // A test mail to a server that refuses the login without STARTTLS but takes it when the retry asks for it
-        // reports that STARTTLS is required.
+        // reports that STARTTLS is required, and ends the retry's connection.
         [Fact]
         public void ATestMailWhoseLoginNeedsStartTlsSaysSo()
         {
             ServerSetup.Start();
-            var (port, _) = MailServer(2, (i, line) => line.StartsWith("EHLO") ? "250-test\r\n250 AUTH PLAIN" : !line.StartsWith("AUTH") ? "250 ok" : i == 0 ? "535 refused" : "235 ok");
+            var (port, released) = MailServer(2, (i, line) => line.StartsWith("EHLO") ? "250-test\r\n250 AUTH PLAIN" : !line.StartsWith("AUTH") ? "250 ok" : i == 0 ? "535 refused" : "235 ok");
             var probe = new cytanor.mail.MailServerProbe("s", "m").setSmtpHost("127.0.0.1").setSmtpPort(port)
                 .setAuthenticationMethod(cytanor.mail.MailAuthenticationMethod.SMTP).setUser("u").setPassword("p").setSender("a@example.com").setEmailRecipient("b@example.com");
             Assert.Equal(cytanor.mail.MailServerProbeResult.Status.STARTTLS_REQUIRED, probe.probe().getStatus());
+            Assert.True(released.Wait(5000));
         }
 
         private static bool WaitUntil(Func<bool> condition)
