@@ -76,6 +76,41 @@ namespace tests.server
             Assert.DoesNotContain("&such", page);
         }
 
+        // An archive (jra) of a report whose rendering failed ends as a failed report, as its rendering did, and does
+        // not keep the requests that wait for it until their timeout.
+        [Fact]
+        public void AnArchiveOfAFailedReportEndsAsFailed()
+        {
+            ServerSetup.Start();
+            var props = new java.util.Properties();
+            props.put("report", "orders-archive.rpt");
+            props.put("init", "jra");
+            cytanor.report.ReportRuntimeSupport.ResolveExportFormat(props);
+            var cache = cytanor.report.cache.Cache.getCache();
+            // The java rendering the archive is written from, started as ReportOutputCache.StartEngine starts it
+            // (ReportRun in place of Engine.execute); its JSON data file does not exist, so it fails.
+            var source = (java.util.Properties)props.clone();
+            source.put("export_fmt", "java");
+            var sourceKey = cache.createKey(source, null, null);
+            var engine = cytanor.report.RenderDataCache.createEmptyEngine("java");
+            var dsc = new cytanor.report.config.datasource.DataSourceConfiguration("archive-test");
+            dsc.setDatabaseClassname("cytanor.report.database.xml.JsonDataFactory");
+            dsc.addProperty("file", "/nonexistent/orders.json");
+            var ds = engine.getDatabaseTables().createDatasource(null);
+            ds.setDataSourceConfiguration(dsc);
+            var table = ds.createTableSource("json.order");
+            table.addColumn("item", cytanor.report.Field.STRING);
+            engine.getArea(cytanor.report.Engine.DETAILS).getSection(0).addFieldElement(table.getDatabaseField(0), 0, 0, 1000, 200);
+            var output = new cytanor.report.cache.store.CachedOutput(sourceKey, engine);
+            engine.setDocumentOutput(output);
+            Assert.ThrowsAny<cytanor.report.ReportException>(() => tests.ReportRun.Render(engine));
+            cytanor.report.cache.store.ReportOutputCache.GetReportStore().put(sourceKey, output);
+
+            var key = cache.getKey(props, null, cytanor.report.cache.Cache.getEngineFactory(), null);
+            cache.getPageCountAndWait(key, 10000);
+            Assert.True(cache.isFailedReport(key));
+        }
+
         // A request for a report by its export's name under the application's context (as the report servlet resolves
         // it) asks for the report of that name, without the context, in that export format.
         [Fact]

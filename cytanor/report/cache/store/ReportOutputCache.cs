@@ -773,13 +773,23 @@ namespace cytanor.report.cache.store
 				ByteArrayOutputStream byteArrayOutputStream = new ByteArrayOutputStream();
 				// The "jra" format uses a different archive writer from "jar"; both write into the
 				// memory buffer that becomes the single page.
-				if (java.lang.String.instancehelper_equals(this.renderKey.getFormat(), "jra"))
+				try
 				{
-					ArchiveVersionInfo.WriteArchive(byteArrayOutputStream, renderData);
+					if (java.lang.String.instancehelper_equals(this.renderKey.getFormat(), "jra"))
+					{
+						ArchiveVersionInfo.WriteArchive(byteArrayOutputStream, renderData);
+					}
+					else
+					{
+						ArchiveVersionInfo.WriteJarArchive(byteArrayOutputStream, renderData);
+					}
 				}
-				else
+				catch (System.Exception ex)
 				{
-					ArchiveVersionInfo.WriteJarArchive(byteArrayOutputStream, renderData);
+					// A failed write ends the output as failed with its error, as a failed render
+					// does, so callers waiting on the placeholder get the error.
+					this.output.setErrorData(cytanor.lib.util.IOFunctions.serialize(ReportExceptionFactory.createReportExceptionWithCause(ex)));
+					return;
 				}
 				try
 				{
