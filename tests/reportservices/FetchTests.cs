@@ -74,5 +74,24 @@ namespace tests.reportservices
             Assert.True(once > 0);
             Assert.Equal(once, timer.getSubExecutionCpuTime());
         }
+
+        // The CPU time of a thread whose timer stopped (a worker of the render) counts in the phase that a thread with
+        // its own start mark ends.
+        [Fact]
+        public void WorkerCpuTimeCountsInThePhaseItRanIn()
+        {
+            var timer = new cytanor.report.renderer.@base.EngineTimer();
+            var cpu = java.lang.management.ManagementFactory.getThreadMXBean();
+            var worker = new System.Threading.Thread(() =>
+            {
+                timer.StartThreadTimer();
+                for (long start = cpu.getCurrentThreadCpuTime(); cpu.getCurrentThreadCpuTime() - start < 100000000L;) { }
+                timer.StopThreadTimer();
+            });
+            worker.Start();
+            worker.Join();
+            timer.MarkLoadingComplete();
+            Assert.True(timer.getLoadingCpuTime() >= 100000000L);
+        }
     }
 }

@@ -212,13 +212,12 @@ namespace cytanor.report.renderer.@base
 		{
 			long now = GetCurrentCpuTime();
 			java.lang.Long start = (java.lang.Long)threadStart.get();
-			// Without a start mark on this thread the slice is whatever stopped threads
-			// accumulated; with a mark only this thread's elapsed time counts and the accumulator
-			// is discarded.
+			// The slice is whatever stopped threads accumulated, plus, with a start mark on this
+			// thread, this thread's elapsed time.
 			long slice = ByteCodeHelper.VolatileRead(ref accumulatedCpuTime);
 			if (start != null)
 			{
-				slice = now - start.longValue();
+				slice += now - start.longValue();
 			}
 			ByteCodeHelper.VolatileWrite(ref accumulatedCpuTime, 0L);
 			// Resets the accumulator and restarts this thread's mark so the next phase starts at
