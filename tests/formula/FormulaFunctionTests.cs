@@ -38,6 +38,7 @@ namespace tests.formula
         [InlineData("MonthName(3)", "report", "March")]
         [InlineData("ReplicateString(\"ab\", 2)", "report", "abab")]
         [InlineData("RoundUp(2.11, 1)", "report", "2.2")]
+        [InlineData("Ceiling({Orders.amount}, 3)", "details", "42|18|6|9|30|27|12")]
         [InlineData("Truncate(-2.7)", "report", "-2")]
         [InlineData("ToText(1234.5, \"#,##0.00\")", "report", "1,234.50")]
         [InlineData("ToText(7, \"000\")", "report", "007")]

@@ -226,7 +226,7 @@ public partial class FormulaFunctions : AstNode, java.io.Serializable.__Interfac
 				bigDecimal3 = new BigDecimal(Object.instancehelper_toString(number));
 			}
 			BigDecimal bigDecimal4 = bigDecimal3;
-			return bigDecimal2.divide(bigDecimal4).setScale(0, num).multiply(bigDecimal4);
+			return bigDecimal2.divide(bigDecimal4, 0, num).multiply(bigDecimal4);
 		}
 	}
 
