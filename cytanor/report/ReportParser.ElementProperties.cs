@@ -293,7 +293,7 @@ namespace cytanor.report
 					case 136:
 						if (num == 272)
 						{
-							if (this.currentElement is ChartElement)
+							if (this.currentElement is ChartElement && this.groupIndex < this.groupCount)
 							{
 								((ChartElement)this.currentElement).getGroup(this.groupIndex).specifiedOrder.setOtherName(text2);
 							}
@@ -304,7 +304,7 @@ namespace cytanor.report
 						}
 						else if (num == 273)
 						{
-							if (this.currentElement is ChartElement)
+							if (this.currentElement is ChartElement && this.groupIndex < this.groupCount)
 							{
 								((ChartElement)this.currentElement).getGroup(this.groupIndex).specifiedOrder.setOtherType(Integer.parseInt(text2));
 							}

@@ -695,7 +695,7 @@ namespace cytanor.report
                                 {
                                     string name = ReadStringProperty(p, "name", "");
                                     string formula = ReadStringProperty(p, "formula", "");
-                                    if (this.currentElement is ChartElement)
+                                    if (this.currentElement is ChartElement && this.groupIndex < this.groupCount)
                                     {
                                         ((ChartElement)this.currentElement).getGroup(this.groupIndex).specifiedOrder.add(name, formula);
                                     }
