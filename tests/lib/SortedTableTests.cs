@@ -23,5 +23,35 @@ namespace tests.lib
             Assert.Equal(1, table.getViewRow(0));
             Assert.Equal(2, table.getViewRow(2));
         }
+
+        // A search hit's row step on the sorted table, shown twice in a window: the same row both times.
+        [Fact]
+        public void RowStepSelectsTheSameRowWhenShownAgain()
+        {
+            var table = new JSortedTable(new javax.swing.table.DefaultTableModel(new object[][] {
+                new object[] { "pg" }, new object[] { "maria" }, new object[] { "csv" } }, new object[] { "name" }));
+            table.getSorter().setSortingStatus(0, TableSorter.ASCENDING);
+            string headless = java.lang.System.getProperty("java.awt.headless");
+            java.lang.System.setProperty("java.awt.headless", "false");
+            try
+            {
+                var frame = new javax.swing.JFrame();
+                frame.getContentPane().add(table);
+                frame.pack();
+                frame.setVisible(true);
+                var step = new cytanor.lib.search.StepSelectRow(table, 0, 0); // the first row shown: "csv"
+                for (int i = 0; i < 2; i++)
+                {
+                    java.awt.EventQueue.invokeAndWait(new cytanor.lib.search.StepSelectRow.SelectRowTask(step)); // what performShowStep queues
+                    Assert.Equal(2, table.getSelectedRow());
+                }
+                frame.dispose();
+            }
+            finally
+            {
+                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
+                else java.lang.System.setProperty("java.awt.headless", headless);
+            }
+        }
     }
 }

@@ -46,13 +46,13 @@ namespace cytanor.lib.search
             {
                 if (!this.owner.table.isShowing())
                     return;
-                // Replaces the stored row with the converted one. If the step runs a second time,
-                // the row is converted twice.
+                // Converts into a local, so the stored row stays as given when the step runs again.
+                int row = this.owner.row;
                 if (this.owner.table is JSortedTable)
-                    this.owner.row = ((JSortedTable) this.owner.table).getModelRow(this.owner.row);
+                    row = ((JSortedTable) this.owner.table).getModelRow(row);
                 // Selects a single row and scrolls its cell, including its spacing, into view.
-                this.owner.table.setRowSelectionInterval(this.owner.row, this.owner.row);
-                this.owner.table.scrollRectToVisible(this.owner.table.getCellRect(this.owner.row,
+                this.owner.table.setRowSelectionInterval(row, row);
+                this.owner.table.scrollRectToVisible(this.owner.table.getCellRect(row,
                     this.owner.column, true));
             }
         }
