@@ -24,7 +24,8 @@ namespace tests.lib
             Assert.Equal(2, table.getViewRow(2));
         }
 
-        // A search hit's row step on the sorted table, shown twice in a window: the same row both times.
+        // A search hit's row step on the sorted table, shown twice in a window: the same row selected and
+        // scrolled into view both times.
         [Fact]
         public void RowStepSelectsTheSameRowWhenShownAgain()
         {
@@ -36,14 +37,19 @@ namespace tests.lib
             try
             {
                 var frame = new javax.swing.JFrame();
-                frame.getContentPane().add(table);
+                var viewport = new javax.swing.JViewport();
+                viewport.setView(table);
+                frame.getContentPane().add(viewport);
                 frame.pack();
                 frame.setVisible(true);
+                viewport.setBounds(0, 0, 100, table.getRowHeight()); // one row in view
+                viewport.setViewPosition(new java.awt.Point(0, table.getRowHeight()));
                 var step = new cytanor.lib.search.StepSelectRow(table, 0, 0); // the first row shown: "csv"
                 for (int i = 0; i < 2; i++)
                 {
                     java.awt.EventQueue.invokeAndWait(new cytanor.lib.search.StepSelectRow.SelectRowTask(step)); // what performShowStep queues
                     Assert.Equal(2, table.getSelectedRow());
+                    Assert.Equal(0, viewport.getViewPosition().y); // the row is scrolled into view
                 }
                 frame.dispose();
             }

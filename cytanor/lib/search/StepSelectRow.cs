@@ -50,9 +50,10 @@ namespace cytanor.lib.search
                 int row = this.owner.row;
                 if (this.owner.table is JSortedTable)
                     row = ((JSortedTable) this.owner.table).getModelRow(row);
-                // Selects a single row and scrolls its cell, including its spacing, into view.
+                // Selects a single row and scrolls its cell, including its spacing, into view; the
+                // cell is found by the row as shown.
                 this.owner.table.setRowSelectionInterval(row, row);
-                this.owner.table.scrollRectToVisible(this.owner.table.getCellRect(row,
+                this.owner.table.scrollRectToVisible(this.owner.table.getCellRect(this.owner.row,
                     this.owner.column, true));
             }
         }
