@@ -41,6 +41,24 @@ namespace tests.spreadsheet
             Assert.Equal(Amounts, cells.Where(c => c.Attribute("t") == null).Select(c => double.Parse(c.Element(m + "v").Value, System.Globalization.CultureInfo.InvariantCulture)));
         }
 
+        // With firstgroupassheets each region gets a sheet named after it; two regions alike in their first 25 characters
+        // still get sheet names of their own.
+        [Fact]
+        public void XlsxGroupSheetsHaveDistinctNames()
+        {
+            var (engine, _, _) = tests.render.RenderTests.OrdersReport("xlsx");
+            engine.setData(new[] { "Orders.region", "Orders.product", "Orders.amount" }, new object[][] {
+                new object[] { "Northern Hemisphere Sales East", "Widget", java.lang.Double.valueOf(40) },
+                new object[] { "Northern Hemisphere Sales West", "Gadget", java.lang.Double.valueOf(25) } });
+            var props = new java.util.Properties();
+            props.setProperty("firstgroupassheets", "true");
+            engine.setUserProperties(props);
+            using var zip = new ZipArchive(new MemoryStream(System.Text.Encoding.Latin1.GetBytes(ReportRun.File(ReportRun.Render(engine)))));
+            XNamespace m = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+            var names = XDocument.Load(zip.GetEntry("xl/workbook.xml").Open()).Descendants(m + "sheet").Select(s => (string)s.Attribute("name")).ToList();
+            Assert.Equal(3, names.Distinct(StringComparer.OrdinalIgnoreCase).Count());
+        }
+
         // content.xml is well-formed (the body is not spliced into the styles) and its cells carry the values.
         [Fact]
         public void OdsContentHoldsTheHeaderAndTheRows()

@@ -110,6 +110,7 @@ namespace cytanor.report.renderer.xlsx
             }
             writer.EndElement();
             writer.StartElement("sheets");
+            HashSet usedNames = new HashSet();
             for (int i = 1; i <= writer.GetLevel(); i++)
             {
                 writer.EmptyElement("sheet");
@@ -122,18 +123,27 @@ namespace cytanor.report.renderer.xlsx
                 if (writer.IsAutoFilter() && !sheetNames.isEmpty())
                 {
                     string text2 = (string)sheetNames.get(i - 1);
+                    string name;
                     if (text2 == null || text2.Trim().Length == 0)
                     {
-                        writer.WriteAttribute("name", new StringBuilder().append("Sheet-").append(i).toString());
+                        name = new StringBuilder().append("Sheet-").append(i).toString();
                     }
                     else if (text2.Trim().Length > 25)
                     {
-                        writer.WriteAttribute("name", text2.Trim().Substring(0, 25));
+                        name = text2.Trim().Substring(0, 25);
                     }
                     else
                     {
-                        writer.WriteAttribute("name", text2.Trim());
+                        name = text2.Trim();
                     }
+                    // The spreadsheet program takes sheet names alike but for case as one, so a name already
+                    // taken gets the sheet's number, as the sheets of a document without groups have it.
+                    string unique = name;
+                    for (int n = i; !usedNames.add(unique.ToUpperInvariant()); n++)
+                    {
+                        unique = new StringBuilder().append(name).append(" - ").append(n).toString();
+                    }
+                    writer.WriteAttribute("name", unique);
                 }
                 else if (text.Trim().Length > 25)
                 {
