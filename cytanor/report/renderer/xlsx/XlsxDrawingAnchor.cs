@@ -516,14 +516,16 @@ namespace cytanor.report.renderer.xlsx {
                 if (this.isImage) {
                     LayoutBox fromCell = table.GetCell(firstBand, firstColumn);
                     LayoutBox toCell = table.GetCell(lastBand, lastColumn);
-                    int fromColumnEmu = global::java.lang.Math.abs(fromCell.GetAnchorRow() - left) * 635;
-                    int fromRowEmu = global::java.lang.Math.abs(fromCell.GetAnchorSpan() - top) * 635;
-                    int toColumnEmu = global::java.lang.Math.abs(toCell.GetAnchorRow() - right) * 635;
-                    int toRowEmu = global::java.lang.Math.abs(toCell.GetAnchorSpan() - bottom) * 635;
-                    this.fromColumnOffset = fromColumnEmu;
-                    this.toColumnOffset = toColumnEmu;
-                    this.fromRowOffset = fromRowEmu;
-                    this.toRowOffset = toRowEmu;
+                    if (fromCell != null && toCell != null) {
+                        int fromColumnEmu = global::java.lang.Math.abs(fromCell.GetAnchorRow() - left) * 635;
+                        int fromRowEmu = global::java.lang.Math.abs(fromCell.GetAnchorSpan() - top) * 635;
+                        int toColumnEmu = global::java.lang.Math.abs(toCell.GetAnchorRow() - right) * 635;
+                        int toRowEmu = global::java.lang.Math.abs(toCell.GetAnchorSpan() - bottom) * 635;
+                        this.fromColumnOffset = fromColumnEmu;
+                        this.toColumnOffset = toColumnEmu;
+                        this.fromRowOffset = fromRowEmu;
+                        this.toRowOffset = toRowEmu;
+                    }
                 }
             }
             this.fromColumn = firstColumn;
