@@ -106,8 +106,8 @@ namespace cytanor.report
 
 		/// <summary>
 		/// Writes a compressed 8-bit string body: a 2-byte length, a 0 option byte, then the bytes.
-		/// Returns the bytes written, which is length + 3. An empty array writes nothing at all and
-		/// returns 0.
+		/// Returns the bytes written, which is length + 3. An empty array writes the length and the
+		/// option byte alone and returns 3.
 		/// </summary>
 		// Class-initialisation trigger (IKVM): callers make sure the statics are set first.
 		[System.Runtime.CompilerServices.SpecialName]
@@ -119,10 +119,6 @@ namespace cytanor.report
 		{
 			int byteCount = bytes.Length;
 			int length = !extraByte ? byteCount : byteCount + 1;
-			if (byteCount == 0)
-			{
-				return 0;
-			}
 			ms.writeInversShort(length);
 			int headerSize = 2;
 			ms.write(0);

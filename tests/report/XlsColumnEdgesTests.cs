@@ -3,7 +3,8 @@ using Xunit;
 namespace tests.report
 {
     // Column edges of the XLS export's sheet layout: an edge near an existing one shares its column, and an element's
-    // right edge never snaps onto the edge it must stay apart from (its own left edge). A float cell keeps its cents.
+    // right edge never snaps onto the edge it must stay apart from (its own left edge). A float cell keeps its cents, and
+    // an empty text cell its string's length and option byte.
     public class XlsColumnEdgesTests
     {
         [Fact]
@@ -33,6 +34,15 @@ namespace tests.report
                 ? System.BitConverter.Int64BitsToDouble((long)(System.BitConverter.ToInt32(record, 10) & ~3) << 32) / 100
                 : System.BitConverter.ToDouble(record, 10);
             Assert.Equal(123456.78, value, 2);
+        }
+
+        // An empty text cell is a LABEL record whose string still holds its length and option byte: 9 bytes of body.
+        [Fact]
+        public void EmptyTextCellKeepsItsStringHeader()
+        {
+            var ms = new cytanor.shared.utils.MemoryStream();
+            new cytanor.report.ExcelCell(1, 1, new[] { 15 }, 11, "").WriteCell(ms);
+            Assert.Equal(new byte[] { 0x04, 0x02, 9, 0, 0, 0, 0, 0, 15, 0, 0, 0, 0 }, ms.toByteArray());
         }
     }
 }
