@@ -42,14 +42,15 @@ namespace tests.spreadsheet
         }
 
         // With firstgroupassheets each region gets a sheet named after it; two regions alike in their first 25 characters
-        // still get sheet names of their own.
-        [Fact]
-        public void XlsxGroupSheetsHaveDistinctNames()
+        // still get sheet names of their own, and the characters a sheet name may not hold are left out of a region's.
+        [Theory]
+        [InlineData("Northern Hemisphere Sales East", "Northern Hemisphere Sales West")]
+        [InlineData("East", "North/West: [A]?")]
+        public void XlsxGroupSheetsHaveDistinctNames(string region1, string region2)
         {
             var (engine, _, _) = tests.render.RenderTests.OrdersReport("xlsx");
             engine.setData(new[] { "Orders.region", "Orders.product", "Orders.amount" }, new object[][] {
-                new object[] { "Northern Hemisphere Sales East", "Widget", java.lang.Double.valueOf(40) },
-                new object[] { "Northern Hemisphere Sales West", "Gadget", java.lang.Double.valueOf(25) } });
+                new object[] { region1, "Widget", java.lang.Double.valueOf(40) }, new object[] { region2, "Gadget", java.lang.Double.valueOf(25) } });
             var props = new java.util.Properties();
             props.setProperty("firstgroupassheets", "true");
             engine.setUserProperties(props);
@@ -57,6 +58,7 @@ namespace tests.spreadsheet
             XNamespace m = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
             var names = XDocument.Load(zip.GetEntry("xl/workbook.xml").Open()).Descendants(m + "sheet").Select(s => (string)s.Attribute("name")).ToList();
             Assert.Equal(3, names.Distinct(StringComparer.OrdinalIgnoreCase).Count());
+            Assert.All(names, n => Assert.Equal(-1, n.IndexOfAny(@":\/?*[]".ToCharArray())));
         }
 
         // content.xml is well-formed (the body is not spliced into the styles) and its cells carry the values.

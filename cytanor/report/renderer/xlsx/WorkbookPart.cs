@@ -123,6 +123,11 @@ namespace cytanor.report.renderer.xlsx
                 if (writer.IsAutoFilter() && !sheetNames.isEmpty())
                 {
                     string text2 = (string)sheetNames.get(i - 1);
+                    if (text2 != null)
+                    {
+                        // The group's name is the sheet's name, which may not hold : \ / ? * [ ]; it is cleaned as the title is.
+                        text2 = writer.SanitizeSheetName(text2);
+                    }
                     string name;
                     if (text2 == null || text2.Trim().Length == 0)
                     {

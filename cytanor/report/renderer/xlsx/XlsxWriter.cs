@@ -680,7 +680,7 @@ namespace cytanor.report.renderer.xlsx
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private string SanitizeSheetName(string str)
+		internal string SanitizeSheetName(string str)
 		{
 			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder();
 			for (int i = 0; i < global::java.lang.String.instancehelper_length(str); i++)
