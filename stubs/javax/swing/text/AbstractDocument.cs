@@ -19,7 +19,6 @@ namespace javax.swing.text
         private AttributeContext context;
         private java.util.Dictionary documentProperties = new java.util.Hashtable(2);
         protected EventListenerList listenerList = new EventListenerList();
-        private readonly List<DocumentListener> documentListeners = new List<DocumentListener>();
         private readonly List<UndoableEditListener> undoListeners = new List<UndoableEditListener>();
         private DocumentFilter documentFilter;
         private DocumentFilter.FilterBypass filterBypass;
@@ -80,9 +79,10 @@ namespace javax.swing.text
             try { r.run(); } finally { readUnlock(); }
         }
         public virtual int getLength() => data.length() - 1;
-        public virtual void addDocumentListener(DocumentListener listener) { if (listener != null) lock (documentListeners) documentListeners.Add(listener); }
-        public virtual void removeDocumentListener(DocumentListener listener) { lock (documentListeners) documentListeners.Remove(listener); }
-        public virtual DocumentListener[] getDocumentListeners() { lock (documentListeners) return documentListeners.ToArray(); }
+        // Kept in listenerList, which subclasses read to send their own events.
+        public virtual void addDocumentListener(DocumentListener listener) => listenerList.add(ikvm.@internal.ClassLiteral<DocumentListener>.Value, listener);
+        public virtual void removeDocumentListener(DocumentListener listener) => listenerList.remove(ikvm.@internal.ClassLiteral<DocumentListener>.Value, listener);
+        public virtual DocumentListener[] getDocumentListeners() => global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Reverse(global::System.Linq.Enumerable.Cast<DocumentListener>(listenerList.getListeners(ikvm.@internal.ClassLiteral<DocumentListener>.Value))));
         public virtual void addUndoableEditListener(UndoableEditListener listener) { if (listener != null) lock (undoListeners) undoListeners.Add(listener); }
         public virtual void removeUndoableEditListener(UndoableEditListener listener) { lock (undoListeners) undoListeners.Remove(listener); }
         public virtual UndoableEditListener[] getUndoableEditListeners() { lock (undoListeners) return undoListeners.ToArray(); }
