@@ -117,6 +117,20 @@ namespace tests.html
             }
         }
 
+        // Removing the paragraph after a div's own text leaves that text's views straight in the div, under its inline
+        // layout, with no anonymous block around them.
+        [Fact]
+        public void RemovingTheParagraphAfterADivsTextLeavesTheTextInline()
+        {
+            OnLoadedEditor("<div>text<p>para</p></div>", pane =>
+            {
+                pane.getDocument().remove(5, 5);
+                javax.swing.text.View div = pane.getUI().getRootView(pane).getView(0).getView(0).getView(0);
+                Assert.Equal("text", pane.getDocument().getText(0, pane.getDocument().getLength()));
+                Assert.IsType<cytanor.html.views.ContentView>(div.getView(0));
+            });
+        }
+
         // Setting the page that is already shown reads it again, and the load finishes.
         [Fact]
         public void EditorLoadsThePageItShowsAgain()
