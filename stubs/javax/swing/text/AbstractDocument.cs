@@ -82,7 +82,7 @@ namespace javax.swing.text
         // Kept in listenerList, which subclasses read to send their own events.
         public virtual void addDocumentListener(DocumentListener listener) => listenerList.add(ikvm.@internal.ClassLiteral<DocumentListener>.Value, listener);
         public virtual void removeDocumentListener(DocumentListener listener) => listenerList.remove(ikvm.@internal.ClassLiteral<DocumentListener>.Value, listener);
-        public virtual DocumentListener[] getDocumentListeners() => global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Reverse(global::System.Linq.Enumerable.Cast<DocumentListener>(listenerList.getListeners(ikvm.@internal.ClassLiteral<DocumentListener>.Value))));
+        public virtual DocumentListener[] getDocumentListeners() => global::System.Array.ConvertAll(listenerList.getListeners(ikvm.@internal.ClassLiteral<DocumentListener>.Value), l => (DocumentListener)l);
         public virtual void addUndoableEditListener(UndoableEditListener listener) { if (listener != null) lock (undoListeners) undoListeners.Add(listener); }
         public virtual void removeUndoableEditListener(UndoableEditListener listener) { lock (undoListeners) undoListeners.Remove(listener); }
         public virtual UndoableEditListener[] getUndoableEditListeners() { lock (undoListeners) return undoListeners.ToArray(); }
