@@ -24,7 +24,7 @@ namespace tests.html
         }
 
         // Runs the body with a display (java.awt.headless=false), as a Swing host has one.
-        private static void WithDisplay(System.Action body)
+        internal static void WithDisplay(System.Action body)
         {
             string headless = java.lang.System.getProperty("java.awt.headless");
             java.lang.System.setProperty("java.awt.headless", "false");

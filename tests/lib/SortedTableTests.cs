@@ -32,9 +32,7 @@ namespace tests.lib
             var table = new JSortedTable(new javax.swing.table.DefaultTableModel(new object[][] {
                 new object[] { "pg" }, new object[] { "maria" }, new object[] { "csv" } }, new object[] { "name" }));
             table.getSorter().setSortingStatus(0, TableSorter.ASCENDING);
-            string headless = java.lang.System.getProperty("java.awt.headless");
-            java.lang.System.setProperty("java.awt.headless", "false");
-            try
+            tests.html.HtmlEditorTests.WithDisplay(() =>
             {
                 var frame = new javax.swing.JFrame();
                 var viewport = new javax.swing.JViewport();
@@ -52,12 +50,7 @@ namespace tests.lib
                     Assert.Equal(0, viewport.getViewPosition().y); // the row is scrolled into view
                 }
                 frame.dispose();
-            }
-            finally
-            {
-                if (headless == null) java.lang.System.getProperties().remove("java.awt.headless");
-                else java.lang.System.setProperty("java.awt.headless", headless);
-            }
+            });
         }
     }
 }
